@@ -1,0 +1,59 @@
+#pragma warning disable 1591
+
+namespace ASP
+{
+    #line hidden
+    using System;
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.UI;
+    using System.Web.WebPages;
+    using MiroLin.Web.ViewModelConfiguration.Grid;
+    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
+    
+    #line 1 "..\..\Views\Administration\User\UserCard.cshtml"
+    using ALRIMEX.Web.Main;
+    
+    #line default
+    #line hidden
+    using ALRIMEX.Web.Main.ViewModelConfiguration.AttributeType;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Administration/User/UserCard.cshtml")]
+    public partial class _Views_Administration_User_UserCard_cshtml : System.Web.Mvc.WebViewPage<System.Object>
+    {
+        public _Views_Administration_User_UserCard_cshtml()
+        {
+        }
+        public override void Execute()
+        {
+
+            
+            #line 3 "..\..\Views\Administration\User\UserCard.cshtml"
+  
+    var isEditable = ViewData["ViewMode"] == null;
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n");
+
+
+            
+            #line 5 "..\..\Views\Administration\User\UserCard.cshtml"
+Write(Html.EntityWithExtendersCardJQueryTabFor("General", isEditable));
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n\r\n");
+
+        }
+    }
+}
+#pragma warning restore 1591

@@ -1,0 +1,23 @@
+namespace BRADEREX.Administration.Web.Controllers
+{
+    using MiroLin.BL.Attributes;
+    using MiroLin.BL.EntityUsage;
+    using MiroLin.Web.Controllers;
+    using MiroLin.Web.Modularity;
+    using ALRIMEX.Web.Main.Filters;
+    using ALRIMEX.Web.Main.Helpers;
+
+    /// <summary>
+    /// Контроллер настроек
+    /// </summary>
+    [ControllerTaskCategory(
+        typeof(HiddenCategory),
+        EntityUsage.All,
+        false,
+        null,
+        "*",
+        100)]
+    public class AppSettingsController : MiroLin.Web.Controllers.BaseController.IxnedorBaseController
+    {
+    }
+}

@@ -1,0 +1,42 @@
+namespace ASP
+{
+    using BRADEREX.Cash.BL;
+    using BRADEREX.Cash.BL.Data;
+    using BRADEREX.Cash.Web.Models.BankStatements;
+    using Kendo.Mvc;
+    using Kendo.Mvc.UI;
+    using Kendo.Mvc.UI.Fluent;
+    using MiroLin.Web;
+    using System.ComponentModel.DataAnnotations;
+    using System.Linq.Expressions;
+using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Security;
+    using System.Web.UI;
+    using System.Web.WebPages;
+    using Telerik.Web.Spreadsheet;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Cash/Shared/EditorTemplates/CashFlowsEditor.cshtml")]
+    public class _Views_Cash_Shared_EditorTemplates_CashFlowsEditor_cshtml_ : System.Web.Mvc.WebViewPage<dynamic>
+    {
+        public _Views_Cash_Shared_EditorTemplates_CashFlowsEditor_cshtml_()
+        {
+        }
+        public override void Execute()
+        {
+            
+            #line 4 "..\..\Views\Cash\Shared\EditorTemplates\CashFlowsEditor.cshtml"
+  
+    Html.RenderPartial("_CashFlowsEditor", Html.ViewData);
+
+            
+            #line default
+            #line hidden
+        }
+    }
+}
+#pragma warning restore 1591

@@ -1,0 +1,157 @@
+using BRADEREX.GeneralSetup.BL;
+using MiroLin.BL;
+using MiroLin.BL.SlidingDate;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tools;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+using System;
+using System.Collections.Generic;
+
+namespace BRADEREX.Cash.Web.Helpers
+{
+    /// <summary>
+    /// Read-only index model whose quick-filter panel searches bank-statement lines for cash
+    /// reconciliation, grouped into six tabs.
+    /// </summary>
+    public class EntrySearchRcnBnkFlowStatementIndexModel : BaseReadOnlyModel<EntrySearchRcnBnkFlowStatement, long>
+    {
+        public EntrySearchRcnBnkFlowStatementIndexModel(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters)
+            : base(entityPathSuffix, contextDependentFilters)
+        {
+        }
+
+        protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)
+        {
+            if (parametersFilter == null)
+            {
+                throw new ArgumentNullException(nameof(parametersFilter));
+            }
+
+            // The tuple element names double as tab keys through nameof, so renaming an element
+            // changes the key that every SetTab call below must match.
+            var tabs = (basee: SR.QfTabPrincipal, groups: SR.QfTabGroups, dates: SR.QfTabDates, amounts: SR.QfTabAmounts, codes: SR.QfTabCodes, details: SR.QfTabDetails);
+            // Auto-apply starts switched off; the storage key holds the user's later choice, so
+            // changing the key loses saved settings.
+            QfConfiguration
+                .SetAutoApplyStorageKey("AUTO_SYNC_MR_ES_ENABLED")
+                .SetAutoApplyDefault(false);
+            QfConfiguration
+                .SetTabs(new Dictionary<string, string>
+                {
+                    { nameof(tabs.basee), tabs.basee },
+                    { nameof(tabs.groups), tabs.groups },
+                    { nameof(tabs.dates), tabs.dates },
+                    { nameof(tabs.amounts), tabs.amounts },
+                    { nameof(tabs.codes), tabs.codes },
+                    { nameof(tabs.details), tabs.details },
+                });
+
+            // The only filter in the basic tab with a value preset, so both kinds of entries are
+            // searched until the user narrows it.
+            var entriesToSearchParam = parametersFilter.AddFilter<EntrySearchRcnBnkFlowStatement, long>(x => x.EntriesToSearch, FilterOperator.Equal, EntriesToSearch.Both.ToStringEnumVal());
+            QfConfiguration.For(entriesToSearchParam)
+                .SetTab(nameof(tabs.basee))
+                .SetCaption(SR.EntriesToSearch)
+                .SetAdditionalClass("entries-to-search")
+                .SetShowRootInDisplayName(false);
+
+            // The local helpers read these two variables when they are called, not when they are
+            // declared, so each section must set them before adding its filters.
+            string currentTab;
+            FilterOperator currentOperator;
+
+            // Helper functions
+            void relationalPropertyForQf(System.Linq.Expressions.Expression<Func<EntrySearchRcnBnkFlowStatement, object>> exp, string caption, bool setShowRootInDisplayName = true)
+            {
+                var ppi = PropertyPathInfo.New(exp);
+                relationalPropertyForQfUsed(ppi, caption, setShowRootInDisplayName);
+            }
+
+            void relationalPropertyForQfUsed(PropertyPathInfo ppi, string caption, bool setShowRootInDisplayName = true)
+            {
+                // Added with an empty value, so the filter shows in the panel without restricting
+                // results until the user fills it in.
+                var param = parametersFilter.AddFilter(ppi, currentOperator, "", ppi.PropertyType);
+                QfConfiguration
+                    .For(param)
+                    .SetTab(currentTab)
+                    .SetCaption(caption)
+                    .SetShowRootInDisplayName(setShowRootInDisplayName)
+                    .SetHideNot(ppi.PropertyType == typeof(bool));
+            }
+
+            // Basic data
+
+            currentTab = nameof(tabs.basee);
+            currentOperator = FilterOperator.ContainsIgnoreCase;
+
+            relationalPropertyForQf(entity => entity.Account.Id, BRADEREX.GeneralSetup.BL.SR.Account);
+            relationalPropertyForQf(entity => entity.ResTp, BRADEREX.Cash.BL.SR.ResTp);
+            relationalPropertyForQf(entity => entity.Status, BRADEREX.Cash.BL.SR.ReportCashFlowStatus, false);
+            relationalPropertyForQf(entity => entity.Account.Master.AccOwner.Id, BRADEREX.GeneralSetup.BL.SR.Company);
+            // The bank path is built in two parts, first the account master and then the bank
+            // reached through the master's branch, because a single expression cannot give this
+            // path.
+            relationalPropertyForQfUsed(PropertyPathInfo.Create<EntrySearchRcnBnkFlowStatement, long, Account, long>(entity => entity.Account.Master, inner => inner.Branch.Bank.Id), BRADEREX.GeneralSetup.BL.SR.Bank);
+            relationalPropertyForQf(entity => entity.Account.Master.Currency.Id, BRADEREX.GeneralSetup.BL.SR.Currency);
+
+            // Groups
+
+            currentTab = nameof(tabs.groups);
+            currentOperator = FilterOperator.ContainsIgnoreCase;
+            relationalPropertyForQf(entity => entity.AccountGroup.Id, BRADEREX.GeneralSetup.BL.SR.AccountGroup);
+            relationalPropertyForQf(entity => entity.CompanyGroup.Id, BRADEREX.GeneralSetup.BL.SR.CompanyGroup);
+            relationalPropertyForQf(entity => entity.BankGroup.Id, BRADEREX.GeneralSetup.BL.SR.BankGroup);
+
+            // Dates
+
+            var EQUAL_DATE_FORMAT = SlidingDateCalculator.CurrentDateWithDayTimeLag(30).ToFormula();
+            // The transaction date defaults to a sliding lower bound of today with a 30-day lag,
+            // so the list opens on about the last month and the window moves each day.
+            var trnDateParam = parametersFilter.AddFilter<EntrySearchRcnBnkFlowStatement, long>(x => x.TrnDate, FilterOperator.HigherOrEqual, EQUAL_DATE_FORMAT);
+            QfConfiguration.For(trnDateParam)
+                .SetTab(nameof(tabs.dates))
+                .SetCaption(SR.BnkFlowTrnDate)
+                .SetShowRootInDisplayName(false);
+
+            currentTab = nameof(tabs.dates);
+            currentOperator = FilterOperator.DefaultSearch;
+            relationalPropertyForQf(entity => entity.ValueDate, BRADEREX.Cash.BL.SR.ValueDate, false);
+            relationalPropertyForQf(entity => entity.Results.Result.Run.StartDateTime, MiroLin.Tech.BL.SR.EntityName_OperationRegistry + " " + MiroLin.Tech.BL.SR.StartTime);
+
+            // Amounts
+
+            currentTab = nameof(tabs.amounts);
+            currentOperator = FilterOperator.DefaultSearch;
+            relationalPropertyForQf(entity => entity.Amount, BRADEREX.Cash.BL.SR.Amount, false);
+            relationalPropertyForQf(entity => entity.TrnAmount, BRADEREX.Cash.BL.SR.TrnAmount, false);
+            relationalPropertyForQf(entity => entity.BnkIsDebit, SR.QfBnkIsDebit, false);
+            relationalPropertyForQf(entity => entity.FlowIsDebit, SR.QfFlowIsDebit, false);
+
+            // Codes
+
+            currentTab = nameof(tabs.codes);
+            currentOperator = FilterOperator.DefaultSearch;
+            relationalPropertyForQf(entity => entity.BTC.Code, BRADEREX.GeneralSetup.BL.SR.BTC + " " + BRADEREX.GeneralSetup.BL.SR.Code);
+            relationalPropertyForQf(entity => entity.FlowCode.Code, BRADEREX.Cash.BL.SR.FlowCode + " " + BRADEREX.GeneralSetup.BL.SR.Code);
+
+            // Details
+
+            currentTab = nameof(tabs.details);
+            // Descriptions are matched case-sensitively, while the cheque number and references
+            // use the default search, so the operator is switched before each call.
+            currentOperator = FilterOperator.ContainsCaseSensitive;
+            relationalPropertyForQf(entity => entity.BnkDescription, SR.QfBnkDescription, false);
+
+            currentOperator = FilterOperator.DefaultSearch;
+            relationalPropertyForQf(entity => entity.BnkChequeNB, SR.QfBnkChequeNb, false);
+
+            currentOperator = FilterOperator.ContainsCaseSensitive;
+
+            relationalPropertyForQf(entity => entity.FlowDescription, SR.QfFlowDescription, false);
+
+            currentOperator = FilterOperator.DefaultSearch;
+            relationalPropertyForQf(entity => entity.FlowReference, SR.QfFlowReference, false);
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using BRADEREX.Cash.BL;
+using BRADEREX.Cash.BL.Setup.AutoRec;
+using BRADEREX.Cash.Web.Models;
+using BRADEREX.GeneralSetup.BL.SRBase;
+using MiroLin.BL;
+using MiroLin.BL.SlidingDate;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.AlertParam;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.QuickFilter;
+using MiroLin.Tech.BL.RecEngine;
+using MiroLin.Tech.BL.SysDataFields;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+using SR = BRADEREX.Cash.Web.Properties.SR;
+
+namespace BRADEREX.Cash.Web.Helpers
+{
+    public class ManualRcnBnkFlowStatementIndexModel : BaseReadOnlyModel<ManualRcnBnkFlowStatement, long>
+    {
+        public ManualRcnBnkFlowStatementIndexModel(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters) : base(entityPathSuffix, contextDependentFilters)
+        {
+        }
+
+        /// <summary>
+        /// Registers the quick filters shown above the manual reconciliation list. The order of the
+        /// AddFilter calls sets the order they appear in, and the row count set below depends on
+        /// that order.
+        /// </summary>
+        protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)
+        {
+            if (parametersFilter == null)
+            {
+                throw new ArgumentNullException(nameof(parametersFilter));
+            }
+
+            // Auto-apply starts off. The user's choice is then kept under this storage key, so
+            // renaming the key loses choices already saved.
+            QfConfiguration.SetAutoApplyDefault(false)
+                .SetAutoApplyStorageKey("AUTO_SYNC_MR_ES_ENABLED");
+            // Only the first four filters (account, transaction date, BTC code and flow code) show
+            // before the "more" control.
+            QfConfiguration.SetRowsBeforeMoreCount(4);
+
+            // The account filter allows only Equal and hides the Not toggle, so it always narrows
+            // to exactly one account.
+            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.Account.Id, FilterOperator.Equal, "", false, false, true))
+                .SetCaption(BRADEREX.GeneralSetup.BL.SR.Account)
+                .SetOperatorsWhiteList(FilterOperator.Equal)
+                .SetHideNot(true);
+
+            // The default keeps flows from the last 30 days: the transaction date must be on or
+            // after the current date with a 30-day lag.
+            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.TrnDate, FilterOperator.GreaterEqualThan, SlidingDateCalculator.CurrentDateWithDayTimeLag(30).ToFormula()))
+                .SetCaption(SR.BnkFlowTrnDate)
+                .SetShowRootInDisplayName(false);
+
+            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.BTC.Code, FilterOperator.Equal))
+                .SetCaption($"{BRADEREX.GeneralSetup.BL.SR.BTC} {BRADEREX.GeneralSetup.BL.SR.Code}");
+
+            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.FlowCode.Code, FilterOperator.Equal))
+                .SetCaption($"{BL.SR.FlowCode} {BRADEREX.GeneralSetup.BL.SR.Code}");
+
+            // The start time is reached through Results.Result.Run, which ties a flow to the run
+            // that produced its result.
+            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.Results.Result.Run.StartDateTime, FilterOperator.Equal))
+                .SetCaption($"{MiroLin.Tech.BL.SR.EntityName_OperationRegistry} {MiroLin.Tech.BL.SR.StartTime}");
+
+            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.ValueDate, FilterOperator.Equal))
+                .SetCaption(BL.SR.ValueDate)
+                .SetShowRootInDisplayName(false);
+
+            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.Amount, FilterOperator.Equal))
+                .SetCaption(BL.SR.Amount)
+                .SetShowRootInDisplayName(false);
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using MiroLin.BL;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.CalcFields;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.RecEngine;
+using MiroLin.Tech.BL.TreeModuleArea;
+using MiroLin.Tech.InMemoryStore.Tech.Cache;
+using MiroLin.Web.Helper;
+using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModels;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+using System;
+using System.Collections.Generic;
+using BRADEREX.Cash.BL;
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.Web.Controllers;
+using BRADEREX.GeneralSetup.BL.BankArea;
+using System.Web.Mvc;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
+using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+
+namespace BRADEREX.Cash.Web.Models
+{
+    /// <summary>
+    /// Представляет модель данных, определяющую настройки визуализации представления **самой сущности** BnkFile_Statement_Link2Cash на странице *Index*
+    /// Она описывает схему разбиения на разделы, фильтры сущности и другие параметры обработки данных.    
+    /// </summary>
+    public class BnkFileStatementLink2CashVmIndexModel : BaseReadOnlyModel<BnkFileStatementLink2CashVm, long>
+    {
+        #region Создание модели и заполнение схемы параметров
+        /// <summary>
+        /// Инициализирует модель представления страницы сущности BnkFile_Statement_Link2Cash *Index*
+        /// с помощью указанных параметров.
+        /// </summary>
+        /// <param name="entityPathSuffix">Суффикс пути к данной сущности для любых возможных использований в представлении</param>
+        /// <param name="contextDependentFilters">Список контекстно-зависимых фильтров, подлежащих применению к любому получаемому списку сущности</param>
+        public BnkFileStatementLink2CashVmIndexModel(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters)
+           : base(entityPathSuffix, contextDependentFilters)
+        {
+        }
+
+        /// <summary>
+        /// Заполняет модель представления настроек визуализации страницы сущности BnkFile_Statement_Link2Cash *Index* с помощью **стандартных** параметров.
+        /// </summary>
+        /// <param name="parametersView">параметры фильтрации, определенные методами <see cref="FillPredefinedQuickFilter"/>, <see cref="FillPredefinedFilterHorizontal"/> и <see cref="FillPredefinedFilterVertical"/> для быстрых фильтров, горизонтальной и вертикальной панелей фильтрации соответственно</param>
+        protected override void FillPredefinedSettingsView(EntityViewParameters parametersView)
+        {
+            // Fails fast on a missing settings object, before any column is registered.
+            if (parametersView == null)
+            {
+                throw new ArgumentNullException(nameof(parametersView));
+            }
+            // State and ModificationDateTime are columns of the link record itself. They are
+            // registered first, in the order of these calls.
+            parametersView.AddColumn<BnkFileStatementLink2Cash, long>(entity => entity.State);
+            parametersView.AddColumn<BnkFileStatementLink2Cash, long>(entity => entity.ModificationDateTime);
+            // The remaining columns are read through Master, the imported bank statement this link
+            // points to: its account, currency and entry count.
+            parametersView.AddColumn<BnkFileStatementLink2Cash, long>(entity => entity.Master.IBANAccountId);
+            parametersView.AddColumn<BnkFileStatementLink2Cash, long>(entity => entity.Master.AccountCurrency);
+            // NbofEntries is the entry count held by the statement. It is not a count of the link
+            // records listed in this view.
+            parametersView.AddColumn<BnkFileStatementLink2Cash, long>(entity => entity.Master.NbofEntries);
+        }
+
+
+        #endregion
+    }
+}

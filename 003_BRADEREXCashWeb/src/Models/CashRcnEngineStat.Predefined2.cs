@@ -1,0 +1,62 @@
+namespace BRADEREX.Cash.Web.Models
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Linq.Expressions;
+	using BRADEREX.Cash.BL.Setup.AutoRec;
+	using BRADEREX.GeneralSetup.BL;
+	using MiroLin.BL;
+	using MiroLin.Tech.BL;
+	using MiroLin.Tech.BL.CalcFields;
+	using MiroLin.Tech.BL.EntityProjectionSettings;
+
+	/// <summary>
+	/// Grouped list with a chart: rows are grouped by bank and each group shows its own RecEnt1
+	/// sum.
+	/// </summary>
+	[ViewApplicability(Id = "4")]
+	public class ViewCashRcnEngineStatReconciledByBankChart : BasePredefinedView<CashRcnEngineStat, EntityViewParameters>
+	{
+		public ViewCashRcnEngineStatReconciledByBankChart(string entityPathSuffix)
+			: base(entityPathSuffix)
+		{
+		}
+
+		protected override string Code
+		{
+			get
+			{
+				return SR.ReconciledByBankChart;
+			}
+		}
+
+		protected override void FillView(EntityViewParameters parametersView, ICalcFieldsConfig calcFieldsConfig)
+		{
+			if (parametersView == null)
+			{
+				throw new ArgumentNullException("parametersView");
+			}
+
+			parametersView.PagingDisabled = true;
+			// ListGroupingChart needs the grouping and grouping aggregate added below; the plain
+			// List views use footer aggregates instead.
+			parametersView.GridType = GridControlType.ListGroupingChart;
+			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Account.Master.Code, null, AggregateFunction.None, false);
+			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Run.RunDate);
+			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Process.Code);
+			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Rule.Code, null, AggregateFunction.None, false);
+			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Run.StartDateTime);
+			parametersView.AddColumn<CashRcnEngineStat, long, Account, long>(baseEntity => baseEntity.Account.Master, derivedEntity => derivedEntity.Branch.Code, null, AggregateFunction.None, false);
+			// Grouping uses the same two-step path as the bank column above, so group headers
+			// match that column's values.
+			parametersView.AddGrouping((CashRcnEngineStat baseEntity) => baseEntity.Account.Master, (Account derivedEntity) => derivedEntity.Branch.Code, false);
+			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt1, null, AggregateFunction.None, false);
+			// The sum is per group, not in the footer, and only RecEnt1 is summed; RecEnt2 is not
+			// shown here.
+			parametersView.AddGroupingAggregate((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
+			{
+				AggregateFunction.Sum
+			});
+		}
+	}
+}

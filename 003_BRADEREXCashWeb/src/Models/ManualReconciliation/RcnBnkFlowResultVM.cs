@@ -1,0 +1,173 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using MiroLin.BL;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.Validation;
+using MiroLin.Web.ViewModels;
+using BRADEREX.Cash.BL.Data;
+using MiroLin.Web.Extensions;
+using MiroLin.Web.DataSource;
+using MiroLin.BL.Constants;
+using MiroLin.Web.Utils;
+using BRADEREX.Cash.BL.Setup;
+using MiroLin.Web.Support.Authorization;
+using MiroLin.BL.Utils;
+using BRADEREX.Cash.Web.Services;
+using BRADEREX.Cash.Web.Models.RcnResult;
+using BRADEREX.Cash.BL;
+
+namespace BRADEREX.Cash.Web.Models.ManualReconciliation
+{
+	[DisplayEntityName("ReconciliationResult", typeof(SR))]
+	public class RcnBnkFlowResultVM : RcnBnkFlowResult, IViewModel<RcnBnkFlowResult>
+	{
+		/// <summary>
+		/// Shown without sign; the debit side comes from IsSum1Debit. For example, Sum1 = -150.00
+		/// shows 150.00 with IsSum1Debit true.
+		/// </summary>
+		public decimal Sum1Abs{
+			get{
+				return Math.Abs(this.Sum1);
+			}
+			// Setter ignores posted values, so model binding cannot change Sum1 through this
+			// property.
+			set{
+			}
+		}
+		public decimal Sum2Abs{
+			get{
+				return Math.Abs(this.Sum2);
+			}
+			set{
+			}
+		}
+		
+		/// <summary>
+		/// Zero counts as credit; only a negative sum is a debit.
+		/// </summary>
+		public bool IsSum1Debit{
+			get{
+				return this.Sum1 < 0;
+			}
+			set{
+			}
+		}
+		
+		public bool IsSum2Debit{
+			get{
+				return this.Sum2 < 0;
+			}
+			set{
+			}
+		}
+
+		public bool UseVMValidationOnModelBind { get; set; }
+
+		/// <summary>
+		/// Adds copies of the children to the owner's lists without clearing them first, so mapping
+		/// twice onto the same owner adds each child twice.
+		/// </summary>
+		private void MapTo(IEntity entity)
+		{
+			// Throws InvalidCastException if the owner is not an RcnBnkFlowResult.
+			RcnBnkFlowResult source = (RcnBnkFlowResult)entity;
+
+			source.Account = Account;
+
+			source.ReconciliationDate = ReconciliationDate;
+
+			source.Discrepancy = Discrepancy;
+			source.IsDiscrepancyDebit = IsDiscrepancyDebit;
+			source.Sum1 = Sum1;
+			source.Sum2 = Sum2;
+
+			source.ResTp = ResTp;
+			source.IsManual = IsManual;
+			source.Rule = Rule;
+			source.Process = Process;
+			source.Run = Run;
+			source.ResNum = ResNum;
+
+			// Each child is copied into a new object, so the owner's lists hold no objects that
+			// this view model also holds.
+			foreach ( var childEnt in Entities1)
+			{
+				var destEnt = new RcnBnkFlow2Bnk();
+				destEnt.Id = childEnt.Id;
+				destEnt.Ent = childEnt.Ent;
+				destEnt.Result = childEnt.Result;
+				destEnt.IsCancellation = childEnt.IsCancellation;
+				source.Entities1.Add(destEnt);
+			}
+			foreach (var childEnt in Entities2)
+			{
+				var destEnt = new RcnBnkFlow2Flow();
+				destEnt.Id = childEnt.Id;
+				destEnt.Ent = childEnt.Ent;
+				destEnt.Result = childEnt.Result;
+				destEnt.IsCancellation = childEnt.IsCancellation;
+				source.Entities2.Add(destEnt);
+			}
+		}
+		/// <summary>
+		/// Unlike MapTo, this also copies Id and Ver.
+		/// </summary>
+		public void Initialize(IEntity entity)
+		{
+			if (ReferenceEquals(entity, null))
+			{
+				throw new ArgumentNullException("entity");
+			}
+			RcnBnkFlowResult destination = (RcnBnkFlowResult)entity;
+			this.Account = destination.Account;
+			this.ReconciliationDate = destination.ReconciliationDate;
+			this.Discrepancy = destination.Discrepancy;
+			this.IsDiscrepancyDebit = destination.IsDiscrepancyDebit;
+			this.Sum1 = destination.Sum1;
+			this.Sum2 = destination.Sum2;
+			this.ResTp = destination.ResTp;
+			this.IsManual = destination.IsManual;
+			this.Rule = destination.Rule;
+			this.Process = destination.Process;
+			this.Run = destination.Run;
+			this.ResNum = destination.ResNum;	
+			this.Id = destination.Id;
+			this.Ver = destination.Ver;			
+			foreach (var childEnt in destination.Entities1)
+			{
+				var destEnt = new RcnBnkFlow2Bnk();
+				destEnt.Id = childEnt.Id;
+				destEnt.Ent = childEnt.Ent;
+				destEnt.Result = childEnt.Result;
+				destEnt.IsCancellation = childEnt.IsCancellation;
+				this.Entities1.Add(destEnt);
+			}
+			foreach (var childEnt in destination.Entities2)
+			{
+				var destEnt = new RcnBnkFlow2Flow();
+				destEnt.Id = childEnt.Id;
+				destEnt.Ent = childEnt.Ent;
+				destEnt.Result = childEnt.Result;
+				destEnt.IsCancellation = childEnt.IsCancellation;
+				this.Entities2.Add(destEnt);
+			}
+		}
+
+		// IViewModel implementation
+		public IEntity Owner { get; set; }
+
+		/// <summary>
+		/// Owner must be set first; a null Owner fails in MapTo.
+		/// </summary>
+		public void MapToModel()
+		{
+			this.MapTo(this.Owner);
+		}
+
+		public bool Default { get; set; } = true;
+
+		public bool WithExtenders { get; set; } = true;
+
+		
+	}
+}

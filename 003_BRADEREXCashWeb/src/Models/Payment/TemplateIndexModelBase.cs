@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using BRADEREX.Cash.BL.Data.Payment;
+using MiroLin.BL;
+using MiroLin.Tech.BL.CalcFields;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.EntityTemplates;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Web.Models.ReadOnlyModel;
+
+namespace BRADEREX.Cash.Web.Models.Payment
+{
+    /// <summary>
+    /// Index grid for templates: fixed columns, Code sorting, and visibility limited to public or
+    /// own templates.
+    /// </summary>
+    public class TemplateIndexModelBase<TTemplate, TTemplateVM, TConfig> : ALRIMEX.Web.Main.Models.ReadOnlyModel.BaseReadOnlyModel<TTemplateVM, int>
+        where TTemplate : TemplateBase, IEntityTemplate where TTemplateVM : TemplateBase, IEntityTemplate
+        where TConfig : TemplateCalcFieldConfigBase<TTemplate>, ICalcFieldsConfig<TTemplateVM, int, object>, new()
+    {
+        protected override ICalcFieldsConfig GetCalcFieldsConfigFactory()
+        {
+            return GetCalcFieldsConfig<TConfig>();
+        }
+
+        public TemplateIndexModelBase(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters)
+            : base(entityPathSuffix, contextDependentFilters)
+        {
+        }
+
+        protected override void FillPredefinedSettingsView(EntityViewParameters parametersView)
+        {
+            if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
+            // IsPublic is a calculated column, so it needs the config cast; a null cast result
+            // reaches AddCalcColumn unchecked.
+            var calcFilterConfig = CalcFieldsConfig as TemplateCalcFieldConfigBase<TTemplate>;
+            parametersView.AddColumn(FP<TTemplate>(t => t.Code).GetMemberInfo());
+            parametersView.AddColumn(FP<TTemplate>(t => t.Description).GetMemberInfo());
+            parametersView.AddCalcColumn(calcFilterConfig, x => x.IsPublic);
+            parametersView.AddColumn(FP<TTemplate>(t => t.IsDefault).GetMemberInfo());
+
+            // Initial sorting for index view
+            parametersView.AddSorting<TTemplate>(t => t.Code);
+        }
+
+
+        protected override void FillPredefinedSettingsFilter(EntityFilterParameters parameters, EntityViewParameters viewParameters = null)
+        {
+            if (parameters == null) throw new ArgumentNullException(nameof(parameters));
+            // Throws if no user session or current user is resolved, so the filter needs a
+            // logged-in user.
+            var username = IocContainer.Get<IUserSession>().CurrentUser.Entity.Code;
+            // Two filters on TemplateUser.Code: null selects public templates, equality selects
+            // the current user's own.
+            parameters.AddFilter(new PropertyPathInfo(typeof(TTemplate), "TemplateUser.Code"), FilterOperator.IsNull, null,
+                typeof(string), true, false, true);
+
+            parameters.AddFilter(new PropertyPathInfo(typeof(TTemplate), "TemplateUser.Code"), FilterOperator.IsEqualTo, username,
+                typeof(string), true, false, true);
+        }
+    }
+}

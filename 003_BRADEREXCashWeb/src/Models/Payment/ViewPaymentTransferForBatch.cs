@@ -1,0 +1,29 @@
+using System.Linq.Expressions;
+using BRADEREX.Cash.BL;
+using BRADEREX.Cash.BL.Data.Payment;
+using BRADEREX.Cash.BL.Setup.Payment;
+using BRADEREX.GeneralSetup.BL;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.CalcFields;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Web.Models.Entity;
+using ALRIMEX.Web.Main.Interfaces;
+using ALRIMEX.Web.Main.Works;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.Attributes;
+using MiroLin.Tech.BL.SaveEntity;
+
+namespace BRADEREX.Cash.Web.Models.Payment
+{
+    /// <summary>
+    /// Batch view for plain payment transfers; all columns and behaviour come from the generic
+    /// batch base, closed over the transfer entity and its participants and properties.
+    /// </summary>
+    [ViewApplicability(Id = "2")]
+    public class ViewPaymentTransferForBatch : ViewPaymentTransferBaseForBatch<PaymentTransfer, PaymentTransferParticipants, PaymentTransferProperties>
+    {
+        public ViewPaymentTransferForBatch(string entityPathSuffix) : base(entityPathSuffix)
+        {
+        }
+    }
+}

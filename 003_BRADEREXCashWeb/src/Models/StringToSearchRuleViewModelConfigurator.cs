@@ -1,0 +1,60 @@
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.GeneralSetup.BL;
+using MiroLin.BL;
+using MiroLin.BL.Localization;
+using MiroLin.BL.LookupProvider;
+using MiroLin.Tools;
+using MiroLin.Web.Extenders;
+using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using MiroLin.Web.ViewModelConfiguration.Metadata;
+using MiroLin.Web.ViewModelConfiguration.Metadata.Describers;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
+using System;
+using System.Collections.Generic;
+
+namespace BRADEREX.Cash.Web.Models
+{
+	
+	/// <summary>
+	/// Card layout for a search rule: a condition group (account, company, branch, bank) and a rule
+	/// group (transaction field, substring flag, start position).
+	/// </summary>
+	public class StringToSearchRuleViewModelConfigurator : ViewModelConfigurator<StringToSearchRule, long>
+	{
+		protected override void InitializeCustomDisplay()
+		{
+			base.InitializeCustomDisplay();
+			// num sets the field order on the card; each later field takes the next value, so
+			// inserting a field shifts all the ones after it.
+			int num = 0;
+			PropertyGroup propertyGroup = new PropertyGroup(() => SR.ConditionTab, true, null, true, true, true, null);
+			// The account lookup shows Master.Code and belongs to the condition group.
+			PropertyMetadataDescriptor arg = ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(base.Define(e => e.Entity.Account), num), propertyGroup), new PropertyPathInfo((Account2Cash e) => e.Master.Code));
+			// Each tuple is the rule property already chosen, the account path it must match, and
+			// the path shown for that filter.
+			List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>> list = new List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>();
+			// Picking a branch limits the account lookup to accounts whose Branch.Id is the same.
+			list.Add(Tuple.Create(PropertyPathInfo.Create((StringToSearchRule e) => e.BankBranch.Id), PropertyPathInfo.Create((GeneralSetup.BL.Account e) => e.Branch.Id), PropertyPathInfo.Create((GeneralSetup.BL.Account e) => e.Branch.Code)));
+			list.Add(Tuple.Create(PropertyPathInfo.Create((StringToSearchRule e) => e.Bank.Id), PropertyPathInfo.Create((GeneralSetup.BL.Account e) => e.Branch.Bank.Id), PropertyPathInfo.Create((GeneralSetup.BL.Account e) => e.Branch.Bank.Code)));
+			// The company is matched against the account owner, reached through
+			// Account2Cash.Master.AccOwner.
+			list.Add(Tuple.Create(PropertyPathInfo.Create((StringToSearchRule e) => e.Company.Id), PropertyPathInfo.Create((Account2Cash e) => e.Master.AccOwner.Id), PropertyPathInfo.Create((Account2Cash e) => e.Master.AccOwner.Code)));
+			ConventionalAttributePropertyDescriptors.PropertyDependanciesPropertyDescriptor.SetPropertyFilteredBy(arg, list);
+			ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(base.Define(e => e.Entity.Company), num = num + 1), propertyGroup), new PropertyPathInfo((Company e) => e.Code));
+			// The branch lookup shows only branches whose Bank.Id equals the chosen bank, compared
+			// with "Equal".
+			ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(ConventionalAttributePropertyDescriptors.PropertyDependanciesPropertyDescriptor.SetPropertyFilteredBy(ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(base.Define(e => e.Entity.BankBranch), num = num + 1), propertyGroup), PropertyPathInfo.Create((StringToSearchRule e) => e.Bank.Id), PropertyPathInfo.Create((BankBranch e) => e.Bank.Id), PropertyPathInfo.Create((BankBranch e) => e.Bank.Code), "Equal"), new PropertyPathInfo((BankBranch e) => e.Code));
+			ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(base.Define(e => e.Entity.Bank), num = num + 1), propertyGroup), new PropertyPathInfo((Bank e) => e.Code));
+			// The fields that follow go into the rule group; num keeps counting, so their order
+			// continues after the condition fields.
+			propertyGroup = new PropertyGroup(() => BRADEREX.Cash.BL.SR.Rule, true, null, true, true, true, null);
+			// The field picker lists the properties of BankTransaction as a .NET class tree, under
+			// that type's registered Guid and localized caption.
+			ConventionalAttributePropertyDescriptors.PropertyPathDataPropertyDescriptor.SetPropertyPathEntityType(ConventionalAttributePropertyDescriptors.CustomTypePropertyDescriptor.SetCustomType(ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(base.Define(e => e.Entity.BankTrnField), num = num + 1), propertyGroup), CustomType.TypesOfEntityProperty), () => new KeyValuePair<Guid, string>(ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(BankTransaction)), LocalizationHelper.GetEntityCaption(typeof(BankTransaction))), TreeType.DotNetClass);
+			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(base.Define(e => e.Entity.IsSubstring), num = num + 1), propertyGroup);
+			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(base.Define(e => e.Entity.StartPosition), num = num + 1), propertyGroup);
+		}
+	}
+}

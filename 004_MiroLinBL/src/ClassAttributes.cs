@@ -1,0 +1,6 @@
+using System.Resources;
+using MiroLin.BL.Localization;
+
+namespace MiroLin.BL
+{
+}

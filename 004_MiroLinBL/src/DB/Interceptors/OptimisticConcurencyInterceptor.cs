@@ -1,0 +1,55 @@
+using System;
+
+using NHibernate;
+using NHibernate.Proxy;
+using NHibernate.Type;
+
+namespace MiroLin.BL.DB.Interceptors
+{
+  /// <summary>
+  /// Rejects a flush when the version in the loaded state differs from the version now held by the
+  /// entity.
+  /// </summary>
+  class OptimisticConcurencyInterceptor : BaseInterceptorDecorator
+  {
+    private ISession _session;
+
+    public OptimisticConcurencyInterceptor(IInterceptor innerInterceptor) : base(innerInterceptor)
+    { }
+
+    public override void SetSession(ISession session)
+    {
+      _session = session;
+      base.SetSession(session);
+    }
+
+    public override bool OnFlushDirty(object entity, object id, object[] currentState, object[] previousState,
+    string[] propertyNames, IType[] types)
+    {
+      EntityMapMetaData metadata;
+
+      EntityMetaDataManager.InstByTp.TryGetValue(entity.GetType(), out metadata);
+
+      // Proxies, unversioned maps and types without metadata are skipped; the metadata lookup uses
+      // the exact runtime type.
+      if (previousState != null && metadata != null && !(entity is INHibernateProxy) && metadata.NhibMap.IsVersioned)
+      {
+        // IndexOf gives -1 if the version property is not in the list, and previousState[-1] would
+        // then throw.
+        int index = Array.IndexOf(propertyNames, metadata.NhibMap.Version.Name);
+        if (previousState[index] != null)
+        {
+          var prevVersion = metadata.NhibMap.Version.GetGetter(entity.GetType()).Get(entity);
+
+          if (!previousState[index].Equals(prevVersion))
+          {
+            // Raised before the UPDATE is sent, so a version changed on the object itself fails
+            // here instead of in the database.
+            throw new StaleObjectStateException(metadata.NhibMap.EntityName, id);
+          }
+        }
+      }
+      return base.OnFlushDirty(entity, id, currentState, previousState, propertyNames, types);
+    }
+  }
+}

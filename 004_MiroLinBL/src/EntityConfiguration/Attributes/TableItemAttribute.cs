@@ -1,0 +1,12 @@
+using System;
+
+namespace MiroLin.BL.EntityConfiguration.Attributes
+{
+    /// <summary>
+    /// Class-level marker with no data; only its presence on a type carries meaning.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class TableItemAttribute : Attribute
+    {
+    }
+}

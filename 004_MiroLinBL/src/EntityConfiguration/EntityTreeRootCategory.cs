@@ -1,0 +1,18 @@
+using System;
+
+namespace MiroLin.BL.EntityConfiguration
+{
+	/// <summary>
+	/// Bit flags; there is no zero member.
+	/// </summary>
+	[Flags]
+	public enum EntityTreeRootCategory : byte
+	{
+		Default = 1 << 0,
+		Layout = 1 << 1,
+
+		Export = 1 << 2,
+		Import = 1 << 3,
+		ImportWithLookups = 1 << 4
+	}
+}

@@ -1,0 +1,36 @@
+using System;
+
+namespace MiroLin.BL.EntityUsage
+{
+	/// <summary>
+	/// AllPossible is 31 = 1 + 2 + 4 + 8 + 16. Adding a flag means updating AllPossible too.
+	/// </summary>
+	[Flags]
+	public enum EntityUsage:int
+	{
+		None = 0,
+		ImportExport = 1,
+		OData = 2,
+		EntityDropDownSelection = 4,
+		Widget = 8,
+		Portelt = 16,
+		AllPossible = 31
+	}
+
+	/// <summary>
+	/// Category used for display. ParentCategory allows categories to nest.
+	/// </summary>
+	public interface IEntityCategory
+	{
+		string ModuleCode { get; }
+		byte EntityOrder { get; }
+		string CategoryCode { get; }
+		Guid CategoryUID { get; }
+		string Display { get; }
+		string LocalizationKey { get; }
+		Type ResourceType { get; }
+		EntityUsage Usage { get; }
+		IEntityCategory ParentCategory { get; }
+		string GetFullDisplay();
+	}
+}

@@ -1,0 +1,3 @@
+namespace MiroLin.BL.FieldValidation
+{
+}

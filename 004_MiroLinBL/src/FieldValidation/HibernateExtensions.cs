@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+using System.Web.Script.Serialization;
+using MiroLin.BL.Extensions;
+using MiroLin.Tools;
+
+using NHV = NHibernate.Validator;
+
+namespace MiroLin.BL.FieldValidation
+{
+}

@@ -1,0 +1,5 @@
+using MiroLin.BL.ActionContext;
+
+namespace MiroLin.BL
+{
+}

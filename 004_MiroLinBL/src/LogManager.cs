@@ -1,0 +1,5 @@
+using MiroLin.Tools;
+
+namespace MiroLin.BL
+{
+}

@@ -1,0 +1,15 @@
+namespace MiroLin.BL.Logging
+{
+	/// <summary>
+	/// Key/value context for logging, with a version number in DataVer.
+	/// </summary>
+	public interface ILogContextApp
+	{
+		object this[string key] { set; get; }
+
+		void Clear();
+		int DataVer { get; }
+
+		void BindToContext();
+	}
+}

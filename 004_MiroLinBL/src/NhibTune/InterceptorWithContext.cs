@@ -1,0 +1,6 @@
+using NHibernate;
+using NHibernate.Type;
+
+namespace MiroLin.BL.NhibTune
+{
+}

@@ -1,0 +1,32 @@
+using Microsoft.AspNetCore.Http;
+
+namespace MiroLin.BL.WindsorTools
+{
+	/// <summary>
+	/// This class represents an alternative to PerWeb lifestyle <br />
+	/// </summary>
+	public class CustomHybridPerWebSessionPerThreadLifestyleManager : DefaultHybridLifestyleManager<CustomPerWebSessionLifestyleManager, PerThreadLifestyleManager>
+	{
+		/// <summary>
+		/// A web session is considered usable only when the current HttpContext exposes a non-null
+		/// Session.
+		/// </summary>
+		private bool IsWebSessionInitialized
+		{
+			get
+			{
+				var ctx = _lifestyle1.ContextProvider();
+				return ctx?.Session != null;
+			}
+		}
+
+		/// <summary>
+		/// Session storage is used only when there is a request and its session is initialised, and
+		/// per-thread storage is used otherwise.
+		/// </summary>
+		protected override bool ConditionForFirst()
+		{
+            return IocContainer.Get<IHttpContextAccessor>().HttpContext != null && IsWebSessionInitialized;
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using System.ComponentModel.DataAnnotations;
+using MiroLin.Tech.BL.Resources;
+
+namespace MiroLin.Tech.BL.Data
+{
+    /// <summary>
+    /// No explicit values, so member order sets the stored values.
+    /// </summary>
+    public enum ViewType : byte
+    {
+        Grid,
+        Pivot,
+        Chart,
+    }
+}

@@ -1,0 +1,11 @@
+namespace MiroLin.Tech.BL.ExportImport;
+
+/// <summary>
+/// Imp = 0 is the default; Both covers import and export.
+/// </summary>
+public enum ImpExpPropExcuded
+{
+	Imp = 0,
+	Exp = 1,
+	Both = 2
+}

@@ -1,0 +1,20 @@
+using MiroLin.BL.Localization;
+using System.ComponentModel.DataAnnotations;
+
+namespace MiroLin.Tech.BL.RecEngine
+{
+    /// <summary>
+    /// AllTime is 8, not 3; keep it explicit so its stored value does not move.
+    /// </summary>
+    public enum RcnStatsPeriod
+    {
+        [Display(Name = SR.PortletPeriod_Today, ResourceType = typeof(SR))]
+        Today,
+        [Display(Name = SR.PortletPeriod_ThisWeek, ResourceType = typeof(SR))]
+        ThisWeek,
+        [Display(Name = SR.PortletPeriod_ThisMonth, ResourceType = typeof(SR))]
+        ThisMonth,
+        [Display(Name = SR.PortletPeriod_AllTime, ResourceType = typeof(SR))]
+        AllTime = 8
+    }
+}

@@ -1,0 +1,20 @@
+using MiroLin.BL.Localization;
+using System.ComponentModel.DataAnnotations;
+
+namespace MiroLin.Tech.BL.RecEngine
+{
+    /// <summary>
+    /// 0 is Reconciliation, the default value; the proposition kinds are 2 and 3.
+    /// </summary>
+    public enum RcnType : byte
+    {
+        [Display(Name = SR.Reconciliation, ResourceType = typeof(SR))]
+        Reconciliation = 0,
+        [Display(Name = SR.Cancellation, ResourceType = typeof(SR))]
+        Cancellation = 1,
+        [Display(Name = SR.ReconProposition, ResourceType = typeof(SR))]
+        ReconProposition = 2,
+        [Display(Name = SR.CancellProposition, ResourceType = typeof(SR))]
+        CancellProposition = 3
+    }
+}

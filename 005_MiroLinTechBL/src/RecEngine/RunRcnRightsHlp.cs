@@ -1,0 +1,13 @@
+using MiroLin.Tech.BL.Security.Rights;
+using System.Collections.Generic;
+
+namespace MiroLin.Tech.BL.RecEngine
+{
+    /// <summary>
+    /// Same pattern as RcnResultRightsHlp, but for running reconciliation.
+    /// </summary>
+    internal static class RunRcnRightsHlp
+    {
+        internal static IReadOnlyCollection<ISimpleRight> ManageByUserRights;
+    }
+}

@@ -1,0 +1,18 @@
+using MiroLin.BL.Localization;
+using System.ComponentModel.DataAnnotations;
+
+namespace MiroLin.Tech.BL.RecEngine
+{
+    /// <summary>
+    /// 0 Explicit is the default for unset values.
+    /// </summary>
+    public enum StatementRelation : byte
+    {
+        [Display(Name = SR.Explicit, ResourceType = typeof(SR))]
+        Explicit = 0,
+        [Display(Name = SR.Paramaters, ResourceType = typeof(SR))]
+        Paramaters = 1,
+        [Display(Name = SR.UseSetup, ResourceType = typeof(SR))]
+        UseSetup = 2
+    }
+}

@@ -1,0 +1,7 @@
+namespace MiroLin.Tech.BL.Reporting
+{
+    public interface IOutputFormat
+    {
+        OutputFormat OutputFormat { get; set; }
+    }
+}

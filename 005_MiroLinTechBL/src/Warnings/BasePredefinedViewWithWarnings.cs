@@ -1,0 +1,37 @@
+using System;
+using MiroLin.BL;
+using MiroLin.BL.Validation;
+using MiroLin.Tech.BL.CalcFields;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Lookup;
+
+namespace MiroLin.Tech.BL.Warnings
+{
+    /// <summary>
+    /// TEntity must implement IEntityWithWarnings, so the calc-field config always reads
+    /// HasWarnings as well as Id.
+    /// </summary>
+    public class BasePredefinedViewWithWarnings<TEntity, TId, TViewParameters> :
+        BasePredefinedView<TEntity, TViewParameters>
+        where TViewParameters : EntityViewParameters, new()
+        where TEntity : Entity<TId>, IEntityWithWarnings
+        where TId : IEquatable<TId>
+    {
+        public BasePredefinedViewWithWarnings(string entityPathSuffix) : base(entityPathSuffix) { }
+
+        protected override string Code => SR.DetailViewWithWarnings;
+
+        protected override Type CalcFieldsConfigType => typeof(BaseEntityWithWarningsCalcFieldsConfig<TEntity, TId, TViewParameters>);
+     
+        protected override void FillView(TViewParameters parametersView, ICalcFieldsConfig calcFieldsConfig)
+        {
+            if (parametersView == null)
+            {
+                throw new ArgumentNullException(nameof(parametersView));
+            }
+            
+            // calcFieldsConfig is not used here; only the EntityWarning Id column is added.
+            parametersView.AddColumn<EntityWarning, long>(x => x.Id, resolver:default);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using MiroLin.BL.Validation;
+
+namespace MiroLin.Tech.BL.XEye
+{
+    public class XEyeTicketStepUserActionValidator : ValidationDefEx<XEyeTicketStepUserAction>
+    {
+    }
+}

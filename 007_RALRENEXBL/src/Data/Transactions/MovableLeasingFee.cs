@@ -1,0 +1,46 @@
+using NHibernate.Mapping.ByCode.Impl;
+using MiroLin.BL;
+using MiroLin.BL.Entities;
+using MiroLin.BL.Localization;
+using MiroLin.Tools;
+using NHibernate.Mapping.ByCode;
+using MiroLin.BL.Data.Dictionaries;
+using NHibernate.Cfg.MappingSchema;
+using MiroLin.Tech.BL;
+using MiroLin.BL.Data.Dictionaries.Currencies;
+using MiroLin.Tech.BL.Data;
+using RALRENEX.BL.Data.Dictionaries;
+
+namespace RALRENEX.BL.Data.Transactions
+{
+    [ClassId("4CD250D1-B52A-4681-9DBB-97284F413E94")]
+    [DisplayResource(typeof(SR))]
+    public class MovableLeasingFee : FlatFeeBase<MovableLeasing>
+    {
+
+    }
+
+    public class MovableLeasingFeeNhibMap : FeeBaseNhibMap<MovableLeasingFee, MovableLeasing>
+    {
+        /// <summary>
+        /// The "ML" prefix is handed to the base mapping for naming this type's storage.
+        /// </summary>
+        public MovableLeasingFeeNhibMap() : base("ML")
+        {
+        }
+    }
+
+    public class MovableLeasingFeeValidator : FeeBaseValidator<MovableLeasingFee, MovableLeasing>
+    {
+        public MovableLeasingFeeValidator()
+        {
+        }
+    }
+
+    public class MovableLeasingFeeTreeComparer : FlatFeeBaseTreeComparer<MovableLeasingFee, MovableLeasing>
+    {
+        public MovableLeasingFeeTreeComparer()
+        {
+        }
+    }
+}

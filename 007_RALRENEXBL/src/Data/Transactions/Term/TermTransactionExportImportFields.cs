@@ -1,0 +1,49 @@
+using System.ComponentModel.DataAnnotations;
+using RALRENEX.BL.Project;
+using RALRENEX.BL.Project.Train.M06.Step06;
+using RALRENEX.BL.Schedule;
+using Core.OData.Annotations;
+using FastEnum.Extentions;
+using NHibernate;
+using NHibernate.Linq;
+using NHibernate.Validator.Engine;
+using RALRENEX.BL.Train.M08.Step02.Data;
+using RALRENEX.BL.Train.M08.Step03.Data;
+using KeyCode = RALRENEX.BL.Train.M08.Step03.Data.KeyCode;
+using RALRENEX.BL.Schedule.AnaCredit;
+
+// ReSharper disable once CheckNamespace
+namespace RALRENEX.BL.Data.Transactions.Term {
+    public abstract class TermTransactionExportImportFields<TTrn, TSchedule, TTax, TFee, TPenalty, TSetup, TPayment>
+        : BaseTermTransactionExportImportFields<TTrn, TSetup>
+        where TTrn : TermTransaction<TTrn, TSchedule, TTax, TFee, TPenalty, TSetup, TPayment>
+        where TSchedule : PaymentScheduleBase<TSchedule, TTrn>
+        where TTax : TaxBase<TTrn>
+        where TFee : FlatFeeBase<TTrn>
+        where TPenalty : PenaltyBase<TTrn>
+        where TSetup : LongTermTransactionSetup<TTrn, TPayment>, new()
+        where TPayment : TermTrnPayment<TTrn> {
+
+        /// <summary>
+        /// Runs when any concrete subclass is constructed, so every term transaction export/import
+        /// shares these optional amortization fields.
+        /// </summary>
+        protected TermTransactionExportImportFields() {
+            NotRequired(e => e.Amortizations.Rates.VarRate);
+
+            // The nested Code is listed separately, so marking VarRate alone does not cover it
+            // here.
+            NotRequired(e => e.Amortizations.Rates.VarRate.Code);
+
+            // The cast boxes the value-type member so the selector returns object, which lets
+            // value-typed fields use the same NotRequired call as the reference-typed ones above.
+            NotRequired(e => ((object)e.Amortizations.FirstRedemption));
+
+            NotRequired(e => ((object)e.Amortizations.FictitiousLength));
+
+            NotRequired(e => ((object)e.Amortizations.MaturityDates.NumberOfPayments));
+
+            NotRequired(e => ((object)e.Amortizations.Rates.Predetermined));
+        }
+    }
+}

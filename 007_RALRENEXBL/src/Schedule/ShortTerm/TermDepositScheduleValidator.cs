@@ -1,0 +1,15 @@
+using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
+using MiroLin.BL.Localization;
+using MiroLin.Tools;
+using RALRENEX.BL.XStringLoc;
+using MiroLin.BL;
+
+namespace RALRENEX.BL.Schedule.ShortTerm
+{
+    /// <summary>
+    /// Uses the short-term base rules with no additions.
+    /// </summary>
+    public class TermDepositScheduleValidator : BaseShortTermScheduleValidator<TermDepositSchedule, TermDeposit>
+    {
+    }
+}

@@ -1,0 +1,30 @@
+using AutoMapper;
+using Newtonsoft.Json;
+using MiroLin.BL;
+using MiroLin.BL.Validation.Editability;
+using RALRENEX.BL.Data.Lookups;
+using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Setup.Transaction;
+using RALRENEX.BL.SR;
+using ALRIMEX.Web.Main.Controllers.AttachmentController;
+using ALRIMEX.Web.Main.Models.Grid;
+
+namespace RALRENEX.Web.Models.Transactions
+{
+	/// <summary>
+	/// Detail card for a movable leasing deal, rendered through the shared transaction card view.
+	/// </summary>
+	public class MovableLeasingCardModel : WithAttachemntsCardModel<MovableLeasingVmConfigurator>
+	{
+		public override string GetCardName()
+		{
+            // The view name is shared with the other transaction cards, so a rename there must be
+            // matched here.
+            return "_CommonTransactionCard";
+		}
+		public override string GetEntityTitle()
+		{
+			return SR.MovableLeasing;
+		}
+	}
+}

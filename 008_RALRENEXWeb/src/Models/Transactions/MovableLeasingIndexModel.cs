@@ -1,0 +1,116 @@
+namespace RALRENEX.Web.Models.Transactions
+{
+    using BRADEREX.Cash.BL.Data;
+    using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
+    using Core.BL;
+    using Core.Tech.BL.CalcFields;
+    using Core.Tech.BL.Comments;
+    using Core.Tech.BL.EntityProjectionSettings;
+    using RALRENEX.BL.Data.Transactions;
+    using RALRENEX.BL.Schedule;
+    using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    
+
+    /// <summary>
+    /// Read-only list model for movable leasing deals, adding schedule-based totals, a calculated
+    /// rate column, grouping, sorting and detail grids.
+    /// </summary>
+    public class MovableLeasingIndexModel : BaseReadOnlyModel<MovableLeasingVM, Int64>
+    {
+        public MovableLeasingIndexModel(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters)
+            : base(entityPathSuffix, contextDependentFilters)
+        {
+        }
+
+
+
+
+
+
+        #region overrides
+        /// <summary>
+        /// Supplies the calculated fields config that FillPredefinedSettingsView reads back through
+        /// CalcFieldsConfig.
+        /// </summary>
+        protected override ICalcFieldsConfig GetCalcFieldsConfigFactory()
+        {
+            return GetCalcFieldsConfig<MovableLeasingFieldsConfig, object>();
+        }
+
+
+
+        protected override void FillPredefinedSettingsView(EntityViewParameters parametersView)
+        {
+            if (parametersView == null)
+                throw new ArgumentNullException("parametersView");
+
+            // The cast yields null if the config is of another type, so the calculated column
+            // below depends on GetCalcFieldsConfigFactory staying in step.
+            var Config = CalcFieldsConfig as MovableLeasingFieldsConfig;
+
+            parametersView
+                 .AddColumn<MovableLeasing, Int64>(entity => entity.GeneralInfo.TrnNumber)
+                 .AddColumn<MovableLeasing, Int64>(entity => entity.GeneralInfo.Type.Code)
+                 .AddColumn<MovableLeasing, Int64>(entity => entity.Properties.TrnDate)
+                 .AddColumn<MovableLeasing, Int64>(entity => entity.Properties.StartDate)
+                 .AddColumn<MovableLeasing, Int64>(entity => entity.Properties.EndDate)
+                 .AddColumn<MovableLeasing, Int64>(entity => entity.Participants.Company.Master.Code)
+                 .AddColumn<MovableLeasing, Int64>(entity => entity.Participants.Counterparty.Master.Code)
+                 .AddColumn<MovableLeasing, Int64>(entity => entity.Properties.TrnCcy.Id)
+                 .AddColumn<MovableLeasing, Int64>(entity => entity.Properties.TrnAmount);
+
+            // Sums Interest over the schedule lines of each deal, so a deal with no schedule lines
+            // has nothing to total.
+            parametersView.AddColumnDetailAggregate<MovableLeasing, Int64, MovableLeasingSchedule, Int64>(
+                entity => entity.Schedule, detail => detail.Interest, SR.InterestsAmount, AggregateFunction.Sum, false, false, false, null);
+
+            // The interest rate column shows an average in the footer and is not aggregated per
+            // row.
+            parametersView.AddCalcColumn<MovableLeasingFieldsConfig>(
+                Config, t => t.InterestRate, null, false, false, AggregateFunction.None, ColumnAggregateType.Average, ColumnAggregateDisplay.Footer, false);
+
+            parametersView.AddColumnDetailAggregate<MovableLeasing, Int64, MovableLeasingSchedule, Int64>(
+                entity => entity.Schedule, detail => detail.MaturityAmount, SR.AmountToPay, AggregateFunction.Sum, false, false, false, 2);
+
+            // Min over MaturityDate gives the earliest schedule date, shown as the next maturity
+            // date.
+            parametersView.AddColumnDetailAggregate<MovableLeasing, Int64, MovableLeasingSchedule, Int64>(
+                entity => entity.Schedule, detail => detail.MaturityDate, SR.NextMaturityDate, AggregateFunction.Min, false, false, false, 2);
+
+            parametersView
+                 .AddColumn<MovableLeasing, Int64>(entity => entity.RenegotiationType);
+
+            parametersView
+                 .AddColumn<EntityComment, Int64>(entity => entity.Id, null, AggregateFunction.Count);
+
+            // Rows are grouped by transaction currency, so amounts are never summed across
+            // currencies within one group.
+            parametersView
+                .AddGrouping<MovableLeasing, Int64>(entity => entity.Properties.TrnCcy.Id);
+
+
+            // Sorting keys apply in order: renegotiation group first, then start date, then
+            // company code.
+            parametersView
+                .AddSorting<MovableLeasing, Int64>(entity => entity.RenegotiationGroup, OrderDirection.Ascending)
+                .AddSorting<MovableLeasing, Int64>(entity => entity.Properties.StartDate, OrderDirection.Ascending)
+                .AddSorting<MovableLeasing, Int64>(entity => entity.Participants.Company.Master.Code, OrderDirection.Ascending);
+
+            #region Details
+            // The numeric argument passed with each detail differs per detail member (11, 0, 1);
+            // keep each value paired with its own detail.
+            parametersView
+              .AddDetailMember<CashFlowsGenerator, Int64, CashFlow, Int64>((_, detailEntity) => detailEntity.Generator, 11);
+
+            parametersView
+              .AddDetailMember<MovableLeasing, Int64, MovableLeasingSchedule, Int64>((_, detailEntity) => detailEntity.Transaction, 0)
+              .AddDetail<MovableLeasing, Int64>(entity => entity.GlobalSchedule, 1);
+            #endregion
+        }
+
+        #endregion
+    }
+}

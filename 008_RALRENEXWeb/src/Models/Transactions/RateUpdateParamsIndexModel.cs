@@ -1,0 +1,61 @@
+namespace RALRENEX.Web.Models.Transactions
+{
+    using Core.BL;
+    using Core.Tech.BL.CalcFields;
+    using Core.Tech.BL.Comments;
+    using Core.Tech.BL.EntityProjectionSettings;
+    using Core.Web;
+    using Microsoft.Extensions.DependencyInjection;
+    using RALRENEX.BL.Data.Transactions;
+    using RALRENEX.BL.Setup.Transaction;
+    using RALRENEX.WebConfig;
+    using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+    using ALRIMEX.Web.Main.Settings;
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    /// <summary>
+    /// Read-only list model for rate update parameters; it only defines the default columns of the
+    /// list screen.
+    /// </summary>
+    public class RateUpdateParamsIndexModel : BaseReadOnlyModel<RateUpdateParamsVM, Int64>
+    {
+        public RateUpdateParamsIndexModel(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters)
+            : base(entityPathSuffix, contextDependentFilters)
+        {
+        }
+
+
+
+
+        #region overrides
+
+        protected override void FillPredefinedSettingsView(EntityViewParameters parametersView)
+        {
+            if (parametersView == null)
+                throw new ArgumentNullException("parametersView");
+
+            // Columns appear in this order by default; the last one counts comments attached to
+            // each row rather than showing a field of the entity.
+            parametersView
+                 .AddColumn<RateUpdateParams, Int64>(entity => entity.Description)
+                 .AddColumn<RateUpdateParams, Int64>(entity => entity.Company.Master.Code)
+                 .AddColumn<RateUpdateParams, Int64>(entity => entity.Counterparty.Master.Code)
+                 .AddColumn<RateUpdateParams, Int64>(entity => entity.Currency.Id)
+                 .AddColumn<RateUpdateParams, Int64>(entity => entity.MaturityFrom)
+                 .AddColumn<RateUpdateParams, Int64>(entity => entity.MaturityTo)
+                 .AddColumn<RateUpdateParams, Int64>(entity => entity.CurrencyRates)
+                 .AddColumn<RateUpdateParams, Int64>(entity => entity.InterestRates)
+                 .AddColumn<RateUpdateParams, Int64>(entity => entity.FlatFees)
+                 .AddColumn<RateUpdateParams, Int64>(entity => entity.FeesAndTaxes)
+                 .AddColumn<EntityComment, Int64>(entity => entity.Id, null, AggregateFunction.Count);
+
+
+        }
+
+
+
+        #endregion
+    }
+}

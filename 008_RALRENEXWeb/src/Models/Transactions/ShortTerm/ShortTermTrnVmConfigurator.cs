@@ -1,0 +1,57 @@
+using BRADEREX.Cash.BL.Data.CashRequest;
+using BRADEREX.Cash.BL.Data.CashRequest.Calculations.Manual;
+using BRADEREX.Cash.BL.Data.CashRequest.CashRequestCharge;
+using BRADEREX.Cash.BL.Data.Transaction;
+using BRADEREX.Cash.BL.Dimensions.Transactions;
+using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
+using MoreLinq;
+using MiroLin.BL;
+using MiroLin.Schema;
+using MiroLin.Tools;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using MiroLin.Web.ViewModels;
+using MiroLin.Web.ViewModels.Transactions.Common;
+using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Data.Transactions.ShortTerm;
+using RALRENEX.BL.Schedule;
+using RALRENEX.BL.Setup.Transaction;
+using RALRENEX.Web.Models.Schedule;
+using RALRENEX.Web.Models.Schedule.ShortTermSchedule;
+using ALRIMEX.Web.ViewModelConfiguration;
+
+namespace RALRENEX.Web.Models.Transactions.ShortTerm
+{
+    public partial class ShortTermTrnVmConfigurator<TVM, TTrn, TTax, TFee, TPenalty, TSchedule, TSheduleModel> : BaseTransactionVmConfigurator<TVM>
+        where TVM : TTrn, IShortTermTransactionVM<TSheduleModel>, ICashFlowsGeneratorVM<TVM>
+        where TTrn : ShortTermTransaction<TTrn, TSchedule, TTax, TFee, TPenalty>, new()
+        where TTax : TaxBase<TTrn>
+        where TFee : FlatFeeBase<TTrn>
+        where TPenalty : PenaltyBase<TTrn>
+        where TSchedule : PaymentScheduleBase<TSchedule, TTrn>, new()
+        where TSheduleModel : ShortTermScheduleModel
+    {
+
+        public override string GetCaptionId(object entity)
+        {
+            // The caption id is the transaction number, read through the entity's GeneralInfo. The
+            // entity is handled as an EntityWithExtenders wrapping the view model, with a long
+            // key.
+            return GetCaptionIdFromEntity<EntityWithExtenders<TVM, long>>(x => x.Entity.GeneralInfo.TrnNumber, entity);
+        }
+
+
+        /// <summary>
+        /// This has no setter or initializer here, so it yields the enum default unless a subclass
+        /// overrides it.
+        /// </summary>
+        protected virtual DITransactionSubCategory TransactionSubCategory { get; }
+        /// <summary>
+        /// This does nothing by default. The shared counter i is passed by ref, so an override that
+        /// adds risk-day fields must advance it. That keeps later properties in the page group
+        /// correctly ordered.
+        /// </summary>
+        protected virtual void AddRiskDaysProp(ref int i, PropertyGroup propertyGroup, PageGroup pageGroup, Page page)
+        {
+        }
+    }
+}

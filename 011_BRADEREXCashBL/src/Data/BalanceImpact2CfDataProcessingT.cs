@@ -1,0 +1,77 @@
+using System;
+
+using MiroLin;
+using NHibernate.Validator;
+using MiroLin.Localization;
+using MiroLin.Modularity;
+using MiroLin.Data;
+using MiroLin.XafExtension;
+using MiroLin.BL;
+using MiroLin.BL.Container;
+using MiroLin.BL.Validation.CustomValidation.Core;
+using MiroLin.EntityConfiguration.Attributes;
+using MiroLin.Modularity.Interfaces;
+
+using NHibernate;
+using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
+using NHibernate.Mapping.ByCode;
+
+using MiroLin.Tech.BL.Interfaces;
+using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tech.BL.BalanceEngine;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Tech.BL.CurrentUser;
+
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.GeneralSetup.BL;
+using System.Linq.Expressions;
+using MiroLin.Tools;
+using MiroLin.Tech.BL.BalanceEngine.Bo;
+
+namespace BRADEREX.Cash.BL.Data
+{
+	/// <summary>
+	/// Supplies cube data keyed on a transaction's transaction date; apart from the date and
+	/// balance type it matches the V variant.
+	/// </summary>
+	public class BalanceImpact2CfDataProcessingT : BalanceImpact2CfDataProcessingBase
+	{
+		/// <summary>
+		/// Keys on TrnDate rather than ValueDate, which is the only difference from the V variant
+		/// apart from the balance type passed below.
+		/// </summary>
+		private static readonly Expression<Func<CashFlowBalanceImpact2I, object>> _datePropExpression = entity => entity.TrnDate;
+
+		private static readonly PropertyPathInfo _dateInfoPropPath = new PropertyPathInfo(_datePropExpression);
+
+		public override Expression<Func<CashFlowBalanceImpact2I, object>> DatePropExpression
+		{
+			get
+			{
+				return _datePropExpression;
+			}
+		}
+
+		public override PropertyPathInfo DateInfoPropPath
+		{
+			get
+			{
+				return _dateInfoPropPath;
+			}
+		}
+
+		protected override void PrepareData(DataForCube prm)
+		{
+			// ReSharper disable once UseNegatedPatternMatching
+			if (prm != null == false)
+			{
+				throw new ArgumentNullException("prm");
+			}
+			IAccountCfBalanceRepository repository = IocContainer.Get<IAccountCfBalanceRepository>();
+			// Uses the Actual balance type, paired with TrnDate, where the V variant pairs Value
+			// with ValueDate.
+			repository.PrepareImapactsForCube2(BalTypeCashCf.Actual, prm.AccIds, prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Linq.Expressions;
+using MiroLin.BL;
+using BRADEREX.Cash.BL.Setup;
+using MiroLin.Tech.BL.BalanceEngine;
+
+namespace BRADEREX.Cash.BL.Data
+{
+	public class BalanceImpactCfDataProcessingVB : BalanceImpactCfDataProcessingBase
+	{
+		public override Expression<System.Func<CashFlowBalanceImpactI, object>> DatePropExpression => _datePropExpression;
+
+		public override PropertyPathInfo DateInfoPropPath => _dateInfoPropPath;
+
+		/// <summary>
+		/// Uses the beginning value date balance type. Grouping stays on the value date.
+		/// </summary>
+		protected override void PrepareData(
+			BalanceImpactDataProcessingBaseDataPrep<CashFlowBalanceImpactI, CashFlowStatus>.DataForCube prm)
+		{
+			if (prm == null)
+			{
+				throw new ArgumentNullException(nameof (prm));
+			}
+
+			IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube(BalTypeCashCf.ValueDateBegining,
+				prm.AccIds,
+				prm.FromDate,
+				prm.ToDate,
+				prm.IsNotForAccIds,
+				prm.Statuses);
+		}
+
+		#region fields
+
+		/// <summary>
+		/// Same date property as the final value date variant.
+		/// </summary>
+		private static readonly Expression<System.Func<CashFlowBalanceImpactI, object>> _datePropExpression =
+			entity => entity.ValueDate;
+
+		private static readonly PropertyPathInfo _dateInfoPropPath =
+			new PropertyPathInfo(_datePropExpression);
+
+		#endregion
+	}
+}

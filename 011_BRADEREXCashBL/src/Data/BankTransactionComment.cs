@@ -1,0 +1,34 @@
+using NHibernate;
+using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
+using NHibernate.Mapping.ByCode;
+using NHibernate.Validator;
+using NHibernate.Validator.Constraints;
+
+using MiroLin;
+using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tech.BL.Comments;
+using MiroLin.Tech.BL.Extensibility;
+using MiroLin.Modularity.Interfaces;
+using MiroLin.BL.Container;
+using MiroLin.BL.Localization;
+using MiroLin.BL.Validation.CustomValidation.Core;
+using MiroLin.Data;
+using MiroLin.Tools;
+using MiroLin.Tools.Exceptions;
+using MiroLin.Tools.Exceptions.Metadata;
+using MiroLin.Tools.ExecutionContext;
+using MiroLin.BL.EntityConfiguration.Attributes;
+
+using BRADEREX.Cash.BL.Data;
+
+namespace BRADEREX.Cash.BL.Data
+{
+	/// <summary>
+	/// Comment attached to a bank transaction; it shares the generic comment display name.
+	/// </summary>
+	[ClassId("FC9EB0C0-A011-4E66-B7F4-738122CF735A")]
+	[DisplayEntityName("EntityName_EntityComment", typeof(MiroLin.Tech.BL.SR))]
+	public class BankTransactionComment : EntityCommentBase<BankTransaction>
+	{
+	}
+}

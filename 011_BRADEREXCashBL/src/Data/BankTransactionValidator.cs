@@ -1,0 +1,27 @@
+using MiroLin;
+using MiroLin.Localization;
+using MiroLin.Modularity;
+using MiroLin.XafExtension;
+using MiroLin.BL;
+using MiroLin.BL.Validation.CustomValidation.Core;
+using MiroLin.Modularity.Interfaces;
+using NHibernate.Validator.Engine;
+
+using NHibernate;
+
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.RecEngine;
+
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.GeneralSetup.BL;
+
+namespace BRADEREX.Cash.BL.Data
+{
+	/// <summary>
+	/// Applies the shared bank entry checks to BankTransaction itself.
+	/// </summary>
+	public class BankTransactionValidator : BankTransactionValidatorBase<BankTransaction, BankTransaction, RcnBnkFlow2Bnk>
+	{
+	}
+}

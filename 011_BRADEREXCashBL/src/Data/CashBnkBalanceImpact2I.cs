@@ -1,0 +1,48 @@
+using BRADEREX.Cash.BL;
+using BRADEREX.Cash.BL.Reports;
+using BRADEREX.GeneralSetup.BL;
+using MiroLin.BL;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.BalanceEngine;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.Security.Permissions;
+using MiroLin.Tech.BL.ExportImport;
+using MiroLin.Tech.BL.Mapper;
+using MiroLin.Tech.BL.Document;
+using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tech.BL.ReportEngine;
+using MiroLin.Tech.BL.UI;
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Described;
+using AutoMapper;
+using MiroLin.BL.NHibernateExtensions.Mapping;
+using MiroLin.Tech.BL.Mapper.UI;
+
+using NHibernate.Mapping.ByCode;
+using NHibernate.Mapping.ByCode.Conformist;
+using MiroLin.Tools;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.BL.Modularity;
+using MiroLin.BL.EntityUsage;
+using MiroLin.Tech.BL.Security;
+using static BRADEREX.Cash.BL.SR;
+using MiroLin.Tech.BL.RecEngine;
+
+
+namespace BRADEREX.Cash.BL.Data
+{
+    /// <summary>
+    /// Položka pro přehledovou evidenci pohybů na peněžních účtech
+    /// </summary>
+    /// DisplayResource se používá k označení tříd  a metod pro lokalizaci textů
+    /// Je zde stanoven namespace s překlady SR
+    /// <Project>MOD_MC_CASH</Project>
+    /// <CreationTime>5.6.2017 17:36:17</CreationTime>
+    [DisplayResource(typeof(SR))]
+    [ClassId("EF46BF63-1C64-42FD-96A7-863DB92F43EE")]
+    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.Reporting, true)]
+
+    public class CashBnkBalanceImpact2I : CashBnkBalanceImpact2
+    {
+    }
+}

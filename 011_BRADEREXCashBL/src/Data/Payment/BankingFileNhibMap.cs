@@ -1,0 +1,31 @@
+using NHibernate.Mapping.ByCode;
+using NHibernate.Mapping.ByCode.Conformist;
+using BRADEREX.Cash.BL.Data.Payment;
+using MiroLin.BL;
+using MiroLin.Tools;
+
+namespace BRADEREX.Cash.BL.Data.Payment
+{
+    #region BankingFileNhibMap
+
+    /// <summary>
+    /// Files are stored in BNKFILE and registered for auditing.
+    /// </summary>
+    public class BankingFileNhibMap : ClassMapping<BankingFile>
+    {
+        public BankingFileNhibMap()
+        {
+            this.TableName("BNKFILE");
+            this.ModuleRegisterToAuditEntity();
+            Set(x => x.Transfers, colmap =>
+            {
+                // Inverse with no cascade: the transfer side owns the link, and saving a file
+                // never saves or deletes transfers.
+                colmap.Inverse(true);
+                colmap.Cascade(Cascade.None);
+            });
+        }
+    }
+
+    #endregion
+}

@@ -1,0 +1,44 @@
+using MiroLin.BL;
+using MiroLin.BL.Validation.CustomValidation;
+using System.Linq;
+using BRADEREX.GeneralSetup.BL;
+using static MiroLin.BL.NhibQueryableExt;
+
+namespace BRADEREX.Cash.BL.Data.Payment
+{
+    public static class PaymentBLHelper
+    {
+        /// <summary>
+        /// Returns the account's main identifier with a non-null value, preferring IBAN, then
+        /// NOIBAN, then OTHER; returns null when no account id is given or nothing matches.
+        /// </summary>
+        public static TAccIdentifier? GetAccountIdentifier<TAccIdentifier, TAccount>(long? accountId)
+            where TAccIdentifier : BankAccountIdentifierBase<TAccIdentifier, TAccount>
+            where TAccount : AccountBase, IRealAccount
+        {
+            if (!accountId.HasValue)
+            {
+                return null;
+            }
+
+            // main identifiers only, ordered by type (IBAN->NOIBAN->OTHER)
+            var accList = IocContainer.Get<IRepository<TAccIdentifier, long>>().Queryable
+                .Where(idn => idn.Owner.Id == accountId && idn.Main).NCacheable().ToList();
+            // An account with no main identifiers gives null before any type filtering.
+            if (accList.Count == 0)
+            {
+                return null;
+            }
+
+            // Identifiers of other types or with a null value are dropped, so null can still come
+            // back even when main identifiers exist.
+            return accList
+                .Where(idn => idn.IdentifierType == IBAN.AccountIDType.IBAN && idn.Value != null ||
+                    idn.IdentifierType == IBAN.AccountIDType.NOIBAN && idn.Value != null ||
+                    idn.IdentifierType == IBAN.AccountIDType.OTHER && idn.Value != null)
+                .OrderBy(i => i.IdentifierType == IBAN.AccountIDType.IBAN ? 0 :
+                    i.IdentifierType == IBAN.AccountIDType.NOIBAN ? 1 : 2)
+                .FirstOrDefault();
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using BRADEREX.GeneralSetup.BL;
+using MiroLin.BL;
+using MiroLin.Tools;
+using JetBrains.Annotations;
+
+namespace BRADEREX.Cash.BL.Data.Payment
+{
+    /// <summary>
+    /// Extra properties of a payment transfer, kept apart from the base properties.
+    /// </summary>
+    public class PaymentTransferProperties : PaymentTransferBaseProperties
+    {
+        private PaymentTransferOrigin _transactionType;
+
+        public PaymentTransferProperties()
+        {
+            // New transfers start with origin Manually until another origin is assigned.
+            _transactionType = new PaymentTransferOrigin((byte)PaymentTransferOriginType.Manually);
+        }
+
+        public virtual PaymentTransferOrigin TransactionType
+        {
+            get => _transactionType;
+            set => _transactionType = value;
+        }
+
+        public virtual Setup.Payment.PaymenttTransferPurposeType Purpose { get; set; }
+
+        /// <summary>
+        /// DbFlBdCd and its import flag map to columns DBBUDGC and DBBCIMP.
+        /// </summary>
+        public virtual BudgetCode DbFlBdCd { get; set; }
+        public virtual bool DbFlBdCdIsImported { get; set; }
+    }
+
+    public class PaymentTransferPropertiesNHibMap : BasePaymentTransferPropertiesNHibMap<PaymentTransferProperties>
+    {
+        public PaymentTransferPropertiesNHibMap() : base()
+        {
+            this.BasePropName(x => x.DbFlBdCd, "DBBUDGC");
+            this.BasePropName(x => x.DbFlBdCdIsImported, "DBBCIMP");
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using BRADEREX.Cash.BL.Modularity;
+using MiroLin.BL.Direction;
+using MiroLin.Tech.BL.RecEngine;
+
+namespace BRADEREX.Cash.BL.Data
+{
+    /// <summary>
+    /// Maps the payment transfer cash-flow origin through the shared origin mapping with no extra
+    /// columns.
+    /// </summary>
+    public class PaymentTransferCashFlowOriginNHibMap : BaseOriginNHibMap<PaymentTransferCashFlowOrigin>
+    {
+        public PaymentTransferCashFlowOriginNHibMap () : base()
+        {
+
+        }
+    }
+}

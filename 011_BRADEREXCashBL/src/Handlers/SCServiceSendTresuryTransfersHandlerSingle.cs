@@ -1,0 +1,31 @@
+using BRADEREX.Cash.BL.Handlers.Base;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
+
+namespace BRADEREX.Cash.BL.Handlers
+{
+	/// <summary>
+	/// Single-transfer variant of the treasury multi handler; it inherits all sending logic and
+	/// only narrows cardinality and where it can be run.
+	/// </summary>
+	[DisplayEntityName("SendTransferToBank", typeof(SR))]
+	public class SCServiceSendTresuryTransfersHandlerSingle : SCServiceSendTreasuryTransfersHandlerMulti
+	{
+		public override HeavyJobCardinality? Cardinality
+		{
+			get
+			{
+				return HeavyJobCardinality.TransactionScope;
+			}
+		}
+
+		public override ParamGuiLocation AvailableForRunIn
+		{
+			get
+			{
+				return ParamGuiLocation.Job;
+			}
+		}
+	}
+}

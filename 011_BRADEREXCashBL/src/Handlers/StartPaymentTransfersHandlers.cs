@@ -1,0 +1,45 @@
+using System;
+using BRADEREX.Cash.BL.Data.Payment;
+using BRADEREX.Cash.BL.Handlers.Base;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
+
+namespace BRADEREX.Cash.BL.Handlers
+{
+	[DisplayEntityName("SendTransfersToBank", typeof(SR))]
+	public class SCServiceSendPaymentTransfersHandlerMulti : SCServiceSendTransfersHandlerMultiBase<PaymentTransfer, PaymentTransferParticipants, PaymentTransferProperties>
+	{
+		/// <summary>
+		/// Builds a fresh handler per job run, so no state is shared between runs.
+		/// </summary>
+		public override IJobHandler CreateNewJobInstance()
+		{
+			return Activator.CreateInstance(typeof(SCServiceSendPaymentTransfersHandlerMulti)) as IJobHandler;
+		}
+	}
+
+	/// <summary>
+	/// Same sending logic as the multi handler, but each run is scoped to one transaction and
+	/// offered only when running as a job.
+	/// </summary>
+	[DisplayEntityName("SendTransferToBank", typeof(SR))]
+	public class SCServiceSendPaymentTransfersHandlerSingle : SCServiceSendPaymentTransfersHandlerMulti
+	{
+		public override HeavyJobCardinality? Cardinality
+		{
+			get
+			{
+				return HeavyJobCardinality.TransactionScope;
+			}
+		}
+
+		public override ParamGuiLocation AvailableForRunIn
+		{
+			get
+			{
+				return ParamGuiLocation.Job;
+			}
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using BRADEREX.Cash.BL.Data.CPW;
+using BRADEREX.Cash.BL.Data.OLAP;
+using BRADEREX.Cash.BL.OLAP;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.GeneralSetup.BL;
+
+namespace BRADEREX.Cash.BL.OData.DTO
+{
+    /// <summary>
+    /// A DTO copy of CashDateType that has the same numeric values.
+    /// </summary>
+    public enum DateType
+    {
+        Value = 0,
+        Transaction = 1
+    }
+}

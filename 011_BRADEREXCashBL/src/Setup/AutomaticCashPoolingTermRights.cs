@@ -1,0 +1,33 @@
+using System;
+using MiroLin.BL;
+using MiroLin.BL.EntityConfiguration;
+using MiroLin.BL.Localization;
+using MiroLin.BL.Serialization;
+using MiroLin.BL.StringSearch;
+using MiroLin.BL.Security;
+using MiroLin.BL.Security.Rights;
+using MiroLin.BL.Validation;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.Security.Rights;
+
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.GeneralSetup.BL.BMT;
+using MiroLin.Tools;
+
+namespace BRADEREX.Cash.BL.Setup
+{
+    /// <summary>
+    /// The ClassId identifies this rights node, so changing it makes it a different node.
+    /// </summary>
+    [ClassId("17B62518-9BCE-4736-8B37-587D20603405")]
+    public class AutomaticCashPoolingTermRights : CrudRights<AutomaticCashPoolingTerm>
+    {
+        #region Public properties
+        /// <summary>
+        /// The node is shown under the localized entity name.
+        /// </summary>
+        public override String NodeName => SR.AutomaticCashPoolingTerm;
+        #endregion Public properties
+    }
+
+}

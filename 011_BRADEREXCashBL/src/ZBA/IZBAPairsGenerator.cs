@@ -1,0 +1,16 @@
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Setup.Account;
+using BRADEREX.Core.BL.Utils;
+using MiroLin.Tech.BL.RecEngine;
+using System.Collections.Generic;
+
+namespace BRADEREX.Cash.BL.ZBA
+{
+    public interface IZBAPairsGenerator
+    {
+        /// <summary>
+        /// Builds the zero-balancing pairs for a single operation.
+        /// </summary>
+        IList<ZBAPair> GeneratePairs(OperationRegistry operation);
+    }
+}

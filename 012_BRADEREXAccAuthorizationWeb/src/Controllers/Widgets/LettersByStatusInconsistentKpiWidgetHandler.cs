@@ -1,0 +1,74 @@
+namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using MiroLin.BL;
+    using MiroLin.Tech.BL.Security;
+    using MiroLin.Tech.BL.Security.Rights;
+    using MiroLin.Tech.BL.Security.RightPolicy;
+    using MiroLin.Tools;
+    using MiroLin.Web.Widgets;
+    using BRADEREX.AccAuthorization.BL.Letters;
+    using Main = ALRIMEX.Web.Main;
+    using SRBl = BRADEREX.AccAuthorization.BL.SR;
+
+    /// <summary>
+    /// A <see cref="IWidgetHandler"/> to create a <see cref="KpiChildWidgetModel"/> of <see cref="AccAuthLetter"/> by <see cref="AccAuthLetter.Inconsistent"/>
+    /// </summary>
+    public class LettersByStatusInconsistentKpiWidgetHandler : BaseKpiChildWidgetHandler
+    {
+        /// <summary>
+        /// Implement to fill the count of this widget
+        /// </summary>
+        /// <param name="parameters">The parameters.</param>
+        /// <param name="urlHelper">The URL helper.</param>
+        protected override KpiChildWidgetModel GetKpiModel(IReadOnlyDictionary<string, string> parameters, System.Web.Mvc.UrlHelper urlHelper)
+        {
+            // Counts on Inconsistent alone; the other status flags are not checked.
+            var Count = IocContainer.Get<IRepository<AccAuthLetter, long>>().Queryable.Count(l => l.Inconsistent == true);
+            KpiChildWidgetModel widget = new KpiChildWidgetModel();
+            widget.Header = WidgetGroupDisplayName;
+            widget.KPIs = new List<string>() { Count.ToStringInvariant() };
+            // The footer and the display name share this resource, so they stay in step if it is
+            // renamed.
+            widget.Footer = SRBl.Inconsistent;
+            // The list opens filtered to inconsistent letters, the same rule as the count.
+            widget.ClickUrl = GetUrl((AccAuthLetter letter) => letter.Inconsistent, true);
+            return widget;
+        }
+
+        /// <summary>
+        /// Gets the display name (<see cref="SRBl.Inconsistent "/> + "{DisplayName}").
+        /// </summary>
+        /// <value>The display name.</value>
+        public override string DisplayName { get { return string.Format(Cult.Inv(), Main.SR.WidgetDisplayNameTemplate, WidgetGroupDisplayName, SRBl.Inconsistent); } }
+        /// <summary>
+        /// Gets the description (<see cref="Main.SR.WidgetToDisplay "/> + <see cref="DisplayName"/>).
+        /// </summary>
+        /// <value>The description.</value>
+        public override string Description { get { return Main.SR.WidgetToDisplay + DisplayName; } }
+        /// <summary>
+        /// Gets the type of the widget
+        /// </summary>
+        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.KpiGroup; } }
+        /// <summary>
+        /// Gets the display name of the widget group
+        /// </summary>
+        public override string WidgetGroupDisplayName { get { return SR.LettersByStatus; } }
+
+        /// <summary>
+        /// Gets if current user/group has all needed <see cref="FunctionalRight"/>
+        /// </summary>
+        /// <value><c>true</c> if [needed rights granted]; otherwise, <c>false</c>.</value>
+        public override bool NeededRightsGranted
+        {
+            get
+            {
+                List<string> RightExpressions = new List<string>();
+                RightExpressions.AddRange(FunctionalRightsContainer.FunctionalRightExpressions2Ids<AccAuthLetterRights>(typeof(ReadRight)));
+                // A single letter read right is enough to show this tile.
+                return !new RequireAllFunctionalRightPolicy(RightExpressions).Enforce().ViolationOccured;
+            }
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using BRADEREX.AccAuthorization.BL.Setup;
+using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+
+namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
+{
+    public class Employee2AuthVmConfigurator : ExtenderVMConfigurator<Employee2Auth, int>
+    {
+        protected override void InitializeCustomDisplay()
+        {
+            base.InitializeCustomDisplay();
+
+            // Shared counter gives each field its place: Delegatee 0, Delegator 1, Notes 2, Active
+            // 3, CloseDate 4. Inserting a field between them shifts every later position.
+            var cri = 0;
+            var group1 = new PropertyGroup(() => SR.Delegations);
+
+            Define(parameter => parameter.Delegatee).AddDescriptor(new GroupPropertyDescriptor(group1))
+                .AddDescriptor(new PropertyOrderPropertyDescriptor(cri++));
+
+            Define(parameter => parameter.Delegator).AddDescriptor(new GroupPropertyDescriptor(group1))
+                .AddDescriptor(new PropertyOrderPropertyDescriptor(cri++));
+
+            Define(parameter => parameter.Notes).AddDescriptor(new GroupPropertyDescriptor(group1))
+                .AddDescriptor(new PropertyOrderPropertyDescriptor(cri++))
+                .AddDescriptor(new KendoEditorDescriptor());
+
+            // Active and CloseDate sit in a separate Status group after the delegation fields.
+            var group = new PropertyGroup(() => SR.Status);
+
+            Define(i => i.Active).AddDescriptor(new GroupPropertyDescriptor(group))
+                .AddDescriptor(new PropertyOrderPropertyDescriptor(cri++));
+
+            // Last field takes the counter without incrementing; a field added after it must use
+            // cri++ here first, or it would reuse position 4.
+            Define(r => r.CloseDate).AddDescriptor(new GroupPropertyDescriptor(group))
+                .AddDescriptor(new PropertyOrderPropertyDescriptor(cri));
+        }
+    }
+}

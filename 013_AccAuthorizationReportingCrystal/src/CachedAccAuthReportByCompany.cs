@@ -1,0 +1,84 @@
+using System;
+using CrystalDecisions.CrystalReports.Engine;
+using System.ComponentModel;
+using CrystalDecisions.Shared;
+using CrystalDecisions.ReportSource;
+using System.Drawing;
+
+namespace AccAuthorization.Reporting.Crystal
+{
+	/// <summary>
+	/// 	<para>Represents a strongly typed in-memory cache for a report object.</para>
+	/// </summary>
+	/// <seealso cref="AccAuthReportByCompany"/>
+	/// <seealso cref="CrystalDecisions.ReportSource.ICachedReport"/>
+	[ToolboxBitmap(typeof(ExportOptions), "report.bmp")]
+	public class CachedAccAuthReportByCompany : Component, ICachedReport
+	{
+		/// <summary>
+		/// Each call to CreateReport returns a fresh AccAuthReportByCompany. The three properties
+		/// below ignore assigned values and always return fixed ones.
+		/// </summary>
+		public CachedAccAuthReportByCompany()
+		{
+		}
+		
+		[Browsable(false)]
+  [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual bool IsCacheable
+		{
+			get
+			{
+				// Always true, whatever is assigned.
+				return true;
+			}
+			set
+			{
+			}
+		}
+		
+		[Browsable(false)]
+  [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual bool ShareDBLogonInfo
+		{
+			get
+			{
+				return false;
+			}
+			set
+			{
+			}
+		}
+		
+		[Browsable(false)]
+  [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual TimeSpan CacheTimeOut
+		{
+			get
+			{
+				return CachedReportConstants.DEFAULT_TIMEOUT;
+			}
+			set
+			{
+			}
+		}
+		
+		#region ICachedReport Members
+
+		public virtual ReportDocument CreateReport()
+		{
+			AccAuthReportByCompany rpt = new AccAuthReportByCompany();
+			// Copying the site puts the new report in the same container as this component.
+			rpt.Site = this.Site;
+			return rpt;
+		}
+		
+		public virtual string GetCustomizedCacheKey(RequestContext request)
+		{
+			// Always returns null. The request is never read.
+			string key = null;
+			return key;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,18 @@
+using MiroLin.BL;
+using MiroLin.BL.EntityConfiguration;
+using MiroLin.BL.EntityConfiguration.Attributes;
+using MiroLin.Tech.BL.Labels;
+
+namespace BRADEREX.GeneralSetup.BL
+{
+    public class AccountCPConfiguration : EntityConfiguration<CounterPartyAccount>
+    {
+        protected override void Initialize()
+        {
+            // The code cannot be changed through batch update.
+            Define(c => c.Code)
+                .SetExcludeFromBatchUpdate();
+
+        }
+    }
+}

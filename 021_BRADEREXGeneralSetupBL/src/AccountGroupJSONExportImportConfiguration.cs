@@ -1,0 +1,20 @@
+using MiroLin.BL.ExportImport.JSON;
+using MiroLin.BL.Serialization;
+using MiroLin.Tech.BL.ExportImport.Common.Dependencies;
+using MiroLin.Tech.BL.ExportImport.Excel.Config;
+using MiroLin.Tech.BL.ExportImport.JSON;
+using MiroLin.Tools;
+using BRADEREX.GeneralSetup.BL.Intercompany;
+
+namespace BRADEREX.GeneralSetup.BL
+{
+    public class AccountGroupJSONExportImportConfiguration : JSONExportImportConfiguration<AccountGroup>
+    {
+        public override void Init()
+        {
+            // Export and import are both offered only for the company projection.
+            this.SetExportAvailability(JSONExportImportAvailability.CompanyProjection);
+            this.SetImportAvailability(JSONExportImportAvailability.CompanyProjection);
+        }
+    }
+}

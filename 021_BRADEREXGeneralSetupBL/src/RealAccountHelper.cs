@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Linq;
+using MiroLin.BL;
+using MiroLin.BL.ValidationInfo;
+using MiroLin.BL.ValidationInfo.ValidationMessages;
+using MiroLin.Tools;
+
+namespace BRADEREX.GeneralSetup.BL
+{
+	public class RealAccountHelper
+	{
+		protected RealAccountHelper()
+		{
+		}
+
+		/// <summary>
+		/// Priority: main IBAN, main Iaid, main ClientReferenceID, then the same three types
+		/// without the main flag. Within a step the first match in collection order wins; returns
+		/// null if no identifier has one of these types.
+		/// </summary>
+		protected static IBankAccountIdentifier SelectAid(IReadOnlyCollection<IBankAccountIdentifier> identifiers)
+		{
+			var aid = identifiers.FirstOrDefault(id => id.Main && id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN) ??
+			          identifiers.FirstOrDefault(id => id.Main && id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iaid) ??
+			          identifiers.FirstOrDefault(id => id.Main && id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.ClientReferenceID) ??
+			          identifiers.FirstOrDefault(id => id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN) ??
+			          identifiers.FirstOrDefault(id => id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iaid) ??
+			          identifiers.FirstOrDefault(id => id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.ClientReferenceID);
+
+			return aid;
+		}
+
+		public static string AccountIdValueGet(IReadOnlyCollection<IBankAccountIdentifier> identifiers)
+		{
+			var id = SelectAid(identifiers);
+			// Null when no identifier fits.
+			return id?.Value;
+		}
+	}
+}

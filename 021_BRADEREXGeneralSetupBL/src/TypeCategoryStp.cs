@@ -1,0 +1,28 @@
+using MiroLin.Tech.BL;
+using System;
+using System.Linq.Expressions;
+
+namespace BRADEREX.GeneralSetup.BL
+{
+    /// <summary>
+    /// Access category for type tables, code "types".
+    /// </summary>
+    public class TypeCategoryStp : BaseGSCategoryStp
+    {
+        #region Overrids
+
+        /// <summary>
+        /// This builds a new Guid on every read, but the value never changes, so the category
+        /// identity stays stable.
+        /// </summary>
+        public override Guid CategoryUID => new Guid("E3AC9F23-92B0-4E82-9CE7-5A4D9C570329");
+
+        public override String CategoryCode => "types";
+
+        public override Expression<Func<String>> LocalizationExpr()
+        {
+            return () => SR.Types;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,39 @@
+#region using
+
+using BRADEREX.GeneralSetup.BL.BankArea;
+using BRADEREX.GeneralSetup.Web.Models.BankArea;
+using MiroLin.Web.Controllers;
+using MiroLin.Web.Models.CardModel;
+using MiroLin.Web.ViewModelConfiguration;
+using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
+using System;
+using MiroLin.Web.Models;
+using MiroLin.BL.FileSystem;
+using System.Web.Mvc;
+
+#endregion using
+
+// ReSharper disable once CheckNamespace
+namespace BRADEREX.GeneralSetup.Web.Controllers
+{
+    /// <summary>
+    /// Контроллер сущности "Услуга выписок"
+    /// </summary>
+    public class BillingStatementServiceController
+        : BaseReadOnlyWithExtentionsController<
+            BillingStatementService, long,
+            BillingStatementServiceIndexModel,
+            ConfiguredCardModel<ViewModelConfigurator<BillingStatementService, long>>,
+            BillingStatementServiceRights>
+    {
+        #region Constructors
+
+        /// <exception cref="ArgumentNullException"></exception>
+        public BillingStatementServiceController(Lazy<IBaseGridControllerHelper<BillingStatementService, long>> controllerHelper)
+            : base(controllerHelper)
+        {
+        }
+
+        #endregion Constructors
+    }
+}

@@ -1,0 +1,44 @@
+using System.Linq.Expressions;
+using System.Web.Mvc;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.GeneralSetup.Web.Properties;
+using MiroLin.Tech.BL.DataProviding;
+using MiroLin.Tech.BL.Query;
+using MiroLin.BL;
+using MiroLin.DataMapping;
+using MiroLin.Web.IndexModelsManagement.Interfaces;
+using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+using MiroLin.BL.InternalHistory;
+using MiroLin.MultiLang;
+using MiroLin.MultiLang.MultiLangStringManagement;
+
+namespace BRADEREX.GeneralSetup.Web.Models.AddressType
+{
+    public class AddressTypeViewModelConfigurator : ViewModelConfigurator<BRADEREX.GeneralSetup.BL.AddressType, short>
+    {
+        public override string GetCaptionId(object entity)
+        {
+            // The card caption is taken from the address type Code.
+            return GetCaptionIdFromEntity(x => x.Entity.Code, entity);
+        }
+       
+        protected override void InitializeCustomDisplay()
+        {
+            base.InitializeCustomDisplay();
+
+            int order = 0;
+
+            // Holds the three fields together under an empty caption.
+            var notDefaultGroup = new PropertyGroup(caption: string.Empty);
+SetGroup( SetPropertyOrder(Define(e => e.Entity.Code),  order), notDefaultGroup);
+// Post-increment passes 0 here and then sets order to 1, so Code and Description both get 0 and
+// CanBeMultiple gets 1.
+SetGroup( SetPropertyOrder(Define(e => e.Entity.Description),  order++), notDefaultGroup);
+SetGroup( SetPropertyOrder(Define(e => e.Entity.CanBeMultiple),  order), notDefaultGroup);
+        }
+    }
+}

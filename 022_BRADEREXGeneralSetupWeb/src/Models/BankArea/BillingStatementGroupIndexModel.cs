@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.GeneralSetup.BL.BankArea;
+using MiroLin.BL;
+using MiroLin.Tech.BL.CalcFields;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.OOLooseModuleReferences;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+
+namespace BRADEREX.GeneralSetup.Web.Models.BankArea
+{
+    /// <summary>
+    /// Read-only index grid for billing statement groups keyed by long.
+    /// </summary>
+    public class BillingStatementGroupIndexModel : BaseReadOnlyModel<BillingStatementGroup, long>
+    {
+        public BillingStatementGroupIndexModel(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters)
+            : base(entityPathSuffix, contextDependentFilters)
+        {
+        }
+        protected override void FillPredefinedSettingsView(EntityViewParameters parametersView)
+        {
+            if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
+
+            // The file name is reached through ParentFile.FileStore, so every group row depends on
+            // its parent file.
+            parametersView.AddColumn(entity => entity.ParentFile.FileStore.Name);
+            parametersView.AddColumn(entity => entity.CreationDateTime);
+            parametersView.AddColumn(entity => entity.ReceiverIdentification);
+            parametersView.AddColumn(entity => entity.SenderIdentification);
+            parametersView.AddColumn(entity => entity.GroupIdentification);
+            parametersView.AddColumn(entity => entity.ReportIdentification);
+
+            // Statement
+            parametersView.AddDetailMember<BillingStatementGroup, long, BillingStatement, long>((@_, detailEntity) => detailEntity.ParentStatementGroup, 0);
+
+            // Rows sort by file name and then by SenderName, even though SenderName is not a
+            // column.
+            parametersView.AddSorting(entity => entity.ParentFile.FileStore.Name);
+            parametersView.AddSorting(entity => entity.SenderName);
+        }
+    }
+}

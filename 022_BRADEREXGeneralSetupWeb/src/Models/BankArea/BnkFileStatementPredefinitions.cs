@@ -1,0 +1,111 @@
+using BRADEREX.GeneralSetup.BL.BankArea;
+using MiroLin.Web.ApplicationLogics.CalcFields;
+using MiroLin.BL.SlidingDate;
+using MiroLin.Tech.BL.CalcFields;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using System;
+using MiroLin.BL;
+
+namespace BRADEREX.GeneralSetup.Web.Models.BankArea
+{
+    /// <summary>
+    /// Filter for bank statements created today.
+    /// </summary>
+    [FilterApplicability(Id = "1")]
+    public class BnkFileStatementPredefinedFilterForTodayStatements : BasePredefinedFilter<BnkFileStatement, EntityFilterParameters>
+    {
+        public BnkFileStatementPredefinedFilterForTodayStatements(string entityPathSuffix)
+            : base(entityPathSuffix, null)
+        {
+        }
+        protected override void FillFilter(EntityFilterParameters parametersFilter)
+        {
+            if (parametersFilter == null) throw new ArgumentNullException(nameof(parametersFilter));
+            parametersFilter.Code = SR.TodayStatements;
+
+            // The value is the current date as a sliding-date formula, not a fixed date.
+            parametersFilter.AddFilter(x => x.CreationDateTime, FilterOperator.EQ, SlidingDateCalculator.CurrentDate().ToFormula());
+        }
+    }
+    /// <summary>
+    /// View of today's statements per branch, grouped by company.
+    /// </summary>
+    [ViewApplicability(Id = "1")]
+    public class BnkFileStatementPredefinedViewForTodayImpBnkEntries : BasePredefinedView<BnkFileStatement, EntityViewParameters>
+    {
+        public BnkFileStatementPredefinedViewForTodayImpBnkEntries(string entityPathSuffix)
+            : base(entityPathSuffix)
+        {
+        }
+        /// <summary>
+        /// Keep this equal to the Code set in FillView; both use the same SR text.
+        /// </summary>
+        protected override string Code { get { return SR.TodayStatementsByCompany; } }
+
+        protected override void FillView(EntityViewParameters parametersView, ICalcFieldsConfig calcFieldsConfig)
+        {
+            if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
+            parametersView.Code = SR.TodayStatementsByCompany;
+            parametersView.AddColumn(entity => entity.Company.Code);
+            parametersView.AddColumn(entity => entity.Account.Branch.Code);
+            // Clustered bars: one category per branch code and one series per company. The count
+            // of branch codes gives statements per branch and company; three statements for branch
+            // B1 in company C1 give a bar of 3.
+            parametersView.AddChart(seriaType: SeriaType.ClusteredBarChart,
+                xSerie: (x => x.Account.Branch.Code),
+                groupingExpr: t => t.Company.Code,
+                chartDisplayType:ChartDisplayType.CatCatChart, 
+                aggregateType: AggregateFunction.COUNT, 
+                aggregateExpr:(x => x.Account.Branch.Code), 
+                chartLineType:ChartLineType.Line_self_12_hide);
+        }
+    }
+
+    /// <summary>
+    /// Entries count as today's when their parent statement was created today, not by any date of
+    /// the entry itself.
+    /// </summary>
+    [FilterApplicability(Id = "1")]
+    public class BankStatementEntitiesPredefinedFilterForToday : BasePredefinedFilter<BnkFileStatementEntry, EntityFilterParameters>
+    {
+        public BankStatementEntitiesPredefinedFilterForToday(string entityPathSuffix)
+            : base(entityPathSuffix, null)
+        {
+
+        }
+        protected override void FillFilter(EntityFilterParameters parametersFilter)
+        {
+            if (parametersFilter == null) throw new ArgumentNullException(nameof(parametersFilter));
+            parametersFilter.Code = SR.TodayImpBankEntries;
+            parametersFilter.AddFilter(x => x.ParentStatement.CreationDateTime, FilterOperator.EQ, SlidingDateCalculator.CurrentDate().ToFormula());
+        }
+    }
+    [ViewApplicability(Id = "1")]
+    public class BankStatementEntitiesPredefinedViewForTodayImpBnkEntries : BasePredefinedView<BnkFileStatementEntry, EntityViewParameters>
+    {
+        public BankStatementEntitiesPredefinedViewForTodayImpBnkEntries(string entityPathSuffix)
+            : base(entityPathSuffix)
+        {
+        }
+        /// <summary>
+        /// Keep this equal to the Code set in FillView; both use the same SR text.
+        /// </summary>
+        protected override string Code { get { return SR.TodayImpBankEntries; } }
+
+        protected override void FillView(EntityViewParameters parametersView, ICalcFieldsConfig calcFieldsConfig)
+        {
+            if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
+            parametersView.Code = SR.TodayImpBankEntries;
+            parametersView.AddColumn(entity => entity.Amount);
+            parametersView.AddColumn(entity => entity.BankTransactionCode);
+            // Column chart with Amount on the category axis and one series per bank transaction
+            // code.
+            parametersView.AddChart(seriaType: SeriaType.ColumnChart,
+                xSerie: (x => x.Amount),
+                groupingExpr: t => t.BankTransactionCode, 
+                chartLineType:ChartLineType.Line_self_12_hide, 
+                chartDisplayType:ChartDisplayType.CatCatChart, 
+                aggregateType:AggregateFunction.COUNT_DISTINCT);
+        }
+    }
+}

@@ -1,0 +1,88 @@
+namespace BRADEREX.GeneralSetup.Web.Models.BankArea
+{
+    using System;
+    using MiroLin.Tech.BL.EntityProjectionSettings;
+    using BL.BankArea;
+    using MiroLin.BL;
+    using MiroLin.BL.DB;
+    using MiroLin.Tech.BL.CalcFields;
+
+    /// <summary>
+    /// Predefined view that lays out statement entries for PDF export, grouped by company, then
+    /// IBAN account, then statement, with each statement's opening and closing balances carried on
+    /// its group.
+    /// </summary>
+    [ViewApplicability(Id = "2")]
+    public class ViewExportToPdf : BasePredefinedView<BnkFileStatementEntry, EntityViewParameters>
+    {
+        public ViewExportToPdf(string entityPathSuffix) : base(entityPathSuffix)
+        {
+        }
+
+        protected override string Code => SR.ExportToPdfView;
+        protected override Type CalcFieldsConfigType => typeof(BnkFileStatementEntryConfig);
+
+        /// <summary>
+        /// Grouping order decides nesting in the export: company outermost, statement innermost, so
+        /// a statement header never spans two accounts or companies.
+        /// </summary>
+        protected override void FillView(EntityViewParameters parametersView, ICalcFieldsConfig calcFieldsConfig)
+        {
+            // The base class supplies the parameters; a null here fails fast rather than producing
+            // an empty view.
+            if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
+            parametersView.AddGrouping<BnkFileStatementEntry,long>(x => x.ParentStatement.Company.Code, false, GeneralSetup.BL.SR.Company);
+            parametersView.AddGrouping<BnkFileStatementEntry,long>(x => x.ParentStatement.IBANAccountId, false, GeneralSetup.BL.SR.Iban);
+            // Grouping by statement Id rather than by any display field keeps two statements with
+            // equal values in separate groups.
+            parametersView.AddGrouping<BnkFileStatementEntry,long>(x => x.ParentStatement.Id, false, GeneralSetup.BL.SR.BnkFileStatement);
+
+            // If the config passed in is not a BnkFileStatementEntryConfig, the cast yields null
+            // and AddCalcColumn receives null.
+            parametersView.AddCalcColumn<BnkFileStatementEntryConfig>(calcFieldsConfig as BnkFileStatementEntryConfig, m => m.OtherFields);
+            // Balance fields are added as columns before their aggregates; the aggregates below
+            // refer to the same expressions.
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceAmount, null, AggregateFunction.None, false, false, true);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceCreditIndicator, null, AggregateFunction.None, false, false, true);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceCurrency, null, AggregateFunction.None, false, false, true);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceDateTime, null, AggregateFunction.None, false, false, true);
+            
+            // Every entry in a statement group shares one parent statement, so Min returns that
+            // statement's single opening value rather than combining different values.
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceAmount, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.OpeningBalance);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceCreditIndicator, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Credit);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceCurrency, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Currency);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceDateTime, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Date);
+
+
+            // Closing balance fields follow the same pattern as the opening ones: a column per
+            // field, then a Min aggregate over it.
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceAmount, null, AggregateFunction.None, false, false, true);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceCreditIndicator, null, AggregateFunction.None, false, false, true);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceCurrency, null, AggregateFunction.None, false, false, true);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceDateTime, null, AggregateFunction.None, false, false, true);
+            
+            // Min gives the statement's single closing value for the group, as with the opening
+            // balance.
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceAmount, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.ClosingBalance);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceCreditIndicator, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Credit);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceCurrency, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Currency);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceDateTime, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Date);
+
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.AdditionalInformation);
+            // Booking and value dates are shown in long date-time format so the time part survives
+            // in the export.
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.BookingDateTime)
+                .AddColumnFormatFunction(new ColumnFunctionDTO { ColumnFunction = ColumnFunction.LongDateTime });
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ValueDateTime)
+                .AddColumnFormatFunction(new ColumnFunctionDTO { ColumnFunction = ColumnFunction.LongDateTime });
+            // showInAggregation is false so the formatted per-entry amount is not repeated in
+            // group headers.
+            parametersView.AddCalcColumn<BnkFileStatementEntryConfig>(calcFieldsConfig as BnkFileStatementEntryConfig, m => m.FormattedAmount, showInAggregation: false);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.AccountServicerReference);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.BankTransactionCode);
+            
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.BankTransactionLocalCode);
+        }
+    }
+}

@@ -1,0 +1,194 @@
+using BRADEREX.GeneralSetup.BL;
+using MiroLin.BL;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.DateAndTime;
+using System;
+using MiroLin.BL.SlidingDate;
+using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
+using MiroLin.Web.ViewModelConfiguration.Metadata;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
+using MiroLin.Web.ViewModels;
+
+namespace BRADEREX.GeneralSetup.Web.Models.Calendar
+{
+    public static class DateInputRelation
+    {
+        /// <summary>
+        /// Links a date input to the property it belongs to and renders it with the Kendo date
+        /// input template.
+        /// </summary>
+        public static void ConfigureDateInputRelation<TEntity, TId>(this ViewModelConfigurator<TEntity, TId> b, PropertyMetadataDescriptor mainProp, PropertyMetadataDescriptor dateInput) where TEntity : class, IEntity<TId> where TId : IEquatable<TId>
+        {
+            const string templateName = "kendoDateInput";
+            const string dataType = "DateInput";
+            dateInput.SetCustomRelation(mainProp, templateName, dataType);
+        }
+
+        public static void ConfigureCalendarGripView<TEntity, TId>(this ViewModelConfigurator<TEntity, TId> b, PropertyMetadataDescriptor prop, params string[] dataSrcIds) where TEntity : class, IEntity<TId> where TId : IEquatable<TId>
+        {
+            prop.SetDataType("CalendarGridView").SetLabelSupress(true).SetAdditionalHtmlAttributes(string.Join(",", dataSrcIds));
+        }
+    }
+
+    public class CalendarVmConfigurator : ViewModelConfigurator<CalendarVM, int>
+    {
+        public override string GetCaptionId(object entity)
+        {
+            return GetCaptionIdFromEntity(x => x.Entity.Code, entity);
+        }
+
+        protected override void InitializeCustomDisplay()
+        {
+            base.InitializeCustomDisplay();
+
+            // The shared counter gives every field, including the child row fields, a strictly
+            // increasing display order. Because it is pre-incremented, any inserted field shifts
+            // the ones after it.
+            int order = 0;
+
+            var calendar = new PropertyGroup(() => SR.General,
+                layoutConfig: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2));
+
+            Define(x => x.Entity.Code)
+             .SetPropertyOrder(order)
+             .SetGroup(calendar);
+
+            Define(x => x.Entity.Description)
+             .SetPropertyOrder(++order)
+             .SetGroup(calendar);
+
+            int orderInGroup = 0;
+
+            // The first width applies to the year input and the second to the calendar grid,
+            // selected by their column setting order of 0 and 1.
+            ResponsiveColumnSettings[] responsiveColumnSettingses =
+            {
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Eight, BootstrapColumnWidth.Large12, BootstrapColumnWidth.Medium12, BootstrapColumnWidth.Small12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Large12, BootstrapColumnWidth.Large12, BootstrapColumnWidth.Medium12, BootstrapColumnWidth.Small12))
+            };
+
+            var g0 = new PropertyGroup(() => SR.CalendarsView,
+                layoutConfig: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, responsiveColumnSettingses: responsiveColumnSettingses));
+
+            Define(x => x.Entity.CurrentYear)
+             .SetPropertyOrder(++order)
+             .SetGroup(g0)
+             .SetResponsiveColumnSettingOrder(orderInGroup)
+             .SetDisplayName(MiroLin.BL.SR.Year)
+             .AddCssClasses("calendar-year-input")
+             .SetAdditionalHtmlAttributes(new { dtgrv_skip = "false" })
+             .SetDataType("YearInput");
+            // The grid view receives the client-side ids of the special-day date day, date and day
+            // type inputs, joined with commas, so it can read those fields. Each id is the
+            // property path with dots turned into underscores and prefixed with "Entity_", e.g.
+            // "Entity_SpecialDays_Date". Renaming those properties changes the ids the grid looks
+            // for.
+            this.ConfigureCalendarGripView(Define(x => x.Entity.KendoCalendarGridInput)
+             .SetPropertyOrder(++order)
+             .SetGroup(g0)
+             .SetResponsiveColumnSettingOrder(++orderInGroup), "Entity_" + LambdaWithChildToString<SpecialDay, CalendarDateDay>(x => x.Entity.SpecialDays, e => e.CalculatedDateDay).Replace('.', '_')
+             , "Entity_" + LambdaWithChildToString<SpecialDay, DateTime?>(x => x.Entity.SpecialDays, e => e.Date).Replace('.', '_')
+             , "Entity_" + LambdaWithChildToString<SpecialDay, CalendarDayType>(x => x.Entity.SpecialDays, e => e.DayType).Replace('.', '_'));
+
+            ResponsiveColumnSettings[] responsiveColumnSettingses1 =
+            {
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Three, BootstrapColumnWidth.Large6, BootstrapColumnWidth.Medium12, BootstrapColumnWidth.Small12))
+            };
+
+            var g2 = new PropertyGroup(() => SR.CalendarRules,
+              layoutConfig: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()),
+              helpText: null, collapsable: true);
+
+            // The child rows start their own column ordering, and every field in a row shares
+            // setting 0, the single column width defined for g3.
+            orderInGroup = 0;
+
+            this.Define(x => x.Entity.SpecialDays)
+             .SetCustomType(CustomType.GridView)
+             .SetPropertyOrder(++order)
+             .SetGroup(g2);
+
+            var g3 = new PropertyGroup(layoutConfig: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(),
+                responsiveColumnSettingses: responsiveColumnSettingses1),
+                helpText: string.Empty,
+                returnBoolIfDisplayed: false,
+                rowCssClass: "calendar-grid-row");
+
+            this.DefineChildItem(x => x.Entity.SpecialDays, r => r.Description).SetPropertyOrder(++order)
+                    .SetAdditionalHtmlAttributes(new { @class = "form-control" }).SetGroup(g3).SetResponsiveColumnSettingOrder(orderInGroup);
+
+            PropertyMetadataDescriptor dateDay = this.DefineChildItem(x => x.Entity.SpecialDays, r => r.CalculatedDateDay).SetPropertyOrder(++order)
+             .SetGroup(g3)
+             .SetResponsiveColumnSettingOrder(orderInGroup)
+             .SetDropDownListEntity(typeof(CalculatedDateDay))
+             .SetDisplayName(BRADEREX.GeneralSetup.BL.SR.DateDay);
+
+            // The date input is tied to the computed date day dropdown through a custom relation,
+            // so both are rendered as one Kendo date input pair. The dropdown descriptor has to be
+            // defined before this call.
+            this.ConfigureDateInputRelation(dateDay, this.DefineChildItem(x => x.Entity.SpecialDays, r => r.Date).SetPropertyOrder(++order)
+             .SetHelpText(SR.DateInputExplanation, true, "<div class=\"tooltip bigger\" role=\"tooltip\"><div class=\"arrow\"></div><div class=\"tooltip-inner\"></div></div>", "top")
+             .SetGroup(g3)
+             .SetResponsiveColumnSettingOrder(orderInGroup)
+             .SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Date));
+
+            this.DefineChildItem(x => x.Entity.SpecialDays, r => r.DayType).SetPropertyOrder(++order)
+             .SetGroup(g3)
+             .SetResponsiveColumnSettingOrder(orderInGroup)
+             .SetDropDownListEntity(typeof(CalendarDayType))
+             .SetDisplayName(MiroLin.BL.SR.DayType)
+                ;
+
+            // The row id stays in the form as a hidden input so that posted rows keep their
+            // identity when mapped back to the entity.
+            this.DefineChildItem(x => x.Entity.SpecialDays, r => r.Id).SetPropertyOrder(++order)
+             .SetGroup(g3)
+                .SetHiddenInput(false, true)
+                ;
+
+            // Owner references and the entity flags are excluded from the screen so they are not
+            // rendered or bound from the form.
+            this.DefineChildItem(x => x.Entity.SpecialDays, r => r.Owner).SetToSkip();
+            this.Define(x => x.Entity.Owner).SetToSkip();
+            this.Define(x => x.Entity.Default).SetToSkip();
+            this.Define(x => x.Entity.WithExtenders).SetToSkip();
+            this.Define(x => x.Entity.UseVMValidationOnModelBind).SetToSkip();
+        }
+
+    }
+
+    public class CalendarProfile : BaseViewModelProfile<MiroLin.Tech.BL.DateAndTime.Calendar, int, CalendarVM>
+    {
+        public CalendarProfile()
+        {
+            MapEntitytoVM.ForMember(e => e.Owner, opt => opt.Ignore());
+            // The grid input exists only on the screen and is never filled from the entity.
+            MapEntitytoVM.ForMember(e => e.KendoCalendarGridInput, opt => opt.Ignore());
+
+            // The year view always opens on the current UTC year, whatever is stored on the
+            // calendar.
+            MapEntitytoVM.ForMember(e => e.CurrentYear, opt => opt.MapFrom(_ => DateTimeHelper.UtcNow));
+            // AutoMapper's own member mapping is switched off here so that the existing collection
+            // instance on the entity is refilled in place rather than replaced.
+            MapVMtoEntity.ForMember(e => e.SpecialDays, opt => opt.Ignore())
+             .AfterMap((src, dest) =>
+             {
+                 // Clearing first makes the entity's list match the posted rows exactly, so rows
+                 // removed on the screen are dropped rather than kept alongside the new ones. A
+                 // null list from the form therefore empties the calendar's special days instead
+                 // of leaving them untouched.
+                 dest.SpecialDays.Clear();
+                 if (src.SpecialDays == null) return;
+                 foreach (SpecialDay item in src.SpecialDays)
+                 {
+                     dest.SpecialDays.Add(item);
+                 }
+             });
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
+using BRADEREX.GeneralSetup.BL;
+
+namespace BRADEREX.GeneralSetup.Web.Models.PeriodTypeViewModel
+{
+	public class PeriodTypeViewModelConfigurator : ViewModelConfigurator<BL.PeriodType, short>
+	{
+		/// <summary>
+		/// Caption comes from Code.
+		/// </summary>
+		public override string GetCaptionId(object entity)
+		{
+			return GetCaptionIdFromEntity(x => x.Entity.Code, entity);
+		}
+
+		/// <summary>
+		/// Builds the edit card: Code and Description in one collapsible, expanded group.
+		/// </summary>
+		protected override void InitializeCustomDisplay()
+		{
+			base.InitializeCustomDisplay();
+
+
+			// Card order starts at 0; pre-increment gives Code 0 and Description 1.
+			int orderCard = 0;
+
+			var groupCard =
+				new PropertyGroup(
+					caption: null,
+					useCaptionAsTitleFromCaptionIdAttribute: false,
+					captionId: string.Empty,
+					showCaption: true,
+					canCollapse: true,
+					isExpanded: true,
+					sectionIdForPresentation: null);
+
+
+
+			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+					.SetGroup(
+						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+								Define(e => e.Entity.Code),
+								orderCard), groupCard);
+
+			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+					.SetGroup(
+						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+								Define(e => e.Entity.Description),
+								++orderCard), groupCard);
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using System.Security.Principal;
+
+namespace Presentation.Test.MvcFakes
+{
+    public class FakePrincipal : IPrincipal
+    {
+        private readonly string _name;
+
+        public FakePrincipal(string name)
+        {
+            _name = name;
+        }
+
+        /// <summary>
+        /// Each read returns a new identity object.
+        /// </summary>
+        public IIdentity Identity { get { return new MvcApplication1.Tests.Models.FakeIdentity(_name); } }
+        public bool IsInRole(string role)
+        {
+            // Any role check on this principal throws.
+            throw new System.NotImplementedException();
+        }
+    }
+
+    
+}

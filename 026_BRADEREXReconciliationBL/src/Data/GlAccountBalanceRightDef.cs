@@ -1,0 +1,14 @@
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tech.BL.RecEngine.MetaData;
+
+namespace BRADEREX.Reconciliation.BL.Data
+{
+
+    /// <summary>
+    /// Binds GL balance rights to the GL balance repository.
+    /// </summary>
+    public class GlAccountBalanceRightDef : RepositoryFunctionalRightDef<AccountBalanceGl, long, AccountBalanceGlRepository, GlAccountBalanceRights>
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using BRADEREX.GeneralSetup.BL.List.Extraction;
+using BRADEREX.Reconciliation.BL.ExecRec.ViewQueries;
+using BRADEREX.Reconciliation.BL.Setup;
+using MiroLin.Tools;
+using MiroLin.Tech.BL.EntityProjectionSettings.ExtForms;
+using MiroLin.Tech.BL.EntityProjectionSettings.ExtForms.Combined.Interface;
+using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tech.BL.RecEngine.MetaData;
+
+namespace BRADEREX.Reconciliation.BL.Data {
+    /// <summary>
+    /// CRUD rights for GL balances, shown under the GL balance node name.
+    /// </summary>
+    [ClassId("E793C494-5038-4273-A643-85185596ED4E")]
+    public class GlAccountBalanceRights : CrudRights<AccountBalanceGl> {
+        public override string NodeName => SR.GlAccountBalance;
+    }
+}

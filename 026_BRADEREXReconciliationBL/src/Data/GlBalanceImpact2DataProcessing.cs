@@ -1,0 +1,44 @@
+namespace BRADEREX.Reconciliation.BL.Data
+{
+    using System;
+    using System.Linq.Expressions;
+
+    using MiroLin.BL;
+    using MiroLin.Tech.BL.BalanceEngine;
+
+    /// <summary>
+    /// Second-form counterpart of GlBalanceImpactDataProcessing. It uses the same property paths
+    /// but prepares data through PrepareImapactsForCube2.
+    /// </summary>
+    public class GlBalanceImpact2DataProcessing : BalanceImpact2DataProcessingBase<GlBalanceImpact2I, GlAccount2Rec, ReconciledEntityDefStatus, BalTypeRec>
+    {
+        /// <summary>
+        /// The date expression is also reused to build the date path, so the two always point at
+        /// the same property.
+        /// </summary>
+        private static readonly Expression<Func<GlBalanceImpact2I, object>> _datePropExpression = entity => entity.TrnDate;
+        private static readonly PropertyPathInfo _dateInfoPropPath = new PropertyPathInfo(_datePropExpression);
+        private static readonly PropertyPathInfo _accInfoPropPath = new PropertyPathInfo((Expression<Func<GlBalanceImpact2I, long>>)(a => a.Acc.Id));
+        private static readonly PropertyPathInfo _statusInfoPropPath = new PropertyPathInfo((Expression<Func<GlBalanceImpact2I, ReconciledEntityDefStatus?>>)(a => a.Status));
+
+        public override Expression<Func<GlBalanceImpact2I, object>> DatePropExpression { get { return _datePropExpression; } }
+
+        public override PropertyPathInfo DateInfoPropPath { get { return _dateInfoPropPath; } }
+
+        public override PropertyPathInfo AccInfoPropPath { get { return _accInfoPropPath; } }
+
+        public override PropertyPathInfo StatusInfoPropPath { get { return _statusInfoPropPath; } }
+
+        /// <summary>
+        /// Accounts, dates, account exclusion mode and statuses come straight from the cube
+        /// request, with the Calculation balance type.
+        /// </summary>
+        protected override void PrepareData(DataForCube prm)
+        {
+            if (prm == null) { throw new ArgumentNullException(nameof(prm)); }
+
+            IocContainer.Get<IAccountBalanceGlRepository>().PrepareImapactsForCube2(BalTypeRec.Calculation, prm.AccIds,
+                prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.Reconciliation.BL.Setup;
+using NN.BT.Tech.BL;
+using MiroLin.BL;
+using MiroLin.BL.Expressions;
+using MiroLin.BL.Validation.CustomValidation;
+using MiroLin.BL.Validation.CustomValidation.Core;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.UDF;
+
+namespace BRADEREX.Reconciliation.BL.Data
+{
+	/// <summary>
+	/// Adds GL-specific rules to the shared statement validation.
+	/// </summary>
+	public class GlStatementValidator : RecStatementValidatorBase<GlStatement, RcnBnkGl2Gl, GlAccount2Rec, GlAccount, GlStatementOrigin>
+	{
+		public GlStatementValidator()
+		{
+			// Every GL statement requires a GL type.
+			Define(x => x.GlTp).NotNullable();
+
+			// Rejects saving or applying a statement whose origin is Balancing, so balancing
+			// entries cannot be edited through normal validation.
+			DefineComparison(x => x.Origin)
+				.Compare(Relation.NotEqual, new GlStatementOrigin(StatementOriginRec.Balancing))
+				.WithMessage(SR.ValidationErrEditBalanceSt)
+				.WithTags(ValidationScope.StatelessValidationAndApplying);
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using BRADEREX.Reconciliation.BL.Setup;
+using MiroLin.Tech.BL.RecEngine.Portlets.ByDate;
+
+namespace BRADEREX.Reconciliation.BL.Data.Portlets
+{
+    public class RcnStatsByDateDto
+        : RcnStatsByDateDtoBase<
+            RcnStatsByDateFilter,
+            Account2Rec,
+            RcnStatsDateFilterType,
+            RcnStatsByDateRights>
+    {
+        /// <summary>
+        /// Bank ids to filter by when mapping to general ledger ids; set from outside this type.
+        /// </summary>
+        public IReadOnlyList<long> BnkIdToGlIdFilter { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.Reconciliation.BL.Reporting;
+using BRADEREX.Reconciliation.BL.Reporting.Filters;
+using BRADEREX.Reconciliation.BL.Data;
+using BRADEREX.Reconciliation.BL.Reporting.Filters.QueryByCriteria;
+using BRADEREX.Reconciliation.BL.Setup;
+using BRADEREX.Reconciliation.BL.Setup.QueryByCriteria;
+using MiroLin.BL;
+using MiroLin.BL.DB;
+using MiroLin.BL.Local;
+using MiroLin.BL.Localization;
+using MiroLin.BL.QueryByCriteria;
+using MiroLin.BL.Report;
+using MiroLin.BL.Safety;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.RecEngine;
+using MiroLin.Tools;
+using static System.String;
+using BSR = BRADEREX.GeneralSetup.BL.SR;
+
+namespace BRADEREX.Reconciliation.BL.Reporting
+{
+    /// <summary>
+    /// Matches the portlet BalanceResultType by value.
+    /// </summary>
+    public enum BalanceResultType : byte
+    {
+        AccountBalances = 0,
+        GlAccountBalances = 1
+    }
+}

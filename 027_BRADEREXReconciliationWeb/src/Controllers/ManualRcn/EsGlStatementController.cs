@@ -1,0 +1,23 @@
+using System;
+using MiroLin.Web.Controllers;
+using MiroLin.Web.Modularity;
+using ALRIMEX.Web.Main.Controllers.EditController;
+using BRADEREX.Reconciliation.BL.Data;
+using BRADEREX.Reconciliation.Web.Helpers;
+using BRADEREX.Reconciliation.Web.Models;
+
+namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
+{
+    /// <summary>
+    /// Hidden category keeps this controller off the menus; it serves the GL grid inside the entry
+    /// search screen.
+    /// </summary>
+    [ControllerTaskCategory(typeof(HiddenCategory))]
+    public class EsGlStatementController : BaseRcnGlStatementController<EsGlStatementIndexModel, ESBnkGlStatement>
+    {
+        public EsGlStatementController(Lazy<IBaseEditControllerHelper<GlStatement, GlStatement, long>> controllerHelper)
+            : base(controllerHelper)
+        {
+        }
+    }
+}

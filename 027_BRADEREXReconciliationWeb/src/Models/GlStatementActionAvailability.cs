@@ -1,0 +1,22 @@
+using BRADEREX.Reconciliation.BL.Data;
+using BRADEREX.Reconciliation.BL.Data.Portlets;
+using MiroLin.BL;
+using MiroLin.BL.Portable.BL;
+using MiroLin.Tech.BL.Data;
+using MiroLin.Tools;
+using ALRIMEX.Web.Main.Models.List;
+using ALRIMEX.Web.Main.Models.Paging;
+using System;
+using System.Collections.Generic;
+using GroupMemberBasicInfosDict = System.Collections.Generic.Dictionary<long, MiroLin.BL.GroupMemberPersistenceDTO<MiroLin.BL.GroupMemberInfo<BRADEREX.Reconciliation.BL.Data.BnkStatement, MiroLin.BL.GroupMemberBasicInfo<long, long, long?, byte>>, long, long?, MiroLin.BL.GroupMemberBasicInfo<long, long, long?, byte>>>;
+
+namespace BRADEREX.Reconciliation.Web.Models {
+	/// <summary>
+	/// Only bit 8 is defined; lower bits are free, and values are meant to combine with the flag
+	/// operators.
+	/// </summary>
+	[Flags]
+	public enum GlStatementActionAvailability {
+		IsBalancingOrigin = 8,
+	}
+}

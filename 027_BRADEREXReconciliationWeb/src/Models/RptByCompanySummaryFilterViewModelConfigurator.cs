@@ -1,0 +1,16 @@
+using ALRIMEX.Web.Main.Models.ReportModel;
+using BRADEREX.Reconciliation.BL.Reporting.Filters;
+using BRADEREX.Reconciliation.BL.Setup;
+using System.Web.Mvc;
+
+namespace BRADEREX.Reconciliation.Web.Models
+{
+    /// <summary>
+    /// The company summary report uses the base single-date filter without adding anything.
+    /// </summary>
+    public class RptByCompanySummaryFilterViewModelConfigurator:
+    BaseSingleDateReportFilterVMConfigurator<RcnByCompanySummaryRptFilter, Account2Rec, RcnByCompanySummaryRptRights>
+    {
+
+    }
+}

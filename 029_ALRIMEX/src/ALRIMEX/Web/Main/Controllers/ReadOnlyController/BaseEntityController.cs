@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Web.Controllers;
+using MiroLin.Web.Controllers.BaseController;
+using MiroLin.Web.Extenders;
+using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
+
+namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
+{   
+    public abstract class BaseEntityController<TEntity, TId> : CustomTaskController, IBaseEntityController<TEntity, TId>
+        where TEntity : IEntity<TId> where TId : IEquatable<TId>
+    {
+        protected Type EntityType => GetEntityTp();
+        
+        /// <summary>
+        /// Returns the business entity type when TEntity is a view model subclassing it, otherwise
+        /// TEntity itself.
+        /// </summary>
+        public Type GetEntityTp()
+        {
+            var entityType = typeof(TEntity);
+            var busEntity = entityType.GetBusinessEntityTypeFromViewModel();
+
+            if (busEntity == null)
+            {
+                return entityType;
+            }
+
+            // Only a direct subclass is swapped; an unrelated mapped type leaves TEntity
+            // unchanged.
+            if (entityType.IsSubclassOf(busEntity))
+            {
+                entityType = busEntity;
+            }
+
+            return entityType;
+        }
+
+        protected IList<ConfigurationProfileItem> GetCurrentUserProfileItems()
+        {
+            return MiroLin.Tech.BL.Users.User.GetCurrentUserProfiles().Select(p => new ConfigurationProfileItem
+            {
+                Id = p.Id,
+                Name = p.Code,
+                Type = p.Type
+            }).ToList();
+        }
+
+        protected long GetCurrentUserPersonalProfileId()
+        {
+            // Throws if the current user has no UserTechInfo extender or no personal profile.
+            var personalProfileId = ((UserTechInfo)IocContainer.Get<IUserSession>().CurrentUser.Extenders[typeof(UserTechInfo)]).PersPrfl.Id;
+            return personalProfileId;
+        }
+
+        /// <summary>
+        /// "NotInited" marks the unloaded state; a real suffix equal to that text would be looked
+        /// up again on every access.
+        /// </summary>
+        private string _savedConfigSuffix = "NotInited";
+        protected string SavedConfigSuffix => _savedConfigSuffix == "NotInited"
+                ? _savedConfigSuffix = GetType().GetTaskControl().SavedConfigSuffix
+                : _savedConfigSuffix;           
+    }
+}

@@ -1,0 +1,33 @@
+namespace ALRIMEX.Web.Main.Models.CustomCellTemplates
+{
+	/// <summary>
+	/// Кастомная ячейка
+	/// </summary>
+	public interface ICustomCellTemplate
+	{
+		/// <summary>
+		/// Код ячейки
+		/// </summary>
+		/// <returns>код шаблона</returns>
+		string GetCode();
+
+		/// <summary>
+		/// Получить локализованное название шаблона для отображения
+		/// </summary>
+		/// <returns>локализованное название шаблона</returns>
+		string GetLocalizedType();
+
+		/// <summary>
+		/// Клиентский шаблон для вывода данных о ячейки для Kendo
+		/// </summary>
+		/// <param name="data">данные, необходимые для построения ячейки</param>
+		/// <returns>клиентский шаблон для вывода данных о ячейки для Kendo</returns>
+		string GetClientSideTemplate(ICellData data);
+
+		/// <summary>Серверный шаблон для вывода данных о ячейки <see cref="GetClientSideTemplate"/></summary>
+		/// <param name="model">Контекст сущности</param>
+		/// <param name="data">информация о ячейке</param>
+		/// <returns>клиентский шаблон для вывода данных о ячейки</returns>
+		string GetServerSideTemplate(object model, ICellData data);
+	}
+}

@@ -1,0 +1,73 @@
+using MiroLin.BL;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
+
+namespace ALRIMEX.Web.Main.Models.FilterGridModel
+{
+    public class EntityProjectionSettingVmConfigurator<TEntityProjectionSetting>
+    : VMConfigurator<TEntityProjectionSetting, int>
+        where TEntityProjectionSetting : EntityProjectionSettingParameters, new()
+    {
+        protected override void InitializeCustomDisplay()
+        {
+            base.InitializeCustomDisplay();
+            ConfigureProperties(SR.ViewName);
+        }
+
+        protected PropertyGroup ConfigureProperties(string codeDisplayName,
+                    ResponsiveColumnSettings[] responsiveColumnSettings = null)
+        {
+            responsiveColumnSettings = responsiveColumnSettings ?? new[]
+            {
+                new ResponsiveColumnSettings( new ColumnBootstrap( width:3, sm:6, md:12, lg:12)),
+                new ResponsiveColumnSettings( new ColumnBootstrap( width:3, sm:6, md:12, lg:12)),
+                new ResponsiveColumnSettings( new ColumnBootstrap( width:6, sm:6, md:12, lg:12))
+            };
+
+            var builder = new FullResponsiveGridLayoutBuilder(
+                new PropertiesLayoutBuilder(),
+                /*orderByDisplayOrder*/true,
+                responsiveColumnSettings: responsiveColumnSettings);
+
+            var i = 0;
+            var generalPanelGroup = new PropertyGroup(
+                                getGroupTitle: null,
+                                builder,
+                                groupName: string.Empty,
+                                count: true,
+                                orderByDisplayOrder: true,
+                                collapsiblePanel: "generalpanel-save-as");
+
+            Define(e => e.Code)
+                .SetPropertyOrder(i++, i % 3)
+                .SetGroup(generalPanelGroup)
+                .SetDisplayName(codeDisplayName);
+
+            Define(e => e.Profile)
+                .SetPropertyOrder(i++, i % 3)
+                .SetGroup(generalPanelGroup)
+                .SetLookupDisplayProperty<UserProfile>(e => e.Code)
+                .SetLookupPropertyFilters(() => IocContainer.Get<IUserProfileRepository>()
+                    .GetCurrentUserProfilesAsFilterParameters());
+
+            Define(e => e.IsDefault)
+                .SetPropertyOrder(i++, i % 3)
+                .SetGroup(generalPanelGroup)
+                .AddCssClasses("magenta");
+
+            Define(e => e.EntityPath)
+                .SetHiddenInput(false, true);
+            Define(e => e.EntityPathSuffix)
+                .SetHiddenInput(false, true);
+
+            Define(e => e.IsInternal)
+                .SetToSkip();
+
+            return generalPanelGroup;
+        }
+    }
+}

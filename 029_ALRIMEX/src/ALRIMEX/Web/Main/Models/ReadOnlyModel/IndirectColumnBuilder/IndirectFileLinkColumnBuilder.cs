@@ -1,0 +1,15 @@
+using MiroLin.Tech.BL.ExportImport;
+using MiroLin.Tech.BL.Import.BL;
+
+namespace ALRIMEX.Web.Main.Models.ReadOnlyModel.IndirectColumnBuilder
+{
+	/// <summary>
+	/// Adds only the link glyph; all column behaviour comes from the base builder.
+	/// </summary>
+	public class IndirectFileLinkColumnBuilder : BaseIndirectColumnBuilder<EntityFileLink>
+	{
+		public IndirectFileLinkColumnBuilder() : base("glyphicon-link")
+		{
+		}
+	}
+}

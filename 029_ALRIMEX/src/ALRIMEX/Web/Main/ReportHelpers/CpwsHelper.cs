@@ -1,0 +1,16 @@
+using System.Web.Mvc;
+
+namespace ALRIMEX.Web.Main.ReportHelpers
+{
+    /// <summary>
+    /// Report helper with no members beyond a parameterless constructor.
+    /// </summary>
+    public class CpwsHelper
+    {
+        #region Constructor
+
+        public CpwsHelper() { }
+
+        #endregion
+    }
+}

@@ -1,0 +1,39 @@
+#pragma warning disable 1591
+
+namespace ASP
+{
+    using System.Web.Mvc.Html;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/EditorTemplates/CurrencyRateQuoteByAccounts.cshtml")]
+    public class _Views_Shared_EditorTemplates_CurrencyRateQuoteByAccounts_cshtml_ : System.Web.Mvc.WebViewPage<object>
+    {
+        public _Views_Shared_EditorTemplates_CurrencyRateQuoteByAccounts_cshtml_()
+        {
+        }
+        
+        public override void Execute()
+        {
+            
+#line 2 "..\..\Views\Shared\EditorTemplates\CurrencyRateQuoteByAccounts.cshtml"
+  
+    Layout = null;
+
+            
+            #line default
+            #line hidden
+
+            
+#line 5 "..\..\Views\Shared\EditorTemplates\CurrencyRateQuoteByAccounts.cshtml"
+Html.RenderPartial("_CurrencyRateQuoteByAccounts", Html.ViewData);
+
+            
+            #line default
+            #line hidden
+
+WriteLiteral("\r\n");
+
+        }
+    }
+}
+#pragma warning restore 1591

@@ -1,0 +1,44 @@
+namespace ASP {
+    using MiroLin.Tools;
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Optimization;
+    using System.Web.Routing;
+    using System.Web.WebPages;
+    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
+    using MiroLin.Web.Extenders;
+    using MiroLin.Web;
+    using MiroLin.Web.ViewModelConfiguration;
+    using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
+    using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+    using MiroLin.Web.ViewModelConfiguration.Metadata;
+    using MiroLin.BL.EntityConfiguration.Attributes;
+    using Web.Main.HtmlExtensions;
+    using MiroLin.Web.ViewModelConfiguration.EnumTextHelpers;
+    using Telerik.Windows.Documents.Model;
+    using Kendo.Mvc.UI.Fluent;
+    using Microsoft.Extensions.Options;
+    using Castle.Core;
+    using MiroLin.Web.Controls;
+    using Kendo.Mvc.UI;
+    using Newtonsoft.Json;
+    using MiroLin.Tech.RichTextEditor;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/EditorTemplates/EntityWithExtendersCardForm.cshtml")]
+    public class _Views_Shared_EditorTemplates_EntityWithExtendersCardForm_cshtml_ : System.Web.Mvc.WebViewPage<object> {
+        public _Views_Shared_EditorTemplates_EntityWithExtendersCardForm_cshtml_() {
+        }
+        public override void Execute() {
+WriteLiteral("\r\n");
+
+ Write(Html.EntityWithExtendersCardJQueryTabFor("General", true));
+
+        }
+    }
+}
+#pragma warning restore 1591

@@ -1,0 +1,80 @@
+namespace ASP
+{
+    using System.Runtime.CompilerServices;
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Optimization;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.UI;
+    using Kendo.Mvc;
+    using Kendo.Mvc.Expressions;
+    using Kendo.Mvc.UI;
+    using Kendo.Mvc.UI.Fluent;
+    using Microsoft.Practices.ServiceLocation;
+    using MvcSiteMapProvider.Text.Resource;
+    using MvcSiteMapProvider.Web;
+    using MvcSiteMapProvider.Web.Html;
+    using MvcSiteMapProvider.Web.Html.Models;
+    using MvcSiteMapProvider.Web.Mvc;
+    using MvcSiteMapProvider.Web.UrlResolver.RelativeActionAppender;
+    using NHibernate.Linq;
+    using MiroLin;
+    using MiroLin.Logging;
+    using MiroLin.Site.Mvc;
+    using MiroLin.Web;
+    using MiroLin.Web.ActionModel;
+    using MiroLin.Web.HtmlExtensions;
+    using MiroLin.Web.ModalDialogs;
+    using MiroLin.Web.XsdPreprocessor;
+    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
+    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions.DataAttributes;
+    using MiroLin.Web.ViewModelConfiguration.LayoutKendoConverter;
+    using MiroLin.Web.Models;
+    using ALRIMEX.Web.Main;
+    using ALRIMEX.Web.Main.HtmlExtensions;
+    using ALRIMEX.Web.Main.Models;
+    using ALRIMEX.Web.Main.Mvc;
+    using Web.Main.Extensions;
+    using Web.Main.HtmlHelpers;
+    using Web.Main.HtmlHelpers.Fluent;
+    using Web.Main.Models;
+    using Web.Main.Mvc;
+    
+    
+    #line 1 "..\..\Views\Shared\EditorTemplates\CardForm.cshtml"
+    using MiroLin;
+    
+    #line default
+    #line hidden
+    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
+    using RazorGenerator.Mvc;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/EditorTemplates/CardForm.cshtml")]
+    public class _Views_Shared_EditorTemplates_CardForm_cshtml_ : System.Web.Mvc.WebViewPage<object>
+    {
+        public _Views_Shared_EditorTemplates_CardForm_cshtml_()
+        {
+        }
+        public override void Execute()
+        {
+
+
+            
+            #line 3 "..\..\Views\Shared\EditorTemplates\CardForm.cshtml"
+Write((Html.EntityCardFor(withoutTabs: true)).ToString());
+
+            
+            #line default
+            #line hidden
+WriteLiteral(";");
+
+
+        }
+    }
+}
+#pragma warning restore 1591

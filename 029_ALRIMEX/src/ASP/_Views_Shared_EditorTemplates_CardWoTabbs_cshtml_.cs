@@ -1,0 +1,139 @@
+namespace ASP
+{
+    using System.Runtime.CompilerServices;
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Optimization;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.UI;
+    using Kendo.Mvc;
+    using Kendo.Mvc.Expressions;
+    using Kendo.Mvc.UI;
+    using Kendo.Mvc.UI.Fluent;
+    using NHibernate;
+    using NHibernate.Criterion;
+    using MiroLin;
+    using MiroLin.Site.Mvc;
+    using MiroLin.Web;
+    using MiroLin.Web.ActionModel;
+    using MiroLin.Web.HtmlExtensions;
+    using MiroLin.Web.ModalDialogs;
+    using MiroLin.Web.XsdPreprocessor;
+    using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
+    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions.DataAttributes;
+    using MiroLin.Web.ViewModelConfiguration.LayoutKendoConverter;
+    using MiroLin.Web.Models;
+    using ALRIMEX.Web.Main;
+    using ALRIMEX.Web.Main.HtmlExtensions;
+    using ALRIMEX.Web.Main.Models;
+    using ALRIMEX.Web.Main.Mvc;
+    using Web.Main.Extensions;
+    using Web.Main.HtmlHelpers;
+    using Web.Main.HtmlHelpers.Fluent;
+    using Web.Main.Models;
+    using Web.Main.Mvc;
+    
+    
+    #line 2 "..\..\Views\Shared\EditorTemplates\CardWoTabbs.cshtml"
+    
+    #line default
+    #line hidden
+    using Microsoft.Practices.ServiceLocation;
+    using MvcSiteMapProvider.Text.Resource;
+    using MvcSiteMapProvider.Web;
+    using MvcSiteMapProvider.Web.Html;
+    using MvcSiteMapProvider.Web.Html.Models;
+    using MvcSiteMapProvider.Web.Mvc;
+    using MvcSiteMapProvider.Web.UrlResolver.RelativeActionAppender;
+    using MiroLin.Logging;
+    using MiroLin.Web.ViewModelConfiguration.LayoutKendoConverter;
+    using ALRIMEX.Web.Main.Convention;
+    using ALRIMEX.Web.Main.Dao;
+    using RazorGenerator.Mvc;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/EditorTemplates/CardWoTabbs.cshtml")]
+    public class _Views_Shared_EditorTemplates_CardWoTabbs_cshtml_ : System.Web.Mvc.WebViewPage<object>
+    {
+        public _Views_Shared_EditorTemplates_CardWoTabbs_cshtml_()
+        {
+        }
+        public override void Execute()
+        {
+WriteLiteral("\r\n");
+
+
+            
+            #line 4 "..\..\Views\Shared\EditorTemplates\CardWoTabbs.cshtml"
+  
+
+    var viewDataDict = Html.ViewData;
+    var htmlFieldPrefix = viewDataDict["HtmlFieldPrefix"] as string;
+    var hidePrefix = viewDataDict.ContainsKey("hidePrefix") ?
+                     (bool)viewDataDict["hidePrefix"] : false;
+#pragma warning disable 618
+    var hasBatchLayout = viewDataDict["PropertiesLayoutBuilder"] is BatchPropertiesLayoutBuilder;
+#pragma warning restore 618
+
+    if (hidePrefix)
+    {
+        viewDataDict.TemplateInfo.HtmlFieldPrefix = string.Empty;
+    }
+
+            
+            #line default
+            #line hidden
+
+WriteLiteral("\r\n\r\n");
+
+
+            
+            #line 27 "..\..\Views\Shared\EditorTemplates\CardWoTabbs.cshtml"
+ if (hasBatchLayout)
+{
+
+            
+            #line default
+            #line hidden
+            
+            #line 29 "..\..\Views\Shared\EditorTemplates\CardWoTabbs.cshtml"
+Write(Html.EntityTableCardFor(true, htmlFieldPrefix, 1, withoutBottomValidation: true));
+
+            
+            #line default
+            #line hidden
+            
+            #line 29 "..\..\Views\Shared\EditorTemplates\CardWoTabbs.cshtml"
+                                                                                          ;
+}
+else
+{
+
+            
+            #line default
+            #line hidden
+            
+            #line 34 "..\..\Views\Shared\EditorTemplates\CardWoTabbs.cshtml"
+Write(Html.EntityTableCardFor(true, htmlFieldPrefix, 1));
+
+            
+            #line default
+            #line hidden
+            
+            #line 34 "..\..\Views\Shared\EditorTemplates\CardWoTabbs.cshtml"
+                                            ;
+}
+
+            
+            #line default
+            #line hidden
+
+        }
+    }
+}
+#pragma warning restore 1591

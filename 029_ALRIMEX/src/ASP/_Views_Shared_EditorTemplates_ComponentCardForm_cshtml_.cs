@@ -1,0 +1,86 @@
+namespace ASP
+{
+    using System.Runtime.CompilerServices;
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Optimization;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.UI;
+    using Kendo.Mvc;
+    using Kendo.Mvc.Expressions;
+    using Kendo.Mvc.UI;
+    using Kendo.Mvc.UI.Fluent;
+    using NHibernate.Linq;
+    using MiroLin;
+    using MiroLin.Site.Mvc;
+    using MiroLin.Web;
+    using MiroLin.Web.ActionModel;
+    using MiroLin.Web.HtmlExtensions;
+    using MiroLin.Web.ModalDialogs;
+    using MiroLin.Web.XsdPreprocessor;
+    using MiroLin.Web.HtmlExtensions.Fluent.Base;
+    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
+    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions.DataAttributes;
+    using MiroLin.Web.ViewModelConfiguration.LayoutKendoConverter;
+    using MiroLin.Web.Models;
+    using ALRIMEX.Web.Main;
+    using ALRIMEX.Web.Main.HtmlExtensions;
+    using ALRIMEX.Web.Main.Models;
+    using ALRIMEX.Web.Main.Mvc;
+    using Web.Main.Extensions;
+    using Web.Main.HtmlHelpers;
+    using Web.Main.HtmlHelpers.Fluent;
+    using Web.Main.Models;
+    using Web.Main.Mvc;
+    
+    
+    #line 1 "..\..\Views\Shared\EditorTemplates\ComponentCardForm.cshtml"
+    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
+    
+    #line default
+    #line hidden
+    using MvcSiteMapProvider.Text.Resource;
+    using MvcSiteMapProvider.Web;
+    using MvcSiteMapProvider.Web.Html;
+    using MvcSiteMapProvider.Web.Html.Models;
+    using MvcSiteMapProvider.Web.Mvc;
+    using MvcSiteMapProvider.Web.UrlResolver.RelativeActionAppender;
+    using RazorGenerator.Mvc;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/EditorTemplates/ComponentCardForm.cshtml")]
+    public class _Views_Shared_EditorTemplates_ComponentCardForm_cshtml_ : System.Web.Mvc.WebViewPage<object>
+    {
+        public _Views_Shared_EditorTemplates_ComponentCardForm_cshtml_()
+        {
+        }
+        public override void Execute()
+        {
+WriteLiteral("\r\n");
+
+
+
+            
+            #line 3 "..\..\Views\Shared\EditorTemplates\ComponentCardForm.cshtml"
+  
+    var componentGuid = ViewData.ModelMetadata.PropertyName;
+
+            
+            #line default
+            #line hidden
+
+            
+            #line 6 "..\..\Views\Shared\EditorTemplates\ComponentCardForm.cshtml"
+Write(Html.HideShowPanelFor((Html.EntityCardFor(withoutTabs: true)).ToHtmlString(), componentGuid));
+
+            
+            #line default
+            #line hidden
+        }
+    }
+}
+#pragma warning restore 1591

@@ -1,0 +1,100 @@
+namespace ASP
+{
+    using System.IO;
+    using System.Runtime.CompilerServices;
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Optimization;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.UI;
+    using Kendo.Mvc;
+    using Kendo.Mvc.Expressions;
+    using Kendo.Mvc.UI;
+    using Kendo.Mvc.UI.Fluent;
+    using MvcSiteMapProvider.Text.Resource;
+    using MvcSiteMapProvider.Web;
+    using MvcSiteMapProvider.Web.Html;
+    using MvcSiteMapProvider.Web.Html.Models;
+    using MvcSiteMapProvider.Web.Mvc;
+    using MvcSiteMapProvider.Web.UrlResolver.RelativeActionAppender;
+    using MiroLin;
+    using MiroLin.Site.Mvc;
+    using MiroLin.Web;
+    using MiroLin.Web.ActionModel;
+    using MiroLin.Web.HtmlExtensions;
+    using MiroLin.Web.ModalDialogs;
+    using MiroLin.Web.XsdPreprocessor;
+    using ALRIMEX.Web.Main;
+    using ALRIMEX.Web.Main.HtmlExtensions;
+    using ALRIMEX.Web.Main.Models;
+    using ALRIMEX.Web.Main.Mvc;
+    using Web.Main.Extensions;
+    using Web.Main.HtmlHelpers;
+    using Web.Main.HtmlHelpers.Fluent;
+    using Web.Main.Models;
+    using Web.Main.Mvc;
+    using RazorGenerator.Mvc;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/EditorTemplates/CronSchedule.cshtml")]
+    public class _Views_Shared_EditorTemplates_CronSchedule_cshtml_ : System.Web.Mvc.WebViewPage<string>
+    {
+        public _Views_Shared_EditorTemplates_CronSchedule_cshtml_()
+        {
+        }
+        public override void Execute()
+        {
+            
+            #line 4 "..\..\Views\Shared\EditorTemplates\CronSchedule.cshtml"
+  
+    var scheduleString = this.Model ?? string.Empty;
+
+        
+            #line default
+            #line hidden
+
+WriteLiteral("\r\n\r\n");
+
+
+            
+            #line 9 "..\..\Views\Shared\EditorTemplates\CronSchedule.cshtml"
+Write(Html.TextBox(string.Empty, scheduleString,
+                new
+                    {
+                        id = ViewData.TemplateInfo.GetFullHtmlFieldId(string.Empty),
+                        name = ViewData.TemplateInfo.GetFullHtmlFieldName(string.Empty),
+                        value = scheduleString,
+                        @class = "cron-schedule-input",
+                        onchange = "utils.markChanged",
+                    }));
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n");
+
+
+            
+            #line 18 "..\..\Views\Shared\EditorTemplates\CronSchedule.cshtml"
+  JavascriptHelper js = JavascriptHelper.Create(this); 
+
+            
+            #line default
+            #line hidden
+
+
+            
+            #line 19 "..\..\Views\Shared\EditorTemplates\CronSchedule.cshtml"
+Write(js.Std("cronSchedule"));
+
+            
+            #line default
+            #line hidden
+        }
+    }
+}
+#pragma warning restore 1591

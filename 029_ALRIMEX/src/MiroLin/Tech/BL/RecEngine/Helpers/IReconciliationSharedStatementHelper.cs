@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using MiroLin.BL;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
+
+namespace MiroLin.Tech.BL.RecEngine.Helpers
+{
+    /// <summary>
+    /// Builds filter items and grid settings shared by the A and B statement grids of
+    /// reconciliation screens.
+    /// </summary>
+    public interface IReconciliationSharedStatementHelper<TSharedStatement, TId> where TSharedStatement : class, IEntity<TId>
+        where TId : System.IEquatable<TId>
+    {
+        /// <summary>
+        /// AccountExtId filter item
+        /// </summary>
+        ModelHelpers.FilterItem GetAccountExtIdFilterItem(GridFilterModel filterModel);
+
+        /// <summary>
+        /// CompanyExtId filter item
+        /// </summary>
+        ModelHelpers.FilterItem GetCompanyExtIdFilterItem(GridFilterModel filterModel);
+
+        /// <summary>
+        /// TransactionDate filter item
+        /// </summary>
+        ModelHelpers.FilterItem GetTransactionDateFilterItem(GridFilterModel filterModel);
+
+        /// <summary>
+        /// Filter item for the creation timestamp, built from the grid filter model.
+        /// </summary>
+        ModelHelpers.FilterItem GetCreateDateTimeFilterItem(GridFilterModel filterModel);
+
+        /// <summary>
+        /// Property path of the reconciliation date, used by the date filters.
+        /// </summary>
+        PropertyPathInfo GetReconciliationDatePPI();
+
+        /// <summary>
+        /// ReconciliationDate filter item
+        /// </summary>
+        ModelHelpers.FilterItem GetReconciliationDateFilterItem(GridFilterModel filterModel);
+
+        /// <summary>
+        /// ReconciliationDateFrom filter item
+        /// </summary>
+        ModelHelpers.FilterItem GetReconciliationDateFromFilterItem(GridFilterModel filterModel);
+
+        /// <summary>
+        /// AmountTran filter item
+        /// </summary>
+        void FillEntityFilterAmount(EntityViewParameters guiParams, EntityFilterParameters filterParameters,
+            IReadOnlyCollection<string> propNames);
+
+        /// <summary>
+        /// Grid A FilterItems configuration
+        /// </summary>
+        void ReConfigureGridAFilter(GridFilterModel filterModel);
+        /// <summary>
+        /// Overload that returns the adjusted list of configuration items for grid A instead of
+        /// changing the model.
+        /// </summary>
+        IReadOnlyCollection<ModelHelpers.ConfigurationFilterItem> ReConfigureGridAFilter(ICollection<ModelHelpers.ConfigurationFilterItem> baseFilterItems);
+
+        /// <summary>
+        /// Grid B FilterItems configuration
+        /// </summary>
+        void ReConfigureGridBFilter(GridFilterModel filterModel);
+        /// <summary>
+        /// Overload that returns the adjusted list of configuration items for grid B instead of
+        /// changing the model.
+        /// </summary>
+        IReadOnlyCollection<ModelHelpers.ConfigurationFilterItem> ReConfigureGridBFilter(ICollection<ModelHelpers.ConfigurationFilterItem> baseFilterItems);
+
+        /// <summary>
+        /// колонки таблицы A для замены
+        /// </summary>
+        IReadOnlyDictionary<string, string> GetEntityAPropertyPathRules();
+
+        /// <summary>
+        /// колонки таблицы B для замены
+        /// </summary>
+        IReadOnlyDictionary<string, string> GetEntityBPropertyPathRules();
+
+        /// <summary>
+        /// Скрыты ли фильтро для грида A
+        /// </summary>
+        bool IsGridAHidden(IEnumerable<ModelHelpers.ConfigurationFilterItem> filters);
+
+        /// <summary>
+        /// Скрыты ли фильтро для грида В
+        /// </summary>
+        bool IsGridBHidden(IEnumerable<ModelHelpers.ConfigurationFilterItem> filters);
+
+    }
+}
