@@ -9,6 +9,12 @@ namespace MiroLin.Tools
 {
     public static class LinqExtensions
     {
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (var item in source)
+                action(item);
+        }
+
         /// <summary>
         /// Only the outermost call is taken; () =&gt; a.B().C() yields C, and a property access or
         /// other body throws.

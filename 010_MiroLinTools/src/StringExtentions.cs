@@ -83,6 +83,13 @@ namespace MiroLin.Tools {
                 : str.Substring(0, str.LastIndexOf(suffix, StringComparison.InvariantCulture));
         }
 
+        public static bool IsNullOrEmpty(this string str) => string.IsNullOrEmpty(str);
+
+        /// <summary>
+        /// Hex digits of the bytes, fit for a file or folder name.
+        /// </summary>
+        public static string ToSafeString(this byte[] bytes) => BitConverter.ToString(bytes).Replace("-", string.Empty);
+
         /// <summary>
         /// Hashes the UTF-8 bytes of the text and returns the raw 20-byte SHA-1 digest.
         /// </summary>
