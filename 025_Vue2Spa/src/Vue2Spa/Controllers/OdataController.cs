@@ -27,13 +27,13 @@ namespace Vue2Spa.Controllers {
 				return BadRequest();
 			}
 			// The caller's headers go through unchanged; the true flag turns names like
-			// AcceptLanguage into Accept-Language.
+			// Accept_Language into Accept-Language.
 			var response = await url.WithHeaders(new {
 				Accept = accept,
 				Authorization = authorization,
-				UserAgent = Request.Headers["User-Agent"],
-				AcceptLanguage = Request.Headers["Accept-Language"],
-				AcceptEncoding = Request.Headers["Accept-Encoding"]
+				User_Agent = Request.Headers["User-Agent"],
+				Accept_Language = Request.Headers["Accept-Language"],
+				Accept_Encoding = Request.Headers["Accept-Encoding"]
 			}, true).GetStringAsync(completionOption: HttpCompletionOption.ResponseContentRead);
 			return Content(response, "application/json");
 		}
