@@ -440,7 +440,7 @@ namespace Sage.fcs.client
                 // The host returns both the list and its default workgroup, which is preselected
                 // below.
                 Sage.fcs.client.Public.WorkgroupListRep l_WorkgroupLists = (Sage.fcs.client.Public.WorkgroupListRep)m_oSageFcsClient.WorkgroupList();
-                String[] l_strWgs = (from object x in l_WorkgroupLists.workgroups select x.ToString()).ToArray();
+                String[] l_strWgs = (from object x in (object[])l_WorkgroupLists.workgroups select x.ToString()).ToArray();
 
                 for (int i = 0; i < l_strWgs.Length; i++)
                 {

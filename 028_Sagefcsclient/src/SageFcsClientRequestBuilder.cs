@@ -386,7 +386,7 @@ namespace Sage.fcs.client
          //Serialisation de la requete.
          String l_strResponse = "";
          String l_strData = "";
-         if (FunctionRightsLevel.ALL == p_oReq.level)
+         if (FunctionRightsLevel.CURRENTUSER == p_oReq.level)
          {
             FunctionRightsReqInt l_oFunctionRightsReq = new FunctionRightsReqInt();
             l_oFunctionRightsReq.functions = p_oReq.functions;
@@ -447,7 +447,7 @@ namespace Sage.fcs.client
          //Serialisation de la requete.
          String l_strResponse = "";
          String l_strData = "";
-         if (ProductRightsLevel.ALL == p_oReq.level)
+         if (ProductRightsLevel.CURRENTUSER == p_oReq.level)
          {
             ProductRightsReqInt l_oProductRightsReq = new ProductRightsReqInt();
             l_oProductRightsReq.productrightsid = ((int)p_oReq.productrightsid).ToString();
@@ -691,7 +691,7 @@ namespace Sage.fcs.client
          p_blnFindTenantLic = false;
          p_blnFindDefaultLic = false;
 
-         foreach (Public.License l_license in LicenseList(m_oTools.getSCPSServer_URL()).licenses.Cast<Public.License>().ToArray())
+         foreach (Public.License l_license in ((object[])LicenseList(m_oTools.getSCPSServer_URL()).licenses).Cast<Public.License>().ToArray())
          {
             if (l_license.product.ToString() == p_strProduct.ToString())
             {
@@ -713,7 +713,7 @@ namespace Sage.fcs.client
 
          if (!p_blnFindTenantLic)
          {
-            foreach (Public.License l_license in DefaultLicenseList(m_oTools.getSCPSServer_URL()).licenses.Cast<Public.License>().ToArray())
+            foreach (Public.License l_license in ((object[])DefaultLicenseList(m_oTools.getSCPSServer_URL()).licenses).Cast<Public.License>().ToArray())
             {
                if (l_license.product.ToString() == p_strProduct.ToString())
                {
