@@ -1,6 +1,7 @@
 using System;
 using System.Linq.Expressions;
 using System.Reflection;
+using MiroLin.Tools;
 using MiroLin.Tools.ExtensionClasses;
 
 namespace MiroLin.BL {

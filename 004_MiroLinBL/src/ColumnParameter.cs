@@ -216,7 +216,7 @@ namespace MiroLin.BL
             void AddIdCol(PropertyPathInfo pp, string usedPp)
             {
                 // Получим все ключи объекта
-                if (pp == null) throw new ArgumentNullException("pp");
+                if (pp is null) throw new ArgumentNullException("pp");
                 // Aggregation is cleared because an aggregate over ids would merge or mangle them.
                 var colParamId =
                     new ColumnParameter(new PropertyPathInfo(pp.RootEntityType, usedPp, pp.AdditionalValue))

@@ -164,12 +164,8 @@ namespace MiroLin.BL
             _mapper.ConfigureMappings();
             var mappingsClasses = new List<Type>();
 
-            // Assemblies are searched both in the working folder and in its bin subfolder.
-            var assemblies =
-                new[] {@".\", @".\bin\"}
-                    .SelectMany(
-                        x => ((IAssemblyProvider)new AssemblyFilter(x, "*.*").FilterByName(Model.AssembliesToInspect)).GetAssemblies())
-                    .ToList();
+            // Assemblies are searched in the folder of this assembly (the bin folder of a site).
+            var assemblies = Model.GetAssembliesToInspect().ToList();
 
 
             var types = assemblies.SelectMany(Model.AssemblyTypesToInspect)

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using log4net;
-using NH.NHibernateEx.Cfg;
 using NHibernate;
 using NHibernate.Collection;
 using NHibernate.Engine;
@@ -17,7 +16,6 @@ using NHibernate.Tuple.Entity;
 using NHibernate.Type;
 using MiroLin.BL.NhibTune;
 using MiroLin.Tools;
-using EntityMetadata = NH.NHibernateEx.Cfg.EntityMetadata;
 using MiroLin.Tools.ExtensionClasses;
 
 namespace MiroLin.BL

@@ -133,12 +133,12 @@ namespace MiroLin.BL
         public static string GenerateColumnAlias(PropertyPathInfo calcPpi, AggregateFunction aggregate, bool isFixed = false, FieldExpression columnExpression = null, PropertyPathInfo ppiForCalculation = null)
         {
             // A calculation path that is just the root entity's id uses its own path as the alias.
-            if (ppiForCalculation != null && ppiForCalculation == (ppiForCalculation.RootEntityType.GetFullPropertyPath(true) + "#Id"))
+            if (ppiForCalculation is not null && ppiForCalculation == (ppiForCalculation.RootEntityType.GetFullPropertyPath(true) + "#Id"))
             {
                 return ppiForCalculation.PropertyPathFromRoot;
             }
 
-            if (calcPpi == null)
+            if (calcPpi is null)
             {
                 throw new ArgumentNullException(nameof(calcPpi));
             }
@@ -155,7 +155,7 @@ namespace MiroLin.BL
 
         public static string GenerateColumnAliasBase(string propertyPathAsFieldName, AggregateFunction aggregate, bool isFixed = false, FieldExpression a = null)
         {
-            string propertyAgregatePrefix = aggregate != AggregateFunction.Noop ? "_" + aggregate.ToStringEnum() : string.Empty;
+            string propertyAgregatePrefix = aggregate != AggregateFunction.None ? "_" + aggregate.ToStringEnum() : string.Empty;
             string prefix_fixed = isFixed ? "_Fixed" : string.Empty;
 
             // E.g. "N_Order_Qty" with a Sum aggregate and fixed gives "N_Order_Qty_" plus the
@@ -167,7 +167,7 @@ namespace MiroLin.BL
         private static readonly string[] _longShouldBeStringPropNames = new[] { "Id", "ResNum", "Thumb" };
         public static Type GetColumnType(PropertyPathInfo propertyPathInfo, AggregateFunction aggregateFunc, FieldExpression columnExpression)
         {
-            if (propertyPathInfo == null)
+            if (propertyPathInfo is null)
             {
                 throw new ArgumentNullException(nameof(propertyPathInfo));
             }

@@ -64,6 +64,30 @@ namespace MiroLin.BL
             return ConfigureRelationImpl<TElement, TEventedWrapper, TOwner, TOriginalCol, TNhibWrapper>(container, ref wrapper, owner, setParent, setParentToNull, setActual);
         }
 
+        /// <summary>
+        /// A stored wrapper is handed out as it is; a backing collection set from outside (NHibernate's
+        /// TNhibWrapper after a load, or a new collection) is put under the wrapper, made on first use.
+        /// </summary>
+        private static TOriginalCol ConfigureRelationImpl<TElement, TEventedWrapper, TOwner, TOriginalCol, TNhibWrapper>(TOriginalCol container,
+            ref TEventedWrapper wrapper, TOwner owner, Action<TElement, TOwner> setParent, Action<TElement, TOwner> setParentToNull, Action<TEventedWrapper, TOriginalCol> setActual)
+            where TElement : class where TEventedWrapper : class, IEventedCollection<TElement>, new() where TOwner : class where TOriginalCol : class, ICollection<TElement>
+            where TNhibWrapper : AbstractPersistentCollection
+        {
+            if (container is TEventedWrapper stored)
+            {
+                wrapper = stored;
+                return container;
+            }
+            if (wrapper == null)
+            {
+                wrapper = new TEventedWrapper {Owner = owner};
+                SetupBeforeAndAfterActionsImpl<TElement, TEventedWrapper, TOwner>(wrapper, setParent, setParentToNull);
+            }
+            if (container != null)
+                setActual(wrapper, container);
+            return wrapper as TOriginalCol;
+        }
+
         private static void DoIf(Func<bool> ifFunc, Action doAction)
         {
             if (ifFunc()) doAction();

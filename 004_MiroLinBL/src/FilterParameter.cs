@@ -1,3 +1,4 @@
+using MiroLin.BL.ImportModels;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;

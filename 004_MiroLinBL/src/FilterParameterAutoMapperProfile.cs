@@ -6,7 +6,7 @@ namespace MiroLin.BL
   /// <summary>
   /// Профиль для выражения правил сопоставления между классами {FilterParameter; FilterParameter}.
   /// </summary>
-  public class FilterParameterAutoMapperProfile : AutoMapper.Profile
+  public class FilterParameterAutoMapperProfile : global::AutoMapper.Profile
   {
     /// <summary>
     /// Создает экземпляр профиля AutoMapper между классами {Source; Destination}.

@@ -2,7 +2,6 @@ using MiroLin.BL.DB;
 using MiroLin.BL.ImportModels;
 using MiroLin.BL.Localization;
 using MiroLin.BL.NhibTune;
-using MiroLin.BL.NhibAssociations;
 using MiroLin.Tools;
 using NHibernate;
 using System;

@@ -20,7 +20,7 @@ namespace MiroLin.BL
         /// <summary>
         /// Returns which of the given tags are optional.
         /// </summary>
-        IList<object> GetOptionalTags(IReadOnlyCollection<object> tags);
+        IList<object> GetOptionalTags(IReadOnlyCollection<object> tags = null);
     }
 
     public interface IEntityValidationManager<TEntity, TId> : IEntityValidationManager where TEntity : class, IEntity<TId>

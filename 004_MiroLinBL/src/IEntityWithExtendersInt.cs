@@ -2,8 +2,6 @@ using MiroLin.Tools;
 using MiroLin.BL.FieldValidation;
 using MiroLin.BL.UDF;
 using System.Collections.Generic;
-using static MiroLin.BL.Extensions.ExceptionExtension;
-using MiroLin.BL.NhibAssociations;
 
 namespace MiroLin.BL
 {

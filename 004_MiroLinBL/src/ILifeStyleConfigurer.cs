@@ -1,7 +1,6 @@
 using Castle.Facilities.AspNet.SystemWeb;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
-using MiroLin.BL.DI;
 using MiroLin.BL.Extensions;
 using MiroLin.BL.NhibTune;
 using MiroLin.BL.ActionContext;

@@ -1,7 +1,6 @@
 using MiroLin.BL.DB;
 using MiroLin.BL.NhibTune;
 using MiroLin.BL.Extensions;
-using MiroLin.BL.Extensions.Traversers;
 using MiroLin.Tools;
 using NHibernate;
 using NHibernate.Cfg;

@@ -553,7 +553,7 @@ namespace MiroLin.BL
         /// <param name="entityType">Тип сущности (в которой происходит поиск)</param>
         public static bool IsLookupProperty(Type type, Type entityType, PropertyPathInfo propertyPath)
         {
-            if (propertyPath == null) { throw new ArgumentNullException("propertyPath"); }
+            if (propertyPath is null) { throw new ArgumentNullException("propertyPath"); }
 
             var prop = propertyPath.PropertyName;
 
@@ -604,7 +604,7 @@ namespace MiroLin.BL
             if (meta == null) { return false; }
 
             return
-                meta.Relations.Any(x => x.Key == p && x.Value.Role == EntityRelRole.One2Many && x.Value.BackRel == null);
+                meta.Relations.Any(x => x.Key == p && x.Value.Role == EntityRelRole.Detail && x.Value.BackRel == null);
         }
 
         /// <summary>
@@ -755,7 +755,7 @@ namespace MiroLin.BL
             return result;
         }
 
-        public static bool IsJoinedSubClass(Type tp)
+        public static bool IsJoinedSubClass(this Type tp)
         {
             if (tp == null) throw new ArgumentNullException(nameof(tp));
 
@@ -965,7 +965,7 @@ namespace MiroLin.BL
             return dict;
         }
 
-        public static IEnumerable<Type> GetPseudoCmpTypes(Type entityType)
+        public static IEnumerable<Type> GetPseudoCmpTypes(this Type entityType)
         {
             if (!_cmpPseudoTypesByEntity.TryGetValue(entityType, out var dict))
             {
@@ -994,7 +994,7 @@ namespace MiroLin.BL
         /// <summary>
         /// Возвращает тип Id (для классов отвечающих за сущности Entity).
         /// </summary>
-        public static Type GetIdType(Type entityType)
+        public static Type GetIdType(this Type entityType)
         {
             if (entityType == null)
             {
@@ -1163,7 +1163,7 @@ namespace MiroLin.BL
         public static Impl.CustomizersImpl.ClassCustomizer<TEntity> NotConventionalConfig<TEntity, TProperty>(
             this Impl.CustomizersImpl.ClassCustomizer<TEntity> cm, Expression<Func<TEntity, TProperty>> property) where TEntity: class
         {
-            var member = property.DecodeMemberAccessExpressionOf();
+            var member = TypeExtensions.DecodeMemberAccessExpressionOf(property);
 
             if (!_notConventionConfig.Contains(member))
             {
@@ -1176,7 +1176,7 @@ namespace MiroLin.BL
         public static void CodeNotNaturalId<TEntity, TProperty>(this Impl.CustomizersImpl.ClassCustomizer<TEntity> a,
             Expression<Func<TEntity, TProperty>> property) where TEntity: class
         {
-            var member = property.DecodeMemberAccessExpressionOf();
+            var member = TypeExtensions.DecodeMemberAccessExpressionOf(property);
 
             // Only a member named Code is recorded; other members are ignored.
             if (member.Name == NATURALID_DEFAULT_PROPNAME &&
@@ -1227,7 +1227,7 @@ namespace MiroLin.BL
         private static void NotMappedImpl<TEntity, TProperty>(Expression<Func<TEntity, TProperty>> property)
             where TEntity : class
         {
-            var member = property.DecodeMemberAccessExpressionOf();
+            var member = TypeExtensions.DecodeMemberAccessExpressionOf(property);
 
             // Key format is the reflected type's full name, a dot and the member name, as read
             // back by the NotMapped check.
@@ -1332,7 +1332,7 @@ namespace MiroLin.BL
         private static void TableNameForPropImpl<TEntity, TProperty>(Expression<Func<TEntity, TProperty>> property,
             string tableName) where TEntity: class
         {
-            var member = property.DecodeMemberAccessExpressionOf();
+            var member = TypeExtensions.DecodeMemberAccessExpressionOf(property);
             // Throws if a table name was already registered for this member.
             _tableNamesForProp.Add(member, tableName);
         }
@@ -1366,7 +1366,7 @@ namespace MiroLin.BL
 
         private static void SetFkNameForPropImpl<TEntity, TProperty>(Expression<Func<TEntity, TProperty>> property, string fkName)
         {
-            var member = property.DecodeMemberAccessExpressionOf();
+            var member = TypeExtensions.DecodeMemberAccessExpressionOf(property);
             // Throws if an FK name was already registered for this member.
             _fkNamesForProp.Add(member, fkName);
         }
@@ -1401,7 +1401,7 @@ namespace MiroLin.BL
         private static void BasePropNameForPropImpl<TEntity, TProperty>(Expression<Func<TEntity, TProperty>> property,
             string tableName) where TEntity : class
         {
-            var member = property.DecodeMemberAccessExpressionOf();
+            var member = TypeExtensions.DecodeMemberAccessExpressionOf(property);
             // Throws if a base name was already registered for this member.
             _baseNamesForProp.Add(member, tableName);
         }
@@ -1557,7 +1557,7 @@ namespace MiroLin.BL
         public static void ExcludePropertyFromSByCheckPath<TEntity, TProperty>(Expression<Func<TEntity, TProperty>> property)
             where TEntity : class
         {
-            var member = property.DecodeMemberAccessExpressionOf();
+            var member = TypeExtensions.DecodeMemberAccessExpressionOf(property);
             // Keyed by TEntity and the member name, not by the type that declares the member.
             AddPropertyToDictImpl(typeof(TEntity), member.Name, _typesPropertiesToExcludeFromSBy);
         }
@@ -1635,6 +1635,17 @@ namespace MiroLin.BL
             if (IsEntityAudited(t) && !_typesToAuditExplicitlyDefined.Contains(t))
             {
                 _toAudit.Add(t);
+            }
+        }
+
+        internal static void RegisterAudits()
+        {
+            RegisterRevisionDataListener();
+            var tuners = IocContainer.GetAll<IAuditConfigurationTuner>();
+            var configAudit = typeof(MappingConvention).GetMethod(nameof(ConfigImplicitAudit), BindingFlags.NonPublic | BindingFlags.Static);
+            foreach (var t in _toAudit)
+            {
+                configAudit.MakeGenericMethod(t).Invoke(null, new object[] { tuners });
             }
         }
 

@@ -3,7 +3,6 @@ using NHibernate.Envers;
 using MiroLin.BL.Localization;
 using MiroLin.BL.NhibTune;
 using MiroLin.Tools;
-using ALRIMEX.Orm.Registration;
 
 namespace MiroLin.BL
 {

@@ -13,7 +13,7 @@ namespace MiroLin.BL
         {
             // Every derived parameter depends on the path info, so a null path is rejected before
             // any property is copied.
-            if (propertyPathInfo == null)
+            if (propertyPathInfo is null)
                 throw new ArgumentNullException("propertyPathInfo");
             PropertyPathInfo = propertyPathInfo;
             // The values are copied once at construction; later setter changes do not flow back

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Core.Tools;
-using MiroLin.BL.Data;
+using MiroLin.Tools;
 using System.Runtime.Remoting.Messaging;
 using Microsoft.AspNetCore.Http;
 using MiroLin.BL.Localization;

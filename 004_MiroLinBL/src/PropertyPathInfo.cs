@@ -9,7 +9,6 @@ using NHibernate;
 using NHibernate.Metadata;
 using NHibernate.Type;
 using MiroLin.BL.Filtering;
-using MiroLin.BL.MetaData;
 using MiroLin.BL.NhibTune;
 using MiroLin.BL.UDF;
 using MiroLin.Tools;
@@ -667,7 +666,7 @@ namespace MiroLin.BL
                     var isColection = MappingConvention.IsCollectionAndItemsType(propType);
                     if (isColection.isCollection)
                     {
-                        curType = isColection.itemsType;
+                        curType = isColection.itemType;
                     }
                     else
                     {
@@ -858,7 +857,7 @@ namespace MiroLin.BL
                     if (noException)
                         return null;
 
-                    throw new PropertyNotFoundException(rootClass.Name, path);
+                    throw new PropertyNotFoundException(rootClass, path);
                 }
                 rootClass = propInfo.PropertyType;
             }
@@ -1192,7 +1191,7 @@ namespace MiroLin.BL
                 return fieldInfo.GetValue(generatedObject);
             }
 
-            throw new PropertyNotFoundException(type.Name, PropertyPath_AsFieldName);
+            throw new PropertyNotFoundException(type, PropertyPath_AsFieldName);
         }
 
         public bool TryGetPropertyValueForEntityObject(object entityObject, out object resultVal, bool createAbsentPathParts = false)
@@ -1260,11 +1259,11 @@ namespace MiroLin.BL
                     // subclass. A record of another subclass raises PropertyNotFoundException,
                     // which makes TryGetPropertyValueForEntityObject return false.
                     if(concreteEntity != curObj.GetType())
-                        throw new PropertyNotFoundException(curObj.GetType().Name, pathItem);
+                        throw new PropertyNotFoundException(curObj.GetType(), pathItem);
                 }
 
                 if (curPr == null)
-                    throw new PropertyNotFoundException(rootType.Name, pathItem);
+                    throw new PropertyNotFoundException(rootType, pathItem);
                 
                 rootType = curPr.PropertyType;
 
@@ -1295,7 +1294,7 @@ namespace MiroLin.BL
                 curPr = rootType.GetProperty(pathItem);
                 if (curPr == null)
                 {
-                    throw new PropertyNotFoundException(rootType.Name, pathItem);
+                    throw new PropertyNotFoundException(rootType, pathItem);
                 }
 
                 rootType = curPr.PropertyType;
@@ -1326,7 +1325,7 @@ namespace MiroLin.BL
 
             if (curPr == null)
             {
-                throw new PropertyNotFoundException(RootEntityType.Name, PropertyPathFromRoot);
+                throw new PropertyNotFoundException(RootEntityType, PropertyPathFromRoot);
             }
 
             curPr.SetValue(entityToModify, val);

@@ -287,7 +287,7 @@ namespace MiroLin.BL
 		}
 
 		private static readonly Func<EagareLoadMode, IReadOnlyCollection<string>> _getWithEagerDetailsHqls =
-			CacheHelper.MemoizeGlobal(GetWithEagerDetailsHqls, $"{nameof(Repository<T, TId>)}<{typeof(T).Name}>#_getWithEagerDetailsHqls", true);
+			CacheHelper.MemoizeGlobal<EagareLoadMode, IReadOnlyCollection<string>>(GetWithEagerDetailsHqls, $"{nameof(Repository<T, TId>)}<{typeof(T).Name}>#_getWithEagerDetailsHqls", true);
 
 		private static IReadOnlyCollection<string> GetWithEagerDetailsHqls(EagareLoadMode mode)
 		{
@@ -749,7 +749,7 @@ namespace MiroLin.BL
 		{
 			return Ses.DoInTransaction((repo, ploadEntity, peagerLoading) =>
 			{
-				bool lazy = peagerLoading.HasFlags(EagerLoadingMode.Lazy);
+				bool lazy = peagerLoading.HasFlags(EagerLoadingMode.LazyExtendersAndUdfs);
 				bool optionalExtenders = Repository<T, TId>.IsAllExtendersOptional;
 
 				// The lazy wrapper is used when lazy loading is requested or every extender is
@@ -2698,7 +2698,7 @@ namespace MiroLin.BL
 
 		public virtual IQueryable<T> Queryable => ((ISesWrapper)this.Ses).Query<T>();
 
-		IQueryable IRepository.Queryable => this.Queryable;
+		System.Linq.IQueryable IRepository.Queryable => this.Queryable;
 
 		#endregion Loads
 
@@ -2732,6 +2732,11 @@ namespace MiroLin.BL
 		public virtual IEnumerable<T> DeSerializeManyFromJson(string serializedStr)
 		{
 			return JSON.ToEntityCollection<T, TId>(serializedStr);
+		}
+
+		public virtual T Import(T entity)
+		{
+			return Update(entity);
 		}
 
 		public virtual void PostImport(IEnumerable<T> importedEntities, IDictionary<TId, T> oldIdsToNewEntities)

@@ -8,7 +8,7 @@ using NHibernate.Persister.Collection;
 using NHibernate.Persister.Entity;
 using NHibernate.Proxy;
 using MiroLin.BL.DB;
-using MiroLin.BL.Extension.NHibSession;
+using MiroLin.BL.NHibSession;
 using MiroLin.BL.NhibTune;
 using MiroLin.BL.WindsorTools;
 using System;
@@ -33,7 +33,7 @@ namespace MiroLin.BL
 		private readonly Lazy<IConectionContext> _connectionContext;
 		private static IDriver _driver;
 		readonly Dictionary<Type, IEntityPersister> _persistersCache = new Dictionary<Type, IEntityPersister>();
-		public Dictionary<(Guid tranid,Type tp), AfterTransactionEventData> ActionsAfterTransactionEnds { get; } = new Dictionary<(Guid tranid, Type tp), AfterTransactionEventData>();
+		public Dictionary<(Guid transactionId, Type wrapperType), AfterTransactionEventData> ActionsAfterTransactionEnds { get; } = new Dictionary<(Guid tranid, Type tp), AfterTransactionEventData>();
 
 		INhibConfigurationFactory ConfigurationFactory => _configurationFactory.Value;
 		IConectionContext ConnectionContext => _connectionContext.Value;
@@ -468,13 +468,13 @@ namespace MiroLin.BL
 		public IFetchRequest<TOriginating, TRelated> Fetch<TOriginating, TRelated>(IQueryable<TOriginating> query, 
 			System.Linq.Expressions.Expression<Func<TOriginating, TRelated>> relatedObjectSelector)
 		{
-			return new FetchRequest<TOriginating, TRelated>(query.Fetch(relatedObjectSelector));
+			return new FetchRequest<TOriginating, TRelated>(EagerFetchingExtensionMethods.Fetch(query, relatedObjectSelector));
 		}
 
 		public IFetchRequest<TOriginating, TRelated> FetchMany<TOriginating, TRelated>(IQueryable<TOriginating> query,
 			System.Linq.Expressions.Expression<Func<TOriginating, IEnumerable<TRelated>>> relatedObjectSelector)
 		{
-			return new FetchRequest<TOriginating, TRelated>(query.FetchMany(relatedObjectSelector));
+			return new FetchRequest<TOriginating, TRelated>(EagerFetchingExtensionMethods.FetchMany(query, relatedObjectSelector));
 		}
 
 		public IFetchRequest<TQueried, TRelated> ThenFetch<TQueried, TFetch, TRelated>(IFetchRequest<TQueried, TFetch> query,

@@ -1,3 +1,4 @@
+using MiroLin.BL.ImportModels;
 namespace MiroLin.BL
 {
     /// <summary>

@@ -1,11 +1,9 @@
-using MiroLin.ORM.Mapping.NHibernateORM;
 using System;
 
 using System.Collections.Generic;
 using System.Linq;
 
 using NHibernate.Transaction;
-using MiroLin.ORM;
 
 namespace MiroLin.BL
 {

@@ -45,7 +45,7 @@ namespace MiroLin.BL
 		/// </summary>
 		static BusinessLogicOnlyValidationContext() {
 			if (typeof(T).IsEnum) {
-				var cmprr = typeof(T).GetComparer<T>();
+				var cmprr = EqualityComparer<T>.Default;
 				_isEq = (me, other) => cmprr.Equals(me.ValidationContext, other.ValidationContext);
 				_hashCode = (vc) => cmprr.GetHashCode(vc);
 			} else if(typeof(IEquatable<T>).IsAssignableFrom(typeof(T))) {
@@ -145,7 +145,7 @@ namespace MiroLin.BL
             PropertyPath = invalidValue.PropertyPath;
             // Message keeps the localized form and MessageCalculated keeps the unlocalized text
             // without its prefix.
-            var messageWoLocalization = invalidValue.Message.GetMessageWoPrefix();
+            var messageWoLocalization = ValidationMessageHelper.GetMessageWoPrefix(invalidValue.Message);
             Message = LocalizationHelper.CalculatedLocalizedString.TryLocalize(messageWoLocalization);
             MessageCalculated = messageWoLocalization;
             CheckedValue = invalidValue.Value;
@@ -228,7 +228,7 @@ namespace MiroLin.BL
             var mEntity = entity as IEntity;
             // A transient entity with a string id and a null Id gets an empty Id before
             // validation, so rules on the id see "" rather than null.
-            if (mEntity != null && mEntity.Id == null && mEntity.GetType().GetIdType() == typeof(string))
+            if (mEntity != null && mEntity.Id == null && MappingConvention.GetIdType(mEntity.GetType()) == typeof(string))
                 mEntity.Id = "";
             return GetValidationResult(_engine.Validate(entity, activeTags));
 		}

@@ -54,6 +54,7 @@ namespace MiroLin.BL
         , Component.For<ITypedFactory>().AsFactory(x => x.SelectedWith<TypedFactorySelector>())
         , Component.For<FactoryContainer>()
         , Component.For<ILogHelper>().ImplementedBy<LogHelper>().LifestyleTransient()
+        , Component.For<Castle.Core.Logging.ILoggerFactory>().ImplementedBy<Logging.Log4NetFactoryEx>().LifestyleSingleton()
       );
 
       // The false argument stops the collection resolver from resolving empty collections for
@@ -167,6 +168,8 @@ namespace MiroLin.BL
         .Named(typeof(EntityWithWarningsProfileExtension<,,,>).Name + Guid.NewGuid().ToString())
         )
         );
+
+      Model.AddGeneralizedTypeRegistration(Component.For(typeof(IEntityValidationManager<,>)).ImplementedBy(typeof(FieldValidation.EntityValidationManager<,>)).PerUsageOperationLifestyle().Named(typeof(FieldValidation.EntityValidationManager<,>).Name));
 
       }
     }

@@ -9,6 +9,26 @@ namespace MiroLin.Tools
 {
     public static class LinqExtensions
     {
+        /// <summary>
+        /// The member the lambda reads, unwrapping a boxing Convert; null for any other body.
+        /// </summary>
+        public static MemberExpression ToMemberExpression(this LambdaExpression expression)
+        {
+            if (expression == null) throw new ArgumentNullException(nameof(expression));
+            return expression.Body as MemberExpression ?? (expression.Body as UnaryExpression)?.Operand as MemberExpression;
+        }
+
+        /// <summary>
+        /// Same member reached through the same chain of members, whatever the lambda parameters are called.
+        /// </summary>
+        public static bool AreEqual(this MemberExpression x, MemberExpression y)
+        {
+            if (x == null || y == null) return x == y;
+            if (x.Member != y.Member) return false;
+            if (x.Expression is MemberExpression xm) return AreEqual(xm, y.Expression as MemberExpression);
+            return !(y.Expression is MemberExpression) && x.Expression?.Type == y.Expression?.Type;
+        }
+
         public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
         {
             foreach (var item in source)

@@ -39,7 +39,7 @@ namespace MiroLin.Tools
             return IsDateWithTimeByAttribute(displayFormatString);
         }
 
-        public static bool IsDateWithTime(MemberInfo dateProperty)
+        public static bool IsDateWithTime(this MemberInfo dateProperty)
         {
             if (dateProperty == null)
                 throw new ArgumentNullException(nameof(dateProperty));
@@ -53,7 +53,7 @@ namespace MiroLin.Tools
             return IsDateWithTime(dateProperty.Name);
         }
 
-        public static bool IsDateWithTime(Type entityType, String propertyName)
+        public static bool IsDateWithTime(this Type entityType, String propertyName)
         {
             // A null entityType or a missing member gives false. The first member with that name
             // is used, whatever its kind.

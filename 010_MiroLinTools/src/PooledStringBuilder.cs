@@ -69,7 +69,7 @@ namespace MiroLin.Tools
         /// <summary>
         /// Освобождает (сбрасывает) <see cref="StringBuilder"/> c возвратом в пул и выдает строку из <see cref="StringBuilder"/>
         /// </summary>
-        public static string GetStringAndRelease(StringBuilder sb)
+        public static string GetStringAndRelease(this StringBuilder sb)
         {
             if (sb is null)
                 return null;

@@ -240,7 +240,6 @@ namespace MiroLin.Tools {
         public static bool IsNullOrWhiteSpace(this string s) => string.IsNullOrWhiteSpace(s);
 
         #region toStringInvariant
-
         /// <summary>ToString(CultureInfo.InvariantCulture)</summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static string ToStringInvariant(this byte b)

@@ -24,4 +24,11 @@ namespace MiroLin.BL.ActionContext
 	{
 		IActionContextObserver ActionContextObserver { get; set; }
 	}
+
+	/// <summary>
+	/// Observer of the actions on entities of type TEntity, found by IocContainer.GetActionContextObserver.
+	/// </summary>
+	public interface IActionObserver<TEntity, TId> : IBaseActionObserver
+	{
+	}
 }

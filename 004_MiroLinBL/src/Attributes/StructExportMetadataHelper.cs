@@ -54,7 +54,7 @@ namespace MiroLin.BL.Attributes
         {
             // A null recordObject is not checked here; it is passed straight to GetValue and
             // SetValue.
-            if (pInfo == null || metadataField == null || exportedObject == null)
+            if (pInfo is null || metadataField == null || exportedObject == null)
             {
                 return;
             }

@@ -51,7 +51,7 @@ namespace MiroLin.BL.BatchUpdate
       {
         TId id = model.Ids[i];
         var entityToUpdate = repository.GetWithExtenders(id,
-          EagerLoadingMode.Collections | EagerLoadingMode.ManyToOne);
+          EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
         if (entityToUpdate?.Entity == null)
         {
           addResultAction(id, GetErroneousBatchUpdateResult(model, SR.EntityNotExist), null);

@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 
+using MiroLin.Tools;
 using MiroLin.Tools.ExtensionClasses;
 
 namespace MiroLin.BL.Config

@@ -104,7 +104,7 @@ namespace MiroLin.BL.DB
                 var dividIndex = value.IndexOf('#');
                 var objType = ClassesByIdRegistry.GetTypeById(value.Substring(0, dividIndex));
                 var objProp = value.Substring(dividIndex + 1);
-                isField = PropertyPathInfo.TryCreatePropertyPathInfo(objType, objProp) != null;
+                isField = PropertyPathInfo.TryCreatePropertyPathInfo(objType, objProp) is not null;
             }
 
             this.Arguments.Add(

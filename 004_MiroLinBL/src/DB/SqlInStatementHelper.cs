@@ -10,7 +10,6 @@ using System.Text.RegularExpressions;
 using Microsoft.Data.SqlClient;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using IsolationLevel = MiroLin.BL.DB.IsolationLevels.IsolationLevel;
 
 namespace MiroLin.BL.DB
 {

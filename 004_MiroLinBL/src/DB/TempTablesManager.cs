@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using MiroLin.BL.DB.IsolationLevels;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using Microsoft.Data.SqlClient;

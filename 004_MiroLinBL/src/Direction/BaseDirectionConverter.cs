@@ -1,5 +1,4 @@
 using System;
-using MiroLin.Tools.Enums;
 using MiroLin.BL.EntityConfiguration;
 
 namespace MiroLin.BL.Direction

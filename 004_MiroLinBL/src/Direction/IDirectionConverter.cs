@@ -18,3 +18,11 @@ namespace MiroLin.BL.Direction
 		string GetTrxDirectionEnumValue(byte value);
 	}
 }
+
+namespace MiroLin.BL.Direction
+{
+	/// <summary>Entity whose debit/credit flag is shown and filtered through TConverter.</summary>
+	public interface IDirectionConverter<TConverter> where TConverter : IDirectionConverter, new()
+	{
+	}
+}

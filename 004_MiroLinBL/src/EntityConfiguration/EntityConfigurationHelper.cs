@@ -56,7 +56,7 @@ namespace MiroLin.BL.EntityConfiguration
 
         public static bool TryGetDecimalConfiguration(PropertyPathInfo ppi, out int decimals)
         {
-            if (ppi == null)
+            if (ppi is null)
             {
                 throw new ArgumentNullException(nameof(ppi));
             }

@@ -13,6 +13,10 @@ namespace MiroLin.BL.EntityConfiguration
 
 		Export = 1 << 2,
 		Import = 1 << 3,
-		ImportWithLookups = 1 << 4
+		ImportWithLookups = 1 << 4,
+
+		QueryTree = 1 << 5,
+		EntityLoad = 1 << 6,
+		All = byte.MaxValue
 	}
 }

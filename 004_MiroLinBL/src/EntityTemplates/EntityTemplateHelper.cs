@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiroLin.Tools;
 using System.Reflection;
 
 #region Using Directives

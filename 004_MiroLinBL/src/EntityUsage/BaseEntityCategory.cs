@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 #region Using Directives
 
 using System.Linq.Expressions;

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 #region Using Directives
 
 using MiroLin.Tools;

@@ -14,7 +14,9 @@ namespace MiroLin.BL.EntityUsage
 		EntityDropDownSelection = 4,
 		Widget = 8,
 		Portelt = 16,
-		AllPossible = 31
+		AllPossible = 31,
+		/// <summary>Not a usage: the class is not stored (view parameters); kept out of AllPossible.</summary>
+		NonPersistent = 32
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System;
 #region Using Directives
 
 using System.Linq.Expressions;

@@ -10,7 +10,6 @@ using NHibernate.Envers.Query.Criteria;
 using NHibernate.Envers.Query.Criteria.Internal;
 using NHibernate.Envers.Reader;
 using NHibernate.Persister.Entity;
-using MiroLin.BL.Configuration;
 using MiroLin.BL.NhibTune;
 using MiroLin.Tools;
 

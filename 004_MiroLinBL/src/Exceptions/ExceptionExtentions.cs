@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using NHibernate;
-using MiroLin.BL.Loc;
 using MiroLin.BL.Localization;
 using MiroLin.BL.NhibTune;
-using MiroLin.BL.Validation.ValidationBase;
 using MiroLin.Tools;
 
 namespace MiroLin.BL.Exceptions

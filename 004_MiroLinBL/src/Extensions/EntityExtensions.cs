@@ -15,8 +15,6 @@ using NHibernate.Metadata;
 using NHibernate.Persister.Entity;
 using NHibernate.Type;
 using NHibernate.SqlCommand;
-using MiroLin.BL.Extensions.Traversers;
-using MiroLin.BL.NhibAssociations;
 using System.Collections;
 
 namespace MiroLin.BL.Extensions

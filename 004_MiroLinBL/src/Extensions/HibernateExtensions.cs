@@ -1,6 +1,4 @@
 using MiroLin.BL.DB;
-using MiroLin.BL.Extensions.Traversers;
-using MiroLin.BL.NhibAssociations;
 using MiroLin.BL.NhibTune;
 using MiroLin.Tools;
 using NHibernate;
@@ -26,7 +24,6 @@ using NHibernate.Type;
 using NHibernate.Util;
 using System.Data.Common;
 using Antlr.Runtime;
-using Oracle.ManagedDataAccess.Client;
 
 namespace MiroLin.BL.Extensions
 {

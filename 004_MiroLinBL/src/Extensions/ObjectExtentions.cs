@@ -1,10 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 #region Using Directives
 
 using System.Reflection;
 
 using NHibernate.Proxy;
 
-using MiroLin.BL.Validation.ValidationRule;
 using MiroLin.BL.XEye;
 using MiroLin.Tools;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq.Expressions;
-using MiroLin.BL.Extensions.Traversers;
 using EntityMemberInfo = System.Type;
 using MiroLin.BL.Localization;
 using System.ComponentModel.DataAnnotations;

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using System.Web.Script.Serialization;
 using MiroLin.BL.Extensions;
 using MiroLin.Tools;
 

@@ -15,7 +15,7 @@ namespace MiroLin.BL.Filtering
       {
         {AggregateFunction.Count, typeof(long)},
         {AggregateFunction.Sum, typeof(long)},
-        {AggregateFunction.Avg, typeof(double)}
+        {AggregateFunction.Average, typeof(double)}
       };
 
     public static bool IsAggregateReturnTypeMismatch(AggregateFunction aggregate, Type fieldReturnType)

@@ -1,3 +1,4 @@
+using MiroLin.BL.ImportModels;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,11 +14,7 @@ using MiroLin.BL.Direction;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Logging;
 using MiroLin.BL.Security;
-using MiroLin.BL.Structure;
 using MiroLin.BL.UDF;
-using MiroLin.DBMetadata;
-using MiroLin.Entities;
-using MiroLin.Localizations;
 using MiroLin.Tools;
 
 namespace MiroLin.BL.Filtering
@@ -1349,8 +1346,8 @@ namespace MiroLin.BL.Filtering
 			{
 				var filtersModels = filtersGroup.ToList();
 
-				var whereOnlyFilters = filtersModels.Where(f => !f.Aggregates.HasFlags(AggregateFunction.AllFilters)).ToList();
-				var filtersForAggregation = filtersModels.Where(f => f.Aggregates.HasFlags(AggregateFunction.AllFilters)).ToList();
+				var whereOnlyFilters = filtersModels.Where(f => f.Aggregates == AggregateFunction.None).ToList();
+				var filtersForAggregation = filtersModels.Where(f => f.Aggregates != AggregateFunction.None).ToList();
 
 				// Each plain filter gets its own subquery, with the aggregate filters that either
 				// have no target path or point at that filter.
@@ -3100,7 +3097,7 @@ namespace MiroLin.BL.Filtering
 			}
 		}
 
-		protected class HqlSubSelectItem : HqlSubQueryItem, IHqlSelectItem, IServiceColumn
+		protected class HqlSubSelectItem : HqlSubQueryItem, IHqlSelectItem, IServiceColumn, ICalculatedColumn
 		{
 			private HqlSelectItem _select;
 			private string FilterAdditionalValue { get; }
@@ -3519,9 +3516,9 @@ namespace MiroLin.BL.Filtering
 			{
 				switch (oper)
 				{
-					case FiltersJoinOperator.Or:
+					case FiltersJoinOperator.OR:
 						return " OR ";
-					case FiltersJoinOperator.And:
+					case FiltersJoinOperator.AND:
 					default:
 						return " AND ";
 				}

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL.NhibTune;
-using MiroLin.Extensions;
 using MiroLin.Tools;
 
 namespace MiroLin.BL.Filtering

@@ -3,16 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using NHibernate;
 using NHibernate.Hql.Ast.ANTLR.Tree;
-using MiroLin.BL.Cache;
-using MiroLin.BL.Entity;
 using MiroLin.BL.Exceptions;
 using MiroLin.BL.Extensions;
 using MiroLin.BL.Localization;
 using MiroLin.BL.NhibTune;
-using MiroLin.BL.State;
-using MiroLin.BL.Utils.CheckEntityDeletable;
-using MiroLin.Extensions;
-using MiroLin.ExtraComponents.Services;
 using MiroLin.Tools;
 
 namespace MiroLin.BL.Filtering
@@ -46,7 +40,7 @@ namespace MiroLin.BL.Filtering
             var correspondingEnumValues = new List<string>();
             // Equals needs the whole caption to match, and any other operator accepts a substring.
             // For example "act" would match both "active" and "inactive" under Contains.
-            var checkEnumValueCorrespondence = filterOperator == FilterOperator.Equals
+            var checkEnumValueCorrespondence = filterOperator == FilterOperator.Equal
                 ? _enumEqualsCheck
                 : _enumContainsCheck;
             foreach (var enumValue in Enum.GetValues(enumType))

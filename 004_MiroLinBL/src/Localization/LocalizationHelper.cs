@@ -1,6 +1,4 @@
 #nullable enable
-using BRADEREX.Resources;
-using Core.CustomJson;
 using MiroLin.BL;
 using MiroLin.BL.UDF;
 using MiroLin.Tools;
@@ -162,7 +160,7 @@ namespace MiroLin.BL.Localization
             var propName = propertyName.Replace("_DDL_Id", string.Empty).Replace("_SSL_Id", string.Empty);
             var propertyPathInfo = PropertyPathInfo.TryCreatePropertyPathInfo(containerType, propertyName);
             PropertyInfo? propInfo = propertyPathInfo?.PropInfo ?? containerType.GetProperty(propName);
-            if (propertyPathInfo != null)
+            if (propertyPathInfo is not null)
             {
                 containerType = propertyPathInfo.PropertyEntityType;
                 propName = propertyPathInfo.PropertyName;
@@ -250,7 +248,7 @@ namespace MiroLin.BL.Localization
         public static string? GetPropertyCaption(PropertyPathInfo propertyPathInfo, out string shortCaption, bool includeRootEntityName = false,
             int a = 1, string? calculatedPropertyCaption = null, int lcid = -1, int dispLocalizeConsts = -1)
         {
-            Check.ArgumentNotNull(propertyPathInfo, "propertyPathInfo");
+            _ = propertyPathInfo ?? throw new ArgumentNullException("propertyPathInfo");
             var containerType = propertyPathInfo.RootEntityType;
             // UDF values addressed by code take their caption from the matching UDF definition. If
             // no definition has that code, the code itself is returned as both captions.
@@ -603,7 +601,7 @@ namespace MiroLin.BL.Localization
         public static string GetColumnCaption(Type? baseType, PropertyPathInfo? propertyPathInfo,
             out string shortTitle, AggregateFunction aggregate = AggregateFunction.Count, string? caption = null)
         {
-            if (propertyPathInfo == null)
+            if (propertyPathInfo is null)
                 throw new ArgumentNullException("propertyPathInfo");
 
             string columnTitle;
@@ -652,7 +650,7 @@ namespace MiroLin.BL.Localization
         /// <returns></returns>
         public static object? GetSimpleSubPropertyValue(PropertyPathInfo propertyPathInfo, Type? type, object? entityValue)
         {
-            if (propertyPathInfo == null)
+            if (propertyPathInfo is null)
                 throw new ArgumentNullException("propertyPathInfo");
 
             if (type == null)
@@ -1014,7 +1012,7 @@ namespace MiroLin.BL.Localization
                     .AddPropertyCaptionParam(Type.GetType(bnkStatementTypeName), "Code")
                     .AddSimpleStringParam("Code_value")
                     .AddPropertyCaptionParam(Type.GetType(bnkStatementTypeName), "Direction")
-                    .AddEnumCaptionParam(filterOperatorEnum, FilterOperator.Between.ToStringEnum())
+                    .AddEnumCaptionParam(filterOperatorEnum, FilterOperator.Contains.ToStringEnum())
                     .AddPropertyCaptionParam(Type.GetType(bnkFileStatementEntryName), "CreditIndicator", true)
                     .AddSimpleStringParam(true.ToString())
                     .AddSeparatorBeforeNextString(". ")
@@ -1025,7 +1023,7 @@ namespace MiroLin.BL.Localization
                             .AddSimpleStringParam("This is example of template-less parameters concatinated string => ")
                             .AddPropertyCaptionParam(typeof(FilterParameter), nameof(FilterParameter.Operator))
                             .AddSimpleStringParam(": ")
-                            .AddEnumCaptionParam(filterOperatorEnum, FilterOperator.Between.ToStringEnum())
+                            .AddEnumCaptionParam(filterOperatorEnum, FilterOperator.Contains.ToStringEnum())
                         ));
 
                 var testStr1 = testStr.Localize();
@@ -1075,7 +1073,7 @@ namespace MiroLin.BL.Localization
 
                 public CalculatedLocalizedParam(bool includingRoot, PropertyPathInfo pinfo)
                 {
-                    Check.ArgumentNotNull(pinfo, "pinfo");
+                    _ = pinfo ?? throw new ArgumentNullException("pinfo");
                     Operation = CalculatedLocalizedParamOperation.PropertyCaptionFromPinfo;
                     // The path is stored as its string form and rebuilt by
                     // PropertyPathInfo(string) on Localize.
@@ -1162,7 +1160,7 @@ namespace MiroLin.BL.Localization
                 return null;
             var lbm = DelegateFactory.CreateStatic(getStringMethodInfo);
 
-            return (Func<string, string>)((string key) => (string)lbm.Invoke(key));
+            return (Func<string, string>)((string key) => (string)lbm.Invoke(new object[] { key }));
         }, "LocalizationHelper#_getStringFastAccessor");
 
         private static readonly Func<Type, string, CultureInfo, string?> _getResourceValue = CacheHelper.MemoizeGlobal((Type resourceType, string key, CultureInfo culture) =>

@@ -13,4 +13,11 @@ namespace MiroLin.BL.LogEntries
 		}
 
 	}
+
+	public enum LogEntryType
+	{
+		Information,
+		Warning,
+		Error
+	}
 }

@@ -12,4 +12,10 @@ namespace MiroLin.BL.Logging
 
 		void BindToContext();
 	}
+
+	/// <summary>Logging context kept for the user session.</summary>
+	public interface ILogContextAppSes : ILogContextApp { }
+
+	/// <summary>Logging context kept for the request.</summary>
+	public interface ILogContextAppReq : ILogContextApp { }
 }

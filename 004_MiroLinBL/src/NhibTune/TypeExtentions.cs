@@ -110,7 +110,7 @@ namespace MiroLin.BL.NhibTune
 
         public static bool IsEntityUnderXEye(this Type type)
         {
-            return type.IsImplementInterface(typeof(Core.BL.XEye.IEntityWithXEye));
+            return type.IsImplementInterface(typeof(MiroLin.BL.XEye.IEntityWithXEye));
         }
 
         /// <summary>

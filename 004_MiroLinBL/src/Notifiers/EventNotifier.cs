@@ -1,5 +1,4 @@
 using System;
-using MiroLin.Model.Emte;
 
 namespace MiroLin.BL.Notifiers
 {

@@ -3,10 +3,8 @@ using NHibernate.Engine;
 using NHibernate.Mapping;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Type;
-using MiroLin.Model;
 using MiroLin.BL.NhibTune;
 using MiroLin.Tools;
-using MiroLin.Tools.Db;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,17 +43,17 @@ namespace MiroLin.BL.Security
             if (md.Role == EntityRole.SecurityEfective || md.Role == EntityRole.SecurityDef || MappingConvention.IsUDF(md.EntityType))
                 return;
 
-            var allCondSBuilder = Core.Tools.PooledStringBuilder.GetLazy(512);
+            var allCondSBuilder = PooledStringBuilder.GetLazy(512);
             ConfigureSByImpl(allCondSBuilder, md, md.PKName, false, 0, true, cfg);
             // The lazy builder is only created when GenerateSql appends, so an entity with no path
             // to a security table ends here with no filter.
             if (allCondSBuilder.IsValueCreated == false || allCondSBuilder.Value.Length == 0)
             {
-                Core.Tools.PooledStringBuilder.Free(allCondSBuilder);
+                PooledStringBuilder.Free(allCondSBuilder);
                 return;
             }
 
-            string filterStr = Core.Tools.PooledStringBuilder.GetStringAndRelease(allCondSBuilder);
+            string filterStr = PooledStringBuilder.GetStringAndRelease(allCondSBuilder);
             if (md.EntityType.Name == "Company")
             {
                 // For Company the condition is rewritten to join on PARTY_ID instead of CMP_ID.

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using NHibernate;
-using MiroLin.Model;
 using MiroLin.BL.NhibTune;
 using MiroLin.Tools;
-using MiroLin.Tools.Db;
-using MiroLin.Tools.Json;
+using MiroLin.Tools.JSON;
 
 namespace MiroLin.BL.Security
 {

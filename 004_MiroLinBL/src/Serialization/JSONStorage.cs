@@ -161,7 +161,7 @@ namespace MiroLin.BL.Serialization
                                 foreach (var item in (IEnumerable<JToken>)udfsJson)
                                 {
                                     var udf = (IEntityUDFBase) JsonConvert.DeserializeObject(item.ToString(), udfType, settingsJSON);
-                                    if (udf.GetType().GetMember(nameof(EntityUdfBase<TAG_Entity, Guid>.Def)).FirstOrDefault() is PropertyInfo prop)
+                                    if (udf.GetType().GetMember("Def").FirstOrDefault() is PropertyInfo prop)
                                     {
                                         var udfDef = prop.GetValue(udf);
                                         if (udfDef == null)

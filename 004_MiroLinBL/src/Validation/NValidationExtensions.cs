@@ -6,6 +6,7 @@ using NHibernate.Validator.Engine;
 using MiroLin.BL.Extensions;
 using MiroLin.BL.ImportExport;
 using MiroLin.BL.Localization;
+using MiroLin.BL.Validation.CustomValidation.UniqueValidation;
 using MiroLin.BL.Validation.CustomValidation.UserValidation;
 using MiroLin.BL.Validation.Editability;
 using MiroLin.BL.XEye;
@@ -16,6 +17,13 @@ namespace MiroLin.BL.Validation
 	/// <summary> Расширение для настройки валидатора NH. </summary>
 	public static class NValidationExtensions
 	{
+		/// <summary> Blank (null or white-space) values pass the unique index check: the not-empty rule reports them. </summary>
+		public static IChainableConstraint<IIndexConstraints<T, TP>> IgnoreBlankConstraints<T, TP>(this IChainableConstraint<IIndexConstraints<T, TP>> chain) where T : class
+		{
+			((IndexConstraints<T, TP>)chain.And).IgnoreBlank();
+			return chain;
+		}
+
 		#region Schema validation Methods
 
 		/// <summary>
@@ -213,7 +221,7 @@ namespace MiroLin.BL.Validation
 				var validDisabler = IocContainer.Get<IValidatorDisabler>();
 				// Same double disable check as the edit-lock rule: by declared type and by runtime
 				// type.
-				if (!validDisabler.IsValidatorDisabledFor<BaseValidatorDescriptorBase.ActivableValidatorDescriptor>(typeof(T)) && !validDisabler.IsValidatorDisabledFor<BaseValidatorDescriptorBase.ActivableValidatorDescriptor>(ent?.GetType()))
+				if (!validDisabler.IsValidatorDisabledFor<ActivableValidatorDescriptor>(typeof(T)) && !validDisabler.IsValidatorDisabledFor<ActivableValidatorDescriptor>(ent?.GetType()))
 				{
 					return CheckReferences(ent, ObjectExtentions.HasLinkOnDeactivatedEntity<object>, validationContext, SR.ReferenceOnDeactivatedEntity);
 				}

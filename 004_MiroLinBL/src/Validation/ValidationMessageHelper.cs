@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Reflection;
 using NHibernate.Validator.Engine;
 using MiroLin.BL.Localization;
-using MiroLin.LocalizedStrings;
 using MiroLin.BL.NhibTune;
 using MiroLin.Tools;
 using LocalizationHelper = MiroLin.BL.Localization.LocalizationHelper;

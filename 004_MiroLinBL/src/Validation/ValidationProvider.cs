@@ -1,4 +1,3 @@
-using MiroLin.DAL;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -116,7 +115,7 @@ namespace MiroLin.BL.Validation
 
             // Each candidate type is created once in the filter and again in the Select, so it
             // needs a public parameterless constructor. Only validators whose descriptor is
-            // exactly BaseValidatorDescriptor qualify, not its subclasses. DistinctBy keeps the
+            // exactly BaseValidatorDescriptor qualify, not its subclasses. Grouping by descriptor keeps the
             // first validator per Key, so ToDictionary cannot hit a duplicate key.
             _custom = (from type in Assembly.GetExecutingAssembly().GetTypes()
                        where type.IsSubclassOf(baseValidatorType) &&
@@ -124,7 +123,7 @@ namespace MiroLin.BL.Validation
                              && Activator.CreateInstance(type) is BaseValidator validator && validator.Descriptor.GetType() == typeof(BaseValidatorDescriptor)
                        select type)
                     .Select(x=> Activator.CreateInstance(x)).Cast<BaseValidator>()
-                    .DistinctBy(x=> x.Descriptor)
+                    .GroupBy(x=> x.Descriptor).Select(g => g.First())
                     .ToDictionary(x => x.Descriptor.Key);
         }
 

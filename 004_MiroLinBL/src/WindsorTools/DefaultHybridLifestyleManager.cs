@@ -32,6 +32,12 @@ namespace MiroLin.BL.WindsorTools
 			var lf2Releaze = _lifestyle2.Release(instance);
 			return lf1Releaze || lf2Releaze;
 		}
+
+		public override void Dispose()
+		{
+			_lifestyle1.Dispose();
+			_lifestyle2.Dispose();
+		}
 	}
 
 	/// <summary>

@@ -162,6 +162,8 @@ namespace MiroLin.BL.Validation.Editability
 			return this;
 		}
 
+		public IEntityEditabilityCustomApply<T> SetRule2BeReadOnly(Func<T, bool> predicate, int rulePriority = 0) => SetRule2BeReadOnly(Term(predicate), rulePriority);
+
 		public IEntityEditabilityBuilderConditions<T> ApplyIf(Func<T, bool> applyIfCondition)
 		{
 			_ruleApplyCondition = applyIfCondition;

@@ -504,12 +504,17 @@ namespace MiroLin.BL.Validation.CustomValidation.UniqueValidation
             return AddUniqueWithConstraintsChain(compositePropName);
         }
 
+        private ClassUniqueAttribute _unique;
+
+        /// <summary> Blank values pass the last unique rule added (see NValidationExtensions.IgnoreBlankConstraints). </summary>
+        internal void IgnoreBlank() => _unique.IgnoreBlank = true;
+
         IChainableConstraint<IIndexConstraints<TR, TPR>> AddUniqueWithConstraintsChain(string compositePropName = null)
         {
             // Adds a property-level constraint for the message plus a class-level constraint that
             // runs the database uniqueness check.
             Parent.Add(Member, new UniqueAttribute(Member));
-            var classValidation = new ClassUniqueAttribute(Member, compositePropName);
+            var classValidation = _unique = new ClassUniqueAttribute(Member, compositePropName);
             Parent.AddClassConstraint(classValidation);
             return AddWithConstraintsChain(classValidation);
         }
@@ -581,6 +586,8 @@ namespace MiroLin.BL.Validation.CustomValidation.UniqueValidation
         }
 
         internal string CompositePropertyName { get; }
+
+        internal bool IgnoreBlank { get; set; }
     }
 
 
@@ -634,6 +641,8 @@ namespace MiroLin.BL.Validation.CustomValidation.UniqueValidation
                 type
                     .GetPropertyOrRaise(_attribute.PropertyName)
                     .GetValue(value, null));
+            if (_attribute.IgnoreBlank && string.IsNullOrWhiteSpace(mainProperty.Value?.ToString()))
+                return true;
 
             KeyValuePair<string, object>? compositeProperty = null;
             if (!string.IsNullOrEmpty(_attribute.CompositePropertyName))

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Globalization;
 using System.Linq.Expressions;
 using NHibernate.Mapping;
@@ -13,7 +15,7 @@ namespace MiroLin.BL.Validation.CustomValidation.ComparisonValidation;
 /// </summary>
 [Serializable]
 [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = true, Inherited = true)]
-public sealed class ComparisonAttribute : BaseAttribute, IPropertyConstraint, IValidator
+public sealed class ComparisonAttribute : BaseAttribute, IPropertyConstraint, NHibernate.Validator.Engine.IValidator
 {
     internal Type PropertyType { get; private set; } = null!;
 

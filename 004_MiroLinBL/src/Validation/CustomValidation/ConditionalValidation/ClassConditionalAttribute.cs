@@ -1,3 +1,4 @@
+using System;
 using NHibernate.Validator.Engine;
 using MiroLin.BL.Validation.CustomValidation.Core;
 

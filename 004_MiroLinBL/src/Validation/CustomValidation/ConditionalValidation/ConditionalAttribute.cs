@@ -1,3 +1,4 @@
+using System;
 using MiroLin.BL.Validation.CustomValidation.Core;
 
 namespace MiroLin.BL.Validation.CustomValidation.ConditionalValidation;

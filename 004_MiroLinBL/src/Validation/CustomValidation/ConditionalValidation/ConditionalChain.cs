@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using MiroLin.BL.Validation.CustomValidation.Core;
 
 namespace MiroLin.BL.Validation.CustomValidation.ConditionalValidation;

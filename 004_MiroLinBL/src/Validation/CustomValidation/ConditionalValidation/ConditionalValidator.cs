@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using NHibernate.Validator.Engine;
 using MiroLin.BL.NhibTune;
 using MiroLin.BL.Validation.CustomValidation.Core;

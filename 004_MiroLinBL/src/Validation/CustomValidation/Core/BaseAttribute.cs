@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using NHibernate.Validator.Constraints;
 using NHibernate.Validator.Util;
 using MiroLin.BL.Localization;

@@ -5,7 +5,7 @@ namespace MiroLin.BL.Validation.CustomValidation.Core;
 /// <summary>
 /// Default IsValid accepts everything; derived rules narrow it.
 /// </summary>
-public abstract class BaseRule : IValidationRule, IValidator
+public abstract class BaseRule : IValidationRule, NHibernate.Validator.Engine.IValidator
 {
     /// <summary>
     /// Gets the property name.

@@ -1,3 +1,4 @@
+using System;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using NHibernate.Validator.Util;

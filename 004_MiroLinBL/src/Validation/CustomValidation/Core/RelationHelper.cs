@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace MiroLin.BL.Validation.CustomValidation.Core;

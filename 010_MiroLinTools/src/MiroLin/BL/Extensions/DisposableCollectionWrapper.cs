@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MiroLin.BL.Extensions
 {
@@ -12,6 +13,14 @@ namespace MiroLin.BL.Extensions
         {
             _disposables = disposables;
         }
+
+        public TColElement this[int index] => _disposables.ElementAt(index);
+
+        public int Count => _disposables?.Count() ?? 0;
+
+        public IEnumerator<TColElement> GetEnumerator() => (_disposables ?? Enumerable.Empty<TColElement>()).GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
         public void Dispose()
         {

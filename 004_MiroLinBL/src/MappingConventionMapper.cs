@@ -1,0 +1,139 @@
+using System;
+using System.Linq;
+using NHibernate.Mapping;
+using NHibernate.Mapping.ByCode;
+using MiroLin.BL.ShadowCopy;
+using MiroLin.BL.XEye;
+
+namespace MiroLin.BL
+{
+	/// <summary>
+	/// Conventional mapping of the entities by the rules of MappingConvention: every IEntity class that is not
+	/// marked NotMapped is an entity (one table per root entity, its subclasses joined), components are
+	/// components, members MappingConvention leaves out are not mapped; numeric ids come from a hi/lo table.
+	/// Names: table by TableNameByEntity, key column TABLE_ID (PKNameForEntity), reference column PROPERTY_ID
+	/// (unless FkBaseNameForProperty has one registered), component columns COMPONENT_MEMBER.
+	/// Each mapped class gets its EntityMapMetaData (mapper, table, key, references, details, subclasses), is
+	/// queued for audit when its module is audited, and entities under XEye hide their shadow copies.
+	/// </summary>
+	public class MappingConventionMapper : ConventionModelMapper
+	{
+		public const string HI_LO_TABLE = "HILO_ID";
+		private bool _usesHiLo;
+
+		public void ConfigureMappings()
+		{
+			IsEntity((t, declared) => declared || IsMappedEntity(t));
+			IsRootEntity((t, declared) => declared || IsMappedEntity(t) && MappingConvention.GetRootEntityType(t) == t);
+			IsTablePerClass((t, declared) => declared || IsMappedEntity(t));
+			IsComponent((t, declared) => declared || MappingConvention.IsComponent(t));
+			IsVersion((m, declared) => declared || m.Name == MappingConvention.VERSION_DEFAULT_PROPNAME);
+			IsPersistentProperty((m, declared) => declared || !MappingConvention.IsMemberNotMapped(m)
+				&& !m.GetCustomAttributes(typeof(SkipPropertyInMappingAttribute), true).Any());
+			BeforeMapClass += (inspector, type, cls) =>
+			{
+				var md = Register(type, cls);
+				cls.Table(md.TableName);
+				var idType = MappingConvention.GetIdType(type);
+				cls.Id(id =>
+				{
+					id.Column(md.PKName);
+					if (idType == typeof(long) || idType == typeof(int) || idType == typeof(short))
+					{
+						_usesHiLo = true;
+						id.Generator(Generators.HighLow, g => g.Params(new
+						{
+							table = HI_LO_TABLE,
+							column = "NEXT_HI",
+							max_lo = MappingConvention.GetHiLoIncrementSize(idType)
+						}));
+					}
+				});
+				if (typeof(IEntityWithXEye).IsAssignableFrom(type))
+					cls.Filter(ShadowCopyNhibFilter.FILTER_NAME, f => f.Condition(md.PKName + " >= 0"));
+			};
+			BeforeMapJoinedSubclass += (inspector, type, cls) =>
+			{
+				var md = Register(type, cls);
+				cls.Table(md.TableName);
+				cls.Key(k => k.Column(MappingConvention.PKNameForEntity(MappingConvention.GetRootEntityType(type))));
+				Md(type.BaseType).Relations[type.Name] = new EntityMapMetaDataRel { Role = EntityRelRole.SubClass, PropertyName = type.Name, MetaData = md };
+			};
+			BeforeMapManyToOne += (inspector, member, map) =>
+			{
+				var column = MappingConvention.FkBaseNameForProperty(member, member.ToColumnName().ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX);
+				map.Column(column);
+				var owner = member.GetRootMember().ReflectedType;
+				var target = member.LocalMember.GetPropertyOrFieldType();
+				if (member.PreviousPath == null && IsMappedEntity(owner) && IsMappedEntity(target))
+					Md(owner).Relations[member.LocalMember.Name] = new EntityMapMetaDataRel
+						{ Role = EntityRelRole.Ref, PropertyName = member.LocalMember.Name, DBColName = column, MetaData = Md(target) };
+			};
+			BeforeMapProperty += (inspector, member, map) =>
+			{
+				if (member.PreviousPath != null)
+					map.Column(member.ToColumnNameUnderscore());
+			};
+			BeforeMapBag += (inspector, member, map) => MapDetails(member, map);
+			BeforeMapSet += (inspector, member, map) => MapDetails(member, map);
+			BeforeMapList += (inspector, member, map) => MapDetails(member, map);
+		}
+
+		/// <summary>
+		/// A collection of pseudo-components owned by the entity is the inverse side of their Owner reference
+		/// (column OWNER_ID); other collections are keyed by the owner's key column.
+		/// </summary>
+		private void MapDetails(PropertyPath member, ICollectionPropertiesMapper map)
+		{
+			var owner = member.GetRootMember().ReflectedType;
+			var item = member.LocalMember.GetPropertyOrFieldType().DetermineCollectionElementOrDictionaryValueType();
+			if (item == null || !IsMappedEntity(item) || member.PreviousPath != null)
+				return;
+			var ownedBy = item.GetProperty(nameof(CmpPsevdoOwned<long, object>.Owner))?.PropertyType;
+			var isDetail = ownedBy != null && ownedBy.IsAssignableFrom(owner);
+			map.Key(k => k.Column(isDetail ? nameof(CmpPsevdoOwned<long, object>.Owner).ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX : MappingConvention.PKNameForEntity(owner)));
+			if (isDetail)
+				map.Inverse(true);
+			Md(owner).Relations[member.LocalMember.Name] = new EntityMapMetaDataRel
+				{ Role = isDetail ? EntityRelRole.Detail : EntityRelRole.Relation, PropertyName = member.LocalMember.Name, MetaData = Md(item) };
+		}
+
+		private EntityMapMetaData Register(Type type, IEntityAttributesMapper mapper)
+		{
+			var md = Md(type);
+			md.Mapped = true;
+			md.Mapper = mapper;
+			md.TableName = MappingConvention.TableNameByEntity(type);
+			md.PKName = MappingConvention.PKNameForEntity(type);
+			md.PKType = MappingConvention.GetIdType(type);
+			md.Role = MappingConvention.IsPsevdoComponent(type) ? EntityRole.Detail
+				: MappingConvention.IsExtender(type) ? EntityRole.Extender
+				: MappingConvention.IsUDF(type) ? EntityRole.UDF : EntityRole.Entity;
+			MappingConvention.AuditIfNeeded(type);
+			return md;
+		}
+
+		private static EntityMapMetaData Md(Type type)
+		{
+			var md = EntityMetaDataManager.EntityMetaData(type);
+			if (md == null)
+				EntityMetaDataManager.AddMd(type, md = new EntityMapMetaData { EntityType = type });
+			return md;
+		}
+
+		public void FinishMappingCompilation()
+		{
+		}
+
+		/// <summary>The table of the hi/lo generator with its first row, or null when no entity uses it.</summary>
+		public IAuxiliaryDatabaseObject CreateHighLowScript() => _usesHiLo
+			? new SimpleAuxiliaryDatabaseObject(
+				"CREATE TABLE " + HI_LO_TABLE + " (NEXT_HI BIGINT NOT NULL); INSERT INTO " + HI_LO_TABLE + " VALUES (1)",
+				"DROP TABLE " + HI_LO_TABLE)
+			: null;
+
+		private static bool IsMappedEntity(Type t) =>
+			t.IsClass && typeof(IEntity).IsAssignableFrom(t) && !t.IsGenericTypeDefinition
+			&& !MappingConvention.IsNotMapped(t) && !MappingConvention.IsComponent(t);
+	}
+}

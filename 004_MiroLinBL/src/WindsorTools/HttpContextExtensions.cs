@@ -1,0 +1,11 @@
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Features;
+
+namespace MiroLin.BL.WindsorTools
+{
+	public static class HttpContextExtensions
+	{
+		/// <summary>True when the request runs outside the session middleware, so it has no user session.</summary>
+		public static bool UnhandledRequest(this HttpContext ctx) => ctx.Features.Get<ISessionFeature>()?.Session == null;
+	}
+}

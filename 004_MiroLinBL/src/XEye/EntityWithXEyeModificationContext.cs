@@ -1,0 +1,13 @@
+namespace MiroLin.BL.XEye
+{
+	/// <summary>Operation contexts of changes to entities under XEye (see IOprnContext).</summary>
+	public enum EntityWithXEyeModificationContext
+	{
+		RestoreFromShadowCopy,
+		XEyeInvolved,
+		XEyeResetStateAllowed,
+		Modification,
+		ED,
+		AllowXeyeActions
+	}
+}

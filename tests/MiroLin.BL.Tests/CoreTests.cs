@@ -1,0 +1,90 @@
+using System.Linq;
+using MiroLin.BL;
+using MiroLin.BL.DB;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace MiroLin.BL.Tests
+{
+    /// <summary>Like the batch host's accessor: tests run outside any web request.</summary>
+    public class NoRequestHttpContextAccessor : Microsoft.AspNetCore.Http.IHttpContextAccessor
+    {
+        public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
+    }
+
+    /// <summary>What the user session gives a program: the user's culture (installed with the other installers).</summary>
+    public class TestUserSessionInstaller : Castle.MicroKernel.Registration.IWindsorInstaller
+    {
+        public void Install(Castle.Windsor.IWindsorContainer container, Castle.MicroKernel.SubSystems.Configuration.IConfigurationStore store) =>
+            container.Register(Castle.MicroKernel.Registration.Component.For<Localization.IUserLocalization>().ImplementedBy<TestUserLocalization>().Named("UserSession"));
+    }
+
+    public class TestUserLocalization : Localization.IUserLocalization
+    {
+        public System.Globalization.CultureInfo CultureInfo { get; set; } = System.Globalization.CultureInfo.InvariantCulture;
+        public bool UseLocalizationConst => false;
+    }
+
+    public class MappedDeal : Entity<long>
+    {
+        public virtual string Code { get; set; }
+        public virtual MappedDeal Parent { get; set; }
+    }
+
+    [TestClass]
+    public class CoreTests
+    {
+        [TestMethod]
+        public void ConventionalMapping_NamesTableKeyAndReferenceColumns()
+        {
+            var mapper = new MappingConventionMapper();
+            mapper.ConfigureMappings();
+            var cfg = new NHibernate.Cfg.Configuration().DataBaseIntegration(db => db.Dialect<NHibernate.Dialect.MsSql2012Dialect>());
+            cfg.AddMapping(mapper.CompileMappingFor(new[] { typeof(MappedDeal) }));
+
+            var map = cfg.GetClassMapping(typeof(MappedDeal));
+            Assert.AreEqual("X_MAPPEDDEAL", map.Table.Name);
+            Assert.AreEqual("MAPPEDDEAL_ID", map.Identifier.ColumnIterator.Single().Text);
+            Assert.AreEqual("PARENT_ID", map.GetProperty("Parent").ColumnIterator.Single().Text);
+            Assert.AreEqual("PARENT_ID", EntityMetaDataManager.EntityMetaData(typeof(MappedDeal)).Relations["Parent"].DBColName);
+        }
+
+        [TestMethod]
+        public void InitializeContainer_ResolvesRegisteredComponent()
+        {
+            LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL");
+            Model.InitializeContainer();
+
+            Assert.IsInstanceOfType(IocContainer.Get<IMapperHelper>(), typeof(MapperHelper));
+        }
+
+        [TestMethod]
+        public void ParseParametrizedSQL_TurnsPlaceholdersIntoTypedParameters()
+        {
+            var p = ParametrizedDBCommandBuilder.ParseParametrizedSQL("SELECT 1 WHERE A = &@Entity TYPE UNIQUEIDENTIFIER@& AND B = &@Entity TYPE UNIQUEIDENTIFIER@&");
+
+            Assert.AreEqual("SELECT 1 WHERE A = @Entity AND B = @Entity", p.Sql);
+            Assert.AreEqual("UNIQUEIDENTIFIER", p.ParameterTypes.Single().Value);
+        }
+
+        [TestMethod]
+        public void SetParameterValue_UnknownParameter_Throws()
+        {
+            var cmd = new DatabaseCommand(ParametrizedDBCommandBuilder.ParseParametrizedSQL("SELECT &@A TYPE INT@&"));
+
+            Assert.ThrowsException<System.ArgumentException>(() => cmd.SetParameterValue("B", 1));
+        }
+
+        [TestMethod]
+        public void SlidingDate_PreviousWorkingDaySkipsTheWeekend()
+        {
+            var formula = new SlidingDate.SlidingDateModel
+            {
+                DateShift = SlidingDate.CalculatedDateShift.Subtraction,
+                DateDay = SlidingDate.CalculatedDateDay.Working
+            }.ToFormula();
+
+            Assert.AreEqual(new System.DateTime(2018, 8, 24), SlidingDate.SlidingDateCalculator.CalculateSlidingDate(formula, null, new System.DateTime(2018, 8, 27), null));
+        }
+    }
+}
