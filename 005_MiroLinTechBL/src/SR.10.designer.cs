@@ -20,7 +20,7 @@ namespace MiroLin.Tech.BL
                 }
                 return "l:" + key;
             }
-            public static global::System.String GetString(global::System.String key, Object[] args)
+            public static global::System.String GetString(global::System.String key, params Object[] args)
             {
                 if (MiroLin.BL.Localization.LocalizationHelper.DisplayLocalizationConst() != 0)
                 {

@@ -21,7 +21,7 @@ namespace MiroLin.Tech.BL.Alerts
 			{
 				if (entity.Job != null)
 				{
-					HeavyJob job = _heavyJobRepo.Value.Get(entity.Job.Id, EagerLoadingMode.Eager);
+					HeavyJob job = _heavyJobRepo.Value.Get(entity.Job.Id, EagerLoadingMode.CascadeDetails);
 					if (job.CronSchedule != entity.Job.CronSchedule)
 					{
 						job.CronSchedule = entity.Job.CronSchedule;

@@ -20,7 +20,7 @@ namespace MiroLin.Tech.BL.Alerts
 			Property(x => x.EntityId, m => m.Index("I_ALRT_ENT"));
 			Property(x => x.AlertDefinitionId, m => m.Index("I_ALRT_ENT"));
 
-			MappingConvention.ModuleRegisterToAuditEntity(typeof(AlertEntry));
+			MappingConvention.ModuleRegisterToAuditEntity(typeof(AlertEntry), true);
 		}
 	}
 }

@@ -1,12 +1,10 @@
 using System;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Tech.BL.Events;
 using System.Web;
 using MiroLin.Tech.BL.Users.Logon;
 using Castle.Core;
 using Castle.Core.Logging;
 using System.Collections.Generic;
-using MiroLin.Tech.BL.TMessages;
 using MiroLin.Tech.BL.Notifications;
 
 namespace MiroLin.Tech.BL.Comments

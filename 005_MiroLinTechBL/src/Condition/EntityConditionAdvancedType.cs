@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using MiroLin.Tech.BL.Strings;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tech.BL.Dashboards;
 using SR = MiroLin.Tech.BL.Resources.R;

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using MiroLin.Tech.BL.Resources;
 
 namespace MiroLin.Tech.BL.Data
 {

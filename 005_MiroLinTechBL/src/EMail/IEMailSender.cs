@@ -1,5 +1,3 @@
-using MiroLin.Tech.BL.Culture;
-using MiroLin.Tech.BL.Templates;
 using System.Net.Mail;
 
 namespace MiroLin.Tech.BL.EMail

@@ -7,10 +7,10 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings;
 [System.Flags]
 public enum ColumnAggregateDisplay : byte
 {
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.Footer, ResourceType = typeof(SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.Footer, ResourceType = typeof(SR))]
 	Footer = 1,
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.Header, ResourceType = typeof(SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.Header, ResourceType = typeof(SR))]
 	Header = 2,
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.GroupHeader, ResourceType = typeof(SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.GroupHeader, ResourceType = typeof(SR))]
 	GroupHeader = 4
 }

@@ -6,11 +6,11 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings;
 [System.Flags]
 public enum ColumnAggregateType : byte
 {
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.Total, ResourceType = typeof(Tech.SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.Total, ResourceType = typeof(SR))]
 	Total = 1,
 	/// <summary>
 	/// Display name here is a literal, unlike the other members, which take a resource key.
 	/// </summary>
-	[System.ComponentModel.DataAnnotations.Display(Name = "Grouping", ResourceType = typeof(Tech.SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = "Grouping", ResourceType = typeof(SR))]
 	Grouping = 2
 }

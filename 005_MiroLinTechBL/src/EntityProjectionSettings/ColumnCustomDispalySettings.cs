@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using SR = MiroLin.Tech.BL.Resources.R;
 
 namespace MiroLin.Tech.BL.EntityProjectionSettings
 {

@@ -5,10 +5,10 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings;
 /// </summary>
 public enum DetailMode
 {
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.DetailMode_Tabbed, ResourceType = typeof(SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.DetailMode_Tabbed, ResourceType = typeof(SR))]
 	Tabbed = 0,
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.DetailMode_OneAfterAnother, ResourceType = typeof(SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.DetailMode_OneAfterAnother, ResourceType = typeof(SR))]
 	OneAfterAnother = 1,
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.DetailMode_Advanced, ResourceType = typeof(SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.DetailMode_Advanced, ResourceType = typeof(SR))]
 	Advanced = 2
 }

@@ -1,10 +1,8 @@
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Model;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
-using MiroLin.Utils;
 using NHibernate;
 using NHibernate.Envers;
 using NHibernate.Mapping;

@@ -45,10 +45,10 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         static readonly IReadOnlyDictionary<ColumnFunctionReturnType, Type> _returnTypeDict = new Dictionary<ColumnFunctionReturnType, Type>
                     {
                         { ColumnFunctionReturnType.String, typeof(String) },
-                        { ColumnFunctionReturnType.Int, typeof(Int32) },
+                        { ColumnFunctionReturnType.Integer, typeof(Int32) },
                         { ColumnFunctionReturnType.Decimal, typeof(Decimal) },
-                        { ColumnFunctionReturnType.Boolean, typeof(Boolean) },
-                        { ColumnFunctionReturnType.DateTime, typeof(DateTime) },
+                        { ColumnFunctionReturnType.Bool, typeof(Boolean) },
+                        { ColumnFunctionReturnType.Date, typeof(DateTime) },
                         { ColumnFunctionReturnType.Long, typeof(Int64) }
                     };
 

@@ -5,7 +5,6 @@ using MiroLin.Tools;
 using System;
 using System.Linq.Expressions;
 using NHibernate.Proxy;
-using MiroLin.Tech.BL.Interfaces;
 
 namespace MiroLin.Tech.BL.EntityProjectionSettings
 {

@@ -2,7 +2,6 @@ using System.Linq.Expressions;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.DB;
-using MiroLin.Tech.BL.EntityProjection;
 using MiroLin.Tools;
 using NH = NHibernate.Criterion;
 using MiroLin.BL.Localization;

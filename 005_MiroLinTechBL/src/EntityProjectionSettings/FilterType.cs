@@ -5,8 +5,8 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings;
 /// </summary>
 public enum FilterType : byte
 {
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.Filter, ResourceType = typeof(Tech.SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.Filter, ResourceType = typeof(SR))]
 	Filter = 0,
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.FilterTypeCondition, ResourceType = typeof(Tech.SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.FilterTypeCondition, ResourceType = typeof(SR))]
 	Condition = 1
 }

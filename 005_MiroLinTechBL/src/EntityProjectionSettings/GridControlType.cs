@@ -5,8 +5,8 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings;
 /// </summary>
 public enum GridControlType : byte
 {
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.Grid, ResourceType = typeof(Tech.SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.Grid, ResourceType = typeof(SR))]
 	Grid = 0,
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.PivotGrid, ResourceType = typeof(Tech.SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.PivotGrid, ResourceType = typeof(SR))]
 	PivotGrid = 1
 }

@@ -27,5 +27,5 @@ public interface IEntityProjectionSettingsRepository<TEntityProjectionSettingPar
 		where TEntity : IEntity
 		where TFilterParameters : BaseEntityFilterParameters, new();
 
-	void ClearProjectionSettingsQueryCache(bool isCreation, long? id = null);
+	void ClearProjectionSettingsQueryCache(bool isCreation = false, long? id = null);
 }

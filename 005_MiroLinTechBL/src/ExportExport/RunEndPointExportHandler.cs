@@ -9,15 +9,12 @@ using System.Threading;
 using NHibernate.Util;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Requests;
-using MiroLin.BL.Seed;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.DatabaseLock;
 using MiroLin.Tech.BL.EMail;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Reporting;
-using MiroLin.Tech.BL.Reporting.JasperReports;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Settings;
@@ -40,7 +37,7 @@ namespace MiroLin.Tech.BL.ExportExport
         /// <summary>
         /// Lowest possible index plus two, int.MinValue + 2, for both group and subgroup.
         /// </summary>
-        public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.ExclusiveMoreJobsAutomDisallowed;
+        public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.Filtered;
         public override string SubMenuName => SR.FileExportImport;
         public override string SubGroupName => SR.StructuredSubGroup;
         public override int GroupZIndex => -2147483646;
@@ -57,7 +54,7 @@ namespace MiroLin.Tech.BL.ExportExport
             }
 
             return prms.filterId != 0
-                ? IocContainer.Get<IRepository<EntityFilterParameters, long>>().Get(prms.filterId, EagerLoadingMode.NoEagerLoading).Code
+                ? IocContainer.Get<IRepository<EntityFilterParameters, long>>().Get(prms.filterId, EagerLoadingMode.None).Code
                 : "";
         }
 
@@ -97,11 +94,11 @@ namespace MiroLin.Tech.BL.ExportExport
             {
                 if (endpage.Name == "ExportFolder")
                 {
-                    parameters.Endpoint = IocContainer.Get<IRepository<ExportFolder, long>>().Get(parameters.Endpoint.Id, EagerLoadingMode.NoEagerLoading);
+                    parameters.Endpoint = IocContainer.Get<IRepository<ExportFolder, long>>().Get(parameters.Endpoint.Id, EagerLoadingMode.None);
                 }
                 else
                 {
-                    parameters.Endpoint = IocContainer.Get<IRepository<OutgoingMail, long>>().Get(parameters.Endpoint.Id, EagerLoadingMode.NoEagerLoading);
+                    parameters.Endpoint = IocContainer.Get<IRepository<OutgoingMail, long>>().Get(parameters.Endpoint.Id, EagerLoadingMode.None);
                 }
             }
 
@@ -162,7 +159,7 @@ namespace MiroLin.Tech.BL.ExportExport
 
 
             var filter = parameters.filterId != 0
-                ? IocContainer.Get<IRepository<EntityFilterParameters, long>>().Get(parameters.filterId, EagerLoadingMode.NoEagerLoading)
+                ? IocContainer.Get<IRepository<EntityFilterParameters, long>>().Get(parameters.filterId, EagerLoadingMode.None)
                 : null;
 
             // A filter built for another entity type stops the export; this text is returned as
@@ -224,7 +221,7 @@ namespace MiroLin.Tech.BL.ExportExport
                     else 
                     {
                             
-                        var epOutgoingMail = IocContainer.Get<IRepository<OutgoingMail, long>>().Get(parameters.Endpoint.Id, EagerLoadingMode.NoEagerLoading);
+                        var epOutgoingMail = IocContainer.Get<IRepository<OutgoingMail, long>>().Get(parameters.Endpoint.Id, EagerLoadingMode.None);
 
 
                         using var mems = new MemoryStream(data2);

@@ -4,7 +4,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.Tech.BL.Mapping.UniqueExtensions;
 
 namespace MiroLin.Tech.BL.ExportImport
 {

@@ -5,8 +5,8 @@ namespace MiroLin.Tech.BL.ExportImport;
 /// </summary>
 public enum EntityFileLinkType : byte
 {
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.StrctUsgTpImport, ResourceType = typeof(Tech.SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.StrctUsgTpImport, ResourceType = typeof(SR))]
 	Import = 0,
-	[System.ComponentModel.DataAnnotations.Display(Name = SR.SRDS.StrctUsgTpExport, ResourceType = typeof(Tech.SR))]
+	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.StrctUsgTpExport, ResourceType = typeof(SR))]
 	Export = 1
 }

@@ -13,3 +13,8 @@ public interface IDTSImportHelper
 	/// </summary>
 	int? Get1stLevelDTSEntitiesCount(DTSRootObject dtsRoot);
 }
+
+/// <summary>The DTS import helper of entities of T.</summary>
+public interface IDTSImportHelper<T> : IDTSImportHelper
+{
+}

@@ -44,3 +44,8 @@ public interface IFileStatementImportHelper : IDTSImportHelper
 	/// </summary>
 	void UndoImportStatements(IReadOnlyCollection<long> fileStatementIds);
 }
+
+/// <summary>The import helper of file statements of type T.</summary>
+public interface IFileStatementImportHelper<T> : IFileStatementImportHelper
+{
+}

@@ -1,4 +1,3 @@
-using MiroLin.Structures.BL;
 using MiroLin.Tech.BL.ExportImport.JSON;
 
 namespace MiroLin.Tech.BL.ExportImport

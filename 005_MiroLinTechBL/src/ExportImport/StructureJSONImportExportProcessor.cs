@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.Serialization;
-using MiroLin.Structures.BL.Tree;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tools;
@@ -24,7 +23,7 @@ namespace MiroLin.Tech.BL.ExportImport
 				// Lists must exist before failures are appended below; entries start as succeeded
 				// or unchanged, and failures overwrite that.
 				i.Value.ImportErrorMessages = new List<string>();
-				i.Value.ImportResult = i.Value.ActionForEntity == ImportActionEnum.AddNew ? JsonImportResult.Succeeded : JsonImportResult.NoChanges;
+				i.Value.ImportResult = i.Value.ActionForEntity == ImportActionEnum.New ? JsonImportResult.Succeeded : JsonImportResult.NoChanges;
 			});
 
 			// Выполняем детерминированный импорт новой иерархии

@@ -1,7 +1,6 @@
 using MiroLin.BL;
 using MiroLin.BL.Direction;
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Tech.BL.Src_SR;
 using MiroLin.Tech.BL.Users;
 
 namespace MiroLin.Tech.BL.Modularity

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
-using MiroLin.Tech.BL.Src_SR;
 
 namespace MiroLin.Tech.BL.Modularity
 {

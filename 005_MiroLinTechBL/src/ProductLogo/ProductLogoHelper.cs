@@ -37,8 +37,8 @@ namespace MiroLin.Tech.BL.ProductLogo
             IReadOnlyCollection<ChangedEntityDescr> ce;
             if (!changedEntities.TryGetValue(typeof(AttachedFileStore), out ce))
                 return;
-            if (args.FlushBehavior == OnCommitBehavior.NONE_AND_BEFORECOMMIT_CALLED)
-                args.FlushBehavior = OnCommitBehavior.NONE;
+            if (args.FlushBehavior == OnCommitBehavior.NoOnCommit)
+                args.FlushBehavior = OnCommitBehavior.OnCommit;
             // OnAfterTransactionCommit returns early unless this name was registered here.
             args.ToCall.Add(nameof(ProductLogoHelper));
         }

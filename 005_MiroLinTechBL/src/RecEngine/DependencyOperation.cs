@@ -14,15 +14,15 @@ namespace MiroLin.Tech.BL.RecEngine
         /// Display attributes resolve their captions from SR, so each resource key must exist
         /// there.
         /// </summary>
-        [Display(Name = SR.RcnRuleDependencyOperation_Equal, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleDependencyOperation_Equal, ResourceType = typeof(SR))]
         Equal = 1,
-        [Display(Name = SR.RcnRuleDependencyOperation_GreaterThan, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleDependencyOperation_GreaterThan, ResourceType = typeof(SR))]
         GreaterThan = 2,
-        [Display(Name = SR.RcnRuleDependencyOperation_LessThan, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleDependencyOperation_LessThan, ResourceType = typeof(SR))]
         LessThan = 3,
-        [Display(Name = SR.RcnRuleDependencyOperation_GreaterThanOrEqual, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleDependencyOperation_GreaterThanOrEqual, ResourceType = typeof(SR))]
         GreaterThanOrEqual = 4,
-        [Display(Name = SR.RcnRuleDependencyOperation_LessThanOrEqual, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleDependencyOperation_LessThanOrEqual, ResourceType = typeof(SR))]
         LessThanOrEqual = 5
     }
 }

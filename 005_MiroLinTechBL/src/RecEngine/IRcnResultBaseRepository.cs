@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Core.Tools;
+using MiroLin.Tools;
 using MiroLin.BL;
 
 namespace MiroLin.Tech.BL.RecEngine

@@ -18,7 +18,7 @@ namespace MiroLin.Tech.BL.RecEngine
         /// <summary>
         /// Amount in transaction currency, distinct from Amount of IAmountWithDirectionStatement.
         /// </summary>
-        [Display(Name = SR.TrnAmount, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.TrnAmount, ResourceType = typeof(SR))]
         decimal TrnAmount { get; set; }
         /// <summary>
         /// Typed as object, so each implementation chooses its currency representation.
@@ -28,7 +28,7 @@ namespace MiroLin.Tech.BL.RecEngine
         /// <summary>
         /// Признак нахождения ответвления в сверенном состоянии
         /// </summary>
-        [Display(Name = SR.RecState, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RecState, ResourceType = typeof(SR))]
         ReconciledEntityState RecState { get; set; }
 
         /// <summary>

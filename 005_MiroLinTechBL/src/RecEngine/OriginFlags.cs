@@ -14,22 +14,22 @@ namespace MiroLin.Tech.BL.RecEngine
         /// <summary>
         /// Значения изменить нельзя
         /// </summary>
-        [Display(Name = SR.OriginFlags_NotEdited, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.OriginFlags_NotEdited, ResourceType = typeof(SR))]
         NotEdited = 1,
         /// <summary>
         /// Была разрешена модификация не ключевых полей
         /// </summary>
-        [Display(Name = SR.OriginFlags_EditedMisc, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.OriginFlags_EditedMisc, ResourceType = typeof(SR))]
         EditedMisc = 2,
         /// <summary>
         /// Была разрешена модификация ключевых полей
         /// </summary>
-        [Display(Name = SR.OriginFlags_EditedDims, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.OriginFlags_EditedDims, ResourceType = typeof(SR))]
         EditedDims = 4,
         /// <summary>
         /// Была разрешена модификация суммы и валюты
         /// </summary>
-        [Display(Name = SR.OriginFlags_EditedAmt, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.OriginFlags_EditedAmt, ResourceType = typeof(SR))]
         EditedAmt = 8
     }
 }

@@ -5,29 +5,16 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
-using MiroLin.Tech.BL.Rules;
 using NHibernate;
 using NHibernate.Exceptions;
 using NHibernate.Linq;
 using NHibernate.SqlCommand;
-using ALRIMEX.BL;
-using ALRIMEX.BL.Exceptions;
-using ALRIMEX.BL.Expressions;
-using ALRIMEX.BL.LookUp;
-using ALRIMEX.BL.MetaModel;
-using ALRIMEX.BL.Reports;
-using ALRIMEX.BL.Versioning;
 using MiroLin;
 using MiroLin.BL;
 using MiroLin.BL.DB;
 using MiroLin.BL.Exceptions;
-using MiroLin.BL.Reports;
-using MiroLin.Cache.BL;
-using MiroLin.SearchModel.BL;
+using MiroLin.Tools;
 using MiroLin.Tech.BL.BalanceEngine;
-using ALRIMEX.Ion.BLL;
-using ALRIMEX.Tech.BL.BalanceEngine;
-using ALRIMEX.Tools;
 
 namespace MiroLin.Tech.BL.RecEngine
 {
@@ -175,16 +162,16 @@ namespace MiroLin.Tech.BL.RecEngine
             switch (operation)
             {
                 case OperationStatistics.OperationCodeEnum.REC:
-                    rcnType = RcnType.Matching;
+                    rcnType = RcnType.Reconciliation;
                     break;
                 case OperationStatistics.OperationCodeEnum.PREREC:
-                    rcnType = RcnType.PreMatching;
+                    rcnType = RcnType.ReconProposition;
                     break;
                 case OperationStatistics.OperationCodeEnum.CNCL:
                     rcnType = RcnType.Cancellation;
                     break;
                 case OperationStatistics.OperationCodeEnum.PRECNCL:
-                    rcnType = RcnType.PreCancellation;
+                    rcnType = RcnType.CancellProposition;
                     break;
                 default:
                     throw new NotSupportedException();
@@ -369,10 +356,10 @@ namespace MiroLin.Tech.BL.RecEngine
                 "UPDATE " + _ent1MD.TableName + " SET VER = VER +1,\r\n" +
                 "MODIFICATIONDATETIME = GETUTCDATE(),\r\n" +
                 "RECSTATE = CASE (SELECT MAX(RESTP) FROM " + _resultEntMD.TableName + " R JOIN " + _resultLnk2Ent1MD.TableName + " L ON R." + _resultEntMD.PKName + " = L." + _resultEntMD.PKName + "\r\n                 WHERE L." + _ent1MD.PKName + " = " + _ent1MD.TableName + "." + _ent1MD.PKName + "\r\n                )\r\n" +
-                "                WHEN " + RcnType.Matching.ToStringEnumVal() + " THEN " + ReconciledEntityState.Matched.ToStringEnumVal() +
+                "                WHEN " + RcnType.Reconciliation.ToStringEnumVal() + " THEN " + ReconciledEntityState.Reconciled.ToStringEnumVal() +
                                       "\r\n                WHEN " + RcnType.Cancellation.ToStringEnumVal() + " THEN " + ReconciledEntityState.Canceled.ToStringEnumVal() +
-                                      "\r\n                WHEN " + RcnType.PreMatching.ToStringEnumVal() + " THEN " + ReconciledEntityState.PatialMathed.ToStringEnumVal() +
-                                      "\r\n                WHEN " + RcnType.PreCancellation.ToStringEnumVal() + " THEN " + ReconciledEntityState.PatialCanceled.ToStringEnumVal() +
+                                      "\r\n                WHEN " + RcnType.ReconProposition.ToStringEnumVal() + " THEN " + ReconciledEntityState.PreReconciled.ToStringEnumVal() +
+                                      "\r\n                WHEN " + RcnType.CancellProposition.ToStringEnumVal() + " THEN " + ReconciledEntityState.PreCanceled.ToStringEnumVal() +
                                       "\r\n                ELSE " + ReconciledEntityState.NotReconciled.ToStringEnumVal() + "\r\n           END\r\n" +
                 "WHERE " + _ent1MD.PKName + " IN (SELECT E1_ID FROM " + currentResultsTableName + "_e1)";
 
@@ -381,10 +368,10 @@ namespace MiroLin.Tech.BL.RecEngine
             string sqlUpdateEnt2 = "UPDATE " + _ent2MD.TableName + " SET VER = VER +1,\r\n" +
                 "MODIFICATIONDATETIME = GETUTCDATE(),\r\n" +
                 "RECSTATE = CASE (SELECT MAX(RESTP) FROM " + _resultEntMD.TableName + " R JOIN " + _resultLnk2Ent2MD.TableName + " L ON R." + _resultEntMD.PKName + " = L." + _resultEntMD.PKName + "\r\n                 WHERE L." + _ent2MD.PKName + " = " + _ent2MD.TableName + "." + _ent2MD.PKName + "\r\n                )\r\n" +
-                "                WHEN " + RcnType.Matching.ToStringEnumVal() + " THEN " + ReconciledEntityState.Matched.ToStringEnumVal() +
+                "                WHEN " + RcnType.Reconciliation.ToStringEnumVal() + " THEN " + ReconciledEntityState.Reconciled.ToStringEnumVal() +
                                        "\r\n                WHEN " + RcnType.Cancellation.ToStringEnumVal() + " THEN " + ReconciledEntityState.Canceled.ToStringEnumVal() +
-                                       "\r\n                WHEN " + RcnType.PreMatching.ToStringEnumVal() + " THEN " + ReconciledEntityState.PatialMathed.ToStringEnumVal() +
-                                       "\r\n                WHEN " + RcnType.PreCancellation.ToStringEnumVal() + " THEN " + ReconciledEntityState.PatialCanceled.ToStringEnumVal() +
+                                       "\r\n                WHEN " + RcnType.ReconProposition.ToStringEnumVal() + " THEN " + ReconciledEntityState.PreReconciled.ToStringEnumVal() +
+                                       "\r\n                WHEN " + RcnType.CancellProposition.ToStringEnumVal() + " THEN " + ReconciledEntityState.PreCanceled.ToStringEnumVal() +
                                        "\r\n                ELSE " + ReconciledEntityState.NotReconciled.ToStringEnumVal() + "\r\n           END\r\n" +
                 "WHERE " + _ent2MD.PKName + " IN (SELECT E2_ID FROM " + currentResultsTableName + "_e2)";
 

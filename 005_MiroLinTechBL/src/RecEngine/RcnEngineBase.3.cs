@@ -5,10 +5,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using MiroLin.Tools;
 using MiroLin.BL;
-using MiroLin.Tech.BL.Constants;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Tech.BL.Functional;
-using MiroLin.Tech.BL.Functional.Udf;
 using EagerLoadingMode = MiroLin.BL.EagerLoadingMode;
  
 namespace MiroLin.Tech.BL.RecEngine
@@ -207,7 +204,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
             where TId : IEquatable<TId>
         {
             var repo = IocContainer.Get<IRepository<TEntity, TId>>();
-            foreach (EntityWithExtenders<TEntity, TId> entWithExt in repo.GetWithExtenders(ids, EagerLoadingMode.Full))
+            foreach (EntityWithExtenders<TEntity, TId> entWithExt in repo.GetWithExtenders(ids, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations))
             {
                 // The getter is read only for its side effect. The value is discarded before
                 // SaveUDFs runs.

@@ -2,11 +2,7 @@ using MiroLin.BL;
 using MiroLin.BL.DB;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.Sorting;
-using MiroLin.Tech.BL.Tasks;
 using MiroLin.Tech.BL.UDF;
-using MiroLin.Tech.Contracts.BalanceEngine;
-using MiroLin.Tech.Contracts.Tasks;
 using NHibernate.Envers.Query.Criteria;
 using Quartz;
 using System;
@@ -15,13 +11,10 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using NHibernate.Criterion;
-using MiroLin.Tech.Contracts.Security;
 using System.Security.Principal;
 using NHibernate;
 using System.Text;
 using System.Text.RegularExpressions;
-using MiroLin.BL.Log;
-using MiroLin.Tech.BL.RecEngine.DataProvider;
 using NHibernate.Mapping;
 
 namespace MiroLin.Tech.BL.RecEngine
@@ -240,7 +233,7 @@ namespace MiroLin.Tech.BL.RecEngine
 
                         switch (relProp.Role)
                         {
-                            case EntityRelRole.One:
+                            case EntityRelRole.Ref:
                                 //we need to join by relation foreign column first
                                 relPathDesc.JoinStatement = currPathDesc.Aliace + "." + relProp.DBColName + " = " +
                                                             relPathDesc.Aliace + "." + relMetaData.PKName;
@@ -249,7 +242,7 @@ namespace MiroLin.Tech.BL.RecEngine
                             // Many-to-many uses two aliases. The link table is joined on the
                             // owner's PK column name, then the target on its own PK column name,
                             // so the link table must carry columns named like both PKs.
-                            case EntityRelRole.Many:
+                            case EntityRelRole.Many2Many:
                                 entPathDescr.TableAliaceNumMax++;
                                 EntPathDescr manyToManyDesc = new EntPathDescr
                                 {
@@ -439,9 +432,9 @@ namespace MiroLin.Tech.BL.RecEngine
 
             StringBuilder whereStrBuilder = PooledStringBuilder.Get().AppendFormat(
                 Cult.Inv(), "{3}.RECSTATE IN ({0}, {1}, {2}) AND {3}.{4} > 0",
-                ReconciledEntityState.Removed.ToStringEnumVal(),
                 ReconciledEntityState.NotReconciled.ToStringEnumVal(),
-                ReconciledEntityState.FirstMatch.ToStringEnumVal(),
+                ReconciledEntityState.PreReconciled.ToStringEnumVal(),
+                ReconciledEntityState.PreCanceled.ToStringEnumVal(),
                 helperRec.PathDescr.Aliace,
                 helperRec.PathDescr.PKName); // >0 для удаленных записей
 
@@ -455,7 +448,7 @@ namespace MiroLin.Tech.BL.RecEngine
             // && binds tighter than ||, so this branch runs when (neither _handleEntryByOneRule
             // nor _analyzePrereconciled is set) or the rule is Generation. Here any existing link
             // row excludes the record, and CURSTATE is always 1.
-            if (!_handleEntryByOneRule && !_analyzePrereconciled || ruleType == Tasks.RuleType.Generation)
+            if (!_handleEntryByOneRule && !_analyzePrereconciled || ruleType == RuleType.Generation)
             {
                 selectStrBuilder.Append(", 1 AS CURSTATE");
                 whereStrBuilder.AppendFormat(
@@ -467,7 +460,7 @@ namespace MiroLin.Tech.BL.RecEngine
             }
             else
             {
-                // Only links to Manual or Auto results exclude a record, so records linked to
+                // Only links to reconciliation or cancellation results exclude a record, so records linked to
                 // other result types are selected again. CURSTATE is 0 when the record has any
                 // link row and 1 otherwise, except that _analyzePrereconciled forces 1.
                 if (_analyzePrereconciled)
@@ -489,8 +482,8 @@ namespace MiroLin.Tech.BL.RecEngine
                     helperRec.PathDescr.PKName,
                     _resultEntMD.TableName,
                     _resultEntMD.PKName,
-                    ((byte)ResultType.Manual).ToStringInvariant(),
-                    ((byte)ResultType.Auto).ToStringInvariant());
+                    ((byte)RcnType.Reconciliation).ToStringInvariant(),
+                    ((byte)RcnType.Cancellation).ToStringInvariant());
             }
 
             // Suffix of the per-entity results table: e1 when the link storage is TEnt1Link.
@@ -514,7 +507,7 @@ namespace MiroLin.Tech.BL.RecEngine
             }
 
             //apply confirm mechanism only if the initial methodology is in effect, i.i. rule is executed in Generation mode
-            if (ruleType == Tasks.RuleType.Generation && helperRec.FilteredTableName.StartsWith("#", StringComparison.InvariantCulture))
+            if (ruleType == RuleType.Generation && helperRec.FilteredTableName.StartsWith("#", StringComparison.InvariantCulture))
             {
                 // When the filtered table is already a session temp table, records already in it
                 // are excluded so the insert adds none twice.

@@ -292,7 +292,7 @@ namespace MiroLin.Tech.BL.RecEngine {
             ValidateInstance
                 .By((rule, _) => !rule.IsMetaRule)
                 .WithMessage(SR.ValidationErrDeleteMetaRule)
-                .WithTags(ValidationScope.All);
+                .WithTags(ValidationScope.Delete, ValidationScope.Insert, ValidationScope.Update);
         }
     }
 }

@@ -8,11 +8,11 @@ namespace MiroLin.Tech.BL.RecEngine
     /// </summary>
     public enum RcnRuleGroupingType : byte
     {
-        [Display(Name = SR.RcnRuleGroupingType_One, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleGroupingType_One, ResourceType = typeof(SR))]
         One,
-        [Display(Name = SR.RcnRuleGroupingType_Group, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleGroupingType_Group, ResourceType = typeof(SR))]
         Group,
-        [Display(Name = SR.RcnRuleGroupingType_Exact, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleGroupingType_Exact, ResourceType = typeof(SR))]
         Exact
     }
 }

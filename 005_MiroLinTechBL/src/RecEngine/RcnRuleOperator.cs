@@ -8,22 +8,22 @@ namespace MiroLin.Tech.BL.RecEngine
     /// </summary>
     public enum RcnRuleOperator : byte
     {
-        [Display(Name = SR.RcnRuleOpator_Equal, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleOpator_Equal, ResourceType = typeof(SR))]
         Equal = 1,
-        [Display(Name = SR.RcnRuleOpator_NotEqual, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleOpator_NotEqual, ResourceType = typeof(SR))]
         NotEqual = 2,
-        [Display(Name = SR.RcnRuleOpator_GreaterThan, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleOpator_GreaterThan, ResourceType = typeof(SR))]
         GreaterThan = 3,
-        [Display(Name = SR.RcnRuleOpator_LessThan, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleOpator_LessThan, ResourceType = typeof(SR))]
         LessThan = 4,
-        [Display(Name = SR.RcnRuleOpator_GreaterThanOrEqual, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleOpator_GreaterThanOrEqual, ResourceType = typeof(SR))]
         GreaterThanOrEqual = 5,
-        [Display(Name = SR.RcnRuleOpator_LessThanOrEqual, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleOpator_LessThanOrEqual, ResourceType = typeof(SR))]
         LessThanOrEqual = 6,
         /// <summary>
         /// Pattern match, not equality; the pattern syntax is set by the evaluator.
         /// </summary>
-        [Display(Name = SR.RcnRuleOpator_LIKE, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.RcnRuleOpator_LIKE, ResourceType = typeof(SR))]
         LIKE = 7
     }
 }

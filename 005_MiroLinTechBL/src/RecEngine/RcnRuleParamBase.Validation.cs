@@ -1,5 +1,4 @@
 using MiroLin.BL;
-using MiroLin.BL.Validation.Validator;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using System.Resources;

@@ -4,7 +4,6 @@ using MiroLin.BL;
 namespace MiroLin.Tech.BL.RecEngine
 {
     using MiroLin.BL.Validation.Editability;
-    using MiroLin.BL.Validation.Validator;
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;
     using System.Runtime;

@@ -8,13 +8,13 @@ namespace MiroLin.Tech.BL.RecEngine
     /// </summary>
     public enum RcnStatsPeriod
     {
-        [Display(Name = SR.PortletPeriod_Today, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.PortletPeriod_Today, ResourceType = typeof(SR))]
         Today,
-        [Display(Name = SR.PortletPeriod_ThisWeek, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.PortletPeriod_ThisWeek, ResourceType = typeof(SR))]
         ThisWeek,
-        [Display(Name = SR.PortletPeriod_ThisMonth, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.PortletPeriod_ThisMonth, ResourceType = typeof(SR))]
         ThisMonth,
-        [Display(Name = SR.PortletPeriod_AllTime, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.PortletPeriod_AllTime, ResourceType = typeof(SR))]
         AllTime = 8
     }
 }

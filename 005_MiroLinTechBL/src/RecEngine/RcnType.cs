@@ -8,13 +8,13 @@ namespace MiroLin.Tech.BL.RecEngine
     /// </summary>
     public enum RcnType : byte
     {
-        [Display(Name = SR.Reconciliation, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Reconciliation, ResourceType = typeof(SR))]
         Reconciliation = 0,
-        [Display(Name = SR.Cancellation, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Cancellation, ResourceType = typeof(SR))]
         Cancellation = 1,
-        [Display(Name = SR.ReconProposition, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.ReconProposition, ResourceType = typeof(SR))]
         ReconProposition = 2,
-        [Display(Name = SR.CancellProposition, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.CancellProposition, ResourceType = typeof(SR))]
         CancellProposition = 3
     }
 }

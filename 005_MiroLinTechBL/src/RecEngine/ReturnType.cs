@@ -9,13 +9,13 @@ namespace MiroLin.Tech.BL.RecEngine
     /// </summary>
     public enum ReturnType : byte
     {
-        [Display(Name = SR.String, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.String, ResourceType = typeof(SR))]
         String = 1,
-        [Display(Name = SR.Numeric, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Numeric, ResourceType = typeof(SR))]
         Decimal = 2,
-        [Display(Name = SR.Date, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Date, ResourceType = typeof(SR))]
         DateTime = 3,
-        [Display(Name = SR.Boolean, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Boolean, ResourceType = typeof(SR))]
         Boolean = 4
     }
 }

@@ -8,16 +8,16 @@ namespace MiroLin.Tech.BL.RecEngine
     /// </summary>
     public enum RuleType : byte
     {
-        [Display(Name = SR.BankCancellation, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.BankCancellation, ResourceType = typeof(SR))]
         Ent1Cancellation = 0,
-        [Display(Name = SR.GlCancellation, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.GlCancellation, ResourceType = typeof(SR))]
         Ent2Cancellation = 1,
-        [Display(Name = SR.Reconciliation, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Reconciliation, ResourceType = typeof(SR))]
         Reconciliation = 2,
         /// <summary>
         /// Правило генерации проводки АО
         /// </summary>
-        [Display(Name = SR.Generation, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Generation, ResourceType = typeof(SR))]
         Generation = 3
     }
 }

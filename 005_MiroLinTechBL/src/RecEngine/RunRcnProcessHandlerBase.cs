@@ -46,7 +46,7 @@ namespace MiroLin.Tech.BL.RecEngine
 		public override string GetJobEntityText(TParams prms)
 		{
 			return
-				IocContainer.Get<IRepository<TEntity, long>>().Get(prms?.Id ?? 0, EagerLoadingMode.EagerLoad)?.Description
+				IocContainer.Get<IRepository<TEntity, long>>().Get(prms?.Id ?? 0, EagerLoadingMode.CascadeDetails)?.Description
 				?? prms?.Id.ToStringInvariant();
 		}
 
@@ -89,7 +89,7 @@ namespace MiroLin.Tech.BL.RecEngine
 
 			var rcnProcessParamsRepo = IocContainer.Get<IRepository<TEntity, long>>();
 
-			var rcnProcessParams = rcnProcessParamsRepo.Get(rcnProcessId, EagerLoadingMode.VerySmart);
+			var rcnProcessParams = rcnProcessParamsRepo.Get(rcnProcessId, EagerLoadingMode.FirstLevelRelations);
 			if (rcnProcessParams == null)
 			{
 				return "Nothing to do. Params not found. ParamId == " + rcnProcessId.ToStringInvariant();
@@ -102,7 +102,7 @@ namespace MiroLin.Tech.BL.RecEngine
 			var rcnProcess2JobRepo = IocContainer.Get<IRepository<TRcnProcess2Job, long>>();
 			// The process-to-job link is written only if none exists yet for this job id, so a
 			// rerun of the same job adds no second row.
-			if (rcnProcess2JobRepo.Get(heavyJob.Id, EagerLoadingMode.EagerLoad) == null)
+			if (rcnProcess2JobRepo.Get(heavyJob.Id, EagerLoadingMode.CascadeDetails) == null)
 			{
 				var rcnProcess2Job = new TRcnProcess2Job()
 				{
@@ -321,7 +321,7 @@ namespace MiroLin.Tech.BL.RecEngine
 
 			// The params are loaded only to name the process in the message. If they are not
 			// found, the description is null and no id is attached.
-			var rcnProcessParams = IocContainer.Get<IRepository<TEntity, long>>().Get(prms.Id, EagerLoadingMode.EagerLoad);
+			var rcnProcessParams = IocContainer.Get<IRepository<TEntity, long>>().Get(prms.Id, EagerLoadingMode.CascadeDetails);
 
 			var message = string.Format(
 				Cult.Inv(), 

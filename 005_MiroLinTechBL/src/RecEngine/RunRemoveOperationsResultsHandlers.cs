@@ -4,7 +4,7 @@ using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
+using static MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using MiroLin.Tech.BL.Notifications;
 using MiroLin.Tools;
 
@@ -136,7 +136,7 @@ namespace MiroLin.Tech.BL.RecEngine
         where TEnt2Link : Ent2Result<TEnt2, long, TRcnResult>
         where TEnt2 : EntityVersioned<long>
     {
-        public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.SingleEntity;
+        public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.Single;
 
         public override string HandleJob(string data, HeavyJob heavyJob, TaskNotificationData notificationData)
         {
@@ -150,7 +150,7 @@ namespace MiroLin.Tech.BL.RecEngine
             // Ids that load nothing, or results with no Run, are skipped. Distinct sends each run
             // once: three results from two runs give two ids.
             List<long> runIds= p
-                .Ids.Select(id => (EntityWithExtenders<TRcnResult, long>)RepositoryHelper.GetWithExtenders(typeof(TRcnResult), id, EagerLoadingMode.Full))
+                .Ids.Select(id => (EntityWithExtenders<TRcnResult, long>)RepositoryHelper.GetWithExtenders(typeof(TRcnResult), id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations))
                 .Where(r => ((IRcnResultBase)r?.Entity)?.Run != null)
                 .Select(r => ((IRcnResultBase)r.Entity).Run.Id)
                 .Distinct().ToList();
@@ -173,7 +173,7 @@ namespace MiroLin.Tech.BL.RecEngine
         where TEnt2Link : Ent2Result<TEnt2, long, TRcnResult>
         where TEnt2 : EntityVersioned<long>
     {
-        public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.MultiEntity;
+        public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.Multiple;
         public override ParamGuiLocation AvailableForRunIn => ParamGuiLocation.CardAndDialog;
     }
 
@@ -200,7 +200,7 @@ namespace MiroLin.Tech.BL.RecEngine
             // This sequence is deferred. The query below and the string.Join each enumerate it
             // again, so every result is loaded again each time.
             var jobs = p.Ids
-                .Select(id => (EntityWithExtenders<TRcnResult, long>)RepositoryHelper.GetWithExtenders(typeof(TRcnResult), id, EagerLoadingMode.Full))
+                .Select(id => (EntityWithExtenders<TRcnResult, long>)RepositoryHelper.GetWithExtenders(typeof(TRcnResult), id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations))
                 .Where(r => ((IRcnResultBase)r?.Entity)?.Run?.Job != null)
                 .Select(r => ((Entity<long>)((IRcnResultBase)r.Entity).Run.Job).Id)
                 .Distinct();
@@ -223,7 +223,7 @@ namespace MiroLin.Tech.BL.RecEngine
         where TEnt2Link : Ent2Result<TEnt2, long, TRcnResult>
         where TEnt2 : EntityVersioned<long>
     {
-        public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.MultiEntity;
+        public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.Multiple;
 
         public override ParamGuiLocation AvailableForRunIn => ParamGuiLocation.CardAndDialog;
     }

@@ -8,11 +8,11 @@ namespace MiroLin.Tech.BL.RecEngine
     /// </summary>
     public enum StatementRelation : byte
     {
-        [Display(Name = SR.Explicit, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Explicit, ResourceType = typeof(SR))]
         Explicit = 0,
-        [Display(Name = SR.Paramaters, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Paramaters, ResourceType = typeof(SR))]
         Paramaters = 1,
-        [Display(Name = SR.UseSetup, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.UseSetup, ResourceType = typeof(SR))]
         UseSetup = 2
     }
 }

@@ -8,11 +8,11 @@ namespace MiroLin.Tech.BL.RecEngine
     /// </summary>
     public enum StrTrimOption : byte
     {
-        [Display(Name = SR.Left, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Left, ResourceType = typeof(SR))]
         Left = 1,
-        [Display(Name = SR.Right, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Right, ResourceType = typeof(SR))]
         Right = 2,
-        [Display(Name = SR.Both, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.Both, ResourceType = typeof(SR))]
         Both = 3
     }
 }

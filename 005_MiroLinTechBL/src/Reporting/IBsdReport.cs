@@ -1,6 +1,5 @@
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.CustomFormula;
 using MiroLin.Tools;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,5 +1,4 @@
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.CustomFormula;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,5 +1,4 @@
 using MiroLin.BL;
-using MiroLin.Tech.BL.CustomFormula;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.BL.Localization;

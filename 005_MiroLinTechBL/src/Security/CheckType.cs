@@ -11,22 +11,22 @@ namespace MiroLin.Tech.BL.Security
         /// <summary>
         /// Обе проверки
         /// </summary>
-        [Display(Name = SR.Both, ResourceType = typeof(SR)), FieldHint("CondCheckTypeDefaultHint", typeof(SR))]
+        [Display(Name = SR.Keys_SR.Both, ResourceType = typeof(SR)), FieldHint("CondCheckTypeDefaultHint", typeof(SR))]
         Both = 0,
         /// <summary>
         /// Проверка оригинала
         /// </summary>
-        [Display(Name = SR.Original, ResourceType = typeof(SR)), FieldHint("CondCheckTypeInitialHint", typeof(SR))]
+        [Display(Name = SR.Keys_SR.Original, ResourceType = typeof(SR)), FieldHint("CondCheckTypeInitialHint", typeof(SR))]
         Initial = 1,
         /// <summary>
         /// Проверка модификации
         /// </summary>
-        [Display(Name = SR.Modified, ResourceType = typeof(SR)), FieldHint("CondCheckTypeCurrentHint", typeof(SR))]
+        [Display(Name = SR.Keys_SR.Modified, ResourceType = typeof(SR)), FieldHint("CondCheckTypeCurrentHint", typeof(SR))]
         Current = 2,
         /// <summary>
         /// Нет проверки
         /// </summary>
-        [Display(Name = SR.No, ResourceType = typeof(SR)), FieldHint("CondCheckTypeNoHint", typeof(SR))]
+        [Display(Name = SR.Keys_SR.No, ResourceType = typeof(SR)), FieldHint("CondCheckTypeNoHint", typeof(SR))]
         No = 3
     }
 }

@@ -11,25 +11,25 @@ namespace MiroLin.Tech.BL.Security
         /// <summary>
         /// Доступ
         /// </summary>
-        [Display(Name = SR.FunctionalRightCategory_Access, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.FunctionalRightCategory_Access, ResourceType = typeof(SR))]
         Access = 0,
         
         /// <summary>
         /// Исключение доступа
         /// </summary>
-        [Display(Name = SR.FunctionalRightCategory_AccessException, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.FunctionalRightCategory_AccessException, ResourceType = typeof(SR))]
         AccessException = 1,
         
         /// <summary>
         /// Операция
         /// </summary>
-        [Display(Name = SR.FunctionalRightCategory_Modification, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.FunctionalRightCategory_Modification, ResourceType = typeof(SR))]
         Operation = 3,
 
         /// <summary>
         /// Модификация
         /// </summary>
-        [Display(Name = SR.FunctionalRightCategory_Operation, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.FunctionalRightCategory_Operation, ResourceType = typeof(SR))]
         Modification = 2
     }
 }

@@ -212,7 +212,7 @@ namespace MiroLin.Tech.BL.Security
                 }
             }
 
-            absentRights = absentRights1 ?? ImmutableList<Type>.Empty;
+            absentRights = (IReadOnlyList<Type>)absentRights1 ?? ImmutableList<Type>.Empty;
 
             if (absentRights.Count != 0)
                 return _notGrantedRes;
@@ -454,7 +454,7 @@ namespace MiroLin.Tech.BL.Security
                         {
                             var extenders = entWExt.Extenders.Where(n => n.Value != null).ToDictionary(p => p.Key, p => p.Value);
                             var oprnCtx = IocContainer.Get<IOprnContext>();
-                            using (oprnCtx.AddContext(EntityCheckContext.Both_MasterAndExtenders, false, extenders))
+                            using (oprnCtx.AddContext(EntityCheckContext.HasExtenders, false, extenders))
                             {
                                 return func(ixnedor, entWExt.MasterEntity, additionalPrm);
                             }

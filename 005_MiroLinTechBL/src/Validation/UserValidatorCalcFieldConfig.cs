@@ -1,5 +1,4 @@
 using MiroLin.Tech.BL.CalcFields;
-using MiroLin.Tech.BL.CalcFields.Common;
 using System.Collections.Generic;
 
 namespace MiroLin.Tech.BL.Validation

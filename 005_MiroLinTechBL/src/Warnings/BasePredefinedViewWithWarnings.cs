@@ -3,7 +3,6 @@ using MiroLin.BL;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.Lookup;
 
 namespace MiroLin.Tech.BL.Warnings
 {

@@ -13,7 +13,7 @@ namespace MiroLin.Tech.BL.Warnings
     [ClassId("7349D765-AADA-4B4A-8F36-04B19C0DDAB1")]
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("EntityName_EntityWarnings", typeof(SR))]
-    [EntityCategory(typeof(UndefinedCategory), EntityUsage.Undefined, false, 100)]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
     public class EntityWarning : EntityVersioned<long>, IEntityIndirectReference
     {
         public virtual Guid ClassId { get; set; }
@@ -55,7 +55,7 @@ namespace MiroLin.Tech.BL.Warnings
                 var rep = RepositoryHelper.GetRepositoryByType(EntityType);
                 if (rep != null)
                 {
-                    _entitySeted = (IEntity)rep.Get(Convert.ChangeType(EntityId, EntityType.GetIdType()), EagerLoadingMode.Disabled);
+                    _entitySeted = (IEntity)rep.Get(Convert.ChangeType(EntityId, EntityType.GetIdType()), EagerLoadingMode.None);
                 }
 
                 return _entitySeted;

@@ -7,7 +7,6 @@ using MiroLin.BL.Logging;
 using MiroLin.BL.NhibTune;
 using MiroLin.BL.Security;
 using MiroLin.BL.ShadowCopy;
-using MiroLin.BL.Utility;
 using MiroLin.BL.XEye;
 using MiroLin.Tech.BL.Condition;
 using MiroLin.Tech.BL.Envers;
@@ -15,10 +14,7 @@ using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Settings;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Tech.Ses;
 using MiroLin.Tools;
-using MiroLin.Tools.DotNet;
-using MiroLin.Tools.NHTune;
 
 namespace MiroLin.Tech.BL.XEye;
 
@@ -31,6 +27,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
 {
     private Castle.Core.Logging.ILogger _logger;
     private Castle.Core.Logging.ILogger Logger => _logger ?? (_logger = LogTools.GetLogger(typeof(XEyeTicketRepository)));
+    private static IUserSession UserSession => IocContainer.Get<IUserSession>();
 
     private readonly Lazy<IXEyeTicketNotificationHelper> _notificationHelper;
 
@@ -90,7 +87,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
         ticket.Steps.Add(CreateTicketStep(ticket.CreatedBy, firstOrderStep));
         // The entity is marked InProcess before Update saves the ticket. Both notifications go out
         // after the save, so they see the saved ticket.
-        entity.XEyeState = Core.BL.XEye.XEyeState.InProcess;
+        entity.XEyeState = MiroLin.BL.XEye.XEyeState.InProcess;
 
         ticket = Update(ticket);
 
@@ -382,9 +379,11 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
 
     private static IEntityWithXEye GetEntity(XEyeTicket ticket, IRepository repo)
     {
-        // The mode requests that the version column be bumped when the entity is updated.
-        return (IEntityWithXEye) repo.Get(ticket.GetEntityIdObj(),
-            eagerLoadingMode: EagerLoadingMode.UpdateLockModeToForceVersionColumnToBump);
+        // The Force lock bumps the version column of the entity.
+        var entity = (IEntityWithXEye) repo.Get(ticket.GetEntityIdObj(),
+            eagerLoading: EagerLoadingMode.None);
+        ((INHibSessionHelper)IocContainer.Get<ISessionHelper>()).NhibSession.Lock(entity, NHibernate.LockMode.Force);
+        return entity;
     }
 
     private IEntityWithXEye GetShadowCopy(XEyeTicket ticket, IRepository repo)
@@ -397,7 +396,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
             using (IocContainer.Get<ISecurityManager>().ExecWitoutSBy)
             {
                 return (IEntityWithXEye) repo.Get(ticket.GetShadowCopyIdObj(),
-                    eagerLoadingMode: EagerLoadingMode.ShadowCopy);
+                    eagerLoading: EagerLoadingMode.None);
             }
         }
         finally
@@ -437,14 +436,14 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
             if (ticket.Status == XEyeTicketStatus.Allow)
             {
                 entity.XEyeState = ticket.IsInitiatedByEntityDelete()
-                    ? Core.BL.XEye.XEyeState.DeleteConfirmed
-                    : Core.BL.XEye.XEyeState.Confirmed;
+                    ? MiroLin.BL.XEye.XEyeState.DeleteConfirmed
+                    : MiroLin.BL.XEye.XEyeState.Confirmed;
             }
             else
             {
                 entity.XEyeState = ticket.IsInitiatedByEntityCreate()
-                    ? Core.BL.XEye.XEyeState.CreateRejected
-                    : Core.BL.XEye.XEyeState.Rejected;
+                    ? MiroLin.BL.XEye.XEyeState.CreateRejected
+                    : MiroLin.BL.XEye.XEyeState.Rejected;
             }
 
             entityRepo.Update(entity);
@@ -509,7 +508,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
         if (right == null) throw new ArgumentNullException("right");
         // Updating an entity whose creation was rejected is checked against the create right
         // instead.
-        if (entity.XEyeState == Core.BL.XEye.XEyeState.CreateRejected &&
+        if (entity.XEyeState == MiroLin.BL.XEye.XEyeState.CreateRejected &&
             right.SimpleRight.GetType() == typeof(UpdateRight))
         {
             right = FunctionalRightsContainer.FunctionalRightByType(right.RightsContainer.GetType(),
@@ -521,7 +520,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
 
         // An active XEyeTicketStatus context with no data, or with this entity as its data, means
         // no approval is needed.
-        if (OperationCtx.IsContextActiveData<XEyeTicketStatus>() is var (inContext, value) && inContext)
+        if (OperationCtx.IsContextActiveData(XEyeTicketStatus.None) is var (inContext, value) && inContext)
         {
             if (value?.Equals(entity) ?? true)
                 return false;
@@ -535,7 +534,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
         {
             try
             {
-                isDirty = IsEntityDirty(entity, DirtyAnalysisMode.XEyeCheck);
+                isDirty = IsEntityDirty(entity, DirtyAnalysisMode.ColElementsState | DirtyAnalysisMode.CmpSimple);
             }
             catch (Exception e)
             {
@@ -549,7 +548,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
         if (!EntitiesToXEye.TryGetValue(entity, out var ep))
         {
             IDictionary<Type, IEntityExtender> extenders = null;
-            if (OperationCtx.IsContextActiveData<EntityCheckContext>() is var (itIsIn, context) && itIsIn)
+            if (OperationCtx.IsContextActiveData(EntityCheckContext.HasExtenders) is var (itIsIn, context) && itIsIn)
             {
                 extenders = (IDictionary<Type, IEntityExtender>) context;
             }
@@ -560,7 +559,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
                 // An unchanged entity still counts as changed if any of its extenders is dirty.
                 if (isDirty == false && extenders is { Count: > 0 })
                 {
-                    if (!extenders.Any(kv => IsEntityDirty((IEntity) kv.Value, DirtyAnalysisMode.ExtenderCheck)))
+                    if (!extenders.Any(kv => IsEntityDirty((IEntity) kv.Value, DirtyAnalysisMode.CmpSimple)))
                     {
                         dontAdd = true;
                     }
@@ -660,7 +659,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
         // isPrevStateDeclineCreation is set. Once the entity is found, it is removed from
         // detection either way.
         if (!XEyeDisablerHelper.IsXeyeTicketsCreationDisabled &&
-            ((entity.XEyeState != Core.BL.XEye.XEyeState.InProcess) | isPrevStateDeclineCreation))
+            ((entity.XEyeState != MiroLin.BL.XEye.XEyeState.InProcess) | isPrevStateDeclineCreation))
         {
             var xePolRepo = IocContainer.Get<IRepository<XEyeProcessDefinition, long>>();
 
@@ -718,7 +717,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
         bool IsTrueForInitState()
         {
             var cond0 = (IEntity) EntityDirtyStateHelper.GetOldState(IocContainer.Get<ISessionHelper>(), entity,
-                DirtyAnalysisMode.XEyeOldState);
+                DirtyAnalysisMode.ColElementsState | DirtyAnalysisMode.CmpSimple);
             return cond.IsTrueFor(cond0);
         }
 
@@ -756,9 +755,9 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
 
         // Extenders are published through EntityCheckContext for the evaluation. If a check is
         // already inside that context, the outer extenders are kept.
-        if (!extenders.IsNullOrEmpty() && !OperationCtx.IsContextActive<EntityCheckContext>())
+        if (!extenders.IsNullOrEmpty() && !OperationCtx.IsContextActive(EntityCheckContext.HasExtenders))
         {
-            using (OperationCtx.AddContext(EntityCheckContext.ExtendersCalling, false, extenders))
+            using (OperationCtx.AddContext(EntityCheckContext.HasExtenders, false, extenders))
             {
                 return RunCheck();
             }

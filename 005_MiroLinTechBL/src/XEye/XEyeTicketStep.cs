@@ -18,7 +18,7 @@ namespace MiroLin.Tech.BL.XEye
     [DisplayResource(typeof(SR))]
     [ClassId("1A0FAC84-0D42-4DD0-B6AA-C755B5BF50D5")]
     [DisplayEntityName("XEyeTicketStep", typeof(SR))]
-    [EntityCategory(typeof(XEyeCategory), EntityUsage.DataStorage | EntityUsage.ConfigStorage | EntityUsage.ApplicationData, false, 35)]
+    [EntityCategory(typeof(XEyeCategory), EntityUsage.None, false, 35)]
     public class XEyeTicketStep : CmpPsevdoOwned<long, XEyeTicket>
     {
         private ISet<XEyeTicketStepUserAction> _usersActions;
@@ -34,11 +34,11 @@ namespace MiroLin.Tech.BL.XEye
         {
             get
             {
-                return _usersActions.ConfigureRelationForMasterDetail(ref _wrappedUsersActions, this);
+                return EventedCollectionExtensions.ConfigureRelationForMasterDetail<XEyeTicketStepUserAction, long, XEyeTicketStep>(ref _usersActions, ref _wrappedUsersActions, this);
             }
             set
             {
-                _usersActions.SetContainer(ref _wrappedUsersActions, value, this);
+                EventedCollectionExtensions.SetContainer(ref _usersActions, ref _wrappedUsersActions, value, this);
             }
         }
 

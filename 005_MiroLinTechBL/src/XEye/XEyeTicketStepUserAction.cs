@@ -18,7 +18,7 @@ namespace MiroLin.Tech.BL.XEye
     [DisplayResource(typeof(SR))]
     [ClassId("83342B44-892A-4E11-94B5-605FC760701E")]
     [DisplayEntityName("XEyeTicketStepUserAction", typeof(SR))]
-    [EntityCategory(typeof(XEyeCategory), EntityUsage.DataStorage | EntityUsage.ConfigStorage | EntityUsage.ApplicationData, false, 35)]
+    [EntityCategory(typeof(XEyeCategory), EntityUsage.None, false, 35)]
     public class XEyeTicketStepUserAction : CmpPsevdoOwned<long, XEyeTicketStep>
     {
         /// <summary>

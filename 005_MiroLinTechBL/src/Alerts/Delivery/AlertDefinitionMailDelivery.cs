@@ -57,7 +57,7 @@ namespace MiroLin.Tech.BL.Alerts.Delivery
 				// This call comes before the body is built because the grid link embeds n.Id.
 				nr.Update(n);
 
-				PooledStringBuilder builder = PooledStringBuilder.Get(512);
+				var builder = PooledStringBuilder.Get(512);
 				builder.Append("<p>").Append(SR.Entity).Append(": ").Append(alertEntityCaption).AppendLine("</p>");
 				builder.AppendLine(content.Text);
 				if (content.LinkPerEntity)

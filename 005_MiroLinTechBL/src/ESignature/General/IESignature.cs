@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Web;
 using MiroLin.Tech.BL.ESignature.Models;
-using MiroLin.Tech.BL.Templates;
 
 namespace MiroLin.Tech.BL.ESignature.General
 {
-    using StringConsts = Strings.StringConsts;
 
     public static class ESignConsts
     {
