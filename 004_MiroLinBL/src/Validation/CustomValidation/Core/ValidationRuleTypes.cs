@@ -13,8 +13,6 @@ namespace MiroLin.BL.Validation.CustomValidation.Core
 		LessOrEqualTo, NullableLessOrEqualTo, LessOrEqualToNullable, NullableLessOrEqualToNullable,
 		LessThan, NullableLessThan, LessThanNullable, NullableLessThanNullable,
 		In,
-		GreaterThanOrEqualTo = GreaterOrEqualTo,
-		LessThanOrEqualTo = LessOrEqualTo,
 	}
 
 	public enum ConditionalOperator { And, Or }
