@@ -24,7 +24,7 @@ namespace MiroLin.BL
 		public void ConfigureMappings()
 		{
 			IsEntity((t, declared) => declared || IsMappedEntity(t));
-			IsRootEntity((t, declared) => declared || IsMappedEntity(t) && MappingConvention.GetRootEntityType(t) == t);
+			IsRootEntity((t, declared) => declared || IsMappedEntity(t) && !IsMappedEntity(t.BaseType));
 			IsTablePerClass((t, declared) => declared || IsMappedEntity(t));
 			IsComponent((t, declared) => declared || MappingConvention.IsComponent(t));
 			IsVersion((m, declared) => declared || m.Name == MappingConvention.VERSION_DEFAULT_PROPNAME);
@@ -56,7 +56,7 @@ namespace MiroLin.BL
 			{
 				var md = Register(type, cls);
 				cls.Table(md.TableName);
-				cls.Key(k => k.Column(MappingConvention.PKNameForEntity(MappingConvention.GetRootEntityType(type))));
+				cls.Key(k => k.Column(MappingConvention.PKNameForEntity(RootEntity(type))));
 				Md(type.BaseType).Relations[type.Name] = new EntityMapMetaDataRel { Role = EntityRelRole.SubClass, PropertyName = type.Name, MetaData = md };
 			};
 			BeforeMapManyToOne += (inspector, member, map) =>
@@ -132,8 +132,11 @@ namespace MiroLin.BL
 				"DROP TABLE " + HI_LO_TABLE)
 			: null;
 
+		/// <summary>The generic bases (Entity&lt;&gt;, EntityVersioned&lt;&gt;, ...) are not entities: the first concrete class is the root.</summary>
+		private static Type RootEntity(Type t) => IsMappedEntity(t.BaseType) ? RootEntity(t.BaseType) : t;
+
 		private static bool IsMappedEntity(Type t) =>
-			t.IsClass && typeof(IEntity).IsAssignableFrom(t) && !t.IsGenericTypeDefinition
+			t.IsClass && typeof(IEntity).IsAssignableFrom(t) && !t.IsGenericType
 			&& !MappingConvention.IsNotMapped(t) && !MappingConvention.IsComponent(t);
 	}
 }

@@ -169,6 +169,7 @@ namespace MiroLin.BL
         )
         );
 
+      Model.AddGeneralizedTypeRegistration(Component.For(typeof(IRepository<,>)).ImplementedBy(typeof(Repository<,>)).PerUsageOperationLifestyle());
       Model.AddGeneralizedTypeRegistration(Component.For(typeof(IEntityValidationManager<,>)).ImplementedBy(typeof(FieldValidation.EntityValidationManager<,>)).PerUsageOperationLifestyle().Named(typeof(FieldValidation.EntityValidationManager<,>).Name));
 
       }

@@ -39,6 +39,9 @@ namespace MiroLin.Tools
                 dict[key] = value = create(key);
             return value;
         }
+
+        public static TKey GetFirstKeyByValue<TKey, TValue>(this IEnumerable<KeyValuePair<TKey, TValue>> dict, TValue value)
+            => dict.First(p => EqualityComparer<TValue>.Default.Equals(p.Value, value)).Key;
     }
 
     public static class ObjectExtensions

@@ -1,7 +1,6 @@
 using System;
 using MiroLin.Tech.BL.Users;
 using System.Web;
-using MiroLin.Tech.BL.Users.Logon;
 using Castle.Core;
 using Castle.Core.Logging;
 using System.Collections.Generic;

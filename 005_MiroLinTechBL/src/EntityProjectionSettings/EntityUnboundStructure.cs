@@ -228,7 +228,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             //в состоянии персистентности необходимо синхронизировать коллекцию Columns "осторожно"
             //т.е. не затирая все элементы, а догружая эту коллекцию в ту же сессиию, в которой проиходит вставка..иначе их будет 2 (сравнение  по Equal), а БД 1
             //беда 2-х экземпляров, например, что при их использоваии один architectureicon замещал другой, приводя к проблемам при сохранении
-            TEntity dbEntity = IocContainer.Get<IRepository<TEntity, Int64>>().Get(entity.Id, EagerLoadingMode.ByEntityType);
+            TEntity dbEntity = IocContainer.Get<IRepository<TEntity, Int64>>().Get(entity.Id, EagerLoadingMode.CascadeDetails);
 
             // так как вложенная схема сущности имплицитна, то нужно обеспечить "ручное" сохранение вложенной схемы с клиента
             ISet<EntityUnboundStructureField> receivedColumns = entity.Columns;

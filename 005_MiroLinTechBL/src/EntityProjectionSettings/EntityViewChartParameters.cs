@@ -13,7 +13,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 		public virtual PropertyPathInfo ValueAxis_Info
 		{
 			get { return ValueAxis == null ? null : new PropertyPathInfo(ValueAxis); }
-			set { ValueAxis = value == null ? null : new PropertyPathInfo(value); }
+			set { ValueAxis = value is null ? null : new PropertyPathInfo(value); }
 		}
 
 		public virtual ChartLineType ChartLineType { get; set; }

@@ -24,9 +24,9 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
                                                                                     ValueToLocalizedString= (val) => $"{SR.Quarter} {val}"
                                                                                 }),
                 new ColumnFunctionDefinition(ColumnFunction.MonthAndYear, "dbo.getmonthandyear({0})", typeof(String)),
-                new ColumnFunctionDefinition(ColumnFunction.Subtring, "SUBSTRING({0},{1},{2})", typeof(String)),
+                new ColumnFunctionDefinition(ColumnFunction.Substring, "SUBSTRING({0},{1},{2})", typeof(String)),
                 new ColumnFunctionDefinition(ColumnFunction.Replace, "REPLACE({0},'{1}','{2}')", typeof(String)),
-                new ColumnFunctionDefinition(ColumnFunction.ShortDateQuote, "dbo.getdate({0})", typeof(String), new ColumnFunctionValueParser { 
+                new ColumnFunctionDefinition(ColumnFunction.Date, "dbo.getdate({0})", typeof(String), new ColumnFunctionValueParser { 
                                                                                                                 LocalizedStringToValue = (val) => {
                                                                                                                                                         var culture = MiroLin.BL.Localization.LocalizationHelper.CurrentUserCultureInfo;
                                                                                                                                                         var datePattern = culture.DateTimeFormat.ShortDatePattern;
@@ -57,7 +57,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             if(columnFunctionDTO == null)
                 throw new ArgumentNullException(nameof(columnFunctionDTO));
 
-            if (columnFunctionDTO.ColumnFunction != ColumnFunction.Free)
+            if (columnFunctionDTO.ColumnFunction != ColumnFunction.Expression)
                 return _definedColumnFunctionList.First(f => EqualityComparer<ColumnFunction>.Default.Equals(f.ColumnFunction, columnFunctionDTO.ColumnFunction));
             return new ColumnFunctionDefinition(columnFunctionDTO.ColumnFunction, 
                                                 columnFunctionDTO.Expression, 
@@ -71,7 +71,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
         public static string GenerateColumnFunctionExpressionName(PropertyPathInfo ppi, ColumnFunction columnFunction)
         {
-            if (ppi == null)
+            if (ppi is null)
                 throw new ArgumentNullException(nameof(ppi));
 
             return ppi.PropertyPath_AsFieldName + "_" + columnFunction.ToStringEnum();

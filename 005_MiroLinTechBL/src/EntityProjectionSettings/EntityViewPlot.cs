@@ -38,7 +38,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             // Each read builds a new PropertyPathInfo, so changes to the returned object are not
             // stored; write back through the setter. Null maps to null both ways.
             get => CategoryAxis==null?null:new PropertyPathInfo(CategoryAxis);
-            set => CategoryAxis = value==null?null:new PropertyPathInfo(value);
+            set => CategoryAxis = value is null?null:new PropertyPathInfo(value);
         }
         
         /// <summary>
@@ -60,7 +60,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual PropertyPathInfo SeriesAxis_Info
         {
             get => SeriesAxis==null?null:new PropertyPathInfo(SeriesAxis);
-            set => SeriesAxis = value==null?null:new PropertyPathInfo(value);
+            set => SeriesAxis = value is null?null:new PropertyPathInfo(value);
         }
 
         /// <summary>

@@ -350,7 +350,7 @@ namespace MiroLin.Tech.BL.Security
                     {
                         repo = IocContainer.Get<IRepository<FunctionalRightForPolicyCond, long>>();
                     }
-                    var cond = repo.Get(frc.CondsIds[i].Id, EagerLoadingMode.Cond1);
+                    var cond = repo.Get(frc.CondsIds[i].Id, EagerLoadingMode.FirstLevelRelations);
                     frc.Conds.Add(cond);
                 }
             }
@@ -415,10 +415,10 @@ namespace MiroLin.Tech.BL.Security
                     if (cond.IsTrueFor(entity, cn.CustomTZId))
                         return true;
                     if (cond.IsAdvanced && cond.AdvancedType == EntityConditionAdvancedType.InitialVsModified) return false;
-                    var ent = (IEntity)EntityDirtyStateHelper.GetOldState(IocContainer.Get<ISessionHelper>(), entity, DirtyAnalysisMode.WithCollectionsForEntitiesInCollection);
+                    var ent = (IEntity)EntityDirtyStateHelper.GetOldState(IocContainer.Get<ISessionHelper>(), entity, DirtyAnalysisMode.Collections);
                     return cond.IsTrueFor(ent, cn.CustomTZId);
                 case CheckType.Initial:
-                    var ent1 = (IEntity)EntityDirtyStateHelper.GetOldState(IocContainer.Get<ISessionHelper>(), entity, DirtyAnalysisMode.WithCollectionsForEntitiesInCollection);
+                    var ent1 = (IEntity)EntityDirtyStateHelper.GetOldState(IocContainer.Get<ISessionHelper>(), entity, DirtyAnalysisMode.Collections);
                     return cond.IsTrueFor(ent1, cn.CustomTZId);
                 case CheckType.Current:
                     return cond.IsTrueFor(entity, cn.CustomTZId);

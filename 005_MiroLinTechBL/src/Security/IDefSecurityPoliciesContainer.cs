@@ -14,7 +14,7 @@ namespace MiroLin.Tech.BL.Security
         /// </summary>
         /// <param name="code"></param>
         /// <param name="description"></param>
-        void DefinPolicy(String code, String description, String notes);
+        void DefinPolicy(String code, String description = null, String notes = null);
 
         /// <summary>
         /// Установка текущей политики, в котрую будут добавляться права

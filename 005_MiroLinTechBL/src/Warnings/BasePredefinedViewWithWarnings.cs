@@ -30,7 +30,7 @@ namespace MiroLin.Tech.BL.Warnings
             }
             
             // calcFieldsConfig is not used here; only the EntityWarning Id column is added.
-            parametersView.AddColumn<EntityWarning, long>(x => x.Id, resolver:default);
+            parametersView.AddColumn<EntityWarning, long>(x => x.Id);
         }
     }
 }

@@ -1,0 +1,34 @@
+using System;
+using System.Linq;
+using MiroLin.BL;
+using MiroLin.BL.EntityUsage;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tools;
+
+namespace MiroLin.Tech.BL.Condition
+{
+    /// <summary>A named condition on the entities of one class: true for an entity its saved filter selects.</summary>
+    [ClassId("E8B3C5D1-4A7F-4E29-9C60-1D2F8A3B7E54")]
+    [DisplayResource(typeof(SR))]
+    [DisplayEntityName("EntityCondition", typeof(SR))]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class EntityCondition : EntityVersioned<int>
+    {
+        public virtual string Code { get; set; }
+        public virtual string Description { get; set; }
+        public virtual string ClassId { get; set; }
+        public virtual EntityFilterParameters FilterParameters { get; set; }
+        public virtual bool IsAdvanced { get; set; }
+        public virtual EntityConditionAdvancedType AdvancedType { get; set; }
+
+        /// <param name="customTZId">Time zone the condition is meant in; the saved filter is run on stored values, which it does not shift.</param>
+        public virtual bool IsTrueFor(object entityObj, string customTZId = null)
+        {
+            if (!(entityObj is IEntity entity)) return false;
+            if (FilterParameters == null) return true;
+            var repo = (IRepositoryExtended)RepositoryHelper.GetRepositoryByType(entity.GetTypeUnproxied());
+            return repo.GetByFilter(FilterParameters).Cast<IEntity>().Any(e => Equals(e.Id, entity.Id));
+        }
+    }
+}

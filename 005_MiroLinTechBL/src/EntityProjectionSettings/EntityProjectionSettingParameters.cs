@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiroLin.BL;
+using MiroLin.BL.EntityUsage;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Tools;
+
+namespace MiroLin.Tech.BL.EntityProjectionSettings
+{
+    /// <summary>A saved view or filter of an entity list, owned by a user profile.</summary>
+    [DisplayResource(typeof(SR))]
+    public abstract class EntityProjectionSettingParameters : EntityVersioned<long>
+    {
+        public virtual string Code { get; set; }
+        public virtual bool IsDefault { get; set; }
+        public virtual DefaultViewType DefaultType { get; set; }
+        public virtual string EntityPath { get; set; }
+        public virtual string EntityPathSuffix { get; set; }
+        public virtual string EntityName { get; set; }
+        public virtual UserProfile Profile { get; set; }
+
+        /// <summary>The rights container that rules the setting when it belongs to a personal profile; null for the general rules.</summary>
+        public virtual FunctionalRightsContainer GetRightContainerForPrivateProfile() => null;
+
+        /// <summary>The entity type the setting is for, found by EntityPath.</summary>
+        public virtual Type GetEntityType() => EntityPath == null ? null : ClassesByIdRegistry.GetTypeById(EntityPath) ?? Type.GetType(EntityPath, false);
+    }
+
+    [DisplayResource(typeof(SR))]
+    public abstract class BaseEntityViewParameters : EntityProjectionSettingParameters
+    {
+        public virtual int PageSize { get; set; }
+        public virtual bool OnlyTopRecords { get; set; }
+        public virtual bool PagingDisabled { get; set; }
+        public virtual bool ForeverScroll { get; set; }
+        public virtual GridControlType GridType { get; set; }
+        public virtual bool ShowOnlyLastGroupingResult { get; set; }
+        public virtual bool AllowFrozenColumns { get; set; }
+        public virtual bool ColumnsWidthBestFit { get; set; }
+        public virtual bool RememberCollapsedGroups { get; set; }
+        public virtual bool ServerGrouping { get; set; }
+        public virtual DetailMode DetailConfiguration { get; set; }
+        public virtual IDictionary<string, string> EntitySpecificParameters { get; set; } = new Dictionary<string, string>();
+    }
+
+    [ClassId("7C0E8B52-2F1A-4E57-9A5C-3E1B7B0D6A11")]
+    [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
+    public partial class EntityViewParameters : BaseEntityViewParameters
+    {
+        public virtual ISet<EntityViewColumnParameter> Columns { get; set; } = new HashSet<EntityViewColumnParameter>();
+        public virtual ISet<EntityViewColumnForSortParameter> Sortings { get; set; } = new HashSet<EntityViewColumnForSortParameter>();
+        public virtual ISet<EntityViewColumnForXGroupParameter> Groupings { get; set; } = new HashSet<EntityViewColumnForXGroupParameter>();
+        public virtual ISet<EntityViewDetailParameter> Details { get; set; } = new HashSet<EntityViewDetailParameter>();
+        public virtual EntityViewPlot Plot { get; set; }
+    }
+
+    [DisplayResource(typeof(SR))]
+    public abstract partial class BaseEntityFilterParameters : EntityProjectionSettingParameters
+    {
+        public virtual ISet<EntityFilterParameter> Filters { get; set; } = new HashSet<EntityFilterParameter>();
+
+        /// <summary>The conditions as filter parameters of the HQL data loader.</summary>
+        public virtual IEnumerable<FilterParameter> GetFilterParameters() => Filters.Select(f => f.ToFilterParameter());
+    }
+
+    /// <summary>One condition of a saved filter.</summary>
+    [ClassId("5F2A8C14-7B3E-4D69-A1C0-8E4B2D7F9A36")]
+    [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
+    public class EntityFilterParameter : EntityProjectionSettingParameter
+    {
+        public EntityFilterParameter() { }
+        public EntityFilterParameter(PropertyPathInfo pathInfo) : base(pathInfo) { }
+        public virtual BaseEntityFilterParameters Owner { get; set; }
+        public virtual FilterOperator Operator { get; set; }
+        public virtual bool IsNot { get; set; }
+        public virtual string FilterPropertyValue { get; set; }
+        public virtual string FilterColumnAliasForValue { get; set; }
+        public virtual bool IsInOrGroup { get; set; }
+        public virtual int OrGroupNumber { get; set; }
+        public virtual string FieldExpressionName { get; set; }
+        public virtual bool IsRequired { get; set; }
+
+        public virtual FilterParameter ToFilterParameter() => new FilterParameter(GetPropertyPathInfo())
+        {
+            Operator = Operator, IsNot = IsNot, PropertyValue = FilterPropertyValue, ColumnAliasForValue = FilterColumnAliasForValue,
+            IsInOrGroup = IsInOrGroup, OrGroupNumber = OrGroupNumber, FieldExpressionName = FieldExpressionName
+        };
+    }
+
+    [ClassId("A4D0F3C6-91B7-4C1E-8F25-6B3D2E9C7F02")]
+    [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
+    public class EntityFilterParameters : BaseEntityFilterParameters
+    {
+    }
+
+    /// <summary>One column-level item of a view (column, sorting, grouping...).</summary>
+    public abstract class EntityProjectionSettingParameter : Entity<int>
+    {
+        protected EntityProjectionSettingParameter() { }
+        protected EntityProjectionSettingParameter(PropertyPathInfo pathInfo) { PropertyPath = (string)pathInfo; }
+
+        public virtual string PropertyPath { get; set; }
+        public virtual PropertyPathInfo GetPropertyPathInfo() => (PropertyPathInfo)PropertyPath;
+    }
+
+    [ClassId("E2B7C1A9-5D34-4F8A-B6E0-9C1F2A3D4E05")]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class EntityViewColumnParameter : EntityViewParameterBase
+    {
+        public EntityViewColumnParameter() { }
+        public EntityViewColumnParameter(PropertyPathInfo pathInfo) : base(pathInfo) { }
+        public virtual int Width { get; set; }
+        public virtual ViewColumnModifier Modifier { get; set; }
+        public virtual AggregateFunction Aggregate { get; set; }
+        public virtual bool IsFrozenColumn { get; set; }
+        public override Type GetColumnType() => GetPropertyPathInfo()?.PropertyType;
+        public override string GetColumnName() => PropertyPath;
+    }
+
+    public class EntityProjectionSettingParameterNhibMap<T> : NHibernate.Mapping.ByCode.Conformist.ClassMapping<T> where T : EntityProjectionSettingParameter
+    {
+    }
+
+    /// <summary>What adding an expression column returns; callers read nothing from it.</summary>
+    public class EntityViewColumnWithExpression
+    {
+    }
+}

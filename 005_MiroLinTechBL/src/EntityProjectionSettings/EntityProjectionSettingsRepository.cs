@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiroLin.BL;
+using MiroLin.BL.Validation;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tech.BL.Users;
+
+namespace MiroLin.Tech.BL.EntityProjectionSettings
+{
+    /// <summary>Saved filters/views: those of the current user's profiles and the public ones (no profile or a public profile).</summary>
+    public class EntityProjectionSettingsRepository<T> : RepositoryExtended<T, long>, IEntityProjectionSettingsRepository<T>
+        where T : EntityProjectionSettingParameters, new()
+    {
+        public virtual Type GetProjectionSettingsType() => typeof(T);
+
+        public virtual IQueryable<EntityProjectionSettingParameters> GetTasksForMenu(ISessionHelper ses, long privateProfile, long groupProfile) =>
+            ((ISesWrapper)ses).Query<T>().Where(p => p.Profile == null || p.Profile.Type == UserProfileType.Public || p.Profile.Id == privateProfile || p.Profile.Id == groupProfile);
+
+        public virtual IReadOnlyCollection<T> GetSettingsForCurrentUser() => ForCurrentUser().ToList();
+
+        /// <summary>entityPathSuffix "*" takes every suffix.</summary>
+        public virtual IReadOnlyCollection<T> GetSettingsForCurrentUser(Type entityFilter, string entityPathSuffix)
+        {
+            var path = entityFilter.FullName;
+            var q = ForCurrentUser().Where(p => p.EntityPath == path);
+            return (entityPathSuffix == "*" ? q : q.Where(p => p.EntityPathSuffix == entityPathSuffix)).ToList();
+        }
+
+        /// <summary>The registered predefined filters of TEntity with the suffix.</summary>
+        public virtual IEnumerable<TFilterParameters> GetPredefinedFilters<TEntity, TFilterParameters>(string entityPathSuffix)
+            where TEntity : IEntity where TFilterParameters : BaseEntityFilterParameters, new() =>
+            IocContainer.GetAll<IBasePredefinedFilter>().Where(f => !f.IsDisabled && f.EntityPathSuffix == entityPathSuffix)
+                .Select(f => f.GetFilter()).OfType<TFilterParameters>().Where(f => f.EntityPath == typeof(TEntity).FullName).ToList();
+
+        /// <summary>Nothing is cached: the settings are read from the session on each call.</summary>
+        public virtual void ClearProjectionSettingsQueryCache(bool isCreation = false, long? id = null)
+        {
+        }
+
+        private IQueryable<T> ForCurrentUser()
+        {
+            var user = IocContainer.Get<IUserSession>().CurrentUser?.Entity;
+            var ids = user?.GetCurrentUserProfiles().Select(p => p.Id).ToList() ?? new List<long>();
+            return Queryable.Where(p => p.Profile == null || p.Profile.Type == UserProfileType.Public || ids.Contains(p.Profile.Id));
+        }
+    }
+
+    public class BaseEntityProjectionSettingParametersValidator<T> : ValidationDefEx<T> where T : EntityProjectionSettingParameters
+    {
+    }
+
+    /// <summary>Saving or deleting a saved filter/view needs, besides the rights of TFRContainer, the rights Configure adds.</summary>
+    public abstract class EntityProjectionSettingsRepositoryBaseDef<TEntityProjectionSettingParameters, TR, TFRContainer>
+        : RepositoryFunctionalRightDef<TEntityProjectionSettingParameters, long, TR, TFRContainer>
+        where TEntityProjectionSettingParameters : EntityProjectionSettingParameters, new()
+        where TR : IEntityProjectionSettingsRepository<TEntityProjectionSettingParameters>
+        where TFRContainer : FunctionalRightsContainer, ICRUDRights
+    {
+        protected EntityProjectionSettingsRepositoryBaseDef()
+        {
+            Configure(Methods("Update", "SaveOrUpdate", "Delete"));
+        }
+
+        protected virtual IFunctionalRightConfigurer Configure(IFunctionalRightConfigurer policyContainer) => policyContainer;
+
+        protected static CheckRightsMode CheckByProfileType(IEntity ent, UserProfileType profileType) =>
+            (ent as EntityProjectionSettingParameters)?.Profile?.Type == profileType ? CheckRightsMode.Check : CheckRightsMode.NoCheck;
+    }
+}

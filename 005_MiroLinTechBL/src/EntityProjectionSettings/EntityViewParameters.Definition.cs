@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using MiroLin.BL;
+
+namespace MiroLin.Tech.BL.EntityProjectionSettings
+{
+    /// <summary>Definition of a view by code (predefined views): columns, sortings, groupings, in the order added.</summary>
+    public partial class EntityViewParameters
+    {
+        public virtual EntityViewColumnParameter AddColumn<TEntity, TId>(Expression<Func<TEntity, object>> path, string caption = null,
+            AggregateFunction aggregateFunction = AggregateFunction.None, bool isGrouping = false, bool isFrozenColumn = false, bool hidden = false)
+            => AddColumn(PropertyPathInfo.New(path), caption, aggregateFunction, isGrouping, isFrozenColumn, hidden);
+
+        /// <summary>Adds the column; a grouping column also becomes the next grouping of the view.</summary>
+        public virtual EntityViewColumnParameter AddColumn(PropertyPathInfo path, string caption = null,
+            AggregateFunction aggregateFunction = AggregateFunction.None, bool isGrouping = false, bool isFrozenColumn = false, bool hidden = false)
+        {
+            var column = new EntityViewColumnParameter(path)
+            {
+                Owner = this, Caption = caption, Order = Columns.Count, Aggregate = aggregateFunction, IsFrozenColumn = isFrozenColumn,
+                Modifier = hidden ? ViewColumnModifier.IsHidden : ViewColumnModifier.None
+            };
+            Columns.Add(column);
+            if (isGrouping)
+                AddGrouping(path, caption);
+            return column;
+        }
+
+        /// <summary>Adds the calculated column the config gives (e.g. config => config.AmountFormatted).</summary>
+        public virtual EntityViewColumnParameter AddCalcColumn<TConfig>(TConfig config, Func<TConfig, CalcFields.IEntityViewColumnConfig> column, string caption = null, bool hidden = false)
+        {
+            var calc = column(config).Column;
+            var added = new EntityViewColumnParameter { PropertyPath = calc.PropertyPath, Owner = this, Caption = caption ?? calc.Caption, Order = Columns.Count,
+                Modifier = hidden ? ViewColumnModifier.IsHidden : ViewColumnModifier.None };
+            Columns.Add(added);
+            return added;
+        }
+
+        public virtual EntityViewColumnForSortParameter AddSorting<TEntity, TId>(Expression<Func<TEntity, object>> path, OrderDirection orderDirection = OrderDirection.Asc)
+            => AddSorting(PropertyPathInfo.New(path), orderDirection);
+
+        public virtual EntityViewColumnForSortParameter AddSorting(PropertyPathInfo path, OrderDirection orderDirection = OrderDirection.Asc)
+        {
+            var sorting = new EntityViewColumnForSortParameter { PropertyPath = (string)path, Owner = this, Order = Sortings.Count, OrderDirection = orderDirection == OrderDirection.Asc };
+            Sortings.Add(sorting);
+            return sorting;
+        }
+
+        /// <summary>Adds the detail collection; layoutId is the saved view the detail grid opens with.</summary>
+        public virtual EntityViewDetailParameter AddDetail<TEntity, TId>(Expression<Func<TEntity, object>> path, long? layoutId = null)
+        {
+            var detail = new EntityViewDetailParameter { PropertyPath = (string)PropertyPathInfo.New(path), Owner = this, Order = Details.Count, LayoutId = layoutId };
+            Details.Add(detail);
+            return detail;
+        }
+
+        public virtual EntityViewColumnForXGroupParameter AddGrouping<TEntity, TId>(Expression<Func<TEntity, object>> path, string caption = null)
+            => AddGrouping(PropertyPathInfo.New(path), caption);
+
+        public virtual EntityViewColumnForXGroupParameter AddGrouping(PropertyPathInfo path, string caption = null)
+        {
+            var grouping = new EntityViewColumnForXGroupParameter { PropertyPath = (string)path, Owner = this, Caption = caption, Order = Groupings.Count };
+            Groupings.Add(grouping);
+            return grouping;
+        }
+    }
+
+    public abstract partial class BaseEntityFilterParameters
+    {
+        public virtual EntityFilterParameter AddFilter<TEntity, TId>(Expression<Func<TEntity, object>> path, FilterOperator filterOperator = FilterOperator.Equal, string value = null)
+            => AddFilter(PropertyPathInfo.New(path), filterOperator, value);
+
+        public virtual EntityFilterParameter AddFilter(PropertyPathInfo path, FilterOperator filterOperator = FilterOperator.Equal, string value = null)
+        {
+            var filter = new EntityFilterParameter(path) { Owner = this, Operator = filterOperator, FilterPropertyValue = value };
+            Filters.Add(filter);
+            return filter;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tech.BL.Settings;
+
+namespace MiroLin.Tech.BL.ExportImport
+{
+    public class ExportFolderRights : CrudRights<ExportFolder>
+    {
+        public override string NodeName => SR.EntityName_ExportFolder;
+    }
+
+    public class OutgoingMailRights : CrudRights<OutgoingMail>
+    {
+        public override string NodeName => SR.EntityName_OutgoingMail;
+    }
+
+    public class RunExportRight : SimpleRight<RunExportRight>
+    {
+        public override string Name => "R_RunExport";
+        public override string LocalizedName => SR.FR_RunExport;
+        public override short Value => 11;
+    }
+
+    /// <summary>Prefix of the files written by exports by filter; empty: none.</summary>
+    public class ExportByFilterPrefixSetting : BaseSetting<string>
+    {
+        public ExportByFilterPrefixSetting()
+            : base(new Guid(@"5A1C7E93-8D24-4B6F-9E02-C3F6A8D1B745"), SettingDefLevel.Public, false, SR.Keys_SR.GetString, "", SR.Keys_SR.ExportByFilterPrefix)
+        {
+        }
+
+        public override string DefaultValue => string.Empty;
+
+        public override string ValueFromString(string str) => str ?? string.Empty;
+    }
+}

@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using MiroLin.BL;
+using MiroLin.BL.EntityUsage;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.RecEngine;
+using MiroLin.Tools;
+
+namespace MiroLin.Tech.BL.ExportImport
+{
+    public enum ImportErrorLevel : byte { Warning = 0, Error = 1, Fatal = 2 }
+
+    public enum IncomingFileState : byte { New = 0, InProcess = 1, DuplicatedNotAllowed = 2, Failed = 3, Imported = 4, ImportedWithRejects = 5 }
+
+    public enum OutgoingFileState : byte { New = 0, InProcess = 1, Failed = 2, Exported = 3 }
+
+    public enum RejectState : byte { New = 0, ReimportFailed = 1, Permanent = 2, ImportedWithEdit = 3 }
+
+    public enum StructureFieldType : byte { Property = 0, RowStart = 1, DetailStart = 2, DetailSeparator = 3, DetailEnd = 4, Dummy = 5 }
+
+    public enum StructureUsageType : byte { Export = 0, Import = 1, Both = 2 }
+
+    /// <summary>Modules a bank statement can be posted to.</summary>
+    [Flags]
+    public enum ModuleID : byte { None = 0, Rec = 1, Cash = 2, Main = 4, Failed = 8, PaymMt = 16, CHECKING = 32 }
+
+    /// <summary>File layout of the entities of one class (EntityPath holds its class id) for import and/or export.</summary>
+    [ClassId("5E8A2D71-C34B-4F96-A1E7-9B0D6C3F2A58")]
+    [DisplayResource(typeof(SR))]
+    [DisplayEntityName("Structure", typeof(SR))]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class Structure : EntityVersioned<long>, IEntityWithCode
+    {
+        public virtual string Code { get; set; }
+        public virtual string Description { get; set; }
+        public virtual string EntityPath { get; set; }
+        public virtual StructureUsageType UsedIn { get; set; }
+        public virtual bool Active { get; set; } = true;
+        public virtual ISet<StructureRowField> Fields { get; set; } = new HashSet<StructureRowField>();
+
+        [SkipPropertyInMapping]
+        public virtual Type EntityType
+        {
+            get => ClassesByIdRegistry.GetTypeById(EntityPath);
+            set => EntityPath = value == null ? null : ClassesByIdRegistry.GetIdByTypeAsStr(value);
+        }
+    }
+
+    [ClassId("91C4B7E2-6D05-4A38-8F1B-E2A7C9D5B063")]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class StructureRowField : CmpPsevdoOwned<long, Structure>
+    {
+        public virtual int Order { get; set; }
+        public virtual string Path { get; set; }
+        public virtual StructureFieldType FieldType { get; set; }
+    }
+
+    /// <summary>A folder whose files are imported with ImportStructure.</summary>
+    [ClassId("D27F6B83-1A49-4E5C-B8D0-3C5E9A7F1B26")]
+    [DisplayResource(typeof(SR))]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class ImportFolder : EntityVersioned<long>
+    {
+        public virtual string FldrPath { get; set; }
+        public virtual string Description { get; set; }
+        public virtual string SearchPattern { get; set; }
+        public virtual bool AreFilesDeletedAfterImport { get; set; }
+        public virtual string ExtensionToRename { get; set; }
+        public virtual bool AreFilesAllowedToDuplicate { get; set; }
+        public virtual Structure ImportStructure { get; set; }
+    }
+
+    /// <summary>A file read or written by import/export, stored in FileStore, with the structure of its lines.</summary>
+    public abstract class FileBase : EntityVersioned<long>
+    {
+        public virtual Structure ImportStructure { get; set; }
+        public virtual AttachedFileStore FileStore { get; set; }
+    }
+
+    /// <summary>An imported file and the counts of its import.</summary>
+    [ClassId("3B5C8E14-7F62-4D9A-A0C3-8E1D4F6B9A72")]
+    [DisplayResource(typeof(SR))]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class IncomingFile : FileBase
+    {
+        public virtual ImportFolder ParentFolder { get; set; }
+        public virtual IncomingFileState FileState { get; set; }
+        public virtual DateTime CreationDateTime { get; set; } = DateTimeHelper.UtcNow;
+        public virtual long NumberOfEntitiesImported { get; set; }
+        public virtual long NumberOfEntitiesUpdated { get; set; }
+        public virtual long NumberOfEntitiesRejected { get; set; }
+        public virtual long NumberOfEntitiesIgnored { get; set; }
+        public virtual long NumberOfEntitiesDeleted { get; set; }
+        public virtual string ErrorMessage { get; set; }
+        public virtual string Log { get; set; }
+    }
+
+    /// <summary>A file written by an export, and the count of its exported entities.</summary>
+    [ClassId("DEB7566B-1BCC-4886-ABE1-95B87C3D4017")]
+    [DisplayResource(typeof(SR))]
+    [DisplayEntityName("EntityName_OutgoingFile", typeof(SR))]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class OutgoingFile : FileBase
+    {
+        public virtual OutgoingFileState FileState { get; set; }
+        public virtual DateTime CreationDateTime { get; set; } = DateTimeHelper.UtcNow;
+        public virtual long NumberOfEntitiesExported { get; set; }
+        public virtual string ErrorMessage { get; set; }
+        public virtual string Log { get; set; }
+    }
+
+    public class OutgoingFileRights : Security.Rights.CrudRights<OutgoingFile>
+    {
+        public override string NodeName => SR.EntityName_OutgoingFile;
+    }
+
+    /// <summary>Links an entity (class ClassId, id EntityId) to the file line it was imported from or exported to.</summary>
+    [ClassId("C6416E3C-3312-4246-A726-80E1121D27C6")]
+    [DisplayResource(typeof(SR))]
+    [DisplayEntityName("EntityName_EntityFileLink", typeof(SR))]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class EntityFileLink : EntityVersioned<long>
+    {
+        public virtual string ClassId { get; set; }
+        public virtual string EntityId { get; set; }
+        public virtual int EntityVer { get; set; }
+        public virtual FileBase File { get; set; }
+        public virtual EntityFileLinkType FileLinkType { get; set; }
+        public virtual Structure UsedStructure { get; set; }
+        public virtual int UsedStructRev { get; set; }
+        public virtual ImportReject Reject { get; set; }
+        public virtual OperationRegistry Run { get; set; }
+        public virtual long? LineNumber { get; set; }
+        public virtual long? Start { get; set; }
+        public virtual long? Length { get; set; }
+        public virtual string DenormalizedMetadata { get; set; }
+
+        [SkipPropertyInMapping]
+        public virtual Type EntityType
+        {
+            get => ClassesByIdRegistry.GetTypeById(ClassId);
+            set => ClassId = value == null ? null : ClassesByIdRegistry.GetIdByTypeAsStr(value);
+        }
+    }
+
+    /// <summary>A line of an imported file that could not be imported, with its reasons.</summary>
+    [ClassId("E4A19C56-8B2D-4F73-9E05-1D6B3A8C7F40")]
+    [DisplayResource(typeof(SR))]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class ImportReject : EntityVersioned<long>
+    {
+        public virtual IncomingFile IncomingFile { get; set; }
+        public virtual Structure UsedStructure { get; set; }
+        public virtual OperationRegistry Run { get; set; }
+        public virtual long LineNumber { get; set; }
+        public virtual string Line { get; set; }
+        public virtual RejectState State { get; set; }
+        public virtual DateTime CreationDateTime { get; set; } = DateTimeHelper.UtcNow;
+        public virtual DateTime? ModificationDateTime { get; set; }
+        public virtual ISet<ImportRejectReason> Reasons { get; set; } = new HashSet<ImportRejectReason>();
+    }
+
+    [ClassId("6F0D2B97-3E18-4C5A-B7E4-A9C1D8F2E635")]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class ImportRejectReason : CmpPsevdoOwned<long, ImportReject>, IImportError
+    {
+        public virtual ImportErrorLevel Level { get; set; }
+        public virtual string Description { get; set; }
+        public virtual string PropertyName { get; set; }
+        public virtual string GetRawDescription() => Description;
+        public virtual string GetRawPropertyName() => PropertyName;
+    }
+
+    /// <summary>Endpoint that writes export files into Path, zipped when Compress.</summary>
+    [ClassId("A83E5C20-4B7D-4196-8F2C-D0E6B9A13C57")]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class ExportFolder : BaseEndpoint
+    {
+        public virtual string Path { get; set; }
+        public virtual bool Compress { get; set; }
+    }
+
+    /// <summary>Endpoint that mails export files.</summary>
+    [ClassId("17B9D4E6-0C3A-4F82-9D5B-6E2A8C1F7B93")]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class OutgoingMail : BaseEndpoint
+    {
+        public virtual string ToEmail { get; set; }
+        public virtual string CCEmail { get; set; }
+        public virtual string BCCEmail { get; set; }
+        public virtual string EmailSubject { get; set; }
+        public virtual string EmailText { get; set; }
+    }
+
+    /// <summary>Parameters of an export job: the structure, the saved filter (0: all) and the endpoint.</summary>
+    public class ExportParameters : BatchTasksParams
+    {
+        public long filterId { get; set; }
+        public Structure Structure { get; set; }
+        public BaseEndpoint Endpoint { get; set; }
+        public bool CreateOutFile { get; set; }
+    }
+
+    /// <summary>A property path excluded from or included in the export of an entity.</summary>
+    public class ExcludedIncludedProp
+    {
+        public ExcludedIncludedProp(PropertyPathInfo path, bool onlyForImport = false) { Path = path; OnlyForImport = onlyForImport; }
+        public PropertyPathInfo Path { get; }
+        public bool OnlyForImport { get; }
+    }
+
+    /// <summary>A field of the imported entity a lookup reads.</summary>
+    public class LookupDependentField
+    {
+        public string Name { get; set; }
+        public Type Type { get; set; }
+    }
+
+    /// <summary>A field a lookup fills.</summary>
+    public class LookupGeneratedField
+    {
+        public string Name { get; set; }
+        public Type Type { get; set; }
+    }
+
+    public class LookupParam
+    {
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public Type Type { get; set; }
+        public string DefaultValue { get; set; }
+    }
+}

@@ -1,0 +1,236 @@
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using MiroLin.BL;
+using MiroLin.BL.Serialization;
+using MiroLin.Tech.BL.ExportImport.Excel;
+using MiroLin.Tools;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+
+namespace MiroLin.Tech.BL.ExportImport.JSON
+{
+    public enum JsonImportResult { NoChanges, Succeeded, Failed }
+
+    public enum JSONExportImportAvailability { No, Available }
+
+    /// <summary>What to do with one exported entity (keyed by its source id) and how its import went.</summary>
+    public class JsonImportDetailsModelItem
+    {
+        public string Code { get; set; }
+        public ImportActionEnum ActionForEntity { get; set; } = ImportActionEnum.Replace;
+        public string NewCode { get; set; }
+        public JsonImportResult ImportResult { get; set; }
+        public string ImportResultId { get; set; }
+        public List<string> ImportErrorMessages { get; set; } = new List<string>();
+    }
+
+    public class JsonImportDetailsModel
+    {
+        public JsonImportDetailsModel()
+        {
+        }
+
+        /// <summary>Items for the exported ids (to codes): entities whose code exists already are replaced, the others added.</summary>
+        public JsonImportDetailsModel(Type entityType, IDictionary<string, string> importedEntities)
+        {
+            ContainerType = entityType?.FullName;
+            HasCodes = typeof(IEntityWithCode).IsAssignableFrom(entityType) && importedEntities.Values.Any(c => c != null);
+            var codes = HasCodes ? importedEntities.Values.Where(c => c != null).ToList() : new List<string>();
+            var existing = HasCodes
+                ? ((IQueryable)RepositoryHelper.GetRepositoryByType(entityType).Queryable).Cast<IEntityWithCode>().Where(e => codes.Contains(e.Code)).Select(e => e.Code).ToList()
+                : new List<string>();
+            foreach (var kv in importedEntities)
+            {
+                bool exists = kv.Value != null && existing.Contains(kv.Value);
+                Items[kv.Key] = new JsonImportDetailsModelItem { Code = kv.Value, ActionForEntity = exists ? ImportActionEnum.Replace : ImportActionEnum.New };
+                if (exists) ExistingIdsToCodes[kv.Key] = kv.Value;
+            }
+        }
+
+        /// <summary>One item: the entity is imported with the given action, and with newCode as its code when given.</summary>
+        public JsonImportDetailsModel(IEntityWithExtenders entity, ImportActionEnum action, string newCode)
+        {
+            ContainerType = entity.Entity.GetTypeUnproxied().FullName;
+            Items[Convert.ToString(entity.Entity.Id, System.Globalization.CultureInfo.InvariantCulture)] =
+                new JsonImportDetailsModelItem { Code = (entity.Entity as IEntityWithCode)?.Code, ActionForEntity = action, NewCode = newCode };
+        }
+
+        public string ContainerId { get; set; }
+        public string ContainerType { get; set; }
+        public bool HasCodes { get; set; }
+        public Dictionary<string, string> ExistingIdsToCodes { get; set; } = new Dictionary<string, string>();
+        public Dictionary<string, JsonImportDetailsModelItem> Items { get; set; } = new Dictionary<string, JsonImportDetailsModelItem>();
+    }
+
+    public interface IJSONImportExportProcessor
+    {
+        string ExportChecked(IEnumerable ids);
+        void ImportEntitiesWithExtendersJSON(JSONStorage storage, JsonImportDetailsModel importModel, ImportContext importContext);
+    }
+
+    /// <summary>
+    /// Exports entities of T with their extenders into a JSONStorage and imports them back: each item's action says
+    /// whether the entity replaces or merges into the one with its code (or id), comes as a new one, or is ignored.
+    /// </summary>
+    public class JSONImportExportProcessor<T, TId> : IJSONImportExportProcessor where T : class, IEntity<TId> where TId : IEquatable<TId>
+    {
+        protected IRepository<T, TId> Repo => IocContainer.Get<IRepository<T, TId>>();
+
+        public string ExportChecked(IEnumerable ids) => ExportCheckedImpl(ids.Cast<object>().Select(i => (TId)Convert.ChangeType(i, typeof(TId), System.Globalization.CultureInfo.InvariantCulture)).ToList(), new JSONStorage());
+
+        protected virtual string ExportCheckedImpl(IEnumerable<TId> ids, JSONStorage storage)
+        {
+            if (ids == null) throw new ArgumentNullException(nameof(ids));
+            if (storage == null) throw new ArgumentNullException(nameof(storage));
+            storage.AddManyExt(typeof(T), ids.Select(id => Repo.GetWithExtenders(id, EagerLoadingMode.CascadeDetails)).Where(e => e != null).ToList());
+            return JSONImportExportHelper.Serialize(storage);
+        }
+
+        public void ImportEntitiesWithExtendersJSON(JSONStorage storage, JsonImportDetailsModel importModel, ImportContext importContext) =>
+            ImportEntitiesWithExtendersJSONImpl(storage, importModel, importContext);
+
+        protected virtual void ImportEntitiesWithExtendersJSONImpl(JSONStorage storage, JsonImportDetailsModel importModel, ImportContext importContext)
+        {
+            if (storage == null) throw new ArgumentNullException(nameof(storage));
+            foreach (var ext in storage.GetContainerCollectionWithExtenders<T, TId>())
+            {
+                string key = Convert.ToString(ext.Entity.Id, System.Globalization.CultureInfo.InvariantCulture);
+                if (importModel != null && !importModel.Items.ContainsKey(key))
+                    importModel.Items[key] = new JsonImportDetailsModelItem { Code = (ext.Entity as IEntityWithCode)?.Code };
+                var item = importModel?.Items[key] ?? new JsonImportDetailsModelItem();
+                item.ImportErrorMessages = item.ImportErrorMessages ?? new List<string>();
+                if (item.ActionForEntity != ImportActionEnum.Replace && item.ActionForEntity != ImportActionEnum.Merge && item.ActionForEntity != ImportActionEnum.New)
+                {
+                    item.ImportResult = JsonImportResult.NoChanges;
+                    continue;
+                }
+                try
+                {
+                    ResolveOrCreateReferencedEntitiesForImport(ext, item, storage, importModel, importContext);
+                    var saved = (IEntity)ImportEntityJSONImpl(ext, item, storage, importModel, importContext);
+                    item.ImportResult = JsonImportResult.Succeeded;
+                    item.ImportResultId = Convert.ToString(saved?.Id, System.Globalization.CultureInfo.InvariantCulture);
+                }
+                catch (Exception e)
+                {
+                    item.ImportResult = JsonImportResult.Failed;
+                    item.ImportErrorMessages.Add(e.Message);
+                }
+            }
+        }
+
+        /// <summary>Points the references of the imported entity at the entities of this database.</summary>
+        protected virtual void ResolveOrCreateReferencedEntitiesForImport(EntityWithExtenders<T, TId> entityWithExtenders, JsonImportDetailsModelItem importConfigItem,
+            JSONStorage storage, JsonImportDetailsModel importModel, ImportContext importContext)
+        {
+            importContext.ResolveEntityPropsForJsonImport(entityWithExtenders.Entity);
+            foreach (var ext in entityWithExtenders.Extenders.Values) importContext.ResolveEntityPropsForJsonImport(ext);
+            ResolveOrCreateReferencedEntitiesForImportEntity(entityWithExtenders.Entity, importContext);
+        }
+
+        protected virtual void ResolveOrCreateReferencedEntitiesForImportEntity(T entity, ImportContext importContext)
+        {
+        }
+
+        /// <summary>Saves the imported entity as its item says and returns the saved entity.</summary>
+        protected virtual object ImportEntityJSONImpl(object entity, JsonImportDetailsModelItem importConfigItem, JSONStorage storage, JsonImportDetailsModel importModel, ImportContext importContext)
+        {
+            var ext = (EntityWithExtenders<T, TId>)entity;
+            var imported = ext.Entity;
+            if (!string.IsNullOrEmpty(importConfigItem.NewCode) && imported is IEntityWithCode wc) wc.Code = importConfigItem.NewCode;
+            var existing = importConfigItem.ActionForEntity == ImportActionEnum.New ? null : FindExisting(imported);
+            if (existing == null)
+            {
+                imported.Id = default(TId);
+                if (imported is IEntityVersioned v) v.Ver = 0;
+                Repo.Update(ext);
+                return ext.Entity;
+            }
+            var target = Repo.GetWithExtenders(existing.Id, EagerLoadingMode.CascadeDetails);
+            if (importConfigItem.ActionForEntity == ImportActionEnum.Merge)
+                MergeNotNull(imported, target.Entity);
+            else
+                Repo.CopyBasedOnNhibClassMapping(imported, target.Entity);
+            foreach (var kv in ext.Extenders.Where(kv => target.Extenders.ContainsKey(kv.Key)))
+                Repo.CopyBasedOnNhibClassMapping(kv.Value, target.Extenders[kv.Key]);
+            Repo.Update(target);
+            return target.Entity;
+        }
+
+        /// <summary>The entity of this database with the imported one's code, else with its id.</summary>
+        protected virtual T FindExisting(T imported)
+        {
+            if (imported is IEntityWithCode wc)
+            {
+                string code = wc.Code;
+                return Repo.Queryable.Cast<IEntityWithCode>().Where(e => e.Code == code).Cast<T>().FirstOrDefault();
+            }
+            return imported.Id.Equals(default(TId)) ? null : Repo.Get(imported.Id);
+        }
+
+        private static void MergeNotNull(T from, T to)
+        {
+            foreach (var p in typeof(T).GetProperties().Where(p => p.CanRead && p.CanWrite && p.GetGetMethod().IsVirtual && p.Name != "Id" && p.Name != "Ver"))
+            {
+                var val = p.GetValue(from);
+                if (val != null && !(val is IEnumerable && !(val is string))) p.SetValue(to, val);
+            }
+        }
+    }
+
+    /// <summary>Says whether entities of T may be exported and imported as JSON; subclasses set it in Init.</summary>
+    public abstract class JSONExportImportConfiguration<T>
+    {
+        protected JSONExportImportConfiguration() { Init(); }
+
+        public JSONExportImportAvailability ExportAvailability { get; private set; }
+        public JSONExportImportAvailability ImportAvailability { get; private set; }
+
+        public abstract void Init();
+
+        protected void SetExportAvailability(JSONExportImportAvailability availability) => ExportAvailability = availability;
+
+        protected void SetImportAvailability(JSONExportImportAvailability availability) => ImportAvailability = availability;
+    }
+
+    public static class JSONExportImportConfigurationHelper
+    {
+        public static bool IsExportAvailable(Type entityType) => Get(entityType, "ExportAvailability");
+
+        public static bool IsImportAvailable(Type entityType) => Get(entityType, "ImportAvailability");
+
+        private static bool Get(Type entityType, string prop)
+        {
+            var cfg = JSONImportExportHelper.FindSubclass(typeof(JSONExportImportConfiguration<>).MakeGenericType(entityType));
+            return cfg != null && (JSONExportImportAvailability)cfg.GetProperty(prop).GetValue(Activator.CreateInstance(cfg)) == JSONExportImportAvailability.Available;
+        }
+    }
+
+    public static class JSONImportExportHelper
+    {
+        private static readonly ConcurrentDictionary<Type, Type> _subclasses = new ConcurrentDictionary<Type, Type>();
+
+        internal static string Serialize(JSONStorage storage) =>
+            JsonConvert.SerializeObject(storage, MiroLin.BL.Serialization.JSON.GetSettings(new List<ErrorEventArgs>(), true, true, 10, false, true, false, true));
+
+        public static string ExportEntitiesJSON(Type entityType, IEnumerable ids) => GetProcessor(entityType).ExportChecked(ids);
+
+        public static void ImportEntitiesJSON(Type entityType, string json, JsonImportDetailsModel importModel, ImportContext importContext) =>
+            GetProcessor(entityType).ImportEntitiesWithExtendersJSON(JSONStorage.ParseJSON(json), importModel, importContext);
+
+        /// <summary>The entity type's own processor if one is declared, else the default one.</summary>
+        public static IJSONImportExportProcessor GetProcessor(Type entityType)
+        {
+            var baseType = typeof(JSONImportExportProcessor<,>).MakeGenericType(entityType, MappingConvention.GetIdType(entityType));
+            return (IJSONImportExportProcessor)Activator.CreateInstance(FindSubclass(baseType) ?? baseType);
+        }
+
+        internal static Type FindSubclass(Type baseType) =>
+            _subclasses.GetOrAdd(baseType, b => AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .FirstOrDefault(t => !t.IsAbstract && b.IsAssignableFrom(t) && t != b));
+    }
+}

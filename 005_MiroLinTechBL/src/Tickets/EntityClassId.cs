@@ -1,0 +1,29 @@
+using System;
+using MiroLin.BL.EntityUsage;
+using MiroLin.Tools;
+
+namespace MiroLin.Tech.BL.Tickets
+{
+    public enum ClassIdMode : byte { Any, Entity, Category, Module }
+
+    /// <summary>The class id of a template: one entity class, an entity category, a module, or any class (Guid.Empty).</summary>
+    public class EntityClassId
+    {
+        public static readonly EntityClassId Any = new EntityClassId(Guid.Empty);
+
+        public EntityClassId(Guid id)
+        {
+            Id = id;
+            Mode = id == Guid.Empty ? ClassIdMode.Any
+                : ClassesByIdRegistry.GetTypeById(id) != null ? ClassIdMode.Entity
+                : EntityCategoryHelper.GetEntityCategory(id) != null ? ClassIdMode.Category
+                : ClassIdMode.Module;
+        }
+
+        public Guid Id { get; }
+        public ClassIdMode Mode { get; }
+        public string Code => Mode == ClassIdMode.Any ? SR.AnyType : Id.ToString();
+
+        public override string ToString() => Id.ToString();
+    }
+}

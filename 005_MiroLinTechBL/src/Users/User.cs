@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiroLin.BL;
+using MiroLin.BL.EntityUsage;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Settings;
+using MiroLin.Tech.BL.XEye;
+using MiroLin.Tools;
+
+namespace MiroLin.Tech.BL.Users
+{
+    public enum UserProfileType : byte
+    {
+        Personal = 0,
+        Group = 1,
+        Public = 2,
+    }
+
+    /// <summary>Owner of saved views, filters, dashboards and settings: one user (Personal), a group or everyone (Public).</summary>
+    [DisplayResource(typeof(SR))]
+    [ClassId("5E7A1C3B-2D9F-4B68-A1E4-7F0C3B9D2A14")]
+    [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
+    public class UserProfile : EntityVersioned<long>
+    {
+        public virtual string Code { get; set; }
+        public virtual UserProfileType Type { get; set; }
+        public virtual string Description { get; set; }
+        public virtual string Notes { get; set; }
+        public virtual string DefaultModuleCode { get; set; }
+        public virtual string AllowedModulesString { get; set; }
+        public virtual ISet<EntityFilterParameters> Filters { get; set; } = new HashSet<EntityFilterParameters>();
+        public virtual ISet<EntityViewParameters> Layouts { get; set; } = new HashSet<EntityViewParameters>();
+        public virtual ISet<AppSettingStore> Settings { get; set; } = new HashSet<AppSettingStore>();
+
+        /// <summary>The setting's value stored on this profile, else its default.</summary>
+        public virtual TValue GetSetting<TSetting, TValue>() where TSetting : BaseSetting<TValue>, new() => new TSetting().GetValueFor(this);
+
+        public virtual UserProfile SetSetting<TSetting, TValue>(TValue value) where TSetting : BaseSetting<TValue>, new()
+        {
+            new TSetting().SetValueOn(this, value);
+            return this;
+        }
+    }
+
+    public interface IUserProfileRepository : IRepository<UserProfile, long>
+    {
+        UserProfile GetPublicProfile();
+        EntityFilterParameters GetCurrentUserProfilesAsFilterParameters();
+    }
+
+    public class UserProfileRepository : Repository<UserProfile, long>, IUserProfileRepository
+    {
+        public virtual UserProfile GetPublicProfile() => Queryable.FirstOrDefault(p => p.Type == UserProfileType.Public);
+
+        /// <summary>A filter on the profiles of the signed-in user (personal, group, public).</summary>
+        public virtual EntityFilterParameters GetCurrentUserProfilesAsFilterParameters()
+        {
+            var ids = IocContainer.Get<IUserSession>().CurrentUser?.Entity?.GetCurrentUserProfiles().Select(p => p.Id) ?? Enumerable.Empty<long>();
+            var filter = new EntityFilterParameters { EntityPath = typeof(UserProfile).FullName };
+            filter.Filters.Add(new EntityFilterParameter(PropertyPathInfo.New<UserProfile, long>(p => p.Id))
+                { Owner = filter, Operator = FilterOperator.In, FilterPropertyValue = string.Join(",", ids) });
+            return filter;
+        }
+    }
+
+    [DisplayResource(typeof(SR))]
+    [ClassId("8B2D4F61-3C7E-4A95-B0D2-6E1F9A8C3B27")]
+    [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
+    public class UserRole : EntityVersioned<int>
+    {
+        public virtual string Code { get; set; }
+        public virtual string Description { get; set; }
+        public virtual ISet<SecurityPolicy> SecurityPolicies { get; set; } = new HashSet<SecurityPolicy>();
+        public virtual ISet<User> Users { get; set; } = new HashSet<User>();
+    }
+
+    [DisplayResource(typeof(SR))]
+    [ClassId("C91E5A27-4B8D-4F3C-9D61-2A7B0E4F8C39")]
+    [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
+    public class User : EntityVersioned<int>
+    {
+        public virtual string Code { get; set; }
+        public virtual string Name { get; set; }
+        public virtual string Description { get; set; }
+        public virtual string Email { get; set; }
+        public virtual string SageIdEmail { get; set; }
+        public virtual bool Active { get; set; } = true;
+        public virtual DateTime? CloseDate { get; set; }
+        public virtual UserProfile PrivateProfile { get; set; }
+        public virtual UserProfile GroupProfile { get; set; }
+        public virtual UserProfile PublicProfile { get; set; }
+        public virtual ISet<UserRole> UserRoles { get; set; } = new HashSet<UserRole>();
+
+        /// <summary>Profiles whose settings apply to the user, most specific first.</summary>
+        public virtual IEnumerable<UserProfile> GetCurrentUserProfiles()
+        {
+            if (PrivateProfile != null) yield return PrivateProfile;
+            if (GroupProfile != null) yield return GroupProfile;
+            if (PublicProfile != null) yield return PublicProfile;
+        }
+    }
+
+    /// <summary>Regional settings (date and number formats) of a user, by LCID.</summary>
+    public enum RegionalSettingsEnum
+    {
+        ESP = 1034,
+        FRA = 1036,
+        ITA = 1040,
+        GBR = 2057
+    }
+
+    /// <summary>Technical data of a user: his personal and group profiles, culture and last logins.</summary>
+    [DisplayResource(typeof(SR))]
+    [ClassId("A3E58C71-2D94-4B06-8F1A-C7B2E9D4F613")]
+    [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
+    public class UserTechInfo : EntityExtender<User, int>
+    {
+        public virtual UserProfile PersPrfl { get; set; }
+        public virtual UserProfile GrpPrfl { get; set; }
+        public virtual LocalCultureEnum LocalCultureID { get; set; } = LocalCultureEnum.English;
+        public virtual RegionalSettingsEnum RegionalSettings { get; set; } = RegionalSettingsEnum.GBR;
+        public virtual DateTime? LastLoginDateTime { get; set; }
+        public virtual DateTime? LastPasswordChangedDateTime { get; set; }
+        public virtual DateTime LastNotifsReceivedDateTime { get; set; }
+    }
+
+    /// <summary>The signed-in user and the rights his roles grant.</summary>
+    public interface IUserSession
+    {
+        EntityWithExtenders<User, int> CurrentUser { get; set; }
+        int CurrentUserId { get; }
+        IReadOnlyCollection<UserRole> UserRoles { get; }
+        /// <summary>Ids of the functional rights granted by the user's security policies.</summary>
+        ISet<string> GrantedRightIDs();
+        IEnumerable<object> GrantedRightIDsAsObj();
+        /// <summary>Deny-only conditions per right id.</summary>
+        IReadOnlyDictionary<string, SecPolFuncRightConds> SecPolCondRightsIDs();
+        /// <summary>Conditions of the approval (XEye) policies per right id.</summary>
+        IReadOnlyDictionary<string, XEyePolFuncRightConds> XEyePolCondRightsIDs();
+    }
+
+    public class XEyePolFuncRightConds
+    {
+        public List<XEyePolicyFuncRightCond> Conds { get; } = new List<XEyePolicyFuncRightCond>();
+    }
+
+    /// <summary>The signed-in user's session: his rights and his culture (registered as "UserSession").</summary>
+    public class UserSession : IUserSession, IUserLocalization
+    {
+        public System.Globalization.CultureInfo CultureInfo { get; set; } = Localization.UserCultureLocalizationHelper.GetDefaultCultureInfo();
+        public bool UseLocalizationConst => false;
+
+        private EntityWithExtenders<User, int> _user;
+        private ISet<string> _granted;
+        private IReadOnlyDictionary<string, SecPolFuncRightConds> _conds;
+        private IReadOnlyDictionary<string, XEyePolFuncRightConds> _xEyeConds;
+
+        public EntityWithExtenders<User, int> CurrentUser
+        {
+            get => _user;
+            set { _user = value; _granted = null; _conds = null; _xEyeConds = null; }
+        }
+
+        public int CurrentUserId => _user?.Entity?.Id ?? 0;
+        public IReadOnlyCollection<UserRole> UserRoles => _user?.Entity?.UserRoles.ToList() ?? new List<UserRole>();
+        private IEnumerable<SecurityPolicy> Policies => UserRoles.SelectMany(r => r.SecurityPolicies).Distinct();
+
+        public ISet<string> GrantedRightIDs() => _granted ?? (_granted = new HashSet<string>(Policies.SelectMany(p => p.FunctionalRights).Select(r => r.Id)));
+        public IEnumerable<object> GrantedRightIDsAsObj() => GrantedRightIDs();
+
+        public IReadOnlyDictionary<string, SecPolFuncRightConds> SecPolCondRightsIDs() => _conds ?? (_conds = Policies
+            .SelectMany(p => p.Conds.Select(c => (Policy: p, Cond: c))).GroupBy(x => x.Cond.FunctionalRight.Id)
+            .ToDictionary(g => g.Key, g =>
+            {
+                var res = new SecPolFuncRightConds();
+                res.CondsIds.AddRange(g.Select(x => (x.Cond.Id, x.Policy.Code)));
+                return res;
+            }));
+
+        public IReadOnlyDictionary<string, XEyePolFuncRightConds> XEyePolCondRightsIDs() => _xEyeConds ?? (_xEyeConds = IocContainer.Get<IRepository<XEyePolicy, long>>()
+            .Queryable.ToList().SelectMany(p => p.Rights).GroupBy(r => r.Right.Id).ToDictionary(g => g.Key, g =>
+            {
+                var res = new XEyePolFuncRightConds();
+                res.Conds.AddRange(g.SelectMany(r => r.Conds));
+                return res;
+            }));
+    }
+
+    public interface IUserRepository : IRepository<User, int>
+    {
+        EntityWithExtenders<User, int> ByCode(string code, bool cacheable = true);
+    }
+
+    public class UserRepository : Repository<User, int>, IUserRepository
+    {
+        public virtual EntityWithExtenders<User, int> ByCode(string code, bool cacheable = true)
+        {
+            var user = Queryable.FirstOrDefault(u => u.Code == code);
+            return user == null ? null : GetWithExtenders(user.Id);
+        }
+    }
+}

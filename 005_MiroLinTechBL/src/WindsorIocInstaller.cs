@@ -1,0 +1,44 @@
+using AutoMapper;
+using Castle.MicroKernel.Registration;
+using Castle.MicroKernel.SubSystems.Configuration;
+using Castle.Windsor;
+using MiroLin.BL;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Licenses;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Settings;
+using MiroLin.Tech.BL.Users;
+
+namespace MiroLin.Tech.BL
+{
+    /// <summary>Registers the user session, rights, licence, user repositories, settings and the rights definers of every module.</summary>
+    public class WindsorIocInstaller : IWindsorInstaller
+    {
+        public void Install(IWindsorContainer container, IConfigurationStore store)
+        {
+            container.Register(
+                Component.For<IUserSession, MiroLin.BL.Localization.IUserLocalization>().ImplementedBy<UserSession>().Named("UserSession").PerUsageSesionLifestyle(),
+                Component.For<IFunctionalRightProcessor>().ImplementedBy<FunctionalRightProcessor>().PerUsageOperationLifestyle(),
+                Component.For<ILicense, SXALicense>().ImplementedBy<SXALicense>().LifestyleSingleton(),
+                Component.For<IBaseModuleContainer>().ImplementedBy<BaseModuleContainer>().LifestyleSingleton(),
+                Component.For<MiroLin.BL.Validation.CustomValidation.UserValidation.IUserValidatorExcecutor>().ImplementedBy<Validation.UserValidationExcecutor>().LifestyleSingleton(),
+                Component.For<IUserRepository>().ImplementedBy<UserRepository>().LifestyleTransient(),
+                Component.For<IUserProfileRepository>().ImplementedBy<UserProfileRepository>().LifestyleTransient(),
+                Component.For<ISecurityPoliciesRepository>().ImplementedBy<SecurityPoliciesRepository>().LifestyleTransient(),
+                Component.For<IFunctionalRightRepository>().ImplementedBy<FunctionalRightRepository>().LifestyleTransient(),
+                Component.For<IDefSecurityPoliciesContainer>().ImplementedBy<DefSecurityPoliciesContainer>().PerUsageOperationLifestyle(),
+                Component.For<MiroLin.BL.UDF.IUDFManager, UDF.IUDFManagerEx>().ImplementedBy<UDF.UDFManager>().LifestyleSingleton(),
+                Component.For<UDF.IUDFDictionaryRepository>().ImplementedBy<UDF.UDFDictionaryRepository>().LifestyleTransient(),
+                Classes.FromAssembly(typeof(WindsorIocInstaller).Assembly).BasedOn<Profile>().If(t => !t.IsGenericTypeDefinition).WithServiceBase());
+            Model.AddGeneralizedTypeRegistration(Component.For(typeof(IEntityProjectionSettingsRepository<>))
+                .ImplementedBy(typeof(EntityProjectionSettingsRepository<>)).LifestyleTransient());
+            Model.AddGeneralizedTypeRegistration(Component.For(typeof(IRepositoryExtended<,>)).ImplementedBy(typeof(RepositoryExtended<,>)).PerUsageOperationLifestyle());
+            Model.AddAllTypesRegistrator(reg => reg.BasedOn<IFunctionalRightDefiner>().If(t => !t.IsGenericTypeDefinition)
+                .WithServiceFromInterface().Configure(c => c.LifestyleSingleton()));
+            Model.AddAllTypesRegistrator(reg => reg.BasedOn<IDefSecurityPolicyInitializer>().If(t => !t.IsAbstract)
+                .WithServiceFromInterface().Configure(c => c.LifestyleTransient()));
+            Model.AddAllTypesRegistrator(reg => reg.BasedOn<IAppSetting>().If(t => !t.IsGenericTypeDefinition)
+                .WithServiceSelf().Configure(c => c.LifestyleSingleton()));
+        }
+    }
+}
