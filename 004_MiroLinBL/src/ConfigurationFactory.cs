@@ -36,10 +36,10 @@ namespace MiroLin.BL
     internal class ConfigurationFactory : IConfigurationFactory
     {
         /// <summary>
-        /// The leading backslash is needed because the file name is appended straight to a
+        /// The leading separator is needed because the file name is appended straight to a
         /// directory path with no separator.
         /// </summary>
-        private const string NHIB_CFG_FILE = @"\Nhibernate.cfg.xml";
+        private static readonly string NHIB_CFG_FILE = Path.DirectorySeparatorChar + "Nhibernate.cfg.xml";
         private readonly Lazy<Castle.Core.Logging.ILogger> _log =
             new Lazy<Castle.Core.Logging.ILogger>(() => LogTools.GetLogger(typeof(ConfigurationFactory)));
 
@@ -115,6 +115,7 @@ namespace MiroLin.BL
         private Configuration CreateCfg()
         {
             _log.Value.Info("Starting Nhib configuration initialization...");
+            foreach (var moduleConfigure in IocContainer.GetAll<Modularity.IBLModuleConfigure>()) moduleConfigure.Configure(); // table prefixes, audit, revision listener of the modules
             var cfg = new Configuration();
             // A second configuration is loaded from the same file; validators and security are
             // configured on it, and mapping is added to it before the filter definitions and to

@@ -16,7 +16,10 @@ namespace MiroLin.BL.EntityUsage
 		Portelt = 16,
 		AllPossible = 31,
 		/// <summary>Not a usage: the class is not stored (view parameters); kept out of AllPossible.</summary>
-		NonPersistent = 32
+		NonPersistent = 32,
+		/// <summary>Roles, not usages, kept out of AllPossible too: a main business document; one driven by business rules.</summary>
+		MainProcess = 64,
+		BusRuleLogic = 128
 	}
 
 	/// <summary>

@@ -3,7 +3,7 @@ using System.Configuration;
 namespace MiroLin.Tech.BL.Config
 {
     /// <summary>The TenantsConfig section of the application configuration.</summary>
-    public class TenantsConfigSection : ConfigurationSection
+    public partial class TenantsConfigSection : ConfigurationSection
     {
         [ConfigurationProperty("CrystalWorkerFolderPath")]
         public string CrystalWorkerFolderPath => (string)this["CrystalWorkerFolderPath"];

@@ -78,6 +78,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual bool IsNot { get; set; }
         public virtual string FilterPropertyValue { get; set; }
         public virtual string FilterColumnAliasForValue { get; set; }
+        public virtual string PropertyType { get; set; }
         public virtual bool IsInOrGroup { get; set; }
         public virtual int OrGroupNumber { get; set; }
         public virtual string FieldExpressionName { get; set; }
@@ -97,7 +98,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     }
 
     /// <summary>One column-level item of a view (column, sorting, grouping...).</summary>
-    public abstract class EntityProjectionSettingParameter : Entity<int>
+    public abstract class EntityProjectionSettingParameter : Entity<long>
     {
         protected EntityProjectionSettingParameter() { }
         protected EntityProjectionSettingParameter(PropertyPathInfo pathInfo) { PropertyPath = (string)pathInfo; }

@@ -12,6 +12,10 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             AggregateFunction aggregateFunction = AggregateFunction.None, bool isGrouping = false, bool isFrozenColumn = false, bool hidden = false)
             => AddColumn(PropertyPathInfo.New(path), caption, aggregateFunction, isGrouping, isFrozenColumn, hidden);
 
+        public virtual EntityViewColumnParameter AddColumn<TEntity>(Expression<Func<TEntity, object>> path, string caption = null,
+            AggregateFunction aggregateFunction = AggregateFunction.None, bool isGrouping = false, bool isFrozenColumn = false, bool hidden = false)
+            => AddColumn(PropertyPathInfo.New(path), caption, aggregateFunction, isGrouping, isFrozenColumn, hidden);
+
         /// <summary>Adds the column; a grouping column also becomes the next grouping of the view.</summary>
         public virtual EntityViewColumnParameter AddColumn(PropertyPathInfo path, string caption = null,
             AggregateFunction aggregateFunction = AggregateFunction.None, bool isGrouping = false, bool isFrozenColumn = false, bool hidden = false)
@@ -71,9 +75,13 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual EntityFilterParameter AddFilter<TEntity, TId>(Expression<Func<TEntity, object>> path, FilterOperator filterOperator = FilterOperator.Equal, string value = null)
             => AddFilter(PropertyPathInfo.New(path), filterOperator, value);
 
-        public virtual EntityFilterParameter AddFilter(PropertyPathInfo path, FilterOperator filterOperator = FilterOperator.Equal, string value = null)
+        public virtual EntityFilterParameter AddFilter<TEntity>(Expression<Func<TEntity, object>> path, FilterOperator filterOperator = FilterOperator.Equal, string value = null)
+            => AddFilter(PropertyPathInfo.New(path), filterOperator, value);
+
+        /// <summary>Adds the condition; valueType is the type the value is read as, the property's type by default.</summary>
+        public virtual EntityFilterParameter AddFilter(PropertyPathInfo path, FilterOperator filterOperator = FilterOperator.Equal, string value = null, Type valueType = null)
         {
-            var filter = new EntityFilterParameter(path) { Owner = this, Operator = filterOperator, FilterPropertyValue = value };
+            var filter = new EntityFilterParameter(path) { Owner = this, Operator = filterOperator, FilterPropertyValue = value, PropertyType = (valueType ?? path.PropertyType)?.ToString() };
             Filters.Add(filter);
             return filter;
         }

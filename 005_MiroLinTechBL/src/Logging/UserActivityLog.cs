@@ -17,7 +17,7 @@ namespace MiroLin.Tech.BL.Logging.UserActivity
         public virtual User User { get; set; }
         public virtual string UserIP { get; set; }
         public virtual ActionType ActionType { get; set; }
-        public virtual string Status { get; set; }
+        public virtual Dashboards.BaseLogsPortlet.LogStatus Status { get; set; }
         public virtual TimeSpan EventDuration { get; set; }
         public virtual string Event { get; set; }
         public virtual string AdditionalData { get; set; }
@@ -51,7 +51,7 @@ namespace MiroLin.Tech.BL.Logging.UserActivity
             IocContainer.Get<IRepository<UserActivityLog, int>>().Update(new UserActivityLog
             {
                 EventDateTime = DateTimeHelper.UtcNow, User = model.UserId == null ? null : IocContainer.Get<IUserRepository>().GetProxy(model.UserId.Value),
-                UserIP = model.UserIP, ActionType = model.ActionType, Status = model.Exception == null ? "OK" : "Error", EventDuration = model.EventDuration,
+                UserIP = model.UserIP, ActionType = model.ActionType, Status = model.Exception == null ? Dashboards.BaseLogsPortlet.LogStatus.Success : Dashboards.BaseLogsPortlet.LogStatus.Error, EventDuration = model.EventDuration,
                 Event = model.Event, AdditionalData = model.AdditionalData, RequestUrl = model.RequestUrl, RequestParams = model.RequestParams,
                 ExceptionMessage = model.Exception?.Message, ExceptionStackTrace = model.Exception?.StackTrace
             });

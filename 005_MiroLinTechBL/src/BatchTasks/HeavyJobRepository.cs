@@ -1,0 +1,32 @@
+using System;
+using System.Linq;
+using MiroLin.BL;
+using Quartz.Impl;
+
+namespace MiroLin.Tech.BL.BatchTasks
+{
+    public class HeavyJobRepository : RepositoryExtended<HeavyJob, long>, IHeavyJobRepository
+    {
+        /// <summary>Saves the job; a job waiting for its run is then (re)scheduled on the schedulers of this process.</summary>
+        public HeavyJob Update(HeavyJob entity, bool ignoreScheduleExceptions, bool addToSchedule = true)
+        {
+            var res = Update(entity);
+            if (addToSchedule && res.State == JobState.WaitingForRun)
+                foreach (var scheduler in SchedulerRepository.Instance.LookupAll())
+                    try { BatchTasksHelper.ScheduleJob(scheduler, res); }
+                    catch (Exception) when (ignoreScheduleExceptions) { }
+            return res;
+        }
+
+        /// <summary>The oldest new job, null when none is queued.</summary>
+        public HeavyJob ReceiveNextJob() => Queryable.Where(j => j.State == JobState.New).OrderBy(j => j.Id).FirstOrDefault();
+
+        /// <summary>Each handler with a default schedule gets its predefined job, waiting for its runs.</summary>
+        public void SynchronizeDefaultJobsWithDB()
+        {
+            var existing = Queryable.Where(j => j.IsPredefined).Select(j => j.HandlerName).ToList();
+            foreach (var handler in IocContainer.GetAll<IJobHandler>().Where(h => h.DefaultSchedule != null && !existing.Contains(h.GetType().FullName)))
+                Update(new HeavyJob { HandlerName = handler.GetType().FullName, CronSchedule = handler.DefaultSchedule, State = JobState.WaitingForRun, IsPredefined = true }, true, false);
+        }
+    }
+}
