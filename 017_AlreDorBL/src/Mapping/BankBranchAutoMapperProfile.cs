@@ -3,7 +3,6 @@ using AlreDor.BL.BranchServiceReference;
 using AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL;
 using AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL.OData.DTO;
 using AlreDor.BL.IxnedorEntitiesProxies;
-using AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL.Lists;
 using System.Collections.Generic;
 
 namespace AlreDor.BL.Mapping

@@ -6,6 +6,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AlreDor.BL.IxnedorEntitiesProxies;
+using NetAddressType = AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL.NetAddressType;
+using PhoneType = AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL.PhoneType;
+using Company = AlreDor.BL.CompanyServiceReference.Company;
 
 namespace AlreDor.BL.Mapping
 {

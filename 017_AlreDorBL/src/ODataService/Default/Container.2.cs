@@ -1,6 +1,5 @@
 namespace AlreDor.BL.ODataService.Default
 {
-	[global::Microsoft.OData.Client.OriginalNameAttribute("Container")]
 	public partial class Container : global::Microsoft.OData.Client.DataServiceContext
 	{
 		/// <summary>

@@ -1,13 +1,13 @@
 namespace AlreDor.BL.ODataService.Default
 {
-    using MiroLin.BL;
-    using MiroLin.Tools;
-    using System;
-    using System.CodeDom.Compiler;
-    using System.Linq;
-    using System.Net.Http;
-    using System.Net.Http.Headers;
-    using System.Reflection;
+    using global::MiroLin.BL;
+    using global::MiroLin.Tools;
+    using global::System;
+    using global::System.CodeDom.Compiler;
+    using global::System.Linq;
+    using global::System.Net.Http;
+    using global::System.Net.Http.Headers;
+    using global::System.Reflection;
     using Microsoft.OData.Client;
     using Microsoft.OData.Edm;
     using Newtonsoft.Json;

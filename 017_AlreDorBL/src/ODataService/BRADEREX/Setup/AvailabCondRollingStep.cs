@@ -92,14 +92,14 @@ namespace AlreDor.BL.ODataService.BRADEREX.Setup
 		/// assigned.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Microsoft.OData.Client.Design.T4", "7.5.0")]
-		private AvailabilityCondition _Owner;
+		private AlreDor.BL.ODataService.BRADEREX.Cash.BL.Setup.AvailabilityCondition _Owner;
 		
 		/// <summary>
 		/// There are no comments for NavigationOwner in the schema.
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Microsoft.OData.Client.Design.T4", "7.5.0")]
 		[global::Microsoft.OData.Client.OriginalNameAttribute("Owner")]
-		public AvailabilityCondition Owner
+		public AlreDor.BL.ODataService.BRADEREX.Cash.BL.Setup.AvailabilityCondition Owner
 		{
 			get
 			{

@@ -1,3 +1,4 @@
+using AlreDor.BL.ODataService.BRADEREX.Cash.BL.Setup;
 namespace AlreDor.BL.ODataService.BRADEREX.Setup
 {
 	/// <summary>

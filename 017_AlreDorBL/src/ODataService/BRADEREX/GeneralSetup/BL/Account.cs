@@ -1,5 +1,6 @@
 using AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL;
 using Microsoft.OData.Client;
+using KeyAttribute = Microsoft.OData.Client.KeyAttribute;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.ObjectModel;

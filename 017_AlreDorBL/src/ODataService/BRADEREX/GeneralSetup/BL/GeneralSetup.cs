@@ -1035,7 +1035,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.OData.Client.Design.T4", "7.5.0")]
         [global::Microsoft.OData.Client.OriginalNameAttribute("Entity")]
-        public System.Guid Entity
+        public global::System.Guid Entity
         {
             get
             {
@@ -1074,7 +1074,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.OData.Client.Design.T4", "7.5.0")]
         [global::Microsoft.OData.Client.OriginalNameAttribute("CurrentDate")]
-        public System.DateTimeOffset CurrentDate
+        public global::System.DateTimeOffset CurrentDate
         {
             get
             {

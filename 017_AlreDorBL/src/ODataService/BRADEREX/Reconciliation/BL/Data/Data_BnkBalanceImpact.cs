@@ -14,7 +14,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
     public class BnkBalanceImpactSingle : Microsoft.OData.Client.DataServiceQuerySingle<AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact>
     {
         [GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "7.5.0")]
-        private BnkStatementTypeSingle _StatementTp;
+        private AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL.BnkStatementTypeSingle _StatementTp;
         
         [GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "7.5.0")]
         private Account2RecSingle _Acc;
@@ -307,7 +307,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
     public class BnkBalanceImpactISingle : Microsoft.OData.Client.DataServiceQuerySingle<AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpactI>
     {
         [GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "7.5.0")]
-        private BnkStatementTypeSingle _StatementTp;
+        private AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL.BnkStatementTypeSingle _StatementTp;
         
         [GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "7.5.0")]
         private Account2RecSingle _Acc;

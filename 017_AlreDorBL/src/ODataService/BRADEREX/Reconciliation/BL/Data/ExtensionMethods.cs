@@ -8,7 +8,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BalanceWatermarkBnkRSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkBnkRSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkBnkR> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkBnkRSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkBnkR> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // The key dictionary is turned into a key segment and appended to this entity set's
             // path. Only the address is built here. No request goes to the service until the
@@ -28,7 +28,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
             // The single-key overload wraps the long in a one-entry dictionary named "Id" so it
             // can reuse the same key formatting as the dictionary overload. If the service renames
             // its key property, this literal must change with it.
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -43,7 +43,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BnkBalanceImpactSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpactSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpactSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Same pattern as the other dictionary overloads. Passing keys for a different entity
             // type still produces a path, and the mismatch only surfaces as a service error when
@@ -59,7 +59,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpactSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact> source, long id)
         {
             // The name "Id" must stay in step with the key name the service uses for this set.
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -73,7 +73,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BnkBalanceImpactISingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpactISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpactI> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpactISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpactI> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // The path targets the derived set directly by key. Use the cast extension instead
             // when starting from a base-type single.
@@ -88,7 +88,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpactISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpactI> source, long id)
         {
             // The single-key form again assumes the derived type is keyed by "Id", like its base.
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -117,7 +117,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BnkBalanceImpact2Single instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2Single ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2Single ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Builds only the keyed address. Key names in the dictionary must match the service's
             // key properties for this set.
@@ -132,7 +132,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2Single ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2> source, long id)
         {
             // A one-entry dictionary keyed "Id" reuses the shared key formatting.
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -145,7 +145,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BnkBalanceImpact2ISingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2ISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2I> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2ISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2I> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Derived-set lookup by key values. Prefer the cast extension when a base-type single
             // is already in hand.
@@ -160,7 +160,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2ISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkBalanceImpact2I> source, long id)
         {
             // Assumes the same "Id" key name as the base type.
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -187,7 +187,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BalanceWatermarkGlSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkGlSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkGl> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkGlSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkGl> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed address for this set. A wrong key name is only reported by the service.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkGlSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -201,7 +201,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkGlSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BalanceWatermarkGl> source, long id)
         {
             // Wraps the long id under the key name "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -215,7 +215,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current GlBalanceImpactSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Same dictionary-key path building as the other sets.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -229,7 +229,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact> source, long id)
         {
             // The "Id" literal must match the service's key property name.
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -242,7 +242,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current GlBalanceImpactISingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactI> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactI> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Direct keyed lookup on the derived set.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactISingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -256,7 +256,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpactI> source, long id)
         {
             // The derived type is keyed by "Id" as well.
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -283,7 +283,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current GlBalanceImpact2Single instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2Single ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2Single ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Builds only the address. Dictionary entry names must match the declared key names.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2Single(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -297,7 +297,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2Single ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2> source, long id)
         {
             // Single long key placed under "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -310,7 +310,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current GlBalanceImpact2ISingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2ISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2I> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2ISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2I> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed lookup on the derived set.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2ISingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -324,7 +324,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2ISingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlBalanceImpact2I> source, long id)
         {
             // Same "Id" key name assumption as the base type.
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -350,7 +350,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BnkFileEntryLink2RecSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2Rec> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2Rec> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed address for this link set.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -364,7 +364,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2Rec> source, long id)
         {
             // The id is formatted as an OData long literal under "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -377,7 +377,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BnkFileStatementLink2RecSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2Rec> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2Rec> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed address. Dictionary names must match the service's key names.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -391,7 +391,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2Rec> source, long id)
         {
             // Single-key form using "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -404,7 +404,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current GlFileEntryLink2RecSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2Rec> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2Rec> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Builds the keyed path only.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -418,7 +418,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2Rec> source, long id)
         {
             // Wraps the id under "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -431,7 +431,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current GlFileStatementLink2RecSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2Rec> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2Rec> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed path for this link set.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -445,7 +445,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2Rec> source, long id)
         {
             // Single id placed under "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -458,7 +458,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current RcnStatsByDateFilterSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnStatsByDateFilterSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnStatsByDateFilter> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnStatsByDateFilterSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnStatsByDateFilter> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed address for this statistics set.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnStatsByDateFilterSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -472,7 +472,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnStatsByDateFilterSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnStatsByDateFilter> source, long id)
         {
             // Assumes this set is also keyed by "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -485,7 +485,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current RcnResultStatsFilterSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnResultStatsFilterSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnResultStatsFilter> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnResultStatsFilterSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnResultStatsFilter> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Builds the keyed address only.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnResultStatsFilterSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -499,7 +499,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnResultStatsFilterSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnResultStatsFilter> source, long id)
         {
             // The id goes under the key name "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -512,7 +512,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BnkStatementSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkStatementSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkStatement> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkStatementSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkStatement> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed address for statements.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkStatementSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -526,7 +526,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkStatementSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkStatement> source, long id)
         {
             // Single-key form using "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -539,7 +539,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current GlStatementSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlStatementSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlStatement> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlStatementSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlStatement> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed path only. The key names must match the service's.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlStatementSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -553,7 +553,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlStatementSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlStatement> source, long id)
         {
             // Id wrapped under "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -566,7 +566,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current RcnBnkGlResultSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGlResultSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGlResultSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed address for results.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGlResultSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -580,7 +580,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGlResultSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult> source, long id)
         {
             // Single long key under "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -593,7 +593,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current RcnBnkGl2BnkSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2BnkSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Bnk> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2BnkSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Bnk> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Builds the keyed path only.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2BnkSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -607,7 +607,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2BnkSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Bnk> source, long id)
         {
             // Uses the "Id" key name.
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -620,7 +620,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current RcnBnkGl2GlSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2GlSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Gl> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2GlSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Gl> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed address for this set.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2GlSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -634,7 +634,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2GlSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Gl> source, long id)
         {
             // Id placed under "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -647,7 +647,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current AccountBalanceSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalance> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalance> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed path for balances.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -661,7 +661,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalance> source, long id)
         {
             // Single-key form using "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -674,7 +674,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current AccountBalanceGlSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceGlSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceGl> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceGlSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceGl> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Builds the keyed address only.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceGlSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -688,7 +688,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceGlSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.AccountBalanceGl> source, long id)
         {
             // Id wrapped under "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -701,7 +701,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BnkFileEntryLink2RecImportErrorSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecImportError> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecImportError> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed path for import errors.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecImportErrorSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -715,7 +715,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileEntryLink2RecImportError> source, long id)
         {
             // The key name "Id" must match the service's key property.
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -728,7 +728,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current BnkFileStatementLink2RecImportErrorSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecImportError> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecImportError> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Builds the keyed address only.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecImportErrorSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -742,7 +742,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.BnkFileStatementLink2RecImportError> source, long id)
         {
             // Single long key under "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -755,7 +755,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current GlFileEntryLink2RecImportErrorSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecImportError> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecImportError> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Keyed path for this error set.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecImportErrorSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -769,7 +769,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileEntryLink2RecImportError> source, long id)
         {
             // Id placed under "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };
@@ -782,7 +782,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         /// </summary>
         /// <param name="source">Current GlFileStatementLink2RecImportErrorSingle instance.</param>
         /// <param name="keys">Dictionary of @(KeyClass.Key.Name) keys and values.</param>
-        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecImportError> source, System.Collections.Generic.Dictionary<string, object> keys)
+        public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecImportError> source, global::System.Collections.Generic.Dictionary<string, object> keys)
         {
             // Builds the keyed address only.
             return new global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecImportErrorSingle(source.Context, source.GetKeyPath(global::Microsoft.OData.Client.Serializer.GetKeyString(source.Context, keys)));
@@ -796,7 +796,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data
         public static global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecImportErrorSingle ByKey(this global::Microsoft.OData.Client.DataServiceQuery<global::AlreDor.BL.ODataService.BRADEREX.Reconciliation.BL.Data.GlFileStatementLink2RecImportError> source, long id)
         {
             // Single-key form using "Id".
-            System.Collections.Generic.Dictionary<string, object> keys = new System.Collections.Generic.Dictionary<string, object>
+            global::System.Collections.Generic.Dictionary<string, object> keys = new global::System.Collections.Generic.Dictionary<string, object>
             {
                 { "Id", id }
             };

@@ -2,7 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using Microsoft.OData.Client;
 using AlreDor.BL.ODataService.MiroLin.BL;
-using AlreDor.BL.ODataService.MiroLin.Tech.BL.StdPeriodLib;
 
 namespace AlreDor.BL.ODataService.MiroLin.Tech.BL.EntityProjectionSettings
 {
