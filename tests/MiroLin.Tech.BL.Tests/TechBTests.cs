@@ -1,13 +1,24 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Castle.MicroKernel.Registration;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
+using MiroLin.BL.NhibTune;
+using MiroLin.BL.Validation.CustomValidation.UserValidation;
+using MiroLin.BL.WindsorTools;
+using MiroLin.Tech.BL.Attachments;
 using MiroLin.Tech.BL.ExportImport;
+using MiroLin.Tech.BL.ExportImport.Excel;
+using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.UDF;
 using MiroLin.Tech.BL.Worker;
 using MiroLin.Tools;
+using NHibernate;
+using NHibernate.Cfg;
+using NHibernate.Tool.hbm2ddl;
 
 namespace MiroLin.Tech.BL.Tests
 {
@@ -72,6 +83,67 @@ namespace MiroLin.Tech.BL.Tests
             object data = new Dictionary<string, object> { ["n"] = new List<int> { 1, 2 } };
             var back = WorkerManager.DeserializeData<Dictionary<string, object>>(WorkerManager.SerializeData(data));
             CollectionAssert.AreEqual(new List<int> { 1, 2 }, (List<int>)back["n"]);
+        }
+
+        private class TestDb : INhibConfigurationFactory
+        {
+            public Configuration Cfg;
+            private ISessionFactory _factory;
+            public Configuration Create() => Cfg;
+            public ISessionFactory GetSessionFactory(IConectionContext connectionContext) => _factory ?? (_factory = Cfg.BuildSessionFactory());
+        }
+
+        private class NoSBy : MiroLin.BL.Security.SecurityManager
+        {
+            public override void ReInitializeSBy() { }
+            public override int GetTokenForCurrentContext() => 0;
+        }
+
+        private class NoUserValidators : IUserValidatorExcecutor
+        {
+            public IEnumerable<UserValidationResult> Validate(object ent, UserValidationType type) => new UserValidationResult[0];
+        }
+
+        [TestMethod]
+        public void JsonExportImport_RoundTrip_ReplaceNewMerge()
+        {
+            var cfg = new Configuration().DataBaseIntegration(db =>
+            {
+                db.ConnectionString = System.Environment.GetEnvironmentVariable("AUDIT_TEST_DB") ?? "Host=127.0.0.1;Port=5432;Username=postgres;Database=postgres";
+                db.Dialect<NHibernate.Dialect.PostgreSQL83Dialect>();
+                db.Driver<NHibernate.Driver.NpgsqlDriver>();
+            });
+            var mapper = new MappingConventionMapper();
+            mapper.ConfigureMappings();
+            cfg.AddMapping(mapper.CompileMappingFor(new[] { typeof(AttachmentRole) }));
+            MiroLin.BL.ShadowCopy.ShadowCopyNhibFilter.Configure();
+            foreach (var filter in IocContainer.GetAll<INhibFilterDefiner>().SelectMany(d => d.GetFilters())) cfg.AddFilterDefinition(filter);
+            new SchemaExport(cfg).Create(false, true);
+            IocContainer.Instance.Register(Component.For<INhibConfigurationFactory>().Instance(new TestDb { Cfg = cfg }).IsDefault(),
+                Component.For<IMvcSessionManager>().ImplementedBy<MvcSessionManagerFake>().IsDefault(),
+                Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBy>(),
+                Component.For<IUserValidatorExcecutor>().ImplementedBy<NoUserValidators>().IsDefault());
+            // No UDF definitions: UDFDef is left unmapped here (its references reach most of the model).
+            typeof(UDFManager).GetField("_defs", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new List<UDFDef>());
+            var repo = IocContainer.Get<IRepository<AttachmentRole, short>>();
+            var a = repo.Update(new AttachmentRole { Code = "A", Description = "first" });
+            var b = repo.Update(new AttachmentRole { Code = "B", Description = "second" });
+            var c = repo.Update(new AttachmentRole { Code = "C" });
+
+            var json = JSONImportExportHelper.ExportEntitiesJSON(typeof(AttachmentRole), new[] { a.Id, b.Id, c.Id });
+            a.Description = "changed";
+            c.Description = "kept";
+            repo.Update(new[] { a, c });
+            repo.Delete(b);
+            var model = new JsonImportDetailsModel(typeof(AttachmentRole), new[] { a, b, c }.ToDictionary(r => r.Id.ToString(), r => r.Code));
+            model.Items[c.Id.ToString()].ActionForEntity = ImportActionEnum.Merge;
+            JSONImportExportHelper.ImportEntitiesJSON(typeof(AttachmentRole), json, model, new ImportContext());
+
+            CollectionAssert.AreEqual(new[] { ImportActionEnum.Replace, ImportActionEnum.New, ImportActionEnum.Merge }, model.Items.Values.Select(i => i.ActionForEntity).ToArray());
+            Assert.IsTrue(model.Items.Values.All(i => i.ImportResult == JsonImportResult.Succeeded), string.Join("; ", model.Items.Values.SelectMany(i => i.ImportErrorMessages)));
+            // Replace restores the exported values, the deleted one comes back as new, Merge keeps what the export left empty.
+            CollectionAssert.AreEqual(new[] { "A:first", "B:second", "C:kept" }, repo.GetAll().OrderBy(r => r.Code).Select(r => r.Code + ":" + r.Description).ToArray());
+            Assert.AreEqual(a.Id.ToString(), model.Items[a.Id.ToString()].ImportResultId);
         }
     }
 }
