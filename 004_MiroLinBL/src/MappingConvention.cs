@@ -1061,10 +1061,11 @@ namespace MiroLin.BL
         {
             if (entity == null) throw new ArgumentNullException(nameof(entity));
 
-            // Returns the first table name registered for any property of this type; with several
+            // Returns the first table name registered for any property of this type (or of its
+            // collections: the table of the lines); with several
             // such registrations the choice follows dictionary enumeration order.
             var tableName = _tableNamesForProp
-              .Where(kv => (kv.Key as PropertyInfo)?.PropertyType == entity)
+              .Where(kv => (kv.Key as PropertyInfo)?.PropertyType is Type t && (t == entity || t.DetermineCollectionElementOrDictionaryValueType() == entity))
               .Select(kv => kv.Value)
               .FirstOrDefault();
             return tableName ?? entity.Name.ToUpperInvariant();
@@ -1083,11 +1084,11 @@ namespace MiroLin.BL
 
             if (!_tableNames.TryGetValue(entity, out string name))
             {
-                // Explicit table names win, then pseudo-component one-to-one names, then the
-                // upper-cased type name.
+                // Explicit table names win, then pseudo-component one-to-one names, then names
+                // registered for a property of the type, then the upper-cased type name.
                 return _tableNamesForPreudoCmpOneToOneProp.TryGetValue(entity, out string relTableName)
                     ? relTableName
-                    : entity.Name.ToUpperInvariant();
+                    : TableNameForPropByEntity(entity);
             }
 
             return name;
@@ -1691,10 +1692,11 @@ namespace MiroLin.BL
 
         internal static string ToColumnNameUnderscore(this PropertyPath ppath)
         {
-            // The prefix comes from ToColumnName of the previous path, and only the last member is
+            // The prefix is the base name registered for the previous path (BasePropName) or its
+            // ToColumnName, and only the last member is
             // joined with an underscore.
             return ppath.PreviousPath != null
-                       ? ppath.PreviousPath.ToColumnName() + "_" + ppath.LocalMember.Name
+                       ? (_baseNamesForProp.TryGetValue(ppath.PreviousPath.LocalMember, out var baseName) ? baseName : ppath.PreviousPath.ToColumnName()) + "_" + ppath.LocalMember.Name
                        : ppath.LocalMember.Name;
         }
 

@@ -28,7 +28,7 @@ namespace MiroLin.BL
 			IsTablePerClass((t, declared) => declared || IsMappedEntity(t));
 			IsComponent((t, declared) => declared || MappingConvention.IsComponent(t));
 			IsVersion((m, declared) => declared || m.Name == MappingConvention.VERSION_DEFAULT_PROPNAME);
-			IsPersistentProperty((m, declared) => declared || !MappingConvention.IsMemberNotMapped(m)
+			IsPersistentProperty((m, declared) => declared || m is System.Reflection.PropertyInfo && !MappingConvention.IsMemberNotMapped(m)
 				&& !m.GetCustomAttributes(typeof(SkipPropertyInMappingAttribute), true).Any());
 			BeforeMapClass += (inspector, type, cls) =>
 			{
@@ -61,8 +61,12 @@ namespace MiroLin.BL
 			};
 			BeforeMapManyToOne += (inspector, member, map) =>
 			{
-				var column = MappingConvention.FkBaseNameForProperty(member, member.ToColumnName().ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX);
+				var column = member.ToColumnName().ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX;
 				map.Column(column);
+				// A registered FK name is the base of the constraint's name (several references may share it), not the column.
+				var fkBase = MappingConvention.FkBaseNameForProperty(member, null);
+				if (fkBase != null)
+					map.ForeignKey(fkBase + "_" + column);
 				var owner = member.GetRootMember().ReflectedType;
 				var target = member.LocalMember.GetPropertyOrFieldType();
 				if (member.PreviousPath == null && IsMappedEntity(owner) && IsMappedEntity(target))
@@ -81,19 +85,27 @@ namespace MiroLin.BL
 
 		/// <summary>
 		/// A collection of pseudo-components owned by the entity is the inverse side of their Owner reference
-		/// (column OWNER_ID); other collections are keyed by the owner's key column.
+		/// (column OWNER_ID), in a component too, and saved and deleted with it; other collections are keyed by the owner's key column.
 		/// </summary>
 		private void MapDetails(PropertyPath member, ICollectionPropertiesMapper map)
 		{
 			var owner = member.GetRootMember().ReflectedType;
 			var item = member.LocalMember.GetPropertyOrFieldType().DetermineCollectionElementOrDictionaryValueType();
-			if (item == null || !IsMappedEntity(item) || member.PreviousPath != null)
+			if (item == null || !IsMappedEntity(item))
 				return;
 			var ownedBy = item.GetProperty(nameof(CmpPsevdoOwned<long, object>.Owner))?.PropertyType;
 			var isDetail = ownedBy != null && ownedBy.IsAssignableFrom(owner);
 			map.Key(k => k.Column(isDetail ? nameof(CmpPsevdoOwned<long, object>.Owner).ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX : MappingConvention.PKNameForEntity(owner)));
 			if (isDetail)
+			{
 				map.Inverse(true);
+				map.Cascade(Cascade.All | Cascade.DeleteOrphans);
+			}
+			// A property handing out an evented wrapper keeps the collection in _name: NHibernate uses that field.
+			var name = member.LocalMember.Name;
+			if (member.LocalMember.DeclaringType.GetField("_" + char.ToLowerInvariant(name[0]) + name.Substring(1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) != null)
+				map.Access(Accessor.Field);
+			if (member.PreviousPath == null) // a component's collection is no relation of the entity's own
 			Md(owner).Relations[member.LocalMember.Name] = new EntityMapMetaDataRel
 				{ Role = isDetail ? EntityRelRole.Detail : EntityRelRole.Relation, PropertyName = member.LocalMember.Name, MetaData = Md(item) };
 		}

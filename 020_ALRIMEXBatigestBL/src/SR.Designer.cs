@@ -177,18 +177,18 @@ namespace ALRIMEX.Batigest.BL {
         public const string Qte = "Qte";
             
             public static string GetString(string key) {
-                if (Core.BL.Localization.LocalizationHelper.DisplayLocalizationConst() == 0) {
-                    return resourceManager.GetString(key, Core.BL.Localization.LocalizationHelper.CurrentUserCultureInfo);
+                if (MiroLin.BL.Localization.LocalizationHelper.DisplayLocalizationConst() == 0) {
+                    return resourceManager.GetString(key, MiroLin.BL.Localization.LocalizationHelper.CurrentUserCultureInfo);
                 }
                 return "l:" + key;
             }
             
             public static string GetString(string key, object[] args) {
-                if (Core.BL.Localization.LocalizationHelper.DisplayLocalizationConst() != 0) {
+                if (MiroLin.BL.Localization.LocalizationHelper.DisplayLocalizationConst() != 0) {
                     return "l:" + key;
                 }
                 return System.String.Format(
-                    SR.Keys_SR.resourceManager.GetString(key, Core.BL.Localization.LocalizationHelper.CurrentUserCultureInfo), args);
+                    SR.Keys_SR.resourceManager.GetString(key, MiroLin.BL.Localization.LocalizationHelper.CurrentUserCultureInfo), args);
             }
         }
     }

@@ -33,8 +33,7 @@ namespace MiroLin.BL.WindsorTools
 		{
 			var ctx = IocContainer.Get<IHttpContextAccessor>().HttpContext;
 
-			// Throws if there is no current HttpContext, because ctx is dereferenced without a
-			// check.
+			// Without a current HttpContext (a batch host) the storage is transient.
 			if (!ctx.UnhandledRequest() && !ctx.Request.Path.Value.Contains("/signalr")) return IocContainer.Get<IPerReqGenericSessionStorage>();
 			
 			return IocContainer.Get<ITransientGenericSessionStorage>();

@@ -30,7 +30,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual string Caption { get; set; }
         public virtual int Order { get; set;}
 
-        public virtual FieldExpression ColumnExpression
+        [SkipPropertyInMapping] public virtual FieldExpression ColumnExpression
         {
             get { return _columnExpression; }
         }

@@ -67,7 +67,7 @@ namespace MiroLin.Tech.BL.UDF
         public virtual ISet<UdfDefValueByCondition> Condition2Values { get; set; } = new HashSet<UdfDefValueByCondition>();
         public virtual TicketTemplate CalcTemplate { get; set; }
 
-        IUDFTpBase IUDFDefBase.UDFTpBase => UDFTp;
+        [SkipPropertyInMapping] IUDFTpBase IUDFDefBase.UDFTpBase => UDFTp;
 
         public virtual Guid GetEntityClassId() => Guid.Parse(EntityPath.Split('#')[0]);
 

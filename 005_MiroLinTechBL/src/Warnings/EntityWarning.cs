@@ -33,7 +33,7 @@ namespace MiroLin.Tech.BL.Warnings
         
         public virtual string Warning { get; set; }
         
-        public virtual IEntity Entity
+        [SkipPropertyInMapping] public virtual IEntity Entity
         {
             get
             {

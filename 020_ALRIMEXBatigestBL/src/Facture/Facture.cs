@@ -5,7 +5,6 @@ using NHibernate.Mapping.ByCode;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.DataVersioning;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Validator.Cfg.Loquacious;
 using MiroLin.BL.Validation;

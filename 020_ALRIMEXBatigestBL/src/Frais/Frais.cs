@@ -4,7 +4,6 @@ using NHibernate;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.DataVersioning;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Validator.Cfg.Loquacious;
 using MiroLin.BL.Validation;
@@ -34,6 +33,7 @@ namespace ALRIMEX.Batigest.BL.Frais
         /// <summary>
         /// Owner entity; the owning Devis or Facture sets it, and it is passed to every line added.
         /// </summary>
+        [SkipPropertyInMapping]
         protected internal virtual TDetailOwner Container { get; set; }
 
         /// <summary>

@@ -52,10 +52,10 @@ namespace ALRIMEX.Batigest.BL.Modularity
                 , "Batigest Read"
                 , ""
                 );
-            // The read policy adds the same rights restricted to the System category, while the
+            // The read policy adds the same rights restricted to the Access category, while the
             // admin policy adds them without a category.
-            Container.AddPolicyRight<DevisRights>(FunctionalRightCategory.System);
-            Container.AddPolicyRight<FactureRights>(FunctionalRightCategory.System);
+            Container.AddPolicyRight<DevisRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<FactureRights>(FunctionalRightCategory.Access);
 
             SetBatigestAdminPolicy(
                 BATIGEST_A
