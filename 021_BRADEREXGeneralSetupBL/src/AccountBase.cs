@@ -20,7 +20,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayResource(typeof(SR))]
     [ClassId("C01929A8-1FAF-4DDC-973B-4CA23B41A0B0")]
     [MappingGroup("Accounts")]
-    [EntityCategory(typeof(UndefinedCategory), EntityUsage.NotUsedInApplication, false, sysCompatibility: 100)]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false)]
     public class AccountBase : EntityWithWarnAndXEye<long>, IAccount, IEntityWithAttachments<AccFileStore>, IModificationTimeStamps
     {
         public virtual PartyType AccOwnerType { get; protected set; }

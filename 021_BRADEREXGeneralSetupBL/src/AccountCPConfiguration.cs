@@ -1,7 +1,6 @@
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.Tech.BL.Labels;
 
 namespace BRADEREX.GeneralSetup.BL
 {

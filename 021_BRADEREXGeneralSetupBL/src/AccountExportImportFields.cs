@@ -20,16 +20,16 @@ namespace BRADEREX.GeneralSetup.BL
         public AccountExportImportFields()
         {
 			// Identifiers excluded properties
-            Exclude(new PropertyPathInfo(typeof(Account), "Identifiers.ValueNoCS"), ImpExpPropExcuded.ExportAndImport);
+            Exclude(new PropertyPathInfo(typeof(Account), "Identifiers.ValueNoCS"), ImpExpPropExcuded.Both);
 			// Identifiers excluded properties
-            Exclude(new PropertyPathInfo(typeof(Account), "Identifiers.CSIban"), ImpExpPropExcuded.ExportAndImport);
+            Exclude(new PropertyPathInfo(typeof(Account), "Identifiers.CSIban"), ImpExpPropExcuded.Both);
 			// Identifiers excluded properties
-            Exclude(new PropertyPathInfo(typeof(Account), "Identifiers.CSNational"), ImpExpPropExcuded.ExportAndImport);
+            Exclude(new PropertyPathInfo(typeof(Account), "Identifiers.CSNational"), ImpExpPropExcuded.Both);
 			// Identifiers excluded properties
-            Exclude(new PropertyPathInfo(typeof(Account), "Identifiers.IdentifierGroup"), ImpExpPropExcuded.ExportAndImport);
+            Exclude(new PropertyPathInfo(typeof(Account), "Identifiers.IdentifierGroup"), ImpExpPropExcuded.Both);
             // IsInterco and AccOwnerType are neither exported nor imported.
-            Exclude(e => e.IsInterco, ImpExpPropExcuded.ExportAndImport);
-            Exclude(e => e.AccOwnerType, ImpExpPropExcuded.ExportAndImport);
+            Exclude(e => e.IsInterco, ImpExpPropExcuded.Both);
+            Exclude(e => e.AccOwnerType, ImpExpPropExcuded.Both);
             // Contact may be missing; Currency and AccOwner must be present.
             NotRequired(e => e.Contact);
             NotRequired(e => e.Contact.Id);

@@ -5,7 +5,6 @@ using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.MappingConvention;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityTree;
@@ -23,7 +22,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayEntityName("AccountFormat", typeof(SR))]
     [ClassId("9226DBF4-67B0-4AE9-92B4-B28949DFBA9C")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(TypeCategoryStp), EntityUsage.Settings, false, 40)]
+    [EntityCategory(typeof(TypeCategoryStp), EntityUsage.AllPossible, false, 40)]
     public class AccountFormat : EntityWithWarnAndXEye<short>, IListEntity
     {
         /// <summary>

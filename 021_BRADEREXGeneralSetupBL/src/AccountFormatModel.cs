@@ -128,7 +128,7 @@ namespace BRADEREX.GeneralSetup.BL
                 // length of the bad part of the trimmed, space-free text.
                 if (!ParseComplexMask(format.IBANFormat, out charsMask, out numMask, out errorAtSymbol, out errorLength))
                 {
-                    throw new InvalidAccountIdFormatException(AccountIDType.IBAN, errorAtSymbol, errorLength,
+                    throw new InvalidAccountIdFormatException(AccountIDType.Iban, errorAtSymbol, errorLength,
                         nameof(format.IBANFormat));
                 }
 
@@ -149,7 +149,7 @@ namespace BRADEREX.GeneralSetup.BL
             {
                 if (!ParseComplexMask(format.BBANFormat, out charsMask, out numMask, out errorAtSymbol, out errorLength))
                 {
-                    throw new InvalidAccountIdFormatException(AccountIDType.BBAN, errorAtSymbol, errorLength,
+                    throw new InvalidAccountIdFormatException(AccountIDType.Local, errorAtSymbol, errorLength,
                         nameof(format.BBANFormat));
                 }
 
@@ -169,7 +169,7 @@ namespace BRADEREX.GeneralSetup.BL
                 if (!ParseComplexMask(format.FreeFormat, out charsMask, out numMask, out errorAtSymbol,
                     out errorLength))
                 {
-                    throw new InvalidAccountIdFormatException(AccountIDType.FREE, errorAtSymbol, errorLength,
+                    throw new InvalidAccountIdFormatException(AccountIDType.FreeForm, errorAtSymbol, errorLength,
                         nameof(format.FreeFormat));
                 }
 
@@ -221,15 +221,15 @@ namespace BRADEREX.GeneralSetup.BL
         /// </summary>
         public string GetFieldsMaskForIdType(AccountIDType type)
         {
-            if (type == AccountIDType.IBAN)
+            if (type == AccountIDType.Iban)
             {
                 return IBANFieldsMask;
             }
-            if (type == AccountIDType.BBAN)
+            if (type == AccountIDType.Local)
             {
                 return BBANFieldsMask;
             }
-            if (type == AccountIDType.FREE && FreeFormSupported)
+            if (type == AccountIDType.FreeForm && FreeFormSupported)
             {
                 return FreeFieldsMask;
             }
@@ -300,7 +300,7 @@ namespace BRADEREX.GeneralSetup.BL
             {
                 int num;
                 var sb = PooledStringBuilder.Get();
-                if (accIdType == AccountIDType.IBAN)
+                if (accIdType == AccountIDType.Iban)
                 {
                     if (string.IsNullOrEmpty(countryId))
                         return "";
@@ -323,13 +323,13 @@ namespace BRADEREX.GeneralSetup.BL
                 throw new BLException("Incorrect field mask");
 
             if (string.IsNullOrEmpty(charsMask))
-                charsMask = "A" + (accIdType == AccountIDType.IBAN ? fieldsMask.Length : fieldsMask.Length-4).ToStringInvariant("2");
+                charsMask = "A" + (accIdType == AccountIDType.Iban ? fieldsMask.Length : fieldsMask.Length-4).ToStringInvariant("2");
 
             string checkFieldsMask;
             {
                 int num;
                 var sb = PooledStringBuilder.Get();
-                if (accIdType == AccountIDType.IBAN)
+                if (accIdType == AccountIDType.Iban)
                 {
                     // The IBAN prefix is the country plus "ff", so the check mask lines up with
                     // the fields mask, whose first 4 positions are ISO and CD.
@@ -354,7 +354,7 @@ namespace BRADEREX.GeneralSetup.BL
             {
                 var res = PooledStringBuilder.Get();
                 int index = 0;
-                if (accIdType == AccountIDType.IBAN)
+                if (accIdType == AccountIDType.Iban)
                 {
                     res.Append(BAFFields.ISO.ToStringEnum()).Append("[2,'").Append(countryId).Append("']")
                         .Append(BAFFields.CD.ToStringEnum()).Append("[2,N]");

@@ -8,7 +8,6 @@ using MiroLin.BL.Validation.CustomValidation.ComparisonValidation;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.BL.Validation.CustomValidation.IBAN;
 using MiroLin.Tools;
-using BRADEREX.GeneralSetup.BL.Custom.Keys;
 
 namespace BRADEREX.GeneralSetup.BL
 {
@@ -174,19 +173,19 @@ namespace BRADEREX.GeneralSetup.BL
                         int pos = e.ErrorPosition, errPos2 = pos + e.ErrorLength;
                         switch (e.IdType)
                         {
-                            case AccountIDType.IBAN:
+                            case AccountIDType.Iban:
                                 validationContext.AddInvalid<AccountFormat, string>(string.Format(
                                         Cult.Inv(), SR.InvalidFormat, SR.IBANFormat, (pos + 1).ToStringInvariant(), errPos2 + 1, format.IBANFormat.Substring(pos, errPos2 - pos)
                                     ),
                                     a => a.IBANFormat);
                                 break;
-                            case AccountIDType.BBAN:
+                            case AccountIDType.Local:
                                 validationContext.AddInvalid<AccountFormat, string>(string.Format(
                                         Cult.Inv(), SR.InvalidFormat, SR.BBANFormat, (pos + 1).ToStringInvariant(), errPos2 + 1, format.BBANFormat.Substring(pos, errPos2 - pos)
                                     ),
                                     a => a.BBANFormat);
                                 break;
-                            case AccountIDType.FREE:
+                            case AccountIDType.FreeForm:
                                 validationContext.AddInvalid<AccountFormat, string>(string.Format(
                                         Cult.Inv(), SR.InvalidFormat, SR.FreeFormat, (pos + 1).ToStringInvariant(), errPos2 + 1, format.FreeFormat.Substring(pos, errPos2 - pos)
                                     ),

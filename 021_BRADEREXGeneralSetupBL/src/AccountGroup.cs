@@ -3,15 +3,11 @@ using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Validation.CustomValidation.System;
-using MiroLin.BL.Validation.CustomValidation.Chained;
 using MiroLin.Tools;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
-using MiroLin.Tools.Esapi;
 using MiroLin.Tech.BL.ExportImport.JSON;
-using MiroLin.Tech.BL.ExportImport.Common.Dependencies;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.BL.Serialization;
 using BRADEREX.GeneralSetup.BL.Modularity;
@@ -28,7 +24,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayEntityName("AccountGroup", typeof(SR))]
     [ClassId("bcd27d9c-4dce-439d-9358-fbfcb92c4dfd")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.All, false, 22)]
+    [EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 22)]
     public class AccountGroup : GroupBase<Account, Int64>
     {
         public override System.Collections.Generic.ISet<Account> Entities

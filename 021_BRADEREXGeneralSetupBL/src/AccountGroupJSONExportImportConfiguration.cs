@@ -1,7 +1,4 @@
-using MiroLin.BL.ExportImport.JSON;
 using MiroLin.BL.Serialization;
-using MiroLin.Tech.BL.ExportImport.Common.Dependencies;
-using MiroLin.Tech.BL.ExportImport.Excel.Config;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tools;
 using BRADEREX.GeneralSetup.BL.Intercompany;

@@ -1,7 +1,5 @@
 using MiroLin.BL;
-using MiroLin.BL.ExportImport.JSON;
 using MiroLin.BL.Serialization;
-using MiroLin.Tech.BL.ExportImport.Common.Dependencies;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tools;

@@ -9,6 +9,7 @@ using NHibernate;
 using NHibernate.Metadata;
 using NHibernate.Util;
 
+using MiroLin.Tech.BL;
 namespace BRADEREX.GeneralSetup.BL
 {
     /// <summary>

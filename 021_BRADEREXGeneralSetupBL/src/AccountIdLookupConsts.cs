@@ -25,12 +25,12 @@ namespace BRADEREX.GeneralSetup.BL
         /// <summary>
         /// Keys equal the resource member names, so a rename changes both the key and its label.
         /// </summary>
-        public const string LOOK_FOR_IBAN_STR = nameof(LookForIban);
-        public const string LOOK_FOR_LOCAL_STR = nameof(LookForLocal);
-        public const string LOOK_FOR_FREE_FORM_STR = nameof(LookForFreeForm);
+        public const string LOOK_FOR_IBAN_STR = nameof(SR.LookForIban);
+        public const string LOOK_FOR_LOCAL_STR = nameof(SR.LookForLocal);
+        public const string LOOK_FOR_FREE_FORM_STR = nameof(SR.LookForFreeForm);
 
-        public const string CD_POLICY_STR = nameof(CDPolicy);
-        public const string NATIONAL_CD_POLICY_STR = nameof(NationalCDPolicy);
+        public const string CD_POLICY_STR = nameof(SR.CDPolicy);
+        public const string NATIONAL_CD_POLICY_STR = nameof(SR.NationalCDPolicy);
         #region parameters
 
         private static Dictionary<string, LookupParam> _params;

@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.ExportImport.EngineConfigurator;
+using static MiroLin.Tech.BL.ExportImport.EngineConfigurator;
 using MiroLin.Tools;
 
 #endregion

@@ -3,7 +3,6 @@
 using MiroLin.Tools;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
-using MiroLin.Tools.Attributes;
 using MiroLin.BL;
 
 

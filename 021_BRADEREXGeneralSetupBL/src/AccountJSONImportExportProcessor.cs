@@ -8,7 +8,6 @@ using MiroLin.Tech.BL.EntityTree;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tools;
-using BRADEREX.GeneralSetup.Tools;
 
 #endregion
 

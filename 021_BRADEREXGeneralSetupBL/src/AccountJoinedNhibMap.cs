@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using MiroLin.BL;
 using MiroLin.Tools;
-using MiroLin.Tools.Attributes;
 
 #endregion
 

@@ -3,13 +3,11 @@
 using System.Collections.Generic;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.Tools;
-using MiroLin.Tools.Attributes;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.Security.ReadPermission;
-using BRADEREX.GeneralSetup.Tools;
-using FastEnum;
 
+using FastEnumUtility;
+using JetBrains.Annotations;
 #endregion
 
 namespace BRADEREX.GeneralSetup.BL

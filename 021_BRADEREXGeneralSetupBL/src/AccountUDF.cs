@@ -1,10 +1,10 @@
 #region using
 
-using MiroLin.Tools.Attributes;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.Tech.BL.UDF;
 
+using MiroLin.Tools;
 #endregion
 
 namespace BRADEREX.GeneralSetup.BL

@@ -1,10 +1,8 @@
 #region using
 
 using System.Linq.Expressions;
-using MiroLin.Tools.Attributes;
 using MiroLin.Tools;
 using MiroLin.BL;
-using MiroLin.Tools.Exceptions;
 using MiroLin.Tech.BL.UDF;
 
 #endregion

@@ -1,7 +1,6 @@
 #region using
 
 using System.Linq.Expressions;
-using MiroLin.Tools.Attributes;
 
 #endregion
 

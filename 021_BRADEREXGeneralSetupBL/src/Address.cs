@@ -1,6 +1,5 @@
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Security.Rights;
 using MiroLin.Tools;
 using System;
 using System.Linq.Expressions;

@@ -1,6 +1,5 @@
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Security.Rights;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.Modularity;
@@ -25,8 +24,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("AddressType", typeof(SR))]
 	[ClassId("B05B3064-084C-472F-AD36-8BFE08C0C575")]
-    [EntityCategory(typeof(TypeCategoryStp), EntityUsage.CanBeMasterDetail | 
-        EntityUsage.CanRefer | EntityUsage.CanBeCloned | EntityUsage.CanBeConfigured | EntityUsage.Exportable, valuesHashCacheSize: 11)]
+    [EntityCategory(typeof(TypeCategoryStp), EntityUsage.AllPossible)]
 	public class AddressType : EntityVersioned<short>, IListEntity
 	{
 		/// <summary>

@@ -6,7 +6,6 @@ using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.MappingConvention;
 using MiroLin.BL.Modularity;
 using MiroLin.BL.Security;
 using MiroLin.BL.Validation;
@@ -15,10 +14,8 @@ using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.Types;
 using MiroLin.Tools;
 using System.Collections.Generic;
-using MiroLin.BL.Serialization.Readers;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using NHibernate.Mapping.ByCode;
@@ -41,8 +38,7 @@ namespace BRADEREX.GeneralSetup.BL
     [ClassId("9852DC57-2EB4-4D1A-B0C7-38DD83C492B4")]
     [LookupEntity(false)]
     [EntityCategory(typeof(BnkDataCategoryStp),
-        EntityUsage.CanBeMasterDetail | EntityUsage.CanRefer |
-        EntityUsage.CanBeCloned | EntityUsage.CanBeConfigured | EntityUsage.Exportable, valuesHashCacheSize: 10)]
+        EntityUsage.AllPossible)]
     public class Bank : PartyBase<Bank,OrganizationIdentifierB, OrganizationAddressB, NetAddressB>, 
                             ISelectByEntity
          

@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Linq.Expressions;
-using MiroLin.BL.Validation.Attributes;
-using MiroLin.BL.Validation.Extensibility.Validator;
 using MiroLin.BL.Validation.CustomValidation.IBAN;
 
 namespace BRADEREX.GeneralSetup.BL
@@ -159,7 +157,7 @@ namespace BRADEREX.GeneralSetup.BL
 					if (IBANValidator.IsValidIBAN(accountIdValue, format.IBANCharsMask, format.IBANFieldsMask,
 						format.Country?.Id, allowCD, out fErrorFound, null, null, null))
 					{
-						var identifier = new TIdentifier() { IdentifierType = AccountIDType.IBAN };
+						var identifier = new TIdentifier() { IdentifierType = AccountIDType.Iban };
 						identifier.SetValue(accountIdValue, format.IBANFieldsMask);
 						identifiers.Add(identifier);
 					}
@@ -238,7 +236,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 			accounts = IocContainer.Get<IRepository<TAccount, long>>().Queryable
 				.Where(x => x.Identifiers.Any(i =>
-					(lookForLocal && i.IdentifierType == AccountIDType.Local || lookForIban && i.IdentifierType == AccountIDType.IBAN)
+					(lookForLocal && i.IdentifierType == AccountIDType.Local || lookForIban && i.IdentifierType == AccountIDType.Iban)
 					&& i.Value == accountIdValue))
 				.ToList();
 

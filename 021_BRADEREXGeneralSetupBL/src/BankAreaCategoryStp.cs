@@ -21,7 +21,7 @@ namespace BRADEREX.GeneralSetup.BL
 
         public override Expression<Func<String>> LocalizationExpr()
         {
-            return () => SR.BankArea;
+            return () => MiroLin.Tech.BL.SR.BankArea;
         }
         #endregion
     }

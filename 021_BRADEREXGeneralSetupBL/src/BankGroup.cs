@@ -8,19 +8,14 @@ using System.Collections;
 using MiroLin.BL;
 using NHibernate.Criterion;
 using MiroLin.Tools;
-using MiroLin.Tools.Extensions;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Modularity;
-using MiroLin.BL.Session;
 using MiroLin.BL.Validation;
-using MiroLin.BL.EntityValidation;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Security;
-using XDecoration.Common;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.BL.EntityUsage;
 using NHibernate.Linq;
-using BRADEREX.GeneralSetup.BL.Security.Rights;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.Tech.BL;
@@ -32,7 +27,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayEntityName("BankGroup", typeof(SR))]  // key in localization resource class
     [ClassId("e4b0c779-ac31-4edd-8e45-aea9da2fd364")]
     [LookupEntity()]
-    [EntityCategory(typeof(BnkDataCategoryStp), EntityUsage.IsUIVisible | EntityUsage.AllowFavoriteChecking | EntityUsage.AllowNHibChildItemSearch| EntityUsage.UseFullTextSearchServices, LookupFunc = EntityLookupType.DefaultLookupList)]
+    [EntityCategory(typeof(BnkDataCategoryStp), EntityUsage.AllPossible)]
     public class BankGroup : GroupBase<Bank, int>
     {
         #region Properties

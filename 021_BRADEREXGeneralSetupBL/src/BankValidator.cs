@@ -1,7 +1,5 @@
 using MiroLin.BL;
 using MiroLin.BL.Validation;
-using MiroLin.BL.EntityValidation;
-using MiroLin.BL.EntityDTOs;
 using NHibernate.Validator.Engine;
 using NHibernate.Validator.Constraints;
 using MiroLin.BL.Localization;

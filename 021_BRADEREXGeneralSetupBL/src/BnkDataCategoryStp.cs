@@ -16,7 +16,7 @@ namespace BRADEREX.GeneralSetup.BL
         public override String CategoryCode => "stpbnk";
         public override Expression<Func<String>> LocalizationExpr()
         {
-            return () => SR.MenuCategory_BnkStp;
+            return () => MiroLin.Tech.BL.SR.MenuCategory_BnkStp;
         }
     }
 }

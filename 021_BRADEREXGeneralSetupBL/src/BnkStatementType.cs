@@ -4,16 +4,12 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Criterion;
 using MiroLin.BL;
 using MiroLin.Tools;
-using MiroLin.Tools.Extensions;
-using MiroLin.BL.FilterBL.Expressions;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Modularity;
-using XDecoration.Common;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.BL.EntityUsage;
 using NHibernate.Linq;
-using BRADEREX.GeneralSetup.BL.Security.Rights;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityConfiguration;
@@ -31,7 +27,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayEntityName("BnkStatementType", typeof(SR))]  // key in localization resource class
     [ClassId("09119588-43D5-436C-833D-865F815C6381")]
     [LookupEntity()]
-    [EntityCategory(typeof(BnkDataCategoryStp), EntityUsage.IsUIVisible | EntityUsage.AllowFavoriteChecking | EntityUsage.AllowNHibChildItemSearch | EntityUsage.UseFullTextSearchServices, LookupFunc = EntityLookupType.DefaultLookupList)]
+    [EntityCategory(typeof(BnkDataCategoryStp), EntityUsage.AllPossible)]
     public class BnkStatementType: EntityVersioned<short>, IEnumDirection, IDirectionConverter<DefaultDirectionConverter>, IHasPredefinedDescription
     {
         /// <summary>

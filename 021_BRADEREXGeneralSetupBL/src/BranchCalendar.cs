@@ -6,16 +6,11 @@ using MiroLin.Tools;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode;
 using MiroLin.BL.Localization;
-using XDecoration.Common;
 using MiroLin.BL.EntityUsage;
-using BRADEREX.GeneralSetup.BL.Security.Rights;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using MiroLin.BL.Validation;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.EntityConfiguration.Attributes.FK;
-using MiroLin.Tech.BL.DateAndTime;
 using NHibernate.Linq;
-using MiroLin.BL.EntityConfiguration.Attributes.SpecificTechnology.NHibernate;
 
 namespace BRADEREX.GeneralSetup.BL
 {
@@ -25,7 +20,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayEntityName("BranchCalendar", typeof(SR))]  
     [ClassId("7CB3429B-C886-4987-99F0-B683A169ADA7")]
     [LookupEntity()]
-    [EntityCategory(typeof(SetupCategoryStp), EntityUsage.IsUIVisible | EntityUsage.AllowFavoriteChecking | EntityUsage.AllowNHibChildItemSearch | EntityUsage.UseFullTextSearchServices, LookupFunc = EntityLookupType.DefaultLookupList)]
+    [EntityCategory(typeof(SetupCategoryStp), EntityUsage.AllPossible)]
     public class BranchCalendar : EntityVersioned<long>, IListEntity
     {
         /// <summary> Code is intended to be filtering criteria in list view </summary>

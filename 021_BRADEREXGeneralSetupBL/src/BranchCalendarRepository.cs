@@ -5,6 +5,7 @@ using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.Security;
 using System.Linq;
 
+using MiroLin.Tech.BL;
 namespace BRADEREX.GeneralSetup.BL
 {
     public class BranchCalendarRepository : RepositorySecured<BranchCalendar, long>, IBranchCalendarRepository

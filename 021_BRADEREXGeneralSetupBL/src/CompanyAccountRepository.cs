@@ -3,7 +3,6 @@
 using System;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.ExportImport.Excel;
-using BRADEREX.GeneralSetup.Tools;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 

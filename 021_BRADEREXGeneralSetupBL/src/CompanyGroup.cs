@@ -9,10 +9,10 @@ using MiroLin.Tools;
 namespace BRADEREX.GeneralSetup.BL
 {
 	[DisplayResource(typeof(SR))]
-	[DisplayEntityName(typeof(SR), "CompanyGroup")]
+	[DisplayEntityName("CompanyGroup", typeof(SR))]
 	[ClassId("713e48db-a056-4d96-9c6d-b14747057388")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.All, false, 11)]
+	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 11)]
 	public class CompanyGroup : GroupBase<Company, int>
 	{
 		public override ISet<Company> Entities

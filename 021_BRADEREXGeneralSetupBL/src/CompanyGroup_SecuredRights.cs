@@ -1,6 +1,5 @@
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.Security.Descriptions;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 

@@ -16,7 +16,7 @@ namespace BRADEREX.GeneralSetup.BL
         public override String CategoryCode => "stpcmp";
         public override Expression<Func<String>> LocalizationExpr()
         {
-            return () => SR.MenuCategory_CmpStp;
+            return () => MiroLin.Tech.BL.SR.MenuCategory_CmpStp;
         }
     }
 }

@@ -8,7 +8,7 @@ using MiroLin.BL.Localization;
 namespace BRADEREX.GeneralSetup.BL
 {
 	[DisplayResource(typeof(SR))]
-	[DisplayEntityName(typeof(SR), "Contact")]
+	[DisplayEntityName("Contact", typeof(SR))]
 	public class Contact<TDetailId, TDetailOwner, TNat, TCpt> : Cmp
 		where TDetailId : IEquatable<TDetailId>
 		where TDetailOwner : class

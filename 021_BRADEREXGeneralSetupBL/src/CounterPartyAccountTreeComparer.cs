@@ -1,5 +1,4 @@
 using System;
-using MiroLin.EntityExtenders.BL;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityTree;
 

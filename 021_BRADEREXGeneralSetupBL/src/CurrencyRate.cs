@@ -2,7 +2,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.DBMapping;
 using MiroLin.Tools;
 using System;
 
@@ -11,9 +10,8 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayResource(typeof(SR))]
     [DisplayEntityName(nameof(SR.CurrencyRate), typeof(SR))]
     [ClassId("E3C6F970-71D9-46D9-8FDD-62E8E10B8A23")]
-    [EntityCategory(typeof(BRADEREX.GeneralSetup.BL.Modularity.MarketDataCategoryStp),
-        EntityUsage.CanInstantiateAndCreateTables | EntityUsage.CanBeUsedAsBinding | EntityUsage.Configurable |
-        EntityUsage.CanUseRevHistory, false, 30)]
+    [EntityCategory(typeof(MarketDataCategoryStp),
+        EntityUsage.AllPossible, false, 30)]
     public class CurrencyRate : EntityVersioned<int>
     {
         /// <summary>

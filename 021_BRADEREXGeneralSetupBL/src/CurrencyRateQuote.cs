@@ -14,11 +14,10 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayResource(typeof(SR))]
     [DisplayEntityName(nameof(SR.CurrencyRateQuote), typeof(SR))]
     [ClassId("020642AD-F4F2-4310-99A8-48428C32EDEB")]
-    [LookupEntity(AllowU3LDefinition : false)]
+    [LookupEntity(false)]
     [NonMapped]
-    [EntityCategory(typeof(BRADEREX.GeneralSetup.BL.Modularity.MarketDataCategoryStp),
-        EntityUsage.CanInstantiateAndCreateTables | EntityUsage.CanBeUsedAsBinding | EntityUsage.Configurable |
-        EntityUsage.CanUseRevHistory, false, 31)]
+    [EntityCategory(typeof(MarketDataCategoryStp),
+        EntityUsage.AllPossible, false, 31)]
     public class CurrencyRateQuote : EntityVersioned<int>
     {
         public virtual string qpCode { get; set; }

@@ -11,15 +11,11 @@ namespace BRADEREX.GeneralSetup.BL
     using MiroLin.Tech.BL.Data;
     using MiroLin.Tech.BL.CalcFields;
     using MiroLin.Tools;
-    using MiroLin.Extensions.Data;
-    using MiroLin.Models;
     using MiroLin.Tech.BL.Localization;
-    using MiroLin.Tech.BL.EntityLogging;
     using BRADEREX.GeneralSetup.BL.CurrencyRateBL;
     using NHibernate;
     using NHibernate.Criterion;
     using NHibernate.Linq;
-    using MiroLin.Tech.BL.EntityReferences;
 
     /// <inheritdoc />
     /// <summary>

@@ -1,8 +1,8 @@
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.Security.Framework.Security;
 using MiroLin.Tools;
 
+using MiroLin.Tech.BL;
 namespace BRADEREX.GeneralSetup.BL
 {
     /// <summary>

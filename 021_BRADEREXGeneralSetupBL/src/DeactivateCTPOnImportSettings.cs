@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Text;
 using MiroLin.Tech.BL.Settings;
-using MiroLin.Tech.BL.UserSettings;
 
 namespace BRADEREX.GeneralSetup.BL
 {

@@ -10,7 +10,7 @@ namespace BRADEREX.GeneralSetup.BL
     /// <summary>
     /// One employee standing in for another from StartDate, until EndDate or indefinitely.
     /// </summary>
-    [EntityCategory(typeof(Modularity.CompayDataCategoryStp)), ExcludeFromBatchUpdate]
+    [EntityCategory(typeof(CompayDataCategoryStp)), ExcludeFromBatchUpdate]
     [DisplayResource(typeof (SR)), DisplayEntityName("EmployeeDelegations", typeof (SR)), ClassId("85705889-C9AD-4EA7-839A-E53B1854B061")]
     public class EmployeeDelegations : EntityVersioned<long>
     {

@@ -1,5 +1,6 @@
 using NHibernate.Validator.Engine;
 
+using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.Validation;
 using MiroLin.Tools;

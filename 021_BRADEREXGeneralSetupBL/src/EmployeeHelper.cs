@@ -3,6 +3,7 @@ using System.Linq;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Users;
 
+using MiroLin.Tech.BL.XEye;
 namespace BRADEREX.GeneralSetup.BL
 {
     public class EmployeeHelper : IUserGetterHelper

@@ -10,7 +10,7 @@ namespace BRADEREX.GeneralSetup.BL
     /// Directed link from a manager to a subordinate; lookups read direction from which side
     /// matches.
     /// </summary>
-    [EntityCategory(typeof(Modularity.TypeCategoryStp))]
+    [EntityCategory(typeof(TypeCategoryStp))]
     [DisplayResource(typeof(SR))]
     [ClassId("FFC5D950-7D87-4153-925C-7AE8C4E4F554")]
     [DisplayEntityName("EmployeeRelation", typeof(SR))]

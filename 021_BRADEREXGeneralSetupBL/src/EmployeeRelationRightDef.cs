@@ -1,4 +1,3 @@
-using BRADEREX.GeneralSetup.BL.Rights;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;

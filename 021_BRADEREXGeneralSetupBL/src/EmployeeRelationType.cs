@@ -1,5 +1,4 @@
 using BRADEREX.GeneralSetup.BL.Modularity;
-using BRADEREX.GeneralSetup.BL.Rights;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
@@ -14,7 +13,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("EmployeeRelationType", typeof(SR))]
 	[ClassId("75705889-C9AD-4EA7-839A-E53B1854B060")]
-	[EntityCategory(typeof(TypeCategoryStp), EntityUsage.Attributes)]
+	[EntityCategory(typeof(TypeCategoryStp), EntityUsage.AllPossible)]
 	[ExcludeFromBatchUpdate]
 	public class EmployeeRelationType : EntityVersioned<int>, IListEntity
 	{

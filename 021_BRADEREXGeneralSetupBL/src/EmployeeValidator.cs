@@ -43,7 +43,7 @@ namespace BRADEREX.GeneralSetup.BL
                     if (employee != null)
                     {
                         // The message names the code of the employee already holding the login.
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.UserAlreadyInUse, employee.Code), nameof(e.User));
+                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.UserAlreadyInUse, employee.Code), nameof(e.UserLogin));
                         return false;
                     }
                 }

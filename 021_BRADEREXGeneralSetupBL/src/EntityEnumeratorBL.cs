@@ -1,4 +1,3 @@
-using BRADEREX.GeneralSetup.BL.EntityCode;
 using MiroLin.BL;
 using MiroLin.BL.DB;
 using MiroLin.BL.Localization;

@@ -4,13 +4,11 @@ using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
-using MiroLin.Tech.BL.Scope;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using NHibernate.Validator.Engine;
-using MiroLin.BL.Workflow;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.UDF;
@@ -21,7 +19,6 @@ using MiroLin.BL.EntityConfiguration.Attributes;
 using BRADEREX.GeneralSetup.BL;
 using System.Collections.Generic;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.Tools.WinForms;
 using BRADEREX.GeneralSetup.BL.Modularity;
 
 namespace BRADEREX.GeneralSetup.BL
@@ -36,7 +33,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayEntityName("Folder", typeof (SR))]
 		[ClassId("4891F1E7-B3F1-4255-974C-8FE7FCBC2FB2")]
       [LookupEntity(false)]
-		[EntityCategory(typeof(SetupCategoryStp), EntityUsage.ReadWrite, isReceivedFromOutside: false, order: 50)]
+		[EntityCategory(typeof(SetupCategoryStp), EntityUsage.AllPossible, order: 50)]
 		public class Folder : EntityVersioned<string>, IEntityWithNaturalId
 		{
 		#region Constructors

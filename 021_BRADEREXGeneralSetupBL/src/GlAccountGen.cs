@@ -5,13 +5,11 @@ using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
-using MiroLin.Tech.BL.Scope;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using NHibernate.Validator.Engine;
-using MiroLin.BL.Workflow;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.UDF;
@@ -22,7 +20,6 @@ using MiroLin.BL.EntityConfiguration.Attributes;
 using BRADEREX.GeneralSetup.BL;
 using System.Collections.Generic;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.Tools.WinForms;
 using BRADEREX.GeneralSetup.BL.Modularity;
 
 namespace BRADEREX.GeneralSetup.BL
@@ -33,7 +30,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayEntityName("GLAccount", typeof (SR))]
 		[ClassId("7A5D028B-9108-49C0-87EF-1A6E8FF4848C")]
       [LookupEntity(false)]
-		[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.ReadWrite, isReceivedFromOutside: false, order: 30)]
+		[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, order: 30)]
 		public class GlAccount : EntityWithWarnAndXEye<Int64>, IEntityWithCode, MiroLin.BL.Envers.IModificationTimeStamps
 		{
 		#region Constructors

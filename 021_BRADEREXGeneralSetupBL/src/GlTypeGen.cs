@@ -3,13 +3,11 @@ using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
-using MiroLin.Tech.BL.Scope;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using NHibernate.Validator.Engine;
-using MiroLin.BL.Workflow;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.UDF;
@@ -19,7 +17,6 @@ using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.Tools.WinForms;
 using BRADEREX.GeneralSetup.BL.Modularity;
 
 namespace BRADEREX.GeneralSetup.BL
@@ -30,7 +27,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayEntityName("GlType", typeof (SR))]
 		[ClassId("44FAD003-761A-4A72-AD45-991A3398B2CD")]
       [LookupEntity(false)]
-		[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.ReadWrite, isReceivedFromOutside: false, order: 31)]
+		[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, order: 31)]
 		public class GlType : EntityVersioned<Int16>, IEntityWithCode, IHasPredefinedDescription
 		{
       /// <summary>

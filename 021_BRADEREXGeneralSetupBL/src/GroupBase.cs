@@ -4,13 +4,11 @@ using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
-using MiroLin.Tech.BL.Scope;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using NHibernate.Validator.Engine;
-using MiroLin.BL.Workflow;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.BL;
@@ -20,7 +18,6 @@ using MiroLin.BL.EntityConfiguration.Attributes;
 using BRADEREX.GeneralSetup.BL;
 using System.Collections.Generic;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.Tools.WinForms;
 using BRADEREX.GeneralSetup.BL.Modularity;
 
 namespace BRADEREX.GeneralSetup.BL

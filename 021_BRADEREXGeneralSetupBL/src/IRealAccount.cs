@@ -13,7 +13,7 @@ namespace BRADEREX.GeneralSetup.BL
 	/// <summary>
 	/// Each format is its own bit, from 128 down to 8, so values can be tested by mask.
 	/// </summary>
-	public enum AccountFormat : byte
+	public enum AccountFormatFlags : byte
 	{
 		/// <summary>
 		/// Local Format

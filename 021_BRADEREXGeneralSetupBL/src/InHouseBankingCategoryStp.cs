@@ -21,7 +21,7 @@ namespace BRADEREX.GeneralSetup.BL
 
         public override Expression<Func<String>> LocalizationExpr()
         {
-            return () => SR.InhouseBanking;
+            return () => MiroLin.Tech.BL.SR.InhouseBanking;
         }
         #endregion
     }

@@ -2,10 +2,9 @@ using System;
 using System.Linq;
 using NHibernate;
 using MiroLin.BL;
-using MiroLin.BL.ValidationInfo;
-using MiroLin.Tech.BL.InterfacesToHelpTypify;
 using MiroLin.Tech.BL.Security;
 
+using MiroLin.Tech.BL;
 namespace BRADEREX.GeneralSetup.BL
 {
 	public class IndexRateRepository : RepositorySecured<IndexRate, int>, IIndexRateRepository

@@ -3,7 +3,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
-using MiroLin.Tech.BL.Helpers.Attributes;
 using MiroLin.Tools;
 
 namespace BRADEREX.GeneralSetup.BL
@@ -11,7 +10,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[ClassId("C70EA908-461D-4F85-B2D8-1A7500D67D32")]
 	[DisplayEntityName("InterestRate", typeof(SR))]
-	[EntityCategory(typeof(Modularity.MarketDataCategoryStp), EntityUsage.DirectiveDescriptor + EntityUsage.VariableDescriptor + EntityUsage.InDailyClosurePatterns, false, 50)]
+	[EntityCategory(typeof(MarketDataCategoryStp), EntityUsage.AllPossible, false, 50)]
 	public class InterestRate : EntityVersioned<long>
 	{
 		/// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using MiroLin.BL;
-using MiroLin.BL.Exceptions.Logic;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;

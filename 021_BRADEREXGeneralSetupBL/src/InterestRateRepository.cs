@@ -3,10 +3,10 @@ using System.Data;
 using System.Linq;
 using NHibernate;
 using NHibernate.Criterion;
-using MiroLin.BL.ValidationInfo;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
 
+using MiroLin.Tech.BL;
 namespace BRADEREX.GeneralSetup.BL
 {
 	public class InterestRateRepository : RepositorySecured<InterestRate, long>, IInterestRateRepository

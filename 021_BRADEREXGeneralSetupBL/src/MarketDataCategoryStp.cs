@@ -17,7 +17,7 @@ namespace BRADEREX.GeneralSetup.BL
 
         public override Expression<Func<string>> LocalizationExpr()
         {
-            return () => SR.MenuCategory_MarketDataStp;
+            return () => MiroLin.Tech.BL.SR.MenuCategory_MarketDataStp;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace BRADEREX.GeneralSetup.BL
 	/// </summary>
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("NetAddressType", typeof(SR))]
-	[EntityCategory(typeof(Modularity.TypeCategoryStp), EntityUsage.E | EntityUsage.SL | EntityUsage.SF | EntityUsage.C, false, 12)]
+	[EntityCategory(typeof(TypeCategoryStp), EntityUsage.AllPossible, false, 12)]
 	[ClassId("08EFDE16-591F-4C9F-B32A-51AE0D725030")]
 	public class NetAddressType : EntityVersioned<short>, IListEntity
 	{

@@ -1,11 +1,8 @@
 using MiroLin.BL;
-using MiroLin.BL.CmpPsevdoOwnedAndNotLookup;
-using MiroLin.BL.ComputeValues.Computation;
 using MiroLin.BL.Envers;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Tree;
 using MiroLin.Tools;
 using NHibernate.Envers.Configuration.Attributes;
 using NHibernate.Mapping.ByCode.Conformist;

@@ -21,7 +21,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("PeriodType", typeof(SR))]
 	[ClassId("1119C3CC-B270-4D4E-B6E4-FA8971811948")]
-	[EntityCategory(typeof(Modularity.TypeCategoryStp), Order = 20)]
+	[EntityCategory(typeof(TypeCategoryStp), order: 20)]
 
 	public class PeriodType : EntityVersioned<Int16>, IListEntity
 	{

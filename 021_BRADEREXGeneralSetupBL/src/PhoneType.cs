@@ -22,7 +22,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("PhoneType", typeof(SR))]
 	[ClassId("2E37F823-F8B3-4BFD-95F8-08B52122CA89")]
-	[EntityCategory(typeof(Modularity.TypeCategoryStp), Order = 13)]
+	[EntityCategory(typeof(TypeCategoryStp), order: 13)]
 
 	public class PhoneType : EntityVersioned<Int16>, IListEntity
 	{

@@ -23,7 +23,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayEntityName("Portfolio", typeof(SR))]
 	[ClassId("229CB8E5-8815-4DAD-AD58-8D551E3378F5")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(Modularity.SetupCategoryStp), Order = 51)]
+	[EntityCategory(typeof(SetupCategoryStp), order: 51)]
 	public class Portfolio : EntityVersioned<string>, IEntityWithNaturalId, ISelectByEntity
 	{
 		/// <summary>

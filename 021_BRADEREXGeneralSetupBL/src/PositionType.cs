@@ -21,7 +21,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("PositionType", typeof(SR))]
 	[ClassId("5175D82D-7929-4F73-A2C7-39217EAC2328")]
-	[EntityCategory(typeof(Modularity.TypeCategoryStp), Order = 53)]
+	[EntityCategory(typeof(TypeCategoryStp), order: 53)]
 
 	public class PositionType : EntityVersioned<Int16>, IListEntity
 	{

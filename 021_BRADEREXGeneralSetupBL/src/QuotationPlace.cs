@@ -29,7 +29,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayEntityName("QuotationPlace", typeof(SR))]
     [ClassId("EAE28366-63AE-49F4-A459-3502C0B57527")]
     [LookupEntity]
-    [EntityCategory(typeof(MarketDataCategoryStp), EntityUsage.Management | EntityUsage.Import, order: 20)]
+    [EntityCategory(typeof(MarketDataCategoryStp), EntityUsage.AllPossible, order: 20)]
     public class QuotationPlace : EntityVersioned<int>, IListEntity
     {
         #region Variables

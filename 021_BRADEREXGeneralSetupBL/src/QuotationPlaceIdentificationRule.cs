@@ -23,7 +23,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("QuotationPlaceIdentificationRule", typeof(SR))]
     [ClassId("9FA89767-62DF-4A8E-90AA-ED7F5A34ACB1")]
-    [EntityCategory(typeof(MarketDataCategoryStp), EntityUsage.Management | EntityUsage.Import, order: 21)]
+    [EntityCategory(typeof(MarketDataCategoryStp), EntityUsage.AllPossible, order: 21)]
     public class QuotationPlaceIdentificationRule : EntityVersioned<int>
     {
         #region Public properties

@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
 using MiroLin.BL;
-using MiroLin.BL.Criterion;
 using MiroLin.Tech.BL.Security;
 using BRADEREX.GeneralSetup.BL.Intercompany;
 using MiroLin.Tools;
 
+using MiroLin.Tech.BL;
 namespace BRADEREX.GeneralSetup.BL
 {
     public class QuotationPlaceIdentificationRuleRepository :

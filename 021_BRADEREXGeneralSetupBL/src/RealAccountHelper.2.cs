@@ -47,13 +47,13 @@ namespace BRADEREX.GeneralSetup.BL
 						// group.
 						var first = g.First();
 						ibg.Main = first.Main;
-						ibg.Iban = g.OfType<IBankAccountIdentifier>().FirstOrDefault(i => i.IdentifierType == AccountIDType.IBAN)?.Value;
-						ibg.Local = g.OfType<IBankAccountIdentifier>().FirstOrDefault(i => i.IdentifierType == AccountIDType.BBAN)?.Value;
+						ibg.Iban = g.OfType<IBankAccountIdentifier>().FirstOrDefault(i => i.IdentifierType == AccountIDType.Iban)?.Value;
+						ibg.Local = g.OfType<IBankAccountIdentifier>().FirstOrDefault(i => i.IdentifierType == AccountIDType.Local)?.Value;
 						ibg.FreeForm = g.OfType<IBankAccountIdentifier>().FirstOrDefault(i => i.IdentifierType == AccountIDType.FreeForm)?.Value;
 						// An Id of 0 means the group has no identifier of that type; three
 						// identifiers in one group give three non-zero ids.
-						ibg.IbanId = g.FirstOrDefault(i => i.IdentifierType == AccountIDType.IBAN)?.Id ?? 0;
-						ibg.LocalId = g.FirstOrDefault(i => i.IdentifierType == AccountIDType.BBAN)?.Id ?? 0;
+						ibg.IbanId = g.FirstOrDefault(i => i.IdentifierType == AccountIDType.Iban)?.Id ?? 0;
+						ibg.LocalId = g.FirstOrDefault(i => i.IdentifierType == AccountIDType.Local)?.Id ?? 0;
 						ibg.FreeFormId = g.FirstOrDefault(i => i.IdentifierType == AccountIDType.FreeForm)?.Id ?? 0;
 						return ibg;
 					})
@@ -75,8 +75,8 @@ namespace BRADEREX.GeneralSetup.BL
 				// matches identifiers left without a group.
 				if (grp.IdentifierGroup == Guid.Empty)
 					grp.IdentifierGroup = Guid.NewGuid();
-				Set(AccountIDType.IBAN, grp.Iban, grp.IbanId, grp);
-				Set(AccountIDType.BBAN, grp.Local, grp.LocalId, grp);
+				Set(AccountIDType.Iban, grp.Iban, grp.IbanId, grp);
+				Set(AccountIDType.Local, grp.Local, grp.LocalId, grp);
 				Set(AccountIDType.FreeForm, grp.FreeForm, grp.FreeFormId, grp);
 			}
 
@@ -144,9 +144,9 @@ namespace BRADEREX.GeneralSetup.BL
 			foreach (var item in entity.Identifiers)
 			{
 				var ai = (IBankAccountIdentifier) item;
-				var mask = ai.IdentifierType == AccountIDType.IBAN 
+				var mask = ai.IdentifierType == AccountIDType.Iban 
 					? fmodel.IBANFieldsMask 
-					: ai.IdentifierType == AccountIDType.BBAN 
+					: ai.IdentifierType == AccountIDType.Local 
 						? fmodel.BBANFieldsMask 
 						: fmodel.FreeFieldsMask ;
 				IBankAccountIdentifierBase ind = (IBankAccountIdentifierBase)ai;

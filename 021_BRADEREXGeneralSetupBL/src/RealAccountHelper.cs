@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
-using MiroLin.BL.ValidationInfo;
-using MiroLin.BL.ValidationInfo.ValidationMessages;
 using MiroLin.Tools;
 
 namespace BRADEREX.GeneralSetup.BL
@@ -14,18 +12,18 @@ namespace BRADEREX.GeneralSetup.BL
 		}
 
 		/// <summary>
-		/// Priority: main IBAN, main Iaid, main ClientReferenceID, then the same three types
+		/// Priority: main IBAN, main local, main free-form, then the same three types
 		/// without the main flag. Within a step the first match in collection order wins; returns
 		/// null if no identifier has one of these types.
 		/// </summary>
 		protected static IBankAccountIdentifier SelectAid(IReadOnlyCollection<IBankAccountIdentifier> identifiers)
 		{
-			var aid = identifiers.FirstOrDefault(id => id.Main && id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN) ??
-			          identifiers.FirstOrDefault(id => id.Main && id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iaid) ??
-			          identifiers.FirstOrDefault(id => id.Main && id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.ClientReferenceID) ??
-			          identifiers.FirstOrDefault(id => id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN) ??
-			          identifiers.FirstOrDefault(id => id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iaid) ??
-			          identifiers.FirstOrDefault(id => id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.ClientReferenceID);
+			var aid = identifiers.FirstOrDefault(id => id.Main && id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban) ??
+			          identifiers.FirstOrDefault(id => id.Main && id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local) ??
+			          identifiers.FirstOrDefault(id => id.Main && id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm) ??
+			          identifiers.FirstOrDefault(id => id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban) ??
+			          identifiers.FirstOrDefault(id => id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local) ??
+			          identifiers.FirstOrDefault(id => id.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm);
 
 			return aid;
 		}

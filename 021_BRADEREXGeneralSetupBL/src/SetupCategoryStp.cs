@@ -21,7 +21,7 @@ namespace BRADEREX.GeneralSetup.BL
 
         public override Expression<Func<String>> LocalizationExpr()
         {
-            return () => SR.Setup;
+            return () => MiroLin.Tech.BL.SR.Setup;
         }
         #endregion
     }

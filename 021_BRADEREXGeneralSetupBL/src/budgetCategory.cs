@@ -6,10 +6,8 @@ using MiroLin.BL.Modularity;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Security;
-using XDecoration.Common;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.BL.EntityUsage;
-using BRADEREX.GeneralSetup.BL.Security.Rights;
 using BRADEREX.GeneralSetup.BL.Modularity;
 
 namespace BRADEREX.GeneralSetup.BL
@@ -21,7 +19,7 @@ namespace BRADEREX.GeneralSetup.BL
     [DisplayEntityName(nameof(BudgetCategory), typeof(SR))]
     [ClassId("26F67472-A32E-480F-BD07-539D3E5B0DAA")]
     [LookupEntity]
-    [EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.IsUIVisible | EntityUsage.AllowFavoriteChecking | EntityUsage.AllowNHibChildItemSearch | EntityUsage.UseFullTextSearchServices, LookupFunc = EntityLookupType.DefaultLookupList)]
+    [EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible)]
     public class BudgetCategory : EntityVersioned<int>, IListEntity, IHasPredefinedDescription
     {
         public virtual string Code { get; set; }

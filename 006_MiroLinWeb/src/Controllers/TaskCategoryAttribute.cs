@@ -9,7 +9,7 @@ namespace MiroLin.Web.Controllers
     {
         private ControllerTaskCategoryAttribute() { }
 
-        public ControllerTaskCategoryAttribute(Type category, EntityUsage usage = EntityUsage.Default, bool usageExceptMode = false, string description = null, string savedConfigSuffix = "*", byte order = 100)
+        public ControllerTaskCategoryAttribute(Type category, EntityUsage usage = EntityUsage.None, bool usageExceptMode = false, string description = null, string savedConfigSuffix = "*", byte order = 100)
         {
             // The category instance is created once, when the attribute is constructed, and shared
             // through TaskControl.

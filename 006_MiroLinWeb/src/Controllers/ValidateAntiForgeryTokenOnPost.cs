@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.Helpers;
 using System.Web.Mvc;
 

@@ -15,7 +15,6 @@ using MiroLin.BL.Logging;
 using MiroLin.Tech.BL.Config;
 using MiroLin.Tech.BL.DB;
 using MiroLin.Tech.BL.Notifications;
-using MiroLin.Web.DependencyInjection;
 using MiroLin.Tools;
 using MiroLin.Web.SignalR.Hubs;
 

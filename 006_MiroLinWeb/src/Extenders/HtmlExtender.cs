@@ -3,7 +3,6 @@ using MiroLin.Tools;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.AttachmentController;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.DependencyInjection;
 using MiroLin.Web.Models;
 using System.Text;
 using System.Web;

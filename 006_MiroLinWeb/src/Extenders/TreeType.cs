@@ -2,16 +2,8 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Web;
 using MiroLin.BL;
-using MiroLin.BL.Extenders;
-using MiroLin.BL.Tools;
-using MiroLin.BL.Tools.Text;
-using MiroLin.CommonResources;
-using MiroLin.Repository.NHibernateCriteria;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityTree;
-using MiroLin.Tech.BL.EntityTree.EntityWrapper;
-using MiroLin.Tech.BL.ExportImport.Export;
-using MiroLin.Web.Tools;
 
 namespace MiroLin.Web.Extenders
 {

@@ -24,7 +24,7 @@ namespace MiroLin.Web.GridConfiguration
         /// filterModel.Filters[2].PropertyPath.
         /// </summary>
         public static string GenerateFilterForUrl(int index, string propPath, FilterOperator @operator, string filterValue,
-                                                  bool isNot = false, bool encode = true, bool hasAggregates = false, AggregateFunction aggregate = AggregateFunction.Nothing)
+                                                  bool isNot = false, bool encode = true, bool hasAggregates = false, AggregateFunction aggregate = AggregateFunction.None)
         {
             var indexStr = index.ToStringInvariant();
 

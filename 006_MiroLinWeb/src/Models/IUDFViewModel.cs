@@ -1,6 +1,6 @@
 using MiroLin.BL;
 using MiroLin.BL.UDF;
-using MiroLin.Web.Tools;
+using MiroLin.Tech.BL.UDF;
  
 namespace MiroLin.Web.Models
 {

@@ -1,4 +1,3 @@
-using MiroLin.BL.EntityManagement;
 using MiroLin.Tech.BL.Settings;
 using System.Web;
 

@@ -1,5 +1,4 @@
 using AutoMapper;
-using MiroLin.Web.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

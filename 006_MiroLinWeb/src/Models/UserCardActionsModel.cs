@@ -311,10 +311,10 @@ namespace MiroLin.Web.Models
         {
             // Builds a call expression only to obtain the SaveAndEdit method name, so a rename of
             // that interface method is followed by the lookup.
-            var param = Expression.Parameter(typeof(BaseController.IEditController<Entity<int>, int>), "c");
-            var expr = Expression.Lambda<Action<BaseController.IEditController<Entity<int>, int>>>(
+            var param = Expression.Parameter(typeof(Controllers.BaseController.IEditController<Entity<int>, int>), "c");
+            var expr = Expression.Lambda<Action<Controllers.BaseController.IEditController<Entity<int>, int>>>(
                 Expression.Call(param,
-                    typeof(BaseController.IEditController<Entity<int>, int>).GetMethod("SaveAndEdit",
+                    typeof(Controllers.BaseController.IEditController<Entity<int>, int>).GetMethod("SaveAndEdit",
                         new[] { typeof(EntityWithExtenders<Entity<int>, int>) }),
                     Expression.Constant(null,
                         typeof(EntityWithExtenders<Entity<int>, int>))), param);
@@ -365,13 +365,13 @@ namespace MiroLin.Web.Models
                 return _dashboardDialogHtml;
             }
             var controller =
-                (BaseController.ISelectDashboardDialogProvider)IocContainer.Get<BaseController.IIxnedorBaseController>(
-                    ControllerTools.GetCachedControllerHandlerInfo(typeof(BaseController.ISelectDashboardDialogProvider)).ComponentName);
+                (Controllers.BaseController.ISelectDashboardDialogProvider)IocContainer.Get<Controllers.BaseController.IIxnedorBaseController>(
+                    ControllerTools.GetCachedControllerHandlerInfo(typeof(Controllers.BaseController.ISelectDashboardDialogProvider)).ComponentName);
             try
             {
                 _dashboardDialogHtml = controller.SelectDashboardDialog(controllerContext.HttpContext,
                         controllerContext,
-                        BaseController.SelectDashboardDialogType.SaveCardAsLink);
+                        Controllers.BaseController.SelectDashboardDialogType.SaveCardAsLink);
             }
             finally
             {
@@ -386,10 +386,10 @@ namespace MiroLin.Web.Models
         {
             // The expression exists only to get the SaveCardLinkToFavorites method name; the
             // constant arguments are never used as values.
-            var param = Expression.Parameter(typeof(BaseController.IBaseReadOnlyController<int>), "c");
-            var expr = Expression.Lambda<Action<BaseController.IBaseReadOnlyController<int>>>(
+            var param = Expression.Parameter(typeof(Controllers.BaseController.IBaseReadOnlyController<int>), "c");
+            var expr = Expression.Lambda<Action<Controllers.BaseController.IBaseReadOnlyController<int>>>(
                 Expression.Call(param,
-                    typeof(BaseController.IBaseReadOnlyController<int>).GetMethod("SaveCardLinkToFavorites",
+                    typeof(Controllers.BaseController.IBaseReadOnlyController<int>).GetMethod("SaveCardLinkToFavorites",
                         new[] { typeof(long), typeof(long), typeof(int), typeof(int) }),
                     Expression.Constant(0L, typeof(long)), Expression.Constant(0L, typeof(long)), Expression.Constant(0, typeof(int)), Expression.Constant(1, typeof(int))), param);
             var saveCardLinkToFavoritesMethodName = TypeReflection.GetMethodName(expr);

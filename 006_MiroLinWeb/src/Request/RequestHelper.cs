@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
 using MiroLin.BL;
-using MiroLin.Tech.BL.FCS;
 using MiroLin.Tech.BL.Settings;
 
 namespace MiroLin.Web.Request

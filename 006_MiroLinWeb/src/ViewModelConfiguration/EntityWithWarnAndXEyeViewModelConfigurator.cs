@@ -1,8 +1,7 @@
 using System;
 using MiroLin.BL;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.Fluent;
-using static MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using static MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
 namespace MiroLin.Web.ViewModelConfiguration
 {

@@ -3,8 +3,7 @@ using System.Web.Mvc;
 using MiroLin.BL;
 using MiroLin.BL.XEye;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.Fluent;
-using static MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 
 namespace MiroLin.Web.ViewModelConfiguration
 {

@@ -2,10 +2,9 @@ using System;
 using MiroLin.BL;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.Fluent;
 using static MiroLin.Web.Models.UserActionDescriptorExtender;
-using static MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using static MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
 namespace MiroLin.Web.ViewModelConfiguration
 {

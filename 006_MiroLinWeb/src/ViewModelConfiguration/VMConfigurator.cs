@@ -21,6 +21,7 @@ namespace MiroLin.Web.ViewModelConfiguration {
 
 		#region private fields area
 		private BaseAdditionalControllerInfo _additionalControllerInfo;
+		private new ViewModelVariationParameters ViewModelParameters => (ViewModelVariationParameters)base.ViewModelParameters;
 		#endregion
 
 		#region protected properties

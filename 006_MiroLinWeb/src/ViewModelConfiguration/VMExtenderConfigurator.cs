@@ -2,9 +2,8 @@ using System;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Web.ViewModels;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.Fluent;
-using static MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using static MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
 namespace MiroLin.Web.ViewModelConfiguration
 {

@@ -18,7 +18,7 @@ namespace MiroLin.Web.ViewModelConfiguration {
 	/// save-and-clone actions before the base set.
 	/// </summary>
 	public class ViewModelConfigurator<TEntity, TId> :
-		VMConfigurator<Core.BL.EntityWithExtenders<TEntity, TId>, TId>
+		VMConfigurator<MiroLin.BL.EntityWithExtenders<TEntity, TId>, TId>
 		where TEntity : class, IEntity<TId>
 		where TId : IEquatable<TId> {
 		#region base functionality inheritance
@@ -89,7 +89,7 @@ namespace MiroLin.Web.ViewModelConfiguration {
 
 		#region delegates definitions
 
-		public delegate object PropertyFunc(Core.BL.EntityWithExtenders<TEntity, TId> arg);
+		public delegate object PropertyFunc(MiroLin.BL.EntityWithExtenders<TEntity, TId> arg);
 
 		#endregion
 

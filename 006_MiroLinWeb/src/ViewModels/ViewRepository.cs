@@ -5,11 +5,10 @@ namespace MiroLin.Web.ViewModels {
 	using System.Web;
 
 	using MiroLin.BL;
-	using MiroLin.Tech;
+	using MiroLin.Tech.BL;
 	using MiroLin.Tech.BL.Security;
 	using MiroLin.Tools;
 	using MiroLin.Web.Extenders;
-	using MiroLin.Web.Security;
 	using MiroLin.Web.ViewModelConfiguration;
 	using MiroLin.Web.ViewModelConfiguration.Metadata;
 
@@ -40,7 +39,7 @@ namespace MiroLin.Web.ViewModels {
 			}
 		}
 
-		public override T Get(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.Lazy) {
+		public override T Get(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.None) {
 			// Always loads the stored record type, never the screen model type.
 			var entity = RepositoryHelper.Get(ModelType, id, eagerLoading) as IEntity;
 			if(!IsEntityViewModel) {
@@ -54,11 +53,11 @@ namespace MiroLin.Web.ViewModels {
 			return vm as T;
 		}
 
-		public override EntityWithExtenders<T, TId> GetWithExtenders(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.Lazy) {
+		public override EntityWithExtenders<T, TId> GetWithExtenders(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.None) {
 			EntityWithExtenders<T, TId> ewe = null;
 			// Only lazy loads are detached, since detaching cuts off later lazy fetches from the
 			// session.
-			var toDetach = eagerLoading.HasFlags(EagerLoadingMode.Lazy);
+			var toDetach = eagerLoading.HasFlags(EagerLoadingMode.None);
 			try {
 				ewe = ViewEntityWithExtenders<T, TId>.Get(RepositoryHelper.GetWithExtenders(ModelType, id, eagerLoading));
 			} finally {

@@ -10,7 +10,7 @@ namespace MiroLin.Web.ViewModels {
 			return (IRepository)IocContainer.Get(repType);
 		}
 
-		public static IEntityWithExtenders GetWithExtenders(Type vmEntityType, dynamic id, EagerLoadingMode eagerLoading = EagerLoadingMode.Lazy) {
+		public static IEntityWithExtenders GetWithExtenders(Type vmEntityType, dynamic id, EagerLoadingMode eagerLoading = EagerLoadingMode.None) {
 			var rep = GetViewRepositoryByType(vmEntityType);
 			return rep.GetWithExtenders(id, eagerLoading);
 		}

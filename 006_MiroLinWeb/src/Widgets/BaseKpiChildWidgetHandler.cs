@@ -4,8 +4,6 @@ using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.GridConfiguration;
-using MiroLin.Web.Resources;
-using MiroLin.Web.Security;
 using MiroLin.Tools;
 
 using System;

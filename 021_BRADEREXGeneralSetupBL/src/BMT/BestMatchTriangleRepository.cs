@@ -9,6 +9,7 @@ namespace BRADEREX.GeneralSetup.BL.BMT
     using MiroLin.Tech.BL.Security;
     using MiroLin.Tools;
 
+using MiroLin.Tech.BL;
     /// <summary>
     /// Base repository for setup records keyed by account, company, bank and branch; lookups and
     /// duplicate checks delegate to the shared helper so every derived repository resolves the same

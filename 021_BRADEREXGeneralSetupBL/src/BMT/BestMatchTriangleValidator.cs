@@ -1,5 +1,4 @@
 using BRADEREX.GeneralSetup.BL.BankArea;
-using BRADEREX.GeneralSetup.BL.Routing;
 using MiroLin.BL;
 using MiroLin.BL.Validation;
 using System;

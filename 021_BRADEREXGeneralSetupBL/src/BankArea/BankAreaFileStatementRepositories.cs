@@ -11,6 +11,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
     using MiroLin.Tech.BL.Security;
     using MiroLin.Tools;
 
+using MiroLin.Tech.BL;
     /// <summary>
     /// Base repository for file statements; deleting a statement also removes its file link so no
     /// link points at a missing statement.

@@ -27,8 +27,8 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
 
     [DisplayResource(typeof(SR))]
-    [ClassId(BlConstants.BillingStatementCompensation.ClassId)]
-    [EntityCategory(typeof(Modularity.BankAreaCategoryStp), EntityUsage.Lookup, Deactivable = false)]
+    [ClassId("A003573C-6B1B-4FF1-B900-FA361CD2C7CD")]
+    [EntityCategory(typeof(BankAreaCategoryStp), EntityUsage.AllPossible)]
     public partial class BillingStatementCompensation : MiroLin.BL.EntityVersioned<long>, IModificationTimeStamps
     {
         /// <summary>

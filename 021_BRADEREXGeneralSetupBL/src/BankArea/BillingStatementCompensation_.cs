@@ -7,28 +7,15 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Envers;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.BL.Impl.Extensions;
-using MiroLin.BL.Impl.Tools;
-using MiroLin.BL.Impl.Tools.Validation.Ambient;
-using MiroLin.BL.QueryModel;
-using MiroLin.BL.QueryModel.Expressions;
-using MiroLin.BL.QueryModel.Tools;
 using MiroLin.Tech.BL.Security.Rights;
 using NHibernate.Validator.Constraints;
-using MiroLin.BL.Versioning;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Tech.BL;
 using NHibernate;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using NHibernate.Envers.Configuration.Fluent;
-using MiroLin.Tech.BL.Importing;
-using MiroLin.Tech.BL.Exporting;
 using MiroLin.Tech.BL.ExportImport;
 using BRADEREX.GeneralSetup.BL.Modularity;
-using MiroLin.Tech.BL.Control;
-using MiroLin.Tech.BL.Impl.CommonCheckers.BL.CurrencyCheck;
-using MiroLin.Tech.BL.Impl.Extenders.FileExp;
-using MiroLin.Tech.BL.QueryModel.JoinPart;
 
 #if!PartnersDevEnvironment
 namespace BRADEREX.GeneralSetup.BL.BankArea

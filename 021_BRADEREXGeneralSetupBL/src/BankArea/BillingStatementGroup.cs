@@ -21,7 +21,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("BillingStatementGroup", typeof(SR))]
     [ClassId("3B013F9E-6DA2-408C-B4ED-6086E22E1BB7")]
-    [EntityCategory(typeof(Modularity.BankAreaCategoryStp), EntityUsage.Main, false, 100)]
+    [EntityCategory(typeof(BankAreaCategoryStp), EntityUsage.AllPossible, false, 100)]
     public class BillingStatementGroup : MiroLin.BL.EntityVersioned<long>, IFileStatementBase, IModificationTimeStamps
     {
 

@@ -5,7 +5,6 @@ using BRADEREX.GeneralSetup.BL.Modularity;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
-using MiroLin.BL.Configuration;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Envers;
 using MiroLin.BL.Localization;

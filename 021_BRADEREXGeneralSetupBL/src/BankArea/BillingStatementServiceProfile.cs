@@ -1,7 +1,5 @@
 using MiroLin.BL;
 using AutoMapper;
-using BRADEREX.GeneralSetup.BL.ServicesArea;
-using BRADEREX.GeneralSetup.BL.AccountArea;
 using MiroLin.Tech.BL.ExportImport;
 namespace BRADEREX.GeneralSetup.BL.BankArea
 {
@@ -18,15 +16,15 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 .ForMember(m => m.Id, o => o.Ignore())
                 .ForMember(m => m.Ver, o => o.Ignore())
                 .ForMember(m => m.BillingStatement, o => o.Ignore())
-                .ForMember(m => m.ServiceChargeHostAmount, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodB ? s.MethodBServiceChargeHostAmount : default(decimal?))))
-                .ForMember(m => m.ServiceChargeHostCurrency, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodB ? s.MethodBServiceChargeHostCurrency : null)))
-                .ForMember(m => m.ServiceChargeHostAmountSign, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodB ? s.MethodBServiceChargeHostAmountSign : default(bool?))))
-                .ForMember(m => m.ServiceTaxHostAmount, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodB ? s.MethodBServiceTaxHostAmount : default(decimal?))))
-                .ForMember(m => m.ServiceTaxHostCurrency, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodB ? s.MethodBServiceTaxHostCurrency : null)))
-                .ForMember(m => m.ServiceTaxHostAmountSign, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodB ? s.MethodBServiceTaxHostAmountSign : default(bool?))))
-                .ForMember(m => m.ServiceTaxPricingAmount, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodB ? s.MethodBServiceTaxPricingAmount : (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodD ? s.MethodDServiceTaxPriceAmount : default(decimal?)))))
-                .ForMember(m => m.ServiceTaxPricingCurrency, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodB ? s.MethodBServiceTaxPricingCurrency : (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodD ? s.MethodDServiceTaxPriceCurrency : null))))
-                .ForMember(m => m.ServiceTaxPricingAmountSign, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodB ? s.MethodBServiceTaxPricingAmountSign : (s.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodD ? s.MethodDServiceTaxPriceAmountSign : default(bool?)))))
+                .ForMember(m => m.ServiceChargeHostAmount, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.B ? s.MethodBServiceChargeHostAmount : default(decimal?))))
+                .ForMember(m => m.ServiceChargeHostCurrency, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.B ? s.MethodBServiceChargeHostCurrency : null)))
+                .ForMember(m => m.ServiceChargeHostAmountSign, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.B ? s.MethodBServiceChargeHostAmountSign : default(bool?))))
+                .ForMember(m => m.ServiceTaxHostAmount, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.B ? s.MethodBServiceTaxHostAmount : default(decimal?))))
+                .ForMember(m => m.ServiceTaxHostCurrency, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.B ? s.MethodBServiceTaxHostCurrency : null)))
+                .ForMember(m => m.ServiceTaxHostAmountSign, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.B ? s.MethodBServiceTaxHostAmountSign : default(bool?))))
+                .ForMember(m => m.ServiceTaxPricingAmount, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.B ? s.MethodBServiceTaxPricingAmount : (s.ServiceTaxCalculation == DTSTaxCalculationMethod.D ? s.MethodDServiceTaxPriceAmount : default(decimal?)))))
+                .ForMember(m => m.ServiceTaxPricingCurrency, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.B ? s.MethodBServiceTaxPricingCurrency : (s.ServiceTaxCalculation == DTSTaxCalculationMethod.D ? s.MethodDServiceTaxPriceCurrency : null))))
+                .ForMember(m => m.ServiceTaxPricingAmountSign, o=>o.MapFrom((s, _) => (s.ServiceTaxCalculation == DTSTaxCalculationMethod.B ? s.MethodBServiceTaxPricingAmountSign : (s.ServiceTaxCalculation == DTSTaxCalculationMethod.D ? s.MethodDServiceTaxPriceAmountSign : default(bool?)))))
                 .ForMember(m => m.ServiceOriginalChrgPriceAmnt, o => o.MapFrom(s => s.ServiceOriginalChargePriceAmount))
                 .ForMember(m => m.ServiceOriginalChrgPriceCurr, o => o.MapFrom(s => s.ServiceOriginalChargePriceCurrency))
                 .ForMember(m => m.ServiceOriginalChrgPriceSign, o => o.MapFrom(s => s.ServiceOriginalChargePriceSign))
@@ -45,7 +43,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                     // At most one of the two blocks runs, since the method is a single value. For
                     // any method other than MethodB or MethodD, or when the matching list is null,
                     // the collection stays empty.
-                    if (src.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodB && src.MethodBTaxIdentification != null)
+                    if (src.ServiceTaxCalculation == DTSTaxCalculationMethod.B && src.MethodBTaxIdentification != null)
                     {
                         for (int i = 0; i < src.MethodBTaxIdentification.Count; i++)
                         {
@@ -56,7 +54,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                              dest.TaxIdentification.Add(dtsTaxIdentification);
                         }
                     }
-                    if (src.ServiceTaxCalculation == DTSTaxCalculationMethod.MethodD && src.MethodDTaxIdentification != null)
+                    if (src.ServiceTaxCalculation == DTSTaxCalculationMethod.D && src.MethodDTaxIdentification != null)
                     {
                         for (int i = 0; i < src.MethodDTaxIdentification.Count; i++)
                         {

@@ -4,7 +4,6 @@ using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Security;
-using MiroLin.BL.Workflow.DynamicActions;
 
 using MiroLin.Tools;
 

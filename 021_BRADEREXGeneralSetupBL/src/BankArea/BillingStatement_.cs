@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using FastEnums.Generated;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
@@ -8,26 +7,21 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Envers;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.BL.Impl.Extensions;
-using MiroLin.BL.Impl.Tools;
-using MiroLin.BL.Impl.Tools.Validation.Ambient;
 using MiroLin.Tech.BL.Security.Rights;
 using NHibernate.Validator.Constraints;
-using MiroLin.BL.Versioning;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Tech.BL;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using NHibernate.Envers.Configuration.Fluent;
 using MiroLin.Tech.BL.ExportImport;
 using BRADEREX.GeneralSetup.BL.Modularity;
-using MiroLin.Tech.BL.Impl.Extenders.FileExp;
 using MiroLin.Tech.BL.Security;
 
 #if!PartnersDevEnvironment
 namespace BRADEREX.GeneralSetup.BL.BankArea
 {
     [ClassId("AF050951-8AA1-4E25-80D0-7DD68F3D9DEB")]
-	[EntityCategory(typeof(BankAreaCategoryStp), EntityUsage.Catalog, Weight = 100)]
+	[EntityCategory(typeof(BankAreaCategoryStp), EntityUsage.AllPossible)]
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("BillingStatement", typeof(SR))]
     public class BillingStatement : EntityVersioned<Int64>, IModificationTimeStamps

@@ -4,10 +4,6 @@ using System.Linq;
 using MiroLin.Tech.BL;
 
 using System.Diagnostics.CodeAnalysis;
-using MiroLin.BL.BLCache;
-using MiroLin.BL.BLHelpers;
-using MiroLin.Tech.BL.FileCompression;
-using MiroLin.Tech.BL.Messaging;
 using MiroLin.Tech.BL.ExportImport;
 using NHibernate.Linq;
 using NHibernate.Criterion;
@@ -15,7 +11,6 @@ using NHibernate.Engine;
 using MiroLin.Tech.BL.Modularity;
 using MiroLin.Tools;
 using System.Data.SqlTypes;
-using MiroLin.BE;
 using MiroLin.BL.Localization;
 using MiroLin.BL;
 
@@ -326,7 +321,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
       // When both continuity checks are switched off, the statement is accepted without any
       // database query.
-      if (!isBalancesAmountsContinuityCheckEnabled && balancesDatesContinuityCheck == BalancesDatesContinuityCheck.Disabled)
+      if (!isBalancesAmountsContinuityCheckEnabled && balancesDatesContinuityCheck == BalancesDatesContinuityCheck.None)
         return true;
 
       /*
@@ -340,7 +335,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
       // The latest fully imported statement for the same account is taken as the reference,
       // including one whose balance control was overridden. Ordering is by modification time, not
       // by balance dates.
-      var importedFileStatementsForTheSameAccountBnkAcc = repo.Queryable.Where(lnk => (lnk.State == FileStatementImportState.ImportedCompletely || lnk.State == FileStatementImportState.ImportedBalanceControlOverridden) && lnk.AccountRef == statementLink.AccountRef)
+      var importedFileStatementsForTheSameAccountBnkAcc = repo.Queryable.Where(lnk => (lnk.State == FileStatementImportState.Imported || lnk.State == FileStatementImportState.ImportedBalanceControlOverridden) && lnk.AccountRef == statementLink.AccountRef)
         .OrderByDescending(lnk => lnk.ModificationDateTime)
         .Select(lnk => lnk.Master).FirstOrDefault();
 
@@ -353,7 +348,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
       // statement for an account skips them.
       if (importedFileStatementsForTheSameAccountBnkAcc != null)
       {
-        if (balancesDatesContinuityCheck != BalancesDatesContinuityCheck.Disabled)
+        if (balancesDatesContinuityCheck != BalancesDatesContinuityCheck.None)
         {
           bool cont = false;
           string message = string.Empty;
@@ -397,7 +392,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
       // Counts statements for this account that are not yet imported and open after the reference
       // closing date but before this statement opens. With no reference, SqlDateTime.MinValue is
       // the lower bound, so every earlier unimported statement counts.
-      int overlappingStatementsCount = repo.Queryable.Count(lnk => (lnk.State != FileStatementImportState.ImportedCompletely && lnk.State != FileStatementImportState.ImportedBalanceControlOverridden) && lnk.AccountRef == statementLink.AccountRef && lnk.Master.OpeningBalanceDateTime > (importedFileStatementsForTheSameAccountBnkAcc != null ? importedFileStatementsForTheSameAccountBnkAcc.ClosingBalanceDateTime : SqlDateTime.MinValue.Value) && lnk.Master.OpeningBalanceDateTime < fileStatement.OpeningBalanceDateTime);
+      int overlappingStatementsCount = repo.Queryable.Count(lnk => (lnk.State != FileStatementImportState.Imported && lnk.State != FileStatementImportState.ImportedBalanceControlOverridden) && lnk.AccountRef == statementLink.AccountRef && lnk.Master.OpeningBalanceDateTime > (importedFileStatementsForTheSameAccountBnkAcc != null ? importedFileStatementsForTheSameAccountBnkAcc.ClosingBalanceDateTime : SqlDateTime.MinValue.Value) && lnk.Master.OpeningBalanceDateTime < fileStatement.OpeningBalanceDateTime);
   
       if (overlappingStatementsCount > 0)
       {

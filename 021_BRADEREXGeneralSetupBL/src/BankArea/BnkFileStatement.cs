@@ -11,7 +11,6 @@ using MiroLin.Tech.BL.Security;
 using NHibernate.Envers.Entities.Mapper.Relation;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using NHibernate.Mapping.ByCode.Conformist;
-using MiroLin.BL.Tools;
 using MiroLin.Tools;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.ExportImport;

@@ -8,7 +8,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 {
     [DisplayResource(typeof(SR))]
     [ClassId("0C89DF3B-D83D-4B6B-ACF8-F24E4A1737B8")]
-    [EntityCategory(typeof(BankAreaCategoryStp), EntityUsage.ProjectionAndDataEditing, false, 100)]
+    [EntityCategory(typeof(BankAreaCategoryStp), EntityUsage.AllPossible, false, 100)]
     public class BnkFileStatementEntry : FileStatementEntryBase<BnkFileStatement, BnkFileStatementEntry, 
         BnkFileStatementEntryDetails>
     {

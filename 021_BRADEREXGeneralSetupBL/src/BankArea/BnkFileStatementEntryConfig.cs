@@ -265,16 +265,16 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
         /// </summary>
         private static readonly FormattedAmountCol _chargesAmountFormatted = new FormattedAmountCol()
         {
-            Amount = nameof(BnkFileStatementEntry.ChargesAmount),
-            Currency = nameof(BnkFileStatementEntry.ChargesAmountCurrency),
-            CreditIndicator = nameof(BnkFileStatementEntry.ChargesCreditIndicator)
+            Amount = nameof(BnkFileStatementEntryDetails.ChargesAmount),
+            Currency = nameof(BnkFileStatementEntryDetails.ChargesAmountCurrency),
+            CreditIndicator = nameof(BnkFileStatementEntryDetails.ChargesCreditIndicator)
         };
 
         private static readonly FormattedAmountCol _interestAmountFormatted = new FormattedAmountCol()
         {
-            Amount = nameof(BnkFileStatementEntry.InterestAmount),
-            Currency = nameof(BnkFileStatementEntry.InterestAmountCurrency),
-            CreditIndicator = nameof(BnkFileStatementEntry.InterestCreditIndicator)
+            Amount = nameof(BnkFileStatementEntryDetails.InterestAmount),
+            Currency = nameof(BnkFileStatementEntryDetails.InterestAmountCurrency),
+            CreditIndicator = nameof(BnkFileStatementEntryDetails.InterestCreditIndicator)
         };
 
         /// <summary>

@@ -110,7 +110,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                         // match failed and the free-form match was used.
                         importErrors.Add(new ImportError
                         {
-                            Level = ImportErrorLevel.Information,
+                            Level = ImportErrorLevel.Warning,
                             Description = new LocalizationHelper.CalculatedLocalizedString(typeof(SR),
                                                                                            nameof(SR.SetupEntityCorrespondingToPropertyValueMatchingToProperty1NotFoundMatchingToProperty2IsUsed))
                           .AddTypeCaptionParam(typeof(Account))
@@ -129,7 +129,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                     // failed.
                     importErrors.Add(new ImportError
                     {
-                        Level = ImportErrorLevel.Information,
+                        Level = ImportErrorLevel.Warning,
                         Description = new LocalizationHelper.CalculatedLocalizedString(typeof(SR),
                                                                                        nameof(SR.SetupEntityCorrespondingToPropertyValueMatchingToProperty1NotFoundMatchingToProperty2IsUsed))
                       .AddTypeCaptionParam(typeof(Account))
@@ -185,7 +185,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                                                      .AddSimpleStringParam(currencyOB)
                                                      .AddSRStringParam(typeof(SR), nameof(SR.IsUsedInstead)));
                         currency = currencyOB;
-                        errorLevel = ImportErrorLevel.Information;
+                        errorLevel = ImportErrorLevel.Warning;
                     }
                 }
 
@@ -287,7 +287,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
             // Any warning collected above blocks the account, even though it was found.
             // Information notes alone do not.
-            if (importErrors.Any(er => ImportErrorLevel.Information != er.Level))
+            if (importErrors.Any(er => ImportErrorLevel.Warning != er.Level))
                 account = null;
 
             return (account, importErrors);

@@ -208,7 +208,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             }
             else
             {
-                if (account == null || parentStatementErrors.Any(err => err.Level != ImportErrorLevel.Information))
+                if (account == null || parentStatementErrors.Any(err => err.Level != ImportErrorLevel.Warning))
                 {
                     if (fileEntryLnk.State == FileEntryImportState.New
                         || fileEntryLnk.State == FileEntryImportState.RejectedOnStatementLevel
@@ -370,7 +370,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 fileEntryLnk.State = FileEntryImportState.Rejected;
 
                 var rejectDescrizione = LocalizationHelper.GetEntityCaption(typeof(TFileEntry)) + " " + SR.FileStatementImportStateNotPosted + ": " + ex.Message;
-                fileEntryLnk.AddError(new ImportError() { Level = ImportErrorLevel.Exception, Description = rejectDescrizione, PropertyName = "" });
+                fileEntryLnk.AddError(new ImportError() { Level = ImportErrorLevel.Fatal, Description = rejectDescrizione, PropertyName = "" });
 
                 try
                 {
@@ -411,7 +411,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             {
                 // Information-level errors are left out; each remaining error is appended as "
                 // Error: description" after the state caption.
-                return fileEntryLnk.GetErrors().Where(err => err.Level != ImportErrorLevel.Information)
+                return fileEntryLnk.GetErrors().Where(err => err.Level != ImportErrorLevel.Warning)
                     .Aggregate(
                         LocalizationHelper.GetEntityCaption(typeof(TFileEntry)) + " " + LocalizationHelper.GetEnumElementCaption(fileEntryLnk.State) + ".",
                         (prev, err) => prev + " " + SR.Error + ": " + err.Description);
@@ -426,7 +426,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
         }
 
         public bool IsBalancesControlEnabled => IsBalancesAmountsContinuityCheckEnabled
-                || BalancesDatesContinuityCheckMethod != BalancesDatesContinuityCheck.NotChecked;
+                || BalancesDatesContinuityCheckMethod != BalancesDatesContinuityCheck.None;
 
         public void ClearHelperState()
         {
@@ -653,7 +653,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 foreach (var err in statementErrors)
                 {
                     fileStatementLnk.AddError(err);
-                    errorExist |= (err.Level != ImportErrorLevel.Information);
+                    errorExist |= (err.Level != ImportErrorLevel.Warning);
                 }
             }
 

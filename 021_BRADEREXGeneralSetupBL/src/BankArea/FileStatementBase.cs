@@ -9,7 +9,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
     /// Self-referencing generics tie a statement, its entry type and its detail type together, so
     /// every subclass names all three. The entry type needs a parameterless constructor.
     /// </summary>
-    public abstract class FileStatementBase<TFileStatement, TFileStatementEntry, TFileStatementEntryDetails> : EntityVersioned<long>, IFileStatementBase, IModificationTimeStamps
+    public abstract class FileStatementBase<TFileStatement, TFileStatementEntry, TFileStatementEntryDetails> : EntityVersioned<long>, IFileStatement, IModificationTimeStamps
         where TFileStatement: FileStatementBase<TFileStatement, TFileStatementEntry, TFileStatementEntryDetails>
 
         where TFileStatementEntry : FileStatementEntryBase<TFileStatement, TFileStatementEntry, TFileStatementEntryDetails>, new()

@@ -1,12 +1,10 @@
 using AutoMapper;
-using BRADEREX.Core.BL.Shared;
 using Castle.Windsor;
 using FastEnumUtility;
 using NHibernate;
 using MiroLin.BL;
 using MiroLin.BL.ImportExport;
 using MiroLin.BL.Validation;
-using MiroLin.Tech.BL.AccessMatrix;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.DatabaseLock;
 using MiroLin.Tech.BL.ExportImport;
@@ -60,7 +58,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
         /// <param name="fileStatement">File statement to lookup Account for.</param>
         /// <returns>a tuple which 1st element is account found – or NULL if nothing or many found;
         /// 2nd element contains setup messages if needed for import - succeeded or not.</returns>
-        public abstract (EntityVersioned<long> Account, IList<IImportError> Errors) LookupAccount(IFileStatement fileStatement);
+        public abstract (EntityVersioned<long> Account, IList<IImportError> errors) LookupAccount(IFileStatement fileStatement);
 
         #endregion
 
@@ -102,7 +100,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
             // Passing the lookup errors lets a failed account lookup write its first
             // limit-violation message into the statement's ImportLog.
-            SetAccountAndCompanyForSby(fileStmt, accountSetup.Account, accountSetup.Errors);
+            SetAccountAndCompanyForSby(fileStmt, accountSetup.Account, accountSetup.errors);
 
             // The statement is saved before its entries so it has an Id for the entries'
             // ParentStatement reference and for the file link made later.
@@ -427,7 +425,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                     hlp.UpdateStatementLink(stmtLnk);
 
                     var failureMsg = stmtLnk.GetErrors()
-                        .Where(err => err.Level == ImportErrorLevel.LimitExpressionViolation)
+                        .Where(err => err.Level == ImportErrorLevel.Error)
                         .Select(err => LocalizationHelper.GetEntityCaption(typeof(TFileStatement)) + " " + stmtStateMsg + ": " + err.Description)
                         .FirstOrDefault();
                     hlp.AddOperationStatistics(run, failureMsg, false);
@@ -488,7 +486,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                         var accCode = ((acc as IEntityExtender)?.Master as AccountBaseCompany)?.Code ?? "";
                         var errEx = new ImportError
                         {
-                            Level = ImportErrorLevel.LimitExpressionViolation,
+                            Level = ImportErrorLevel.Error,
                             Description = new LocalizationHelper.CalculatedLocalizedString(typeof(SR), nameof(SR.AccountLockFailed))
                                 .AddSimpleStringParam(accCode)
                                 .Serialize()
@@ -511,7 +509,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                         {
                             var errEx = new ImportError
                             {
-                                Level = ImportErrorLevel.Exception,
+                                Level = ImportErrorLevel.Fatal,
                                 Description = new LocalizationHelper.CalculatedLocalizedString(typeof(SR), nameof(SR.EntriesPostingError))
                                     .AddSimpleStringParam(posting.Message)
                                     .Serialize()
@@ -588,7 +586,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                     if (hlp.IsBalancesControlEnabled)
                         errors.Add(new ImportError
                         {
-                            Level = ImportErrorLevel.LimitExpressionViolation,
+                            Level = ImportErrorLevel.Error,
                             Description = new LocalizationHelper.CalculatedLocalizedString(typeof(SR), nameof(SR.BC_SeparateEntriesCannotBeImported)).Serialize(),
                             PropertyName = ""
                         });
@@ -641,7 +639,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
                     try
                     {
-                        hlp.SetEntriesError(new ImportError { Level = ImportErrorLevel.Exception, Description = errInfo, PropertyName = "" });
+                        hlp.SetEntriesError(new ImportError { Level = ImportErrorLevel.Fatal, Description = errInfo, PropertyName = "" });
                         hlp.AddOperationStatistics(run, errInfo);
                     }
                     catch (Exception err)
@@ -699,7 +697,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             // Lookup account
             var lookupAcc = this.LookupAccount(fileStatement);
             var entityVersionedAccount = lookupAcc.Account;
-            var errors = lookupAcc.Errors;
+            var errors = lookupAcc.errors;
 
             var prevalidateRes = new FileStatementPrevalidationResult
             {
@@ -734,7 +732,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
                         errors.Add(new ImportError
                         {
-                            Level = ImportErrorLevel.LimitExpressionViolation,
+                            Level = ImportErrorLevel.Error,
                             Description = message,
                             PropertyName = new LocalizationHelper.CalculatedLocalizedString().AddPropertyCaptionParam(typeof(TFileStatement), item.PropertyName).Serialize()
                         });
@@ -753,7 +751,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 {
                     errors.Add(new ImportError()
                     {
-                        Level = ImportErrorLevel.LimitExpressionViolation,
+                        Level = ImportErrorLevel.Error,
                         Description = new LocalizationHelper.CalculatedLocalizedString(null, "{0} {1}.")
                             .AddPropertyCaptionParam(typeof(BnkFileStatement), nameof(BnkFileStatement.OpeningBalanceAmount))
                             .AddSRStringParam(typeof(SR), nameof(SR.IsUndefined))
@@ -767,7 +765,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 {
                     errors.Add(new ImportError()
                     {
-                        Level = ImportErrorLevel.LimitExpressionViolation,
+                        Level = ImportErrorLevel.Error,
                         Description = new LocalizationHelper.CalculatedLocalizedString(null, "{0} {1}.")
                             .AddPropertyCaptionParam(typeof(BnkFileStatement), nameof(BnkFileStatement.OpeningBalanceCreditIndicator))
                             .AddSRStringParam(typeof(SR), nameof(SR.IsUndefined))
@@ -781,7 +779,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 {
                     errors.Add(new ImportError()
                     {
-                        Level = ImportErrorLevel.LimitExpressionViolation,
+                        Level = ImportErrorLevel.Error,
                         Description = new LocalizationHelper.CalculatedLocalizedString(null, "{0} {1}.")
                             .AddPropertyCaptionParam(typeof(BnkFileStatement), nameof(BnkFileStatement.OpeningBalanceDateTime))
                             .AddSRStringParam(typeof(SR), nameof(SR.IsUndefined))
@@ -795,7 +793,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 {
                     errors.Add(new ImportError()
                     {
-                        Level = ImportErrorLevel.LimitExpressionViolation,
+                        Level = ImportErrorLevel.Error,
                         Description = new LocalizationHelper.CalculatedLocalizedString(null, "{0} {1}.")
                             .AddPropertyCaptionParam(typeof(BnkFileStatement), nameof(BnkFileStatement.ClosingBalanceAmount))
                             .AddSRStringParam(typeof(SR), nameof(SR.IsUndefined))
@@ -809,7 +807,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 {
                     errors.Add(new ImportError()
                     {
-                        Level = ImportErrorLevel.LimitExpressionViolation,
+                        Level = ImportErrorLevel.Error,
                         Description = new LocalizationHelper.CalculatedLocalizedString(null, "{0} {1}.")
                             .AddPropertyCaptionParam(typeof(BnkFileStatement), nameof(BnkFileStatement.ClosingBalanceCreditIndicator))
                             .AddSRStringParam(typeof(SR), nameof(SR.IsUndefined))
@@ -823,7 +821,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 {
                     errors.Add(new ImportError()
                     {
-                        Level = ImportErrorLevel.LimitExpressionViolation,
+                        Level = ImportErrorLevel.Error,
                         Description = new LocalizationHelper.CalculatedLocalizedString(null, "{0} {1}.")
                             .AddPropertyCaptionParam(typeof(BnkFileStatement), nameof(BnkFileStatement.ClosingBalanceDateTime))
                             .AddSRStringParam(typeof(SR), nameof(SR.IsUndefined))
@@ -863,7 +861,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
                 hlp.AddOperationStatistics(stmtLnk.Run,
                     stmtLnk.GetErrors()
-                    .Where(err => err.Level == ImportErrorLevel.LimitExpressionViolation)
+                    .Where(err => err.Level == ImportErrorLevel.Error)
                     .Select(err => LocalizationHelper.GetEntityCaption(typeof(TFileStatement)) + " " + stmtStateMsg + ": " + err.Description)
                     .FirstOrDefault());
             }
@@ -1035,7 +1033,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 if (errors == null)
                     return;
 
-                fileStmt.ImportLog = errors.Where(err => err.Level == ImportErrorLevel.LimitExpressionViolation).Select(err => SR.Warning + ": " + err.Description).FirstOrDefault();
+                fileStmt.ImportLog = errors.Where(err => err.Level == ImportErrorLevel.Error).Select(err => SR.Warning + ": " + err.Description).FirstOrDefault();
 
                 return;
             }

@@ -1,4 +1,3 @@
-using FastEnum;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -6,18 +5,18 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.MappingConvention;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 
+using FastEnumUtility;
 namespace BRADEREX.GeneralSetup.BL.EconomicType
 {
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName(nameof(SR.EconomicType), typeof(SR))]
 	[ClassId("E5E93E85-6B55-45CB-A98B-CDE455245D4E")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(SetupCategoryStp), EntityUsage.UserEntity | EntityUsage.Dictionary | EntityUsage.LookupEntity, order: 52)]
+	[EntityCategory(typeof(SetupCategoryStp), EntityUsage.AllPossible, order: 52)]
 	public class EconomicType : EntityVersioned<long>, IEntityWithCode, IHasPredefined
 	{
 		public virtual string Code { get; set; }

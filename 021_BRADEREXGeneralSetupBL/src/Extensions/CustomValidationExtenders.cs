@@ -1,4 +1,3 @@
-using BRADEREX.GeneralSetup.BL.BankAccountIdentifiersGroup;
 using NHibernate.Validator.Cfg.Loquacious;
 using System.Linq;
 
@@ -12,8 +11,8 @@ namespace BRADEREX.GeneralSetup.BL.Extensions
         /// Allows at most one identifier group flagged Main. A null or empty collection passes; two
         /// or more Main entries fail with the hasOneMain message.
         /// </summary>
-        public static IChainableConstraint<ICollectionConstraints<BankAccountIdentifiersGroup.BankAccountIdentifiersGroup>> HasOneMain(
-                                                       this ICollectionConstraints<BankAccountIdentifiersGroup.BankAccountIdentifiersGroup> definition)
+        public static IChainableConstraint<ICollectionConstraints<BankAccountIdentifiersGroup>> HasOneMain(
+                                                       this ICollectionConstraints<BankAccountIdentifiersGroup> definition)
         {            
             return definition.Satisfy(s => s == null || s.Count(i => i.Main) <= 1).WithMessage("{validator.hasOneMain}");
         }

@@ -1,13 +1,9 @@
-using BRADEREX.GeneralSetup.BL.BankGroup;
-using BRADEREX.GeneralSetup.BL.CounterParty;
 using MiroLin.BL;
 using MiroLin.BL.NhibTune;
-using MiroLin.Tech.BL.ExportExtensions;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using System;
 using MiroLin.Tech.BL;
-using MiroLin.BL.Region;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 

@@ -3,17 +3,13 @@ using MiroLin.BL;
 using MiroLin.BL.NhibTune;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.ExportImport.Excel;
-using MiroLin.Tech.BL.ExportExtensions;
-using BRADEREX.GeneralSetup.BL.Region;
-using BRADEREX.GeneralSetup.BL.CounterParty;
-using MiroLin.BL.Region;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using MiroLin.Tech.BL;
 
 namespace BRADEREX.GeneralSetup.BL.Helpers
 {
-  public class CounterPartyImportRejectSByHelper : ImportRejectHelperBase<CounterParty.CounterParty>
+  public class CounterPartyImportRejectSByHelper : ImportRejectHelperBase<CounterParty>
   {
     /// <summary>
     /// Links a rejected counterparty import to the counterparty itself, but only when that entity
@@ -29,7 +25,7 @@ namespace BRADEREX.GeneralSetup.BL.Helpers
       if (reject2SBy != null)
       {
         // Counterparty entities use int keys, unlike the long keys used for accounts.
-        var cp = entity as EntityWithExtenders<CounterParty.CounterParty, int>;
+        var cp = entity as EntityWithExtenders<CounterParty, int>;
         if (cp != null)
         {
           reject2SBy.CounterParty = null;

@@ -12,8 +12,6 @@ namespace BRADEREX.GeneralSetup.BL.Intercompany
     using MiroLin.Tech.BL.UDF;
     using MiroLin.BL.EntityConfiguration;
     using MiroLin.Tools;
-    using MiroLin.BL.EntityTree;
-    using BRADEREX.GeneralSetup.BL.Company;
     using MiroLin.Tech.BL.EntityTree;
     using MiroLin.Tech.BL.Security;
     using MiroLin.Tech.BL.Security.Rights;
@@ -31,7 +29,7 @@ namespace BRADEREX.GeneralSetup.BL.Intercompany
     [DisplayEntityName("IntercoAccount", typeof(SR))]
     [LookupEntity(false)]
     [EntityCategory(typeof(InHouseBankingCategoryStp), 
-                    EntityUsage.Addable | EntityUsage.Browsable| EntityUsage.Editable | EntityUsage.Hierarchical,
+                    EntityUsage.AllPossible,
                     false,
                     11)]
     public class IntercoAccount : AccountBaseCompany

@@ -1,6 +1,3 @@
-using BRADEREX.GeneralSetup.BL.Commission;
-using BRADEREX.GeneralSetup.BL.CounterParty;
-using BRADEREX.GeneralSetup.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
 
 namespace BRADEREX.GeneralSetup.BL.Intercompany

@@ -1,15 +1,12 @@
 using MiroLin.BL;
-using MiroLin.BL.DAMNmsp;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
 using NHibernate.Mapping.ByCode;
 using MiroLin.Tech.BL.Security.Rights;
 using Rights = MiroLin.Tech.BL.Security.Rights;
-using NhTypeCacheContainer = MiroLin.BL.NhibTune.NhQueries.TypeCacheContainer;
 using MiroLin.Tech.BL;
 using MiroLin.BL.NhibTune;
-using BRADEREX.GeneralSetup.BL.Account;
 
 namespace BRADEREX.GeneralSetup.BL.Intercompany
 {

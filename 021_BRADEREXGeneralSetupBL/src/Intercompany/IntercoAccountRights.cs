@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using MiroLin.BL;
-using MiroLin.Tech.BL.DAMNmsp;
 
 using MiroLin.Tools;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using BRADEREX.GeneralSetup.BL.CounterParty;
 
 namespace BRADEREX.GeneralSetup.BL.Intercompany
 {

@@ -1,7 +1,5 @@
-using BRADEREX.GeneralSetup.BL.CounterParty;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.UDF;
-using BRADEREX.GeneralSetup.BL.Count;
 using NHibernate.Mapping.ByCode;
 
 namespace BRADEREX.GeneralSetup.BL.Intercompany

@@ -3,15 +3,13 @@ using MiroLin.Tools;
 using MiroLin.Tech.BL.Security;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
-using MiroLin.BL.UserRelationChecking;
-using BRADEREX.GeneralSetup.BL.Account;
 
 namespace BRADEREX.GeneralSetup.BL.Intercompany
 {
     /// <summary>
     /// Interco Accounts validator
     /// </summary>
-    public class IntercoAccountValidator : AccountBaseValidator<IntercoAccount, Company.Company>
+    public class IntercoAccountValidator : AccountBaseValidator<IntercoAccount, Company>
     {
     
     }

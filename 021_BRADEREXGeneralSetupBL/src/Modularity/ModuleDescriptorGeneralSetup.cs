@@ -5,28 +5,10 @@ using MiroLin.Tech.BL.Modularity;
 using Castle.Core.Logging;
 using NHibernate.Tool.hbm2ddl;
 using MiroLin.BL.NhibTune;
-using MiroLin.BL.FluentMap;
-using BRADEREX.GeneralSetup.BL.Modularity.FluentMap;
 using MiroLin.Tech.BL.Security;
-using BRADEREX.GeneralSetup.BL.Company;
-using BRADEREX.GeneralSetup.BL.CounterParty;
-using BRADEREX.GeneralSetup.BL.Count;
-using BRADEREX.GeneralSetup.BL.AccountType;
-using NhTypeCacheContainer = MiroLin.BL.NhibTune.NhQueries.TypeCacheContainer;
 using MiroLin.Tech.BL;
-using BRADEREX.GeneralSetup.RecEngine;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.RecEngine.Change;
-using MiroLin.Tech.BL.RecEngine.Conv;
-using MiroLin.Tech.BL.RecEngine.Message;
-using MiroLin.Tech.BL.RecEngine.MT940;
-using MiroLin.Tech.BL.RecEngine.Reg;
-using BRADEREX.GeneralSetup.BL.AccountingPeriod;
-using BRADEREX.GeneralSetup.BL.Employee;
-using MiroLin.Tech.BL.ExportImport.AccHook;
-using MiroLin.BL.DataImport;
-using BRADEREX.GeneralSetup.BL.DataImport;
 
 namespace BRADEREX.GeneralSetup.BL.Modularity
 {

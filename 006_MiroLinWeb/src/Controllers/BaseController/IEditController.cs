@@ -10,7 +10,7 @@ namespace MiroLin.Web.Controllers.BaseController
 	/// Creates, saves and batch-edits entities wrapped together with their extenders, and also
 	/// validates uniqueness.
 	/// </summary>
-	public interface IEditController<T, in TId> : IBaseEditController<TId>, IValidateUniqueController
+	public interface IEditController<T, TId> : IBaseEditController<TId>, IValidateUniqueController
 		where T : class, IEntity<TId>
 		where TId : IEquatable<TId>
 	{

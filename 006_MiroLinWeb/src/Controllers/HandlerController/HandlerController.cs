@@ -5,7 +5,6 @@ using FluentSecurity;
 using Kendo.Mvc.UI;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.DateAndTime;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 using MiroLin.Web.ActionFilters;

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using MiroLin.Web.Controllers.AttachmentController;
-using MiroLin.BL.Expressions;
 using MiroLin.Tools;
 
 namespace MiroLin.Web.Models.AttachmentModel

@@ -1,14 +1,10 @@
 using System;
 using System.Web.Mvc;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.Utils;
-using MiroLin.Tools.ExpressionInspectors;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
-using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertiesLayoutBuilders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelMetadataAttributes;
 
 namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
 {

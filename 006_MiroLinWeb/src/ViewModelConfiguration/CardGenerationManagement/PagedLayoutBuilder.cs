@@ -11,8 +11,6 @@ using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.TabbedPropertiesLayoutBuilders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders.TabControls;
-using MiroLin.Web.ViewModelConfiguration.DynamicLocalization.LocalizedPropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.DynamicLocalization.LocalizedPropertyGroupDescriptors;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 

@@ -329,7 +329,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
             Type type = propertyMd.ContainerType;
 
             IClassValidatorImplementor classValidatorImplementor =
-                            IocContainer.Get<IValidator>().GetClassValidator(type) as IClassValidatorImplementor;
+                            IocContainer.Get<MiroLin.BL.IValidator>().GetClassValidator(type) as IClassValidatorImplementor;
 
             return classValidatorImplementor != null && classValidatorImplementor.ChildClassValidators.ContainsKey(type);
         }

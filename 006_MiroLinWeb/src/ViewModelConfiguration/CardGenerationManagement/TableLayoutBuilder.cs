@@ -4,7 +4,6 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
     using System.Linq;
     using System.Text;
     using System.Web.Mvc;
-    using Text;
     using Tools;
     using ViewModelConfiguration.Metadata;
     using ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;

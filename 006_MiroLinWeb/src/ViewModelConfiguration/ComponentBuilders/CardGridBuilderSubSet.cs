@@ -6,6 +6,7 @@ using System.Linq.Expressions;
 using System.Reflection;
 using System.Text;
 using System.Web.Mvc;
+using System.Web.Mvc.Html;
 using MiroLin.BL;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
@@ -92,7 +93,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             // reflection, closed over the runtime element type, and isHidden is passed as its
             // argument. For List<Foo> the element type is Foo.
             return GenericTools.CallGenericMethod<CardGridBuilder, MvcHtmlString>
-                (this, () => ToHtml<object>(true), new[] { enumType }, isHidden);
+                (this, () => ToHtml<object>(true), new[] { enumType }, new object[] { isHidden });
         }
 
         protected string GetItemsId<T, TId>()
@@ -117,7 +118,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             // Closes the two-argument overload over T and its first generic argument. This only
             // works when T implements IEntity of that argument.
             return GenericTools.CallGenericMethod<CardGridBuilder, string>(this,
-                () => GetItemsId<IEntity<int>, int>(), new[] { typeof(T) }, innerType);
+                () => GetItemsId<IEntity<int>, int>(), new[] { typeof(T), innerType }, new object[0]);
         }
 
         private void BindColumns<T>(GridColumnFactory<T> columns) where T : class

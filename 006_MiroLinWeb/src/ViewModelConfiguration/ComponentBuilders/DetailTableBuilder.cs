@@ -9,18 +9,15 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
     using System.Web.Mvc;
     using System.Web.Script.Serialization;
     using System.Web.WebPages;
-    using Base;
     using BL;
     using FastEnumUtility;
     using HtmlExtensions;
-    using RelatedCheckListBuilder;
     using Tech.BL.Localization;
     using Metadata;
     using MiroLin.Tools;
     using MiroLin.Web.Extenders;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
     using CardGenerationManagement;
-    using ListPaths;
     using ViewModels;
 
     public class DetailTableBuilder

@@ -186,7 +186,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 
             // Only equality filters have their target property set on the root entity before
             // serialization.
-            foreach (EntityFilterParameter prefilter in attribute.FilterParameters.Filters.Where(f=>f.Operator == FilterOperator.Eq))
+            foreach (EntityFilterParameter prefilter in attribute.FilterParameters.Filters.Where(f=>f.Operator == FilterOperator.Equal))
             {
                 object rootEntity = HtmlHelper.GetRootEntityForProperty(PropertyName);
                 if (prefilter.FilterPropertySetter?.Invoke(rootEntity) != null)

@@ -22,7 +22,6 @@ using MiroLin.BL.UDF;
 using MiroLin.Web.Binders;
 using MiroLin.BL.Localization;
 using ExtenderConfig = MiroLin.BL.EntityConfiguration.Attributes.OptionalExtenderAttribute;
-using ExtendersSortEnum = MiroLin.BL.EntityConfiguration.Attributes.ExtendersSortOrder;
 
 
 namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {

@@ -11,30 +11,18 @@ using NHibernate.Engine;
 using NHibernate.Validator.Event;
 using NHibernate.Validator.Util;
 using MiroLin.BL;
-using MiroLin.BL.Configuration;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Workflow;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Configuration;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.MasterPage;
-using MiroLin.Tech.BL.RoleSecurity;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Controllers.Tools.TaskExecutionService;
-using MiroLin.Web.Controllers.Tools.WorkflowHelpers;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.ServerValidation;
 using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
-using MiroLin.Web.ViewModelConfiguration.ImageManagement;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ClientValidation;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-using MiroLin.Tech.DataAccess.Querying;
 using NHibernate.Validator.Constraints;
-using MiroLin.BL.RDS;
 
 namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 {

@@ -11,13 +11,11 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
     using System.Web;
     using System.Globalization;
     using Tools;
-    using TypeExtentions;
     using System.Collections;
     using System.Reflection.Emit;
-    using Tools.Collections;
     using ViewModelManagement;
     using JetBrains.Annotations;
-    using static ViewModelManagement.ConventionalAttributePropertyDescriptors;
+    using ViewModelManagement.ConventionalAttributePropertyDescriptors;
     #endregion using
 
     public static class Html {
@@ -107,7 +105,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
         /// list. With ReplaceExisting it overwrites the old value. Attributes the tag lacks are
         /// added in both modes. The result is the new attributes followed by the existing ones.
         /// </summary>
-        public static string AddToHtml(string htmlString, object htmlAttributes,
+        public static string AddToHtml(this string htmlString, object htmlAttributes,
             AdditionType additionType = AdditionType.AddToExisting) {
             // Null, empty or whitespace input is returned unchanged, so callers may pass optional
             // markup.

@@ -10,7 +10,6 @@ using MiroLin.BL.NHibSession;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
-using static MiroLin.Tools.ExtensionClasses.EnumerableExtentions;
 
 // ReSharper disable once CheckNamespace
 namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {

@@ -1,7 +1,5 @@
 using MiroLin.BL;
-using MiroLin.BL.SOA;
 using MiroLin.Tools;
-using MiroLin.Web.ClientFormItem.Cache;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 
 namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
@@ -67,7 +65,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             foreach (var key in Model.Keys)
             {
                 sbJsonParamVals.Append(
-                    Serialization.JSON.SerializeObject(
+                    MiroLin.BL.Serialization.JSON.SerializeObject(
                         new KeyValuePair<string, string>(key, Model[key])) +
                         ", ");
             }
@@ -78,7 +76,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             var jsonParamVals = sbJsonParamVals.GetStringAndRelease().Replace("<", "\\u003c");
             var id = HtmlHelper.GenerateIdFromName(PropertyName);
             // Outside edit mode the input is rendered disabled.
-            var input = $"<input id={id} data-name={PropertyName} class=\"param-dictionary-input\" type=\"hidden\" {(Editable ? string.Empty : "disabled")} data-required={Serialization.JSON.ToString(ModelMetadata.IsRequired)} data-target-id=\"{targetPropId}\" data-params-url=\"{parUrl}\" />";
+            var input = $"<input id={id} data-name={PropertyName} class=\"param-dictionary-input\" type=\"hidden\" {(Editable ? string.Empty : "disabled")} data-required={MiroLin.BL.Serialization.JSON.ToString(ModelMetadata.IsRequired)} data-target-id=\"{targetPropId}\" data-params-url=\"{parUrl}\" />";
             var label = $"<h5 for=\"{id}\">{ModelMetadata.DisplayName}</h5>";
             var script = $@"<script type=""text/javascript"">
                 (function() {{

@@ -1,10 +1,6 @@
 using MiroLin.BL;
-using MiroLin.BL.Caching;
-using MiroLin.BL.Isolation;
 using MiroLin.BL.Localization;
-using MiroLin.BL.RuntimeConfig.Loaders;
 using MiroLin.BL.Serialization;
-using MiroLin.BL.StaticDictionary;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers.HandlerController;
 using MiroLin.Web.ViewModelConfiguration.Metadata;

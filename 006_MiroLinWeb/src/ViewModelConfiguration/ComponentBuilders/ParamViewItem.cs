@@ -4,8 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using MiroLin.BL;
-using MiroLin.BL.Data;
-using MiroLin.BL.Filters;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
 using MiroLin.Tools;

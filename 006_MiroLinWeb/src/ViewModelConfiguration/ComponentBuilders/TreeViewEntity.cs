@@ -6,7 +6,6 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.NhibTune;
 using MiroLin.BL.XEye;
-using MiroLin.Singletons;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;

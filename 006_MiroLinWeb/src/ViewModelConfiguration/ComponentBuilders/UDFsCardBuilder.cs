@@ -97,7 +97,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                         {
                             var pmDescriptor = ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(desc, new PropertyPathInfo((Expression<Func<UDFDictionary, string>>)(d => d.Value)));
                             EntityFilterParametersBuilder<UDFDictionary, long> prefilter = new EntityFilterParametersBuilder<UDFDictionary, long>();
-                            prefilter.Add(entity => entity.UdfTp.Id, FilterOperator.Eq, udf.Def.UDFTp.Id.ToStringInvariant());
+                            prefilter.Add(entity => entity.UdfTp.Id, FilterOperator.Equal, udf.Def.UDFTp.Id.ToStringInvariant());
                             ConventionalAttributePropertyDescriptors.LookupPropertyPrefilterDescriptor.SetLookupPropertyFilters(pmDescriptor, prefilter);
                         };
 

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
-using MiroLin.BL.Entities;
-using MiroLin.BL.ExtendableEnum;
 using MiroLin.Tools;
-using MiroLin.Web.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
@@ -147,7 +144,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 		/// removed; otherwise it is kept. Either way data-old-name gets the same value. Example:
 		/// &lt;input name="A" x&gt; with withName false gives &lt;input data-old-name="A" x&gt;.
 		/// </summary>
-		public static string GetHtmlWithOldNameAttibute(string html, bool withName = false, string additionalAttributes = "")
+		public static string GetHtmlWithOldNameAttibute(this string html, bool withName = false, string additionalAttributes = "")
 		{
 			if (html == null) throw new ArgumentNullException(nameof(html));
 
@@ -183,7 +180,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 		/// The id comes from the first id="..." attribute, but Replace rewrites every occurrence of
 		/// that text in the html, including matches inside other attributes.
 		/// </summary>
-		public static string GetHtmlWithReplacedId(string html, string type)
+		public static string GetHtmlWithReplacedId(this string html, string type)
 		{
 			if (html == null) throw new ArgumentNullException(nameof(html));
 

@@ -1,5 +1,4 @@
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
-using MiroLin.Web.ViewModelConfiguration.ViewModelClasses;
 
 namespace MiroLin.Web.ViewModelConfiguration.UDFs
 {

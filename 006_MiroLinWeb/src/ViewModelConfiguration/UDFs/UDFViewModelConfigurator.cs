@@ -6,7 +6,6 @@ using MiroLin.BL.UDF;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.Models;
-using MiroLin.BL.Extenders;
 
 namespace MiroLin.Web.ViewModelConfiguration.UDFs
 {

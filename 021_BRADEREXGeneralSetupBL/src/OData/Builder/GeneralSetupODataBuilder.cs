@@ -1,7 +1,5 @@
 using BRADEREX.GeneralSetup.BL.OData.DTO;
 using Microsoft.AspNet.OData.Builder;
-using MiroLin.OData;
-using MiroLin.OData.Edm;
 using System;
 
 namespace BRADEREX.GeneralSetup.BL.OData.Builder

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using AutoMapper;
-using BRADEREX.Core.BL;
 using MiroLin.BL;
 using MiroLin.BL.Validation;
-using MiroLin.OData.DTO;
 
 namespace BRADEREX.GeneralSetup.BL.OData.DTO
 {

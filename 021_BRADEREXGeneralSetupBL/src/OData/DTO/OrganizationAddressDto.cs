@@ -1,7 +1,5 @@
 using System;
 using AutoMapper;
-using BRADEREX.Core.BL;
-using MiroLin.OData.DTO;
 using MiroLin.BL;
 
 namespace BRADEREX.GeneralSetup.BL.OData.DTO

@@ -1,4 +1,3 @@
-using MiroLin.OData.DTO;
 using System;
 
 namespace BRADEREX.GeneralSetup.BL.OData.DTO

@@ -10,6 +10,9 @@ namespace MiroLin.Web.Controllers.ErrorHandling.ExceptionManagement
         void HandleException();
     }
 
+    /// <summary>The handler of exceptions of type TException.</summary>
+    public interface IExceptionHandler<TException> : IExceptionHandler where TException : System.Exception { }
+
     public interface IExceptionHandlerFactory
     {
         IExceptionHandler GetHandler(ExceptionContext filterContext);

@@ -8,12 +8,9 @@ using System.Web.Mvc;
 using MiroLin.BL;
 using MiroLin.BL.NhibTune;
 using MiroLin.Tech.BL;
-using MiroLin.Web.Tools;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
-using MiroLin.Web.ViewModelConfiguration.Core;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.Metadata.Interfaces;
-using MiroLin.Web.ViewModelConfiguration.ViewModelClasses;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ServiceAttributePropertyDescriptors;
 
 using System.Collections.Immutable;
@@ -400,7 +397,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
                                                                   CustomTemplate customTemplate = null,
                                                                   IDictionary<PropertyPathInfo,
                                                                       PropertyFilter> dependentFilters = null,
-                                                                  EntityProjectionSettings.EntityFilterParameters
+                                                                  MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParameters
                                                                       lookupPrefilter = null,
                                                                   string changeHandler           = null,
                                                                   bool hidden                    = false,

@@ -1,6 +1,5 @@
 using MiroLin.BL;
 using MiroLin.Tools;
-using MiroLin.Web.ViewModelConfiguration.Configuration;
 using System;
 
 namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors

@@ -51,6 +51,18 @@ namespace ALRIMEX.Host.BatchTasks
 			}
 		}
 
+		public static void StartServices()
+		{
+			HostEnvironment.HostingEnvironment.Message(SR.StartingQuartz);
+			if (_serviceConfig.ScheduledTasksEnabled)
+			{
+				TasksManagement.QuartzScheduler quartzScheduler = new TasksManagement.QuartzScheduler(_log.Value, _serviceConfig);
+				quartzScheduler.Run();
+				_scheduler = quartzScheduler.GetScheduler();
+			}
+			HostEnvironment.HostingEnvironment.Message(SR.BatchTasksStarted, TraceLevel.Info);
+		}
+
 		public static Predicate<AssemblyName> CreateAssemliesFilter(Predicate<AssemblyName> filter)
 		{
 			// The host assembly is always included, whatever the configured name parts select.

@@ -65,7 +65,7 @@ namespace ALRIMEX.Host.BatchTasks.TasksManagement
 			{
 				// ToList loads the whole list first, so the query is finished before the
 				// scheduling calls run.
-				foreach (HeavyJob item in repository.Queryable.Where((HeavyJob j) => j.State == HeavyJobState.Scheduled).ToList())
+				foreach (HeavyJob item in repository.Queryable.Where((HeavyJob j) => j.State == JobState.WaitingForRun).ToList())
 				{
 					string triggerKeyName = BatchTasksHelper.GetTriggerKeyName(item);
 					HostEnvironment.HostingEnvironment.Message("------- Updating scheduler job " + triggerKeyName, TraceLevel.Info, writeToLog: true);

@@ -1,0 +1,36 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Web.Mvc;
+
+namespace MiroLin.Web
+{
+	public static class ViewDataExtensions
+	{
+		/// <summary>
+		/// The first attribute of type TAttribute on the property of the view's model (as the component model, and so the
+		/// view-model configuration, describes it); with inherit, also on the property's type. Null when there is none.
+		/// </summary>
+		public static TAttribute GetModelAttribute<TAttribute>(this ViewDataDictionary viewData, string propertyName, bool inherit = true) where TAttribute : class
+		{
+			if (viewData == null) throw new ArgumentNullException(nameof(viewData));
+			var modelType = viewData.ModelMetadata?.ModelType ?? viewData.Model?.GetType();
+			var property = modelType == null ? null : TypeDescriptor.GetProperties(modelType).Find(propertyName, true);
+			if (property == null) return null;
+			return property.Attributes.OfType<TAttribute>().FirstOrDefault()
+				?? (inherit ? TypeDescriptor.GetAttributes(property.PropertyType).OfType<TAttribute>().FirstOrDefault() : null);
+		}
+
+		/// <summary>The field name of a property at the given path from the root model (or beside the current field when the path is empty).</summary>
+		public static string GetTargetPropertyId(this ViewDataDictionary viewData, string pathFromRoot, string propertyName)
+		{
+			if (viewData == null) throw new ArgumentNullException(nameof(viewData));
+			return string.IsNullOrEmpty(pathFromRoot) ? viewData.TemplateInfo.GetFullHtmlFieldName(propertyName) : pathFromRoot.TrimEnd('.') + "." + propertyName;
+		}
+
+		public static void AddCardScript(this ViewDataDictionary viewData, string name) => JavascriptHelper.AddCardScript(viewData, name);
+		public static void AddGridScript(this ViewDataDictionary viewData, string name) => JavascriptHelper.AddGridScript(viewData, name);
+		public static void AddCustomCardScript(this ViewDataDictionary viewData, string key, string script) => JavascriptHelper.AddCustomCardScript(viewData, key, script);
+		public static void AddCustomGridScript(this ViewDataDictionary viewData, string key, string script) => JavascriptHelper.AddCustomGridScript(viewData, key, script);
+	}
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json;
+
+namespace MiroLin.Web.Models
+{
+	/// <summary>One toast message box: a title, its lines and its kind.</summary>
+	public class Toastr
+	{
+		public string Title { get; set; }
+		public IList<string> Messages { get; set; }
+		public ToastrType Type { get; set; }
+	}
+
+	/// <summary>Collects the toasts of one response.</summary>
+	public class ToastrHelper : IToastrHelper
+	{
+		public List<Toastr> Toasts { get; } = new List<Toastr>();
+
+		public void AddToast(string title, IEnumerable<string> messages, ToastrType type) =>
+			Toasts.Add(new Toastr { Title = title, Messages = (messages ?? Enumerable.Empty<string>()).ToList(), Type = type });
+
+		public string ToJson() => JsonConvert.SerializeObject(Toasts.Select(t => new { title = t.Title, messages = t.Messages, type = t.Type.ToString().ToLowerInvariant() }));
+	}
+}

@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiroLin.BL;
+using MiroLin.BL.Validation;
+using MiroLin.BL.Validation.CustomValidation.IBAN;
+using NHibernate.Mapping.ByCode.Conformist;
+using Newtonsoft.Json;
+
+using MiroLin.BL.Localization;
+using MiroLin.Tools;
+using NHibernate.Validator.Cfg.Loquacious;
+namespace BRADEREX.GeneralSetup.BL
+{
+	// Accounts and their identifiers, written from IRealAccount, RealAccountHelper, the NHibernate maps, validators and view models.
+	public class BankAccountIdentifiersGroup
+	{
+		public virtual Guid IdentifierGroup { get; set; }
+		public virtual bool Main { get; set; }
+		public virtual string Iban { get; set; }
+		public virtual string Local { get; set; }
+		public virtual string FreeForm { get; set; }
+		public virtual long IbanId { get; set; }
+		public virtual long LocalId { get; set; }
+		public virtual long FreeFormId { get; set; }
+	}
+
+	[DisplayResource(typeof(SR))]
+	public class BankAccountIdentifierBase<TIdentifier, TAccount> : CmpPsevdoOwned<long, TAccount>, IBankAccountIdentifier, IBankAccountIdentifierBase, ICanBeMain
+		where TIdentifier : BankAccountIdentifierBase<TIdentifier, TAccount>
+	{
+		public virtual bool Main { get; set; }
+		public virtual AccountIDType IdentifierType { get; set; }
+		public virtual string Value { get; set; }
+		public virtual string ValueNoCS { get; set; }
+		public virtual string CSIban { get; set; }
+		public virtual string CSNational { get; set; }
+		public virtual Guid IdentifierGroup { get; set; }
+
+		/// <summary>Stores the value and splits off the IBAN ('k') and national ('x') check digits the fields mask marks.</summary>
+		public virtual void SetValue(string value, string fieldsMask)
+		{
+			Value = value;
+			bool mapped = value != null && fieldsMask != null && fieldsMask.Length == value.Length;
+			string Pick(Func<char, bool> take) => mapped ? new string(value.Where((c, i) => take(fieldsMask[i])).ToArray()) : null;
+			CSIban = Pick(m => m == 'k');
+			CSNational = Pick(m => m == 'x');
+			ValueNoCS = mapped ? Pick(m => m != 'k' && m != 'x') : value;
+		}
+	}
+
+	public class BankAccountIdentifierBaseNhibMap<TIdentifier, TAccount> : ClassMapping<TIdentifier>
+		where TIdentifier : BankAccountIdentifierBase<TIdentifier, TAccount>
+	{
+		public BankAccountIdentifierBaseNhibMap(string tableName)
+		{
+			this.TableName(tableName);
+			this.TablePKColName(tableName + "_ID");
+		}
+	}
+
+	public class BankAccountIdentifierValidatorBase<TIdentifier, TAccount> : ValidationDef<TIdentifier>
+		where TIdentifier : BankAccountIdentifierBase<TIdentifier, TAccount>
+	{
+		public BankAccountIdentifierValidatorBase()
+		{
+			Define(x => x.Value).NotNullableAndNotEmpty();
+		}
+	}
+
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A201")] public class BankAccountIdentifierC : BankAccountIdentifierBase<BankAccountIdentifierC, Account> { }
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A202")] public class BankAccountIdentifierCP : BankAccountIdentifierBase<BankAccountIdentifierCP, CounterPartyAccount> { }
+
+	public abstract class RealAccountBase<TParty, TAccount, TIdentifier> : AccountBase<TParty>, IRealAccount<TIdentifier>, IRealAccountBase<TIdentifier>
+		where TParty : PartyBase
+		where TAccount : RealAccountBase<TParty, TAccount, TIdentifier>
+		where TIdentifier : BankAccountIdentifierBase<TIdentifier, TAccount>, IEntity<long>, new()
+	{
+		private ISet<TIdentifier> _identifiers;
+		private EventedSetWrapper<TIdentifier> _wrappedIdentifiers;
+
+		public virtual BankBranch Branch { get; set; }
+		public virtual BankBranchContact Contact { get; set; }
+		public virtual AccountFormat Format { get; set; }
+		public virtual AccLockState LockState { get; set; }
+
+		public virtual ISet<TIdentifier> Identifiers
+		{
+			get { return EventedCollectionExtensions.ConfigureRelationForMasterDetail<TIdentifier, long, TAccount>(ref _identifiers, ref _wrappedIdentifiers, (TAccount)this); }
+			set { EventedCollectionExtensions.SetContainer<TIdentifier, TAccount>(ref _identifiers, ref _wrappedIdentifiers, value, (TAccount)this); }
+		}
+
+		ISet<IBankAccountIdentifier> IRealAccountBase.Identifiers => new HashSet<IBankAccountIdentifier>(Identifiers);
+		public virtual string AccountIdValue => RealAccountHelper<TAccount, TIdentifier>.AccountIdValueGet((TAccount)this);
+		public virtual AccountIDType? AccountIdType => RealAccountHelper<TAccount, TIdentifier>.AccountIdTypeGet((TAccount)this);
+
+		[JsonIgnore]
+		public virtual ISet<BankAccountIdentifiersGroup> IdentifiersGroups
+		{
+			get { return RealAccountHelper<TAccount, TIdentifier>.IdentifiersGroupsGet((TAccount)this); }
+			set { RealAccountHelper<TAccount, TIdentifier>.IdentifiersGroupsSet((TAccount)this, value); }
+		}
+
+		public override bool CanDeactivate(out IList<string> reasonMessages) => ActivableRules.Can(Active, out reasonMessages, MiroLin.BL.SR.AlreadyDeactivated);
+		public override bool CanActivate(out IList<string> reasonMessages) => ActivableRules.Can(!Active, out reasonMessages, MiroLin.BL.SR.AlreadyActivated);
+	}
+
+	public class RealAccountBaseValidator<TAccount, TParty, TIdentifier> : AccountBaseValidator<TAccount, TParty>
+		where TAccount : AccountBase<TParty>, IRealAccount<TIdentifier>, IRealAccountBase<TIdentifier>
+		where TParty : PartyBase
+		where TIdentifier : IBankAccountIdentifier
+	{
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A203")]
+	public class AccountBaseCompany : AccountBase<Company>
+	{
+		public virtual bool IsInterco { get; set; }
+		public override bool CanDeactivate(out IList<string> reasonMessages) => ActivableRules.Can(Active, out reasonMessages, MiroLin.BL.SR.AlreadyDeactivated);
+		public override bool CanActivate(out IList<string> reasonMessages) => ActivableRules.Can(!Active, out reasonMessages, MiroLin.BL.SR.AlreadyActivated);
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A204")]
+	public class CounterPartyAccount : RealAccountBase<CounterParty, CounterPartyAccount, BankAccountIdentifierCP>
+	{
+		public virtual string BranchCode { get; set; }
+		public virtual Country BranchCountry { get; set; }
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A205")]
+	public class BankBranchAccount : RealAccountBase<BankBranch, BankBranchAccount, BankAccountIdentifierBB>
+	{
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A206")]
+	public class Account : AccountBaseCompany, IRealAccount<BankAccountIdentifierC>, IRealAccountBase<BankAccountIdentifierC>
+	{
+		private ISet<BankAccountIdentifierC> _identifiers;
+		private EventedSetWrapper<BankAccountIdentifierC> _wrappedIdentifiers;
+		private ISet<AccountGroup> _groups;
+		private EventedSetWrapper<AccountGroup> _wrapedGroups;
+
+		public virtual BankBranch Branch { get; set; }
+		public virtual BankBranchContact Contact { get; set; }
+		public virtual AccountFormat Format { get; set; }
+		public virtual AccLockState LockState { get; set; }
+
+		public virtual ISet<BankAccountIdentifierC> Identifiers
+		{
+			get { return EventedCollectionExtensions.ConfigureRelationForMasterDetail<BankAccountIdentifierC, long, Account>(ref _identifiers, ref _wrappedIdentifiers, this); }
+			set { EventedCollectionExtensions.SetContainer<BankAccountIdentifierC, Account>(ref _identifiers, ref _wrappedIdentifiers, value, this); }
+		}
+
+		public virtual ISet<AccountGroup> Groups
+		{
+			get { return EventedCollectionExtensions.ConfigureRelationForPureMN(ref _groups, ref _wrapedGroups, this, x => x.Entities); }
+			set { EventedCollectionExtensions.SetContainer(ref _groups, ref _wrapedGroups, value, this); }
+		}
+
+		ISet<IBankAccountIdentifier> IRealAccountBase.Identifiers => new HashSet<IBankAccountIdentifier>(Identifiers);
+		public virtual string AccountIdValue => RealAccountHelper<Account, BankAccountIdentifierC>.AccountIdValueGet(this);
+		public virtual AccountIDType? AccountIdType => RealAccountHelper<Account, BankAccountIdentifierC>.AccountIdTypeGet(this);
+
+		[JsonIgnore]
+		public virtual ISet<BankAccountIdentifiersGroup> IdentifiersGroups
+		{
+			get { return RealAccountHelper<Account, BankAccountIdentifierC>.IdentifiersGroupsGet(this); }
+			set { RealAccountHelper<Account, BankAccountIdentifierC>.IdentifiersGroupsSet(this, value); }
+		}
+	}
+}
+
+namespace BRADEREX.GeneralSetup.BL
+{
+	/// <summary>Repository of real accounts with activation and deactivation (each account kind decides what they do).</summary>
+	public abstract class AccountBaseRepository<TAccount, TDeactivationModel> : MiroLin.Tech.BL.RepositorySecured<TAccount, long>,
+		IDeactivationRepository<TDeactivationModel, TAccount, long>
+		where TAccount : AccountBase, IEntityActivable, new()
+		where TDeactivationModel : BaseDeativationModel<TAccount, long>
+	{
+		public abstract bool Activate(TDeactivationModel model, TAccount entity);
+		public abstract bool Deactivate(TDeactivationModel model, TAccount entity);
+	}
+}
+
+namespace BRADEREX.GeneralSetup.BL
+{
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A207")]
+	public class BankAccount : RealAccountBase<Bank, BankAccount, BankAccountIdentifierB> { }
+
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A208")] public class BankAccountIdentifierB : BankAccountIdentifierBase<BankAccountIdentifierB, BankAccount> { }
+	public class BankAccountIdentifierBNhibMap : BankAccountIdentifierBaseNhibMap<BankAccountIdentifierB, BankAccount> { public BankAccountIdentifierBNhibMap() : base("ACC_BNK_IDNT") { } }
+
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A209")]
+	public class BankAccountRights : MiroLin.Tech.BL.Security.Rights.CrudRights<BankAccount> { public override string NodeName => SR.AccountB; }
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A20A")]
+	public class BankBranchAccountRights : MiroLin.Tech.BL.Security.Rights.CrudRights<BankBranchAccount> { public override string NodeName => SR.AccountBB; }
+}

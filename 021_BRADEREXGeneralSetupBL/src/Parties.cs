@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using MiroLin.BL;
+using MiroLin.BL.Envers;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.Users;
+using Newtonsoft.Json;
+
+using MiroLin.Tools;
+namespace BRADEREX.GeneralSetup.BL
+{
+	// Parties and their details, written from ICompany/ICounterParty/IBankBranch, the NHibernate maps, validators and view models.
+	public static class ActivableRules
+	{
+		public static bool Can(bool allowed, out IList<string> reasonMessages, string reason)
+		{
+			reasonMessages = new List<string> { reason };
+			return allowed;
+		}
+	}
+
+	[DisplayResource(typeof(SR))]
+	public class ContactPhone<TId, TOwner> : CmpPsevdoOwned<TId, TOwner>, IContactPhone where TId : IEquatable<TId>
+	{
+		public virtual PhoneType Type { get; set; }
+		public virtual bool Main { get; set; }
+		public virtual string Phone { get; set; }
+	}
+
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A101")] public class ContactPhoneCC : ContactPhone<long, Company> { }
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A102")] public class ContactPhoneBBC : ContactPhone<long, BankBranchContact> { }
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A103")] public class ContactPhoneE : ContactPhone<long, Employee> { }
+	public class ContactCompany : Contact<long, Company, NetAddressCC, ContactPhoneCC> { }
+	public class ContactBBC : Contact<long, BankBranchContact, NetAddressBBC, ContactPhoneBBC> { }
+	public class ContactE : Contact<long, Employee, NetAddressE, ContactPhoneE> { }
+
+	public class BaseFileStore<TOwner> : CmpPsevdoOwned<long, TOwner>, IEntityWithAttachment<AttachedFileStore>
+	{
+		public virtual AttachedFileStore FileStore { get; set; }
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A104")]
+	public class AccFileStore : BaseFileStore<AccountBase> { }
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A105")]
+	public class Country : EntityVersioned<string>, IEntityWithNaturalId, IEntityActivable
+	{
+		public virtual string Name => Id;
+		public virtual string Description { get; set; }
+		public virtual Currency Currency { get; set; }
+		public virtual bool Active { get; set; } = true;
+		public virtual DateTime? CloseDate { get; set; }
+		public virtual bool CanDeactivate(out IList<string> reasonMessages) => ActivableRules.Can(Active, out reasonMessages, MiroLin.BL.SR.AlreadyDeactivated);
+		public virtual bool CanActivate(out IList<string> reasonMessages) => ActivableRules.Can(!Active, out reasonMessages, MiroLin.BL.SR.AlreadyActivated);
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A106")]
+	public class CountryRegion : EntityVersioned<short>, IListEntity
+	{
+		public virtual string Code { get; set; }
+		public virtual string Description { get; set; }
+		public virtual Country Country { get; set; }
+		public virtual Currency RefCurrency { get; set; }
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A107")]
+	public class Company : PartyBase<Company, OrganizationIdentifierC, OrganizationAddressC, NetAddressC>, ICompany, IEntityWithAttachments<CmpFileStore>
+	{
+		private ISet<CompanyGroup> _groups;
+		private EventedSetWrapper<CompanyGroup> _wrapedGroups;
+		private ISet<CmpFileStore> _files;
+		private EventedSetWrapper<CmpFileStore> _wrappedFiles;
+
+		public virtual string Name => Code;
+		public virtual string Capital { get; set; }
+		public virtual string LegalStatus { get; set; }
+		public virtual ContactCompany Contact { get; set; }
+		public virtual Country Country { get; set; }
+		public virtual CountryRegion CountryRegion { get; set; }
+		public virtual bool NonResident { get; set; }
+		public virtual Company Master { get; set; }
+
+		public virtual ISet<CompanyGroup> Groups
+		{
+			get { return EventedCollectionExtensions.ConfigureRelationForPureMN(ref _groups, ref _wrapedGroups, this, x => x.Entities); }
+			set { EventedCollectionExtensions.SetContainer(ref _groups, ref _wrapedGroups, value, this); }
+		}
+
+		[JsonIgnore]
+		public virtual ISet<CmpFileStore> Files
+		{
+			get { return EventedCollectionExtensions.ConfigureRelationForMasterDetail<CmpFileStore, long, Company>(ref _files, ref _wrappedFiles, this); }
+			set { EventedCollectionExtensions.SetContainer<CmpFileStore, Company>(ref _files, ref _wrappedFiles, value, this); }
+		}
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A108")]
+	public class CounterParty : PartyBase<CounterParty, OrganizationIdentifierCP, OrganizationAddressCP, NetAddressCP>, ICounterParty
+	{
+		public virtual Country Country { get; set; }
+		public virtual bool NonResident { get; set; }
+		public virtual bool Active { get; set; } = true;
+		public virtual DateTime? CloseDate { get; set; }
+		public virtual bool CanDeactivate(out IList<string> reasonMessages) => ActivableRules.Can(Active, out reasonMessages, MiroLin.BL.SR.AlreadyDeactivated);
+		public virtual bool CanActivate(out IList<string> reasonMessages) => ActivableRules.Can(!Active, out reasonMessages, MiroLin.BL.SR.AlreadyActivated);
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A109")]
+	public class BankBranch : PartyBase<BankBranch, OrganizationIdentifierBB, OrganizationAddressBB, NetAddressBB>, IBankBranch
+	{
+		public virtual Bank Bank { get; set; }
+		public virtual Country Country { get; set; }
+		public virtual string Domicliation { get; set; }
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10A")]
+	public class BankBranchContact : EntityWithWarnAndXEye<long>, IListEntity, IEntityWithCode
+	{
+		public virtual string Code { get; set; }
+		public virtual string Description { get; set; }
+		public virtual BankBranch Branch { get; set; }
+		public virtual bool Main { get; set; }
+		public virtual ContactBBC Contact { get; set; }
+	}
+
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10B")]
+	public class Employee : EntityWithWarnAndXEye<int>, IListEntity, IEntityWithCode, IEntityWithAttachments<EmployeeFileStore>, IEntityActivable, IModificationTimeStamps
+	{
+		private ISet<EmployeeFileStore> _files;
+		private EventedSetWrapper<EmployeeFileStore> _wrappedFiles;
+
+		public virtual string Code { get; set; }
+		public virtual string Description { get; set; }
+		public virtual PositionType Position { get; set; }
+		public virtual ContactE Contact { get; set; }
+		public virtual User UserLogin { get; set; }
+		public virtual Company AccOwner { get; set; }
+		public virtual DateTime? StrtWorkRelDate { get; set; }
+		public virtual long Thumb { get; set; }
+		public virtual ISet<EmployeeRelation> EmployeeRelations { get; set; } = new HashSet<EmployeeRelation>();
+		public virtual DateTime CreationDateTime { get; set; }
+		public virtual DateTime ModificationDateTime { get; set; }
+		public virtual bool Active { get; set; } = true;
+		public virtual DateTime? CloseDate { get; set; }
+
+		[JsonIgnore]
+		public virtual ISet<EmployeeFileStore> Files
+		{
+			get { return EventedCollectionExtensions.ConfigureRelationForMasterDetail<EmployeeFileStore, long, Employee>(ref _files, ref _wrappedFiles, this); }
+			set { EventedCollectionExtensions.SetContainer<EmployeeFileStore, Employee>(ref _files, ref _wrappedFiles, value, this); }
+		}
+
+		public virtual bool CanDeactivate(out IList<string> reasonMessages) => ActivableRules.Can(Active, out reasonMessages, MiroLin.BL.SR.AlreadyDeactivated);
+		public virtual bool CanActivate(out IList<string> reasonMessages) => ActivableRules.Can(!Active, out reasonMessages, MiroLin.BL.SR.AlreadyActivated);
+	}
+}
+
+namespace BRADEREX.GeneralSetup.BL
+{
+	public class BaseFileStoreNhibMap<TStore, TOwner> : NHibernate.Mapping.ByCode.Conformist.ClassMapping<TStore> where TStore : BaseFileStore<TOwner> where TOwner : class { }
+	public class BaseFileStoreValidator<TStore> : NHibernate.Validator.Cfg.Loquacious.ValidationDef<TStore> where TStore : class { }
+	public class AccountBaseCompanyTreeComparer<TAcc> : AccountBaseTreeComparer<TAcc, Company> where TAcc : AccountBaseCompany { }
+	public class AccountDeactivationModel : BaseDeativationModel<Account, long> { }
+	public class CounterPartyAccountDeactivationModel : BaseDeativationModel<CounterPartyAccount, long> { }
+}
+
+namespace BRADEREX.GeneralSetup.BL
+{
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10C")]
+	public class BankBranchContactUDF : MiroLin.Tech.BL.UDF.EntityUDF<BankBranchContact, long> { }
+}
+
+namespace BRADEREX.GeneralSetup.BL
+{
+	[DisplayResource(typeof(SR))]
+	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10D")]
+	public class IdentifierType : EntityVersioned<short>, IListEntity
+	{
+		public virtual string Code { get; set; }
+		public virtual string Description { get; set; }
+	}
+
+	public class Identifier : Cmp
+	{
+		public virtual IdentifierType Type { get; set; }
+		public virtual string IdentifierCode { get; set; }
+	}
+}
