@@ -10,8 +10,8 @@ namespace BRADEREX.GeneralSetup.BL
         public override void Init()
         {
             // Export and import are both offered only for the company projection.
-            this.SetExportAvailability(JSONExportImportAvailability.CompanyProjection);
-            this.SetImportAvailability(JSONExportImportAvailability.CompanyProjection);
+            this.SetExportAvailability(JSONExportImportAvailability.Available);
+            this.SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
 }

@@ -55,8 +55,8 @@ namespace BRADEREX.GeneralSetup.BL
             // Code.
             if (importContext == null) throw new ArgumentNullException(nameof(importContext));
             if (entityWithExtenders == null) return;
-            importContext.ResolveCollection<AccountGroup, Account>(entityWithExtenders.Entity, e => e.Entities, r => r.Code, null);
-            importContext.ResolveCollection<AccountGroup, IntercoAccount>(entityWithExtenders.Entity, e => e.EntitiesInterco, r => r.Code, null);
+            importContext.ResolveCollection<AccountGroup, Account>(entityWithExtenders.Entity, e => e.Entities, r => r.Code);
+            importContext.ResolveCollection<AccountGroup, IntercoAccount>(entityWithExtenders.Entity, e => e.EntitiesInterco, r => r.Code);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace BRADEREX.GeneralSetup.BL
             entity.Contact = importContext.ResolveEntity(entity.Contact, f => f.Id, true);
             entity.AccOwner = importContext.ResolveEntity(entity.AccOwner, x => x.Code, true);
             // Groups are matched by Code.
-            importContext.ResolveCollection(entity, e => e.Groups, r => r.Code, null);
+            importContext.ResolveCollection(entity, e => e.Groups, r => r.Code);
 
             foreach (var itemType in entityWithExtenders.Extenders.Keys)
             {

@@ -61,7 +61,7 @@ namespace BRADEREX.GeneralSetup.BL
 				// Built lazily once per closed generic type; a race can only build the same array
 				// twice.
 				return _fieldsUsed ?? (_fieldsUsed = new LookupDependentField[] {
-					new LookupDependentField((PropertyPathInfo)ExpressionBuilder.Create<TIdentifier>(e => e.Value))
+					new LookupDependentField(PropertyPathInfo.New<TIdentifier>(e => e.Value))
 				});
 			}
 		}

@@ -9,6 +9,7 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using MiroLin.BL.Validation;
+using MiroLin.Tech.BL.DateAndTime;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using NHibernate.Linq;
 

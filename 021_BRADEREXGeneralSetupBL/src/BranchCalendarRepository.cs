@@ -17,9 +17,9 @@ namespace BRADEREX.GeneralSetup.BL
         public BaseCalendar GetMappedCalendarForRollingDate(int? bnkBranckId, int? bnkId)
         {
             //get bank branch
-            BankBranch bankBranch = bnkBranckId.HasValue && bnkBranckId.Value != 0 ? IocContainer.Get<IRepository<BankBranch, int>>().Get(bnkBranckId.Value, EagerLoadingMode.Yes) : null;
+            BankBranch bankBranch = bnkBranckId.HasValue && bnkBranckId.Value != 0 ? IocContainer.Get<IRepository<BankBranch, int>>().Get(bnkBranckId.Value, EagerLoadingMode.FirstLevelRelations) : null;
             //get bank
-            Bank bank = bnkId.HasValue && bnkId.Value != 0 ? IocContainer.Get<IRepository<Bank, int>>().Get(bnkId.Value, EagerLoadingMode.Yes) : null;
+            Bank bank = bnkId.HasValue && bnkId.Value != 0 ? IocContainer.Get<IRepository<Bank, int>>().Get(bnkId.Value, EagerLoadingMode.FirstLevelRelations) : null;
             return GetMappedCalendarForRollingDate(bankBranch, bank);
         }
 

@@ -24,7 +24,7 @@ namespace BRADEREX.GeneralSetup.BL
     public class CurrencyRateQuoteDataProcessing : DataProcessing<CurrencyRateQuote, int>
     {
         /// <inheritdoc />
-        public override (IReadOnlyList<object> entities, int countAll) GetEntitiesByParameters(
+        public override (IReadOnlyList<object> DataObjects, int TotalItemsCount) GetEntitiesByParameters(
             Type entityType,
             EntityViewParameters viewParams,
             EntityFilterParameters filterParams,

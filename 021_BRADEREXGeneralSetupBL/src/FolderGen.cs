@@ -143,7 +143,7 @@ namespace BRADEREX.GeneralSetup.BL
             // The Id getter is taken from Entity<string> through reflection rather than from a
             // plain lambda, and the code is then kept out of batch updates so that a mass edit
             // cannot rewrite keys.
-            Define(Expression.Lambda<Func<Folder, string>>(Expression.Property(entity, typeof (Entity<string>).GetMethod("get_Id")), new ParameterExpression[] {entity})).ExcludeFromBatchUpdate();
+            Define(Expression.Lambda<Func<Folder, string>>(Expression.Property(entity, typeof (Entity<string>).GetMethod("get_Id")), new ParameterExpression[] {entity})).SetExcludeFromBatchUpdate();
 
   #pragma warning restore 7029
         }

@@ -135,7 +135,7 @@ namespace BRADEREX.GeneralSetup.BL
 #pragma warning disable 7029
             // Code is a unique key, so it is kept out of batch updates; giving many rows one value
             // would break the unique index.
-            Define<string>(c => c.Code).ExcludeFromBatchUpdate();
+            Define<string>(c => c.Code).SetExcludeFromBatchUpdate();
 #pragma warning restore 7029
         }
     }

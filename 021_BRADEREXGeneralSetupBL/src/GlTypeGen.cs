@@ -101,7 +101,7 @@ namespace BRADEREX.GeneralSetup.BL
         protected override void Initialize()
         {
 #pragma warning disable 7029
-            Define<string>(c => c.Code).ExcludeFromBatchUpdate();
+            Define<string>(c => c.Code).SetExcludeFromBatchUpdate();
 #pragma warning restore 7029
         }
     }

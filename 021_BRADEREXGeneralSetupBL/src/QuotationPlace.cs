@@ -278,7 +278,7 @@ namespace BRADEREX.GeneralSetup.BL
             var repo = IocContainer.Get<IRepository<QuotationPlace, int>>();
             // Loads the stored version eagerly so its currency lists can be compared with the
             // edited instance.
-            QuotationPlace existingQP = repo.Get(quotationPlace.Id, EagerLoadingMode.Immediate);
+            QuotationPlace existingQP = repo.Get(quotationPlace.Id, EagerLoadingMode.CascadeDetails);
 
             var curRateRepo = IocContainer.Get<IRepository<CurrencyRate, int>>();
 
@@ -353,8 +353,8 @@ namespace BRADEREX.GeneralSetup.BL
         /// </summary>
         public override void Init()
         {
-            SetExportAvailability(JSONExportImportAvailability.Fields);
-            SetImportAvailability(JSONExportImportAvailability.Fields);
+            SetExportAvailability(JSONExportImportAvailability.Available);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
 
@@ -388,8 +388,8 @@ namespace BRADEREX.GeneralSetup.BL
 
             // References are resolved by Id. Lazy creation lets a currency or country that is
             // missing from the target database be created during import.
-            entityWithExtenders.Entity.MainCurrency = importContext.ResolveEntity<Currency>(entityWithExtenders.Entity.MainCurrency, e => e.Id, lazyCreationMode: true);
-            entityWithExtenders.Entity.Country = importContext.ResolveEntity<Country>(entityWithExtenders.Entity.Country, e => e.Id, lazyCreationMode: true);
+            entityWithExtenders.Entity.MainCurrency = importContext.ResolveEntity<Currency>(entityWithExtenders.Entity.MainCurrency, e => e.Id, alwaysCostructWhenCannotFind: true);
+            entityWithExtenders.Entity.Country = importContext.ResolveEntity<Country>(entityWithExtenders.Entity.Country, e => e.Id, alwaysCostructWhenCannotFind: true);
 
             // Each currency in both lists is resolved by Id, so imported sets hold database-bound
             // entities before validation compares them.

@@ -6,7 +6,7 @@ namespace MiroLin.BL.UDF
     /// <summary>
     /// A user-defined field value of an entity (Owner), found by its definition's Code.
     /// </summary>
-    public interface IEntityUDFBase : IEntity
+    public interface IEntityUDFBase : IEntityVersioned
     {
         string Code { get; }
         object Value { get; set; }

@@ -8,7 +8,7 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 namespace MiroLin.Tech.BL.CalcFields
 {
     /// <summary>A property of the row entity a calculated column reads; AutoFetch: loaded with the row.</summary>
-    public class SubPropertyConfig<TEntity>
+    public partial class SubPropertyConfig<TEntity>
     {
         public SubPropertyConfig(Expression<Func<TEntity, object>> propertyExpression, bool autoFetch = true)
         {
@@ -71,7 +71,7 @@ namespace MiroLin.Tech.BL.CalcFields
             return this;
         }
 
-        public CalculatedColumnConfig<TEntity, TId, TData> SetIsSortable(bool isSortable)
+        public CalculatedColumnConfig<TEntity, TId, TData> SetIsSortable(bool isSortable = true)
         {
             IsSortable = isSortable;
             return this;
@@ -85,7 +85,7 @@ namespace MiroLin.Tech.BL.CalcFields
     }
 
     /// <summary>The calculated columns offered for the grids of TEntity; TData is prepared once per grid page.</summary>
-    public abstract class BaseCalcFieldsConfig<TEntity, TId, TData> : ICalcFieldsConfig
+    public abstract partial class BaseCalcFieldsConfig<TEntity, TId, TData> : ICalcFieldsConfig
         where TEntity : Entity<TId> where TId : IEquatable<TId> where TData : class, new()
     {
         public abstract IEnumerable<IEntityViewColumnConfig> AllConfigs { get; }

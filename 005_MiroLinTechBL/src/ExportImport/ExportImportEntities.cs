@@ -211,7 +211,7 @@ namespace MiroLin.Tech.BL.ExportImport
     }
 
     /// <summary>A field of the imported entity a lookup reads.</summary>
-    public class LookupDependentField
+    public partial class LookupDependentField
     {
         public string Name { get; set; }
         public Type Type { get; set; }
@@ -224,7 +224,7 @@ namespace MiroLin.Tech.BL.ExportImport
         public Type Type { get; set; }
     }
 
-    public class LookupParam
+    public partial class LookupParam
     {
         public string Name { get; set; }
         public string Description { get; set; }

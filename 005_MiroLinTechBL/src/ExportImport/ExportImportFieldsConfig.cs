@@ -6,7 +6,7 @@ using MiroLin.BL;
 namespace MiroLin.Tech.BL.ExportImport
 {
     /// <summary>Properties of T that import/export leaves out, adds, requires or lets convert; subclasses fill it in their constructor.</summary>
-    public class ExportImportFieldsConfig<T> : IExportImportFieldsConfig
+    public partial class ExportImportFieldsConfig<T> : IExportImportFieldsConfig
     {
         private readonly List<ExcludedIncludedProp> _excluded = new List<ExcludedIncludedProp>();
         private readonly List<ExcludedIncludedProp> _included = new List<ExcludedIncludedProp>();

@@ -7,5 +7,6 @@ public enum ImpExpPropExcuded
 {
 	Imp = 0,
 	Exp = 1,
-	Both = 2
+	Both = 2,
+	Browsable = 3
 }

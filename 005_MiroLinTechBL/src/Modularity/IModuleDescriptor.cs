@@ -13,7 +13,7 @@ namespace MiroLin.Tech.BL.Modularity
         string NameSpaceBase { get; }
     }
 
-    public interface IDefaultDirectionConverter
+    public interface IDefaultDirectionConverter : MiroLin.BL.Direction.IDirectionConverter
     {
         UserProfile PublicUserProfile { get; }
     }

@@ -26,7 +26,7 @@ namespace MiroLin.Tech.BL.RecEngine
     /// <summary>One run of an import or reconciliation job, with its statistics per operation.</summary>
     [MiroLin.Tools.ClassId("4A7E2C91-8B53-4D16-9F0A-E3C6B2D8F157")]
     [MiroLin.BL.EntityUsage.EntityCategory(typeof(MiroLin.BL.EntityUsage.UndefinedCategory), MiroLin.BL.EntityUsage.EntityUsage.None, false, 100)]
-    public class OperationRegistry : Entity<long>
+    public partial class OperationRegistry : Entity<long>
     {
         public virtual HeavyJob Job { get; set; }
         public virtual string Activity { get; set; }

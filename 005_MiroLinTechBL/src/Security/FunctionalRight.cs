@@ -16,6 +16,7 @@ namespace MiroLin.Tech.BL.Security
         public virtual FunctionalRightsContainer RightsContainer { get; set; }
         public virtual string NodeName => RightsContainer?.NodeName;
         public virtual string Name => SimpleRight?.LocalizedName;
+        public virtual string FullName => NodeName + ": " + Name;
     }
 
     public class FunctionalRightMap : ClassMapping<FunctionalRight>

@@ -65,7 +65,7 @@ namespace MiroLin.Tech.BL.UDF
     }
 
     /// <summary>The value of one user-defined field of a TEntity, in the column of its data type (table "{entity table}_U").</summary>
-    public abstract class EntityUDF<TEntity, TId> : EntityVersioned<UdfId<UDFDef, TEntity>>, IEntityUDFBase<TEntity, TId>, IEntityUDF
+    public abstract class EntityUDF<TEntity, TId> : EntityVersioned<UdfId<UDFDef, TEntity>>, IEntityUDFBase<TEntity, TId>, IEntityUDF<TEntity>
         where TEntity : class, IEntity<TId>
     {
         public virtual string ValueStr { get; set; }

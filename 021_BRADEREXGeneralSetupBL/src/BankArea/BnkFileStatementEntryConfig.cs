@@ -71,7 +71,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                         // With no currency the converter gets a null id and a null number of
                         // decimals.
                         var currency = (string)p[2] != null
-                            ? IocContainer.Get<IRepository<Currency, string>>().Get((string)p[2], EagerLoadingMode.ClassOnly)
+                            ? IocContainer.Get<IRepository<Currency, string>>().Get((string)p[2], EagerLoadingMode.None)
                             : null;
                         // A null CreditIndicator is treated as false, so the amount shows as
                         // positive.
@@ -100,7 +100,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                     var chargesCurrency = valuesToDispay?.Find(x => x.Contains(_chargesAmountFormatted.Currency))?.Split(_separator)[1];
 
                     var currency = chargesCurrency != null
-                        ? IocContainer.Get<IRepository<Currency, string>>().Get(chargesCurrency, EagerLoadingMode.ClassOnly)
+                        ? IocContainer.Get<IRepository<Currency, string>>().Get(chargesCurrency, EagerLoadingMode.None)
                         : null;
                     // A missing credit indicator counts as positive; a stored "True" flips the
                     // sign, matching how CreditIndicator is read for the main amount.
@@ -156,7 +156,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                         var interestCurrency = valuesToDispay?.Find(x => x.Contains(_interestAmountFormatted.Currency))?.Split(_separator)[1];
 
                         var currency = interestCurrency != null
-                            ? IocContainer.Get<IRepository<Currency, string>>().Get(interestCurrency, EagerLoadingMode.ClassOnly)
+                            ? IocContainer.Get<IRepository<Currency, string>>().Get(interestCurrency, EagerLoadingMode.None)
                             : null;
                         var isPositive = interestCreditIndicator == null || !bool.Parse(interestCreditIndicator);
 
@@ -376,7 +376,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                         isFrozen,
                         0,
                         null),
-                    CustomCalcColumnViewType.MultiRow);
+                    CustomCalcColumnViewType.MultiRowColumn);
         }
 
         /// <summary>

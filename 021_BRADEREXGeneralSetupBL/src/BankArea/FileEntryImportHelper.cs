@@ -180,7 +180,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 var grntdRes = IocContainer.Get<IFunctionalRightProcessor>().IsRightGranted(rightsContainer.GetType(), typeof(CreateRight), importedEntry, true);
                 // A right denial is only a Warning on the link. The entry is dropped and then
                 // classified below like any entry that failed to be created.
-                if (!grntdRes)
+                if (!grntdRes.Granted)
                 {
                     importedEntry = null;
 

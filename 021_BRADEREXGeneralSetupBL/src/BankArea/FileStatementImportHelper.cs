@@ -121,7 +121,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                     .Append(fileEntriesWithErrorsCount.ToStringInvariant()).Append(' ')
                     .AppendLine(MiroLin.Tech.BL.SR.EntriesMissingFields);
 
-            fileStmt.ImportLog = importLogBuilder.GetStringAndRelease();
+            fileStmt.ImportLog = PooledStringBuilder.GetStringAndRelease(importLogBuilder);
 
             // Saved a second time because the import log is only complete after the entries have
             // been mapped and counted.
@@ -220,7 +220,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
             CheckPostingRights(postTo);
 
-            var fileStatement = IocContainer.Get<IRepository<TFileStatement, long>>().Get(fileStatementId, EagerLoadingMode.Default);
+            var fileStatement = IocContainer.Get<IRepository<TFileStatement, long>>().Get(fileStatementId, EagerLoadingMode.None);
             // One operation run is opened per selected module and closed after posting, whatever
             // the posting result.
             var runs = CreateOperations(postTo, x => x.CodeIM);
@@ -560,7 +560,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             CheckPostingRights(postTo, true);
 
             var atLeastOnePosted = false;
-            var fileEntry = IocContainer.Get<IRepository<TFileEntry, long>>().GetWithExtenders(id, EagerLoadingMode.Default);
+            var fileEntry = IocContainer.Get<IRepository<TFileEntry, long>>().GetWithExtenders(id, EagerLoadingMode.None);
             if (fileEntry == null)
                 throw new ArgumentException($"{typeof(TFileEntry).Name} not found for Id {id.ToStringInvariant()}");
 
@@ -672,7 +672,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             if (fileStatementId == 0)
                 return null;
 
-            var fileStatement = IocContainer.Get<IRepository<TFileStatement, long>>().Get(fileStatementId, EagerLoadingMode.Default);
+            var fileStatement = IocContainer.Get<IRepository<TFileStatement, long>>().Get(fileStatementId, EagerLoadingMode.None);
 
             return this.PrevalidateStatement(fileStatement, postTo, runs);
         }

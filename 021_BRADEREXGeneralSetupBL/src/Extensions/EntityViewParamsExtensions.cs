@@ -60,7 +60,7 @@ namespace BRADEREX.GeneralSetup.BL.Extensions
 				null,
 				debetCredit =>
 				{
-					directionConverter.TryConvertSymbolToDirection(nameof(IEntityWithDirection.IsDebit), ref debetCredit);
+					directionConverter.TryConvertSymbolToDirection(nameof(MiroLin.BL.Direction.IDirection.IsDebit), ref debetCredit);
 					return debetCredit;
 				}
 			};

@@ -85,9 +85,11 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
         {
             if (ids == null) throw new ArgumentNullException(nameof(ids));
             if (storage == null) throw new ArgumentNullException(nameof(storage));
-            storage.AddManyExt(typeof(T), ids.Select(id => Repo.GetWithExtenders(id, EagerLoadingMode.CascadeDetails)).Where(e => e != null).ToList());
+            storage.AddManyExt(typeof(T), ids.Select(id => Repo.GetWithExtenders(id, EagerLoadingMode.CascadeDetails)).Where(e => e != null).Select(PrepareEntityWithExtendersForJsonExport).ToList());
             return JSONImportExportHelper.Serialize(storage);
         }
+
+        protected virtual EntityWithExtenders<T, TId> PrepareEntityWithExtendersForJsonExport(EntityWithExtenders<T, TId> entity) => entity;
 
         public void ImportEntitiesWithExtendersJSON(JSONStorage storage, JsonImportDetailsModel importModel, ImportContext importContext) =>
             ImportEntitiesWithExtendersJSONImpl(storage, importModel, importContext);

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using MiroLin.BL;
+using MiroLin.Tech.BL.RecEngine;
+
+namespace MiroLin.Tech.BL.ExportImport
+{
+    /// <summary>Import hooks of entity type T that do nothing until a subclass overrides them; the untyped hooks pass on to the typed ones.</summary>
+    public abstract class ImportHelperBase<T> : IImportHelper<T> where T : class, IEntity
+    {
+        public virtual string Name => GetType().Name;
+        public virtual string Description => Name;
+        public virtual Type EntityType => typeof(T);
+        public virtual bool IsDefault => false;
+        public virtual IEnumerable<PropertyPathInfo> RefPropsToIgnore => Array.Empty<PropertyPathInfo>();
+
+        public virtual bool BeforeUpdateEntityInDB(IEntityWithExtenders<T> entity) => true;
+        public virtual void BeforeEntityImport(IEntityWithExtenders<T> entity) { }
+        bool IImportHelper.BeforeUpdateEntityInDB(IEntityWithExtenders entityExt) => !(entityExt is IEntityWithExtenders<T> e) || BeforeUpdateEntityInDB(e);
+        void IImportHelper.BeforeEntityImport(IEntityWithExtenders entityExt) { if (entityExt is IEntityWithExtenders<T> e) BeforeEntityImport(e); }
+
+        public virtual void AfterEntityImport(StructImportMetadataContainer importContainer, EngineConfigurator.StructImportContext importContext) { }
+        public virtual void AfterBatchDone() { }
+        public virtual void UndoStructuredImport(IncomingFile file) { }
+        public virtual bool CanUndoImport(IncomingFile file) => false;
+        public virtual ModuleID CanUndoPosting(IncomingFile file) => default(ModuleID);
+        public virtual bool CanUnreconcile(IncomingFile file) => false;
+        public virtual IReadOnlyCollection<IFieldCalculator> GetAvailableCalculatorsForField(PropertyPathInfo field) => Array.Empty<IFieldCalculator>();
+        public virtual IFieldCalculator GetCalculator(string calculatorName) => null;
+        public virtual OperationRegistry UpdateOperationStatistics(OperationRegistry operation, OperationStatistics.OperationCodeEnum opCode, long doneCnt, long updCnt, long rejectedCnt, long ignoredCnt, string entityCode) => operation;
+    }
+}
