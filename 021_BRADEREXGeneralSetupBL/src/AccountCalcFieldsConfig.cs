@@ -65,7 +65,7 @@ namespace BRADEREX.GeneralSetup.BL
 								{
 									x.Id,
 									Data = x.Identifiers
-										.Where(c => c.Main && c.IdentifierType == IdentifierType.BankAccount)
+										.Where(c => c.Main && c.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban)
 										.Select(y => y.Value)
 								})
 								.ToDictionary(k => k.Id, v => v.Data.FirstOrDefault());

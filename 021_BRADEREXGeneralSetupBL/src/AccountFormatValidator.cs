@@ -26,9 +26,9 @@ namespace BRADEREX.GeneralSetup.BL
             // DefaultForCountry passes when it is false or when Country is set, so a default
             // without a country is rejected.
             DefineConditional(x => x.DefaultForCountry,
-                ConditionalValidation.ConditionalChain.Create()
-                    .AndCondition(new ComparisonRule<AccountFormat, bool>(x => x.DefaultForCountry, Relation.Eq, false))
-                    .OrCondition(new NullComparisonRule<AccountFormat, Country>(x => x.Country, false))
+                MiroLin.BL.Validation.CustomValidation.ConditionalValidation.ConditionalChain.Create()
+                    .AndCondition(new ComparisonRule<AccountFormat, bool>(x => x.DefaultForCountry, Relation.EqualTo, false))
+                    .OrCondition(new MiroLin.BL.Validation.CustomValidation.EmptinessValidation.EmptyRule<AccountFormat, Country>(x => x.Country, false))
             ).WithMessage(SR.EmptyCountryForDefBAF);
 
             // These checks run only for business logic. Each failed check adds its own message and

@@ -41,19 +41,15 @@ namespace BRADEREX.GeneralSetup.BL
             {
                 // The cached tree for each extender type gives the child properties whose
                 // references must be resolved.
-                var tree = EntityTreeBuilder.GetEntityTreeListItemsCached(itemType,
-                                                                          EntityTreeUsageCategory.None,
-                                                                          EntityTreeTypeFlag.Children,
-                                                                          EntityTreeRootCategory.ByType,
-                                                                          true)[itemType.FullName];
+                var tree = EntityTreeBuilder.GetEntityTreeListItemsCached(itemType)[new EntityTreeRoot(itemType).GetTreeRootKey()];
                 foreach (var ti in tree)
                 {
-                    if (ti.RelationType == EntityTreeItemRelationType.Association || ti.RelationType == EntityTreeItemRelationType.One2Many)
+                    if (ti.RelationType == EntityTreeItemRelationType.ManyToOne || ti.RelationType == EntityTreeItemRelationType.OneToMany)
                     {
                         // Targets that implement IEntityWithCode are matched by Code, all others
                         // by Id.
                         var valueCode = ti.Type.IsImplementInterface(typeof(IEntityWithCode)) ? "Code" : "Id";
-                        importContext.ResolveCollection(entityWithExtenders.Extenders[itemType], ti.GetValuePropPathCached().PropertyPathFromRoot, valueCode);
+                        importContext.ResolveCollection(entityWithExtenders.Extenders[itemType], ti.HieroglyphName.NonHieroglyphName, valueCode);
                     }
                 }
             }

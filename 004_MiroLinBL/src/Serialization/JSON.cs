@@ -9,7 +9,7 @@ using NHibernate;
 namespace MiroLin.BL.Serialization
 {
     /// <summary>JSON of entities and view data (Json.NET); errors are collected into the given list instead of thrown.</summary>
-    public static class JSON
+    public static partial class JSON
     {
         private const string ISO_DATE_TIME_FORMAT = "yyyy-MM-ddTHH:mm:ss.fffK";
 

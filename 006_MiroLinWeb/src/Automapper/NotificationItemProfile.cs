@@ -63,7 +63,7 @@ namespace MiroLin.Web.Automapper
 									? notif.Data
 									: notif.Data.Substring(0, semicolonIndex);
 
-								HeavyJob job = IocContainer.Get<IRepository<HeavyJob>>().Get(long.Parse(jobIdStr));
+								HeavyJob job = IocContainer.Get<IRepository<HeavyJob, long>>().Get(long.Parse(jobIdStr));
 								// When the job no longer exists the item keeps only the default
 								// title and whatever messages were added before.
 								if(job == null) break;
@@ -82,13 +82,13 @@ namespace MiroLin.Web.Automapper
 									if(data.EntityId != Guid.Empty)
 									{
 										Type entityType = ClassesByIdRegistry.GetTypeById(data.EntityId);
-										string link = IocContainer.Get<IEntityLinksHelper>().GetListTaskLink(entityType.FullName);
+										string link = IocContainer.Get<IEntityLinksHelper>().GetListTaskLink(entityType.FullName, null);
 										foreach(NotifictionCustomRowDTO rowData in data.Rows)
 										{
 											// Row links are relative and get prefixed with the
 											// list link of the entity class.
 											if(!string.IsNullOrEmpty(rowData.Link)) rowData.Link = link + rowData.Link;
-											if(!string.IsNullOrEmpty(rowData.LocaleKey)) rowData.Text = Tech.BL.SR.Keys_SR.GetString(rowData.LocaleKey);
+											if(!string.IsNullOrEmpty(rowData.LocaleKey)) rowData.Value = Tech.BL.SR.Keys_SR.GetString(rowData.LocaleKey);
 											// A resolvable type name overrides any text set from
 											// the locale key; an unresolvable one leaves the text
 											// as it was.
@@ -97,7 +97,7 @@ namespace MiroLin.Web.Automapper
 												var type = Type.GetType(rowData.TypeAssemblyQualifiedNameToLocalize);
 												if(type != null)
 												{
-													rowData.Text = LocalizationHelper.GetEntityCaption(type);
+													rowData.Value = LocalizationHelper.GetEntityCaption(type);
 												}
 											}
 										}
@@ -145,7 +145,7 @@ namespace MiroLin.Web.Automapper
 								}
 								else if(jobEntityType != null)
 								{
-									sb.Append(ControllerTools.GetListTaskLink(typeof(OperationRegistry).FullName)?.TrimEnd('/'));
+									sb.Append(ControllerTools.GetListTaskLink(typeof(OperationRegistry).FullName, null)?.TrimEnd('/'));
 									// An empty builder means no list link exists for the type, so
 									// no filter query is appended to a bare string.
 									if(sb.Length > 0)
@@ -160,7 +160,7 @@ namespace MiroLin.Web.Automapper
 								// The same pooled builder is reused for the log link, so it must
 								// be cleared first and returned to the pool only at the end.
 								sb.Clear();
-								sb.Append(ControllerTools.GetListTaskLink(typeof(HeavyJobLog).FullName)?.TrimEnd('/'));
+								sb.Append(ControllerTools.GetListTaskLink(typeof(HeavyJobLog).FullName, null)?.TrimEnd('/'));
 								if(sb.Length > 0)
 								{
 									sb.Append("?filterPropertyPath=").Append(HttpUtility.UrlEncode((string)new PropertyPathInfo((HeavyJobLog e) => e.Job.Id)));
@@ -200,7 +200,7 @@ namespace MiroLin.Web.Automapper
 									jTemplate.Add("linkPerEntity", true);
 
 									var entsLinks = new List<KeyValuePair<string, string>>();
-									string entityLink = ControllerTools.GetLink(typeof(Tech.BL.Alerts.AlertDefinition).FullName, actionName: "ProcessAlertLinkDetail").TrimEndChar('/');
+									string entityLink = ControllerTools.GetLink(typeof(Tech.BL.Alerts.AlertDefinition).FullName, null, actionName: "ProcessAlertLinkDetail").TrimEndChar('/');
 									entityLink += $"?classId={alertNotificationData.ClassId}&entityId=";
 									foreach((string i, int ii) in alertNotificationData.EntitiesIds.Select((value, i) => (value, i)))
 									{
@@ -214,7 +214,7 @@ namespace MiroLin.Web.Automapper
 								}
 								else
 								{
-									string entitiesLink = ControllerTools.GetLink(typeof(Tech.BL.Alerts.AlertDefinition).FullName, actionName: "ProcessAlertLinkGrid").TrimEndChar('/');
+									string entitiesLink = ControllerTools.GetLink(typeof(Tech.BL.Alerts.AlertDefinition).FullName, null, actionName: "ProcessAlertLinkGrid").TrimEndChar('/');
 									// Repeated entsIds parameters carry all ids, for example ids a
 									// and b give "entsIds=a&entsIds=b".
 									string entitiesIdsString = string.Join("&entsIds=", alertNotificationData.EntitiesIds);

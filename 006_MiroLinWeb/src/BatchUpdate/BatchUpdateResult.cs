@@ -78,7 +78,7 @@ namespace MiroLin.Web.BatchUpdate
 
             model.AddCardAction(actionExpression = (c) => c.ChangeByBatch(default!), actionsControllerTypeName, actionsControllerNamespace, actionsControllerName)
                  .SetDisplayText(() => SR.ChangeByBatch)
-                 .SetUsePostMethod();
+                 .SetUsePostMethod(true, false);
         }
 
 

@@ -290,7 +290,7 @@ namespace MiroLin.Web.Binders
 				return;
 
 			var oldModelState = new ModelStateDictionary();
-			var rowNoStr = SR.Row + " # ";
+			var rowNoStr = MiroLin.Web.SR.Row + " # ";
 			Func<KeyValuePair<string, ModelState>, KeyValuePair<string, ModelState>> mapFunc = p =>
 			{
 				var rowIdx = p.Key.GetIndex();
@@ -1100,8 +1100,7 @@ namespace MiroLin.Web.Binders
 			// the extenders type and its id type.
 			return GenericTools.CallGenericStaticMethod<object>(typeof(BaseConfigurableModelBinder),
 				() => GetNewEntityWithExtenders<IEntity<int>, int>(),
-				extendersType,
-				idType);
+				new[] { extendersType, idType }, null);
 		}
 
 		protected static object GetEntityWithExtenders<TEntity, TId>(TId id)
@@ -1119,7 +1118,7 @@ namespace MiroLin.Web.Binders
 			Type extendersType = modelType.GetGenericSubclassLike(typeof(EntityWithExtenders<,>)).GetGenericArguments()[0];
 			Type idType = extendersType.GetGenericSubclassLike(typeof(Entity<>)).GetGenericArguments()[0];
 			object entityWithExtender = GenericTools.CallGenericStaticMethod<object>(typeof(BaseConfigurableModelBinder),
-				() => GetNewEntityWithExtenders<IEntity<int>, int>(), extendersType, idType);
+				() => GetNewEntityWithExtenders<IEntity<int>, int>(), new[] { extendersType, idType }, null);
 			RemoveEmptyExtenders(bindingContext, entityWithExtender);
 			return entityWithExtender;
 		}

@@ -167,9 +167,9 @@ namespace MiroLin.Web.Binders
 
                 // Decimal, Bool and Entity map to their own types; every other data type, DateTime
                 // included, is bound as a string.
-                var valueType = udfDef.UDFTp.DType == UDFDataType.Decimal ? typeof(decimal?)
+                var valueType = udfDef.UDFTp.DType == UDFDataType.Number ? typeof(decimal?)
                                 : udfDef.UDFTp.DType == UDFDataType.Bool ? typeof(bool?)
-                                : udfDef.UDFTp.DType == UDFDataType.Entity ? udfDef.UDFTp.EntityType
+                                : udfDef.UDFTp.DType == UDFDataType.Reference ? udfDef.UDFTp.EntityType
                                                                            : typeof(string);
 
                 // Only UDFs already on the owner are updated; posted definitions it lacks are

@@ -22,24 +22,24 @@ namespace MiroLin.Web.Extenders
 		/// </summary>
 		private static readonly IList<ColumnFuncVM> _columnFuncVm = new List<ColumnFuncVM>
 		{
-			new ColumnFuncVM("date", ColumnFunction.YearFromDate, () => SR.Year),
-			new ColumnFuncVM("date", ColumnFunction.MonthFromDate, () => SR.Month),
-			new ColumnFuncVM("date", ColumnFunction.QuarterFromDate, () => SR.Quarter),
-			new ColumnFuncVM("date", ColumnFunction.WwerteFromDate, () => SR.MonthAndYear),
-			new ColumnFuncVM("date", ColumnFunction.NoFunction, () => SR.Date),
+			new ColumnFuncVM("date", ColumnFunction.Year, () => SR.Year),
+			new ColumnFuncVM("date", ColumnFunction.Month, () => SR.Month),
+			new ColumnFuncVM("date", ColumnFunction.Quarter, () => SR.Quarter),
+			new ColumnFuncVM("date", ColumnFunction.MonthAndYear, () => MiroLin.Web.SR.MonthAndYear),
+			new ColumnFuncVM("date", ColumnFunction.Date, () => SR.Date),
 
-			new ColumnFuncVM("string", ColumnFunction.Substring, () => SR.Substring, 
+			new ColumnFuncVM("string", ColumnFunction.Substring, () => MiroLin.Web.SR.Substring, 
 				() => new object[] 
 				{ 
 					new { PropertyType = "number", PropertyOptions = new { Name = "From", Required = true }, NumericOptions = new { minimum = 0, maximum = 999999, format = "n0", step = 1}},
 					new { PropertyType = "number", PropertyOptions = new { Name = "Length", Required = true }, NumericOptions = new {minimum = 1, maximum = 999999, format = "n0", step = 1 }}
 				}
 			),
-			new ColumnFuncVM("string", ColumnFunction.Replace, () => SR.Replace, 
+			new ColumnFuncVM("string", ColumnFunction.Replace, () => MiroLin.Web.SR.Replace, 
 				() => new object[] 
 				{ 
-					new { PropertyType = "string", PropertyOptions = new { Name = "Old", Required = true }, StringOptions = SR.ReplaceFrom},
-					new { PropertyType = "string", PropertyOptions = new { Name = "New", Required = true }, StringOptions = SR.ReplaceTo}
+					new { PropertyType = "string", PropertyOptions = new { Name = "Old", Required = true }, StringOptions = MiroLin.Web.SR.ReplaceFrom},
+					new { PropertyType = "string", PropertyOptions = new { Name = "New", Required = true }, StringOptions = MiroLin.Web.SR.ReplaceTo}
 				}
 			),
 		};

@@ -114,7 +114,7 @@ namespace MiroLin.Web.Extenders
         // type is string; otherwise the entity gets no entry.
         var pInfo = PropertyPathInfo.TryCreatePropertyPathInfo(type, "Code");
 
-        if (pInfo == null)
+        if (pInfo is null)
         {
           pInfo = new PropertyPathInfo(type);
 

@@ -45,7 +45,7 @@ namespace MiroLin.Web.Extenders
 					Type = t,
 					Category = EntityCategoryHelper.GetEntityCategory(t)
 				} into x
-				where x.Category is { } y && y.HasUsageFlag(EntityUsage.DropDownBrowse)
+				where x.Category is { } y && y.HasUsageFlag(EntityUsage.EntityDropDownSelection)
 				group x by x.Group.ModuleId into x
 				orderby x.Key
 				select x;

@@ -768,13 +768,13 @@ namespace MiroLin.Web.Extenders
 					.AddJsProperty("viewSettings", SR.ViewSettings)).Append(',')
 
 				.AddJsObject("recProcess", () => sb
-					.AddJsProperty("getRulesMultiSelectLookup", ControllerTools.GetLink("braderex.reconciliation.bl.setup.rcnprocess", actionDelimiter: "/", controllerName: "GetRulesMultiSelectLookup"))
+					.AddJsProperty("getRulesMultiSelectLookup", ControllerTools.GetLink("braderex.reconciliation.bl.setup.rcnprocess", null, "GetRulesMultiSelectLookup"))
 					.Append(',')
 					.AddJsProperty("addBatch", Tech.BL.SR.AddBatch).Append(',')
 				).Append(',')
 
 				.AddJsObject("cashProcess", () => sb
-					.AddJsProperty("getRulesMultiSelectLookup", ControllerTools.GetLink("braderex.cash.bl.setup.cashrcnprocess", actionDelimiter: "/", controllerName: "GetRulesMultiSelectLookup"))
+					.AddJsProperty("getRulesMultiSelectLookup", ControllerTools.GetLink("braderex.cash.bl.setup.cashrcnprocess", null, "GetRulesMultiSelectLookup"))
 					.Append(',')
 					.AddJsProperty("addBatch", Tech.BL.SR.AddBatch).Append(',')
 				)
@@ -793,14 +793,13 @@ namespace MiroLin.Web.Extenders
 			sb
 				.AddJsProperty("propertyCaptionTemplate", LocalizationHelper.PropertyCaptionTemplate).Append(',')
 				.AddJsProperty("filterRowPrefix", FilterRowPrefix).Append(',')
-				.AddJsProperty("chartDisplayTypeGrid", ((byte)ChartDisplayType.None).ToStringInvariant()).Append(',')
+				.AddJsProperty("chartDisplayTypeGrid", ((byte)ChartDisplayType.Hide).ToStringInvariant()).Append(',')
 				.AddEnumJsObject<FilterOperator>("operators", true).Append(',')
 				.AddJsArray("multioperators", () => sb.Append('"').Append(FilterOperator.In.ToStringEnum()).Append('"')).Append(',')
 				.AddJsArray("lookupoperators", () => sb.Append('"').Append(FilterOperator.Equal.ToStringEnum()).Append('"').Append(',')
 					.Append('"').Append(FilterOperator.In.ToStringEnum()).Append('"')).Append(',')
-				.AddJsArray("nulloperators", () => sb.Append('"').Append(FilterOperator.NotSpecified.ToStringEnum()).Append('"').Append(',')
-					.Append('"').Append(FilterOperator.NotNull.ToStringEnum()).Append('"').Append(',')
-					.Append('"').Append(FilterOperator.NotEmptyString.ToStringEnum()).Append('"')).Append(',')
+				.AddJsArray("nulloperators", () => sb.Append('"').Append(FilterOperator.Null.ToStringEnum()).Append('"').Append(',')
+					.Append('"').Append(FilterOperator.NotNull.ToStringEnum()).Append('"')).Append(',')
 				.AddJsObject("rangeoperators", () =>
 					sb.AddJsProperty("from", FilterOperator.GreaterThanOrEqual.ToStringEnum()).Append(',')
 					.AddJsProperty("fromNE", FilterOperator.GreaterThan.ToStringEnum()).Append(',')
@@ -813,16 +812,14 @@ namespace MiroLin.Web.Extenders
 						.Append('"').Append(FilterOperator.LessThan.ToStringEnum()).Append('"').Append(',')
 						.Append('"').Append(FilterOperator.GreaterThanOrEqual.ToStringEnum()).Append('"').Append(',')
 						.Append('"').Append(FilterOperator.LessThanOrEqual.ToStringEnum()).Append('"')).Append(',')
-					.AddJsArrayPlain(() => sb.Append('"').Append(FilterOperator.StartsWith.ToStringEnum()).Append('"').Append(',')
+					.AddJsArrayPlain(() => sb.Append('"').Append(FilterOperator.Like.ToStringEnum()).Append('"').Append(',')
 						.Append('"').Append(FilterOperator.Contains.ToStringEnum()).Append('"')).Append(',')
-					.AddJsArrayPlain(() => sb.Append('"').Append(FilterOperator.NotSpecified.ToStringEnum()).Append('"').Append(',')
+					.AddJsArrayPlain(() => sb.Append('"').Append(FilterOperator.Null.ToStringEnum()).Append('"').Append(',')
 						.Append('"').Append(FilterOperator.NotNull.ToStringEnum()).Append('"'))).Append(',')
 				.AddJsArray("changeValOnPropForbiddenOperators", () => sb.Append('"').Append(FilterOperator.Contains.ToStringEnum()).Append('"').Append(',')
 					.Append('"').Append(FilterOperator.In.ToStringEnum()).Append('"').Append(',')
 					.Append('"').Append(FilterOperator.NotNull.ToStringEnum()).Append('"').Append(',')
-					.Append('"').Append(FilterOperator.NotSpecified.ToStringEnum()).Append('"').Append(',')
-					.Append('"').Append(FilterOperator.NotEmptyString.ToStringEnum()).Append('"').Append(',')
-					.Append('"').Append(FilterOperator.EmptyString.ToStringEnum()).Append('"')).Append(',')
+					.Append('"').Append(FilterOperator.Null.ToStringEnum()).Append('"')).Append(',')
 				.AddJsArray("rangetypes", () => sb.Append("\"date\"").Append(',').Append("\"datetime\"").Append(',').Append("\"decimal\"")).Append(',')
 				.AddJsArray("pivotAggregateFunctions", () => sb
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.Max, typeof(int)).Append(',')
@@ -836,13 +833,7 @@ namespace MiroLin.Web.Extenders
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.Average, typeof(int)).Append(',')
 						.AddJsProperty("text", AggregateFunction.Average.GetEnumElementCaption())).Append(',')
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.Sum, typeof(int)).Append(',')
-						.AddJsProperty("text", AggregateFunction.Sum.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.SumAbs, typeof(int)).Append(',')
-						.AddJsProperty("text", AggregateFunction.SumAbs.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.Var, typeof(int)).Append(',')
-						.AddJsProperty("text", AggregateFunction.Var.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.StdDev, typeof(int)).Append(',')
-						.AddJsProperty("text", AggregateFunction.StdDev.GetEnumElementCaption()))).Append(',')
+						.AddJsProperty("text", AggregateFunction.Sum.GetEnumElementCaption()))).Append(',')
 				.AddJsArray("gridAggregateFunctions", () => sb
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.Max, typeof(int)).Append(',')
 						.AddJsProperty("text", AggregateFunction.Max.GetEnumElementCaption())).Append(',')
@@ -896,11 +887,7 @@ namespace MiroLin.Web.Extenders
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.Max, typeof(int)).Append(',')
 						.AddJsProperty("text", AggregateFunction.Max.GetEnumElementCaption())).Append(',')
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.Sum, typeof(int)).Append(',')
-						.AddJsProperty("text", AggregateFunction.Sum.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.CountDimensional, typeof(int)).Append(',')
-						.AddJsProperty("text", AggregateFunction.CountDimensional.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)AggregateFunction.CountDimensionalUnique, typeof(int)).Append(',')
-						.AddJsProperty("text", AggregateFunction.CountDimensionalUnique.GetEnumElementCaption()))).Append(',')
+						.AddJsProperty("text", AggregateFunction.Sum.GetEnumElementCaption()))).Append(',')
 				.AddEnumArrayValues("aggregateTypes", typeof(MiroLin.Tech.BL.EntityProjectionSettings.ColumnAggregateType),
 					kvp => sb.AddJsProperty("text", kvp.Value).Append(',')
 						.AddJsProperty("value", kvp.Key, typeof(int))).Append(',')
@@ -909,8 +896,8 @@ namespace MiroLin.Web.Extenders
 						.AddJsProperty("value", kvp.Key, typeof(int))).Append(',')
 				.AddJsArray("aggregateDisplayTypesForTotal", () => sb
 					.AddJsObjectPlain(() => sb
-						.AddJsProperty("value", (int)ColumnAggregateDisplay.CaptionAndValue, typeof(int)).Append(',')
-						.AddJsProperty("text", ColumnAggregateDisplay.CaptionAndValue.GetEnumElementCaption()))
+						.AddJsProperty("value", (int)ColumnAggregateDisplay.Footer, typeof(int)).Append(',')
+						.AddJsProperty("text", ColumnAggregateDisplay.Footer.GetEnumElementCaption()))
 				).Append(',')
 				.AddJsArray("seriaDefaultTypes", () => sb
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.Line, typeof(int))
@@ -929,8 +916,8 @@ namespace MiroLin.Web.Extenders
 				.AddJsArray("seriaPolarTypes", () => sb
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.PolarLine, typeof(int)).Append(',')
 						.AddJsProperty("text", SeriaType.PolarLine.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.PolarColumn, typeof(int)).Append(',')
-						.AddJsProperty("text", SeriaType.PolarColumn.GetEnumElementCaption())).Append(',')
+					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.PolarScatter, typeof(int)).Append(',')
+						.AddJsProperty("text", SeriaType.PolarScatter.GetEnumElementCaption())).Append(',')
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.PolarArea, typeof(int)).Append(',')
 						.AddJsProperty("text", SeriaType.PolarArea.GetEnumElementCaption()))).Append(',')
 				.AddJsArray("seriaRadarTypes", () => sb
@@ -941,30 +928,22 @@ namespace MiroLin.Web.Extenders
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.RadarColumn, typeof(int)).Append(',')
 						.AddJsProperty("text", SeriaType.RadarColumn.GetEnumElementCaption()))).Append(',')
 				.AddJsArray("seriaScatterTypes", () => sb
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.ScatterPoint, typeof(int)).Append(',')
-						.AddJsProperty("text", SeriaType.ScatterPoint.GetEnumElementCaption())).Append(',')
+					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.Scatter, typeof(int)).Append(',')
+						.AddJsProperty("text", SeriaType.Scatter.GetEnumElementCaption())).Append(',')
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.ScatterLine, typeof(int)).Append(',')
 						.AddJsProperty("text", SeriaType.ScatterLine.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.PolarColumn, typeof(int)).Append(',')
-						.AddJsProperty("text", SeriaType.PolarColumn.GetEnumElementCaption())).Append(',')
+					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.PolarScatter, typeof(int)).Append(',')
+						.AddJsProperty("text", SeriaType.PolarScatter.GetEnumElementCaption())).Append(',')
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.PolarLine, typeof(int)).Append(',')
 						.AddJsProperty("text", SeriaType.PolarLine.GetEnumElementCaption())).Append(',')
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)SeriaType.PolarArea, typeof(int)).Append(',')
 						.AddJsProperty("text", SeriaType.PolarArea.GetEnumElementCaption()))).Append(',')
-				.AddJsArray("chartDisplayTypes", () => sb
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)ChartDisplayType.Line, typeof(int)).Append(',')
-						.AddJsProperty("text", ChartDisplayType.Line.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)ChartDisplayType.None, typeof(int)).Append(',')
-						.AddJsProperty("text", ChartDisplayType.None.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)ChartDisplayType.Column, typeof(int)).Append(',')
-						.AddJsProperty("text", ChartDisplayType.Column.GetEnumElementCaption()))).Append(',')
-				.AddJsArray("chartLineTypes", () => sb
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)ChartLineType.Front, typeof(int)).Append(',')
-						.AddJsProperty("text", ChartLineType.Front.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)ChartLineType.Over, typeof(int)).Append(',')
-						.AddJsProperty("text", ChartLineType.Over.GetEnumElementCaption())).Append(',')
-					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)ChartLineType.Full, typeof(int)).Append(',')
-						.AddJsProperty("text", ChartLineType.Full.GetEnumElementCaption()))).Append(',')
+				.AddEnumArrayValues("chartDisplayTypes", typeof(ChartDisplayType),
+					kvp => sb.AddJsProperty("text", kvp.Value).Append(',')
+						.AddJsProperty("value", kvp.Key, typeof(int))).Append(',')
+				.AddEnumArrayValues("chartLineTypes", typeof(ChartLineType),
+					kvp => sb.AddJsProperty("text", kvp.Value).Append(',')
+						.AddJsProperty("value", kvp.Key, typeof(int))).Append(',')
 				.AddJsArray("chartTypes", () => sb
 					.AddJsObjectPlain(() => sb.AddJsProperty("value", (int)ChartType.Default, typeof(int)).Append(',')
 						.AddJsProperty("text", ChartType.Default.GetEnumElementCaption())).Append(',')
@@ -981,8 +960,8 @@ namespace MiroLin.Web.Extenders
 				.AddEnumArrayValues("expressionReturnTypes", typeof(ColumnFunctionReturnType),
 					kvp => sb.AddJsProperty("text", kvp.Value).Append(',')
 						.AddJsProperty("value", kvp.Key, typeof(int))).Append(',')
-				.AddJsObject("filterTypes", () => sb.AddJsProperty(FilterType.General.ToStringEnum(), FilterType.General.ToStringEnumVal(), typeof(int)).Append(',')
-					.AddJsProperty(FilterType.Quick.ToStringEnum(), FilterType.Quick.ToStringEnumVal(), typeof(int)))
+				.AddJsObject("filterTypes", () => sb.AddJsProperty(FilterType.Filter.ToStringEnum(), FilterType.Filter.ToStringEnumVal(), typeof(int)).Append(',')
+					.AddJsProperty(FilterType.Condition.ToStringEnum(), FilterType.Condition.ToStringEnumVal(), typeof(int)))
 			.Append("};");
 		}
 

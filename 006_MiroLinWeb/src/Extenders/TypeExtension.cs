@@ -203,7 +203,7 @@ namespace MiroLin.Web.Extenders
                 // An IsDebit flag on a direction converter also gets captions for false and true,
                 // taken from an instance of the converter's item type.
                 if (entityType != null && entityType.IsGenericInterfaceImplementation(typeof(IDirectionConverter<>))
-                    && propertyPath.EndsWith(nameof(IDirectionConverter<IEntity>.IsDebit), StringComparison.InvariantCulture))
+                    && propertyPath.EndsWith(nameof(MiroLin.BL.Direction.IDirection.IsDebit), StringComparison.InvariantCulture))
                 {
                     var itemType = entityType.GetImplementedGenericInterface(typeof(IDirectionConverter<>)).GetGenericArguments()[0];
                     // The item type must have a public parameterless constructor and implement
@@ -226,7 +226,7 @@ namespace MiroLin.Web.Extenders
 
             if (type == typeof(string))
             {
-                if (propertyName == nameof(Cmp.Id) || propertyName == nameof(ICodeEntity.Code))
+                if (propertyName == nameof(ICmpPsevdo.Id) || propertyName == nameof(IEntityWithCode.Code))
                     return true;
             }
 
@@ -235,7 +235,7 @@ namespace MiroLin.Web.Extenders
 
         private static bool IsLookupByIdProperty(Type type, Type entityType, PropertyPathInfo propertyPath)
         {
-            if (propertyPath.PropertyName == nameof(Cmp.Id) && type != typeof(string) &&
+            if (propertyPath.PropertyName == nameof(ICmpPsevdo.Id) && type != typeof(string) &&
                 entityType != null && EntityMetaDataManager.ContainsEntityMetaData(entityType))
             {
                 // The identifier's CLR type comes from the NHibernate mapping held in the entity
@@ -267,7 +267,7 @@ namespace MiroLin.Web.Extenders
             var isPathEmpty = String.IsNullOrEmpty(propertyPath);            
             if (!isPathEmpty)
             {
-                if (pInfo == null)
+                if (pInfo is null)
                     pInfo = new PropertyPathInfo(propertyPath);
                 
                 // ITypeAsEnum on the path's entity type wins over every check based on the
@@ -317,10 +317,10 @@ namespace MiroLin.Web.Extenders
                 return "enum";
             }
 
-            if (pInfo != null)
+            if (pInfo is not null)
             {
                 bool isTreeEntityType = MappingConvention.IsIndirectReference(pInfo.PropertyEntityType, false);
-                bool isClassId = pInfo.PropertyPathFromRoot == nameof(IHierarchicalEntity.ClassId);
+                bool isClassId = pInfo.PropertyPathFromRoot == nameof(IEntityIndirectReference.ClassId);
                 bool isClassPath = pInfo.PropertyPathFromRoot == nameof(IEntityTypeReference.EntityPath) && typeof(IEntityTypeReference).IsAssignableFrom(pInfo.RootEntityType);
                 // The hierarchical ClassId on a tree entity, and EntityPath on an
                 // IEntityTypeReference root, use a drop-down tree.

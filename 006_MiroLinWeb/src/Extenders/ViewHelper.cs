@@ -343,7 +343,7 @@ namespace MiroLin.Web.Extenders
 
 			treeStringBuilder.Append("<ul class=\"columnsTreeView\">");
 
-			var lastRelationType = EntityTreeItemRelationType.None;
+			var lastRelationType = EntityTreeItemRelationType.Entity;
 			foreach (var entityRoot in entityRootTypes)
 			{
 				if (!entityPropertiesTree.ContainsKey(entityRoot.GetTreeRootKey()))
@@ -351,7 +351,7 @@ namespace MiroLin.Web.Extenders
 					continue;
 				}
 				string nodeCaption = LocalizationHelper.GetEntityCaption(entityRoot.Type);
-				var entityPropertyRelationType = EntityTreeItemRelationType.None;
+				var entityPropertyRelationType = EntityTreeItemRelationType.Entity;
 				var rootTypeKey = entityRoot.GetTreeRootKey();
 				string propPath = rootTypeKey;
 				if (!string.IsNullOrEmpty(entityRoot.Anchor))
@@ -371,7 +371,7 @@ namespace MiroLin.Web.Extenders
 				else if (CommentsHelper.IsComment(entityRoot.Type))
 					entityPropertyRelationType = EntityTreeItemRelationType.Comment;
 				else if (entityRoot.Type == typeof(EntityWarning))
-					entityPropertyRelationType = EntityTreeItemRelationType.Warning;
+					entityPropertyRelationType = EntityTreeItemRelationType.Warnings;
 
 				// A separator row is written once at the start of each run of one-to-many roots,
 				// not between consecutive one-to-many roots.
@@ -422,7 +422,7 @@ namespace MiroLin.Web.Extenders
 						continue; // Вроде реляционные таблицы должны быть без ишек без слоев, но вроде появились таблицы SET_COLOR_USER и SET_ORTYPE_USER которые не сущности..
 
 					PropertyPathInfo path = PropertyPathInfo.TryCreatePropertyPathInfo(curType, root.Anchor);
-					if (path == null)
+					if (path is null)
 						continue;
 
 
@@ -459,7 +459,7 @@ namespace MiroLin.Web.Extenders
 				// left off the node caption.
 				bool brOrManyToMany = currItems.Count > 1 && currItems.All(x => x.RelationType == EntityTreeItemRelationType.OneToMany);
 				string nodeCaption = LocalizationHelper.GetEntityCaption(entityRoot.Type);
-				var entityPropertyRelationType = EntityTreeItemRelationType.None;
+				var entityPropertyRelationType = EntityTreeItemRelationType.Entity;
 				string propPath = rootTypeKey;
 				if (!string.IsNullOrEmpty(entityRoot.Anchor))
 				{ //need to show also, becase some object depends on his anchors, and anchors are mandatory for properties selection
@@ -486,7 +486,7 @@ namespace MiroLin.Web.Extenders
 				else if (CommentsHelper.IsComment(entityRoot.Type))
 					entityPropertyRelationType = EntityTreeItemRelationType.Comment;
 				else if (entityRoot.Type == typeof(EntityWarning))
-					entityPropertyRelationType = EntityTreeItemRelationType.Warning;
+					entityPropertyRelationType = EntityTreeItemRelationType.Warnings;
 
 				// Only the first root that has items starts expanded.
 				TreeListNode subroot = new TreeListNode { Expanded = first, HasChildren = true };
@@ -534,16 +534,16 @@ namespace MiroLin.Web.Extenders
 				Func<TreeListNode, bool> condition;
 				switch (descriptor.Operator)
 				{
-					case FilterOperator.StartsWith:
+					case Kendo.Mvc.FilterOperator.StartsWith:
 						condition = br => br.PropertyName.StartsWith(val, StringComparison.OrdinalIgnoreCase);
 						break;
-					case FilterOperator.EndsWith:
+					case Kendo.Mvc.FilterOperator.EndsWith:
 						condition = br => br.PropertyName.EndsWith(val, StringComparison.OrdinalIgnoreCase);
 						break;
-					case FilterOperator.Contains:
+					case Kendo.Mvc.FilterOperator.Contains:
 						condition = br => br.PropertyName.IndexOf(val, StringComparison.OrdinalIgnoreCase) >= 0;
 						break;
-					case FilterOperator.IsEqualTo:
+					case Kendo.Mvc.FilterOperator.IsEqualTo:
 						if (descriptor.Member == "Type")
 						{
 							// Type filters are matched by exact Type equality, and matched nodes
@@ -628,7 +628,7 @@ namespace MiroLin.Web.Extenders
 			{
 				Filters = new List<IFilterDescriptor>
 					{
-						new FilterDescriptor("Type", FilterOperator.IsEqualTo, filterPropertyType)
+						new FilterDescriptor("Type", Kendo.Mvc.FilterOperator.IsEqualTo, filterPropertyType)
 					}
 			};
 			return GetTreeListData(entityType, TreeType.Condition, null, ds, Enumerable.Empty<string>(), false);
@@ -708,13 +708,13 @@ namespace MiroLin.Web.Extenders
 							settings = new SortingEntityTreeSettings(entityType);
 							break;
 						case TreeType.Import:
-							settings = new StructureEntityTreeSettings(entityType, MiroLin.BL.EntityConfiguration.EntityTreeRootCategory.CurrentObject);
+							settings = new StructureEntityTreeSettings(entityType, MiroLin.BL.EntityConfiguration.EntityTreeRootCategory.Import);
 							break;
 						case TreeType.ImportWithLookups:
-							settings = new StructureEntityTreeSettings(entityType, MiroLin.BL.EntityConfiguration.EntityTreeRootCategory.CurrentObjectAndLookups);
+							settings = new StructureEntityTreeSettings(entityType, MiroLin.BL.EntityConfiguration.EntityTreeRootCategory.ImportWithLookups);
 							break;
 						case TreeType.Export:
-							settings = new StructureEntityTreeSettings(entityType, MiroLin.BL.EntityConfiguration.EntityTreeRootCategory.BackRef);
+							settings = new StructureEntityTreeSettings(entityType, MiroLin.BL.EntityConfiguration.EntityTreeRootCategory.Export);
 							break;
 						case TreeType.Condition:
 							settings = new ConditionEntityTreeSettings(entityType);
@@ -758,7 +758,7 @@ namespace MiroLin.Web.Extenders
 			// Back references are filtered from the mapped copy, while the cached tree is still
 			// built with the flag passed through.
 			if (!includeOneToMany)
-				tree = tree.Where(x => x.RelationType != EntityTreeItemRelationType.BackRef);
+				tree = tree.Where(x => x.RelationType != EntityTreeItemRelationType.OneToMany);
 			var treeCopy = tree.ToList();
 			IList<IFilterDescriptor> allDescriptors = ds.Filters;
 
@@ -828,8 +828,7 @@ namespace MiroLin.Web.Extenders
 			// caller, and the removal is why this method receives the result list.
 			if (!row.HasChildren
 					&& (relationType == EntityTreeItemRelationType.UDF
-					|| relationType == EntityTreeItemRelationType.CustomCalcMultilingValues
-					|| relationType == EntityTreeItemRelationType.Calculated))
+					|| relationType == EntityTreeItemRelationType.PropertyFunc))
 			{
 				result.Remove(row);
 				return;
@@ -906,7 +905,7 @@ namespace MiroLin.Web.Extenders
 							childrenRow.AdditionalData.Add("type-category", type.GetFunctionValueType());
 						}
 
-						if (currentItem.CustomCalcColumnViewType != CustomCalcColumnViewType.None)
+						if (currentItem.CustomCalcColumnViewType != CustomCalcColumnViewType.Default)
 						{
 							childrenRow.AdditionalData.Add("calc-column-view-type", currentItem.CustomCalcColumnViewType.ToStringEnum().ToLowerInvariant());
 						}
@@ -921,7 +920,7 @@ namespace MiroLin.Web.Extenders
 							childrenRow.AdditionalData.Add("is-udf", true);
 						}
 
-						if (currentItem.CustomCalcColumnViewType == CustomCalcColumnViewType.MultilingValues)
+						if (currentItem.CustomCalcColumnViewType == CustomCalcColumnViewType.MultiRowColumn)
 						{
 							childrenRow.AdditionalData.Add("is-multi-row", true);
 						}

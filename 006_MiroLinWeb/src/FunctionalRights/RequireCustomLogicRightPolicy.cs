@@ -71,7 +71,7 @@ namespace MiroLin.Web.FunctionalRights
 
 				return
 					PolicyResult.CreateFailureResult(this,
-						String.Format(Cult.Inv(), SR.FR_FailedMessage, failedRightsTitle));
+						String.Format(Cult.Inv(), Tech.BL.SR.FR_FailedMessage, failedRightsTitle));
 			}
 		}
 	}

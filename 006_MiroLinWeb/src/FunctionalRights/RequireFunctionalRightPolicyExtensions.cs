@@ -33,7 +33,7 @@ namespace MiroLin.Web.FunctionalRights
 			// The type-based form ends in the same policy as the id form.
 			policyContainer.AddPolicy(
                 new RequireFunctionalRightsPolicy(
-                    FunctionalRightsContainer.FunctionalRightExpressions2Ids<TFRContainer>(requiredFRs)
+                    System.Linq.Enumerable.ToList(FunctionalRightsContainer.FunctionalRightExpressions2Ids<TFRContainer>(requiredFRs))
                     ));
 			return policyContainer;
 		}

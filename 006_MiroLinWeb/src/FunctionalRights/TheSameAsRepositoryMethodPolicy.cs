@@ -32,7 +32,7 @@ namespace MiroLin.Web.FunctionalRights
 
 			// Anonymous users are refused before the processor is asked.
 			if (!context.CurrentUserIsAuthenticated())
-				return PolicyResult.CreateFailureResult(this, SR.AnonymousAccessDenied);
+				return PolicyResult.CreateFailureResult(this, MiroLin.Web.SR.AnonymousAccessDenied);
 
 			// Checked on every request, so changes to rights take effect without reconfiguration.
 			var explicitTargetOperationMeta = IocContainer.Get<IFunctionalRightProcessor>().CanExecut(_callingType, _method);

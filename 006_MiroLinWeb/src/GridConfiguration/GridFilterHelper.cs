@@ -46,7 +46,7 @@ namespace MiroLin.Web.GridConfiguration
         }
         public static bool TryGetTemplateByEntityConfiguration(PropertyPathInfo ppi, Type propertyType, out string template)
         {
-            if (ppi == null)
+            if (ppi is null)
                 throw new ArgumentNullException(nameof(ppi));
 
             // Only long and decimal, nullable or not, get a custom template; every other type

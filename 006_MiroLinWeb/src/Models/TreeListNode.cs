@@ -80,7 +80,7 @@ namespace MiroLin.Web.Models
             {
                 // Returns null unless the node is a SelfValue relation, not from a detail and not
                 // a dummy path; Id must be non-null here or Contains throws.
-                if(this.RelationType != EntityTreeItemRelationType.SelfValue || IsFromDetail || this.Id.Contains("dummy"))
+                if(this.RelationType != EntityTreeItemRelationType.Property || IsFromDetail || this.Id.Contains("dummy"))
                 {
                     return null;
                 }

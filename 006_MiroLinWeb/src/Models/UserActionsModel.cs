@@ -78,9 +78,9 @@ namespace MiroLin.Web.Models
 
             var actionDisabledByDenyOnly = false;
             var actionIsAllowed = ControllerTools.ActionIsAllowed(controllerRightsCheckType, actionRightsCheckName);
-            if (!actionIsAllowed.IsAllowed)
+            if (!actionIsAllowed.resutIsAllow)
             {
-                if (actionIsAllowed.DisabledForAnonymous)
+                if (actionIsAllowed.isStrictDeny)
                 {
                     return null;
                 }

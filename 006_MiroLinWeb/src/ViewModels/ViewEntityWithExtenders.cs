@@ -208,7 +208,7 @@ namespace MiroLin.Web.ViewModels
                 Type udfType = udf.GetType();
                 // Typed UDFs are recreated with their own runtime type; every other kind becomes a
                 // plain EntityUDF.
-                newEwUdf = udf is EntityUDFBase<T, TId, UDFDef> ? (IEntityUDFBase)Activator.CreateInstance(udfType) : Activator.CreateInstance<EntityUDF<T, TId>>();
+                newEwUdf = udf is EntityUDF<T, TId> ? (IEntityUDFBase)Activator.CreateInstance(udfType) : Activator.CreateInstance<EntityUDF<T, TId>>();
                 _udfs.Add((IEntityUDFBase<T, TId>) newEwUdf);
             }
 

@@ -58,9 +58,9 @@ namespace MiroLin.Web.ViewModels {
 				var udfType = udf.GetType();
 				// A field already typed for the destination record is recreated with its own
 				// runtime type; any other kind becomes a plain EntityUDF.
-				udfInService = udf is EntityUDFBase<TEntityDest, TId, UDFDef> ? (IEntityUDFBase)Activator.CreateInstance(udfType)
+				udfInService = udf is EntityUDF<TEntityDest, TId> ? (IEntityUDFBase)Activator.CreateInstance(udfType)
 					: Activator.CreateInstance<EntityUDF<TEntityDest, TId>>();
-				udfs.Add((EntityUDFBase<TEntityDest, TId, UDFDef>)udfInService);
+				udfs.Add((EntityUDF<TEntityDest, TId>)udfInService);
 			}
 			// The identity is rebuilt every time so the field points at the destination record,
 			// even when it was found by code.

@@ -141,7 +141,7 @@ namespace MiroLin.Web.ViewModels {
 			if(target == null) {
 				// A screen model that cannot be mapped back to a stored record is reported as a
 				// 404.
-				throw new HttpException(404, SR.EntityNotFound);
+				throw new HttpException(404, Tech.BL.SR.EntityNotFound);
 			}
 			return target;
 		}

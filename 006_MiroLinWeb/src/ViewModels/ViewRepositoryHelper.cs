@@ -22,7 +22,7 @@ namespace MiroLin.Web.ViewModels {
 			var rep = IocContainer.UnProxy(GetViewRepositoryByType(t));
 			// Extenders and user-defined fields are always loaded eagerly here.
 			return repType.GetMethodOrRaise("LoadExtendersForEntity").Invoke(rep, new object[] {
-					entity, EagerLoadingMode.UDFs | EagerLoadingMode.Extenders
+					entity, EagerLoadingMode.None
 				}) as IEntityWithExtenders;
 		}
 

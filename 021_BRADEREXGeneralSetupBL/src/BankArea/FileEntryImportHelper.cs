@@ -262,7 +262,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 return _currCache[code];
             }
 
-            var currency = IocContainer.Get<IRepository<Currency, string>>().Get(code, EagerLoadingMode.Extenders);
+            var currency = IocContainer.Get<IRepository<Currency, string>>().Get(code, EagerLoadingMode.None);
             _currCache.Add(code, currency);
             return currency;
         }
@@ -272,7 +272,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
         public TFileEntryLink ImportFileEntry(long id)
         {
             var fileEntryRepo = IocContainer.Get<IRepository<TFileEntry, long>>();
-            var fileEntry = fileEntryRepo.GetWithExtenders(id, EagerLoadingMode.Extenders);
+            var fileEntry = fileEntryRepo.GetWithExtenders(id, EagerLoadingMode.None);
             TFileEntryLink fileEntryLnk = null;
 
             if (fileEntry == null)
@@ -625,7 +625,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 throw new ArgumentNullException(nameof(fileStatement));
             }
 
-            var fileStatementLnk = IocContainer.Get<IRepository<TFileStatementLink, long>>().Get(fileStatement.Id, EagerLoadingMode.Extenders);
+            var fileStatementLnk = IocContainer.Get<IRepository<TFileStatementLink, long>>().Get(fileStatement.Id, EagerLoadingMode.None);
 
             if (fileStatementLnk == null)
             {
@@ -679,7 +679,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
         public IFileStatementLink GetStatementLink(long fileStatementId)
         {
-            return IocContainer.Get<IRepository<TFileStatementLink, long>>().Get(fileStatementId, EagerLoadingMode.Extenders);
+            return IocContainer.Get<IRepository<TFileStatementLink, long>>().Get(fileStatementId, EagerLoadingMode.None);
         }
 
         public void DeleteStatementLink(IFileStatementLink statementLink)
@@ -750,7 +750,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             }
 
             // Unreconcile
-            using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.DeletingReconciliationIgnore))
+            using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.UnRec))
             {
                 if (FileImportHelper.Log.IsDebugEnabled) sw.Restart();
 
@@ -824,7 +824,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
         public long GetRejectedStatementsCountByFile(long parentFileId)
         {
             return IocContainer.Get<IRepository<TFileStatementLink, long>>().Queryable.Where(e => (e.State == FileStatementImportState.RejectedOnStatementLevel
-                                                                                                   || e.State == FileStatementImportState.RejectedOnEntryLevelOrBalanceControl)
+                                                                                                   || e.State == FileStatementImportState.RejectedOnEntryLevel)
                                                                                                   && e.Master.ParentFile.Id == parentFileId).Count();
         }
 

@@ -364,7 +364,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                     ((IQueryable<TFileEntry>)IocContainer.Get<IRepository<TFileEntry, long>>().Queryable).
                         Where(e => fileStatement.Id == e.ParentStatement.Id).
                         Select(e => e.Id).ToList(),
-                    EagerLoadingMode.Extenders);
+                    EagerLoadingMode.None);
 
             var ses = IocContainer.Get<ISessionHelper>();
             FileImportHelper.Log.DebugFormatWatched(watch,
@@ -939,7 +939,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 }
                 else
                 {
-                    using (IocContainer.Get<IOprnContext>().AddContext(FileImportContext.IsPostingUndo))
+                    using (IocContainer.Get<IOprnContext>().AddContext(FileImportContext.UndoImport))
                     {
                         try
                         {

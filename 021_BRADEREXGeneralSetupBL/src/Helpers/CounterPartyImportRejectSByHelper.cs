@@ -31,7 +31,7 @@ namespace BRADEREX.GeneralSetup.BL.Helpers
           reject2SBy.CounterParty = null;
           // A counterparty with any unsaved change in full dirty analysis is not linked, so the
           // reject never refers to state that was not stored.
-          if (!EntityDirtyStateHelper.IsDirtyEntity(IocContainer.Get<ISessionHelper>(), cp.Entity, DirtyAnalysisMode.Full))
+          if (!EntityDirtyStateHelper.IsDirtyEntity(IocContainer.Get<ISessionHelper>(), cp.Entity, DirtyAnalysisMode.Collections | DirtyAnalysisMode.ColElementsState | DirtyAnalysisMode.CmpDeep))
           {
             reject2SBy.CounterParty = cp.Entity;
           }

@@ -11,7 +11,7 @@ namespace MiroLin.Tech.BL.ExportImport.Excel
     /// State of one import: points references of imported entities at the entities of this database (by a key such
     /// as the code), caches what it found, and collects the invalid items found on the way.
     /// </summary>
-    public class ImportContext
+    public partial class ImportContext
     {
         private readonly Dictionary<(Type, object), object> _resolved = new Dictionary<(Type, object), object>();
         private readonly Dictionary<Type, object> _custom = new Dictionary<Type, object>();

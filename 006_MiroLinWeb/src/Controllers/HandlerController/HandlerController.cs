@@ -68,7 +68,7 @@ namespace MiroLin.Web.Controllers.HandlerController
         {
             // includeLookups switches the tree to external lookup key properties instead of the
             // plain import tree.
-            return BaseGetEntityPropertiesTree(request, includeLookups ? TreeType.ImportExternalLookupKeyProperties : TreeType.Import, typeId, id, selectedNodes, showRequired, expandAll);
+            return BaseGetEntityPropertiesTree(request, includeLookups ? TreeType.ImportWithLookups : TreeType.Import, typeId, id, selectedNodes, showRequired, expandAll);
         }
 
         private static JsonResult BaseGetEntityPropertiesTree(DataSourceRequest request, TreeType category,

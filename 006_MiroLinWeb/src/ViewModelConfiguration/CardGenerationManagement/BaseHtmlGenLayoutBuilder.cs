@@ -143,7 +143,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
             // The row count is sized from all properties, before any are skipped or hidden.
             IRowBuilder rowBuilder = GetRowBuilder(modelProperties.OfType<ModelMetadata>().Count());
 
-            StringBuilder htmlStringBuilder = PooledLargeStringBuilder.Get(initialStringLength: 1024);
+            StringBuilder htmlStringBuilder = PooledLargeStringBuilder.Get(capacity: 1024);
             List<TagBuilder> complexTags = new List<TagBuilder>();
 
             IClassValidator nhvClassValidator = null;
@@ -162,7 +162,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                 string propertyFullName = propertyPrefix + property.PropertyName;
 
                 // The prefix is stored without a trailing dot.
-                PropertiesLayoutBuilder.SavePropertyData(property, propertyPrefix.TrimEndChar(trimChar: '.'));
+                PropertiesLayoutBuilder.SavePropertyData(property, propertyPrefix.TrimEndChar(ch: '.'));
 
                 // Обработка скрытых свойств
                 if (PropertiesLayoutBuilder.TryProcessHiddenProperty(property, propertyFullName, out string resultAfterHidden))
@@ -196,10 +196,10 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                     {
                         var complexProperty = GetComplexPropertyDelegateFrom(getComplexProperty, propertyGroup);
                         string rowHtmlString = complexProperty.Invoke(
-                            builder: this,
-                            metadata: property,
-                            childPropertyPrefixName: propertyFullName,
-                            type: customType);
+                            layoutBuilder: this,
+                            property: property,
+                            propertyName: propertyFullName,
+                            customType: customType);
 
                         if (string.IsNullOrWhiteSpace(rowHtmlString))
                             continue;
@@ -271,7 +271,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
 
             IRowBuilder rowBuilder = GetRowBuilder(modelProperties.OfType<ViewProperty>().Count());
 
-            StringBuilder htmlStringBuilder = PooledLargeStringBuilder.Get(initialStringLength: 1024);
+            StringBuilder htmlStringBuilder = PooledLargeStringBuilder.Get(capacity: 1024);
             List<TagBuilder> complexTags = new List<TagBuilder>();
 
             IClassValidator nhvClassValidator = null;
@@ -292,7 +292,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                 string propertyPrefix = property.Prefix;
                 string propertyFullName = propertyPrefix + property.Metadata.PropertyName;
 
-                PropertiesLayoutBuilder.SavePropertyData(property.Metadata, propertyPrefix.TrimEndChar(trimChar: '.'));
+                PropertiesLayoutBuilder.SavePropertyData(property.Metadata, propertyPrefix.TrimEndChar(ch: '.'));
 
                 // Обработка скрытых свойств
                 if (PropertiesLayoutBuilder.TryProcessHiddenProperty(property.Metadata, propertyFullName, out string resultAfterHidden))
@@ -324,10 +324,10 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                     {
                         var complexProperty = GetComplexPropertyDelegateFrom(getComplexProperty, propertyGroup);
                         string rowHtmlString = complexProperty.Invoke(
-                            builder: this,
-                            metadata: property.Metadata,
-                            childPropertyPrefixName: propertyFullName,
-                            type: type);
+                            layoutBuilder: this,
+                            property: property.Metadata,
+                            propertyName: propertyFullName,
+                            customType: type);
 
                         if (string.IsNullOrWhiteSpace(rowHtmlString))
                             continue;

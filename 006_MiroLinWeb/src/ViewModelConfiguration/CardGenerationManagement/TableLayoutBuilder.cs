@@ -407,7 +407,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                         col.MergeAttributes(HtmlHelper.AnonymousObjectToHtmlAttributes(o));
                         innerHtml.Append(col);
                     }
-                    var colGroup = new TagBuilder("colgroup") { InnerHtml = GetStringAndRelease(innerHtml) };
+                    var colGroup = new TagBuilder("colgroup") { InnerHtml = innerHtml.GetStringAndRelease() };
                     Container.InnerHtml += colGroup;
                 }
             }

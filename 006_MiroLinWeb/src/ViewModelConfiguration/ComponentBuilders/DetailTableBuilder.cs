@@ -124,7 +124,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             {
                 // NotDefined marks the rights as not yet read. Any other value is the cached
                 // result.
-                if (this._mCrudRights != TableCRUDRightsAttribute.CRUDRights.NotDefined)
+                if (this._mCrudRights != TableCRUDRightsAttribute.CRUDRights.Undefined)
                 {
                     return this._mCrudRights;
                 }
@@ -716,7 +716,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             // bits are.
             if ((this.CRUDRights & TableCRUDRightsAttribute.CRUDRights.CanAdd) == TableCRUDRightsAttribute.CRUDRights.CanAdd)
             {
-                sb.Append("    toolbar: [{name: \"create\", text: \"").Append(SR.GridToolbarCreate).AppendLine("\"}],");
+                sb.Append("    toolbar: [{name: \"create\", text: \"").Append(MiroLin.Web.SR.GridToolbarCreate).AppendLine("\"}],");
             }
 
             sb.AppendLine("    columns: [");
@@ -727,7 +727,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             if ((this.CRUDRights & TableCRUDRightsAttribute.CRUDRights.CanDelete) == TableCRUDRightsAttribute.CRUDRights.CanDelete)
             {
                 sb.AppendLine("        ,{");
-                sb.Append("            command: {name:\"custom-destroy\", template: \"<span class='glyphicon glyphicon-remove k-custom-destroy' title='").Append(SR.Delete).AppendLine("'></span>\"},");
+                sb.Append("            command: {name:\"custom-destroy\", template: \"<span class='glyphicon glyphicon-remove k-custom-destroy' title='").Append(MiroLin.Web.SR.Delete).AppendLine("'></span>\"},");
                 sb.AppendLine("            title: \" \",");
                 sb.AppendLine("            width: \"35px\"");
                 sb.AppendLine("        }");

@@ -121,14 +121,14 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 
             List<ModelMetadata> childEntityPropertiesMds = childEntityMd.Properties.ToList();
 
-            if (childEntityPropertiesMds.Find(p => string.Equals(p.PropertyName, nameof(Entity.Id), StringComparison.OrdinalIgnoreCase)) != null)
+            if (childEntityPropertiesMds.Find(p => string.Equals(p.PropertyName, nameof(MiroLin.BL.IEntity.Id), StringComparison.OrdinalIgnoreCase)) != null)
             {
-                ControlName = PropertyName + "." + nameof(Entity.Id);
+                ControlName = PropertyName + "." + nameof(MiroLin.BL.IEntity.Id);
                 return;
             }
 
-            if (childEntityPropertiesMds.Find(p => string.Equals(p.PropertyName, nameof(ILookup.Code), StringComparison.OrdinalIgnoreCase)) != null)
-                ControlName = PropertyName + "." + nameof(ILookup.Code);
+            if (childEntityPropertiesMds.Find(p => string.Equals(p.PropertyName, nameof(MiroLin.BL.IEntityWithCode.Code), StringComparison.OrdinalIgnoreCase)) != null)
+                ControlName = PropertyName + "." + nameof(MiroLin.BL.IEntityWithCode.Code);
         }
         
         /// <summary>

@@ -148,7 +148,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 {
                     pname.Append(' ').Append(propPointMetadata.AdditionalValue);
                 }
-                if (propPointMetadata.PropertyEntityType.IsGenericSubclassLike(typeof(EntityUDFBase<,,>)) || isUdfattr)
+                if (propPointMetadata.PropertyEntityType.IsGenericSubclassLike(typeof(EntityUDF<,>)) || isUdfattr)
                 {
                     pname.Append(" (udf)");
                 }
@@ -168,7 +168,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                     ? string.Empty
                     : "disabled")} data-properties-tree-url=""{
                     TypeReflection.GetControllerActionUrl<HandlerController>(c =>
-                        c.GetTreeListData(null, Guid.Empty, TreeType.Properties, null, false, false))
+                        c.GetTreeListData(null, Guid.Empty, TreeType.Properties, null, false, false), null)
                 }?treeType={propDataAttr.TreeType.ToStringEnum()}"" data-prop-type-category=""{realValueType
                 }"" data-prop-type=""{propTypeContent}"" data-prop-underlying-type=""{underlyingPropType}"" {
                     attrString}/>");

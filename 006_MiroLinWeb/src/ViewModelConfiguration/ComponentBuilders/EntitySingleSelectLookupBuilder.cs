@@ -221,7 +221,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 {
                     // Without an explicit autocomplete setting, the display text paths are used
                     // with a case-insensitive like filter.
-                    attribute = new LookupPropertyAutocompleteAttribute(FilterOperator.CILike, pathes.SubPropertyPaths);
+                    attribute = new LookupPropertyAutocompleteAttribute(FilterOperator.Like, pathes.SubPropertyPaths);
                 }
             }
             if (attribute == null)

@@ -414,11 +414,11 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             {
                 if (PropertiesLayoutBuilder == null)
                 {
-                    return HtmlHelper.GetEntityTableCardBuilder(Editable, EntityMetadata.PropertyName, labelColSize: LabelAlign, dataColSize: DataAlign);
+                    return HtmlHelper.GetEntityTableCardBuilder(Editable, EntityMetadata.PropertyName, labelAlign: LabelAlign, dataAlign: DataAlign);
                 }
 
                 return HtmlHelper.GetEntityTableCardBuilder(PropertiesLayoutBuilder, Editable,
-                                                            EntityMetadata.PropertyName, labelColSize: LabelAlign, dataColSize: DataAlign);
+                                                            EntityMetadata.PropertyName, labelAlign: LabelAlign, dataAlign: DataAlign);
             }
 
             if (PropertiesLayoutBuilder == null)

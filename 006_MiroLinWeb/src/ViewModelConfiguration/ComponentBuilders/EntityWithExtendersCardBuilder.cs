@@ -139,7 +139,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
 			}
 
 			ModelMetadata udfsMetadata = page.Property;
-			var ownerPage = new Page(() => udfsMetadata.PropertyName);
+			var ownerPage = new Page(() => udfsMetadata.PropertyName, 0);
 			tab = new TabInfo {
 				Name = ownerPage.Name,
 				Content = _ => GetUDFsHtml(),

@@ -76,13 +76,13 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
         /// None is used as the "not yet read" marker, so a metadata value of None can never be
         /// cached and the lookup is repeated on each read.
         /// </summary>
-        private TableCRUDRightsAttribute.CRUDRights _mCrudRights = TableCRUDRightsAttribute.CRUDRights.None;
+        private TableCRUDRightsAttribute.CRUDRights _mCrudRights = TableCRUDRightsAttribute.CRUDRights.Undefined;
 
         protected TableCRUDRightsAttribute.CRUDRights CRUDRights
         {
             get
             {
-                if (_mCrudRights != TableCRUDRightsAttribute.CRUDRights.None)
+                if (_mCrudRights != TableCRUDRightsAttribute.CRUDRights.Undefined)
                 {
                     return _mCrudRights;
                 }
@@ -375,7 +375,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             // columns.
             if (propName.Contains("_SSL_Id"))
             {
-                if (tableField.LookupDisplayPath != null)
+                if (tableField.LookupDisplayPath is not null)
                 {
                     var lookupPath = tableField.LookupDisplayPath;
                     if (detailGridField.Type == DetailFieldType.KendoCombobox)
@@ -928,7 +928,7 @@ gv.val(v);
                     // Dates are written as quoted strings in the user's date-number culture. A
                     // null non-nullable date would throw on the unboxing cast.
                     var modelDate = item.ModelType == typeof (DateTime?) && ((DateTime?) item.Model).HasValue? ((DateTime?) item.Model).Value : (DateTime) item.Model;
-                    var dateStr = modelDate.ToString(Localization.UserCultureLocalizationHelper.GetDateNumberCulture());
+                    var dateStr = modelDate.ToString(Tech.BL.Localization.UserCultureLocalizationHelper.GetDateNumberCulture());
                     sb.Append('"').Append(dateStr).Append('"');
                 }
                 else if (item.ModelType == typeof(bool) || item.ModelType == typeof(bool?))

@@ -99,7 +99,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             LookupControllerAreaName = lookupControllerAreaName;
             // Falls back to the controller name as the caption, which is null for enum types.
             DisplayName = displayName ?? lookupControllerName;
-            if (detailSubPropertyInfo != null)
+            if (detailSubPropertyInfo is not null)
             {
                 DetailSubPropertyInfo = detailSubPropertyInfo;
                 Type detailType = DetailSubPropertyInfo.PropertyType;

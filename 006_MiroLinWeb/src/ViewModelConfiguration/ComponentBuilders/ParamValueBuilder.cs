@@ -139,7 +139,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                                       , Editable ? string.Empty : "disabled"
                                       , pathTargetId.Replace(".", "_")
                                       , typeTargetId.Replace(".", "_")
-                                      , TypeReflection.GetControllerActionUrl<HandlerController>(c => c.GetParamData(null, null))
+                                      , TypeReflection.GetControllerActionUrl<HandlerController>(c => c.GetParamData(null, null), null)
                         );
 
             const string jsContent = @"<script type=""text/javascript"">

@@ -135,7 +135,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                     return _treeType.Value;
                 // Inferred only when no type was set. XEyePolicy is never inferred here; it comes
                 // only from the constructor or the setter.
-                _treeType = EntityRealType == typeof(FunctionalRight) ? TreeViewType.SecurityPolicy : TreeViewType.Ordinary;
+                _treeType = EntityRealType == typeof(FunctionalRight) ? TreeViewType.SecurityPolicy : TreeViewType.Search;
                 return _treeType.Value;
             }
             set { _treeType = value; }
@@ -201,7 +201,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 string canption;
                 LocalizationHelper.GetPropertyCaption(field.PropertyPath_Info, out canption, false, 1, null, -1, -1);
 
-                entityNode.Children.Add(new TreeViewNode
+                ((List<ITreeViewNode>)entityNode.Children).Add(new TreeViewNode
                 {
                     Text = canption,
                     Value = field.Id,
@@ -216,7 +216,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 
             foreach (var childNode in node.Childs ?? Enumerable.Empty<FullTextFieldTreeNode>())
             {
-                entityNode.Children.Add(ConvertTreeNode(childNode));
+                ((List<ITreeViewNode>)entityNode.Children).Add(ConvertTreeNode(childNode));
             }
 
             return entityNode;
@@ -257,7 +257,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 }
                 // Only Simple rights become nodes. If no comparer was obtained, OrderBy falls back
                 // to the default comparer for FunctionalRight.
-                foreach (var right in rights.Where(r => r.RightType == FunctionalRightType.Simple).OrderBy(x => x, comprer))
+                foreach (var right in rights.Where(r => r.RightType == FunctionalRightType.IsManageByUser).OrderBy(x => x, comprer))
                 {
                     var rightType = right.SimpleRight.GetType();
                     var fitPolicy = false;
@@ -316,7 +316,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                             description = overriden.Description;
                     }
 
-                    entityNode.Children.Add(new TreeViewNode
+                    ((List<ITreeViewNode>)entityNode.Children).Add(new TreeViewNode
                     {
                         Text = name,
                         Value = right.Id,
@@ -334,7 +334,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             }
             foreach (var childNode in node.Childs ?? Enumerable.Empty<FunctionalRightTreeNode>())
             {
-                entityNode.Children.Add(ConvertTreeNode(childNode));
+                ((List<ITreeViewNode>)entityNode.Children).Add(ConvertTreeNode(childNode));
             }
             return entityNode;
         }

@@ -95,10 +95,10 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                     setValueProprties =
                         desc =>
                         {
-                            var pmDescriptor = ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(desc, new PropertyPathInfo((Expression<Func<UDFDictionary, string>>)(d => d.Value)));
+                            var pmDescriptor = ViewModelManagement.ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(desc, new PropertyPathInfo((Expression<Func<UDFDictionary, string>>)(d => d.Value)));
                             EntityFilterParametersBuilder<UDFDictionary, long> prefilter = new EntityFilterParametersBuilder<UDFDictionary, long>();
                             prefilter.Add(entity => entity.UdfTp.Id, FilterOperator.Equal, udf.Def.UDFTp.Id.ToStringInvariant());
-                            ConventionalAttributePropertyDescriptors.LookupPropertyPrefilterDescriptor.SetLookupPropertyFilters(pmDescriptor, prefilter);
+                            ViewModelManagement.ConventionalAttributePropertyDescriptors.LookupPropertyPrefilterDescriptor.SetLookupPropertyFilters(pmDescriptor, prefilter);
                         };
 
                 }
@@ -106,30 +106,30 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 {
                     switch (udf.DataType)
                     {
-                        case UDFDataType.UDFString:
+                        case UDFDataType.String:
                             modelType = typeof(string);
                             modelExpression = GetUdfModelExpression<string>(udf);
                             // Non-multiline strings get an empty action rather than null, and the
                             // later invocation is null-safe either way.
                             setValueProprties = udf.Def.UDFTp.MultiLine ? (Action<PropertyMetadataDescriptor>)(desc =>
-                                        MSDataAnnotationsPropertyDescriptors.DataTypePropertyDescriptor
+                                        ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DataTypePropertyDescriptor
                                                                             .SetDataType(desc, DataType.MultilineText))
                                 : delegate (PropertyMetadataDescriptor a) { };
                             break;
-                        case UDFDataType.UDFDouble:
+                        case UDFDataType.Number:
                             modelType = typeof(decimal?);
                             modelExpression = GetUdfModelExpression<decimal?>(udf);
                             additionalData.decimalsNumber = udf.Def.UDFTp.Decimals;
                             break;
-                        case UDFDataType.UDFDateTime:
+                        case UDFDataType.DateTime:
                             modelType = typeof(DateTime?);
                             modelExpression = GetUdfModelExpression<DateTime?>(udf);
                             break;
-                        case UDFDataType.UDFBoolean:
+                        case UDFDataType.Bool:
                             modelType = typeof(bool?);
                             modelExpression = GetUdfModelExpression<bool?>(udf);
                             break;
-                        case UDFDataType.UDFLink:
+                        case UDFDataType.Reference:
                             modelType = udf.Def.UDFTp.EntityType;
                             // A link field's model type is only known at runtime, so the generic
                             // method is invoked with EntityType as its type argument; the int and
@@ -146,12 +146,12 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                             // through the "{0}" template.
                             if (dispalyAttribute == null)
                             {
-                                setValueProprties = desc => ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor
+                                setValueProprties = desc => ViewModelManagement.ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor
                                                                                                         .SetLookupDisplayProperty(desc, "{0}", new PropertyPathInfo(modelType, "Id"));
                             }
                             else
                             {
-                                setValueProprties = desc => ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor
+                                setValueProprties = desc => ViewModelManagement.ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor
                                                                                                     .SetLookupDisplayProperty(desc, dispalyAttribute.Template, dispalyAttribute.SubPropertyPaths);
                             }
                             break;
@@ -194,9 +194,9 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                                                                                            localUDF.Code)
                                                             .Replace("lbl:", "");
 
-                                                        MSDataAnnotationsPropertyDescriptors.RequiredPropertyDescriptor.SetRequired(pmDescriptor, true, false, required);
+                                                        ViewModelManagement.MSDataAnnotationsPropertyDescriptors.RequiredPropertyDescriptor.SetRequired(pmDescriptor, true, false, required);
                                                     }
-                                                    MSDataAnnotationsPropertyDescriptors.DisplayNamePropertyDescriptor.SetDisplayName(pmDescriptor, displayName);
+                                                    ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayNamePropertyDescriptor.SetDisplayName(pmDescriptor, displayName);
                         };
 
                 ViewModelFactory.GenerateHtmlForUdf(
@@ -228,7 +228,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             var js = JavascriptHelper.Create(WebPageContext.Current);
             // The input-format script is registered even when the loop rendered no fields.
             js.Std("udfPropertyInputFormat");
-            return new MvcHtmlString(sb.GetStringAndRelease());
+            return new MvcHtmlString(PooledLargeStringBuilder.GetStringAndRelease(sb));
         }
     }
 }

@@ -137,7 +137,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 			// rendered as a plain card.
 			if(isForEdit || IsEntityWithExtenders(helper))
 			{
-				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersCardFor(helper, tabTitle, AddTabbsTelerik, GetTabbsHtmlTelerik, isForEdit).ToString());
+				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersCardFor<TabStripItemFactory>(helper, tabTitle, AddTabbsTelerik, GetTabbsHtmlTelerik, isForEdit).ToString());
 			}
 			var propertiesLayoutBuilder = GetTabbedPropertiesLayoutBuilderTelerik(helper);
 			return helper.GetCardWithValidationHtml(EntityCardFor(helper, propertiesLayoutBuilder, false, BasePropertyHelper.GetEntityNameOfEntityWithExtenders(), isDefault).ToString());
@@ -149,7 +149,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 
 			if (isForEdit || IsEntityWithExtenders(helper))
 			{
-				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersTableCardFor(helper, tabTitle, AddTabbsTelerik, GetTabbsHtmlTelerik, isForEdit, 1, labelAlign, dataAlign).ToString());
+				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersTableCardFor<TabStripItemFactory>(helper, tabTitle, AddTabbsTelerik, GetTabbsHtmlTelerik, isForEdit, 1, labelAlign, dataAlign).ToString());
 			}
 			var propertiesLayoutBuilder = GetTabbedPropertiesLayoutBuilderTelerik(helper);
 			return helper.GetCardWithValidationHtml(EntityCardFor(helper, propertiesLayoutBuilder, false, BasePropertyHelper.GetEntityNameOfEntityWithExtenders(), isDefault).ToString());
@@ -161,7 +161,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 
 			if (isForEdit || IsEntityWithExtenders(helper))
 			{
-				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersCardFor(helper, tabTitle, AddTabbsTelerik, GetTabbsHtmlTelerik, isForEdit).ToString());
+				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersCardFor<TabStripItemFactory>(helper, tabTitle, AddTabbsTelerik, GetTabbsHtmlTelerik, isForEdit).ToString());
 			}
 			var propertiesLayoutBuilder = GetTabbedPropertiesLayoutBuilderTelerik(helper);
 			return helper.GetCardWithValidationHtml(EntityTableCardFor(helper, propertiesLayoutBuilder, false, BasePropertyHelper.GetEntityNameOfEntityWithExtenders(), 1, labelAlign, dataAlign).ToString());
@@ -173,7 +173,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 
 			if (isForEdit || IsEntityWithExtenders(helper))
 			{
-				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersTableCardFor(helper, tabTitle, AddTabbsTelerik, GetTabbsHtmlTelerik, isForEdit, 1, labelAlign, dataAlign).ToString());
+				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersTableCardFor<TabStripItemFactory>(helper, tabTitle, AddTabbsTelerik, GetTabbsHtmlTelerik, isForEdit, 1, labelAlign, dataAlign).ToString());
 			}
 			var propertiesLayoutBuilder = GetTabbedPropertiesLayoutBuilderTelerik(helper);
 			return helper.GetCardWithValidationHtml(EntityTableCardFor(helper, propertiesLayoutBuilder, false, BasePropertyHelper.GetEntityNameOfEntityWithExtenders(), 1, labelAlign, dataAlign).ToString());
@@ -185,7 +185,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 
             if (isForEdit || IsEntityWithExtenders(helper))
             {
-                return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersCardFor(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit).ToString());
+                return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersCardFor<TabsItemBuilder>(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit).ToString());
             }
 			var propertiesLayoutBuilder = GetTabbedPropertiesLayoutBuilderJQuery(helper);
             return helper.GetCardWithValidationHtml(EntityCardFor(helper, propertiesLayoutBuilder, false, BasePropertyHelper.GetEntityNameOfEntityWithExtenders(), isDefault).ToString());
@@ -197,7 +197,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 
 			if (isForEdit || IsEntityWithExtenders(helper))
 			{
-				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersTableCardFor(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit, 1, labelAlign, dataAlign).ToString());
+				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersTableCardFor<TabsItemBuilder>(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit, 1, labelAlign, dataAlign).ToString());
 			}
 			var propertiesLayoutBuilder = GetTabbedPropertiesLayoutBuilderJQuery(helper);
 			return helper.GetCardWithValidationHtml(EntityCardFor(helper, propertiesLayoutBuilder, false, BasePropertyHelper.GetEntityNameOfEntityWithExtenders(), isDefault).ToString());
@@ -209,7 +209,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 
 			if (isForEdit || IsEntityWithExtenders(helper))
 			{
-				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersCardFor(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit).ToString());
+				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersCardFor<TabsItemBuilder>(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit).ToString());
 			}
 			var propertiesLayoutBuilder = GetTabbedPropertiesLayoutBuilderJQuery(helper);
 			return helper.GetCardWithValidationHtml(EntityTableCardFor(helper, propertiesLayoutBuilder, false, BasePropertyHelper.GetEntityNameOfEntityWithExtenders(), 1, labelAlign, dataAlign).ToString());
@@ -220,7 +220,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
             if (helper == null) throw new ArgumentNullException("helper");
 			if (isForEdit || IsEntityWithExtenders(helper))
 			{
-				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersTableCardFor(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit, 1, labelAlign, dataAlign).ToString());
+				return helper.GetCardWithValidationHtml(TabbedComplexEntityWithExtendersTableCardFor<TabsItemBuilder>(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit, 1, labelAlign, dataAlign).ToString());
 			}
 			var propertiesLayoutBuilder = GetTabbedPropertiesLayoutBuilderJQuery(helper);
 			return helper.GetCardWithValidationHtml(EntityTableCardFor(helper, propertiesLayoutBuilder, false, BasePropertyHelper.GetEntityNameOfEntityWithExtenders(), 1, labelAlign, dataAlign).ToString());
@@ -235,7 +235,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 			try
 			{
 				return isForEdit || IsEntityWithExtenders(helper) 
-					? helper.GetCardWithValidationHtml(EntityWithExtendersCardFor(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit).ToString())
+					? helper.GetCardWithValidationHtml(EntityWithExtendersCardFor<TabsItemBuilder>(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit).ToString())
 					: helper.GetCardWithValidationHtml(EntityCardFor(helper, false, BasePropertyHelper.GetEntityNameOfEntityWithExtenders(), false).ToString());
 			}
 			finally
@@ -248,7 +248,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 		{
 			// Unlike its siblings, this variant neither checks for a null helper nor initializes
 			// the view model itself.
-			return helper.GetCardWithValidationHtml(EntityWithExtendersTableCardFor(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit, 1, labelAlign, dataAlign).ToString());
+			return helper.GetCardWithValidationHtml(EntityWithExtendersTableCardFor<TabsItemBuilder>(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit, 1, labelAlign, dataAlign).ToString());
 		}
 
 		public static MvcHtmlString EntityWithExtendersTableCardJQueryTabFor(this HtmlHelper helper, string tabTitle, bool isForEdit = false, 
@@ -258,7 +258,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 			// Read mode without extenders renders only the entity part as a single-column table.
 			return !isForEdit && !IsEntityWithExtenders(helper)
 				? helper.GetCardWithValidationHtml(EntityTableCardFor(helper, false, BasePropertyHelper.GetEntityNameOfEntityWithExtenders(), 1, labelAlign, dataAlign).ToString())
-				: helper.GetCardWithValidationHtml(EntityWithExtendersCardFor(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit).ToString());
+				: helper.GetCardWithValidationHtml(EntityWithExtendersCardFor<TabsItemBuilder>(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit).ToString());
 		}
 
 		private static string GetRedirectUrlHtml(this HtmlHelper helper)
@@ -292,7 +292,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 				// fields, then the card. The batch variant below leaves out the token and the
 				// tags.
 				return new MvcHtmlString(helper.AntiForgeryToken().ToHtmlString() + helper.GetValidationTagsHtml()  + helper.GetRedirectUrlHtml()
-					+ helper.GetCardWithValidationHtml(EntityWithExtendersTableCardFor(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit, 1, labelAlign, dataAlign, true, extendersAreAlwaysExist).ToString()));
+					+ helper.GetCardWithValidationHtml(EntityWithExtendersTableCardFor<TabsItemBuilder>(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, isForEdit, 1, labelAlign, dataAlign, true, extendersAreAlwaysExist).ToString()));
 			}
 			finally
 			{
@@ -347,7 +347,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 			try
 			{
 				return new MvcHtmlString(helper.GetRedirectUrlHtml()
-					+ helper.GetCardWithValidationHtml(BatchEntityWithExtendersTableCardFor(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, 
+					+ helper.GetCardWithValidationHtml(BatchEntityWithExtendersTableCardFor<TabsItemBuilder>(helper, tabTitle, AddTabbsJQuery, GetTabbsHtmlJQuery, 
 						isForEdit, 1, labelAlign, dataAlign, true, extendersAreAlwaysExist).ToString()));
 			}
 			finally
@@ -366,7 +366,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 			var batchPropertyBuilder = new BatchPropertiesLayoutBuilder(helper, isForEdit);
 			return new ComponentBuilders.EntityWithExtendersCardBuilder<TBuilder>(
 				batchPropertyBuilder, addTabAction, getTabsHtml,
-				new TableLayoutBuilder(batchPropertyBuilder, isForEdit, columnNumber: columnNumber)
+				new TableLayoutBuilder(batchPropertyBuilder, isForEdit, null, columnNumber)
 					.SetLableAlignment(labelAlign)
 					.SetDataAlignment(dataAlign)
 				).ShowAsTable().ToHtml(tabTitle, isDefault, extendersAreAlwaysExist);
@@ -440,7 +440,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 			HorizontalAlignment labelAlign = HorizontalAlignment.Left, HorizontalAlignment dataAlign = HorizontalAlignment.Left, bool isDefault = true, bool extendersAreAlwaysExist = false)
 		{
 			return new EntityWithExtendersCardBuilder<TBuilder>(helper, addTabAction, getTabsHtml, isForEdit,
-				new TableLayoutBuilder(helper, isForEdit, columnNumber: columnNumber).SetLableAlignment(labelAlign).SetDataAlignment(dataAlign)).ShowAsTable().ToHtml(tabTitle, isDefault, extendersAreAlwaysExist);
+				new TableLayoutBuilder(helper, isForEdit, null, columnNumber).SetLableAlignment(labelAlign).SetDataAlignment(dataAlign)).ShowAsTable().ToHtml(tabTitle, isDefault, extendersAreAlwaysExist);
 		}
 
 		internal static MvcHtmlString TabbedComplexEntityWithExtendersCardFor<TBuilder>(this HtmlHelper helper, string tabTitle, AddTabs<TBuilder> addTabAction, GetTabsHtml<TBuilder> getTabsHtml,
@@ -456,14 +456,14 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 		{
 			// Alignment is applied both to the inner table layout and to the card builder.
 			return new ComponentBuilders.EntityWithExtendersCardBuilder<TBuilder>(GetTabbedPropertiesLayoutBuilderTelerik(helper, isForEdit), addTabAction, getTabsHtml,
-				new TableLayoutBuilder(helper, isForEdit, columnNumber: columnNumber).SetLableAlignment(labelAlign).SetDataAlignment(dataAlign)).ShowAsTable().SetLableAlignment(labelAlign)
+				new TableLayoutBuilder(helper, isForEdit, null, columnNumber).SetLableAlignment(labelAlign).SetDataAlignment(dataAlign)).ShowAsTable().SetLableAlignment(labelAlign)
 					.SetDataAlignment(dataAlign).ToHtml(tabTitle, false);
 		}
 
 		internal static MvcHtmlString TabbedComplexEntityWithExtendersTableCardFor<TBuilder>(this HtmlHelper helper, string tabTitle, IPropertiesLayoutBuilder propertiesLayoutBuilder, AddTabs<TBuilder> addTabAction, GetTabsHtml<TBuilder> getTabsHtml,
 			bool isForEdit = false, int columnNumber = 1)
 		{
-			return new ComponentBuilders.EntityWithExtendersCardBuilder<TBuilder>(propertiesLayoutBuilder, addTabAction, getTabsHtml, new TableLayoutBuilder(helper, isForEdit, columnNumber: columnNumber)).ToHtml(tabTitle, false);
+			return new ComponentBuilders.EntityWithExtendersCardBuilder<TBuilder>(propertiesLayoutBuilder, addTabAction, getTabsHtml, new TableLayoutBuilder(helper, isForEdit, null, columnNumber)).ToHtml(tabTitle, false);
 		}
 
 		public static TabbedPropertiesLayoutBuilder<TabsItemBuilder> GetTabbedPropertiesLayoutBuilderJQuery(this HtmlHelper helper, bool isForEdit = false)

@@ -50,7 +50,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
             ViewHelper.ServerErrorMessagesManagement(helper, helper.ViewBag.ModelState as List<object>, jsHelper);
 
             // The script collected in jsHelper is emitted wrapped to run on document ready.
-            return jsHelper.InsertOnReady();
+            return MvcHtmlString.Create(jsHelper.InsertOnReady().ToHtmlString());
         }
 
         /// <summary>

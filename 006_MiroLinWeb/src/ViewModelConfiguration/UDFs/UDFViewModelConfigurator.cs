@@ -76,13 +76,13 @@ namespace MiroLin.Web.ViewModelConfiguration.UDFs
 			base.InitializeCustomDisplay();
 			// Id, like every identifying field below, is posted back through a hidden input so the
 			// UDF can be matched on save without being shown to the user.
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, UdfId<UDFDef, TOwner>>>)(e => e.Id)).SetHiddenInput(editable: true).SetEditable(true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, int>>)(e => e.DefId)).SetHiddenInput(editable: true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, TOwnerId>>)(e => e.OwnrId)).SetHiddenInput(editable: true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, string>>)(e => e.Code)).SetHiddenInput(editable: true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, UDFDataType>>)(e => e.DataType)).SetHiddenInput(editable: true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, int>>)(e => e.Length)).SetHiddenInput(editable: true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, int>>)(e => e.Decimals)).SetHiddenInput(editable: true);
+			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, UdfId<UDFDef, TOwner>>>)(e => e.Id)).SetHiddenInput().SetEditable(true);
+			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, int>>)(e => e.DefId)).SetHiddenInput().SetEditable(true);
+			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, TOwnerId>>)(e => e.OwnrId)).SetHiddenInput().SetEditable(true);
+			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, string>>)(e => e.Code)).SetHiddenInput().SetEditable(true);
+			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, UDFDataType>>)(e => e.DataType)).SetHiddenInput().SetEditable(true);
+			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, int>>)(e => e.Length)).SetHiddenInput().SetEditable(true);
+			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, int>>)(e => e.Decimals)).SetHiddenInput().SetEditable(true);
 			// Value is configured only through the delegate; when SetValueProperties is null the
 			// Value property keeps the base configuration. Reading UDFvmVariableParameters throws
 			// NullReferenceException if the parameters are not UDF parameters.

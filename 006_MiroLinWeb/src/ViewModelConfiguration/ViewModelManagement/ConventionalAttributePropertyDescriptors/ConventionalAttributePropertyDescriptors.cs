@@ -183,7 +183,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
                 // The key spelling "_LookupDisplaypath" must match whatever reads it; changing the
                 // casing breaks the lookup.
                 additionValuesKey = fieldNamePrefix + "_LookupDisplaypath";
-                if(field.LookupDisplayPath != null &&
+                if(field.LookupDisplayPath is not null &&
                    !metadata.AdditionalValues.ContainsKey(additionValuesKey))
                 {
                     metadata.AdditionalValues.Add(additionValuesKey, field.LookupDisplayPath);
@@ -362,7 +362,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
             if(lookupDisplayAttr != null)
             {
                 var lookupDisplayPath = lookupDisplayAttr.SubPropertyPaths.FirstOrDefault();
-                if(lookupDisplayPath != null)
+                if(lookupDisplayPath is not null)
                 {
                     field.LookupDisplayPath = lookupDisplayPath;
                 }

@@ -20,7 +20,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
             {
                 throw new ArgumentNullException(nameof(propertyDescriptor));
             }
-            if (ppi == null)
+            if (ppi is null)
             {
                 throw new ArgumentNullException(nameof(ppi));
             }

@@ -65,7 +65,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
             {
                 throw new ArgumentNullException("valueProp");
             }
-            if (sourceIdProperty == null)
+            if (sourceIdProperty is null)
             {
                 throw new ArgumentNullException(nameof(sourceIdProperty));
             }

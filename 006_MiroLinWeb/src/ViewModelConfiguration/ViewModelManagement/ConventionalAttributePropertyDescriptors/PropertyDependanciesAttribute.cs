@@ -206,7 +206,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
 							"operator", "\"" + filtered.Operator + "\""
 						};
 
-						if (filtered.ValidationProperty != null)
+						if (filtered.ValidationProperty is not null)
 						{
 							optsFilter.AddRange(new[]
 							{

@@ -1,0 +1,17 @@
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+
+namespace MiroLin.BL.Serialization
+{
+    /// <summary>Writes properties marked [JsonIgnore] too (full dumps for logs).</summary>
+    public class JsonIgnoreAttributeIgnorerContractResolver : DefaultContractResolver
+    {
+        protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+        {
+            var property = base.CreateProperty(member, memberSerialization);
+            property.Ignored = false;
+            return property;
+        }
+    }
+}
