@@ -30,7 +30,7 @@ namespace MiroLin.OData
             var t = (typeof(System.Collections.IEnumerable).IsAssignableFrom(readContext.ResourceType) ? readContext.ResourceType.GenericTypeArguments[0] : readContext.ResourceType);
             var propertyType = t.GetPropertyOrRaise(propertyName).PropertyType;
             var pkType = propertyType.GetEntityKeyType();
-            var repoType = propertyType.GetRepositoryType();
+            var repoType = TypeExtentions.GetRepositoryType(propertyType);
 
             var repo = _typedFactory.Create(repoType);
             if (repo == null)

@@ -50,9 +50,7 @@ namespace MiroLin.OData
                         .ImplementedBy<IncomingFileODataController>()
                         .LifestyleTransient(),
 
-                    Component.For<NextODataController<User, int>, TechBL.UserODataController>()
-                        .ImplementedBy<TechBL.UserODataController>()
-                        .LifestyleTransient(),
+                    // TechBL.UserODataController is left out of the build (see MiroLin.OData.csproj).
 
                     Component.For<IOdataSignalRNotificationHelper>()
                         .ImplementedBy<OdataSignalRNotificationHelper>()

@@ -40,7 +40,7 @@ namespace MiroLin.OData.Controllers
         public virtual IHttpActionResult GetProperty([FromODataUri] TId key, string propertyName)
         {
             // Navigation properties are loaded so a navigation property can be returned by name.
-            var item = Repository.Get(key, EagerLoadingMode.WithNavigationProperties);
+            var item = Repository.Get(key, EagerLoadingMode.FirstLevelRelations);
             if (item == null)
             {
                 return NotFound();

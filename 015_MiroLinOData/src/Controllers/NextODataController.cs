@@ -54,7 +54,7 @@ namespace MiroLin.OData.Controllers
         [HttpDelete]
         public IHttpActionResult DeleteRef([FromODataUri] TId key, string navigationProperty)
         {
-            var entity = Repository.Get(key, EagerLoadingMode.WithNavigationProperties);
+            var entity = Repository.Get(key, EagerLoadingMode.FirstLevelRelations);
             if (entity == null)
             {
                 return NotFound();
@@ -74,7 +74,7 @@ namespace MiroLin.OData.Controllers
         {
             if (delta == null) { throw new ArgumentNullException(nameof(delta)); }
 
-            var entity = Repository.Get(key, EagerLoadingMode.WithNavigationProperties);
+            var entity = Repository.Get(key, EagerLoadingMode.FirstLevelRelations);
             if (entity == null) { return NotFound(); }
 
             // Only the properties present in the delta are copied onto the stored entity; the rest
@@ -105,7 +105,7 @@ namespace MiroLin.OData.Controllers
 
         private IHttpActionResult ReferenceAction(TId key, string navigationProperty, Uri link, ReferenceActionType actionType)
         {
-            var entity = Repository.Get(key, EagerLoadingMode.WithNavigationProperties);
+            var entity = Repository.Get(key, EagerLoadingMode.FirstLevelRelations);
             if (entity == null)
             {
                 return NotFound();

@@ -32,7 +32,7 @@ namespace MiroLin.OData.Controllers
         {
             // A missing record becomes a single null element, leaving the not-found answer to
             // SingleResult handling.
-            return SingleResult.Create(new[] { Repository.Get(key, EagerLoadingMode.WithNavigationProperties) }.AsQueryable());
+            return SingleResult.Create(new[] { Repository.Get(key, EagerLoadingMode.FirstLevelRelations) }.AsQueryable());
         }
     }
 }

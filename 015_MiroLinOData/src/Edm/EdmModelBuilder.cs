@@ -54,12 +54,11 @@ namespace MiroLin.OData.Edm
                                                              typeof(IEntity).IsAssignableFrom(e) &&
                                                              !typeof(IEntityUDF).IsAssignableFrom(e) &&
                                                              !typeof(Cmp).IsAssignableFrom(e) &&
-                                                             !typeof(ISByDef).IsAssignableFrom(e) &&
                                                              !e.IsAssignableToGenericType(typeof(CmpPsevdo<>)) &&
                                                              !e.IsAssignableToGenericType(typeof(SByActual<,>)) &&
                                                              !e.IsGenericTypeDefinition &&
                                                              EntityCategoryHelper.GetEntityCategory(e) is IEntityCategory category &&
-                                                             category.HasUsageFlag(EntityUsage.ExportedToNextGenerationOdataAPI)))
+                                                             category.HasUsageFlag(EntityUsage.OData)))
                     {
                         builder.EntitySet(type, GetConventionEntitySetName(type));
                         foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))

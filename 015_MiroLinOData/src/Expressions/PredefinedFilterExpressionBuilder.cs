@@ -19,10 +19,10 @@ namespace MiroLin.OData.Expressions
             new Dictionary<FilterOperator, ExpressionType>
             {
                 { FilterOperator.Equal, ExpressionType.Equal },
-                { FilterOperator.More, ExpressionType.GreaterThan },
-                { FilterOperator.MoreOrEqual, ExpressionType.GreaterThanOrEqual },
-                { FilterOperator.Less, ExpressionType.LessThan },
-                { FilterOperator.LessOrEqual, ExpressionType.LessThanOrEqual },
+                { FilterOperator.GreaterThan, ExpressionType.GreaterThan },
+                { FilterOperator.GreaterThanOrEqual, ExpressionType.GreaterThanOrEqual },
+                { FilterOperator.LessThan, ExpressionType.LessThan },
+                { FilterOperator.LessThanOrEqual, ExpressionType.LessThanOrEqual },
             };
 
         /// <summary>

@@ -39,9 +39,9 @@ namespace MiroLin.OData.Controllers.Helpers
         private object GetDependentEntityProxy(object key, PropertyInfo propInfo, bool isEnumerable)
         {
             object result;
-            var repositoryType = (isEnumerable
+            var repositoryType = TypeExtentions.GetRepositoryType(isEnumerable
                 ? propInfo.PropertyType.GenericTypeArguments[0]
-                : propInfo.PropertyType).GetRepositoryType();
+                : propInfo.PropertyType);
             object repository = null;
             // The repository comes from the typed factory and is always released, even when
             // GetProxy throws.
