@@ -37,7 +37,8 @@ namespace MiroLin.OData.Extensions
                         conventions.Insert(index, new CustomPropertyRoutingConvention());
                         return conventions;
                     })
-                    .AddService(ServiceLifetime.Singleton, _ => materializer));
+                    .AddService(ServiceLifetime.Singleton, _ => materializer)
+                    .AddService<ODataResourceDeserializer, Formatter.ReferenceLinkResourceDeserializer>(ServiceLifetime.Singleton));
         }
     }
 }
