@@ -117,5 +117,21 @@ namespace MiroLin.OData.Tests
                 CollectionAssert.AreEqual(new[] { 20m, 30m }, values);
             }
         }
+
+        [TestMethod]
+        public void PropertyOfOneRecord_GoesToGetProperty_AndAMissingRecordIsNotFound()
+        {
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var id = IocContainer.Get<IRepository<ODataNote, int>>().Update(new ODataNote { Code = "P", Amount = 7m }).Id;
+
+                var response = _client.GetAsync($"http://localhost/odata/ODataNoteSet({id})/Amount").Result;
+                var body = response.Content.ReadAsStringAsync().Result;
+                Assert.AreEqual(HttpStatusCode.OK, response.StatusCode, body);
+                Assert.AreEqual(7m, (decimal)JObject.Parse(body)["value"]);
+
+                Assert.AreEqual(HttpStatusCode.NotFound, _client.GetAsync("http://localhost/odata/ODataNoteSet(-1)/Amount").Result.StatusCode);
+            }
+        }
     }
 }
