@@ -154,9 +154,12 @@ namespace MiroLin.Tech.BL.BatchTasks
 
         public BatchTasksParams DeserializeParams(string jsonStr) => DeserializeParamsTyped(jsonStr);
 
-        public virtual TParams DeserializeParamsTyped(string jsonStr) => string.IsNullOrEmpty(jsonStr) ? null : JsonConvert.DeserializeObject<TParams>(jsonStr);
+        // $type is kept where a value's type differs from the declared one (an ExportFolder as a BaseEndpoint), as WorkerManager does.
+        private static readonly JsonSerializerSettings ParamsJsonSettings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto };
 
-        public virtual string SerializeParamsTyped(TParams prms) => JsonConvert.SerializeObject(prms);
+        public virtual TParams DeserializeParamsTyped(string jsonStr) => string.IsNullOrEmpty(jsonStr) ? null : JsonConvert.DeserializeObject<TParams>(jsonStr, ParamsJsonSettings);
+
+        public virtual string SerializeParamsTyped(TParams prms) => JsonConvert.SerializeObject(prms, ParamsJsonSettings);
 
         public void CheckIsRightsAvailable(BatchTasksParams prms) => CheckIsRightsAvailableImpl((TParams)prms);
 
