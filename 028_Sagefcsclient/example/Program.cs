@@ -27,7 +27,16 @@ static class Program
         }
 
         WorkgroupListRep l_oWorkgroups = (WorkgroupListRep)l_oClient.WorkgroupList();
-        l_oClient.DoLogin(new LoginReq { mode = LoginMode.STANDARD_AUTH, workgroup = l_oWorkgroups.selectedworkgroup, user = args[1], password = args[2] });
+        try
+        {
+            l_oClient.DoLogin(new LoginReq { mode = LoginMode.STANDARD_AUTH, workgroup = l_oWorkgroups.selectedworkgroup, user = args[1], password = args[2] });
+        }
+        catch (Exception l_oEx)
+        {
+            // a refused sign-in (wrong user or password): the server's message, and exit code 1
+            Console.WriteLine(l_oEx.Message);
+            Environment.Exit(1);
+        }
         Console.WriteLine("Signed in as " + args[1] + " in " + l_oWorkgroups.selectedworkgroup + ".");
         Console.WriteLine("Workgroups: " + string.Join(", ", ((object[])l_oWorkgroups.workgroups).Select(w => w.ToString())));
         l_oClient.Disconnect();
