@@ -26,7 +26,7 @@ namespace MiroLin.Tech.BL.CalcFields
     }
 
     /// <summary>A grid column computed from sub-properties of the row and from data prepared once for all rows (TData).</summary>
-    public class CalculatedColumnConfig<TEntity, TId, TData> : IEntityViewColumnConfig where TData : class
+    public partial class CalculatedColumnConfig<TEntity, TId, TData> : IEntityViewColumnConfig where TData : class
     {
         private readonly Func<object[], TData, object> _calculation;
 

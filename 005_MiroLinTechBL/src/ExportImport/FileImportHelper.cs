@@ -17,6 +17,11 @@ namespace MiroLin.Tech.BL.ExportImport
 
         public static ILogger Log => _log.Value;
 
+        /// <summary>Grants the rights on import rejects until disposed, so an import writes and re-imports its rejects whoever runs it.</summary>
+        public static IDisposable RejectsRightsON() =>
+            IocContainer.Get<Security.IFunctionalRightProcessor>().TemporaryEnableRightsFor<ImportReject>(Security.Rights.SimpleRight<Security.Rights.ReadRight>.Inst,
+                Security.Rights.SimpleRight<Security.Rights.CreateRight>.Inst, Security.Rights.SimpleRight<Security.Rights.UpdateRight>.Inst, Security.Rights.SimpleRight<Security.Rights.DeleteRight>.Inst);
+
         /// <summary>
         /// Writes the entities as text in the layout of the structure: one line per entity, its fields in Order separated by
         /// ';'. A Property field gives the value of its Path, any other field its Path text. Without entities the result is

@@ -8,5 +8,7 @@ public enum ImpExpPropExcuded
 	Imp = 0,
 	Exp = 1,
 	Both = 2,
-	Browsable = 3
+	Browsable = 3,
+	/// <summary>Neither imported nor exported, but written into the import template as a control field.</summary>
+	AddControlFieldToTemplate = 4
 }

@@ -185,7 +185,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
         ;
       // Import-bookkeeping fields are left alone so copying statement data keeps the values the
       // import process set on this entity.
-      this.CreateMap<FileStatement, BnkFileStatement>()
+      this.CreateMap<IFileStatement, BnkFileStatement>()
         .ForMember(m => m.GenericType, o => o.Ignore())
         .ForMember(m => m.SourceType, o => o.Ignore())
         .ForMember(m => m.ParentFile, o => o.Ignore())

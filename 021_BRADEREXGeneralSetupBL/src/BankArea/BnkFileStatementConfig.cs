@@ -52,13 +52,13 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             // The sub-property order fixes the indexes the func reads: 0 amount, 1 credit
             // indicator, 2 currency id.
             OpeningFormattedAmount = CalculatedColumnConfig<BnkFileStatement, long, object>
-                .Create(subProperties: new[]
+                .Create(subPropertyConfigs: new[]
                 {
                     new SubPropertyConfig<BnkFileStatement>(s => s.OpeningBalanceAmount),
                     new SubPropertyConfig<BnkFileStatement>(s => s.OpeningBalanceCreditIndicator),
-                    new SubPropertyConfig<BnkFileStatement>(s => s.OpeningBalanceCurrency, isTile: false)
+                    new SubPropertyConfig<BnkFileStatement>(s => s.OpeningBalanceCurrency, autoFetch: false)
                 },
-                func: (p, entity) =>
+                calculationFunc: (p, entity) =>
                 {
                     // With no currency id there is no repository lookup, so the id and decimal
                     // count go to the converter as null.
@@ -74,18 +74,18 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                         openingCurr?.Id,
                         openingCurr?.DecimalsNumber);
                 },
-                propDisplayName: nameof(OpeningFormattedAmount),
-                defaultDisplayName: SR.OpeningBalanceAmount, columnDataType: typeof(string))
+                propertyName: nameof(OpeningFormattedAmount),
+                caption: SR.OpeningBalanceAmount, dataType: typeof(string))
                 .SetIsSortable();
             // Same layout as the opening column: 0 amount, 1 credit indicator, 2 currency id.
             ClosingFormattedAmount = CalculatedColumnConfig<BnkFileStatement, long, object>
-                .Create(subProperties: new[]
+                .Create(subPropertyConfigs: new[]
                 {
                     new SubPropertyConfig<BnkFileStatement>(s => s.ClosingBalanceAmount),
                     new SubPropertyConfig<BnkFileStatement>(s => s.ClosingBalanceCreditIndicator),
-                    new SubPropertyConfig<BnkFileStatement>(s => s.ClosingBalanceCurrency, isTile: false)
+                    new SubPropertyConfig<BnkFileStatement>(s => s.ClosingBalanceCurrency, autoFetch: false)
                 },
-                func: (p, entity) =>
+                calculationFunc: (p, entity) =>
                 {
                     var closingCurrId = (string)p[2];
                     var closingCurr = closingCurrId == null
@@ -99,8 +99,8 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                         closingCurr?.Id,
                         closingCurr?.DecimalsNumber);
                 },
-                propDisplayName: nameof(ClosingFormattedAmount),
-                defaultDisplayName: SR.ClosingBalanceAmount, columnDataType: typeof(string))
+                propertyName: nameof(ClosingFormattedAmount),
+                caption: SR.ClosingBalanceAmount, dataType: typeof(string))
                 .SetIsSortable();
         }
     }

@@ -69,7 +69,7 @@ namespace BRADEREX.GeneralSetup.BL.Extensions
 			var ignoreAmount = useAmountSign ? null : new[] { 1, 2 };
 
 			return new CalculatedColumnConfig<TEntity, TId, object>(
-				MiroLin.Tech.BL.EntityProjectionSettings.EntityViewParameters.GetNewCalcColumn(propExps,
+				MiroLin.Tech.BL.EntityProjectionSettings.EntityViewParameters.GetNewCalcColumn<TEntity, TId>(propExps,
 					(p, _) =>
 					{
 						// With useAmountSign the amount is shown unsigned and its sign decides the
@@ -81,7 +81,7 @@ namespace BRADEREX.GeneralSetup.BL.Extensions
 						var currencyDecNumb = p[3] as byte?;
 						return directionConverter.GetFormattedAmountWithDirectionSymbolJSON(amount, isDebit, currencyIso, currencyDecNumb);
 					},
-					propertyName, caption, " ", ignoreAmount, aggregateFunction: (AggregateFunction)aggregate, resultConverters: resultConverters, isForReport: isRow, isFrozen: isFrozen),
+					propertyName, caption, " ", ignoreAmount, aggregate: aggregate, resultConverters: resultConverters, isForReport: isRow, isFrozen: isFrozen),
 				CustomCalcColumnViewType.AmountFormatted);
 		}
 
