@@ -24,7 +24,7 @@ namespace MiroLin.BL
 		public void ConfigureMappings()
 		{
 			IsEntity((t, declared) => declared || IsMappedEntity(t));
-			IsRootEntity((t, declared) => declared || IsMappedEntity(t) && !IsMappedEntity(t.BaseType));
+			IsRootEntity((t, declared) => declared || IsMappedEntity(t) && MappedBase(t) == null);
 			IsTablePerClass((t, declared) => declared || IsMappedEntity(t));
 			IsComponent((t, declared) => declared || MappingConvention.IsComponent(t));
 			IsVersion((m, declared) => declared || m.Name == MappingConvention.VERSION_DEFAULT_PROPNAME);
@@ -57,7 +57,7 @@ namespace MiroLin.BL
 				var md = Register(type, cls);
 				cls.Table(md.TableName);
 				cls.Key(k => k.Column(MappingConvention.PKNameForEntity(RootEntity(type))));
-				Md(type.BaseType).Relations[type.Name] = new EntityMapMetaDataRel { Role = EntityRelRole.SubClass, PropertyName = type.Name, MetaData = md };
+				Md(MappedBase(type) ?? type.BaseType).Relations[type.Name] = new EntityMapMetaDataRel { Role = EntityRelRole.SubClass, PropertyName = type.Name, MetaData = md };
 			};
 			BeforeMapManyToOne += (inspector, member, map) =>
 			{
@@ -145,7 +145,16 @@ namespace MiroLin.BL
 			: null;
 
 		/// <summary>The generic bases (Entity&lt;&gt;, EntityVersioned&lt;&gt;, ...) are not entities: the first concrete class is the root.</summary>
-		private static Type RootEntity(Type t) => IsMappedEntity(t.BaseType) ? RootEntity(t.BaseType) : t;
+		private static Type RootEntity(Type t) => MappedBase(t) is Type b ? RootEntity(b) : t;
+
+		/// <summary>The nearest mapped entity t derives from, past generic intermediate classes, or null.</summary>
+		private static Type MappedBase(Type t)
+		{
+			for (var b = t.BaseType; b != null; b = b.BaseType)
+				if (IsMappedEntity(b))
+					return b;
+			return null;
+		}
 
 		private static bool IsMappedEntity(Type t) =>
 			t.IsClass && typeof(IEntity).IsAssignableFrom(t) && !t.IsGenericType
