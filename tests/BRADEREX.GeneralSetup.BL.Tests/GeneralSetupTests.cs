@@ -1,6 +1,9 @@
+using System;
+using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.BL.Modularity;
+using MiroLin.Tech.BL.Security;
 
 namespace BRADEREX.GeneralSetup.BL.Tests
 {
@@ -24,9 +27,37 @@ namespace BRADEREX.GeneralSetup.BL.Tests
                 IocContainer.Get<IModelHelper>().InitCfg();
         }
 
+        private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
+            IocContainer.Get<IRepository<T, TId>>().Update(entity);
+
         [TestMethod]
-        public void Model_MapsAndCreatesItsSchema()
+        public void Company_WithBankAccountAndCurrencyRate_IsSavedAndReadBack()
         {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            long accountId;
+            int rateId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var usd = IocContainer.Get<IRepository<Currency, string>>().Get("USD") ?? Save<Currency, string>(new Currency { Id = "USD", Description = "US dollar", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company " + tag });
+                var bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank " + tag });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch " + tag, Bank = bank });
+                accountId = Save<Account, long>(new Account { Code = "A" + tag, Description = "Account " + tag, AccOwner = company, Branch = branch, Currency = eur }).Id;
+                rateId = Save<CurrencyRate, int>(new CurrencyRate { CurrFrom = eur, CurrTo = usd, RateDate = new DateTime(2024, 5, 2), Bid = 1.07m, Ask = 1.09m }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var account = IocContainer.Get<IRepository<Account, long>>().Get(accountId);
+                Assert.AreEqual("C" + tag, account.AccOwner.Code);
+                Assert.AreEqual("B" + tag, account.Branch.Bank.Code);
+                Assert.AreEqual("EUR", account.Currency.Id);
+                var rate = IocContainer.Get<IRepository<CurrencyRate, int>>().Get(rateId);
+                Assert.AreEqual("USD", rate.CurrTo.Id);
+                Assert.AreEqual(1.08m, rate.Avg);
+            }
         }
     }
 }

@@ -27,8 +27,8 @@ namespace MiroLin.Tech.BL.UDF
         public virtual TDef UDFDef { get; set; }
         public virtual TOwner Owner { get; set; }
 
-        private object OwnerId => (Owner as IEntity)?.Id;
-        private object DefId => (UDFDef as IEntity)?.Id;
+        [SkipPropertyInMapping] private object OwnerId => (Owner as IEntity)?.Id;
+        [SkipPropertyInMapping] private object DefId => (UDFDef as IEntity)?.Id;
 
         public virtual bool EqualsById(object ownerId, object defId) => Equals(OwnerId, ownerId) && Equals(DefId, defId);
         public virtual bool Equals(UdfId<TDef, TOwner> other) => other != null && EqualsById(other.OwnerId, other.DefId);
@@ -85,6 +85,7 @@ namespace MiroLin.Tech.BL.UDF
         }
 
         /// <summary>The value in the column of the field's type (the dictionary entry for dictionary types).</summary>
+        [SkipPropertyInMapping]
         public virtual object Value
         {
             get
