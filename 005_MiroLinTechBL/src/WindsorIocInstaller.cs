@@ -19,6 +19,7 @@ namespace MiroLin.Tech.BL
             container.Register(
                 Component.For<IUserSession, MiroLin.BL.Localization.IUserLocalization>().ImplementedBy<UserSession>().Named("UserSession").PerUsageSesionLifestyle(),
                 Component.For<IFunctionalRightProcessor>().ImplementedBy<FunctionalRightProcessor>().PerUsageOperationLifestyle(),
+                Component.For<FunctionalRightsInterceptor>().LifestyleTransient(),
                 Component.For<ILicense, SXALicense>().ImplementedBy<SXALicense>().LifestyleSingleton(),
                 Component.For<IBaseModuleContainer>().ImplementedBy<BaseModuleContainer>().LifestyleSingleton(),
                 Component.For<MiroLin.BL.Validation.CustomValidation.UserValidation.IUserValidatorExcecutor>().ImplementedBy<Validation.UserValidationExcecutor>().LifestyleSingleton(),

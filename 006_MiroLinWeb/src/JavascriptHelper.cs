@@ -31,7 +31,7 @@ namespace MiroLin.Web
 		private JavascriptHelper() { }
 
 		public static JavascriptHelper Create(WebPageRenderingBase page, string group = DefaultGroup) => Create(page?.Context, group);
-		public static JavascriptHelper Create(WebPageContext context, string group = DefaultGroup) => Create(context?.HttpContext, group);
+		public static JavascriptHelper Create(WebPageContext context, string group = DefaultGroup) => Create(context?.Page?.Context, group);
 		public static JavascriptHelper Create(ViewContext context, string group = DefaultGroup) => Create(context?.HttpContext, group);
 		public static JavascriptHelper Create(HtmlHelper helper, string group = DefaultGroup) => Create(helper?.ViewContext, group);
 

@@ -36,6 +36,15 @@ public class EntityTreeItem
 	public bool IsFromDetail { get; set; }
 	public bool IsCalculated { get; set; }
 	public CustomCalcColumnViewType CustomCalcColumnViewType { get; set; }
+	public string Hint { get; set; }
+	/// <summary>The entity type that declares the property.</summary>
+	public Type EntityType { get; set; }
+	public bool IsOptionalForLookup { get; set; }
+	public bool IsUdf { get; set; }
+
+	private PropertyPathInfo _valuePropPath;
+	/// <summary>Value read as a property path, parsed once.</summary>
+	public PropertyPathInfo GetValuePropPathCached() => _valuePropPath ??= new PropertyPathInfo(Value);
 }
 
 /// <summary>A root of the entity tree: an entity type, and for a back reference the property (Anchor) of that type pointing to the main entity.</summary>
@@ -101,6 +110,7 @@ public static class EntityTreeBuilder
 			{
 				Value = ppi.ToString(),
 				Type = isCollection ? itemType : p.PropertyType,
+				EntityType = type,
 				SubEntityType = isEntity ? (isCollection ? itemType : p.PropertyType) : null,
 				RelationType = isCollection ? EntityTreeItemRelationType.OneToMany : isEntity ? EntityTreeItemRelationType.ManyToOne : EntityTreeItemRelationType.Property,
 				HieroglyphName = new HieroglyphName

@@ -113,6 +113,7 @@ namespace MiroLin.Tech.BL.ExportImport
     public class OutgoingFileRights : Security.Rights.CrudRights<OutgoingFile>
     {
         public override string NodeName => SR.EntityName_OutgoingFile;
+        public override IReadOnlyCollection<Security.Rights.ISimpleRight> ManageByUserRights => InitRightsCol(() => base.ManageByUserRights, Security.Rights.SimpleRight<DownloadExportFileRight>.Inst);
     }
 
     /// <summary>Links an entity (class ClassId, id EntityId) to the file line it was imported from or exported to.</summary>

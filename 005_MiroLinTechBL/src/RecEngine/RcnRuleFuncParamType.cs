@@ -13,6 +13,7 @@ namespace MiroLin.Tech.BL.RecEngine
         DateTime = 4,
         Bool = 5,
         PropPath = 6,
-        Custom = 7
+        Custom = 7,
+        HashedString = 8
     }
 }

@@ -11,7 +11,7 @@ namespace MiroLin.Tech.BL.Security
     /// <summary>
     /// Declares the rights of one node of the rights tree. Right ids are "{ClassId of the container}_{right name}".
     /// </summary>
-    public abstract class FunctionalRightsContainer : IFunctionalRightsContainer
+    public abstract class FunctionalRightsContainer : IFunctionalRightsContainer, IFunctionalRightsContainerWithEntity, IFunctionalRightsContainerOrdered
     {
         private static readonly ISimpleRight[] _none = new ISimpleRight[0];
         private static readonly ConcurrentDictionary<Type, FunctionalRightsContainer> _insts = new ConcurrentDictionary<Type, FunctionalRightsContainer>();
@@ -22,6 +22,26 @@ namespace MiroLin.Tech.BL.Security
         public virtual IReadOnlyCollection<ISimpleRight> ManageByUserRights => _none;
         public virtual IReadOnlyCollection<ISimpleRight> AlwaysAllowedRights => _none;
         public virtual IReadOnlyCollection<ISimpleRight> AlwaysDeniedRights => _none;
+        /// <summary>Rights that may be marked in a security (X-Eye) policy although their type is NotConditionable for it.</summary>
+        public virtual IReadOnlyCollection<ISimpleRight> AlwaysConditionableRightsForSecPolicy => _none;
+        public virtual IReadOnlyCollection<ISimpleRight> AlwaysConditionableRightsForX4YPolicy => _none;
+        /// <summary>Names and descriptions this container shows for some of its rights instead of the rights' own.</summary>
+        public virtual IReadOnlyCollection<OverridenRightDescription> OverridenRightsDescriptions => new OverridenRightDescription[0];
+
+        public Type EntityType => GetEntityType(GetType());
+
+        /// <summary>The rights the container declares, in a list.</summary>
+        public IReadOnlyList<FunctionalRight> GetDeclaredRights() => GetFunctionalRights().ToList();
+
+        /// <summary>The BaseRightsComparer&lt;this container&gt; declared beside the container, else the order by right value.</summary>
+        public virtual IComparer<FunctionalRight> GetRightsComparer()
+        {
+            var baseType = typeof(BaseRightsComparer<>).MakeGenericType(GetType());
+            var tp = GetType().Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && baseType.IsAssignableFrom(t));
+            return tp != null ? (IComparer<FunctionalRight>)Activator.CreateInstance(tp) : new ByValueComparer();
+        }
+
+        private sealed class ByValueComparer : BaseRightsComparer<FunctionalRightsContainer> { }
 
         public static IReadOnlyCollection<ISimpleRight> InitRightsCol(Func<IReadOnlyCollection<ISimpleRight>> baseRights, params ISimpleRight[] rights)
         {

@@ -18,6 +18,7 @@ namespace MiroLin.Tech.BL.Security
         public virtual string Notes { get; set; }
         public virtual ISet<FunctionalRight> FunctionalRights { get; set; } = new HashSet<FunctionalRight>();
         public virtual ISet<FunctionalRightForPolicyCond> Conds { get; set; } = new HashSet<FunctionalRightForPolicyCond>();
+        [SkipPropertyInMapping] public virtual ISet<SByDefForPolicy> SecuritiesBy { get; set; } = new HashSet<SByDefForPolicy>();
     }
 
     /// <summary>A deny-only condition of a policy on one right: denies when Applic and Avail hold.</summary>

@@ -31,7 +31,7 @@ namespace MiroLin.Web.Automapper
 				.ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.Id.ToStringInvariant()))
 				.ForMember(dest => dest.Type, opt => opt.MapFrom(src => (int)src.Type))
 				.ForMember(dest => dest.CreateDate, opt => opt.MapFrom((src, _) => src.CreateDateTime.FromDateTimeToUnixTicks()))
-				.ForMember(dest => dest.Title, opt => opt.MapFrom(src => SR.Notifications))
+				.ForMember(dest => dest.Title, opt => opt.MapFrom(src => Tech.BL.SR.UserNotifications))
 				.ForMember(dest => dest.TitleHref, opt => opt.Ignore())
 				.ForMember(dest => dest.TitleDesc, opt => opt.Ignore())
 				.ForMember(dest => dest.Details, opt => opt.Ignore())
@@ -189,7 +189,7 @@ namespace MiroLin.Web.Automapper
 							bool? isOldSyntax = (alertNotificationDataToken["isOldSyntax"] as JValue)?.Value as bool?;
 							if(isOldSyntax is false) // explicitly saved 'false' in OldSyntax
 							{
-								var alertNotificationData = alertNotificationDataToken.ToObject<Tech.BL.Alerts.Delivery.AlertNotificationData>();
+								var alertNotificationData = alertNotificationDataToken.ToObject<Tech.BL.Alerts.AlertNotificationData>();
 
 								// The stored text is HTML-encoded and is decoded before it goes
 								// into the template.

@@ -539,22 +539,19 @@ namespace MiroLin.Web.Extenders
 						.AddJsProperty("rejectsFilterSelectedRejects", Tech.BL.SR.RejectsBatchFilterSelectedRejects).Append(',')
 
 
-						.AddJsProperty("batchUsersPath", ControllerTools.GetLink(MetadataProperty.Name<MiroLin.Tech.BL.BatchTasks.HeavyJob>(), controllerName: nameof(MiroLin.Web.Controllers.Core.BatchTaskController.GetBatchTasksUsers)))
+						.AddJsProperty("batchUsersPath", ControllerTools.GetLink(typeof(MiroLin.Tech.BL.BatchTasks.HeavyJob).FullName, null, "GetBatchTasksUsers"))
 						.Append(',')
-						.AddJsProperty("timeZonesPath", ControllerTools.GetLink(MetadataProperty.Name<MiroLin.Tech.BL.BatchTasks.HeavyJob>(), controllerName: nameof(MiroLin.Web.Controllers.Core.BatchTaskController.GetTimeZones)))
+						.AddJsProperty("timeZonesPath", ControllerTools.GetLink(typeof(MiroLin.Tech.BL.BatchTasks.HeavyJob).FullName, null, "GetTimeZones"))
 						.Append(',')
 
 						.AddJsProperty("getBatchSingleLookupPath",
-							ControllerTools.GetLink(MetadataProperty.Name<MiroLin.Tech.BL.BatchTasks.HeavyJob>(), actionDelimiter: "/",
-							controllerName: nameof(MiroLin.Web.Controllers.Core.BatchTaskController.GetBatchTaskSingleSelectParamControl)))
+							ControllerTools.GetLink(typeof(MiroLin.Tech.BL.BatchTasks.HeavyJob).FullName, null, "GetBatchTaskSingleSelectParamControl"))
 						.Append(',')
 						.AddJsProperty("getBatchMultiLookupPath",
-							ControllerTools.GetLink(MetadataProperty.Name<MiroLin.Tech.BL.BatchTasks.HeavyJob>(), actionDelimiter: "/",
-							controllerName: nameof(MiroLin.Web.Controllers.Core.BatchTaskController.GetBatchTaskMultiSelectParamControl)))
+							ControllerTools.GetLink(typeof(MiroLin.Tech.BL.BatchTasks.HeavyJob).FullName, null, "GetBatchTaskMultiSelectParamControl"))
 						.Append(',')
 						.AddJsProperty("getCustomControlPath",
-							ControllerTools.GetLink(MetadataProperty.Name<MiroLin.Tech.BL.BatchTasks.HeavyJob>(), actionDelimiter: "/",
-							controllerName: nameof(MiroLin.Web.Controllers.Core.BatchTaskController.GetCustomParamControl)))
+							ControllerTools.GetLink(typeof(MiroLin.Tech.BL.BatchTasks.HeavyJob).FullName, null, "GetCustomParamControl"))
 						.Append(',')
 
 
@@ -659,7 +656,7 @@ namespace MiroLin.Web.Extenders
 					.AddJsProperty("typeDonut", ((int)ChartType.Donut).ToStringInvariant()).Append(',')
 					.AddJsProperty("typePolar", ((int)ChartType.Polar).ToStringInvariant()).Append(',')
 					.AddJsProperty("typeRadar", ((int)ChartType.Radar).ToStringInvariant()).Append(',')
-					.AddJsProperty("defaultGridChartType", ((int)GridChartType.Line).ToStringInvariant())).Append(',')
+					.AddJsProperty("defaultGridChartType", ((int)Tech.BL.EntityProjectionSettings.SeriaType.Line).ToStringInvariant())).Append(',')
 
 				.AddJsObject("comments", () => sb
 					.AddJsProperty("multipleEntitiesMsg", SR.CommentAddedToMultiple).Append(',')

@@ -334,7 +334,7 @@ namespace MiroLin.Web.Models
         /// </summary>
         public static UserActionDescriptor SetDefaultDialogButton(UserActionDescriptor action)
         {
-            return action.SetDialogButton(() => SR.Close, autoHide: false, priority: ButtonOrderPriority.Minor);
+            return action.SetDialogButton(() => SR.Close, isServerAction: false, priority: ButtonOrderPriority.Minor);
         }
 
         public UserActionDescriptor AddSubmenuAction(Expression<Func<ActionResult>> expression,
@@ -394,7 +394,7 @@ namespace MiroLin.Web.Models
             // The button is added before the rights check, so it is also on actions that AddAction
             // later drops.
             if (setDefaultDialogButton)
-                actionDescr.SetDialogButton(() => SR.Close, autoHide: false, priority: ButtonOrderPriority.Minor);
+                actionDescr.SetDialogButton(() => SR.Close, isServerAction: false, priority: ButtonOrderPriority.Minor);
 
             return AddAction(methodExpression, typeOfController, controllerNamespace, controllerName, () => actionDescr,
                 actionCaption, permitDuplicate);

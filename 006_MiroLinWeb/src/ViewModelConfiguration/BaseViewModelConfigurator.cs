@@ -636,7 +636,7 @@ namespace MiroLin.Web.ViewModelConfiguration
 			}
 			// When the view model is already defined, descriptors use its inheritance type.
 			// Otherwise they use the plain view model inheritance.
-			var inheritanceType = IsViewModelAlreadyDefined ? InheritanceType : ViewModelInheritanceType.ViewModel;
+			var inheritanceType = IsViewModelAlreadyDefined ? InheritanceType : ViewModelInheritanceType.LastWinUnion;
 			var model = new PropertyMetadataDescriptor(propertyMetadata, inheritanceType);
 			
 			if (isCyclicTypeDefinition)

@@ -19,7 +19,7 @@ namespace MiroLin.Web.ViewModels
 namespace MiroLin.Web.ViewModelConfiguration
 {
 	/// <summary>A view model of an extender (TExtender) of the view model TVMEntityToExtend.</summary>
-	public interface IVMExtender<TVMEntityToExtend, TExtender> { }
+	public interface IVMExtender<TVMEntityToExtend, TExtender> { TVMEntityToExtend Master { get; set; } }
 
 	/// <summary>A view model of T shown with its extenders.</summary>
 	public interface IVMwithExtenders<out T> { }

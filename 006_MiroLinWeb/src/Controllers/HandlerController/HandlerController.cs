@@ -13,6 +13,7 @@ using MiroLin.Web.Extenders;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.BL.SlidingDate;
+using MiroLin.Tech.BL.DateAndTime;
 
 namespace MiroLin.Web.Controllers.HandlerController
 {

@@ -165,7 +165,7 @@ namespace MiroLin.Web.Controllers.Tools {
 				if (controllerHandler == null) {
 					curEnt = curEnt.BaseType;
 				} else {
-					return controllerHandler.ComponentModel.Implementation.GetTaskCategory();
+					return ControllersMetadata.GetTaskCategory(controllerHandler.ComponentModel.Implementation);
 				}
 			}
 			return new NotDefinedCategory();

@@ -67,7 +67,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
 
         private readonly object _lockObj = new object();
 
-        public PropertiesLayoutBuilder(HtmlHelper helper, bool isForEdit = false, string forPropertyName = null)
+        public PropertiesLayoutBuilder(HtmlHelper helper = null, bool isForEdit = false, string forPropertyName = null)
         {
             this.HtmlHelper = helper;
             this.Editable = isForEdit;

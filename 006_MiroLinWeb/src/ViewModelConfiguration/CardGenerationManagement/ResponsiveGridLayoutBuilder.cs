@@ -46,6 +46,12 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
             RowNumber = rowNumber;
         }
 
+        public ResponsiveGridLayoutBuilder(IPropertiesLayoutBuilder propertiesLayoutBuilder = null, int columns = 1, int? labelColumns = null)
+            : this(propertiesLayoutBuilder ?? new PropertiesLayoutBuilder(), false, null, columns)
+        {
+            LabelColWith = labelColumns;
+        }
+
         public ResponsiveGridLayoutBuilder(bool isForEdit, string propertyName = null)
             : this((HtmlHelper)null, isForEdit, propertyName, 1)
         {

@@ -811,7 +811,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 
         private IEnumerable<ModelMetadata> GetExtenderFieldsMetadata(object model)
             => ModelMetadataProviders.Current is EntityModelMetadataProvider entityModelMetadataProvider
-                ? entityModelMetadataProvider.GetMetadataForProperties(model, this.TableItemType, this.ModelMetadata.PropertyName, isProvidedTableItem: true)
+                ? entityModelMetadataProvider.GetMetadataForProperties(model, this.TableItemType, this.ModelMetadata.PropertyName, isInExtender: true)
                 : ModelMetadataProviders.Current.GetMetadataForProperties(model, this.TableItemType);
 
         private string GetTableFieldsForGrid()

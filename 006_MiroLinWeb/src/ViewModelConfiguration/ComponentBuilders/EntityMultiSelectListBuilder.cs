@@ -189,7 +189,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 enumType,
                 propertyDescription, 
                 selectedValues, 
-                isEntityListEnum: true)
+                Editable)
             {
                 ValidationAttributesStr = HtmlHelper.GetValidationAttributeString(propertyMetadata, PropertyName),
                 Metadata = propertyMetadata,

@@ -274,7 +274,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
                 if (metadata.AdditionalValues.TryGetValue("ListViewDefaultValue",
                         out object attributeObj)
                     && attributeObj is ListViewDefaultValueAttribute descr) {
-                    newItem.SetPropertyValue(metadata.PropertyName, descr.DefaultValue);
+                    TypeReflection.GetPropertyOrRaise(newItem.GetType(), metadata.PropertyName).SetValue(newItem, descr.DefaultValue);
                 }
             }
 

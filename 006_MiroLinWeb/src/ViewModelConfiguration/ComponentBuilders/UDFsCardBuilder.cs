@@ -104,7 +104,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 }
                 else
                 {
-                    switch (udf.DataType)
+                    switch (udf.Def.UDFTp.DType)
                     {
                         case UDFDataType.String:
                             modelType = typeof(string);
@@ -140,7 +140,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                                             this.GetUdfModelExpression<int>(
                                                 (IEntityUDF)null)),
                                         new[] { udf.Def.UDFTp.EntityType },
-                                        udf);
+                                        new object[] { udf });
                             var dispalyAttribute = TypeDescriptor.GetAttributes(modelType).OfType<EntityDisplayTextAttribute>().FirstOrDefault();
                             // Without an EntityDisplayTextAttribute the lookup shows the raw Id
                             // through the "{0}" template.
@@ -191,7 +191,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                                                         var required = new ValidationMessageLocalizer()
                                                             .GetLocalizedValidationMessage("notNullNotEmpty",
                                                                                            localUDF.GetType().BaseType.GenericTypeArguments[0],
-                                                                                           localUDF.Code)
+                                                                                           localUDF.Code, false)
                                                             .Replace("lbl:", "");
 
                                                         ViewModelManagement.MSDataAnnotationsPropertyDescriptors.RequiredPropertyDescriptor.SetRequired(pmDescriptor, true, false, required);

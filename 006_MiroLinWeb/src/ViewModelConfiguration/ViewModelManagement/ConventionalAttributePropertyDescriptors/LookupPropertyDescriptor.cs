@@ -30,7 +30,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
         {
             if (propertyDescriptor == null) throw new ArgumentNullException("propertyDescriptor");
             if (isPropertyTypeMultiSelectLookup)
-                propertyDescriptor.AddAttribute<MultiSelectLookupAttribute>(new MultiSelectLookupAttribute(sourceEntityType));
+                propertyDescriptor.AddAttribute(new MultiSelectLookupAttribute(sourceEntityType));
             return propertyDescriptor;
         }
 

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using MiroLin.Tech.BL.Security.Rights;
+
+namespace MiroLin.Tech.BL.ExportImport
+{
+    public class IncomingFileRights : CrudRights<IncomingFile>
+    {
+        public override string NodeName => SR.EntityName_IncomingFile;
+        public override IReadOnlyCollection<ISimpleRight> ManageByUserRights => InitRightsCol(() => base.ManageByUserRights, SimpleRight<DownloadImportFileRight>.Inst);
+    }
+
+    /// <summary>Downloading the content of an imported file.</summary>
+    public class DownloadImportFileRight : SimpleRight<DownloadImportFileRight>
+    {
+        public override string Name => "R_DownloadImportFile";
+        public override string LocalizedName => SR.FR_DownloadContent;
+        public override short Value => 109;
+    }
+
+    /// <summary>Downloading the content of an exported file.</summary>
+    public class DownloadExportFileRight : SimpleRight<DownloadExportFileRight>
+    {
+        public override string Name => "R_DownloadExportFile";
+        public override string LocalizedName => SR.FR_DownloadContent;
+        public override short Value => 110;
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Configuration;
+using System.IO;
+
+namespace MiroLin.Tech.BL.FCS
+{
+    /// <summary>
+    /// The Sage FCS5 sign-in services as the client library (Sage.fcs.client) is configured: its
+    /// Sage.fcs.client.dll.config beside the application's assemblies names the http and https host of each service.
+    /// </summary>
+    public class FCS5Client
+    {
+        private const string ClientConfigFile = "Sage.fcs.client.dll.config";
+
+        /// <summary>The authentication server's URL for the scheme ("http" or "https"); null when the client is not configured.</summary>
+        public static string GetSCASServerURL(string scheme) => GetServiceHost(scheme, "SCASServer");
+
+        /// <summary>The data transfer server's URL for the scheme; null when the client is not configured.</summary>
+        public static string GetSCDTSServerURL(string scheme) => GetServiceHost(scheme, "SCDTSServer");
+
+        private static string GetServiceHost(string scheme, string service)
+        {
+            var dir = AppDomain.CurrentDomain.RelativeSearchPath ?? AppDomain.CurrentDomain.BaseDirectory;
+            var path = Path.Combine(dir, ClientConfigFile);
+            if (!File.Exists(path))
+                return null;
+            var config = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = path }, ConfigurationUserLevel.None);
+            // Only "http" selects the http host, as in the client itself.
+            var key = (string.Equals(scheme, "http", StringComparison.Ordinal) ? "http" : "https") + "_servicehost_" + service;
+            return config.AppSettings.Settings[key]?.Value;
+        }
+    }
+}

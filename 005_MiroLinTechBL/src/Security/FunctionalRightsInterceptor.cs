@@ -1,0 +1,25 @@
+using System.Linq;
+using Castle.DynamicProxy;
+using Castle.MicroKernel.Registration;
+using MiroLin.BL;
+
+namespace MiroLin.Tech.BL.Security
+{
+    /// <summary>Checks the functional rights declared for a method of the intercepted component before it runs.</summary>
+    public class FunctionalRightsInterceptor : IInterceptor
+    {
+        public void Intercept(IInvocation invocation)
+        {
+            IocContainer.Get<IFunctionalRightProcessor>().CheckExecutionPossibility(invocation.TargetType, invocation.MethodInvocationTarget ?? invocation.Method,
+                invocation.Arguments.FirstOrDefault(a => a is IEntity || a is System.Collections.IEnumerable && !(a is string)));
+            invocation.Proceed();
+        }
+    }
+
+    public static class FunctionalRightsInterceptorExtensions
+    {
+        /// <summary>Calls to the component go through the functional rights check.</summary>
+        public static ComponentRegistration<T> FunctionalRightsAOPInterceptor<T>(this ComponentRegistration<T> registration) where T : class =>
+            registration.Interceptors<FunctionalRightsInterceptor>();
+    }
+}
