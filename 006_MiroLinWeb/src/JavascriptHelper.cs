@@ -50,6 +50,8 @@ namespace MiroLin.Web
 		public void AddOnDocumentReadyScript(string script) => _onDocumentReady[script] = script;
 		public void AddOnDocumentReadyScript(string key, string script) => _onDocumentReady[key] = script;
 		public void AddOnReadyScript(string script) => _onReady.Add(script);
+		/// <summary>A script kept once under its key, run on document ready or at once.</summary>
+		public void AddScript(string key, string script, bool onDocumentReady) { if (onDocumentReady) AddOnDocumentReadyScript(key, script); else AddOnReadyScript(script); }
 
 		private static void AddDistinct(List<string> list, string value) { if (!list.Contains(value)) list.Add(value); }
 

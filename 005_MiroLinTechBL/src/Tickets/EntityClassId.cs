@@ -20,6 +20,9 @@ namespace MiroLin.Tech.BL.Tickets
                 : ClassIdMode.Module;
         }
 
+        /// <summary>The class id of a module: its module id in the first four bytes.</summary>
+        public EntityClassId(int moduleId) : this(new Guid(moduleId, 0, 0, new byte[8])) { }
+
         public Guid Id { get; }
         public ClassIdMode Mode { get; }
         public string Code => Mode == ClassIdMode.Any ? SR.AnyType : Id.ToString();

@@ -228,7 +228,7 @@ namespace MiroLin.Web.Automapper
 								{
 									// We show 'ticketUrl' even if the ticket must be rendered straight away, because it is disabled on page
 									// and the only way to fix it is opening ticket manually
-									string ticketLink = ControllerTools.GetLink(ClassesByIdRegistry.GetTypeById(alertNotificationData.ClassId).FullName, actionName: "GenerateTicket").TrimEnd('/');
+									string ticketLink = ControllerTools.GetLink(ClassesByIdRegistry.GetTypeById(alertNotificationData.ClassId).FullName, null, "GenerateTicket").TrimEnd('/');
 									string ticketUrl = ticketLink + "?templateId=" + ticketId.ToStringInvariant() + "&ids=" + string.Join("&ids=", alertNotificationData.EntitiesIds);
 									jTemplate.Add("ticketUrl", JToken.FromObject(ticketUrl));
 

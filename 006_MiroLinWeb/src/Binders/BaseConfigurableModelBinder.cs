@@ -766,7 +766,7 @@ namespace MiroLin.Web.Binders
 				// Eagerly fetches collection properties, because each entity is evicted afterwards
 				// and lazy loading would no longer work.
 				if (property.PropertyType != typeof(string) && property.PropertyType.IsImplementInterface(typeof(IEnumerable)))
-					criteria.Fetch(NHibernate.SelectMode.Fetch, property.Name, null);
+					NHibernate.SelectModeExtensions.Fetch(criteria, NHibernate.SelectMode.Fetch, property.Name, null);
 			}
 			// DistinctRootEntity removes the duplicate roots that the collection joins produce.
 			foreach (var item in criteria.SetResultTransformer(NHibernate.Transform.Transformers.DistinctRootEntity).List())

@@ -7,6 +7,7 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Settings;
+using MiroLin.Tech.BL.FCS;
 
 namespace MiroLin.Web.Request
 {

@@ -302,7 +302,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                         continue; // право не подходит для x-eye-паспорта
                     }
 
-                    var description = right.SimpleRight.Description;
+                    var description = right.Description;
                     // Falls back to the right's Code when there is no localized name.
                     var name = right.SimpleRight.LocalizedName ?? right.Code;
                     // An override is matched by Value. An empty or null overridden name or
