@@ -31,7 +31,7 @@ namespace MiroLin.Web
 		private JavascriptHelper() { }
 
 		public static JavascriptHelper Create(WebPageRenderingBase page, string group = DefaultGroup) => Create(page?.Context, group);
-		public static JavascriptHelper Create(WebPageContext context, string group = DefaultGroup) => Create(context?.HttpContext, group);
+		public static JavascriptHelper Create(WebPageContext context, string group = DefaultGroup) => Create(context?.Page?.Context, group);
 		public static JavascriptHelper Create(ViewContext context, string group = DefaultGroup) => Create(context?.HttpContext, group);
 		public static JavascriptHelper Create(HtmlHelper helper, string group = DefaultGroup) => Create(helper?.ViewContext, group);
 
@@ -50,6 +50,8 @@ namespace MiroLin.Web
 		public void AddOnDocumentReadyScript(string script) => _onDocumentReady[script] = script;
 		public void AddOnDocumentReadyScript(string key, string script) => _onDocumentReady[key] = script;
 		public void AddOnReadyScript(string script) => _onReady.Add(script);
+		/// <summary>A script kept once under its key, run on document ready or at once.</summary>
+		public void AddScript(string key, string script, bool onDocumentReady) { if (onDocumentReady) AddOnDocumentReadyScript(key, script); else AddOnReadyScript(script); }
 
 		private static void AddDistinct(List<string> list, string value) { if (!list.Contains(value)) list.Add(value); }
 

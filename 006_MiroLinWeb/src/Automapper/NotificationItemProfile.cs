@@ -31,7 +31,7 @@ namespace MiroLin.Web.Automapper
 				.ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.Id.ToStringInvariant()))
 				.ForMember(dest => dest.Type, opt => opt.MapFrom(src => (int)src.Type))
 				.ForMember(dest => dest.CreateDate, opt => opt.MapFrom((src, _) => src.CreateDateTime.FromDateTimeToUnixTicks()))
-				.ForMember(dest => dest.Title, opt => opt.MapFrom(src => SR.Notifications))
+				.ForMember(dest => dest.Title, opt => opt.MapFrom(src => Tech.BL.SR.UserNotifications))
 				.ForMember(dest => dest.TitleHref, opt => opt.Ignore())
 				.ForMember(dest => dest.TitleDesc, opt => opt.Ignore())
 				.ForMember(dest => dest.Details, opt => opt.Ignore())
@@ -189,7 +189,7 @@ namespace MiroLin.Web.Automapper
 							bool? isOldSyntax = (alertNotificationDataToken["isOldSyntax"] as JValue)?.Value as bool?;
 							if(isOldSyntax is false) // explicitly saved 'false' in OldSyntax
 							{
-								var alertNotificationData = alertNotificationDataToken.ToObject<Tech.BL.Alerts.Delivery.AlertNotificationData>();
+								var alertNotificationData = alertNotificationDataToken.ToObject<Tech.BL.Alerts.AlertNotificationData>();
 
 								// The stored text is HTML-encoded and is decoded before it goes
 								// into the template.
@@ -228,7 +228,7 @@ namespace MiroLin.Web.Automapper
 								{
 									// We show 'ticketUrl' even if the ticket must be rendered straight away, because it is disabled on page
 									// and the only way to fix it is opening ticket manually
-									string ticketLink = ControllerTools.GetLink(ClassesByIdRegistry.GetTypeById(alertNotificationData.ClassId).FullName, actionName: "GenerateTicket").TrimEnd('/');
+									string ticketLink = ControllerTools.GetLink(ClassesByIdRegistry.GetTypeById(alertNotificationData.ClassId).FullName, null, "GenerateTicket").TrimEnd('/');
 									string ticketUrl = ticketLink + "?templateId=" + ticketId.ToStringInvariant() + "&ids=" + string.Join("&ids=", alertNotificationData.EntitiesIds);
 									jTemplate.Add("ticketUrl", JToken.FromObject(ticketUrl));
 
