@@ -11,6 +11,7 @@ namespace BRADEREX.AccAuthorization.BL {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("ResXResourceManager", "1.0.0.0")]
         public class Keys_SR {
             public const global::System.String AaLevels = "AaLevels";
+            public const global::System.String ValidationResultLockedByXEye = "ValidationResultLockedByXEye";
             public const global::System.String AccAll = "AccAll";
             public const global::System.String AccAuth = "AccAuth";
             public const global::System.String AccAuthApprovalState = "AccAuthApprovalState";
@@ -350,6 +351,11 @@ namespace BRADEREX.AccAuthorization.BL {
         
         internal SR() {
         }
+      public static string ValidationResultLockedByXEye {
+          get {
+              return SR.Keys_SR.GetString("ValidationResultLockedByXEye");
+          }
+      }
       
       public static string AaLevels {
           get {

@@ -52,10 +52,16 @@ namespace MiroLin.Tech.BL
         /// <summary>Throws NoFunctionalRightException unless the right is granted on the entity.</summary>
         protected virtual void Demand(Type right, object entity = null)
         {
-            var cnt = FunctionalRightsContainer.GetFunctionalRightsContainerForEntity(typeof(T));
+            var cnt = GetFunctionalRightsContainer(entity as T);
             if (cnt != null && !FunctionalRightProcessor.IsRightGranted(cnt.GetType(), right, entity).Granted)
                 throw new NoFunctionalRightException(SR.FR_FailedMessage);
         }
+
+        /// <summary>The rights container checked for this entity type (the one declared for T unless overridden).</summary>
+        public virtual FunctionalRightsContainer GetFunctionalRightsContainer() => FunctionalRightsContainer.GetFunctionalRightsContainerForEntity(typeof(T));
+
+        /// <summary>The rights container checked when the entity is changed.</summary>
+        protected virtual FunctionalRightsContainer GetFunctionalRightsContainer(T entity2BeChanged) => GetFunctionalRightsContainer();
 
         protected override T SaveOrUpdateImpl(T entity)
         {

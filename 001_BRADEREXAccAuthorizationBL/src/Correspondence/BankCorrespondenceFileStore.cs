@@ -1,9 +1,7 @@
 namespace BRADEREX.AccAuthorization.BL.Correspondence
 {
-    using MiroLin.BL.EntityConfiguration.Builders;
     using MiroLin.BL.EntityUsage;
     using MiroLin.BL.Localization;
-    using MiroLin.BL.Localization.Naming;
     using MiroLin.BL.Validation;
 
     using BRADEREX.GeneralSetup.BL;

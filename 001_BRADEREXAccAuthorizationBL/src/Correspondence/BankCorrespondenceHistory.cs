@@ -7,10 +7,8 @@ namespace BRADEREX.AccAuthorization.BL.Correspondence
 
     using MiroLin.BL;
     using MiroLin.BL.EntityConfiguration.Attributes;
-    using MiroLin.BL.EntityConfiguration.Builders;
     using MiroLin.BL.EntityUsage;
     using MiroLin.BL.Localization;
-    using MiroLin.BL.Localization.Naming;
     using MiroLin.BL.Validation;
     using MiroLin.Tech.BL;
     using MiroLin.Tech.BL.FullText;
@@ -33,7 +31,7 @@ namespace BRADEREX.AccAuthorization.BL.Correspondence
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("BankCorrespondenceHistory", typeof(SR))]
     [ClassId("AED22A95-6F79-4A97-B2F9-CF08ADA5948D")]
-    [EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.Entity | EntityUsage.PassiveVersioning, false, 30)]
+    [EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.AllPossible, false, 30)]
     public class BankCorrespondenceHistory : EntityVersioned<int>, IEntityWithAttachments<BankCorrespondenceFileStore>
     {
         /// <summary>
@@ -102,7 +100,7 @@ namespace BRADEREX.AccAuthorization.BL.Correspondence
     }
     public class BankCorrespondenceHistoryValidator : ValidationDefEx<BankCorrespondenceHistory>
     {
-        public BankCorrespondenceHistoryValidator() :base(SR.Validation)
+        public BankCorrespondenceHistoryValidator()
         {
             // The code must be unique and non-empty, the company must be set, and at least one
             // item must exist, so an empty history fails validation.

@@ -5,9 +5,7 @@ namespace BRADEREX.AccAuthorization.BL.Correspondence
     using NHibernate.Validator.Cfg.Loquacious;
 
     using MiroLin.BL;
-    using MiroLin.BL.EntityConfiguration.Builders;
     using MiroLin.BL.Localization;
-    using MiroLin.BL.Localization.Naming;
     using MiroLin.BL.Validation;
     using MiroLin.Tech.BL.Users;
     using MiroLin.Tools;

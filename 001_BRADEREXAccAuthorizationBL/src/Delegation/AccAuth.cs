@@ -1,9 +1,7 @@
-using BRADEREX.AccAuthorization.BL.Localization;
 using BRADEREX.AccAuthorization.BL.Modularity;
 using BRADEREX.AccAuthorization.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using MiroLin.BL.EagerLoading.Attributes;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
@@ -18,7 +16,7 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
 	[DisplayEntityName("AccAuth", typeof(SR))]
 	[ClassId("25EA5125-0606-442F-A3BA-CB26FB8F2126")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(MainDataCategoryAuth), EntityUsage.UserSettings, needAudit: false, avlJobTypeID: 10)]
+    [EntityCategory(typeof(MainDataCategoryAuth), EntityUsage.AllPossible)]
     public class AccAuth : EntityWithWarnAndXEye<Int64>
 	{
 		/// <summary>
@@ -52,7 +50,7 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
 		{
 			get
 			{
-				return _delegators ?? (_delegators = new HashSetBoxed<Employee2Auth>());
+				return _delegators ?? (_delegators = new HashSet<Employee2Auth>());
 			}
 			set
 			{

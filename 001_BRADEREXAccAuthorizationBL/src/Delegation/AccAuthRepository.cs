@@ -10,7 +10,6 @@ using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
-using BRADEREX.AccAuthorization.BL.Delegation.Filters;
 using MiroLin.Tech.BL.Security;
 
 namespace BRADEREX.AccAuthorization.BL.Delegation
@@ -82,12 +81,12 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
             var filter = new EntityFilterParameters();
             if (template.Delegators?.Count > 0)
             {
-                filter.AddFilter<Employee2Auth, int, int>(flt => flt.Id, FilterOperator.InListOf, string.Join(",", template.Delegators.Select(ent => ent.Id).ToList()));
+                filter.AddFilter<Employee2Auth, int>(flt => flt.Id, FilterOperator.In, string.Join(",", template.Delegators.Select(ent => ent.Id).ToList()));
                 ret.Delegators.UnionWith(EmployeeRepository.GetByFilter(filter));
             }
             else
             {
-                filter.AddFilter<Employee2Auth, int, int>(flt => flt.Id, FilterOperator.InListOf, string.Join(",", target.Delegators.Select(ent => ent.Id).ToList()));
+                filter.AddFilter<Employee2Auth, int>(flt => flt.Id, FilterOperator.In, string.Join(",", target.Delegators.Select(ent => ent.Id).ToList()));
                 ret.Delegators.UnionWith(EmployeeRepository.GetByFilter(filter));
             }
             ret.Currency = template.Currency ?? target.Currency;
@@ -228,7 +227,7 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
         public string ApproveForUser(User user, long[] ids)
         {
             var filterAccauth = new EntityFilterParameters();
-            filterAccauth.AddFilter<AccAuth, long, long>(ent => ent.Id, FilterOperator.InListOf, string.Join(",", ids));
+            filterAccauth.AddFilter<AccAuth, long>(ent => ent.Id, FilterOperator.In, string.Join(",", ids));
             var resultMessage = string.Empty;
             var validatedCount = 0;
             Action aprove = () => {
@@ -285,7 +284,7 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
             var resultMessage = string.Empty;
             var validatedCount = 0;
             var filterAccauth = new EntityFilterParameters();
-            filterAccauth.AddFilter<AccAuth, long, long>(ent => ent.Id, FilterOperator.InListOf, string.Join(",", ids));
+            filterAccauth.AddFilter<AccAuth, long>(ent => ent.Id, FilterOperator.In, string.Join(",", ids));
             Action disapprove = () => {
                 SessionHelper.Evict(filterAccauth);
                 var entities = GetByFilter(filterAccauth).ToArray();

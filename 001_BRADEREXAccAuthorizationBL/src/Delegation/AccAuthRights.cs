@@ -1,4 +1,3 @@
-using BRADEREX.AccAuthorization.BL.Localization;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
@@ -14,7 +13,7 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
 	/// This can only be granted outright or forbidden with a temporary allow; it cannot depend on
 	/// conditions.
 	/// </summary>
-	[NotConditionable(Policy.OnlyAllow | Policy.ForbidWithTemporaryAllow)]
+	[NotConditionable]
     [CheckTypes(CheckTypes.Security)]
     public class CancelAuthRight : SimpleRight<CancelAuthRight> // R_CancelAuth
 	{
@@ -27,10 +26,10 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
         /// </summary>
         public override short Value => 35;
 
-        public override FunctionalRightCategory Category => FunctionalRightCategory.UserTasks;
+        public override FunctionalRightCategory Category => FunctionalRightCategory.Operation;
     }
 
-    [NotConditionable(Policy.OnlyAllow | Policy.ForbidWithTemporaryAllow)]
+    [NotConditionable]
     [CheckTypes(CheckTypes.Security)]
     public class ValidateAuthRight : SimpleRight<ValidateAuthRight> // R_ValidateAuth
 	{
@@ -43,10 +42,10 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
 
         public override short Value => 36;
 
-        public override FunctionalRightCategory Category => FunctionalRightCategory.UserTasks;
+        public override FunctionalRightCategory Category => FunctionalRightCategory.Operation;
     }
 
-    [NotConditionable(Policy.OnlyAllow | Policy.ForbidWithTemporaryAllow)]
+    [NotConditionable]
     [CheckTypes(CheckTypes.Security)]
     public class RejectValidationAuthRight : SimpleRight<RejectValidationAuthRight> // R_RejValidateAuth
     {
@@ -56,13 +55,13 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
 
         public override short Value => 37;
 
-        public override FunctionalRightCategory Category => FunctionalRightCategory.UserTasks;
+        public override FunctionalRightCategory Category => FunctionalRightCategory.Operation;
     }
 
     #endregion // Simple Rights
 
     [ClassId("4056F3BC-BE76-4D20-9D56-A292496E6372")]
-    public class AccAuthRights : CrudRightsWOComments<AccAuth>
+    public class AccAuthRights : CrudRights<AccAuth>
     {
         public override string NodeName => SR.AccAuth;
 

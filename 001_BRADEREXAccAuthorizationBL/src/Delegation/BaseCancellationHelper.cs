@@ -61,7 +61,7 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
             }
 
             this.CancelledEntityId = id;
-            this.CancelledEntity = this.CancelledEntityRepository.Get(id, EagerLoadingMode.Default);
+            this.CancelledEntity = this.CancelledEntityRepository.Get(id, EagerLoadingMode.None);
         }
 
         protected void Init()

@@ -65,8 +65,8 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
             var ownerIds = this.ImpactedDelegations.Select(deleg => deleg.Account.Master.AccOwner.Id).Distinct();
 
             var filterParams = new MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParameters();
-            filterParams.AddFilter<AccAuth, long, int>(flt => flt.Account.Master.Branch.Id, FilterOperator.IN, string.Join(",", branchIds));
-            filterParams.AddFilter<AccAuth, long, int>(flt => flt.Account.Master.AccOwner.Id, FilterOperator.IN, string.Join(",", ownerIds));
+            filterParams.AddFilter<AccAuth, long>(flt => flt.Account.Master.Branch.Id, FilterOperator.In, string.Join(",", branchIds));
+            filterParams.AddFilter<AccAuth, long>(flt => flt.Account.Master.AccOwner.Id, FilterOperator.In, string.Join(",", ownerIds));
             string sapIocumentRef;
             // The generated document reference is discarded.
             LetterGenerator.GenerateLetters(this.AccAuthRep.GetByFilter(filterParams).Except(this.ImpactedDelegations), out sapIocumentRef);

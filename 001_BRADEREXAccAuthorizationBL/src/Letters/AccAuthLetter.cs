@@ -4,7 +4,7 @@ using System.Linq;
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Modularity;
 using BRADEREX.AccAuthorization.BL.Setup;
-using BRADEREX.AccAuthorization.SR.Keys_SR;
+using static BRADEREX.AccAuthorization.BL.SR.Keys_SR;
 using BRADEREX.GeneralSetup.BL;
 using Newtonsoft.Json;
 using NHibernate;
@@ -12,19 +12,16 @@ using NHibernate.Criterion;
 using NHibernate.Envers.Configuration.Attributes;
 using NHibernate.Linq;
 using NHibernate.Validator.Cfg.Loquacious;
-using ALRIMEX.AccCommon.ExtConstraints;
 using MiroLin.BL;
 using MiroLin.BL.Denormalization;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Querying;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.ESignature.General;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tools;
-using MiroLin.Tools.Validation;
 
 namespace BRADEREX.AccAuthorization.BL.Letters
 {
@@ -36,7 +33,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
     [DisplayEntityName("AccAuthLetter", typeof(SR))]
     [ClassId("C33695CB-5600-4FE3-B0CF-B2FABC4EAE3A")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(LetterCategoryAuth), EntityUsage.OperationalReferences, isProtected: false, order: 10)]
+    [EntityCategory(typeof(LetterCategoryAuth), EntityUsage.AllPossible, order: 10)]
     public class AccAuthLetter : EntityWithWarnAndXEye<long>, IEntityWithAttachments<AccAuthLetterFileStore>
     {
         private ISet<AccAuthLetterFileStore> _files;
@@ -177,7 +174,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
                 // Uses the first authorisation only, because a set has no defined order; with
                 // several authorisations from different owners the result depends on which one the
                 // set yields first.
-                return IocContainer.Get<IRepository<Company2Auth, int>>().Get( Authorisations.First().Account.Master.AccOwner.Id, EagerLoadingMode.Lazy );
+                return IocContainer.Get<IRepository<Company2Auth, int>>().Get( Authorisations.First().Account.Master.AccOwner.Id, EagerLoadingMode.None );
             }
         }
 
@@ -196,7 +193,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
             {
                 // Created lazily, so the getter never returns null even before NHibernate fills
                 // the collection.
-                return _authorisations ?? ( _authorisations = new HashSetBoxed<AccAuth>() );
+                return _authorisations ?? ( _authorisations = new HashSet<AccAuth>() );
             }
             set
             {
@@ -210,7 +207,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
         {
             get
             {
-                return _cncAuthorisations ?? ( _cncAuthorisations = new HashSetBoxed<AccAuth>() );
+                return _cncAuthorisations ?? ( _cncAuthorisations = new HashSet<AccAuth>() );
             }
             set
             {
@@ -245,7 +242,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [DisplayEntityName("AccAuthLetter", typeof(SR))]
     [ClassId("E1725787-A485-43A3-95F0-46ACE90CBCD8")]
-    [EntityCategory(typeof(LetterCategoryAuth), EntityUsage.Configurations, order: 100)]
+    [EntityCategory(typeof(LetterCategoryAuth), EntityUsage.AllPossible, order: 100)]
     public class AccAuthLetterESignDocument : EntityVersioned<long>, IEntityWithAttachment<AttachedFileStore>
     {
         #region Properties

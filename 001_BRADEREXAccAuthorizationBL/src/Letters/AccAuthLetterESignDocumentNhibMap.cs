@@ -1,7 +1,6 @@
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.ESignature.General;
-using MiroLin.Tools.Validation;
 using NHibernate.Validator.Cfg.Loquacious;
 
 namespace BRADEREX.AccAuthorization.BL.Letters

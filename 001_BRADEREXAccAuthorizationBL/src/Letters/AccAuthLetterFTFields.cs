@@ -1,9 +1,7 @@
 using System.Linq.Expressions;
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.GeneralSetup.BL;
-using ALRIMEX.AccCommon.ExtConstraints;
 using MiroLin.Tech.BL.FullText;
-using MiroLin.Tech.BL.Util;
 
 namespace BRADEREX.AccAuthorization.BL.Letters
 {

@@ -5,8 +5,6 @@ using BRADEREX.AccAuthorization.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.IO;
-using MiroLin.Tools.Validation;
 using NHibernate.Validator.Cfg.Loquacious;
 
 namespace BRADEREX.AccAuthorization.BL.Letters
@@ -17,7 +15,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
     /// </summary>
     [DisplayResource(typeof(GeneralSetup.BL.SR))]
     [DisplayEntityName("AccAuthLetterFileStore", typeof(SR))]
-    [EntityCategory(typeof(LetterCategoryAuth), EntityUsage.Configurations, order: 100)]
+    [EntityCategory(typeof(LetterCategoryAuth), EntityUsage.AllPossible, order: 100)]
     [ClassId( "E4CBF009-6C46-4DB8-BA72-507C7E8D7EED" )]
     public class AccAuthLetterFileStore : BaseFileStore<AccAuthLetter>
     {

@@ -1,11 +1,10 @@
 using NHibernate;
 using NHibernate.Envers.Query;
 using MiroLin.BL;
+using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
 using BRADEREX.AccAuthorization.BL.Modularity;
 using BRADEREX.AccAuthorization.BL.Setup;
-using BRADEREX.AccAuthorization.BL.Transactions;
-using BRADEREX.AccAuthorization.BL.Util;
 using BRADEREX.GeneralSetup.BL;
 
 namespace BRADEREX.AccAuthorization.BL.Letters

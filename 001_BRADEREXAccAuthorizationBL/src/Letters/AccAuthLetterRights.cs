@@ -2,13 +2,11 @@ using System.Collections.Generic;
 using BRADEREX.AccAuthorization.BL.Setup;
 using MiroLin.BL.Denormalization;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Querying;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.FullText.Reindexation;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
-using BRADEREX.AccAuthorization.SR.Keys_SR;
+using static BRADEREX.AccAuthorization.BL.SR.Keys_SR;
 
 namespace BRADEREX.AccAuthorization.BL.Letters
 {

@@ -1,6 +1,5 @@
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.GeneralSetup.BL;
-using ALRIMEX.AccCommon.ExtConstraints;
 using MiroLin.Tech.BL.EntityTree;
 
 namespace BRADEREX.AccAuthorization.BL.Letters

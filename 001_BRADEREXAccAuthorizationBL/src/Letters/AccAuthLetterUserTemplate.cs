@@ -2,25 +2,19 @@
 
 using System.Collections.Generic;
 using AutoMapper;
-using BRADEREX.AccAuthorization.BL.Common;
 using BRADEREX.AccAuthorization.BL.Modularity;
-using BRADEREX.AccAuthorization.BL.RequestBank.Journaling;
 using MiroLin.BL;
-using MiroLin.BL.CodeUsage;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Extensions;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Modularity;
 using MiroLin.BL.Validation;
-using MiroLin.OData.BL;
 using NHibernate.Linq;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
-using HibernatingRhinos.FastEnum;
 using MiroLin.Tech.BL;
 using System.ComponentModel.DataAnnotations;
-using MiroLin.BL.Versioning;
 
 #endregion
 
@@ -33,7 +27,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
     /// </summary>
     [DisplayResource(new[] { typeof(SR) })]
     [ClassId("851907FA-2A1C-49AA-BC96-F05880261B9D")]
-    [EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.AllContours, false, 19)]
+    [EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.AllPossible, false, 19)]
     public class AccAuthLetterUserTemplate : EntityVersioned<int>
         {
         // Backing set for Params, exposed only through the wrapper built in the getter so that
@@ -61,13 +55,13 @@ namespace BRADEREX.AccAuthorization.BL.Letters
                 // The getter wraps the backing set in an evented wrapper tied to this template as
                 // master, so detail items added or removed go through the wrapper rather than the
                 // raw set.
-                return _params.ConfigureRelationForMasterDetail(ref _wrappedParams, this);
+                return EventedCollectionExtensions.ConfigureRelationForMasterDetail<LetterParameter, int, AccAuthLetterUserTemplate>(ref _params, ref _wrappedParams, this);
                 }
             set
                 {
                 // Assigning a new set replaces the container content through the wrapper, keeping
                 // this template as the owner of the parameters.
-                _params.SetContainer(ref _wrappedParams, value, this);
+                EventedCollectionExtensions.SetContainer(ref _params, ref _wrappedParams, value, this);
                 }
             }
         #endregion    
@@ -83,11 +77,11 @@ namespace BRADEREX.AccAuthorization.BL.Letters
                 {
                 // Same master-detail wrapping as Params, with this template as the owner of its
                 // fields.
-                return _fields.ConfigureRelationForMasterDetail(ref _wrappedFields, this);
+                return EventedCollectionExtensions.ConfigureRelationForMasterDetail<LetterField, int, AccAuthLetterUserTemplate>(ref _fields, ref _wrappedFields, this);
                 }
             set
                 {
-                _fields.SetContainer(ref _wrappedFields, value, this);
+                EventedCollectionExtensions.SetContainer(ref _fields, ref _wrappedFields, value, this);
                 }
             }
         #endregion    

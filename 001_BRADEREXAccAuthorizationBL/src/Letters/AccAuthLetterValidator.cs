@@ -2,12 +2,8 @@ using NHibernate.Validator.Cfg.Loquacious;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tools.Validation;
 using BRADEREX.AccAuthorization.BL.Modularity;
 using BRADEREX.AccAuthorization.BL.Setup;
-using BRADEREX.AccAuthorization.BL.Transactions;
-using BRADEREX.AccAuthorization.BL.Util;
-using ALRIMEX.AccCommon.ExtConstraints;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 

@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using AutoMapper;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.LookupEntities;
 using MiroLin.Tools;
-using MiroLin.BL.CodeUsage;
 using BRADEREX.AccAuthorization.BL.Modularity;
-using BRADEREX.AccAuthorization.BL.Printing.BLTypes;
-using Letters.ServiceProviders;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Validation;
-using MiroLin.OData.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.Versioning;
 
 #endregion
 
@@ -27,7 +21,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
     [DisplayResource(new[] { typeof(SR) })]
     [ClassId("E583E8B4-B943-41B7-A1A3-BAB005299CB0")]
     [LookupEntityAttribute(false)]
-    [EntityCategory(typeof(LetterCategoryAuth), EntityUsage.AllContours, false, 100)]
+    [EntityCategory(typeof(LetterCategoryAuth), EntityUsage.AllPossible, false, 100)]
     public class LetterCategory : EntityVersioned<string>
         {
         // Backing set for Files, reached only through the wrapper built in the Files getter.
@@ -50,13 +44,13 @@ namespace BRADEREX.AccAuthorization.BL.Letters
                 {
                 // Wraps the backing set with this category as the master, so template files added
                 // or removed are tracked as its details.
-                return _files.ConfigureRelationForMasterDetail(ref _wrappedFiles, this);
+                return EventedCollectionExtensions.ConfigureRelationForMasterDetail<TemplateFileStore, long, LetterCategory>(ref _files, ref _wrappedFiles, this);
                 }
             set
                 {
                 // Assigning a new set goes through the wrapper so this category stays the owner of
                 // the files.
-                _files.SetContainer(ref _wrappedFiles, value, this);
+                EventedCollectionExtensions.SetContainer(ref _files, ref _wrappedFiles, value, this);
                 }
             }
         #endregion    

@@ -14,6 +14,7 @@ using MiroLin.BL.NhibTune.IdGenerators;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
+using SR = BRADEREX.AccAuthorization.BL.SR;
 
 public static partial class LetterGenerator
 {
@@ -83,7 +84,7 @@ public static partial class LetterGenerator
     public static IReadOnlyCollection<long> GenerateLettersByRule(int ruleId,
         Expression<Func<AccAuth, bool>> additionalFilter = null)
     {
-        return GenerateLettersByRule(IocContainer.Get<IRepository<LetterRule, int>>().Get(ruleId, EagerLoadingMode.Lazy),
+        return GenerateLettersByRule(IocContainer.Get<IRepository<LetterRule, int>>().Get(ruleId, EagerLoadingMode.None),
             additionalFilter);
     }
 
@@ -128,7 +129,7 @@ public static partial class LetterGenerator
         var repoAccAuths = IocContainer.Get<IAccAuthRepository>();
         // Ids that are not found are dropped. Each remaining delegation must also pass
         // NoApprovalNeeded, even when the Validated check applies.
-        var allAccAuths = accAuthIdList.Select(id => repoAccAuths.Get(id, EagerLoadingMode.Lazy))
+        var allAccAuths = accAuthIdList.Select(id => repoAccAuths.Get(id, EagerLoadingMode.None))
             .Where(accAuth => accAuth != null && repoAccAuths.NoApprovalNeeded(accAuth));
 
         var lettersPackCode = GenerateLetters(
@@ -221,7 +222,7 @@ public static partial class LetterGenerator
                         rule.Companies.Any(c => c.Master.Id == auth.Account.Master.AccOwner.Id)) 
                         ? rule.Company
                         : IocContainer.Get<IRepository<Company2Auth, int>>()
-                            .Get(auth.Account.Master.AccOwner.Id, EagerLoadingMode.Lazy),
+                            .Get(auth.Account.Master.AccOwner.Id, EagerLoadingMode.None),
                     Delegators = auth.Delegators.OrderBy(emp => emp.Id)
                         .Select(emp => emp.Id.ToStringInvariant()).AsEnumerable()
                         .Aggregate((expr, next) => next + " " + expr)

@@ -1,5 +1,5 @@
 using BRADEREX.AccAuthorization.BL.Setup;
-using BRADEREX.AccAuthorization.SR.Keys_SR;
+using static BRADEREX.AccAuthorization.BL.SR.Keys_SR;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;

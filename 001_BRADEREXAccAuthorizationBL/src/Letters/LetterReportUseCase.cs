@@ -171,18 +171,18 @@ namespace BRADEREX.AccAuthorization.BL.Letters {
             // the company by id rather than read from company.Master. When the container returns
             // no matching repository, CompanyUDF stays null instead of an empty set.
             if (company is not null && IocContainer.Get(typeof(IRepository<Company, int>)) is IRepository<Company, int> repo0) {
-                CompanyUDF = repo0?.GetWithExtenders(company.Master.Id, EagerLoadingMode.All)?.UDFs?.Cast<CompanyUDF>().ToHashSet();
+                CompanyUDF = repo0?.GetWithExtenders(company.Master.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)?.UDFs?.Cast<CompanyUDF>().ToHashSet();
             }
             // The same pattern applies to the branch: if the branch is null or no repository is
             // resolved, BranchUDF stays null, so templates have to handle a missing set.
             if (branch is not null && IocContainer.Get(typeof(IRepository<BankBranch, int>)) is IRepository<BankBranch, int> repo) {
-                BranchUDF = repo?.GetWithExtenders(branch.Id, EagerLoadingMode.All)?.UDFs?.Cast<BankBranchUDF>().ToHashSet();
+                BranchUDF = repo?.GetWithExtenders(branch.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)?.UDFs?.Cast<BankBranchUDF>().ToHashSet();
             }
             // Reading BranchContact here triggers the repository query during construction, so
             // Branch must already be assigned above. Moving the Branch assignment below this point
             // would leave the contact and its user-defined fields unset.
             if (BranchContact != null) {
-                BranchContactUDF = BranchContactRepo?.GetWithExtenders(BranchContact.Id, EagerLoadingMode.All)?.UDFs?.Cast<BankBranchContactUDF>().ToHashSet();
+                BranchContactUDF = BranchContactRepo?.GetWithExtenders(BranchContact.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)?.UDFs?.Cast<BankBranchContactUDF>().ToHashSet();
             }
         }
         /// <summary>

@@ -6,12 +6,12 @@ using BRADEREX.AccAuthorization.BL.Modularity;
 using BRADEREX.AccAuthorization.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
+using EntityTree = MiroLin.Tech.BL.EntityTree;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using static MiroLin.BL.MappingConvention;
 using MiroLin.BL.Validation;
-using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tools;
 
@@ -19,8 +19,8 @@ namespace BRADEREX.AccAuthorization.BL.Letters {
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [DisplayEntityName("LetterRule", typeof(SR))]
     [ClassId("CEA15709-8F0C-4B99-9D8E-10BF5572B040")]
-	[EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.LookupMain, order: 22, isAccessory: false)]
-	[LookupEntity(isLookup: false)]
+	[EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.AllPossible, order: 22)]
+	[LookupEntity(false)]
     public class LetterRule:EntityVersioned<int> {
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
@@ -30,7 +30,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters {
         private ISet<Company2Auth> _companies;
         [Display(Name = @"Subsidiaries", ResourceType = typeof(SR))]
         public virtual ISet<Company2Auth> Companies {
-            get { return _companies ?? (_companies = new HashSetBoxed<Company2Auth>()); }
+            get { return _companies ?? (_companies = new HashSet<Company2Auth>()); }
             set { _companies = value; }
         }
         [Display(Name = @"MainBranch", ResourceType = typeof(SR))]
@@ -38,7 +38,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters {
         private ISet<BankBranch> _branches;
         [Display(Name = @"DependantBranches", ResourceType = typeof(SR))]
         public virtual ISet<BankBranch> Branches {
-            get { return _branches ?? (_branches = new HashSetBoxed<BankBranch>()); }
+            get { return _branches ?? (_branches = new HashSet<BankBranch>()); }
             set { _branches = value; }
         }
         public virtual SelectionType AccAll { get; set; }
@@ -46,7 +46,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters {
         private ISet<Account2Auth> _ruleAccs;
         [Display(Name = @"Accounts", ResourceType = typeof(SR))]
         public virtual ISet<Account2Auth> Accounts {
-            get { return _ruleAccs ?? (_ruleAccs = new HashSetBoxed<Account2Auth>()); }
+            get { return _ruleAccs ?? (_ruleAccs = new HashSet<Account2Auth>()); }
             set { _ruleAccs = value; }
         }
 		public virtual SelectionType OperAll { get; set; }
@@ -54,7 +54,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters {
 		private ISet<AccountOperationType> _ruleOpers;
         [Display(Name = @"Operations", ResourceType = typeof(SR))]
         public virtual ISet<AccountOperationType> Operations {
-			get { return _ruleOpers ?? (_ruleOpers = new HashSetBoxed<AccountOperationType>()); }
+			get { return _ruleOpers ?? (_ruleOpers = new HashSet<AccountOperationType>()); }
 			set { _ruleOpers = value; }
 		}
         public virtual SelectionType GroupAll { get; set; }
@@ -62,7 +62,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters {
 		private ISet<EmployeeGroup> _ruleDlgGroup;
         [Display(Name = @"DelegateeGroups", ResourceType = typeof(SR))]
         public virtual ISet<EmployeeGroup> DelegateeGroups {
-			get { return _ruleDlgGroup ?? (_ruleDlgGroup = new HashSetBoxed<EmployeeGroup>()); }
+			get { return _ruleDlgGroup ?? (_ruleDlgGroup = new HashSet<EmployeeGroup>()); }
 			set { _ruleDlgGroup = value; }
 		}
         public virtual bool AddCancelledInfo { get; set; }
@@ -75,7 +75,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters {
 
     public class LetterRuleNhibMap : NHibernate.Mapping.ByCode.Conformist.ClassMapping<LetterRule> {
         public LetterRuleNhibMap() {
-            TableName(this, "LTRUL");
+            MappingConvention.TableName(this, "LTRUL");
             Set<Company2Auth>(x => x.Companies, colmap => colmap.Inverse(false), map => map.ManyToMany());
             Set<BankBranch>(x => x.Branches, colmap => colmap.Inverse(false), map => map.ManyToMany());
             Set<Account2Auth>(x => x.Accounts, colmap => colmap.Inverse(false), map => map.ManyToMany());

@@ -12,7 +12,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters {
     /// </summary>
     [ClassId("7255AF50-BCCE-499D-B600-2A0086F37BF2")]
     [DisplayResource(typeof(SR))]
-    [EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.LookupMain, order: 20, isAccessory: false)]
+    [EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.AllPossible, order: 20)]
     public class LetterTemplate : EntityWithWarnAndXEye<long> {
         /// <summary>
         /// Code that identifies this template.

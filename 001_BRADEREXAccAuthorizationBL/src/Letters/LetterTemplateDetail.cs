@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using BRADEREX.AccAuthorization.BL.Localization;
 using BRADEREX.AccAuthorization.BL.Modularity;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode;
@@ -16,8 +15,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
 {
 	[DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [ClassId("0DCCB9F2-BD0D-4C97-B615-76D09242EB98")]
-    [EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.UserSettings
-    , needAudit: false, avlJobTypeID: 21)]
+    [EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.AllPossible)]
 	public class LetterTemplateDetail : EntityVersioned<int>
 	{
 	    private Dictionary<string, string[]> _groupFields;

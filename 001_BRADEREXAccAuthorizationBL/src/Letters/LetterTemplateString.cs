@@ -20,10 +20,10 @@ namespace BRADEREX.AccAuthorization.BL.Letters
         /// Groups items by the given property names through Dynamic LINQ and returns each group key
         /// with its items. Every field name must exist on T, otherwise the dynamic parse fails.
         /// </summary>
-        public static IDictionary<object, IEnumerable<T>> GetGoupedDB<T>(this IEnumerable<T> source,
+        public static IDictionary<dynamic, IEnumerable<T>> GetGoupedDB<T>(this IEnumerable<T> source,
             IEnumerable<string> fields, IEnumerable<string> orderByFields = null)
         {
-            var keyValuePairs = new Dictionary<object, IEnumerable<T>>();
+            var keyValuePairs = new Dictionary<dynamic, IEnumerable<T>>();
             // Builds a list such as "A,B," for fields A and B; the trailing comma is trimmed
             // below, giving "new (A,B)".
             var groupProps = fields.Aggregate(string.Empty, (current, field) => current + field + ",");
@@ -299,7 +299,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
             // Several identifiers of one type are joined with ", "; none gives an empty string.
             AccIban = string.Join(
                 ", ",
-                account.Master.Identifiers.Where(i => i.IdentifierType == AccountIDType.IBAN).Select(i => i.Value));
+                account.Master.Identifiers.Where(i => i.IdentifierType == AccountIDType.Iban).Select(i => i.Value));
 
             AccLocal = string.Join(
                 ", ",
@@ -307,14 +307,14 @@ namespace BRADEREX.AccAuthorization.BL.Letters
 
             AccFree = string.Join(
                 ", ",
-                account.Master.Identifiers.Where(i => i.IdentifierType == AccountIDType.Free).Select(i => i.Value));
+                account.Master.Identifiers.Where(i => i.IdentifierType == AccountIDType.FreeForm).Select(i => i.Value));
 
             var branch = account.Master.Branch;
 
             BranchDescription = branch.Description;
             // Uses the address picked by the Main flag; without one, the branch address properties
             // stay null.
-            var branchAddr = branch.Addresses.GetDefaultEntityFromColl(addr => addr.Main);
+            var branchAddr = branch.Addresses.FirstOrDefault(addr => addr.Main);
             if (branchAddr != null)
             {
                 BranchAddressLine1 = branchAddr.Addr.Line1;
@@ -323,7 +323,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
                 BranchZip = branchAddr.Addr.Zip;
             }
 
-            var branchIdnt = branch.Identifiers.GetDefaultEntityFromColl(id => id.Main);
+            var branchIdnt = branch.Identifiers.FirstOrDefault(id => id.Main);
             if (branchIdnt != null)
             {
                 BranchIdentifier = branchIdnt.Identifier.IdentifierCode;

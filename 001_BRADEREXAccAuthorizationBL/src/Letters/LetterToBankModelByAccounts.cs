@@ -75,8 +75,8 @@ namespace BRADEREX.AccAuthorization.BL.Letters
           company: _company,
           branch: _branch,
           letterNumber: _letter.Number,
-          theme: _letter.Description,
-          createDate: _letter.CreationDate);
+          letterDescr: _letter.Description,
+          letterCreationDate: _letter.CreationDate);
 
       //accounts + removing duplicates
       delegations.Select(delegation => delegation.Account).Distinct().ToList().ForEach(acc => _generalInfo.Accounts.Add(new AccountString(acc)));
@@ -393,7 +393,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
       {
         case UDFDataType.DateTime:
           return entityUdf.ValueDate?.ToString("d", PerUsageOperationCache.CurrentUserCultureInfo) ?? string.Empty;
-        case UDFDataType.Numeric:
+        case UDFDataType.Number:
           // The numeric format is built from the user's culture separators and decimal digit
           // count. For example, two digits give the form 0,0.00 with that culture's separators.
           return entityUdf.ValueNum?.ToString($"0{PerUsageOperationCache.CurrentUserCultureInfo.NumberFormat.NumberGroupSeparator}0{PerUsageOperationCache.CurrentUserCultureInfo.NumberFormat.NumberDecimalSeparator}{string.Empty.PadRight(PerUsageOperationCache.CurrentUserCultureInfo.NumberFormat.NumberDecimalDigits, '0')}", Cult.Cur()) ?? string.Empty;

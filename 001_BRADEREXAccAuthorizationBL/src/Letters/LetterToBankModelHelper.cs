@@ -4,6 +4,7 @@ using System.Linq;
 using System.IO;
 using AutoMapper;
 using MiroLin.BL;
+using MiroLin.BL.Validation.CustomValidation.IBAN;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Reporting;
 using BRADEREX.AccAuthorization.BL.Delegation;
@@ -39,7 +40,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
             map
                 .ForMember(dto => dto.AccCode, opt => opt.MapFrom(auth => auth.Account.Master.Code))
                 .ForMember(dto => dto.AccDescription, opt => opt.MapFrom(auth => auth.Account.Master.Description))
-                .ForMember(dto => dto.AccIban, opt => opt.MapFrom(auth => auth.Account.Master.Identifiers.Where(i => i.Main && i.IdentifierType == BankAccountIdentifierBSCType.IBAN).Select(i => i.Value).FirstOrDefault()))
+                .ForMember(dto => dto.AccIban, opt => opt.MapFrom(auth => auth.Account.Master.Identifiers.Where(i => i.Main && i.IdentifierType == AccountIDType.Iban).Select(i => i.Value).FirstOrDefault()))
                 .ForMember(dto => dto.CompanyCode, opt => opt.MapFrom(auth => auth.Account.Master.AccOwner.Code))
                 .ForMember(dto => dto.CompanyDescription, opt => opt.MapFrom(auth => auth.Account.Master.AccOwner.Description))
                 .ForMember(dto => dto.BankCode, opt => opt.MapFrom(auth => auth.Account.Master.Branch.Code))
@@ -91,7 +92,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
             {
                 throw new BLException(SR.Exception_CannotGetReportTemplate, ex);
             }
-            return IocContainer.Get<IReportManager>().GetReport(this, format, templateContent);
+            return (Stream)IocContainer.Get<IReportManager>().GetReport(this, format, templateContent);
         }
 
         /// <summary>

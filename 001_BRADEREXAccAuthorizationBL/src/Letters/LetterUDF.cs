@@ -3,7 +3,6 @@ using BRADEREX.AccAuthorization.BL.Modularity;
 using BRADEREX.AccAuthorization.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Validator.Cfg.Loquacious;
-using ALRIMEX.AccCommon.ExtConstraints;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tools;
 

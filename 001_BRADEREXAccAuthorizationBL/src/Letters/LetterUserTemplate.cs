@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using BRADEREX.AccAuthorization.BL.Modularity;
-using BRADEREX.AccAuthorization.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -25,7 +24,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
     /// The class id is a fixed identity for this entity type and must not change once data uses it.
     /// </summary>
     [ClassId("AD71F08D-45B9-4C40-9881-F35C6040AEB8")]
-    [EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.LookUp, false, 19)]
+    [EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.AllPossible, false, 19)]
 	[LookupEntity(false)]
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [DisplayEntityName("LetterTemplate", typeof(SR))]

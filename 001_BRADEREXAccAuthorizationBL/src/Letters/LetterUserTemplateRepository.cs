@@ -1,5 +1,6 @@
 using System;
 using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL;
 
 namespace BRADEREX.AccAuthorization.BL.Letters
 {

@@ -12,10 +12,10 @@ using NHibernate.Validator.Engine;
 
 using MiroLin.BL;
 using MiroLin.Tech.BL;
-using MiroLin.BL.Mapping;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode;
 using BRADEREX.AccAuthorization.BL.Letters;
+using BRADEREX.GeneralSetup.BL;
 
 namespace BRADEREX.AccAuthorization.BL.Letters
 {

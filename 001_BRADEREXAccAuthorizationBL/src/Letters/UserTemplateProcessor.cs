@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using MiroLin.BL;
-using MiroLin.BL.EagerLoading;
 using MiroLin.BL.Localization;
 
 namespace BRADEREX.AccAuthorization.BL.Letters
@@ -44,8 +43,8 @@ namespace BRADEREX.AccAuthorization.BL.Letters
 
 		public string GetTemplate(long letterId, int userTemplateId)
 		{
-			var letter = LetterRepository.Get(letterId, EagerLoadingMode.OwnPropertiesOnly);
-			var template = TemplateRepository.Get(userTemplateId, EagerLoadingMode.OwnPropertiesOnly);
+			var letter = LetterRepository.Get(letterId, EagerLoadingMode.None);
+			var template = TemplateRepository.Get(userTemplateId, EagerLoadingMode.None);
 
 			var vm = new LetterToBankModelByAccounts(letter);
 
@@ -61,7 +60,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
 		/// </summary>
 		public string GetTemplate(long letterId, LetterUserTemplate template)
 		{
-			var letter = new LetterToBankModelByAccounts(LetterRepository.Get(letterId, EagerLoadingMode.OwnPropertiesOnly));
+			var letter = new LetterToBankModelByAccounts(LetterRepository.Get(letterId, EagerLoadingMode.None));
 			
 			string result = letter.GetReportString(template, _cultureInfo);
 			return result;

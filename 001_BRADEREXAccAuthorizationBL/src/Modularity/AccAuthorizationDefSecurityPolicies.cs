@@ -9,7 +9,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
     using Reporting;
     using Setup;
     using Delegation;
-    using Core.Tech.BL.Extensions;
+    using SR = BRADEREX.AccAuthorization.BL.SR;
 
     /// <summary>
     /// Defines the module's read (_R) and admin (_A) roles for setup, authorizations and letters.
@@ -79,27 +79,27 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             // The simple setup roles get empty descriptions, unlike the authorization and letter
             // roles.
             Container.DefinPolicy("GS_SIMPLESETUP_R", "", "");
-            Container.AddPolicyRight<AccountOperationTypeRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<SignatureTypeRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<SignatureGroupRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<EmployeeGroupRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<BatchCreationTemplateRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<AccAuthBsdReportRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<CorrespondenceTypeRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<BankCorrespondenceHistoryRights>(FunctionalRightCategory.Read);
-			Container.AddPolicyRight<DocumentRights>(FunctionalRightCategory.Read);
+            Container.AddPolicyRight<AccountOperationTypeRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<SignatureTypeRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<SignatureGroupRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<EmployeeGroupRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<BatchCreationTemplateRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<AccAuthBsdReportRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<CorrespondenceTypeRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<BankCorrespondenceHistoryRights>(FunctionalRightCategory.Access);
+			Container.AddPolicyRight<DocumentRights>(FunctionalRightCategory.Access);
 
 			SetSimpleSetupAdminPolicy("GS_SIMPLESETUP_A", "", "");
 
 			Container.DefinPolicy(ACCAUTH_R, SR.RoleDescr_AccAuthView, "");
-            Container.AddPolicyRight<AccAuthRights>(FunctionalRightCategory.Read);
+            Container.AddPolicyRight<AccAuthRights>(FunctionalRightCategory.Access);
 
             SetAccAuthAdminPolicy(ACCAUTH_A, SR.RoleDescr_AccAuthAdmin, "");
 
             Container.DefinPolicy(LETTER_R, SR.RoleDescr_LetterView, "");
-            Container.AddPolicyRight<AccAuthLetterRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<LetterTemplateRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<LetterRuleRights>(FunctionalRightCategory.Read);            
+            Container.AddPolicyRight<AccAuthLetterRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<LetterTemplateRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<LetterRuleRights>(FunctionalRightCategory.Access);            
 
             SetLetterAdminPolicy(LETTER_A, SR.RoleDescr_LetterAdmin, "");
 

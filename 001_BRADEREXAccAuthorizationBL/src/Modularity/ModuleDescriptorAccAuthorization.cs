@@ -2,7 +2,7 @@ using System;
 using Castle.Windsor;
 using MiroLin.Tech.BL.Modularity;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.AccAuthorization.SR.Keys_SR;
+using static BRADEREX.AccAuthorization.BL.SR.Keys_SR;
 
 namespace BRADEREX.AccAuthorization.BL.Modularity
 {

@@ -5,12 +5,11 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ReportingBase;
-using MiroLin.BL.Setup;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
+using BRADEREX.GeneralSetup.BL;
 using System.Collections.Generic;
 
 namespace BRADEREX.AccAuthorization.BL.Reporting
@@ -19,7 +18,7 @@ namespace BRADEREX.AccAuthorization.BL.Reporting
     [DisplayEntityName("BsdReport", typeof(SR))]
     [ClassId("7C6F5BAD-BDEB-420B-A1C3-35598F14022B")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(SetupAnalysisCategoryAuth), EntityUsage.Application | EntityUsage.Service, false, 100)]
+    [EntityCategory(typeof(SetupAnalysisCategoryAuth), EntityUsage.AllPossible, false, 100)]
     public class AccAuthBsdReport : EntityVersioned<long>, IEntityWithAttachments<AccAuthBsdReportFileStore>, IBsdReport<AccAuthBsdReportFileStore>
     {
         public virtual string Code { get; set; }

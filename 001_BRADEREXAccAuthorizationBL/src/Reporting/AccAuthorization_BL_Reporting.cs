@@ -4,6 +4,7 @@ using System.Linq;
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
+using MiroLin.BL.Validation.CustomValidation.IBAN;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tools;
 using AutoMapper;
@@ -295,7 +296,7 @@ namespace BRADEREX.AccAuthorization.BL.Reporting
                 .ForMember(dto => dto.Branch, opt => opt.MapFrom(acc => acc.Master.Branch.Code))
                 .ForMember(dto => dto.BranchDesc, opt => opt.MapFrom(acc => acc.Master.Branch.Description))
                 .ForMember(dto => dto.BranchAddress, opt => opt.MapFrom(acc => GetBranchAddress(acc)))
-                .ForMember(dto => dto.RIBCode, opt => opt.MapFrom(acc => acc.Master.Identifiers.Where(i => i.Main && i.IdentifierType == BankAccountIdentifier.RIB).Select(i => i.Value).FirstOrDefault()))
+                .ForMember(dto => dto.RIBCode, opt => opt.MapFrom(acc => acc.Master.Identifiers.Where(i => i.Main && i.IdentifierType == AccountIDType.Local).Select(i => i.Value).FirstOrDefault()))
                 .ForMember(dto => dto.AccCode, opt => opt.MapFrom(acc => acc.Master.Code))
                 .ForMember(dto => dto.ContactName, opt => opt.MapFrom(acc => GetContactName(acc)))
                 .ForMember(dto => dto.ContactTel, opt => opt.MapFrom(acc => acc.Master.Contact.Contact.Phones.Count > 0 ? acc.Master.Contact.Contact.Phones.First().Phone : string.Empty))

@@ -35,7 +35,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
 	[DisplayEntityName("Account2Auth", typeof(SR))]
 	[ClassId("6A244F63-3997-4207-9148-1FB3DFCCB249")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.FullAccess, order: 20)]
+	[EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.AllPossible, order: 20)]
 	public class Account2Auth : EntityExtender<Account, long>, IEntityActivable, IEntityActivableModel
 	{
 		/// <summary>
@@ -54,18 +54,18 @@ namespace BRADEREX.AccAuthorization.BL.Setup
 			{
 				if (!RedisLockManager.IsEntityLocked(this))
 				{
-					return AccLockState.Open;
+					return AccLockState.Unlocked;
 				}
 				else
 				{
-					return AccLockState.Lock;
+					return AccLockState.Locked;
 				}
 			}
 			// Any value other than Lock unlocks globally; Lock only takes the global lock when
 			// none is held, so setting Lock twice does not lock again.
 			set
 			{
-				if (value != AccLockState.Lock)
+				if (value != AccLockState.Locked)
 				{
 					RedisLockManager.UnlockEntityGlobally(this);
 				}
@@ -118,7 +118,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
 		public Account2AuthAccount2RecExportImportFields()
 		{
 			// мастер-поля уже указаны в наследуемой сущности
-			Exclude(e => e.Master, ImpExpPropExcuded.Import);
+			Exclude(e => e.Master, ImpExpPropExcuded.Imp);
 			// Active may be omitted on import; a new record then keeps its default of true.
 			NotRequired(e => e.Active);
 		}

@@ -2,11 +2,8 @@ using BRADEREX.AccAuthorization.BL.Modularity;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
-using MiroLin.BL.BaseEntityIdentity;
-using MiroLin.BL.CommonDictionaryAttribute;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Validation.ValidationMessageConstructor;
 using MiroLin.Tools;
 using System;
 

@@ -8,7 +8,6 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;
-using MiroLin.BL.BaseEntityIdentity;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.Localization;
@@ -16,21 +15,11 @@ using MiroLin.BL.Security;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation;
 using MiroLin.BL.Validation.CustomValidation.ComparisonValidation;
-using MiroLin.BL.Words;
-using MiroLin.Tech.BL.ConfDb;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.Cursor.BL;
 using MiroLin.Tools;
-using MiroLin.Tools.ExtendedExpression;
 using BRADEREX.AccAuthorization.BL.Modularity;
-using MiroLin.BL.EventedCollections;
-using MiroLin.Tools.ExtendedExpression.ExtendedLinq;
-using MiroLin.BL.Validation.CustomValidation.StringValidation;
-using MiroLin.BL.Validation.CustomValidation.CollectionValidation;
-using MiroLin.BL.Validation.ValidationMessageConstructor;
-using MiroLin.BL.Conf;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tech.BL;
 
@@ -44,7 +33,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
 	[DisplayResource(new Type[] { typeof(BRADEREX.GeneralSetup.BL.SR), typeof(SR) })]
 	[DisplayEntityName("AccountOperationType", typeof(SR))]
 	[ClassId("D466A9F8-9A77-4E43-B3CF-60DB1DB6F27E")]
-	[EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.FullAccess, order: 50)]
+	[EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.AllPossible, order: 50)]
 	[LookupEntity(false)]
 	public class AccountOperationType : EntityVersioned<short>
 	{

@@ -8,7 +8,6 @@ using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.QueryProvider;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityTree;
@@ -17,7 +16,6 @@ using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 using BRADEREX.AccAuthorization.BL.Modularity;
-using BRADEREX.AccAuthorization.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 
 

@@ -25,7 +25,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
 	[DisplayResource(new Type[] { typeof(BRADEREX.AccAuthorization.BL.SR), typeof(BRADEREX.GeneralSetup.BL.SR) })]
 	[DisplayEntityName("BatchCreationTemplate", typeof(BRADEREX.AccAuthorization.BL.SR))]
 	[ClassId("2ACD5A3B-26FE-4384-9F60-55F3EF13DD23")]
-	[EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.FullAccess, order: 10)]
+	[EntityCategory(typeof(ManagementCategoryAuth), EntityUsage.AllPossible, order: 10)]
 	[LookupEntity(false)]
 	public class BatchCreationTemplate : EntityWithWarnAndXEye<long>
 	{
@@ -67,7 +67,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
 		{
 			get
 			{
-				if (_accounts == null) { _accounts = new HashSetBoxed<Account2Auth>(); }
+				if (_accounts == null) { _accounts = new HashSet<Account2Auth>(); }
 				return _accounts;
 			}
 			set { _accounts = value; }
@@ -96,7 +96,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
 			{
 				if (_delegators == null)
 				{
-					_delegators = new HashSetBoxed<Employee2Auth>();
+					_delegators = new HashSet<Employee2Auth>();
 				}
 
 				return _delegators;

@@ -6,16 +6,13 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.QueryProvider;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
-using MiroLin.Tech.BL.QueryProvider;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
 
 using BRADEREX.AccAuthorization.BL.Modularity;
-using BRADEREX.AccAuthorization.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 
 namespace BRADEREX.AccAuthorization.BL.Setup
@@ -24,7 +21,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
   [DisplayEntityName("Company2Auth", typeof(SR))]
   [ClassId("97D52944-A0AB-4FBA-9ACF-80113B055E3B")]
   [LookupEntity(false)]
-  [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.All, false, 10)]
+  [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.AllPossible, false, 10)]
   public class Company2Auth : EntityExtender<Company, int>
   {
     private ISet<Employee2Auth> _presidentList;
@@ -32,7 +29,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
     public virtual ISet<Employee2Auth> PresidentList
     {
       // Created lazily so callers never see null, even if the mapper set nothing.
-      get { return _presidentList ?? (_presidentList = new HashSetBoxed<Employee2Auth>()); }
+      get { return _presidentList ?? (_presidentList = new HashSet<Employee2Auth>()); }
       set { _presidentList = value; }
     }
   }

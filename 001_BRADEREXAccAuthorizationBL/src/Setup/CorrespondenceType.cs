@@ -8,7 +8,6 @@ using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.QueryProvider;
 using MiroLin.BL.Validation;
 
 using MiroLin.Tech.BL;
@@ -18,7 +17,6 @@ using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 
 using BRADEREX.AccAuthorization.BL.Modularity;
-using BRADEREX.AccAuthorization.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 
 
@@ -32,7 +30,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
   [ClassId("CBC48A89-CDF9-4B4F-A84B-D9F178F529AF")]
   [ExcludeFromBatchUpdate]
   [LookupEntity(false)]
-  [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.All, false, 60)]
+  [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.AllPossible, false, 60)]
   public class CorrespondenceType : EntityVersioned<short>
   {
     public virtual string Code { get; set; }

@@ -6,7 +6,6 @@ using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.QueryProvider;
 using MiroLin.BL.Validation;
 
 using MiroLin.Tech.BL;
@@ -15,7 +14,6 @@ using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 
 using BRADEREX.AccAuthorization.BL.Modularity;
-using BRADEREX.AccAuthorization.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 
 
@@ -25,7 +23,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
 	[DisplayEntityName("Document", typeof(SR))]
 	[ClassId("4B59A3BB-A0B2-4F13-8984-EF04B6900C14")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(MainDataCategoryAuth), EntityUsage.All, false, 20)]
+	[EntityCategory(typeof(MainDataCategoryAuth), EntityUsage.AllPossible, false, 20)]
 	public class Document : EntityWithWarnAndXEye<long>, IEntityWithAttachment<AttachedFileStore>
 	{
 	  // Attachment type key this entity uses for its stored files.

@@ -6,17 +6,14 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Validator.Cfg.Loquacious;
 
 using MiroLin.BL;
+using MiroLin.Tech.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.QueryProvider;
 using MiroLin.BL.Validation;
-using MiroLin.Tech.BL.ExportImport.Csv;
-using MiroLin.Tech.BL.QueryProvider;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
 using BRADEREX.AccAuthorization.BL.Modularity;
-using BRADEREX.AccAuthorization.BL.Security;
 
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.AccAuthorization.BL.Delegation;
@@ -29,7 +26,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
   [DisplayEntityName("Employee2Auth", typeof(SR))]
   [ClassId("EE8D40EE-B28F-4142-B0DE-E68AB3E13229")]
   [LookupEntity(false)]
-  [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.All, false, 30)]
+  [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.AllPossible, false, 30)]
   public class Employee2Auth : EntityExtender<Employee, int>, IEntityActivable, IEntityActivableModel
   {
     public virtual bool Delegator { get; set; }

@@ -6,7 +6,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.QueryProvider;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityTree;
@@ -15,7 +14,6 @@ using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 using BRADEREX.AccAuthorization.BL.Modularity;
-using BRADEREX.AccAuthorization.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 
 namespace BRADEREX.AccAuthorization.BL.Setup
@@ -24,7 +22,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
   [DisplayEntityName("EmployeeGroup", typeof (SR))]
   [ClassId("319563A5-89CF-40E0-9A31-63D6D209FFDF")]
   [LookupEntity(false)]
-  [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.All, false, 31)]
+  [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.AllPossible, false, 31)]
   public class EmployeeGroup : EntityVersioned<int>, IListEntity
   {
     private ISet<Employee2Auth> _employees;
@@ -35,7 +33,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
     /// <summary>
     /// Created lazily, so Employees is never null.
     /// </summary>
-    public virtual ISet<Employee2Auth> Employees { get { return _employees ?? (_employees = new HashSetBoxed<Employee2Auth>()); } set { _employees = value; } }
+    public virtual ISet<Employee2Auth> Employees { get { return _employees ?? (_employees = new HashSet<Employee2Auth>()); } set { _employees = value; } }
   }
 
   /// <summary>

@@ -1,13 +1,10 @@
 using System;
 using NHibernate.Envers;
 using MiroLin.BL;
-using MiroLin.BL.BaseEntityIdentity;
-using MiroLin.BL.CommonDictionaryAttribute;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation.CustomValidation.ComparisonValidation;
 using MiroLin.BL.Validation;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.BL.EventedCollections;
 using MiroLin.Tools;
 using MiroLin.BL.Validation.CustomValidation;
 using MiroLin.BL.Validation.CustomValidation.ConditionalValidation;
@@ -70,8 +67,8 @@ namespace BRADEREX.AccAuthorization.BL.Setup
 		{
 			Define(x => x.OperationType).NotNullable();
 			Define(x => x.Currency).NotNullable().WithMessage(SR.CurrencyRequiredForAmount);
-			DefineComparison(x => x.LimitMax).Compare(Relation.NotEquals, decimal.Zero);
-			DefineRelation(x => x.LimitMax, Relation.NotEquals, x => x.LimitMin);
+			DefineComparison(x => x.LimitMax).Compare(Relation.NotEqualTo, decimal.Zero);
+			DefineRelation(x => x.LimitMax, Relation.NotEqualTo, x => x.LimitMin);
 			Define(x => x.LimitMin).GreaterThanOrEqualTo(0).WithMessage(string.Format(MiroLin.Tools.Cult.Inv(), SR.ValidationErrAmountNegative, SR.LimitMin));
 			// Period is valid when it is empty or when LimitMax is set; a period with no upper
 			// limit is rejected, e.g. LimitMax null with a period fails.

@@ -1,12 +1,10 @@
 using NHibernate.Envers;
 using MiroLin.BL;
-using MiroLin.BL.BaseEntityIdentity;
-using MiroLin.BL.CommonDictionaryAttribute;
+using MiroLin.Tools;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation.CustomValidation.ComparisonValidation;
 using MiroLin.BL.Validation;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.BL.EventedCollections;
 
 namespace BRADEREX.AccAuthorization.BL.Setup
 {

@@ -4,8 +4,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Setup;
-using MiroLin.BL.TreeEntity;
 using MiroLin.BL.Validation;
 using MiroLin.Tools;
 using NHibernate.Mapping.ByCode;
@@ -20,7 +18,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
     [DisplayEntityName("SignatureGroup", typeof(SR))]
     [ClassId("42F42B16-4D25-49E7-BAC0-8B75197B75CB")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.Application | EntityUsage.Service, false, 40)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.AllPossible, false, 40)]
     public class SignatureGroup : EntityVersioned<short>
     {
         public virtual string Code { get; set; }

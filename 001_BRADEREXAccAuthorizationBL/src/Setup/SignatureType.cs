@@ -5,7 +5,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Setup;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
@@ -19,7 +18,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
     [DisplayEntityName("SignatureType", typeof(SR))]
     [ClassId("E7452BD7-49B5-40F5-99DC-C8F6E98CBB65")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.Application | EntityUsage.Service, false, 41)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryAuth), EntityUsage.AllPossible, false, 41)]
     public class SignatureType : EntityVersioned<short>
     {
         public virtual string Code { get; set; }

@@ -10,6 +10,8 @@ namespace MiroLin.Tech.BL.Reporting
     /// <summary>One row of the master data set of a report.</summary>
     public class ReportModelMaster
     {
+        /// <summary>The user's short date pattern, for the dates a row prints.</summary>
+        protected readonly string _dateFormat = MiroLin.Tech.BL.Localization.UserCultureLocalizationHelper.ShortDateFormat;
     }
 
     public class ReportParameter : IReportParameter

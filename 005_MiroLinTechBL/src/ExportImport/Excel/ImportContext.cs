@@ -38,6 +38,17 @@ namespace MiroLin.Tech.BL.ExportImport.Excel
             return res;
         }
 
+        /// <summary>The entity of this database whose key (a property path, e.g. Master.Code) has the imported one's valueKey; else null.</summary>
+        public T ResolveEntity<T>(T value, Expression<Func<T, object>> key, Expression<Func<T, object>> valueKey) where T : class
+        {
+            if (value == null) return null;
+            var keyValue = valueKey.Compile()(value);
+            if (_resolved.TryGetValue((typeof(T), keyValue), out var found)) return (T)found;
+            var path = new List<string>();
+            for (var e = key.Body is UnaryExpression u ? u.Operand : key.Body; e is MemberExpression m; e = m.Expression) path.Insert(0, m.Member.Name);
+            return (T)(_resolved[(typeof(T), keyValue)] = FindInDb(value.GetNHibUnProxyType(), string.Join(".", path), keyValue));
+        }
+
         /// <summary>The entity of the type whose property (path) has the value; useExtendedSearch: also from and into this import's cache.</summary>
         public object LookForEntityInDB(Type type, PropertyPathInfo property, object value, bool useExtendedSearch = false)
         {
