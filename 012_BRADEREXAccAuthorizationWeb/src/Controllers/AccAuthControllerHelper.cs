@@ -105,7 +105,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
     /// </summary>
     public bool IsAccAuthReadOnly(AccAuth delegation)
     {
-      return delegation != null && delegation.Id != 0 && (delegation.Status != AccAuthStatus.Open || GetNoneDraftLettersFor(delegation, includeLapsed: false).Count > 0);
+      return delegation != null && delegation.Id != 0 && (delegation.Status != AccAuthStatus.Submitted || GetNoneDraftLettersFor(delegation, includeLapsed: false).Count > 0);
     }
 
     public void CancelDelegation(long[] ids)

@@ -1,6 +1,7 @@
 namespace BRADEREX.AccAuthorization.BL.Letters;
 
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using BRADEREX.AccAuthorization.BL.Delegation;
@@ -8,6 +9,16 @@ using BRADEREX.AccAuthorization.BL.Setup;
 
 public static partial class LetterGenerator
 {
+    /// <summary>
+    /// New letters by the letter's rule for the current delegations of the accounts the letter covered (its
+    /// authorisations and cancelled ones); the ids of the new letter packs.
+    /// </summary>
+    public static IReadOnlyCollection<long> RegenerateLettersByRule(AccAuthLetter letter)
+    {
+        var accIds = letter.Authorisations.Concat(letter.CncAuthorisations).Select(a => a.Account.Id).Distinct().ToList();
+        return GenerateLettersByRule(letter.ByRule, x => accIds.Contains(x.Account.Id));
+    }
+
     private partial class AccAuthProcessor
     {
         /// <summary>
