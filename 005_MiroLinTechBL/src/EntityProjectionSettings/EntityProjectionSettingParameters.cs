@@ -84,7 +84,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual string FieldExpressionName { get; set; }
         public virtual bool IsRequired { get; set; }
         /// <summary>Gives the filter value from the root entity of the lookup; set by configuration, not stored.</summary>
-        public Func<object, string> FilterPropertySetter;
+        [SkipPropertyInMapping] public virtual Func<object, string> FilterPropertySetter { get; set; }
         public virtual void FilterPropertySet(object rootEntity) => FilterPropertyValue = FilterPropertySetter?.Invoke(rootEntity);
 
         public virtual FilterParameter ToFilterParameter() => new FilterParameter(GetPropertyPathInfo())
