@@ -1,5 +1,4 @@
 using BRADEREX.GeneralSetup.BL.BankArea;
-using BRADEREX.Reconciliation.BL.Attributes;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using BRADEREX.Reconciliation.BL.Helpers;
@@ -7,7 +6,6 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.BL.OData.Controllers;
 using FastEnumUtility;
 using MiroLin.BL;
-using MiroLin.BL.Model;
 using MiroLin.OData.Controllers;
 using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.ExportImport;
@@ -18,13 +16,10 @@ using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
 using BRADEREX.GeneralSetup.BL.BMT;
-using MiroLin.BL.BalanceEngine.Filters;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.FullText;
-using MiroLin.Tech.BL.Workflow;
 using NHibernate.Envers.Configuration.Attributes;
 using System.Web;
-using MiroLin.MessageBus;
 
 namespace BRADEREX.Reconciliation.BL
 {

@@ -1,6 +1,5 @@
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
-using MiroLin.BL.Filters;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.FullText;
@@ -8,13 +7,9 @@ using System;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.BalanceEngine.Validation;
 using NHibernate.Mapping.ByCode;
 using MiroLin.BL.Validation;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
-using MiroLin.ORB.NHib.InteractiveBaseStructM2O;
 using BRADEREX.Reconciliation.BL.Modularity;
-using BRADEREX.Reconciliation.BL.Properties;
 using MiroLin.BL.EntityUsage;
 
 namespace BRADEREX.Reconciliation.BL.Data
@@ -25,11 +20,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 	[DisplayResource(typeof(MiroLin.Tech.BL.SR), typeof(SR))]
 	[DisplayEntityName(nameof(SR.AccountBalance), typeof(SR))]
 	[ClassId("26F7EB0A-0736-4025-81AB-ADAD1DCAB2FF")]
-	[EntityCategory(typeof(SetupModuleSpecificCategoryRec),
-			EntityUsage.Process |
-			EntityUsage.Define |
-			EntityUsage.ObjViewOnlyRes,
-			predecessors: 21)]
+	[EntityCategory(typeof(SetupModuleSpecificCategoryRec), EntityUsage.AllPossible)]
 	public class AccountBalance : AccountBalanceBaseRec<Account2Rec>
 	{
 

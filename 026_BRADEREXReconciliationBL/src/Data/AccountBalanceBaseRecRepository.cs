@@ -3,18 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Reconciliation.BL.DataHelpers;
-using BRADEREX.Reconciliation.BL.Extensions;
 using BRADEREX.Reconciliation.BL.Setup;
-using BRADEREX.Reconciliation.BL.Stm;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.Envers;
-using MiroLin.Tech.BL.Envers.Refactroring.OrmEntityCriteria;
-using MiroLin.Tech.BL.Extensions;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.RecEngine.ChangeTracking;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {

@@ -4,7 +4,6 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.Extensions;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 

@@ -4,28 +4,20 @@ using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Data;
-using BRADEREX.Reconciliation.BL.Extensions;
 using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.BL.Setup;
-using BRADEREX.Reconciliation.BL.Stm;
 using Castle.Windsor;
-using MiroLin.Tech.BL.Application;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.Envers;
-using MiroLin.Tech.BL.Extensions;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.RecEngine.ChangeTracking;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.PropertyChangesCapture;
 using MiroLin.BL.Validation;
-using MiroLin.Tech.BL.AddInfo;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.RecEngine.MetaData;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
@@ -35,7 +27,7 @@ namespace BRADEREX.Reconciliation.BL.Data
     [DisplayResource(typeof(MiroLin.Tech.BL.SR), typeof(SR))]
     [DisplayEntityName(nameof(SR.GlAccountBalance), typeof(SR))]
     [ClassId("32A3BC9D-3494-429D-B128-08728078630F")]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryRec), EntityUsage.PersistentState, false, 20)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryRec), EntityUsage.AllPossible, false, 20)]
     public class AccountBalanceGl : AccountBalanceBaseRec<GlAccount2Rec>
     {
         /// <summary>

@@ -1,9 +1,7 @@
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
-using MiroLin.BL.PropertyChangesCapture;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.Extensions;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
-using BRADEREX.Reconciliation.BL.Stm;
 using MiroLin.BL;
 using MiroLin.BL.Direction;
-using MiroLin.BL.PropertyChangesCapture;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.Expressions;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {

@@ -1,7 +1,5 @@
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.DataValidator;
 using BRADEREX.Reconciliation.BL.Setup;
-using BRADEREX.Reconciliation.BL.Stm;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
 using Castle.Windsor;

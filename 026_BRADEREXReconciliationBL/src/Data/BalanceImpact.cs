@@ -15,10 +15,7 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Setup;
 using AutoMapper;
-using MiroLin.Tech.BL.Setup;
-using MiroLin.BL.AutoMapping;
 using System.Web.Http;
-using MiroLin.BL.ODataQuery.AbstractODataQuery;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {

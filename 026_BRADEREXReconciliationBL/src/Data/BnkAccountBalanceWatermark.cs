@@ -14,7 +14,7 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// Bank-account watermark entity; it is never set through the UI.
     /// </summary>
     [DisplayEntityName("BalanceWatermark", typeof(SR))]
-    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.NotSetViaUI, false, 100)]
+    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, false, 100)]
     public class BalanceWatermarkBnkR : BalanceWatermark<Account2Rec>
     {
     }

@@ -16,10 +16,7 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Setup;
 using AutoMapper;
-using MiroLin.Tech.BL.Setup;
-using MiroLin.BL.AutoMapping;
 using System.Web.Http;
-using MiroLin.BL.ODataQuery.AbstractODataQuery;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
@@ -29,7 +26,7 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// </summary>
     [DisplayResource(typeof(SR))]
     [ClassId("74F938EC-B97F-49A6-AC62-B741EAA36E79")]
-    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.SystemGeneratedCalculated, true, 21)]
+    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, true, 21)]
     public class BnkBalanceImpact : BalanceImpactBelsaNia<Account2Rec, BnkStatementBalanceImpactOrigin>
     {
         public virtual BnkStatementType StatementTp { get; set; }

@@ -15,10 +15,7 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Setup;
 using AutoMapper;
-using MiroLin.Tech.BL.Setup;
-using MiroLin.BL.AutoMapping;
 using System.Web.Http;
-using MiroLin.BL.ODataQuery.AbstractODataQuery;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
@@ -26,14 +23,14 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// Bank-account impact in the "2" layout; it has no ClassId, unlike its subclass.
     /// </summary>
     [DisplayResource(typeof(SR))]
-    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.SystemGeneratedCalculated, true, 20)]
+    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, true, 20)]
     public class BnkBalanceImpact2 : BalanceImpactBelsaNia2<Account2Rec>
     {
     }
 
     [DisplayResource(typeof(SR))]
     [ClassId("98E1FCFC-4D3F-472B-B845-8127C48733A0")]
-    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.SystemGeneratedCalculated, true, 20)]
+    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, true, 20)]
     public class BnkBalanceImpact2I : BnkBalanceImpact2
     {
     }   

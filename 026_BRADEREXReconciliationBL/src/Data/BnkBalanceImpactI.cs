@@ -13,10 +13,7 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Setup;
 using AutoMapper;
-using MiroLin.Tech.BL.Setup;
-using MiroLin.BL.AutoMapping;
 using System.Web.Http;
-using MiroLin.BL.ODataQuery.AbstractODataQuery;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
@@ -25,7 +22,7 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// </summary>
     [DisplayResource(typeof(SR))]
     [ClassId("CAEA524D-3952-4080-8402-E3AB466D6406")]
-    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.SystemGeneratedCalculated, true, 21)]
+    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, true, 21)]
     public class BnkBalanceImpactI : BnkBalanceImpact
     {
     }

@@ -19,7 +19,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("BnkFileEntryLink2Rec", typeof(SR))]
 	[ClassId("7FEF93EA-E6BB-4803-A116-A63E837BF7AE")]
-	[EntityCategory(typeof(MainDataCategoryRec), EntityUsage.All, false, 21)]
+	[EntityCategory(typeof(MainDataCategoryRec), EntityUsage.AllPossible, false, 21)]
 	[LookupEntity(false)]
 	public class BnkFileEntryLink2Rec : EntityExtender<BnkFileStatementEntry, long>, IFileEntryLink<BnkStatement>
 	{

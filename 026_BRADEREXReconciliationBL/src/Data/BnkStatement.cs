@@ -5,11 +5,8 @@ using System.Linq;
 using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BankArea;
-using BRADEREX.GeneralSetup.BL.VendorArea;
 using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.BL.Setup;
-using BRADEREX.Reconciliation.BL.VATArea;
-using BRADEREX.Reconciliation.BL.vw;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
@@ -18,9 +15,7 @@ using MiroLin.BL.Direction;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Envers;
-using MiroLin.BL.EventedCollections;
 using MiroLin.BL.Localization;
-using MiroLin.BL.MappingConvention;
 using MiroLin.BL.Validation.CustomValidation.ComparisonValidation;
 using MiroLin.BL.Validation.CustomValidation.ConditionalValidation;
 using MiroLin.BL.Validation.CustomValidation.Core;
@@ -33,13 +28,10 @@ using MiroLin.Tech.BL.Comments;
 using MiroLin.Tech.BL.Data;
 using MiroLin.Tech.BL.EntityTree;
 using MiroLin.Tech.BL.Envers;
-using MiroLin.Tech.BL.Ex.Data;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.FullText;
-using MiroLin.Tech.BL.Log;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.SortingHelper;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
@@ -54,7 +46,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 	[DisplayEntityName(nameof(SR.BnkStatement), typeof(SR))]
 	[ClassId("A98BEA42-AE3F-44C7-95BB-E2FA8B834C4B")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(MainDataCategoryRec), EntityUsage.Yang, eOrder: (byte)20)]
+	[EntityCategory(typeof(MainDataCategoryRec), EntityUsage.AllPossible, false, (byte)20)]
 	public class BnkStatement
 		: EntityWithWarnAndXEye<long>, IAccountStatement<Account2Rec, Account, long>, IModificationTimeStampsAndUser,
 			IRcnStatement<BnkStatement, long, RcnBnkGlResult, RcnBnkGl2Bnk, BnkStatementOrigin>, IAmountWithDirectionStatement,

@@ -5,7 +5,6 @@ using BRADEREX.GeneralSetup.BL.Extensions;
 using BRADEREX.Reconciliation.BL.Data.CorrespondenceTable;
 using BRADEREX.Reconciliation.BL.Modularity;
 
-using EPSNewAlias::MiroLin.Tech.BL.EntityProjectionSettings;
 
 using Ioc = MiroLin.BL.IocContainer;
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tools;
-using MiroLin.Tech.BL.EntityProjectionSettings.CalendarEntity;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Principal.AccountingPeriod;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {

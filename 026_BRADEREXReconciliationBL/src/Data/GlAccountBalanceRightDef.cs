@@ -1,6 +1,5 @@
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.RecEngine.MetaData;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {

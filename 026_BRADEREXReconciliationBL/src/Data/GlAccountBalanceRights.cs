@@ -1,11 +1,6 @@
-using BRADEREX.GeneralSetup.BL.List.Extraction;
-using BRADEREX.Reconciliation.BL.ExecRec.ViewQueries;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.Tools;
-using MiroLin.Tech.BL.EntityProjectionSettings.ExtForms;
-using MiroLin.Tech.BL.EntityProjectionSettings.ExtForms.Combined.Interface;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.RecEngine.MetaData;
 
 namespace BRADEREX.Reconciliation.BL.Data {
     /// <summary>

@@ -16,10 +16,7 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Setup;
 using AutoMapper;
-using MiroLin.Tech.BL.Setup;
-using MiroLin.BL.AutoMapping;
 using System.Web.Http;
-using MiroLin.BL.ODataQuery.AbstractODataQuery;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
@@ -29,7 +26,7 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// </summary>
     [DisplayResource(typeof(SR))]
     [ClassId("BE7B9CDB-6801-45A0-AB7B-2F7957B59EB3")]
-    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.SystemGeneratedCalculated, true, 11)]
+    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, true, 11)]
     public class GlBalanceImpact : BalanceImpactBelsaNia<GlAccount2Rec, GlStatementBalanceImpactOrigin>
     {
         /// <summary>

@@ -15,10 +15,7 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Setup;
 using AutoMapper;
-using MiroLin.Tech.BL.Setup;
-using MiroLin.BL.AutoMapping;
 using System.Web.Http;
-using MiroLin.BL.ODataQuery.AbstractODataQuery;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
@@ -26,14 +23,14 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// Ledger-account impact in the "2" layout; it has no ClassId, unlike its subclass.
     /// </summary>
     [DisplayResource(typeof(SR))]
-    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.SystemGeneratedCalculated, true, 10)]
+    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, true, 10)]
     public class GlBalanceImpact2 : BalanceImpactBelsaNia2<GlAccount2Rec>
     {
     }
 
     [DisplayResource(typeof(SR))]
     [ClassId("713F8DBC-2D43-45B5-B71C-BB8B2D22826B")]
-    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.SystemGeneratedCalculated, true, 10)]
+    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, true, 10)]
     public class GlBalanceImpact2I : GlBalanceImpact2
     {
     }   

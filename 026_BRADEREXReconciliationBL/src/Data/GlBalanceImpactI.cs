@@ -13,10 +13,7 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Setup;
 using AutoMapper;
-using MiroLin.Tech.BL.Setup;
-using MiroLin.BL.AutoMapping;
 using System.Web.Http;
-using MiroLin.BL.ODataQuery.AbstractODataQuery;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
@@ -25,7 +22,7 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// </summary>
     [DisplayResource(typeof(SR))]
     [ClassId("71563BA9-DB20-4CEA-9C8F-F3DABC2875D2")]
-    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.SystemGeneratedCalculated, true, 11)]
+    [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, true, 11)]
     public class GlBalanceImpactI : GlBalanceImpact
     {
     }

@@ -30,7 +30,7 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// </summary>
     [DisplayResource(new[] { typeof(SR) })]
     [DisplayEntityName(nameof(GlStatement), typeof(SR))]
-    [EntityCategory(typeof(MainDataCategoryRec), bulkUpsert: false, faceCate: (byte)10)]
+    [EntityCategory(typeof(MainDataCategoryRec), EntityUsage.AllPossible, false, (byte)10)]
     [ClassId("BADE56DB-219F-4A91-B120-9E5550936820")]
     [LookupEntity(false)]
     public class GlStatement : EntityWithWarnAndXEye<long>, IModificationTimeStampsAndUser, IAccountStatement<GlAccount2Rec, GlAccount, long>, IRcnStatement<GlStatement, long, RcnBnkGlResult,

@@ -2,7 +2,6 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Extensions;
 using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL;
-using MiroLin.BL.Expressions;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.Comments;

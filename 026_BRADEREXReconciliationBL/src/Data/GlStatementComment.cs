@@ -4,7 +4,6 @@ using MiroLin.Tech.BL.Comments;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
-	using NN.BT.Tech.BL;
 	/// <summary>
 	/// The class id must stay fixed for stored comments to stay linked.
 	/// </summary>

@@ -7,10 +7,7 @@ using MiroLin.BL.UDF;
 using MiroLin.BL.Validation.CustomValidation;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.BL.Validation.Editability;
-using MiroLin.BL.Validation.NhibValidationTags;
-using MiroLin.BL.Visibility;
 using MiroLin.Tech.BL.CalcFields;
-using MiroLin.Tech.BL.ColumnProperties;
 using MiroLin.Tech.BL.Comments;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tech.BL.RecEngine;
@@ -19,7 +16,6 @@ using MiroLin.Tech.BL.UDF;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
-	using NN.BT.Tech.BL;
 	/// <summary>
 	/// Leaves the creation time, modification time and modifying user out of JSON export, since the
 	/// target system sets these itself.

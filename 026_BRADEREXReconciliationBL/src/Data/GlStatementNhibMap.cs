@@ -7,14 +7,11 @@ using BRADEREX.Reconciliation.BL.Setup;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
-using MiroLin.Tech.BL.ColumnProperties;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.RecEngine;
-using NN.MMS.BL.SP;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
-	using NN.BT.Tech.BL;
 	public class GlStatementNhibMap : ClassMapping<GlStatement>
 	{
 		public GlStatementNhibMap()

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL.Localization;
-using MiroLin.Tools.Ext;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;

@@ -4,25 +4,19 @@ using System.Linq;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Helpers;
 using BRADEREX.Reconciliation.BL.Setup;
-using FastEnum;
 using JetBrains.Annotations;
 using NHibernate;
 using MiroLin.BL;
-using MiroLin.BL.ChangeTracking;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Security;
 using MiroLin.BL.XEye;
-using MiroLin.BL.XEye.Dump;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
-using MiroLin.Tools.Ext;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
-using BRADEREX.Reconciliation.BL.Data.Portlets.FilterAccessors;
-using MiroLin.Tech.BL.RecEngine.Portlets.Result;
 using MiroLin.Tech.BL.DatabaseLock;
 
 

@@ -2,14 +2,11 @@ using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Linq;
 using MiroLin.BL;
-using MiroLin.BL.Expressions;
-using MiroLin.BL.NhibIntegration.Core;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
-	using NN.BT.Tech.BL;
 	/// <summary>
 	/// Repository-backed rights for GL statements, where deletion goes through the balancing delete
 	/// path.

@@ -1,10 +1,8 @@
-using MiroLin.BL.Expressions;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.Security.Rights;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
-	using NN.BT.Tech.BL;
 	/// <summary>
 	/// The class id stays fixed across builds. Changing it disconnects rights that were granted
 	/// earlier.

@@ -3,7 +3,6 @@ using MiroLin.Tech.BL.UDF;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
-	using NN.BT.Tech.BL;
 	/// <summary>
 	/// The UDF class id stays fixed so stored user-defined field values stay attached.
 	/// </summary>

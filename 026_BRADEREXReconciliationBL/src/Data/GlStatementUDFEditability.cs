@@ -4,7 +4,6 @@ using MiroLin.Tech.BL.RecEngine;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
-	using NN.BT.Tech.BL;
 	public class GlStatementUDFEditability : EntityEditabilityBuilder<GlStatementUDF>
 	{
 		/// <summary>

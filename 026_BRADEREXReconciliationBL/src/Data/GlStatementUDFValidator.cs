@@ -3,7 +3,6 @@ using MiroLin.Tech.BL.UDF;
 
 namespace BRADEREX.Reconciliation.BL.Data
 {
-	using NN.BT.Tech.BL;
 	public class GlStatementUDFValidator : EntityUDFValidator<GlStatementUDF,GlStatement, long>
 	{
 	}

@@ -1,8 +1,6 @@
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
-using NN.BT.Tech.BL;
 using MiroLin.BL;
-using MiroLin.BL.Expressions;
 using MiroLin.BL.Validation.CustomValidation;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.Tech.BL.Security;

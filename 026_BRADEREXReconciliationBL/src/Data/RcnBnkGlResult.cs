@@ -6,9 +6,6 @@ using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Security;
-using MiroLin.DataValidation;
-using MiroLin.Tech.BL.NhibValidator;
-using MiroLin.Tech.BL.Repository;
 using MiroLin.Tools;
 using BRADEREX.Reconciliation.BL.Modularity;
 using NHibernate;
@@ -17,7 +14,6 @@ using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using System.Linq.Expressions;
-using FastEnum;
 using BRADEREX.GeneralSetup.BL.Extensions;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.Tech.BL;
@@ -32,9 +28,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 	#region RcnBnkGlResult
 	[DisplayResource(typeof(SR)), DisplayEntityName("RcnBnkGlResult", typeof(SR)), ClassId("E5F531E1-8C69-4394-BCDB-5D338A56B9C2")]
 	[ExcludeFromBatchUpdate]
-	[EntityCategory(typeof(MainDataCategoryRec)
-		, EntityUsage.Documents | EntityUsage.BatchProcessable
-		, TrackChanges = false, CountOfCharsForHash = 30)]
+	[EntityCategory(typeof(MainDataCategoryRec), EntityUsage.AllPossible)]
 	public class RcnBnkGlResult : RcnResultBase<RcnBnkGlResult
 		, BnkStatement, long,  RcnBnkGl2Bnk
 		, GlStatement,     long,  RcnBnkGl2Gl
@@ -149,9 +143,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 	#region RcnBnkGl2Bnk
 	[DisplayResource(typeof(SR)), ClassId("307BCA1F-9A9F-491D-93FD-66973418BEEA")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(MainDataCategoryRec)
-		, EntityUsage.NoUsage
-		, TrackChanges = false, CountOfCharsForHash = 100)]
+	[EntityCategory(typeof(MainDataCategoryRec), EntityUsage.None)]
 	public class RcnBnkGl2Bnk : Ent2Result<BnkStatement, long, RcnBnkGlResult>
 	{
 	}
@@ -177,9 +169,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 	#region RcnBnkGl2Gl
 	[DisplayResource(typeof(SR)), ClassId("F70E4284-9131-459E-9D07-34FA04894360")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(MainDataCategoryRec)
-		, EntityUsage.NoUsage
-		, TrackChanges = false, CountOfCharsForHash = 100)]
+	[EntityCategory(typeof(MainDataCategoryRec), EntityUsage.None)]
 	public class RcnBnkGl2Gl : Ent2Result<GlStatement, long, RcnBnkGlResult>
 	{
 	}

@@ -5,12 +5,10 @@ using NH = NHibernate;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.BL.Criteria;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 using BRADEREX.Reconciliation.BL.Helpers;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.BL.Secure;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.Security;
 

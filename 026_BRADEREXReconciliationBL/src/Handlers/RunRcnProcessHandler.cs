@@ -5,14 +5,11 @@ using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.ORB.NHib.InteractiveBaseStructM2O;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
-using MiroLin.DBAccess.NHib;
 using Castle.DynamicProxy.Generators;
 
 namespace BRADEREX.Reconciliation.BL.Handlers

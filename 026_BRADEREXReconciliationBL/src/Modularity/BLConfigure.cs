@@ -3,7 +3,6 @@ using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.BL.Modularity;
-using MiroLin.BL.CategorySystem;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tech.BL.BalanceEngine;
 

@@ -11,7 +11,6 @@ namespace BRADEREX.Reconciliation.BL.Modularity
 {
     using BRADEREX.Reconciliation.BL.Data.Portlets;
     using BRADEREX.Reconciliation.BL.Reporting.Filters;
-    using MiroLin.Tools.Source;
 
     /// <summary>
     /// define and initialize security rules pertaining to the reconciliation module

@@ -3,20 +3,14 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
-using MiroLin.BL.ObserverPattern;
-using MiroLin.Tech.BL.ActiveRecord;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.Errors;
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Tech.BL.Licensing;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tools;
-using MiroLin.Tools.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MiroLin.Tech.BL.Menu;
 
 namespace BRADEREX.Reconciliation.BL.Reporting
 {

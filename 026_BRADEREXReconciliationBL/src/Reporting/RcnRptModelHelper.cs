@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using AutoMapper;
-using BRADEREX.Reconciliation.BL.Core;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Reporting.Filters;
 using BRADEREX.Reconciliation.BL.Setup;

@@ -1,26 +1,21 @@
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Data.CorrespondenceTable;
-using BRADEREX.Reconciliation.BL.Data.SbReconciliation;
 using BRADEREX.Reconciliation.BL.Helpers;
 using BRADEREX.Reconciliation.BL.Modularity;
 
 using MiroLin.BL;
 using MiroLin.BL.Attributes;
-using MiroLin.BL.DataConstraint;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.EntityHistory;
 using MiroLin.BL.EntityUsage;
-using MiroLin.BL.Interception;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Validation.ValidationResult;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 
 
 
-namespace BRADEREX.Reconciliation.BL.Rules
+namespace BRADEREX.Reconciliation.BL.Setup
 {
 	/// <summary>
 	/// Правило сопоставления
@@ -29,8 +24,7 @@ namespace BRADEREX.Reconciliation.BL.Rules
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName(SR._ReconciliationRule, typeof(SR))]
 	[ExcludeFromBatchUpdate]
-	[EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.Card | EntityUsage.Lists |
-		EntityUsage.Reports | EntityUsage.Setup, false, 30)]
+	[EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.AllPossible, false, 30)]
 	[LookupEntity(false)]
 	public class RcnRule : RcnRuleBase<RcnRule, RcnPrm, RcnRuleElement, RcnProcess, RcnProcess2Rule>, IIntRecDiscrLimWithCur, IDiscrepancyLimitInternal
 	{

@@ -1,7 +1,7 @@
 using MiroLin.Tech.BL.FullText;
 
 
-namespace BRADEREX.Reconciliation.BL.Rules
+namespace BRADEREX.Reconciliation.BL.Setup
 {
 	/// <summary>
 	/// Класс для настройки полей, подлежащих индексации, 

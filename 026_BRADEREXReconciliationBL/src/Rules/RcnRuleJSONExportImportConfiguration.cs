@@ -1,7 +1,7 @@
 using MiroLin.Tech.BL.ExportImport.JSON;
 
 
-namespace BRADEREX.Reconciliation.BL.Rules
+namespace BRADEREX.Reconciliation.BL.Setup
 {
     /// <summary>
     /// Конфигуратор для Экспорта/Импорта 

@@ -5,17 +5,15 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Helpers;
 using BRADEREX.Reconciliation.BL.Setup;
-using BRADEREX.Reconciliation.BL.Setup.CBR;
 using MiroLin.BL;
 using MiroLin.BL.Serialization;
-using MiroLin.Batch;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 
-namespace BRADEREX.Reconciliation.BL.Rules
+namespace BRADEREX.Reconciliation.BL.Setup
 {
 	/// <summary>
 	/// Процессор для Экспорта/Импорта 

@@ -2,7 +2,7 @@ using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
 
 
-namespace BRADEREX.Reconciliation.BL.Rules
+namespace BRADEREX.Reconciliation.BL.Setup
 {
 	/// <summary>
 	/// Определение прав функциональности для операций

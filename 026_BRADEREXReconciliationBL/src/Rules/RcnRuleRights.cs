@@ -2,7 +2,7 @@ using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 
 
-namespace BRADEREX.Reconciliation.BL.Rules
+namespace BRADEREX.Reconciliation.BL.Setup
 {
 	/// <summary>
 	/// Права на функциональность на операции с правилами сопоставлений

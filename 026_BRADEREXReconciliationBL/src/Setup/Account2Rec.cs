@@ -9,32 +9,20 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Validator.Constraints;
 using MiroLin.BL;
 using MiroLin.BL.Attributes;
-using MiroLin.BL.DR;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
 using MiroLin.Tools;
-using BRADEREX.GeneralSetup.BL.Registers;
 using BRADEREX.Reconciliation.BL.Helpers;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tech.BL.Security;
 using NHibernate.Linq;
-using MiroLin.BL.EntityWorkflow;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.BalanceEngine.Filters;
-using MiroLin.BL.Registers;
-using MiroLin.BL.Variables;
-using MiroLin.BL.BusinessValidation;
 using NHibernate.Validator.Engine;
 using BRADEREX.Reconciliation.BL.Modularity;
-using MiroLin.BL.BusinessLogic.PlannedHandlers;
-using MiroLin.BL.Query;
-using MiroLin.OData.Model.Data;
-using MiroLin.Tech.BL.StatementEngine;
 using FastEnumUtility;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tools.OData;
 using MiroLin.Tech.BL.RecEngine;
 using System.Web.Http;
 using Newtonsoft.Json.Linq;
@@ -42,15 +30,8 @@ using System.Linq.Expressions;
 using MiroLin.Tech.BL.DatabaseLock;
 using AutoMapper;
 using NHibernate.Envers.Configuration.Attributes;
-using MiroLin.BL.BusinessLogic.BackgroundReportCalculation;
-using MiroLin.Tech.BL.ProcessingCycle;
 using MiroLin.OData;
 using MiroLin.OData.Controllers;
-using MiroLin.BL.Report;
-using MiroLin.BL.Logger;
-using MiroLin.Tools.Helpers;
-using MiroLin.Tools.OData.Attributes;
-using MiroLin.Tools.OData.Model;
 using System.Collections.Concurrent;
 
 namespace BRADEREX.Reconciliation.BL.Setup
@@ -65,7 +46,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
     [DisplayEntityName(nameof(Account2Rec), typeof(SR))]
     [ClassId("4DD47CF7-3754-45B4-8A8E-A147AAC68620")]
     [LookupEntity(false)]
-    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryRec), EntityUsage.SetupEntity, false, 11)]
+    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryRec), EntityUsage.AllPossible, false, 11)]
     public class Account2Rec : MiroLin.BL.EntityExtender<Account, long>, IEntityActivable, IEntityActivableModel
     {
         #region Fields

@@ -4,54 +4,23 @@ using System.ComponentModel.DataAnnotations.Schema;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode;
 using MiroLin.BL;
-using MiroLin.BL.DR;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.BL.BusinessLogic.BackgroundReportCalculation;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Workflow;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tech.BL.Security;
 using BRADEREX.Reconciliation.BL.Modularity;
-using MiroLin.BL.Logger;
 using MiroLin.Tools;
-using MiroLin.Tools.Helpers;
 using MiroLin.Tech.BL.ExportImport;
 using BRADEREX.GeneralSetup.BL.BankArea;
-using BRADEREX.GeneralSetup.BL.Registers;
-using BRADEREX.GeneralSetup.BL.Setup;
-using BRADEREX.Reconciliation.BL.GeneralSetup;
 using BRADEREX.Reconciliation.BL.Helpers;
-using MiroLin.BL.Model;
-using MiroLin.BL.Variables;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.StatementEngine;
 using MiroLin.BL.Attributes;
-using MiroLin.BL.Query;
-using MiroLin.BL.Query.Exp;
-using MiroLin.BL.UserContext;
 using NHibernate.Linq;
-using MiroLin.MessageBus;
-using MiroLin.BL.RightsManager;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.BalanceEngine.Filters;
-using BRADEREX.Reconciliation.BL.Schedules;
-using MiroLin.BL.BusinessLogic.PlannedHandlers;
-using MiroLin.OData.Model;
-using MiroLin.OData.Model.Data;
-using MiroLin.Tech.BL.ProcessingCycle;
-using MiroLin.OData.Utils;
 using NHibernate.Validator.Constraints;
 using NHibernate.Validator.Engine;
-using MiroLin.BL.EntityWorkflow;
-using BRADEREX.GeneralSetup.BL.BankStatementImporter;
-using MiroLin.BL.BusinessValidation;
-using MiroLin.BL.Report;
-using MiroLin.BL.UserRoutines;
-using MiroLin.BL.UserRoutines.UserRotines;
-using MiroLin.BL.UserRoutines.UserRotines.In;
-using MiroLin.Tools.OData;
 using MiroLin.OData;
 using NHibernate.Envers.Configuration.Attributes;
 
@@ -67,7 +36,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
     [DisplayEntityName(nameof(Company2Rec), typeof(SR))]
     [ClassId("191AEAA2-0E19-4030-AE1D-C52AA5EEC58F")]
     [LookupEntity(false)]
-    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryRec), EntityUsage.SetupEntity, false, 10)]
+    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryRec), EntityUsage.AllPossible, false, 10)]
     public class Company2Rec : MiroLin.BL.EntityExtender<Company, int>
     {
         public virtual string Notes { get; set; }

@@ -5,32 +5,18 @@ using NHibernate.Mapping.ByCode;
 using MiroLin.BL;
 using MiroLin.BL.Attributes;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Query.Criteria;
-using MiroLin.BL.Query.Exp;
 using MiroLin.BL.Validation;
-using MiroLin.Tech.BL.DR;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.Workflow;
 using NHibernate.Linq;
 using System;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Tools;
-using MiroLin.BL.DR;
 using BRADEREX.Reconciliation.BL.Modularity;
-using MiroLin.BL.BusinessLogic.PlannedHandlers;
-using MiroLin.Tech.BL.UserRightsManagement;
-using BRADEREX.GeneralSetup.BL.Registers;
 using NHibernate.Envers.Configuration.Attributes;
 using MiroLin.BL.EntityUsage;
-using MiroLin.BL.EntityWorkflow;
-using MiroLin.BL.RightsManager;
-using MiroLin.OData.Model;
-using MiroLin.OData.Model.Data;
-using MiroLin.OData.Utils;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tools.OData;
 
 namespace BRADEREX.Reconciliation.BL.Setup
 {
@@ -43,7 +29,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
     [DisplayResource(typeof(SR))]
     [DisplayEntityName(nameof(DiscrepancyLimit), typeof(SR))]
     [ClassId("D0481F7D-6A8B-4EAF-939C-351E7D7172D2")]
-    [EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.SetupEntity, false, 20)]
+    [EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.AllPossible, false, 20)]
     public class DiscrepancyLimit : EntityVersioned<short>, IDiscrepancyLimitBase, IBMTWithCompany<Account2Rec>
     {
         #region Properties

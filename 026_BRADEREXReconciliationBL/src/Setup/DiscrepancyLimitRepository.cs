@@ -8,7 +8,6 @@ using BRADEREX.Reconciliation.BL.Data.CorrespondenceTable;
 using BRADEREX.Reconciliation.BL.Helpers;
 
 using MiroLin.BL;
-using MiroLin.BL.Search;
 using MiroLin.Tech.BL.RecEngine;
 
 namespace BRADEREX.Reconciliation.BL.Setup

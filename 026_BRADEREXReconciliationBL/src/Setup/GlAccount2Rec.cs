@@ -14,8 +14,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 	/// Расширенние Счета ДЕБЕТОР/КРЕДИТОР
 	/// </summary>
 	[ClassId("19A82942-9A75-4F37-941B-B147889AB96B")]
-	[EntityCategory(typeof(SetupModuleSpecificCategoryRec), EntityUsage.Card | EntityUsage.Lists |
-		EntityUsage.Reports | EntityUsage.Setup, false, 12)]
+	[EntityCategory(typeof(SetupModuleSpecificCategoryRec), EntityUsage.AllPossible, false, 12)]
 	[LookupEntity(false)]
 	[DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
 	[DisplayEntityName(SR._GlAccount2Rec, typeof(SR))]

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using BRADEREX.Reconciliation.BL.Data;
 using MiroLin.BL;
-using MiroLin.Tools.Exceptions;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Users;
@@ -16,7 +15,6 @@ using MiroLin.BL.SlidingDate;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using MiroLin.BL.NhibTune.IdGenerators;
-using BRADEREX.Reconciliation.BL.Data.AgeingSchedules;
 
 namespace BRADEREX.Reconciliation.BL.Setup
 {

@@ -1,7 +1,6 @@
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL;
-using MiroLin.BL.DataAnnotations;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
@@ -23,8 +22,7 @@ namespace BRADEREX.Reconciliation.BL.Setup;
 [DisplayResource(typeof(SR))]
 [DisplayEntityName("RcnEngineStat", typeof(SR))]
 [ClassId("CE0638A8-91B6-46BD-912D-63BEEB223586")]
-[EntityCategory(typeof(PortletCategoryRec), MiroLin.BL.EntityUsage.EntityUsage.All,
-                 excludeMethodsForRights: false, level: 10)]
+[EntityCategory(typeof(PortletCategoryRec), MiroLin.BL.EntityUsage.EntityUsage.AllPossible, false, 10)]
 public class RcnEngineStat : RcnEngineStatisticsBase<RcnProcess, RcnRule>
 {
   /// <summary>

@@ -7,25 +7,13 @@ using MiroLin.BL.Attributes;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Logs.LogDump;
-using MiroLin.BL.PropertyProvider;
-using MiroLin.BL.Security.Right;
-using MiroLin.BL.Template.Fields;
-using MiroLin.BL.Template.Header;
-using MiroLin.BL.Template.Tabs;
-using MiroLin.BL.Template.Tabs.Hidden;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Visibility;
-using MiroLin.BL.Visibility.Attributes;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.DataConsistencyValidation;
 using MiroLin.Tech.BL.EntityTree;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.Security.ObjectRoles;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.Services.ExportImport;
 using MiroLin.Tools;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -40,7 +28,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 	[DisplayEntityName("ReconciliationParam", typeof(SR))]
 	[ClassId("30961A44-23C8-462A-AF3C-0110D18AE971")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.RecServer, false, 31)]
+	[EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.AllPossible, false, 31)]
 	public class RcnPrm : RcnRuleParamBase<RcnPrm, RcnRule>
 	{
        /// <summary>

@@ -6,28 +6,18 @@ using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.Attributes;
-using MiroLin.BL.Template.Header;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.ExportImport.JSON;
-using MiroLin.Tech.BL.Jobs.JobFilter;
-using MiroLin.Tech.BL.Jobs.JobsAllocation;
-using MiroLin.Tech.BL.Files.Definitions;
 using MiroLin.Tech.BL.EntityTree;
 using MiroLin.BL;
-using MiroLin.BL.DataProviders;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Visibility;
-using BRADEREX.GeneralSetup.BL.GeneralSetupDataProviders.NormalizationData;
 using MiroLin.BL.Validation;
 using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.ExportImport.Excel;
-using MiroLin.Tech.BL.Jobs;
-using MiroLin.BL.Logs.LogDump;
-using DataProviders = MiroLin.BL.DataProviders;
 
 namespace BRADEREX.Reconciliation.BL.Setup
 {
@@ -39,7 +29,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 	[ClassId("01C15556-A7F9-40A6-8056-F91D79A1302D")]
 	[LookupEntity(false)]
 	[ExcludeFromBatchUpdate]
-	[EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.RecServer, false, 40)]
+	[EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.AllPossible, false, 40)]
 	public class RcnProcess : RcnProcessBase<RcnProcess, RcnRule, RcnProcess2Rule>
 	{
 	}

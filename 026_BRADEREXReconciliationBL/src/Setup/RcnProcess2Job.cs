@@ -13,7 +13,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("RcnProcess2Job", typeof(SR))]
 	[ClassId("75D05FA9-C712-42CC-8D39-11739286F1E8")]
-	[EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.CreationOnly)]
+	[EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.AllPossible)]
 	public class RcnProcess2Job :
 		RcnProcess2JobBase<RcnProcessParams>
 	{

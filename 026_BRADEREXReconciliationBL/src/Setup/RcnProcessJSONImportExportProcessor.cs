@@ -1,5 +1,4 @@
 using MiroLin.BL.Serialization;
-using MiroLin.BL.Serialization.Exceptions;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tools;
 using System;
@@ -9,7 +8,6 @@ using MiroLin.BL;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using System.Linq.Expressions;
-using MiroLin.BL.EagerFetching;
 
 namespace BRADEREX.Reconciliation.BL.Setup
 {

@@ -1,7 +1,5 @@
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Data;
 using BRADEREX.Reconciliation.BL.Data;
-using BRADEREX.Reconciliation.BL.Import.Excel;
 using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.BL.RecEngine;
 using NHibernate;
@@ -13,8 +11,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.SlidingDate;
-using MiroLin.BL.Util;
-using MiroLin.Loging;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.ExportImport.Excel;
@@ -36,8 +32,7 @@ namespace BRADEREX.Reconciliation.BL.Setup;
 [DisplayResource(typeof(SR))]
 [DisplayEntityName("ReconciliationProcessParams", typeof(SR))]
 [ClassId("A5ACF14E-19ED-4DB2-AC21-AA8D3239753F")]
-[EntityCategory(typeof(ManagementCategoryRec), MiroLin.BL.EntityUsage.EntityUsage.All,
-                 excludeMethodsForRights: false, level: 10)]
+[EntityCategory(typeof(ManagementCategoryRec), MiroLin.BL.EntityUsage.EntityUsage.AllPossible, false, 10)]
 public class RcnProcessParams : RcnProcessParamsBase<RcnProcessParams, RcnProcess2Params, RcnProcess, RcnRule, RcnProcess2Rule, Account2Rec>
 {
   private ISet<Company> _companies;

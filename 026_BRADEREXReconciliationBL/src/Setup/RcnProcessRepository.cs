@@ -1,5 +1,4 @@
 using MiroLin.BL;
-using MiroLin.BL.Components;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;

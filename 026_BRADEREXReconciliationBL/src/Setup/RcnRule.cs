@@ -8,31 +8,15 @@ using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 using System.Linq.Expressions;
 using MiroLin.BL;
-using MiroLin.BL.PropertyProvider;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Roles;
-using MiroLin.BL.Logs.LogDump;
-using MiroLin.BL.Security.Right;
 using MiroLin.Tech.BL.EntityTree;
 using MiroLin.BL.Attributes;
-using MiroLin.BL.Visibility;
-using MiroLin.BL.Template.Header;
-using MiroLin.BL.Template.Tabs;
-using MiroLin.BL.Template.Tabs.Hidden;
-using MiroLin.BL.Template.Tabs.Rows;
-using MiroLin.BL.Template.Fields;
-using static MiroLin.BL.Validation.ConstraintValidatorEx;
-using MiroLin.BL.Serialization.Exceptions;
-using MiroLin.Tech.BL.DataConsistencyValidation;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.BL.ForceDataConsistencyValidation;
 using MiroLin.Tech.BL.ExportImport.JSON;
-using MiroLin.Tech.BL.Jobs.JobFilter;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.BL.Localization;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
-using MiroLin.Tools.Reflection;
 
 namespace BRADEREX.Reconciliation.BL.Setup
 {

@@ -1,15 +1,10 @@
 namespace BRADEREX.Reconciliation.BL.Data.CorrespondenceTable
 {
-    using BRADEREX.GeneralSetup.BL.Base;
-    using BRADEREX.Reconciliation.BL.Data.Setup;
     using BRADEREX.Reconciliation.BL.Modularity;
     using MiroLin.BL.EntityConfiguration;
     using MiroLin.BL.EntityConfiguration.Attributes;
-    using MiroLin.BL.EntityConfiguration.PropertyConfiguration;
     using MiroLin.BL.EntityUsage;
-    using MiroLin.BL.EntryCareCenter;
     using MiroLin.BL.Localization;
-    using MiroLin.BL.MigrationsConfiguration;
     using MiroLin.Tech.BL;
     using MiroLin.Tools;
 
@@ -23,7 +18,7 @@ namespace BRADEREX.Reconciliation.BL.Data.CorrespondenceTable
     [ClassId("8A409821-7031-1D5F-C9D8-02801F1AC82C")]
     [DisplayResource(typeof(GSSR), typeof(SR))]
     [DisplayEntityName("Btc2GlCorrespondence", typeof(SR))]
-    [EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.Nominals, false, 10)]
+    [EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.AllPossible, false, 10)]
     public class Btc2GlCorrespondence : BaseCorrespondencesContainer<Btc2GlCorrespondence, Btc2GlCorrespondenceRow, BRADEREX.GeneralSetup.BL.BnkStatementType, BRADEREX.GeneralSetup.BL.GlType>
     {
         /// <summary>

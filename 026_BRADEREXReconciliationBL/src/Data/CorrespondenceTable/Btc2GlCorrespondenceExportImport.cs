@@ -4,7 +4,6 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Configuration.Rights;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tools;

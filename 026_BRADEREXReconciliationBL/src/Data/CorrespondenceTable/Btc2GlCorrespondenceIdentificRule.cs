@@ -17,7 +17,7 @@ namespace BRADEREX.Reconciliation.BL.Data.CorrespondenceTable
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [DisplayEntityName("Btc2GlCorrespondenceBmt", typeof(SR))]
     [ClassId("943236C7-D7CA-C870-3652-74BEC7603C4B")]
-    [EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.Usable | EntityUsage.Filtered, false, 11)]
+    [EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.AllPossible, false, 11)]
     public class Btc2GlCorrespondenceIdentificRule : Entity<long>, IBMTWithCountry<Account2Rec>
     {
 

@@ -3,7 +3,6 @@ using BRADEREX.GeneralSetup.BL.BMT;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Data.SqlLogger;
 using MiroLin.Tools;
 using System;
 using System.Linq;

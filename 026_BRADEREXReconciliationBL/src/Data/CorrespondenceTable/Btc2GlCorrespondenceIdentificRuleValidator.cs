@@ -1,5 +1,4 @@
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Reconciliation.BL.Kernel;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.BL.Validation;

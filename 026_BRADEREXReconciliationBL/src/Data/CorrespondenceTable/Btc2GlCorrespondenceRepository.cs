@@ -8,7 +8,6 @@ using BRADEREX.Reconciliation.BL.Setup;
 
 using MiroLin.BL;
 using MiroLin.BL.DB;
-using MiroLin.BL.QueryByCriteria;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 

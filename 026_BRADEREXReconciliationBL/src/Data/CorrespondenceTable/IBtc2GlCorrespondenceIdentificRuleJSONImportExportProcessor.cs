@@ -3,7 +3,6 @@ using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Configuration.Rights;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using System;

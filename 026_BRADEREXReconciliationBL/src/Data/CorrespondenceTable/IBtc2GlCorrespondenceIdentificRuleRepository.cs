@@ -1,15 +1,11 @@
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using BRADEREX.Reconciliation.BL.Setup;
-using BRADEREX.Reconciliation.DR.Setup;
 
-using MiroLin.BL.QueryByCriteria;
 using MiroLin.BL;
 using MiroLin.BL.DB;
-using MiroLin.BL.Map;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 
-using static MiroLin.BL.QueryByCriteria.QueryByCriteriaExpr;
 using MiroLin.Tech.BL.RecEngine;
 
 namespace BRADEREX.Reconciliation.BL.Data.CorrespondenceTable

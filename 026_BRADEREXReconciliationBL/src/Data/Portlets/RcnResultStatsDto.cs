@@ -1,5 +1,4 @@
 using System.Collections.Generic; // NOTE: не удалять
-using MiroLin.Tech.BL.RecEngine.Portlets.Result;
 using BRADEREX.Reconciliation.BL.Setup;
 using JetBrains.Annotations;
 using System;

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using MiroLin.BL;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.BL.Consts;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Query;
 using MiroLin.BL.Security;
 using MiroLin.BL.Validation.CustomValidation;
-using MiroLin.BL.Validation.CustomValidation.Custom;
 using MiroLin.Tools;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Modularity;
@@ -26,7 +23,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
 	[ClassId("020A569C-E461-4205-80CF-48A5435E3010")]
 	[DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
 	[DisplayEntityName("RcnResStatsFilter", typeof(SR))]
-	[EntityCategory(typeof(SetupAnalysisCategoryRec), order: 30, usedBy: EntityUsage.Portlet)]
+	[EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Portelt, false, 30)]
 	public class RcnResultStatsFilter : RcnResultStatsFilterBase<Account2Rec, RcnRule, RcnPrm, RcnRuleElement, RcnProcess, RcnProcess2Rule, RcnStatsDateFilterType, RcnResultStatsRights>
 	{
 		/// <summary>

@@ -1,25 +1,17 @@
 using System;
-using MiroLin.BL.Consts;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Query;
 using MiroLin.Tools;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.BL.Setup;
-using MiroLin.BL.Validation.CustomValidation.NhProvider;
 using MiroLin.BL;
 using MiroLin.BL.Security;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using NHibernate.Mapping.ByCode.Conformist;
-using BRADEREX.Reconciliation.BL.ModuleFunction;
-using MiroLin.BL.InformationSchema;
 using NHibernate.Mapping.ByCode;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Validation.CustomValidation.Custom;
 using MiroLin.Tech.BL;
-using MiroLin.BL.Annotations;
-using BRADEREX.Reconciliation.BL.ModuleFunction.QueryProjection;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 
@@ -30,7 +22,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
 	/// </summary>
 	[ClassId("51EADD69-CF60-42DA-8728-6C22C11526FD")]
 	[DisplayEntityName("RcnResStatsStructure", typeof(SR))]
-	[EntityCategory(typeof(SetupAnalysisCategoryRec), order: 31, usedBy: EntityUsage.Portlet)]
+	[EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Portelt, false, 31)]
 	public class RcnResultStatsStructure : EntityUnboundStructure<RcnResultStatsRights>
 	{
 		public const string SUFFIX = "RCN_RES_STATS";

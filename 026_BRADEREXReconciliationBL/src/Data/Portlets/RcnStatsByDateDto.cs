@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BRADEREX.Reconciliation.BL.Setup;
-using MiroLin.Tech.BL.RecEngine.Portlets.ByDate;
 
 namespace BRADEREX.Reconciliation.BL.Data.Portlets
 {

@@ -1,20 +1,16 @@
 using System.Collections.Generic;
 using MiroLin.BL;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.BL.Consts;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Query;
 using MiroLin.BL.Security;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation;
-using MiroLin.BL.Validation.CustomValidation.Custom;
 using MiroLin.Tools;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Modularity;
 using FastEnumUtility;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.BL.BaseQueries;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode;
 using MiroLin.Tech.BL.Security;
@@ -30,7 +26,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
 	[ClassId("D3606145-51ED-4BC9-976D-29F03C62B27D")]
 	[DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
 	[DisplayEntityName("RcnStatsByDateFilter", typeof(SR))]
-	[EntityCategory(typeof(SetupAnalysisCategoryRec), order: 20, usedBy: EntityUsage.Portlet)]
+	[EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Portelt, false, 20)]
 	public class RcnStatsByDateFilter : RcnStatsByDateFilterBase<Account2Rec, RcnStatsDateFilterType, RcnStatsByDateRights>
 	{
 		/// <summary>

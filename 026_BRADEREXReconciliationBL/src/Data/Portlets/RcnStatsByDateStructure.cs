@@ -8,12 +8,6 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Reconciliation.Localization;
-using MiroLin.BL.Services;
-using MiroLin.BL.Expressions;
-using MiroLin.Tools.Expressions;
-using MiroLin.Tools.Linq;
-using MiroLin.Tools.Validation;
 
 namespace BRADEREX.Reconciliation.BL.Data.Portlets
 {
@@ -24,7 +18,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
     /// </summary>
     [ClassId("7C6F4771-A3F6-42DE-8885-6C018F6282D4")]
     [DisplayEntityName("RcnStatsByDateStructure", typeof(SR))]
-    [EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Setup, false, (Byte)21)]
+    [EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.AllPossible, false, (Byte)21)]
     public class RcnStatsByDateStructure : EntityUnboundStructure< RcnStatsByDateRights >
     {
         /// <summary>

@@ -3,14 +3,7 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.BL.DB;
-using MiroLin.BL.Locale;
 using MiroLin.BL.Localization;
-using MiroLin.BL.QueryByCriteria;
-using MiroLin.BL.Safety;
-using MiroLin.BL.Types;
-using MiroLin.Portal.BL;
-using MiroLin.Portal.BL.Portlets;
-using MiroLin.SaveAsViewPlugin;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 

@@ -4,17 +4,13 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
     using System.ComponentModel.DataAnnotations;
     using System.Linq.Expressions;
 
-    using BRADEREX.GeneralSetup.BL.Base;
-    using BRADEREX.Reconciliation.BL.Data.Setup;
     using BRADEREX.Reconciliation.BL.Modularity;
     using BRADEREX.Reconciliation.BL.Setup;
 
     using NHibernate.Mapping.ByCode;
 
     using MiroLin.BL.EntityConfiguration;
-    using MiroLin.BL.EntityConfiguration.PropertyConfiguration;
     using MiroLin.BL.EntityUsage;
-    using MiroLin.BL.EntryCareCenter;
     using MiroLin.BL.Localization;
     using MiroLin.Tech.BL.Dashboards;
     using MiroLin.Tools;
@@ -25,7 +21,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
     /// </summary>
     [ClassId("01A92B94-E989-473C-AD58-BBC61536834F")]
     [DisplayResource(typeof(SR))]
-    [EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Nominals, false, 40)]
+    [EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.AllPossible, false, 40)]
     public class RecSummaryPortletFilter : BasePortletFilter<RecSummaryPortletRights>
     {
         /// <summary>

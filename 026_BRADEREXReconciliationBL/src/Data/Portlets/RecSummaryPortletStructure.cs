@@ -1,5 +1,4 @@
 using System;
-using BRADEREX.Reconciliation.BL.Api.Model;
 using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
@@ -14,7 +13,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
     /// </summary>
     [ClassId("11561EEB-9481-43F1-4567-27B9203950E5")]
     [DisplayEntityName("RecSummaryPortletStructure", typeof(SR))]
-    [EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Nominals, false, 41)]
+    [EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.AllPossible, false, 41)]
     public class RecSummaryPortletStructure : EntityUnboundStructure<RecSummaryPortletRights>
     {
         /// <summary>

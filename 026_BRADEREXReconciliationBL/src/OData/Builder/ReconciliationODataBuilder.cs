@@ -5,7 +5,6 @@ using BRADEREX.Reconciliation.BL.Setup;
 using BRADEREX.Reconciliation.BL.Data;
 using MiroLin.OData;
 using MiroLin.OData.Extensions;
-using MiroLin.OData.Metadata.Attribute;
 using System;
 
 namespace BRADEREX.Reconciliation.BL.OData.Builder

@@ -8,8 +8,6 @@ using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.OData.Controllers;
-using MiroLin.OData.Helpers;
-using MiroLin.OData.Metadata.Attribute;
 using MiroLin.Tech.BL.BalanceEngine;
 using System.Net.Http;
 using System.Web.Http;

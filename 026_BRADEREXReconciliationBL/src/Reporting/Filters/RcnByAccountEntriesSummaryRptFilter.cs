@@ -20,7 +20,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting.Filters
     /// <summary>
     /// class RcnByAccountEntriesSummaryRptFilter UID:3817213B-EDD6-4E52-B9A9-767F52A6A330
     /// </summary>
-    [EntityCategory(typeof(ReportCategoryRec), EntityUsage.Report, false, 12)]
+    [EntityCategory(typeof(ReportCategoryRec), EntityUsage.AllPossible, false, 12)]
     [ClassId("3817213B-EDD6-4E52-B9A9-767F52A6A330")]
     [DisplayResource(typeof(SR))]
     public class RcnByAccountEntriesSummaryRptFilter : SingleDateReportFilter<Account2Rec, RcnByAccountEntriesSummaryRptRights>

@@ -17,7 +17,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting.Filters
     /// <summary>
     /// class RcnByAccountRptFilter UID:2708151A-75FD-46F2-80B4-FF75AF203C93
     /// </summary>
-    [EntityCategory(typeof(ReportCategoryRec), EntityUsage.Report, false, 10)]
+    [EntityCategory(typeof(ReportCategoryRec), EntityUsage.AllPossible, false, 10)]
     [ClassId("2708151A-75FD-46F2-80B4-FF75AF203C93")]
     [DisplayResource(typeof(SR))]
     public class RcnByAccountRptFilter : SingleDateReportFilter<Account2Rec, RcnByAccountRptRights>

@@ -2,12 +2,9 @@ using System;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.EntityDeletion;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.WorkflowFormModel;
-using MiroLin.Tech.Data;
 using MiroLin.Tools;
 
 namespace BRADEREX.Reconciliation.BL.Reporting.Filters

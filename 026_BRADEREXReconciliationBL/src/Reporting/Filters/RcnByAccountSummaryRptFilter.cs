@@ -6,7 +6,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.EntityCreation;
 using MiroLin.Tech.BL.Reporting;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Tools;
@@ -16,7 +15,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting.Filters
     /// <summary>
     /// class RcnByAccountSummaryRptFilter UID:DBD39E01-FBE9-4401-AF57-8905B1B6A133
     /// </summary>
-    [EntityCategory(typeof(ReportCategoryRec), EntityUsage.Report, false, 11)]
+    [EntityCategory(typeof(ReportCategoryRec), EntityUsage.AllPossible, false, 11)]
     [ClassId("DBD39E01-FBE9-4401-AF57-8905B1B6A133")]
     [DisplayResource(typeof(SR))]
     public class RcnByAccountSummaryRptFilter : SingleDateReportFilter<Account2Rec, RcnByAccountSummaryRptRights>

@@ -6,7 +6,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.EntityCreation;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tools;
 using System.ComponentModel.DataAnnotations;
@@ -16,7 +15,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting.Filters
     /// <summary>
     /// class RcnByCompanySummaryRptFilter UID:D66E2A9E-33F3-4CC7-95EA-ACE96E2ACDA9
     /// </summary>
-    [EntityCategory(typeof(ReportCategoryRec), EntityUsage.Report, false, 20)]
+    [EntityCategory(typeof(ReportCategoryRec), EntityUsage.AllPossible, false, 20)]
     [ClassId("D66E2A9E-33F3-4CC7-95EA-ACE96E2ACDA9")]
     [DisplayResource(typeof(SR))]
     public class RcnByCompanySummaryRptFilter : SingleDateReportFilter<Account2Rec, RcnByCompanySummaryRptRights>

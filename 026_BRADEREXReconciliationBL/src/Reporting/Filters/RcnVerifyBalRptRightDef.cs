@@ -1,11 +1,9 @@
 using NHibernate;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.ConsistencyRestorationPlanVerifier;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.Data;
 
 namespace BRADEREX.Reconciliation.BL.Reporting.Filters
 {

@@ -1,22 +1,13 @@
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics.CodeAnalysis;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.QueryByCriteria;
-using BRADEREX.Reconciliation.BL.Reporting.Filters.QueryByCriteria;
 using BRADEREX.Reconciliation.BL.Setup;
-using BRADEREX.Reconciliation.BL.Setup.QueryByCriteria;
 using FastEnumUtility;
 using MiroLin.BL;
-using MiroLin.BL.Local;
 using MiroLin.BL.Localization;
-using MiroLin.BL.QueryByCriteria;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
 using BSR = BRADEREX.GeneralSetup.BL.SR;
-using MiroLin.Portal.BL;
-using MiroLin.Portal.BL.Funcs;
-using MiroLin.Portal.BL.Portlets.QueryByCriteria;
-using MiroLin.Portal.BL.Tjq.QueryByCriteria;
 
 
 namespace BRADEREX.Reconciliation.BL.Reporting.Filters
