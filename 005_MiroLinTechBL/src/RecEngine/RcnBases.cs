@@ -102,6 +102,12 @@ namespace MiroLin.Tech.BL.RecEngine
         IEnumerable IRcnResultBase.Entities1 => Entities1;
         IEnumerable IRcnResultBase.Entities2 => Entities2;
 
+        public virtual long ResNum { get; set; }
+        public virtual decimal Sum1 { get; set; }
+        public virtual decimal Sum2 { get; set; }
+        public virtual decimal Discrepancy { get; set; }
+        public virtual bool IsDiscrepancyDebit { get; set; }
+
         public virtual bool IsProposition() => ResTp == RcnType.ReconProposition || ResTp == RcnType.CancellProposition;
 
         public abstract IEntityExtender GetAcc();
