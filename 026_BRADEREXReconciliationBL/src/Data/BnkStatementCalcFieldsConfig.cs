@@ -1,4 +1,3 @@
-extern alias EPSNewAlias;
 
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Extensions;

@@ -1,5 +1,6 @@
 namespace BRADEREX.Reconciliation.BL.Data
 {
+    using SR = BRADEREX.Reconciliation.BL.SR;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;

@@ -239,7 +239,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 	#endregion RcnBnkGlResultRights
 
 	#region CancelBankRight
-	[NotConditionable(Policy.SupportsOwnerConstraint)]
+	[NotConditionable(Policy.SecPolicy)]
 	[CheckTypes(CheckTypes.Entity | CheckTypes.Collection)]
 	public class CancelBankRight : CancelEnt1RightBase<CancelBankRight>
 	{
@@ -253,7 +253,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 	#endregion CancelBankRight
 
 	#region  CancelGLRight
-	[NotConditionable(Policy.SupportsOwnerConstraint)]
+	[NotConditionable(Policy.SecPolicy)]
 	[CheckTypes(CheckTypes.Entity | CheckTypes.Collection)]
 	public class CancelGLRight : CancelEnt2RightBase<CancelGLRight>
 	{

@@ -60,14 +60,14 @@ namespace BRADEREX.Reconciliation.BL.RecEngine
 
             switch (result.ResTp)
             {
-                case RcnType.Matching:
+                case RcnType.Reconciliation:
                     // Counts one result per unbalanced match, not its size: a discrepancy of 12.50
                     // or 0.01 both add 1, and zero adds nothing.
                     statistic.RecEnt2Bal +=
                             result.Discrepancy == 0 ? 0 : 1;
 
                     break;
-                case RcnType.Cancel:
+                case RcnType.Cancellation:
                     // Each side is counted only when it has entries, so a cancel with three bank
                     // entries and no ledger entries adds 1 to Cncl1Results, adds 3 to CnclEnt1 and
                     // leaves side 2 untouched.
@@ -82,7 +82,7 @@ namespace BRADEREX.Reconciliation.BL.RecEngine
                         statistic.CnclEnt2 += result.Entities2.Count;
                     }
                     break;
-                case RcnType.Prereconciliation:
+                case RcnType.CancellProposition:
                     if (result.Entities1.Count > 0)
                     {
                         statistic.PreCncl1Results++;
@@ -123,18 +123,18 @@ namespace BRADEREX.Reconciliation.BL.RecEngine
 
             switch (result.ResTp)
             {
-                case RcnType.Matching:
+                case RcnType.Reconciliation:
                     statistic.RecEnt2 -= result.Entities2.Count;
                     // Subtracts 1 only for a nonzero discrepancy, matching the 0-or-1 increment
                     // made when the match was counted.
                     statistic.RecEnt2Bal -=
                             result.Discrepancy == 0 ? 0 : 1;
                     break;
-                case RcnType.PreMatching:
+                case RcnType.ReconProposition:
                     statistic.PreEnt2NewBal -=
                             result.Discrepancy == 0 ? 0 : 1;
                     break;
-                case RcnType.Cancel:
+                case RcnType.Cancellation:
                     if (result.Entities1.Count > 0)
                     {
                         statistic.Cncl1Results--;
@@ -146,7 +146,7 @@ namespace BRADEREX.Reconciliation.BL.RecEngine
                         statistic.CnclEnt2 -= result.Entities2.Count;
                     }
                     break;
-                case RcnType.Prereconciliation:
+                case RcnType.CancellProposition:
                     if (result.Entities1.Count > 0)
                     {
                         statistic.Cncl1Results--;

@@ -17,7 +17,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [DisplayEntityName(nameof(SR.BsdReport), typeof(SR))]
     [ClassId("63FCEA24-D7F1-4A61-AE80-DE51F3454927")]
-    [LookupEntity(), EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Normal | EntityUsage.Console)]
+    [LookupEntity(), EntityCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.AllPossible)]
     public class RcnBsdReport : EntityVersioned<long>, IEntityWithAttachments<RcnBsdReportFileStore>, IBsdReport<RcnBsdReportFileStore>
     {
         public virtual string Code { get; set; }

@@ -22,7 +22,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 	/// </summary>
 	[ClassId("0CB8B074-C339-4F00-BB54-29CEB390868B")]
 	[DisplayResource(typeof(SR))]
-	[DisplayEntityName(SR._ReconciliationRule, typeof(SR))]
+	[DisplayEntityName(nameof(SR.ReconciliationRule), typeof(SR))]
 	[ExcludeFromBatchUpdate]
 	[EntityCategory(typeof(SetupRecCategoryRec), EntityUsage.AllPossible, false, 30)]
 	[LookupEntity(false)]

@@ -17,7 +17,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 	[EntityCategory(typeof(SetupModuleSpecificCategoryRec), EntityUsage.AllPossible, false, 12)]
 	[LookupEntity(false)]
 	[DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
-	[DisplayEntityName(SR._GlAccount2Rec, typeof(SR))]
+	[DisplayEntityName(nameof(SR.GlAccount2Rec), typeof(SR))]
 	public class GlAccount2Rec : EntityExtender<GlAccount, long>
 	{
 		#region Свойства
