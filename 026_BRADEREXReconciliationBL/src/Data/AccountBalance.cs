@@ -1,3 +1,4 @@
+using MiroLin.Tools;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.Localization;

@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL;
 using BRADEREX.GeneralSetup.BL.BankArea;
 using MiroLin.Tech.BL.Security;
 

@@ -1,4 +1,5 @@
 
+using MiroLin.Tech.BL.EntityProjectionSettings;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Extensions;
 using BRADEREX.Reconciliation.BL.Data.CorrespondenceTable;

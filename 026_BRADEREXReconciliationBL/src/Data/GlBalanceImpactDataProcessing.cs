@@ -1,5 +1,6 @@
 namespace BRADEREX.Reconciliation.BL.Data
 {
+    using BRADEREX.Reconciliation.BL.Setup;
     using System;
     using System.Linq.Expressions;
 

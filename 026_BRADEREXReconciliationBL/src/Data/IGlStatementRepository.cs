@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL.RecEngine;
 using System;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;

@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 
