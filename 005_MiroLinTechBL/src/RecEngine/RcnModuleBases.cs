@@ -260,10 +260,29 @@ namespace MiroLin.Tech.BL.RecEngine
         protected override void Init()
         {
             var mainGrp = new EntityTreeSortGroup<TStat>();
+            ConfigureMainGrp(mainGrp);
+            AddBeforeOtherGroup(mainGrp);
+            var statsGrp = new EntityTreeSortGroup<TStat>();
+            ConfigureStatsGrp(statsGrp);
+            AddAfterOtherGroup(statsGrp);
+        }
+
+        protected virtual void ConfigureMainGrp(EntityTreeSortGroup<TStat> mainGrp)
+        {
             mainGrp.AddProperty(e => e.Run);
             mainGrp.AddProperty(e => e.Process);
             mainGrp.AddProperty(e => e.Rule);
-            AddBeforeOtherGroup(mainGrp);
+        }
+
+        /// <summary>The counters, after all other groups.</summary>
+        protected virtual void ConfigureStatsGrp(EntityTreeSortGroup<TStat> statsGrp)
+        {
+            statsGrp.AddProperty(e => (object)e.RecResults);
+            statsGrp.AddProperty(e => (object)e.RecEnt1);
+            statsGrp.AddProperty(e => (object)e.RecEnt2);
+            statsGrp.AddProperty(e => (object)e.PreResults);
+            statsGrp.AddProperty(e => (object)e.PreEnt1New);
+            statsGrp.AddProperty(e => (object)e.PreEnt2New);
         }
     }
 
@@ -367,6 +386,7 @@ namespace MiroLin.Tech.BL.RecEngine
     public abstract class CancelEnt1RightBase<T> : SimpleRight<T> where T : CancelEnt1RightBase<T>, new()
     {
         public override string Name => "R_CancelEnt1";
+        public virtual string Description => LocalizedName;
         public override short Value => 31;
     }
 
@@ -374,6 +394,7 @@ namespace MiroLin.Tech.BL.RecEngine
     public abstract class CancelEnt2RightBase<T> : SimpleRight<T> where T : CancelEnt2RightBase<T>, new()
     {
         public override string Name => "R_CancelEnt2";
+        public virtual string Description => LocalizedName;
         public override short Value => 32;
     }
 }
