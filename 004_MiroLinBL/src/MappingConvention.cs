@@ -1238,6 +1238,10 @@ namespace MiroLin.BL
             {
                 _notMapped.Add(fullName);
             }
+            // The mapper may ask with the class that declares the member (a generic base between entities).
+            var declared = member.DeclaringType.FullName + "." + member.Name;
+            if (!_notMapped.Contains(declared))
+                _notMapped.Add(declared);
         }
 
         public static void TablePKColName<TEntity>(this Impl.CustomizersImpl.ClassCustomizer<TEntity> a, string pkName)

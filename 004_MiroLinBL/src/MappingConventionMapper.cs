@@ -28,7 +28,7 @@ namespace MiroLin.BL
 			IsTablePerClass((t, declared) => declared || IsMappedEntity(t));
 			IsComponent((t, declared) => declared || MappingConvention.IsComponent(t));
 			IsVersion((m, declared) => declared || m.Name == MappingConvention.VERSION_DEFAULT_PROPNAME);
-			IsPersistentProperty((m, declared) => declared || m is System.Reflection.PropertyInfo && !MappingConvention.IsMemberNotMapped(m)
+			IsPersistentProperty((m, declared) => declared || m is System.Reflection.PropertyInfo && m.Name.IndexOf('.') < 0 /* not an explicit interface member */ && !MappingConvention.IsMemberNotMapped(m)
 				&& !m.GetCustomAttributes(typeof(SkipPropertyInMappingAttribute), true).Any());
 			BeforeMapClass += (inspector, type, cls) =>
 			{

@@ -95,6 +95,7 @@ namespace BRADEREX.GeneralSetup.BL
 		public virtual AccountIDType? AccountIdType => RealAccountHelper<TAccount, TIdentifier>.AccountIdTypeGet((TAccount)this);
 
 		[JsonIgnore]
+		[SkipPropertyInMapping] // made from Identifiers
 		public virtual ISet<BankAccountIdentifiersGroup> IdentifiersGroups
 		{
 			get { return RealAccountHelper<TAccount, TIdentifier>.IdentifiersGroupsGet((TAccount)this); }
@@ -166,6 +167,7 @@ namespace BRADEREX.GeneralSetup.BL
 		public virtual AccountIDType? AccountIdType => RealAccountHelper<Account, BankAccountIdentifierC>.AccountIdTypeGet(this);
 
 		[JsonIgnore]
+		[SkipPropertyInMapping] // made from Identifiers
 		public virtual ISet<BankAccountIdentifiersGroup> IdentifiersGroups
 		{
 			get { return RealAccountHelper<Account, BankAccountIdentifierC>.IdentifiersGroupsGet(this); }
