@@ -13,6 +13,19 @@ namespace BRADEREX.GeneralSetup.BL.Tests
         public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
     }
 
+    /// <summary>Like the batch host's security manager: no SBy filters in the tests.</summary>
+    public class NoSBySecurityManager : MiroLin.BL.Security.SecurityManager
+    {
+        public override void ReInitializeSBy() { }
+        public override int GetTokenForCurrentContext() => throw new NotSupportedException();
+    }
+
+    public class TestIocInstaller : Castle.MicroKernel.Registration.IWindsorInstaller
+    {
+        public void Install(Castle.Windsor.IWindsorContainer container, Castle.MicroKernel.SubSystems.Configuration.IConfigurationStore store) =>
+            container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton());
+    }
+
     /// <summary>The General setup module as the programs load it; needs PostgreSQL on 127.0.0.1:55432 (database w021_gs, App.config).</summary>
     [TestClass]
     public class GeneralSetupTests
