@@ -72,5 +72,15 @@ namespace BRADEREX.GeneralSetup.BL.Tests
                 Assert.AreEqual(1.08m, rate.Avg);
             }
         }
+
+        [TestMethod]
+        public void Account_WithoutBranch_IsRejected()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var account = new Account { Code = "NOBR", Description = "No branch", AccOwner = new Company(), Currency = new Currency { Id = "EUR" } };
+                Assert.AreEqual("Branch", account.ValidationResults().Single().PropertyName);
+            }
+        }
     }
 }
