@@ -9,7 +9,6 @@ namespace ASP {
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.WebPages;
     using MiroLin.Web.Extenders;
@@ -19,18 +18,13 @@ namespace ASP {
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
     using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
-    using Web.Main.HtmlExtensions;
-    using MiroLin.Web.ViewModelConfiguration.EnumTextHelpers;
     using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
-    using Telerik.Windows.Documents.Model;
     using Kendo.Mvc.UI.Fluent;
     using Microsoft.Extensions.Options;
     using Castle.Core;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-    using MiroLin.Web.Controls;
     using Kendo.Mvc.UI;
     using Newtonsoft.Json;
-    using MiroLin.Tech.RichTextEditor;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -31,32 +31,26 @@ namespace ASP
     #line default
     #line hidden
     using MiroLin.Web;
-    using Web.Main;
+    using ALRIMEX.Web.Main;
     
     #line 4 "..\..\..\Web.Main\Views\Shared\DisplayTemplates\Double.cshtml"
     using Web.Main.Authentication;
     
     #line default
     #line hidden
-    using Web.Main.BL;
     
     #line 5 "..\..\..\Web.Main\Views\Shared\DisplayTemplates\Double.cshtml"
     using Web.Main.BL.Design;
     
     #line default
     #line hidden
-    using Web.Main.BL.Queries.Execution;
-    using Web.Main.Controllers;
-    using Web.Main.Helpers;
+    using ALRIMEX.Web.Main.Controllers;
     
     #line 7 "..\..\..\Web.Main\Views\Shared\DisplayTemplates\Double.cshtml"
     using Web.Main.Helpers.DataColumns;
     
     #line default
     #line hidden
-    using Web.Main.Helpers.ExportHelpers;
-    using Web.Main.Helpers.ExportHelpers.Metadata;
-    using Web.Main.Helpers.ExportHelpers.Styles;
     
     #line 8 "..\..\..\Web.Main\Views\Shared\DisplayTemplates\Double.cshtml"
     using Web.Main.Helpers.Mvc;
@@ -69,9 +63,6 @@ namespace ASP
     
     #line default
     #line hidden
-    using Web.Main.Utils;
-    using Web.Main.Utils.DesignCodeGeneration;
-    using Web.Main.Utils.Materialization;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/DisplayTemplates/Double.cshtml")]

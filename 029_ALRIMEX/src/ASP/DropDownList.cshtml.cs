@@ -8,7 +8,6 @@ namespace ASP {
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.WebPages;
     using MiroLin.Web.ViewModelConfiguration;
@@ -18,17 +17,12 @@ namespace ASP {
     using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
     using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
-    using Web.Main.HtmlExtensions;
-    using MiroLin.Web.ViewModelConfiguration.EnumTextHelpers;
-    using Telerik.Windows.Documents.Model;
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;
     using Microsoft.Extensions.Options;
     using Castle.Core;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-    using MiroLin.Web.Controls;
     using Newtonsoft.Json;
-    using MiroLin.Tech.RichTextEditor;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

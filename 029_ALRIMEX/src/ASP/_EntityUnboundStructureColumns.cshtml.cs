@@ -15,26 +15,17 @@ namespace ASP
     using Kendo.Mvc.UI;
     using MiroLin.BL;
     using MiroLin.BL.Serialization;
-    using MiroLin.Data;
     using MiroLin.Tech;
     using MiroLin.Tech.BL;
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.Tools;
     using MiroLin.Web;
-    using MiroLin.Web.BusinessLayer;
     using MiroLin.Web.Controllers;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
-    using MiroLin.Web.ViewModelConfiguration.Fields;
-    using MiroLin.Web.ViewModelConfiguration.FormElements;
-    using MiroLin.Web.ViewModelConfiguration.Grid;
-    using MiroLin.Web.ViewModelConfiguration.Views;
-    using MiroLin.Web.ViewModelConfiguration.Views.Details;
     using ALRIMEX.Web.Main;
     using ALRIMEX.Web.Main.Controllers;
     using ALRIMEX.Web.Main.Models.CustomCellTemplates;
-    using ALRIMEX.Web.Main.Models.Detail;
-    using ALRIMEX.Web.Main.Models.Widgets;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Converters;
     

@@ -32,7 +32,6 @@ namespace ASP
     #line hidden
     using MiroLin.Web;
     using MiroLin.Web.ViewModelConfiguration;
-    using ALRIMEX.Web.Main.HistorySystem;
     using SR=MiroLin.Web.SR;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -45,16 +45,6 @@ namespace ASP
     using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
     using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
     using Antlr.Runtime;
-    using MiroLin.Web.KendoCommon;
-    using MiroLin.Web.KendoCommon.MetaGrid;
-    using MiroLin.Web.Security;
-    using MiroLin.Web.Template.InternalTemplates;
-    using ALRIMEX.NF.Web.Controls;
-    using ALRIMEX.NF.Web.Controls.CFPageManagementExtension;
-    using ALRIMEX.NF.Web.Controls.NFControls;
-    using ALRIMEX.NF.Web.Controls.NFToolbarExtension;
-    using ALRIMEX.NF.Web.Controls.Portlets;
-    using nn.vueComponents;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/FilterGrid/Configuration/_FilterJsSetup.cshtml")]

@@ -4,17 +4,13 @@ namespace ASP
     using System.Collections.Generic;
     using System.Linq;
     using MiroLin.Tools;
-    using MiroLin.Tools.Extentions;
     using MiroLin.Tech.BL;
     using MiroLin.Tech.BL.Users;
     using MiroLin.Web;
     using MiroLin.Web.ViewModelConfiguration;
-    using NN.Data.FilterConfiguration;
-    using NN.Data.FilterConfiguration.ConfigurationSeeds;
     using ALRIMEX.Web.Main;
     using ALRIMEX.Web.Main.Models.FilterGridModel;
     using ALRIMEX.Web.Main.Models.TaskModel;
-    using ALRIMEX.Web.Main.Models.ValueModel;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/FilterGrid/Configuration/_LayoutSelectionPanel.cshtml")]

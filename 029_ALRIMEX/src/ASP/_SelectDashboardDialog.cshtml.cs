@@ -14,20 +14,12 @@ namespace ASP
     using MiroLin.Tools;
     using MiroLin.Web;
     using MiroLin.Web.Controllers;
-    using MiroLin.Web.BusinessLayer;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
-    using MiroLin.Web.ViewModelConfiguration.Fields;
-    using MiroLin.Web.ViewModelConfiguration.FormElements;
-    using MiroLin.Web.ViewModelConfiguration.Grid;
-    using MiroLin.Web.ViewModelConfiguration.Views;
-    using MiroLin.Web.ViewModelConfiguration.Views.Details;
     using ALRIMEX.Web.Main;
     using ALRIMEX.Web.Main.Controllers;
     using ALRIMEX.Web.Main.Models;
     using ALRIMEX.Web.Main.Models.CustomCellTemplates;
-    using ALRIMEX.Web.Main.Models.Detail;
-    using ALRIMEX.Web.Main.Models.Widgets;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/_SelectDashboardDialog.cshtml")]

@@ -15,16 +15,9 @@ namespace ASP
     using System.Web.WebPages;
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;
-    using MiroLin.Common;
-    using MiroLin.DataInfo;
-    using MiroLin.Entities;
     using MiroLin.Tech.BL;
-    using MiroLin.Tech.DAL;
     using MiroLin.Web;
-    using ALRIMEX.Web.General;
-    using MiroLin.Tech.BL.Querying;
     using ALRIMEX.Web.Main;
-    using ALRIMEX.Web.Main.CustomCards;
     using ALRIMEX.Web.Main.Models.FilterGridModel;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -6,54 +6,29 @@ namespace ASP
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.Security;
     using System.Web.UI;
     using Kendo.Mvc;
-    using Kendo.Mvc.Expressions;
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;
     using NHibernate;
     using NHibernate.Criterion;
     using MiroLin;
-    using MiroLin.Site.Mvc;
     using MiroLin.Web;
-    using MiroLin.Web.ActionModel;
-    using MiroLin.Web.HtmlExtensions;
-    using MiroLin.Web.ModalDialogs;
-    using MiroLin.Web.XsdPreprocessor;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
     using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
-    using MiroLin.Web.ViewModelConfiguration.HtmlExtensions.DataAttributes;
-    using MiroLin.Web.ViewModelConfiguration.LayoutKendoConverter;
     using MiroLin.Web.Models;
     using ALRIMEX.Web.Main;
-    using ALRIMEX.Web.Main.HtmlExtensions;
     using ALRIMEX.Web.Main.Models;
-    using ALRIMEX.Web.Main.Mvc;
-    using Web.Main.Extensions;
-    using Web.Main.HtmlHelpers;
-    using Web.Main.HtmlHelpers.Fluent;
-    using Web.Main.Models;
-    using Web.Main.Mvc;
+    using ALRIMEX.Web.Main.Extensions;
+    using ALRIMEX.Web.Main.Models;
     
     
     #line 2 "..\..\Views\Shared\EditorTemplates\CardWoTabbs.cshtml"
     
     #line default
     #line hidden
-    using Microsoft.Practices.ServiceLocation;
-    using MvcSiteMapProvider.Text.Resource;
-    using MvcSiteMapProvider.Web;
-    using MvcSiteMapProvider.Web.Html;
-    using MvcSiteMapProvider.Web.Html.Models;
-    using MvcSiteMapProvider.Web.Mvc;
-    using MvcSiteMapProvider.Web.UrlResolver.RelativeActionAppender;
-    using MiroLin.Logging;
-    using MiroLin.Web.ViewModelConfiguration.LayoutKendoConverter;
-    using ALRIMEX.Web.Main.Convention;
-    using ALRIMEX.Web.Main.Dao;
     using RazorGenerator.Mvc;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -10,40 +10,16 @@ namespace ASP
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.UI;
-    using System.Linq.Caching;
-    using Core.BL;
-    using Core.BL.Caching;
-    using Core.BL.Configuration;
-    using Core.Caching;
-    using Core.Collections;
-    using Core.Security;
-    using Core.Serialization;
-    using Core.Tools;
-    using Core.Validation;
-    using New.Core.Authorization;
-    using MiroLin.Cache.EnumCache;
-    using MiroLin.General;
-    using MiroLin.ListViewSelection;
+    using MiroLin.BL;
+    using MiroLin.Tools;
     using MiroLin.Web;
     using MiroLin.Web.Extenders;
-    using MiroLin.Web.Interfaces;
     using MiroLin.Web.Models;
-    using MiroLin.Web.Tools;
-    using MiroLin.Web.Validation;
-    using MiroLin.Grid;
-    using MiroLin.General.Client;
-    using ALRIMEX.Web.Main.Base;
-    using Constants = MiroLin.Grid.Constants;
-    using Core.Tools;
-    using Core.Validation;
-    using Core.BL;
-    using Core.BL.Caching;
-    using MiroLin.Cache.EnumCache;
+    using MiroLin.Tools;
+    using MiroLin.BL;
     using ALRIMEX.Web.Main.Controllers;
-    using ALRIMEX.Web.Main.Models.ManualReconciliation.Model;
     using ALRIMEX.Web.Main.Models.ManualReconciliation;
     
 #line 1 "..\..\Views\Shared\ManualRcnLedger.cshtml"
@@ -51,8 +27,6 @@ namespace ASP
     
 #line default
 #line hidden
-    using Core.Web.Tools;
-    using MiroLin.Cache;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/ManualRcnLedger.cshtml")]

@@ -8,7 +8,6 @@ using System.Web.Routing;
 using AutoMapper;
 using Kendo.Mvc.UI;
 using MiroLin.BL;
-using MiroLin.BL.Domain.Aggregates.FilterGridUserConfig;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL.Comments;

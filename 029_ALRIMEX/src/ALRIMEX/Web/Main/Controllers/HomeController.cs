@@ -21,23 +21,14 @@ using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.FunctionalRights;
-using MiroLin.Web.Grids.Classes;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Widgets;
-using MiroLin.Web.Widgets.Models;
-using ALRIMEX.Web.Main.Breeze;
-using ALRIMEX.Web.Main.Breeze.BaseServices;
 using ALRIMEX.Web.Main.Core;
-using ALRIMEX.Web.Main.Core.AlertServer;
 using ALRIMEX.Web.Main.Models;
 using ALRIMEX.Web.Main.Models.DashboardModels;
-using ALRIMEX.Web.Main.Models.DashboardModels.Widgets;
 using ALRIMEX.Web.Main.Models.TaskModel;
 using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
-using ALRIMEX.Web.Main.Models.TaskModel.TaskEntity;
 using WindsorTools;
-using MiroLin.Tech.BL.AttachedFiles;
-using MiroLin.Web.Controllers.Messaging;
 using ALRIMEX.Web.Main.Localization;
 
 namespace ALRIMEX.Web.Main.Controllers

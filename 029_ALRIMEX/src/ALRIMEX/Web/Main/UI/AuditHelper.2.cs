@@ -24,7 +24,6 @@ using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.ViewModels;
 using ALRIMEX.Web.Main.Models.AuditModel;
-using SR;
 
 namespace ALRIMEX.Web.Main.UI
 {

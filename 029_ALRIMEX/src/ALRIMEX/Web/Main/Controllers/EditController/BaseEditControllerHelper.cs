@@ -7,23 +7,17 @@ using System.Web.Mvc;
 using MiroLin.BL;
 using MiroLin.BL.BatchUpdate;
 using MiroLin.BL.Localization;
-using MiroLin.BL.SchemedAccessRights;
 using MiroLin.BL.WindsorTools;
-using MiroLin.Tech.BL.Entities;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.BatchUpdate;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Localization;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModels;
-using MiroLin.Web.ViewModels.CommandFilters;
-using ALRIMEX.Web.Main.Controllers.BaseController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 // ReSharper disable StaticMemberInGenericType
 using static MiroLin.Web.JavascriptHelper;
-using TypeExtension = MiroLin.BL.TypeExtension;
 
 #pragma warning disable 1591
 

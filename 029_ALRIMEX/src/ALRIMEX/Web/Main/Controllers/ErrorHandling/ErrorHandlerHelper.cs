@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
 using MiroLin.Tools;
-using MiroLin.Tools.Extentions;
 
 namespace ALRIMEX.Web.Main.Controllers.ErrorHandling
 {

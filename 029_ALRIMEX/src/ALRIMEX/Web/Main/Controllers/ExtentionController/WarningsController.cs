@@ -6,7 +6,6 @@ using MiroLin.Web.ActionFilters;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Web.Models.CardModel;
-using ALRIMEX.Web.Main.Controllers.CardController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

@@ -14,7 +14,6 @@ using Newtonsoft.Json.Converters;
 using MiroLin.BL.Serialization;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
-using ALRIMEX.Web.Main.Controllers.CardController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 
 namespace ALRIMEX.Web.Main.Controllers.ExtentionController

@@ -8,20 +8,16 @@ using MiroLin.BL.Exceptions;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.Reports;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tech.BL.XEye;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Security;
-using ALRIMEX.Web.Main.Common;
 using ALRIMEX.Web.Main.Models;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.Models.TaskModel;
-using ALRIMEX.Web.Main.TaskConfigFilterModels;
 
 namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 {

@@ -1,5 +1,4 @@
 using MiroLin.Web.Models.CardModel;
-using ALRIMEX.Web.Main.Classes;
 
 namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 {

@@ -10,7 +10,6 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 	using MiroLin.BL.WindsorTools;
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using MiroLin.Tech.BL.Security;
-	using MiroLin.Web.Models.AccessModels;
 	using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 	using System.Web.Mvc;
 

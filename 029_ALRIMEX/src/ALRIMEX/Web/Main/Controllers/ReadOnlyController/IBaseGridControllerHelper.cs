@@ -6,9 +6,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 	using MiroLin.BL;
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using MiroLin.Tech.BL.Security;
-	using MiroLin.Web.Models.AccessModels;
 	using ALRIMEX.Web.Main.Models;
-	using ALRIMEX.Web.Main.Models.AccessModels;
 	using ALRIMEX.Web.Main.Models.FilterGridModel;
 	using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 	using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;

@@ -2,7 +2,6 @@ using System;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Web.Models.CardModel;
-using ALRIMEX.Web.Main.Controllers.FR;
 using ALRIMEX.Web.Main.Models.AuditModel;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 

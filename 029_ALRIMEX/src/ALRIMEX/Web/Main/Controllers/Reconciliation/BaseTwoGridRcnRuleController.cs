@@ -7,7 +7,6 @@ using FluentSecurity;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.Tools.Extentions;
 using MiroLin.Web;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.FunctionalRights;

@@ -7,8 +7,6 @@ using MiroLin.Tech.BL.Users;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.FunctionalRights;
-using MiroLin.Web.ViewModelConfiguration.Controls;
-using MiroLin.Web.ViewModelConfiguration.ViewModels;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Models.DashboardModels;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;

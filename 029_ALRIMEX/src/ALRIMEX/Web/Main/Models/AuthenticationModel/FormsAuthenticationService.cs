@@ -12,8 +12,6 @@ using MiroLin.BL;
 using MiroLin.Tech.BL.Config;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
-using MiroLin.BL.PerfCounter;
-using MiroLin.BL.Transactions;
 using MiroLin.BL.WindsorTools;
 using MiroLin.Tools;
 using MiroLin.BL.Localization;

@@ -1,8 +1,6 @@
-using MiroLin.Tech.Windsor;
 using MiroLin.Tools;
 using System.Web.Mvc;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.Web.ViewModelConfiguration.EditableComponents.Decorators;
 using MiroLin.Web.Extenders;
 
 namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation

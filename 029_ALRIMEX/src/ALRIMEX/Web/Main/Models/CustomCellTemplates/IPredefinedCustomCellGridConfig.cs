@@ -4,7 +4,6 @@ namespace ALRIMEX.Web.Main.Models.CustomCellTemplates
 
 	using MiroLin.BL;
 
-	using ALRIMEX.Web.Main.Models.DashboardModels.Predefined;
 
 	/// <summary>
 	/// A predefined dashboard grid built from custom cells.

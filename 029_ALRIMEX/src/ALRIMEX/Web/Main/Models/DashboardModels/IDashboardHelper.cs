@@ -3,7 +3,6 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 	using System.Linq;
 
 	using MiroLin.Tech.BL.Dashboards;
-	using ALRIMEX.Web.Main.Models.DashboardModels.Portlets;
 
 	/// <summary>
 	/// Dashboard access for the current user. ClearCache drops the cached data.

@@ -10,7 +10,6 @@ using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Generate.Entity;
 using ALRIMEX.Web.Main.Extensions;
 using ALRIMEX.Web.Main.Localization;
 using ALRIMEX.Web.Main.Models.TaskModel;

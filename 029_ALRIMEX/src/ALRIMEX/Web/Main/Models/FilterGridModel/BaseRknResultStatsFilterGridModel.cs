@@ -10,7 +10,6 @@ using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 
 using MiroLin.Tech.BL;
 using Castle.Windsor;
-using MiroLin.Tech.Protocols.StructProtocol;
 
 
 namespace ALRIMEX.Web.Main.Models.FilterGridModel

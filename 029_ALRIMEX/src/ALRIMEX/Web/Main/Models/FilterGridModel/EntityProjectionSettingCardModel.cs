@@ -5,11 +5,9 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL;
-using MiroLin.Tools.Resources;
 using Castle.Windsor;
 using MiroLin.Tech.BL.Security;
 using MiroLin.BL;
-using MiroLin.Web.Areas.ViewModelConfigurationManagement.ViewModels.ViewModelMetadataFieldListRelatedModel;
 
 namespace ALRIMEX.Web.Main.Models.FilterGridModel
 {

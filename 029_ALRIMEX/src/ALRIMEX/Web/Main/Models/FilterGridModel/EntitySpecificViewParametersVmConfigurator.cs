@@ -4,7 +4,6 @@ using System.Web.Mvc;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
-using MiroLin.Web.ViewModelConfiguration.ViewModelConfiguration.ValueProviders;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;

@@ -4,11 +4,9 @@ using Kendo.Mvc.UI;
 using Kendo.Mvc.UI.Fluent;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.Dictionary;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
-using ALRIMEX.Web.Main.Support.SectionJsExecutor;
 
 namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 {

@@ -14,7 +14,6 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
     using MiroLin.BL.DB;
     using MiroLin.BL.Localization;
     using MiroLin.Tech.BL.EntityProjectionSettings;
-    using MiroLin.Tech.BL.EntityProjectionSettings.DB;
     using MiroLin.Tools;
     using ALRIMEX.Web.Main.Models.FilterGridModel;   
 

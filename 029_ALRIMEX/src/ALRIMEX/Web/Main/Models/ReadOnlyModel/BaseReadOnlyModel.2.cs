@@ -7,7 +7,6 @@ using Kendo.Mvc.UI.Fluent;
 using NHibernate.Envers;
 using MiroLin.Tools;
 using MiroLin.BL.Filtering;
-using MiroLin.BL.Limitations;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.CalcFields;
@@ -16,9 +15,7 @@ using MiroLin.Web.Extenders;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.BL;
-using MiroLin.Web.Extenders.Grid;
 using MiroLin.Web.ViewModels;
-using MiroLin.BL.DataAccess;
 
 namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 {

@@ -12,18 +12,9 @@ using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.Tools.Expressions;
-using MiroLin.Tools.Extensions.Types;
 using MiroLin.Web.Controllers.Tools;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel.IndirectColumnBuilder;
-using ALRIMEX.Web.Main.Models.ReadOnlyModel.IndirectColumnBuilder.ColumnCustomizer;
-using ALRIMEX.Web.Main.Models.ReadOnlyModel.IndirectColumnBuilder.ColumnCustomizer.CustomColumns;
-using ALRIMEX.Web.Main.Models.ReadOnlyModel.IndirectColumnBuilder.ColumnCustomizer.RequiredDataPredicate;
-using ALRIMEX.Web.Main.Models.SmartFilterModel;
-using ALRIMEX.Web.Main.Models.Tools;
-using ALRIMEX.Web.Main.Models.Tools.Logging;
-using ALRIMEX.Web.Main.Routing;
 
 namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 {

@@ -9,35 +9,24 @@ using System.Web;
 using Microsoft.Owin;
 using MiroLin;
 using MiroLin.BL;
-using MiroLin.BL.Checker;
 using MiroLin.BL.DB;
-using MiroLin.BL.DB.Provider;
 using MiroLin.BL.Filtering;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
 using MiroLin.BL.Validation;
-using MiroLin.Gamification;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.Comments;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.FilterInfo;
-using MiroLin.Tech.BL.FilterPresetInfo;
-using MiroLin.Tech.BL.UserSettingsInfo;
 using MiroLin.Tech.BL.XEye;
-using MiroLin.Tech.Security;
 using MiroLin.Tools;
-using MiroLin.UserExtenders.UserExtendersBL.UserSettingsInfo;
-using MiroLin.Validation.FormatValidation;
 using MiroLin.Web;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.Modularity;
-using ALRIMEX.Web.Main.Models.ReadOnlyModel.FilterModel;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel.IndirectColumnBuilder;
 using NHibernate.Envers.Query;
-using ISessionProvider = MiroLin.BL.Checker.ISessionProvider;
 
 namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 {

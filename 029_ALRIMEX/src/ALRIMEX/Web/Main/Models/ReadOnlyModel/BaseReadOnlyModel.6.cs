@@ -4,22 +4,19 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 	using System.Collections.Generic;
 	using System.Linq;
 	using System.Reflection;
-	using Core.BL;
+	using MiroLin.BL;
 	using ALRIMEX.Web.Main.Models.FilterGridModel;
-	using Core.Web.GridConfiguration;
-	using Core.BL.Direction;
-	using Core.BL.Export;
-	using Core.BL.Serialization;
-	using Core.BL.UDF;
-	using Core.Tech.BL.Bundling;
-	using Core.Web.GridConfiguration.ClientDataSourceRequestModelExtensions;
-	using Core.Tools;
+	using MiroLin.Web.GridConfiguration;
+	using MiroLin.BL.Direction;
+	using MiroLin.BL.Serialization;
+	using MiroLin.BL.UDF;
+	using MiroLin.Tools;
 	using Kendo.Mvc.UI;
 	using Kendo.Mvc.UI.Fluent;
-	using Core.Tech.BL;
-	using SR = Core.BL.SR;
-	using Core.Tech.BL.CalcFields;
-	using Core.Tech.BL.UDF;
+	using MiroLin.Tech.BL;
+	using SR = MiroLin.BL.SR;
+	using MiroLin.Tech.BL.CalcFields;
+	using MiroLin.Tech.BL.UDF;
 
 	public partial class BaseReadOnlyModel<TEntity, TId>: BaseGridModel, IPredefinedSettings, IGridInitializer, IColumnsConfig
 		where TEntity: IEntity<TId>

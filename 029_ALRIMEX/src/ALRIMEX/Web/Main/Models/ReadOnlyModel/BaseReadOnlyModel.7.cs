@@ -12,24 +12,14 @@ using Kendo.Mvc.UI.Fluent;
 
 using MiroLin;
 using MiroLin.BL;
-using MiroLin.BL.DataFilterBuilder;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Data;
-using MiroLin.Tech.BL.EntityDynProxy;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.EntityTree;
-using MiroLin.Tech.BL.Filters;
-using MiroLin.Tech.BL.Filters.Operators;
 using MiroLin.Tools;
-using MiroLin.Tools.Collections;
-using MiroLin.Web.ClientValidator;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Grids;
-using ALRIMEX.Web.Main.BL;
-using ALRIMEX.Web.Main.Common.SR;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
-using ALRIMEX.Web.Main.Web.Community;
 
 namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 {

@@ -9,17 +9,12 @@ using Kendo.Mvc.UI.Fluent;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.CalcFields;
-using MiroLin.Tech.BL.Details;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Tools.ExpressionTrees;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Web.UiModels.UiAttributes;
 using MiroLin.Web.ViewModels;
-using ALRIMEX.Web.Main.Config;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
-using ALRIMEX.Web.Main.ViewModels.EntityByFilter;
 
 namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 {

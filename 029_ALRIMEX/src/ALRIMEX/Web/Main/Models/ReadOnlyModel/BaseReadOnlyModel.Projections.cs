@@ -4,22 +4,15 @@ using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
-using MiroLin.BL.TeamMigrationTool;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Charting;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.Data;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.HierarchicalRecursiveWithPath;
 using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Localization;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.ViewModels;
-using ALRIMEX.Web.Common;
-using ALRIMEX.Web.Common.Grid;
-using ALRIMEX.Web.Common.ProjectionPropertyGridMapper;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 
 namespace ALRIMEX.Web.Main.Models.ReadOnlyModel

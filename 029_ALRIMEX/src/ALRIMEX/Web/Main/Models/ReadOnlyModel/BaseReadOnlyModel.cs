@@ -3,14 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using MiroLin.BL;
-using MiroLin.BL.GridView;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ModuleProcess;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.ModuleSets;
-using MiroLin.Tech.BL.UiPathMapper;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
-using ALRIMEX.Web.Services.CrudServicesType;
 
 namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 {

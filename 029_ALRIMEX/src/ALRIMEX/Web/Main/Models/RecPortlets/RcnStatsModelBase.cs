@@ -2,15 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using MiroLin.BL;
-using MiroLin.BL.DomainExtenders;
-using MiroLin.BL.EntityHandlingFacilities;
 using MiroLin.BL.Localization;
-using MiroLin.BL.QueryAbstraction;
-using MiroLin.Tech.BL.Bnk;
-using MiroLin.Tech.BL.BuildingBlocks;
 using MiroLin.Tools;
 using MiroLin.Tools.ExtensionClasses;
-using MiroLin.Tools.Models;
 using MiroLin.Web.GridConfiguration;
 
 namespace ALRIMEX.Web.Main.Models.RecPortlets

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.CacheEngine;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 
 namespace ALRIMEX.Web.Main.Models.ReconciliationResult

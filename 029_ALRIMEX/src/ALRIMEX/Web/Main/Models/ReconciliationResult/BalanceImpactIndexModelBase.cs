@@ -5,7 +5,6 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.BalanceEngine;
-using ALRIMEX.Web.Localization;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Tech.BL.RecEngine;
 using System.Collections.Generic;

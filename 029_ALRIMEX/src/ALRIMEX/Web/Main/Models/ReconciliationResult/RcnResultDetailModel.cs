@@ -1,15 +1,12 @@
 using System;
 using System.Linq.Expressions;
 using MiroLin.BL;
-using MiroLin.BL.GridView;
-using MiroLin.BL.KendoGridExtentions;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.Comments;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.RecEngine;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;
-using ALRIMEX.Web.Main.Models.Reconciliation;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace ALRIMEX.Web.Main.Models.ReconciliationResult

@@ -1,5 +1,4 @@
 using FluentSecurity;
-using MiroLin.Language;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using MiroLin.BL;
-using MiroLin.Web.Resources;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Web.ViewModelConfiguration;

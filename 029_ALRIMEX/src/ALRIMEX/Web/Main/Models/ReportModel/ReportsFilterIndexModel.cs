@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using MiroLin.Tech.BL.Data;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Reporting;
-using MiroLin.Tech.BL.ReportsFilter;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;

@@ -1,6 +1,4 @@
 using MiroLin.Tech.BL.Reporting;
-using MiroLin.Tech.Exceptions;
-using MiroLin.Web.Components;
 using System.Web.Mvc;
 
 namespace ALRIMEX.Web.Main.Models.ReportModel

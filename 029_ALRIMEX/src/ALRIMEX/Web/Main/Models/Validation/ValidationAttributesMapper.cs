@@ -1,7 +1,6 @@
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.Web.Models.JSON;
 using NHibernate.Validator.Constraints;
 using NHibernate.Validator.Engine;
 using System;
@@ -21,7 +20,6 @@ using ConditionalAttribute = MiroLin.BL.Validation.CustomValidation.ConditionalV
 using UniqueAttribute = MiroLin.BL.Validation.CustomValidation.UniqueValidation.UniqueAttribute;
 using static MiroLin.Web.Controllers.BaseController;
 using MiroLin.BL.NhibTune;
-using ALRIMEX.Web.Main.Util;
 using MiroLin.Web.ViewModels;
 using MiroLin.Web;
 

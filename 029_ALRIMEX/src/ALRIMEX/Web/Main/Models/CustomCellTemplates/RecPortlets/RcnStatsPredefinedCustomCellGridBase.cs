@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using MiroLin.Tech.BL.RecEngine.Portlets;
 using MiroLin.Tools;
 using ALRIMEX.Web.Main.Models.RecPortlets;
 

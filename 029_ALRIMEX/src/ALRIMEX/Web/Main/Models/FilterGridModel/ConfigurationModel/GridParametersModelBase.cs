@@ -4,7 +4,6 @@ using System.Web.Routing;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.EntityTree;
-using MiroLin.Tech.BL.Extensions;
 using MiroLin.Tech.BL.Users;
 using ALRIMEX.Web.Main.Models.TaskModel;
 using Newtonsoft.Json;

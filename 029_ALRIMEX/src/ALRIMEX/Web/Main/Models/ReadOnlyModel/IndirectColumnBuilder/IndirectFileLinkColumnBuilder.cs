@@ -1,5 +1,4 @@
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.Import.BL;
 
 namespace ALRIMEX.Web.Main.Models.ReadOnlyModel.IndirectColumnBuilder
 {

@@ -7,7 +7,6 @@ using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
-using ALRIMEX.Web.Localization;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Tech.BL.RecEngine;
 

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using FastEnumUtility;
 
 using MiroLin.BL;
-using MiroLin.BL.DomainExtenders;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.Bls;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;

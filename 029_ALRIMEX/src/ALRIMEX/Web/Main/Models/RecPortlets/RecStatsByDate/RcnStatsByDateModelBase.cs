@@ -3,7 +3,6 @@ using System;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.Bnk;
 using MiroLin.Tools;
 using MiroLin.Tools.ExtensionClasses;
 using MiroLin.Web.GridConfiguration;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using System.Web.Routing;
-using ALRIMEX.Web.Main.Models.TaskModel.MainMenu.Extensions;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;

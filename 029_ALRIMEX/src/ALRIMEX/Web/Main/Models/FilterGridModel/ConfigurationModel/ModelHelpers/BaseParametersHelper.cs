@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityTree.EntityTreeSettings;
 using MiroLin.Tools;
 using MiroLin.Web.Models;
 

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityTree.EntityTreeSettings;
-using MiroLin.Tech.BL.StandardFilters.Filters;
-using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.EntityTreeBuilders;
 
 namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers
 {

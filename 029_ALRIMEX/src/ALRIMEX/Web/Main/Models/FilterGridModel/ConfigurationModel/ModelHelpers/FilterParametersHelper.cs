@@ -10,15 +10,11 @@ using MiroLin.BL.Exceptions;
 using MiroLin.BL.UDF;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Condition;
-using MiroLin.Tech.BL.DataServices;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.EntityTree;
-using MiroLin.Tech.BL.EntityTree.EntityTreeSettings;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tools;
 using MiroLin.Web.Models;
-using ALRIMEX.Web.Main.Common;
-using ALRIMEX.Web.Main.Models.FilterGridModel.ConventionHelper;
 
 #nullable enable
 

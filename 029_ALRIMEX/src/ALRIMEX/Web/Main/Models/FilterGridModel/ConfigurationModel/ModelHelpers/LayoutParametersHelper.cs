@@ -8,11 +8,7 @@ using AutoMapper;
 using MiroLin.BL.DB;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityTree;
-using MiroLin.Tech.BL.EntityTree.EntityTreeSettings;
-using MiroLin.Tech.BL.ValueInterchange;
-using MiroLin.Tech.BL.ValueInterchange.ValueInterchangeSettings;
 using MiroLin.Web.Models;
-using ALRIMEX.Web.Main.CustomProcess.ValueInterchange;
 
 namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers
 {

@@ -6,7 +6,6 @@ using AutoMapper;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.EntityTree;
-using MiroLin.Tech.BL.EntityTree.EntityTreeSettings;
 using MiroLin.Web.Models;
 
 namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers

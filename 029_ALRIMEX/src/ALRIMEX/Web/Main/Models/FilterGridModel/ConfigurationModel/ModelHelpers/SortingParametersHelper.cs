@@ -9,7 +9,6 @@ using Kendo.Mvc;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.EntityTree;
-using MiroLin.Tech.BL.EntityTree.EntityTreeSettings;
 using MiroLin.Web.Models;
 
 namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers
