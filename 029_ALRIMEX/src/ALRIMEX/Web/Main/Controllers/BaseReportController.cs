@@ -31,7 +31,7 @@ namespace ALRIMEX.Web.Main.Controllers
     /// <typeparam name="TAccount">Тип аккаунта, к которому привязан текущий отчет.</typeparam>
     /// <typeparam name="TCardModel">Тип настройщика карточки</typeparam>
     public abstract class BaseReportController<TFilterEntity, TAccount, TCardModel, TFRContainer> :
-        BaseConfiguredFilterController<TAccount, long, TFilterEntity, TCardModel, TFRContainer>, Core.Web.Controllers.BaseController.IReportController<TFilterEntity>
+        BaseConfiguredFilterController<TAccount, long, TFilterEntity, TCardModel, TFRContainer>, MiroLin.Web.Controllers.BaseController.IReportController<TFilterEntity>
         where TFilterEntity : BaseReportFilter<TAccount, TFRContainer>, new()
         where TAccount : Entity<long>
         where TFRContainer : FunctionalRightsContainer

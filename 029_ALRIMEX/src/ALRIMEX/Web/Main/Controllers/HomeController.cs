@@ -28,7 +28,6 @@ using ALRIMEX.Web.Main.Models;
 using ALRIMEX.Web.Main.Models.DashboardModels;
 using ALRIMEX.Web.Main.Models.TaskModel;
 using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
-using WindsorTools;
 using ALRIMEX.Web.Main.Localization;
 
 namespace ALRIMEX.Web.Main.Controllers

@@ -18,12 +18,12 @@ namespace ALRIMEX.Web.Main.Controllers
 
         public IEnumerable<TaskConfigurationItem> Filters { get; }
 
-        public Core.Web.Models.UserActionsModel UserActionsModel { get; }
+        public MiroLin.Web.Models.UserActionsModel UserActionsModel { get; }
 
         /// <summary>
         /// Arguments are stored as given, with no null checks.
         /// </summary>
-        public ReportFilterModel(TFilterEntity filterEntity, IEnumerable<TaskConfigurationItem> filters, Core.Web.Models.UserActionsModel userActionsModel)
+        public ReportFilterModel(TFilterEntity filterEntity, IEnumerable<TaskConfigurationItem> filters, MiroLin.Web.Models.UserActionsModel userActionsModel)
         {
             FilterEntity = filterEntity;
             Filters = filters;

@@ -20,7 +20,7 @@ namespace ALRIMEX.Web.Main.Extensions
             if (type.IsSubclassOfRawGeneric(typeof(BaseGridController<,,,>)))
             {
                 string name = type.GetControllerBusinessEntityName();
-                return Core.Web.Extenders.TypeExtension.ControllerNameFromType(type, name, areaName);
+                return MiroLin.Web.Extenders.TypeExtension.ControllerNameFromType(type, name, areaName);
             }
 
             Type entityType = type;
@@ -29,7 +29,7 @@ namespace ALRIMEX.Web.Main.Extensions
             for (; entityType.GetInterface("IViewModel") != null; entityType = entityType.BaseType)
             { }
 
-            return Core.Web.Extenders.TypeExtension.ControllerNameFromType(type, entityType.FullName, areaName);
+            return MiroLin.Web.Extenders.TypeExtension.ControllerNameFromType(type, entityType.FullName, areaName);
         }
 
         public static string GetControllerBusinessEntityName(this Type controllerType)

@@ -30,7 +30,7 @@ namespace ALRIMEX.Web.Main.UI
             {
                 Type controllerType = handler.ComponentModel.Implementation.UnderlyingSystemType;
                 // Controllers in the hidden task category are never indexed.
-                if (ControllersMetadata.GetTaskCategory(controllerType).GetType() == typeof(Core.Web.Modularity.HiddenCategory))
+                if (ControllersMetadata.GetTaskCategory(controllerType).GetType() == typeof(MiroLin.Web.Modularity.HiddenCategory))
                     continue;
 
                 // Only subclasses of the read-only-with-extensions or edit base controllers become

@@ -123,7 +123,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
             var entity = IocContainer.Get<IViewRepository<TVMEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.VersionedStrategy | EagerLoadingMode.CollectionStrategy);
 
             if (entity?.Entity == null)
-                throw new HttpException(404, Core.BL.SR.EntityNotFound);
+                throw new HttpException(404, MiroLin.BL.SR.EntityNotFound);
 
             // Each attached file's FileStore is unproxied so views can read it without a lazy
             // load.
@@ -181,7 +181,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
             ViewData["ModelEntityId"] = modelEntity.GetEntityId();
             ViewData["ControllerArea"] = string.IsNullOrWhiteSpace(ControllerArea) ? null : ControllerArea;
             ViewData["FileUploadJSvaliablesAction"] = GetCustomFileUploadJSvaliablesAction();
-            Core.Web.JavascriptHelper.AddCardScript(ViewData, "fileupload");
+            MiroLin.Web.JavascriptHelper.AddCardScript(ViewData, "fileupload");
             SetAttachmentTypesScript();
         }
 

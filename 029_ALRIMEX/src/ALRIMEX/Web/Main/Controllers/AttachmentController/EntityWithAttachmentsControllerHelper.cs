@@ -18,7 +18,7 @@ using System.Web;
 
 namespace ALRIMEX.Web.Main.Controllers.AttachmentController
 {
-  public class BaseFileStoreController<TFileStore, TOwner> : ReadOnlyController.BaseGridController<TFileStore, long, Models.BaseFileStore.BaseFileStoreIndexModel<TFileStore, TOwner>, Core.Tech.BL.Security.Rights.AllRights> where TFileStore : BaseFileStore<TOwner>
+  public class BaseFileStoreController<TFileStore, TOwner> : ReadOnlyController.BaseGridController<TFileStore, long, Models.BaseFileStore.BaseFileStoreIndexModel<TFileStore, TOwner>, MiroLin.Tech.BL.Security.Rights.AllRights> where TFileStore : BaseFileStore<TOwner>
   {
     public BaseFileStoreController(Lazy<ReadOnlyController.IBaseGridControllerHelper<TFileStore, long>> gridControllerHelper) : base(gridControllerHelper)
     {}
@@ -30,7 +30,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
     where TId : IEquatable<TId>
     where TGridModel: Models.ReadOnlyModel.BaseReadOnlyModel<TVMEntity, TId>
     where TCardModel : DefaultCardModel, new()
-    where TRContainer: Core.Tech.BL.Security.FunctionalRightsContainer, Core.Tech.BL.Security.Rights.ICRUDRights
+    where TRContainer: MiroLin.Tech.BL.Security.FunctionalRightsContainer, MiroLin.Tech.BL.Security.Rights.ICRUDRights
   {
     protected BaseEntityWithAttachmentController(Lazy<IBaseEditControllerHelper<TEntity, TVMEntity, TId>> controllerHelper) : base(controllerHelper)
     { }
@@ -113,7 +113,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
 
         var newFile = new AttachedFileStore
         {
-          AttacheDateTime = Core.BL.Localization.DateTimeHelper.UtcNow,
+          AttacheDateTime = MiroLin.BL.Localization.DateTimeHelper.UtcNow,
           IsDraft = false,
           IsEncrypted = true,
           Description = attachedFile.FileStore.Description,
@@ -137,7 +137,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
       foreach (var fileToDelete in filesToDelete)
       {
         // While the record is in the Holded state, replaced files are kept in the store.
-        if (!(entityWithExtenders.Entity is Core.BL.XEye.IEntityWithXEye { XEyeState: Core.BL.XEye.XEyeState.Holded }))
+        if (!(entityWithExtenders.Entity is MiroLin.BL.XEye.IEntityWithXEye { XEyeState: MiroLin.BL.XEye.XEyeState.Holded }))
         {
           FileStoreRepository.Delete(fileToDelete);
         }
@@ -253,7 +253,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
       return new AttachedFileStore
       {
         AttacheDateTime =
-          Core.BL.Localization.DateTimeHelper
+          MiroLin.BL.Localization.DateTimeHelper
             .UtcNow,
         IsDraft = true,
         Description = fileDescription,
@@ -350,7 +350,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
             Type = file.Type,
             Role = file.Role,
             FileSize = file.FileSize,
-            AttacheDateTime = Core.BL.Localization.DateTimeHelper.UtcNow,
+            AttacheDateTime = MiroLin.BL.Localization.DateTimeHelper.UtcNow,
             IsDraft = true
           };
 
@@ -409,7 +409,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
       return EntityWithAttachmentHelper.TryCreateFileStoreKey(oldPassword, newPassword, newSalt, out message);
     }
 
-    public void StoreKey(Core.Tech.BL.Security.CryptoAPIKey key, string salt = null)
+    public void StoreKey(MiroLin.Tech.BL.Security.CryptoAPIKey key, string salt = null)
     {
       EntityWithAttachmentHelper.StoreKey(key, salt);
     }

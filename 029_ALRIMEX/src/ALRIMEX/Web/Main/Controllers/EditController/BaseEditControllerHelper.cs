@@ -106,7 +106,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             // models skip the lookup. A missing persisted record yields HTTP 404 before any update
             // runs.
             if (!entityWithExtenders.Entity.IsTransient() && !(entityWithExtenders.Entity is IViewModel) && Repository.GetWithExtenders(id, EagerLoadingMode.Full) == null)
-                throw new HttpException(404, Core.BL.SR.EntityNotFound);
+                throw new HttpException(404, MiroLin.BL.SR.EntityNotFound);
 
             UpdateEntity(entityWithExtenders);
         }
@@ -122,7 +122,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             EntityWithExtenders<TEntity, TId> businessEntityWithExtenders = Repository.GetWithExtenders(id, EagerLoadingMode.Full);
             if (businessEntityWithExtenders == null)
             {
-                throw new HttpException(404, Core.BL.SR.EntityNotFound);
+                throw new HttpException(404, MiroLin.BL.SR.EntityNotFound);
             }
 
             var cloned = Repository.Clone(businessEntityWithExtenders);
@@ -273,9 +273,9 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
 {
     ""modifyGroup"": """ + SR.ModifyGroup + @""",
     ""empty"": """ + SR.Empty + @""",
-    ""bold"": """ + Core.Tech.BL.SR.Bold + @""",
-    ""italic"": """ + Core.Tech.BL.SR.Italic + @""",
-    ""underline"": """ + Core.Tech.BL.SR.Underline + @""",
+    ""bold"": """ + MiroLin.Tech.BL.SR.Bold + @""",
+    ""italic"": """ + MiroLin.Tech.BL.SR.Italic + @""",
+    ""underline"": """ + MiroLin.Tech.BL.SR.Underline + @""",
     ""strikethrough"": """ + SR.Strikethrough + @""",
     ""superscript"": """ + SR.Superscript + @""",
     ""subscript"": """ + SR.Subscript + @""",

@@ -37,7 +37,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 	public class CommentsController<TCommentEntity, TEntity, TId, TFRContainer, TModel, TCardModel> : BaseExtentionController<TEntity, TId, TFRContainer, TModel, TCardModel>
         , ICommentsController<TId>, IBaseCommentsController<TId>
         where TCommentEntity : CommentBase
-        where TEntity: Core.BL.Entity<TId>, new()
+        where TEntity: MiroLin.BL.Entity<TId>, new()
         where TId: IEquatable<TId>
         where TFRContainer : FunctionalRightsContainer, ICommentsRights, IReadRights
         where TModel : BaseReadOnlyModel<TEntity, TId>
@@ -268,9 +268,9 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             // This action works on a multi-selection and is sent as a POST.
             model.AddToolBarAction(() => AddComments(default(TId[]), null), ActionSelectionType.Multi).SetClientFunction("braderex.moduleData[\"braderex.comments\"].showMultipleCommentsAction").SetUsePostMethod();
 
-            model.AddSubmenuAction(() => ClearAllComments(null), ActionSelectionType.Multi, group: Core.Web.SR.More, isCheckBox: false, isUnsavedDataAction: false, isAscending: true)
+            model.AddSubmenuAction(() => ClearAllComments(null), ActionSelectionType.Multi, group: MiroLin.Web.SR.More, isCheckBox: false, isUnsavedDataAction: false, isAscending: true)
                 .SetClientFunction("braderex.moduleData[\"braderex.comments\"].clearAllComments")
-                .SetSubGroupName(() => Core.Web.SR.Management);
+                .SetSubGroupName(() => MiroLin.Web.SR.Management);
         }
         #endregion
 

@@ -42,7 +42,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
    	using NHibernate;
 
     public class StructureImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel> : BaseImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>
-    where TEntity : Core.BL.Entity<TId>, new()
+    where TEntity : MiroLin.BL.Entity<TId>, new()
     where TId : IEquatable<TId>
     where TFRContainer : FunctionalRightsContainer, IReadRights, IStructureImportExportRights
     where TModel: BaseReadOnlyModel<TEntity, TId>
@@ -74,7 +74,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 var filter = new EntityFilterParameters();
                 // The ids are joined into one comma-separated value for a multiple-equal filter on
                 // the entity itself. For example, ids {3, 7} give "3,7".
-                filter.AddFilter(new PropertyPathInfo(EntityType), Core.BL.FilterOperator.NullableMultipleEqual, String.Join(",", ids), typeof(TId));
+                filter.AddFilter(new PropertyPathInfo(EntityType), MiroLin.BL.FilterOperator.NullableMultipleEqual, String.Join(",", ids), typeof(TId));
                 entities = repo.GetByFilter(filter);
             }
             else
@@ -276,16 +276,16 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             {
                 // The argument values in these lambdas only identify the action; the client
                 // functions supply the real parameters.
-                model.AddSubmenuAction(() => ExportLedgerByStruct(null, null, 0, false)).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportAllByStruct).SetSubGroupName(() => Core.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
-                model.AddSubmenuAction(() => ExportCheckedByStruct(null, 0, false), ActionSelectionType.Multiple).SetShowInActionBar().SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportCheckedByStruct).SetSubGroupName(() => Core.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
+                model.AddSubmenuAction(() => ExportLedgerByStruct(null, null, 0, false)).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportAllByStruct).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
+                model.AddSubmenuAction(() => ExportCheckedByStruct(null, 0, false), ActionSelectionType.Multiple).SetShowInActionBar().SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportCheckedByStruct).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
             }
 
             if (StructureHelper.IsImportStructuresAvailable(EntityType))
             {
                 // The cast of -1 to ImportActionEnum is used only to name the action and is never
                 // executed.
-                model.AddSubmenuAction(() => ImportByStruct(null, 0, null, (ImportActionEnum) (-1), (ImportActionEnum) (-1))).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructImport").SetDisplayText(() => SR.ImportByStruct).SetSubGroupName(() => Core.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
-                model.AddSubmenuAction(() => ShowImportRejects()).SetIsGoToCard().SetDisplayText(() => SR.ShowImportRejects).SetSubGroupName(() => Core.Tech.BL.SR.StructuredSubGroup);
+                model.AddSubmenuAction(() => ImportByStruct(null, 0, null, (ImportActionEnum) (-1), (ImportActionEnum) (-1))).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructImport").SetDisplayText(() => SR.ImportByStruct).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
+                model.AddSubmenuAction(() => ShowImportRejects()).SetIsGoToCard().SetDisplayText(() => SR.ShowImportRejects).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup);
             }
 
             // The structure list link is shown only for entity types registered with a class id,

@@ -44,7 +44,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 		where TId : IEquatable<TId>
 		where TFRContainer : FunctionalRightsContainer, IReadRights, ITechnologicalImportExportRights
 		where TModel : Models.ReadOnlyModel.BaseReadOnlyModel<TEntity, TId>
-		where TCardModel : Core.Web.Models.CardModel.DefaultCardModel, new()
+		where TCardModel : MiroLin.Web.Models.CardModel.DefaultCardModel, new()
 	{
 		public TechnologicalImportExportController(Lazy<IBaseGridControllerHelper<TEntity, TId>> gridControllerHelper)
 			: base(gridControllerHelper)
@@ -404,7 +404,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 			
 			if (viewingJsonImpExpButtons || isExportAllowedFromConfig)
 			{
-				model.AddSubmenuAction(() => ExportChecked(null), ActionSelectionType.Multi, Core.Web.SR.FileExportImport,
+				model.AddSubmenuAction(() => ExportChecked(null), ActionSelectionType.Multi, MiroLin.Web.SR.FileExportImport,
 						false, false, null, true, int.MaxValue - 1010, int.MinValue + 2, int.MinValue, null,
 						ControllerNamespace, ControllerName, ButtonType.Dialog, null, null, false)
 					.SetClientFunction("braderex.moduleData[\"braderex.actions\"].onExportToJSON")
@@ -433,7 +433,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 						{"entityTypeId", entityTypeIdItem.ToString()}
 					};
 
-					model.AddSubmenuAction(() => ImportEntitiesJSON(null, null), ActionSelectionType.None, Core.Web.SR.FileExportImport,
+					model.AddSubmenuAction(() => ImportEntitiesJSON(null, null), ActionSelectionType.None, MiroLin.Web.SR.FileExportImport,
 							false, false, null, true, int.MaxValue - 1005, int.MinValue + 2, int.MinValue, null,
 							null, null, ButtonType.Default,
 							new
@@ -451,7 +451,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 			// The sort values, int.MaxValue minus 1010, 1008, 1007 and 1005, put the four actions
 			// in a fixed order inside the file submenu.
 			model.AddSubmenuAction(() => ExportEntitiesToExcelByFilter(null, null, null, null, null),
-					ActionSelectionType.OnlySomeRecords, Core.Web.SR.FileExportImport,
+					ActionSelectionType.OnlySomeRecords, MiroLin.Web.SR.FileExportImport,
 					false, false, null, true, int.MaxValue - 1008, int.MinValue + 2, int.MinValue + 1, null,
 					ControllerNamespace, ControllerName, ButtonType.Dialog, null, null, false)
 					.SetClientFunction("braderex.moduleData[\"braderex.actions\"].onExportToExcel")
@@ -469,7 +469,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 					});
 			
 			model.AddSubmenuAction(() => ExportEntitiesToExcelByIds(null, null),
-					ActionSelectionType.Multi, Core.Web.SR.FileExportImport,
+					ActionSelectionType.Multi, MiroLin.Web.SR.FileExportImport,
 					false, false, null, true, int.MaxValue - 1007, int.MinValue + 2, int.MinValue + 1, null,
 					ControllerNamespace, ControllerName, ButtonType.Dialog, null, null, false)
 					.SetClientFunction("braderex.moduleData[\"braderex.actions\"].onExportToExcel")

@@ -33,7 +33,6 @@ using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 using ALRIMEX.Web.Main.Models.TaskModel;
-using RedLockNet;
 using Castle.Windsor;
 using MiroLin.Tech.BL.Logging;
 using ALRIMEX.Web.Main.Models;

@@ -11,7 +11,6 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.Script.Serialization;
 using Castle.Core.Logging;
-using Elmah;
 using FastEnumUtility;
 using Newtonsoft.Json;
 using MiroLin.BL;

@@ -21,7 +21,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         where TEntity : class, IEntity<TId>, new()
         where TId : System.IEquatable<TId>
         where TModel: BaseReadOnlyModel<TEntity, TId>
-        where TCardModel : Core.Web.Models.CardModel.DefaultCardModel, new()
+        where TCardModel : MiroLin.Web.Models.CardModel.DefaultCardModel, new()
 	    where TFRContainer : FunctionalRightsContainer, IReadRights
     {
         public override void ConfigSecurityRepo(ConfigurationExpression configurator)

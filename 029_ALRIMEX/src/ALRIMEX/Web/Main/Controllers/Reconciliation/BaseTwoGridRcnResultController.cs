@@ -59,8 +59,8 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         where TStatisticsBase : RcnEngineStatisticsBase<TProcess, TRule>
         where TProcess : EntityVersioned<long>
         where TRule : EntityVersioned<long>
-        where TAccBal1 : Core.Tech.BL.BalanceEngine.AccountBalanceBase<TAcc1>
-        where TAccBal2 : Core.Tech.BL.BalanceEngine.AccountBalanceBase<TAcc2>
+        where TAccBal1 : MiroLin.Tech.BL.BalanceEngine.AccountBalanceBase<TAcc1>
+        where TAccBal2 : MiroLin.Tech.BL.BalanceEngine.AccountBalanceBase<TAcc2>
         where TAcc1 : IEntity<long>
         where TAcc2 : IEntity<long>
         where TOriginEnt1 : IOrigin
@@ -178,7 +178,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             {
                 // A null result is reported as a stale object, because another user may have
                 // removed or changed it since the list was loaded.
-                defaultMessage += ": " + Core.BL.SR.StaleObjectState;
+                defaultMessage += ": " + MiroLin.BL.SR.StaleObjectState;
             }
 
             TempData["info"] = defaultMessage + "!";
@@ -338,7 +338,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             var jsonResult = CustomTaskController.DoActionWithJsonStatus(() =>
                 JSON.SerializeObject(RcnResultRepo.AcceptPropositionResult(resultId, reconciliationDate, ver) != null ?
                     new { status = "succeed", message = SR.ManualRcnResMsg } :
-                    new { status = "failed", message = Core.BL.SR.StaleObjectState }, new Newtonsoft.Json.Converters.StringEnumConverter()));
+                    new { status = "failed", message = MiroLin.BL.SR.StaleObjectState }, new Newtonsoft.Json.Converters.StringEnumConverter()));
             return Content(jsonResult, "application/json");
         }
 
@@ -431,7 +431,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             // client read it, it is not deleted.
             if (ver != entityWithExtenders.Entity.Ver)
             {
-                return new IdStatusMessage(resultId, false, Core.Tech.BL.SR.EntityVerHasChanged);
+                return new IdStatusMessage(resultId, false, MiroLin.Tech.BL.SR.EntityVerHasChanged);
             }
 
             using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.Manual, false))
@@ -707,7 +707,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             // The lambda only identifies the action to register. DeleteManyRcnResult is not called
             // here.
             model.AddToolBarAction(() => DeleteManyRcnResult(null), ActionSelectionType.Multiple, false, null, ControllerName)
-                .SetSubGroupName(() => Core.Web.SR.Manage).SetActionHtmlClasses("action-emphasize")
+                .SetSubGroupName(() => MiroLin.Web.SR.Manage).SetActionHtmlClasses("action-emphasize")
                 .SetDialogText(() => SR.DoYouWantToUnreconcileSelected).SetDisplayText(() => SR.Unreconcile)
                 .SetDialogTitle(() => SR.Unreconcile).SetClientFunction("braderex.moduleData[\"braderex.rcnResult\"].instance.deleteManyRcnResult")
                 .SetUrlWithoutParams(true).SetUsePostMethod(true);

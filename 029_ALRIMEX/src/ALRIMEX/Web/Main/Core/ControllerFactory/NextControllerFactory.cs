@@ -79,7 +79,7 @@ namespace ALRIMEX.Web.Main.Core.ControllerFactory
                 }
 		    }
 
-		    if (WindsorTools.MvcSessionManager.UseCustomSessionBehavior && ctrl != null)
+		    if (MiroLin.BL.WindsorTools.MvcSessionManager.UseCustomSessionBehavior && ctrl != null)
 		    {
 		        ctrl.TempDataProvider = new MiroLin.Web.MvcCustomizations.TempDataProviders.CustomSessionTempDataProvider();
 		    }

@@ -163,7 +163,7 @@ namespace ALRIMEX.Web.Main.Models.AuditModel
 
             if (implementations.IsNullOrEmpty())
             {
-                throw new Core.BL.BLException("No index model for " + t);
+                throw new MiroLin.BL.BLException("No index model for " + t);
             }
 
             return BaseGridModel.Instance(implementations.First(), "*", null).CalcFieldsCfgFactory;

@@ -214,7 +214,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 		/// leaves at the bottom.
 		/// </summary>
 		public static IEnumerable<DropDownTreeData> GetTasksDropDown() {
-			var modules = IocContainer.GetAll<Core.Tech.BL.Modularity.IModuleDescriptor>();
+			var modules = IocContainer.GetAll<MiroLin.Tech.BL.Modularity.IModuleDescriptor>();
 			var root = new DropDownTreeData(TickType.Any.Id.ToString(), TickType.Any.Code, 0, DropDownTreeData.TreeItemTypeEnum.Root, new List<DropDownTreeData>());
 			var pairs = CacheOfMenuItems.GetUserMenuEntriesByModule();
 			foreach (var module in pairs) {

@@ -6,7 +6,6 @@ using System.Linq.Expressions;
 using System.Reflection;
 using System.Text;
 using System.Web;
-using Microsoft.Owin;
 using MiroLin;
 using MiroLin.BL;
 using MiroLin.BL.DB;

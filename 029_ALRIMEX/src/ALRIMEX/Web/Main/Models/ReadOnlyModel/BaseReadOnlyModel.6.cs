@@ -79,7 +79,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 					.Filterable(f => {
 						f.Mode(GridFilterMode.Row)
 							.Messages(msg => {
-								msg.IsTrue(Core.Tech.BL.SR.GridFilterIsTrue).IsFalse(Core.Tech.BL.SR.GridFilterIsFalse);
+								msg.IsTrue(MiroLin.Tech.BL.SR.GridFilterIsTrue).IsFalse(MiroLin.Tech.BL.SR.GridFilterIsFalse);
 							})
 							.Operators(op => {
 								op.ForString(strOperatorsBuilder => {

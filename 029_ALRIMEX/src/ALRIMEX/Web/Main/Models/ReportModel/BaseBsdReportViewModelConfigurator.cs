@@ -18,7 +18,7 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
         /// </summary>
         /// <param name="model">Описание действий для некоторой карточки</param>
         /// <param name="customAvailability">Дополнительная доступность действий</param>
-        protected override void InitializeActions(Core.Web.Models.UserCardActionsModel model, int customAvailability = 0)
+        protected override void InitializeActions(MiroLin.Web.Models.UserCardActionsModel model, int customAvailability = 0)
         {
             // Base actions are added first, so the removals below can find and strip them;
             // reversing the order would leave them in place.

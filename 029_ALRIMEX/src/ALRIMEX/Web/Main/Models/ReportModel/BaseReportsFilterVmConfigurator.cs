@@ -48,7 +48,7 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
                             .SetDialogButton(() => SR.Cancel, false, null,
                                 ButtonOrderPriority.Cancellation))
                             .SetDialogChoosing())
-                            .SetSubGroupName(() => Core.Web.SR.CustomizeUI))
+                            .SetSubGroupName(() => MiroLin.Web.SR.CustomizeUI))
                             .SetDisplayText(() => SR.SaveToFavorites)));
 
             #endregion [ сохранить фильтр отчета над заявкой в избранное]

@@ -53,7 +53,7 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
     /// Описание полей карточек для формирования отчета по заявке
     /// </summary>
     public abstract class ReportsFilterVmConfigurator<T> : BaseReportsFilterVmConfigurator<T, SingleDateReportsFilterModel>
-        where T : Core.Web.Controllers.BaseController.IxnedorBaseController
+        where T : MiroLin.Web.Controllers.BaseController.IxnedorBaseController
     {
         /// <summary>
         /// Расширение полей карточек в дочерних классах производим тут, а не в конструкторе дочернего карточного вьювмоделлера

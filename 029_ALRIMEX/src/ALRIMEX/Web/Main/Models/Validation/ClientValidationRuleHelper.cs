@@ -16,7 +16,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Web;
 using System.Web.Mvc;
-using System.Web.Mvc.Extenders;
 using MiroLin.BL.Validation.CustomValidation.ConditionalValidation;
 using MiroLin.Tech.BL.Localization;
 

@@ -27,7 +27,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
         }
         
 
-        public Dictionary<string, List<Core.Tech.BL.EntityTree.EntityTreeItem>> GetTreeListItemsOrdered()
+        public Dictionary<string, List<MiroLin.Tech.BL.EntityTree.EntityTreeItem>> GetTreeListItemsOrdered()
         {
             foreach (var pair in TreeSettings.EntityTreeListItems)
             {

@@ -5,13 +5,13 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
    public class FilterItem
    {
       public bool InFilteringRow { get; set; }
-      public Core.BL.FilterOperator Operator { get; set; }
+      public MiroLin.BL.FilterOperator Operator { get; set; }
       public bool IsNot { get; set; }
       public string FilterValue { get; set; }
       public bool IsValueAnotherProp { get; set; }
       public string ColumnAliasForValue { get; set; }
       public bool HasAggregates { get; set; }
-      public Core.BL.AggregateFunction Aggregates { get; set; }
+      public MiroLin.BL.AggregateFunction Aggregates { get; set; }
       public int Order { get; set; }
    }
 
