@@ -31,6 +31,7 @@ namespace Kendo.Mvc
         public string Member { get; set; }
         public FilterOperator Operator { get; set; }
         public object Value { get; set; }
+        public Type MemberType { get; set; }
 
         public Expression CreateFilterExpression(Expression instance)
         {

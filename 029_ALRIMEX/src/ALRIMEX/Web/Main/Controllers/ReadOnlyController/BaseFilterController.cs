@@ -98,7 +98,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             base.Dispose(disposing);
         }
 
-        [FRSecurity(TypeOfIXNEDORContext = typeof(RightsContext), PermissionCode = typeof(RightsContext._Read_01))]
+        [FRSecurity]
         [ReadOnlyContext]
         public virtual ActionResult FilterConfiguration(string filterId)
         {
@@ -231,7 +231,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             return null;
         }
 
-        [FRSecurity(TypeOfIXNEDORContext = typeof(RightsContext), PermissionCode = typeof(RightsContext._Read_01))]
+        [FRSecurity]
         [HttpPost]
         [ActionTypeActivityLog(ActionType.Delete)]
         public ActionResult DeleteFilterConfiguration(long id)
@@ -245,7 +245,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         #region run batch task
 
-        [FRSecurity(TypeOfIXNEDORContext = typeof(RightsContext), PermissionCode = typeof(RightsContext._Read_01))]
+        [FRSecurity]
         [AcceptVerbs(HttpVerbs.Post)]
         public virtual ActionResult PreprocessBatchTaskParams(string handlerType, string taskParamsJson = null, string additionalData = null)
         {
