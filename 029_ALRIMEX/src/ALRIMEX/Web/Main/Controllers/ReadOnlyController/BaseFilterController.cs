@@ -3,21 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using MiroLin.BL;
-using MiroLin.BL.DC;
-using MiroLin.BL.EF;
 using MiroLin.BL.Serialization;
 using MiroLin.BL.WindsorTools;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.Condition;
 using MiroLin.Tech.BL.Dashboards;
-using MiroLin.Tech.BL.Data.DataOnDemand;
 using MiroLin.Tech.BL.DatabaseLock;
-using MiroLin.Tech.BL.Dynamic;
-using MiroLin.Tech.BL.Dynamic.DataOnDemand;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.PDF;
-using MiroLin.Tech.BL.Files;
 using MiroLin.Tech.BL.Logging.UserActivity;
 using MiroLin.Tech.BL.Notifications;
 using MiroLin.Tech.BL.Security;
@@ -28,39 +22,20 @@ using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Controllers.FastEntityController;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Files;
 using MiroLin.Web.FunctionalRights;
-using MiroLin.Web.Kendo;
 using MiroLin.Web.Logging;
-using MiroLin.Web.Mobile;
-using MiroLin.Web.Models.DataOnDemand;
-using MiroLin.Web.Models.NotificationsModels;
-using MiroLin.Web.Notifications;
-using MiroLin.Web.Reporting;
-using MiroLin.Web.Serialization;
-using MiroLin.Web.SessionData;
 using MiroLin.Web.ViewModelConfiguration;
 using ALRIMEX.Web.Main.Localization;
 using ALRIMEX.Web.Main.Models.DashboardModels;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
-using ALRIMEX.Web.Main.Models.FilterGridModel.FilterModel;
-using ALRIMEX.Web.Main.Models.OfflineMobileView;
-using ALRIMEX.Web.Main.Models.SettingsModels;
 using ALRIMEX.Web.Main.Models.TaskModel;
-using ALRIMEX.Web.Main.Plugins.InformationBoard.Utils;
-using RedLockNet;
-using ALRIMEX.Web.Main.Models.WidgetModels;
-using ALRIMEX.Web.Main.Models.VModel;
 using Castle.Windsor;
-using ALRIMEX.Web.Main.Plugins.InformationBoard.Utils.States;
 using MiroLin.Tech.BL.Logging;
 using ALRIMEX.Web.Main.Models;
-using MaterializedViewExtension;
 using FilterGridHelper = ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers.FilterHelper;
 
 namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
@@ -123,7 +98,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             base.Dispose(disposing);
         }
 
-        [FRSecurity(TypeOfIXNEDORContext = typeof(RightsContext), PermissionCode = typeof(RightsContext._Read_01))]
+        [FRSecurity]
         [ReadOnlyContext]
         public virtual ActionResult FilterConfiguration(string filterId)
         {
@@ -256,7 +231,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             return null;
         }
 
-        [FRSecurity(TypeOfIXNEDORContext = typeof(RightsContext), PermissionCode = typeof(RightsContext._Read_01))]
+        [FRSecurity]
         [HttpPost]
         [ActionTypeActivityLog(ActionType.Delete)]
         public ActionResult DeleteFilterConfiguration(long id)
@@ -270,7 +245,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         #region run batch task
 
-        [FRSecurity(TypeOfIXNEDORContext = typeof(RightsContext), PermissionCode = typeof(RightsContext._Read_01))]
+        [FRSecurity]
         [AcceptVerbs(HttpVerbs.Post)]
         public virtual ActionResult PreprocessBatchTaskParams(string handlerType, string taskParamsJson = null, string additionalData = null)
         {
