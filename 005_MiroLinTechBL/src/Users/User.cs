@@ -93,6 +93,12 @@ namespace MiroLin.Tech.BL.Users
         public virtual UserProfile GroupProfile { get; set; }
         public virtual UserProfile PublicProfile { get; set; }
         public virtual ISet<UserRole> UserRoles { get; set; } = new HashSet<UserRole>();
+        /// <summary>The password as a salted hash (Membership.NNMembershipProvider); null while none is set.</summary>
+        public virtual string PasswordHash { get; set; }
+        /// <summary>Password fields of the user card, not stored.</summary>
+        public virtual string OldPassword { get; set; }
+        public virtual string NewPassword { get; set; }
+        public virtual string NewPassword2 { get; set; }
 
         /// <summary>Profiles whose settings apply to the user, most specific first.</summary>
         public virtual IEnumerable<UserProfile> GetCurrentUserProfiles()

@@ -24,6 +24,9 @@ namespace MiroLin.Tech.BL.Users
         public UserNhibMap()
         {
             Set(x => x.UserRoles, c => { c.Table("USERROLE_2_USER"); c.Inverse(true); }, r => r.ManyToMany(m => m.Column(UserProfileNhibMap.PK<UserRole>())));
+            this.NotMapped(x => x.OldPassword);
+            this.NotMapped(x => x.NewPassword);
+            this.NotMapped(x => x.NewPassword2);
         }
     }
 
