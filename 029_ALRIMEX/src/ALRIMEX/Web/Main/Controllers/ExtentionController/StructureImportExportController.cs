@@ -15,70 +15,34 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
    	using Kendo.Mvc;
    	using Kendo.Mvc.Extensions;
    	using Kendo.Mvc.UI;
-   	using Core.BL;
-   	using Core.BL.Localization;
-   	using Core.Tech.BL;
-   	using Core.Tech.BL.Attachments;
-   	using Core.Tech.BL.BatchTasks;
-   	using Core.Tech.BL.EntityProjectionSettings;
-   	using Core.Tech.BL.ExportImport;
-   	using Core.Tech.BL.ExportImport.ExportedDataTracing;
-   	using Core.Tech.BL.ExportImport.ImportRejects;
-   	using Core.Tech.BL.ExportImport.UI;
-   	using Core.Tech.BL.Logging.UserActivity;
-   	using Core.Tech.BL.LongRunningJobs;
-   	using Core.Tech.BL.PluginsManagement;
-   	using Core.Tech.BL.Projections;
-   	using Core.Tech.BL.Security;
-   	using Core.Tech.BL.Security.AccessRights;
-   	using Core.Tech.BL.Security.EntitySecurity;
-   	using Core.Tech.BL.Security.EntitySecurity.Controllers;
-   	using Core.Tech.BL.Security.EntitySecurity.DefaultImplementation;
-   	using Core.Tech.BL.Security.Rights;
-   	using Core.Tech.BL.Security.View;
-   	using Core.Tech.BL.Security.WorkfolderRights;
-   	using Core.Tech.BL.Server;
-   	using Core.Tech.BL.ServerActivity;
-   	using Core.Tech.BL.Users;
-   	using Core.Tech.Projections.DataSpecifications;
-   	using Core.Tech.Projections.DataSpecifications.Association;
-   	using Core.Tech.Projections.ObjectExplorer;
-   	using Core.Tech.Projections.ObjectTreeViewer;
-   	using Core.Tools;
-   	using Core.Tools.Json;
-   	using Core.Web;
-   	using Core.Web.ActionFilters;
-   	using Core.Web.ActivityLog;
-   	using Core.Web.ControllerSecurity;
-   	using Core.Web.Controllers;
-   	using Core.Web.Controllers.Tools;
-   	using Core.Web.Description;
-   	using Core.Web.FunctionalRights;
-   	using Core.Web.Json;
-   	using Core.Web.Localization;
-   	using Core.Web.Logging;
-   	using Core.Web.Models;
-   	using Core.Web.Models.CardModel;
-   	using Core.Web.Selectors.Extractors;
-   	using Core.Web.Selectors.Models;
-   	using Core.Web.Tools;
-   	using Core.Web.ViewModels.Breadcrumbs;
+   	using MiroLin.BL;
+   	using MiroLin.BL.Localization;
+   	using MiroLin.Tech.BL;
+   	using MiroLin.Tech.BL.Attachments;
+   	using MiroLin.Tech.BL.BatchTasks;
+   	using MiroLin.Tech.BL.EntityProjectionSettings;
+   	using MiroLin.Tech.BL.ExportImport;
+   	using MiroLin.Tech.BL.Logging.UserActivity;
+   	using MiroLin.Tech.BL.Security;
+   	using MiroLin.Tech.BL.Security.Rights;
+   	using MiroLin.Tech.BL.Users;
+   	using MiroLin.Tools;
+   	using MiroLin.Web;
+   	using MiroLin.Web.ActionFilters;
+   	using MiroLin.Web.Controllers;
+   	using MiroLin.Web.Controllers.Tools;
+   	using MiroLin.Web.FunctionalRights;
+   	using MiroLin.Web.Logging;
+   	using MiroLin.Web.Models;
+   	using MiroLin.Web.Models.CardModel;
    	using Main.Controllers.ReadOnlyController;
    	using Main.Models;
-   	using Main.Models.BatchTasks;
-   	using Main.Models.ExportSearchModel;
    	using Main.Models.FilterGridModel;
-   	using Main.Models.ModuleData;
-   	using Main.Models.ObjectExplorerModel;
    	using Main.Models.ReadOnlyModel;
-   	using Main.Models.SecurityModel;
-   	using Main.Models.ViewModels;
-   	using Main.Utils;
-   	using JobExecutor;
    	using NHibernate;
 
     public class StructureImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel> : BaseImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>
-    where TEntity : Core.BL.Entity<TId>, new()
+    where TEntity : MiroLin.BL.Entity<TId>, new()
     where TId : IEquatable<TId>
     where TFRContainer : FunctionalRightsContainer, IReadRights, IStructureImportExportRights
     where TModel: BaseReadOnlyModel<TEntity, TId>
@@ -110,7 +74,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 var filter = new EntityFilterParameters();
                 // The ids are joined into one comma-separated value for a multiple-equal filter on
                 // the entity itself. For example, ids {3, 7} give "3,7".
-                filter.AddFilter(new PropertyPathInfo(EntityType), Core.BL.FilterOperator.NullableMultipleEqual, String.Join(",", ids), typeof(TId));
+                filter.AddFilter(new PropertyPathInfo(EntityType), MiroLin.BL.FilterOperator.NullableMultipleEqual, String.Join(",", ids), typeof(TId));
                 entities = repo.GetByFilter(filter);
             }
             else
@@ -312,16 +276,16 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             {
                 // The argument values in these lambdas only identify the action; the client
                 // functions supply the real parameters.
-                model.AddSubmenuAction(() => ExportLedgerByStruct(null, null, 0, false)).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportAllByStruct).SetSubGroupName(() => Core.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
-                model.AddSubmenuAction(() => ExportCheckedByStruct(null, 0, false), ActionSelectionType.Multiple).SetShowInActionBar().SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportCheckedByStruct).SetSubGroupName(() => Core.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
+                model.AddSubmenuAction(() => ExportLedgerByStruct(null, null, 0, false)).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportAllByStruct).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
+                model.AddSubmenuAction(() => ExportCheckedByStruct(null, 0, false), ActionSelectionType.Multiple).SetShowInActionBar().SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportCheckedByStruct).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
             }
 
             if (StructureHelper.IsImportStructuresAvailable(EntityType))
             {
                 // The cast of -1 to ImportActionEnum is used only to name the action and is never
                 // executed.
-                model.AddSubmenuAction(() => ImportByStruct(null, 0, null, (ImportActionEnum) (-1), (ImportActionEnum) (-1))).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructImport").SetDisplayText(() => SR.ImportByStruct).SetSubGroupName(() => Core.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
-                model.AddSubmenuAction(() => ShowImportRejects()).SetIsGoToCard().SetDisplayText(() => SR.ShowImportRejects).SetSubGroupName(() => Core.Tech.BL.SR.StructuredSubGroup);
+                model.AddSubmenuAction(() => ImportByStruct(null, 0, null, (ImportActionEnum) (-1), (ImportActionEnum) (-1))).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructImport").SetDisplayText(() => SR.ImportByStruct).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
+                model.AddSubmenuAction(() => ShowImportRejects()).SetIsGoToCard().SetDisplayText(() => SR.ShowImportRejects).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup);
             }
 
             // The structure list link is shown only for entity types registered with a class id,
