@@ -2,6 +2,8 @@ using System;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
 
 using BRADEREX.AccAuthorization.BL.Letters;
 using BRADEREX.AccAuthorization.BL.Delegation;
@@ -39,6 +41,13 @@ namespace BRADEREX.AccAuthorization.BL
 				.ImplementedBy(typeof(AccountCancelationHelper))
 				.Named("AccountCancelationHelper")
 				.LifestyleTransient());
+			// The module's repositories (AccAuthRepository, AccAuthLetterRepository, ...) serve all their interfaces,
+			// IAccAuthRepository and IRepository<AccAuth, long> alike, behind the functional-rights check.
+			MiroLin.BL.Model.AddAllTypesRegistrator(
+				reg => reg.BasedOn(typeof(MiroLin.BL.IRepository<,>))
+					.WithServiceAllInterfaces()
+					.If(t => !t.IsGenericType && !t.IsAbstract && t.Assembly == typeof(WindsorIocInstaller).Assembly)
+					.Configure(c => c.PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()));
 		}
 	}
 }

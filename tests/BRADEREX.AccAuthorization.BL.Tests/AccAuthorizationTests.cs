@@ -30,12 +30,66 @@ namespace BRADEREX.AccAuthorization.BL.Tests
                 IocContainer.Get<IModelHelper>().InitCfg();
         }
 
-        [TestMethod]
-        public void Schema_IsCreated()
+        private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
+            IocContainer.Get<IRepository<T, TId>>().Update(entity);
+
+        /// <summary>A submitted delegation on a new account.</summary>
+        private static long NewDelegation()
+        {
+            var tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company " + tag });
+                var bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank " + tag });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch " + tag, Bank = bank });
+                var account = Save<Account, long>(new Account { Code = "A" + tag, Description = "Account " + tag, AccOwner = company, Branch = branch, Currency = eur });
+                var acc2Auth = Save<Account2Auth, long>(new Account2Auth { Master = account });
+                return IocContainer.Get<IAccAuthRepository>().Update(new AccAuth { Account = acc2Auth, Currency = eur, Status = AccAuthStatus.Submitted }).Id;
+            }
+        }
+
+        private static T Do<T>(Func<IAccAuthRepository, T> action)
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                Assert.AreEqual(0, IocContainer.Get<IRepository<AccAuth, long>>().Queryable.Count(a => a.Id < 0));
+                return action(IocContainer.Get<IAccAuthRepository>());
+        }
+
+        private static AccAuthStatus StatusOf(long id) => Do(r => r.Get(id, EagerLoadingMode.None).Status);
+
+        [TestMethod]
+        public void Delegation_IsValidatedRejectedAndCancelled()
+        {
+            var id = NewDelegation();
+            Assert.AreEqual(SR.ValidationResultValidated, Do(r => r.ApproveForUser(null, id)));
+            Assert.AreEqual(AccAuthStatus.Validated, StatusOf(id));
+            Assert.AreEqual(SR.ValidationResultRejected, Do(r => r.DisapproveForUser(null, id)));
+            Assert.AreEqual(AccAuthStatus.Submitted, StatusOf(id));
+            Do(r => { r.CancelDelegation(new[] { id }); return 0; });
+            Assert.AreEqual(AccAuthStatus.Cancelled, StatusOf(id));
+        }
+
+        [TestMethod]
+        public void CancelledDelegation_IsNotValidated()
+        {
+            var id = NewDelegation();
+            Do(r => { r.CancelDelegation(new[] { id }); return 0; });
+            Assert.AreEqual($"{SR.ValidationResultNotValidated}: {SR.ValidationResultCancelledDelegation}.", Do(r => r.ApproveForUser(null, id)));
+            Assert.AreEqual(AccAuthStatus.Cancelled, StatusOf(id));
+        }
+
+        [TestMethod]
+        public void LetterOfDelegation_IsDraftThenLapsedWhenDelegationIsCancelled()
+        {
+            var id = NewDelegation();
+            var pack = Do(r => LetterGenerator.GenerateLetters(new[] { id }, out _));
+            Func<AccAuthLetter> letter = () => Do(r => IocContainer.Get<IRepository<AccAuthLetter, long>>().Queryable.Single(l => l.LetterPackCode == pack));
+            Assert.IsTrue(letter().IsDraft());
+            Do(r => { r.CancelDelegation(new[] { id }); return 0; });
+            Assert.IsTrue(letter().IsLapsed());
+            Assert.AreEqual(SR.CanDeleteLetter, letter().Notes);
         }
     }
 }
