@@ -81,15 +81,24 @@ namespace BRADEREX.AccAuthorization.BL.Tests
         }
 
         [TestMethod]
-        public void LetterOfDelegation_IsDraftThenLapsedWhenDelegationIsCancelled()
+        public void SubmittedDelegation_HasNothingToReject()
         {
             var id = NewDelegation();
-            var pack = Do(r => LetterGenerator.GenerateLetters(new[] { id }, out _));
-            Func<AccAuthLetter> letter = () => Do(r => IocContainer.Get<IRepository<AccAuthLetter, long>>().Queryable.Single(l => l.LetterPackCode == pack));
-            Assert.IsTrue(letter().IsDraft());
+            Assert.AreEqual($"{SR.ValidationResultNotRejected}: {SR.ValidationResultNothingToReject}", Do(r => r.DisapproveForUser(null, id)));
+            Assert.AreEqual(AccAuthStatus.Submitted, StatusOf(id));
+        }
+
+        [TestMethod]
+        public void SentLetter_IsLapsedWhenItsDelegationIsCancelled()
+        {
+            var id = NewDelegation();
+            var letterId = Do(r => IocContainer.Get<IRepository<AccAuthLetter, long>>().Update(new AccAuthLetter
+                { Description = "Letter", Number = "L" + id, Sent = true, Authorisations = { r.Get(id, EagerLoadingMode.None) } }).Id);
+            Func<AccAuthLetter> letter = () => Do(r => IocContainer.Get<IRepository<AccAuthLetter, long>>().Get(letterId, EagerLoadingMode.None));
+            Assert.IsTrue(letter().IsSent());
             Do(r => { r.CancelDelegation(new[] { id }); return 0; });
             Assert.IsTrue(letter().IsLapsed());
-            Assert.AreEqual(SR.CanDeleteLetter, letter().Notes);
+            Assert.AreEqual(SR.InformBank, letter().Notes);
         }
     }
 }
