@@ -16,7 +16,7 @@ namespace BRADEREX.AccAuthorization.BL.Tests
         public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
     }
 
-    /// <summary>The Account authorization module as the programs load it; needs PostgreSQL on 127.0.0.1:55432 (database w001_aa, App.config).</summary>
+    /// <summary>The Account authorization module as the programs load it; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
     public class AccAuthorizationTests
     {
