@@ -11,7 +11,7 @@ namespace MiroLin.Tech.BL.Reporting
     public class ReportModelMaster
     {
         /// <summary>The user's short date pattern, for the dates a row prints.</summary>
-        protected readonly string _dateFormat = MiroLin.Tech.BL.Localization.UserCultureLocalizationHelper.ShortDateFormat;
+        protected string _dateFormat => MiroLin.Tech.BL.Localization.UserCultureLocalizationHelper.ShortDateFormat;
     }
 
     public class ReportParameter : IReportParameter
