@@ -23,7 +23,7 @@ namespace MiroLin.BL
 
 		public void ConfigureMappings()
 		{
-			IsEntity((t, declared) => declared || IsMappedEntity(t));
+			IsEntity((t, declared) => declared && !MappingConvention.IsNotMapped(t) || IsMappedEntity(t));
 			IsRootEntity((t, declared) => declared || IsMappedEntity(t) && MappedBase(t) == null);
 			IsTablePerClass((t, declared) => declared || IsMappedEntity(t));
 			IsComponent((t, declared) => declared || MappingConvention.IsComponent(t));

@@ -1,6 +1,9 @@
 using BRADEREX.GeneralSetup.BL.OData.DTO;
 using Microsoft.AspNet.OData.Builder;
 using System;
+using MiroLin.OData;
+using MiroLin.OData.DTO;
+using MiroLin.OData.Edm;
 
 namespace BRADEREX.GeneralSetup.BL.OData.Builder
 {
@@ -16,9 +19,9 @@ namespace BRADEREX.GeneralSetup.BL.OData.Builder
 
             // Navigation collections and contacts are left out of the entity types, so the OData
             // model exposes only the scalar data of branches, contacts and companies.
-            ConfigureBankBranch(builder.EntityType<global::BankBranch>());
+            ConfigureBankBranch(builder.EntityType<BankBranch>());
             ConfigureBankBranchContact(builder.EntityType<BankBranchContact>());
-            ConfigureCompany(builder.EntityType<global::Company>());
+            ConfigureCompany(builder.EntityType<Company>());
 
 
             // Entity set names come from the shared naming convention, so they stay consistent
@@ -37,7 +40,7 @@ namespace BRADEREX.GeneralSetup.BL.OData.Builder
             configuration.Ignore(e => e.Contact);
         }
 
-        private static void ConfigureBankBranch(EntityTypeConfiguration<global::BankBranch> configuration)
+        private static void ConfigureBankBranch(EntityTypeConfiguration<BankBranch> configuration)
         {
             configuration.Ignore(e => e.Addresses);
             configuration.Ignore(e => e.Identifiers);
@@ -48,7 +51,7 @@ namespace BRADEREX.GeneralSetup.BL.OData.Builder
         /// Files, addresses, contact, identifiers and net addresses are kept out of the company's
         /// OData type.
         /// </summary>
-        private static void ConfigureCompany(EntityTypeConfiguration<global::Company> configuration)
+        private static void ConfigureCompany(EntityTypeConfiguration<Company> configuration)
         {
             configuration.Ignore(e => e.Files);
             configuration.Ignore(e => e.Addresses);

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using AutoMapper;
 using MiroLin.BL;
 using MiroLin.BL.Validation;
+using MiroLin.OData;
+using MiroLin.OData.DTO;
+using MiroLin.OData.Edm;
 
 namespace BRADEREX.GeneralSetup.BL.OData.DTO
 {
@@ -12,7 +15,7 @@ namespace BRADEREX.GeneralSetup.BL.OData.DTO
         {
             // Looks the company up again with eager loading so its stored files can be carried
             // onto the mapped entity; returns null when no company has that id.
-            Func<int, Company> getCompany = (id) => IocContainer.Get<IRepository<Company, int>>().Get(id, EagerLoadingMode.Join);
+            Func<int, Company> getCompany = (id) => IocContainer.Get<IRepository<Company, int>>().Get(id, EagerLoadingMode.CascadeDetails);
 
             // Collections and references marked for explicit expansion are filled only when a
             // query asks to expand them.

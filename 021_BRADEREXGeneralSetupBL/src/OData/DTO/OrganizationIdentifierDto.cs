@@ -1,4 +1,7 @@
 using System;
+using MiroLin.OData;
+using MiroLin.OData.DTO;
+using MiroLin.OData.Edm;
 
 namespace BRADEREX.GeneralSetup.BL.OData.DTO
 {

@@ -1,6 +1,9 @@
 using AutoMapper;
 using MiroLin.BL;
 using System;
+using MiroLin.OData;
+using MiroLin.OData.DTO;
+using MiroLin.OData.Edm;
 
 namespace BRADEREX.GeneralSetup.BL.OData.DTO
 {
