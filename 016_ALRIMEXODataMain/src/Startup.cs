@@ -60,7 +60,7 @@ namespace ALRIMEX.OData.Main
         {
             bool ApiFilter(AssemblyName e) => e.Name.Contains(".BL.") || e.Name.EndsWith(".BL", StringComparison.InvariantCulture) || e.Name.Contains("OData");
 
-            Core.Tech.BL.Config.EnvConfigProvider.AppName = "ODATA";
+            MiroLin.Tech.BL.Config.EnvConfigProvider.AppName = "ODATA";
             Model.AppIdentfierForLoggs = HostingEnvironment.ApplicationHost.GetSiteName();
             Model.AppDomainForLoggs = _LOGS_APPDOMAIN_ID;
             LifeStyleConfigurer.Instance = new WebApiLifeStyleConfigurer();
@@ -105,7 +105,7 @@ namespace ALRIMEX.OData.Main
     }
 
 
-    public sealed class PerScopePerThreadManager : PerScopePerM2Manager<Core.BL.WindsorTools.PerThreadLifestyleManager>
+    public sealed class PerScopePerThreadManager : PerScopePerM2Manager<MiroLin.BL.WindsorTools.PerThreadLifestyleManager>
     {
     }
 
@@ -132,7 +132,8 @@ namespace ALRIMEX.OData.Main
                 Component.For(typeof(NextODataDtoController<,,>)).LifestyleTransient());
 
             container.Register(
-                Component.For<MetadataController>().LifestyleTransient()
+                Component.For<MetadataController>().LifestyleTransient(),
+                Component.For<Microsoft.AspNetCore.Http.IHttpContextAccessor>().ImplementedBy<MiroLin.Web.HttpContextStandart.CachedHttpContextAccessor>().LifestyleSingleton()
             );
 
             container.Register(
