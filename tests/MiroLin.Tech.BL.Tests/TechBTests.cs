@@ -9,9 +9,11 @@ using MiroLin.BL.NhibTune;
 using MiroLin.BL.Validation.CustomValidation.UserValidation;
 using MiroLin.BL.WindsorTools;
 using MiroLin.Tech.BL.Attachments;
+using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
+using MiroLin.Tech.BL.Membership;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tech.BL.Worker;
@@ -104,18 +106,32 @@ namespace MiroLin.Tech.BL.Tests
             public IEnumerable<UserValidationResult> Validate(object ent, UserValidationType type) => new UserValidationResult[0];
         }
 
-        [TestMethod]
-        public void JsonExportImport_RoundTrip_ReplaceNewMerge()
+        private static bool _dbReady;
+
+        /// <summary>Once per run: the tables of the mapped types in AUDIT_TEST_DB, the container's sessions on them.</summary>
+        internal static void UseTestDb()
         {
+            if (_dbReady) return;
+            _dbReady = true;
             var cfg = new Configuration().DataBaseIntegration(db =>
             {
                 db.ConnectionString = System.Environment.GetEnvironmentVariable("AUDIT_TEST_DB") ?? "Host=127.0.0.1;Port=5432;Username=postgres;Database=postgres";
                 db.Dialect<NHibernate.Dialect.PostgreSQL83Dialect>();
                 db.Driver<NHibernate.Driver.NpgsqlDriver>();
+                db.KeywordsAutoImport = Hbm2DDLKeyWords.AutoQuote;
             });
             var mapper = new MappingConventionMapper();
             mapper.ConfigureMappings();
-            cfg.AddMapping(mapper.CompileMappingFor(new[] { typeof(AttachmentRole) }));
+            // The users and what they reference (roles, policies, profiles with their views, filters and settings).
+            var mapped = new[] { typeof(AttachmentRole), typeof(Users.User), typeof(Users.UserRole), typeof(Users.UserProfile), typeof(SecurityPolicy), typeof(FunctionalRight),
+                typeof(FunctionalRightForPolicyCond), typeof(Settings.AppSettingStore), typeof(Condition.EntityCondition), typeof(EntityFilterParameters), typeof(BaseEntityFilterParameters),
+                typeof(EntityProjectionSettingParameters), typeof(EntityViewParameters), typeof(EntityFilterParameter), typeof(EntityProjectionSettingParameter), typeof(EntityViewColumnParameter),
+                typeof(EntityViewColumnForSortParameter), typeof(EntityViewColumnForXGroupParameter), typeof(EntityViewDetailParameter), typeof(EntityViewPlot), typeof(EntityViewChartParameters) };
+            mapper.AddMappings(typeof(Users.User).Assembly.GetTypes().Where(t => !t.IsAbstract && typeof(NHibernate.Mapping.ByCode.IConformistHoldersProvider).IsAssignableFrom(t)
+                && mapped.Contains(t.BaseType?.GetGenericArguments().FirstOrDefault())));
+            cfg.AddMapping(mapper.CompileMappingFor(mapped));
+            // EntityFilterParameter has a public field (FilterPropertySetter), which the proxy validator refuses.
+            cfg.SetProperty(NHibernate.Cfg.Environment.UseProxyValidator, "false");
             MiroLin.BL.ShadowCopy.ShadowCopyNhibFilter.Configure();
             foreach (var filter in IocContainer.GetAll<INhibFilterDefiner>().SelectMany(d => d.GetFilters())) cfg.AddFilterDefinition(filter);
             new SchemaExport(cfg).Create(false, true);
@@ -125,6 +141,12 @@ namespace MiroLin.Tech.BL.Tests
                 Component.For<IUserValidatorExcecutor>().ImplementedBy<NoUserValidators>().IsDefault());
             // No UDF definitions: UDFDef is left unmapped here (its references reach most of the model).
             typeof(UDFManager).GetField("_defs", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new List<UDFDef>());
+        }
+
+        [TestMethod]
+        public void JsonExportImport_RoundTrip_ReplaceNewMerge()
+        {
+            UseTestDb();
             var repo = IocContainer.Get<IRepository<AttachmentRole, short>>();
             var a = repo.Update(new AttachmentRole { Code = "A", Description = "first" });
             var b = repo.Update(new AttachmentRole { Code = "B", Description = "second" });
@@ -144,6 +166,34 @@ namespace MiroLin.Tech.BL.Tests
             // Replace restores the exported values, the deleted one comes back as new, Merge keeps what the export left empty.
             CollectionAssert.AreEqual(new[] { "A:first", "B:second", "C:kept" }, repo.GetAll().OrderBy(r => r.Code).Select(r => r.Code + ":" + r.Description).ToArray());
             Assert.AreEqual(a.Id.ToString(), model.Items[a.Id.ToString()].ImportResultId);
+        }
+        private static string NewUserWithPassword(string password)
+        {
+            UseTestDb();
+            var user = new EntityWithExtenders<Users.User, int> { Entity = new Users.User { Code = "M" + System.Guid.NewGuid().ToString("N").Substring(0, 8) } };
+            Assert.IsTrue(NNMembershipProvider.ChangePassword(user, string.Empty, password, false));
+            IocContainer.Get<ISessionHelper>().DoInTransaction(() => IocContainer.Get<Users.IUserRepository>().Update(user.Entity));
+            Assert.IsFalse(user.Entity.PasswordHash.Contains(password));
+            return user.Entity.Code;
+        }
+
+        [TestMethod]
+        public void ValidateUser_OnlyWithHisPassword()
+        {
+            var code = NewUserWithPassword("secret-1");
+
+            Assert.IsTrue(NNMembershipProvider.DefaultProvider.ValidateUser(code, "secret-1"));
+            Assert.IsFalse(NNMembershipProvider.DefaultProvider.ValidateUser(code, "secret-2"));
+            Assert.IsFalse(NNMembershipProvider.DefaultProvider.ValidateUser(code + "x", "secret-1"));
+        }
+
+        [TestMethod]
+        public void ChangePassword_WrongOldPassword_Refused()
+        {
+            var code = NewUserWithPassword("secret-1");
+
+            Assert.IsFalse(NNMembershipProvider.DefaultProvider.ChangePassword(code, "wrong", "secret-2"));
+            Assert.IsTrue(NNMembershipProvider.DefaultProvider.ValidateUser(code, "secret-1"));
         }
     }
 }
