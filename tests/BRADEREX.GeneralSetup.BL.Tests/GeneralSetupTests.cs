@@ -26,7 +26,7 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton());
     }
 
-    /// <summary>The General setup module as the programs load it; needs PostgreSQL on 127.0.0.1:55432 (database w021_gs, App.config).</summary>
+    /// <summary>The General setup module as the programs load it; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
     public class GeneralSetupTests
     {
