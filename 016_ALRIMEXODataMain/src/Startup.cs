@@ -61,7 +61,7 @@ namespace ALRIMEX.OData.Main
             bool ApiFilter(AssemblyName e) => e.Name.Contains(".BL.") || e.Name.EndsWith(".BL", StringComparison.InvariantCulture) || e.Name.Contains("OData");
 
             MiroLin.Tech.BL.Config.EnvConfigProvider.AppName = "ODATA";
-            Model.AppIdentfierForLoggs = HostingEnvironment.ApplicationHost.GetSiteName();
+            Model.AppIdentfierForLoggs = HostingEnvironment.SiteName;
             Model.AppDomainForLoggs = _LOGS_APPDOMAIN_ID;
             LifeStyleConfigurer.Instance = new WebApiLifeStyleConfigurer();
             Model.AssembliesToInspect = Utils.CreateFilterBasedOnPredicate(ConfigProvider.TenantsConfig.APIModules, ApiFilter);

@@ -1,0 +1,1 @@
+<%@ Application Inherits="ALRIMEX.OData.Main.Startup" Language="C#" %>
