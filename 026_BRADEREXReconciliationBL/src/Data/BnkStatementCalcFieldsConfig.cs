@@ -1,11 +1,9 @@
-extern alias EPSNewAlias;
 
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Extensions;
 using BRADEREX.Reconciliation.BL.Data.CorrespondenceTable;
 using BRADEREX.Reconciliation.BL.Modularity;
 
-using EPSNewAlias::MiroLin.Tech.BL.EntityProjectionSettings;
 
 using Ioc = MiroLin.BL.IocContainer;
 
