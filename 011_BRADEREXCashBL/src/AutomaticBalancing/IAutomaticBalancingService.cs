@@ -4,7 +4,6 @@ using MiroLin.BL;
 using MiroLin.Tools;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.Cash.BL.Extensions;
 using BRADEREX.Cash.BL.Setup;
 
 namespace BRADEREX.Cash.BL.AutomaticBalancing

@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Data.Manual;
-using BRADEREX.Cash.BL.Data.Manual.Query;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.GLSetup.BL;
 using MiroLin.BL;
-using MiroLin.BL.NHib;
 using MiroLin.Tech.BL.BalanceEngine;
 using NHibernate;
 using NHibernate.Linq;
 using Currency = BRADEREX.GeneralSetup.BL.Currency;
 using BL = MiroLin.BL;
-using BRADEREX.Cash.BL.Data.Manual.ModelsForImports;
 using MiroLin.Tools;
 
 namespace BRADEREX.Cash.BL.BankAccountAnalysis

@@ -6,5 +6,5 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
     using BRADEREX.Cash.BL;
     using BL;
     using Microsoft.AspNet.OData;
-    using Core.OData;
+    using MiroLin.OData;
 }

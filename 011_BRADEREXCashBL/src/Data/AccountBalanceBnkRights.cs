@@ -2,7 +2,6 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.Security.Rights.Computed;
 using MiroLin.Tools;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.GeneralSetup.BL;

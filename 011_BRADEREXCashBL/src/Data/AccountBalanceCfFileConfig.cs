@@ -1,4 +1,3 @@
-using MiroLin.Tech.BL.ReportEngine;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using BRADEREX.Cash.BL.Data;

@@ -7,18 +7,13 @@ using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.Updating;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.GeneralSetup.BL.Extensions;
 using MiroLin.BL.Direction;
 using System.ComponentModel.DataAnnotations;
-using BRADEREX.Cash.BL.Services;
-using BRADEREX.Cash.BL.Services.Export.EntityTransferObjects;
-using BRADEREX.Cash.BL.Services.Interfaces;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Criterion;
-using MiroLin.Tech.BL.DueDateGenerator;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 

@@ -1,6 +1,4 @@
 using MiroLin.Tools;
-using MiroLin.Tech.BL.Security.Permissions;
-using MiroLin.Tech.BL.Security.Export;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Security;
 using static BRADEREX.Cash.BL.SR;

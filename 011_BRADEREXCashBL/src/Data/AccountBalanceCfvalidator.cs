@@ -2,16 +2,9 @@ using BRADEREX.Cash.BL.Setup;
 using MiroLin.BL;
 using MiroLin.Tools;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Reports;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Security.Permissions;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.UI;
-using MiroLin.Tech.BL.Updating;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.PrintEngine;
-using MiroLin.Tech.BL.ReportEngine;
-using MiroLin.Tech.BL.WorkFlow;
 using MiroLin.Tech.BL.BalanceEngine;
 using static BRADEREX.Cash.BL.SR;
 

@@ -1,5 +1,4 @@
 using BRADEREX.Cash.BL;
-using BRADEREX.Cash.BL.Reports;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;

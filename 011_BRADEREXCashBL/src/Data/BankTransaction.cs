@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.BL.Validation;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BankArea;
 using NHibernate.Mapping.ByCode;
@@ -18,19 +17,12 @@ using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation.CustomValidation.Core;
-using MiroLin.Modularity.Interfaces;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.Database.UsageTracking;
 using MiroLin.Tech.BL.Envers;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.Extensibility;
-using MiroLin.Tech.BL.Extensibility.ExtensibilityAspects;
-using MiroLin.Tech.BL.Interfaces;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.Security.Principals.FunctionalRights;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.SortingHelper;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 using AccountStatementEntity = BRADEREX.Cash.BL.Setup.Account2Cash;
@@ -38,8 +30,6 @@ using BnkBalanceBaseRepository = MiroLin.Tech.BL.BalanceEngine.IAccountBalanceBa
 using EnversConstants = NHibernate.Envers.Tools.EnversConstants;
 using EnversConfiguration = NHibernate.Envers.Configuration;
 using EnversFluentApi = NHibernate.Envers.Configuration.Metadata;
-using MiroLin.Tech.BL.RecEngine.RecEngineExtension;
-using MiroLin.Tools.Exceptions;
 
 
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MiroLin.BL.EntityExtensions;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.GeneralSetup.BL;

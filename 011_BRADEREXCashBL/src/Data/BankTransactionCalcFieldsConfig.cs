@@ -1,11 +1,7 @@
 using MiroLin.BL;
 using MiroLin.BL.Direction;
-using MiroLin.BL.EntityProjectionSettings;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Master;
 using MiroLin.BL.Serialization;
-using MiroLin.BL.Sys;
-using MiroLin.IoC.Registrations;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using System;

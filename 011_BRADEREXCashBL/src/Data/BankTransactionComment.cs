@@ -7,16 +7,9 @@ using NHibernate.Validator.Constraints;
 using MiroLin;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Comments;
-using MiroLin.Tech.BL.Extensibility;
-using MiroLin.Modularity.Interfaces;
-using MiroLin.BL.Container;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation.CustomValidation.Core;
-using MiroLin.Data;
 using MiroLin.Tools;
-using MiroLin.Tools.Exceptions;
-using MiroLin.Tools.Exceptions.Metadata;
-using MiroLin.Tools.ExecutionContext;
 using MiroLin.BL.EntityConfiguration.Attributes;
 
 using BRADEREX.Cash.BL.Data;

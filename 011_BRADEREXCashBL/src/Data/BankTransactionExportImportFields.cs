@@ -9,14 +9,12 @@ using NHibernate.Validator;
 using NHibernate.Validator.Constraints;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.Users;
-using BRADEREX.Cash.BL.Validation;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Cash.BL.Setup;
 using MiroLin;
 using MiroLin.BL.Localization;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using NHibernate.Mapping.ByCode;
-using MiroLin.Modularity.Interfaces;
 
 namespace BRADEREX.Cash.BL.Data
 {

@@ -3,26 +3,18 @@ using System.Linq;
 
 using MiroLin;
 using NHibernate.Validator;
-using MiroLin.Localization;
-using MiroLin.Modularity;
-using MiroLin.Data;
-using MiroLin.XafExtension;
 using MiroLin.BL;
-using MiroLin.BL.Container;
 using MiroLin.BL.Validation.CustomValidation.Core;
-using MiroLin.Modularity.Interfaces;
 
 using NHibernate;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 
-using MiroLin.Tech.BL.Interfaces;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Tech.BL.CurrentUser;
 
 
 using BRADEREX.Cash.BL.Data;

@@ -1,5 +1,3 @@
-using MiroLin.BL.EntityExtensions;
-using MiroLin.BL.LocalExtension;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.GeneralSetup.BL;

@@ -2,9 +2,7 @@ using BRADEREX.Cash.BL.Setup;
 
 using MiroLin;
 using NHibernate.Validator;
-using MiroLin.Data;
 using MiroLin.BL;
-using MiroLin.BL.Container;
 using MiroLin.BL.Validation.CustomValidation.Core;
 
 using NHibernate;
@@ -12,12 +10,9 @@ using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using NHibernate.Mapping.ByCode;
 
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Tech.BL.Interfaces;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Data;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Tech.BL.CurrentUser;
-using MiroLin.Tech.BL.XafExtension;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.UDF;
 using NHibernate.Envers;

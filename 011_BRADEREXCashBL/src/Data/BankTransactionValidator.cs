@@ -1,10 +1,6 @@
 using MiroLin;
-using MiroLin.Localization;
-using MiroLin.Modularity;
-using MiroLin.XafExtension;
 using MiroLin.BL;
 using MiroLin.BL.Validation.CustomValidation.Core;
-using MiroLin.Modularity.Interfaces;
 using NHibernate.Validator.Engine;
 
 using NHibernate;

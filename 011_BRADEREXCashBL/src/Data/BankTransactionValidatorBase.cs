@@ -3,7 +3,6 @@ using BRADEREX.GeneralSetup.BL;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;
 using MiroLin.BL.Validation.CustomValidation.Core;
-using MiroLin.Modularity.Interfaces;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 

@@ -9,7 +9,6 @@ using MiroLin.BL.Envers;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.UIHelpers;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;

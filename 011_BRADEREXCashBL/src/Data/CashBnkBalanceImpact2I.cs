@@ -1,22 +1,13 @@
 using BRADEREX.Cash.BL;
-using BRADEREX.Cash.BL.Reports;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Security.Permissions;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.Mapper;
-using MiroLin.Tech.BL.Document;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.ReportEngine;
-using MiroLin.Tech.BL.UI;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Described;
 using AutoMapper;
-using MiroLin.BL.NHibernateExtensions.Mapping;
-using MiroLin.Tech.BL.Mapper.UI;
 
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;

@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.Reports;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;

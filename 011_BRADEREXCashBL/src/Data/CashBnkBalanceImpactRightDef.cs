@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.Reports;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Security;

@@ -1,4 +1,3 @@
-using MiroLin.Tech.BL.Dependencies.Rights;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
@@ -6,7 +5,6 @@ using MiroLin.Tools;
 using System;
 using System.Collections.Generic;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Reports;
 
 namespace BRADEREX.Cash.BL.Data
 {

@@ -11,7 +11,6 @@ using MiroLin.Tools;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.Localization;
-using MiroLin.Tools.NhLinqToHql;
 
 namespace BRADEREX.Cash.BL.Data
 {

@@ -15,12 +15,10 @@ using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.ImportExport;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ProductLicence;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.SortingHelper;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 
 namespace BRADEREX.Cash.BL.Data

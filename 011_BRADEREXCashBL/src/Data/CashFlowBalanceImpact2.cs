@@ -2,7 +2,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.BL.Data.Common;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Modularity;
 

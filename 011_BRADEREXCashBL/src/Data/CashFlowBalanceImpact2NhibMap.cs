@@ -1,6 +1,5 @@
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
-using MiroLin.BL.Data.Common;
 
 namespace BRADEREX.Cash.BL.Data
 {

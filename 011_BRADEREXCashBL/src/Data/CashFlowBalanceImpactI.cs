@@ -1,5 +1,4 @@
 using MiroLin.BL;
-using MiroLin.BL.Data.Common;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;

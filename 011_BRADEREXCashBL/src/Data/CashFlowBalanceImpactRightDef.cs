@@ -1,6 +1,5 @@
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
-using BRADEREX.Cash.BL.Rights;
 
 namespace BRADEREX.Cash.BL.Data
 {

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.CmStdPrimitives;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.SYS.Resources;
 using MiroLin.Tools;
-using BRADEREX.Cash.BL.Rights;
 
 namespace BRADEREX.Cash.BL.Data
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using MiroLin.BL;
-using MiroLin.BL.Data;
 using MiroLin.BL.Validation.Editability;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.RecEngine;

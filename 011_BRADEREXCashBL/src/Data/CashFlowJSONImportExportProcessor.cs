@@ -1,6 +1,5 @@
 using System;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Cash.BL.Calculation;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using BRADEREX.Cash.BL.Intercompany;

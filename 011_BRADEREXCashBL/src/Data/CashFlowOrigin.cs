@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.BL.DataAccess.Metadata;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.RecEngine;

@@ -8,11 +8,7 @@ using MiroLin.BL.Direction;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using System.Collections.Generic;
-using MiroLin.Tech.BL.Security.Rights.Serialization;
-using MiroLin.BL.WithSectionInfo;
 using MiroLin.Tools;
-using MiroLin.Tools.XLSConverter.Themes;
-using MiroLin.Tools.XLSConverter.Themes.Objects;
 
 namespace BRADEREX.Cash.BL.Data
 {

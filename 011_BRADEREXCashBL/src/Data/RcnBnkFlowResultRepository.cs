@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Xml.XPath;
 using AutoMapper;
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.Cash.BL.Parameters;
 using BRADEREX.Cash.BL.RecEngine;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;

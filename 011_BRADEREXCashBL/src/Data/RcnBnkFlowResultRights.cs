@@ -4,11 +4,9 @@ using BRADEREX.Cash.BL.Setup.AutoRec;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.Setup;
 using MiroLin.Tools;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
-using MiroLin.Tech.BL.Navigation;
 
 namespace BRADEREX.Cash.BL.Data
 {

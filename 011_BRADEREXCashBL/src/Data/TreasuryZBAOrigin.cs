@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MiroLin.BL.Direction;
-using MiroLin.BL.LocalExtension;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.RecEngine;
 

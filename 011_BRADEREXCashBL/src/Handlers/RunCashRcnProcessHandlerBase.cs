@@ -3,7 +3,6 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.ExternalPayment;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;

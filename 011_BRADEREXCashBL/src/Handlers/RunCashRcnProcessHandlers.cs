@@ -10,7 +10,6 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 

@@ -4,7 +4,6 @@ using MiroLin;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.External;
 using System;
 using MiroLin.Tools;
 

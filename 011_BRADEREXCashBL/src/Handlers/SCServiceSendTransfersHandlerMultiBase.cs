@@ -6,7 +6,6 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.Notifications;
 using MiroLin.Tools;

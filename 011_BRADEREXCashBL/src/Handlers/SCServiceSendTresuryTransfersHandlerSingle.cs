@@ -1,7 +1,5 @@
-using BRADEREX.Cash.BL.Handlers.Base;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 
 namespace BRADEREX.Cash.BL.Handlers
 {

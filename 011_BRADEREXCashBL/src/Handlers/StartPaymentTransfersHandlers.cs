@@ -1,9 +1,7 @@
 using System;
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.Cash.BL.Handlers.Base;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 
 namespace BRADEREX.Cash.BL.Handlers
 {

@@ -1,5 +1,4 @@
 using MiroLin.BL;
-using MiroLin.BL.CpntTemplatesSupport;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using System;

@@ -1,7 +1,6 @@
 using Castle.Windsor;
-using GeneralSetup.BL;
+using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using MiroLin.BL.Access;
 
 namespace BRADEREX.Cash.BL.Helpers
 {

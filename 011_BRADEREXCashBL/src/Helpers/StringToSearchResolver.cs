@@ -1,6 +1,5 @@
 using System;
 using MiroLin.BL;
-using MiroLin.BL.DAL;
 
 namespace BRADEREX.Cash.BL.Helpers
 {

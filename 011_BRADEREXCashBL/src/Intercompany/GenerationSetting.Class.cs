@@ -8,7 +8,6 @@ using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 
 namespace BRADEREX.Cash.BL.Intercompany
 {

@@ -3,7 +3,6 @@ using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using BRADEREX.Cash.BL.Helpers;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
-using BRADEREX.ReferenceData.BL;
 using MiroLin.BL;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.RecEngine;

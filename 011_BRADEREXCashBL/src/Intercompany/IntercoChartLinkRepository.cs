@@ -7,7 +7,6 @@ using BRADEREX.Cash.BL.Setup;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.Validators;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tools;
 

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using BRADEREX.Cash.BL.Modularity;
-using BRADEREX.Cash.BL.Properties;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using FastEnum;
+using FastEnumUtility;
 using NHibernate;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -20,7 +19,6 @@ using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 
 namespace BRADEREX.Cash.BL.Intercompany
 {

@@ -1,6 +1,5 @@
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using BRADEREX.Cash.BL.Setup.Rule;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 using Castle.Core;

@@ -6,7 +6,6 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 
 namespace BRADEREX.Cash.BL.Intercompany
 {

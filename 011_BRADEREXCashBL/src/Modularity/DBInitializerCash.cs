@@ -8,16 +8,12 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using BRADEREX.Cash.BL.Setup.Payment;
 using BRADEREX.Cash.BL.Reporting;
-using MiroLin.Tech.BL.FileStore;
 using MiroLin.Tools;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.MD;
 using MiroLin.Tech.BL.Settings;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Reporting;
-using BRADEREX.GeneralSetup.BL.Format.Payment;
-using MiroLin.Tech.BL.MD.Format;
 using MiroLin.Tech.BL;
 using NHibernate;
 

@@ -1,6 +1,5 @@
 using System;
 using MiroLin.Tech.BL.Modularity;
-using SR;
 
 namespace BRADEREX.Cash.BL.Modularity
 {

@@ -3,7 +3,6 @@ using BRADEREX.Cash.BL.Setup;
 using MiroLin.BL;
 using MiroLin.Tech.BL.RecEngine;
 using System;
-using BRADEREX.Cash.BL.Data.NNLader;
 using System.ComponentModel.DataAnnotations;
 
 namespace BRADEREX.Cash.BL.RecEngine

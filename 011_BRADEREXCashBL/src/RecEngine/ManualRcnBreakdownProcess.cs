@@ -1,13 +1,7 @@
-using BRADEREX.Cash.BL.BLValidationRules;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.RecRule;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using MiroLin.BL.Api.BLValidationRules;
 using MiroLin.BL.Localization;
-using MiroLin.DL;
-using MiroLin.DL.Api.Criteria;
-using MiroLin.DL.Criteria;
 using System;
 using System.Collections;
 using System.Collections.Generic;

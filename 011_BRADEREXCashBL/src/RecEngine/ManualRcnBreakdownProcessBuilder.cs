@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.RecRule;
 
 namespace BRADEREX.Cash.BL.RecEngine
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Modules;
 using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;

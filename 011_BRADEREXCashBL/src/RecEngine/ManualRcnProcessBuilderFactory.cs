@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.RecRule;
 using System;
 
 namespace BRADEREX.Cash.BL.RecEngine

@@ -3,7 +3,6 @@ using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.Cash.BL.Data;
 
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.BL.RecRuleParametersStructure;
 
 namespace BRADEREX.Cash.BL.RecEngine
 {

@@ -1,6 +1,4 @@
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.UDF;
-using BRADEREX.GeneralSetup.BL.UDF;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.UDF;

@@ -11,7 +11,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tools;
-using MiroLin.Tools.Dependences;
 
 namespace BRADEREX.Cash.BL.Reporting
 {

@@ -14,7 +14,6 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.Validation.CustomValidation.IBAN;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.Data.FilterParams;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tools;
 using BalanceResult = MiroLin.Tech.BL.BalanceEngine.BalanceResult1;

@@ -1,9 +1,7 @@
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.CL;
 using BRADEREXWebSrv.SC.API;
 using BRADEREXWebSrv.SC.API.Payment;
 using BRADEREXWebSrv.SC.API.Payment.Transactions;
-using Core.PS.ConnectPoint;
 using MiroLin.BL;
 using MiroLin.Tools;
 using System;

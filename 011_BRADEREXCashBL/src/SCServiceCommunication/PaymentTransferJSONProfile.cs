@@ -1,12 +1,9 @@
 using AutoMapper;
 using System.Linq;
-using BRADEREX.Cash.BL.Data.Invoice;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tools;
-using MiroLin.Tools.Web.AutoMapper;
 using MiroLin.BL.Validation.CustomValidation.IBAN;
-using BRADEREX.Cash.BL.Setup.Invoice.Enum;
 using BRADEREX.Cash.BL.Setup.Payment;
 
 namespace BRADEREX.Cash.BL.SCServiceCommunication

@@ -11,7 +11,6 @@ using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.Model;
 using MiroLin.Tech.BL.DatabaseLock;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Security;

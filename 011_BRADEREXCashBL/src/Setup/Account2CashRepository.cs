@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BRADEREX.Cash.BL.Backbone.App;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Intercompany;
 using BRADEREX.GeneralSetup.BL;

@@ -2,7 +2,6 @@ using BRADEREX.GeneralSetup.BL;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;
 using MiroLin.BL.Validation;
-using MiroLin.Model;
 using MiroLin.Tools;
 
 namespace BRADEREX.Cash.BL.Setup

@@ -12,7 +12,6 @@ using MiroLin.Tech.BL.Config;
 using MiroLin.Tech.BL.FCS;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Settings;
-using MiroLin.Tech.BL.SettingsGroups;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.BalanceEngine;

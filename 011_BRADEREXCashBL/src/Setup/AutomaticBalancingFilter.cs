@@ -19,10 +19,8 @@ using MiroLin.Tools;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CPW;
 using BRADEREX.Cash.BL.Modularity;
-using BRADEREX.Cash.BL.Nhib;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.ModuleIntegration;
 
 namespace BRADEREX.Cash.BL.Setup
 {

@@ -5,10 +5,8 @@ using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using Newtonsoft.Json;
 using BRADEREX.Cash.BL.Modularity;
-using BRADEREX.Cash.BL.Nhib;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
-using BRADEREX.GeneralSetup.BL.ModuleIntegration;
 
 namespace BRADEREX.Cash.BL.Setup
 {

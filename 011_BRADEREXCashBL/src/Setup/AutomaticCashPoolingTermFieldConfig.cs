@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.Serialization;
-using MiroLin.BL.StringSearch;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.CalcFields;
 

@@ -2,12 +2,9 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
-using MiroLin.BL.StringSearch;
 using MiroLin.BL.Security;
-using MiroLin.BL.Security.Rights;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Security.Contexts;
 
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
@@ -16,9 +13,7 @@ using Newtonsoft.Json;
 
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tech.BL.ExportImport.Excel;
-using MiroLin.Tech.BL.Security.Services;
 using MiroLin.Tools;
-using MiroLin.BL.Localization.Query.QueryConditions;
 
 using BRADEREX.Cash.BL.Setup;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
-using MiroLin.Tech.BL.Security.Contexts;
 
 namespace BRADEREX.Cash.BL.Setup
 {

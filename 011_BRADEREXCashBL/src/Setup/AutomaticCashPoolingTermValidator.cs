@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using NHibernate.Validator.Cfg.Loquacious;
 using MiroLin.BL;
-using MiroLin.BL.StringSearch;
 using MiroLin.BL.Validation;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;

@@ -2,9 +2,7 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
-using MiroLin.BL.StringSearch;
 using MiroLin.BL.Security;
-using MiroLin.BL.Security.Rights;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
 

@@ -6,8 +6,6 @@ using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL;
 using MiroLin.BL.Validation;
 using MiroLin.Tools;
-using MiroLin.Tools.CommonObjects;
-using MiroLin.Tools.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

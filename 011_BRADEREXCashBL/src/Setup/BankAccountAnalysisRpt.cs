@@ -1,14 +1,8 @@
 using NHibernate.Linq;
-using MiroLin.BL.EntityProjectionSettings;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityProjectionSettings.Models;
-using MiroLin.Tech.BL.Localization.Extensions;
 using MiroLin.Tech.BL.Reporting;
-using MiroLin.Tech.BL.Reporting.Report;
-using MiroLin.Tech.BL.StaticData;
-using MiroLin.Tech.BL.UserGroup;
 using MiroLin.Tools;
 using System.Linq;
 using BRADEREX.Cash.BL.Modularity;

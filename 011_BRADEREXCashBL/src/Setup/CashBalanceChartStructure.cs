@@ -9,7 +9,6 @@ namespace BRADEREX.Cash.BL.Setup
     using MiroLin.BL;
     using MiroLin.BL.EntityUsage;
     using MiroLin.BL.Localization;
-    using MiroLin.Tech.BL.BMT;
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.Tech.BL.Security;
     using MiroLin.Tools;

@@ -1,4 +1,3 @@
-using BRADEREX.GeneralSetup.BL.Persistence.AutoMapper;
 
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;

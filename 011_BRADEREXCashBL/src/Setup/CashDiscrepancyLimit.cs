@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using BRADEREX.Cash.BL.Setup.Manual;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
 using Castle.Core.Internal;
@@ -8,7 +7,6 @@ using MiroLin.BL;
 using MiroLin.BL.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.MemoryCaching;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation;
 using MiroLin.BL.Validation.CustomValidation.Core;

@@ -7,10 +7,7 @@ namespace BRADEREX.Cash.BL.Setup
     using MiroLin.Tech.BL;
     using MiroLin.Tech.BL.ExportImport;
     using OData;
-    using OData.Core;
-    using OData.Query;
     using System.Linq.Expressions;
-    using MiroLin.Tech.BL.SmartQuery;
     using System.Dynamic;
     using GeneralSetup.BL;
     using BRADEREX.Cash.BL.Data;

@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Serialization.CachableDependedEntity;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;

@@ -1,8 +1,6 @@
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.EntityConfiguration.Initializer;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Meta;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.BL.Validation;
@@ -13,7 +11,6 @@ using BRADEREX.Cash.BL.Helpers;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode;
 using MiroLin.Tech.BL.EntityTree;
-using MiroLin.BL.EntityUsage.NotMapped;
 
 namespace BRADEREX.Cash.BL.Setup
 {

@@ -19,7 +19,6 @@ namespace BRADEREX.Cash.BL.Setup
 	using System.Linq.Expressions;
 	using JetBrains.Annotations;
 	using MiroLin.BL;
-	using MiroLin.BL.EntityUsage.ReadOnlyProperties;
 
 	[DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(SR))]
 	[ClassId("6656DB75-48C7-4C4B-AF87-730803B7F50D")]

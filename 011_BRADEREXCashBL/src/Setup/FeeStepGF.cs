@@ -12,7 +12,6 @@ namespace BRADEREX.Cash.BL.Setup
 	using System.ComponentModel.DataAnnotations;
 	using System.Linq.Expressions;
 	using MiroLin.BL;
-	using MiroLin.BL.EntityUsage.ReadOnlyProperties;
 
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("FeeStep",typeof(SR))]

@@ -4,7 +4,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 using MiroLin.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.EntityUsage;

@@ -17,7 +17,6 @@ namespace BRADEREX.Cash.BL.Setup
 	using System.Linq.Expressions;
 	using JetBrains.Annotations;
 	using MiroLin.BL;
-	using MiroLin.BL.EntityUsage.ReadOnlyProperties;
 
 	[DisplayResource(typeof (BRADEREX.GeneralSetup.BL.SR), typeof (SR))]
 	[DisplayEntityName("FlowCategory",typeof(SR))]

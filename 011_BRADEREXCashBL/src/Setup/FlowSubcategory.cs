@@ -15,7 +15,6 @@ using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;

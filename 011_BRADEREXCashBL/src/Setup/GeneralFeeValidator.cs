@@ -3,7 +3,6 @@ using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using static MiroLin.BL.Validation.CustomValidation.Core.Relation;
 using MiroLin.BL;
-using MiroLin.BL.Cleansing;
 using MiroLin.Tools;
 using System.Linq.Expressions;
 

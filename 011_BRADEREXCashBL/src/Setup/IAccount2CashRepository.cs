@@ -1,5 +1,3 @@
-using BRADEREX.GeneralSetup.BL.Exceptions;
-using BRADEREX.GeneralSetup.BL.CL;
 using MiroLin.BL;
 using MiroLin.Tools;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL.BMT;
-using BRADEREX.GeneralSetup.BL.CL;
-using BRADEREX.GeneralSetup.BL.Exceptions;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;

@@ -1,7 +1,6 @@
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
-using BRADEREX.GeneralSetup.BL.CL;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL;

@@ -1,10 +1,7 @@
 using BRADEREX.Cash.BL.BankAccountAnalysis;
 using BRADEREX.Cash.BL.Data.CPW;
-using BRADEREX.Cash.BL.Repositories;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
-using BRADEREX.GeneralSetup.BL.CL;
-using BRADEREX.GeneralSetup.BL.Exceptions;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;

@@ -1,6 +1,5 @@
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
-using BRADEREX.GeneralSetup.BL.CL;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL;

@@ -1,8 +1,6 @@
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Repositories;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
-using BRADEREX.GeneralSetup.BL.CL;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using System;

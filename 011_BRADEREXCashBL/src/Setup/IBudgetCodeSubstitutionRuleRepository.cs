@@ -2,7 +2,6 @@ using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
-using BRADEREX.GeneralSetup.BL.CL;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 

@@ -1,6 +1,5 @@
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.GeneralSetup.BL.BMT;
-using BRADEREX.GeneralSetup.BL.CL;
 using System.Collections.Generic;
 namespace BRADEREX.Cash.BL.Setup;
 /// <summary>

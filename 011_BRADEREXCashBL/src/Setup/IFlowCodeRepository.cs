@@ -1,4 +1,3 @@
-using BRADEREX.GeneralSetup.BL.Exceptions;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;

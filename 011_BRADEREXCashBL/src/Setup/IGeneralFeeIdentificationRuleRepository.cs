@@ -1,7 +1,5 @@
-using BRADEREX.Cash.BL.Repositories;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
-using BRADEREX.GeneralSetup.BL.Exceptions;
 using MiroLin.Tech.BL;
 using System;
 using System.Collections.Generic;

@@ -2,10 +2,8 @@ using BRADEREX.Cash.BL.BankAccountAnalysis;
 using BRADEREX.GeneralSetup.BL.BMT;
 using NHibernate.Envers.Query;
 using MiroLin.BL;
-using MiroLin.ORM;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.ORM.Eager;
 
 namespace BRADEREX.Cash.BL.Setup
 {

@@ -1,5 +1,4 @@
 using MiroLin.BL;
-using MiroLin.BL.StringSearch;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.System;
 using MiroLin.Tech.BL.CalcFields;
 
 namespace BRADEREX.Cash.BL.Setup

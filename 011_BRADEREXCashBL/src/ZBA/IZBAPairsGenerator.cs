@@ -1,6 +1,4 @@
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Setup.Account;
-using BRADEREX.Core.BL.Utils;
 using MiroLin.Tech.BL.RecEngine;
 using System.Collections.Generic;
 

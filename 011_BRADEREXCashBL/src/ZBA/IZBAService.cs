@@ -1,15 +1,7 @@
-using BRADEREX.CRM.Query;
 using System.Collections.Generic;
-using BRADEREX.Core.BL.Utils;
-using BRADEREX.Cash.BL.Setup.Account;
 using BRADEREX.Cash.BL.Data;
 using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.Cash.BL.Setup.Transaction;
-using BRADEREX.Cash.BL.Setup.Balancing;
-using BRADEREX.Core.Setup;
-using BRADEREX.CRM.Data;
-using BRADEREX.CRM.BL.DML;
-using BRADEREX.Cash.BL.Payment;
 
 namespace BRADEREX.Cash.BL.ZBA
 {

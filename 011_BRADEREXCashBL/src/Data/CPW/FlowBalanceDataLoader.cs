@@ -3,7 +3,6 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
-using MiroLin.Tools.Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Data;

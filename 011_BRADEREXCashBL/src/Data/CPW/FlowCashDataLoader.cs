@@ -1,11 +1,8 @@
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using MiroLin.BL.Enums;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
-using MiroLin.Tools.Diagnostics;
-using MiroLin.Tools.Expressions;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,9 +1,7 @@
 using BRADEREX.Cash.BL.Setup;
 using MiroLin.BL;
-using MiroLin.BL.Enums;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
-using MiroLin.Tools.Diagnostics;
 using System;
 using System.Linq;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BRADEREX.Cash.BL.Data.CashFlows;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;

@@ -3,7 +3,6 @@ using System.Linq;
 using BRADEREX.Cash.BL.Data.Transaction;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.Utils;
 using MiroLin.BL.XEye;
 using Polly;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using NHibernate.Validator.Cfg.Loquacious;
 using MiroLin.BL;
 using MiroLin.BL.Validation;
-using MiroLin.Tools.Linq;
 
 namespace BRADEREX.Cash.BL.Data.CorrespondenceTable
 {

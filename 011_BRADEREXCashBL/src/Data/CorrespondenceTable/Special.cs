@@ -1,5 +1,4 @@
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.ReferenceData.BL;
 using MiroLin.BL;
 
 namespace BRADEREX.Cash.BL.Data.CorrespondenceTable

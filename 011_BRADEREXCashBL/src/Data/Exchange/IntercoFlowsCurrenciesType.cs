@@ -1,4 +1,3 @@
-using BRADEREX.ReferenceData.BL;
 using MiroLin.BL;
 using System.ComponentModel.DataAnnotations;
 

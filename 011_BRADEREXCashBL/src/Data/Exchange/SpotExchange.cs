@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.Retoric;
 using MiroLin.Tech.BL.Warnings;
 using MiroLin.Tools;
 using Newtonsoft.Json;
@@ -12,15 +11,8 @@ using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.Security.Rights;
-using BRADEREX.Cash.BL.Setup.Limits;
-using BRADEREX.GeneralSetup.BL.Setup;
 using MiroLin.Tech.BL;
 using MiroLin.BL.EntityTemplates;
-using BRADEREX.Cash.BL.Data.InterestAndCommission;
-using BRADEREX.Cash.BL.Data.PayRoll;
-using BRADEREX.Cash.BL.Data.Bank;
-using MiroLin.Tech.BL.Security.RetricModules;
-using MiroLin.Tools.Localization;
 using Castle.Windsor;
 
 namespace BRADEREX.Cash.BL.Data.Exchange

@@ -1,21 +1,11 @@
 using NHibernate.Mapping.ByCode;
-using MiroLin.Tools.NHibernate.NHibernateMapping;
-using MiroLin.BL.NHibernate;
 using MiroLin.BL;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using MiroLin.Tech.BL;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.BL.NHibernate.NHibernateMapping;
-using MiroLin.Tech.BL.Users.Setup;
-using MiroLin.BL.Configuration.Interface;
 using MiroLin.Tools;
-using MiroLin.BL.NHibernate.NHibernateMapping.CustomTypes;
-using MiroLin.Tools.NHibernate;
-using BRADEREX.Cash.BL.Data.Bank;
-using BRADEREX.Cash.BL.Data.InterestAndCommission;
-using BRADEREX.Cash.BL.Data.PayRoll;
 
 namespace BRADEREX.Cash.BL.Data.Exchange
 {

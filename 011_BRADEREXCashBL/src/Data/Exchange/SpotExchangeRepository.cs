@@ -2,7 +2,6 @@ using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using MiroLin.BL;
-using MiroLin.BL.NH;
 using NHibernate;
 using System;
 using System.Linq;

@@ -1,7 +1,6 @@
 using MiroLin.Tools;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tools.Annotations;
-using MiroLin.Tools.Localization;
+using JetBrains.Annotations;
 
 namespace BRADEREX.Cash.BL.Data.Exchange
 {

@@ -6,7 +6,6 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.EntityImportExport.Excel;
 using MiroLin.BL.EntityTemplates;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;

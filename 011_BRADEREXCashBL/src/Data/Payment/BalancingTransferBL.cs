@@ -8,7 +8,6 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.NhibTune;
-using MiroLin.Tech.BL.AcctChange;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.RecEngine;

@@ -1,5 +1,4 @@
 using MiroLin.BL;
-using MiroLin.BL.ResourceManagement;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tools;
 

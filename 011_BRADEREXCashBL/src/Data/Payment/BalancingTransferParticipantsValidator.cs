@@ -1,9 +1,5 @@
 using MiroLin.BL.Validation.Editability;
-using MiroLin.BL.ResourceManagement;
-using BRADEREX.Cash.BL.Server.Security;
 using MiroLin.Tools;
-using MiroLin.BL.EventLogging;
-using MiroLin.BL.MetadataEngine;
 using NHibernate.Validator.Constraints;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using MiroLin.BL;

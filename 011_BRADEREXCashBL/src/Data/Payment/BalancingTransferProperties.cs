@@ -1,7 +1,6 @@
 using System;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.Editability;
-using MiroLin.BL.ResourceManagement;
 using MiroLin.Tools;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;

@@ -1,4 +1,3 @@
-using MiroLin.BL.ResourceManagement;
 using MiroLin.BL.Validation;
 using NHibernate.Validator.Engine;
 using NHibernate.Validator.Constraints;

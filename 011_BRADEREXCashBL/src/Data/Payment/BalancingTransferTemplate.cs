@@ -8,10 +8,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Localization.EntityDisplayStrategy;
-using MiroLin.BL.Validation.Attributes;
-using MiroLin.BL.Validation.MetadataBuilder;
-using MiroLin.DataAccess.SearchEx;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 namespace BRADEREX.Cash.BL.Data.Payment

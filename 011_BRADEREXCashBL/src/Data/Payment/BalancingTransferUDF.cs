@@ -1,4 +1,3 @@
-using MiroLin.BL.ResourceManagement;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.UDF;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;

@@ -5,13 +5,9 @@ using MiroLin.BL;
 using MiroLin.BL.XEye;
 using NHibernate.Validator.Engine;
 using NHibernate.Validator.Constraints;
-using MiroLin.BL.ResourceManagement;
 using MiroLin.BL.Validation.Editability;
-using BRADEREX.Cash.BL.Server.Security;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using MiroLin.Tools;
-using MiroLin.BL.EventLogging;
-using MiroLin.BL.MetadataEngine;
 
 namespace BRADEREX.Cash.BL.Data.Payment
 {

@@ -1,5 +1,4 @@
 using MiroLin.BL.Validation.Editability;
-using BRADEREX.Cash.BL.Server.Security;
 using MiroLin.BL.Validation;
 using MiroLin.BL.NhibTune;
 using MiroLin.BL;
@@ -8,11 +7,8 @@ using System.Linq.Expressions;
 using System.Linq;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.Cash.BL.Setup.Payment;
-using MiroLin.BL.ResourceManagement;
-using MiroLin.BL.EventLogging;
 using BRADEREX.Cash.BL.Intercompany;
 using System.ComponentModel.DataAnnotations;
-using MiroLin.BL.MetadataEngine;
 
 namespace BRADEREX.Cash.BL.Data.Payment
 {

@@ -1,4 +1,3 @@
-using MiroLin.BL.DI;
 using MiroLin.BL.Security;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
@@ -11,7 +10,6 @@ using BRADEREX.GeneralSetup.BL.Settings;
 using MiroLin.BL;
 using MiroLin.BL.ImportExport;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Log;
 using MiroLin.Tech.BL.ExportImport;
 using BRADEREX.Cash.BL.Setup.Accounts;
 

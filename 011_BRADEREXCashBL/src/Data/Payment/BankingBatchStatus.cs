@@ -1,5 +1,4 @@
 using BRADEREX.Cash.BL.Setup.Payment;
-using BRADEREX.CIM.BL;
 using MiroLin.BL;
 using System.ComponentModel.DataAnnotations;
 

@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.Setup.Account;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using NHibernate.Validator.Engine;

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.Tech.BL.ExportImport.EngineConfigurator;
 
 namespace BRADEREX.Cash.BL.Data.Payment
 {

@@ -1,18 +1,11 @@
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.LookupService;
 using MiroLin.BL.Validation;
 using MiroLin.Tools;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityTree;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Payment;
-using BRADEREX.GeneralSetup.BL.Access;
-using BRADEREX.GeneralSetup.BL.TechnicalParameters;
-using BRADEREX.GeneralSetup.BL.Payment.Providing;
-using BRADEREX.GeneralSetup.BL.RDN;
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.Cash.BL.Data.Parameters;
 
 namespace BRADEREX.Cash.BL.Data.Payment
 {

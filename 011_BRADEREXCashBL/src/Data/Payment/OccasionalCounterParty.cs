@@ -10,9 +10,7 @@ using NHibernate.Validator.Engine;
 
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.Security.Constraints;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Validation.BaseDefs;
 using MiroLin.Tools;
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using BRADEREX.Cash.BL.Data.FundTransfer;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;

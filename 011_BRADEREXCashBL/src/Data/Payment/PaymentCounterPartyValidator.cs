@@ -1,5 +1,4 @@
 using System;
-using BRADEREX.Cash.BL.Data.FundTransfer;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;

@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.Setup.Account;
 using BRADEREX.Cash.BL.Setup.Payment;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;

@@ -6,7 +6,6 @@ using BRADEREX.Cash.BL.Setup.Payment;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;
-using MiroLin.BL.EntityInitialization;
 using MiroLin.BL.NhibTune;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.EntityInitialization;

@@ -10,7 +10,6 @@ using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Cash.BL.Security;
 using MiroLin.Tech.BL.Security;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using MiroLin.Tech.BL;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using BRADEREX.Cash.BL.Setup.Admin;
 using BRADEREX.Cash.BL.Setup.Payment;
 using BRADEREX.GeneralSetup.BL;
 using JetBrains.Annotations;
@@ -13,7 +12,6 @@ using MiroLin.Tools;
 using NHibernate.Validator.Constraints;
 using NHibernate.Validator.Engine;
 using BRADEREX.Cash.BL.Setup.Transaction;
-using BRADEREX.Cash.BL.Setup.TransactionRelations;
 using BRADEREX.Cash.BL.Setup.Accounts;
 
 namespace BRADEREX.Cash.BL.Data.Payment

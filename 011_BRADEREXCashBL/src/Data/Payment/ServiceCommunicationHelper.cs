@@ -1,6 +1,5 @@
 using System;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 
 namespace BRADEREX.Cash.BL.Data.Payment
 {

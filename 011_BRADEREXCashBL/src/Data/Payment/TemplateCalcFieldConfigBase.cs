@@ -2,7 +2,6 @@ using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityTemplates;
 using System.Collections.Generic;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Tools.Localization;
 
 namespace BRADEREX.Cash.BL.Data.Payment
 {

@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using BRADEREX.Cash.BL.Data.CPW;
-using BRADEREX.Cash.BL.Data.SetupPortlets;
 using BRADEREX.Cash.BL.Setup;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
-using MiroLin.Tech.BL.RecEngine.Portlets.Tree;
 using MiroLin.Tools;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.Tech.BL.FlowderEngine;
-using MiroLin.Tech.BL.FlowderEngine.BalanceEngine;
 
 namespace BRADEREX.Cash.BL.Data.Portlets
 {

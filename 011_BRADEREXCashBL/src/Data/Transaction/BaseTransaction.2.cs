@@ -3,8 +3,6 @@ using BRADEREX.Cash.BL.Helpers;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using MiroLin.BL;
-using MiroLin.Tech.BL.Validators;
-using BRADEREX.Cash.BL.CB;
 
 namespace BRADEREX.Cash.BL.Data.Transaction
 {

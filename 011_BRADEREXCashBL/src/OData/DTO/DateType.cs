@@ -1,6 +1,4 @@
 using BRADEREX.Cash.BL.Data.CPW;
-using BRADEREX.Cash.BL.Data.OLAP;
-using BRADEREX.Cash.BL.OLAP;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 

@@ -1,4 +1,3 @@
-using MiroLin.Tech.BL.Criteria;
 using MiroLin.Tech.BL.Reporting;
 
 namespace BRADEREX.Cash.BL.Reporting.Filters

@@ -7,7 +7,6 @@ using BRADEREX.Cash.BL.Data;
 using NHibernate.Validator.Cfg.Loquacious;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.Tools.Extensions;
 
 namespace BRADEREX.Cash.BL.Reporting.Filters
 {

@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Setup.AutoRec.RcnLimitsParser;
-using BRADEREX.Cash.BL.Setup.CashRcnRuleCriteria;
-using BRADEREX.Cash.BL.Setup.CashRcnRuleCriteria.Account2Cash;
 using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
 using BRADEREX.GeneralSetup.BL.BankArea;
-using FastEnum;
+using FastEnumUtility;
 using MiroLin.BL;
-using MiroLin.BL.Lookups;
-using MiroLin.Tech.BL.Export;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.UserSettings.Globals;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 

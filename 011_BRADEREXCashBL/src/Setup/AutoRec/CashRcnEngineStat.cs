@@ -1,13 +1,8 @@
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ModelHelper;
 using MiroLin.BL.ModelHelper.NhibernateMaping;
 using MiroLin.BL.ModelHelper.SchemaExtenders;
-using MiroLin.BL.Portlets;
-using MiroLin.BL.Setup;
-using MiroLin.BL.Utility;
-using MiroLin.Data.Queries;
 using MiroLin.Tools;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.RecEngine;

@@ -11,10 +11,8 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	using NHibernate.Mapping.ByCode;
 
 	using MiroLin.BL;
-	using MiroLin.BL.ADO;
 	using MiroLin.BL.EntityConfiguration.Attributes;
 	using MiroLin.BL.EntityUsage;
-	using MiroLin.BL.Expressions;
 	using MiroLin.BL.Localization;
 	using MiroLin.Tech.BL.RecEngine;
 	using MiroLin.Tools;

@@ -4,7 +4,6 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
 	using BRADEREX.Cash.BL.Modularity;
 
-	using FluentValidator;
 
 	using NHibernate.Mapping.ByCode.Conformist;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
-using MiroLin.BL.EntityFetching;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL;
@@ -16,8 +15,6 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Cash.BL.Modularity;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Logging;
-using MiroLin.Tech.BL.ValidationEngine;
-using MiroLin.Tools.Naming;
 
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {

@@ -2,9 +2,6 @@ using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 using MiroLin.BL;
-using MiroLin.BL.ModelHelper;
-using MiroLin.Data.Queries;
-using MiroLin.Tools.SchemaExtenders;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 

@@ -7,12 +7,10 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	using System.Text.RegularExpressions;
 
 	using MiroLin.BL;
-	using MiroLin.BL.ADO;
 	using MiroLin.BL.Attributes;
 	using MiroLin.BL.EntityConfiguration;
 	using MiroLin.BL.EntityConfiguration.Attributes;
 	using MiroLin.BL.EntityUsage;
-	using MiroLin.BL.Expressions;
 	using MiroLin.BL.Localization;
 	using MiroLin.Tech.BL.ExportImport;
 	using MiroLin.Tech.BL.ExportImport.JSON;
@@ -21,7 +19,6 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	using MiroLin.Tech.BL.Security;
 	using MiroLin.Tools;
 
-	using FluentValidator;
 
 	using NHibernate.Mapping.ByCode.Conformist;
 	using NHibernate.Validator.Engine;

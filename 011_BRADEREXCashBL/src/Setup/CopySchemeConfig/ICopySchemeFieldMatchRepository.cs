@@ -1,5 +1,4 @@
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Operations.BL;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.RecEngine;

@@ -1,9 +1,4 @@
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.Cash.BL.Setup.Limits;
-using BRADEREX.Core.Authorization;
-using BRADEREX.Core.BL;
-using BRADEREX.Core.Setup;
-using BRADEREX.CRM.Query;
 
 namespace BRADEREX.Cash.BL.Setup.Payment
 {

@@ -1,15 +1,9 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 
-using BRADEREX.Core.Setup;
-using BRADEREX.CRM.Data;
-using BRADEREX.CRM.Query;
 using NHibernate.Envers;
 using NHibernate.Linq;
 using NHibernate.Mapping;
-using BRADEREX.Cash.BL.Setup.Intercompany;
-using BRADEREX.Core.BL;
-using BRADEREX.Cash.BL.Setup.Account;
 using BRADEREX.Cash.BL.Setup.Payment;
 using static BRADEREX.Cash.BL.Setup.Payment.PaymentTransactionStatus;
 

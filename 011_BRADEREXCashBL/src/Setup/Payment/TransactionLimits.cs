@@ -4,7 +4,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.System;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tools;
 

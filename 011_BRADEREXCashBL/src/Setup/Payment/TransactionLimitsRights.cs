@@ -1,5 +1,4 @@
 using MiroLin.BL;
-using MiroLin.BL.System;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;

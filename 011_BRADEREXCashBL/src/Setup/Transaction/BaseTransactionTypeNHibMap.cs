@@ -2,7 +2,6 @@ using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
-using MiroLin.BL.System;
 
 namespace BRADEREX.Cash.BL.Setup.Transaction
 {

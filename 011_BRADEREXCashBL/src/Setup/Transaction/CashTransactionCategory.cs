@@ -1,6 +1,4 @@
-using BRADEREX.Core.BL;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Setup.Currency;
 using BRADEREX.Cash.BL.Setup.Payment;
 using NHibernate.Envers;
 using NHibernate.Mapping;

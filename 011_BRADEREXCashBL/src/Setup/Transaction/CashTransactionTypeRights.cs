@@ -1,6 +1,5 @@
 using Castle.Windsor.Configuration;
 using MiroLin.BL;
-using MiroLin.BL.System;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 

@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.System;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tools;
 

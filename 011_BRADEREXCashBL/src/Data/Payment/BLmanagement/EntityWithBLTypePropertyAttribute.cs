@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 
 namespace BRADEREX.Cash.BL.Data.Payment.BLmanagement
 {

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using MiroLin.Tools.Localization;
 
 namespace BRADEREX.Cash.BL.Data.Payment.BLmanagement
 {

@@ -5,7 +5,6 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation {
     using MiroLin.Tools;
     using MiroLin.Tech.BL.RecEngine;
     using BRADEREX.Cash.BL.Modularity;
-    using MiroLin.Tech.Resources;
 
     /// <summary>
     /// The validation rules come from the base class, typed for cash accounts, the statistics date

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Data.CPW;
-using MiroLin.Tech.BL.RecEngine.Portlets.Result;
 
 namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
 {

@@ -9,7 +9,6 @@ using BRADEREX.Cash.BL.Setup.AutoRec;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.QueryCriterias;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BalanceEngine;

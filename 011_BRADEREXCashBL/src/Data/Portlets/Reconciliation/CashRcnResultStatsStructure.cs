@@ -7,7 +7,6 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation {
     using MiroLin.BL;
     using MiroLin.BL.EntityUsage;
     using MiroLin.BL.Localization;
-    using MiroLin.BL.MappingConvention;
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.Tech.BL.RecEngine;
     using MiroLin.Tools;

@@ -1,5 +1,4 @@
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.ReferenceData.BL;
 using MiroLin.BL;
 using System.ComponentModel.DataAnnotations;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using AutoMapper;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Repository;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;

@@ -1,5 +1,4 @@
 using Castle.Windsor;
-using BRADEREX.Cash.BL.CB;
 
 namespace BRADEREX.Cash.BL.Data.Transaction.Validator
 {

@@ -14,7 +14,6 @@ using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.RecEngine.Portlets;
 using MiroLin.Tools;
 using MiroLin.Tools.ExtensionClasses;
 using BRADEREX.Cash.BL.Data;
