@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.BL.Data
 	[DisplayResource(typeof(MiroLin.Tech.BL.SR), typeof(SR))]
 	[DisplayEntityName("AccountBalanceBnk", typeof(SR))]
 	[ClassId("E262B397-4A1C-46F0-AD7F-DAC715591DDB")]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.AccountTidRecord, usageOrder: 21)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.AllPossible, false, 21)]
     public class AccountBalanceBnk : AccountBalanceBaseCash<Account2Cash> { }
 
     public class AccountBalanceBnkFTFields : MiroLin.Tech.BL.FullText.FullTextFieldsContainer<AccountBalanceBnk>

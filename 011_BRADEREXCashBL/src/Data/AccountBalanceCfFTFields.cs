@@ -18,7 +18,7 @@ namespace BRADEREX.Cash.BL.Data
 	[DisplayResource(typeof(MiroLin.Tech.BL.SR), typeof(SR))]
 	[DisplayEntityName("AccountBalanceCf", typeof(SR))]
 	[ClassId("6B7053FF-5845-4D11-89F6-07697CF2CA6F")]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.AccountTidRecord, usageOrder: 20)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.AllPossible, false, 20)]
     public class AccountBalanceCf : AccountBalanceBaseCash<Account2Cash> { }
 
     public class AccountBalanceCfFTFields : MiroLin.Tech.BL.FullText.FullTextFieldsContainer<AccountBalanceCf>

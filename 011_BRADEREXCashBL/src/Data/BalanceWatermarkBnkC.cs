@@ -21,7 +21,7 @@ namespace BRADEREX.Cash.BL.Data
     /// <Project>MOD_MC_CASH</Project>
     /// <CreationTime>5.6.2017 17:36:16</CreationTime>
     [DisplayResource(typeof(SR))]
-    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.ProcessInput)]
+    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.AllPossible)]
     public class BalanceWatermarkBnkC : BalanceWatermark<Account2Cash>
     {
     }

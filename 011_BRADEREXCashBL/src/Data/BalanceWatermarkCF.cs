@@ -19,7 +19,7 @@ namespace BRADEREX.Cash.BL.Data
     /// <Project>MOD_MC_CASH</Project>
     /// <CreationTime>5.6.2017 17:36:17</CreationTime>
     [DisplayResource(typeof(SR))]
-    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.ProcessInput)]
+    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.AllPossible)]
     public class BalanceWatermarkCF : BalanceWatermark<Account2Cash>
     {
     }

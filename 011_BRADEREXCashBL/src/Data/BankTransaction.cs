@@ -43,7 +43,7 @@ namespace BRADEREX.Cash.BL.Data
     [DisplayEntityName("BankTransaction", typeof(SR))]
     [ClassId("BC6010F2-8B07-40CA-A574-91F335C68E0D")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.WithEntityDimension | EntityUsage.WithEntityState | EntityUsage.Comments, false, 20)]
+    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 20)]
     public class BankTransaction : EntityWithWarnAndXEye<long>, IModificationTimeStampsAndUser,
         IAccountStatement<Setup.Account2Cash, AccountBaseCompany, long>,
         IRcnStatement<BankTransaction, long, RcnBnkFlowResult, RcnBnkFlow2Bnk, BankTransactionOrigin>,

@@ -24,7 +24,7 @@ namespace BRADEREX.Cash.BL.Data
     [DisplayEntityName("BnkFileEntryLink2Cash", typeof(SR))]
     [ClassId("30E9000A-8448-47A3-A8B4-E536B013DD53")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.View | EntityUsage.Edit | EntityUsage.Entries | EntityUsage.IsEntryOrImportingData, order: 21)]
+    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 21)]
     // 21 is order in nhib map
     public class BnkFileEntryLink2Cash : EntityExtender<BnkFileStatementEntry, long>, IFileEntryLink<BankTransaction>
     {

@@ -30,7 +30,7 @@ namespace BRADEREX.Cash.BL.Data
     /// <CreationTime>5.6.2017 17:36:17</CreationTime>
     [DisplayResource(typeof(SR))]
     [ClassId("CE6B2D6E-5A93-49B9-B550-2A4606379BBF")]
-    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.Reporting, true)]
+    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.AllPossible, true)]
     public class CashBnkBalanceImpact : BalanceImpactCashBase<Account2Cash, BankTransactionBalanceImpactOrigin,ReconciledEntityDefStatus, BalTypeCashBnk>
     {
 

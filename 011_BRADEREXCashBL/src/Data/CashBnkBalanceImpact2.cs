@@ -28,7 +28,7 @@ namespace BRADEREX.Cash.BL.Data
     /// <Project>MOD_MC_CASH</Project>
     /// <CreationTime>5.6.2017 17:36:17</CreationTime>
     [DisplayResource(typeof(SR))]
-    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.Reporting, true)]
+    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.AllPossible, true)]
     public class CashBnkBalanceImpact2 : BalanceImpactCashBase2<Account2Cash, ReconciledEntityDefStatus, BalTypeCashBnk>
     {
     }

@@ -31,7 +31,7 @@ namespace BRADEREX.Cash.BL.Data
     /// <CreationTime>5.6.2017 17:36:17</CreationTime>
     [DisplayResource(typeof(SR))]
     [ClassId("EF46BF63-1C64-42FD-96A7-863DB92F43EE")]
-    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.Reporting, true)]
+    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.AllPossible, true)]
 
     public class CashBnkBalanceImpact2I : CashBnkBalanceImpact2
     {

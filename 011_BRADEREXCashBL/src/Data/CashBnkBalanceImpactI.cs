@@ -29,7 +29,7 @@ namespace BRADEREX.Cash.BL.Data
     /// <CreationTime>5.6.2017 17:36:17</CreationTime>
     [DisplayResource(typeof(SR))]
     [ClassId("646ABC78-8946-41E8-8D42-2308E47D6283")]
-    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.Reporting, true)]
+    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.AllPossible, true)]
     public class CashBnkBalanceImpactI : CashBnkBalanceImpact
     {
     }

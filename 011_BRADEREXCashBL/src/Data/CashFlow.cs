@@ -29,8 +29,7 @@ namespace BRADEREX.Cash.BL.Data
     [ClassId("01E43279-9BBA-432D-83E6-5DD2EC56C1B0"), DisplayEntityName("CashFlowEntry", typeof(SR)),
     DisplayResource(typeof(SR), typeof(GeneralSetup.BL.SR)),
     LookupEntity(false),
-    EntityCategory(typeof(MainDataCategoryCash), EntityUsage.Operational|EntityUsage.Processing|EntityUsage.Retrieval,
-        false, 10)]    
+    EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 10)]    
     public class CashFlow: EntityWithWarnAndXEye<long>, IModificationTimeStampsAndUser, IAccountStatement<Account2Cash, AccountBaseCompany, long>,
         IRcnStatement<CashFlow, long, RcnBnkFlowResult, RcnBnkFlow2Flow, CashFlowOrigin>, IAmountWithDirectionStatement, IDirectionConverter<CashDirectionConverter>, IDateSorting, IInterco
     {

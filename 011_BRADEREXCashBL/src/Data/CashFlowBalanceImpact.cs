@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.Data
 	/// </summary>
 	[DisplayResource(typeof (SR))]
 	[ClassId("{850AE27B-51BC-4203-B60F-5077B69C66AF}")]
-	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.ReadOnly, true, 100)]
+	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.AllPossible, true, 100)]
 	public class CashFlowBalanceImpact : BalanceImpactCashBase<Account2Cash, CashFlowBalanceImpactOrigin, CashFlowStatus, BalTypeCashCf>
 	{
 		public virtual FlowCode FlowCode { get; set; }

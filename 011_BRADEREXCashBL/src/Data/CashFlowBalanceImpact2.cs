@@ -12,7 +12,7 @@ namespace BRADEREX.Cash.BL.Data
 	/// codes.
 	/// </summary>
 	[DisplayResource(typeof (SR))]
-	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.ReadOnly, true, 100)]
+	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.AllPossible, true, 100)]
 	public class CashFlowBalanceImpact2 : BalanceImpactCashBase2<Account2Cash, CashFlowStatus, BalTypeCashCf>
 	{
 

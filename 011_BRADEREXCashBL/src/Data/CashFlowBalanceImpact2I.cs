@@ -12,7 +12,7 @@ namespace BRADEREX.Cash.BL.Data
 	/// </summary>
 	[DisplayResource(typeof (SR))]
 	[ClassId("4677F293-5946-4ED2-9023-B71BC4818550")]
-	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.ReadOnly, true, 100)]
+	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.AllPossible, true, 100)]
 	public class CashFlowBalanceImpact2I : CashFlowBalanceImpact2
 	{
 

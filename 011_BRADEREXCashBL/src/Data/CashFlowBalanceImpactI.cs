@@ -14,7 +14,7 @@ namespace BRADEREX.Cash.BL.Data
 	/// </summary>
 	[DisplayResource(typeof (SR))]
 	[ClassId("3714FA5E-901A-4F60-90B0-323451FB0FE8")]
-	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.ReadOnly, true, 100)]
+	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.AllPossible, true, 100)]
 	public class CashFlowBalanceImpactI : CashFlowBalanceImpact
 	{
 	}

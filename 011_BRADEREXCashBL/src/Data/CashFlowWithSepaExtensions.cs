@@ -21,7 +21,7 @@ namespace BRADEREX.Cash.BL.Data
     [DisplayResource(typeof (SR))]
     [DisplayEntityName("SepaInfoExt", typeof (SR))]
     [ClassId("6D47A442-8FAB-4797-A5F5-D25009E1AAB7")]
-    [EntityCategory(typeof (MainDataCategoryCash), EntityUsage.Production)]
+    [EntityCategory(typeof (MainDataCategoryCash), EntityUsage.AllPossible)]
     public class CashFlowWithSepa : EntityExtender<CashFlow, long>, ISepaInfo
     {
         #region implemented SepaInfo

@@ -9,7 +9,7 @@ namespace BRADEREX.Cash.BL.Data
     [DisplayResource(typeof(SR))]
     [ClassId("536A8415-99DB-4DA0-82C6-F22B4D85F30C")]
     [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity(false)]
-    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.Internal, isMutable: false, maxCountAsComboInColumns: 100)]
+    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible)]
     public class RcnBnkFlow2Bnk : Ent2Result<BankTransaction, long, RcnBnkFlowResult>
     {
 		public RcnBnkFlow2Bnk () : base ()

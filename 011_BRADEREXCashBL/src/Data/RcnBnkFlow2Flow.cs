@@ -9,7 +9,7 @@ namespace BRADEREX.Cash.BL.Data
     [DisplayResource(typeof(SR))]
     [ClassId("2E7CD114-7F1E-4811-9FC2-B0AF5930934C")]
     [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity(false)]
-    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.Internal, isMutable: false, maxCountAsComboInColumns: 100)]
+    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible)]
 
     public class RcnBnkFlow2Flow : Ent2Result<CashFlow, long, RcnBnkFlowResult>
     {

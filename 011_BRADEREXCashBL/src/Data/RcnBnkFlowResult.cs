@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.Data
     /// Results are not mutable, and when a column would list more than 30 of them it is not shown
     /// as a combo.
     /// </summary>
-    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.MainDataSetup, isMutable: false, maxCountAsComboInColumns: 30)]
+    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible)]
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("RcnBnkFlowResult", typeof(SR))]
     [ClassId("0EBA3180-E1F8-4A86-B157-DCA2A55EF91E")]

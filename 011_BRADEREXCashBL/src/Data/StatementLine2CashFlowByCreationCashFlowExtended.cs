@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.BL.Data
     [DisplayResource(typeof (SR))]
     [DisplayEntityName(nameof(SR.CashFlow), typeof (SR))]
     [ClassId("6182cd5a-4419-4fca-94d3-f74f5d12fdf8")]
-    [EntityCategory(typeof (MainDataCategoryCash), EntityUsage.ReadOnly, false)]
+    [EntityCategory(typeof (MainDataCategoryCash), EntityUsage.AllPossible, false)]
     [NonMapped]
     public class RcnByCreationCashFlowExtended : CashFlow
     {

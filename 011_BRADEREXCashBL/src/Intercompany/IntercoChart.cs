@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.BL.Intercompany
     [DisplayResource(typeof(GeneralSetup.BL.SR))]
     [LookupEntity(false)]
     [DisplayEntityName("IntercoChart", typeof(GeneralSetup.BL.SR))]
-    [EntityCategory(typeof(Modularity.InHouseBankingCategoryCash), EntityUsage.Lookup | EntityUsage.OperationalSetUp | EntityUsage.Reporting, false, 100)]
+    [EntityCategory(typeof(Modularity.InHouseBankingCategoryCash), EntityUsage.AllPossible, false, 100)]
     public class IntercoChart : EntityWithWarnAndXEye<long>
     {
         private ISet<IntercoChartCmp> _companies;

@@ -12,7 +12,7 @@ namespace BRADEREX.Cash.BL.Intercompany
     [ClassId("5DCE4A4B-A26A-495A-8C6F-0E5A18599A27")]
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("IntercoChartLink", typeof(SR))]
-    [EntityCategory(typeof(InHouseBankingCategoryCash), EntityUsage.Always)]
+    [EntityCategory(typeof(InHouseBankingCategoryCash), EntityUsage.AllPossible)]
     public class IntercoChartLink : EntityVersioned<long>
     {
         private ISet<IntercoChartLinkPair> _pairs;

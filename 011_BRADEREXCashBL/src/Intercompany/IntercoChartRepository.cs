@@ -11,11 +11,6 @@ using System.Linq.Expressions;
 
 namespace BRADEREX.Cash.BL.Intercompany
 {
-    public interface IIntercoChartRepository
-    {
-        void GeneratePairs(IList<IntercoChartLink> links, IList<Currency> currencies);
-    }
-
     public class IntercoChartRepository : MiroLin.Tech.BL.Security.RepositorySecured<IntercoChart, long>, IIntercoChartRepository
     {
         private readonly Lazy<IRepository<IntercoChartLink, long>> _linkRepository;

@@ -28,8 +28,7 @@ namespace BRADEREX.Cash.BL.Intercompany
 	[ClassId( "92064E7C-E34E-46A1-A840-17B592D5D5F4" )]
 	[DisplayResource( typeof( SR ) )]
 	[LookupEntity( false )]
-	[EntityCategory( typeof( InHouseBankingCategoryCash ),
-		EntityUsage.Normal | EntityUsage.Category | EntityUsage.Delete, false)]
+	[EntityCategory(typeof( InHouseBankingCategoryCash ), EntityUsage.AllPossible, false)]
 	[DisplayEntityName( nameof( IntercoFlowsGenerationRule ), typeof( SR ) )]
 	public class IntercoFlowsGenerationRule : EntityVersioned<long>
 	{

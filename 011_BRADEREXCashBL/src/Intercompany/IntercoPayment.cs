@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.Intercompany
     [ClassId("5DEFAC2F-612D-4649-972C-8D5900AD6E2A")]
     [DisplayResource(typeof(SR), typeof(GeneralSetup.BL.SR))]
     [DisplayEntityName("IntercoPayment", typeof(SR))]
-    [EntityCategory(typeof(InHouseBankingCategoryCash), usage: EntityUsage.Create | EntityUsage.Display | EntityUsage.FilterDefinition)]
+    [EntityCategory(typeof(InHouseBankingCategoryCash), EntityUsage.AllPossible)]
     public class IntercoPayment
        : BaseTransaction<TransactionGeneralInfo<CashTransactionType>, IntercoPaymentParticipants, IntercoPaymentProperties,
             TransactionAdditionalInfo, CashTransactionType>

@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.BL.Reporting
     /// Analysis layout for bank accounts; access to it goes through BankAccountAnalysisRptRights.
     /// </summary>
     [ClassId("88293004-A65C-4E87-90CB-30AF9981CB3C")]
-    [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.SetupWritable, priority: 6)]
+    [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, 6)]
     public class BankAccountAnalysisStructure : EntityUnboundStructure<BankAccountAnalysisRptRights>
     {
         /// <summary>

@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.Reporting
     [DisplayEntityName(SR.BsdReport, typeof(SR))]
     [ClassId("99B13938-3572-4100-B3D4-2E927D282E83")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.SetupWritable, priority: 100)]
+    [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, 100)]
     public class CashBsdReport : EntityVersioned<long>, IEntityWithAttachments<CashBsdReportFileStore>, IBsdReport<CashBsdReportFileStore>
     {
         //references

@@ -28,7 +28,7 @@ namespace BRADEREX.Cash.BL.Setup
     [MiroLin.BL.Localization.DisplayEntityName("Account2Cash", typeof(SR))]
     [ClassId("803F4EB4-411B-46D2-B82D-1731A6B7CBB6")]    
     [LookupEntity(false)]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.MasterData, false, 11)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.AllPossible, false, 11)]
     public class Account2Cash : EntityExtender<AccountBaseCompany, long>, ISelectByEntity, IEntityActivable
     {
         /// <summary>

@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.BL.Setup
 {
 	[DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
 	[ClassId("23C9443E-B0DB-4313-8067-0893CB49668A")]
-	[EntityCategory(typeof(OtherSetupCategory), 50)]
+	[EntityCategory(typeof(OtherSetupCategory), EntityUsage.AllPossible, false, 50)]
 	public class AutomaticBalancingFilter : BaseEntityFilterParameters, IIntervalDateFilter
 	{
 		public virtual ISet<Account2Cash> Accounts { get; set; } = new HashSet<Account2Cash>();

@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.BL.Setup
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("AutomaticCashPoolingTerm", typeof(SR))]
 	[ClassId("CED1ED97-03DB-40E1-B35A-4E15CBDBED30")]
-	[EntityCategory(typeof(OtherSetupCategory), 20)]
+	[EntityCategory(typeof(OtherSetupCategory), EntityUsage.AllPossible, false, 20)]
 	public class AutomaticCashPoolingTerm : EntityVersioned<long>, IBMTWithCompany<Account2Cash>
 	{
 		/// <summary>

@@ -18,7 +18,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("AvailabilityCondition", typeof(SR))]
     [ClassId("3EFADD07-0D91-4FDE-A42B-95DBD81C2DED")]
-    [EntityCategory(typeof(BankConditionCategory), EntityUsage.Setup | EntityUsage.In | EntityUsage.Out | EntityUsage.ExtendedTypedRef, isCaching: false, popularity: (int)EntityPopularity.OftenUsed)]
+    [EntityCategory(typeof(BankConditionCategory), EntityUsage.AllPossible)]
     public class AvailabilityCondition
         : EntityVersioned<long>, IBMTWithCompany<Account2Cash>
     {

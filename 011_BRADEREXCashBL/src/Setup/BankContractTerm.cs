@@ -12,6 +12,7 @@ namespace BRADEREX.Cash.BL.Setup
 	using MiroLin.BL.EntityUsage;
 	using MiroLin.BL.Localization;
 	using MiroLin.Tools;
+	using SR = BRADEREX.Cash.BL.SR;
 
 	/// <summary>
 	/// Contract terms for an account, branch, bank or company, valid over an optional date range.
@@ -19,10 +20,7 @@ namespace BRADEREX.Cash.BL.Setup
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("BankContractTerm", typeof(SR))]
 	[ClassId("7F6D1737-4CC7-4CFD-910B-3B8E768EDA8A")]
-	[EntityCategory(
-		typeof(BankConditionCategory),
-		EntityUsage.RefData | EntityUsage.Task | EntityUsage.JournalHeader | EntityUsage.TaskHistoryDetails,
-		priority: 20)]
+	[EntityCategory(typeof(BankConditionCategory), EntityUsage.AllPossible, false, 20)]
 	public class BankContractTerm : 
 		EntityVersioned<long>, IDateRangeEntity, IBMTWithCompany<Account2Cash>
 	{

@@ -15,7 +15,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayEntityName(nameof(SR.BreakdownRule), typeof(SR))]
     [ClassId("CAE65821-03C6-425A-AD15-81C56F8EED29")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(OtherSetupCategory), EntityUsage.MasterData)]
+    [EntityCategory(typeof(OtherSetupCategory), EntityUsage.AllPossible)]
     public class BreakdownRule : EntityVersioned<int>, IListEntity, IBMTWithCompany<Account2Cash>
     {
         private ISet<BreakdownRuleRollingStep> _rlSteps;

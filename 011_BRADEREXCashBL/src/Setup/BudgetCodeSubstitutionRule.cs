@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayResource(typeof(SR))]
     [DisplayEntityName(nameof(BudgetCodeSubstitutionRule), typeof(SR))]
     [ClassId("48DD1254-0984-4579-9514-B7C7FF25FB72")]
-    [EntityCategory(typeof(OtherSetupCategory), EntityUsage.BankReconciliation | EntityUsage.ReconciliationStatement, order: 11)]
+    [EntityCategory(typeof(OtherSetupCategory), EntityUsage.AllPossible, false, 11)]
     public class BudgetCodeSubstitutionRule : EntityVersioned<int>, IBMTWithCompany<Account2Cash>
     {
         /// <summary>

@@ -12,6 +12,7 @@ namespace BRADEREX.Cash.BL.Setup
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.Tech.BL.Security;
     using MiroLin.Tools;
+    using SR = BRADEREX.Cash.BL.SR;
 
     /// <summary>
     /// Class CashBalanceStructure which gives the structure of cash balance.
@@ -19,7 +20,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayResource(typeof(SR))]
     [ClassId("FBAF21BD-05F6-4AA4-891A-7D31C7FD6B09")]
     [DisplayEntityName(nameof(CashBalanceChartStructure), typeof(SR))]
-    [EntityCategory(typeof(BRADEREX.Cash.BL.Modularity.SetupAnalysisCategoryCash), EntityUsage.BankReconciliation | EntityUsage.ReconciliationStatement, order: 100)]
+    [EntityCategory(typeof(BRADEREX.Cash.BL.Modularity.SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, 100)]
     public class CashBalanceChartStructure : EntityUnboundStructureBase
     {
         /// <inheritdoc />

@@ -25,7 +25,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayEntityName("DiscrepancyLimit", typeof(SR))]
     [DisplayResource(typeof(SR))]
     [ClassId("F8363C27-B88D-4859-8EBA-286214A21778")]
-    [EntityCategory(typeof(Modularity.SetupRecCategoryCash), EntityUsage.All, false, 20)]
+    [EntityCategory(typeof(Modularity.SetupRecCategoryCash), EntityUsage.AllPossible, false, 20)]
     public class CashDiscrepancyLimit : EntityVersioned<short>, IDiscrepancyLimitBase, IBMTWithCompany<Account2Cash>
     {
         public virtual string Code { get; set; }

@@ -11,6 +11,7 @@ namespace BRADEREX.Cash.BL.Setup
     using System.Dynamic;
     using GeneralSetup.BL;
     using BRADEREX.Cash.BL.Data;
+    using SR = BRADEREX.Cash.BL.SR;
 
     [DisplayEntityName("CalculateBySystem", typeof(SR))]
     public class CashFlowQuotationPlaceImportCalculator : ImportCalculator<CashFlow, string>

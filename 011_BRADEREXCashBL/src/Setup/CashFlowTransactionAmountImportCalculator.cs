@@ -9,6 +9,7 @@ namespace BRADEREX.Cash.BL.Setup
     using System.Dynamic;
     using GeneralSetup.BL;
     using BRADEREX.Cash.BL.Data;
+    using SR = BRADEREX.Cash.BL.SR;
 
     /// <summary>
     /// Fills the transaction amount from the existing account-currency amount, converting from the

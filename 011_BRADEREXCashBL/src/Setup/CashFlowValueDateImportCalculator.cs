@@ -10,6 +10,7 @@ namespace BRADEREX.Cash.BL.Setup
     using System.Linq.Expressions;
     using System.Dynamic;
     using BRADEREX.Cash.BL.Data;
+    using SR = BRADEREX.Cash.BL.SR;
 
     [DisplayEntityName("CashFlowValueDateImportCalculator", typeof(SR))]
     public class CashFlowValueDateImportCalculator :

@@ -28,7 +28,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [DisplayEntityName("CashGridCode", typeof(SR))]
     [ClassId("1641F36E-CEE0-48A1-A7E6-AA18215AC384")]
-    [EntityCategory(typeof(Modularity.OtherSetupCategory), EntityUsage.All, false, 40)]
+    [EntityCategory(typeof(Modularity.OtherSetupCategory), EntityUsage.AllPossible, false, 40)]
     public class CashGridCode : EntityVersioned<string>
     {
         public virtual string Description { get; set; }

@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [DisplayEntityName("CashPortletFilter", typeof(SR))]
     [ClassId("757DD3F5-46B7-49CD-BC62-77675732B790")]
-    [EntityCategory(typeof(Modularity.OtherSetupCategory), EntityUsage.All, false, 41)]
+    [EntityCategory(typeof(Modularity.OtherSetupCategory), EntityUsage.AllPossible, false, 41)]
     public class CashGridFilter : BaseEntityFilterParameters
     {
         private ISet<Account2Cash> _accounts;

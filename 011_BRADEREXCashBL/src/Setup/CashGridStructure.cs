@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.Setup
 	[ClassId("64C9C4BA-1F6A-4DB2-A41D-72B611C0DD00")]
 	[DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
 	[DisplayEntityName("CashPortletStructure", typeof(SR))]
-	[EntityCategory(typeof(OtherSetupCategory), usage: EntityUsage.OnlyCPW)]
+	[EntityCategory(typeof(OtherSetupCategory), EntityUsage.AllPossible)]
 	[LookupEntity]
 	public class CashGridStructure : BaseEntityViewParameters
 	{

@@ -19,7 +19,7 @@ namespace BRADEREX.Cash.BL.Setup
     /// </summary>
     [DisplayResource(typeof(SR))]
     [ClassId("FF9E7140-9A84-4982-BB2E-B134CDF9524B")]
-    [EntityCategory(typeof(BankConditionCategory), EntityUsage.EditWithDetailShowInMainMenu | EntityUsage.ShowAtStandardFilter)]
+    [EntityCategory(typeof(BankConditionCategory), EntityUsage.AllPossible)]
     public class CommissionRule : EntityVersioned<int>, IDateRangeEntity, IBMTWithCompany<Account2Cash>
     {
         /// <inheritdoc />

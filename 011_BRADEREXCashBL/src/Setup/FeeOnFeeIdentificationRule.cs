@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.BL.Setup
 	[DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(SR))]
 	[ClassId("6656DB75-48C7-4C4B-AF87-730803B7F50D")]
 
-	[EntityCategory(typeof(BankConditionCategory), uiAnchor: 52, initialEntityUsage: EntityUsage.BankCondition)]
+	[EntityCategory(typeof(BankConditionCategory), EntityUsage.AllPossible, false, 52)]
 	public class FeeOnFeeIdentificationRule : EntityVersioned<int>, IBMTWithCompany<Account2Cash>
     {
         #region Nhib: Persistent Properties

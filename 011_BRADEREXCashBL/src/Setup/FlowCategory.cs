@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.BL.Setup
 	[DisplayEntityName("FlowCategory",typeof(SR))]
 	[ClassId("3EBC452C-DA6E-4CBD-8413-60E4201CA565")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof (SetupModuleSpecificCategoryCash), uiAnchor: 40, initialEntityUsage: EntityUsage.Setup)]
+	[EntityCategory(typeof (SetupModuleSpecificCategoryCash), EntityUsage.AllPossible, false, 40)]
 	public class FlowCategory : EntityVersioned<int>, IListEntity, IHasPredefinedDescription
     {
         /// <summary>

@@ -39,10 +39,7 @@ namespace BRADEREX.Cash.BL.Setup
     //Attributes
     [ClassId("6C3732F1-DE84-49AD-8FD8-A3BB621D56E0")]
     [LookupEntity(false)]
-    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryCash),
-        EntityUsage.Import | EntityUsage.Export,
-        false,
-        42)]
+    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.ImportExport, false, 42)]
     public class FlowCode : EntityVersioned<int>, IListEntity, IEntityWithCode, IHasPredefinedDescription
     {
         public virtual string Code { get; set; }

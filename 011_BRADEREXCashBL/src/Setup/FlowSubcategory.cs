@@ -31,10 +31,7 @@ namespace BRADEREX.Cash.BL.Setup
     //Attributes
     [ClassId("A2670447-29B1-48C7-9BD8-AE4C0FF2702C")]
     [LookupEntity(false)]
-    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryCash), 
-        EntityUsage.Import | EntityUsage.Export,
-        false,
-        41)]
+    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.ImportExport, false, 41)]
     public class FlowSubcategory : EntityVersioned<int>, IListEntity, IHasPredefinedDescription, IEnumDirection, IDirectionConverter<CashDirectionConverter>
     {
         public virtual string Code { get; set; }

@@ -29,10 +29,7 @@ namespace BRADEREX.Cash.BL.Setup
     //Attributes
     [ClassId("90D07D43-5D2B-438C-A055-3A7BE81CCB87")]
     [LookupEntity(false)]
-    [MiroLin.BL.EntityUsage.EntityCategory(typeof(BankConditionCategory),
-        EntityUsage.Import | EntityUsage.Export,
-        false,
-        50)]
+    [MiroLin.BL.EntityUsage.EntityCategory(typeof(BankConditionCategory), EntityUsage.ImportExport, false, 50)]
     public class GeneralFee : EntityVersioned<int>
     {
         /// <summary>

@@ -15,7 +15,7 @@ namespace BRADEREX.Cash.BL.Setup
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName(nameof(SR.GeneralFeeIdentificationRule), typeof(SR))]
 	[ClassId("B9A28631-16A1-48A9-8739-0F27B9D5681E")]
-	[EntityCategory(typeof(BankConditionCategory), EntityUsage.All, false, 51)]
+	[EntityCategory(typeof(BankConditionCategory), EntityUsage.AllPossible, false, 51)]
 	public class GeneralFeeIdentificationRule : EntityVersioned<int>, GeneralSetup.BL.BMT.IBMTWithCompany<Account2Cash>
 	{
 		public virtual FlowCode FlowCode { get; set; }

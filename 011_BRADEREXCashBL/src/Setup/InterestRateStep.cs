@@ -8,6 +8,7 @@ namespace BRADEREX.Cash.BL.Setup
     using MiroLin.Tools;
     using BRADEREX.Cash.BL.Helpers;
     using GeneralSetup.BL;
+    using SR = BRADEREX.Cash.BL.SR;
 
 
     /// <summary>

@@ -65,7 +65,7 @@ namespace BRADEREX.Cash.BL.Setup
 
 	[DisplayResource(new Type[] { typeof(SR) })]
 	[DisplayEntityName("CreditInterestTerm", typeof(SR))]
-	[EntityCategory(typeof(BankConditionCategory), EntityUsage.Reference, false, 40)]
+	[EntityCategory(typeof(BankConditionCategory), EntityUsage.AllPossible, false, 40)]
 	[ClassId("D59D60F6-8A81-4A05-834D-B5857782587C")]
 	public class CreditInt : InterestTermBase<CreditInt, long, InterestRateStepC>
 	{
@@ -74,7 +74,7 @@ namespace BRADEREX.Cash.BL.Setup
 
 	[DisplayResource(new Type[] { typeof(SR) })]
 	[DisplayEntityName("DebitInterestTerm", typeof(SR))]
-	[EntityCategory(typeof(BankConditionCategory), EntityUsage.Reference, false, 41)]
+	[EntityCategory(typeof(BankConditionCategory), EntityUsage.AllPossible, false, 41)]
 	[ClassId("14287988-0ABE-41C1-8665-02112E7FD359")]
 	public class DebitInt : InterestTermBase<DebitInt, long, InterestRateStepD>
 	{

@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.BL.Setup
 	/// company.
 	/// </summary>
 	[DisplayResource(new Type[] { typeof(BRADEREX.GeneralSetup.BL.SR), typeof(SR) })]
-	[EntityCategory(typeof(OtherSetupCategory), EntityUsage.Reference, false, 30)]
+	[EntityCategory(typeof(OtherSetupCategory), EntityUsage.AllPossible, false, 30)]
 	[ClassId("8A20CCD3-50FF-404D-8B84-25FF20C82338")]
 	public class StringToSearchRule : EntityVersioned<long>, IBMTWithCompany<Account2Cash>
 	{

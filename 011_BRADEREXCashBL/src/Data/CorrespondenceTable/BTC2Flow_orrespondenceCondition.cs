@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.BL.Data.CorrespondenceTable
     [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(Cash.BL.SR))]
     [DisplayEntityName("Btc2FlowCorrespondenceBmt", typeof(BRADEREX.Cash.BL.SR))]
     [ClassId("FC48C4CE-F7B0-42F5-B977-A0C2725DDE74")]
-    [EntityCategory(typeof(BRADEREX.Cash.BL.Modularity.SetupRecCategoryCash), EntityUsage.InPreferences | EntityUsage.InSetupAndReconciliation | EntityUsage.CountAsSetup, false, 11)]
+    [EntityCategory(typeof(BRADEREX.Cash.BL.Modularity.SetupRecCategoryCash), EntityUsage.AllPossible, false, 11)]
     public class Btc2FlowCorrespondenceIdentificRule : Entity<long>,
         GeneralSetup.BL.BMT.IBMTWithCountry<Cash.BL.Setup.Account2Cash>
     {

@@ -19,7 +19,7 @@ namespace BRADEREX.Cash.BL.Data.CorrespondenceTable
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [DisplayEntityName(nameof(Btc2FlowCorrespondence), typeof(SR))]
     [ClassId("FF6A0FDA-FCD8-4BF1-97F0-DF617B6D1A9E")]
-    [EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.SetupData, isReplicated: false)]
+    [EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.AllPossible)]
     public class Btc2FlowCorrespondence : BaseCorrespondencesContainer<Btc2FlowCorrespondence, Btc2FlowCorrespondenceRow, BnkStatementType, FlowCode>
     {
     }

@@ -24,7 +24,7 @@ namespace BRADEREX.Cash.BL.Data.Exchange
     [ClassId("6552D99B-B285-4DDC-AB87-99A7450D87B7")]
     [DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     [DisplayEntityName("SpotExchange", typeof(SR))]
-    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.LocalInterfaceUsage | EntityUsage.QueryReport | EntityUsage.FaMo, false, 41)]
+    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 41)]
     public class SpotExchange : BaseTransaction<SpotExchangeGeneralInfo, SpotExchangeParticipants, SpotExchangeProperties, TransactionAdditionalInfo, CashTransactionType>,
         IEntityWithAttachments<SpotExchangeFileStore>
     {        

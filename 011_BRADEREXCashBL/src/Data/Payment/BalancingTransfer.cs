@@ -20,8 +20,8 @@ namespace BRADEREX.Cash.BL.Data.Payment {
     /// </summary>
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("TreasuryTransfer", typeof(SR))]
-    [ClassId("052F26B4-3B9D-49F2-B33F-81A692AD3D40", true, typeof(CashFlowsGeneration.CashFlowsGenerator))]
-    [EntityCategory(typeof(Modularity.MainDataCategoryCash), EntityUsage.EnteredByUser, writeAsData: false, order: 40)]
+    [ClassId("052F26B4-3B9D-49F2-B33F-81A692AD3D40")]
+    [EntityCategory(typeof(Modularity.MainDataCategoryCash), EntityUsage.AllPossible, false, 40)]
     public class BalancingTransfer : PaymentTransferBase<BalancingTransferParticipants, BalancingTransferProperties>,
         Data.Transaction.IBaseTransactionProperties<BalancingTransferProperties>,
         IIntercoTransaction<BalancingTransfer, BalancingTransferProperties>,

@@ -16,8 +16,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
     /// Class id registration ties the template to the cash-flow generator, which creates flows
     /// during template initialisation.
     /// </summary>
-    [ClassId("6854F3DC-081C-4A3B-9CAE-1B259DD46636", true, typeof(CashFlowsGenerator))]
-    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.Templates, false, 52)]
+    [ClassId("6854F3DC-081C-4A3B-9CAE-1B259DD46636")]
+    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 52)]
     [LookupEntity(false)]
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("BalancingTransferTemplate", typeof(SR))]

@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
     [DisplayEntityName("BankingBatch", typeof(SR))]
     [ClassId("F6EB87FD-3745-437A-BB92-0D66355E4CE7")]
     [ExcludeFromBatchUpdate]
-    [EntityCategory(typeof(ImpExpCategoryCash), EntityUsage.BpmAll | EntityUsage.ManualImpExp, byPriority: 10)]
+    [EntityCategory(typeof(ImpExpCategoryCash), EntityUsage.AllPossible, false, 10)]
     public class BankingBatch : EntityVersioned<long>, IModificationTimeStamps
     {
         /// <summary>

@@ -18,7 +18,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
     [DisplayEntityName("BankingFile", typeof(SR))]
     [ClassId("6BEC1C58-908F-4FD6-B0EE-FC970A460C14")]
     [ExcludeFromBatchUpdate]
-    [EntityCategory(typeof(ImpExpCategoryCash), EntityUsage.BpmAll | EntityUsage.ManualImpExp, byPriority: 11)]
+    [EntityCategory(typeof(ImpExpCategoryCash), EntityUsage.AllPossible, false, 11)]
     public class BankingFile : EntityVersioned<long>
     {
         /// <summary>

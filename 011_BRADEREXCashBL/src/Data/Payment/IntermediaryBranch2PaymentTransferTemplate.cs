@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
     [DisplayResource(typeof(SR), typeof(SR))]
     [DisplayEntityName("IntermediaryBranch2PaymentTransfer", typeof(SR))]
     [ClassId("0F06B984-6D06-4272-9F00-9B79E71FF47E")]
-    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.All, false, 61)]
+    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 61)]
     public class IntermediaryBranch2PaymentTransferTemplate : EntityExtender<PaymentTransferTemplate, int>, IPaymentTransferIntermediaryBranch, IEntityTemplateBase<IntermediaryBranch2PaymentTransfer, long>
     {
         public virtual string IntrmBnkBIC { get; set; }

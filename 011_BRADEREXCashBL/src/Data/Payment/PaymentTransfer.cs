@@ -20,8 +20,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
 {
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("PaymentTransfer", typeof(SR))]
-	[ClassId("6D541832-8186-4D3B-A46F-A2045C469B3D", true, typeof(CashFlowsGenerator))]
-	[EntityCategory(typeof(MainDataCategoryCash), EntityUsage.ViewEdit | EntityUsage.ViewInTree, sort: 50)]
+	[ClassId("6D541832-8186-4D3B-A46F-A2045C469B3D")]
+	[EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 50)]
 	[EntityWithBLTypeProperty(typeof(PaymentTransfer), "CreOccPrty")]
 	public class PaymentTransfer : PaymentTransferBase<PaymentTransferParticipants, PaymentTransferProperties>, IEntityCreatableWithTemplate<PaymentTransferTemplate>, IEntityFunctionalExtension<PaymentTransfer, long>
 	{

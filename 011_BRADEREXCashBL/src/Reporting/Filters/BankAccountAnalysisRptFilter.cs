@@ -24,7 +24,7 @@ namespace BRADEREX.Cash.BL.Reporting.Filters
     [ClassId("A1B0E29E-729F-4E07-A8F1-8CC97AD6E9A7")]
     [DisplayEntityName("Report_BankAccountAnalysisTitle", typeof (SR))]
     [DisplayResource(typeof (SR))]
-    [EntityCategory(typeof (ReportCategoryCash), EntityUsage.ReportFilters, false, 10)]
+    [EntityCategory(typeof (ReportCategoryCash), EntityUsage.AllPossible, false, 10)]
     public class BankAccountAnalysisRptFilter : IntervalDateReportFilter<Account2Cash, BankAccountAnalysisRptRights>
     {
         /// <summary>

@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.Setup.Accounts
     [ClassId("58470953-4C74-47A2-8CBE-3C63540299C4")]
     [LookupEntity(false)]
     [AutoExtenders(typeof(AccountBase2Cash))]
-    [EntityCategory(typeof(Modularity.SetupModuleSpecificCategoryCash), EntityUsage.CanBeSimpleValue | EntityUsage.Searchable | EntityUsage.Pickable, false, 12)]
+    [EntityCategory(typeof(Modularity.SetupModuleSpecificCategoryCash), EntityUsage.AllPossible, false, 12)]
     public class AccountCounterParty2Cash : EntityExtender<CounterPartyAccount, long>, IEntityActivable
     {
         public AccountCounterParty2Cash()

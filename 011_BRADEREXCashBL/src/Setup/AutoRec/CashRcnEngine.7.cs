@@ -18,7 +18,7 @@ using MiroLin.Tools;
 
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
-    public class CashRcnEngine : RcnEngineBase<BankTransaction, long, CashFlow, long, CashRcnProcess, CashRcnProcess2Rule, CashRcnProcessParams, CashRcnProcess2Params, CashRcnRule, CashRcnPrm, RcnBnkFlowResult, RcnBnkFlow2Bnk, RcnBnkFlow2Flow, CashRcnEngineStat, Account2Cash, CashRcnRuleElement>
+    public partial class CashRcnEngine : RcnEngineBase<BankTransaction, long, CashFlow, long, CashRcnProcess, CashRcnProcess2Rule, CashRcnProcessParams, CashRcnProcess2Params, CashRcnRule, CashRcnPrm, RcnBnkFlowResult, RcnBnkFlow2Bnk, RcnBnkFlow2Flow, CashRcnEngineStat, Account2Cash, CashRcnRuleElement>
     {
         /// <summary>
         /// Turns the bank lines staged in e1TableName into generated actual cash flows, links each

@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	[DisplayResource(typeof(SR))]
   [DisplayEntityName("RcnEngineStat", typeof(SR))]
   [ClassId ("3F76EB1F-77A4-40F2-96D2-88AEC155DD12")]  
-  [EntityCategory(typeof(PortletCategoryCash), EntityUsage.ParamHistory | EntityUsage.ParamActive | EntityUsage.Referenced, Priority = 10 )]
+  [EntityCategory(typeof(PortletCategoryCash), EntityUsage.AllPossible)]
   public class CashRcnEngineStat: RcnEngineStatisticsBase<CashRcnProcess, CashRcnRule>
   {
     /// <summary>

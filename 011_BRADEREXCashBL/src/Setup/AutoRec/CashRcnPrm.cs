@@ -16,6 +16,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	using MiroLin.BL.Localization;
 	using MiroLin.Tech.BL.RecEngine;
 	using MiroLin.Tools;
+	using SR = BRADEREX.Cash.BL.SR;
 
 	/// <summary>
 	/// Parameter of a cash reconciliation rule; only ReconDir and DiscrepancyLimit produce a
@@ -25,7 +26,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	[ClassId("9B3CE076-C9DD-4F97-ACB7-6E9AF381CEFA")]
 	[DisplayEntityName("ReconciliationParam", typeof(SR))]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.All, configureByDefault: false, order: 31)]
+	[EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.AllPossible, false, 31)]
 	public class CashRcnPrm : RcnRuleParamBase<CashRcnPrm, CashRcnRule>
 	{
 		public const string PRM_FLWCODE1 = "FlwCode1";

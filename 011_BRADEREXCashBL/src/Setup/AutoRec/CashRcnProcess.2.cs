@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	[ClassId("B1B70F16-C18E-4D26-A6AB-22B5A6FCF997")]
 	[DisplayEntityName("ReconciliationProcess", typeof(SR))]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.All, configureByDefault: false, order: 40)]
+	[EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.AllPossible, false, 40)]
 	public class CashRcnProcess : RcnProcessBase<CashRcnProcess, CashRcnRule, CashRcnProcess2Rule>
 	{
 	}

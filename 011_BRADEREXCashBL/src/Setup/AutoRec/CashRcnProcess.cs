@@ -18,15 +18,11 @@ using MiroLin.BL.Logging;
 
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
-	[EntityCategory(
-		typeof(ManagementCategoryCash),
-		EntityUsage.UsedForCalc,
-		false,
-		10)]
+	[EntityCategory(typeof(ManagementCategoryCash), EntityUsage.AllPossible, false, 10)]
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName(SRPropNames.Process, typeof(SR))]
 	[ClassId("B5EFAE14-A7FD-4146-98FB-DE4E18B1B6CC")]
-	public class CashRcnProcess : RcnProcessBase<long, CashRcnProcess, CashRcnProcess2Params, CashRcnRule, CashRcnProcess2Rule>
+	public class CashRcnProcess : RcnProcessBase<CashRcnProcess, CashRcnRule, CashRcnProcess2Rule>
 	{}
 
 	public class CashRcnProcessJSONImportExportProcessor : JSONImportExportProcessor<CashRcnProcess, long>

@@ -9,7 +9,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
   [DisplayResource(typeof(SR))]
   [ClassId("210ADC17-3945-3061-8FCF-5FA641794601")]
-  [EntityCategory(typeof(BRADEREX.Cash.BL.Modularity.SetupRecCategoryCash), EntityUsage.Edit, Priority = 100)]
+  [EntityCategory(typeof(BRADEREX.Cash.BL.Modularity.SetupRecCategoryCash), EntityUsage.AllPossible)]
   public class CashRcnProcess2Params : RcnProc2ParamsBase<CashRcnProcess, CashRcnProcessParams>
   {
     

@@ -15,7 +15,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	/// </summary>
 	[ClassId("50E8040F-FE6A-4483-94EB-5E7A79CDD5F2")]
 	[DisplayResource(typeof(SR))]
-	[EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.None, configureByDefault: false, order: 100)]
+	[EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.None, false, 100)]
 	public class CashRcnProcess2Rule : RcnProc2RuleBase<CashRcnProcess, CashRcnRule>,
 		IIntCashDiscrLimWithCur
 	{

@@ -28,11 +28,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	/// company, bank branch or bank; selected accounts must also have reconciled or unreconciled
 	/// bank transactions.
 	/// </summary>
-	[EntityCategory(
-		typeof(ManagementCategoryCash),
-		EntityUsage.UsedForCalc,
-		false,
-		10)]
+	[EntityCategory(typeof(ManagementCategoryCash), EntityUsage.AllPossible, false, 10)]
 	[DisplayResource(typeof(SR))]
 	[EntityDisplayText(typeof(CashRcnProcessParams), "{0}", "Description")]
 	[ClassId("B5EFAE14-A7FD-4146-98FB-DE4E18B1B6CD")]

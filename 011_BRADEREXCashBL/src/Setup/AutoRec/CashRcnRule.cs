@@ -26,6 +26,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	using BRADEREX.Cash.BL.Modularity;
 	using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
 	using BRADEREX.GeneralSetup.BL;
+	using SR = BRADEREX.Cash.BL.SR;
 
 	/// <summary>
 	/// Automatic cash reconciliation rule; the discrepancy limit fields apply only when
@@ -35,7 +36,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("ReconciliationRule", typeof(SR))]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.All, configureByDefault: false, order: 30)]
+	[EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.AllPossible, false, 30)]
 	[ExcludeFromBatchUpdate]
 	public class CashRcnRule : RcnRuleBase<CashRcnRule, CashRcnPrm, CashRcnRuleElement, CashRcnProcess, CashRcnProcess2Rule>,
 		IIntCashDiscrLimWithCur

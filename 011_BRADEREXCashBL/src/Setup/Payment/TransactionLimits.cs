@@ -15,9 +15,7 @@ namespace BRADEREX.Cash.BL.Setup.Payment
 	[DisplayResource(typeof (SR))]
 	[ClassId("F0E265B3-1A89-4494-A777-2C959907897F")]
 	[ExcludeFromBatchUpdate]
-	[EntityCategory(typeof (SetupModuleSpecificCategoryCash),
-		EntityUsage.SingleOption | EntityUsage.List |
-		EntityUsage.Pick, false, 51)]
+	[EntityCategory(typeof (SetupModuleSpecificCategoryCash), EntityUsage.AllPossible, false, 51)]
 	public class TransactionLimits : MiroLin.BL.EntityVersioned<short>
 	{
 		/// <summary>Тип транзакции </summary>

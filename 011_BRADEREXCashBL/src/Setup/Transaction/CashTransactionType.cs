@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.Setup.Transaction
     [DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     [DisplayEntityName("TransactionType", typeof(SR))]
     [LookupEntity(false)]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.List | EntityUsage.SingleOption | EntityUsage.Pick, false, 50)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.AllPossible, false, 50)]
     public class CashTransactionType : BaseTransactionType, IListEntity
     {
 

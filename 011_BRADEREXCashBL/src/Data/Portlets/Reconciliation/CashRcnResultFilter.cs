@@ -18,6 +18,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation {
     using MiroLin.Tech.BL.RecEngine;
     using MiroLin.Tech.BL.Security.Rights;
     using MiroLin.Tools;
+    using SR = BRADEREX.Cash.BL.SR;
 
     //-----Manual non-generated code-----
 
@@ -26,7 +27,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation {
     [DisplayEntityName("RcnResStatsFilter", typeof(SR))]
 
     [MiroLin.Tools.ClassId("1EB5FB75-9409-4405-86CC-C3148BE96D44")]
-    [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.System | EntityUsage.Portlet, ordinal: 30)]
+    [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.Portelt, false, 30)]
     public class CashRcnResultStatsFilter : RcnResultStatsFilterBase<Account2Cash, CashRcnRule, CashRcnPrm, CashRcnRuleElement, CashRcnProcess, CashRcnProcess2Rule, RcnStatsDateFilterType, CashRcnResultStatsRights> {
         /// <summary>
         /// The four sets start empty rather than null, so a new filter can be saved or copied

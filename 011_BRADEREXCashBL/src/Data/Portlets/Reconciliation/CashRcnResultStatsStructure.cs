@@ -15,7 +15,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation {
 
     [DisplayEntityName("RcnResStatsStructure", typeof(SR))]
     [MiroLin.Tools.ClassId("1A88B1A9-9070-470B-9DBC-ABF1E79C823B")]
-    [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.System | EntityUsage.Portlet, ordinal: 31)]
+    [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.Portelt, false, 31)]
     public class CashRcnResultStatsStructure : EntityUnboundStructure<CashRcnResultStatsRights> {
         /// <summary>
         /// The base is given both the suffix and the result type, so this structure describes the

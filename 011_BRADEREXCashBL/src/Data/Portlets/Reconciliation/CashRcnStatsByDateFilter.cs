@@ -14,6 +14,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation {
     using MiroLin.Tech.BL.RecEngine;
     using MiroLin.Tech.BL.Security.Rights;
     using MiroLin.Tools;
+    using SR = BRADEREX.Cash.BL.SR;
 
     //-----Manual non-generated code-----
 
@@ -22,7 +23,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation {
     [DisplayEntityName("RcnStatsByDateFilter", typeof(SR))]
 
     [MiroLin.Tools.ClassId("73533BDB-4506-4D62-A61E-F0DDB378851A")]
-    [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.System | EntityUsage.Portlet, ordinal: 20)]
+    [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.Portelt, false, 20)]
     public class CashRcnStatsByDateFilter : RcnStatsByDateFilterBase<Account2Cash, RcnStatsDateFilterType, CashRcnStatsByDatePortletRights> {
         /// <summary>
         /// The same four selection sets as in the results filter, each starting empty rather than

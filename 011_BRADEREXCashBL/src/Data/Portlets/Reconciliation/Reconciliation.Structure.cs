@@ -15,7 +15,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation {
     /// </summary>
     [DisplayEntityName("CashRcnStatsByDateStructure", typeof(SR))]
     [ClassId("025E41DE-EB5E-4903-BAD1-6DB00E47F5CC")]
-    [EntityCategory(typeof(Modularity.SetupAnalysisCategoryCash), EntityUsage.EnteredByUser, writeAsData: false, order: 21)]
+    [EntityCategory(typeof(Modularity.SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, 21)]
     public class CashRcnStatsByDateStructure : EntityUnboundStructure<CashRcnStatsByDatePortletRights> {
         /// <summary>
         /// Key of this structure; changing it breaks the link to structures already saved under the
