@@ -1,3 +1,4 @@
+using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using BRADEREX.Cash.BL.Helpers;

@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security.Rights;
 
 namespace BRADEREX.Cash.BL.Setup

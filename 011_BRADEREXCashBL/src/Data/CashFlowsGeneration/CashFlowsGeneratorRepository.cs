@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL;
 using System;
 using System.Linq;
 using BRADEREX.Cash.BL.Data.Transaction;

@@ -1,3 +1,4 @@
+using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 

@@ -1,3 +1,4 @@
+using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL;
 
 namespace BRADEREX.Cash.BL.Data.Exchange {

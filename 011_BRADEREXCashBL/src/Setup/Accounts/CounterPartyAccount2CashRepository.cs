@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;

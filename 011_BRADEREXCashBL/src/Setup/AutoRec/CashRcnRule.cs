@@ -1,5 +1,6 @@
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
+	using JetBrains.Annotations;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
