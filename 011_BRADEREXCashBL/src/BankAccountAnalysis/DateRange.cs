@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+
+namespace BRADEREX.Cash.BL.BankAccountAnalysis
+{
+    /// <summary>
+    /// A period of whole days, both ends included; an open start or end reaches the earliest or latest date.
+    /// </summary>
+    public class DateRange
+    {
+        public DateRange(DateTime? start, DateTime? end)
+        {
+            Start = (start ?? DateTime.MinValue).Date;
+            End = (end ?? DateTime.MaxValue).Date;
+        }
+
+        /// <summary>A range of the given number of days from start.</summary>
+        public DateRange(DateTime start, int days) : this(start, start.AddDays(days - 1)) { }
+
+        public DateTime Start { get; private set; }
+        public DateTime End { get; private set; }
+
+        public IEnumerable<DateTime> Days
+        {
+            get
+            {
+                for (var d = Start; d <= End; d = d.AddDays(1))
+                    yield return d;
+            }
+        }
+
+        public bool IsInclude(DateTime date) => date.Date >= Start && date.Date <= End;
+
+        public bool IsIntersect(DateTime? start, DateTime? end) =>
+            (start ?? DateTime.MinValue).Date <= End && (end ?? DateTime.MaxValue).Date >= Start;
+
+        /// <summary>Narrows this range to its common part with the given period; false (and unchanged) when they do not meet.</summary>
+        public bool TryIntersectWith(DateTime? start, DateTime? end)
+        {
+            if (!IsIntersect(start, end))
+                return false;
+            if (start.HasValue && start.Value.Date > Start) Start = start.Value.Date;
+            if (end.HasValue && end.Value.Date < End) End = end.Value.Date;
+            return true;
+        }
+
+        /// <summary>Records whose own period includes the date.</summary>
+        public static Func<T, bool> GetIncludePredicate<T>(DateTime date) where T : IDateRangeEntity =>
+            e => (e.StartDate == null || e.StartDate.Value.Date <= date.Date) && (e.DateEnd == null || e.DateEnd.Value.Date >= date.Date);
+    }
+}
