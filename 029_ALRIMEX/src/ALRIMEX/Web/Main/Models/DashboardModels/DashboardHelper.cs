@@ -1,10 +1,6 @@
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tech.BL.Dashboards;
-using MiroLin.Tech.BL.Databases;
-using MiroLin.Tech.BL.Formatting;
-using MiroLin.Tech.BL.Menu;
-using MiroLin.Tech.BL.Mvc;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Users;
@@ -12,11 +8,6 @@ using MiroLin.Tools;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.GridAdapters;
-using MiroLin.Web.GridAdapters.Grid;
-using MiroLin.Web.LayoutList;
-using MiroLin.Web.NnFilters;
-using MiroLin.Web.NnFilters.SavedFilters;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Models.TaskModel;
 using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
@@ -223,7 +214,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 		/// leaves at the bottom.
 		/// </summary>
 		public static IEnumerable<DropDownTreeData> GetTasksDropDown() {
-			var modules = IocContainer.GetAll<Core.Tech.BL.Modularity.IModuleDescriptor>();
+			var modules = IocContainer.GetAll<MiroLin.Tech.BL.Modularity.IModuleDescriptor>();
 			var root = new DropDownTreeData(TickType.Any.Id.ToString(), TickType.Any.Code, 0, DropDownTreeData.TreeItemTypeEnum.Root, new List<DropDownTreeData>());
 			var pairs = CacheOfMenuItems.GetUserMenuEntriesByModule();
 			foreach (var module in pairs) {

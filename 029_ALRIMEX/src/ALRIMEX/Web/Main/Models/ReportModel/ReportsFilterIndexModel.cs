@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using MiroLin.Tech.BL.Data;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Reporting;
-using MiroLin.Tech.BL.ReportsFilter;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
@@ -54,7 +53,7 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
     /// Описание полей карточек для формирования отчета по заявке
     /// </summary>
     public abstract class ReportsFilterVmConfigurator<T> : BaseReportsFilterVmConfigurator<T, SingleDateReportsFilterModel>
-        where T : Core.Web.Controllers.BaseController.IxnedorBaseController
+        where T : MiroLin.Web.Controllers.BaseController.IxnedorBaseController
     {
         /// <summary>
         /// Расширение полей карточек в дочерних классах производим тут, а не в конструкторе дочернего карточного вьювмоделлера

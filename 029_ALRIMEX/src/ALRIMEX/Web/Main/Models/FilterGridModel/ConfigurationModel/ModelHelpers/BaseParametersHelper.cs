@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityTree.EntityTreeSettings;
 using MiroLin.Tools;
 using MiroLin.Web.Models;
 
@@ -28,7 +27,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
         }
         
 
-        public Dictionary<string, List<Core.Tech.BL.EntityTree.EntityTreeItem>> GetTreeListItemsOrdered()
+        public Dictionary<string, List<MiroLin.Tech.BL.EntityTree.EntityTreeItem>> GetTreeListItemsOrdered()
         {
             foreach (var pair in TreeSettings.EntityTreeListItems)
             {
