@@ -79,6 +79,8 @@ namespace MiroLin.Tech.BL.Settings
         public virtual string NodePath => string.IsNullOrEmpty(_nodePathKey) ? _nodePathKey : _getString(_nodePathKey);
         public virtual string Description => Name;
         public virtual AppSettingType AppSettingType => AppSettingType.Default;
+        /// <summary>Whether the setting may be changed now.</summary>
+        public virtual bool IsEditable => true;
 
         public abstract T DefaultValue { get; }
         public abstract T ValueFromString(string str);
