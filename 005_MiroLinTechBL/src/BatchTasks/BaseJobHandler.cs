@@ -128,7 +128,7 @@ namespace MiroLin.Tech.BL.BatchTasks
         public virtual string SubGroupName => null;
         public virtual bool IsSelfCompletable => false;
         public virtual IReadOnlyCollection<Type> RequiredRightsTypes => Array.Empty<Type>();
-        public virtual bool PreprocessParamsOnServer => false;
+        public virtual bool PreprocessParamsOnServer => typeof(TParams).IsDefined(typeof(ServerPreprocessAttribute), true);
         public virtual bool BuildLinkToSelf() => false;
         public virtual NotificationType PredefinedShowNotificationIf => NotificationType.Warning | NotificationType.Error;
 
@@ -137,8 +137,10 @@ namespace MiroLin.Tech.BL.BatchTasks
             typeof(TParams).GetProperties().Where(p => p.CanWrite).Select((p, i) => new ParamMetaData
             {
                 PropertyName = p.Name,
-                Caption = p.GetCustomAttributes(typeof(DisplayAttribute), true).OfType<DisplayAttribute>().FirstOrDefault()?.GetName() ?? p.Name,
-                ParameterType = ParamTypeOf(Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType).ToStringEnum(),
+                Caption = p.GetCustomAttributes(typeof(MiroLin.BL.Localization.PropertyDisplayNameAttribute), true).OfType<MiroLin.BL.Localization.PropertyDisplayNameAttribute>().FirstOrDefault()?.GetPropertyDisplayName()
+                          ?? p.GetCustomAttributes(typeof(DisplayAttribute), true).OfType<DisplayAttribute>().FirstOrDefault()?.GetName() ?? p.Name,
+                ParameterType = (p.GetCustomAttributes(typeof(BatchTaskParamTypeAttribute), true).OfType<BatchTaskParamTypeAttribute>().FirstOrDefault()?.Type
+                                 ?? ParamTypeOf(Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType)).ToStringEnum(),
                 Order = i,
                 IgnoreIn = p.GetCustomAttributes(typeof(IgnoreAttribute), true).OfType<IgnoreAttribute>().Aggregate(ParamMetaData.ParamGuiLocation.None, (a, x) => a | x.Location)
             }).ToList();
