@@ -40,6 +40,10 @@ namespace MiroLin.Tech.BL
 
         IEnumerable IRepositoryExtended.GetByFilter(EntityFilterParameters filter) => GetByFilter(filter);
         IEnumerable IRepositoryExtended.GetByFilter(long filterId) => GetByFilter(filterId);
+
+        /// <summary>Whether a change of the entity starts a review (an XEye policy condition matches it).</summary>
+        protected virtual bool IsXEyeActivationNeeded(MiroLin.BL.XEye.IEntityWithXEye entity) =>
+            IocContainer.Get<XEye.IXEyeTicketRepository>().IsXEyeActivationNeedDetected(entity);
     }
 
     /// <summary>Repository whose reads and writes need the rights of the entity's rights container.</summary>

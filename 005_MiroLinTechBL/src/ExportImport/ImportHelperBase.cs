@@ -25,6 +25,10 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual bool CanUndoImport(IncomingFile file) => false;
         public virtual ModuleID CanUndoPosting(IncomingFile file) => default(ModuleID);
         public virtual bool CanUnreconcile(IncomingFile file) => false;
+        /// <summary>Called for each entity that undoing an import removes.</summary>
+        protected virtual void OnUndoImport(T entity) { }
+        /// <summary>The statistics record of an import run, where the module keeps one.</summary>
+        protected virtual MiroLin.Tech.BL.RecEngine.IRcnEngineStatistics CreateStatistics() => null;
         public virtual IReadOnlyCollection<IFieldCalculator> GetAvailableCalculatorsForField(PropertyPathInfo field) => Array.Empty<IFieldCalculator>();
         public virtual IFieldCalculator GetCalculator(string calculatorName) => null;
         public virtual OperationRegistry UpdateOperationStatistics(OperationRegistry operation, OperationStatistics.OperationCodeEnum opCode, long doneCnt, long updCnt, long rejectedCnt, long ignoredCnt, string entityCode) => operation;

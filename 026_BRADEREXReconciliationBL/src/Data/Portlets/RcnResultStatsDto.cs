@@ -1,4 +1,5 @@
 using System.Collections.Generic; // NOTE: не удалять
+using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.Reconciliation.BL.Setup;
 using JetBrains.Annotations;
 using System;

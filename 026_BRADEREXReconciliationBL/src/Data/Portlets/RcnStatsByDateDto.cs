@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.Reconciliation.BL.Setup;
 
 namespace BRADEREX.Reconciliation.BL.Data.Portlets
