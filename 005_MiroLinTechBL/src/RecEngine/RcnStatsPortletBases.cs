@@ -147,6 +147,8 @@ namespace MiroLin.Tech.BL.RecEngine
         where TFRContainer : FunctionalRightsContainer
     {
         public long RowNo { get; set; }
+        public string AccountId { get; set; }
+        public TFilter Filter { get; set; }
     }
 
     public abstract class RcnStatsByDateDtoBase<TFilter, TAccount, TRcnFilterType, TFRContainer> : RcnStatsDtoBase
@@ -165,9 +167,9 @@ namespace MiroLin.Tech.BL.Dashboards
     /// <summary>Rows of a portlet: one page of what ReadData reads for the filter and structure.</summary>
     public abstract class BasePortletDataLoader<TFilterEntity, TDto, TEntityStructure> : IBaseDataLoader<TFilterEntity, TDto, TEntityStructure>
     {
-        protected BasePortletDataLoader(ISessionHelper ses) { Ses = ses; }
+        protected BasePortletDataLoader(ISessionHelper ses) { _ses = ses; }
 
-        protected ISessionHelper Ses { get; }
+        protected readonly ISessionHelper _ses;
 
         protected abstract IReadOnlyCollection<TDto> ReadData(TFilterEntity filter, TEntityStructure structure,
             IReadOnlyCollection<Expression<Func<TDto, object>>> requiredFields, int page, int pageSize, out long count);

@@ -67,8 +67,8 @@ namespace BRADEREX.Reconciliation.BL.Data
         public BnkBalanceImpactNhibMap()
         {
             MappingConvention.TableName(this, "BALI_ACC");            
-            this.ExcludeFromBackRefTree(BackReferenceTree.Performance);
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkBalanceImpact));
+            this.ExcludeFromBackRefTree(BackReferenceTree.All);
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkBalanceImpact), true);
         }
     }
 }

@@ -36,8 +36,8 @@ namespace BRADEREX.Reconciliation.BL.Data
         {
             // The "#" prefix keeps this table name distinct from BALI_ACC.
             MappingConvention.TableName(this, "#BALI_ACC");            
-            this.ExcludeFromBackRefTree(BackReferenceTree.Performance);
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkBalanceImpactI));
+            this.ExcludeFromBackRefTree(BackReferenceTree.All);
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkBalanceImpactI), true);
         }
     }
     

@@ -168,7 +168,7 @@ namespace BRADEREX.Reconciliation.BL.Data
             // The entry's own side is cleared after the loop, so the set is not changed while it
             // is being enumerated.
             entity.Results.Clear();
-            entity.RecState = ReconciledEntityState.Undefined;
+            entity.RecState = ReconciledEntityState.NotReconciled;
         }
 
         protected override void BeforeDeleteEntityFromDb(BnkStatement entity)

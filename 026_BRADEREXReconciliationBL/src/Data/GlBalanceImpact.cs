@@ -69,8 +69,8 @@ namespace BRADEREX.Reconciliation.BL.Data
         public GlBalanceImpactNhibMap()
         {
             MappingConvention.TableName(this, "BALI_GLACC");            
-            this.ExcludeFromBackRefTree(BackReferenceTree.Performance);
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(GlBalanceImpact));
+            this.ExcludeFromBackRefTree(BackReferenceTree.All);
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(GlBalanceImpact), true);
         }
     }
 }

@@ -46,8 +46,8 @@ namespace BRADEREX.Reconciliation.BL.Data
             MappingConvention.TableName(this, "#BALI_GLACC2");
             // BalType stays in memory only on this type and is never stored in the "#" table.
             MappingConvention.NotMapped(this, e => e.BalType);
-            this.ExcludeFromBackRefTree(BackReferenceTree.Performance);
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(GlBalanceImpact2I));
+            this.ExcludeFromBackRefTree(BackReferenceTree.All);
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(GlBalanceImpact2I), true);
         }
     }
 
@@ -68,8 +68,8 @@ namespace BRADEREX.Reconciliation.BL.Data
             });
             this.Property(x => x.TrnDate, m => { m.Index("I_ACC_BD"); });
             this.Property(x => x.Status, m => { m.Index("I_ACC_BD"); });
-            this.ExcludeFromBackRefTree(BackReferenceTree.Performance);
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(GlBalanceImpact2));
+            this.ExcludeFromBackRefTree(BackReferenceTree.All);
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(GlBalanceImpact2), true);
         }
     }
 }

@@ -36,8 +36,8 @@ namespace BRADEREX.Reconciliation.BL.Data
         {
             // The "#" prefix keeps this table name distinct from BALI_GLACC.
             MappingConvention.TableName(this, "#BALI_GLACC");            
-            this.ExcludeFromBackRefTree(BackReferenceTree.Performance);
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(GlBalanceImpactI));
+            this.ExcludeFromBackRefTree(BackReferenceTree.All);
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(GlBalanceImpactI), true);
         }
     }
     

@@ -30,24 +30,24 @@ namespace BRADEREX.Reconciliation.BL.Data
 			{
 				// The account column takes part in all four composite indexes, together with the
 				// date and type columns below.
-				c.Index(nameof(CoreOverseerInfo.I_ACC_VD) + ", " + nameof(CoreOverseerInfo.I_ACC_BD) + ", " + nameof(CoreOverseerInfo.I_ACC_TP_VD) + ", " + nameof(CoreOverseerInfo.I_ACC_TP_BD));
+				c.Index("I_ACC_VD" + ", " + "I_ACC_BD" + ", " + "I_ACC_TP_VD" + ", " + "I_ACC_TP_BD");
 			});
 
 			this.ManyToOne(x => x.GlTp, c =>
 			{
 				// The type column has its own index plus the two type-based composite indexes.
-				c.Index("R_RC_STMGL_2_GLSTTP" + ", " + nameof(CoreOverseerInfo.I_ACC_TP_VD) + ", " + nameof(CoreOverseerInfo.I_ACC_TP_BD));
+				c.Index("R_RC_STMGL_2_GLSTTP" + ", " + "I_ACC_TP_VD" + ", " + "I_ACC_TP_BD");
 			});
 
 			this.Property(x => x.ValueDate, m =>
 			{
 				// ValueDate is only in the value-date indexes.
-				m.Index(nameof(CoreOverseerInfo.I_ACC_VD) + ", " + nameof(CoreOverseerInfo.I_ACC_TP_VD));
+				m.Index("I_ACC_VD" + ", " + "I_ACC_TP_VD");
 			});
 			// TrnDate is only in the transaction-date indexes.
 			this.Property(x => x.TrnDate, m =>
 			{
-				m.Index(nameof(CoreOverseerInfo.I_ACC_BD) + ", " + nameof(CoreOverseerInfo.I_ACC_TP_BD));
+				m.Index("I_ACC_BD" + ", " + "I_ACC_TP_BD");
 			});
 			// Passing null suppresses the default index on the ModifiedBy foreign key.
 			this

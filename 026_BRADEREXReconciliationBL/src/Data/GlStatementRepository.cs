@@ -171,7 +171,7 @@ namespace BRADEREX.Reconciliation.BL.Data
             }
             // Done after the loop because the loop iterates entity.Results.
             entity.Results.Clear();
-            entity.RecState = ReconciledEntityState.NonReconciled;
+            entity.RecState = ReconciledEntityState.NotReconciled;
         }
 
 

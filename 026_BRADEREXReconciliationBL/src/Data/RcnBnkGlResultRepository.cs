@@ -95,7 +95,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 				throw new ArgumentNullException("entityWithExtenders");
 
 			// A transient entity is validated as a create, and a persisted one as an update.
-			ValidationScope scope = Ses.IsEntityTransient(entityWithExtenders.Entity) ? ValidationScope.Create : ValidationScope.Update;
+			ValidationScope scope = Ses.IsEntityTransient(entityWithExtenders.Entity) ? ValidationScope.Insert : ValidationScope.Update;
 
 			using (OperationCtx.AddContext(scope, false, null))
 				DoValidation(new[] { entityWithExtenders });
@@ -131,7 +131,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 			if (entity.IsManual)
 			{
 				// remove balancing automatically
-				if (entity.Entities2.Any(e2 => e2.Ent.Origin == StatementOriginRec.Balancing) && entity.ResTp != RcnType.Reconciled && entity.ResTp != RcnType.PreReconciled)
+				if (entity.Entities2.Any(e2 => e2.Ent.Origin == StatementOriginRec.Balancing) && entity.ResTp != RcnType.Reconciliation && entity.ResTp != RcnType.ReconProposition)
 				{
 					RcnBnkGl2Gl link = entity.Entities2.First(e2 => e2.Ent.Origin == StatementOriginRec.Balancing);
 					entity.Entities2.Remove(link);

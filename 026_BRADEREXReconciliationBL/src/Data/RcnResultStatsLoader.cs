@@ -518,7 +518,7 @@ WHERE
 " + condition + @"
 AND ent.CreationDateTime < :dateFrom
 AND ent." + dateProp + @" < :dateFrom
-AND ent.RecState IN (" + ReconciledEntityState.Full.ToStringEnumVal() + ", " + ReconciledEntityState.Partial.ToStringEnumVal() + @")
+AND ent.RecState IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Reconciled.ToStringEnumVal() + @")
 " + ")";
 
 			// An entry reconciled before dateFrom but changed on or after it counts as not
@@ -531,7 +531,7 @@ WHERE
 AND ent.CreationDateTime < :dateFrom
 AND
     (
-    ent.RecState NOT IN (" + ReconciledEntityState.Full.ToStringEnumVal() + ", " + ReconciledEntityState.Partial.ToStringEnumVal() + @")
+    ent.RecState NOT IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Reconciled.ToStringEnumVal() + @")
     OR
     ent.ModificationDateTime >= :dateFrom
     )
@@ -559,7 +559,7 @@ AND " + hasDate + @"
 WHERE
 " + condition + @"
 AND " + hasDate + @"
-AND ent.RecState NOT IN (" + ReconciledEntityState.Full.ToStringEnumVal() + ", " + ReconciledEntityState.Partial.ToStringEnumVal() + @")
+AND ent.RecState NOT IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Reconciled.ToStringEnumVal() + @")
 " + ")";
 
 			// The join goes through the result link, so an entry with several results is counted
@@ -574,7 +574,7 @@ WHERE
 " + condition + @"
 " + whereProRule + @"
 AND " + hasDate + @"
-AND ent.RecState IN (" + ReconciledEntityState.Full.ToStringEnumVal() + ", " + ReconciledEntityState.Partial.ToStringEnumVal() + @")
+AND ent.RecState IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Reconciled.ToStringEnumVal() + @")
 AND recRes.IsManual = 0
 " + ")";
 
@@ -585,7 +585,7 @@ WHERE
 " + condition + @"
 AND " + hasDate + @"
 " + whereProRule + @"
-AND ent.RecState IN (" + ReconciledEntityState.Full.ToStringEnumVal() + ", " + ReconciledEntityState.Partial.ToStringEnumVal() + @")
+AND ent.RecState IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Reconciled.ToStringEnumVal() + @")
 AND recRes.IsManual = 1
 " + ")";
 
@@ -596,7 +596,7 @@ WHERE
 " + condition + @"
 AND " + hasDate + @"
 " + whereProRule + @"
-AND ent.RecState IN (" + ReconciledEntityState.Proposal.ToStringEnumVal() + ", " + ReconciledEntityState.OnlyProposals.ToStringEnumVal() + @")
+AND ent.RecState IN (" + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreCanceled.ToStringEnumVal() + @")
 " + ")";
 
 			return new[]
@@ -676,10 +676,10 @@ AND ent." + GetDateProp(_filter.DateFilterType) + " BETWEEN :dateFrom AND :dateT
 			{
 				new FieldToSqlPair<RcnResultStatsDto>(t => t.Bnk_EntriesCount, "(" + champ + @")"),
                 new FieldToSqlPair<RcnResultStatsDto>(t => t.Bnk_AutoReconciledCount, "(" + champ + @"
-AND ent.RecState IN (" + ReconciledEntityState.Full.ToStringEnumVal() + ", " + ReconciledEntityState.Partial.ToStringEnumVal() + @")
+AND ent.RecState IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Reconciled.ToStringEnumVal() + @")
 AND recRes.IsManual = 0)"),
                 new FieldToSqlPair<RcnResultStatsDto>(t => t.Bnk_ProposalsCount, "(" + champ + @"
-AND ent.RecState IN (" + ReconciledEntityState.OnlyProposals.ToStringEnumVal() + ", " + ReconciledEntityState.Proposal.ToStringEnumVal() + ")" + @")"),
+AND ent.RecState IN (" + ReconciledEntityState.PreCanceled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ")" + @")"),
                 new FieldToSqlPair<RcnResultStatsDto>(t => t.Bnk_EntriesOnStartCount, "(0)"),
                 new FieldToSqlPair<RcnResultStatsDto>(t => t.Bnk_RecOnStartCount, "(0)"),
                 new FieldToSqlPair<RcnResultStatsDto>(t => t.Bnk_NotRecOnStartCount, "(0)"),

@@ -31,14 +31,14 @@ namespace BRADEREX.Reconciliation.BL.Data
 			DefineComparison(x => x.Amount).Compare(Relation.NotEqual, decimal.Zero).WithMessage(SR.ValidationErrAmountZero);
 			// User-scope check: a statement with an actual reconciliation result may be edited
 			// only while a reconciliation context is active or balance modification is off.
-			Define(x => x.Results).Satisfy(r => IocContainer.Get<IOprnContext>().IsContextActiveByType(typeof(ReconciliationContext)) || IocContainer.Get<IOprnContext>().IsContextActive(BalanceModificationContext.None) || r.All(x => x.Result.ResTp != RcnType.Actual))
+			Define(x => x.Results).Satisfy(r => IocContainer.Get<IOprnContext>().IsContextActiveByType(typeof(ReconciliationContext)) || IocContainer.Get<IOprnContext>().IsContextActive(BalanceModificationContext.None) || r.All(x => x.Result.ResTp != RcnType.Reconciliation))
 				.WithMessage(SR.ValidationErrUpdateReconciledSt).WithTags(ValidationScope.ByUser);
 			// All-scope check: no statement may carry an actual reconciliation result, whatever
 			// context is active.
-			Define(x => x.Results).Satisfy(r => r.All(x => x.Result.ResTp != RcnType.Actual))
+			Define(x => x.Results).Satisfy(r => r.All(x => x.Result.ResTp != RcnType.Reconciliation))
 				.WithMessage(SR.ValidationErrUpdateReconciledSt).WithTags(ValidationScope.All);
 			// Cancelled results are rejected in every scope, so such statements cannot be changed.
-			Define(x => x.Results).Satisfy(r => r.All(x => x.Result.ResTp != RcnType.Canceled))
+			Define(x => x.Results).Satisfy(r => r.All(x => x.Result.ResTp != RcnType.Cancellation))
 				.WithMessage(SR.ValidationErrDeleteCanceledSt).WithTags(ValidationScope.All);
 			ValidateInstance.ByForBusinessLogicOnly((stmt, validationContext) =>
 			{

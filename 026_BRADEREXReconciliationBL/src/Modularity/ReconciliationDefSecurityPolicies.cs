@@ -114,39 +114,39 @@ namespace BRADEREX.Reconciliation.BL.Modularity
         public override void OnInitRole()
         {
             Container.DefinPolicy(RCSETUP_R, SR.RoleDescr_ReconSetupView);
-            Container.AddPolicyRight<RcnRuleRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<DiscrepancyLimitRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<AccountBalanceRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<GlAccountBalanceRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnPrmRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnProcessRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnEngineStatRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<BnkBalanceImpactRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<GlBalanceImpactRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<Btc2GlCorrespondenceRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<Btc2GlCorrespondenceIdentificRuleRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnResultStatsRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnStatsByDateRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RecSummaryPortletRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnByAccountRptRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnByAccountSummaryRptRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnByCompanySummaryRptRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnByAccountEntriesSummaryRptRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnVerifyBalRptRights>(FunctionalRightCategory.Read);
+            Container.AddPolicyRight<RcnRuleRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<DiscrepancyLimitRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<AccountBalanceRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<GlAccountBalanceRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnPrmRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnProcessRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnEngineStatRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<BnkBalanceImpactRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<GlBalanceImpactRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<Btc2GlCorrespondenceRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<Btc2GlCorrespondenceIdentificRuleRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnResultStatsRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnStatsByDateRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RecSummaryPortletRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnByAccountRptRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnByAccountSummaryRptRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnByCompanySummaryRptRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnByAccountEntriesSummaryRptRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnVerifyBalRptRights>(FunctionalRightCategory.Access);
             SetupRCSetupAdminPolicy(RCSETUP_A, SR.RoleDescr_ReconSetupAdmin);
             // The import view and import admin policies are defined without any rights.
             Container.DefinPolicy(IMPORT_R, SR.RoleDescr_ImportView);
             Container.DefinPolicy(IMPORT_A, SR.RoleDescr_ImportAdmin);
             Container.DefinPolicy(MNGENT_R, SR.RoleDescr_ManageEntryView);
-            Container.AddPolicyRight<BnkStatementRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<GlStatementRights>(FunctionalRightCategory.Read);
+            Container.AddPolicyRight<BnkStatementRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<GlStatementRights>(FunctionalRightCategory.Access);
             SetManageAdminPolicy(MNGENT_A, SR.RoleDescr_ManageEntryAdmin);
             Container.DefinPolicy(RCREP_R, SR.RoleDescr_RecReportsView);
-            Container.AddPolicyRight<RcnBsdReportRights>(FunctionalRightCategory.Read);
+            Container.AddPolicyRight<RcnBsdReportRights>(FunctionalRightCategory.Access);
             SetRecReportsAdminPolicy(RCREP_A, SR.RoleDescr_RecReportsAdmin);
             Container.DefinPolicy(RECON_R, SR.RoleDescr_ReconView);
-            Container.AddPolicyRight<RcnBnkGlResultRights>(FunctionalRightCategory.Read);
-            Container.AddPolicyRight<RcnProcessParamsRights>(FunctionalRightCategory.Read);
+            Container.AddPolicyRight<RcnBnkGlResultRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RcnProcessParamsRights>(FunctionalRightCategory.Access);
 
             SetRecAdminAdminPolicy(RECON_A, SR.RoleDescr_ReconAdmin);
             // The base method is called last, after every policy of this module has been defined.

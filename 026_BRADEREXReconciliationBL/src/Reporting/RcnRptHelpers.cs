@@ -8,6 +8,7 @@ using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Reporting.Filters;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
+using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tools;
@@ -46,10 +47,10 @@ namespace BRADEREX.Reconciliation.BL.Reporting
             return repGlStm.Queryable.Where(st => st.Account.Account.Id == acc2Rec.Id 
                                                             && st.TrnDate.CompareTo(maxDate) <= 0
                         && (st.Results.Count == 0 
-                            || !st.Results.Any(res => res.Result.ResTp == ReconciliationResultType.FULL 
-                                                        || res.Result.ResTp == ReconciliationResultType.PARTIAL) 
-                            || st.Results.Any(res => (res.Result.ResTp == ReconciliationResultType.FULL
-                                                        || res.Result.ResTp == ReconciliationResultType.PARTIAL)
+                            || !st.Results.Any(res => res.Result.ResTp == RcnType.Reconciliation 
+                                                        || res.Result.ResTp == RcnType.Reconciliation) 
+                            || st.Results.Any(res => (res.Result.ResTp == RcnType.Reconciliation
+                                                        || res.Result.ResTp == RcnType.Reconciliation)
                                                         && res.Result.ReconciliationDate.CompareTo(maxDate) > 0)))
                                 .Fetch(stm => stm.Results)
                                 .Fetch(stm => stm.GlTp)
@@ -76,10 +77,10 @@ namespace BRADEREX.Reconciliation.BL.Reporting
             return repBnkStm.Queryable.Where(st => st.Account.Id == acc2Rec.Id
                                                         && st.TrnDate.CompareTo(maxDate) <= 0
                         && (st.Results.Count == 0 
-                            || !st.Results.Any((res => res.Result.ResTp == ReconciliationResultType.FULL
-                                                        || res.Result.ResTp == ReconciliationResultType.PARTIAL))
-                            || st.Results.Any(res => (res.Result.ResTp == ReconciliationResultType.FULL
-                                                    || res.Result.ResTp == ReconciliationResultType.PARTIAL)
+                            || !st.Results.Any((res => res.Result.ResTp == RcnType.Reconciliation
+                                                        || res.Result.ResTp == RcnType.Reconciliation))
+                            || st.Results.Any(res => (res.Result.ResTp == RcnType.Reconciliation
+                                                    || res.Result.ResTp == RcnType.Reconciliation)
                                                     && res.Result.ReconciliationDate.CompareTo(maxDate) > 0)))
                                             .OrderBy(stmt => stmt.TrnDate)
                             .ToList();
@@ -95,8 +96,8 @@ namespace BRADEREX.Reconciliation.BL.Reporting
             // maxDate; entries dated after maxDate are excluded.
             return repBnkStm.Queryable.Where(st => st.Account.Id == acc2Rec.Id
                                                     && st.TrnDate.CompareTo(maxDate) <= 0
-                        && !st.Results.Any(res => (res.Result.ResTp == ReconciliationResultType.FULL
-                                                    || res.Result.ResTp == ReconciliationResultType.PARTIAL)
+                        && !st.Results.Any(res => (res.Result.ResTp == RcnType.Reconciliation
+                                                    || res.Result.ResTp == RcnType.Reconciliation)
                                                     && res.Result.ReconciliationDate.CompareTo(maxDate) <= 0))
                             .OrderBy(stmt => stmt.TrnDate)
                             .ToList();
@@ -115,8 +116,8 @@ namespace BRADEREX.Reconciliation.BL.Reporting
             // list stays sorted by TrnDate.
             return repBnkStm.Queryable.Where(st => acc2recIds.Contains(st.Account.Id)  
                                                         && st.TrnDate.CompareTo(maxDate) <= 0
-                            && !st.Results.Any(res => (res.Result.ResTp == ReconciliationResultType.FULL
-                                                     || res.Result.ResTp == ReconciliationResultType.PARTIAL) 
+                            && !st.Results.Any(res => (res.Result.ResTp == RcnType.Reconciliation
+                                                     || res.Result.ResTp == RcnType.Reconciliation) 
                                                      && res.Result.ReconciliationDate.CompareTo(maxDate) <= 0))
                                     .FetchMany(stm => stm.Results)
                                     .Fetch(st => st.StatementTp)
@@ -141,8 +142,8 @@ namespace BRADEREX.Reconciliation.BL.Reporting
             return repGlStm.Queryable.Where(st => acc2recIds
                             .Contains(st.Account.Account.Id)
                                                         && st.TrnDate.CompareTo(maxDate) <= 0
-                         && !st.Results.Any(res => (res.Result.ResTp == ReconciliationResultType.FULL
-                                                    || res.Result.ResTp == ReconciliationResultType.PARTIAL) 
+                         && !st.Results.Any(res => (res.Result.ResTp == RcnType.Reconciliation
+                                                    || res.Result.ResTp == RcnType.Reconciliation) 
                                                     && res.Result.ReconciliationDate.CompareTo(maxDate) <= 0))
                                         .FetchMany(stm => stm.Results)
                                         .Fetch(stm => stm.GlTp)

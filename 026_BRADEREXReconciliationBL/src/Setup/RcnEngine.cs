@@ -30,7 +30,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
         }
 
         /// <summary>
-        /// Expands each rule with StatementRelation.None into one RcnProcess2Rule per
+        /// Expands each rule with StatementRelation.UseSetup into one RcnProcess2Rule per
         /// correspondence row of the account's correspondence rules. Rules with any other relation
         /// pass through unchanged. The input rules are not modified; the expanded copies share Id,
         /// Code and the criteria collections with their source rule.
@@ -40,9 +40,9 @@ namespace BRADEREX.Reconciliation.BL.Setup
         {
             // A HashSet keeps the result free of duplicate references, and the method's output
             // order is not tied to rule priority.
-            var elseRules = new HashSet<RcnProcess2Rule>(rules.Where(x => x.Rule.StatementRelation != StatementRelation.None));
+            var elseRules = new HashSet<RcnProcess2Rule>(rules.Where(x => x.Rule.StatementRelation != StatementRelation.UseSetup));
 
-            var corRules = new List<RcnProcess2Rule>(rules.Where(x => x.Rule.StatementRelation == StatementRelation.None));
+            var corRules = new List<RcnProcess2Rule>(rules.Where(x => x.Rule.StatementRelation == StatementRelation.UseSetup));
 
             LogAdd("Setup rules [" + corRules.Count.ToStringInvariant() + "] found");
 
@@ -131,12 +131,12 @@ namespace BRADEREX.Reconciliation.BL.Setup
                         // The copied rule starts with no grouping, so only the grouping scripts
                         // added below apply to it.
                         newRule.Grouping.Clear();
-                        if (cor.LeftGroupingType == CorrespondenceGroupingType.None)
-                            setupRule.Rule.Ent1GroupingType = RcnRuleGroupingType.None;
+                        if (cor.LeftGroupingType == CorrespondenceGroupingType.One)
+                            setupRule.Rule.Ent1GroupingType = RcnRuleGroupingType.One;
 
-                        if (cor.LeftGroupingType == CorrespondenceGroupingType.BankGroup)
+                        if (cor.LeftGroupingType == CorrespondenceGroupingType.Group)
                         {
-                            setupRule.Rule.Ent1GroupingType = RcnRuleGroupingType.User;
+                            setupRule.Rule.Ent1GroupingType = RcnRuleGroupingType.Group;
                             // When both sides use BankGroup, the right side's settings overwrite
                             // these values, because UseSmartGrouping and MaxGroupCapacity are
                             // stored once per rule.
@@ -144,9 +144,9 @@ namespace BRADEREX.Reconciliation.BL.Setup
                             setupRule.Rule.MaxGroupCapacity = cor.MaxGroupCapacity;
                         }
 
-                        if (cor.LeftGroupingType == CorrespondenceGroupingType.BankGroupType)
+                        if (cor.LeftGroupingType == CorrespondenceGroupingType.Exact)
                         {
-                            setupRule.Rule.Ent1GroupingType = RcnRuleGroupingType.PartlyAuto;
+                            setupRule.Rule.Ent1GroupingType = RcnRuleGroupingType.Exact;
                             // Num is a byte and wraps after 255 map entries. Each mapped type
                             // becomes one partial-auto grouping condition with sequential numbers
                             // starting at 1.
@@ -155,19 +155,19 @@ namespace BRADEREX.Reconciliation.BL.Setup
                                 setupRule.Rule.GrpRecordCond.Add(new GroupRecordCond { IsEnt1 = true, IsAdvanced = false, Num = num++, Script = "{SimplCrBnkTp} = " + type });
                         }
 
-                        if (cor.RightGroupingType == CorrespondenceGroupingType.None)
-                            setupRule.Rule.Ent2GroupingType = RcnRuleGroupingType.None;
+                        if (cor.RightGroupingType == CorrespondenceGroupingType.One)
+                            setupRule.Rule.Ent2GroupingType = RcnRuleGroupingType.One;
 
-                        if (cor.RightGroupingType == CorrespondenceGroupingType.BankGroup)
+                        if (cor.RightGroupingType == CorrespondenceGroupingType.Group)
                         {
-                            setupRule.Rule.Ent2GroupingType = RcnRuleGroupingType.User;
+                            setupRule.Rule.Ent2GroupingType = RcnRuleGroupingType.Group;
                             setupRule.Rule.UseSmartGrouping = cor.UseSmartGrouping;
                             setupRule.Rule.MaxGroupCapacity = cor.MaxGroupCapacity;
                         }
 
-                        if (cor.RightGroupingType == CorrespondenceGroupingType.BankGroupType)
+                        if (cor.RightGroupingType == CorrespondenceGroupingType.Exact)
                         {
-                            setupRule.Rule.Ent2GroupingType = RcnRuleGroupingType.PartlyAuto;
+                            setupRule.Rule.Ent2GroupingType = RcnRuleGroupingType.Exact;
                             byte num = 1;
                             foreach (var type in cor.RightMap.Select(x => x.Id))
                                 setupRule.Rule.GrpRecordCond.Add(new GroupRecordCond { IsEnt1 = false, IsAdvanced = false, Num = num++, Script = "{SimplCrGlTp} = " + type });
@@ -176,7 +176,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
                         // The booking date is always the first grouping key. Every criteria field
                         // except the type field used for partial-auto conditions is added after
                         // it.
-                        if (setupRule.Rule.Ent1GroupingType != RcnRuleGroupingType.None)
+                        if (setupRule.Rule.Ent1GroupingType != RcnRuleGroupingType.One)
                         {
                             setupRule.Rule.Grouping.Add(new Grouping { Id = LongIdGenerator.GetNext(), IsEnt1 = true, Script = "{CrBnkBDate}" });
 
@@ -189,7 +189,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
                                 setupRule.Rule.Grouping.Add(new Grouping { IsEnt1 = true, IsCorrelated = false, Script = "*" });
                         }
 
-                        if (setupRule.Rule.Ent2GroupingType != RcnRuleGroupingType.None)
+                        if (setupRule.Rule.Ent2GroupingType != RcnRuleGroupingType.One)
                         {
                             setupRule.Rule.Grouping.Add(new Grouping { Id = LongIdGenerator.GetNext(), IsEnt1 = false, Script = "{CrGlBDate}" });
 
@@ -267,8 +267,8 @@ AND {0}_e1.E1_ID = RC_STMBNK.STMBNK_ID
 ) T
 WHERE TRNDATE IS NOT NULL",
             currentResultTableName,
-            ((byte)RcnResultType.Recon).ToStringInvariant(),
-            ((byte)RcnResultType.Cancel).ToStringInvariant(), SqlLiteral(ruleActualParams["Acc"]));
+            ((byte)RcnType.Reconciliation).ToStringInvariant(),
+            ((byte)RcnType.Cancellation).ToStringInvariant(), SqlLiteral(ruleActualParams["Acc"]));
         }
 
         /// <summary>
@@ -290,8 +290,8 @@ GROUP BY RC2GLA_ID
 ) T
 WHERE TRNDATE IS NOT NULL",
             currentResultsTableName,
-            ((byte)RcnResultType.Recon).ToStringInvariant(),
-            ((byte)RcnResultType.Cancel).ToStringInvariant());
+            ((byte)RcnType.Reconciliation).ToStringInvariant(),
+            ((byte)RcnType.Cancellation).ToStringInvariant());
         }
 
         /// <summary>
@@ -300,7 +300,7 @@ WHERE TRNDATE IS NOT NULL",
         /// </summary>
         protected override string ExludeFromDuplicateCheckSQLCondition(RuleType ruleTp, string tableName, string idToCheck)
         {
-            if (ruleTp == RuleType.Balancing)
+            if (ruleTp == RuleType.Generation)
                 if (tableName == "RC_STMGL")
                     return " AND NOT EXISTS(SELECT 1 FROM RC_STMGL G WHERE " + idToCheck + " = G.STMGL_ID AND G.ORIGIN = " + StatementOriginRec.Balancing.Id.ToStringInvariant() + ") ";
 
@@ -360,7 +360,7 @@ AnalyzePrerecTableHelper.BalTableName);
             if (prms == null) throw new ArgumentNullException("prms");
             IEnumerable<string> ret = base.GetFinalStoreSqls(currentResultsTableName, prms, ruleType, process);
 
-            if (ruleType != RuleType.Balancing) return ret;
+            if (ruleType != RuleType.Generation) return ret;
 
             string reconDateSql = SlidingDateCalculator.FixSlidingDate(prms["ReconDate"]);
             string creationDateTime = SlidingDateCalculator.ConvertDateToSQLDateStr(DateTimeHelper.UtcNow);
@@ -420,17 +420,17 @@ FROM {0}  R WHERE R.Discr <> 0 ", currentResultsTableName);
 
             switch (ruleType)
             {
-                case RuleType.OneToOne:
+                case RuleType.Reconciliation:
                     return sql.Replace("{SelectFieldsList}",
                         ", '" + SqlLiteral(prms["Acc"]) + "', 0, 0, CrBnkAmnt1, CrBnkAmnt2 ");
 
-                case RuleType.GroupToGroup:
+                case RuleType.Reconciliation:
                     return sql.Replace("{SelectFieldsList}",
                         ", '" + SqlLiteral(prms["Acc"]) + "', 0, 0, CrGlAmnt1, CrGlAmnt2 ");
 
                 // The discrepancy is stored unsigned, with its sign kept in ISDISCREPANCYDEBIT,
                 // following the same convention as the balancing GL entry.
-                case RuleType.Balancing:
+                case RuleType.Generation:
                     return sql.Replace("{SelectFieldsList}",
                         ", '" + SqlLiteral(prms["Acc"]) + "', ABS(Discr), CASE WHEN Discr < 0 THEN 1 ELSE 0 END, CrBnkAmnt, CrGlAmnt ");
 
@@ -571,8 +571,8 @@ SET RECRESULTS += (SELECT COUNT(*) FROM {1} WHERE {0}.RUL_ID = {1}.RUL_ID AND {1
 WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
                tableName,
                resTableName,
-               ((byte)RcnResultType.Recon).ToStringInvariant(),
-               ((byte)RcnResultType.Preconcil).ToStringInvariant(),
+               ((byte)RcnType.Reconciliation).ToStringInvariant(),
+               ((byte)RcnType.ReconProposition).ToStringInvariant(),
                currRunID.ToStringInvariant());
         }
 
@@ -584,7 +584,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
         {
             if (statRepo == null) throw new ArgumentNullException(nameof(statRepo));
 
-            if (ruleType == RuleType.Balancing)
+            if (ruleType == RuleType.Generation)
             {
                 var res = statRepo.Queryable.Where(x => x.Run.Id == currRunID).GroupBy(x => x.Run.Id).Select(x => new
                 {
@@ -595,7 +595,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
                 return base.GetStatResults(ruleType, statRepo, currRunID) + " BalancingRecords = " +
                         res.RecEnt2Bal.ToStringInvariant() + ";";
             }
-            else if (ruleType == RuleType.OneToOne)
+            else if (ruleType == RuleType.Reconciliation)
             {
                 var res = statRepo.Queryable.Where(x => x.Run.Id == currRunID).GroupBy(x => x.Run.Id).Select(x => new
                 {
@@ -608,7 +608,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
                         res.Cncl1Results.ToStringInvariant() + "; PreCancelated Groups=" +
                         res.PreCncl1Results.ToStringInvariant() + ";";
             }
-            else if (ruleType == RuleType.GroupToGroup)
+            else if (ruleType == RuleType.Reconciliation)
             {
                 var res = statRepo.Queryable.Where(x => x.Run.Id == currRunID).GroupBy(x => x.Run.Id).Select(x => new
                 {
@@ -633,9 +633,9 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
         {
             return isEnt1
                 ? base.GetAmntFieldName(true, ruleType)
-                : ruleType == RuleType.Balancing
+                : ruleType == RuleType.Generation
                 ? "CrGlAmnt"
-                : ruleType == RuleType.OneToOne ? "CrBnkAmnt2" : "CrGlAmnt2";
+                : ruleType == RuleType.Reconciliation ? "CrBnkAmnt2" : "CrGlAmnt2";
         }
 
         protected override string GetAccountCode(string accId)

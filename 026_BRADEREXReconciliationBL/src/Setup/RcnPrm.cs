@@ -109,13 +109,13 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			// other relation leaves amount 0 and not percentage, so null is returned.
 			switch (p2rule.Rule.StatementRelation)
 			{
-				case StatementRelation.OneStatement:
+				case StatementRelation.Explicit:
 					discrAmount = Convert.ToDecimal(p2rule.Rule.DiscrAmount);
 					discrCur = p2rule.Rule.DiscrCurrency;
 					discrIsPercentage = p2rule.Rule.DiscrIsPercentage;
 					break;
 
-				case StatementRelation.OneToOneAsync:
+				case StatementRelation.Paramaters:
 					discrAmount = Convert.ToDecimal(p2rule.DiscrAmount);
 					discrCur = p2rule.DiscrCurrency;
 					discrIsPercentage = p2rule.DiscrIsPercentage;

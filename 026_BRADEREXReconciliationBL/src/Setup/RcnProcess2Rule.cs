@@ -60,7 +60,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			this.ValidateInstance.By((p2rule, validationContext) =>
 			{
 				bool isValid = true;
-				if (p2rule.Rule.StatementRelation == StatementRelation.OneToOneAsync && p2rule.DiscrAmount != 0)
+				if (p2rule.Rule.StatementRelation == StatementRelation.Paramaters && p2rule.DiscrAmount != 0)
 				{
 					// A fixed limit needs a currency for conversion; a percentage limit does not.
 					if (p2rule.DiscrCurrency == null && !p2rule.DiscrIsPercentage)

@@ -130,15 +130,15 @@ public class RcnProcessParams : RcnProcessParamsBase<RcnProcessParams, RcnProces
     // subqueries apply.
     foreach (RcnProcess process in prcs)
     {
-      rules.AddRange(process.Rules.Where(x => x.Rule.RuleType == RuleType.BankStatementMatch ||
-                                                x.Rule.RuleType == RuleType.GlStatementMatch)
+      rules.AddRange(process.Rules.Where(x => x.Rule.RuleType == RuleType.Ent1Cancellation ||
+                                                x.Rule.RuleType == RuleType.Ent2Cancellation)
                                       .Select(r => r.Rule));
     }
 
     // Statements in any of these three states count as open for the date check.
-    string stateRecBank = ReconciledEntityState.Unreconciled.ToStringEnumVal();
-    string stateRecManualBank = ReconciledEntityState.ManualReconciled.ToStringEnumVal();
-    string stateNonBank = ReconciledEntityState.NonBankReconciled.ToStringEnumVal();
+    string stateRecBank = ReconciledEntityState.NotReconciled.ToStringEnumVal();
+    string stateRecManualBank = ReconciledEntityState.PreReconciled.ToStringEnumVal();
+    string stateNonBank = ReconciledEntityState.PreCanceled.ToStringEnumVal();
 
     var tableNameBankStm = EntityMetaDataManager.EntityMetaData(typeof(BnkStatement)).TableName;
     var tableNameGlStm = EntityMetaDataManager.EntityMetaData(typeof(GlStatement)).TableName;
@@ -152,7 +152,7 @@ public class RcnProcessParams : RcnProcessParamsBase<RcnProcessParams, RcnProces
     // 3. В САЛДОВОМ ДВИЖКЕ ПРОВЕРИТЬ счета принадлежащие выбранным ф-ом, на наличие выписок,подходящих для пользовательских правил
     string externStatemParam = $"SELECT {accMetaData.PKName} FROM {accMetaData.TableName}\r\nWHERE {accMetaData.PKName} IN ({accIds})" +
                              // Выписки, принадлежащие выбранным счетам в Банковской выписке
-                             (rules.All(r => r.RuleType != RuleType.GlStatementMatch) ?
+                             (rules.All(r => r.RuleType != RuleType.Ent2Cancellation) ?
                              $"AND {accMetaData.PKName} IN " +
                              $"(SELECT {accMetaData.PKName} FROM {tableNameBankStm} " +
                              $"WHERE (RECSTATE = {stateRecBank} OR RECSTATE = {stateRecManualBank} OR RECSTATE = {stateNonBank})" +
@@ -160,7 +160,7 @@ public class RcnProcessParams : RcnProcessParamsBase<RcnProcessParams, RcnProces
                              string.Empty) +
 
                              // Выписки, принадлежащие выбранным счетам в Главной книге
-                             (rules.All(r => r.RuleType != RuleType.BankStatementMatch) ?
+                             (rules.All(r => r.RuleType != RuleType.Ent1Cancellation) ?
                              $"AND {accMetaData.PKName} IN " +
                              $"(SELECT {accGlMetaData.TableName}.{accMetaData.PKName} FROM {accGlMetaData.TableName} " +
                              $"INNER JOIN {accMetaData.TableName} ON {accGlMetaData.TableName}.{accMetaData.PKName}" +

@@ -271,7 +271,7 @@ JOIN {o_recRes} r ON r.{id_recRes} = bnk2Gle2.{id_recRes}
 WHERE    
     t.DateFrom <= gl1.{f_dateFilter} and gl1.{f_dateFilter} < t.DateTo
     AND r.{f_res_IsManual} = {(isManual ? "1" : "0")} 
-    AND gl1.{f_RecState} IN ({ReconciledEntityState.Normal.ToStringEnumVal()}, {ReconciledEntityState.WriteOffCompleted.ToStringEnumVal()})
+    AND gl1.{f_RecState} IN ({ReconciledEntityState.Reconciled.ToStringEnumVal()}, {ReconciledEntityState.Canceled.ToStringEnumVal()})
     {userConditions}";
 
             return sql;
@@ -297,7 +297,7 @@ JOIN {o_recRes2Bnk} i2r ON i2r.{id_bnkStatement} = i1.{id_bnkStatement}
 JOIN {o_recRes} r ON r.{id_recRes} = i2r.{id_recRes} 
 {opRegTableName}
 WHERE t.DateFrom <= i1.{f_dateFilter} and i1.{f_dateFilter} < t.DateTo
-    AND i1.{f_RecState} IN ({ReconciledEntityState.Normal.ToStringEnumVal()}, {ReconciledEntityState.WriteOffCompleted.ToStringEnumVal()})
+    AND i1.{f_RecState} IN ({ReconciledEntityState.Reconciled.ToStringEnumVal()}, {ReconciledEntityState.Canceled.ToStringEnumVal()})
     AND r.{f_res_IsManual} = {(isManual ? "1" : "0")}
     {userConditions}";
 

@@ -164,8 +164,8 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
             var dataList = new List<RecSummaryPortletValueObject>();
             // The indexer throws if a key is missing. GetBalanceResults always adds both keys, and
             // uses an empty list for GL when there are no GL accounts.
-            var balanceResult = balanceResults[BalanceResultType.GlBalanceResult];
-            var balanceResultBnk = balanceResults[BalanceResultType.BnkBalanceResult];
+            var balanceResult = balanceResults[BalanceResultType.GlAccountBalances];
+            var balanceResultBnk = balanceResults[BalanceResultType.AccountBalances];
 
             // Tree for account mode: company, then currency, then account. Under each account sits
             // a Bank row and a GL row, and the GL row holds one row per linked GL account.
@@ -222,8 +222,8 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
             var accsList = new List<RecSummaryPortletValueObject>();
             var glList = new List<RecSummaryPortletValueObject>();
             var dataList = new List<RecSummaryPortletValueObject>();
-            var balanceResult = balanceResults[BalanceResultType.GlBalanceResult];
-            var balanceResultBnk = balanceResults[BalanceResultType.BnkBalanceResult];
+            var balanceResult = balanceResults[BalanceResultType.GlAccountBalances];
+            var balanceResultBnk = balanceResults[BalanceResultType.AccountBalances];
 
             // Tree for company mode: company, then a Bank row and a GL row. Each of these splits
             // by currency and then by account, so the same accounts appear once under Bank and
@@ -313,8 +313,8 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                     // Only entries in state DEF or UNR are marked reconciled and given a
                     // reconciliation date. This does not depend on the status filter that picked
                     // them.
-                    var isReconciliatedInDate = statement.RecState == ReconciledEntityState.DEF ||
-                                                statement.RecState == ReconciledEntityState.UNR;
+                    var isReconciliatedInDate = statement.RecState == ReconciledEntityState.Reconciled ||
+                                                statement.RecState == ReconciledEntityState.Canceled;
                     commentsOfEntities.TryGetValue(statement.Id.ToStringInvariant(), out var comments);
 
                     // The entry row is built with rowAcc as its parent and is not added to any
@@ -397,8 +397,8 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
             foreach (var glGroupedByAcc in statementsGroupedByAcc){
                 var rowAcc = glAccs.First(x => x.RealId == glGroupedByAcc.Key);
                 foreach (var statement in glGroupedByAcc.Value){
-                    var isReconciliatedInDate = statement.RecState == ReconciledEntityState.DEF ||
-                                                statement.RecState == ReconciledEntityState.UNR;
+                    var isReconciliatedInDate = statement.RecState == ReconciledEntityState.Reconciled ||
+                                                statement.RecState == ReconciledEntityState.Canceled;
                     commentsOfEntities.TryGetValue(statement.Id.ToStringInvariant(), out var comments);
 
                     var statementvo = new RecSummaryPortletValueObject(GetRandomId(), statement.GlTp.Code, rowAcc, null
@@ -447,7 +447,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                               && st.TrnDate.CompareTo(_reportDate) <= 0
                               && st.Results.Count > 0
                               && st.Results.All(res =>
-                                  (res.Result.ResTp == ResultType.SM || res.Result.ResTp == ResultType.EM)
+                                  (res.Result.ResTp == RcnType.Reconciliation || res.Result.ResTp == RcnType.Reconciliation)
                                   && res.Result.ReconciliationDate.CompareTo(_reportDate) <= 0))
                     .FetchMany(
                         stm => stm.Results)
@@ -467,9 +467,9 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                     st => acc2recIds.Contains(st.Account.Id)
                           && st.TrnDate.CompareTo(_reportDate) <= 0
                           && st.Results.All(res =>
-                              res.Result.ResTp == ResultType.UR
-                              || res.Result.ResTp == ResultType.UnRec
-                              || (res.Result.ResTp == ResultType.SM || res.Result.ResTp == ResultType.EM)
+                              res.Result.ResTp == RcnType.ReconProposition
+                              || res.Result.ResTp == RcnType.ReconProposition
+                              || (res.Result.ResTp == RcnType.Reconciliation || res.Result.ResTp == RcnType.Reconciliation)
                               && res.Result.ReconciliationDate.CompareTo(_reportDate) > 0))
                 .FetchMany(stm => stm.Results)
                 .Fetch(stmt => stmt.StatementTp)
@@ -495,7 +495,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                             && st.TrnDate.CompareTo(_reportDate) <= 0
                             && st.Results.Count > 0
                             && st.Results.All(res =>
-                            (res.Result.ResTp == ResultType.SM || res.Result.ResTp == ResultType.EM)
+                            (res.Result.ResTp == RcnType.Reconciliation || res.Result.ResTp == RcnType.Reconciliation)
                             && res.Result.ReconciliationDate.CompareTo(_reportDate) <= 0)).AsEnumerable()
                     .GroupBy(st => st.Account.Id)
                     .Select(x => (x.Key,
@@ -508,9 +508,9 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                     st => acc2recIds.Contains(st.Account.Id)
                           && st.TrnDate.CompareTo(_reportDate) <= 0
                           && st.Results.All(res =>
-                          res.Result.ResTp == ResultType.UR
-                          || res.Result.ResTp == ResultType.UnRec
-                          || (res.Result.ResTp == ResultType.SM || res.Result.ResTp == ResultType.EM)
+                          res.Result.ResTp == RcnType.ReconProposition
+                          || res.Result.ResTp == RcnType.ReconProposition
+                          || (res.Result.ResTp == RcnType.Reconciliation || res.Result.ResTp == RcnType.Reconciliation)
                           && res.Result.ReconciliationDate.CompareTo(_reportDate) > 0)).AsEnumerable()
                 .GroupBy(st => st.Account.Id)
                 .Select(x => (x.Key,
@@ -534,7 +534,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                             && st.TrnDate.CompareTo(_reportDate) <= 0
                             && st.Results.Count > 0
                             && st.Results.All(res =>
-                            (res.Result.ResTp == ResultType.SM || res.Result.ResTp == ResultType.EM)
+                            (res.Result.ResTp == RcnType.Reconciliation || res.Result.ResTp == RcnType.Reconciliation)
                             && res.Result.ReconciliationDate.CompareTo(_reportDate) <= 0)).AsEnumerable()
                     .GroupBy(st => st.Account.Id)
                     .Select(x => (x.Key,
@@ -547,9 +547,9 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                     st => glAccIds.Contains(st.Account.Id)
                           && st.TrnDate.CompareTo(_reportDate) <= 0
                           && st.Results.All(res =>
-                          res.Result.ResTp == ResultType.UR
-                          || res.Result.ResTp == ResultType.UnRec
-                          || (res.Result.ResTp == ResultType.SM || res.Result.ResTp == ResultType.EM)
+                          res.Result.ResTp == RcnType.ReconProposition
+                          || res.Result.ResTp == RcnType.ReconProposition
+                          || (res.Result.ResTp == RcnType.Reconciliation || res.Result.ResTp == RcnType.Reconciliation)
                           && res.Result.ReconciliationDate.CompareTo(_reportDate) > 0)).AsEnumerable()
                 .GroupBy(st => st.Account.Id)
                 .Select(x => (x.Key,
@@ -572,7 +572,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                               && st.TrnDate.CompareTo(_reportDate) <= 0
                               && st.Results.Count > 0
                               && st.Results.All(res =>
-                                  (res.Result.ResTp == ResultType.SM || res.Result.ResTp == ResultType.EM)
+                                  (res.Result.ResTp == RcnType.Reconciliation || res.Result.ResTp == RcnType.Reconciliation)
                                   && res.Result.ReconciliationDate.CompareTo(_reportDate) <= 0))
                     .FetchMany(
                         stm => stm.Results)
@@ -588,9 +588,9 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                     st => glAccIds.Contains(st.Account.Id)
                           && st.TrnDate.CompareTo(_reportDate) <= 0
                           && st.Results.All(res =>
-                              res.Result.ResTp == ResultType.UR
-                              || res.Result.ResTp == ResultType.UnRec
-                              || (res.Result.ResTp == ResultType.SM || res.Result.ResTp == ResultType.EM)
+                              res.Result.ResTp == RcnType.ReconProposition
+                              || res.Result.ResTp == RcnType.ReconProposition
+                              || (res.Result.ResTp == RcnType.Reconciliation || res.Result.ResTp == RcnType.Reconciliation)
                               && res.Result.ReconciliationDate.CompareTo(_reportDate) > 0))
                 .FetchMany(stm => stm.Results)
                 .Fetch(stmt => stmt.GlTp)
@@ -608,9 +608,9 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
             // GL ids are made distinct because one GL account can be linked to several
             // reconciliation accounts.
             var glAccIds = account2Recs.SelectMany(t => t.GlAccounts).Select(t => t.Id).Distinct().ToArray();
-            balanceResultList.Add(BalanceResultType.BnkBalanceResult,
+            balanceResultList.Add(BalanceResultType.AccountBalances,
                 _recAccRepository.GetBalancesByDate(accIds, _reportDate, true, false));
-            balanceResultList.Add(BalanceResultType.GlBalanceResult,
+            balanceResultList.Add(BalanceResultType.GlAccountBalances,
                 glAccIds.IsNullOrEmpty()
                     ? new List<BalanceResult> ()
                     : _glAccRepository.GetBalancesByDate(glAccIds, _reportDate, true, false));
