@@ -352,5 +352,8 @@ namespace MiroLin.Tech.BL.RecEngine
 
         public decimal Debit { get; set; }
         public decimal Credit { get; set; }
+
+        /// <summary>The signed sum: credits less debits.</summary>
+        public decimal Total => Credit - Debit;
     }
 }

@@ -62,7 +62,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 				throw new ArgumentNullException("prm");
 			}
 
-			IocContainer.Get<IAccountBalanceRepository>().PrepareImapactsForCube2(BalTypeRec.EnteredCurrency,
+			IocContainer.Get<IAccountBalanceRepository>().PrepareImapactsForCube2(BalTypeRec.BookTp,
 				prm.AccIds, prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
 		}
 	}

@@ -65,7 +65,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 
 			// Account ids, date range, status filter and the IsNotForAccIds flag are passed
 			// through unchanged.
-			IocContainer.Get<IAccountBalanceRepository>().PrepareImapactsForCube(BalTypeRec.EnteredCurrency,
+			IocContainer.Get<IAccountBalanceRepository>().PrepareImapactsForCube(BalTypeRec.BookTp,
 				prm.AccIds, prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
 		}
 	}

@@ -179,7 +179,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 		public virtual  BnkStatementOrigin Origin { get; set; } = new BnkStatementOrigin(3);
 
 		[Display(Name = nameof(MiroLin.Tech.BL.SR.OriginFlags), ResourceType = typeof(MiroLin.Tech.BL.SR))]
-		public virtual OriginFlags OriginFlags { get; set; } = OriginFlags.Base | OriginFlags.Entered;
+		public virtual OriginFlags OriginFlags { get; set; } = OriginFlags.NotEdited;
 
 		[Display(Name = nameof(MiroLin.Tech.BL.SR.RecState), ResourceType = typeof(MiroLin.Tech.BL.SR))]
 		public virtual ReconciledEntityState RecState { get; set; }

@@ -147,7 +147,7 @@ namespace BRADEREX.Reconciliation.BL.Data
             // Only an account change breaks results. Other edits keep the links.
             if (!dirtyProps().Contains(nameof(BnkStatement.Account))) { return; }
 
-            var origAcc = GetOriginalEntityProperty(entity, nameof(BnkStatement.Account), DirtyAnalysisMode.PreloadAll) as Account2Rec;
+            var origAcc = GetOriginalEntityProperty(entity, nameof(BnkStatement.Account), DirtyAnalysisMode.CmpSimple) as Account2Rec;
 
             // If either account is missing, or the id is the same, nothing is unlinked.
             if (entity.Account == null || origAcc == null || (entity.Account.Id == origAcc.Id)) { return; }

@@ -38,7 +38,7 @@ namespace BRADEREX.Reconciliation.BL.Data
         {
             if (prm == null) { throw new ArgumentNullException(nameof(prm)); }
 
-            IocContainer.Get<IAccountBalanceGlRepository>().PrepareImapactsForCube2(BalTypeRec.Calculation, prm.AccIds,
+            IocContainer.Get<IAccountBalanceGlRepository>().PrepareImapactsForCube2(BalTypeRec.BookTp, prm.AccIds,
                 prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
         }
     }

@@ -38,7 +38,7 @@ namespace BRADEREX.Reconciliation.BL.Data
         {
             if (prm == null) { throw new ArgumentNullException(nameof(prm)); }
 
-            IocContainer.Get<IAccountBalanceGlRepository>().PrepareImapactsForCube(BalTypeRec.Calculation, prm.AccIds,
+            IocContainer.Get<IAccountBalanceGlRepository>().PrepareImapactsForCube(BalTypeRec.BookTp, prm.AccIds,
                 prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
         }
     }

@@ -177,7 +177,7 @@ namespace BRADEREX.Reconciliation.BL.Data
         /// The origin flags.
         /// </value>
         [Display(Name = nameof(MiroLin.Tech.BL.SR.OriginFlags), ResourceType = typeof(MiroLin.Tech.BL.SR))]
-        public virtual OriginFlags OriginFlags { get; set; } = OriginFlags.ImportedFromEdi;
+        public virtual OriginFlags OriginFlags { get; set; } = OriginFlags.NotEdited;
 
         /// <summary>
         /// Gets or sets the transaction date.

@@ -89,14 +89,14 @@ namespace BRADEREX.Reconciliation.BL.Data
                 // property sorts into amount, dimension or other, and NotModified is cleared.
                 if (entity.Origin != StatementOriginRec.ManualCreated && !isReconciliationActive && !isBalanceModification && dirtyProps().Count != 0) {
                     if (dirtyProps().Any(x => Array.IndexOf(_ammountPropsName, x) != -1))
-                        entity.OriginFlags |= OriginFlags.AmountModified;
+                        entity.OriginFlags |= OriginFlags.EditedAmt;
                     if (dirtyProps().Any(x => Array.IndexOf(_dimsPropsName, x) != -1))
-                        entity.OriginFlags |= OriginFlags.DimensionsModified;
+                        entity.OriginFlags |= OriginFlags.EditedDims;
                     // Account appears in the dimension list, so a changed account sets
                     // DimensionsModified and not OtherModified.
                     if (dirtyProps().Except(_ammountPropsName).Except(_dimsPropsName).Any())
-                        entity.OriginFlags |= OriginFlags.OtherModified;
-                    entity.OriginFlags &= ~OriginFlags.NotModified;
+                        entity.OriginFlags |= OriginFlags.EditedMisc;
+                    entity.OriginFlags &= ~OriginFlags.NotEdited;
                 }
 
                 // Runs before the balance impact below, so the entity's result links are already
@@ -155,7 +155,7 @@ namespace BRADEREX.Reconciliation.BL.Data
             if (!dirtyProps().Contains(nameof(GlStatement.Account)))
                 return;
 
-            var acc = (GlAccount2Rec)GetOriginalEntityProperty<GlStatement>(entity, nameof(GlStatement.Account), DirtyAnalysisMode.Database);
+            var acc = (GlAccount2Rec)GetOriginalEntityProperty<GlStatement>(entity, nameof(GlStatement.Account), DirtyAnalysisMode.CmpSimple);
             // A missing account on either side counts as no change, so links are kept.
             if (entity.Account?.Account == null || acc?.Account == null || entity.Account.Account.Id == acc.Account.Id)
                 return;

@@ -300,7 +300,7 @@ WHERE TRNDATE IS NOT NULL",
         /// </summary>
         protected override string ExludeFromDuplicateCheckSQLCondition(RuleType ruleTp, string tableName, string idToCheck)
         {
-            if (ruleTp == RuleType.Generation)
+            if (ruleTp == RuleType.Reconciliation)
                 if (tableName == "RC_STMGL")
                     return " AND NOT EXISTS(SELECT 1 FROM RC_STMGL G WHERE " + idToCheck + " = G.STMGL_ID AND G.ORIGIN = " + StatementOriginRec.Balancing.Id.ToStringInvariant() + ") ";
 
@@ -360,17 +360,17 @@ AnalyzePrerecTableHelper.BalTableName);
             if (prms == null) throw new ArgumentNullException("prms");
             IEnumerable<string> ret = base.GetFinalStoreSqls(currentResultsTableName, prms, ruleType, process);
 
-            if (ruleType != RuleType.Generation) return ret;
+            if (ruleType != RuleType.Reconciliation) return ret;
 
             string reconDateSql = SlidingDateCalculator.FixSlidingDate(prms["ReconDate"]);
             string creationDateTime = SlidingDateCalculator.ConvertDateToSQLDateStr(DateTimeHelper.UtcNow);
             string accId = prms["Acc"];
 
             Account2Rec acc = (Account2Rec)IocContainer.Get<IRepository<Account, long>>()
-                .GetWithExtenders(long.Parse(accId), EagerLoadingMode.ObjectLevel)
+                .GetWithExtenders(long.Parse(accId), EagerLoadingMode.None)
                 .Extenders[typeof(Account2Rec)];
 
-            DiscrepancyLimit disc = IocContainer.Get<IDiscrepancyLimitRepository>().GetDiscrepancyLimitByAccount(acc);
+            DiscrepancyLimit disc = IocContainer.Get<IDiscrepancyLimitRepository>().GetDiscrepancyLimitByAccount(acc, DiscrepancyApplicability.Automatic);
 
             var curUsr = IocContainer.Get<IUserSession>().CurrentUser;
 
@@ -420,17 +420,17 @@ FROM {0}  R WHERE R.Discr <> 0 ", currentResultsTableName);
 
             switch (ruleType)
             {
-                case RuleType.Reconciliation:
+                case RuleType.Ent1Cancellation:
                     return sql.Replace("{SelectFieldsList}",
                         ", '" + SqlLiteral(prms["Acc"]) + "', 0, 0, CrBnkAmnt1, CrBnkAmnt2 ");
 
-                case RuleType.Reconciliation:
+                case RuleType.Ent2Cancellation:
                     return sql.Replace("{SelectFieldsList}",
                         ", '" + SqlLiteral(prms["Acc"]) + "', 0, 0, CrGlAmnt1, CrGlAmnt2 ");
 
                 // The discrepancy is stored unsigned, with its sign kept in ISDISCREPANCYDEBIT,
                 // following the same convention as the balancing GL entry.
-                case RuleType.Generation:
+                case RuleType.Reconciliation:
                     return sql.Replace("{SelectFieldsList}",
                         ", '" + SqlLiteral(prms["Acc"]) + "', ABS(Discr), CASE WHEN Discr < 0 THEN 1 ELSE 0 END, CrBnkAmnt, CrGlAmnt ");
 
@@ -584,7 +584,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
         {
             if (statRepo == null) throw new ArgumentNullException(nameof(statRepo));
 
-            if (ruleType == RuleType.Generation)
+            if (ruleType == RuleType.Reconciliation)
             {
                 var res = statRepo.Queryable.Where(x => x.Run.Id == currRunID).GroupBy(x => x.Run.Id).Select(x => new
                 {
@@ -595,7 +595,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
                 return base.GetStatResults(ruleType, statRepo, currRunID) + " BalancingRecords = " +
                         res.RecEnt2Bal.ToStringInvariant() + ";";
             }
-            else if (ruleType == RuleType.Reconciliation)
+            else if (ruleType == RuleType.Ent1Cancellation)
             {
                 var res = statRepo.Queryable.Where(x => x.Run.Id == currRunID).GroupBy(x => x.Run.Id).Select(x => new
                 {
@@ -608,7 +608,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
                         res.Cncl1Results.ToStringInvariant() + "; PreCancelated Groups=" +
                         res.PreCncl1Results.ToStringInvariant() + ";";
             }
-            else if (ruleType == RuleType.Reconciliation)
+            else if (ruleType == RuleType.Ent2Cancellation)
             {
                 var res = statRepo.Queryable.Where(x => x.Run.Id == currRunID).GroupBy(x => x.Run.Id).Select(x => new
                 {
@@ -633,14 +633,14 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
         {
             return isEnt1
                 ? base.GetAmntFieldName(true, ruleType)
-                : ruleType == RuleType.Generation
+                : ruleType == RuleType.Reconciliation
                 ? "CrGlAmnt"
-                : ruleType == RuleType.Reconciliation ? "CrBnkAmnt2" : "CrGlAmnt2";
+                : ruleType == RuleType.Ent1Cancellation ? "CrBnkAmnt2" : "CrGlAmnt2";
         }
 
         protected override string GetAccountCode(string accId)
         {
-            return IocContainer.Get<IRepository<AccountBaseCompany, long>>().Get(long.Parse(accId), EagerLoadingMode.ObjectLevel).Code;
+            return IocContainer.Get<IRepository<AccountBaseCompany, long>>().Get(long.Parse(accId), EagerLoadingMode.None).Code;
         }
 
         /// <summary>
@@ -651,7 +651,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
         {
             return RcnInfoHelper.IsOppositeDirectionByAccount(
                 IocContainer.Get<RecDirectionCanBeRedefinedSetting>().Value
-                    ? IocContainer.Get<IRepository<Account2Rec, long>>().Get(long.Parse(accId), EagerLoadingMode.FullLevel)
+                    ? IocContainer.Get<IRepository<Account2Rec, long>>().Get(long.Parse(accId), EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)
                     : null);
         }
 

@@ -43,7 +43,7 @@ namespace BRADEREX.Reconciliation.BL.Data.CorrespondenceTable
 
         public string GetGlTypesById(long entryId)
         {
-            var entry = _stmtRepo.Get(entryId, EagerLoadingMode.Ignore);
+            var entry = _stmtRepo.Get(entryId, EagerLoadingMode.None);
             // Cache key is the statement's account id plus its statement type code; two entries
             // that share both always get the same type list.
             var key = (entry.Account.Id, entry.StatementTp.Code);
@@ -53,7 +53,7 @@ namespace BRADEREX.Reconciliation.BL.Data.CorrespondenceTable
                 return types;
             }
 
-            var acc = _acc2RecRepo.Get(entry.Account.Id, EagerLoadingMode.Ignore);
+            var acc = _acc2RecRepo.Get(entry.Account.Id, EagerLoadingMode.None);
             var rule = _btc2GlCorrRuleRepo.GetCorrespondenceRule(acc, isForManualRcn: true);
             // With no manual-reconciliation rule for the account an empty string is returned and
             // nothing is cached, so the next call searches for a rule again.

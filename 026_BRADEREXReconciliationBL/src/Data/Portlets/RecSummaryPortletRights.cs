@@ -18,7 +18,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
         {
             get
             {
-                return SR.RecSummaryPortlet;
+                return BRADEREX.Reconciliation.BL.SR.RecSummaryPortlet;
             }
         }
     }

@@ -46,10 +46,10 @@ namespace BRADEREX.Reconciliation.BL.OData.Controllers
 			switch (BalanceType)
 			{
 				case Balance.GL:
-					IocContainer.Get<IAccountBalanceGlRepository>().PrepareImapactsForCube2(BalTypeRec.Onbooked, accounts, from, to);
+					IocContainer.Get<IAccountBalanceGlRepository>().PrepareImapactsForCube2(BalTypeRec.BookTp, accounts, from, to);
 					break;
 				case Balance.Bank:
-					IocContainer.Get<IAccountBalanceRepository>().PrepareImapactsForCube2(BalTypeRec.Onbooked, accounts, from, to);
+					IocContainer.Get<IAccountBalanceRepository>().PrepareImapactsForCube2(BalTypeRec.BookTp, accounts, from, to);
 					break;
 			}
 		}
