@@ -8,6 +8,6 @@ namespace MiroLin.Tech.BL.RecEngine
     /// </summary>
     internal static class RcnResultRightsHlp
     {
-        internal static readonly IReadOnlyCollection<ISimpleRight> ManageByUserRights = new ISimpleRight[] { SimpleRight<ReadRight>.Inst, SimpleRight<CreateRight>.Inst, SimpleRight<UpdateRight>.Inst, SimpleRight<DeleteRight>.Inst };
+        internal static readonly IReadOnlyCollection<ISimpleRight> ManageByUserRights = new ISimpleRight[] { SimpleRight<ReadRight>.Inst, SimpleRight<CreateRight>.Inst, SimpleRight<CreateRecRight>.Inst, SimpleRight<CreatePreRecRight>.Inst, SimpleRight<FinishPreRecRight>.Inst, SimpleRight<UpdateRight>.Inst, SimpleRight<DeleteRight>.Inst, SimpleRight<DeleteRecRight>.Inst };
     }
 }

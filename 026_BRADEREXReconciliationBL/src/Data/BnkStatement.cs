@@ -318,7 +318,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 		{
 			//  AmountShouldNotBeZero If Trn Currency Not Null
 			DefineConditional(x => x.TrnAmount, ConditionalChain.Create()
-					.AndCondition(new ComparisonRule<BnkStatement, decimal>(x => x.TrnAmount, Relation.NotEqual, decimal.Zero))
+					.AndCondition(new ComparisonRule<BnkStatement, decimal>(x => x.TrnAmount, Relation.NotEqualTo, decimal.Zero))
 					.OrCondition(new NullComparisonRule<BnkStatement, Currency>(x => x.TrnCurrency, false)))
 				.WithMessage(SR.ValidationErrNullCurrency);
 

@@ -16,7 +16,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 			// evaluates to zero.
 			return SetRule2BeReadOnly(
 				Term(t => t.Owner.IsReadOnly()),
-				Relation.Equal, 0)
+				Relation.EqualTo, 0)
 				.ApplyAlways()
 				.ForAllFields()
 				.WithExplainMessage(SR.ValidationErrSomeReconciledOrCanceled);

@@ -21,7 +21,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 			// Rejects saving or applying a statement whose origin is Balancing, so balancing
 			// entries cannot be edited through normal validation.
 			DefineComparison(x => x.Origin)
-				.Compare(Relation.NotEqual, new GlStatementOrigin(StatementOriginRec.Balancing))
+				.Compare(Relation.NotEqualTo, new GlStatementOrigin(StatementOriginRec.Balancing))
 				.WithMessage(SR.ValidationErrEditBalanceSt)
 				.WithTags(ValidationScope.StatelessValidationAndApplying);
 		}

@@ -28,18 +28,18 @@ namespace BRADEREX.Reconciliation.BL.Data
 		protected RecStatementValidatorBase()
 		{
 			Define(x => x.Account).NotNullable();
-			DefineComparison(x => x.Amount).Compare(Relation.NotEqual, decimal.Zero).WithMessage(SR.ValidationErrAmountZero);
+			DefineComparison(x => x.Amount).Compare(Relation.NotEqualTo, decimal.Zero).WithMessage(SR.ValidationErrAmountZero);
 			// User-scope check: a statement with an actual reconciliation result may be edited
 			// only while a reconciliation context is active or balance modification is off.
 			Define(x => x.Results).Satisfy(r => IocContainer.Get<IOprnContext>().IsContextActiveByType(typeof(ReconciliationContext)) || IocContainer.Get<IOprnContext>().IsContextActive(BalanceModificationContext.None) || r.All(x => x.Result.ResTp != RcnType.Reconciliation))
-				.WithMessage(SR.ValidationErrUpdateReconciledSt).WithTags(ValidationScope.ByUser);
+				.WithMessage(SR.ValidationErrUpdateReconciledSt).WithTags(ValidationScope.Update);
 			// All-scope check: no statement may carry an actual reconciliation result, whatever
 			// context is active.
 			Define(x => x.Results).Satisfy(r => r.All(x => x.Result.ResTp != RcnType.Reconciliation))
-				.WithMessage(SR.ValidationErrUpdateReconciledSt).WithTags(ValidationScope.All);
+				.WithMessage(SR.ValidationErrUpdateReconciledSt).WithTags(ValidationScope.Insert, ValidationScope.Update, ValidationScope.Delete);
 			// Cancelled results are rejected in every scope, so such statements cannot be changed.
 			Define(x => x.Results).Satisfy(r => r.All(x => x.Result.ResTp != RcnType.Cancellation))
-				.WithMessage(SR.ValidationErrDeleteCanceledSt).WithTags(ValidationScope.All);
+				.WithMessage(SR.ValidationErrDeleteCanceledSt).WithTags(ValidationScope.Insert, ValidationScope.Update, ValidationScope.Delete);
 			ValidateInstance.ByForBusinessLogicOnly((stmt, validationContext) =>
 			{
 				bool result = true;

@@ -46,7 +46,7 @@ namespace BRADEREX.Reconciliation.BL.Handlers
 				{
 					// Loads the saved process parameters by the selected Id; if none are found the
 					// attribute is added with a null value.
-					var prms = IocContainer.Get<IRepository<RcnProcessParams, long>>().Get(currentParams.Id, EagerLoadingMode.Eager);
+					var prms = IocContainer.Get<IRepository<RcnProcessParams, long>>().Get(currentParams.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
 					paramMetaData.PossibleValues.Add("attr:data-general-formula", prms?.ReconciliationDateFormula);
 					yield return paramMetaData;
 				}
@@ -93,7 +93,7 @@ namespace BRADEREX.Reconciliation.BL.Handlers
 			var rcnProcessParamsRepo = IocContainer.Get<IRepository<RcnProcessParams, long>>();
 			// The process parameters are loaded even without a formula because the RcnProcess2Job
 			// link below needs them.
-			var processPms = rcnProcessParamsRepo.Get(prms.Id, EagerLoadingMode.Eager);
+			var processPms = rcnProcessParamsRepo.Get(prms.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
 
 			// A null or empty formula keeps the formula already stored on the process.
 			if (!string.IsNullOrEmpty(prms.ReconciliationDateFormula))

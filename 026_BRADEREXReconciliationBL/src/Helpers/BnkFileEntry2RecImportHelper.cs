@@ -200,7 +200,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
                     fileEntryLnk.ImportErrors.Add(
                         new BnkFileEntryLink2RecImportError
                         {
-                            Level = MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Info,
+                            Level = MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Warning,
                             Description = new MiroLin.BL.Localization.LocalizationHelper.CalculatedLocalizedString(
                                     null, "{0} {1}, {2} {3}.")
                                 .AddPropertyCaptionParam(fileEntry.GetType(), "BookingDateTime", true)
@@ -277,7 +277,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
                         {
                             Level = (fileEntry.EntryDetails.Count == 0
                                 ? MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Warning
-                                : MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Info),
+                                : MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Warning),
                             Description = BRADEREX.GeneralSetup.BL.SR.BnkFileStatementEntry + " contains " + fileEntry.EntryDetails.Count.ToStringInvariant() + " " + BRADEREX.GeneralSetup.BL.SR.EntryDetails,
                             PropertyName = BRADEREX.GeneralSetup.BL.SR.EntryDetails
                         });
@@ -303,7 +303,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
                     }
                 }
 
-                if (fileEntryLnk.ImportErrors.Any(err => err.Level != MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Info))
+                if (fileEntryLnk.ImportErrors.Any(err => err.Level != MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Warning))
                 {
                     return null;
                 }

@@ -59,8 +59,8 @@ namespace BRADEREX.Reconciliation.BL.Reporting
             var bankStatementsRepositoty = IocContainer.Get<IStatementRepository<BnkStatement, long>>();
             var glStatementsRepositoty = IocContainer.Get<IStatementRepository<GlStatement, long>>();
             var ids = MasterSource.Select(t => t.Id).ToArray();
-            var bankBalancesRes = balancesResultDict[BalanceResultType.Bank];
-            var glBalancesRes = balancesResultDict[BalanceResultType.Gl];
+            var bankBalancesRes = balancesResultDict[BalanceResultType.AccountBalances];
+            var glBalancesRes = balancesResultDict[BalanceResultType.GlAccountBalances];
             var theorBalances = RcnReportsHelper.GetTheoreticalBalanceResults(MasterSource, ReportDate);
             // Distinct keeps a ledger account linked to several bank accounts from being requested
             // twice.

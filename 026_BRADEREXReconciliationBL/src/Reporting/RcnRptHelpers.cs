@@ -167,11 +167,11 @@ namespace BRADEREX.Reconciliation.BL.Reporting
             // would otherwise be requested twice.
             var glAccountsIds = account2Recs.SelectMany(t => t.GlAccounts).Select(t => t.Id).Distinct().ToArray();
 
-            res.Add(BalanceResultType.BudgetType,
+            res.Add(BalanceResultType.AccountBalances,
                 depository.GetBalancesByDate(account2RecsIds, reportDate, true, true));
             // The GL repository is skipped when there are no GL accounts, and an empty list is
             // stored instead.
-            res.Add(BalanceResultType.GLType,
+            res.Add(BalanceResultType.GlAccountBalances,
                 glAccountsIds.IsNullOrEmpty() ? new List<BalanceResult>() : depositoryGl.GetBalancesByDate(glAccountsIds, reportDate, true, true));
 
             return res;

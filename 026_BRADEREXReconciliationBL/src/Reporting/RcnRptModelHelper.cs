@@ -121,7 +121,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
             {
                 // First throws if the balance results have no entry for this account, so every
                 // source account must have a bank balance result.
-                var bnkBal = balances[BalanceResultType.Bank].First(b => b.AccId == acc2Rec.Id).CurrentBalance;
+                var bnkBal = balances[BalanceResultType.AccountBalances].First(b => b.AccId == acc2Rec.Id).CurrentBalance;
                 // These flags make each balance appear only on the first row of its group, so
                 // summing the balance column over all rows counts each balance once.
                 var bnkBalAdded = false;
@@ -207,7 +207,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
                         GlBalAmount = 0,
                         TheorBnkBalAmount = bnkTheorAdded ? 0 : theorBalances.BankBalance,
                         TheorGLBalAmount = 0,
-                        IsReconciled = bnkSt.Results.Any(res => res.Result.ResTp == RcnType.ByRule || res.Result.ResTp == RcnType.Manual) ? "R" : string.Empty,
+                        IsReconciled = bnkSt.Results.Any(res => res.Result.ResTp == RcnType.Reconciliation) ? "R" : string.Empty,
                         DecimalsNumber = acc2Rec.Master.Currency.DecimalsNumber
                     });
 
@@ -222,7 +222,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
                 {
                     var glAdded = false;
                     // Throws if a GL account has no GL balance result.
-                    var glBal = balances[BalanceResultType.Gl].First(b => b.AccId == glAcc.Id).CurrentBalance;
+                    var glBal = balances[BalanceResultType.GlAccountBalances].First(b => b.AccId == glAcc.Id).CurrentBalance;
                     glStatements.TryGetValue(glAcc.Id, out var glStatementsList);
                     glStatementsList = glStatementsList ?? new List<GlStatement>();
 
@@ -287,7 +287,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
                             BnkBalAmount = 0,
                             TheorGLBalAmount = glBalAdded ? 0 : theorBalances.GLBalance,
                             TheorBnkBalAmount = 0,
-                            IsReconciled = glStatement.Results.Any(res => res.Result.ResTp == RcnType.ByRule || res.Result.ResTp == RcnType.Manual) ? "R" : string.Empty
+                            IsReconciled = glStatement.Results.Any(res => res.Result.ResTp == RcnType.Reconciliation) ? "R" : string.Empty
                         });
                         glAdded = true;
                         glBalAdded = true;

@@ -114,7 +114,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
         {
             // Master is excluded in both directions, so import and export handle the extension
             // fields only.
-            Exclude(e => e.Master, ImpExpPropExcuded.BothCases);
+            Exclude(e => e.Master, ImpExpPropExcuded.Both);
             NotRequired(e=>e.Active);
         }
     }
@@ -150,7 +150,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
             // "used in reconciliation" message.
             this.ValidateInstance.By((acc, _) => acc.GlAccounts.Count == 0)
                 .WithMessage(SR.AccountIsUsedInReconciliation)
-                .WithTags(ValidationScope.All);
+                .WithTags(ValidationScope.Insert, ValidationScope.Update, ValidationScope.Delete);
 
             this.ValidateInstance.ByForBusinessLogicOnly((acc, validationContext) =>
             {

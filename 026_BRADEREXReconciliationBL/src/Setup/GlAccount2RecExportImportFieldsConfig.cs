@@ -14,9 +14,9 @@ namespace BRADEREX.Reconciliation.BL.Setup
 		{
 			// The linked account is identified by its master's code in exchange files; each path
 			// level must be included.
-			Include(c => c.Account, ImpExpPropExcuded.All);
-			Include(c => c.Account.Master, ImpExpPropExcuded.All);
-			Include(c => c.Account.Master.Code, ImpExpPropExcuded.All);
+			Include(c => c.Account, ImpExpPropExcuded.Both);
+			Include(c => c.Account.Master, ImpExpPropExcuded.Both);
+			Include(c => c.Account.Master.Code, ImpExpPropExcuded.Both);
 		}
 	}
 }

@@ -56,14 +56,14 @@ namespace BRADEREX.Reconciliation.BL.Setup
 				// The account is loaded only when the direction can be redefined; otherwise null
 				// is passed and the helper decides the default direction.
 				var acc = IocContainer.Get<RecDirectionCanBeRedefinedSetting>().Value ?
-										IocContainer.Get<IRepository<Account2Rec, long>>().Get(long.Parse(accountId), EagerLoadingMode.JustMainEntity) : null;
+										IocContainer.Get<IRepository<Account2Rec, long>>().Get(long.Parse(accountId), EagerLoadingMode.None) : null;
 				return RcnInfoHelper.IsOppositeDirectionByAccount(acc) ? "-1" : "1";
 			}
 
 			if (prmToCalculate.Code == "DiscrepancyLimit")
 			{
-				var acc = IocContainer.Get<IRepository<Account2Rec, long>>().Get(long.Parse(accountId), EagerLoadingMode.JustMainEntity);
-				RcnProcess2Rule p2Rule = IocContainer.Get<IRepository<RcnProcess2Rule, long>>().Get(p2RuleId, EagerLoadingMode.DepEntitiesAndListsWithDepEntities);
+				var acc = IocContainer.Get<IRepository<Account2Rec, long>>().Get(long.Parse(accountId), EagerLoadingMode.None);
+				RcnProcess2Rule p2Rule = IocContainer.Get<IRepository<RcnProcess2Rule, long>>().Get(p2RuleId, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
 				// A missing "ReconDate" key yields a null value passed to the sliding date
 				// calculator. process2PrmsValues itself is not null-checked.
 				DateTime reconDate = MiroLin.BL.SlidingDate.SlidingDateCalculator.CalculateDate(process2PrmsValues.FirstOrDefault(x => x.Key == "ReconDate").Value);

@@ -56,8 +56,8 @@ namespace BRADEREX.Reconciliation.BL.Setup
 		public override void Init()
 		{
 			// Both directions are allowed interactively and from scheduled jobs.
-			SetExportAvailability(JSONExportImportAvailability.DirectAndScheduled);
-			SetImportAvailability(JSONExportImportAvailability.DirectAndScheduled);
+			SetExportAvailability(JSONExportImportAvailability.Available);
+			SetImportAvailability(JSONExportImportAvailability.Available);
 		}
 	}
 }

@@ -71,8 +71,8 @@ namespace BRADEREX.Reconciliation.BL.Data.CorrespondenceTable
 		{
 			// Export and import both use the whole-system archive availability, the same setting
 			// as the identification rules.
-			SetExportAvailability(JSONExportImportAvailability.ArchiveWholeSystem);
-			SetImportAvailability(JSONExportImportAvailability.ArchiveWholeSystem);
+			SetExportAvailability(JSONExportImportAvailability.Available);
+			SetImportAvailability(JSONExportImportAvailability.Available);
 		}
 
 		

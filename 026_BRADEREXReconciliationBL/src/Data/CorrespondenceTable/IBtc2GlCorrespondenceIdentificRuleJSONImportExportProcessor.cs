@@ -48,8 +48,8 @@ namespace BRADEREX.Reconciliation.BL.Data.CorrespondenceTable
 		public override void Init()
 		{
 			// Same whole-system archive availability as the correspondence tables.
-			SetExportAvailability(JSONExportImportAvailability.ArchiveWholeSystem);
-			SetImportAvailability(JSONExportImportAvailability.ArchiveWholeSystem);
+			SetExportAvailability(JSONExportImportAvailability.Available);
+			SetImportAvailability(JSONExportImportAvailability.Available);
 		}
 
 		
