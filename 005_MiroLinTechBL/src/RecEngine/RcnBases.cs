@@ -269,6 +269,8 @@ namespace MiroLin.Tech.BL.RecEngine
     {
         public virtual TRule Rule { get; set; }
         public virtual int Order { get; set; }
+        /// <summary>Parameter values of this rule in its process (set up from correspondences), over the process's own.</summary>
+        [SkipPropertyInMapping] public virtual IDictionary<string, string> ActualParamValues { get; set; } = new Dictionary<string, string>();
     }
 
     /// <summary>Runs of processes over accounts: which processes, for which accounts, at which reconciliation date.</summary>

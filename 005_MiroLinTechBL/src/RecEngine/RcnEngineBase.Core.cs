@@ -103,6 +103,7 @@ namespace MiroLin.Tech.BL.RecEngine
             var cancel = _currRuleType == RuleType.Ent1Cancellation || _currRuleType == RuleType.Ent2Cancellation;
             _isCancelationValue = cancel ? "1" : "0";
             _ruleActualParams = new Dictionary<string, string>(procPrms);
+            foreach (var p in p2r.ActualParamValues) _ruleActualParams[p.Key] = p.Value;
             foreach (var prm in p2r.Rule.Params.Where(p => p.IsCalculated && !_ruleActualParams.ContainsKey(p.Code)))
                 _ruleActualParams[prm.Code] = prm.CalculateParamValue(prm, _ruleActualParams, procPrms, p2r.Id);
             LogAdd("Rule " + p2r.Rule.Code);

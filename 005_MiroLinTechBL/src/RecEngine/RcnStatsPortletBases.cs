@@ -159,6 +159,7 @@ namespace MiroLin.Tech.BL.RecEngine
     {
         public int No { get; set; }
         public string FriendlyPeriodName { get; set; }
+        public TFilter Filter { get; set; }
     }
 }
 

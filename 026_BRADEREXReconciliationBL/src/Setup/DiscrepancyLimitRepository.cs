@@ -146,7 +146,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			}
 
 			// Limits set up for Manual use are added on top of correspondence amounts.
-			var dl = GetDiscrepancyLimitByAccount(acc, DiscrepancyApplicability.Manual, isPercentage);
+			var dl = GetDiscrepancyLimitByAccount(acc, DiscrepancyApplicability.ManualRec, isPercentage);
 			if (dl == null)
 				return result;
 			if (!dl.IsPercentage && acc.Master.Currency != dl.Currency)

@@ -102,30 +102,20 @@ namespace BRADEREX.Reconciliation.BL.Setup
                             Id = rule.Rule.Id,
                             Code = rule.Rule.Code,
                             Description = rule.Rule.Description,
-                            ComparCalculations = rule.Rule.ComparCalculations,
-                            Comparison = rule.Rule.Comparison,
-                            Criterias = rule.Rule.Criterias,
                             Elements = rule.Rule.Elements,
-                            Filters = rule.Rule.Filters,
-                            Sortings = rule.Rule.Sortings,
                             IsMetaRule = rule.Rule.IsMetaRule,
                             IsSimplifiedRule = rule.Rule.IsSimplifiedRule,
                             Params = rule.Rule.Params,
                             Processes = rule.Rule.Processes,
                             RuleType = rule.Rule.RuleType,
-                            Script = rule.Rule.Script,
                             StatementRelation = rule.Rule.StatementRelation,
                             Ver = rule.Rule.Ver,
                         };
                         var setupRule = new RcnProcess2Rule
                         {
-                            Ver = rule.Ver,
-                            IsFirstMatchReconciled = rule.IsFirstMatchReconciled,
-                            AnalyzePrereconciled = rule.AnalyzePrereconciled,
-                            ExcludeFromProcess = rule.ExcludeFromProcess,
-                            Process = rule.Process,
+                            Owner = rule.Owner,
                             Rule = newRule,
-                            Prio = rule.Prio
+                            Order = rule.Order
                         };
 
                         // The copied rule starts with no grouping, so only the grouping scripts

@@ -76,7 +76,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 					return discrLimitString;
 
 				string res;
-				var discrepancyLimitValue = IocContainer.Get<IDiscrepancyLimitRepository>().GetDiscrepancyLimitByAccount(acc, DiscrepancyApplicability.Percentage, out var discrLimitIsPercentage, reconDate);
+				var discrepancyLimitValue = IocContainer.Get<IDiscrepancyLimitRepository>().GetDiscrepancyLimitByAccount(acc, DiscrepancyApplicability.Automatic, out var discrLimitIsPercentage, reconDate);
 				// Invariant culture with "0.###" keeps a dot decimal separator and at most three
 				// decimals, e.g. 12.5 becomes "12.5" and 3 becomes "3".
 				res = discrepancyLimitValue.ToString("0.###", CultureInfo.InvariantCulture);

@@ -20,7 +20,6 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
         /// </summary>
         public virtual string GetName()
         {
-            if (Step != DateStep.None)
                 if (!(StartDate.Date == EndDate.Date))
                     return String.Format(Cult.Inv(), "{0} - {1}", StartDate.ToString(UserCultureLocalizationHelper.ShortDateFormat), EndDate.ToString(UserCultureLocalizationHelper.ShortDateFormat));
             return StartDate.ToString(UserCultureLocalizationHelper.ShortDateFormat);

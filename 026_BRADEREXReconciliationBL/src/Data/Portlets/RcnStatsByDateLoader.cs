@@ -120,7 +120,7 @@ SELECT
     {otherColumnsString}
 FROM
 (
-    Select {(skip + index + 1).ToStringInvariant()} as No, {periods[index].StartDate.ConvertdateToSQLDateTimeStr()} AS DateFrom, {periods[index].EndDate.ConvertdateToSQLDateTimeStr()} AS DateTo
+    Select {(skip + index + 1).ToStringInvariant()} as No, {SlidingDateCalculator.ConvertdateToSQLDateTimeStr(periods[index].StartDate)} AS DateFrom, {SlidingDateCalculator.ConvertdateToSQLDateTimeStr(periods[index].EndDate)} AS DateTo
 ) t
 ";
                 sbSql.AppendLine(sqlPeriod);
@@ -520,13 +520,13 @@ WHERE t.DateFrom <= i1.{f_dateFilter} and i1.{f_dateFilter} < t.DateTo
                     case DateStep.Month:
                         endDate = new DateTime(startDate.Year, startDate.Month, 1).AddMonths(1);
                         break;
-                    case DateStep.Quartal:
+                    case DateStep.Quarter:
                         // Quarter number 1 to 4 from the month. Example: month 5 gives (5+2)/3 =
                         // 2, so the quarter starts in month 3*2-2 = 4.
                         var quatertActual = (startDate.Month + 2) / 3;
                         endDate = new DateTime(startDate.Year, (3 * quatertActual) - 2, 1).AddMonths(3);
                         break;
-                    case DateStep.HalfYear:
+                    case DateStep.SixMonths:
                         endDate = new DateTime(startDate.Year, startDate.Month < 7 ? 1 : 7, 1).AddMonths(6);
                         break;
                     case DateStep.Year:
