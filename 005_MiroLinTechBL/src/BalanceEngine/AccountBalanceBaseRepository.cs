@@ -90,7 +90,7 @@ namespace MiroLin.Tech.BL.BalanceEngine
         public IReadOnlyCollection<BalanceResult> GetTodayBalances(IEnumerable<long> accIds, bool byTransDate) => GetBalancesByDate(accIds, DateTime.Today, byTransDate);
 
         public IReadOnlyDictionary<long, IDictionary<DateTime, BalanceResult1>> GetBalancesForPeriod(TBalType balTp, IEnumerable<long> accIds, DateTime fromDate,
-            DateTime toDate, IReadOnlyCollection<TStatusEnum> statuses, bool fillNoImpactDates = false)
+            DateTime toDate, IReadOnlyCollection<TStatusEnum> statuses = null, bool fillNoImpactDates = false)
         {
             GetMetadataByBalType(balTp, out var dateDimCol, out _, out _, out _, out _);
             var byTrn = !string.Equals(dateDimCol, "VALUEDATE", StringComparison.OrdinalIgnoreCase);

@@ -69,7 +69,7 @@ namespace MiroLin.Tech.BL.BalanceEngine
         /// The result is keyed first by account id, then by date; fillNoImpactDates asks for
         /// entries on dates that have no impact as well.
         /// </summary>
-        IReadOnlyDictionary<long, IDictionary<DateTime, BalanceResult1>> GetBalancesForPeriod(TBalType balTp, IEnumerable<long> accIds, DateTime fromDate, DateTime toDate, IReadOnlyCollection<TStatusEnum> statuses,
+        IReadOnlyDictionary<long, IDictionary<DateTime, BalanceResult1>> GetBalancesForPeriod(TBalType balTp, IEnumerable<long> accIds, DateTime fromDate, DateTime toDate, IReadOnlyCollection<TStatusEnum> statuses = null,
             bool fillNoImpactDates = false);
 
         /// <summary>

@@ -7,5 +7,8 @@ namespace MiroLin.Tech.BL.RecEngine
         /// <summary>Whether the statement is being changed by a reconciliation (a ReconciliationContext is active).</summary>
         public static bool IsReconciliationContextActive(this IRcnStatement statement) =>
             IocContainer.Get<IOprnContext>().IsContextActiveByType(typeof(ReconciliationContext));
+
+        /// <summary>A statement that is reconciled, cancelled or proposed for either is read-only (see RcnStatementEditability).</summary>
+        public static bool IsReadOnly(this IRcnStatement statement) => statement.RecState != BalanceEngine.ReconciledEntityState.NotReconciled;
     }
 }

@@ -34,5 +34,9 @@ namespace MiroLin.Tech.BL.Security
 
         protected virtual IFunctionalRightConfigurer ConfigureDeleteRights(IFunctionalRightConfigurer policyContainer) =>
             policyContainer.RequireFunctionalRight<TRights>(typeof(DeleteRight));
+
+        /// <summary>The delete rights also for another method of the repository (a call named in the expression).</summary>
+        protected IFunctionalRightConfigurer ConfigureDeleteRights(System.Linq.Expressions.Expression<Action<TRepository>> method) =>
+            ConfigureDeleteRights(new FunctionalRightMethods(typeof(TRepository), new[] { ((System.Linq.Expressions.MethodCallExpression)method.Body).Method }));
     }
 }

@@ -358,7 +358,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 			// Once the owning statement is read only, for example after it is reconciled or
 			// cancelled, every custom field on it becomes read only too, and the given message
 			// explains why.
-			return SetRule2BeReadOnly(Term(t => t.Owner.IsReadOnly()), 0)
+			return SetRule2BeReadOnly(Term(t => t.Id.Owner.IsReadOnly()), 0)
 				.ApplyAlways()
 				.ForAllFields()
 				.WithExplainMessage(SR.ValidationErrSomeReconciledOrCanceled);

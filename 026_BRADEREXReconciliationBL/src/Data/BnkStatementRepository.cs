@@ -48,7 +48,7 @@ namespace BRADEREX.Reconciliation.BL.Data
             BnkStatement res = null;
             RedisLockManager.ExecuteLocked(() =>
             {
-                bool isBalanceModificationContextActive = this.OperationCtx.IsContextActive<BalanceModificationContext>(BalanceModificationContext.Import);
+                bool isBalanceModificationContextActive = this.OperationCtx.IsContextActive<BalanceModificationContext>(BalanceModificationContext.Edit);
                 var isReconciliationContextActive = entity.IsReconciliationContextActive();
                 var isEntityPersistent = !this.Ses.IsEntityTransient(entity);
                 if (isEntityPersistent)
@@ -71,21 +71,21 @@ namespace BRADEREX.Reconciliation.BL.Data
                     {
                         if (dirtyPropsGetter().Any(x => System.Array.IndexOf(_ammountPropsName, x) != -1))
                         {
-                            entity.OriginFlags |= OriginFlags.ImportedBalanceParameters;
+                            entity.OriginFlags |= OriginFlags.EditedAmt;
                         }
 
                         if (dirtyPropsGetter().Any(x => System.Array.IndexOf(_dimsPropsName, x) != -1))
                         {
-                            entity.OriginFlags |= OriginFlags.ImportedScreeningParams;
+                            entity.OriginFlags |= OriginFlags.EditedDims;
                         }
 
                         if (dirtyPropsGetter().Except(_dimsPropsName).Except(_ammountPropsName).Any())
                         {
-                            entity.OriginFlags |= OriginFlags.ImportedOtherParams;
+                            entity.OriginFlags |= OriginFlags.EditedMisc;
                         }
 
                         // After a user edit, the entry no longer counts as untouched EDI data.
-                        entity.OriginFlags &= ~OriginFlags.ImportedFromEdi;
+                        entity.OriginFlags &= ~OriginFlags.NotEdited;
                     }
 
                     // Balance imports skip result unlinking, so an import can never detach an
@@ -108,8 +108,8 @@ namespace BRADEREX.Reconciliation.BL.Data
 
                 res = base.SaveOrUpdateImpl(entity);
             },
-              entity.Account, msDelay: 100, lockAcquireTimeoutMs: 5000, lockExpireTimeoutSec: 300,
-              context: () => $"{SR.Account} ({SR.Code} = '{entity.Account.Master.Code}')");
+              entity.Account, safeSpinDelay: 100, lockExpiry: 5000, maxThreadsQueueLength: 300,
+              getLockDescription: () => $"{BRADEREX.Reconciliation.BL.SR.Account} ({BRADEREX.Reconciliation.BL.SR.Code} = '{entity.Account.Master.Code}')");
             return res;
         }
 
@@ -189,8 +189,8 @@ namespace BRADEREX.Reconciliation.BL.Data
                 base.DeleteEntityImpl(entity);
             },
 
-             entity.Account, msDelay: 100, lockAcquireTimeoutMs: 5000, lockExpireTimeoutSec: 300,
-              context: () => $"{SR.Account} ({SR.Code} = '{entity.Account.Master.Code}')");
+             entity.Account, safeSpinDelay: 100, lockExpiry: 5000, maxThreadsQueueLength: 300,
+              getLockDescription: () => $"{BRADEREX.Reconciliation.BL.SR.Account} ({BRADEREX.Reconciliation.BL.SR.Code} = '{entity.Account.Master.Code}')");
         }
 
         /// <summary>
@@ -206,8 +206,8 @@ namespace BRADEREX.Reconciliation.BL.Data
            {
                base.DeleteEntityImpl(entityWithExtenders);
            },
-             entityWithExtenders.Entity.Account, msDelay: 100, lockAcquireTimeoutMs: 5000, lockExpireTimeoutSec: 300,
-              context: () => $"{SR.Account} ({SR.Code} = '{entityWithExtenders.Entity.Account.Master.Code}')");
+             entityWithExtenders.Entity.Account, safeSpinDelay: 100, lockExpiry: 5000, maxThreadsQueueLength: 300,
+              getLockDescription: () => $"{BRADEREX.Reconciliation.BL.SR.Account} ({BRADEREX.Reconciliation.BL.SR.Code} = '{entityWithExtenders.Entity.Account.Master.Code}')");
         }
 
         public override IDictionary<long, DebitCreditAmountPair> GetNonRecStatementsSumByAcc(IReadOnlyCollection<long> accIds, DateTime dateTo)

@@ -57,14 +57,14 @@ namespace BRADEREX.Reconciliation.BL.Data
 				});
 			// Audits the entity but leaves out RecState, Origin and OriginFlags, so changes to
 			// these alone do not produce audit revisions.
-			this
+			MappingConvention
 				.ModuleRegisterToAuditEntity<GlStatement>()
 				.ExcludeProperty(x => x.RecState)
 				.ExcludeProperty(x => x.Origin)
 				.ExcludeProperty(x => x.OriginFlags)
 				;
 			// Currency is not persisted in this table.
-			NotMapped<GlStatement, Currency>(x => x.Currency);
+			this.NotMapped(x => x.Currency);
 		}
 	}
 }

@@ -15,8 +15,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 			// The term compares equal to 0, so the rule fires when the owner's IsReadOnly term
 			// evaluates to zero.
 			return SetRule2BeReadOnly(
-				Term(t => t.Owner.IsReadOnly()),
-				Relation.EqualTo, 0)
+				Term(t => t.Id.Owner.IsReadOnly()), 0)
 				.ApplyAlways()
 				.ForAllFields()
 				.WithExplainMessage(SR.ValidationErrSomeReconciledOrCanceled);

@@ -20,10 +20,10 @@ namespace BRADEREX.Reconciliation.BL.Data
 
 			// Rejects saving or applying a statement whose origin is Balancing, so balancing
 			// entries cannot be edited through normal validation.
-			DefineComparison(x => x.Origin)
-				.Compare(Relation.NotEqualTo, new GlStatementOrigin(StatementOriginRec.Balancing))
+			Define(x => x.Origin)
+				.Satisfy(o => o != StatementOriginRec.Balancing)
 				.WithMessage(SR.ValidationErrEditBalanceSt)
-				.WithTags(ValidationScope.StatelessValidationAndApplying);
+				.WithTags(ValidationScope.Insert, ValidationScope.Update);
 		}
 	}
 }

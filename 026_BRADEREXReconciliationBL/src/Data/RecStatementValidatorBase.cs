@@ -31,7 +31,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 			DefineComparison(x => x.Amount).Compare(Relation.NotEqualTo, decimal.Zero).WithMessage(SR.ValidationErrAmountZero);
 			// User-scope check: a statement with an actual reconciliation result may be edited
 			// only while a reconciliation context is active or balance modification is off.
-			Define(x => x.Results).Satisfy(r => IocContainer.Get<IOprnContext>().IsContextActiveByType(typeof(ReconciliationContext)) || IocContainer.Get<IOprnContext>().IsContextActive(BalanceModificationContext.None) || r.All(x => x.Result.ResTp != RcnType.Reconciliation))
+			Define(x => x.Results).Satisfy(r => IocContainer.Get<IOprnContext>().IsContextActiveByType(typeof(ReconciliationContext)) || IocContainer.Get<IOprnContext>().IsContextActive(BalanceModificationContext.Edit) || r.All(x => x.Result.ResTp != RcnType.Reconciliation))
 				.WithMessage(SR.ValidationErrUpdateReconciledSt).WithTags(ValidationScope.Update);
 			// All-scope check: no statement may carry an actual reconciliation result, whatever
 			// context is active.

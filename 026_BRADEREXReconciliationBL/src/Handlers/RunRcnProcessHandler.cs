@@ -75,7 +75,6 @@ namespace BRADEREX.Reconciliation.BL.Handlers
 			// invariantly so parsing does not depend on culture.
 			foreach (var job in base.CreateJobsImpl(prms, errs))
             {
-				job.Data = prms.Id.ToStringInvariant();
                 yield return job;
             }
         }
@@ -126,7 +125,7 @@ namespace BRADEREX.Reconciliation.BL.Handlers
     [DisplayEntityName("RunRecRcnProcesses", typeof(SR))]
     public class RunRecMultiRcnProcessHandler : RunRecRcnProcessHandlerBase
     {
-        public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.Multi;
+        public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.Multiple;
 
         public override string ShortCaption => SR.RunRcnProcesses;
 

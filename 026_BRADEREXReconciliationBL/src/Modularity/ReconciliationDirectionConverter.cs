@@ -52,9 +52,9 @@ namespace BRADEREX.Reconciliation.BL.Modularity
         {
             switch (value)
             {
-                case (byte)TrxDirection.D:
+                case (byte)TrxDirection.Debit:
                     return SR.Debit;
-                case (byte)TrxDirection.C:
+                case (byte)TrxDirection.Credit:
                     return SR.Credit;
                 default:
                     return MiroLin.BL.SR.Undefined;

@@ -73,7 +73,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
         /// </summary>
         public virtual AccLockState LockState
         {
-            get { return RedisLockManager.IsEntityLocked(this) ? AccLockState.Locked : AccLockState.NotLocked; }
+            get { return RedisLockManager.IsEntityLocked(this) ? AccLockState.Locked : AccLockState.Unlocked; }
             set
             {
                 if (value == AccLockState.Locked)
