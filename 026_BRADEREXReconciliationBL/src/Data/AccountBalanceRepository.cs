@@ -181,7 +181,7 @@ namespace BRADEREX.Reconciliation.BL.Data
                 accIds.Aggregate(string.Empty, (current, id) => current + "'" + id.ToStringInvariant() + "',").TrimEndChar(',');
 
             var sql = $"(SELECT RC2GLA_ID, RC2ACC_ID FROM RC_RC2GLA WHERE RC2ACC_ID IN ({accIdsComaSepS}))";
-            using (var cmd = IocContainer.Get<ISessionHelper>().CreateCommand(sql))
+            using (var cmd = IocContainer.Get<ISessionHelper>().CreateCommand(sql).CreateDbCommand())
             {
                 using (IDataReader dr = cmd.ExecuteReader())
                 {

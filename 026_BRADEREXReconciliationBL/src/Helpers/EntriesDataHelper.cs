@@ -125,7 +125,7 @@ LEFT JOIN
             
             // Only the dated query refers to @dateTo, so the parameter is added just for that
             // branch.
-            using (var com = mgr.CreateCommand(sql))
+            using (var com = mgr.CreateCommand(sql).CreateDbCommand())
             {
                 if (hasFiltrByDate)
                 {

@@ -28,7 +28,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
         /// </summary>
         public override ModuleID CanUndoPosting(IncomingFile file)
         {
-            return CanUndoImport(file) ? ModuleID.Reconciliation : ModuleID.None;
+            return CanUndoImport(file) ? ModuleID.Rec : ModuleID.None;
         }
 
         public override bool CanUnreconcile(IncomingFile file)

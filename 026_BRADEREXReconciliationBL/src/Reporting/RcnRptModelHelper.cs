@@ -332,7 +332,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
                     return string.Empty;
             }
 
-            return sb.GetStringAndRelease();
+            return PooledStringBuilder.GetStringAndRelease(sb);
         }
 
         /// <summary>

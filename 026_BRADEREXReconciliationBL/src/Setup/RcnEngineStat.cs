@@ -71,7 +71,7 @@ public class RcnEngineStatRights : ReadEntityRights<RcnEngineStat>
 
   public override Type ParentNode
   {
-    get { return typeof(RightsCategoryAnalysis); }
+    get { return typeof(MiroLin.Tech.BL.RightsCategoryAnalysis); }
   }
 
   /// <summary>

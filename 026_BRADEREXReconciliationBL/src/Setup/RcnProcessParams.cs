@@ -41,7 +41,7 @@ public class RcnProcessParams : RcnProcessParamsBase<RcnProcessParams, RcnProces
     get
     {
       // Created lazily so callers and GetAccts never see a null set.
-      return _companies ?? (_companies = new HashSetBoxed<Company>());
+      return _companies ?? (_companies = new HashSet<Company>());
     }
     set { _companies = value; }
   }
@@ -51,7 +51,7 @@ public class RcnProcessParams : RcnProcessParamsBase<RcnProcessParams, RcnProces
   {
     get
     {
-      return _banks ?? (_banks = new HashSetBoxed<Bank>());
+      return _banks ?? (_banks = new HashSet<Bank>());
     }
     set { _banks = value; }
   }
@@ -61,7 +61,7 @@ public class RcnProcessParams : RcnProcessParamsBase<RcnProcessParams, RcnProces
   {
     get
     {
-      return _bankbranches ?? (_bankbranches = new HashSetBoxed<BankBranch>());
+      return _bankbranches ?? (_bankbranches = new HashSet<BankBranch>());
     }
     set { _bankbranches = value; }
   }
@@ -270,7 +270,7 @@ public class RcnProcessParamsJSONImportExportProcessor : JSONImportExportProcess
                                          // owned by the imported parameter set, not update an
                                          // existing one.
                                          pp.Id = 0;
-                                         pp.ProcessParams = rcnProcessParams;
+                                         pp.Owner = rcnProcessParams;
                                          // The process is matched by code; the true flag is passed
                                          // to ResolveEntity.
                                          pp.Process = importContext.ResolveEntity<RcnProcess>(pp.Process, p => p.Code, true);
