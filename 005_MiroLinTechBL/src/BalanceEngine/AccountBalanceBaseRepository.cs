@@ -124,7 +124,7 @@ namespace MiroLin.Tech.BL.BalanceEngine
             foreach (var b in Queryable.Where(b => b.Acc.Id == accId).ToList())
             {
                 SetWaterMarkData(wm, b, false, null);
-                res.Add(new Movement { Date = wm.Date.Date, Amount = b.AmountI, Reconciled = true });
+                res.Add(new Movement { Date = wm.Date.Date, Amount = (b.IsDebitI ? -1 : 1) * b.AmountI, Reconciled = true });
             }
             var sts = IocContainer.Get<IRepository<TSt, TStId>>().Queryable.Where(s => s.Account.Id == accId);
             sts = byTransDate ? sts.Where(s => s.UseInBalanceTrn) : sts.Where(s => s.UseInBalanceVal);

@@ -11,6 +11,8 @@ namespace MiroLin.Tech.BL.BalanceEngine
         public virtual TAcc Acc { get; set; }
         public virtual BalRecordType BalTp { get; set; }
         public virtual decimal AmountI { get; set; }
+        /// <summary>The amount is a debit (it lowers the balance).</summary>
+        public virtual bool IsDebitI { get; set; }
         public virtual User User { get; set; }
         public virtual string Notes { get; set; }
         public virtual DateTime CreationDateTime { get; set; } = MiroLin.BL.Localization.DateTimeHelper.UtcNow;

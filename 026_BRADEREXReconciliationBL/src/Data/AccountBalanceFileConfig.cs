@@ -45,7 +45,7 @@ namespace BRADEREX.Reconciliation.BL.Data {
 		    // config is constructed.
 		    var converter = IocContainer.Get<IReconciliationDirectionConverter>();
 		    AmountIFormatted = EntityViewParamsExtensions.GetAmountFormattedColumnConfig<AccountBalance, long>(entity => entity.AmountI,
-			    entity => entity.IsDebitI, entity => entity.Acc.Master.Currency, nameof(AmountIFormatted), MiroLin.Tech.BL.SR.AmountI, converter, balanceType: 0);
+			    entity => entity.IsDebitI, entity => entity.Acc.Master.Currency, nameof(AmountIFormatted), MiroLin.Tech.BL.SR.AmountI, converter);
 	    }
 	}
 }

@@ -289,15 +289,15 @@ namespace BRADEREX.Reconciliation.BL.Data
 			// before this config is created.
 			var directionConverter = IocContainer.Get<IReconciliationDirectionConverter>();
 			// Needs Account and its Master to be set, since the currency is read through them.
-			this.DiscrepancyFormatted = this.GetAmountFormattedColumnConfig<RcnBnkGlResult, long>(entity => entity.Discrepancy, entity => entity.IsDiscrepancyDebit
+			this.DiscrepancyFormatted = BRADEREX.GeneralSetup.BL.Extensions.EntityViewParamsExtensions.GetAmountFormattedColumnConfig<RcnBnkGlResult, long>(entity => entity.Discrepancy, entity => entity.IsDiscrepancyDebit
 					, entity => entity.Account.Master.Currency, "DiscrepancyFormatted", MiroLin.Tech.BL.SR.TotalDiscrepancy, directionConverter);
 			// The bank total uses the discrepancy debit flag for its direction, not a flag of its
 			// own, and takes its currency from the account master like the discrepancy does.
-			this.TotalBankFormatted = this.GetAmountFormattedColumnConfig<RcnBnkGlResult, long>(entity => entity.Sum1, entity => entity.IsDiscrepancyDebit
+			this.TotalBankFormatted = BRADEREX.GeneralSetup.BL.Extensions.EntityViewParamsExtensions.GetAmountFormattedColumnConfig<RcnBnkGlResult, long>(entity => entity.Sum1, entity => entity.IsDiscrepancyDebit
 					, entity => entity.Account.Master.Currency, "TotalBankFormatted", SR.Sum1, directionConverter, 0, false, false, true);
 			// The GL total likewise follows the discrepancy direction and the account currency,
 			// with the same extra formatting arguments as the bank total.
-			this.TotalGLFormatted = this.GetAmountFormattedColumnConfig<RcnBnkGlResult, long>(entity => entity.Sum2, entity => entity.IsDiscrepancyDebit
+			this.TotalGLFormatted = BRADEREX.GeneralSetup.BL.Extensions.EntityViewParamsExtensions.GetAmountFormattedColumnConfig<RcnBnkGlResult, long>(entity => entity.Sum2, entity => entity.IsDiscrepancyDebit
 					, entity => entity.Account.Master.Currency, "TotalGLFormatted", SR.Sum2, directionConverter, 0, false, false, true);
 		}
 
@@ -338,11 +338,11 @@ namespace BRADEREX.Reconciliation.BL.Data
 		{
 			var directionConverter = IocContainer.Get<IReconciliationDirectionConverter>();
 			// The counter-value amount is shown in the currency of the entry's account master.
-			this.CntrvAmountFormatted = this.GetAmountFormattedColumnConfig<RcnBnkGl2Bnk, long>(entity => entity.Ent.Amount, entity => entity.Ent.IsDebit
+			this.CntrvAmountFormatted = BRADEREX.GeneralSetup.BL.Extensions.EntityViewParamsExtensions.GetAmountFormattedColumnConfig<RcnBnkGl2Bnk, long>(entity => entity.Ent.Amount, entity => entity.Ent.IsDebit
 					, entity => entity.Ent.Account.Master.Currency, "CntrvAmountFormatted", SR.Amount, directionConverter);
 			// The transaction amount is shown in the entry's own transaction currency, which may
 			// differ from the account currency.
-			this.TrnAmountFormatted = this.GetAmountFormattedColumnConfig<RcnBnkGl2Bnk, long>(entity => entity.Ent.TrnAmount, entity => entity.Ent.IsDebit
+			this.TrnAmountFormatted = BRADEREX.GeneralSetup.BL.Extensions.EntityViewParamsExtensions.GetAmountFormattedColumnConfig<RcnBnkGl2Bnk, long>(entity => entity.Ent.TrnAmount, entity => entity.Ent.IsDebit
 					, entity => entity.Ent.TrnCurrency, "TrnAmountFormatted", SR.TrnAmount, directionConverter);
 		}
 		
