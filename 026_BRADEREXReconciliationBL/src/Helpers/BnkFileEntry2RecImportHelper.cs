@@ -118,11 +118,11 @@ namespace BRADEREX.Reconciliation.BL.Helpers
                 if (fileEntry.ReversalIndicator == true)
                 {
                     var reversAmountsPost = MiroLin.BL.IocContainer.Get<RecReversAmountsPostSetting>().Value;
-                    if (reversAmountsPost == ReversAmountsPost.ByGivenSign)
+                    if (reversAmountsPost == ReversAmountsPost.Negative)
                     {
                         multiplier = -1;
                     }
-                    else if (reversAmountsPost == ReversAmountsPost.ByChangingDrCrForBTC)
+                    else if (reversAmountsPost == ReversAmountsPost.InvertDirection)
                     {
                         needRevert = true;
                         revBnkStatementType = MiroLin.BL.IocContainer.Get<RecReversAmountsCancelationBTCSetting>().Value?.Item;

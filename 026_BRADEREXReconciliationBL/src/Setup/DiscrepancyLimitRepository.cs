@@ -29,7 +29,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 				currencyId = limit.Currency?.Id;
 
 			IQueryable<DiscrepancyLimit> query = Queryable.Where(e => e.Currency.Id == currencyId).NCacheable();
-			return BestMatchTriangleRepositoryHelper<Account2Rec>.CheckExistingBMTWithCompany(limit, query);
+			return BestMatchTriangleRepositoryHelper<Account2Rec>.CheckExistingBMTWithCompany<DiscrepancyLimit, short>(limit, query);
 		}
 
 		/// <summary>
@@ -107,7 +107,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 
 			// For opposite-direction accounts sum1 is negated first. Example: sum1 100, sum2 -98
 			// gives -100 - (-98) = -2.
-			var difference = acc.IsOppositeDirectionByAccount() ? sum1 * -1 - sum2 : sum1 - sum2;
+			var difference = RcnInfoHelper.IsOppositeDirectionByAccount(acc) ? sum1 * -1 - sum2 : sum1 - sum2;
 			// Percentage check against |sum1|: with 2 percent and sum1 100, the allowed difference
 			// is 2.
 			var res = difference <= magAmount * Math.Abs(sum1) / 100;

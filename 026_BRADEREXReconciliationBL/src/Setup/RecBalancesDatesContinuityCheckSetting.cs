@@ -27,7 +27,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
             => MiroLin.Tech.BL.SR.SettingBankImpBalancesDatesContinuityCheckHint;
 
         public override BalancesDatesContinuityCheck DefaultValue
-            => BalancesDatesContinuityCheck.Check_Start_With_End;
+            => BalancesDatesContinuityCheck.LaterOrEqual;
 
         public override BalancesDatesContinuityCheck ValueFromString(string str)
         {

@@ -24,7 +24,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
         }
 
         public override ReversAmountsPost DefaultValue
-            => ReversAmountsPost.Together;
+            => ReversAmountsPost.Negative;
 
         public override ReversAmountsPost ValueFromString(string str)
         {

@@ -27,20 +27,20 @@ namespace BRADEREX.Reconciliation.BL.OData.Builder
 			builder.ComplexType<BalanceResultWithCodeDTO>();
 			// Overloads with different parameter counts are each registered, so one name can be
 			// reached with one or three arguments.
-			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2RecODataController>(e => e.BnkBalance(null)).ReturnsCollection<AccountBalanceResultDTO>();
-			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2RecODataController>(e => e.BnkBalance(null, null, null)).ReturnsCollection<AccountBalanceResultDTO>();
+			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2Rec, Account2RecODataController>(e => e.BnkBalance(null)).ReturnsCollection<AccountBalanceResultDTO>();
+			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2Rec, Account2RecODataController>(e => e.BnkBalance(null, null, null)).ReturnsCollection<AccountBalanceResultDTO>();
 			// Bound to a single Account2Rec rather than to the collection; the 0 and null values
 			// only select the overload and are never passed at run time.
-			builder.EntityType<Account2Rec>().RegisterFunction<Account2RecODataController>(e => e.BnkBalance(0, null, null, null)).ReturnsCollection<AccountBalanceResultDTO>();
+			builder.EntityType<Account2Rec>().RegisterFunction<Account2Rec, Account2RecODataController>(e => e.BnkBalance(0, null, null, null)).ReturnsCollection<AccountBalanceResultDTO>();
 			// The ByBank and ByCompany functions return coded results, not per-account balances.
-			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2RecODataController>(e => e.BnkBalanceByBank(null, null, null, null)).ReturnsCollection<BalanceResultWithCodeDTO>();
-			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2RecODataController>(e => e.BnkBalanceByCompany(null, null, null, null)).ReturnsCollection<BalanceResultWithCodeDTO>();
+			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2Rec, Account2RecODataController>(e => e.BnkBalanceByBank(null, null, null, null)).ReturnsCollection<BalanceResultWithCodeDTO>();
+			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2Rec, Account2RecODataController>(e => e.BnkBalanceByCompany(null, null, null, null)).ReturnsCollection<BalanceResultWithCodeDTO>();
 			// The GL functions mirror the bank set, with the same overloads and return types.
-			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2RecODataController>(e => e.GLBalance(null)).ReturnsCollection<AccountBalanceResultDTO>();
-			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2RecODataController>(e => e.GLBalance(null, null, null)).ReturnsCollection<AccountBalanceResultDTO>();
-			builder.EntityType<Account2Rec>().RegisterFunction<Account2RecODataController>(e => e.GLBalance(0, null, null, null)).ReturnsCollection<AccountBalanceResultDTO>();
-			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2RecODataController>(e => e.GLBalanceByBank(null, null, null, null)).ReturnsCollection<BalanceResultWithCodeDTO>();
-			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2RecODataController>(e => e.GLBalanceByCompany(null, null, null, null)).ReturnsCollection<BalanceResultWithCodeDTO>();
+			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2Rec, Account2RecODataController>(e => e.GLBalance(null)).ReturnsCollection<AccountBalanceResultDTO>();
+			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2Rec, Account2RecODataController>(e => e.GLBalance(null, null, null)).ReturnsCollection<AccountBalanceResultDTO>();
+			builder.EntityType<Account2Rec>().RegisterFunction<Account2Rec, Account2RecODataController>(e => e.GLBalance(0, null, null, null)).ReturnsCollection<AccountBalanceResultDTO>();
+			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2Rec, Account2RecODataController>(e => e.GLBalanceByBank(null, null, null, null)).ReturnsCollection<BalanceResultWithCodeDTO>();
+			builder.EntityType<Account2Rec>().Collection.RegisterFunction<Account2Rec, Account2RecODataController>(e => e.GLBalanceByCompany(null, null, null, null)).ReturnsCollection<BalanceResultWithCodeDTO>();
         }
     }
 }
