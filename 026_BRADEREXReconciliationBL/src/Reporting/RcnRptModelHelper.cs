@@ -177,7 +177,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
                 // carries the bank and theoretical bank balances.
                 foreach (var bnkSt in bnkStatementList)
                 {
-                    IReadOnlyCollection<CommentBase> commentsEntity = null;
+                    IReadOnlyCollection<EntityComment> commentsEntity = null;
                     // If there are no comments, commentsEntity stays null and the comment text
                     // ends up empty.
                     bnkComments?.TryGetValue(bnkSt.Id.ToStringInvariant(), out commentsEntity);
@@ -256,7 +256,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
 
                     foreach (var glStatement in glStatementsList)
                     {
-                        IReadOnlyCollection<CommentBase> commentsEntity = null;
+                        IReadOnlyCollection<EntityComment> commentsEntity = null;
                         glComments?.TryGetValue(glStatement.Id.ToStringInvariant(), out commentsEntity);
 
                         result.Add(new RcnRptModelMaster

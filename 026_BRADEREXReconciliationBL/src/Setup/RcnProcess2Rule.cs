@@ -66,13 +66,13 @@ namespace BRADEREX.Reconciliation.BL.Setup
 					if (p2rule.DiscrCurrency == null && !p2rule.DiscrIsPercentage)
 					{
 						isValid = false;
-						validationContext.AddInvalid(SR.Val_CurShouldBeDefined, r => r.DiscrCurrency);
+						validationContext.AddInvalid<RcnProcess2Rule, Currency>(SR.Val_CurShouldBeDefined, r => r.DiscrCurrency);
 					}
 
 					if (p2rule.DiscrAmount < 0)
 					{
 						isValid = false;
-						validationContext.AddInvalid(SR.Val_DiscrShouldBeGreaterThan0, r => r.DiscrAmount);
+						validationContext.AddInvalid<RcnProcess2Rule, decimal>(SR.Val_DiscrShouldBeGreaterThan0, r => r.DiscrAmount);
 					}
 				}
 				return isValid;

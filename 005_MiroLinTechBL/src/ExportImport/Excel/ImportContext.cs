@@ -78,6 +78,17 @@ namespace MiroLin.Tech.BL.ExportImport.Excel
             foreach (var r in resolved) set.Add(r);
         }
 
+        /// <summary>As ResolveCollection, the stored entity's key (a property path) matched against the imported item's valueKey.</summary>
+        public void ResolveCollection<TEntity, TRef>(TEntity entity, Expression<Func<TEntity, ISet<TRef>>> collection, Expression<Func<TRef, object>> key,
+            Expression<Func<TRef, object>> valueKey) where TRef : class
+        {
+            var set = collection.Compile()(entity);
+            if (set == null) return;
+            var resolved = set.Select(r => ResolveEntity(r, key, valueKey)).Where(r => r != null).ToList();
+            set.Clear();
+            foreach (var r in resolved) set.Add(r);
+        }
+
         /// <summary>Resolves every entity reference of the object: by code where the entity has one, else by id.</summary>
         public void ResolveEntityPropsForJsonImport(object entity)
         {

@@ -328,7 +328,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                         ValDate = ParseDateToString(statement.ValueDate),
                         TypeCode = statement.StatementTp.Code,
                         Description = statement.Description,
-                        Comments = GetCommentsStrBase(comments != null ? comments.ToList() : null)
+                        Comments = GetCommentsStrBase(comments != null ? comments.ToList<CommentBase>() : null)
                     };
                     if (isReconciliatedInDate){
                         // First throws if an entry in state DEF or UNR has no Results. The
@@ -410,7 +410,7 @@ namespace BRADEREX.Reconciliation.BL.Data.Portlets
                         ValDate = ParseDateToString(statement.ValueDate),
                         TypeCode = statement.GlTp.Code,
                         Description = statement.Description,
-                        Comments = GetCommentsStrBase(comments != null ? comments.ToList() : null)
+                        Comments = GetCommentsStrBase(comments != null ? comments.ToList<CommentBase>() : null)
                     };
                     if (isReconciliatedInDate){
                         statementvo.ReconciliationDate = statement.Results.First().Result.ReconciliationDate;
