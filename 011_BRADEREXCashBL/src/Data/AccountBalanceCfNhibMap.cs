@@ -6,7 +6,6 @@ using NHibernate.Id;
 using MiroLin.Tools;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Data;
-using static BRADEREX.Cash.BL.Data.AccountBalanceCfSnapshotUidCounter;
 using NHibernate.Mapping.ByCode.Impl;
 using AutoMapper;
 using NHibernate.Type;

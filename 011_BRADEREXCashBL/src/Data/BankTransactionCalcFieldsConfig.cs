@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.Data
 	/// sub-properties, which arrive positionally in p in the same order as its SubPropertyConfig
 	/// array. The shared FlowCodesFieldData carries the flow codes prefetched for LinkedFlowCodes.
 	/// </summary>
-	public class BankTransactionCalcFieldsConfig<TBankTransaction>: BaseCalcFieldsConfig<TBankTransaction, long, FlowCodesFieldData> where TBankTransaction : Cash.BL.BankTransaction
+	public class BankTransactionCalcFieldsConfig<TBankTransaction>: BaseCalcFieldsConfig<TBankTransaction, long, FlowCodesFieldData> where TBankTransaction : Cash.BL.Data.BankTransaction
 	{
 		public IEntityViewColumnConfig CntrvAmountFormatted { get; private set; }
 		public IEntityViewColumnConfig TrnAmountFormatted { get; private set; }

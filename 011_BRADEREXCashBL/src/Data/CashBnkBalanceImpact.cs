@@ -17,7 +17,6 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.Tech.BL.Security;
 using static BRADEREX.Cash.BL.SR;
 using MiroLin.Tech.BL.RecEngine;
-using static MiroLin.Tech.BL.BalanceEngine.BalanceConst;
 
 namespace BRADEREX.Cash.BL.Data
 {

@@ -1,3 +1,4 @@
+using static MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using System;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Payment;

@@ -1,3 +1,5 @@
+using static MiroLin.Tech.BL.BatchTasks.ParamMetaData;
+using System.ComponentModel.DataAnnotations;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Data.Payment.EntityLifecycleMessages;
 using BRADEREX.Cash.BL.SCServiceCommunication;
@@ -29,13 +31,18 @@ namespace BRADEREX.Cash.BL.Handlers
 		public virtual long? IdsContentId { get; set; }
 
 		[Ignore(ParamGuiLocation.Server)]
-		[PropertyDisplayName("IsToCheckIfTransactionsAlreadySent", typeof(SR))]
+		[Display(Name = "IsToCheckIfTransactionsAlreadySent", ResourceType = typeof(SR))]
 		public virtual bool IsToCheckIfTransactionsAlreadySent { get; set; }
 	}
 
 	public interface ISCServiceSendTransfersHandlerMultiBase 
 	{
 		string SerializeParamsTyped(TransactionSendTaskParams prms);
+	}
+
+	/// <summary>The send handler of one transfer type.</summary>
+	public interface ISCServiceSendTransfersHandlerMultiBase<T, TParticipants, TProperties> : ISCServiceSendTransfersHandlerMultiBase
+	{
 	}
 
 	public abstract class SCServiceSendTransfersHandlerMultiBase<T, TParticipants, TProperties>

@@ -1,3 +1,4 @@
+using static MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BatchTasks;
 

@@ -11,7 +11,7 @@ using System.Linq.Expressions;
 
 namespace BRADEREX.Cash.BL.Intercompany
 {
-    public class IntercoChartRepository : MiroLin.Tech.BL.Security.RepositorySecured<IntercoChart, long>, IIntercoChartRepository
+    public class IntercoChartRepository : MiroLin.Tech.BL.RepositorySecured<IntercoChart, long>, IIntercoChartRepository
     {
         private readonly Lazy<IRepository<IntercoChartLink, long>> _linkRepository;
         private readonly Lazy<IRepository<IntercoAccount, long>> _accRepository;

@@ -41,7 +41,7 @@ namespace BRADEREX.Cash.BL.RecEngine
         /// Runs the base counter update first, then lowers the side-2 counter.
         /// </summary>
         protected override void UpdateUnrecCounters(RcnBnkFlowResult result, CashRcnEngineStat statistic,
-            RcnEngineStatisticsBaseRepository<RcnBnkFlowResult, BankTransaction, long, RcnBnkFlow2Bnk, CashFlow, long, RcnBnkFlow2Flow, CashRcnEngineStat, CashRcnProcess, CashRcnRule>.DbRequests rq)
+            DbRequests rq)
         {
             if (result == null)
             {

@@ -1,5 +1,4 @@
 using BRADEREX.GeneralSetup.BL;
-using BRADEREXWebSrv.SC.API.Payment;
 
 namespace BRADEREX.Cash.BL.SCServiceCommunication;
 

@@ -1,7 +1,4 @@
 using BRADEREX.GeneralSetup.BL;
-using BRADEREXWebSrv.SC.API;
-using BRADEREXWebSrv.SC.API.Payment;
-using BRADEREXWebSrv.SC.API.Payment.Transactions;
 using MiroLin.BL;
 using MiroLin.Tools;
 using System;

@@ -1,7 +1,4 @@
 using BRADEREX.GeneralSetup.BL;
-using BRADEREXWebSrv.SC.API;
-using BRADEREXWebSrv.SC.API.Payment;
-using BRADEREXWebSrv.SC.API.Payment.Transactions;
 using MiroLin.BL;
 using MiroLin.Tools;
 using System;
@@ -17,4 +14,12 @@ public interface ISCServiceTransactionStatusHelper : IDisposable
     bool TryGetBankingStatusByTrn(long trnId, string token, out string errMessage);
     bool TryGetBankingStatus(long batchId, string token, out string errorMessage);
     bool TryGetBankingStatusEx(long batchId, string batchNumber, string token, out string errorMessage);
+}
+
+/// <summary>The status helper of one transfer type, resolved by its generic arguments.</summary>
+public interface ISCServiceTransactionStatusHelper<T, TParticipants, TProperties> : ISCServiceTransactionStatusHelper
+    where T : Data.Payment.PaymentTransferBase<TParticipants, TProperties>
+    where TParticipants : Data.Payment.PaymentTransferBaseParticipants, new()
+    where TProperties : Data.Payment.PaymentTransferBaseProperties, new()
+{
 }

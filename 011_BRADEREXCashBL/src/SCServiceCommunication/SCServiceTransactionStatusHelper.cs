@@ -25,7 +25,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
         /// An unknown transfer or one without a batch is queried with batch id 0.
         /// </summary>
         public bool TryGetBankingStatusByTrn(long trnId, string token, out string errorMessage) =>
-            TryGetBankingStatus(TrnRepo.Value.Get(trnId, EagerLoadingMode.Lazy)?.BankingBatch?.Id ?? 0, token, out errorMessage);
+            TryGetBankingStatus(TrnRepo.Value.Get(trnId, EagerLoadingMode.None)?.BankingBatch?.Id ?? 0, token, out errorMessage);
 
         public bool TryGetBankingStatus(long batchId, string token, out string errorMessage) =>
             GetBankingBatchState(batchId, token, out errorMessage) != null;

@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayResource(typeof(SR)), DisplayEntityName("BankAccountsPool", typeof(SR))]
     [MiroLin.Tools.ClassIdAttribute("7876BD96-546F-4B40-8543-342EC512BF8A")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryCash), SetupModuleSpecificCategoryCash.CashPool_Setup, false, 30)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.AllPossible, false, 30)]
     public class BankAccountsPool : EntityVersioned<long>, IListEntity, ISelectByEntity
     {
         public virtual string Code { get; set; }

@@ -18,7 +18,6 @@ using MiroLin.Tech.BL.EntityTree;
 using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.Security;
-using static BRADEREX.GeneralSetup.BL.Constants;
 using MiroLin.Tech.BL;
 using FastEnumUtility;
 using AutoMapper;

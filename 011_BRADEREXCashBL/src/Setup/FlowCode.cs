@@ -34,8 +34,8 @@ namespace BRADEREX.Cash.BL.Setup
     /// A flow code belongs to exactly one subcategory, and so indirectly to one category. The value
     /// 42 after the subcategory's 41 sets its place within the Cash setup category.
     /// </summary>
-    [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(Cash.BL.Setup.SR))]
-    [DisplayEntityName("FlowCode", typeof(Cash.BL.Setup.SR))]
+    [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(Cash.BL.SR))]
+    [DisplayEntityName("FlowCode", typeof(Cash.BL.SR))]
     //Attributes
     [ClassId("6C3732F1-DE84-49AD-8FD8-A3BB621D56E0")]
     [LookupEntity(false)]

@@ -26,8 +26,8 @@ namespace BRADEREX.Cash.BL.Setup
     /// This is the middle level of the hierarchy. Each subcategory has one category and one
     /// direction, and every flow code and general fee points to a subcategory.
     /// </summary>
-    [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(Cash.BL.Setup.SR))]
-    [DisplayEntityName("FlowSubcategory", typeof(Cash.BL.Setup.SR))]
+    [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(Cash.BL.SR))]
+    [DisplayEntityName("FlowSubcategory", typeof(Cash.BL.SR))]
     //Attributes
     [ClassId("A2670447-29B1-48C7-9BD8-AE4C0FF2702C")]
     [LookupEntity(false)]

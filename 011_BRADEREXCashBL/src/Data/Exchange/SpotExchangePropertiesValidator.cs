@@ -6,7 +6,7 @@ namespace BRADEREX.Cash.BL.Data.Exchange
 	public class SpotExchangePropertiesValidator : TransactionPropertiesValidator<SpotExchangeProperties>
 	{
 		public SpotExchangePropertiesValidator()
-			: base(Relation.None)
+			: base(null)
 		{
 
 		}

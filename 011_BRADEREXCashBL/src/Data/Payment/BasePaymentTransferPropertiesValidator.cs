@@ -14,7 +14,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         : TransactionPropertiesValidator<TProperties>
         where TProperties : PaymentTransferBaseProperties, new()
     {
-        public BasePaymentTransferPropertiesValidator() : base(Relation.And)
+        public BasePaymentTransferPropertiesValidator() : base(null)
         {
             // Reference may hold at most 35 characters and Reasons at most 140.
             Define(e => e.Reference).MaxLength(35);

@@ -73,7 +73,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 // When the account is to be filled, it is resolved from the owner of the
                 // identifier, so account and identifier stay in step.
                 var cp = entity.Participants.CreID?.Owner;
-                entity.Participants.AccToCr = cp != null ? Core.IocContainer.Get<Core.IRepository<AccountCounterParty2Cash, long>>().Get(cp.Id, Core.EagerLoadingMode.Lazy) : null;
+                entity.Participants.AccToCr = cp != null ? Core.IocContainer.Get<Core.IRepository<AccountCounterParty2Cash, long>>().Get(cp.Id, Core.EagerLoadingMode.None) : null;
             }
 
             if (CoreInitializationEntity.InitializableBLHelper.IsDependentPropertyToBeInitialized(entity.Participants.BenPrty, "Participants.BenPrty", "Participants.AccToCr", isEntityTransient, dirtyProps))

@@ -147,7 +147,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			NotRequired(e => e.SyncCashFlows);
 			NotRequired(e => e.IsDetailsDirty);
 			// The one-time flag is neither exported nor imported.
-			Exclude(e => e.IsCreOccPrty, ImpExpPropExcuded.All);
+			Exclude(e => e.IsCreOccPrty, ImpExpPropExcuded.Both);
 		}
 	}
 

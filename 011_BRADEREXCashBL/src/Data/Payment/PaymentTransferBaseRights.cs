@@ -10,7 +10,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
     /// Right that permits sending transfers to the bank. Name and Value identify the right, so they
     /// must stay unique and stable.
     /// </summary>
-    [NotConditionable(Policy.Uniqueness)]
+    [NotConditionable(Policy.XEyePolicy)]
     [CheckTypes(CheckTypes.ManageByUsers)]
     public class Send2BankRight : SimpleRight<Send2BankRight>
     {
@@ -30,7 +30,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
     /// Right that permits cancelling a transfer's sending; value 92 must not clash with other
     /// rights.
     /// </summary>
-    [NotConditionable(Policy.Uniqueness)]
+    [NotConditionable(Policy.XEyePolicy)]
     [CheckTypes(CheckTypes.ManageByUsers)]
     public class CancelSend2BankRight : SimpleRight<CancelSend2BankRight>
     {

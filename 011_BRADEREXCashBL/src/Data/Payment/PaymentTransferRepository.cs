@@ -67,7 +67,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             entity.CreOccPrty.IsInitialized = true;
         }
 
-        public override Core.EntityWithExtenders<PaymentTransfer, long> GetWithExtenders(long id, Core.EagerLoadingMode eagerLoading = Core.EagerLoadingMode.Lazy)
+        public override Core.EntityWithExtenders<PaymentTransfer, long> GetWithExtenders(long id, Core.EagerLoadingMode eagerLoading = Core.EagerLoadingMode.None)
         {
             // Both load paths fill the one-off counterparty, so callers always get it in step with
             // the setup.
@@ -76,7 +76,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             return result;
         }
 
-        public override PaymentTransfer Get(long id, Core.EagerLoadingMode eagerLoading = Core.EagerLoadingMode.Lazy)
+        public override PaymentTransfer Get(long id, Core.EagerLoadingMode eagerLoading = Core.EagerLoadingMode.None)
         {
             var result = base.Get(id, eagerLoading);
             if (result != null) MapOccationalCounterpartyWithAccount(result);

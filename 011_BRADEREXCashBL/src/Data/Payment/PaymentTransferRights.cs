@@ -9,7 +9,7 @@ using MiroLin.Tech.BL.Security.RightPolicy;
 
 namespace BRADEREX.Cash.BL.Data.Payment
 {
-	[NotConditionable(Policy.Globals)]
+	[NotConditionable(Policy.SecPolicy | Policy.XEyePolicy)]
 	[CheckTypes(CheckTypes.RUD)]
 	public class CreateOneTimeCTPRight : SimpleRight<CreateOneTimeCTPRight>
 	{
@@ -25,7 +25,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Security; } }
 	}
 
-	[NotConditionable(Policy.Globals)]
+	[NotConditionable(Policy.SecPolicy | Policy.XEyePolicy)]
 	[CheckTypes(CheckTypes.RUD)]
 	public class UpdateOneTimeCTPRight : SimpleRight<UpdateOneTimeCTPRight>
 	{
@@ -38,7 +38,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Security; } }
 	}
 
-	[NotConditionable(Policy.Globals)]
+	[NotConditionable(Policy.SecPolicy | Policy.XEyePolicy)]
 	[CheckTypes(CheckTypes.RUD)]
 	public class DeleteOneTimeCTPRight : SimpleRight<DeleteOneTimeCTPRight>
 	{

@@ -62,7 +62,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
     [Core.Localization.DisplayEntityName("PaymentTransferTemplate", typeof(SR))]
     [ClassId("84570308-8EE3-4D1B-A659-42A8B9404E1B")]
     [Core.EntityConfiguration.Attributes.LookupEntity(false)]
-    [Core.EntityUsage.EntityCategory(typeof (MainDataCategoryCash), Core.EntityUsage.EntityUsage.LookupFull, false, 51)]
+    [Core.EntityUsage.EntityCategory(typeof (MainDataCategoryCash), Core.EntityUsage.EntityUsage.AllPossible, false, 51)]
     public class PaymentTransferTemplate : TemplateBase<PaymentTransfer>, IBaseTransactionParticipants<PaymentTransferTemplateParticipants>
     {
         private PaymentTransferTemplateGeneralInfo _generalInfo;

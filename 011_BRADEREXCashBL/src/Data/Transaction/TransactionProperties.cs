@@ -41,10 +41,11 @@ namespace BRADEREX.Cash.BL.Data.Transaction
         /// trnAmountRelation compares TrnAmount with zero; with the default Relation.None, no sign
         /// is required. Pass a relation to require, for example, a positive amount.
         /// </summary>
-        public TransactionPropertiesValidator(Relation trnAmountRelation = Relation.None)
+        public TransactionPropertiesValidator(Relation? trnAmountRelation = null)
         {
             Define(t => t.TrnCcy).NotNullable();
-            DefineComparison(t => t.TrnAmount).Compare(trnAmountRelation, 0m);
+            if (trnAmountRelation != null)
+                DefineComparison(t => t.TrnAmount).Compare(trnAmountRelation.Value, 0m);
         }
     }
 

@@ -7,7 +7,6 @@ using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ModelHelper.SchemaExtenders;
 using MiroLin.BL.Security;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CorrespondenceTable;
@@ -19,8 +18,6 @@ using BRADEREX.Cash.BL.Modularity;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.BL.ModelHelper.DbMetaData;
-using static MiroLin.Tech.BL.RecEngine.RcnEngineStatConfig;
 
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {

@@ -1,8 +1,6 @@
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ModelHelper.NhibernateMaping;
-using MiroLin.BL.ModelHelper.SchemaExtenders;
 using MiroLin.Tools;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.RecEngine;

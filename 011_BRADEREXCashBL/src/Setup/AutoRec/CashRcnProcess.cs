@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
 	[EntityCategory(typeof(ManagementCategoryCash), EntityUsage.AllPossible, false, 10)]
 	[DisplayResource(typeof(SR))]
-	[DisplayEntityName(SRPropNames.Process, typeof(SR))]
+	[DisplayEntityName(SR.Keys_SR.Process, typeof(SR))]
 	[ClassId("B5EFAE14-A7FD-4146-98FB-DE4E18B1B6CC")]
 	public class CashRcnProcess : RcnProcessBase<CashRcnProcess, CashRcnRule, CashRcnProcess2Rule>
 	{}
