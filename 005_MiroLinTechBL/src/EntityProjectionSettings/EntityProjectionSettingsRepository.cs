@@ -43,7 +43,15 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         {
             var user = IocContainer.Get<IUserSession>().CurrentUser?.Entity;
             var ids = user?.GetCurrentUserProfiles().Select(p => p.Id).ToList() ?? new List<long>();
-            return Queryable.Where(p => p.Profile == null || p.Profile.Type == UserProfileType.Public || ids.Contains(p.Profile.Id));
+            var q = ConfigureQuery(Queryable.Where(p => p.Profile == null || p.Profile.Type == UserProfileType.Public || ids.Contains(p.Profile.Id)), out var toCache);
+            return toCache ? q.NCacheable() : q;
+        }
+
+        /// <summary>Tunes the query of the settings (what to fetch with them) and says whether its result may be cached.</summary>
+        protected virtual IQueryable<T> ConfigureQuery(IQueryable<T> q, out bool toCache)
+        {
+            toCache = false;
+            return q;
         }
     }
 

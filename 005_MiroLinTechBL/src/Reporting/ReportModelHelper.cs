@@ -48,11 +48,16 @@ namespace MiroLin.Tech.BL.Reporting
             return MasterSource.Select(s => mapper.Map<TMasterTarget>(s)).ToList();
         }
 
+        /// <summary>The message a report without source rows shows.</summary>
+        protected virtual string NoDataMessage => SR.Report_NoDataMessage;
+
         protected abstract void MapMasterProperties(IMappingExpression<TMasterSource, TMasterTarget> map);
 
         /// <summary>Renders the report with the first template file of the report stored under templateCode.</summary>
         public virtual Stream GetReportStream(string templateCode, OutputFormat format = OutputFormat.Pdf)
         {
+            if (MasterSource.Count == 0)
+                return GetEmptyReportStream(NoDataMessage, format);
             var report = IocContainer.Get<IRepository<TBsdReport, long>>().Queryable.FirstOrDefault(r => r.Code == templateCode)
                 ?? throw new BLException("Report not found: " + templateCode);
             var template = report.Files.Select(f => f.FileStore).FirstOrDefault() ?? throw new BLException("Report has no template: " + templateCode);

@@ -1,3 +1,4 @@
+using BRADEREX.Cash.BL.Setup;
 using System;
 using MiroLin.BL;
 using MiroLin.Tech.BL.BalanceEngine;

@@ -17,7 +17,7 @@ using BRADEREX.GeneralSetup.BL;
 namespace BRADEREX.Cash.BL.Reporting
 {
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
-    [DisplayEntityName(SR.BsdReport, typeof(SR))]
+    [DisplayEntityName(SR.Keys_SR.BsdReport, typeof(SR))]
     [ClassId("99B13938-3572-4100-B3D4-2E927D282E83")]
     [LookupEntity(false)]
     [EntityCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, 100)]
@@ -78,7 +78,7 @@ namespace BRADEREX.Cash.BL.Reporting
     }
 
     [DisplayResource(typeof(GeneralSetup.BL.SR))]
-    [DisplayEntityName(SR.BsdReportFileStore, typeof(SR))]
+    [DisplayEntityName(SR.Keys_SR.BsdReportFileStore, typeof(SR))]
     [ClassId("5EAB0909-FE7C-4559-9050-CFB72BFAB6B8")]
     public class CashBsdReportFileStore : BaseFileStore<CashBsdReport>, IBsdReportFileStore
     {

@@ -1,3 +1,4 @@
+using static MiroLin.Tech.BL.ExportImport.EngineConfigurator;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.BL;
 using System;

@@ -1,0 +1,6 @@
+namespace BRADEREX.Cash.BL.Data.Payment
+{
+    public interface IBalancingTransferRepository : IPaymentTransferBaseRepository<BalancingTransfer, BalancingTransferParticipants, BalancingTransferProperties>
+    {
+    }
+}
