@@ -136,5 +136,35 @@ namespace BRADEREX.Cash.BL.Data
             }
             return query.Any();
         }
+
+        /// <summary>
+        /// Statements dated on or before the initial balance's date in the given dimension (Both: in either one). With
+        /// original values the dates before the change are used.
+        /// </summary>
+        protected override IQueryable<TSt> AddFilterByDateLessThenIBDate(IQueryable<TSt> qr, TBal balance, (string, object)[] originalProps, BalFlagMode byDate)
+        {
+            if (balance == null) throw new ArgumentNullException(nameof(balance));
+            var trnDate = originalProps == null ? balance.TrnDate : (DateTime?)originalProps.First(x => x.Item1 == "TrnDate").Item2;
+            var valueDate = originalProps == null ? balance.ValueDate : (DateTime?)originalProps.First(x => x.Item1 == "ValueDate").Item2;
+            switch (byDate)
+            {
+                case BalFlagMode.TrnDate:
+                    return qr.Where(x => x.TrnDate <= trnDate);
+                case BalFlagMode.ValueDate:
+                    return qr.Where(x => x.ValueDate <= valueDate);
+                default:
+                    return qr.Where(x => x.TrnDate <= trnDate || x.ValueDate <= valueDate);
+            }
+        }
+
+        /// <summary>Sets the flag of the given dimension (Both: the two flags).</summary>
+        protected override void SetBalFlag(TSt stmt, bool value, BalFlagMode mode)
+        {
+            if (stmt == null) throw new ArgumentNullException(nameof(stmt));
+            if (mode != BalFlagMode.ValueDate)
+                stmt.UseInBalanceTrn = value;
+            if (mode != BalFlagMode.TrnDate)
+                stmt.UseInBalanceVal = value;
+        }
     }
 }

@@ -511,7 +511,7 @@ namespace BRADEREX.Cash.BL.Data
         /// is applied to what remains.
         /// </summary>
         protected override void OnReconciled(RcnBnkFlowResult res, DateTime? rcnDate, bool acceptPreReconciled,
-            BalanceEngine.ReconciledEntityState state)
+            MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState state)
         {
             if (res == null)
                 throw new ArgumentNullException(nameof(res));
@@ -1081,7 +1081,7 @@ namespace BRADEREX.Cash.BL.Data
 
 
         protected override void OnCanceled(RcnBnkFlowResult res, DateTime? rcnDate, bool acceptPreReconciled,
-            BalanceEngine.ReconciledEntityState state)
+            MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState state)
         {
             throw new NotImplementedException("Cash module do not support cancelation.");
         }

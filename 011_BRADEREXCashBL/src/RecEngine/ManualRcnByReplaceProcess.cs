@@ -192,7 +192,7 @@ namespace BRADEREX.Cash.BL.RecEngine
             }
         }
 
-        protected override (FlowCode? flowCode, string? error) GetFlowCodeImpl(BankTransaction bt, decimal sumCntrvAmount,
+        protected override (FlowCode? flowCode, string? errMsg) GetFlowCodeImpl(BankTransaction bt, decimal sumCntrvAmount,
             long[] cfIds)
         {
             // -1 is the fallback when the flow codes differ or no ids are given; the error text

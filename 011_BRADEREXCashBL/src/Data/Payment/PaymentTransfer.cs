@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 	[DisplayEntityName("PaymentTransfer", typeof(SR))]
 	[ClassId("6D541832-8186-4D3B-A46F-A2045C469B3D")]
 	[EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 50)]
-	[EntityWithBLTypeProperty(typeof(PaymentTransfer), "CreOccPrty")]
+	[EntityWithBLTypeProperty(typeof(PaymentTransfer), new[] { "CreOccPrty" })]
 	public class PaymentTransfer : PaymentTransferBase<PaymentTransferParticipants, PaymentTransferProperties>, IEntityCreatableWithTemplate<PaymentTransferTemplate>, IEntityFunctionalExtension<PaymentTransfer, long>
 	{
 		private OccasionalCounterPartyWithAccount _creOccPrty;

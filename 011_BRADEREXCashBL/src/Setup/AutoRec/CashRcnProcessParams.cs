@@ -30,7 +30,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	/// </summary>
 	[EntityCategory(typeof(ManagementCategoryCash), EntityUsage.AllPossible, false, 10)]
 	[DisplayResource(typeof(SR))]
-	[EntityDisplayText(typeof(CashRcnProcessParams), "{0}", "Description")]
+	[EntityDisplayText(typeof(CashRcnProcessParams), "{0}", new[] { "Description" })]
 	[ClassId("B5EFAE14-A7FD-4146-98FB-DE4E18B1B6CD")]
 	[DisplayEntityName("ReconciliationProcessParams", typeof(SR))]
 	public class CashRcnProcessParams : RcnProcessParamsBase<CashRcnProcessParams, CashRcnProcess2Params, CashRcnProcess, CashRcnRule, CashRcnProcess2Rule, Account2Cash>
