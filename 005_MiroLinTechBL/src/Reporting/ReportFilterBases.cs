@@ -47,7 +47,10 @@ namespace MiroLin.Tech.BL.Reporting
     public class BaseReportFilterRepository<TFilter> : EntityProjectionSettingsRepository<TFilter>, IReportFilterRepository<TFilter>
         where TFilter : BaseEntityFilterParameters, new()
     {
-        public virtual TFilter GetFilter(long? filterId) => filterId.HasValue ? Get(filterId.Value) : new TFilter();
+        public virtual TFilter GetFilter(long? filterId) => filterId.HasValue ? Get(filterId.Value) : GetDefaultFilter();
+
+        /// <summary>The filter a report starts with when none is saved.</summary>
+        public virtual TFilter GetDefaultFilter() => new TFilter();
 
         public virtual TFilter SaveFilter(TFilter filter, Type entityType, string suffix)
         {

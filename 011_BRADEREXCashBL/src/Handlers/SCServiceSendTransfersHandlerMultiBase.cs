@@ -1,5 +1,4 @@
 using static MiroLin.Tech.BL.BatchTasks.ParamMetaData;
-using System.ComponentModel.DataAnnotations;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Data.Payment.EntityLifecycleMessages;
 using BRADEREX.Cash.BL.SCServiceCommunication;
@@ -31,7 +30,7 @@ namespace BRADEREX.Cash.BL.Handlers
 		public virtual long? IdsContentId { get; set; }
 
 		[Ignore(ParamGuiLocation.Server)]
-		[Display(Name = "IsToCheckIfTransactionsAlreadySent", ResourceType = typeof(SR))]
+		[PropertyDisplayName("IsToCheckIfTransactionsAlreadySent", typeof(SR))]
 		public virtual bool IsToCheckIfTransactionsAlreadySent { get; set; }
 	}
 

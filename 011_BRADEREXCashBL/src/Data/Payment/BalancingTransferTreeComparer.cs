@@ -5,7 +5,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
     /// <summary>
     /// Change comparison uses only the shared payment transfer grouping.
     /// </summary>
-    public class BalancingTransferTreeComparer : PaymentTransferBaseTreeComparer<BalancingTransfer>
+    public class BalancingTransferTreeComparer : PaymentTransferBaseTreeComparer<BalancingTransfer, BalancingTransferParticipants, BalancingTransferProperties>
     {
     }
 }

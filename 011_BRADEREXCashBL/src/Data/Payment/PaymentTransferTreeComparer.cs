@@ -10,7 +10,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
     /// Sets the order used to compare transfers; the one-time counterparty fields go after the base
     /// main info.
     /// </summary>
-    public class PaymentTransferTreeComparer : PaymentTransferBaseTreeComparer<PaymentTransfer>
+    public class PaymentTransferTreeComparer : PaymentTransferBaseTreeComparer<PaymentTransfer, PaymentTransferParticipants, PaymentTransferProperties>
     {
         protected override void AddPropsToMainInfoGrp(EntityTreeSortGroup<PaymentTransfer> mainInfoGrp)
         {

@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL.Security;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
