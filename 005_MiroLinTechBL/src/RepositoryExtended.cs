@@ -44,6 +44,11 @@ namespace MiroLin.Tech.BL
         /// <summary>Whether a change of the entity starts a review (an XEye policy condition matches it).</summary>
         protected virtual bool IsXEyeActivationNeeded(MiroLin.BL.XEye.IEntityWithXEye entity) =>
             IocContainer.Get<XEye.IXEyeTicketRepository>().IsXEyeActivationNeedDetected(entity);
+
+        /// <summary>Called once a shadow copy of the entity's stored state is made (for a review of its change).</summary>
+        protected virtual void AfterShadowCopyCreate(T oldState, T shadowCopy)
+        {
+        }
     }
 
     /// <summary>Repository whose reads and writes need the rights of the entity's rights container.</summary>

@@ -71,8 +71,9 @@ namespace MiroLin.Tech.BL.RecEngine
         protected abstract IEntity<long> Get2Acc(TEnt2 ent2);
         protected abstract Func<string> GetAccUserFriendlyDescription(IEntity<long> acc);
         protected abstract bool IsOppositeDirection(TAcc1 acc);
-        protected abstract Type GetCancel1RightTp();
-        protected abstract Type GetCancel2RightTp();
+        /// <summary>The rights to cancel entries of each side; a module without cancellation (Cash) has none.</summary>
+        protected virtual Type GetCancel1RightTp() => null;
+        protected virtual Type GetCancel2RightTp() => null;
         public abstract IList<DateTime> GetReconciliationDates(IEnumerable<long> accounts, int? companyId, int? branchId, int? bankId, int take);
 
         protected virtual decimal SumEnts1(IEnumerable<TEnt1> entities1, TDiscrLimit dlim) => entities1.Sum(st => (st.IsDebit ? -1 : 1) * st.Amount);

@@ -19,7 +19,7 @@ namespace MiroLin.Tech.BL.RecEngine
     /// results it belonged to (a result left without entries of that side is deleted).
     /// </summary>
     public abstract class StatementRepository<TSt, TId, TAccExt, TAcc, TRes, TLink, TOrigin, TSettingAllow, TSettingLess, TSettingCreated>
-        : RepositoryExtended<TSt, TId>, IStatementRepository<TSt, TId>
+        : RepositorySecured<TSt, TId>, IStatementRepository<TSt, TId>
         where TSt : EntityVersioned<TId>, IRcnStatement<TSt, TId, TRes, TLink, TOrigin>, IAccountStatement<TAccExt, TAcc, long>, new()
         where TId : IEquatable<TId>
         where TAccExt : EntityExtender<TAcc, long>
@@ -44,7 +44,9 @@ namespace MiroLin.Tech.BL.RecEngine
         protected IAccountBalanceImpacts<TSt, TId> BalanceRepository => _balanceRepo.Value;
 
         public abstract void UpdateResultsTotals(TSt entity);
-        public abstract IDictionary<long, DebitCreditAmountPair> GetNonRecStatementsSumByAcc(IReadOnlyCollection<long> accIds, DateTime dateTo);
+        /// <summary>Not every module keeps these sums (Cash does not).</summary>
+        public virtual IDictionary<long, DebitCreditAmountPair> GetNonRecStatementsSumByAcc(IReadOnlyCollection<long> accIds, DateTime dateTo) =>
+            throw new NotSupportedException();
 
         /// <summary>Called on saving a statement that belongs to results (its changed properties given).</summary>
         protected virtual void OnEntryWithResEdit(TSt entity, Func<IReadOnlyCollection<string>> dirtyProps) { }
@@ -93,6 +95,9 @@ namespace MiroLin.Tech.BL.RecEngine
             var mainGrp = new EntityTreeSortGroup<TSt>();
             AddPropsToMainGroup(mainGrp);
             AddBeforeOtherGroup(mainGrp);
+            var amtGrp = new EntityTreeSortGroup<TSt>();
+            AddPropsToAmtGroup(amtGrp);
+            AddBeforeOtherGroup(amtGrp);
             var techGrp = new EntityTreeSortGroup<TSt>();
             AddPropsToTechGroup(techGrp);
             AddAfterOtherGroup(techGrp);
@@ -102,11 +107,15 @@ namespace MiroLin.Tech.BL.RecEngine
         {
             mainGrp.AddProperty(e => e.TrnDate);
             mainGrp.AddProperty(e => e.ValueDate);
-            mainGrp.AddProperty(e => e.IsDebit);
-            mainGrp.AddProperty(e => e.Amount);
-            mainGrp.AddProperty(e => e.TrnAmount);
-            mainGrp.AddProperty(e => e.TrnCurrency);
             mainGrp.AddProperty(e => e.Description);
+        }
+
+        protected virtual void AddPropsToAmtGroup(EntityTreeSortGroup<TSt> amtGrp)
+        {
+            amtGrp.AddProperty(e => e.IsDebit);
+            amtGrp.AddProperty(e => e.Amount);
+            amtGrp.AddProperty(e => e.TrnAmount);
+            amtGrp.AddProperty(e => e.TrnCurrency);
         }
 
         protected virtual void AddPropsToTechGroup(EntityTreeSortGroup<TSt> techGrp)
