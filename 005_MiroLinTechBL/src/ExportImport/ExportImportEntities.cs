@@ -219,7 +219,7 @@ namespace MiroLin.Tech.BL.ExportImport
     }
 
     /// <summary>A field a lookup fills.</summary>
-    public class LookupGeneratedField
+    public partial class LookupGeneratedField
     {
         public string Name { get; set; }
         public Type Type { get; set; }

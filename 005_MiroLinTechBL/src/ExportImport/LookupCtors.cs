@@ -36,3 +36,26 @@ namespace MiroLin.Tech.BL.ExportImport
         }
     }
 }
+
+namespace MiroLin.Tech.BL.ExportImport
+{
+    public partial class LookupGeneratedField
+    {
+        public LookupGeneratedField() { }
+
+        /// <summary>Export/Import: whether the field is written to files and read from them; isMultiple: one value per detail row.</summary>
+        public LookupGeneratedField(PropertyPathInfo pathInfo, string description = null, bool Export = true, bool Import = true, bool isMultiple = false)
+        {
+            Name = (string)pathInfo;
+            Description = description;
+            this.Export = Export;
+            this.Import = Import;
+            IsMultiple = isMultiple;
+        }
+
+        public string Description { get; set; }
+        public bool Export { get; set; } = true;
+        public bool Import { get; set; } = true;
+        public bool IsMultiple { get; set; }
+    }
+}

@@ -79,13 +79,13 @@ namespace BRADEREX.Cash.BL.Data
 		{
 			// The origin id is unboxed as a byte. A different stored type throws
 			// InvalidCastException.
-			Origin = CalculatedColumnConfig<Cash.BL.BankTransaction, long, object>.Create(SubPropertyConfig<Cash.BL.BankTransaction>.Single(entity => entity.Origin.Id, true), (p, _) => new BankTransactionOrigin((byte) p[0]).Description,
+			Origin = CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>.Create(SubPropertyConfig<Cash.BL.Data.BankTransaction>.Single(entity => entity.Origin.Id, true), (p, _) => new BankTransactionOrigin((byte) p[0]).Description,
 				"Origin", SR.Origin, typeof(string))
 				.SetIsSortable();
 			// This single converter instance is captured by the amount, direction and filter
 			// lambdas below.
 			var converter = IocContainer.Get<ICashDirectionConverter>();
-			CntrvAmountFormatted = ((CalculatedColumnConfig<Cash.BL.BankTransaction, long, object>)EntityViewParamsExtensions.GetAmountFormattedColumnConfig<Cash.BL.BankTransaction, long>(entity => entity.Amount, entity => entity.IsDebit, entity => entity.CntrvCurrency,
+			CntrvAmountFormatted = ((CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>)EntityViewParamsExtensions.GetAmountFormattedColumnConfig<Cash.BL.Data.BankTransaction, long>(entity => entity.Amount, entity => entity.IsDebit, entity => entity.CntrvCurrency,
 				"CntrvAmountFormatted", SR.Amount, converter))
 				.SetIsSortable()
 				.SetExcelAction((calcConfig, parameters, curCalcColumn) =>
@@ -100,21 +100,21 @@ namespace BRADEREX.Cash.BL.Data
 					// default TrnDirection column.
 					var trnDirectionColumnParameter = parameters.Columns.FirstOrDefault(t => string.Equals(t.PropertyPath, typedConfig.TrnDirection.Column.PropertyPath, StringComparison.Ordinal));
 					trnDirectionColumnParameter = trnDirectionColumnParameter ?? typedConfig.TrnDirection.Column;
-					var amountColumn = parameters.AddColumn<Cash.BL.BankTransaction, long>(entity => entity.Amount);
+					var amountColumn = parameters.AddColumn<Cash.BL.Data.BankTransaction, long>(entity => entity.Amount);
 					// ReSharper disable once PossibleNullReferenceException
 					amountColumn.Order = curCalcColumn.Order;
 					amountColumn.Aggregates = curCalcColumn.Aggregates;
 					amountColumn.Caption = curCalcColumn.Caption;
 					// Excel decimals for the counter-value amount come from the account's master
 					// currency, not from the transaction currency.
-					var cntrvDecimalsNumberPropertyPath = MiroLin.BL.PropertyPathInfo.New<Cash.BL.BankTransaction>(entity => entity.Account.Master.Currency.DecimalsNumber);
+					var cntrvDecimalsNumberPropertyPath = MiroLin.BL.PropertyPathInfo.New<Cash.BL.Data.BankTransaction>(entity => entity.Account.Master.Currency.DecimalsNumber);
 					amountColumn.XLDecsNumPropPath = cntrvDecimalsNumberPropertyPath.PropertyPathWithRoot;
-					var cntrvCurrencyColumn = parameters.AddColumn<Cash.BL.BankTransaction, long>(entity => entity.Account.Master.Currency.Id);
+					var cntrvCurrencyColumn = parameters.AddColumn<Cash.BL.Data.BankTransaction, long>(entity => entity.Account.Master.Currency.Id);
 					// ReSharper disable once PossibleNullReferenceException
 					cntrvCurrencyColumn.Order = curCalcColumn.Order;
 					parameters.AddCalcColumnForExcel<BankTransactionCalcFieldsConfig<TBankTransaction>>(trnDirectionColumnParameter, curCalcColumn.Order);
 				});
-			TrnAmountFormatted = ((CalculatedColumnConfig<Cash.BL.BankTransaction, long, object>)EntityViewParamsExtensions.GetAmountFormattedColumnConfig<Cash.BL.BankTransaction, long>(entity => entity.TrnAmount, entity => entity.IsDebit, entity => entity.TrnCurrency,
+			TrnAmountFormatted = ((CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>)EntityViewParamsExtensions.GetAmountFormattedColumnConfig<Cash.BL.Data.BankTransaction, long>(entity => entity.TrnAmount, entity => entity.IsDebit, entity => entity.TrnCurrency,
 				"TrnAmountFormatted", SR.TrnAmount, converter))
 				.SetIsSortable()
 				.SetExcelAction((config, parameters, curCalcColumn) =>
@@ -125,25 +125,25 @@ namespace BRADEREX.Cash.BL.Data
 					curCalcColumn.XLExclude = true;
 					var trnDirectionColumnParameter = parameters.Columns.FirstOrDefault(t => string.Equals(t.PropertyPath, typedConfig.TrnDirection.Column.PropertyPath, StringComparison.Ordinal));
 					trnDirectionColumnParameter = trnDirectionColumnParameter ?? typedConfig.TrnDirection.Column;
-					var amountColumn = parameters.AddColumn<Cash.BL.BankTransaction, long>(entity => entity.TrnAmount);
+					var amountColumn = parameters.AddColumn<Cash.BL.Data.BankTransaction, long>(entity => entity.TrnAmount);
 					// ReSharper disable once PossibleNullReferenceException
 					amountColumn.Order = curCalcColumn.Order;
 					amountColumn.Aggregates = curCalcColumn.Aggregates;
 					amountColumn.Caption = curCalcColumn.Caption;
 					// Excel decimals for the transaction amount come from TrnCurrency.
-					var trnDecimalsNumberPropertyPath = MiroLin.BL.PropertyPathInfo.New<Cash.BL.BankTransaction>(entity => entity.TrnCurrency.DecimalsNumber);
+					var trnDecimalsNumberPropertyPath = MiroLin.BL.PropertyPathInfo.New<Cash.BL.Data.BankTransaction>(entity => entity.TrnCurrency.DecimalsNumber);
 					amountColumn.XLDecsNumPropPath = trnDecimalsNumberPropertyPath.PropertyPathWithRoot;
-					var trnCurrencyColumn = parameters.AddColumn<Cash.BL.BankTransaction, long>(entity => entity.TrnCurrency.Id);
+					var trnCurrencyColumn = parameters.AddColumn<Cash.BL.Data.BankTransaction, long>(entity => entity.TrnCurrency.Id);
 					// ReSharper disable once PossibleNullReferenceException
 					trnCurrencyColumn.Order = curCalcColumn.Order;
 					parameters.AddCalcColumnForExcel<BankTransactionCalcFieldsConfig<TBankTransaction>>(trnDirectionColumnParameter, curCalcColumn.Order);
 				});
 			
-			BTCCodeAndLocal = CalculatedColumnConfig<Cash.BL.BankTransaction, long, object>.Create(
+			BTCCodeAndLocal = CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>.Create(
 				new[]
 				{
-					new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.BTC.Code),
-					new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.BTCLocal, true)
+					new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.BTC.Code),
+					new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.BTCLocal, true)
 				},
 				(p, _) =>
 				{
@@ -158,38 +158,38 @@ namespace BRADEREX.Cash.BL.Data
 				"BTCCodeAndLocal", SR.BTCCodeAndLocal, typeof(string))
 			.SetIsSortable();
 
-			TrnAmountAccordingToDirection = CalculatedColumnConfig<Cash.BL.BankTransaction, long, object>
+			TrnAmountAccordingToDirection = CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>
 				.Create(
 					new[]
 					{
-						new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.TrnAmount),
-						new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.IsDebit)
+						new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.TrnAmount),
+						new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.IsDebit)
 					},
 					(p, _) => (object) EntityViewParamsExtensions.AmountAccordingToDirection((decimal) p[0], (bool) p[1]),
 					"TrnAmountAccordingToDirection", SR.TrnAmountWithDir, typeof(decimal))
 				.SetIsSortable();
-			CntrvAmountAccordingToDirection = CalculatedColumnConfig<Cash.BL.BankTransaction, long, object>
+			CntrvAmountAccordingToDirection = CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>
 				.Create(
 					new[]
 					{
-						new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.Amount),
-						new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.IsDebit)
+						new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.Amount),
+						new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.IsDebit)
 					},
 					(p, _) => (object)EntityViewParamsExtensions.AmountAccordingToDirection((decimal)p[0], (bool)p[1]),
 					"CntrvAmountAccordingToDirection", SR.CntrvAmountWithDir, typeof(decimal))
 				.SetIsSortable();
-			TrnDirection = CalculatedColumnConfig<Cash.BL.BankTransaction, long, object>.Create(SubPropertyConfig<Cash.BL.BankTransaction>.Single(entity => entity.IsDebit, true),
+			TrnDirection = CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>.Create(SubPropertyConfig<Cash.BL.Data.BankTransaction>.Single(entity => entity.IsDebit, true),
 				(p, _) => converter.BoolToSymbol((bool) p[0]),
 				"TrnDirection", SR.Direction, typeof(string),
 					filterEditorValueList: MiroLin.Tech.BL.SR.GridFilterIsTrue + ":" + converter.GetDirectionExpenseSymbol() + ";" + MiroLin.Tech.BL.SR.GridFilterIsFalse + ":" + converter.GetDirectionIncomeSymbol())
 				.SetIsSortable();
 
-			DiscrepancyByValueDate = CalculatedColumnConfig<Cash.BL.BankTransaction, long, object>.Create(new []
+			DiscrepancyByValueDate = CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>.Create(new []
 			{
-					new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.Account.Id),
-					new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.BTC.Id),
-					new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.TrnDate),
-					new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.ValueDate)
+					new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.Account.Id),
+					new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.BTC.Id),
+					new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.TrnDate),
+					new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.ValueDate)
 				},
 				(p, _) =>
 				{
@@ -219,11 +219,11 @@ namespace BRADEREX.Cash.BL.Data
 					// discrepancy kind it holds.
 					return Serialization.JSON.SerializeObject(valueDateDiscrepancyInfo);
 				}, "DiscrepancyByValueDate", SR.DiscrepancyByValueDate, typeof(string));
-			CommissionDiscrepancy = CalculatedColumnConfig<Cash.BL.BankTransaction, long, object>.Create(new[]
+			CommissionDiscrepancy = CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>.Create(new[]
 			{
-					new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.Account.Id),
-					new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.BTC.Id),
-					new SubPropertyConfig<Cash.BL.BankTransaction>(entity => entity.SubjectToFees)
+					new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.Account.Id),
+					new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.BTC.Id),
+					new SubPropertyConfig<Cash.BL.Data.BankTransaction>(entity => entity.SubjectToFees)
 				},
 				(p, _) =>
 				{
@@ -241,8 +241,8 @@ namespace BRADEREX.Cash.BL.Data
 					});
 				}, "CommissionDiscrepancy", SR.DiscrepancyByCommission, typeof(string));
 
-			LinkedFlowCodes = CalculatedColumnConfig<Cash.BL.BankTransaction, long, FlowCodesFieldData>.Create(
-				SubPropertyConfig<Cash.BL.BankTransaction>.Single(entity => entity.Id),
+			LinkedFlowCodes = CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, FlowCodesFieldData>.Create(
+				SubPropertyConfig<Cash.BL.Data.BankTransaction>.Single(entity => entity.Id),
 				(p, data) =>
 				{
 					// TryGetValue leaves flowCodes null when the id was not prefetched, so such

@@ -49,8 +49,8 @@ namespace BRADEREX.Cash.BL.Data
 				if (cf.Account != null && cf.TrnCurrency != null && cf.Account.Master.Currency.Id == cf.TrnCurrency.Id
 					&& cf.TrnAmount != cf.Amount)
 				{
-					validationContext.AddInvalid(_SR.ValidationErrEqualAmountsForSameCurrency, p => p.TrnAmount);
-					validationContext.AddInvalid(_SR.ValidationErrEqualAmountsForSameCurrency, p => p.Amount);
+					validationContext.AddInvalid<CashFlow, object>(_SR.ValidationErrEqualAmountsForSameCurrency, p => p.TrnAmount);
+					validationContext.AddInvalid<CashFlow, object>(_SR.ValidationErrEqualAmountsForSameCurrency, p => p.Amount);
 
 					isValid = false;
 				}
@@ -83,18 +83,18 @@ namespace BRADEREX.Cash.BL.Data
 					//CHECK REQUIRED COMPANIES
 					if (cf.Account?.Master.AccOwner.Id == cf.ICntpCmp?.Id)
 					{
-						validationContext.AddInvalid(_SR.ValidationErrSameCntrpCompany, p => p.ICntpCmp);
+						validationContext.AddInvalid<CashFlow, object>(_SR.ValidationErrSameCntrpCompany, p => p.ICntpCmp);
 						isValid = false;
 					}
 					//CHECK FLOW CODE ON APROPRIATE FLOW
 					if (cf.ICrCode == null)
 					{
-						validationContext.AddInvalid(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.CreditFlowCode), p => p.ICrCode);
+						validationContext.AddInvalid<CashFlow, object>(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.CreditFlowCode), p => p.ICrCode);
 						isValid = false;
 					}
 					if (cf.IDbCode == null)
 					{
-						validationContext.AddInvalid(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.DebitFlowCode), p => p.IDbCode);
+						validationContext.AddInvalid<CashFlow, object>(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.DebitFlowCode), p => p.IDbCode);
 						isValid = false;
 					}
 				}
@@ -104,18 +104,18 @@ namespace BRADEREX.Cash.BL.Data
 					// needs ICrCode and a credit flow needs IDbCode.
 					if (cf.IsDebit && cf.ICrCode == null)
 					{
-						validationContext.AddInvalid(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.CreditFlowCode), p => p.ICrCode);
+						validationContext.AddInvalid<CashFlow, object>(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.CreditFlowCode), p => p.ICrCode);
 						isValid = false;
 					}
 					else if (!cf.IsDebit && cf.IDbCode == null)
 					{
-						validationContext.AddInvalid(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.DebitFlowCode), p => p.IDbCode);
+						validationContext.AddInvalid<CashFlow, object>(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.DebitFlowCode), p => p.IDbCode);
 						isValid = false;
 					}
 				}
 				else if (cf.IAcc == null && cf.ICntpAcc != null)
 				{
-					validationContext.AddInvalid(_SR.ValidationErrIntercoAccRequired, p => p.IAcc);
+					validationContext.AddInvalid<CashFlow, object>(_SR.ValidationErrIntercoAccRequired, p => p.IAcc);
 					isValid = false;
 				}
 
@@ -126,7 +126,7 @@ namespace BRADEREX.Cash.BL.Data
 				if (!RcnStatementEx.IsReconciliationContextActive(cf) && !cpx.IsContextActive(CashFlowModificationContext.EditCPW)
 					&& !cpx.IsContextActive(XEyeTicketStatus.XEyeCapable) && cf.UseIntercoChart && cf.ICntpCmp == null)
 				{
-					validationContext.AddInvalid(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.IntercoCntrpCmp), p => p.ICntpCmp);
+					validationContext.AddInvalid<CashFlow, object>(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.IntercoCntrpCmp), p => p.ICntpCmp);
 					isValid = false;
 				}
 
@@ -137,12 +137,12 @@ namespace BRADEREX.Cash.BL.Data
 				// different owner. A null Account makes its owner id null, so any IAcc fails here.
 				if (cf.IAcc != null && cf.IAcc.Master.AccOwner.Id != cf.Account?.Master.AccOwner.Id)
 				{
-					validationContext.AddInvalid(_SR.ValidationErrIntercoAccCmpDiff, p => p.IAcc);
+					validationContext.AddInvalid<CashFlow, object>(_SR.ValidationErrIntercoAccCmpDiff, p => p.IAcc);
 					isValid = false;
 				}
 				if (cf.ICntpAcc != null && cf.ICntpAcc.Master.AccOwner.Id == cf.Account?.Master.AccOwner.Id)
 				{
-					validationContext.AddInvalid(_SR.ValidationErrIntercoCntrpAccCmpSame, p => p.ICntpAcc);
+					validationContext.AddInvalid<CashFlow, object>(_SR.ValidationErrIntercoCntrpAccCmpSame, p => p.ICntpAcc);
 					isValid = false;
 				}
 

@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.BL.Intercompany
                 if (repo.Queryable.Any(x => x.Id != chart.Id && x.Companies.Any(c => cmpIds.Contains(c.Cmp.Id))))
                 {
                     result = false;
-                    validationContext.AddInvalid(SR.ValidationErrCompaniesAlreadyUsed, x => x.Companies);
+                    validationContext.AddInvalid<IntercoChart, object>(SR.ValidationErrCompaniesAlreadyUsed, x => x.Companies);
                 }
 
                 // Every member must appear as From or To of at least one link; with three
@@ -45,7 +45,7 @@ namespace BRADEREX.Cash.BL.Intercompany
                 if (chart.Companies.Any(x => !chart.Links.Any(l => l.From.Id == x.Cmp.Id || l.To.Id == x.Cmp.Id)))
                 {
                     result = false;
-                    validationContext.AddInvalid(SR.ValidationErrCompanyNotLinked, x => x.Companies);
+                    validationContext.AddInvalid<IntercoChart, object>(SR.ValidationErrCompanyNotLinked, x => x.Companies);
                 }
 
                 // A link matches itself, so a count above 1 means a repeat; direction is ignored,
@@ -53,7 +53,7 @@ namespace BRADEREX.Cash.BL.Intercompany
                 if (chart.Links.Any(x => chart.Links.Count(l => (l.From.Id == x.From.Id && l.To.Id == x.To.Id) || (l.From.Id == x.To.Id && l.To.Id == x.From.Id)) > 1))
                 {
                     result = false;
-                    validationContext.AddInvalid(SR.ValidationErrDuplicatedLinks, x => x.Links);
+                    validationContext.AddInvalid<IntercoChart, object>(SR.ValidationErrDuplicatedLinks, x => x.Links);
                 }
 
                 return result;

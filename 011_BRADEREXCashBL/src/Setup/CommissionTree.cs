@@ -77,10 +77,10 @@ namespace BRADEREX.Cash.BL.Setup
                     isValid = false;
                     // The same message is put on all four fields so each of them is marked in the
                     // form, not just one.
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.Account);
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.BankBranch);
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.Company);
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.Bank);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.Account);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.BankBranch);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.Company);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.Bank);
                 }
                 return isValid;
             });

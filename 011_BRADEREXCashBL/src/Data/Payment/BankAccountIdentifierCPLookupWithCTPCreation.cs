@@ -178,21 +178,21 @@ namespace BRADEREX.Cash.BL.Data.Payment
       EntityWithExtenders<CounterPartyAccount, long>? extCreated = null;
 
       var k = 0;
-      fieldValues.TryGetValue(UsedEntityFields[0].Path!, out object? accIdVal);
+      fieldValues.TryGetValue(UsedEntityFields[0].Name!, out object? accIdVal);
       // Each read advances k by one, so the order of these reads must match the order of
       // GeneratedFields exactly: 0 currency, 1 counterparty code, 2 non-resident flag, 3
       // counterparty description, 4 country, 5 notes, 6 branch code, 7 branch country, 8 account
       // description. Inserting or reordering an entry in GeneratedFields shifts every value after
       // it.
-      fieldValues.TryGetValue(GeneratedFields[k].Path!, out object? currObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpCodeObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpNrObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpDescrObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? countryObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpNotesObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpaBranchCodeObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpaBranchCountryObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpaDescrObj);
+      fieldValues.TryGetValue(GeneratedFields[k].Name!, out object? currObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpCodeObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpNrObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpDescrObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? countryObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpNotesObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpaBranchCodeObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpaBranchCountryObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpaDescrObj);
 
 
 

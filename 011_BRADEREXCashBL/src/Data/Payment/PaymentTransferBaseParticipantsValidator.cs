@@ -38,7 +38,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 // left to the other rules.
                 if (balTrnfr.AccToDb != null && balTrnfr.DebID != null && balTrnfr.AccToDb.Id != balTrnfr.DebID.Owner.Id)
                 {
-                    validationContext.AddInvalid(SR.ErrDebitAccountIdNotValid, p => p.DebID);
+                    validationContext.AddInvalid<TParticipants, object>(SR.ErrDebitAccountIdNotValid, p => p.DebID);
                     result = false;
                 }
 

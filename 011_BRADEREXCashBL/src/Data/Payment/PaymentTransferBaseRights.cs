@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
         public override FunctionalRightCategory Category
         {
-            get { return FunctionalRightCategory.TransactionControl; }
+            get { return FunctionalRightCategory.Operation; }
         }
     }
 
@@ -42,7 +42,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
         public override FunctionalRightCategory Category
         {
-            get { return FunctionalRightCategory.TransactionControl; }
+            get { return FunctionalRightCategory.Operation; }
         }
     }
 

@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		/// Numeric right value; it must stay distinct from the other right values in this catalog.
 		/// </summary>
 		public override short Value { get { return 93; } }
-		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Security; } }
+		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Modification; } }
 	}
 
 	[NotConditionable(Policy.SecPolicy | Policy.XEyePolicy)]
@@ -35,7 +35,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		public override string Name => "R_UpdateOneTimeCTP";
 		public override string LocalizedName { get => SR.RightUpdateOneTimeCTP; }
 		public override short Value { get { return 94; } }
-		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Security; } }
+		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Modification; } }
 	}
 
 	[NotConditionable(Policy.SecPolicy | Policy.XEyePolicy)]
@@ -48,7 +48,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		public override string Name => "R_DeleteOneTimeCTP";
 		public override string LocalizedName { get => SR.RightDeleteOneTimeCTP; }
 		public override short Value { get { return 95; } }
-		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Security; } }
+		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Modification; } }
 	}
 
 	[ClassId("46F7F5A1-FCFB-4346-80DB-17A3DA3B3616")]

@@ -39,7 +39,7 @@ namespace BRADEREX.Cash.BL.Reporting.Filters
                 // to-date.
                 if (filter.PeriodProvider == DateRangeProvider.VariableInterval && filter.ToDateFormula == null)
                 {
-                    validationContext.AddInvalid(
+                    validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(
                         string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.ToDate),
                         x => x.ToDateFormula);
                     return false;
@@ -139,13 +139,13 @@ namespace BRADEREX.Cash.BL.Reporting.Filters
                     {
                         // The TCrCd field is reported with the debit caption and TDbCd with the
                         // credit caption; keep the pairing as it is when editing.
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.DebitFlowCode), x => x.TCrCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.DebitFlowCode), x => x.TCrCd);
                         isValid = false;
                     }
 
                     if (filter.TDbCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.CreditFlowCode), x => x.TDbCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.CreditFlowCode), x => x.TDbCd);
                         isValid = false;
                     }
                     break;
@@ -155,37 +155,37 @@ namespace BRADEREX.Cash.BL.Reporting.Filters
                 case PostingMode.Separated:
                     if (filter.CreditInterest && filter.CICd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.CICd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.CICd);
                         isValid = false;
                     }
 
                     if (filter.DebitInterest && filter.DICd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.DICd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.DICd);
                         isValid = false;
                     }
 
                     if (filter.HighestOverdraftFee && filter.HOFCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.HOFCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.HOFCd);
                         isValid = false;
                     }
 
                     if (filter.NotUsedFee && filter.NUDCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.NUDCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.NUDCd);
                         isValid = false;
                     }
 
                     if (filter.AccountManagementFee && filter.AMFCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.AMFCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.AMFCd);
                         isValid = false;
                     }
 
                     if (filter.Commissions && filter.ComCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.ComCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.ComCd);
                         isValid = false;
                     }
 
@@ -193,37 +193,37 @@ namespace BRADEREX.Cash.BL.Reporting.Filters
                     // one flag can add two errors.
                     if (filter.Reworking && filter.RwCCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.RwCCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.RwCCd);
                         isValid = false;
                     }
 
                     if (filter.Reworking && filter.RwDCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.RwDCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.RwDCd);
                         isValid = false;
                     }
 
                     if (filter.ReworkingAnticipation && filter.RwACCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.RwACCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.RwACCd);
                         isValid = false;
                     }
 
                     if (filter.ReworkingAnticipation && filter.RwADCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.RwADCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.RwADCd);
                         isValid = false;
                     }
 
                     if (filter.Anticipation && filter.AntCCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.AntCCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.AntCCd);
                         isValid = false;
                     }
 
                     if (filter.Anticipation && filter.AntDCd == null)
                     {
-                        validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.AntDCd);
+                        validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.FlowCode), x => x.AntDCd);
                         isValid = false;
                     }
                     break;
@@ -238,7 +238,7 @@ namespace BRADEREX.Cash.BL.Reporting.Filters
             // for it.
             if (filter.AcTrm != null) return true;
 
-            validationContext.AddInvalid(message, x => x.AcTrm);
+            validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(message, x => x.AcTrm);
             return false;
         }
 

@@ -49,7 +49,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
 			// With no grouping for this side, the incoming groupings are returned untouched and
 			// the base setup is skipped.
-			if (isEnt1 && p2rule.Rule.Ent1GroupingType == RcnRuleGroupingType.NoGrouping || !isEnt1 && p2rule.Rule.Ent2GroupingType == RcnRuleGroupingType.NoGrouping)
+			if (isEnt1 && p2rule.Rule.Ent1GroupingType == RcnRuleGroupingType.One || !isEnt1 && p2rule.Rule.Ent2GroupingType == RcnRuleGroupingType.One)
 				return groupings;
 			else
 				groupings = base.SetupAdditionalGroupings(groupings, p2rule, recHelper, isEnt1);

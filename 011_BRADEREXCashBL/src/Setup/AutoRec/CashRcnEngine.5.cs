@@ -49,7 +49,7 @@ WHERE " + e2Md.PKName + @" IN
                 "_e2 RES2 ON RES2.E2_ID = FLW." + e2Md.PKName + @" INNER JOIN " + currentResultTableName +
                 @" RES ON RES2.ID = RES.ID
 WHERE FLW.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " +
-                ReconciledEntityState.Suggested.ToStringEnumVal() + @"))";
+                ReconciledEntityState.PreReconciled.ToStringEnumVal() + @"))";
             // Only flows in Reconciled or Suggested state that are linked through both result
             // tables get STATUS 2; flows in other states keep their status.
             sqls.Add(sqlStatus);
@@ -188,7 +188,7 @@ UPDATE CS_CSHFL SET AMOUNT -= (SELECT (CASE WHEN ISDEBIT = 1 THEN 1 ELSE -1 END)
     }_e2.E2_ID AND RUL_ID = '{rule.Id.ToStringInvariant()}')
 WHERE RECSTATE IN ({
         ReconciledEntityState.Reconciled.ToStringEnumVal()
-    }, {ReconciledEntityState.Suggested.ToStringEnumVal()}) AND CSHFL_ID IN (
+    }, {ReconciledEntityState.PreReconciled.ToStringEnumVal()}) AND CSHFL_ID IN (
 SELECT TOP 1 WITH TIES CSHFL_ID FROM CS_CSHFL, {currentResultTableName}_e2, {
         currentResultTableName
     }
@@ -212,7 +212,7 @@ FROM {currentResultTableName}_e1 RES1 INNER JOIN {currentResultTableName}_e2 RES
 WHERE RES2.E2_ID = CSHFL_ID
 GROUP BY RES1.ID)
 WHERE {flwEMD.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2 RES2 INNER JOIN #res RES ON RES.ID = RES2.ID
-                        WHERE {flwEMD.TableName}.RECSTATE IN ({ReconciledEntityState.Reconciled.ToStringEnumVal()}, {ReconciledEntityState.Suggested.ToStringEnumVal()}))";
+                        WHERE {flwEMD.TableName}.RECSTATE IN ({ReconciledEntityState.Reconciled.ToStringEnumVal()}, {ReconciledEntityState.PreReconciled.ToStringEnumVal()}))";
                         sqls.Add(copyNumberInFlowSql);
                     }
 
@@ -233,7 +233,7 @@ WHERE " +
                             flwEMD.PKName + " INNER JOIN " + currentResultTableName + @" RES ON RES2.ID = RES.ID
                    WHERE FLW.RECSTATE IN (" +
                             ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " +
-                            ReconciledEntityState.Suggested.ToStringEnumVal() + @")
+                            ReconciledEntityState.PreReconciled.ToStringEnumVal() + @")
     AND RES.RUL_ID = '" + rule.Id + @"')";
                         sqls.Add(sql);
                     }
@@ -250,14 +250,14 @@ SELECT TOP 1 " + bnkTrnCM.GetPropertyColumnNames(fieldMatch.SourceField)[0] + @"
 FROM CS_BKTRN INNER JOIN " + pE1IdsTableName + " on E1_ID = BKTRN_ID" + @"
 INNER JOIN " + currentResultTableName + " ON " + currentResultTableName + ".ID = " + pE1IdsTableName + ".ID INNER JOIN " + pE2IdsTableName + " " +
                             @"ON " + pE2IdsTableName + @".ID = " + currentResultTableName + @".ID
-WHERE RUL_ID = '" + rule.Id.ToStringInvariant() + @"' AND " + flwEMD.TableName + ".RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Suggested.ToStringEnumVal() + ") AND " + pE2IdsTableName + ".E2_ID = " + flwEMD.PKName + @")
+WHERE RUL_ID = '" + rule.Id.ToStringInvariant() + @"' AND " + flwEMD.TableName + ".RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") AND " + pE2IdsTableName + ".E2_ID = " + flwEMD.PKName + @")
 WHERE " +
                             flwEMD.PKName + @" IN (SELECT " + flwEMD.PKName + " FROM " + flwEMD.TableName +
                             " FLW INNER JOIN " + pE2IdsTableName + " RES2 ON RES2.E2_ID = FLW." +
                             flwEMD.PKName + " INNER JOIN " + currentResultTableName + @" RES ON RES2.ID = RES.ID
                    WHERE FLW.RECSTATE IN (" +
                             ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " +
-                            ReconciledEntityState.Suggested.ToStringEnumVal() + @")
+                            ReconciledEntityState.PreReconciled.ToStringEnumVal() + @")
     AND RES.RUL_ID = '" + rule.Id + @"')";
                         sqls.Add(sql);
                     }
@@ -273,7 +273,7 @@ SELECT SUM(ABS(TRNAMOUNT))/SUM(ABS(AMOUNT)) FROM CS_BKTRN INNER JOIN " + pE1IdsT
                         " ON E1_ID = BKTRN_ID " + @"
 INNER JOIN " + currentResultTableName + " ON " + currentResultTableName + ".ID = " + pE1IdsTableName + ".ID INNER JOIN " + pE2IdsTableName + " " +
                         @"ON " + currentResultTableName + ".ID = " + pE2IdsTableName + @".ID
-WHERE RUL_ID = '" + rule.Id.ToStringInvariant() + @"' AND " + flwEMD.TableName + ".RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Suggested.ToStringEnumVal() + ") AND " + pE2IdsTableName + ".E2_ID = " + flwEMD.PKName + @"
+WHERE RUL_ID = '" + rule.Id.ToStringInvariant() + @"' AND " + flwEMD.TableName + ".RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") AND " + pE2IdsTableName + ".E2_ID = " + flwEMD.PKName + @"
 GROUP BY " + pE1IdsTableName + @".ID), 4)
 WHERE " +
                         flwEMD.PKName + @" IN (SELECT " + flwEMD.PKName + " FROM " + flwEMD.TableName +
@@ -281,7 +281,7 @@ WHERE " +
                         flwEMD.PKName + " INNER JOIN " + currentResultTableName + @" RES ON RES2.ID = RES.ID
                    WHERE FLW.RECSTATE IN (" +
                         ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " +
-                        ReconciledEntityState.Suggested.ToStringEnumVal() + @")
+                        ReconciledEntityState.PreReconciled.ToStringEnumVal() + @")
     AND RES.RUL_ID = '" + rule.Id + "')";
                     sqls.Add(sqlForUpdateFlowOrUpdateFlowsByTransactions);
 // When the flow currency equals its account currency, the quote type and rate date are cleared.
@@ -293,7 +293,7 @@ WHERE {flwEMD.PKName} IN
     } RES ON RES2.ID = RES.ID
 WHERE FLW.RECSTATE IN ({
         ReconciledEntityState.Reconciled.ToStringEnumVal()
-    }, {ReconciledEntityState.Suggested.ToStringEnumVal()}) AND RES.RUL_ID = {rule.Id.ToStringInvariant()})
+    }, {ReconciledEntityState.PreReconciled.ToStringEnumVal()}) AND RES.RUL_ID = {rule.Id.ToStringInvariant()})
 AND CUR_ID = (SELECT CUR_ID FROM GS_ACC_ROOT WHERE ACC_ID = CSH2ACC_ID)";
                     sqls.Add(sqlForResetQuoteType);
 

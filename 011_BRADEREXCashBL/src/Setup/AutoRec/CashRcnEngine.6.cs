@@ -38,13 +38,13 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
         "UPDATE " + e2Md.TableName + "_U SET\r\n" +
         "VER = " + e2Md.TableName + "_U.VER + 1,\r\n" +
         "VALUESTR = (SELECT TOP 1 BKTRNU.VALUESTR FROM " + e1Md.TableName + "_U BKTRNU INNER JOIN " + currentResultTableName + "_e1 RES1 ON RES1.E1_ID = BKTRNU." + e1Md.PKName + " INNER JOIN " + currentResultTableName + "_e2 RES2 ON RES2.ID = RES1.ID INNER JOIN TH_UDFDEF UDFDEF ON UDFDEF.UDFDEF_ID = BKTRNU.UDFDEF_ID INNER JOIN " + e1Md.TableName + " BKTRN ON BKTRN." + e1Md.PKName + " = BKTRNU." + e1Md.PKName + " \r\n" +
-        "WHERE RES2.E2_ID = " + e2Md.TableName + "_U." + e2Md.PKName + " AND BKTRNU.VALUESTR IS NOT NULL AND BKTRN.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartiallyReconciled.ToStringEnumVal() + ") AND UDFDEF.UDFTP_ID = (SELECT UDFTP_ID FROM TH_UDFDEF WHERE UDFDEF_ID = " + e2Md.TableName + "_U.UDFDEF_ID)),\r\n" +
+        "WHERE RES2.E2_ID = " + e2Md.TableName + "_U." + e2Md.PKName + " AND BKTRNU.VALUESTR IS NOT NULL AND BKTRN.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") AND UDFDEF.UDFTP_ID = (SELECT UDFTP_ID FROM TH_UDFDEF WHERE UDFDEF_ID = " + e2Md.TableName + "_U.UDFDEF_ID)),\r\n" +
         "VALUENUM = (SELECT TOP 1 BKTRNU.VALUENUM FROM " + e1Md.TableName + "_U BKTRNU INNER JOIN " + currentResultTableName + "_e1 RES1 ON RES1.E1_ID = BKTRNU." + e1Md.PKName + " INNER JOIN " + currentResultTableName + "_e2 RES2 ON RES2.ID = RES1.ID INNER JOIN TH_UDFDEF UDFDEF ON UDFDEF.UDFDEF_ID = BKTRNU.UDFDEF_ID INNER JOIN " + e1Md.TableName + " BKTRN ON BKTRN." + e1Md.PKName + " = BKTRNU." + e1Md.PKName + " \r\n" +
-        "WHERE RES2.E2_ID = " + e2Md.TableName + "_U." + e2Md.PKName + " AND BKTRNU.VALUENUM IS NOT NULL AND BKTRN.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartiallyReconciled.ToStringEnumVal() + ") AND UDFDEF.UDFTP_ID = (SELECT UDFTP_ID FROM TH_UDFDEF WHERE UDFDEF_ID = " + e2Md.TableName + "_U.UDFDEF_ID)),\r\n" +
+        "WHERE RES2.E2_ID = " + e2Md.TableName + "_U." + e2Md.PKName + " AND BKTRNU.VALUENUM IS NOT NULL AND BKTRN.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") AND UDFDEF.UDFTP_ID = (SELECT UDFTP_ID FROM TH_UDFDEF WHERE UDFDEF_ID = " + e2Md.TableName + "_U.UDFDEF_ID)),\r\n" +
         "VALUEDATE = (SELECT TOP 1 BKTRNU.VALUEDATE FROM " + e1Md.TableName + "_U BKTRNU INNER JOIN " + currentResultTableName + "_e1 RES1 ON RES1.E1_ID = BKTRNU." + e1Md.PKName + " INNER JOIN " + currentResultTableName + "_e2 RES2 ON RES2.ID = RES1.ID INNER JOIN TH_UDFDEF UDFDEF ON UDFDEF.UDFDEF_ID = BKTRNU.UDFDEF_ID INNER JOIN " + e1Md.TableName + " BKTRN ON BKTRN." + e1Md.PKName + " = BKTRNU." + e1Md.PKName + " \r\n" +
-        "WHERE RES2.E2_ID = " + e2Md.TableName + "_U." + e2Md.PKName + " AND BKTRNU.VALUEDATE IS NOT NULL AND BKTRN.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartiallyReconciled.ToStringEnumVal() + ") AND UDFDEF.UDFTP_ID = (SELECT UDFTP_ID FROM TH_UDFDEF WHERE UDFDEF_ID = " + e2Md.TableName + "_U.UDFDEF_ID)),\r\n" +
+        "WHERE RES2.E2_ID = " + e2Md.TableName + "_U." + e2Md.PKName + " AND BKTRNU.VALUEDATE IS NOT NULL AND BKTRN.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") AND UDFDEF.UDFTP_ID = (SELECT UDFTP_ID FROM TH_UDFDEF WHERE UDFDEF_ID = " + e2Md.TableName + "_U.UDFDEF_ID)),\r\n" +
         "VALUEBOOL = (SELECT TOP 1 BKTRNU.VALUEBOOL FROM " + e1Md.TableName + "_U BKTRNU INNER JOIN " + currentResultTableName + "_e1 RES1 ON RES1.E1_ID = BKTRNU." + e1Md.PKName + " INNER JOIN " + currentResultTableName + "_e2 RES2 ON RES2.ID = RES1.ID INNER JOIN TH_UDFDEF UDFDEF ON UDFDEF.UDFDEF_ID = BKTRNU.UDFDEF_ID INNER JOIN " + e1Md.TableName + " BKTRN ON BKTRN." + e1Md.PKName + " = BKTRNU." + e1Md.PKName + " \r\n" +
-        "WHERE RES2.E2_ID = " + e2Md.TableName + "_U." + e2Md.PKName + " AND BKTRNU.VALUEBOOL IS NOT NULL AND BKTRN.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartiallyReconciled.ToStringEnumVal() + ") AND UDFDEF.UDFTP_ID = (SELECT UDFTP_ID FROM TH_UDFDEF WHERE UDFDEF_ID = " + e2Md.TableName + "_U.UDFDEF_ID))\r\n" +
+        "WHERE RES2.E2_ID = " + e2Md.TableName + "_U." + e2Md.PKName + " AND BKTRNU.VALUEBOOL IS NOT NULL AND BKTRN.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") AND UDFDEF.UDFTP_ID = (SELECT UDFTP_ID FROM TH_UDFDEF WHERE UDFDEF_ID = " + e2Md.TableName + "_U.UDFDEF_ID))\r\n" +
         "FROM " + currentResultTableName + "_e2 RES2 INNER JOIN " + e2Md.TableName + "_U ON RES2.E2_ID = " + e2Md.TableName + "_U." + e2Md.PKName + "\r\n" +
         "WHERE RES2.E2_ID = " + e2Md.TableName + "_U." + e2Md.PKName + " ";
 
@@ -220,7 +220,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
       // With grouping, several bank entries feed one cash flow. Rows are collapsed per cash flow
       // and result, and the raw values are first staged in a separate group table that
       // GetConcatSepaVal reads.
-      if (rule.Ent1GroupingType != RcnRuleGroupingType.NoGrouping && !isGeneration)
+      if (rule.Ent1GroupingType != RcnRuleGroupingType.One && !isGeneration)
       {
         groupBy = "GROUP BY CF." + e2Md.PKName + ", RES.ID";
         rulApplySb = "SELECT DISTINCT RES1.ID ";
@@ -248,10 +248,10 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
           // The source depends on the mode. Generated flows read the column from the cash flow
           // itself. Ungrouped rules read it from the single bank entry. Grouped rules aggregate it
           // through GetConcatSepaVal.
-          insertSb.Append(Environment.NewLine).Append(isGeneration ? ", CF." + colN : rule.Ent1GroupingType == RcnRuleGroupingType.NoGrouping ? ", BNKENT." + colN : GetConcatSepaVal(colN, colT.ReturnedClass));
+          insertSb.Append(Environment.NewLine).Append(isGeneration ? ", CF." + colN : rule.Ent1GroupingType == RcnRuleGroupingType.One ? ", BNKENT." + colN : GetConcatSepaVal(colN, colT.ReturnedClass));
           groupColsSb.Append(", ").Append(colN);
           // Gathers the raw per-entry columns for the group staging table.
-          rulApplySb = rule.Ent1GroupingType != RcnRuleGroupingType.NoGrouping && !isGeneration ? rulApplySb + Environment.NewLine + ", BNKENT." + colN : rulApplySb;
+          rulApplySb = rule.Ent1GroupingType != RcnRuleGroupingType.One && !isGeneration ? rulApplySb + Environment.NewLine + ", BNKENT." + colN : rulApplySb;
         }
         if (stmtEntPropInfo != null)
         {
@@ -260,14 +260,14 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
          
           if (colN == "VER" || colN.EndsWith("_ID", StringComparison.Ordinal)) continue;
           updateSb.Append(Environment.NewLine).Append(", ").Append(colN).Append(" = ").Append("SEPAVAL").Append('.').Append(colN);
-          insertSb.Append(Environment.NewLine).Append(isGeneration ? ", CF." + colN : rule.Ent1GroupingType == RcnRuleGroupingType.NoGrouping ? ", BNKDTLS." + colN : GetConcatSepaVal(colN, colT.ReturnedClass));
+          insertSb.Append(Environment.NewLine).Append(isGeneration ? ", CF." + colN : rule.Ent1GroupingType == RcnRuleGroupingType.One ? ", BNKDTLS." + colN : GetConcatSepaVal(colN, colT.ReturnedClass));
           groupColsSb.Append(", ").Append(colN);
-          rulApplySb = rule.Ent1GroupingType != RcnRuleGroupingType.NoGrouping && !isGeneration ? rulApplySb + Environment.NewLine + ", BNKDTLS." + colN : rulApplySb;
+          rulApplySb = rule.Ent1GroupingType != RcnRuleGroupingType.One && !isGeneration ? rulApplySb + Environment.NewLine + ", BNKDTLS." + colN : rulApplySb;
         }
       }
 
       //Grouping
-      if (rule.Ent1GroupingType != RcnRuleGroupingType.NoGrouping && !isGeneration)
+      if (rule.Ent1GroupingType != RcnRuleGroupingType.One && !isGeneration)
       {
         // CreateOrInsertTmpTableFromSelectEx may return a different table name. The name already
         // written into insertSb by GetConcatSepaVal has to be replaced, or the aggregates would
@@ -309,7 +309,7 @@ INSERT INTO " + sepaMd.TableName + " (" + sepaMd.PKName + ", " + groupColsStr + 
       var stmtEntMd = EntityMetaDataManager.EntityMetaData(typeof(BnkFileStatementEntryDetails));
       // The LEFT JOIN to the cash flow SEPA table is added only for ungrouped rules, and nothing
       // in this clause filters on it.
-      var notOnCfSepaTable = rule.Ent1GroupingType == RcnRuleGroupingType.NoGrouping ? "LEFT JOIN " + e2Md.TableName + "_SP SP ON SP.CSHFL_SP_ID = CF." + e2Md.PKName : "";
+      var notOnCfSepaTable = rule.Ent1GroupingType == RcnRuleGroupingType.One ? "LEFT JOIN " + e2Md.TableName + "_SP SP ON SP.CSHFL_SP_ID = CF." + e2Md.PKName : "";
       var genJoinToTempTbl = isGeneration ? "INNER JOIN #groupnum GN ON GN.GROUP_NUM = CF.GROUP_NUM" : "INNER JOIN " + tmpTableName + @"_e2 RES2 ON CF." + e2Md.PKName + @" = RES2.E2_ID
 INNER JOIN " + tmpTableName + @" RES ON RES.ID = RES2.ID
 INNER JOIN " + tmpTableName + @"_e1 RES1 ON RES1.ID = RES.ID AND RES1.ID = RES2.ID

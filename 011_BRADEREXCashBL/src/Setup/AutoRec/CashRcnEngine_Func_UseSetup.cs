@@ -186,7 +186,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             // Grouping is rebuilt below from the row's grouping types and the rule's criterias.
             criteFlow.Grouping.Clear();
             if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.NoGrouping)
-              temp.Rule.Ent1GroupingType = RcnRuleGroupingType.NoGrouping;
+              temp.Rule.Ent1GroupingType = RcnRuleGroupingType.One;
             // Both sides read UseSmartGrouping and MaxGroupCapacity from the same row, so setting
             // them twice gives the same values.
             if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.TransactionCode)
@@ -216,7 +216,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             }
 
             if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.NoGrouping)
-              temp.Rule.Ent2GroupingType = RcnRuleGroupingType.NoGrouping;
+              temp.Rule.Ent2GroupingType = RcnRuleGroupingType.One;
             if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.TransactionCode)
             {
               temp.Rule.Ent2GroupingType = RcnRuleGroupingType.TransactionCode;
@@ -244,7 +244,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
             // Each bank-side criterion becomes a grouping key, except the type criterion, which
             // the mapping conditions already cover.
-            if (temp.Rule.Ent1GroupingType != RcnRuleGroupingType.NoGrouping)
+            if (temp.Rule.Ent1GroupingType != RcnRuleGroupingType.One)
             {
               foreach (var c in temp.Rule.Criterias.Where(x => x.IsEnt1 && x.Name != "SimplCrBnkTp"))
               {
@@ -263,7 +263,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
               }
             }
 
-            if (temp.Rule.Ent2GroupingType != RcnRuleGroupingType.NoGrouping)
+            if (temp.Rule.Ent2GroupingType != RcnRuleGroupingType.One)
             {
               foreach (var c in temp.Rule.Criterias.Where(x => !x.IsEnt1 && x.Name != "SimplCrCashTp"))
               {

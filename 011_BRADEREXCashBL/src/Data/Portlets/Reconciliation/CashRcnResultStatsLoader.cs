@@ -659,12 +659,12 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
             //******  Reconciled on start count ******
             result.Add(new FieldToSqlPair<CashRcnResultStatsDto>(t => t.Bnk_RecOnStartCount,
                 _n_t + "(SELECT COUNT_BIG(*)" + fromForSubQuery + subqueryJoinStmnt + subqueryWhereStmnt + whereFilterWithIdCount + dateFilterDateFromLessForStart + createDateFilterDateFromLessForStart +
-                string.Format(Cult.Inv(), createDateFilterForStartCount, "IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ")") + ")"));
+                string.Format(Cult.Inv(), createDateFilterForStartCount, "IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ")") + ")"));
 
             //******  Not Reconciled on start count ******
             result.Add(new FieldToSqlPair<CashRcnResultStatsDto>(t => t.Bnk_NotRecOnStartCount,
                 _n_t + "(SELECT COUNT_BIG(*)" + fromForSubQuery + subqueryJoinStmnt + subqueryWhereStmnt + whereFilterWithIdCount + createDateFilterDateFromLessForStart +
-                string.Format(Cult.Inv(), "  " + createDateFilterForNotRecOnStart, " NOT IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ")"
+                string.Format(Cult.Inv(), "  " + createDateFilterForNotRecOnStart, " NOT IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ")"
                                                                                                                                                + _n_t + " OR " + bnkAlias + "." + modifiedDateTime + " >= " + ConvertDateFromFilterToSQL(_filter.DateFrom) + ")") + ")"));
 
             //******  Imported count ******
@@ -681,18 +681,18 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
             //******  Not Reconciled Count ******
             result.Add(new FieldToSqlPair<CashRcnResultStatsDto>(t => t.Bnk_NonReconciledCount,
                 _n_t + "(SELECT COUNT_BIG(*)" + fromForSubQuery + subqueryJoinStmnt + subqueryWhereStmnt + whereFilterWithIdCount + dateFilterBnkForStart +
-                string.Format(Cult.Inv(), createDateFilterForStartCount, " NOT IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ")") + ")"));
+                string.Format(Cult.Inv(), createDateFilterForStartCount, " NOT IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ")") + ")"));
 
             //******  Auto reconciled Count ******
             result.Add(new FieldToSqlPair<CashRcnResultStatsDto>(t => t.Bnk_AutoReconciledCount,
                 _n_t + "(SELECT COUNT_BIG(*)" + fromForSubQuery + subqueryJoinStmnt + (isNotGrpngCompany ? "" : joinStmnt) + subqueryWhereStmnt + whereFilterWithIdCount + whereForRuleOrProcessStmnt + dateFilterBnkForStart +
-                string.Format(Cult.Inv(), createDateFilterForStartCount, " IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ") "
+                string.Format(Cult.Inv(), createDateFilterForStartCount, " IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") "
                                                                                                                                                + _n_t + "  AND " + joinForRuleOrProcessStmnt + "." + isManual + " = 0") + ")"));
 
             //******  Manual reconciled Count ******
             result.Add(new FieldToSqlPair<CashRcnResultStatsDto>(t => t.Bnk_ManualReconciledCount,
                 _n_t + "(SELECT COUNT_BIG(*)" + fromForSubQuery + subqueryJoinStmnt + (isNotGrpngCompany ? "" : joinStmnt) + subqueryWhereStmnt + whereFilterWithIdCount + dateFilterBnkForStart +
-                string.Format(Cult.Inv(), createDateFilterForStartCount, " IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ") "
+                string.Format(Cult.Inv(), createDateFilterForStartCount, " IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") "
                                                                                                                                                + _n_t + "  AND " + joinForRuleOrProcessStmnt + "." + isManual + " = 1") + ")"));
 
             //******  Proposals Count ******
@@ -848,20 +848,20 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
 
             fieldsWithStatement.Add("Bnk_EntriesOnStartCount", " " + alias + "." + createdDateTime + " < " + ConvertDateFromFilterToSQL(_filter.DateFrom) + " ");
 
-            fieldsWithStatement.Add("Bnk_RecOnStartCount", " " + alias + "." + modifiedDateTime + " < " + ConvertDateFromFilterToSQL(_filter.DateFrom) + "  AND " + alias + "." + recStOnEnd + " IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ")");
+            fieldsWithStatement.Add("Bnk_RecOnStartCount", " " + alias + "." + modifiedDateTime + " < " + ConvertDateFromFilterToSQL(_filter.DateFrom) + "  AND " + alias + "." + recStOnEnd + " IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ")");
 
-            fieldsWithStatement.Add("Bnk_NotRecOnStartCount", " (" + alias + "." + recStOnEnd + " NOT IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ")"
+            fieldsWithStatement.Add("Bnk_NotRecOnStartCount", " (" + alias + "." + recStOnEnd + " NOT IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ")"
                                                                     + "  OR " + alias + "." + modifiedDateTime + " >= " + ConvertDateFromFilterToSQL(_filter.DateFrom) + ")");
 
             fieldsWithStatement.Add("ModifiedBeetween", alias + "." + modifiedDateTime + " BETWEEN " + ConvertDateFromFilterToSQL(_filter.DateFrom) + " AND " + ConvertDateToFromFilterToSqlAsMaxDateValue(_filter.DateTo) + " ");
 
             fieldsWithStatement.Add("Bnk_ImportedCount", " " + alias + "." + origin + " IN (" + 0.ToStringInvariant() + ",  " + 3.ToStringInvariant() + ")");
 
-            fieldsWithStatement.Add("Bnk_NonReconciledCount", " " + alias + "." + recStOnEnd + " NOT IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ") ");
+            fieldsWithStatement.Add("Bnk_NonReconciledCount", " " + alias + "." + recStOnEnd + " NOT IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") ");
 
-            fieldsWithStatement.Add("Bnk_AutoReconciledCount", " " + alias + "." + recStOnEnd + " IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ") " + _n_t + "AND " + aliasForRecResult + "." + wasManual + " = 0");
+            fieldsWithStatement.Add("Bnk_AutoReconciledCount", " " + alias + "." + recStOnEnd + " IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") " + _n_t + "AND " + aliasForRecResult + "." + wasManual + " = 0");
 
-            fieldsWithStatement.Add("Bnk_ManualReconciledCount", " " + alias + "." + recStOnEnd + " IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ") " + _n_t + "AND " + aliasForRecResult + "." + wasManual + " = 1");
+            fieldsWithStatement.Add("Bnk_ManualReconciledCount", " " + alias + "." + recStOnEnd + " IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") " + _n_t + "AND " + aliasForRecResult + "." + wasManual + " = 1");
 
             fieldsWithStatement.Add("Bnk_ProposalsCount", "  " + alias + "." + recStOnEnd + " IN (" + ReconciledEntityState.Proposal.ToStringEnumVal() + ", " + ReconciledEntityState.ProposalPart.ToStringEnumVal() + ") ");
             return fieldsWithStatement;
@@ -1008,15 +1008,15 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
                     break;
                 case "Bnk_NonReconciledCount":
                     length = 1;
-                    stmnt = " " + alias + "." + wasRecOnEnd + " NOT IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ")";
+                    stmnt = " " + alias + "." + wasRecOnEnd + " NOT IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ")";
                     break;
                 case "Bnk_AutoReconciledCount":
                     length = 1;
-                    stmnt = " " + alias + "." + wasRecOnEnd + " IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ") " + _n_t + "AND " + aliasForRecResult + "." + wasManual + " = 0";
+                    stmnt = " " + alias + "." + wasRecOnEnd + " IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") " + _n_t + "AND " + aliasForRecResult + "." + wasManual + " = 0";
                     break;
                 case "Bnk_ManualReconciledCount":
                     length = 1;
-                    stmnt = " " + alias + "." + wasRecOnEnd + " IN (" + ReconciledEntityState.FullyReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PartlyReconciled.ToStringEnumVal() + ") " + _n_t + "AND " + aliasForRecResult + "." + wasManual + " = 1";
+                    stmnt = " " + alias + "." + wasRecOnEnd + " IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") " + _n_t + "AND " + aliasForRecResult + "." + wasManual + " = 1";
                     break;
                 default:
                     length = 1000;
