@@ -825,6 +825,9 @@ namespace MiroLin.BL
             return new PropertyPathInfo(s);
         }
 
+        /// <summary>The path a property-access lambda names, e.g. (PropertyPathInfo)(Expression&lt;Func&lt;CashFlow, object&gt;&gt;)(e =&gt; e.Account.Code).</summary>
+        public static explicit operator PropertyPathInfo(LambdaExpression expression) => expression == null ? null : new PropertyPathInfo(expression);
+
         public static implicit operator PropertyPathInfo(ParameterBase p)
         {
             if (p == null)

@@ -197,7 +197,7 @@ namespace BRADEREX.Cash.BL.ClaimLetters
                 ContervalueCurrencyCode = bankTransaction.CntrvCurrency.Id,
                 Description = bankTransaction.Description,
                 AccountCode = account.Code,
-                AccountNumber = account.Identifiers?.GetMain(x => x.IdentifierType == AccountIDType.IBAN)?.Value,
+                AccountNumber = account.Identifiers?.GetMain(x => x.IdentifierType == AccountIDType.Iban)?.Value,
                 Reference = bankTransaction.ChequeNB,
                 //Company contact properties
                 CompanyCode = accountOwnerCompany.Code,

@@ -19,7 +19,7 @@ namespace BRADEREX.Cash.BL.Data
 		protected BankTransactionValidatorBase()
 		{
             Define(x => x.BTC).NotNullable();
-			DefineComparison(x => x.Amount).Compare(Relation.NotEqual, decimal.Zero); 
+			DefineComparison(x => x.Amount).Compare(Relation.NotEqualTo, decimal.Zero); 
 			ValidateInstance
 				.By
 				((bnkTrn, validationContext) =>

@@ -110,7 +110,7 @@ namespace BRADEREX.Cash.BL.Data
             this.TableName("BNKFLENTLNK");
             this.TableName<BnkFileEntryLink2Cash, ISet<BnkFileEntryLink2CashImportError>>(t => t.ImportErrors, "BNKFLENTLNK_ERRS");
             // Registered for auditing, so link changes are versioned.
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkFileEntryLink2Cash));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkFileEntryLink2Cash), true);
         }
     }
 
@@ -129,7 +129,7 @@ namespace BRADEREX.Cash.BL.Data
         public BnkFileEntryLink2CashImportErrorNhibMap()
         {
             // Error rows are audited like their owning link.
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkFileEntryLink2CashImportError));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkFileEntryLink2CashImportError), true);
             //Map the text to a 8000 char nvarchar. Big enough for our use.
             this.Property(ie => ie.Description, map => { map.Length(8000); });
             // Property names get the same 8000-character limit as descriptions.

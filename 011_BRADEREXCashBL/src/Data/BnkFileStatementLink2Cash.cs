@@ -107,7 +107,7 @@ namespace BRADEREX.Cash.BL.Data
             this.TableName("BNKFLSTLNK");
             this.TableName<BnkFileStatementLink2Cash, ISet<BnkFileStatementLink2CashImportError>>(t => t.ImportErrors, "BNKFLSTLNK_ERRS");
             // Statement links are audited, so state changes are versioned.
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkFileStatementLink2Cash));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkFileStatementLink2Cash), true);
         }
     }
 

@@ -24,7 +24,7 @@ namespace BRADEREX.Cash.BL.Data
             // column, unlike BALI_BNK2.
             this.TableName("#BALI_BNK2");
             this.NotMapped<CashBnkBalanceImpact2I, BalTypeCashBnk>(e => e.BalType);
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpact2I));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpact2I), true);
         }
 
         #endregion

@@ -33,7 +33,7 @@ namespace BRADEREX.Cash.BL.Data
             this.Property(x => x.Status, m=>m.Index("I_ACC_VD, I_ACC_TD"));
 
 
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpact2));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpact2), true);
         }
 
         #endregion

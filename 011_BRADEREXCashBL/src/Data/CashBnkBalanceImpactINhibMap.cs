@@ -25,7 +25,7 @@ namespace BRADEREX.Cash.BL.Data
         public CashBnkBalanceImpactINhibMap()
         {
             this.TableName("#BALI_BNK");
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpactI));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpactI), true);
         }
 
         #endregion

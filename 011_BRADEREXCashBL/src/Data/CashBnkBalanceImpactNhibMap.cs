@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.BL.Data
         {
             this.TableName("BALI_BNK");
 
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpact));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpact), true);
         }
 
         #endregion

@@ -38,7 +38,7 @@ namespace BRADEREX.Cash.BL.Data
                 .WithTags(ValidationScope.All);
 
             // A zero amount is rejected; negative and positive amounts both pass.
-            DefineComparison(x => x.TrnAmount).Compare(Relation.NotEqual, decimal.Zero);
+            DefineComparison(x => x.TrnAmount).Compare(Relation.NotEqualTo, decimal.Zero);
 
             ValidateInstance.By((stmt, validationContext) =>
             {

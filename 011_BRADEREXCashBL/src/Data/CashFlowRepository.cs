@@ -231,7 +231,7 @@ namespace BRADEREX.Cash.BL.Data
                 // Statement and suspense results are loaded first; the marked-for-delete check
                 // runs in memory after AsEnumerable.
                 var res = ResRepository.Queryable.Where(r => r.Entities2.Any(e => e.Ent.Id == eid) &&
-                    (r.ResTp == RcnResultType.Statement || r.ResTp == RcnResultType.Suspense)).AsEnumerable().Where(t => !IsEntityMarkedForDelete(t)).ToArray();
+                    (r.ResTp == RcnType.Reconciliation || r.ResTp == RcnType.ReconProposition)).AsEnumerable().Where(t => !IsEntityMarkedForDelete(t)).ToArray();
                 if (res.IsNullOrEmpty())
                 {
                     return;

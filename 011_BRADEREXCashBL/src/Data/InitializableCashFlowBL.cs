@@ -103,7 +103,7 @@ namespace BRADEREX.Cash.BL.Data
                 // counts as not yet set.
                 if (InitializableBLHelper.IsPropertyToBeInitialized(entity.IsDebit, nameof(entity.IsDebit), isEntityTransient, dirtyProps, false, additionalSkipInitializationForProps))
                 {
-                    entity.IsDebit = entity.FlowCode?.FlowSubcategory?.Direction == TrxDirection.Out;
+                    entity.IsDebit = entity.FlowCode?.FlowSubcategory?.Direction == TrxDirection.Debit;
                 }
             }
 

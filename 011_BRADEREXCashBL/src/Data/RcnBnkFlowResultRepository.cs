@@ -324,7 +324,7 @@ namespace BRADEREX.Cash.BL.Data
             foreach (var cfIncome2Remove in cfIds2Remove)
             {
                 // Loaded with all dependents so the delete also reaches extenders and details.
-                var ewe = Ent2Repository.GetWithExtenders(cfIncome2Remove, EagerLoadingMode.WithAllDependsAndDetails);
+                var ewe = Ent2Repository.GetWithExtenders(cfIncome2Remove, EagerLoadingMode.CascadeDetails);
                 Ent2Repository.Delete(ewe);
             }
         }
@@ -469,7 +469,7 @@ namespace BRADEREX.Cash.BL.Data
                 if (link.Ent.Amount == 0)
                 {
                     toRemove.Add(link);
-                    var ent2 = Ent2Repository.GetWithExtenders(link.Ent.Id, EagerLoadingMode.WithAllDependsAndDetails);
+                    var ent2 = Ent2Repository.GetWithExtenders(link.Ent.Id, EagerLoadingMode.CascadeDetails);
                     Ent2Repository.Delete(ent2);
                 }
             }
@@ -819,7 +819,7 @@ namespace BRADEREX.Cash.BL.Data
                         ent2WithExt.FirstOrDefault(t => t.Entity.Id == cfId);
                     // A flow created by the match is unlinked from the result and scheduled for
                     // deletion.
-                    if (revType == (int) RevisionType.Insert)
+                    if (revType == (int) NHibernate.Envers.RevisionType.Added)
                     {
                         var cf = ent2Ewe.Entity;
                         deletedList.Add(cf);
@@ -828,7 +828,7 @@ namespace BRADEREX.Cash.BL.Data
                         Ent2LinkRepo.Delete(toRemove);
                         cf.Results.Remove(toRemove);
                     }
-                    else if (revType == (int) RevisionType.Update)
+                    else if (revType == (int) NHibernate.Envers.RevisionType.Modified)
                     {
                         var cf = ent2Ewe.Entity;
                         while (fieldIterator.MoveNext())
@@ -865,12 +865,12 @@ namespace BRADEREX.Cash.BL.Data
                                             var cfws = (CashFlowWithSepa)entity;
                                             switch (getUpdatedRevType)
                                             {
-                                                case (int)RevisionType.Insert:
+                                                case (int)NHibernate.Envers.RevisionType.Added:
                                                     deletedListCfws.Add(cfws);
                                                     ent2Ewe.Extenders[type] = null;
                                                     break;
 
-                                                case (int)RevisionType.Update:
+                                                case (int)NHibernate.Envers.RevisionType.Modified:
                                                     while (iterator.MoveNext())
                                                     {
                                                         if (iterator.Current.IsForUpdate)
@@ -980,20 +980,20 @@ namespace BRADEREX.Cash.BL.Data
                 {
                     var cfId = (long)ownerId;
 
-                    if (udfRevType == (int)RevisionType.Insert)
+                    if (udfRevType == (int)NHibernate.Envers.RevisionType.Added)
                     {
                         var toAdd = ent2WithExt.First(t => t.Entity.Id == cfId)
                             .UDFs
                             .First(t => ((UdfId<UDFDef, CashFlow>)((IEntity)t).Id).EqualsById(ownerId, defId));
-                        var udf = udfRepo.Get(((IEntity)toAdd).Id as UdfId<UDFDef, CashFlow>, EagerLoadingMode.WithAllDependsAndDetails);
+                        var udf = udfRepo.Get(((IEntity)toAdd).Id as UdfId<UDFDef, CashFlow>, EagerLoadingMode.CascadeDetails);
                         createdListCfUdf.Add(udf);
                     }
-                    else if (udfRevType == (int)RevisionType.Update)
+                    else if (udfRevType == (int)NHibernate.Envers.RevisionType.Modified)
                     {
                         var toUpdate = ent2WithExt.First(t => t.Entity.Id == cfId)
                             .UDFs
                             .First(t => ((UdfId<UDFDef, CashFlow>)((IEntity)t).Id).EqualsById(ownerId, defId));
-                        var udf = udfRepo.Get(((IEntity)toUpdate).Id as UdfId<UDFDef, CashFlow>, EagerLoadingMode.WithAllDependsAndDetails);
+                        var udf = udfRepo.Get(((IEntity)toUpdate).Id as UdfId<UDFDef, CashFlow>, EagerLoadingMode.CascadeDetails);
 
                         while (iterator.MoveNext())
                         {

@@ -50,7 +50,7 @@ namespace BRADEREX.Cash.BL.Handlers
 
 			var prms = DeserializeParamsTyped(job.DataBag);
 			var repoProcess = IocContainer.Get<IRepository<CashRcnProcessParams, long>>();
-			var processPms = repoProcess.Get(prms.Id, EagerLoadingMode.ProxyInitialize);
+			var processPms = repoProcess.Get(prms.Id, EagerLoadingMode.None);
 			// The reconciliation date formula is pinned to today's UTC date before the job is
 			// saved.
 			processPms.ReconciliationDateFormula = SlidingDateCalculator.ToFixedDate(DateTimeHelper.UtcToday);

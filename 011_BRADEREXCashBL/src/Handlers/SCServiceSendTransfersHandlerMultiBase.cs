@@ -62,7 +62,7 @@ namespace BRADEREX.Cash.BL.Handlers
 			// With null params this looks up id 0; the returned text falls back to the id, or null
 			// when there are no params.
 			var description = IocContainer.Get<IRepository<T, long>>()
-				.Get(prms?.Id ?? 0L, EagerLoadingMode.ProxyInitialize)?.GeneralInfo?.Description;
+				.Get(prms?.Id ?? 0L, EagerLoadingMode.None)?.GeneralInfo?.Description;
 			return description ?? (prms != null ? prms.Id.ToStringInvariant() : null);
 		}
 
@@ -80,7 +80,7 @@ namespace BRADEREX.Cash.BL.Handlers
 			if (idsList == null || !idsList.Any())
 			{
 				fileRepo = IocContainer.Get<IRepository<AttachedFileStore, long>>();
-				file = (AttachedFileStore)((IRepository)fileRepo).Get(prms.IdsContentId, EagerLoadingMode.ProxyInitialize);
+				file = (AttachedFileStore)((IRepository)fileRepo).Get(prms.IdsContentId, EagerLoadingMode.None);
 				var idsArray = Encoding.UTF8.GetString(file.GetContentPrepared()).Split(',');
 				idsList = new List<long>(idsArray.Length);
 				foreach (var id in idsArray)

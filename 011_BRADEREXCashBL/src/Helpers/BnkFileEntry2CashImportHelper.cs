@@ -50,7 +50,7 @@ namespace BRADEREX.Cash.BL.Helpers
             if (account == null)
                 throw new ArgumentNullException(nameof(account));
 
-            return IocContainer.Get<IRepository<Account2Cash, long>>().Get(account.Id, EagerLoadingMode.ExceptEntityCollections)!;
+            return IocContainer.Get<IRepository<Account2Cash, long>>().Get(account.Id, EagerLoadingMode.FirstLevelRelations)!;
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace BRADEREX.Cash.BL.Intercompany
             {
                 return null;
             }
-            return Get(id, EagerLoadingMode.All);
+            return Get(id, EagerLoadingMode.CascadeDetails);
         }
 
         protected override IntercoChart SaveOrUpdateImpl(IntercoChart entity)

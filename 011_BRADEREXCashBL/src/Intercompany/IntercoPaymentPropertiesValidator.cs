@@ -10,7 +10,7 @@ namespace BRADEREX.Cash.BL.Intercompany
     public class IntercoPaymentPropertiesValidator : TransactionPropertiesValidator<IntercoPaymentProperties>
     {
         public IntercoPaymentPropertiesValidator()
-            : base(Relation.And)
+            : base(null)
         {
         }
     }

@@ -90,7 +90,7 @@ namespace BRADEREX.Cash.BL.Intercompany
             var res = new Company[cmpIds.Length];
 
             for (int i = 0; i < cmpIds.Length; i++)
-                res[i] = CmpRepo!.Get(cmpIds[i], EagerLoadingMode.ExceptEntityCollections);
+                res[i] = CmpRepo!.Get(cmpIds[i], EagerLoadingMode.FirstLevelRelations);
 
             return res;
         }

@@ -187,7 +187,7 @@ namespace BRADEREX.Cash.BL.Modularity
 
 			// An existing type that already has an IdentifierType2Payment extender is skipped;
 			// returning null lets the caller filter it out.
-			if (identType != null && repo.GetWithExtenders(identType.Id, EagerLoadingMode.EntityAndAllExtenders).Extenders[typeof(IdentifierType2Payment)] != null)
+			if (identType != null && repo.GetWithExtenders(identType.Id, EagerLoadingMode.CascadeDetails).Extenders[typeof(IdentifierType2Payment)] != null)
 			{
 				return null;
 			}

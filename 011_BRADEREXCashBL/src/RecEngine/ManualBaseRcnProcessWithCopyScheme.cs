@@ -171,7 +171,7 @@ namespace BRADEREX.Cash.BL.RecEngine
             List<EntityWithExtenders<CashFlow, long>> ewe2List = null;
 
             var curBankTransaction = ent1List.First();
-            var bnkItemFull = ent1Repository.GetWithExtenders(curBankTransaction.Id, EagerLoadingMode.ThroughUoW);
+            var bnkItemFull = ent1Repository.GetWithExtenders(curBankTransaction.Id, EagerLoadingMode.None);
 
             foreach (var cashFlow in ent2List)
             {
@@ -184,14 +184,14 @@ namespace BRADEREX.Cash.BL.RecEngine
             // update are applied.
             if (CopySchemeId != 0)
             {
-                var copySchemeObj = _copySchemeRepo.Get(CopySchemeId, EagerLoadingMode.ThroughUoW);
+                var copySchemeObj = _copySchemeRepo.Get(CopySchemeId, EagerLoadingMode.None);
                 // Cash flows are loaded with their extenders only when SEPA details or custom
                 // fields may be copied. Whether this list exists decides which Update overload is
                 // used at the end.
                 if (copySchemeObj.CopySepaInfo && ent1List.Any(b => b.BnkFileEntryDetails != null) || copySchemeObj.CopyUDFsWithSameName && bnkItemFull.UDFs != null)
                 {
                     ewe2List = new List<EntityWithExtenders<CashFlow, long>>(ent2List.Count);
-                    ewe2List.AddRange(ent2List.Select((item) => ent2Repository.GetWithExtenders(item.Id, EagerLoadingMode.ThroughUoW)));
+                    ewe2List.AddRange(ent2List.Select((item) => ent2Repository.GetWithExtenders(item.Id, EagerLoadingMode.None)));
                 }
 
                 var bnkEntryDetails = curBankTransaction.BnkFileEntryDetails;
@@ -289,7 +289,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 
                     // Custom fields are copied only when at least one selected transaction has
                     // custom fields. The values, however, always come from the first transaction.
-                    bool isTranShouldCopyUDF = ent1List.Any(bt => ent1Repository.GetWithExtenders(bt.Id, EagerLoadingMode.ThroughUoW)?.UDFs != null);
+                    bool isTranShouldCopyUDF = ent1List.Any(bt => ent1Repository.GetWithExtenders(bt.Id, EagerLoadingMode.None)?.UDFs != null);
 
                     var curCfw = ewe2List.First(x => x.Entity.Id == curCashFlow.Id);
                     if (copySchemeObj.CopyUDFsWithSameName && curCfw.UDFs != null && isTranShouldCopyUDF)

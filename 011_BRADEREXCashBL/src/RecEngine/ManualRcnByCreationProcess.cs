@@ -114,7 +114,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 			{
 				// A negative signed amount means money out. For example, -150 gives Outgoing and
 				// 150 gives Incoming.
-				var fcDirection = sumCntrvAmount < 0 ? TrxDirection.Outgoing : TrxDirection.Incoming;
+				var fcDirection = sumCntrvAmount < 0 ? TrxDirection.Debit : TrxDirection.Credit;
 				// Direction is only used to choose between several mapped flow codes. A single
 				// mapped code is returned even if its direction does not match. The cancellation
 				// step deals with that mismatch later.
@@ -296,8 +296,8 @@ namespace BRADEREX.Cash.BL.RecEngine
 			// any of them is reversed, the whole batch is rejected.
 			if (entities2.Count > 1)
 			{
-				if (entities2.Any(t => t.FlowCode.FlowSubcategory.Direction == TrxDirection.Outgoing && !t.IsDebit ||
-				                       t.FlowCode.FlowSubcategory.Direction == TrxDirection.Incoming && t.IsDebit))
+				if (entities2.Any(t => t.FlowCode.FlowSubcategory.Direction == TrxDirection.Debit && !t.IsDebit ||
+				                       t.FlowCode.FlowSubcategory.Direction == TrxDirection.Credit && t.IsDebit))
 				{
 					CriticalErrors.Add(SR.Val_CancellationOfNotSingleCashFlow(CashFlowCaption()));
 					return;
@@ -305,7 +305,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 			}
 
 			var cf = entities2.First();
-			if (!(cf.FlowCode.FlowSubcategory.Direction == TrxDirection.Outgoing && !cf.IsDebit || cf.FlowCode.FlowSubcategory.Direction == TrxDirection.Incoming && cf.IsDebit))
+			if (!(cf.FlowCode.FlowSubcategory.Direction == TrxDirection.Debit && !cf.IsDebit || cf.FlowCode.FlowSubcategory.Direction == TrxDirection.Credit && cf.IsDebit))
 				return;
 
 			// With confirmation given, or in preview, the record is flipped. For example, IsDebit
@@ -331,7 +331,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 			// An id of 0 means the default scheme for this process's scheme type. Any other id
 			// loads that scheme together with its links and collections.
 			var copyScheme = CopySchemeId == 0 ? _copySchemeRepo.Queryable.FirstOrDefault((x) => x.IsDefault && x.CopySchemeType == cst) :
-						_copySchemeRepo.Get(CopySchemeId, EagerLoadingMode.FetchLinksAndCollections);
+						_copySchemeRepo.Get(CopySchemeId, EagerLoadingMode.CascadeDetails);
 			if (copyScheme == null)
 				CriticalErrors.Add(SR.Val_CopySchemeShouldBeExists(LocalizationHelper.GetEntityCaption(typeof(CopyScheme))));
 			return copyScheme;

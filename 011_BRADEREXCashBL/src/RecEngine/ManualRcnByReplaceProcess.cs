@@ -204,7 +204,7 @@ namespace BRADEREX.Cash.BL.RecEngine
                 return (null, SR.AllCashFlowMustHaveSameFlowCodeIfOtherFlowCodeIsNotSelected);
             }
 
-            var flow = _flowCodeRepo.Get(flowCode, EagerLoadingMode.Eager);
+            var flow = _flowCodeRepo.Get(flowCode, EagerLoadingMode.FirstLevelRelations);
             return (flow, null);
         }
 

@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.BL.RecEngine
             
             foreach (BankTransaction entity1 in entities1)
             {
-                var extensions = bankTransactionsRepository.GetWithExtenders(entity1.Id, EagerLoadingMode.FETCH)?.UDFs;
+                var extensions = bankTransactionsRepository.GetWithExtenders(entity1.Id, EagerLoadingMode.FirstLevelRelations)?.UDFs;
                 if (extensions != null)
                 {
                     bankUDFs.AddRange(extensions);

@@ -207,7 +207,7 @@ namespace BRADEREX.Cash.BL.Reporting
 		{
 			// Uses the main IBAN identifier only; if none exists, the localized "not set" text is
 			// shown.
-			string id = acc.Identifiers?.FirstOrDefault(i => i.Main && i.IdentifierType == AccountIDType.IBAN)?.Value;
+			string id = acc.Identifiers?.FirstOrDefault(i => i.Main && i.IdentifierType == AccountIDType.Iban)?.Value;
 			return id ?? SR.Report_AccountIdIsNotSet;
 		}
 

@@ -72,7 +72,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                 throw new ArgumentNullException(nameof(ids));
             }
             dataCount = 0;
-            var transactions = TransferRepository.GetWithExtenders(ids.AsReadOnlyCollection(), EagerLoadingMode.BankAcc | EagerLoadingMode.BankingBatch);
+            var transactions = TransferRepository.GetWithExtenders(ids.AsReadOnlyCollection(), EagerLoadingMode.FirstLevelRelations);
             string errMessage;
             var trnToBeChecked = GetValidTransactionsToBeSent(transactions, out errMessage);
             if (!string.IsNullOrWhiteSpace(errMessage))
@@ -127,7 +127,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                 T entity = ewe.Entity;
                 // Only SendError and SentFailure transfers without warnings pass. A transfer in
                 // either status that has warnings is still marked SendingError.
-                if (entity != null && entity.LifecycleStatus.IsIn(PaymentTransactionStatus.SendError, PaymentTransactionStatus.SentFailure))
+                if (entity != null && entity.LifecycleStatus.IsIn(PaymentTransactionStatus.SendError, PaymentTransactionStatus.SendingError))
                 {
                     if (ewe.HasWarnings)
                     {

@@ -54,7 +54,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
          // throws on an empty collection.
          long id = ids.ElementAt(0);
 
-         _batch = BatchRepository.Get(id, EagerLoadingMode.Parent);
+         _batch = BatchRepository.Get(id, EagerLoadingMode.FirstLevelRelations);
          if (_batch == null)
          {
             ErrorMessage = SR.ErrBankingBatchWithSelectedIdDoesNotExist;

@@ -21,7 +21,7 @@ namespace BRADEREX.Cash.BL.Setup
                                                         // the ones stored for the same Id.
                                                         if (IocContainer.Get<IAccount2CashRepository>().IsAccountUsedInChart(acc.Id))
                                                         {
-                                                            Account2Cash oldValue = IocContainer.Get<IAccount2CashRepository>().Get(acc.Id, EagerLoadingMode.DirectOnly);
+                                                            Account2Cash oldValue = IocContainer.Get<IAccount2CashRepository>().Get(acc.Id, EagerLoadingMode.None);
                                                             // The owner company cannot change while the account
                                                             // is used in a chart.
                                                             if (acc.Master.AccOwner.Id != oldValue.Master.AccOwner.Id)

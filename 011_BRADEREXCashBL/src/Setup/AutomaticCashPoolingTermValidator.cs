@@ -27,18 +27,18 @@ namespace BRADEREX.Cash.BL.Setup
             // Boxed as decimal so the comparison is against the decimal amount properties.
             IComparable zeroVal = 0m;
 
-            DefineComparison(e => e.DebitTolerance).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterThanOrEqualTo, zeroVal);
-            DefineComparison(e => e.CreditTolerance).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterThanOrEqualTo, zeroVal);
+            DefineComparison(e => e.DebitTolerance).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterOrEqualTo, zeroVal);
+            DefineComparison(e => e.CreditTolerance).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterOrEqualTo, zeroVal);
 
 
             
 
-            DefineComparison(e => e.MinTrAmountDebit).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterThanOrEqualTo, zeroVal);
-            DefineComparison(e => e.MinTrAmountCredit).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterThanOrEqualTo, zeroVal);
+            DefineComparison(e => e.MinTrAmountDebit).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterOrEqualTo, zeroVal);
+            DefineComparison(e => e.MinTrAmountCredit).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterOrEqualTo, zeroVal);
 
 
-            DefineComparison(e => e.AmountAlignmentDebit).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterThanOrEqualTo, zeroVal);
-            DefineComparison(e => e.AmountAlignmentCredit).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterThanOrEqualTo, zeroVal);
+            DefineComparison(e => e.AmountAlignmentDebit).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterOrEqualTo, zeroVal);
+            DefineComparison(e => e.AmountAlignmentCredit).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterOrEqualTo, zeroVal);
 
             var checkOptionsValues = FastEnum.GetValues<CheckOptions>();
             var checkOptionsNumber = checkOptionsValues.Count;

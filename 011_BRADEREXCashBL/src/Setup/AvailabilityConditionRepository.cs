@@ -135,7 +135,7 @@ namespace BRADEREX.Cash.BL.Setup
         {
             if (accountId.HasValue)
             {
-                var account = IocContainer.Get<IRepository<Account2Cash, long>>().Get(accountId.Value, EagerLoadingMode.Join);
+                var account = IocContainer.Get<IRepository<Account2Cash, long>>().Get(accountId.Value, EagerLoadingMode.FirstLevelRelations);
                 // Matching goes through the account's Master, not the account itself.
                 return base.GetByAccount(account.Master, bcrQuery);
             }

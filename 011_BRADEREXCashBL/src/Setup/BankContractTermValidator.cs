@@ -16,13 +16,13 @@ namespace BRADEREX.Cash.BL.Setup
 	{
 		public BankContractTermValidator()
 		{
-			DefineComparison(e => e.AuthorizationLimit).Compare(Relation.GreaterOrEqualsThan, decimal.Zero);
-			DefineComparison(e => e.NotUsed).Compare(Relation.GreaterOrEqualsThan, decimal.Zero);
+			DefineComparison(e => e.AuthorizationLimit).Compare(Relation.GreaterOrEqualTo, decimal.Zero);
+			DefineComparison(e => e.NotUsed).Compare(Relation.GreaterOrEqualTo, decimal.Zero);
 			DefineComparison(e => e.Part).Compare(Relation.GreaterThan, decimal.Zero);
-			DefineComparison(e => e.HighestOverdraft).Compare(Relation.GreaterOrEqualsThan, decimal.Zero);
-			DefineComparison(e => e.AlwAmount).Compare(Relation.GreaterOrEqualsThan, decimal.Zero);
-			DefineComparison(e => e.FeeAmount).Compare(Relation.GreaterOrEqualsThan, decimal.Zero);
-			DefineRelation(x => x.DateEnd, Relation.GreateOrEqualsThanUseNulls, x => x.StartDate);
+			DefineComparison(e => e.HighestOverdraft).Compare(Relation.GreaterOrEqualTo, decimal.Zero);
+			DefineComparison(e => e.AlwAmount).Compare(Relation.GreaterOrEqualTo, decimal.Zero);
+			DefineComparison(e => e.FeeAmount).Compare(Relation.GreaterOrEqualTo, decimal.Zero);
+			DefineRelation(x => x.DateEnd, Relation.NullableGreaterOrEqualToNullable, x => x.StartDate);
 
 			ValidateInstance.By((term, validationContext) =>
 			{

@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.Setup
         public BudgetCodeSubstitutionRuleValidator()
         {
             // Start positions begin at 1, matching the property's default.
-            DefineComparison<int>(e => e.StartPosition).Compare(Relation.GreaterOrEquals, 1);
+            DefineComparison<int>(e => e.StartPosition).Compare(Relation.GreaterOrEqualTo, 1);
 
             Define(x => x.BudgetCode).NotNullable();
             ValidateInstance.By((rule, validationContext) =>

@@ -93,7 +93,7 @@ namespace BRADEREX.Cash.BL.Setup
 
             // Negative limits are rejected, so zero is the smallest tolerance and means an exact
             // match is required.
-            DefineComparison(x => x.Amount).Compare(Relation.GreaterOrEqual, decimal.Zero);
+            DefineComparison(x => x.Amount).Compare(Relation.GreaterOrEqualTo, decimal.Zero);
             
             ValidateInstance.ByForBusinessLogicOnly((limit, validationContext) =>
             {

@@ -36,10 +36,10 @@ namespace BRADEREX.Cash.BL.Setup
                 _fieldsUsed ??
                 new[]
                 {
-                    new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.Account.Master.Code)),
-                    new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.TrnDate)),
-                    new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.TrnCurrency.Id)),
-                    new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.QuotationPlace.Code))
+                    new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.Account.Master.Code)),
+                    new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.TrnDate)),
+                    new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.TrnCurrency.Id)),
+                    new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.QuotationPlace.Code))
                 };
 
         /// <summary>

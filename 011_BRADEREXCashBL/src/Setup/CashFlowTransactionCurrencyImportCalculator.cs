@@ -35,7 +35,7 @@ namespace BRADEREX.Cash.BL.Setup
                 _fieldsUsed ??
                 new[]
                 {
-                    new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.Account.Master.Code))
+                    new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.Account.Master.Code))
                 };
 
         /// <summary>

@@ -25,9 +25,9 @@ namespace BRADEREX.Cash.BL.Setup
             _fieldsUsed = _fieldsUsed ??
                           new LookupDependentField[]
                           {
-                              new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.TrnDate)),
-                              new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.FlowCode.Code)),
-                              new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.Account.Master.Code)),
+                              new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.TrnDate)),
+                              new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.FlowCode.Code)),
+                              new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.Account.Master.Code)),
                           };
 
         public override IReadOnlyList<LambdaExpression> GetApplicableFields()

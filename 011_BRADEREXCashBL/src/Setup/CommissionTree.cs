@@ -63,7 +63,7 @@ namespace BRADEREX.Cash.BL.Setup
         {
             Define(x => x.Commission).NotNullable();
             Define(x => x.FlowCodes).NotNullableAndNotEmpty();
-            DefineRelation(x => x.DateEnd, Relation.Greater, x => x.StartDate);
+            DefineRelation(x => x.DateEnd, Relation.GreaterThan, x => x.StartDate);
             ValidateInstance.By((rule, validationContext) =>
             {
                 bool isValid = true;

@@ -16,11 +16,11 @@ namespace BRADEREX.Cash.BL.Setup
             this.Define(e => e.FeeOnFee).NotNullable();
 
             // A fee cannot be its own fee-on-fee, which would make the rule charge itself.
-            this.DefineRelation(e => e.Fee.Id, Relation.NotEqual, e => e.FeeOnFee.Id)
+            this.DefineRelation(e => e.Fee.Id, Relation.NotEqualTo, e => e.FeeOnFee.Id)
                 .WithMessage(string.Format(Cult.Inv(), MiroLin.BL.SR.NotEqualMessage, SR.Fee, SR.FeeOnFee));
 
             // The start date may equal the end date, giving a one-day rule.
-            this.DefineRelation(e => e.StartDate, Relation.LessEqual, e => e.EndDate);
+            this.DefineRelation(e => e.StartDate, Relation.LessOrEqualTo, e => e.EndDate);
         }
     }
 }

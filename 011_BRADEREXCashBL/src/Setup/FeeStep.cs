@@ -32,7 +32,7 @@ namespace BRADEREX.Cash.BL.Setup
         public StepValidator()
         {
             // When a ceiling is set it must be strictly greater than zero.
-            this.DefineComparison(e => e.Ceiling).Compare(Relation.Greater, default(TCeiling));
+            this.DefineComparison(e => e.Ceiling).Compare(Relation.GreaterThan, default(TCeiling));
         }
     }
 }

@@ -36,9 +36,9 @@ namespace BRADEREX.Cash.BL.Setup
     {
         public FeeStepGFValidator()
         {
-            this.DefineComparison(e => e.Amount).Compare(Relation.Greater, 0m);
+            this.DefineComparison(e => e.Amount).Compare(Relation.GreaterThan, 0m);
 
-            this.DefineComparison(e => e.Percentage).Compare(Relation.Greater, 0m);
+            this.DefineComparison(e => e.Percentage).Compare(Relation.GreaterThan, 0m);
 
             // Checked per instance because each property's own rule allows null and so cannot
             // require one of the two.

@@ -15,7 +15,7 @@ namespace BRADEREX.Cash.BL.Setup
 			// Must be present before the path can be resolved below.
 			Define(e => e.BankTrnField).NotNullableAndNotEmpty();
 			// Positions are one-based, so 0 and negatives are invalid.
-			DefineComparison(e => e.StartPosition).Compare(Relation.GreaterOrEqual, 1);
+			DefineComparison(e => e.StartPosition).Compare(Relation.GreaterOrEqualTo, 1);
 
 			ValidateInstance.By((rule, validationContext) =>
 			{

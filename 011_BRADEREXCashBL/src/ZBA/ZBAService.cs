@@ -65,7 +65,7 @@ namespace BRADEREX.Cash.BL.ZBA
                     // reset to open; otherwise the whole transfer and its flows are deleted.
                     if (oppositeFlow.Status == CashFlowStatus.Actual)
                     {
-                        EntityWithExtenders<CashFlow, long> cashFlowWithExtenders = cashFlowRepo.GetWithExtenders(cashFlow.Id, EagerLoadingMode.DirectOnly);
+                        EntityWithExtenders<CashFlow, long> cashFlowWithExtenders = cashFlowRepo.GetWithExtenders(cashFlow.Id, EagerLoadingMode.None);
                         Unreconcile(transfer, cashFlowWithExtenders);
                         cashFlowRepo.Update(cashFlowWithExtenders);
                         transferRepo.Update(transfer);

@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 
     protected override MiroLin.BL.EntityMapMetaData GetCodeCategoryMetadata()
     {
-      return MiroLin.BL.EntityMetaDataManager.EntityMetaData<BudgetCategory>();
+      return MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(BudgetCategory));
     }
 
     protected override IQueryable<CashFlow> GetFilteredByCodes(
@@ -57,7 +57,7 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 
     protected override EntityMapMetaData GetCodeCategoryMetadata()
     {
-      return EntityMetaDataManager.EntityMetaData<FlowSubcategory>();
+      return EntityMetaDataManager.EntityMetaData(typeof(FlowSubcategory));
     }
 
     protected override IQueryable<CashFlow> GetFilteredByCodes(

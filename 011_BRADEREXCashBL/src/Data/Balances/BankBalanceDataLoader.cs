@@ -117,7 +117,7 @@ namespace BRADEREX.Cash.BL.Data.Balances
 
     protected override EntityMapMetaData GetCodeMetadata()
     {
-      return EntityMetaDataManager.EntityMetaData<BnkStatementType>();    
+      return EntityMetaDataManager.EntityMetaData(typeof(BnkStatementType));    
     }
 
     protected override string GetStatusColName()
@@ -212,9 +212,9 @@ namespace BRADEREX.Cash.BL.Data.Balances
         return;
       }
 
-      var streamMeta = EntityMetaDataManager.EntityMetaData<BnkFileStatement>();
-      var accountMeta = EntityMetaDataManager.EntityMetaData<AccountBase>();
-      var currencyStreamMeta = EntityMetaDataManager.EntityMetaData<Currency>();
+      var streamMeta = EntityMetaDataManager.EntityMetaData(typeof(BnkFileStatement));
+      var accountMeta = EntityMetaDataManager.EntityMetaData(typeof(AccountBase));
+      var currencyStreamMeta = EntityMetaDataManager.EntityMetaData(typeof(Currency));
       // FirstOrDefault yields null if the account has no Currency relation, and reading DBColName
       // would then throw.
       var currencyGridMeta = accountMeta.Relations.FirstOrDefault(x => x.Value.PropertyName == "Currency").Value;
@@ -279,9 +279,9 @@ SELECT s.*
 
       var streamMeta = EntityMetaDataManager.EntityMetaData(ImpactType);
       var codeMeta = GetCodeMetadata();
-      var accCfMeta = EntityMetaDataManager.EntityMetaData<Account2Cash>();
-      var accountMeta = EntityMetaDataManager.EntityMetaData<AccountBase>();
-      var currencyStreamMeta = EntityMetaDataManager.EntityMetaData<Currency>();
+      var accCfMeta = EntityMetaDataManager.EntityMetaData(typeof(Account2Cash));
+      var accountMeta = EntityMetaDataManager.EntityMetaData(typeof(AccountBase));
+      var currencyStreamMeta = EntityMetaDataManager.EntityMetaData(typeof(Currency));
       var currencyGridMeta = accountMeta.Relations.First(x => x.Value.PropertyName == "Currency").Value;
 
       var streamAmount = GetAmountSQLSelect();

@@ -55,14 +55,14 @@ namespace BRADEREX.Cash.BL.Data.CPW
 		protected override TrxDirection GetDirectionOfFlowsGroupedByStatus(IQueryable<CashGridRawData<CashFlowStatus>> group)
 		{
 			return Groupings.Count > 0 && Groupings[0].Type == CashGridGroupingType.Status
-				? TrxDirection.In
+				? TrxDirection.Credit
 				: base.GetDirectionOfFlowsGroupedByStatus(group);
 		}
 
 		protected override TrxDirection GetDirectionOfFlowsGroupedByStatus(IQueryable<BudgetCode> group)
 		{
 			return Groupings.Count > 0 && Groupings[0].Type == CashGridGroupingType.Status
-				? TrxDirection.In
+				? TrxDirection.Credit
 				: base.GetDirectionOfFlowsGroupedByStatus(group);
 		}
 

@@ -28,7 +28,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
 				Code = key,
 				Totals = onlyHeader
 					? new decimal[Columns.Count]
-					: GetTotalByCodesByGroupings(codes, null, 0, null, direction == TrxDirection.Outgoing),
+					: GetTotalByCodesByGroupings(codes, null, 0, null, direction == TrxDirection.Debit),
 				Direction = direction
 			};
 		}
@@ -85,13 +85,13 @@ namespace BRADEREX.Cash.BL.Data.CPW
 				if (this._showCodeDescription)
 					name += CODE_DESCR_SEPARATOR + budgetCode.Description;
 
-				lst.Add(new CashFlowsGroup(budgetCode.Code, name, budgetCode.Category.Direction == BudgetCategoryDirection.Outgoing ? TrxDirection.Outgoing : TrxDirection.In));
+				lst.Add(new CashFlowsGroup(budgetCode.Code, name, budgetCode.Category.Direction == BudgetCategoryDirection.Outgoing ? TrxDirection.Debit : TrxDirection.Credit));
 			}
 
 			// Codes from the query cannot be the empty marker, so its group is added last, always
 			// as incoming.
 			if (codes.Any(c => c == "CPW_BC_EMPTY"))
-				lst.Add(new CashFlowsGroup("CPW_BC_EMPTY", SR.EmptyBudgetCode, TrxDirection.In));
+				lst.Add(new CashFlowsGroup("CPW_BC_EMPTY", SR.EmptyBudgetCode, TrxDirection.Credit));
 
 			return lst;
 		}
@@ -123,8 +123,8 @@ namespace BRADEREX.Cash.BL.Data.CPW
 		{
 			// An empty query gives no code, so the direction falls back to incoming.
 			return q.FirstOrDefault()?.Category.Direction == BudgetCategoryDirection.Outgoing
-				? TrxDirection.Outgoing
-				: TrxDirection.In;
+				? TrxDirection.Debit
+				: TrxDirection.Credit;
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
 			// Outgoing flows use Bid and incoming flows use Ask; with no rate found the result is
 			// 1.
 			return record != null
-				? direction == TrxDirection.Outgoing ? record.Bid : record.Ask
+				? direction == TrxDirection.Debit ? record.Bid : record.Ask
 				: 1.000000m;
 		}
 

@@ -19,7 +19,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
 		/// <summary>
 		/// Sign shown for the row: "-" for outgoing, "+" otherwise.
 		/// </summary>
-		public string Operator => this.Direction == TrxDirection.Outgoing ? "-" : "+";
+		public string Operator => this.Direction == TrxDirection.Debit ? "-" : "+";
 
 		public StyleSettings Style { get; set; }
 		

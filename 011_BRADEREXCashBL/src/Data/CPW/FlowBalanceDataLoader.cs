@@ -80,7 +80,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
             // has no single direction.
             if (Groupings.Count > 0 && Groupings[0].Type == CashGridGroupingType.Status)
             {
-                return TrxDirection.Undetermined;
+                return TrxDirection.Undefined;
             }
             return base.GetDirectionOfFlowsGroupedByStatus(group);
         }
@@ -88,7 +88,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
         {
             if (Groupings.Count > 0 && Groupings[0].Type == CashGridGroupingType.Status)
             {
-                return TrxDirection.Undetermined;
+                return TrxDirection.Undefined;
             }
             return base.GetDirectionOfFlowsGroupedByStatus(group);
         }

@@ -35,7 +35,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
                     Code = key,
                     Totals = onlyHeader
                         ? new decimal[Columns.Count]
-                        : GetTotalByCodesByGroupings(codes, null, 0, null, direction == TrxDirection.Out),
+                        : GetTotalByCodesByGroupings(codes, null, 0, null, direction == TrxDirection.Debit),
                     Direction = direction
                 };
                 return data;
@@ -146,7 +146,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
         {
             var code = q.FirstOrDefault();
             // An empty query gives Undetermined.
-            return code?.FlowSubcategory.Direction ?? TrxDirection.Undetermined;
+            return code?.FlowSubcategory.Direction ?? TrxDirection.Undefined;
         }
         #endregion
         #region GetFilteredByGrouping

@@ -46,8 +46,8 @@ namespace BRADEREX.Cash.BL.Data.CorrespondenceTable
                         // Two codes are rejected if they share a direction or if either goes both
                         // ways, so one must be strictly incoming and the other strictly outgoing.
                         if (first.FlowSubcategory.Direction == last.FlowSubcategory.Direction
-                            || first.FlowSubcategory.Direction == GeneralSetup.BL.TrxDirection.Both
-                            || last.FlowSubcategory.Direction == GeneralSetup.BL.TrxDirection.Both)
+                            || first.FlowSubcategory.Direction == GeneralSetup.BL.TrxDirection.Undefined
+                            || last.FlowSubcategory.Direction == GeneralSetup.BL.TrxDirection.Undefined)
                         {
                             isValid = false;
                             validationContext.AddInvalid<Btc2FlowCorrespondence, ISet<Btc2FlowCorrespondenceRow>>(

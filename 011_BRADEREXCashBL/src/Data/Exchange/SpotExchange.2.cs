@@ -42,7 +42,7 @@ namespace BRADEREX.Cash.BL.Data.Exchange
                     if (trn.Properties.IntercoFlowsType == Setup.Transaction.IntercoFlowsType.Both || trn.Properties.IntercoFlowsType == 0 || trn.Properties.Mirror)
                     {
                         //  check initial account if required
-                        if (trn.Properties.IntercoCcyType == Cash.IntercoFlowsCurrenciesType.Both || trn.Properties.IntercoCcyType == 0)
+                        if (trn.Properties.IntercoCcyType == IntercoFlowsCurrenciesType.Both || trn.Properties.IntercoCcyType == 0)
                         {
                             // The null check has to come first, because the else branch reads
                             // Master.AccOwner and Master.Currency on this account.
@@ -72,7 +72,7 @@ namespace BRADEREX.Cash.BL.Data.Exchange
                         }
 
                         //  check cntrv account if required
-                        if (trn.Properties.IntercoCcyType == Cash.IntercoFlowsCurrenciesType.Both || trn.Properties.IntercoCcyType == Cash.IntercoFlowsCurrenciesType.Cntrv)
+                        if (trn.Properties.IntercoCcyType == IntercoFlowsCurrenciesType.Both || trn.Properties.IntercoCcyType == IntercoFlowsCurrenciesType.Cntrv)
                         {
                             // The countervalue leg is checked when the currency type is Both or
                             // Cntrv. A currency type of 0 covers only the initial leg, not this
@@ -106,7 +106,7 @@ namespace BRADEREX.Cash.BL.Data.Exchange
                     if (trn.Properties.IntercoFlowsType == Setup.Transaction.IntercoFlowsType.Both || trn.Properties.IntercoFlowsType == Setup.Transaction.IntercoFlowsType.Counterparty || trn.Properties.Mirror)
                     {
                         //  check initial account if required
-                        if (trn.Properties.IntercoCcyType == Cash.IntercoFlowsCurrenciesType.Both || trn.Properties.IntercoCcyType == 0)
+                        if (trn.Properties.IntercoCcyType == IntercoFlowsCurrenciesType.Both || trn.Properties.IntercoCcyType == 0)
                         {
                             // The counterparty side is checked for Both, for Counterparty, or when
                             // the deal is mirrored. A flows type of 0 does not trigger it, unlike
@@ -136,7 +136,7 @@ namespace BRADEREX.Cash.BL.Data.Exchange
                         }
 
                         //  check cntrv account if required
-                        if (trn.Properties.IntercoCcyType == Cash.IntercoFlowsCurrenciesType.Both || trn.Properties.IntercoCcyType == Cash.IntercoFlowsCurrenciesType.Cntrv)
+                        if (trn.Properties.IntercoCcyType == IntercoFlowsCurrenciesType.Both || trn.Properties.IntercoCcyType == IntercoFlowsCurrenciesType.Cntrv)
                         {
                             // The countervalue counterparty account is needed only for currency
                             // type Both or Cntrv.

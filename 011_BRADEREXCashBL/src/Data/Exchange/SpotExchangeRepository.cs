@@ -38,7 +38,7 @@ namespace BRADEREX.Cash.BL.Data.Exchange
 					if(entity.Transactions.Count > 0)
 					{
 						// The first linked transaction is taken to be the mirror.
-						mirror = Get(entity.Transactions.First().Id, EagerLoadingMode.Cascade);
+						mirror = Get(entity.Transactions.First().Id, EagerLoadingMode.CascadeDetails);
 
 						// Mapping would overwrite the creation time, so it is kept and restored.
 						var creationDate = mirror.CreationDateTime;

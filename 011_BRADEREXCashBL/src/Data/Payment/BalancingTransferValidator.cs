@@ -1,3 +1,4 @@
+using BRADEREX.Cash.BL.Setup.Payment;
 using MiroLin.BL.Validation;
 using System;
 using MiroLin.BL.NhibTune;
@@ -47,7 +48,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             this.ValidateInstance.By((trn, validationContext) =>
             {
                 // Transfers past Completed are no longer checked against current setup or locks.
-                if (trn.LifecycleStatus > LifecycleStatus.Completed)
+                if (trn.LifecycleStatus > PaymentTransactionStatus.Ready)
                     return true;
 
                 bool result;
@@ -129,7 +130,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             this.ValidateInstance.ByForBusinessLogicOnly((trn, validationContext) =>
             {
                 // Past Prepared the setup warnings are left in place.
-                if (trn.LifecycleStatus > LifecycleStatus.Prepared)
+                if (trn.LifecycleStatus > PaymentTransactionStatus.Ready)
                     return true;
                 var creditBranch = ((GeneralSetup.BL.Account)trn.Participants.AccToCr.Master.UnProxy()).Branch;
                 var creditBranchId = creditBranch.Id;

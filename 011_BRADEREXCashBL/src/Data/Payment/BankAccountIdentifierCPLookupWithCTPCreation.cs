@@ -207,10 +207,10 @@ namespace BRADEREX.Cash.BL.Data.Payment
       // With no country given, the first two characters of the account identifier are used as the
       // country id, e.g. an identifier starting "DE" looks up country "DE". An identifier shorter
       // than two characters throws here.
-      var country = countRep.Get(string.IsNullOrEmpty(countryStr) ? accIdValStr.Substring(0,2) : countryStr, EagerLoadingMode.Yes); // все равно понадобится
+      var country = countRep.Get(string.IsNullOrEmpty(countryStr) ? accIdValStr.Substring(0,2) : countryStr, EagerLoadingMode.None); // все равно понадобится
       var cpaBranchCodeStr = cpaBranchCodeObj as string;
       var cpaBranchCountryStr = cpaBranchCountryObj as string;
-      var cpaBranchCountry = string.IsNullOrEmpty(cpaBranchCountryStr) ? null : countRep.Get(cpaBranchCountryStr, EagerLoadingMode.Yes);
+      var cpaBranchCountry = string.IsNullOrEmpty(cpaBranchCountryStr) ? null : countRep.Get(cpaBranchCountryStr, EagerLoadingMode.None);
 
       var extFields = new List<Type> { typeof(CounterParty), typeof(CounterPartyAccount) };
 
@@ -336,7 +336,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
           }
           cpaNew.AccOwner = cpRes;
           cpaNew.Currency = IocContainer.Get<IRepository<Currency, string>>()
-              .Get(string.IsNullOrEmpty(currStr) ? DEF_CP_ACC_CURR_STR : currStr, EagerLoadingMode.Yes);
+              .Get(string.IsNullOrEmpty(currStr) ? DEF_CP_ACC_CURR_STR : currStr, EagerLoadingMode.None);
 
           //Копирование идентификаторов счета
           var bankAccountIBANRep=IocContainer.Get<IRepository<BankAccountIdentifierCP, long>>();

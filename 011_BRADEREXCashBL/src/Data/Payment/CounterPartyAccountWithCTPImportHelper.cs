@@ -67,29 +67,29 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 // The lookup reads these slots by position. Each GeneratedFields index must match
                 // the order of the values written below, so inserting or reordering a line shifts
                 // every following field.
-                procDic[lookup.UsedEntityFields[0].Path] = cpAccount.AccountIdValue;
-                procDic[lookup.GeneratedFields[i].Path] = 
+                procDic[lookup.UsedEntityFields[0].Name] = cpAccount.AccountIdValue;
+                procDic[lookup.GeneratedFields[i].Name] = 
                     TryGetValue(importContainer.FieldValues, e => e.Currency.Id) ??
                     cpAccount.Currency?.Id;
-                procDic[lookup.GeneratedFields[++i].Path] =
+                procDic[lookup.GeneratedFields[++i].Name] =
                     TryGetValue(importContainer.FieldValues, e => e.AccOwner.Code) ??
                     cpAccount.AccOwner?.Code;
                 // A residency value that is missing or does not parse as "true"/"false" falls back
                 // to the entity's owner value, which may be null.
-                procDic[lookup.GeneratedFields[++i].Path] =
+                procDic[lookup.GeneratedFields[++i].Name] =
                     (bool?)(bool.TryParse(TryGetValue(importContainer.FieldValues, e => e.AccOwner.NonResident)?.ToString(), out bool x) ? x : cpAccount.AccOwner?.NonResident);
-                procDic[lookup.GeneratedFields[++i].Path] =
+                procDic[lookup.GeneratedFields[++i].Name] =
                     TryGetValue(importContainer.FieldValues, e => e.AccOwner.Description) ??
                     cpAccount.AccOwner?.Description;
-                procDic[lookup.GeneratedFields[++i].Path] =
+                procDic[lookup.GeneratedFields[++i].Name] =
                     TryGetValue(importContainer.FieldValues, e => e.AccOwner.Country.Id) ??
                     cpAccount.AccOwner?.Country?.Id;
-                procDic[lookup.GeneratedFields[++i].Path] =
+                procDic[lookup.GeneratedFields[++i].Name] =
                     TryGetValue(importContainer.FieldValues, e => e.AccOwner.Notes) ??
                     cpAccount.AccOwner?.Notes;
-                procDic[lookup.GeneratedFields[++i].Path] = cpAccount.BranchCode;
-                procDic[lookup.GeneratedFields[++i].Path] = cpAccount.BranchCountry?.Id;
-                procDic[lookup.GeneratedFields[++i].Path] = cpAccount.Description;
+                procDic[lookup.GeneratedFields[++i].Name] = cpAccount.BranchCode;
+                procDic[lookup.GeneratedFields[++i].Name] = cpAccount.BranchCountry?.Id;
+                procDic[lookup.GeneratedFields[++i].Name] = cpAccount.Description;
 
                 // A null result or a null Owner means the owner could not be found or created. The
                 // lookup errors reject the record, and the base handler is skipped.

@@ -79,7 +79,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         {
             // A treasury transfer counts as using the setup when it is at or before Completed, is
             // not the transfer being checked, and debits or credits one of the setup's accounts.
-            return t => t.LifecycleStatus <= LifecycleStatus._128_Completed
+            return t => t.LifecycleStatus <= PaymentTransactionStatus.Ready
                 && (trnId != t.Id)
                 && (accList.Contains(t.Participants!.AccToDb!.Master.Id)
                 || accList.Contains(t.Participants!.AccToCr!.Master.Id));
@@ -87,7 +87,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
         private static Func<PaymentTransfer, bool> GetPaymentTransferInUseDeb(IReadOnlyCollection<long> accList, long? trnId = null)
         {
-            return t => t.LifecycleStatus <= LifecycleStatus._128_Completed
+            return t => t.LifecycleStatus <= PaymentTransactionStatus.Ready
                 && (trnId != t.Id)
                 && accList.Contains(t.Participants!.AccToDb!.Master.Id);
         }
@@ -98,7 +98,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         /// </summary>
         private static Func<PaymentTransfer, bool> GetPaymentTransferInUseCre(IReadOnlyCollection<long> accList, long? trnId = null)
         {
-            return t => t.LifecycleStatus <= LifecycleStatus._128_Completed
+            return t => t.LifecycleStatus <= PaymentTransactionStatus.Ready
                 && (trnId != t.Id)
                 && accList.Contains(t.Participants!.AccToCr?.Master.Id ?? 0L);
         }

@@ -121,13 +121,13 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			ExcludeFromTreeConditional(e => e.Properties.DbFlBdCdIsImported, EntityTreeRootCategory.Setups);
 
 			// Payments tree: these per-payment values are excluded as conditions.
-			ExcludeFromTreeConditional(e => e.LifecycleStatus, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.BankingStatus, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.SendingDateTime, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.GeneralInfo.TrnNumber, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.Properties.Origin, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.Properties.TransactionType, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.Properties.CntrvAmount, EntityTreeRootCategory.Payments);
+			ExcludeFromTreeConditional(e => e.LifecycleStatus, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.BankingStatus, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.SendingDateTime, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.GeneralInfo.TrnNumber, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.Properties.Origin, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.Properties.TransactionType, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.Properties.CntrvAmount, EntityTreeRootCategory.Export);
 		}
 	}
 

@@ -111,13 +111,13 @@ namespace BRADEREX.Cash.BL.Data.Payment
             // to WithWarnings or ToComplete.
             if (trn.LifecycleStatus <= PaymentTransactionStatus.ToComplete)
             {
-                trn.LifecycleStatus = savedWarnings.Any() ? PaymentTransactionStatus.WithWarnings : PaymentTransactionStatus.ToComplete;
+                trn.LifecycleStatus = savedWarnings.Any() ? PaymentTransactionStatus.ToComplete : PaymentTransactionStatus.ToComplete;
             }
 
             var result = base.ProcessOptionalValidationResults(entity, tags, validationResults);
             // Warnings still present after base processing send WithWarnings, Validated or Sent
             // transfers back to ToComplete.
-            if (trn.HasWarnings && trn.LifecycleStatus.IsIn(PaymentTransactionStatus.WithWarnings, PaymentTransactionStatus.Validated, PaymentTransactionStatus.Sent))
+            if (trn.HasWarnings && trn.LifecycleStatus.IsIn(PaymentTransactionStatus.ToComplete, PaymentTransactionStatus.Ready, PaymentTransactionStatus.Sent))
             {
                 trn.LifecycleStatus = PaymentTransactionStatus.ToComplete;
             }

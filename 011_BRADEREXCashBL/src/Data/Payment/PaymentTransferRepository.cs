@@ -29,7 +29,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             if (setupRepo == null) throw new ArgumentNullException(nameof(setupRepo));
 
             //Если транзакция не соответствует шаблону, удаление связанного с ней setup
-            if (!entity.IsCreOccPrty && entity.Setup != null && entity.LifecycleStatus < LifecycleStatus.Deleted)
+            if (!entity.IsCreOccPrty && entity.Setup != null)
             {
                 setupRepo.Value.Delete(entity.Setup);
                 entity.Setup = null;

@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             ValidateInstance.By((trn, validationContext) =>
             {
                // Past Fs_Confirmed the transfer is no longer checked here.
-               if (trn.LifecycleStatus > LifecycleStatus.Fs_Confirmed) return true;
+               if (trn.LifecycleStatus > PaymentTransactionStatus.Ready) return true;
 
                if (trn.GeneralInfo.Type != null
                && trn.GeneralInfo.Type.Category != CashTransactionCategory.Payment)
@@ -91,7 +91,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
             ValidateInstance.By((trn, validationContext) =>
             {
-               if (trn.LifecycleStatus > LifecycleStatus.Fs_Confirmed) return true;
+               if (trn.LifecycleStatus > PaymentTransactionStatus.Ready) return true;
 
                // The validation context is in effect only inside this using block.
                using (IocContainer.Get<IOprnContext>().AddContext<string>("TrnValidation", false, null))
@@ -169,7 +169,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             // counterparty; it never fails.
             ValidateInstance.ByForBusinessLogicOnly<PaymentTransfer>((trn, _) =>
             {
-               if (trn.LifecycleStatus > LifecycleStatus.Fs_Confirmed) return true;
+               if (trn.LifecycleStatus > PaymentTransactionStatus.Ready) return true;
 
                var db = (Account)trn.Participants.AccToDb?.Master?.UnProxy();
                var cr = (CounterPartyAccount)trn.Participants.AccToCr?.Master?.UnProxy();

@@ -165,8 +165,8 @@ AND {0}_e1.E1_ID = CS_BKTRN.BKTRN_ID
 WHERE D1 IS NOT NULL AND D2 IS NOT NULL
 AND ((SELECT MIN(DATE) FROM CS_BALI_BNK_WM WHERE CSH2ACC_ID = '{3}') > CASE WHEN D1 < D2 THEN D1 ELSE D2 END OR (SELECT MIN(DATE) FROM CS_BALI_BNK_WM WHERE CSH2ACC_ID = '{3}') IS NULL)",
 						currentResultTableName, 
-						((byte)RcnResultType.Matching).ToStringInvariant(), 
-						((byte)RcnResultType.PartialMatching).ToStringInvariant(),
+						((byte)RcnType.Reconciliation).ToStringInvariant(), 
+						((byte)RcnType.ReconProposition).ToStringInvariant(),
 						(ruleActualParams["Acc"] ?? string.Empty).Replace("'", "''"));
 		}
 
@@ -191,8 +191,8 @@ GROUP BY CSH2ACC_ID
 WHERE D1 IS NOT NULL AND D2 IS NOT NULL
 AND ((SELECT MIN(DATE) FROM CS_BALI_CF_WM WHERE CSH2ACC_ID = ACC_ID) > CASE WHEN D1 < D2 THEN D1 ELSE D2 END OR (SELECT MIN(DATE) FROM CS_BALI_CF_WM WHERE CSH2ACC_ID = ACC_ID) IS NULL)",
 						currentResultsTableName, 
-						((byte)RcnResultType.Matching).ToStringInvariant(), 
-						((byte)RcnResultType.PartialMatching).ToStringInvariant());
+						((byte)RcnType.Reconciliation).ToStringInvariant(), 
+						((byte)RcnType.ReconProposition).ToStringInvariant());
 		}
 		
 		protected override string ExludeFromDuplicateCheckSQLCondition(RuleType ruleTp, string tableName, string idToCheck)

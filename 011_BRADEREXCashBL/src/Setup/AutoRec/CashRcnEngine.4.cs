@@ -27,8 +27,8 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
     /// <returns>Скорректированный SQL.</returns>
     protected override string TuneInsertMainResultSql(string sql, Dictionary<string, string> prms, RuleType ruleType)
     {
-      Assert.ArgumentNotNull(sql, "sql");
-      Assert.ArgumentNotNull(prms, "prms");
+      if (sql == null) throw new ArgumentNullException(nameof(sql));
+      if (prms == null) throw new ArgumentNullException(nameof(prms));
       // The field list here and the select lists in the switch must stay in the same order and
       // count. The default branch leaves {SelectFieldsList} in place.
       sql = sql.Replace("{InsertFieldsList}", ", CSH2ACC_ID, DISCREPANCY, ISDISCREPANCYDEBIT, SUM1, SUM2");
@@ -62,7 +62,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
     /// <returns>Статистика (совместно с результатами).</returns>
     protected override ISet<OperationStatistics> GetStatisticsWithResultString(OperationRegistry operation, IDictionary<OperationStatistics.OperationCodeEnum, RecResultWithLink> dict)
     {
-      Assert.ArgumentNotNull(operation, "operation");
+      if (operation == null) throw new ArgumentNullException(nameof(operation));
       var rep = IocContainer.Get<IRepository<CashRcnEngineStat, long>>();
       long groups = 0, records1 = 0, records2 = 0, prGroups = 0, prent1New = 0, prent2New = 0;
       var operationId = operation.Id;
@@ -111,8 +111,8 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
     /// <param name="prms">Параметры правила.</param>
     protected override void FineTuneInitialStatistics(CashRcnEngineStat stat, IDictionary<string, string> prms)
     {
-      Assert.ArgumentNotNull(stat, "stat");
-      Assert.ArgumentNotNull(prms, "prms");
+      if (stat == null) throw new ArgumentNullException(nameof(stat));
+      if (prms == null) throw new ArgumentNullException(nameof(prms));
       // prms["Acc"] must be a numeric ID. A non-number makes long.Parse throw. A proxy is
       // assigned, so the account is not loaded here.
       stat.Account = IocContainer.Get<IRepository<Account2Cash, long>>().GetProxy(long.Parse(prms["Acc"]));
@@ -149,7 +149,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
     /// <returns>Результат.</returns>
     protected override string GetStatResults(RuleType ruleType, IRepository<CashRcnEngineStat, long> statRepo, long currRunID)
     {
-      Assert.ArgumentNotNull(statRepo, "statRepo");
+      if (statRepo == null) throw new ArgumentNullException(nameof(statRepo));
       // Only statement reconciliation reports the group totals here. All other rule types use the
       // base text.
       if (ruleType != RuleType.ReconStatement)
@@ -172,7 +172,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
     protected override string GetAccountCode(string accId)
     {
       // accId must parse as a long.
-      return IocContainer.Get<IRepository<AccountBaseCompany, long>>().Get(long.Parse(accId), EagerLoadingMode.FirstLvlCompany).Code;
+      return IocContainer.Get<IRepository<AccountBaseCompany, long>>().Get(long.Parse(accId), EagerLoadingMode.FirstLevelRelations).Code;
     }
 
     /// <summary>

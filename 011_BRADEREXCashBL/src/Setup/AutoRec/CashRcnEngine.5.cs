@@ -164,9 +164,9 @@ AND D1.SCHDL_ID = D.SCHDL_ID
 
                     // Sets the result type to Suggested in the working result table, keyed by
                     // RESID.
-                    sqls.Add(string.Format(sqlTemplate, currentResultTableName, "RESTP", ((byte)RcnResultType.Suggested).ToStringInvariant(), currentResultTableName + ".RESID", sourceTable));
+                    sqls.Add(string.Format(sqlTemplate, currentResultTableName, "RESTP", ((byte)RcnType.ReconProposition).ToStringInvariant(), currentResultTableName + ".RESID", sourceTable));
                     // Same change in the stored result table.
-                    sqls.Add(string.Format(sqlTemplate, resEMD.TableName, "RESTP", ((byte)RcnResultType.Suggested).ToStringInvariant(), resEMD.PKName, sourceTable));
+                    sqls.Add(string.Format(sqlTemplate, resEMD.TableName, "RESTP", ((byte)RcnType.ReconProposition).ToStringInvariant(), resEMD.PKName, sourceTable));
                     // Sets the matched bank transactions and flows back to Pending, limited to
                     // rows that pass the scheme filter.
                     sqls.Add(string.Format(sqlTemplate, bnkTrnEMD.TableName, "RECSTATE", ReconciledEntityState.Pending.ToStringEnumVal(),

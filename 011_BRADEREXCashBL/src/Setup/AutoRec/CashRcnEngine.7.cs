@@ -203,7 +203,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
                 // A single code with a fixed direction forces ISDEBIT for every group, whatever
                 // its sign. ISOPPOSITE below then flags groups whose net sign disagrees with that
                 // forced direction.
-                if (flowCode.FlowSubcategory.Direction != TrxDirection.Both)
+                if (flowCode.FlowSubcategory.Direction != TrxDirection.Undefined)
                 {
                     debitVal = flowCode.FlowSubcategory.Direction.ToStringEnumVal() ?? "";
                 }

@@ -93,7 +93,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
       foreach (CashFlow cashFlow in
               cashFlowRepository.Queryable.Where(f => cashFlowIds.Contains(f.Id)).ToList())
       {
-        var ewExtCashflow = cashFlowRepository.GetWithExtenders(cashFlow.Id, EagerLoadingMode.Eager);
+        var ewExtCashflow = cashFlowRepository.GetWithExtenders(cashFlow.Id, EagerLoadingMode.FirstLevelRelations);
         var bc = correspondenceBcRepository.GetDefaultBudgetCode(ewExtCashflow);
         // A flow with no default budget code keeps its current value. For example, code 12 for
         // flow 345 gives "UPDATE <table> SET <bc pk> = 12 WHERE <pk> = 345".

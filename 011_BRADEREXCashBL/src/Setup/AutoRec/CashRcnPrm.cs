@@ -72,7 +72,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 				return string.Empty;
 			}
 
-			Account2Cash acc2Cash = IocContainer.Get<IRepository<Account2Cash, long>>().Get(long.Parse(accIdStr), EagerLoadingMode.Deep);
+			Account2Cash acc2Cash = IocContainer.Get<IRepository<Account2Cash, long>>().Get(long.Parse(accIdStr), EagerLoadingMode.CascadeDetails);
 			string discrepLimitStr = GetDiscrepancyLimitString(IocContainer.Get<IRepository<CashRcnProcess2Rule, long>>().Get(p2RuleId), acc2Cash);
 
 			// A limit set on the rule or process link takes precedence; the account-level limit is

@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.BL.Setup.Transaction
 			// its enum name.
 			ComparisonRule<CashTransactionType, CashTransactionCategory> ComparisonRuleForAnyButTrnCategory(CashTransactionCategory trnCategory)
 			{
-				return new ComparisonRule<CashTransactionType, CashTransactionCategory>(x => x.Category, Relation.NotEqual, trnCategory.ToString());
+				return new ComparisonRule<CashTransactionType, CashTransactionCategory>(x => x.Category, Relation.NotEqualTo, trnCategory.ToString());
 			};
 
 			// A debit flow is required only when the category is none of Balancing, Payment or
