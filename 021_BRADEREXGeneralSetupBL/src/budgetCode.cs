@@ -16,7 +16,7 @@ namespace BRADEREX.GeneralSetup.BL
     [ClassId("98DCEF98-BE4D-412B-A98B-4F77DC7A6849")]
     [LookupEntity]
     [EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible)]
-    public class BudgetCode : EntityVersioned<int>, IListEntity, IHasPredefinedDescription
+    public class BudgetCode : EntityVersioned<int>, IListEntity, IEntityWithCode, IHasPredefinedDescription
     {
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }

@@ -18,7 +18,6 @@ using MiroLin.Tech.BL.EntityTree;
 using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.Security;
-using static BRADEREX.GeneralSetup.BL.Constants;
 using MiroLin.Tech.BL;
 using FastEnumUtility;
 using AutoMapper;
@@ -64,7 +63,7 @@ namespace BRADEREX.Cash.BL.Setup
         {
             Define(x => x.Commission).NotNullable();
             Define(x => x.FlowCodes).NotNullableAndNotEmpty();
-            DefineRelation(x => x.DateEnd, Relation.Greater, x => x.StartDate);
+            DefineRelation(x => x.DateEnd, Relation.GreaterThan, x => x.StartDate);
             ValidateInstance.By((rule, validationContext) =>
             {
                 bool isValid = true;
@@ -78,10 +77,10 @@ namespace BRADEREX.Cash.BL.Setup
                     isValid = false;
                     // The same message is put on all four fields so each of them is marked in the
                     // form, not just one.
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.Account);
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.BankBranch);
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.Company);
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.Bank);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.Account);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.BankBranch);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.Company);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.Bank);
                 }
                 return isValid;
             });

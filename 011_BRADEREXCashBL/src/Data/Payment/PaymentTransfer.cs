@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 	[DisplayEntityName("PaymentTransfer", typeof(SR))]
 	[ClassId("6D541832-8186-4D3B-A46F-A2045C469B3D")]
 	[EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 50)]
-	[EntityWithBLTypeProperty(typeof(PaymentTransfer), "CreOccPrty")]
+	[EntityWithBLTypeProperty(typeof(PaymentTransfer), new[] { "CreOccPrty" })]
 	public class PaymentTransfer : PaymentTransferBase<PaymentTransferParticipants, PaymentTransferProperties>, IEntityCreatableWithTemplate<PaymentTransferTemplate>, IEntityFunctionalExtension<PaymentTransfer, long>
 	{
 		private OccasionalCounterPartyWithAccount _creOccPrty;
@@ -121,13 +121,13 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			ExcludeFromTreeConditional(e => e.Properties.DbFlBdCdIsImported, EntityTreeRootCategory.Setups);
 
 			// Payments tree: these per-payment values are excluded as conditions.
-			ExcludeFromTreeConditional(e => e.LifecycleStatus, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.BankingStatus, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.SendingDateTime, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.GeneralInfo.TrnNumber, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.Properties.Origin, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.Properties.TransactionType, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.Properties.CntrvAmount, EntityTreeRootCategory.Payments);
+			ExcludeFromTreeConditional(e => e.LifecycleStatus, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.BankingStatus, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.SendingDateTime, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.GeneralInfo.TrnNumber, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.Properties.Origin, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.Properties.TransactionType, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.Properties.CntrvAmount, EntityTreeRootCategory.Export);
 		}
 	}
 
@@ -147,7 +147,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			NotRequired(e => e.SyncCashFlows);
 			NotRequired(e => e.IsDetailsDirty);
 			// The one-time flag is neither exported nor imported.
-			Exclude(e => e.IsCreOccPrty, ImpExpPropExcuded.All);
+			Exclude(e => e.IsCreOccPrty, ImpExpPropExcuded.Both);
 		}
 	}
 

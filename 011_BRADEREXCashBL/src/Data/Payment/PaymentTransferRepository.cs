@@ -29,7 +29,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             if (setupRepo == null) throw new ArgumentNullException(nameof(setupRepo));
 
             //Если транзакция не соответствует шаблону, удаление связанного с ней setup
-            if (!entity.IsCreOccPrty && entity.Setup != null && entity.LifecycleStatus < LifecycleStatus.Deleted)
+            if (!entity.IsCreOccPrty && entity.Setup != null)
             {
                 setupRepo.Value.Delete(entity.Setup);
                 entity.Setup = null;
@@ -67,7 +67,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             entity.CreOccPrty.IsInitialized = true;
         }
 
-        public override Core.EntityWithExtenders<PaymentTransfer, long> GetWithExtenders(long id, Core.EagerLoadingMode eagerLoading = Core.EagerLoadingMode.Lazy)
+        public override Core.EntityWithExtenders<PaymentTransfer, long> GetWithExtenders(long id, Core.EagerLoadingMode eagerLoading = Core.EagerLoadingMode.None)
         {
             // Both load paths fill the one-off counterparty, so callers always get it in step with
             // the setup.
@@ -76,7 +76,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             return result;
         }
 
-        public override PaymentTransfer Get(long id, Core.EagerLoadingMode eagerLoading = Core.EagerLoadingMode.Lazy)
+        public override PaymentTransfer Get(long id, Core.EagerLoadingMode eagerLoading = Core.EagerLoadingMode.None)
         {
             var result = base.Get(id, eagerLoading);
             if (result != null) MapOccationalCounterpartyWithAccount(result);

@@ -9,7 +9,7 @@ using MiroLin.Tech.BL.Security.RightPolicy;
 
 namespace BRADEREX.Cash.BL.Data.Payment
 {
-	[NotConditionable(Policy.Globals)]
+	[NotConditionable(Policy.SecPolicy | Policy.XEyePolicy)]
 	[CheckTypes(CheckTypes.RUD)]
 	public class CreateOneTimeCTPRight : SimpleRight<CreateOneTimeCTPRight>
 	{
@@ -22,10 +22,10 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		/// Numeric right value; it must stay distinct from the other right values in this catalog.
 		/// </summary>
 		public override short Value { get { return 93; } }
-		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Security; } }
+		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Modification; } }
 	}
 
-	[NotConditionable(Policy.Globals)]
+	[NotConditionable(Policy.SecPolicy | Policy.XEyePolicy)]
 	[CheckTypes(CheckTypes.RUD)]
 	public class UpdateOneTimeCTPRight : SimpleRight<UpdateOneTimeCTPRight>
 	{
@@ -35,10 +35,10 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		public override string Name => "R_UpdateOneTimeCTP";
 		public override string LocalizedName { get => SR.RightUpdateOneTimeCTP; }
 		public override short Value { get { return 94; } }
-		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Security; } }
+		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Modification; } }
 	}
 
-	[NotConditionable(Policy.Globals)]
+	[NotConditionable(Policy.SecPolicy | Policy.XEyePolicy)]
 	[CheckTypes(CheckTypes.RUD)]
 	public class DeleteOneTimeCTPRight : SimpleRight<DeleteOneTimeCTPRight>
 	{
@@ -48,7 +48,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		public override string Name => "R_DeleteOneTimeCTP";
 		public override string LocalizedName { get => SR.RightDeleteOneTimeCTP; }
 		public override short Value { get { return 95; } }
-		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Security; } }
+		public override FunctionalRightCategory Category { get { return FunctionalRightCategory.Modification; } }
 	}
 
 	[ClassId("46F7F5A1-FCFB-4346-80DB-17A3DA3B3616")]

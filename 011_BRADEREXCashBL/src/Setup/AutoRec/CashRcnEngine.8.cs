@@ -7,7 +7,6 @@ using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ModelHelper.SchemaExtenders;
 using MiroLin.BL.Security;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CorrespondenceTable;
@@ -19,8 +18,6 @@ using BRADEREX.Cash.BL.Modularity;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.BL.ModelHelper.DbMetaData;
-using static MiroLin.Tech.BL.RecEngine.RcnEngineStatConfig;
 
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
@@ -96,7 +93,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
       foreach (CashFlow cashFlow in
               cashFlowRepository.Queryable.Where(f => cashFlowIds.Contains(f.Id)).ToList())
       {
-        var ewExtCashflow = cashFlowRepository.GetWithExtenders(cashFlow.Id, EagerLoadingMode.Eager);
+        var ewExtCashflow = cashFlowRepository.GetWithExtenders(cashFlow.Id, EagerLoadingMode.FirstLevelRelations);
         var bc = correspondenceBcRepository.GetDefaultBudgetCode(ewExtCashflow);
         // A flow with no default budget code keeps its current value. For example, code 12 for
         // flow 345 gives "UPDATE <table> SET <bc pk> = 12 WHERE <pk> = 345".
