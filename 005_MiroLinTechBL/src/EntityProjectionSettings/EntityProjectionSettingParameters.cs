@@ -120,6 +120,10 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual ViewColumnModifier Modifier { get; set; }
         public virtual AggregateFunction Aggregate { get; set; }
         public virtual bool IsFrozenColumn { get; set; }
+        /// <summary>Left out of an Excel export (a formatted column whose raw parts the export shows instead).</summary>
+        [SkipPropertyInMapping] public virtual bool XLExclude { get; set; }
+        /// <summary>Path of the value giving the number of decimals of each row in an Excel export.</summary>
+        [SkipPropertyInMapping] public virtual string XLDecsNumPropPath { get; set; }
         public override Type GetColumnType() => GetPropertyPathInfo()?.PropertyType;
         public override string GetColumnName() => PropertyPath;
     }

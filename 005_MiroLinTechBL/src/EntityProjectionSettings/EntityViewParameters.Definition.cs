@@ -41,6 +41,14 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             return added;
         }
 
+        /// <summary>Adds a calculated column of TConfig for an Excel export, at the given position.</summary>
+        public virtual EntityViewColumnParameter AddCalcColumnForExcel<TConfig>(EntityViewColumnParameter column, int order)
+        {
+            var added = new EntityViewColumnParameter { PropertyPath = column.PropertyPath, Owner = this, Caption = column.Caption, Order = order, Modifier = column.Modifier };
+            Columns.Add(added);
+            return added;
+        }
+
         public virtual EntityViewColumnForSortParameter AddSorting<TEntity, TId>(Expression<Func<TEntity, object>> path, OrderDirection orderDirection = OrderDirection.Asc)
             => AddSorting(PropertyPathInfo.New(path), orderDirection);
 

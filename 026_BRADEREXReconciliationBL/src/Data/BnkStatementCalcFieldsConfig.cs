@@ -110,7 +110,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 
 		            EntityViewColumnParameter entityViewColumn = parameters.AddColumn<BnkStatement, long>(entity => entity.TrnAmount);
 				    entityViewColumn.Order = curCalcColumn.Order;
-				    entityViewColumn.Aggregates = curCalcColumn.Aggregates;
+				    entityViewColumn.Aggregate = curCalcColumn.Aggregate;
 				    entityViewColumn.Caption = curCalcColumn.Caption;
 				    // Excel takes the number of decimals per row from the transaction currency, so
 				    // amounts keep their currency precision instead of a fixed format.
@@ -131,7 +131,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 
 		            EntityViewColumnParameter entityViewColumn = parameters.AddColumn<BnkStatement, long>(entity => entity.Amount);
 				    entityViewColumn.Order = curCalcColumn.Order;
-				    entityViewColumn.Aggregates = curCalcColumn.Aggregates;
+				    entityViewColumn.Aggregate = curCalcColumn.Aggregate;
 				    entityViewColumn.Caption = curCalcColumn.Caption;
 				    entityViewColumn.XLDecsNumPropPath = PropertyPathInfo.New<BnkStatement>(entity => entity.Account.Master.Currency.DecimalsNumber).PropertyPathWithRoot;
 				    parameters.AddColumn<BnkStatement, long>(p => p.Account.Master.Currency.Id).Order = curCalcColumn.Order;
@@ -144,7 +144,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 					new SubPropertyConfig<BnkStatement>(e => e.TrnAmount, false),
 					new SubPropertyConfig<BnkStatement>(e => e.IsDebit, false)
 				},
-				(p, _) => ((decimal)p[0]).AmountAccordingToDirection((bool)p[1]), "TrnAmountAccordingDirection", SR.TrnAmountAccordingDirection, typeof(decimal))
+				(p, _) => BRADEREX.GeneralSetup.BL.Extensions.EntityViewParamsExtensions.AmountAccordingToDirection((decimal)p[0], (bool)p[1]), "TrnAmountAccordingDirection", SR.TrnAmountAccordingDirection, typeof(decimal))
 				.SetIsSortable();
 
 			CntrvAmountAccordingDirection = CalculatedColumnConfig<BnkStatement, long, BnkViewParams>.Create(
@@ -153,7 +153,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 					new SubPropertyConfig<BnkStatement>(e => e.Amount, false),
 					new SubPropertyConfig<BnkStatement>(e => e.IsDebit, false)
 				},
-				(p, _) => ((decimal)p[0]).AmountAccordingToDirection((bool)p[1]), "CntrvAmountAccordingDirection", SR.CntrvAmountAccordingDirection, typeof(decimal))
+				(p, _) => BRADEREX.GeneralSetup.BL.Extensions.EntityViewParamsExtensions.AmountAccordingToDirection((decimal)p[0], (bool)p[1]), "CntrvAmountAccordingDirection", SR.CntrvAmountAccordingDirection, typeof(decimal))
 				.SetIsSortable();
 
 			TrnDirection = ((CalculatedColumnConfig<BnkStatement, long, object>)EntityViewParametersExtensions.GetNewCalcColumn<BnkStatement, long>(

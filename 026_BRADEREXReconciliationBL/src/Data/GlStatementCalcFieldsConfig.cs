@@ -85,14 +85,14 @@ namespace BRADEREX.Reconciliation.BL.Data
 			Origin = CalculatedColumnConfig<GlStatement, long, GlStatementCalcFieldsConfig<GlStatement>>.Create(
 				subPropertyConfigs: new[]
 				{
-					new SubPropertyConfig<GlStatement>(entity => entity.Origin.Id, isOriginal: true)
+					new SubPropertyConfig<GlStatement>(entity => entity.Origin.Id, autoFetch: true)
 				},
 				calculationFunc: (p, _) =>
 				{
 					// The cast to byte assumes the origin id always fits in a byte.
 					return new GlStatementOrigin((byte)p[0]).Description;
 				},
-				propName: nameof(Origin),
+				propertyName: nameof(Origin),
 				caption: SR.Origin,
 				dataType: typeof(string))
 				.SetIsSortable();
@@ -105,7 +105,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 					entity => entity.TrnAmount,
 					entity => entity.IsDebit,
 					entity => entity.TrnCurrency,
-					propName: nameof(TrnAmountFormatted),
+					propertyName: nameof(TrnAmountFormatted),
 					caption: SR.TrnAmount,
 					directionConverter: converter))
 				.SetIsSortable()
@@ -119,15 +119,11 @@ namespace BRADEREX.Reconciliation.BL.Data
 
 					direction = direction ?? typedConfig.TrnDirection.Column;
 
-					var column = parameters.AddColumn<GlStatement, long>(
-						propertyExpression: entity => entity.TrnAmount,
-						xlPropertyPath:null,
-						aggregates:AggregateFunction.None,
-						visible: false);
+					var column = parameters.AddColumn<GlStatement, long>(entity => entity.TrnAmount, aggregateFunction: AggregateFunction.None, hidden: true);
 					// The raw column takes the formatted column's position, totals and caption, so
 					// the sheet looks unchanged.
 					column.Order = curCalcColumn.Order;
-					column.Aggregates = curCalcColumn.Aggregates;
+					column.Aggregate = curCalcColumn.Aggregate;
 					column.Caption = curCalcColumn.Caption;
 
 					var propPathInfo = PropertyPathInfo.New<GlStatement>(entity => entity.TrnCurrency.DecimalsNumber);
@@ -136,11 +132,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 
 					// The hidden currency id is placed in the same position, so the decimals
 					// lookup can resolve per row.
-					parameters.AddColumn<GlStatement, long>(
-						propertyExpression: entity => entity.TrnCurrency.Id,
-						xlPropertyPath: null,
-						aggregates: AggregateFunction.None,
-						visible: false).Order = curCalcColumn.Order;
+					parameters.AddColumn<GlStatement, long>(entity => entity.TrnCurrency.Id, aggregateFunction: AggregateFunction.None, hidden: true).Order = curCalcColumn.Order;
 
 					parameters.AddCalcColumnForExcel<GlStatementCalcFieldsConfig<TStatement>>(direction, curCalcColumn.Order);
 				}
@@ -151,7 +143,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 					entity => entity.Amount,
 					entity => entity.IsDebit,
 					entity => entity.Account.Master.Currency,
-					propName: nameof(CntrvAmountFormatted),
+					propertyName: nameof(CntrvAmountFormatted),
 					caption: SR.Amount,
 					directionConverter: converter))
 				.SetIsSortable()
@@ -163,13 +155,9 @@ namespace BRADEREX.Reconciliation.BL.Data
 
 					direction = direction ?? typedConfig.TrnDirection.Column;
 
-					var column = parameters.AddColumn<GlStatement, long>(
-						propertyExpression: entity => entity.Amount,
-						xlPropertyPath: null,
-						aggregates: AggregateFunction.None,
-						visible: false);
+					var column = parameters.AddColumn<GlStatement, long>(entity => entity.Amount, aggregateFunction: AggregateFunction.None, hidden: true);
 					column.Order = curCalcColumn.Order;
-					column.Aggregates = curCalcColumn.Aggregates;
+					column.Aggregate = curCalcColumn.Aggregate;
 					column.Caption = curCalcColumn.Caption;
 
 					// Decimals come from the account master currency, not from the transaction
@@ -177,11 +165,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 					var propPathInfo = PropertyPathInfo.New<GlStatement>(entity => entity.Account.Master.Currency.DecimalsNumber);
 					column.XLDecsNumPropPath = propPathInfo.PropertyPathWithRoot;
 
-					parameters.AddColumn<GlStatement, long>(
-						propertyExpression: entity => entity.Account.Master.Currency.Id,
-						xlPropertyPath: null,
-						aggregates: AggregateFunction.None,
-						visible: false).Order = curCalcColumn.Order;
+					parameters.AddColumn<GlStatement, long>(entity => entity.Account.Master.Currency.Id, aggregateFunction: AggregateFunction.None, hidden: true).Order = curCalcColumn.Order;
 
 					parameters.AddCalcColumnForExcel<GlStatementCalcFieldsConfig<TStatement>>(direction, curCalcColumn.Order);
 				}
@@ -190,8 +174,8 @@ namespace BRADEREX.Reconciliation.BL.Data
 			TrnAmountAccordingDirection = CalculatedColumnConfig<GlStatement, long, GlStatementCalcFieldsConfig<GlStatement>>.Create(
 				subPropertyConfigs: new[]
 				{
-					new SubPropertyConfig<GlStatement>(entity => entity.TrnAmount, isOriginal: false),
-					new SubPropertyConfig<GlStatement>(entity => entity.IsDebit, isOriginal: false),
+					new SubPropertyConfig<GlStatement>(entity => entity.TrnAmount, autoFetch: false),
+					new SubPropertyConfig<GlStatement>(entity => entity.IsDebit, autoFetch: false),
 				},
 				calculationFunc: (p, _) =>
 				{
@@ -199,7 +183,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 					// depending on the converter's rule for debit.
 					return EntityViewParamsExtensions.AmountAccordingToDirection((decimal)p[0], (bool)p[1]);
 				},
-				propName: nameof(TrnAmountAccordingDirection),
+				propertyName: nameof(TrnAmountAccordingDirection),
 				caption: SR.TrnAmountAccordingDirection,
 				dataType: typeof(decimal))
 				.SetIsSortable();
@@ -207,14 +191,14 @@ namespace BRADEREX.Reconciliation.BL.Data
 			CntrvAmountAccordingDirection = CalculatedColumnConfig<GlStatement, long, GlStatementCalcFieldsConfig<GlStatement>>.Create(
 				subPropertyConfigs: new[]
 				{
-					new SubPropertyConfig<GlStatement>(entity => entity.Amount, isOriginal: false),
-					new SubPropertyConfig<GlStatement>(entity => entity.IsDebit, isOriginal: false),
+					new SubPropertyConfig<GlStatement>(entity => entity.Amount, autoFetch: false),
+					new SubPropertyConfig<GlStatement>(entity => entity.IsDebit, autoFetch: false),
 				},
 				calculationFunc: (p, _) =>
 				{
 					return EntityViewParamsExtensions.AmountAccordingToDirection((decimal)p[0], (bool)p[1]);
 				},
-				propName: nameof(CntrvAmountAccordingDirection),
+				propertyName: nameof(CntrvAmountAccordingDirection),
 				caption: SR.CntrvAmountAccordingDirection,
 				dataType: typeof(decimal))
 				.SetIsSortable();
@@ -222,14 +206,14 @@ namespace BRADEREX.Reconciliation.BL.Data
 			TrnDirection = CalculatedColumnConfig<GlStatement, long, GlStatementCalcFieldsConfig<GlStatement>>.Create(
 				subPropertyConfigs: new[]
 				{
-					new SubPropertyConfig<GlStatement>(entity => entity.IsDebit, isOriginal: true),
+					new SubPropertyConfig<GlStatement>(entity => entity.IsDebit, autoFetch: true),
 				},
 				calculationFunc: (p, _) =>
 				{
 					// Shows the debit flag as the converter's direction symbol.
 					return converter.BoolToSymbol((bool)p[0]);
 				},
-				propName: nameof(TrnDirection),
+				propertyName: nameof(TrnDirection),
 				caption: SR.Direction,
 				dataType: typeof(string),
 				customGridFilter: $"{MiroLin.Tech.BL.SR.GridFilterIsTrue}:{converter.GetDirectionExpenseSymbol()};{MiroLin.Tech.BL.SR.GridFilterIsFalse}:{converter.GetDirectionIncomeSymbol()}")
