@@ -11,6 +11,8 @@ namespace BRADEREX.GeneralSetup.BL
     public class ImportReject2SBy : EntityExtender<ImportReject, long>
     {
         public virtual CounterParty CounterParty { get; set; }
+        public virtual AccountBaseCompany Account { get; set; }
+        public virtual Company Company { get; set; }
     }
 
     public class ImportReject2SByNhibMap : EntityExtenderNhibMap<ImportReject2SBy, ImportReject, long>

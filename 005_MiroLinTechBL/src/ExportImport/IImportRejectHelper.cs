@@ -25,3 +25,8 @@ public interface IImportRejectHelper
 	/// </summary>
 	void OnDBUpdate();
 }
+
+/// <summary>The reject helper of imports of T (resolved per imported entity type).</summary>
+public interface IImportRejectHelper<T> : IImportRejectHelper where T : class, MiroLin.BL.IEntity
+{
+}

@@ -7,7 +7,7 @@ using MiroLin.Tech.BL.ExportImport.Excel;
 namespace MiroLin.Tech.BL.ExportImport
 {
     /// <summary>Reject handling for imports of T: loads the rejects with their extenders; subclasses fill the extenders in ProcessReject.</summary>
-    public abstract class ImportRejectHelperBase<T> : IImportRejectHelper where T : class, IEntity
+    public abstract class ImportRejectHelperBase<T> : IImportRejectHelper<T> where T : class, IEntity
     {
         public virtual Type ExtenderType => null;
 

@@ -220,10 +220,10 @@ namespace BRADEREX.Reconciliation.BL.Data
 			NotRequired(e => e.OriginFlags);
             // RecState and BnkFileEntryDetails are left out of export and import, while the origin
             // fields and balance flags may be present but are not required.
-            Exclude(e => e.RecState, ImpExpPropExcuded.None);
+            Exclude(e => e.RecState, ImpExpPropExcuded.Both);
 			NotRequired(e => e.UseInBalanceVal);
 			NotRequired(e => e.UseInBalanceTrn);
-            Exclude(e => e.BnkFileEntryDetails, ImpExpPropExcuded.None);
+            Exclude(e => e.BnkFileEntryDetails, ImpExpPropExcuded.Both);
 		}
 	}
 	#endregion

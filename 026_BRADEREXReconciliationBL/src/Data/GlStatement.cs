@@ -223,7 +223,7 @@ namespace BRADEREX.Reconciliation.BL.Data
             this.NotRequired(e => e.Origin);
             this.NotRequired(e => e.OriginFlags);
             // Reconciliation state is never taken from import files.
-            this.Exclude(e => e.RecState, ImpExpPropExcuded.None);
+            this.Exclude(e => e.RecState, ImpExpPropExcuded.Both);
             // Balance flags and value date may be omitted on import, so the entity defaults (true
             // and current UTC time) apply.
             this.NotRequired(e => e.UseInBalanceVal);

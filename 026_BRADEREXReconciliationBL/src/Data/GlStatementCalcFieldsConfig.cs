@@ -216,7 +216,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 				propertyName: nameof(TrnDirection),
 				caption: SR.Direction,
 				dataType: typeof(string),
-				customGridFilter: $"{MiroLin.Tech.BL.SR.GridFilterIsTrue}:{converter.GetDirectionExpenseSymbol()};{MiroLin.Tech.BL.SR.GridFilterIsFalse}:{converter.GetDirectionIncomeSymbol()}")
+				filters: $"{MiroLin.Tech.BL.SR.GridFilterIsTrue}:{converter.GetDirectionExpenseSymbol()};{MiroLin.Tech.BL.SR.GridFilterIsFalse}:{converter.GetDirectionIncomeSymbol()}")
 				.SetIsSortable();
 		}
 	}

@@ -36,8 +36,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
         {
             get
             {
-                return new MiroLin.BL.PropertyPathInfo<BnkStatement>(
-                    t => t.BnkFileEntryDetails.Owner.ParentStatement.ParentFile.Id).ToString();
+                return ((string)MiroLin.BL.PropertyPathInfo.New<BnkStatement>(t => t.BnkFileEntryDetails.Owner.ParentStatement.ParentFile.Id));
             }
         }
 
@@ -46,8 +45,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
             get
             {
                 return
-                    new MiroLin.BL.PropertyPathInfo<BnkFileStatementLink2Rec>(
-                        l => l.ImportErrors).ToString();
+                    ((string)MiroLin.BL.PropertyPathInfo.New<BnkFileStatementLink2Rec>(l => l.ImportErrors));
             }
         }
 
@@ -56,8 +54,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
             get
             {
                 return
-                    new MiroLin.BL.PropertyPathInfo<BnkFileEntryLink2Rec>(l => l.ImportErrors)
-                        .ToString();
+                    ((string)MiroLin.BL.PropertyPathInfo.New<BnkFileEntryLink2Rec>(l => l.ImportErrors));
             }
         }
 
