@@ -20,7 +20,23 @@ namespace MiroLin.Tech.BL.ExportImport
         void IImportHelper.BeforeEntityImport(IEntityWithExtenders entityExt) { if (entityExt is IEntityWithExtenders<T> e) BeforeEntityImport(e); }
 
         public virtual void AfterEntityImport(StructImportMetadataContainer importContainer, EngineConfigurator.StructImportContext importContext) { }
-        public virtual void AfterBatchDone() { }
+        /// <summary>Releases the entities TryLock locked for the batch.</summary>
+        public virtual void AfterBatchDone()
+        {
+            foreach (var e in _locked) DatabaseLock.RedisLockManager.UnlockEntityGlobally(e);
+            _locked.Clear();
+        }
+
+        private readonly List<IEntity> _locked = new List<IEntity>();
+
+        /// <summary>Locks the entity (e.g. the account of an imported row) until the batch is done; false when another holds it. Nothing to lock is fine.</summary>
+        protected bool TryLock(IEntity entity)
+        {
+            if (entity == null || _locked.Contains(entity)) return true;
+            if (!DatabaseLock.RedisLockManager.LockEntityGlobally(entity)) return false;
+            _locked.Add(entity);
+            return true;
+        }
         public virtual void UndoStructuredImport(IncomingFile file) { }
         public virtual bool CanUndoImport(IncomingFile file) => false;
         public virtual ModuleID CanUndoPosting(IncomingFile file) => default(ModuleID);

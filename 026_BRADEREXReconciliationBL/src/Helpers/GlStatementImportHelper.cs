@@ -76,7 +76,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
             {
                 // Marks every imported row as originating from a file import, overwriting any
                 // origin that was set earlier.
-                entity.Entity.Origin = new GlStatementOrigin(GlStatementOriginOption.ImportFile);
+                entity.Entity.Origin = new GlStatementOrigin(StatementOriginRec.Imported);
             }
         }
     }

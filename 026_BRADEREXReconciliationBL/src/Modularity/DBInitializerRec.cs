@@ -100,9 +100,9 @@ namespace BRADEREX.Reconciliation.BL.Modularity
             var rulesRepo = IocContainer.Get<IRepository<RcnRule, long>>();
             // First throws if no Begin meta rule exists, so the meta rules must already be stored
             // before this runs.
-            var rlBegin = rulesRepo.Queryable.First(x => x.IsMetaRule && x.RuleType == RecRuleType.Begin); // Set of rules
-            RlRecMetaRuleC1 = rulesRepo.Queryable.First(x => x.IsMetaRule && x.RuleType == RecRuleType.ComposeRecord);
-            var rlEnd = rulesRepo.Queryable.First(x => x.IsMetaRule && x.RuleType == RecRuleType.End); // Set of rules
+            var rlBegin = rulesRepo.Queryable.First(x => x.IsMetaRule && x.Code == "Begin"); // Set of rules
+            RlRecMetaRuleC1 = rulesRepo.Queryable.First(x => x.IsMetaRule && x.Code == "ComposeRecord");
+            var rlEnd = rulesRepo.Queryable.First(x => x.IsMetaRule && x.Code == "End"); // Set of rules
 
             // The bank statement type id is computed once here and prefixes the property paths of
             // the BnkTrDt and BnkAmnt parameters.
@@ -231,7 +231,7 @@ namespace BRADEREX.Reconciliation.BL.Modularity
 
             // The parameters are saved before they are attached to the rules, so the rules refer
             // to entities that are already persisted.
-            prmRepo.Update(RcnP1Acc, RcnP1RDate, RcnP1RDir, RcnP1DiscrLimit, RcnP2Data, RcnP3GlTp, RcnP4BnkStTp, RcnP3GlTp2, RcnP4BnkStTp2, RcnP5, RcnP6, RcnP7, RcnP8);
+            prmRepo.Update(new[] { RcnP1Acc, RcnP1RDate, RcnP1RDir, RcnP1DiscrLimit, RcnP2Data, RcnP3GlTp, RcnP4BnkStTp, RcnP3GlTp2, RcnP4BnkStTp2, RcnP5, RcnP6, RcnP7, RcnP8 });
 
             // Begin gets all four predefined parameters, while ComposeRecord and End get only the
             // account and the reconciliation date.

@@ -163,7 +163,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 		/// </summary>
 		private static decimal GetConvertedAmount(Account2Rec acc, decimal amount, Currency curFrom, DateTime rateDate)
 		{
-			CurrencyRateQuote rate = CurrencyRateQuoteHelper.GetQuote(acc.Master, curFrom?.Id, acc.Master.Currency.Id, RateDirection.DirectRate, rateDate, null);
+			CurrencyRateQuote rate = CurrencyRateQuoteHelper.GetQuote(acc.Master, curFrom?.Id, acc.Master.Currency.Id, RateDirection.Credit, rateDate, null);
 			// Rounded to 2 decimals, halves away from zero: 10 at rate 1.23456 gives 12.3456,
 			// stored as 12.35.
 			var result = Math.Round(amount * rate.CalcRate, 2, MidpointRounding.AwayFromZero);

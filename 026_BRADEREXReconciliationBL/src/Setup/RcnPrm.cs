@@ -134,7 +134,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			// receives a null source currency id.
 			if (discrCur?.Id == acc2Rec.Master.Currency.Id)
 				return res;
-			var quote = CurrencyRateQuoteHelper.GetQuote(acc2Rec.Master, discrCur?.Id, acc2Rec.Master.Currency.Id, RateDirection.ByRateType, recDate);
+			var quote = CurrencyRateQuoteHelper.GetQuote(acc2Rec.Master, discrCur?.Id, acc2Rec.Master.Currency.Id, RateDirection.Credit, recDate, null);
 			// Converted amount is rounded to 2 decimals away from zero, e.g. 10 at rate 1.23456
 			// gives 12.3456, rounded to 12.35.
 			return (Math.Round(discrAmount * quote.CalcRate, 2, MidpointRounding.AwayFromZero)).ToString("0.###", CultureInfo.InvariantCulture);

@@ -32,7 +32,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			storage.AddMany(rcnProcessList.SelectMany(e => e.Rules).Select(e => e.Rule));
 
 			// The third argument 10 is passed through to ToJson unchanged.
-			var json = storage.ToJson(true, true, 10);
+			var json = JSONImportExportHelper.Serialize(storage);
 			return json;
 		}
 

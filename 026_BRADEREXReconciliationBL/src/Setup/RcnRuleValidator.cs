@@ -17,7 +17,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 					var result = true;
 					// Only rules matching statement currency with a nonzero tolerance are checked;
 					// a zero amount skips both checks.
-					if (rule.StatementRelation == StatementRelation.MatchedCurOnStatementCur
+					if (rule.StatementRelation == StatementRelation.Explicit
 						&& rule.DiscrAmount != 0m)
 					{
 						// A fixed amount needs a currency; a percentage does not.

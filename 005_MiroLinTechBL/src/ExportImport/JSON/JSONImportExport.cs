@@ -191,7 +191,14 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
         public JSONExportImportAvailability ExportAvailability { get; private set; }
         public JSONExportImportAvailability ImportAvailability { get; private set; }
 
-        public abstract void Init();
+        public virtual void Init() { }
+
+        private readonly List<PropertyPathInfo> _excluded = new List<PropertyPathInfo>();
+
+        /// <summary>Properties of T left out of the JSON export.</summary>
+        public IReadOnlyCollection<PropertyPathInfo> ExcludedProperties => _excluded;
+
+        protected void Exclude(System.Linq.Expressions.Expression<Func<T, object>> property) => _excluded.Add(PropertyPathInfo.New(property));
 
         protected void SetExportAvailability(JSONExportImportAvailability availability) => ExportAvailability = availability;
 
