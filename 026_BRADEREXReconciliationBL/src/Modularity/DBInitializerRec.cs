@@ -246,7 +246,7 @@ namespace BRADEREX.Reconciliation.BL.Modularity
             rlEnd.Params.Add(RcnP1Acc);
             rlEnd.Params.Add(RcnP1RDate);
 
-            rulesRepo.Update(rlBegin, RlRecMetaRuleC1, rlEnd);
+            rulesRepo.Update(new[] { rlBegin, RlRecMetaRuleC1, rlEnd });
         }
 
         /// <summary>

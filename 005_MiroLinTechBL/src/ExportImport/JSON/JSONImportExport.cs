@@ -222,7 +222,7 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
     {
         private static readonly ConcurrentDictionary<Type, Type> _subclasses = new ConcurrentDictionary<Type, Type>();
 
-        internal static string Serialize(JSONStorage storage) =>
+        public static string Serialize(JSONStorage storage) =>
             JsonConvert.SerializeObject(storage, MiroLin.BL.Serialization.JSON.GetSettings(new List<ErrorEventArgs>(), true, true, 10, false, true, false, true));
 
         public static string ExportEntitiesJSON(Type entityType, IEnumerable ids) => GetProcessor(entityType).ExportChecked(ids);
