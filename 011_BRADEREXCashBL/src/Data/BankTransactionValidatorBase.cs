@@ -3,7 +3,6 @@ using BRADEREX.GeneralSetup.BL;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;
 using MiroLin.BL.Validation.CustomValidation.Core;
-using MiroLin.Modularity.Interfaces;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 
@@ -20,7 +19,7 @@ namespace BRADEREX.Cash.BL.Data
 		protected BankTransactionValidatorBase()
 		{
             Define(x => x.BTC).NotNullable();
-			DefineComparison(x => x.Amount).Compare(Relation.NotEqual, decimal.Zero); 
+			DefineComparison(x => x.Amount).Compare(Relation.NotEqualTo, decimal.Zero); 
 			ValidateInstance
 				.By
 				((bnkTrn, validationContext) =>

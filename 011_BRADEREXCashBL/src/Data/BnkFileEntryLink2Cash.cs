@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -24,7 +25,7 @@ namespace BRADEREX.Cash.BL.Data
     [DisplayEntityName("BnkFileEntryLink2Cash", typeof(SR))]
     [ClassId("30E9000A-8448-47A3-A8B4-E536B013DD53")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.View | EntityUsage.Edit | EntityUsage.Entries | EntityUsage.IsEntryOrImportingData, order: 21)]
+    [EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 21)]
     // 21 is order in nhib map
     public class BnkFileEntryLink2Cash : EntityExtender<BnkFileStatementEntry, long>, IFileEntryLink<BankTransaction>
     {
@@ -109,7 +110,7 @@ namespace BRADEREX.Cash.BL.Data
             this.TableName("BNKFLENTLNK");
             this.TableName<BnkFileEntryLink2Cash, ISet<BnkFileEntryLink2CashImportError>>(t => t.ImportErrors, "BNKFLENTLNK_ERRS");
             // Registered for auditing, so link changes are versioned.
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkFileEntryLink2Cash));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkFileEntryLink2Cash), true);
         }
     }
 
@@ -128,7 +129,7 @@ namespace BRADEREX.Cash.BL.Data
         public BnkFileEntryLink2CashImportErrorNhibMap()
         {
             // Error rows are audited like their owning link.
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkFileEntryLink2CashImportError));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(BnkFileEntryLink2CashImportError), true);
             //Map the text to a 8000 char nvarchar. Big enough for our use.
             this.Property(ie => ie.Description, map => { map.Length(8000); });
             // Property names get the same 8000-character limit as descriptions.

@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.Reports;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
@@ -26,7 +25,7 @@ namespace BRADEREX.Cash.BL.Data
         public CashBnkBalanceImpactINhibMap()
         {
             this.TableName("#BALI_BNK");
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpactI));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpactI), true);
         }
 
         #endregion

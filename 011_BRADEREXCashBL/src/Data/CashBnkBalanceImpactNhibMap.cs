@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.Reports;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
@@ -27,7 +26,7 @@ namespace BRADEREX.Cash.BL.Data
         {
             this.TableName("BALI_BNK");
 
-            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpact));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(CashBnkBalanceImpact), true);
         }
 
         #endregion

@@ -2,7 +2,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.BL.Data.Common;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Setup;
 
@@ -13,7 +12,7 @@ namespace BRADEREX.Cash.BL.Data
 	/// </summary>
 	[DisplayResource(typeof (SR))]
 	[ClassId("4677F293-5946-4ED2-9023-B71BC4818550")]
-	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.ReadOnly, true, 100)]
+	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.AllPossible, true, 100)]
 	public class CashFlowBalanceImpact2I : CashFlowBalanceImpact2
 	{
 

@@ -1,3 +1,4 @@
+using static MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using System;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Payment;
@@ -10,7 +11,6 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 
@@ -50,7 +50,7 @@ namespace BRADEREX.Cash.BL.Handlers
 
 			var prms = DeserializeParamsTyped(job.DataBag);
 			var repoProcess = IocContainer.Get<IRepository<CashRcnProcessParams, long>>();
-			var processPms = repoProcess.Get(prms.Id, EagerLoadingMode.ProxyInitialize);
+			var processPms = repoProcess.Get(prms.Id, EagerLoadingMode.None);
 			// The reconciliation date formula is pinned to today's UTC date before the job is
 			// saved.
 			processPms.ReconciliationDateFormula = SlidingDateCalculator.ToFixedDate(DateTimeHelper.UtcToday);

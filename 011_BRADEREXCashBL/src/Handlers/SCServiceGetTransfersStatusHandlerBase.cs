@@ -4,7 +4,6 @@ using MiroLin;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.External;
 using System;
 using MiroLin.Tools;
 
@@ -25,6 +24,10 @@ namespace BRADEREX.Cash.BL.Handlers
 		public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.TransactionSingle;
 
 		public override string ExecutionCaption => SR.GetTransfersStatus;
+
+		/// <summary>The transfer's description, or its id when it has none.</summary>
+		public override string GetJobEntityText(BatchTasksParams<long> prms) =>
+			IocContainer.Get<IRepository<T, long>>().Get(prms?.Id ?? 0L, EagerLoadingMode.None)?.GeneralInfo?.Description ?? prms?.Id.ToStringInvariant();
 
 		public override string HandleJob(string data, HeavyJob heavyJob, TaskNotificationData notificationData)
 		{

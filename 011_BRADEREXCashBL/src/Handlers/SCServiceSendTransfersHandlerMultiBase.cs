@@ -1,3 +1,4 @@
+using static MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Data.Payment.EntityLifecycleMessages;
 using BRADEREX.Cash.BL.SCServiceCommunication;
@@ -6,7 +7,6 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.Notifications;
 using MiroLin.Tools;
@@ -39,6 +39,11 @@ namespace BRADEREX.Cash.BL.Handlers
 		string SerializeParamsTyped(TransactionSendTaskParams prms);
 	}
 
+	/// <summary>The send handler of one transfer type.</summary>
+	public interface ISCServiceSendTransfersHandlerMultiBase<T, TParticipants, TProperties> : ISCServiceSendTransfersHandlerMultiBase
+	{
+	}
+
 	public abstract class SCServiceSendTransfersHandlerMultiBase<T, TParticipants, TProperties>
 		: BaseJobHandler<T, TransactionSendTaskParams>, ISCServiceSendTransfersHandlerMultiBase<T, TParticipants, TProperties>,
 		ISCServiceSendTransfersHandlerMultiBase
@@ -57,7 +62,7 @@ namespace BRADEREX.Cash.BL.Handlers
 			// With null params this looks up id 0; the returned text falls back to the id, or null
 			// when there are no params.
 			var description = IocContainer.Get<IRepository<T, long>>()
-				.Get(prms?.Id ?? 0L, EagerLoadingMode.ProxyInitialize)?.GeneralInfo?.Description;
+				.Get(prms?.Id ?? 0L, EagerLoadingMode.None)?.GeneralInfo?.Description;
 			return description ?? (prms != null ? prms.Id.ToStringInvariant() : null);
 		}
 
@@ -75,7 +80,7 @@ namespace BRADEREX.Cash.BL.Handlers
 			if (idsList == null || !idsList.Any())
 			{
 				fileRepo = IocContainer.Get<IRepository<AttachedFileStore, long>>();
-				file = (AttachedFileStore)((IRepository)fileRepo).Get(prms.IdsContentId, EagerLoadingMode.ProxyInitialize);
+				file = (AttachedFileStore)((IRepository)fileRepo).Get(prms.IdsContentId, EagerLoadingMode.None);
 				var idsArray = Encoding.UTF8.GetString(file.GetContentPrepared()).Split(',');
 				idsList = new List<long>(idsArray.Length);
 				foreach (var id in idsArray)

@@ -1,9 +1,9 @@
+using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using BRADEREX.Cash.BL.Helpers;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
-using BRADEREX.ReferenceData.BL;
 using MiroLin.BL;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.RecEngine;

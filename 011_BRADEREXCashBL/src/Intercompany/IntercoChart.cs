@@ -3,16 +3,12 @@ using System.Linq;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.EntityConfiguration.AttributesExt;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
 using MiroLin.BL.Validation;
-using MiroLin.BL.WE;
-using MiroLin.StaticData.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.ExportImport.Excel.Attributes;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
@@ -30,7 +26,7 @@ namespace BRADEREX.Cash.BL.Intercompany
     [DisplayResource(typeof(GeneralSetup.BL.SR))]
     [LookupEntity(false)]
     [DisplayEntityName("IntercoChart", typeof(GeneralSetup.BL.SR))]
-    [EntityCategory(typeof(Modularity.InHouseBankingCategoryCash), EntityUsage.Lookup | EntityUsage.OperationalSetUp | EntityUsage.Reporting, false, 100)]
+    [EntityCategory(typeof(Modularity.InHouseBankingCategoryCash), EntityUsage.AllPossible, false, 100)]
     public class IntercoChart : EntityWithWarnAndXEye<long>
     {
         private ISet<IntercoChartCmp> _companies;

@@ -1,6 +1,5 @@
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using BRADEREX.Cash.BL.Setup.Rule;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 using Castle.Core;
@@ -91,7 +90,7 @@ namespace BRADEREX.Cash.BL.Intercompany
             var res = new Company[cmpIds.Length];
 
             for (int i = 0; i < cmpIds.Length; i++)
-                res[i] = CmpRepo!.Get(cmpIds[i], EagerLoadingMode.ExceptEntityCollections);
+                res[i] = CmpRepo!.Get(cmpIds[i], EagerLoadingMode.FirstLevelRelations);
 
             return res;
         }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Modules;
 using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
@@ -193,7 +192,7 @@ namespace BRADEREX.Cash.BL.RecEngine
             }
         }
 
-        protected override (FlowCode? flowCode, string? error) GetFlowCodeImpl(BankTransaction bt, decimal sumCntrvAmount,
+        protected override (FlowCode? flowCode, string? errMsg) GetFlowCodeImpl(BankTransaction bt, decimal sumCntrvAmount,
             long[] cfIds)
         {
             // -1 is the fallback when the flow codes differ or no ids are given; the error text
@@ -205,7 +204,7 @@ namespace BRADEREX.Cash.BL.RecEngine
                 return (null, SR.AllCashFlowMustHaveSameFlowCodeIfOtherFlowCodeIsNotSelected);
             }
 
-            var flow = _flowCodeRepo.Get(flowCode, EagerLoadingMode.Eager);
+            var flow = _flowCodeRepo.Get(flowCode, EagerLoadingMode.FirstLevelRelations);
             return (flow, null);
         }
 

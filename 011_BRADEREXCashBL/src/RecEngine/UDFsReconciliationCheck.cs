@@ -1,6 +1,4 @@
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.UDF;
-using BRADEREX.GeneralSetup.BL.UDF;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.UDF;
@@ -29,7 +27,7 @@ namespace BRADEREX.Cash.BL.RecEngine
             
             foreach (BankTransaction entity1 in entities1)
             {
-                var extensions = bankTransactionsRepository.GetWithExtenders(entity1.Id, EagerLoadingMode.FETCH)?.UDFs;
+                var extensions = bankTransactionsRepository.GetWithExtenders(entity1.Id, EagerLoadingMode.FirstLevelRelations)?.UDFs;
                 if (extensions != null)
                 {
                     bankUDFs.AddRange(extensions);

@@ -14,7 +14,6 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.Validation.CustomValidation.IBAN;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.Data.FilterParams;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tools;
 using BalanceResult = MiroLin.Tech.BL.BalanceEngine.BalanceResult1;
@@ -208,7 +207,7 @@ namespace BRADEREX.Cash.BL.Reporting
 		{
 			// Uses the main IBAN identifier only; if none exists, the localized "not set" text is
 			// shown.
-			string id = acc.Identifiers?.FirstOrDefault(i => i.Main && i.IdentifierType == AccountIDType.IBAN)?.Value;
+			string id = acc.Identifiers?.FirstOrDefault(i => i.Main && i.IdentifierType == AccountIDType.Iban)?.Value;
 			return id ?? SR.Report_AccountIdIsNotSet;
 		}
 

@@ -5,10 +5,8 @@ using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using Newtonsoft.Json;
 using BRADEREX.Cash.BL.Modularity;
-using BRADEREX.Cash.BL.Nhib;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
-using BRADEREX.GeneralSetup.BL.ModuleIntegration;
 
 namespace BRADEREX.Cash.BL.Setup
 {
@@ -19,7 +17,7 @@ namespace BRADEREX.Cash.BL.Setup
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("AutomaticCashPoolingTerm", typeof(SR))]
 	[ClassId("CED1ED97-03DB-40E1-B35A-4E15CBDBED30")]
-	[EntityCategory(typeof(OtherSetupCategory), 20)]
+	[EntityCategory(typeof(OtherSetupCategory), EntityUsage.AllPossible, false, 20)]
 	public class AutomaticCashPoolingTerm : EntityVersioned<long>, IBMTWithCompany<Account2Cash>
 	{
 		/// <summary>

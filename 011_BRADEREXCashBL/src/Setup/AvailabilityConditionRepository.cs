@@ -6,8 +6,6 @@ using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL;
 using MiroLin.BL.Validation;
 using MiroLin.Tools;
-using MiroLin.Tools.CommonObjects;
-using MiroLin.Tools.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -137,7 +135,7 @@ namespace BRADEREX.Cash.BL.Setup
         {
             if (accountId.HasValue)
             {
-                var account = IocContainer.Get<IRepository<Account2Cash, long>>().Get(accountId.Value, EagerLoadingMode.Join);
+                var account = IocContainer.Get<IRepository<Account2Cash, long>>().Get(accountId.Value, EagerLoadingMode.FirstLevelRelations);
                 // Matching goes through the account's Master, not the account itself.
                 return base.GetByAccount(account.Master, bcrQuery);
             }

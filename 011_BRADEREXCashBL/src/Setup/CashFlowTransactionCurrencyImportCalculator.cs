@@ -7,13 +7,11 @@ namespace BRADEREX.Cash.BL.Setup
     using MiroLin.Tech.BL;
     using MiroLin.Tech.BL.ExportImport;
     using OData;
-    using OData.Core;
-    using OData.Query;
     using System.Linq.Expressions;
-    using MiroLin.Tech.BL.SmartQuery;
     using System.Dynamic;
     using GeneralSetup.BL;
     using BRADEREX.Cash.BL.Data;
+    using SR = BRADEREX.Cash.BL.SR;
 
     [DisplayEntityName("CashFlowTransactionCurrencyImportCalculator", typeof(SR))]
     public class CashFlowTransactionCurrencyImportCalculator :
@@ -37,7 +35,7 @@ namespace BRADEREX.Cash.BL.Setup
                 _fieldsUsed ??
                 new[]
                 {
-                    new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.Account.Master.Code))
+                    new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.Account.Master.Code))
                 };
 
         /// <summary>

@@ -7,12 +7,10 @@ namespace BRADEREX.Cash.BL.Setup
     using MiroLin.Tech.BL;
     using MiroLin.Tech.BL.ExportImport;
     using OData;
-    using OData.Core;
-    using OData.Query;
     using System.Linq.Expressions;
-    using MiroLin.Tech.BL.SmartQuery;
     using System.Dynamic;
     using BRADEREX.Cash.BL.Data;
+    using SR = BRADEREX.Cash.BL.SR;
 
     [DisplayEntityName("CashFlowValueDateImportCalculator", typeof(SR))]
     public class CashFlowValueDateImportCalculator :
@@ -27,9 +25,9 @@ namespace BRADEREX.Cash.BL.Setup
             _fieldsUsed = _fieldsUsed ??
                           new LookupDependentField[]
                           {
-                              new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.TrnDate)),
-                              new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.FlowCode.Code)),
-                              new LookupDependentField((PropertyPathInfo<CashFlow>)(e => e.Account.Master.Code)),
+                              new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.TrnDate)),
+                              new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.FlowCode.Code)),
+                              new LookupDependentField((PropertyPathInfo)(System.Linq.Expressions.Expression<System.Func<CashFlow, object>>)(e => e.Account.Master.Code)),
                           };
 
         public override IReadOnlyList<LambdaExpression> GetApplicableFields()

@@ -4,15 +4,12 @@ using MiroLin.BL;
 using MiroLin.Tools;
 using System.Linq;
 using System.Web.Http;
-using MiroLin.BL.EntityDisplay;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.TimeProvisionalProfile;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.Security.AssignableRights;
 using MiroLin.Tech.BL.Security.Rights;
 using NHibernate.Dialect.Function;
 using NHibernate.Envers;
@@ -31,7 +28,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [DisplayEntityName("CashGridCode", typeof(SR))]
     [ClassId("1641F36E-CEE0-48A1-A7E6-AA18215AC384")]
-    [EntityCategory(typeof(Modularity.OtherSetupCategory), EntityUsage.All, false, 40)]
+    [EntityCategory(typeof(Modularity.OtherSetupCategory), EntityUsage.AllPossible, false, 40)]
     public class CashGridCode : EntityVersioned<string>
     {
         public virtual string Description { get; set; }

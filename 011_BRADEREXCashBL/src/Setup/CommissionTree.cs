@@ -1,8 +1,6 @@
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.EntityConfiguration.Initializer;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Meta;
 using static MiroLin.BL.EntityUsage.EntityUsage;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.Security.Rights;
@@ -20,11 +18,8 @@ using MiroLin.Tech.BL.EntityTree;
 using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.Security;
-using static BRADEREX.GeneralSetup.BL.Constants;
-using MiroLin.BL.EntityUsage.NotMapped;
-using MiroLin.BL.EntityUsage.Validation;
 using MiroLin.Tech.BL;
-using FastEnum;
+using FastEnumUtility;
 using AutoMapper;
 using NHibernate.Validator.Cfg.Loquacious.Collection;
 using MiroLin.BL.Validation.CustomValidation;
@@ -68,7 +63,7 @@ namespace BRADEREX.Cash.BL.Setup
         {
             Define(x => x.Commission).NotNullable();
             Define(x => x.FlowCodes).NotNullableAndNotEmpty();
-            DefineRelation(x => x.DateEnd, Relation.Greater, x => x.StartDate);
+            DefineRelation(x => x.DateEnd, Relation.GreaterThan, x => x.StartDate);
             ValidateInstance.By((rule, validationContext) =>
             {
                 bool isValid = true;
@@ -82,10 +77,10 @@ namespace BRADEREX.Cash.BL.Setup
                     isValid = false;
                     // The same message is put on all four fields so each of them is marked in the
                     // form, not just one.
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.Account);
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.BankBranch);
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.Company);
-                    validationContext.AddInvalid(SR.ValidationErrAccNotFilled, pp => pp.Bank);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.Account);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.BankBranch);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.Company);
+                    validationContext.AddInvalid<CommissionRule, object>(SR.ValidationErrAccNotFilled, pp => pp.Bank);
                 }
                 return isValid;
             });

@@ -15,7 +15,6 @@ using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
@@ -27,15 +26,12 @@ namespace BRADEREX.Cash.BL.Setup
     /// This is the middle level of the hierarchy. Each subcategory has one category and one
     /// direction, and every flow code and general fee points to a subcategory.
     /// </summary>
-    [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(Cash.BL.Setup.SR))]
-    [DisplayEntityName("FlowSubcategory", typeof(Cash.BL.Setup.SR))]
+    [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(Cash.BL.SR))]
+    [DisplayEntityName("FlowSubcategory", typeof(Cash.BL.SR))]
     //Attributes
     [ClassId("A2670447-29B1-48C7-9BD8-AE4C0FF2702C")]
     [LookupEntity(false)]
-    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryCash), 
-        EntityUsage.Import | EntityUsage.Export,
-        false,
-        41)]
+    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.ImportExport, false, 41)]
     public class FlowSubcategory : EntityVersioned<int>, IListEntity, IHasPredefinedDescription, IEnumDirection, IDirectionConverter<CashDirectionConverter>
     {
         public virtual string Code { get; set; }

@@ -179,7 +179,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 		public virtual  BnkStatementOrigin Origin { get; set; } = new BnkStatementOrigin(3);
 
 		[Display(Name = nameof(MiroLin.Tech.BL.SR.OriginFlags), ResourceType = typeof(MiroLin.Tech.BL.SR))]
-		public virtual OriginFlags OriginFlags { get; set; } = OriginFlags.Base | OriginFlags.Entered;
+		public virtual OriginFlags OriginFlags { get; set; } = OriginFlags.NotEdited;
 
 		[Display(Name = nameof(MiroLin.Tech.BL.SR.RecState), ResourceType = typeof(MiroLin.Tech.BL.SR))]
 		public virtual ReconciledEntityState RecState { get; set; }
@@ -220,10 +220,10 @@ namespace BRADEREX.Reconciliation.BL.Data
 			NotRequired(e => e.OriginFlags);
             // RecState and BnkFileEntryDetails are left out of export and import, while the origin
             // fields and balance flags may be present but are not required.
-            Exclude(e => e.RecState, ImpExpPropExcuded.None);
+            Exclude(e => e.RecState, ImpExpPropExcuded.Both);
 			NotRequired(e => e.UseInBalanceVal);
 			NotRequired(e => e.UseInBalanceTrn);
-            Exclude(e => e.BnkFileEntryDetails, ImpExpPropExcuded.None);
+            Exclude(e => e.BnkFileEntryDetails, ImpExpPropExcuded.Both);
 		}
 	}
 	#endregion
@@ -318,7 +318,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 		{
 			//  AmountShouldNotBeZero If Trn Currency Not Null
 			DefineConditional(x => x.TrnAmount, ConditionalChain.Create()
-					.AndCondition(new ComparisonRule<BnkStatement, decimal>(x => x.TrnAmount, Relation.NotEqual, decimal.Zero))
+					.AndCondition(new ComparisonRule<BnkStatement, decimal>(x => x.TrnAmount, Relation.NotEqualTo, decimal.Zero))
 					.OrCondition(new NullComparisonRule<BnkStatement, Currency>(x => x.TrnCurrency, false)))
 				.WithMessage(SR.ValidationErrNullCurrency);
 
@@ -358,7 +358,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 			// Once the owning statement is read only, for example after it is reconciled or
 			// cancelled, every custom field on it becomes read only too, and the given message
 			// explains why.
-			return SetRule2BeReadOnly(Term(t => t.Owner.IsReadOnly()), 0)
+			return SetRule2BeReadOnly(Term(t => t.Id.Owner.IsReadOnly()), 0)
 				.ApplyAlways()
 				.ForAllFields()
 				.WithExplainMessage(SR.ValidationErrSomeReconciledOrCanceled);

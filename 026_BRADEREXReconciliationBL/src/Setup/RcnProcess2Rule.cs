@@ -60,19 +60,19 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			this.ValidateInstance.By((p2rule, validationContext) =>
 			{
 				bool isValid = true;
-				if (p2rule.Rule.StatementRelation == StatementRelation.OneToOneAsync && p2rule.DiscrAmount != 0)
+				if (p2rule.Rule.StatementRelation == StatementRelation.Paramaters && p2rule.DiscrAmount != 0)
 				{
 					// A fixed limit needs a currency for conversion; a percentage limit does not.
 					if (p2rule.DiscrCurrency == null && !p2rule.DiscrIsPercentage)
 					{
 						isValid = false;
-						validationContext.AddInvalid(SR.Val_CurShouldBeDefined, r => r.DiscrCurrency);
+						validationContext.AddInvalid<RcnProcess2Rule, Currency>(SR.Val_CurShouldBeDefined, r => r.DiscrCurrency);
 					}
 
 					if (p2rule.DiscrAmount < 0)
 					{
 						isValid = false;
-						validationContext.AddInvalid(SR.Val_DiscrShouldBeGreaterThan0, r => r.DiscrAmount);
+						validationContext.AddInvalid<RcnProcess2Rule, decimal>(SR.Val_DiscrShouldBeGreaterThan0, r => r.DiscrAmount);
 					}
 				}
 				return isValid;

@@ -191,7 +191,14 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
         public JSONExportImportAvailability ExportAvailability { get; private set; }
         public JSONExportImportAvailability ImportAvailability { get; private set; }
 
-        public abstract void Init();
+        public virtual void Init() { }
+
+        private readonly List<PropertyPathInfo> _excluded = new List<PropertyPathInfo>();
+
+        /// <summary>Properties of T left out of the JSON export.</summary>
+        public IReadOnlyCollection<PropertyPathInfo> ExcludedProperties => _excluded;
+
+        protected void Exclude(System.Linq.Expressions.Expression<Func<T, object>> property) => _excluded.Add(PropertyPathInfo.New(property));
 
         protected void SetExportAvailability(JSONExportImportAvailability availability) => ExportAvailability = availability;
 
@@ -215,7 +222,7 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
     {
         private static readonly ConcurrentDictionary<Type, Type> _subclasses = new ConcurrentDictionary<Type, Type>();
 
-        internal static string Serialize(JSONStorage storage) =>
+        public static string Serialize(JSONStorage storage) =>
             JsonConvert.SerializeObject(storage, MiroLin.BL.Serialization.JSON.GetSettings(new List<ErrorEventArgs>(), true, true, 10, false, true, false, true));
 
         public static string ExportEntitiesJSON(Type entityType, IEnumerable ids) => GetProcessor(entityType).ExportChecked(ids);

@@ -3,7 +3,6 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
-using MiroLin.Tools.Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -81,7 +80,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
             // has no single direction.
             if (Groupings.Count > 0 && Groupings[0].Type == CashGridGroupingType.Status)
             {
-                return TrxDirection.Undetermined;
+                return TrxDirection.Undefined;
             }
             return base.GetDirectionOfFlowsGroupedByStatus(group);
         }
@@ -89,7 +88,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
         {
             if (Groupings.Count > 0 && Groupings[0].Type == CashGridGroupingType.Status)
             {
-                return TrxDirection.Undetermined;
+                return TrxDirection.Undefined;
             }
             return base.GetDirectionOfFlowsGroupedByStatus(group);
         }

@@ -1,11 +1,8 @@
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using MiroLin.BL.Enums;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
-using MiroLin.Tools.Diagnostics;
-using MiroLin.Tools.Expressions;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -38,7 +35,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
                     Code = key,
                     Totals = onlyHeader
                         ? new decimal[Columns.Count]
-                        : GetTotalByCodesByGroupings(codes, null, 0, null, direction == TrxDirection.Out),
+                        : GetTotalByCodesByGroupings(codes, null, 0, null, direction == TrxDirection.Debit),
                     Direction = direction
                 };
                 return data;
@@ -149,7 +146,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
         {
             var code = q.FirstOrDefault();
             // An empty query gives Undetermined.
-            return code?.FlowSubcategory.Direction ?? TrxDirection.Undetermined;
+            return code?.FlowSubcategory.Direction ?? TrxDirection.Undefined;
         }
         #endregion
         #region GetFilteredByGrouping

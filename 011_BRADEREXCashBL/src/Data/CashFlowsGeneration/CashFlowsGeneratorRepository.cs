@@ -1,9 +1,9 @@
+using MiroLin.Tech.BL;
 using System;
 using System.Linq;
 using BRADEREX.Cash.BL.Data.Transaction;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.Utils;
 using MiroLin.BL.XEye;
 using Polly;
 

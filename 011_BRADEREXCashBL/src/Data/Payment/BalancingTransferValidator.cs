@@ -1,3 +1,4 @@
+using BRADEREX.Cash.BL.Setup.Payment;
 using MiroLin.BL.Validation;
 using System;
 using MiroLin.BL.NhibTune;
@@ -5,13 +6,9 @@ using MiroLin.BL;
 using MiroLin.BL.XEye;
 using NHibernate.Validator.Engine;
 using NHibernate.Validator.Constraints;
-using MiroLin.BL.ResourceManagement;
 using MiroLin.BL.Validation.Editability;
-using BRADEREX.Cash.BL.Server.Security;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using MiroLin.Tools;
-using MiroLin.BL.EventLogging;
-using MiroLin.BL.MetadataEngine;
 
 namespace BRADEREX.Cash.BL.Data.Payment
 {
@@ -51,7 +48,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             this.ValidateInstance.By((trn, validationContext) =>
             {
                 // Transfers past Completed are no longer checked against current setup or locks.
-                if (trn.LifecycleStatus > LifecycleStatus.Completed)
+                if (trn.LifecycleStatus > PaymentTransactionStatus.Ready)
                     return true;
 
                 bool result;
@@ -133,7 +130,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             this.ValidateInstance.ByForBusinessLogicOnly((trn, validationContext) =>
             {
                 // Past Prepared the setup warnings are left in place.
-                if (trn.LifecycleStatus > LifecycleStatus.Prepared)
+                if (trn.LifecycleStatus > PaymentTransactionStatus.Ready)
                     return true;
                 var creditBranch = ((GeneralSetup.BL.Account)trn.Participants.AccToCr.Master.UnProxy()).Branch;
                 var creditBranchId = creditBranch.Id;

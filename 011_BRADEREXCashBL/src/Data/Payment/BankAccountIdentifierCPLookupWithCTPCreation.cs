@@ -1,4 +1,3 @@
-using MiroLin.BL.DI;
 using MiroLin.BL.Security;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
@@ -11,7 +10,6 @@ using BRADEREX.GeneralSetup.BL.Settings;
 using MiroLin.BL;
 using MiroLin.BL.ImportExport;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Log;
 using MiroLin.Tech.BL.ExportImport;
 using BRADEREX.Cash.BL.Setup.Accounts;
 
@@ -180,21 +178,21 @@ namespace BRADEREX.Cash.BL.Data.Payment
       EntityWithExtenders<CounterPartyAccount, long>? extCreated = null;
 
       var k = 0;
-      fieldValues.TryGetValue(UsedEntityFields[0].Path!, out object? accIdVal);
+      fieldValues.TryGetValue(UsedEntityFields[0].Name!, out object? accIdVal);
       // Each read advances k by one, so the order of these reads must match the order of
       // GeneratedFields exactly: 0 currency, 1 counterparty code, 2 non-resident flag, 3
       // counterparty description, 4 country, 5 notes, 6 branch code, 7 branch country, 8 account
       // description. Inserting or reordering an entry in GeneratedFields shifts every value after
       // it.
-      fieldValues.TryGetValue(GeneratedFields[k].Path!, out object? currObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpCodeObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpNrObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpDescrObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? countryObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpNotesObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpaBranchCodeObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpaBranchCountryObj);
-      fieldValues.TryGetValue(GeneratedFields[++k].Path!, out object? cpaDescrObj);
+      fieldValues.TryGetValue(GeneratedFields[k].Name!, out object? currObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpCodeObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpNrObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpDescrObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? countryObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpNotesObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpaBranchCodeObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpaBranchCountryObj);
+      fieldValues.TryGetValue(GeneratedFields[++k].Name!, out object? cpaDescrObj);
 
 
 
@@ -209,10 +207,10 @@ namespace BRADEREX.Cash.BL.Data.Payment
       // With no country given, the first two characters of the account identifier are used as the
       // country id, e.g. an identifier starting "DE" looks up country "DE". An identifier shorter
       // than two characters throws here.
-      var country = countRep.Get(string.IsNullOrEmpty(countryStr) ? accIdValStr.Substring(0,2) : countryStr, EagerLoadingMode.Yes); // все равно понадобится
+      var country = countRep.Get(string.IsNullOrEmpty(countryStr) ? accIdValStr.Substring(0,2) : countryStr, EagerLoadingMode.None); // все равно понадобится
       var cpaBranchCodeStr = cpaBranchCodeObj as string;
       var cpaBranchCountryStr = cpaBranchCountryObj as string;
-      var cpaBranchCountry = string.IsNullOrEmpty(cpaBranchCountryStr) ? null : countRep.Get(cpaBranchCountryStr, EagerLoadingMode.Yes);
+      var cpaBranchCountry = string.IsNullOrEmpty(cpaBranchCountryStr) ? null : countRep.Get(cpaBranchCountryStr, EagerLoadingMode.None);
 
       var extFields = new List<Type> { typeof(CounterParty), typeof(CounterPartyAccount) };
 
@@ -338,7 +336,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
           }
           cpaNew.AccOwner = cpRes;
           cpaNew.Currency = IocContainer.Get<IRepository<Currency, string>>()
-              .Get(string.IsNullOrEmpty(currStr) ? DEF_CP_ACC_CURR_STR : currStr, EagerLoadingMode.Yes);
+              .Get(string.IsNullOrEmpty(currStr) ? DEF_CP_ACC_CURR_STR : currStr, EagerLoadingMode.None);
 
           //Копирование идентификаторов счета
           var bankAccountIBANRep=IocContainer.Get<IRepository<BankAccountIdentifierCP, long>>();

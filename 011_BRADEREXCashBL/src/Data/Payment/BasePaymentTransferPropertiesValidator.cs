@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.Setup.Account;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using NHibernate.Validator.Engine;
@@ -15,7 +14,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         : TransactionPropertiesValidator<TProperties>
         where TProperties : PaymentTransferBaseProperties, new()
     {
-        public BasePaymentTransferPropertiesValidator() : base(Relation.And)
+        public BasePaymentTransferPropertiesValidator() : base(null)
         {
             // Reference may hold at most 35 characters and Reasons at most 140.
             Define(e => e.Reference).MaxLength(35);

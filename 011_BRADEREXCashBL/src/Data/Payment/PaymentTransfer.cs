@@ -9,12 +9,9 @@ using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.FullText;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using BRADEREX.Cash.BL.Data.CashPool;
-using BRADEREX.Cash.BL.Data.FundTransfer;
 using BRADEREX.Cash.BL.Data.Payment.BLmanagement;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Setup.Payment;
-using BRADEREX.Cash.BL.Template.Payment;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tools;
 using BRADEREX.Cash.BL.Data.Payment;
@@ -23,9 +20,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
 {
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("PaymentTransfer", typeof(SR))]
-	[ClassId("6D541832-8186-4D3B-A46F-A2045C469B3D", true, typeof(CashFlowsGenerator))]
-	[EntityCategory(typeof(MainDataCategoryCash), EntityUsage.ViewEdit | EntityUsage.ViewInTree, sort: 50)]
-	[EntityWithBLTypeProperty(typeof(PaymentTransfer), "CreOccPrty")]
+	[ClassId("6D541832-8186-4D3B-A46F-A2045C469B3D")]
+	[EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 50)]
+	[EntityWithBLTypeProperty(typeof(PaymentTransfer), new[] { "CreOccPrty" })]
 	public class PaymentTransfer : PaymentTransferBase<PaymentTransferParticipants, PaymentTransferProperties>, IEntityCreatableWithTemplate<PaymentTransferTemplate>, IEntityFunctionalExtension<PaymentTransfer, long>
 	{
 		private OccasionalCounterPartyWithAccount _creOccPrty;
@@ -124,13 +121,13 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			ExcludeFromTreeConditional(e => e.Properties.DbFlBdCdIsImported, EntityTreeRootCategory.Setups);
 
 			// Payments tree: these per-payment values are excluded as conditions.
-			ExcludeFromTreeConditional(e => e.LifecycleStatus, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.BankingStatus, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.SendingDateTime, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.GeneralInfo.TrnNumber, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.Properties.Origin, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.Properties.TransactionType, EntityTreeRootCategory.Payments);
-			ExcludeFromTreeConditional(e => e.Properties.CntrvAmount, EntityTreeRootCategory.Payments);
+			ExcludeFromTreeConditional(e => e.LifecycleStatus, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.BankingStatus, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.SendingDateTime, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.GeneralInfo.TrnNumber, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.Properties.Origin, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.Properties.TransactionType, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.Properties.CntrvAmount, EntityTreeRootCategory.Export);
 		}
 	}
 
@@ -150,7 +147,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			NotRequired(e => e.SyncCashFlows);
 			NotRequired(e => e.IsDetailsDirty);
 			// The one-time flag is neither exported nor imported.
-			Exclude(e => e.IsCreOccPrty, ImpExpPropExcuded.All);
+			Exclude(e => e.IsCreOccPrty, ImpExpPropExcuded.Both);
 		}
 	}
 

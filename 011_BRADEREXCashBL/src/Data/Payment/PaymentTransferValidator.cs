@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using BRADEREX.Cash.BL.Setup.Admin;
 using BRADEREX.Cash.BL.Setup.Payment;
 using BRADEREX.GeneralSetup.BL;
 using JetBrains.Annotations;
@@ -13,7 +12,6 @@ using MiroLin.Tools;
 using NHibernate.Validator.Constraints;
 using NHibernate.Validator.Engine;
 using BRADEREX.Cash.BL.Setup.Transaction;
-using BRADEREX.Cash.BL.Setup.TransactionRelations;
 using BRADEREX.Cash.BL.Setup.Accounts;
 
 namespace BRADEREX.Cash.BL.Data.Payment
@@ -29,7 +27,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             ValidateInstance.By((trn, validationContext) =>
             {
                // Past Fs_Confirmed the transfer is no longer checked here.
-               if (trn.LifecycleStatus > LifecycleStatus.Fs_Confirmed) return true;
+               if (trn.LifecycleStatus > PaymentTransactionStatus.Ready) return true;
 
                if (trn.GeneralInfo.Type != null
                && trn.GeneralInfo.Type.Category != CashTransactionCategory.Payment)
@@ -93,7 +91,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
             ValidateInstance.By((trn, validationContext) =>
             {
-               if (trn.LifecycleStatus > LifecycleStatus.Fs_Confirmed) return true;
+               if (trn.LifecycleStatus > PaymentTransactionStatus.Ready) return true;
 
                // The validation context is in effect only inside this using block.
                using (IocContainer.Get<IOprnContext>().AddContext<string>("TrnValidation", false, null))
@@ -171,7 +169,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             // counterparty; it never fails.
             ValidateInstance.ByForBusinessLogicOnly<PaymentTransfer>((trn, _) =>
             {
-               if (trn.LifecycleStatus > LifecycleStatus.Fs_Confirmed) return true;
+               if (trn.LifecycleStatus > PaymentTransactionStatus.Ready) return true;
 
                var db = (Account)trn.Participants.AccToDb?.Master?.UnProxy();
                var cr = (CounterPartyAccount)trn.Participants.AccToCr?.Master?.UnProxy();

@@ -18,7 +18,7 @@ using MiroLin.Tools;
 
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
-    public class CashRcnEngine : RcnEngineBase<BankTransaction, long, CashFlow, long, CashRcnProcess, CashRcnProcess2Rule, CashRcnProcessParams, CashRcnProcess2Params, CashRcnRule, CashRcnPrm, RcnBnkFlowResult, RcnBnkFlow2Bnk, RcnBnkFlow2Flow, CashRcnEngineStat, Account2Cash, CashRcnRuleElement>
+    public partial class CashRcnEngine : RcnEngineBase<BankTransaction, long, CashFlow, long, CashRcnProcess, CashRcnProcess2Rule, CashRcnProcessParams, CashRcnProcess2Params, CashRcnRule, CashRcnPrm, RcnBnkFlowResult, RcnBnkFlow2Bnk, RcnBnkFlow2Flow, CashRcnEngineStat, Account2Cash, CashRcnRuleElement>
     {
         /// <summary>
         /// Turns the bank lines staged in e1TableName into generated actual cash flows, links each
@@ -203,7 +203,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
                 // A single code with a fixed direction forces ISDEBIT for every group, whatever
                 // its sign. ISOPPOSITE below then flags groups whose net sign disagrees with that
                 // forced direction.
-                if (flowCode.FlowSubcategory.Direction != TrxDirection.Both)
+                if (flowCode.FlowSubcategory.Direction != TrxDirection.Undefined)
                 {
                     debitVal = flowCode.FlowSubcategory.Direction.ToStringEnumVal() ?? "";
                 }

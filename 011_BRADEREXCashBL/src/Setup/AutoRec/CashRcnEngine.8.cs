@@ -1,42 +1,23 @@
+using JetBrains.Annotations;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO.Compression;
 using System.Linq;
-using BnkStatementPrev;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ModelHelper;
-using MiroLin.BL.ModelHelper.SchemaExtenders;
-using MiroLin.BL.Portlets;
 using MiroLin.BL.Security;
-using MiroLin.BL.Setup;
-using MiroLin.BL.Utility;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CorrespondenceTable;
-using BRADEREX.Cash.BL.Reports;
 using BRADEREX.Cash.BL.RecEngine;
-using BRADEREX.Cash.BL.Resources;
 using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
-using BRADEREX.Cash.BL.Setup.PrepCashFlow;
-using MiroLin.BL.Period;
-using MiroLin.Data.Queries;
 using MiroLin.Tools;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.Dal;
-using MiroLin.Utility;
-using MiroLin.Tools.JObjectExt;
-using BRADEREX.Cash.BL.Import.ParamImport;
 using BRADEREX.Cash.BL.Modularity;
-using MiroLin.Reconciliation;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.BL.ModelHelper.DbMetaData;
-using MiroLin.Tools.SchemaExtenders;
-using MiroLin.Data.Queries.Filter;
-using static MiroLin.Tech.BL.RecEngine.RcnEngineStatConfig;
 
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
@@ -112,7 +93,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
       foreach (CashFlow cashFlow in
               cashFlowRepository.Queryable.Where(f => cashFlowIds.Contains(f.Id)).ToList())
       {
-        var ewExtCashflow = cashFlowRepository.GetWithExtenders(cashFlow.Id, EagerLoadingMode.Eager);
+        var ewExtCashflow = cashFlowRepository.GetWithExtenders(cashFlow.Id, EagerLoadingMode.FirstLevelRelations);
         var bc = correspondenceBcRepository.GetDefaultBudgetCode(ewExtCashflow);
         // A flow with no default budget code keeps its current value. For example, code 12 for
         // flow 345 gives "UPDATE <table> SET <bc pk> = 12 WHERE <pk> = 345".

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
-using MiroLin.BL.EntityFetching;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL;
@@ -16,20 +15,14 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Cash.BL.Modularity;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Logging;
-using MiroLin.Tech.BL.ValidationEngine;
-using MiroLin.Tools.Naming;
 
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
-	[EntityCategory(
-		typeof(ManagementCategoryCash),
-		EntityUsage.UsedForCalc,
-		false,
-		10)]
+	[EntityCategory(typeof(ManagementCategoryCash), EntityUsage.AllPossible, false, 10)]
 	[DisplayResource(typeof(SR))]
-	[DisplayEntityName(SRPropNames.Process, typeof(SR))]
+	[DisplayEntityName(SR.Keys_SR.Process, typeof(SR))]
 	[ClassId("B5EFAE14-A7FD-4146-98FB-DE4E18B1B6CC")]
-	public class CashRcnProcess : RcnProcessBase<long, CashRcnProcess, CashRcnProcess2Params, CashRcnRule, CashRcnProcess2Rule>
+	public class CashRcnProcess : RcnProcessBase<CashRcnProcess, CashRcnRule, CashRcnProcess2Rule>
 	{}
 
 	public class CashRcnProcessJSONImportExportProcessor : JSONImportExportProcessor<CashRcnProcess, long>
