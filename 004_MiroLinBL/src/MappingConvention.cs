@@ -1062,10 +1062,10 @@ namespace MiroLin.BL
             if (entity == null) throw new ArgumentNullException(nameof(entity));
 
             // Returns the first table name registered for any property of this type (or of its
-            // collections: the table of the lines); with several
+            // collections of lines: their table; a collection of entities names its link table); with several
             // such registrations the choice follows dictionary enumeration order.
             var tableName = _tableNamesForProp
-              .Where(kv => (kv.Key as PropertyInfo)?.PropertyType is Type t && (t == entity || t.DetermineCollectionElementOrDictionaryValueType() == entity))
+              .Where(kv => (kv.Key as PropertyInfo)?.PropertyType is Type t && (t == entity || t.DetermineCollectionElementOrDictionaryValueType() == entity && IsPsevdoComponent(entity)))
               .Select(kv => kv.Value)
               .FirstOrDefault();
             return tableName ?? entity.Name.ToUpperInvariant();

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using NHibernate.Mapping;
 using NHibernate.Mapping.ByCode;
 using MiroLin.BL.ShadowCopy;
@@ -20,6 +22,7 @@ namespace MiroLin.BL
 	{
 		public const string HI_LO_TABLE = "HILO_ID";
 		private bool _usesHiLo;
+		private readonly HashSet<MemberInfo> _componentParents = new HashSet<MemberInfo>();
 
 		public void ConfigureMappings()
 		{
@@ -29,7 +32,19 @@ namespace MiroLin.BL
 			IsComponent((t, declared) => declared || MappingConvention.IsComponent(t));
 			IsVersion((m, declared) => declared || m.Name == MappingConvention.VERSION_DEFAULT_PROPNAME);
 			IsPersistentProperty((m, declared) => declared || m is System.Reflection.PropertyInfo && m.Name.IndexOf('.') < 0 /* not an explicit interface member */ && !MappingConvention.IsMemberNotMapped(m)
-				&& !m.GetCustomAttributes(typeof(SkipPropertyInMappingAttribute), true).Any());
+				&& !m.GetCustomAttributes(typeof(SkipPropertyInMappingAttribute), true).Any() && !_componentParents.Contains(m));
+			// A component's member typed as the entity holding it (Contact.Container) is the component's parent, not a reference:
+			// NHibernate finds a parent by itself only in a component held by a component.
+			BeforeMapComponent += (inspector, member, map) =>
+			{
+				var holder = member.LocalMember.ReflectedType;
+				var parent = member.LocalMember.GetPropertyOrFieldType().GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.FirstOrDefault(p => IsMappedEntity(p.PropertyType) && p.PropertyType.IsAssignableFrom(holder));
+				if (parent == null)
+					return;
+				_componentParents.Add(parent);
+				map.Parent(parent);
+			};
 			BeforeMapClass += (inspector, type, cls) =>
 			{
 				var md = Register(type, cls);
@@ -78,16 +93,24 @@ namespace MiroLin.BL
 				if (member.PreviousPath != null)
 					map.Column(member.ToColumnNameUnderscore());
 			};
-			BeforeMapBag += (inspector, member, map) => MapDetails(member, map);
-			BeforeMapSet += (inspector, member, map) => MapDetails(member, map);
-			BeforeMapList += (inspector, member, map) => MapDetails(member, map);
+			// A link table's item column is the item's key column name (OWNER_ID, ITEM_ID), so both sides of a link read it alike.
+			BeforeMapManyToMany += (inspector, member, map) =>
+			{
+				var item = member.LocalMember.GetPropertyOrFieldType().DetermineCollectionElementOrDictionaryValueType();
+				if (MappingConvention.PKNameForEntity(item) != MappingConvention.PKNameForEntity(member.GetRootMember().ReflectedType))
+					map.Column(MappingConvention.PKNameForEntity(item));
+			};
+			BeforeMapBag += (inspector, member, map) => MapDetails(inspector, member, map);
+			BeforeMapSet += (inspector, member, map) => MapDetails(inspector, member, map);
+			BeforeMapList += (inspector, member, map) => MapDetails(inspector, member, map);
 		}
 
 		/// <summary>
 		/// A collection of pseudo-components owned by the entity is the inverse side of their Owner reference
 		/// (column OWNER_ID), in a component too, and saved and deleted with it; other collections are keyed by the owner's key column.
+		/// A many-to-many link table takes the name registered for the property, else OWNER_2_PROPERTY, with the owner's module prefix.
 		/// </summary>
-		private void MapDetails(PropertyPath member, ICollectionPropertiesMapper map)
+		private void MapDetails(IModelInspector inspector, PropertyPath member, ICollectionPropertiesMapper map)
 		{
 			var owner = member.GetRootMember().ReflectedType;
 			var item = member.LocalMember.GetPropertyOrFieldType().DetermineCollectionElementOrDictionaryValueType();
@@ -101,8 +124,18 @@ namespace MiroLin.BL
 				map.Inverse(true);
 				map.Cascade(Cascade.All | Cascade.DeleteOrphans);
 			}
-			// A property handing out an evented wrapper keeps the collection in _name: NHibernate uses that field.
 			var name = member.LocalMember.Name;
+			if (inspector.IsManyToManyItem(member.LocalMember))
+			{
+				// The other side of a link registered on the item's collection of owners reads that link.
+				var link = MappingConvention._tableNamesForProp.FirstOrDefault(kv => kv.Key.Name == name && kv.Key.DeclaringType.IsAssignableFrom(owner)).Value;
+				var back = MappingConvention._tableNamesForProp.FirstOrDefault(kv => kv.Key.DeclaringType.IsAssignableFrom(item)
+					&& (kv.Key as PropertyInfo)?.PropertyType.DetermineCollectionElementOrDictionaryValueType() == owner).Value;
+				map.Table(link != null ? MappingConvention.GetTablePrefixByEntity(owner) + link
+					: back != null ? MappingConvention.GetTablePrefixByEntity(item) + back
+					: MappingConvention.TableNameByEntity(owner) + MappingConvention.LINK_2_ + name.ToUpperInvariant());
+			}
+			// A property handing out an evented wrapper keeps the collection in _name: NHibernate uses that field.
 			if (member.LocalMember.DeclaringType.GetField("_" + char.ToLowerInvariant(name[0]) + name.Substring(1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) != null)
 				map.Access(Accessor.Field);
 			if (member.PreviousPath == null) // a component's collection is no relation of the entity's own

@@ -35,7 +35,7 @@ namespace NHibernate.Validator.Constraints
 	{
 		public NotNullAttribute() { Message = "{validator.notNull}"; }
 		public virtual bool IsValid(object value, IConstraintValidatorContext c) => value != null;
-		public void Apply(NHibernate.Mapping.Property property) { foreach (var col in property.ColumnIterator.OfType<NHibernate.Mapping.Column>()) col.IsNullable = false; }
+		public void Apply(NHibernate.Mapping.Property property) { if (!property.IsComposite) /* a component's own columns stay nullable */ foreach (var col in property.ColumnIterator.OfType<NHibernate.Mapping.Column>()) col.IsNullable = false; }
 	}
 
 	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]

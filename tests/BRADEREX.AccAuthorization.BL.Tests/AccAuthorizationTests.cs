@@ -89,6 +89,33 @@ namespace BRADEREX.AccAuthorization.BL.Tests
         }
 
         [TestMethod]
+        public void LetterRule_GeneratesAndRegeneratesLettersForDelegationsWithDelegator()
+        {
+            var id = NewDelegation();
+            var ruleId = Do(r =>
+            {
+                var auth = r.Get(id, EagerLoadingMode.None);
+                var position = Save<PositionType, short>(new PositionType { Code = "P" + id, Description = "Position" });
+                var employee = Save<Employee, int>(new Employee { Code = "E" + id, Position = position, Contact = new ContactE { Person = { Last = "Smith" } } });
+                auth.Delegators.Add(Save<Employee2Auth, int>(new Employee2Auth { Master = employee, Delegator = true }));
+                r.Update(auth);
+                var company = Save<Company2Auth, int>(new Company2Auth { Master = auth.Account.Master.AccOwner });
+                return Save<LetterRule, int>(new LetterRule { Code = "R" + id, Description = "Rule", Company = company, DeleteDraftLetters = true }).Id;
+            });
+            Func<long, AccAuthLetter> letterOf = pack => IocContainer.Get<IRepository<AccAuthLetter, long>>().Queryable.Single(l => l.LetterPackCode == pack);
+            var first = Do(r => LetterGenerator.GenerateLettersByRule(ruleId).Single());
+            var second = Do(r => LetterGenerator.RegenerateLettersByRule(letterOf(first)).Single());
+            Do(r =>
+            {
+                Assert.IsFalse(IocContainer.Get<IRepository<AccAuthLetter, long>>().Queryable.Any(l => l.LetterPackCode == first));
+                var auth = letterOf(second).Authorisations.Single();
+                Assert.AreEqual(id, auth.Id);
+                Assert.AreEqual("Smith", auth.Delegators.Single().Master.Contact.Person.Last);
+                return 0;
+            });
+        }
+
+        [TestMethod]
         public void SentLetter_IsLapsedWhenItsDelegationIsCancelled()
         {
             var id = NewDelegation();
