@@ -8,5 +8,6 @@ public enum FilterType : byte
 	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.Filter, ResourceType = typeof(SR))]
 	Filter = 0,
 	[System.ComponentModel.DataAnnotations.Display(Name = SR.Keys_SR.FilterTypeCondition, ResourceType = typeof(SR))]
-	Condition = 1
+	Condition = 1,
+	QuickFilter = 2
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using MiroLin.BL;
 using MiroLin.Tech.BL.RecEngine;
+using MiroLin.Tech.BL.RecEngine.Portlets.ByDate;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
 using ALRIMEX.Web.Main.Models.RecPortlets;

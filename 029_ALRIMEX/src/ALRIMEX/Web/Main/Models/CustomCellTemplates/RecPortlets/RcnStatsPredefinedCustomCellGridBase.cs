@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using MiroLin.Tools;
+using MiroLin.Tech.BL.RecEngine.Portlets;
 using ALRIMEX.Web.Main.Models.RecPortlets;
 
 namespace ALRIMEX.Web.Main.Models.CustomCellTemplates.RecPortlets
