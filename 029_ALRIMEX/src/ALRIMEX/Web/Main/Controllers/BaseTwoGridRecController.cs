@@ -1002,7 +1002,7 @@ namespace ALRIMEX.Web.Main.Controllers
 		}
 
 		#region Reconucile and combined site (overrides)
-		protected override GridFilterModel GetFilterModel(long filterId, bool quickFilterMode = false, EntityFilterParameters fParams = null, bool isForCondition = false, EntityConditionAdvancedType advancedConditionType = EntityConditionAdvancedType.Unknown)
+		protected override GridFilterModel GetFilterModel(long filterId, bool quickFilterMode = false, EntityFilterParameters fParams = null, bool isForCondition = false, EntityConditionAdvancedType advancedConditionType = EntityConditionAdvancedType.None)
 		{
 			GridFilterModel model = base.GetFilterModel(filterId, quickFilterMode, fParams, isForCondition, advancedConditionType);
 			// Filter changes on this page are routed to the manual reconciliation client module.

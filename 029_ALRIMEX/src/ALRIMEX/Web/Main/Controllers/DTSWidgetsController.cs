@@ -21,7 +21,7 @@ namespace ALRIMEX.Web.Main.Controllers
         /// <summary>
         /// Only the security check is skipped; the menu assignment check still applies.
         /// </summary>
-        [MenuEntryAttribute(skipAssignCheck: false, skipSecurityCheck: true)]
+        [MenuEntryAttribute]
         [ContentSecurityPolicyFrameSrcFilter]
         public ActionResult Embed(string name)
         {

@@ -111,7 +111,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
         #region .Action Methods.
 
         [DisplayEntityName("Delete", typeof(SR))]
-        [ValidationScope(ValidationScope.All)]
+        [ValidationScope(ValidationScope.Delete)]
         [ActionTypeActivityLog(ActionType.Delete)]
         public virtual ActionResult DeleteSingle(TId id)
         {

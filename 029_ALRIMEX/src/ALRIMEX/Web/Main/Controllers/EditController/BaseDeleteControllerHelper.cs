@@ -60,7 +60,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
         /// it.
         /// </summary>
         public EntityWithExtenders<TEntity, TId> GetDBEntityWithExtenders(TId id,
-            EagerLoadingMode eagerLoading = EagerLoadingMode.DoNotLoad)
+            EagerLoadingMode eagerLoading = EagerLoadingMode.None)
         {
             return Repository.GetWithExtenders(id, eagerLoading);
         }

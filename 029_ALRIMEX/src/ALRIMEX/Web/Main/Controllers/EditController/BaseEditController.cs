@@ -266,7 +266,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
 
 
         [DisplayEntityName("Create", typeof(SR))]
-        [ValidationScope(ValidationScope.Direct)]
+        [ValidationScope(ValidationScope.Insert)]
         [ActionTypeActivityLog(ActionType.Edit)]
         [ReadOnlyContext]
         [AllowFramesFilter]
@@ -510,7 +510,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
         #region EditActions
         [GridAction]
         [DisplayEntityName("Edit", typeof(SR))]
-        [ValidationScope(ValidationScope.Information)]
+        [ValidationScope(ValidationScope.Update)]
         [ActionTypeActivityLog(ActionType.Edit)]
         [ReadOnlyContext]
         [AllowFramesFilter]

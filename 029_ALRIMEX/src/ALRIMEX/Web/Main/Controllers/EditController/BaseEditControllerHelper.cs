@@ -85,7 +85,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             SessionHelper.DoInTransaction(action);
         }
 
-        public EntityWithExtenders<TEntity, TId> GetEntityWithExtenders(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.Default)
+        public EntityWithExtenders<TEntity, TId> GetEntityWithExtenders(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.None)
         {
             return Repository.GetWithExtenders(id, eagerLoading);
         }

@@ -23,6 +23,6 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
 		/// Loads from the database by default with every extender eagerly, through the LoadAll
 		/// default. Pass a narrower mode to load less.
 		/// </summary>
-		EntityWithExtenders<TEntity, TId> GetDBEntityWithExtenders(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.LoadAll);
+		EntityWithExtenders<TEntity, TId> GetDBEntityWithExtenders(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
 	}
 }

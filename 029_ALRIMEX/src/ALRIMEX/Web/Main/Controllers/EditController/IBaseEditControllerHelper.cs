@@ -24,7 +24,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
 		/// <summary>
 		/// Uses the same LoadAll default as GetDBEntityWithExtenders.
 		/// </summary>
-		EntityWithExtenders<TEntity, TId> GetEntityWithExtenders(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.LoadAll);
+		EntityWithExtenders<TEntity, TId> GetEntityWithExtenders(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
 
 		/// <summary>
 		/// A transactional wrapper over EditEntity.

@@ -197,12 +197,12 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
         private static TEntity GetById(TId id)
         {
-            return IocContainer.Get<IRepository<TEntity, TId>>().Get(id, EagerLoadingMode.LoadAll);
+            return IocContainer.Get<IRepository<TEntity, TId>>().Get(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
         }
 
         private static EntityWithExtenders<TEntity, TId> GetWithExtenders(TId id)
         {
-            return IocContainer.Get<IRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.LoadAll);
+            return IocContainer.Get<IRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
         }
 
         private EntityWithExtenders<TDeactivationViewModel, TId> GetEntity(TId id, bool forDeactivation)
@@ -212,7 +212,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
             SetViewModelConfiguratorInfo(typeof(TDeactivationViewModelConfigurator));
 
-            var entity = IocContainer.Get<IRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.LoadAll);
+            var entity = IocContainer.Get<IRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
             var viewModel = CreateNewTemplateWithExtenders<TEntity, TId, TDeactivationViewModel>(entity);
 
             // Activation cards do not support UDFs on the deactivation model. Any UDFs are cleared

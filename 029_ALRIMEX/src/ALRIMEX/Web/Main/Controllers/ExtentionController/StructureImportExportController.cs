@@ -85,7 +85,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 entities = repo.GetByFilter(filter);
             }
 
-            var structure = IocContainer.Get<IRepository<Structure, long>>().Get(structId, EagerLoadingMode.Mandatory);
+            var structure = IocContainer.Get<IRepository<Structure, long>>().Get(structId, EagerLoadingMode.CascadeDetails);
             string fileName, resultString;
             // A null result means the export failed, and resultString then holds the reason.
             var data = FileImportHelper.ExportEntities(entities, structure, createOutFile, null, out fileName, out resultString, (HeavyJob)null);
@@ -161,14 +161,14 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
         [AcceptVerbs(HttpVerbs.Post)]
         [ActionTypeActivityLog(ActionType.DataExport)]
-        public virtual ActionResult ImportByStruct(IEnumerable<HttpPostedFileBase> files, long structId, object DeleteCondition = null, ImportActionEnum importStrategy = ImportActionEnum.Table, ImportActionEnum detailsImportStrategy = ImportActionEnum.Table)
+        public virtual ActionResult ImportByStruct(IEnumerable<HttpPostedFileBase> files, long structId, object DeleteCondition = null, ImportActionEnum importStrategy = ImportActionEnum.None, ImportActionEnum detailsImportStrategy = ImportActionEnum.None)
         {
             try
             {
                 if (files == null || !files.Any())
                     throw new ArgumentNullException("files");
 
-                var importStruct = IocContainer.Get<IRepository<Structure, long>>().Get(structId, EagerLoadingMode.Mandatory);
+                var importStruct = IocContainer.Get<IRepository<Structure, long>>().Get(structId, EagerLoadingMode.CascadeDetails);
                 if (importStruct == null)
                     throw new BLException("Structure not found.");
 

@@ -1578,7 +1578,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         protected IEnumerable<EntityWithExtenders<TActionEntity, TEntityId>> GetEntities<TActionEntity, TEntityId>(
             Func<TEntityId, EagerLoadingMode, EntityWithExtenders<TActionEntity, TEntityId>> getEntity,
             TEntityId[] ids,
-            EagerLoadingMode eagerLoading = EagerLoadingMode.Direct)
+            EagerLoadingMode eagerLoading = EagerLoadingMode.FirstLevelRelations)
             where TActionEntity : class, IEntity<TEntityId>, new()
             where TEntityId : IEquatable<TEntityId>
         {

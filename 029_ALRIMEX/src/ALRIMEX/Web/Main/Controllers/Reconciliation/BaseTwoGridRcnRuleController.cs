@@ -17,6 +17,7 @@ using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tech.BL.Logging.UserActivity;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 

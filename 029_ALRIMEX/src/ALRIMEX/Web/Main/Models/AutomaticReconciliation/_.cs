@@ -44,7 +44,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
         /// resolved lazily through the delegate. The column span of 2 matches the Ent2 variant.
         /// </summary>
         protected PropertyMetadataDescriptor InitializeEnt1PropertyPath(PropertyMetadataDescriptor descriptor,
-            TreeType treeType = TreeType.UserEntity | TreeType.System, bool isRequired = true)
+            TreeType treeType = TreeType.PropertiesWithExt, bool isRequired = true)
         {
             descriptor.SetRequired(isRequired)
                 .SetDisplayName(SR.PropertyPath)
@@ -62,7 +62,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
         /// Same setup as the Ent1 variant but rooted at TEnt2; keep the two in step.
         /// </summary>
         protected PropertyMetadataDescriptor InitializeEnt2PropertyPath(PropertyMetadataDescriptor descriptor,
-            TreeType treeType = TreeType.UserEntity | TreeType.System, bool isRequired = true)
+            TreeType treeType = TreeType.PropertiesWithExt, bool isRequired = true)
         {
             descriptor.SetRequired(isRequired)
                 .SetDisplayName(SR.PropertyPath)

@@ -59,7 +59,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 			FilterList = new List<FilterItem>();
 		}
 
-		public ConfigurationFilterItem(PropertyPathInfo propPath, string filterValue, FilterOperator @operator = FilterOperator.EqualTo, bool isNot = false)
+		public ConfigurationFilterItem(PropertyPathInfo propPath, string filterValue, FilterOperator @operator = FilterOperator.Equal, bool isNot = false)
 		{
 			PropertyPath = (string) propPath;
 			FilterList = new List<FilterItem>

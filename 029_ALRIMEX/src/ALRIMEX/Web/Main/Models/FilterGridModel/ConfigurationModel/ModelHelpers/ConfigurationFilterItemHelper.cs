@@ -10,7 +10,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 {
     public class ConfigurationFilterItemHelper : IConfigurationFilterItemHelper
     {
-        public string GenerateFilterForAttribute(PropertyPathInfo propPath, string filterValue, FilterOperator oprtr = FilterOperator.Eq, bool isNot = false)
+        public string GenerateFilterForAttribute(PropertyPathInfo propPath, string filterValue, FilterOperator oprtr = FilterOperator.Equal, bool isNot = false)
         {
             // The JSON array's quotes are turned into &quot; and the whole wrapped in quotes, so
             // it can sit as a quoted markup attribute value.

@@ -1,0 +1,9 @@
+// Stand-in for Telerik Document Processing: the page orientation of a document.
+namespace Telerik.Windows.Documents.Model
+{
+    public enum PageOrientation
+    {
+        Portrait,
+        Landscape
+    }
+}
