@@ -1,0 +1,10 @@
+using System;
+
+namespace MiroLin.BL.Serialization
+{
+    /// <summary>Keeps a property out of JSON even where [JsonIgnore] is overridden (JsonIgnoreAttributeIgnorerContractResolver).</summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class CustomJsonIgnoreAttribute : Attribute
+    {
+    }
+}
