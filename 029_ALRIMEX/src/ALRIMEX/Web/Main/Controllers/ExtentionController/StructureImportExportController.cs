@@ -40,6 +40,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
    	using Main.Models.FilterGridModel;
    	using Main.Models.ReadOnlyModel;
    	using NHibernate;
+   	using SR = ALRIMEX.Web.Main.SR;
 
     public class StructureImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel> : BaseImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>
     where TEntity : MiroLin.BL.Entity<TId>, new()

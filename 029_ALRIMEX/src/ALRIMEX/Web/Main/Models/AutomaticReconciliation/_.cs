@@ -18,6 +18,7 @@ using ALRIMEX.Web.Main.Controllers;
 using static MiroLin.Tools.PooledStringBuilder;
 using System.ComponentModel.DataAnnotations;
 using TreeType = MiroLin.Web.Extenders.TreeType;
+using Filter = MiroLin.Tech.BL.RecEngine.Filter;
 
 namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
 {
