@@ -22,7 +22,7 @@ public class HieroglyphName
 }
 
 /// <summary>A property in the entity tree; Value is its property path (and the key of its children in the tree).</summary>
-public class EntityTreeItem
+public partial class EntityTreeItem
 {
 	public string Value { get; set; }
 	public Type Type { get; set; }

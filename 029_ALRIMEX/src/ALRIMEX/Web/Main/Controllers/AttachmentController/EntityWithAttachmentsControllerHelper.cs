@@ -18,7 +18,7 @@ using System.Web;
 
 namespace ALRIMEX.Web.Main.Controllers.AttachmentController
 {
-  public class BaseFileStoreController<TFileStore, TOwner> : ReadOnlyController.BaseGridController<TFileStore, long, Models.BaseFileStore.BaseFileStoreIndexModel<TFileStore, TOwner>, MiroLin.Tech.BL.Security.Rights.AllRights> where TFileStore : BaseFileStore<TOwner>
+  public class BaseFileStoreController<TFileStore, TOwner> : ReadOnlyController.BaseGridController<TFileStore, long, Models.BaseFileStore.BaseFileStoreIndexModel<TFileStore, TOwner>, MiroLin.Tech.BL.Security.Rights.AllRights> where TFileStore : BRADEREX.GeneralSetup.BL.BaseFileStore<TOwner>
   {
     public BaseFileStoreController(Lazy<ReadOnlyController.IBaseGridControllerHelper<TFileStore, long>> gridControllerHelper) : base(gridControllerHelper)
     {}
