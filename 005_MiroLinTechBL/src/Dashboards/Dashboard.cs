@@ -27,7 +27,7 @@ namespace MiroLin.Tech.BL.Dashboards
 
     [ClassId("2C9E7B45-D613-4A8F-B2E0-5F1A8D6C3E97")]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class Portlet : CmpPsevdoOwned<long, Dashboard>
+    public partial class Portlet : CmpPsevdoOwned<long, Dashboard>
     {
         public virtual string Name { get; set; }
         public virtual PortletType Type { get; set; }
@@ -42,7 +42,7 @@ namespace MiroLin.Tech.BL.Dashboards
     /// <summary>A link of a list portlet to a task, with its parameters.</summary>
     [ClassId("9A5D2E71-6C38-4B0F-8E4A-D1B7C3F95E08")]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class LinkOfListP : CmpPsevdoOwned<long, Portlet>, ILinkOfList
+    public partial class LinkOfListP : CmpPsevdoOwned<long, Portlet>, ILinkOfList
     {
         public virtual string Name { get; set; }
         public virtual string ReferenceTaskId { get; set; }

@@ -10,7 +10,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 		public string Name { get; set; }
 		public int PositionInList { get; set; }
 		public string ReferenceTaskId { get; set; }
-		public LinkOfList<long>.LinkType LinkType { get; set; }
+		public LinkOfListP.LinkType LinkType { get; set; }
 		public string TaskLink { get; set; }
 		public string ModuleName { get; set; }
 		public string MenuId { get; set; }
