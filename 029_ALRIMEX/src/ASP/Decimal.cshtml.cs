@@ -30,32 +30,27 @@ namespace ASP
     using ALRIMEX.Web.Main;
     
     #line 4 "..\..\..\Web.Main\Views\Shared\DisplayTemplates\Decimal.cshtml"
-    using Web.Main.Authentication;
     
     #line default
     #line hidden
     
     #line 5 "..\..\..\Web.Main\Views\Shared\DisplayTemplates\Decimal.cshtml"
-    using Web.Main.BL.Design;
     
     #line default
     #line hidden
     using ALRIMEX.Web.Main.Controllers;
     
     #line 7 "..\..\..\Web.Main\Views\Shared\DisplayTemplates\Decimal.cshtml"
-    using Web.Main.Helpers.DataColumns;
     
     #line default
     #line hidden
     
     #line 8 "..\..\..\Web.Main\Views\Shared\DisplayTemplates\Decimal.cshtml"
-    using Web.Main.Helpers.Mvc;
     
     #line default
     #line hidden
     
     #line 9 "..\..\..\Web.Main\Views\Shared\DisplayTemplates\Decimal.cshtml"
-    using Web.Main.Model;
     
     #line default
     #line hidden

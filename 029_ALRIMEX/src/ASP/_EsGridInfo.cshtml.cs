@@ -3,10 +3,8 @@ namespace ASP
     #line 1 "..\..\Views\Shared\_EsGridInfo.cshtml"
 
     using MiroLin.BL;
-    using MiroLin.ConfigSection;
-    using MiroLin.Enumerations;
+    using MiroLin.Tech.BL.Config;
     using MiroLin.Tech.BL;
-    using ALRIMEX.Web.Main.Controls;
     using ALRIMEX.Web.Main.Models;
     using System;
     using System.IO;

@@ -8,21 +8,13 @@ namespace ASP
     using System.Web.UI;
     using System.Web.WebPages;
     using Kendo.Mvc;
-    using Kendo.Mvc.Infrastructure;
-    using Kendo.Mvc.Templates;
 
     using System.ComponentModel.DataAnnotations;
 
     using MiroLin.BL;
-    using MiroLin.DAL;
-    using MiroLin.Enumerations;
-    using MiroLin.ConfigSection;
-    using MiroLin.DAL.Linq2SqlClasses;
-    using MiroLin.Linq2SqlClasses;
+    using MiroLin.Tech.BL.Config;
     using MiroLin.Tech.BL;
-    using ALRIMEX.Web.MapModels;
 
-    using ALRIMEX.Web.Main.Services;
     using ALRIMEX.Web.Main.Extensions;
     using ALRIMEX.Web.Main.Models;
 

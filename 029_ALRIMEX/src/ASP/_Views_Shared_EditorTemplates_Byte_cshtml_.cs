@@ -40,13 +40,11 @@ namespace ASP
     #line hidden
     
     #line 5 "..\..\Views\Shared\EditorTemplates\Byte.cshtml"
-    using MiroLin.Web.ActionModel;
     
     #line default
     #line hidden
     
     #line 6 "..\..\Views\Shared\EditorTemplates\Byte.cshtml"
-    using MiroLin.Web.ModalDialogs;
     
     #line default
     #line hidden

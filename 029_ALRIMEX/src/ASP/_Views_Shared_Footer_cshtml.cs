@@ -18,7 +18,6 @@ namespace ASP
     using System.Web.WebPages;
     
     #line 1 "..\..\Views\Shared\Footer.cshtml"
-using MiroLin.BL.Enums;
     
     #line default
     #line hidden
