@@ -15,12 +15,10 @@ using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.ImportExport;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ProductLicence;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.SortingHelper;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 
 namespace BRADEREX.Cash.BL.Data
@@ -31,8 +29,7 @@ namespace BRADEREX.Cash.BL.Data
     [ClassId("01E43279-9BBA-432D-83E6-5DD2EC56C1B0"), DisplayEntityName("CashFlowEntry", typeof(SR)),
     DisplayResource(typeof(SR), typeof(GeneralSetup.BL.SR)),
     LookupEntity(false),
-    EntityCategory(typeof(MainDataCategoryCash), EntityUsage.Operational|EntityUsage.Processing|EntityUsage.Retrieval,
-        false, 10)]    
+    EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 10)]    
     public class CashFlow: EntityWithWarnAndXEye<long>, IModificationTimeStampsAndUser, IAccountStatement<Account2Cash, AccountBaseCompany, long>,
         IRcnStatement<CashFlow, long, RcnBnkFlowResult, RcnBnkFlow2Flow, CashFlowOrigin>, IAmountWithDirectionStatement, IDirectionConverter<CashDirectionConverter>, IDateSorting, IInterco
     {

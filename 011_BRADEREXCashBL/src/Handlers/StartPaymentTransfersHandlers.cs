@@ -1,9 +1,8 @@
+using static MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using System;
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.Cash.BL.Handlers.Base;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 
 namespace BRADEREX.Cash.BL.Handlers
 {

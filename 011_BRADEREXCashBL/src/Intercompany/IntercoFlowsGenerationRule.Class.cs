@@ -1,11 +1,11 @@
+using JetBrains.Annotations;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using BRADEREX.Cash.BL.Modularity;
-using BRADEREX.Cash.BL.Properties;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using FastEnum;
+using FastEnumUtility;
 using NHibernate;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -20,7 +20,6 @@ using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 
 namespace BRADEREX.Cash.BL.Intercompany
 {
@@ -30,8 +29,7 @@ namespace BRADEREX.Cash.BL.Intercompany
 	[ClassId( "92064E7C-E34E-46A1-A840-17B592D5D5F4" )]
 	[DisplayResource( typeof( SR ) )]
 	[LookupEntity( false )]
-	[EntityCategory( typeof( InHouseBankingCategoryCash ),
-		EntityUsage.Normal | EntityUsage.Category | EntityUsage.Delete, false)]
+	[EntityCategory(typeof( InHouseBankingCategoryCash ), EntityUsage.AllPossible, false)]
 	[DisplayEntityName( nameof( IntercoFlowsGenerationRule ), typeof( SR ) )]
 	public class IntercoFlowsGenerationRule : EntityVersioned<long>
 	{

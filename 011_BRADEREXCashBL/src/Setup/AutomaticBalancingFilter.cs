@@ -19,16 +19,14 @@ using MiroLin.Tools;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CPW;
 using BRADEREX.Cash.BL.Modularity;
-using BRADEREX.Cash.BL.Nhib;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.ModuleIntegration;
 
 namespace BRADEREX.Cash.BL.Setup
 {
 	[DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
 	[ClassId("23C9443E-B0DB-4313-8067-0893CB49668A")]
-	[EntityCategory(typeof(OtherSetupCategory), 50)]
+	[EntityCategory(typeof(OtherSetupCategory), EntityUsage.AllPossible, false, 50)]
 	public class AutomaticBalancingFilter : BaseEntityFilterParameters, IIntervalDateFilter
 	{
 		public virtual ISet<Account2Cash> Accounts { get; set; } = new HashSet<Account2Cash>();

@@ -2,14 +2,12 @@ using System.ComponentModel.DataAnnotations;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CPW;
 using BRADEREX.Cash.BL.Reporting.Filters;
-using BRADEREX.Cash.BL.Services;
 using BRADEREX.GeneralSetup.BL;
 using Castle.Core.Internal;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.FilterExpressions;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
 using System;
@@ -22,7 +20,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(SR))]
     [DisplayEntityName("CashPortletFilter", typeof(SR))]
     [ClassId("757DD3F5-46B7-49CD-BC62-77675732B790")]
-    [EntityCategory(typeof(Modularity.OtherSetupCategory), EntityUsage.All, false, 41)]
+    [EntityCategory(typeof(Modularity.OtherSetupCategory), EntityUsage.AllPossible, false, 41)]
     public class CashGridFilter : BaseEntityFilterParameters
     {
         private ISet<Account2Cash> _accounts;
