@@ -45,7 +45,7 @@ namespace ALRIMEX.Web.Main.Core
 			var userName = context.User.Identity.Name;
 			// The key joins area, controller and action, so identical names in different areas get
 			// distinct entries.
-			var controllerName = $"{(filterContext.Controller as BaseController.IxnedorBaseController)?.ControllerArea}_{filterContext.ActionDescriptor.ControllerDescriptor.ControllerName}_{filterContext.ActionDescriptor.ActionName}";
+			var controllerName = $"{(filterContext.Controller as MiroLin.Web.Controllers.BaseController.IxnedorBaseController)?.ControllerArea}_{filterContext.ActionDescriptor.ControllerDescriptor.ControllerName}_{filterContext.ActionDescriptor.ActionName}";
 			// Parameters are joined as "[name, value]" pairs, so every distinct argument set gets
 			// its own cache id.
 			var actionParameters = string.Join<KeyValuePair<string, object>>("_", filterContext.ActionParameters);

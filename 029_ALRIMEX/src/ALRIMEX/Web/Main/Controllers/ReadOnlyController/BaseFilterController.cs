@@ -102,18 +102,18 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         [ReadOnlyContext]
         public virtual ActionResult FilterConfiguration(string filterId)
         {
-            return EmptyActResult;
+            return _emptyActResult;
         }
 
         [ReadOnlyContext]
         public virtual ActionResult FilterConfigurationTab(long filterId)
         {
-            return EmptyActResult;
+            return _emptyActResult;
         }
 
         public virtual ActionResult QuickFilterConfigurationTab(string model)
         {
-            return EmptyActResult;
+            return _emptyActResult;
         }
 
         [ReadOnlyContext]
@@ -176,7 +176,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         [HttpPost]
         public virtual ActionResult SaveFilterConfiguration(string model)
         {
-            return EmptyActResult;
+            return _emptyActResult;
         }
 
         protected object GetTempFilter()
@@ -374,7 +374,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         public virtual ActionResult ProcessBatchTaskErrors(IDictionary<TId, string> fullErrorMessagesList, string redirectUrl)
         {
-            return EmptyActResult;
+            return _emptyActResult;
         }
         #endregion
 

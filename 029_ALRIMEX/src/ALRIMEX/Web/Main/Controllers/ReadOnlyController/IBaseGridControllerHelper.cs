@@ -58,7 +58,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 		/// Первый int? - Entities View Layout
 		/// Второй int? - Chart View Layout
 		/// </returns>
-		(long? EntitiesViewId, int? EntitiesViewLayout, long? ChartViewId, int? ChartViewLayout) GetMultiGridViewsFromFilter(EntityFilterParameters filter, Type typeA, Type typeB);
+		(long? defViewAId, int? pageSizeA, long? defViewBId, int? pageSizeB) GetMultiGridViewsFromFilter(EntityFilterParameters filter, Type typeA, Type typeB);
 
 		/// <summary>
 		/// Метод для укорачивания записей в проперти LayoutModel для записи в свойство Json

@@ -10,7 +10,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
     /// <summary>
     /// Parameterless widget that only renders its partial view.
     /// </summary>
-    public class CurrencyWidgetHandler : BaseController.IxnedorBaseController, IWidgetHandler
+    public class CurrencyWidgetHandler : IxnedorBaseController, IWidgetHandler
     {
         public PartialViewResult GetWidgetView(IReadOnlyDictionary<string, string> parameters, UrlHelper urlHelper)
         {

@@ -250,7 +250,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
         }
     }
        
-    public class KPIWidgetHandler : BaseController.IxnedorBaseController, IWidgetHandler
+    public class KPIWidgetHandler : IxnedorBaseController, IWidgetHandler
     {
 	    public PartialViewResult GetWidgetView(IReadOnlyDictionary<string, string> parameters, UrlHelper urlHelper)
         {

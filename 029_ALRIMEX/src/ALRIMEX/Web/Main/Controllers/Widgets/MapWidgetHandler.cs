@@ -9,7 +9,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
     /// <summary>
     /// Parameterless widget that only renders its partial view.
     /// </summary>
-    public class MapWidgetHandler : BaseController.IxnedorBaseController, IWidgetHandler
+    public class MapWidgetHandler : IxnedorBaseController, IWidgetHandler
     {
         public PartialViewResult GetWidgetView(IReadOnlyDictionary<string, string> parameters, UrlHelper urlHelper)
         {

@@ -12,7 +12,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
     /// <summary>
     /// Demonstrates one parameter of each kind: text, number, boolean and enum.
     /// </summary>
-    public class ParamDemoHandler : BaseController.IxnedorBaseController, IWidgetHandler
+    public class ParamDemoHandler : IxnedorBaseController, IWidgetHandler
     {
         public enum ParamDemoColor
         {

@@ -10,7 +10,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
     /// Hosts the widget editor; the widget to edit is passed as the "widgetToEdit" short text
     /// parameter.
     /// </summary>
-    public class WidgetEditorHandler : BaseController.IxnedorBaseController, IWidgetHandler
+    public class WidgetEditorHandler : IxnedorBaseController, IWidgetHandler
     {
         public PartialViewResult GetWidgetView(IReadOnlyDictionary<string, string> parameters, UrlHelper urlHelper)
         {

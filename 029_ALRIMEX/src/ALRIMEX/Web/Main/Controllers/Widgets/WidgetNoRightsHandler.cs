@@ -9,7 +9,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
     /// <summary>
     /// Placeholder widget type that displays a given text instead of a widget.
     /// </summary>
-    public class WidgetNoRightsHandler : BaseController.IxnedorBaseController, IWidgetHandler
+    public class WidgetNoRightsHandler : IxnedorBaseController, IWidgetHandler
     {
         private const string PARAM_NAME = "textToDisplay";
         public PartialViewResult GetWidgetView(IReadOnlyDictionary<string, string> parameters, UrlHelper urlHelper)

@@ -18,7 +18,7 @@ using System.Collections;
 using MiroLin.Web.Models.Validation;
 using ConditionalAttribute = MiroLin.BL.Validation.CustomValidation.ConditionalValidation.ConditionalAttribute;
 using UniqueAttribute = MiroLin.BL.Validation.CustomValidation.UniqueValidation.UniqueAttribute;
-using static MiroLin.Web.Controllers.BaseController;
+using MiroLin.Web.Controllers.BaseController;
 using MiroLin.BL.NhibTune;
 using MiroLin.Web.ViewModels;
 using MiroLin.Web;
