@@ -358,7 +358,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             }
             // res stays null only when the transaction finished without an exception. The client
             // then receives JSON with the Index URL to navigate to.
-            var result = res ?? IxnedorBaseController.Json(new { url = Url.Action(nameof(Index)) });
+            var result = res ?? IxnedorBaseController.Json(new { url = Url.Action("Index") });
             return result;
         }
 
@@ -411,7 +411,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         public ActionResult ActivationDeactivationError(TId id, bool isErrorForDeactivation, IEnumerable<string> reasonMessages)
         {
             // Without a redirect target, the error page returns to the controller's Index.
-            var returnUrl = GetRedirect() ?? Url.Action(nameof(Index));
+            var returnUrl = GetRedirect() ?? Url.Action("Index");
             var ent = GetById(id);
 
             var entityCaption = LocalizationHelper.GetEntityCaption(typeof(TEntityVM));

@@ -66,6 +66,8 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
         public string ClientDetailTemplateId { get; set; }
         public QfConfiguration QfConfiguration { get; set; } = new QfConfiguration();
         public virtual ICalcFieldsConfig CalcFieldsCfgFactory => null;
+        /// <summary>Loads the grid's rows; a model over entities names its data processing.</summary>
+        protected virtual MiroLin.Tech.BL.Data.IDataProcessing GetDataProcessingFactory() => null;
 
         public virtual GridShowMode ShowMode => GridShowMode.Grid;
         public virtual int PageNumber => 1;

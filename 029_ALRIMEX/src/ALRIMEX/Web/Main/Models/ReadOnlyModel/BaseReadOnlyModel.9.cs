@@ -587,7 +587,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         }
 
         protected TCalcConfig GetCalcFieldsConfig<TCalcConfig, TCalcData>()
-            where TCalcConfig : ICalcFieldsConfig<TEntity, TId, TCalcData>, new()
+            where TCalcConfig : ICalcFieldsConfig, new()
         {
             // The config is resolved from the IoC container by its concrete type and cast to that
             // type.

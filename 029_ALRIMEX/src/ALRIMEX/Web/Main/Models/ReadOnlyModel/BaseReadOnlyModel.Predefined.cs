@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiroLin.BL;
+using MiroLin.Tech.BL.CalcFields;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Web.ViewModels;
+
+namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
+{
+    // часть, отвечающая за предопределённые виды и фильтры
+    public partial class BaseReadOnlyModel<TEntity, TId>
+    {
+        /// <summary>Series types drawn on x/y value axes rather than on a category axis.</summary>
+        private static readonly HashSet<SeriaType> _xyCharts = new HashSet<SeriaType>
+        {
+            SeriaType.Scatter, SeriaType.ScatterLine, SeriaType.PolarLine, SeriaType.PolarArea, SeriaType.PolarScatter
+        };
+
+        /// <summary>Display settings that apply to every column of a property type; a model adds its own per column.</summary>
+        private static readonly Dictionary<Type, EntityViewColumnCustomDisplaySettings> _predefinedDisplaySettingsbyType =
+            new Dictionary<Type, EntityViewColumnCustomDisplaySettings>();
+
+        protected Lazy<BaseGridModelHelper> Helper { get; } = new Lazy<BaseGridModelHelper>(() => new BaseGridModelHelper());
+
+        /// <summary>The configuration was passed with the request (grid key) and is not a saved one.</summary>
+        public bool IsTempConfiguration { get; set; }
+
+        /// <summary>Rows of a server-bound chart.</summary>
+        public IEnumerable<dynamic> ChartData { get; set; } = Enumerable.Empty<dynamic>();
+
+        /// <summary>Calculated fields of the entity; none unless the model names its configuration.</summary>
+        protected virtual ICalcFieldsConfig GetCalcFieldsConfigFactory() => null;
+
+        /// <summary>Columns, sortings and groupings of the default view.</summary>
+        protected virtual void FillPredefinedSettingsView(EntityViewParameters parametersView)
+        {
+        }
+
+        protected virtual void FillPredefinedSettingsViewLookup(EntityViewParameters parametersView) => FillPredefinedSettingsView(parametersView);
+
+        protected virtual void FillPredefinedSettingsViewPropertyGrid(EntityViewParameters parametersView) => FillPredefinedSettingsView(parametersView);
+
+        protected virtual void FillPredefinedSettingsViewDetailGrid(EntityViewParameters parametersView) => FillPredefinedSettingsView(parametersView);
+
+        /// <summary>Conditions of the default filter.</summary>
+        protected virtual void FillPredefinedSettingsFilter(EntityFilterParameters parameters, EntityViewParameters viewParameters)
+        {
+        }
+
+        protected virtual void FillPredefinedSettingsFilterLookup(EntityFilterParameters parameters, EntityViewParameters viewParameters) => FillPredefinedSettingsFilter(parameters, viewParameters);
+
+        protected virtual void FillPredefinedSettingsFilterPropertyGrid(EntityFilterParameters parameters, EntityViewParameters viewParameters) => FillPredefinedSettingsFilter(parameters, viewParameters);
+
+        /// <summary>
+        /// The views defined in code for the entity, each a copy under its predefined id: callers add and
+        /// remove columns on what they get.
+        /// </summary>
+        public virtual IEnumerable<EntityViewParameters> GetPredefinedViewsList()
+        {
+            var mapper = IocContainer.Get<IMapperHelper>().GlobalMapper;
+            return EntityProjectionSettingsHelper.GetPredefinedViews(typeof(TEntity).GetBusinessModelType(), typeof(EntityViewParameters), EntityPathSuffix)
+                .Select(v =>
+                {
+                    var view = mapper.Map<EntityViewParameters, EntityViewParameters>((EntityViewParameters)v.Structure);
+                    view.Id = v.Id;
+                    return view;
+                })
+                .ToList();
+        }
+
+        /// <summary>The filters defined in code for the entity that apply to this model, as copies.</summary>
+        public virtual IEnumerable<EntityFilterParameters> GetPredefinedFiltersList()
+        {
+            var mapper = IocContainer.Get<IMapperHelper>().GlobalMapper;
+            return EntityProjectionSettingsHelper.GetPredefinedFilters(typeof(TEntity).GetBusinessModelType(), typeof(EntityFilterParameters), EntityPathSuffix, GetType().Name)
+                .Select(f => mapper.Map<EntityFilterParameters, EntityFilterParameters>((EntityFilterParameters)f))
+                .ToList();
+        }
+
+        public Dictionary<long, string> GetPredefinedViews() => GetPredefinedViewsList().ToDictionary(v => v.Id, v => v.Code);
+
+        public Dictionary<long, string> GetPredefinedFilters() => GetPredefinedFiltersList().ToDictionary(f => f.Id, f => f.Code);
+    }
+}
