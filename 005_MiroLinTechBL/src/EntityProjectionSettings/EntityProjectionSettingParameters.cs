@@ -42,7 +42,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual bool ColumnsWidthBestFit { get; set; }
         public virtual bool RememberCollapsedGroups { get; set; }
         public virtual bool ServerGrouping { get; set; }
-        public virtual DetailMode DetailConfiguration { get; set; }
+        public virtual DetailConfiguration DetailConfiguration { get; set; }
         public virtual IDictionary<string, string> EntitySpecificParameters { get; set; } = new Dictionary<string, string>();
     }
 

@@ -15,5 +15,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual long? LayoutId { get; set; }
         public virtual long? FilterId { get; set; }
         public virtual string DetailHeader { get; set; }
+        /// <summary>The page the detail shows on when the view's details are laid out on pages.</summary>
+        public virtual DetailPageConfiguration Page { get; set; }
     }
 }
