@@ -4,13 +4,13 @@ using Newtonsoft.Json.Serialization;
 
 namespace MiroLin.BL.Serialization
 {
-    /// <summary>Writes properties marked [JsonIgnore] too (full dumps for logs).</summary>
+    /// <summary>Writes properties marked [JsonIgnore] too (full dumps for logs), all but those marked [CustomJsonIgnore].</summary>
     public class JsonIgnoreAttributeIgnorerContractResolver : DefaultContractResolver
     {
         protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
         {
             var property = base.CreateProperty(member, memberSerialization);
-            property.Ignored = false;
+            property.Ignored = member.GetCustomAttribute<CustomJsonIgnoreAttribute>() != null;
             return property;
         }
     }

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.EntityTree;
 using MiroLin.Tools;
 using MiroLin.Web.Models;
 

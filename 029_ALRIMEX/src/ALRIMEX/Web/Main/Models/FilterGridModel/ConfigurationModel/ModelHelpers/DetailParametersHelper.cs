@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.EntityTree;
+using MiroLin.Web.Models;
 
 namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers
 {

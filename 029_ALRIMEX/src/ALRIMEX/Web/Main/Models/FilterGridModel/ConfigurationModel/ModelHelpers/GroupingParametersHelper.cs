@@ -4,6 +4,7 @@ using MiroLin.BL.DB;
 using MiroLin.BL.Exceptions;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.EntityTree;
 using MiroLin.Tools;
 using MiroLin.Web.Models;
 using System;
