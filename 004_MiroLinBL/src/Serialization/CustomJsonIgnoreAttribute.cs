@@ -2,7 +2,7 @@ using System;
 
 namespace MiroLin.BL.Serialization
 {
-    /// <summary>Left out even of the full dumps that write [JsonIgnore] properties (JsonIgnoreAttributeIgnorerContractResolver).</summary>
+    /// <summary>Keeps a property out of JSON even where [JsonIgnore] is overridden (JsonIgnoreAttributeIgnorerContractResolver).</summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class CustomJsonIgnoreAttribute : Attribute
     {
