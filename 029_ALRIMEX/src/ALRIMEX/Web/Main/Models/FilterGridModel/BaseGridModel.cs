@@ -73,9 +73,10 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
         public virtual int PageNumber => 1;
         public virtual IEnumerable<int> GetGridPageSizes() => new[] { 10, 20, 50, 100 };
 
-        public abstract string GetAreaName();
-        public abstract string GetControllerName();
-        public abstract string GetActionName();
+        /// <summary>Where the grid's data comes from; models that know it (read-only models, reconciliation grids) say so, others (simple and custom grids) leave it unset.</summary>
+        public virtual string GetAreaName() => null;
+        public virtual string GetControllerName() => null;
+        public virtual string GetActionName() => null;
 
         public virtual Type GetModelEntityType() => null;
         public virtual string GetModelEntityTypeTag() => GetModelEntityType()?.FullName;
