@@ -23,11 +23,5 @@ namespace ALRIMEX.Web.Main.Models.CustomCellTemplates
 		/// <param name="data">данные, необходимые для построения ячейки</param>
 		/// <returns>клиентский шаблон для вывода данных о ячейки для Kendo</returns>
 		string GetClientSideTemplate(ICellData data);
-
-		/// <summary>Серверный шаблон для вывода данных о ячейки <see cref="GetClientSideTemplate"/></summary>
-		/// <param name="model">Контекст сущности</param>
-		/// <param name="data">информация о ячейке</param>
-		/// <returns>клиентский шаблон для вывода данных о ячейки</returns>
-		string GetServerSideTemplate(object model, ICellData data);
 	}
 }
