@@ -332,7 +332,7 @@ namespace MiroLin.Tech.BL.RecEngine
     }
 
     /// <summary>Rights on the reconciliation results TRes.</summary>
-    public abstract class RcnResultRights<TRes> : FunctionalRightsContainer<TRes>
+    public abstract class RcnResultRights<TRes> : FunctionalRightsContainer<TRes>, Security.Rights.ICRUDRights
     {
         public override IReadOnlyCollection<ISimpleRight> ManageByUserRights => RcnResultRightsHlp.ManageByUserRights;
     }
