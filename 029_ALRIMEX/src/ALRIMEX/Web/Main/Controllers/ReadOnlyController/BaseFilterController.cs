@@ -209,7 +209,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     // if a Matrix2D filter has no condition.
                     if (IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>()
                                    .Queryable.Where(f => f.Id == id).Select(f => f.FilterType).First() !=
-                                   FilterType.Matrix2D)
+                                   FilterType.Condition)
                     {
                         return;
                     }
