@@ -41,6 +41,23 @@ namespace Elmah
 
         /// <summary>Logs the error and returns its id.</summary>
         public abstract string Log(Error error);
+
+        /// <summary>Adds a page of the logged errors, latest first, to errorEntryList and returns how many are logged.</summary>
+        public abstract int GetErrors(int pageIndex, int pageSize, System.Collections.IList errorEntryList);
+    }
+
+    public class ErrorLogEntry
+    {
+        public ErrorLogEntry(ErrorLog log, string id, Error error)
+        {
+            Log = log;
+            Id = id;
+            Error = error;
+        }
+
+        public ErrorLog Log { get; }
+        public string Id { get; }
+        public Error Error { get; }
     }
 
     public class MemoryErrorLog : ErrorLog
@@ -58,6 +75,21 @@ namespace Elmah
                     _errors.RemoveLast();
             }
             return Guid.NewGuid().ToString();
+        }
+
+        public override int GetErrors(int pageIndex, int pageSize, System.Collections.IList errorEntryList)
+        {
+            lock (_errors)
+            {
+                var i = 0;
+                foreach (var error in _errors)
+                {
+                    if (i >= pageIndex * pageSize && i < (pageIndex + 1) * pageSize)
+                        errorEntryList?.Add(new ErrorLogEntry(this, i.ToString(System.Globalization.CultureInfo.InvariantCulture), error));
+                    i++;
+                }
+                return _errors.Count;
+            }
         }
     }
 }
