@@ -21,7 +21,7 @@ namespace MiroLin.Tech.BL.Dashboards
         public virtual bool IsDefault { get; set; }
         public virtual bool HasWidgetsBar { get; set; }
         public virtual int Columns { get; set; } = 2;
-        public virtual int RefreshTimerValue { get; set; }
+        public virtual System.TimeSpan RefreshTimerValue { get; set; }
         public virtual ISet<Portlet> Portlets { get; set; } = new HashSet<Portlet>();
     }
 
@@ -34,8 +34,8 @@ namespace MiroLin.Tech.BL.Dashboards
         public virtual int Column { get; set; }
         public virtual int Position { get; set; }
         public virtual string Url { get; set; }
-        public virtual string TaskId { get; set; }
-        public virtual int RefreshTimerValue { get; set; }
+        public virtual string ReferenceTaskId { get; set; }
+        public virtual System.TimeSpan RefreshTimerValue { get; set; }
         public virtual ISet<LinkOfListP> Links { get; set; } = new HashSet<LinkOfListP>();
     }
 

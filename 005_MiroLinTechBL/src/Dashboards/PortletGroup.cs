@@ -14,6 +14,20 @@ namespace MiroLin.Tech.BL.Dashboards
 
         /// <summary>Whether the links are shown in the default grouping (by task category) rather than in Groups.</summary>
         public virtual bool IsDefaultGrouping { get; set; }
+
+        public virtual bool IsMimimised { get; set; }
+
+        /// <summary>The portlet's settings (filter, view, widget options...), each value base64 of its UTF-8 text.</summary>
+        public virtual ISet<ParameterP> Params { get; set; } = new HashSet<ParameterP>();
+    }
+
+    /// <summary>A setting of a portlet.</summary>
+    [ClassId("6B1E0C5A-3F2D-4A8E-9D47-2C5B8E1F7A30")]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class ParameterP : CmpPsevdoOwned<long, Portlet>, IParameter
+    {
+        public virtual string Name { get; set; }
+        public virtual string Value { get; set; }
     }
 
     public partial class LinkOfListP
