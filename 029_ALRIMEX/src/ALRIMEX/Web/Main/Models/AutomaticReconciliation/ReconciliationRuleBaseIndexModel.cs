@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.RecEngine;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
 {
