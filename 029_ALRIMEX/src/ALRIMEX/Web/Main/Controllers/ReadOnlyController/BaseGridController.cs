@@ -1,11 +1,25 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Web.Mvc;
+using Kendo.Mvc.UI;
 using MiroLin.BL;
+using MiroLin.Tech.BL.Condition;
 using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.ExportImport.Excel;
+using MiroLin.Tech.BL.Logging.UserActivity;
+using MiroLin.Web.Logging;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tools;
+using MiroLin.Web.ActionFilters;
+using MiroLin.Web.Models;
+using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
+using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+using ALRIMEX.Web.Main.Models.TaskModel;
+using FilterGridHelper = ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers.FilterHelper;
 
 namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 {
@@ -14,12 +28,15 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
     /// that lays out, filters and loads the entities.
     /// </summary>
     public class BaseGridController<TEntity, TId, TModel, TFRContainer>
-        : BaseFilterController<TEntity, TId, EntityFilterParameters, GridFilterModel, TFRContainer>, IContextDependentController
+        : BaseFilterController<TEntity, TId, EntityFilterParameters, GridFilterModel, TFRContainer>,
+            IContextDependentController, IStartTaskInFilterMode, IAfterImport, IControllerWithLayouts
         where TEntity : class, IEntity<TId>
         where TId : IEquatable<TId>
         where TModel : BaseReadOnlyModel<TEntity, TId>
         where TFRContainer : FunctionalRightsContainer, IReadRights
     {
+        private const string FilterGridPanelView = "~/Views/FilterGrid/_FilterGridPanel.cshtml";
+
         public BaseGridController(Lazy<IBaseGridControllerHelper<TEntity, TId>> gridControllerHelper)
             : base(new Lazy<IBaseFilterControllerHelper<TEntity, TId, EntityFilterParameters, GridFilterModel>>(() => gridControllerHelper.Value))
         {
@@ -31,5 +48,248 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         public IReadOnlyCollection<EntityFilterParameter> ContextDependentFilters { get; private set; }
 
         public void SetContextDependentFilters(IReadOnlyCollection<EntityFilterParameter> filters) => ContextDependentFilters = filters;
+
+        /// <summary>The page opens with the filter only; rows load once the user applies it.</summary>
+        protected virtual bool StartTaskInFilterMode() => false;
+
+        public bool StartInFilterMode() => StartTaskInFilterMode();
+
+        public void AfterImportFromJson(ImportContext importContext) => OnAfterImportFromJson(importContext);
+
+        /// <summary>Runs after settings of this entity were imported from JSON.</summary>
+        protected virtual void OnAfterImportFromJson(ImportContext importContext)
+        {
+        }
+
+        /// <summary>Last changes to a filter the user saves, before it is stored.</summary>
+        protected virtual void ExecuteFilterBeforeSave(GridFilterModel filterModel)
+        {
+        }
+
+        protected BaseModelContext GetModelContext() =>
+            new BaseModelContext(GetUrlPrefix(), ControllerArea, ControllerName, RouteData?.Values["action"] as string);
+
+        protected TModel CreateGridModel() => BaseGridModel.Instance<TModel>(SavedConfigSuffix, ContextDependentFilters);
+
+        #region Index and configuration pages
+
+        [ReadOnlyContext]
+        [ActionTypeActivityLog(ActionType.Open)]
+        public virtual ActionResult Index(string filterId, string viewId, GridShowMode showMode = GridShowMode.Auto, int page = 1, int pageSize = -1, string filterValue = null,
+            string filterPropertyPath = null, string filterOperator = null, bool filterEncoded = false, GridFilterModel filterModel = null, string filter = null)
+        {
+            Logger.LogOpenMessage(GetAHrefForCurrentUrl());
+            InitializeScriptsForIndex();
+
+            var filters = new List<FilterParameter>();
+            if (!string.IsNullOrEmpty(filterPropertyPath) && filterValue != null)
+            {
+                var value = filterEncoded ? Uri.UnescapeDataString(filterValue) : filterValue;
+                filters.Add(GridControllerHelper.GetIndexFilterParameter(value, filterPropertyPath, filterOperator));
+            }
+            if (filterModel?.Filters != null)
+                filters.AddRange(filterModel.Filters.Select(f => (FilterParameter)f).Where(f => f != null));
+
+            var gridModel = GetGridConfiguration(showMode, filterId, viewId, page, pageSize, !StartTaskInFilterMode(), filters);
+            if (!string.IsNullOrEmpty(filter))
+                gridModel.GetParametersFilter()?.Filters.UnionWith(ConfigurationFilterItem.ParseKendoFilter(filter, gridModel.GetParametersView())
+                    .Select(f => (EntityFilterParameter)f).Where(f => f != null));
+
+            return View(FilterGridPanelView, CreateTaskModel(gridModel));
+        }
+
+        [ReadOnlyContext]
+        public virtual ActionResult Configuration(string filterId, string viewId, GridShowMode showMode = GridShowMode.Auto,
+            ConfigurationMode configMode = ConfigurationMode.Both, bool showGridInLayoutConfiguration = false)
+        {
+            InitializeScriptsForIndex();
+            var gridModel = GetGridConfiguration(showMode, filterId, viewId, loadData: showGridInLayoutConfiguration);
+            long.TryParse(filterId, out var configFilterId);
+            var configuration = new GridConfigurationModel();
+            if (configMode != ConfigurationMode.Layout)
+                configuration.FilterModel = GetFilterModel(configFilterId);
+            if (configMode != ConfigurationMode.Filter)
+            {
+                var layoutHelper = new LayoutHelper();
+                layoutHelper.Init(gridModel.GetParametersView(), EntityType, gridModel.GetAllCalcColumnsWithConfig());
+                configuration.LayoutModel = GridControllerHelper.ShortenLayoutModelForJson(layoutHelper.GetConfigurationModel(ControllerContext));
+            }
+
+            var model = CreateTaskModel(gridModel);
+            model.ConfigurationModel = configuration;
+            model.ShowGridInLayoutConfiguration = showGridInLayoutConfiguration;
+            return View(FilterGridPanelView, model);
+        }
+
+        private FilterGridTaskModel CreateTaskModel(TModel gridModel)
+        {
+            return new FilterGridTaskModel(ControllerContext, typeof(TEntity), null)
+            {
+                GridModel = gridModel,
+                FiltersList = GetFilterList(gridModel.GetFilterId()),
+                LayoutsList = GetLayoutList(gridModel.GetViewSettingsId()),
+                LayoutName = gridModel.GetViewSettingsName(),
+                FilterExpressionString = FilterExpressionString(gridModel.GetFilterId()),
+                UserActionsModel = GetUserActionsModel(),
+                RelatedLinks = GetRelatedLinks()
+            };
+        }
+
+        /// <summary>Configuring and saving filters and layouts.</summary>
+        protected virtual void FillConfigurationActions(UserActionsModel model)
+        {
+        }
+
+        #endregion
+
+        #region Grid data
+
+        /// <summary>
+        /// The grid model of the controller's entity, with the saved (or predefined) view and filter
+        /// and the extra filters; with loadData it holds the page of rows.
+        /// </summary>
+        [NonAction]
+        public TModel GetGridConfiguration(GridShowMode showMode, string filterId, string viewId = null, int page = 1, int pageSize = -1, bool loadData = true,
+            List<FilterParameter> filters = null, bool useIdFilter = false)
+        {
+            if (useIdFilter && !string.IsNullOrEmpty(Request?.Params["ids"]))
+            {
+                var ids = Request.Params["ids"].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+                    .Select(s => (TId)Convert.ChangeType(s, typeof(TId), System.Globalization.CultureInfo.InvariantCulture));
+                (filters = filters ?? new List<FilterParameter>()).Add(GridControllerHelper.GetIdsFilterParameter(ids));
+            }
+
+            var model = CreateGridModel();
+            model.Init(GetModelContext(), GridControllerHelper.LoadTaskSettingsView(viewId), GridControllerHelper.LoadTaskSettingsFilter(filterId), showMode,
+                page, pageSize, loadData, viewId, filterId, filters, privateProfileId: GetCurrentUserPersonalProfileId());
+            return model;
+        }
+
+        /// <summary>One page of rows for the grid, as the Kendo data source reads it.</summary>
+        [ReadOnlyContext]
+        public virtual ContentResult _List([DataSourceRequest] DataSourceRequest request, string filterId, string viewId)
+        {
+            var model = GetGridConfiguration(GridShowMode.Grid, filterId, viewId, request?.Page ?? 1, request?.PageSize ?? -1);
+            return GetSecureJsonResult(new { Data = model.GridData, Total = model.TotalRecordsCount });
+        }
+
+        /// <summary>Ids of all rows the filter selects, for selecting them all in the grid.</summary>
+        [ReadOnlyContext]
+        public virtual ActionResult SelectAll(GridFilterModel filterModel, string viewId, string filterId, string filter, string additionalFilterRules, ConfigurationFilterItem[] dependantFilters,
+            string preFiltersJSON)
+        {
+            var preFilters = GridControllerHelper.GetPreFilters(dependantFilters, preFiltersJSON)?.Select(f => (FilterParameter)f).Where(f => f != null).ToList();
+            var rows = GetEntities(filterModel, viewId, filterId, filter, additionalFilterRules, true, preFilters);
+            return GetSecureJsonResult(rows.Select(r => r.GetType().GetField(nameof(IEntity<TId>.Id))?.GetValue(r) ?? r.GetType().GetProperty(nameof(IEntity<TId>.Id))?.GetValue(r)).ToList());
+        }
+
+        /// <summary>Rows of the grid for the filter the client sends, all of them (no paging).</summary>
+        protected virtual IReadOnlyList<object> GetEntities(GridFilterModel filterModel, string viewId, string filterId, string kendoFilters, string additionalFilterRules,
+            bool isForExport = false, IReadOnlyCollection<FilterParameter> additionalFilters = null)
+        {
+            var load = GetEntitiesFunc<TModel, TEntity, TId>(filterModel, viewId, filterId, kendoFilters, additionalFilterRules, out var viewParams, out var filterParams,
+                isForExport, additionalFilters: additionalFilters);
+            return load(EntityType, viewParams, filterParams);
+        }
+
+        /// <summary>
+        /// The view and filter a grid of TEnt shows for the request: the saved or predefined ones, the
+        /// client's filter merged in, its column filters (kendoFilters) and additional rules added and
+        /// its sorting applied; and the loader of all rows they select.
+        /// </summary>
+        [NonAction]
+        public Func<Type, EntityViewParameters, EntityFilterParameters, IReadOnlyList<object>> GetEntitiesFunc<TIndexModel, TEnt, TEntId>(GridFilterModel filterModel, string viewId,
+            string filterId, string kendoFilters, string additionalFilterRules, out EntityViewParameters viewParams, out EntityFilterParameters filterParams,
+            bool isForExport = false, DataSourceRequest request = null, IReadOnlyCollection<FilterParameter> additionalFilters = null)
+            where TIndexModel : BaseReadOnlyModel<TEnt, TEntId>
+            where TEnt : IEntity<TEntId>
+            where TEntId : IEquatable<TEntId>
+        {
+            var model = BaseGridModel.Instance<TIndexModel>(SavedConfigSuffix, ContextDependentFilters);
+            var entityType = typeof(TEnt);
+
+            var view = GridControllerHelper.LoadTaskSettingsView(viewId) ?? model.GetPredefinedSettingsView(GridShowMode.Grid, true, viewId, isForExport);
+            if (request?.Sorts != null)
+                new SortingParametersHelper(entityType, view).SetKendoSortingItems(request.Sorts);
+
+            var filter = GridControllerHelper.LoadTaskSettingsFilter(filterId) ?? model.GetPredefinedFilter(GridShowMode.Grid, true, filterId, view);
+            if (filterModel != null)
+                filter = filter.MergeFilters(GetFilterHelperForFilterModel(filterModel, filterId, entityType, model.GetAllCalcColumnsWithConfig()).ConfigurationParameters);
+            if (!string.IsNullOrEmpty(kendoFilters))
+                filter.Filters.UnionWith(ConfigurationFilterItem.ParseKendoFilter(kendoFilters, view).Select(f => (EntityFilterParameter)f).Where(f => f != null));
+            if (!string.IsNullOrEmpty(additionalFilterRules))
+                model.FillAdditionalFiltersByExistingOne(view, filter, additionalFilterRules);
+
+            viewParams = view;
+            filterParams = filter;
+            return (type, v, f) => model.GetEntitiesByParameters(type, v, f, 1, additionalFilters, takeAll: true).Item1;
+        }
+
+        #endregion
+
+        #region Filters and layouts
+
+        /// <summary>The filter the client sends, as filter parameters of the entity (not stored).</summary>
+        [NonAction]
+        public FilterGridHelper GetFilterHelperForFilterModel(GridFilterModel filterModel, string filterId, EntityViewParameters viewParams) =>
+            GetFilterHelperForFilterModel(filterModel, filterId, EntityType, CreateGridModel().GetAllCalcColumnsWithConfig());
+
+        private FilterGridHelper GetFilterHelperForFilterModel(GridFilterModel filterModel, string filterId, Type entityType, IEnumerable<MiroLin.Tech.BL.CalcFields.IEntityViewColumnConfig> calcColumns)
+        {
+            var parameters = new EntityFilterParameters
+            {
+                Id = long.TryParse(filterId, out var id) ? id : 0,
+                EntityPath = entityType.FullName,
+                EntityPathSuffix = SavedConfigSuffix
+            };
+            var helper = new FilterGridHelper();
+            helper.Init(parameters, entityType, calcColumns);
+            helper.SetModel(filterModel);
+            return helper;
+        }
+
+        /// <summary>The filter configuration the filter panel shows: the saved filter, or else the predefined one.</summary>
+        protected virtual GridFilterModel GetFilterModel(long filterId, bool quickFilterMode = false, EntityFilterParameters fParams = null, bool isForCondition = false,
+            EntityConditionAdvancedType advancedConditionType = EntityConditionAdvancedType.None)
+        {
+            var gridModel = CreateGridModel();
+            var parameters = fParams
+                             ?? GridControllerHelper.LoadTaskSettingsFilter(filterId.ToStringInvariant())
+                             ?? gridModel.GetPredefinedFilter(GridShowMode.Grid, true, filterId.ToStringInvariant(), gridModel.GetPredefinedSettingsView(GridShowMode.Grid));
+            FilterGridHelper helper = isForCondition ? new EntityConditionFilterHelper(advancedConditionType) : new FilterGridHelper();
+            helper.Init(parameters, EntityType, gridModel.GetAllCalcColumnsWithConfig());
+            var model = helper.GetConfigurationModel(ControllerContext);
+            model.QuickFilterMode = quickFilterMode;
+            return model;
+        }
+
+        [HttpPost]
+        public override ActionResult SaveFilterConfiguration(string model)
+        {
+            var filterModel = FilterHelper.GetFilterFromJsonTyped(model);
+            ExecuteFilterBeforeSave(filterModel);
+            var message = GridControllerHelper.SaveConfiguration<EntityFilterParameters, GridFilterModel, FilterGridHelper, TFRContainer, TModel>(filterModel, CreateGridModel());
+            return Json(new SaveConfigurationMessageModel { Message = message, Id = filterModel.ConfigurationParameters.Id });
+        }
+
+        /// <summary>The filter in words, as the grid page and exports show it.</summary>
+        public virtual string FilterExpressionString(long filterParametersId, EntityFilterParameters filterParameters = null, ConfigurationFilterItem[] filters = null)
+        {
+            var items = filters?.ToList() ?? GetFilterModel(filterParametersId, false, filterParameters).Filters;
+            return GridControllerHelper.BuildFilterExpressionString(items);
+        }
+
+        [NonAction]
+        public string FilterExpressionString(string filterId, string viewId)
+        {
+            long.TryParse(filterId, out var id);
+            return FilterExpressionString(id);
+        }
+
+        [NonAction]
+        public IList<TaskConfigurationItem> GetLayoutList(long layoutId, string defaultViewName = null) =>
+            GridControllerHelper.GetLayoutsForList<TModel>(ControllerContext, layoutId, defaultViewName);
+
+        #endregion
     }
 }

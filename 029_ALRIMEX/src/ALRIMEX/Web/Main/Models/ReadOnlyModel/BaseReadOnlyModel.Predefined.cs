@@ -52,6 +52,11 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
         protected virtual void FillPredefinedSettingsFilterPropertyGrid(EntityFilterParameters parameters, EntityViewParameters viewParameters) => FillPredefinedSettingsFilter(parameters, viewParameters);
 
+        /// <summary>Adds to the filter the conditions the request's additional rules (drill-down, search options) ask for.</summary>
+        public virtual void FillAdditionalFiltersByExistingOne(EntityViewParameters guiParamsView, EntityFilterParameters filterParameters, string requestParams = null)
+        {
+        }
+
         /// <summary>
         /// The views defined in code for the entity, each a copy under its predefined id: callers add and
         /// remove columns on what they get.
