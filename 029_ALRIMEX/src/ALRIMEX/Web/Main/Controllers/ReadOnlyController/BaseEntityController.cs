@@ -6,6 +6,8 @@ using MiroLin.Tech.BL.Users;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Extenders;
+using MiroLin.Web.Controllers.Tools;
+using ALRIMEX.Web.Main.Localization;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 
 namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
@@ -64,5 +66,20 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         protected string SavedConfigSuffix => _savedConfigSuffix == "NotInited"
                 ? _savedConfigSuffix = GetType().GetTaskControl().SavedConfigSuffix
                 : _savedConfigSuffix;           
+
+        protected string GetAHref(Uri url, string name = null)
+        {
+            return ControllerTools.GetAHref(url, name ?? this.GetControllerLocalizedName());
+        }
+
+        protected string GetAHrefForCurrentUrl(string name = null)
+        {
+            return GetAHref(Request.Url, name);
+        }
+
+        protected string GetAHrefForReferer(string name = null)
+        {
+            return GetAHref(Request.UrlReferrer, name);
+        }
     }
 }

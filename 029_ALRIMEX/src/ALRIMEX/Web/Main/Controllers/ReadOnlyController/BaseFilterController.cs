@@ -384,21 +384,6 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             return FilterHelper.GetFiltersForList(ControllerContext, selectedFilterId, GetRequiredFilters());
         }
 
-        protected string GetAHref(Uri url, string name = null)
-        {
-            return ControllerTools.GetAHref(url, name ?? this.GetControllerLocalizedName());
-        }
-
-        protected string GetAHrefForCurrentUrl(string name = null)
-        {
-            return GetAHref(Request.Url, name);
-        }
-
-        protected string GetAHrefForReferer(string name = null)
-        {
-            return GetAHref(Request.UrlReferrer, name);
-        }
-
         protected void LogReloadGrid()
         {
             Logger.LogMessage("Change grid params on " + GetAHrefForReferer());
