@@ -1,8 +1,10 @@
 namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel
 {
-    /// <summary>What the configuration page is told after saving or deleting a setting: the message to show, if any.</summary>
+    /// <summary>The answer to saving or deleting a filter or layout: the message to show and the stored configuration's id.</summary>
     public class SaveConfigurationMessageModel
     {
         public string Message { get; set; }
+
+        public long Id { get; set; }
     }
 }
