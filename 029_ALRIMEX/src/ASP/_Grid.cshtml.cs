@@ -445,7 +445,7 @@ WriteLiteral("#\">\r\n");
 
             
             #line 131 "..\..\Views\FilterGrid\_Grid.cshtml"
-            if (gridDetailConfig.Mode == DetailMode.Ajax)
+            if (gridDetailConfig.Mode == DetailMode.Tabbed)
             {
 
             

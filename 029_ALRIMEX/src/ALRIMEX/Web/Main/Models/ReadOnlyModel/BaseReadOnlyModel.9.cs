@@ -220,7 +220,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             {
                 detailConfiguration = new DetailConfiguration()
                 {
-                    Mode = DetailMode.SimpleGrids
+                    Mode = DetailMode.OneAfterAnother
                 };
             }
 
@@ -229,7 +229,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             // The first pass creates pages. The second pass places each detail grid on a page.
             switch (detailConfiguration.Mode)
             {
-                case DetailMode.SimpleGrids:
+                case DetailMode.OneAfterAnother:
                     {
                         // The page order here is the index in Details, while the second pass walks
                         // Details sorted by Order. Page i receives the i-th detail in Order
@@ -244,14 +244,14 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
                         break;
                     }
-                case DetailMode.Tabs:
+                case DetailMode.Tabbed:
                     {
                         // Tabs mode uses one shared page, and each grid's order distinguishes the
                         // tabs.
                         detailsPages.Add(new GridModelDetailsPage(0, 1, "DEFAULT"));
                         break;
                     }
-                case DetailMode.PersonalTabs:
+                case DetailMode.Advanced:
                     {
                         // Personal tabs with no saved pages fall back to a single default page,
                         // the same as Tabs mode.
@@ -288,12 +288,12 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 GridModelDetailsPage page;
                 switch (detailConfiguration.Mode)
                 {
-                    case DetailMode.SimpleGrids:
+                    case DetailMode.OneAfterAnother:
                     {
                         page = detailsPages[i2];
                         break;
                     }
-                    case DetailMode.Tabs:
+                    case DetailMode.Tabbed:
                     {
                         // In Tabs mode the grid order is zero-based: 0, 1, 2 and so on. The other
                         // modes always use 1.
@@ -301,7 +301,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                         page = detailsPages[0];
                         break;
                     }
-                    case DetailMode.PersonalTabs:
+                    case DetailMode.Advanced:
                     {
                        // A detail whose page is not set, or whose page id is not among the
                        // configured pages, lands on the first page.

@@ -106,7 +106,7 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
             // headers can be filled without the user expanding each row.
             parametersView.DetailConfiguration = new DetailConfiguration
             {
-                Mode = DetailMode.CloseAll,
+                Mode = DetailMode.OneAfterAnother,
                 LoadImmediately = true,
             };
 

@@ -503,7 +503,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
             curDetailConfig.Mode = receivedDetailConfig.Mode;
 
             // In any mode other than Pages, all stored pages are dropped.
-            if (curDetailConfig.Mode != DetailMode.Pages)
+            if (curDetailConfig.Mode != DetailMode.Advanced)
             {
                 curDetailConfig.Pages.Clear();
             }
