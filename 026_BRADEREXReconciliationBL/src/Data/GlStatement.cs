@@ -177,7 +177,7 @@ namespace BRADEREX.Reconciliation.BL.Data
         /// The origin flags.
         /// </value>
         [Display(Name = nameof(MiroLin.Tech.BL.SR.OriginFlags), ResourceType = typeof(MiroLin.Tech.BL.SR))]
-        public virtual OriginFlags OriginFlags { get; set; } = OriginFlags.ImportedFromEdi;
+        public virtual OriginFlags OriginFlags { get; set; } = OriginFlags.NotEdited;
 
         /// <summary>
         /// Gets or sets the transaction date.
@@ -215,10 +215,10 @@ namespace BRADEREX.Reconciliation.BL.Data
         {
             // Imported rows pick out the account by GL number and owner. The owner and its code
             // may be left empty.
-            this.Include(e => e.Account.Master.GlNumber, ImpExpPropExcuded.ValidThemselves, true);
-            this.Include(e => e.Account.Master.AccOwner, ImpExpPropExcuded.ValidThemselves, true);
+            this.Include(e => e.Account.Master.GlNumber, ImpExpPropExcuded.Both, true);
+            this.Include(e => e.Account.Master.AccOwner, ImpExpPropExcuded.Both, true);
             this.NotRequired(e => e.Account.Master.AccOwner);
-            this.Include(e => e.Account.Master.AccOwner.Code, ImpExpPropExcuded.ValidThemselves, true);
+            this.Include(e => e.Account.Master.AccOwner.Code, ImpExpPropExcuded.Both, true);
             this.NotRequired(e => e.Account.Master.AccOwner.Code);
             this.NotRequired(e => e.Origin);
             this.NotRequired(e => e.OriginFlags);

@@ -3,9 +3,6 @@ namespace MiroLin.Tech.BL.Security.Rights
     /// <summary>Marks a rights container whose entities carry comments; the comments screens require it.</summary>
     public interface ICommentsRights { }
 
-    /// <summary>Marks a rights container that manages the print right (PrintRight).</summary>
-    public interface IPrintRights { }
-
     /// <summary>Marks a rights container whose entities are imported and exported by structures.</summary>
     public interface IStructureImportExportRights { }
 
