@@ -147,7 +147,7 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets
 
 			return
 				items.Count != 0
-				? GetFilterUrl(ppi, FilterOperator.Includes, items, false)
+				? GetFilterUrl(ppi, FilterOperator.In, items, false)
 				: null;
 		}
 
@@ -177,16 +177,16 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets
 
 			if (DateFrom.IsNullOrEmpty())
 			{
-				return GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.IsLessThan, value: DateTo, isNot: false);
+				return GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.LessThan, value: DateTo, isNot: false);
 			}
 			else if (DateTo.IsNullOrEmpty())
 			{
-				return GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.IsGreaterThan, value: DateFrom, isNot: false);
+				return GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.GreaterThan, value: DateFrom, isNot: false);
 			}
 			else
 			{
-				var f1 = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.IsGreaterThan, value: DateFrom, isNot: false);
-				var f2 = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.IsLessThan, value: DateTo, isNot: false);
+				var f1 = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.GreaterThan, value: DateFrom, isNot: false);
+				var f2 = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.LessThan, value: DateTo, isNot: false);
 
 				return f1 + "&" + f2;
 			}

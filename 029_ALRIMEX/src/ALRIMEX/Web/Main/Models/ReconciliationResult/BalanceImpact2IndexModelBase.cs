@@ -73,9 +73,9 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
                 "AUTO_SYNC_BALANCES_ENABLED");
             // Both bounds are sliding formulas, not fixed dates, so a saved filter keeps covering
             // the first of the current month through today.
-            parametersFilter.AddFilter(balImpactDataProcessing.DatePropExpression, FilterOperator.IsGreaterThanOrEqualTo,
+            parametersFilter.AddFilter(balImpactDataProcessing.DatePropExpression, FilterOperator.GreaterThanOrEqual,
                 SlidingDateCalculator.FirstDateOfCurrentMonth().ToFormula());
-            parametersFilter.AddFilter(balImpactDataProcessing.DatePropExpression, FilterOperator.IsLessThanOrEqualTo,
+            parametersFilter.AddFilter(balImpactDataProcessing.DatePropExpression, FilterOperator.LessThanOrEqual,
                 SlidingDateCalculator.CurrentDate().ToFormula());
         }
 

@@ -97,7 +97,7 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
                 FilterOperator.GreaterThanOrEqual, SlidingDateCalculator.FirstDateOfCurrentMonth().ToFormula(),
                 isHardFilter: false, isMultiple: false, isLookupable: true);
             parametersFilter.AddFilter<TBalImpact, long>(dataProcessing.DatePropExpression,
-                FilterOperator.LessThanOrEqualTo, SlidingDateCalculator.CurrentDate().ToFormula(),
+                FilterOperator.LessThanOrEqual, SlidingDateCalculator.CurrentDate().ToFormula(),
                 isHardFilter: false, isMultiple: false, isLookupable: true);
         }
 

@@ -100,8 +100,8 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecResultStats
             return JoinParams(
                 BaseUrlWithoutDate(forBnkStatement),
                 GetFilterUrl(GetCreationDT(forBnkStatement), FilterOperator.GreaterThanOrEqual, DateFromInvariant),
-                GetFilterUrl(GetCreationDT(forBnkStatement), FilterOperator.LessThanOrEqualTo, DateToInvariant),
-                GetFilterUrl(GetOrigin(forBnkStatement), FilterOperator.IsContainedIn, OriginsInImportedImpl)
+                GetFilterUrl(GetCreationDT(forBnkStatement), FilterOperator.LessThanOrEqual, DateToInvariant),
+                GetFilterUrl(GetOrigin(forBnkStatement), FilterOperator.In, OriginsInImportedImpl)
             );
         }
 
@@ -113,7 +113,7 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecResultStats
             i = 0;
             return JoinParams(
                 BaseUrlWithoutDate(forBnkStatement),
-                GetFilterUrl(GetCreationDT(forBnkStatement), FilterOperator.LessThanOrEqualTo, DateFromInvariant)
+                GetFilterUrl(GetCreationDT(forBnkStatement), FilterOperator.LessThanOrEqual, DateFromInvariant)
             );
         }
 
@@ -127,12 +127,12 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecResultStats
             // State codes joined with ';' as a single list value for the contained-in filter.
             var inNotRecState =
                 ReconciledEntityState.Reconciled.ToStringEnumVal() + ";" +
-                ReconciledEntityState.ManuallyReconciled.ToStringEnumVal();
+                ReconciledEntityState.Reconciled.ToStringEnumVal();
 
             return JoinParams(
-                GeneratePartForRecOnStFltrs(GetCreationDT(forBnkStatement), FilterOperator.LessThanOrEqualTo, DateFromInvariant, active: false, inversion: false),
-                GeneratePartForRecOnStFltrs(GetRecState(forBnkStatement), FilterOperator.IsContainedIn, inNotRecState, active: true, inversion: true),
-                GeneratePartForRecOnStFltrs(GetModificationDT(forBnkStatement), FilterOperator.GreaterThanOrEqual, DateFromInvariant, active: true, inversion: false)
+                GeneratePartForRecOnStFltrs(GetCreationDT(forBnkStatement), FilterOperator.LessThanOrEqual, DateFromInvariant, isForGrpng: false, isNot: false),
+                GeneratePartForRecOnStFltrs(GetRecState(forBnkStatement), FilterOperator.In, inNotRecState, isForGrpng: true, isNot: true),
+                GeneratePartForRecOnStFltrs(GetModificationDT(forBnkStatement), FilterOperator.GreaterThanOrEqual, DateFromInvariant, isForGrpng: true, isNot: false)
             );
         }
 
@@ -149,7 +149,7 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecResultStats
                 BaseUrlWithoutDate(forBnkStatement),
                 GetFilterUrl(GetCreationDT(forBnkStatement), FilterOperator.LessThan, DateFromInvariant),
                 GetFilterUrl(GetModificationDT(forBnkStatement), FilterOperator.LessThan, DateFromInvariant),
-                GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.IsContainedIn, new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.ManuallyReconciled })
+                GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.In, new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.Reconciled })
             );
         }
 
@@ -176,8 +176,8 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecResultStats
                 BaseUrl(forBnkStatement),
                 GetFilterUrl(
                     GetRecState(forBnkStatement),
-                    FilterOperator.IsContainedIn,
-                    new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.ManuallyReconciled },
+                    FilterOperator.In,
+                    new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.Reconciled },
                     inversion : true
                 )
             );
@@ -191,8 +191,8 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecResultStats
             i = 0;
             return JoinParams(
                 BaseUrl(forBnkStatement),
-                GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.IsContainedIn, new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.ManuallyReconciled }),
-                GetFilterUrl(GetIsManual(forBnkStatement), FilterOperator.IsEqualTo, "true")
+                GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.In, new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.Reconciled }),
+                GetFilterUrl(GetIsManual(forBnkStatement), FilterOperator.Equal, "true")
             );
         }
 
@@ -205,8 +205,8 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecResultStats
             i = 0;
             return JoinParams(
                 BaseFullUrl(forBnkStatement),
-                GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.IsContainedIn, new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.ManuallyReconciled }),
-                GetFilterUrl(GetIsManual(forBnkStatement), FilterOperator.IsEqualTo, "false")
+                GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.In, new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.Reconciled }),
+                GetFilterUrl(GetIsManual(forBnkStatement), FilterOperator.Equal, "false")
             );
         }
 
@@ -218,7 +218,7 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecResultStats
             i = 0;
             return JoinParams(
                 BaseFullUrl(forBnkStatement),
-                GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.IsContainedIn, new[] { (int)ReconciledEntityState.ReconciledProposed, (int)ReconciledEntityState.ManuallyReconciledProposed })
+                GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.In, new[] { (int)ReconciledEntityState.PreReconciled, (int)ReconciledEntityState.PreReconciled })
             );
         }
     }

@@ -111,7 +111,7 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecStatsByDate
 
 			return JoinParams(
 				BaseUrl(forBnkStatement),
-				GetFilterUrl(GetOrigin(forBnkStatement), FilterOperator.Includes, origins)
+				GetFilterUrl(GetOrigin(forBnkStatement), FilterOperator.In, origins)
 				);
 		}
 		/// <summary>
@@ -134,8 +134,8 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecStatsByDate
 
 			return JoinParams(
 				BaseUrl(forBnkStatement),
-				GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.Includes, new[] { (int)ReconciledEntityState.PartiallyReconciled, (int)ReconciledEntityState.Reconciled }),
-				GetFilterUrl(GetIsManual(forBnkStatement), FilterOperator.IsEqualTo, "false")
+				GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.In, new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.Reconciled }),
+				GetFilterUrl(GetIsManual(forBnkStatement), FilterOperator.Equal, "false")
 				);
 		}
 
@@ -145,8 +145,8 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecStatsByDate
 
 			return JoinParams(
 				BaseUrl(forBnkStatement),
-				GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.Includes, new[] { (int)ReconciledEntityState.PartiallyReconciled, (int)ReconciledEntityState.Reconciled }),
-				GetFilterUrl(GetIsManual(forBnkStatement), FilterOperator.IsEqualTo, "true")
+				GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.In, new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.Reconciled }),
+				GetFilterUrl(GetIsManual(forBnkStatement), FilterOperator.Equal, "true")
 				);
 		}
 
@@ -156,7 +156,7 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecStatsByDate
 
 			return JoinParams(
 				BaseUrl(forBnkStatement),
-				GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.Includes, new[] { (int)ReconciledEntityState.PartiallyReconciled, (int)ReconciledEntityState.Reconciled }));
+				GetFilterUrl(GetRecState(forBnkStatement), FilterOperator.In, new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.Reconciled }));
 		}
 
 
@@ -184,12 +184,12 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecStatsByDate
 		/// </summary>
 		protected override string NotRecOnStFltrs(bool forBnkStatement)
 		{
-			var values = $"{ReconciledEntityState.PartiallyReconciled.ToStringEnumVal()};{ReconciledEntityState.Reconciled.ToStringEnumVal()}";
+			var values = $"{ReconciledEntityState.Reconciled.ToStringEnumVal()};{ReconciledEntityState.Reconciled.ToStringEnumVal()}";
 
 			return JoinParams(
-				GeneratePartForRecOnStFltrs(GetCreationDT(forBnkStatement), FilterOperator.IsLessThan, DateFromInvariant, false, false),
-				GeneratePartForRecOnStFltrs(GetRecState(forBnkStatement), FilterOperator.Includes, values, false, true),
-				GeneratePartForRecOnStFltrs(GetModificationDT(forBnkStatement), FilterOperator.IsLessThan, DateFromInvariant, false, false)
+				GeneratePartForRecOnStFltrs(GetCreationDT(forBnkStatement), FilterOperator.LessThan, DateFromInvariant, false, false),
+				GeneratePartForRecOnStFltrs(GetRecState(forBnkStatement), FilterOperator.In, values, false, true),
+				GeneratePartForRecOnStFltrs(GetModificationDT(forBnkStatement), FilterOperator.LessThan, DateFromInvariant, false, false)
 			);
 		}
 	}
