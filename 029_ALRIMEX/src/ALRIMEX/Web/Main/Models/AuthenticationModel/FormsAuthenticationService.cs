@@ -41,8 +41,8 @@ namespace ALRIMEX.Web.Main.Models.AuthenticationModel
                 throw new ArgumentException(NULL_COOKIE_CONFIG_ERROR);
             }
 
-            var ticket = new FormsAuthenticationTicket(1, userName, BL.Localization.DateTimeHelper.Now,
-                                                       BL.Localization.DateTimeHelper.Now.AddMinutes(section.Forms.Timeout.TotalMinutes),
+            var ticket = new FormsAuthenticationTicket(1, userName, DateTimeHelper.Now,
+                                                       DateTimeHelper.Now.AddMinutes(section.Forms.Timeout.TotalMinutes),
                                                        createPersistentCookie, userData);
             var cookie = new HttpCookie(section.Forms.Name, FormsAuthentication.Encrypt(ticket))
                          {
@@ -60,14 +60,14 @@ namespace ALRIMEX.Web.Main.Models.AuthenticationModel
             // the ticket inside still expires after the timeout.
             if (createPersistentCookie)
             {
-                cookie.Expires = BL.Localization.DateTimeHelper.Now.AddMinutes(section.Forms.Timeout.TotalMinutes);
+                cookie.Expires = DateTimeHelper.Now.AddMinutes(section.Forms.Timeout.TotalMinutes);
             }
             HttpContext.Current.Response.Cookies.Add(cookie);
 
             // Written on every sign-in as "True" or "False", always with the timeout expiry.
             var cookieRememberMe = new HttpCookie("RememberMe", createPersistentCookie.ToString())
                        {
-                           Expires = BL.Localization.DateTimeHelper.Now.AddMinutes(section.Forms.Timeout.TotalMinutes)
+                           Expires = DateTimeHelper.Now.AddMinutes(section.Forms.Timeout.TotalMinutes)
                        };
             HttpContext.Current.Response.Cookies.Add(cookieRememberMe);
 
@@ -102,8 +102,8 @@ namespace ALRIMEX.Web.Main.Models.AuthenticationModel
                     // For the current user the tech info is fetched again by Id instead of
                     // updating the instance held by the session; another user's freshly loaded
                     // instance is updated directly.
-                    uTi = isCurrentUser ? utr.Get(((UserTechInfo)uTi).Id, EagerLoadingMode.LazyIsForbidden) : (UserTechInfo)uTi;
-                    ((UserTechInfo)uTi).LastLoginDateTime = BL.Localization.DateTimeHelper.UtcNow;
+                    uTi = isCurrentUser ? utr.Get(((UserTechInfo)uTi).Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations) : (UserTechInfo)uTi;
+                    ((UserTechInfo)uTi).LastLoginDateTime = DateTimeHelper.UtcNow;
                     utr.Update(uTi);
                 }
             });
