@@ -1,6 +1,7 @@
 using FluentSecurity;
 using System;
 using MiroLin.Web.FunctionalRights;
+using MiroLin.Tools;
 
 namespace ALRIMEX.Web.Main.Controllers.Authentication
 {

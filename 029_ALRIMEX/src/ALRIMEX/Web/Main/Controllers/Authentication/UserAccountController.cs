@@ -1,0 +1,68 @@
+using System;
+using System.Web.Mvc;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Web.Controllers.BaseController;
+using ALRIMEX.Web.Main.Models.AuthenticationModel;
+
+namespace ALRIMEX.Web.Main.Controllers.Authentication
+{
+    /// <summary>
+    /// Signing in and out and changing one's password, through the membership service (the MiroLin users) and
+    /// the forms authentication cookie.
+    /// </summary>
+    public class UserAccountController : IxnedorBaseController
+    {
+        public IMembershipService MembershipService { get; set; } = new AccountMembershipService();
+
+        public IFormsAuthenticationService FormsService { get; set; } = new FormsAuthenticationService();
+
+        public ActionResult LogOn(string informationMessages = null)
+        {
+            ViewData["informationMessages"] = informationMessages;
+            return View(new LogOnModel());
+        }
+
+        [HttpPost]
+        public ActionResult LogOn(LogOnModel model, string returnUrl)
+        {
+            if (model == null) throw new ArgumentNullException(nameof(model));
+            string userName = null, errorMessage = null;
+            if (ModelState.IsValid && MembershipService.ValidateUser(model.UserName, model.Password, false, out userName, out errorMessage))
+            {
+                FormsService.SignIn(userName, false, null);
+                return Url.IsLocalUrl(returnUrl) ? (ActionResult)Redirect(returnUrl) : RedirectToAction("Index", "Home");
+            }
+            ModelState.AddModelError(string.Empty, errorMessage ?? MiroLin.Tech.BL.SR.InvalidPassword);
+            return View(model);
+        }
+
+        public ActionResult LogOff()
+        {
+            FormsService.SignOut();
+            return RedirectToAction("LogOn");
+        }
+
+        public ActionResult ChangePassword()
+        {
+            ViewData["PasswordLength"] = MembershipService.MinPasswordLength;
+            return View(new User());
+        }
+
+        /// <summary>The signed-in user's password: OldPassword must be his, NewPassword is set.</summary>
+        [HttpPost]
+        public ActionResult ChangePassword(User model)
+        {
+            if (model == null) throw new ArgumentNullException(nameof(model));
+            if (ModelState.IsValid && MembershipService.ChangePassword(User.Identity.Name, model.OldPassword, model.NewPassword))
+                return RedirectToAction("ChangePasswordSuccess");
+            ModelState.AddModelError(string.Empty, MiroLin.Tech.BL.SR.InvalidPassword);
+            ViewData["PasswordLength"] = MembershipService.MinPasswordLength;
+            return View(model);
+        }
+
+        public ActionResult ChangePasswordSuccess()
+        {
+            return View();
+        }
+    }
+}
