@@ -466,7 +466,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     IsMimimised = false,
                     ReferenceTaskId = null,
                     Owner = dashboard,
-                    Type = PortletType.ItemsList
+                    Type = PortletType.ListOfLinks
                 };
                 dashboard.Portlets.Add(portlet);
             }
@@ -533,7 +533,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                         throw new BLException(SR.ErrorPublicDashEditRight);
                     }
                     break;
-                case UserProfileType.Private:
+                case UserProfileType.Personal:
                     if (!isGranted(typeof(ManagePrivateDashboardRight)))
                     {
                         throw new BLException(SR.ErrorPrivateDashEditRight);
@@ -555,7 +555,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             // Information boards do not count when deciding whether a column is empty, but once
             // any other portlet is in the column, the maximum is taken over all its portlets. For
             // example, positions 1 and 4 give 5, and a column with no other portlets gives 1.
-            return dashboard.Portlets.Any(x => x.Type != PortletType.InformationBoard && x.Column == columnNum)
+            return dashboard.Portlets.Any(x => x.Type != PortletType.Info && x.Column == columnNum)
                 ? dashboard.Portlets.Where(p => p.Column == columnNum).Max(p => p.Position) + 1
                 : 1;
         }

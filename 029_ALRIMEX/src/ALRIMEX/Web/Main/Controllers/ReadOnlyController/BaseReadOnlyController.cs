@@ -170,7 +170,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     IsMimimised = false,
                     ReferenceTaskId = model.AreaName + "/" + model.ControllerName + "#" + model.EntityTypeName,
                     Owner = dashboard,
-                    Type = PortletType.Link,
+                    Type = PortletType.Grid,
                     Params =
                     {
                         new ParameterP
@@ -261,7 +261,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 // All charts on a dashboard share a single ChartWidget portlet. A new chart is
                 // added to it as one more parameter, and the portlet is created only when the
                 // dashboard has none.
-                Portlet portlet = dashboard.Portlets.FirstOrDefault(x => x.Type == PortletType.ChartWidget);
+                Portlet portlet = dashboard.Portlets.FirstOrDefault(x => x.Type == PortletType.Chart);
                 if (portlet != null)
                 {
                     portlet.Params.Add(new ParameterP
@@ -280,7 +280,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                         Position = 1,
                         IsMimimised = false,
                         Owner = dashboard,
-                        Type = PortletType.ChartWidget,
+                        Type = PortletType.Chart,
                         Params =
                         {
                             new ParameterP

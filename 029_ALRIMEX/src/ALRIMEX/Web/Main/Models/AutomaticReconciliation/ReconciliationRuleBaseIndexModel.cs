@@ -51,7 +51,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
 
             // Code is the only default sort, so the initial list is ordered by rule code
             // ascending.
-            parametersView.AddSorting<TRule, long>(entity => entity.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<TRule, long>(entity => entity.Code, OrderDirection.Asc);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
                 throw new ArgumentNullException(nameof(parametersFilter));
             }
 
-            parametersFilter.AddFilter<TRule, long>(entity => entity.Code, FilterOperator.IsEqualTo, string.Empty, ignoreCase: false);
+            parametersFilter.AddFilter<TRule, long>(entity => entity.Code, FilterOperator.Equal, string.Empty, ignoreCase: false);
             parametersFilter.AddFilter<TRule, long>(entity => entity.Description, FilterOperator.Contains, string.Empty);
         }
     }

@@ -185,7 +185,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 			if (dashboard.IsPredefined)
 				throw new BLException(SR.ErrorPredefinedDashEdit);
 			switch (dashboard.Profile.Type) {
-				case UserProfileType.GroupUserProfile:
+				case UserProfileType.Group:
 					if (!IXNEDORHelper.IsRightGranted<DashboardManagementRights, ManageGroupDashboardRight>(dashboard))
 						throw new NoFunctionalRightException(SR.ErrorGroupDashEditRight);
 					// A group dashboard also has to belong to the current user's own group
@@ -193,11 +193,11 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 					if (dashboard.Profile != IocContainer.Get<IUserSession>().CurrentUser.Entity.GroupProfile)
 						throw new BLException(SR.ErrorGroupDashEdit);
 					break;
-				case UserProfileType.PublicUserProfile:
+				case UserProfileType.Public:
 					if (!IXNEDORHelper.IsRightGranted<DashboardManagementRights, ManagePublicDashboardRight>(dashboard))
 						throw new NoFunctionalRightException(SR.ErrorPublicDashEditRight);
 					break;
-				case UserProfileType.PrivateUserProfile:
+				case UserProfileType.Personal:
 					if (!IXNEDORHelper.IsRightGranted<DashboardManagementRights, ManagePrivateDashboardRight>(dashboard))
 						throw new NoFunctionalRightException(SR.ErrorPrivateDashEditRight);
 					if (dashboard.Profile != IocContainer.Get<IUserSession>().CurrentUser.Entity.PrivateProfile)
@@ -335,40 +335,40 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 			#region Implementation of IComparer<in Dashboard>
 			public int Compare(Dashboard x, Dashboard y) {
 				int n1;
-				if (x.Profile.Type == UserProfileType.PrivateUserProfile && x.IsDefault && !x.IsPredefined)
+				if (x.Profile.Type == UserProfileType.Personal && x.IsDefault && !x.IsPredefined)
 					n1 = 9;
-				else if (x.Profile.Type == UserProfileType.PrivateUserProfile && x.IsDefault && x.IsPredefined)
+				else if (x.Profile.Type == UserProfileType.Personal && x.IsDefault && x.IsPredefined)
 					n1 = 8;
-				else if (x.Profile.Type == UserProfileType.GroupUserProfile && x.IsDefault && !x.IsPredefined)
+				else if (x.Profile.Type == UserProfileType.Group && x.IsDefault && !x.IsPredefined)
 					n1 = 7;
-				else if (x.Profile.Type == UserProfileType.GroupUserProfile && x.IsDefault && x.IsPredefined)
+				else if (x.Profile.Type == UserProfileType.Group && x.IsDefault && x.IsPredefined)
 					n1 = 6;
 				else if (x.IsDefault && !x.IsPredefined)
 					n1 = 5;
 				else if (x.IsDefault && x.IsPredefined)
 					n1 = 4;
-				else if (x.Profile.Type == UserProfileType.PrivateUserProfile)
+				else if (x.Profile.Type == UserProfileType.Personal)
 					n1 = 2;
-				else if (x.Profile.Type == UserProfileType.GroupUserProfile)
+				else if (x.Profile.Type == UserProfileType.Group)
 					n1 = 1;
 				else
 					n1 = 0;
 				int n2;
-				if (y.Profile.Type == UserProfileType.PrivateUserProfile && y.IsDefault && !y.IsPredefined)
+				if (y.Profile.Type == UserProfileType.Personal && y.IsDefault && !y.IsPredefined)
 					n2 = 9;
-				else if (y.Profile.Type == UserProfileType.PrivateUserProfile && y.IsDefault && y.IsPredefined)
+				else if (y.Profile.Type == UserProfileType.Personal && y.IsDefault && y.IsPredefined)
 					n2 = 8;
-				else if (y.Profile.Type == UserProfileType.GroupUserProfile && y.IsDefault && !y.IsPredefined)
+				else if (y.Profile.Type == UserProfileType.Group && y.IsDefault && !y.IsPredefined)
 					n2 = 7;
-				else if (y.Profile.Type == UserProfileType.GroupUserProfile && y.IsDefault && y.IsPredefined)
+				else if (y.Profile.Type == UserProfileType.Group && y.IsDefault && y.IsPredefined)
 					n2 = 6;
 				else if (y.IsDefault && !y.IsPredefined)
 					n2 = 5;
 				else if (y.IsDefault && y.IsPredefined)
 					n2 = 4;
-				else if (y.Profile.Type == UserProfileType.PrivateUserProfile)
+				else if (y.Profile.Type == UserProfileType.Personal)
 					n2 = 2;
-				else if (y.Profile.Type == UserProfileType.GroupUserProfile)
+				else if (y.Profile.Type == UserProfileType.Group)
 					n2 = 1;
 				else
 					n2 = 0;

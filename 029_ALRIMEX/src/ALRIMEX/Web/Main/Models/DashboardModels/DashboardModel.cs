@@ -156,7 +156,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 				foreach (var profile in CurrentUserProfiles)
 					switch (profile.Type)
 					{
-						case UserProfileType.Private:
+						case UserProfileType.Personal:
 						{
 							if (CanManagePrivateDashboard)
 								data.Add(profile.Id);
@@ -243,7 +243,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 				var currentUser = IocContainer.Get<IUserSession>().CurrentUser?.Entity;
 				switch (dashboard.Profile.Type)
 				{
-					case UserProfileType.Private:
+					case UserProfileType.Personal:
 					{
 						if (dashboard.Profile.Id == currentUser?.PrivateProfile?.Id)
 						{
@@ -285,7 +285,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 				{
 					// Menu portlets whose task the session may not reach are dropped. Other
 					// portlet types are always shown.
-					if (p.Type != PortletType.Menu || tasksAllowed.IsTaskReferenceAllowed(p.ReferenceTaskId))
+					if (p.Type != PortletType.Grid || tasksAllowed.IsTaskReferenceAllowed(p.ReferenceTaskId))
 					{
 						var portlet = IocContainer.Get<IMapperHelper>().GlobalMapper.Map<PortletModel>(p);
 						// Column is 1-based in the stored portlet. A column above Columns, plus
@@ -307,7 +307,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 			if (Portlets == null) return new PortletModel {Params = new List<ParamModel>()};
 			// This returns the first widget-bar portlet in any column, or an empty model with no
 			// parameters.
-			var widgetPortlets = Portlets.SelectMany(c => c, (c, p) => new {c, p}).Where(t => t.p.Type == PortletType.WidgetBar).Select(t => t.p).ToList();
+			var widgetPortlets = Portlets.SelectMany(c => c, (c, p) => new {c, p}).Where(t => t.p.Type == PortletType.Widgets).Select(t => t.p).ToList();
 			return widgetPortlets.Count > 0 ? widgetPortlets[0] : new PortletModel {Params = new List<ParamModel>()};
 		}
 
@@ -342,12 +342,12 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 				// profile of the same type, which may be null.
 				if (Profile.Id == 0) Profile = User.GetCurrentUserProfiles().FirstOrDefault(p => p.Type == Profile.Type);
 			}
-			else Profile = User.GetCurrentUserProfiles().FirstOrDefault(p => p.Type == UserProfileType.Private);
+			else Profile = User.GetCurrentUserProfiles().FirstOrDefault(p => p.Type == UserProfileType.Personal);
 
 			var db = SaveDashboard();
 			// Profile must be non-null here. SaveDashboard assigns the private profile when it was
 			// null.
-			if (Profile.Type == UserProfileType.Private)
+			if (Profile.Type == UserProfileType.Personal)
 				MenuModel.ClearUserMenusCache(IocContainer.Get<IUserSession>()?.CurrentUser?.Entity?.Code);
 			else
 				MenuModel.ClearUserMenusCache();
@@ -399,7 +399,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 
 					switch (portlet.Type)
 					{
-						case PortletType.Menu:
+						case PortletType.Grid:
 							portlet.ReferenceTaskId = m.TaskId;
 							portlet.RefreshTimerValue =
 								TimeSpan.FromTicks(m.RefreshTimerValue).TotalMinutes < 1 ?
@@ -407,7 +407,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 									TimeSpan.FromTicks(m.RefreshTimerValue);
 
 							break;
-						case PortletType.ToDoList:
+						case PortletType.ListOfLinks:
 							links.Add(portlet.Column * 100 + portlet.Position, m.Links);
 							gropups.Add(portlet.Column * 100 + portlet.Position, m.Groups);
 							portlet.IsDefaultGrouping = m.IsDefaultGrouping;
@@ -419,7 +419,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 
 			// This loop runs after every portlet is built and reads links and groups back by the
 			// same Column * 100 + Position key.
-			foreach (var portlet in dashboard.Portlets.Where(p => p.Type == PortletType.ToDoList))
+			foreach (var portlet in dashboard.Portlets.Where(p => p.Type == PortletType.ListOfLinks))
 			{
 				portlet.Links = new HashSet<LinkOfListP>();
 				portlet.Groups = new HashSet<PortletGroup>();
@@ -511,12 +511,12 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 						throw new ValidationException(SR.ErrorPredefinedDashEdit);
 					switch (ProfileType)
 					{
-						case UserProfileType.Private:
+						case UserProfileType.Personal:
 						{
 							if (!CanManagePrivateDashboard)
 								throw new ValidationException(SR.ErrorPrivateDashEditRight);
 							if (user.PrivateProfile == null ||
-							    dashboard.Profile.Type == UserProfileType.Private && dashboard.Profile.Id != user.PrivateProfile.Id
+							    dashboard.Profile.Type == UserProfileType.Personal && dashboard.Profile.Id != user.PrivateProfile.Id
 							) throw new ValidationException(SR.ErrorPrivateDashEdit);
 							break;
 						}
@@ -554,7 +554,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 			else
 				switch (Profile.Type)
 				{
-					case UserProfileType.Private:
+					case UserProfileType.Personal:
 					{
 						if (!CanManagePrivateDashboard)
 							throw new NoFunctionalRightException(SR.ErrorPrivateDashCreateRight);

@@ -32,7 +32,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 
 					  switch (dest.Type)
 					  {
-						  case PortletType.Task:
+						  case PortletType.Grid:
 							  {
 								  dest.TaskId = src.ReferenceTaskId;
 								  var taskPath = new UrlPathInfo(src.ReferenceTaskId, true);
@@ -72,7 +72,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 								  dest.SendId = false;
 								  break;
 							  }
-						  case PortletType.Links:
+						  case PortletType.ListOfLinks:
 							  {
 								  foreach (LinkOfListP link in src.Links)
 								  {
@@ -128,7 +128,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 				}
 				foreach (var obj in dashboardModel.Portlets.Where(p => p != null))
 				{
-					foreach (var item in obj.Where(p => p.Type != PortletType.Custom))
+					foreach (var item in obj.Where(p => p.Type != PortletType.NotDefined))
 					{
 						// Id "0" makes the save create new widgets; custom widgets keep their ids.
 						item.Id = "0";

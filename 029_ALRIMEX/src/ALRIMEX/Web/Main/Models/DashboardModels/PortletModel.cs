@@ -67,7 +67,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
         {
             get
             {
-                if (Type == PortletType.Area)
+                if (Type == PortletType.NotDefined)
                     return WebLocalizationHelper.GetAreaCaption(Name);
                 // A unique name, set on copying, or a missing task is shown as stored, with no
                 // localization.

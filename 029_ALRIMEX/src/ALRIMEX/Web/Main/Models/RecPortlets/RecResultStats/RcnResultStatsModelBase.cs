@@ -178,7 +178,7 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets.RecResultStats
                     GetRecState(forBnkStatement),
                     FilterOperator.In,
                     new[] { (int)ReconciledEntityState.Reconciled, (int)ReconciledEntityState.Reconciled },
-                    inversion : true
+                    isNot : true
                 )
             );
         }

@@ -225,7 +225,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 						taskEntityPath, StringComparison.OrdinalIgnoreCase) || String.Equals(config.EntityPath,
 						taskEntityPath1, StringComparison.OrdinalIgnoreCase)) &&
 				String.Equals(config.EntityPathSuffix, parentMd.TaskControl.SavedConfigSuffix, StringComparison.InvariantCulture) &&
-				config.ProfileType == UserProfileType.Private &&
+				config.ProfileType == UserProfileType.Personal &&
 				config.IsDefault);
 
 			// Layout fallback chain is Private -> Group -> Public -> 0: with no private default, a
