@@ -264,7 +264,7 @@ WriteLiteral(">\r\n");
             #line 53 "..\..\Views\FilterGrid\Configuration\_FilterSelectionPanel.cshtml"
        Write(Html.Partial("_TaskFiltersList", new ViewDataDictionary()
                     {
-                        { "caption", configByProfileType.Key + " " + SR.Conditions},
+                        { "caption", configByProfileType.Key + " " + MiroLin.Tech.BL.SR.Conditions},
                         { "filtersList", sortedConfigListByProfileType.Where(conf => conf.FilterType == MiroLin.Tech.BL.EntityProjectionSettings.FilterType.QuickFilter).ToList() },
                         { "ConfigSelectOnly", ViewData["ConfigSelectOnly"] }
                     }.InitializeBy(ViewData)));
@@ -303,7 +303,7 @@ WriteLiteral(">\r\n                <span");
 WriteAttribute("title", Tuple.Create(" title=\"", 4368), Tuple.Create("\"", 4387)
             
             #line 63 "..\..\Views\FilterGrid\Configuration\_FilterSelectionPanel.cshtml"
-, Tuple.Create(Tuple.Create("", 4376), Tuple.Create<System.Object, System.Int32>(SR.Filters
+, Tuple.Create(Tuple.Create("", 4376), Tuple.Create<System.Object, System.Int32>(MiroLin.Tech.BL.SR.Filters
 , 4376), false)
 );
 

@@ -149,7 +149,7 @@ WriteLiteral(" role=\"tab\" data-toggle=\"tab\">");
 
             
             #line 40 "..\..\Views\FilterGrid\Configuration\_LayoutConfigurationTab.cshtml"
-                                                                                                     Write(ALRIMEX.Web.Main.SR.Grouping);
+                                                                                                     Write(MiroLin.Tech.BL.SR.Grouping);
 
             
             #line default

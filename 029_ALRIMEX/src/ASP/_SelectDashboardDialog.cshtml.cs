@@ -67,7 +67,7 @@ WriteLiteral(">");
 
             
             #line 18 "..\..\Views\Shared\_SelectDashboardDialog.cshtml"
-                                  Write(ALRIMEX.Web.Main.SR.SelectDashboard);
+                                  Write(MiroLin.Web.SR.SelectDashboard);
 
             
             #line default
@@ -107,7 +107,7 @@ WriteLiteral(">");
 
             
             #line 24 "..\..\Views\Shared\_SelectDashboardDialog.cshtml"
-                                      Write(ALRIMEX.Web.Main.SR.SelectPortlet);
+                                      Write(MiroLin.Web.SR.SelectPortlet);
 
             
             #line default
@@ -176,7 +176,7 @@ WriteLiteral(">");
 
             
             #line 32 "..\..\Views\Shared\_SelectDashboardDialog.cshtml"
-                                          Write(ALRIMEX.Web.Main.SR.SelectColumn);
+                                          Write(MiroLin.Web.SR.SelectColumn);
 
             
             #line default
@@ -241,7 +241,7 @@ WriteLiteral(@"',
 
             
             #line 62 "..\..\Views\Shared\_SelectDashboardDialog.cshtml"
-                                 Write(ALRIMEX.Web.Main.SR.CreateNewDashboard);
+                                 Write(MiroLin.Web.SR.CreateNewDashboard);
 
             
             #line default
@@ -332,7 +332,7 @@ WriteLiteral(@";
 
             
             #line 119 "..\..\Views\Shared\_SelectDashboardDialog.cshtml"
-                                    Write(ALRIMEX.Web.Main.SR.CreateNewFavoritesPortlet);
+                                    Write(MiroLin.Web.SR.CreateNewFavoritesPortlet);
 
             
             #line default

@@ -212,7 +212,7 @@ WriteLiteral(" class=\"link-name\"");
 WriteAttribute("title", Tuple.Create(" title=\"", 1908), Tuple.Create("\"", 1940)
                                        
                                        #line 30 "..\..\Views\Shared\LinksPortletEditor.cshtml"
-                               , Tuple.Create(Tuple.Create("", 1916), Tuple.Create<System.Object, System.Int32>(SR.EditName
+                               , Tuple.Create(Tuple.Create("", 1916), Tuple.Create<System.Object, System.Int32>(MiroLin.Web.SR.EditName
                                        
                                        #line 30 "..\..\Views\Shared\LinksPortletEditor.cshtml"
                                             , 1916), false)

@@ -185,7 +185,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                 (current1, aggr) => aggr.GetColumnAggregatesList().Aggregate(
                                             current1,
                                             (current, aggrFunc) =>
-                                                GetGridAggregateTemplate(current, aggrFunc, propertyPath, SR.Total)
+                                                GetGridAggregateTemplate(current, aggrFunc, propertyPath, MiroLin.Tech.BL.SR.Total)
                                         )
                                 );
 
