@@ -122,7 +122,7 @@ namespace MiroLin.Web.Models.Validation
 			return convertedPropertyList;
 		}
 
-		public static string GetClientObjectString(IRuleArgs attr)
+		public static string GetClientObjectString(object attr)
 		{
 			return JSON.SerializeObject(attr, new JsonSerializerSettings
 			{

@@ -18,6 +18,7 @@ using System.Web;
 using System.Web.Mvc;
 using MiroLin.BL.Validation.CustomValidation.ConditionalValidation;
 using MiroLin.Tech.BL.Localization;
+using IValidator = MiroLin.BL.IValidator;
 
 namespace ALRIMEX.Web.Main.Models.Validation
 {

@@ -187,93 +187,28 @@ namespace ALRIMEX.Web.Main.Models.Validation
 
         /// <summary>
         /// Returns the relation that the compared property must satisfy when the rule is checked
-        /// from its side. Strict relations become non-strict and the reverse, e.g. MoreThan becomes
-        /// MoreThanOrEqualTo. Relations not listed are returned unchanged.
+        /// from its side. Strict relations become non-strict and the reverse, e.g. GreaterThan becomes
+        /// GreaterOrEqualTo. Relations not listed are returned unchanged.
         /// </summary>
         private static Relation GetOppositeRelationConstraintTo(Relation constraint)
         {
             switch (constraint)
             {
-                case Relation.MoreThan:
+                case Relation.GreaterThan:
                     {
-                        return Relation.MoreThanOrEqualTo;
+                        return Relation.GreaterOrEqualTo;
                     }
                 case Relation.LessThan:
                     {
-                        return Relation.LessThanOrEqualTo;
+                        return Relation.LessOrEqualTo;
                     }
-                case Relation.MoreThanOrEqualTo:
+                case Relation.GreaterOrEqualTo:
                     {
-                        return Relation.MoreThan;
+                        return Relation.GreaterThan;
                     }
-                case Relation.LessThanOrEqualTo:
+                case Relation.LessOrEqualTo:
                     {
                         return Relation.LessThan;
-                    }
-                case Relation.OlderThan:
-                    {
-                        return Relation.YoungerThanOrAsOld;
-                    }
-                case Relation.YoungerThan:
-                    {
-                        return Relation.OlderThanOrAsOld;
-                    }
-                case Relation.AgeMoreThan:
-                    {
-                        return Relation.AgeLessThanOrEqualTo;
-                    }
-                case Relation.AgeLessThan:
-                    {
-                        return Relation.AgeMoreThanOrEqualTo;
-                    }
-                case Relation.AgeLessThanOrEqualToInMonths:
-                    {
-                        return Relation.AgeMoreThanInMonths;
-                    }
-                case Relation.AgeMoreThanOrEqualToInMonths:
-                    {
-                        return Relation.AgeLessThanInMonths;
-                    }
-                case Relation.OlderThanOrAsOld:
-                    {
-                        return Relation.YoungerThan;
-                    }
-                case Relation.YoungerThanOrAsOld:
-                    {
-                        return Relation.OlderThan;
-                    }
-                // This maps to the year-based AgeLessThanOrEqualTo, not a months-based relation.
-                case Relation.AgeMoreThanInMonths:
-                    {
-                        return Relation.AgeLessThanOrEqualTo;
-                    }
-                case Relation.AgeLessThanInMonths:
-                    {
-                        return Relation.AgeMoreThanOrEqualToInMonths;
-                    }
-                case Relation.AgeMoreThanOrEqualTo:
-                    {
-                        return Relation.AgeLessThan;
-                    }
-                case Relation.AgeLessThanOrEqualTo:
-                    {
-                        return Relation.AgeMoreThan;
-                    }
-                case Relation.OlderThanAnnually:
-                    {
-                        return Relation.OlderThanAnnually_OppositeConstraint;
-                    }
-                case Relation.OlderThanAnnually_OppositeConstraint:
-                    {
-                        return Relation.OlderThanAnnually;
-                    }
-                case Relation.AgeMoreThanAnnually:
-                    {
-                        return Relation.AgeMoreThanAnnually_OppositeConstraint;
-                    }
-                case Relation.AgeMoreThanAnnually_OppositeConstraint:
-                    {
-                        return Relation.AgeMoreThanAnnually;
                     }
 
                 default:
