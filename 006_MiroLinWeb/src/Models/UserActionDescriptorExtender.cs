@@ -297,7 +297,7 @@ namespace MiroLin.Web.Models
         }
 
         public static UserActionDescriptor SetUsePostMethod(
-            this UserActionDescriptor desc, bool usePostMethod, bool passParamsSeparateFromUrl, string paramsInBody = null)
+            this UserActionDescriptor desc, bool usePostMethod = true, bool passParamsSeparateFromUrl = false, string paramsInBody = null)
         {
             if (desc == null)
                 return null;

@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using System;
 using System.Collections.Generic;
 using System.Linq;

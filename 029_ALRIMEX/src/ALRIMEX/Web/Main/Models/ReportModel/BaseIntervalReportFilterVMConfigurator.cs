@@ -34,9 +34,9 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
 			// Each property gets a fresh parameter expression so every lambda owns its own
 			// parameter. The formula fields are the ones the user edits, rendered with the
 			// date-formula editor.
-			Define(Expression.Lambda<Func<TFilter, string>>(Expression.Property(eParam, nameof(IntervalDateReportFilter<TAccount, TFRContainer>.FromDateFormula)), eParam)).SetPropertyOrder(i++).SetGroup(periodGroup).SetPageToGroup(pageGroup, page).SetCustomType(CustomType.DateFormula);
+			Define(Expression.Lambda<Func<TFilter, string>>(Expression.Property(eParam, nameof(IntervalDateReportFilter<TAccount, TFRContainer>.FromDateFormula)), eParam)).SetPropertyOrder(i++).SetGroup(periodGroup).SetPageToGroup(pageGroup, page).SetCustomType(CustomType.SlidingDate);
 			eParam = Expression.Parameter(typeof(TFilter), "e");
-			Define(Expression.Lambda<Func<TFilter, string>>(Expression.Property(eParam, nameof(IntervalDateReportFilter<TAccount, TFRContainer>.ToDateFormula)), eParam)).SetPropertyOrder(i++).SetGroup(periodGroup).SetPageToGroup(pageGroup, page).SetCustomType(CustomType.DateFormula);
+			Define(Expression.Lambda<Func<TFilter, string>>(Expression.Property(eParam, nameof(IntervalDateReportFilter<TAccount, TFRContainer>.ToDateFormula)), eParam)).SetPropertyOrder(i++).SetGroup(periodGroup).SetPageToGroup(pageGroup, page).SetCustomType(CustomType.SlidingDate);
 
 			eParam = Expression.Parameter(typeof(TFilter), "e");
 			// The concrete dates are defined but skipped, so they never appear on the page.

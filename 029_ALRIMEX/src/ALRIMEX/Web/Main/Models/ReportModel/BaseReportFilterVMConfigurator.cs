@@ -1,3 +1,5 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using System.Web.Mvc;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Users;
@@ -72,7 +74,7 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
 
         protected virtual void ConfigureOutputPage(ref int i, Page page, PageGroup pageGroup)
         {
-            var outputGroup = new PropertyGroup(() => SR.Output, order: true);
+            var outputGroup = new PropertyGroup(() => SR.Output, true);
 
             this.ConfigureOutputSection(ref i, page, pageGroup, outputGroup);
         }
@@ -91,13 +93,13 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
             // One entry per column slot; properties pick a slot through
             // SetResponsiveColumnSettingOrder, which takes values 0 to 2.
             var columnSettings = new ResponsiveColumnSettings[]{
-                new ResponsiveColumnSettings(new ColumnBootstrap()), //defaults
-                new ResponsiveColumnSettings(new ColumnBootstrap()), //defaults
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4)), //defaults
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4)), //defaults
                 new ResponsiveColumnSettings(new ColumnBootstrap( //diverging settings, because of having more space for filter settings
-                    BootstrapColumnWidth.Six,
-                    BootstrapColumnWidth.Six,
-                    BootstrapColumnWidth.Twelve,
-                    BootstrapColumnWidth.Twelve))
+                    BootstrapColumnWidth.Col6,
+                    BootstrapColumnWidth.Col6,
+                    BootstrapColumnWidth.Col12,
+                    BootstrapColumnWidth.Col12))
             };
 
             var filterParameterGroup = new PropertyGroup(() => "Filter Parameters",

@@ -29,7 +29,7 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
 
             #region [ Сформировать отчет по заявке ]
 
-            ((((model.AddCardAction(GetShowReportAction())
+            _ = ((((model.AddCardAction(GetShowReportAction())
                 .SetDisplayText(() => SR.GetReport))
                 .SetActionHtmlId("actionShowReport"))
                 .SetClientFunction("braderex.moduleData[\"braderex.Reporting\"].instance.ShowReport"))
@@ -39,14 +39,14 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
 
             #region [ сохранить фильтр отчета над заявкой в избранное]
 
-            ((((((((model.AddCardAction<IBaseReadOnlyController<long>>(c => c.SaveCardLinkToFavorites(0, 0, 0, 0),
+            _ = ((((((((model.AddCardAction<IBaseReadOnlyController<long>>(c => c.SaveCardLinkToFavorites(0, 0, 0, 0),
                             ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName, true)
                             .SetAvailabilityMode(6 | customAvailability))
                             .SetDialogTitle(() => SR.SaveReportToFavorites))
                             .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveReportLinkToFavorites",
-                                ButtonOrderPriority.Cancellation))
+                                ButtonOrderPriority.Minor))
                             .SetDialogButton(() => SR.Cancel, false, null,
-                                ButtonOrderPriority.Cancellation))
+                                ButtonOrderPriority.Minor))
                             .SetDialogChoosing())
                             .SetSubGroupName(() => MiroLin.Web.SR.CustomizeUI))
                             .SetDisplayText(() => SR.SaveToFavorites)));

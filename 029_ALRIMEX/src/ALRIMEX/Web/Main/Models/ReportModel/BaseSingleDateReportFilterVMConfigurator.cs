@@ -1,3 +1,5 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using System.Linq.Expressions;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
@@ -25,7 +27,7 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
                 .SetGroup(generalGroup)
                 .SetPageToGroup(pageGroup, page)
                 .SetPropertyOrder(i++)
-                .SetCustomType(CustomType.ReportDateFormula);
+                .SetCustomType(CustomType.SlidingDate);
 
             Define(f => f.Accounts)
                 .SetPropertyOrder(++i)

@@ -68,7 +68,7 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
 
             #region [ Дата ]
 
-            ((((this.Define(e => e.ReportDate)
+            _ = ((((this.Define(e => e.ReportDate)
                 .SetDisplayName(SR.ReportDate)))
                 .SetGroup(groupProperty)));
 
@@ -77,21 +77,21 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
 
             #region [ Формат вывода ]
 
-            ((((this.Define(e => e.OutputFormat)
+            _ = ((((this.Define(e => e.OutputFormat)
                 .SetDisplayName(SR.ReportOutputFormat)))
                 .SetGroup(groupProperty)));
 
             #endregion [ Формат вывода ]
 
             #region [hidden] Идентификатор параметров отображения
-            ((((this.Define(e => e.FilterId)
+            _ = ((((this.Define(e => e.FilterId)
                 .SetGroup(groupProperty))
                 .SetHiddenInput())));
 
             #endregion [hidden] Идентификатор параметров отображения
 
             #region [hidden] Список заявок в связи
-            ((((((this.Define(e => e.Ids)
+            _ = ((((((this.Define(e => e.Ids)
                 .SetGroup(groupProperty))
                 .SetHiddenInput())
                 .SetAdditionalHtmlAttributes(new { @class = "hidden" })))));
