@@ -1,22 +1,13 @@
 using BRADEREX.Cash.BL;
-using BRADEREX.Cash.BL.Reports;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Security.Permissions;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.Mapper;
-using MiroLin.Tech.BL.Document;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.ReportEngine;
-using MiroLin.Tech.BL.UI;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Described;
 using AutoMapper;
-using MiroLin.BL.NHibernateExtensions.Mapping;
-using MiroLin.Tech.BL.Mapper.UI;
 
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -37,7 +28,7 @@ namespace BRADEREX.Cash.BL.Data
     /// <Project>MOD_MC_CASH</Project>
     /// <CreationTime>5.6.2017 17:36:17</CreationTime>
     [DisplayResource(typeof(SR))]
-    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.Reporting, true)]
+    [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.AllPossible, true)]
     public class CashBnkBalanceImpact2 : BalanceImpactCashBase2<Account2Cash, ReconciledEntityDefStatus, BalTypeCashBnk>
     {
     }

@@ -1,5 +1,4 @@
 using MiroLin.BL;
-using MiroLin.BL.Data.Common;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
@@ -15,7 +14,7 @@ namespace BRADEREX.Cash.BL.Data
 	/// </summary>
 	[DisplayResource(typeof (SR))]
 	[ClassId("3714FA5E-901A-4F60-90B0-323451FB0FE8")]
-	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.ReadOnly, true, 100)]
+	[EntityCategory(typeof (BalanceCategoryCash), EntityUsage.AllPossible, true, 100)]
 	public class CashFlowBalanceImpactI : CashFlowBalanceImpact
 	{
 	}

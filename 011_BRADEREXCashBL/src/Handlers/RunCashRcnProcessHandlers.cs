@@ -1,3 +1,4 @@
+using static MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using System;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Payment;
@@ -10,7 +11,6 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 

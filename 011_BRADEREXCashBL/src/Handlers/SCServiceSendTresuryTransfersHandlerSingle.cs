@@ -1,7 +1,6 @@
-using BRADEREX.Cash.BL.Handlers.Base;
+using static MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.BatchTasks.ParamMetaData;
 
 namespace BRADEREX.Cash.BL.Handlers
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using BRADEREX.Cash.BL.Setup.Manual;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BMT;
 using Castle.Core.Internal;
@@ -8,7 +7,6 @@ using MiroLin.BL;
 using MiroLin.BL.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.MemoryCaching;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation;
 using MiroLin.BL.Validation.CustomValidation.Core;
@@ -27,7 +25,7 @@ namespace BRADEREX.Cash.BL.Setup
     [DisplayEntityName("DiscrepancyLimit", typeof(SR))]
     [DisplayResource(typeof(SR))]
     [ClassId("F8363C27-B88D-4859-8EBA-286214A21778")]
-    [EntityCategory(typeof(Modularity.SetupRecCategoryCash), EntityUsage.All, false, 20)]
+    [EntityCategory(typeof(Modularity.SetupRecCategoryCash), EntityUsage.AllPossible, false, 20)]
     public class CashDiscrepancyLimit : EntityVersioned<short>, IDiscrepancyLimitBase, IBMTWithCompany<Account2Cash>
     {
         public virtual string Code { get; set; }

@@ -17,13 +17,12 @@ namespace BRADEREX.Cash.BL.Setup
 	using System.Linq.Expressions;
 	using JetBrains.Annotations;
 	using MiroLin.BL;
-	using MiroLin.BL.EntityUsage.ReadOnlyProperties;
 
 	[DisplayResource(typeof (BRADEREX.GeneralSetup.BL.SR), typeof (SR))]
 	[DisplayEntityName("FlowCategory",typeof(SR))]
 	[ClassId("3EBC452C-DA6E-4CBD-8413-60E4201CA565")]
 	[LookupEntity(false)]
-	[EntityCategory(typeof (SetupModuleSpecificCategoryCash), uiAnchor: 40, initialEntityUsage: EntityUsage.Setup)]
+	[EntityCategory(typeof (SetupModuleSpecificCategoryCash), EntityUsage.AllPossible, false, 40)]
 	public class FlowCategory : EntityVersioned<int>, IListEntity, IHasPredefinedDescription
     {
         /// <summary>

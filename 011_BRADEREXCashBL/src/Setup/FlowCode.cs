@@ -10,7 +10,6 @@ using MiroLin.BL;
 using MiroLin.BL.DB;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.EntityMapping.Nhibernate;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Security;
@@ -22,7 +21,6 @@ using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
@@ -36,15 +34,12 @@ namespace BRADEREX.Cash.BL.Setup
     /// A flow code belongs to exactly one subcategory, and so indirectly to one category. The value
     /// 42 after the subcategory's 41 sets its place within the Cash setup category.
     /// </summary>
-    [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(Cash.BL.Setup.SR))]
-    [DisplayEntityName("FlowCode", typeof(Cash.BL.Setup.SR))]
+    [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(Cash.BL.SR))]
+    [DisplayEntityName("FlowCode", typeof(Cash.BL.SR))]
     //Attributes
     [ClassId("6C3732F1-DE84-49AD-8FD8-A3BB621D56E0")]
     [LookupEntity(false)]
-    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryCash),
-        EntityUsage.Import | EntityUsage.Export,
-        false,
-        42)]
+    [MiroLin.BL.EntityUsage.EntityCategory(typeof(SetupModuleSpecificCategoryCash), EntityUsage.ImportExport, false, 42)]
     public class FlowCode : EntityVersioned<int>, IListEntity, IEntityWithCode, IHasPredefinedDescription
     {
         public virtual string Code { get; set; }

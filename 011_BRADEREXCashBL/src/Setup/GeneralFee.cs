@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.EntityMapping.Nhibernate;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Security;
@@ -13,11 +12,9 @@ using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
-using MiroLin.Tools.Localization;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
-using MiroLin.BL.UI;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.GeneralSetup.BL;
 
@@ -32,10 +29,7 @@ namespace BRADEREX.Cash.BL.Setup
     //Attributes
     [ClassId("90D07D43-5D2B-438C-A055-3A7BE81CCB87")]
     [LookupEntity(false)]
-    [MiroLin.BL.EntityUsage.EntityCategory(typeof(BankConditionCategory),
-        EntityUsage.Import | EntityUsage.Export,
-        false,
-        50)]
+    [MiroLin.BL.EntityUsage.EntityCategory(typeof(BankConditionCategory), EntityUsage.ImportExport, false, 50)]
     public class GeneralFee : EntityVersioned<int>
     {
         /// <summary>

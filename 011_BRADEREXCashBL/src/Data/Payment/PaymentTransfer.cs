@@ -9,12 +9,9 @@ using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.FullText;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using BRADEREX.Cash.BL.Data.CashPool;
-using BRADEREX.Cash.BL.Data.FundTransfer;
 using BRADEREX.Cash.BL.Data.Payment.BLmanagement;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Setup.Payment;
-using BRADEREX.Cash.BL.Template.Payment;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tools;
 using BRADEREX.Cash.BL.Data.Payment;
@@ -23,8 +20,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
 {
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("PaymentTransfer", typeof(SR))]
-	[ClassId("6D541832-8186-4D3B-A46F-A2045C469B3D", true, typeof(CashFlowsGenerator))]
-	[EntityCategory(typeof(MainDataCategoryCash), EntityUsage.ViewEdit | EntityUsage.ViewInTree, sort: 50)]
+	[ClassId("6D541832-8186-4D3B-A46F-A2045C469B3D")]
+	[EntityCategory(typeof(MainDataCategoryCash), EntityUsage.AllPossible, false, 50)]
 	[EntityWithBLTypeProperty(typeof(PaymentTransfer), "CreOccPrty")]
 	public class PaymentTransfer : PaymentTransferBase<PaymentTransferParticipants, PaymentTransferProperties>, IEntityCreatableWithTemplate<PaymentTransferTemplate>, IEntityFunctionalExtension<PaymentTransfer, long>
 	{
@@ -150,7 +147,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			NotRequired(e => e.SyncCashFlows);
 			NotRequired(e => e.IsDetailsDirty);
 			// The one-time flag is neither exported nor imported.
-			Exclude(e => e.IsCreOccPrty, ImpExpPropExcuded.All);
+			Exclude(e => e.IsCreOccPrty, ImpExpPropExcuded.Both);
 		}
 	}
 

@@ -1,13 +1,6 @@
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ModelHelper;
-using MiroLin.BL.ModelHelper.NhibernateMaping;
-using MiroLin.BL.ModelHelper.SchemaExtenders;
-using MiroLin.BL.Portlets;
-using MiroLin.BL.Setup;
-using MiroLin.BL.Utility;
-using MiroLin.Data.Queries;
 using MiroLin.Tools;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.RecEngine;
@@ -22,7 +15,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	[DisplayResource(typeof(SR))]
   [DisplayEntityName("RcnEngineStat", typeof(SR))]
   [ClassId ("3F76EB1F-77A4-40F2-96D2-88AEC155DD12")]  
-  [EntityCategory(typeof(PortletCategoryCash), EntityUsage.ParamHistory | EntityUsage.ParamActive | EntityUsage.Referenced, Priority = 10 )]
+  [EntityCategory(typeof(PortletCategoryCash), EntityUsage.AllPossible)]
   public class CashRcnEngineStat: RcnEngineStatisticsBase<CashRcnProcess, CashRcnRule>
   {
     /// <summary>

@@ -1,5 +1,6 @@
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
+	using JetBrains.Annotations;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
@@ -7,12 +8,10 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	using System.Text.RegularExpressions;
 
 	using MiroLin.BL;
-	using MiroLin.BL.ADO;
 	using MiroLin.BL.Attributes;
 	using MiroLin.BL.EntityConfiguration;
 	using MiroLin.BL.EntityConfiguration.Attributes;
 	using MiroLin.BL.EntityUsage;
-	using MiroLin.BL.Expressions;
 	using MiroLin.BL.Localization;
 	using MiroLin.Tech.BL.ExportImport;
 	using MiroLin.Tech.BL.ExportImport.JSON;
@@ -21,7 +20,6 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	using MiroLin.Tech.BL.Security;
 	using MiroLin.Tools;
 
-	using FluentValidator;
 
 	using NHibernate.Mapping.ByCode.Conformist;
 	using NHibernate.Validator.Engine;
@@ -29,6 +27,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	using BRADEREX.Cash.BL.Modularity;
 	using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
 	using BRADEREX.GeneralSetup.BL;
+	using SR = BRADEREX.Cash.BL.SR;
 
 	/// <summary>
 	/// Automatic cash reconciliation rule; the discrepancy limit fields apply only when
@@ -38,7 +37,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("ReconciliationRule", typeof(SR))]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.All, configureByDefault: false, order: 30)]
+	[EntityCategory(typeof(SetupRecCategoryCash), EntityUsage.AllPossible, false, 30)]
 	[ExcludeFromBatchUpdate]
 	public class CashRcnRule : RcnRuleBase<CashRcnRule, CashRcnPrm, CashRcnRuleElement, CashRcnProcess, CashRcnProcess2Rule>,
 		IIntCashDiscrLimWithCur

@@ -4,7 +4,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.System;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tools;
 
@@ -16,9 +15,7 @@ namespace BRADEREX.Cash.BL.Setup.Payment
 	[DisplayResource(typeof (SR))]
 	[ClassId("F0E265B3-1A89-4494-A777-2C959907897F")]
 	[ExcludeFromBatchUpdate]
-	[EntityCategory(typeof (SetupModuleSpecificCategoryCash),
-		EntityUsage.SingleOption | EntityUsage.List |
-		EntityUsage.Pick, false, 51)]
+	[EntityCategory(typeof (SetupModuleSpecificCategoryCash), EntityUsage.AllPossible, false, 51)]
 	public class TransactionLimits : MiroLin.BL.EntityVersioned<short>
 	{
 		/// <summary>Тип транзакции </summary>
