@@ -14,6 +14,9 @@ namespace MiroLin.Tech.BL.ExportImport.Excel
         public bool ApplyTableFormating { get; set; }
         public long? TemplateId { get; set; }
         public bool UseTemplate { get; set; }
+        /// <summary>The details (property paths) exported on sheets of their own when IncludeDetails is on.</summary>
+        public bool IncludeDetails { get; set; }
+        public System.Collections.Generic.List<string> DetailsFilter { get; set; } = new System.Collections.Generic.List<string>();
 
         public ExcelSettings GetDefaultSettings() => new ExcelSettings();
 

@@ -47,14 +47,11 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                     : ((entityType, parametersView, parametersFilter) => 
                         layoutModel.GetEntitiesByParameters(
                             entityType: entityType, 
-                            viewParams: parametersView, 
-                            filterParams: parametersFilter, 
-                            parentId: 1, 
-                            childId: default, 
-                            createDynamicModel: true, 
-                            depth: 0, 
-                            ignoreSoftDeleted: false,
-                            gridShowMode: GridShowMode.Auto).Item1
+                            parametersView: parametersView, 
+                            parametersFilter: parametersFilter, 
+                            pageNum: 1, 
+                            takeAll: true, 
+                            showMode: GridShowMode.Auto).Item1
                         );
 
             // получение фильтров для столбцов
@@ -100,7 +97,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
             // Sorting sent by the client replaces the order from the saved or predefined view for
             // the export, so the file follows what the user sees on screen.
-            var sortHelper = new SortingParametersHelper(entityType: EntityType, model: parametersView);
+            var sortHelper = new SortingParametersHelper(entityType: EntityType, parametersContainer: parametersView);
             sortHelper.SetKendoSortingItems(request.Sorts);
             return parametersView;
         }

@@ -31,6 +31,7 @@ using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Models;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
+using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 
 namespace ALRIMEX.Web.Main.Controllers.ExtentionController

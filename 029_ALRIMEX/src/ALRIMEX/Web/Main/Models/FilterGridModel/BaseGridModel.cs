@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Globalization;
+using System.Linq;
 using System.Web;
 using Kendo.Mvc.UI.Fluent;
 using MiroLin.BL;
@@ -43,6 +44,21 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
             => Instance(modelType, entityPathSuffix, null) as IPredefinedSettings;
 
         /// <summary>How many rows may be selected at once (appSetting GridSelectMaxCount).</summary>
+        /// <summary>
+        /// The conditions put on aggregated columns (a column's aggregate filter): per column, the
+        /// conditions of its stored filter, which the data processing applies to the aggregate.
+        /// </summary>
+        public static IReadOnlyCollection<AggregateFilterParameters> GetColumnsAggregateFilters(EntityViewParameters view)
+        {
+            var filters = IocContainer.Get<IRepository<EntityFilterParameters, long>>();
+            return view.Columns.Where(c => c.AggregateFilterId != null)
+                .Select(c => new { Column = c, Filter = filters.Get(c.AggregateFilterId.Value) })
+                .Where(x => x.Filter != null)
+                .Select(x => new AggregateFilterParameters(x.Column.Id, x.Column.PropertyPath, new HashSet<AggregateFilterParameter>(x.Filter.Filters.Select(f =>
+                    new AggregateFilterParameter(f.PropertyPath, f.Operator, f.IsNot, f.FilterPropertyValue, f.IsInOrGroup, f.OrGroupNumber, f.FilterColumnAliasForValue)))))
+                .ToList();
+        }
+
         public static int GetGridSelectMaxCount() => GetIntSetting("GridSelectMaxCount", 1000);
 
         /// <summary>From how many selected rows the user is warned (appSetting GridSelectWarningCount).</summary>
