@@ -53,5 +53,9 @@ namespace ALRIMEX.Web.Main.Models.CustomCellTemplates
         {
             return ModelContext.ControllerName;
         }
+
+        public override string GetAreaName() => ModelContext.AreaName;
+
+        public override string GetActionName() => ModelContext.ActionName;
     }
 }

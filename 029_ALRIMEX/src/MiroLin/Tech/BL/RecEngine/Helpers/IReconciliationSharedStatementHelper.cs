@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
+using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 
 namespace MiroLin.Tech.BL.RecEngine.Helpers
 {
@@ -15,22 +16,22 @@ namespace MiroLin.Tech.BL.RecEngine.Helpers
         /// <summary>
         /// AccountExtId filter item
         /// </summary>
-        ModelHelpers.FilterItem GetAccountExtIdFilterItem(GridFilterModel filterModel);
+        FilterItem GetAccountExtIdFilterItem(GridFilterModel filterModel);
 
         /// <summary>
         /// CompanyExtId filter item
         /// </summary>
-        ModelHelpers.FilterItem GetCompanyExtIdFilterItem(GridFilterModel filterModel);
+        FilterItem GetCompanyExtIdFilterItem(GridFilterModel filterModel);
 
         /// <summary>
         /// TransactionDate filter item
         /// </summary>
-        ModelHelpers.FilterItem GetTransactionDateFilterItem(GridFilterModel filterModel);
+        FilterItem GetTransactionDateFilterItem(GridFilterModel filterModel);
 
         /// <summary>
         /// Filter item for the creation timestamp, built from the grid filter model.
         /// </summary>
-        ModelHelpers.FilterItem GetCreateDateTimeFilterItem(GridFilterModel filterModel);
+        FilterItem GetCreateDateTimeFilterItem(GridFilterModel filterModel);
 
         /// <summary>
         /// Property path of the reconciliation date, used by the date filters.
@@ -40,12 +41,12 @@ namespace MiroLin.Tech.BL.RecEngine.Helpers
         /// <summary>
         /// ReconciliationDate filter item
         /// </summary>
-        ModelHelpers.FilterItem GetReconciliationDateFilterItem(GridFilterModel filterModel);
+        FilterItem GetReconciliationDateFilterItem(GridFilterModel filterModel);
 
         /// <summary>
         /// ReconciliationDateFrom filter item
         /// </summary>
-        ModelHelpers.FilterItem GetReconciliationDateFromFilterItem(GridFilterModel filterModel);
+        FilterItem GetReconciliationDateFromFilterItem(GridFilterModel filterModel);
 
         /// <summary>
         /// AmountTran filter item
@@ -61,7 +62,7 @@ namespace MiroLin.Tech.BL.RecEngine.Helpers
         /// Overload that returns the adjusted list of configuration items for grid A instead of
         /// changing the model.
         /// </summary>
-        IReadOnlyCollection<ModelHelpers.ConfigurationFilterItem> ReConfigureGridAFilter(ICollection<ModelHelpers.ConfigurationFilterItem> baseFilterItems);
+        IReadOnlyCollection<ConfigurationFilterItem> ReConfigureGridAFilter(ICollection<ConfigurationFilterItem> baseFilterItems);
 
         /// <summary>
         /// Grid B FilterItems configuration
@@ -71,7 +72,7 @@ namespace MiroLin.Tech.BL.RecEngine.Helpers
         /// Overload that returns the adjusted list of configuration items for grid B instead of
         /// changing the model.
         /// </summary>
-        IReadOnlyCollection<ModelHelpers.ConfigurationFilterItem> ReConfigureGridBFilter(ICollection<ModelHelpers.ConfigurationFilterItem> baseFilterItems);
+        IReadOnlyCollection<ConfigurationFilterItem> ReConfigureGridBFilter(ICollection<ConfigurationFilterItem> baseFilterItems);
 
         /// <summary>
         /// колонки таблицы A для замены
@@ -86,12 +87,12 @@ namespace MiroLin.Tech.BL.RecEngine.Helpers
         /// <summary>
         /// Скрыты ли фильтро для грида A
         /// </summary>
-        bool IsGridAHidden(IEnumerable<ModelHelpers.ConfigurationFilterItem> filters);
+        bool IsGridAHidden(IEnumerable<ConfigurationFilterItem> filters);
 
         /// <summary>
         /// Скрыты ли фильтро для грида В
         /// </summary>
-        bool IsGridBHidden(IEnumerable<ModelHelpers.ConfigurationFilterItem> filters);
+        bool IsGridBHidden(IEnumerable<ConfigurationFilterItem> filters);
 
     }
 }
