@@ -111,9 +111,9 @@ namespace Kendo.Mvc.UI.Fluent
         public IDictionary<string, string> Handlers { get; } = new Dictionary<string, string>();
     }
 
-    public class GridEventBuilder : EventBuilderBase { }
 
-    public class DataSourceEventBuilder : EventBuilderBase { }
+
+
 
     public class GridSelectionSettingsBuilder
     {
@@ -121,7 +121,7 @@ namespace Kendo.Mvc.UI.Fluent
         public GridSelectionSettingsBuilder Enabled(bool value) { IsEnabled = value; return this; }
     }
 
-    public class GridToolBarCommandFactory<T> where T : class
+    public partial class GridToolBarCommandFactory<T> where T : class
     {
         public IList<string> Templates { get; } = new List<string>();
         public void Template(string template) => Templates.Add(template);

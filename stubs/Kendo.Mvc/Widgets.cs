@@ -171,11 +171,11 @@ namespace Kendo.Mvc.UI.Fluent
         }
     }
 
-    public class GridBuilder<T> : WidgetBuilderBase<GridBuilder<T>> where T : class
+    public partial class GridBuilder<T> : WidgetBuilderBase<GridBuilder<T>> where T : class
     {
         private readonly IEnumerable<T> _data;
         private readonly GridColumnFactory<T> _columns = new GridColumnFactory<T>();
-        public GridBuilder(HtmlHelper helper, IEnumerable<T> data) : base(helper, "kendoGrid", "div") { _data = data ?? Enumerable.Empty<T>(); }
+        public GridBuilder(HtmlHelper helper, IEnumerable<T> data) : base(helper, "kendoGrid", "div") { _data = data ?? Enumerable.Empty<T>(); _columns.Container = Component; }
         public GridBuilder<T> Columns(Action<GridColumnFactory<T>> add) { add?.Invoke(_columns); return this; }
 
         protected override string InnerHtml()
@@ -193,13 +193,13 @@ namespace Kendo.Mvc.UI.Fluent
         }
     }
 
-    public class GridColumnFactory<T> where T : class
+    public partial class GridColumnFactory<T> where T : class
     {
         internal List<GridBoundColumnBuilder<T>> Columns { get; } = new List<GridBoundColumnBuilder<T>>();
         public GridBoundColumnBuilder<T> Bound(string memberName) { var c = new GridBoundColumnBuilder<T>(memberName); Columns.Add(c); return c; }
     }
 
-    public class GridBoundColumnBuilder<T> where T : class
+    public partial class GridBoundColumnBuilder<T> : GridColumnBuilderBase<GridBoundColumnBuilder<T>> where T : class
     {
         internal GridBoundColumnBuilder(string member) { Member = member; }
         internal string Member, ColumnTitle;
