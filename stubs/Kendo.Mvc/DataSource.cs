@@ -192,14 +192,19 @@ namespace Kendo.Mvc.UI
 
     public class DataSourceRequestAttribute : CustomModelBinderAttribute
     {
-        public override IModelBinder GetBinder() => new DataSourceRequestModelBinder();
+        /// <summary>The request keys are prefixed ("a-page", "a-sort"...) when a page holds several grids.</summary>
+        public string Prefix { get; set; }
+
+        public override IModelBinder GetBinder() => new DataSourceRequestModelBinder { Prefix = Prefix };
     }
 
     public class DataSourceRequestModelBinder : IModelBinder
     {
+        public string Prefix { get; set; }
+
         public object BindModel(ControllerContext controllerContext, ModelBindingContext bindingContext)
         {
-            string Get(string key) => bindingContext.ValueProvider.GetValue(key)?.AttemptedValue;
+            string Get(string key) => bindingContext.ValueProvider.GetValue(string.IsNullOrEmpty(Prefix) ? key : Prefix + "-" + key)?.AttemptedValue;
             var r = new DataSourceRequest();
             if (int.TryParse(Get("page"), out var page)) r.Page = page;
             if (int.TryParse(Get("pageSize"), out var size)) r.PageSize = size;
