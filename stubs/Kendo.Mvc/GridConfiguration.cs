@@ -127,13 +127,4 @@ namespace Kendo.Mvc.UI.Fluent
         public void Template(string template) => Templates.Add(template);
     }
 
-    public class ChartLegendBuilder { }
-    public class ChartCategoryAxisBuilder<T> where T : class { }
-    public class ChartSeriesFactory<T> where T : class { }
-    public class ChartValueAxisFactory<T> where T : class { }
-    public class PivotDataSourceColumnFactory { }
-    public class PivotDataSourceRowFactory { }
-    public class PivotDataSourceMeasureBuilder { }
-    public class PivotAjaxDataSourceSchemaCubeDimensionFactory<T> where T : class { }
-    public class PivotAjaxDataSourceSchemaCubeMeasureFactory<T> where T : class { }
 }
