@@ -207,6 +207,10 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
             deletedList = TaskParameters.Values.Select(x => x.Id).ToList();
         }
         
+        /// <summary>Filter conditions come as filter items (SaveParameters, SetFilterItems), never as tree nodes.</summary>
+        protected override EntityFilterParameter GetNewParameter(BaseTreeListNode viewItem, int order) =>
+            throw new NotSupportedException("Filter conditions are built from filter items.");
+
         protected EntityFilterParameter GetNewParameter(ConfigurationFilterItem configFilterItem, FilterItem filterItem)
         {
             if (configFilterItem == null)
