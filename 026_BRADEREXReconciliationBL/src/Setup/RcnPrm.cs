@@ -56,14 +56,14 @@ namespace BRADEREX.Reconciliation.BL.Setup
 				// The account is loaded only when the direction can be redefined; otherwise null
 				// is passed and the helper decides the default direction.
 				var acc = IocContainer.Get<RecDirectionCanBeRedefinedSetting>().Value ?
-										IocContainer.Get<IRepository<Account2Rec, long>>().Get(long.Parse(accountId), EagerLoadingMode.JustMainEntity) : null;
+										IocContainer.Get<IRepository<Account2Rec, long>>().Get(long.Parse(accountId), EagerLoadingMode.None) : null;
 				return RcnInfoHelper.IsOppositeDirectionByAccount(acc) ? "-1" : "1";
 			}
 
 			if (prmToCalculate.Code == "DiscrepancyLimit")
 			{
-				var acc = IocContainer.Get<IRepository<Account2Rec, long>>().Get(long.Parse(accountId), EagerLoadingMode.JustMainEntity);
-				RcnProcess2Rule p2Rule = IocContainer.Get<IRepository<RcnProcess2Rule, long>>().Get(p2RuleId, EagerLoadingMode.DepEntitiesAndListsWithDepEntities);
+				var acc = IocContainer.Get<IRepository<Account2Rec, long>>().Get(long.Parse(accountId), EagerLoadingMode.None);
+				RcnProcess2Rule p2Rule = IocContainer.Get<IRepository<RcnProcess2Rule, long>>().Get(p2RuleId, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
 				// A missing "ReconDate" key yields a null value passed to the sliding date
 				// calculator. process2PrmsValues itself is not null-checked.
 				DateTime reconDate = MiroLin.BL.SlidingDate.SlidingDateCalculator.CalculateDate(process2PrmsValues.FirstOrDefault(x => x.Key == "ReconDate").Value);
@@ -76,7 +76,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 					return discrLimitString;
 
 				string res;
-				var discrepancyLimitValue = IocContainer.Get<IDiscrepancyLimitRepository>().GetDiscrepancyLimitByAccount(acc, DiscrepancyApplicability.Percentage, out var discrLimitIsPercentage, reconDate);
+				var discrepancyLimitValue = IocContainer.Get<IDiscrepancyLimitRepository>().GetDiscrepancyLimitByAccount(acc, DiscrepancyApplicability.Automatic, out var discrLimitIsPercentage, reconDate);
 				// Invariant culture with "0.###" keeps a dot decimal separator and at most three
 				// decimals, e.g. 12.5 becomes "12.5" and 3 becomes "3".
 				res = discrepancyLimitValue.ToString("0.###", CultureInfo.InvariantCulture);
@@ -109,13 +109,13 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			// other relation leaves amount 0 and not percentage, so null is returned.
 			switch (p2rule.Rule.StatementRelation)
 			{
-				case StatementRelation.OneStatement:
+				case StatementRelation.Explicit:
 					discrAmount = Convert.ToDecimal(p2rule.Rule.DiscrAmount);
 					discrCur = p2rule.Rule.DiscrCurrency;
 					discrIsPercentage = p2rule.Rule.DiscrIsPercentage;
 					break;
 
-				case StatementRelation.OneToOneAsync:
+				case StatementRelation.Paramaters:
 					discrAmount = Convert.ToDecimal(p2rule.DiscrAmount);
 					discrCur = p2rule.DiscrCurrency;
 					discrIsPercentage = p2rule.DiscrIsPercentage;
