@@ -1,3 +1,4 @@
+using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using ALRIMEX.Web.Main.Localization;

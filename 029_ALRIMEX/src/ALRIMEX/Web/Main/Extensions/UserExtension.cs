@@ -9,7 +9,7 @@ namespace ALRIMEX.Web.Main.Extensions
 {
     public static class UserExtension
     {
-        public static bool IsTaskReferenceAllowed(IEnumerable<ControllerActionMd> allowedUserTasks, String referenceTaskId)
+        public static bool IsTaskReferenceAllowed(this IEnumerable<ControllerActionMd> allowedUserTasks, String referenceTaskId)
         {
             // Matches when the lower-cased reference contains "/" plus any allowed controller
             // name, so a controller name that is a prefix of another also matches it. A null

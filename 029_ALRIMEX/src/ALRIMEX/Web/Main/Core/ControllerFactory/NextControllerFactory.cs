@@ -1,3 +1,4 @@
+using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
 using Castle.MicroKernel;
 using MiroLin.BL;
 using MiroLin.BL.Serialization;

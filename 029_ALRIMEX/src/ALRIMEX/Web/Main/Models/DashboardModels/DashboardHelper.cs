@@ -161,7 +161,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 			gridPortletConfigModel = null;
 			if (handler == null)
 				return false;
-			var controller = handler.ControllerType.GetControllerInstance();
+			var controller = ControllerTools.GetControllerInstance(handler.ControllerType);
 			if (controller == null)
 				return false;
 			try {
