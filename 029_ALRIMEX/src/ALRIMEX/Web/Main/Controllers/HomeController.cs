@@ -238,7 +238,7 @@ namespace ALRIMEX.Web.Main.Controllers
 				SessionHelper.Value.DoInTransactionLazy(() =>
 				{
 
-					var model = new ListTasksByModules(loadControllers: true, loadActions: true);
+					var model = new ListTasksByModules(loadConfigs: true);
 					ListOfLinksModel linksModel;
 					// With onlyView false the editor is built from the posted links, otherwise
 					// from the stored portlet with the given id.
@@ -268,7 +268,7 @@ namespace ALRIMEX.Web.Main.Controllers
             SessionHelper.Value.DoInTransactionLazy(() =>
             {
                 var linksModel = new ListOfLinksModel(links);
-                var model = new ListTasksByModules(loadControllers: true, loadActions: true);
+                var model = new ListTasksByModules(loadConfigs: true);
                 model.SetExistingLinks(linksModel);
                 res = View( model);
             });
@@ -305,18 +305,18 @@ namespace ALRIMEX.Web.Main.Controllers
                     Id = 0,
                     Columns = 2,
                     Name = SR.NewDashboardCaption,
-                    CurrentUserProfiles = MiroLin.Tech.BL.Users.User.GetCurrentUserProfiles().ToList(),
+                    CurrentUserProfiles = UserSession.Value.CurrentUser.Entity.GetCurrentUserProfiles().ToList(),
                     ModuleName = module
                 };
             }
             else
             {
-                var dashboard = DashboardRepo.Value.Get(id.Value, EagerLoadingMode.Table);
+                var dashboard = DashboardRepo.Value.Get(id.Value, EagerLoadingMode.CascadeDetails);
 
                 model = new DashboardModel(UserSession.Value, dashboard, true, true)
                 {
                     WithId = true,
-                    CurrentUserProfiles = MiroLin.Tech.BL.Users.User.GetCurrentUserProfiles().ToList()
+                    CurrentUserProfiles = UserSession.Value.CurrentUser.Entity.GetCurrentUserProfiles().ToList()
                 };
 
                 if (copy)
@@ -341,7 +341,7 @@ namespace ALRIMEX.Web.Main.Controllers
         [ActionTypeActivityLog(ActionType.Delete)]
         public ActionResult DashboardDelete(long id, string module)
         {
-            var dashboard = DashboardRepo.Value.Get(id, EagerLoadingMode.Table);
+            var dashboard = DashboardRepo.Value.Get(id, EagerLoadingMode.CascadeDetails);
 
             // A dashboard that no longer exists is not an error; the user is just sent back home.
             if (dashboard == null)
@@ -358,7 +358,7 @@ namespace ALRIMEX.Web.Main.Controllers
             dashboardHelper.ClearCache();
             Logger.LogMessage("Deleted successfully");
             // Make dashboard and menus reloaded
-            if (dashboard.Profile.Type == UserProfileType.UserProfile)
+            if (dashboard.Profile.Type == UserProfileType.Personal)
             {
                 MenuModel.ClearUserMenusCache(UserSession.Value.CurrentUser.Entity.Code);
                 CacheOfTaskItems.ClearUserTasks();

@@ -236,7 +236,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 					.GroupBy(x => x.Localization)
 					.Select(g => g.First()); // Remove duplicates
 
-				var moduleNode = new DropDownTreeData(TickType.Any.ToString(), located.NameLocalized, 0, DropDownTreeData.TreeItemTypeEnum.Node, new List<DropDownTreeData>());
+				var moduleNode = new DropDownTreeData(TickType.Any.ToString(), located.NameLocalized, 0, DropDownTreeData.TreeItemTypeEnum.Module, new List<DropDownTreeData>());
 				root.AddItem(moduleNode);
 
 				var nodes = query.GroupBy(x => x.Category.CategoryCode);
@@ -247,7 +247,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 					foreach (var e in grouping.OrderBy(x => x.Category.EntityOrder)) {
 						// An entity gets a leaf only if it has an entity controller.
 						if (ControllerTools.GetEntityControllerName(ClassesByIdRegistry.GetTypeById(e.EntityId)) != null) {
-							var entityLeaf = new DropDownTreeData(e.EntityId, e.Localization, e.Category.EntityOrder, DropDownTreeData.TreeItemTypeEnum.Leaf, null);
+							var entityLeaf = new DropDownTreeData(e.EntityId, e.Localization, e.Category.EntityOrder, DropDownTreeData.TreeItemTypeEnum.Entity, null);
 							categoryRoot.AddItem(entityLeaf);
 						}
 					}
@@ -264,7 +264,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 		/// none.
 		/// </summary>
 		static DropDownTreeData InsertIntoBestPlaceInTree(IEntityCategory category, DropDownTreeData masterRoot) {
-			var rez = new DropDownTreeData(category.CategoryUID.ToString(), category.Display, 0, DropDownTreeData.TreeItemTypeEnum.Leaf, new List<DropDownTreeData>());
+			var rez = new DropDownTreeData(category.CategoryUID.ToString(), category.Display, 0, DropDownTreeData.TreeItemTypeEnum.Entity, new List<DropDownTreeData>());
 
 			// Simplest case - category is already in the tree
 			if (TryFindNode(masterRoot, rez.Id, out var sameLevelNode)) {
@@ -292,7 +292,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 						return rez;
 					}
 				}
-				var currentRootNode = new DropDownTreeData(cat.CategoryUID.ToString(), cat.Display, 0, DropDownTreeData.TreeItemTypeEnum.Leaf, new List<DropDownTreeData>());
+				var currentRootNode = new DropDownTreeData(cat.CategoryUID.ToString(), cat.Display, 0, DropDownTreeData.TreeItemTypeEnum.Entity, new List<DropDownTreeData>());
 				currentRootNode.AddItem(addedBottomNode);
 				addedBottomNode = currentRootNode;
 			}

@@ -184,7 +184,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 		/// This is a JSON summary for the page. Profile details are left out because Profile is
 		/// excluded from JSON.
 		/// </summary>
-		public string Metadata => Serialization.JSON.SerializeObject(new
+		public string Metadata => MiroLin.BL.Serialization.JSON.SerializeObject(new
 		{
 			Name, IsDefault, ProfileType, IsEditable, IsDeletable, HasWidgetsBar, IsPredefined, Id
 		});
@@ -340,9 +340,9 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 			{
 				// A profile with id 0 came from an export. It is swapped for the current user's
 				// profile of the same type, which may be null.
-				if (Profile.Id == 0) Profile = User.GetCurrentUserProfiles().FirstOrDefault(p => p.Type == Profile.Type);
+				if (Profile.Id == 0) Profile = IocContainer.Get<IUserSession>().CurrentUser.Entity.GetCurrentUserProfiles().FirstOrDefault(p => p.Type == Profile.Type);
 			}
-			else Profile = User.GetCurrentUserProfiles().FirstOrDefault(p => p.Type == UserProfileType.Personal);
+			else Profile = IocContainer.Get<IUserSession>().CurrentUser.Entity.GetCurrentUserProfiles().FirstOrDefault(p => p.Type == UserProfileType.Personal);
 
 			var db = SaveDashboard();
 			// Profile must be non-null here. SaveDashboard assigns the private profile when it was

@@ -54,7 +54,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 					{
 						if (loadConfigs)
 						{
-							return cat.HasUsageFlag(EntityUsage.GridConfig);
+							return cat.HasUsageFlag(EntityUsage.Portelt);
 						}
 						return cat.HasUsageFlag(EntityUsage.Widget);
 					}

@@ -268,6 +268,14 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
                 : link.Name;
         }
 
+        /// <summary>A link is valid while the task it opens is still known (its controller resolves to an entity type).</summary>
+        public static bool IsEntityLinkValid(LinkOfListP link)
+        {
+            if (link == null) throw new ArgumentNullException(nameof(link));
+
+            return link.ReferenceTaskId != null && GetLinkEntityType(link) != null;
+        }
+
         public static Type GetLinkEntityType(LinkOfListP link)
         {
             if (link == null) throw new ArgumentNullException(nameof(link));
