@@ -28,6 +28,6 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
         public string Description => SR.CurrencyWidgetHandlerDescription;
         public string WidgetGroupDisplayName => "";
         public bool NeededRightsGranted => true;
-        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Standard;
+        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Generic;
     }
 }

@@ -36,9 +36,9 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
         {
             _rightsHash = IocContainer.Get<IFunctionalRightProcessor>().CurrentRightsSetHash;
             _models = WidgetModel.GetPossibleWidgets(widgetType =>
-                widgetType == WidgetTypeEnum.Metric ||
-                widgetType == WidgetTypeEnum.Chart ||
-                widgetType == WidgetTypeEnum.Document);
+                widgetType == WidgetTypeEnum.Virtual ||
+                widgetType == WidgetTypeEnum.Virtual ||
+                widgetType == WidgetTypeEnum.Virtual);
 
             _values = new List<string>();
             _names = new List<string>();
@@ -167,7 +167,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
             get => _kpiTypeParam ?? (_kpiTypeParam = new WidgetParameter
             {
                 Name = KPIWidgetHandler.GetName((KpiParams m) => m.Type) + KPINum.ToStringInvariant(),
-                ParamType = WidgetParameter.ParameterType.Dropdown,
+                ParamType = WidgetParameter.ParameterType.Enum,
                 DisplayName = string.Format(Cult.Inv(), SR.KPIWidgetHandlerTypeDisplayName, KPINum.ToStringInvariant()),
                 EnumParamType = typeof(KpiTypeEnum)
             });
@@ -302,7 +302,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
 
             // Refresh interval default is the dashboard setting in minutes stored as ticks, e.g. 5
             // minutes gives 3,000,000,000 ticks.
-            paramList.Add(new WidgetParameter { Name = "Rtv", ParamType = WidgetParameter.ParameterType.IntervalRefreshSubscribe, Default = TimeSpan.FromMinutes(IocContainer.Get<DefaultValueForDashboardPortletsRefreshSetting>().Value).Ticks, DisplayName = SR.KpiWidgetHandlerRefreshTimeValue });
+            paramList.Add(new WidgetParameter { Name = "Rtv", ParamType = WidgetParameter.ParameterType.TimeSpan, Default = TimeSpan.FromMinutes(IocContainer.Get<DefaultValueForDashboardPortletsRefreshSetting>().Value).Ticks, DisplayName = SR.KpiWidgetHandlerRefreshTimeValue });
             foreach (var p in model.KPIs)
             {
                 paramList.Add(p.Type);
@@ -333,6 +333,6 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
 
         public string WidgetGroupDisplayName => "";
         public bool NeededRightsGranted => true;
-        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Kpi;
+        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Generic;
     }
 }

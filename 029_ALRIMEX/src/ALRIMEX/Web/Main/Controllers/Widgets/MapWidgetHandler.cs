@@ -26,6 +26,6 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
         public string Description => SR.MapWidgetHandlerDescription;
         public string WidgetGroupDisplayName => "";
         public bool NeededRightsGranted => true;
-        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Standard;
+        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Generic;
     }
 }

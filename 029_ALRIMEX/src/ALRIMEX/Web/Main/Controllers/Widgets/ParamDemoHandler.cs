@@ -99,7 +99,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
 
         public string WidgetGroupDisplayName => "";
         public bool NeededRightsGranted => true;
-        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Standard;
+        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Generic;
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
                 _stringParam = new WidgetParameter
                 {
                     Name = ParamDemoHandler.GetName((ParamDemoWidgetModel m) => m.StringParam),
-                    ParamType = WidgetParameter.ParameterType.ShortText,
+                    ParamType = WidgetParameter.ParameterType.String,
                     Default = SR.ParamDemoWidgetModelStrParDefault,
                     DisplayName = SR.ParamDemoWidgetModelStrParDisplayName
                 };
@@ -156,7 +156,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
                 _boolParam = new WidgetParameter
                 {
                     Name = ParamDemoHandler.GetName((ParamDemoWidgetModel m) => m.BoolParam),
-                    ParamType = WidgetParameter.ParameterType.Boolean,
+                    ParamType = WidgetParameter.ParameterType.Bool,
                     Default = false,
                     DisplayName = SR.ParamDemoWidgetModelBoolParDisplayName
                 });

@@ -27,6 +27,6 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
         public string Description => SR.WeatherWidgetHandlerDescription;
         public string WidgetGroupDisplayName => "";
         public bool NeededRightsGranted => true;
-        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Standard;
+        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Generic;
     }
 }

@@ -22,7 +22,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
         {
             return new List<WidgetParameter>()
             {
-               new WidgetParameter { Name = "widgetToEdit", ParamType = WidgetParameter.ParameterType.ShortText }
+               new WidgetParameter { Name = "widgetToEdit", ParamType = WidgetParameter.ParameterType.String }
             };
         }
    
@@ -31,6 +31,6 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
         public string Description => SR.WidgetEditorHandlerDescription;
         public string WidgetGroupDisplayName => "";
         public bool NeededRightsGranted => true;
-        public WidgetTypeEnum WidgetType => WidgetTypeEnum.WidgetEditor;
+        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Editor;
     }
 }

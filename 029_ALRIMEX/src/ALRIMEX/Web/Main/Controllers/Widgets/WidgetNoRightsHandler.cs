@@ -27,13 +27,13 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
         public IList<WidgetParameter> GetWidgetParameters()
         {
             // No default or display name; this parameter is filled in by code, not by the user.
-            return new List<WidgetParameter> { new WidgetParameter { Name = PARAM_NAME, ParamType = WidgetParameter.ParameterType.ShortText } };
+            return new List<WidgetParameter> { new WidgetParameter { Name = PARAM_NAME, ParamType = WidgetParameter.ParameterType.String } };
         }
 
         public string DisplayName => "";
         public string Description => "";
         public string WidgetGroupDisplayName => "";
         public bool NeededRightsGranted => true;
-        public WidgetTypeEnum WidgetType => WidgetTypeEnum.NoRights;
+        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Hidden;
     }
 }

@@ -213,7 +213,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 			if (loadPossibleWidgets)
 				PossibleWidgets = WidgetModel.GetPossibleWidgets
 				(widgetType =>
-					widgetType == WidgetTypeEnum.Str || widgetType == WidgetTypeEnum.Wiki
+					widgetType == WidgetTypeEnum.Generic || widgetType == WidgetTypeEnum.Generic
 				);
 		}
 
@@ -298,7 +298,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 			if (loadPossibleWidgets)
 				PossibleWidgets = WidgetModel.GetPossibleWidgets
 				(widgetType =>
-					widgetType == WidgetTypeEnum.Str || widgetType == WidgetTypeEnum.Wiki
+					widgetType == WidgetTypeEnum.Generic || widgetType == WidgetTypeEnum.Generic
 				);
 		}
 
