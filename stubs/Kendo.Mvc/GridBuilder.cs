@@ -233,3 +233,26 @@ namespace Kendo.Mvc.UI.Fluent
         public void Template(Func<object, HelperResult> template) => Templates.Add(template(null).ToHtmlString());
     }
 }
+
+namespace Kendo.Mvc
+{
+    /// <summary>A grid request written as the grid's URL parameters: page, page size, sort and grouping ("field-asc~field-desc") and filter expression.</summary>
+    public class GridCommand
+    {
+        public int Page { get; private set; }
+        public int PageSize { get; private set; }
+        public IList<SortDescriptor> SortDescriptors { get; private set; }
+        public IList<IFilterDescriptor> FilterDescriptors { get; private set; }
+        public IList<GroupDescriptor> GroupDescriptors { get; private set; }
+
+        public static GridCommand Parse(int page, int pageSize, string orderBy, string groupBy, string filter) => new GridCommand
+        {
+            Page = page,
+            PageSize = pageSize,
+            SortDescriptors = DataSourceDescriptorSerializer.DeserializeSorts(orderBy),
+            FilterDescriptors = DataSourceDescriptorSerializer.DeserializeFilters(filter),
+            GroupDescriptors = DataSourceDescriptorSerializer.DeserializeSorts(groupBy)
+                .Select(g => new GroupDescriptor { Member = g.Member, SortDirection = g.SortDirection }).ToList()
+        };
+    }
+}
