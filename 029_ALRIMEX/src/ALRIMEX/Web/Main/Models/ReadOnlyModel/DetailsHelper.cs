@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using MiroLin.BL;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tools;
+using NHibernate.Mapping.ByCode;
+
+namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
+{
+    /// <summary>Detail grids under the rows of a view: what each loads and its header.</summary>
+    public static class DetailsHelper
+    {
+        /// <summary>
+        /// The request of a detail grid: the rows of the detail collection's entity whose owner is the
+        /// master row (its key comes from the row template, "#=Id#"), in the detail's saved view and
+        /// filter; and that entity, whose controller loads the grid.
+        /// </summary>
+        public static (Dictionary<string, string> LinkModel, Type DetailModelType) GetDetailGridLinkModel(EntityViewParameters view, EntityViewDetailParameter detail)
+        {
+            if (view == null) throw new ArgumentNullException(nameof(view));
+            if (detail == null) throw new ArgumentNullException(nameof(detail));
+
+            var collection = detail.GetPropertyPathInfo();
+            var detailType = collection.PropertyType.DetermineCollectionElementOrDictionaryValueType() ?? collection.PropertyType;
+            var byOwner = new PropertyPathInfo(detailType, "Owner.Id");
+            var linkModel = new Dictionary<string, string>
+            {
+                ["filterRootEntity"] = byOwner.RootEntityType.AssemblyQualifiedName,
+                ["filterPropertyPath"] = byOwner.PropertyPathFromRoot,
+                ["filterAddValue"] = byOwner.PropertyName,
+                ["filterOperator"] = FilterOperator.Equal.ToStringEnum(),
+                ["filterValue"] = "#=" + new PropertyPathInfo(view.GetEntityType() ?? collection.RootEntityType).PropertyPath_AsFieldName + "#",
+                ["filterId"] = (detail.FilterId ?? 0).ToString(System.Globalization.CultureInfo.InvariantCulture),
+                ["viewId"] = (detail.LayoutId ?? 0).ToString(System.Globalization.CultureInfo.InvariantCulture)
+            };
+            return (linkModel, detailType);
+        }
+
+        /// <summary>The detail collection's caption, as the tab or page of the grid shows it.</summary>
+        public static string GetDetailGridLocalizedHeader(EntityViewDetailParameter detail) =>
+            LocalizationHelper.GetPropertyCaption(detail.GetPropertyPathInfo());
+    }
+}
