@@ -43,9 +43,9 @@ WriteLiteral("\r\n");
             #line 5 "..\..\Views\Shared\_SelectDashboardDialog.cshtml"
   
     var type = Model;
-    bool portletSelection = (type == MiroLin.Web.Controllers.BaseController.SelectDashboardDialogType.ChooseDashboardOrPortlet || 
-                                type == MiroLin.Web.Controllers.BaseController.SelectDashboardDialogType.ChooseDashboardOrPortletAndColumn);
-    bool columnSelection = (type != MiroLin.Web.Controllers.BaseController.SelectDashboardDialogType.ChooseDashboard);
+    bool portletSelection = (type == MiroLin.Web.Controllers.BaseController.SelectDashboardDialogType.SaveGridAsLink || 
+                                type == MiroLin.Web.Controllers.BaseController.SelectDashboardDialogType.SaveCardAsLink);
+    bool columnSelection = (type != MiroLin.Web.Controllers.BaseController.SelectDashboardDialogType.SaveChartAsWidget);
     var routeValue = new RouteValueDictionary {
         {"Area",  ""},
         {"Controller","Home"},

@@ -1037,7 +1037,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             try
             {
                 userController = (HomeController)IocContainer.Get(ControllerTools.GetCachedControllerHandlerInfo(typeof(HomeController)).ControllerType);
-                string saveGridtoFavoritesDialog = userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveGridLinkToFavorites);
+                string saveGridtoFavoritesDialog = userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveGridAsLink);
                 model.AddSubmenuAction(() => SaveGridLinkToFavorites(0, 0, 0, 0, default(string), default(string), default(int)),
                                 ActionSelectionType.Always,
                                 MiroLin.Web.SR.More,

@@ -224,7 +224,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
                 // True only when viewId parses as a long other than zero. A missing, non-numeric
                 // or "0" view id counts as no explicit view.
                 var isGuid = long.TryParse(viewId, out var guidViewId) && guidViewId != 0;
-                var isDefault = filter != null && filter.LayoutId != 0 && filter.DefaultView == DefaultViewType.SavedView;
+                var isDefault = filter != null && filter.LayoutId != 0 && filter.DefaultView == DefaultViewType.Specified;
                 // The filter's saved layout is used only when no explicit view was asked for. For
                 // example, LayoutId 7 with viewId "12" loads view 12, but with viewId "0" it loads
                 // layout 7.
@@ -278,7 +278,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
                 var filterId2 = filter?.Id ?? 0;
                 TFilterEntity entityFilter = typedQf.GetFilterEntity();
                 var isGuid = long.TryParse(viewId, out var guidViewId) && guidViewId != 0;
-                var isDefault = filter != null && filter.LayoutId != 0 && filter.DefaultView == DefaultViewType.SavedView;
+                var isDefault = filter != null && filter.LayoutId != 0 && filter.DefaultView == DefaultViewType.Specified;
                 var isDefaultLayout = isDefault && !isGuid;
 
                 IReadOnlyCollection<CustomCell<TModel, TDto>> columns = GetAllColumns();
@@ -502,13 +502,13 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
                 .SetSubGroupName(() => SR.Filter)
                 .SetDisplayText(() => SR.SaveAs);
 
-            model.AddToolBarAction(() => NoAction(), ActionSelectionType.None, false, null, null, ButtonType.Default)
+            model.AddToolBarAction(() => NoAction(), ActionSelectionType.None, false, null, null, ButtonType.Tetriary)
                 .SetClientFunction("braderex.moduleData[\"braderex.simpleGridFilter\"].instance.toggleFilterConfig")
                 .SetSubGroupName(() => SR.Filter)
                 .SetActionHtmlClasses("close-portlet-filter")
                 .SetDisplayText(() => SR.Close);
 
-            model.AddToolBarAction(() => NoAction(), ActionSelectionType.None, false, null, null, ButtonType.Default)
+            model.AddToolBarAction(() => NoAction(), ActionSelectionType.None, false, null, null, ButtonType.Tetriary)
                 .SetClientFunction("braderex.moduleData[\"braderex.simpleGridFilter\"].instance.cancelSaveAs")
                 .SetSubGroupName(() => SR.Filter)
                 .SetActionHtmlClasses("hidden cancel-portlet-save-as")

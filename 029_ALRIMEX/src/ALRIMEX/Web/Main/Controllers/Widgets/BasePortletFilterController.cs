@@ -1,3 +1,4 @@
+using MiroLin.Tools;
 using FluentSecurity;
 using FluentSecurity.Configuration;
 using MiroLin.BL;
@@ -149,7 +150,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
                     TFilterEntity newFilter = default(TFilterEntity);
                     if (hasFilterId)
                     {
-                        newFilter = FilterRepo.Get(filterId, EagerLoadingMode.OneEntityWithEagerFetching);
+                        newFilter = FilterRepo.Get(filterId, EagerLoadingMode.FirstLevelRelations);
                         isNew = false;
                     }
 
@@ -237,7 +238,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
             profilesFilterBuilder.Add(entity => entity.Id, FilterOperator.In, string.Join(";", currentUserProfiles.Select(x => x.Id)));
             newFilter.CurrentUserProfilesForPrefilterJSON = profilesFilterBuilder.SerializeJson();
             // If the user has no default profile, this serializes a null.
-            newFilter.DefaultUserProfileJSON = JSON.SerializeObject(currentUserProfiles.FirstOrDefault(x => x.Type == UserProfileType.Default));
+            newFilter.DefaultUserProfileJSON = JSON.SerializeObject(currentUserProfiles.FirstOrDefault(x => x.Type == UserProfileType.Personal));
 
             return newFilter;
         }
