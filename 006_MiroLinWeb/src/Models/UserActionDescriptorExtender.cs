@@ -69,7 +69,7 @@ namespace MiroLin.Web.Models
         }
 
         public static UserActionDescriptor SetDialogChoosing(
-            this UserActionDescriptor desc, bool openDialog, bool isDialogBeforeAction = false,
+            this UserActionDescriptor desc, bool openDialog = true, bool isDialogBeforeAction = false,
             string openDialogConditionFunction = null)
         {
             if (desc == null)
