@@ -12,7 +12,7 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
     /// База для категорий и назначений платежей
     /// </summary>
     public abstract class BalanceImpact2IndexModelBase<TBalImpact, TAcc, TStatusEnum, TBalType> : BalanceImpactIndexModelBaseDataPrep<TBalImpact>
-        where TBalImpact : BalanceImpactBase2<TAcc, TStatusEnum, TBalType>
+        where TBalImpact : BalanceImpactBase2<TAcc, TStatusEnum, TBalType>, new()
         where TAcc : IEntity<long>
         where TStatusEnum : struct, Enum
         where TBalType : struct, Enum

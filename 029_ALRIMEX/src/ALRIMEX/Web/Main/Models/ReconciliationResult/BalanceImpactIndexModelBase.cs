@@ -35,7 +35,7 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
     /// </summary>
     public abstract class BalanceImpactIndexModelBase<TBalImpact, TAcc, TOrigin, TStatusEnum, TBalType> 
         : BalanceImpactIndexModelBaseDataPrep<TBalImpact>
-        where TBalImpact : BalanceImpactBase<TAcc, TOrigin, TStatusEnum, TBalType>
+        where TBalImpact : BalanceImpactBase<TAcc, TOrigin, TStatusEnum, TBalType>, new()
         where TAcc : IEntity<long>
         where TOrigin : IOrigin
         where TStatusEnum : struct, Enum
