@@ -21,6 +21,12 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         private static readonly Dictionary<Type, EntityViewColumnCustomDisplaySettings> _predefinedDisplaySettingsbyType =
             new Dictionary<Type, EntityViewColumnCustomDisplaySettings>();
 
+        /// <summary>Show modes whose grid columns offer filters.</summary>
+        private static readonly HashSet<GridShowMode> _filterableShowModes = new HashSet<GridShowMode>
+        {
+            GridShowMode.Grid, GridShowMode.Select, GridShowMode.MultiSelect
+        };
+
         protected Lazy<BaseGridModelHelper> Helper { get; } = new Lazy<BaseGridModelHelper>(() => new BaseGridModelHelper());
 
         /// <summary>The configuration was passed with the request (grid key) and is not a saved one.</summary>
@@ -28,6 +34,15 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
         /// <summary>Rows of a server-bound chart.</summary>
         public IEnumerable<dynamic> ChartData { get; set; } = Enumerable.Empty<dynamic>();
+
+        /// <summary>A grouping the view shows no column for: the grid adds one for it.</summary>
+        private bool IsEntityViewColumnForXGroupParameter(EntityViewColumnForXGroupParameter grouping) =>
+            TaskConfigurationView.Columns.All(c => c.GetColumnName() != grouping.GetColumnName());
+
+        /// <summary>The values as data attributes of a cell's link: data-name="value".</summary>
+        protected static string GetParamsAsDataAttributes(object parameters) =>
+            string.Join(" ", System.Web.Mvc.HtmlHelper.AnonymousObjectToHtmlAttributes(parameters)
+                .Select(p => "data-" + p.Key + "=\"" + System.Web.HttpUtility.HtmlAttributeEncode(Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture)) + "\""));
 
         /// <summary>Calculated fields of the entity; none unless the model names its configuration.</summary>
         protected virtual ICalcFieldsConfig GetCalcFieldsConfigFactory() => null;
