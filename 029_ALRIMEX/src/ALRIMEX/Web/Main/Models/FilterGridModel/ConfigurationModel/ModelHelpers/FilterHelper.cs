@@ -259,7 +259,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
          if(indexController == null)
             return returned;
 
-         var uri = new TwoValues<string, string>(indexController.EntityTypeName, indexController.AreaName + "/" + indexController.ControllerName);
+         var uri = (EntityPath: indexController.EntityTypeName, GridUrl: indexController.AreaName + "/" + indexController.ControllerName);
 
          // The grid URL must map to a cached controller handler, otherwise only an empty result is
          // returned and user filters are never loaded.
