@@ -131,7 +131,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
             }
 
             sb.Append("];");
-            return GetStringAndRelease(sb);
+            return sb.GetStringAndRelease();
         }
 
         protected bool IsToSkipStatement(HtmlHelper html, RuleType[] actualRuleTypes, Expression<Func<EntityWithExtenders<TRuleVM, long>, RuleType>> expr)
