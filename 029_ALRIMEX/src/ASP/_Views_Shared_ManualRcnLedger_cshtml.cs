@@ -23,7 +23,6 @@ namespace ASP
     using ALRIMEX.Web.Main.Models.ManualReconciliation;
     
 #line 1 "..\..\Views\Shared\ManualRcnLedger.cshtml"
-    using ALRIMEX.Web.Main.Heplers;
     
 #line default
 #line hidden
