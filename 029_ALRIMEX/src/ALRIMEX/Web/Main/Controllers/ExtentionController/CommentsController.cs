@@ -266,9 +266,9 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             model.AddToolBarAction(() => GetComments(default(TId))).SetClientFunction("braderex.moduleData[\"braderex.comments\"].showCommentsAction");
 
             // This action works on a multi-selection and is sent as a POST.
-            model.AddToolBarAction(() => AddComments(default(TId[]), null), ActionSelectionType.Multi).SetClientFunction("braderex.moduleData[\"braderex.comments\"].showMultipleCommentsAction").SetUsePostMethod();
+            model.AddToolBarAction(() => AddComments(default(TId[]), null), ActionSelectionType.Multiple).SetClientFunction("braderex.moduleData[\"braderex.comments\"].showMultipleCommentsAction").SetUsePostMethod();
 
-            model.AddSubmenuAction(() => ClearAllComments(null), ActionSelectionType.Multi, group: MiroLin.Web.SR.More, isCheckBox: false, isUnsavedDataAction: false, isAscending: true)
+            model.AddSubmenuAction(() => ClearAllComments(null), ActionSelectionType.Multiple, group: MiroLin.Web.SR.More, isCheckBox: false, isUnsavedDataAction: false, isAscending: true)
                 .SetClientFunction("braderex.moduleData[\"braderex.comments\"].clearAllComments")
                 .SetSubGroupName(() => MiroLin.Web.SR.Management);
         }

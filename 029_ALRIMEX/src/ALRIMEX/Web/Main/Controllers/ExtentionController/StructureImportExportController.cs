@@ -75,7 +75,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 var filter = new EntityFilterParameters();
                 // The ids are joined into one comma-separated value for a multiple-equal filter on
                 // the entity itself. For example, ids {3, 7} give "3,7".
-                filter.AddFilter(new PropertyPathInfo(EntityType), MiroLin.BL.FilterOperator.NullableMultipleEqual, String.Join(",", ids), typeof(TId));
+                filter.AddFilter(new PropertyPathInfo(EntityType), MiroLin.BL.FilterOperator.In, String.Join(",", ids), typeof(TId));
                 entities = repo.GetByFilter(filter);
             }
             else
@@ -317,7 +317,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
             Expression<Func<StructureImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>, object>>[] resourcesImport =
             {
-                x => x.ImportByStruct(null, 0, null, ImportActionEnum.Process, ImportActionEnum.Process), 
+                x => x.ImportByStruct(null, 0, null, ImportActionEnum.None, ImportActionEnum.None), 
                 x => x.ShowImportRejects()
             };
             foreach (var res in resourcesImport)

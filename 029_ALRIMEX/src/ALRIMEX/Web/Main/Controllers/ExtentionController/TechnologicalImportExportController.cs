@@ -159,7 +159,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 							// meant to create or change are marked Failed. All of them get the
 							// same message, because the exception does not say which item failed.
 							jsonImportDetailsModel.Items
-								.Values.Where(i => i.ActionForEntity != ImportActionEnum.Relate).ForEach(i =>
+								.Values.Where(i => i.ActionForEntity != ImportActionEnum.Ignore).ForEach(i =>
 								{
 									i.ImportResult = JsonImportResult.Failed;
 									i.ImportErrorMessages.Add(Environment.NewLine + e.GetType().Name + ": " + e.Message + " " +
@@ -405,9 +405,9 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 			
 			if (viewingJsonImpExpButtons || isExportAllowedFromConfig)
 			{
-				model.AddSubmenuAction(() => ExportChecked(null), ActionSelectionType.Multi, MiroLin.Web.SR.FileExportImport,
+				model.AddSubmenuAction(() => ExportChecked(null), ActionSelectionType.Multiple, MiroLin.Web.SR.FileExportImport,
 						false, false, null, true, int.MaxValue - 1010, int.MinValue + 2, int.MinValue, null,
-						ControllerNamespace, ControllerName, ButtonType.Dialog, null, null, false)
+						ControllerNamespace, ControllerName, ButtonType.Secondary, null, null, false)
 					.SetClientFunction("braderex.moduleData[\"braderex.actions\"].onExportToJSON")
 					.SetDialogTitle(() => SR.ExportCheckedByStruct)
 					.SetDialogText(() => SR.ExportCheckedDialogText)
@@ -436,7 +436,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
 					model.AddSubmenuAction(() => ImportEntitiesJSON(null, null), ActionSelectionType.None, MiroLin.Web.SR.FileExportImport,
 							false, false, null, true, int.MaxValue - 1005, int.MinValue + 2, int.MinValue, null,
-							null, null, ButtonType.Default,
+							null, null, ButtonType.Tetriary,
 							new
 							{
 								entityTypeId = ClassesByIdRegistry.GetIdByTypeAsGuid(EntityType),
@@ -452,9 +452,9 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 			// The sort values, int.MaxValue minus 1010, 1008, 1007 and 1005, put the four actions
 			// in a fixed order inside the file submenu.
 			model.AddSubmenuAction(() => ExportEntitiesToExcelByFilter(null, null, null, null, null),
-					ActionSelectionType.OnlySomeRecords, MiroLin.Web.SR.FileExportImport,
+					ActionSelectionType.NonSingle, MiroLin.Web.SR.FileExportImport,
 					false, false, null, true, int.MaxValue - 1008, int.MinValue + 2, int.MinValue + 1, null,
-					ControllerNamespace, ControllerName, ButtonType.Dialog, null, null, false)
+					ControllerNamespace, ControllerName, ButtonType.Secondary, null, null, false)
 					.SetClientFunction("braderex.moduleData[\"braderex.actions\"].onExportToExcel")
 					.SetDialogTitle(() => SR.ExportAllByStruct)
 					.SetDialogText(() => SR.ExportAllDialogText)
@@ -470,9 +470,9 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 					});
 			
 			model.AddSubmenuAction(() => ExportEntitiesToExcelByIds(null, null),
-					ActionSelectionType.Multi, MiroLin.Web.SR.FileExportImport,
+					ActionSelectionType.Multiple, MiroLin.Web.SR.FileExportImport,
 					false, false, null, true, int.MaxValue - 1007, int.MinValue + 2, int.MinValue + 1, null,
-					ControllerNamespace, ControllerName, ButtonType.Dialog, null, null, false)
+					ControllerNamespace, ControllerName, ButtonType.Secondary, null, null, false)
 					.SetClientFunction("braderex.moduleData[\"braderex.actions\"].onExportToExcel")
 					.SetDialogTitle(() => SR.ExportCheckedByStruct)
 					.SetDialogText(() => SR.ExportCheckedDialogText)
