@@ -126,7 +126,8 @@ namespace MiroLin.Tech.BL.Tests
             var mapped = new[] { typeof(AttachmentRole), typeof(Users.User), typeof(Users.UserRole), typeof(Users.UserProfile), typeof(SecurityPolicy), typeof(FunctionalRight),
                 typeof(FunctionalRightForPolicyCond), typeof(Settings.AppSettingStore), typeof(Condition.EntityCondition), typeof(EntityFilterParameters), typeof(BaseEntityFilterParameters),
                 typeof(EntityProjectionSettingParameters), typeof(EntityViewParameters), typeof(EntityFilterParameter), typeof(EntityProjectionSettingParameter), typeof(EntityViewColumnParameter),
-                typeof(EntityViewColumnForSortParameter), typeof(EntityViewColumnForXGroupParameter), typeof(EntityViewDetailParameter), typeof(EntityViewPlot), typeof(EntityViewChartParameters) };
+                typeof(EntityViewColumnForSortParameter), typeof(EntityViewColumnForXGroupParameter), typeof(EntityViewDetailParameter), typeof(EntityViewPlot), typeof(EntityViewChartParameters),
+                typeof(EntityViewConditionConfigurationParameter), typeof(EntityViewConditionColumnParameter), typeof(DetailConfiguration), typeof(DetailPageConfiguration) };
             mapper.AddMappings(typeof(Users.User).Assembly.GetTypes().Where(t => !t.IsAbstract && typeof(NHibernate.Mapping.ByCode.IConformistHoldersProvider).IsAssignableFrom(t)
                 && mapped.Contains(t.BaseType?.GetGenericArguments().FirstOrDefault())));
             cfg.AddMapping(mapper.CompileMappingFor(mapped));
