@@ -66,6 +66,12 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         {
         }
 
+        /// <summary>The form (view model configurator) of the entity's layout settings; an entity with settings of its own names its form.</summary>
+        protected virtual Type EntityViewParametersType => typeof(EntitySpecificViewParametersVmConfigurator<EntityViewParameters>);
+
+        /// <summary>The layout settings as the entity's own settings model; an entity with settings of its own wraps them.</summary>
+        protected virtual EntityViewParameters GetEntityViewParameters(EntityViewParameters pars) => pars;
+
         protected BaseModelContext GetModelContext() =>
             new BaseModelContext(GetUrlPrefix(), ControllerArea, ControllerName, RouteData?.Values["action"] as string);
 
