@@ -186,8 +186,15 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         {
             var preFilters = GridControllerHelper.GetPreFilters(dependantFilters, preFiltersJSON)?.Select(f => (FilterParameter)f).Where(f => f != null).ToList();
             var rows = GetEntities(filterModel, viewId, filterId, filter, additionalFilterRules, true, preFilters);
-            return GetSecureJsonResult(rows.Select(r => r.GetType().GetField(nameof(IEntity<TId>.Id))?.GetValue(r) ?? r.GetType().GetProperty(nameof(IEntity<TId>.Id))?.GetValue(r)).ToList());
+            return GetSecureJsonResult(rows.Select(GetRowId).ToList());
         }
+
+        /// <summary>Ids of all rows the filter selects.</summary>
+        protected TId[] GetIdsFromFilter(GridFilterModel filterModel, string filterId, string viewId, string filter) =>
+            GetEntities(filterModel, viewId, filterId, filter, null, true).Select(r => (TId)GetRowId(r)).ToArray();
+
+        private static object GetRowId(object row) =>
+            row.GetType().GetField(nameof(IEntity<TId>.Id))?.GetValue(row) ?? row.GetType().GetProperty(nameof(IEntity<TId>.Id))?.GetValue(row);
 
         /// <summary>Rows of the grid for the filter the client sends, all of them (no paging).</summary>
         protected virtual IReadOnlyList<object> GetEntities(GridFilterModel filterModel, string viewId, string filterId, string kendoFilters, string additionalFilterRules,

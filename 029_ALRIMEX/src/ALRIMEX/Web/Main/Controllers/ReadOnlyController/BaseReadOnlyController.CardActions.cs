@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Web;
 using System.Web.Mvc;
 using MiroLin.BL;
+using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Extenders;
 
 namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
@@ -12,6 +13,13 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
     // card actions and warnings shown over the ledger
     public partial class BaseReadOnlyController<TEntity, TId, TModel, TCardModel, TFRContainer>
     {
+        /// <summary>The request parameter (and view data entry) with the address to return to.</summary>
+        protected const string RedirectUrl = RedirectionHelper.RET_REQUEST_PARAM_NAME;
+
+        /// <summary>The entities an action was refused for, grouped by the reason.</summary>
+        protected static IEnumerable<object> GetGroupedMessagesFrom(IDictionary<TId, string> errors) =>
+            errors.GroupBy(e => e.Value).Select(g => (object)new { Message = g.Key, Ids = g.Select(e => e.Key).ToList() }).ToList();
+
         /// <summary>
         /// Runs a card action: redirects first when the card must come back to where it was opened
         /// from, initializes the form, takes the entity (the given one or a new one), and builds the
