@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using AutoMapper;
 using AutoMapper.EquivalencyExpression;
 
@@ -14,7 +15,10 @@ namespace MiroLin.BL
             new MapperConfiguration(cfg =>
             {
                 cfg.AddCollectionMappers();
-                cfg.AddMaps(Model.GetAssembliesToInspect());
+                // Generic profiles are bases of the entities' own profiles: only closed ones are added.
+                foreach (var profile in Model.GetAssembliesToInspect().SelectMany(a => a.GetTypes())
+                             .Where(t => typeof(Profile).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters))
+                    cfg.AddProfile(profile);
             }).CreateMapper());
 
         public IMapper GlobalMapper => _mapper.Value;
