@@ -7,7 +7,7 @@ using MiroLin.Tech.BL.Users;
 namespace MiroLin.Tech.BL.Tests
 {
     [TestClass]
-    public class GridSettingsTests
+    public class TechGridSettingsTests
     {
         [ClassInitialize]
         public static void Init(TestContext context) => TechBTests.Init(context);
