@@ -5,6 +5,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
     using MiroLin.BL;
     using MiroLin.Web;
     using System.Web.Mvc;
+    using SR = ALRIMEX.Web.Main.SR;
 
     /// <summary>
     /// Default helper for module grid controllers; it adds no scripts to the index page and
