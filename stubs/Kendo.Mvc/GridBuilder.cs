@@ -256,3 +256,32 @@ namespace Kendo.Mvc
         };
     }
 }
+
+namespace Kendo.Mvc.UI
+{
+    public enum FadeDirection { In, Out }
+}
+
+namespace Kendo.Mvc.UI.Fluent
+{
+    public class PopupAnimationBuilder : OptionsBuilder<PopupAnimationBuilder>
+    {
+        public PopupAnimationBuilder Open(Action<PopupOpenAnimationBuilder> configure) => Nested("open", configure);
+    }
+
+    public class PopupOpenAnimationBuilder : OptionsBuilder<PopupOpenAnimationBuilder>
+    {
+        public PopupOpenAnimationBuilder Fade(FadeDirection direction) => Set("effects", direction == FadeDirection.In ? "fade:in" : "fade:out");
+    }
+
+    public partial class TabStripBuilder
+    {
+        public TabStripBuilder Animation(Action<PopupAnimationBuilder> configure)
+        {
+            var animation = new PopupAnimationBuilder();
+            configure?.Invoke(animation);
+            Options["animation"] = animation.Options;
+            return this;
+        }
+    }
+}

@@ -71,7 +71,7 @@ namespace Kendo.Mvc.UI.Fluent
         public override string ToString() => ToHtmlString();
     }
 
-    public class TabStripBuilder : WidgetBuilderBase<TabStripBuilder>
+    public partial class TabStripBuilder : WidgetBuilderBase<TabStripBuilder>
     {
         private readonly TabStripItemFactory _items = new TabStripItemFactory();
         public TabStripBuilder(HtmlHelper helper) : base(helper, "kendoTabStrip", "div") { }

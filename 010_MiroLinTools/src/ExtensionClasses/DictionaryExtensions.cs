@@ -15,5 +15,13 @@ namespace MiroLin.Tools
             }
             return res;
         }
+
+        /// <summary>The dictionary with the other's entries put in (an entry of the other replaces one with the same key).</summary>
+        public static IDictionary<TKey, TValue> Merge<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, IDictionary<TKey, TValue> other)
+        {
+            foreach (var p in other)
+                dictionary[p.Key] = p.Value;
+            return dictionary;
+        }
     }
 }

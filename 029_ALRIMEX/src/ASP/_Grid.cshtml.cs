@@ -20,6 +20,7 @@ namespace ASP
     using ALRIMEX.Web.Main.Models.ReadOnlyModel;
     using CalcFields = MiroLin.Tech.BL.CalcFields;
     using CoreJS = MiroLin.BL.Serialization.JSON;
+    using SR = MiroLin.Web.SR;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/FilterGrid/_Grid.cshtml")]

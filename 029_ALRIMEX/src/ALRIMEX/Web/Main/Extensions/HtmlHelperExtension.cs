@@ -191,7 +191,7 @@ namespace ALRIMEX.Web.Main.Extensions
         /// <summary>
         /// Возвращает ViewBag родительского контроллера
         /// </summary>
-        public static object GetParentViewBag(this HtmlHelper helper)
+        public static dynamic GetParentViewBag(this HtmlHelper helper)
         {
             if (helper?.ViewContext == null)
                 return null;
