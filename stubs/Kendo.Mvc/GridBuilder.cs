@@ -50,7 +50,7 @@ namespace Kendo.Mvc.UI.Fluent
         {
             var events = new GridEventBuilder();
             configure?.Invoke(events);
-            foreach (var handler in events.Handlers) Options[handler.Key] = handler.Value;
+            foreach (var handler in events.Handlers) EventHandlers[handler.Key] = handler.Value;
             return this;
         }
 

@@ -85,6 +85,7 @@ namespace Kendo.Mvc.UI.Fluent
             foreach (var i in visible) sb.Append(i.IsSelected ? "<li class=\"k-state-active\">" : "<li>").Append(HttpUtility.HtmlEncode(i.ItemText)).Append("</li>");
             sb.Append("</ul>");
             foreach (var i in visible) sb.Append("<div>").Append(i.ItemContent?.Invoke(null)).Append("</div>");
+            if (visible.Any(i => i.ContentUrl != null)) Options["contentUrls"] = visible.Select(i => i.ContentUrl).ToArray();
             return sb.ToString();
         }
     }
@@ -102,6 +103,9 @@ namespace Kendo.Mvc.UI.Fluent
         public TabStripItemBuilder Content(Func<object, object> content) { ItemContent = content; return this; }
         public TabStripItemBuilder Selected(bool value) { IsSelected = value; return this; }
         public TabStripItemBuilder Visible(bool value) { IsVisible = value; return this; }
+        internal string ContentUrl;
+        /// <summary>The tab's content is loaded from the address when the tab is opened.</summary>
+        public TabStripItemBuilder LoadContentFrom(string url) { ContentUrl = url; return this; }
     }
 
     public class NumericTextBoxBuilder<T> : WidgetBuilderBase<NumericTextBoxBuilder<T>> where T : struct

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 
@@ -38,7 +39,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
             LoadUrl = loadUrl;
             Order = order;
             Label = label;
-            Header = header;
+            Header = header == null ? null : (Func<string>)(() => header);
         }
 
         public string LoadUrl { get; }
@@ -47,6 +48,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
 
         public string Label { get; }
 
-        public string Header { get; }
+        /// <summary>The markup shown above the detail grid, none when the detail has no header.</summary>
+        public Func<string> Header { get; }
     }
 }
