@@ -32,6 +32,7 @@ namespace Kendo.Mvc.UI.Fluent
 
         public GridBuilder<T> Groupable(Action<GridGroupableSettingsBuilder> configure) => Option("groupable", configure);
         public GridBuilder<T> Sortable(Action<GridSortableSettingsBuilder> configure) => Option("sortable", configure);
+        public GridBuilder<T> Sortable() { Options["sortable"] = true; return this; }
         public GridBuilder<T> Filterable(Action<GridFilterableSettingsBuilder> configure) => Option("filterable", configure);
         public GridBuilder<T> Scrollable(Action<GridScrollSettingsBuilder> configure) => Option("scrollable", configure);
         public GridBuilder<T> Pageable(Action<PageableBuilder> configure) => Option("pageable", configure);
@@ -226,6 +227,7 @@ namespace Kendo.Mvc.UI.Fluent
     {
         /// <summary>The client function whose result is sent with the request.</summary>
         public CrudOperationBuilder Data(string handler) => Set("data", handler);
+        public CrudOperationBuilder Url(string url) => Set("url", url);
     }
 
     public partial class GridToolBarCommandFactory<T>

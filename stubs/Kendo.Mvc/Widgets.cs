@@ -26,6 +26,8 @@ namespace Kendo.Mvc.UI
         public NumericTextBoxBuilder<T> NumericTextBox<T>() where T : struct => new NumericTextBoxBuilder<T>(HtmlHelper);
         public TreeViewBuilder TreeView() => new TreeViewBuilder(HtmlHelper);
         public GridBuilder<T> Grid<T>(IEnumerable<T> data) where T : class => new GridBuilder<T>(HtmlHelper, data);
+        /// <summary>A grid whose rows the data source reads.</summary>
+        public GridBuilder<T> Grid<T>() where T : class => new GridBuilder<T>(HtmlHelper, null);
     }
 }
 

@@ -187,6 +187,7 @@ namespace ALRIMEX.Web.Main {
             public const string InvalidFileType = "InvalidFileType";
             public const string JsonSubGroup = "JsonSubGroup";
             public const string JustifyCenter = "JustifyCenter";
+            public const string Compare = "Compare";
             public const string JustifyFull = "JustifyFull";
             public const string JustifyLeft = "JustifyLeft";
             public const string JustifyRight = "JustifyRight";
@@ -537,6 +538,7 @@ namespace ALRIMEX.Web.Main {
         public static string InvalidFileType => Keys_SR.GetString("InvalidFileType");
         public static string JsonSubGroup => Keys_SR.GetString("JsonSubGroup");
         public static string JustifyCenter => Keys_SR.GetString("JustifyCenter");
+        public static string Compare => Keys_SR.GetString("Compare");
         public static string JustifyFull => Keys_SR.GetString("JustifyFull");
         public static string JustifyLeft => Keys_SR.GetString("JustifyLeft");
         public static string JustifyRight => Keys_SR.GetString("JustifyRight");
