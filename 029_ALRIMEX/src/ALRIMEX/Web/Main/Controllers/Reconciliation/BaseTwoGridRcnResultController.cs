@@ -8,6 +8,7 @@ using System.Linq.Expressions;
 using System.Reflection;
 using System.Web.Mvc;
 using Kendo.Mvc;
+using FilterOperator = Kendo.Mvc.FilterOperator;
 using Kendo.Mvc.UI;
 using MiroLin.BL;
 using MiroLin.BL.Exceptions;

@@ -4,6 +4,7 @@ using System.Linq.Expressions;
 using System.Collections.Generic;
 using System.Linq;
 using Kendo.Mvc;
+using FilterOperator = Kendo.Mvc.FilterOperator;
 using Kendo.Mvc.UI;
 using Kendo.Mvc.UI.Fluent;
 using MiroLin.BL;
