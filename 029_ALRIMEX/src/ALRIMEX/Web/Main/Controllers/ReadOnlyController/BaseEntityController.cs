@@ -43,7 +43,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         protected IList<ConfigurationProfileItem> GetCurrentUserProfileItems()
         {
-            return MiroLin.Tech.BL.Users.User.GetCurrentUserProfiles().Select(p => new ConfigurationProfileItem
+            return IocContainer.Get<IUserSession>().CurrentUser.Entity.GetCurrentUserProfiles().Select(p => new ConfigurationProfileItem
             {
                 Id = p.Id,
                 Name = p.Code,
@@ -64,7 +64,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         /// </summary>
         private string _savedConfigSuffix = "NotInited";
         protected string SavedConfigSuffix => _savedConfigSuffix == "NotInited"
-                ? _savedConfigSuffix = GetType().GetTaskControl().SavedConfigSuffix
+                ? _savedConfigSuffix = ControllersMetadata.GetTaskControl(GetType()).SavedConfigSuffix
                 : _savedConfigSuffix;           
 
         protected string GetAHref(Uri url, string name = null)

@@ -562,7 +562,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         protected virtual void PrepareViewModel(Type vmConfigType, string prefix = null)
         {
-            var info = SetViewModelConfiguratorInfo(vmConfigType, null, new ViewModelVariationParameters
+            SetViewModelConfiguratorInfo(vmConfigType, null, new ViewModelVariationParameters
             {
                 AdditionalControllerInfo = new BaseAdditionalControllerInfo(),
                 ControllerParameterNamePrefix = prefix

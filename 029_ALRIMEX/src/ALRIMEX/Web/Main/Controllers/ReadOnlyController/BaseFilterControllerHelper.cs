@@ -153,7 +153,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 // Caches are cleared only after the transaction completes, so a failed delete
                 // leaves them untouched. Any exception, from the delete or the cache clearing, is
                 // turned into the returned message; an empty string means success.
-                rep.ClearProjectionSettingsQueryCache(refreshFromDb: false, configurationIdToDelete: modelId);
+                rep.ClearProjectionSettingsQueryCache(isCreation: false, id: modelId);
 
                 /*При экспорте могли создаться новые таски*/
                 MenuModel.ClearUserMenusCache();
@@ -244,7 +244,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             if(IocContainer.Get<HideAllPredefinedLayoutsSettings>().Value)
                 return items;
 
-            var layouts = BaseGridModel.Instance<TModel>(SavedConfigSuffix).GetPredefinedViews();
+            var layouts = BaseGridModel.PredifinedInstance(typeof(TModel), SavedConfigSuffix).GetPredefinedViews();
             foreach (var view in layouts)
             {
                 // Predefined layouts use their dictionary key as both item id and TaskId, and a
@@ -315,8 +315,8 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                         // EntityFilterParameters expose their filter list directly. Other
                         // parameter types are described by reflecting over every public instance
                         // property.
-                        if (filter is EntityFilterParameters)
-                            tsItem.FilterInfo = ((EntityFilterParameters) filter).Filters.Select(
+                        if (filter is EntityFilterParameters entityFilter)
+                            tsItem.FilterInfo = entityFilter.Filters.Select(
                                 fi => new TaskConfigurationItem.SimpleFilterInfo(fi.PropertyPath, fi.FilterPropertyValue));
                         else
                         {
