@@ -32,6 +32,7 @@ namespace Kendo.Mvc.UI.Fluent
 
         public GridBuilder<T> Groupable(Action<GridGroupableSettingsBuilder> configure) => Option("groupable", configure);
         public GridBuilder<T> Sortable(Action<GridSortableSettingsBuilder> configure) => Option("sortable", configure);
+        public GridBuilder<T> Sortable() { Options["sortable"] = true; return this; }
         public GridBuilder<T> Filterable(Action<GridFilterableSettingsBuilder> configure) => Option("filterable", configure);
         public GridBuilder<T> Scrollable(Action<GridScrollSettingsBuilder> configure) => Option("scrollable", configure);
         public GridBuilder<T> Pageable(Action<PageableBuilder> configure) => Option("pageable", configure);
@@ -50,7 +51,7 @@ namespace Kendo.Mvc.UI.Fluent
         {
             var events = new GridEventBuilder();
             configure?.Invoke(events);
-            foreach (var handler in events.Handlers) Options[handler.Key] = handler.Value;
+            foreach (var handler in events.Handlers) EventHandlers[handler.Key] = handler.Value;
             return this;
         }
 
@@ -226,6 +227,7 @@ namespace Kendo.Mvc.UI.Fluent
     {
         /// <summary>The client function whose result is sent with the request.</summary>
         public CrudOperationBuilder Data(string handler) => Set("data", handler);
+        public CrudOperationBuilder Url(string url) => Set("url", url);
     }
 
     public partial class GridToolBarCommandFactory<T>
@@ -254,5 +256,34 @@ namespace Kendo.Mvc
             GroupDescriptors = DataSourceDescriptorSerializer.DeserializeSorts(groupBy)
                 .Select(g => new GroupDescriptor { Member = g.Member, SortDirection = g.SortDirection }).ToList()
         };
+    }
+}
+
+namespace Kendo.Mvc.UI
+{
+    public enum FadeDirection { In, Out }
+}
+
+namespace Kendo.Mvc.UI.Fluent
+{
+    public class PopupAnimationBuilder : OptionsBuilder<PopupAnimationBuilder>
+    {
+        public PopupAnimationBuilder Open(Action<PopupOpenAnimationBuilder> configure) => Nested("open", configure);
+    }
+
+    public class PopupOpenAnimationBuilder : OptionsBuilder<PopupOpenAnimationBuilder>
+    {
+        public PopupOpenAnimationBuilder Fade(FadeDirection direction) => Set("effects", direction == FadeDirection.In ? "fade:in" : "fade:out");
+    }
+
+    public partial class TabStripBuilder
+    {
+        public TabStripBuilder Animation(Action<PopupAnimationBuilder> configure)
+        {
+            var animation = new PopupAnimationBuilder();
+            configure?.Invoke(animation);
+            Options["animation"] = animation.Options;
+            return this;
+        }
     }
 }
