@@ -8,6 +8,7 @@ using Castle.MicroKernel.Handlers;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
 using Castle.Windsor;
+using Castle.Facilities.AspNet.SystemWeb;
 using MiroLin.BL;
 using MiroLin.BL.Filtering;
 using MiroLin.Tech.BL.Comments;
@@ -50,7 +51,7 @@ namespace ALRIMEX.Web.Main
 				reg.BasedOn<IViewModelConfigurator>().WithServices(typeof (IViewModelConfigurator)).If(f => !f.IsGenericType).LifestyleTransient();
 			});
 			container.Register(Component.For<IConfigurationFilterItemHelper>().ImplementedBy<ConfigurationFilterItemHelper>().Named(nameof (ConfigurationFilterItemHelper)).LifestyleTransient());
-			container.Register(Component.For<IAuditHelper>().ImplementedBy<AuditHelper>().Named(nameof (AuditHelper)).LifestyleTransient());
+			container.Register(Component.For<IAuditHelper>().ImplementedBy<UI.AuditHelper>().Named(nameof (UI.AuditHelper)).LifestyleTransient());
 			container.Register(Component.For<IDashboardHelper>().ImplementedBy<DashboardHelper>().Named("DashboardHelper").LifestyleTransient());
 			container.Register(Component.For<IDashboardJSONHelper>().ImplementedBy<DashboardJSONHelper>().Named("DashboardJSONHelper")
 				.LifestyleTransient());
