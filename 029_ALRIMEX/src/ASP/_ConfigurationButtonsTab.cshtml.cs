@@ -45,7 +45,7 @@ WriteLiteral(">\r\n");
             case ButtonType.Secondary:
                 btnClass = "btn-secondary";
                 break;
-            case ButtonType.Default:
+            case ButtonType.Tetriary:
                 btnClass = "btn-default";
                 break;
             default: 

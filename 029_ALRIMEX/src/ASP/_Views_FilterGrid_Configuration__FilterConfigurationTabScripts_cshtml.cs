@@ -32,7 +32,7 @@ WriteLiteral("\r\n");
     var js = JavascriptHelper.Create(this);
 
     var profilesFilter = new EntityFilterParametersBuilder<MiroLin.Tech.BL.Users.UserProfile, long>()
-        .Add(entity => entity.Id, FilterOperator.IsIn, string.Join(";", Model.CurrentUserProfiles.Select(x => x.Id)))
+        .Add(entity => entity.Id, FilterOperator.In, string.Join(";", Model.CurrentUserProfiles.Select(x => x.Id)))
         .SerializeJson();
 
     var defaultProfile = JSON.SerializeObject(Model.GetCurrentUserDefaultProfile());
@@ -48,20 +48,20 @@ WriteLiteral("\r\n");
 
         switch (defViewType)
         {
-            case DefaultViewType.DefaultForCurrentUser:
-                result = list.FirstOrDefault(c => c.IsDefaultConfig && c.ProfileType == MiroLin.Tech.BL.Users.UserProfileType.User)
+            case DefaultViewType.Private:
+                result = list.FirstOrDefault(c => c.IsDefaultConfig && c.ProfileType == MiroLin.Tech.BL.Users.UserProfileType.Personal)
                     ?.TaskId;
                 break;
-            case DefaultViewType.DefaultForCurrentRole:
-                result = list.FirstOrDefault(c => c.IsDefaultConfig && c.ProfileType == MiroLin.Tech.BL.Users.UserProfileType.Role)
+            case DefaultViewType.Group:
+                result = list.FirstOrDefault(c => c.IsDefaultConfig && c.ProfileType == MiroLin.Tech.BL.Users.UserProfileType.Group)
                     ?.TaskId;
                 break;
 
-            case DefaultViewType.DefaultForCurrentCompany:
-                result = list.FirstOrDefault(c => c.IsDefaultConfig && c.ProfileType == MiroLin.Tech.BL.Users.UserProfileType.Company)
+            case DefaultViewType.Public:
+                result = list.FirstOrDefault(c => c.IsDefaultConfig && c.ProfileType == MiroLin.Tech.BL.Users.UserProfileType.Public)
                     ?.TaskId;
                 break;
-            case DefaultViewType.Last:
+            case DefaultViewType.Specified:
                 result = selectedLayoutId;
                 break;
             default:

@@ -238,13 +238,13 @@ namespace ALRIMEX.Web.Main.Controllers
 					.SetDisplayText(() => SR.SaveAs)
 					.SetClientFunction("braderex.moduleData[\"braderex.configuredFilter\"].instance.saveAsFilterAction");
 
-			model.AddToolBarAction(() => NoAction(), buttonType: ButtonType.Default)
+			model.AddToolBarAction(() => NoAction(), buttonType: ButtonType.Tetriary)
 					.SetSubGroupName(() => SR.Filter)
 					.SetActionHtmlClasses("hidden cancel-portlet-save-as")
 					.SetDisplayText(() => SR.Cancel)
 					.SetClientFunction("braderex.moduleData[\"braderex.configuredFilter\"].instance.cancelFilterAction");
 
-			model.AddToolBarAction(() => NoAction(), buttonType: ButtonType.Default)
+			model.AddToolBarAction(() => NoAction(), buttonType: ButtonType.Tetriary)
 					.SetSubGroupName(() => SR.Filter)
 					.SetActionHtmlClasses("close-portlet-filter")
 					.SetDisplayText(() => SR.Close)

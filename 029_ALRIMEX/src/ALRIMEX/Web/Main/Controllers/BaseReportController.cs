@@ -193,19 +193,19 @@ namespace ALRIMEX.Web.Main.Controllers
 
             FillBatchTasksActions(model);
 
-            model.AddToolBarAction(() => SaveFilter(null), default(ActionSelectionType), false, null, null, ButtonType.NormalSubmit)
+            model.AddToolBarAction(() => SaveFilter(null), default(ActionSelectionType), false, null, null, ButtonType.Primary)
                 .SetClientFunction("braderex.moduleData[\"braderex.configuredFilter\"].instance.save")
                 .SetActionHtmlClasses("hidden save-portlet-filter")
                 .SetSubGroupName(() => SR.Filter)
                 .SetDisplayText(() => SR.Save);
 
-            model.AddToolBarAction(() => UpdateFilter(null), default(ActionSelectionType), false, null, null, ButtonType.NormalSubmit)
+            model.AddToolBarAction(() => UpdateFilter(null), default(ActionSelectionType), false, null, null, ButtonType.Primary)
                 .SetClientFunction("braderex.moduleData[\"braderex.configuredFilter\"].instance.update")
                 .SetActionHtmlClasses("hidden filter-action-update")
                 .SetSubGroupName(() => SR.Filter)
                 .SetDisplayText(() => SR.Save);
 
-            model.AddToolBarAction(() => NoAction(), default(ActionSelectionType), false, null, null, ButtonType.NormalSubmit)
+            model.AddToolBarAction(() => NoAction(), default(ActionSelectionType), false, null, null, ButtonType.Primary)
                 .SetClientFunction("braderex.moduleData[\"braderex.configuredFilter\"].instance.updateFilterAction")
                 .SetActionHtmlClasses("btn-update")
                 .SetSubGroupName(() => SR.Filter)
@@ -213,7 +213,7 @@ namespace ALRIMEX.Web.Main.Controllers
 
             // This Save As entry uses explicit order values near int.MinValue and SaveFilter as
             // its server action while its own action is NoAction.
-            model.AddToolBarAction(() => NoAction(), default(ActionSelectionType), false, null, null, ButtonType.NormalSubmit,
+            model.AddToolBarAction(() => NoAction(), default(ActionSelectionType), false, null, null, ButtonType.Primary,
                     null, false, true, int.MinValue + 1, int.MinValue + 4, null, () => SaveFilter(null))
                 .SetClientFunction("braderex.moduleData[\"braderex.configuredFilter\"].instance.saveAsFilterAction")
                 .SetActionHtmlClasses("btn-save-as")
@@ -222,15 +222,15 @@ namespace ALRIMEX.Web.Main.Controllers
 
             // Delete asks for confirmation; the Yes button calls the client delete function, and 0
             // here only gives the action a target.
-            model.AddToolBarAction(() => DeleteFilter(0), default(ActionSelectionType), false, null, null, ButtonType.Remove)
+            model.AddToolBarAction(() => DeleteFilter(0), default(ActionSelectionType), false, null, null, ButtonType.Secondary)
                 .SetActionHtmlClasses("filter-action-delete")
                 .SetSubGroupName(() => SR.Filter)
                 .SetDisplayText(() => SR.Delete)
                 .SetDialogChoosing(true, true)
                 .SetDialogText(() => SR.AreYouSureYouWantToDelete)
-                .SetDialogButton(() => SR.Yes, false, "braderex.moduleData[\"braderex.configuredFilter\"].instance.delete", ButtonOrderPriority.Normal);
+                .SetDialogButton(() => SR.Yes, false, "braderex.moduleData[\"braderex.configuredFilter\"].instance.delete", ButtonOrderPriority.Major);
 
-            model.AddToolBarAction(() => NoAction(), default(ActionSelectionType), false, null, null, ButtonType.Remove)
+            model.AddToolBarAction(() => NoAction(), default(ActionSelectionType), false, null, null, ButtonType.Secondary)
                 .SetClientFunction("braderex.moduleData[\"braderex.configuredFilter\"].instance.cancelFilterAction")
                 .SetActionHtmlClasses("hidden cancel-portlet-save-as")
                 .SetSubGroupName(() => SR.Filter)
@@ -247,7 +247,7 @@ namespace ALRIMEX.Web.Main.Controllers
             if (jobHandler == null)
                 return;
 
-            model.AddToolBarAction(() => RunBatchTaskWithParams(null, null), default(ActionSelectionType), false, null, null, ButtonType.Remove)
+            model.AddToolBarAction(() => RunBatchTaskWithParams(null, null), default(ActionSelectionType), false, null, null, ButtonType.Secondary)
                 .SetClientFunction("braderex.moduleData[\"braderex.reportFilter\"].runInBatchTask")
                 .SetSubGroupName(() => SR.Filter)
                 .SetDisplayText(() => SR.RunInBatchTask)

@@ -91,7 +91,7 @@ namespace ALRIMEX.Web.Main.Controllers.ErrorHandling
             // Double quotes become single quotes and the text is HTML-encoded before being
             // serialized for the view.
             List<object> items = new List<object> { new { CurrentPropertyName = exInner.Data["CurrentPropertyName"], ErrorMessage = HttpUtility.HtmlEncode(exInner.Message.Replace('"', '\'')) } };
-            ViewData["CurrentPropertyName"] = items.ToJson(nullValueHandling: true, serializePublicFields: true, maxJsonDepth: 10, serializeClassTypeInfo: true);
+            ViewData["CurrentPropertyName"] = items.ToJson(maxDepth: 10);
         }
     }
 

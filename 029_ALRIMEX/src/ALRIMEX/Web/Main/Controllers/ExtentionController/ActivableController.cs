@@ -369,13 +369,13 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
             model.AddSubmenuAction(() => DeactivateEntity(default(TId)), ActionSelectionType.GuidOrId, MiroLin.Web.SR.More, false,
                     false, null, true, int.MinValue, -2147483644,
-                    null, null, ControllerNamespace, ControllerName, ButtonType.Default, null, null)
+                    null, null, ControllerNamespace, ControllerName, ButtonType.Tetriary, null, null)
                 .SetSubGroupName(() => SR.Activation)
                 .SetClientFunction("braderex.moduleData[\"braderex.deactivation\"].instance.openCard");
 
             model.AddSubmenuAction(() => ActivateEntity(default(TId)), ActionSelectionType.GuidOrId, MiroLin.Web.SR.More, false,
                     false, null, true, int.MinValue, -2147483644, null,
-                    null, ControllerNamespace, ControllerName, ButtonType.Default, null, null)
+                    null, ControllerNamespace, ControllerName, ButtonType.Tetriary, null, null)
                 .SetSubGroupName(() => SR.Activation)
                 .SetClientFunction("braderex.moduleData[\"braderex.deactivation\"].instance.openCard");
         }

@@ -712,7 +712,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     false,
                     ControllerNamespace,
                     ControllerName,
-                    ButtonType.Default,
+                    ButtonType.Tetriary,
                     jobH.ShortCaption,
                     true,
                     true,
@@ -969,7 +969,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     null,
                     ControllerNamespace,
                     ControllerName,
-                    ButtonType.Default,
+                    ButtonType.Tetriary,
                     null,
                     null,
                     false)
@@ -981,7 +981,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     false,
                     ControllerNamespace,
                     ControllerName,
-                    ButtonType.Default,
+                    ButtonType.Tetriary,
                     null,
                     false,
                     true,
@@ -1013,7 +1013,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     false,
                     ControllerNamespace,
                     ControllerName,
-                    ButtonType.Default,
+                    ButtonType.Tetriary,
                     null,
                     false,
                     true,
@@ -1051,14 +1051,14 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                 null,
                                 ControllerNamespace,
                                 ControllerName,
-                                ButtonType.Default,
+                                ButtonType.Tetriary,
                                 null,
                                 null,
                                 false)
                         .SetDialogTitle(() => SR.SaveGridToFavorites)
                         .SetDialogText(() => saveGridtoFavoritesDialog)
-                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveGridLinkToFavorites", ButtonOrderPriority.Yes)
-                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Yes)
+                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveGridLinkToFavorites", ButtonOrderPriority.Major)
+                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Major)
                         .SetDialogChoosing(true, true, null)
                         .SetDisplayText(() => SR.SaveToFavorites)
                         .SetSubGroupName(() => MiroLin.Web.SR.CustomizeUI);
@@ -1076,14 +1076,14 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                 null,
                                 ControllerNamespace,
                                 ControllerName,
-                                ButtonType.Default,
+                                ButtonType.Tetriary,
                                 null,
                                 null,
                                 false)
                         .SetDialogTitle(() => SR.SaveGridToPortlet)
                         .SetDialogText(() => userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveGridAsPortlet))
-                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveGridLinkAsPortlet", ButtonOrderPriority.Yes)
-                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Yes)
+                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveGridLinkAsPortlet", ButtonOrderPriority.Major)
+                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Major)
                         .SetDialogChoosing(true, true, null)
                         .SetDisplayText(() => SR.SaveAsPortlet)
                         .SetSubGroupName(() => MiroLin.Web.SR.CustomizeUI);
@@ -1101,14 +1101,14 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                 null,
                                 ControllerNamespace,
                                 ControllerName,
-                                ButtonType.Default,
+                                ButtonType.Tetriary,
                                 null,
                                 null,
                                 false)
                         .SetDialogTitle(() => SR.SaveAsWidget)
                         .SetDialogText(() => userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveChartAsWidget))
-                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveChartAsWidget", ButtonOrderPriority.Yes)
-                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Yes)
+                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveChartAsWidget", ButtonOrderPriority.Major)
+                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Major)
                         .SetDialogChoosing(true, true, null)
                         .SetDisplayText(() => SR.SaveChartAsWidget)
                         .SetSubGroupName(() => MiroLin.Web.SR.CustomizeUI);
