@@ -120,7 +120,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
         {
             // Loads versioned and collection data eagerly so the files are available after the
             // session closes.
-            var entity = IocContainer.Get<IViewRepository<TVMEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.VersionedStrategy | EagerLoadingMode.CollectionStrategy);
+            var entity = IocContainer.Get<IViewRepository<TVMEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.FirstLevelRelations | EagerLoadingMode.CascadeDetails);
 
             if (entity?.Entity == null)
                 throw new HttpException(404, MiroLin.BL.SR.EntityNotFound);

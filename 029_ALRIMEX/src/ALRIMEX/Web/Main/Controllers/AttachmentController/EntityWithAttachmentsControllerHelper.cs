@@ -103,7 +103,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
         throw new ArgumentNullException(nameof(entityWithExtenders));
       // When the caller passes no previous version, it is loaded with its attachments so removed
       // files can be detected.
-      prevVerEntity = prevVerEntity ?? Repository.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.JustAttachedDetails);
+      prevVerEntity = prevVerEntity ?? Repository.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.CascadeDetails);
 
       // ToList takes a snapshot because the loop removes from and adds to the same Files
       // collection.
@@ -150,7 +150,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
         throw new ArgumentNullException(nameof(entityWithExtenders));
       // The attachments are read before the base delete runs; success also requires that the
       // record existed with a Files collection.
-      var filesToDelete = Repository.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.JustAttachedDetails)?.Files;
+      var filesToDelete = Repository.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.CascadeDetails)?.Files;
       return base.TryDeleteEntity(entityWithExtenders) && filesToDelete != null;
     }
 
@@ -191,7 +191,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
     public AttachmentsResult TryDeleteFiles(string id, long[] fileIds)
     {
       var idValue = GetIdFromString(id);
-      var entity = GetEntityWithExtenders(idValue, EagerLoadingMode.JustAttachedDetails);
+      var entity = GetEntityWithExtenders(idValue, EagerLoadingMode.CascadeDetails);
       DoInTransaction(() => DeleteFiles(entity, fileIds));
       // The client gets a single empty entry whose only content is the record version after
       // deletion.
@@ -203,7 +203,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
     public AttachmentsResult TryDeleteFile(string id, long? fileId)
     {
       var idValue = GetIdFromString(id);
-      var entity = GetEntityWithExtenders(idValue, EagerLoadingMode.JustAttachedDetails);
+      var entity = GetEntityWithExtenders(idValue, EagerLoadingMode.CascadeDetails);
       DoInTransaction(() => DeleteFile(entity, fileId));
       var result = new AttachmentsResult() { files = new List<AttachmentInfoModel>() { new AttachmentInfoModel() } };
       SetResultEntityVersion(result.files[0], entity.Entity);
@@ -232,7 +232,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
       {
         var idValue = GetIdFromString(id);
 
-        var entityWithExtender = GetEntityWithExtenders(idValue, EagerLoadingMode.JustAttachedDetails);
+        var entityWithExtender = GetEntityWithExtenders(idValue, EagerLoadingMode.CascadeDetails);
         entity = entityWithExtender.Entity;
         var attachedFileStore = GetAttachedFileStore(type, role, fileDescription);
         attachmentsResult = GetAttachmentsResult(files, attachedFileStore, entity);
@@ -336,7 +336,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
     /// </summary>
     public void CloneAttachments(TId clonedId, TEntity entity)
     {
-      var sourceEntity = Repository.Get(clonedId, EagerLoadingMode.JustAttachedDetails);
+      var sourceEntity = Repository.Get(clonedId, EagerLoadingMode.CascadeDetails);
       if (sourceEntity == null) return;
       DoInTransaction(() =>
       {

@@ -120,7 +120,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             var redirectUrl = GetRedirect();
             // Both sides are loaded eagerly so the security checks and the delete can see related
             // records.
-            var entity = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithBothSides);
+            var entity = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.FirstLevelRelations);
             // A missing record is reported as a 404 through the usual handler, and the user is
             // then redirected.
             if (entity == null)
@@ -169,7 +169,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             string warningMsg = string.Empty;
 
             TryDoAction(str,
-                GetEntities<TEntity, TId>(ControllerHelper.GetDBEntityWithExtenders, ids, EagerLoadingMode.WithBothSides),
+                GetEntities<TEntity, TId>(ControllerHelper.GetDBEntityWithExtenders, ids, EagerLoadingMode.FirstLevelRelations),
                 entity =>
                 {
                     entity.AddEntityToSecurityContext();

@@ -703,7 +703,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
                 return this.GetWarningsForLedger(errors, originalRedirectUrl, "");
             }
             var currentMethod = MethodBase.GetCurrentMethod();
-            this.TryDoAction(actionUrl, GetEntities(ControllerHelper.GetEntityWithExtenders, ids, EagerLoadingMode.Extenders), ewe =>
+            this.TryDoAction(actionUrl, GetEntities(ControllerHelper.GetEntityWithExtenders, ids, EagerLoadingMode.None), ewe =>
             {
                 
                 using (IocContainer.Get<IOprnContext>().AddContext(XEyeTicketStatus.Bulk))

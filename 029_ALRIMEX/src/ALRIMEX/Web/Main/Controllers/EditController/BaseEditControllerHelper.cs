@@ -105,7 +105,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             // Only persisted business entities are checked. Transient (new) entities and view
             // models skip the lookup. A missing persisted record yields HTTP 404 before any update
             // runs.
-            if (!entityWithExtenders.Entity.IsTransient() && !(entityWithExtenders.Entity is IViewModel) && Repository.GetWithExtenders(id, EagerLoadingMode.Full) == null)
+            if (!entityWithExtenders.Entity.IsTransient() && !(entityWithExtenders.Entity is IViewModel) && Repository.GetWithExtenders(id, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)) == null)
                 throw new HttpException(404, MiroLin.BL.SR.EntityNotFound);
 
             UpdateEntity(entityWithExtenders);
@@ -119,7 +119,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
         public EntityWithExtenders<TVMEntity, TId> CloneEntity(TId id)
         {
             // Full eager loading, so the clone also carries the related data.
-            EntityWithExtenders<TEntity, TId> businessEntityWithExtenders = Repository.GetWithExtenders(id, EagerLoadingMode.Full);
+            EntityWithExtenders<TEntity, TId> businessEntityWithExtenders = Repository.GetWithExtenders(id, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations));
             if (businessEntityWithExtenders == null)
             {
                 throw new HttpException(404, MiroLin.BL.SR.EntityNotFound);

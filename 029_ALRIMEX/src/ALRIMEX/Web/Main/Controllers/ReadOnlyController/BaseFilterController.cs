@@ -127,7 +127,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             {
                 // Each id is loaded separately with eager loading, so one query runs per selected
                 // entity.
-                var entities = ids.Select(id => RepositoryHelper.Get(EntityType, id, EagerLoadingMode.Eager)).ToList();
+                var entities = ids.Select(id => RepositoryHelper.Get(EntityType, id, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations))).ToList();
                 templates = templates.Where(x => !x.IsSubTicket && (x.Condition == null || entities.All(e => x.Condition.IsTrueFor(e)))).ToList();
             }
 
@@ -443,7 +443,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             }
             else
             {
-                dashboard = IocContainer.Get<IRepository<Dashboard, long>>().Get(dashboardId, EagerLoadingMode.Eager);
+                dashboard = IocContainer.Get<IRepository<Dashboard, long>>().Get(dashboardId, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations));
                 if (dashboard == null)
                 {
                     return;
@@ -472,7 +472,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             }
             else
             {
-                portlet = IocContainer.Get<IRepository<Portlet, long>>().Get(portletId, EagerLoadingMode.Eager);
+                portlet = IocContainer.Get<IRepository<Portlet, long>>().Get(portletId, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations));
                 if (portlet == null)
                 {
                     return;

@@ -153,7 +153,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         [ActionTypeActivityLog(ActionType.Edit)]
         public virtual ActionResult ResolveOrCancelPropositions(long id)
         {
-            var proposition = RcnResultRepo.Get(id, EagerLoadingMode.Disabled);
+            var proposition = RcnResultRepo.Get(id, EagerLoadingMode.None);
             var defaultMessage = SR.CannotReconcile;
 
             if (proposition != null)
@@ -313,7 +313,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             // visible only for Pre and Cancel results, and its text follows the type.
             var jsonResult = CustomTaskController.DoActionWithJsonStatus(() =>
             {
-                var proposition = RcnResultRepo.Get(resultId, EagerLoadingMode.Disabled);
+                var proposition = RcnResultRepo.Get(resultId, EagerLoadingMode.None);
                 var visible = false;
                 var text = "";
                 if (proposition != null && (proposition.ResTp == RcnType.Pre || proposition.ResTp == RcnType.Cancel))
@@ -421,7 +421,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         {
             // Full eager loading, so that the entity and its extenders are complete before
             // deletion.
-            var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(resultId, EagerLoadingMode.Full);
+            var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(resultId, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations));
 
             if (entityWithExtenders == null)
             {

@@ -239,7 +239,7 @@ namespace MiroLin.Tech.BL.RecEngine.Helpers
 					continue;
 				}
 
-				TAccount account = IocContainer.Get<IRepository<TAccount, long>>().Get(accountId, EagerLoadingMode.AutoJoins);
+				TAccount account = IocContainer.Get<IRepository<TAccount, long>>().Get(accountId, EagerLoadingMode.FirstLevelRelations);
 				// The limit is looked up as of the current local time.
 				decimal discrepancy = discrRepo.GetDiscrepancyLimitByAccount(account, applicability, out bool isPercentage, DateTime.Now);
 
