@@ -367,13 +367,13 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             if (model == null) throw new ArgumentNullException(nameof(model));
             base.FillActions(model);
 
-            model.AddSubmenuAction(() => DeactivateEntity(default(TId)), ActionSelectionType.GuidOrId, MiroLin.Web.SR.More, false,
+            model.AddSubmenuAction(() => DeactivateEntity(default(TId)), ActionSelectionType.Single, MiroLin.Web.SR.More, false,
                     false, null, true, int.MinValue, -2147483644,
                     null, null, ControllerNamespace, ControllerName, ButtonType.Tetriary, null, null)
                 .SetSubGroupName(() => SR.Activation)
                 .SetClientFunction("braderex.moduleData[\"braderex.deactivation\"].instance.openCard");
 
-            model.AddSubmenuAction(() => ActivateEntity(default(TId)), ActionSelectionType.GuidOrId, MiroLin.Web.SR.More, false,
+            model.AddSubmenuAction(() => ActivateEntity(default(TId)), ActionSelectionType.Single, MiroLin.Web.SR.More, false,
                     false, null, true, int.MinValue, -2147483644, null,
                     null, ControllerNamespace, ControllerName, ButtonType.Tetriary, null, null)
                 .SetSubGroupName(() => SR.Activation)

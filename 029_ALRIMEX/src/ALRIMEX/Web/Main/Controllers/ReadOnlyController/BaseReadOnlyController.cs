@@ -708,7 +708,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             UserActionDescriptor action = string.IsNullOrEmpty(jobH.SubMenuName) ?
                 model.AddToolBarAction(
                     () => RunBatchTaskWithParams(null, null),
-                    ActionSelectionType.HasAnyRows,
+                    ActionSelectionType.Filtered,
                     false,
                     ControllerNamespace,
                     ControllerName,
@@ -724,7 +724,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     .SetTitleText(() => (jobH.ExecutionCaption + " (" + SR.RunInBatchTask + ")")) :
                 model.AddSubmenuAction(
                     () => RunBatchTaskWithParams(null, null),
-                    ActionSelectionType.HasAnyRows,
+                    ActionSelectionType.Filtered,
                     jobH.SubMenuName,
                     false,
                     false,
@@ -785,17 +785,17 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             // the selection type as None.
             if (cardinality.HasFlags(HeavyJobCardinality.Collection))
             {
-                batchActionType = ActionSelectionType.HasAnyRows;
+                batchActionType = ActionSelectionType.Filtered;
             }
             else if (cardinality.HasFlags(HeavyJobCardinality.Scalar))
             {
                 batchActionType = cardinality.HasFlags(HeavyJobCardinality.Collection)
-                                  ? ActionSelectionType.HasFewRows
-                                  : ActionSelectionType.HasOnlyOneRowSelected;
+                                  ? ActionSelectionType.Multiple
+                                  : ActionSelectionType.Single;
             }
             else if (cardinality.HasFlags(HeavyJobCardinality.Ledger))
             {
-                batchActionType = ActionSelectionType.Always;
+                batchActionType = ActionSelectionType.None;
             }
 
             // A disabled action shows the reason as its tooltip, replacing the execution caption
@@ -957,7 +957,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             model.IsAudited = typeof(TEntity).GetBusinessEntityTypeFromViewModel().IsEntityAudited();
             model.AddSubmenuAction(
                     () => Details(default(TId)),
-                    ActionSelectionType.HasAnyRows,
+                    ActionSelectionType.Filtered,
                     MiroLin.Web.SR.More,
                     false,
                     false,
@@ -977,7 +977,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
             model.AddToolBarAction(
                     () => SelectAll(null, null, null, null, null, null, null),
-                    ActionSelectionType.Independent,
+                    ActionSelectionType.None,
                     false,
                     ControllerNamespace,
                     ControllerName,
@@ -1009,7 +1009,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
             model.AddToolBarAction(
                     () => SelectAll(null, null, null, null, null, null, null),
-                    ActionSelectionType.Independent,
+                    ActionSelectionType.None,
                     false,
                     ControllerNamespace,
                     ControllerName,
@@ -1039,7 +1039,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 userController = (HomeController)IocContainer.Get(ControllerTools.GetCachedControllerHandlerInfo(typeof(HomeController)).ControllerType);
                 string saveGridtoFavoritesDialog = userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveGridAsLink);
                 model.AddSubmenuAction(() => SaveGridLinkToFavorites(0, 0, 0, 0, default(string), default(string), default(int)),
-                                ActionSelectionType.Always,
+                                ActionSelectionType.None,
                                 MiroLin.Web.SR.More,
                                 false,
                                 false,
@@ -1064,7 +1064,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                         .SetSubGroupName(() => MiroLin.Web.SR.CustomizeUI);
 
                 model.AddSubmenuAction(() => SaveGridAsPortlet(0, 0, 0, default(string), default(string), default(int)),
-                                ActionSelectionType.Always,
+                                ActionSelectionType.None,
                                 MiroLin.Web.SR.More,
                                 false,
                                 false,
@@ -1089,7 +1089,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                         .SetSubGroupName(() => MiroLin.Web.SR.CustomizeUI);
 
                 model.AddSubmenuAction(() => SaveChartAsWidget(0, 0, 0),
-                                ActionSelectionType.Always,
+                                ActionSelectionType.None,
                                 MiroLin.Web.SR.More,
                                 false,
                                 false,
