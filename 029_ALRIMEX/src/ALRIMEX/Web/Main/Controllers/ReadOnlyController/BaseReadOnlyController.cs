@@ -567,7 +567,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             try
             {
                 object checkId = id;
-                if (checkId.IsShadowCopyId())
+                if (ShadowCopyManager.IsShadowCopyId(checkId))
                 {
                     // The shadow-copy filter is turned off so the copy row can be loaded, and it
                     // is turned back on only on the normal path. If the load throws a 404, the
@@ -954,7 +954,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             FillBatchTasksActions(model);
             // Audit availability is decided for the business entity type behind a view model, not
             // for the view model itself.
-            model.IsAudited = typeof(TEntity).GetBusinessEntityTypeFromViewModel().IsEntityAudited();
+            model.IsAudited = MappingConvention.IsEntityAudited(typeof(TEntity).GetBusinessEntityTypeFromViewModel());
             model.AddSubmenuAction(
                     () => Details(default(TId)),
                     ActionSelectionType.HasAnyRows,
