@@ -41,6 +41,8 @@ public partial class EntityTreeItem
 	public Type EntityType { get; set; }
 	public bool IsOptionalForLookup { get; set; }
 	public bool IsUdf { get; set; }
+	/// <summary>Position of the item among the selected ones (columns, sortings...) of a setting.</summary>
+	public int Order { get; set; }
 
 	private PropertyPathInfo _valuePropPath;
 	/// <summary>Value read as a property path, parsed once.</summary>

@@ -85,8 +85,8 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 				SqlTypeName = a.item.SqlTypeName,
 				SubEntityType = a.item.SubEntityType,
 				Id = a.item.Value,
-				LayoutConfigId = a.taskParam.LayoutId,
-				FilterConfigId = a.taskParam.FilterId,
+				LayoutConfigId = a.taskParam.LayoutId ?? 0,
+				FilterConfigId = a.taskParam.FilterId ?? 0,
 				PageId = a.taskParam.Page?.Id ?? 0
 			}).ToList();
 
