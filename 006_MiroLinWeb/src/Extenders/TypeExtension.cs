@@ -253,7 +253,7 @@ namespace MiroLin.Web.Extenders
             return GetFilterValueType(type, propertyPath, null, out enumValues, entityType, subentityType, customType);
         }
 
-        public static string GetFilterValueType(this Type type, string propertyPath, PropertyPathInfo pInfo, out IReadOnlyDictionary<string, string> enumValues, Type entityType, Type subentityType, string customType)
+        public static string GetFilterValueType(this Type type, string propertyPath, PropertyPathInfo pInfo, out IReadOnlyDictionary<string, string> enumValues, Type entityType, Type subentityType, string customType = null)
         {
             enumValues = null;
             // A null type is only meaningful with a custom type. Any other value besides

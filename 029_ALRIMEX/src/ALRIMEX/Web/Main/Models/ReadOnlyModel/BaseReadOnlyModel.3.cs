@@ -418,7 +418,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             case GridShowMode.ScrollableAllDataGrid:
                {
                   ColumnLink link = GetColumnLink(propertyPathInfo);
-                  if (propertyPathInfo.RootEntityType.IsIndirectReference() && EntityType != propertyPathInfo.RootEntityType)
+                  if (MappingConvention.IsIndirectReference(propertyPathInfo.RootEntityType) && EntityType != propertyPathInfo.RootEntityType)
                      link = ColumnLink.EmptyLink;
 
                   return GetGridColumnClientTemplate(link.LinkToEntity, content, propertyPathInfo, link.LinkDataAttr, modifier, propertyType);

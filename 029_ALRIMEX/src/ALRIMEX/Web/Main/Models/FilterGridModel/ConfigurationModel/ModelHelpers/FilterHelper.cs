@@ -219,7 +219,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
             throw new ArgumentNullException(nameof(filter));
          // For condition filters any detail field may aggregate; otherwise the field must also
          // come through an indirect reference.
-         return isForCondFilter ? filter.IsFromDetail : filter.EntityType.IsIndirectReference() && filter.IsFromDetail;
+         return isForCondFilter ? filter.IsFromDetail : MappingConvention.IsIndirectReference(filter.EntityType) && filter.IsFromDetail;
       }
 
       public static bool CheckIfFilterCanHasAggregates(TreeListNode filter, bool isForCondFilter)
@@ -229,7 +229,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
          // Same rule as the EntityTreeItem overload: condition filters need only IsFromDetail.
          return isForCondFilter
             ? filter.IsFromDetail
-            : filter.EntityType.IsIndirectReference() && filter.IsFromDetail;
+            : MappingConvention.IsIndirectReference(filter.EntityType) && filter.IsFromDetail;
       }
 
       public static IReadOnlyCollection<EntityFilterParameters> GetRootEntityFiltersByFieldPath(string fieldPath)
