@@ -56,6 +56,7 @@ namespace MiroLin.BL.Serialization
         public static object DeserializeObject(string json) => JsonConvert.DeserializeObject(json);
 
         public static T DeserializeObject<T>(string json) => JsonConvert.DeserializeObject<T>(json);
+        public static T DeserializeObject<T>(string json, JsonSerializerSettings settings) => JsonConvert.DeserializeObject<T>(json, settings);
 
         public static T DeserializeAnonymousType<T>(string json, T prototype) => JsonConvert.DeserializeAnonymousType(json, prototype);
 

@@ -37,7 +37,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 {
                     // Outside server binding the maximum is read from the grid rows, but the field
                     // type still comes from the chart rows.
-                    result = (double)GridData.Max(x => double.Parse(x.GetType().GetFieldOrRaise(FieldName).GetValue(x)));
+                    result = (double)GridData.Max(x => double.Parse((string)x.GetType().GetFieldOrRaise(FieldName).GetValue(x)));
                 }
                 else
                 {
