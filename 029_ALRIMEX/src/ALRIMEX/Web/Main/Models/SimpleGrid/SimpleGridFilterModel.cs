@@ -109,7 +109,7 @@ namespace ALRIMEX.Web.Main.Models.SimpleGrid {
             yield return new ParamViewItem {
                 Name = "Code",
                 PrmType = typeof(string).FullName,
-                Text = SR.Code,
+                Text = MiroLin.BL.SR.Code,
                 CssClass = "col-lg-3 col-md-6",
                 IsForSaveAs = true,
             };
@@ -209,7 +209,7 @@ namespace ALRIMEX.Web.Main.Models.SimpleGrid {
                 }
                 bld.Append(@"{
     ""id"": """).Append(item.Name).Append(@""",
-    ""value"": ").AppendLine(Serialization.JSON.ToString(valStr)).Append("},");
+    ""value"": ").AppendLine(MiroLin.BL.Serialization.JSON.ToString(valStr)).Append("},");
             }
             // Drops the trailing comma. With no items this removes the opening bracket instead and
             // the result is just "]".
@@ -272,7 +272,7 @@ namespace ALRIMEX.Web.Main.Models.SimpleGrid {
                 sb.Append('"').Append(kv.Key).Append("\": [");
                 foreach (var depProp in kv.Value) {
                     sb.Append(@"{ ""targetname"": """).Append(depProp.Item1).Append(@""", subproperty: [")
-                        .Append(Serialization.JSON.ToString((string)depProp.Item2)).Append(@"], operator: """).Append(depProp.Item3.ToStringEnum()).Append(@""" },");
+                        .Append(MiroLin.BL.Serialization.JSON.ToString((string)depProp.Item2)).Append(@"], operator: """).Append(depProp.Item3.ToStringEnum()).Append(@""" },");
                 }
                 // Removes the comma after the last dependency so the array closes cleanly. An
                 // empty list stays as "[]".
