@@ -48,7 +48,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             result.values.Add(new { value = GetValuePathName(chart.ValueAxis_Info, chart.Aggregate), aggregate = chart.Aggregate.ToStringEnum().ToLowerInvariant() });
          }
 
-         return Serialization.JSON.SerializeObject(result);
+         return MiroLin.BL.Serialization.JSON.SerializeObject(result);
       }
 
       public override void BindIdColumnDynamic(GridColumnFactory<object> col)
