@@ -65,7 +65,7 @@ WriteLiteral("\r\n");
 
     var languagesModel = new LanguagesModel
     {
-        Languages = UserCultureLocalizationHelper.SupportedLanguages,
+        Languages = new System.Collections.Generic.HashSet<MiroLin.BL.Localization.LocalCultureEnum>(UserCultureLocalizationHelper.SupportedLanguages),
         SelectedLanguageCode = UserCultureLocalizationHelper.GetCultureEnumByLCID(culture.LCID),
         Enabled = UserCultureLocalizationHelper.IsEnabled
     };
@@ -655,7 +655,7 @@ WriteAttribute("baseUrl", Tuple.Create("\r\n           baseUrl=\"", 10168), Tupl
 WriteAttribute("debug", Tuple.Create("\r\n           debug=\"", 10209), Tuple.Create("\"", 10276)
 , Tuple.Create(Tuple.Create("", 10229), Tuple.Create<System.Object, System.Int32>(
 #line 254 "..\..\Views\Shared\_NextLayout.cshtml"
-                                               StringExtentions.ToStringInvariant(isDebugging).ToLowerInvariant()
+                                               MiroLin.Tools.StringExtentions.ToStringInvariant(isDebugging).ToLowerInvariant()
 
 #line default
 #line hidden
@@ -665,7 +665,7 @@ WriteAttribute("debug", Tuple.Create("\r\n           debug=\"", 10209), Tuple.Cr
 WriteAttribute("logEvents", Tuple.Create("\r\n           logEvents=\"", 10277), Tuple.Create("\"", 10352)
 , Tuple.Create(Tuple.Create("", 10301), Tuple.Create<System.Object, System.Int32>(
 #line 255 "..\..\Views\Shared\_NextLayout.cshtml"
-                                                      StringExtentions.ToStringInvariant(isDebug).ToLowerInvariant()
+                                                      MiroLin.Tools.StringExtentions.ToStringInvariant(isDebug).ToLowerInvariant()
 
 #line default
 #line hidden
@@ -675,7 +675,7 @@ WriteAttribute("logEvents", Tuple.Create("\r\n           logEvents=\"", 10277), 
 WriteAttribute("logPublicFunc", Tuple.Create("\r\n           logPublicFunc=\"", 10353), Tuple.Create("\"", 10436)
 , Tuple.Create(Tuple.Create("", 10381), Tuple.Create<System.Object, System.Int32>(
 #line 256 "..\..\Views\Shared\_NextLayout.cshtml"
-                                                                   StringExtentions.ToStringInvariant(logEvents).ToLowerInvariant()
+                                                                   MiroLin.Tools.StringExtentions.ToStringInvariant(logEvents).ToLowerInvariant()
 
 #line default
 #line hidden
