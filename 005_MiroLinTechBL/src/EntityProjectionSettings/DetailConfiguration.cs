@@ -17,6 +17,9 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
         public virtual DetailMode Mode { get; set; }
 
+        /// <summary>The details load with the rows of the grid rather than when a row is opened.</summary>
+        public virtual bool LoadImmediately { get; set; }
+
         /// <summary>A page added here belongs to this configuration and is stored with it.</summary>
         public virtual ISet<DetailPageConfiguration> Pages
         {
