@@ -212,7 +212,7 @@ namespace MiroLin.Web.Models
         /// <param name="actionCaption">Текст для действия (кнопки). Если не задано, берется из имени действия.</param>
         /// <param name="permitDuplicate">Разрешить ли добавление в список действий действия с тем же обработчиком.</param>
         /// <param name="setDefaultDialogButton">Установка кнопки "закрыть" для диалогового окна после вызова действия, и для тулбара.</param>
-        public UserActionDescriptor AddToolBarAction(Expression<Func<ActionResult>> expression, ActionSelectionType selectionType,
+        public UserActionDescriptor AddToolBarAction(Expression<Func<ActionResult>> expression, ActionSelectionType selectionType = ActionSelectionType.None,
             bool openDialog = false, string controllerNamespace = null, string controllerName = null,
             ButtonType toolbarButtonType = ButtonType.Tetriary, string actionCaption = null, bool permitDuplicate = false, bool setDefaultDialogButton = true,
             int actionZIndex = PRINT_BUTTON_GROUP_INDEX, int groupZIndex = MORE_BUTTON_GROUP_INDEX,
