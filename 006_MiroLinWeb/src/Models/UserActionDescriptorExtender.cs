@@ -69,7 +69,7 @@ namespace MiroLin.Web.Models
         }
 
         public static UserActionDescriptor SetDialogChoosing(
-            this UserActionDescriptor desc, bool openDialog, bool isDialogBeforeAction = false,
+            this UserActionDescriptor desc, bool openDialog = true, bool isDialogBeforeAction = false,
             string openDialogConditionFunction = null)
         {
             if (desc == null)
@@ -297,7 +297,7 @@ namespace MiroLin.Web.Models
         }
 
         public static UserActionDescriptor SetUsePostMethod(
-            this UserActionDescriptor desc, bool usePostMethod, bool passParamsSeparateFromUrl, string paramsInBody = null)
+            this UserActionDescriptor desc, bool usePostMethod = true, bool passParamsSeparateFromUrl = false, string paramsInBody = null)
         {
             if (desc == null)
                 return null;

@@ -1,3 +1,4 @@
+using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using ALRIMEX.Web.Main.Localization;
@@ -21,7 +22,7 @@ namespace ALRIMEX.Web.Main.Controllers
         /// <summary>
         /// Only the security check is skipped; the menu assignment check still applies.
         /// </summary>
-        [MenuEntryAttribute(skipAssignCheck: false, skipSecurityCheck: true)]
+        [MenuEntryAttribute]
         [ContentSecurityPolicyFrameSrcFilter]
         public ActionResult Embed(string name)
         {

@@ -40,6 +40,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
    	using Main.Models.FilterGridModel;
    	using Main.Models.ReadOnlyModel;
    	using NHibernate;
+   	using SR = ALRIMEX.Web.Main.SR;
 
     public class StructureImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel> : BaseImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>
     where TEntity : MiroLin.BL.Entity<TId>, new()
@@ -74,7 +75,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 var filter = new EntityFilterParameters();
                 // The ids are joined into one comma-separated value for a multiple-equal filter on
                 // the entity itself. For example, ids {3, 7} give "3,7".
-                filter.AddFilter(new PropertyPathInfo(EntityType), MiroLin.BL.FilterOperator.NullableMultipleEqual, String.Join(",", ids), typeof(TId));
+                filter.AddFilter(new PropertyPathInfo(EntityType), MiroLin.BL.FilterOperator.In, String.Join(",", ids), typeof(TId));
                 entities = repo.GetByFilter(filter);
             }
             else
@@ -85,7 +86,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 entities = repo.GetByFilter(filter);
             }
 
-            var structure = IocContainer.Get<IRepository<Structure, long>>().Get(structId, EagerLoadingMode.Mandatory);
+            var structure = IocContainer.Get<IRepository<Structure, long>>().Get(structId, EagerLoadingMode.CascadeDetails);
             string fileName, resultString;
             // A null result means the export failed, and resultString then holds the reason.
             var data = FileImportHelper.ExportEntities(entities, structure, createOutFile, null, out fileName, out resultString, (HeavyJob)null);
@@ -161,14 +162,14 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
         [AcceptVerbs(HttpVerbs.Post)]
         [ActionTypeActivityLog(ActionType.DataExport)]
-        public virtual ActionResult ImportByStruct(IEnumerable<HttpPostedFileBase> files, long structId, object DeleteCondition = null, ImportActionEnum importStrategy = ImportActionEnum.Table, ImportActionEnum detailsImportStrategy = ImportActionEnum.Table)
+        public virtual ActionResult ImportByStruct(IEnumerable<HttpPostedFileBase> files, long structId, object DeleteCondition = null, ImportActionEnum importStrategy = ImportActionEnum.None, ImportActionEnum detailsImportStrategy = ImportActionEnum.None)
         {
             try
             {
                 if (files == null || !files.Any())
                     throw new ArgumentNullException("files");
 
-                var importStruct = IocContainer.Get<IRepository<Structure, long>>().Get(structId, EagerLoadingMode.Mandatory);
+                var importStruct = IocContainer.Get<IRepository<Structure, long>>().Get(structId, EagerLoadingMode.CascadeDetails);
                 if (importStruct == null)
                     throw new BLException("Structure not found.");
 
@@ -316,7 +317,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
             Expression<Func<StructureImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>, object>>[] resourcesImport =
             {
-                x => x.ImportByStruct(null, 0, null, ImportActionEnum.Process, ImportActionEnum.Process), 
+                x => x.ImportByStruct(null, 0, null, ImportActionEnum.None, ImportActionEnum.None), 
                 x => x.ShowImportRejects()
             };
             foreach (var res in resourcesImport)

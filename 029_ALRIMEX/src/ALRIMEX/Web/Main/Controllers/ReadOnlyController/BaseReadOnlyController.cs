@@ -170,7 +170,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     IsMimimised = false,
                     ReferenceTaskId = model.AreaName + "/" + model.ControllerName + "#" + model.EntityTypeName,
                     Owner = dashboard,
-                    Type = PortletType.Link,
+                    Type = PortletType.Grid,
                     Params =
                     {
                         new ParameterP
@@ -261,7 +261,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 // All charts on a dashboard share a single ChartWidget portlet. A new chart is
                 // added to it as one more parameter, and the portlet is created only when the
                 // dashboard has none.
-                Portlet portlet = dashboard.Portlets.FirstOrDefault(x => x.Type == PortletType.ChartWidget);
+                Portlet portlet = dashboard.Portlets.FirstOrDefault(x => x.Type == PortletType.Chart);
                 if (portlet != null)
                 {
                     portlet.Params.Add(new ParameterP
@@ -280,7 +280,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                         Position = 1,
                         IsMimimised = false,
                         Owner = dashboard,
-                        Type = PortletType.ChartWidget,
+                        Type = PortletType.Chart,
                         Params =
                         {
                             new ParameterP
@@ -567,7 +567,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             try
             {
                 object checkId = id;
-                if (checkId.IsShadowCopyId())
+                if (ShadowCopyManager.IsShadowCopyId(checkId))
                 {
                     // The shadow-copy filter is turned off so the copy row can be loaded, and it
                     // is turned back on only on the normal path. If the load throws a 404, the
@@ -708,11 +708,11 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             UserActionDescriptor action = string.IsNullOrEmpty(jobH.SubMenuName) ?
                 model.AddToolBarAction(
                     () => RunBatchTaskWithParams(null, null),
-                    ActionSelectionType.HasAnyRows,
+                    ActionSelectionType.Filtered,
                     false,
                     ControllerNamespace,
                     ControllerName,
-                    ButtonType.Default,
+                    ButtonType.Tetriary,
                     jobH.ShortCaption,
                     true,
                     true,
@@ -724,7 +724,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     .SetTitleText(() => (jobH.ExecutionCaption + " (" + SR.RunInBatchTask + ")")) :
                 model.AddSubmenuAction(
                     () => RunBatchTaskWithParams(null, null),
-                    ActionSelectionType.HasAnyRows,
+                    ActionSelectionType.Filtered,
                     jobH.SubMenuName,
                     false,
                     false,
@@ -785,17 +785,17 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             // the selection type as None.
             if (cardinality.HasFlags(HeavyJobCardinality.Collection))
             {
-                batchActionType = ActionSelectionType.HasAnyRows;
+                batchActionType = ActionSelectionType.Filtered;
             }
             else if (cardinality.HasFlags(HeavyJobCardinality.Scalar))
             {
                 batchActionType = cardinality.HasFlags(HeavyJobCardinality.Collection)
-                                  ? ActionSelectionType.HasFewRows
-                                  : ActionSelectionType.HasOnlyOneRowSelected;
+                                  ? ActionSelectionType.Multiple
+                                  : ActionSelectionType.Single;
             }
             else if (cardinality.HasFlags(HeavyJobCardinality.Ledger))
             {
-                batchActionType = ActionSelectionType.Always;
+                batchActionType = ActionSelectionType.None;
             }
 
             // A disabled action shows the reason as its tooltip, replacing the execution caption
@@ -954,10 +954,10 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             FillBatchTasksActions(model);
             // Audit availability is decided for the business entity type behind a view model, not
             // for the view model itself.
-            model.IsAudited = typeof(TEntity).GetBusinessEntityTypeFromViewModel().IsEntityAudited();
+            model.IsAudited = MappingConvention.IsEntityAudited(typeof(TEntity).GetBusinessEntityTypeFromViewModel());
             model.AddSubmenuAction(
                     () => Details(default(TId)),
-                    ActionSelectionType.HasAnyRows,
+                    ActionSelectionType.Filtered,
                     MiroLin.Web.SR.More,
                     false,
                     false,
@@ -969,7 +969,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     null,
                     ControllerNamespace,
                     ControllerName,
-                    ButtonType.Default,
+                    ButtonType.Tetriary,
                     null,
                     null,
                     false)
@@ -977,11 +977,11 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
             model.AddToolBarAction(
                     () => SelectAll(null, null, null, null, null, null, null),
-                    ActionSelectionType.Independent,
+                    ActionSelectionType.None,
                     false,
                     ControllerNamespace,
                     ControllerName,
-                    ButtonType.Default,
+                    ButtonType.Tetriary,
                     null,
                     false,
                     true,
@@ -1009,11 +1009,11 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
             model.AddToolBarAction(
                     () => SelectAll(null, null, null, null, null, null, null),
-                    ActionSelectionType.Independent,
+                    ActionSelectionType.None,
                     false,
                     ControllerNamespace,
                     ControllerName,
-                    ButtonType.Default,
+                    ButtonType.Tetriary,
                     null,
                     false,
                     true,
@@ -1037,9 +1037,9 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             try
             {
                 userController = (HomeController)IocContainer.Get(ControllerTools.GetCachedControllerHandlerInfo(typeof(HomeController)).ControllerType);
-                string saveGridtoFavoritesDialog = userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveGridLinkToFavorites);
+                string saveGridtoFavoritesDialog = userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveGridAsLink);
                 model.AddSubmenuAction(() => SaveGridLinkToFavorites(0, 0, 0, 0, default(string), default(string), default(int)),
-                                ActionSelectionType.Always,
+                                ActionSelectionType.None,
                                 MiroLin.Web.SR.More,
                                 false,
                                 false,
@@ -1051,20 +1051,20 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                 null,
                                 ControllerNamespace,
                                 ControllerName,
-                                ButtonType.Default,
+                                ButtonType.Tetriary,
                                 null,
                                 null,
                                 false)
                         .SetDialogTitle(() => SR.SaveGridToFavorites)
                         .SetDialogText(() => saveGridtoFavoritesDialog)
-                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveGridLinkToFavorites", ButtonOrderPriority.Yes)
-                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Yes)
+                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveGridLinkToFavorites", ButtonOrderPriority.Major)
+                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Major)
                         .SetDialogChoosing(true, true, null)
                         .SetDisplayText(() => SR.SaveToFavorites)
                         .SetSubGroupName(() => MiroLin.Web.SR.CustomizeUI);
 
                 model.AddSubmenuAction(() => SaveGridAsPortlet(0, 0, 0, default(string), default(string), default(int)),
-                                ActionSelectionType.Always,
+                                ActionSelectionType.None,
                                 MiroLin.Web.SR.More,
                                 false,
                                 false,
@@ -1076,20 +1076,20 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                 null,
                                 ControllerNamespace,
                                 ControllerName,
-                                ButtonType.Default,
+                                ButtonType.Tetriary,
                                 null,
                                 null,
                                 false)
                         .SetDialogTitle(() => SR.SaveGridToPortlet)
                         .SetDialogText(() => userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveGridAsPortlet))
-                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveGridLinkAsPortlet", ButtonOrderPriority.Yes)
-                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Yes)
+                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveGridLinkAsPortlet", ButtonOrderPriority.Major)
+                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Major)
                         .SetDialogChoosing(true, true, null)
                         .SetDisplayText(() => SR.SaveAsPortlet)
                         .SetSubGroupName(() => MiroLin.Web.SR.CustomizeUI);
 
                 model.AddSubmenuAction(() => SaveChartAsWidget(0, 0, 0),
-                                ActionSelectionType.Always,
+                                ActionSelectionType.None,
                                 MiroLin.Web.SR.More,
                                 false,
                                 false,
@@ -1101,14 +1101,14 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                 null,
                                 ControllerNamespace,
                                 ControllerName,
-                                ButtonType.Default,
+                                ButtonType.Tetriary,
                                 null,
                                 null,
                                 false)
                         .SetDialogTitle(() => SR.SaveAsWidget)
                         .SetDialogText(() => userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveChartAsWidget))
-                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveChartAsWidget", ButtonOrderPriority.Yes)
-                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Yes)
+                        .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveChartAsWidget", ButtonOrderPriority.Major)
+                        .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Major)
                         .SetDialogChoosing(true, true, null)
                         .SetDisplayText(() => SR.SaveChartAsWidget)
                         .SetSubGroupName(() => MiroLin.Web.SR.CustomizeUI);
@@ -1258,7 +1258,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         {
             // The entity is loaded with its extenders and collections. Both a missing wrapper and
             // a missing entity are reported as 404.
-            var entity = IocContainer.Get<IViewRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.Extenders | EagerLoadingMode.Collections);
+            var entity = IocContainer.Get<IViewRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.None | EagerLoadingMode.CascadeDetails);
 
             if (entity?.Entity != null)
             {
@@ -1578,7 +1578,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         protected IEnumerable<EntityWithExtenders<TActionEntity, TEntityId>> GetEntities<TActionEntity, TEntityId>(
             Func<TEntityId, EagerLoadingMode, EntityWithExtenders<TActionEntity, TEntityId>> getEntity,
             TEntityId[] ids,
-            EagerLoadingMode eagerLoading = EagerLoadingMode.Direct)
+            EagerLoadingMode eagerLoading = EagerLoadingMode.FirstLevelRelations)
             where TActionEntity : class, IEntity<TEntityId>, new()
             where TEntityId : IEquatable<TEntityId>
         {

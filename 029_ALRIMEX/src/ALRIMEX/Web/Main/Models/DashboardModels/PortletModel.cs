@@ -67,7 +67,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
         {
             get
             {
-                if (Type == PortletType.Area)
+                if (Type == PortletType.NotDefined)
                     return WebLocalizationHelper.GetAreaCaption(Name);
                 // A unique name, set on copying, or a missing task is shown as stored, with no
                 // localization.
@@ -266,6 +266,14 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
             return handlerInfo != null
                 ? WebLocalizationHelper.GetControllerCaption(handlerInfo.ComponentModel.Implementation) 
                 : link.Name;
+        }
+
+        /// <summary>A link is valid while the task it opens is still known (its controller resolves to an entity type).</summary>
+        public static bool IsEntityLinkValid(LinkOfListP link)
+        {
+            if (link == null) throw new ArgumentNullException(nameof(link));
+
+            return link.ReferenceTaskId != null && GetLinkEntityType(link) != null;
         }
 
         public static Type GetLinkEntityType(LinkOfListP link)
