@@ -12,6 +12,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 {
     /// <summary>A saved view or filter of an entity list, owned by a user profile.</summary>
     [DisplayResource(typeof(SR))]
+    [MiroLin.Tools.NotInspectType] // each kind of setting has a table of its own
     public abstract class EntityProjectionSettingParameters : EntityVersioned<long>
     {
         public virtual string Code { get; set; }
@@ -30,6 +31,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     }
 
     [DisplayResource(typeof(SR))]
+    [MiroLin.Tools.NotInspectType]
     public abstract class BaseEntityViewParameters : EntityProjectionSettingParameters
     {
         public virtual int PageSize { get; set; }
@@ -58,6 +60,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     }
 
     [DisplayResource(typeof(SR))]
+    [MiroLin.Tools.NotInspectType]
     public abstract partial class BaseEntityFilterParameters : EntityProjectionSettingParameters
     {
         public virtual ISet<EntityFilterParameter> Filters { get; set; } = new HashSet<EntityFilterParameter>();
