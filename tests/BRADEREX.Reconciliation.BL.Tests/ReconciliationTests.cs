@@ -4,6 +4,11 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.BL.Modularity;
 using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.BalanceEngine;
+using MiroLin.Tech.BL.RecEngine;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.Reconciliation.BL.Data;
+using BRADEREX.Reconciliation.BL.Setup;
 
 namespace BRADEREX.Reconciliation.BL.Tests
 {
@@ -36,17 +41,52 @@ namespace BRADEREX.Reconciliation.BL.Tests
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Reconciliation.BL");
             Model.InitializeContainer();
-            try
-            {
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
-            }
-            catch (Exception e) { var i = e; while (i.InnerException != null) i = i.InnerException; throw new Exception("DIAG " + i.GetType() + ": " + i.Message + " @ " + i.StackTrace); }
         }
 
-        [TestMethod]
-        public void Model_Maps()
+        private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
+            IocContainer.Get<IRepository<T, TId>>().Update(entity);
+
+        /// <summary>A bank account reconciled against one ledger account, with a bank entry and a book entry of the amount.</summary>
+        private static (BnkStatement bnk, GlStatement gl) BankAndBookEntries(decimal bankAmount, decimal bookAmount)
         {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+            var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company " + tag });
+            var bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank " + tag });
+            var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch " + tag, Bank = bank });
+            var account = new Account { Code = "A" + tag, Description = "Account " + tag, AccOwner = company, Branch = branch, Currency = eur };
+            var acc2Rec = new Account2Rec { Master = account };
+            IocContainer.Get<IRepository<Account, long>>().Update(new EntityWithExtenders<Account, long> { Entity = account }.AddExtender(acc2Rec));
+            var glAccount = new GlAccount { Code = "G" + tag, GlNumber = "512" + tag, Description = "Bank ledger " + tag, AccOwner = company, Currency = eur };
+            var glAcc2Rec = new GlAccount2Rec { Master = glAccount, Account = acc2Rec };
+            IocContainer.Get<IRepository<GlAccount, long>>().Update(new EntityWithExtenders<GlAccount, long> { Entity = glAccount }.AddExtender(glAcc2Rec));
+            var btc = Save<BnkStatementType, short>(new BnkStatementType { Code = "T" + tag.Substring(4), Description = "Transfer" });
+            var glTp = Save<GlType, short>(new GlType { Code = "J" + tag.Substring(4), Description = "Bank journal" });
+            var day = new DateTime(2024, 5, 2);
+            var bnk = Save<BnkStatement, long>(new BnkStatement { Account = acc2Rec, StatementTp = btc, Amount = bankAmount, TrnAmount = bankAmount, TrnCurrency = eur, TrnDate = day, ValueDate = day, Description = "Incoming " + tag });
+            var gl = Save<GlStatement, long>(new GlStatement { Account = glAcc2Rec, GlTp = glTp, Amount = bookAmount, TrnAmount = bookAmount, TrnCurrency = eur, IsDebit = true, TrnDate = day, ValueDate = day, Description = "Booked " + tag });
+            return (bnk, gl);
+        }
+
+        private static IdVerPair<long>[] Ids(IEntity<long> e, int ver) => new[] { new IdVerPair<long> { Id = e.Id, Ver = ver } };
+
+        /// <summary>The main rule by hand: a bank credit and the book debit of the same amount make one reconciled result.</summary>
+        [TestMethod]
+        public void ManualReconciliation_PairsBankAndBookEntry()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (bnk, gl) = BankAndBookEntries(100m, 100m);
+                var res = IocContainer.Get<IRcnRcnResultBaseRepository>().ValidateAndReconcileStatements(Ids(bnk, bnk.Ver), Ids(gl, gl.Ver), new DateTime(2024, 5, 3));
+
+                Assert.AreEqual(RcnType.Reconciliation, res.ResTp);
+                Assert.AreEqual(0m, res.Discrepancy);
+                Assert.AreEqual(ReconciledEntityState.Reconciled, IocContainer.Get<IRepository<BnkStatement, long>>().Get(bnk.Id).RecState);
+                Assert.AreEqual(ReconciledEntityState.Reconciled, IocContainer.Get<IRepository<GlStatement, long>>().Get(gl.Id).RecState);
+            }
         }
     }
 }

@@ -12,7 +12,6 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 {
     /// <summary>A saved view or filter of an entity list, owned by a user profile.</summary>
     [DisplayResource(typeof(SR))]
-    [MiroLin.Tools.NotInspectType] // each kind of setting has a table of its own
     public abstract class EntityProjectionSettingParameters : EntityVersioned<long>
     {
         public virtual string Code { get; set; }
@@ -31,7 +30,6 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     }
 
     [DisplayResource(typeof(SR))]
-    [MiroLin.Tools.NotInspectType]
     public abstract class BaseEntityViewParameters : EntityProjectionSettingParameters
     {
         public virtual int PageSize { get; set; }
@@ -60,7 +58,6 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     }
 
     [DisplayResource(typeof(SR))]
-    [MiroLin.Tools.NotInspectType]
     public abstract partial class BaseEntityFilterParameters : EntityProjectionSettingParameters
     {
         public virtual ISet<EntityFilterParameter> Filters { get; set; } = new HashSet<EntityFilterParameter>();

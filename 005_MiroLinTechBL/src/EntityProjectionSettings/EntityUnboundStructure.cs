@@ -57,7 +57,6 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
     [DisplayResource(typeof(SR))]
     [NonMapped]
-    [MiroLin.Tools.NotInspectType]
     public abstract class EntityUnboundStructureBase : BaseEntityViewParameters
     {
         private ISet<EntityUnboundStructureField> _columns;
