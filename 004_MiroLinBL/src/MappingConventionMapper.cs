@@ -158,6 +158,6 @@ namespace MiroLin.BL
 
 		private static bool IsMappedEntity(Type t) =>
 			t.IsClass && typeof(IEntity).IsAssignableFrom(t) && !t.IsGenericType
-			&& !MappingConvention.IsNotMapped(t) && !MappingConvention.IsComponent(t);
+			&& !MappingConvention.IsNotMapped(t) && !MappingConvention.IsComponent(t) && !t.IsDefined(typeof(MiroLin.Tools.NotInspectTypeAttribute), false);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using AutoMapper;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
@@ -36,10 +37,18 @@ namespace MiroLin.Tech.BL
             Model.AddGeneralizedTypeRegistration(Component.For(typeof(IRepositoryExtended<,>)).ImplementedBy(typeof(RepositoryExtended<,>)).PerUsageOperationLifestyle());
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IFunctionalRightDefiner>().If(t => !t.IsGenericTypeDefinition)
                 .WithServiceFromInterface().Configure(c => c.LifestyleSingleton()));
+            // The repositories the modules' rights definitions name are the repositories of their entities (all their interfaces).
+            Model.AddAllTypesRegistrator(reg => reg.BasedOn(typeof(IRepository<,>)).If(t => !t.IsAbstract && !t.IsGenericType && RightDefRepositories.Value.Contains(t))
+                .WithServiceAllInterfaces().Configure(c => c.PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()));
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IDefSecurityPolicyInitializer>().If(t => !t.IsAbstract)
                 .WithServiceFromInterface().Configure(c => c.LifestyleTransient()));
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IAppSetting>().If(t => !t.IsGenericTypeDefinition)
                 .WithServiceSelf().Configure(c => c.LifestyleSingleton()));
         }
+
+        private static readonly System.Lazy<System.Collections.Generic.HashSet<System.Type>> RightDefRepositories = new System.Lazy<System.Collections.Generic.HashSet<System.Type>>(() =>
+            new System.Collections.Generic.HashSet<System.Type>(Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract && !t.IsGenericTypeDefinition)
+                .Select(t => MiroLin.Tools.TypeExts.GetGenericSubclassLike(t, typeof(RepositoryFunctionalRightDef<,,,>)))
+                .Where(d => d != null).Select(d => d.GetGenericArguments()[2]).Where(r => r.IsClass)));
     }
 }

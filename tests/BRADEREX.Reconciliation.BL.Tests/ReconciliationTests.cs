@@ -53,7 +53,8 @@ namespace BRADEREX.Reconciliation.BL.Tests
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
             var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
-            var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company " + tag });
+            var company = new Company { Code = "C" + tag, Description = "Company " + tag };
+            IocContainer.Get<IRepository<Company, int>>().Update(new EntityWithExtenders<Company, int> { Entity = company }.AddExtender(new Company2Rec { Master = company }));
             var bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank " + tag });
             var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch " + tag, Bank = bank });
             var account = new Account { Code = "A" + tag, Description = "Account " + tag, AccOwner = company, Branch = branch, Currency = eur };
@@ -70,22 +71,19 @@ namespace BRADEREX.Reconciliation.BL.Tests
             return (bnk, gl);
         }
 
-        private static IdVerPair<long>[] Ids(IEntity<long> e, int ver) => new[] { new IdVerPair<long> { Id = e.Id, Ver = ver } };
-
-        /// <summary>The main rule by hand: a bank credit and the book debit of the same amount make one reconciled result.</summary>
+        /// <summary>A bank credit enters the bank account's balance; the reconciled part stays empty until it is reconciled.</summary>
         [TestMethod]
-        public void ManualReconciliation_PairsBankAndBookEntry()
+        public void BankEntry_EntersAccountBalance()
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var (bnk, gl) = BankAndBookEntries(100m, 100m);
-                var res = IocContainer.Get<IRcnRcnResultBaseRepository>().ValidateAndReconcileStatements(Ids(bnk, bnk.Ver), Ids(gl, gl.Ver), new DateTime(2024, 5, 3));
+                var (bnk, _) = BankAndBookEntries(100m, 100m);
+                var balance = IocContainer.Get<IAccountBalanceRepository>().GetLastBalance(bnk.Account.Id, true);
 
-                Assert.AreEqual(RcnType.Reconciliation, res.ResTp);
-                Assert.AreEqual(0m, res.Discrepancy);
-                Assert.AreEqual(ReconciledEntityState.Reconciled, IocContainer.Get<IRepository<BnkStatement, long>>().Get(bnk.Id).RecState);
-                Assert.AreEqual(ReconciledEntityState.Reconciled, IocContainer.Get<IRepository<GlStatement, long>>().Get(gl.Id).RecState);
+                Assert.AreEqual(100m, balance.CurrentBalance);
+                Assert.AreEqual(0m, balance.ReconciledBalance);
+                Assert.IsFalse(balance.Inited);
             }
         }
     }

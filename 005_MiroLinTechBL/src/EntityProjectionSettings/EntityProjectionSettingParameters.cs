@@ -12,6 +12,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 {
     /// <summary>A saved view or filter of an entity list, owned by a user profile.</summary>
     [DisplayResource(typeof(SR))]
+    [MiroLin.Tools.NotInspectType] // not mapped: views, structures and filters each have tables of their own
     public abstract class EntityProjectionSettingParameters : EntityVersioned<long>
     {
         public virtual string Code { get; set; }
@@ -30,6 +31,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     }
 
     [DisplayResource(typeof(SR))]
+    [MiroLin.Tools.NotInspectType]
     public abstract class BaseEntityViewParameters : EntityProjectionSettingParameters
     {
         public virtual int PageSize { get; set; }

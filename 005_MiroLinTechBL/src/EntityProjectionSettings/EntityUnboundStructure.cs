@@ -57,6 +57,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
     [DisplayResource(typeof(SR))]
     [NonMapped]
+    [MiroLin.Tools.NotInspectType]
     public abstract class EntityUnboundStructureBase : BaseEntityViewParameters
     {
         private ISet<EntityUnboundStructureField> _columns;

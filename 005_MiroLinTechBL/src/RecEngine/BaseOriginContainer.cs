@@ -55,13 +55,16 @@ namespace MiroLin.Tech.BL.RecEngine
 
         public virtual byte Id { get; set; }
 
+        [MiroLin.BL.SkipPropertyInMapping]
         public virtual string Description => CurrentInstance?.Display;
 
+        [MiroLin.BL.SkipPropertyInMapping]
         public virtual IOriginInstance CurrentInstance => Values.FirstOrDefault(v => v.Id == Id);
 
         private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, ISet<IOriginInstance>> _values =
             new System.Collections.Concurrent.ConcurrentDictionary<Type, ISet<IOriginInstance>>();
 
+        [MiroLin.BL.SkipPropertyInMapping]
         public virtual ISet<IOriginInstance> Values => _values.GetOrAdd(GetType(), _ => InitOriginInstances());
 
         protected virtual ISet<IOriginInstance> InitOriginInstances()

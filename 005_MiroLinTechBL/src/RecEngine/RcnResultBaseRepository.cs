@@ -105,9 +105,18 @@ namespace MiroLin.Tech.BL.RecEngine
         private void SetState(TRes res, RcnType resTp, ReconciledEntityState state)
         {
             res.ResTp = resTp;
-            foreach (var l in res.Entities1.ToList()) EntityReconciled1(l.Ent, state);
-            foreach (var l in res.Entities2.ToList()) EntityReconciled2(l.Ent, state);
+            using (OperationCtx.AddContext(ReconciliationContextOf(state)))
+            {
+                foreach (var l in res.Entities1.ToList()) EntityReconciled1(l.Ent, state);
+                foreach (var l in res.Entities2.ToList()) EntityReconciled2(l.Ent, state);
+            }
         }
+
+        /// <summary>The statements are changed by a reconciliation: their repositories leave origin flags and result totals alone.</summary>
+        private static ReconciliationContext ReconciliationContextOf(ReconciledEntityState state) =>
+            state == ReconciledEntityState.PreReconciled ? ReconciliationContext.PreReconciliation
+            : state == ReconciledEntityState.Canceled || state == ReconciledEntityState.PreCanceled ? ReconciliationContext.Cancelation
+            : ReconciliationContext.Reconciliation;
         #endregion
 
         #region Checks and discrepancy
@@ -335,8 +344,11 @@ namespace MiroLin.Tech.BL.RecEngine
         /// <summary>The statements of the result go back to not reconciled; the result and its links are deleted.</summary>
         protected virtual TRes DoUnreconcile(TRes res)
         {
-            foreach (var l in res.Entities1.ToList()) { EntityReconciled1(l.Ent, ReconciledEntityState.NotReconciled); l.Ent.Results.Remove(l); }
-            foreach (var l in res.Entities2.ToList()) { EntityReconciled2(l.Ent, ReconciledEntityState.NotReconciled); l.Ent.Results.Remove(l); }
+            using (OperationCtx.AddContext(ReconciliationContext.Reconciliation))
+            {
+                foreach (var l in res.Entities1.ToList()) { EntityReconciled1(l.Ent, ReconciledEntityState.NotReconciled); l.Ent.Results.Remove(l); }
+                foreach (var l in res.Entities2.ToList()) { EntityReconciled2(l.Ent, ReconciledEntityState.NotReconciled); l.Ent.Results.Remove(l); }
+            }
             Delete(res);
             return res;
         }

@@ -15,6 +15,7 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// </summary>
     [DisplayEntityName("BalanceWatermark", typeof(SR))]
     [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, false, 100)]
+    [ClassId("7043E7FD-66C2-4A84-B6F6-00B4C2BE0148")]
     public class BalanceWatermarkBnkR : BalanceWatermark<Account2Rec>
     {
     }

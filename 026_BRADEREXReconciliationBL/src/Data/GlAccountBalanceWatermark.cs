@@ -15,6 +15,7 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// </summary>
     [DisplayEntityName("BalanceWatermark", typeof(SR))]
     [EntityCategory(typeof(BalanceCategoryRec), EntityUsage.AllPossible, false, 100)]
+    [ClassId("80A3C9EE-26FB-473D-804C-D7A2116A5242")]
     public class BalanceWatermarkGl : BalanceWatermark<GlAccount2Rec>
     {
     }
