@@ -31,7 +31,7 @@ namespace BRADEREX.Reconciliation.BL.Tests
             container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton());
     }
 
-    /// <summary>The Reconciliation module as the programs load it; needs PostgreSQL on 127.0.0.1:55432 (database w026_rec, App.config).</summary>
+    /// <summary>The Reconciliation module as the programs load it; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
     public class ReconciliationTests
     {

@@ -8,7 +8,6 @@ namespace MiroLin.Tech.BL.Reporting
 {
     /// <summary>A report filter for a period: its first and last dates, given fixed or as sliding-date formulas.</summary>
     public class IntervalDateReportFilter<TAccount, TFRContainer> : BaseReportFilter<TAccount, TFRContainer>, IIntervalDateFilter
-        where TAccount : class, IEntityExtender, IEntity<long>
         where TFRContainer : FunctionalRightsContainer
     {
         public virtual string FromDateFormula { get; set; } = SlidingDateCalculator.CurrentDate().ToFormula();
