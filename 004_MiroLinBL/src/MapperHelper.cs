@@ -14,7 +14,9 @@ namespace MiroLin.BL
             new MapperConfiguration(cfg =>
             {
                 cfg.AddCollectionMappers();
-                cfg.AddMaps(Model.GetAssembliesToInspect());
+                // The profiles of the inspected assemblies; open generic base profiles are not made.
+                foreach (var profile in Model.GetAssemblyTypesToInspectDef(t => typeof(Profile).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters))
+                    cfg.AddProfile(profile);
             }).CreateMapper());
 
         public IMapper GlobalMapper => _mapper.Value;

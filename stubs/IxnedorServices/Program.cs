@@ -1,6 +1,7 @@
 // Stand-in for the IXNEDOR WCF entity services that AlreDor.BL's synchronizer calls (the client contracts
-// <X>ServiceReference.I<X>Service of AlreDor.BL), all on one net.tcp endpoint, net.tcp://127.0.0.1:PORT/ (netTcpBinding,
-// security None), told apart by their operations' actions. Each client session loads the entities of its service from a JSON file
+// <X>ServiceReference.I<X>Service of AlreDor.BL), all on one net.tcp endpoint, net.tcp://127.0.0.1:PORT/ (a customBinding of
+// binaryMessageEncoding and tcpTransport: Mono's netTcpBinding client leaves an ambient transaction behind, which the
+// database connections then enlist in), told apart by their operations' actions. Each client session loads the entities of its service from a JSON file
 // ({"Currency":[{...}],"Bank":[...],...}: the data contract's members); Load and ReLoad read the file, GetAllLoaded
 // answers what the session loaded. An entity without a RowVersion gets the hash of its record, so an edited record
 // gets a new version. Other operations answer a fault.
@@ -105,7 +106,7 @@ namespace IxnedorServices
         {
             EntityService.DataFile = Path.GetFullPath(dataFile);
             var host = new ServiceHost(typeof(EntityService));
-            host.AddServiceEndpoint(typeof(IEntityService), new NetTcpBinding(SecurityMode.None), $"net.tcp://127.0.0.1:{port}/");
+            host.AddServiceEndpoint(typeof(IEntityService), new CustomBinding(new BinaryMessageEncodingBindingElement(), new TcpTransportBindingElement()), $"net.tcp://127.0.0.1:{port}/");
             host.Open();
             return host;
         }

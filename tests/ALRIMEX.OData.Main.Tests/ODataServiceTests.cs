@@ -28,7 +28,7 @@ namespace ALRIMEX.OData.Main.Tests
     /// server called in memory; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).
     /// </summary>
     [TestClass]
-    public class ODataServiceTests
+    public partial class ODataServiceTests
     {
         private static readonly string _tag = "T" + DateTime.Now.Ticks.ToString().Substring(9);
         private static HttpClient _client;
@@ -65,12 +65,17 @@ namespace ALRIMEX.OData.Main.Tests
         private static HttpResponseMessage Get(string url, string user, string password)
         {
             var request = new HttpRequestMessage(HttpMethod.Get, "http://localhost/odata/" + url);
+            if (user != null)
+                request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":" + password)));
+            return Send(request);
+        }
+
+        private static HttpResponseMessage Send(HttpRequestMessage request)
+        {
             // The ASP.NET request the web host hands Web API along with it (its routes make links through it).
             var context = new HttpContextWrapper(new HttpContext(new SimpleWorkerRequest(request.RequestUri.AbsolutePath.TrimStart('/'), request.RequestUri.Query.TrimStart('?'), System.IO.TextWriter.Null)));
             context.Items["MS_HttpRequestMessage"] = request;
             request.Properties["MS_HttpContext"] = context;
-            if (user != null)
-                request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":" + password)));
             return _client.SendAsync(request).Result;
         }
 

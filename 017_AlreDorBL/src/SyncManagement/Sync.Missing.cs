@@ -14,6 +14,7 @@ using AlreDor.BL.IxnedorEntitiesProxies;
 using AlreDor.BL.ODataService.Default;
 using Microsoft.OData.Client;
 using MiroLin.BL;
+using MiroLin.Tools;
 
 namespace AlreDor.BL
 {
@@ -26,19 +27,20 @@ namespace AlreDor.BL
         public virtual int BraderexEntityVer { get; set; }
     }
 
-    public class CurrencySync : SyncEntity<string, string> { }
-    public class CountrySync : SyncEntity<string, string> { }
-    public class BankSync : SyncEntity<string, int> { }
-    public class IdentifierTypeSync : SyncEntity<string, short> { }
-    public class NetAddressTypeSync : SyncEntity<string, short> { }
-    public class PhoneTypeSync : SyncEntity<string, short> { }
-    public class BankBranchSync : SyncEntity<string, int> { }
-    public class BranchContactSync : SyncEntity<string, long> { }
-    public class CompanySync : SyncEntity<string, int> { }
-    public class AccountFormatSync : SyncEntity<int, short> { }
-    public class AccountSync : SyncEntity<string, long> { }
+    [ClassId("897DD0ED-3403-4E39-9D57-07813291934A")] public class CurrencySync : SyncEntity<string, string> { }
+    [ClassId("19A1DCFB-20CE-459D-8A67-8A3A6A258F5C")] public class CountrySync : SyncEntity<string, string> { }
+    [ClassId("A64C14A5-0D8E-45BF-BB4A-31DDCAEB43AB")] public class BankSync : SyncEntity<string, int> { }
+    [ClassId("16D30728-74C8-4BE7-A22B-83C06B339DDE")] public class IdentifierTypeSync : SyncEntity<string, short> { }
+    [ClassId("3998E968-1E16-423F-8014-DE4CD81DBDA4")] public class NetAddressTypeSync : SyncEntity<string, short> { }
+    [ClassId("DB44BDD3-54AD-42A8-ADA7-F9FD27136913")] public class PhoneTypeSync : SyncEntity<string, short> { }
+    [ClassId("5BB175E3-871B-4304-93D1-5870C62AD68D")] public class BankBranchSync : SyncEntity<string, int> { }
+    [ClassId("B30342F0-A49A-4FDC-8C6A-D7F7FBE4ED53")] public class BranchContactSync : SyncEntity<string, long> { }
+    [ClassId("48652F1B-BA4C-419F-8691-EAF015D24B40")] public class CompanySync : SyncEntity<string, int> { }
+    [ClassId("44237A2C-ABC2-475F-983C-4402E886A501")] public class AccountFormatSync : SyncEntity<int, short> { }
+    [ClassId("BFFF8EF0-3A68-422C-B250-56954401827D")] public class AccountSync : SyncEntity<string, long> { }
 
     /// <summary>One record per synchronization run.</summary>
+    [ClassId("EBC3C1D4-8B7B-410A-9DCD-AC6FAA43DD1C")]
     public class SyncLogInfo : Entity<long>
     {
         public virtual DateTime SyncDateTime { get; set; }
