@@ -440,7 +440,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             string captionId = null;
             // The Description value is shown in brackets after the caption. It is left empty when
             // the entity has no Description property or its value is null.
-            string code = descrPath == null ? string.Empty : (TypeReflection.GetPropertyOrRaise(typeof(TEntity), "Description").GetValue(entity)?.ToString() ?? string.Empty);
+            string code = descrPath is null ? string.Empty : (TypeReflection.GetPropertyOrRaise(typeof(TEntity), "Description").GetValue(entity)?.ToString() ?? string.Empty);
 
             var displayTextAtt = TypeDescriptor.GetAttributes(typeof(TEntity)).OfType<EntityDisplayTextAttribute>().FirstOrDefault();
 
@@ -457,7 +457,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 }
             }
 
-            if (null != pathInfoDescription)
+            if (pathInfoDescription is not null)
             {
                 if (captionId == null)
                 {

@@ -181,7 +181,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 				}
 				else
 				{
-					string dateFormat = ((propertyPathInfo != null && MappingConventionChecks.IsDateWithTime(propertyPathInfo.PropertyEntityType, propertyPathInfo.PropertyName)) ? UserCultureLocalizationHelper.ShortDateWithTimeFormat : UserCultureLocalizationHelper.ShortDateFormat);
+					string dateFormat = ((propertyPathInfo is not null && MappingConventionChecks.IsDateWithTime(propertyPathInfo.PropertyEntityType, propertyPathInfo.PropertyName)) ? UserCultureLocalizationHelper.ShortDateWithTimeFormat : UserCultureLocalizationHelper.ShortDateFormat);
 					// Sliding-date tokens are tried first. Only when no sliding text comes back is
 					// the value converted as a fixed date.
 					string slidingDateText = SlidingDateCalculator.ConvertToText(stringFilterValue, dateFormat);
@@ -219,7 +219,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 							inputString = LocalizationHelper.GetEnumElementCaptionForCult(enumValue.ToString(), filterType, CultureInfo.CurrentCulture);
 						}
 					}
-					else if (propertyPathInfo != null && propertyPathInfo.PropertyName == "Id" && (EntityExtenderHelperEx.IsEntityExtender(propertyPathInfo.PropertyRealEntityType) || propertyPathInfo.PropertyRealEntityType.GetProperty("Code") != null))
+					else if (propertyPathInfo is not null && propertyPathInfo.PropertyName == "Id" && (EntityExtenderHelperEx.IsEntityExtender(propertyPathInfo.PropertyRealEntityType) || propertyPathInfo.PropertyRealEntityType.GetProperty("Code") != null))
 					{
 						object id = new FilterParameterConverter(propertyPathInfo.PropertyType).ConvertValue(value);
 						if (id != null)

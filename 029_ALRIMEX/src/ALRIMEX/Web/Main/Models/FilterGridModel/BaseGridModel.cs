@@ -165,7 +165,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
                 case null:
                     return string.Empty;
                 case DateTime date:
-                    var withTime = propertyPathInfo == null || MappingConventionChecks.IsDateWithTime(propertyPathInfo.PropertyEntityType, propertyPathInfo.PropertyName);
+                    var withTime = propertyPathInfo is null || MappingConventionChecks.IsDateWithTime(propertyPathInfo.PropertyEntityType, propertyPathInfo.PropertyName);
                     text = date.ToString(withTime ? BaseLocalizationHelper.CSharpDateTimeFormat : BaseLocalizationHelper.CSharpDateFormat, CultureInfo.CurrentCulture);
                     break;
                 case IFormattable formattable:

@@ -87,7 +87,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                     {
                         // When series are split by a field, the series name is put first in the
                         // tooltip so points from different series can be told apart.
-                        if (TaskConfigurationView.Plot?.SeriesAxis_Info != null)
+                        if (TaskConfigurationView.Plot?.SeriesAxis_Info is not null)
                         {
                             sb.Value.AppendLine(GetUniversalFormat("series.name"));
                         }

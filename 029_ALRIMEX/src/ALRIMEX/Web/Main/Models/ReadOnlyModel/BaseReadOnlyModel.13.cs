@@ -123,12 +123,12 @@ function(value, state, context) {
                     && x.GetColumnAggregatesList().Count == 0)
                 .OrderBy(x => x.Order).ToList();
 
-            bool expandeDefined = TaskConfigurationView.Plot?.CategoryAxis_Info != null
+            bool expandeDefined = TaskConfigurationView.Plot?.CategoryAxis_Info is not null
                 && columnsWithColRows.Any(x => x.GetPropertyPathInfo().PropertyPath_AsFieldName == TaskConfigurationView.Plot.CategoryAxis_Info.PropertyPath_AsFieldName);
             foreach (var column in columnsWithColRows)
             {
                 var labelText = column.GetColumnName();
-                if (TaskConfigurationView.Plot?.CategoryAxis_Info != null 
+                if (TaskConfigurationView.Plot?.CategoryAxis_Info is not null 
                     && column.GetPropertyPathInfo().PropertyPath_AsFieldName == TaskConfigurationView.Plot.CategoryAxis_Info.PropertyPath_AsFieldName)
                 {
                     expandeDefined = true;
@@ -151,12 +151,12 @@ function(value, state, context) {
                 .Where(x => (x.Modifier & EntityViewColumnModifier.PivotGridRow) == EntityViewColumnModifier.PivotGridRow
                     && x.GetColumnAggregatesList().Count == 0)
                 .OrderBy(x => x.Order).ToList();
-            bool expandeDefined = TaskConfigurationView.Plot?.CategoryAxis_Info != null
+            bool expandeDefined = TaskConfigurationView.Plot?.CategoryAxis_Info is not null
                 && columnsWithColRows.Any(x => x.GetPropertyPathInfo().PropertyPath_AsFieldName == TaskConfigurationView.Plot.CategoryAxis_Info.PropertyPath_AsFieldName);
             foreach (var column in columnsWithColRows)
             {
                 var labelText = column.GetColumnName();
-                if (TaskConfigurationView.Plot?.CategoryAxis_Info != null
+                if (TaskConfigurationView.Plot?.CategoryAxis_Info is not null
                     && column.GetPropertyPathInfo().PropertyPath_AsFieldName ==TaskConfigurationView.Plot.CategoryAxis_Info.PropertyPath_AsFieldName)
                 {
                     expandeDefined = true;
@@ -301,7 +301,7 @@ if (!measure || measure.name === """ + valueFor + @""") {
         {
             template = template ?? GetValueClientTemplateStr(
                 content, propertyPathInfo, column.Modifier, column.GetColumnType());
-            if (propertyPathInfo != null && TryGetCustomDisplaySettings(propertyPathInfo, out
+            if (propertyPathInfo is not null && TryGetCustomDisplaySettings(propertyPathInfo, out
                     EntityViewColumnCustomDisplaySettings settings) 
                 && !string.IsNullOrEmpty(settings.CellClass))
             {

@@ -129,7 +129,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         protected bool TryGetCustomDisplaySettings(PropertyPathInfo ppi,
             out EntityViewColumnCustomDisplaySettings displaySettings)
         {
-            if (ppi == null)
+            if (ppi is null)
             {
                 throw new ArgumentNullException("ppi");
             }

@@ -134,7 +134,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
       protected virtual string GetGridColumnClientTemplate(string linkToEntity, string content, PropertyPathInfo propertyPathInfo, string linkDataAttr,
                                                            ViewColumnModifier modifier, Type propertyType)
       {
-         if (propertyPathInfo == null) throw new ArgumentNullException("propertyPathInfo");
+         if (propertyPathInfo is null) throw new ArgumentNullException("propertyPathInfo");
 
          var valueTemplateStr = GetValueClientTemplateStr(content, propertyPathInfo, modifier, propertyType);
          string title = null;

@@ -39,7 +39,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 		protected virtual FilterGridModel.ColumnLink GetColumnLink(PropertyPathInfo propertyPath)
 		{
-			if (propertyPath == null)
+			if (propertyPath is null)
 				throw new ArgumentNullException(nameof(propertyPath));
 			// Entities in the hidden controller category get no link, except ImportReject, which
 			// still needs a detail link.
@@ -238,7 +238,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			ViewColumnModifier modifier = ViewColumnModifier.None,
 			Type propertyType = null)
 		{
-			if (propertyPath != null)
+			if (propertyPath is not null)
 				return GetValueClientTemplateStr(content, propertyType ?? propertyPath.PropertyType, propertyPath.PropertyEntityType, propertyPath.PropertyName, modifier);
 			return GetUniversalFormat(content);
 		}
@@ -281,7 +281,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 		protected virtual string GetRealEntityIdProperty(PropertyPathInfo propertyPathInfo)
 		{
-			if (propertyPathInfo == null)
+			if (propertyPathInfo is null)
 				throw new ArgumentNullException(nameof(propertyPathInfo));
 			// entityNameAlias should be defined by child classes - may be different - some link the name where the path should start, namely EntityName (that's what the filter has), others name childEntityName (with child prefix) as they actually are in DB
 
@@ -324,7 +324,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			PropertyPathInfo propertyPathInfo, Type propType)
 		{
 			if (template == null) throw new ArgumentNullException(nameof(template));
-			if (propertyPathInfo == null) throw new ArgumentNullException(nameof(propertyPathInfo));
+			if (propertyPathInfo is null) throw new ArgumentNullException(nameof(propertyPathInfo));
 
 			var valuePropertyName = propertyPathInfo.PropertyPath_AsFieldName;
 
@@ -361,7 +361,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 		protected static string GetFilterValueType(PropertyPathInfo propertyPathInfo, Type propertyType = null)
 		{
-			if (propertyPathInfo == null)
+			if (propertyPathInfo is null)
 				throw new ArgumentNullException(nameof(propertyPathInfo));
 			return (propertyType ?? propertyPathInfo.PropertyType).GetFilterValueType(
 					propertyPathInfo.PropertyPathWithRoot,
@@ -386,7 +386,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			bool splitAmountFormattedColumn = false,
 			bool localize = true)
 		{
-			if (propertyPathInfo == null) throw new ArgumentNullException(nameof(propertyPathInfo));
+			if (propertyPathInfo is null) throw new ArgumentNullException(nameof(propertyPathInfo));
 
 			if (!string.IsNullOrWhiteSpace(propertyPathInfo.StructureFieldPath))
 			{
@@ -518,7 +518,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 		private static bool IsCommentsColumn(PropertyPathInfo propertyPath, AggregateFunction aggregate)
 		{
-			if (propertyPath == null)
+			if (propertyPath is null)
 				throw new ArgumentNullException(nameof(propertyPath));
 			return typeof(CommentBase).IsAssignableFrom(propertyPath.RootEntityType)
 					&& aggregate == AggregateFunction.CountDistinct;
@@ -526,7 +526,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 		private static bool IsIndirecReferenceListColumn(PropertyPathInfo propertyPath, string caption, AggregateFunction aggregate)
 		{
-			if (propertyPath == null)
+			if (propertyPath is null)
 				throw new ArgumentNullException(nameof(propertyPath));
 			return propertyPath.RootEntityType.IsImplementInterface(typeof(IEntityIndirectReference))
 					&& propertyPath.PropertyPathFromRoot == "Id"

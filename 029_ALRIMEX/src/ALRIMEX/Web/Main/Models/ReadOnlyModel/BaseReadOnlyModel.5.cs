@@ -104,7 +104,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             if (TaskConfigurationView.Groupings.Any(g => g.GetPropertyPathInfo() == propertyPath && g.ColumnExpression == exp))
             {
                 var colBuilder = builder;
-                if (aggrPropertypath != null)
+                if (aggrPropertypath is not null)
                 {
                     // When the grouped column is backed by an aggregate path, the group header
                     // template goes on a second, hidden, unfilterable column bound to the same

@@ -33,7 +33,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 				throw new ArgumentNullException(nameof(colBuilder));
 			}
 
-			if(propertyPath == null) {
+			if(propertyPath is null) {
 				throw new ArgumentNullException(nameof(propertyPath));
 			}
 
@@ -43,7 +43,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 			// With a replacement path, the column is filterable only if the original path lists
 			// filterable subfields; from here on the replacement path drives every check.
-			if(replacedPpi != null) {
+			if(replacedPpi is not null) {
 				if(propertyPath.FilterableSubfields.IsNullOrEmpty()) {
 					colBuilder.Filterable(f => { f.Enabled(false); });
 
@@ -214,7 +214,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 				throw new ArgumentNullException(nameof(colBuilder));
 			}
 
-			if(propertyPath == null) {
+			if(propertyPath is null) {
 				throw new ArgumentNullException(nameof(propertyPath));
 			}
 

@@ -396,7 +396,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 					string calcValue = null;
 					var propCalcPath = desc.Member;
 					var calcProp = calcPropsPath.PropertiesForCalculation.FirstOrDefault(t => t.PropertyPath_AsFieldName == desc.Member);
-					if (calcProp != null)
+					if (calcProp is not null)
 					{
 						var filterIndex = calcPropsPath.PropertiesForCalculation.IndexOf(calcProp);
 						var calcFunc = calcPropsPath.FilterCalcExpression(filterIndex);
