@@ -9,5 +9,11 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual long LayoutId { get; set; }
 
         public virtual FilterType FilterType { get; set; }
+
+        /// <summary>The views opened with the filter in the A and B grids of a two-grid page, as DefaultView and LayoutId are for one grid.</summary>
+        public virtual DefaultViewType DefaultViewTypeA { get; set; }
+        public virtual long LayAId { get; set; }
+        public virtual DefaultViewType DefaultViewTypeB { get; set; }
+        public virtual long LayBId { get; set; }
     }
 }

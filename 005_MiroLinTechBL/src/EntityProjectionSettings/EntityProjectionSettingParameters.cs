@@ -22,6 +22,9 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual string EntityName { get; set; }
         public virtual UserProfile Profile { get; set; }
 
+        /// <summary>Whether the id is that of a view or filter defined in code (a registered predefined one) rather than a stored row.</summary>
+        public static bool IsPredefinedeId(long id) => id != 0 && (IocContainer.GetAll<IBasePredefinedView>().Any(v => v.Id == id) || IocContainer.GetAll<IBasePredefinedFilter>().Any(f => f.Id == id));
+
         /// <summary>The rights container that rules the setting when it belongs to a personal profile; null for the general rules.</summary>
         public virtual FunctionalRightsContainer GetRightContainerForPrivateProfile() => null;
 
@@ -83,6 +86,21 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual int OrGroupNumber { get; set; }
         public virtual string FieldExpressionName { get; set; }
         public virtual bool IsRequired { get; set; }
+        /// <summary>Set from the grid's filtering row, not from the settings editor.</summary>
+        public virtual bool InFilteringRow { get; set; }
+        /// <summary>The calculated column whose filter this condition is part of.</summary>
+        public virtual string CalcColumnPropPath { get; set; }
+        public virtual MiroLin.BL.DB.ColumnFunction ColumnFunction { get; set; }
+        /// <summary>The value is the path of another property to compare with.</summary>
+        public virtual bool IsValueAnotherProp { get; set; }
+        public virtual bool HasAggregates { get; set; }
+        public virtual AggregateFunction Aggregates { get; set; }
+        public virtual int Order { get; set; }
+        /// <summary>A condition of the shadow-copy (XEye) mode, not shown and not applied to the grid.</summary>
+        public virtual bool IsForXEyeMode { get; set; }
+        /// <summary>Set by a menu item that opens the list with the filter; not stored.</summary>
+        [SkipPropertyInMapping] public virtual bool IsSetInMenu { get; set; }
+        public virtual void SetPropertyPathInfo(PropertyPathInfo pathInfo) => PropertyPath = (string)pathInfo;
         /// <summary>Gives the filter value from the root entity of the lookup; set by configuration, not stored.</summary>
         [SkipPropertyInMapping] public virtual Func<object, string> FilterPropertySetter { get; set; }
         public virtual void FilterPropertySet(object rootEntity) => FilterPropertyValue = FilterPropertySetter?.Invoke(rootEntity);
@@ -90,7 +108,8 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual FilterParameter ToFilterParameter() => new FilterParameter(GetPropertyPathInfo())
         {
             Operator = Operator, IsNot = IsNot, PropertyValue = FilterPropertyValue, ColumnAliasForValue = FilterColumnAliasForValue,
-            IsInOrGroup = IsInOrGroup, OrGroupNumber = OrGroupNumber, FieldExpressionName = FieldExpressionName
+            IsInOrGroup = IsInOrGroup, OrGroupNumber = OrGroupNumber, FieldExpressionName = FieldExpressionName,
+            IsValueAnotherProp = IsValueAnotherProp, HasAggregates = HasAggregates, Aggregates = Aggregates
         };
     }
 
@@ -120,6 +139,30 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual ViewColumnModifier Modifier { get; set; }
         public virtual AggregateFunction Aggregate { get; set; }
         public virtual bool IsFrozenColumn { get; set; }
+        public virtual bool ColumnWidthBestFit { get; set; }
+        /// <summary>The filter whose rows the column's aggregate is computed over.</summary>
+        public virtual long? AggregateFilterId { get; set; }
+        public virtual ISet<EntityViewColumnAggregate> Aggregates { get; set; } = new HashSet<EntityViewColumnAggregate>();
+        /// <summary>Rows in the header of a multi-row (vertical) column.</summary>
+        public virtual int VerticalColumnNum { get; set; }
+        public virtual bool IsMultiRowColumn { get; set; }
+        public virtual bool IsMappedColumn { get; set; }
+        /// <summary>Loaded for a calculation, a filter or the XEye mode only, not shown as a column.</summary>
+        public virtual bool IsForCalculation { get; set; }
+        public virtual bool IsForFilter { get; set; }
+        public virtual bool IsForXEyeMode { get; set; }
+
+        /// <summary>The totals of the column (footer).</summary>
+        public virtual List<EntityViewColumnAggregate> GetColumnAggregatesList() => Aggregates.Where(a => a.Type.HasFlag(ColumnAggregateType.Total)).OrderBy(a => a.Id).ToList();
+        /// <summary>The aggregates of the column shown per group.</summary>
+        public virtual List<EntityViewColumnAggregate> GetGroupingAggregatesList() => Aggregates.Where(a => a.Type.HasFlag(ColumnAggregateType.Grouping)).OrderBy(a => a.Id).ToList();
+
+        /// <summary>Sets the path from a tree item id ("Path" or "Type#Path[#value]") against the entity type the id names.</summary>
+        public virtual void SetPropertyPath(string path, Type entityType)
+        {
+            var parts = path.Split('#');
+            PropertyPath = (string)(parts.Length == 1 ? new PropertyPathInfo(entityType, path) : new PropertyPathInfo(entityType, parts[1], parts.Length > 2 ? parts[2] : null));
+        }
         public override Type GetColumnType() => GetPropertyPathInfo()?.PropertyType;
         public override string GetColumnName() => PropertyPath;
     }
