@@ -12,15 +12,15 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
         {
             var responsiveColumnSettings =  new[]
             {
-                new ResponsiveColumnSettings( new ColumnBootstrap( width:1, sm:6, md:12, lg:12)),
-                new ResponsiveColumnSettings( new ColumnBootstrap( width:3, sm:6, md:12, lg:12)),
-                new ResponsiveColumnSettings( new ColumnBootstrap( width:6, sm:6, md:12, lg:12)),
-                new ResponsiveColumnSettings( new ColumnBootstrap( width:2, sm:6, md:12, lg:12)),
+                new ResponsiveColumnSettings( new ColumnBootstrap(BootstrapColumnWidth.Col12, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col6, xs: BootstrapColumnWidth.Col1)),
+                new ResponsiveColumnSettings( new ColumnBootstrap(BootstrapColumnWidth.Col12, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col6, xs: BootstrapColumnWidth.Col3)),
+                new ResponsiveColumnSettings( new ColumnBootstrap(BootstrapColumnWidth.Col12, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col6, xs: BootstrapColumnWidth.Col6)),
+                new ResponsiveColumnSettings( new ColumnBootstrap(BootstrapColumnWidth.Col12, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col6, xs: BootstrapColumnWidth.Col2)),
             };
             var generalPanelGroup = ConfigureProperties(SR.FilterName, responsiveColumnSettings);
 
             Define(e => e.FilterType)
-                .SetPropertyOrder(3, 3)
+                .SetPropertyOrder(3)
                 .SetGroup(generalPanelGroup)
                 .SetDropDownListEntity(additionalDropDownListAttributes: new { disabled = "true" },
                                    additionType: AdditionType.Add, layOut: true);

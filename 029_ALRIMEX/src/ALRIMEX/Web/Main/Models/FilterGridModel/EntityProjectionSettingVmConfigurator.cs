@@ -25,39 +25,36 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
         {
             responsiveColumnSettings = responsiveColumnSettings ?? new[]
             {
-                new ResponsiveColumnSettings( new ColumnBootstrap( width:3, sm:6, md:12, lg:12)),
-                new ResponsiveColumnSettings( new ColumnBootstrap( width:3, sm:6, md:12, lg:12)),
-                new ResponsiveColumnSettings( new ColumnBootstrap( width:6, sm:6, md:12, lg:12))
+                new ResponsiveColumnSettings( new ColumnBootstrap(BootstrapColumnWidth.Col12, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col6, xs: BootstrapColumnWidth.Col3)),
+                new ResponsiveColumnSettings( new ColumnBootstrap(BootstrapColumnWidth.Col12, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col6, xs: BootstrapColumnWidth.Col3)),
+                new ResponsiveColumnSettings( new ColumnBootstrap(BootstrapColumnWidth.Col12, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col6, xs: BootstrapColumnWidth.Col6))
             };
 
             var builder = new FullResponsiveGridLayoutBuilder(
                 new PropertiesLayoutBuilder(),
                 /*orderByDisplayOrder*/true,
-                responsiveColumnSettings: responsiveColumnSettings);
+                null,
+                responsiveColumnSettings);
 
             var i = 0;
             var generalPanelGroup = new PropertyGroup(
-                                getGroupTitle: null,
-                                builder,
-                                groupName: string.Empty,
-                                count: true,
-                                orderByDisplayOrder: true,
-                                collapsiblePanel: "generalpanel-save-as");
+                                null,
+                                builder);
 
             Define(e => e.Code)
-                .SetPropertyOrder(i++, i % 3)
+                .SetPropertyOrder(i++)
                 .SetGroup(generalPanelGroup)
                 .SetDisplayName(codeDisplayName);
 
             Define(e => e.Profile)
-                .SetPropertyOrder(i++, i % 3)
+                .SetPropertyOrder(i++)
                 .SetGroup(generalPanelGroup)
                 .SetLookupDisplayProperty<UserProfile>(e => e.Code)
                 .SetLookupPropertyFilters(() => IocContainer.Get<IUserProfileRepository>()
                     .GetCurrentUserProfilesAsFilterParameters());
 
             Define(e => e.IsDefault)
-                .SetPropertyOrder(i++, i % 3)
+                .SetPropertyOrder(i++)
                 .SetGroup(generalPanelGroup)
                 .AddCssClasses("magenta");
 

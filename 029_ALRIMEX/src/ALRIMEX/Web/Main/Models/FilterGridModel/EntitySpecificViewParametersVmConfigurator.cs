@@ -22,8 +22,8 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
 		protected virtual PropertyGroup GetEntitySpecificGroup()
 		{
 			// The builder is passed 3 and 0 as its numeric arguments.
-			var propertiesLayoutBuilder = new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(isViewEditable: true), true, null, 3, 0);
-			var entSpecificGroup = new PropertyGroup(generalLayoutBuilder: propertiesLayoutBuilder, caption: string.Empty, isViewEditable: true, isViewDisplayed: true, id: "entity-specific-params");
+			var propertiesLayoutBuilder = new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(isForEdit: true), true, null, 3, 0);
+			var entSpecificGroup = new PropertyGroup(null, propertiesLayoutBuilder, customGroupId: "entity-specific-params");
 			return entSpecificGroup;
 		}
 
@@ -34,14 +34,14 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
 			// screens every column takes the full 12-column row.
 			var columns = new[]
 				{
-					new ResponsiveColumnSettings(new ColumnBootstrap(large: BootstrapColumnWidth.Column3, medium: BootstrapColumnWidth.Column6, small: BootstrapColumnWidth.Column12,
-																	xSmall: BootstrapColumnWidth.Column12)),
-					new ResponsiveColumnSettings(new ColumnBootstrap(large: BootstrapColumnWidth.Column3, medium: BootstrapColumnWidth.Column12, small: BootstrapColumnWidth.Column12,
-																	xSmall: BootstrapColumnWidth.Column12)),
-					new ResponsiveColumnSettings(new ColumnBootstrap(large: BootstrapColumnWidth.Column6, medium: BootstrapColumnWidth.Column6, small: BootstrapColumnWidth.Column12,
-																	xSmall: BootstrapColumnWidth.Column12)),
-					new ResponsiveColumnSettings(new ColumnBootstrap(large: BootstrapColumnWidth.Column2, medium: BootstrapColumnWidth.Column4, small: BootstrapColumnWidth.Column12,
-																	xSmall: BootstrapColumnWidth.Column12))
+					new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col6, sm: BootstrapColumnWidth.Col12,
+																	xs: BootstrapColumnWidth.Col12)),
+					new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col12,
+																	xs: BootstrapColumnWidth.Col12)),
+					new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col6, md: BootstrapColumnWidth.Col6, sm: BootstrapColumnWidth.Col12,
+																	xs: BootstrapColumnWidth.Col12)),
+					new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, md: BootstrapColumnWidth.Col4, sm: BootstrapColumnWidth.Col12,
+																	xs: BootstrapColumnWidth.Col12))
 				};
 
 			// The view name field is laid out with the same column settings as the grid options
@@ -52,18 +52,18 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
 			// Ordering of these options starts at 3 and each following option takes the next
 			// number via ++position, so PagingDisabled gets 4 and PageSize gets 7.
 			var position = 3;
-			var propertiesLayoutBuilder = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(isViewEditable: true), columnSettings: columns);
-			var entSpecificGroup = new PropertyGroup(generalLayoutBuilder: propertiesLayoutBuilder, caption: string.Empty, isViewEditable: true, isViewDisplayed: true);
+			var propertiesLayoutBuilder = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(isForEdit: true), true, null, columns);
+			var entSpecificGroup = new PropertyGroup(null, propertiesLayoutBuilder);
 
-			Define(model => model.GridType).SetPropertyOrder(position, after: 0).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable();
-			Define(model => model.PagingDisabled).SetPropertyOrder(++position, after: 3).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(enable: false);
+			Define(model => model.GridType).SetPropertyOrder(position).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable();
+			Define(model => model.PagingDisabled).SetPropertyOrder(++position).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(enable: false);
 
 			// A hidden placeholder follows this option in the layout.
-			Define(model => model.ForeverScroll).SetPropertyOrder(++position, after: 3).SetFollowingHiddenPlaceholder().SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(enable: false);
-			Define(model => model.OnlyTopRecords).SetPropertyOrder(++position, after: 3).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(enable: false);
+			Define(model => model.ForeverScroll).SetPropertyOrder(++position).SetFollowingHiddenPlaceholder().SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(enable: false);
+			Define(model => model.OnlyTopRecords).SetPropertyOrder(++position).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(enable: false);
 			// The min and max attributes let the browser reject negative page sizes and values
 			// above int.MaxValue.
-			Define(model => model.PageSize).SetPropertyOrder(++position, after: 0).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable().SetAdditionalHtmlAttributes(new { min = 0, max = int.MaxValue });
+			Define(model => model.PageSize).SetPropertyOrder(++position).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable().SetAdditionalHtmlAttributes(new { min = 0, max = int.MaxValue });
 			// Skipped properties are left off the form entirely.
 			Define(model => model.ColumnsWidthBestFit).SetToSkip();
 
