@@ -232,19 +232,19 @@ namespace ALRIMEX.Web.Main.Controllers
 
 			// The button runs a client-side action only, but it is shown only to users allowed to
 			// call SaveFilter, because saving as a new filter creates one.
-			model.AddToolBarAction(() => NoAction(), securityCheckAction: () => SaveFilter(null))
+			model.AddToolBarAction(() => NoAction(), expressionToCheckRights: () => SaveFilter(null))
 					.SetSubGroupName(() => SR.Filter)
 					.SetActionHtmlClasses("btn-save-as")
 					.SetDisplayText(() => SR.SaveAs)
 					.SetClientFunction("braderex.moduleData[\"braderex.configuredFilter\"].instance.saveAsFilterAction");
 
-			model.AddToolBarAction(() => NoAction(), buttonType: ButtonType.Tetriary)
+			model.AddToolBarAction(() => NoAction(), toolbarButtonType: ButtonType.Tetriary)
 					.SetSubGroupName(() => SR.Filter)
 					.SetActionHtmlClasses("hidden cancel-portlet-save-as")
 					.SetDisplayText(() => SR.Cancel)
 					.SetClientFunction("braderex.moduleData[\"braderex.configuredFilter\"].instance.cancelFilterAction");
 
-			model.AddToolBarAction(() => NoAction(), buttonType: ButtonType.Tetriary)
+			model.AddToolBarAction(() => NoAction(), toolbarButtonType: ButtonType.Tetriary)
 					.SetSubGroupName(() => SR.Filter)
 					.SetActionHtmlClasses("close-portlet-filter")
 					.SetDisplayText(() => SR.Close)

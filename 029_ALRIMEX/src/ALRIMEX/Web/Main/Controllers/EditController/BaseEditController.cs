@@ -878,7 +878,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             }
 
             model
-                .AddToolBarAction(() => Create(), ActionSelectionType.None, controllerNamespace: this.ControllerNamespace, controllerName: ControllerName, buttonType: ButtonType.Primary, addorder: int.MinValue + 1, displayorder: int.MinValue + 4)
+                .AddToolBarAction(() => Create(), ActionSelectionType.None, controllerNamespace: this.ControllerNamespace, controllerName: ControllerName, toolbarButtonType: ButtonType.Primary, actionZIndex: int.MinValue + 4)
                     .SetIsGoToCard(true)
                     .SetActionHtmlClasses("btn-entity-create")
                     .SetKeepCurrentContext(true);
@@ -886,13 +886,13 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             base.FillActions(model);
 
             model
-                .AddSubmenuAction(() => Edit(default(TId)), ActionSelectionType.Single, MiroLin.Web.SR.More, controllerNamespace: ControllerNamespace, controllerName: ControllerName, buttonType: ButtonType.Tetriary, addorder: int.MinValue, displayorder: int.MinValue + 3)
+                .AddSubmenuAction(() => Edit(default(TId)), ActionSelectionType.Single, MiroLin.Web.SR.More, controllerNamespace: ControllerNamespace, controllerName: ControllerName, toolbarButtonType: ButtonType.Tetriary, actionZIndex: int.MinValue + 3)
                     .SetSubGroupName(() => MiroLin.Web.SR.Management)
                     .SetIsGoToCard(true)
                     .SetKeepCurrentContext(true);
 
             model
-                .AddSubmenuAction(() => Clone(default(TId)), ActionSelectionType.Single, MiroLin.Web.SR.More, controllerNamespace: ControllerNamespace, controllerName: ControllerName, buttonType: ButtonType.Tetriary, addorder: int.MinValue, displayorder: int.MinValue + 4)
+                .AddSubmenuAction(() => Clone(default(TId)), ActionSelectionType.Single, MiroLin.Web.SR.More, controllerNamespace: ControllerNamespace, controllerName: ControllerName, toolbarButtonType: ButtonType.Tetriary, actionZIndex: int.MinValue + 4)
                     .SetSubGroupName(() => MiroLin.Web.SR.Management)
                     .SetIsGoToCard(true)
                     .SetKeepCurrentContext(true);
@@ -900,7 +900,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             if (typeof(TEntity).IsImplementInterface(typeof(IEntityWithWarnings)))
             {
                 model.
-               AddSubmenuAction(() => this.ValidateWarnings(default(TId[])), ActionSelectionType.Multiple, MiroLin.Web.SR.More, controllerNamespace: ControllerNamespace, controllerName: ControllerName, buttonType: ButtonType.Tetriary, addorder: int.MinValue, displayorder: int.MinValue + 4).
+               AddSubmenuAction(() => this.ValidateWarnings(default(TId[])), ActionSelectionType.Multiple, MiroLin.Web.SR.More, controllerNamespace: ControllerNamespace, controllerName: ControllerName, toolbarButtonType: ButtonType.Tetriary, actionZIndex: int.MinValue + 4).
                SetSubGroupName(() => SR.Warnings).
                SetUsePostMethod(true, false);
 
@@ -908,7 +908,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
 
             if(EntityConfiguration?.HasEntityAttribute<ExcludeFromBatchUpdateAttribute>() != true && !EntityConfigurationAttribute.HasEntityAttribute<TVMEntity, ExcludeFromBatchUpdateAttribute>())
             {
-                model.AddSubmenuAction(() => ChangeByBatch(default(TId[])), ActionSelectionType.SelectAll, MiroLin.Web.SR.More, controllerNamespace: ControllerNamespace, controllerName: ControllerName, buttonType: ButtonType.Tetriary, addorder: int.MinValue, displayorder: int.MinValue + 4)
+                model.AddSubmenuAction(() => ChangeByBatch(default(TId[])), ActionSelectionType.SelectAll, MiroLin.Web.SR.More, controllerNamespace: ControllerNamespace, controllerName: ControllerName, toolbarButtonType: ButtonType.Tetriary, actionZIndex: int.MinValue + 4)
                          .SetSubGroupName(() => MiroLin.Web.SR.Management)
                          .SetIsGoToCard(true)
                          .SetUsePostMethod(true, false)

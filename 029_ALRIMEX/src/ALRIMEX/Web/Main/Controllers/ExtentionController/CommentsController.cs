@@ -268,7 +268,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             // This action works on a multi-selection and is sent as a POST.
             model.AddToolBarAction(() => AddComments(default(TId[]), null), ActionSelectionType.Multiple).SetClientFunction("braderex.moduleData[\"braderex.comments\"].showMultipleCommentsAction").SetUsePostMethod();
 
-            model.AddSubmenuAction(() => ClearAllComments(null), ActionSelectionType.Multiple, group: MiroLin.Web.SR.More, isCheckBox: false, isUnsavedDataAction: false, isAscending: true)
+            model.AddSubmenuAction(() => ClearAllComments(null), ActionSelectionType.Multiple, MiroLin.Web.SR.More)
                 .SetClientFunction("braderex.moduleData[\"braderex.comments\"].clearAllComments")
                 .SetSubGroupName(() => MiroLin.Web.SR.Management);
         }

@@ -254,18 +254,18 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             // near the end of the Print submenu and in this sequence. The default arguments only
             // name the target action. The expression is never run.
             model
-            .AddSubmenuAction(() => GetGridExcel(default(DataSourceRequest), default(GridFilterModel), default(string), default(string), default(ExcelSettings)), ActionSelectionType.Single, SR.Print, false, false, displayText: null, true, 2147482637, -2147483647, -2147483648, null, ControllerNamespace, ControllerName, btnType, null, null, false)
+            .AddSubmenuAction(() => GetGridExcel(default(DataSourceRequest), default(GridFilterModel), default(string), default(string), default(ExcelSettings)), ActionSelectionType.Single, SR.Print, false, false, dialogTitleFunc: null, true, 2147482637, -2147483647, -2147483648, null, ControllerNamespace, ControllerName, btnType, null, null, false)
             .SetClientFunction("braderex.moduleData[\"braderex.actions\"].onExportToExcel")
             .SetSubGroupName(() => SR.CurrentFilterView)
             .SetDisplayText(() => SR.PrintAllExcel)
             .SetUsePostMethod(true, false);
             model
-            .AddSubmenuAction(() => GetGridPdf(default(PdfPageSettings)), ActionSelectionType.Single, SR.Print, false, false, displayText: null, true, 2147482638, -2147483647, -2147483648, null, ControllerNamespace, ControllerName, btnType, null, null, false)
+            .AddSubmenuAction(() => GetGridPdf(default(PdfPageSettings)), ActionSelectionType.Single, SR.Print, false, false, dialogTitleFunc: null, true, 2147482638, -2147483647, -2147483648, null, ControllerNamespace, ControllerName, btnType, null, null, false)
             .SetClientFunction("braderex.moduleData[\"braderex.actions\"].generatePDFWithTemplateForType")
             .SetSubGroupName(() => SR.CurrentFilterView)
             .SetDisplayText(() => SR.PrintAllPdf);
             model
-            .AddSubmenuAction(() => GenerateTicket(default(IEnumerable<TId>), default(string), default(string), default(long?), default(PdfPageSettings)), ActionSelectionType.Multiple, SR.Print, false, false, displayText: null, true, 2147482639, -2147483647, -2147483648, null, ControllerNamespace, ControllerName, btnType, null, null, false)
+            .AddSubmenuAction(() => GenerateTicket(default(IEnumerable<TId>), default(string), default(string), default(long?), default(PdfPageSettings)), ActionSelectionType.Multiple, SR.Print, false, false, dialogTitleFunc: null, true, 2147482639, -2147483647, -2147483648, null, ControllerNamespace, ControllerName, btnType, null, null, false)
             .SetClientFunction("braderex.moduleData[\"braderex.actions\"].generatePDFWithTemplateForSelected")
             .SetSubGroupName(() => SR.CurrentFilterView)
             .SetDisplayText(() => MiroLin.Tech.BL.SR.GenerateTemplate)
@@ -274,7 +274,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             // It uses the same order value as GenerateTicket, so how the two entries are placed
             // against each other is left to the menu model.
             model
-            .AddSubmenuAction(() => GenerateTicketForGroups(default(IEnumerable<TId>), default(string), default(string), default(long?), default(PdfPageSettings)), ActionSelectionType.Multiple, SR.Print, false, false, displayText: null, true, 2147482639, -2147483647, -2147483648, null, ControllerNamespace, ControllerName, btnType, null, null, false)
+            .AddSubmenuAction(() => GenerateTicketForGroups(default(IEnumerable<TId>), default(string), default(string), default(long?), default(PdfPageSettings)), ActionSelectionType.Multiple, SR.Print, false, false, dialogTitleFunc: null, true, 2147482639, -2147483647, -2147483648, null, ControllerNamespace, ControllerName, btnType, null, null, false)
             .SetClientFunction("braderex.moduleData[\"braderex.actions\"].generatePDFWithTemplateForGroupSelected")
             .SetSubGroupName(() => SR.CurrentFilterView)
             .SetDisplayText(() => MiroLin.Tech.BL.SR.GenerateTemplate + " (" + MiroLin.Tech.BL.SR.Grouping + ")")

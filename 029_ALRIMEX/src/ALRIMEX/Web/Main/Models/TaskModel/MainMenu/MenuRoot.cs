@@ -380,7 +380,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 		}
 
 		public SubMenu(IMenuEntry parent, string code, string text, BasicActionMetaData actionMD,
-			IDictionary<string, string> additionalValues) : this(parent, code, actionMD)
+			IDictionary<string, string> additionalValues = null) : this(parent, code, actionMD)
 		{
 			// A null text leaves Localization null, so the displayed name falls back to "lk:" plus
 			// the code.
@@ -391,8 +391,8 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 			AdditionalValues = additionalValues;
 		}
 
-		public SubMenu(IMenuEntry parent, string code, MenuEntryLocalization localization, BasicActionMetaData actionMD,
-			IDictionary<string, string> additionalValues, byte? order = null) : this(parent, code, actionMD)
+		public SubMenu(IMenuEntry parent, string code, MenuEntryLocalization localization, BasicActionMetaData actionMD = null,
+			IDictionary<string, string> additionalValues = null, byte? order = null) : this(parent, code, actionMD)
 		{
 			Localization = localization;
 			AdditionalValues = additionalValues;

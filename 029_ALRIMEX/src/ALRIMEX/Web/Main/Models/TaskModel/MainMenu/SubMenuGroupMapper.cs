@@ -9,7 +9,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu {
 			// Same cloning rules as SubMenu: parent and children are not mapped, the action is set
 			// through SetActionMd, and a null AdditionalValues stays null.
 			CreateMap<SubMenuGroup, SubMenuGroup>()
-				.ConstructUsing(_ => new SubMenuGroup(null, null, null))
+				.ConstructUsing(_ => new SubMenuGroup(null, null, (string)null))
 				.ForMember(t => t.ParentMenu, (o => { o.Ignore(); }))
 				.ForMember(t => t.ActionMd, (o => { o.Ignore(); }))
 				.ForMember(t => t.SubMenus, (o => { o.Ignore(); }))

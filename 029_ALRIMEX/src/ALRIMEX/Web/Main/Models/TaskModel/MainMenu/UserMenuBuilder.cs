@@ -358,7 +358,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 			// group.
 			foreach (var profileGroup in configs.OrderBy(conf => conf.ProfileType).GroupBy(t => t.ProfileName))
 			{
-				var group = new SubMenuGroup(currentMenuNode, subtype: "group", code: profileGroup.Key);
+				var group = new SubMenuGroup(currentMenuNode, profileGroup.Key, profileGroup.Key);
 				currentMenuNode.SubMenus.Add(group);
 
 				foreach (var config in profileGroup.ToList())
