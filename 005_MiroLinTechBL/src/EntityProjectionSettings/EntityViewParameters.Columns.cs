@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiroLin.BL;
+
+namespace MiroLin.Tech.BL.EntityProjectionSettings
+{
+    /// <summary>What the grid reads of a view: its columns' paths, its sortings, the chart's axis columns, its page size.</summary>
+    public partial class EntityViewParameters
+    {
+        public virtual List<PropertyPathInfo> GetColumnsPathInfo() => Columns.OrderBy(c => c.Order).Select(c => c.GetPropertyPathInfo()).ToList();
+
+        /// <summary>The sortings in their order; a sorting without a direction is ascending.</summary>
+        public virtual IReadOnlyCollection<SortParameterInfo> GetSortingsInfo(Type entityType) =>
+            Sortings.OrderBy(s => s.Order)
+                .Select(s => new SortParameterInfo(s.GetPropertyPathInfo(), s.OrderDirection == false ? OrderDirection.Desc : OrderDirection.Asc, s.Order))
+                .ToList();
+
+        /// <summary>The column (or else grouping) of the chart's category axis (X); null without one.</summary>
+        public virtual EntityViewParameterBase CategoryAxisColumn() => AxisColumn(Plot?.CategoryAxis);
+
+        /// <summary>The column (or else grouping) of the chart's series axis (Y); null without one.</summary>
+        public virtual EntityViewParameterBase SeriaAxisColumn() => AxisColumn(Plot?.SeriesAxis);
+
+        private EntityViewParameterBase AxisColumn(string path) => path == null ? null :
+            (EntityViewParameterBase)Columns.FirstOrDefault(c => string.Equals(c.PropertyPath, path, StringComparison.OrdinalIgnoreCase))
+            ?? Groupings.FirstOrDefault(g => string.Equals(g.PropertyPath, path, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>The rows asked of the server per page.</summary>
+        public virtual int GetRealPageSize() => PageSize;
+
+        /// <summary>The rows shown per page (with virtual scrolling, the rows loaded at a time).</summary>
+        public virtual int GetVisualPageSize() => PageSize;
+    }
+}
