@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using MiroLin.BL;
 
 namespace MiroLin.Tech.BL.EntityProjectionSettings
@@ -25,6 +26,16 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         private EntityViewParameterBase AxisColumn(string path) => path == null ? null :
             (EntityViewParameterBase)Columns.FirstOrDefault(c => string.Equals(c.PropertyPath, path, StringComparison.OrdinalIgnoreCase))
             ?? Groupings.FirstOrDefault(g => string.Equals(g.PropertyPath, path, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>Adds to the view's column at the path one aggregate per function, of the kind and display given.</summary>
+        public virtual void AddAggregate<TEntity, TId>(Expression<Func<TEntity, object>> path, IEnumerable<AggregateFunction> functions,
+            ColumnAggregateType type, ColumnAggregateDisplay display)
+        {
+            string columnPath = PropertyPathInfo.New(path);
+            var column = Columns.First(c => string.Equals(c.PropertyPath, columnPath, StringComparison.OrdinalIgnoreCase));
+            foreach (var function in functions)
+                column.Aggregates.Add(new EntityViewColumnAggregate { Owner = column, Aggregate = function, Type = type, Display = display });
+        }
 
         /// <summary>The rows asked of the server per page.</summary>
         public virtual int GetRealPageSize() => PageSize;
