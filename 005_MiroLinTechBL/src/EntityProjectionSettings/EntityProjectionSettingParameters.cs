@@ -101,6 +101,8 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         /// <summary>Set by a menu item that opens the list with the filter; not stored.</summary>
         [SkipPropertyInMapping] public virtual bool IsSetInMenu { get; set; }
         public virtual void SetPropertyPathInfo(PropertyPathInfo pathInfo) => PropertyPath = (string)pathInfo;
+        /// <summary>The type the grid's filter cell reads the value as, when not the property's own; set by code, not stored.</summary>
+        [SkipPropertyInMapping] public virtual Type KendoFilterPropertyType { get; set; }
         /// <summary>Gives the filter value from the root entity of the lookup; set by configuration, not stored.</summary>
         [SkipPropertyInMapping] public virtual Func<object, string> FilterPropertySetter { get; set; }
         public virtual void FilterPropertySet(object rootEntity) => FilterPropertyValue = FilterPropertySetter?.Invoke(rootEntity);
@@ -151,6 +153,8 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual bool IsForCalculation { get; set; }
         public virtual bool IsForFilter { get; set; }
         public virtual bool IsForXEyeMode { get; set; }
+        /// <summary>The name of the column's field in the grid's rows.</summary>
+        public virtual string GetFieldName() => GetPropertyPathInfo().PropertyPath_AsFieldName;
 
         /// <summary>The totals of the column (footer).</summary>
         public virtual List<EntityViewColumnAggregate> GetColumnAggregatesList() => Aggregates.Where(a => a.Type.HasFlag(ColumnAggregateType.Total)).OrderBy(a => a.Id).ToList();
