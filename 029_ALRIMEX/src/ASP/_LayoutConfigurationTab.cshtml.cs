@@ -9,7 +9,7 @@ namespace ASP
     using System.Web;
     using System.Web.Mvc;
     using System.Web.Mvc.Html;
-    using MiroLin.BL.Serialization;
+    using MiroLin.BL;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/FilterGrid/Configuration/_LayoutConfigurationTab.cshtml")]

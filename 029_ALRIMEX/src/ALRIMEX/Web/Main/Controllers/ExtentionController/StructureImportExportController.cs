@@ -278,7 +278,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 // The argument values in these lambdas only identify the action; the client
                 // functions supply the real parameters.
                 model.AddSubmenuAction(() => ExportLedgerByStruct(null, null, 0, false), ActionSelectionType.None, MiroLin.Web.SR.More).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportAllByStruct).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
-                model.AddSubmenuAction(() => ExportCheckedByStruct(null, 0, false), ActionSelectionType.Multiple, MiroLin.Web.SR.More).SetShowInActionBar().SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportCheckedByStruct).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
+                model.AddSubmenuAction(() => ExportCheckedByStruct(null, 0, false), ActionSelectionType.Multiple, MiroLin.Web.SR.More).SetShowInActionBar(true).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructExport").SetDisplayText(() => SR.ExportCheckedByStruct).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
             }
 
             if (StructureHelper.IsImportStructuresAvailable(EntityType))
@@ -286,13 +286,13 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 // The cast of -1 to ImportActionEnum is used only to name the action and is never
                 // executed.
                 model.AddSubmenuAction(() => ImportByStruct(null, 0, null, (ImportActionEnum) (-1), (ImportActionEnum) (-1)), ActionSelectionType.None, MiroLin.Web.SR.More).SetClientFunction("braderex.moduleData[\"braderex.actions\"].onStructImport").SetDisplayText(() => SR.ImportByStruct).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup).SetUsePostMethod();
-                model.AddSubmenuAction(() => ShowImportRejects(), ActionSelectionType.None, MiroLin.Web.SR.More).SetIsGoToCard().SetDisplayText(() => SR.ShowImportRejects).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup);
+                model.AddSubmenuAction(() => ShowImportRejects(), ActionSelectionType.None, MiroLin.Web.SR.More).SetIsGoToCard(true).SetDisplayText(() => SR.ShowImportRejects).SetSubGroupName(() => MiroLin.Tech.BL.SR.StructuredSubGroup);
             }
 
             // The structure list link is shown only for entity types registered with a class id,
             // since that id is the filter value it passes.
             if (ClassesByIdRegistry.IdByType.ContainsKey(EntityType))
-                model.AddSubmenuAction(() => ShowExportImportStructs(), ActionSelectionType.None, MiroLin.Web.SR.More).SetIsGoToCard().SetDisplayText(() => SR.ShowExportImportStructs).SetSubGroupName(() => SR.StructuredAuxiliarySubGroup);
+                model.AddSubmenuAction(() => ShowExportImportStructs(), ActionSelectionType.None, MiroLin.Web.SR.More).SetIsGoToCard(true).SetDisplayText(() => SR.ShowExportImportStructs).SetSubGroupName(() => SR.StructuredAuxiliarySubGroup);
         }
 
         /// <summary>

@@ -415,7 +415,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 					.SetDialogButton(() => SR.Cancel, false)
 					.SetDialogChoosing()
 					.SetSubGroupName(() => SR.JsonSubGroup)
-					.SetShowInActionBar()
+					.SetShowInActionBar(true)
 					.SetDisplayText(() => SR.ExportCheckedJSON)
 					.SetUsePostMethod();
 			}
@@ -480,7 +480,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 					.SetDialogButton(() => SR.Cancel, false)
 					.SetDialogChoosing()
 					.SetSubGroupName(() => SR.ExcelSubGroup)
-					.SetShowInActionBar()
+					.SetShowInActionBar(true)
 					.SetDisplayText(() => SR.ExportCheckedExcel)
 					.SetUsePostMethod()
 					.SetActionHtmlAttributes(new Dictionary<string, string>

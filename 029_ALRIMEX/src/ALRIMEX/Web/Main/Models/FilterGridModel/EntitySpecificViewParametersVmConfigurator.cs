@@ -56,11 +56,11 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
 			var entSpecificGroup = new PropertyGroup(null, propertiesLayoutBuilder);
 
 			Define(model => model.GridType).SetPropertyOrder(position).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable();
-			Define(model => model.PagingDisabled).SetPropertyOrder(++position).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(enable: false);
+			Define(model => model.PagingDisabled).SetPropertyOrder(++position).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(false);
 
 			// A hidden placeholder follows this option in the layout.
-			Define(model => model.ForeverScroll).SetPropertyOrder(++position).SetFollowingHiddenPlaceholder().SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(enable: false);
-			Define(model => model.OnlyTopRecords).SetPropertyOrder(++position).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(enable: false);
+			Define(model => model.ForeverScroll).SetPropertyOrder(++position).SetFollowingHiddenPlaceholder().SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(false);
+			Define(model => model.OnlyTopRecords).SetPropertyOrder(++position).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable(false);
 			// The min and max attributes let the browser reject negative page sizes and values
 			// above int.MaxValue.
 			Define(model => model.PageSize).SetPropertyOrder(++position).SetGroup(entSpecificGroup).SetResponsiveColumnSettingOrder(0).SetEditable().SetAdditionalHtmlAttributes(new { min = 0, max = int.MaxValue });
