@@ -1,0 +1,80 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using MiroLin.BL;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.Users;
+
+namespace MiroLin.Tech.BL.ExportImport
+{
+    /// <summary>What a single-file import is asked: the incoming file (Id), the module it posts to, who runs it.</summary>
+    public class FileImportParameters : BatchTasksParams<long>
+    {
+        public bool OverrideBC { get; set; }
+        public ModuleID PostTo { get; set; }
+        public User User { get; set; }
+    }
+
+    /// <summary>
+    /// Imports one incoming file by its structure, the reverse of <see cref="FileImportHelper.ExportEntities"/>: each line is one new
+    /// entity, its ';'-separated values in the order of the structure's fields, a Property field setting its path. A line that fails is
+    /// kept as an import reject with the reason; the file gets the counts.
+    /// </summary>
+    public class RunSingleFileImportHandler : BaseJobHandler<IncomingFile, FileImportParameters>
+    {
+        public override string GetJobEntityText(FileImportParameters prms) =>
+            IocContainer.Get<IRepository<IncomingFile, long>>().Get(prms.Id, EagerLoadingMode.None)?.FileStore?.Name ?? string.Empty;
+
+        public override string HandleJob(string data, HeavyJob heavyJob, TaskNotificationData notificationData)
+        {
+            var prms = DeserializeParamsTyped(data ?? heavyJob.DataBag);
+            var files = IocContainer.Get<IRepository<IncomingFile, long>>();
+            var file = files.Get(prms.Id, EagerLoadingMode.None);
+            var structure = file.ImportStructure;
+            var fields = structure.Fields.OrderBy(f => f.Order).ToList();
+            var session = IocContainer.Get<ISessionHelper>();
+            var lines = Encoding.UTF8.GetString(file.FileStore.GetContentPrepared()).Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+            using (FileImportHelper.RejectsRightsON())
+            {
+                for (int i = 0; i < lines.Length; i++)
+                {
+                    if (lines[i].Length == 0)
+                        continue;
+                    try
+                    {
+                        var values = lines[i].Split(';');
+                        var entity = Activator.CreateInstance(structure.EntityType);
+                        for (int f = 0; f < fields.Count && f < values.Length; f++)
+                        {
+                            if (fields[f].FieldType != StructureFieldType.Property)
+                                continue;
+                            var path = new PropertyPathInfo(structure.EntityType, fields[f].Path);
+                            path.SetPropertyValueForEntityObject(entity, Parse(values[f], path.PropertyType));
+                        }
+                        session.Save(entity);
+                        file.NumberOfEntitiesImported++;
+                    }
+                    catch (Exception ex)
+                    {
+                        var reject = new ImportReject { IncomingFile = file, UsedStructure = structure, LineNumber = i + 1, Line = lines[i] };
+                        reject.Reasons.Add(new ImportRejectReason { Owner = reject, Level = ImportErrorLevel.Error, Description = ex.Message });
+                        IocContainer.Get<IRepository<ImportReject, long>>().Update(reject);
+                        file.NumberOfEntitiesRejected++;
+                    }
+                }
+            }
+            files.Update(file);
+            return $"Imported: {file.NumberOfEntitiesImported}, rejected: {file.NumberOfEntitiesRejected}";
+        }
+
+        private static object Parse(string value, Type type)
+        {
+            var t = Nullable.GetUnderlyingType(type) ?? type;
+            if (value.Length == 0 && (t != type || !t.IsValueType))
+                return t == typeof(string) ? value : null;
+            return t.IsEnum ? Enum.Parse(t, value, true) : TypeDescriptor.GetConverter(t).ConvertFromString(null, CultureInfo.InvariantCulture, value);
+        }
+    }
+}
