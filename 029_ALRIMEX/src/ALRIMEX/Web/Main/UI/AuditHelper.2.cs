@@ -118,7 +118,7 @@ namespace ALRIMEX.Web.Main.UI
             var filters = new EntityFilterParameters();
             if (IsBusinessType(entityBizType))
             {
-                filters.AddFilter<TTEntity, TTId, TTId>(ent => ent.Id, FilterOperator.In, string.Join(";", ids));
+                filters.AddFilter<TTEntity, TTId>(ent => ent.Id, FilterOperator.In, string.Join(";", ids));
             }
             else
             {

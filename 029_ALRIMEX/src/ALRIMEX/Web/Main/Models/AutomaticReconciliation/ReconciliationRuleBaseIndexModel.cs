@@ -65,7 +65,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
                 throw new ArgumentNullException(nameof(parametersFilter));
             }
 
-            parametersFilter.AddFilter<TRule, long>(entity => entity.Code, FilterOperator.Equal, string.Empty, ignoreCase: false);
+            parametersFilter.AddFilter<TRule, long>(entity => entity.Code, FilterOperator.Equal, string.Empty);
             parametersFilter.AddFilter<TRule, long>(entity => entity.Description, FilterOperator.Contains, string.Empty);
         }
     }

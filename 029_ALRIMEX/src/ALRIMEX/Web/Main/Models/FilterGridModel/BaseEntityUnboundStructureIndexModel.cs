@@ -49,10 +49,10 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
 			var entityPath = ClassesByIdRegistry.GetIdByTypeAsStr(typeof(TRootEntity));
 
 			// Путь к родительскому элементу
-			parameters.AddFilter<TEntityStructure, long, string>(step => step.EntityPath, FilterOperator.Equal, entityPath);
+			parameters.AddFilter<TEntityStructure, long>(step => step.EntityPath, FilterOperator.Equal, entityPath);
 			// The suffix narrows the list further, to the exact path variant this model was built
 			// with.
-			parameters.AddFilter<TEntityStructure, long, string>(step => step.EntityPathSuffix, FilterOperator.Equal, EntityPathSuffix);
+			parameters.AddFilter<TEntityStructure, long>(step => step.EntityPathSuffix, FilterOperator.Equal, EntityPathSuffix);
 		}
 
 

@@ -94,11 +94,9 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
             // formulas so it moves with the calendar. For example, on the 17th it covers the 1st
             // through the 17th.
             parametersFilter.AddFilter<TBalImpact, long>(dataProcessing.DatePropExpression,
-                FilterOperator.GreaterThanOrEqual, SlidingDateCalculator.FirstDateOfCurrentMonth().ToFormula(),
-                isHardFilter: false, isMultiple: false, isLookupable: true);
+                FilterOperator.GreaterThanOrEqual, SlidingDateCalculator.FirstDateOfCurrentMonth().ToFormula());
             parametersFilter.AddFilter<TBalImpact, long>(dataProcessing.DatePropExpression,
-                FilterOperator.LessThanOrEqual, SlidingDateCalculator.CurrentDate().ToFormula(),
-                isHardFilter: false, isMultiple: false, isLookupable: true);
+                FilterOperator.LessThanOrEqual, SlidingDateCalculator.CurrentDate().ToFormula());
         }
 
         /// <summary>
