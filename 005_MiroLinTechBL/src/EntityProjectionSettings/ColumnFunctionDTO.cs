@@ -39,6 +39,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     {
         public string CellClass { get; set; }
         public string HeaderClass { get; set; }
+        public string FooterClass { get; set; }
         public string FormatKendoCellTitle { get; set; }
         public string FormatKendoCellValueAfterDisplay { get; set; }
     }

@@ -4,15 +4,15 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     public static class EntityViewColumnCustomDisplaySettingsHelper
     {
         /// <summary>A number, right-aligned.</summary>
-        public static EntityViewColumnCustomDisplaySettings DecimalCssSettings { get; } = new EntityViewColumnCustomDisplaySettings { CellClass = "text-right", HeaderClass = "text-right" };
+        public static EntityViewColumnCustomDisplaySettings DecimalCssSettings { get; } = new EntityViewColumnCustomDisplaySettings { CellClass = "text-right", HeaderClass = "text-right", FooterClass = "text-right" };
 
         /// <summary>An amount already formatted as text: right-aligned, cut with an ellipsis, the whole text as the cell's title.</summary>
-        public static EntityViewColumnCustomDisplaySettings FormattedDecimalCssSettings { get; } = new EntityViewColumnCustomDisplaySettings { CellClass = "ellipsed-amount", HeaderClass = "text-right", FormatKendoCellTitle = "#={0}#" };
+        public static EntityViewColumnCustomDisplaySettings FormattedDecimalCssSettings { get; } = new EntityViewColumnCustomDisplaySettings { CellClass = "ellipsed-amount", HeaderClass = "text-right", FooterClass = "text-right", FormatKendoCellTitle = "#={0}#" };
 
-        public static EntityViewColumnCustomDisplaySettings FormattedDecimalAmountCssSettings { get; } = new EntityViewColumnCustomDisplaySettings { CellClass = "ellipsed-amount", HeaderClass = "text-right", FormatKendoCellTitle = "#={0}#" };
+        public static EntityViewColumnCustomDisplaySettings FormattedDecimalAmountCssSettings { get; } = new EntityViewColumnCustomDisplaySettings { CellClass = "ellipsed-amount", HeaderClass = "text-right", FooterClass = "text-right", FormatKendoCellTitle = "#={0}#" };
 
         /// <summary>An average rate, right-aligned.</summary>
-        public static EntityViewColumnCustomDisplaySettings AverageRateCssSettings { get; } = new EntityViewColumnCustomDisplaySettings { CellClass = "text-right", HeaderClass = "text-right" };
+        public static EntityViewColumnCustomDisplaySettings AverageRateCssSettings { get; } = new EntityViewColumnCustomDisplaySettings { CellClass = "text-right", HeaderClass = "text-right", FooterClass = "text-right" };
 
         /// <summary>A discrepancy: right-aligned, shown red when it is not zero.</summary>
         public static EntityViewColumnCustomDisplaySettings DiscrepancyByValueDate { get; } = new EntityViewColumnCustomDisplaySettings

@@ -37,6 +37,18 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
                 column.Aggregates.Add(new EntityViewColumnAggregate { Owner = column, Aggregate = function, Type = type, Display = display });
         }
 
+        /// <summary>The columns a calculated column is computed from, loaded for the calculation only.</summary>
+        public static IEnumerable<ColumnParameter> GetColumnParameterInfoListForCalculation(PropertyPathInfo calculated) =>
+            calculated.PropertiesForCalculation.Select(p => new ColumnParameter(p) { IsForCalculation = true });
+
+        /// <summary>Adds the column (on the entity's id) that holds the multi-row columns of a row.</summary>
+        public virtual EntityViewColumnParameter AddMultiRowColumn(Type entityType)
+        {
+            var column = AddColumn(new PropertyPathInfo(entityType));
+            column.IsMultiRowColumn = true;
+            return column;
+        }
+
         /// <summary>The rows asked of the server per page.</summary>
         public virtual int GetRealPageSize() => PageSize;
 
