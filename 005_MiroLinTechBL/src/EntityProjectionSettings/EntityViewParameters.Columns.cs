@@ -37,6 +37,16 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
                 column.Aggregates.Add(new EntityViewColumnAggregate { Owner = column, Aggregate = function, Type = type, Display = display });
         }
 
+        /// <summary>Adds to the view's column at the path one aggregate per function shown per group (only in the last grouping with showInLastGroup).</summary>
+        public virtual void AddGroupingAggregate<TEntity, TId>(Expression<Func<TEntity, object>> path, IEnumerable<AggregateFunction> functions, bool showInLastGroup)
+        {
+            string columnPath = PropertyPathInfo.New(path);
+            var column = Columns.First(c => string.Equals(c.PropertyPath, columnPath, StringComparison.OrdinalIgnoreCase));
+            foreach (var function in functions)
+                column.Aggregates.Add(new EntityViewColumnAggregate { Owner = column, Aggregate = function, Type = ColumnAggregateType.Grouping,
+                    Display = ColumnAggregateDisplay.GroupHeader, ShowInLastGroup = showInLastGroup });
+        }
+
         /// <summary>The columns a calculated column is computed from, loaded for the calculation only.</summary>
         public static IEnumerable<ColumnParameter> GetColumnParameterInfoListForCalculation(PropertyPathInfo calculated) =>
             calculated.PropertiesForCalculation.Select(p => new ColumnParameter(p) { IsForCalculation = true });

@@ -179,6 +179,14 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             return GetSecureJsonResult(new { Data = model.GridData, Total = model.TotalRecordsCount });
         }
 
+        /// <summary>The grid again, for the filter the client applied without saving it (the panel's "by filter" reload).</summary>
+        [ReadOnlyContext]
+        public virtual ActionResult ReloadGridByFilter(GridFilterModel filterModel, string viewId, string filterId)
+        {
+            var filters = filterModel?.Filters?.Select(f => (FilterParameter)f).Where(f => f != null).ToList();
+            return PartialView("~/Views/FilterGrid/_Grid.cshtml", GetGridConfiguration(GridShowMode.Grid, filterId, viewId, filters: filters));
+        }
+
         /// <summary>Ids of all rows the filter selects, for selecting them all in the grid.</summary>
         [ReadOnlyContext]
         public virtual ActionResult SelectAll(GridFilterModel filterModel, string viewId, string filterId, string filter, string additionalFilterRules, ConfigurationFilterItem[] dependantFilters,

@@ -39,21 +39,21 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
             // split across pages.
             parametersView.PagingDisabled = true;
             parametersView.GridType = GridControlType.Grid;
-            parametersView.AddColumn(entity => entity.Status);
-            parametersView.AddColumn(balImpactDataProcessing.DatePropExpression);
-            parametersView.AddColumn(entity => entity.AmountC); // сумма в C
-            parametersView.AddColumn(entity => entity.AmountD); // сумма в D
-            parametersView.AddColumn(entity => entity.AmountAgr); // суммарный эффект
+            parametersView.AddColumn<TBalImpact, long>(entity => entity.Status);
+            parametersView.AddColumn<TBalImpact, long>(balImpactDataProcessing.DatePropExpression);
+            parametersView.AddColumn<TBalImpact, long>(entity => entity.AmountC); // сумма в C
+            parametersView.AddColumn<TBalImpact, long>(entity => entity.AmountD); // сумма в D
+            parametersView.AddColumn<TBalImpact, long>(entity => entity.AmountAgr); // суммарный эффект
             // Grouping on the same date expression used for the column and sort keeps one group
             // per day, so the AmountAgr sum below is a daily total.
-            parametersView.AddGrouping(balImpactDataProcessing.DatePropExpression);
+            parametersView.AddGrouping<TBalImpact, long>(balImpactDataProcessing.DatePropExpression);
             // Only AmountAgr is summed per group; AmountC and AmountD show per row without a group
             // total.
-            parametersView.AddGroupingAggregate(entity => entity.AmountAgr, new List<AggregateFunction>() {AggregateFunction.Sum}, true);
+            parametersView.AddGroupingAggregate<TBalImpact, long>(entity => entity.AmountAgr, new List<AggregateFunction>() {AggregateFunction.Sum}, true);
             // поставил сразу так, т.к. нужно складывать по дням
-            parametersView.AddSorting(balImpactDataProcessing.DatePropExpression); // первичная сортировка по дате
+            parametersView.AddSorting<TBalImpact, long>(balImpactDataProcessing.DatePropExpression); // первичная сортировка по дате
             // Status is the secondary sort, so rows within one date appear ordered by status.
-            parametersView.AddSorting(entity => entity.Status);
+            parametersView.AddSorting<TBalImpact, long>(entity => entity.Status);
         }
         #region helper's
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)

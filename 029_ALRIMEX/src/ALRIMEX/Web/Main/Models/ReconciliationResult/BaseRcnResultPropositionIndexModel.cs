@@ -79,8 +79,8 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
             // scrolls.
             parametersView.ForeverScroll = true;
 
-            parametersView.AddColumn(entity => entity.ResTp);
-            parametersView.AddColumn(entity => entity.IsManual);
+            parametersView.AddColumn<TEntity, long>(entity => entity.ResTp);
+            parametersView.AddColumn<TEntity, long>(entity => entity.IsManual);
             // Counts comment ids per row, giving the number of comments on each result instead of
             // listing them.
             parametersView.AddColumn((EntityComment c) => c.Id, null, AggregateFunction.Count);
