@@ -90,14 +90,12 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
             // The header starts hidden; {ent1} is a placeholder left for client-side code to fill
             // with the first side's amount.
             parametersView.AddDetail<TEntity, long>(entity => entity.Entities1, _detailsId).DetailHeader =
-                () =>
                     $"<b class=\"hidden pull-right amount-discrepancy-info ent1\" style=\"white-space: normal;\">" +
                     $"{LocalizationHelper.GetEntityCaption(typeof(TEnt1))} {SR.Amount}: {{ent1}} </b>";
 
             // The doubled braces emit literal {total} and {ent2} placeholders; the second header
             // also carries the total discrepancy between both sides.
             parametersView.AddDetail<TEntity, long>(entity => entity.Entities2, _detailsId).DetailHeader =
-                () =>
                     $"<b class=\"hidden pull-right amount-discrepancy-info ent2\" style=\"white-space: normal;\">" +
                     $"<span class=\"amount-discrepancy-info-value\">{MiroLin.Tech.BL.SR.TotalDiscrepancy}: {{total}}</span> | " +
                     $"{LocalizationHelper.GetEntityCaption(typeof(TEnt2))} {SR.Amount}: {{ent2}}</b>";
