@@ -388,7 +388,7 @@ WriteLiteral("\r\n");
             .Columns
             .Select(c => c.GetPropertyPathInfo());
         gridAttrs.Add("data-xeye-info-col", params_.First(c => c.PropertyName == CalcFields.XEyeGroupedCalcFieldsConfigHelper.XEyeStateInfoProp).PropertyPath_AsFieldName);
-        var ticketCol = PropertyPathInfo.New((XEyeTicket t) => t.Id).GenerateColumnAlias(AggregateFunction.Count);
+        var ticketCol = MiroLin.BL.EntityExtenderHelperEx.GenerateColumnAlias(PropertyPathInfo.New((XEyeTicket t) => t.Id), AggregateFunction.Count);
         gridAttrs.Add("data-xeye-ticket-col", ticketCol);
     }
 

@@ -35,7 +35,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 string axisCaption = GetChartAxisCaption(col.GetPropertyPathInfo());
                 foreach (var c_A in col.GetColumnAggregatesList())
                 {
-                    string aggregateAlias = col.GetPropertyPathInfo().GenerateColumnAlias(c_A.Aggregate);
+                    string aggregateAlias = EntityExtenderHelperEx.GenerateColumnAlias(col.GetPropertyPathInfo(), c_A.Aggregate);
 
                     var mBulder = measures
                         .Add(axisCaption + " " + LocalizationHelper.GetEnumElementCaption(c_A.Aggregate))

@@ -128,7 +128,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             var entityPropertyPath = PropertyPathInfo.New<XEyeTicket>(x => x.Id);
             const AggregateFunction formAggFuncGrouping = AggregateFunction.GroupBy;
             urlBase = ControllerTools.GetDetailTaskLink(typeof(XEyeTicket).FullName, "/", GetBaseConstraint(typeof(XEyeTicket).FullName));
-            var entityIdColAlias = entityPropertyPath.GenerateColumnAlias(formAggFuncGrouping);
+            var entityIdColAlias = EntityExtenderHelperEx.GenerateColumnAlias(entityPropertyPath, formAggFuncGrouping);
             return (urlBase, entityIdColAlias);
         }
 

@@ -287,17 +287,13 @@ namespace MiroLin.Tech.BL.RecEngine.Helpers
 				{
 					// Must stay after the switch. The added filter copies the OR group fields set
 					// there, so both halves share one group.
-					filterParameters.AddFilter(
-						amountFilterValue.GetPropertyPathInfo(),
-						endOperator.Value,
-						amountEndFilterValue,
-						amountFilterValue.GetPropertyPathInfo().PropertyType,
-						amountFilterValue.FunctionalPredefined,
-						amountFilterValue.InFilteringRow,
-						amountFilterValue.IsInOrGroup,
-						amountFilterValue.IsRequired,
-						amountFilterValue.IsNot,
-						amountFilterValue.OrGroupNumber);
+					var endFilter = filterParameters.AddFilter(amountFilterValue.GetPropertyPathInfo(), endOperator.Value, amountEndFilterValue,
+						amountFilterValue.GetPropertyPathInfo().PropertyType);
+					endFilter.InFilteringRow = amountFilterValue.InFilteringRow;
+					endFilter.IsInOrGroup = amountFilterValue.IsInOrGroup;
+					endFilter.IsRequired = amountFilterValue.IsRequired;
+					endFilter.IsNot = amountFilterValue.IsNot;
+					endFilter.OrGroupNumber = amountFilterValue.OrGroupNumber;
 				}
 			}
 		}
