@@ -111,7 +111,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 	  		var cid = ClassesByIdRegistry.GetIdByTypeAsStr(EntityType);
 		    // Lists active structures for this entity whose use is anything other than
 		    // import-only.
-		    var structures = IocContainer.Get<IRepository<Structure, long>>().Queryable.Where(s => s.EntityPath == cid && s.UsedIn != UsedIn.Import && s.Active);
+		    var structures = IocContainer.Get<IRepository<Structure, long>>().Queryable.Where(s => s.EntityPath == cid && s.UsedIn != StructureUsageType.Import && s.Active);
 		    
             var actionsAndMessage = new MultiActionsSelectorModel
             {
@@ -148,7 +148,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             var cid = ClassesByIdRegistry.GetIdByTypeAsStr(EntityType);
             // Lists active structures for this entity whose use is anything other than
             // export-only. Labels are JavaScript-encoded because the dialog embeds them in script.
-            var structures = IocContainer.Get<IRepository<Structure, long>>().Queryable.Where(s => s.EntityPath == cid && s.UsedIn != UsedIn.Export && s.Active);
+            var structures = IocContainer.Get<IRepository<Structure, long>>().Queryable.Where(s => s.EntityPath == cid && s.UsedIn != StructureUsageType.Export && s.Active);
 
             var actionsAndMessage = new MultiActionsSelectorModel
                                     {
