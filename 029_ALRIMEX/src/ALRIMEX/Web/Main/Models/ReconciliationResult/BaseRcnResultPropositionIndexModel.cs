@@ -79,8 +79,8 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
             // scrolls.
             parametersView.ForeverScroll = true;
 
-            parametersView.AddColumn(entity => entity.ResTp);
-            parametersView.AddColumn(entity => entity.IsManual);
+            parametersView.AddColumn<TEntity, long>(entity => entity.ResTp);
+            parametersView.AddColumn<TEntity, long>(entity => entity.IsManual);
             // Counts comment ids per row, giving the number of comments on each result instead of
             // listing them.
             parametersView.AddColumn((EntityComment c) => c.Id, null, AggregateFunction.Count);
@@ -89,15 +89,13 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
 
             // The header starts hidden; {ent1} is a placeholder left for client-side code to fill
             // with the first side's amount.
-            parametersView.AddDetail((TEntity entity) => entity.Entities1, _detailsId).DetailHeader =
-                () =>
+            parametersView.AddDetail<TEntity, long>(entity => entity.Entities1, _detailsId).DetailHeader =
                     $"<b class=\"hidden pull-right amount-discrepancy-info ent1\" style=\"white-space: normal;\">" +
                     $"{LocalizationHelper.GetEntityCaption(typeof(TEnt1))} {SR.Amount}: {{ent1}} </b>";
 
             // The doubled braces emit literal {total} and {ent2} placeholders; the second header
             // also carries the total discrepancy between both sides.
-            parametersView.AddDetail((TEntity entity) => entity.Entities2, _detailsId).DetailHeader =
-                () =>
+            parametersView.AddDetail<TEntity, long>(entity => entity.Entities2, _detailsId).DetailHeader =
                     $"<b class=\"hidden pull-right amount-discrepancy-info ent2\" style=\"white-space: normal;\">" +
                     $"<span class=\"amount-discrepancy-info-value\">{MiroLin.Tech.BL.SR.TotalDiscrepancy}: {{total}}</span> | " +
                     $"{LocalizationHelper.GetEntityCaption(typeof(TEnt2))} {SR.Amount}: {{ent2}}</b>";
