@@ -86,5 +86,25 @@ namespace BRADEREX.Reconciliation.BL.Tests
                 Assert.IsFalse(balance.Inited);
             }
         }
+
+        /// <summary>Manual reconciliation: a bank entry and a book entry of the same amount become one result, both read back reconciled; amounts apart beyond the (absent) limit are refused.</summary>
+        [TestMethod]
+        public void ManualReconciliation_PairsBankAndBookEntry()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var repo = IocContainer.Get<IRcnRcnResultBaseRepository>();
+                var (bnk, gl) = BankAndBookEntries(100m, 100m);
+                var res = repo.ValidateAndReconcileStatements(new[] { new IdVerPair<long> { Id = bnk.Id, Ver = bnk.Ver } }, new[] { new IdVerPair<long> { Id = gl.Id, Ver = gl.Ver } }, new DateTime(2024, 5, 3));
+
+                Assert.AreEqual(1, repo.Queryable.Count(r => r.Id == res.Id && r.ResTp == RcnType.Reconciliation && r.Entities1.Any(l => l.Ent.Id == bnk.Id) && r.Entities2.Any(l => l.Ent.Id == gl.Id)));
+                Assert.AreEqual(ReconciledEntityState.Reconciled, IocContainer.Get<IRepository<BnkStatement, long>>().Queryable.Where(e => e.Id == bnk.Id).Select(e => e.RecState).Single());
+                Assert.AreEqual(ReconciledEntityState.Reconciled, IocContainer.Get<IRepository<GlStatement, long>>().Queryable.Where(e => e.Id == gl.Id).Select(e => e.RecState).Single());
+
+                var (bnk2, gl2) = BankAndBookEntries(100m, 90m);
+                Assert.ThrowsExactly<ValidationException>(() => repo.ValidateAndReconcileStatements(new[] { new IdVerPair<long> { Id = bnk2.Id, Ver = bnk2.Ver } }, new[] { new IdVerPair<long> { Id = gl2.Id, Ver = gl2.Ver } }, new DateTime(2024, 5, 3)));
+            }
+        }
     }
 }

@@ -72,8 +72,9 @@ namespace MiroLin.Tech.BL.RecEngine
         protected Ent2ResultNhibMap(string tableName)
         {
             MappingConvention.TableName(this, tableName);
-            ManyToOne(x => x.Ent, m => m.NotNullable(true));
-            ManyToOne(x => x.Result, m => m.NotNullable(true));
+            // The columns are the key columns of the entity and of the result, as the result sets' keys and the given SQL read them.
+            ManyToOne(x => x.Ent, m => { m.Column(MappingConvention.TableNameByEntityNoPrefix(typeof(TEnt)) + MappingConvention.PK_COL_SUFFIX); m.NotNullable(true); });
+            ManyToOne(x => x.Result, m => { m.Column(MappingConvention.TableNameByEntityNoPrefix(typeof(TRes)) + MappingConvention.PK_COL_SUFFIX); m.NotNullable(true); });
         }
     }
 
