@@ -127,7 +127,7 @@ namespace MiroLin.Tech.BL.Tests
                 typeof(FunctionalRightForPolicyCond), typeof(Settings.AppSettingStore), typeof(Condition.EntityCondition), typeof(EntityFilterParameters), typeof(BaseEntityFilterParameters),
                 typeof(EntityProjectionSettingParameters), typeof(EntityViewParameters), typeof(EntityFilterParameter), typeof(EntityProjectionSettingParameter), typeof(EntityViewColumnParameter),
                 typeof(EntityViewColumnForSortParameter), typeof(EntityViewColumnForXGroupParameter), typeof(EntityViewDetailParameter), typeof(EntityViewPlot), typeof(EntityViewChartParameters),
-                typeof(EntityViewConditionConfigurationParameter), typeof(EntityViewConditionColumnParameter), typeof(DetailConfiguration), typeof(DetailPageConfiguration) };
+                typeof(EntityViewConditionConfigurationParameter), typeof(EntityViewConditionColumnParameter), typeof(DetailConfiguration), typeof(DetailPageConfiguration), typeof(EntityViewColumnAggregate) };
             mapper.AddMappings(typeof(Users.User).Assembly.GetTypes().Where(t => !t.IsAbstract && typeof(NHibernate.Mapping.ByCode.IConformistHoldersProvider).IsAssignableFrom(t)
                 && mapped.Contains(t.BaseType?.GetGenericArguments().FirstOrDefault())));
             cfg.AddMapping(mapper.CompileMappingFor(mapped));
