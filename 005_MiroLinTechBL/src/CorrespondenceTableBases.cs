@@ -17,12 +17,12 @@ namespace MiroLin.Tech.BL
         public virtual ISet<TRow> Correspondences { get; set; } = new HashSet<TRow>();
     }
 
-    /// <summary>One row: which left code matches which right code, how each side is grouped, up to how many entries a group holds.</summary>
+    /// <summary>One row: which left codes match which right codes, how each side is grouped, up to how many entries a group holds.</summary>
     public abstract class BaseSingleCorrespondenceTable<TContainer, TLeft, TRight> : CmpPsevdoOwned<long, TContainer>
         where TContainer : class where TLeft : class where TRight : class
     {
-        public virtual TLeft LeftMap { get; set; }
-        public virtual TRight RightMap { get; set; }
+        public virtual ISet<TLeft> LeftMap { get; set; } = new HashSet<TLeft>();
+        public virtual ISet<TRight> RightMap { get; set; } = new HashSet<TRight>();
         public virtual CorrespondenceGroupingType LeftGroupingType { get; set; }
         public virtual CorrespondenceGroupingType RightGroupingType { get; set; }
         public virtual bool UseSmartGrouping { get; set; }
@@ -36,8 +36,8 @@ namespace MiroLin.Tech.BL
         protected BaseSingleCorrespondenceTableNhibMap()
         {
             ManyToOne(x => x.Owner, m => m.NotNullable(true));
-            ManyToOne(x => x.LeftMap, m => m.NotNullable(true));
-            ManyToOne(x => x.RightMap, m => m.NotNullable(true));
+            Set(x => x.LeftMap, m => { }, r => r.ManyToMany());
+            Set(x => x.RightMap, m => { }, r => r.ManyToMany());
         }
     }
 

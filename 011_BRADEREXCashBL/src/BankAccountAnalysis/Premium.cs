@@ -84,7 +84,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
                 TrnDate = trxDate,
                 ValueDate = valDate,
                 Description = string.Format(Cult.Inv(), SR.PremiumForPeriodInterval, Label, Model.AnalysisStartDate.ToShortDateString(), Model.AnalysisEndDate.ToShortDateString()),
-                Origin = new CashFlowOrigin((byte)CashFlowOriginEnum.BAAPremium),
+                Origin = new CashFlowOrigin((byte)PremiumOrigin.ID_VAL),
                 ExternalRef = premiumRef.ToString()
             };
         }

@@ -144,7 +144,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             // or this throws.
             var premiumRefs = premiums.Select(x => x.CashFlow.ExternalRef);
             var postedFlows = _cashFlowRepo.Queryable
-                .Where(x => x.Origin.Id == (int)CashFlowOriginEnum.BAAPremium && premiumRefs.Contains(x.ExternalRef))
+                .Where(x => x.Origin.Id == PremiumOrigin.ID_VAL && premiumRefs.Contains(x.ExternalRef))
                 .ToList();
 
             foreach (var postedFlow in postedFlows)
@@ -176,7 +176,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
 
             // Loads every premium flow; each external reference must parse or the whole call
             // throws.
-            foreach (var cf in _cashFlowRepo.Queryable.Where(x => x.Origin.Id == (int)CashFlowOriginEnum.BAAPremium).ToList())
+            foreach (var cf in _cashFlowRepo.Queryable.Where(x => x.Origin.Id == PremiumOrigin.ID_VAL).ToList())
             {
                 var premiumRef = PremiumReference.Parse(cf.ExternalRef);
 

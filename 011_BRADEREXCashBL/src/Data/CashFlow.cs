@@ -138,7 +138,7 @@ namespace BRADEREX.Cash.BL.Data
         /// New flows start as manual in both Origin and OriginFlags until a generator or import
         /// sets otherwise.
         /// </summary>
-        private CashFlowOrigin _cashFlowOrigin = new CashFlowOrigin((byte)ConfirmationType.Manual);
+        private CashFlowOrigin _cashFlowOrigin = new CashFlowOrigin(StatementOriginCash.ManualCreated);
 
         public virtual CashFlowOrigin Origin
         {

@@ -111,7 +111,7 @@ namespace BRADEREX.Cash.BL.Intercompany
                 {
                     // Old flows are marked as Extra origin before they leave the collection, so
                     // they no longer point at this payment as their source.
-                    flow.Origin = new CashFlowOrigin(CashFlowOriginType.Extra);
+                    flow.Origin = new CashFlowOrigin(StatementOriginCash.IntercoPayment);
                     entity.CashFlows.Remove(flow);
                 }
 

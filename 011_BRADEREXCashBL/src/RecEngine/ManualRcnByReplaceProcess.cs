@@ -152,12 +152,8 @@ namespace BRADEREX.Cash.BL.RecEngine
         {
             return new[]
             {
-                (int) ModuleId.Cash_Manter,
-                (int) ModuleId.Cash_BankStatementPayment,
-                (int) ModuleId.CashRevenue,
-                (int) ModuleId.CashManualPayment,
-                (int) ModuleId.CashRevenueLinked,
-                (int) ModuleId.CBO
+                (int) StatementOriginCash.ManualCreated.Id,
+                (int) StatementOriginCash.Imported.Id
             };
         }
 

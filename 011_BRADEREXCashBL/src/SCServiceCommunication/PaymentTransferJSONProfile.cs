@@ -70,7 +70,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                     json.CreditorAgtCountryCode = trn.CreOccPrty.AccBranchCountry.Id;
                     json.CreditorAcctId = trn.CreOccPrty.AccountIdValue;
                     // Flag is "1" only for an Other account identifier, "0" for every other type.
-                    json.CreditorAcctType = trn.CreOccPrty.AccountIdType == AccountIDType.Other ? "1" : "0";
+                    json.CreditorAcctType = trn.CreOccPrty.AccountIdType == AccountIDType.FreeForm ? "1" : "0";
                 }
                 else
                 {

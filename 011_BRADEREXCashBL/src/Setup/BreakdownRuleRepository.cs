@@ -108,7 +108,7 @@ namespace BRADEREX.Cash.BL.Setup
                     TrnDate = stepDate,
                     ValueDate = valueDate,
                     Description = rule.Code + ":",
-                    Origin = new CashFlowOrigin((byte)CashFlowOriginType.BreakdownRule)
+                    Origin = new CashFlowOrigin((byte)BreakdownOrigin.ID_VAL)
                 };
                 cashFlows.Add(cf);
             }

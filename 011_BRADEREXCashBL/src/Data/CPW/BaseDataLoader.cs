@@ -189,7 +189,7 @@ WHERE CFL.{this.GetDateColName()} = {SlidingDateCalculator.ConvertDateToSQLDateS
         /// </summary>
         protected decimal[] ReadDecimals(string sql, int count)
         {
-            IDbCommand cmd = IocContainer.Get<ISessionHelper>().CreateCommand(sql);
+            IDbCommand cmd = IocContainer.Get<ISessionHelper>().CreateCommand(sql).CreateDbCommand();
             using IDataReader r = cmd.ExecuteReader();
             r.Read();
             decimal[] result = new decimal[count];
@@ -206,7 +206,7 @@ WHERE CFL.{this.GetDateColName()} = {SlidingDateCalculator.ConvertDateToSQLDateS
         /// </summary>
         protected decimal[] ReadDecimalRows(string sql, int count)
         {
-            IDbCommand cmd = IocContainer.Get<ISessionHelper>().CreateCommand(sql);
+            IDbCommand cmd = IocContainer.Get<ISessionHelper>().CreateCommand(sql).CreateDbCommand();
             using IDataReader r = cmd.ExecuteReader();
             decimal[] result = new decimal[count];
             for (int i = 0; r.Read() && i < count; i++)

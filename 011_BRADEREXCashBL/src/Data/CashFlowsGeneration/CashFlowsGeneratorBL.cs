@@ -43,13 +43,6 @@ namespace BRADEREX.Cash.BL.Data.CashFlowsGeneration
 		{
 			if (entity == null) throw new ArgumentNullException(nameof(entity));
 			var toBeDeletedCashFlows = entity.CashFlows;
-			foreach (var cashFlow in toBeDeletedCashFlows)
-			{
-				// Every flow is marked as deleted because its parent went, before the repository
-				// delete runs.
-				cashFlow.Origin = new CashFlowOrigin(CashFlowOriginEnum.DeleteParentTransaction);
-			}
-
 			// The delete runs inside the Edit modification context. The false argument is passed
 			// through to AddContext as it stands.
 			using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.Edit, false))

@@ -33,11 +33,11 @@ namespace BRADEREX.Cash.BL.Data.Payment
             // Identifiers of other types or with a null value are dropped, so null can still come
             // back even when main identifiers exist.
             return accList
-                .Where(idn => idn.IdentifierType == IBAN.AccountIDType.Iban && idn.Value != null ||
-                    idn.IdentifierType == IBAN.AccountIDType.Local && idn.Value != null ||
-                    idn.IdentifierType == IBAN.AccountIDType.FreeForm && idn.Value != null)
-                .OrderBy(i => i.IdentifierType == IBAN.AccountIDType.Iban ? 0 :
-                    i.IdentifierType == IBAN.AccountIDType.Local ? 1 : 2)
+                .Where(idn => idn.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban && idn.Value != null ||
+                    idn.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local && idn.Value != null ||
+                    idn.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm && idn.Value != null)
+                .OrderBy(i => i.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban ? 0 :
+                    i.IdentifierType == MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local ? 1 : 2)
                 .FirstOrDefault();
         }
     }

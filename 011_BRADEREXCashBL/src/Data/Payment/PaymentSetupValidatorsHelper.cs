@@ -1,3 +1,4 @@
+using BRADEREX.Cash.BL.Setup.Payment;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;

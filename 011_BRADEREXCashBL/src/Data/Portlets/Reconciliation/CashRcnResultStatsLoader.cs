@@ -122,7 +122,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
 
         private IReadOnlyCollection<CashRcnResultStatsDto> GetResultsForTrn(string sqlQuery)
         {
-            IDbCommand cmd = _ses.CreateCommand(sqlQuery);
+            IDbCommand cmd = _ses.CreateCommand(sqlQuery).CreateDbCommand();
             List<CashRcnResultStatsDto> result = new List<CashRcnResultStatsDto>();
 
             using (IDataReader dr = cmd.ExecuteReader())
@@ -154,7 +154,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
 
         private IReadOnlyCollection<CashRcnResultStatsDto> GetResultsForFlow(string sqlQuery)
         {
-            IDbCommand cmd = _ses.CreateCommand(sqlQuery);
+            IDbCommand cmd = _ses.CreateCommand(sqlQuery).CreateDbCommand();
             List<CashRcnResultStatsDto> result = new List<CashRcnResultStatsDto>();
 
             using (IDataReader dr = cmd.ExecuteReader())
@@ -209,7 +209,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
             var sqlCountPostfix = _n_t + ") AS _";
             var result = new StringBuilder(sqlCountPrefix + fromStmnt + joinStmnt + whereStmnt + groupByStmnt + sqlCountPostfix);
 
-            IDbCommand cmd = _ses.CreateCommand(result.ToString());
+            IDbCommand cmd = _ses.CreateCommand(result.ToString()).CreateDbCommand();
             using (IDataReader dr = cmd.ExecuteReader())
             {
                 return dr.Read() ? dr.GetInt32(0) : 0;
