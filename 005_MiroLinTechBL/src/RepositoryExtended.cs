@@ -41,6 +41,9 @@ namespace MiroLin.Tech.BL
         IEnumerable IRepositoryExtended.GetByFilter(EntityFilterParameters filter) => GetByFilter(filter);
         IEnumerable IRepositoryExtended.GetByFilter(long filterId) => GetByFilter(filterId);
 
+        /// <summary>The reviews (XEye tickets) of changed entities.</summary>
+        protected XEye.IXEyeTicketRepository XEyeRepo => IocContainer.Get<XEye.IXEyeTicketRepository>();
+
         /// <summary>Whether a change of the entity starts a review (an XEye policy condition matches it).</summary>
         protected virtual bool IsXEyeActivationNeeded(MiroLin.BL.XEye.IEntityWithXEye entity) =>
             IocContainer.Get<XEye.IXEyeTicketRepository>().IsXEyeActivationNeedDetected(entity);

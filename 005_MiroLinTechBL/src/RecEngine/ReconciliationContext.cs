@@ -28,6 +28,9 @@ namespace MiroLin.Tech.BL.RecEngine
         /// <summary>
         /// Операция добавления/удаления выписки в/из предложения
         /// </summary>
-        AddOrRemoveStmntFromProposal
+        AddOrRemoveStmntFromProposal,
+        TPLocking,
+        DesyncReconciledEntities,
+        CancelRecMovement
     }
 }

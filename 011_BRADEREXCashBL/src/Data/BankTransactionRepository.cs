@@ -62,16 +62,16 @@ namespace BRADEREX.Cash.BL.Data
                         dirtyProps().Count != 0)
                     {
                         if (dirtyProps().Any(x => Array.IndexOf(_ammountPropsName, x) != -1))
-                            entity.OriginFlags |= OriginFlags.OriginallyImportedAmmounts;
+                            entity.OriginFlags |= OriginFlags.EditedAmt;
                         if (dirtyProps().Any(x => Array.IndexOf(_dimsPropsName, x) != -1))
-                            entity.OriginFlags |= OriginFlags.OriginallyImportedDimentions;
+                            entity.OriginFlags |= OriginFlags.EditedDims;
                         // Any dirty property that is neither an amount nor a dimension counts as a
                         // general property edit.
                         if (dirtyProps().Except(_ammountPropsName).Except(_dimsPropsName).Any())
-                            entity.OriginFlags |= OriginFlags.OriginallyImportedProps;
+                            entity.OriginFlags |= OriginFlags.EditedMisc;
 
                         // Once any edit is recorded, the row no longer counts as purely imported.
-                        entity.OriginFlags &= ~OriginFlags.OriginallyImported;
+                        entity.OriginFlags &= ~OriginFlags.NotEdited;
                     }
                     // Balance processing does not reach the result handling, so result links are
                     // only reviewed on ordinary edits.
@@ -127,7 +127,7 @@ namespace BRADEREX.Cash.BL.Data
             // Only a change of account breaks result membership. Other edits keep the links.
             if (!dirtyProps().Contains(nameof(entity.Account)))
                 return;
-            var originalAcc = (Account2Cash)GetOriginalEntityProperty(entity, nameof(entity.Account),DirtyAnalysisMode.SelfOnly);
+            var originalAcc = (Account2Cash)GetOriginalEntityProperty(entity, nameof(entity.Account),DirtyAnalysisMode.CmpSimple);
             // Nothing is done when either side is null or the id is unchanged, for example when
             // the same account is reassigned.
             if (entity.Account == null || originalAcc == null || entity.Account.Id == originalAcc.Id)
@@ -145,7 +145,7 @@ namespace BRADEREX.Cash.BL.Data
             }
             // Once every result link is gone, the transaction is reset to non-reconciled.
             entity.Results.Clear();
-            entity.RecState = ReconciledEntityState.NonReconciled;
+            entity.RecState = ReconciledEntityState.NotReconciled;
         }
 
         protected override void BeforeDeleteEntityFromDb(BankTransaction entity)

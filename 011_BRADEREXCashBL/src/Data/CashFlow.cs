@@ -146,7 +146,7 @@ namespace BRADEREX.Cash.BL.Data
             set => _cashFlowOrigin = value;
         }
 
-        private OriginFlags _originFlags = OriginFlags.Manual;
+        private OriginFlags _originFlags = OriginFlags.NotEdited;
 
         [Display(Name = "OriginFlags", ResourceType = typeof(MiroLin.Tech.BL.SR))]
         public virtual OriginFlags OriginFlags

@@ -61,7 +61,7 @@ namespace BRADEREX.Cash.BL.Data
             // master code.
             RedisLockManager.ExecuteLocked(() =>
             {
-                var isCashBalanceCtx = OperationCtx.IsContextActive(BalanceModificationContext.CashManual);
+                var isCashBalanceCtx = OperationCtx.IsContextActive(BalanceModificationContext.Edit);
                 var isCashReconciliationContext = RcnStatementEx.IsReconciliationContextActive(entity);
                 var initialState = entity.XEyeState;
                 // Branch for flows already persisted; a transient flow only gets fees added below.
@@ -112,17 +112,17 @@ namespace BRADEREX.Cash.BL.Data
                             // sets Other.
                             if (dirtyProps.Any(x => Array.IndexOf(_ammountPropsName, x) != -1))
                             {
-                                entity.OriginFlags |= OriginFlags.Amounts;
+                                entity.OriginFlags |= OriginFlags.EditedAmt;
                             }
                             if (dirtyProps.Any(x => Array.IndexOf(_dimsPropsName, x) != -1))
                             {
-                                entity.OriginFlags |= OriginFlags.Dimensions;
+                                entity.OriginFlags |= OriginFlags.EditedDims;
                             }
                             if (dirtyProps.Except(_ammountPropsName).Except(_dimsPropsName).Any())
                             {
-                                entity.OriginFlags |= OriginFlags.Other;
+                                entity.OriginFlags |= OriginFlags.EditedMisc;
                             }
-                            entity.OriginFlags &= ~OriginFlags.Others;
+                            entity.OriginFlags &= ~OriginFlags.NotEdited;
                         }
                         //if parent, generate/update fees
                         if (entity.ParentFlow == null
@@ -134,7 +134,7 @@ namespace BRADEREX.Cash.BL.Data
                             if (dirtyProps.Any(x => Array.IndexOf(_feeDirtyProps, x) != -1))
                             {
                                 // Cancelling a statement must not rebuild fees.
-                                if (!OperationCtx.IsContextActive(ReconciliationContext.StatementCancelation))
+                                if (!OperationCtx.IsContextActive(ReconciliationContext.Cancelation))
                                 {
                                     AddFees(entity, true);
                                 }
@@ -150,7 +150,7 @@ namespace BRADEREX.Cash.BL.Data
                 }
                 else if (!OperationCtx.IsContextActive(CashReconciliationContext.AutoReconciliation)
                     && !OperationCtx.IsContextActive(CashReconciliationContext.ManualGeneration)
-                    && !OperationCtx.IsContextActive(ReconciliationContext.StatementCancelation))
+                    && !OperationCtx.IsContextActive(ReconciliationContext.Cancelation))
                 {
                     AddFees(entity, false);
                 }
@@ -202,9 +202,9 @@ namespace BRADEREX.Cash.BL.Data
             }
             var propogatedStatus = entity.XEyeState;
             // A parent moving money passes MoneyMovesByParent to its fees rather than MoneyMoves.
-            if (propogatedStatus == XEyeState.MoneyMoves)
+            if (propogatedStatus == XEyeState.Active)
             {
-                propogatedStatus = XEyeState.MoneyMovesByParent;
+                propogatedStatus = XEyeState.DependentActive;
             }
             foreach (var fee in entity.Fees)
             {
@@ -261,7 +261,7 @@ namespace BRADEREX.Cash.BL.Data
             {
                 return;
             }
-            var oldAcc = (Account2Cash)GetOriginalEntityProperty(entity, nameof(CashFlow.Account), DirtyAnalysisMode.AllOriginalValue);
+            var oldAcc = (Account2Cash)GetOriginalEntityProperty(entity, nameof(CashFlow.Account), DirtyAnalysisMode.CmpDeep);
             // A missing old or new account, or the same account id, keeps the bindings.
             if (entity.Account == null || oldAcc == null || entity.Account.Id == oldAcc.Id)
             {
@@ -279,7 +279,7 @@ namespace BRADEREX.Cash.BL.Data
             }
             // The flow leaves all results and is no longer reconciled on its new account.
             entity.Results.Clear();
-            entity.RecState = ReconciledEntityState.None;
+            entity.RecState = ReconciledEntityState.NotReconciled;
         }
 
         /// <summary>
@@ -356,7 +356,7 @@ namespace BRADEREX.Cash.BL.Data
             var corr = corrTable.FirstOrDefault(t =>
             {
                 if (t.LeftMap.Any(u => u.Id == btcId) && t.RightMap.Any(v => v.Id == flowCodeId))
-                { return t.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.Manual); }
+                { return t.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.ManualGen); }
                 return false;
             });
             if (corr == null) { return; }
@@ -432,7 +432,7 @@ namespace BRADEREX.Cash.BL.Data
         {
             // A fee that is actual or reconciled in any degree blocks regeneration, so reconciled
             // fees are kept as they are.
-            if (entity.Fees.Any(f => f.Status == CashFlowStatus.Actual || f.RecState == ReconciledEntityState.Reconciled || f.RecState == ReconciledEntityState.PartialyReconciled || f.RecState == ReconciledEntityState.Overreconciled || f.RecState == ReconciledEntityState.Tolerance))
+            if (entity.Fees.Any(f => f.Status == CashFlowStatus.Actual || f.RecState == ReconciledEntityState.Reconciled || f.RecState == ReconciledEntityState.PreReconciled || f.RecState == ReconciledEntityState.Reconciled || f.RecState == ReconciledEntityState.Reconciled))
             {
                 return;
             }
@@ -509,7 +509,7 @@ namespace BRADEREX.Cash.BL.Data
             {
                 // Mirror flows are marked as system-originated and leave the parent's Fees before
                 // deletion.
-                intercoFlow.Origin = new CashFlowOrigin(StatementOriginCash.System);
+                intercoFlow.Origin = new CashFlowOrigin(StatementOriginCash.AlgCreated);
                 cashFlow.Fees.Remove(intercoFlow);
             }
             Delete(intercoFlows);

@@ -166,7 +166,7 @@ namespace BRADEREX.Cash.BL.Data
 					.WithExplainMessage(_SR.ValidationErrUpdateReconciledSt)
 				.SetRule2BeReadOnly(Term(t => t.IsBalanceFlagsReadOnly()), int.MaxValue).ApplyAlways().ForFields(t => t.UseInBalanceTrn, t => t.UseInBalanceVal)
 					.WithExplainMessage(MiroLin.Tech.BL.SR.ValidationErrBalanceFlagsChanged)
-				.SetRule2BeReadOnly(Term(e => e.XEyeState == XEyeState.Locked && !IocContainer.Get<IOprnContext>().IsContextActive(TransactionModificationContext.Edit)), int.MaxValue - 99)
+				.SetRule2BeReadOnly(Term(e => e.XEyeState == XEyeState.EditLocked && !IocContainer.Get<IOprnContext>().IsContextActive(TransactionModificationContext.Edit)), int.MaxValue - 99)
 					.ApplyIf(e => XEyeStateHlp.IsEditLocked(e.XEyeState)).ForAllFieldsExcept(t => t.XEyeState)
 					.WithExplainMessage(MiroLin.BL.SR.XEye_LockedByXE);
 		}
@@ -186,7 +186,7 @@ namespace BRADEREX.Cash.BL.Data
 			// A null Account counts as non-interco. There, Status is read-only only while RecState
 			// is Open.
 			if (cashFlow.Account?.Master.IsInterco != true)
-				return cashFlow.RecState == MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Open;
+				return cashFlow.RecState == MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.NotReconciled;
 
 			// ReSharper disable once PossibleNullReferenceException
 			if (cashFlow.Generator is Payment.BalancingTransfer)
@@ -204,7 +204,7 @@ namespace BRADEREX.Cash.BL.Data
 			if (cashFlow.ParentFlow != null)
 				return !IocContainer.Get<IOprnContext>().IsContextActive(CashFlowModificationContext.EditWithInterco);
 
-			return cashFlow.RecState == MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Open;
+			return cashFlow.RecState == MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.NotReconciled;
 		}
 	}
 

@@ -85,7 +85,7 @@ namespace BRADEREX.Cash.BL.Data
             }
             // In these contexts only a missing value date is filled and all other defaults are
             // skipped.
-            if (OprnContext.IsContextActive(CashFlowModificationContext.EditCPW) || OprnContext.IsContextActive<ReconciliationContext>(ReconciliationContext.Undef) ||
+            if (OprnContext.IsContextActive(CashFlowModificationContext.EditCPW) || OprnContext.IsContextActiveByType(typeof(ReconciliationContext)) ||
                 OprnContext.IsContextActive<CashReconciliationContext>(CashReconciliationContext.ManualGeneration))
             {
                 //valueDate have to be set always when account balance is affected (i.e. type = CashPositionWorksheet) or when reconciliation occurs
@@ -132,7 +132,7 @@ namespace BRADEREX.Cash.BL.Data
         /// </summary>
         public bool IsToSetValueDate(CashFlow entity)
         {
-            return !OprnContext.IsContextActive<ReconciliationContext>(ReconciliationContext.Finish) && !RcnStatementEx.IsReadOnly(entity) && !OprnContext.IsContextActive(CashFlowModificationContext.EditFromGUI);
+            return !OprnContext.IsContextActive<ReconciliationContext>(ReconciliationContext.Reconciliation) && !RcnStatementEx.IsReadOnly(entity) && !OprnContext.IsContextActive(CashFlowModificationContext.EditFromGUI);
         }
 
         private void SetValueDate(CashFlow entity, bool isEntityTransient, IList<string> dirtyProps, string[] skipInitializationForProperties)

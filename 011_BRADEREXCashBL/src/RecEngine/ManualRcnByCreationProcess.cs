@@ -109,7 +109,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 		private static FlowCode GetFlowCodeForBtc(Btc2FlowCorrespondenceIdentificRule rule, BnkStatementType btc, decimal sumCntrvAmount)
 		{
 			FlowCode flowCode = null;
-			var correspondence = rule?.Correspondence.Correspondences.FirstOrDefault(t => t.LeftMap.Any(u => u.Id == btc.Id) && t.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.TrxToCash));
+			var correspondence = rule?.Correspondence.Correspondences.FirstOrDefault(t => t.LeftMap.Any(u => u.Id == btc.Id) && t.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.ManualGen));
 			if (correspondence != null)
 			{
 				// A negative signed amount means money out. For example, -150 gives Outgoing and

@@ -118,14 +118,14 @@ namespace BRADEREX.Cash.BL.ZBA
                 queryable = queryable.Where(x => x.Participants.AccToDb.Id == cptAcc.Id && x.Participants.AccToCr.Id == cashFlow.Account.Id);
 
             // filter transfers that have at least one not yet reconciled "real" cash flow
-            return queryable.ToList().Find(t => t.CashFlows.Any(x => x.RecState == ReconciledEntityState.Unreconciled && !x.Account.IsIntercoAccount()));
+            return queryable.ToList().Find(t => t.CashFlows.Any(x => x.RecState == ReconciledEntityState.NotReconciled && !x.Account.IsIntercoAccount()));
         }
 
         private static void Reconcile(BalancingTransfer transfer, CashFlow cashFlow)
         {
             // Returns without changes when there is no open real flow, or throws when there are
             // several, since SingleOrDefault allows at most one.
-            CashFlow toBeRemoved = transfer.CashFlows.SingleOrDefault(x => x.RecState == ReconciledEntityState.Unreconciled && !x.Account.IsIntercoAccount());
+            CashFlow toBeRemoved = transfer.CashFlows.SingleOrDefault(x => x.RecState == ReconciledEntityState.NotReconciled && !x.Account.IsIntercoAccount());
             if (toBeRemoved == null)
                 return;
             transfer.CashFlows.Remove(toBeRemoved);
@@ -142,7 +142,7 @@ namespace BRADEREX.Cash.BL.ZBA
         {
             // delete CF with SEPA in case Cash is installed
             cashFlowWithExtenders.Extenders[typeof(CashFlowWithSepa)] = null;
-            cashFlowWithExtenders.Entity.RecState = ReconciledEntityState.Unreconciled;
+            cashFlowWithExtenders.Entity.RecState = ReconciledEntityState.NotReconciled;
             cashFlowWithExtenders.Entity.Status = CashFlowStatus.Confirmed;
             cashFlowWithExtenders.Entity.Description = null;
             cashFlowWithExtenders.Entity.Reference = null;

@@ -54,7 +54,7 @@ namespace BRADEREX.Cash.BL.Data.CashFlowsGeneration
 				SetTransactionNumber(entity);
 				// A Red review state with no activation need detected drops all flows instead of
 				// syncing them.
-				if (entity.XEyeState == XEyeState.Red && !XEyeRepo.IsXEyeActivationNeedDetected(entity))
+				if (entity.XEyeState == XEyeState.Rejected && !XEyeRepo.IsXEyeActivationNeedDetected(entity))
 				{
 					bl.DeleteCashFlows(entity);
 					// The collection is cleared after the delete so the entity holds no removed
@@ -91,13 +91,13 @@ namespace BRADEREX.Cash.BL.Data.CashFlowsGeneration
          XEyeRepo.ReCheckIfXEyeNeeded(entity);
 			if (XEyeRepo.IsXEyeActivationNeedDetected(entity))
 			{
-				SetCashFlowsState(entity, XEyeState.ReCheckNeeded);
+				SetCashFlowsState(entity, XEyeState.Active);
 			}
 			// A Green document passes Green to its flows only while the AllowXeyeActions context
 			// is active.
-			if (OperationCtx.IsContextActive (EntityWithXEyeModificationContext.AllowXeyeActions) && entity.XEyeState==XEyeState.Green)
+			if (OperationCtx.IsContextActive (EntityWithXEyeModificationContext.AllowXeyeActions) && entity.XEyeState==XEyeState.Approved)
 			{
-				SetCashFlowsState(entity, XEyeState.Green);
+				SetCashFlowsState(entity, XEyeState.Approved);
 			}
 
 			return base.SaveOrUpdateImpl (entity);
@@ -107,7 +107,7 @@ namespace BRADEREX.Cash.BL.Data.CashFlowsGeneration
       {
          base.AfterShadowCopyCreate(oldState, shadowCopy);
          // Once a shadow copy exists, the old state's flows need a recheck.
-         SetCashFlowsState(oldState, XEyeState.ReCheckNeeded);
+         SetCashFlowsState(oldState, XEyeState.Active);
       }
 
 		private static void SetCashFlowsState(T entity, XEyeState state)

@@ -59,7 +59,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
             // A new ZBA flow dated today gets its value date cleared, so the editability rule
             // leaves that date open to editing.
-            if (entity.Properties.Origin == StatementOriginCash.ZBA && flow.RecState == ReconciledEntityState.New && flow.ValueDate.Date == DateTimeHelper.UtcNow.Date)
+            if (entity.Properties.Origin == StatementOriginCash.ZBA && flow.RecState == ReconciledEntityState.NotReconciled && flow.ValueDate.Date == DateTimeHelper.UtcNow.Date)
             {
                 flow.ValueDate = default(DateTime);
             }
@@ -313,7 +313,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			// Outside reconciliation the transfer's stored state is used; desync gives New,
 			// cancelling a movement gives Reconciled, anything else InReconciliation.
 			return isRecContext ? 
-				(IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.DesyncReconciledEntities) ? ReconciledEntityState.New :
+				(IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.DesyncReconciledEntities) ? ReconciledEntityState.NotReconciled :
 					IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.CancelRecMovement) ? ReconciledEntityState.Reconciled : ReconciledEntityState.InReconciliation) :
 				entity.Properties.IntercoFlowsRecState;
 		}

@@ -57,7 +57,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 else
                 {
                     cf.Status = CashFlowStatus.Confirmed;
-                    cf.RecState = ReconciledEntityState.New;
+                    cf.RecState = ReconciledEntityState.NotReconciled;
                 }
             }
 

@@ -169,9 +169,9 @@ AND D1.SCHDL_ID = D.SCHDL_ID
                     sqls.Add(string.Format(sqlTemplate, resEMD.TableName, "RESTP", ((byte)RcnType.ReconProposition).ToStringInvariant(), resEMD.PKName, sourceTable));
                     // Sets the matched bank transactions and flows back to Pending, limited to
                     // rows that pass the scheme filter.
-                    sqls.Add(string.Format(sqlTemplate, bnkTrnEMD.TableName, "RECSTATE", ReconciledEntityState.Pending.ToStringEnumVal(),
+                    sqls.Add(string.Format(sqlTemplate, bnkTrnEMD.TableName, "RECSTATE", ReconciledEntityState.NotReconciled.ToStringEnumVal(),
                         bnkTrnEMD.PKName, string.Format(subquerySqlTemplate, "E1_ID", currentResultTableName + "_e1", filter)));
-                    sqls.Add(string.Format(sqlTemplate, flwEMD.TableName, "RECSTATE", ReconciledEntityState.Pending.ToStringEnumVal(),
+                    sqls.Add(string.Format(sqlTemplate, flwEMD.TableName, "RECSTATE", ReconciledEntityState.NotReconciled.ToStringEnumVal(),
                     flwEMD.PKName, string.Format(subquerySqlTemplate, "E2_ID", currentResultTableName + "_e2", filter)));
 
                     // Takes the signed discrepancy off one flow per result: the one with the

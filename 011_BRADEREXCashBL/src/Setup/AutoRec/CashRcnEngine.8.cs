@@ -74,7 +74,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
         ? "SELECT IDS." + e2Md.PKName + ", CF." + flowCodeMd.PKName + " FROM " + idsTmpTableName + " IDS INNER JOIN " +
           e2Md.TableName + " CF ON CF." + e2Md.PKName + " = IDS." + e2Md.PKName
         : "SELECT " + e2Md.PKName + ", " + flowCodeMd.PKName + " FROM " + e2Md.TableName + " WHERE " + e2Md.PKName + " IN (SELECT " + e2Md.PKName + " FROM " + e2Md.TableName + " FLW INNER JOIN " + idsTmpTableName + "_e2 RES2 ON RES2.E2_ID = FLW." + e2Md.PKName +
-          " INNER JOIN " + idsTmpTableName + " RES ON RES2.ID = RES.ID WHERE FLW.RECSTATE IN (" + ReconciledEntityState.Exported.ToStringEnumVal() + ", " + ReconciledEntityState.ManuallyReconciled.ToStringEnumVal() + "))";
+          " INNER JOIN " + idsTmpTableName + " RES ON RES2.ID = RES.ID WHERE FLW.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Reconciled.ToStringEnumVal() + "))";
 
       var cashFlowIds = new List<long>();
 

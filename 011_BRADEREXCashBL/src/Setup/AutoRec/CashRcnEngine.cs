@@ -34,7 +34,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
 			// Both reconciliation contexts stay active for all four post-run steps, so anything
 			// these services create or change is marked as coming from automatic reconciliation.
-			using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.AutoReconciliation))
+			using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.Reconciliation))
 			using (IocContainer.Get<IOprnContext>().AddContext(CashReconciliationContext.AutoReconciliation))
 			{
 				// Generate Fees
@@ -70,7 +70,7 @@ INNER JOIN GS_BNKFLSTENT BNKENT ON BNKENT.BNKFLSTENT_ID = BNKDTLS.BNKFLSTENT_ID"
 			var ids = new List<long>();
 			// The two reconciled states are joined as a literal list for the NOT IN clauses. Only
 			// the account id is passed as a parameter.
-			var inStates = ReconciledEntityState.PARTIALRECONCILED.ToStringEnumVal() + ", " + ReconciledEntityState.RECONCILED.ToStringEnumVal();
+			var inStates = ReconciledEntityState.PreReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.RECONCILED.ToStringEnumVal();
 			var cashFlowExcludedStatus = CashFlowStatus.Revenum.ToStringEnumVal();
 			var ct2Emd = EntityMetaDataManager.EntityMetaData(typeof(Account2Cash));
 			var crRowEmd = EntityMetaDataManager.EntityMetaData(typeof(Btc2FlowCorrespondenceRow));

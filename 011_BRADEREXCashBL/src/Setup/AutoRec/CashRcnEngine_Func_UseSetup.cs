@@ -136,7 +136,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
           List<Btc2FlowCorrespondenceRow> correspondenceRows = ruleis.Rule.RuleType == RuleType.TwoLevel
               ? correspondence.Correspondences.AsEnumerable()
                 .Where(c => c.CorrespondenceType == CorrespondenceType.Generation
-                             && c.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.FirstMatchReconciliation)
+                             && c.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.AutomaticGen)
                              && corrIdsWithEntries.Contains(c.Id))
                 .ToList()
               : correspondence.Correspondences.AsEnumerable()

@@ -701,7 +701,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
                 _n_t + "(SELECT COUNT_BIG(*)" + fromForSubQuery + subqueryJoinStmnt
                 // we use full join for rule and proces because this check if some of rule or process with any status and that propasel under cf. If Flow Entry have 2 proposals by different rules/prcess if we not use full join than imported cf will be in count 2 times (in case that different propasel assigned to one process or ru
                 + (isUserTakeProcessOrRule && !isNotGrpngCompany ? joinStmnt : "") + subqueryWhereStmnt + whereFilterWithIdCount + whereForRuleOrProcessStmnt + dateFilterBnkForStart +
-                string.Format(Cult.Inv(), createDateFilterForStartCount, " IN (" + ReconciledEntityState.Proposal.ToStringEnumVal() + ", " + ReconciledEntityState.ProposalPart.ToStringEnumVal() + ")") + ")"));
+                string.Format(Cult.Inv(), createDateFilterForStartCount, " IN (" + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ")") + ")"));
 
             return result;
         }
@@ -863,7 +863,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
 
             fieldsWithStatement.Add("Bnk_ManualReconciledCount", " " + alias + "." + recStOnEnd + " IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") " + _n_t + "AND " + aliasForRecResult + "." + wasManual + " = 1");
 
-            fieldsWithStatement.Add("Bnk_ProposalsCount", "  " + alias + "." + recStOnEnd + " IN (" + ReconciledEntityState.Proposal.ToStringEnumVal() + ", " + ReconciledEntityState.ProposalPart.ToStringEnumVal() + ") ");
+            fieldsWithStatement.Add("Bnk_ProposalsCount", "  " + alias + "." + recStOnEnd + " IN (" + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") ");
             return fieldsWithStatement;
         }
 
@@ -1004,7 +1004,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
                     break;
                 case "Bnk_ProposalsCount":
                     length = 1;
-                    stmnt = " " + alias + "." + wasRecOnEnd + " IN (" + ReconciledEntityState.Proposal.ToStringEnumVal() + ", " + ReconciledEntityState.ProposalPart.ToStringEnumVal() + ")";
+                    stmnt = " " + alias + "." + wasRecOnEnd + " IN (" + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ")";
                     break;
                 case "Bnk_NonReconciledCount":
                     length = 1;

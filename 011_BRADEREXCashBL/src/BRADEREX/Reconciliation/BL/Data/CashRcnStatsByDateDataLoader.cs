@@ -251,7 +251,7 @@ namespace BRADEREX.Reconciliation.BL.Data
             var dateSqlFromJoin3 = dateSqlFromJoin1 +
                                    _n_t + @" AND " + smntMd.Alias + "." + reconciledEntityState_Reconciled + @" IN " +
                                    @"(" + ReconciledEntityState.Reconciled.ToStringEnumVal()
-                                   + "," + ReconciledEntityState.NotErrorNotReconciled.ToStringEnumVal() + ")" +
+                                   + "," + ReconciledEntityState.NotReconciled.ToStringEnumVal() + ")" +
                                    " ";
 
             // With a user filter, results are also joined to the operation registry by RUN_ID.
@@ -272,10 +272,10 @@ namespace BRADEREX.Reconciliation.BL.Data
                 new (x => x.Bnk_NotRecOnStartCount, dateSqlSelectCount + dateSqlFromJoinStart + dateSqlFromJoinMiddle
                     + _n_t + @" AND " + smntMd.Alias + ".CreationDateTime < " + dateTTAlias + ".[DATEFROM]"
                     + @" AND (" + smntMd.Alias + "." + reconciledEntityState_Reconciled + @" NOT IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal()
-                    + "," + ReconciledEntityState.NotErrorNotReconciled.ToStringEnumVal() + @")"
+                    + "," + ReconciledEntityState.NotReconciled.ToStringEnumVal() + @")"
                     + _n_t
                     + @" OR (" + smntMd.Alias + "." + reconciledEntityState_Reconciled + @" IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal()
-                    + "," + ReconciledEntityState.NotErrorNotReconciled.ToStringEnumVal() + @") AND " + smntMd.Alias + @".ModificationDateTime >= " + dateTTAlias + @".[DATEFROM])) "),
+                    + "," + ReconciledEntityState.NotReconciled.ToStringEnumVal() + @") AND " + smntMd.Alias + @".ModificationDateTime >= " + dateTTAlias + @".[DATEFROM])) "),
                 new (x => x.Bnk_ImportedCount, dateSqlSelectCount + dateSqlFromJoinStart + dateSqlFromJoin1),
                 new (x => x.Bnk_ManualReconciledCount, dateSqlSelectCount + dateSqlFromJoinStart + dateSqlFromJoin2 +
                                                  dateSqlFromJoin3
