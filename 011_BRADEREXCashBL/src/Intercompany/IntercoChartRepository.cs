@@ -110,17 +110,17 @@ namespace BRADEREX.Cash.BL.Intercompany
                 foreach (var ccy in currencies)
                 {
                     var fromAccount = CreateAccount(chartLink.From, chartLink.To, ccy, chartLink.Pairs);
-                    fromAccount.Extenders[typeof(Account2Cash)].As<Account2Cash>().Active = true;
+                    ((Account2Cash)fromAccount.Extenders[typeof(Account2Cash)]).Active = true;
                     updatedAccounts.Add(fromAccount);
 
                     var toAccount = CreateAccount(chartLink.To, chartLink.From, ccy, chartLink.Pairs);
-                    toAccount.Extenders[typeof(Account2Cash)].As<Account2Cash>().Active = true;
+                    ((Account2Cash)toAccount.Extenders[typeof(Account2Cash)]).Active = true;
                     updatedAccounts.Add(toAccount);
 
                     chartLink.Pairs.Add(new IntercoChartLinkPair
                     {
-                        From = fromAccount.Extenders[typeof(Account2Cash)].As<Account2Cash>(),
-                        To = toAccount.Extenders[typeof(Account2Cash)].As<Account2Cash>(),
+                        From = ((Account2Cash)fromAccount.Extenders[typeof(Account2Cash)]),
+                        To = ((Account2Cash)toAccount.Extenders[typeof(Account2Cash)]),
                         Ccy = ccy,
                         IsDefault = !chartLink.Pairs.Any(x => x.Ccy.Id == ccy.Id && x.IsDefault)
                     });

@@ -33,10 +33,10 @@ namespace BRADEREX.Cash.BL.Setup
 				if (term.Account == null && term.BankBranch == null && term.Bank == null && term.Company == null)
 				{
 					isValid = false;
-					validationContext.AddInvalid<BankContractTerm, Account2Cash>(SR.ValidationErrAccNotFilled, pp => pp.Account);
-					validationContext.AddInvalid<BankContractTerm, BankBranch>(SR.ValidationErrAccNotFilled, pp => pp.BankBranch);
-					validationContext.AddInvalid<BankContractTerm, Company>(SR.ValidationErrAccNotFilled, pp => pp.Company);
-					validationContext.AddInvalid<BankContractTerm, Bank>(SR.ValidationErrAccNotFilled, pp => pp.Bank);
+					validationContext.AddInvalid<BankContractTerm, Account2Cash>(BRADEREX.Cash.BL.SR.ValidationErrAccNotFilled, pp => pp.Account);
+					validationContext.AddInvalid<BankContractTerm, BankBranch>(BRADEREX.Cash.BL.SR.ValidationErrAccNotFilled, pp => pp.BankBranch);
+					validationContext.AddInvalid<BankContractTerm, Company>(BRADEREX.Cash.BL.SR.ValidationErrAccNotFilled, pp => pp.Company);
+					validationContext.AddInvalid<BankContractTerm, Bank>(BRADEREX.Cash.BL.SR.ValidationErrAccNotFilled, pp => pp.Bank);
 				}
 
 				// A currency is required only for a non-zero amount. A zero amount with no
@@ -45,21 +45,21 @@ namespace BRADEREX.Cash.BL.Setup
 				{
 					isValid = false;
 					validationContext.AddInvalid(
-						string.Format(Cult.Inv(), SR.ValidationErrRequired, SR.AuthCurr));
+						string.Format(Cult.Inv(), BRADEREX.Cash.BL.SR.ValidationErrRequired, BRADEREX.Cash.BL.SR.AuthCurr));
 				}
 
 				if (term.AlwAmount != decimal.Zero && term.AlwCurr == null)
 				{
 					isValid = false;
 					validationContext.AddInvalid(
-						string.Format(Cult.Inv(), SR.ValidationErrRequired, SR.AlwCurr));
+						string.Format(Cult.Inv(), BRADEREX.Cash.BL.SR.ValidationErrRequired, BRADEREX.Cash.BL.SR.AlwCurr));
 				}
 
 				if (term.FeeAmount != decimal.Zero && term.FeeCurr == null)
 				{
 					isValid = false;
 					validationContext.AddInvalid(
-						string.Format(Cult.Inv(), SR.ValidationErrRequired, SR.FeeCurr));
+						string.Format(Cult.Inv(), BRADEREX.Cash.BL.SR.ValidationErrRequired, BRADEREX.Cash.BL.SR.FeeCurr));
 				}
 
 				// Relies on the declared order of the Periodicity values. Reordering them would
@@ -67,7 +67,7 @@ namespace BRADEREX.Cash.BL.Setup
 				if (term.Periodicity > term.PaymentEndOf)
 				{
 					isValid = false;
-					validationContext.AddInvalid(SR.ValidationErrPaymentEndOf);
+					validationContext.AddInvalid(BRADEREX.Cash.BL.SR.ValidationErrPaymentEndOf);
 				}
 
 				return isValid;

@@ -6,6 +6,8 @@ namespace BRADEREX.Cash.BL.Setup
     using NHibernate.Validator.Engine;
 
     using MiroLin.BL;
+    using MiroLin.Tools;
+    using SR = BRADEREX.Cash.BL.SR;
     using MiroLin.BL.Localization;
     using MiroLin.BL.Validation.CustomValidation.Core;
 

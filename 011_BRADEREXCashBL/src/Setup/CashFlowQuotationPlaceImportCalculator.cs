@@ -65,7 +65,7 @@ namespace BRADEREX.Cash.BL.Setup
             errors.Add(
                 new ImportError
                 {
-                    Level = ImportErrorLevel.Reject,
+                    Level = ImportErrorLevel.Error,
                     Description = new LocalizationHelper.CalculatedLocalizedString(typeof(MiroLin.Tech.BL.SR), nameof(MiroLin.Tech.BL.SR.RejectDescrCannotResolveCalcFromFields))
                     {
                         LocalizationParams =

@@ -84,10 +84,10 @@ namespace BRADEREX.Cash.BL.Setup
         public IReadOnlyCollection<CashFlow> GetFees(long accountId, int flowCodeId, decimal trnAmount, string trnCurrencyId,
             bool isDebit, int quotPlaceId)
         {
-            var account = _accountRepo.Get(accountId, mode: EagerLoadingMode.CascadeDetails);
-            var flowCode = _flowCodeRepo.Get(flowCodeId, mode: EagerLoadingMode.CascadeDetails);
-            var currency = _currencyRepo.Get(trnCurrencyId, mode: EagerLoadingMode.CascadeDetails);
-            var quotationPlace = _quotPlaceRepo.Get(quotPlaceId, mode: EagerLoadingMode.CascadeDetails);
+            var account = _accountRepo.Get(accountId, EagerLoadingMode.CascadeDetails);
+            var flowCode = _flowCodeRepo.Get(flowCodeId, EagerLoadingMode.CascadeDetails);
+            var currency = _currencyRepo.Get(trnCurrencyId, EagerLoadingMode.CascadeDetails);
+            var quotationPlace = _quotPlaceRepo.Get(quotPlaceId, EagerLoadingMode.CascadeDetails);
 
             if(flowCode == null || account == null || currency == null || quotationPlace == null)
                 throw new ArgumentException("Could not find flow code/account/transaction currency/quotation place for fees calculation");

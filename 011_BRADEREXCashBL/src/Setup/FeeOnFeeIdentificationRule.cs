@@ -68,7 +68,7 @@ namespace BRADEREX.Cash.BL.Setup
     {
         public override String NodeName
         {
-            get { return SR.FeeOnFeeIdentificationRule; }
+            get { return BRADEREX.Cash.BL.SR.FeeOnFeeIdentificationRule; }
         }
     }
 }

@@ -43,7 +43,7 @@ namespace BRADEREX.Cash.BL.Setup
             // Checked per instance because each property's own rule allows null and so cannot
             // require one of the two.
             this.ValidateInstance.By((e, a) => e.Amount.HasValue || e.Percentage.HasValue)
-                .WithMessage(SR.AmountPercentageNull);
+                .WithMessage(BRADEREX.Cash.BL.SR.AmountPercentageNull);
         }
     }
 }

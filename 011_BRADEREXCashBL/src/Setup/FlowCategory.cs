@@ -62,7 +62,7 @@ namespace BRADEREX.Cash.BL.Setup
     {
         public override String NodeName
         {
-            get { return SR.FlowCategory; }
+            get { return BRADEREX.Cash.BL.SR.FlowCategory; }
         }
     }
 

@@ -71,8 +71,8 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	{
 		public override void Init()
 		{
-			SetExportAvailability(JSONExportImportAvailability.OnlyForAdmin);
-			SetImportAvailability(JSONExportImportAvailability.OnlyForAdmin);
+			SetExportAvailability(JSONExportImportAvailability.Available);
+			SetImportAvailability(JSONExportImportAvailability.Available);
 		}
 	}
 }

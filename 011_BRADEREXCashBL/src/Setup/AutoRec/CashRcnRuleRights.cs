@@ -1,6 +1,7 @@
 namespace BRADEREX.Cash.BL.Setup.AutoRec
 {
 	using MiroLin.BL;
+	using SR = BRADEREX.Cash.BL.SR;
 	using MiroLin.Tech.BL;
 	using MiroLin.Tech.BL.Security;
 	using MiroLin.Tech.BL.Security.Rights;

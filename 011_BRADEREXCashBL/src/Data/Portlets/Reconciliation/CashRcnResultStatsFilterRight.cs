@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation {
         /// The name under which this widget's rights appear, taken from the localized resources.
         /// </summary>
         public override string NodeName {
-            get { return SR.RcnResStats; }
+            get { return BRADEREX.Cash.BL.SR.RcnResStats; }
         }
     }
 
