@@ -36,8 +36,8 @@ namespace MiroLin.Tech.BL
         protected BaseSingleCorrespondenceTableNhibMap()
         {
             ManyToOne(x => x.Owner, m => m.NotNullable(true));
-            Set(x => x.LeftMap, m => { }, r => r.ManyToMany());
-            Set(x => x.RightMap, m => { }, r => r.ManyToMany());
+            Set(x => x.LeftMap, c => c.Inverse(false), r => r.ManyToMany());
+            Set(x => x.RightMap, c => c.Inverse(false), r => r.ManyToMany());
         }
     }
 

@@ -22,6 +22,10 @@ namespace MiroLin.Tech.BL.Reporting
         public static bool IsDateMoreThanInitBalDate(IEnumerable<IEntity<long>> accounts, IIntervalDateFilter filter, IConstraintValidatorContext context, Func<long, DateTime?> getInitBalDate) =>
             AddIfInvalid(IsDateMoreThanInitBalDate(accounts, filter.FromDate, getInitBalDate, out var message), message, context);
 
+        /// <summary>Every account with an initial balance must have it on or before the report date.</summary>
+        public static bool IsDateMoreThanInitBalDate(this IEnumerable<IEntity<long>> accounts, DateTime reportDate, IConstraintValidatorContext context, Func<long, DateTime?> getInitBalDate) =>
+            AddIfInvalid(IsDateMoreThanInitBalDate(accounts, reportDate, getInitBalDate, out var message), message, context);
+
         /// <summary>At least one account must have no initial balance or have it on or before the period's start.</summary>
         public static bool IsDateMoreThanInitBalDateForAnyAccount(IEnumerable<IEntity<long>> accounts, IIntervalDateFilter filter, IConstraintValidatorContext context, Func<long, DateTime?> getInitBalDate) =>
             AddIfInvalid(IsDateMoreThanInitBalDateForAnyAccount(accounts, filter.FromDate, getInitBalDate, out var message), message, context);

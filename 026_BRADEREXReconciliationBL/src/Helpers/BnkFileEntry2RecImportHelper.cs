@@ -36,8 +36,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
         {
             get
             {
-                return new MiroLin.BL.PropertyPathInfo<BnkStatement>(
-                    t => t.BnkFileEntryDetails.Owner.ParentStatement.ParentFile.Id).ToString();
+                return ((string)MiroLin.BL.PropertyPathInfo.New<BnkStatement>(t => t.BnkFileEntryDetails.Owner.ParentStatement.ParentFile.Id));
             }
         }
 
@@ -46,8 +45,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
             get
             {
                 return
-                    new MiroLin.BL.PropertyPathInfo<BnkFileStatementLink2Rec>(
-                        l => l.ImportErrors).ToString();
+                    ((string)MiroLin.BL.PropertyPathInfo.New<BnkFileStatementLink2Rec>(l => l.ImportErrors));
             }
         }
 
@@ -56,8 +54,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
             get
             {
                 return
-                    new MiroLin.BL.PropertyPathInfo<BnkFileEntryLink2Rec>(l => l.ImportErrors)
-                        .ToString();
+                    ((string)MiroLin.BL.PropertyPathInfo.New<BnkFileEntryLink2Rec>(l => l.ImportErrors));
             }
         }
 
@@ -118,11 +115,11 @@ namespace BRADEREX.Reconciliation.BL.Helpers
                 if (fileEntry.ReversalIndicator == true)
                 {
                     var reversAmountsPost = MiroLin.BL.IocContainer.Get<RecReversAmountsPostSetting>().Value;
-                    if (reversAmountsPost == ReversAmountsPost.ByGivenSign)
+                    if (reversAmountsPost == ReversAmountsPost.Negative)
                     {
                         multiplier = -1;
                     }
-                    else if (reversAmountsPost == ReversAmountsPost.ByChangingDrCrForBTC)
+                    else if (reversAmountsPost == ReversAmountsPost.InvertDirection)
                     {
                         needRevert = true;
                         revBnkStatementType = MiroLin.BL.IocContainer.Get<RecReversAmountsCancelationBTCSetting>().Value?.Item;
@@ -200,7 +197,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
                     fileEntryLnk.ImportErrors.Add(
                         new BnkFileEntryLink2RecImportError
                         {
-                            Level = MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Info,
+                            Level = MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Warning,
                             Description = new MiroLin.BL.Localization.LocalizationHelper.CalculatedLocalizedString(
                                     null, "{0} {1}, {2} {3}.")
                                 .AddPropertyCaptionParam(fileEntry.GetType(), "BookingDateTime", true)
@@ -277,7 +274,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
                         {
                             Level = (fileEntry.EntryDetails.Count == 0
                                 ? MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Warning
-                                : MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Info),
+                                : MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Warning),
                             Description = BRADEREX.GeneralSetup.BL.SR.BnkFileStatementEntry + " contains " + fileEntry.EntryDetails.Count.ToStringInvariant() + " " + BRADEREX.GeneralSetup.BL.SR.EntryDetails,
                             PropertyName = BRADEREX.GeneralSetup.BL.SR.EntryDetails
                         });
@@ -303,7 +300,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
                     }
                 }
 
-                if (fileEntryLnk.ImportErrors.Any(err => err.Level != MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Info))
+                if (fileEntryLnk.ImportErrors.Any(err => err.Level != MiroLin.Tech.BL.ExportImport.ImportErrorLevel.Warning))
                 {
                     return null;
                 }

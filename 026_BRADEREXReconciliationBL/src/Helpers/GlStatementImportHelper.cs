@@ -28,7 +28,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
         /// </summary>
         public override ModuleID CanUndoPosting(IncomingFile file)
         {
-            return CanUndoImport(file) ? ModuleID.Reconciliation : ModuleID.None;
+            return CanUndoImport(file) ? ModuleID.Rec : ModuleID.None;
         }
 
         public override bool CanUnreconcile(IncomingFile file)
@@ -76,7 +76,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
             {
                 // Marks every imported row as originating from a file import, overwriting any
                 // origin that was set earlier.
-                entity.Entity.Origin = new GlStatementOrigin(GlStatementOriginOption.ImportFile);
+                entity.Entity.Origin = new GlStatementOrigin(StatementOriginRec.Imported);
             }
         }
     }

@@ -121,7 +121,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
             {
                 // First throws if the balance results have no entry for this account, so every
                 // source account must have a bank balance result.
-                var bnkBal = balances[BalanceResultType.Bank].First(b => b.AccId == acc2Rec.Id).CurrentBalance;
+                var bnkBal = balances[BalanceResultType.AccountBalances].First(b => b.AccId == acc2Rec.Id).CurrentBalance;
                 // These flags make each balance appear only on the first row of its group, so
                 // summing the balance column over all rows counts each balance once.
                 var bnkBalAdded = false;
@@ -177,7 +177,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
                 // carries the bank and theoretical bank balances.
                 foreach (var bnkSt in bnkStatementList)
                 {
-                    IReadOnlyCollection<CommentBase> commentsEntity = null;
+                    IReadOnlyCollection<EntityComment> commentsEntity = null;
                     // If there are no comments, commentsEntity stays null and the comment text
                     // ends up empty.
                     bnkComments?.TryGetValue(bnkSt.Id.ToStringInvariant(), out commentsEntity);
@@ -202,12 +202,12 @@ namespace BRADEREX.Reconciliation.BL.Reporting
                         CheckNumber = bnkSt.ChequeNB,
                         Amount = bnkSt.Amount,
                         IsDebitAmount = bnkSt.IsDebit,
-                        Comments = GetCommentsStrBase(commentsEntity?.ToList()),
+                        Comments = GetCommentsStrBase(commentsEntity?.ToList<CommentBase>()),
                         BnkBalAmount = bnkBalAdded ? 0 : bnkBal,
                         GlBalAmount = 0,
                         TheorBnkBalAmount = bnkTheorAdded ? 0 : theorBalances.BankBalance,
                         TheorGLBalAmount = 0,
-                        IsReconciled = bnkSt.Results.Any(res => res.Result.ResTp == RcnType.ByRule || res.Result.ResTp == RcnType.Manual) ? "R" : string.Empty,
+                        IsReconciled = bnkSt.Results.Any(res => res.Result.ResTp == RcnType.Reconciliation) ? "R" : string.Empty,
                         DecimalsNumber = acc2Rec.Master.Currency.DecimalsNumber
                     });
 
@@ -222,7 +222,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
                 {
                     var glAdded = false;
                     // Throws if a GL account has no GL balance result.
-                    var glBal = balances[BalanceResultType.Gl].First(b => b.AccId == glAcc.Id).CurrentBalance;
+                    var glBal = balances[BalanceResultType.GlAccountBalances].First(b => b.AccId == glAcc.Id).CurrentBalance;
                     glStatements.TryGetValue(glAcc.Id, out var glStatementsList);
                     glStatementsList = glStatementsList ?? new List<GlStatement>();
 
@@ -256,7 +256,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
 
                     foreach (var glStatement in glStatementsList)
                     {
-                        IReadOnlyCollection<CommentBase> commentsEntity = null;
+                        IReadOnlyCollection<EntityComment> commentsEntity = null;
                         glComments?.TryGetValue(glStatement.Id.ToStringInvariant(), out commentsEntity);
 
                         result.Add(new RcnRptModelMaster
@@ -282,12 +282,12 @@ namespace BRADEREX.Reconciliation.BL.Reporting
                             VoucherNumber = glStatement.VoucherNB,
                             Amount = glStatement.Amount,
                             IsDebitAmount = glStatement.IsDebit,
-                            Comments = GetCommentsStrBase(commentsEntity?.ToList()),
+                            Comments = GetCommentsStrBase(commentsEntity?.ToList<CommentBase>()),
                             GlBalAmount = glAdded ? 0 : glBal,
                             BnkBalAmount = 0,
                             TheorGLBalAmount = glBalAdded ? 0 : theorBalances.GLBalance,
                             TheorBnkBalAmount = 0,
-                            IsReconciled = glStatement.Results.Any(res => res.Result.ResTp == RcnType.ByRule || res.Result.ResTp == RcnType.Manual) ? "R" : string.Empty
+                            IsReconciled = glStatement.Results.Any(res => res.Result.ResTp == RcnType.Reconciliation) ? "R" : string.Empty
                         });
                         glAdded = true;
                         glBalAdded = true;
@@ -332,7 +332,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
                     return string.Empty;
             }
 
-            return sb.GetStringAndRelease();
+            return PooledStringBuilder.GetStringAndRelease(sb);
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 				currencyId = limit.Currency?.Id;
 
 			IQueryable<DiscrepancyLimit> query = Queryable.Where(e => e.Currency.Id == currencyId).NCacheable();
-			return BestMatchTriangleRepositoryHelper<Account2Rec>.CheckExistingBMTWithCompany(limit, query);
+			return BestMatchTriangleRepositoryHelper<Account2Rec>.CheckExistingBMTWithCompany<DiscrepancyLimit, short>(limit, query);
 		}
 
 		/// <summary>
@@ -107,7 +107,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 
 			// For opposite-direction accounts sum1 is negated first. Example: sum1 100, sum2 -98
 			// gives -100 - (-98) = -2.
-			var difference = acc.IsOppositeDirectionByAccount() ? sum1 * -1 - sum2 : sum1 - sum2;
+			var difference = RcnInfoHelper.IsOppositeDirectionByAccount(acc) ? sum1 * -1 - sum2 : sum1 - sum2;
 			// Percentage check against |sum1|: with 2 percent and sum1 100, the allowed difference
 			// is 2.
 			var res = difference <= magAmount * Math.Abs(sum1) / 100;
@@ -146,7 +146,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			}
 
 			// Limits set up for Manual use are added on top of correspondence amounts.
-			var dl = GetDiscrepancyLimitByAccount(acc, DiscrepancyApplicability.Manual, isPercentage);
+			var dl = GetDiscrepancyLimitByAccount(acc, DiscrepancyApplicability.ManualRec, isPercentage);
 			if (dl == null)
 				return result;
 			if (!dl.IsPercentage && acc.Master.Currency != dl.Currency)
@@ -163,7 +163,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 		/// </summary>
 		private static decimal GetConvertedAmount(Account2Rec acc, decimal amount, Currency curFrom, DateTime rateDate)
 		{
-			CurrencyRateQuote rate = CurrencyRateQuoteHelper.GetQuote(acc.Master, curFrom?.Id, acc.Master.Currency.Id, RateDirection.DirectRate, rateDate, null);
+			CurrencyRateQuote rate = CurrencyRateQuoteHelper.GetQuote(acc.Master, curFrom?.Id, acc.Master.Currency.Id, RateDirection.Credit, rateDate, null);
 			// Rounded to 2 decimals, halves away from zero: 10 at rate 1.23456 gives 12.3456,
 			// stored as 12.35.
 			var result = Math.Round(amount * rate.CalcRate, 2, MidpointRounding.AwayFromZero);
