@@ -24,7 +24,8 @@ public abstract class EntityTreeComparer<TEntity> : IEntityTreeComparer<TEntity>
 
 	protected EntityTreeComparer() { Init(); }
 
-	protected abstract void Init();
+	/// <summary>Adds the groups (overrides call the base first or last to place theirs).</summary>
+	protected virtual void Init() { }
 
 	public void AddBeforeOtherGroup(EntityTreeSortGroup<TEntity> group) => _before.Add(group);
 

@@ -48,7 +48,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             _currencyRateService = currecnyRateService;
             // By default only cash flows in these three statuses take part in balances and
             // commissions; callers may replace the set before calculating.
-            CashFlowStatuses = new HashSet<CashFlowStatus> { CashFlowStatus.Revised, CashFlowStatus.Approved, CashFlowStatus.Balanced };
+            CashFlowStatuses = new HashSet<CashFlowStatus> { CashFlowStatus.Original, CashFlowStatus.Actual, CashFlowStatus.Confirmed };
         }
 
         /// <summary>

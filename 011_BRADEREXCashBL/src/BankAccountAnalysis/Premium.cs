@@ -77,7 +77,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
                 TrnCurrency = Options.Currency,
                 QuotationPlace = account.Master.Currency != Options.Currency ? Options.QuotationPlace : null,
                 TrnAmount = amount,
-                IsDebit = FlowCode.FlowSubcategory.Direction == TrxDirection.Expense,
+                IsDebit = FlowCode.FlowSubcategory.Direction == TrxDirection.Debit,
                 Status = Options.Status,
                 FlowCode = FlowCode,
                 BudgetCode = BudgetCode,

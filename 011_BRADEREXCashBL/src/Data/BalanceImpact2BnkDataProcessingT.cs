@@ -24,7 +24,7 @@ namespace BRADEREX.Cash.BL.Data
 				throw new ArgumentNullException(nameof (prm));
 			}
 
-			IocContainer.Get<IAccountBnkBalanceRepository>().PrepareImapactsForCube2(BalTypeCashBnk.TrnDate,
+			IocContainer.Get<IAccountBnkBalanceRepository>().PrepareImapactsForCube2(BalTypeCashBnk.TransTp,
 				prm.AccIds,
 				prm.FromDate,
 				prm.ToDate,

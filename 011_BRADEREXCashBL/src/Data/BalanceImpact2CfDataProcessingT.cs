@@ -61,7 +61,7 @@ namespace BRADEREX.Cash.BL.Data
 			IAccountCfBalanceRepository repository = IocContainer.Get<IAccountCfBalanceRepository>();
 			// Uses the Actual balance type, paired with TrnDate, where the V variant pairs Value
 			// with ValueDate.
-			repository.PrepareImapactsForCube2(BalTypeCashCf.Actual, prm.AccIds, prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
+			repository.PrepareImapactsForCube2(BalTypeCashCf.TransFlow, prm.AccIds, prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
 		}
 	}
 }

@@ -64,7 +64,7 @@ namespace BRADEREX.Cash.BL.Data
 			// The repository is taken from the container on each call, so whatever is registered
 			// at call time is used.
 			IAccountCfBalanceRepository repository = IocContainer.Get<IAccountCfBalanceRepository>();
-			repository.PrepareImapactsForCube2(BalTypeCashCf.Value, prm.AccIds, prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
+			repository.PrepareImapactsForCube2(BalTypeCashCf.ValueFlow, prm.AccIds, prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
 		}
 	}
 }

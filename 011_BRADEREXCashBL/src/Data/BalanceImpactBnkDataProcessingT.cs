@@ -24,7 +24,7 @@ namespace BRADEREX.Cash.BL.Data
 				throw new ArgumentNullException(nameof (prm));
 			}
 
-			IocContainer.Get<IAccountBnkBalanceRepository>().PrepareImapactsForCube(BalTypeCashBnk.TrnDate,
+			IocContainer.Get<IAccountBnkBalanceRepository>().PrepareImapactsForCube(BalTypeCashBnk.TransTp,
 				prm.AccIds,
 				prm.FromDate,
 				prm.ToDate,

@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.BL.Data
 				throw new ArgumentNullException(nameof (prm));
 			}
 
-			IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube(BalTypeCashCf.TrnDateBegining,
+			IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube(BalTypeCashCf.TransBudget,
 				prm.AccIds,
 				prm.FromDate,
 				prm.ToDate,

@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.BL.Data
 				throw new ArgumentNullException(nameof (prm));
 			}
 
-			IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube(BalTypeCashCf.TrnDateFinally,
+			IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube(BalTypeCashCf.TransFlow,
 				prm.AccIds,
 				prm.FromDate,
 				prm.ToDate,

@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.BL.Data
 				throw new ArgumentNullException(nameof (prm));
 			}
 
-			IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube(BalTypeCashCf.ValueDateBegining,
+			IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube(BalTypeCashCf.ValueBudget,
 				prm.AccIds,
 				prm.FromDate,
 				prm.ToDate,

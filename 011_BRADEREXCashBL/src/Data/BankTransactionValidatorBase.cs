@@ -35,7 +35,7 @@ namespace BRADEREX.Cash.BL.Data
 						TrxDirection btcDirection = bnkTrn.BTC.Direction;
 						// A directionless flow subcategory accepts either BTC direction; any other
 						// mismatch is invalid.
-						if (flowSubCatDirection != btcDirection && flowSubCatDirection != TrxDirection.Directionless)
+						if (flowSubCatDirection != btcDirection && flowSubCatDirection != TrxDirection.Undefined)
 						{
 							isValid = false;
 							validationContext.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrDifferentDirections, SR.BTC, SR.FlowCode));

@@ -84,13 +84,13 @@ namespace BRADEREX.Cash.BL.Data
 			NotRequired(e => e.UseInBalanceVal);
 			NotRequired(e => e.UseInBalanceTrn);
 			// Interco is excluded on export only, so it can still be read on import.
-			Exclude(e => e.Interco, ImpExpPropExcuded.Export);
+			Exclude(e => e.Interco, ImpExpPropExcuded.Exp);
 			NotRequired(e => e.UseIntercoChart);
 			// The transaction currency is required by its Id, so an import row without a currency
 			// id is not accepted.
 			Required(e => e.TrnCurrency.Id);
 			// Fees are included for export; the third argument is passed as false.
-			Include(e => e.Fees, ImpExpPropExcuded.Export, false);
+			Include(e => e.Fees, ImpExpPropExcuded.Exp, false);
 		}
 	}
 

@@ -57,8 +57,8 @@ namespace BRADEREX.Cash.BL.Data
                 // A subcategory that adds in account currency marks the flow as debit; one that
                 // subtracts marks it as credit. Any other direction, or a null code, leaves
                 // IsDebit unchanged.
-                if (value?.FlowSubcategory?.Direction == TrxDirection.AddInAccountCurrency) { IsDebit = true; }
-                if (value?.FlowSubcategory?.Direction == TrxDirection.MinusInAccountCurrency) { IsDebit = false; }
+                if (value?.FlowSubcategory?.Direction == TrxDirection.Debit) { IsDebit = true; }
+                if (value?.FlowSubcategory?.Direction == TrxDirection.Credit) { IsDebit = false; }
             }
         }
 

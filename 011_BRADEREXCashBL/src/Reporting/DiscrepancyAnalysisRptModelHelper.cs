@@ -270,7 +270,7 @@ namespace BRADEREX.Cash.BL.Reporting
 		private IReadOnlyDictionary<long, IDictionary<DateTime, BalanceResult>> GetCashBalancesTreasury(IEnumerable<Account2Cash> accounts)
 		{
 			return IocContainer.Get<IAccountCfBalanceRepository>().GetBalancesForPeriod(
-					BalTypeCashCf.Closing,
+					BalTypeCashCf.TransFlow,
 					accounts.Select(x => x.Id),
 					_filter.FromDate,
 					_filter.ToDate,
@@ -287,7 +287,7 @@ namespace BRADEREX.Cash.BL.Reporting
 			// Estimated treasury always uses the Actual and ForApproval statuses, ignoring the
 			// statuses chosen in the filter, which only the plain treasury balance uses.
 			var cashBalancesTreasury = IocContainer.Get<IAccountCfBalanceRepository>().GetBalancesForPeriod(
-					BalTypeCashCf.Closing,
+					BalTypeCashCf.TransFlow,
 					accounts.Select(x => x.Id),
 					_filter.FromDate,
 					_filter.ToDate,
@@ -365,7 +365,7 @@ namespace BRADEREX.Cash.BL.Reporting
 			IEnumerable<Account2Cash> accounts)
 		{
 			return IocContainer.Get<IAccountBnkBalanceRepository>().GetBalancesForPeriod(
-					BalTypeCashBnk.Closing,
+					BalTypeCashBnk.TransTp,
 					accounts.Select(x => x.Id),
 					_filter.FromDate,
 					_filter.ToDate,

@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.BL.Setup
         public Account2CashAccount2RecExportImportFields()
         {
             // Master is left out of export only.
-            Exclude(e => e.Master, ImpExpPropExcuded.Export);
+            Exclude(e => e.Master, ImpExpPropExcuded.Exp);
             // Lets imported rows leave out Active.
             NotRequired(e => e.Active);
         }

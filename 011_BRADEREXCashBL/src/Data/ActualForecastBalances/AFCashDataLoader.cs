@@ -42,8 +42,8 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
       // Only the first code's category decides the direction. No code, or any non-Output category,
       // gives Input.
       return q.FirstOrDefault()?.Category.Direction == BudgetCategoryDirection.Output
-           ? TrxDirection.Output
-           : TrxDirection.Input;
+           ? TrxDirection.Debit
+           : TrxDirection.Credit;
     }
   }
 
@@ -74,7 +74,7 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
     {
       // An empty query gives Input.
       return q.FirstOrDefault()
-               ?.FlowSubcategory.Direction ?? TrxDirection.Input;
+               ?.FlowSubcategory.Direction ?? TrxDirection.Credit;
     }
   }
 

@@ -40,7 +40,7 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 				return (CashGridDataItem)null;
 			CashGridDataItem cashGridDataItem = new CashGridDataItem();
 			cashGridDataItem.Code = key;
-			cashGridDataItem.Name = direction == TrxDirection.Disbursement ? SR.Disbursement : SR.Receipt;
+			cashGridDataItem.Name = direction == TrxDirection.Debit ? SR.Disbursement : SR.Receipt;
 			// One total per grid column, left at zero here.
 			cashGridDataItem.Totals = new decimal[this.Columns.Count];
 			cashGridDataItem.Direction = direction;
@@ -60,9 +60,9 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 				code
 			}, accs, (IList<CashFlowStatus>)new List<CashFlowStatus>()
 			{
-		  CashFlowStatus.Approved
+		  CashFlowStatus.Actual
 			});
-			actualsByCodeAndAccs.Direction = TrxDirection.Receipt;
+			actualsByCodeAndAccs.Direction = TrxDirection.Credit;
 			return actualsByCodeAndAccs;
 		}
 
@@ -80,10 +80,10 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 				code
 			}, accs, (IList<CashFlowStatus>)new List<CashFlowStatus>()
 			{
-		  CashFlowStatus.Forecast,
+		  CashFlowStatus.Original,
 		  CashFlowStatus.Confirmed
 			});
-			forecastsByCodeAndAccs.Direction = TrxDirection.Receipt;
+			forecastsByCodeAndAccs.Direction = TrxDirection.Credit;
 			return forecastsByCodeAndAccs;
 		}
 
@@ -108,7 +108,7 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 			// status. The second takes the latest audit revision (highest REV) that was Forecast
 			// or Confirmed for rows now Approved, and reports it as Forecast, so a flow keeps
 			// showing its forecast amount beside its actual once approved.
-			string str = $"\r\nSELECT\r\n    PERIOD_ID,\r\n    ROUND(ISNULL(SUM({"Amount".ToUpperInvariant()}),0), {this.DecimalsNumber.ToStringInvariant()}),\r\n    CODE,\r\n    {"Status".ToUpperInvariant()},\r\n    ACC_CODE\r\nFROM \r\n(\r\n    select {"Amount".ToUpperInvariant()}*(CASE WHEN {this.GetDirectionTableAlias()}.DIRECTION = 1 THEN RT.BID ELSE RT.ASK END) as AMOUNT,\r\n        PRD.PERIOD_ID,\r\n        FCD.CODE,\r\n        CFL.{"Status".ToUpperInvariant()},\r\n        ACC.CODE ACC_CODE\r\n    FROM #CS_CPW_PERIOD PRD\r\n        JOIN {entityMapMetaData1.TableName} CFL ON CFL.{this.GetDateColName()} between STARTDATE and ENDDATE\r\n        JOIN {entityMapMetaData2.TableName} ACC ON CFL.{account2CashMetaData.PKName} = ACC.{entityMapMetaData2.PKName}\r\n        JOIN #CS_CPW_RATE RT ON ACC.{entityMapMetaDataRel.DBColName} COLLATE DATABASE_DEFAULT = RT.{entityMapMetaData3.PKName} COLLATE DATABASE_DEFAULT\r\n        LEFT JOIN {codeMetadata.TableName} FCD ON CFL.{codeMetadata.PKName} = FCD.{codeMetadata.PKName}\r\n        {this.GetCodeSQLJoin()}\r\n    WHERE CFL.{entityMapMetaData1.PKName} > 0 \r\n        AND CFL.{account2CashMetaData.PKName} {accountSqlFilter}\r\n        {this.GetCodesSQLFilter(this.Codes, false)}\r\nUNION ALL\r\n    select CFL_A.{"Amount".ToUpperInvariant()}*(CASE WHEN {this.GetDirectionTableAlias()}.DIRECTION = 1 THEN RT.BID ELSE RT.ASK END) as AMOUNT,\r\n        PRD.PERIOD_ID,\r\n        FCD.CODE,\r\n        CAST({CashFlowStatus.Forecast.ToStringEnumVal<CashFlowStatus>()} as tinyint) {"Status".ToUpperInvariant()},\r\n        ACC.CODE ACC_CODE\r\n    FROM {entityMapMetaData1.TableName} CFL \r\n        JOIN {entityMapMetaData2.TableName} ACC ON CFL.{account2CashMetaData.PKName} = ACC.{entityMapMetaData2.PKName}\r\n        JOIN #CS_CPW_RATE RT ON ACC.{entityMapMetaDataRel.DBColName} COLLATE DATABASE_DEFAULT = RT.{entityMapMetaData3.PKName} COLLATE DATABASE_DEFAULT\r\n        JOIN (select * from (\r\n                select *, row_number() over (partition by {entityMapMetaData1.PKName} order by REV desc) as row_num\r\n                from {entityMapMetaData1.TableName}_A where {this.GetStatusSQLFilter((IList<CashFlowStatus>)new List<CashFlowStatus>() { CashFlowStatus.Forecast, CashFlowStatus.Confirmed }, true)}\r\n            ) as LAST_CFL where LAST_CFL.row_num = 1\r\n        ) as CFL_A on CFL.{entityMapMetaData1.PKName} = CFL_A.{entityMapMetaData1.PKName}\r\n        RIGHT JOIN #CS_CPW_PERIOD PRD ON CFL_A.{this.GetDateColName()} between STARTDATE and ENDDATE\r\n        LEFT JOIN {codeMetadata.TableName} FCD ON CFL_A.{codeMetadata.PKName} = FCD.{codeMetadata.PKName}\r\n        {this.GetCodeSQLJoin()}\r\n    WHERE\r\n        CFL.{entityMapMetaData1.PKName} > 0 \r\n        AND {this.GetRecStateSQLFilter((IList<ReconciledEntityState>)reconciledEntityStateList)}\r\n        and CFL.{account2CashMetaData.PKName} {accountSqlFilter}\r\n        {this.GetCodesSQLFilter(this.Codes, false)}\r\n        and {this.GetStatusSQLFilter((IList<CashFlowStatus>)new List<CashFlowStatus>() { CashFlowStatus.Approved })}\r\n) a\r\ngroup by PERIOD_ID, CODE, {"Status".ToUpperInvariant()}, ACC_CODE\r\norder by PERIOD_ID asc;\r\n";
+			string str = $"\r\nSELECT\r\n    PERIOD_ID,\r\n    ROUND(ISNULL(SUM({"Amount".ToUpperInvariant()}),0), {this.DecimalsNumber.ToStringInvariant()}),\r\n    CODE,\r\n    {"Status".ToUpperInvariant()},\r\n    ACC_CODE\r\nFROM \r\n(\r\n    select {"Amount".ToUpperInvariant()}*(CASE WHEN {this.GetDirectionTableAlias()}.DIRECTION = 1 THEN RT.BID ELSE RT.ASK END) as AMOUNT,\r\n        PRD.PERIOD_ID,\r\n        FCD.CODE,\r\n        CFL.{"Status".ToUpperInvariant()},\r\n        ACC.CODE ACC_CODE\r\n    FROM #CS_CPW_PERIOD PRD\r\n        JOIN {entityMapMetaData1.TableName} CFL ON CFL.{this.GetDateColName()} between STARTDATE and ENDDATE\r\n        JOIN {entityMapMetaData2.TableName} ACC ON CFL.{account2CashMetaData.PKName} = ACC.{entityMapMetaData2.PKName}\r\n        JOIN #CS_CPW_RATE RT ON ACC.{entityMapMetaDataRel.DBColName} COLLATE DATABASE_DEFAULT = RT.{entityMapMetaData3.PKName} COLLATE DATABASE_DEFAULT\r\n        LEFT JOIN {codeMetadata.TableName} FCD ON CFL.{codeMetadata.PKName} = FCD.{codeMetadata.PKName}\r\n        {this.GetCodeSQLJoin()}\r\n    WHERE CFL.{entityMapMetaData1.PKName} > 0 \r\n        AND CFL.{account2CashMetaData.PKName} {accountSqlFilter}\r\n        {this.GetCodesSQLFilter(this.Codes, false)}\r\nUNION ALL\r\n    select CFL_A.{"Amount".ToUpperInvariant()}*(CASE WHEN {this.GetDirectionTableAlias()}.DIRECTION = 1 THEN RT.BID ELSE RT.ASK END) as AMOUNT,\r\n        PRD.PERIOD_ID,\r\n        FCD.CODE,\r\n        CAST({CashFlowStatus.Original.ToStringEnumVal<CashFlowStatus>()} as tinyint) {"Status".ToUpperInvariant()},\r\n        ACC.CODE ACC_CODE\r\n    FROM {entityMapMetaData1.TableName} CFL \r\n        JOIN {entityMapMetaData2.TableName} ACC ON CFL.{account2CashMetaData.PKName} = ACC.{entityMapMetaData2.PKName}\r\n        JOIN #CS_CPW_RATE RT ON ACC.{entityMapMetaDataRel.DBColName} COLLATE DATABASE_DEFAULT = RT.{entityMapMetaData3.PKName} COLLATE DATABASE_DEFAULT\r\n        JOIN (select * from (\r\n                select *, row_number() over (partition by {entityMapMetaData1.PKName} order by REV desc) as row_num\r\n                from {entityMapMetaData1.TableName}_A where {this.GetStatusSQLFilter((IList<CashFlowStatus>)new List<CashFlowStatus>() { CashFlowStatus.Original, CashFlowStatus.Confirmed }, true)}\r\n            ) as LAST_CFL where LAST_CFL.row_num = 1\r\n        ) as CFL_A on CFL.{entityMapMetaData1.PKName} = CFL_A.{entityMapMetaData1.PKName}\r\n        RIGHT JOIN #CS_CPW_PERIOD PRD ON CFL_A.{this.GetDateColName()} between STARTDATE and ENDDATE\r\n        LEFT JOIN {codeMetadata.TableName} FCD ON CFL_A.{codeMetadata.PKName} = FCD.{codeMetadata.PKName}\r\n        {this.GetCodeSQLJoin()}\r\n    WHERE\r\n        CFL.{entityMapMetaData1.PKName} > 0 \r\n        AND {this.GetRecStateSQLFilter((IList<ReconciledEntityState>)reconciledEntityStateList)}\r\n        and CFL.{account2CashMetaData.PKName} {accountSqlFilter}\r\n        {this.GetCodesSQLFilter(this.Codes, false)}\r\n        and {this.GetStatusSQLFilter((IList<CashFlowStatus>)new List<CashFlowStatus>() { CashFlowStatus.Actual })}\r\n) a\r\ngroup by PERIOD_ID, CODE, {"Status".ToUpperInvariant()}, ACC_CODE\r\norder by PERIOD_ID asc;\r\n";
 			this.RawData = new List<CashGridRawData<CashFlowStatus>>();
 			
 			using (IDataReader reader = IocContainer.Get<ISessionHelper>().CreateCommand(str).ExecuteReader())

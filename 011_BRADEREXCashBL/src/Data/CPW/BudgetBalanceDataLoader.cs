@@ -75,7 +75,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
 			foreach (var grouping in this.Groupings)
 			{
 				if (grouping.Type == CashGridGroupingType.Code) break;
-				if (grouping.Type == CashGridGroupingType.Category) break;
+				if (grouping.Type == CashGridGroupingType.SubCategory) break;
 
 				defGroupingLvl++;
 			}

@@ -66,7 +66,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
                 {
                     break;
                 }
-                if (grouping.Type == CashGridGroupingType.CodeCategory)
+                if (grouping.Type == CashGridGroupingType.SubCategory)
                 {
                     break;
                 }

@@ -76,7 +76,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
                         flowsGroups.Add(new CashFlowsGroup(group.Key, name, group.First().Direction));
                     }
                     return flowsGroups;
-                case CashGridGroupingType.CodeCategory:
+                case CashGridGroupingType.SubCategory:
                     {
                         //має бути 2 відповідні способи групування, один в SQL-запит, інший - у LINQ
                         var flowsGroupsOut = new List<CashFlowsGroup>();
@@ -99,7 +99,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
             }
             switch (grouping.Type)
             {
-                case CashGridGroupingType.CodeCategory:
+                case CashGridGroupingType.SubCategory:
                     {
                         //має бути 2 відповідні способи групування, один в SQL-запит, інший - у LINQ
                         var flowsGroups = new List<CashFlowsGroup>();
@@ -159,7 +159,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
 
             switch (grouping.Type)
             {
-                case CashGridGroupingType.CodeCategory:
+                case CashGridGroupingType.SubCategory:
                     return q.Where(c => c.FlowCode.FlowSubcategory.Code == param);
                 case CashGridGroupingType.Code:
                     return q.Where(c => c.FlowCode.Code == param);
@@ -178,7 +178,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
             {
                 // Codes have no code-level filter here, so only category filtering is overridden
                 // and the base handles the rest.
-                case CashGridGroupingType.CodeCategory:
+                case CashGridGroupingType.SubCategory:
                     return q.Where(c => c.FlowSubcategory.Code == param);
             }
             return base.GetFilteredByGrouping(q, grouping, param);

@@ -116,9 +116,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		{
 			base.Initialize();
 			// Setups tree: these status fields are never used as tree grouping conditions.
-			ExcludeFromTreeConditional(e => e.IsWithWarnings, EntityTreeRootCategory.Setups);
-			ExcludeFromTreeConditional(e => e.GenerateCashFlows, EntityTreeRootCategory.Setups);
-			ExcludeFromTreeConditional(e => e.Properties.DbFlBdCdIsImported, EntityTreeRootCategory.Setups);
+			ExcludeFromTreeConditional(e => e.IsWithWarnings, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.GenerateCashFlows, EntityTreeRootCategory.Export);
+			ExcludeFromTreeConditional(e => e.Properties.DbFlBdCdIsImported, EntityTreeRootCategory.Export);
 
 			// Payments tree: these per-payment values are excluded as conditions.
 			ExcludeFromTreeConditional(e => e.LifecycleStatus, EntityTreeRootCategory.Export);

@@ -67,10 +67,10 @@ namespace BRADEREX.Cash.BL.OData.Controllers
                     switch (by)
                     {
                         case DateType.ValueDate:
-                            IocContainer.Get<IAccountBnkBalanceRepository>().PrepareImapactsForCube2(BalTypeCashBnk.ValueDate, accountIds, from, to);
+                            IocContainer.Get<IAccountBnkBalanceRepository>().PrepareImapactsForCube2(BalTypeCashBnk.ValueTp, accountIds, from, to);
                             break;
                         case DateType.TransactionDate:
-                            IocContainer.Get<IAccountBnkBalanceRepository>().PrepareImapactsForCube2(BalTypeCashBnk.TransactionDate, accountIds, from, to);
+                            IocContainer.Get<IAccountBnkBalanceRepository>().PrepareImapactsForCube2(BalTypeCashBnk.TransTp, accountIds, from, to);
                             break;
                         default:
                             break;
@@ -81,10 +81,10 @@ namespace BRADEREX.Cash.BL.OData.Controllers
                     switch (by)
                     {
                         case DateType.ValueDate:
-                            IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube2(BalTypeCashCf.ValueDate, accountIds, from, to);
+                            IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube2(BalTypeCashCf.ValueFlow, accountIds, from, to);
                             break;
                         case DateType.TransactionDate:
-                            IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube2(BalTypeCashCf.TransactionDate, accountIds, from, to);
+                            IocContainer.Get<IAccountCfBalanceRepository>().PrepareImapactsForCube2(BalTypeCashCf.TransFlow, accountIds, from, to);
                             break;
                         default:
                             break;
