@@ -38,7 +38,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                 {
                     // The debtor account, its branch and its owner are dereferenced without null
                     // checks, so the transfer must arrive with these loaded.
-                    var debtorAcc = trn.Participants.AccToDb.Master;
+                    var debtorAcc = trn.Participants.AccToDb.GetAccount();
                     var branch = debtorAcc.Branch;
                     var branchIdentifiers = branch.Identifiers;
                     // When the branch has no identifier of that type code, the BIC and national id

@@ -44,7 +44,7 @@ namespace BRADEREX.Cash.BL.Setup
 			// them, the currency is the only filter.
 			return withIntercoAccounts
 				? GetByEntities(entities, x => x.Master.Currency.Id == currencyId )
-				: GetByEntities(entities, x => x.Master.Currency.Id == currencyId && x.Master.Branch != null);
+				: GetByEntities(entities, x => x.Master.Currency.Id == currencyId && ((GeneralSetup.BL.Account)x.Master).Branch != null);
 		}
 
 		public IReadOnlyCollection<Account2Cash> GetByEntities(IEnumerable<ISelectByEntity> entities)
@@ -101,7 +101,7 @@ namespace BRADEREX.Cash.BL.Setup
 		{
 			var bankIds = banks.Select(x => x.Id);
 			return queryable
-				.Where(x => bankIds.Contains(x.Master.Branch.Bank.Id))
+				.Where(x => bankIds.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Bank.Id))
 				.ToList();
 		}
 
@@ -153,7 +153,7 @@ namespace BRADEREX.Cash.BL.Setup
 			Bank bank, IQueryable<Account2Cash> queryable)
 		{
 			return queryable
-				.Where(x => x.Master.Branch.Bank.Id == bank.Id)
+				.Where(x => ((GeneralSetup.BL.Account)x.Master).Branch.Bank.Id == bank.Id)
 				.ToList();
 		}
 

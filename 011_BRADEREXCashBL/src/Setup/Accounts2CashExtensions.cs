@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.BL.Setup
 				[typeof(Account2Cash)] =
 					(acc, selectByAcc) => acc.Id == ((Account2Cash)selectByAcc).Id,
 				[typeof(GeneralSetup.BL.Bank)] =
-					(acc, bank) => acc.Master.GetUnproxied().Branch.Bank.Id == ((GeneralSetup.BL.Bank)bank).Id,
+					(acc, bank) => ((GeneralSetup.BL.Account)acc.Master.GetUnproxied()).Branch.Bank.Id == ((GeneralSetup.BL.Bank)bank).Id,
 				[typeof(GeneralSetup.BL.Company)] =
 					(acc, cmp) => acc.Master.AccOwner.Id == ((GeneralSetup.BL.Company)cmp).Id,
 				[typeof(GeneralSetup.BL.Currency)] =

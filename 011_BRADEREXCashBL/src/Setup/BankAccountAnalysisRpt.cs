@@ -33,14 +33,14 @@ namespace BRADEREX.Cash.BL.Setup
         {
             Columns =
             {
-                EntityUnboundStructureField.Create(1, nameof(TotalBankRpt.CreditInterest)),
-                EntityUnboundStructureField.Create(2, nameof(TotalBankRpt.DebitInterest)),
-                EntityUnboundStructureField.Create(3, nameof(TotalBankRpt.HighestOverdraftFees)),
-                EntityUnboundStructureField.Create(4, nameof(TotalBankRpt.HighestOverdraftAllowance)),
-                EntityUnboundStructureField.Create(5, nameof(TotalBankRpt.ChargesOfNotUsedFee)),
-                EntityUnboundStructureField.Create(6, nameof(TotalBankRpt.CommissionsSum)),
-                EntityUnboundStructureField.Create(7, nameof(TotalBankRpt.AccountManagementFee)),
-                EntityUnboundStructureField.Create(8, nameof(TotalBankRpt.TotalBankAccountAnalysis))
+                EntityUnboundStructureField.Create(1, BankAccountAnalysisColumns.CREDIT_INTEREST),
+                EntityUnboundStructureField.Create(2, BankAccountAnalysisColumns.DEBIT_INTEREST),
+                EntityUnboundStructureField.Create(3, BankAccountAnalysisColumns.HOF),
+                EntityUnboundStructureField.Create(4, BankAccountAnalysisColumns.HOA),
+                EntityUnboundStructureField.Create(5, BankAccountAnalysisColumns.CNUD),
+                EntityUnboundStructureField.Create(6, BankAccountAnalysisColumns.COMMISSIONS_SUM),
+                EntityUnboundStructureField.Create(7, BankAccountAnalysisColumns.AMF),
+                EntityUnboundStructureField.Create(8, BankAccountAnalysisColumns.TBAA)
             }
         };
         #endregion Default settings

@@ -128,13 +128,13 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			if (BankBranches?.Count > 0)
 			{
 				var branchIds = BankBranches.Select(x => x.Id);
-				finalExpression = (finalExpression == null) ? (x => branchIds.Contains(x.Master.Branch.Id)) : finalExpression.CombineANDIdExpression(x => branchIds.Contains(x.Master.Branch.Id));
+				finalExpression = (finalExpression == null) ? (x => branchIds.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Id)) : finalExpression.CombineANDIdExpression(x => branchIds.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Id));
 			}
 
 			if (Banks?.Count > 0)
 			{
 				var bankIds = Banks.Select(x => x.Id);
-				finalExpression = (finalExpression == null) ? (x => bankIds.Contains(x.Master.Branch.Bank.Id)) : finalExpression.CombineANDIdExpression(x => bankIds.Contains(x.Master.Branch.Bank.Id));
+				finalExpression = (finalExpression == null) ? (x => bankIds.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Bank.Id)) : finalExpression.CombineANDIdExpression(x => bankIds.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Bank.Id));
 			}
 
 			// With no selection at all, no account matches, rather than all accounts.

@@ -393,13 +393,13 @@ VALUES");
                 if (filter.Banks.Count != 0) {
                     queryable = accRep.Queryable;
                     var bankIDs = filter.Banks.Select(y => y.Id);
-                    queryable = queryable.Where(x => bankIDs.Contains(x.Master.Branch.Bank.Id));
+                    queryable = queryable.Where(x => bankIDs.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Bank.Id));
                 }
 
                 if (filter.Branches.Count != 0) {
                     queryable = queryable ?? accRep.Queryable;
                     var branchesIDs = filter.Branches.Select(y => y.Id);
-                    queryable = queryable.Where(x => branchesIDs.Contains(x.Master.Branch.Id));
+                    queryable = queryable.Where(x => branchesIDs.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Id));
                 }
 
                 if (filter.Companies.Count != 0) {
