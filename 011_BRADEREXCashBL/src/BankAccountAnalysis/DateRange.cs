@@ -8,7 +8,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
     /// <summary>
     /// A period of whole days, both ends included; an open start or end reaches the earliest or latest date.
     /// </summary>
-    public class DateRange
+    public struct DateRange
     {
         public DateRange(DateTime? start, DateTime? end)
         {
@@ -45,6 +45,22 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             if (end.HasValue && end.Value.Date < End) End = end.Value.Date;
             return true;
         }
+
+        /// <summary>Records whose own period includes the date (as a query condition).</summary>
+        public static Expression<Func<T, bool>> GetIntersectPredicate<T>(DateTime date) where T : IDateRangeEntity =>
+            e => (e.StartDate == null || e.StartDate <= date.Date) && (e.DateEnd == null || e.DateEnd >= date.Date);
+
+        /// <summary>Records whose own period meets the range (as a query condition).</summary>
+        public static Expression<Func<T, bool>> GetIntersectPredicate<T>(DateRange range) where T : IDateRangeEntity
+        {
+            var start = range.Start;
+            var end = range.End;
+            return e => (e.StartDate == null || e.StartDate <= end) && (e.DateEnd == null || e.DateEnd >= start);
+        }
+
+        /// <summary>Records whose own period meets the entity's period (as a query condition).</summary>
+        public static Expression<Func<T, bool>> GetIntersectPredicate<T>(IDateRangeEntity entity) where T : IDateRangeEntity =>
+            GetIntersectPredicate<T>(new DateRange(entity.StartDate, entity.DateEnd));
 
         /// <summary>Records whose own period includes the date.</summary>
         public static Func<T, bool> GetIncludePredicate<T>(DateTime date) where T : IDateRangeEntity =>

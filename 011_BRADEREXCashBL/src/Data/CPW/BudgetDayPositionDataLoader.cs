@@ -55,7 +55,7 @@ FROM #CS_CPW_PERIOD PRD
     LEFT JOIN #CS_CPW_RATE RT ON ACC.{accountCurrencyRel.DBColName} COLLATE DATABASE_DEFAULT = RT.{currencyMD.PKName} COLLATE DATABASE_DEFAULT
     LEFT JOIN {codeMD.TableName} FCD ON CFL.{codeMD.PKName} = FCD.{codeMD.PKName}
 WHERE CFL.{account2CashMD.PKName} is null or
-    (CFL.{GetDateColName()} = {Columns[0].StartDate.AddDays(-1).ConvertDateToSQLDateStr()}
+    (CFL.{GetDateColName()} = {MiroLin.BL.SlidingDate.SlidingDateCalculator.ConvertDateToSQLDateStr(Columns[0].StartDate.AddDays(-1))}
     {filter})
 group by PRD.PERIOD_ID order by PRD.PERIOD_ID asc
 ";
@@ -109,7 +109,7 @@ VALUES ");
 		protected override string GetDateSQLFilter()
 		{
 			// Only flows on the first column's start date are selected.
-			return "and CFL." + GetDateColName() + " = " + Columns[0].StartDate.ConvertDateToSQLDateStr();
+			return "and CFL." + GetDateColName() + " = " + MiroLin.BL.SlidingDate.SlidingDateCalculator.ConvertDateToSQLDateStr(Columns[0].StartDate);
 		}
 	}
 }

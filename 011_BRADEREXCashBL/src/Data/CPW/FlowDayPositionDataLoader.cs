@@ -61,7 +61,7 @@ FROM #CS_CPW_PERIOD PRD
     LEFT JOIN #CS_CPW_RATE RT ON ACC.{rel.DBColName} COLLATE DATABASE_DEFAULT = RT.{cur.PKName} COLLATE DATABASE_DEFAULT
     LEFT JOIN {fcd.TableName} FCD ON CFL.{fcd.PKName} = FCD.{fcd.PKName}
 WHERE CFL.{acm.PKName} is null or
-    (CFL.{GetDateColName()} = {Columns[0].StartDate.AddDays(-1).ConvertDateToSQLDateStr()}
+    (CFL.{GetDateColName()} = {MiroLin.BL.SlidingDate.SlidingDateCalculator.ConvertDateToSQLDateStr(Columns[0].StartDate.AddDays(-1))}
     {codeFilter})
 group by PRD.PERIOD_ID order by PRD.PERIOD_ID asc
 ";
@@ -119,7 +119,7 @@ VALUES ");
         protected override string GetDateSQLFilter()
         {
             // Every column is assumed to share the first column's date.
-            return $"and CFL.{GetDateColName()} = {Columns[0].StartDate.ConvertDateToSQLDateStr()}";
+            return $"and CFL.{GetDateColName()} = {MiroLin.BL.SlidingDate.SlidingDateCalculator.ConvertDateToSQLDateStr(Columns[0].StartDate)}";
         }
 
         #endregion

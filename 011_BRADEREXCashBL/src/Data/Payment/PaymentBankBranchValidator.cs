@@ -13,8 +13,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			// Warns when the branch is still referenced by treasury or payment setups; any single
 			// hit is enough.
 			ValidateInstance.By((setup, ctx) => WarningValidation(setup, ctx, id => PaymentSetupValidatorsHelper.IsSetupInUseForTreasury(a => a.Branch.Id == id, null) ||
-				PaymentSetupValidatorsHelper.IsSetupInUseForPayment(a => a.Branch.Id == id, null) ||
-				PaymentSetupValidatorsHelper.IsSetupInUseForPayment(a => a.Branch != null && a.Branch.Id == id, null))).WithTags(ValidationContexts.WARNINGS_ARR);
+				PaymentSetupValidatorsHelper.IsSetupInUseForPayment((Account a) => a.Branch.Id == id, null) ||
+				PaymentSetupValidatorsHelper.IsSetupInUseForPayment((CounterPartyAccount a) => a.Branch != null && a.Branch.Id == id, null))).WithTags(ValidationContexts.WARNINGS_ARR);
 		}
 
 		/// <summary>

@@ -12,7 +12,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		{
 			// Warns when the company is still the account owner in treasury or payment setups.
 			ValidateInstance.By((cmp, ctx) => WarningValidation(cmp, ctx, id => PaymentSetupValidatorsHelper.IsSetupInUseForTreasury(a => a.AccOwner.Id == id, null) ||
-																				PaymentSetupValidatorsHelper.IsSetupInUseForPayment(a => a.AccOwner.Id == id, null))).WithTags(ValidationContexts.WARNINGS_ARR);
+																				PaymentSetupValidatorsHelper.IsSetupInUseForPayment((Account a) => a.AccOwner.Id == id, null))).WithTags(ValidationContexts.WARNINGS_ARR);
 		}
 
 		/// <summary>

@@ -10,7 +10,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		public PaymentCounterPartyValidator()
 		{
 			// Only payment setups are checked for use of this counterparty, not treasury ones.
-			ValidateInstance.By((cp, ctx) => WarningValidation(cp, ctx, id => PaymentSetupValidatorsHelper.IsSetupInUseForPayment(a => a.AccOwner.Id == id, null)))
+			ValidateInstance.By((cp, ctx) => WarningValidation(cp, ctx, id => PaymentSetupValidatorsHelper.IsSetupInUseForPayment((CounterPartyAccount a) => a.AccOwner.Id == id, null)))
 				.WithTags(ValidationContexts.WARNINGS_ARR);
 		}
 

@@ -32,5 +32,7 @@ namespace BRADEREX.Cash.BL.Setup.CopySchemeConfig
         public virtual Guid TargetClassId { get; set; }
         public virtual string SourceField { get; set; }
         public virtual string TargetField { get; set; }
+        /// <summary>Key of the check or updater (IReconciliationBase.Key) run for this match instead of a plain copy; empty for a copy.</summary>
+        public virtual string UpdaterCode { get; set; }
     }
 }
