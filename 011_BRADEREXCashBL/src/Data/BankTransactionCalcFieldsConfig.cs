@@ -217,7 +217,7 @@ namespace BRADEREX.Cash.BL.Data
 					}
 					// The output is a JSON string whose "type" field tells the display which
 					// discrepancy kind it holds.
-					return Serialization.JSON.SerializeObject(valueDateDiscrepancyInfo);
+					return MiroLin.BL.Serialization.JSON.SerializeObject(valueDateDiscrepancyInfo);
 				}, "DiscrepancyByValueDate", SR.DiscrepancyByValueDate, typeof(string));
 			CommissionDiscrepancy = CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>.Create(new[]
 			{
@@ -233,7 +233,7 @@ namespace BRADEREX.Cash.BL.Data
 					bool? subjectToFees = (bool?) p[2];
 					var btcId = (short) p[1];
 					var discrepancy = IocContainer.Get<ICommissionDiscrepancyProvider>().GetDiscrepancy(subjectToFees, accountId, btcId);
-					return Serialization.JSON.SerializeObject(new CommissionDiscrepancyInfo
+					return MiroLin.BL.Serialization.JSON.SerializeObject(new CommissionDiscrepancyInfo
 					{
 						BACS = LocalizationHelper.GetEnumElementCaption(discrepancy.BACS),
 						SXACS = LocalizationHelper.GetEnumElementCaption(discrepancy.SXACS),

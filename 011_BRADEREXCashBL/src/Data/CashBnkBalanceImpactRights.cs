@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.BL.Data
     public class CashBnkBalanceImpactRights : ReadEntityRights<CashBnkBalanceImpact>, IPrintRights
     {
         public override string NodeName => SR.CashBnkBalanceImpact + " ( " + MiroLin.Tech.BL.SR.BalanceAnalysis + " )";
-        public override Type ParentNode => typeof(RightsCategoryAnalysis);
+        public override Type ParentNode => typeof(MiroLin.Tech.BL.RightsCategoryAnalysis);
         public override IReadOnlyCollection<ISimpleRight> ManageByUserRights => CashBnkBalanceImpactRightsHlp.ManageByUserRights ?? (CashBnkBalanceImpactRightsHlp.ManageByUserRights = FunctionalRightsContainer.InitRightsCol(() => base.ManageByUserRights, PrintRight.Inst));
     }
 }

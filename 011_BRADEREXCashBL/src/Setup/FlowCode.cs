@@ -66,7 +66,7 @@ namespace BRADEREX.Cash.BL.Setup
     {
         public override string NodeName
         {
-            get { return Cash.BL.Setup.SR.FlowCode; }
+            get { return Cash.BL.SR.FlowCode; }
         }
     }
 

@@ -61,7 +61,7 @@ namespace BRADEREX.Cash.BL.Setup
     {
         public override string NodeName
         {
-            get { return Cash.BL.Setup.SR.FlowSubcategory; }
+            get { return Cash.BL.SR.FlowSubcategory; }
         }
     }
 

@@ -26,8 +26,8 @@ namespace BRADEREX.Cash.BL.Setup
 			DefineComparison(x => x.UnitCost).Compare(GreaterThan, 0);
 
 			// Minimum and maximum costs may be zero but never negative.
-			DefineComparison(x => x.MinimumCost).Compare(GreaterOrEqual, 0);
-			DefineComparison(x => x.MaximumCost).Compare(GreaterOrEqual, 0);
+			DefineComparison(x => x.MinimumCost).Compare(GreaterOrEqualTo, 0);
+			DefineComparison(x => x.MaximumCost).Compare(GreaterOrEqualTo, 0);
 
 			DefineRelation(x => x.MinimumCost, GreaterThan, x => x.MaximumCost);
 			ValidateInstance.By((fee, validationContext) =>

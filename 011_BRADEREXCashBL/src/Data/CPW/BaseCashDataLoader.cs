@@ -188,11 +188,11 @@ namespace BRADEREX.Cash.BL.Data.CPW
 
             // A day step matches a single date exactly; any longer step matches the inclusive
             // range from StartDate to EndDate, both ends included.
-            q = DateType == CashGridDateType.ValueDate ?
-                    date.Step == CashGridTimeStep.Day
+            q = DateType == CashDateType.Value ?
+                    date.Step == CashDateStep.Day
                         ? q.Where( c => c.ValueDate == startDate )
                         : q.Where( c => c.ValueDate >= startDate && c.ValueDate <= endDate ) :
-                    date.Step == CashGridTimeStep.Day
+                    date.Step == CashDateStep.Day
                         ? q.Where( c => c.TrnDate == startDate )
                         : q.Where( c => c.TrnDate >= startDate && c.TrnDate <= endDate );
 
@@ -420,7 +420,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
 
         protected BalTypeCashCf GetBalType()
         {
-            if ( DateType == CashGridDateType.ValueDate )
+            if ( DateType == CashDateType.Value )
             {
                 // FlowCode maps to the flow balance types; any other TCode maps to the budget
                 // types.

@@ -110,7 +110,7 @@ WHERE CFL.{this.GetDateColName()} = {SlidingDateCalculator.ConvertDateToSQLDateS
         {
             return this.DateType switch
             {
-                CashDateType.ValueDate => "ValueDate".ToUpperInvariant(),
+                CashDateType.Value => "ValueDate".ToUpperInvariant(),
                 _ => "TrnDate".ToUpperInvariant(),
             };
         }

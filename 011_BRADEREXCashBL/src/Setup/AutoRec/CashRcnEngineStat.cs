@@ -40,7 +40,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
     {
       get
       {
-        return typeof(RightsCategoryAnalysis);
+        return typeof(MiroLin.Tech.BL.RightsCategoryAnalysis);
       }
     }
 

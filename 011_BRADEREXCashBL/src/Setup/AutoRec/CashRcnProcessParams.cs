@@ -47,7 +47,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			{
 				// Lazily creates an empty set so callers and the filters in GetAccts never see
 				// null.
-				return _companies ?? (_companies = new HashSetBoxed<Company>());
+				return _companies ?? (_companies = new HashSet<Company>());
 			}
 
 			set
@@ -65,7 +65,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 		{
 			get
 			{
-				return _banks ?? (_banks = new HashSetBoxed<Bank>());
+				return _banks ?? (_banks = new HashSet<Bank>());
 			}
 			set
 			{
@@ -82,7 +82,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 		{
 			get
 			{
-				return _bankbranches ?? (_bankbranches = new HashSetBoxed<BankBranch>());
+				return _bankbranches ?? (_bankbranches = new HashSet<BankBranch>());
 			}
 			set
 			{
