@@ -35,7 +35,7 @@ namespace BRADEREX.Cash.BL.Data
                 .Satisfy(r => IocContainer.Get<IOprnContext>().IsContextActiveByType(typeof(ReconciliationContext))
                               || r.All(x => x.Result.ResTp != default))
                 .WithMessage(SR.ValidationErrUpdateReconciledSt)
-                .WithTags(ValidationScope.All);
+                .WithTags(ValidationScopeBoxed.InsAndUpdArr);
 
             // A zero amount is rejected; negative and positive amounts both pass.
             DefineComparison(x => x.TrnAmount).Compare(Relation.NotEqualTo, decimal.Zero);

@@ -66,7 +66,7 @@ namespace BRADEREX.Cash.BL.Data
 				if (((cf.IsDebit && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Credit && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Undefined)
 					|| (cf.IsDebit == false && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Debit && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Undefined)) && cf.TrnAmount >= 0)
 				{
-					validationContext.AddInvalid(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrCFWrongDirection,
+					validationContext.AddInvalid<CashFlow, object>(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrCFWrongDirection,
 						LocalizationHelper.GetEnumElementCaption(cf.IsDebit ? TrxDirection.Credit : TrxDirection.Debit),
 						LocalizationHelper.GetEnumElementCaption(cf.FlowCode?.FlowSubcategory?.Direction == null ? TrxDirection.Undefined : cf.FlowCode.FlowSubcategory.Direction)), p => p.IsDebit);
 					isValid = false;

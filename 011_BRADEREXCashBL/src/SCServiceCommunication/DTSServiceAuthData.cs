@@ -24,7 +24,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
             private string _user;
             private string _workgroup;
 
-            public bool IsOverrideDefault => (_isOverrideDefault ??= IocContainer.Get<CashXCSCfgIsOverrideDefaultSettings>().Value).Value;
+            public bool? IsOverrideDefault => _isOverrideDefault ??= IocContainer.Get<CashXCSCfgIsOverrideDefaultSettings>().Value;
             public string User => _user ??= IocContainer.Get<CashXCSCfgUserNameSettings>().Value;
             public string Workgroup => _workgroup ??= IocContainer.Get<CashXCSCfgPayFormatWorkgroupSettings>().Value;
 

@@ -178,8 +178,8 @@ namespace BRADEREX.Cash.BL.Setup
 		public AutomaticBalancingFilterValidator()
 		{
 			DefineUniqueIndex(x => x.Code);
-			Define(x => x.Code).NotNullableAndNotEmpty().WithTags(ValidationScope.Save, ValidationScope.Send);
-			Define(x => x.Profile).NotNullable().WithTags(ValidationScope.Save, ValidationScope.Send);
+			Define(x => x.Code).NotNullableAndNotEmpty().WithTags(ValidationScopeBoxed.InsAndUpdArr);
+			Define(x => x.Profile).NotNullable().WithTags(ValidationScopeBoxed.InsAndUpdArr);
 			Define(x => x.FromDateFormula).NotNullableAndNotEmpty();
 			Define(x => x.ToDateFormula).NotNullableAndNotEmpty();
 			Define(x => x.Statuses).NotNullableAndNotEmpty();

@@ -26,13 +26,13 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 					if (rule.DiscrCurrency == null && !rule.DiscrIsPercentage)
 					{
 						result = false;
-						validationContext.AddInvalid(BRADEREX.Cash.BL.SR.Val_CurShouldBeDefined, r => r.DiscrCurrency);
+						validationContext.AddInvalid<CashRcnRule, object>(BRADEREX.Cash.BL.SR.Val_CurShouldBeDefined, r => r.DiscrCurrency);
 					}
 					
 					if (rule.DiscrAmount < 0)
 					{
 						result = false;
-						validationContext.AddInvalid(BRADEREX.Cash.BL.SR.Val_DiscrShouldBeGreaterThan0, r => r.DiscrAmount);
+						validationContext.AddInvalid<CashRcnRule, object>(BRADEREX.Cash.BL.SR.Val_DiscrShouldBeGreaterThan0, r => r.DiscrAmount);
 					}
 				}
 
