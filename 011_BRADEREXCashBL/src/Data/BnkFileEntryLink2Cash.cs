@@ -55,7 +55,7 @@ namespace BRADEREX.Cash.BL.Data
             {
                 // Returns the wrapped master-detail set, so an error added through it is tied to
                 // this link as its owner.
-                return EventedCollectionExtensions.ConfigureRelationForMasterDetail(ref _importErrors, ref _wrappedImportErrors, this);
+                return EventedCollectionExtensions.ConfigureRelationForMasterDetail<BnkFileEntryLink2CashImportError, long, BnkFileEntryLink2Cash>(ref _importErrors, ref _wrappedImportErrors, this);
             }
             set
             {

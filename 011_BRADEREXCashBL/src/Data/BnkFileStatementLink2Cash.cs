@@ -54,7 +54,7 @@ namespace BRADEREX.Cash.BL.Data
             {
                 // Returns the wrapped master-detail set, so an error added through it is tied to
                 // this statement link.
-                return EventedCollectionExtensions.ConfigureRelationForMasterDetail(ref _importErrors, ref _wrappedImportErrors, this);
+                return EventedCollectionExtensions.ConfigureRelationForMasterDetail<BnkFileStatementLink2CashImportError, long, BnkFileStatementLink2Cash>(ref _importErrors, ref _wrappedImportErrors, this);
             }
             set
             {

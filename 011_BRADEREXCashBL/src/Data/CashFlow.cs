@@ -100,11 +100,11 @@ namespace BRADEREX.Cash.BL.Data
             {
                 // Adding a result to this set points its Ent back at this flow, and removing it
                 // clears Ent, so both sides stay in step.
-                return _results.ConfigureRelation(ref _wrapedResults,
+                return EventedCollectionExtensions.ConfigureRelation<RcnBnkFlow2Flow, CashFlow>(ref _results, ref _wrapedResults,
                     (x, _) => x.Ent = this,
                     (x, _) => x.Ent = null);
             }
-            protected set => _results.SetContainer(ref _wrapedResults, value, this);
+            protected set => EventedCollectionExtensions.SetContainer(ref _results, ref _wrapedResults, value, this);
         }
 
         private ISet<CashFlow> _fees;
@@ -116,11 +116,11 @@ namespace BRADEREX.Cash.BL.Data
             {
                 // Adding a flow to Fees makes this flow its parent, and removing it clears
                 // ParentFlow.
-                return _fees.ConfigureRelation(ref _wrappedFees,
+                return EventedCollectionExtensions.ConfigureRelation<CashFlow, CashFlow>(ref _fees, ref _wrappedFees,
                     (x, _) => x.ParentFlow = this,
                     (x, _) => x.ParentFlow = null);
             }
-            set => _fees.SetContainer(ref _wrappedFees, value, this);
+            set => EventedCollectionExtensions.SetContainer(ref _fees, ref _wrappedFees, value, this);
         }
 
         public virtual CashFlow ParentFlow { get; set; }

@@ -215,14 +215,14 @@ namespace BRADEREX.Cash.BL.Setup
         /// <summary>
         /// Specifies the default value of a setting which is entered manually
         /// </summary>
-        public override ReversAmountsPost DefaultValue => ReversAmountsPost.None;
+        public override ReversAmountsPost DefaultValue => ReversAmountsPost.Negative;
 
         public override ReversAmountsPost ValueFromString(string str)
         {
             // As with the dates check, an unparsable stored value quietly becomes None, so
             // renaming a ReversAmountsPost member turns posting off for existing data.
             if (!Enum.TryParse(str, out ReversAmountsPost res))
-                return ReversAmountsPost.None;
+                return ReversAmountsPost.Negative;
             return res;
         }
     }

@@ -222,11 +222,11 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			{
 				// The set is wrapped so that adding or removing items keeps each identifier's
 				// owner in step with this account.
-				return this.ConfigureRelationForMasterDetail<OccasionalCounterpartyAccountIdentifier, long, OccasionalCounterPartyWithAccount>(ref this._identifiers, ref _wrappedIdentifiers, this);
+				return EventedCollectionExtensions.ConfigureRelationForMasterDetail<OccasionalCounterpartyAccountIdentifier, long, OccasionalCounterPartyWithAccount>(ref this._identifiers, ref _wrappedIdentifiers, this);
 			}
 			set
 			{
-				this.SetContainer(ref this._identifiers, ref this._wrappedIdentifiers, value, this);
+				EventedCollectionExtensions.SetContainer(ref this._identifiers, ref this._wrappedIdentifiers, value, this);
 			}
 		}
 
