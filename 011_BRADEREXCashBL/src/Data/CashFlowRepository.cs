@@ -196,7 +196,7 @@ namespace BRADEREX.Cash.BL.Data
         {
             // Because && binds tighter than ||, this returns when there are no fees, or when the
             // state is unchanged and delayed status restoration is not active.
-            if (entity.Fees.Count == 0 || entity.XEyeState == initialState && !MiroLin.BL.IocContainer.Get<IOprnContext>().IsContextActive(XEyeTicketStatus.DelayedCalculationOfStatusRestoration))
+            if (entity.Fees.Count == 0 || entity.XEyeState == initialState && !MiroLin.BL.IocContainer.Get<IOprnContext>().IsContextActive(EntityWithXEyeModificationContext.RestoreFromShadowCopy))
             {
                 return;
             }

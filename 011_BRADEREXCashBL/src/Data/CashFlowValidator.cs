@@ -124,7 +124,7 @@ namespace BRADEREX.Cash.BL.Data
 				// context or the XEyeCapable context. Otherwise it is required whenever
 				// UseIntercoChart is on.
 				if (!RcnStatementEx.IsReconciliationContextActive(cf) && !cpx.IsContextActive(CashFlowModificationContext.EditCPW)
-					&& !cpx.IsContextActive(XEyeTicketStatus.XEyeCapable) && cf.UseIntercoChart && cf.ICntpCmp == null)
+					&& !cpx.IsContextActive(EntityWithXEyeModificationContext.XEyeInvolved) && cf.UseIntercoChart && cf.ICntpCmp == null)
 				{
 					validationContext.AddInvalid<CashFlow, object>(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrRequired, _SR.IntercoCntrpCmp), p => p.ICntpCmp);
 					isValid = false;

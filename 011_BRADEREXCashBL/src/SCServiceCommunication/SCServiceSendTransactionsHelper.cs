@@ -29,7 +29,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
 			}
 
 			using (IocContainer.Get<IOprnContext>()
-				.AddContext(XEyeTicketStatus.Empty))
+				.AddContext(XEyeTicketStatus.None))
 			{
 				// The operation context is opened here so everything in the send, status fetch and
 				// save runs under it.

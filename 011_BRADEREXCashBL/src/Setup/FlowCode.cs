@@ -162,8 +162,8 @@ namespace BRADEREX.Cash.BL.Setup
     {
         public override void Init()
         {
-            SetExportAvailability(JSONExportImportAvailability.User);
-            SetImportAvailability(JSONExportImportAvailability.User);
+            SetExportAvailability(JSONExportImportAvailability.Available);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
 
