@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             Rows = new List<BaseStatement>();
         }
 
-        public Statements(IList<BaseStatement> statements, bool isCapitalized)
+        public Statements(IList<BaseStatement> statements, bool isCapitalized = false)
         {
             Rows = statements ?? throw new ArgumentNullException(nameof(statements));
             IsCapitalized = isCapitalized;

@@ -125,7 +125,7 @@ WHERE CFL.{this.GetDateColName()} = {SlidingDateCalculator.ConvertDateToSQLDateS
         /// SYSTECH rows pass in both cases. An empty Statuses list would produce "in ()", which is
         /// not valid SQL.
         /// </summary>
-        protected string GetStatusSQLFilter(byte? status)
+        protected string GetStatusSQLFilter(byte? status = null)
         {
             string filter = status != null
                 ? "CFL." + this.GetStatusColName() + " = " + status.Value.ToStringInvariant()

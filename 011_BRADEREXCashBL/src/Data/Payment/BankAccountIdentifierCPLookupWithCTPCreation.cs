@@ -253,16 +253,16 @@ namespace BRADEREX.Cash.BL.Data.Payment
       // In context mode, candidates are first fetched with check digits and bank code unchecked,
       // so that mismatches can be reported. Each candidate is then re-compared against the
       // imported value parsed with that candidate's own mask.
-      if (checkDigCheck == AccountIdLookupConsts.AccountIdFieldLookupPolicy.CheckContext
-          || branchChk == AccountIdLookupConsts.AccountIdFieldLookupPolicy.CheckContext)
+      if (checkDigCheck == AccountIdLookupConsts.AccountIdFieldLookupPolicy.Match
+          || branchChk == AccountIdLookupConsts.AccountIdFieldLookupPolicy.Match)
       {
         var foundCandidates = GetAllIdentifiers(
           accIdValStr,
           chechWithoutCheckDigits: chechWithoutCheckDigits,
           acceptBankCodeRelevance: acceptBankCodeRelevance,
           acceptAccNrRelevance: acceptAccNrRelevance,
-          lkupCheckSepCD: AccountIdLookupConsts.AccountIdFieldLookupPolicy.Unchecked,
-          lkupCheckBankCode: AccountIdLookupConsts.AccountIdFieldLookupPolicy.Unchecked);
+          lkupCheckSepCD: AccountIdLookupConsts.AccountIdFieldLookupPolicy.Ignore,
+          lkupCheckBankCode: AccountIdLookupConsts.AccountIdFieldLookupPolicy.Ignore);
 
         foreach (var found in foundCandidates)
         {
@@ -276,9 +276,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
           };
           cand.SetValue(accIdValStr, forMask.GetFieldsMaskForIdType(found.IdentifierType));
 
-          if (checkDigCheck == AccountIdLookupConsts.AccountIdFieldLookupPolicy.CheckContext)
+          if (checkDigCheck == AccountIdLookupConsts.AccountIdFieldLookupPolicy.Match)
             match &= EqualsCD_Match(found, cand);
-          if (branchChk == AccountIdLookupConsts.AccountIdFieldLookupPolicy.CheckContext)
+          if (branchChk == AccountIdLookupConsts.AccountIdFieldLookupPolicy.Match)
             match &= EqualsNCD_Match(found, cand);
           if (match)
           {
