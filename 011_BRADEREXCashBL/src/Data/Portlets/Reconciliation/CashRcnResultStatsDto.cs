@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL.RecEngine;
 using System.Collections.Generic;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Data.CPW;

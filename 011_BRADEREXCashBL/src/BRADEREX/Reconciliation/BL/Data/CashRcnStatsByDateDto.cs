@@ -8,7 +8,7 @@ namespace BRADEREX.Reconciliation.BL.Data
     /// Dashboard panel data for cash reconciliation statistics grouped by date, typed to cash
     /// filter and rights.
     /// </summary>
-    public class CashRcnStatsByDateDto : MiroLin.Tech.BL.RecEngine.Portlets.ByDate.RcnStatsByDateDtoBase<CashRcnStatsByDateFilter, Cash.BL.Setup.Account2Cash, RcnStatsDateFilterType, CashRcnStatsByDatePortletRights>
+    public class CashRcnStatsByDateDto : MiroLin.Tech.BL.RecEngine.RcnStatsByDateDtoBase<CashRcnStatsByDateFilter, Cash.BL.Setup.Account2Cash, RcnStatsDateFilterType, CashRcnStatsByDatePortletRights>
     {
         /// <summary>
         /// Optional account identifiers that narrow the figures.
