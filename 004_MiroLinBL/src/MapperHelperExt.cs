@@ -28,7 +28,7 @@ namespace MiroLin.BL {
 		/// Syncs dest's set to src's by Id. Removals are collected first because a set cannot be
 		/// changed while it is enumerated.
 		/// </summary>
-		public static void MapSameCollection<TEntity, TCollectionEntity>(TEntity src, TEntity dest, Func<TEntity, ISet<TCollectionEntity>> collectionFunc) where TCollectionEntity : IEntity {
+		public static void MapSameCollection<TEntity, TCollectionEntity>(this TEntity src, TEntity dest, Func<TEntity, ISet<TCollectionEntity>> collectionFunc) where TCollectionEntity : IEntity {
 			if(collectionFunc == null) {
 				throw new ArgumentNullException("collectionFunc");
 			}

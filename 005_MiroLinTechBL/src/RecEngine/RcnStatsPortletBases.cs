@@ -119,26 +119,26 @@ namespace MiroLin.Tech.BL.RecEngine
         public string AccountName { get; set; }
         public DateTime DateFrom { get; set; }
         public DateTime DateTo { get; set; }
-        public int Bnk_ImportedCount { get; set; }
-        public int Bnk_AutoReconciledCount { get; set; }
-        public int Bnk_ManualReconciledCount { get; set; }
-        public int Bnk_EntriesCount { get; set; }
-        public int Bnk_NonReconciledCount { get; set; }
-        public int Bnk_ProposalsCount { get; set; }
-        public int Bnk_NotRecOnStartCount { get; set; }
-        public int Bnk_RecOnStartCount { get; set; }
-        public int Bnk_EntriesOnStartCount { get; set; }
-        public int Bnk_NotRecOnEndCount { get; set; }
-        public int Opp_ImportedCount { get; set; }
-        public int Opp_AutoReconciledCount { get; set; }
-        public int Opp_ManualReconciledCount { get; set; }
-        public int Opp_EntriesCount { get; set; }
-        public int Opp_NonReconciledCount { get; set; }
-        public int Opp_ProposalsCount { get; set; }
-        public int Opp_NotRecOnStartCount { get; set; }
-        public int Opp_RecOnStartCount { get; set; }
-        public int Opp_EntriesOnStartCount { get; set; }
-        public int Opp_NotRecOnEndCount { get; set; }
+        public long Bnk_ImportedCount { get; set; }
+        public long Bnk_AutoReconciledCount { get; set; }
+        public long Bnk_ManualReconciledCount { get; set; }
+        public long Bnk_EntriesCount { get; set; }
+        public long Bnk_NonReconciledCount { get; set; }
+        public long Bnk_ProposalsCount { get; set; }
+        public long Bnk_NotRecOnStartCount { get; set; }
+        public long Bnk_RecOnStartCount { get; set; }
+        public long Bnk_EntriesOnStartCount { get; set; }
+        public long Bnk_NotRecOnEndCount { get; set; }
+        public long Opp_ImportedCount { get; set; }
+        public long Opp_AutoReconciledCount { get; set; }
+        public long Opp_ManualReconciledCount { get; set; }
+        public long Opp_EntriesCount { get; set; }
+        public long Opp_NonReconciledCount { get; set; }
+        public long Opp_ProposalsCount { get; set; }
+        public long Opp_NotRecOnStartCount { get; set; }
+        public long Opp_RecOnStartCount { get; set; }
+        public long Opp_EntriesOnStartCount { get; set; }
+        public long Opp_NotRecOnEndCount { get; set; }
     }
 
     public abstract class RcnResultStatsDtoBase<TFilter, TAccount, TRcnFilterType, TFRContainer> : RcnStatsDtoBase

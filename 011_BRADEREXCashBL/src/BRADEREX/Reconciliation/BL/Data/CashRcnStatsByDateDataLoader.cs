@@ -189,18 +189,18 @@ namespace BRADEREX.Reconciliation.BL.Data
             bool forBnk, string accsIDsTTName, string dateTTAlias , IReadOnlyCollection<int> usrsIds, IReadOnlyCollection<short> btcIds) {
             var smntMd = new TableMdWithQueryAlias(
                 forBnk
-                    ? typeof(BankTransaction).GetTableMetaData()
-                    : typeof(CashFlow).GetTableMetaData(), "smnt");
+                    ? MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(BankTransaction))
+                    : MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(CashFlow)), "smnt");
 
             var entResMd = new TableMdWithQueryAlias(
                 forBnk
-                    ? typeof(RcnBnkFlow2Bnk).GetTableMetaData()
-                    : typeof(RcnBnkFlow2Flow).GetTableMetaData(), "entRes");
-            var rcnResMd = new TableMdWithQueryAlias(typeof(RcnBnkFlowResult).GetTableMetaData(), "rcnRes");
-            var rcnRegMd = new TableMdWithQueryAlias(typeof(OperationRegistry).GetTableMetaData(), "opReg");
-            var accMd = typeof(Account2Cash).GetTableMetaData();
-            var usrMd = typeof(User).GetTableMetaData();
-            var btcMd = typeof(BnkStatementType).GetTableMetaData();
+                    ? MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlow2Bnk))
+                    : MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlow2Flow)), "entRes");
+            var rcnResMd = new TableMdWithQueryAlias(MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlowResult)), "rcnRes");
+            var rcnRegMd = new TableMdWithQueryAlias(MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(OperationRegistry)), "opReg");
+            var accMd = MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(Account2Cash));
+            var usrMd = MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(User));
+            var btcMd = MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(BnkStatementType));
 
             var reconciledEntityState_Reconciled = "RecState".ToUpperInvariant();
             var reconciledEntityState_Origin = "Origin".ToUpperInvariant();
