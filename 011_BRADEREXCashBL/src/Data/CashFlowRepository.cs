@@ -396,7 +396,7 @@ namespace BRADEREX.Cash.BL.Data
             }
 
             // Suspense account rules also take fees from the correspondence table.
-            if (resls.All(r => r.Rule.StatementRelation != StatementRelation.SuspenseAccount))
+            if (resls.All(r => r.Rule.StatementRelation != StatementRelation.UseSetup))
             {//if there is no susp acc rules then return
                 return allFeesFromAutoRecFlows;
             }
@@ -420,7 +420,7 @@ namespace BRADEREX.Cash.BL.Data
             foreach (var corr in initCorr.Where(c => c.GenerateFee && c.CorrespondenceType == CorrespondenceType.Generation))
             {
                 allFeesFromAutoRecFlows.AddRange(
-                    resls.Where(r => r.Rule.StatementRelation == StatementRelation.SuspenseAccount).
+                    resls.Where(r => r.Rule.StatementRelation == StatementRelation.UseSetup).
                         SelectMany(r => r.Entities2)
                         .Where(e => corr.RightMap.Any(m => m.Id == e.Ent.FlowCode.Id))
                         .Select(e => e.Ent).ToList());

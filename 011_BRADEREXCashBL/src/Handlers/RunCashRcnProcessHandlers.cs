@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.BL.Handlers
 				{
 					// Each job's data is set to the process-params id, which is read back as the
 					// job id.
-					job.Data = prms.Id.ToStringInvariant();
+					job.DataBag = prms.Id.ToStringInvariant();
 					yield return job;
 				}
 			}
@@ -73,7 +73,7 @@ namespace BRADEREX.Cash.BL.Handlers
 	[DisplayEntityName("RunCashRcnProcesses", typeof(SR))]
 	public class RunMultiCashRcnProcessHandler : RunCashRcnProcessHandlerBase
 	{
-		public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.BatchMultiEntity;
+		public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.Multiple;
 		public override string ShortCaption => SR.RunRcnProcesses;
 		public override ParamGuiLocation AvailableForRunIn => ParamGuiLocation.ManagementStudio;
 

@@ -21,7 +21,7 @@ namespace BRADEREX.Cash.BL.Handlers
 	public class SCServiceGetTransfersStatusHandlerSingleBase<T> : BaseJobHandler<T, BatchTasksParams<long>>,
 		ISCServiceGetTransfersStatusHandlerSingleBase where T : PaymentTransferBase
 	{
-		public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.TransactionSingle;
+		public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.Single;
 
 		public override string ExecutionCaption => SR.GetTransfersStatus;
 

@@ -53,7 +53,7 @@ namespace BRADEREX.Cash.BL.Handlers
 	{
 		public abstract IJobHandler CreateNewJobInstance();
 
-		public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.MultipleTransactionSamePerson;
+		public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.Multiple;
 		public override string ExecutionCaption => SR.SendTransfersToBank;
 		public override NotificationType PredefinedShowNotificationIf => NotificationType.All;
 

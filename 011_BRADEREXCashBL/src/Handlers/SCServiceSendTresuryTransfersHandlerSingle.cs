@@ -15,7 +15,7 @@ namespace BRADEREX.Cash.BL.Handlers
 		{
 			get
 			{
-				return HeavyJobCardinality.TransactionScope;
+				return HeavyJobCardinality.Single;
 			}
 		}
 

@@ -29,7 +29,7 @@ namespace BRADEREX.Cash.BL.Handlers
 		{
 			get
 			{
-				return HeavyJobCardinality.TransactionScope;
+				return HeavyJobCardinality.Single;
 			}
 		}
 

@@ -132,8 +132,8 @@ namespace BRADEREX.Cash.BL.RecEngine
             // Debit cash flows convert from the account currency to the target currency. Credit
             // cash flows use the reverse rate direction.
             var direct = isDebitCf
-                            ? RateDirection.SourceToTarget
-                            : RateDirection.TargetToSource;
+                            ? RateDirection.Debit
+                            : RateDirection.Credit;
             quote = CurrencyRateQuoteHelper.GetQuote(acc, acc?.Currency.Id, currencyTo, direct, trnDate);
             var quoteCode = quote.qpCode;
             // A quote without a quotation place code gives no quotation place, but the quote

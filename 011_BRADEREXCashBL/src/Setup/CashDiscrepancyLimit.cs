@@ -285,7 +285,7 @@ namespace BRADEREX.Cash.BL.Setup
             }
             // The setup limit is added after correspondence rows, so the caller sees both sources
             // together.
-            var limits = GetDiscrepancyLimitByAccount(acc, CashDiscrepancyApplicability.OnlyManual , isPercentage);
+            var limits = GetDiscrepancyLimitByAccount(acc, CashDiscrepancyApplicability.ManualRec , isPercentage);
 
             if (limits == null)
             {
@@ -323,7 +323,7 @@ namespace BRADEREX.Cash.BL.Setup
             var quote = CurrencyRateQuoteHelper.GetQuote(acc.Master,
                                                     curFrom?.Id,
                                                     acc.Master.Currency.Id,
-                                                    RateDirection.SwappedOnly,
+                                                    RateDirection.Credit,
                                                     rateDate);
 
             return Math.Round(amount * quote.CalcRate, 2, MidpointRounding.AwayFromZero);

@@ -100,7 +100,7 @@ namespace BRADEREX.Cash.BL.Setup
 			var account = fieldValues.Account?.Master;
 			var date = fieldValues.TrnDate;
 			// Debit flows are converted at the buy rate, and credit flows at the sell rate.
-			var direction = fieldValues.IsDebit ? RateDirection.Buy : RateDirection.Sell;
+			var direction = fieldValues.IsDebit ? RateDirection.Debit : RateDirection.Credit;
 			var quoatationPlace = fieldValues.QuotationPlace;
 			var existingAmount = GetExistingAmount(fieldValues);
 			var from = GetCurrencyFrom(fieldValues);

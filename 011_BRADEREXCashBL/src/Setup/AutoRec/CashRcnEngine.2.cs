@@ -39,7 +39,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			if (!isEnt)
 				return;
 			
-			if (p2rule.Rule.Ent1GroupingType == RcnRuleGroupingType.NONE)
+			if (p2rule.Rule.Ent1GroupingType == RcnRuleGroupingType.One)
 				return;
 			
 			// Snapshot taken before any additions; criteria created below are not in this list, so

@@ -37,9 +37,9 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			// Statement tables are left-joined so bank transactions without statement rows still
 			// take part.
 			if (pathDescr.EntType == typeof(BnkFileStatement) || pathDescr.EntType == typeof(BnkFileStatementEntry) || pathDescr.EntType == typeof(BnkFileStatementEntryDetails))
-				return JoinType.LeftJoin;
+				return JoinType.Left;
 			else
-				return JoinType.InnerJoin;
+				return JoinType.Inner;
 		}
 
 		protected override IList<Grouping> SetupAdditionalGroupings(IList<Grouping> groupings, CashRcnProcess2Rule p2rule, RecHelper recHelper = null, bool isEnt1 = false)
@@ -56,7 +56,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
 			// Criterion-based grouping applies only to CrTo2Dr rules with a copy scheme; otherwise
 			// the base result stands, and recHelper may be null.
-			if (p2rule.Rule.CopyScheme == null || p2rule.Rule.RuleType != RuleType.CrTo2Dr)
+			if (p2rule.Rule.CopyScheme == null || p2rule.Rule.RuleType != RuleType.Generation)
 				return groupings;
 
 			if (recHelper == null)
@@ -104,10 +104,10 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 		{
 			// Ent2 amounts come from "CrCshAmnt" for CrTo2Dr rules and "CrCshAmnt1" for all other
 			// rule types; ent1 always uses the base field.
-			if (!isEnt1 && ruleType == RuleType.CrTo2Dr)
+			if (!isEnt1 && ruleType == RuleType.Generation)
 				return "CrCshAmnt";
 
-			if (!isEnt1 && ruleType != RuleType.CrTo2Dr)
+			if (!isEnt1 && ruleType != RuleType.Generation)
 				return "CrCshAmnt1";
 
 			return base.GetAmntFieldName(true, ruleType);
@@ -200,7 +200,7 @@ AND ((SELECT MIN(DATE) FROM CS_BALI_CF_WM WHERE CSH2ACC_ID = ACC_ID) > CASE WHEN
 
 			// For CrTo2Dr, ids that already exist as cash flows are left out of the duplicate
 			// check on CS_CSHFL.
-			if (ruleTp == RuleType.CrTo2Dr && tableName == "CS_CSHFL")
+			if (ruleTp == RuleType.Generation && tableName == "CS_CSHFL")
 				return " AND NOT EXISTS(SELECT 1 FROM CS_CSHFL F WHERE " + idToCheck + " = F.CSHFL_ID)";
 
 			return string.Empty;

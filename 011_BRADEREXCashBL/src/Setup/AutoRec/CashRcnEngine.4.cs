@@ -40,15 +40,12 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
       var acc = prms["Acc"]?.Replace("'", "''");
       switch (ruleType)
       {
-        case RuleType.ReconStatement:
+        case RuleType.Reconciliation:
           // The discrepancy is stored as an absolute value, with its sign kept in the debit flag.
           // For example, Discr = -5 stores 5 and flag 1. When RESTP is 0, the second sum has the
           // discrepancy added to the cash amount, for example 100 + (-5) = 95. For any other RESTP
           // the cash amount is used as is.
           return sql.Replace("{SelectFieldsList}", ", '" + acc + "', ABS(Discr), CASE WHEN Discr < 0 THEN 1 ELSE 0 END, CrBnkAmnt, CASE WHEN RESTP = 0 THEN (CrCshAmnt + Discr) ELSE CrCshAmnt END");
-        case RuleType.ReconManual:
-          // Manual results carry no discrepancy, so both sums are the same AMOUNT.
-          return sql.Replace("{SelectFieldsList}", ", '" + acc + @"', 0, 0, AMOUNT, AMOUNT");
         default:
           return sql;
       }
@@ -136,8 +133,8 @@ SET RECRESULTS += (SELECT COUNT(*) FROM {1} WHERE {0}.RUL_ID = {1}.RUL_ID AND {1
     PREENT1NEW += (SELECT COUNT(*) FROM {1}, {1}_e1 WHERE {0}.RUL_ID = {1}.RUL_ID AND {1}.RESTP = {3} AND {1}.ID = {1}_e1.ID AND {1}_e1.CURSTATE = 1 AND {1}_e1.NEWSTATE IN (1,2)),
     PREENT2NEW += (SELECT COUNT(*) FROM {1}, {1}_e2 WHERE {0}.RUL_ID = {1}.RUL_ID AND {1}.RESTP = {3} AND {1}.ID = {1}_e2.ID AND {1}_e2.CURSTATE = 1 AND {1}_e2.NEWSTATE IN (1,2))
 WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
-    tableName, resTableName, ((byte) RecordStates.NoMatches).ToStringInvariant(), 
-    ((byte) RecordStates.Adjusted).ToStringInvariant(), currRunID.ToStringInvariant());
+    tableName, resTableName, ((byte) RcnType.Reconciliation).ToStringInvariant(), 
+    ((byte) RcnType.ReconProposition).ToStringInvariant(), currRunID.ToStringInvariant());
     }
 
     /// <summary>
@@ -152,7 +149,7 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
       if (statRepo == null) throw new ArgumentNullException(nameof(statRepo));
       // Only statement reconciliation reports the group totals here. All other rule types use the
       // base text.
-      if (ruleType != RuleType.ReconStatement)
+      if (ruleType != RuleType.Reconciliation)
         return base.GetStatResults(ruleType, statRepo, currRunID);
       // This assumes stat rows exist for the run. With none, First() throws.
       var groupSums = statRepo.Queryable.

@@ -195,7 +195,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
       var fromStatement = GetFromStatement(tmpTableName, e1Md, e2Md, rule, e2TableName, isGeneration);
       // In matching mode, only this rule's results marked NewFrom1 or Update are read. Generated
       // flows are already limited by the #groupnum join.
-      var deleteWhereStatement = !isGeneration ? "WHERE RES.RUL_ID = " + rule.Id.ToStringInvariant() + " AND RES.RESTP IN (" + ((byte)ReState.NewFrom1).ToStringInvariant() + ", " + ((byte)ReState.Update).ToStringInvariant() + ")" : "";
+      var deleteWhereStatement = !isGeneration ? "WHERE RES.RUL_ID = " + rule.Id.ToStringInvariant() + " AND RES.RESTP IN (" + ((byte)RcnType.Reconciliation).ToStringInvariant() + ", " + ((byte)RcnType.ReconProposition).ToStringInvariant() + ")" : "";
 
       var sessions = IocContainer.Get<ISessionHelper>().SessionFactory;
       var stmtType = typeof(BnkFileStatementEntry);
@@ -276,7 +276,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
         rulApplySb = rulApplySb + Environment.NewLine + rulApplyFrom;
         // The staging table is filled now, while the method is building its SQL. The returned
         // statements depend on it existing when they run.
-        var tmpGroupTable = TmpTHelper.CreateOrInsertTmpTableFromSelectEx(rulApplySb, _sepaFieldsHelper.SepaValuesToGroupTableName, dbSpecialCharacters: true);
+        var tmpGroupTable = TmpTHelper.CreateOrInsertTmpTableFromSelectEx(rulApplySb, _sepaFieldsHelper.SepaValuesToGroupTableName);
         _sepaFieldsHelper.SepaValuesToGroupTableName = tmpGroupTable.TableName;
         insertSb = insertSb.Replace(oldGroupName, _sepaFieldsHelper.SepaValuesToGroupTableName);
       }
@@ -284,7 +284,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
       insertSb.Append(Environment.NewLine).Append(fromStatement).Append(Environment.NewLine).Append(deleteWhereStatement).Append(Environment.NewLine).Append(groupBy);
       // The value table is created and filled immediately. Its name is stored so the returned
       // UPDATE and INSERT can read it.
-      var resultTable = TmpTHelper.CreateOrInsertTmpTableFromSelectEx(PooledStringBuilder.GetStringAndRelease(insertSb), _sepaFieldsHelper.SepaValuesTableName, dbSpecialCharacters: true);
+      var resultTable = TmpTHelper.CreateOrInsertTmpTableFromSelectEx(PooledStringBuilder.GetStringAndRelease(insertSb), _sepaFieldsHelper.SepaValuesTableName);
       _sepaFieldsHelper.SepaValuesTableName = resultTable.TableName;
 
       var groupColsStr = PooledStringBuilder.GetStringAndRelease(groupColsSb);

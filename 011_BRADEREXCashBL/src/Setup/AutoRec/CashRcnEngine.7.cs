@@ -39,7 +39,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             
             // The process id is taken from proc2rule, not from procId. It is written to CPRCS_ID
             // in the generated flows and the run statistics, while the result rows store procId.
-            var procId2 = proc2rule.Process.Id;
+            var procId2 = proc2rule.Owner.Id;
             var entityMetaData1 = EntityMetaDataManager.EntityMetaData(typeof(BankTransaction));
             var entityMetaData2 = EntityMetaDataManager.EntityMetaData(typeof(CashFlow));
             var th = EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlowResult));
@@ -274,20 +274,20 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             ModelHelper.ExecuteSQL(updPk, true);
             ModelHelper.ExecuteSQL(upRep, true);
 
-            var stClG = CashFlowStatus.Generated.ToStringEnumVal(); //-V3093.
+            var stClG = CashFlowStatus.Actual.ToStringEnumVal(); //-V3093.
             var usId = IocContainer.Get<IUserSession>().CurrentUserId;
             var recSTyState = ReconciledEntityState.Reconciled.ToStringEnumVal(); //-V3093.
-            var incT = RcnType.InterpoleFirstMatches.ToStringEnumVal(); //-V3093.
+            var incT = RcnType.Reconciliation.ToStringEnumVal(); //-V3093.
             var bnkEnSt = ReconciledEntityState.Reconciled.ToStringEnumVal(); //-V3093.
 
             // In OneOnOne mode, a non-opposite flow stores the absolute amount. Only opposite
             // flows keep the sign derived from ISDEBIT.
-            var crDb = rule.Ent1GroupingType == RcnRuleGroupingType.OneOnOne ?
+            var crDb = rule.Ent1GroupingType == RcnRuleGroupingType.One ?
                         "CASE WHEN ISOPPOSITE = 1 THEN CASE WHEN ISDEBIT = 1 THEN -AMOUNT ELSE AMOUNT END ELSE ABS(AMOUNT) END" :
                         "CASE WHEN ISDEBIT = 1 THEN -AMOUNT ELSE AMOUNT END";
             // The transaction amount is rebuilt as amount times RATE, rounded to 4 decimals. For
             // example, 100 at a rate of 1.08 gives 108.0000.
-            var crDbOppo = rule.Ent1GroupingType == RcnRuleGroupingType.OneOnOne ?
+            var crDbOppo = rule.Ent1GroupingType == RcnRuleGroupingType.One ?
                         "CASE WHEN ISOPPOSITE = 1 THEN CASE WHEN ISDEBIT = 1 THEN ROUND( -AMOUNT * RATE, 4) ELSE ROUND(AMOUNT * RATE, 4) END ELSE ROUND(ABS(AMOUNT) * RATE, 4) END" :
                         "CASE WHEN ISDEBIT = 1 THEN ROUND(-AMOUNT * RATE, 4) ELSE ROUND(AMOUNT * RATE, 4) END";
 

@@ -70,8 +70,7 @@ INNER JOIN GS_BNKFLSTENT BNKENT ON BNKENT.BNKFLSTENT_ID = BNKDTLS.BNKFLSTENT_ID"
 			var ids = new List<long>();
 			// The two reconciled states are joined as a literal list for the NOT IN clauses. Only
 			// the account id is passed as a parameter.
-			var inStates = ReconciledEntityState.PreReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.RECONCILED.ToStringEnumVal();
-			var cashFlowExcludedStatus = CashFlowStatus.Revenum.ToStringEnumVal();
+			var inStates = ReconciledEntityState.PreReconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Reconciled.ToStringEnumVal();
 			var ct2Emd = EntityMetaDataManager.EntityMetaData(typeof(Account2Cash));
 			var crRowEmd = EntityMetaDataManager.EntityMetaData(typeof(Btc2FlowCorrespondenceRow));
 			var crEmd = EntityMetaDataManager.EntityMetaData(typeof(Btc2FlowCorrespondence));
@@ -81,7 +80,7 @@ INNER JOIN GS_BNKFLSTENT BNKENT ON BNKENT.BNKFLSTENT_ID = BNKDTLS.BNKFLSTENT_ID"
 			var bnkEmd = EntityMetaDataManager.EntityMetaData(typeof(BankTransaction));
 			var flowEmd = EntityMetaDataManager.EntityMetaData(typeof(CashFlow));
 
-			var joinFlowWhereStmt = ruleType == RuleType.Transactions_Flows_rule ?
+			var joinFlowWhereStmt = ruleType == RuleType.Reconciliation ?
 				Environment.NewLine + "INNER JOIN " + flowEmd.TableName
 				+ " FLOW ON FLOW."
 				+ flowCodeEmd.PKName + " = CORROW2FLW."
@@ -89,9 +88,8 @@ INNER JOIN GS_BNKFLSTENT BNKENT ON BNKENT.BNKFLSTENT_ID = BNKDTLS.BNKFLSTENT_ID"
 			// Only for Transactions_Flows_rule, this also requires a matching flow on the same
 			// account that is not reconciled and whose status is not Revenum. For other rule types
 			// both fragments are empty, so only transactions are filtered.
-			var flowAndWhereStmt = ruleType == RuleType.Transactions_Flows_rule ?
-				  Environment.NewLine + "AND FLOW." + ct2Emd.PKName + " = @accId AND FLOW.RECSTATE NOT IN (" + inStates + ") AND" +
-				  Environment.NewLine + "FLOW.STATUS != " + cashFlowExcludedStatus : string.Empty;
+			var flowAndWhereStmt = ruleType == RuleType.Reconciliation ?
+				  Environment.NewLine + "AND FLOW." + ct2Emd.PKName + " = @accId AND FLOW.RECSTATE NOT IN (" + inStates + ")" : string.Empty;
 			// Builds the SQL that returns ids of correspondence rows whose statement type matches
 			// a transaction on the account that is not yet reconciled or partially reconciled.
 			// Table names are read from entity metadata, so renaming an entity's table changes
@@ -103,7 +101,7 @@ INNER JOIN GS_BNKFLSTENT BNKENT ON BNKENT.BNKFLSTENT_ID = BNKDTLS.BNKFLSTENT_ID"
 					  Environment.NewLine + "INNER JOIN " + crEmd.TableName + " COR ON COR." + crEmd.PKName + " = CORROW." + crEmd.PKName +
 					  Environment.NewLine + "INNER JOIN " + bnkEmd.TableName + " TRANS ON TRANS." + bnkStmtTypeEmd.PKName + " = CORROW2BTC." + bnkStmtTypeEmd.PKName + " " + joinFlowWhereStmt + // Join only when rule is Transactions_Flows so that it does not break other rule types since ruleType is not always used as parameter (from lower levels!!!)
 					  Environment.NewLine + "WHERE TRANS." + ct2Emd.PKName + " = @accId AND TRANS.RECSTATE NOT IN (" + inStates + ") " + flowAndWhereStmt;
-			var command = IocContainer.Get<ISessionHelper>().CreateCommand(sql);
+			var command = IocContainer.Get<ISessionHelper>().CreateCommand(sql).CreateDbCommand();
 			var accIdParam = command.CreateParameter();
 			accIdParam.ParameterName = "@accId";
 			// A null account id is sent as DBNull, so "= @accId" matches no row and the method

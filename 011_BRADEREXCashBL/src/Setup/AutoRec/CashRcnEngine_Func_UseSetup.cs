@@ -47,12 +47,12 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
         throw new ArgumentNullException(nameof(rules));
       // Rules not tied to the statement are returned unchanged. They are lost, though, whenever
       // the method returns early because no correspondence setup is found.
-      var list = new HashSet<AutoRecProcessRule>(rules.Where(x => x.Rule.StatementRelation != StatementRelation.IntoStatement));
+      var list = new HashSet<AutoRecProcessRule>(rules.Where(x => x.Rule.StatementRelation != StatementRelation.UseSetup));
 
       // Only the IntoStatement rules are expanded. Each one is replaced by one new rule per
       // matching correspondence row and is never returned itself.
       List<AutoRecProcessRule> ruleListIs =
-          new List<AutoRecProcessRule>(rules.Where(x => x.Rule.StatementRelation == StatementRelation.IntoStatement));
+          new List<AutoRecProcessRule>(rules.Where(x => x.Rule.StatementRelation == StatementRelation.UseSetup));
 
       this.LogAdd("Setup rules [" + ruleListIs.Count.ToStringInvariant() + "] found");
 
@@ -133,14 +133,14 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
           // TwoLevel rules use generation rows flagged for first-match reconciliation. Other rule
           // types use rows of rule type or rows applicable to automatic reconciliation.
-          List<Btc2FlowCorrespondenceRow> correspondenceRows = ruleis.Rule.RuleType == RuleType.TwoLevel
+          List<Btc2FlowCorrespondenceRow> correspondenceRows = ruleis.Rule.RuleType == RuleType.Generation
               ? correspondence.Correspondences.AsEnumerable()
                 .Where(c => c.CorrespondenceType == CorrespondenceType.Generation
                              && c.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.AutomaticGen)
                              && corrIdsWithEntries.Contains(c.Id))
                 .ToList()
               : correspondence.Correspondences.AsEnumerable()
-                .Where(c => (c.CorrespondenceType == CorrespondenceType.Rule
+                .Where(c => (c.CorrespondenceType == CorrespondenceType.Reconciliation
                               || c.ApplicableInRec == CorrespondenceApplicabilityRec.AutomaticRec)
                              && corrIdsWithEntries.Contains(c.Id))
                 .ToList();
@@ -156,49 +156,39 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
               Code = ruleis.Rule.Code,
               Description = ruleis.Rule.Description,
               CopyScheme = ruleis.Rule.CopyScheme,
-              ComparCalculations = ruleis.Rule.ComparCalculations,
-              Comparison = ruleis.Rule.Comparison,
-              Criterias = ruleis.Rule.Criterias,
               Elements = ruleis.Rule.Elements,
-              Filters = ruleis.Rule.Filters,
-              Sortings = ruleis.Rule.Sortings,
               IsMetaRule = ruleis.Rule.IsMetaRule,
               IsSimplifiedRule = ruleis.Rule.IsSimplifiedRule,
               Params = ruleis.Rule.Params,
               Processes = ruleis.Rule.Processes,
               RuleType = ruleis.Rule.RuleType,
-              Script = ruleis.Rule.Script,
               StatementRelation = ruleis.Rule.StatementRelation,
               Ver = ruleis.Rule.Ver
             };
 
             var temp = new AutoRecProcessRule()
             {
-              Ver = ruleis.Ver,
-              IsFirstMatchReconciled = ruleis.IsFirstMatchReconciled,
-              AnalyzePrereconciled = ruleis.AnalyzePrereconciled,
-              ExcludeFromProcess = ruleis.ExcludeFromProcess,
-              Process = ruleis.Process,
+              Owner = ruleis.Owner,
               Rule = criteFlow,
-              Prio = ruleis.Prio
+              Order = ruleis.Order
             };
 
             // Grouping is rebuilt below from the row's grouping types and the rule's criterias.
             criteFlow.Grouping.Clear();
-            if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.NoGrouping)
+            if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.One)
               temp.Rule.Ent1GroupingType = RcnRuleGroupingType.One;
             // Both sides read UseSmartGrouping and MaxGroupCapacity from the same row, so setting
             // them twice gives the same values.
-            if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.TransactionCode)
+            if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.Group)
             {
-              temp.Rule.Ent1GroupingType = RcnRuleGroupingType.TransactionCode;
+              temp.Rule.Ent1GroupingType = RcnRuleGroupingType.Group;
               temp.Rule.UseSmartGrouping = correspondenceRow.UseSmartGrouping;
               temp.Rule.MaxGroupCapacity = correspondenceRow.MaxGroupCapacity;
             }
 
-            if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.Mapping)
+            if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.Exact)
             {
-              temp.Rule.Ent1GroupingType = RcnRuleGroupingType.Advanced;
+              temp.Rule.Ent1GroupingType = RcnRuleGroupingType.Exact;
               // Num counts from 1 for each side. As a byte it wraps to 0 after 255 mapped types.
               byte i = 1;
               var d = correspondenceRow.LeftMap.Select(x => x.Id);
@@ -215,18 +205,18 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
               }
             }
 
-            if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.NoGrouping)
+            if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.One)
               temp.Rule.Ent2GroupingType = RcnRuleGroupingType.One;
-            if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.TransactionCode)
+            if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.Group)
             {
-              temp.Rule.Ent2GroupingType = RcnRuleGroupingType.TransactionCode;
+              temp.Rule.Ent2GroupingType = RcnRuleGroupingType.Group;
               temp.Rule.UseSmartGrouping = correspondenceRow.UseSmartGrouping;
               temp.Rule.MaxGroupCapacity = correspondenceRow.MaxGroupCapacity;
             }
 
-            if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.Mapping)
+            if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.Exact)
             {
-              temp.Rule.Ent2GroupingType = RcnRuleGroupingType.Advanced;
+              temp.Rule.Ent2GroupingType = RcnRuleGroupingType.Exact;
               byte k = 1;
               var cashMap = correspondenceRow.RightMap.Select(x => x.Id);
               foreach (int cashCode in cashMap)
@@ -285,13 +275,13 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
             // The separator differs by rule type. Ids 3 and 7 give "3, 7" for TwoLevel and "3,7"
             // for OneLevel. Add throws if a key is already present.
-            if (temp.Rule.RuleType == RuleType.TwoLevel)
+            if (temp.Rule.RuleType == RuleType.Generation)
             {
               temp.ActualParamValues.Add("BnkTp2", string.Join(", ", correspondenceRow.LeftMap.Select(x => x.Id).ToArray()));
               temp.ActualParamValues.Add("FlwCode2", string.Join(", ", correspondenceRow.RightMap.Select(x => x.Id).ToArray()));
             }
 
-            if (temp.Rule.RuleType == RuleType.OneLevel)
+            if (temp.Rule.RuleType == RuleType.Reconciliation)
             {
               temp.ActualParamValues.Add("BnkTp1", string.Join(",", correspondenceRow.LeftMap.Select(x => x.Id).ToArray()));
               temp.ActualParamValues.Add("FlwCode1", string.Join(",", correspondenceRow.RightMap.Select(x => x.Id).ToArray()));

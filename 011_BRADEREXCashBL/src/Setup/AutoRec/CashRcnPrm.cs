@@ -82,7 +82,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 				return discrepLimitStr;
 			}
 
-			decimal discrepLimit = IocContainer.Get<ICashDiscrepancyLimitRepository>().GetDiscrepancyLimitByAccount(acc2Cash, CashDiscrepancyApplicability.All, out bool isPerc, DateTime.Now);
+			decimal discrepLimit = IocContainer.Get<ICashDiscrepancyLimitRepository>().GetDiscrepancyLimitByAccount(acc2Cash, CashDiscrepancyApplicability.Automatic | CashDiscrepancyApplicability.ManualRec, out bool isPerc, DateTime.Now);
 			// Formatted with the invariant culture to at most 3 decimals, so 1.50000 becomes
 			// "1.5", because the text is used inside a formula.
 			discrepLimitStr = discrepLimit.ToString("0.###", CultureInfo.InvariantCulture);
@@ -119,7 +119,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
 			switch (p2rule.Rule.StatementRelation)
 			{
-				case StatementRelation.Cash:
+				case StatementRelation.Explicit:
 				{
 					discrAmount = Convert.ToDecimal(p2rule.Rule.DiscrAmount);
 					discrCur = p2rule.Rule.DiscrCurrency;
@@ -128,7 +128,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 					break;
 				}
 
-				case StatementRelation.Statement:
+				case StatementRelation.Paramaters:
 				{
 					discrAmount = Convert.ToDecimal(p2rule.DiscrAmount);
 					discrCur = p2rule.DiscrCurrency;
@@ -159,7 +159,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
 			// Converts to the account currency at the current bid/ask rate: 10 at a rate of 1.25
 			// gives "12.5". The value is rounded to 4 places and then formatted to 3.
-			CurrencyRateQuote cur = CurrencyRateQuoteHelper.GetQuote(acc2Cash.Master, discrCur?.Id, acc2Cash.Master.Currency.Id, RateDirection.rdBidAsk, DateTime.Now, null);
+			CurrencyRateQuote cur = CurrencyRateQuoteHelper.GetQuote(acc2Cash.Master, discrCur?.Id, acc2Cash.Master.Currency.Id, RateDirection.Credit, DateTime.Now, null);
 			decimal result = Math.Round(discrAmount * cur.CalcRate, 4, MidpointRounding.AwayFromZero);
 			return result.ToString("0.###", CultureInfo.InvariantCulture);
 		}

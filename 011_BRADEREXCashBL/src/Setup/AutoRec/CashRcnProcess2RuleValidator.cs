@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
                 // The discrepancy is checked only for exception links with a nonzero amount; a
                 // zero amount skips both checks.
-                if (p2rule.Rule.StatementRelation == StatementRelation.ExcptionLink && p2rule.DiscrAmount != 0)
+                if (p2rule.Rule.StatementRelation == StatementRelation.Paramaters && p2rule.DiscrAmount != 0)
 				{
 					// A fixed amount needs a currency; a percentage does not. For example, 5 with
 					// no currency passes only when DiscrIsPercentage is set.

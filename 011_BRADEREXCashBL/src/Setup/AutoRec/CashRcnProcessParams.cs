@@ -168,7 +168,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			// give "5,12,40".
 			var notFilteredAccIds = string.Join(",", notFilteredAccs.Select(a => a.Id));
 
-			var validateStrUnRec = ReconciledEntityState.UnReconciled.ToStringEnumVal();
+			var validateStrUnRec = ReconciledEntityState.NotReconciled.ToStringEnumVal();
 			var validateStrRec = ReconciledEntityState.Reconciled.ToStringEnumVal();
 			var transTableName = EntityMetaDataManager.EntityMetaData(typeof (BankTransaction)).TableName;
 
@@ -235,7 +235,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 				// Id 0 marks each link as new so that it is inserted instead of updating a row
 				// from the source database.
 				pp.Id = 0;
-				pp.ProcessParams = processParams;
+				pp.Owner = processParams;
 				pp.Process = importContext.ResolveEntity(pp.Process, p => p.Code);
 			});
 		}

@@ -92,7 +92,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 		[NotNull]
 		public virtual IReadOnlyCollection<FlowCode> GetGenerationFlowCodes()
 		{
-			if (this.StatementRelation != StatementRelation.Cash)
+			if (this.StatementRelation != StatementRelation.Explicit)
 			{
 				return Array.Empty<FlowCode>();
 			}

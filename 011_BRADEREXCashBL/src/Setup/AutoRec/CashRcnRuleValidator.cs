@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			{
 				bool result = true;
 
-				if (rule.StatementRelation == StatementRelation.Cash
+				if (rule.StatementRelation == StatementRelation.Explicit
 					&& rule.DiscrAmount != decimal.Zero)
 				{
 					if (rule.DiscrCurrency == null && !rule.DiscrIsPercentage)
