@@ -113,7 +113,7 @@ namespace BRADEREX.Cash.BL.AutomaticBalancing
             // Currency comes from the debited side, which is the pivot for incoming funds.
             transfer.Properties.TrnCcy = accToDebit.Master.Currency;
             transfer.Properties.CreateInterco = Settings.CreateInterco;
-            transfer.Properties.Origin = new PaymentTransferCashFlowOrigin(CashFlowOrigin.BalanceAccounts);
+            transfer.Properties.Origin = new PaymentTransferCashFlowOrigin(new AutomaticBalancingOrigin());
 
             return transfer;
         }

@@ -29,7 +29,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
         {
             switch (Commission.Fees)
             {
-                case CommissionFeeType.Rate:
+                case CommissionFeeType.Number:
                     // Rate-based commissions show the basis as a whole number in invariant format,
                     // truncated, so 12.9 shows as 12; format and provider are ignored.
                     return ((int)Basis).ToStringInvariant();

@@ -152,7 +152,7 @@ namespace BRADEREX.Cash.BL.Data
         public virtual BankTransactionOrigin Origin { get; set; } = new BankTransactionOrigin(3);
 
         [Display(Name = "OriginFlags", ResourceType = typeof(MiroLin.Tech.BL.SR))]
-        public virtual OriginFlags OriginFlags { get; set; } = OriginFlags.CurrentUI;
+        public virtual OriginFlags OriginFlags { get; set; } = OriginFlags.NotEdited;
 
         /// <summary>
         /// Both dates default to the current UTC time at construction, so a record that never sets

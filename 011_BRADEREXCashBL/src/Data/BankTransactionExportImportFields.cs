@@ -33,7 +33,7 @@ namespace BRADEREX.Cash.BL.Data
 			NotRequired(e => e.UseInBalanceTrn);
 			Exclude(e => e.BnkFileEntryDetails);
 			// Processed is excluded only in the IgnoredOnly mode.
-			Exclude(e => e.Processed, ImpExpPropExcuded.IgnoredOnly);
+			Exclude(e => e.Processed, ImpExpPropExcuded.Imp);
 		}
 	}
 }

@@ -372,7 +372,7 @@ namespace BRADEREX.Cash.BL.Data
             var allFeesFromAutoRecFlows = new List<CashFlow>();
 
             // Only results of this run produced by automatic reconciliation rules are used.
-            var resls = ResRepository.Queryable.Where(e => operation.Id == e.Run.Id && e.Rule.RuleType == RuleType.AutomaticReconciliation).ToList();
+            var resls = ResRepository.Queryable.Where(e => operation.Id == e.Run.Id && e.Rule.RuleType == RuleType.Reconciliation).ToList();
             if (resls.IsNullOrEmpty())
             {
                 return allFeesFromAutoRecFlows;

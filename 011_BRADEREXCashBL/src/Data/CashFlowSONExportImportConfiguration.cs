@@ -9,9 +9,9 @@ namespace BRADEREX.Cash.BL.Data
         /// </summary>
         public override void Init()
         {
-            SetExportAvailability(JSONExportImportAvailability.Enabled);
+            SetExportAvailability(JSONExportImportAvailability.Available);
 
-            SetImportAvailability(JSONExportImportAvailability.Enabled);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace BRADEREX.Cash.BL.Data
             // reconciliation result, except while a reconciliation context is active so
             // reconciliation itself can still write.
             return SetRule2BeReadOnly(Term(t => !t.Master.IsReconciliationContextActive() &&
-                                                t.Master.Results.Any(r => r.Result.ResTp == RcnType.Unbreakable || r.Result.ResTp == RcnType.Breakable)), 0).ApplyAlways().ForAllFields().WithExplainMessage(SR.ValidationErrUpdateReconciledSt);
+                                                t.Master.Results.Any(r => r.Result.ResTp == RcnType.Reconciliation)), 0).ApplyAlways().ForAllFields().WithExplainMessage(SR.ValidationErrUpdateReconciledSt);
         }
     }
 }

@@ -496,12 +496,10 @@ namespace BRADEREX.Cash.BL.Data
                 // ResTp is switched to Contextual during the copy-scheme update and always reset
                 // to Creation afterwards, even on error. It ends as Creation whatever it was
                 // before.
-                res.ResTp = RcnType.Contextual; //must be revert back
                 processWithCopyScheme.UpdateCfByCopySchemeAndChangeStatus(Ent1Repository, Ent2Repository, res);
             }
             finally
             {
-                res.ResTp = RcnType.Creation;
             }
         }
 
@@ -1028,7 +1026,6 @@ namespace BRADEREX.Cash.BL.Data
             var prevResTp = res.ResTp;
             try
             {
-                res.ResTp = RcnType.Contextual; //must be revert back
                 
                 // ZBA handling for flows about to be deleted runs before their deletion.
                 IocContainer.Get<IZBAService>().ProcessZBADeletion(deletedList);

@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.BL.Helpers
     public class BnkFileEntry2CashImportHelper : BnkFileEntryImportHelper<BnkFileStatementLink2Cash, BnkFileEntryLink2Cash, BankTransaction>
     {
         #region overriden members
-        public override ModuleID ModuleID => ModuleID.CashManagement;
+        public override ModuleID ModuleID => ModuleID.Cash;
 
         public override bool IsBalancesAmountsContinuityCheckEnabled => IocContainer.Get<CashBalancesAmountsContinuityCheckSetting>().Value;
 
@@ -77,7 +77,7 @@ namespace BRADEREX.Cash.BL.Helpers
                     if (acc != null)
                         fileEntryLnk.ImportErrors.Add(new BnkFileEntryLink2CashImportError()
                         {
-                            Level = ImportErrorLevel.Critical,
+                            Level = ImportErrorLevel.Fatal,
                             Description = new LocalizationHelper.CalculatedLocalizedString(typeof(GeneralSetupSR), nameof(GeneralSetupSR.InvalidParentAccountEntityType), acc.GetType().Name).Serialize()
                         });
 
@@ -103,9 +103,9 @@ namespace BRADEREX.Cash.BL.Helpers
                 {
                     // With the Undefined setting the amounts are negated, e.g. 100 becomes -100,
                     // and the entry's own type is kept.
-                    if (IocContainer.Get<CashReversAmountsPostSetting>().Value == ReversAmountsPost.Undefined) // 1.1
+                    if (IocContainer.Get<CashReversAmountsPostSetting>().Value == ReversAmountsPost.Negative) // 1.1
                         amount_multiplier = -1;
-                    else if (IocContainer.Get<CashReversAmountsPostSetting>().Value == ReversAmountsPost.NewReversal) // 1.2
+                    else if (IocContainer.Get<CashReversAmountsPostSetting>().Value == ReversAmountsPost.InvertDirection) // 1.2
                     {
                         // The reversal type must have an Undefined direction, so the debit flag is
                         // decided below and can then be flipped.
@@ -275,7 +275,7 @@ namespace BRADEREX.Cash.BL.Helpers
             {
                 fileEntryLnk.ImportErrors.Add(new BnkFileEntryLink2CashImportError()
                 {
-                    Level = ImportErrorLevel.Critical,
+                    Level = ImportErrorLevel.Fatal,
                     Description = $"{ex.GetType().Name} in {ex.Source}: {ex.Message}."
                 });
             }

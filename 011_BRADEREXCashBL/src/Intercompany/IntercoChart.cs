@@ -122,8 +122,8 @@ namespace BRADEREX.Cash.BL.Intercompany
     {
         public override void Init()
         {
-            SetExportAvailability(JSONExportImportAvailability.Application);
-            SetImportAvailability(JSONExportImportAvailability.Application);
+            SetExportAvailability(JSONExportImportAvailability.Available);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
 

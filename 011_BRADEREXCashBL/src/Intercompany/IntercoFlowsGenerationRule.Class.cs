@@ -277,9 +277,9 @@ namespace BRADEREX.Cash.BL.Intercompany
 		public override void Init()
 		{
 			// Both directions are enabled only through a setting, not always.
-			this.SetExportAvailability( JSONExportImportAvailability.BySetting );
+			this.SetExportAvailability( JSONExportImportAvailability.Available );
 
-			this.SetImportAvailability( JSONExportImportAvailability.BySetting );
+			this.SetImportAvailability( JSONExportImportAvailability.Available );
 		}
 	}
 }

@@ -95,8 +95,8 @@ namespace BRADEREX.Cash.BL.Modularity
 			var ruleRepo = IocContainer.Get<IRepository<CashRcnRule, long>>();
 			// First throws when no meta rule of this type exists, so the meta rules must already
 			// be seeded (see DependsOn) before this runs.
-			var cashRule = ruleRepo.Queryable.First(x => x.IsMetaRule && x.RuleType == RuleType.CashByStampDate);
-			var bnkStRule = ruleRepo.Queryable.First(x => x.IsMetaRule && x.RuleType == RuleType.BankStatementByValueDate);
+			var cashRule = ruleRepo.Queryable.First(x => x.IsMetaRule && x.RuleType == RuleType.Ent2Cancellation);
+			var bnkStRule = ruleRepo.Queryable.First(x => x.IsMetaRule && x.RuleType == RuleType.Ent1Cancellation);
 
 			var bnkTrxClassId = ClassesByIdRegistry.GetIdByTypeAsStr(typeof(BankTransaction));
 

@@ -85,7 +85,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 
 		protected virtual CopySchemeType CopySchemeType
 		{
-			get { return CopySchemeType.BnkTran; }
+			get { return CopySchemeType.Generation; }
 		}
 
 		protected override IEnumerable<IReconciliationBase> GetCopySchemeChecks()
@@ -464,13 +464,13 @@ namespace BRADEREX.Cash.BL.RecEngine
 						case UDFDataType.String:
 							udfValueGroups.AddRange(udfsByGroup.GroupBy(u => u.ValueStr));
 							break;
-						case UDFDataType.Decimal:
+						case UDFDataType.Number:
 							udfValueGroups.AddRange(udfsByGroup.GroupBy(u => (object)u.ValueNum));
 							break;
 						case UDFDataType.DateTime:
 							udfValueGroups.AddRange(udfsByGroup.GroupBy(u => (object)u.ValueDate));
 							break;
-						case UDFDataType.Boolean:
+						case UDFDataType.Bool:
 							udfValueGroups.AddRange(udfsByGroup.GroupBy(u => (object)u.ValueBool));
 							break;
 					}

@@ -21,7 +21,7 @@ namespace BRADEREX.Cash.BL.RecEngine
         {
         }
 
-        protected override CopySchemeType CopySchemeType => CopySchemeType.Reconcilliation;
+        protected override CopySchemeType CopySchemeType => CopySchemeType.Reconciliation;
 
 
         /// <summary>

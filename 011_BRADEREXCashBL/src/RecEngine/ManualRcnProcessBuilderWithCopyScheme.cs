@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.BL.RecEngine
         public static long SetDefaultCopySchemeId(bool isGeneration)
         {
             var copySchemeRepository = MiroLin.BL.IocContainer.Get<ICopySchemeRepository>();
-            var copyType = isGeneration ? CopySchemeType.Generation : CopySchemeType.ManualReconciliation;
+            var copyType = isGeneration ? CopySchemeType.Generation : CopySchemeType.Reconciliation;
             // Generation and manual reconciliation each have their own default scheme; 0 is
             // returned when none is configured.
             return copySchemeRepository.GetDefaultCopySchemeByType(copyType)?.Id ?? 0;

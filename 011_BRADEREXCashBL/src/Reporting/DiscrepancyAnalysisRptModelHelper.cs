@@ -42,10 +42,10 @@ namespace BRADEREX.Cash.BL.Reporting
 		private static readonly CashFlowStatus[] _actualStatusCf =
 		{
 			CashFlowStatus.Actual,
-			CashFlowStatus.ForApproval,
+			CashFlowStatus.Confirmed,
 		};
 
-		private static readonly ReconciledEntityDefStatus[] _allStatusesBnk = { ReconciledEntityDefStatus.Recognized };
+		private static readonly ReconciledEntityDefStatus[] _allStatusesBnk = { ReconciledEntityDefStatus.Reconciled };
 
 		/// <summary>
 		/// The null check on filter runs after the base call, so the base constructor receives null

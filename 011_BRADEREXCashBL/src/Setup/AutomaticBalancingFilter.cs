@@ -61,7 +61,7 @@ namespace BRADEREX.Cash.BL.Setup
 		/// </summary>
 		public virtual ISet<CashFlowStatus> Statuses { get; set; } = new HashSet<CashFlowStatus>
 		{
-			CashFlowStatus.ForExecution, CashFlowStatus.InProcess, CashFlowStatus.Received
+			CashFlowStatus.Original, CashFlowStatus.Confirmed, CashFlowStatus.Actual
 		};
 
 		public virtual CashFlowStatus Status { get; set; } = CashFlow.DefaultStatus;

@@ -68,6 +68,6 @@ namespace BRADEREX.Cash.BL.Setup
 		/// Checks
 		/// </summary>
 		[JsonProperty(DefaultValueHandling = DefaultValueHandling.Ignore)]
-		public virtual IList<CheckOptions> CheckOptionsOrdered { get; set; } = new List<CheckOptions>() {CheckOptions.IsAccountDefferd, CheckOptions.ForcedAutomatic, CheckOptions.WorkingDays};
+		public virtual IList<CheckOptions> CheckOptionsOrdered { get; set; } = new List<CheckOptions>() {CheckOptions.Align, CheckOptions.Round, CheckOptions.Compare};
 	}
 }

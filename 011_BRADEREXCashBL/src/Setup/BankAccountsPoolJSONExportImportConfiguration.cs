@@ -7,8 +7,8 @@ namespace BRADEREX.Cash.BL.Setup
 		public override void Init()
 		{
 			// The pool is exported and imported on its own, not as part of another entity.
-			SetExportAvailability(JSONExportImportAvailability.Self);
-			SetImportAvailability(JSONExportImportAvailability.Self);
+			SetExportAvailability(JSONExportImportAvailability.Available);
+			SetImportAvailability(JSONExportImportAvailability.Available);
 		}
 	}
 }

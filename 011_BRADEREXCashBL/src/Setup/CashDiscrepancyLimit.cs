@@ -270,7 +270,7 @@ namespace BRADEREX.Cash.BL.Setup
                 {
                     // Only automatic difference rows with a non-zero amount and the requested kind
                     // count here.
-                    foreach (var row in rows.Where(r => r.DiscrIsPercentage == isPercentage && r.CorrespondenceType == Data.CorrespondenceTable.CorrespondenceType.AutomaticDifferences && r.DiscrAmount != 0))
+                    foreach (var row in rows.Where(r => r.DiscrIsPercentage == isPercentage && r.CorrespondenceType == Data.CorrespondenceTable.CorrespondenceType.Reconciliation && r.DiscrAmount != 0))
                     {
                         if (!row.DiscrIsPercentage && acc.Master.Currency != row.DiscrCurrency)
                         {

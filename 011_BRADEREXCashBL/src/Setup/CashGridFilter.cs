@@ -170,7 +170,7 @@ namespace BRADEREX.Cash.BL.Setup
         {
             get
             {
-                if (RateDateOptions != RateDateOptions.Spot
+                if (RateDateOptions != RateDateOptions.LastEntered
                  && !string.IsNullOrWhiteSpace(ToDate))
                 {
                     return (DateTime) new FilterParameterConverter(typeof(DateTime))

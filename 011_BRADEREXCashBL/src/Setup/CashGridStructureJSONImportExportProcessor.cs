@@ -55,7 +55,7 @@ namespace BRADEREX.Cash.BL.Setup
                         
                         switch (ent.Type)
                         {
-                            case CashGridType.General:
+                            case CashGridType.Flow:
                                 if (!importContext.CheckEntityExists<FlowCategory>(c => c.Code, r.Value))
                                 {
                                     rowsToRemove.Add(r);
@@ -83,7 +83,7 @@ namespace BRADEREX.Cash.BL.Setup
                         
                         switch (ent.Type)
                         {
-                            case CashGridType.General:
+                            case CashGridType.Flow:
                                 if (!importContext.CheckEntityExists<FlowCode>(c => c.Code, r.Value))
                                 {
                                     rowsToRemove.Add(r);

@@ -11,8 +11,8 @@ namespace BRADEREX.Cash.BL.Setup
 
         public override void Init()
         {
-            SetExportAvailability(JSONExportImportAvailability.Availabile);
-            SetImportAvailability(JSONExportImportAvailability.Availabile);
+            SetExportAvailability(JSONExportImportAvailability.Available);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
 
         #endregion

@@ -283,8 +283,8 @@ INNER JOIN " + correspondenseRowMetaData.TableName + " CROW ON CROW." + corrMeta
 INNER JOIN " + correspondenseRowMetaData.TableName + "_2_BNKSTTP TP ON TP." + correspondenseRowMetaData.PKName + @" = CROW." + correspondenseRowMetaData.PKName + @"
 INNER JOIN " + correspondenseRowMetaData.TableName + "_2_FLOWCDS CODES ON CODES." + correspondenseRowMetaData.PKName + @" = CROW." + correspondenseRowMetaData.PKName + @"
 INNER JOIN " + codeMetaData.TableName + " C ON C." + codeMetaData.PKName + @" = CODES." + codeMetaData.PKName + @"
-WHERE RUL." + ruleMetaData.PKName + @" = " + rule.Id.ToStringInvariant() + " AND (CROW.CORRESPONDENCETYPE = " + CorrespondenceType.Transformation.ToStringEnumVal() +
-                @" OR CROW.APPLICABLEINREC = " + CorrespondenceApplicabilityRec.ExceptionBack.ToStringEnumVal() + @")
+WHERE RUL." + ruleMetaData.PKName + @" = " + rule.Id.ToStringInvariant() + " AND (CROW.CORRESPONDENCETYPE = " + CorrespondenceType.Generation.ToStringEnumVal() +
+                @" OR CROW.APPLICABLEINREC = " + CorrespondenceApplicabilityRec.AutomaticRec.ToStringEnumVal() + @")
 AND TP.BNKSTTP_ID = " + codeId.ToStringInvariant() + @"
 ";
             var q = IocContainer.Get<ISessionHelper>().CreateCommand(querySelect);

@@ -191,7 +191,7 @@ namespace BRADEREX.Cash.BL.ZBA
 			transfer.Properties.TrnAmount = cashFlow.TrnAmount;
 			transfer.Properties.TrnCcy = cashFlow.TrnCurrency;
 			transfer.Properties.TrnDate = cashFlow.TrnDate;
-			transfer.Properties.Origin = new PaymentTransferCashFlowOrigin((byte)PaymentTransferOrigin.ZBA);
+			transfer.Properties.Origin = new PaymentTransferCashFlowOrigin(new ZBAOrigin());
 			transfer.Properties.TransactionType = new TreasuryZBAOrigin((byte)TreasuryZBA.ZBA);
 			transfer.GenerateCashFlows = true;
 			transfer.Properties.CreateInterco = true;

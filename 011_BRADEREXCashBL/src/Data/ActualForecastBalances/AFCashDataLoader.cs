@@ -41,7 +41,7 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
     {
       // Only the first code's category decides the direction. No code, or any non-Output category,
       // gives Input.
-      return q.FirstOrDefault()?.Category.Direction == BudgetCategoryDirection.Output
+      return q.FirstOrDefault()?.Category.Direction == BudgetCategoryDirection.Debit
            ? TrxDirection.Debit
            : TrxDirection.Credit;
     }

@@ -101,7 +101,7 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 			List<ReconciledEntityState> reconciledEntityStateList = new List<ReconciledEntityState>()
 			{
 		  ReconciledEntityState.NotReconciled,
-		  ReconciledEntityState.Approved
+		  ReconciledEntityState.PreReconciled
 			};
 			
 			// The first branch takes current rows whose date falls in a period, with their stored

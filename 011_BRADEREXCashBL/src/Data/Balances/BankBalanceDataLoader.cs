@@ -47,7 +47,7 @@ namespace BRADEREX.Cash.BL.Data.Balances
     {
       // Nothing is prepared when no provider is set, or for the estimated treasury loader, which
       // reads bank transactions directly.
-      if(_bankBalanceProvider == BankBalanceProvider.None || _isForEstimatedTreasury)
+      if(_isForEstimatedTreasury)
       {
         return;
       }

@@ -46,8 +46,8 @@ namespace BRADEREX.Cash.BL.Data.Balances
                                                                                                    , config.Codes
                                                                                                    , new List<ReconciledEntityDefStatus>()
                                                                                                      {
-                                                                                                       ReconciledEntityDefStatus.None
-                                                                                                       , ReconciledEntityDefStatus.Confirmed
+                                                                                                       ReconciledEntityDefStatus.NotReconciled
+                                                                                                       , ReconciledEntityDefStatus.Reconciled
                                                                                                      }
                                                                                                    , config.Groupings
                                                                                                    , config.RateProvider
@@ -70,7 +70,7 @@ namespace BRADEREX.Cash.BL.Data.Balances
                                                                                                                            , config.Codes
                                                                                                                            , new List<ReconciledEntityDefStatus>()
                                                                                                                              {
-                                                                                                                               ReconciledEntityDefStatus.None
+                                                                                                                               ReconciledEntityDefStatus.NotReconciled
                                                                                                                              }
                                                                                                                            , config.Groupings
                                                                                                                            , config.RateProvider

@@ -85,7 +85,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
 				if (this._showCodeDescription)
 					name += CODE_DESCR_SEPARATOR + budgetCode.Description;
 
-				lst.Add(new CashFlowsGroup(budgetCode.Code, name, budgetCode.Category.Direction == BudgetCategoryDirection.Outgoing ? TrxDirection.Debit : TrxDirection.Credit));
+				lst.Add(new CashFlowsGroup(budgetCode.Code, name, budgetCode.Category.Direction == BudgetCategoryDirection.Debit ? TrxDirection.Debit : TrxDirection.Credit));
 			}
 
 			// Codes from the query cannot be the empty marker, so its group is added last, always
@@ -122,7 +122,7 @@ namespace BRADEREX.Cash.BL.Data.CPW
 		protected override TrxDirection GetCodeDirection(IQueryable<BudgetCode> q)
 		{
 			// An empty query gives no code, so the direction falls back to incoming.
-			return q.FirstOrDefault()?.Category.Direction == BudgetCategoryDirection.Outgoing
+			return q.FirstOrDefault()?.Category.Direction == BudgetCategoryDirection.Debit
 				? TrxDirection.Debit
 				: TrxDirection.Credit;
 		}

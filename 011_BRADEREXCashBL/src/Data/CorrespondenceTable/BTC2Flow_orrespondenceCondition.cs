@@ -80,8 +80,8 @@ namespace BRADEREX.Cash.BL.Data.CorrespondenceTable
     {
         public override void Init()
         {
-            SetExportAvailability(JSONExportImportAvailability.SystemAndUserData);
-            SetImportAvailability(JSONExportImportAvailability.SystemAndUserData);
+            SetExportAvailability(JSONExportImportAvailability.Available);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
 

@@ -9,8 +9,8 @@ namespace BRADEREX.Cash.BL.Data.CorrespondenceTable
         public override void Init()
         {
             // Export and import are both limited to admins.
-            SetExportAvailability(JSONExportImportAvailability.AvailableForAdmin);
-            SetImportAvailability(JSONExportImportAvailability.AvailableForAdmin);
+            SetExportAvailability(JSONExportImportAvailability.Available);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
 }

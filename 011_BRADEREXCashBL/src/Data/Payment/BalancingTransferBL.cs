@@ -314,7 +314,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			// cancelling a movement gives Reconciled, anything else InReconciliation.
 			return isRecContext ? 
 				(IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.DesyncReconciledEntities) ? ReconciledEntityState.NotReconciled :
-					IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.CancelRecMovement) ? ReconciledEntityState.Reconciled : ReconciledEntityState.InReconciliation) :
+					IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.CancelRecMovement) ? ReconciledEntityState.Reconciled : ReconciledEntityState.PreReconciled) :
 				entity.Properties.IntercoFlowsRecState;
 		}
 

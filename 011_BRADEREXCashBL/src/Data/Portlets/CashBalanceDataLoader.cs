@@ -66,7 +66,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets
             {
                 // Exact steps emit one date per row, ranged steps emit start and end; each row
                 // ends with a comma trimmed later.
-                sbFrom.AppendLine(step == CashDateStep.Exact
+                sbFrom.AppendLine(step == CashDateStep.Day
                     ? $"({SlidingDateCalculator.ConvertDateToSQLDateStr(col.StartDate)})," :
                     $"({SlidingDateCalculator.ConvertDateToSQLDateStr(col.StartDate)}, {SlidingDateCalculator.ConvertDateToSQLDateStr(col.EndDate)}),");
             }
@@ -95,7 +95,7 @@ group by CFL." + GetDateColName() + " order by CFL." + GetDateColName() + @" des
             } while (accsIds != null && i < accsIds.Count);
             
             var fromStatement = PooledLargeStringBuilder.GetStringAndRelease(sbFrom);
-            var statementEndDateDeclaration = step == CashDateStep.Exact ? string.Empty : ", EndDate";
+            var statementEndDateDeclaration = step == CashDateStep.Day ? string.Empty : ", EndDate";
             var selectStatement = PooledLargeStringBuilder.GetStringAndRelease(sbMailSelect);
             // Drops the trailing comma left by the last VALUES row and the last subquery.
             var lastVarIndex = fromStatement.LastIndexOf(',');
@@ -138,7 +138,7 @@ group by CFL." + GetDateColName() + " order by CFL." + GetDateColName() + @" des
         /// </summary>
         protected string GetDateSQLFilter(CashDateStep step, string aliasForDates, string alias = "CFL")
         {
-            return step == CashDateStep.Exact ?
+            return step == CashDateStep.Day ?
                 $" {alias}.{GetDateColName()} = {aliasForDates}.StartDate " :
                 $" {alias}.{GetDateColName()} >= {aliasForDates}.StartDate AND {alias}.{GetDateColName()} <= {aliasForDates}.EndDate ";
         }

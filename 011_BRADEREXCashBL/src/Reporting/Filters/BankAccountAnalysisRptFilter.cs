@@ -451,8 +451,8 @@ namespace BRADEREX.Cash.BL.Reporting.Filters
                 case TransactionType.All:
                     return new HashSet<CashFlowStatus>
                            {
-                               CashFlowStatus.Plan,
-                               CashFlowStatus.Interim,
+                               CashFlowStatus.Original,
+                               CashFlowStatus.Confirmed,
                                CashFlowStatus.Actual
                            };
                 // Actual narrows the report to booked flows only.

@@ -45,7 +45,7 @@ namespace BRADEREX.Cash.BL.Reporting.Filters
         /// </summary>
         /// <value>The cash flow statuses.</value>
         [Display(Name = nameof(SR.Report_CashFlowStatus), ResourceType = typeof(SR))]
-        public virtual ISet<CashFlowStatus> CashFlowStatuses { get; set; } = new HashSet<CashFlowStatus> { CashFlowStatus.Reviewed, CashFlowStatus.UnderReview, CashFlowStatus.Reconciled };
+        public virtual ISet<CashFlowStatus> CashFlowStatuses { get; set; } = new HashSet<CashFlowStatus> { CashFlowStatus.Original, CashFlowStatus.Confirmed, CashFlowStatus.Actual };
 
     }
 

@@ -10,8 +10,8 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	{
 		public override void Init()
 		{
-			this.SetExportAvailability(JSONExportImportAvailability.Server);
-			this.SetImportAvailability(JSONExportImportAvailability.Server);
+			this.SetExportAvailability(JSONExportImportAvailability.Available);
+			this.SetImportAvailability(JSONExportImportAvailability.Available);
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			// With no import settings, the rule is always created new under its own code.
 			importConfigItem = importConfigItem ?? (new JsonImportDetailsModelItem
 			{
-				ActionForEntity = ImportActionEnum.AlwaysNew,
+				ActionForEntity = ImportActionEnum.New,
 				NewCode = src.Code
 			});
 
@@ -47,8 +47,8 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			src.DiscrCurrency = importContext.ResolveEntity<Currency>(src.DiscrCurrency, f => f.Id);
 			src.Code = importConfigItem.NewCode;
 
-			if (importConfigItem.ActionForEntity == ImportActionEnum.AlwaysNew
-				|| importConfigItem.ActionForEntity == ImportActionEnum.CheckSame)
+			if (importConfigItem.ActionForEntity == ImportActionEnum.New
+				|| importConfigItem.ActionForEntity == ImportActionEnum.Merge)
 			{
 				// The copy scheme is matched by Name. When no match is found, the imported scheme
 				// and its field matches are saved as new rows.
@@ -79,7 +79,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
 			// With CheckSame the helper may return an existing rule, so its copy scheme is
 			// re-resolved by name.
-			if (importConfigItem.ActionForEntity == ImportActionEnum.CheckSame && result.CopyScheme.Id != src.CopyScheme.Id)
+			if (importConfigItem.ActionForEntity == ImportActionEnum.Merge && result.CopyScheme.Id != src.CopyScheme.Id)
 			{
 				result.CopyScheme = importContext.ResolveEntity(src.CopyScheme, f => f.Name, false);
 			}

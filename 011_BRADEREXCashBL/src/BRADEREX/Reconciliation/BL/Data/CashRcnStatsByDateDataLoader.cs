@@ -344,7 +344,7 @@ VALUES");
                 DateStep.TwoWeeks => dateFrom.StartOfWeek(startCulture).AddDays(14),
                 DateStep.Month => new DateTime(dateFrom.Year, dateFrom.Month, 1).AddMonths(1),
                 DateStep.Quarter => new DateTime(dateFrom.Year, dateFrom.Month, 1).AddMonths(3),
-                DateStep.HalfYear => new DateTime(dateFrom.Year, dateFrom.Month < 7 ? 1 : 7, 1).AddMonths(6),
+                DateStep.SixMonths => new DateTime(dateFrom.Year, dateFrom.Month < 7 ? 1 : 7, 1).AddMonths(6),
                 DateStep.Year => new DateTime(dateFrom.Year, 1, 1).AddYears(1),
                 _ => dateFrom
             };
