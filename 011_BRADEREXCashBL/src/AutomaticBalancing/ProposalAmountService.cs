@@ -84,7 +84,7 @@ namespace BRADEREX.Cash.BL.AutomaticBalancing
 
             foreach (var entity in entities)
             {
-                var pivot = pivots.GetValueOrDefault(entity.Name);
+                pivots.TryGetValue(entity.Name, out var pivot);
                 // Several entities can map to the same pivot. Only the first one met in
                 // enumeration order sets its amount; later ones are skipped, so Add never sees a
                 // duplicate key.

@@ -1,3 +1,4 @@
+using MiroLin.Tools;
 using Castle.Core.Internal;
 using MiroLin.BL;
 using System;

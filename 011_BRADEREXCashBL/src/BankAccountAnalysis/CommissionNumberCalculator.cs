@@ -1,3 +1,4 @@
+using MiroLin.Tools;
 using System.Collections.Generic;
 using BRADEREX.Cash.BL.Helpers;
 using BRADEREX.Cash.BL.Setup;

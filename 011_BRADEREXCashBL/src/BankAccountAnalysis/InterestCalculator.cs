@@ -1,3 +1,4 @@
+using MiroLin.Tools;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,6 +6,7 @@ using System.Net.Http;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Setup.Payment;
 using MiroLin.BL;
+using MiroLin.BL.NhibTune;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
@@ -127,9 +128,9 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                 T entity = ewe.Entity;
                 // Only SendError and SentFailure transfers without warnings pass. A transfer in
                 // either status that has warnings is still marked SendingError.
-                if (entity != null && entity.LifecycleStatus.IsIn(PaymentTransactionStatus.SendError, PaymentTransactionStatus.SendingError))
+                if (entity != null && entity.LifecycleStatus.In(PaymentTransactionStatus.SendError, PaymentTransactionStatus.SendingError))
                 {
-                    if (ewe.HasWarnings)
+                    if (entity.HasWarnings)
                     {
                         errMessage = errMsgForEntityCreationWithWarnings;
                         entity.LifecycleStatus = PaymentTransactionStatus.SendingError;
@@ -147,7 +148,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                 errMessage = errMsgForEntityCreation;
                 if (entity != null)
                 {
-                    if (ewe.HasWarnings)
+                    if (entity.HasWarnings)
                     {
                         errMessage = errMsgForEntityCreationWithWarnings;
                     }

@@ -1,3 +1,4 @@
+using MiroLin.Tools;
 using MiroLin.Tech.BL;
 using System;
 using System.Collections.Generic;

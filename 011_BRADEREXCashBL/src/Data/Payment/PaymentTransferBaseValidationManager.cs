@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 
 using MiroLin.BL;
+using MiroLin.BL.NhibTune;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Warnings;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
@@ -117,7 +118,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             var result = base.ProcessOptionalValidationResults(entity, tags, validationResults);
             // Warnings still present after base processing send WithWarnings, Validated or Sent
             // transfers back to ToComplete.
-            if (trn.HasWarnings && trn.LifecycleStatus.IsIn(PaymentTransactionStatus.ToComplete, PaymentTransactionStatus.Ready, PaymentTransactionStatus.Sent))
+            if (trn.HasWarnings && trn.LifecycleStatus.In(PaymentTransactionStatus.ToComplete, PaymentTransactionStatus.Ready, PaymentTransactionStatus.Sent))
             {
                 trn.LifecycleStatus = PaymentTransactionStatus.ToComplete;
             }

@@ -105,7 +105,7 @@ namespace BRADEREX.Cash.BL.OData.Controllers
             }
 
             // A plain date is tried first; any other text is treated as a sliding-date expression.
-            return DateTime.TryParse(value, out DateTime date) ? date : value.CalculateDateRaw();
+            return DateTime.TryParse(value, out DateTime date) ? date : SlidingDateCalculator.CalculateDateRaw(value);
         }
     }
 }

@@ -72,7 +72,7 @@ namespace BRADEREX.Cash.BL.OData.Controllers
         {
             // Errors are keyed by transfer id and sent as formatted text with status 500; a
             // repeated id would make ToDictionary throw.
-            return Content(HttpStatusCode.InternalServerError, errors.ToDictionary(err => err.id, err => err.errorText).ToFormattedString(null));
+            return Content(HttpStatusCode.InternalServerError, string.Join(Environment.NewLine, errors.ToDictionary(err => err.id, err => err.errorText).Select(e => e.Key.ToStringInvariant() + ": " + e.Value)));
         }
     }
 }

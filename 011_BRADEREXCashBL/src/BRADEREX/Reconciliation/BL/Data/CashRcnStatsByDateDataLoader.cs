@@ -63,8 +63,8 @@ namespace BRADEREX.Reconciliation.BL.Data
                 throw new ArgumentNullException(nameof(filter));
             }
 
-            var trnDateFrom = filter.DateFrom.GetDateTime();
-            var trnDateTo = filter.DateTo.GetDateTime();
+            var trnDateFrom = (DateTime)new FilterParameterConverter(typeof(DateTime)).ConvertValue(filter.DateFrom, null);
+            var trnDateTo = (DateTime)new FilterParameterConverter(typeof(DateTime)).ConvertValue(filter.DateTo, null);
 
             // A reversed range gives no rows and a count of 0.
             if (trnDateFrom > trnDateTo) {
