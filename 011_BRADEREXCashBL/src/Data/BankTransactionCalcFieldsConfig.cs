@@ -103,7 +103,7 @@ namespace BRADEREX.Cash.BL.Data
 					var amountColumn = parameters.AddColumn<Cash.BL.Data.BankTransaction, long>(entity => entity.Amount);
 					// ReSharper disable once PossibleNullReferenceException
 					amountColumn.Order = curCalcColumn.Order;
-					amountColumn.Aggregates = curCalcColumn.Aggregates;
+					amountColumn.Aggregate = curCalcColumn.Aggregate;
 					amountColumn.Caption = curCalcColumn.Caption;
 					// Excel decimals for the counter-value amount come from the account's master
 					// currency, not from the transaction currency.
@@ -128,7 +128,7 @@ namespace BRADEREX.Cash.BL.Data
 					var amountColumn = parameters.AddColumn<Cash.BL.Data.BankTransaction, long>(entity => entity.TrnAmount);
 					// ReSharper disable once PossibleNullReferenceException
 					amountColumn.Order = curCalcColumn.Order;
-					amountColumn.Aggregates = curCalcColumn.Aggregates;
+					amountColumn.Aggregate = curCalcColumn.Aggregate;
 					amountColumn.Caption = curCalcColumn.Caption;
 					// Excel decimals for the transaction amount come from TrnCurrency.
 					var trnDecimalsNumberPropertyPath = MiroLin.BL.PropertyPathInfo.New<Cash.BL.Data.BankTransaction>(entity => entity.TrnCurrency.DecimalsNumber);
@@ -254,7 +254,7 @@ namespace BRADEREX.Cash.BL.Data
 				{
 					// The repository lookup runs once per data object, not once per column or row.
 					// That matters because it calls the repository once for every entry id.
-					ExecOncePerFlag(CalculatedFieldDataFlags.FlowCodes, flowCodesData, () =>
+					ExecOncePerFlag(1, flowCodesData, () =>
 					{
 						var flowCodeRepository = IocContainer.Get<IFlowCodeRepository>();
 						// p[0] is the entry Id, the only sub-property LinkedFlowCodes declares.

@@ -92,7 +92,7 @@ namespace BRADEREX.Cash.BL.Data
             // larger value makes the unboxing cast throw.
             Origin = CalculatedColumnConfig<CashFlow, long, CashFlowCalcFieldData>
                                 .Create(
-                                    SubPropertyConfig<CashFlow>.Required(entity => entity.Origin.Id),
+                                    SubPropertyConfig<CashFlow>.Single(entity => entity.Origin.Id),
                                     (p, _) => new CashFlowOrigin((byte)p[0]).Description,
                                     propertyName: "Origin",
                                     caption: SR.Origin,
@@ -101,9 +101,9 @@ namespace BRADEREX.Cash.BL.Data
 
             TrnAmountInSingleCurrency = CalculatedColumnConfig<CashFlow, long, CashFlowCalcFieldData>
                 .Create(
-                    SubPropertyConfig<CashFlow>.New(entity => entity.TrnAmount),
+                    new[] { SubPropertyConfig<CashFlow>.New(entity => entity.TrnAmount),
                     SubPropertyConfig<CashFlow>.New(entity => entity.TrnCurrency.Id),
-                    SubPropertyConfig<CashFlow>.New(entity => entity.IsDebit),
+                    SubPropertyConfig<CashFlow>.New(entity => entity.IsDebit) },
                     (p, data) =>
                     {
                         // The indexes in p follow the order of the SubPropertyConfig arguments
@@ -128,8 +128,8 @@ namespace BRADEREX.Cash.BL.Data
                         data,
                         fieldValues,
                         entitySpecificParams,
-                        currencyIdColIndex: 1,
-                        dataIdentifier: DataFillType.CurrenciesSet1);
+                        sourceCurrencyIndex: 1,
+                        mFlag: DataFillType.CurrenciesSet1);
                 });
 
             // The cast to the object-data config is needed to reach SetExcelAction. If the helper
@@ -160,11 +160,11 @@ namespace BRADEREX.Cash.BL.Data
 
                     var amountColumn =
                         parameters
-                            .AddColumn<CashFlow, long>(entity => entity.TrnAmount, excelCaption: null);
+                            .AddColumn<CashFlow, long>(entity => entity.TrnAmount);
                     amountColumn.Order = curCalcColumn.Order;
                     // Aggregates and caption move to the raw amount column, so export totals are
                     // summed on numbers rather than on formatted strings.
-                    amountColumn.Aggregates = curCalcColumn.Aggregates;
+                    amountColumn.Aggregate = curCalcColumn.Aggregate;
                     amountColumn.Caption = curCalcColumn.Caption;
                     PropertyPathInfo decsNumInfo =
                         PropertyPathInfo.New<CashFlow>(entity => entity.TrnCurrency.DecimalsNumber);
@@ -172,16 +172,16 @@ namespace BRADEREX.Cash.BL.Data
                     // currency.
                     amountColumn.XLDecsNumPropPath = decsNumInfo.PropertyPathWithRoot;
 
-                    parameters.AddColumn<CashFlow, long>(entity => entity.TrnCurrency.Id, excelCaption: null)
+                    parameters.AddColumn<CashFlow, long>(entity => entity.TrnCurrency.Id)
                         .Order = curCalcColumn.Order;
                     parameters.AddCalcColumnForExcel<CashFlowCalcFieldConfig>(dirColumn, curCalcColumn.Order);
                 });
 
             CntrvAmountInSingleCurrency = CalculatedColumnConfig<CashFlow, long, CashFlowCalcFieldData>
                 .Create(
-                    SubPropertyConfig<CashFlow>.New(entity => entity.Amount),
+                    new[] { SubPropertyConfig<CashFlow>.New(entity => entity.Amount),
                     SubPropertyConfig<CashFlow>.New(entity => entity.Account.Master.Currency.Id),
-                    SubPropertyConfig<CashFlow>.New(entity => entity.IsDebit),
+                    SubPropertyConfig<CashFlow>.New(entity => entity.IsDebit) },
                     (p, data) =>
                     {
                         decimal amount = (decimal) p[0];
@@ -203,8 +203,8 @@ namespace BRADEREX.Cash.BL.Data
                         data,
                         fieldValues,
                         entitySpecificParams,
-                        currencyIdColIndex: 1,
-                        dataIdentifier: DataFillType.CurrenciesSet2);
+                        sourceCurrencyIndex: 1,
+                        mFlag: DataFillType.CurrenciesSet2);
                 });
 
             CntrvAmountFormatted = ((CalculatedColumnConfig<CashFlow, long, object>)EntityViewParamsExtensions
@@ -230,9 +230,9 @@ namespace BRADEREX.Cash.BL.Data
 
                     var amountColumn =
                         parameters
-                            .AddColumn<CashFlow, long>(entity => entity.Amount, excelCaption: null);
+                            .AddColumn<CashFlow, long>(entity => entity.Amount);
                     amountColumn.Order = curCalcColumn.Order;
-                    amountColumn.Aggregates = curCalcColumn.Aggregates;
+                    amountColumn.Aggregate = curCalcColumn.Aggregate;
                     amountColumn.Caption = curCalcColumn.Caption;
                     PropertyPathInfo decsNumInfo =
                         PropertyPathInfo.New<CashFlow>(entity => entity.Account.Master.Currency.DecimalsNumber);
@@ -241,16 +241,15 @@ namespace BRADEREX.Cash.BL.Data
                     amountColumn.XLDecsNumPropPath = decsNumInfo.PropertyPathWithRoot;
 
                     parameters
-                        .AddColumn<CashFlow, long>(entity => entity.Account.Master.Currency.Id,
-                            excelCaption: null)
+                        .AddColumn<CashFlow, long>(entity => entity.Account.Master.Currency.Id)
                         .Order = curCalcColumn.Order;
                     parameters.AddCalcColumnForExcel<CashFlowCalcFieldConfig>(dirColumn, curCalcColumn.Order);
                 });
 
             TrnAmountAccordingToDirection = CalculatedColumnConfig<CashFlow, long, CashFlowCalcFieldData>
                 .Create(
-                    SubPropertyConfig<CashFlow>.New(entity => entity.TrnAmount),
-                    SubPropertyConfig<CashFlow>.New(entity => entity.IsDebit),
+                    new[] { SubPropertyConfig<CashFlow>.New(entity => entity.TrnAmount),
+                    SubPropertyConfig<CashFlow>.New(entity => entity.IsDebit) },
                     (p, _) => ((decimal) p[0]).AmountAccordingToDirection((bool) p[1]),
                     propertyName: "TrnAmountAccordingToDirection",
                     caption: SR.TrnAmountWithDir,
@@ -259,8 +258,8 @@ namespace BRADEREX.Cash.BL.Data
 
             CntrvAmountAccordingToDirection = CalculatedColumnConfig<CashFlow, long, CashFlowCalcFieldData>
                 .Create(
-                    SubPropertyConfig<CashFlow>.New(entity => entity.Amount),
-                    SubPropertyConfig<CashFlow>.New(entity => entity.IsDebit),
+                    new[] { SubPropertyConfig<CashFlow>.New(entity => entity.Amount),
+                    SubPropertyConfig<CashFlow>.New(entity => entity.IsDebit) },
                     (p, _) => ((decimal) p[0]).AmountAccordingToDirection((bool) p[1]),
                     propertyName: "CntrvAmountAccordingToDirection",
                     caption: SR.CntrvAmountWithDir,
@@ -271,7 +270,7 @@ namespace BRADEREX.Cash.BL.Data
             // the expense symbol and false to the income symbol, matching BoolToSymbol.
             TrnDirection = CalculatedColumnConfig<CashFlow, long, object>
                 .Create(
-                    SubPropertyConfig<CashFlow>.Required(entity => entity.IsDebit),
+                    SubPropertyConfig<CashFlow>.Single(entity => entity.IsDebit),
                     (p, _) => _converter.BoolToSymbol((bool) p[0]),
                     propertyName: "TrnDirection",
                     caption: SR.Direction,
@@ -283,9 +282,9 @@ namespace BRADEREX.Cash.BL.Data
 
             CcyRate = CalculatedColumnConfig<CashFlow, long, CashFlowCalcFieldData>
                 .Create(
-                    SubPropertyConfig<CashFlow>.New(entity => entity.Id),
+                    new[] { SubPropertyConfig<CashFlow>.New(entity => entity.Id),
                     SubPropertyConfig<CashFlow>.New(entity => entity.Amount),
-                    SubPropertyConfig<CashFlow>.New(entity => entity.TrnAmount),
+                    SubPropertyConfig<CashFlow>.New(entity => entity.TrnAmount) },
                     (p, _) =>
                     {
                         // p[0], the Id, is not used in the result.
@@ -334,9 +333,9 @@ namespace BRADEREX.Cash.BL.Data
 
             return CalculatedColumnConfig<CashFlow, long, CashFlowCalcFieldData>
                 .Create(
-                    SubPropertyConfig<CashFlow>.New(entity => entity.Account.Id),
+                    new[] { SubPropertyConfig<CashFlow>.New(entity => entity.Account.Id),
                     SubPropertyConfig<CashFlow>.New(entity => entity.TrnCurrency.Id),
-                    SubPropertyConfig<CashFlow>.New(entity => entity.TrnCurrency.DecimalsNumber),
+                    SubPropertyConfig<CashFlow>.New(entity => entity.TrnCurrency.DecimalsNumber) },
                     subPropertyConfig,
                     (p, _) => GetBalanceByDate(p, isOpenBalance, byTrnDate),
                     propertyName: calcFieldPropName,

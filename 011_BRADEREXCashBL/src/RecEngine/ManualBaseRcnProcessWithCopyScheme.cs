@@ -134,7 +134,7 @@ namespace BRADEREX.Cash.BL.RecEngine
             var direct = isDebitCf
                             ? RateDirection.Debit
                             : RateDirection.Credit;
-            quote = CurrencyRateQuoteHelper.GetQuote(acc, acc?.Currency.Id, currencyTo, direct, trnDate);
+            quote = CurrencyRateQuoteHelper.GetQuote(acc, acc?.Currency.Id, currencyTo, direct, trnDate, null);
             var quoteCode = quote.qpCode;
             // A quote without a quotation place code gives no quotation place, but the quote
             // itself is still returned through the out parameter.

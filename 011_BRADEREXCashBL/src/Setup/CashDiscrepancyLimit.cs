@@ -324,7 +324,7 @@ namespace BRADEREX.Cash.BL.Setup
                                                     curFrom?.Id,
                                                     acc.Master.Currency.Id,
                                                     RateDirection.Credit,
-                                                    rateDate);
+                                                    rateDate, null);
 
             return Math.Round(amount * quote.CalcRate, 2, MidpointRounding.AwayFromZero);
         }

@@ -40,7 +40,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         public virtual string BenCountryCode { get; set; }
         public virtual string BeneficiaryNationalId { get; set; }
         public virtual string BeneficiaryTypeId { get; set; }
-        public virtual string BeneficiaryIdentifier { get; set; }
+        public virtual GeneralSetup.BL.IdentifierType BeneficiaryIdentifier { get; set; }
         public virtual string CreditorCode { get; set; }
         public virtual string CreditorName { get; set; }
         public virtual string CreditorAdressLine1 { get; set; }
@@ -52,13 +52,13 @@ namespace BRADEREX.Cash.BL.Data.Payment
         public virtual string CreditorAgtBIC { get; set; }
         public virtual string CreditorAgtCountryCode { get; set; }
         public virtual string CreditorAcctId { get; set; }
-        public virtual string CreditorAcctType { get; set; }
-        public virtual string CpCountry { get; set; }
+        public virtual MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType CreditorAcctType { get; set; }
+        public virtual GeneralSetup.BL.Country CpCountry { get; set; }
         public virtual string NationalIdentifier { get; set; }
         public virtual string AccDescription { get; set; }
-        public virtual string AccBranchCountry { get; set; }
-        public virtual string AccCurrency { get; set; }
-        public virtual string Format { get; set; }
+        public virtual GeneralSetup.BL.Country AccBranchCountry { get; set; }
+        public virtual GeneralSetup.BL.Currency AccCurrency { get; set; }
+        public virtual GeneralSetup.BL.AccountFormat Format { get; set; }
         public virtual string TrnAmountDecNb { get; set; }
         public virtual string EconomicReason { get; set; }
         public virtual string EconomicCountry { get; set; }
