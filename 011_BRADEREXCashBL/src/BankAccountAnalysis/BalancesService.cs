@@ -191,7 +191,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
         {
             switch (avlblBal)
             {
-                case AvailableBalances.Calc:
+                case AvailableBalances.Standard:
                     return balanceResults;
                 case AvailableBalances.Bank:
                     return ExcludeReworkingBalanceCashFlows(balanceResults, accountIds);

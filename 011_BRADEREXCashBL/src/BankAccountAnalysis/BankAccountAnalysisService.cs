@@ -43,13 +43,13 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             calculator.AccountForTerms = filter.AcTrm;
             // Reworking settings are only set for the Accrued provider; for any other provider the
             // calculator gets null.
-            calculator.ReworkingSettings = filter.ReworkingProvider == ReworkingProvider.Accrued
+            calculator.ReworkingSettings = filter.ReworkingProvider == OptionProvider.InRelationToContract
                 ? new ReworkingSettings(filter.ActivateReworking, filter.ActivateAnticipation, filter.IncludeCommissionsToReworking)
                 : null;
 
             // With the Select period provider no end date is passed, so the calculator decides
             // where the period ends.
-            var toDate = filter.PeriodProvider == ReportPeriodProvider.Select ? (DateTime?)null : filter.ToDate;
+            var toDate = filter.PeriodProvider == OptionProvider.InRelationToContract ? (DateTime?)null : filter.ToDate;
             var includeSubperiod = filter.SubPeriod != SubPeriod.None;
             var numberofMonthInSubPeriod = filter.GetNumberOfMonthInSubPeriod();
             switch (filter.GroupingType)

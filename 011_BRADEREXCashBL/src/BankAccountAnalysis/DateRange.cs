@@ -33,6 +33,21 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
 
         public bool IsInclude(DateTime date) => date.Date >= Start && date.Date <= End;
 
+        /// <summary>Number of days, both ends included.</summary>
+        public int TotalDays => (End - Start).Days + 1;
+
+        /// <summary>Consecutive periods of the given number of months from Start, the last one ending at End.</summary>
+        public IList<DateRange> SplitByPeriod(int months)
+        {
+            var result = new List<DateRange>();
+            for (var start = Start; start <= End; start = start.AddMonths(months))
+            {
+                var end = start.AddMonths(months).AddDays(-1);
+                result.Add(new DateRange(start, end < End ? end : End));
+            }
+            return result;
+        }
+
         public bool IsIntersect(DateTime? start, DateTime? end) =>
             (start ?? DateTime.MinValue).Date <= End && (end ?? DateTime.MaxValue).Date >= Start;
 

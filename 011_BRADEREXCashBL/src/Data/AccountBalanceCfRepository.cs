@@ -128,26 +128,26 @@ namespace BRADEREX.Cash.BL.Data
                     dateDimCol = nameof(CashFlow.ValueDate).ToUpperInvariant();
                     dateDimNullCol = nameof(CashFlow.TrnDate).ToUpperInvariant();
                     typeDimCol = EntityMetaDataManager.EntityMetaData(typeof(FlowCode)).PKName;
-                    balanceFlagCol = nameof(FlowCode.UseInBalanceVal).ToUpperInvariant();
+                    balanceFlagCol = nameof(CashFlow.UseInBalanceVal).ToUpperInvariant();
                     break;
                 case BalTypeCashCf.ValueBudget:
                     dateDimCol = nameof(CashFlow.ValueDate).ToUpperInvariant();
                     dateDimNullCol = nameof(CashFlow.TrnDate).ToUpperInvariant();
                     typeDimCol = EntityMetaDataManager.EntityMetaData(typeof(BudgetCode)).PKName;
-                    balanceFlagCol = nameof(BudgetCode.UseInBalanceVal).ToUpperInvariant();
+                    balanceFlagCol = nameof(CashFlow.UseInBalanceVal).ToUpperInvariant();
                     isTypeDimNullable = true;
                     break;
                 case BalTypeCashCf.TransFlow:
                     dateDimCol = nameof(CashFlow.TrnDate).ToUpperInvariant();
                     dateDimNullCol = nameof(CashFlow.ValueDate).ToUpperInvariant();
                     typeDimCol = EntityMetaDataManager.EntityMetaData(typeof(FlowCode)).PKName;
-                    balanceFlagCol = nameof(FlowCode.UseInBalanceTrn).ToUpperInvariant();
+                    balanceFlagCol = nameof(CashFlow.UseInBalanceTrn).ToUpperInvariant();
                     break;
                 case BalTypeCashCf.TransBudget:
                     dateDimCol = nameof(CashFlow.TrnDate).ToUpperInvariant();
                     dateDimNullCol = nameof(CashFlow.ValueDate).ToUpperInvariant();
                     typeDimCol = EntityMetaDataManager.EntityMetaData(typeof(BudgetCode)).PKName;
-                    balanceFlagCol = nameof(BudgetCode.UseInBalanceTrn).ToUpperInvariant();
+                    balanceFlagCol = nameof(CashFlow.UseInBalanceTrn).ToUpperInvariant();
                     isTypeDimNullable = true;
                     break;
             }

@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.RecEngine
     /// It gathers critical errors and confirmation requests, then applies the chosen copy scheme to
     /// the matched cash flows.
     /// </summary>
-    public abstract class ManualBaseRcnProcessWithCopyScheme : IManualRcnProcessWithCopyScheme
+    public abstract class ManualBaseRcnProcessWithCopyScheme : IManualRcnProcess, IManualRcnProcessWithCopyScheme
     {
         protected readonly IRepository<CopyScheme, long> _copySchemeRepo;
         private readonly IEnumerable<IReconciliationBase> _allChecks;

@@ -18,7 +18,7 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 		protected BaseAFCashDataLoader(BaseDataLoaderConfig<CashFlowStatus> config, bool loadAllRows, bool showCodeDescr)
 			: base(config, loadAllRows, showCodeDescr)
 		{
-			ImpactType = typeof(Setup.CashFlow);
+			ImpactType = typeof(CashFlow);
 		}
 
 		public override void PrepareData(System.DateTime fromDate, System.DateTime toDate)

@@ -49,7 +49,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
     /// callers must not change it.
     /// </summary>
     private static readonly IReadOnlyCollection<ISimpleRight> _alwaysAllowedRights =
-      new []
+      new ISimpleRight[]
       {
         SimpleRight<UpdateRight>.Inst,
         SimpleRight<CreateRight>.Inst,
