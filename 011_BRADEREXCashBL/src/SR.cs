@@ -134,7 +134,7 @@ namespace BRADEREX.Cash.BL {
         /// arguments swaps them in the text.
         /// </summary>
         public static string Confirm_FlowCodeOppositeToBtc(Object flowCodeCaption, Object flowCodeValue) {
-            return Keys_SR.GetString("Confirm_FlowCodeOppositeToBtc", flowCodeCaption, flowCodeValue);
+            return Keys_SR.GetString("Confirm_FlowCodeOppositeToBtc", new[] { flowCodeCaption, flowCodeValue });
         }
         public static string Contract {
             get {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using MiroLin.BL;
 
 namespace BRADEREX.Cash.BL.Helpers
@@ -79,6 +80,18 @@ namespace BRADEREX.Cash.BL.Helpers
         }
 
         /// <summary>
+        /// The text of the entity's property to search by: the whole value, or in substring mode the
+        /// part from the one-based start position (empty when the value is shorter).
+        /// </summary>
+        public static string GetStringToSearch<TEntity>(TEntity entity, string propertyPath, bool isSubstring, int startPosition) where TEntity : IEntity
+        {
+            var value = Convert.ToString(GetPropertyValue(entity, propertyPath), CultureInfo.InvariantCulture) ?? string.Empty;
+            if (!isSubstring)
+                return value;
+            return startPosition - 1 < value.Length ? value.Substring(Math.Max(startPosition - 1, 0)) : string.Empty;
+        }
+
+        /// <summary>
         /// Get value of entity property.
         /// </summary>
         /// <param name="entity">Entity with property.</param>
@@ -102,7 +115,7 @@ namespace BRADEREX.Cash.BL.Helpers
             catch (Exception ex)
             {
                 throw new BLException(string.Format("Cannot get value of property {0} in {1} with Id = {2}", propertyPathInfo.PropertyName,
-                    Localization.LocalizationHelper.GetEntityCaption(typeof (TEntity)), entity.Id), ex);
+                    MiroLin.BL.Localization.LocalizationHelper.GetEntityCaption(typeof (TEntity)), entity.Id), ex);
             }
         }
 

@@ -28,7 +28,7 @@ namespace BRADEREX.Cash.BL.Helpers
 
 		    if (rule != null)
 		    {
-                return StringToSearchResolver.GetStringToSearch(bnkTrn, rule.BankTrnField, rule.IsSubstring, rule.StartPosition, rule.Length);
+                return StringToSearchResolver.GetStringToSearch(bnkTrn, rule.BankTrnField, rule.IsSubstring, rule.StartPosition);
 		    }
 
             // A missing rule is a business error naming the master account code, not a null

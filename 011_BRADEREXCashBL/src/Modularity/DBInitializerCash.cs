@@ -197,8 +197,7 @@ namespace BRADEREX.Cash.BL.Modularity
 				Entity = identType ?? new GeneralSetup.BL.IdentifierType()
 				{
 					Code = code,
-					Description = description,
-					IsPredefined = true
+					Description = description
 				}
 			};
 

@@ -10,7 +10,7 @@ namespace BRADEREX.Cash.BL.Modularity
 		/// </summary>
 		public byte ModuleId { get { return 12; } }
 
-		public Func<string, string> LocalizationFunc { get { return Keys_SR.GetString; } }
+		public Func<string, string> LocalizationFunc { get { return SR.Keys_SR.GetString; } }
 
 		public string LocalizationNameKey { get { return "Module_Name"; } }
 

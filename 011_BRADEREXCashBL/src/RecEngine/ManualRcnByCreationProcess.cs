@@ -451,8 +451,8 @@ namespace BRADEREX.Cash.BL.RecEngine
 				// All BankTransactionUDF rows are loaded, then filtered in memory down to the
 				// selected transactions.
 				var udfsAll = IocContainer.Get<IRepository<BankTransactionUDF, UdfId<UDFDef, BankTransaction>>>().Queryable.ToList();
-				var ownersIds = udfsAll.Select(u => u.Owner.Id).Where(id => bankTransactions.Select(b => b.Id).Contains(id));
-				var udfs = udfsAll.Where(u => ownersIds.Contains(u.Owner.Id)).ToList();
+				var ownersIds = udfsAll.Select(u => u.Id.Owner.Id).Where(id => bankTransactions.Select(b => b.Id).Contains(id));
+				var udfs = udfsAll.Where(u => ownersIds.Contains(u.Id.Owner.Id)).ToList();
 				
 				udfGroupings.AddRange(udfs.GroupBy(u => u.Def));
 				for(int i = 0; i < udfGroupings.Count; ++i)
@@ -476,7 +476,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 					}
 					for(var j = 0; j < udfValueGroups.Count; j++)
 					{
-						indexedBtcs.Add(indexedBtcs.Count + 1, udfValueGroups[j].Select(u => u.Owner).ToArray());
+						indexedBtcs.Add(indexedBtcs.Count + 1, udfValueGroups[j].Select(u => u.Id.Owner).ToArray());
 					}
 					udfValueGroups.Clear();
 				}

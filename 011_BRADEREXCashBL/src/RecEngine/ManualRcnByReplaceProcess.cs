@@ -58,7 +58,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 
         private void AddErrIfReconciled(IRcnStatement rcnStatement)
         {
-            if (rcnStatement.IsRecOrCanceled())
+            if (rcnStatement.RecState == MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Reconciled || rcnStatement.RecState == MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Canceled)
             {
                 CriticalErrors.Add(SR.ValidationErrSomeReconciledOrCanceled);
             }

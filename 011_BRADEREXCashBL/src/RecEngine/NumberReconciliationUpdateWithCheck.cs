@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.BL.RecEngine
             // so the check fails.
             if (entities2.Count <= 1)
                 return new CheckResult(true);
-            return new CheckResult(false, SR.Val_ImpossibleToUpdateNumber(propInfo.GetPropertyCaption(), typeof(CashFlow).GetEntityCaption()));
+            return new CheckResult(false, SR.Val_ImpossibleToUpdateNumber(MiroLin.BL.Localization.LocalizationHelper.GetPropertyCaption(propInfo), typeof(CashFlow).GetEntityCaption()));
         }
 
         public CheckResult Update(RcnBnkFlowResult res, BankTransaction entity1, CashFlow entity2)

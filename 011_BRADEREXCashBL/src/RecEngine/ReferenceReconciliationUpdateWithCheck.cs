@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.BL.RecEngine
             // Reference.
             if (entities1.Select(t => t.ChequeNB).Distinct().Count() <= 1)
                 return new CheckResult(true);
-            return new CheckResult(false, SR.Val_ImpossibleToUpdateFieldByCopyScheme(propInfo.GetPropertyCaption(), typeof(CashFlow).GetEntityCaption()));
+            return new CheckResult(false, SR.Val_ImpossibleToUpdateFieldByCopyScheme(MiroLin.BL.Localization.LocalizationHelper.GetPropertyCaption(propInfo), typeof(CashFlow).GetEntityCaption()));
         }
 
         public CheckResult Update(RcnBnkFlowResult res, BankTransaction entity1, CashFlow entity2)

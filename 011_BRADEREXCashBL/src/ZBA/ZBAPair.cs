@@ -192,7 +192,7 @@ namespace BRADEREX.Cash.BL.ZBA
 			transfer.Properties.TrnCcy = cashFlow.TrnCurrency;
 			transfer.Properties.TrnDate = cashFlow.TrnDate;
 			transfer.Properties.Origin = new PaymentTransferCashFlowOrigin(new ZBAOrigin());
-			transfer.Properties.TransactionType = new TreasuryZBAOrigin((byte)TreasuryZBA.ZBA);
+			transfer.Properties.TransactionType = new TreasuryZBAOrigin(new ZBAOrigin());
 			transfer.GenerateCashFlows = true;
 			transfer.Properties.CreateInterco = true;
 			transfer.Properties.Route = RouteStr;

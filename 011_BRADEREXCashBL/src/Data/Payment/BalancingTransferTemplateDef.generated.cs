@@ -78,8 +78,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
                         EconomicType = t.Properties.EconomicType,
                         Country = t.Properties.Country,
                         InstructionPriority = t.Properties.InstructionPriority,
-                        Origin = new PaymentTransferCashFlowOrigin((byte)PaymentTransferCashFlowOrigin.Values.Template),
-                        TransactionType = new TreasuryZBAOrigin((byte)TreasuryZBAOrigin.Values.ZBA)
+                        Origin = new PaymentTransferCashFlowOrigin(new AutomaticBalancingOrigin()),
+                        TransactionType = new TreasuryZBAOrigin(new ZBAOrigin())
                     };
                 });
             // Code, Description, TemplateUser and IsDefault belong only to the template and are
@@ -203,7 +203,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                     && e.Properties.TrnCcy == null
                     && e.Properties.CntrvCcy == null
                     && e.Properties.TrnDate?.Date == DateTimeHelper.UtcNow.Date
-                    && e.Properties.Purpose == TransactionPurposeType.NeedsToBeSpecified
+                    && e.Properties.Purpose == Setup.Payment.PaymenttTransferPurposeType.None
                     && e.Properties.EconomicType == null
                     && e.Properties.Country == null
                     )

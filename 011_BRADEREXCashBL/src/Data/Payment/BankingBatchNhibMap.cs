@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         public BankingBatchNhibMap()
         {
             this.TableName("BNKBATCH");
-            this.ModuleRegisterToAuditEntity();
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(BankingBatch), true);
             Property(x => x.Number, map =>
             {
                 map.Unique(true);

@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         public BankingFileNhibMap()
         {
             this.TableName("BNKFILE");
-            this.ModuleRegisterToAuditEntity();
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(BankingFile), true);
             Set(x => x.Transfers, colmap =>
             {
                 // Inverse with no cascade: the transfer side owns the link, and saving a file

@@ -1,6 +1,7 @@
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.Tools;
+using MiroLin.Tech.BL.RecEngine;
 using JetBrains.Annotations;
 
 namespace BRADEREX.Cash.BL.Data.Payment
@@ -15,7 +16,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         public PaymentTransferProperties()
         {
             // New transfers start with origin Manually until another origin is assigned.
-            _transactionType = new PaymentTransferOrigin((byte)PaymentTransferOriginType.Manually);
+            _transactionType = new PaymentTransferOrigin(new ManualCreatedOrigin());
         }
 
         public virtual PaymentTransferOrigin TransactionType
