@@ -250,7 +250,7 @@ namespace BRADEREX.Cash.BL.Data
                 .Create(
                     new[] { SubPropertyConfig<CashFlow>.New(entity => entity.TrnAmount),
                     SubPropertyConfig<CashFlow>.New(entity => entity.IsDebit) },
-                    (p, _) => ((decimal) p[0]).AmountAccordingToDirection((bool) p[1]),
+                    (p, _) => EntityViewParamsExtensions.AmountAccordingToDirection((decimal) p[0], (bool) p[1]),
                     propertyName: "TrnAmountAccordingToDirection",
                     caption: SR.TrnAmountWithDir,
                     dataType: typeof(decimal))
@@ -260,7 +260,7 @@ namespace BRADEREX.Cash.BL.Data
                 .Create(
                     new[] { SubPropertyConfig<CashFlow>.New(entity => entity.Amount),
                     SubPropertyConfig<CashFlow>.New(entity => entity.IsDebit) },
-                    (p, _) => ((decimal) p[0]).AmountAccordingToDirection((bool) p[1]),
+                    (p, _) => EntityViewParamsExtensions.AmountAccordingToDirection((decimal) p[0], (bool) p[1]),
                     propertyName: "CntrvAmountAccordingToDirection",
                     caption: SR.CntrvAmountWithDir,
                     dataType: typeof(decimal))
@@ -294,7 +294,7 @@ namespace BRADEREX.Cash.BL.Data
                         // The rate is the account amount per unit of transaction amount, shown to
                         // 6 decimals. For example, 110 / 100 gives 1.100000. A TrnAmount of zero
                         // throws DivideByZeroException.
-                        return (amount / trnAmount).GetDecimalString(6);
+                        return MiroLin.Tech.BL.Localization.UserCultureLocalizationHelper.GetDecimalString(amount / trnAmount, 6);
                     },
                     propertyName: "CcyRate",
                     caption: BRADEREX.GeneralSetup.BL.SR.CalcRate,
@@ -335,8 +335,8 @@ namespace BRADEREX.Cash.BL.Data
                 .Create(
                     new[] { SubPropertyConfig<CashFlow>.New(entity => entity.Account.Id),
                     SubPropertyConfig<CashFlow>.New(entity => entity.TrnCurrency.Id),
-                    SubPropertyConfig<CashFlow>.New(entity => entity.TrnCurrency.DecimalsNumber) },
-                    subPropertyConfig,
+                    SubPropertyConfig<CashFlow>.New(entity => entity.TrnCurrency.DecimalsNumber),
+                    subPropertyConfig },
                     (p, _) => GetBalanceByDate(p, isOpenBalance, byTrnDate),
                     propertyName: calcFieldPropName,
                     caption: localization,

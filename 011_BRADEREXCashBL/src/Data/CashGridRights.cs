@@ -14,6 +14,6 @@ namespace BRADEREX.Cash.BL.Data
         public override string NodeName => SR.CashGridRights;
 
         /// <inheritdoc />
-        public override Type ParentNode => typeof(RightsCategoryManagment);
+        public override Type ParentNode => typeof(MiroLin.Tech.BL.RightsCategoryManagment);
     }   
 }

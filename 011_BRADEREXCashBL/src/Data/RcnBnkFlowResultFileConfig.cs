@@ -77,7 +77,7 @@ namespace BRADEREX.Cash.BL.Data
                 "TotalBankFormatted",
                 SR.Sum1,
                 cashDirectionConverter,
-                fixPosition: true);
+                isFrozen: true);
 
             TotalGLFormatted = EntityViewParamsExtensions.GetAmountFormattedColumnConfig<RcnBnkFlowResult, long>(
                 entity => entity.Sum2,
@@ -86,7 +86,7 @@ namespace BRADEREX.Cash.BL.Data
                 "TotalGLFormatted",
                 SR.Sum2,
                 cashDirectionConverter,
-                fixPosition: true);
+                isFrozen: true);
         }
     }
 }

@@ -112,11 +112,7 @@ namespace BRADEREX.Cash.BL.Data
                     entity => entity.Account.Master.Currency,
                     nameof (CntrvAmountFormatted),
                     SR.Amount,
-                    converter,
-                    displayIndex: 0,
-                    isExcelExport: false,
-                    isCondformatting: false,
-                    isCalendar: false
+                    converter
                 );
 
             // Same as the amount column but in transaction currency, so the two columns can differ
@@ -128,11 +124,7 @@ namespace BRADEREX.Cash.BL.Data
                     entity => entity.TrnCurrency,
                     nameof (TrnAmountFormatted),
                     SR.TrnAmount,
-                    converter,
-                    displayIndex: 0,
-                    isExcelExport: false,
-                    isCondformatting: false,
-                    isCalendar: false
+                    converter
                 );
 
             // The code and direction are read through BTCForPreview, so the row must hold at least

@@ -56,10 +56,10 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                     BankingBatchState bankingBatchState = GetBankingBatchState(batchId, token, out errMessage);
                     return new BankingBatchStatusResult
                     {
-                        IsInProgress = string.CompareOrdinal(errMessage, "IN PROGRESS") == 0 || bankingBatchState?.trn_list.Any(t =>
+                        IsInProgress = string.CompareOrdinal(errMessage, "IN PROGRESS") == 0 || (bankingBatchState?.trn_list.Any(t =>
                             t.BankingStatus.ToLowerInvariant().IndexOf("error", StringComparison.InvariantCulture) < 0
                             && string.CompareOrdinal(t.BankingStatus, "TrnGenerated") != 0
-                        ) ?? false
+                        ) ?? false)
                     };
                 }, 
                 policyContext.WithLogger(Log, "'Send and get transaction status'"));

@@ -1,4 +1,5 @@
 using BRADEREX.Cash.BL.Data.CPW;
+using MiroLin.Tools;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;

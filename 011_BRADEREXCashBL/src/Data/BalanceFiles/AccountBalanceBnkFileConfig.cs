@@ -64,8 +64,7 @@ namespace BRADEREX.Cash.BL.Data.BalanceFiles
                  entity => entity.Acc.Master.Currency,
                  nameof(AmountIFormatted),
                  MiroLin.Tech.BL.SR.AmountI,
-                 cashDirConv,
-                 exportWidth: 0);
+                 cashDirConv);
 
         }
 

@@ -183,7 +183,7 @@ namespace BRADEREX.Cash.BL.Data.CashFlowsGeneration
 			// numbers are never overwritten.
 			if (entity.Id != 0 || !string.IsNullOrWhiteSpace(entity.GeneralInfo.TrnNumber))
 				return;
-			entity.GeneralInfo.TrnNumber = IocContainer.Get<IEntityEnumeratorBL>().GetEntityNumber();
+			entity.GeneralInfo.TrnNumber = IocContainer.Get<IEntityEnumeratorBL>().GetEntityNumber<T>();
 			// The generator description mirrors the transaction number.
 			entity.GeneratorDescription = entity.GeneralInfo.TrnNumber;
 		}

@@ -66,7 +66,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
                     // Credit branch setup is checked only when it is a different branch object
                     // from the debit one.
-                    if (!object.ReferenceEquals(accFrm.Branch, branchTo) && !branchTo.IsPaymentSetupValid(out var tmp1))
+                    if (!object.ReferenceEquals(accFrm.Branch, branchTo) && !PaymentSetupValidatorsHelper.IsPaymentSetupValid(branchTo, out var tmp1))
                     {
                         validationContext.AddInvalidLinkedSetup(tmp1, branchTo, "Participants.AccToCr");
                         result = false;
@@ -76,7 +76,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
                     // Same rule for the owning company: checked only when it differs from the
                     // debit account's owner.
-                    if (!object.ReferenceEquals(accFrm.AccOwner, companyTo) && !companyTo.IsPaymentSetupValid(out var tmp2))
+                    if (!object.ReferenceEquals(accFrm.AccOwner, companyTo) && !PaymentSetupValidatorsHelper.IsPaymentSetupValid(companyTo, out var tmp2))
                     {
                         validationContext.AddInvalidLinkedSetup(tmp2, companyTo, "Participants.AccToCr");
                         result = false;

@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 	        // The credit identifier is refreshed when the credit account is dirty or the entity is
 	        // transient.
 	        if (InitializableBLHelper.IsDependentPropertyToBeInitialized(participants.CreID, "Participants.CreID",
-		        new[] { "Participants.AccToCr" }, isEntityTransient, dirtyProps))
+		        "Participants.AccToCr", isEntityTransient, dirtyProps))
 		        participants.CreID = PaymentBLHelper.GetAccountIdentifier<BankAccountIdentifierC, Account>(
 			        entity.Participants.AccToCr?.Master.Id);
 

@@ -15,8 +15,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
         /// </summary>
         public PaymentTransferBaseNhibMap() : base("PAYTBASE")
         {
-            this.MapGeneralInfo()
-                .MapAdditionalInfo();
+            this.MapGeneralInfo<PaymentTransferBase, PaymentTransferGeneralInfo, CashTransactionType>();
+            this.MapAdditionalInfo<PaymentTransferBase, TransactionAdditionalInfo>();
 
 
             Property(x => x.Warnings, opt =>

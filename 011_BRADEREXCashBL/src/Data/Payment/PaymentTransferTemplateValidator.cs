@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 						&& e.Properties.TrnCcy == null
 						&& e.Properties.CntrvCcy == null
 						&& e.Properties.TrnDate?.Date == DateTimeHelper.UtcNow.Date
-						&& e.Properties.Purpose == BRADEREX.Cash.BL.Setup.Accounts.AccountTransactionPurpose.None
+						&& e.Properties.Purpose == BRADEREX.Cash.BL.Setup.Payment.PaymenttTransferPurposeType.None
 						&& e.Properties.EconomicType == null
 						&& e.Properties.Country == null)
 					{
