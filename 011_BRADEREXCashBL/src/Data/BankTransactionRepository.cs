@@ -39,7 +39,7 @@ namespace BRADEREX.Cash.BL.Data
             // expires after 5 seconds, and at most 300 threads may queue for it.
             RedisLockManager.ExecuteLocked(()=>
             {
-                var isBalanceContextActive = OperationCtx.IsContextActive<BalanceModificationContext>();
+                var isBalanceContextActive = OperationCtx.IsContextActiveByType(typeof(BalanceModificationContext));
                 var isReconciliationCtxActive = entity.IsReconciliationContextActive();
                 var isAlreadyExists = !Ses.IsEntityTransient(entity);
                 if (isAlreadyExists)
@@ -103,8 +103,7 @@ namespace BRADEREX.Cash.BL.Data
                 // Only one-to-one and split results copy the transaction amount, so other result
                 // types are left alone.
                 var results = ResRepository.Queryable.Where(r =>
-                        r.Entities1.Any(e => e.Ent.Id == entity.Id) && (r.ResTp == RcnBnkFlowResultType.OneToOne ||
-                                                                        r.ResTp == RcnBnkFlowResultType.Split))
+                        r.Entities1.Any(e => e.Ent.Id == entity.Id) && r.ResTp == RcnType.Reconciliation)
                     .AsEnumerable()
                     .Where(t=>!IsEntityMarkedForDelete(t))
                     .ToArray();

@@ -404,8 +404,8 @@ namespace BRADEREX.Cash.BL.Data
                             var toAppend = linksStatements.GetOrAdd(
                                                               accId,
                                                               id => 
-                                                                  (new List<BankTransaction>(),
-                                                                  new List<CashFlow>()));
+                                                                  (ent1List: new List<BankTransaction>(),
+                                                                  ent2List: new List<CashFlow>()));
                             toAppend.ent1List.AddRange(newEnt1Statemet);
                             toAppend.ent2List.AddRange(cashFlows);
                         }
@@ -432,7 +432,8 @@ namespace BRADEREX.Cash.BL.Data
                         // group in the transaction.
                         if (!CheckStatementsValidForReconciliation(bnkList, cfList, out errorMessage))
                             throw new ValidationException(errorMessage);
-                        var res = ReconcileStatements(bnkList, cfList, rcnDate);
+                        var res = ValidateAndReconcileStatements(bnkList.Select(b => new IdVerPair<long> { Id = b.Id, Ver = b.Ver }).ToArray(),
+                            cfList.Select(c => new IdVerPair<long> { Id = c.Id, Ver = c.Ver }).ToArray(), rcnDate);
                         recResults.Add(res);
                     }
                 });
@@ -572,9 +573,6 @@ namespace BRADEREX.Cash.BL.Data
                     // True only on the last result, so cash flows deleted by the operation are
                     // rebuilt once, after the other results are undone.
                     _restoreDeletedCfOnUnrecResult = index == results.Count - 1;
-                    var ids1 = res.Entities1.Select(t => t.Ent.Id).ToArray();
-                    var ids2 = res.Entities2.Select(t => t.Ent.Id).ToArray();
-                    using (DoPesimisticLockOnStatementsOwner(ids1, ids2))
                     {
                         if (DoUnreconcile(res) == null)
                             return false;
