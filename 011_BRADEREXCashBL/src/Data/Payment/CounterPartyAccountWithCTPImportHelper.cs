@@ -95,7 +95,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 // lookup errors reject the record, and the base handler is skipped.
                 if (lookup.GetProcessedValue(
                     procDic,
-                    AccountIdLookupConsts.Parameters.ToDictionary(kvp => kvp.Key, kvp => kvp.Value.Default.ToString()),
+                    AccountIdLookupConsts.Parameters.ToDictionary(kvp => kvp.Key, kvp => kvp.Value.DefaultValue),
                     new PropertyPathInfo(typeof(CounterPartyAccount)),
                     cpAccount,
                     out var errors)?.Owner == null)
@@ -108,7 +108,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 // replaces the imported entity.
                 importContainer.ImportedEntityWithExtenders.MasterEntity = (IEntity)lookup.GetProcessedValue(
                     procDic,
-                    AccountIdLookupConsts.Parameters.ToDictionary(kvp => kvp.Key, kvp => kvp.Value.Default.ToString()),
+                    AccountIdLookupConsts.Parameters.ToDictionary(kvp => kvp.Key, kvp => kvp.Value.DefaultValue),
                     new PropertyPathInfo(typeof(CounterPartyAccount)),
                     cpAccount,
                     out errors)?.Owner;
