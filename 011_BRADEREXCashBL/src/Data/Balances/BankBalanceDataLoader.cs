@@ -103,7 +103,7 @@ namespace BRADEREX.Cash.BL.Data.Balances
                  {
                    Code = acc.Master.Code,
                    Name = acc.Master.Code,
-                   Totals = onlyHeader ? new decimal[Columns.Count] : GetTotalByCodesByGroupings(codes, key) // no need for header items to load all their balances
+                   Totals = onlyHeader ? new decimal[Columns.Count] : GetTotalByCodesByGroupings(codes, key, 0, new string[0]) // no need for header items to load all their balances
                  };
       return item;
     }
@@ -112,7 +112,7 @@ namespace BRADEREX.Cash.BL.Data.Balances
     {
       // Booking date maps to transaction-date balances; any other date type uses value-date
       // balances.
-      return DateType == CashFlowDateType.BookingDate ? BalTypeCashBnk.TransTp : BalTypeCashBnk.ValueTp;
+      return DateType == CashDateType.Transaction ? BalTypeCashBnk.TransTp : BalTypeCashBnk.ValueTp;
     }
 
     protected override EntityMapMetaData GetCodeMetadata()

@@ -29,7 +29,7 @@ namespace BRADEREX.Cash.BL.Data.Balances
     , BankBalanceProvider bankBalanceProvider
     , CashBalanceType cashBalanceType
     )
-    : base(config, loadAllRows, disableCaching: false)
+    : base(config, loadAllRows, false)
     {
       if(config == null)
       {

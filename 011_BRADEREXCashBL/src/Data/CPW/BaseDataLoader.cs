@@ -449,6 +449,34 @@ order by PRD.PERIOD_ID asc
         }
 
         /// <summary>
+        /// Keeps the rows whose value of each of the first groupingLevel groupings is the matching
+        /// key, reading the column FillDimensionsData filled for that grouping.
+        /// </summary>
+        protected IQueryable<CashGridRawData<TStatusEnum>> GetFilteredByGroupings(IQueryable<CashGridRawData<TStatusEnum>> q, int groupingLevel, string[] groupingKeys)
+        {
+            if (groupingKeys == null)
+                throw new ArgumentNullException(nameof(groupingKeys));
+            for (var i = 0; i < groupingLevel; i++)
+            {
+                var key = groupingKeys[i];
+                switch (this.Groupings[i].Type)
+                {
+                    case CashGridGroupingType.Code:
+                        q = q.Where(x => x.Code == key);
+                        break;
+                    case CashGridGroupingType.SubCategory:
+                        q = q.Where(x => x.CatCode == key);
+                        break;
+                    case CashGridGroupingType.Status:
+                        var status = (TStatusEnum)Enum.Parse(typeof(TStatusEnum), key);
+                        q = q.Where(x => x.Status.Equals(status));
+                        break;
+                }
+            }
+            return q;
+        }
+
+        /// <summary>
         /// Loads opening amounts for the day before the first column for all codes and statuses.
         /// Filtering is done later in memory by GetTotalAgrByAcc.
         /// </summary>

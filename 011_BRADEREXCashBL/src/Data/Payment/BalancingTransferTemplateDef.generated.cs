@@ -203,7 +203,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                     && e.Properties.TrnCcy == null
                     && e.Properties.CntrvCcy == null
                     && e.Properties.TrnDate?.Date == DateTimeHelper.UtcNow.Date
-                    && e.Properties.Purpose == Setup.Payment.PaymenttTransferPurposeType.None
+                    && e.Properties.Purpose == Setup.Payment.TreasuryPurposeType.None
                     && e.Properties.EconomicType == null
                     && e.Properties.Country == null
                     )

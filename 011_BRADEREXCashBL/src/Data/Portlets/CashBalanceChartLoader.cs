@@ -146,7 +146,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets
 			// Forecast rates are taken at the current UTC time. Any other option uses the end of
 			// the date range.
 			var provider = new CashCurrencyRateProvider(dqp, refCcy, filter.Ccy,
-				filter.RateDateOptions == CashBalanceRateDateOptions.Forecast ? DateTimeHelper.UtcNow : to);
+				filter.RateDateOptions == RateDateOptions.LastEntered ? DateTimeHelper.UtcNow : to);
 
 			// A grouping set on the filter overrides the one from the portlet structure. The
 			// structure's value is used only when the filter says None.
@@ -166,7 +166,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets
 				{
 					// With no grouping, the matrix has a single column holding the total over all
 					// selected accounts.
-					var balanceByDatas = dataLoader.GetBalancesByDates(columns);
+					var balanceByDatas = dataLoader.GetBalancesByDates(columns, null);
 
 					for (int c = 0; c < columns.Count; c++)
 

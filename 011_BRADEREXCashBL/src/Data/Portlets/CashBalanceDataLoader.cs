@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets
     /// </summary>
     class CashBalanceDataLoader : FlowCashDataLoader
     {
-        public CashBalanceDataLoader(BaseDataLoaderConfig<CashFlowStatus> config) : base(config)  
+        public CashBalanceDataLoader(BaseDataLoaderConfig<CashFlowStatus> config) : base(config, false, false)  
         { }
 
         /// <summary>
