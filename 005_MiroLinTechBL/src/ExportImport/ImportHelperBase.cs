@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MiroLin.BL;
 using MiroLin.Tech.BL.RecEngine;
 
@@ -45,8 +46,12 @@ namespace MiroLin.Tech.BL.ExportImport
         protected virtual void OnUndoImport(T entity) { }
         /// <summary>The statistics record of an import run, where the module keeps one.</summary>
         protected virtual MiroLin.Tech.BL.RecEngine.IRcnEngineStatistics CreateStatistics() => null;
-        public virtual IReadOnlyCollection<IFieldCalculator> GetAvailableCalculatorsForField(PropertyPathInfo field) => Array.Empty<IFieldCalculator>();
-        public virtual IFieldCalculator GetCalculator(string calculatorName) => null;
+        /// <summary>The calculators a module offers for its imported fields.</summary>
+        protected IDictionary<PropertyPathInfo, List<IFieldCalculator>> AvailableCalculators { get; } = new Dictionary<PropertyPathInfo, List<IFieldCalculator>>();
+        public virtual IReadOnlyCollection<IFieldCalculator> GetAvailableCalculatorsForField(PropertyPathInfo field) =>
+            field != null && AvailableCalculators.TryGetValue(field, out var calcs) ? calcs : (IReadOnlyCollection<IFieldCalculator>)Array.Empty<IFieldCalculator>();
+        public virtual IFieldCalculator GetCalculator(string calculatorName) =>
+            AvailableCalculators.Values.SelectMany(c => c).FirstOrDefault(c => c.Name == calculatorName);
         public virtual OperationRegistry UpdateOperationStatistics(OperationRegistry operation, OperationStatistics.OperationCodeEnum opCode, long doneCnt, long updCnt, long rejectedCnt, long ignoredCnt, string entityCode) => operation;
     }
 }

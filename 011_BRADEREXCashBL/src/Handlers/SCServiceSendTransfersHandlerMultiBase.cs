@@ -71,7 +71,7 @@ namespace BRADEREX.Cash.BL.Handlers
 			if (heavyJob == null)
 				throw new ArgumentNullException(nameof(heavyJob));
 
-			var prms = DeserializeParamsTyped<long>(heavyJob.DataBag);
+			var prms = DeserializeParamsTyped(heavyJob.DataBag);
 			var idsList = prms.Ids;
 			IRepository<AttachedFileStore, long> fileRepo = null;
 			AttachedFileStore file = null;

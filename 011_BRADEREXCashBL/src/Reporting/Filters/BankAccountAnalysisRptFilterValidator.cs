@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.BL.Reporting.Filters
             {
                 // A variable interval has no fixed end, so it needs a formula to work out the
                 // to-date.
-                if (filter.PeriodProvider == DateRangeProvider.VariableInterval && filter.ToDateFormula == null)
+                if (filter.PeriodProvider == OptionProvider.Standard && filter.ToDateFormula == null)
                 {
                     validationContext.AddInvalid<BankAccountAnalysisRptFilter, object>(
                         string.Format(Cult.Inv(), SR.ValidationErrPropRequired, SR.ToDate),
