@@ -252,7 +252,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
             // Observers of type T are notified as a Send action.
             using (IocContainer.Get<IOprnContext>().AddContext("TransactionStatusEdit"))
             {
-                using (ActionContext.ActionAggregator.NotifyObserver(typeof(T), SCServeceCommunicationContext.Send))
+                using (MiroLin.BL.ActionContext.ActionAggregator.NotifyObserver(typeof(T), SCServeceCommunicationContext.Send))
                 {
                     PayTransferRepository.Update(trnList.Values);
                 }

@@ -122,7 +122,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
 				// save success transfer
 				using (IocContainer.Get<IOprnContext>()
 					.AddContext("TransactionStatusEdit"))
-				using (ActionContext.ActionAggregator
+				using (MiroLin.BL.ActionContext.ActionAggregator
 					.NotifyObserver(typeof(T), SCServeceCommunicationContext.Send))
 				{
 					// Saved under the TransactionStatusEdit context, and the observer for T is

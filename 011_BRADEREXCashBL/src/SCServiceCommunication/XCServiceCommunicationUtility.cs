@@ -75,7 +75,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
             // notification for the concrete transfer type; both scopes are closed after Update.
             using (IocContainer.Get<IOprnContext>().AddContext<string>("TransactionStatusEdit", false, null))
             {
-                using (ActionContext.ActionAggregator.NotifyObserver(typeTransaction, ctx))
+                using (MiroLin.BL.ActionContext.ActionAggregator.NotifyObserver(typeTransaction, ctx))
                 {
                     transferRepository.Update(list);
                 }

@@ -221,7 +221,7 @@ namespace BRADEREX.Cash.BL.Setup
             }
             result = -1;
             var acc = _acc2CashRepo.Get(accountId);
-            var rule = _btc2FlowCorrRuleRepo.GetCorrespondenceRule(acc);
+            var rule = _btc2FlowCorrRuleRepo.GetCorrespondenceRule(acc, null);
             var row = rule?
                 .Correspondence
                 .Correspondences
@@ -251,7 +251,7 @@ namespace BRADEREX.Cash.BL.Setup
                 return result;
 
             var acc = _acc2CashRepo.Get(entry.Account.Id);
-            var rule = _btc2FlowCorrRuleRepo.GetCorrespondenceRule(acc, useStrictSettings: true);
+            var rule = _btc2FlowCorrRuleRepo.GetCorrespondenceRule(acc, null);
             // With no strict rule, the result is an empty string, and that result is not cached.
             // The next call will therefore query the rule again.
             if (rule == null)

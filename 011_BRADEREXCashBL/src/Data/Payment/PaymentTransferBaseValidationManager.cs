@@ -24,11 +24,13 @@ namespace BRADEREX.Cash.BL.Data.Payment
     /// <summary>
     /// Базовый класс менеджера валидации для Payment
     /// </summary>
-    public class PaymentTransferBaseValidationManager<T, TParticipants, TProperties> : EntityWithBLTypePropertyValidationManager<T>
+    public class PaymentTransferBaseValidationManager<T, TParticipants, TProperties> : EntityWithBLTypePropertyValidationManager<T>, MiroLin.BL.ActionContext.IActionObserver<T, long>
         where T : PaymentTransferBase<TParticipants, TProperties>
         where TParticipants : PaymentTransferBaseParticipants, new()
         where TProperties : PaymentTransferBaseProperties, new()
     {
+        /// <summary>The contexts of the sending or status polling that is validating the transfer.</summary>
+        public MiroLin.BL.ActionContext.IActionContextObserver ActionContextObserver { get; set; }
 
         /// <summary>
         /// Same value as PaymentTransferbaseValidationHelper.VALIDATION_OPTIONAL_TAG; the two must
