@@ -1,8 +1,10 @@
 using MiroLin.BL.Security;
 using MiroLin.BL.Validation;
+using MiroLin.BL.Validation.CustomValidation.IBAN;
 using MiroLin.Tech.BL;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
@@ -240,14 +242,12 @@ namespace BRADEREX.Cash.BL.Data.Payment
       var ctpNeedsDeactivation = false;
       var cpaNotActiveCD = false;
 
-      bool chechWithoutCheckDigits = false, acceptBankCodeRelevance = false, acceptAccNrRelevance = false;
-      AccountIdLookupConsts.AccountIdFieldLookupPolicy checkDigCheck = default, branchChk = default;
       base.ParseParams(
         paramValues,
-        ref chechWithoutCheckDigits,
-        ref acceptBankCodeRelevance, ref acceptAccNrRelevance,
-        ref checkDigCheck,
-        ref branchChk
+        out var lookForIban,
+        out var lookForLocal, out var lookForFreeForm,
+        out var checkDigCheck,
+        out var branchChk
       );
 
       // In context mode, candidates are first fetched with check digits and bank code unchecked,
@@ -258,11 +258,12 @@ namespace BRADEREX.Cash.BL.Data.Payment
       {
         var foundCandidates = GetAllIdentifiers(
           accIdValStr,
-          chechWithoutCheckDigits: chechWithoutCheckDigits,
-          acceptBankCodeRelevance: acceptBankCodeRelevance,
-          acceptAccNrRelevance: acceptAccNrRelevance,
-          lkupCheckSepCD: AccountIdLookupConsts.AccountIdFieldLookupPolicy.Ignore,
-          lkupCheckBankCode: AccountIdLookupConsts.AccountIdFieldLookupPolicy.Ignore);
+          null,
+          lookForIban,
+          lookForLocal,
+          lookForFreeForm,
+          AccountIdLookupConsts.AccountIdFieldLookupPolicy.Ignore,
+          AccountIdLookupConsts.AccountIdFieldLookupPolicy.Ignore);
 
         foreach (var found in foundCandidates)
         {
@@ -288,10 +289,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
         }
         // если проверяем контекст, а нашли что-то без проверки контекста (выше оставили границу отбора, чтобы это могло быть), но не отфильтровали по котексту - выдаем ошибку
         if (foundCandidates.Count > 0 && (resIdCpa is null))
-          lstErr.Add(CreateError(UsedEntityFields[0].PInfo, typeof(SR),
-              SR.RejectDescrFoundAccountIDsMismatchCheckDigits,
-              string.Join(", ", foundCandidates.Select(i => i.Value)))
-            );
+          lstErr.Add(new ImportError { Level = ImportErrorLevel.Error, PropertyName = UsedEntityFields[0].Name,
+              Description = string.Format(CultureInfo.CurrentCulture, SR.RejectDescrFoundAccountIDsMismatchCheckDigits,
+              string.Join(", ", foundCandidates.Select(i => i.Value))) });
       }
       else
       {
@@ -315,8 +315,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
           // e.g. "C1" gives "C1A000001". CreateCP runs first so cpCode is already filled.
           cpaNew.Code = accRep.GetUniqueCodeValue(
             $"{cpCode}{DEF_CP_ACC_CODE_STR}",
-            check: null,
-            func: tpl => tpl.val + $"{tpl.cnt + 1:000000}",
+            additionalPredicate: null,
+            suffixBuilder: tpl => tpl.Item1 + $"{tpl.Item2 + 1:000000}",
             true);
           cpaNew.Description = cpaDescrObj is string cpaDescrObjStr ? cpaDescrObjStr : cpaNew.Code;
           cpaNew.BranchCode = cpaBranchCodeStr;
@@ -362,7 +362,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             resIdCpa = bankAccountIBANRep.CreateNewTemplate();
             cpaNew.Identifiers.Add(resIdCpa);
             resIdCpa.Main = true;
-            resIdCpa.SetValueAutoType(accIdValStr);
+            SetValueAutoType(resIdCpa, accIdValStr, cpaNew.Format);
           }
           cpaNeedsUpdate = true;
         }
@@ -411,10 +411,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
           }
           else if (cpRes.Code != cpCode)
           {
-            lstErr.Add(CreateError(GeneratedFields[1].PInfo, typeof(SR),
-                SR.RejectDescrFoundAccountCTPCodeDiffers,
-                cpRes.Code!)
-              );
+            lstErr.Add(new ImportError { Level = ImportErrorLevel.Error, PropertyName = GeneratedFields[1].Name,
+                Description = string.Format(CultureInfo.CurrentCulture, SR.RejectDescrFoundAccountCTPCodeDiffers, cpRes.Code!) });
           }
           else CorrectCounterPartyFields();
         }
@@ -553,8 +551,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
           // counter, e.g. "AC00000001".
           cpCode = cpRep.GetUniqueCodeValue(
             DEF_CP_CTP_CODE_STR,
-            check: null,
-            func: tpl => tpl.val + $"{tpl.cnt + 1:00000000}",
+            additionalPredicate: null,
+            suffixBuilder: tpl => tpl.Item1 + $"{tpl.Item2 + 1:00000000}",
             true);
         }
         // A counterparty with this code is reused when it exists; only a brand-new one gets the
@@ -599,6 +597,35 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
 
       return res;
+    }
+
+    /// <summary>
+    /// Sets the value with the type the account format accepts it as: IBAN, else local, else free
+    /// form (also when the account has no format).
+    /// </summary>
+    private static void SetValueAutoType(BankAccountIdentifierCP identifier, string value, AccountFormat format)
+    {
+      if (format == null)
+      {
+        identifier.IdentifierType = AccountIDType.FreeForm;
+        identifier.SetValue(value, null);
+        return;
+      }
+      var model = new AccountFormatModel(format);
+      identifier.IdentifierType =
+        IBANValidator.IsValidIBAN(value, model.IBANCharsMask, model.IBANFieldsMask, model.Country?.Id, false, out _, null, null, null) ? AccountIDType.Iban
+        : IBANValidator.IsValidBBAN(value, model.BBANCharsMask, model.BBANFieldsMask, model.Country?.Id, false, out _, null, null, null) ? AccountIDType.Local
+        : AccountIDType.FreeForm;
+      identifier.SetValue(value, model.GetFieldsMaskForIdType(identifier.IdentifierType));
+    }
+
+    /// <summary>Validates the entity as its repository does before saving; each failure becomes an import error.</summary>
+    private static bool EntityIsValid(IRepository repository, object entity, IList<IImportError> errors)
+    {
+      var results = repository.ValidateEntity(entity);
+      foreach (var r in results)
+        errors.Add(new ImportError { Level = ImportErrorLevel.Error, PropertyName = r.PropertyPath, Description = r.Message });
+      return results.Count == 0;
     }
 
     #endregion
