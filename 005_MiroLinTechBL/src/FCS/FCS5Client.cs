@@ -18,6 +18,9 @@ namespace MiroLin.Tech.BL.FCS
         /// <summary>The data transfer server's URL for the scheme; null when the client is not configured.</summary>
         public static string GetSCDTSServerURL(string scheme) => GetServiceHost(scheme, "SCDTSServer");
 
+        /// <summary>True when the sign-in client is set up beside the application (its config names an authentication server).</summary>
+        public static bool IsUsed => GetSCASServerURL("https") != null || GetSCASServerURL("http") != null;
+
         private static string GetServiceHost(string scheme, string service)
         {
             var dir = AppDomain.CurrentDomain.RelativeSearchPath ?? AppDomain.CurrentDomain.BaseDirectory;

@@ -434,9 +434,9 @@ namespace BRADEREX.Cash.BL.Setup
 
         public static string Workgroup => ConfigProvider.TenantsConfig.FCSWorkgroup;
 
-        public static string SCASServerURL => FCS5Client.SCASServerURL;
+        public static string SCASServerURL => FCS5Client.GetSCASServerURL(Uri.UriSchemeHttps);
 
-        public static string SCDTSServerURL => FCS5Client.SCDTSServerURL;
+        public static string SCDTSServerURL => FCS5Client.GetSCDTSServerURL(Uri.UriSchemeHttps);
     }
     
     public class CashXCSCfgUserNameSettings : BaseXCSCfgSettings
