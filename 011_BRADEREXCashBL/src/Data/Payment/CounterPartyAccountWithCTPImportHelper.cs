@@ -100,7 +100,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
                     cpAccount,
                     out var errors)?.Owner == null)
                 {
-                    LookupHelper.PropagateLookupErrorsToReject(new PropertyPathInfo(typeof(CounterPartyAccount)), errors, importContainer, importContext);
+                    foreach (var err in errors)
+                        importContainer.Errors.Add(err);
+                    importContainer.ImportResult = StructImportResult.Rejected;
                     return;
                 }
 
