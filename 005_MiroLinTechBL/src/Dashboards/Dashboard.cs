@@ -21,28 +21,28 @@ namespace MiroLin.Tech.BL.Dashboards
         public virtual bool IsDefault { get; set; }
         public virtual bool HasWidgetsBar { get; set; }
         public virtual int Columns { get; set; } = 2;
-        public virtual int RefreshTimerValue { get; set; }
+        public virtual System.TimeSpan RefreshTimerValue { get; set; }
         public virtual ISet<Portlet> Portlets { get; set; } = new HashSet<Portlet>();
     }
 
     [ClassId("2C9E7B45-D613-4A8F-B2E0-5F1A8D6C3E97")]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class Portlet : CmpPsevdoOwned<long, Dashboard>
+    public partial class Portlet : CmpPsevdoOwned<long, Dashboard>
     {
         public virtual string Name { get; set; }
         public virtual PortletType Type { get; set; }
         public virtual int Column { get; set; }
         public virtual int Position { get; set; }
         public virtual string Url { get; set; }
-        public virtual string TaskId { get; set; }
-        public virtual int RefreshTimerValue { get; set; }
+        public virtual string ReferenceTaskId { get; set; }
+        public virtual System.TimeSpan RefreshTimerValue { get; set; }
         public virtual ISet<LinkOfListP> Links { get; set; } = new HashSet<LinkOfListP>();
     }
 
     /// <summary>A link of a list portlet to a task, with its parameters.</summary>
     [ClassId("9A5D2E71-6C38-4B0F-8E4A-D1B7C3F95E08")]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class LinkOfListP : CmpPsevdoOwned<long, Portlet>, ILinkOfList
+    public partial class LinkOfListP : CmpPsevdoOwned<long, Portlet>, ILinkOfList
     {
         public virtual string Name { get; set; }
         public virtual string ReferenceTaskId { get; set; }

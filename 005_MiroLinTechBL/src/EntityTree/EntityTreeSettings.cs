@@ -22,7 +22,7 @@ public class HieroglyphName
 }
 
 /// <summary>A property in the entity tree; Value is its property path (and the key of its children in the tree).</summary>
-public class EntityTreeItem
+public partial class EntityTreeItem
 {
 	public string Value { get; set; }
 	public Type Type { get; set; }
@@ -41,6 +41,8 @@ public class EntityTreeItem
 	public Type EntityType { get; set; }
 	public bool IsOptionalForLookup { get; set; }
 	public bool IsUdf { get; set; }
+	/// <summary>Position of the item among the selected ones (columns, sortings...) of a setting.</summary>
+	public int Order { get; set; }
 
 	private PropertyPathInfo _valuePropPath;
 	/// <summary>Value read as a property path, parsed once.</summary>

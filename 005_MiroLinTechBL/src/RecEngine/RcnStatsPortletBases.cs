@@ -64,6 +64,7 @@ namespace MiroLin.Tech.BL.RecEngine
 
         public virtual ISet<TRule> Rules { get; set; } = new HashSet<TRule>();
         public virtual ISet<TProcess> Processes { get; set; } = new HashSet<TProcess>();
+        public virtual RcnStatsPeriod Period { get; set; }
     }
 
     /// <summary>Maps the filter and its accounts, users, processes and rules as owned many-to-many links named after its table.</summary>

@@ -10,18 +10,17 @@ using MiroLin.Tech.BL.Security;
 namespace MiroLin.Tech.BL.Reporting
 {
     /// <summary>A saved report filter on accounts of TAccount; private-profile rights come from TFRContainer.</summary>
-    public abstract class BaseReportFilter<TAccount, TFRContainer> : BaseEntityFilterParameters
-        where TAccount : class, IEntityExtender, IEntity<long>
+    public abstract class BaseReportFilter<TAccount, TFRContainer> : BaseEntityFilterParameters, IOutputFormat
         where TFRContainer : FunctionalRightsContainer
     {
         public virtual ISet<TAccount> Accounts { get; set; } = new HashSet<TAccount>();
+        public virtual OutputFormat OutputFormat { get; set; }
 
         public override FunctionalRightsContainer GetRightContainerForPrivateProfile() => FunctionalRightsContainer.GeInstByType<TFRContainer>();
     }
 
     /// <summary>A report filter for one date, given fixed or as a sliding-date formula (today by default).</summary>
     public class SingleDateReportFilter<TAccount, TFRContainer> : BaseReportFilter<TAccount, TFRContainer>
-        where TAccount : class, IEntityExtender, IEntity<long>
         where TFRContainer : FunctionalRightsContainer
     {
         public virtual string ReportDateFormula { get; set; } = SlidingDateCalculator.CurrentDate().ToFormula();

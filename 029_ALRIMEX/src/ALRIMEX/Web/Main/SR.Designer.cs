@@ -16,7 +16,10 @@ namespace ALRIMEX.Web.Main {
             public const string Activate = "Activate";
             public const string Activation = "Activation";
             public const string ActivationErrMsg = "ActivationErrMsg";
+            public const string AddColumn = "AddColumn";
             public const string AddCondition = "AddCondition";
+            public const string AddedColumns = "AddedColumns";
+            public const string AdvancedMode = "AdvancedMode";
             public const string Aggregate = "Aggregate";
             public const string AlreadyCancelled = "AlreadyCancelled";
             public const string AlreadyReconciled = "AlreadyReconciled";
@@ -34,6 +37,7 @@ namespace ALRIMEX.Web.Main {
             public const string Caption = "Caption";
             public const string ChangeByBatch = "ChangeByBatch";
             public const string ChangeCodeAndContinue = "ChangeCodeAndContinue";
+            public const string Chart = "Chart";
             public const string ChartTemplate = "ChartTemplate";
             public const string ChooseStructForExport = "ChooseStructForExport";
             public const string ChooseStructForImport = "ChooseStructForImport";
@@ -61,16 +65,19 @@ namespace ALRIMEX.Web.Main {
             public const string ColorWhite = "ColorWhite";
             public const string ColumnFormat = "ColumnFormat";
             public const string Columns = "Columns";
+            public const string ColumnsConfiguration = "ColumnsConfiguration";
             public const string Comments = "Comments";
             public const string CommentsAddingFailedMsg = "CommentsAddingFailedMsg";
             public const string CommentsDeletingFailedMsg = "CommentsDeletingFailedMsg";
             public const string CommentsUpdatingFailedMsg = "CommentsUpdatingFailedMsg";
             public const string Condition = "Condition";
+            public const string ConditionalFormatting = "ConditionalFormatting";
             public const string ConditionFormat = "ConditionFormat";
             public const string Contains = "Contains";
             public const string ContinueEditing = "ContinueEditing";
             public const string Copy = "Copy";
             public const string CopyCheckBoxText = "CopyCheckBoxText";
+            public const string Copyright = "Copyright";
             public const string Create = "Create";
             public const string CreateBankCancellation = "CreateBankCancellation";
             public const string CreateGeneration = "CreateGeneration";
@@ -98,6 +105,7 @@ namespace ALRIMEX.Web.Main {
             public const string DeleteAll = "DeleteAll";
             public const string DeleteFile = "DeleteFile";
             public const string Description = "Description";
+            public const string Detail = "Detail";
             public const string Details = "Details";
             public const string DialogButtonSeparator = "DialogButtonSeparator";
             public const string DialogInsert = "DialogInsert";
@@ -155,6 +163,7 @@ namespace ALRIMEX.Web.Main {
             public const string GetGridExcel = "GetGridExcel";
             public const string GetGridPdf = "GetGridPdf";
             public const string GetReport = "GetReport";
+            public const string GetTicket = "GetTicket";
             public const string GreaterThan = "GreaterThan";
             public const string GreaterThanOrEqual = "GreaterThanOrEqual";
             public const string GroupingAggregate = "GroupingAggregate";
@@ -162,6 +171,11 @@ namespace ALRIMEX.Web.Main {
             public const string ID = "ID";
             public const string ImageAltText = "ImageAltText";
             public const string ImageWebAddress = "ImageWebAddress";
+            public const string ImportAction = "ImportAction";
+            public const string ImportActionDetails = "ImportActionDetails";
+            public const string ImportActionExtenders = "ImportActionExtenders";
+            public const string ImportActionUDFs = "ImportActionUDFs";
+            public const string ImportAs = "ImportAs";
             public const string ImportByStruct = "ImportByStruct";
             public const string ImportFromJson = "ImportFromJson";
             public const string Indent = "Indent";
@@ -173,6 +187,7 @@ namespace ALRIMEX.Web.Main {
             public const string InvalidFileType = "InvalidFileType";
             public const string JsonSubGroup = "JsonSubGroup";
             public const string JustifyCenter = "JustifyCenter";
+            public const string Compare = "Compare";
             public const string JustifyFull = "JustifyFull";
             public const string JustifyLeft = "JustifyLeft";
             public const string JustifyRight = "JustifyRight";
@@ -190,8 +205,20 @@ namespace ALRIMEX.Web.Main {
             public const string LinkToolTip = "LinkToolTip";
             public const string LinkWebAddress = "LinkWebAddress";
             public const string LinksPortlet = "LinksPortlet";
+            public const string LinksPortletAddAdditionalLink = "LinksPortletAddAdditionalLink";
             public const string LinksPortletAddEntity = "LinksPortletAddEntity";
+            public const string LinksPortletAddNewEntity = "LinksPortletAddNewEntity";
+            public const string LinksPortletAddNewTask = "LinksPortletAddNewTask";
+            public const string LinksPortletCancel = "LinksPortletCancel";
             public const string LinksPortletCard = "LinksPortletCard";
+            public const string LinksPortletEdit = "LinksPortletEdit";
+            public const string LinksPortletRemoveLink = "LinksPortletRemoveLink";
+            public const string LinksPortletRemoveTaskLink = "LinksPortletRemoveTaskLink";
+            public const string LinksPortletSave = "LinksPortletSave";
+            public const string LinksPortletSelectEntity = "LinksPortletSelectEntity";
+            public const string LinksPortletToEntityCard = "LinksPortletToEntityCard";
+            public const string LinksPortletToLedgerAction = "LinksPortletToLedgerAction";
+            public const string LinksPortletToSameTask = "LinksPortletToSameTask";
             public const string LogOff = "LogOff";
             public const string LogOn = "LogOn";
             public const string ManualCancelResMsg = "ManualCancelResMsg";
@@ -218,6 +245,7 @@ namespace ALRIMEX.Web.Main {
             public const string Not = "Not";
             public const string NotEqual = "NotEqual";
             public const string NotNull = "NotNull";
+            public const string NRecordsSelected = "NRecordsSelected";
             public const string Null = "Null";
             public const string OR = "OR";
             public const string OperationFailed = "OperationFailed";
@@ -239,11 +267,13 @@ namespace ALRIMEX.Web.Main {
             public const string Period = "Period";
             public const string PersonalAccountSettings = "PersonalAccountSettings";
             public const string PreCancellation = "PreCancellation";
+            public const string PredefinedColumns = "PredefinedColumns";
             public const string PreReconcile = "PreReconcile";
             public const string Print = "Print";
             public const string PrintAllExcel = "PrintAllExcel";
             public const string PrintAllPdf = "PrintAllPdf";
             public const string PropertyPath = "PropertyPath";
+            public const string QuickFilterConfig = "QuickFilterConfig";
             public const string Reconcile = "Reconcile";
             public const string ReconcileAction = "ReconcileAction";
             public const string ReconcileCancelAction = "ReconcileCancelAction";
@@ -281,6 +311,7 @@ namespace ALRIMEX.Web.Main {
             public const string ShowExportImportStructs = "ShowExportImportStructs";
             public const string ShowImportRejects = "ShowImportRejects";
             public const string ShowPropositions = "ShowPropositions";
+            public const string ShowSelected = "ShowSelected";
             public const string Sort = "Sort";
             public const string StartsWith = "StartsWith";
             public const string StatementAddedSuccessfully = "StatementAddedSuccessfully";
@@ -317,6 +348,7 @@ namespace ALRIMEX.Web.Main {
             public const string WidgetEditorHandlerDisplayName = "WidgetEditorHandlerDisplayName";
             public const string Widgets = "Widgets";
             public const string XEyeControl = "XEyeControl";
+            public const string XEyeOnOff = "XEyeOnOff";
             public const string XRTTreasury = "XRTTreasury";
             public const string Yes = "Yes";
 
@@ -335,7 +367,10 @@ namespace ALRIMEX.Web.Main {
         public static string Activate => Keys_SR.GetString("Activate");
         public static string Activation => Keys_SR.GetString("Activation");
         public static string ActivationErrMsg => Keys_SR.GetString("ActivationErrMsg");
+        public static string AddColumn => Keys_SR.GetString("AddColumn");
         public static string AddCondition => Keys_SR.GetString("AddCondition");
+        public static string AddedColumns => Keys_SR.GetString("AddedColumns");
+        public static string AdvancedMode => Keys_SR.GetString("AdvancedMode");
         public static string Aggregate => Keys_SR.GetString("Aggregate");
         public static string AlreadyCancelled => Keys_SR.GetString("AlreadyCancelled");
         public static string AlreadyReconciled => Keys_SR.GetString("AlreadyReconciled");
@@ -353,6 +388,7 @@ namespace ALRIMEX.Web.Main {
         public static string Caption => Keys_SR.GetString("Caption");
         public static string ChangeByBatch => Keys_SR.GetString("ChangeByBatch");
         public static string ChangeCodeAndContinue => Keys_SR.GetString("ChangeCodeAndContinue");
+        public static string Chart => Keys_SR.GetString("Chart");
         public static string ChartTemplate => Keys_SR.GetString("ChartTemplate");
         public static string ChooseStructForExport => Keys_SR.GetString("ChooseStructForExport");
         public static string ChooseStructForImport => Keys_SR.GetString("ChooseStructForImport");
@@ -380,16 +416,19 @@ namespace ALRIMEX.Web.Main {
         public static string ColorWhite => Keys_SR.GetString("ColorWhite");
         public static string ColumnFormat => Keys_SR.GetString("ColumnFormat");
         public static string Columns => Keys_SR.GetString("Columns");
+        public static string ColumnsConfiguration => Keys_SR.GetString("ColumnsConfiguration");
         public static string Comments => Keys_SR.GetString("Comments");
         public static string CommentsAddingFailedMsg => Keys_SR.GetString("CommentsAddingFailedMsg");
         public static string CommentsDeletingFailedMsg => Keys_SR.GetString("CommentsDeletingFailedMsg");
         public static string CommentsUpdatingFailedMsg => Keys_SR.GetString("CommentsUpdatingFailedMsg");
         public static string Condition => Keys_SR.GetString("Condition");
+        public static string ConditionalFormatting => Keys_SR.GetString("ConditionalFormatting");
         public static string ConditionFormat => Keys_SR.GetString("ConditionFormat");
         public static string Contains => Keys_SR.GetString("Contains");
         public static string ContinueEditing => Keys_SR.GetString("ContinueEditing");
         public static string Copy => Keys_SR.GetString("Copy");
         public static string CopyCheckBoxText => Keys_SR.GetString("CopyCheckBoxText");
+        public static string Copyright => Keys_SR.GetString("Copyright");
         public static string Create => Keys_SR.GetString("Create");
         public static string CreateBankCancellation => Keys_SR.GetString("CreateBankCancellation");
         public static string CreateGeneration => Keys_SR.GetString("CreateGeneration");
@@ -417,6 +456,7 @@ namespace ALRIMEX.Web.Main {
         public static string DeleteAll => Keys_SR.GetString("DeleteAll");
         public static string DeleteFile => Keys_SR.GetString("DeleteFile");
         public static string Description => Keys_SR.GetString("Description");
+        public static string Detail => Keys_SR.GetString("Detail");
         public static string Details => Keys_SR.GetString("Details");
         public static string DialogButtonSeparator => Keys_SR.GetString("DialogButtonSeparator");
         public static string DialogInsert => Keys_SR.GetString("DialogInsert");
@@ -474,6 +514,7 @@ namespace ALRIMEX.Web.Main {
         public static string GetGridExcel => Keys_SR.GetString("GetGridExcel");
         public static string GetGridPdf => Keys_SR.GetString("GetGridPdf");
         public static string GetReport => Keys_SR.GetString("GetReport");
+        public static string GetTicket => Keys_SR.GetString("GetTicket");
         public static string GreaterThan => Keys_SR.GetString("GreaterThan");
         public static string GreaterThanOrEqual => Keys_SR.GetString("GreaterThanOrEqual");
         public static string GroupingAggregate => Keys_SR.GetString("GroupingAggregate");
@@ -481,6 +522,11 @@ namespace ALRIMEX.Web.Main {
         public static string ID => Keys_SR.GetString("ID");
         public static string ImageAltText => Keys_SR.GetString("ImageAltText");
         public static string ImageWebAddress => Keys_SR.GetString("ImageWebAddress");
+        public static string ImportAction => Keys_SR.GetString("ImportAction");
+        public static string ImportActionDetails => Keys_SR.GetString("ImportActionDetails");
+        public static string ImportActionExtenders => Keys_SR.GetString("ImportActionExtenders");
+        public static string ImportActionUDFs => Keys_SR.GetString("ImportActionUDFs");
+        public static string ImportAs => Keys_SR.GetString("ImportAs");
         public static string ImportByStruct => Keys_SR.GetString("ImportByStruct");
         public static string ImportFromJson => Keys_SR.GetString("ImportFromJson");
         public static string Indent => Keys_SR.GetString("Indent");
@@ -492,6 +538,7 @@ namespace ALRIMEX.Web.Main {
         public static string InvalidFileType => Keys_SR.GetString("InvalidFileType");
         public static string JsonSubGroup => Keys_SR.GetString("JsonSubGroup");
         public static string JustifyCenter => Keys_SR.GetString("JustifyCenter");
+        public static string Compare => Keys_SR.GetString("Compare");
         public static string JustifyFull => Keys_SR.GetString("JustifyFull");
         public static string JustifyLeft => Keys_SR.GetString("JustifyLeft");
         public static string JustifyRight => Keys_SR.GetString("JustifyRight");
@@ -509,8 +556,20 @@ namespace ALRIMEX.Web.Main {
         public static string LinkToolTip => Keys_SR.GetString("LinkToolTip");
         public static string LinkWebAddress => Keys_SR.GetString("LinkWebAddress");
         public static string LinksPortlet => Keys_SR.GetString("LinksPortlet");
+        public static string LinksPortletAddAdditionalLink => Keys_SR.GetString("LinksPortletAddAdditionalLink");
         public static string LinksPortletAddEntity => Keys_SR.GetString("LinksPortletAddEntity");
+        public static string LinksPortletAddNewEntity => Keys_SR.GetString("LinksPortletAddNewEntity");
+        public static string LinksPortletAddNewTask => Keys_SR.GetString("LinksPortletAddNewTask");
+        public static string LinksPortletCancel => Keys_SR.GetString("LinksPortletCancel");
         public static string LinksPortletCard => Keys_SR.GetString("LinksPortletCard");
+        public static string LinksPortletEdit => Keys_SR.GetString("LinksPortletEdit");
+        public static string LinksPortletRemoveLink => Keys_SR.GetString("LinksPortletRemoveLink");
+        public static string LinksPortletRemoveTaskLink => Keys_SR.GetString("LinksPortletRemoveTaskLink");
+        public static string LinksPortletSave => Keys_SR.GetString("LinksPortletSave");
+        public static string LinksPortletSelectEntity => Keys_SR.GetString("LinksPortletSelectEntity");
+        public static string LinksPortletToEntityCard => Keys_SR.GetString("LinksPortletToEntityCard");
+        public static string LinksPortletToLedgerAction => Keys_SR.GetString("LinksPortletToLedgerAction");
+        public static string LinksPortletToSameTask => Keys_SR.GetString("LinksPortletToSameTask");
         public static string LogOff => Keys_SR.GetString("LogOff");
         public static string LogOn => Keys_SR.GetString("LogOn");
         public static string ManualCancelResMsg => Keys_SR.GetString("ManualCancelResMsg");
@@ -537,6 +596,7 @@ namespace ALRIMEX.Web.Main {
         public static string Not => Keys_SR.GetString("Not");
         public static string NotEqual => Keys_SR.GetString("NotEqual");
         public static string NotNull => Keys_SR.GetString("NotNull");
+        public static string NRecordsSelected => Keys_SR.GetString("NRecordsSelected");
         public static string Null => Keys_SR.GetString("Null");
         public static string OR => Keys_SR.GetString("OR");
         public static string OperationFailed => Keys_SR.GetString("OperationFailed");
@@ -558,11 +618,13 @@ namespace ALRIMEX.Web.Main {
         public static string Period => Keys_SR.GetString("Period");
         public static string PersonalAccountSettings => Keys_SR.GetString("PersonalAccountSettings");
         public static string PreCancellation => Keys_SR.GetString("PreCancellation");
+        public static string PredefinedColumns => Keys_SR.GetString("PredefinedColumns");
         public static string PreReconcile => Keys_SR.GetString("PreReconcile");
         public static string Print => Keys_SR.GetString("Print");
         public static string PrintAllExcel => Keys_SR.GetString("PrintAllExcel");
         public static string PrintAllPdf => Keys_SR.GetString("PrintAllPdf");
         public static string PropertyPath => Keys_SR.GetString("PropertyPath");
+        public static string QuickFilterConfig => Keys_SR.GetString("QuickFilterConfig");
         public static string Reconcile => Keys_SR.GetString("Reconcile");
         public static string ReconcileAction => Keys_SR.GetString("ReconcileAction");
         public static string ReconcileCancelAction => Keys_SR.GetString("ReconcileCancelAction");
@@ -600,6 +662,7 @@ namespace ALRIMEX.Web.Main {
         public static string ShowExportImportStructs => Keys_SR.GetString("ShowExportImportStructs");
         public static string ShowImportRejects => Keys_SR.GetString("ShowImportRejects");
         public static string ShowPropositions => Keys_SR.GetString("ShowPropositions");
+        public static string ShowSelected => Keys_SR.GetString("ShowSelected");
         public static string Sort => Keys_SR.GetString("Sort");
         public static string StartsWith => Keys_SR.GetString("StartsWith");
         public static string StatementAddedSuccessfully => Keys_SR.GetString("StatementAddedSuccessfully");
@@ -636,6 +699,7 @@ namespace ALRIMEX.Web.Main {
         public static string WidgetEditorHandlerDisplayName => Keys_SR.GetString("WidgetEditorHandlerDisplayName");
         public static string Widgets => Keys_SR.GetString("Widgets");
         public static string XEyeControl => Keys_SR.GetString("XEyeControl");
+        public static string XEyeOnOff => Keys_SR.GetString("XEyeOnOff");
         public static string XRTTreasury => Keys_SR.GetString("XRTTreasury");
         public static string Yes => Keys_SR.GetString("Yes");
     }

@@ -197,12 +197,12 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
         private static TEntity GetById(TId id)
         {
-            return IocContainer.Get<IRepository<TEntity, TId>>().Get(id, EagerLoadingMode.LoadAll);
+            return IocContainer.Get<IRepository<TEntity, TId>>().Get(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
         }
 
         private static EntityWithExtenders<TEntity, TId> GetWithExtenders(TId id)
         {
-            return IocContainer.Get<IRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.LoadAll);
+            return IocContainer.Get<IRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
         }
 
         private EntityWithExtenders<TDeactivationViewModel, TId> GetEntity(TId id, bool forDeactivation)
@@ -212,7 +212,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
             SetViewModelConfiguratorInfo(typeof(TDeactivationViewModelConfigurator));
 
-            var entity = IocContainer.Get<IRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.LoadAll);
+            var entity = IocContainer.Get<IRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
             var viewModel = CreateNewTemplateWithExtenders<TEntity, TId, TDeactivationViewModel>(entity);
 
             // Activation cards do not support UDFs on the deactivation model. Any UDFs are cleared
@@ -358,7 +358,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             }
             // res stays null only when the transaction finished without an exception. The client
             // then receives JSON with the Index URL to navigate to.
-            var result = res ?? IxnedorBaseController.Json(new { url = Url.Action(nameof(Index)) });
+            var result = res ?? IxnedorBaseController.Json(new { url = Url.Action("Index") });
             return result;
         }
 
@@ -367,15 +367,15 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             if (model == null) throw new ArgumentNullException(nameof(model));
             base.FillActions(model);
 
-            model.AddSubmenuAction(() => DeactivateEntity(default(TId)), ActionSelectionType.GuidOrId, MiroLin.Web.SR.More, false,
+            model.AddSubmenuAction(() => DeactivateEntity(default(TId)), ActionSelectionType.Single, MiroLin.Web.SR.More, false,
                     false, null, true, int.MinValue, -2147483644,
-                    null, null, ControllerNamespace, ControllerName, ButtonType.Default, null, null)
+                    null, null, ControllerNamespace, ControllerName, ButtonType.Tetriary, null, null)
                 .SetSubGroupName(() => SR.Activation)
                 .SetClientFunction("braderex.moduleData[\"braderex.deactivation\"].instance.openCard");
 
-            model.AddSubmenuAction(() => ActivateEntity(default(TId)), ActionSelectionType.GuidOrId, MiroLin.Web.SR.More, false,
+            model.AddSubmenuAction(() => ActivateEntity(default(TId)), ActionSelectionType.Single, MiroLin.Web.SR.More, false,
                     false, null, true, int.MinValue, -2147483644, null,
-                    null, ControllerNamespace, ControllerName, ButtonType.Default, null, null)
+                    null, ControllerNamespace, ControllerName, ButtonType.Tetriary, null, null)
                 .SetSubGroupName(() => SR.Activation)
                 .SetClientFunction("braderex.moduleData[\"braderex.deactivation\"].instance.openCard");
         }
@@ -411,7 +411,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         public ActionResult ActivationDeactivationError(TId id, bool isErrorForDeactivation, IEnumerable<string> reasonMessages)
         {
             // Without a redirect target, the error page returns to the controller's Index.
-            var returnUrl = GetRedirect() ?? Url.Action(nameof(Index));
+            var returnUrl = GetRedirect() ?? Url.Action("Index");
             var ent = GetById(id);
 
             var entityCaption = LocalizationHelper.GetEntityCaption(typeof(TEntityVM));

@@ -6,6 +6,8 @@ using MiroLin.Tech.BL.Users;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Extenders;
+using MiroLin.Web.Controllers.Tools;
+using ALRIMEX.Web.Main.Localization;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 
 namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
@@ -41,7 +43,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         protected IList<ConfigurationProfileItem> GetCurrentUserProfileItems()
         {
-            return MiroLin.Tech.BL.Users.User.GetCurrentUserProfiles().Select(p => new ConfigurationProfileItem
+            return IocContainer.Get<IUserSession>().CurrentUser.Entity.GetCurrentUserProfiles().Select(p => new ConfigurationProfileItem
             {
                 Id = p.Id,
                 Name = p.Code,
@@ -62,7 +64,22 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         /// </summary>
         private string _savedConfigSuffix = "NotInited";
         protected string SavedConfigSuffix => _savedConfigSuffix == "NotInited"
-                ? _savedConfigSuffix = GetType().GetTaskControl().SavedConfigSuffix
+                ? _savedConfigSuffix = ControllersMetadata.GetTaskControl(GetType()).SavedConfigSuffix
                 : _savedConfigSuffix;           
+
+        protected string GetAHref(Uri url, string name = null)
+        {
+            return ControllerTools.GetAHref(url, name ?? this.GetControllerLocalizedName());
+        }
+
+        protected string GetAHrefForCurrentUrl(string name = null)
+        {
+            return GetAHref(Request.Url, name);
+        }
+
+        protected string GetAHrefForReferer(string name = null)
+        {
+            return GetAHref(Request.UrlReferrer, name);
+        }
     }
 }

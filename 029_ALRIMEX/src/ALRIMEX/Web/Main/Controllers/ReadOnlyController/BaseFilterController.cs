@@ -102,18 +102,18 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         [ReadOnlyContext]
         public virtual ActionResult FilterConfiguration(string filterId)
         {
-            return EmptyActResult;
+            return _emptyActResult;
         }
 
         [ReadOnlyContext]
         public virtual ActionResult FilterConfigurationTab(long filterId)
         {
-            return EmptyActResult;
+            return _emptyActResult;
         }
 
         public virtual ActionResult QuickFilterConfigurationTab(string model)
         {
-            return EmptyActResult;
+            return _emptyActResult;
         }
 
         [ReadOnlyContext]
@@ -127,7 +127,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             {
                 // Each id is loaded separately with eager loading, so one query runs per selected
                 // entity.
-                var entities = ids.Select(id => RepositoryHelper.Get(EntityType, id, EagerLoadingMode.Eager)).ToList();
+                var entities = ids.Select(id => RepositoryHelper.Get(EntityType, id, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations))).ToList();
                 templates = templates.Where(x => !x.IsSubTicket && (x.Condition == null || entities.All(e => x.Condition.IsTrueFor(e)))).ToList();
             }
 
@@ -176,7 +176,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         [HttpPost]
         public virtual ActionResult SaveFilterConfiguration(string model)
         {
-            return EmptyActResult;
+            return _emptyActResult;
         }
 
         protected object GetTempFilter()
@@ -209,7 +209,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     // if a Matrix2D filter has no condition.
                     if (IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>()
                                    .Queryable.Where(f => f.Id == id).Select(f => f.FilterType).First() !=
-                                   FilterType.Matrix2D)
+                                   FilterType.Condition)
                     {
                         return;
                     }
@@ -374,7 +374,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         public virtual ActionResult ProcessBatchTaskErrors(IDictionary<TId, string> fullErrorMessagesList, string redirectUrl)
         {
-            return EmptyActResult;
+            return _emptyActResult;
         }
         #endregion
 
@@ -382,21 +382,6 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         public IEnumerable<TaskConfigurationItem> GetFilterList(long selectedFilterId)
         {
             return FilterHelper.GetFiltersForList(ControllerContext, selectedFilterId, GetRequiredFilters());
-        }
-
-        protected string GetAHref(Uri url, string name = null)
-        {
-            return ControllerTools.GetAHref(url, name ?? this.GetControllerLocalizedName());
-        }
-
-        protected string GetAHrefForCurrentUrl(string name = null)
-        {
-            return GetAHref(Request.Url, name);
-        }
-
-        protected string GetAHrefForReferer(string name = null)
-        {
-            return GetAHref(Request.UrlReferrer, name);
         }
 
         protected void LogReloadGrid()
@@ -458,7 +443,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             }
             else
             {
-                dashboard = IocContainer.Get<IRepository<Dashboard, long>>().Get(dashboardId, EagerLoadingMode.Eager);
+                dashboard = IocContainer.Get<IRepository<Dashboard, long>>().Get(dashboardId, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations));
                 if (dashboard == null)
                 {
                     return;
@@ -481,13 +466,13 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     IsMimimised = false,
                     ReferenceTaskId = null,
                     Owner = dashboard,
-                    Type = PortletType.ItemsList
+                    Type = PortletType.ListOfLinks
                 };
                 dashboard.Portlets.Add(portlet);
             }
             else
             {
-                portlet = IocContainer.Get<IRepository<Portlet, long>>().Get(portletId, EagerLoadingMode.Eager);
+                portlet = IocContainer.Get<IRepository<Portlet, long>>().Get(portletId, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations));
                 if (portlet == null)
                 {
                     return;
@@ -548,7 +533,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                         throw new BLException(SR.ErrorPublicDashEditRight);
                     }
                     break;
-                case UserProfileType.Private:
+                case UserProfileType.Personal:
                     if (!isGranted(typeof(ManagePrivateDashboardRight)))
                     {
                         throw new BLException(SR.ErrorPrivateDashEditRight);
@@ -570,14 +555,14 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             // Information boards do not count when deciding whether a column is empty, but once
             // any other portlet is in the column, the maximum is taken over all its portlets. For
             // example, positions 1 and 4 give 5, and a column with no other portlets gives 1.
-            return dashboard.Portlets.Any(x => x.Type != PortletType.InformationBoard && x.Column == columnNum)
+            return dashboard.Portlets.Any(x => x.Type != PortletType.Info && x.Column == columnNum)
                 ? dashboard.Portlets.Where(p => p.Column == columnNum).Max(p => p.Position) + 1
                 : 1;
         }
 
         protected virtual void PrepareViewModel(Type vmConfigType, string prefix = null)
         {
-            var info = SetViewModelConfiguratorInfo(vmConfigType, null, new ViewModelVariationParameters
+            SetViewModelConfiguratorInfo(vmConfigType, null, new ViewModelVariationParameters
             {
                 AdditionalControllerInfo = new BaseAdditionalControllerInfo(),
                 ControllerParameterNamePrefix = prefix

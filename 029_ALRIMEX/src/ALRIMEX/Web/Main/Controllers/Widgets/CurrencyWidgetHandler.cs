@@ -10,7 +10,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
     /// <summary>
     /// Parameterless widget that only renders its partial view.
     /// </summary>
-    public class CurrencyWidgetHandler : BaseController.IxnedorBaseController, IWidgetHandler
+    public class CurrencyWidgetHandler : IxnedorBaseController, IWidgetHandler
     {
         public PartialViewResult GetWidgetView(IReadOnlyDictionary<string, string> parameters, UrlHelper urlHelper)
         {
@@ -28,6 +28,6 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
         public string Description => SR.CurrencyWidgetHandlerDescription;
         public string WidgetGroupDisplayName => "";
         public bool NeededRightsGranted => true;
-        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Standard;
+        public WidgetTypeEnum WidgetType => WidgetTypeEnum.Generic;
     }
 }

@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +19,7 @@ using ALRIMEX.Web.Main.Controllers;
 using static MiroLin.Tools.PooledStringBuilder;
 using System.ComponentModel.DataAnnotations;
 using TreeType = MiroLin.Web.Extenders.TreeType;
+using Filter = MiroLin.Tech.BL.RecEngine.Filter;
 
 namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
 {
@@ -44,7 +46,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
         /// resolved lazily through the delegate. The column span of 2 matches the Ent2 variant.
         /// </summary>
         protected PropertyMetadataDescriptor InitializeEnt1PropertyPath(PropertyMetadataDescriptor descriptor,
-            TreeType treeType = TreeType.UserEntity | TreeType.System, bool isRequired = true)
+            TreeType treeType = TreeType.PropertiesWithExt, bool isRequired = true)
         {
             descriptor.SetRequired(isRequired)
                 .SetDisplayName(SR.PropertyPath)
@@ -62,7 +64,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
         /// Same setup as the Ent1 variant but rooted at TEnt2; keep the two in step.
         /// </summary>
         protected PropertyMetadataDescriptor InitializeEnt2PropertyPath(PropertyMetadataDescriptor descriptor,
-            TreeType treeType = TreeType.UserEntity | TreeType.System, bool isRequired = true)
+            TreeType treeType = TreeType.PropertiesWithExt, bool isRequired = true)
         {
             descriptor.SetRequired(isRequired)
                 .SetDisplayName(SR.PropertyPath)
@@ -129,7 +131,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
             }
 
             sb.Append("];");
-            return GetStringAndRelease(sb);
+            return sb.GetStringAndRelease();
         }
 
         protected bool IsToSkipStatement(HtmlHelper html, RuleType[] actualRuleTypes, Expression<Func<EntityWithExtenders<TRuleVM, long>, RuleType>> expr)

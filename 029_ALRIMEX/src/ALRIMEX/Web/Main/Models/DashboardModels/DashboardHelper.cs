@@ -161,7 +161,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 			gridPortletConfigModel = null;
 			if (handler == null)
 				return false;
-			var controller = handler.ControllerType.GetControllerInstance();
+			var controller = ControllerTools.GetControllerInstance(handler.ControllerType);
 			if (controller == null)
 				return false;
 			try {
@@ -185,7 +185,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 			if (dashboard.IsPredefined)
 				throw new BLException(SR.ErrorPredefinedDashEdit);
 			switch (dashboard.Profile.Type) {
-				case UserProfileType.GroupUserProfile:
+				case UserProfileType.Group:
 					if (!IXNEDORHelper.IsRightGranted<DashboardManagementRights, ManageGroupDashboardRight>(dashboard))
 						throw new NoFunctionalRightException(SR.ErrorGroupDashEditRight);
 					// A group dashboard also has to belong to the current user's own group
@@ -193,11 +193,11 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 					if (dashboard.Profile != IocContainer.Get<IUserSession>().CurrentUser.Entity.GroupProfile)
 						throw new BLException(SR.ErrorGroupDashEdit);
 					break;
-				case UserProfileType.PublicUserProfile:
+				case UserProfileType.Public:
 					if (!IXNEDORHelper.IsRightGranted<DashboardManagementRights, ManagePublicDashboardRight>(dashboard))
 						throw new NoFunctionalRightException(SR.ErrorPublicDashEditRight);
 					break;
-				case UserProfileType.PrivateUserProfile:
+				case UserProfileType.Personal:
 					if (!IXNEDORHelper.IsRightGranted<DashboardManagementRights, ManagePrivateDashboardRight>(dashboard))
 						throw new NoFunctionalRightException(SR.ErrorPrivateDashEditRight);
 					if (dashboard.Profile != IocContainer.Get<IUserSession>().CurrentUser.Entity.PrivateProfile)
@@ -236,7 +236,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 					.GroupBy(x => x.Localization)
 					.Select(g => g.First()); // Remove duplicates
 
-				var moduleNode = new DropDownTreeData(TickType.Any.ToString(), located.NameLocalized, 0, DropDownTreeData.TreeItemTypeEnum.Node, new List<DropDownTreeData>());
+				var moduleNode = new DropDownTreeData(TickType.Any.ToString(), located.NameLocalized, 0, DropDownTreeData.TreeItemTypeEnum.Module, new List<DropDownTreeData>());
 				root.AddItem(moduleNode);
 
 				var nodes = query.GroupBy(x => x.Category.CategoryCode);
@@ -247,7 +247,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 					foreach (var e in grouping.OrderBy(x => x.Category.EntityOrder)) {
 						// An entity gets a leaf only if it has an entity controller.
 						if (ControllerTools.GetEntityControllerName(ClassesByIdRegistry.GetTypeById(e.EntityId)) != null) {
-							var entityLeaf = new DropDownTreeData(e.EntityId, e.Localization, e.Category.EntityOrder, DropDownTreeData.TreeItemTypeEnum.Leaf, null);
+							var entityLeaf = new DropDownTreeData(e.EntityId, e.Localization, e.Category.EntityOrder, DropDownTreeData.TreeItemTypeEnum.Entity, null);
 							categoryRoot.AddItem(entityLeaf);
 						}
 					}
@@ -264,7 +264,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 		/// none.
 		/// </summary>
 		static DropDownTreeData InsertIntoBestPlaceInTree(IEntityCategory category, DropDownTreeData masterRoot) {
-			var rez = new DropDownTreeData(category.CategoryUID.ToString(), category.Display, 0, DropDownTreeData.TreeItemTypeEnum.Leaf, new List<DropDownTreeData>());
+			var rez = new DropDownTreeData(category.CategoryUID.ToString(), category.Display, 0, DropDownTreeData.TreeItemTypeEnum.Entity, new List<DropDownTreeData>());
 
 			// Simplest case - category is already in the tree
 			if (TryFindNode(masterRoot, rez.Id, out var sameLevelNode)) {
@@ -292,7 +292,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 						return rez;
 					}
 				}
-				var currentRootNode = new DropDownTreeData(cat.CategoryUID.ToString(), cat.Display, 0, DropDownTreeData.TreeItemTypeEnum.Leaf, new List<DropDownTreeData>());
+				var currentRootNode = new DropDownTreeData(cat.CategoryUID.ToString(), cat.Display, 0, DropDownTreeData.TreeItemTypeEnum.Entity, new List<DropDownTreeData>());
 				currentRootNode.AddItem(addedBottomNode);
 				addedBottomNode = currentRootNode;
 			}
@@ -335,40 +335,40 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 			#region Implementation of IComparer<in Dashboard>
 			public int Compare(Dashboard x, Dashboard y) {
 				int n1;
-				if (x.Profile.Type == UserProfileType.PrivateUserProfile && x.IsDefault && !x.IsPredefined)
+				if (x.Profile.Type == UserProfileType.Personal && x.IsDefault && !x.IsPredefined)
 					n1 = 9;
-				else if (x.Profile.Type == UserProfileType.PrivateUserProfile && x.IsDefault && x.IsPredefined)
+				else if (x.Profile.Type == UserProfileType.Personal && x.IsDefault && x.IsPredefined)
 					n1 = 8;
-				else if (x.Profile.Type == UserProfileType.GroupUserProfile && x.IsDefault && !x.IsPredefined)
+				else if (x.Profile.Type == UserProfileType.Group && x.IsDefault && !x.IsPredefined)
 					n1 = 7;
-				else if (x.Profile.Type == UserProfileType.GroupUserProfile && x.IsDefault && x.IsPredefined)
+				else if (x.Profile.Type == UserProfileType.Group && x.IsDefault && x.IsPredefined)
 					n1 = 6;
 				else if (x.IsDefault && !x.IsPredefined)
 					n1 = 5;
 				else if (x.IsDefault && x.IsPredefined)
 					n1 = 4;
-				else if (x.Profile.Type == UserProfileType.PrivateUserProfile)
+				else if (x.Profile.Type == UserProfileType.Personal)
 					n1 = 2;
-				else if (x.Profile.Type == UserProfileType.GroupUserProfile)
+				else if (x.Profile.Type == UserProfileType.Group)
 					n1 = 1;
 				else
 					n1 = 0;
 				int n2;
-				if (y.Profile.Type == UserProfileType.PrivateUserProfile && y.IsDefault && !y.IsPredefined)
+				if (y.Profile.Type == UserProfileType.Personal && y.IsDefault && !y.IsPredefined)
 					n2 = 9;
-				else if (y.Profile.Type == UserProfileType.PrivateUserProfile && y.IsDefault && y.IsPredefined)
+				else if (y.Profile.Type == UserProfileType.Personal && y.IsDefault && y.IsPredefined)
 					n2 = 8;
-				else if (y.Profile.Type == UserProfileType.GroupUserProfile && y.IsDefault && !y.IsPredefined)
+				else if (y.Profile.Type == UserProfileType.Group && y.IsDefault && !y.IsPredefined)
 					n2 = 7;
-				else if (y.Profile.Type == UserProfileType.GroupUserProfile && y.IsDefault && y.IsPredefined)
+				else if (y.Profile.Type == UserProfileType.Group && y.IsDefault && y.IsPredefined)
 					n2 = 6;
 				else if (y.IsDefault && !y.IsPredefined)
 					n2 = 5;
 				else if (y.IsDefault && y.IsPredefined)
 					n2 = 4;
-				else if (y.Profile.Type == UserProfileType.PrivateUserProfile)
+				else if (y.Profile.Type == UserProfileType.Personal)
 					n2 = 2;
-				else if (y.Profile.Type == UserProfileType.GroupUserProfile)
+				else if (y.Profile.Type == UserProfileType.Group)
 					n2 = 1;
 				else
 					n2 = 0;
