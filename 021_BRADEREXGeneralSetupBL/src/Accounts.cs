@@ -10,6 +10,7 @@ using Newtonsoft.Json;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using NHibernate.Validator.Cfg.Loquacious;
+using NHibernate.Validator.Engine;
 namespace BRADEREX.GeneralSetup.BL
 {
 	// Accounts and their identifiers, written from IRealAccount, RealAccountHelper, the NHibernate maps, validators and view models.
@@ -38,14 +39,58 @@ namespace BRADEREX.GeneralSetup.BL
 		public virtual Guid IdentifierGroup { get; set; }
 
 		/// <summary>Stores the value and splits off the IBAN ('k') and national ('x') check digits the fields mask marks.</summary>
-		public virtual void SetValue(string value, string fieldsMask)
+		public virtual void SetValue(string value, string fieldsMask) => BankAccountIdentifierBaseHlp.SetValue(value, fieldsMask, this);
+	}
+
+	/// <summary>Value handling shared by every kind of account identifier, stored or not.</summary>
+	public static class BankAccountIdentifierBaseHlp
+	{
+		/// <summary>Stores the value and splits off the IBAN ('k') and national ('x') check digits the fields mask marks.</summary>
+		public static void SetValue(string value, string fieldsMask, IBankAccountIdentifierBase identifier)
 		{
-			Value = value;
+			identifier.Value = value;
 			bool mapped = value != null && fieldsMask != null && fieldsMask.Length == value.Length;
 			string Pick(Func<char, bool> take) => mapped ? new string(value.Where((c, i) => take(fieldsMask[i])).ToArray()) : null;
-			CSIban = Pick(m => m == 'k');
-			CSNational = Pick(m => m == 'x');
-			ValueNoCS = mapped ? Pick(m => m != 'k' && m != 'x') : value;
+			identifier.CSIban = Pick(m => m == 'k');
+			identifier.CSNational = Pick(m => m == 'x');
+			identifier.ValueNoCS = mapped ? Pick(m => m != 'k' && m != 'x') : value;
+		}
+
+		/// <summary>The value without spaces; a format that does not accept it is replaced by the first (by priority) that does.</summary>
+		public static string GetValidIdentifierValue(string value, IBankAccountIdentifier identifier, ref AccountFormat format)
+		{
+			value = value?.Replace(" ", "");
+			if (string.IsNullOrEmpty(value) || (format != null && IsValueValid(value, false, identifier, format, out _, out _)))
+				return value;
+			var v = value;
+			format = IocContainer.Get<IRepository<AccountFormat, short>>().Queryable.OrderBy(f => f.Priority).ToList()
+				.FirstOrDefault(f => IsValueValid(v, false, identifier, f, out _, out _)) ?? format;
+			return value;
+		}
+
+		/// <summary>Checks the value against the format's mask for the identifier's type; the errors go to validationContext.</summary>
+		public static bool IsValueValid(string value, bool validateChecksum, IBankAccountIdentifier identifier, AccountFormat format,
+			out ConstraintValidatorContext validationContext, out bool isRealValid)
+		{
+			validationContext = new ConstraintValidatorContext(nameof(identifier.Value), null);
+			isRealValid = false;
+			if (format == null || value == null) return false;
+			var model = new AccountFormatModel(format);
+			bool valid;
+			switch (identifier.IdentifierType)
+			{
+				case AccountIDType.Iban:
+					valid = IBANValidator.IsValidIBAN(value, model.IBANCharsMask, model.IBANFieldsMask, format.Country?.Id, validateChecksum, out isRealValid, validationContext, nameof(identifier.Value), typeof(SR));
+					break;
+				case AccountIDType.Local:
+					valid = IBANValidator.IsValidBBAN(value, model.BBANCharsMask, model.BBANFieldsMask, format.Country?.Id, validateChecksum, out isRealValid, validationContext, nameof(identifier.Value), typeof(SR));
+					break;
+				default:
+					valid = model.FreeFormSupported && IBANValidator.IsValidFree(value, model.FreeCharsMask, model.FreeFieldsMask, format.Country?.Id, validationContext, nameof(identifier.Value), typeof(SR));
+					isRealValid = valid;
+					break;
+			}
+			return valid;
 		}
 	}
 

@@ -262,6 +262,19 @@ namespace BRADEREX.Cash.BL.Data
         [Display(Name = "IntercoUseChart", ResourceType = typeof(SR))]
         public virtual bool UseIntercoChart { get; set; }
 
+        /// <summary>
+        /// The balance flags belong to the balance engine once the flow lies on or before its account's initial
+        /// balance (in either date dimension): the initial balance has set them.
+        /// </summary>
+        public virtual bool IsBalanceFlagsReadOnly()
+        {
+            if (Account == null) return false;
+            var balanceRepo = IocContainer.Get<IAccountCfBalanceRepository>();
+            var ibTrnDate = balanceRepo.GetInitialBalanceDate(Account.Id);
+            var ibValueDate = balanceRepo.GetInitialBalanceDate(Account.Id, true);
+            return TrnDate <= ibTrnDate || ValueDate <= ibValueDate;
+        }
+
         private static Account2Cash GetIntercoAcc(CashFlow src)
         {
             var mainCompanyId = src.Account?.Master.AccOwner.Id;

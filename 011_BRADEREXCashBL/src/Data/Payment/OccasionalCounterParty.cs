@@ -190,7 +190,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		public void SetValue(string value, string fieldsMask)
 		{
 			//BankAccountIdentifierBaseHlp methods are static by design!
-			BankAccountIdentifierBaseHlp.SetValue(value, fieldsMask, this, null);
+			BankAccountIdentifierBaseHlp.SetValue(value, fieldsMask, this);
 		}
 		#endregion
 	}

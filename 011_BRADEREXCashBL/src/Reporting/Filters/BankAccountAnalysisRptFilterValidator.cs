@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Reporting;
@@ -230,6 +232,15 @@ namespace BRADEREX.Cash.BL.Reporting.Filters
             }
 
             return isValid;
+        }
+
+        /// <summary>The set of the current selection must hold at least one entity.</summary>
+        private static bool IsEntitiesValid<T>(ICollection<T> entities, IConstraintValidatorContext validationContext, Expression<Func<BankAccountAnalysisRptFilter, object>> property)
+        {
+            if (entities != null && entities.Count > 0) return true;
+
+            validationContext.AddInvalid(SR.ValidationErrSelectAtLeastOneEntity, property);
+            return false;
         }
 
         private static bool IsAccountForTermsValid(BankAccountAnalysisRptFilter filter, IConstraintValidatorContext validationContext, string message)
