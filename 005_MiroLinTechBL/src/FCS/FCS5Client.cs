@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using Sage.fcs.client;
 
 namespace MiroLin.Tech.BL.FCS
 {
@@ -20,6 +21,21 @@ namespace MiroLin.Tech.BL.FCS
 
         /// <summary>True when the sign-in client is set up beside the application (its config names an authentication server).</summary>
         public static bool IsUsed => GetSCASServerURL("https") != null || GetSCASServerURL("http") != null;
+
+        private readonly SageFcsClient _client = new SageFcsClient();
+
+        /// <summary>A client signed in to the workgroup as this product's service (the certificate the client's config names).</summary>
+        public static FCS5Client GetNewClient(string workgroup)
+        {
+            var res = new FCS5Client();
+            res._client.DoLoginService(new DoLoginServiceReq { servicename = ServiceName.SXA, workgroup = workgroup });
+            return res;
+        }
+
+        /// <summary>The sign-in server's authorization of the signed-in user.</summary>
+        public string LoggedUserToken => (_client.Token as Token)?.SageAuth;
+
+        public string LoggedUserName => (_client.Token as Token)?.SageUsr;
 
         private static string GetServiceHost(string scheme, string service)
         {
