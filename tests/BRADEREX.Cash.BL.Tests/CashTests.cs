@@ -1,0 +1,75 @@
+using System;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.BL.Modularity;
+using MiroLin.Tech.BL.Security;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Setup;
+
+namespace BRADEREX.Cash.BL.Tests
+{
+    /// <summary>Like the batch host's accessor: tests run outside any web request.</summary>
+    public class NoRequestHttpContextAccessor : Microsoft.AspNetCore.Http.IHttpContextAccessor
+    {
+        public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
+    }
+
+    /// <summary>Like the batch host's security manager: no SBy filters in the tests.</summary>
+    public class NoSBySecurityManager : MiroLin.BL.Security.SecurityManager
+    {
+        public override void ReInitializeSBy() { }
+        public override int GetTokenForCurrentContext() => throw new NotSupportedException();
+    }
+
+    public class TestIocInstaller : Castle.MicroKernel.Registration.IWindsorInstaller
+    {
+        public void Install(Castle.Windsor.IWindsorContainer container, Castle.MicroKernel.SubSystems.Configuration.IConfigurationStore store) =>
+            container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton());
+    }
+
+    /// <summary>The Cash module as the programs load it; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
+    [TestClass]
+    public class CashTests
+    {
+        [ClassInitialize]
+        public static void Init(TestContext _)
+        {
+            LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Cash.BL");
+            Model.InitializeContainer();
+            using (IocContainer.BeginScope())
+                IocContainer.Get<IModelHelper>().InitCfg();
+        }
+
+        private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
+            IocContainer.Get<IRepository<T, TId>>().Update(entity);
+
+        /// <summary>A saved cash flow enters its account's balance.</summary>
+        [TestMethod]
+        public void CashFlow_EntersAccountBalance()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var tag = DateTime.Now.Ticks.ToString().Substring(8);
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company " + tag });
+                var bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank " + tag });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch " + tag, Bank = bank });
+                var account = new Account { Code = "A" + tag, Description = "Account " + tag, AccOwner = company, Branch = branch, Currency = eur };
+                var acc2Cash = new Account2Cash { Master = account };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(acc2Cash));
+                var category = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" });
+                var subcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", FlowCategory = category });
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Customer receipt", FlowSubcategory = subcategory });
+                var day = new DateTime(2024, 5, 2);
+                Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = day, ValueDate = day, Description = "Receipt " + tag });
+
+                var balance = IocContainer.Get<IAccountCfBalanceRepository>().GetLastBalance(acc2Cash.Id, true);
+
+                Assert.AreEqual(100m, balance.CurrentBalance);
+            }
+        }
+    }
+}
