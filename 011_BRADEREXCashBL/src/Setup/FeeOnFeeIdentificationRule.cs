@@ -47,7 +47,7 @@ namespace BRADEREX.Cash.BL.Setup
         /// </summary>
         public virtual DateTime? StartDate { get; set; }
 
-        [Display(Name = "DateEnd", ResourceType = typeof(SR))]
+        [Display(Name = "DateEnd", ResourceType = typeof(BRADEREX.Cash.BL.SR))]
         public virtual DateTime? EndDate { get; set; }
 
         /// <summary>
