@@ -1065,7 +1065,9 @@ namespace MiroLin.BL
             // collections of lines: their table; a collection of entities names its link table); with several
             // such registrations the choice follows dictionary enumeration order.
             var tableName = _tableNamesForProp
-              .Where(kv => (kv.Key as PropertyInfo)?.PropertyType is Type t && (t == entity || t.DetermineCollectionElementOrDictionaryValueType() == entity && IsPsevdoComponent(entity)))
+              .Where(kv => (kv.Key as PropertyInfo)?.PropertyType is Type t && (t == entity || t.DetermineCollectionElementOrDictionaryValueType() == entity && IsPsevdoComponent(entity)
+                  // lines of several collections: the one of their owner (others only link to them)
+                  && entity.GetProperty("Owner")?.PropertyType.IsAssignableFrom(kv.Key.DeclaringType) != false))
               .Select(kv => kv.Value)
               .FirstOrDefault();
             return tableName ?? entity.Name.ToUpperInvariant();
