@@ -191,6 +191,7 @@ namespace MiroLin.BL
 
 		private static bool IsMappedEntity(Type t) =>
 			t.IsClass && typeof(IEntity).IsAssignableFrom(t) && !t.IsGenericType
-			&& !MappingConvention.IsNotMapped(t) && !MappingConvention.IsComponent(t) && !t.IsDefined(typeof(MiroLin.Tools.NotInspectTypeAttribute), false);
+			&& !MappingConvention.IsNotMapped(t) && !MappingConvention.IsComponent(t) && !t.IsDefined(typeof(MiroLin.Tools.NotInspectTypeAttribute), false)
+			&& !t.IsDefined(typeof(NonMappedAttribute), true) && !t.GetInterfaces().Any(i => i.IsDefined(typeof(NonMappedAttribute), false));
 	}
 }

@@ -6,6 +6,7 @@ namespace MiroLin.Tech.BL.Security
     /// The password that protects the file-store encryption key (not stored): a new one tells whether the key in use
     /// is still protected by the built-in default password.
     /// </summary>
+    [NonMapped]
     public class CryptoAPIPassword : Entity<int>
     {
         public virtual bool IsDefaultPassword { get; set; } =

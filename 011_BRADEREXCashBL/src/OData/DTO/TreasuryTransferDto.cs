@@ -55,6 +55,7 @@ namespace BRADEREX.Cash.BL.OData.DTO
 
 
 	[DtoEntity(typeof(BalancingTransfer))]
+	[NonMapped]
 	[EntityCategory(typeof(MainDataCategoryCash), default(EntityUsage))]
 	public class TreasuryTransferDTO: IEntityVersioned, IDtoEntity<long>
 	{
