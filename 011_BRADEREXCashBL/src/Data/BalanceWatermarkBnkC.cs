@@ -22,6 +22,7 @@ namespace BRADEREX.Cash.BL.Data
     /// <CreationTime>5.6.2017 17:36:16</CreationTime>
     [DisplayResource(typeof(SR))]
     [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.AllPossible)]
+    [ClassId("D065C891-983F-486E-BAA4-24CD706659A5")]
     public class BalanceWatermarkBnkC : BalanceWatermark<Account2Cash>
     {
     }

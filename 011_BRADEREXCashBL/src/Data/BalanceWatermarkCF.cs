@@ -20,6 +20,7 @@ namespace BRADEREX.Cash.BL.Data
     /// <CreationTime>5.6.2017 17:36:17</CreationTime>
     [DisplayResource(typeof(SR))]
     [EntityCategory(typeof(BalanceCategoryCash), EntityUsage.AllPossible)]
+    [ClassId("324449B8-AE9A-44CD-91E6-18E7E7144362")]
     public class BalanceWatermarkCF : BalanceWatermark<Account2Cash>
     {
     }
