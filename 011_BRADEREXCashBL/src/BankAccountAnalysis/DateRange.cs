@@ -8,7 +8,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
     /// <summary>
     /// A period of whole days, both ends included; an open start or end reaches the earliest or latest date.
     /// </summary>
-    public class DateRange
+    public struct DateRange
     {
         public DateRange(DateTime? start, DateTime? end)
         {
@@ -33,6 +33,21 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
 
         public bool IsInclude(DateTime date) => date.Date >= Start && date.Date <= End;
 
+        /// <summary>Number of days, both ends included.</summary>
+        public int TotalDays => (End - Start).Days + 1;
+
+        /// <summary>Consecutive periods of the given number of months from Start, the last one ending at End.</summary>
+        public IList<DateRange> SplitByPeriod(int months)
+        {
+            var result = new List<DateRange>();
+            for (var start = Start; start <= End; start = start.AddMonths(months))
+            {
+                var end = start.AddMonths(months).AddDays(-1);
+                result.Add(new DateRange(start, end < End ? end : End));
+            }
+            return result;
+        }
+
         public bool IsIntersect(DateTime? start, DateTime? end) =>
             (start ?? DateTime.MinValue).Date <= End && (end ?? DateTime.MaxValue).Date >= Start;
 
@@ -45,6 +60,22 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             if (end.HasValue && end.Value.Date < End) End = end.Value.Date;
             return true;
         }
+
+        /// <summary>Records whose own period includes the date (as a query condition).</summary>
+        public static Expression<Func<T, bool>> GetIntersectPredicate<T>(DateTime date) where T : IDateRangeEntity =>
+            e => (e.StartDate == null || e.StartDate <= date.Date) && (e.DateEnd == null || e.DateEnd >= date.Date);
+
+        /// <summary>Records whose own period meets the range (as a query condition).</summary>
+        public static Expression<Func<T, bool>> GetIntersectPredicate<T>(DateRange range) where T : IDateRangeEntity
+        {
+            var start = range.Start;
+            var end = range.End;
+            return e => (e.StartDate == null || e.StartDate <= end) && (e.DateEnd == null || e.DateEnd >= start);
+        }
+
+        /// <summary>Records whose own period meets the entity's period (as a query condition).</summary>
+        public static Expression<Func<T, bool>> GetIntersectPredicate<T>(IDateRangeEntity entity) where T : IDateRangeEntity =>
+            GetIntersectPredicate<T>(new DateRange(entity.StartDate, entity.DateEnd));
 
         /// <summary>Records whose own period includes the date.</summary>
         public static Func<T, bool> GetIncludePredicate<T>(DateTime date) where T : IDateRangeEntity =>

@@ -77,14 +77,14 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
                 TrnCurrency = Options.Currency,
                 QuotationPlace = account.Master.Currency != Options.Currency ? Options.QuotationPlace : null,
                 TrnAmount = amount,
-                IsDebit = FlowCode.FlowSubcategory.Direction == TrxDirection.Expense,
+                IsDebit = FlowCode.FlowSubcategory.Direction == TrxDirection.Debit,
                 Status = Options.Status,
                 FlowCode = FlowCode,
                 BudgetCode = BudgetCode,
                 TrnDate = trxDate,
                 ValueDate = valDate,
                 Description = string.Format(Cult.Inv(), SR.PremiumForPeriodInterval, Label, Model.AnalysisStartDate.ToShortDateString(), Model.AnalysisEndDate.ToShortDateString()),
-                Origin = new CashFlowOrigin((byte)CashFlowOriginEnum.BAAPremium),
+                Origin = new CashFlowOrigin((byte)PremiumOrigin.ID_VAL),
                 ExternalRef = premiumRef.ToString()
             };
         }

@@ -103,7 +103,7 @@ namespace BRADEREX.Cash.BL.Data
 					var amountColumn = parameters.AddColumn<Cash.BL.Data.BankTransaction, long>(entity => entity.Amount);
 					// ReSharper disable once PossibleNullReferenceException
 					amountColumn.Order = curCalcColumn.Order;
-					amountColumn.Aggregates = curCalcColumn.Aggregates;
+					amountColumn.Aggregate = curCalcColumn.Aggregate;
 					amountColumn.Caption = curCalcColumn.Caption;
 					// Excel decimals for the counter-value amount come from the account's master
 					// currency, not from the transaction currency.
@@ -128,7 +128,7 @@ namespace BRADEREX.Cash.BL.Data
 					var amountColumn = parameters.AddColumn<Cash.BL.Data.BankTransaction, long>(entity => entity.TrnAmount);
 					// ReSharper disable once PossibleNullReferenceException
 					amountColumn.Order = curCalcColumn.Order;
-					amountColumn.Aggregates = curCalcColumn.Aggregates;
+					amountColumn.Aggregate = curCalcColumn.Aggregate;
 					amountColumn.Caption = curCalcColumn.Caption;
 					// Excel decimals for the transaction amount come from TrnCurrency.
 					var trnDecimalsNumberPropertyPath = MiroLin.BL.PropertyPathInfo.New<Cash.BL.Data.BankTransaction>(entity => entity.TrnCurrency.DecimalsNumber);
@@ -217,7 +217,7 @@ namespace BRADEREX.Cash.BL.Data
 					}
 					// The output is a JSON string whose "type" field tells the display which
 					// discrepancy kind it holds.
-					return Serialization.JSON.SerializeObject(valueDateDiscrepancyInfo);
+					return MiroLin.BL.Serialization.JSON.SerializeObject(valueDateDiscrepancyInfo);
 				}, "DiscrepancyByValueDate", SR.DiscrepancyByValueDate, typeof(string));
 			CommissionDiscrepancy = CalculatedColumnConfig<Cash.BL.Data.BankTransaction, long, object>.Create(new[]
 			{
@@ -233,7 +233,7 @@ namespace BRADEREX.Cash.BL.Data
 					bool? subjectToFees = (bool?) p[2];
 					var btcId = (short) p[1];
 					var discrepancy = IocContainer.Get<ICommissionDiscrepancyProvider>().GetDiscrepancy(subjectToFees, accountId, btcId);
-					return Serialization.JSON.SerializeObject(new CommissionDiscrepancyInfo
+					return MiroLin.BL.Serialization.JSON.SerializeObject(new CommissionDiscrepancyInfo
 					{
 						BACS = LocalizationHelper.GetEnumElementCaption(discrepancy.BACS),
 						SXACS = LocalizationHelper.GetEnumElementCaption(discrepancy.SXACS),
@@ -254,7 +254,7 @@ namespace BRADEREX.Cash.BL.Data
 				{
 					// The repository lookup runs once per data object, not once per column or row.
 					// That matters because it calls the repository once for every entry id.
-					ExecOncePerFlag(CalculatedFieldDataFlags.FlowCodes, flowCodesData, () =>
+					ExecOncePerFlag(1, flowCodesData, () =>
 					{
 						var flowCodeRepository = IocContainer.Get<IFlowCodeRepository>();
 						// p[0] is the entry Id, the only sub-property LinkedFlowCodes declares.

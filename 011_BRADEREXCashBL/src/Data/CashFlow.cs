@@ -57,8 +57,8 @@ namespace BRADEREX.Cash.BL.Data
                 // A subcategory that adds in account currency marks the flow as debit; one that
                 // subtracts marks it as credit. Any other direction, or a null code, leaves
                 // IsDebit unchanged.
-                if (value?.FlowSubcategory?.Direction == TrxDirection.AddInAccountCurrency) { IsDebit = true; }
-                if (value?.FlowSubcategory?.Direction == TrxDirection.MinusInAccountCurrency) { IsDebit = false; }
+                if (value?.FlowSubcategory?.Direction == TrxDirection.Debit) { IsDebit = true; }
+                if (value?.FlowSubcategory?.Direction == TrxDirection.Credit) { IsDebit = false; }
             }
         }
 
@@ -100,11 +100,11 @@ namespace BRADEREX.Cash.BL.Data
             {
                 // Adding a result to this set points its Ent back at this flow, and removing it
                 // clears Ent, so both sides stay in step.
-                return _results.ConfigureRelation(ref _wrapedResults,
+                return EventedCollectionExtensions.ConfigureRelation<RcnBnkFlow2Flow, CashFlow>(ref _results, ref _wrapedResults,
                     (x, _) => x.Ent = this,
                     (x, _) => x.Ent = null);
             }
-            protected set => _results.SetContainer(ref _wrapedResults, value, this);
+            protected set => EventedCollectionExtensions.SetContainer(ref _results, ref _wrapedResults, value, this);
         }
 
         private ISet<CashFlow> _fees;
@@ -116,11 +116,11 @@ namespace BRADEREX.Cash.BL.Data
             {
                 // Adding a flow to Fees makes this flow its parent, and removing it clears
                 // ParentFlow.
-                return _fees.ConfigureRelation(ref _wrappedFees,
+                return EventedCollectionExtensions.ConfigureRelation<CashFlow, CashFlow>(ref _fees, ref _wrappedFees,
                     (x, _) => x.ParentFlow = this,
                     (x, _) => x.ParentFlow = null);
             }
-            set => _fees.SetContainer(ref _wrappedFees, value, this);
+            set => EventedCollectionExtensions.SetContainer(ref _fees, ref _wrappedFees, value, this);
         }
 
         public virtual CashFlow ParentFlow { get; set; }
@@ -138,7 +138,7 @@ namespace BRADEREX.Cash.BL.Data
         /// New flows start as manual in both Origin and OriginFlags until a generator or import
         /// sets otherwise.
         /// </summary>
-        private CashFlowOrigin _cashFlowOrigin = new CashFlowOrigin((byte)ConfirmationType.Manual);
+        private CashFlowOrigin _cashFlowOrigin = new CashFlowOrigin(StatementOriginCash.ManualCreated);
 
         public virtual CashFlowOrigin Origin
         {
@@ -146,7 +146,7 @@ namespace BRADEREX.Cash.BL.Data
             set => _cashFlowOrigin = value;
         }
 
-        private OriginFlags _originFlags = OriginFlags.Manual;
+        private OriginFlags _originFlags = OriginFlags.NotEdited;
 
         [Display(Name = "OriginFlags", ResourceType = typeof(MiroLin.Tech.BL.SR))]
         public virtual OriginFlags OriginFlags
@@ -261,6 +261,19 @@ namespace BRADEREX.Cash.BL.Data
 
         [Display(Name = "IntercoUseChart", ResourceType = typeof(SR))]
         public virtual bool UseIntercoChart { get; set; }
+
+        /// <summary>
+        /// The balance flags belong to the balance engine once the flow lies on or before its account's initial
+        /// balance (in either date dimension): the initial balance has set them.
+        /// </summary>
+        public virtual bool IsBalanceFlagsReadOnly()
+        {
+            if (Account == null) return false;
+            var balanceRepo = IocContainer.Get<IAccountCfBalanceRepository>();
+            var ibTrnDate = balanceRepo.GetInitialBalanceDate(Account.Id);
+            var ibValueDate = balanceRepo.GetInitialBalanceDate(Account.Id, true);
+            return TrnDate <= ibTrnDate || ValueDate <= ibValueDate;
+        }
 
         private static Account2Cash GetIntercoAcc(CashFlow src)
         {

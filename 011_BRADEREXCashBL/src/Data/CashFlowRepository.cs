@@ -61,7 +61,7 @@ namespace BRADEREX.Cash.BL.Data
             // master code.
             RedisLockManager.ExecuteLocked(() =>
             {
-                var isCashBalanceCtx = OperationCtx.IsContextActive(BalanceModificationContext.CashManual);
+                var isCashBalanceCtx = OperationCtx.IsContextActive(BalanceModificationContext.Edit);
                 var isCashReconciliationContext = RcnStatementEx.IsReconciliationContextActive(entity);
                 var initialState = entity.XEyeState;
                 // Branch for flows already persisted; a transient flow only gets fees added below.
@@ -112,17 +112,17 @@ namespace BRADEREX.Cash.BL.Data
                             // sets Other.
                             if (dirtyProps.Any(x => Array.IndexOf(_ammountPropsName, x) != -1))
                             {
-                                entity.OriginFlags |= OriginFlags.Amounts;
+                                entity.OriginFlags |= OriginFlags.EditedAmt;
                             }
                             if (dirtyProps.Any(x => Array.IndexOf(_dimsPropsName, x) != -1))
                             {
-                                entity.OriginFlags |= OriginFlags.Dimensions;
+                                entity.OriginFlags |= OriginFlags.EditedDims;
                             }
                             if (dirtyProps.Except(_ammountPropsName).Except(_dimsPropsName).Any())
                             {
-                                entity.OriginFlags |= OriginFlags.Other;
+                                entity.OriginFlags |= OriginFlags.EditedMisc;
                             }
-                            entity.OriginFlags &= ~OriginFlags.Others;
+                            entity.OriginFlags &= ~OriginFlags.NotEdited;
                         }
                         //if parent, generate/update fees
                         if (entity.ParentFlow == null
@@ -134,7 +134,7 @@ namespace BRADEREX.Cash.BL.Data
                             if (dirtyProps.Any(x => Array.IndexOf(_feeDirtyProps, x) != -1))
                             {
                                 // Cancelling a statement must not rebuild fees.
-                                if (!OperationCtx.IsContextActive(ReconciliationContext.StatementCancelation))
+                                if (!OperationCtx.IsContextActive(ReconciliationContext.Cancelation))
                                 {
                                     AddFees(entity, true);
                                 }
@@ -150,7 +150,7 @@ namespace BRADEREX.Cash.BL.Data
                 }
                 else if (!OperationCtx.IsContextActive(CashReconciliationContext.AutoReconciliation)
                     && !OperationCtx.IsContextActive(CashReconciliationContext.ManualGeneration)
-                    && !OperationCtx.IsContextActive(ReconciliationContext.StatementCancelation))
+                    && !OperationCtx.IsContextActive(ReconciliationContext.Cancelation))
                 {
                     AddFees(entity, false);
                 }
@@ -196,15 +196,15 @@ namespace BRADEREX.Cash.BL.Data
         {
             // Because && binds tighter than ||, this returns when there are no fees, or when the
             // state is unchanged and delayed status restoration is not active.
-            if (entity.Fees.Count == 0 || entity.XEyeState == initialState && !MiroLin.BL.IocContainer.Get<IOprnContext>().IsContextActive(XEyeTicketStatus.DelayedCalculationOfStatusRestoration))
+            if (entity.Fees.Count == 0 || entity.XEyeState == initialState && !MiroLin.BL.IocContainer.Get<IOprnContext>().IsContextActive(EntityWithXEyeModificationContext.RestoreFromShadowCopy))
             {
                 return;
             }
             var propogatedStatus = entity.XEyeState;
             // A parent moving money passes MoneyMovesByParent to its fees rather than MoneyMoves.
-            if (propogatedStatus == XEyeState.MoneyMoves)
+            if (propogatedStatus == XEyeState.Active)
             {
-                propogatedStatus = XEyeState.MoneyMovesByParent;
+                propogatedStatus = XEyeState.DependentActive;
             }
             foreach (var fee in entity.Fees)
             {
@@ -261,7 +261,7 @@ namespace BRADEREX.Cash.BL.Data
             {
                 return;
             }
-            var oldAcc = (Account2Cash)GetOriginalEntityProperty(entity, nameof(CashFlow.Account), DirtyAnalysisMode.AllOriginalValue);
+            var oldAcc = (Account2Cash)GetOriginalEntityProperty(entity, nameof(CashFlow.Account), DirtyAnalysisMode.CmpDeep);
             // A missing old or new account, or the same account id, keeps the bindings.
             if (entity.Account == null || oldAcc == null || entity.Account.Id == oldAcc.Id)
             {
@@ -279,7 +279,7 @@ namespace BRADEREX.Cash.BL.Data
             }
             // The flow leaves all results and is no longer reconciled on its new account.
             entity.Results.Clear();
-            entity.RecState = ReconciledEntityState.None;
+            entity.RecState = ReconciledEntityState.NotReconciled;
         }
 
         /// <summary>
@@ -356,7 +356,7 @@ namespace BRADEREX.Cash.BL.Data
             var corr = corrTable.FirstOrDefault(t =>
             {
                 if (t.LeftMap.Any(u => u.Id == btcId) && t.RightMap.Any(v => v.Id == flowCodeId))
-                { return t.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.Manual); }
+                { return t.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.ManualGen); }
                 return false;
             });
             if (corr == null) { return; }
@@ -372,7 +372,7 @@ namespace BRADEREX.Cash.BL.Data
             var allFeesFromAutoRecFlows = new List<CashFlow>();
 
             // Only results of this run produced by automatic reconciliation rules are used.
-            var resls = ResRepository.Queryable.Where(e => operation.Id == e.Run.Id && e.Rule.RuleType == RuleType.AutomaticReconciliation).ToList();
+            var resls = ResRepository.Queryable.Where(e => operation.Id == e.Run.Id && e.Rule.RuleType == RuleType.Reconciliation).ToList();
             if (resls.IsNullOrEmpty())
             {
                 return allFeesFromAutoRecFlows;
@@ -389,14 +389,14 @@ namespace BRADEREX.Cash.BL.Data
             foreach (var process2rule in resls.SelectMany(p => p.Process.Rules).Where(r => r.GenerateFee == true))
             {
                 var rid = process2rule.Rule.Id;
-                var pid = process2rule.Process.Id;
+                var pid = process2rule.Owner.Id;
                 allFeesFromAutoRecFlows.AddRange(
                     resls.Where(r => r.Rule.Id == rid && r.Process.Id == pid)
                         .SelectMany(r => r.Entities2).Select(y => y.Ent).ToList());
             }
 
             // Suspense account rules also take fees from the correspondence table.
-            if (resls.All(r => r.Rule.StatementRelation != StatementRelation.SuspenseAccount))
+            if (resls.All(r => r.Rule.StatementRelation != StatementRelation.UseSetup))
             {//if there is no susp acc rules then return
                 return allFeesFromAutoRecFlows;
             }
@@ -420,7 +420,7 @@ namespace BRADEREX.Cash.BL.Data
             foreach (var corr in initCorr.Where(c => c.GenerateFee && c.CorrespondenceType == CorrespondenceType.Generation))
             {
                 allFeesFromAutoRecFlows.AddRange(
-                    resls.Where(r => r.Rule.StatementRelation == StatementRelation.SuspenseAccount).
+                    resls.Where(r => r.Rule.StatementRelation == StatementRelation.UseSetup).
                         SelectMany(r => r.Entities2)
                         .Where(e => corr.RightMap.Any(m => m.Id == e.Ent.FlowCode.Id))
                         .Select(e => e.Ent).ToList());
@@ -432,7 +432,7 @@ namespace BRADEREX.Cash.BL.Data
         {
             // A fee that is actual or reconciled in any degree blocks regeneration, so reconciled
             // fees are kept as they are.
-            if (entity.Fees.Any(f => f.Status == CashFlowStatus.Actual || f.RecState == ReconciledEntityState.Reconciled || f.RecState == ReconciledEntityState.PartialyReconciled || f.RecState == ReconciledEntityState.Overreconciled || f.RecState == ReconciledEntityState.Tolerance))
+            if (entity.Fees.Any(f => f.Status == CashFlowStatus.Actual || f.RecState == ReconciledEntityState.Reconciled || f.RecState == ReconciledEntityState.PreReconciled || f.RecState == ReconciledEntityState.Reconciled || f.RecState == ReconciledEntityState.Reconciled))
             {
                 return;
             }
@@ -509,7 +509,7 @@ namespace BRADEREX.Cash.BL.Data
             {
                 // Mirror flows are marked as system-originated and leave the parent's Fees before
                 // deletion.
-                intercoFlow.Origin = new CashFlowOrigin(StatementOriginCash.System);
+                intercoFlow.Origin = new CashFlowOrigin(StatementOriginCash.AlgCreated);
                 cashFlow.Fees.Remove(intercoFlow);
             }
             Delete(intercoFlows);

@@ -53,7 +53,7 @@ namespace BRADEREX.Cash.BL.Handlers
 	{
 		public abstract IJobHandler CreateNewJobInstance();
 
-		public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.MultipleTransactionSamePerson;
+		public override HeavyJobCardinality? Cardinality => HeavyJobCardinality.Multiple;
 		public override string ExecutionCaption => SR.SendTransfersToBank;
 		public override NotificationType PredefinedShowNotificationIf => NotificationType.All;
 
@@ -71,7 +71,7 @@ namespace BRADEREX.Cash.BL.Handlers
 			if (heavyJob == null)
 				throw new ArgumentNullException(nameof(heavyJob));
 
-			var prms = DeserializeParamsTyped<long>(heavyJob.DataBag);
+			var prms = DeserializeParamsTyped(heavyJob.DataBag);
 			var idsList = prms.Ids;
 			IRepository<AttachedFileStore, long> fileRepo = null;
 			AttachedFileStore file = null;

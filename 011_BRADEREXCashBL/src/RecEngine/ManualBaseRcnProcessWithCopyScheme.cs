@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.RecEngine
     /// It gathers critical errors and confirmation requests, then applies the chosen copy scheme to
     /// the matched cash flows.
     /// </summary>
-    public abstract class ManualBaseRcnProcessWithCopyScheme : IManualRcnProcessWithCopyScheme
+    public abstract class ManualBaseRcnProcessWithCopyScheme : IManualRcnProcess, IManualRcnProcessWithCopyScheme
     {
         protected readonly IRepository<CopyScheme, long> _copySchemeRepo;
         private readonly IEnumerable<IReconciliationBase> _allChecks;
@@ -132,9 +132,9 @@ namespace BRADEREX.Cash.BL.RecEngine
             // Debit cash flows convert from the account currency to the target currency. Credit
             // cash flows use the reverse rate direction.
             var direct = isDebitCf
-                            ? RateDirection.SourceToTarget
-                            : RateDirection.TargetToSource;
-            quote = CurrencyRateQuoteHelper.GetQuote(acc, acc?.Currency.Id, currencyTo, direct, trnDate);
+                            ? RateDirection.Debit
+                            : RateDirection.Credit;
+            quote = CurrencyRateQuoteHelper.GetQuote(acc, acc?.Currency.Id, currencyTo, direct, trnDate, null);
             var quoteCode = quote.qpCode;
             // A quote without a quotation place code gives no quotation place, but the quote
             // itself is still returned through the out parameter.

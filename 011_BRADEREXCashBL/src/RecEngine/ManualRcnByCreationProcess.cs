@@ -85,7 +85,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 
 		protected virtual CopySchemeType CopySchemeType
 		{
-			get { return CopySchemeType.BnkTran; }
+			get { return CopySchemeType.Generation; }
 		}
 
 		protected override IEnumerable<IReconciliationBase> GetCopySchemeChecks()
@@ -109,7 +109,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 		private static FlowCode GetFlowCodeForBtc(Btc2FlowCorrespondenceIdentificRule rule, BnkStatementType btc, decimal sumCntrvAmount)
 		{
 			FlowCode flowCode = null;
-			var correspondence = rule?.Correspondence.Correspondences.FirstOrDefault(t => t.LeftMap.Any(u => u.Id == btc.Id) && t.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.TrxToCash));
+			var correspondence = rule?.Correspondence.Correspondences.FirstOrDefault(t => t.LeftMap.Any(u => u.Id == btc.Id) && t.ApplicableInGen.HasFlags(CorrespondenceApplicabilityGen.ManualGen));
 			if (correspondence != null)
 			{
 				// A negative signed amount means money out. For example, -150 gives Outgoing and
@@ -451,8 +451,8 @@ namespace BRADEREX.Cash.BL.RecEngine
 				// All BankTransactionUDF rows are loaded, then filtered in memory down to the
 				// selected transactions.
 				var udfsAll = IocContainer.Get<IRepository<BankTransactionUDF, UdfId<UDFDef, BankTransaction>>>().Queryable.ToList();
-				var ownersIds = udfsAll.Select(u => u.Owner.Id).Where(id => bankTransactions.Select(b => b.Id).Contains(id));
-				var udfs = udfsAll.Where(u => ownersIds.Contains(u.Owner.Id)).ToList();
+				var ownersIds = udfsAll.Select(u => u.Id.Owner.Id).Where(id => bankTransactions.Select(b => b.Id).Contains(id));
+				var udfs = udfsAll.Where(u => ownersIds.Contains(u.Id.Owner.Id)).ToList();
 				
 				udfGroupings.AddRange(udfs.GroupBy(u => u.Def));
 				for(int i = 0; i < udfGroupings.Count; ++i)
@@ -464,19 +464,19 @@ namespace BRADEREX.Cash.BL.RecEngine
 						case UDFDataType.String:
 							udfValueGroups.AddRange(udfsByGroup.GroupBy(u => u.ValueStr));
 							break;
-						case UDFDataType.Decimal:
+						case UDFDataType.Number:
 							udfValueGroups.AddRange(udfsByGroup.GroupBy(u => (object)u.ValueNum));
 							break;
 						case UDFDataType.DateTime:
 							udfValueGroups.AddRange(udfsByGroup.GroupBy(u => (object)u.ValueDate));
 							break;
-						case UDFDataType.Boolean:
+						case UDFDataType.Bool:
 							udfValueGroups.AddRange(udfsByGroup.GroupBy(u => (object)u.ValueBool));
 							break;
 					}
 					for(var j = 0; j < udfValueGroups.Count; j++)
 					{
-						indexedBtcs.Add(indexedBtcs.Count + 1, udfValueGroups[j].Select(u => u.Owner).ToArray());
+						indexedBtcs.Add(indexedBtcs.Count + 1, udfValueGroups[j].Select(u => u.Id.Owner).ToArray());
 					}
 					udfValueGroups.Clear();
 				}

@@ -21,7 +21,7 @@ namespace BRADEREX.Cash.BL.RecEngine
         {
         }
 
-        protected override CopySchemeType CopySchemeType => CopySchemeType.Reconcilliation;
+        protected override CopySchemeType CopySchemeType => CopySchemeType.Reconciliation;
 
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace BRADEREX.Cash.BL.RecEngine
 
         private void AddErrIfReconciled(IRcnStatement rcnStatement)
         {
-            if (rcnStatement.IsRecOrCanceled())
+            if (rcnStatement.RecState == MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Reconciled || rcnStatement.RecState == MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Canceled)
             {
                 CriticalErrors.Add(SR.ValidationErrSomeReconciledOrCanceled);
             }
@@ -152,12 +152,8 @@ namespace BRADEREX.Cash.BL.RecEngine
         {
             return new[]
             {
-                (int) ModuleId.Cash_Manter,
-                (int) ModuleId.Cash_BankStatementPayment,
-                (int) ModuleId.CashRevenue,
-                (int) ModuleId.CashManualPayment,
-                (int) ModuleId.CashRevenueLinked,
-                (int) ModuleId.CBO
+                (int) StatementOriginCash.ManualCreated.Id,
+                (int) StatementOriginCash.Imported.Id
             };
         }
 

@@ -215,14 +215,14 @@ namespace BRADEREX.Cash.BL.Setup
         /// <summary>
         /// Specifies the default value of a setting which is entered manually
         /// </summary>
-        public override ReversAmountsPost DefaultValue => ReversAmountsPost.None;
+        public override ReversAmountsPost DefaultValue => ReversAmountsPost.Negative;
 
         public override ReversAmountsPost ValueFromString(string str)
         {
             // As with the dates check, an unparsable stored value quietly becomes None, so
             // renaming a ReversAmountsPost member turns posting off for existing data.
             if (!Enum.TryParse(str, out ReversAmountsPost res))
-                return ReversAmountsPost.None;
+                return ReversAmountsPost.Negative;
             return res;
         }
     }
@@ -434,9 +434,9 @@ namespace BRADEREX.Cash.BL.Setup
 
         public static string Workgroup => ConfigProvider.TenantsConfig.FCSWorkgroup;
 
-        public static string SCASServerURL => FCS5Client.SCASServerURL;
+        public static string SCASServerURL => FCS5Client.GetSCASServerURL(Uri.UriSchemeHttps);
 
-        public static string SCDTSServerURL => FCS5Client.SCDTSServerURL;
+        public static string SCDTSServerURL => FCS5Client.GetSCDTSServerURL(Uri.UriSchemeHttps);
     }
     
     public class CashXCSCfgUserNameSettings : BaseXCSCfgSettings

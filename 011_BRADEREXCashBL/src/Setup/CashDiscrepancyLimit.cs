@@ -270,7 +270,7 @@ namespace BRADEREX.Cash.BL.Setup
                 {
                     // Only automatic difference rows with a non-zero amount and the requested kind
                     // count here.
-                    foreach (var row in rows.Where(r => r.DiscrIsPercentage == isPercentage && r.CorrespondenceType == Data.CorrespondenceTable.CorrespondenceType.AutomaticDifferences && r.DiscrAmount != 0))
+                    foreach (var row in rows.Where(r => r.DiscrIsPercentage == isPercentage && r.CorrespondenceType == Data.CorrespondenceTable.CorrespondenceType.Reconciliation && r.DiscrAmount != 0))
                     {
                         if (!row.DiscrIsPercentage && acc.Master.Currency != row.DiscrCurrency)
                         {
@@ -285,7 +285,7 @@ namespace BRADEREX.Cash.BL.Setup
             }
             // The setup limit is added after correspondence rows, so the caller sees both sources
             // together.
-            var limits = GetDiscrepancyLimitByAccount(acc, CashDiscrepancyApplicability.OnlyManual , isPercentage);
+            var limits = GetDiscrepancyLimitByAccount(acc, CashDiscrepancyApplicability.ManualRec , isPercentage);
 
             if (limits == null)
             {
@@ -323,8 +323,8 @@ namespace BRADEREX.Cash.BL.Setup
             var quote = CurrencyRateQuoteHelper.GetQuote(acc.Master,
                                                     curFrom?.Id,
                                                     acc.Master.Currency.Id,
-                                                    RateDirection.SwappedOnly,
-                                                    rateDate);
+                                                    RateDirection.Credit,
+                                                    rateDate, null);
 
             return Math.Round(amount * quote.CalcRate, 2, MidpointRounding.AwayFromZero);
         }

@@ -66,7 +66,7 @@ namespace BRADEREX.Cash.BL.Setup
     {
         public override string NodeName
         {
-            get { return Cash.BL.Setup.SR.FlowCode; }
+            get { return Cash.BL.SR.FlowCode; }
         }
     }
 
@@ -162,8 +162,8 @@ namespace BRADEREX.Cash.BL.Setup
     {
         public override void Init()
         {
-            SetExportAvailability(JSONExportImportAvailability.User);
-            SetImportAvailability(JSONExportImportAvailability.User);
+            SetExportAvailability(JSONExportImportAvailability.Available);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
 
@@ -221,7 +221,7 @@ namespace BRADEREX.Cash.BL.Setup
             }
             result = -1;
             var acc = _acc2CashRepo.Get(accountId);
-            var rule = _btc2FlowCorrRuleRepo.GetCorrespondenceRule(acc);
+            var rule = _btc2FlowCorrRuleRepo.GetCorrespondenceRule(acc, null);
             var row = rule?
                 .Correspondence
                 .Correspondences
@@ -251,7 +251,7 @@ namespace BRADEREX.Cash.BL.Setup
                 return result;
 
             var acc = _acc2CashRepo.Get(entry.Account.Id);
-            var rule = _btc2FlowCorrRuleRepo.GetCorrespondenceRule(acc, useStrictSettings: true);
+            var rule = _btc2FlowCorrRuleRepo.GetCorrespondenceRule(acc, null);
             // With no strict rule, the result is an empty string, and that result is not cached.
             // The next call will therefore query the rule again.
             if (rule == null)
@@ -283,8 +283,8 @@ INNER JOIN " + correspondenseRowMetaData.TableName + " CROW ON CROW." + corrMeta
 INNER JOIN " + correspondenseRowMetaData.TableName + "_2_BNKSTTP TP ON TP." + correspondenseRowMetaData.PKName + @" = CROW." + correspondenseRowMetaData.PKName + @"
 INNER JOIN " + correspondenseRowMetaData.TableName + "_2_FLOWCDS CODES ON CODES." + correspondenseRowMetaData.PKName + @" = CROW." + correspondenseRowMetaData.PKName + @"
 INNER JOIN " + codeMetaData.TableName + " C ON C." + codeMetaData.PKName + @" = CODES." + codeMetaData.PKName + @"
-WHERE RUL." + ruleMetaData.PKName + @" = " + rule.Id.ToStringInvariant() + " AND (CROW.CORRESPONDENCETYPE = " + CorrespondenceType.Transformation.ToStringEnumVal() +
-                @" OR CROW.APPLICABLEINREC = " + CorrespondenceApplicabilityRec.ExceptionBack.ToStringEnumVal() + @")
+WHERE RUL." + ruleMetaData.PKName + @" = " + rule.Id.ToStringInvariant() + " AND (CROW.CORRESPONDENCETYPE = " + CorrespondenceType.Generation.ToStringEnumVal() +
+                @" OR CROW.APPLICABLEINREC = " + CorrespondenceApplicabilityRec.AutomaticRec.ToStringEnumVal() + @")
 AND TP.BNKSTTP_ID = " + codeId.ToStringInvariant() + @"
 ";
             var q = IocContainer.Get<ISessionHelper>().CreateCommand(querySelect);

@@ -110,7 +110,7 @@ WHERE CFL.{this.GetDateColName()} = {SlidingDateCalculator.ConvertDateToSQLDateS
         {
             return this.DateType switch
             {
-                CashDateType.ValueDate => "ValueDate".ToUpperInvariant(),
+                CashDateType.Value => "ValueDate".ToUpperInvariant(),
                 _ => "TrnDate".ToUpperInvariant(),
             };
         }
@@ -125,7 +125,7 @@ WHERE CFL.{this.GetDateColName()} = {SlidingDateCalculator.ConvertDateToSQLDateS
         /// SYSTECH rows pass in both cases. An empty Statuses list would produce "in ()", which is
         /// not valid SQL.
         /// </summary>
-        protected string GetStatusSQLFilter(byte? status)
+        protected string GetStatusSQLFilter(byte? status = null)
         {
             string filter = status != null
                 ? "CFL." + this.GetStatusColName() + " = " + status.Value.ToStringInvariant()
@@ -189,7 +189,7 @@ WHERE CFL.{this.GetDateColName()} = {SlidingDateCalculator.ConvertDateToSQLDateS
         /// </summary>
         protected decimal[] ReadDecimals(string sql, int count)
         {
-            IDbCommand cmd = IocContainer.Get<ISessionHelper>().CreateCommand(sql);
+            IDbCommand cmd = IocContainer.Get<ISessionHelper>().CreateCommand(sql).CreateDbCommand();
             using IDataReader r = cmd.ExecuteReader();
             r.Read();
             decimal[] result = new decimal[count];
@@ -206,7 +206,7 @@ WHERE CFL.{this.GetDateColName()} = {SlidingDateCalculator.ConvertDateToSQLDateS
         /// </summary>
         protected decimal[] ReadDecimalRows(string sql, int count)
         {
-            IDbCommand cmd = IocContainer.Get<ISessionHelper>().CreateCommand(sql);
+            IDbCommand cmd = IocContainer.Get<ISessionHelper>().CreateCommand(sql).CreateDbCommand();
             using IDataReader r = cmd.ExecuteReader();
             decimal[] result = new decimal[count];
             for (int i = 0; r.Read() && i < count; i++)
@@ -445,6 +445,34 @@ order by PRD.PERIOD_ID asc
 
         protected virtual IQueryable<CashGridRawData<TStatusEnum>> GetFilteredByParam(IQueryable<CashGridRawData<TStatusEnum>> q, string param)
         {
+            return q;
+        }
+
+        /// <summary>
+        /// Keeps the rows whose value of each of the first groupingLevel groupings is the matching
+        /// key, reading the column FillDimensionsData filled for that grouping.
+        /// </summary>
+        protected IQueryable<CashGridRawData<TStatusEnum>> GetFilteredByGroupings(IQueryable<CashGridRawData<TStatusEnum>> q, int groupingLevel, string[] groupingKeys)
+        {
+            if (groupingKeys == null)
+                throw new ArgumentNullException(nameof(groupingKeys));
+            for (var i = 0; i < groupingLevel; i++)
+            {
+                var key = groupingKeys[i];
+                switch (this.Groupings[i].Type)
+                {
+                    case CashGridGroupingType.Code:
+                        q = q.Where(x => x.Code == key);
+                        break;
+                    case CashGridGroupingType.SubCategory:
+                        q = q.Where(x => x.CatCode == key);
+                        break;
+                    case CashGridGroupingType.Status:
+                        var status = (TStatusEnum)Enum.Parse(typeof(TStatusEnum), key);
+                        q = q.Where(x => x.Status.Equals(status));
+                        break;
+                }
+            }
             return q;
         }
 

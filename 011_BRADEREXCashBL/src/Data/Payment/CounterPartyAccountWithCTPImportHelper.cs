@@ -95,12 +95,14 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 // lookup errors reject the record, and the base handler is skipped.
                 if (lookup.GetProcessedValue(
                     procDic,
-                    AccountIdLookupConsts.Parameters.ToDictionary(kvp => kvp.Key, kvp => kvp.Value.Default.ToString()),
+                    AccountIdLookupConsts.Parameters.ToDictionary(kvp => kvp.Key, kvp => kvp.Value.DefaultValue),
                     new PropertyPathInfo(typeof(CounterPartyAccount)),
                     cpAccount,
                     out var errors)?.Owner == null)
                 {
-                    LookupHelper.PropagateLookupErrorsToReject(new PropertyPathInfo(typeof(CounterPartyAccount)), errors, importContainer, importContext);
+                    foreach (var err in errors)
+                        importContainer.Errors.Add(err);
+                    importContainer.ImportResult = StructImportResult.Rejected;
                     return;
                 }
 
@@ -108,7 +110,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 // replaces the imported entity.
                 importContainer.ImportedEntityWithExtenders.MasterEntity = (IEntity)lookup.GetProcessedValue(
                     procDic,
-                    AccountIdLookupConsts.Parameters.ToDictionary(kvp => kvp.Key, kvp => kvp.Value.Default.ToString()),
+                    AccountIdLookupConsts.Parameters.ToDictionary(kvp => kvp.Key, kvp => kvp.Value.DefaultValue),
                     new PropertyPathInfo(typeof(CounterPartyAccount)),
                     cpAccount,
                     out errors)?.Owner;

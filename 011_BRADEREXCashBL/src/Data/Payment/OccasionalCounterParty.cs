@@ -190,7 +190,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		public void SetValue(string value, string fieldsMask)
 		{
 			//BankAccountIdentifierBaseHlp methods are static by design!
-			BankAccountIdentifierBaseHlp.SetValue(value, fieldsMask, this, null);
+			BankAccountIdentifierBaseHlp.SetValue(value, fieldsMask, this);
 		}
 		#endregion
 	}
@@ -222,11 +222,11 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			{
 				// The set is wrapped so that adding or removing items keeps each identifier's
 				// owner in step with this account.
-				return this.ConfigureRelationForMasterDetail<OccasionalCounterpartyAccountIdentifier, long, OccasionalCounterPartyWithAccount>(ref this._identifiers, ref _wrappedIdentifiers, this);
+				return EventedCollectionExtensions.ConfigureRelationForMasterDetail<OccasionalCounterpartyAccountIdentifier, long, OccasionalCounterPartyWithAccount>(ref this._identifiers, ref _wrappedIdentifiers, this);
 			}
 			set
 			{
-				this.SetContainer(ref this._identifiers, ref this._wrappedIdentifiers, value, this);
+				EventedCollectionExtensions.SetContainer(ref this._identifiers, ref this._wrappedIdentifiers, value, this);
 			}
 		}
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 
 using MiroLin.BL;
+using MiroLin.BL.NhibTune;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Warnings;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
@@ -23,11 +24,13 @@ namespace BRADEREX.Cash.BL.Data.Payment
     /// <summary>
     /// Базовый класс менеджера валидации для Payment
     /// </summary>
-    public class PaymentTransferBaseValidationManager<T, TParticipants, TProperties> : EntityWithBLTypePropertyValidationManager<T>
+    public class PaymentTransferBaseValidationManager<T, TParticipants, TProperties> : EntityWithBLTypePropertyValidationManager<T>, MiroLin.BL.ActionContext.IActionObserver<T, long>
         where T : PaymentTransferBase<TParticipants, TProperties>
         where TParticipants : PaymentTransferBaseParticipants, new()
         where TProperties : PaymentTransferBaseProperties, new()
     {
+        /// <summary>The contexts of the sending or status polling that is validating the transfer.</summary>
+        public MiroLin.BL.ActionContext.IActionContextObserver ActionContextObserver { get; set; }
 
         /// <summary>
         /// Same value as PaymentTransferbaseValidationHelper.VALIDATION_OPTIONAL_TAG; the two must
@@ -117,7 +120,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             var result = base.ProcessOptionalValidationResults(entity, tags, validationResults);
             // Warnings still present after base processing send WithWarnings, Validated or Sent
             // transfers back to ToComplete.
-            if (trn.HasWarnings && trn.LifecycleStatus.IsIn(PaymentTransactionStatus.ToComplete, PaymentTransactionStatus.Ready, PaymentTransactionStatus.Sent))
+            if (trn.HasWarnings && trn.LifecycleStatus.In(PaymentTransactionStatus.ToComplete, PaymentTransactionStatus.Ready, PaymentTransactionStatus.Sent))
             {
                 trn.LifecycleStatus = PaymentTransactionStatus.ToComplete;
             }

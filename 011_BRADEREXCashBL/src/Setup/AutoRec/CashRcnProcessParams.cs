@@ -47,7 +47,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			{
 				// Lazily creates an empty set so callers and the filters in GetAccts never see
 				// null.
-				return _companies ?? (_companies = new HashSetBoxed<Company>());
+				return _companies ?? (_companies = new HashSet<Company>());
 			}
 
 			set
@@ -65,7 +65,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 		{
 			get
 			{
-				return _banks ?? (_banks = new HashSetBoxed<Bank>());
+				return _banks ?? (_banks = new HashSet<Bank>());
 			}
 			set
 			{
@@ -82,7 +82,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 		{
 			get
 			{
-				return _bankbranches ?? (_bankbranches = new HashSetBoxed<BankBranch>());
+				return _bankbranches ?? (_bankbranches = new HashSet<BankBranch>());
 			}
 			set
 			{
@@ -128,13 +128,13 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			if (BankBranches?.Count > 0)
 			{
 				var branchIds = BankBranches.Select(x => x.Id);
-				finalExpression = (finalExpression == null) ? (x => branchIds.Contains(x.Master.Branch.Id)) : finalExpression.CombineANDIdExpression(x => branchIds.Contains(x.Master.Branch.Id));
+				finalExpression = (finalExpression == null) ? (x => branchIds.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Id)) : finalExpression.CombineANDIdExpression(x => branchIds.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Id));
 			}
 
 			if (Banks?.Count > 0)
 			{
 				var bankIds = Banks.Select(x => x.Id);
-				finalExpression = (finalExpression == null) ? (x => bankIds.Contains(x.Master.Branch.Bank.Id)) : finalExpression.CombineANDIdExpression(x => bankIds.Contains(x.Master.Branch.Bank.Id));
+				finalExpression = (finalExpression == null) ? (x => bankIds.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Bank.Id)) : finalExpression.CombineANDIdExpression(x => bankIds.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Bank.Id));
 			}
 
 			// With no selection at all, no account matches, rather than all accounts.
@@ -168,7 +168,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			// give "5,12,40".
 			var notFilteredAccIds = string.Join(",", notFilteredAccs.Select(a => a.Id));
 
-			var validateStrUnRec = ReconciledEntityState.UnReconciled.ToStringEnumVal();
+			var validateStrUnRec = ReconciledEntityState.NotReconciled.ToStringEnumVal();
 			var validateStrRec = ReconciledEntityState.Reconciled.ToStringEnumVal();
 			var transTableName = EntityMetaDataManager.EntityMetaData(typeof (BankTransaction)).TableName;
 
@@ -235,7 +235,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 				// Id 0 marks each link as new so that it is inserted instead of updating a row
 				// from the source database.
 				pp.Id = 0;
-				pp.ProcessParams = processParams;
+				pp.Owner = processParams;
 				pp.Process = importContext.ResolveEntity(pp.Process, p => p.Code);
 			});
 		}
@@ -245,8 +245,8 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	{
 		public override void Init()
 		{
-			SetExportAvailability(JSONExportImportAvailability.OnlyForAdmin);
-			SetImportAvailability(JSONExportImportAvailability.OnlyForAdmin);
+			SetExportAvailability(JSONExportImportAvailability.Available);
+			SetImportAvailability(JSONExportImportAvailability.Available);
 		}
 	}
 

@@ -20,19 +20,19 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			{
 				bool result = true;
 
-				if (rule.StatementRelation == StatementRelation.Cash
+				if (rule.StatementRelation == StatementRelation.Explicit
 					&& rule.DiscrAmount != decimal.Zero)
 				{
 					if (rule.DiscrCurrency == null && !rule.DiscrIsPercentage)
 					{
 						result = false;
-						validationContext.AddInvalid(SR.Val_CurShouldBeDefined, r => r.DiscrCurrency);
+						validationContext.AddInvalid<CashRcnRule, object>(BRADEREX.Cash.BL.SR.Val_CurShouldBeDefined, r => r.DiscrCurrency);
 					}
 					
 					if (rule.DiscrAmount < 0)
 					{
 						result = false;
-						validationContext.AddInvalid(SR.Val_DiscrShouldBeGreaterThan0, r => r.DiscrAmount);
+						validationContext.AddInvalid<CashRcnRule, object>(BRADEREX.Cash.BL.SR.Val_DiscrShouldBeGreaterThan0, r => r.DiscrAmount);
 					}
 				}
 

@@ -63,8 +63,8 @@ namespace BRADEREX.Reconciliation.BL.Data
                 throw new ArgumentNullException(nameof(filter));
             }
 
-            var trnDateFrom = filter.DateFrom.GetDateTime();
-            var trnDateTo = filter.DateTo.GetDateTime();
+            var trnDateFrom = (DateTime)new FilterParameterConverter(typeof(DateTime)).ConvertValue(filter.DateFrom, null);
+            var trnDateTo = (DateTime)new FilterParameterConverter(typeof(DateTime)).ConvertValue(filter.DateTo, null);
 
             // A reversed range gives no rows and a count of 0.
             if (trnDateFrom > trnDateTo) {
@@ -189,18 +189,18 @@ namespace BRADEREX.Reconciliation.BL.Data
             bool forBnk, string accsIDsTTName, string dateTTAlias , IReadOnlyCollection<int> usrsIds, IReadOnlyCollection<short> btcIds) {
             var smntMd = new TableMdWithQueryAlias(
                 forBnk
-                    ? typeof(BankTransaction).GetTableMetaData()
-                    : typeof(CashFlow).GetTableMetaData(), "smnt");
+                    ? MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(BankTransaction))
+                    : MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(CashFlow)), "smnt");
 
             var entResMd = new TableMdWithQueryAlias(
                 forBnk
-                    ? typeof(RcnBnkFlow2Bnk).GetTableMetaData()
-                    : typeof(RcnBnkFlow2Flow).GetTableMetaData(), "entRes");
-            var rcnResMd = new TableMdWithQueryAlias(typeof(RcnBnkFlowResult).GetTableMetaData(), "rcnRes");
-            var rcnRegMd = new TableMdWithQueryAlias(typeof(OperationRegistry).GetTableMetaData(), "opReg");
-            var accMd = typeof(Account2Cash).GetTableMetaData();
-            var usrMd = typeof(User).GetTableMetaData();
-            var btcMd = typeof(BnkStatementType).GetTableMetaData();
+                    ? MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlow2Bnk))
+                    : MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlow2Flow)), "entRes");
+            var rcnResMd = new TableMdWithQueryAlias(MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlowResult)), "rcnRes");
+            var rcnRegMd = new TableMdWithQueryAlias(MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(OperationRegistry)), "opReg");
+            var accMd = MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(Account2Cash));
+            var usrMd = MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(User));
+            var btcMd = MiroLin.BL.EntityMetaDataManager.EntityMetaData(typeof(BnkStatementType));
 
             var reconciledEntityState_Reconciled = "RecState".ToUpperInvariant();
             var reconciledEntityState_Origin = "Origin".ToUpperInvariant();
@@ -251,7 +251,7 @@ namespace BRADEREX.Reconciliation.BL.Data
             var dateSqlFromJoin3 = dateSqlFromJoin1 +
                                    _n_t + @" AND " + smntMd.Alias + "." + reconciledEntityState_Reconciled + @" IN " +
                                    @"(" + ReconciledEntityState.Reconciled.ToStringEnumVal()
-                                   + "," + ReconciledEntityState.NotErrorNotReconciled.ToStringEnumVal() + ")" +
+                                   + "," + ReconciledEntityState.NotReconciled.ToStringEnumVal() + ")" +
                                    " ";
 
             // With a user filter, results are also joined to the operation registry by RUN_ID.
@@ -272,10 +272,10 @@ namespace BRADEREX.Reconciliation.BL.Data
                 new (x => x.Bnk_NotRecOnStartCount, dateSqlSelectCount + dateSqlFromJoinStart + dateSqlFromJoinMiddle
                     + _n_t + @" AND " + smntMd.Alias + ".CreationDateTime < " + dateTTAlias + ".[DATEFROM]"
                     + @" AND (" + smntMd.Alias + "." + reconciledEntityState_Reconciled + @" NOT IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal()
-                    + "," + ReconciledEntityState.NotErrorNotReconciled.ToStringEnumVal() + @")"
+                    + "," + ReconciledEntityState.NotReconciled.ToStringEnumVal() + @")"
                     + _n_t
                     + @" OR (" + smntMd.Alias + "." + reconciledEntityState_Reconciled + @" IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal()
-                    + "," + ReconciledEntityState.NotErrorNotReconciled.ToStringEnumVal() + @") AND " + smntMd.Alias + @".ModificationDateTime >= " + dateTTAlias + @".[DATEFROM])) "),
+                    + "," + ReconciledEntityState.NotReconciled.ToStringEnumVal() + @") AND " + smntMd.Alias + @".ModificationDateTime >= " + dateTTAlias + @".[DATEFROM])) "),
                 new (x => x.Bnk_ImportedCount, dateSqlSelectCount + dateSqlFromJoinStart + dateSqlFromJoin1),
                 new (x => x.Bnk_ManualReconciledCount, dateSqlSelectCount + dateSqlFromJoinStart + dateSqlFromJoin2 +
                                                  dateSqlFromJoin3
@@ -344,7 +344,7 @@ VALUES");
                 DateStep.TwoWeeks => dateFrom.StartOfWeek(startCulture).AddDays(14),
                 DateStep.Month => new DateTime(dateFrom.Year, dateFrom.Month, 1).AddMonths(1),
                 DateStep.Quarter => new DateTime(dateFrom.Year, dateFrom.Month, 1).AddMonths(3),
-                DateStep.HalfYear => new DateTime(dateFrom.Year, dateFrom.Month < 7 ? 1 : 7, 1).AddMonths(6),
+                DateStep.SixMonths => new DateTime(dateFrom.Year, dateFrom.Month < 7 ? 1 : 7, 1).AddMonths(6),
                 DateStep.Year => new DateTime(dateFrom.Year, 1, 1).AddYears(1),
                 _ => dateFrom
             };
@@ -393,13 +393,13 @@ VALUES");
                 if (filter.Banks.Count != 0) {
                     queryable = accRep.Queryable;
                     var bankIDs = filter.Banks.Select(y => y.Id);
-                    queryable = queryable.Where(x => bankIDs.Contains(x.Master.Branch.Bank.Id));
+                    queryable = queryable.Where(x => bankIDs.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Bank.Id));
                 }
 
                 if (filter.Branches.Count != 0) {
                     queryable = queryable ?? accRep.Queryable;
                     var branchesIDs = filter.Branches.Select(y => y.Id);
-                    queryable = queryable.Where(x => branchesIDs.Contains(x.Master.Branch.Id));
+                    queryable = queryable.Where(x => branchesIDs.Contains(((GeneralSetup.BL.Account)x.Master).Branch.Id));
                 }
 
                 if (filter.Companies.Count != 0) {
