@@ -64,7 +64,7 @@ namespace BRADEREX.Cash.BL.Tests
                 var subcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", FlowCategory = category, Direction = TrxDirection.Undefined });
                 var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Customer receipt", FlowSubcategory = subcategory });
                 var day = new DateTime(2024, 5, 2);
-                Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = true, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = day, ValueDate = day, Description = "Receipt " + tag });
+                Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = day, ValueDate = day, Description = "Receipt " + tag });
 
                 var balance = IocContainer.Get<IAccountCfBalanceRepository>().GetLastBalance(acc2Cash.Id, true);
 
