@@ -1064,12 +1064,13 @@ namespace MiroLin.BL
             // Returns the first table name registered for any property of this type (or of its
             // collections of lines: their table; a collection of entities names its link table); with several
             // such registrations the choice follows dictionary enumeration order.
-            var tableName = _tableNamesForProp
-              .Where(kv => (kv.Key as PropertyInfo)?.PropertyType is Type t && (t == entity || t.DetermineCollectionElementOrDictionaryValueType() == entity && IsPsevdoComponent(entity)
-                  // lines of several collections: the one of their owner (others only link to them)
-                  && entity.GetProperty("Owner")?.PropertyType.IsAssignableFrom(kv.Key.DeclaringType) != false))
+            var found = _tableNamesForProp
+              .Where(kv => (kv.Key as PropertyInfo)?.PropertyType is Type t && (t == entity || t.DetermineCollectionElementOrDictionaryValueType() == entity && IsPsevdoComponent(entity)))
+              .ToList();
+            // lines of several collections: the one of their owner (others only link to them)
+            var tableName = (found.Count > 1 ? found.Where(kv => entity.GetProperty("Owner")?.PropertyType.IsAssignableFrom(kv.Key.DeclaringType) != false) : found)
               .Select(kv => kv.Value)
-              .FirstOrDefault();
+              .FirstOrDefault() ?? found.Select(kv => kv.Value).FirstOrDefault();
             return tableName ?? entity.Name.ToUpperInvariant();
         }
 
