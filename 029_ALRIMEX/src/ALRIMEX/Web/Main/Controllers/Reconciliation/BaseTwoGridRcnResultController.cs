@@ -160,17 +160,17 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             {
                 switch (proposition.ResTp)
                 {
-                    case RcnType.Pre:
+                    case RcnType.ReconProposition:
                         return ResolveRcnPropositions(id);
 
-                    case RcnType.Cancel:
+                    case RcnType.CancellProposition:
                         return ResolveCancelPropositions(id);
 
-                    case RcnType.Reconcile:
+                    case RcnType.Reconciliation:
                         defaultMessage += ": " + SR.AlreadyReconciled;
                         break;
 
-                    case RcnType.Canceled:
+                    case RcnType.Cancellation:
                         defaultMessage += ": " + SR.AlreadyCancelled;
                         break;
                 }
@@ -200,7 +200,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         // settings.
         private Models.ManualReconciliation.RcnResultModel FillRcnResultModel(long propositionId, bool resolveMode)
         {
-            var resultModel = new Models.ManualReconciliation.RcnResultModel(SavedConfigSuffix, true, GetModelContext(), typeof(TEnt1), typeof(TEnt2), typeof(TRes))
+            var resultModel = new Models.ManualReconciliation.RcnResultModel(SavedConfigSuffix, true, GetModelContext(), typeof(TEnt1), typeof(TEnt2), typeof(TRes), 0)
             {
                 ResolveMode = resolveMode,
                 ReconcileModal = FillReconcileModal()
@@ -294,7 +294,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
                 {
                     try
                     {
-                        RcnResultRepo.AcceptPropositionResult(guidId, ver: ver);
+                        RcnResultRepo.AcceptPropositionResult(guidId, null, ver: ver);
                         return RedirectTo(redirectUrl);
                     }
                     catch (ValidationException e)
@@ -316,10 +316,10 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
                 var proposition = RcnResultRepo.Get(resultId, EagerLoadingMode.None);
                 var visible = false;
                 var text = "";
-                if (proposition != null && (proposition.ResTp == RcnType.Pre || proposition.ResTp == RcnType.Cancel))
+                if (proposition != null && (proposition.ResTp == RcnType.ReconProposition || proposition.ResTp == RcnType.CancellProposition))
                 {
                     visible = true;
-                    text = proposition.ResTp == RcnType.Pre ? SR.ReconcileAction : SR.CancelAction;
+                    text = proposition.ResTp == RcnType.ReconProposition ? SR.ReconcileAction : SR.CancelAction;
                 }
                 return JSON.SerializeObject(new { visible, text }, new Newtonsoft.Json.Converters.StringEnumConverter());
             });
@@ -380,7 +380,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         // unreconcile. The context is removed when the using block ends.
         public override ActionResult Delete(TId[] ids)
         {
-            using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.Manual, false))
+            using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.UnRec, false))
             {
                 return base.Delete(ids);
             }
@@ -435,7 +435,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
                 return new IdStatusMessage(resultId, false, MiroLin.Tech.BL.SR.EntityVerHasChanged);
             }
 
-            using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.Manual, false))
+            using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.UnRec, false))
             {
                 DeleteEntity(entityWithExtenders);
             }
@@ -478,7 +478,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
                 // as null. The repository may set msg to explain a failure.
                 var res = RcnResultRepo.AddStatementsToPropositionResult(resultId,
                     AStatementIdVer is null || AStatementIdVer.Id.Equals(default(TId1)) ? null : AStatementIdVer,
-                    BStatementIdVer is null || BStatementIdVer.Id.Equals(default(TId2)) ? null : BStatementIdVer, out msg);
+                    BStatementIdVer is null || BStatementIdVer.Id.Equals(default(TId2)) ? null : BStatementIdVer, ref msg);
                 // The result is read again after the change, so that the client gets the current
                 // version for its next request.
                 var ver = RcnResultRepo.Get(resultId).Ver;
@@ -492,8 +492,9 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         [HttpPost]
         public virtual ActionResult DeleteStatement(long resultId, TId1? entityAId, TId2? entityBId)
         {
+            string msg = null;
             var jsonResult = CustomTaskController.DoActionWithJsonStatus(() =>
-                JSON.SerializeObject(RcnResultRepo.RemoveStatementsFromPropositionResult(resultId, entityAId, entityBId, out var msg) ?
+                JSON.SerializeObject(RcnResultRepo.RemoveStatementsFromPropositionResult(resultId, entityAId, entityBId, ref msg) ?
                     new { status = "succeed", message = SR.StatementRemovedSuccessfully } :
                     new { status = "failed", message = msg ?? SR.OperationFailed }, new Newtonsoft.Json.Converters.StringEnumConverter()));
             return Content(jsonResult, "application/json");
@@ -675,13 +676,13 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         {
             // Null is returned when the result no longer exists. The client receives an empty
             // response.
-            var r = RcnResultHelper.GetResultGridItems(RcnResultRepo.Queryable.Where(x => x.Id == resultId)).FirstOrDefault();
+            var r = RcnResultHelper.GetResultGridItems(RcnResultRepo.Queryable.Where(x => x.Id == resultId), 0, 0).FirstOrDefault();
             if (r == null)
             {
                 return null;
             }
-            var data = new RcnResultDetailModel(SavedConfigSuffix, viewMode: false, modelContext: GetModelContext(),
-                aStatementType: typeof(TEnt1), bStatementType: typeof(TEnt2), resultType: typeof(TRes))
+            var data = new RcnResultDetailModel(SavedConfigSuffix, isFromResCard: false, modelContext: GetModelContext(),
+                typeA: typeof(TEnt1), typeB: typeof(TEnt2), rcnResultType: typeof(TRes))
             {
                 Result = r
             };

@@ -147,7 +147,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             // CurrentMethod is used when set, so the card is built for the calling action rather
             // than for this shared helper.
             var currentMethod = CurrentMethod ?? MethodBase.GetCurrentMethod();
-            return CreateReconciliationRule(currentMethod, RuleType.Rnc);
+            return CreateReconciliationRule(currentMethod, RuleType.Reconciliation);
         }
 
         [DisplayEntityName(nameof(SR.CreateBankCancellation), typeof(SR))]
@@ -156,7 +156,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         {
             Logger.LogOpenMessage(GetAHrefForCurrentUrl(SR.CreateBankCancellation));
             var currentMethod = CurrentMethod ?? MethodBase.GetCurrentMethod();
-            return CreateReconciliationRule(currentMethod, RuleType.BankCancel);
+            return CreateReconciliationRule(currentMethod, RuleType.Ent1Cancellation);
         }
 
         [FRSecurity]
@@ -175,7 +175,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         {
             Logger.LogOpenMessage(GetAHrefForCurrentUrl(SR.CreateGlCancellation));
             var currentMethod = CurrentMethod ?? MethodBase.GetCurrentMethod();
-            return CreateReconciliationRule(currentMethod, RuleType.GlCancel);
+            return CreateReconciliationRule(currentMethod, RuleType.Ent2Cancellation);
         }
 
         [FRSecurity]
@@ -192,7 +192,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         {
             Logger.LogOpenMessage(GetAHrefForCurrentUrl(SR.CreateGeneration));
             var currentMethod = CurrentMethod ?? MethodBase.GetCurrentMethod();
-            return CreateReconciliationRule(currentMethod, RuleType.Gen);
+            return CreateReconciliationRule(currentMethod, RuleType.Generation);
         }
 
         [FRSecurity]
@@ -268,7 +268,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             };
 
             foreach (var action in actions)
-                configurator.For<TController>(GetType(), action).RequireFunctionalRight<TFRContainer>(typeof(CreateRight));
+                configurator.For(GetType(), action).RequireFunctionalRight<TFRContainer>(typeof(CreateRight));
         }
 
     }

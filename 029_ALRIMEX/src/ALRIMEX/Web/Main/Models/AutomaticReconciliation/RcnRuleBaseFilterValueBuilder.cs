@@ -280,10 +280,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
 			{
 				return new MvcHtmlString(String.Empty);
 			}
-			var elements = EntityTreeBuilder.GetEntityTreeListItemsCached(type,
-				EntityTreeUsageCategory.Reconciliation,
-				EntityTreeTypeFlag.RuleHandMade,
-				EntityTreeRootCategory.Entity, true);
+			var elements = EntityTreeBuilder.GetEntityTreeListItemsCached(type);
 			if (elements.Count == 0)
 			{
 				return new MvcHtmlString(String.Empty);

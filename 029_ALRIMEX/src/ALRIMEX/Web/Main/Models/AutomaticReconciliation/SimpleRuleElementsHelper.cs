@@ -19,7 +19,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
 			{
 				throw new ArgumentNullException("element");
 			}
-			return element.IsEnt1 && ruleType == RuleType.Gl || !element.IsEnt1 && (ruleType == RuleType.Simple || ruleType == RuleType.Gl);
+			return element.IsEnt1 && ruleType == RuleType.Ent2Cancellation || !element.IsEnt1 && (ruleType == RuleType.Reconciliation || ruleType == RuleType.Ent2Cancellation);
 		}
 
 		public static Type GetElementType(ISimpleRuleElements element)

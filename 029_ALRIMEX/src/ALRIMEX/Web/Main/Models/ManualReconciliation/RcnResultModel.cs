@@ -28,6 +28,26 @@ namespace ALRIMEX.Web.Main.Models.ManualReconciliation
 			}
 		}
 
+		/// <summary>
+		/// Routes point at the result controller's actions; page 0 or below loads all results unpaged.
+		/// </summary>
+		public RcnResultModel(string entityPathSuffix, bool isFromResCard, ReadOnlyModel.BaseModelContext modelContext,
+			Type entityTypeA, Type entityTypeB, Type rcnResultType, string areaName, string controllerName, int page)
+			: base(entityPathSuffix, isFromResCard, modelContext, entityTypeA, entityTypeB, rcnResultType)
+		{
+			PageNumber = page;
+			PageSize = 10;
+			RouteValueDictionary Route(string action) => new RouteValueDictionary { { "Area", areaName }, { "Controller", controllerName }, { "Action", action } };
+			AcceptRcnResultRoute = Route("AcceptRcnResult");
+			AddStatementRoute = Route("AddStatement");
+			DeleteStatementRoute = Route("DeleteStatement");
+			ReconcileRcnResultRoute = Route("ReconcileRcnResult");
+			CreateRcnResultRoute = Route("CreateRcnResult");
+			DeleteRcnResultRoute = Route("DeleteRcnResult");
+			ReloadResultsRoute = Route("ReloadResults");
+			ReloadDetailsRoute = Route("ReloadDetails");
+		}
+
 		public IEnumerable<RcnResultGridItem> Results { get; set; }
 		public override int PageNumber { get; }
 		public int PageSize { get; set; }

@@ -57,7 +57,7 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
             // Paging is off so the pivot aggregates every row in the filtered range, not just one
             // page.
             parametersView.PagingDisabled = true;
-            parametersView.GridType = GridControlType.Pivot;
+            parametersView.GridType = GridControlType.PivotGrid;
             parametersView.AddColumn<TBalImpact, long>(entity => entity.Origin);
             parametersView.AddColumn<TBalImpact, long>(entity => entity.Status);
             // Date column from the data processing expression, also used for ascending sort.
@@ -66,15 +66,15 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
             parametersView.AddColumn<TBalImpact, long>(entity => entity.AmountC);
             parametersView.AddAggregate<TBalImpact, long>(entity => entity.AmountC,
                 new List<AggregateFunction>() { AggregateFunction.Sum },
-                ColumnAggregateType.ByColumnLetter, ColumnAggregateDisplay.ColumnAndRow);
+                ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<TBalImpact, long>(entity => entity.AmountD);
             parametersView.AddAggregate<TBalImpact, long>(entity => entity.AmountD,
                 new List<AggregateFunction>() { AggregateFunction.Sum },
-                ColumnAggregateType.ByColumnLetter, ColumnAggregateDisplay.ColumnAndRow);
+                ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<TBalImpact, long>(entity => entity.AmountAgr);
             parametersView.AddAggregate<TBalImpact, long>(entity => entity.AmountAgr,
                 new List<AggregateFunction>() { AggregateFunction.Sum },
-                ColumnAggregateType.ByColumnLetter, ColumnAggregateDisplay.ColumnAndRow);
+                ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
         }
 
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)
