@@ -43,7 +43,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
             }
             catch (Exception exc)
             {
-                LogTools.GetLogger(typeof(Startup)).Error("Failed to build main menu.", exc);
+                LogTools.GetLogger(typeof(BaseMenuBuilder)).Error("Failed to build main menu.", exc);
                 SetupErrorMenu();
             }
         }
@@ -357,7 +357,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
             {
                 // ActionName is compared in lowercase. A route to a blank target gets a hyperlink
                 // icon and a handler that opens the link in a new tab.
-                var isRouteBlank = a.ControllerType.Name == nameof(MiroLin.Web.RouterController)
+                var isRouteBlank = a.ControllerType.Name == nameof(ALRIMEX.Web.Main.Controllers.RouterController)
                     && a.ActionName == "RouteBlank".ToLowerInvariant();
                 if (isRouteBlank)
                 {

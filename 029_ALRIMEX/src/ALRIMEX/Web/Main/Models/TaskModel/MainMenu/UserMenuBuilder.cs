@@ -152,7 +152,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 				// A null ActionMd means no security check, so such nodes are always copied; only
 				// an explicit false from CheckSecurity drops the node together with its whole
 				// subtree.
-				if (subMenu.ActionMd?.CheckSecurity(securityContext) == false)
+				if (subMenu.ActionMd?.CheckSecurity(securityContext, null) == false)
 					continue;
 
 				var subMenuCopy = _mapper.GlobalMapper.Map<SubMenu>(subMenu);
@@ -246,7 +246,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 											filter = filter,
 											// This parameter is used for all filters that has flag DefaultView in Settings == Parent,
 											// for FilterSettings, as they can't have "Parent" in Settings in config file.
-											viewId = filter.DefaultView == DefaultViewType.Self ? filter.LayoutId :
+											viewId = filter.DefaultView == DefaultViewType.Specified ? filter.LayoutId :
 												(filter.DefaultView == DefaultViewType.Private ? defaultPrivateLayoutId :
 												(filter.DefaultView == DefaultViewType.Group ? defaultGroupLayoutId :
 												(filter.DefaultView == DefaultViewType.Public ? defaultPrivateLayoutId : // default layout for Public filter is Private
@@ -335,7 +335,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 											{ "Action", "Index" },
 											{ "filterId", predefFilter.Id },
 											{
-												"viewId", predefFilter.DefaultView == DefaultViewType.Self ? predefFilter.LayoutId :
+												"viewId", predefFilter.DefaultView == DefaultViewType.Specified ? predefFilter.LayoutId :
 												(predefFilter.DefaultView == DefaultViewType.Private ? defaultPrivateLayoutId :
 												(predefFilter.DefaultView == DefaultViewType.Group ? defaultGroupLayoutId :
 												(predefFilter.DefaultView == DefaultViewType.Public ? defaultPrivateLayoutId : // default layout for Public filter is Private
