@@ -266,7 +266,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             
             // The delete-all action goes in the "More" submenu, needs a yes/no confirmation and is
             // sent as a POST.
-            model.AddSubmenuAction(() => DeleteAll(default(GridFilterModel), default(string),default(string),default(string)), ActionSelectionType.OnlyFrom,
+            model.AddSubmenuAction(() => DeleteAll(default(GridFilterModel), default(string),default(string),default(string)), ActionSelectionType.Filtered,
                         MiroLin.Web.SR.More, false, false, null, false, int.MinValue, int.MinValue, null, null,
                         ControllerNamespace, ControllerName).SetSubGroupName(() => MiroLin.Web.SR.Management)
                         .SetDialogChoosing(true, true)
@@ -279,7 +279,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
 
             // The toolbar delete applies only to checked rows and asks for confirmation before
             // posting.
-            model.AddToolBarAction(() => Delete(default(TId[])), ActionSelectionType.OnlyToChecked,
+            model.AddToolBarAction(() => Delete(default(TId[])), ActionSelectionType.Multiple,
                 false, ControllerNamespace, ControllerName).SetDialogChoosing(true, true).SetDialogText(() => SR.DoYouWantToDeleteSelected)
                 .SetDialogButton(() => SR.Yes, true)
                 .SetDialogButton(() => SR.No, false)

@@ -295,7 +295,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
 
             ViewData.AddCustomCardScript("BaseGridCustomUrl",
                 _baseGridCustomUrlJs ?? (_baseGridCustomUrlJs =
-                    "window.url = window.url || { };\r\n window.url.propertyTreeLegend = \"" + GetType().GetControllerActionLink("GetLegendForPropertyTree") + "\";\r\n "));
+                    "window.url = window.url || { };\r\n window.url.propertyTreeLegend = \"" + ControllerTools.GetControllerActionLink(GetType(), "GetLegendForPropertyTree") + "\";\r\n "));
         }
 
         protected virtual void InitializeCreate()
@@ -467,7 +467,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
                 InitializeClone,
                 GetEntityForClone,
                 id,
-                GetResultForClone, useWarnings: true);
+                GetResultForClone, isDoExceptionHandling: true);
         }
 
         [HttpPost]
@@ -652,7 +652,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
                     if (extenderEntity != null)
                     {
                         IEnumerable<IValidationResult> results;
-                        using (IocContainer.Get<IOprnContext>().AddContext(ValidationScope.Full))
+                        using (IocContainer.Get<IOprnContext>().AddContext(ValidationScope.Update))
                         {
                             results = extenderManager.ValidateEntity(extenderEntity);
                         }
@@ -706,10 +706,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             this.TryDoAction(actionUrl, GetEntities(ControllerHelper.GetEntityWithExtenders, ids, EagerLoadingMode.None), ewe =>
             {
                 
-                using (IocContainer.Get<IOprnContext>().AddContext(XEyeTicketStatus.Bulk))
-                {
-                    ControllerHelper.EditEntityInTransaction(ewe.Entity.Id, ewe);
-                }
+                ControllerHelper.EditEntityInTransaction(ewe.Entity.Id, ewe);
             }, (entity, deniedAvailability) => { errors.Add(entity.Entity.Id, GetNotAllowedActionMessage(currentMethod, deniedAvailability)); });
 
             return this.GetWarningsForLedger(errors, originalRedirectUrl, "");

@@ -249,7 +249,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
                 // A view-model extender is replaced by its owning business object; any other
                 // extender is used as is. Each one is re-pointed at the new business entity
                 // through Master.
-                var extender = (item.Value as IViewModel)?.Owner ?? item.Value;
+                var extender = (IEntityExtender)((item.Value as IViewModel)?.Owner ?? item.Value);
                 if (extender != null)
                     extender.Master = result.Entity;
                 // Keys are translated from view model types to business model types, so lookups by
