@@ -291,7 +291,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 // Jobs with the same handler name and data share one lock key, so two requests
                 // scheduling the same job cannot interleave their save. The lock is released when
                 // the using block ends, whether the save succeeds or throws.
-                using (RedisLockManager.AcquireLock(heavyJob.HandlerName + heavyJob.Data))
+                using (RedisLockManager.AcquireLock(heavyJob.HandlerName + heavyJob.DataBag))
                 {
                     // A failure on one job is caught here so the remaining jobs in the list are
                     // still scheduled. The user learns of the failure only through the
@@ -300,7 +300,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     {
                         if (saveJobAct != null)
                         {
-                            HeavyJobRepository.AddJobToSchedule(saveJobAct(jobHandler, heavyJob), false);
+                            IocContainer.Get<IHeavyJobRepository>().Update(saveJobAct(jobHandler, heavyJob), false);
                         }
                         else
                         {

@@ -736,7 +736,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     null,
                     ControllerNamespace,
                     ControllerName,
-                    ButtonType.SubMenu,
+                    ButtonType.Tetriary,
                     null,
                     null,
                     true)
@@ -778,22 +778,21 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             }
 
             // A handler with no declared cardinality is treated as working on a single entity.
-            HeavyJobCardinality cardinality = jobH.Cardinality ?? HeavyJobCardinality.Entity;
+            HeavyJobCardinality cardinality = jobH.Cardinality ?? HeavyJobCardinality.Single;
             ActionSelectionType batchActionType = ActionSelectionType.None;
-            // Collection handlers are enabled when any rows are selected, Scalar handlers only
-            // when exactly one row is selected, and Ledger handlers always. Any other value leaves
-            // the selection type as None.
-            if (cardinality.HasFlags(HeavyJobCardinality.Collection))
+            // Filtered handlers work on the filtered rows, Single handlers only when exactly one
+            // row is selected, Multiple handlers on the selected rows, and None handlers always.
+            if (cardinality.HasFlags(HeavyJobCardinality.Filtered))
             {
                 batchActionType = ActionSelectionType.Filtered;
             }
-            else if (cardinality.HasFlags(HeavyJobCardinality.Scalar))
+            else if (cardinality.HasFlags(HeavyJobCardinality.Single) || cardinality.HasFlags(HeavyJobCardinality.Multiple))
             {
-                batchActionType = cardinality.HasFlags(HeavyJobCardinality.Collection)
+                batchActionType = cardinality.HasFlags(HeavyJobCardinality.Multiple)
                                   ? ActionSelectionType.Multiple
                                   : ActionSelectionType.Single;
             }
-            else if (cardinality.HasFlags(HeavyJobCardinality.Ledger))
+            else if (cardinality.HasFlags(HeavyJobCardinality.None))
             {
                 batchActionType = ActionSelectionType.None;
             }
@@ -869,7 +868,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
                 bool mustBeDisabled = false;
                 string disableReason = null;
-                bool isNeedStructureImport = typeof(BatchTasksParamsEndpoint).IsAssignableFrom(jobH.GetJobParamsType());
+                bool isNeedStructureImport = typeof(ExportParameters).IsAssignableFrom(jobH.GetJobParamsType());
                 if (isNeedStructureImport)
                 {
                     // When export endpoints are unavailable and there is no message, the handler
@@ -2055,6 +2054,11 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                      }
                                  });
             }
+        }
+
+        protected virtual void ConfigureReadRights(IPolicyContainerConfiguration policyContainer)
+        {
+            policyContainer.RequireFunctionalRight<TFRContainer>(typeof(ReadRight));
         }
     }
 }
