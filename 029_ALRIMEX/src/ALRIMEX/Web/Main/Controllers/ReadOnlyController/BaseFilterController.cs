@@ -588,7 +588,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                 name = JSON.ToString(e.Value)
                             }));
             }
-            var lookupLink = path.GetLookupAreaAndControllerNameForProperty(ControllerContext, out var lookupArea, out var lookupController, out var preLookupProp);
+            var lookupLink = ControllerTools.GetLookupAreaAndControllerNameForProperty(path, ControllerContext, out var lookupArea, out var lookupController, out var preLookupProp);
             // A missing or unparsable isForConditionFilter parameter counts as false.
             var isForConditionFilterParsed = bool.TryParse(Request.Params["isForConditionFilter"], out var isForConditionFilter);
             return Json(new

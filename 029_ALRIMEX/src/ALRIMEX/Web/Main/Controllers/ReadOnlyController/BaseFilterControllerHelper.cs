@@ -311,7 +311,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     filter =>
                     {
                         TaskConfigurationItem tsItem = TaskConfigurationItem.FromParameters<TFilterParameters>(filter, context,
-                            configId, filter.DefaultView == DefaultViewType.UseLayout ? (long?)filter.LayoutId : null);
+                            configId, filter.DefaultView == DefaultViewType.Specified ? (long?)filter.LayoutId : null);
                         // EntityFilterParameters expose their filter list directly. Other
                         // parameter types are described by reflecting over every public instance
                         // property.
@@ -411,7 +411,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     ProfileName = "Public",
                     ProfileType = UserProfileType.Public,
                     IsPredefined = true,
-                    RefTaskId = predefinedFilter.DefaultView == DefaultViewType.UseLayout
+                    RefTaskId = predefinedFilter.DefaultView == DefaultViewType.Specified
                         ? predefinedFilter.LayoutId
                         : items[0].RefTaskId
                 });
@@ -439,10 +439,10 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 PropertyPath = (string)ppi
             };
 
-            // An operator name that is missing or unparsable leaves TrueEqual in place.
+            // An operator name that is missing or unparsable leaves Equal in place.
             // FastEnum.TryParse sets the out value to default when it fails, so an unknown name
-            // does not keep TrueEqual but yields the enum's default value.
-            FilterOperator currentOperator = FilterOperator.TrueEqual;
+            // does not keep Equal but yields the enum's default value.
+            FilterOperator currentOperator = FilterOperator.Equal;
             if (!filterOperator.IsNullOrEmpty())
                 FastEnum.TryParse(filterOperator, out currentOperator);
 
@@ -460,7 +460,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
             return new MiroLin.BL.FilterParameter(propertyPathInfo)
             {
-                Operator = FilterOperator.InList, PropertyValue = propertyValue
+                Operator = FilterOperator.In, PropertyValue = propertyValue
             };
         }
 
@@ -502,14 +502,14 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     FieldExpressionName = group.ColumnExpression?.Name
                 };
                 // The literal "NULL_OR_EMPTY" key stands for a null or empty group value. It
-                // becomes a PartlyNull condition with an empty value instead of an equality test
+                // becomes a Null condition with an empty value instead of an equality test
                 // on that text.
                 FilterItem item =
                     groupingKeys[i] != "NULL_OR_EMPTY"
                     ?
-                    new FilterItem() { Operator = FilterOperator.TrueEqual, FilterValue = groupingKeys[i] }
+                    new FilterItem() { Operator = FilterOperator.Equal, FilterValue = groupingKeys[i] }
                     :
-                    new FilterItem() { Operator = FilterOperator.PartlyNull, FilterValue = String.Empty };
+                    new FilterItem() { Operator = FilterOperator.Null, FilterValue = String.Empty };
 
                 filter.FilterList.Add(item);
 

@@ -165,13 +165,13 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 			var defaultGroupLayoutId = defaultGroupLayout?.ConfigId ?? defaultPublicLayoutId;
 
 			var defaultPrivateLayout =
-				allLayoutsA.FirstOrDefault(config => config.ProfileType == UserProfileType.User && config.IsDefaultLt);
+				allLayoutsA.FirstOrDefault(config => config.ProfileType == UserProfileType.Personal && config.IsDefaultLt);
 
 			var defaultPrivateLayoutId = defaultPrivateLayout?.ConfigId ?? defaultGroupLayoutId;
 
-			// Special takes the layout id stored on the filter, and any other view type gives
+			// Specified takes the layout id stored on the filter, and any other view type gives
 			// null.
-			long? viewAId = filter.DefaultViewTypeA == DefaultViewType.Special ? filter.LayAId :
+			long? viewAId = filter.DefaultViewTypeA == DefaultViewType.Specified ? filter.LayAId :
 				filter.DefaultViewTypeA == DefaultViewType.Private ? defaultPrivateLayoutId :
 				filter.DefaultViewTypeA == DefaultViewType.Group ? defaultGroupLayoutId :
 				filter.DefaultViewTypeA == DefaultViewType.Public ? (long?)defaultPublicLayoutId : null;
@@ -210,11 +210,11 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 			var defaultGroupLayoutIdB = defaultGroupLayoutB?.ConfigId ?? defaultPublicLayoutIdB;
 
 			var defaultPrivateLayoutB =
-				allLayoutsB.FirstOrDefault(config => config.ProfileType == UserProfileType.User && config.IsDefaultLt);
+				allLayoutsB.FirstOrDefault(config => config.ProfileType == UserProfileType.Personal && config.IsDefaultLt);
 
 			var defaultPrivateLayoutIdB = defaultPrivateLayoutB?.ConfigId ?? defaultGroupLayoutIdB;
 
-			long? viewBId = filter.DefaultViewTypeB == DefaultViewType.Special ? filter.LayBId :
+			long? viewBId = filter.DefaultViewTypeB == DefaultViewType.Specified ? filter.LayBId :
 				filter.DefaultViewTypeB == DefaultViewType.Private ? defaultPrivateLayoutIdB :
 				filter.DefaultViewTypeB == DefaultViewType.Group ? defaultGroupLayoutIdB :
 				filter.DefaultViewTypeB == DefaultViewType.Public ? (long?)defaultPublicLayoutIdB : null;
@@ -439,7 +439,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 			var defaultGroupLayoutId = defaultGroupLayout?.ConfigId ?? defaultPublicLayoutId;
 
 			var defaultPrivateLayout =
-				allLayouts.FirstOrDefault(config => config.ProfileType == UserProfileType.User && config.IsDefaultLt);
+				allLayouts.FirstOrDefault(config => config.ProfileType == UserProfileType.Personal && config.IsDefaultLt);
 
 			var defaultPrivateLayoutId = defaultPrivateLayout?.ConfigId ?? defaultGroupLayoutId;
 
@@ -459,7 +459,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 						IsDefaultConfig = configuration.IsDefaultFlt,
 						FilterType = configuration.FilterType,
 						FilterInfo = configuration.FilterInfo.Select((fi) => new TaskConfigurationItem.SimpleFilterInfo(fi.PropertyPath, fi.FilterPropertyValue)),
-						RefTaskId = configuration.DefaultView == DefaultViewType.Special ? configuration.LayoutId :
+						RefTaskId = configuration.DefaultView == DefaultViewType.Specified ? configuration.LayoutId :
 							configuration.DefaultView == DefaultViewType.Private ? (long?)defaultPrivateLayoutId :
 							configuration.DefaultView == DefaultViewType.Group ? (long?)defaultGroupLayoutId :
 							configuration.DefaultView == DefaultViewType.Public ? (long?)defaultPublicLayoutId :

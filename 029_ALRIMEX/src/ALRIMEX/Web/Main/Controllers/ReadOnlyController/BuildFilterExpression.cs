@@ -127,7 +127,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 			// Filters whose property path is not in the entity tree, and IsNull/IsNotNull filters,
 			// add nothing at all. The separator between neighbouring AND filters has already been
 			// written, so two separators can end up next to each other.
-			if (entityTreeItem == null || filterItem.Operator == FilterOperator.IsNull || filterItem.Operator == FilterOperator.IsNotNull)
+			if (entityTreeItem == null || filterItem.Operator == FilterOperator.Null || filterItem.Operator == FilterOperator.NotNull)
 			{
 				return;
 			}
@@ -145,10 +145,24 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 			{
 				strBuilder.Append(SR.Not).Append(' ');
 			}
-			// Input and OfficeConsultant are the only operators whose values may be shown as a
-			// parenthesised list; for all others just the first value is printed.
-			string filterOperatorAndValueDescription = GetFilterOperatorAndValueDescription(filterItem.FilterValue, filterItem.Operator, configurationFilterItem.FilterReturnType ?? entityTreeItem.Type, filterItem.Operator == FilterOperator.Input || filterItem.Operator == FilterOperator.OfficeConsultant, configurationFilterItem.PropertyPath, configurationFilterItem.ColumnFunction, filterItem.IsValueAnotherProp);
+			// In is the only operator whose values may be shown as a parenthesised list; for all
+			// others just the first value is printed.
+			string filterOperatorAndValueDescription = GetFilterOperatorAndValueDescription(filterItem.FilterValue, filterItem.Operator, configurationFilterItem.FilterReturnType ?? entityTreeItem.Type, filterItem.Operator == FilterOperator.In, configurationFilterItem.PropertyPath, configurationFilterItem.ColumnFunction, filterItem.IsValueAnotherProp);
 			strBuilder.Append(filterOperatorAndValueDescription);
+		}
+
+		private static bool TryParseEnum(Type enumType, string value, out object result)
+		{
+			try
+			{
+				result = Enum.Parse(enumType, value, true);
+				return true;
+			}
+			catch (Exception e) when (e is ArgumentException || e is OverflowException)
+			{
+				result = null;
+				return false;
+			}
 		}
 
 		public static string GetFilterOperatorAndValueDescription(string stringFilterValue, FilterOperator filterOperator, Type filterType, bool allowMultipleValues, string filterPropertyPath = null, ColumnFunction columnFunction = ColumnFunction.None, bool isValueAnotherProp = false)
@@ -214,7 +228,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 						{
 							inputString = Convert.ToInt32(boolValue).ToStringInvariant();
 						}
-						if (EnumHelper.TryParse(filterType, inputString, ignoreCase: true, out var enumValue))
+						if (TryParseEnum(filterType, inputString, out var enumValue))
 						{
 							inputString = LocalizationHelper.GetEnumElementCaptionForCult(enumValue.ToString(), filterType, CultureInfo.CurrentCulture);
 						}
@@ -224,10 +238,6 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 						object id = new FilterParameterConverter(propertyPathInfo.PropertyType).ConvertValue(value);
 						if (id != null)
 						{
-							if (propertyPathInfo.PropertyRealEntityType == typeof(User))
-							{
-								id = UserFilterHelper.GetReplacedValueOrOriginal((int)id);
-							}
 							IEntity entity = (IEntity)RepositoryHelper.GetRepositoryByType(propertyPathInfo.PropertyRealEntityType).Get(id);
 							if (EntityExtenderHelperEx.IsEntityExtender(propertyPathInfo.PropertyRealEntityType))
 							{
