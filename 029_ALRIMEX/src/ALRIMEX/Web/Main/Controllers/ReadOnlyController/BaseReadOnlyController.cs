@@ -1,4 +1,5 @@
 using FluentSecurity;
+using FluentSecurity.Configuration;
 using Kendo.Mvc.Extensions;
 using Kendo.Mvc.UI;
 using Microsoft.AspNetCore.Http;
