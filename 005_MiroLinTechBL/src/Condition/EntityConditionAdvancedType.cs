@@ -17,6 +17,10 @@ namespace MiroLin.Tech.BL.Condition
         CurrentTimeInSchedule,
         [Display(Name = nameof(SR.InitialVsModified), ResourceType = typeof(SR))]
         InitialVsModified,
+        /// <summary>
+        /// Condition edited in the filter/condition builder: its operator lists start with an empty entry.
+        /// </summary>
+        FilterOrConditionConstructor,
     }
 
 }

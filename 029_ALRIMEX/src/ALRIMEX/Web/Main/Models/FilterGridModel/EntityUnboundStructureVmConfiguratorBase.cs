@@ -27,10 +27,10 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
 			// breakpoint and is used by the columns editor.
 			var colors = new[]
 			{
-				new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Three, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve,BootstrapColumnWidth.Twelve)),
-				new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Three, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve,BootstrapColumnWidth.Twelve)),
-				new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Six, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve,BootstrapColumnWidth.Twelve)),
-				new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)),
+				new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12,BootstrapColumnWidth.Col12)),
+				new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12,BootstrapColumnWidth.Col12)),
+				new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12,BootstrapColumnWidth.Col12)),
+				new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
 			};
 
 			var securityGroup = ConfigureProperties(SR.Code, colors);

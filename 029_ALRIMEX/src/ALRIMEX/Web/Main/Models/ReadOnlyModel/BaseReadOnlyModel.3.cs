@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Web;
 using Kendo.Mvc;
+using FilterOperator = MiroLin.BL.FilterOperator;
 using Kendo.Mvc.UI.Fluent;
 using NHibernate.Linq;
 using MiroLin.BL;
@@ -307,29 +308,29 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                   string str = String.Empty;
                   switch (filter.Operator)
                   {
-                     case FilterOperator.Eq:
+                     case FilterOperator.Equal:
                         str = "==";
                         break;
-                     case FilterOperator.Lt:
+                     case FilterOperator.LessThan:
                            str = "<";
                         break;
-                     case FilterOperator.LEq:
+                     case FilterOperator.LessThanOrEqual:
                         str = "<=";
                         break;
-                     case FilterOperator.Gt:
+                     case FilterOperator.GreaterThan:
                         str = ">";
                         break;
-                     case FilterOperator.GEq:
+                     case FilterOperator.GreaterThanOrEqual:
                         str = ">=";
                         break;
-                     case FilterOperator.Includes:
+                     case FilterOperator.In:
                         template = "([" + right + "].includes(" + left + "))";
                         break;
                      case FilterOperator.Like:
-                     case FilterOperator.LikeCaseSensitive:
+                     case FilterOperator.Contains:
                         template = "(" + left + ".indexOf(" + right + ") !== -1)";
                         break;
-                     case FilterOperator.IsEmpty:
+                     case FilterOperator.Null:
                         template = left + " == null || " + left + " == ''";
                         break;
                      default:

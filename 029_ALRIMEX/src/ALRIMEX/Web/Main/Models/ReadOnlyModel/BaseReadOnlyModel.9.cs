@@ -91,7 +91,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 // The operator conversion may rewrite filterPropertyValue through ref, so the
                 // value is read again after this call. An operator with no Kendo equivalent falls
                 // back to IsEqualTo.
-                var filterOperator = filter.Operator.GetKendoFilterOperator(ref filterPropertyValue).GetValueOrDefault(FilterOperator.IsEqualTo);
+                var filterOperator = ConfigurationFilterItem.GetKendoFilterOperator(filter.Operator, ref filterPropertyValue).GetValueOrDefault(FilterOperator.IsEqualTo);
                 object value = filterPropertyValue;
                 if (!string.IsNullOrWhiteSpace(filterPropertyValue))
                 {

@@ -40,17 +40,17 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 		public static Dictionary<KendoFilterOperator, FilterOperator> FilterMapping { get; } = new Dictionary<KendoFilterOperator, FilterOperator>
 		{
 			{KendoFilterOperator.IsLessThan, FilterOperator.LessThan},
-			{KendoFilterOperator.IsLessThanOrEqualTo, FilterOperator.LessThanOrEqualTo},
-			{KendoFilterOperator.IsEqualTo, FilterOperator.EqualTo},
-			{KendoFilterOperator.IsGreaterThanOrEqualTo, FilterOperator.GreaterThanOrEqualTo},
+			{KendoFilterOperator.IsLessThanOrEqualTo, FilterOperator.LessThanOrEqual},
+			{KendoFilterOperator.IsEqualTo, FilterOperator.Equal},
+			{KendoFilterOperator.IsGreaterThanOrEqualTo, FilterOperator.GreaterThanOrEqual},
 			{KendoFilterOperator.IsGreaterThan, FilterOperator.GreaterThan},
-			{KendoFilterOperator.StartsWith, FilterOperator.LikeExpression},
-			{KendoFilterOperator.EndsWith, FilterOperator.LikeExpression},
+			{KendoFilterOperator.StartsWith, FilterOperator.Like},
+			{KendoFilterOperator.EndsWith, FilterOperator.Like},
 			{KendoFilterOperator.Contains, FilterOperator.Contains},
-			{KendoFilterOperator.DoesNotContain, FilterOperator.NotContains},
+			{KendoFilterOperator.DoesNotContain, FilterOperator.DoesNotContain},
 			{KendoFilterOperator.IsContainedIn, FilterOperator.In},
-			{KendoFilterOperator.IsNull, FilterOperator.IsNull},
-			{KendoFilterOperator.IsNotNull, FilterOperator.IsNotNull}
+			{KendoFilterOperator.IsNull, FilterOperator.Null},
+			{KendoFilterOperator.IsNotNull, FilterOperator.NotNull}
 		};
 
 
@@ -378,7 +378,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 					bool isNot = false;
 					bool isInOrGroup = false;
 					var groupNumber = 0;
-					var filterOperator = FilterOperator.EqualTo;
+					var filterOperator = FilterOperator.Equal;
 					var kendOperator = desc.Operator;
 					// Any operator other than not-equal that has no mapping falls back to EqualTo.
 					if (FilterMapping.ContainsKey(kendOperator))
@@ -389,7 +389,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 					{
 						isNot = true;
 						isInOrGroup = true;
-						filterOperator = FilterOperator.EqualTo;
+						filterOperator = FilterOperator.Equal;
 						SetGroupNumber(calcPropsPath.PropertyName, out groupNumber);
 					}
 
@@ -489,7 +489,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 			// StartsWith and EndsWith both map to LikeExpression, so the reverse lookup for
 			// LikeExpression cannot come from the table. For every other operator the first
 			// matching key is returned.
-			if (oper != FilterOperator.LikeExpression)
+			if (oper != FilterOperator.Like)
 				return FilterMapping.First(t => t.Value == oper).Key;
 			// Inverse of the wildcard step: "ab%" becomes StartsWith with value "ab", and "%ab"
 			// becomes EndsWith with value "ab". A value of one character or less, or one with no
@@ -527,7 +527,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 			if (desc.Operator == KendoFilterOperator.IsNotEqualTo)
 			{
 				isNot = true;
-				filterOperator = FilterOperator.EqualTo;
+				filterOperator = FilterOperator.Equal;
 			}
 			else if (desc.Operator == KendoFilterOperator.DoesNotContain)
 			{

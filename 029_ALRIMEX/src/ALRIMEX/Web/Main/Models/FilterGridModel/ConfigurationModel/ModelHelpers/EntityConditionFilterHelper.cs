@@ -47,8 +47,8 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 					{
 						var operators = variable.Value.ToList();
 						operators.Insert(0,
-							new KeyValuePair<string, string>(FilterOperator.Empty.ToStringEnum(),
-								LocalizationHelper.GetEnumElementCaption(FilterOperator.Empty)));
+							new KeyValuePair<string, string>(FilterOperator.Fake.ToStringEnum(),
+								LocalizationHelper.GetEnumElementCaption(FilterOperator.Fake)));
 
 						var dict = new Dictionary<string, string>();
 						foreach (var keyValuePair in operators)
