@@ -49,7 +49,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             foreach (EntityViewChartParameters chart in TaskConfigurationView.Plot.Charts)
             {
                 bool shorten = chart.ShortenDecimal;
-                ViewColumnModifier valueModifier = shorten ? ViewColumnModifier.Shorten : ViewColumnModifier.None;
+                ViewColumnModifier valueModifier = shorten ? ViewColumnModifier.ShortenDecimal : ViewColumnModifier.None;
 
                 PropertyPathInfo valuePathInfo = chart.ValueAxis_Info;
                 PropertyPathInfo categoryPathInfo = TaskConfigurationView.Plot.CategoryAxis_Info;
@@ -96,11 +96,11 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                         {
                             // XY and polar types carry both coordinates in value.x and value.y
                             // rather than in category and value.
-                            case SeriaType.SeriaScatter:
-                            case SeriaType.SeriaPolarLine:
-                            case SeriaType.SeriaPolarArea:
-                            case SeriaType.SeriaPolarScatter:
-                            case SeriaType.SeriaScatterLine:
+                            case SeriaType.Scatter:
+                            case SeriaType.PolarLine:
+                            case SeriaType.PolarArea:
+                            case SeriaType.PolarScatter:
+                            case SeriaType.ScatterLine:
 
                                 sb.Value.AppendLine(
                                     GetValueClientTemplateStr(
@@ -119,9 +119,9 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                 break;
                             // Part-of-whole types use their own pooled builder. The tooltip adds
                             // the point's share as a percentage after the category and the value.
-                            case SeriaType.SeriaPie:
-                            case SeriaType.SeriaDonut:
-                            case SeriaType.SeriaFunnel:
+                            case SeriaType.Pie:
+                            case SeriaType.Donut:
+                            case SeriaType.Funnel:
 
                                 var tooltipSb = PooledStringBuilder.Get(512);
                                 tooltipSb.AppendLine(
@@ -167,7 +167,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
                 switch (chart.SeriaType)
                 {
-                    case SeriaType.SeriaLine:
+                    case SeriaType.Line:
 
                         var line = series.Line(value, name1)
                             .Axis(value)
@@ -177,21 +177,21 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             .Name(name);
                         break;
                     // Note that SeriaBar maps to Column and SeriaColumn maps to Bar.
-                    case SeriaType.SeriaBar:
+                    case SeriaType.Bar:
                         var column = series.Column(value, null, name1)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
                             .Name(name);
                         break;
-                    case SeriaType.SeriaColumn:
+                    case SeriaType.Column:
                         var bar = series.Bar(value, null, name1)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
                             .Name(name);
                         break;
-                    case SeriaType.SeriaArea:
+                    case SeriaType.Area:
                         var area = series.Area(value, name1)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
@@ -199,7 +199,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             .Line(l => l.Style(chart.ChartLineType))
                             .Name(name);
                         break;
-                    case SeriaType.SeriaScatter:
+                    case SeriaType.Scatter:
                         // Scatter-like series take the category column as the x field and the
                         // value as y, which is the reverse of the argument order used for line,
                         // bar and area series.
@@ -210,14 +210,14 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             .Name(name);
                         break;
                     #region Additional
-                    case SeriaType.SeriaScatterLine:
+                    case SeriaType.ScatterLine:
                         var scatterLine = series.ScatterLine(name1, value)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
                             .Name(name);
                         break;
-                    case SeriaType.SeriaPolarLine:
+                    case SeriaType.PolarLine:
                         var polarLine = series.PolarLine(name1, value)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
@@ -225,7 +225,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             .Color(chart.Color)
                             .Name(name);
                         break;
-                    case SeriaType.SeriaPolarArea:
+                    case SeriaType.PolarArea:
                         var polarArea = series.PolarArea(name1, value)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
@@ -233,14 +233,14 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             .Line(l => l.Style(chart.ChartLineType))
                             .Name(name);
                         break;
-                    case SeriaType.SeriaPolarScatter:
+                    case SeriaType.PolarScatter:
                         var polarScatter = series.PolarScatter(name1, value)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
                             .Name(name);
                         break;
-                    case SeriaType.SeriaRadarLine:
+                    case SeriaType.RadarLine:
                         var radarLine = series.RadarLine(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Style(chart.ChartLineType)
@@ -250,7 +250,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                         if (aggregateFunction.HasValue && (TaskConfigurationView.ServerGrouping == false))
                             radarLine.Aggregate(ConvertToChartAggregate((AggregateFunction)aggregateFunction));
                         break;
-                    case SeriaType.SeriaRadarArea:
+                    case SeriaType.RadarArea:
                         var radarArea = series.RadarArea(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Name(name)
@@ -258,27 +258,27 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                         if (aggregateFunction.HasValue && (TaskConfigurationView.ServerGrouping == false))
                             radarArea.Aggregate(ConvertToChartAggregate((AggregateFunction)aggregateFunction));
                         break;
-                    case SeriaType.SeriaRadarColumn:
+                    case SeriaType.RadarColumn:
                         var radarColumn = series.RadarColumn(value)
                             .Name(name)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true));
                         if (aggregateFunction.HasValue && (TaskConfigurationView.ServerGrouping == false))
                             radarColumn.Aggregate(ConvertToChartAggregate((AggregateFunction)aggregateFunction));
                         break;
-                    case SeriaType.SeriaWaterfall:
+                    case SeriaType.Waterfall:
                         // Waterfall series get no tooltip template, even though one was built
                         // above.
                         var waterfall = series.Waterfall(value).Name(name);
                         if (aggregateFunction.HasValue && (TaskConfigurationView.ServerGrouping == false))
                             waterfall.Aggregate(ConvertToChartAggregate((AggregateFunction)aggregateFunction));
                         break;
-                    case SeriaType.SeriaHorizontalWaterfall:
+                    case SeriaType.WaterfallHorizontal:
                         var horizontalWaterfall = series.HorizontalWaterfall(value).Name(name);
                         if (aggregateFunction.HasValue && (TaskConfigurationView.ServerGrouping == false))
                             horizontalWaterfall.Aggregate(ConvertToChartAggregate((AggregateFunction)aggregateFunction));
                         break;
                     #endregion
-                    case SeriaType.SeriaDonut:
+                    case SeriaType.Donut:
                         
                         var donut = series.Donut(value, name1);
                         donut.Field(value)
@@ -286,7 +286,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             .Name(name);
                         
                         break;
-                    case SeriaType.SeriaPie:
+                    case SeriaType.Pie:
                         
                         var pie = series.Pie(value, name1);
                         pie.Field(value)
@@ -294,7 +294,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             .Name(name);
                         
                         break;
-                    case SeriaType.SeriaFunnel:
+                    case SeriaType.Funnel:
                         
                         var funnel = series.Funnel(value);
                         // Funnel series use only the value field, with a fixed neck ratio of 10.
@@ -362,7 +362,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
             // Axis crossing values are only set for bar plots. Every other plot type returns here
             // after the label and date setup.
-            if (TaskConfigurationView.Plot.ChartType != ChartType.Bar)
+            if (TaskConfigurationView.Plot.ChartType != ChartType.Default)
                 return;
 
             int seriaCount = TaskConfigurationView.Plot.Charts.Count;

@@ -85,7 +85,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 value.Date().Labels(l =>
                                     {
                                         l.Template(GetValueClientTemplateStr("value", categoryPropPathInfo,
-                                                                             ViewColumnModifier.Default, categoryType)).Visible(IsLabelVisible());
+                                                                             ViewColumnModifier.None, categoryType)).Visible(IsLabelVisible());
                                     }).Title(chartCaptions);
             }
             else
@@ -93,7 +93,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 value.Numeric().Labels(l =>
                                        {
                                            l.Template(GetValueClientTemplateStr("value", categoryPropPathInfo,
-                                                                                ViewColumnModifier.Default, categoryType)).Visible(IsLabelVisible());
+                                                                                ViewColumnModifier.None, categoryType)).Visible(IsLabelVisible());
                                        }).Title(chartCaptions);
             }
         }
@@ -127,7 +127,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                      {
                                          l.Template(
                                                     GetValueClientTemplateStr("value", valuePropPathInfo,
-                                                                              ViewColumnModifier.Default)).Visible(IsLabelVisible());
+                                                                              ViewColumnModifier.None)).Visible(IsLabelVisible());
                                      }).Title(chartCaptions);
                         continue;
                     }
@@ -138,7 +138,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                    .Labels(l =>
                                            {
                                                l.Template(GetValueClientTemplateStr("value", valuePropPathInfo,
-                                                                                    ViewColumnModifier.Default)).Visible(IsLabelVisible());
+                                                                                    ViewColumnModifier.None)).Visible(IsLabelVisible());
                                            }).Title(chartCaptions);
                 // Explicit Min and Max are set only for server-bound charts, where the range comes
                 // from the chart data.
@@ -151,26 +151,22 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         }
 
         /// <summary>
-        /// Count and CountField both map to Count. Sum and the field-level Max, Min and Avg all map
-        /// to Sum, and any other value maps to First.
+        /// Average, Count, Max, Min and Sum map to the chart's own aggregate; any other value maps
+        /// to First.
         /// </summary>
         static ChartSeriesAggregate ConvertToChartAggregate(AggregateFunction aggrFunction)
         {
             switch (aggrFunction)
             {
-                case AggregateFunction.Avg:
+                case AggregateFunction.Average:
                     return ChartSeriesAggregate.Avg;
                 case AggregateFunction.Count:
-                case AggregateFunction.CountField:
                     return ChartSeriesAggregate.Count;
                 case AggregateFunction.Max:
                     return ChartSeriesAggregate.Max;
                 case AggregateFunction.Min:
                     return ChartSeriesAggregate.Min;
                 case AggregateFunction.Sum:
-                case AggregateFunction.MaxField:
-                case AggregateFunction.MinField:
-                case AggregateFunction.AvgField:
                     return ChartSeriesAggregate.Sum;
                 default:
                     return ChartSeriesAggregate.First;
@@ -183,13 +179,13 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             // The chart is shown only without grouping, with a plot whose display type is known,
             // and only on a grid with a chart.
             return _groupingLevel == 0 &&
-                   TaskConfigurationView.Plot != null && TaskConfigurationView.Plot.ChartDisplayType != ChartDisplayType.Unknown &&
-                   TaskConfigurationView.GridType == GridControlType.GridWithChart;
+                   TaskConfigurationView.Plot != null && TaskConfigurationView.Plot.ChartDisplayType != ChartDisplayType.Hide &&
+                   TaskConfigurationView.GridType == GridControlType.Grid;
         }
 
         public override bool IsChartServerBind()
         {
-            return TaskConfigurationView.Plot?.ChartDisplayType == ChartDisplayType.Server;
+            return TaskConfigurationView.Plot?.ChartDisplayType == ChartDisplayType.Show;
         }
 
         public override void BindPivotCubeDimensionsDynamic(

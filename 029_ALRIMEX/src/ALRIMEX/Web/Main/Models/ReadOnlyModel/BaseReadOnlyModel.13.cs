@@ -40,7 +40,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                     var mBulder = measures
                         .Add(axisCaption + " " + LocalizationHelper.GetEnumElementCaption(c_A.Aggregate))
                         .Field(aggregateAlias);                                                
-                    if (c_A.Aggregate == AggregateFunction.Avg && col.GetPropertyPathInfo().PropertyType == typeof(TimeSpan))
+                    if (c_A.Aggregate == AggregateFunction.Average && col.GetPropertyPathInfo().PropertyType == typeof(TimeSpan))
                     {
                         mBulder
                         .Aggregate(@"
@@ -58,23 +58,23 @@ function(value, state, context) {
                     else
                     {
                         if (TaskConfigurationView.Columns.Count > 1
-                            && (c_A.Aggregate == AggregateFunction.PercentByAll
-                                || c_A.Aggregate == AggregateFunction.PercentByRow
-                                || c_A.Aggregate == AggregateFunction.PercentByColumn))
+                            && (c_A.Aggregate == AggregateFunction.Percentage
+                                || c_A.Aggregate == AggregateFunction.RowPercentage
+                                || c_A.Aggregate == AggregateFunction.ColumnPercentage))
                         {
                             switch (c_A.Aggregate)
                             {
-                                case AggregateFunction.PercentByAll:
+                                case AggregateFunction.Percentage:
                                     mBulder
                                    .Aggregate("function(value, state, context){{ return braderex.moduleData['braderex.gridOptions'].instance.aggregates.aggrPrcnt(value, state, context);}}")
                                    .Result("function(state){return braderex.moduleData['braderex.gridOptions'].instance.aggregates.resAllPrcnt(state);}");
                                     break;
-                                case AggregateFunction.PercentByColumn:
+                                case AggregateFunction.ColumnPercentage:
                                     mBulder
                                    .Aggregate("function(value, state, context){{ return braderex.moduleData['braderex.gridOptions'].instance.aggregates.aggrPrcnt(value, state, context);}}")
                                    .Result("function(state){return braderex.moduleData['braderex.gridOptions'].instance.aggregates.resPrcntByColumn(state);}");
                                     break;
-                                case AggregateFunction.PercentByRow:
+                                case AggregateFunction.RowPercentage:
                                    mBulder
                                    .Aggregate("function(value, state, context){{ return braderex.moduleData['braderex.gridOptions'].instance.aggregates.aggrPrcnt(value, state, context);}}")
                                    .Result("function(state){return braderex.moduleData['braderex.gridOptions'].instance.aggregates.resPrcntByRow(state);}");
@@ -88,8 +88,8 @@ function(value, state, context) {
                         {
                             case AggregateFunction.Sum:
                             case AggregateFunction.CountDistinct:
-                            case AggregateFunction.Avg:
-                                aggregatePercent = AggregateFunction.Avg;
+                            case AggregateFunction.Average:
+                                aggregatePercent = AggregateFunction.Average;
                                 break;
                             case AggregateFunction.Count:
                             case AggregateFunction.Min:
@@ -119,7 +119,7 @@ function(value, state, context) {
             }
                         
             var columnsWithColRows = TaskConfigurationView.Columns
-                .Where(x => (x.Modifier & EntityViewColumnModifier.PivotGridRow) == EntityViewColumnModifier.None 
+                .Where(x => (x.Modifier & ViewColumnModifier.IsRow) == ViewColumnModifier.None 
                     && x.GetColumnAggregatesList().Count == 0)
                 .OrderBy(x => x.Order).ToList();
 
@@ -148,7 +148,7 @@ function(value, state, context) {
             }
 
             var columnsWithColRows = TaskConfigurationView.Columns
-                .Where(x => (x.Modifier & EntityViewColumnModifier.PivotGridRow) == EntityViewColumnModifier.PivotGridRow
+                .Where(x => (x.Modifier & ViewColumnModifier.IsRow) == ViewColumnModifier.IsRow
                     && x.GetColumnAggregatesList().Count == 0)
                 .OrderBy(x => x.Order).ToList();
             bool expandeDefined = TaskConfigurationView.Plot?.CategoryAxis_Info is not null
@@ -214,9 +214,9 @@ function(value, state, context) {
                     string valueFor = axisCaption + " " + LocalizationHelper.GetEnumElementCaption(c_A.Aggregate);
                     switch (c_A.Aggregate)
                     {
-                        case AggregateFunction.PercentByAll:
-                        case AggregateFunction.PercentByColumn:
-                        case AggregateFunction.PercentByRow:
+                        case AggregateFunction.Percentage:
+                        case AggregateFunction.ColumnPercentage:
+                        case AggregateFunction.RowPercentage:
                             break;
                         default:
                             if (propPath.PropertyType == typeof(DateTime)
@@ -267,8 +267,8 @@ if (!measure || measure.name === """ + valueFor + @""") {
                 result.Add("if (member.name && member.hierarchy === \"MEASURES\") { # <span title=\"#: member.name #\">#: member.name #</span> # }");
             }
             var parametersToParse = TaskConfigurationView.Columns
-                .Where(x => (x.Modifier & (isRow ? EntityViewColumnModifier.PivotGridRow : EntityViewColumnModifier.None)) ==
-                            (isRow ? EntityViewColumnModifier.PivotGridRow : EntityViewColumnModifier.None)
+                .Where(x => (x.Modifier & (isRow ? ViewColumnModifier.IsRow : ViewColumnModifier.None)) ==
+                            (isRow ? ViewColumnModifier.IsRow : ViewColumnModifier.None)
                             && x.GetColumnAggregatesList().Count == 0)
                 .OrderBy(x => x.Order);
             foreach (var c in parametersToParse)
@@ -336,7 +336,7 @@ if (!measure || measure.name === """ + valueFor + @""") {
 
         public override bool IsPivotGridVisible()
         {
-            if (TaskConfigurationView.GridType == GridControlType.Pivot)
+            if (TaskConfigurationView.GridType == GridControlType.PivotGrid)
             {
                 return TaskConfigurationView.Columns.Any(c => c.GetColumnAggregatesList().Count > 0);
             } else return false;
@@ -344,7 +344,7 @@ if (!measure || measure.name === """ + valueFor + @""") {
 
         public override bool IsGridVisible()
         {
-            if (TaskConfigurationView.Plot != null && TaskConfigurationView.Plot.ChartDisplayType == ChartDisplayType.Pie)
+            if (TaskConfigurationView.Plot != null && TaskConfigurationView.Plot.ChartDisplayType == ChartDisplayType.Show)
             {
                     return false;
             }
@@ -354,17 +354,17 @@ if (!measure || measure.name === """ + valueFor + @""") {
 
         public override bool IsPivotDataHiddenForChart()
         {
-            return TaskConfigurationView.Plot?.ChartDisplayType == ChartDisplayType.Pie;
+            return TaskConfigurationView.Plot?.ChartDisplayType == ChartDisplayType.Show;
 
         }
 
         public override bool UsePivotGridDataForChart()
         {
-            if (TaskConfigurationView.GridType == GridControlType.Pivot
+            if (TaskConfigurationView.GridType == GridControlType.PivotGrid
                 && TaskConfigurationView.Columns.Any(c => c.GetColumnAggregatesList().Count > 0)
                 && _groupingLevel == 0)
             {
-                if (TaskConfigurationView.Plot != null && TaskConfigurationView.Plot.ChartDisplayType != ChartDisplayType.None)
+                if (TaskConfigurationView.Plot != null && TaskConfigurationView.Plot.ChartDisplayType != ChartDisplayType.Hide)
                 {
                     return true;
                 }

@@ -355,8 +355,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             // The early return skips data loading when loadData is false, unless the view is a
             // chart, which always loads. XEye grids never load here, whatever loadData says.
             // Because && binds tighter than ||, the XEye test stands apart from the loadData test.
-            if (!loadData && TaskConfigurationView.Plot?.ChartDisplayType != ChartDisplayType.Chart ||
-                TaskConfigurationView.GridType == GridControlType.XEye)
+            if (!loadData && TaskConfigurationView.Plot?.ChartDisplayType != ChartDisplayType.Show ||
+                IsXEyeMode)
             {
                 return;
             }
@@ -372,7 +372,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 TaskConfigurationView.ForeverScroll = false;
             }
 
-            if (TaskConfigurationView.Plot?.ChartDisplayType == ChartDisplayType.Chart)
+            if (TaskConfigurationView.Plot?.ChartDisplayType == ChartDisplayType.Show)
             {
                 LoadChartData();
             }

@@ -35,8 +35,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             // && binds tighter than ||, so an aggregate hides the column only when
             // hideAggregateFunction is also set; Hide in the modifier or hideColumn hides it on
             // its own.
-            var hideCol = hideColumn || modifier.HasFlag(ViewColumnModifier.Hide) || hideAggregateFunction && aggregate != AggregateFunction.None;
-            var noBreak = modifier.HasFlag(ViewColumnModifier.NoBreak);
+            var hideCol = hideColumn || modifier.HasFlag(ViewColumnModifier.IsHidden) || hideAggregateFunction && aggregate != AggregateFunction.None;
+            var noBreak = modifier.HasFlag(ViewColumnModifier.SplitAmountFormattedColumn);
             var exp = (col as EntityViewColumnParameter)?.ColumnExpression;
 
             Type propType;
@@ -130,7 +130,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 //шаблон групппировки для каждого агрегата в группе
                 var aggregateColumnsWithGroupAggergatesVisibility = TaskConfigurationView.Columns
                     .Where(c => c.Aggregates.Any(
-                            x => x.Type.HasFlag(AggrType.Grouping) && x.Display.HasFlag(AggrShowType.ShowInGroupHeader)))
+                            x => x.Type.HasFlag(ColumnAggregateType.Grouping) && x.Display.HasFlag(ColumnAggregateDisplay.GroupHeader)))
                             .ToList();
                 if (aggregateColumnsWithGroupAggergatesVisibility.Count > 0)
                 {
@@ -142,7 +142,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                                     (current1, aggrCol) =>
                                  aggrCol.GetGroupingAggregatesList()
                                      .Where(x =>
-                                         (x.Display.HasFlag(AggrShowType.ShowInGroupHeader))
+                                         (x.Display.HasFlag(ColumnAggregateDisplay.GroupHeader))
                                          &&
                                          ((isLastGrouping) || (!x.ShowInLastGroup))
                                      )
@@ -203,7 +203,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                     string.Empty,
                                     (current1, aggr) =>
                                         aggr.GetGroupingAggregatesList()
-                                            .Where(x => x.Display.HasFlag(AggrShowType.ShowInGroupFooter))
+                                            .Where(x => x.Display.HasFlag(ColumnAggregateDisplay.Footer))
                                             .Aggregate(
                                             current1,
                                             (current, aggrFunc) =>
@@ -228,7 +228,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                     string.Empty,
                                     (current1, aggr) =>
                                         aggr.GetGroupingAggregatesList()
-                                            .Where(x => x.Display.HasFlag(AggrShowType.ShowInGroupHeaderColumn))
+                                            .Where(x => x.Display.HasFlag(ColumnAggregateDisplay.Header))
                                             .Aggregate(
                                             current1,
                                             (current, aggrFunc) =>
@@ -261,14 +261,14 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         {
             // hideColumn is passed as true, so vertical columns are always hidden in the grid and
             // render through the value template. Their header attributes carry the vertical
-            // position and the NewLine flag for the client layout.
+            // position for the client layout.
             return AddGridColumn(colFactory,
                 col,
                 hideAggregateFunction,
                 aggregate,
                 isFrozen,
                 modifier, true)
-                .HeaderHtmlAttributes(new { @class = "vertical-column-header", vertical = col.VerticalColumnNum, newline = col.Modifier.HasFlags(ViewColumnModifier.NewLine) })
+                .HeaderHtmlAttributes(new { @class = "vertical-column-header", vertical = col.VerticalColumnNum })
                 .HtmlAttributes(new { @class = "vertical-column-cell" });
         }
 
@@ -290,20 +290,6 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
         private string GetGridAggregateTemplate(string current, EntityViewColumnAggregate aggr, PropertyPathInfo propertyPathInfo, string caption = "", bool isGroupHeader = false)
         {
-
-            switch (aggr.Aggregate)
-            {
-                case AggregateFunction.Progressbar:
-                case AggregateFunction.Text:
-                case AggregateFunction.Icon:
-                    // These display-type aggregates have no computed value. They always render the
-                    // fixed text "100%" next to their caption.
-                    return current + string.Format(Cult.Inv(),
-                                "<span title='{0}: {1}'>{0}: {1}</span>",
-                            aggr.Caption ?? LocalizationHelper.GetEnumElementCaption(aggr.Aggregate),
-                            "100%");
-            }
-
             var aggrFieldName = aggr.Aggregate.ToStringEnum().ToLowerInvariant();
 
             // Group headers read values from the client "aggregates" object. Footers read them

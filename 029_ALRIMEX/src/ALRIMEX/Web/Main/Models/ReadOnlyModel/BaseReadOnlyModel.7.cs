@@ -136,14 +136,14 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                            .OrderBy(x => x.Order)
                                            .ToList();
             hasMultiRowColumn = columns.Any(c => c.IsMultiRowColumn);
-            hasFrozenMultiRowColumn = columns.Any(c => c.Modifier.HasFlags(ViewColumnModifier.IsFreezedColumn));
+            hasFrozenMultiRowColumn = columns.Any(c => c.IsFrozenColumn);
             // Frozen columns come first, as vertical columns after a single multi-row column added
             // with no source column if none exists yet.
             if (hasFrozenMultiRowColumn)
             {
                 // The flag is set inside the loop, so the empty multi-row column is added at most
                 // once, before the first frozen column.
-                foreach (var frozenColumn in columns.Where(c => c.Modifier.HasFlags(ViewColumnModifier.IsFreezedColumn)))
+                foreach (var frozenColumn in columns.Where(c => c.IsFrozenColumn))
                 {
                     if (!hasMultiRowColumn)
                     {
@@ -156,7 +156,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 }
             }
 
-            foreach (var column in columns.Where(c => !c.Modifier.HasFlags(ViewColumnModifier.IsFreezedColumn)))
+            foreach (var column in columns.Where(c => !c.IsFrozenColumn))
             {
                 // Multi-row columns are not added one by one; one multi-row column stands for all
                 // of them.

@@ -126,7 +126,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             // The id column alias is built from XEyeTicket.Id with GroupBy aggregation, so it
             // matches the column name that a grouped query produces for that property.
             var entityPropertyPath = PropertyPathInfo.New<XEyeTicket>(x => x.Id);
-            const AggregateFunction formAggFuncGrouping = AggregateFunction.GroupBy;
+            const AggregateFunction formAggFuncGrouping = AggregateFunction.None;
             urlBase = ControllerTools.GetDetailTaskLink(typeof(XEyeTicket).FullName, "/", GetBaseConstraint(typeof(XEyeTicket).FullName));
             var entityIdColAlias = EntityExtenderHelperEx.GenerateColumnAlias(entityPropertyPath, formAggFuncGrouping);
             return (urlBase, entityIdColAlias);

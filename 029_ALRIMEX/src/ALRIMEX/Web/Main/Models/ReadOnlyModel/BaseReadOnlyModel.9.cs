@@ -190,12 +190,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             aggregates.Add(fieldName, dataType).Min();
                         }
                         break;
-                    // These aggregate kinds are all sent to Kendo as Sum. Values not listed in the
-                    // switch add nothing.
+                    // Values not listed in the switch add nothing.
                     case AggregateFunction.Sum:
-                    case AggregateFunction.RKII:
-                    case AggregateFunction.StatisticDetailKII:
-                    case AggregateFunction.StatisticDetailPRSS:
                         {
                             aggregates.Add(fieldName, dataType).Sum();
                         }

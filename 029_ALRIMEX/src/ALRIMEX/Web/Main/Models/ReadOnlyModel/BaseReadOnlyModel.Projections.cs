@@ -348,7 +348,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 caption = column.Caption;
             else
                 LocalizationHelper.GetColumnCaption(EntityType, axisPathInfo, out caption,
-                    column?.Aggregate ?? AggregateFunction.Default, column?.Caption);
+                    column?.Aggregate ?? AggregateFunction.None, column?.Caption);
 
             // Dots in the caption are replaced with a middle dot.
             return caption?.Replace(".", "·");

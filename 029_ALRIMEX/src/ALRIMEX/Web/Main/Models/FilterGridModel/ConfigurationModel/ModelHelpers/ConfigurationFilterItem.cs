@@ -262,7 +262,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 				// Calculation columns are skipped here. The member is rewritten to the path the
 				// back end filters on, or to the main calculation property's field name.
 				var regularColumn = columns
-					.FirstOrDefault(col => !col.Modifier.HasFlags(ViewColumnModifier.Calculation) && col.GetColumnName() == desc.Member);
+					.FirstOrDefault(col => !col.IsForCalculation && col.GetColumnName() == desc.Member);
 				if (regularColumn != null)
 				{
 					if (regularColumn.ColumnExpression == null)

@@ -479,7 +479,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 
             // Frozen columns apply only to the Kendo grid with freezing allowed. Otherwise every
             // column's frozen flag is cleared.
-            if (!existing.AllowFrozenColumns || existing.GridType != GridControlType.Kendo)
+            if (!existing.AllowFrozenColumns || existing.GridType != GridControlType.Grid)
             {
                 model.Columns?.ForEach(col => col.IsFrozen = false);
             }
