@@ -34,7 +34,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
 			// Value-type members are boxed to object so they fit the column expression.
 			parametersView.AddColumn<TEntityStructure, long>(entity => (object)entity.IsDefault, null);
 			parametersView.AddColumn<TEntityStructure, long>(entity => (object)entity.Profile.Code, null);
-			parametersView.AddSorting<TEntityStructure, long>(entity => entity.Code, OrderDirection.Ascending);
+			parametersView.AddSorting<TEntityStructure, long>(entity => entity.Code, OrderDirection.Asc);
 		}
 
 		protected override void FillPredefinedSettingsFilter(EntityFilterParameters parameters,

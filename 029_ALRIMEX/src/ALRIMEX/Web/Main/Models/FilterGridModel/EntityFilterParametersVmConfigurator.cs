@@ -23,7 +23,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
                 .SetPropertyOrder(3)
                 .SetGroup(generalPanelGroup)
                 .SetDropDownListEntity(additionalDropDownListAttributes: new { disabled = "true" },
-                                   additionType: AdditionType.Add, layOut: true);
+                                   additionType: AdditionType.AddToExisting, layOut: true);
 
             Define(e => e.DefaultView)
                 .SetToSkip();

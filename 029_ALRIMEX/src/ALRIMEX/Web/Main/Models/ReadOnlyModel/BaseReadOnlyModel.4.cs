@@ -63,7 +63,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			bool isFromOtherSection = propertyPath.RootEntityType != EntityType;
 			
 			//получаем ссылку на список UDF
-			if (propertyPath.RootEntityType.IsUDF())
+			if (MappingConvention.IsUDF(propertyPath.RootEntityType))
 			{
 				if (propertyPath.PropertyRealEntityType == propertyPath.RootEntityType)
 				{
@@ -160,7 +160,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 			var directionSort = _sortings.First(s => string.Equals((string)s.PropertyPathInfo, (string)propertyPath, StringComparison.InvariantCulture));
 			string dirArrow =
-				directionSort.Direction == OrderDirection.Ascending
+				directionSort.Direction == OrderDirection.Asc
 					? "&#8593;"
 					: "&#8595;";
 			//The text below means that the sorting is by several fields - there is a number near the arrow - sorting order
@@ -413,7 +413,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			{
 				result.Add("jstype", GetMainPropertyFilterValueType(propertyPathInfo));
 				var supportsSubfields = propertyPathInfo.FilterableSubfields != null && GetAllCalcColumnsWithConfig().Any(c =>
-					(c.Column.GetPropertyPathInfo() == propertyPathInfo) && c.CustomCalcColumnViewType == CustomCalcColumnViewType.FormattedAmount);
+					(c.Column.GetPropertyPathInfo() == propertyPathInfo) && c.CustomCalcColumnViewType == CustomCalcColumnViewType.AmountFormatted);
 				result.Add("data-calc-delimiter", propertyPathInfo.Delimiter);
 
 				if (propertyPathInfo.PropertiesForCalculation.Count > 1)

@@ -55,19 +55,6 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 			bool isEnumExt = propertyPath.PropertyEntityType.IsEnumExt();
 
-			// UDF columns of the DBLink data type are never filterable; the definition is matched
-			// by type code against the path's additional value.
-			if(MappingConvention.IsUDF(propertyPath.RootEntityType)) {
-				Type ownerType = propertyPath.RootEntityType.GetProperty("Owner").PropertyType;
-				UDFDef udfDef = UDFManager.Instance.GetDefs(ownerType).ToList().Find(x => x.UDFTp.Code == propertyPath.AdditionalValue);
-
-				if(udfDef != null && udfDef.UDFTp.DType == UDFDataType.DBLink) {
-					colBuilder.Filterable(f => { f.Enabled(false); });
-
-					return;
-				}
-			}
-
 			// Filtering is off for show modes outside the filterable set, for plain detail values
 			// without an expression or aggregate, for indirect references reached from a direct
 			// entity, and for TimeSpan columns.
@@ -138,7 +125,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 								} else {
 									if(columnType == typeof(DateTime) && propertyPath.PropertyEntityType.IsDateWithTime(propertyPath.PropertyName)) {
 										c.Template("function(e){ e.element.kendoDateTimePicker();}");
-									} else if(isLongConvertedToString ? typeof(long).IsIntegral() : columnType.IsIntegral()) {
+									} else if(MappingConventionChecks.IsIntegral(isLongConvertedToString ? typeof(long) : columnType)) {
 										if(!isLongConvertedToString) {
 											c.Template("function(e) { e.element.kendoNumericTextBox({ format: '#'})}");
 										}

@@ -221,7 +221,7 @@ namespace ALRIMEX.Web.Main.Models.SimpleGrid {
         public string GetFilterItemsDescription() {
             var sb = PooledLargeStringBuilder.Get(1024);
             foreach (var item in this.GetItems()) {
-                if (item.IsForSaveAs || item.Type == ParamType.Hidden) {
+                if (item.IsForSaveAs) {
                     continue;
                 }
                 var propInfo = this.GetModelType().GetPropertyOrRaise(item.Name);

@@ -63,9 +63,9 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel
 
         public ConfigurationProfileItem GetCurrentUserDefaultProfile()
         { 
-            // Returns null when CurrentUserProfiles is null or holds no Default profile. If
-            // several are Default, the first in enumeration order wins.
-            return CurrentUserProfiles?.FirstOrDefault(x => x.Type == UserProfileType.Default);
+            // Returns null when CurrentUserProfiles is null or holds no personal profile. If
+            // several are personal, the first in enumeration order wins.
+            return CurrentUserProfiles?.FirstOrDefault(x => x.Type == UserProfileType.Personal);
         }
 }
 }

@@ -134,12 +134,12 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
                 HieroglyphName = new HieroglyphName
                 {
                     UserFriendlyName = SR.CalcFields,
-                    PropertyTypeSymbol = PropertyTypeSymbol.Pound
+                    PropertyTypeSymbol = PropertyTypeSymbol.CalculatedProperty
                 },
                 Value = key,
                 SqlTypeName = "calcfields",
                 IsValuePropertyPath = false,
-                RelationType = EntityTreeItemRelationType.OtherEntity
+                RelationType = EntityTreeItemRelationType.AttachedNode
             };
         }
 
