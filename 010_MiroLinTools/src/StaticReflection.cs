@@ -7,6 +7,7 @@ namespace MiroLin.Tools
     public static class StaticReflection
     {
         public static string GetMemberName<T>(this Expression<Func<T, object>> expression) => GetMemberName(expression.Body);
+        public static string GetMemberName<T, TValue>(this Expression<Func<T, TValue>> expression) => GetMemberName(expression.Body);
 
         private static string GetMemberName(Expression body)
         {

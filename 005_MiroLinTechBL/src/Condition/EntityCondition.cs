@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
@@ -29,6 +30,32 @@ namespace MiroLin.Tech.BL.Condition
             if (FilterParameters == null) return true;
             var repo = (IRepositoryExtended)RepositoryHelper.GetRepositoryByType(entity.GetTypeUnproxied());
             return repo.GetByFilter(FilterParameters).Cast<IEntity>().Any(e => Equals(e.Id, entity.Id));
+        }
+
+        /// <summary>Copies of the saved filter's conditions; a path written on an interface the entity type implements is re-rooted at the entity type.</summary>
+        public virtual IEnumerable<EntityFilterParameter> GetFiltersCopyWithReplacedInterface(Type entityType)
+        {
+            PropertyPathInfo ReRoot(PropertyPathInfo ppi) => ppi.RootEntityType.IsInterface && ppi.RootEntityType.IsAssignableFrom(entityType)
+                ? new PropertyPathInfo(entityType, ppi.PropertyPathFromRoot, ppi.AdditionalValue) : ppi;
+
+            return (FilterParameters?.Filters ?? Enumerable.Empty<EntityFilterParameter>()).OrderBy(f => f.Order).Select(f => new EntityFilterParameter(ReRoot(f.GetPropertyPathInfo()))
+            {
+                Operator = f.Operator, IsNot = f.IsNot, IsInOrGroup = f.IsInOrGroup, OrGroupNumber = f.OrGroupNumber, IsValueAnotherProp = f.IsValueAnotherProp,
+                FilterPropertyValue = f.IsValueAnotherProp ? (string)ReRoot(new PropertyPathInfo(f.FilterPropertyValue)) : f.FilterPropertyValue,
+                FilterColumnAliasForValue = f.FilterColumnAliasForValue, FieldExpressionName = f.FieldExpressionName, ColumnFunction = f.ColumnFunction, Order = f.Order
+            }).ToList();
+        }
+    }
+
+    /// <summary>The saved conditions of an entity class.</summary>
+    public static class EntityConditionMethods
+    {
+        /// <summary>The conditions defined on the entity type (matched by its class id), by code.</summary>
+        public static IList<EntityCondition> GetEntityConditionList(Type entityType)
+        {
+            var classId = ClassesByIdRegistry.GetIdByTypeAsGuid(entityType);
+            return IocContainer.Get<IRepository<EntityCondition, int>>().Queryable.ToList()
+                .Where(c => Guid.TryParse(c.ClassId, out var id) && id == classId).OrderBy(c => c.Code).ToList();
         }
     }
 }
