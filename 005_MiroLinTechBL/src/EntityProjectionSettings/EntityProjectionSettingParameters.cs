@@ -22,6 +22,8 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual string EntityPathSuffix { get; set; }
         public virtual string EntityName { get; set; }
         public virtual UserProfile Profile { get; set; }
+        /// <summary>Made by the program for a job of its own (a print or export run), not by a user; not listed among the user's views and filters.</summary>
+        public virtual bool IsInternal { get; set; }
 
         /// <summary>Whether the id is that of a view or filter defined in code (a registered predefined one) rather than a stored row.</summary>
         public static bool IsPredefinedeId(long id) => id != 0 && (IocContainer.GetAll<IBasePredefinedView>().Any(v => v.Id == id) || IocContainer.GetAll<IBasePredefinedFilter>().Any(f => f.Id == id));
@@ -69,6 +71,9 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
         /// <summary>The conditions as filter parameters of the HQL data loader.</summary>
         public virtual IEnumerable<FilterParameter> GetFilterParameters() => Filters.Select(f => f.ToFilterParameter());
+
+        /// <summary>The name the filter validator (IFilterValidator) of the filter's entity class is registered under in the container.</summary>
+        public virtual string GetValidatorName() => nameof(IFilterValidator) + ":" + EntityPath;
     }
 
     /// <summary>One condition of a saved filter.</summary>

@@ -22,8 +22,8 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
             Define(e => e.FilterType)
                 .SetPropertyOrder(3)
                 .SetGroup(generalPanelGroup)
-                .SetDropDownListEntity(additionalDropDownListAttributes: new { disabled = "true" },
-                                   additionType: AdditionType.AddToExisting, layOut: true);
+                .SetDropDownListEntity()
+                .SetAdditionalHtmlAttributes(new { disabled = "true" }, AdditionType.AddToExisting);
 
             Define(e => e.DefaultView)
                 .SetToSkip();
