@@ -91,7 +91,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 // The operator conversion may rewrite filterPropertyValue through ref, so the
                 // value is read again after this call. An operator with no Kendo equivalent falls
                 // back to IsEqualTo.
-                var filterOperator = filter.Operator.GetKendoFilterOperator(ref filterPropertyValue).GetValueOrDefault(FilterOperator.IsEqualTo);
+                var filterOperator = ConfigurationFilterItem.GetKendoFilterOperator(filter.Operator, ref filterPropertyValue).GetValueOrDefault(FilterOperator.IsEqualTo);
                 object value = filterPropertyValue;
                 if (!string.IsNullOrWhiteSpace(filterPropertyValue))
                 {
@@ -190,12 +190,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             aggregates.Add(fieldName, dataType).Min();
                         }
                         break;
-                    // These aggregate kinds are all sent to Kendo as Sum. Values not listed in the
-                    // switch add nothing.
+                    // Values not listed in the switch add nothing.
                     case AggregateFunction.Sum:
-                    case AggregateFunction.RKII:
-                    case AggregateFunction.StatisticDetailKII:
-                    case AggregateFunction.StatisticDetailPRSS:
                         {
                             aggregates.Add(fieldName, dataType).Sum();
                         }
