@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using MiroLin.BL;
 
 namespace MiroLin.Tech.BL.BatchTasks
@@ -11,6 +13,10 @@ namespace MiroLin.Tech.BL.BatchTasks
 
         /// <summary>The handler's caption, or the handler name when no such handler is registered.</summary>
         public static string GetLocalizedName(string handlerName) => GetJobHandler(handlerName)?.ShortCaption ?? handlerName;
+
+        /// <summary>The registered handlers whose jobs work on entities of the type.</summary>
+        public static IReadOnlyCollection<IJobHandler> GetJobHandlersForType(Type entityType) =>
+            IocContainer.GetAll<IJobHandler>().Where(h => h.GetJobEntityType() == entityType).ToList();
 
         public static Type GetJobEntityType(this HeavyJob job) => GetJobHandler(job.HandlerName)?.GetJobEntityType();
 

@@ -11,5 +11,9 @@ namespace MiroLin.Tech.BL.Config
         /// <summary>The PWA's https address; the OData service allows cross-origin calls from it.</summary>
         [ConfigurationProperty("PWAHttpsUrlPath")]
         public string PWAHttpsUrlPath => (string)this["PWAHttpsUrlPath"];
+
+        /// <summary>The OData service's address.</summary>
+        [ConfigurationProperty("ODataUrlPath")]
+        public string ODataUrlPath => (string)this["ODataUrlPath"];
     }
 }

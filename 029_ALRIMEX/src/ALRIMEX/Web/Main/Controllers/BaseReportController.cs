@@ -255,7 +255,7 @@ namespace ALRIMEX.Web.Main.Controllers
                 .Params = JSON.SerializeObject(new
                 {
                     paramsMeta = jobHandler.ParamsMetaData.ToList(),
-                    cardinality = HeavyJobCardinality.MultiAsync.ToStringEnum(),
+                    cardinality = HeavyJobCardinality.Multiple.ToStringEnum(),
                     executionCaption = jobHandler.ExecutionCaption,
                     helperType = jobHandler.GetType().AssemblyQualifiedName,
                     preprocessParamsOnServer = jobHandler.PreprocessParamsOnServer,

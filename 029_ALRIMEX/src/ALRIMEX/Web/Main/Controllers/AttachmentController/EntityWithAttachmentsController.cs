@@ -171,7 +171,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
 
         protected Action<StringBuilder, string, object> GetCustomFileUploadJSvaliablesAction() =>
             GenericTools.CallGenericStaticMethod<Action<StringBuilder, string, object>>(GetType(),
-                () => GetFileUploadJSvaliablesAction<IEntityWithAttachmentsController>());
+                () => GetFileUploadJSvaliablesAction<IEntityWithAttachmentsController>(), new[] { GetType() }, new object[0]);
 
         protected void SetAttachmentData(object entity)
         {
