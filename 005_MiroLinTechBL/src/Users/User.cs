@@ -87,6 +87,8 @@ namespace MiroLin.Tech.BL.Users
         public virtual string Description { get; set; }
         public virtual string Email { get; set; }
         public virtual string SageIdEmail { get; set; }
+        /// <summary>The user's name in the sign-in service (FCS), which embedded widgets sign in as.</summary>
+        public virtual string FcsCode { get; set; }
         public virtual bool Active { get; set; } = true;
         public virtual DateTime? CloseDate { get; set; }
         public virtual UserProfile PrivateProfile { get; set; }

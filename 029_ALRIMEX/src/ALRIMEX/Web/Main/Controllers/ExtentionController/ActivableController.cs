@@ -435,7 +435,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             // Code or Description properties found on TEntityVM, and finally Id.
             string entityCodeValue = ent is IEntityWithCode entWithCode
                                      ? entWithCode.Code
-                                     : _getFirstPropVal(new [] { nameof(entWithCode.Code), nameof(entWithCode.Description) });
+                                     : _getFirstPropVal(new [] { nameof(entWithCode.Code), nameof(IHasPredefinedDescription.Description) });
             var template = isErrorForDeactivation ? SR.DeactivationErrMsg : SR.ActivationErrMsg;            
             var message = string.Format(Cult.Inv(), template, $"{entityCaption} {entityCodeValue}");
             

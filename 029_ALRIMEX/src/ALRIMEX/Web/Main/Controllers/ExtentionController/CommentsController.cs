@@ -59,7 +59,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 foreach (var expression in expressions)
                 {
                     configurator
-                        .For<CommentsController<TCommentEntity, TEntity, TId, CommentRights, TModel, TCardModel>>(GetType(), expression).RequireFunctionalRight<CommentRights>(r);
+                        .For(GetType(), expression).RequireFunctionalRight<CommentRights>(r);
                 }
             }
 

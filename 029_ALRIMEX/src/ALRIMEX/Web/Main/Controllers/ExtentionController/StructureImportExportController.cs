@@ -312,7 +312,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             };
 
             foreach (var res in resourcesExport)
-                RequireFunctionalRightPolicyExtensions.RequireFunctionalRight<TFRContainer>(configurator.For<StructureImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>>(GetType(), res), typeof(ReadRight), typeof(RunExportRight));
+                RequireFunctionalRightPolicyExtensions.RequireFunctionalRight<TFRContainer>(configurator.For(GetType(), res), typeof(ReadRight), typeof(RunExportRight));
 
 
             Expression<Func<StructureImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>, object>>[] resourcesImport =
@@ -321,7 +321,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 x => x.ShowImportRejects()
             };
             foreach (var res in resourcesImport)
-                RequireFunctionalRightPolicyExtensions.RequireFunctionalRight<TFRContainer>(configurator.For<StructureImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>>(GetType(), res), typeof(ReadRight), typeof(RunImportRight));
+                RequireFunctionalRightPolicyExtensions.RequireFunctionalRight<TFRContainer>(configurator.For(GetType(), res), typeof(ReadRight), typeof(RunImportRight));
 
             base.ConfigSecurityRepo(configurator);
         }

@@ -509,14 +509,14 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 				x => x.ExportLedger(0, 0)
 			})
 			{
-				configurator.For<TechnologicalImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>>(GetType(), action).RequireFunctionalRight<TFRContainer>(typeof(ReadRight), typeof(RunTechnologicalExportRight));
+				configurator.For(GetType(), action).RequireFunctionalRight<TFRContainer>(typeof(ReadRight), typeof(RunTechnologicalExportRight));
 			}
 			foreach (var action in new Expression<Func<TechnologicalImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>, object>>[]
 			{
 				x => x.ImportEntitiesJSON(null, null)
 			})
 			{
-				configurator.For<TechnologicalImportExportController<TEntity, TId, TFRContainer, TModel, TCardModel>>(GetType(), action).RequireFunctionalRight<TFRContainer>(typeof(ReadRight), typeof(RunTechnologicalImportRight));
+				configurator.For(GetType(), action).RequireFunctionalRight<TFRContainer>(typeof(ReadRight), typeof(RunTechnologicalImportRight));
 			}
 			// Runs after the rules for this class so the base class adds its own rules on top of
 			// them.
