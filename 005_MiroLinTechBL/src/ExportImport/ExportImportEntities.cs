@@ -85,6 +85,8 @@ namespace MiroLin.Tech.BL.ExportImport
     public class IncomingFile : FileBase
     {
         public virtual ImportFolder ParentFolder { get; set; }
+        /// <summary>The file may be imported although the same file was imported before.</summary>
+        public virtual bool IsAllowedToDuplicate { get; set; }
         public virtual IncomingFileState FileState { get; set; }
         public virtual DateTime CreationDateTime { get; set; } = DateTimeHelper.UtcNow;
         public virtual long NumberOfEntitiesImported { get; set; }

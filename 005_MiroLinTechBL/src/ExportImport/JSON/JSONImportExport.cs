@@ -67,7 +67,7 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
 
     public interface IJSONImportExportProcessor
     {
-        string ExportChecked(IEnumerable ids);
+        string ExportChecked(IEnumerable ids, JSONStorage storage = null);
         void ImportEntitiesWithExtendersJSON(JSONStorage storage, JsonImportDetailsModel importModel, ImportContext importContext);
     }
 
@@ -79,7 +79,7 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
     {
         protected IRepository<T, TId> Repo => IocContainer.Get<IRepository<T, TId>>();
 
-        public string ExportChecked(IEnumerable ids) => ExportCheckedImpl(ids.Cast<object>().Select(i => (TId)Convert.ChangeType(i, typeof(TId), System.Globalization.CultureInfo.InvariantCulture)).ToList(), new JSONStorage());
+        public string ExportChecked(IEnumerable ids, JSONStorage storage = null) => ExportCheckedImpl(ids.Cast<object>().Select(i => (TId)Convert.ChangeType(i, typeof(TId), System.Globalization.CultureInfo.InvariantCulture)).ToList(), storage ?? new JSONStorage());
 
         protected virtual string ExportCheckedImpl(IEnumerable<TId> ids, JSONStorage storage)
         {
@@ -225,7 +225,8 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
         public static string Serialize(JSONStorage storage) =>
             JsonConvert.SerializeObject(storage, MiroLin.BL.Serialization.JSON.GetSettings(new List<ErrorEventArgs>(), true, true, 10, false, true, false, true));
 
-        public static string ExportEntitiesJSON(Type entityType, IEnumerable ids) => GetProcessor(entityType).ExportChecked(ids);
+        /// <summary>The entities as JSON; storage, when given, keeps what was exported.</summary>
+        public static string ExportEntitiesJSON(Type entityType, IEnumerable ids, JSONStorage storage = null) => GetProcessor(entityType).ExportChecked(ids, storage);
 
         public static void ImportEntitiesJSON(Type entityType, string json, JsonImportDetailsModel importModel, ImportContext importContext) =>
             GetProcessor(entityType).ImportEntitiesWithExtendersJSON(JSONStorage.ParseJSON(json), importModel, importContext);

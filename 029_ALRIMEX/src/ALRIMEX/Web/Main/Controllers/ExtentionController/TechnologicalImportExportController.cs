@@ -375,7 +375,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 			var container = (IRepository)IocContainer.Get(typeof(IRepository<,>).MakeGenericType(EntityType, typeof(TId)));
 
 			var entityStorage = new JSONStorage();
-			foreach (var entityCoreData in container.GetAll())
+			foreach (IEntity entityCoreData in container.GetAll())
 			{
 				// Each entity is loaded again with its extenders so that extension data is part of
 				// the export; this means one extra read per entity.
