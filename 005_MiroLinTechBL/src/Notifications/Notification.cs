@@ -54,6 +54,8 @@ namespace MiroLin.Tech.BL.Notifications
         /// <summary>The notifications not shown to the user yet, and the count of his unread ones.</summary>
         (IReadOnlyList<Notification>, int) GetUnshowedNotificationsDataForUser(string userCode);
         IReadOnlyList<Notification> GetUnclosedNotificationsDataForUser(string userCode);
+        /// <summary>A page of the user's notifications, newest first; totalCount counts them all.</summary>
+        IReadOnlyList<Notification> GetUserNotifications(string userCode, int skip, int take, bool includeClosed, out int totalCount);
         void MarkAsRead(string userCode, IReadOnlyCollection<long> ids);
         void MarkAsUnread(string userCode, IReadOnlyCollection<long> ids);
         void MarkAsClosed(string userCode, IReadOnlyCollection<long> ids);
@@ -101,6 +103,14 @@ namespace MiroLin.Tech.BL.Notifications
             (WithState(Of(userCode).Where(u => !u.IsShowed)), Of(userCode).Count(u => !u.IsRead));
 
         public IReadOnlyList<Notification> GetUnclosedNotificationsDataForUser(string userCode) => WithState(Of(userCode).Where(u => !u.IsClosed));
+
+        public IReadOnlyList<Notification> GetUserNotifications(string userCode, int skip, int take, bool includeClosed, out int totalCount)
+        {
+            var uns = includeClosed ? Of(userCode) : Of(userCode).Where(u => !u.IsClosed);
+            totalCount = uns.Count();
+            return uns.OrderByDescending(u => u.Notification.CreateDateTime).Skip(skip).Take(take).ToList()
+                .Select(u => (Notification)new NotificationWithReadState(u)).ToList();
+        }
 
         public void MarkAsRead(string userCode, IReadOnlyCollection<long> ids) => Mark(userCode, ids, u => u.IsRead = true);
         public void MarkAsUnread(string userCode, IReadOnlyCollection<long> ids) => Mark(userCode, ids, u => u.IsRead = false);

@@ -104,7 +104,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
             // Pivot views need their own export path. The pivot layout would be lost if the flat
             // grid export were used for them.
-            return File(entityView.GridType == GridControlType.Pivot ? excelModel.GetExportedFileForPivotTable() : excelModel.GetFile(),
+            return File(entityView.GridType == GridControlType.PivotGrid ? excelModel.GetExportedFileForPivotTable() : excelModel.GetFile(),
                        "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", excelFileName);
         }
 
@@ -138,7 +138,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             string excelFileName = string.IsNullOrEmpty(excelSettings.ExcelName)
                 ? LocalizationHelper.GetEntityCaptionForCult(EntityType, LocalizationHelper.CurrentUserCultureInfo) + "_" + entityView.Code + "_" + entityFilter.Code + ".xlsx"
                 : excelSettings.ExcelName + ".xlsx";
-            return File(entityView.GridType == GridControlType.Pivot ? excelModel.GetExportedFileForPivotTable() : excelModel.GetFile(),
+            return File(entityView.GridType == GridControlType.PivotGrid ? excelModel.GetExportedFileForPivotTable() : excelModel.GetFile(),
                        "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", excelFileName);
         }
 

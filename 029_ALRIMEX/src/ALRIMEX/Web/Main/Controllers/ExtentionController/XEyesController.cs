@@ -50,7 +50,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             // value.
             foreach (string id in idsList)
             {
-                result.Add(id, (int)XEyeStatus.NotExists);
+                result.Add(id, (int)XEyeTicketStatus.None);
             }
             foreach (var group in xEyeTickets
                 .GroupBy(x => x.EntityId)
@@ -59,7 +59,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 // Only the most recently modified ticket sets the status. Statuses are written as
                 // integers, so {"5": 0} means NotExists.
                 result[group.Key] = (int)group
-                    .OrderByDescending(x => x.ModificationDateTime)
+                    .OrderByDescending(x => x.CreationDateTime)
                     .First().Status;
             }
 
