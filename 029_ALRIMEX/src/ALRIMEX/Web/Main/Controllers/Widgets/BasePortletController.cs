@@ -218,7 +218,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
                 this.InitializeScriptForWidget();
 
                 TFilterEntity filter = GetDefaultFilter(filterId);
-                TFilterModel typedQf = GetQFModel(filter);
+                TFilterModel typedQf = GetQFModel(filter, null);
                 TFilterEntity entityFilter = typedQf.GetFilterEntity();
 
                 // True only when viewId parses as a long other than zero. A missing, non-numeric

@@ -121,7 +121,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
 
         public override ActionResult SaveFilterConfiguration(string model)
         {
-            TFilterModel qf = FilterHelper.GetFilterFromJsonTyped<TFilterModel>(model);
+            TFilterModel qf = FilterHelper.GetFilterFromJsonTyped(model);
             var actionResult = DoActionWithJsonStatus(() =>
             {
                 // A filter must belong to a profile, so saving without one stops before anything
