@@ -52,6 +52,11 @@ namespace MiroLin.Web
 		public void AddOnReadyScript(string script) => _onReady.Add(script);
 		/// <summary>A script kept once under its key, run on document ready or at once.</summary>
 		public void AddScript(string key, string script, bool onDocumentReady) { if (onDocumentReady) AddOnDocumentReadyScript(key, script); else AddOnReadyScript(script); }
+		/// <summary>A script run where the group's scripts are inserted.</summary>
+		public JavascriptHelper AddScript(string script) { AddOnReadyScript(script); return this; }
+
+		/// <summary>Views write the helper a registration returns: it writes nothing.</summary>
+		public override string ToString() => string.Empty;
 
 		private static void AddDistinct(List<string> list, string value) { if (!list.Contains(value)) list.Add(value); }
 
@@ -64,7 +69,7 @@ namespace MiroLin.Web
 
 		/// <summary>The scripts of this group as a JSON array of URLs, for the client loader.</summary>
 		public IHtmlString InsertScripts_None() => new HtmlString(JsonConvert.SerializeObject(_scripts));
-		public IHtmlString InsertCss() => new HtmlString(string.Concat(_css.Select(s => "<link rel=\"stylesheet\" href=\"" + HttpUtility.HtmlAttributeEncode(s) + "\" />")));
+		public MvcHtmlString InsertCss() => MvcHtmlString.Create(string.Concat(_css.Select(s => "<link rel=\"stylesheet\" href=\"" + HttpUtility.HtmlAttributeEncode(s) + "\" />")));
 		public IHtmlString InsertInlineCss() => new HtmlString(_inlineCss.Count == 0 ? "" : "<style>" + string.Join(Environment.NewLine, _inlineCss) + "</style>");
 		public IHtmlString InsertOnDocumentReady() => Script(_onDocumentReady.Count == 0 ? null : "jQuery(document).ready(function(){" + string.Join(Environment.NewLine, _onDocumentReady.Values) + "});");
 		public IHtmlString InsertOnReady() => Script(_onReady.Count == 0 ? null : string.Join(Environment.NewLine, _onReady));

@@ -138,6 +138,7 @@ namespace Kendo.Mvc.UI.Fluent
         public GridEventBuilder DataBound(string handler) => On("dataBound", handler);
         public GridEventBuilder DataBinding(string handler) => On("dataBinding", handler);
         public GridEventBuilder Change(string handler) => On("change", handler);
+        public GridEventBuilder ColumnResize(string handler) => On("columnResize", handler);
     }
 
     public class DataSourceEventBuilder : EventBuilderBase

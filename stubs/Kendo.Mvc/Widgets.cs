@@ -203,12 +203,17 @@ namespace Kendo.Mvc.UI.Fluent
     {
         internal List<GridBoundColumnBuilder<T>> Columns { get; } = new List<GridBoundColumnBuilder<T>>();
         public GridBoundColumnBuilder<T> Bound(string memberName) { var c = new GridBoundColumnBuilder<T>(memberName); Columns.Add(c); return c; }
+        /// <summary>A column of a field of dynamic rows; the rendered table needs only the field's name.</summary>
+        public GridBoundColumnBuilder<T> Bound(Type memberType, string memberName) => Bound(memberName);
+        public GridBoundColumnBuilder<T> Bound<TValue>(System.Linq.Expressions.Expression<Func<T, TValue>> expression) =>
+            Bound(typeof(TValue), ExpressionHelper.GetExpressionText(expression));
     }
 
     public partial class GridBoundColumnBuilder<T> : GridColumnBuilderBase<GridBoundColumnBuilder<T>> where T : class
     {
         internal GridBoundColumnBuilder(string member) { Member = member; }
         internal string Member, ColumnTitle;
+        public GridBoundColumnBuilder<T> Format(string format) => Set("format", format);
         public GridBoundColumnBuilder<T> Title(string title) { ColumnTitle = title; return this; }
     }
 }
