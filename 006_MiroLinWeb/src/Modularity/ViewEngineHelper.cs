@@ -18,7 +18,7 @@ namespace MiroLin.Web.Modularity
         /// <param name="source">Исходный элемент</param>
         /// <param name="newOnes">Данные из объединения</param>
         /// <returns></returns>
-        public static string[] UnionPaths(string[] source, string[] newOnes)
+        public static string[] UnionPaths(string[] source, params string[] newOnes)
         {
             // An empty or null source is replaced by newOnes. Otherwise existing entries keep
             // their order and duplicates are dropped: {"a","b"} with {"b","c"} gives

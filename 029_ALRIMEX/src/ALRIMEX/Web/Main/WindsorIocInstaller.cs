@@ -186,7 +186,7 @@ namespace ALRIMEX.Web.Main
 			if (businessModelType.IsViewModel())
 				businessModelType = businessModelType.GetBusinessModelType();
 
-			var commentsModelType = businessModelType.GetCommentTypeByEntityType();
+			var commentsModelType = CommentsHelper.GetCommentTypeByEntityType(businessModelType);
 			// The comment model type goes in front of the requested arguments. Five requested
 			// arguments give six, one per parameter of CommentsController<,,,,,>.
 			return context.RequestedType.GetGenericArguments().Prepend(commentsModelType).ToList().ToArray();

@@ -99,7 +99,7 @@ namespace ALRIMEX.Web.Main.UI
         {
             return EntityExtenderHelper.GetWithExtendersUsingOwnData(GetBusinessType(),
                                                                      guiParamsView,
-                                                                     GetAuditedDeletedEntities(skip, take, out count));
+                                                                     GetAuditedDeletedEntities(skip, take, out count), null);
         }
 
 
@@ -127,8 +127,8 @@ namespace ALRIMEX.Web.Main.UI
                 filters.AddFilter(new PropertyPathInfo((LambdaExpression)Expression.Lambda(binMemberExpr, revEntity)),
                                   FilterOperator.In, string.Join(";", ids), typeof(TTId));
             }
-            var mappingResults = entityBizType.GetWithExtendersForGrid(guiParamsView, filters);
-            return mappingResults.mappedEntities;
+            var repo = (IRepositoryExtended)IocContainer.Get(typeof(IRepositoryExtended<,>).MakeGenericType(entityBizType, typeof(TTId)));
+            return EntityExtenderHelper.GetWithExtendersUsingOwnData(entityBizType, guiParamsView, repo.GetByFilter(filters), null);
         }
 
 
@@ -199,7 +199,7 @@ namespace ALRIMEX.Web.Main.UI
                                              RevisionId = revData.Id,
                                              RevisionNumber = revData.Id.ToStringInvariant(),
                                              RevisionDateTime = revData.RevisionDateTime.ToString(dateTimeFormat),
-                                             RevisionType = Keys_SR.GetString(_AUDIT_TYPE_PREFIX + rev[2].ToString()),
+                                             RevisionType = SR.Keys_SR.GetString(_AUDIT_TYPE_PREFIX + rev[2].ToString()),
                                              EntityId = rev[1]["Id"],
                                              UserCode = revData.User != null ? revData.User.Code : string.Empty
                                          };
@@ -213,7 +213,7 @@ namespace ALRIMEX.Web.Main.UI
                 auditedRevisions.Add(revData.RevisionDateTime, revision);
             }
 
-            Type entityUdfType = entityType.GetEntityUdfType();
+            Type entityUdfType = EntityMetaDataManager.GetEntityUdfType(entityType);
             if (entityUdfType != null)
             {
                 //ну раз уж сделали так, то реализуем UDF постоянные ревизии, к пустой ревизии теперь не привязываемся
@@ -250,7 +250,7 @@ namespace ALRIMEX.Web.Main.UI
             var pseudoCmpTypes = entityType.GetPseudoCmpTypes();
             foreach (Type ct in pseudoCmpTypes)
             {
-                if (!ct.IsEntityAudited()) continue;
+                if (!MappingConvention.IsEntityAudited(ct)) continue;
 
                 var auditPseudoCmpQuery = ses.AuditReader().CreateQuery().ForRevisionsOfEntity(ct, false, true);
                 var pseudoCmpRevisions = auditPseudoCmpQuery.Add(AuditEntity.Property("Owner.Id").Eq(objId))
@@ -279,7 +279,7 @@ namespace ALRIMEX.Web.Main.UI
             }
             foreach (Type extType in entityType.GetExtendesTypes())
             {
-                if (!extType.IsEntityAudited()) continue;
+                if (!MappingConvention.IsEntityAudited(extType)) continue;
 
                 var extRevQuery = ses.AuditReader().CreateQuery().ForRevisionsOfEntity(extType, false, true);
                 var extRevisions = extRevQuery.Add(AuditEntity.Id().Eq(objId)).AddProjection(AuditEntity.RevisionProperty("RevisionDateTime").Distinct())
@@ -373,7 +373,7 @@ namespace ALRIMEX.Web.Main.UI
                 foreach (var iterType in entityType.GetExtendesTypes())
                 {
                     //Проверка наличия историзации
-                    if (!iterType.IsEntityAudited())
+                    if (!MappingConvention.IsEntityAudited(iterType))
                         continue;
 
                     revInfo = ses.AuditReader()
@@ -398,7 +398,7 @@ namespace ALRIMEX.Web.Main.UI
             }
 
             //Трогали UDF сущность
-            Type entityUdfType = entityType.GetEntityUdfType();            
+            Type entityUdfType = EntityMetaDataManager.GetEntityUdfType(entityType);            
             if (revInfo == null && entityUdfType != null)
             {
                 // Loading custom field revisions goes through HandleUdfAuditLoad so that an owner
@@ -535,12 +535,12 @@ namespace ALRIMEX.Web.Main.UI
         /// </summary>
         private static void FillPseudoCmpProperties(IEntity entity, ISessionHelper ses, DateTime revDateTime)
         {
-            var pseudoCmpTypes = GetBusinessType().GetPseudoCmpTypesByPropName();
+            var pseudoCmpTypes = MappingConvention.GetPseudoCmpTypesByPropName(GetBusinessType());
             foreach (KeyValuePair<string, Type> pseudoCmpType in pseudoCmpTypes)
             {
                 var propName = pseudoCmpType.Key;
                 var cType = pseudoCmpType.Value;
-                if (cType.IsEntityAudited())
+                if (MappingConvention.IsEntityAudited(cType))
                 {
                     //Ищем ревизии в пределах выбранной
                     dynamic auditPseudoCmpQuery = ses.AuditReader().CreateQuery().ForRevisionsOfEntity(cType, false, true);
@@ -605,7 +605,7 @@ namespace ALRIMEX.Web.Main.UI
         /// <returns> доступная ревизия по условию, либо <see langword="null"/>) </returns>
         private static object GetLastAppropriateRevision(Type eType, ISessionHelper ses, object id, string revDateProp, DateTime revDateTime)
         {
-            if (!eType.IsEntityAudited())
+            if (!MappingConvention.IsEntityAudited(eType))
                 return null;
 
             // This runs in two steps. First it finds the latest revision date on or before

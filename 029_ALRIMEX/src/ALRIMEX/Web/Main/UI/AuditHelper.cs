@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web;
+using NHibernate.Envers;
+using NHibernate.Envers.Query;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Envers;
 
@@ -27,6 +30,17 @@ namespace ALRIMEX.Web.Main.UI {
             // one list; the total count output is discarded because the full list already holds
             // it.
             return AuditHelper<TEntity, TId>.GetRevisionsListForEntity(id, 0, int.MaxValue, dateTimeFormat, out var _);
+        }
+
+        /// <summary>The entities of the type as they were when deleted, the latest deletion first; count: all of them.</summary>
+        public static IReadOnlyList<object> GetAuditedDeletedEntities(Type entityType, int skip, int take, out int count)
+        {
+            IAuditQuery Deleted() => IocContainer.Get<ISessionHelper>().AuditReader().CreateQuery()
+                .ForRevisionsOfEntity(entityType, true, true)
+                .Add(AuditEntity.RevisionType().Eq(RevisionType.Deleted));
+            count = Deleted().GetResultList().Count;
+            return Deleted().AddOrder(AuditEntity.RevisionNumber().Desc()).SetFirstResult(skip).SetMaxResults(take)
+                .GetResultList().Cast<object>().ToList();
         }
 
         public System.Collections.Generic.IReadOnlyList<object[]> GetAuditedEntitiesListOfDeleted<TEntity, TId>(int skip, int take, out int count, params System.Linq.Expressions.Expression<Func<TEntity, object>>[] propsToLoad)

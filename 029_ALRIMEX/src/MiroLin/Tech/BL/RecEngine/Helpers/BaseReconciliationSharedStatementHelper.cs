@@ -230,7 +230,7 @@ namespace MiroLin.Tech.BL.RecEngine.Helpers
 					.FirstOrDefault(
 						x =>
 							!x.IsNot && 
-							(x.Operator == FilterOperator.Equal || x.Operator == FilterOperator.NotEqual) &&
+							x.Operator == FilterOperator.Equal &&
 							x.GetPropertyPathInfo().PropertyEntityType == typeof(TAccount))?.FilterPropertyValue;
 
 				long accountId;
@@ -273,12 +273,12 @@ namespace MiroLin.Tech.BL.RecEngine.Helpers
 							amountFilterValue.OrGroupNumber = filterParameters.Filters.Max(f => f.OrGroupNumber) + 1;
 						}
 
-						amountFilterValue.Operator = FilterOperator.Less;
-						endOperator = FilterOperator.Greater;
+						amountFilterValue.Operator = FilterOperator.LessThan;
+						endOperator = FilterOperator.GreaterThan;
 						break;
 
-					case FilterOperator.Greater:
-					case FilterOperator.GreaterOrEqual:
+					case FilterOperator.GreaterThan:
+					case FilterOperator.GreaterThanOrEqual:
 						amountFilterValue.FilterPropertyValue = amountEndFilterValue;
 						break;
 				}
