@@ -11,7 +11,6 @@ using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Localization;
 using RALRENEX.BL.Data.Transactions;
-using MiroLin.BL.Data.EntityFilters;
 
 namespace RALRENEX.BL.Schedule
 {

@@ -8,22 +8,15 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using RALRENEX.BL.Setup.JournalEntries;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.BL.Data.JE;
 using Castle.Core.Logging;
 using MiroLin.Tools;
-using RALRENEX.BL.Data.Context;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Setup;
 using MiroLin.BL.Validation;
 using RALRENEX.BL.Data;
-using BRADEREX.Cash.BL.CodeCategoryModel;
-using BRADEREX.Cash.BL.Banks;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using MiroLin.Tech.BL.Security;
-using RALRENEX.BL.Data.CashFlowsScheme;
-using BRADEREX.Cash.BL.Setup.FlowClassification;
 using System.Linq.Expressions;
 
 namespace RALRENEX.BL.Schedule

@@ -8,13 +8,9 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tools;
-using RALRENEX.BL.Data.Accounts;
 using RALRENEX.BL.Data.Transactions;
-using RALRENEX.BL.DataAccess;
-using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.FinLine;
 using RALRENEX.BL.Setup.FinLine.Fees;
-using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.BL.Setup

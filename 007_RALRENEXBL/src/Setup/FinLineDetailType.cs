@@ -1,4 +1,3 @@
-using MiroLin.Validation;
 using System.ComponentModel.DataAnnotations;
 
 namespace RALRENEX.BL.Setup

@@ -1,14 +1,13 @@
 namespace RALRENEX.BL.Setup {
 	using System;
 	using System.Linq.Expressions;
-	using Core.Tools;
-	using Core.BL;
-	using Core.Tech.BL.ExportImport.Common;
-	using Core.Tech.BL.ExportImport.JSON;
+	using MiroLin.Tools;
+	using MiroLin.BL;
+	using MiroLin.Tech.BL.ExportImport.JSON;
 	using BRADEREX.Cash.BL.Setup;
 	using BRADEREX.GeneralSetup.BL;
 	using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-	using Core.BL.Serialization;
+	using MiroLin.BL.Serialization;
 
 	/// <summary>
 	/// Import processor for financial lines: rebinds each imported line's nested references to

@@ -7,7 +7,6 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using RALRENEX.BL.Data.FinLines.Schedule;
-using RALRENEX.BL.Setup.Finance.BondCredit;
 using RALRENEX.BL.Setup.FinLine.Fees;
 namespace RALRENEX.BL.Setup
 {

@@ -10,7 +10,6 @@ namespace RALRENEX.BL.Setup
 	using MiroLin.BL;
 	using MiroLin.BL.Attributes;
 	using MiroLin.BL.EntityConfiguration.Attributes;
-	using MiroLin.BL.EntityTree;
 	using MiroLin.BL.EntityUsage;
 	using MiroLin.BL.Localization;
 	using MiroLin.BL.Validation;
@@ -21,9 +20,7 @@ namespace RALRENEX.BL.Setup
 	using MiroLin.Tools;
 	using RALRENEX.BL.Data.Transactions;
 	using RALRENEX.BL.Modularity;
-	using RALRENEX.BL.Setup.Parties;
 	using RALRENEX.BL.Setup.Transaction;
-	using BRADEREX.GeneralSetup.BL.Validation;
 
 	/// <summary>
 	/// Allocation detail of a financing line. DetailType decides which of Company, Counterparty or

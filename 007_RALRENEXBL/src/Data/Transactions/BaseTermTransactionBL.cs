@@ -6,7 +6,6 @@ using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using BRADEREX.Cash.BL.Data.Transaction;
-using BRADEREX.Cash.BL.Fee;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
@@ -17,7 +16,6 @@ using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.XEye;
 using RALRENEX.BL.Schedule;
-using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions
 {

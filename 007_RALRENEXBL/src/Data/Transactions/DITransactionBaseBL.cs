@@ -7,11 +7,8 @@ using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.Cash.BL.Data.Transaction;
-using BRADEREX.Cash.BL.Extensions;
-using BRADEREX.Cash.BL.Setup.Enums;
 using BRADEREX.Cash.BL.Intercompany;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Dictionaries.Workflow;
 using BRADEREX.GeneralSetup.BL.Extensions;
 using MiroLin.BL;
 using FlowCode = BRADEREX.Cash.BL.Setup.FlowCode;
@@ -21,12 +18,10 @@ using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.XEye;
 using MiroLin.Tools;
 using RALRENEX.BL.Schedule;
-using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.Transaction;
 using MiroLin.Tech.BL.RecEngine;
 using Company = BRADEREX.GeneralSetup.BL.Company;
 using MiroLin.BL.NhibTune;
-using MiroLin.BL.NhibTune.Queries;
 
 namespace RALRENEX.BL.Data.Transactions
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using static BRADEREX.Cash.BL.Data.CashFlowsGeneration.TrnCalculationHelper;
+using static RALRENEX.BL.Data.Transactions.TrnCalculationHelper;
 
 namespace RALRENEX.BL.Data.Transactions
 {

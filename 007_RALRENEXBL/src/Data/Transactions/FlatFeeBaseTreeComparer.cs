@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using BRADEREX.Cash.BL.Hosting.Accounting.TreeComparers;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityTree;
 

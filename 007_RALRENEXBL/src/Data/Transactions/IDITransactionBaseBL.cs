@@ -1,14 +1,12 @@
 using System;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using BRADEREX.Cash.BL.Repositories;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Setup;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.BL.Tools;
 
 namespace RALRENEX.BL.Data.Transactions
 {

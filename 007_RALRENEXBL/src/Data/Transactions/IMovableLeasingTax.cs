@@ -2,8 +2,6 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.Localization;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Tools;
-using BRADEREX.GeneralSetup.BL.Data.Accounts;
-using MiroLin.Tech.Numerator;
 
 namespace RALRENEX.BL.Data.Transactions
 {

@@ -3,18 +3,13 @@ using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Data.Dictionaries;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using MiroLin.BL;
-using MiroLin.BL.Data.Dictionaries;
 using MiroLin.BL.Security;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.RecEngine;
-using RALRENEX.BL.Data.Dictionaries;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Setup;
-using RALRENEX.BL.Setup.Accounts;
-using RALRENEX.BL.Setup.Transactions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,8 +24,6 @@ using MiroLin.BL.Localization;
 using ConditionException = MiroLin.BL.ConditionException;
 using ValidationException = MiroLin.BL.ValidationException;
 using QPType = BRADEREX.Cash.BL.Data.Dictionaries.QPType;
-using BRADEREX.Cash.BL.Setup.Security;
-using MiroLin.BL.Data.Dictionaries.Currencies;
 
 namespace RALRENEX.BL.Data.Transactions
 {

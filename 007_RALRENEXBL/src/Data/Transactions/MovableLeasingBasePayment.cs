@@ -4,11 +4,9 @@ using MiroLin.Tools;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;
-using MiroLin.BL.EntityTypeTree;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.Tech.BL.EntityTree;
-using RALRENEX.BL.Setup.Trns;
 
 namespace RALRENEX.BL.Data.Transactions
 {

@@ -1,15 +1,11 @@
 using NHibernate.Mapping.ByCode.Impl;
 using MiroLin.BL;
-using MiroLin.BL.Entities;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using NHibernate.Mapping.ByCode;
-using MiroLin.BL.Data.Dictionaries;
 using NHibernate.Cfg.MappingSchema;
 using MiroLin.Tech.BL;
-using MiroLin.BL.Data.Dictionaries.Currencies;
 using MiroLin.Tech.BL.Data;
-using RALRENEX.BL.Data.Dictionaries;
 
 namespace RALRENEX.BL.Data.Transactions
 {

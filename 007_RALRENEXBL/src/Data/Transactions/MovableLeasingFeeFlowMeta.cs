@@ -2,8 +2,6 @@ using System;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tools;
-using MiroLin.Tools.Validation;
-using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions
 {

@@ -1,14 +1,10 @@
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using BRADEREX.Cash.BL.Data.Transactions;
 using NHibernate;
 using MiroLin.BL;
 using RALRENEX.BL.Setup.Transaction;
-using ALRIMEX.GeneralSetup.BL.Data.Exchange;
 using System.Linq.Expressions;
-using MiroLin.BL.NHibernateSessionFactory;
 using NHibernate.Mapping.ByCode;
 using RALRENEX.BL.Schedule;
-using MiroLin.BL.Schedule;
 
 namespace RALRENEX.BL.Data.Transactions
 {

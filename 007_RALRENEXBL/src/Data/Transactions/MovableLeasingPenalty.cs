@@ -1,6 +1,5 @@
 using NHibernate.Mapping.ByCode.Impl;
 using MiroLin.BL;
-using MiroLin.BL.Entities;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 

@@ -6,19 +6,11 @@ using BRADEREX.Cash.BL.Data;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using MiroLin.BL;
-using MiroLin.BL.Data;
 using MiroLin.BL.Modularity;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
-using RALRENEX.BL.Data.Mailing;
-using RALRENEX.BL.Data.Mappers;
 using RALRENEX.BL.Schedule;
-using RALRENEX.BL.Setup.Accounts;
-using RALRENEX.BL.Setup.Contragents;
-using RALRENEX.BL.Setup.Customers;
-using RALRENEX.BL.Setup.Debtors;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.BL.Setup.Transaction.MovableLeasing;
 
 namespace RALRENEX.BL.Data.Transactions
 {

@@ -5,10 +5,8 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;
-using MiroLin.BL.EntityTypeTree;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.Tech.BL.EntityTree;
-using RALRENEX.BL.Setup.Trns;
 
 namespace RALRENEX.BL.Data.Transactions
 {

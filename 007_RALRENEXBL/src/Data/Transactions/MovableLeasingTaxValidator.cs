@@ -1,4 +1,4 @@
-using FastEnum;
+using FastEnumUtility;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Validator.Constraints;

@@ -1,14 +1,11 @@
 using NHibernate.Mapping.ByCode.Impl;
 using NHibernate.Validator.Constraints;
 using MiroLin.BL;
-using MiroLin.BL.Entities;
-using MiroLin.BL.NCalc;
 using MiroLin.BL.Security;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.UDF;
-using MiroLin.BL.Data.Dictionaries;
 
 
 namespace RALRENEX.BL.Data.Transactions

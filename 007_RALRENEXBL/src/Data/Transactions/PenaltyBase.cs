@@ -10,16 +10,10 @@ using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Validator.Constraints;
-using MiroLin.Tools.Localization;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.BL.Attributes;
-using RALRENEX.BL.Lookups;
 using MiroLin.Tools;
-using MiroLin.Tools.Data;
-using MiroLin.BL.Helpers;
-using MiroLin.Tech.BL.Exceptions;
 using NHibernate.Criterion;
-using MiroLin.BL.EntityTypeTree;
 using NHibernate;
 
 namespace RALRENEX.BL.Data.Transactions

@@ -3,16 +3,11 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;
-using MiroLin.BL.EntityTypeTree;
-using MiroLin.BL.Helpers;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Localization.Resources;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.Tech.BL.EntityTree;
 using MiroLin.BL.Attributes;
-using RALRENEX.BL.Setup.Accounts;
 using System.ComponentModel.DataAnnotations;
-using RALRENEX.BL.Setup.Trns;
 
 namespace RALRENEX.BL.Data.Transactions
 {

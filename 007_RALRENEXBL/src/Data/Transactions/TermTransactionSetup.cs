@@ -1,11 +1,10 @@
 using System;
 using BRADEREX.GeneralSetup.BL;
-using FastEnum;
+using FastEnumUtility;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.Attributes;
-using RALRENEX.BL.Logic.Transactions;
 
 namespace RALRENEX.BL.Data.Transactions
 {

@@ -6,7 +6,6 @@ using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode.Conformist;
 
 using MiroLin.BL;
-using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions
 {

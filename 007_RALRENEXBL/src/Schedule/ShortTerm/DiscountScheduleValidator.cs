@@ -1,7 +1,6 @@
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
-using RALRENEX.BL.XStringLoc;
 using MiroLin.BL;
 
 namespace RALRENEX.BL.Schedule.ShortTerm

@@ -7,7 +7,6 @@ using MiroLin.Tools;
 using MiroLin.BL.Localization;
 using MiroLin.BL.EntityUsage;
 using RALRENEX.BL.Data.Transactions;
-using MiroLin.BL.Localization.Managers;
 
 namespace RALRENEX.BL.Schedule.ShortTerm
 {

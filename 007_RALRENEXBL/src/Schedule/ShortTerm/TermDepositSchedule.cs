@@ -3,12 +3,10 @@ using MiroLin.BL;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Localization.Managers;
 using MiroLin.BL.Validation;
 using MiroLin.Tools;
 using MiroLin.BL.EntityUsage;
 using RALRENEX.BL.Data.Transactions;
-using MiroLin.BL.Tools;
 
 namespace RALRENEX.BL.Schedule.ShortTerm
 {

@@ -15,9 +15,6 @@ namespace RALRENEX.BL.Setup.Transaction
 	using MiroLin.Tech.BL.Security.Rights;
 	using MiroLin.Tools;
 	using RALRENEX.BL.Modularity;
-	using RALRENEX.BL.Setup.Finance.BondCredit;
-	using RALRENEX.BL.Setup.MovableLeasing;
-	using RALRENEX.BL.Setup.Finance.Interco;
 
 	/// <summary>
 	/// Setup entity for transaction types, classified by category and sub-category.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using BRADEREX.Cash.BL;
-using BRADEREX.Cash.BL.Lookups;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Linq;
 using NHibernate.Mapping.ByCode;
@@ -21,7 +20,6 @@ using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Modularity;
-using RALRENEX.BL.Setup.Parties;
 using SRSetup = BRADEREX.GeneralSetup.BL.SR;
 
 namespace RALRENEX.BL.Setup.Transaction

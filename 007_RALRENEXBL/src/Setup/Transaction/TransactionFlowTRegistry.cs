@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.Lookups;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using NHibernate.Linq;
 using NHibernate.Mapping.ByCode;

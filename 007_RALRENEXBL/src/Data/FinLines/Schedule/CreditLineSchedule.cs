@@ -4,7 +4,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
-using MiroLin.BL.MappingPluginLogic;
 using MiroLin.Tools;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;

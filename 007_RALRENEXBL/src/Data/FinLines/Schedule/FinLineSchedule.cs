@@ -4,7 +4,6 @@ using BRADEREX.Cash.BL.Data;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using NHibernate;
-using MiroLin.BL.MappingPluginLogic;
 using MiroLin.Tools;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;

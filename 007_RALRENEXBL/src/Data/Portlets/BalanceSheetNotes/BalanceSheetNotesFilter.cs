@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using NHibernate.Type;
 using Newtonsoft.Json;
 using MiroLin.BL;
-using MiroLin.BL.Entities;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;

@@ -1,5 +1,4 @@
 using System;
-using MiroLin.BL.Supports.TechnoSphere;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;

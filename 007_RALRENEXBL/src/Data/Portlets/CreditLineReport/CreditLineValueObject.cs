@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BRADEREX.CashManagement.BL;
 
 namespace RALRENEX.BL.Data.Portlets.CreditLineReport
 {

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using FastEnum;
+using FastEnumUtility;
 using NHibernate.Linq;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -11,16 +11,11 @@ using NHibernate.Validator.Constraints;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Roles;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
 using RALRENEX.BL.Data;
 using RALRENEX.BL.Data.Portlets;
-using RALRENEX.BL.Setup.Branch;
-using RALRENEX.BL.Setup.Parties;
-using RALRENEX.BL.Setup.Shared;
-using RALRENEX.BL.Setup.Strategy;
 using RALRENEX.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 

@@ -2,14 +2,13 @@
 
 using System;
 using System.ComponentModel.DataAnnotations;
-using FastEnum;
+using FastEnumUtility;
 using NHibernate.Linq;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Roles;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
@@ -18,10 +17,6 @@ using RALRENEX.BL.Data;
 using RALRENEX.BL.Data.Portlets;
 using RALRENEX.BL.Data.Portlets.NetTreasury;
 using RALRENEX.BL.Modularity;
-using RALRENEX.BL.Setup.Branch;
-using RALRENEX.BL.Setup.Shared;
-using RALRENEX.BL.Setup.Parties;
-using RALRENEX.BL.Setup.Strategy;
 using RALRENEX.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 using RALRENEX.BL.Schedule;

@@ -10,7 +10,7 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
-using static RALRENEX.BL.Data.Portlets.NetTreasury.DiDataLoaderHelper;
+using static RALRENEX.BL.Data.Portlets.DiDataLoaderHelper;
 
 namespace RALRENEX.BL.Data.Portlets.NetTreasury
 {

@@ -1,9 +1,9 @@
 namespace RALRENEX.BL.Data.Portlets.Outstanding
 {
-    using Core.BL.EntityUsage;
-    using Core.BL.Localization;
-    using Core.Tech.BL.Security.Rights;
-    using Core.Tools;
+    using MiroLin.BL.EntityUsage;
+    using MiroLin.BL.Localization;
+    using MiroLin.Tech.BL.Security.Rights;
+    using MiroLin.Tools;
     using Modularity;
     /// <summary>
     /// Portlet filter settings for the outstanding-transactions panel. The ClassId must stay stable

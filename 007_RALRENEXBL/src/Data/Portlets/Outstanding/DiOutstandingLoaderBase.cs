@@ -5,7 +5,6 @@ using System.Text;
 using BRADEREX.Cash.BL.Data.CPW;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using MiroLin.BL.Data.Mapping;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tools;
@@ -16,8 +15,6 @@ using RALRENEX.BL.Data.Transactions.Term.Financing;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
 using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.BL.Schedule.Term;
-using RALRENEX.BL.Setup.Accounts;
-using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 
 // ReSharper disable once CheckNamespace

@@ -1,6 +1,5 @@
 using System;
 using MiroLin.BL;
-using MiroLin.Tech.BL.CommonBase;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;

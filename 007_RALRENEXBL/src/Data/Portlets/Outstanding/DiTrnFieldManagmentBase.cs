@@ -1,4 +1,4 @@
-using FastEnum;
+using FastEnumUtility;
 using MiroLin.Tools;
 using RALRENEX.BL.Modularity;
 using System;

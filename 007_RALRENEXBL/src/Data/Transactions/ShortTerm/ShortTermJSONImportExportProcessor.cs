@@ -3,8 +3,8 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
     using BRADEREX.Cash.BL.Data;
     using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
     using BRADEREX.Cash.BL.Setup.Transaction;
-    using Core.BL;
-    using Core.Tech.BL.ExportImport.JSON;
+    using MiroLin.BL;
+    using MiroLin.Tech.BL.ExportImport.JSON;
 
     /// <summary>
     /// Import processor for short-term transactions; before saving, it rebinds an imported

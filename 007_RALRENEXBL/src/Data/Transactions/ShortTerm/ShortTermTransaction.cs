@@ -5,7 +5,6 @@ using BRADEREX.Cash.BL.Setup;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
-using MiroLin.BL.JSON;
 using MiroLin.BL.Localization;
 using MiroLin.BL.MappingConvention;
 using MiroLin.Tech.BL;

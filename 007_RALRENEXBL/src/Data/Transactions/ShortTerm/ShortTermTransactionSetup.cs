@@ -1,10 +1,7 @@
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation.CustomValidation.ComparisonValidation;
 using MiroLin.BL.Validation.CustomValidation.Core;
-using RALRENEX.BL.Mapping;
 using NHibernate.Validator.Cfg.Loquacious;
-using DI.Linq.Base;
-using DI.Linq.Prefetching;
 
 namespace RALRENEX.BL.Data.Transactions.ShortTerm
 {

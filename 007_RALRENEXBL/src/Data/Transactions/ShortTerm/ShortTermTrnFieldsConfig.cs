@@ -1,13 +1,10 @@
 using MiroLin.BL;
-using MiroLin.Data;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 
-using BRADEREX.Core;
-using BRADEREX.Core.Config;
 using MiroLin.Tools;
 using RALRENEX.BL.Schedule;
 

@@ -1,6 +1,6 @@
 namespace RALRENEX.BL.Data.Transactions.ShortTerm
 {
-    using Core.Tech.BL.CalcFields;
+    using MiroLin.Tech.BL.CalcFields;
 
     /// <summary>
     /// Holds a single integer flag for calculated fields.

@@ -1,10 +1,7 @@
 using System;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL.ExportImport.Excel;
-using MiroLin.Tech.BL.Storages;
 using MiroLin.Tools;
-using MiroLin.BL.Decorators;
-using MiroLin.Tech.BL.Enums;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.BL;
 

@@ -1,14 +1,11 @@
-using BRADEREX.BaseConfigurations.BL;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
-using MiroLin.Data.Validation;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using RALRENEX.BL.Schedule;
-using RALRENEX.DataModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

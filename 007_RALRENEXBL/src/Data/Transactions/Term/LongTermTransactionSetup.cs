@@ -6,7 +6,6 @@ using System.ComponentModel.DataAnnotations;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityTree;
-using RALRENEX.BL.Data.OnTermTransactions;
 
 namespace RALRENEX.BL.Data.Transactions.Term {
 	[DisplayResource(typeof(SR))]

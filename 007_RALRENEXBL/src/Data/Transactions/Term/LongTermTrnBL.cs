@@ -7,7 +7,6 @@ namespace RALRENEX.BL.Data.Transactions.Term
     using BRADEREX.Cash.BL.Data;
     using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
     using BRADEREX.Cash.BL.Setup;
-    using BRADEREX.Cash.BL.Setup.Currencies;
     using BRADEREX.Cash.BL.Setup.Transaction;
     using BRADEREX.GeneralSetup.BL;
     using BRADEREX.GeneralSetup.BL.Modularity;
@@ -15,9 +14,6 @@ namespace RALRENEX.BL.Data.Transactions.Term
     using MiroLin.BL.SlidingDate;
     using RALRENEX.BL.Schedule;
     using RALRENEX.BL.Setup;
-    using RALRENEX.BL.Setup.Accounts;
-    using RALRENEX.BL.Setup.DimClassifications;
-    using RALRENEX.BL.Setup.FinancialLine;
 
 
     /// <summary>

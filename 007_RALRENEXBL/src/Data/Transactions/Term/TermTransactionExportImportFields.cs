@@ -1,16 +1,9 @@
 using System.ComponentModel.DataAnnotations;
-using RALRENEX.BL.Project;
-using RALRENEX.BL.Project.Train.M06.Step06;
 using RALRENEX.BL.Schedule;
-using Core.OData.Annotations;
-using FastEnum.Extentions;
 using NHibernate;
 using NHibernate.Linq;
 using NHibernate.Validator.Engine;
-using RALRENEX.BL.Train.M08.Step02.Data;
-using RALRENEX.BL.Train.M08.Step03.Data;
 using KeyCode = RALRENEX.BL.Train.M08.Step03.Data.KeyCode;
-using RALRENEX.BL.Schedule.AnaCredit;
 
 // ReSharper disable once CheckNamespace
 namespace RALRENEX.BL.Data.Transactions.Term {

@@ -1,5 +1,4 @@
 using System;
-using MiroLin.BL.VersionControl.Comparison;
 using MiroLin.Tech.BL.EntityTree;
 using RALRENEX.BL.Schedule;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.Cash.BL.Intercompany;
-using BRADEREX.Cash.BL.Setup.Intercompany;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using NHibernate.Validator.Constraints;
@@ -12,8 +11,6 @@ using MiroLin.BL.Validation;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Data.Transactions.Validators;
 using RALRENEX.BL.Schedule;
-using RALRENEX.BL.Setup.Accounts;
-using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using DITransactionType = RALRENEX.BL.Setup.Transaction.DITransactionType;
 

@@ -1,10 +1,8 @@
 namespace RALRENEX.BL.Data.Transactions.Term
 {
-using System.Ext; 
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation.Core;
 
-using RALRENEX.BL.Data.Setup;
 
 public class TermTrnAmortizationsRuleValidator : ValidationDefEx<TermTrnAmortizations>
     {
@@ -26,7 +24,6 @@ public class TermTrnAmortizationsRuleValidator : ValidationDefEx<TermTrnAmortiza
 namespace RALRENEX.BL.Data.Transactions
 {
 using System.ComponentModel.DataAnnotations;
-using System.Ext;
 using System.Linq.Expressions;
 using MiroLin.BL.Validation;
 using RALRENEX.BL.Data.Transactions.Term;
@@ -51,9 +48,7 @@ using RALRENEX.BL.Data.Transactions.Term;
 
 namespace RALRENEX.BL.Data.Transactions
 {
-using System.Ext;
 using MiroLin.BL.Validation;
-using RALRENEX.BL.Data.Transactions.Cash;
 
 
     public interface ITransactionTax

@@ -1,12 +1,11 @@
 using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations;
-using MiroLin.BL.Validation.BusinessRules;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Localization;
 using MiroLin.BL;
 using MiroLin.BL.Attributes;
-using FastEnum;
+using FastEnumUtility;
 using BRADEREX.GeneralSetup.BL;
 
 namespace RALRENEX.BL.Data.Transactions.Term

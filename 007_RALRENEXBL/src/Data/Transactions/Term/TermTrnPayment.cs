@@ -4,13 +4,11 @@ using MiroLin.Tools;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.Attributes;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Attributes.Constraints;
 using MiroLin.BL;
 using RALRENEX.BL;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation.Core;
-using MiroLin.BL.Validation.BusinessRules;
 using MiroLin.Tech.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 

@@ -4,7 +4,6 @@ using MiroLin.BL;
 using MiroLin.BL.Attributes;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Validation.BusinessRules;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.Tools;
 

@@ -6,7 +6,6 @@ using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.Cash.BL.Intercompany;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Localization;
 using JetBrains.Annotations;
 using NHibernate;
 using NHibernate.Context;
@@ -17,20 +16,7 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
-using RALRENEX.BL.Data.Common.SDA;
-using RALRENEX.BL.Data.Interconnection;
-using RALRENEX.BL.Data.StatusHandling;
-using RALRENEX.BL.Data.Transactions.AccrualCalculator;
-using RALRENEX.BL.Data.Transactions.DeferredFeesCalculator;
-using RALRENEX.BL.Data.Transactions.DeferredTaxCalculator;
-using RALRENEX.BL.Data.Transactions.PayoutsCalculator;
-using RALRENEX.BL.Data.Transactions.RealAccrualCalculator;
-using RALRENEX.BL.Data.Transactions.TransactionMaker;
-using RALRENEX.BL.Setup.FinancialLine;
-using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.BL.Setups.Patterns;
-using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions.Validators
 {

@@ -1,37 +1,25 @@
 using System;
 using System.Collections.Generic;
-using BRADEREX.Cash.BL.Api;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.BL.Utils.CurrencyConvertor;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using NHibernate.Validator.Constraints;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.EntityTransformation;
-using MiroLin.BL.EntityTransformation.DTO;
-using MiroLin.BL.EntityTransformation.Enums;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.NHibernate;
-using MiroLin.BL.QueryExtensions;
 using MiroLin.BL.Validator;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.EntityTransformation;
 using MiroLin.Tech.BL.EntityTree;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.QueryExtensions;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tools;
-using RALRENEX.BL.Data.PostDated;
 using RALRENEX.BL.Modularity;
-using RALRENEX.BL.Obsoletes.Extensions;
 using RALRENEX.BL.Schedule.ShortTerm;
-using RALRENEX.BL.Validator;
 
 namespace RALRENEX.BL.Data.Transactions.ShortTerm.Financing
 {

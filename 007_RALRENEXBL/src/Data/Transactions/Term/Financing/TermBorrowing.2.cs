@@ -7,12 +7,11 @@ using MiroLin.Tech.BL;
 using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Criterion;
 using NHibernate.Mapping.ByCode;
-using MiroLin.BL.JSON;
 using NHibernate.Hql.Ast.ANTLR;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.MappingConvention;
-using FastEnum;
+using FastEnumUtility;
 using System.Runtime.CompilerServices;
 using RALRENEX.BL.Schedule.Term;
 using MiroLin.Tech.BL.Security;
@@ -22,8 +21,6 @@ using RALRENEX.BL.Data.Transactions.ShortTerm;
 using BRADEREX.Cash.BL.Data;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.BL.ExportImport;
-using MiroLin.BL.ExportImport.JSON;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Financing
 {

@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using BRADEREX.GeneralSetup.BL;
-using FastEnum;
+using FastEnumUtility;
 using NHibernate.Hql.Ast.ANTLR;
 using NHibernate.Criterion;
 using NHibernate.Mapping.ByCode;
@@ -13,8 +13,6 @@ using MiroLin.BL.MappingConvention;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using RALRENEX.BL.Schedule.Term;
-using RALRENEX.BL.Setup.Caption;
-using MiroLin.BL.ExportImport;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Financing
 {

@@ -4,13 +4,10 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.Attributes;
-using MiroLin.BL.Audit;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
-using MiroLin.BL.ExportImport;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Validation.BusinessRules;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.CalcFields;
@@ -21,13 +18,10 @@ using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tools;
 using RALRENEX.BL.Modularity;
-using RALRENEX.BL.Query;
 using RALRENEX.BL.Schedule.Term;
-using SchemaExtract.DI.BL.DB.Term;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using MiroLin.BL.Tags;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Investment
 {

@@ -7,15 +7,8 @@ using MiroLin.BL;
 using MiroLin.Tech.BL.RecEngine;
 using RALRENEX.BL.Modularity;
 using System.Linq.Expressions;
-using MiroLin.BL.Data;
-using MiroLin.BL.Security.Filtering;
-using MiroLin.BL.Setup.Session;
 using MiroLin.BL.Validation;
-using MiroLin.Tech.Common.Units;
 using RALRENEX.BL.Data;
-using RALRENEX.BL.DomainTypes;
-using RALRENEX.BL.Deals;
-using RALRENEX.BL.Rec;
 using RALRENEX.BL.Schedule.Term;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Investment

@@ -4,7 +4,6 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tools;
-using RALRENEX.BL.ExportImport;
 using RALRENEX.BL.Schedule.Term;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
 

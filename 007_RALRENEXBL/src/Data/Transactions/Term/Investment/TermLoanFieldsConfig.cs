@@ -1,13 +1,10 @@
 using BRADEREX.Cash.BL;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.CalcFields;
-using MiroLin.Tech.BL.EntityFieldsConfig;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
-using MiroLin.Tools.Query;
 using RALRENEX.BL.Schedule.Term;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
-using RALRENEX.BL.Formulas.Term;
 using System.Linq.Expressions;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Investment

@@ -2,14 +2,10 @@ using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.Attributes;
-using MiroLin.BL.Audit;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Localization.Extractions;
 using MiroLin.BL.Security;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
-using MiroLin.Tools.Reflection;
-using MiroLin.Web;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Investment

@@ -1,11 +1,8 @@
 using System.Linq.Expressions;
 using MiroLin.BL;
-using MiroLin.Tech.BL.Cash;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tools;
-using RALRENEX.BL.ExportImport;
 using Newtonsoft.Json;
-using MiroLin.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using RALRENEX.BL.Schedule.Term;
 using RALRENEX.BL.Data.Transactions.Term.Investment;

@@ -3,26 +3,15 @@ using BRADEREX.Cash.BL;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL; 
 using MiroLin.BL.Validation; 
-using MiroLin.BL.Validation.BusinessRules; 
 using MiroLin.BL.Validation.CustomValidation.Core; 
 using MiroLin.Tools; 
 using RALRENEX.BL.Modularity; 
 using System.Linq.Expressions; 
-using MiroLin.BL.Data; 
-using MiroLin.Tech.BL.Security.Operations; 
-using RALRENEX.BL.Query.OData; 
 using Newtonsoft.Json; 
-using MiroLin.BL.ExportImport; 
 using MiroLin.Tech.BL; 
-using RALRENEX.BL.Counterparties; 
-using BRADEREX.Cash.BL.ExportImport; 
-using BRADEREX.Cash.BL.Meta; 
-using BRADEREX.Cash.BL.Meta.Operations; 
 using System.Collections.Concurrent; 
 using MiroLin.Tech.BL.ExportImport; 
-using RALRENEX.BL.ExportImport; 
 using RALRENEX.BL.Data; 
-using MiroLin.BL.Query.OData.QueryInfo;
 using RALRENEX.BL.Schedule.Term;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Investment

@@ -1,8 +1,5 @@
 using MiroLin.BL.Security;
-using MiroLin.BL.Security.Rights;
-using MiroLin.BL.WebSite;
 using MiroLin.Tools;
-using MiroLin.Tools.Reflection;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;

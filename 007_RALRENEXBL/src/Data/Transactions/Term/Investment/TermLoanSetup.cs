@@ -2,27 +2,17 @@ using System.Linq.Expressions;
 using NHibernate.Mapping.ByCode;
 using MiroLin.Tools; 
 using BRADEREX.GeneralSetup.BL; 
-using MiroLin.BL.Attributes.Constraints; 
 using MiroLin.BL.Attributes; 
-using MiroLin.BL.Audit; 
 using MiroLin.BL.Localization; 
 using NHibernate.Mapping.ByCode.Conformist; 
 using MiroLin.BL; 
 using MiroLin.BL.Security; 
-using MiroLin.BL.Security.Filtering; 
 using RALRENEX.BL; 
-using MiroLin.BL.Query; 
 using MiroLin.BL.Validation; 
 using MiroLin.BL.Validation.CustomValidation.Core; 
-using MiroLin.Web; 
-using MiroLin.Web.API; 
-using MiroLin.BL.Validation.BusinessRules; 
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl; 
-using MiroLin.CommonTypes; 
 using MiroLin.Tech.BL; 
 using NHibernate; 
-using MiroLin.BL.WebSite; 
-using MiroLin.Tools.Query;
 using RALRENEX.BL.Schedule.Term;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Investment

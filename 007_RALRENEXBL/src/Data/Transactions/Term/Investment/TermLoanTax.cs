@@ -2,17 +2,13 @@ using System.Linq.Expressions;
 using MiroLin.BL; 
 using System.ComponentModel.DataAnnotations; 
 using MiroLin.BL.Localization; 
-using MiroLin.BL.Audit; 
 using MiroLin.Tech.BL; 
 using MiroLin.BL.Attributes; 
 using MiroLin.BL.Security; 
 using MiroLin.Tools; 
-using MiroLin.BL.Security.Filtering; 
-using MiroLin.BL.Validation.BusinessRules; 
 using RALRENEX.BL.Modularity; 
 using BRADEREX.Cash.BL; 
 using MiroLin.BL.Validation; 
-using MiroLin.Tools.Query;
 using RALRENEX.BL.Schedule.Term;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Investment

@@ -3,12 +3,8 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.Security;
 using MiroLin.Tech.BL.EntityTree;
 using RALRENEX.BL.Schedule.Term;
-using MiroLin.BL.Localisation;
-using MiroLin.BL.FileStore;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
-using MiroLin.Tools.Query;
-using RALRENEX.BL.DomainTypes;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Investment

@@ -3,7 +3,6 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.Tools;
 using RALRENEX.BL.Modularity;
-using SchemaExtract.DI.BL.DB.Term;
 using RALRENEX.BL.Schedule.Term;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Investment
