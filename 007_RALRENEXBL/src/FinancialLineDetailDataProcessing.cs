@@ -9,6 +9,8 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tools;
 using RALRENEX.BL.Setup;
+using RALRENEX.BL.Setup.Accounts;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.BL

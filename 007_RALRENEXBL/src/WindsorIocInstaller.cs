@@ -15,6 +15,7 @@ using RALRENEX.BL.Data.Transactions.Term.Financing;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Setup;
+using RALRENEX.BL.Setup.Accounts;
 using MiroLin.BL;
 using MiroLin.BL.ActionContext;
 using RALRENEX.BL.Data.Transactions;

@@ -2,7 +2,9 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.FinLine.Fees;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.BL.Setup;

@@ -9,8 +9,10 @@ using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tools;
 using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.FinLine;
 using RALRENEX.BL.Setup.FinLine.Fees;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.BL.Setup

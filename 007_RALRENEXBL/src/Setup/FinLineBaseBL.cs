@@ -16,6 +16,7 @@ using MiroLin.Tools;
 using RALRENEX.BL.Data;
 using RALRENEX.BL.Data.FinLines.Schedule;
 using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.FinLine;
 using RALRENEX.BL.Setup.FinLine.Fees;
 using RALRENEX.BL.Setup.Transaction;

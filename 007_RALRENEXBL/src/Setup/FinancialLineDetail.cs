@@ -20,6 +20,7 @@ namespace RALRENEX.BL.Setup
 	using MiroLin.Tools;
 	using RALRENEX.BL.Data.Transactions;
 	using RALRENEX.BL.Modularity;
+	using RALRENEX.BL.Setup.Parties;
 	using RALRENEX.BL.Setup.Transaction;
 
 	/// <summary>

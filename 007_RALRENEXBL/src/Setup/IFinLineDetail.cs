@@ -1,6 +1,7 @@
 namespace RALRENEX.BL.Setup
 {
     using BRADEREX.GeneralSetup.BL;
+    using RALRENEX.BL.Setup.Parties;
     using RALRENEX.BL.Setup.Transaction;
 
     /// <summary>

@@ -3,6 +3,7 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
 using NHibernate;
 using NHibernate.Mapping.ByCode;
+using RALRENEX.BL.Setup.Parties;
 using BRADEREX.GeneralSetup.BL;
 
 namespace RALRENEX.BL.Data.Portlets

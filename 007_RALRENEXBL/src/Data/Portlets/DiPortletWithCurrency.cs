@@ -4,6 +4,7 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.Security;
+using RALRENEX.BL.Setup.Parties;
 using System.ComponentModel.DataAnnotations;
 
 namespace RALRENEX.BL.Data.Portlets

@@ -16,6 +16,7 @@ using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.XEye;
 using RALRENEX.BL.Schedule;
+using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions
 {

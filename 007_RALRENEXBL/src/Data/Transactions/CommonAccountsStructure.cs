@@ -4,6 +4,7 @@ using NHibernate.Validator.Constraints;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityTree;
+using RALRENEX.BL.Setup.Accounts;
 using System.Linq.Expressions;
 
 namespace RALRENEX.BL.Data.Transactions

@@ -18,6 +18,7 @@ using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.XEye;
 using MiroLin.Tools;
 using RALRENEX.BL.Schedule;
+using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.Transaction;
 using MiroLin.Tech.BL.RecEngine;
 using Company = BRADEREX.GeneralSetup.BL.Company;

@@ -8,6 +8,7 @@ namespace RALRENEX.BL.Data.Transactions
     using BRADEREX.Cash.BL.Data.Transaction;
     using MiroLin.BL;
     using RALRENEX.BL.Data.Transactions.Validators;
+    using RALRENEX.BL.Setup.Parties;
 
     [Core.BL.Localization.DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     public class DITransactionParticipants : TransactionParticipants

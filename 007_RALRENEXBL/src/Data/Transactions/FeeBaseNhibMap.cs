@@ -3,6 +3,7 @@ using NHibernate.Mapping.ByCode.Conformist;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using MiroLin.BL;
+using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions
 {

@@ -8,6 +8,7 @@ using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.Validation.CustomValidation.Core;
+using RALRENEX.BL.Setup.Accounts;
 using SR = RALRENEX.BL.SR;
 
 namespace RALRENEX.BL.Data.Transactions

@@ -14,6 +14,7 @@ using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Setup.Accounts;
 using SR = RALRENEX.BL.SR;
 
 namespace RALRENEX.BL.Data.Transactions

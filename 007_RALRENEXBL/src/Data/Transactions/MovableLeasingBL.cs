@@ -10,6 +10,7 @@ using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.RecEngine;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Setup;
+using RALRENEX.BL.Setup.Accounts;
 using System;
 using System.Collections.Generic;
 using System.Linq;

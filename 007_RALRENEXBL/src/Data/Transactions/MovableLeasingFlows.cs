@@ -5,6 +5,7 @@ using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Security.Rights;
+using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Modularity;
 
 namespace RALRENEX.BL.Data.Transactions

@@ -10,6 +10,7 @@ using MiroLin.BL.Modularity;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
 using RALRENEX.BL.Schedule;
+using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.BL.Data.Transactions

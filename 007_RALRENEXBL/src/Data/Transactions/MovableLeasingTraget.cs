@@ -11,6 +11,7 @@ using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
+using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Modularity;
 

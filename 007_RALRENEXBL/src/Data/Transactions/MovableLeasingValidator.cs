@@ -5,6 +5,7 @@ using NHibernate.Validator.Engine;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using RALRENEX.BL.Data.Transactions.Validators;
+using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions
 {

@@ -7,6 +7,7 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.Tech.BL.EntityTree;
 using MiroLin.BL.Attributes;
+using RALRENEX.BL.Setup.Accounts;
 using System.ComponentModel.DataAnnotations;
 
 namespace RALRENEX.BL.Data.Transactions

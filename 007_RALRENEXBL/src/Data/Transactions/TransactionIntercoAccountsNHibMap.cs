@@ -4,6 +4,7 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
+using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions
 {

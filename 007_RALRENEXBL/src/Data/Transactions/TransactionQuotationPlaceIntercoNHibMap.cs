@@ -5,6 +5,7 @@ using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions
 {

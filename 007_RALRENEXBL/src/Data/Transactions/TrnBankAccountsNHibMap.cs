@@ -6,6 +6,7 @@ using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode.Conformist;
 
 using MiroLin.BL;
+using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions
 {

@@ -20,6 +20,7 @@ using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Modularity;
+using RALRENEX.BL.Setup.Parties;
 using SRSetup = BRADEREX.GeneralSetup.BL.SR;
 
 namespace RALRENEX.BL.Setup.Transaction

@@ -20,6 +20,7 @@ using RALRENEX.BL.Data;
 using RALRENEX.BL.Data.Portlets;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Schedule;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 

@@ -11,6 +11,7 @@ using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
 using RALRENEX.BL.Data.Transactions.Term.Financing;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
 using RALRENEX.BL.Setup;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using System;
 using System.Collections.Generic;

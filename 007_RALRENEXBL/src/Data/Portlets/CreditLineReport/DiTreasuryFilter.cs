@@ -16,6 +16,7 @@ using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
 using RALRENEX.BL.Data;
 using RALRENEX.BL.Data.Portlets;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 

@@ -17,6 +17,7 @@ using RALRENEX.BL.Data;
 using RALRENEX.BL.Data.Portlets;
 using RALRENEX.BL.Data.Portlets.NetTreasury;
 using RALRENEX.BL.Modularity;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 using RALRENEX.BL.Schedule;

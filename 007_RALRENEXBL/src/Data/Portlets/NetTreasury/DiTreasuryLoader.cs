@@ -11,6 +11,8 @@ using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tools;
 using RALRENEX.BL.Setup;
+using RALRENEX.BL.Setup.Accounts;
+using RALRENEX.BL.Setup.Parties;
 using System;
 using System.Collections.Generic;
 using System.Linq;

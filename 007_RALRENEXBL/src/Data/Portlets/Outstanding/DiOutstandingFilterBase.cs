@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
+using RALRENEX.BL.Setup.Accounts;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using RALRENEX.BL.Data.Transactions;
 

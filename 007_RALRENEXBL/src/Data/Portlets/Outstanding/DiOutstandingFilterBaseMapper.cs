@@ -4,6 +4,8 @@ using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security.Rights;
 using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Setup.Accounts;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.BL.Data.Portlets.Outstanding

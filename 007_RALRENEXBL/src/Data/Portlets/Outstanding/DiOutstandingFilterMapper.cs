@@ -1,6 +1,8 @@
 using AutoMapper;
 using MiroLin.BL;
 using BRADEREX.GeneralSetup.BL;
+using RALRENEX.BL.Setup.Accounts;
+using RALRENEX.BL.Setup.Parties;
 
 namespace RALRENEX.BL.Data.Portlets.Outstanding
 

@@ -15,6 +15,8 @@ using RALRENEX.BL.Data.Transactions.Term.Financing;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
 using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.BL.Schedule.Term;
+using RALRENEX.BL.Setup.Accounts;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 
 // ReSharper disable once CheckNamespace

@@ -16,6 +16,8 @@ using MiroLin.Tools;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Data.Transactions.Validators;
 using RALRENEX.BL.Setup;
+using RALRENEX.BL.Setup.Accounts;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using DITransactionType = RALRENEX.BL.Setup.Transaction.DITransactionType;
 using MiroLin.BL.SlidingDate;

@@ -5,6 +5,7 @@ using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Setup;
+using RALRENEX.BL.Setup.Accounts;
 using System;
 using System.Collections.Generic;
 using System.Linq;

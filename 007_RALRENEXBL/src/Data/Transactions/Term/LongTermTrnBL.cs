@@ -14,6 +14,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
     using MiroLin.BL.SlidingDate;
     using RALRENEX.BL.Schedule;
     using RALRENEX.BL.Setup;
+    using RALRENEX.BL.Setup.Accounts;
 
 
     /// <summary>

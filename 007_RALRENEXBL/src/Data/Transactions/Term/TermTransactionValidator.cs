@@ -11,6 +11,8 @@ using MiroLin.BL.Validation;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Data.Transactions.Validators;
 using RALRENEX.BL.Schedule;
+using RALRENEX.BL.Setup.Accounts;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using DITransactionType = RALRENEX.BL.Setup.Transaction.DITransactionType;
 

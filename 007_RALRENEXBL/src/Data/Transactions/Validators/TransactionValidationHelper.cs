@@ -16,7 +16,9 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
+using RALRENEX.BL.Setup.Accounts;
 
 namespace RALRENEX.BL.Data.Transactions.Validators
 {
