@@ -15,7 +15,7 @@ namespace RALRENEX.BL.Schedule
     /// </summary>
     [DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     [ClassId("1E70EB0E-0D9B-4F95-8491-196EC57B8E96")]
-    [EntityCategory(typeof(MainDataCategoryDI), position: 70, isSoloUse: false)]
+    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 70)]
     public class MovableLeasingSchedule : PaymentScheduleBase<MovableLeasingSchedule, MovableLeasing>
     {
         /// <summary>

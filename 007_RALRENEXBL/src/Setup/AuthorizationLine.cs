@@ -36,7 +36,7 @@ namespace RALRENEX.BL.Setup
     [DisplayEntityName("AuthorizationLine", typeof(Setup.SR))]
     [ClassId("BBDED906-516C-4112-9401-C538A1AED83F")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryDI),EntityUsage.Lookup, false, 111)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.AllPossible, false, 111)]
     public class AuthorizationLine : BaseFinancialLine<AuthorizationLine, AuthorizationLineSchedule>
     {
         /// <summary>

@@ -31,7 +31,7 @@ namespace RALRENEX.BL.Setup
     [DisplayResource(typeof(SR))]
     [ClassId("42378FB5-B87E-45A6-9F65-D2F630C59797")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(UndefinedCategory), EntityUsage.Undefined, false, 100)]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.AllPossible, false, 100)]
     public class BaseFinancialLine : CashFlowsGenerator, IEntityWithCode {
 
         /// <summary>

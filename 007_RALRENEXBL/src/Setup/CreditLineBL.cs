@@ -25,7 +25,7 @@ namespace RALRENEX.BL.Setup
     [DisplayResource(new[] { typeof(BRADEREX.GeneralSetup.BL.SR), typeof(SR) })]
     [DisplayEntityName(nameof(CreditLine), typeof(SR))]
     [LookupEntity(false)]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.Default, false, 110)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.AllPossible, false, 110)]
     public class CreditLine : BaseFinancialLine<CreditLine, CreditLineSchedule>
     {
         // Overridden only to expose the setter to this type's hierarchy; the getter and setter

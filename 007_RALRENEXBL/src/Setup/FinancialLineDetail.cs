@@ -31,7 +31,7 @@ namespace RALRENEX.BL.Setup
 	[DisplayEntityName("FinancialLineDetail", typeof(SR))]
 	[ClassId("D05EDAC9-B1A0-49B4-9877-57A4DD02676A")]
 	[LookupEntity(convertToAbsolute: false)]
-	[EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.Undefined)]
+	[EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.AllPossible)]
 	public class FinancialLineDetail : Entity<long>, IFinLineDetail, ICurrencyRateContainer<FinancialLineDetail>
 	{
 		private ISet<BaseTransactionDI> _transactions;

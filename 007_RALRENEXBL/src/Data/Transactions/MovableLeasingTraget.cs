@@ -25,7 +25,7 @@ namespace RALRENEX.BL.Data.Transactions
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName(nameof(MovableLeasing), typeof(SR))]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllUsage, false, 70)]
+	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 70)]
 	public class MovableLeasing :
 		BaseTransactionDI,
 		ITrnWithInterests,

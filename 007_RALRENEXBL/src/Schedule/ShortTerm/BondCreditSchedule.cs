@@ -16,7 +16,7 @@ namespace RALRENEX.BL.Schedule.ShortTerm
     /// </summary>
     [DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     [ClassId("0840BF7E-7204-4378-A2AA-5F50BD5089D2")]
-    [EntityCategory(typeof(MainDataCategoryDI), position: 50, isSoloUse: false)]
+    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 50)]
     public class BondCreditSchedule : BaseShortTermSchedule<BondCreditSchedule, BondCredit>
     {
     }

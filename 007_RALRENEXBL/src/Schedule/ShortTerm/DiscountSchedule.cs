@@ -16,7 +16,7 @@ namespace RALRENEX.BL.Schedule.ShortTerm
     /// </summary>
     [DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     [ClassId("2853B076-B998-4878-9CDF-C0A3CC125892")]
-    [EntityCategory(typeof(MainDataCategoryDI), position: 60, isSoloUse: false)]
+    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 60)]
     public class DiscountSchedule : BaseShortTermSchedule<DiscountSchedule, Discount>
     {
     }

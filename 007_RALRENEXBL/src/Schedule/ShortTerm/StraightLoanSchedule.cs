@@ -16,7 +16,7 @@ namespace RALRENEX.BL.Schedule.ShortTerm
     /// </summary>
     [DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     [ClassId("D86AADF9-56D9-4161-B343-B2173ACE78C6")]
-    [EntityCategory(typeof(MainDataCategoryDI), position: 10, isSoloUse: false)]
+    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 10)]
     public class StraightLoanSchedule : BaseShortTermSchedule<StraightLoanSchedule, StraightLoan>
     {
     }

@@ -16,7 +16,7 @@ namespace RALRENEX.BL.Schedule.ShortTerm
     /// </summary>
     [DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     [ClassId("5286700A-1133-4192-86C4-22E0831965EC")]
-    [EntityCategory(typeof(MainDataCategoryDI), position: 20, isSoloUse: false)]
+    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 20)]
     public class TermDepositSchedule : BaseShortTermSchedule<TermDepositSchedule, TermDeposit>
     {
     }

@@ -16,7 +16,7 @@ namespace RALRENEX.BL.Schedule.Term
     /// </summary>
     [DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     [ClassId("9B04C0F4-57C0-4EC9-8A3A-09E680BE7C88")]
-    [EntityCategory(typeof(MainDataCategoryDI), position: 30, isSoloUse: false)]
+    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 30)]
     public class TermBorrowingSchedule : BaseLongTermSchedule<TermBorrowingSchedule, TermBorrowing>
     {
     }

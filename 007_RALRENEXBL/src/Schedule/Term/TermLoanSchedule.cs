@@ -16,7 +16,7 @@ namespace RALRENEX.BL.Schedule.Term
     /// </summary>
     [DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     [ClassId("6005D973-3053-48A6-AA25-94D1EE95B62F")]
-    [EntityCategory(typeof(MainDataCategoryDI), position: 40, isSoloUse: false)]
+    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 40)]
     public class TermLoanSchedule : BaseLongTermSchedule<TermLoanSchedule, TermLoan>
     {
     }

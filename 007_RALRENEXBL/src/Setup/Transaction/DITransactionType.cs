@@ -23,7 +23,7 @@ namespace RALRENEX.BL.Setup.Transaction
 	[DisplayResource(new[] { typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR), typeof(BRADEREX.Cash.BL.SR) })]
 	[DisplayEntityName("TransactionType", typeof(SR))]
 	[LookupEntity(convertToAbsolute: false)]
-	[EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.ManuallyAssignableFromUI, defaultSortOrder: 100)]
+	[EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.AllPossible, false, 100)]
 	public class DITransactionType : BaseTransactionType, IListEntity
 	{
 		public virtual DITransactionCategory Category { get; set; }

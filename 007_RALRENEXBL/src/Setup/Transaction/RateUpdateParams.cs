@@ -29,7 +29,7 @@ namespace RALRENEX.BL.Setup.Transaction
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("RateUpdateParams", typeof(SR))]
     [LookupEntity(false)]
-    [EntityCategory(typeof(ManagementCategoryDI), (EntityUsage)31, false, priorityInCategory: 11)]
+    [EntityCategory(typeof(ManagementCategoryDI), (EntityUsage)31, false, 11)]
     public class RateUpdateParams : EntityVersioned<long>
     {
         public virtual string Description { get; set; }

@@ -20,7 +20,7 @@ namespace RALRENEX.BL.Data.Portlets.BalanceSheetNotes
     /// </summary>
     [DisplayResource(typeof(SR))]
     [ClassId("71FC8CF8-EE8D-4755-AFAD-8809649EC4EF")]
-    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.SetupAnalysis, false, 30)]
+    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, 30)]
     public class BalanceSheetNotesFilter : DiOutstandingFilterBase<BalanceSheetNotesRights, BalanceSheetNotesFilter>
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace RALRENEX.BL.Data.Portlets.BalanceSheetNotes
 {
     [DisplayEntityName(nameof(BalanceSheetNotesStructure), typeof(SR))]
     [ClassId("32261EEB-9481-43F1-5642-27B9203950E5")]
-    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.All, false, 31)]
+    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, 31)]
 
     public class BalanceSheetNotesStructure : EntityUnboundStructure<BalanceSheetNotesRights>
     {

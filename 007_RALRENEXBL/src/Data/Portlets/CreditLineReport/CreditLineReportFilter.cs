@@ -30,10 +30,7 @@ namespace RALRENEX.BL.Data.Portlets.CreditLineReport
 {
 	[DisplayResource(typeof(SR))]
 	[ClassId("9CFC6249-FDAB-4FA3-B405-1836138AA857")]
-	[EntityCategory(typeof(SetupAnalysisCategoryDI)
-		, EntityUsage.ConfigurationStandAlone
-		, order: 31
-	)]
+	[EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, 31)]
 	public class CreditLineReportFilter
 		: CreditLinePortletFilterBase<DiCreditLineRights>
 	{

@@ -18,7 +18,7 @@ namespace RALRENEX.BL.Data.Portlets.CreditLineReport
     /// </summary>
     [DisplayEntityName(nameof(CreditLineReportStructure), typeof(SR))]
     [ClassId("376C4FBB-AB94-4892-96B0-D5F451141476")]
-    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.SetupAnalysis, false, 41)]
+    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, 41)]
     public class CreditLineReportStructure : EntityUnboundStructure<DiCreditLineRights>
     {
         /// <summary>

@@ -31,10 +31,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
     /// id and entity category register it as a stand-alone analysis configuration.
     /// </summary>
     [ClassId("55561EEB-9481-43F1-9200-2778903950E5")]
-    [EntityCategory(typeof(SetupAnalysisCategoryDI)
-        , EntityUsage.ConfigurationStandAlone
-        , order: 21
-    )]
+    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, 21)]
     [DisplayEntityName("DiTreasuryStructure", typeof(SR))]
     public class DiTreasuryStructure : EntityUnboundStructure<DiTreasuryRights>
     {

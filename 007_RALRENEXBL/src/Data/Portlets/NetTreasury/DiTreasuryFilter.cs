@@ -13,7 +13,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
 {
     [ClassId(classId)]
     [DisplayResource(typeof(SR))]
-    [EntityCategory(typeof(SetupAnalysisCategoryDI), usage: EntityUsage.System)]
+    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible)]
     public class DiTreasuryFilter : DiPortletFilterBase<DiTreasuryRights>
     {
         public const string classId = "D0337D9E-6AB3-48A2-BFC7-DF4370F05056";

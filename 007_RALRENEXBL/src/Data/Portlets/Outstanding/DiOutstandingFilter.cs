@@ -11,7 +11,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
     /// </summary>
     [DisplayResource(typeof(SR))]
     [ClassId("29DE2B29-4D0A-43BF-A2D7-296199EB5169")]
-    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.MainNode, false, 10)]
+    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, 10)]
     public class DiOutstandingFilter : DiOutstandingFilterBase<DiOutstandingRights, DiOutstandingFilter>
     {
         public DiOutstandingFilter() : base("OutstandingPortler", DiOutstandingStructure.STRUCTURE_FOR_TYPE)

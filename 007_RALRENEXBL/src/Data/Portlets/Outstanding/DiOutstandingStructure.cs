@@ -14,7 +14,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding {
    /// </summary>
    [DisplayEntityName("OutstandingStructure", typeof(SR))]
    [ClassId("55561EEB-9481-43F1-9200-27B9203950E5")]
-   [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.Edit | EntityUsage.New | EntityUsage.Delete | EntityUsage.CanBeHistorized | EntityUsage.UniqueIds | EntityUsage.AllowRightsCheck, false, 11)]
+   [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, 11)]
    public class DiOutstandingStructure : EntityUnboundStructure<DiOutstandingRights> {
       /// <summary>
       /// Passed to the base constructor together with STRUCTURE_FOR_TYPE to identify this

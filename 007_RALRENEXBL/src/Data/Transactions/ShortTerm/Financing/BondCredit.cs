@@ -31,7 +31,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm.Financing
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("BondCredit", typeof(SR))]
     [LookupEntity(false)]
-    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.MasterDataForAccounting, isReadOnly: false, subGroupDomYPos: 30)]
+    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 30)]
     public class BondCredit : ShortTermTransaction<BondCredit, BondCreditSchedule, BondCreditTax, BondCreditFee, BondCreditPenalty>,IEntityWithAttachments<BondCreditFileStore>
     {
         /// <summary>

@@ -31,7 +31,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm.Financing
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("Discount", typeof(SR))]
     [LookupEntity(false)]
-    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.MasterDataForAccounting, isReadOnly: false, subGroupDomYPos: 40)]
+    [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 40)]
     public class Discount : ShortTermTransaction<Discount, DiscountSchedule, DiscountTax, DiscountFee, DiscountPenalty>,IEntityWithAttachments<DiscountFileStore>
     {
         /// <summary>

@@ -32,7 +32,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm.Investment
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("TermDeposit", typeof(SR))]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.MasterDataForAccounting, isReadOnly: false, subGroupDomYPos:20)]
+	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 20)]
 	public class TermDeposit : ShortTermTransaction<TermDeposit, TermDepositSchedule, TermDepositTax, TermDepositFee, TermDepositPenalty>,IEntityWithAttachments<TermDepositFileStore>
 	{
 		/// <summary>

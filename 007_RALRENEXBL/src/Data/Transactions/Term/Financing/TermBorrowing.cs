@@ -22,7 +22,7 @@ namespace RALRENEX.BL.Data.Transactions.Term.Financing
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("TermBorrowing", typeof(SR))]
 	[LookupEntity(allowNew: false)]
-	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.EntityDetail, false, 50)]
+	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 50)]
 	public class TermBorrowing : TermTransaction<TermBorrowing, TermBorrowingSchedule, TermBorrowingTax, TermBorrowingFee, TermBorrowingPenalty, TermBorrowingSetup, TermBorrowingPayment>, IEntityWithAttachments<TermBorrowingFileStore>
 	{
 		private ISet<TermBorrowingFileStore> _files;

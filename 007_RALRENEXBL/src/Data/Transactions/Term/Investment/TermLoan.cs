@@ -33,7 +33,7 @@ namespace RALRENEX.BL.Data.Transactions.Term.Investment
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("TermLoan", typeof(SR))]
 	[LookupEntity(allowNew: false)]
-	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.EntityDetail, false, 60)]
+	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 60)]
 	public class TermLoan : TermTransaction<TermLoan, TermLoanSchedule, TermLoanTax, TermLoanFee, TermLoanPenalty, TermLoanSetup, TermLoanPayment>, IEntityWithAttachments<TermLoanFileStore>
 	{
 		private ISet<TermLoanFileStore> _files;
