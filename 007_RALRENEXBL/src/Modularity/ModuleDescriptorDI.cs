@@ -2,7 +2,7 @@ using System;
 
 namespace RALRENEX.BL.Modularity
 {
-    public class ModuleDescriptorDI : Core.Tech.BL.Modularity.IModuleDescriptor
+    public class ModuleDescriptorDI : MiroLin.Tech.BL.Modularity.IModuleDescriptor
     {
         /// <summary>
         /// Module identifier as a byte; it must stay unique among the modules registered on the

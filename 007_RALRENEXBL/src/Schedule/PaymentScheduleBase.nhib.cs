@@ -16,6 +16,7 @@ using RALRENEX.BL.Setup;
 using MiroLin.BL.Validation;
 using RALRENEX.BL.Data;
 using BRADEREX.Cash.BL.Setup.Transaction;
+using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
 using System.Linq.Expressions;
 

@@ -33,7 +33,7 @@ namespace RALRENEX.BL.Setup
     /// declared in this file through the generic base classes.
     /// </summary>
     [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(SR))]
-    [DisplayEntityName("AuthorizationLine", typeof(Setup.SR))]
+    [DisplayEntityName("AuthorizationLine", typeof(SR))]
     [ClassId("BBDED906-516C-4112-9401-C538A1AED83F")]
     [LookupEntity(false)]
     [EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.AllPossible, false, 111)]

@@ -60,7 +60,7 @@ namespace RALRENEX.BL.Setup
 				if (fee.Ccy == null)
 				{
 					isValid = false;
-					validationContext.AddInvalid(string.Format(Cult.Inv(), Core.Tech.BL.SR.FieldOfEntityIsMandatoryError, SR.Currency, SR.Fee));
+					validationContext.AddInvalid(string.Format(Cult.Inv(), MiroLin.Tech.BL.SR.FieldOfEntityIsMandatoryError, SR.Currency, SR.Fee));
 				}
 				else if (fee.Ccy.Id != line.Currency?.Id)
 				{
@@ -158,7 +158,7 @@ namespace RALRENEX.BL.Setup
 			Define(x => x.Currency).NotNullable();
 			Define(x => x.CounterpartyBank).NotNullable();
 
-			DefineComparison(x => x.Amount).Compare(Core.BL.Validation.CustomValidation.Core.Relation.NotEqual, 0M);
+			DefineComparison(x => x.Amount).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.NotEqual, 0M);
 
 			ValidateInstance.By((line, validationContext) =>
 			{

@@ -15,7 +15,7 @@ namespace RALRENEX.BL.Setup {
 	/// </summary>
 	public class FinLineJSONImportExportProcessor<TFinLine, TSchedule> : JSONImportExportProcessor<TFinLine, Int64> where TFinLine : BaseFinancialLine<TFinLine, TSchedule> where TSchedule : Data.FinLines.Schedule.FinLineSchedule<TFinLine> {
 
-		protected override void ResolveOrCreateReferencedEntitiesForImport( EntityWithExtenders<TFinLine, Int64> entityWithExtenders, JsonImportDetailsModelItem importConfigItem, JSONStorage storage, JsonImportDetailsModel importModel, Core.Tech.BL.ExportImport.Excel.ImportContext importContext ) {
+		protected override void ResolveOrCreateReferencedEntitiesForImport( EntityWithExtenders<TFinLine, Int64> entityWithExtenders, JsonImportDetailsModelItem importConfigItem, JSONStorage storage, JsonImportDetailsModel importModel, MiroLin.Tech.BL.ExportImport.Excel.ImportContext importContext ) {
 			if ( importContext == null )
 				throw new ArgumentNullException( "importContext" );
 

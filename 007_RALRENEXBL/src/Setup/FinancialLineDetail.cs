@@ -27,10 +27,10 @@ namespace RALRENEX.BL.Setup
 	/// Allocation detail of a financing line. DetailType decides which of Company, Counterparty or
 	/// TrnType must be set.
 	/// </summary>
-	[DisplayResource(new[] { typeof(SR) })]
-	[DisplayEntityName("FinancialLineDetail", typeof(SR))]
+	[DisplayResource(new[] { typeof(RALRENEX.BL.SR) })]
+	[DisplayEntityName("FinancialLineDetail", typeof(RALRENEX.BL.SR))]
 	[ClassId("D05EDAC9-B1A0-49B4-9877-57A4DD02676A")]
-	[LookupEntity(convertToAbsolute: false)]
+	[LookupEntity(false)]
 	[EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.AllPossible)]
 	public class FinancialLineDetail : Entity<long>, IFinLineDetail, ICurrencyRateContainer<FinancialLineDetail>
 	{
@@ -60,7 +60,7 @@ namespace RALRENEX.BL.Setup
 
 		public virtual PartyBase2DI Counterparty { get; set; }
 
-		[Display(Name = nameof(SR.QuotationPlace), ResourceType = typeof(SR))]
+		[Display(Name = nameof(RALRENEX.BL.SR.QuotationPlace), ResourceType = typeof(RALRENEX.BL.SR))]
 		public virtual QuotationPlace QP { get; set; }
 
 		public virtual ISet<BaseTransactionDI> Transactions
@@ -79,7 +79,7 @@ namespace RALRENEX.BL.Setup
     }
 
 	[ClassId("5F9115EB-A309-47CD-A1E7-CE58F9ACEB55")]
-	public class FinancialLineDetailRights : CrudRightsWOComments<FinancialLineDetail>
+	public class FinancialLineDetailRights : CrudRights<FinancialLineDetail>
 	{
 		public override string NodeName => SR.FinancialLineDetail;
 	}

@@ -12,18 +12,18 @@ namespace RALRENEX.BL.Data.Transactions
     {
         protected override void Init()
         {
-            var mainInfoGrp = new Core.Tech.BL.EntityTree.EntityTreeSortGroup<TTrn>();
+            var mainInfoGrp = new MiroLin.Tech.BL.EntityTree.EntityTreeSortGroup<TTrn>();
             AddPropsToMainInfoGrp(mainInfoGrp);
             // Main info is registered before the financial group, so it is placed ahead of it.
             AddBeforeOtherGroup(mainInfoGrp);
 
-            var finInfoGrp = new Core.Tech.BL.EntityTree.EntityTreeSortGroup<TTrn>();
+            var finInfoGrp = new MiroLin.Tech.BL.EntityTree.EntityTreeSortGroup<TTrn>();
             AddPropsToFinancialGrp(finInfoGrp);
             AddBeforeOtherGroup(finInfoGrp);
 
             // Version and renegotiation properties are added here directly, so an override of the
             // two hooks cannot move them out of the trailing group.
-            var afterOthers = new Core.Tech.BL.EntityTree.EntityTreeSortGroup<TTrn>();
+            var afterOthers = new MiroLin.Tech.BL.EntityTree.EntityTreeSortGroup<TTrn>();
             afterOthers.AddProperty(o => o.PrevVersion);
             afterOthers.AddProperty(o => o.RenegotiationType);
             afterOthers.AddProperty(o => o.RenegotiationGroup);
@@ -39,7 +39,7 @@ namespace RALRENEX.BL.Data.Transactions
         /// <summary>
         /// Overrides may add properties; calling base keeps the shared main details in order.
         /// </summary>
-        protected virtual void AddPropsToMainInfoGrp(Core.Tech.BL.EntityTree.EntityTreeSortGroup<TTrn> mainInfoGrp)
+        protected virtual void AddPropsToMainInfoGrp(MiroLin.Tech.BL.EntityTree.EntityTreeSortGroup<TTrn> mainInfoGrp)
         {
             // A null group is rejected before any property is added.
             if (mainInfoGrp == null) throw new ArgumentNullException(nameof(mainInfoGrp));
@@ -52,7 +52,7 @@ namespace RALRENEX.BL.Data.Transactions
             mainInfoGrp.AddProperty(o => o.FinancialLine);
         }
 
-        protected virtual void AddPropsToFinancialGrp(Core.Tech.BL.EntityTree.EntityTreeSortGroup<TTrn> finInfoGrp)
+        protected virtual void AddPropsToFinancialGrp(MiroLin.Tech.BL.EntityTree.EntityTreeSortGroup<TTrn> finInfoGrp)
         {
             if (finInfoGrp == null) throw new ArgumentNullException(nameof(finInfoGrp));
             finInfoGrp.AddProperty(o => o.Interests);

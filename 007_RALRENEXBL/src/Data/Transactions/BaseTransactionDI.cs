@@ -22,6 +22,11 @@ namespace RALRENEX.BL.Data.Transactions
 {
     #region BaseTransactionDI
 
+    /// <summary>A DI transaction: general info, participants, properties and additional info of the DI kinds.</summary>
+    public interface ITransactionDI : IBaseTransaction<DITransactionGeneralInfo, DITransactionParticipants, DITransactionProperties, TransactionAdditionalInfo, DITransactionType>
+    {
+    }
+
     [DisplayResource(typeof(SR))]
     [ClassId("8D82A8F5-18B2-4E70-BA1E-42CFF2CB8964")]
     [LookupEntity(false)]

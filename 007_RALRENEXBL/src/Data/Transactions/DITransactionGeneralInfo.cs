@@ -12,8 +12,8 @@ namespace RALRENEX.BL.Data.Transactions
     using MiroLin.BL;
     using RALRENEX.BL.Setup.Transaction;
 
-    [Core.BL.Localization.DisplayResource(typeof(SR))]
-    [Core.BL.Localization.DisplayEntityName(displayName: nameof(TransactionGeneralInfo), resourceType: typeof(BRADEREX.Cash.BL.SR))]
+    [MiroLin.BL.Localization.DisplayResource(typeof(RALRENEX.BL.SR))]
+    [MiroLin.BL.Localization.DisplayEntityName(displayName: nameof(BRADEREX.Cash.BL.Data.Transaction.TransactionGeneralInfo<DITransactionType>), resourceType: typeof(BRADEREX.Cash.BL.SR))]
     public class DITransactionGeneralInfo : BRADEREX.Cash.BL.Data.Transaction.TransactionGeneralInfo<DITransactionType>
     {
         [Display(Name = nameof(Folder), ResourceType = typeof(BRADEREX.GeneralSetup.BL.SR))]
@@ -63,7 +63,7 @@ namespace RALRENEX.BL.Data.Transactions
     /// </summary>
     public class DITransactionGeneralInfoTreeComparer : BRADEREX.Cash.BL.Data.Transaction.TransactionGeneralInfoTreeComparer<DITransactionGeneralInfo, DITransactionType>
     {
-        protected override void AddPropsToMainGrp(Core.Tech.BL.EntityTree.EntityTreeSortGroup<DITransactionGeneralInfo> infoGrp)
+        protected override void AddPropsToMainGrp(MiroLin.Tech.BL.EntityTree.EntityTreeSortGroup<DITransactionGeneralInfo> infoGrp)
         {
             if (infoGrp == null)
                 throw new ArgumentNullException(nameof(infoGrp));

@@ -10,7 +10,7 @@ namespace RALRENEX.BL.Data.Transactions
     using RALRENEX.BL.Data.Transactions.Validators;
     using RALRENEX.BL.Setup.Parties;
 
-    [Core.BL.Localization.DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
+    [MiroLin.BL.Localization.DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     public class DITransactionParticipants : TransactionParticipants
     {
         public virtual Company2DI Company { get; set; }

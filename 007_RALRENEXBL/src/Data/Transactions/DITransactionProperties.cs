@@ -12,7 +12,7 @@ namespace RALRENEX.BL.Data.Transactions
     using MiroLin.BL;
     using MiroLin.BL.Localization;
 
-    [Core.BL.Localization.DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
+    [MiroLin.BL.Localization.DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
     public class DITransactionProperties : TransactionProperties
     {
         /// <summary>
@@ -93,7 +93,7 @@ namespace RALRENEX.BL.Data.Transactions
         {
             base.Init();
 
-            var currFinLineGrp = new Core.Tech.BL.EntityTree.EntityTreeSortGroup<DITransactionProperties>();
+            var currFinLineGrp = new MiroLin.Tech.BL.EntityTree.EntityTreeSortGroup<DITransactionProperties>();
             AddPropsToFinLineGrp(currFinLineGrp);
             AddBeforeOtherGroup(currFinLineGrp);
         }
@@ -102,7 +102,7 @@ namespace RALRENEX.BL.Data.Transactions
         /// Start and end dates are added before the base fields so they come first in the main
         /// group.
         /// </summary>
-        protected override void AddPropsToMainGrp(Core.Tech.BL.EntityTree.EntityTreeSortGroup<DITransactionProperties> mainAmtGrp)
+        protected override void AddPropsToMainGrp(MiroLin.Tech.BL.EntityTree.EntityTreeSortGroup<DITransactionProperties> mainAmtGrp)
         {
             if (mainAmtGrp == null)
                 throw new ArgumentNullException(nameof(mainAmtGrp));
@@ -112,7 +112,7 @@ namespace RALRENEX.BL.Data.Transactions
             base.AddPropsToMainGrp(mainAmtGrp);
         }
 
-        protected static void AddPropsToFinLineGrp(Core.Tech.BL.EntityTree.EntityTreeSortGroup<DITransactionProperties> finLineGrp)
+        protected static void AddPropsToFinLineGrp(MiroLin.Tech.BL.EntityTree.EntityTreeSortGroup<DITransactionProperties> finLineGrp)
         {
             if (finLineGrp == null)
                 throw new ArgumentNullException(nameof(finLineGrp));

@@ -49,7 +49,7 @@ namespace RALRENEX.BL.Data.Transactions
                 if (fee.Ccy?.Id != fee.Account?.Master.Currency.Id && fee.QP == null)
                 {
                     isValid = false;
-                    validationContext.AddInvalid(string.Format(Cult.Inv(), Core.Tech.BL.SR.FieldOfEntityIsMandatoryError,
+                    validationContext.AddInvalid(string.Format(Cult.Inv(), MiroLin.Tech.BL.SR.FieldOfEntityIsMandatoryError,
                         SR.QuotationPlace, SR.FlatFee), (T a) => a.RateQuote);
                 }
 

@@ -72,7 +72,7 @@ namespace RALRENEX.BL.Data.Transactions
         /// <summary>
         /// Quotation Place
         /// </summary>
-        [Display(Name = nameof(DI.BL.SR.QuotationPlace), ResourceType = typeof(DI.BL.SR))]
+        [Display(Name = nameof(RALRENEX.BL.SR.QuotationPlace), ResourceType = typeof(RALRENEX.BL.SR))]
         public virtual QuotationPlace QP { get; set; }
 
         #endregion

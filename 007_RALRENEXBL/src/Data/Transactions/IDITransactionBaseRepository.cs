@@ -54,3 +54,21 @@ namespace RALRENEX.BL.Data.Transactions
 		EntityWithExtenders<TTrn, long> CreateRenegotiation(EntityWithExtenders<TTrn, long> entity, RenegotiationType renegotiationType);
 	}
 }
+
+namespace RALRENEX.BL.Data.Transactions.ShortTerm
+{
+    /// <summary>Repository of the short-term transactions.</summary>
+    public interface IShortTermTransactionRepository<TTrn, TSchedule, TTax, TFee, TPenalty> : IDITransactionBaseRepository<TTrn>
+        where TTrn : BaseTransactionDI, new()
+    {
+    }
+}
+
+namespace RALRENEX.BL.Data.Transactions.Term
+{
+    /// <summary>Repository of the long-term transactions.</summary>
+    public interface ILongTermTransactionRepository<TTrn, TSchedule, TTax, TFee, TPenalty, TSetup, TPayment> : IDITransactionBaseRepository<TTrn>
+        where TTrn : BaseTransactionDI, new()
+    {
+    }
+}

@@ -14,3 +14,23 @@ namespace RALRENEX.BL.Data.Transactions
 		(decimal, decimal) GetFirstRedemptionAndAnnuity(TTrn trn, bool? isRedemption, BaseCalendar calendar);
 	}
 }
+
+namespace RALRENEX.BL.Data.Transactions
+{
+	/// <summary>Business logic of the movable leasing transactions.</summary>
+	public interface IMovableLeasingBL<TTrn, TSchedule> : IDITransactionBaseBL<TTrn, TSchedule>, ITrnWithAnnuityBL<TTrn, TSchedule>
+		where TTrn : BaseTransactionDI, new()
+		where TSchedule : PaymentScheduleBase, new()
+	{
+	}
+}
+
+namespace RALRENEX.BL.Data.Transactions.Term
+{
+	/// <summary>Business logic of the long-term transactions (loans and borrowings).</summary>
+	public interface ILongTermTrnBL<TTrn, TSchedule> : IDITransactionBaseBL<TTrn, TSchedule>, ITrnWithAnnuityBL<TTrn, TSchedule>
+		where TTrn : BaseTransactionDI, new()
+		where TSchedule : PaymentScheduleBase, new()
+	{
+	}
+}

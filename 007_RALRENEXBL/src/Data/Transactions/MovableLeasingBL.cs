@@ -15,16 +15,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using guarantyTypeE = RALRENEX.BL.Setup.Transactions.GuarantyType;
-using memberTypeE = RALRENEX.BL.Data.Dictionaries.CounterpartyMemberType;
-using renTypeE = RALRENEX.BL.Setup.MovableLeasing.RentType;
-using paymentDefermentE = RALRENEX.BL.Data.Dictionaries.PaymentDeferment;
-using interestCalcModeE = BRADEREX.Cash.BL.Data.Dictionaries.InterestCalculationMode;
-using prepaidModeE = RALRENEX.BL.Setup.MovableLeasing.PrepaidMode;
 using MiroLin.BL.Localization;
-using ConditionException = MiroLin.BL.ConditionException;
 using ValidationException = MiroLin.BL.ValidationException;
-using QPType = BRADEREX.Cash.BL.Data.Dictionaries.QPType;
 
 namespace RALRENEX.BL.Data.Transactions
 {

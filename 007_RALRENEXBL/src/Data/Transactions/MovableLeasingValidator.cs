@@ -172,7 +172,7 @@ namespace RALRENEX.BL.Data.Transactions
                     // container with invariant formatting.
                     string ErrorFieldOfEntityIsMandatory(string accName)
                     {
-                        return string.Format(Cult.Inv(), Core.Tech.BL.SR.FieldOfEntityIsMandatoryError, accName, containerName);
+                        return string.Format(Cult.Inv(), MiroLin.Tech.BL.SR.FieldOfEntityIsMandatoryError, accName, containerName);
                     }
 
                     if (trn.Flows.Rent.Bank.Acc == null)

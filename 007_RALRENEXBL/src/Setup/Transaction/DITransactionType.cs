@@ -20,9 +20,9 @@ namespace RALRENEX.BL.Setup.Transaction
 	/// Setup entity for transaction types, classified by category and sub-category.
 	/// </summary>
 	[ClassId("0B62C961-E133-416A-A8B9-03C8C64BC57A")]
-	[DisplayResource(new[] { typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR), typeof(BRADEREX.Cash.BL.SR) })]
-	[DisplayEntityName("TransactionType", typeof(SR))]
-	[LookupEntity(convertToAbsolute: false)]
+	[DisplayResource(new[] { typeof(RALRENEX.BL.SR), typeof(BRADEREX.GeneralSetup.BL.SR), typeof(BRADEREX.Cash.BL.SR) })]
+	[DisplayEntityName("TransactionType", typeof(RALRENEX.BL.SR))]
+	[LookupEntity(false)]
 	[EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.AllPossible, false, 100)]
 	public class DITransactionType : BaseTransactionType, IListEntity
 	{

@@ -18,7 +18,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using MiroLin.Tools;
-using SR = RALRENEX.BL.BL.Resources.DIServerResources;
+using SR = RALRENEX.BL.SR;
 
 namespace RALRENEX.BL.Data.Portlets.CreditLineReport
 {

@@ -26,7 +26,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
         }
 
         public IEnumerable<DiTreasuryDto> GetOutstandingFinancingAndInvestment(
-            BankAccountAnalysis.DateRange dateRange,
+            BRADEREX.Cash.BL.BankAccountAnalysis.DateRange dateRange,
             IReadOnlyCollection<Setup.Accounts.Account2DI> accounts,
             DiTreasuryFilter filter)
         {
@@ -108,7 +108,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
         /// counterparty at the start date. isFinancing chooses which column is filled.
         /// </summary>
         private IReadOnlyCollection<DiTreasuryDto> GetOutstandingShortTermTrnInfo<TTrn, TSchd, TTax, TFee, TPenalty>(
-            BankAccountAnalysis.DateRange dateRange,
+            BRADEREX.Cash.BL.BankAccountAnalysis.DateRange dateRange,
             TreasuryReportViewType viewType,
             TotalizationBy totalizationBy,
             IReadOnlyCollection<long> accIds,
@@ -381,7 +381,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
         /// </summary>
         private IReadOnlyCollection<DiTreasuryDto> GetOutstandingTermTrnInfo<TTrn, TSchedule, TTax, TFee, TPenalty,
             TProperties, TPayment>
-            (BankAccountAnalysis.DateRange dateRange,
+            (BRADEREX.Cash.BL.BankAccountAnalysis.DateRange dateRange,
              TreasuryReportViewType viewType,
              TotalizationBy totalizationBy,
              IReadOnlyCollection<long> accIds,

@@ -19,7 +19,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                  // while DateFrom below rejects only null or empty.
                  if (filter.ViewType == 0 && string.IsNullOrWhiteSpace(filter.DateTo))
                  {
-                     validationContext.AddInvalid(string.Format(Cult.Inv(), Core.BL.SR.ShouldbeEmptyOr, SR.DateTo, Core.BL.SR.Not));
+                     validationContext.AddInvalid(string.Format(Cult.Inv(), MiroLin.BL.SR.ShouldbeEmptyOr, SR.DateTo, MiroLin.BL.SR.Not));
                      hasMistake = true;
                  }
                  // At least one of the three balance sources must be ticked, or there is nothing
@@ -32,7 +32,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                  }
                  if (string.IsNullOrEmpty(filter.DateFrom))
                  {
-                     validationContext.AddInvalid(string.Format(Cult.Inv(), Core.BL.SR.ShouldbeEmptyOr, SR.DateFrom, Core.BL.SR.Not));
+                     validationContext.AddInvalid(string.Format(Cult.Inv(), MiroLin.BL.SR.ShouldbeEmptyOr, SR.DateFrom, MiroLin.BL.SR.Not));
                      hasMistake = true;
                  }
 

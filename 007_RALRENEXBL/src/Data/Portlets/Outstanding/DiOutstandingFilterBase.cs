@@ -15,7 +15,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
     /// type can refer back to it.
     /// </summary>
     public abstract class DiOutstandingFilterBase<TRights, TFilter> : DiPortletFilterBase<TRights>
-        where TRights : Core.Tech.BL.Security.Rights.BasePortletRights<TFilter>
+        where TRights : MiroLin.Tech.BL.Security.Rights.BasePortletRights<TFilter>
         where TFilter : DiOutstandingFilterBase<TRights, TFilter>
     {
         protected DiOutstandingFilterBase(string suffix, Type structure) : base(suffix, structure)

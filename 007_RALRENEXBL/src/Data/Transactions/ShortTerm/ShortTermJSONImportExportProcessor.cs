@@ -23,7 +23,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
     {
         #region Methods
 
-        protected override void ResolveOrCreateReferencedEntitiesForImport(EntityWithExtenders<TTrn, long> entityWithExtenders, JsonImportDetailsModelItem importConfigItem, Core.BL.Serialization.JSONStorage storage, JsonImportDetailsModel importModel, Core.Tech.BL.ExportImport.Excel.ImportContext importContext)
+        protected override void ResolveOrCreateReferencedEntitiesForImport(EntityWithExtenders<TTrn, long> entityWithExtenders, JsonImportDetailsModelItem importConfigItem, MiroLin.BL.Serialization.JSONStorage storage, JsonImportDetailsModel importModel, MiroLin.Tech.BL.ExportImport.Excel.ImportContext importContext)
         {
             if (importContext == null)
             {

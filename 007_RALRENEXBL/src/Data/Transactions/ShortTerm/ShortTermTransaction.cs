@@ -6,7 +6,6 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.MappingConvention;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using Newtonsoft.Json;

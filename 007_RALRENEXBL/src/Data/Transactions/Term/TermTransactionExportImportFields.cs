@@ -3,7 +3,6 @@ using RALRENEX.BL.Schedule;
 using NHibernate;
 using NHibernate.Linq;
 using NHibernate.Validator.Engine;
-using KeyCode = RALRENEX.BL.Train.M08.Step03.Data.KeyCode;
 
 // ReSharper disable once CheckNamespace
 namespace RALRENEX.BL.Data.Transactions.Term {

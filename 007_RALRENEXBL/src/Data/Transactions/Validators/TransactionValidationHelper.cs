@@ -32,7 +32,7 @@ namespace RALRENEX.BL.Data.Transactions.Validators
         /// Checks the transaction against its financing line's currency, allowed deal types,
         /// companies and counterparty. Each failed rule adds its own message.
         /// </summary>
-        public static void ValidateFinancialLine<TTrn, TSetup>([NotNull] TTrn trn, IConstraintValidatorContext validationContext, ref bool isValid)
+        public static void ValidateFinancialLine<TTrn, TSetup>([JetBrains.Annotations.NotNull] TTrn trn, IConstraintValidatorContext validationContext, ref bool isValid)
 			where TTrn : BaseTransactionDI, ITrnWithSetup<TSetup> where TSetup : TransactionSetup, new()
         {
 	        if (trn == null) throw new ArgumentNullException(nameof(trn));
@@ -90,7 +90,7 @@ namespace RALRENEX.BL.Data.Transactions.Validators
         /// Decides whether the chosen broken first or last interest period fits the deal's dates
         /// and periodicity.
         /// </summary>
-        public static void ValidateBrokenPeriods<TInterests>([NotNull] TInterests interests, DateTime trnStartDate, DateTime trnEndDate, IConstraintValidatorContext validationContext, ref bool isValid)
+        public static void ValidateBrokenPeriods<TInterests>([JetBrains.Annotations.NotNull] TInterests interests, DateTime trnStartDate, DateTime trnEndDate, IConstraintValidatorContext validationContext, ref bool isValid)
 			where TInterests : TransactionInterests
         {
             if (interests == null) throw new ArgumentNullException(nameof(interests));
@@ -141,7 +141,7 @@ namespace RALRENEX.BL.Data.Transactions.Validators
         /// account. Initial and maturity links are checked only when requested, while interest is
         /// always checked.
         /// </summary>
-        public static void ValidateChartAccounts([NotNull] CommonAccountsStructure accountsCmp, [NotNull] CommonAccountsStructure accountsCntrp,
+        public static void ValidateChartAccounts([JetBrains.Annotations.NotNull] CommonAccountsStructure accountsCmp, [JetBrains.Annotations.NotNull] CommonAccountsStructure accountsCntrp,
             IntercoChart chart, IReadOnlyList<IReadOnlyList<Company>> paths, bool hasTaxes, bool hasFees, bool validateInitial, bool validateMaturity,
             IConstraintValidatorContext validationContext, ref bool isValid)
         {
@@ -205,7 +205,7 @@ namespace RALRENEX.BL.Data.Transactions.Validators
         /// Each required account must be present and owned by accOwner. Interest is always
         /// required, and the others only when their flag is set.
         /// </summary>
-        public static void ValidateTransactionAccounts<TAccOwner>([NotNull] CommonAccountsStructure accounts, PropertyPathInfo parentPath, EntityExtender<TAccOwner, int> accOwner,
+        public static void ValidateTransactionAccounts<TAccOwner>([JetBrains.Annotations.NotNull] CommonAccountsStructure accounts, PropertyPathInfo parentPath, EntityExtender<TAccOwner, int> accOwner,
             bool hasTaxes, bool hasFees, bool validateFinancialLine, bool validateInitial, bool validateMaturity,
             IConstraintValidatorContext validationContext, ref bool isValid)
 			where TAccOwner : PartyBase
@@ -219,7 +219,7 @@ namespace RALRENEX.BL.Data.Transactions.Validators
 				parentPath.PropertyType, 
 				parentPath.PropertyName);
 
-	        string MandatoryMessage(string accName) => string.Format(Cult.Inv(), Core.Tech.BL.SR.FieldOfEntityIsMandatoryError, accName, containerName);
+	        string MandatoryMessage(string accName) => string.Format(Cult.Inv(), MiroLin.Tech.BL.SR.FieldOfEntityIsMandatoryError, accName, containerName);
 
 	        // Error keys are built from the parent property path, e.g. a path P gives "P.Initial".
 	        var basePath = parentPath.PropertyPathFromRoot + ".";
@@ -314,7 +314,7 @@ namespace RALRENEX.BL.Data.Transactions.Validators
 		/// Company, counterparty and intermediary must be pairwise different. Each clash marks both
 		/// properties involved.
 		/// </summary>
-		public static void ValidateParticipants<TParticipants>([NotNull] TParticipants participants, IConstraintValidatorContext validationContext, ref bool isValid)
+		public static void ValidateParticipants<TParticipants>([JetBrains.Annotations.NotNull] TParticipants participants, IConstraintValidatorContext validationContext, ref bool isValid)
 			where TParticipants : DITransactionParticipants
 		{
 			if (validationContext == null) throw new ArgumentNullException(nameof(validationContext));

@@ -9,7 +9,6 @@ using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Validator;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityTree;
 using MiroLin.Tech.BL.ExportImport;

@@ -36,7 +36,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm.Financing
     [DisplayResourceAttribute( typeof( SR ) )]
     [DisplayEntityNameAttribute( "StraightLoan", typeof( SR ) )]
     [LookupEntityAttribute( false ) ]
-    [EntityCategoryAttribute( typeof( MainDataCategoryDI ), Core.BL.EntityUsage.EntityUsage.Both | Core.BL.EntityUsage.EntityUsage.ForSearch ) ]
+    [EntityCategoryAttribute( typeof( MainDataCategoryDI ), EntityUsage.AllPossible ) ]
     public class StraightLoan : 
         ShortTermTransaction<StraightLoan, StraightLoanSchedule, StraightLoanTax, StraightLoanFee, StraightLoanPenalty>
         ,IEntityWithAttachments<StraightLoanFileStore>

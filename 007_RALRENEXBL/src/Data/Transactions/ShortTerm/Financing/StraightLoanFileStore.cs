@@ -1,5 +1,6 @@
 using AutoMapper;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
+using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;

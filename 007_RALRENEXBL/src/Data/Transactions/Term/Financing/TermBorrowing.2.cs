@@ -10,7 +10,6 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Hql.Ast.ANTLR;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.BL.MappingConvention;
 using FastEnumUtility;
 using System.Runtime.CompilerServices;
 using RALRENEX.BL.Schedule.Term;

@@ -21,7 +21,7 @@ namespace RALRENEX.BL.Data.Transactions.Term.Financing
 	[ClassId("C0281641-153E-4DFE-AF2A-1428CB97B512")]
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("TermBorrowing", typeof(SR))]
-	[LookupEntity(allowNew: false)]
+	[LookupEntity(false)]
 	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 50)]
 	public class TermBorrowing : TermTransaction<TermBorrowing, TermBorrowingSchedule, TermBorrowingTax, TermBorrowingFee, TermBorrowingPenalty, TermBorrowingSetup, TermBorrowingPayment>, IEntityWithAttachments<TermBorrowingFileStore>
 	{

@@ -9,7 +9,6 @@ using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.MappingConvention;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using RALRENEX.BL.Schedule.Term;

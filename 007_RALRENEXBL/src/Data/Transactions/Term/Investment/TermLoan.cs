@@ -32,7 +32,7 @@ namespace RALRENEX.BL.Data.Transactions.Term.Investment
 	[ClassId("C21ADE69-8158-4F3A-8C66-862B49C60012")]
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("TermLoan", typeof(SR))]
-	[LookupEntity(allowNew: false)]
+	[LookupEntity(false)]
 	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 60)]
 	public class TermLoan : TermTransaction<TermLoan, TermLoanSchedule, TermLoanTax, TermLoanFee, TermLoanPenalty, TermLoanSetup, TermLoanPayment>, IEntityWithAttachments<TermLoanFileStore>
 	{
