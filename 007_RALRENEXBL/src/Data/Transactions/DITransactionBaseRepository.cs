@@ -33,7 +33,7 @@ namespace RALRENEX.BL.Data.Transactions
 		public abstract TTrn GetNextVersion(TTrn entity);
 		public abstract Decimal GetOutstandingPrincipalOnDate(Object entity, DateTime date);
 
-		public abstract IReadOnlyList<(DateTime From, Decimal Amount)> GetTransactionOutstandings(Object entity);
+		public abstract IReadOnlyList<(DateTime, Decimal)> GetTransactionOutstandings(Object entity);
 
 		public abstract TransactionInterests GetInterests(Object entity);
 

@@ -13,7 +13,7 @@ namespace RALRENEX.BL.Data.Transactions
     using RALRENEX.BL.Setup.Transaction;
 
     [MiroLin.BL.Localization.DisplayResource(typeof(RALRENEX.BL.SR))]
-    [MiroLin.BL.Localization.DisplayEntityName(displayName: nameof(BRADEREX.Cash.BL.Data.Transaction.TransactionGeneralInfo<DITransactionType>), resourceType: typeof(BRADEREX.Cash.BL.SR))]
+    [MiroLin.BL.Localization.DisplayEntityName(nameof(BRADEREX.Cash.BL.Data.Transaction.TransactionGeneralInfo<DITransactionType>), typeof(BRADEREX.Cash.BL.SR))]
     public class DITransactionGeneralInfo : BRADEREX.Cash.BL.Data.Transaction.TransactionGeneralInfo<DITransactionType>
     {
         [Display(Name = nameof(Folder), ResourceType = typeof(BRADEREX.GeneralSetup.BL.SR))]

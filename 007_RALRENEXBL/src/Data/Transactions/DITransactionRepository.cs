@@ -400,7 +400,7 @@ namespace RALRENEX.BL.Data.Transactions
 			return base.Update(cloned);
 		}
 
-		public override IReadOnlyList<(DateTime Date, decimal Outstanding)> GetTransactionOutstandings(object entity)
+		public override IReadOnlyList<(DateTime, decimal)> GetTransactionOutstandings(object entity)
 		{
 			if (entity == null)
 				throw new ArgumentNullException(nameof(entity));

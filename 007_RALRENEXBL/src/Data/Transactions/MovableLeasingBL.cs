@@ -88,7 +88,7 @@ namespace RALRENEX.BL.Data.Transactions
         }
 
         // vypočítává anuitu a první splátku při prepaid
-        public (decimal redemption, decimal annuity) GetFirstRedemptionAndAnnuity(MovableLeasing trn, bool? isRedemption, BaseCalendar calendar)
+        public (decimal, decimal) GetFirstRedemptionAndAnnuity(MovableLeasing trn, bool? isRedemption, BaseCalendar calendar)
         {
             if (trn == null) { throw new ArgumentNullException(nameof(trn)); }
             // nejdřív si definujeme datumové intervaly
@@ -208,6 +208,13 @@ namespace RALRENEX.BL.Data.Transactions
         /// Every renegotiation type is accepted and none needs extra preparation of the cloned
         /// deal.
         /// </summary>
+        // Not in the sources: the regulated interests of a renegotiated leasing (the term kinds have theirs in TermTransactionBL/LongTermTrnBL).
+        public override void InitTransactionWithRegulatedInterests(MovableLeasing nextVersion, bool? isAmount = null, BaseCalendar calendar = null) =>
+            throw new NotSupportedException("Regulated interests of a movable leasing are not available.");
+
+        public override void InitRegulatedInterests(MovableLeasing nextVersion, bool? isAmount = null, BaseCalendar calendar = null) =>
+            throw new NotSupportedException("Regulated interests of a movable leasing are not available.");
+
         public override void InitRenegotiation(MovableLeasing originalTrn, MovableLeasing clonedTrn, RenegotiationType renegotiationType)
         {
             switch (renegotiationType)

@@ -50,7 +50,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
         /// <param name="trn">Transaction</param>
         /// <param name="isRedemption">Specifies which amount is given. True - redemption is given, false - annuity is given, null - both are calculated</param>
         /// <param name="calendar">Calendar</param>
-        public (decimal firstRedemption,decimal firstInterests) GetFirstRedemptionAndAnnuity(TTrn trn, bool? isRedemption,BaseCalendar calendar)
+        public (decimal, decimal) GetFirstRedemptionAndAnnuity(TTrn trn, bool? isRedemption,BaseCalendar calendar)
         {
             if (trn == null)
             {
