@@ -76,23 +76,23 @@ namespace RALRENEX.BL.Modularity
         public override void OnInitRole()
         {
             Container.DefinPolicy(DI_R, "DI Read", "");
-            Container.AddPolicyRight<CreditLineRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<AuthorizationLineRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<DITransactionTypeRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<RateUpdateParamsRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<FinancialLineDetailRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<BaseTransactionDIRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<TermBorrowingRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<TermLoanRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<StraightLoanRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<DiscountRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<BondCreditRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<TermDepositRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<MovableLeasingRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<BL.Data.Portlets.Outstanding.DiOutstandingRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<BL.Data.Portlets.NetTreasury.DiTreasuryRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<BL.Data.Portlets.BalanceSheetNotes.BalanceSheetNotesRights>(FunctionalRightCategory.View);
-            Container.AddPolicyRight<BL.Data.Portlets.CreditLineReport.DiCreditLineRights>(FunctionalRightCategory.View);
+            Container.AddPolicyRight<CreditLineRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<AuthorizationLineRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<DITransactionTypeRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<RateUpdateParamsRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<FinancialLineDetailRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<BaseTransactionDIRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<TermBorrowingRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<TermLoanRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<StraightLoanRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<DiscountRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<BondCreditRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<TermDepositRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<MovableLeasingRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<BL.Data.Portlets.Outstanding.DiOutstandingRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<BL.Data.Portlets.NetTreasury.DiTreasuryRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<BL.Data.Portlets.BalanceSheetNotes.BalanceSheetNotesRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<BL.Data.Portlets.CreditLineReport.DiCreditLineRights>(FunctionalRightCategory.Access);
             // The admin role is defined after the read role, so its AddPolicyRight calls target
             // DI_A and not DI_R.
             SetDIAdminPolicy(DI_A, "DI Admin", "");

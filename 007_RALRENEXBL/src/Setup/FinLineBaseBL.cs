@@ -344,7 +344,7 @@ namespace RALRENEX.BL.Setup
             public FinLineFeeType Type { get; set; }
         }
 
-        public IReadOnlyList<(DateTime, decimal, FinLineFee)> GetFeesPayments(TFinLine entity)
+        public IReadOnlyList<(DateTime PayDate, decimal Amount, FinLineFee Fee)> GetFeesPayments(TFinLine entity)
         {
             if (entity == null)
                 throw new ArgumentNullException("entity");

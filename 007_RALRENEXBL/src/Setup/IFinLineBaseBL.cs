@@ -21,6 +21,6 @@ namespace RALRENEX.BL.Setup
         /// </summary>
         /// <param name="entity"></param>
         /// <returns></returns>
-        IReadOnlyList<(DateTime, decimal, FinLineFee)> GetFeesPayments(TFinLine entity);
+        IReadOnlyList<(DateTime PayDate, decimal Amount, FinLineFee Fee)> GetFeesPayments(TFinLine entity);
     }
 }

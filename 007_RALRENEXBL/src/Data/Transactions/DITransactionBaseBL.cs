@@ -281,7 +281,7 @@ namespace RALRENEX.BL.Data.Transactions
         {
             if (acc == null) throw new ArgumentNullException(nameof(acc));
             var cashFlow = CashFlowRepository.CreateNewTemplate();
-            cashFlow.Account = Acc2CashRepo.Get(acc.Master.Id, EagerLoadingMode.PreFetch);
+            cashFlow.Account = Acc2CashRepo.Get(acc.Master.Id, EagerLoadingMode.FirstLevelRelations);
             
             InitFlow(cashFlow, flowCode, budgetCode, trnCcy, CashFlowStatus.Open, valueDate, trnAmount, cntrvAmount, qp, rateDate, description, reference);
             return cashFlow;
@@ -337,8 +337,8 @@ namespace RALRENEX.BL.Data.Transactions
             var intercoPaymentBL = IocContainer.Get<IIntercoPaymentBL>();
 
             var companyRepo = IocContainer.Get<IRepository<Company, int>>();
-            var cmpFrom = companyRepo.Get(cmpFromId, EagerLoadingMode.PreFetch);
-            var cmpTo = companyRepo.Get(cmpToId, EagerLoadingMode.PreFetch);
+            var cmpFrom = companyRepo.Get(cmpFromId, EagerLoadingMode.FirstLevelRelations);
+            var cmpTo = companyRepo.Get(cmpToId, EagerLoadingMode.FirstLevelRelations);
 
             _pathsOfChart = intercoPaymentBL.FindPaths(cmpFrom, cmpTo, chart);
 
@@ -415,8 +415,8 @@ namespace RALRENEX.BL.Data.Transactions
                 }
                 var pairFrom = linkPair.From.Master.AccOwner.Id == pathCmp[i].Id ? linkPair.From : linkPair.To;
                 var pairTo = linkPair.From.Master.AccOwner.Id == pathCmp[i + 1].Id ? linkPair.From : linkPair.To;
-                var pairFromAcc = repAccount.Get(pairFrom.Id, EagerLoadingMode.PreFetch);
-                var pairToAcc = repAccount.Get(pairTo.Id, EagerLoadingMode.PreFetch);
+                var pairFromAcc = repAccount.Get(pairFrom.Id, EagerLoadingMode.FirstLevelRelations);
+                var pairToAcc = repAccount.Get(pairTo.Id, EagerLoadingMode.FirstLevelRelations);
 
                 allFlowsMeta.Add(GetScheduleFlowMeta(pairFromAcc, amount, flowData.flowData, qpAccFrom, trnCcy, paymentDate, typeIndex, true));
                 allFlowsMeta.Add(GetScheduleFlowMeta(pairToAcc, amount, flowData.flowDataDuplex, qpAccTo, trnCcy, paymentDate, typeIndex, true));

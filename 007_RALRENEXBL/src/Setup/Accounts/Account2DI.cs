@@ -21,6 +21,12 @@ namespace RALRENEX.BL.Setup.Accounts
     {
         /// <summary>Free text about the account.</summary>
         public virtual string Notes { get; set; }
+
+        /// <summary>The master as a bank account (unproxied); null when it is not one.</summary>
+        public virtual Account GetAccount()
+        {
+            return Master.GetUnproxied() as Account;
+        }
     }
 
     /// <summary>DI extension of the base account; it adds no fields of its own.</summary>

@@ -164,10 +164,10 @@ namespace RALRENEX.BL.Data.Portlets.CreditLineReport
             {
                 var rates = new DiTreasuryBalanceCalculation(filter.QuotationPlace,
                     filter.ReferenceCcy, filter.ReportCcy,
-                    details.Select(x => currencyRepository.Get(x.Currency, EagerLoadingMode.Lazy)).Distinct()
+                    details.Select(x => currencyRepository.Get(x.Currency, EagerLoadingMode.None)).Distinct()
                         .ToList());
 
-                return filtered.Where(x => x != null).Sum(x => x.Use.Value * (isFinancing ? rates.GetRate(currencyRepository.Get(x.Currency, EagerLoadingMode.Lazy)).Bid : rates.GetRate(currencyRepository.Get(x.Currency, EagerLoadingMode.Lazy)).Ask));
+                return filtered.Where(x => x != null).Sum(x => x.Use.Value * (isFinancing ? rates.GetRate(currencyRepository.Get(x.Currency, EagerLoadingMode.None)).Bid : rates.GetRate(currencyRepository.Get(x.Currency, EagerLoadingMode.None)).Ask));
             }
 
             return filtered.Where(x => x != null).Sum(x => x.Use.Value * creditLineRates[x.Currency]);
@@ -272,9 +272,9 @@ namespace RALRENEX.BL.Data.Portlets.CreditLineReport
                     var currencyRepository = IocContainer.Get<IRepository<Currency, string>>();
                     var rates = new DiTreasuryBalanceCalculation(filter.QuotationPlace,
                         filter.ReferenceCcy, filter.ReportCcy,
-                        new List<Currency> { currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.Lazy) });
+                        new List<Currency> { currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.None) });
 
-                    creditLineDto.Authorization *= creditLine is CreditLine ? rates.GetRate(currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.Lazy)).Bid : rates.GetRate(currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.Lazy)).Ask;
+                    creditLineDto.Authorization *= creditLine is CreditLine ? rates.GetRate(currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.None)).Bid : rates.GetRate(currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.None)).Ask;
 
                     creditLineDto.Available =
                         creditLineDto.Authorization -
