@@ -31,7 +31,7 @@ namespace RALRENEX.BL.Data.Transactions
     [ClassId("8D82A8F5-18B2-4E70-BA1E-42CFF2CB8964")]
     [LookupEntity(false)]
     [EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible)]
-    public class BaseTransactionDI : CashFlowsGenerator, ITransactionDI
+    public class BaseTransactionDI : CashFlowsGenerator, ITransactionDI, ITrnWithRenegotiations
     {
 
         private DITransactionGeneralInfo _generalInfo;
