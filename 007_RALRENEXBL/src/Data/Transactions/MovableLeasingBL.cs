@@ -3,34 +3,20 @@ using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Data.Dictionaries;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using MiroLin.BL;
-using MiroLin.BL.Data.Dictionaries;
 using MiroLin.BL.Security;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.RecEngine;
-using RALRENEX.BL.Data.Dictionaries;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Setup;
 using RALRENEX.BL.Setup.Accounts;
-using RALRENEX.BL.Setup.Transactions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using guarantyTypeE = RALRENEX.BL.Setup.Transactions.GuarantyType;
-using memberTypeE = RALRENEX.BL.Data.Dictionaries.CounterpartyMemberType;
-using renTypeE = RALRENEX.BL.Setup.MovableLeasing.RentType;
-using paymentDefermentE = RALRENEX.BL.Data.Dictionaries.PaymentDeferment;
-using interestCalcModeE = BRADEREX.Cash.BL.Data.Dictionaries.InterestCalculationMode;
-using prepaidModeE = RALRENEX.BL.Setup.MovableLeasing.PrepaidMode;
 using MiroLin.BL.Localization;
-using ConditionException = MiroLin.BL.ConditionException;
 using ValidationException = MiroLin.BL.ValidationException;
-using QPType = BRADEREX.Cash.BL.Data.Dictionaries.QPType;
-using BRADEREX.Cash.BL.Setup.Security;
-using MiroLin.BL.Data.Dictionaries.Currencies;
 
 namespace RALRENEX.BL.Data.Transactions
 {
@@ -102,7 +88,7 @@ namespace RALRENEX.BL.Data.Transactions
         }
 
         // vypočítává anuitu a první splátku při prepaid
-        public (decimal redemption, decimal annuity) GetFirstRedemptionAndAnnuity(MovableLeasing trn, bool? isRedemption, BaseCalendar calendar)
+        public (decimal, decimal) GetFirstRedemptionAndAnnuity(MovableLeasing trn, bool? isRedemption, BaseCalendar calendar)
         {
             if (trn == null) { throw new ArgumentNullException(nameof(trn)); }
             // nejdřív si definujeme datumové intervaly
@@ -222,6 +208,13 @@ namespace RALRENEX.BL.Data.Transactions
         /// Every renegotiation type is accepted and none needs extra preparation of the cloned
         /// deal.
         /// </summary>
+        // Not in the sources: the regulated interests of a renegotiated leasing (the term kinds have theirs in TermTransactionBL/LongTermTrnBL).
+        public override void InitTransactionWithRegulatedInterests(MovableLeasing nextVersion, bool? isAmount = null, BaseCalendar calendar = null) =>
+            throw new NotSupportedException("Regulated interests of a movable leasing are not available.");
+
+        public override void InitRegulatedInterests(MovableLeasing nextVersion, bool? isAmount = null, BaseCalendar calendar = null) =>
+            throw new NotSupportedException("Regulated interests of a movable leasing are not available.");
+
         public override void InitRenegotiation(MovableLeasing originalTrn, MovableLeasing clonedTrn, RenegotiationType renegotiationType)
         {
             switch (renegotiationType)

@@ -4,7 +4,6 @@ using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using NHibernate.Validator.Constraints;
 using MiroLin.BL;
-using MiroLin.BL.BusinessDomains;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
@@ -12,11 +11,7 @@ using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
-using RALRENEX.BL.Data.Linkages.IntegrationModel;
-using RALRENEX.BL.Security.Rights;
 using RALRENEX.BL.Setup.Accounts;
-using RALRENEX.BL.Setup.TableGroups;
-using RALRENEX.BL.Setup.TemplateFiles;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Modularity;
 
@@ -30,7 +25,7 @@ namespace RALRENEX.BL.Data.Transactions
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName(nameof(MovableLeasing), typeof(SR))]
 	[LookupEntity(false)]
-	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllUsage, false, 70)]
+	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 70)]
 	public class MovableLeasing :
 		BaseTransactionDI,
 		ITrnWithInterests,

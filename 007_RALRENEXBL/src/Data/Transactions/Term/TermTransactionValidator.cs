@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.Cash.BL.Intercompany;
-using BRADEREX.Cash.BL.Setup.Intercompany;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using NHibernate.Validator.Constraints;

@@ -8,17 +8,9 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using MiroLin.BL;
-using MiroLin.BL.EnumUsage;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.BL.EntityLifeCycle;
-using MiroLin.BL.EntityRelationshipValidators;
 using MiroLin.BL.EntityUsage;
-using MiroLin.BL.Interfaces;
-using MiroLin.BL.JsonImporterExporter;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Querying;
-using MiroLin.BL.Querying.Filter;
-using MiroLin.BL.Validators;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityTree;
 using MiroLin.Tech.BL.ExportImport;
@@ -27,12 +19,9 @@ using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tech.BL.Validation;
-using MiroLin.Tech.BOs;
 using MiroLin.Tools;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Schedule.ShortTerm;
-using RALRENEX.BL.Setup.Transactions.ShortTerm;
-using RALRENEX.BL.Trading.Setup.ShortTerm;
 using Newtonsoft.Json;
 
 namespace RALRENEX.BL.Data.Transactions.ShortTerm.Financing
@@ -47,7 +36,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm.Financing
     [DisplayResourceAttribute( typeof( SR ) )]
     [DisplayEntityNameAttribute( "StraightLoan", typeof( SR ) )]
     [LookupEntityAttribute( false ) ]
-    [EntityCategoryAttribute( typeof( MainDataCategoryDI ), Core.BL.EntityUsage.EntityUsage.Both | Core.BL.EntityUsage.EntityUsage.ForSearch ) ]
+    [EntityCategoryAttribute( typeof( MainDataCategoryDI ), EntityUsage.AllPossible ) ]
     public class StraightLoan : 
         ShortTermTransaction<StraightLoan, StraightLoanSchedule, StraightLoanTax, StraightLoanFee, StraightLoanPenalty>
         ,IEntityWithAttachments<StraightLoanFileStore>
