@@ -45,6 +45,7 @@ namespace MiroLin.Web
 		}
 
 		public JavascriptHelper Std(string name) => Add(VirtualPathUtility.ToAbsolute("~/Scripts/" + name + ".js"));
+		public JavascriptHelper Std(params string[] names) { foreach (var name in names) Std(name); return this; }
 		public JavascriptHelper StdCSS(string name) { AddDistinct(_css, VirtualPathUtility.ToAbsolute("~/Content/" + name + ".css")); return this; }
 		public JavascriptHelper Add(string scriptUrl) { AddDistinct(_scripts, scriptUrl); return this; }
 		public void AddOnDocumentReadyScript(string script) => _onDocumentReady[script] = script;
@@ -54,6 +55,13 @@ namespace MiroLin.Web
 		public void AddScript(string key, string script, bool onDocumentReady) { if (onDocumentReady) AddOnDocumentReadyScript(key, script); else AddOnReadyScript(script); }
 		/// <summary>A script run where the group's scripts are inserted.</summary>
 		public JavascriptHelper AddScript(string script) { AddOnReadyScript(script); return this; }
+
+		/// <summary>
+		/// Around the script tags written for the PDF render: this helper writes the script addresses as registered, with
+		/// no transform (bundling, minifying) to turn off, so both write nothing.
+		/// </summary>
+		public IHtmlString IgnoreDefaultTransform() => new HtmlString("");
+		public IHtmlString RestoreDefaultTransform() => new HtmlString("");
 
 		/// <summary>Views write the helper a registration returns: it writes nothing.</summary>
 		public override string ToString() => string.Empty;

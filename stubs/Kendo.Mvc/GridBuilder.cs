@@ -44,9 +44,6 @@ namespace Kendo.Mvc.UI.Fluent
         public GridBuilder<T> TableHtmlAttributes(IDictionary<string, object> attributes) { Options["tableAttributes"] = attributes; return this; }
         public GridBuilder<T> BindTo(IEnumerable<T> data) { _boundData = data; return this; }
 
-        /// <summary>The grid is rendered inside a client template: its script is escaped for the template.</summary>
-        public GridBuilder<T> ToClientTemplate() { Options["isClientTemplate"] = true; return this; }
-
         public GridBuilder<T> Events(Action<GridEventBuilder> configure)
         {
             var events = new GridEventBuilder();
@@ -71,8 +68,6 @@ namespace Kendo.Mvc.UI.Fluent
             return this;
         }
 
-        /// <summary>Writes the grid to the view being rendered.</summary>
-        public void Render() => Helper.ViewContext.Writer.Write(ToHtmlString());
     }
 
     public class GridGroupableSettingsBuilder : OptionsBuilder<GridGroupableSettingsBuilder>

@@ -139,6 +139,21 @@ namespace Kendo.Mvc.UI.Fluent
         public GridEventBuilder DataBinding(string handler) => On("dataBinding", handler);
         public GridEventBuilder Change(string handler) => On("change", handler);
         public GridEventBuilder ColumnResize(string handler) => On("columnResize", handler);
+        public GridEventBuilder Sort(string handler) => On("sort", handler);
+        public GridEventBuilder Filter(string handler) => On("filter", handler);
+        public GridEventBuilder DetailExpand(string handler) => On("detailExpand", handler);
+        public GridEventBuilder DetailInit(string handler) => On("detailInit", handler);
+    }
+
+    public class TreeViewEventBuilder : EventBuilderBase
+    {
+        private TreeViewEventBuilder On(string name, string handler) { Handlers[name] = handler; return this; }
+        public TreeViewEventBuilder Check(string handler) => On("check", handler);
+    }
+
+    public class TreeViewCheckboxesBuilder : OptionsBuilder<TreeViewCheckboxesBuilder>
+    {
+        public TreeViewCheckboxesBuilder Enabled(bool value) => Set("enabled", value);
     }
 
     public class DataSourceEventBuilder : EventBuilderBase

@@ -18,12 +18,15 @@ namespace Kendo.Mvc.UI
         public static WidgetFactory Kendo(this HtmlHelper helper) => new WidgetFactory(helper);
     }
 
-    public class WidgetFactory
+    public partial class WidgetFactory
     {
         public WidgetFactory(HtmlHelper helper) { HtmlHelper = helper; }
         public HtmlHelper HtmlHelper { get; }
         public TabStripBuilder TabStrip() => new TabStripBuilder(HtmlHelper);
         public NumericTextBoxBuilder<T> NumericTextBox<T>() where T : struct => new NumericTextBoxBuilder<T>(HtmlHelper);
+        public NumericTextBoxBuilder<double> NumericTextBox() => NumericTextBox<double>();
+        /// <summary>A numeric text box of whole numbers.</summary>
+        public NumericTextBoxBuilder<int> IntegerTextBox() => NumericTextBox<int>().Format("n0").Decimals(0);
         public TreeViewBuilder TreeView() => new TreeViewBuilder(HtmlHelper);
         public GridBuilder<T> Grid<T>(IEnumerable<T> data) where T : class => new GridBuilder<T>(HtmlHelper, data);
         /// <summary>A grid whose rows the data source reads.</summary>
@@ -65,9 +68,18 @@ namespace Kendo.Mvc.UI.Fluent
             tag.InnerHtml = InnerHtml();
             var json = new JavaScriptSerializer().Serialize(Options);
             foreach (var ev in EventHandlers) json = json.TrimEnd('}') + (json.Length > 2 ? "," : "") + "\"" + ev.Key + "\":" + ev.Value + "}";
-            return tag.ToString(Tag == "input" ? TagRenderMode.SelfClosing : TagRenderMode.Normal)
+            var html = tag.ToString(Tag == "input" ? TagRenderMode.SelfClosing : TagRenderMode.Normal)
                 + "<script>jQuery(function(){jQuery(\"#" + id + "\")." + Plugin + "(" + json + ");});</script>";
+            // Inside a client (kendo) template '#' and the closing script tag must be escaped.
+            return _isClientTemplate ? html.Replace("#", "\\#").Replace("</script>", "<\\/script>") : html;
         }
+
+        private bool _isClientTemplate;
+        /// <summary>The widget is rendered inside a client template.</summary>
+        public TBuilder ToClientTemplate() { _isClientTemplate = true; return (TBuilder)this; }
+
+        /// <summary>Writes the widget to the view being rendered.</summary>
+        public void Render() => Helper.ViewContext.Writer.Write(ToHtmlString());
 
         protected IDictionary<string, string> EventHandlers { get; } = new Dictionary<string, string>();
         public override string ToString() => ToHtmlString();
@@ -138,6 +150,20 @@ namespace Kendo.Mvc.UI.Fluent
         public TreeViewBuilder Items(Action<TreeViewItemFactory> add) { add?.Invoke(_items); return this; }
         public TreeViewBuilder AutoBind(bool v) { Options["autoBind"] = v; return this; }
         public TreeViewBuilder ExpandAll(bool v) { if (v) _items.ExpandAll(); return this; }
+        public TreeViewBuilder Checkboxes(Action<TreeViewCheckboxesBuilder> configure)
+        {
+            var checkboxes = new TreeViewCheckboxesBuilder();
+            configure?.Invoke(checkboxes);
+            Options["checkboxes"] = checkboxes.Options;
+            return this;
+        }
+        public TreeViewBuilder Events(Action<TreeViewEventBuilder> configure)
+        {
+            var events = new TreeViewEventBuilder();
+            configure?.Invoke(events);
+            foreach (var handler in events.Handlers) EventHandlers[handler.Key] = handler.Value;
+            return this;
+        }
         protected override string InnerHtml() => _items.ToHtml();
     }
 
@@ -151,7 +177,7 @@ namespace Kendo.Mvc.UI.Fluent
 
     public class TreeViewItemBuilder
     {
-        internal string ItemText, ItemId; internal bool IsExpanded, IsChecked, IsEncoded = true; internal bool? IsEnabled;
+        internal string ItemText, ItemId; internal bool IsExpanded, IsChecked, IsEncoded = true, HasChildItems, IsVisible = true; internal bool? IsEnabled;
         internal readonly TreeViewItemFactory Children = new TreeViewItemFactory();
         internal readonly IDictionary<string, object> Attributes = new Dictionary<string, object>();
         public TreeViewItemBuilder Text(string v) { ItemText = v; return this; }
@@ -159,6 +185,8 @@ namespace Kendo.Mvc.UI.Fluent
         public TreeViewItemBuilder Expanded(bool v) { IsExpanded = v; return this; }
         public TreeViewItemBuilder Checked(bool v) { IsChecked = v; return this; }
         public TreeViewItemBuilder Enabled(bool v) { IsEnabled = v; return this; }
+        public TreeViewItemBuilder HasChildren(bool v) { HasChildItems = v; return this; }
+        public TreeViewItemBuilder Visible(bool v) { IsVisible = v; return this; }
         public TreeViewItemBuilder Encoded(bool v) { IsEncoded = v; return this; }
         public TreeViewItemBuilder HtmlAttributes(object attrs) { foreach (var kv in HtmlHelper.AnonymousObjectToHtmlAttributes(attrs)) Attributes[kv.Key] = kv.Value; return this; }
         public TreeViewItemBuilder HtmlAttributes(IDictionary<string, object> attrs) { foreach (var kv in attrs) Attributes[kv.Key] = kv.Value; return this; }
@@ -172,6 +200,8 @@ namespace Kendo.Mvc.UI.Fluent
             li.MergeAttribute("data-expanded", IsExpanded ? "true" : "false");
             if (IsChecked) li.MergeAttribute("data-checked", "true");
             if (IsEnabled == false) li.MergeAttribute("data-enabled", "false");
+            if (HasChildItems) li.MergeAttribute("data-has-children", "true");
+            if (!IsVisible) li.MergeAttribute("hidden", "hidden");
             li.InnerHtml = (IsEncoded ? HttpUtility.HtmlEncode(ItemText) : ItemText) + Children.ToHtml();
             return li.ToString();
         }
