@@ -93,6 +93,7 @@ namespace Kendo.Mvc.UI.Fluent
         public GridScrollSettingsBuilder Enabled(bool value) => Set("enabled", value);
         public GridScrollSettingsBuilder Endless(bool value) => Set("endless", value);
         public GridScrollSettingsBuilder Height(int pixels) => Set("height", pixels);
+        public GridScrollSettingsBuilder Height(string height) => Set("height", height);
     }
 
     public class GridResizingSettingsBuilder : OptionsBuilder<GridResizingSettingsBuilder>

@@ -38,6 +38,10 @@ namespace Kendo.Mvc.UI.Fluent
         public TBuilder HeaderTemplate(string template) => Set("headerTemplate", template);
         public TBuilder HeaderTemplate(Func<object, object> template) => Set("headerTemplate", Convert.ToString(template(null)));
         public TBuilder ClientTemplate(string template) => Set("template", template);
+        public TBuilder ClientFooterTemplate(string template) => Set("footerTemplate", template);
+        public TBuilder ClientGroupHeaderTemplate(string template) => Set("groupHeaderTemplate", template);
+        public TBuilder ClientGroupHeaderColumnTemplate(string template) => Set("groupHeaderColumnTemplate", template);
+        public TBuilder ClientGroupFooterTemplate(string template) => Set("groupFooterTemplate", template);
         public TBuilder Width(int pixels) => Set("width", pixels);
         public TBuilder Width(string width) => Set("width", width);
         public TBuilder Locked(bool value = true) => Set("locked", value);
@@ -101,7 +105,7 @@ namespace Kendo.Mvc.UI.Fluent
     {
         public GridColumnFilterableCellSettingsBuilder Template(string handler) => Set("template", handler);
         public GridColumnFilterableCellSettingsBuilder Operator(string op) => Set("operator", op);
-        public GridColumnFilterableCellSettingsBuilder Delay(int milliseconds) => Set("delay", milliseconds);
+        public GridColumnFilterableCellSettingsBuilder Delay(double milliseconds) => Set("delay", milliseconds);
     }
 
     public class FilterableOperatorsBuilder : OptionsBuilder<FilterableOperatorsBuilder>
