@@ -48,8 +48,8 @@ namespace MiroLin.Web
 		public JavascriptHelper Std(params string[] names) { foreach (var name in names) Std(name); return this; }
 		public JavascriptHelper StdCSS(string name) { AddDistinct(_css, VirtualPathUtility.ToAbsolute("~/Content/" + name + ".css")); return this; }
 		public JavascriptHelper Add(string scriptUrl) { AddDistinct(_scripts, scriptUrl); return this; }
-		public void AddOnDocumentReadyScript(string script) => _onDocumentReady[script] = script;
-		public void AddOnDocumentReadyScript(string key, string script) => _onDocumentReady[key] = script;
+		public JavascriptHelper AddOnDocumentReadyScript(string script) => AddOnDocumentReadyScript(script, script);
+		public JavascriptHelper AddOnDocumentReadyScript(string key, string script) { _onDocumentReady[key] = script; return this; }
 		public void AddOnReadyScript(string script) => _onReady.Add(script);
 		/// <summary>A script kept once under its key, run on document ready or at once.</summary>
 		public void AddScript(string key, string script, bool onDocumentReady) { if (onDocumentReady) AddOnDocumentReadyScript(key, script); else AddOnReadyScript(script); }
