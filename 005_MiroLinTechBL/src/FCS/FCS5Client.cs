@@ -37,6 +37,13 @@ namespace MiroLin.Tech.BL.FCS
 
         public string LoggedUserName => (_client.Token as Token)?.SageUsr;
 
+        /// <summary>The service's authorization handed to a user of the workgroup that the sign-in server knows.</summary>
+        public string GenerateUserToken(string userName)
+        {
+            _client.CheckUser(new CheckUserReq { user = userName, ctrlpwd = false });
+            return LoggedUserToken;
+        }
+
         private static string GetServiceHost(string scheme, string service)
         {
             var dir = AppDomain.CurrentDomain.RelativeSearchPath ?? AppDomain.CurrentDomain.BaseDirectory;
