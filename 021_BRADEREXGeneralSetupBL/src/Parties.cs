@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.Envers;
 using MiroLin.BL.Localization;
@@ -49,6 +50,8 @@ namespace BRADEREX.GeneralSetup.BL
 	public class Country : EntityVersioned<string>, IEntityWithNaturalId, IEntityActivable
 	{
 		public virtual string Name => Id;
+		/// <summary>The flag as an emoji: the two letters of the ISO code as regional indicator symbols; null for another code.</summary>
+		public virtual string CountryFlag => Id?.Length == 2 && Id.All(c => c < 128 && char.IsLetter(c)) ? string.Concat(Id.ToUpperInvariant().Select(c => char.ConvertFromUtf32(0x1F1E6 + c - 'A'))) : null;
 		public virtual string Description { get; set; }
 		public virtual Currency Currency { get; set; }
 		public virtual bool Active { get; set; } = true;

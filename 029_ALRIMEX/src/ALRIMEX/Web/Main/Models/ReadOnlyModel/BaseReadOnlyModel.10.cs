@@ -55,7 +55,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 PropertyPathInfo categoryPathInfo = TaskConfigurationView.Plot.CategoryAxis_Info;
                 Type categoryPropertyType = TaskConfigurationView.CategoryAxisColumn().GetColumnType();
 
-                Type valuePropertyType = valuePathInfo.GetColumnType(
+                Type valuePropertyType = EntityExtenderHelperEx.GetColumnType(valuePathInfo,
                     chart.Aggregate, (FieldExpression)null);
                 
                 string caption = GetChartAxisCaption(valuePathInfo);

@@ -22,7 +22,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             if (configurator == null) throw new ArgumentNullException("configurator");
 
             configurator
-                .Labels(l => l.Template(GetValueClientTemplateStr("text")))
+                .Labels(l => l.Template(GetUniversalFormat("text")))
                 .Visible(IsLabelVisible())
                 .Position(ChartLegendPosition.Bottom);
         }

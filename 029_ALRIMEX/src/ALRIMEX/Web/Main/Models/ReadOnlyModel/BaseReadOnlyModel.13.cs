@@ -278,7 +278,7 @@ if (!measure || measure.name === """ + valueFor + @""") {
                 Type currType = c.GetPropertyPathInfo().PropertyType;
                 if (currType == typeof(DateTime) || currType == typeof(DateTime?) ||
                     currType == typeof(decimal) || currType == typeof(decimal) || currType == typeof(decimal?) ||
-                    c.GetPropertyPathInfo().PropertyType.IsIdIntegral())
+                    MappingConventionChecks.IsIdIntegral(c.GetPropertyPathInfo().PropertyType))
                 {
                     spanElement = GetPivotValueTemplate(
                         "member.caption", c.GetPropertyPathInfo(), c,

@@ -177,7 +177,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
          Type typeRealProperty = propertyPathInfo.IsCalculated ? propertyPathInfo.PropertyType : propertyType;
 
-         if (propertyPathInfo.PropertyName == nameof(Country.CountryFlag))
+         if (propertyPathInfo.PropertyName == nameof(BRADEREX.GeneralSetup.BL.Country.CountryFlag))
             cellClass += " emoji-font ";
 
          return GetGridColumnTemplate(typeRealProperty, valueTemplateStr, linkToEntity, linkDataAttr: linkDataAttr, cellClass: cellClass, 

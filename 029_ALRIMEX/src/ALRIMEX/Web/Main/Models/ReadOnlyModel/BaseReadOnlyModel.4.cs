@@ -243,6 +243,28 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			return GetUniversalFormat(content);
 		}
 
+		/// <summary>
+		/// Client template of a value of the given type: dates in the user's date (and time) format, numbers in the
+		/// user's culture (reversed sign and shortened through utils.shortenDecimal as the modifier says), anything else
+		/// in the universal format.
+		/// </summary>
+		private string GetValueClientTemplateStr(string content, Type propertyType, Type entityType, string propertyName, ViewColumnModifier modifier)
+		{
+			var type = propertyType == null ? null : Nullable.GetUnderlyingType(propertyType) ?? propertyType;
+			string format;
+			if (type == typeof(DateTime))
+				format = Helper.Value.ShortDateFormat() + (entityType != null && propertyName != null && entityType.IsDateWithTime(propertyName) ? " " + Helper.Value.ShortTimeFormat() : "");
+			else if (type != null && MappingConventionChecks.IsNumber(type))
+				format = "n" + (MappingConventionChecks.IsIntegral(type) ? 0 : Helper.Value.NumberDecimalDigits()).ToStringInvariant();
+			else
+				return GetUniversalFormat(content);
+
+			var value = type == typeof(DateTime) ? "kendo.parseDate(" + content + ")"
+				: modifier.HasFlag(ViewColumnModifier.IsDecimalReversed) ? "-parseFloat(" + content + ")" : "parseFloat(" + content + ")";
+			var toString = modifier.HasFlag(ViewColumnModifier.ShortenDecimal) ? "utils.shortenDecimal" : "kendo.toString";
+			return "#= (" + content + " != null) ? " + toString + "(" + value + ", '" + format + "', '" + Helper.Value.CultureName() + "') : ' ' #";
+		}
+
 
 		private string GetUniversalFormat(string content)
 		{

@@ -48,7 +48,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 if (aggrPPI != null)
                 {
                     aggrPropertypath = aggrPPI.PropertyPathInfo;
-                    propType = aggrPPI.PropertyPathInfo.GetColumnType(aggregate, exp);
+                    propType = EntityExtenderHelperEx.GetColumnType(aggrPPI.PropertyPathInfo, aggregate, exp);
                 }
                 else
                 {
