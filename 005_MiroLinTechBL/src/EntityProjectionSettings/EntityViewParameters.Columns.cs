@@ -11,6 +11,16 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     {
         public virtual List<PropertyPathInfo> GetColumnsPathInfo() => Columns.OrderBy(c => c.Order).Select(c => c.GetPropertyPathInfo()).ToList();
 
+        /// <summary>Removes the columns whose property belongs to an entity the current user has no read right on.</summary>
+        public virtual void RemoveColsWithoutFunctionalRights()
+        {
+            var processor = IocContainer.Get<Security.IFunctionalRightProcessor>();
+            bool CanRead(Type entityType) => Security.FunctionalRightsContainer.GetFunctionalRightsContainerForEntity(entityType) is not { } container
+                || processor.IsRightGranted(container.GetType(), typeof(Security.Rights.ReadRight)).Granted;
+            foreach (var column in Columns.Where(c => !CanRead(c.GetPropertyPathInfo().PropertyEntityType)).ToList())
+                Columns.Remove(column);
+        }
+
         /// <summary>The sortings in their order; a sorting without a direction is ascending.</summary>
         public virtual IReadOnlyCollection<SortParameterInfo> GetSortingsInfo(Type entityType) =>
             Sortings.OrderBy(s => s.Order)

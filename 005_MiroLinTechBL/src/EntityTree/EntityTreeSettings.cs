@@ -133,6 +133,18 @@ public static class EntityTreeBuilder
 	}
 }
 
+public static class EntityTreeItemListExtensions
+{
+	/// <summary>The header of the column on the path, from its tree item: the caption with its parents' captions (the header's tooltip) and
+	/// the item's caption; default when the column has a caption of its own or the path is not in the list.</summary>
+	public static (string Title, string Caption) GetColumnTitleAndTagForPath(this IReadOnlyList<EntityTreeItem> items, string propertyPath, string caption)
+	{
+		if (!string.IsNullOrEmpty(caption)) return default;
+		var name = items.FirstOrDefault(i => i.Value == propertyPath)?.HieroglyphName;
+		return name == null ? default : (name.HieroglyphNameLong, name.UserFriendlyName);
+	}
+}
+
 /// <summary>The tree offered for one kind of setting (filter, columns, ...): its roots and their items.</summary>
 public abstract class BaseEntityTreeSettings
 {

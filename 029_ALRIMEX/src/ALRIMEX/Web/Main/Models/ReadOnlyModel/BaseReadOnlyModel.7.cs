@@ -67,37 +67,31 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                     // the group value column.
                     if (groupingAggregateColumn.GetPropertyPathInfo() != propPathInfo)
                     {
-                        // Each aggregate description has its EntityConsts.Field placeholder
-                        // replaced by a client binding to "<field>_<aggregate path>", and the
-                        // parts are joined with spaces, so the template starts with a space.
+                        // Each aggregate shows its caption and a client binding to the grouped
+                        // data's "<field>_<aggregate>" value; the parts are joined with spaces, so
+                        // the template starts with a space.
                         var template = groupingAggregateColumn.GetGroupingAggregatesList()
                                                               .Aggregate(string.Empty, (s, aggregate) =>
                                                                                        {
                                                                                            return s + " " +
-                                                                                                  aggregate
-                                                                                                     .AggregateDescriptionAsPart
-                                                                                                     .Replace(
-                                                                                                          EntityConsts.Field,
-                                                                                                          "#=" +
-                                                                                                          groupingAggregateColumn
-                                                                                                             .GetFieldName() +
-                                                                                                          "_" +
-                                                                                                          aggregate
-                                                                                                             .AggregateDot
-                                                                                                             .GetPath() +
-                                                                                                          "#");
+                                                                                                  (aggregate.Caption ?? LocalizationHelper.GetEnumElementCaption(aggregate.Aggregate)) +
+                                                                                                  ": #=" +
+                                                                                                  groupingAggregateColumn
+                                                                                                     .GetFieldName() +
+                                                                                                  "_" +
+                                                                                                  aggregate.Aggregate.ToStringEnum() +
+                                                                                                  "#";
                                                                                        });
                         // Only the first aggregate decides the bound field type and name; with no
                         // aggregates this would fall back to None, although the Where filter above
                         // keeps such columns out.
                         var firstOrDefault = groupingAggregateColumn.GetGroupingAggregatesList().FirstOrDefault();
                         var aggregateType = firstOrDefault?.Aggregate ?? AggregateFunction.None;
-                        var aggregateFieldType = EntityExtenderHelper.DynamicTypeBuilder
-                                                                     .GetFieldType(EntityType,
-                                                                                   groupingAggregateColumn
-                                                                                      .GetPropertyPathInfo(),
-                                                                                   aggregateType,
-                                                                                   true);
+                        var aggregateFieldType = GetKendoFieldType(EntityExtenderHelperEx.GetColumnType(
+                                                                       groupingAggregateColumn
+                                                                          .GetPropertyPathInfo(),
+                                                                       aggregateType,
+                                                                       null));
                         // The bound field name is the property path as a field name plus "_" and
                         // the aggregate enum as a string, so it must match how the grouped data
                         // names that field.

@@ -45,7 +45,9 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
         protected override IDataProcessing GetDataProcessingFactory()
         {
-            return GetDataProcessing<DataProcessing<TEntity, TId>>();
+            // DataProcessing needs a class entity, which TEntity is not declared to be here, so the
+            // type is closed at run time.
+            return (IDataProcessing)IocContainer.Get(typeof(DataProcessing<,>).MakeGenericType(typeof(TEntity), typeof(TId)));
         }
 
         public virtual EntityViewParameters GetPredefinedSettingsView(GridShowMode showMode,

@@ -12,6 +12,11 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel.IndirectColumnBuilder
 	/// </summary>
 	public class IndirectXEyeColumnBuilder : BaseIndirectColumnBuilder<XEyeTicket, IXEyesController<int>>
 	{
+		// The 0 only satisfies the signature; the row's id is appended to the link as a template.
+		public IndirectXEyeColumnBuilder() : base("glyphicon-eye-open", x => x.GetActiveProcessDescription(0))
+		{
+		}
+
 		protected override Dictionary<string, object> GetAdditionalData(Type entityType, BaseModelContext modelContext)
 		{
 			var dict = base.GetAdditionalData(entityType, modelContext);
