@@ -17,5 +17,9 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual EntitySpecificParamForDisplay[] GetEntitySpecificParams() =>
             (EntitySpecificParameters ?? new System.Collections.Generic.Dictionary<string, string>())
                 .Select(p => new EntitySpecificParamForDisplay { Code = p.Key, LocalizedName = p.Key, Value = p.Value ?? "", DisplayValue = p.Value ?? "" }).ToArray();
+
+        /// <summary>The paths (tree node values) of the view's columns that are fields of an unbound structure.</summary>
+        public virtual string[] GetSelectedStructureTreeNodes() =>
+            Columns.Where(c => c.GetPropertyPathInfo()?.StructureId != null).OrderBy(c => c.Order).Select(c => c.PropertyPath).ToArray();
     }
 }

@@ -25,7 +25,7 @@ namespace ASP
         {
 WriteLiteral("\r\n");
 
- Write(Html.EntityWithTableExtendersTableCardJQueryTabFor("General", false, HorizontalAlignment.Unset, HorizontalAlignment.Unset, false));
+ Write(Html.EntityWithTableExtendersTableCardJQueryTabFor("General", false, HorizontalAlignment.Left, HorizontalAlignment.Left, false));
 
 WriteLiteral("\r\n");
 }

@@ -387,7 +387,7 @@ WriteLiteral("\r\n");
         var params_ = Model.GetParametersView()
             .Columns
             .Select(c => c.GetPropertyPathInfo());
-        gridAttrs.Add("data-xeye-info-col", params_.First(c => c.PropertyName == CalcFields.XEyeGroupedCalcFieldsConfigHelper.XEyeStateInfoProp).PropertyPath_AsFieldName);
+        gridAttrs.Add("data-xeye-info-col", params_.First(c => c.PropertyName == nameof(MiroLin.BL.XEye.IEntityWithXEye.XEyeState)).PropertyPath_AsFieldName);
         var ticketCol = MiroLin.BL.EntityExtenderHelperEx.GenerateColumnAlias(PropertyPathInfo.New((XEyeTicket t) => t.Id), AggregateFunction.Count);
         gridAttrs.Add("data-xeye-ticket-col", ticketCol);
     }

@@ -382,7 +382,7 @@ WriteLiteral("                ");
                                { "IdPrefix", "layout-grouping-tree-modal" },
                                { "TreeListDataPath", Url.Action(Model.TreeListDataPath["action"].ToString(), Model.TreeListDataPath) },
                                { "TreeListLegendPath", Url.Action(Model.TreeListLegendPath["action"].ToString(), Model.TreeListLegendPath) },
-                               { "TreeType", MiroLin.Web.Extenders.TreeType.Grouping }
+                               { "TreeType", MiroLin.Web.Extenders.TreeType.Group }
                            }));
 
             

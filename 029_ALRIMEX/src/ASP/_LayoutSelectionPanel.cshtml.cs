@@ -3,6 +3,8 @@ namespace ASP
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Html;
     using MiroLin.Tools;
     using MiroLin.Tech.BL;
     using MiroLin.Tech.BL.Users;

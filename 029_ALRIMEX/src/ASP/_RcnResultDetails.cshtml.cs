@@ -5,6 +5,7 @@ namespace ASP
     using System.Web.Helpers;
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
+    using Kendo.Mvc.UI;
     using System.Web.UI;
     using MiroLin.BL.Localization;
     using MiroLin.Tech.BL;

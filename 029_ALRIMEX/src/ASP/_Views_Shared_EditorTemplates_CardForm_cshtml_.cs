@@ -44,7 +44,7 @@ namespace ASP
 
             
             #line 3 "..\..\Views\Shared\EditorTemplates\CardForm.cshtml"
-Write((Html.EntityCardFor(withoutTabs: true)).ToString());
+Write((Html.EntityCardFor()).ToString());
 
             
             #line default

@@ -77,7 +77,7 @@ WriteLiteral("\r\n\r\n");
             #line hidden
             
             #line 29 "..\..\Views\Shared\EditorTemplates\CardWoTabbs.cshtml"
-Write(Html.EntityTableCardFor(true, htmlFieldPrefix, 1, withoutBottomValidation: true));
+Write(Html.EntityTableCardFor(true, htmlFieldPrefix, 1));
 
             
             #line default

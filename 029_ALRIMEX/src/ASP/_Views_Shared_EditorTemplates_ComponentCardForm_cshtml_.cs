@@ -54,7 +54,7 @@ WriteLiteral("\r\n");
 
             
             #line 6 "..\..\Views\Shared\EditorTemplates\ComponentCardForm.cshtml"
-Write(Html.HideShowPanelFor((Html.EntityCardFor(withoutTabs: true)).ToHtmlString(), componentGuid));
+Write(Html.HideShowPanelFor((Html.EntityCardFor()).ToHtmlString(), componentGuid));
 
             
             #line default
