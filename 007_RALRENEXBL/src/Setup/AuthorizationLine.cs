@@ -13,11 +13,6 @@ using RALRENEX.BL.Modularity;
 using MiroLin.Tools;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Tech.BL.Localization.Helpers;
-using MiroLin.Tech.BL.NHibBootstrapping;
-using MiroLin.Tech.BL.RecEngine.AccessCheck;
-using MiroLin.Tech.BL.RecEngine.ConfigAndConnection;
-using MiroLin.Tech.BL.RecEngine.Consistency.Expectations;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using RALRENEX.BL.Data;
@@ -38,10 +33,10 @@ namespace RALRENEX.BL.Setup
     /// declared in this file through the generic base classes.
     /// </summary>
     [DisplayResource(typeof(BRADEREX.GeneralSetup.BL.SR), typeof(SR))]
-    [DisplayEntityName("AuthorizationLine", typeof(Setup.SR))]
+    [DisplayEntityName("AuthorizationLine", typeof(SR))]
     [ClassId("BBDED906-516C-4112-9401-C538A1AED83F")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(SetupModuleSpecificCategoryDI),EntityUsage.Lookup, false, 111)]
+    [EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.AllPossible, false, 111)]
     public class AuthorizationLine : BaseFinancialLine<AuthorizationLine, AuthorizationLineSchedule>
     {
         /// <summary>

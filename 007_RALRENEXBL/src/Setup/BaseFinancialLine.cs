@@ -7,7 +7,6 @@ using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.Tech.BL.Validators;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.FinLine;
@@ -18,13 +17,6 @@ using System.Collections.Generic;
 using MiroLin.Tools;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Tech.BL.NHibBootstrapping;
-using MiroLin.Tech.BL.RecEngine.AccessCheck;
-using MiroLin.Tech.BL.RecEngine.ConfigAndConnection;
-using MiroLin.Tech.BL.RecEngine.Consistency.Expectations;
-using MiroLin.Tech.BL.RecEngine.ConfigAndConnection.Profile;
-using MiroLin.Tech.BL.RecEngine.ConfigAndConnection.Settings;
-using MiroLin.Tech.BL.RecEngine.ConfigAndConnection.SystemPreferences;
 using MiroLin.Tech.BL.Security;
 using BRADEREX.Cash.BL.Data;
 using RALRENEX.BL.Data;
@@ -39,7 +31,7 @@ namespace RALRENEX.BL.Setup
     [DisplayResource(typeof(SR))]
     [ClassId("42378FB5-B87E-45A6-9F65-D2F630C59797")]
     [LookupEntity(false)]
-    [EntityCategory(typeof(UndefinedCategory), EntityUsage.Undefined, false, 100)]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.AllPossible, false, 100)]
     public class BaseFinancialLine : CashFlowsGenerator, IEntityWithCode {
 
         /// <summary>

@@ -10,7 +10,6 @@ namespace RALRENEX.BL.Setup
 	using MiroLin.BL;
 	using MiroLin.BL.Attributes;
 	using MiroLin.BL.EntityConfiguration.Attributes;
-	using MiroLin.BL.EntityTree;
 	using MiroLin.BL.EntityUsage;
 	using MiroLin.BL.Localization;
 	using MiroLin.BL.Validation;
@@ -23,17 +22,16 @@ namespace RALRENEX.BL.Setup
 	using RALRENEX.BL.Modularity;
 	using RALRENEX.BL.Setup.Parties;
 	using RALRENEX.BL.Setup.Transaction;
-	using BRADEREX.GeneralSetup.BL.Validation;
 
 	/// <summary>
 	/// Allocation detail of a financing line. DetailType decides which of Company, Counterparty or
 	/// TrnType must be set.
 	/// </summary>
-	[DisplayResource(new[] { typeof(SR) })]
-	[DisplayEntityName("FinancialLineDetail", typeof(SR))]
+	[DisplayResource(new[] { typeof(RALRENEX.BL.SR) })]
+	[DisplayEntityName("FinancialLineDetail", typeof(RALRENEX.BL.SR))]
 	[ClassId("D05EDAC9-B1A0-49B4-9877-57A4DD02676A")]
-	[LookupEntity(convertToAbsolute: false)]
-	[EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.Undefined)]
+	[LookupEntity(false)]
+	[EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.AllPossible)]
 	public class FinancialLineDetail : Entity<long>, IFinLineDetail, ICurrencyRateContainer<FinancialLineDetail>
 	{
 		private ISet<BaseTransactionDI> _transactions;
@@ -62,7 +60,7 @@ namespace RALRENEX.BL.Setup
 
 		public virtual PartyBase2DI Counterparty { get; set; }
 
-		[Display(Name = nameof(SR.QuotationPlace), ResourceType = typeof(SR))]
+		[Display(Name = nameof(RALRENEX.BL.SR.QuotationPlace), ResourceType = typeof(RALRENEX.BL.SR))]
 		public virtual QuotationPlace QP { get; set; }
 
 		public virtual ISet<BaseTransactionDI> Transactions
@@ -81,7 +79,7 @@ namespace RALRENEX.BL.Setup
     }
 
 	[ClassId("5F9115EB-A309-47CD-A1E7-CE58F9ACEB55")]
-	public class FinancialLineDetailRights : CrudRightsWOComments<FinancialLineDetail>
+	public class FinancialLineDetailRights : CrudRights<FinancialLineDetail>
 	{
 		public override string NodeName => SR.FinancialLineDetail;
 	}

@@ -4,17 +4,11 @@ using System.Linq;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using BRADEREX.Core.BL.Date;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Ccy;
-using BRADEREX.GeneralSetup.BL.CostsCenters;
-using BRADEREX.GeneralSetup.BL.DepartmentsSegments;
 using BRADEREX.GeneralSetup.BL.Modularity;
-using BRADEREX.GeneralSetup.BL.Participants;
 using NHibernate;
 using NHibernate.Mapping;
 using MiroLin.BL;
-using MiroLin.BL.Dates.Calendars;
 using MiroLin.BL.SlidingDate;
 using MiroLin.BL.XEye;
 using RALRENEX.BL.Schedule;
@@ -406,7 +400,7 @@ namespace RALRENEX.BL.Data.Transactions
 			return base.Update(cloned);
 		}
 
-		public override IReadOnlyList<(DateTime Date, decimal Outstanding)> GetTransactionOutstandings(object entity)
+		public override IReadOnlyList<(DateTime, decimal)> GetTransactionOutstandings(object entity)
 		{
 			if (entity == null)
 				throw new ArgumentNullException(nameof(entity));

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using NHibernate.Type;
 using Newtonsoft.Json;
 using MiroLin.BL;
-using MiroLin.BL.Entities;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
@@ -21,7 +20,7 @@ namespace RALRENEX.BL.Data.Portlets.BalanceSheetNotes
     /// </summary>
     [DisplayResource(typeof(SR))]
     [ClassId("71FC8CF8-EE8D-4755-AFAD-8809649EC4EF")]
-    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.SetupAnalysis, false, 30)]
+    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, 30)]
     public class BalanceSheetNotesFilter : DiOutstandingFilterBase<BalanceSheetNotesRights, BalanceSheetNotesFilter>
     {
         /// <summary>

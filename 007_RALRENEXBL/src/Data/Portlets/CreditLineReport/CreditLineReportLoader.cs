@@ -11,7 +11,6 @@ using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
 using RALRENEX.BL.Data.Transactions.Term.Financing;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
 using RALRENEX.BL.Setup;
-using RALRENEX.BL.Setup.Exporters;
 using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using System;
@@ -19,7 +18,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using MiroLin.Tools;
-using SR = RALRENEX.BL.BL.Resources.DIServerResources;
+using SR = RALRENEX.BL.SR;
 
 namespace RALRENEX.BL.Data.Portlets.CreditLineReport
 {
@@ -165,10 +164,10 @@ namespace RALRENEX.BL.Data.Portlets.CreditLineReport
             {
                 var rates = new DiTreasuryBalanceCalculation(filter.QuotationPlace,
                     filter.ReferenceCcy, filter.ReportCcy,
-                    details.Select(x => currencyRepository.Get(x.Currency, EagerLoadingMode.Lazy)).Distinct()
+                    details.Select(x => currencyRepository.Get(x.Currency, EagerLoadingMode.None)).Distinct()
                         .ToList());
 
-                return filtered.Where(x => x != null).Sum(x => x.Use.Value * (isFinancing ? rates.GetRate(currencyRepository.Get(x.Currency, EagerLoadingMode.Lazy)).Bid : rates.GetRate(currencyRepository.Get(x.Currency, EagerLoadingMode.Lazy)).Ask));
+                return filtered.Where(x => x != null).Sum(x => x.Use.Value * (isFinancing ? rates.GetRate(currencyRepository.Get(x.Currency, EagerLoadingMode.None)).Bid : rates.GetRate(currencyRepository.Get(x.Currency, EagerLoadingMode.None)).Ask));
             }
 
             return filtered.Where(x => x != null).Sum(x => x.Use.Value * creditLineRates[x.Currency]);
@@ -273,9 +272,9 @@ namespace RALRENEX.BL.Data.Portlets.CreditLineReport
                     var currencyRepository = IocContainer.Get<IRepository<Currency, string>>();
                     var rates = new DiTreasuryBalanceCalculation(filter.QuotationPlace,
                         filter.ReferenceCcy, filter.ReportCcy,
-                        new List<Currency> { currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.Lazy) });
+                        new List<Currency> { currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.None) });
 
-                    creditLineDto.Authorization *= creditLine is CreditLine ? rates.GetRate(currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.Lazy)).Bid : rates.GetRate(currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.Lazy)).Ask;
+                    creditLineDto.Authorization *= creditLine is CreditLine ? rates.GetRate(currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.None)).Bid : rates.GetRate(currencyRepository.Get(creditLineDto.Currency, EagerLoadingMode.None)).Ask;
 
                     creditLineDto.Available =
                         creditLineDto.Authorization -

@@ -10,8 +10,6 @@ using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tools;
-using RALRENEX.BL.Data.BankAccountAnalysis;
-using RALRENEX.BL.Data.Portlets.Templates;
 using RALRENEX.BL.Setup;
 using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.Parties;

@@ -5,7 +5,6 @@ using System.Text;
 using BRADEREX.Cash.BL.Data.CPW;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using MiroLin.BL.Data.Mapping;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tools;
