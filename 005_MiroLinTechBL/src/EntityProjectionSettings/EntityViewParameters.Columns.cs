@@ -11,6 +11,16 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     {
         public virtual List<PropertyPathInfo> GetColumnsPathInfo() => Columns.OrderBy(c => c.Order).Select(c => c.GetPropertyPathInfo()).ToList();
 
+        /// <summary>Removes the children (columns, details, sortings, groupings) whose property belongs to an entity of a licence module the licence does not allow.</summary>
+        public virtual void RemoveChildsDisabledByLicense<TChild>(Func<EntityViewParameters, ICollection<TChild>> children) where TChild : EntityProjectionSettingParameter
+        {
+            var allowed = new Licenses.SXALicense().AllowedModules.Select(m => m.ToLowerInvariant()).ToList();
+            var disabled = new HashSet<Type>(MiroLin.Tools.ClassesByIdRegistry.LicenseModuleInfo.Where(m => !allowed.Contains(m.Key)).SelectMany(m => m.Value.Entities.Values));
+            var set = children(this);
+            foreach (var child in set.Where(c => disabled.Contains(c.GetPropertyPathInfo().PropertyEntityType)).ToList())
+                set.Remove(child);
+        }
+
         /// <summary>Removes the columns whose property belongs to an entity the current user has no read right on.</summary>
         public virtual void RemoveColsWithoutFunctionalRights()
         {

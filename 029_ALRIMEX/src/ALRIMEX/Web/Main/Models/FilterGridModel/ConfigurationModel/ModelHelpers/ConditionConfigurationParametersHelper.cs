@@ -98,7 +98,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 				EntityConditionMethods.GetEntityConditionList(EntityType).Select(c => new {
 					text = c.Code,
 					value = c.Id
-				}).ToJson(camelCase: true, writeNullValues: true);
+				}).ToJson();
 		}
 
 		private void ProcessParameters(List<ConditionConfigurationListItem> parameters, out List<TParameter> updatedList, out List<TParameter> addedList, out List<long> deletedList) {
