@@ -42,6 +42,7 @@ namespace Kendo.Mvc.UI.Fluent
         public GridBuilder<T> EnableCustomBinding(bool value) { Options["customBinding"] = value; return this; }
         public GridBuilder<T> ClientDetailTemplateId(string id) { Options["detailTemplate"] = id; return this; }
         public GridBuilder<T> TableHtmlAttributes(IDictionary<string, object> attributes) { Options["tableAttributes"] = attributes; return this; }
+        public GridBuilder<T> TableHtmlAttributes(object attributes) => TableHtmlAttributes(HtmlHelper.AnonymousObjectToHtmlAttributes(attributes));
         public GridBuilder<T> BindTo(IEnumerable<T> data) { _boundData = data; return this; }
 
         public GridBuilder<T> Events(Action<GridEventBuilder> configure)
@@ -144,6 +145,15 @@ namespace Kendo.Mvc.UI.Fluent
             Options = ajax.Options;
             Options["type"] = "aspnetmvc-ajax";
             return ajax;
+        }
+
+        /// <summary>The grid's rows are the ones bound on the server; no request reads them again.</summary>
+        public AjaxDataSourceBuilder<T> Server()
+        {
+            var server = new AjaxDataSourceBuilder<T>(_helper);
+            Options = server.Options;
+            Options["serverOperation"] = false;
+            return server;
         }
     }
 

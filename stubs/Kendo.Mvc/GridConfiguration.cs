@@ -102,6 +102,7 @@ namespace Kendo.Mvc.UI.Fluent
         public string IdMember { get; private set; }
         public IList<string> Fields { get; } = new List<string>();
         public void Id(string memberName) => IdMember = memberName;
+        public void Id<TValue>(System.Linq.Expressions.Expression<Func<T, TValue>> expression) => IdMember = System.Web.Mvc.ExpressionHelper.GetExpressionText(expression);
         public void Field(string memberName, Type memberType) => Fields.Add(memberName);
     }
 

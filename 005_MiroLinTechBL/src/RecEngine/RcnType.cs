@@ -18,3 +18,12 @@ namespace MiroLin.Tech.BL.RecEngine
         CancellProposition = 3
     }
 }
+
+namespace MiroLin.Tech.BL.RecEngine
+{
+    public static class RcnTypeExtensions
+    {
+        /// <summary>A reconciliation or a cancellation made, not a proposition.</summary>
+        public static bool IsRcnOrCancelResult(this RcnType type) => type == RcnType.Reconciliation || type == RcnType.Cancellation;
+    }
+}

@@ -5,7 +5,7 @@ using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
 
 namespace ALRIMEX.Web.Main.Models.TaskModel {
 	public class MenuModel {
-		public MenuRoot MenuRoot {
+		public UserMenuRoot MenuRoot {
 			get;
 			set;
 		}
