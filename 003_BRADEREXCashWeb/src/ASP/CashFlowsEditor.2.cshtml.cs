@@ -2,7 +2,6 @@ namespace ASP
 {
     using BRADEREX.Cash.BL;
     using BRADEREX.Cash.BL.Data;
-    using BRADEREX.Cash.Web.Models.BankStatements;
     using Kendo.Mvc;
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;
@@ -17,7 +16,6 @@ using System.Web;
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;
-    using Telerik.Web.Spreadsheet;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Cash/Shared/EditorTemplates/CashFlowsEditor.cshtml")]

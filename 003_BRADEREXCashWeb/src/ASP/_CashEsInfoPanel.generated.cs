@@ -18,32 +18,22 @@ namespace ASP
     using BRADEREX.Cash.Web.Models.ManualReconciliation;
     using MiroLin.Web.Controllers.Tools;
     
-    using BRADEREX.Cash.BL.CrConfig;
-    using BRADEREX.Cash.BL.DTO;
     using BRADEREX.Cash.BL.Setup;
-    using BRADEREX.Cash.Common;
-    using BRADEREX.Cash.Common.Controls;
     
     
-    using MiroLin.Cr;
     using MiroLin.Web;
     using MiroLin.Web.Controllers;
-    using MiroLin.Web.JsTools;
     using ALRIMEX.Web.Main;
     using ALRIMEX.Web.Main.Models.ManualReconciliation;
-    using ALRIMEX.Web.Main.Models.Mvc.Grids;
     
     #line default
     #line hidden
     using System.Dynamic;
     
-    using BRADEREX.Cash.BL.CrConfig;
     
-    using BRADEREX.Cash.BL.DTO;
     
     using Newtonsoft.Json;
     
-    using MiroLin.Cr;
     
     using MiroLin.Tools;
     

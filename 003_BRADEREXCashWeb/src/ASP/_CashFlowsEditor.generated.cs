@@ -17,51 +17,34 @@ namespace ASP
     
     using System.Linq;
     
-    using Main.Helpers;
     
-    using BRADEREX.Cash.Common;
     
-    using MiroLin.Web.JsTools;
     
-    using BRADEREX.Cash.Common.Web.Models;
     
     using MiroLin.Tools;
     
-    using BRADEREX.Cash.Common.Models;
     
-    using BRADEREX.Cash.Common.CollectAccount;
     
-    using MiroLin.BL.Action;
     
     using MiroLin.BL.Serialization;
     
-    using MiroLin.BL.Models;
     
-    using MiroLin.Tools.Exception;
     
     using MiroLin.Web.Controllers.Tools;
     
-    using MiroLin.Cr;
     
     using MiroLin.BL;
     
-    using BRADEREX.Cash.BL.CrConfig;
     
-    using BRADEREX.Cash.BL.DTO;
     
     using MiroLin.BL;
     
-    using BRADEREX.Cash.Common.Interest.NonBusinessDays;
     
-    using BRADEREX.Cash.BL.Setup.Models;
     
-    using BRADEREX.Cash.Common.Account2Cash;
     
-    using BRADEREX.Cash.Web.Common.CommonBraderex;
     
     using Kendo.Mvc.UI;
     
-    using BRADEREX.Cash.Common.CashFlow;
     
     using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
     
@@ -71,41 +54,28 @@ namespace ASP
     #line hidden
     using Kendo.Mvc.UI;
     
-    using MiroLin.Cr;
     
-    using BRADEREX.Cash.BL.CrConfig;
     
-    using BRADEREX.Cash.BL.DTO;
     
     using Newtonsoft.Json;
     
-    using ALRIMEX.Web.Main.AddressResources;
     
     using MiroLin.BL;
     
-    using MiroLin.BL.CrConfig;
     
-    using MiroLin.BL.DTO;
     
-    using MiroLin.BL.Penalty;
     
-    using Main.Helpers;
     
-    using BRADEREX.Cash.Common;
     
-    using BRADEREX.Cash.Common.Models;
     
-    using MiroLin.Questionnaires;
     
     using MiroLin.Tools;
     
     using MiroLin.Web.Controllers.Tools;
     
-    using MiroLin.Web.JsTools;
     
     using ALRIMEX.Web.Main;
     
-    using ALRIMEX.Web.Main.Models.Common;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

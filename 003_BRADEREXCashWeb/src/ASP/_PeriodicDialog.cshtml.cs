@@ -9,7 +9,6 @@ namespace ASP
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Mvc.UI;
     using System.Web.Routing;
     using System.Web.WebPages;
     using System.Web.WebPages.Html;
@@ -21,10 +20,6 @@ namespace ASP
     using MiroLin.BL;
     using MiroLin.BL.Serialization;
     using MiroLin.Tools;
-    using MiroLin.Web.Mvc;
-    using MiroLin.Web.Mvc.Models.Json.Config.AutoForm;
-    using MiroLin.Web.Mvc.Models.Json.Config.AutoForm.Settings.Custom.Controls;
-    using ALRIMEX.Web.Main.Http;
     using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
     using MiroLin.Tech.BL.Localization;

@@ -19,7 +19,6 @@ namespace ASP
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;
-    using Telerik.Web.Spreadsheet;
     using SR = BRADEREX.Cash.BL.SR;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -15,25 +15,14 @@ namespace ASP
     
     #line default
     #line hidden
-    using BRADEREX.Cash.Web.Entities.Rights;
-    using BRADEREX.Cash.Web.Entities.UserWorks;
     
     #line 4 "C:\Build\Source\Trunk\BRADEREX\BRADEREX.Cash.Web\Views\Cash\Shared\AutomaticBalancing\AutomaticBalancingLedger.cshtml"
     using BRADEREX.Cash.Web.Models.AutomaticBalancing;
     
     #line default
     #line hidden
-    using BRADEREX.Cash.Web.Models.Configuration;
-    using BRADEREX.Cash.Web.Models.TaskStart;
     using MiroLin.BL;
-    using MiroLin.BL.Configuration;
-    using MiroLin.BL.Ledger;
     using MiroLin.BL.Serialization;
-    using MiroLin.BL.Web;
-    using MiroLin.BL.Web.Kendo;
-    using MiroLin.BL.Web.Kendo.Filters;
-    using MiroLin.BL.Web.Kendo.SortDesciptors;
-    using MiroLin.SecurityCheck;
     using MiroLin.Tools;
     
     #line 6 "C:\Build\Source\Trunk\BRADEREX\BRADEREX.Cash.Web\Views\Cash\Shared\AutomaticBalancing\AutomaticBalancingLedger.cshtml"
@@ -41,19 +30,12 @@ namespace ASP
     
     #line default
     #line hidden
-    using MiroLin.Web.Helpers.HTML;
-    using MiroLin.Web.Iconography;
-    using MiroLin.Web.Kendo.Helpers;
-    using MiroLin.Web.Kendo.Helpers.Filter;
     
     #line 7 "C:\Build\Source\Trunk\BRADEREX\BRADEREX.Cash.Web\Views\Cash\Shared\AutomaticBalancing\AutomaticBalancingLedger.cshtml"
     using ALRIMEX.Web.Main;
     
     #line default
     #line hidden
-    using ALRIMEX.Web.Main.Icons;
-    using ALRIMEX.Web.Main.Tabs;
-    using ALRIMEX.Web.Main.Toolbar;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Cash/Shared/AutomaticBalancing/AutomaticBalancingLedger.cshtml")]

@@ -9,8 +9,6 @@ namespace BRADEREX {
 
 				using MiroLin.BL;
 				using MiroLin.Web.ViewModels;
-				using MiroLin.Web.KendoUI.Validator;
-				using MiroLin.Web.KendoUI.Extenders;
 				using MiroLin.Tech.BL.RecEngine;
 				using BL = BRADEREX.Cash.BL.Data;
 

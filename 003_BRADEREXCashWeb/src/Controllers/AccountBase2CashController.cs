@@ -2,7 +2,6 @@ using System;
 using BRADEREX.Cash.BL.Setup.Accounts;
 using BRADEREX.Cash.Web.Models.Accounts;
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.BL.EagerLoading;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;

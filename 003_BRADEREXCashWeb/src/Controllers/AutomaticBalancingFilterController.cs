@@ -1,7 +1,6 @@
 using AutoMapper;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.Security;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
@@ -9,7 +8,6 @@ using ALRIMEX.Web.Main.Controllers.EditController;
 using System;
 using System.Web;
 using System.Web.Mvc;
-using AuthorizationRuleRepository = MiroLin.Security.AuthorizationRuleRepository;
 using IxnedorBaseController = MiroLin.Web.Controllers.BaseController.IxnedorBaseController;
 
 namespace BRADEREX.Cash.Web.Controllers {

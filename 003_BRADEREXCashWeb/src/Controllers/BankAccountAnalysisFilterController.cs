@@ -8,7 +8,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Controllers.Helpers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
 using ALRIMEX.Web.Main.Controllers.EditController;

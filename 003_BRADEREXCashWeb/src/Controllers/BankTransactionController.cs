@@ -18,7 +18,6 @@ using MiroLin.Web;
 using BRADEREX.Cash.Web.Controllers.ManualRcn;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.BL.Localization;
-using ALRIMEX.Web.Main.Controllers.ListController;
 using BRADEREX.Cash.BL.ClaimLetters;
 
 namespace BRADEREX.Cash.Web.Controllers

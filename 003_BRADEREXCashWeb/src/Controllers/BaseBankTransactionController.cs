@@ -9,7 +9,6 @@ using MiroLin.Tech.BL;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.Grid;
 using MiroLin.Web.ViewModelConfiguration;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using System;

@@ -10,14 +10,12 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Models.AutomaticBalancing;
 using BRADEREX.Cash.Web.Models.CashFlowModels;
 using BRADEREX.Cash.Web.Models.CashGrid;
-using BRADEREX.Cash.Web.TasksInfo;
 using FluentSecurity;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Tech.BL.PackageManagement;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.BaseController;
@@ -30,7 +28,6 @@ using ALRIMEX.Web.Main.Localization;
 using ALRIMEX.Web.Main.Models.DashboardModels;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using Telerik.Web.Spreadsheet;
 
 namespace BRADEREX.Cash.Web.Controllers
 {

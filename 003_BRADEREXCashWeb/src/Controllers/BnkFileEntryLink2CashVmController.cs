@@ -10,7 +10,6 @@ using MiroLin.Tools;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.BL;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.GeneralSetup.BL.BackgroundProcessing;
 using MiroLin.Web.Models.CardModel;
 using System.Linq.Expressions;
 using MiroLin.BL.Localization;
@@ -24,7 +23,6 @@ using MiroLin.BL.EntityUsage;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using BRADEREX.Cash.BL.Modularity;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.BL.Data;
 using MiroLin.Web;
 using BRADEREX.Cash.BL.Helpers;
 

@@ -8,9 +8,6 @@ using MiroLin.BL.Localization;
 using BRADEREX.Cash.Web.Models;
 using BRADEREX.Cash.BL.Data.CorrespondenceTable;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.Web.Utils;
-using MiroLin.Workflow.BL;
-using BRADEREX.Cash.BL.BalanceEngine;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web;
 

@@ -4,14 +4,10 @@ using System.Linq.Expressions;
 using BRADEREX.Cash.BL.Data.Portlets;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Models.CashBalancePortlet;
-using BRADEREX.Main.Controllers;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Controllers.GridModel;
-using ALRIMEX.Main.BL.Widgets;
 using ALRIMEX.Web.Main.Controllers.Widgets;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
-using ALRIMEX.Web.Main.TemplateExtensions;
 
 namespace BRADEREX.Cash.Web.Controllers
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web.Mvc;
 using MiroLin.Tools;
-using MiroLin.Workflow.BL;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using MiroLin.Web.Modularity;
 using BRADEREX.Cash.Web.Models;
@@ -10,18 +9,13 @@ using ALRIMEX.Web.Main.Localization;
 using BRADEREX.Cash.BL.Modularity;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL;
-using MiroLin.BL.Extenders;
 using System.ComponentModel.DataAnnotations;
 using BRADEREX.Cash.BL.Setup;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.Extenders;
 using MiroLin.BL.Direction;
-using BRADEREX.Cash.BL.BalanceEngine;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.Web.Models.Balances;
-using MiroLin.Tech.BL.Filters;
-using MiroLin.Tools.ReflectionExtenders;
-using Telerik.Web.Spreadsheet;
 
 namespace BRADEREX.Cash.Web.Controllers
 {

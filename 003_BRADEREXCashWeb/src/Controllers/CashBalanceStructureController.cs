@@ -5,7 +5,6 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Models;
 using BRADEREX.Cash.Web.Models.Balances;
 using BRADEREX.Cash.Web.Models.CashBalancePortlet;
-using BRADEREX.Main.Controllers;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;

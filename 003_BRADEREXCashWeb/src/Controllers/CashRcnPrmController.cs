@@ -4,28 +4,21 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Web;
-using MiroLin.Web.Grid.Builders;
 using MiroLin.Web.Models.CardModel;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using BRADEREX.Cash.Web.Helpers;
-using BRADEREX.Cash.Web.Models.GridIndex;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.ImportExport;
-using MiroLin.BL.PostBulkUpdate;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Grid.Configurator;
-using MiroLin.Web.Localization;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;
 using System;
 using System.Web.Mvc;
 using BRADEREX.Cash.Web.Models.ManualReconciliation;
-using BRADEREX.Cash.Web.Resources;
 using MiroLin.Web.FunctionalRights;
-using MiroLin.Web.WebHrefHelper;
 
 namespace BRADEREX.Cash.Web.Controllers
 {

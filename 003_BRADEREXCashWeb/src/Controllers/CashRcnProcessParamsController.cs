@@ -1,7 +1,6 @@
 using BRADEREX.Cash.BL.Reporting.Filters;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using BRADEREX.Cash.BL.Setup.BankSrvcConfig;
 using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
 using BRADEREX.Cash.Web.Models;
 using BRADEREX.Cash.Web.Models.Reports;
@@ -11,21 +10,16 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Web;
-using MiroLin.Web.Grid.Builders;
 using MiroLin.Web.Models.CardModel;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using BRADEREX.Cash.Web.Helpers;
-using BRADEREX.Cash.Web.Models.GridIndex;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.ImportExport;
-using MiroLin.BL.PostBulkUpdate;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Grid.Configurator;
-using MiroLin.Web.Localization;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;
 using ALRIMEX.Web.Main.Controllers.Reconciliation;
@@ -34,10 +28,8 @@ using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Web.Mvc;
 using BRADEREX.Cash.Web.Modularity;
-using BRADEREX.Cash.Web.Resources;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
-using MiroLin.Web.WebHrefHelper;
 
 namespace BRADEREX.Cash.Web.Controllers
 {

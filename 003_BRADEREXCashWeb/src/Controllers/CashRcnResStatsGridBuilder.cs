@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Web;
 using BRADEREX.Cash.BL.Data.Portlets.Reconciliation;
-using BRADEREX.Cash.BL.Expressions;
-using BRADEREX.Cash.BL.ReadOnlyOperations;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Controllers.ManualRcn;
 using BRADEREX.Cash.Web.Helpers;

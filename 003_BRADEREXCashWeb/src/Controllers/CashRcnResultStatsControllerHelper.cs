@@ -10,15 +10,8 @@ using MiroLin.BL.WindsorTools;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using MiroLin.Web.Models.Validation;
-using MiroLin.Web.Services;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using ALRIMEX.Web.Main.Models.Grids;
-using ALRIMEX.Web.Main.Models.Misc;
-using GeneralSetup.BL.Data;
-using MiroLin.Tools.Localization;
-using GeneralSetup.BL.Notification;
 using MiroLin.Web.Controllers.Tools;
-using ALRIMEX.Web.Main.Models.ListCollection;
 
 namespace BRADEREX.Cash.Web.Controllers
 {

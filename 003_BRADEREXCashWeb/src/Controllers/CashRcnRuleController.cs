@@ -8,13 +8,9 @@ using MiroLin.Web.Models.CardModel;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.Reconciliation;
 using BRADEREX.Cash.Web.Helpers;
-using BRADEREX.Cash.Web.Models.GridIndex;
 using MiroLin.BL.ImportExport;
-using MiroLin.BL.PostBulkUpdate;
 using MiroLin.Tools;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Grid.Configurator;
-using MiroLin.Web.Localization;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;
 using System;
@@ -22,7 +18,6 @@ using BRADEREX.Cash.Web.Models;
 using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
 using System.Linq;
 using System.Web.Mvc;
-using BRADEREX.Cash.Web.Resources;
 using MiroLin.Web.FunctionalRights;
 
 namespace BRADEREX.Cash.Web.Controllers

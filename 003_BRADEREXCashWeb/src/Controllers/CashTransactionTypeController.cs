@@ -1,7 +1,5 @@
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.Cash.Web.Models.Setup.Transaction;
-using BRADEREX.Main.Controllers;
-using BRADEREX.Main.Tools;
 using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;

@@ -2,7 +2,6 @@ using System;
 using System.Web.Mvc;
 using BRADEREX.Cash.BL.Reporting.Filters;
 
-using MiroLin.Exceptions;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using ALRIMEX.Web.Main.Controllers;

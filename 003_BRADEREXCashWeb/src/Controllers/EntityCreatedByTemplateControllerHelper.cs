@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using MiroLin.BL;
-using MiroLin.BL.EagerLoadingModes;
 using MiroLin.BL.EntityTemplates;
-using MiroLin.BL.IoC.Resolvers;
 using MiroLin.Tech.BL.EntityTemplates;
 using MiroLin.Tech.BL.Users;
 

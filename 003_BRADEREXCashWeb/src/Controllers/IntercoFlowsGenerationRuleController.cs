@@ -7,17 +7,10 @@ using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Controllers.EditController;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Extenders.DataTable.IndexTable;
-using MiroLin.Web.Extenders.DataTable.IndexTable.RowActions;
-using MiroLin.Web.Filters;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.Filters;
-using MiroLin.Web.Models.Mvc;
-using MiroLin.Web.Models.Mvc.DataTable.IndexTable;
 using MiroLin.BL.Serialization;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using BRADEREX.Cash.BL.Intercompany;
@@ -28,7 +21,6 @@ using MiroLin.Web;
 using Newtonsoft.Json.Converters;
 using BRADEREX.Cash.Web.Helpers;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.BL.Cash;
 
 namespace BRADEREX.Cash.Web.Controllers {
 	public class IntercoFlowsGenerationRuleController : BaseEditController<IntercoFlowsGenerationRule, IntercoFlowsGenerationRuleVM, long, IntercoFlowsGenerationRuleIndexModel,

@@ -1,6 +1,5 @@
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityProjectionSettings.PresetOverwritings;
 
 
 namespace BRADEREX.Cash.Web.Helpers

@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using BRADEREX.Cash.Web.Models;
-using BRADEREX.GeneralSetup.BL.SRBase;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.AlertParam;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.QuickFilter;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.SysDataFields;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using SR = BRADEREX.Cash.Web.Properties.SR;
 
 namespace BRADEREX.Cash.Web.Helpers
 {

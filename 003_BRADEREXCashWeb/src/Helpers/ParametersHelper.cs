@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using BRADEREX.Cash.Web.Models;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.SRBase;
 using MiroLin.BL;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;

@@ -9,8 +9,6 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.Web;
 using MiroLin.BL;
-using MiroLin.Web.ModelBindingConfiguration;
-using MiroLin.Web.ModelBindingConfiguration.ModelManagement.Builders;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.Metadata;

@@ -1,20 +1,14 @@
 using System;
 using System.Collections.Generic;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.Web.Controllers.Api;
 using MiroLin.BL;
 using MiroLin.Web;
 using MiroLin.Web.ViewModelConfiguration;
-using BRADEREX.Cash.Core.Setup;
-using BRADEREX.Cash.Web.Controllers.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
-using BRADEREX.GeneralSetup.Core.Setup;
-using BRADEREX.GeneralSetup.Web.Controllers.Setup;
-using BRADEREX.GeneralSetup.Web.Controllers.Api;
 
 namespace BRADEREX.Cash.Web.Models
 {

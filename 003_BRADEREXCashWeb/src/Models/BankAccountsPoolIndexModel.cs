@@ -1,7 +1,5 @@
-using BRADEREX.Cash.BL.Enums;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
-using MiroLin.Tech.BL.EntityProjections.RepositoryBased.VerySimple;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using System;

@@ -2,7 +2,6 @@ using System;
 using BRADEREX.Cash.BL.Data;
 using MiroLin.Tech.BL.BalanceEngine;
 using BRADEREX.GeneralSetup.BL.BankArea;
-using BRADEREX.GeneralSetup.BL.Engine.Extenders;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 

@@ -1,5 +1,4 @@
 namespace BRADEREX.Cash.Web.Models {
-    using MiroLin.Web.KendoUI.Validator;
     using BL = BRADEREX.Cash.BL.Data;
     using Web;
 

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Engine.BankTransactionsArea;
-using BRADEREX.GeneralSetup.BL.VersionedSettings;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
@@ -13,20 +11,13 @@ using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Web.ViewModels;
 using BRADEREX.GeneralSetup.BL.BankArea;
-using MiroLin.BL.LookupHints;
-using MiroLin.Web.UIMetadata.Localization;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
-using MiroLin.Web.ViewModelConfiguration.EntityProjection;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.AdminAttributes;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.LabelViewAttributes;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.PredefinedFilterAttributes;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.PredefinedViewAttributes;
 
 namespace BRADEREX.Cash.Web.Models
 {

@@ -13,18 +13,11 @@ using MiroLin.Tech.BL.RecEngine;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using MiroLin.Tech.BL.Configuration;
-using MiroLin.Tech.BL.TreeModuleArea;
-using MiroLin.Tech.InMemoryStore.Tech.Cache;
-using MiroLin.Web.Helper;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
-using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.TabsAndSubCards;
-using MiroLin.Web.ViewModelConfiguration.CardInit;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using MiroLin.Web.PropertyDescription;
 
 namespace BRADEREX.Cash.Web.Models
 {

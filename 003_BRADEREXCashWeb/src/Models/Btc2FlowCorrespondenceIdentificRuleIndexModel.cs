@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using MiroLin.BL;
-using MiroLin.BL.Authorization;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.EntityProjectionSettings;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Authorization;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using BRADEREX.Cash.BL;

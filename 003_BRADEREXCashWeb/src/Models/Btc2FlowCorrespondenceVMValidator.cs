@@ -7,8 +7,6 @@ using MiroLin.BL.Validation;
 using MiroLin.Tools;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.Validation;
-using MiroLin.Web.Models.CustomValidation;
-using MiroLin.Web.Tools;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;

@@ -5,15 +5,12 @@ using BRADEREX.Cash.Web;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.TextIdentifiers;
 using MiroLin.Tools;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Extenders.ClientService;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.Views.EditorTemplates.ExtenderOptions;
 using System.Collections.Generic;
 
 namespace BRADEREX.Cash.Web.Models

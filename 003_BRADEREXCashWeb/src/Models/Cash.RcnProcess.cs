@@ -2,15 +2,13 @@ using System.Linq;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using MiroLin.BL;
-using MiroLin.BL.DataFiltering;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.Templates.Convertors;
 using MiroLin.Web.Models.Validation;
 using MiroLin.Web.ViewModels;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.ViewModels;
+using MiroLin.Web.ViewModels;
 using System;
 using System.Collections.Generic;
 

@@ -1,9 +1,7 @@
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.Metadata.Api;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Web.BL.EntityConfiguration.Attributes;
 
 namespace BRADEREX.Cash.Web.Models
 {

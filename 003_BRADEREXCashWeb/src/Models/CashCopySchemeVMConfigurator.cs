@@ -4,22 +4,15 @@ using System.Diagnostics.CodeAnalysis;
 using BRADEREX.Cash.BL.Data;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.Metadata.Api.Abstraction;
-using MiroLin.Metadata.Api.LayoutTheming;
-using MiroLin.Tech.BL.EntityContextAccessor;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Web;
-using MiroLin.Web.BL.EntityConfiguration;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
-using ALRIMEX.Web.Main.BL;
 using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
 using Kendo.Mvc.UI;
 using MiroLin.BL.EntityConfiguration;
-using MiroLin.Metadata.Api;
 using MiroLin.Tech.BL;
-using MiroLin.Web.BL;
 
 #endregion
 

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using MiroLin.BL;
-using MiroLin.Metadata.Api;
-using MiroLin.Metadata.Api.Abstraction;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
 using MiroLin.BL.EntityConfiguration.Attributes;
-using MiroLin.Web.BL.EntityConfiguration.Attributes;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.Cash.Web.Models

@@ -10,7 +10,6 @@ using MiroLin.BL;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.CustomAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
 namespace BRADEREX.Cash.Web.Models

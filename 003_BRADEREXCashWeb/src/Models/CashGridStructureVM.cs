@@ -6,8 +6,6 @@ using AutoMapper;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
-using MiroLin.Web.Resources;
-using MiroLin.Web.ValidationMethods;
 using MiroLin.BL.Localization;
 using BRADEREX.Cash.BL.Setup;
 using System.ComponentModel.DataAnnotations;

@@ -5,12 +5,8 @@ using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Web.Shared.Models;
 using BRADEREX.Cash.BL.Setup;
-using MiroLin.Tech.BL.Extenders;
-using MiroLin.Tech.BL.Extenders.Attributes;
 using System.ComponentModel.DataAnnotations;
-using MiroLin.Tech.BL.MVC;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
@@ -25,7 +21,6 @@ using MiroLin.Web.ViewModelConfiguration.Metadata;
 using ValidationResult = System.ComponentModel.DataAnnotations.ValidationResult;
 using MiroLin.BL.Validation;
 using ALRIMEX.Web.Main;
-using BRADEREX.Cash.BL.CodedReports;
 
 namespace BRADEREX.Cash.Web.Models
 {

@@ -3,7 +3,6 @@ using BRADEREX.Cash.BL.Setup.AutoRec;
 using MiroLin.Web.ViewModelConfiguration;
 using static ALRIMEX.Web.Main.SR;
 using MiroLin.BL;
-using MiroLin.Tech.BL.Extentions;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.Metadata;

@@ -4,15 +4,12 @@ using System.Collections.Generic;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityProjectionSettings.CustomFilter;
-using MiroLin.Tech.BL.EntityProjectionSettings.PredefinedFilter;
 using MiroLin.Tools;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using ALRIMEX.Web.Main.Models.ReadOnlyModel.Configurators;
 
 namespace BRADEREX.Cash.Web.Models
 {

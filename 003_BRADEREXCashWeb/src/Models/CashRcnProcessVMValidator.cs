@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using NHibernate.Validator.Engine;
 using MiroLin.Web.Models.Validation;
-using MiroLin.Web.ViewModels.ViewModelHelperEx;
 using static MiroLin.Web.Models.Validation.VMvalidation;
 
 namespace BRADEREX.Cash.Web.Models

@@ -3,22 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Web.Models.Tables;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.Validation;
-using ALRIMEX.Web.Main.Additional.Models;
 using ALRIMEX.Web.Main.Models;
-using ALRIMEX.Web.Main.Models.Tables;
-using MiroLin.BL.Entities;
 using ALRIMEX.Web.Main.Models.AutomaticReconciliation;
 using MiroLin.BL.Validation;
 using NHibernate.Validator.Constraints;
 using NHibernate.Validator.Engine;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using BRADEREX.Web.Cash.Models.Tables;
 
 namespace BRADEREX.Cash.Web.Models
 {

@@ -8,7 +8,6 @@ namespace BRADEREX.Cash.Web.Models
     using MiroLin.BL;
     using MiroLin.BL.Direction;
     using MiroLin.Tech.BL;
-    using MiroLin.Web.Infrastructure.MVC.UI;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;

@@ -4,13 +4,10 @@ using System.Linq.Expressions;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using MiroLin.DomainModel.Exceptions;
-using MiroLin.Tech.BL.Filter.ExpressionHelpers;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using BRADEREX.Cash.BL;
-using MiroLin.Web.ControlsExtensions;
 
 namespace BRADEREX.Cash.Web.Models
 {

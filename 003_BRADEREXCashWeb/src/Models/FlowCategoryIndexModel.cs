@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Validation;
-using MiroLin.Web.BL;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-using MiroLin.Web.ViewModelConfiguration.CardIndex.Filter;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.CustomAttributePropertyDescriptors;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using BRADEREX.Cash.BL.Setup;
 

@@ -3,8 +3,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Web.ViewModels;
 using BRADEREX.Cash.BL;
 using MiroLin.BL;
-using MiroLin.DomainModel.Repositories;
-using MiroLin.DomainModel.Exceptions;
 
 namespace BRADEREX.Cash.Web.Models
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MiroLin.BL.DependencyInjection;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using BRADEREX.Cash.BL;
@@ -8,7 +7,6 @@ using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.BL;
 using MiroLin.BL.Security;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.ExternalService;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Cash.BL.Setup;

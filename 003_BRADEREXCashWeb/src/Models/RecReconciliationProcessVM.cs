@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using BRADEREX.Cash.BL.Setup.AutoRec; 
 using GenSetBL = BRADEREX.GeneralSetup.BL; 
 using MiroLin.BL;
-using MiroLin.Web.Providers;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 using MiroLin.Web.Models;

@@ -2,36 +2,25 @@ using System;
 using System.Web.Mvc;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Setup.Account;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using BRADEREX.Cash.BL.Setup.AutoRec.Criterion;
-using BRADEREX.Cash.BL.Setup.Rec;
 using BRADEREX.Cash.Web.Helpers;
 using BRADEREX.Cash.Web.Models;
-using BRADEREX.Cash.Web.Models.AccountModels.AccountGridModel;
-using BRADEREX.Cash.Web.Models.BankTransactionModels.BankTransactionGridModel;
-using BRADEREX.Cash.Web.Models.CashFlowModels.CashFlowFormModel;
 using BRADEREX.Cash.Web.Models.ManualReconciliation;
 using MiroLin.BL;
 using MiroLin.Tools;
 using MiroLin.Web;
-using MiroLin.Web.GridHelp;
 using MiroLin.Web.Logging;
 using ALRIMEX.Web.Main;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Controllers.FormController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using ALRIMEX.Web.Main.Models.EntryOriginModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
-using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers.ModelHelpersEnums;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Logging.UserActivity;
 using MiroLin.Tech.BL.RecEngine.Helpers;
-using MiroLin.Tools.Threading;
 
 namespace BRADEREX.Cash.Web.Controllers.ManualRcn
 {

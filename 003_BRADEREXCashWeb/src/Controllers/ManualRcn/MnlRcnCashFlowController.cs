@@ -1,6 +1,5 @@
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.Web.Helpers;
-using BRADEREX.Cash.Web.Models.CashFlowModels.CashFlowGridModel;
 using BRADEREX.Cash.Web.Models.ManualReconciliation;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Modularity;

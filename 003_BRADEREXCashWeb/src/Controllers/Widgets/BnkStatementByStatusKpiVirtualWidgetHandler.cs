@@ -4,7 +4,6 @@ using FastEnumUtility;
 using Kendo.Mvc.UI.Fluent;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.RepositoryQueryStuff;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.RightPolicy;
 using MiroLin.Tech.BL.Security.Rights;

@@ -18,7 +18,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Linq;
 using System.Web.Mvc;
-using MiroLin.BL.RepositoryQueryStuff;
 
 namespace BRADEREX.Cash.Web.Controllers.Widgets
 {

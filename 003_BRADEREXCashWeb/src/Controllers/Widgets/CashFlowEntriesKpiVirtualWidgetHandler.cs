@@ -4,7 +4,6 @@ using FastEnumUtility;
 using Kendo.Mvc.UI.Fluent;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.CompilationTypes;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Security;

@@ -5,7 +5,6 @@ using MiroLin.BL;
 using MiroLin.Tools;
 using MiroLin.Web.Widgets;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Data.Repository;
 using BRADEREX.Cash.Web.Controllers.Widgets;
 
 namespace BRADEREX.Cash.Web.Controllers.Widgets

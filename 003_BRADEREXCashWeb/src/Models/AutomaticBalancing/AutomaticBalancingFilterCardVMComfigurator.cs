@@ -2,7 +2,6 @@ using BRADEREX.Cash.BL.Data.CPW;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Banks;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;

@@ -6,7 +6,6 @@ using System.Web.Mvc;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Web.Attributes;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
@@ -20,7 +19,6 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 
-using Core.Web.Resources;
 
 namespace BRADEREX.Cash.Web.Models.AutomaticBalancing{
     /// <summary>

@@ -2,11 +2,8 @@ namespace BRADEREX.Cash.Web.Models.Balances {
     using BRADEREX.Cash.BL.Setup;
     using BRADEREX.Cash.Web.Models.Setup;
     using MiroLin.BL;
-    using MiroLin.BL.ExecutionResults;
-    using MiroLin.Classifier;
     using MiroLin.Tech.BL.CalcFields;
     using MiroLin.Tech.BL.EntityProjectionSettings;
-    using MiroLin.Web.Controls;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
     using ALRIMEX.Web.Main.Models.FilterGridModel;
 

@@ -1,7 +1,6 @@
 namespace BRADEREX.Cash.Web.Models.Balances {
 	using System;
 	using System.Collections.Generic;
-    using BRADEREX.Cash.BL.Fences;
     using BRADEREX.Cash.BL.Setup;
 	using BRADEREX.Cash.Web.Models.Setup;
 	using MiroLin.BL;

@@ -4,7 +4,6 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.Web.Controllers.Tools;
 using BRADEREX.Cash.BL.Reporting.Filters;
-using ALRIMEX.Web.Main.Models.GridModule.GridModel;
 
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using BRADEREX.Cash.Web.Controllers;

@@ -3,23 +3,12 @@ using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.Models;
 using MiroLin.Web.Controllers.Tools;
 using System.Web.Mvc;
-using ALRIMEX.Web.Main.Controllers.Home;
-using MiroLin.Types.Helpers.Extenders;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using MiroLin.BL.Types.Enums;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using MiroLin.Types.Data.Try;
-using MiroLin.BL.DTO;
-using MiroLin.Web.Models.ReadGridModel;
-using MiroLin.BL.Constants;
-using MiroLin.Web.Controllers.Tools.Decorators;
-using ALRIMEX.Web.Main.ExpressionSerializers.Merge.Builders;
-using ALRIMEX.Web.Main.Settings.AppSettings;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Data.Portlets;
 using ALRIMEX.Web.Main.Controllers.Widgets;
-using MiroLin.Web.Models.EditModel.Json;
 using BRADEREX.Cash.Web.Models.Balances;
 
 namespace BRADEREX.Cash.Web.Models.CashBalancePortlet

@@ -8,7 +8,6 @@ namespace BRADEREX.Cash.Web.Models.CashBalancePortlet {
     using BRADEREX.GeneralSetup.BL;
     using MiroLin.BL;
 	using MiroLin.Tech.BL.EntityProjectionSettings;
-    using MiroLin.Tech.BL.Extensions;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
     using ALRIMEX.Web.Main.Models.FilterGridModel;
 

@@ -6,10 +6,8 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Tech.BL.CalcFields;
-using MiroLin.Tech.BL.Files;
 using MiroLin.Web.ViewModels;
 using BRADEREX.Cash.BL.Data;
-using MiroLin.Tech.BL.WorkflowManagement;
 
 namespace BRADEREX.Cash.Web.Models.CashFlowModels
 {

@@ -1,6 +1,5 @@
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.SLICore;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.Editability;

@@ -11,19 +11,15 @@ using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.Cash.BL.Intercompany;
-using BRADEREX.Cash.BL.Security;
 using BRADEREX.Cash.Web.Models.Intercompany;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Security;
-using MiroLin.BL.TypeDescription.Editor;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModels;
-using MiroLin.Web.ViewModels.Lookup.Editor;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Cash.BL.Data.BankStatement;
 
 #endregion
 

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 
 using MiroLin.Web.ViewModels;
 using MiroLin.BL;
-using MiroLin.BL.Security.RuleProviders;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;

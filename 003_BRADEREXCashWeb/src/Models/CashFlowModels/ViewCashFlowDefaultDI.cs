@@ -2,8 +2,6 @@ using System;
 
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.Files;
-using MiroLin.Web.PredefinedViews;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 using BRADEREX.Cash.BL.Data;

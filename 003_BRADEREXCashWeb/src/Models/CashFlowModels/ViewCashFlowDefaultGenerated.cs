@@ -3,13 +3,10 @@ using System.Linq;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.Files;
-using MiroLin.Web.PredefinedViews;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Cash.BL.Data.Additionals;
 
 namespace BRADEREX.Cash.Web.Models.CashFlowModels
 {

@@ -1,8 +1,6 @@
 using System.Web;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using MiroLin.BL;
-using MiroLin.BL.System;
-using MiroLin.Tech.BL.CurrencyManagement;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;

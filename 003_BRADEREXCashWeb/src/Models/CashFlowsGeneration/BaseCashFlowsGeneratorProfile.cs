@@ -6,7 +6,7 @@ using MiroLin.Web.ViewModels;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using GeneralSetup.Web.Models.Currency;
+using BRADEREX.GeneralSetup.Web.Models.Currency;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 
 namespace BRADEREX.Cash.Web.Models.CashFlowsGeneration

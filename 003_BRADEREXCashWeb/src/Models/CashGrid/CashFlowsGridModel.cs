@@ -1,18 +1,14 @@
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.Web.Controllers;
 using MiroLin.BL.Direction;
-using MiroLin.BL.Entities;
 using MiroLin.Tools.ExtensionClasses;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.Controllers.Tools;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
-using ALRIMEX.Web.Main.Models.ModelAttributes;
-using ALRIMEX.Web.Main.Models.ModelProjections;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using BRADEREX.Cash.BL.Constants;
 using Kendo.Mvc.UI.Fluent;
 using MiroLin.BL;
 

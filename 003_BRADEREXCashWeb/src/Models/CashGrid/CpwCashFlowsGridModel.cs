@@ -1,9 +1,7 @@
-using BRADEREX.Cash.BL.Models.CashLedger;
 using BRADEREX.Cash.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using System;
 using System.Linq.Expressions;
-using BRADEREX.Cash.BL.Constants;
 
 namespace BRADEREX.Cash.Web.Models.CashGrid {
 	public class CpwCashFlowsGridModel : CashFlowsGridModel {

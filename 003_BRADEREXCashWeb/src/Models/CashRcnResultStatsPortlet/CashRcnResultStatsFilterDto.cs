@@ -1,8 +1,5 @@
 using BRADEREX.Cash.BL.Data.Portlets.Reconciliation;
-using BRADEREX.Cash.BL.Data.Portlets.Reconciliation.Services;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Web.Portlets;
-using MiroLin.Web.Portlets;
 using ALRIMEX.Web.Main.Models.RecPortlets.RecResultStats;
 using System.Collections.Generic;
 

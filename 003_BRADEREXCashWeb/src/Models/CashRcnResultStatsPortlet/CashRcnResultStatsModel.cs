@@ -1,6 +1,5 @@
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Portlets.Reconciliation;
-using BRADEREX.Cash.BL.Data.Portlets.Reconciliation.Services;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using BRADEREX.GeneralSetup.BL;

@@ -1,18 +1,10 @@
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Portlets.Reconciliation;
-using BRADEREX.Cash.Web.Models.Portlets.Reconciliation.CashCashExceptions;
 using Castle.Windsor;
 using NHibernate.Linq;
 using MiroLin.BL;
-using MiroLin.BL.HeavyProps;
-using MiroLin.DataAccess;
-using MiroLin.Tech.BL.BusinessProcesses;
-using MiroLin.Tech.BL.RecState;
 using MiroLin.Tools;
-using MiroLin.Web.Attributes;
 using MiroLin.Web.Controllers.Tools;
-using NN.Dal.NH.SQL;
-using ALRIMEX.Web.Main.Models.Portlets.Reconciliation.CashCashExceptions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -22,10 +14,7 @@ using System.Web.Mvc;
 
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Cash.BL.Data;
-using MiroLin.BL.UI;
 using MiroLin.BL;
-using MiroLin.BL.EnvirSetting;
-using ALRIMEX.Web.Main.Models.RecPortlets.CashRcnStatsByDate;
 using ALRIMEX.Web.Main.Models.RecPortlets.RecStatsByDate;
 using MiroLin.Tech.BL.RecEngine;
 

@@ -6,7 +6,6 @@ using MiroLin.BL;
 using MiroLin.BL.Direction;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Tech.BL.Currency;
 using MiroLin.Tech.BL.Data;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.ViewModelConfiguration;

@@ -5,7 +5,6 @@ using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.Data;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
-using ALRIMEX.Web.Main.Models.BaseModel;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.Models.ReconciliationResult;
 using BRADEREX.Cash.BL.Data;

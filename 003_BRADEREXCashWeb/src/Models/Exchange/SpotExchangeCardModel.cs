@@ -1,6 +1,5 @@
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data.Exchange;
-using NN.Getters;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
 
 namespace BRADEREX.Cash.Web.Models.Exchange

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using BRADEREX.Cash.BL.Data.Exchange;
-using BRADEREX.Cash.BL.Data.Portfolio;
-using GS.GeneralSetup.BL.Data.Administration;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.Comments;
 using MiroLin.Tech.BL.Data;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using NN.Getters;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.Cash.Web.Models.Exchange

@@ -3,7 +3,6 @@ using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using MiroLin.BL.Validation.Editability;
-using MiroLin.Tech.BL.DataManip;
 
 namespace BRADEREX.Cash.Web.Models.Exchange
 {

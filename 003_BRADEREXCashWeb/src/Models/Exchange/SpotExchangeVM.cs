@@ -15,7 +15,6 @@ using BRADEREX.Cash.Web.Models.CashGrid;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.Cash.Web.Helpers;
 using AutoMapper;
-using MiroLin.Web.Helpers;
 using SR = BRADEREX.Cash.BL.SR;
 
 namespace BRADEREX.Cash.Web.Models.Exchange

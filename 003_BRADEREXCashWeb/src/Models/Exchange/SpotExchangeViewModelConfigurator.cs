@@ -1,8 +1,5 @@
 using BRADEREX.Cash.BL.Data.Exchange;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.BL.Setup.Account;
-using BRADEREX.Cash.BL.Setup.BankAccLegEntity;
-using BRADEREX.Cash.BL.Setup.CcyConversion;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
 using BRADEREX.GeneralSetup.BL;

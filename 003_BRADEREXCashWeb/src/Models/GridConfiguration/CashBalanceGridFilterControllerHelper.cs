@@ -1,10 +1,8 @@
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Data.IntercoGrid;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Models.Balances;
 using BRADEREX.Cash.Web.Models.GridConfiguration;
 using MiroLin.BL;
-using MiroLin.BL.Mediator;
 using MiroLin.BL.WindsorTools;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using System;

@@ -2,7 +2,6 @@ using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Models.CashGrid;
 using MiroLin.BL;
-using MiroLin.BL.Mediator;
 using MiroLin.BL.WindsorTools;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using System;

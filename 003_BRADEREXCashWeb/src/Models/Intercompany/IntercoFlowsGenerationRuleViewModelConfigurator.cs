@@ -7,7 +7,6 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
-using MiroLin.Web.ViewModelConfiguration.ModelFields;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration;
 using static MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor;

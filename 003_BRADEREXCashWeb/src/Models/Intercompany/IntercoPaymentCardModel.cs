@@ -1,6 +1,5 @@
 using AutoMapper;
 using MiroLin.BL;
-using MiroLin.Security;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.ViewModels;
@@ -8,8 +7,6 @@ using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using System.Collections.Immutable;
 using BRADEREX.Cash.BL.Intercompany;
 using SR = BRADEREX.Cash.BL.SR;
-using MiroLin.Web.Models.ViewForms.GridViewForm;
-using MiroLin.Web.Models.ViewForms.GridViewForm.ViewFormAssigners;
 
 namespace BRADEREX.Cash.Web.Models.Intercompany
 {

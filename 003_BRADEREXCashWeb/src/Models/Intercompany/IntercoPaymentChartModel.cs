@@ -1,6 +1,5 @@
 using AutoMapper;
 using MiroLin.BL;
-using MiroLin.Security;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.ViewModels;

@@ -1,8 +1,6 @@
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using BRADEREX.Cash.BL.Data.Intercompany;
 using BRADEREX.Cash.Web.Helpers;
-using BRADEREX.Cash.Web.Models.IntercoGrid;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;

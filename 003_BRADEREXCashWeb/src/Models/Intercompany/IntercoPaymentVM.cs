@@ -3,7 +3,6 @@ using MiroLin.BL;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModels;
-using MiroLin.Web.ViewModels.ModelBinding.Behavior;
 using System.Collections.Generic;
 using MiroLin.BL.Localization;
 using SR = BRADEREX.Cash.BL.SR;

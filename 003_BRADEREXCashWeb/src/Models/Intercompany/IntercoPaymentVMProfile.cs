@@ -2,7 +2,6 @@ using AutoMapper;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.Cash.BL.Intercompany;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.Web.Models.PaymentCenter;
 using MiroLin.BL;
 using System.Linq;
 

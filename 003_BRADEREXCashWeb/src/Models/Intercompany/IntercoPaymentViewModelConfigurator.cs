@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using BRADEREX.Cash.BL.Data.Interface;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.Cash.BL.Intercompany;
 using BRADEREX.Cash.BL.Modularity;

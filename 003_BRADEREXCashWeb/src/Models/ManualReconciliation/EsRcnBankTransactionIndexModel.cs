@@ -11,11 +11,9 @@ using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.RecEngine.Helpers;
 using MiroLin.Tools;
-using ALRIMEX.Web.Main.Models.BaseModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.Models.SidePanel;
 
 namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 {

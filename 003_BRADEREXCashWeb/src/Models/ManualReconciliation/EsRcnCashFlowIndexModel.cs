@@ -9,7 +9,6 @@ using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
-using ALRIMEX.Web.Main.Models.BaseModel;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using BRADEREX.Cash.Web.Helpers;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;

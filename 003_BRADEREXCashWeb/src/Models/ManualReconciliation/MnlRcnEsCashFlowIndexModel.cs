@@ -7,7 +7,6 @@ using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Models.CashFlowModels;
 using MiroLin.BL;
-using MiroLin.BL.Sessions;
 using MiroLin.Tech.BL.RecEngine.Helpers;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;

@@ -5,15 +5,7 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Validation;
 using MiroLin.Web.ViewModels;
 using BRADEREX.Cash.BL.Data;
-using MiroLin.Web.Extensions;
-using MiroLin.Web.DataSource;
-using MiroLin.BL.Constants;
-using MiroLin.Web.Utils;
 using BRADEREX.Cash.BL.Setup;
-using MiroLin.Web.Support.Authorization;
-using MiroLin.BL.Utils;
-using BRADEREX.Cash.Web.Services;
-using BRADEREX.Cash.Web.Models.RcnResult;
 using BRADEREX.Cash.BL;
 
 namespace BRADEREX.Cash.Web.Models.ManualReconciliation

@@ -1,7 +1,6 @@
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Models.GeneralRoot;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using BRADEREX.Cash.Web.Models.FlowResult;
 using MiroLin.BL;
 
 namespace BRADEREX.Cash.Web.Models.ManualReconciliation

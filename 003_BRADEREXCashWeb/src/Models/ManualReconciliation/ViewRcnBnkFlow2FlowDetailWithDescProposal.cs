@@ -1,4 +1,3 @@
-using BRADEREX.Cash.Web.Models.FlowResult;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 

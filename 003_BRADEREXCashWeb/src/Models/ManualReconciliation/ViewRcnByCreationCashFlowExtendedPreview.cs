@@ -1,7 +1,6 @@
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data;
 using MiroLin.BL;
-using MiroLin.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using System;

@@ -4,7 +4,6 @@ using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.Web.Models.Accounts;
 using BRADEREX.Cash.Web.Models.ManualReconciliation;
-using BRADEREX.Cash.Web.Models.PaymentInstruction;
 using MiroLin.BL;
 using MiroLin.Web.ViewModels;
 

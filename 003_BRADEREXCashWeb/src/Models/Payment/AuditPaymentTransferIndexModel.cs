@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Setup.Payment;
-using BRADEREX.Cash.BL.SaveEntity.SavePayment;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;

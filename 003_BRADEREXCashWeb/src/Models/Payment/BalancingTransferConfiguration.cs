@@ -3,30 +3,17 @@ using System.Linq;
 using System.Linq.Expressions;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-using BRADEREX.Cash.BL.Data.Interco;
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.Cash.BL.Data.Security;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Payment;
 using BRADEREX.Cash.BL.Setup.Transaction;
-using GeneralSetup.BL.Data;
-using GeneralSetup.BL.Data.Customer;
-using GeneralSetup.BL.Data.Misc;
-using GeneralSetup.BL.Data.Options;
-using GeneralSetup.BL.Setup;
-using GeneralSetup.BL.Setup.Customer;
-using GeneralSetup.BL.Setup.Location;
-using GeneralSetup.BL.Setup.Options;
 using MiroLin.BL;
 using MiroLin.BL.Validation.Editability;
 using MiroLin.Tools;
 using ALRIMEX.Web.Main.Models;
-using ALRIMEX.Web.Main.ViewModelConfiguration.ViewModelManagement;
-using ALRIMEX.Web.Main.ViewModelConfiguration.ViewModelManagement.DataDependencyType;
-using OurFunctions.MiroLin.Web.ViewModels;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.Web.Models.TabCommands;
 
 
 namespace BRADEREX.Cash.Web.Models.Payment

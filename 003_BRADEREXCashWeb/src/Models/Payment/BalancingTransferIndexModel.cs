@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Web.Models;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.CalcFields;

@@ -2,21 +2,14 @@ using System.Linq.Expressions;
 using System.Web;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-using MiroLin.Web.ViewModelConfiguration.ControlsManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using ALRIMEX.Web.Main.ViewModelConfiguration.PageManagement;
-using OurFunctions.MiroLin.Web.Extensions;
 using BRADEREX.Cash.Web.Models;
 using BRADEREX.Cash.Web.Models.Payment;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.Cash.BL.Data.Security;
-using BRADEREX.Cash.BL.Setup.FieldDef;
-using GeneralSetup.BL.Data;
-using GeneralSetup.BL.Setup;
 
 namespace BRADEREX.Cash.Web.Models.Payment
 {

@@ -6,7 +6,6 @@ using BRADEREX.Cash.BL.Intercompany;
 using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
 using BRADEREX.Cash.Web.Models.CashGrid;
 using BRADEREX.Cash.Web.Models.Intercompany;
-using MiroLin.Web.DataBinding;
 using MiroLin.Web.ViewModels;
 using System;
 using System.Collections.Generic;

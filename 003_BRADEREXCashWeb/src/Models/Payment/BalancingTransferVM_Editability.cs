@@ -3,7 +3,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data.Payment;
-using MiroLin.BL.BindingAttributes.VMBindingAttributes;
 using MiroLin.BL;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.Editability;

@@ -1,11 +1,9 @@
-using Kendo.Mvc.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Web;
 using BRADEREX.Cash.BL.Data.Payment;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using ALRIMEX.Web.Main.ViewModelConfiguration.PageManagement;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using BRADEREX.Cash.BL.Data;

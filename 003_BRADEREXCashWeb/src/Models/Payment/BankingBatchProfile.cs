@@ -1,15 +1,11 @@
 using AutoMapper;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModels;
-using ALRIMEX.Web.Main.ViewModelConfiguration.ViewModelManagement.DataDependencyType;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.Web.Models.Payment;
 using System.Collections.Generic;
 using MiroLin.BL;
-using GeneralSetup.BL.Data.Misc;
-using GeneralSetup.BL.Setup;
-using OurFunctions.MiroLin.Web.Extensions;
 using MiroLin.BL.Localization;
 
 namespace BRADEREX.Cash.Web.Models.Payment

@@ -8,8 +8,6 @@ using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.Cash.BL.Data.Customer;
-using BRADEREX.Cash.BL.CalcFields;
 using System.Linq.Expressions;
 
 namespace BRADEREX.Cash.Web.Models.Payment

@@ -5,19 +5,14 @@ namespace BRADEREX.Cash.Web.Models.Payment
     using System.Linq.Expressions;
     using System.Web.Mvc;
 
-    using MiroLin.Tech.BL.Common.Utilities;
-    using MiroLin.Web.Configurator;
     using MiroLin.Web.Controllers.BaseController;
     using MiroLin.Web.Models;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
     using MiroLin.Web.ViewModels;
-    using ALRIMEX.Web.Main.ViewModelPropertyDescriptors;
-    using NN.Optiflow.Web.Configurator;
 
     using BRADEREX.Cash.BL.Data.Payment;
-    using BRADEREX.Cash.BL.Data.Treasury;
 
     using BRADEREX.Cash.BL;
 

@@ -4,11 +4,9 @@ namespace BRADEREX.Cash.Web.Models.Payment
 	using System.Collections.Generic;
 	using MiroLin.Web.ViewModels;
 	using MiroLin.Tech.BL.EntityProjectionSettings;	
-	using MiroLin.Tech.BL.Common.Utilities;
 	using MiroLin.BL;
 	using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 	using BRADEREX.Cash.BL.Data.Payment;
-	using NN.Optiflow.Web.Configurator;
 	
 	/// <summary>
 	/// Read-only list of bank files with predefined columns, a related-table detail of transfers

@@ -7,14 +7,10 @@ namespace BRADEREX.Cash.Web.Models.Payment
     using MiroLin.BL;
     using MiroLin.BL.Localization;
     using MiroLin.Tech.BL;
-    using MiroLin.Tech.BL.Common.Utilities;
     using MiroLin.Tech.BL.EntityProjectionSettings;
-    using MiroLin.Tech.BL.EntityProjectionSettings.PredefinedLookupBinders;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModels;
     using BRADEREX.Cash.BL.Data.Payment;
-    using BRADEREX.Cash.BL.Data.Treasury.SWIFT;
-    using NN.Optiflow.Web.Configurator;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
 
     [DisplayEntityName("BankingFile", typeof(SR))]

@@ -7,7 +7,6 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 using MiroLin.BL;
 using MiroLin.BL.Direction;
-using MiroLin.Mapping;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;

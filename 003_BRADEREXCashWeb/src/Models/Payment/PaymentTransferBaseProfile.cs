@@ -9,7 +9,6 @@ using FastEnumUtility;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.NhibTune;
-using MiroLin.Web.Configuration;
 using MiroLin.Web.ViewModels;
 
 namespace BRADEREX.Cash.Web.Models.Payment

@@ -14,7 +14,6 @@ namespace BRADEREX.Cash.Web.Models.Payment
     using MiroLin.BL;
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.Tools;
-    using MiroLin.Web.Mvc.Html;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;

@@ -21,7 +21,6 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPr
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using BRADEREX.Cash.Web.Resources;
 
 namespace BRADEREX.Cash.Web.Models.Payment
 {

@@ -7,7 +7,6 @@ using BRADEREX.Cash.BL.Setup.Accounts;
 using BRADEREX.Cash.BL.Setup.Payment;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.Cash.Web.Controllers;
-using BRADEREX.Cash.Web.ViewModels.Payment;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.Web.Models;
 using MiroLin.BL;

@@ -7,7 +7,6 @@ using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.EntityTemplates;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Web.Models.ReadOnlyModel;
 
 namespace BRADEREX.Cash.Web.Models.Payment
 {

@@ -10,7 +10,6 @@ using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
 using MiroLin.Web.ViewModels;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using MiroLin.Web.Models.Cards;
 
 namespace BRADEREX.Cash.Web.Models.Payment
 {

@@ -6,17 +6,12 @@ using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Setup.Payment;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Cash.BL.SaveEntity.SavePayment;
 using BRADEREX.GeneralSetup.BL.EconomicType;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Web.Models.Entity;
 using MiroLin.Web.ViewModels;
-using ALRIMEX.Web.Main.Interfaces;
-using ALRIMEX.Web.Main.Models.Entity;
-using ALRIMEX.Web.Main.Models.Entity.EntityView;
 
 namespace BRADEREX.Cash.Web.Models.Payment
 {

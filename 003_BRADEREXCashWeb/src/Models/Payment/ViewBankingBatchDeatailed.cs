@@ -2,7 +2,6 @@ using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data.Payment;
 using System;
 using System.Linq.Expressions;
-using ALRIMEX.Web.Main.ViewModelConfiguration.PageManagement;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 namespace BRADEREX.Cash.Web.Models.Payment

@@ -3,7 +3,6 @@ using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data.Payment;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using BRADEREX.Cash.BL.Sheets.SheetItemTypes;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.BL;
 

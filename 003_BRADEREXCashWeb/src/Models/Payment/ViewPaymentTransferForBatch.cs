@@ -6,12 +6,7 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Web.Models.Entity;
-using ALRIMEX.Web.Main.Interfaces;
-using ALRIMEX.Web.Main.Works;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.Attributes;
-using MiroLin.Tech.BL.SaveEntity;
 
 namespace BRADEREX.Cash.Web.Models.Payment
 {

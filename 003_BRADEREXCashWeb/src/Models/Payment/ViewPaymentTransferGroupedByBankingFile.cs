@@ -1,5 +1,4 @@
 using BRADEREX.Cash.BL.Data.Payment;
-using ALRIMEX.Web.Main.Works;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 
 namespace BRADEREX.Cash.Web.Models.Payment

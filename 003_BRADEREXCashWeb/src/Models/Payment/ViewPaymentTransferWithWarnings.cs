@@ -5,12 +5,8 @@ using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Warnings;
-using MiroLin.Tech.BL.Warnings.Base;
-using MiroLin.Tech.BL.Warnings.Data;
 using MiroLin.Web.ViewModels;
-using ALRIMEX.Web.Main.Models.Entity;
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.Cash.BL.SaveEntity.SavePayment;
 using BRADEREX.GeneralSetup.BL;
 
 namespace BRADEREX.Cash.Web.Models.Payment

@@ -6,10 +6,8 @@ using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 
 using BRADEREX.Cash.BL.Reporting;
-using BRADEREX.Cash.Web.Helpers.Menus.TreeBuilders;
 using ALRIMEX.Web.Main.Models.ReportModel;
 
-using ControllerExtension = MiroLin.Web.Controllers.PropertyGeneration.PropertyGenerationController;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Tech.BL;
 using BRADEREX.Cash.BL;

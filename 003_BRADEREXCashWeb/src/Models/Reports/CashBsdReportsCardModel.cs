@@ -1,5 +1,3 @@
-using BRADEREX.Cash.BL.Bsd;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.Descriptors;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
 using ALRIMEX.Web.Main.Models;
 

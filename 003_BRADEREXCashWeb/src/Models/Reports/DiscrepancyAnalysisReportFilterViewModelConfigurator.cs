@@ -3,13 +3,9 @@ using System.ComponentModel.DataAnnotations;
 using MiroLin.BL;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.Controllers.PropertyGeneration;
 using MiroLin.Web.Controllers.AttachmentController;
-using MiroLin.Web.ViewModelConfiguration.Validation;
 
 using BRADEREX.Cash.BL.Reporting;
-using BRADEREX.Cash.Web.Helpers.Menus.TreeBuilders;
-using BRADEREX.Cash.BL.Reporting.Settings;
 using BRADEREX.Cash.BL.Reporting.Filters;
 using BRADEREX.Cash.BL;
 

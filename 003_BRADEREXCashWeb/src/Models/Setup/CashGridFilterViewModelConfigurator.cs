@@ -16,8 +16,6 @@ namespace BRADEREX.Cash.Web.Models.Setup
   using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
   using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
   using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-  using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelPropertyDescriptors;
-  using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelPropertyDescriptors.Interfaces;
 
   /// <summary>
   /// Configures the card for a saved cash grid filter: five pages in one repageable group, with

@@ -4,16 +4,13 @@ using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations;
 
 using MiroLin.BL;
-using MiroLin.BL.Localization.DynamicResources;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Localization.EntityResources;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.CalcFields;
 
 using BRADEREX.Cash.BL;
-using BRADEREX.Cash.BL.SetupBase;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup.Payment;
 

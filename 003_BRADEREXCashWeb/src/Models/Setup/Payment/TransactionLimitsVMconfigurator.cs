@@ -1,6 +1,5 @@
 namespace BRADEREX.Cash.Web.Models.Setup.Payment
 {
-    using MiroLin.Web.ViewModelConfiguration.GeneralResponsiveViewModels;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
     using MiroLin.BL;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BRADEREX.Cash.BL;
 using MiroLin.Tech.BL.Comments;
-using MiroLin.Tech.BL.InstanceMetadataManagement.LocalizedInstanceMetadataManagement.BL;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;

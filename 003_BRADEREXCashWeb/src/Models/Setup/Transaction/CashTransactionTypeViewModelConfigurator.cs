@@ -12,7 +12,6 @@ using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.Cash.BL.Setup;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityProjectionSettings.Iterface;
 using MiroLin.Tech.BL;
 using MiroLin.BL;
 using MiroLin.BL.Filtering;

@@ -1,4 +1,3 @@
-using BRADEREX.Cash.Web.Areas.EntrySearch._10_RcnAutomationList.Actions.NHibernateMapping;
 
 namespace BRADEREX.Cash.Web.Areas.EntrySearch._20_RcnBnkFlowStatement.Actions.NHibernateMapping
 {
