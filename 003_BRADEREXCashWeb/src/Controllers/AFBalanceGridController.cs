@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.Web.Controllers
 	/// with its filter and structure screens.
 	/// </summary>
 	[DisplayEntityName("AFBalanceAnalysisGrid", typeof(SR))]
-	[ControllerTaskCategory(typeof(BL.Modularity.PortletCategoryCash), EntityUsage.Any, false, null, "AF_BALANCE_GRID", 7)]
+	[ControllerTaskCategory(typeof(BL.Modularity.PortletCategoryCash), EntityUsage.AllPossible, false, null, "AF_BALANCE_GRID", 7)]
 	public class AFBalanceGridController(
 		Lazy<IBaseFilterControllerHelper<CashFlow, long, CashGridFilter, AFBalanceQFModel>> filterControllerHelper,
 		Lazy<IEntityProjectionSettingsRepository<CashGridFilter>> filterRepo)

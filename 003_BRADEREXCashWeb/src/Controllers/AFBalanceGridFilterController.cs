@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.Web.Controllers
 	/// Saved filters for the balance grid, setup item 7 under the AF_BALANCE_GRID key.
 	/// </summary>
 	[DisplayEntityName("AFBalanceAnalysisGridFilter", typeof(SR))]
-	[ControllerTaskCategory(typeof(BL.Modularity.SetupAnalysisCategoryCash), EntityUsage.Any, false, null, "AF_BALANCE_GRID", 7)]
+	[ControllerTaskCategory(typeof(BL.Modularity.SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, null, "AF_BALANCE_GRID", 7)]
 	public class AFBalanceGridFilterController(Lazy<IBaseEditControllerHelper<CashGridFilter, CashGridFilter, long>> controllerHelper) :
 		BaseEditController<CashGridFilter, CashGridFilter, long, AFBalanceGridFilterIndexModel, ConfiguredCardModel<AFBalanceGridFilterViewModelConfigurator>, CashGridRights>(controllerHelper)
 	{

@@ -21,7 +21,7 @@ namespace BRADEREX.Cash.Web.Controllers
 	/// key.
 	/// </summary>
 	[DisplayEntityName("AFBalanceAnalysisGridStructure", typeof(SR))]
-	[ControllerTaskCategory(typeof(BL.Modularity.SetupAnalysisCategoryCash), EntityUsage.Any, false, null, "AF_BALANCE_GRID", 8)]
+	[ControllerTaskCategory(typeof(BL.Modularity.SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, null, "AF_BALANCE_GRID", 8)]
 	public class AFBalanceGridStructureController(
 				Lazy<IBaseEditControllerHelper<CashGridStructure, CashGridStructureVM, long>> controllerHelper) :
 		BaseEditController<CashGridStructure, CashGridStructureVM, long, AFBalanceGridStructureIndexModel, ConfiguredCardModel<AFBalanceGridStructureViewModelConfigurator>, CashGridRights>(controllerHelper)

@@ -15,7 +15,7 @@ namespace BRADEREX.Cash.Web.Controllers
 	/// Read-only account grid filed under the hidden category, so it is reachable by its link but
 	/// is not listed as a menu task.
 	/// </summary>
-	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.Any, false, null, "*", 100)]
+	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible, false, null, "*", 100)]
 	public class AccountBase2CashController(Lazy<IBaseGridControllerHelper<AccountBase2Cash, long>> gridControllerHelper)
 		: BaseReadOnlyController<AccountBase2Cash, long, AccountBase2CashIndexModel, ConfiguredCardModel<AccountBaseViewModelConfigurator>, AccountRights>(gridControllerHelper)
 	{}

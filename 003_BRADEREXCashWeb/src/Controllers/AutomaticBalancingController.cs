@@ -41,7 +41,7 @@ namespace BRADEREX.Cash.Web.Controllers {
 	/// configuration and saving must keep using the same pair.
 	/// </summary>
 	[DisplayEntityName("AutomaticBalancing", typeof(SR))]
-	[ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.User, false, null,
+	[ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.None, false, null,
 	suffix: AutomaticBalancingController.SUFFIX, day: 5)]
 	public class AutomaticBalancingController :
 		BaseConfiguredFilterController<BalancingTransfer, long, AutomaticBalancingFilter, AutomaticBalancingFilterVMComfigurator, AutomaticBalancingRights> {

@@ -43,8 +43,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Контроллер для детального обзора оборотов по банку в разрезе плановых операций (Виды документов) - 2
     /// </summary>
     [QFSyncWithRowFiltering(false)]
-    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.Analysis,
-        taskSuffix: CashGridContext.GridTaskSuffixV, navigationOrder: 20)]
+    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.None, order: 20)]
     public class BalanceImpact2BnkVController: BalanceImpact2BnkController<BalanceImpact2BnkIndexModelV>
     {
         public BalanceImpact2BnkVController(System.Lazy<IBaseGridControllerHelper<CashBnkBalanceImpact2I, long>> gridControllerHelper) : base(gridControllerHelper)
@@ -56,8 +55,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Контроллер для детального обзора оборотов по банку в разрезе типов проводок - 2
     /// </summary>
     [QFSyncWithRowFiltering(false)]
-    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.Analysis,
-        taskSuffix: CashGridContext.GridTaskSuffixT, navigationOrder: 21)]
+    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.None, order: 21)]
     public class BalanceImpact2BnkTController : BalanceImpact2BnkController<BalanceImpact2BnkIndexModelT>
     {
         public BalanceImpact2BnkTController(System.Lazy<IBaseGridControllerHelper<CashBnkBalanceImpact2I, long>> gridControllerHelper) : base(gridControllerHelper)

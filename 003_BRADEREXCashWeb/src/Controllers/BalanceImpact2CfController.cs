@@ -43,8 +43,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Контроллер для детального обзора оборотов по статьям в разрезе плановых операций (Видов документов), учитывает прогнозные операции - Forecast - 2
     /// </summary>
     [QFSyncWithRowFiltering(false)]
-    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.Analysis,
-        taskSuffix: CashGridContext.GridTaskSuffixV, navigationOrder: 10)]
+    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.None, order: 10)]
     public class BalanceImpact2CfVController : BalanceImpact2CfController<BalanceImpact2CfIndexModelV>
     {
         public BalanceImpact2CfVController(System.Lazy<IBaseGridControllerHelper<CashFlowBalanceImpact2I, long>> gridControllerHelper) : base(gridControllerHelper)
@@ -56,8 +55,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Контроллер для детального обзора оборотов по статьям в разрезе типов проводок, учитывает прогнозные операции - Forecast - 2
     /// </summary>
     [QFSyncWithRowFiltering(false)]
-    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.Analysis,
-        taskSuffix: CashGridContext.GridTaskSuffixT, navigationOrder: 11)]
+    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.None, order: 11)]
     public class BalanceImpact2CfTController : BalanceImpact2CfController<BalanceImpact2CfIndexModelT>
     {
         public BalanceImpact2CfTController(System.Lazy<IBaseGridControllerHelper<CashFlowBalanceImpact2I, long>> gridControllerHelper) : base(gridControllerHelper)

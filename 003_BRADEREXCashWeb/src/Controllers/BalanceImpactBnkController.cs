@@ -43,8 +43,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Контроллер для детального обзора оборотов по банку в разрезе плановых операций (Виды документов)
     /// </summary>
-    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.Analysis,
-        taskSuffix: CashGridContext.GridTaskSuffixV, navigationOrder: 22)]
+    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.None, order: 22)]
     public class BalanceImpactBnkVController: BalanceImpactBnkController<BalanceImpactBnkIndexModelV>
     {
         public BalanceImpactBnkVController(System.Lazy<IBaseGridControllerHelper<CashBnkBalanceImpactI, long>> gridControllerHelper) : base(gridControllerHelper)
@@ -55,8 +54,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Контроллер для детального обзора оборотов по банку в разрезе типов проводок
     /// </summary>
-    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.Analysis,
-        taskSuffix: CashGridContext.GridTaskSuffixT, navigationOrder: 23)]
+    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.None, order: 23)]
     public class BalanceImpactBnkTController : BalanceImpactBnkController<BalanceImpactBnkIndexModelT>
     {
         public BalanceImpactBnkTController(System.Lazy<IBaseGridControllerHelper<CashBnkBalanceImpactI, long>> gridControllerHelper) : base(gridControllerHelper)

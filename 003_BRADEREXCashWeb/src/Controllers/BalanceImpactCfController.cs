@@ -41,8 +41,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Контроллер для детального обзора оборотов по статьям в разрезе плановых операций (Видов документов), учитывает прогнозные операции - Forecast
     /// </summary>
-    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.Analysis,
-        taskSuffix: CashGridContext.GridTaskSuffixVF, navigationOrder: 12)]
+    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.None, order: 12)]
     public class BalanceImpactCfVFController: BalanceImpactCfController<BalanceImpactCfIndexModelVF>
     {
         public BalanceImpactCfVFController(System.Lazy<IBaseGridControllerHelper<CashFlowBalanceImpactI, long>> gridControllerHelper) : base(gridControllerHelper)
@@ -53,8 +52,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Контроллер для детального обзора оборотов по статьям в разрезе плановых операций (Видов документов), не учитывает прогнозные операции - BeyondForecast
     /// </summary>
-    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.Analysis,
-        taskSuffix: CashGridContext.GridTaskSuffixVB, navigationOrder: 13)]
+    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.None, order: 13)]
     public class BalanceImpactCfVBController : BalanceImpactCfController<BalanceImpactCfIndexModelVB>
     {
         public BalanceImpactCfVBController(System.Lazy<IBaseGridControllerHelper<CashFlowBalanceImpactI, long>> gridControllerHelper) : base(gridControllerHelper)
@@ -65,8 +63,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Контроллер для детального обзора оборотов по статьям в разрезе типов проводок, не учитывает прогнозные операции - BeyondForecast
     /// </summary>
-    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.Analysis,
-        taskSuffix: CashGridContext.GridTaskSuffixTB, navigationOrder: 15)]
+    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.None, order: 15)]
     public class BalanceImpactCfTBController : BalanceImpactCfController<BalanceImpactCfIndexModelTB>
     {
         public BalanceImpactCfTBController(System.Lazy<IBaseGridControllerHelper<CashFlowBalanceImpactI, long>> gridControllerHelper) : base(gridControllerHelper)
@@ -77,8 +74,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Контроллер для детального обзора оборотов по статьям в разрезе типов проводок, учитывает прогнозные операции - Forecast
     /// </summary>
-    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.Analysis,
-        taskSuffix: CashGridContext.GridTaskSuffixTF, navigationOrder: 14)]
+    [ControllerTaskCategory(typeof(BalanceCategoryCash), EntityUsage.None, order: 14)]
     public class BalanceImpactCfTFController : BalanceImpactCfController<BalanceImpactCfIndexModelTF>
     {
         public BalanceImpactCfTFController(System.Lazy<IBaseGridControllerHelper<CashFlowBalanceImpactI, long>> gridControllerHelper) : base(gridControllerHelper)

@@ -28,7 +28,7 @@ using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 
 namespace BRADEREX.Cash.Web.Controllers
 {
-	[ControllerTaskCategory(typeof(PortletCategoryCash), EntityUsage.Both, taskKey: "BANK_ACCOUNT_ANALYSIS", sortOrder: 5)]
+	[ControllerTaskCategory(typeof(PortletCategoryCash), EntityUsage.None, savedConfigSuffix: "BANK_ACCOUNT_ANALYSIS", order: 5)]
 	[DisplayEntityName("BankAccountAnalysis", typeof(SR))]
 	public class BankAccountAnalysisController : BaseConfiguredFilterController<Account2Cash, long, BankAccountAnalysisRptFilter, Models.BankAccountAnalysis.BankAccountAnalysisFilterVMConfigurator, BankAccountAnalysisRptRights>
 	{

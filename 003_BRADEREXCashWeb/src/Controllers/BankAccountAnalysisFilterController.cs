@@ -14,7 +14,7 @@ using ALRIMEX.Web.Main.Controllers.EditController;
 
 namespace BRADEREX.Cash.Web.Controllers
 {
-	[ControllerTaskCategory(typeof(Cash.BL.Modularity.SetupAnalysisCategoryCash), EntityUsage.Both, taskKey: "BANK_ACCOUNT_ANALYSIS", sortOrder: 5)]
+	[ControllerTaskCategory(typeof(Cash.BL.Modularity.SetupAnalysisCategoryCash), EntityUsage.None, savedConfigSuffix: "BANK_ACCOUNT_ANALYSIS", order: 5)]
 	[DisplayEntityName("BankAccountAnalysisFilter", typeof(SR))]
 	public class BankAccountAnalysisFilterController : BaseEditController<BankAccountAnalysisRptFilter, BankAccountAnalysisRptFilter, long, Models.BankAccountAnalysis.BankAccountAnalysisFilterIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Models.BankAccountAnalysis.BankAccountAnalysisFilterCardVMConfigurator>, BankAccountAnalysisRptRights>
 	{

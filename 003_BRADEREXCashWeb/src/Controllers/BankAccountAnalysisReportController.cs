@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// The mask suffix and the filter-saving suffix both use nameof(BANK_ACCOUNT_ANALYSIS), so they
     /// stay the same string.
     /// </summary>
-    [ControllerTaskCategory(typeof(ReportCategoryCash), EntityUsage.Root, localAcceptedMaskSuffix: nameof(BANK_ACCOUNT_ANALYSIS), localAcceptedMaskPriority: 10)]
+    [ControllerTaskCategory(typeof(ReportCategoryCash), EntityUsage.None, savedConfigSuffix: "BANK_ACCOUNT_ANALYSIS", order: 10)]
 	[DisplayEntityName("BankAccountAnalysisReport", typeof(SR))]
 	public class BankAccountAnalysisReportController : BaseReportController<BankAccountAnalysisRptFilter, Account2Cash, BankAccountAnalysisReportFilterViewModelConfigurator,BankAccountAnalysisRptRights>
 	{

@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.Web.Controllers {
     [DisplayEntityName(nameof(SR.BankAccountAnalysisStructure), typeof(SR))]
     [ControllerTaskCategory(
         typeof(SetupAnalysisCategoryCash),
-        EntityUsage.AccountFunctionality,
+        EntityUsage.None,
         false,
         null,
         "BANK_ACCOUNT_ANALYSIS",

@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Hidden category keeps this error list out of the task menu; it is reached only through links
     /// from other screens.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.Any)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible)]
     public class BnkFileEntryLink2CashImportErrorController :
         BaseReadOnlyWithExtentionsController
         <BnkFileEntryLink2CashImportError, long, BnkFileEntryLink2CashImportErrorIndexModel,

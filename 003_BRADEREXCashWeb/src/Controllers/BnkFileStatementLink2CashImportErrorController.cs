@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Hidden from the task menu like the other import error lists; it shares the bank file
     /// statement rights.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.Any)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible)]
     public class BnkFileStatementLink2CashImportErrorController :
         BaseReadOnlyWithExtentionsController
         <BnkFileStatementLink2CashImportError, long, BnkFileStatementLink2CashImportErrorIndexModel,

@@ -15,7 +15,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Hidden category: this statement list is reached only through links from other screens, not
     /// from the task menu.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.Any)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible)]
     public class BnkFileStatementLink2CashVmController : BaseReadOnlyWithExtentionsController
         <BnkFileStatementLink2CashVm, long, BnkFileStatementLink2CashVmIndexModel, ConfiguredCardModel<BnkFileStatementLink2CashVmConfigurator>, BnkFileStatementRights>
     {

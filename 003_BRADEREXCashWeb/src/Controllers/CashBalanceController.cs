@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.Web.Controllers
 {
     [DisplayEntityName("CashBalance", typeof(SR))]
     [ControllerTaskCategory(typeof(PortletCategoryCash),
-        EntityUsage.All, false, null, "CASH_BALANCE_CHART", 3)]
+        EntityUsage.AllPossible, false, null, "CASH_BALANCE_CHART", 3)]
     public class
       CashBalanceController : BasePortletController<CashFlow, long, CashBalanceChartDto,
         CashBalanceModel, CashGridFilter, CashBalanceFilterModel, CashBalanceChartStructure,

@@ -19,7 +19,7 @@ using System.Linq;
 
 namespace BRADEREX.Cash.Web.Controllers
 {
-	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.EditPageAndAccess, entityPathSuffix: "CASH_BALANCE_CHART", priority: 3)]
+	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.None, savedConfigSuffix: "CASH_BALANCE_CHART", order: 3)]
 	[DisplayEntityName("CashBalanceFilter", typeof(SR))]
 	public class CashBalanceFilterController : BaseEditController<CashGridFilter, CashGridFilter, long, CashBalanceFilterIndexModel, ConfiguredCardModel<CashBalanceFilterViewModelConfigurator>, CashBalancePortletRights>
 	{

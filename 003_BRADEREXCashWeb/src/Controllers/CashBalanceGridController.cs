@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.Web.Controllers
 	/// Контроллер грида баланса
 	/// </summary>
     [DisplayEntityName("BalanceAnalysisGrid", typeof(SR))]
-	[ControllerTaskCategory(typeof(PortletCategoryCash), EntityUsage.Any, false, null, "CASH_BALANCE_GRID", 1)]
+	[ControllerTaskCategory(typeof(PortletCategoryCash), EntityUsage.AllPossible, false, null, "CASH_BALANCE_GRID", 1)]
     public class CashBalanceGridController : BaseCashGridController<CashBalanceQFModel, CashBalanceLedgerModel, CashBalanceGridModel>
 	{
 		/// <summary>

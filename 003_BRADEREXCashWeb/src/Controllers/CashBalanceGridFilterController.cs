@@ -25,8 +25,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// setup task.
     /// </summary>
     [DisplayEntityName("BalanceAnalysisGridFilter", typeof (SR))]
-    [ControllerTaskCategory(typeof (SetupAnalysisCategoryCash), EntityUsage.Setup,
-        dashboardPath: CashGridContext.GroupId)]
+    [ControllerTaskCategory(typeof (SetupAnalysisCategoryCash), EntityUsage.None)]
     public class CashBalanceGridFilterController :
         BaseEditController<CashGridFilter, CashGridFilter, long, CashBalanceGridFilterIndexModel,
             ConfiguredCardModel<CashBalanceGridFilterViewModelConfigurator>, CashGridRights>

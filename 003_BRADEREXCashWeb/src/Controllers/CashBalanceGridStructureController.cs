@@ -21,8 +21,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Edit card for cash balance grid structures, listed second in the cash grid setup group.
     /// </summary>
     [DisplayEntityName("BalanceAnalysisGridStructure", typeof (SR))]
-    [ControllerTaskCategory(typeof (SetupAnalysisCategoryCash), EntityUsage.Setup,
-        dashboardPath: CashGridContext.GroupId, navigationOrder: 2)]
+    [ControllerTaskCategory(typeof (SetupAnalysisCategoryCash), EntityUsage.None, order: 2)]
     public class CashBalanceGridStructureController :
         BaseEditController<CashGridStructure, CashGridStructureVM, long, CashBalanceGridStructureIndexModel,
             ConfiguredCardModel<CashBalanceGridStructureViewModelConfigurator>, CashGridRights>

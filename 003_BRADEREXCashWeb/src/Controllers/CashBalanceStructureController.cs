@@ -17,7 +17,7 @@ using ALRIMEX.Web.Main.Models.CustomCellTemplates;
 
 namespace BRADEREX.Cash.Web.Controllers
 {
-	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.EditPageAndAccess, entityPathSuffix: "CASH_BALANCE_CHART", priority: 4)]
+	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.None, savedConfigSuffix: "CASH_BALANCE_CHART", order: 4)]
 	[DisplayEntityName("CashBalanceStruct", typeof(SR))]
 	public class CashBalanceStructureController : BaseEditController<CashBalanceChartStructure, CashBalanceChartStructure, long, CashBalanceChartIndexModel, ConfiguredCardModel<CashBalanceChartStructureVmConfigurator>, CashBalancePortletRights>
 	{

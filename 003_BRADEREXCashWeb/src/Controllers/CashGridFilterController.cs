@@ -29,7 +29,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Filter of the cash grid
     /// </summary>
     [DisplayEntityNameAttribute("CashGridFilter", typeof(BRADEREX.Cash.BL.SR))]
-    [ControllerTaskCategoryAttribute(typeof(OtherSetupCategory), EntityUsage.Edit, false, null, "CASH_GRID", 41 )]
+    [ControllerTaskCategoryAttribute(typeof(OtherSetupCategory), EntityUsage.None, false, null, "CASH_GRID", 41 )]
     [AuthorizeAttribute]
     public class CashGridFilterController : BaseEditController<CashGridFilter, CashGridFilter, long, CashGridFilterIndexModel, ConfiguredCardModel<CashGridFilterViewModelConfigurator>, BRADEREX.Cash.BL.Data.CashGridRights> 
     {

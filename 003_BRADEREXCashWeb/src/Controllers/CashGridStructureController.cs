@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.Web.Controllers {
     /// Contoller for configuring cash grid
     /// </summary>
     [DisplayEntityNameAttribute("CashGridStructure", typeof(BRADEREX.Cash.BL.SR))]
-    [ControllerTaskCategoryAttribute(typeof(OtherSetupCategory), EntityUsage.Edit, false, null, "CASH_GRID", 42 )]
+    [ControllerTaskCategoryAttribute(typeof(OtherSetupCategory), EntityUsage.None, false, null, "CASH_GRID", 42 )]
     public class CashGridStructureController : BaseEditController<CashGridStructure, CashGridStructureVM, long, CashGridStructureIndexModel, ConfiguredCardModel<CashGridStructureViewModelConfigurator>, CashGridRights> {
         /// <summary>
         /// ctor

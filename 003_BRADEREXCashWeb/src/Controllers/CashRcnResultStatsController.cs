@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Portlet with reconciliation result statistics
     /// </summary>
     [DisplayEntityNameAttribute("RcnResStats", typeof(BRADEREX.Cash.BL.SR))]
-    [ControllerTaskCategoryAttribute( typeof(PortletCategoryCash), EntityUsage.Edit, false, null, "CSH_RCN_RES_STATS", 30 )]
+    [ControllerTaskCategoryAttribute( typeof(PortletCategoryCash), EntityUsage.None, false, null, "CSH_RCN_RES_STATS", 30 )]
     public class CashRcnResultStatsController : BasePortletController<RcnBnkFlowResult, long, CashRcnResultStatsDto, CashRcnResultStatsModel, CashRcnResultStatsFilter, CashRcnResultStatsFilterModel, CashRcnResultStatsStructure,
         CashRcnResultStatsRights>
     {

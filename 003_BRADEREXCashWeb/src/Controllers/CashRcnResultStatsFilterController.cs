@@ -16,7 +16,7 @@ using Model = BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet.CashRcnResultSt
 
 namespace BRADEREX.Cash.Web.Controllers
 {
-	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.All, false, null, "CSH_RCN_RES_STATS", 30)]
+	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, null, "CSH_RCN_RES_STATS", 30)]
 	public class CashRcnResultStatsFilterController : BaseEditController<CashRcnResultStatsFilter, CashRcnResultStatsFilter, long, Model,
 		ConfiguredCardModel<CashRcnResultStatsFilterVmConfigurator>, CashRcnResultStatsRights>
 	{

@@ -15,7 +15,7 @@ using BRADEREX.Cash.BL.Data.Portlets.Reconciliation;
 namespace BRADEREX.Cash.Web.Controllers
 {
 	[DisplayEntityName("RcnResStatsStructure", typeof(SR))]
-	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.All, false, null, "CSH_RCN_RES_STATS", 31)]
+	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, null, "CSH_RCN_RES_STATS", 31)]
 	public class CashRcnResultStatsStructureController : BaseEditController<CashRcnResultStatsStructure, CashRcnResultStatsStructure, long, BaseEntityUnboundStructureIndexModel<RcnBnkFlowResult, CashRcnResultStatsStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<CashRcnResultStatsStructure>>, CashRcnResultStatsRights>
 	{
 		public CashRcnResultStatsStructureController(Lazy<IBaseEditControllerHelper<CashRcnResultStatsStructure, CashRcnResultStatsStructure, long>> filterControllerHelper) :

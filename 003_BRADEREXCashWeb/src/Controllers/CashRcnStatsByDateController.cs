@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Контроллер по Статистике распределения по <see cref="CashRcnStatsByDateStructure"/>
     /// </summary>
     [DisplayEntityName(nameof(SR.CashRcnStatsByDate), typeof(SR))]
-    [ControllerTaskCategory(typeof(PortletCategoryCash), EntityUsage.All, false, null, "CASH_RCN_STATS_BY_DATE", 20)]
+    [ControllerTaskCategory(typeof(PortletCategoryCash), EntityUsage.AllPossible, false, null, "CASH_RCN_STATS_BY_DATE", 20)]
     public class CashRcnStatsByDateController :
         BasePortletController
             <

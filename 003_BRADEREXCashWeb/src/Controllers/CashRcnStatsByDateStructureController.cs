@@ -18,7 +18,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// Настройки структуры редактирования для <see cref="CashRcnStatsByDateStructure"/>
     /// </summary>
     [DisplayEntityName(nameof(SR.CashRcnStatsByDateStructure), typeof(SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.All, false, null, "CASH_RCN_STATS_BY_DATE", 21)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, null, "CASH_RCN_STATS_BY_DATE", 21)]
     public class CashRcnStatsByDateStructureController : BaseEditController
         <
             CashRcnStatsByDateStructure,

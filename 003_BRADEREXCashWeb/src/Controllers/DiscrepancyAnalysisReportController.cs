@@ -21,7 +21,7 @@ using ALRIMEX.Web.Main.Models.TaskModel;
 
 namespace BRADEREX.Cash.Web.Controllers
 {
-	[ControllerTaskCategory(typeof(ReportCategoryCash), EntityUsage.Both, taskKey: DiscrepancyAnalysisReportController.SUFFIX, sortOrder: 11)]
+	[ControllerTaskCategory(typeof(ReportCategoryCash), EntityUsage.None, savedConfigSuffix: DiscrepancyAnalysisReportController.SUFFIX, order: 11)]
 	[DisplayEntityName("DiscrepancyAnalysisReport", typeof(SR))]
 	public class DiscrepancyAnalysisReportController : BaseReportController<DiscrepancyAnalysisRptFilter, Account2Cash, Models.Reports.DiscrepancyAnalysisReportFilterViewModelConfigurator, DiscrepancyAnalysisRptRights>
 	{

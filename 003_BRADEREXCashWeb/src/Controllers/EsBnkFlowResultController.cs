@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Класс-контроллер для представления результатов выполнения ручной сверки по флоу в формате Es
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.SubModule | EntityUsage.PopupComponent, localAcceptedMaskSuffix: "*")]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None, savedConfigSuffix: "*")]
     public class EsBnkFlowResultController : BaseRcnBnkFlowResultController
     {
         /// <summary>

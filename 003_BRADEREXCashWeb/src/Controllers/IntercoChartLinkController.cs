@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.Web.Controllers {
 	/// </summary>
 	[ControllerTaskCategory(
 		typeof(HiddenCategory),
-		MiroLin.BL.EntityUsage.EntityUsage.Edit,
+		MiroLin.BL.EntityUsage.None.Edit,
 		false,
 		null,
 		"*",

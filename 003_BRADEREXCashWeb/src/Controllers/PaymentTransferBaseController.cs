@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Hidden category, so this controller does not appear in menus for any process.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllProcesses)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible)]
     public class PaymentTransferBaseController :
         BaseEditController<PaymentTransferBase, PaymentTransferBase, long, PaymentTransferBaseIndexModel, ConfiguredCardModel<PaymentTransferBaseVMConfigurator>, AllRights>
     {

@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
     /// Hidden category, so this controller is reached from the entry search task, not the menu. It
     /// serves the bank transaction side of that search.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.TaskFromMenu)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None)]
     public class EsRcnBankTransactionController : BaseRcnBankTransactionController<EsRcnBankTransactionIndexModel, EntrySearchRcnBnkFlowStatement>
     {
         public EsRcnBankTransactionController(Lazy<IBaseEditControllerHelper<BankTransaction, BankTransaction, long>> controllerHelper)

@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
     /// Hidden category, so it is reached from the entry search task rather than the menu. It serves
     /// the cash flow side of that search.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.TaskFromMenu)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None)]
     public class EsRcnCashFlowController : BaseRcnCashFlowStatementController<EsRcnCashFlowIndexModel, EntrySearchRcnBnkFlowStatement>
     {
         public EsRcnCashFlowController(Lazy<IBaseEditControllerHelper<CashFlow, CashFlow, long>> controllerHelper)

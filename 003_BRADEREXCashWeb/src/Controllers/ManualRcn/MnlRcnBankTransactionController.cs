@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
     /// Hidden category, so it is opened from the manual reconciliation task, not the menu. It
     /// serves the bank transaction side of that screen.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.TaskFromMenu)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None)]
     public class MnlRcnBankTransactionController : BaseRcnBankTransactionController<MnlRcnBankTransactionIndexModel, ManualRcnBnkFlowStatement>
     {
         public MnlRcnBankTransactionController(Lazy<IBaseEditControllerHelper<BankTransaction, BankTransaction, long>> controllerHelper)

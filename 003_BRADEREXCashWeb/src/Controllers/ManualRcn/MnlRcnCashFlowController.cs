@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
     /// Hidden category, opened from the manual reconciliation task rather than the menu. It serves
     /// the cash flow side of that screen.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.TaskFromMenu)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None)]
     public class MnlRcnCashFlowController : BaseRcnCashFlowStatementController<MnlRcnCashFlowIndexModel, ManualRcnBnkFlowStatement>
     {
         public MnlRcnCashFlowController(Lazy<IBaseEditControllerHelper<CashFlow, CashFlow, long>> controllerHelper)

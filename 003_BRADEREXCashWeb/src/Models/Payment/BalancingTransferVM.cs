@@ -20,22 +20,15 @@ namespace BRADEREX.Cash.Web.Models.Payment
     public class BalancingTransferVM : BalancingTransfer, IViewModel<BalancingTransfer>, IEditableCashFlowsGeneratorVM, IPaymentTransferBaseVM, IPaymentTransferBaseOriginVM, IIntercoVM, IEntityCreatedByTemplateVM, IVMWithConversion, IEntityWithCurrencyConversionVM
     {
         public MiroLin.BL.IEntity Owner { get; set; }
-        [OrphanIgnore]
         public bool Default { get; set; } = true;
-        [OrphanIgnore]
         public bool UseVMValidationOnModelBind { get; set; } = true;
-        [OrphanIgnore]
         public bool WithExtenders { get; set; } = true;
 
 
         // Begin DropDowns
-        [OrphanIgnore]
         public long? DebIDFilterId { get; set; }
-        [OrphanIgnore]
         public long? CreIDFilterId { get; set; }
-        [OrphanIgnore]
         public Models.Intercompany.IntercoPaymentChartModel ChartModel { get; set; }
-        [OrphanIgnore]
         public string[] VirtualAccs { get; set; }
         // End DropDowns
 
@@ -56,12 +49,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
         /// CntrvAmount further down.
         /// </summary>
         public decimal CntrvAmountCre { get => Properties.CntrvAmountCre; set => Properties.CntrvAmountCre = value; }
-        [OrphanIgnore]
-        [DataIgnore]
         public bool CntrvIsDebitCre { get; set; }
 
-        [OrphanIgnore]
-        [DataIgnore]
         public GeneralSetup.BL.TrxDirection CntrvDirectionCre { get; set; }
         #endregion CntrvProperties
 
@@ -81,12 +70,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
         /// Direction flags are marked DataIgnore and OrphanIgnore and live only on the form model;
         /// they start as debit and are not read from or written to Properties here.
         /// </summary>
-        [OrphanIgnore]
-        [DataIgnore]
         public bool TrnIsDebit { get; set; } = true;
 
-        [OrphanIgnore]
-        [DataIgnore]
         public GeneralSetup.BL.TrxDirection TrnDirection { get; set; } = GeneralSetup.BL.TrxDirection.Debit;
 
         #endregion TrnPropierties
@@ -94,23 +79,15 @@ namespace BRADEREX.Cash.Web.Models.Payment
         #region OriginProperties
         public PaymentTransferCashFlowOrigin Origin { get; set; }
 
-        [OrphanIgnore]
-        [DataIgnore]
         public string CfOriginDescription { get; set; }
         public TreasuryZBAOrigin TransactionType { get => Properties.TransactionType; set => Properties.TransactionType = value; }
-        [OrphanIgnore]
-        [DataIgnore]
         public string TransactionTypeDescription { get; set; }
         #endregion OriginProperties
 
         #region CntrvPropierties
         public decimal CntrvAmount { get => ((TransactionProperties)Properties).CntrvAmount; set => ((TransactionProperties)Properties).CntrvAmount = value; }
-        [OrphanIgnore]
-        [DataIgnore]
         public bool CntrvIsDebit { get; set; } = true;
 
-        [OrphanIgnore]
-        [DataIgnore]
         public GeneralSetup.BL.TrxDirection CntrvDirection { get; set; } = GeneralSetup.BL.TrxDirection.Debit;
         #endregion CntrvPropierties
 
@@ -122,7 +99,6 @@ namespace BRADEREX.Cash.Web.Models.Payment
         /// EconomicType and FeeAcc are plain auto-properties, not forwarded to Properties, so they
         /// only hold what mapping or binding sets on this object.
         /// </summary>
-        [OrphanIgnore]
         public GeneralSetup.BL.EconomicType.EconomicType EconomicType { get; set; }
         /// <summary>
         /// Country is also a plain auto-property, but it carries no OrphanIgnore attribute.
@@ -135,15 +111,12 @@ namespace BRADEREX.Cash.Web.Models.Payment
         public string Route { get => Properties.Route; set => Properties.Route = value; }
         public string VirtualRoute { get => Properties.VirtualRoute; set => Properties.VirtualRoute = value; }
         public BL.Setup.Payment.AllocationOfFeesType AllocationOfFees { get => ((PaymentTransferBaseProperties)Properties).AllocationOfFees; set => ((PaymentTransferBaseProperties)Properties).AllocationOfFees = value; }
-        [OrphanIgnore]
         public BL.Setup.Account2Cash FeeAcc { get; set; }
         public GeneralSetup.BL.BankAccountIdentifierC FeeAccID { get => ((PaymentTransferBaseProperties)Properties).FeeAccID; set => ((PaymentTransferBaseProperties)Properties).FeeAccID = value; }
-        [OrphanIgnore]
         public long? FeeAccIDFilterId { get; set; }
 
         #endregion PropertiesBank
 
-        [OrphanIgnore]
         public EntityTemplateIdentificationVM EntityTemplateIdentification { get; set; }
 
         /// <summary>

@@ -28,9 +28,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
 
         public IEntity Owner { get; set; }
 
-        [NoBind]
         public long? DebIDFilterId { get; set; }
-        [NoBind]
         public long? CreIDFilterId { get; set; }
 
         public string FormatJson { get; set; }
@@ -72,7 +70,6 @@ namespace BRADEREX.Cash.Web.Models.Payment
         public AllocationOfFeesType AllocationOfFees { get { return base.Properties.AllocationOfFees; } set { base.Properties.AllocationOfFees = value; } }
         public Account2Cash FeeAcc { get; set; }
         public BankAccountIdentifierC FeeAccID { get { return base.Properties.FeeAccID; } set { base.Properties.FeeAccID = value; } }
-        [NoBind]
         public long? FeeAccIDFilterId { get; set; }
 
         public HashSet<CashFlowModel> CashFlowsModel { get; set; }
