@@ -18,7 +18,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
     /// from the entity, so members not ignored here map by name in both directions.
     /// </summary>
     public class PaymentTransferBaseProfile<TEntity, TParticipants, TProperties, TViewModel> : EditableCashFlowsGeneratorProfile<TEntity, TViewModel>
-        where TEntity : PaymentTransferBase<TParticipants, TProperties>, EntityLifecycleMessages.IEntityLifecycle
+        where TEntity : PaymentTransferBase<TParticipants, TProperties>, BRADEREX.Cash.BL.Data.Payment.EntityLifecycleMessages.IEntityLifecycle
         where TParticipants : PaymentTransferBaseParticipants, new()
         where TProperties : PaymentTransferBaseProperties, new()
         where TViewModel : TEntity, IViewModel, IPaymentTransferBaseVM, IPaymentTransferPropertiesBase, IEditableCashFlowsGeneratorVM, IPaymentTransferBaseOriginVM, IVMWithConversion

@@ -23,7 +23,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPr
 
 namespace BRADEREX.Cash.Web.Models.Payment {
     public abstract partial class PaymentTransferBaseVMConfigurator<TEntity, TViewModel, TParticipants, TProperties, TAcc, TCreditAcc, TCreditAccIdentifier> : EditableCashFlowGeneratorVmConfigurator<TViewModel>
-        where TEntity : PaymentTransferBase<TParticipants, TProperties>, EntityLifecycleMessages.IEntityLifecycle, new()
+        where TEntity : PaymentTransferBase<TParticipants, TProperties>, BRADEREX.Cash.BL.Data.Payment.EntityLifecycleMessages.IEntityLifecycle, new()
         where TViewModel : TEntity, IEntity<long>, IViewModel<TEntity>, IPaymentTransferBaseVM, IPaymentTransferPropertiesBase, IEditableCashFlowsGeneratorVM, IPaymentTransferBaseOriginVM, new()
         where TParticipants : PaymentTransferBaseParticipants, IParticapants<TAcc, TCreditAcc, TCreditAccIdentifier>, new()
         where TProperties: PaymentTransferBaseProperties, new()

@@ -9,7 +9,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
     /// </summary>
     /// <typeparam name="TPaymentTransfer">тип платежного поручения</typeparam>
     public class ViewPaymentTransferBaseForBatch<TPaymentTransfer, TParticipants, TProperties> : BasePredefinedView<TPaymentTransfer, EntityViewParameters> where TParticipants : PaymentTransferBaseParticipants, new() where TProperties : PaymentTransferBaseProperties, new()
-        where TPaymentTransfer : PaymentTransferBase<TParticipants, TProperties>, EntityLifecycleMessages.IEntityLifecycle
+        where TPaymentTransfer : PaymentTransferBase<TParticipants, TProperties>, BRADEREX.Cash.BL.Data.Payment.EntityLifecycleMessages.IEntityLifecycle
     {
         #region Constructors
 

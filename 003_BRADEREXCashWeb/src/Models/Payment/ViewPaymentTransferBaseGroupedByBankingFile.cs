@@ -10,7 +10,7 @@ using MiroLin.BL;
 namespace BRADEREX.Cash.Web.Models.Payment
 {
     public class ViewPaymentTransferBaseGroupedByBankingFile<TPaymentTransfer, TParticipants, TProperties> : BasePredefinedView<TPaymentTransfer, EntityViewParameters>
-            where TPaymentTransfer : PaymentTransferBase<TParticipants, TProperties>, EntityLifecycleMessages.IEntityLifecycle
+            where TPaymentTransfer : PaymentTransferBase<TParticipants, TProperties>, BRADEREX.Cash.BL.Data.Payment.EntityLifecycleMessages.IEntityLifecycle
             where TParticipants : PaymentTransferBaseParticipants, new()
             where TProperties : PaymentTransferBaseProperties, new()
     {
