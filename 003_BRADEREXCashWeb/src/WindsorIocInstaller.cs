@@ -10,7 +10,7 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Accounts;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using MiroLin.BL.AutoMapper;
-using MiroLin.BL.Model;
+using static MiroLin.BL.Model;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
@@ -33,117 +33,117 @@ namespace BRADEREX.Cash.Web
                 throw new ArgumentNullException("container");
             // Controller component names are prefixed with this area name so that entities with
             // the same type name in other modules do not collide in the container.
-            var moduleAreaName = Core.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(GetType());
+            var moduleAreaName = MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(GetType());
 
             // Each controller is exposed both as a controller and as a security configurator, so
             // the functional rights setup can find it through the second service. Transient
             // lifestyle gives a new instance per resolve, as MVC expects one controller per
             // request.
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfVFController))
                 .Named((typeof (Web.Controllers.BalanceImpactCfVFController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfVBController))
                 .Named((typeof (Web.Controllers.BalanceImpactCfVBController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfTBController))
                 .Named((typeof (Web.Controllers.BalanceImpactCfTBController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfTFController))
                 .Named((typeof (Web.Controllers.BalanceImpactCfTFController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // Generic edit controllers are named after the entity type rather than the controller
             // type, so routing finds the screen by entity name.
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<FlowCode, FlowCode, int, Web.Models.FlowCodeIndexModel, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.FlowCodeVmConfigurator>, FlowCodeRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<FlowCode, FlowCode, int, Web.Models.FlowCodeIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.FlowCodeVmConfigurator>, FlowCodeRights>))
                 .Named((typeof(FlowCode)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<FlowSubcategory, FlowSubcategory, int, Web.Models.FlowSubcategoryIndexModel, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.FlowSubcategoryViewModelConfigurator>, FlowSubcategoryRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<FlowSubcategory, FlowSubcategory, int, Web.Models.FlowSubcategoryIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.FlowSubcategoryViewModelConfigurator>, FlowSubcategoryRights>))
                 .Named((typeof(FlowSubcategory)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<FlowCategory, FlowCategory, int, Web.Models.FlowCategoryIndexModel, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.FlowCategoryViewModelConfigurator>, FlowCategoryRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<FlowCategory, FlowCategory, int, Web.Models.FlowCategoryIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.FlowCategoryViewModelConfigurator>, FlowCategoryRights>))
                 .Named((typeof(FlowCategory)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // Custom controllers keyed by their entity type, not by the controller class, unlike
             // the balance impact controllers above.
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof(Web.Controllers.CashFlowController))
                 .Named((typeof(BL.Data.CashFlow)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof(Web.Controllers.BankTransactionController))
                 .Named((typeof(BL.Data.BankTransaction)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // Wrapped with the functional rights interceptor so calls on the helper pass through
             // the rights check; the fixed name is what consumers use to pick this helper.
-            container.Register(FunctionalRightsAOPInterceptorExt.FunctionalRightsAOPInterceptor<Core.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long,BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long,BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>
-               (Component.For<Core.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long, BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long, BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>().ImplementedBy(typeof(Web.Helpers.RcnBnkFlowResultControllerHelper)).Named("CSRcnBnkFlowResultControllerHelper").LifestyleTransient()));
+            container.Register(FunctionalRightsAOPInterceptorExt.FunctionalRightsAOPInterceptor<MiroLin.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long,BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long,BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>
+               (Component.For<MiroLin.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long, BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long, BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>().ImplementedBy(typeof(Web.Helpers.RcnBnkFlowResultControllerHelper)).Named("CSRcnBnkFlowResultControllerHelper").LifestyleTransient()));
 
 
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CashGridCode, CashGridCode, string, Web.Models.CashGridCodeIndexModel, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.CashGridCodeViewModelConfigurator>, BL.Setup.CashGridCodeRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CashGridCode, CashGridCode, string, Web.Models.CashGridCodeIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.CashGridCodeViewModelConfigurator>, BL.Setup.CashGridCodeRights>))
                 .Named((typeof(CashGridCode)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof(Web.Controllers.CashRcnEngineStatController))
                 .Named((typeof(CashRcnEngineStat)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<Core.Web.ViewModels.IViewModel<BL.Data.BnkFileEntryLink2Cash>>()
+            container.Register(Component.For<MiroLin.Web.ViewModels.IViewModel<BL.Data.BnkFileEntryLink2Cash>>()
                 .ImplementedBy<Web.Models.BnkFileEntryLink2CashVm>()
                 .Named("BnkFileEntryLink2CashVm").LifestyleTransient());
-            container.Register(Component.For<Core.Web.ViewModels.IViewModel<BL.Data.BnkFileStatementLink2Cash>>()
+            container.Register(Component.For<MiroLin.Web.ViewModels.IViewModel<BL.Data.BnkFileStatementLink2Cash>>()
                 .ImplementedBy<Web.Models.BnkFileStatementLink2CashVm>()
                 .Named("BnkFileStatementLink2CashVm").LifestyleTransient());
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CashDiscrepancyLimit, CashDiscrepancyLimit, short, Web.Models.CashDiscrepancyLimitIndexModel, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.CashDiscrepancyLimitViewModelConfigurator>, CashDiscrepancyLimitRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CashDiscrepancyLimit, CashDiscrepancyLimit, short, Web.Models.CashDiscrepancyLimitIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.CashDiscrepancyLimitViewModelConfigurator>, CashDiscrepancyLimitRights>))
                 .Named((typeof(CashDiscrepancyLimit)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // Edit controller whose view model differs from the entity; mapping between the two is
             // required for the screen to load and save.
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<BL.Setup.Payment.TransactionLimits, Web.Models.Setup.Payment.TransactionLimitsVM, short, Web.Models.Setup.Payment.TransactionLimitsIndexModel, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.Payment.TransactionLimitsVMconfigurator>, BL.Setup.Payment.TransactionLimitsRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<BL.Setup.Payment.TransactionLimits, Web.Models.Setup.Payment.TransactionLimitsVM, short, Web.Models.Setup.Payment.TransactionLimitsIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.Payment.TransactionLimitsVMconfigurator>, BL.Setup.Payment.TransactionLimitsRights>))
                 .Named((typeof(BL.Setup.Payment.TransactionLimits)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CreditInt, CreditInt, long, Web.Models.InterestTermsBaseIndexModel<CreditInt, InterestRateStepC>, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<CreditInt, InterestRateStepC>>, CreditInterestTermRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CreditInt, CreditInt, long, Web.Models.InterestTermsBaseIndexModel<CreditInt, InterestRateStepC>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<CreditInt, InterestRateStepC>>, CreditInterestTermRights>))
                 .Named((typeof(CreditInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<DebitInt, DebitInt, long, Web.Models.InterestTermsBaseIndexModel<DebitInt, InterestRateStepD>, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<DebitInt, InterestRateStepD>>, DebitInterestTermRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<DebitInt, DebitInt, long, Web.Models.InterestTermsBaseIndexModel<DebitInt, InterestRateStepD>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<DebitInt, InterestRateStepD>>, DebitInterestTermRights>))
                 .Named((typeof(DebitInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<GeneralFeeIdentificationRule, Web.Models.GeneralFeeIdentificationRuleVM, int, Web.Models.GeneralFeeIdentificationRuleIndexModel, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.GeneralFeeIdentificationRuleViewModelConfigurator>, GeneralFeeIdentificationRuleRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<GeneralFeeIdentificationRule, Web.Models.GeneralFeeIdentificationRuleVM, int, Web.Models.GeneralFeeIdentificationRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.GeneralFeeIdentificationRuleViewModelConfigurator>, GeneralFeeIdentificationRuleRights>))
                 .Named((typeof(GeneralFeeIdentificationRule)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CommissionRule, Web.Models.CommissionRuleVM, int, Web.Models.Setup.CommissionRuleIndexModel, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.CommissionRuleViewModelConfigurator>, CommissionRuleRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CommissionRule, Web.Models.CommissionRuleVM, int, Web.Models.Setup.CommissionRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.CommissionRuleViewModelConfigurator>, CommissionRuleRights>))
                 .Named((typeof(CommissionRule)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // The report controller and its file store controller are registered in one call; the
             // file store controller is not forwarded to the security configurator, so it takes no
             // part in fluent security setup.
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof(Main.Controllers.Reporting.BaseBsdReportController<CashBsdReport, CashBsdReport, long, Web.Models.Reports.CashBsdReportIndexModel, Web.Models.Reports.CashBsdReportsCardModel, CashBsdReportFileStore, global::BRADEREX.Cash.BL.Reporting.CashBsdReportRights>))
                 .Named((typeof(CashBsdReport)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient(),
-                Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>()
+                Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>()
                 .ImplementedBy(typeof(Main.Controllers.AttachmentController.BaseFileStoreController<CashBsdReportFileStore, CashBsdReport>))
                 .Named((typeof(CashBsdReportFileStore)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // The three filters share one service type and are told apart only by the grid key
             // passed last; each key must be unique per grid.
-            container.Register(Core.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
+            container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
                 Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
                 .ImplementedBy<Web.Models.CashGrid.FilterCashFlowWith1Currency>(), container, "CASH_GRID"));
 
-            container.Register(Core.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
+            container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
                 Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
                 .ImplementedBy<Web.Models.Balances.CashBalanceGridFilterDefault>(), container, "CASH_BALANCE_GRID"));
 
-            container.Register(Core.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
+            container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
                 Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
                 .ImplementedBy<Web.Controllers.CashBalancePredefinedFilter>(), container, "CASH_BALANCE_CHART"));
 
@@ -165,18 +165,18 @@ namespace BRADEREX.Cash.Web
                 .ImplementedBy<Web.Controllers.CashBalanceCustomCellsConfiguration>()
                 .Named("CashBalanceCustomCellsConfiguration").LifestyleSingleton());
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.ReadOnlyController.BaseReadOnlyController<Web.Models.Payment.BankingFileVM, long, Web.Models.Payment.BankingFileIndexModel, Core.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Payment.BankingFileViewModelConfigurator>, BankingFileRights>))
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.ReadOnlyController.BaseReadOnlyController<Web.Models.Payment.BankingFileVM, long, Web.Models.Payment.BankingFileIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Payment.BankingFileViewModelConfigurator>, BankingFileRights>))
                 .Named((typeof(Web.Models.Payment.BankingFileVM)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<Core.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof(Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<AccountCounterParty2Cash, long, Web.Models.Accounts.AccountCounterParty2CashIndexModel,
-                                               Core.Web.Models.CardModel.ConfiguredCardModel<GeneralSetup.Web.Models.Account.CounterPartyAccountViewModelConfigurator>, GeneralSetup.BL.CounterPartyAccountRights>))
+                                               MiroLin.Web.Models.CardModel.ConfiguredCardModel<GeneralSetup.Web.Models.Account.CounterPartyAccountViewModelConfigurator>, GeneralSetup.BL.CounterPartyAccountRights>))
                 .Named((typeof(AccountCounterParty2Cash)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
 
 
-            container.Register(Component.For<Core.Web.Controllers.BaseController.IIxnedorBaseController>()
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>()
                 .ImplementedBy(typeof(Main.Controllers.AttachmentController.BaseFileStoreController<BL.Data.Exchange.SpotExchangeFileStore, BL.Data.Exchange.SpotExchange>))
                 .Named((typeof(BL.Data.Exchange.SpotExchangeFileStore)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 

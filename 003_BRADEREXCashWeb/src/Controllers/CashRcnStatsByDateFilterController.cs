@@ -15,7 +15,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Контроллер, создающий фильтр статистики распределения по <see cref="CashRcnStatsByDateFilter"/>
     /// </summary>
-    [DisplayEntityName(nameof(SR.CashRcnStatsByDateFilter), typeof(SR))]
+    [DisplayEntityName(nameof(BRADEREX.Cash.BL.SR.CashRcnStatsByDateFilter), typeof(BRADEREX.Cash.BL.SR))]
     public class CashRcnStatsByDateFilterController : BaseEditController
         <
             CashRcnStatsByDateFilter,

@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Настройки структуры редактирования для <see cref="CashRcnStatsByDateStructure"/>
     /// </summary>
-    [DisplayEntityName(nameof(SR.CashRcnStatsByDateStructure), typeof(SR))]
+    [DisplayEntityName(nameof(BRADEREX.Cash.BL.SR.CashRcnStatsByDateStructure), typeof(BRADEREX.Cash.BL.SR))]
     [ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.AllPossible, false, null, "CASH_RCN_STATS_BY_DATE", 21)]
     public class CashRcnStatsByDateStructureController : BaseEditController
         <

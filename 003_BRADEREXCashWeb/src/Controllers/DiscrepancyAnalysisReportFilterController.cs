@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.Web.Controllers
 	/// Placed in the hidden category so it gets no menu entry of its own; it is reached from the
 	/// report screen.
 	/// </summary>
-	[ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.None.Both)]
+	[ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
 	[PrincipalEntityControllerAttribute]
 	public class DiscrepancyAnalysisReportFilterController : BaseReportFilterController<DiscrepancyAnalysisRptFilter, Models.Reports.DiscrepancyAnalysisReportFilterViewModelConfigurator, DiscrepancyAnalysisRptRights>
 	{

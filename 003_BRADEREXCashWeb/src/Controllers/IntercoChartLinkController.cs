@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.Web.Controllers {
 	/// </summary>
 	[ControllerTaskCategory(
 		typeof(HiddenCategory),
-		MiroLin.BL.EntityUsage.None.Edit,
+		MiroLin.BL.EntityUsage.EntityUsage.None,
 		false,
 		null,
 		"*",

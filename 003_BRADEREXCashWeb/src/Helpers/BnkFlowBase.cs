@@ -14,8 +14,8 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 
 namespace BRADEREX.Cash.Web.Helpers
 {
-    [DisplayResource(typeof(BRADEREX.Cash.BL.SR), typeof(Helpers.SR))]
-    [DisplayEntityName("BnkFlowStatement", typeof(Helpers.SR))]
+    [DisplayResource(typeof(BRADEREX.Cash.BL.SR), typeof(SR))]
+    [DisplayEntityName("BnkFlowStatement", typeof(SR))]
     public abstract class BnkFlowBaseStatement : Entity<long>
     {
         /// <summary>
@@ -46,7 +46,7 @@ namespace BRADEREX.Cash.Web.Helpers
             set;
         }
 
-        [Display(Name = "BnkFlowTrnDate", ResourceType = typeof(Helpers.SR))]
+        [Display(Name = "BnkFlowTrnDate", ResourceType = typeof(SR))]
         public virtual DateTime TrnDate
         {
             get;

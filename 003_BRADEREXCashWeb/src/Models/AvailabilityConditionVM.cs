@@ -10,7 +10,7 @@ namespace BRADEREX.Cash.Web.Models
     using MiroLin.BL.Localization;
     using MiroLin.Web.ViewModels;
 
-    [DisplayEntityName("AvailabilityCondition", typeof(SR))]
+    [DisplayEntityName("AvailabilityCondition", typeof(BRADEREX.Cash.BL.SR))]
     public class AvailabilityConditionVM : AvailabilityCondition, IViewModel<AvailabilityCondition>
     {
         public new IEntity Owner { get; set; }

@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
     using BRADEREX.Cash.BL.Data.Payment;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
 
-    [DisplayEntityName("BankingFile", typeof(SR))]
+    [DisplayEntityName("BankingFile", typeof(BRADEREX.Cash.BL.SR))]
     public class BankingFileVM : BankingFile, IViewModel<BankingFile>
     {
         public bool Default { get; set; }

@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
     }
 
     /// <summary>Form model of a payment whose properties stand on the form.</summary>
-    public interface IPaymentTransferPropertiesVM
+    public interface IPaymentTransferPropertiesVM : IVMWithConversion
     {
     }
 
