@@ -42,7 +42,7 @@ namespace BRADEREX.Cash.Web.Controllers {
 	/// </summary>
 	[DisplayEntityName("AutomaticBalancing", typeof(SR))]
 	[ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.None, false, null,
-	suffix: AutomaticBalancingController.SUFFIX, day: 5)]
+	AutomaticBalancingController.SUFFIX, 5)]
 	public class AutomaticBalancingController :
 		BaseConfiguredFilterController<BalancingTransfer, long, AutomaticBalancingFilter, AutomaticBalancingFilterVMComfigurator, AutomaticBalancingRights> {
 

@@ -145,7 +145,7 @@ namespace BRADEREX.Cash.Web.Controllers
         /// </summary>
         /// <returns>Результат действия</returns>
         [DisplayEntityName("CreateByDefaultTemplate", typeof(CoreSR))]
-        [ValidationScope(ValidationScope.AlertArea)]
+        [ValidationScope(ValidationScope.Insert)]
         [ActionTypeActivityLog(ActionType.DataChange)]
         [HtmlFormSettings(SubmitUrlAction = "Create")]
         [ReadOnlyContext]
@@ -170,7 +170,7 @@ namespace BRADEREX.Cash.Web.Controllers
         /// <param name="id">Идентификатор шаблона</param>
         /// <returns></returns>
         [DisplayEntityName("CreateBySelectedTemplate", typeof(CoreSR))]
-        [ValidationScope(ValidationScope.AlertArea)]
+        [ValidationScope(ValidationScope.Insert)]
         [ActionTypeActivityLog(ActionType.DataChange)]
         [HtmlFormSettings(SubmitUrlAction = "Create")]
         [ReadOnlyContext]

@@ -84,8 +84,7 @@ namespace BRADEREX.Cash.Web.Controllers
             return GetDebitBankAccountIdentifier(accountId.Value);
         }
 
-        [DisplayEntityName("CreateBySelectedTemplate", rm: typeof(MiroLin.Web.SR))]
-        [ValidationScope(ValidationScope.None)]
+        [DisplayEntityName("CreateBySelectedTemplate", typeof(MiroLin.Web.SR))]
         [ActionTypeActivityLog(ActionType.UpdateEntity)]
         [ReadOnlyContext]
         [AllowFramesFilter]
