@@ -5,7 +5,6 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Models;
 using BRADEREX.Cash.Web.Models.Balances;
 using BRADEREX.Cash.Web.Models.CashBalancePortlet;
-using BRADEREX.Main.Controllers;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
@@ -18,7 +17,7 @@ using ALRIMEX.Web.Main.Models.CustomCellTemplates;
 
 namespace BRADEREX.Cash.Web.Controllers
 {
-	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.EditPageAndAccess, entityPathSuffix: "CASH_BALANCE_CHART", priority: 4)]
+	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.None, savedConfigSuffix: "CASH_BALANCE_CHART", order: 4)]
 	[DisplayEntityName("CashBalanceStruct", typeof(SR))]
 	public class CashBalanceStructureController : BaseEditController<CashBalanceChartStructure, CashBalanceChartStructure, long, CashBalanceChartIndexModel, ConfiguredCardModel<CashBalanceChartStructureVmConfigurator>, CashBalancePortletRights>
 	{

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using BRADEREX.Cash.BL.Setup.BankSrvcConfig;
 using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.Cash.Web.Helpers;
@@ -17,8 +16,6 @@ using MiroLin.Tools;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Grid.Configurator;
-using MiroLin.Web.Localization;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;
@@ -30,7 +27,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// <summary>
     /// Класс-контроллер для представления результатов выполнения ручной сверки по флоу в формате Es
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.SubModule | EntityUsage.PopupComponent, localAcceptedMaskSuffix: "*")]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None, savedConfigSuffix: "*")]
     public class EsBnkFlowResultController : BaseRcnBnkFlowResultController
     {
         /// <summary>

@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.Procedures;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.BL.Validators;
 using BRADEREX.GeneralSetup.BL;
 using NHibernate;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -16,8 +14,8 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 
 namespace BRADEREX.Cash.Web.Helpers
 {
-    [DisplayResource(typeof(BRADEREX.Cash.BL.SR), typeof(Helpers.SR))]
-    [DisplayEntityName("BnkFlowStatement", typeof(Helpers.SR))]
+    [DisplayResource(typeof(BRADEREX.Cash.BL.SR), typeof(SR))]
+    [DisplayEntityName("BnkFlowStatement", typeof(SR))]
     public abstract class BnkFlowBaseStatement : Entity<long>
     {
         /// <summary>
@@ -48,7 +46,7 @@ namespace BRADEREX.Cash.Web.Helpers
             set;
         }
 
-        [Display(Name = "BnkFlowTrnDate", ResourceType = typeof(Helpers.SR))]
+        [Display(Name = "BnkFlowTrnDate", ResourceType = typeof(SR))]
         public virtual DateTime TrnDate
         {
             get;

@@ -5,15 +5,10 @@ using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.BL.Setup.Account;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using BRADEREX.Cash.BL.Setup.AutoRec.Criterion;
 using BRADEREX.Cash.Web.Helpers;
 using BRADEREX.Cash.Web.Models;
-using BRADEREX.Cash.Web.Models.BankTransactionModels.BankTransactionGridModel;
-using BRADEREX.Cash.Web.Models.CashFlowModels.CashFlowGridModel;
 using BRADEREX.Cash.Web.Models.ManualReconciliation;
-using BRADEREX.Cash.Web.SecurityAccess;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using NHibernate.Linq;
@@ -29,16 +24,10 @@ using MiroLin.Web.Controllers;
 using MiroLin.Web.Models;
 using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Controllers.DialogController;
-using ALRIMEX.Web.Main.Controllers.ManualReconciliation;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Models;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;
-using ALRIMEX.Web.Main.ViewHelper;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
-using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers.ModelHelpersEnums;
-using BRADEREX.Cash.Web.SecurityAccess.ConfigActions.ManualRec;
-using MiroLin.Tools.Threading;
 using ALRIMEX.Web.Main.Localization;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.RecEngine.Helpers;
@@ -51,7 +40,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
     /// arguments tie together the statement type, both side controllers and the info model, and
     /// they must match each other.
     /// </summary>
-    [ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.Menu, Order = 21)]
+    [ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.None, Order = 21)]
     [Authorize]
     [DisplayEntityName("EntrySearch", typeof(SR))]
     public class EntrySearchController : BaseManualRcnController<EntrySearchRcnBnkFlowStatement, EntrySearchRcnBnkFlowStatementIndexModel, EsRcnBankTransactionController, EsRcnBankTransactionIndexModel

@@ -5,14 +5,9 @@ using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.BL.Setup.Account;
 using BRADEREX.Cash.BL.Setup.AutoRec;
-using BRADEREX.Cash.BL.Setup.AutoRec.Criterion;
-using BRADEREX.Cash.BL.Setup.Rec;
 using BRADEREX.Cash.Web.Helpers;
 using BRADEREX.Cash.Web.Models;
-using BRADEREX.Cash.Web.Models.WidgetModels;
-using BRADEREX.Cash.Web.SecurityAccess;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
@@ -22,25 +17,14 @@ using MiroLin.Web;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Modularity;
-using MiroLin.Web.ViewHelper.Html5Grid;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Controllers.DialogController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using ALRIMEX.Web.Main.Models.EntryOriginModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
-using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers.ModelHelpersEnums;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.Models.WidgetModels;
 using BRADEREX.Cash.Web.Models.ManualReconciliation;
-using ALRIMEX.Web.Main.ViewHelper;
-using ALRIMEX.Web.Main.Controllers.ManualReconciliation;
-using BRADEREX.Cash.Web.Models.BankTransactionModels.BankTransactionGridModel;
-using BRADEREX.Cash.Web.Models.CashFlowModels.CashFlowGridModel;
 using System.Linq;
-using BRADEREX.Cash.Web.SecurityAccess.ConfigActions.ManualRec;
-using BRADEREX.Cash.Web.Models.AccountModels.AccountGridModel;
 using ALRIMEX.Web.Main.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Comments;
@@ -54,7 +38,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
     /// Menu order 20 puts this screen before entry search at 21. The generic arguments must stay
     /// consistent with the Mnl side controllers and CashManualRcnInfoModel.
     /// </summary>
-    [ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.Menu, Order = 20)]
+    [ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.None, Order = 20)]
     [Authorize]
     [DisplayEntityName("ManualRcn", typeof(SR))]
     public class ManualRcnController : BaseManualRcnController<ManualRcnBnkFlowStatement, ManualRcnBnkFlowStatementIndexModel, MnlRcnBankTransactionController,

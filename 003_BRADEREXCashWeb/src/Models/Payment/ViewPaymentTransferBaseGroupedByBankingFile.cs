@@ -3,7 +3,6 @@ using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data.Payment;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using BRADEREX.Cash.BL.Sheets.SheetItemTypes;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.BL;
 
@@ -11,7 +10,7 @@ using MiroLin.BL;
 namespace BRADEREX.Cash.Web.Models.Payment
 {
     public class ViewPaymentTransferBaseGroupedByBankingFile<TPaymentTransfer, TParticipants, TProperties> : BasePredefinedView<TPaymentTransfer, EntityViewParameters>
-            where TPaymentTransfer : PaymentTransferBase<TParticipants, TProperties>, EntityLifecycleMessages.IEntityLifecycle
+            where TPaymentTransfer : PaymentTransferBase<TParticipants, TProperties>, BRADEREX.Cash.BL.Data.Payment.EntityLifecycleMessages.IEntityLifecycle
             where TParticipants : PaymentTransferBaseParticipants, new()
             where TProperties : PaymentTransferBaseProperties, new()
     {
