@@ -35,6 +35,7 @@ namespace MiroLin.Tech.BL
             Model.AddGeneralizedTypeRegistration(Component.For(typeof(IEntityProjectionSettingsRepository<>))
                 .ImplementedBy(typeof(EntityProjectionSettingsRepository<>)).LifestyleTransient());
             Model.AddGeneralizedTypeRegistration(Component.For(typeof(IRepositoryExtended<,>)).ImplementedBy(typeof(RepositoryExtended<,>)).PerUsageOperationLifestyle());
+            Model.AddGeneralizedTypeRegistration(Component.For(typeof(Data.DataProcessing<,>)).LifestyleTransient());
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IFunctionalRightDefiner>().If(t => !t.IsGenericTypeDefinition)
                 .WithServiceFromInterface().Configure(c => c.LifestyleSingleton()));
             // The repositories the modules' rights definitions name are the repositories of their entities (all their interfaces).

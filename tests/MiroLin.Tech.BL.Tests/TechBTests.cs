@@ -168,6 +168,28 @@ namespace MiroLin.Tech.BL.Tests
             CollectionAssert.AreEqual(new[] { "A:first", "B:second", "C:kept" }, repo.GetAll().OrderBy(r => r.Code).Select(r => r.Code + ":" + r.Description).ToArray());
             Assert.AreEqual(a.Id.ToString(), model.Items[a.Id.ToString()].ImportResultId);
         }
+        [TestMethod]
+        public void ChartRows_OneRowPerCategory_OrderedWithEachChartsAggregate()
+        {
+            UseTestDb();
+            var repo = IocContainer.Get<IRepository<AttachmentRole, short>>();
+            repo.Update(new[] { new AttachmentRole { Code = "R1", Description = "chart-y" }, new AttachmentRole { Code = "R3", Description = "chart-x" }, new AttachmentRole { Code = "R2", Description = "chart-x" } });
+            var view = new EntityViewParameters { Plot = new EntityViewPlot() };
+            view.AddColumn<AttachmentRole, short>(r => r.Description);
+            view.Plot.SetCategoryAxis<AttachmentRole, short>(r => r.Description);
+            view.Plot.Charts.Add(new EntityViewChartParameters { ValueAxis = PropertyPathInfo.New<AttachmentRole>(r => r.Code), Aggregate = AggregateFunction.Count });
+            view.Plot.Charts.Add(new EntityViewChartParameters { ValueAxis = PropertyPathInfo.New<AttachmentRole>(r => r.Code), Aggregate = AggregateFunction.Max });
+
+            var rows = Data.EntityExtenderHelper.GetWithExtendersForChart(typeof(AttachmentRole), view, null, null);
+
+            string Field(object row, string name) => row.GetType().GetFieldOrRaise(name).GetValue(row)?.ToString();
+            var code = PropertyPathInfo.New<AttachmentRole>(r => r.Code);
+            var mine = rows.Where(r => Field(r, view.CategoryAxisColumn().GetColumnName()).StartsWith("chart-"))
+                .Select(r => Field(r, view.CategoryAxisColumn().GetColumnName()) + ":" + Field(r, EntityExtenderHelperEx.GenerateColumnAlias(code, AggregateFunction.Count))
+                    + ":" + Field(r, EntityExtenderHelperEx.GenerateColumnAlias(code, AggregateFunction.Max)));
+            CollectionAssert.AreEqual(new[] { "chart-x:2:R3", "chart-y:1:R1" }, mine.ToArray());
+        }
+
         private static string NewUserWithPassword(string password)
         {
             UseTestDb();

@@ -1,8 +1,12 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using MiroLin.BL;
+using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 
 namespace MiroLin.Tech.BL.Data
@@ -25,6 +29,69 @@ namespace MiroLin.Tech.BL.Data
                 wrapper.Entity = e;
                 return (object)wrapper;
             }).ToList();
+        }
+
+        private static readonly ConcurrentDictionary<string, Type> _chartRowTypes = new ConcurrentDictionary<string, Type>();
+        private static readonly Lazy<ModuleBuilder> _chartRowsModule = new Lazy<ModuleBuilder>(() =>
+            AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("ChartRows"), AssemblyBuilderAccess.Run).DefineDynamicModule("ChartRows"));
+
+        /// <summary>
+        /// The rows of a server-bound chart: the entities the filter selects (all pages) grouped by the plot's category axis
+        /// (and series axis when set), each chart's value aggregated per group. One row per group, ordered by the category,
+        /// of a type built here whose public fields are named as the chart reads them: the axis columns' names and the
+        /// values' aliases (path and aggregate).
+        /// </summary>
+        public static IReadOnlyList<object> GetWithExtendersForChart(Type entityType, EntityViewParameters viewParams, EntityFilterParameters filterParams,
+            ICalcFieldsConfig calcFieldsConfig)
+        {
+            var processing = (IDataProcessing)IocContainer.Get(typeof(DataProcessing<,>).MakeGenericType(entityType, entityType.GetIdType()));
+            var entities = processing.GetEntitiesByParameters(entityType, viewParams, filterParams, calcFieldsConfig, 1, takeAll: true).result;
+            var category = viewParams.CategoryAxisColumn();
+            var series = viewParams.SeriaAxisColumn();
+            var charts = viewParams.Plot.Charts.Select(c => (Info: c.ValueAxis_Info, c.Aggregate, Name: EntityExtenderHelperEx.GenerateColumnAlias(c.ValueAxis_Info, c.Aggregate))).ToList();
+            var fields = new[] { category, series }.Where(a => a != null).Select(a => (Name: a.GetColumnName(), Type: a.GetColumnType()))
+                .Concat(charts.Select(c => (c.Name, Type: EntityExtenderHelperEx.GetColumnType(c.Info, c.Aggregate, null))))
+                .GroupBy(f => f.Name).Select(g => g.First()).ToList();
+            var rowType = _chartRowTypes.GetOrAdd(string.Join(";", fields.Select(f => f.Name + ":" + f.Type.AssemblyQualifiedName)), _ =>
+            {
+                var builder = _chartRowsModule.Value.DefineType("ChartRow" + Guid.NewGuid().ToString("N"), TypeAttributes.Public);
+                foreach (var field in fields)
+                    builder.DefineField(field.Name, field.Type, FieldAttributes.Public);
+                return builder.CreateType();
+            });
+
+            void Set(object row, string name, object value)
+            {
+                var field = rowType.GetField(name);
+                var type = Nullable.GetUnderlyingType(field.FieldType) ?? field.FieldType;
+                field.SetValue(row, value == null || type.IsInstanceOfType(value) ? value : type == typeof(string) ? value.ToString() : Convert.ChangeType(value, type));
+            }
+
+            return entities.GroupBy(e => (Category: category.GetPropertyPathInfo().GetPropertyValueForEntityObject(e), Series: series?.GetPropertyPathInfo().GetPropertyValueForEntityObject(e)))
+                .OrderBy(g => g.Key.Category).ThenBy(g => g.Key.Series)
+                .Select(g =>
+                {
+                    var row = Activator.CreateInstance(rowType);
+                    Set(row, category.GetColumnName(), g.Key.Category);
+                    if (series != null)
+                        Set(row, series.GetColumnName(), g.Key.Series);
+                    foreach (var chart in charts)
+                    {
+                        var values = g.Select(e => chart.Info.GetPropertyValueForEntityObject(e)).Where(v => v != null).ToList();
+                        Set(row, chart.Name, chart.Aggregate switch
+                        {
+                            AggregateFunction.Count => values.Count,
+                            AggregateFunction.CountDistinct => values.Distinct().Count(),
+                            AggregateFunction.Sum => values.Sum(Convert.ToDecimal),
+                            AggregateFunction.Average => values.Count == 0 ? null : (object)values.Average(Convert.ToDecimal),
+                            AggregateFunction.Max => values.Max(),
+                            AggregateFunction.Min => values.Min(),
+                            // The chart's other aggregates take the group's first value, as its client-side aggregate does.
+                            _ => values.FirstOrDefault()
+                        });
+                    }
+                    return row;
+                }).ToList();
         }
     }
 }
