@@ -8,7 +8,6 @@ namespace ASP
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.Security;
     using System.Web.UI;
@@ -17,7 +16,6 @@ namespace ASP
     using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
 
 #line 4 "..\..\Views\Common\IntercoAccount\IntercoAccountCard.cshtml"
-using MiroLin.Web.PluginInfrastructure;
 
 #line default
 #line hidden

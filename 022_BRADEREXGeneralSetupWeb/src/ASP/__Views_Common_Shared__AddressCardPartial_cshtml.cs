@@ -3,16 +3,8 @@ namespace ASP {
     using System.Web.Mvc.Ajax;
     using System.Web.Security;
     using BRADEREX.GeneralSetup.BL;
-    using BRADEREX.GeneralSetup.BL.Entities;
-    using BRADEREX.GeneralSetup.Web.Models.Common;
-    using BRADEREX.GeneralSetup.Web.Models.General.CommonDataContact;
     using BRADEREX.GeneralSetup.Web;
     using MiroLin.Tech.BL;
-    using MiroLin.Tech.BL.AdHoc;
-    using MiroLin.Tech.BL.AdHoc.Contexts;
-    using MiroLin.Tech.BL.Dao;
-    using MiroLin.Tech.BL.Manageable;
-    using MiroLin.Tech.BL.Utils;
     using MiroLin.Tech.BL.Validation;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;

@@ -3,16 +3,12 @@ using System.Web;
 using System.Web.Mvc;
 using BRADEREX.GeneralSetup.Web.Models.Account;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Helpers;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.ViewModels;
-using NN.Validation.Helpers;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Web.Helpers.Bank;
 using BRADEREX.GeneralSetup.Web.Models.Bank;
-using BRADEREX.GeneralSetup.Web.Models.CompanyRelationModels.Banks;
 
 namespace BRADEREX.GeneralSetup.Web.Controllers
 {

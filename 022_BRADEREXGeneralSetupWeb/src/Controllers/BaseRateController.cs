@@ -6,7 +6,6 @@ using System.Web.Mvc;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Web.JS;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.Modularity;

@@ -8,7 +8,6 @@ using MiroLin.Web.ViewModelConfiguration;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using System;
 using MiroLin.Web.Models;
-using MiroLin.BL.FileSystem;
 using System.Web.Mvc;
 using MiroLin.Tools;
 using MiroLin.Web;

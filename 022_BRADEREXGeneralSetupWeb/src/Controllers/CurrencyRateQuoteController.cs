@@ -5,33 +5,25 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using System.Collections.Generic;
-using BRADEREX.GeneralSetup.BL.BudgetItemSettlementHelpers;
 using Kendo.Mvc;
 using Kendo.Mvc.UI;
 using MiroLin.BL;
-using MiroLin.BL.JoinExpression;
 using MiroLin.BL.Localization;
-using MiroLin.PublicInterfaces.DataNavigation;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.Tools.ComponentModel;
 using MiroLin.Web;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Modularity;
-using ALRIMEX.Web.Lookup.Html;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Controllers.BaseControllers;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
-using ALRIMEX.Web.Main.Modularity;
 using Newtonsoft.Json;
 using ExpressionExtentions = MiroLin.Web.Controllers.Tools.ControllerTools;
 using Newtonsoft.Json.Linq;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
-using ALRIMEX.Web.Main.Controllers.MasterDetailController;
 
 namespace BRADEREX.GeneralSetup.Web.Controllers
 {

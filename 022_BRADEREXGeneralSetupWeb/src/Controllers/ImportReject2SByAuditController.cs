@@ -13,31 +13,17 @@ using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.Logging.UserActivity;
-using MiroLin.Tech.BL.Security.Rights.ImportExport;
-using MiroLin.Tech.BL.Services.Filter;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Describing;
-using MiroLin.Web.Execution;
-using MiroLin.Web.Execution.Result;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.ActionMenu;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.CardModel.CardSettings;
-using MiroLin.Web.Models.CardModel.ViewModelConfiguration;
-using ALRIMEX.Web.Main.Controllers.DescriptorsSetup;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ExtentionController;
-using ALRIMEX.Web.Main.Models.FilterGridModel.ControlCreation;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.Models.ReadOnlyModel.ControlCreation;
 
 using System.Linq;
 
-using MiroLin.BL.Cqrs.Queries;
-using MiroLin.Web.Models.NCache;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Web.Modularity.Metadata;
 using System.Linq.Expressions;
 using System.Collections.Generic;
 

@@ -15,7 +15,6 @@ namespace BRADEREX.GeneralSetup.Web.Models
 	using MiroLin.Web.ViewModelConfiguration.Metadata;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-	using BL;
 
 	#endregion
 

@@ -1,7 +1,6 @@
 namespace BRADEREX.GeneralSetup.Web.Models.Account
 {
 	using BRADEREX.GeneralSetup.BL;
-	using BRADEREX.GeneralSetup.BL.GeneralSetupBuilders;
 	using MiroLin.BL;
 	using MiroLin.Tech.BL.Settings;
 	using MiroLin.Web.Controllers;
@@ -11,16 +10,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-	using NN.Tools.General;
 	using System;
 	using System.ComponentModel;
 	using Kendo.Mvc.UI;
 	using Kendo.Mvc.UI.Fluent;
 	using System.Linq.Expressions;
 	using MiroLin.Web.Models;
-	using MiroLin.Web.ViewModelConfiguration.HelperPropertyDescriptors;
-	using NN.GeneralSetup.Web.Controllers;
-	using BRADEREX.GC.Web.Models;
 
 	public class BankAccountViewModelConfigurator : ViewModelConfigurator<BankAccount, long>
 	{

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using MiroLin.BL.RuleFormsOfOwnership;
 using MiroLin.Tech.BL.Settings;
 using MiroLin.Tech.BL.Validation;
 using MiroLin.Web.Controllers.AttachmentController;

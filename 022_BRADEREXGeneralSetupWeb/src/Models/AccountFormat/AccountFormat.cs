@@ -15,11 +15,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
     using MiroLin.Web.Models.CardModel;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-    using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Cells;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.KendoAttributePropertyDescriptors;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
     using SR = Resources.SR;
 

@@ -7,7 +7,6 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ModelMetadataPropertyDescriptors;
 
 namespace BRADEREX.GeneralSetup.Web.Models.AccountGroup
 {

@@ -1,20 +1,12 @@
 using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Web.Properties;
-using MiroLin.Tech.BL.DataProviding;
-using MiroLin.Tech.BL.Query;
 using MiroLin.BL;
-using MiroLin.DataMapping;
-using MiroLin.Web.IndexModelsManagement.Interfaces;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using MiroLin.BL.InternalHistory;
-using MiroLin.MultiLang;
-using MiroLin.MultiLang.MultiLangStringManagement;
 
 namespace BRADEREX.GeneralSetup.Web.Models.AddressType
 {

@@ -5,9 +5,7 @@ using BRADEREX.GeneralSetup.BL;
 
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.PredefinedViewAttributes;
 using MiroLin.Tech.BL.Warnings;
-using MiroLin.Web.Presentation.JsonFilter;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using static MiroLin.BL.RunTime.QueryabilityByLambda;
 

@@ -3,19 +3,12 @@ using BRADEREX.GeneralSetup.BL;
 using System;
 using System.Linq.Expressions;
 using MiroLin.BL;
-using MiroLin.Tech.BL.EntityAttributes;
 using MiroLin.Tech.BL.CalcFields;
-using MiroLin.Tech.BL.DataTypes;
-using MiroLin.Tech.BL.EntityAttributePostProcessing;
 using MiroLin.Tech.BL.Warnings;
-using MiroLin.Web.Presentation.UI;
-using MiroLin.Web.Presentation.UI.ControlFramework;
-using MiroLin.Web.Presentation.UI.GridFramework;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.GridLookupPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
 

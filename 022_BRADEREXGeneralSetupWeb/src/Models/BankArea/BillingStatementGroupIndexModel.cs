@@ -5,7 +5,6 @@ using BRADEREX.GeneralSetup.BL.BankArea;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.OOLooseModuleReferences;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.GeneralSetup.Web.Models.BankArea

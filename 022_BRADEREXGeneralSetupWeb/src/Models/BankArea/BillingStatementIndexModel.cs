@@ -6,9 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Web.Mvc;
 using BRADEREX.GeneralSetup.BL.BankArea;
-using MiroLin.BL.VALIDATION.EntityValidatorParameters;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Web.PartialViewResults;
 using ALRIMEX.Web.Main.Localization;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 #endregion

@@ -1,12 +1,9 @@
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Blocks;
 using BRADEREX.GeneralSetup.BL.BankArea;
-using BRADEREX.GeneralSetup.BL.Common;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.Common;
 using MiroLin.Web.ViewModels;
 using AutoMapper;
 using AutoMapper.EquivalencyExpression;

@@ -1,4 +1,3 @@
-using BRADEREX.GeneralSetup.Web.PagingOptions;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.CalcFields;

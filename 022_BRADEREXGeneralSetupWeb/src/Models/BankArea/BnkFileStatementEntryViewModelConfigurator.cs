@@ -6,7 +6,6 @@ using BRADEREX.GeneralSetup.Web.Controllers;
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 using MiroLin.BL;
 using MiroLin.BL.Direction;
-using MiroLin.EntitiesManagement.PropertyMetadata;
 using MiroLin.Tech.BL.Modularity;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;

@@ -1,5 +1,4 @@
 using BRADEREX.GeneralSetup.BL.BankArea;
-using MiroLin.Web.ApplicationLogics.CalcFields;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;

@@ -2,7 +2,6 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 {
     using System;
     using MiroLin.Tech.BL.EntityProjectionSettings;
-    using BL.BankArea;
     using MiroLin.BL;
     using MiroLin.BL.DB;
     using MiroLin.Tech.BL.CalcFields;

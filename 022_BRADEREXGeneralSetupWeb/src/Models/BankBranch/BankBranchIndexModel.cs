@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Web.Models.Shared;
 
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.PredefinedViewAttributes;
 using MiroLin.Tech.BL.Warnings;
-using MiroLin.Web.Presentation.JsonFilter;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using static MiroLin.BL.RunTime.QueryabilityByLambda;
 

@@ -2,15 +2,10 @@ using System;
 
 using BRADEREX.GeneralSetup.BL;
 
-using MiroLin.BL.EntityStaging;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityProjectionSettings.PredefinedSettings;
-using MiroLin.Tech.BL.Filtering;
-using MiroLin.Tech.BL.PredefinedViewAttributes;
 using MiroLin.Tech.BL.Warnings;
 using MiroLin.Web.ViewModelConfiguration;
-using ALRIMEX.Web.Main.Models.PreparataModels;
 
 namespace BRADEREX.GeneralSetup.Web.Models.BankBranch
 {

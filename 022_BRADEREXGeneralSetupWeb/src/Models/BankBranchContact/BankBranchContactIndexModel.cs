@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Web.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.GeneralSetup.Web.Models.BankBranchContact

@@ -4,23 +4,14 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Web.Properties;
-using MiroLin.Tech.BL.DataProviding;
-using MiroLin.Tech.BL.Query;
 using MiroLin.BL;
-using MiroLin.DataMapping;
-using MiroLin.Web.IndexModelsManagement.Interfaces;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using MiroLin.BL.InternalHistory;
-using MiroLin.MultiLang;
-using MiroLin.MultiLang.MultiLangStringManagement;
 using MiroLin.Web;
 using MiroLin.Web.Models;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.BLDataAnnotationsPropertyDescriptors;
 
 namespace BRADEREX.GeneralSetup.Web.Models.BankBranchContact
 {

@@ -3,7 +3,6 @@ using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Modularity;
-using MiroLin.Tech.BL.OOLooseModuleReferences;
 
 namespace BRADEREX.GeneralSetup.Web.Models.BankStatementType
 {

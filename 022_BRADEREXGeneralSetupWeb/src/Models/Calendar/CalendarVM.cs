@@ -5,7 +5,6 @@ using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.DateAndTime;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModels;
-using MiroLin.Web.ViewModels.Metadata.Descriptors;
 using System;
 using System.ComponentModel.DataAnnotations;
 

@@ -7,7 +7,6 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Warnings;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using BRADEREX.GeneralSetup.BL;
-using ALRIMEX.Web.Main.UrlHelperSupport;
 
 namespace BRADEREX.GeneralSetup.Web.Models.Company
 {

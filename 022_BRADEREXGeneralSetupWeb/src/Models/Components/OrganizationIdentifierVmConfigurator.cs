@@ -1,6 +1,4 @@
-using MiroLin.BL.ComponentUtilities;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.Web.ViewModelConfiguration.Exceptions;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using System;
 

@@ -1,6 +1,4 @@
-using MiroLin.Tech.BL.EntityProjectionSettings.DomainObjects;
 using MiroLin.Web.ViewModels;
-using ALRIMEX.Web.Main.SystemMessages;
 using BRADEREX.GeneralSetup.BL;
 
 namespace BRADEREX.GeneralSetup.Web.Models.Country

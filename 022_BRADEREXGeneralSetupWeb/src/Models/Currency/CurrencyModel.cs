@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using ALRIMEX.Web.Main.SectionCharacteristics;
 using MiroLin.Web.ViewModels;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;

@@ -6,7 +6,6 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate
     using MiroLin.Web.ViewModelConfiguration;
 
     using BRADEREX.GeneralSetup.BL;
-    using BRADEREX.GeneralSetup.Web.Models.Groups;
 
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 

@@ -1,17 +1,6 @@
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.CountableSequence.BL.CountableSequence;
-using MiroLin.Namespace.BL.Namespace;
-using MiroLin.Notification.BL.Notification;
-using MiroLin.RepeatedInvocator.BL.RepeatedInvocator;
-using MiroLin.Session.BL.Session;
-using MiroLin.User.BL.User;
 using MiroLin.Web.ViewModels;
-using MiroLin.Web.ViewModels.ReadOnlyViewModels;
-using MiroLin.WindowsIdentity.BL.WindowsIdentity;
-using NN.Logs.BL.SystemEvent;
-using NN.Logs.BL.UserActionLog;
-using ALRIMEX.Web.Common.ConstantsLoading;
 using System.Web;
 using BRADEREX.GeneralSetup.BL;
 using AutoMapper;

@@ -1,7 +1,5 @@
 using BRADEREX.GeneralSetup.BL;
-using MiroLin.Instrumentation.BL.Lookup;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.TreeFilters;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
@@ -9,16 +7,13 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.Web.ViewModels;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.NumericPropertyDescriptor;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using System.Linq;
 using System;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using ALRIMEX.Web.Common.ConstantsLoading;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Common;
 using System.Linq.Expressions;
 using MiroLin.BL.Localization;
 

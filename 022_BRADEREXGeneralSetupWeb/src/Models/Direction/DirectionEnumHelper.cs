@@ -6,7 +6,6 @@ namespace BRADEREX.GeneralSetup.Web.Models.Direction
 
     using MiroLin.BL.Direction;
     using MiroLin.Tools;
-    using MiroLin.Tools.CoreClassEntensions;
     using MiroLin.Web.Extenders;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
 

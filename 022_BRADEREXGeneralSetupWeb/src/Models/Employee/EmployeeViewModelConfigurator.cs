@@ -1,5 +1,4 @@
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Web.General;
 using MiroLin.BL;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Controllers.AttachmentController;

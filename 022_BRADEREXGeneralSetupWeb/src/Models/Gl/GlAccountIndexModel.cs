@@ -10,13 +10,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.Gl
     using MiroLin.BL;
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.Tools;
-    using MiroLin.Tools.CoreClassEntensions;
     using MiroLin.Web;
     using MiroLin.Web.ViewModelConfiguration;
-    using MiroLin.Web.ViewModelConfiguration.DesignTime;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.KendoPropertyDescriptors;
     using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
     /// <summary>

@@ -1,7 +1,6 @@
 namespace BRADEREX.GeneralSetup.Web.Models.Gl
 {
     using BRADEREX.GeneralSetup.BL;
-    using BRADEREX.GeneralSetup.Web.Models.Groups;
 
     using MiroLin.BL;
     using MiroLin.Web.ViewModelConfiguration;

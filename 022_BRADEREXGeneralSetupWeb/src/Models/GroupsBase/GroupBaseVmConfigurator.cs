@@ -6,10 +6,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.GroupsBase
     using System.Web.Routing;
 
     using BRADEREX.GeneralSetup.BL;
-    using BRADEREX.GeneralSetup.Web.Models.Groups;
 
     using MiroLin.BL;
-    using MiroLin.Tech.BL.Tech.VmInfrastructure.ConventionalAttributeDescriptors;
     using MiroLin.Tools;
     using MiroLin.Web.Extenders;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
@@ -17,7 +15,6 @@ namespace BRADEREX.GeneralSetup.Web.Models.GroupsBase
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
-    using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.RenderInterfaces;
 
     /// <summary>
     /// Shared card setup for group entities. It puts the group's Code and Description into one

@@ -1,4 +1,3 @@
-using MiroLin.Types;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;

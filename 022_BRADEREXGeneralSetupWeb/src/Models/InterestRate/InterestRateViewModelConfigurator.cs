@@ -1,6 +1,5 @@
 using System.Linq;
 using MiroLin.BL;
-using MiroLin.Tools.Resources.Messages;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;

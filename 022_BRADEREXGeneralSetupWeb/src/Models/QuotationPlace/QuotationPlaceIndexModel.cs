@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using ALRIMEX.Web.Main.DataHelpers;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.GeneralSetup.Web.Models.QuotationPlace

@@ -1,14 +1,11 @@
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.BL;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
-using MiroLin.Web.ViewModelConfiguration.NamedPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
-using MiroLin.Web.ViewModelConfiguration.GridDescriptors;
-using MiroLin.Web.ViewModelConfiguration.Grid;
 
 
 namespace BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration

@@ -1,6 +1,5 @@
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 using MiroLin.BL;
-using MiroLin.Web.ViewModelConfiguration.Metadata.Attributes;
 using MiroLin.Web.ViewModelConfiguration.Metadata.Interfaces;
 using System;
 using System.Linq.Expressions;

@@ -1,10 +1,6 @@
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.Session.BL.Session;
 using MiroLin.Web.ViewModels;
-using MiroLin.Web.ViewModels.ReadOnlyViewModels;
-using NN.Logs.BL.UserActionLog;
-using ALRIMEX.Web.Common.SessionHelper;
 using BRADEREX.GeneralSetup.BL;
 using AutoMapper;
 
