@@ -81,12 +81,12 @@ namespace BRADEREX.GeneralSetup.Web
 								ConfiguredCardModel<AttachmentRoleVMConfigurator>, AttachmentRoleRights>>()
 								.Named(typeof(AttachmentRole).GetModuleControllerComponentName(areaName))
 								.OnCreate((IIxnedorBaseController c) => ControllersMetadata.AddTypeTaskCategory(c.GetType(),
-									EntityCategoryHelper.GetCategoryInstance(typeof(TypeCategoryStp), EntityUsage.Catalog, false, (byte)TypeCategoryStp.AttachmentRole), null, "*")).LifestyleTransient(),
+									EntityCategoryHelper.GetCategoryInstance(typeof(TypeCategoryStp), EntityUsage.AllPossible, false, (byte)TypeCategoryStp.AttachmentRole), null, "*")).LifestyleTransient(),
 							Component.For<IIxnedorBaseController>().Forward<IFluentSecurityConfigurator>().ImplementedBy<BaseEditController<AttachmentType, AttachmentType, short, AttachmentTypeIndexModel,
 								ConfiguredCardModel<AttachmentTypeVMConfigurator>, AttachmentTypeRights>>()
 								.Named(typeof(AttachmentType).GetModuleControllerComponentName(areaName))
 								.OnCreate((IIxnedorBaseController c) => ControllersMetadata.AddTypeTaskCategory(c.GetType(),
-									EntityCategoryHelper.GetCategoryInstance(typeof(TypeCategoryStp), EntityUsage.Catalog, false, (byte)TypeCategoryStp.AttachmentType), null, "*")).LifestyleTransient()
+									EntityCategoryHelper.GetCategoryInstance(typeof(TypeCategoryStp), EntityUsage.AllPossible, false, (byte)TypeCategoryStp.AttachmentType), null, "*")).LifestyleTransient()
 			);
 
 			//Employee attachments edit card helper
@@ -187,7 +187,7 @@ namespace BRADEREX.GeneralSetup.Web
 			container.Register(Component.For<IIxnedorBaseController>().Forward<IFluentSecurityConfigurator>()
 					.ImplementedBy<CalendarController>().Named(typeof(MiroLin.Tech.BL.DateAndTime.Calendar).GetModuleControllerComponentName(areaName))
 					.OnCreate((IIxnedorBaseController c) => ControllersMetadata.AddTypeTaskCategory(c.GetType(),
-						EntityCategoryHelper.GetCategoryInstance(typeof(SetupCategoryStp), EntityUsage.Catalog, false, (byte)SetupCategoryStp.Calendar), null, "*")).LifestyleTransient());
+						EntityCategoryHelper.GetCategoryInstance(typeof(SetupCategoryStp), EntityUsage.AllPossible, false, (byte)SetupCategoryStp.Calendar), null, "*")).LifestyleTransient());
 			// Branch calendars are keyed by long and are registered without a catalogue category,
 			// unlike Calendar.
 			container.Register(Component.For<IIxnedorBaseController>().Forward<IFluentSecurityConfigurator>()

@@ -17,7 +17,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// </summary>
     [ControllerTaskCategory(
         typeof(MiroLin.Web.Modularity.HiddenCategory),
-        MiroLin.BL.EntityUsage.EntityUsage.NewControllerDefault)]
+        MiroLin.BL.EntityUsage.EntityUsage.AllPossible)]
     public class BankAccountController : RealAccountController<BankAccount, BankAccount, BankAccountIndexModel, CommonAccountCardModel<BankAccountViewModelConfigurator>, AccFileStore, BankAccountRights, BankAccountIdentifierB>
     {
         #region Constructors

@@ -17,7 +17,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 	/// Edit controller for the BB kind of bank account identifier; its task category keeps it out
 	/// of visible menus.
 	/// </summary>
-	[ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), EntityUsages.IdentifierEdit)]
+	[ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
 	public class BankAccountIdentifierBBController : BaseEditController<BRADEREX.GeneralSetup.BL.BankAccountIdentifierBB, BankAccountIdentifierBB, Int64, BankAccountIdentifierBBIndexModel, DefaultCardModel<BRADEREX.GeneralSetup.BL.BankAccountIdentifierBB, Int64>, BankBranchRights>
 	{
 		/// <summary>

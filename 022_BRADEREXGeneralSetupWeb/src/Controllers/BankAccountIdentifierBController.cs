@@ -20,7 +20,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// </summary>
     [ControllerTaskCategory(
         typeof(MiroLin.Web.Modularity.HiddenCategory),
-        MiroLin.BL.EntityUsage.EntityUsage.NewControllerDefault)]
+        MiroLin.BL.EntityUsage.EntityUsage.AllPossible)]
     public class BankAccountIdentifierBController : BaseEditController<BankAccountIdentifierB, BankAccountIdentifierB,
         long, BankAccountIdentifierBIndexModel, DefaultCardModel<BankAccountIdentifierB, long>, BankBranchRights>
     {

@@ -16,7 +16,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 	/// Edit controller for the CP kind of identifier; it is placed in the hidden task category like
 	/// the BB one.
 	/// </summary>
-	[ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), EntityUsages.IdentifierEdit)]
+	[ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
 	public class BankAccountIdentifierCPController : BaseEditController<BRADEREX.GeneralSetup.BL.BankAccountIdentifierCP, BankAccountIdentifierCP, Int64, BankAccountIdentifierCPIndexModel, DefaultCardModel<BRADEREX.GeneralSetup.BL.BankAccountIdentifierCP, Int64>, CounterPartyRights>
 	{
 		public BankAccountIdentifierCPController(Lazy<IBaseEditControllerHelper<BRADEREX.GeneralSetup.BL.BankAccountIdentifierCP, BRADEREX.GeneralSetup.BL.BankAccountIdentifierCP, Int64>> controllerHelper)

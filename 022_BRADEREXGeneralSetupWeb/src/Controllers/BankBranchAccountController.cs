@@ -17,7 +17,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// </summary>
     [ControllerTaskCategory(
         typeof(MiroLin.Web.Modularity.HiddenCategory),
-        MiroLin.BL.EntityUsage.EntityUsage.NewControllerDefault)]
+        MiroLin.BL.EntityUsage.EntityUsage.AllPossible)]
     public class BankBranchAccountController : RealAccountController<BankBranchAccount, BankBranchAccount, BankBranchAccountIndexModel, CommonAccountCardModel<BankBranchAccountViewModelConfigurator>, AccFileStore, BankBranchAccountRights, BankAccountIdentifierBB>
     {
         #region Constructors

@@ -1,5 +1,6 @@
 #region using
 
+using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Modularity;
 using BRADEREX.GeneralSetup.Web.Models.Calendar;
 using MiroLin.BL.EntityUsage;
@@ -23,7 +24,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// </summary>
     [ControllerTaskCategory(
         typeof(SetupCategoryStp),
-        MiroLin.BL.EntityUsage.EntityUsage.NewControllerDefault,
+        MiroLin.BL.EntityUsage.EntityUsage.AllPossible,
         false, null, "*",
         20)]
     public class CalendarController : BaseEditController<Calendar, CalendarVM, int, CalendarIndexModel, ConfiguredCardModel<CalendarVmConfigurator>, CalendarRights>

@@ -14,6 +14,7 @@ using MiroLin.Tech.BL.Localization;
 using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.ActionFilters;
+using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main;
@@ -27,7 +28,7 @@ using ALRIMEX.Web.Main.Models.FilterGridModel;
 
 namespace BRADEREX.GeneralSetup.Web.Controllers
 {
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.EditOnly | EntityUsage.Lookup | EntityUsage.ContextMenu)]
+    [ControllerTaskCategory(typeof(HiddenCategory))]
     public class CurrencyRateQuoteController : BaseGridController<CurrencyRateQuote, int, CurrencyRateQuoteIndexModel, CurrencyRateQuoteRights>
     {
         #region Fields

@@ -174,7 +174,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 	/// The hidden category with invisible usage keeps this controller out of the visible task
 	/// lists. Its rights are AllRights rather than a party-specific rights class.
 	/// </summary>
-	[MiroLin.Web.Controllers.ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Invisible)]
+	[MiroLin.Web.Controllers.ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
 	public class PartyBaseController : ALRIMEX.Web.Main.Controllers.EditController.BaseEditController<BRADEREX.GeneralSetup.BL.PartyBase, BRADEREX.GeneralSetup.BL.PartyBase, int, BRADEREX.GeneralSetup.Web.Models.PartyBase.PartyBaseIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<BRADEREX.GeneralSetup.Web.Models.PartyBase.PartyBaseViewModelConfigurator>, MiroLin.Tech.BL.Security.Rights.AllRights>
 	{
 		public PartyBaseController(System.Lazy<ALRIMEX.Web.Main.Controllers.EditController.IBaseEditControllerHelper<BRADEREX.GeneralSetup.BL.PartyBase, BRADEREX.GeneralSetup.BL.PartyBase, int>> controllerHelper) : base(controllerHelper)
@@ -188,7 +188,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 
 namespace BRADEREX.GeneralSetup.Web.Controllers
 {
-	[MiroLin.Web.Controllers.ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Invisible)]
+	[MiroLin.Web.Controllers.ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
 	public class AccountBaseCompanyController : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseGridController<BRADEREX.GeneralSetup.BL.AccountBaseCompany, long, BRADEREX.GeneralSetup.Web.Models.Account.AccountBaseCompanyIndexModel, BRADEREX.GeneralSetup.BL.AccountRights>
 	{
 		public AccountBaseCompanyController(System.Lazy<ALRIMEX.Web.Main.Controllers.ReadOnlyController.IBaseGridControllerHelper<BRADEREX.GeneralSetup.BL.AccountBaseCompany, long>> gridControllerHelper) : base(gridControllerHelper)

@@ -13,7 +13,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// This read-only grid for bank branch net addresses is registered as a hidden task under the
     /// Companies entity usage, so it has no menu entry of its own.
     /// </summary>
-    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Companies)]
+    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class NetAddressBBController : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<BRADEREX.GeneralSetup.BL.NetAddressBB, long, BRADEREX.GeneralSetup.Web.Models.Components.NetAddressIndexModel<BRADEREX.GeneralSetup.BL.NetAddressBB, BRADEREX.GeneralSetup.BL.BankBranch, long>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<BRADEREX.GeneralSetup.Web.Models.Components.NetAddressVmConfigurator<BRADEREX.GeneralSetup.BL.NetAddressBB, BRADEREX.GeneralSetup.BL.BankBranch, long>>, MiroLin.Tech.BL.Security.Rights.AllRights>
     {
         /// <summary>

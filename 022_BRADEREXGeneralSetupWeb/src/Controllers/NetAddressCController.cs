@@ -13,7 +13,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// This read-only grid for company net addresses is registered under a hidden task category, so
     /// it is reached from the company screens rather than from a menu.
     /// </summary>
-    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Companies)]
+    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class NetAddressCController : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<BRADEREX.GeneralSetup.BL.NetAddressC, long, BRADEREX.GeneralSetup.Web.Models.Components.NetAddressIndexModel<BRADEREX.GeneralSetup.BL.NetAddressC, BRADEREX.GeneralSetup.BL.Company, long>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<BRADEREX.GeneralSetup.Web.Models.Components.NetAddressVmConfigurator<BRADEREX.GeneralSetup.BL.NetAddressC, BRADEREX.GeneralSetup.BL.Company, long>>, MiroLin.Tech.BL.Security.Rights.AllRights>
     {
         /// <summary>

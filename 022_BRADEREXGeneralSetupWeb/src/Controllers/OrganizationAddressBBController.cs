@@ -13,7 +13,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// This hidden, read-only grid lists bank branch addresses; like the company variant, it is
     /// filed under the Companies entity usage.
     /// </summary>
-    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Companies)]
+    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class OrganizationAddressBBController : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<BRADEREX.GeneralSetup.BL.OrganizationAddressBB, int, BRADEREX.GeneralSetup.Web.Models.Components.OrganizationAddressIndexModel<BRADEREX.GeneralSetup.BL.OrganizationAddressBB, BRADEREX.GeneralSetup.BL.BankBranch, int>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<BRADEREX.GeneralSetup.Web.Models.Components.OrganizationAddressVmConfigurator<BRADEREX.GeneralSetup.BL.OrganizationAddressBB, BRADEREX.GeneralSetup.BL.BankBranch, int>>, MiroLin.Tech.BL.Security.Rights.AllRights>
     {
         /// <summary>

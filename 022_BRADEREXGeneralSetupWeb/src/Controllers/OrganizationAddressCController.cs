@@ -14,7 +14,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// This hidden, read-only grid lists company addresses under the Companies entity usage and
     /// offers no editing actions.
     /// </summary>
-    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Companies)]
+    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class OrganizationAddressCController : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<BRADEREX.GeneralSetup.BL.OrganizationAddressC, int, BRADEREX.GeneralSetup.Web.Models.Components.OrganizationAddressIndexModel<BRADEREX.GeneralSetup.BL.OrganizationAddressC, BRADEREX.GeneralSetup.BL.Company, int>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<BRADEREX.GeneralSetup.Web.Models.Components.OrganizationAddressVmConfigurator<BRADEREX.GeneralSetup.BL.OrganizationAddressC, BRADEREX.GeneralSetup.BL.Company, int>>, MiroLin.Tech.BL.Security.Rights.AllRights>
     {
         /// <summary>

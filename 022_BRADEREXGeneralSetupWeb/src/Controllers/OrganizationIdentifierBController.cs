@@ -13,7 +13,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// This hidden, read-only grid shows bank identifiers; the owner here is Bank itself, not
     /// BankBranch as in the BB variant.
     /// </summary>
-    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Companies)]
+    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class OrganizationIdentifierBController : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<BRADEREX.GeneralSetup.BL.OrganizationIdentifierB, int, BRADEREX.GeneralSetup.Web.Models.Components.OrganizationIdentifierIndexModel<BRADEREX.GeneralSetup.BL.OrganizationIdentifierB, BRADEREX.GeneralSetup.BL.Bank, int>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<BRADEREX.GeneralSetup.Web.Models.Components.OrganizationIdentifierVmConfigurator<BRADEREX.GeneralSetup.BL.OrganizationIdentifierB, BRADEREX.GeneralSetup.BL.Bank, int>>, MiroLin.Tech.BL.Security.Rights.AllRights>
     {
         /// <summary>

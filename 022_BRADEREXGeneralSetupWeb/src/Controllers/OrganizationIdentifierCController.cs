@@ -13,7 +13,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// This hidden, read-only grid shows company identifiers; its index model and configurator both
     /// bind the identifier to its owning Company.
     /// </summary>
-    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Companies)]
+    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class OrganizationIdentifierCController : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<BRADEREX.GeneralSetup.BL.OrganizationIdentifierC, int, BRADEREX.GeneralSetup.Web.Models.Components.OrganizationIdentifierIndexModel<BRADEREX.GeneralSetup.BL.OrganizationIdentifierC, BRADEREX.GeneralSetup.BL.Company, int>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<BRADEREX.GeneralSetup.Web.Models.Components.OrganizationIdentifierVmConfigurator<BRADEREX.GeneralSetup.BL.OrganizationIdentifierC, BRADEREX.GeneralSetup.BL.Company, int>>, MiroLin.Tech.BL.Security.Rights.AllRights>
     {
         /// <summary>

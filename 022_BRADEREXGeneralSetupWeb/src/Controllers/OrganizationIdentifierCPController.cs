@@ -13,7 +13,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
     /// This hidden, read-only grid shows counterparty identifiers; its owner type is CounterParty,
     /// and it is still filed under the Companies entity usage.
     /// </summary>
-    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Companies)]
+    [ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class OrganizationIdentifierCPController : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<BRADEREX.GeneralSetup.BL.OrganizationIdentifierCP, int, BRADEREX.GeneralSetup.Web.Models.Components.OrganizationIdentifierIndexModel<BRADEREX.GeneralSetup.BL.OrganizationIdentifierCP, BRADEREX.GeneralSetup.BL.CounterParty, int>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<BRADEREX.GeneralSetup.Web.Models.Components.OrganizationIdentifierVmConfigurator<BRADEREX.GeneralSetup.BL.OrganizationIdentifierCP, BRADEREX.GeneralSetup.BL.CounterParty, int>>, MiroLin.Tech.BL.Security.Rights.AllRights>
     {
         /// <summary>

@@ -7,6 +7,8 @@ namespace BRADEREX.GeneralSetup.Web.Models
 	using System.Linq;
 	using System.Linq.Expressions;
 	using System.ComponentModel.DataAnnotations;
+	using BRADEREX.GeneralSetup.BL;
+	using BRADEREX.GeneralSetup.BL.BankArea;
 	using MiroLin.BL;
 	using MiroLin.Web;
 	using MiroLin.Web.ViewModelConfiguration;

@@ -13,6 +13,9 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPr
 
 namespace BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration
 {
+    using Currency = BRADEREX.GeneralSetup.BL.Currency;
+    using QuotationPlace = BRADEREX.GeneralSetup.BL.QuotationPlace;
+
     /// <summary>
     /// Extension helpers that attach currency-amount, rate-quotation and value-date availability
     /// metadata to view-model properties of a ViewModelConfigurator.
