@@ -38,6 +38,10 @@ namespace Kendo.Mvc.UI.Fluent
         public TBuilder HeaderTemplate(string template) => Set("headerTemplate", template);
         public TBuilder HeaderTemplate(Func<object, object> template) => Set("headerTemplate", Convert.ToString(template(null)));
         public TBuilder ClientTemplate(string template) => Set("template", template);
+        public TBuilder ClientFooterTemplate(string template) => Set("footerTemplate", template);
+        public TBuilder ClientGroupHeaderTemplate(string template) => Set("groupHeaderTemplate", template);
+        public TBuilder ClientGroupHeaderColumnTemplate(string template) => Set("groupHeaderColumnTemplate", template);
+        public TBuilder ClientGroupFooterTemplate(string template) => Set("groupFooterTemplate", template);
         public TBuilder Width(int pixels) => Set("width", pixels);
         public TBuilder Width(string width) => Set("width", width);
         public TBuilder Locked(bool value = true) => Set("locked", value);
@@ -101,7 +105,7 @@ namespace Kendo.Mvc.UI.Fluent
     {
         public GridColumnFilterableCellSettingsBuilder Template(string handler) => Set("template", handler);
         public GridColumnFilterableCellSettingsBuilder Operator(string op) => Set("operator", op);
-        public GridColumnFilterableCellSettingsBuilder Delay(int milliseconds) => Set("delay", milliseconds);
+        public GridColumnFilterableCellSettingsBuilder Delay(double milliseconds) => Set("delay", milliseconds);
     }
 
     public class FilterableOperatorsBuilder : OptionsBuilder<FilterableOperatorsBuilder>
@@ -139,6 +143,21 @@ namespace Kendo.Mvc.UI.Fluent
         public GridEventBuilder DataBinding(string handler) => On("dataBinding", handler);
         public GridEventBuilder Change(string handler) => On("change", handler);
         public GridEventBuilder ColumnResize(string handler) => On("columnResize", handler);
+        public GridEventBuilder Sort(string handler) => On("sort", handler);
+        public GridEventBuilder Filter(string handler) => On("filter", handler);
+        public GridEventBuilder DetailExpand(string handler) => On("detailExpand", handler);
+        public GridEventBuilder DetailInit(string handler) => On("detailInit", handler);
+    }
+
+    public class TreeViewEventBuilder : EventBuilderBase
+    {
+        private TreeViewEventBuilder On(string name, string handler) { Handlers[name] = handler; return this; }
+        public TreeViewEventBuilder Check(string handler) => On("check", handler);
+    }
+
+    public class TreeViewCheckboxesBuilder : OptionsBuilder<TreeViewCheckboxesBuilder>
+    {
+        public TreeViewCheckboxesBuilder Enabled(bool value) => Set("enabled", value);
     }
 
     public class DataSourceEventBuilder : EventBuilderBase
