@@ -9,6 +9,11 @@ namespace MiroLin.Tech.BL.ExportImport
         public override IReadOnlyCollection<ISimpleRight> ManageByUserRights => InitRightsCol(() => base.ManageByUserRights, SimpleRight<DownloadImportFileRight>.Inst);
     }
 
+    public class ImportRejectRights : CrudRights<ImportReject>
+    {
+        public override string NodeName => SR.EntityName_ImportReject;
+    }
+
     /// <summary>Downloading the content of an imported file.</summary>
     public class DownloadImportFileRight : SimpleRight<DownloadImportFileRight>
     {

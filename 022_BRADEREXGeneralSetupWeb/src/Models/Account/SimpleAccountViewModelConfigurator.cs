@@ -14,7 +14,6 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPr
 using MiroLin.Web.ViewModels;
 using BRADEREX.GeneralSetup.BL;
 using Kendo.Mvc.UI;
-using OrgType = BRADEREX.GeneralSetup.BL.OrganizationType;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.Controllers.AttachmentController;

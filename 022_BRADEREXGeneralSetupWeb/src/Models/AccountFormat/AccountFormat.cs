@@ -19,7 +19,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-    using SR = Resources.SR;
+    using SR = BRADEREX.GeneralSetup.Web.SR;
 
     public class AccountFormatCardModel : ConfiguredCardModel<AccountFormatViewModelConfigurator>
     {
@@ -49,7 +49,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
             // One running counter keeps the property order across all three groups; the first
             // field takes 0 and each later one increments it first.
             int i = 0;
-            PropertyGroup generalGroup = new PropertyGroup(() => Resources.SR.GeneralInfo);
+            PropertyGroup generalGroup = new PropertyGroup(() => SR.GeneralInfo);
             var codeD = Define(af => af.Entity.Code).SetGroup(generalGroup).SetPropertyOrder(i);
             var descrD = Define(af => af.Entity.Description).SetGroup(generalGroup).SetPropertyOrder(++i);
             var notesD = Define(af => af.Entity.Notes).SetGroup(generalGroup).SetPropertyOrder(++i).SetKendoEditor();

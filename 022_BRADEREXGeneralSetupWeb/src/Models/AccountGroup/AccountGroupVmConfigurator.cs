@@ -4,6 +4,7 @@ using MiroLin.Web.Models;
 using MiroLin.Web.ViewModels;
 using BRADEREX.GeneralSetup.BL.Intercompany;
 using BRADEREX.GeneralSetup.BL;
+using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;

@@ -1,6 +1,7 @@
 namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 {
     using System;
+    using BRADEREX.GeneralSetup.BL.BankArea;
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.BL;
     using MiroLin.BL.DB;

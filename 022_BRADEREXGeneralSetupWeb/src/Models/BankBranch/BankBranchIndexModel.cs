@@ -7,7 +7,6 @@ using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Warnings;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using static MiroLin.BL.RunTime.QueryabilityByLambda;
 
 namespace BRADEREX.GeneralSetup.Web.Models.BankBranch
 {
