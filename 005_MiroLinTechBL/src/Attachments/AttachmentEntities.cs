@@ -10,7 +10,7 @@ namespace MiroLin.Tech.BL.Attachments
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("AttachmentType", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class AttachmentType : EntityVersioned<short>
+    public class AttachmentType : EntityVersioned<short>, IHasPredefined
     {
         public virtual string Name { get; set; }
         public virtual string Description { get; set; }

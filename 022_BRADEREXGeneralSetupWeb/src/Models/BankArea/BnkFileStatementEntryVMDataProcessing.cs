@@ -16,19 +16,19 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
     /// </summary>
     public class BnkFileStatementEntryVMDataProcessing : DataProcessing<BnkFileStatementEntryVM, long>
     {
-        public override (IReadOnlyList<object> entities, int totalCount) GetEntitiesByParameters(Type entityType, EntityViewParameters viewParams, EntityFilterParameters filterParams, ICalcFieldsConfig calcFieldsConfig, int pageNum, IReadOnlyCollection<FilterParameter> additionalFilters = null, IReadOnlyCollection<AggregateFilterParameters> colsAggregateFilters = null, bool takeAll = false, short groupingLevel = 0, bool includeVerIfPossible = false, bool isForLookup = false, string autocompletePath = null)
+        public override (IReadOnlyList<object> DataObjects, int TotalItemsCount) GetEntitiesByParameters(Type entityType, EntityViewParameters viewParams, EntityFilterParameters filterParams, ICalcFieldsConfig calcFieldsConfig, int pageNum, IReadOnlyCollection<FilterParameter> additionalFilters = null, IReadOnlyCollection<AggregateFilterParameters> colsAggregateFilters = null, bool takeAll = false, short groupingLevel = 0, bool includeVerIfPossible = false, bool isForLookup = false, string autocompletePath = null)
         {
             if (viewParams == null) throw new ArgumentNullException(nameof(viewParams));
             if (filterParams == null) throw new ArgumentNullException(nameof(filterParams));
             var objectsDetails = base.GetEntitiesByParameters(entityType, viewParams, filterParams, calcFieldsConfig, pageNum, additionalFilters, colsAggregateFilters, takeAll, groupingLevel, includeVerIfPossible, isForLookup, autocompletePath);
             // An empty page is returned unchanged. Fields are read from the first row's runtime
             // type and applied to every row, so all rows must share that type.
-            if (objectsDetails.entities.Count == 0) return objectsDetails;
+            if (objectsDetails.DataObjects.Count == 0) return objectsDetails;
             // Only public fields are matched, not properties, and only those whose names contain
             // "_Description" or "_PropertyName".
-            var properties = objectsDetails.entities[0].GetType().GetFields().Where(prop => prop.Name.Contains("_Description") || prop.Name.Contains("_PropertyName")).ToList();
+            var properties = objectsDetails.DataObjects[0].GetType().GetFields().Where(prop => prop.Name.Contains("_Description") || prop.Name.Contains("_PropertyName")).ToList();
             if (properties.Count == 0) return objectsDetails;
-            foreach (var @object in objectsDetails.entities)
+            foreach (var @object in objectsDetails.DataObjects)
             {
                 foreach (var info in properties)
                 {
