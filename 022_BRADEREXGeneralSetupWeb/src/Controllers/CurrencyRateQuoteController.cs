@@ -25,6 +25,8 @@ using Newtonsoft.Json;
 using ExpressionExtentions = MiroLin.Web.Controllers.Tools.ControllerTools;
 using Newtonsoft.Json.Linq;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
+using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.GeneralSetup.Web.Controllers
 {
@@ -333,7 +335,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
         /// The quote grid has no page of its own; it is only used through lookups and the JSON
         /// actions.
         /// </summary>
-        public override ActionResult Index(string filterId, string viewId, GridShowMode showMode = GridShowMode.Read, int page = 1, int pageSize = -1, string filterValue = null, string filterPropertyPath = null, string filterOperator = null, bool filterEncoded = false, GridFilterModel filterModel = null, string filter = null)
+        public override ActionResult Index(string filterId, string viewId, GridShowMode showMode = GridShowMode.Auto, int page = 1, int pageSize = -1, string filterValue = null, string filterPropertyPath = null, string filterOperator = null, bool filterEncoded = false, GridFilterModel filterModel = null, string filter = null)
         {
             return new HttpNotFoundResult();
         }

@@ -199,7 +199,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 		/// Every grid request for this hidden controller returns 404, so the grid cannot be opened
 		/// directly. The controller's other members still come from the base class.
 		/// </summary>
-		public override System.Web.Mvc.ActionResult Index(string filterId, string viewId, ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode showMode = ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode.Full, int page = 1, int pageSize = -1, string filterValue = null, string filterPropertyPath = null, string filterOperator = null, bool filterEncoded = false, ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.GridFilterModel filterModel = null, string filter = null)
+		public override System.Web.Mvc.ActionResult Index(string filterId, string viewId, ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode showMode = ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode.Auto, int page = 1, int pageSize = -1, string filterValue = null, string filterPropertyPath = null, string filterOperator = null, bool filterEncoded = false, ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.GridFilterModel filterModel = null, string filter = null)
 		{
 			return new System.Web.Mvc.HttpNotFoundResult();
 		}

@@ -53,7 +53,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
         public override ActionResult Index(
             string filterId,
             string viewId,
-            ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode showMode = ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode.GridOnly,
+            ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode showMode = ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode.Grid,
             int page = 1,
             int pageSize = -1,
             string filterValue = null,
