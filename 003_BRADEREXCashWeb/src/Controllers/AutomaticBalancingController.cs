@@ -5,12 +5,10 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
 using System.Web.Mvc;
-using AuthorizationRuleRepository = MiroLin.Security.AuthorizationRuleRepository;
 using IxnedorBaseController = MiroLin.Web.Controllers.BaseController.IxnedorBaseController;
 using CustomTaskController = MiroLin.Web.Controllers.BaseController.CustomTaskController;
 using AutoMapper;
 using MiroLin.BL;
-using MiroLin.FilterObjects;
 using MiroLin.Web.Controllers.Tools;
 using Kendo.Mvc.UI;
 using Kendo.Mvc.Extensions;
@@ -18,7 +16,6 @@ using BRADEREX.Cash.Web.Helpers;
 using BRADEREX.Cash.BL.Data.Payment;
 using MiroLin.Web.ViewModelConfiguration;
 using BRADEREX.Cash.Web.Models;
-using MiroLin.Web.Controllers.ReadController;
 using MiroLin.BL.Localization;
 using MiroLin.Web.Controllers;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
@@ -30,16 +27,11 @@ using MiroLin.BL.EntityUsage;
 using BRADEREX.Cash.Web.Controllers;
 using MiroLin.Tools;
 using MiroLin.Web.Models;
-using ALRIMEX.Web.Main.Controllers.Files;
-using MiroLin.Web.Models.FiltersModel;
-using MiroLin.Web.AutoMapperProfile;
 using MiroLin.BL.Serialization;
-using MiroLin.Web.Models.GridModel;
 using ALRIMEX.Web.Main.Models.TaskModel;
 using MiroLin.Web.Models.CardModel;
 using BRADEREX.Cash.Web.Models.Payment;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using BRADEREX.Cash.BL.Setup.SituationConfiguration;
 using BRADEREX.Cash.Web.Controllers;
 
 namespace BRADEREX.Cash.Web.Controllers {
@@ -49,8 +41,8 @@ namespace BRADEREX.Cash.Web.Controllers {
 	/// configuration and saving must keep using the same pair.
 	/// </summary>
 	[DisplayEntityName("AutomaticBalancing", typeof(SR))]
-	[ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.User, false, null,
-	suffix: AutomaticBalancingController.SUFFIX, day: 5)]
+	[ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.None, false, null,
+	AutomaticBalancingController.SUFFIX, 5)]
 	public class AutomaticBalancingController :
 		BaseConfiguredFilterController<BalancingTransfer, long, AutomaticBalancingFilter, AutomaticBalancingFilterVMComfigurator, AutomaticBalancingRights> {
 

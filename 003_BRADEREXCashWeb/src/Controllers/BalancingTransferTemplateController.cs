@@ -5,9 +5,7 @@ using BRADEREX.Cash.Web.Models.Payment;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
-using MiroLin.BL.IoC.Resolvers;
 using MiroLin.BL.Localization;
-using MiroLin.IoC;
 using MiroLin.Tech.BL.Logging.UserActivity;
 using MiroLin.Tools;
 using MiroLin.Web;
@@ -86,8 +84,7 @@ namespace BRADEREX.Cash.Web.Controllers
             return GetDebitBankAccountIdentifier(accountId.Value);
         }
 
-        [DisplayEntityName("CreateBySelectedTemplate", rm: typeof(MiroLin.Web.SR))]
-        [ValidationScope(ValidationScope.None)]
+        [DisplayEntityName("CreateBySelectedTemplate", typeof(MiroLin.Web.SR))]
         [ActionTypeActivityLog(ActionType.UpdateEntity)]
         [ReadOnlyContext]
         [AllowFramesFilter]

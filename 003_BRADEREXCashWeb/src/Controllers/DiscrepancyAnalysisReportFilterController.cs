@@ -2,7 +2,6 @@ using System;
 using System.Web.Mvc;
 using BRADEREX.Cash.BL.Reporting.Filters;
 
-using MiroLin.Exceptions;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using ALRIMEX.Web.Main.Controllers;
@@ -14,7 +13,7 @@ namespace BRADEREX.Cash.Web.Controllers
 	/// Placed in the hidden category so it gets no menu entry of its own; it is reached from the
 	/// report screen.
 	/// </summary>
-	[ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Both)]
+	[ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
 	[PrincipalEntityControllerAttribute]
 	public class DiscrepancyAnalysisReportFilterController : BaseReportFilterController<DiscrepancyAnalysisRptFilter, Models.Reports.DiscrepancyAnalysisReportFilterViewModelConfigurator, DiscrepancyAnalysisRptRights>
 	{
