@@ -5,37 +5,32 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using System.Collections.Generic;
-using BRADEREX.GeneralSetup.BL.BudgetItemSettlementHelpers;
 using Kendo.Mvc;
 using Kendo.Mvc.UI;
 using MiroLin.BL;
-using MiroLin.BL.JoinExpression;
 using MiroLin.BL.Localization;
-using MiroLin.PublicInterfaces.DataNavigation;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tools;
-using MiroLin.Tools.ComponentModel;
 using MiroLin.Web;
 using MiroLin.Web.ActionFilters;
+using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Modularity;
-using ALRIMEX.Web.Lookup.Html;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Controllers.BaseControllers;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
-using ALRIMEX.Web.Main.Modularity;
 using Newtonsoft.Json;
 using ExpressionExtentions = MiroLin.Web.Controllers.Tools.ControllerTools;
 using Newtonsoft.Json.Linq;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
-using ALRIMEX.Web.Main.Controllers.MasterDetailController;
+using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.GeneralSetup.Web.Controllers
 {
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.EditOnly | EntityUsage.Lookup | EntityUsage.ContextMenu)]
+    [ControllerTaskCategory(typeof(HiddenCategory))]
     public class CurrencyRateQuoteController : BaseGridController<CurrencyRateQuote, int, CurrencyRateQuoteIndexModel, CurrencyRateQuoteRights>
     {
         #region Fields
@@ -340,7 +335,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
         /// The quote grid has no page of its own; it is only used through lookups and the JSON
         /// actions.
         /// </summary>
-        public override ActionResult Index(string filterId, string viewId, GridShowMode showMode = GridShowMode.Read, int page = 1, int pageSize = -1, string filterValue = null, string filterPropertyPath = null, string filterOperator = null, bool filterEncoded = false, GridFilterModel filterModel = null, string filter = null)
+        public override ActionResult Index(string filterId, string viewId, GridShowMode showMode = GridShowMode.Auto, int page = 1, int pageSize = -1, string filterValue = null, string filterPropertyPath = null, string filterOperator = null, bool filterEncoded = false, GridFilterModel filterModel = null, string filter = null)
         {
             return new HttpNotFoundResult();
         }

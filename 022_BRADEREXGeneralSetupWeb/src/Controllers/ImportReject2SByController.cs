@@ -19,10 +19,8 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.EntityTree;
 using MiroLin.Tech.BL.Envers;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.ExportImport.Rejects;
 using MiroLin.Tech.BL.Logging.UserActivity;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.RecEngine.OperationStatistics;
 using MiroLin.Web;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers;
@@ -55,7 +53,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
         public override ActionResult Index(
             string filterId,
             string viewId,
-            ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode showMode = ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode.GridOnly,
+            ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode showMode = ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode.Grid,
             int page = 1,
             int pageSize = -1,
             string filterValue = null,

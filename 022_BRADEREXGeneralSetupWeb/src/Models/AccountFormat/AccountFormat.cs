@@ -15,13 +15,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
     using MiroLin.Web.Models.CardModel;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-    using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Cells;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.KendoAttributePropertyDescriptors;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-    using SR = Resources.SR;
+    using SR = BRADEREX.GeneralSetup.Web.SR;
 
     public class AccountFormatCardModel : ConfiguredCardModel<AccountFormatViewModelConfigurator>
     {
@@ -51,7 +49,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
             // One running counter keeps the property order across all three groups; the first
             // field takes 0 and each later one increments it first.
             int i = 0;
-            PropertyGroup generalGroup = new PropertyGroup(() => Resources.SR.GeneralInfo);
+            PropertyGroup generalGroup = new PropertyGroup(() => SR.GeneralInfo);
             var codeD = Define(af => af.Entity.Code).SetGroup(generalGroup).SetPropertyOrder(i);
             var descrD = Define(af => af.Entity.Description).SetGroup(generalGroup).SetPropertyOrder(++i);
             var notesD = Define(af => af.Entity.Notes).SetGroup(generalGroup).SetPropertyOrder(++i).SetKendoEditor();
