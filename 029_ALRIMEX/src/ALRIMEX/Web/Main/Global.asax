@@ -1,0 +1,1 @@
+<%@ Application Inherits="ALRIMEX.Web.Main.Startup" Language="C#" %>

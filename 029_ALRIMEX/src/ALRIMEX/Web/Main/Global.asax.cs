@@ -1,0 +1,117 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.Mvc;
+using System.Web.Routing;
+using System.Web.WebPages;
+using Castle.MicroKernel.Registration;
+using Castle.Facilities.AspNet.SystemWeb;
+using Castle.Windsor;
+using MiroLin.BL;
+using MiroLin.BL.WindsorTools;
+using MiroLin.Tech.BL.Config;
+using MiroLin.Web;
+using MiroLin.Web.Binders;
+using MiroLin.Web.Controllers.BaseController;
+using MiroLin.Web.FunctionalRights;
+using MiroLin.Web.HttpContextStandart;
+using MiroLin.Web.Modularity;
+using ALRIMEX.Web.Main.App_Start;
+using ALRIMEX.Web.Main.Controllers.ExtentionController;
+using ALRIMEX.Web.Main.Core.ControllerFactory;
+using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
+
+namespace ALRIMEX.Web.Main
+{
+    /// <summary>
+    /// The site's application class (Global.asax: Inherits="ALRIMEX.Web.Main.Startup"): the container and NHibernate
+    /// as every program starts them, then areas, filters, routes, the view engines, the controller factory, the
+    /// security policies and the menu. Each request runs in a container scope of its own.
+    /// </summary>
+    public class Startup : HttpApplication
+    {
+        private const string _LOGS_APPDOMAIN_ID = "MAIN_web_site";
+        private const string _SCOPE_KEY = "ALRIMEX.Web.Main.Startup.Scope";
+
+        protected void Application_Start()
+        {
+            Model.AppIdentfierForLoggs = HostingEnvironment.SiteName;
+            Model.AppDomainForLoggs = _LOGS_APPDOMAIN_ID;
+            LifeStyleConfigurer.Instance = new ASPNETLifeStyleConfigurer();
+            // The BL modules of the settings, and the web assemblies whose controllers, views and installers the site serves.
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web,ALRIMEX.Web.Main");
+            Model.InitializeContainer();
+            RegisterWebComponents(Model.Components);
+            using (IocContainer.BeginScope())
+                IocContainer.Get<IModelHelper>().InitCfg();
+
+            FileMenu.LoadMenu();
+            AreaRegistration.RegisterAllAreas();
+            FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
+            RouteConfig.RegisterRoutes(RouteTable.Routes);
+            RegisterViewEngines();
+            ControllerBuilder.Current.SetControllerFactory(new NextControllerFactory());
+            ModelBinders.Binders.DefaultBinder = new ConfigurableModelBinder();
+            ModelBinders.Binders.Add(typeof(DateTime), new DateTimeModelBinder());
+            ModelBinders.Binders.Add(typeof(DateTime?), new DateTimeModelBinder());
+            FluentSecurityBootstrapper.SetupFluentSecurity();
+        }
+
+        /// <summary>
+        /// The web parts nothing else registers: the controllers (named "[area/]controller#entity", the names the
+        /// controller factory and ControllerTools look up), the modules' web repositories, the security
+        /// configurators and the request's session storage.
+        /// </summary>
+        private static void RegisterWebComponents(IWindsorContainer container)
+        {
+            var types = Model.GetAssemblyTypesToInspectDef(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition).ToList();
+            container.Register(Classes.From(types).BasedOn<IIxnedorBaseController>()
+                .If(t => typeof(Controller).IsAssignableFrom(t) && !typeof(IExtentionController).IsAssignableFrom(t))
+                .WithServices(typeof(IIxnedorBaseController), typeof(IFluentSecurityConfigurator)).WithServiceSelf()
+                .Configure(c => c.Named(ControllerComponentName(c.Implementation)).LifestyleTransient()));
+            container.Register(Classes.From(types).BasedOn<IFluentSecurityConfigurator>().If(t => !typeof(Controller).IsAssignableFrom(t))
+                .WithServiceFromInterface().LifestyleTransient());
+            container.Register(Classes.From(types).BasedOn<IWebRepository>().WithServiceFromInterface().LifestyleSingleton());
+            container.Register(Component.For<IMvcSessionStorage>().UsingFactoryMethod(() => new MvcSessionStorage(HttpContext.Current.Session))
+                .LifestylePerWebRequest());
+        }
+
+        /// <summary>"[area/]controller#entity": the entity is the first type argument of the controller's generic base (the controller itself when none).</summary>
+        private static string ControllerComponentName(Type controller)
+        {
+            var area = ModuleDataAttribute.GetCurrentModuleAreaName(controller);
+            var entity = controller;
+            for (var t = controller; t != null; t = t.BaseType)
+                if (t.IsGenericType) { entity = t.GetGenericArguments()[0]; break; }
+            var name = controller.Name.EndsWith("Controller", StringComparison.Ordinal) ? controller.Name.Substring(0, controller.Name.Length - "Controller".Length) : controller.Name;
+            return ((string.IsNullOrEmpty(area) ? "" : area + "/") + name + "#" + entity.FullName).ToLowerInvariant();
+        }
+
+        /// <summary>
+        /// The modules' precompiled views first (also the layouts and partials the site's own .cshtml files name), then
+        /// the runtime Razor engines for the files on disk.
+        /// </summary>
+        private static void RegisterViewEngines()
+        {
+            var repositories = IocContainer.GetAll<IWebRepository>();
+            ViewEngines.Engines.Clear();
+            foreach (var engine in repositories.Select(r => r.GetPrecompiledViewEngine()))
+            {
+                ViewEngines.Engines.Add(engine);
+                VirtualPathFactoryManager.RegisterVirtualPathFactory((IVirtualPathFactory)engine);
+            }
+            foreach (var engine in repositories.Select(r => r.GetViewEngine()))
+                ViewEngines.Engines.Add(engine);
+        }
+
+        protected void Application_BeginRequest() => Context.Items[_SCOPE_KEY] = IocContainer.BeginScope();
+
+        /// <summary>The request's scope ends, and its context adapter (CachedHttpContextAccessor) is dropped.</summary>
+        protected void Application_EndRequest()
+        {
+            (Context.Items[_SCOPE_KEY] as IDisposable)?.Dispose();
+            HttpContextHelper.RemoveCurrentContextFromCache();
+        }
+    }
+}
