@@ -1,0 +1,31 @@
+#!/bin/sh
+# The main web application's site. "run.sh": builds the site (bin/site: the build's output in bin/, Web.config,
+# Global.asax, Views, Content, Scripts), creates the database alrimex when missing (PostgreSQL on 127.0.0.1:55432), the
+# schema and the first user (ADMIN, password Admin-1, when missing) and serves it on http://127.0.0.1:8081/
+# (fastcgi-mono-server4 on 127.0.0.1:9002 behind nginx, logs in bin/run/logs). "run.sh stop": stops the site and nginx.
+# "run.sh adduser USER PASSWORD": gives the user (created when missing) that password in the site's database.
+set -e
+cd "$(dirname "$0")"
+RUN=$PWD/bin/run SITE=$PWD/bin/site WEB=src/ALRIMEX/Web/Main
+adduser() {
+    mcs -nowarn:1701,1702 -out:$SITE/bin/AddUser.exe AddUser.cs -r:System.Configuration -r:System.Web -r:System.Web.ApplicationServices \
+        $(for a in MiroLin.BL MiroLin.Tech.BL NHibernate Castle.Windsor Castle.Core; do echo -r:$SITE/bin/$a.dll; done)
+    cp $SITE/Web.config $SITE/bin/AddUser.exe.config
+    mono $SITE/bin/AddUser.exe "$@"
+}
+if [ "$1" = adduser ]; then shift; adduser "$@"; exit; fi
+if [ -f $RUN/fastcgi.pid ]; then kill $(cat $RUN/fastcgi.pid) 2>/dev/null || true; rm $RUN/fastcgi.pid; fi
+if [ -f $RUN/nginx.pid ]; then nginx -p $RUN/ -c $PWD/nginx.conf -s stop || true; fi
+[ "$1" = stop ] && exit 0
+dotnet build ALRIMEX.Web.Main.csproj -v q -clp:NoSummary
+mkdir -p $SITE/bin $RUN/logs $RUN/temp
+cp -r bin/Debug/. $SITE/bin/
+cp bin/Debug/ALRIMEX.Web.Main.dll.config $SITE/Web.config
+cp $WEB/Global.asax $SITE/
+(cd $WEB && tar cf - --exclude='*.cs' Views Content Scripts) | tar xf - -C $SITE
+psql -h 127.0.0.1 -p 55432 -U postgres -tAc "select 1 from pg_database where datname='alrimex'" | grep -q 1 \
+    || createdb -h 127.0.0.1 -p 55432 -U postgres alrimex
+adduser ADMIN Admin-1 missing
+nginx -p $RUN/ -c $PWD/nginx.conf
+nohup fastcgi-mono-server4 /applications=/:$SITE /socket=tcp:127.0.0.1:9002 >$RUN/logs/fastcgi.log 2>&1 &
+echo $! >$RUN/fastcgi.pid
