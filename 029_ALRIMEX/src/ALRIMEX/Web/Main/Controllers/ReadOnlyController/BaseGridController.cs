@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Web.Mvc;
 using Kendo.Mvc.UI;
 using MiroLin.BL;
+using MiroLin.BL.Filtering;
+using MiroLin.Web.Controllers.Tools;
+using MiroLin.Web.Modularity;
 using MiroLin.Tech.BL.Condition;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport.Excel;
@@ -171,12 +175,94 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             return model;
         }
 
-        /// <summary>One page of rows for the grid, as the Kendo data source reads it.</summary>
+        /// <summary>One page of rows for the grid, as the Kendo data source reads it (its page, sorts and column filters).</summary>
         [ReadOnlyContext]
-        public virtual ContentResult _List([DataSourceRequest] DataSourceRequest request, string filterId, string viewId)
+        public virtual ContentResult _List([DataSourceRequest] DataSourceRequest request, string filterId, string viewId) =>
+            GetGridRows(request, filterId, viewId, GridShowMode.Grid, new List<FilterParameter>());
+
+        /// <summary>
+        /// Rows of the lookup grid (the entities to pick from): as _List, narrowed by the dependant fields' filters and the
+        /// presenter's pre-filters, and to the given ids when the client sends them; all rows with takeAll.
+        /// </summary>
+        [GridAction(EnableCustomBinding = true)]
+        [AcceptVerbs(HttpVerbs.Get | HttpVerbs.Post)]
+        [ReadOnlyContext]
+        public virtual ContentResult _ListLookup([DataSourceRequest] DataSourceRequest request, string filterId, string viewId, ConfigurationFilterItem[] dependantFilters,
+            string preFiltersJSON, TId[] ids, string lookupPropertyPath, bool isEditMode = false, bool takeAll = false)
         {
-            var model = GetGridConfiguration(GridShowMode.Grid, filterId, viewId, request?.Page ?? 1, request?.PageSize ?? -1);
+            var filters = GridControllerHelper.GetPreFilters(dependantFilters, preFiltersJSON).Select(f => (FilterParameter)f).Where(f => f != null).ToList();
+            if (ids?.Length > 0)
+                filters.Add(GridControllerHelper.GetIdsFilterParameter(ids));
+            return GetGridRows(request, filterId, viewId, GridShowMode.Select, filters, takeAll);
+        }
+
+        private ContentResult GetGridRows(DataSourceRequest request, string filterId, string viewId, GridShowMode showMode, List<FilterParameter> filters, bool takeAll = false)
+        {
+            var model = CreateGridModel();
+            var view = GridControllerHelper.LoadTaskSettingsView(viewId) ?? model.GetPredefinedSettingsView(showMode, true, viewId);
+            if (request?.Sorts?.Count > 0)
+                new SortingParametersHelper(EntityType, view).SetKendoSortingItems(request.Sorts);
+            if (request?.Filters?.Count > 0)
+            {
+                var items = new List<ConfigurationFilterItem>();
+                var calcColumns = view.Columns.Where(c => !c.IsMappedColumn && c.GetPropertyPathInfo().IsCalculated).ToList();
+                foreach (var descriptor in request.Filters)
+                    ConfigurationFilterItem.KendoFilterDescriptorToConfigurationFilterItems(descriptor, items, calcColumns, view.Columns.ToList());
+                filters.AddRange(items.Select(f => (FilterParameter)f).Where(f => f != null));
+            }
+            model.Init(GetModelContext(), view, GridControllerHelper.LoadTaskSettingsFilter(filterId), showMode, request?.Page ?? 1, takeAll ? -1 : request?.PageSize ?? -1,
+                true, viewId, filterId, filters, allData: takeAll, privateProfileId: GetCurrentUserPersonalProfileId());
             return GetSecureJsonResult(new { Data = model.GridData, Total = model.TotalRecordsCount });
+        }
+
+        /// <summary>
+        /// Values of a property of the entity for a lookup or filter field: the value (fieldPath) and the text shown
+        /// (fieldDisplayPath) of the entities whose text (or value, with filterByFieldPath) contains the query, narrowed by the
+        /// dependant fields' filters and the pre-filters; one lookup page of them unless takeAll.
+        /// </summary>
+        [HttpGet]
+        [ReadOnlyContext]
+        public virtual ContentResult GetFilterLookupValuesList(string fieldPath, string fieldDisplayPath, string query, ConfigurationFilterItem[] dependantFilters,
+            string preFiltersJSON, bool isEditMode, bool takeAll = false, bool filterByFieldPath = false)
+        {
+            var field = new PropertyPathInfo(fieldPath);
+            var display = new PropertyPathInfo(fieldDisplayPath);
+            var filters = GridControllerHelper.GetPreFilters(dependantFilters, preFiltersJSON).Select(f => (FilterParameter)f).Where(f => f != null).ToList();
+            if (!string.IsNullOrEmpty(query))
+                filters.Add(new FilterParameter(filterByFieldPath ? field : display) { Operator = FilterOperator.Contains, PropertyValue = query });
+            var loader = IocContainer.Get<IFilterHqlDataLoader>().WithMaster(field.RootEntityType)
+                .Column(new[] { new ColumnParameter(field), new ColumnParameter(display) }).FilterBy(filters).SortBy(new SortParameter(display));
+            if (!takeAll)
+                loader.Page(1).PageSize(LookupPageSize);
+            var data = loader.List().Cast<object>().Select(r => r as object[] ?? new[] { r, r })
+                .Select(r => new Dictionary<string, object>
+                {
+                    [field.PropertyPath_AsFieldName] = r[0],
+                    [display.PropertyPath_AsFieldName] = r[r.Length - 1],
+                    ["MetaData"] = new { DisplayText = Convert.ToString(r[r.Length - 1], CultureInfo.CurrentCulture), AutocompleteText = Convert.ToString(r[r.Length - 1], CultureInfo.CurrentCulture) }
+                }).ToList();
+            return GetSecureJsonResult(new { Data = data, Total = data.Count });
+        }
+
+        /// <summary>Rows a lookup's autocomplete offers in the lookup grid's page size.</summary>
+        protected const int LookupPageSize = 15;
+
+        /// <summary>
+        /// Autocomplete of a lookup field on this entity: its ids and shown texts (autocompleteProperty, else the entity's
+        /// code) containing the query, narrowed by the dependant field(s) and autocomplete filters and the pre-filters.
+        /// </summary>
+        [GridAction(EnableCustomBinding = true)]
+        [AcceptVerbs(HttpVerbs.Get | HttpVerbs.Post)]
+        [ReadOnlyContext]
+        public virtual ContentResult _ListLookupAutocomplete(string query, IList<ConfigurationFilterItem> autocompleteFilters, ConfigurationFilterItem dependantFilter,
+            ConfigurationFilterItem[] dependantFilters, string preFiltersJSON, string lookupPropertyPath, bool? isEditMode, string autocompleteProperty = null)
+        {
+            var id = new PropertyPathInfo(EntityType);
+            ControllerTools.GetLookupAreaAndControllerNameForProperty(id, null, out _, out _, out var code);
+            var display = string.IsNullOrEmpty(autocompleteProperty) ? (string)code : autocompleteProperty;
+            var filters = (dependantFilters ?? new ConfigurationFilterItem[0]).Concat(autocompleteFilters ?? new ConfigurationFilterItem[0])
+                .Concat(dependantFilter == null ? new ConfigurationFilterItem[0] : new[] { dependantFilter }).ToArray();
+            return GetFilterLookupValuesList((string)id, display, query, filters, preFiltersJSON, isEditMode ?? false);
         }
 
         /// <summary>The grid again, for the filter the client applied without saving it (the panel's "by filter" reload).</summary>
@@ -249,6 +335,11 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         #endregion
 
         #region Filters and layouts
+
+        /// <summary>The configuration page opened on the layout (view) only, from the layouts list.</summary>
+        [ReadOnlyContext]
+        public virtual ActionResult LayoutConfiguration(string layoutId, bool showGridInLayoutConfiguration = false) =>
+            Configuration(null, layoutId, GridShowMode.Auto, ConfigurationMode.Layout, showGridInLayoutConfiguration);
 
         /// <summary>The filter the client sends, as filter parameters of the entity (not stored).</summary>
         [NonAction]
