@@ -48,8 +48,8 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			// Two groups share the Identifiers title. The outer group holds the collection
 			// property itself, and the inner group lays out the fields of each item in the
 			// collection.
-			var accIdentifiersGroup = new PropertyGroup(() => SR.Identifiers, new TableLayoutBuilder(new PropertiesLayoutBuilder())) {PanelCustomClass = "accIdentifiersGroup"};
-			var accIdentifiersCollectionGroup = new PropertyGroup(() => SR.Identifiers, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2, 0), "", false) {PanelCustomClass = "accIdentifiersCollectionGroup"};
+			var accIdentifiersGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Identifiers, new TableLayoutBuilder(new PropertiesLayoutBuilder())) {PanelCustomClass = "accIdentifiersGroup"};
+			var accIdentifiersCollectionGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Identifiers, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2, 0), "", false) {PanelCustomClass = "accIdentifiersCollectionGroup"};
 			string collectionPropertyName = PropertyHelper.GetPropertyName(propertyExpression);
 			// The collection property name is written as data_child_collection on the panel. The
 			// same value is written on the Local, Iban and FreeForm inputs below, so the panel and
@@ -69,7 +69,7 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.FreeFormId).SetGroup(accIdentifiersCollectionGroup).SetPropertyOrder(i++).SetTableColspan(3).SetHiddenInput(false, true);
 			// Main takes no order number, so i does not advance here.
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.Main).SetGroup(accIdentifiersCollectionGroup).SetDisplayName(BL.SR.Main).SetTableColspan(3)
-				.SetLabelTooltip(SR.Tip_AddressFlag + Environment.NewLine + SR.Tip_AddressFlagDescription + Environment.NewLine + SR.Tip_RuleNone);
+				.SetLabelTooltip(BRADEREX.GeneralSetup.Web.SR.Tip_AddressFlag + Environment.NewLine + BRADEREX.GeneralSetup.Web.SR.Tip_AddressFlagDescription + Environment.NewLine + BRADEREX.GeneralSetup.Web.SR.Tip_RuleNone);
 			// Each visible identifier input carries its own data_type, which picks the detail
 			// field type for that kind of account value. The CSS classes are repeated on each
 			// input because these additional attributes are given per field.
@@ -137,30 +137,30 @@ namespace BRADEREX.GeneralSetup.Web.Models
 		{
 			// As with the identifiers, there is an outer group for the collection and an inner
 			// per-item group under the same Addresses title.
-			var addressGroup = new PropertyGroup(() => SR.Addresses, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
+			var addressGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Addresses, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
 
 			vmConfigurator.Define(propertyExpression).SetGroup(addressGroup).SetCustomType(CustomType.AddressesCollection).SetPropertyOrder(i++);
 			// The owner back-reference of each address is skipped, so it does not appear as a
 			// field.
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.Owner).SetToSkip();
 
-			var addressCollectionGroup = new PropertyGroup(() => SR.Addresses, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2, 0), "", false);
+			var addressCollectionGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Addresses, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2, 0), "", false);
 
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.Main).SetGroup(addressCollectionGroup).SetDisplayName(BL.SR.Main)
-				.SetTableColspan(3).SetLabelTooltip(SR.Tip_AddressFlag + Environment.NewLine + SR.Tip_AddressFlagDescription + Environment.NewLine + SR.Tip_RuleNone).SetPropertyOrder(i++);
+				.SetTableColspan(3).SetLabelTooltip(BRADEREX.GeneralSetup.Web.SR.Tip_AddressFlag + Environment.NewLine + BRADEREX.GeneralSetup.Web.SR.Tip_AddressFlagDescription + Environment.NewLine + BRADEREX.GeneralSetup.Web.SR.Tip_RuleNone).SetPropertyOrder(i++);
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.Addr.Type).SetGroup(addressCollectionGroup)
-				.SetTableColspan(3).SetLabelTooltip(BL.SR.AddressType + Environment.NewLine + SR.Tip_AddressTypeDescription + Environment.NewLine + SR.Tip_RuleSelectFromAvailableValues).SetDisplayName(BL.SR.Type).SetPropertyOrder(i++);
+				.SetTableColspan(3).SetLabelTooltip(BL.SR.AddressType + Environment.NewLine + BRADEREX.GeneralSetup.Web.SR.Tip_AddressTypeDescription + Environment.NewLine + BRADEREX.GeneralSetup.Web.SR.Tip_RuleSelectFromAvailableValues).SetDisplayName(BL.SR.Type).SetPropertyOrder(i++);
 			// The leading "*" is part of the display text only. Prefixing the name this way does
 			// not add any validation.
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.Addr.Country).SetGroup(addressCollectionGroup).SetDisplayName("*" + BL.SR.Country)
-				.SetLabelTooltip(BL.SR.Country + Environment.NewLine + SR.Tip_CountryDescription + Environment.NewLine + SR.Tip_RuleSelectFromAvailableValues).SetPropertyOrder(i++);
+				.SetLabelTooltip(BL.SR.Country + Environment.NewLine + BRADEREX.GeneralSetup.Web.SR.Tip_CountryDescription + Environment.NewLine + BRADEREX.GeneralSetup.Web.SR.Tip_RuleSelectFromAvailableValues).SetPropertyOrder(i++);
 			// Country is defined a second time only to set which lookup property is shown. The
 			// country Description is displayed, and the group and order set above stay in effect.
-			vmConfigurator.DefineChildItem(propertyExpression, t => t.Addr.Country).SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<Country, string>>)(e => e.Description)));
+			vmConfigurator.DefineChildItem(propertyExpression, t => t.Addr.Country).SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<BL.Country, string>>)(e => e.Description)));
 			// Adding the char ' ' to a string gives string concatenation, so the label reads
 			// "<Zip> <Code>" before the description lines.
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.Addr.Zip).SetGroup(addressCollectionGroup).SetDisplayName(BL.SR.Zip)
-				.SetLabelTooltip(BL.SR.Zip + ' ' + SR.Tip_Code + Environment.NewLine + SR.Tip_ZipDescription + Environment.NewLine + SR.Tip_RuleOptional)
+				.SetLabelTooltip(BL.SR.Zip + ' ' + BRADEREX.GeneralSetup.Web.SR.Tip_Code + Environment.NewLine + BRADEREX.GeneralSetup.Web.SR.Tip_ZipDescription + Environment.NewLine + BRADEREX.GeneralSetup.Web.SR.Tip_RuleOptional)
 				.SetPropertyOrder(i++);
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.Addr.Province).SetGroup(addressCollectionGroup).SetDisplayName(BL.SR.Province)
 				.SetPropertyOrder(i++);
@@ -206,11 +206,11 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			// Formatting with "{0}" as the first argument leaves a literal {0} placeholder in the
 			// header id. For example, the result is "<h4 id={0}> Net addresses </h4>", where the
 			// title text comes from the resource, so a later format call can supply the id.
-			var netAddressesGroup = new PropertyGroup(() => SR.NetAddresses, new TableLayoutBuilder(new PropertiesLayoutBuilder())) { HtmlString = string.Format("<h4 id={0}> {1} </h4>", "{0}", SR.NetAddresses) };
+			var netAddressesGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.NetAddresses, new TableLayoutBuilder(new PropertiesLayoutBuilder())) { HtmlString = string.Format("<h4 id={0}> {1} </h4>", "{0}", BRADEREX.GeneralSetup.Web.SR.NetAddresses) };
 
 			// The collection property uses one order number, then each of the four table columns
 			// uses one more, so the method advances i by 5.
-			vmConfigurator.Define(propertyExpression).SetPropertyOrder(i++).SetDisplayName(SR.NetAddresses);
+			vmConfigurator.Define(propertyExpression).SetPropertyOrder(i++).SetDisplayName(BRADEREX.GeneralSetup.Web.SR.NetAddresses);
 			vmConfigurator.Define(propertyExpression).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CRUD);
 			vmConfigurator.DefineTableField(propertyExpression, t => t.Main).SetTableField(BL.SR.Main, i++, horizontalAlignment: HorizontalAlignment.Center, width: 7, widthType: WidthType.Proportional).SetGroup(netAddressesGroup);
 			vmConfigurator.DefineTableField(propertyExpression, t => t.Type).SetTableField(BL.SR.Type, i++, horizontalAlignment: HorizontalAlignment.Center, width: 15, widthType: WidthType.Proportional).SetGroup(netAddressesGroup);
@@ -244,9 +244,9 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			where TDetailsId : IEquatable<TDetailsId>
 		{
 			// The header template uses the same {0} placeholder scheme as the net addresses group.
-			var phonesGroup = new PropertyGroup(() => SR.Phones, new TableLayoutBuilder(new PropertiesLayoutBuilder())) { HtmlString = string.Format("<h4 id={0}> {1} </h4>", "{0}", SR.Phones) };
+			var phonesGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Phones, new TableLayoutBuilder(new PropertiesLayoutBuilder())) { HtmlString = string.Format("<h4 id={0}> {1} </h4>", "{0}", BRADEREX.GeneralSetup.Web.SR.Phones) };
 
-			vmConfigurator.Define(propertyExpression).SetPropertyOrder(i++).SetDisplayName(SR.Phones).SetGroup(phonesGroup).SetDisplayName(SR.Phones);
+			vmConfigurator.Define(propertyExpression).SetPropertyOrder(i++).SetDisplayName(BRADEREX.GeneralSetup.Web.SR.Phones).SetGroup(phonesGroup).SetDisplayName(BRADEREX.GeneralSetup.Web.SR.Phones);
 			vmConfigurator.Define(propertyExpression).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CRUD);
 			// These widths add up to 15 + 45 + 7 = 67. Because they are proportional, Type gets
 			// about 45/67 of the table width and Phone about 7/67.

@@ -48,7 +48,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			var order = 0;
 			var generalInfoPage = new Page(() => SR.GeneralInfo);
 
-			var generalPropertyGroup = new PropertyGroup(() => SR.General, new TableLayoutBuilder(layout: new PropertiesLayoutBuilder()), string.Empty);
+			var generalPropertyGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.General, new TableLayoutBuilder(layout: new PropertiesLayoutBuilder()), string.Empty);
 
 			// AccOwner is defined twice; this first call fixes its order and page, the next adds
 			// the lookup text.
@@ -92,7 +92,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 				.SetPageToGroup(mainPG, generalInfoPage)
 				.SetGroup(generalPropertyGroup);
 
-			var branchGroup = new PropertyGroup(() => SR.BranchInfo, new TableLayoutBuilder(layout: new PropertiesLayoutBuilder()), string.Empty);
+			var branchGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.BranchInfo, new TableLayoutBuilder(layout: new PropertiesLayoutBuilder()), string.Empty);
 
 			Define(e => e.Entity.Branch)
 				.SetPropertyOrder(++order)
@@ -123,7 +123,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			this.ConfigureAttachment(e => e.Entity.Files, order++)
 				.SetPageToGroup(mainPG, generalInfoPage);
 
-			var identifiersPage = new Page(() => SR.Identifiers, 1, false);
+			var identifiersPage = new Page(() => BRADEREX.GeneralSetup.Web.SR.Identifiers, 1, false);
 
 			Define(e => e.Entity.Identifiers).SetToSkip();
 
@@ -138,7 +138,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			Define(e => e.Entity.IdentifiersGroups)
 				.SetPageToGroup(mainPG, identifiersPage);
 
-			var additionalInfoPage = new Page(() => SR.AdditionalInfo, 2, false);
+			var additionalInfoPage = new Page(() => BRADEREX.GeneralSetup.Web.SR.AdditionalInfo, 2, false);
 
 			// Add special group for LockState
 			var lockStateGroup = new PropertyGroup(layout: new ResponsiveGridLayoutBuilder(true));

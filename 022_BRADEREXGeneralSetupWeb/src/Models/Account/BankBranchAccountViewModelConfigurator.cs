@@ -149,19 +149,19 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             Define(entity => entity.Contact)
                 .SetPropertyFilteredBy(
                     entToFilterProp: new PropertyPathInfo((Expression<Func<BankBranchAccount, int>>)(entity => entity.AccOwner.Id)),
-                    filterEntitiesProps: new PropertyPathInfo((Expression<Func<BankBranchContact, int>>)(b => b.Branch.Id)),
-                    filterEntitiesCaptionProps: new PropertyPathInfo((Expression<Func<BankBranchContact, string>>)(b => b.Branch.Description))
+                    filterEntitiesProps: new PropertyPathInfo((Expression<Func<BL.BankBranchContact, int>>)(b => b.Branch.Id)),
+                    filterEntitiesCaptionProps: new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(b => b.Branch.Description))
                 );
 
             Define(entity => entity.Currency)
-                .SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<Currency, string>>)(entity => entity.Id)));
+                .SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<BL.Currency, string>>)(entity => entity.Id)));
 
             // Lookup text joins job title, first, middle and last name, separated by spaces.
             Define(entity => entity.Contact)
-                .SetLookupDisplayProperty("{0} {1} {2} {3}", new PropertyPathInfo((Expression<Func<BankBranchContact, string>>)(entity => entity.Contact.JobTitle)),
-                new PropertyPathInfo((Expression<Func<BankBranchContact, string>>)(entity => entity.Contact.Person.First)),
-                new PropertyPathInfo((Expression<Func<BankBranchContact, string>>)(entity => entity.Contact.Person.Middle)),
-                new PropertyPathInfo((Expression<Func<BankBranchContact, string>>)(entity => entity.Contact.Person.Last)));
+                .SetLookupDisplayProperty("{0} {1} {2} {3}", new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(entity => entity.Contact.JobTitle)),
+                new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(entity => entity.Contact.Person.First)),
+                new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(entity => entity.Contact.Person.Middle)),
+                new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(entity => entity.Contact.Person.Last)));
         }
     }
 }

@@ -56,7 +56,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(GroupPropertyDescriptor.SetGroup(Define(e => e.Entity.AccOwner), propsGroup), ++order), pageGroup, pageMain);
             // AccOwner was already grouped into propsGroup above. This call adds how the lookup is
             // displayed, using Description and Code.
-            LookupDisplayPropertyDescriptor.SetLookupDisplayProperty<CounterParty>(GroupPropertyDescriptor.SetGroup(Define(e => e.Entity.AccOwner), propsGroup),
+            LookupDisplayPropertyDescriptor.SetLookupDisplayProperty<BL.CounterParty>(GroupPropertyDescriptor.SetGroup(Define(e => e.Entity.AccOwner), propsGroup),
                 e => e.Description, e => e.Code);
 
             // Owner type and base are never shown; the card uses the AccOwner lookup alone.
@@ -125,20 +125,20 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             // contacts, and Branch.Description supplies the text shown for the filter.
             PropertyDependanciesPropertyDescriptor.SetPropertyFilteredBy(Define(e => e.Entity.Contact),
                 new MiroLin.BL.PropertyPathInfo((Expression<Func<CounterPartyAccount, int>>)(e => e.Branch.Id)),
-                new MiroLin.BL.PropertyPathInfo((Expression<Func<BankBranchContact, int>>)(e => e.Branch.Id)),
-                new MiroLin.BL.PropertyPathInfo((Expression<Func<BankBranchContact, string>>)(e => e.Branch.Description)),
+                new MiroLin.BL.PropertyPathInfo((Expression<Func<BL.BankBranchContact, int>>)(e => e.Branch.Id)),
+                new MiroLin.BL.PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(e => e.Branch.Description)),
                 "Equal", false, false);
 
             // The currency lookup displays the currency's Id rather than a description.
-            LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(Define(e => e.Entity.Currency), new MiroLin.BL.PropertyPathInfo((Expression<Func<Currency, string>>)(e => e.Id)));
-            LookupDisplayPropertyDescriptor.SetLookupDisplayProperty<BankBranch>(Define(e => e.Entity.Branch), e => e.Description, e => e.Code);
+            LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(Define(e => e.Entity.Currency), new MiroLin.BL.PropertyPathInfo((Expression<Func<BL.Currency, string>>)(e => e.Id)));
+            LookupDisplayPropertyDescriptor.SetLookupDisplayProperty<BL.BankBranch>(Define(e => e.Entity.Branch), e => e.Description, e => e.Code);
             // The contact is shown as job title, then first, middle and last name, each separated
             // by a single space.
             LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(Define(e => e.Entity.Contact), "{0} {1} {2} {3}",
-                new MiroLin.BL.PropertyPathInfo((Expression<Func<BankBranchContact, string>>)(e => e.Contact.JobTitle)),
-                new MiroLin.BL.PropertyPathInfo((Expression<Func<BankBranchContact, string>>)(e => e.Contact.Person.First)),
-                new MiroLin.BL.PropertyPathInfo((Expression<Func<BankBranchContact, string>>)(e => e.Contact.Person.Middle)),
-                new MiroLin.BL.PropertyPathInfo((Expression<Func<BankBranchContact, string>>)(e => e.Contact.Person.Last)));
+                new MiroLin.BL.PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(e => e.Contact.JobTitle)),
+                new MiroLin.BL.PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(e => e.Contact.Person.First)),
+                new MiroLin.BL.PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(e => e.Contact.Person.Middle)),
+                new MiroLin.BL.PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(e => e.Contact.Person.Last)));
         }
     }
 }

@@ -63,7 +63,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
                 .SetGroup(cardProperties);
 
             // The currency lookup shows the currency Id, typed here as a string.
-            Expression<Func<Currency, string>> currencyIdPath = e => e.Id;
+            Expression<Func<BL.Currency, string>> currencyIdPath = e => e.Id;
 
             this.Define(e => e.Entity.Currency)
                 .SetPropertyOrder(++orderForProperties)
@@ -84,7 +84,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
                 .SetPageToGroup(generalPage, generalInfoPage)
                 .SetPropertyFilteredBy(
                     PropertyPathInfo.Create<IntercoAccount, int>(e => e.AccOwner.Id, null),
-                    PropertyPathInfo.Create<Company, int>(e => e.Id, null),
+                    PropertyPathInfo.Create<BL.Company, int>(e => e.Id, null),
                     null,
                     FilterOperator.Equal.ToStringEnum(),
                     false,
@@ -111,7 +111,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
                 .SetDisabled(true, false);
 
             // AccOwnerBase is skipped, so only AccOwner is configured for the owner.
-            this.Define<PartyBase>(e => e.Entity.AccOwnerBase)
+            this.Define<BL.PartyBase>(e => e.Entity.AccOwnerBase)
                .SetToSkip(true);
         }
     }

@@ -83,14 +83,14 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			DefineInPage(e => e.Entity.Contact, generalInfoPage, branchGroup)
 				.SetPropertyFilteredBy(
 				PropertyPathInfo.New<BRADEREX.GeneralSetup.BL.Account>(e => e.Branch.Id),
-				PropertyPathInfo.New<BankBranchContact>(e => e.Branch.Id),
-				PropertyPathInfo.New<BankBranchContact>(e => e.Branch.Description),
+				PropertyPathInfo.New<BL.BankBranchContact>(e => e.Branch.Id),
+				PropertyPathInfo.New<BL.BankBranchContact>(e => e.Branch.Description),
 				"Equal", false, false)
 				.SetLookupDisplayProperty("{0} {1} {2} {3}",
-				PropertyPathInfo.New<BankBranchContact>(e => e.Contact.JobTitle),
-				PropertyPathInfo.New<BankBranchContact>(e => e.Contact.Person.First),
-				PropertyPathInfo.New<BankBranchContact>(e => e.Contact.Person.Middle),
-				PropertyPathInfo.New<BankBranchContact>(e => e.Contact.Person.Last));
+				PropertyPathInfo.New<BL.BankBranchContact>(e => e.Contact.JobTitle),
+				PropertyPathInfo.New<BL.BankBranchContact>(e => e.Contact.Person.First),
+				PropertyPathInfo.New<BL.BankBranchContact>(e => e.Contact.Person.Middle),
+				PropertyPathInfo.New<BL.BankBranchContact>(e => e.Contact.Person.Last));
 
 			// Audit dates are shown read-only, and are hidden unless the card is in insert mode.
 			DefineInPage(e => e.Entity.CreationDateTime, AdditionalInfoPage)

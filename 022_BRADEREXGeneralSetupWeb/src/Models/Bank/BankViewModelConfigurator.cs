@@ -67,7 +67,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Bank
             Define(e => e.Entity.Country)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(pBase, pGeneral)
-                .SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<Country, string>>)(e => e.Description)))
+                .SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<BL.Country, string>>)(e => e.Description)))
                 .SetGroup(gGeneral);
 
             Define(e => e.Entity.CreationDateTime)

@@ -35,7 +35,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Company
             Define(e => e.Entity.Code).SetPropertyOrder(order).SetPageToGroup(pBase, pGeneral).SetGroup(gGeneral);
             Define(e => e.Entity.Description).SetPropertyOrder(order++).SetPageToGroup(pBase, pGeneral).SetGroup(gGeneral);
             Define(e => e.Entity.Country).SetPropertyOrder(order++).SetPageToGroup(pBase, pGeneral)
-                .SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<Country, string>>)(e => e.Description)))
+                .SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<BL.Country, string>>)(e => e.Description)))
                 .SetGroup(gGeneral);
             Define(e => e.Entity.Capital).SetPropertyOrder(order++).SetPageToGroup(pBase, pGeneral).SetGroup(gGeneral);
             Define(e => e.Entity.LegalStatus).SetPropertyOrder(order++).SetPageToGroup(pBase, pGeneral).SetGroup(gGeneral);

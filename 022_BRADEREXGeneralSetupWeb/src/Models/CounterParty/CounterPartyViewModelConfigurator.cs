@@ -36,7 +36,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CounterParty
             // All pages belong to one page group. General info is page 0, Identifiers page 1 and
             // Addresses page 2.
             PageGroup pageGroup1 = new PageGroup(0, true);
-            Page pageGroup2 = new Page(new Func<string>((() => SR.GeneralInfo)), 0, true, (string) null);
+            Page pageGroup2 = new Page(new Func<string>((() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo)), 0, true, (string) null);
             int propertyOrder = 0;
             // propertyOrder is incremented before each use, so Code, Description, Notes, Country
             // and NonResident get orders 0 to 4 in that sequence.
@@ -54,13 +54,13 @@ namespace BRADEREX.GeneralSetup.Web.Models.CounterParty
             // PartyType is set to be skipped, so it is left off the card.
             SkipPropertyDescriptor.SetToSkip(Define<PartyType>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, PartyType>>) (e => e.Entity.PartyType)), true);
 
-            Page page = new Page((Func<string>) (() => SR.Identifiers), 1, false, (string) null);
+            Page page = new Page((Func<string>) (() => BRADEREX.GeneralSetup.Web.SR.Identifiers), 1, false, (string) null);
             // The identifiers template returns the next free order. The address fields use that
             // value so their order numbers do not overlap.
             propertyOrder = ItemsTemplates.ConfigureOrganizationIdentifier<BRADEREX.GeneralSetup.BL.CounterParty, int, int>(this, (Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, IEnumerable<OrganizationIdentifier<int, BRADEREX.GeneralSetup.BL.CounterParty>>>>) (e => e.Entity.Identifiers), propertyOrder);
             PageGroupPropertyDescriptor.SetPageToGroup(Define<ISet<OrganizationIdentifierCP>>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, ISet<OrganizationIdentifierCP>>>) (e => e.Entity.Identifiers)), pageGroup1, page);
 
-            Page page2 = new Page((Func<string>) (() => SR.Addresses), 2, false, (string) null);
+            Page page2 = new Page((Func<string>) (() => BRADEREX.GeneralSetup.Web.SR.Addresses), 2, false, (string) null);
             // Both the postal and the electronic addresses are placed on the Addresses page
             // (page2).
             propertyOrder = ItemsTemplates.ConfigureOrganisationAddress<BRADEREX.GeneralSetup.BL.CounterParty, int, OrganizationAddressCP>(this, (Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, IEnumerable<OrganizationAddressCP>>>) (e => e.Entity.Addresses), propertyOrder);

@@ -28,7 +28,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CountryRegion
 			Define(e => e.Entity.Description).SetPropertyOrder(++groupOrder)
 				.SetGroup((cardGroup));
 			// The currency lookup displays the currency Id, the same value as the list column.
-			Define(e => e.Entity.RefCurrency).SetPropertyOrder(++groupOrder).SetLookupDisplayProperty<Currency>(e => e.Id)
+			Define(e => e.Entity.RefCurrency).SetPropertyOrder(++groupOrder).SetLookupDisplayProperty<BL.Currency>(e => e.Id)
 			    .SetGroup((cardGroup));
 			Define(e => e.Entity.Notes).SetKendoEditor().SetPropertyOrder(++groupOrder)
 				.SetGroup((cardGroup));

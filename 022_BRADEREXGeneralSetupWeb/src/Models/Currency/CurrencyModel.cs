@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Web.ViewModels;
 using MiroLin.Web.ViewModelConfiguration;
@@ -53,40 +54,40 @@ namespace BRADEREX.GeneralSetup.Web.Models.Currency
 
 			// Each field is wrapped in the same order: set its order, put it in the group, add
 			// HTML classes, then place it on the page.
-			ConventionalAttributePropertyDescriptors.PageGroupPropertyDescriptor
+			PageGroupPropertyDescriptor
 					.SetPageToGroup(
-						ConventionalAttributePropertyDescriptors.HtmlAttributesPropertyDescriptor.SetAdditionalHtmlAttributes(
-								ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+						HtmlAttributesPropertyDescriptor.SetAdditionalHtmlAttributes(
+								GroupPropertyDescriptor
 									.SetGroup(
-										ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+										PropertyOrderPropertyDescriptor.SetPropertyOrder(
 												Define(e => e.Entity.Id),
 												orderCard++), groupCard), new {@class = "border-color-red form-control input-block text-box", })
 						, commonTab, commonTabPage);
 
-			ConventionalAttributePropertyDescriptors.PageGroupPropertyDescriptor
+			PageGroupPropertyDescriptor
 					.SetPageToGroup(
-						ConventionalAttributePropertyDescriptors.HtmlAttributesPropertyDescriptor.SetAdditionalHtmlAttributes(
-								ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+						HtmlAttributesPropertyDescriptor.SetAdditionalHtmlAttributes(
+								GroupPropertyDescriptor
 									.SetGroup(
-										ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+										PropertyOrderPropertyDescriptor.SetPropertyOrder(
 												Define(e => e.Entity.Description),
 												orderCard++), groupCard), new {@class = "border-color-red form-control input-block text-box", }), commonTab, commonTabPage);			
 
 			// DecimalsNumber receives only the border class, not the form-control and text-box
 			// classes given to the other fields.
-			ConventionalAttributePropertyDescriptors.PageGroupPropertyDescriptor.SetPageToGroup(ConventionalAttributePropertyDescriptors.HtmlAttributesPropertyDescriptor.SetAdditionalHtmlAttributes(ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
-				ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+			PageGroupPropertyDescriptor.SetPageToGroup(HtmlAttributesPropertyDescriptor.SetAdditionalHtmlAttributes(GroupPropertyDescriptor.SetGroup(
+				PropertyOrderPropertyDescriptor.SetPropertyOrder(
 						Define(e => e.Entity.DecimalsNumber),
 						orderCard++), groupCard), new {@class = "border-color-red",}), commonTab, commonTabPage);
 			
 
-			ConventionalAttributePropertyDescriptors.PageGroupPropertyDescriptor
+			PageGroupPropertyDescriptor
 					.SetPageToGroup(
-						ConventionalAttributePropertyDescriptors.HtmlAttributesPropertyDescriptor
+						HtmlAttributesPropertyDescriptor
 																.SetAdditionalHtmlAttributes(
-																	ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+																	GroupPropertyDescriptor
 																											.SetGroup(
-																												ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+																												PropertyOrderPropertyDescriptor.SetPropertyOrder(
 																													Define(
 																														e =>
 																														e.Entity.Symbol),
@@ -94,9 +95,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.Currency
 
 			// Here the group is set before the order; the same settings are applied to the
 			// descriptor either way.
-			ConventionalAttributePropertyDescriptors.PageGroupPropertyDescriptor
+			PageGroupPropertyDescriptor
 													.SetPageToGroup(
-														ConventionalAttributePropertyDescriptors.HtmlAttributesPropertyDescriptor
+														HtmlAttributesPropertyDescriptor
 																								.SetAdditionalHtmlAttributes(
 																											ConventionalAttributePropertyDescriptors
 																												.PropertyOrderPropertyDescriptor
@@ -108,7 +109,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Currency
 																															groupCard), orderCard), new { @class = "border-color-red form-control input-block text-box",}),commonTab, commonTabPage);
 
 			// Name is kept off the card.
-			ConventionalAttributePropertyDescriptors.SkipPropertyDescriptor.SetToSkip(Define(e => e.Entity.Name), true);
+			SkipPropertyDescriptor.SetToSkip(Define(e => e.Entity.Name), true);
 		}
 	}
 }

@@ -306,7 +306,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
                 .SetSingleSelectLookup(typeof(BRADEREX.GeneralSetup.BL.Employee), true);
 
             DefineManagerField(x => x.RelationType, majorProperties, relationsTab, column++)
-                .SetSingleSelectLookup(typeof(EmployeeRelationType), true);
+                .SetSingleSelectLookup(typeof(BL.EmployeeRelationType), true);
 
             DefineManagerField(x => x.CanBeDelegatedBySubordinate, majorProperties, relationsTab, column++)
                 .SetDisplayName(SR.CanDelegateTo);
@@ -334,7 +334,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
                 .SetSingleSelectLookup(typeof(BRADEREX.GeneralSetup.BL.Employee), true);
 
             DefineSubordinateField(x => x.RelationType, majorProperties, relationsTab, column++)
-                .SetSingleSelectLookup(typeof(EmployeeRelationType), true);
+                .SetSingleSelectLookup(typeof(BL.EmployeeRelationType), true);
 
             DefineSubordinateField(x => x.CanDelegateToSubordinate, majorProperties, relationsTab, column++)
                 .SetDisplayName(SR.CanDelegateTo);

@@ -25,11 +25,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.EmployeeDelegations
             // The delegator list only offers employees whose Id is in DelegatorIds. The relation
             // string names DelegateeIds, EmployeeRelation and Delegator through LambdaToString, so
             // renaming those properties keeps the selectors in step.
-            DefineOrdered(e => e.Delegator).SetGroup((generalPropertyGroup)).SetPropertyOrder(groupOrder++).SetRequired(true).SetSingleSelectLookup(typeof(Employee), true).SetDisplayName(SR.Delegator)
+            DefineOrdered(e => e.Delegator).SetGroup((generalPropertyGroup)).SetPropertyOrder(groupOrder++).SetRequired(true).SetSingleSelectLookup(typeof(BL.Employee), true).SetDisplayName(SR.Delegator)
                  .SetPropertyFilteredBy(
                  new List<(PropertyPathInfo, PropertyFilter)>()
                  {
-                     (PropertyPathInfo.Create((Employee e) => e.Id), new PropertyFilter() { TargetPropertyPath = PropertyPathInfo.Create((EmployeeDelegationsVM r) => r.DelegatorIds), Operator = "In" })
+                     (PropertyPathInfo.Create((BL.Employee e) => e.Id), new PropertyFilter() { TargetPropertyPath = PropertyPathInfo.Create((EmployeeDelegationsVM r) => r.DelegatorIds), Operator = "In" })
                  }, null).SetLookupOneWayRelation(
                  PropertyPathInfo.Create((EmployeeDelegationsVM e) => e.Delegator.Id),
                  $"Entity_{LambdaToString(e => e.DelegateeIds)},#Entity_{LambdaToString(e => e.EmployeeRelation)},#Entity_{LambdaToString(e => e.Delegator)}",
@@ -38,12 +38,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.EmployeeDelegations
                 // The delegatee list leaves out the chosen delegator (Equal with IsNot) and keeps
                 // only ids in DelegateeIds. The fixed id "delegateeSSL" lets page script find this
                 // lookup.
-                Define(e => e.Delegatee).SetGroup((generalPropertyGroup)).SetPropertyOrder(groupOrder++).SetRequired(true).SetSingleSelectLookup(typeof(Employee), true).SetDisplayName(SR.Delegatee)
+                Define(e => e.Delegatee).SetGroup((generalPropertyGroup)).SetPropertyOrder(groupOrder++).SetRequired(true).SetSingleSelectLookup(typeof(BL.Employee), true).SetDisplayName(SR.Delegatee)
                     .SetPropertyFilteredBy(
                         new List<(PropertyPathInfo, PropertyFilter)>()
                             {
-                        (PropertyPathInfo.Create((Employee e) => e.Id),new PropertyFilter() { TargetPropertyPath = PropertyPathInfo.Create((BL.EmployeeDelegations r) => r.Delegator.Id), Operator = "Equal" , IsNot = true}),
-                        (PropertyPathInfo.Create((Employee e) => e.Id), new PropertyFilter() { TargetPropertyPath = PropertyPathInfo.Create((EmployeeDelegationsVM r) => r.DelegateeIds), Operator = "In" })
+                        (PropertyPathInfo.Create((BL.Employee e) => e.Id),new PropertyFilter() { TargetPropertyPath = PropertyPathInfo.Create((BL.EmployeeDelegations r) => r.Delegator.Id), Operator = "Equal" , IsNot = true}),
+                        (PropertyPathInfo.Create((BL.Employee e) => e.Id), new PropertyFilter() { TargetPropertyPath = PropertyPathInfo.Create((EmployeeDelegationsVM r) => r.DelegateeIds), Operator = "In" })
                     }, null
                     ).SetAdditionalHtmlAttributes(new { id = "delegateeSSL" });
 

@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
@@ -39,33 +40,33 @@ namespace BRADEREX.GeneralSetup.Web.Models.IdentifierType
 
 
 
-			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+			GroupPropertyDescriptor
 					.SetGroup(
-						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+						PropertyOrderPropertyDescriptor.SetPropertyOrder(
 								Define(e => e.Entity.Code),
 								orderCard), groupCard);
 
-			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+			GroupPropertyDescriptor
 					.SetGroup(
-						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+						PropertyOrderPropertyDescriptor.SetPropertyOrder(
 								Define(e => e.Entity.Description),
 								++orderCard), groupCard);
 
-			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+			GroupPropertyDescriptor
 					.SetGroup(
-						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+						PropertyOrderPropertyDescriptor.SetPropertyOrder(
 								Define(e => e.Entity.MaxLength),
 								++orderCard), groupCard);
 
-			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+			GroupPropertyDescriptor
 					.SetGroup(
-						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+						PropertyOrderPropertyDescriptor.SetPropertyOrder(
 								Define(e => e.Entity.Mask),
 								++orderCard), groupCard);
 
-			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+			GroupPropertyDescriptor
 					.SetGroup(
-						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+						PropertyOrderPropertyDescriptor.SetPropertyOrder(
 								Define(e => e.Entity.IsPredefined),
 								++orderCard), groupCard);
 		}

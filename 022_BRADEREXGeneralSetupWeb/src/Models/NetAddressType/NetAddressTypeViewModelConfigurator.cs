@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.BL;
 using MiroLin.Web.ViewModels;
@@ -40,19 +41,19 @@ namespace BRADEREX.GeneralSetup.Web.Models.NetAddressType
 					isExpanded: true,
 					sectionIdForPresentation: null);
 
-			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+			GroupPropertyDescriptor
 					.SetGroup(
-						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+						PropertyOrderPropertyDescriptor.SetPropertyOrder(
 								Define(e => e.Entity.Code),
 								orderCard), groupCard);
-			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+			GroupPropertyDescriptor
 					.SetGroup(
-						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+						PropertyOrderPropertyDescriptor.SetPropertyOrder(
 								Define(e => e.Entity.Description),
 								++orderCard), groupCard);
-			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+			GroupPropertyDescriptor
 					.SetGroup(
-						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+						PropertyOrderPropertyDescriptor.SetPropertyOrder(
 								Define(e => e.Entity.Mask),
 								++orderCard), groupCard);
 		}

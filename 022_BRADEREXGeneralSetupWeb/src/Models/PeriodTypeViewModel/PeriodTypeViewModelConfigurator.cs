@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
@@ -38,15 +39,15 @@ namespace BRADEREX.GeneralSetup.Web.Models.PeriodTypeViewModel
 
 
 
-			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+			GroupPropertyDescriptor
 					.SetGroup(
-						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+						PropertyOrderPropertyDescriptor.SetPropertyOrder(
 								Define(e => e.Entity.Code),
 								orderCard), groupCard);
 
-			ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor
+			GroupPropertyDescriptor
 					.SetGroup(
-						ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(
+						PropertyOrderPropertyDescriptor.SetPropertyOrder(
 								Define(e => e.Entity.Description),
 								++orderCard), groupCard);
 		}

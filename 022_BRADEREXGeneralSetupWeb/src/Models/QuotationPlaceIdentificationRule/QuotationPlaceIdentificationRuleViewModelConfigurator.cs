@@ -34,8 +34,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.QuotationPlaceIdentificationRule
                 .SetPropertyOrder(order)
                 .SetGroup(conditionGroup)
                 .SetLookupDisplayProperty("{0} - {1}",
-                    new PropertyPathInfo(path: (Bank e) => e.Code),
-                    new PropertyPathInfo((Bank e) => e.Description));
+                    new PropertyPathInfo(path: (BL.Bank e) => e.Code),
+                    new PropertyPathInfo((BL.Bank e) => e.Description));
 
             // The branch lookup only lists branches whose Bank.Id is equal to the Bank.Id selected
             // on this rule. Picking the bank first narrows the branch choices.
@@ -44,12 +44,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.QuotationPlaceIdentificationRule
                 .SetGroup(conditionGroup)
                 .SetPropertyFilteredBy(
                     targetProperty: PropertyPathInfo.Create((BL.QuotationPlaceIdentificationRule e) => e.Bank.Id),
-                    filteringProperty: PropertyPathInfo.Create((BankBranch e) => e.Bank.Id),
-                    PropertyPathInfo.Create((BankBranch e) => e.Bank.Description),
+                    filteringProperty: PropertyPathInfo.Create((BL.BankBranch e) => e.Bank.Id),
+                    PropertyPathInfo.Create((BL.BankBranch e) => e.Bank.Description),
                     attributeOperator: "Equal")
                 .SetLookupDisplayProperty("{0} - {1}",
-                    new PropertyPathInfo(path: (BankBranch e) => e.Code),
-                    new PropertyPathInfo((BankBranch e) => e.Description));
+                    new PropertyPathInfo(path: (BL.BankBranch e) => e.Code),
+                    new PropertyPathInfo((BL.BankBranch e) => e.Description));
 
             // The quotation place is kept in its own group, apart from the bank and branch
             // condition.

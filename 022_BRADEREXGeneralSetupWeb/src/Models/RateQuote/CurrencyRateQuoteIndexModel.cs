@@ -42,8 +42,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.RateQuote
             // The cast throws if CalcFieldsConfig is not a CurrencyRateQuoteFileConfig.
             var c = (CurrencyRateQuoteFileConfig)this.CalcFieldsConfig;
 
-            parametersView.AddColumn(entity => entity.qpCode, SR.QpCode);
-            parametersView.AddColumn(entity => entity.qpDescription, SR.Description);
+            parametersView.AddColumn(entity => entity.qpCode, BRADEREX.GeneralSetup.BL.SR.QpCode);
+            parametersView.AddColumn(entity => entity.qpDescription, BRADEREX.GeneralSetup.Web.SR.Description);
             parametersView.AddColumn(entity => entity.CurrRateDate);
 
             // The direction and rounded rate columns are computed from the config instance c.

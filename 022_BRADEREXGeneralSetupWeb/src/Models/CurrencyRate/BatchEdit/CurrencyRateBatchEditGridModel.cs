@@ -47,7 +47,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate.BatchEdit
         {
             var rates = IocContainer.Get<IRepository<CurrencyRate, int>>().Queryable.Where(e => e.RateDate == date && e.QuotationPlace.Id == quotationPlaceId);
 
-            var quotationPlace = IocContainer.Get<IRepository<QuotationPlace, int>>().Get(quotationPlaceId, EagerLoadingMode.Full);
+            var quotationPlace = IocContainer.Get<IRepository<BL.QuotationPlace, int>>().Get(quotationPlaceId, EagerLoadingMode.Full);
 
             // The comparer treats two rows with the same from/to pair as equal, so blank rows
             // added later never duplicate a stored rate: UnionWith keeps the stored row.
@@ -57,7 +57,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate.BatchEdit
             // positive ids and each stays distinct from the others.
             int id = -1;
 
-            Func<Currency, Currency, CurrencyRateBatchEditVM> create = (Currency currFrom, Currency currTo) =>
+            Func<BL.Currency, BL.Currency, CurrencyRateBatchEditVM> create = (BL.Currency currFrom, BL.Currency currTo) =>
             {
                 return new CurrencyRateBatchEditVM() { Id = id--, QuotationPlace = quotationPlace, CurrFrom = currFrom, CurrTo = currTo, RateDate = date };
             };
