@@ -323,7 +323,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             }
             else if (selectedIds?.Length > 0)
             {
-                filter.AddFilter<ImportReject2SBy, long, long>(r => r.Id, FilterOperator.InHQL, String.Join(",", selectedIds) + "," + id.ToStringInvariant(), false, false, false);
+                filter.AddFilter<ImportReject2SBy, long, long>(r => r.Id, FilterOperator.In, String.Join(",", selectedIds) + "," + id.ToStringInvariant(), false, false, false);
             }
             if (filter == null)
             {
@@ -332,7 +332,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 
             if (rej != null)
             {
-                filter.AddFilter<ImportReject2SBy, long, Guid>(r => r.Master.ReasonsHash, FilterOperator.Eq, rej.Master.ReasonsHash.ToString(), false, false, false);
+                filter.AddFilter<ImportReject2SBy, long, Guid>(r => r.Master.ReasonsHash, FilterOperator.Equal, rej.Master.ReasonsHash.ToString(), false, false, false);
             }
             return rep.GetByFilter(filter);
         }

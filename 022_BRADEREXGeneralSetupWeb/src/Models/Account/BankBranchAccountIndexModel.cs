@@ -51,12 +51,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
         {
             if (parametersFilter == null)
                 throw new ArgumentNullException(nameof(parametersFilter));
-            parametersFilter.AddFilter<BankBranchAccount, long>(entity => entity.Code, FilterOperator.BeginsWith);
+            parametersFilter.AddFilter<BankBranchAccount, long>(entity => entity.Code, FilterOperator.Like);
             // Description matches anywhere in the text; the code, owner code and currency filters
             // match from the start only.
             parametersFilter.AddFilter<BankBranchAccount, long>(entity => entity.Description, FilterOperator.Contains);
-            parametersFilter.AddFilter<BankBranchAccount, long>(entity => entity.AccOwner.Code,FilterOperator.BeginsWith);
-            parametersFilter.AddFilter<BankBranchAccount, long>(entity => entity.Currency.Id, FilterOperator.BeginsWith);
+            parametersFilter.AddFilter<BankBranchAccount, long>(entity => entity.AccOwner.Code,FilterOperator.Like);
+            parametersFilter.AddFilter<BankBranchAccount, long>(entity => entity.Currency.Id, FilterOperator.Like);
         }
     }
 }

@@ -47,12 +47,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
                 throw new System.ArgumentNullException("parametersFilter");
             }
             // Code and the country fields match by prefix, and description by substring.
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.AccountFormat, short>((Expression<Func<BRADEREX.GeneralSetup.BL.AccountFormat, object>>)(entity => entity.Code), FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.AccountFormat, short>((Expression<Func<BRADEREX.GeneralSetup.BL.AccountFormat, object>>)(entity => entity.Code), FilterOperator.Like, "");
             parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.AccountFormat, short>((Expression<Func<BRADEREX.GeneralSetup.BL.AccountFormat, object>>)(entity => entity.Description), FilterOperator.Contains, "");
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.AccountFormat, short>((Expression<Func<BRADEREX.GeneralSetup.BL.AccountFormat, object>>)(entity => entity.Country.Id), FilterOperator.StartsWith, "");
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.AccountFormat, short>((Expression<Func<BRADEREX.GeneralSetup.BL.AccountFormat, object>>)(entity => entity.Country.Description), FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.AccountFormat, short>((Expression<Func<BRADEREX.GeneralSetup.BL.AccountFormat, object>>)(entity => entity.Country.Id), FilterOperator.Like, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.AccountFormat, short>((Expression<Func<BRADEREX.GeneralSetup.BL.AccountFormat, object>>)(entity => entity.Country.Description), FilterOperator.Like, "");
             // DefaultForCountry is also given a StartsWith filter.
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.AccountFormat, short>((Expression<Func<BRADEREX.GeneralSetup.BL.AccountFormat, object>>)(entity => entity.DefaultForCountry), FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.AccountFormat, short>((Expression<Func<BRADEREX.GeneralSetup.BL.AccountFormat, object>>)(entity => entity.DefaultForCountry), FilterOperator.Like, "");
         }
     }
 }

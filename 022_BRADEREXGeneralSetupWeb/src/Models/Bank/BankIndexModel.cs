@@ -51,8 +51,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.Bank
             if (parametersFilter == null) throw new ArgumentNullException(nameof(parametersFilter));
             // Both quick filters start with an empty value; the code filter matches exactly, the
             // description filter by prefix.
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.Bank, int>(entity => entity.Code, FilterOperator.Eq, "");
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.Bank, int>(entity => entity.Description, FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.Bank, int>(entity => entity.Code, FilterOperator.Equal, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.Bank, int>(entity => entity.Description, FilterOperator.Like, "");
         }
     }
 }

@@ -57,12 +57,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 
             parametersView.AddSorting<BillingStatement, long>(
                 entity => entity.CreationDateTime,
-                MiroLin.BL.OrderDirection.Ascending);
+                MiroLin.BL.OrderDirection.Asc);
             // Second sort key after creation time; keep it second so statements with the same
             // creation time fall in identification order.
             parametersView.AddSorting<BillingStatement, long>(
                 entity => entity.StatementIdentification,
-                MiroLin.BL.OrderDirection.Ascending);
+                MiroLin.BL.OrderDirection.Asc);
         }
 
         #endregion

@@ -50,11 +50,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 
             parametersView.AddSorting<BillingStatementService, long>(
                 entity => entity.CreationDateTime,
-                MiroLin.BL.OrderDirection.Ascending);
+                MiroLin.BL.OrderDirection.Asc);
             // Second sort key; services with the same creation time are ordered by service type.
             parametersView.AddSorting<BillingStatementService, long>(
                 entity => entity.ServiceType,
-                MiroLin.BL.OrderDirection.Ascending);
+                MiroLin.BL.OrderDirection.Asc);
         }
 
         #endregion

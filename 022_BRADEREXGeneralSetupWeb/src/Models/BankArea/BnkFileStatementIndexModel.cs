@@ -26,7 +26,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             parametersView.AddColumn<BnkFileStatement, long>(entity => entity.OpeningBalanceAmount);
             parametersView.AddColumn<BnkFileStatement, long>(entity => entity.ClosingBalanceAmount);
             parametersView.AddColumn<BnkFileStatement, long>(entity => entity.CreationDateTime);
-            parametersView.AddSorting<BnkFileStatement, long>(entity => entity.CreationDateTime, MiroLin.BL.OrderDirection.Descending);
+            parametersView.AddSorting<BnkFileStatement, long>(entity => entity.CreationDateTime, MiroLin.BL.OrderDirection.Desc);
         }
     }
 }

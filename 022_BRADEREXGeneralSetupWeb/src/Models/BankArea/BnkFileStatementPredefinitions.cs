@@ -23,7 +23,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             parametersFilter.Code = SR.TodayStatements;
 
             // The value is the current date as a sliding-date formula, not a fixed date.
-            parametersFilter.AddFilter(x => x.CreationDateTime, FilterOperator.EQ, SlidingDateCalculator.CurrentDate().ToFormula());
+            parametersFilter.AddFilter(x => x.CreationDateTime, FilterOperator.Equal, SlidingDateCalculator.CurrentDate().ToFormula());
         }
     }
     /// <summary>
@@ -76,7 +76,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
         {
             if (parametersFilter == null) throw new ArgumentNullException(nameof(parametersFilter));
             parametersFilter.Code = SR.TodayImpBankEntries;
-            parametersFilter.AddFilter(x => x.ParentStatement.CreationDateTime, FilterOperator.EQ, SlidingDateCalculator.CurrentDate().ToFormula());
+            parametersFilter.AddFilter(x => x.ParentStatement.CreationDateTime, FilterOperator.Equal, SlidingDateCalculator.CurrentDate().ToFormula());
         }
     }
     [ViewApplicability(Id = "1")]

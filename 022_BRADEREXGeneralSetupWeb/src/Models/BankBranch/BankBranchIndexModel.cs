@@ -65,10 +65,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankBranch
             if (parametersFilter == null) throw new ArgumentNullException(nameof(parametersFilter));
             // Each quick filter starts with an empty value; codes match exactly, the description
             // matches by prefix.
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.BankBranch, int>(entity => entity.Code, FilterOperator.Eq, "");
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.BankBranch, int>(entity => entity.Description, FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.BankBranch, int>(entity => entity.Code, FilterOperator.Equal, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.BankBranch, int>(entity => entity.Description, FilterOperator.Like, "");
             // Filtering by bank code lets a user narrow the branches to those of one bank.
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.BankBranch, int>(entity => entity.Bank.Code, FilterOperator.Eq, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.BankBranch, int>(entity => entity.Bank.Code, FilterOperator.Equal, "");
         }
     }
 }

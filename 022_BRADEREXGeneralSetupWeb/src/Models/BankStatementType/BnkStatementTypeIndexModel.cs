@@ -34,9 +34,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankStatementType
 
             // Code and Direction need an exact match, while Description matches by substring,
             // since descriptions are free text.
-            parametersFilter.AddFilter(entity => entity.Code, FilterOperator.EQ, "");
-            parametersFilter.AddFilter(entity => entity.Direction, FilterOperator.EQ, "");
-            parametersFilter.AddFilter(entity => entity.Description, FilterOperator.CONTAINS, "");
+            parametersFilter.AddFilter(entity => entity.Code, FilterOperator.Equal, "");
+            parametersFilter.AddFilter(entity => entity.Direction, FilterOperator.Equal, "");
+            parametersFilter.AddFilter(entity => entity.Description, FilterOperator.Contains, "");
         }
     }
 }

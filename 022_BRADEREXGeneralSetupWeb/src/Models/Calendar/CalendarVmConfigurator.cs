@@ -68,8 +68,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
             // selected by their column setting order of 0 and 1.
             ResponsiveColumnSettings[] responsiveColumnSettingses =
             {
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Eight, BootstrapColumnWidth.Large12, BootstrapColumnWidth.Medium12, BootstrapColumnWidth.Small12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Large12, BootstrapColumnWidth.Large12, BootstrapColumnWidth.Medium12, BootstrapColumnWidth.Small12))
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col8, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))
             };
 
             var g0 = new PropertyGroup(() => SR.CalendarsView,
@@ -97,7 +97,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
 
             ResponsiveColumnSettings[] responsiveColumnSettingses1 =
             {
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Three, BootstrapColumnWidth.Large6, BootstrapColumnWidth.Medium12, BootstrapColumnWidth.Small12))
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))
             };
 
             var g2 = new PropertyGroup(() => SR.CalendarRules,

@@ -46,7 +46,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Company
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Company, int>(entity => entity.Country.Description);
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Company, int>(entity => entity.NonResident);
 
-            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Company, int>(entity => entity.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Company, int>(entity => entity.Code, OrderDirection.Asc);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Company
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Company, int>(entity => entity.Country.Id);
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Company, int>(entity => entity.NonResident);
 
-            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Company, int>(entity => entity.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Company, int>(entity => entity.Code, OrderDirection.Asc);
         }
 
         protected override void FillPredefinedQuickFilter(
@@ -79,7 +79,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Company
                 FilterOperator.Contains, "");
             parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.Company, int>(
                 entity => entity.Description,
-                FilterOperator.SequentialSubstrings, "");
+                FilterOperator.Contains, "");
             parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.Company, int>(
                 entity => entity.CountryRegion.Code,
                 FilterOperator.Contains, "");

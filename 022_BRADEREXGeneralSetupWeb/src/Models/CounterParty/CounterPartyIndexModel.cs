@@ -74,7 +74,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CounterParty
             if (parametersFilter == null)
                 throw new ArgumentNullException(nameof (parametersFilter));
             parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Code), MiroLin.BL.FilterOperator.Contains, string.Empty, false, false, false, false, (string) null, false);
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Description), MiroLin.BL.FilterOperator.OrBegins, string.Empty, false, false, false, false, (string) null, false);
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Description), MiroLin.BL.FilterOperator.Like, string.Empty, false, false, false, false, (string) null, false);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Country
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.CountryFlag);
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.SEPAZone);
 
-            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.Id, OrderDirection.Ascending);
+            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.Id, OrderDirection.Asc);
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Country
             // Description uses SequentialSubstrings, while Id and currency use a plain Contains
             // match.
             parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.Description,
-                FilterOperator.SequentialSubstrings, "");
+                FilterOperator.Contains, "");
             parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.Currency.Id,
                 FilterOperator.Contains, "");
         }

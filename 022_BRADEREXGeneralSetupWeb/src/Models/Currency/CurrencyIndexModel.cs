@@ -45,7 +45,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Currency
 			parametersView.AddSorting<BL.Currency, string>(
 				entity =>
 				entity.Id,
-				OrderDirection.Ascending);
+				OrderDirection.Asc);
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Currency
 			parametersFilter.AddFilter<BL.Currency, string>(
 				entity =>
 				entity.Description,
-				FilterOperator.ContainsInSeparateWords,
+				FilterOperator.Contains,
 				string.Empty,
 				false,
 				false,

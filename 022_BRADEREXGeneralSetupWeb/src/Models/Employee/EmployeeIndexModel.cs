@@ -50,7 +50,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             // The photo column appears only in the main grid; the lookup omits it.
             parametersView.AddCalcColumn(cfg, b => b.Photo);
 
-            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Employee, int>(entity => entity.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Employee, int>(entity => entity.Code, OrderDirection.Asc);
 		}
 
 		protected override void FillPredefinedSettingsViewLookup(EntityViewParameters parametersView)
@@ -67,7 +67,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Employee, int>(entity => entity.Position.Code);
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Employee, int>(entity => entity.UserLogin.Code);
 
-            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Employee, int>(entity => entity.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Employee, int>(entity => entity.Code, OrderDirection.Asc);
 		}
 
 		protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)

@@ -223,15 +223,15 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             // Column widths are counted in characters. Each column takes the next value of the
             // shared order counter, so phone columns follow the contact fields.
             DefineTableField(x => x.Entity.Contact.Phones, t => t.Main)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Main, currentIndex++, width:15, widthType: WidthType.Char, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Main, currentIndex++, width:15, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
                 .SetGroup(phonesGroup);
 
             DefineTableField(x => x.Entity.Contact.Phones, t => t.Type)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Type, currentIndex++, width:45, widthType: WidthType.Char, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Type, currentIndex++, width:45, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
                 .SetGroup(phonesGroup);
 
             DefineTableField(x => x.Entity.Contact.Phones, t => t.Phone)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Phone, currentIndex++, width:7, widthType: WidthType.Char, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Phone, currentIndex++, width:7, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
                 .SetGroup(phonesGroup);
 
             // The phone table is placed on the contact-info tab after its columns are defined.
@@ -253,19 +253,19 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
                 .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CreateAndDelete | TableCRUDRightsAttribute.CRUDRights.Update);
 
             DefineTableField(x => x.Entity.Contact.NetAddresses, t => t.Main)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Main, currentIndex++, width:7, widthType: WidthType.Char, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Main, currentIndex++, width:7, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
                 .SetGroup(netAddressesGroup);
 
             DefineTableField(x => x.Entity.Contact.NetAddresses, t => t.Type)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Type, currentIndex++, width:15, widthType: WidthType.Char, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Type, currentIndex++, width:15, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
                 .SetGroup(netAddressesGroup);
 
             DefineTableField(x => x.Entity.Contact.NetAddresses, t => t.Address)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Address, currentIndex++, width:35, widthType: WidthType.Char, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Address, currentIndex++, width:35, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
                 .SetGroup(netAddressesGroup);
 
             DefineTableField(x => x.Entity.Contact.NetAddresses, t => t.Comment)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Comment, currentIndex++, width:38, widthType: WidthType.Char, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Comment, currentIndex++, width:38, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
                 .SetGroup(netAddressesGroup);
 
             Define(x => x.Entity.Contact.NetAddresses)
@@ -280,10 +280,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             // relation-table column by its position. The first two columns share one settings
             // instance. Columns two and three are narrower on the largest size and identical on
             // the others.
-            var fiveColumnSettings1 = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Four, BootstrapColumnWidth.Five, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve));
+            var fiveColumnSettings1 = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
             var fiveColumnSettings = new[] { fiveColumnSettings1, fiveColumnSettings1,
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Two, BootstrapColumnWidth.Five, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Two, BootstrapColumnWidth.Five, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve))
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))
             };
 
             // relationGroup carries the Managers caption. It holds both the EmployeeRelations

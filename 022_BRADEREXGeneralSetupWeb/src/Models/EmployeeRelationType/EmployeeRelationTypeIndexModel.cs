@@ -31,7 +31,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.EmployeeRelationType
                 parametersView.AddColumn<BRADEREX.GeneralSetup.BL.EmployeeRelationType, int>(entity => entity.Description,
                     null, AggregateFunction.None, false, false, false);
                 parametersView.AddSorting<BRADEREX.GeneralSetup.BL.EmployeeRelationType, int>(entity => entity.Code,
-                    OrderDirection.Ascending);
+                    OrderDirection.Asc);
             }
         }
     }

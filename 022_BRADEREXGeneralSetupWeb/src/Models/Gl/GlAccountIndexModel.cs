@@ -80,10 +80,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.Gl
             // default operator.
             parametersFilter.AddFilter<GlAccount, long>(
                     entity => entity.AccOwner.Code,
-                    FilterOperator.StartsWith);
+                    FilterOperator.Like);
 
             parametersFilter.AddFilter<GlAccount, long>(
-                    entity => entity.Description, FilterOperator.StartsWith);
+                    entity => entity.Description, FilterOperator.Like);
         }
     }
 }

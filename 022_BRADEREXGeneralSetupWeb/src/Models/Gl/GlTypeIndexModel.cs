@@ -48,7 +48,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Gl
             // Description matches by prefix, while Code uses the default operator.
             parametersFilter.AddFilter<GlType, short>(
                     entity => entity.Description,
-                    FilterOperator.StartsWith);
+                    FilterOperator.Like);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.GroupsBase
             // Code matches anywhere in the text and Description only by prefix. Both start empty,
             // so nothing is filtered at first.
             parametersFilter.AddFilter<TEntityGroup, TId>(entity => entity.Code, FilterOperator.Contains, "");
-            parametersFilter.AddFilter<TEntityGroup, TId>(entity => entity.Description, FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<TEntityGroup, TId>(entity => entity.Description, FilterOperator.Like, "");
         }
     }
 }

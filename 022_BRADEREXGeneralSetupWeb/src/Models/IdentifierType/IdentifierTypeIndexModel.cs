@@ -50,7 +50,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.IdentifierType
 			parametersView.AddSorting<BL.IdentifierType, short>(
 				entity =>
 				entity.Code,
-				OrderDirection.Ascending);
+				OrderDirection.Asc);
 		}
 
 		/// <summary>
@@ -75,7 +75,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.IdentifierType
 			parametersFilter.AddFilter<BL.IdentifierType, short>(
 				entity =>
 				entity.Description,
-				FilterOperator.ContainsInSeparateWords,
+				FilterOperator.Contains,
 				string.Empty,
 				false,
 				false,

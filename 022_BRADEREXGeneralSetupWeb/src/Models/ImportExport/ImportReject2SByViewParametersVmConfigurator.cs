@@ -30,7 +30,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ImportExport
                 .SetLookupDisplayProperty(it => it.Code)
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Structure, long>()
                 {
-                    {entity => entity.UsedIn, FilterOperator.IN, $"{StructureUsageType.Import.ToStringEnumVal()};{StructureUsageType.Both.ToStringEnumVal()}"},
+                    {entity => entity.UsedIn, FilterOperator.In, $"{StructureUsageType.Import.ToStringEnumVal()};{StructureUsageType.Both.ToStringEnumVal()}"},
                 })
                 .SetHelpText(
                     BL.SR.RejectStructureHelp, 

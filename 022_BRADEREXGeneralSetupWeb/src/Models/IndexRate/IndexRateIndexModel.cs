@@ -43,9 +43,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.IndexRate
         {
             if (parametersFilter == null) throw new ArgumentNullException("parametersFilter");
 
-            parametersFilter.AddFilter<BL.IndexRate, int>(entity => entity.Code, FilterOperator.Equals, "{0}");
+            parametersFilter.AddFilter<BL.IndexRate, int>(entity => entity.Code, FilterOperator.Equal, "{0}");
             parametersFilter.AddFilter<BL.IndexRate, int>(entity => entity.Description, FilterOperator.Contains, "{0}");
-            parametersFilter.AddFilter<BL.IndexRate, int>(entity => entity.Currency.Id, FilterOperator.Equals, "{0}");
+            parametersFilter.AddFilter<BL.IndexRate, int>(entity => entity.Currency.Id, FilterOperator.Equal, "{0}");
         }
     }
 }

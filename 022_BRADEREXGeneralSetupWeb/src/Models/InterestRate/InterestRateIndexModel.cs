@@ -51,7 +51,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.InterestRate
             // Sorting is applied in the order added: first by index code, then by date descending
             // within each code, so each index lists its newest rate first.
             parametersView.AddSorting<BL.InterestRate, long>(entity => entity.IndexRate.Code);
-            parametersView.AddSorting<BL.InterestRate, long>(entity => entity.Date, OrderDirection.Descending);
+            parametersView.AddSorting<BL.InterestRate, long>(entity => entity.Date, OrderDirection.Desc);
         }
         /// <summary>
         /// Lookup view: same columns as the main list but without grouping, and Average is read
@@ -69,7 +69,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.InterestRate
             parametersView.AddColumn<BL.InterestRate, long>(entity => entity.Average);
 
             parametersView.AddSorting<BL.InterestRate, long>(entity => entity.IndexRate.Code);
-            parametersView.AddSorting<BL.InterestRate, long>(entity => entity.Date, OrderDirection.Descending);
+            parametersView.AddSorting<BL.InterestRate, long>(entity => entity.Date, OrderDirection.Desc);
         }
         /// <summary>
         /// One quick filter for each listed column, in column order.
@@ -78,12 +78,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.InterestRate
         {
             if (parametersFilter == null) throw new ArgumentNullException("parametersFilter");
 
-            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.IndexRate.Code, FilterOperator.Equals, "{0}");
-            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.IndexRate.Basis, FilterOperator.Equals, "{0}");
-            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Date, FilterOperator.Equals, "{0}");
+            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.IndexRate.Code, FilterOperator.Equal, "{0}");
+            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.IndexRate.Basis, FilterOperator.Equal, "{0}");
+            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Date, FilterOperator.Equal, "{0}");
             parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Borrower, FilterOperator.Contains, "{0}");
-            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Lender, FilterOperator.Equals, "{0}");
-            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Average, FilterOperator.Equals, "{0}");
+            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Lender, FilterOperator.Equal, "{0}");
+            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Average, FilterOperator.Equal, "{0}");
         }
 
     }

@@ -43,7 +43,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.NetAddressType
 			parametersView.AddSorting<BL.NetAddressType, short>(
 				entity =>
 				entity.Code,
-				OrderDirection.Ascending);
+				OrderDirection.Asc);
 		}
 	}
 }

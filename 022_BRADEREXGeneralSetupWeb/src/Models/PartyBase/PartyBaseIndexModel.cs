@@ -37,7 +37,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.PartyBase
             if (parametersFilter == null)
                 throw new ArgumentNullException(nameof (parametersFilter));
             parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Code), MiroLin.BL.FilterOperator.Contains, string.Empty, false, false, false, false, (string) null, false);
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Description), MiroLin.BL.FilterOperator.OrBegins, string.Empty, false, false, false, false, (string) null, false);
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Description), MiroLin.BL.FilterOperator.Like, string.Empty, false, false, false, false, (string) null, false);
         }
     }
 }

@@ -37,7 +37,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.PeriodTypeViewModel
 			parametersView.AddSorting<BL.PeriodType, short>(
 				entity =>
 				entity.Code,
-				OrderDirection.Ascending);
+				OrderDirection.Asc);
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.PositionType
 
             parametersView.AddColumn<BL.PositionType, short>(entity => entity.Code);
             parametersView.AddColumn<BL.PositionType, short>(entity => entity.Description);
-            parametersView.AddSorting<BL.PositionType, short>(entity => entity.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<BL.PositionType, short>(entity => entity.Code, OrderDirection.Asc);
         }
 
         #endregion
