@@ -26,11 +26,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.AddressType
 
             // Holds the three fields together under an empty caption.
             var notDefaultGroup = new PropertyGroup(caption: string.Empty);
-SetGroup( SetPropertyOrder(Define(e => e.Entity.Code),  order), notDefaultGroup);
+GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Code),  order), notDefaultGroup);
 // Post-increment passes 0 here and then sets order to 1, so Code and Description both get 0 and
 // CanBeMultiple gets 1.
-SetGroup( SetPropertyOrder(Define(e => e.Entity.Description),  order++), notDefaultGroup);
-SetGroup( SetPropertyOrder(Define(e => e.Entity.CanBeMultiple),  order), notDefaultGroup);
+GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Description),  order++), notDefaultGroup);
+GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.CanBeMultiple),  order), notDefaultGroup);
         }
     }
 }

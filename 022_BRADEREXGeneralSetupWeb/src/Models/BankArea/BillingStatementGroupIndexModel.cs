@@ -24,20 +24,20 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 
             // The file name is reached through ParentFile.FileStore, so every group row depends on
             // its parent file.
-            parametersView.AddColumn(entity => entity.ParentFile.FileStore.Name);
-            parametersView.AddColumn(entity => entity.CreationDateTime);
-            parametersView.AddColumn(entity => entity.ReceiverIdentification);
-            parametersView.AddColumn(entity => entity.SenderIdentification);
-            parametersView.AddColumn(entity => entity.GroupIdentification);
-            parametersView.AddColumn(entity => entity.ReportIdentification);
+            parametersView.AddColumn<BillingStatementGroup>(entity => entity.ParentFile.FileStore.Name);
+            parametersView.AddColumn<BillingStatementGroup>(entity => entity.CreationDateTime);
+            parametersView.AddColumn<BillingStatementGroup>(entity => entity.ReceiverIdentification);
+            parametersView.AddColumn<BillingStatementGroup>(entity => entity.SenderIdentification);
+            parametersView.AddColumn<BillingStatementGroup>(entity => entity.GroupIdentification);
+            parametersView.AddColumn<BillingStatementGroup>(entity => entity.ReportIdentification);
 
             // Statement
             parametersView.AddDetailMember<BillingStatementGroup, long, BillingStatement, long>((@_, detailEntity) => detailEntity.ParentStatementGroup, 0);
 
             // Rows sort by file name and then by SenderName, even though SenderName is not a
             // column.
-            parametersView.AddSorting(entity => entity.ParentFile.FileStore.Name);
-            parametersView.AddSorting(entity => entity.SenderName);
+            parametersView.AddSorting<BillingStatementGroup>(entity => entity.ParentFile.FileStore.Name);
+            parametersView.AddSorting<BillingStatementGroup>(entity => entity.SenderName);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             parametersFilter.Code = SR.TodayStatements;
 
             // The value is the current date as a sliding-date formula, not a fixed date.
-            parametersFilter.AddFilter(x => x.CreationDateTime, FilterOperator.Equal, SlidingDateCalculator.CurrentDate().ToFormula());
+            parametersFilter.AddFilter<BnkFileStatement>(x => x.CreationDateTime, FilterOperator.Equal, SlidingDateCalculator.CurrentDate().ToFormula());
         }
     }
     /// <summary>
@@ -45,8 +45,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
         {
             if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
             parametersView.Code = SR.TodayStatementsByCompany;
-            parametersView.AddColumn(entity => entity.Company.Code);
-            parametersView.AddColumn(entity => entity.Account.Branch.Code);
+            parametersView.AddColumn<BnkFileStatement>(entity => entity.Company.Code);
+            parametersView.AddColumn<BnkFileStatement>(entity => entity.Account.Branch.Code);
             // Clustered bars: one category per branch code and one series per company. The count
             // of branch codes gives statements per branch and company; three statements for branch
             // B1 in company C1 give a bar of 3.
@@ -76,7 +76,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
         {
             if (parametersFilter == null) throw new ArgumentNullException(nameof(parametersFilter));
             parametersFilter.Code = SR.TodayImpBankEntries;
-            parametersFilter.AddFilter(x => x.ParentStatement.CreationDateTime, FilterOperator.Equal, SlidingDateCalculator.CurrentDate().ToFormula());
+            parametersFilter.AddFilter<BnkFileStatementEntry>(x => x.ParentStatement.CreationDateTime, FilterOperator.Equal, SlidingDateCalculator.CurrentDate().ToFormula());
         }
     }
     [ViewApplicability(Id = "1")]
@@ -95,8 +95,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
         {
             if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
             parametersView.Code = SR.TodayImpBankEntries;
-            parametersView.AddColumn(entity => entity.Amount);
-            parametersView.AddColumn(entity => entity.BankTransactionCode);
+            parametersView.AddColumn<BnkFileStatementEntry>(entity => entity.Amount);
+            parametersView.AddColumn<BnkFileStatementEntry>(entity => entity.BankTransactionCode);
             // Column chart with Amount on the category axis and one series per bank transaction
             // code.
             parametersView.AddChart(seriaType: SeriaType.ColumnChart,

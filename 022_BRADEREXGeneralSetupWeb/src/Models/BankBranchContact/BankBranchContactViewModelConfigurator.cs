@@ -34,34 +34,34 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankBranchContact
  var contactPageTabPage = new Page(() => SR.Person, 1);
  var addressesPageTabPage = new Page(() => SR.Addresses, 2);
 // Branch and Main both take order 0; the first ++order below gives Contact 1.
-SetPageToGroup(SetDisplayName(SetPropertyOrder(Define(e => e.Entity.Branch),  order),BRADEREX.GeneralSetup.BL.SR.Branch), groupStandard, mainTabPage);
-SetPageToGroup(SetDisplayName(SetPropertyOrder(Define(e => e.Entity.Main),  order),SR.MainContact), groupStandard, mainTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(DisplayNamePropertyDescriptor.SetDisplayName(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Branch),  order),BRADEREX.GeneralSetup.BL.SR.Branch), groupStandard, mainTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(DisplayNamePropertyDescriptor.SetDisplayName(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Main),  order),SR.MainContact), groupStandard, mainTabPage);
 var groupContactPerson = new PropertyGroup(() => SR.ContactPerson, new TableLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null), null, true, true, null, true, null);
 // Contact goes on both the person page and the addresses page, because its Phones and NetAddresses
 // collections are shown on the addresses page.
-SetPagesToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact),  ++order),  groupContactPerson), groupStandard, contactPageTabPage, addressesPageTabPage);
-SetPageToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact.Person),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
-SetPageToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact.Person.Title),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
-SetPageToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact.Person.First),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
-SetPageToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact.Person.Middle),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
-SetPageToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact.Person.Last),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
-SetPageToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact.Person.Suffix),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
+SetPagesToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact),  ++order),  groupContactPerson), groupStandard, contactPageTabPage, addressesPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.Title),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.First),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.Middle),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.Last),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.Suffix),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
 // Notes, picture, department and job title go in a separate tabbed group from the name fields, on
 // the same page.
 var groupContactData = new PropertyGroup(() => SR.ContactData, renderTabbedView:true);
-SetPageToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact.Notes),  ++order),  groupContactData), groupStandard, contactPageTabPage);
-SetPageToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact.Picture),  ++order),  groupContactData), groupStandard, contactPageTabPage);
-SetPageToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact.Department),  ++order),  groupContactData), groupStandard, contactPageTabPage);
-SetPageToGroup(SetGroup( SetPropertyOrder(Define(e => e.Entity.Contact.JobTitle),  ++order),  groupContactData), groupStandard, contactPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Notes),  ++order),  groupContactData), groupStandard, contactPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Picture),  ++order),  groupContactData), groupStandard, contactPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Department),  ++order),  groupContactData), groupStandard, contactPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.JobTitle),  ++order),  groupContactData), groupStandard, contactPageTabPage);
 // Branch lookups show the branch Description and Code.
 SetLookupDisplayProperty(Define(e => e.Entity.Branch), new Expression<Func<BRADEREX.GeneralSetup.BL.BankBranch, object>>[] { e => e.Description, e => e.Code });
 // The helper numbers the phone properties from the current order and returns the next free value.
 // Assigning it back keeps the properties defined after it ordered after the phones.
 order = ItemsTemplates.ConfigurePhones(this, e => e.Entity.Contact.Phones, order);
 // The phone collection itself is placed on the addresses page after its properties are configured.
-SetPageToGroup(Define(e => e.Entity.Contact.Phones), groupStandard, addressesPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(Define(e => e.Entity.Contact.Phones), groupStandard, addressesPageTabPage);
 order = ItemsTemplates.ConfigureNetAddress(this, e => e.Entity.Contact.NetAddresses, order);
-SetPageToGroup(Define(e => e.Entity.Contact.NetAddresses), groupStandard, addressesPageTabPage);
+PageGroupPropertyDescriptor.SetPageToGroup(Define(e => e.Entity.Contact.NetAddresses), groupStandard, addressesPageTabPage);
 
         }
 

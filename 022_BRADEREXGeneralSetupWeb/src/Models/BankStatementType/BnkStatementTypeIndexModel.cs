@@ -20,12 +20,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankStatementType
         {
             if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
 
-            parametersView.AddColumn(entity => entity.Code);
-            parametersView.AddColumn(entity => entity.Direction);
-            parametersView.AddColumn(entity => entity.Description);
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.BnkStatementType>(entity => entity.Code);
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.BnkStatementType>(entity => entity.Direction);
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.BnkStatementType>(entity => entity.Description);
 
             // Without another sort the grid is ordered by Code.
-            parametersView.AddSorting(entity => entity.Code);
+            parametersView.AddSorting<BRADEREX.GeneralSetup.BL.BnkStatementType>(entity => entity.Code);
         }
 
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)
@@ -34,9 +34,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankStatementType
 
             // Code and Direction need an exact match, while Description matches by substring,
             // since descriptions are free text.
-            parametersFilter.AddFilter(entity => entity.Code, FilterOperator.Equal, "");
-            parametersFilter.AddFilter(entity => entity.Direction, FilterOperator.Equal, "");
-            parametersFilter.AddFilter(entity => entity.Description, FilterOperator.Contains, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.BnkStatementType>(entity => entity.Code, FilterOperator.Equal, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.BnkStatementType>(entity => entity.Direction, FilterOperator.Equal, "");
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.BnkStatementType>(entity => entity.Description, FilterOperator.Contains, "");
         }
     }
 }

@@ -25,14 +25,14 @@ namespace BRADEREX.GeneralSetup.Web.Models.Folder
                 throw new ArgumentNullException("parametersView");
             }
 
-            parametersView.AddColumn(entity => entity.Id);
-            parametersView.AddColumn(entity => entity.Description);
+            parametersView.AddColumn<BL.Folder>(entity => entity.Id);
+            parametersView.AddColumn<BL.Folder>(entity => entity.Description);
             // Related entities show by their codes: the currency Id and the company and
             // counterparty Code.
-            parametersView.AddColumn(entity => entity.Currency.Id);
-            parametersView.AddColumn(entity => entity.Company.Code);
-            parametersView.AddColumn(entity => entity.Counterparty.Code);
-            parametersView.AddSorting(entity => entity.Id, OrderDirection.Asc);
+            parametersView.AddColumn<BL.Folder>(entity => entity.Currency.Id);
+            parametersView.AddColumn<BL.Folder>(entity => entity.Company.Code);
+            parametersView.AddColumn<BL.Folder>(entity => entity.Counterparty.Code);
+            parametersView.AddSorting<BL.Folder>(entity => entity.Id, OrderDirection.Asc);
         }
 
         /// <summary>
@@ -46,9 +46,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.Folder
                 throw new ArgumentNullException("parametersView");
             }
 
-            parametersView.AddColumn(entity => entity.Id);
-            parametersView.AddColumn(entity => entity.Description);
-            parametersView.AddSorting(entity => entity.Id, OrderDirection.Asc);
+            parametersView.AddColumn<BL.Folder>(entity => entity.Id);
+            parametersView.AddColumn<BL.Folder>(entity => entity.Description);
+            parametersView.AddSorting<BL.Folder>(entity => entity.Id, OrderDirection.Asc);
         }
 
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)
@@ -60,8 +60,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.Folder
 
             // Quick filter starts empty: Id must match exactly, while Description matches any
             // containing text.
-            parametersFilter.AddFilter(entity => entity.Id, FilterOperator.Equal, string.Empty);
-            parametersFilter.AddFilter(entity => entity.Description, FilterOperator.Contains, string.Empty);
+            parametersFilter.AddFilter<BL.Folder>(entity => entity.Id, FilterOperator.Equal, string.Empty);
+            parametersFilter.AddFilter<BL.Folder>(entity => entity.Description, FilterOperator.Contains, string.Empty);
         }
 
         /// <summary>

@@ -26,9 +26,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.Portfolio
             }
 
             // The list shows Id and Description only, sorted by Id ascending.
-            parametersView.AddColumn(entity => entity.Id);
-            parametersView.AddColumn(entity => entity.Description);
-            parametersView.AddSorting(entity => entity.Id, OrderDirection.Asc);
+            parametersView.AddColumn<BL.Portfolio>(entity => entity.Id);
+            parametersView.AddColumn<BL.Portfolio>(entity => entity.Description);
+            parametersView.AddSorting<BL.Portfolio>(entity => entity.Id, OrderDirection.Asc);
         }
 
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)
@@ -39,8 +39,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.Portfolio
             }
 
             // Id filters by exact match and Description by contained text, both starting empty.
-            parametersFilter.AddFilter(entity => entity.Id, FilterOperator.Equal, string.Empty);
-            parametersFilter.AddFilter(entity => entity.Description, FilterOperator.Contains, string.Empty);
+            parametersFilter.AddFilter<BL.Portfolio>(entity => entity.Id, FilterOperator.Equal, string.Empty);
+            parametersFilter.AddFilter<BL.Portfolio>(entity => entity.Description, FilterOperator.Contains, string.Empty);
         }
 
         /// <summary>

@@ -42,9 +42,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.RateQuote
             // The cast throws if CalcFieldsConfig is not a CurrencyRateQuoteFileConfig.
             var c = (CurrencyRateQuoteFileConfig)this.CalcFieldsConfig;
 
-            parametersView.AddColumn(entity => entity.qpCode, BRADEREX.GeneralSetup.BL.SR.QpCode);
-            parametersView.AddColumn(entity => entity.qpDescription, BRADEREX.GeneralSetup.Web.SR.Description);
-            parametersView.AddColumn(entity => entity.CurrRateDate);
+            parametersView.AddColumn<CurrencyRateQuote>(entity => entity.qpCode, BRADEREX.GeneralSetup.BL.SR.QpCode);
+            parametersView.AddColumn<CurrencyRateQuote>(entity => entity.qpDescription, BRADEREX.GeneralSetup.Web.SR.Description);
+            parametersView.AddColumn<CurrencyRateQuote>(entity => entity.CurrRateDate);
 
             // The direction and rounded rate columns are computed from the config instance c.
             parametersView.AddCalcColumn<CurrencyRateQuoteFileConfig>(c, b => b.CurrencyDir);
@@ -52,7 +52,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.RateQuote
             parametersView.AddCalcColumn<CurrencyRateQuoteFileConfig>(c, b => b.RoundedRate);
 
             // Default order is by Id ascending.
-            parametersView.AddSorting(entity => entity.Id, OrderDirection.Asc);
+            parametersView.AddSorting<CurrencyRateQuote>(entity => entity.Id, OrderDirection.Asc);
         }
     }
 }
