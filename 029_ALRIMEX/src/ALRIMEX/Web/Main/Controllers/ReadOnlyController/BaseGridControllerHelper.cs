@@ -106,6 +106,9 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 			// Maps the loaded settings onto a new instance so the removals below work on that
 			// instance rather than on the loaded settings object.
 			configuration = IocContainer.Get<IMapperHelper>().GlobalMapper.Map<EntityViewParameters, EntityViewParameters>(configuration);
+			// No saved view under the id: the callers take the predefined one.
+			if (configuration == null)
+				return null;
 
 			configuration.RemoveChildsDisabledByLicense(e => e.Columns);
 			configuration.RemoveChildsDisabledByLicense(e => e.Details);

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
+using BRADEREX.GeneralSetup.BL;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+using Kendo.Mvc;
+using Kendo.Mvc.UI;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.BL.Modularity;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using Newtonsoft.Json.Linq;
+
+namespace BRADEREX.GeneralSetup.Web.Tests
+{
+    /// <summary>Like the batch host's accessor: tests run outside any web request.</summary>
+    public class NoRequestHttpContextAccessor : Microsoft.AspNetCore.Http.IHttpContextAccessor
+    {
+        public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
+    }
+
+    /// <summary>No SBy filters in the tests.</summary>
+    public class NoSBySecurityManager : MiroLin.BL.Security.SecurityManager
+    {
+        public override void ReInitializeSBy() { }
+        public override int GetTokenForCurrentContext() => throw new NotSupportedException();
+    }
+
+    public class TestIocInstaller : Castle.MicroKernel.Registration.IWindsorInstaller
+    {
+        public void Install(Castle.Windsor.IWindsorContainer container, Castle.MicroKernel.SubSystems.Configuration.IConfigurationStore store) =>
+            container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton());
+    }
+
+    /// <summary>A request outside a web server (System.Web's own HttpContext would switch the settings to a site's Web.config).</summary>
+    public class TestHttpContext : HttpContextBase
+    {
+        private readonly TestRequest _request;
+        private readonly TestResponse _response = new TestResponse();
+        private readonly System.Collections.IDictionary _items = new System.Collections.Hashtable();
+        public TestHttpContext(Uri url) { _request = new TestRequest(url); }
+        public override HttpRequestBase Request => _request;
+        public override HttpResponseBase Response => _response;
+        public override System.Collections.IDictionary Items => _items;
+    }
+
+    public class TestRequest : HttpRequestBase
+    {
+        private readonly Uri _url;
+        private readonly System.Collections.Specialized.NameValueCollection _empty = new System.Collections.Specialized.NameValueCollection();
+        public TestRequest(Uri url) { _url = url; }
+        public override Uri Url => _url;
+        public override Uri UrlReferrer => _url;
+        public override string ApplicationPath => "/";
+        public override string AppRelativeCurrentExecutionFilePath => "~" + _url.AbsolutePath;
+        public override string PathInfo => "";
+        public override System.Collections.Specialized.NameValueCollection Params => _empty;
+        public override System.Collections.Specialized.NameValueCollection QueryString => _empty;
+        public override System.Collections.Specialized.NameValueCollection Form => _empty;
+        public override System.Collections.Specialized.NameValueCollection Headers => _empty;
+        public override string this[string key] => null;
+    }
+
+    public class TestResponse : HttpResponseBase
+    {
+        public override string ContentType { get; set; }
+        public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
+    }
+
+    /// <summary>The banks' grid: code and description.</summary>
+    public class BankGridModel : BaseReadOnlyModel<Bank, int>
+    {
+        public BankGridModel(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters) : base(entityPathSuffix, contextDependentFilters) { }
+
+        protected override void FillPredefinedSettingsView(EntityViewParameters parametersView)
+        {
+            parametersView.AddColumn<Bank, int>(b => b.Code);
+            parametersView.AddColumn<Bank, int>(b => b.Description);
+        }
+    }
+
+    /// <summary>The General setup grids as the site serves them; needs PostgreSQL on 127.0.0.1:55432 (database gsweb_tests, App.config).</summary>
+    [TestClass]
+    public class GridTests
+    {
+        [ClassInitialize]
+        public static void Init(TestContext _)
+        {
+            LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.GeneralSetup.Web");
+            Model.InitializeContainer();
+            using (IocContainer.BeginScope())
+                IocContainer.Get<IModelHelper>().InitCfg();
+        }
+
+        private static long _profileId;
+
+        /// <summary>The signed-in user's profile, with the site's public address (links are built on it).</summary>
+        private static void SaveProfile()
+        {
+            var profile = new UserProfile { Code = "GRID" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+            IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+            _profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+        }
+
+        private static TController Open<TController>(TController controller, string action) where TController : Controller
+        {
+            var http = new TestHttpContext(new Uri("http://localhost/GeneralSetup/Bank/" + action));
+            var route = new RouteData();
+            route.Values["controller"] = "Bank";
+            route.Values["action"] = action;
+            route.DataTokens["area"] = "GeneralSetup";
+            controller.ControllerContext = new ControllerContext(http, route, controller);
+            var profile = IocContainer.Get<IRepository<UserProfile, long>>().Get(_profileId);
+            var user = new User { Code = "grid", PrivateProfile = profile };
+            var signedIn = new EntityWithExtenders<User, int> { Entity = user };
+            signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
+            IocContainer.Get<IUserSession>().CurrentUser = signedIn;
+            return controller;
+        }
+
+        [TestMethod]
+        public void List_PagesSortsAndFiltersBanksByTheKendoRequest()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                foreach (var (code, description) in new[] { ("A", "Zeta"), ("B", "Alpha"), ("C", "Mid") })
+                    IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "G" + tag + code, Description = description });
+                IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "H" + tag, Description = "Other" });
+                SaveProfile();
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = Open(new BaseGridController<Bank, int, BankGridModel, BankRights>(
+                    new Lazy<IBaseGridControllerHelper<Bank, int>>(() => IocContainer.Get<IBaseGridControllerHelper<Bank, int>>())), "_List");
+                var code = new EntityViewColumnParameter(PropertyPathInfo.New<Bank>(b => b.Code)).GetColumnName();
+                var description = new EntityViewColumnParameter(PropertyPathInfo.New<Bank>(b => b.Description)).GetColumnName();
+                var request = new DataSourceRequest
+                {
+                    Page = 1, PageSize = 2,
+                    Sorts = { new SortDescriptor(description, ListSortDirection.Descending) },
+                    Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.StartsWith, "G" + tag) }
+                };
+
+                var json = JObject.Parse(controller._List(request, null, null).Content.Substring("while(1);".Length));
+
+                Assert.AreEqual(3, (int)json["Total"]);
+                CollectionAssert.AreEqual(new[] { "G" + tag + "A", "G" + tag + "C" }, json["Data"].Select(r => (string)r["Code"]).ToArray());
+            }
+        }
+    }
+}
