@@ -3,7 +3,6 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Cash.BL;
 using BRADEREX.Reconciliation.BL;
-using BRADEREX.Reconciliation.BL.BusinessLogic;
 using BRADEREX.GeneralSetup.BL;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
@@ -15,14 +14,9 @@ using MiroLin.Tools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BRADEREX.Cash.BL.Setup.Repo;
-using BRADEREX.Reconciliation.BL.BusinessLogic.Setup;
-using MiroLin.BL.Setup.Repo;
 using MiroLin.BL.Security;
 using MiroLin.Web;
 using Moq;
-using BRADEREX.Administration.BL;
-using MiroLin.Web.Security;
 
 namespace Presentation.Test
 {

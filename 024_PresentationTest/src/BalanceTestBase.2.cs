@@ -7,7 +7,7 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Setup;
-using FastEnum;
+using FastEnumUtility;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
@@ -18,7 +18,6 @@ using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Settings;
 using MiroLin.Tech.BL.Users;
-using RALRENEX.BL.Setup.Accounts;
 
 namespace Presentation.Test
 {
@@ -466,7 +465,7 @@ namespace Presentation.Test
     /// <summary>
     /// Same as the cash version but for Rec balances. The default balance type is AmountCB.
     /// </summary>
-    protected IDictionary<DateTime, BalanceResult1> GetBalance4Period(DateTime fromDate, DateTime toDate, BalTypeRec balTp = BalTypeRec.AmountCB, IEnumerable<long> accIds = null, IReadOnlyCollection<ReconciledEntityDefStatus> statuses = null, bool fillNoImpactDates = true)
+    protected IDictionary<DateTime, BalanceResult1> GetBalance4Period(DateTime fromDate, DateTime toDate, BalTypeRec balTp = BalTypeRec.BookTp, IEnumerable<long> accIds = null, IReadOnlyCollection<ReconciledEntityDefStatus> statuses = null, bool fillNoImpactDates = true)
     {
       accIds = accIds ?? _accountIds;
       var result = RecBalanceRepo.GetBalancesForPeriod(balTp, accIds, fromDate, toDate, statuses, fillNoImpactDates);

@@ -1,33 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
 using BRADEREX.Cash.BL;
-using BRADEREX.Cash.BL.CashFlowConfig;
-using BRADEREX.Cash.BL.CashReportSetup.Input;
-using BRADEREX.Cash.BL.CashReportSetup.Output;
-using BRADEREX.Cash.BL.Concrete.Input;
 using BRADEREX.Cash.BL.Data;
-using BRADEREX.Cash.BL.PredefinedData;
 using BRADEREX.Cash.BL.RecEngine;
-using BRADEREX.Cash.BL.ReportSetup.Input;
 using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
-using BRADEREX.GeneralSetup.BL.Data;
-using BRADEREX.Reconciliation.BL.CashResultConfig;
 using BRADEREX.Reconciliation.BL.Data;
-using BRADEREX.Reconciliation.BL.GlStatementConfig;
-using BRADEREX.Reconciliation.BL.PredefinedData;
-using BRADEREX.Reconciliation.BL.ReconciliationSetup.Input;
-using BRADEREX.Reconciliation.BL.StatementConfig;
-using BRADEREX.Settings.BL;
-using BRADEREX.Web.Main.Logic;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
-using MiroLin.BL.DataFilters;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Settings;
 using MiroLin.Tools;
-using MiroLin.Web.Output;
 
 namespace Presentation.Test
 {

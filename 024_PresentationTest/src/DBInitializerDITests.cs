@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.Data.AccruedInterests;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
@@ -12,8 +11,6 @@ using RALRENEX.BL.Data.Transactions.Term;
 using RALRENEX.BL.Data.Transactions.Term.Financing;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Schedule.Term;
-using RALRENEX.BL.Setup.Accounts;
-using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using System;
 using System.Collections.Generic;

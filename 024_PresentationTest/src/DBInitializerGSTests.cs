@@ -25,5 +25,13 @@ namespace Presentation.Test
 
         }
 
+        public void InitDataExample()
+        {
+        }
+
+        public void InitDataUITest()
+        {
+        }
+
     }
 }

@@ -1,17 +1,12 @@
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
-using Core.ConstExceptions;
 using MiroLin.BL;
-using Reconciliation.BL;
 using MiroLin.Tools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Presentation.Test;
-using BRADEREX.Test.Reconciliation.BL;
 using MiroLin.Tech.BL.Modularity;
-using BRADEREX.Reconciliation.DAO.Services;
-using BRADEREX.Reconciliation.BL.Cnfg;
 
 namespace Presentation.Test {
 	public partial class DBInitializerRecTests : IDBInitializer {

@@ -1,25 +1,18 @@
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data;
 using MiroLin.BL;
-using MiroLin.Reporting.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Attachments;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Modularity;
 using MiroLin.Tools;
-using MiroLin.Tools.Extensions;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
-using BRADEREX.Reconciliation.BL.Data.Live;
-using BRADEREX.Reconciliation.Demo;
 using MiroLin.BL.Serialization;
-using MiroLin.Tech.BL.A.AccAuthorization;
-using MiroLin.Tech.BL.A.Users;
-using Testing;
 using User = MiroLin.Tech.BL.Users.User;
 
 namespace Presentation.Test

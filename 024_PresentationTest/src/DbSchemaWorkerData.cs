@@ -1,13 +1,8 @@
 using System;
 using BRADEREX.Cash.BL;
-using BRADEREX.DI.BL;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Reconciliation.BL.Integration;
 using Newtonsoft.Json;
 using MiroLin.BL;
-using MiroLin.BL.DataMigration;
-using MiroLin.Tech.BL.Orm;
-using MiroLin.Tech.BL.Tools;
 
 namespace Presentation.Test
 {

@@ -7,7 +7,6 @@ using BRADEREX.Cash.BL;
 using BRADEREX.Reconciliation.BL;
 using MiroLin.Tools;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.DI.BL;
 
 namespace Presentation.Test
 {

@@ -7,7 +7,6 @@ using MiroLin.Tools;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Localization;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.DI.BL;
 
 namespace Presentation.Test
 {

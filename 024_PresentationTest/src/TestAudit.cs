@@ -4,21 +4,12 @@ using System.Collections.Generic;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using BRADEREX.GeneralSetup.BL.Queries;
 using ALRIMEX.Web.Main.UI;
-using MiroLin.BL.Queries;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using BRADEREX.Cash.BL.Queries;
 using BRADEREX.Cash.BL;
-using BRADEREX.Cash.BL.Structures;
-using BRADEREX.Reconciliation.BL.Queries;
-using BRADEREX.Reconciliation.BL.Reconciliation;
-using BRADEREX.Reconciliation.BL.OpeningBalances;
 using RazorGenerator.Testing;
-using BRADEREX.Administration.Web.Views.Duty;
-using ALRIMEX.Web.Main.UI.Controller;
 using ALRIMEX.Web.Main.Models.AuditModel;
 using Moq;
 using MiroLin.Tech.BL.Envers;
@@ -28,8 +19,6 @@ using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL;
 using MiroLin.Tools;
 using BRADEREX.AccAuthorization.BL.Setup;
-using BRADEREX.DI.BL;
-using BRADEREX.GeneralSetup.BL.Users;
 
 namespace Presentation.Test
 {

@@ -6,7 +6,6 @@ using MiroLin.Tech.BL.Data;
 using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.Dashboards.HeavyJobPortlet;
 using MiroLin.Tech.BL.EntityTree;
-using MiroLin.Tech.BL.ReportsFilter;
 using MiroLin.Tools;
 
 using BRADEREX.Cash.BL.Data;

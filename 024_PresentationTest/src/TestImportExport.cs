@@ -14,9 +14,7 @@ namespace Presentation.Test
 	using MiroLin.Tech.BL.ExportImport.JSON;
 	using MiroLin.Tech.BL.Security;
 	using MiroLin.Tech.BL.Users;
-	using MiroLin.Tech.BL.Utils;
 	using BRADEREX.GeneralSetup.BL;
-	using BRADEREX.GeneralSetup.BL.DomainServices;
 	using BRADEREX.AccAuthorization.BL;
 
 	[TestClass]

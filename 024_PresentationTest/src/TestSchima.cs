@@ -19,7 +19,6 @@ using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.Config;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.FullText;
-using MiroLin.Tech.BL.IdMigrationBackup;
 using MiroLin.Tech.BL.Modularity;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Settings;

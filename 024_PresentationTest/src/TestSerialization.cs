@@ -1,7 +1,5 @@
-using BRADEREX.DI.BL;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL;
-using BRADEREX.Reconciliation.Web.ViewModels;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Moq;
 using MiroLin.BL;

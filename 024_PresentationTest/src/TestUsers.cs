@@ -3,14 +3,10 @@ using System.Web.Security;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Logs;
 using MiroLin.Tech.BL.Settings;
-using MiroLin.Tech.BL.Test.Helpers;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Tech.BL.WorkFlow;
-using MiroLin.Tech.Logs;
 using MiroLin.Web;
-using Presentation.Test.Helpers;
+using Presentation.Test.TestHelper;
 using NHibernate.Envers;
 using BRADEREX.GeneralSetup.BL;
 

@@ -85,7 +85,7 @@ namespace MiroLin.Tech.BL.CalcFields
     }
 
     /// <summary>The calculated columns offered for the grids of TEntity; TData is prepared once per grid page.</summary>
-    public abstract partial class BaseCalcFieldsConfig<TEntity, TId, TData> : ICalcFieldsConfig
+    public abstract partial class BaseCalcFieldsConfig<TEntity, TId, TData> : ICalcFieldsConfig<TEntity, TId, TData>
         where TEntity : Entity<TId> where TId : IEquatable<TId> where TData : class, new()
     {
         public abstract IEnumerable<IEntityViewColumnConfig> AllConfigs { get; }

@@ -43,6 +43,11 @@ namespace MiroLin.Tech.BL.CalcFields
         object GetDataInstance();
     }
 
+    /// <summary>The calculated columns of TEntity's grids, with TData prepared for them.</summary>
+    public interface ICalcFieldsConfig<TEntity, TId, out TData> : ICalcFieldsConfig
+    {
+    }
+
     public interface IEntityViewColumnConfig
     {
         EntityViewColumnParameter Column { get; }

@@ -2,15 +2,12 @@
 
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.BL.Test;
 using BRADEREX.Cash.Web.Controllers;
 using BRADEREX.Cash.Web.Models.CashFlowModels;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Test;
 using BRADEREX.GeneralSetup.Web.Controllers;
 using BRADEREX.GeneralSetup.Web.Models.Currency;
 using BRADEREX.Reconciliation.BL.Data;
-using BRADEREX.Reconciliation.BL.Test;
 using BRADEREX.Reconciliation.Web.Controllers;
 using BRADEREX.Reconciliation.Web.Models;
 using Microsoft.VisualStudio.TestTools.UnitTesting;

@@ -1,16 +1,12 @@
-using BRADEREX.Cash.BL.Data.CashFlow;
 using BRADEREX.Cash.BL.Data.Payment;
-using BRADEREX.GeneralSetup.BL.Setup.GenSetParam;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.BL.XEye;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.Test.Helpers;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tech.BL.XEye;
-using MiroLin.Tech.Logs;
 using MiroLin.Web;
-using Presentation.Test.Helpers;
+using Presentation.Test.TestHelper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +14,6 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Accounts;
 using BRADEREX.Cash.BL.Setup.Transaction;
-using MiroLin.Tech.BL.SysAction;
 
 namespace Presentation.Test.XEye
 {

@@ -12,7 +12,6 @@ using MiroLin.BL;
 
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL.SlidingDate;
-using Presentation.Test.Reconciliation.Portlets;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.GeneralSetup.BL;

@@ -7,17 +7,14 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
-using BRADEREX.Reconciliation.BL.Data.Portlets.ResultDetail;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Cash.BL.Data;
 using System.Data.SqlClient;
 using BRADEREX.Cash.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.BL.Localization;
-using BRADEREX.Reconciliation.BL.Enums;
 using System.Linq.Expressions;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.RecEngine.Portlets.Result;
 using BRADEREX.Reconciliation.Web.Controllers;
 using BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet;
 

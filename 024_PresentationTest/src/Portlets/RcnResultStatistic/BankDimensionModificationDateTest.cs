@@ -1,7 +1,6 @@
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using System.Linq;
 using System.Linq.Expressions;
-using BRADEREX.Reconciliation.Test;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System;
 using System.Data.Sql;

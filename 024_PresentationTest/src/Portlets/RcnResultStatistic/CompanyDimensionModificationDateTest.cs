@@ -11,9 +11,6 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.SlidingDate;
-using MiroLin.DbManagement;
-using MiroLin.Tech.BL.RecEngine.Portlets;
-using MiroLin.Web.Portlets;
 
 namespace Presentation.Test.Portlets.RcnResultStatistic
 {

@@ -7,7 +7,6 @@ using BRADEREX.Reconciliation.BL.Data.Portlets;
 using BRADEREX.Reconciliation.BL.Data;
 
 using MiroLin.BL;
-using NN.Test.Core;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL.SlidingDate;
 using MiroLin.BL.Localization;

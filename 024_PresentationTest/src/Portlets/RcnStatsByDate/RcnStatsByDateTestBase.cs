@@ -2,7 +2,6 @@ using BRADEREX.Reconciliation.BL.Data.Portlets;
 using BRADEREX.Reconciliation.Web.Controllers;
 using BRADEREX.Reconciliation.Web.Models.RcnStatsByDatePortlet;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Web.Services.Portlets;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -5,7 +5,7 @@ namespace ALRIMEX.Worker.DbSchema {
 	using System.Text;
 
 	using MiroLin.Tech.BL.Worker;
-	using ALRIMEX.Presentation.Test;
+	using Presentation.Test;
 
 	/// <summary>
 	/// Each case calls InitTests.Init before touching the database.
@@ -28,23 +28,23 @@ namespace ALRIMEX.Worker.DbSchema {
 				var dbSchemaWorkerData = WorkerManager.DeserializeData<DbSchemaWorkerData>(str);
 				// A Type value matched by no case runs nothing and still returns 0.
 				switch(dbSchemaWorkerData.Type) {
-					case DbSchemaWorkerDataType.RecreateNoInit:
+					case DbSchemaWorkerDataType.ReCreateTestDB:
 						InitTests.Init(null);
 						TestSchima.ReCreateTestDB(false, false, false, "en-US");
 						break;
-					case DbSchemaWorkerDataType.RecreateWithInit:
+					case DbSchemaWorkerDataType.ReCreateEmptyDB:
 						InitTests.Init(null);
 						TestSchima.ReCreateTestDB(true, true, false, "en-US");
 						break;
-					case DbSchemaWorkerDataType.RecreateWithUiInit:
+					case DbSchemaWorkerDataType.ReCreateUITestDB:
 						InitTests.Init(null);
 						TestSchima.ReCreateUITestDB(false);
 						break;
-					case DbSchemaWorkerDataType.OnCreateAction:
+					case DbSchemaWorkerDataType.CreateSchema:
 						InitTests.Init(null);
 						TestSchima.OnCreateAction(dbSchemaWorkerData.ConnectionString, dbSchemaWorkerData.LocaleForDataInit);
 						break;
-					case DbSchemaWorkerDataType.OnUpdateAction:
+					case DbSchemaWorkerDataType.UpdateSchema:
 						InitTests.Init(null);
 						TestSchima.OnUpdateAction(dbSchemaWorkerData.ConnectionString, dbSchemaWorkerData.LocaleForDataInit,
 							dbSchemaWorkerData.IdRangeExceedThreshold);
