@@ -102,7 +102,7 @@ namespace MiroLin.BL
 		/// Runs the scripts in order. A failing script is skipped when <paramref name="ignorErrors"/>; with
 		/// <paramref name="reopenSession"/> the session is then replaced, since the failure may have broken it.
 		/// </summary>
-		public void ExecuteScripts(IEnumerable<string> scripts, bool ignorErrors, bool reopenSession)
+		public void ExecuteScripts(IEnumerable<string> scripts, bool ignorErrors, bool reopenSession = false)
 		{
 			foreach (var script in scripts)
 			{

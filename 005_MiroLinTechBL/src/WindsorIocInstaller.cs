@@ -28,6 +28,7 @@ namespace MiroLin.Tech.BL
                 Component.For<IUserProfileRepository>().ImplementedBy<UserProfileRepository>().LifestyleTransient(),
                 Component.For<ISecurityPoliciesRepository>().ImplementedBy<SecurityPoliciesRepository>().LifestyleTransient(),
                 Component.For<IFunctionalRightRepository>().ImplementedBy<FunctionalRightRepository>().LifestyleTransient(),
+                Component.For<FullText.ISearchConfigurationRepository>().ImplementedBy<FullText.SearchConfigurationRepository>().LifestyleTransient(),
                 Component.For<IDefSecurityPoliciesContainer>().ImplementedBy<DefSecurityPoliciesContainer>().PerUsageOperationLifestyle(),
                 Component.For<MiroLin.BL.UDF.IUDFManager, UDF.IUDFManagerEx>().ImplementedBy<UDF.UDFManager>().LifestyleSingleton(),
                 Component.For<UDF.IUDFDictionaryRepository>().ImplementedBy<UDF.UDFDictionaryRepository>().LifestyleTransient(),

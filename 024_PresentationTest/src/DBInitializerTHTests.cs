@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using MiroLin.BL;
 using MiroLin.Tech.BL.Modularity;
+using MiroLin.Tech.BL.Tickets;
 
 namespace Presentation.Test {
     public partial class DBInitializerTHTests : IDBInitializer {
@@ -14,6 +17,11 @@ namespace Presentation.Test {
         }
         public void InitData(string prevMetaDataVersion) {
             InitTemplatesForProd();
+        }
+        /// <summary>The predefined templates, stored once: each upgrade runs this again.</summary>
+        private static void InitTemplatesForProd() {
+            if (!IocContainer.Get<IRepository<TicketTemplate, long>>().Queryable.Any(t => t.IsPredefined))
+                InitDefaultTemplates();
         }
         public void InitDataExample() {
             // Sample records are populated before the default templates are set up.

@@ -251,7 +251,6 @@ namespace Presentation.Test
         private static void CreateFullTextSearchConfigs()
         {
             DeleteAllEntitiesFromRepository<SearchConfiguration, int>();
-            IocContainer.Get<IFullTextFieldRepository>().SynchronizeDefinedFullTextFieldsWithDB();
             IocContainer.Get<ISearchConfigurationRepository>().SynchronizeDefaultConfigsWithDB();
         }
 
@@ -573,7 +572,7 @@ namespace Presentation.Test
             // new rows.
             DeleteAllEntitiesFromRepository<User, int>();
             DeleteAllEntitiesFromRepository<UserRole, int>();
-            DeleteAllEntitiesFromRepository<SecurityPolicy, long>();
+            DeleteAllEntitiesFromRepository<SecurityPolicy, int>();
             IocContainer.Get<IFunctionalRightRepository>().SynchronizeDefinedFunctionalRightsWithDB();
             sessHelper.EndSession();
             IocContainer.Get<ISecurityPoliciesRepository>().SynchronizeDefaultSecPoliciesWithDB();
@@ -645,7 +644,7 @@ namespace Presentation.Test
                     FcsCode = "RALDEVIO",
                     Email = "qa.owner@qa.example",
                     Password = "brmv3",
-                    DefaultLanguageCode = (int)LocalCultureEnum.ENU,
+                    DefaultLanguageCode = (int)LocalCultureEnum.English,
                     UserProfile = _uProfile2,
                     Roles = new UserRole[] { }
                 },
@@ -1187,109 +1186,109 @@ namespace Presentation.Test
                 // (_uProfile2) as the same object, so a later SetSetting on that profile
                 // overwrites an earlier one; the value left on a shared profile is the one from
                 // the highest index that uses it.
-                settsPerUser[0].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[0].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[1].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.FRA).
+                settsPerUser[1].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.French).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[2].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.CAT).
+                settsPerUser[2].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.Catalan).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.FRA);
 
-                settsPerUser[3].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ESP).
+                settsPerUser[3].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.Spanish).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.FRA);
 
-                settsPerUser[4].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ITA).
+                settsPerUser[4].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.Italian).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.FRA);
 
-                settsPerUser[5].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[5].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[6].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[6].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[7].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[7].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[8].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[8].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[9].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[9].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[10].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[10].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[11].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[11].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[12].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[12].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[13].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[13].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[14].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[14].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[15].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.FRA).
+                settsPerUser[15].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.French).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.FRA);
 
-                settsPerUser[16].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ITA).
+                settsPerUser[16].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.Italian).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.ITA);
 
-                settsPerUser[17].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[17].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[18].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[18].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[19].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[19].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[20].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[20].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[21].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[21].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[22].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[22].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.FRA);
 
-                settsPerUser[23].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[23].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[24].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[24].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[25].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[25].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[26].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[26].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[27].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[27].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[28].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.FRA).
+                settsPerUser[28].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.French).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.FRA);
 
-                settsPerUser[29].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[29].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[30].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[30].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[31].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[31].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.ESP);
 
-                settsPerUser[32].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[32].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[33].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.ENU).
+                settsPerUser[33].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.English).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.GBR);
 
-                settsPerUser[34].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.FRA).
+                settsPerUser[34].SetSetting<LocalCultureEnumSetting, LocalCultureEnum>(LocalCultureEnum.French).
                     SetSetting<RegionalSettingsEnumSetting, RegionalSettingsEnum>(RegionalSettingsEnum.FRA);
             });
 
@@ -2113,7 +2112,7 @@ namespace Presentation.Test
                 EventDuration = new TimeSpan(0, 0, 2),
                 User = IocContainer.Get<IUserRepository>().ByCode("super", false).Entity,
                 UserIP = "127.0.0.1",
-                Status = UserActivityStatus.Successful,
+                Status = MiroLin.Tech.BL.Dashboards.BaseLogsPortlet.LogStatus.Success,
                 Event = "Test event message"
             };
 

@@ -363,11 +363,6 @@ namespace Presentation.Test
                     Logger.Info($"{nameof(Repository.CreateOrUpdateDefaultRoles)} finished");
                     ses.EndSession(); //!!!
 
-                    // это нужно делать именно в рамках OpenSessionPerAction !!!
-                    IocContainer.Get<IFullTextFieldRepository>().SynchronizeDefinedFullTextFieldsWithDB();
-                    Logger.Info($"{nameof(IFullTextFieldRepository.SynchronizeDefinedFullTextFieldsWithDB)} finished");
-                    ses.EndSession(); //!!!
-
                     IocContainer.Get<ISearchConfigurationRepository>().SynchronizeDefaultConfigsWithDB();
                     Logger.Info($"{nameof(ISearchConfigurationRepository.SynchronizeDefaultConfigsWithDB)} finished");
                     ses.EndSession(); //!!!
@@ -394,12 +389,6 @@ namespace Presentation.Test
                     #endregion
                     DBInitializer.InitFinalData();
                     Logger.Info($"{nameof(DBInitializer.InitFinalData)} finished");
-
-                    // The threshold comes from the caller, 0 unless one is passed. Compress runs
-                    // after all data initialisation, so ids created by the steps above are
-                    // included.
-                    IocContainer.Get<IIdCompresser>().Compress(rangeExceedThreshold);
-                    Logger.Info($"{nameof(IIdCompresser.Compress)} finished");
 
                     // MustBe the latest method reference
                     DBVersionInfo.UpdateMetadataStamp();

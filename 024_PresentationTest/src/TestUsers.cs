@@ -44,7 +44,7 @@ namespace Presentation.Test
             Repository.CreateUserData();
             sessionHelper.EndSession();
 
-            Repository.CreateUpdateDashboards(isPostInstaladdition:false);
+            Repository.CreateUpdateDashboards(forProduction:false);
             sessionHelper.EndSession();
 
             rep.CreateLogEntities();

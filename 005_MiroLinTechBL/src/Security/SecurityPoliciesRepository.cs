@@ -8,10 +8,25 @@ namespace MiroLin.Tech.BL.Security
     {
         /// <summary>Stores the default policies the modules' initializers define: new ones are added, the rights of the others are set again.</summary>
         void SynchronizeDefaultSecPoliciesWithDB();
+        /// <summary>Drops from the stored policies the rights no module defines any more, so that the rights' synchronization can delete them.</summary>
+        void MigrateData();
     }
 
     public class SecurityPoliciesRepository : RepositoryExtended<SecurityPolicy, int>, ISecurityPoliciesRepository
     {
+        public void MigrateData()
+        {
+            var defined = FunctionalRightRepository.GetDefinedRights();
+            foreach (var policy in Queryable.ToList())
+            {
+                var stale = policy.FunctionalRights.Where(r => !defined.ContainsKey(r.Id)).ToList();
+                if (stale.Count == 0)
+                    continue;
+                policy.FunctionalRights.ExceptWith(stale);
+                Update(policy);
+            }
+        }
+
         public void SynchronizeDefaultSecPoliciesWithDB()
         {
             // The initializers share the operation's container.
@@ -35,12 +50,14 @@ namespace MiroLin.Tech.BL.Security
 
     public class FunctionalRightRepository : RepositoryExtended<FunctionalRight, string>, IFunctionalRightRepository
     {
-        public void SynchronizeDefinedFunctionalRightsWithDB()
-        {
-            var defined = ClassesByIdRegistry.IdByType.Keys
+        internal static System.Collections.Generic.Dictionary<string, FunctionalRight> GetDefinedRights() => ClassesByIdRegistry.IdByType.Keys
                 .Where(t => typeof(FunctionalRightsContainer).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
                 .SelectMany(t => FunctionalRightsContainer.GeInstByType(t).GetFunctionalRights())
                 .GroupBy(r => r.Id).ToDictionary(g => g.Key, g => g.First());
+
+        public void SynchronizeDefinedFunctionalRightsWithDB()
+        {
+            var defined = GetDefinedRights();
             var stored = Queryable.ToList();
             Delete(stored.Where(r => !defined.ContainsKey(r.Id)).ToList());
             foreach (var right in defined.Values)

@@ -87,6 +87,12 @@ namespace MiroLin.Tech.BL.Users
         public virtual string Description { get; set; }
         public virtual string Email { get; set; }
         public virtual string SageIdEmail { get; set; }
+        /// <summary>The user's code at the Sage FCS sign-in service.</summary>
+        public virtual string FcsCode { get; set; }
+        /// <summary>LCID of the user's language; none for the default one.</summary>
+        public virtual int? DefaultLanguage { get; set; }
+        public virtual DateTime? CreationDateTime { get; set; }
+        public virtual DateTime? ModificationDateTime { get; set; }
         public virtual bool Active { get; set; } = true;
         public virtual DateTime? CloseDate { get; set; }
         public virtual UserProfile PrivateProfile { get; set; }
