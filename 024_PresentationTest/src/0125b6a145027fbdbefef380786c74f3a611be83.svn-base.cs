@@ -175,7 +175,7 @@ namespace Presentation.Test
                 {
                     PropertyPath = typeof(Country).AssemblyQualifiedName + "#Currency.Id",
                     FilterPropertyValue = "EUR",
-                    Operator = FilterOperator.Equals,
+                    Operator = FilterOperator.Equal,
                     PropertyType = typeof(string).ToString(),
                     Owner = filterParameters
                 };
@@ -243,7 +243,7 @@ namespace Presentation.Test
 
                 // This grouping is also declared against UserTechInfo, with the caption "Profile"
                 // and the flag passed as false.
-                entityViewParametersProfile.AddGrouping<UserTechInfo, int>(entity => entity.GrpPrfl.Code, false, "Profile");
+                entityViewParametersProfile.AddGrouping<UserTechInfo, int>(entity => entity.GrpPrfl.Code, "Profile");
                 repoViewColumnForXGroupParameter.Update(entityViewParametersProfile.Groupings);
 
                 #endregion

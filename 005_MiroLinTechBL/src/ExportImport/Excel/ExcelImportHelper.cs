@@ -1,12 +1,15 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Globalization;
 using System.Reflection;
 using ClosedXML.Excel;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.NhibTune;
+using MiroLin.Tools;
 
 namespace MiroLin.Tech.BL.ExportImport.Excel
 {
@@ -49,6 +52,76 @@ namespace MiroLin.Tech.BL.ExportImport.Excel
                 workbook.SaveAs(stream);
                 return stream;
             }
+        }
+
+        /// <summary>
+        /// Imports the workbook fileName (.xlsx, beside the application): each sheet names a mapped entity of the given (else the
+        /// inspected) assemblies by its type name or caption, its first row the properties by name or caption, each further row a new
+        /// entity; a referenced entity is given by its code (by its id with useIds). Each row is saved on its own; the failed rows are
+        /// written with their error to resultFileName (.xlsx, same folder), or stop the import with stopOnError.
+        /// </summary>
+        public static void ImportDataFromExcel(string fileName, string resultFileName, bool stopOnError, bool useIds, List<Assembly> assemblies = null, string localeForDataInit = "en-US")
+        {
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            var types = (assemblies ?? Model.GetAssembliesToInspect()).SelectMany(Model.AssemblyTypesToInspect)
+                .Where(t => typeof(IEntity).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition).ToList();
+            var errors = new List<string[]>();
+            using (var workbook = new XLWorkbook(Path.Combine(dir, fileName + ".xlsx")))
+            {
+                foreach (var sheet in workbook.Worksheets)
+                {
+                    var type = types.FirstOrDefault(t => t.Name == sheet.Name || LocalizationHelper.GetEntityCaption(t) == sheet.Name)
+                        ?? throw new BLException($"{fileName}: no entity for the sheet {sheet.Name}");
+                    var props = type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanWrite).ToList();
+                    var header = sheet.Row(1).CellsUsed().Select(c => (c.Address.ColumnNumber, Prop: props.FirstOrDefault(p => p.Name == c.GetString()
+                        || LocalizationHelper.GetColumnCaption(type, new PropertyPathInfo(type, p.Name), AggregateFunction.None) == c.GetString()))).ToList();
+                    var repo = RepositoryHelper.GetRepositoryByType(type);
+                    foreach (var row in sheet.RowsUsed().Skip(1))
+                    {
+                        try
+                        {
+                            var entity = repo.CreateNewTemplate();
+                            foreach (var (col, prop) in header.Where(h => h.Prop != null))
+                                prop.SetValue(entity, FromCell(row.Cell(col).GetString(), prop.PropertyType, useIds));
+                            IocContainer.Get<ISessionHelper>().DoInTransaction(() => repo.Update(entity));
+                        }
+                        catch (Exception ex) when (!stopOnError)
+                        {
+                            IocContainer.Get<ISessionHelper>().EndSession();
+                            errors.Add(new[] { sheet.Name, row.RowNumber().ToStringInvariant(), ex.GetBaseException().Message });
+                        }
+                    }
+                }
+            }
+            using (var result = new XLWorkbook())
+            {
+                var sheet = result.Worksheets.Add("ImportResult");
+                for (int i = 0; i < errors.Count; i++)
+                    for (int j = 0; j < 3; j++)
+                        sheet.Cell(i + 1, j + 1).Value = errors[i][j];
+                result.SaveAs(Path.Combine(dir, resultFileName + ".xlsx"));
+            }
+        }
+
+        private static object FromCell(string text, Type type, bool useIds)
+        {
+            if (string.IsNullOrEmpty(text))
+                return null;
+            var plain = Nullable.GetUnderlyingType(type) ?? type;
+            if (typeof(IEntity).IsAssignableFrom(plain))
+            {
+                var repo = RepositoryHelper.GetRepositoryByType(plain);
+                if (useIds || !typeof(IEntityWithCode).IsAssignableFrom(plain))
+                    return repo.Get(Convert.ChangeType(text, MappingConvention.GetIdType(plain), CultureInfo.InvariantCulture));
+                return repo.Queryable.Cast<IEntityWithCode>().FirstOrDefault(e => e.Code == text) ?? throw new BLException($"{plain.Name} {text} not found");
+            }
+            if (plain.IsEnum)
+                return Enum.Parse(plain, text, true);
+            if (plain == typeof(Guid))
+                return Guid.Parse(text);
+            if (plain == typeof(TimeSpan))
+                return TimeSpan.Parse(text, CultureInfo.InvariantCulture);
+            return Convert.ChangeType(text, plain, CultureInfo.InvariantCulture);
         }
 
         private static bool IsPlain(Type type)

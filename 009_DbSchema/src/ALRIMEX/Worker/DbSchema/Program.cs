@@ -54,8 +54,8 @@ namespace ALRIMEX.Worker.DbSchema {
 			} catch(Exception ex) {
 				Console.Error.WriteLine(ex.Message);
 				// The exception's HResult becomes the exit code, with 1 as the fallback, so a
-				// failure never exits with 0.
-				retCode = ex.HResult != 0 ? ex.HResult : 1;
+				// failure never exits with 0 (where exit codes keep only their low byte, as on Linux, too).
+				retCode = (ex.HResult & 0xFF) != 0 ? ex.HResult : 1;
 			}
 			return retCode;
 		}

@@ -1,0 +1,66 @@
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tools;
+
+namespace MiroLin.Tech.BL.Users
+{
+    [ClassId("739CB725-9897-4F0B-AC2A-120509D7FCAE")]
+    public class UserRights : CrudRights<User>
+    {
+        public override string NodeName => LocalizationHelper.GetEntityCaption(typeof(User));
+    }
+
+    [ClassId("0999BF0B-4CD0-4C78-ABE6-C13254BC3C29")]
+    public class UserRoleRights : CrudRights<UserRole>
+    {
+        public override string NodeName => LocalizationHelper.GetEntityCaption(typeof(UserRole));
+    }
+
+    [ClassId("134BCB2E-6186-43CA-8BB4-E0753A5384B4")]
+    public class UserProfileRights : CrudRights<UserProfile>
+    {
+        public override string NodeName => LocalizationHelper.GetEntityCaption(typeof(UserProfile));
+    }
+}
+
+namespace MiroLin.Tech.BL.Security
+{
+    [ClassId("63951ED7-7396-4CB9-8D03-FD17B8A2FECC")]
+    public class SecurityPolicyRights : CrudRights<SecurityPolicy>
+    {
+        public override string NodeName => LocalizationHelper.GetEntityCaption(typeof(SecurityPolicy));
+    }
+
+    /// <summary>
+    /// The core policies: users (CT_USERS_*), security policies (CT_SECPOLICY_*), dashboards (WM_DASHBOARD_*) and the logs'
+    /// administration (CT_LOG_A, whose log rights are not in these sources).
+    /// </summary>
+    public class TechDefSecurityPolicies : SecurityPolicyInitializer
+    {
+        public TechDefSecurityPolicies(IDefSecurityPoliciesContainer defContainer) : base(defContainer) { }
+
+        public override void OnInitRole()
+        {
+            var read = SimpleRight<ReadRight>.Inst.Value;
+            Container.DefinPolicy("CT_USERS_R", "Users (read)");
+            Container.AddPolicyRight<Users.UserRights>(read);
+            Container.AddPolicyRight<Users.UserRoleRights>(read);
+            Container.AddPolicyRight<Users.UserProfileRights>(read);
+            Container.DefinPolicy("CT_USERS_A", "Users (administration)");
+            Container.AddPolicyRight<Users.UserRights>();
+            Container.AddPolicyRight<Users.UserRoleRights>();
+            Container.AddPolicyRight<Users.UserProfileRights>();
+            Container.DefinPolicy("CT_SECPOLICY_R", "Security policies (read)");
+            Container.AddPolicyRight<SecurityPolicyRights>(read);
+            Container.DefinPolicy("CT_SECPOLICY_A", "Security policies (administration)");
+            Container.AddPolicyRight<SecurityPolicyRights>();
+            Container.DefinPolicy("CT_LOG_A", "Logs (administration)");
+            Container.DefinPolicy("WM_DASHBOARD_R", "Dashboards (private)");
+            Container.AddPolicyRight<Dashboards.DashboardManagementRights>(SimpleRight<Dashboards.ManagePrivateDashboardRight>.Inst.Value);
+            Container.DefinPolicy("WM_DASHBOARD_A", "Dashboards (administration)");
+            Container.AddPolicyRight<Dashboards.DashboardManagementRights>();
+            base.OnInitRole();
+        }
+    }
+}
