@@ -188,7 +188,6 @@ namespace Presentation.Test
             }
             catch (Exception ex)
             {
-                Console.Error.WriteLine("DEBUGW024 " + ex);
                 // The exception and at most one inner exception are flattened into the text of a
                 // new plain Exception. Deeper inner exceptions and the original exception type
                 // survive only as text.

@@ -86,10 +86,10 @@ namespace MiroLin.BL.Logging
             set
             {
                 _loggingEnabled = value;
-                // Only the appenders named RollingFile and TraceAppender in the first repository
+                // Only the appenders named RollingFile and TraceAppender in the default repository
                 // are affected.
-                RollingFileAppender rfTracing = Array.Find(LogManager.GetAllRepositories()[0].GetAppenders(), appender => appender is RollingFileAppender && appender.Name.Equals("RollingFile", StringComparison.InvariantCulture)) as RollingFileAppender;
-                RollingFileAppender rfTrace= Array.Find(LogManager.GetAllRepositories()[0].GetAppenders(), appender => appender is RollingFileAppender && appender.Name.Equals("TraceAppender", StringComparison.InvariantCulture)) as RollingFileAppender;
+                RollingFileAppender rfTracing = Array.Find(LogManager.GetRepository().GetAppenders(), appender => appender is RollingFileAppender && appender.Name.Equals("RollingFile", StringComparison.InvariantCulture)) as RollingFileAppender;
+                RollingFileAppender rfTrace= Array.Find(LogManager.GetRepository().GetAppenders(), appender => appender is RollingFileAppender && appender.Name.Equals("TraceAppender", StringComparison.InvariantCulture)) as RollingFileAppender;
                 
                 if (rfTracing != null)
                 {
