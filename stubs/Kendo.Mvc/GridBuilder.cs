@@ -42,10 +42,8 @@ namespace Kendo.Mvc.UI.Fluent
         public GridBuilder<T> EnableCustomBinding(bool value) { Options["customBinding"] = value; return this; }
         public GridBuilder<T> ClientDetailTemplateId(string id) { Options["detailTemplate"] = id; return this; }
         public GridBuilder<T> TableHtmlAttributes(IDictionary<string, object> attributes) { Options["tableAttributes"] = attributes; return this; }
+        public GridBuilder<T> TableHtmlAttributes(object attributes) => TableHtmlAttributes(HtmlHelper.AnonymousObjectToHtmlAttributes(attributes));
         public GridBuilder<T> BindTo(IEnumerable<T> data) { _boundData = data; return this; }
-
-        /// <summary>The grid is rendered inside a client template: its script is escaped for the template.</summary>
-        public GridBuilder<T> ToClientTemplate() { Options["isClientTemplate"] = true; return this; }
 
         public GridBuilder<T> Events(Action<GridEventBuilder> configure)
         {
@@ -71,8 +69,6 @@ namespace Kendo.Mvc.UI.Fluent
             return this;
         }
 
-        /// <summary>Writes the grid to the view being rendered.</summary>
-        public void Render() => Helper.ViewContext.Writer.Write(ToHtmlString());
     }
 
     public class GridGroupableSettingsBuilder : OptionsBuilder<GridGroupableSettingsBuilder>
@@ -98,6 +94,7 @@ namespace Kendo.Mvc.UI.Fluent
         public GridScrollSettingsBuilder Enabled(bool value) => Set("enabled", value);
         public GridScrollSettingsBuilder Endless(bool value) => Set("endless", value);
         public GridScrollSettingsBuilder Height(int pixels) => Set("height", pixels);
+        public GridScrollSettingsBuilder Height(string height) => Set("height", height);
     }
 
     public class GridResizingSettingsBuilder : OptionsBuilder<GridResizingSettingsBuilder>
@@ -148,6 +145,15 @@ namespace Kendo.Mvc.UI.Fluent
             Options = ajax.Options;
             Options["type"] = "aspnetmvc-ajax";
             return ajax;
+        }
+
+        /// <summary>The grid's rows are the ones bound on the server; no request reads them again.</summary>
+        public AjaxDataSourceBuilder<T> Server()
+        {
+            var server = new AjaxDataSourceBuilder<T>(_helper);
+            Options = server.Options;
+            Options["serverOperation"] = false;
+            return server;
         }
     }
 

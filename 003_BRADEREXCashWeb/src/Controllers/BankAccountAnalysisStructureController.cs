@@ -6,14 +6,10 @@ using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Reporting;
 using BRADEREX.Cash.BL.Reporting.Filters;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.BL.Structure.Reporting;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Rights;
-using MiroLin.BL.Structure.Impl.Description.Definitions;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Helpers.Json;
 using MiroLin.Web.Models.CardModel;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
@@ -26,7 +22,7 @@ namespace BRADEREX.Cash.Web.Controllers {
     [DisplayEntityName(nameof(SR.BankAccountAnalysisStructure), typeof(SR))]
     [ControllerTaskCategory(
         typeof(SetupAnalysisCategoryCash),
-        EntityUsage.AccountFunctionality,
+        EntityUsage.None,
         false,
         null,
         "BANK_ACCOUNT_ANALYSIS",

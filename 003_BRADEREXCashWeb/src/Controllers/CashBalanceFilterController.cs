@@ -4,7 +4,6 @@ using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Models.CashBalancePortlet;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.Main.Controllers;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
@@ -12,8 +11,6 @@ using MiroLin.Web;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Models.CardModel;
-using ALRIMEX.Web.Main.Tools;
-using MiroLin.BL.Session;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
@@ -22,7 +19,7 @@ using System.Linq;
 
 namespace BRADEREX.Cash.Web.Controllers
 {
-	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.EditPageAndAccess, entityPathSuffix: "CASH_BALANCE_CHART", priority: 3)]
+	[ControllerTaskCategory(typeof(SetupAnalysisCategoryCash), EntityUsage.None, savedConfigSuffix: "CASH_BALANCE_CHART", order: 3)]
 	[DisplayEntityName("CashBalanceFilter", typeof(SR))]
 	public class CashBalanceFilterController : BaseEditController<CashGridFilter, CashGridFilter, long, CashBalanceFilterIndexModel, ConfiguredCardModel<CashBalanceFilterViewModelConfigurator>, CashBalancePortletRights>
 	{

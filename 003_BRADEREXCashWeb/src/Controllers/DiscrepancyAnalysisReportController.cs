@@ -9,11 +9,9 @@ using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
-using MiroLin.Exceptions;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Controllers.Helpers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;
@@ -23,7 +21,7 @@ using ALRIMEX.Web.Main.Models.TaskModel;
 
 namespace BRADEREX.Cash.Web.Controllers
 {
-	[ControllerTaskCategory(typeof(ReportCategoryCash), EntityUsage.Both, taskKey: DiscrepancyAnalysisReportController.SUFFIX, sortOrder: 11)]
+	[ControllerTaskCategory(typeof(ReportCategoryCash), EntityUsage.None, savedConfigSuffix: DiscrepancyAnalysisReportController.SUFFIX, order: 11)]
 	[DisplayEntityName("DiscrepancyAnalysisReport", typeof(SR))]
 	public class DiscrepancyAnalysisReportController : BaseReportController<DiscrepancyAnalysisRptFilter, Account2Cash, Models.Reports.DiscrepancyAnalysisReportFilterViewModelConfigurator, DiscrepancyAnalysisRptRights>
 	{

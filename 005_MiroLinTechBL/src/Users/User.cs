@@ -87,7 +87,7 @@ namespace MiroLin.Tech.BL.Users
         public virtual string Description { get; set; }
         public virtual string Email { get; set; }
         public virtual string SageIdEmail { get; set; }
-        /// <summary>The user's code at the Sage FCS sign-in service.</summary>
+        /// <summary>The user's name in the sign-in service (FCS), which embedded widgets sign in as.</summary>
         public virtual string FcsCode { get; set; }
         /// <summary>LCID of the user's language; none for the default one.</summary>
         public virtual int? DefaultLanguage { get; set; }

@@ -7,17 +7,13 @@ namespace BRADEREX.Cash.Web.Models.Payment
     using MiroLin.BL;
     using MiroLin.BL.Localization;
     using MiroLin.Tech.BL;
-    using MiroLin.Tech.BL.Common.Utilities;
     using MiroLin.Tech.BL.EntityProjectionSettings;
-    using MiroLin.Tech.BL.EntityProjectionSettings.PredefinedLookupBinders;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModels;
     using BRADEREX.Cash.BL.Data.Payment;
-    using BRADEREX.Cash.BL.Data.Treasury.SWIFT;
-    using NN.Optiflow.Web.Configurator;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
 
-    [DisplayEntityName("BankingFile", typeof(SR))]
+    [DisplayEntityName("BankingFile", typeof(BRADEREX.Cash.BL.SR))]
     public class BankingFileVM : BankingFile, IViewModel<BankingFile>
     {
         public bool Default { get; set; }

@@ -2,14 +2,13 @@
 
 using System;
 using System.ComponentModel.DataAnnotations;
-using FastEnum;
+using FastEnumUtility;
 using NHibernate.Linq;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Roles;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
@@ -18,10 +17,7 @@ using RALRENEX.BL.Data;
 using RALRENEX.BL.Data.Portlets;
 using RALRENEX.BL.Data.Portlets.NetTreasury;
 using RALRENEX.BL.Modularity;
-using RALRENEX.BL.Setup.Branch;
-using RALRENEX.BL.Setup.Shared;
 using RALRENEX.BL.Setup.Parties;
-using RALRENEX.BL.Setup.Strategy;
 using RALRENEX.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 using RALRENEX.BL.Schedule;
@@ -35,10 +31,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
     /// id and entity category register it as a stand-alone analysis configuration.
     /// </summary>
     [ClassId("55561EEB-9481-43F1-9200-2778903950E5")]
-    [EntityCategory(typeof(SetupAnalysisCategoryDI)
-        , EntityUsage.ConfigurationStandAlone
-        , order: 21
-    )]
+    [EntityCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, 21)]
     [DisplayEntityName("DiTreasuryStructure", typeof(SR))]
     public class DiTreasuryStructure : EntityUnboundStructure<DiTreasuryRights>
     {

@@ -7,7 +7,6 @@ namespace RALRENEX.BL.Data.Transactions.Term
     using BRADEREX.Cash.BL.Data;
     using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
     using BRADEREX.Cash.BL.Setup;
-    using BRADEREX.Cash.BL.Setup.Currencies;
     using BRADEREX.Cash.BL.Setup.Transaction;
     using BRADEREX.GeneralSetup.BL;
     using BRADEREX.GeneralSetup.BL.Modularity;
@@ -16,8 +15,6 @@ namespace RALRENEX.BL.Data.Transactions.Term
     using RALRENEX.BL.Schedule;
     using RALRENEX.BL.Setup;
     using RALRENEX.BL.Setup.Accounts;
-    using RALRENEX.BL.Setup.DimClassifications;
-    using RALRENEX.BL.Setup.FinancialLine;
 
 
     /// <summary>
@@ -53,7 +50,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
         /// <param name="trn">Transaction</param>
         /// <param name="isRedemption">Specifies which amount is given. True - redemption is given, false - annuity is given, null - both are calculated</param>
         /// <param name="calendar">Calendar</param>
-        public (decimal firstRedemption,decimal firstInterests) GetFirstRedemptionAndAnnuity(TTrn trn, bool? isRedemption,BaseCalendar calendar)
+        public (decimal, decimal) GetFirstRedemptionAndAnnuity(TTrn trn, bool? isRedemption,BaseCalendar calendar)
         {
             if (trn == null)
             {

@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using BRADEREX.GeneralSetup.BL;
-using FastEnum;
+using FastEnumUtility;
 using NHibernate.Hql.Ast.ANTLR;
 using NHibernate.Criterion;
 using NHibernate.Mapping.ByCode;
@@ -9,12 +9,9 @@ using NHibernate.Mapping.ByCode.Conformist;
 using NHibernate.Mapping.ByCode.Impl.CustomizersImpl;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.MappingConvention;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using RALRENEX.BL.Schedule.Term;
-using RALRENEX.BL.Setup.Caption;
-using MiroLin.BL.ExportImport;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Financing
 {

@@ -291,7 +291,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 // Jobs with the same handler name and data share one lock key, so two requests
                 // scheduling the same job cannot interleave their save. The lock is released when
                 // the using block ends, whether the save succeeds or throws.
-                using (RedisLockManager.AcquireLock(heavyJob.HandlerName + heavyJob.Data))
+                using (RedisLockManager.AcquireLock(heavyJob.HandlerName + heavyJob.DataBag))
                 {
                     // A failure on one job is caught here so the remaining jobs in the list are
                     // still scheduled. The user learns of the failure only through the
@@ -300,7 +300,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     {
                         if (saveJobAct != null)
                         {
-                            HeavyJobRepository.AddJobToSchedule(saveJobAct(jobHandler, heavyJob), false);
+                            IocContainer.Get<IHeavyJobRepository>().Update(saveJobAct(jobHandler, heavyJob), false);
                         }
                         else
                         {
@@ -588,7 +588,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                 name = JSON.ToString(e.Value)
                             }));
             }
-            var lookupLink = path.GetLookupAreaAndControllerNameForProperty(ControllerContext, out var lookupArea, out var lookupController, out var preLookupProp);
+            var lookupLink = ControllerTools.GetLookupAreaAndControllerNameForProperty(path, ControllerContext, out var lookupArea, out var lookupController, out var preLookupProp);
             // A missing or unparsable isForConditionFilter parameter counts as false.
             var isForConditionFilterParsed = bool.TryParse(Request.Params["isForConditionFilter"], out var isForConditionFilter);
             return Json(new

@@ -63,7 +63,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			bool isFromOtherSection = propertyPath.RootEntityType != EntityType;
 			
 			//получаем ссылку на список UDF
-			if (propertyPath.RootEntityType.IsUDF())
+			if (MappingConvention.IsUDF(propertyPath.RootEntityType))
 			{
 				if (propertyPath.PropertyRealEntityType == propertyPath.RootEntityType)
 				{
@@ -160,7 +160,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 			var directionSort = _sortings.First(s => string.Equals((string)s.PropertyPathInfo, (string)propertyPath, StringComparison.InvariantCulture));
 			string dirArrow =
-				directionSort.Direction == OrderDirection.Ascending
+				directionSort.Direction == OrderDirection.Asc
 					? "&#8593;"
 					: "&#8595;";
 			//The text below means that the sorting is by several fields - there is a number near the arrow - sorting order
@@ -241,6 +241,28 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			if (propertyPath is not null)
 				return GetValueClientTemplateStr(content, propertyType ?? propertyPath.PropertyType, propertyPath.PropertyEntityType, propertyPath.PropertyName, modifier);
 			return GetUniversalFormat(content);
+		}
+
+		/// <summary>
+		/// Client template of a value of the given type: dates in the user's date (and time) format, numbers in the
+		/// user's culture (reversed sign and shortened through utils.shortenDecimal as the modifier says), anything else
+		/// in the universal format.
+		/// </summary>
+		private string GetValueClientTemplateStr(string content, Type propertyType, Type entityType, string propertyName, ViewColumnModifier modifier)
+		{
+			var type = propertyType == null ? null : Nullable.GetUnderlyingType(propertyType) ?? propertyType;
+			string format;
+			if (type == typeof(DateTime))
+				format = Helper.Value.ShortDateFormat() + (entityType != null && propertyName != null && entityType.IsDateWithTime(propertyName) ? " " + Helper.Value.ShortTimeFormat() : "");
+			else if (type != null && MappingConventionChecks.IsNumber(type))
+				format = "n" + (MappingConventionChecks.IsIntegral(type) ? 0 : Helper.Value.NumberDecimalDigits()).ToStringInvariant();
+			else
+				return GetUniversalFormat(content);
+
+			var value = type == typeof(DateTime) ? "kendo.parseDate(" + content + ")"
+				: modifier.HasFlag(ViewColumnModifier.IsDecimalReversed) ? "-parseFloat(" + content + ")" : "parseFloat(" + content + ")";
+			var toString = modifier.HasFlag(ViewColumnModifier.ShortenDecimal) ? "utils.shortenDecimal" : "kendo.toString";
+			return "#= (" + content + " != null) ? " + toString + "(" + value + ", '" + format + "', '" + Helper.Value.CultureName() + "') : ' ' #";
 		}
 
 
@@ -413,7 +435,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			{
 				result.Add("jstype", GetMainPropertyFilterValueType(propertyPathInfo));
 				var supportsSubfields = propertyPathInfo.FilterableSubfields != null && GetAllCalcColumnsWithConfig().Any(c =>
-					(c.Column.GetPropertyPathInfo() == propertyPathInfo) && c.CustomCalcColumnViewType == CustomCalcColumnViewType.FormattedAmount);
+					(c.Column.GetPropertyPathInfo() == propertyPathInfo) && c.CustomCalcColumnViewType == CustomCalcColumnViewType.AmountFormatted);
 				result.Add("data-calc-delimiter", propertyPathInfo.Delimiter);
 
 				if (propertyPathInfo.PropertiesForCalculation.Count > 1)
