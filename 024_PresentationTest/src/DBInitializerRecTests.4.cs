@@ -103,7 +103,7 @@ namespace Presentation.Test
                                                                                                   {
                                                                                                       Code = "3" + i.ToString("000", Cult.Inv()),
                                                                                                       Description = "Bank Code U" + i.ToStringInvariant(),
-                                                                                                      Direction = TrxDirection.Unknown
+                                                                                                      Direction = TrxDirection.Undefined
                                                                                                   };
                                                                                     var glType = new GlType
                                                                                                  {

@@ -151,7 +151,7 @@ public partial class DBInitializerTHTests : IDBInitializer
 			EntityFilterParameter entityFilterParameter = new EntityFilterParameter
 			{
 				FilterPropertyValue = "EUR",
-				Operator = MiroLin.BL.FilterOperator.Equals
+				Operator = MiroLin.BL.FilterOperator.Equal
 			};
 			// The property path is the assembly-qualified Country type name, then "#", then the
 			// member path, here the currency id.

@@ -44,7 +44,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 0,
-                FieldType = StructureFieldType.EntityStart,
+                FieldType = StructureFieldType.RowStart,
                 Path = "RowStart",
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -54,7 +54,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 1,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<User, string>>)(u => u.Code)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -63,7 +63,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 2,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<User, string>>)(u => u.Name)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = false,
@@ -72,7 +72,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 3,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<User, string>>)(u => u.Email)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = false,
@@ -81,7 +81,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 4,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<User, DateTime>>)(u => u.CreationDateTime)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = false,
@@ -94,7 +94,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 5,
-                FieldType = StructureFieldType.CollectionStart,
+                FieldType = StructureFieldType.DetailStart,
                 Path = "DetailStart",
                 RowType = StructureRowType.MultiRow,
                 Length = 1,
@@ -105,7 +105,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 6,
-                FieldType = StructureFieldType.CollectionSeparator,
+                FieldType = StructureFieldType.DetailSeparator,
                 Path = "DetailSeparator",
                 RowType = StructureRowType.MultiRow,
                 Length = 1,
@@ -119,7 +119,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 7,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo(typeof(User), "UserRoles.Id"),
                 RowType = StructureRowType.MultiRow,
                 Length = 5,
@@ -129,7 +129,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 8,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo(typeof(User), "UserRoles.Code"),
                 RowType = StructureRowType.MultiRow,
                 Length = 10,
@@ -139,7 +139,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 9,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo(typeof(User), "UserRoles.Description"),
                 RowType = StructureRowType.MultiRow,
                 Length = 20,
@@ -150,7 +150,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 10,
-                FieldType = StructureFieldType.CollectionEnd,
+                FieldType = StructureFieldType.DetailEnd,
                 Path = "DetailEnd",
                 RowType = StructureRowType.MultiRow,
                 Length = 1,
@@ -174,7 +174,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 0,
-                FieldType = StructureFieldType.EntityStart,
+                FieldType = StructureFieldType.RowStart,
                 Path = "RowStart",
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -187,7 +187,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 1,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, string>>)(u => u.Account.Master.Code)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -196,7 +196,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 2,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, string>>)(u => u.StatementTp.Code)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -205,7 +205,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 3,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, DateTime>>)(u => u.TrnDate)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -214,7 +214,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 4,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, DateTime>>)(u => u.ValueDate)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -223,7 +223,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 5,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, decimal>>)(u => u.Amount)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -232,7 +232,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 6,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, bool>>)(u => u.IsDebit)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -243,7 +243,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 7,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, string>>)(u => u.Description)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = false,
@@ -252,7 +252,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 8,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, string>>)(u => u.ChequeNB)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = false,
@@ -296,7 +296,7 @@ namespace Presentation.Test
                 LineNumber = 1L,
                 Start = 0L,
                 Length = ((FileBase)userFile).FileStore.FileSize,
-                State = RejectState.NotProcessed,
+                State = RejectState.New,
                 UsedStructure = usedStruct,
                 UsedStructRev = 0,
                 FixedData = Encoding.UTF8.GetString(((FileBase)userFile).FileStore.GetContentPrepared())

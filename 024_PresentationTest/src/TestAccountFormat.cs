@@ -40,7 +40,7 @@ namespace Presentation.Test
 					countries.Add(model.Country.Id);
 
 					// BBAN ok
-					string inputComplexForm = AccountFormatModel.GetComplexMask(model.BBANCharsMask, model.BBANFieldsMask, model.Country.Id, MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN);
+					string inputComplexForm = AccountFormatModel.GetComplexMask(model.BBANCharsMask, model.BBANFieldsMask, model.Country.Id, MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local);
 					SWIFTFieldCode.Add(inputComplexForm);
 					// These out variables are shared by the three parses, so each assertion must
 					// read them right after its own ParseComplexMask call.
@@ -68,7 +68,7 @@ namespace Presentation.Test
 					}
 
 					// IBAN ok
-					inputComplexForm = AccountFormatModel.GetComplexMask(model.IBANCharsMask, model.IBANFieldsMask, model.Country.Id, MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN);
+					inputComplexForm = AccountFormatModel.GetComplexMask(model.IBANCharsMask, model.IBANFieldsMask, model.Country.Id, MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban);
 					SWIFTForm.Add(inputComplexForm);
 					if (!AccountFormatModel.ParseComplexMask(inputComplexForm, out outputCharMask, out outputFieldsMask, out errorPosition, out swiftLength))
 					{

@@ -248,10 +248,10 @@ namespace Presentation.Test
 			var guid = Guid.NewGuid();
 			// Both identifiers share one group guid and are both marked Main. One is given the
 			// IBAN type and the other the BBAN type.
-			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN, IdentifierGroup = guid };
+			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban, IdentifierGroup = guid };
 			identifier.SetValue("69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
-			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN, IdentifierGroup = guid };
+			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = guid };
 			identifier.SetValue("FR 65 69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
 			account2Repo.Update(account);
@@ -323,10 +323,10 @@ namespace Presentation.Test
 			};
 
 			var guid = Guid.NewGuid();
-			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN, IdentifierGroup = guid };
+			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban, IdentifierGroup = guid };
 			identifier.SetValue("69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
-			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN, IdentifierGroup = guid };
+			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = guid };
 			identifier.SetValue("FR 65 69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
 
@@ -422,10 +422,10 @@ namespace Presentation.Test
 			};
 
 			var guid = Guid.NewGuid();
-			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN, IdentifierGroup = guid };
+			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban, IdentifierGroup = guid };
 			identifier.SetValue("69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
-			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN, IdentifierGroup = guid };
+			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = guid };
 			identifier.SetValue("FR 65 69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
 			account2Repo.Update(account);
@@ -503,10 +503,10 @@ namespace Presentation.Test
 			};
 
 			var guid = Guid.NewGuid();
-			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN, IdentifierGroup = guid };
+			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban, IdentifierGroup = guid };
 			identifier.SetValue("69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
-			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN, IdentifierGroup = guid };
+			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = guid };
 			identifier.SetValue("FR 65 69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
 
@@ -617,8 +617,8 @@ namespace Presentation.Test
 			};
 
 			// Only the first identifier is Main, so GetMain returns the one holding "test1".
-			account.Identifiers.Add(new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN, IdentifierGroup = Guid.NewGuid(), ValueNoCS = "test1" });
-			account.Identifiers.Add(new BankAccountIdentifierC() { Main = false, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN, IdentifierGroup = Guid.NewGuid(), ValueNoCS = "test2" });
+			account.Identifiers.Add(new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban, IdentifierGroup = Guid.NewGuid(), ValueNoCS = "test1" });
+			account.Identifiers.Add(new BankAccountIdentifierC() { Main = false, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = Guid.NewGuid(), ValueNoCS = "test2" });
 			account2Repo.Update(account);
 			System.Threading.Thread.Sleep(1000);
 

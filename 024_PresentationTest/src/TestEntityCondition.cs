@@ -37,7 +37,7 @@ namespace Presentation.Test
       // The path crosses from CashFlow through Account.Master into the Account subclass, testing
       // that filters can step into a subclass property.
       var pathFromCshFlow = PropertyPathInfo.Create<CashFlow, long, Account, long>(c => c.Account.Master, a => a.Branch.Code);
-      filter.FilterParameters.AddFilter(pathFromCshFlow, FilterOperator.Equals, "QAbranch", typeof(string));
+      filter.FilterParameters.AddFilter(pathFromCshFlow, FilterOperator.Equal, "QAbranch", typeof(string));
       var accIdsInBranch = IocContainer.Get<IRepository<Account, long>>().Queryable.Where(a => a.Branch.Code == "QAbranch").Select(c => c.Id).ToList();
       // First throws if no cash flow has an account in that branch, so the stored data must hold
       // at least one.
@@ -54,7 +54,7 @@ namespace Presentation.Test
       // IntercoAccount is a different subclass; a cash flow whose account is not of that type must
       // not match.
       var pathFromCshFlow = PropertyPathInfo.Create<CashFlow, long, IntercoAccount, long>(c => c.Account.Master, i => i.RelatedCmp.Code);
-      filter.FilterParameters.AddFilter(pathFromCshFlow, FilterOperator.Equals, "CMP1", typeof(string));
+      filter.FilterParameters.AddFilter(pathFromCshFlow, FilterOperator.Equal, "CMP1", typeof(string));
       // Every account id qualifies here, so the cash flow picked is simply the first one stored.
       var accIds = IocContainer.Get<IRepository<Account, long>>().Queryable.Select(c => c.Id).ToList();
       var cashFlow = IocContainer.Get<IRepository<CashFlow, long>>().Queryable.Where(c => accIds.Contains(c.Account.Id)).First();
@@ -74,7 +74,7 @@ namespace Presentation.Test
       var pathFromCshFlow =
         PropertyPathInfo.Create<CashFlow, long, Account, long, AccountGroup, long>(
           c => c.Account.Master, a => a.Groups, g => g.Code);
-      filter.FilterParameters.AddFilter(pathFromCshFlow, FilterOperator.Equals, "CMP1ACCGRP", typeof(string));
+      filter.FilterParameters.AddFilter(pathFromCshFlow, FilterOperator.Equal, "CMP1ACCGRP", typeof(string));
       var accIdsInGrp = IocContainer.Get<IRepository<Account, long>>().Queryable.Where(a => a.Groups.Any(g => g.Code == "CMP1ACCGRP")).Select(c => c.Id).ToList();
       var cashFlow = IocContainer.Get<IRepository<CashFlow, long>>().Queryable.Where(c => accIdsInGrp.Contains(c.Account.Id)).First();
 
@@ -87,12 +87,12 @@ namespace Presentation.Test
     {
       var filter = new EntityCondition { FilterParameters = new EntityFilterParameters() };
       var pathFrCmp = PropertyPathInfo.Create<Company, int, OrganizationIdentifierC, int>(c => c.Identifiers, i => i.Identifier.Type.Code);
-      filter.FilterParameters.AddFilter(pathFrCmp, FilterOperator.Equals, "Corp.ID code", typeof(string));
+      filter.FilterParameters.AddFilter(pathFrCmp, FilterOperator.Equal, "Corp.ID code", typeof(string));
       // Compares Id against another entity property instead of a literal, so the value is null.
       filter.FilterParameters.AddFilter(PropertyPathInfo.New<Company, int>(c => c.Id), FilterOperator.NotEquals, null, typeof (int), valueIsAnyEntityProperty: true);
       var pathFrIdFillFromCmp = PropertyPathInfo.Create<Company, int, OrganizationIdentifierC, int>(c => c.Identifiers, i => i.Main);
       // Boolean filter values are passed as lowercase text, giving "true".
-      filter.FilterParameters.AddFilter(pathFrIdFillFromCmp, FilterOperator.Equals, true.ToString().ToLowerInvariant(), typeof(bool));
+      filter.FilterParameters.AddFilter(pathFrIdFillFromCmp, FilterOperator.Equal, true.ToString().ToLowerInvariant(), typeof(bool));
       // Both identifier conditions sit on the same identifier, matching how the filter is expected
       // to evaluate collection subfilters.
       var cmp = IocContainer.Get<IRepository<Company, int>>().Queryable.First(

@@ -62,7 +62,7 @@ namespace Presentation.Test
             EntityFilterParameter filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = fltParamValue,
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((Account a) => a.Branch.Bank.Country.Id),
                 PropertyType = typeof(string).ToString(),
                 Owner = fltTree11Params
@@ -88,7 +88,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = fltParamValue,
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((Account a) => a.Contact.Contact.Person.First),
                 PropertyType = typeof(string).ToString(),
                 Owner = fltTree12Params
@@ -105,7 +105,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = fltParamValue,
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((Account a) => a.Contact.Contact.JobTitle),
                 PropertyType = typeof(string).ToString(),
                 Owner = fltTree13Params
@@ -122,7 +122,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = fltParamValue,
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 IsNot = true,
                 PropertyPath = PropertyPathInfo.Create((Account a) => a.Contact.Main),
                 PropertyType = typeof(bool).ToString(),
@@ -146,7 +146,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = fltParamValue,
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((BankBranchContact bbc) => bbc.Contact.JobTitle),
                 PropertyType = typeof(string).ToString(),
                 Owner = fltTree15Params
@@ -172,7 +172,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = "EUR",
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((Country c) => c.Currency.Id),
                 PropertyType = typeof(string).ToString(),
                 Owner = fltParams
@@ -198,7 +198,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = "1",
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((Country c) => c.Currency.DecimalsNumber),
                 PropertyType = typeof(byte).ToString(),
                 Owner = fltParams
@@ -218,7 +218,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = new DateTime(2012, 1, 1).ToString(BaseLocalizationHelper.CSharpDateFormat),
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((AccAuth aa) => aa.CreationDate),
                 PropertyType = typeof(DateTime).ToString(),
                 Owner = fltParams
@@ -239,7 +239,7 @@ namespace Presentation.Test
             // afterwards; it checks that AddFilter gives the same single match as the stored
             // filter above.
             EntityFilterParameters fltParams4UsingMemberships = new EntityFilterParameters { EntityPath = typeof(AccAuth).FullName };
-            fltParams4UsingMemberships.AddFilter<AccAuth, long, DateTime>((AccAuth acc) => acc.CreationDate, FilterOperator.EqualTo, new DateTime(2012, 1, 1).ToString(BaseLocalizationHelper.CSharpDateFormat));
+            fltParams4UsingMemberships.AddFilter<AccAuth, long, DateTime>((AccAuth acc) => acc.CreationDate, FilterOperator.Equal, new DateTime(2012, 1, 1).ToString(BaseLocalizationHelper.CSharpDateFormat));
             var result4UsingMemberships = accAuthRepository.GetByFilter(fltParams4UsingMemberships);
             Assert.IsTrue(result4UsingMemberships.Count == 1);
             foreach (AccAuth a in result4UsingMemberships)
@@ -252,7 +252,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = "notes",
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((AccAuth aa) => aa.Delegatee.Notes),
                 PropertyType = typeof(string).ToString(),
                 Owner = fltParams
@@ -269,7 +269,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = _str666m,
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((BnkStatement b) => b.Amount),
                 PropertyType = typeof(decimal).ToString(),
                 Owner = fltParams
@@ -289,7 +289,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = "true",
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((AddressType at) => at.CanBeMultiple),
                 PropertyType = typeof(bool).ToString(),
                 Owner = fltParams
@@ -310,7 +310,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = firstAccAuthId.ToStringInvariant(),
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((AccAuth aa) => aa.Id),
                 PropertyType = typeof(long).ToString(),
                 Owner = fltParams
@@ -330,7 +330,7 @@ namespace Presentation.Test
             filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = AccAuthStatus.Active.ToStringEnum(),
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((AccAuth aa) => aa.Status),
                 PropertyType = typeof(AccAuthStatus).AssemblyQualifiedName,
                 Owner = fltParams
@@ -347,7 +347,7 @@ namespace Presentation.Test
             filteredEntityRepo.Delete(fltParams.Id);
 
             EntityFilterParameters accAuthEnumFilterParams = new EntityFilterParameters { EntityPath = typeof(AccAuth).FullName };
-            accAuthEnumFilterParams.AddFilter<AccAuth, long, AccAuthStatus>((AccAuth acc) => acc.Status, FilterOperator.EqualTo, AccAuthStatus.Active.ToStringEnum());
+            accAuthEnumFilterParams.AddFilter<AccAuth, long, AccAuthStatus>((AccAuth acc) => acc.Status, FilterOperator.Equal, AccAuthStatus.Active.ToStringEnum());
             var accAuthGridResultWithEnumFilter = accAuthRepository.GetByFilter(accAuthEnumFilterParams);
             Assert.IsTrue(accAuthGridResultWithEnumFilter.Count == accAuthRepository.GetAll().Count);
             foreach (AccAuth acc in accAuthGridResultWithEnumFilter)
@@ -367,7 +367,7 @@ namespace Presentation.Test
             var filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = "EUR",
-                Operator = FilterOperator.EqualTo,
+                Operator = FilterOperator.Equal,
                 IsNot = true,
                 PropertyPath = PropertyPathInfo.Create((Country c) => c.Currency.Id),
                 PropertyType = typeof(string).ToString(),
@@ -452,7 +452,7 @@ namespace Presentation.Test
             var filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = _str666m,
-                Operator = FilterOperator.GreaterThanOrEqualTo,
+                Operator = FilterOperator.GreaterThanOrEqual,
                 PropertyPath = PropertyPathInfo.Create((BnkStatement b) => b.Amount),
                 PropertyType = typeof(decimal).ToString(),
                 Owner = fltParams
@@ -536,7 +536,7 @@ namespace Presentation.Test
             var filterSheet11part1 = new EntityFilterParameter
             {
                 FilterPropertyValue = _str666m,
-                Operator = FilterOperator.LessThanOrEqualTo,
+                Operator = FilterOperator.LessThanOrEqual,
                 PropertyPath = PropertyPathInfo.Create((BnkStatement b) => b.Amount),
                 PropertyType = typeof(decimal).ToString(),
                 Owner = fltParams

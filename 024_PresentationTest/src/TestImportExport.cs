@@ -105,27 +105,27 @@ namespace Presentation.Test
 
 		protected static void TestImportExportJSON_Profile()
 		{
-			TestExportImportAction<UserProfile, long>("General", ImportActionEnum.SaveAsCopy, json => json, acc => acc.Code);
-			TestExportImportAction<UserProfile, long>("General", ImportActionEnum.DeleteAndSave, json => json);
+			TestExportImportAction<UserProfile, long>("General", ImportActionEnum.New, json => json, acc => acc.Code);
+			TestExportImportAction<UserProfile, long>("General", ImportActionEnum.Replace, json => json);
 		}
 
 		protected static void TestImportExportJSON_User()
 		{
-			TestExportImportAction<User, int>("TestA", ImportActionEnum.SaveAsCopy, json => json, acc => acc.Code);
-			TestExportImportAction<User, int>("sys_batcher", ImportActionEnum.DeleteAndSave, json => json);
+			TestExportImportAction<User, int>("TestA", ImportActionEnum.New, json => json, acc => acc.Code);
+			TestExportImportAction<User, int>("sys_batcher", ImportActionEnum.Replace, json => json);
 		}
 
 		protected static void TestImportExportJSON_Account()
 		{
 			TestExportImportAction<Account, long>(
 				"CMP1ACC1",
-				ImportActionEnum.SaveAsCopy,
+				ImportActionEnum.New,
 				json => json.Replace("SKUN086T6V", "SKUN186T6V"),
 				acc => acc.Code,
 				acc => acc.Identifiers,
 				acc => acc.IdentifiersGroups
 			);
-			TestExportImportAction<Account, long>("ACC0", ImportActionEnum.DeleteAndSave, json => json, acc => acc.Identifiers, acc => acc.IdentifiersGroups);
+			TestExportImportAction<Account, long>("ACC0", ImportActionEnum.Replace, json => json, acc => acc.Identifiers, acc => acc.IdentifiersGroups);
 		}
 
 		protected static void TestExportImportAction<TEntity, TId>(string targetCode, ImportActionEnum importAction, Func<string, string> jsonStrModificator, params Expression<Func<TEntity, object>>[] ignoredMasterProps)
@@ -146,7 +146,7 @@ namespace Presentation.Test
 				// SaveAsCopy appends a fresh GUID so the copy gets a code no existing record has;
 				// DeleteAndSave keeps the code, so the lookup by newCode finds the replaced
 				// record.
-				string newCode = entityToExport.Entity.Code + (importAction == ImportActionEnum.SaveAsCopy ? Guid.NewGuid().ToString() : "");
+				string newCode = entityToExport.Entity.Code + (importAction == ImportActionEnum.New ? Guid.NewGuid().ToString() : "");
 
 				var JSONImportResult = new JsonImportDetailsModel(entityToExport, importAction, newCode);
 

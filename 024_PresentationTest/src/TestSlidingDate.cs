@@ -686,8 +686,8 @@ namespace Presentation.Test
                 SpecialDays =
                     new[]
                     {
-                        new BaseSpecialDay {CalculatedDateDay = CalendarDateDay.Saturday, DayType = CalendarDayType.Working},
-                        new BaseSpecialDay {CalculatedDateDay = CalendarDateDay.Sunday, DayType = CalendarDayType.NonWorking}
+                        new BaseSpecialDay {CalculatedDateDay = CalendarDateDay.Saturday, DayType = CalendarDayType.WorkingDay},
+                        new BaseSpecialDay {CalculatedDateDay = CalendarDateDay.Sunday, DayType = CalendarDayType.Holiday}
                     }.ToList()
             };
 
