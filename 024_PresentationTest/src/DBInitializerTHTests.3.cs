@@ -35,7 +35,7 @@ public partial class DBInitializerTHTests : IDBInitializer
 		string currentDirectory = AppDomain.CurrentDomain.BaseDirectory + "\\";
 		// The sample attachments and the letter links share one transaction, so the files added to
 		// the letter are the same objects saved just above.
-		sessionHelper.DoInTransaction(delegate
+		sessionHelper.DoInTransaction(delegate()
 		{
 			IRepository<AttachedFileStore, long> repository = IocContainer.Get<IRepository<AttachedFileStore, long>>();
 			AttachedFileStore attachedFileStore = new AttachedFileStore
@@ -101,36 +101,36 @@ public partial class DBInitializerTHTests : IDBInitializer
 
 		// PopulateCAMT053BankFiles and PopulateXRTCERGBankFiles have empty bodies, so their
 		// transactions store nothing.
-		sessionHelper.DoInTransaction(delegate
+		sessionHelper.DoInTransaction(delegate()
 		{
 			PopulateCAMT053BankFiles(currentDirectory, attachmentTypeBankFile);
 		});
 		sessionHelper.EndSession();
 
-		sessionHelper.DoInTransaction(delegate
+		sessionHelper.DoInTransaction(delegate()
 		{
 			PopulateMT940BankFiles(currentDirectory, attachmentTypeBankFile);
 		});
 		sessionHelper.EndSession();
 
-		sessionHelper.DoInTransaction(delegate
+		sessionHelper.DoInTransaction(delegate()
 		{
 			PopulateXRTCERGBankFiles(currentDirectory, attachmentTypeBankFile);
 		});
 		sessionHelper.EndSession();
 
-		sessionHelper.DoInTransaction(delegate
+		sessionHelper.DoInTransaction(delegate()
 		{
 			PopulateImportFiles(attachmentTypeBankFile);
 		});
 		sessionHelper.EndSession();
 
-		sessionHelper.DoInTransaction(delegate
+		sessionHelper.DoInTransaction(delegate()
 		{
 			PopulateCAMT086BankFiles(currentDirectory, attachmentTypeBankFile);
 		});
 		sessionHelper.EndSession();
-		sessionHelper.DoInTransaction(delegate
+		sessionHelper.DoInTransaction(delegate()
 		{
 			// Everything below runs in one transaction, so the filter, both list views and all
 			// their columns, groupings, sortings and details are committed or rolled back
@@ -207,7 +207,7 @@ public partial class DBInitializerTHTests : IDBInitializer
 			repository7.Update(entityViewParameters2.Columns);
 			entityViewParameters2.AddDetail<MiroLin.Tech.BL.Users.User, int>((MiroLin.Tech.BL.Users.User entity) => entity.UserRoles);
 			repository10.Update(entityViewParameters2.Details);
-			entityViewParameters2.AddGrouping<MiroLin.Tech.BL.Users.UserTechInfo, int>((MiroLin.Tech.BL.Users.UserTechInfo entity) => entity.GrpPrfl.Code, isSubject: false, "Profile");
+			entityViewParameters2.AddGrouping<MiroLin.Tech.BL.Users.UserTechInfo, int>((MiroLin.Tech.BL.Users.UserTechInfo entity) => entity.GrpPrfl.Code, "Profile");
 			repository8.Update(entityViewParameters2.Groupings);
 		});
 		sessionHelper.EndSession();
