@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using AutoMapper;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.SubSystems.Configuration;
@@ -44,6 +45,11 @@ namespace MiroLin.Tech.BL
                 .WithServiceFromInterface().Configure(c => c.LifestyleTransient()));
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IAppSetting>().If(t => !t.IsGenericTypeDefinition)
                 .WithServiceSelf().Configure(c => c.LifestyleSingleton()));
+            // Filter validators are read by name: "IFilterValidator:" + the class id of the filter's entity (BaseEntityFilterParameters.GetValidatorName).
+            Model.AddAllTypesRegistrator(reg => reg.BasedOn<IFilterValidator>()
+                .If(t => !t.IsAbstract && t.GetCustomAttribute<FilterValidatorApplicabilityAttribute>() != null)
+                .WithServiceBase().Configure(c => c.Named(nameof(IFilterValidator) + ":"
+                    + c.Implementation.GetCustomAttribute<FilterValidatorApplicabilityAttribute>().EntityId).LifestyleSingleton()));
         }
 
         private static readonly System.Lazy<System.Collections.Generic.HashSet<System.Type>> RightDefRepositories = new System.Lazy<System.Collections.Generic.HashSet<System.Type>>(() =>
