@@ -13,6 +13,8 @@ using System.ComponentModel.DataAnnotations;
 using BRADEREX.Cash.BL.Setup;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.Extenders;
+using MiroLin.Web.Controllers;
+using MiroLin.BL.Localization;
 using MiroLin.BL.Direction;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.Web.Models.Balances;

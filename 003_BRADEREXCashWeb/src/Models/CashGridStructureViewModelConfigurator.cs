@@ -11,7 +11,6 @@ using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-using CacheAttribute = MiroLin.Tech.BL.CacheAttribute;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using BRADEREX.Cash.BL;

@@ -6,7 +6,6 @@ using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.NhibTune.IdGenerators;
-using PremiumDTO = BRADEREX.Cash.Web.Controllers.BankAccountAnalysisController.PremiumView;
 
 namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
 {

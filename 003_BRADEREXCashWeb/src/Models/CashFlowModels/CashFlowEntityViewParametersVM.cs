@@ -9,7 +9,6 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPr
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using MiroLin.BL;
 using MiroLin.Web.ViewModels;
-using RE = MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.RactiveEductor;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 
 namespace BRADEREX.Cash.Web.Models.CashFlowModels
@@ -33,7 +32,7 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
             {
                 new ExtederPropertyGetterSetter<CashFlowEntityViewParametersVM>
                 {
-                    // This code must match the element bound by RE.BindElement("Currency") in the
+                    // This code must match the Currency property defined in the
                     // configurator.
                     Code = "Currency",
                     GetVmProp = vm => vm.Currency?.Id ?? "",
@@ -78,7 +77,6 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
                 .SetDisplayName(MiroLin.BL.SR.LedgerCurrency)
                 .SetPropertyOrder(20)
                 .SetGroup(group)
-                .AddHtmlAttribute(RE.BindElement("Currency"), RE.EntityIdAttributes())
                 .SetHelpText(MiroLin.Web.SR.Help_LedgerCurrency(Cash.BL.SR.TrnAmountInSingleCurrency));
         }
 	}

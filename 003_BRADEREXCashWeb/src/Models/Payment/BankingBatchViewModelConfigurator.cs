@@ -16,7 +16,6 @@ namespace BRADEREX.Cash.Web.Models.Payment
 
     using BRADEREX.Cash.BL;
 
-    using TCardGenerationBuilder = MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.CardGenerationBuilder;
     using ActionDescriptors = MiroLin.Web.Models.UserActionDescriptorExtender;
     using ActionDescriptor = MiroLin.Web.Models.UserActionDescriptor;
 
