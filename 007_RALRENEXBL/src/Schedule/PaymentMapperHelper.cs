@@ -123,13 +123,13 @@ namespace RALRENEX.BL.Schedule
             // Nothing is realized until at least one flow is Present, so the discrepancy stays
             // zero.
             var forExcluding = flows.AsReadOnlyCollection();
-            if (forExcluding == null || !forExcluding.Any(x => x.Status == CashFlowStatus.Present))
+            if (forExcluding == null || !forExcluding.Any(x => x.Status == CashFlowStatus.Actual))
                 return decimal.Zero;
 
             // Both are fixed here, giving a stride of 2, so only every second flow counts toward
             // the sum.
             var sum = GetSumOfFlowsWithoutIntercoDuplicates(hasBankFlows: true,
-                intercoFlowsType: IntercoFlowsType.BothSides,
+                intercoFlowsType: IntercoFlowsType.Company,
                 forExcluding.ToList());
 
             // The sign is dropped so the requested total compares with the absolute realized sum.
@@ -151,7 +151,7 @@ namespace RALRENEX.BL.Schedule
         {
             // Without any Present flow the discrepancy is zero, even when planned amounts differ.
             var forExcluding = flows.AsReadOnlyCollection();
-            if (forExcluding == null || !forExcluding.Any(x => x.Status == CashFlowStatus.Present))
+            if (forExcluding == null || !forExcluding.Any(x => x.Status == CashFlowStatus.Actual))
                 return decimal.Zero;
 
             var sum = GetSumOfFlowsWithoutIntercoDuplicates(hasBankFlows, intercoFlowsType, forExcluding.ToList());
@@ -182,7 +182,7 @@ namespace RALRENEX.BL.Schedule
             if (forExcluding == null || !forExcluding.Any())
                 return decimal.Zero;
 
-            var forSum = forExcluding.Where(x => x.Status == CashFlowStatus.Present).ToList();
+            var forSum = forExcluding.Where(x => x.Status == CashFlowStatus.Actual).ToList();
 
             return GetSumOfFlowsWithoutIntercoDuplicates(hasBankFlows, intercoFlowsType, forSum);
         }
@@ -202,7 +202,7 @@ namespace RALRENEX.BL.Schedule
             // Debits count as negative and credits as positive; the net is returned as an absolute
             // value, with no interco skipping.
             return Math.Abs(forExcluding
-                .Where(x => x.Status == CashFlowStatus.Present)
+                .Where(x => x.Status == CashFlowStatus.Actual)
                 .ToList()
                 .Sum(x => x.TrnAmount * (x.IsDebit ? -1 : 1)));
         } 
@@ -228,13 +228,13 @@ namespace RALRENEX.BL.Schedule
 
             switch (intercoFlowsType)
             {
-                case IntercoFlowsType.BothSides:
+                case IntercoFlowsType.Company:
                     skipByNextItems++; break;
-                case IntercoFlowsType.PairsOfFlows:
+                case IntercoFlowsType.Both:
                     skipByNextItems += 2; break;
                 // Any value strictly between BothSides and PairsOfFlows adds one, the same as
                 // BothSides.
-                case IntercoFlowsType type when type > IntercoFlowsType.BothSides && type < IntercoFlowsType.PairsOfFlows:
+                case IntercoFlowsType type when type > IntercoFlowsType.Company && type < IntercoFlowsType.Both:
                     skipByNextItems++; break;
             }
 

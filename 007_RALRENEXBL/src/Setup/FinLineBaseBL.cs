@@ -106,7 +106,7 @@ namespace RALRENEX.BL.Setup
 
             // Flows not matched during the sync are dropped, except Completed ones, which are
             // always kept.
-            foreach (CashFlow flow in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Completed).ToList())
+            foreach (CashFlow flow in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
                 entity.CashFlows.Remove(flow);
 
             foreach (CashFlow flow in toAdd) entity.CashFlows.Add(flow);
@@ -163,7 +163,7 @@ namespace RALRENEX.BL.Setup
                 var toUpdateInternal = toUpdate;
                 // Unmatched, non-completed flows are removed from the schedule item. Because
                 // toUpdate spans all items, an id matched for any item counts as matched here.
-                foreach (CashFlow flow in pay.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Completed).ToList())
+                foreach (CashFlow flow in pay.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
                     pay.CashFlows.Remove(flow);
 
                 foreach (CashFlow flow in toAddInternal) pay.CashFlows.Add(flow);
@@ -199,7 +199,7 @@ namespace RALRENEX.BL.Setup
             toUpdate.Add(flow.Id);
 
             // Completed flows keep their amounts and dates, and only their texts are refreshed.
-            if (flow.Status == CashFlowStatus.Completed)
+            if (flow.Status == CashFlowStatus.Actual)
             {
                 flow.Description = description;
                 flow.Reference = reference;
@@ -232,7 +232,7 @@ namespace RALRENEX.BL.Setup
             // The flow's account is the cash-side account loaded through the DI account's Master
             // id.
             flow.Account = IocContainer.Get<IRepository<Account2Cash, long>>().Get(acc.Master.Id, EagerLoadingMode.LoadChildren);
-            InitFlow(flow, flowCode, budgetCode, trnCcy, CashFlowStatus.Forecasted, valueDate, trnAmount, cntrvAmount, qp, rateDate, description, reference);
+            InitFlow(flow, flowCode, budgetCode, trnCcy, CashFlowStatus.Original, valueDate, trnAmount, cntrvAmount, qp, rateDate, description, reference);
             return flow;
         }
 
@@ -253,7 +253,7 @@ namespace RALRENEX.BL.Setup
                 throw new ArgumentNullException("flow");
 
             flow.FlowCode = flowCode ?? throw new ArgumentNullException("flowCode");
-            flow.IsDebit = flow.FlowCode.FlowSubcategory.Direction == TrxDirection.CreditToDebit;
+            flow.IsDebit = flow.FlowCode.FlowSubcategory.Direction == TrxDirection.Debit;
             flow.Status = status;
             flow.TrnAmount = trnAmount;
             flow.TrnCurrency = trnCcy;

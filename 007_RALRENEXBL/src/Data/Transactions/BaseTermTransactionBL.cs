@@ -54,7 +54,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // The same keep rule applies at transaction level. Only reused or Modified flows stay,
             // and then the new schedule, fee and penalty flows are added.
-            foreach (CashFlow flow in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Modified).ToList())
+            foreach (CashFlow flow in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
             {
                 entity.CashFlows.Remove(flow);
             }
@@ -181,7 +181,7 @@ namespace RALRENEX.BL.Data.Transactions
 
                 // Flows not reused in this pass are removed, except flows marked Modified, which
                 // are kept so manual changes survive the sync.
-                foreach (CashFlow flow in scheduleItem.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Modified).ToList())
+                foreach (CashFlow flow in scheduleItem.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
                 {
                     scheduleItem.CashFlows.Remove(flow);
                 }
@@ -232,7 +232,7 @@ namespace RALRENEX.BL.Data.Transactions
                 toAdd.AddRange(otherFlows);
             }
 
-            foreach (CashFlow flow in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Modified).ToList())
+            foreach (CashFlow flow in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
             {
                 entity.CashFlows.Remove(flow);
             }
@@ -466,7 +466,7 @@ namespace RALRENEX.BL.Data.Transactions
             // or Brut use the company-side accounts, and any other type uses the counterparty
             // accounts.
             CommonAccountsStructure accountsBasis = !trn.Setup.BankAccounts
-                ? trn.Setup.IntercoFlowsType == IntercoFlowsType.None || trn.Setup.IntercoFlowsType == IntercoFlowsType.Brut
+                ? trn.Setup.IntercoFlowsType == IntercoFlowsType.Company || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both
                     ? trn.Accounts.IntercoAccountsCmp
                     : trn.Accounts.IntercoAccountsCntrp
                 : trn.Accounts.BankAccounts;

@@ -63,7 +63,7 @@ namespace RALRENEX.BL.Data.Transactions
                 toAdd.AddRange(toKeep);
 
             // delete previous Cash Flows
-            foreach (CashFlow tr in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Closed).ToList())
+            foreach (CashFlow tr in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
                 entity.CashFlows.Remove(tr);
 
             // synchronize collecion Cash Flows
@@ -139,7 +139,7 @@ namespace RALRENEX.BL.Data.Transactions
 
                 // delete previous Cash Flows
                 foreach (CashFlow tr in
-                    scheduleItem.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Closed).ToList())
+                    scheduleItem.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
 
                     scheduleItem.CashFlows.Remove(tr);
 

@@ -147,9 +147,9 @@ namespace RALRENEX.BL.Data.Transactions
             {
                 if (isUpdatePattern)
                 {
-                    if (commitedFlows.Any(cf => cf.Status != CashFlowStatus.Settle))
+                    if (commitedFlows.Any(cf => cf.Status != CashFlowStatus.Actual))
                     {
-                        commitedFlows.ForEach(cf => cf.Status = CashFlowStatus.Settle);
+                        commitedFlows.ForEach(cf => cf.Status = CashFlowStatus.Actual);
                         CashFlowRepository.Update(entity.CashFlows);
                     }
                 }
@@ -168,7 +168,7 @@ namespace RALRENEX.BL.Data.Transactions
             {
                 if (isUpdatePattern)
                 {
-                    flow.Status = CashFlowStatus.Settle;
+                    flow.Status = CashFlowStatus.Actual;
                 }
                 entity.CashFlows.Add(flow);
             }
@@ -240,7 +240,7 @@ namespace RALRENEX.BL.Data.Transactions
                 //удаляем потоки по которым произошли изменения в схеме
                 var toUpdateInternal = toUpdate; //так можно поступать только потому, что 
                 //эта лямбда нигде не сохраняется отдельно, а только используется в аргументе метода
-                foreach (var cashflow in pay.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Settle).ToList())
+                foreach (var cashflow in pay.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
                     pay.CashFlows.Remove(cashflow);
 
                 foreach (var newFlow in allPayFlows)
@@ -268,7 +268,7 @@ namespace RALRENEX.BL.Data.Transactions
             toUpdate.Add(cashFlow.Id);
             // Settled flows are still marked as used, so they survive the later delete pass, but
             // their amounts and dates are never overwritten.
-            if (cashFlow.Status != CashFlowStatus.Settle)
+            if (cashFlow.Status != CashFlowStatus.Actual)
             {
                 InitFlow(cashFlow, flowCode, budgetCode, trnCcy, cashFlow.Status, valueDate, trnAmount, cntrvAmount, qp, rateDate, description, reference);
             }
@@ -283,7 +283,7 @@ namespace RALRENEX.BL.Data.Transactions
             var cashFlow = CashFlowRepository.CreateNewTemplate();
             cashFlow.Account = Acc2CashRepo.Get(acc.Master.Id, EagerLoadingMode.FirstLevelRelations);
             
-            InitFlow(cashFlow, flowCode, budgetCode, trnCcy, CashFlowStatus.Open, valueDate, trnAmount, cntrvAmount, qp, rateDate, description, reference);
+            InitFlow(cashFlow, flowCode, budgetCode, trnCcy, CashFlowStatus.Confirmed, valueDate, trnAmount, cntrvAmount, qp, rateDate, description, reference);
             return cashFlow;
         }
 
@@ -293,7 +293,7 @@ namespace RALRENEX.BL.Data.Transactions
             flow.FlowCode = flowCode ?? throw new ArgumentNullException(nameof(flowCode));
             // The debit side comes from the flow code's subcategory direction, so changing the
             // flow code can flip IsDebit.
-            flow.IsDebit = flow.FlowCode.FlowSubcategory.Direction == TrxDirection.Dt;
+            flow.IsDebit = flow.FlowCode.FlowSubcategory.Direction == TrxDirection.Debit;
 
             flow.Status = status;
             flow.TrnAmount = trnAmount;
@@ -502,7 +502,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // The transaction counts as settled only when every one of its flows is settled.
             // Otherwise it returns to Open and its status date resets to the creation time.
-            bool hasNoFlowsToSync = trn.CashFlows.All(x => x.Status == CashFlowStatus.Settle);
+            bool hasNoFlowsToSync = trn.CashFlows.All(x => x.Status == CashFlowStatus.Actual);
             trn.GeneralInfo.StatusDate = hasNoFlowsToSync ? DateTime.UtcNow : trn.CreationDateTime;
             trn.GeneralInfo.Status = hasNoFlowsToSync ? DITransactionStatus.Settle : DITransactionStatus.Open;
         }
@@ -700,7 +700,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // Any unsettled flow that no sync step claimed in toUpdate is deleted. This is why
             // every sync step must add the Ids of the flows it reuses.
-            var deletedCashFlows = entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Settle).ToList();
+            var deletedCashFlows = entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList();
             foreach (var dcf in deletedCashFlows)
             {
                 entity.CashFlows.Remove(dcf);

@@ -64,7 +64,7 @@ namespace RALRENEX.BL.Data.Transactions
 						: entity.Schedule.SelectMany(x => x.CashFlows)
 				).Where(
 					x =>
-						x.Status != CashFlowStatus.Redeemed
+						x.Status != CashFlowStatus.Actual
 						&& x.TrnCurrency.Id != x.Account.Master.Currency.Id
 						&& (maturityFrom == null || maturityFrom <= x.ValueDate)
 						&& (maturityTo == null || maturityTo >= x.ValueDate)
@@ -113,9 +113,9 @@ namespace RALRENEX.BL.Data.Transactions
 			foreach (var flow in cashFlows)
 			{
 				// Inflows are priced with the buy rate and outflows with the sell rate.
-				var dir = flow.FlowCode.FlowSubcategory.Direction == TrxDirection.Inflow
-					? RateDirection.BuyS
-					: RateDirection.SellB;
+				var dir = flow.FlowCode.FlowSubcategory.Direction == TrxDirection.Credit
+					? RateDirection.Credit
+					: RateDirection.Debit;
 				var rateItm = CurrencyRateQuoteHelper.GetQuote(
 					flow.Account.Master,
 					flow.TrnCurrency.Id,

@@ -37,7 +37,7 @@ namespace RALRENEX.BL.Data.Transactions
 
                 // A null FlowCode also gives a non-D result here and adds this error on top of the
                 // not-null error.
-                if (fee.FlowCode?.FlowSubcategory.Direction != TrxDirection.D)
+                if (fee.FlowCode?.FlowSubcategory.Direction != TrxDirection.Debit)
                 {
                     isValid = false;
                     validationContext.AddInvalid(SR.ValidationErrFeeFlowCodeDebit, (T x) => x.FlowCode);

@@ -24,7 +24,7 @@ namespace RALRENEX.BL.Data.Transactions
 			}
 
 			// Incoming flows are quoted against-effective and all others sell-effective.
-			var rateDirection = flowMeta.FlowCode.FlowSubcategory.Direction == TrxDirection.In ? RateDirection.AgainstEffective : RateDirection.SellEffective;
+			var rateDirection = flowMeta.FlowCode.FlowSubcategory.Direction == TrxDirection.Credit ? RateDirection.Credit : RateDirection.Debit;
 		 
 			var quote = CurrencyRateQuoteHelper.GetQuote(accountCmp, trnCcy.Id, accountCmp.Currency.Id, rateDirection, paymentDate, qp);
 			// A caller-supplied rate wins; with no rate and no quote the amount is taken at 1.0.

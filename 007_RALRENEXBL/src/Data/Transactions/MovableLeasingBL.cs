@@ -282,7 +282,7 @@ namespace RALRENEX.BL.Data.Transactions
             // pokud držím rezervaci, není nutné nic přepočítávat, nakolik se nic z datumu 0 vyčerpávajícího nemění
             CashFlow flow = GetTransactionFlow(scheduleItem, ScheduleFlowType.Interest);
             // A missing interest flow counts as not reserved.
-            bool isReserved = flow?.Status == CashFlowStatus.Reserved;
+            bool isReserved = flow?.Status == CashFlowStatus.Actual;
 
             // pokud se jedná o amortizaci, úroky se kalkulují vždy bez ohledu na amortky
             bool resetInterestActual = (trn.Interests.IsCapitalized || trn.Interests.IsGlobal) && !isReserved;
@@ -327,11 +327,11 @@ namespace RALRENEX.BL.Data.Transactions
             minValidDate = (prevTrn.Properties.StartDate.AddDays(+1), SR.TransactionWasEntirelyRedeemed);
             ISet<CashFlow> flows = prevTrn.CashFlows;
             // pokud již existuje doplňková splátka k poslední splátce, posunout minima až na její datum + 1
-            if (flows.Any(x => x.Status == CashFlowStatus.Reserved))
+            if (flows.Any(x => x.Status == CashFlowStatus.Actual))
             {
                 // The latest reserved value date plus one day; it replaces the minimum only when
                 // later, and then the error message changes with it.
-                DateTime reservationFinalDate = flows.OrderBy(x => x.ValueDate).ToList().Last(x => x.Status == CashFlowStatus.Reserved).ValueDate.AddDays(+1);
+                DateTime reservationFinalDate = flows.OrderBy(x => x.ValueDate).ToList().Last(x => x.Status == CashFlowStatus.Actual).ValueDate.AddDays(+1);
                 minValidDate = minValidDate.date > reservationFinalDate ? minValidDate : (reservationFinalDate, SR.ErrorRenegotiationLastMaturityIsActual);
             }
             maxValidDate = prevTrn.Properties.EndDate.AddDays(-1);

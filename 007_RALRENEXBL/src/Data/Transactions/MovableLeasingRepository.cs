@@ -150,7 +150,7 @@ namespace RALRENEX.BL.Data.Transactions
                     .LastOrDefault(x => x.Interest != decimal.Zero);
                 var cashFlow = this.DITrnBL.GetTransactionFlow(lastScheduleItem, ScheduleFlowType.Interest);
 
-                if (cashFlow != null && cashFlow.Status != CashFlowStatus.BookedPeriodic)
+                if (cashFlow != null && cashFlow.Status != CashFlowStatus.Actual)
                 {
                     capitalizedInterests = lastScheduleItem.Interest;
                 }
@@ -164,7 +164,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             var startRenegotiationIdx = entityPays.FindIndex(x => x.TheorDate >= changeParticipantsStartDate);
             var lastBookedIdx =
-                resultsPays.FindLastIndex(x => x.CashFlows.Any(cf => cf.Status == CashFlowStatus.BookedPeriodic));
+                resultsPays.FindLastIndex(x => x.CashFlows.Any(cf => cf.Status == CashFlowStatus.Actual));
             var lastRenegotiationIdx = lastBookedIdx + 1;
 
             // For a partial recalculation, unbooked regular items keep the dates already stored on

@@ -115,8 +115,8 @@ namespace RALRENEX.BL.Data.Transactions
 
                 // Verify accounts against FinLine
                 Account2DI account = trn.Setup.BankAccounts ? trn.Flows.Rent.Bank.Acc :
-                    (trn.Setup.IntercoFlowsType == IntercoFlowsType.SideC2SideB
-                     || trn.Setup.IntercoFlowsType == IntercoFlowsType.Intragroup) ?
+                    (trn.Setup.IntercoFlowsType == IntercoFlowsType.Company
+                     || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both) ?
                         trn.Flows.Rent.IntercoCmp.Acc :
                         trn.Flows.Rent.IntercoCntrp.Acc;
 

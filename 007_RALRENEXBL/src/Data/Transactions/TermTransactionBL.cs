@@ -92,7 +92,7 @@ namespace RALRENEX.BL.Data.Transactions {
             var cfToDelete = new List<CashFlow>();
             
             foreach (var schedule in matchingSchedules) {
-                foreach (var cf in schedule.CashFlows.Where(x => x.Status != CashFlowStatus.MatchingTemplate)
+                foreach (var cf in schedule.CashFlows.Where(x => x.Status != CashFlowStatus.Actual)
                                            .ToList()) {
                     schedule.CashFlows.Remove(cf);
                     previousVersion.CashFlows.Remove(cf);
@@ -136,7 +136,7 @@ namespace RALRENEX.BL.Data.Transactions {
                         lastScheduleBeforeRenegotiation = default;
                     } else {
                         foreach (var cashFlow in lastScheduleBeforeRenegotiation.CashFlows
-                                                                                .Where(x => x.Status != CashFlowStatus.MatchingTemplate)
+                                                                                .Where(x => x.Status != CashFlowStatus.Actual)
                                                                                 .ToList()) {
                             lastScheduleBeforeRenegotiation.CashFlows.Remove(cashFlow);
                             previousVersion.CashFlows.Remove(cashFlow);
@@ -392,8 +392,7 @@ namespace RALRENEX.BL.Data.Transactions {
             CommonAccountsStructure accountsBasis = entity.Setup.BankAccounts
                 ? 
                 entity.Accounts.BankAccounts
-                : ((entity.Setup.IntercoFlowsType == IntercoFlowsType.ManualCounterpartApplication ||
-                    entity.Setup.IntercoFlowsType == IntercoFlowsType.SystemInitiated) ?
+                : (entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty ?
                 entity.Accounts.IntercoAccountsCntrp
                 : entity.Accounts.IntercoAccountsCmp);
 

@@ -72,7 +72,7 @@ namespace RALRENEX.BL.Data.Transactions
             #region 2LoanTransIntercoAccountsCmp
             // Company-side interco accounts are cleared when interco is off or flows only run from
             // counterparty to institution.
-            if (!entity.Setup.IntercoAccounts || entity.Setup.IntercoFlowsType == IntercoFlowsType.OnlyCntrptToInstitution)
+            if (!entity.Setup.IntercoAccounts || entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
             {
                 if (entity.IsInitialTransaction())
                     entity.Accounts.IntercoAccountsCmp.Initial = null;
@@ -91,7 +91,7 @@ namespace RALRENEX.BL.Data.Transactions
             #region 2LoanTransIntercoAccountsCntrp
             // Counterparty-side interco accounts are cleared when interco is off or flows only run
             // from institution to counterparty; the two blocks mirror each other.
-            if (!entity.Setup.IntercoAccounts || entity.Setup.IntercoFlowsType == IntercoFlowsType.OnlyInstitutionToCntrpt)
+            if (!entity.Setup.IntercoAccounts || entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
             {
                 if (entity.IsInitialTransaction())
                     entity.Accounts.IntercoAccountsCntrp.Initial = null;

@@ -14,7 +14,7 @@ namespace RALRENEX.BL.Data.Transactions
         public static readonly IReadOnlyDictionary<DITransactionDurability, TrnPeriodicity[]> ForbiddenByDurability =
             new Dictionary<DITransactionDurability, TrnPeriodicity[]>
         {
-            { DITransactionDurability.Short, new [] { TrnPeriodicity.Bullet } }
+            { DITransactionDurability.ShortTerm, new [] { TrnPeriodicity.Bullet } }
         };
     }
 }

@@ -31,7 +31,7 @@ namespace RALRENEX.BL.Setup.Transaction
 		public static IReadOnlyDictionary<DITransactionCategory, DITransactionSubCategory[]> SubCategoriesByCategories { get; } = new Dictionary<DITransactionCategory, DITransactionSubCategory[]>
 		{
 			{
-				DITransactionCategory.CashFlows, new[]
+				DITransactionCategory.Financing, new[]
 				{
 					DITransactionSubCategory.StraightLoan,
 					DITransactionSubCategory.TermBorrowing,
@@ -41,7 +41,7 @@ namespace RALRENEX.BL.Setup.Transaction
 				}
 			},
 			{
-				DITransactionCategory.Intercompany, new[]
+				DITransactionCategory.Investment, new[]
 				{
 					DITransactionSubCategory.TermDeposit,
 					DITransactionSubCategory.TermLoan
@@ -64,7 +64,7 @@ namespace RALRENEX.BL.Setup.Transaction
 				}
 			},
 			{
-				DITransactionDurability.LongTerm, new[]
+				DITransactionDurability.Term, new[]
 				{
 					DITransactionSubCategory.TermBorrowing,
 					DITransactionSubCategory.TermLoan,
@@ -87,7 +87,7 @@ namespace RALRENEX.BL.Setup.Transaction
 			return result;
 		}
 
-		public static Type GetTrnTypeBySubCategory(DITransactionSubCategory subCategory)
+		public static Type GetTrnTypeBySubCategory(this DITransactionSubCategory subCategory)
 		{
 			// Assumes each schedule type's base class is generic with the transaction type as its
 			// second argument. First throws for a sub-category not in the map.

@@ -28,8 +28,8 @@ namespace RALRENEX.BL.Setup.Transaction
 				var isMovableLeasing = trnType.SubCategory == DITransactionSubCategory.MovableLeasing;
 				var expectedDirections = new Dictionary<DITransactionCategory, TrxDirection>
 				{
-					[DITransactionCategory.Credit] = TrxDirection.Credit,
-					[DITransactionCategory.Debit] = TrxDirection.Debit
+					[DITransactionCategory.Financing] = TrxDirection.Credit,
+					[DITransactionCategory.Investment] = TrxDirection.Debit
 				};
 
 				// A category missing from the map, or a subcategory not listed under it, fails
@@ -209,7 +209,7 @@ namespace RALRENEX.BL.Setup.Transaction
 					var durability = DITransactionCategoryHelper.SubCategoriesByDurability.First(kvp => kvp.Value.Contains(trnType.SubCategory)).Key;
 					// For Term or NotSet durability, Tax and Fee must be present and must be
 					// Debit. Other durabilities accept any direction for them.
-					if (durability == DITransactionDurability.Term || durability == DITransactionDurability.NotSet)
+					if (durability == DITransactionDurability.Term)
 					{
 						if (trnType.BankFlows.Tax.Flw == null)
 						{

@@ -130,7 +130,7 @@ namespace RALRENEX.BL.Data.Portlets.BalanceSheetNotes
                         IntermediaryCode = DiDataLoaderHelper.GetDbNullOrSpecificValue(reader, (x, i) => ptrbParser[x.GetInt32(i)], 13),
                         PortfolioCode = DiDataLoaderHelper.GetDbNullOrSpecificValue(reader, (x, i) => x.GetString(i), 14),
                         FolderCode = DiDataLoaderHelper.GetDbNullOrSpecificValue(reader, (x, i) => x.GetString(i), 15),
-                        Category = (reader.GetBoolean(16) == true ? DITransactionCategory.Sukuk : DITransactionCategory.Treasury),
+                        Category = (reader.GetBoolean(16) == true ? DITransactionCategory.Financing : DITransactionCategory.Investment),
                         SubCategory = (DITransactionSubCategory)reader.GetByte(17),
                         RateValue = reader.GetDecimal(18),
                         OPAmount = outstanding,
@@ -349,8 +349,8 @@ SELECT [ID]
     ,{"trnT"}.[CUR_ID]
     ,[DECIMAL_CURR]
     ,[TRN_AMOUNT]
-    ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.Counterparty)}[CNTRPRTY]
-    ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.Intermidiary)}[INTRMDR]
+    ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.CounterParty)}[CNTRPRTY]
+    ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.Intermediary)}[INTRMDR]
     ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.Portfolio)}[PORTFOLIO]
     ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.Folder)}[FOLDER_CODE]
     ,[ISFINANCING]

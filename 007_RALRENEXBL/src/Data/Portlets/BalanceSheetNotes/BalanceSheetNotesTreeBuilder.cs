@@ -229,16 +229,16 @@ namespace RALRENEX.BL.Data.Portlets.BalanceSheetNotes
         private readonly Dictionary<DiOutstandingDimension, Func<BalanceSheetNotesValueObject, object>> _parseDimensionToFunc = new Dictionary<DiOutstandingDimension, Func<BalanceSheetNotesValueObject, object>>
         {
             { DiOutstandingDimension.Company, x => x.Company },
-            { DiOutstandingDimension.Counterparty, x => x.Counterparty },
+            { DiOutstandingDimension.CounterParty, x => x.Counterparty },
             { DiOutstandingDimension.Currency, x => x.TrxCurrency?.Id },
             { DiOutstandingDimension.Folder, x => x.FolderCode },
             { DiOutstandingDimension.Intermediary, x => x.IntermediaryCode },
             { DiOutstandingDimension.Portfolio, x => x.PortfolioCode },
-            { DiOutstandingDimension.Trade, x => x.TrxCode },
-            { DiOutstandingDimension.TradeMaturityDate, x => x.EndDate },
-            { DiOutstandingDimension.TradeTradeDate, x => x.StartDate },
+            { DiOutstandingDimension.TrnCode, x => x.TrxCode },
+            { DiOutstandingDimension.EndDate, x => x.EndDate },
+            { DiOutstandingDimension.StartDate, x => x.StartDate },
             { DiOutstandingDimension.RateType, x => x.RateType },
-            { DiOutstandingDimension.TransCategory, x => x.SubCategory },
+            { DiOutstandingDimension.SubCategory, x => x.SubCategory },
         };
     }
 }

@@ -15,8 +15,8 @@ namespace RALRENEX.BL.Data.Portlets.BalanceSheetNotes
             this._trnFieldByDimension = new Dictionary<DiOutstandingDimension, FieldInformation>
             {
                 [DiOutstandingDimension.Company] = new FieldInformation("[COMPANY]", () => dbFields.COMPANY, "[INT]"),
-                [DiOutstandingDimension.Counterparty] = new FieldInformation("[CNTRPRTY]", () => dbFields.CONTERPARTY, "[INT]"),
-                [DiOutstandingDimension.Intermidiary] = new FieldInformation("[INTRMDR]", () => dbFields.INTERMIDIARY, "[INT]"),
+                [DiOutstandingDimension.CounterParty] = new FieldInformation("[CNTRPRTY]", () => dbFields.CONTERPARTY, "[INT]"),
+                [DiOutstandingDimension.Intermediary] = new FieldInformation("[INTRMDR]", () => dbFields.INTERMIDIARY, "[INT]"),
                 [DiOutstandingDimension.Portfolio] = new FieldInformation("[PORTFOLIO]", () => dbFields.PORTFOLIO, "[NVARCHAR](255)"),
                 [DiOutstandingDimension.Folder] = new FieldInformation("[FOLDER_CODE]", () => dbFields.FOLDER, "[NVARCHAR](255)"),
             };

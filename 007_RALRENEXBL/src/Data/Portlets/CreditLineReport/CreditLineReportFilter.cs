@@ -159,7 +159,7 @@ namespace RALRENEX.BL.Data.Portlets.CreditLineReport
 			<DITransactionCategory, IReadOnlyCollection<DITransactionSubCategory>>
 			{
 				{
-					DITransactionCategory.Debt,
+					DITransactionCategory.Financing,
 					new []
 						{
 							DITransactionSubCategory.StraightLoan,
@@ -169,7 +169,7 @@ namespace RALRENEX.BL.Data.Portlets.CreditLineReport
 						}
 				},
 				{
-					DITransactionCategory.Deposit,
+					DITransactionCategory.Investment,
 					new []{DITransactionSubCategory.TermDeposit,
 						DITransactionSubCategory.TermLoan}
 				}

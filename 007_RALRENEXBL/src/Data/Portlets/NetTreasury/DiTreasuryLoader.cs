@@ -502,7 +502,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
             {
                 // In the Entity view only one balance is read, at dateRange.Start, because
                 // GetDateRange sets Start equal to End for that view.
-                var useOnDate = balType == BalTypeCashCf.OnDate;
+                var useOnDate = balType == BalTypeCashCf.TransFlow;
 
                 var balances = _casCfhBalanceRepo
                     .GetBalancesByDate(cashAccIds, dateRange.Start, useOnDate, true)
@@ -563,8 +563,8 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
         {
             switch (dateType)
             {
-                case CashDateType.V: return BalTypeCashCf.OnDate;
-                case CashDateType.D: return BalTypeCashCf.AccountingDate;
+                case CashDateType.Value: return BalTypeCashCf.ValueFlow;
+                case CashDateType.Transaction: return BalTypeCashCf.TransFlow;
                 default: throw new NotImplementedException(typeof(CashDateType).AssemblyQualifiedName);
             }
         }

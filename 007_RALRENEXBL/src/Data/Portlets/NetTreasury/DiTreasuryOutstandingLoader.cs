@@ -48,14 +48,14 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
             // Each category adds its own rows independently. In the daily view, the same date can
             // therefore appear once per selected category, and callers must merge those rows by
             // Name.
-            if (trnSubCategoiry.Contains(DITransactionSubCategory.Financing))
+            if (trnSubCategoiry.Contains(DITransactionSubCategory.StraightLoan))
             {
                 listName.AddRange(GetOutstandingShortTermTrnInfo<StraightLoan, Schedule.ShortTerm.StraightLoanSchedule,
                     StraightLoanTax, StraightLoanFee, StraightLoanPenalty>(dateRange, filter.ViewType, filter.Totalization, accountIds,
                     accountsCompany, cpCounterpartyIds, cpIntermediaryIds, currIds, true));
             }
 
-            if (trnSubCategoiry.Contains(DITransactionSubCategory.Financing_Longterm))
+            if (trnSubCategoiry.Contains(DITransactionSubCategory.TermBorrowing))
             {
                 // Long-term financing and investment go through the term loader, which takes extra
                 // setup and payment type parameters.
@@ -65,14 +65,14 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                     accountsCompany, cpCounterpartyIds, cpIntermediaryIds, currIds, true));
             }
 
-            if (trnSubCategoiry.Contains(DITransactionSubCategory.Investment))
+            if (trnSubCategoiry.Contains(DITransactionSubCategory.TermDeposit))
             {
                 listName.AddRange(GetOutstandingShortTermTrnInfo<TermDeposit, Schedule.ShortTerm.TermDepositSchedule,
                     TermDepositTax, TermDepositFee, TermDepositPenalty>(dateRange, filter.ViewType, filter.Totalization, accountIds,
                     accountsCompany, cpCounterpartyIds, cpIntermediaryIds, currIds, false));
             }
 
-            if (trnSubCategoiry.Contains(DITransactionSubCategory.Investment_Longterm))
+            if (trnSubCategoiry.Contains(DITransactionSubCategory.TermLoan))
             {
                 listName.AddRange(GetOutstandingTermTrnInfo<TermLoan, TermLoanSchedule,
                     TermLoanTax, TermLoanFee, TermLoanPenalty, TermLoanSetup, TermLoanPayment>(dateRange, filter.ViewType,

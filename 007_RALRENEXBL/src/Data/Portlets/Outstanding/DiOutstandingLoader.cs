@@ -292,7 +292,7 @@ JOIN {metadataSchd.TableName} AS {schdl} ON {schdl}.{metadataSchd.PKName} = schd
 
 SELECT [ID]
     ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.Company)}[COMPANY]
-    ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.Conterparty)}[CNTRPRTY]
+    ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.CounterParty)}[CNTRPRTY]
     ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.Intermediary)}[INTRMDR]
     ,{_dimensionManagment.GetParameterForSelect(DiOutstandingDimension.Portfolio)}[PORTFOLIO]
     ,[FOLDER_CODE]
@@ -374,7 +374,7 @@ JOIN (
 				_trnFieldByDimension = new Dictionary<DiOutstandingDimension, FieldInformation>
 				{
 					{ DiOutstandingDimension.Company, new FieldInformation("[COMPANY]", () => dbFields.COMPANY, "[INT]") },
-					{ DiOutstandingDimension.Conterparty, new FieldInformation("[CNTRPRTY]", () => dbFields.CONTERPARTY, "[INT]") },
+					{ DiOutstandingDimension.CounterParty, new FieldInformation("[CNTRPRTY]", () => dbFields.CONTERPARTY, "[INT]") },
 					{ DiOutstandingDimension.Intermediary, new FieldInformation("[INTRMDR]", () => dbFields.INTERMIDIARY, "[INT]") },
 					{ DiOutstandingDimension.Portfolio, new FieldInformation("[PORTFOLIO]", () => dbFields.PORTFOLIO, "[NVARCHAR](255)") },
 				};

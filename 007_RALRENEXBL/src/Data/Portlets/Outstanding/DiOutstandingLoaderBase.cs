@@ -118,17 +118,17 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding {
       /// </summary>
       protected static (byte direction, byte trnType) GetDistributionForFinancingByTrnType(Type trnType) {
          if (trnType == typeof(StraightLoan))
-            return ((byte) TrnDirectionValObj.Financing, (byte) DITransactionSubCategory.ShortTermLoan);
+            return ((byte) DITransactionCategory.Financing, (byte) DITransactionSubCategory.StraightLoan);
          if (trnType == typeof(TermBorrowing))
-            return ((byte) TrnDirectionValObj.Financing, (byte)DITransactionSubCategory.Bond);
+            return ((byte) DITransactionCategory.Financing, (byte)DITransactionSubCategory.TermBorrowing);
          if (trnType == typeof(TermDeposit))
-            return ((byte) TrnDirectionValObj.Investment, (byte)DITransactionSubCategory.Deposit);
+            return ((byte) DITransactionCategory.Investment, (byte)DITransactionSubCategory.TermDeposit);
          if (trnType == typeof(TermLoan))
-            return ((byte) TrnDirectionValObj.Investment, (byte)DITransactionSubCategory.MLT);
+            return ((byte) DITransactionCategory.Investment, (byte)DITransactionSubCategory.TermLoan);
          if (trnType == typeof(Discount))
-            return ((byte) TrnDirectionValObj.Financing, (byte)DITransactionSubCategory.Discount);
+            return ((byte) DITransactionCategory.Financing, (byte)DITransactionSubCategory.Discount);
          if (trnType == typeof(BondCredit))
-            return ((byte) TrnDirectionValObj.Financing, (byte)DITransactionSubCategory.CreditBond);
+            return ((byte) DITransactionCategory.Financing, (byte)DITransactionSubCategory.BondCredit);
 
          throw new NotImplementedException(typeof(DITransactionCategory).AssemblyQualifiedName);
       }
@@ -185,15 +185,15 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding {
          IReadOnlyCollection<DITransactionSubCategory> subCategory,
          IReadOnlyCollection<DITransactionCategory> trnCategory) {
          var categorisedClasses = new List<(Type trnType, Type trnScheduleType)>();
-         if (subCategory.Contains(DITransactionSubCategory.ShortTermLoan))
+         if (subCategory.Contains(DITransactionSubCategory.StraightLoan))
             categorisedClasses.Add((typeof(StraightLoan), typeof(StraightLoanSchedule)));
-         if (subCategory.Contains(DITransactionSubCategory.Bond))
+         if (subCategory.Contains(DITransactionSubCategory.TermBorrowing))
             categorisedClasses.Add((typeof(TermBorrowing), typeof(TermBorrowingSchedule)));
-         if (subCategory.Contains(DITransactionSubCategory.Deposit))
+         if (subCategory.Contains(DITransactionSubCategory.TermDeposit))
             categorisedClasses.Add((typeof(TermDeposit), typeof(TermDepositSchedule)));
-         if (subCategory.Contains(DITransactionSubCategory.MLT))
+         if (subCategory.Contains(DITransactionSubCategory.TermLoan))
             categorisedClasses.Add((typeof(TermLoan), typeof(TermLoanSchedule)));
-         if (subCategory.Contains(DITransactionSubCategory.CreditBond))
+         if (subCategory.Contains(DITransactionSubCategory.BondCredit))
             categorisedClasses.Add((typeof(BondCredit), typeof(BondCreditSchedule)));
          if (subCategory.Contains(DITransactionSubCategory.Discount))
             categorisedClasses.Add((typeof(Discount), typeof(DiscountSchedule)));

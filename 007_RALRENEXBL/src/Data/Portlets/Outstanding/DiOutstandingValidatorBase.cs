@@ -83,7 +83,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
                 new Dictionary<DITransactionCategory, IReadOnlyCollection<DITransactionSubCategory>>
                 {
                     {
-                        DITransactionCategory.Borrowing,
+                        DITransactionCategory.Financing,
                         new[]
                         {
                             DITransactionSubCategory.StraightLoan,
@@ -93,7 +93,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
                         }
                     },
                     {
-                        DITransactionCategory.Placement,
+                        DITransactionCategory.Investment,
                         new[]
                         {
                             DITransactionSubCategory.TermDeposit,

@@ -185,7 +185,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 				var collectedInterestFlow = DITrnBL.GetTransactionFlow(collectedInterestScheduleInfo, ScheduleFlowType.Interest);
 
-				if (collectedInterestFlow != null && collectedInterestFlow.Status != CashFlowStatus.Cancelled)
+				if (collectedInterestFlow != null && collectedInterestFlow.Status != CashFlowStatus.Actual)
 				{
 					collectedInterest = collectedInterestScheduleInfo.Interest;
 				}
@@ -205,7 +205,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 			// Rows up to and including the last one with a cancelled cash flow are kept as they
 			// are; recalculation starts just after it.
 			var lastCancelledIndex = schedules.FindLastIndex(x =>
-				x.CashFlows.Any(flow => flow.Status == CashFlowStatus.Cancelled));
+				x.CashFlows.Any(flow => flow.Status == CashFlowStatus.Actual));
 			var fromIndex = lastCancelledIndex + 1;
 
 			if (!recalcAll)

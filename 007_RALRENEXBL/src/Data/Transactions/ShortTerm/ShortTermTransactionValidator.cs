@@ -103,7 +103,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
                     // amortization account, others the initial one.
                     var selectedAccount = trn.Setup.BankAccounts
                                               ? GetDefaultAccount(trn.Accounts.BankAccounts, trn)
-                                              : trn.Setup.IntercoFlowsType == IntercoFlowsType.Initial ||
+                                              : trn.Setup.IntercoFlowsType == IntercoFlowsType.Company ||
                                                 trn.Setup.IntercoFlowsType == IntercoFlowsType.Both
                                                   ? GetDefaultAccount(trn.Accounts.IntercoAccountsCmp, trn)
                                                   : GetDefaultAccount(trn.Accounts.IntercoAccountsCntrp, trn);
@@ -143,13 +143,13 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
                         validationContext.AddInvalid(SR.ErrorIncorrectCounterpartyForIntercoTrn, (TTrn a) => (long)a.Participants.Counterparty.Id);
                     }
 
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Initial || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Company || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both)
                     {
                         var intercoCmpPath = PropertyPathInfo.Create<TTrn, CommonAccountsStructure>(t => t.Accounts.IntercoAccountsCmp, null);
                         TransactionValidationHelper.ValidateTransactionAccounts(trn.Accounts.IntercoAccountsCmp, intercoCmpPath, trn.Participants.Company, taxFeeTaxesCheck, taxFeeFeesCheck, partialPenaltyCheck, isInitialTrn, isNotDiscount, validationContext, ref result);
                     }
 
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Initial || trn.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Both || trn.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                     {
                         var intercoCntrpPath = PropertyPathInfo.Create<TTrn, CommonAccountsStructure>(t => t.Accounts.IntercoAccountsCntrp, null);
                         TransactionValidationHelper.ValidateTransactionAccounts(trn.Accounts.IntercoAccountsCntrp, intercoCntrpPath, trn.Participants.Counterparty, taxFeeTaxesCheck, taxFeeFeesCheck, partialPenaltyCheck, isInitialTrn, isNotDiscount, validationContext, ref result);

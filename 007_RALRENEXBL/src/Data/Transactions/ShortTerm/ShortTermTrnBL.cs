@@ -86,14 +86,14 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 			// Settled flows fix the past. A renegotiation may not take effect on or before the
 			// value date of the latest settled flow.
-			if (cashFlows.Any(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Settled))
+			if (cashFlows.Any(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual))
 			{
 				// The flows are sorted by value date so that Last picks the settled flow with the
 				// latest value date, not the last one in storage order.
 				DateTime actualMaturity = cashFlows
 				.OrderBy(x => x.ValueDate)
 				.ToList()
-				.Last(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Settled).ValueDate.AddDays(1);
+				.Last(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual).ValueDate.AddDays(1);
 
 				// On a tie the settled-flow bound and its message win. For example, start 1 Mar
 				// gives 2 Mar, and a last settled flow on 1 Mar also gives 2 Mar, so the "last
@@ -163,7 +163,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 			// refused.
 			if (cashFlows.Count > 0)
 			{
-				if (cashFlows.All(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Settled))
+				if (cashFlows.All(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual))
 				{
 					throw new ValidationException("Transaction is not available for Change on Date action.");
 				}
@@ -217,7 +217,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 			if (cashFlows.Count > 0)
 			{
-				if (cashFlows.All(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Settled))
+				if (cashFlows.All(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual))
 				{
 					throw new ValidationException("Transaction is not available for Early Redemption action.");
 				}
@@ -281,7 +281,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 			if (cashFlows.Count > 0)
 			{
-				if (cashFlows.All(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Settled))
+				if (cashFlows.All(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual))
 				{
 					throw new ValidationException("Transaction is not available for Carry Forward action. It's already Settled.");
 				}
@@ -292,7 +292,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 			var maturity = originalTrn.Schedule.OrderBy(x => x.MaturityDate).Last(x => x.Amortization > 0);
 
 			// If that amortization has already settled, nothing is left to roll over.
-			if (GetTransactionFlow(maturity, ScheduleFlowType.Amortization)?.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Settled)
+			if (GetTransactionFlow(maturity, ScheduleFlowType.Amortization)?.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual)
 			{
 				throw new ValidationException("Amortization maturity is actual, Carry Forward action is not possible.");
 			}
@@ -354,7 +354,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 			if (cashFlows.Count > 0)
 			{
-				if (cashFlows.All(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Settled))
+				if (cashFlows.All(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual))
 				{
 					throw new ValidationException("Transaction is not available for Change Participants action. It's already Settled.");
 				}
@@ -398,7 +398,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 			if (cashFlows.Count > 0)
 			{
-				if (cashFlows.All(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Settled))
+				if (cashFlows.All(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual))
 				{
 					throw new ValidationException("Transaction is not available for Change Currency action.");
 				}
@@ -582,12 +582,12 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 					{
 						// Separated emits the company side, Joined emits the counterparty side,
 						// and Both emits the two.
-						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Separated || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Company || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 						{
 							ScheduleFlowMeta companyInitial = GetScheduleFlowMeta(companyInitialAccount, amount, credit, entity.Setup.IntercoCmpQPs.Initial, entity.Properties.TrnCcy, pay.PaymentDate, flowType, true);
 							metas.Add(companyInitial);
 						}
-						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Joined || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 						{
 							ScheduleFlowMeta counterpartyInitial = GetScheduleFlowMeta(counterpartyInitialAccount, amount, debit, entity.Setup.IntercoCntrpQPs.Initial, entity.Properties.TrnCcy, pay.PaymentDate, flowType, true);
 							metas.Add(counterpartyInitial);
@@ -647,12 +647,12 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 					if (!entity.Setup.IntercoChart)
 					{
-						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Separated || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Company || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 						{
 							ScheduleFlowMeta companyMeta = GetScheduleFlowMeta(companyAmortizationAccount, amount, intercoFlows.credit, companyQuotationPlace, entity.Properties.TrnCcy, pay.PaymentDate, flowType, true);
 							metas.Add(companyMeta);
 						}
-						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Joined || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 						{
 							ScheduleFlowMeta counterpartyMeta = GetScheduleFlowMeta(counterpartyAmortizationAccount, amount, intercoFlows.debit, counterpartyQuotationPlace, entity.Properties.TrnCcy, pay.PaymentDate, flowType, true);
 							metas.Add(counterpartyMeta);
@@ -702,13 +702,13 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 					if (!entity.Setup.IntercoChart)
 					{
-						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Separated || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Company || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 						{
 							ScheduleFlowMeta companyIterest = GetScheduleFlowMeta(
 							 companyInterestAccount, amount, credit, entity.Setup.IntercoCmpQPs.Interest, entity.Properties.TrnCcy, pay.PaymentDate, flowType, true);
 							metas.Add(companyIterest);
 						}
-						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Joined || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 						{
 							ScheduleFlowMeta counterpartyIterest = GetScheduleFlowMeta(
 							 counterpartyInterestAccount, amount, debit, entity.Setup.IntercoCntrpQPs.Interest, entity.Properties.TrnCcy, pay.PaymentDate, flowType, true);
@@ -754,13 +754,13 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 					if (!entity.Setup.IntercoChart)
 					{
-						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Separated || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Company || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 						{
 							ScheduleFlowMeta companyFee = GetScheduleFlowMeta(
 							companyFeeAccount, amount, credit, entity.Setup.IntercoCmpQPs.Fee, entity.Properties.TrnCcy, pay.PaymentDate, flowType, true);
 							metas.Add(companyFee);
 						}
-						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Joined || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 						{
 							ScheduleFlowMeta counterpartyFee = GetScheduleFlowMeta(
 							counterpartyFeeAccount, amount, debit, entity.Setup.IntercoCntrpQPs.Fee, entity.Properties.TrnCcy, pay.PaymentDate, flowType, true);
@@ -802,13 +802,13 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 					if (!entity.Setup.IntercoChart)
 					{
-						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Separated || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Company || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 						{
 							ScheduleFlowMeta companyTax = GetScheduleFlowMeta(
 							companyTaxAccount, amount, entity.GeneralInfo.Type.IntercoFlows.TaxCredit, entity.Setup.IntercoCmpQPs.Tax, entity.Properties.TrnCcy, pay.PaymentDate, flowType, true);
 							metas.Add(companyTax);
 						}
-						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Joined || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+						if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty || entity.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 						{
 							ScheduleFlowMeta counterpartyTax = GetScheduleFlowMeta(
 							counterpartyTaxAccount, amount, entity.GeneralInfo.Type.IntercoFlows.TaxDebit, entity.Setup.IntercoCntrpQPs.Tax, entity.Properties.TrnCcy, pay.PaymentDate, flowType, true);
@@ -882,11 +882,11 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 				if (!trn.Setup.IntercoChart)
 				{
-					if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Separated || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+					if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Company || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 					{
 						metas.Add(GetPenaltyFlowMeta(penalty, companyPenaltyAccount, credit, trn.Setup.IntercoCmpQPs.Penalty, trn.Properties.TrnCcy, penaltyAmount));
 					}
-					if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Joined || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+					if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both)
 					{
 						metas.Add(GetPenaltyFlowMeta(penalty, counterpartyPenaltyAccount, debit, trn.Setup.IntercoCntrpQPs.Penalty, trn.Properties.TrnCcy, penaltyAmount));
 					}
@@ -976,7 +976,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 			resetInterests = trn.Interests.MaturityDates.Prepaid && (renegotiationType == RenegotiationType.ChangeOnDate || renegotiationType == RenegotiationType.EarlyRedemption
 			|| renegotiationType == RenegotiationType.CarryForward || renegotiationType == RenegotiationType.ChangeCurrency);
 			var interestFlow = GetTransactionFlow(scheduleItem, ScheduleFlowType.Interest);
-			var interestFlowIsSettled = interestFlow?.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Settled;
+			var interestFlowIsSettled = interestFlow?.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual;
 			// A carry forward also resets capitalized or global interest, unless that interest
 			// flow has already settled.
 			var canCarryFowardInterest = (trn.Interests.IsCapitalized || trn.Interests.IsGlobal) && !interestFlowIsSettled;

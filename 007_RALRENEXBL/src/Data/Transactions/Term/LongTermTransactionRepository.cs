@@ -225,7 +225,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 // cash flow exists and has not been executed yet.
                 var acc = entity.PrevVersion.Schedule.OrderBy(x => x.MaturityDate).LastOrDefault(x => x.Interest != 0);
                 var cashFlow = DITrnBL.GetTransactionFlow(acc, ScheduleFlowType.Interest);
-                if (cashFlow != null && cashFlow.Status != CashFlowStatus.Executed)
+                if (cashFlow != null && cashFlow.Status != CashFlowStatus.Actual)
                 {
                     capitalizedInterests = acc.Interest;
                 }
@@ -248,7 +248,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
             // rest come from the results entity. This means readonlyIdx advances only on that
             // second source.
             var lastComittedIdx = oldRecords.FindIndex(x => x.TheorDate >= changeParticipantsStartDate);
-            var lastExecutedIdx = prevRecords.FindLastIndex(x => x.CashFlows.Any(cf => cf.Status == CashFlowStatus.Executed));
+            var lastExecutedIdx = prevRecords.FindLastIndex(x => x.CashFlows.Any(cf => cf.Status == CashFlowStatus.Actual));
             // Rows up to and including the last one with an executed cash flow are read-only. The
             // value is 0 when none were executed, because FindLastIndex returns -1.
             var readonlyLength = lastExecutedIdx + 1;

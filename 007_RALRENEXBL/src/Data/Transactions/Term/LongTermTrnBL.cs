@@ -771,8 +771,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     var cntrpAccount = entity.Accounts.IntercoAccountsCntrp.Initial;
                     if (!entity.Setup.IntercoChart)
                     {
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                         {
                             var cmpIntercoFlow = GetScheduleFlowMeta(cmpAccount,
                                 amount,
@@ -783,8 +783,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             flows.Add(cmpIntercoFlow);
                         }
 
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                         {
                             var cntrpIntercoFlow = GetScheduleFlowMeta(cntrpAccount,
                                 amount,
@@ -860,8 +860,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                     if (!entity.Setup.IntercoChart)
                     {
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                         {
                             var cmpIntercoFlow = GetScheduleFlowMeta(cmpAccount,
                                 amount,
@@ -872,8 +872,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             flows.Add(cmpIntercoFlow);
                         }
 
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                         {
                             var cntrpIntercoFlow = GetScheduleFlowMeta(cntrpAccount,
                                 amount,
@@ -931,8 +931,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                     if (!entity.Setup.IntercoChart)
                     {
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                         {
                             var cmpIntercoFlow = GetScheduleFlowMeta(cmpAccount,
                                 amount,
@@ -943,8 +943,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             flows.Add(cmpIntercoFlow);
                         }
 
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                         {
                             var cntrpIntercoFlow = GetScheduleFlowMeta(cntrpAccount,
                                 amount,
@@ -993,8 +993,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                     if (!entity.Setup.IntercoChart)
                     {
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                         {
                             var cmpIntercoFlow = GetScheduleFlowMeta(cmpAccount,
                                 amount,
@@ -1005,8 +1005,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             flows.Add(cmpIntercoFlow);
                         }
 
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                         {
                             var cntrpIntercoFlow = GetScheduleFlowMeta(cntrpAccount,
                                 amount,
@@ -1055,8 +1055,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                     if (!entity.Setup.IntercoChart)
                     {
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                         {
                             // Taxes pass TaxCredit and TaxDebit straight to each side; the
                             // direction does not depend on the bank flow.
@@ -1069,8 +1069,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             flows.Add(cmpIntercoFlow);
                         }
 
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                         {
                             var cntrpIntercoFlow = GetScheduleFlowMeta(cntrpAccount,
                                 amount,
@@ -1144,16 +1144,16 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                 if (!trn.Setup.IntercoChart)
                 {
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                        trn.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                     {
                         flows.Add(GetPenaltyFlowMeta(penalty, cmpAccount,
                             flow.Item1,
                             trn.Setup.IntercoCmpQPs.Penalty, trn.Properties.TrnCcy, amount));
                     }
 
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                        trn.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                     {
                         flows.Add(GetPenaltyFlowMeta(penalty, cntrpAccount,
                             flow.Item2,

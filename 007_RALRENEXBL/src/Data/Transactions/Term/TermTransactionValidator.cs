@@ -192,8 +192,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     // counterparty side for downstream.
                     var account = trn.Setup.BankAccounts
                         ? GetTrnAccount(trn.Accounts.BankAccounts)
-                        : trn.Setup.IntercoFlowsType == IntercoFlowsType.Integrated ||
-                          trn.Setup.IntercoFlowsType == IntercoFlowsType.Upstream
+                        : trn.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                          trn.Setup.IntercoFlowsType == IntercoFlowsType.Company
                             ? GetTrnAccount(trn.Accounts.IntercoAccountsCmp)
                             : GetTrnAccount(trn.Accounts.IntercoAccountsCntrp);
 
@@ -245,8 +245,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     
                     // Integrated flows check both sides, upstream only the company side and
                     // downstream only the counterparty side.
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Integrated ||
-                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Upstream)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                     {
                         TransactionValidationHelper.ValidateTransactionAccounts(
                             trn.Accounts.IntercoAccountsCmp, x => x.Accounts.IntercoAccountsCmp,
@@ -255,8 +255,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             validationContext, ref valid);
                     }
 
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Integrated ||
-                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Downstream)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                     {
                         TransactionValidationHelper.ValidateTransactionAccounts(
                             trn.Accounts.IntercoAccountsCntrp, x => x.Accounts.IntercoAccountsCntrp,
@@ -303,7 +303,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 // Some periodicities are not allowed for long-term deals; both schedules are
                 // checked, but the error is shown on the interest periodicity.
                 var forbiddenPeriodicities =
-                    TrnPeriodicitiesHelper.ForbiddenByDurability[DITransactionDurability.Longterm];
+                    TrnPeriodicitiesHelper.ForbiddenByDurability[DITransactionDurability.Term];
 
                 if (forbiddenPeriodicities.Contains(trn.Interests.MaturityDates.Periodicity) ||
                     forbiddenPeriodicities.Contains(trn.Amortizations.MaturityDates.Periodicity))
