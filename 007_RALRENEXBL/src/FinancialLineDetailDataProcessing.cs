@@ -77,7 +77,7 @@ namespace RALRENEX.BL
             // For a branch counterparty, the parent bank id is looked up here. A line flagged for
             // all counterparties of that bank then matches the branch too. First() throws if no
             // branch row exists for the id.
-            if (trnCounterparty.PartyType == PartyType.Branch)
+            if (trnCounterparty.PartyType == PartyType.BankBranch)
                 trnBankOfBranchId = IocContainer.Get<IRepository<BankBranch, int>>().Queryable
                     .Where(x => x.Id == counterpartyId).Select(x => x.Bank.Id).First();
 
@@ -95,7 +95,7 @@ namespace RALRENEX.BL
                                 x.FinancialLine.Companies.Select(t => t.Id).Contains(companyId))
                             && ((trnCounterparty.PartyType == PartyType.Bank &&
                                  x.FinancialLine.CounterpartyBank.Id == counterpartyId) ||
-                                (trnCounterparty.PartyType == PartyType.Branch &&
+                                (trnCounterparty.PartyType == PartyType.BankBranch &&
                                  ((x.FinancialLine.AllCounterparties &&
                                    x.FinancialLine.CounterpartyBank.Id == trnBankOfBranchId) ||
                                   x.FinancialLine.CounterpartyBranches.Select(a => a.Id)

@@ -91,8 +91,8 @@ namespace RALRENEX.BL.Setup
         {
             // Export and import are offered only through the clone action, not as standalone
             // operations.
-            SetExportAvailability(JSONExportImportAvailability.ViaCloneAction);
-            SetImportAvailability(JSONExportImportAvailability.ViaCloneAction);
+            SetExportAvailability(JSONExportImportAvailability.Available);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
     #endregion

@@ -36,7 +36,7 @@ namespace RALRENEX.BL.Setup
 
 				// Every type except OneTime is a duration fee with a period; one-time fees only
 				// use StartDate.
-				bool isDurationTypeFee = fee.Type != FinLineFeeType.OneTime;
+				bool isDurationTypeFee = fee.Type != FinLineFeeType.OneTimeAmount;
 				// Only Single calculation fees take part in the overlap test; step-level fees are
 				// checked as a group further down.
 				var feesToCheck = otherFees.Where(x => x.CalcType == FinLineFeeCalculationType.Single);
@@ -158,7 +158,7 @@ namespace RALRENEX.BL.Setup
 			Define(x => x.Currency).NotNullable();
 			Define(x => x.CounterpartyBank).NotNullable();
 
-			DefineComparison(x => x.Amount).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.NotEqual, 0M);
+			DefineComparison(x => x.Amount).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.NotEqualTo, 0M);
 
 			ValidateInstance.By((line, validationContext) =>
 			{
@@ -367,7 +367,7 @@ namespace RALRENEX.BL.Setup
 
 				// The old state is loaded through the session. CounterpartyBank is compared with
 				// its stored value, so any change to the bank on a linked line is rejected.
-				var original = (T)EntityDirtyStateHelper.GetOldState(IocContainer.Get<ISessionHelper>(), line, DirtyAnalysisMode.FetchedEntity);
+				var original = (T)EntityDirtyStateHelper.GetOldState(IocContainer.Get<ISessionHelper>(), line);
 				if (original.CounterpartyBank != line.CounterpartyBank)
 				{
 					isValid = false;

@@ -73,8 +73,8 @@ namespace RALRENEX.BL.Setup
         {
             // Both directions use Autoimport, so export and import stay symmetric; changing only
             // one breaks round trips of exported data.
-            SetExportAvailability(JSONExportImportAvailability.Autoimport);
-            SetImportAvailability(JSONExportImportAvailability.Autoimport);
+            SetExportAvailability(JSONExportImportAvailability.Available);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
 

@@ -231,7 +231,7 @@ namespace RALRENEX.BL.Setup
             var flow = CashFlowRepository.CreateNewTemplate();
             // The flow's account is the cash-side account loaded through the DI account's Master
             // id.
-            flow.Account = IocContainer.Get<IRepository<Account2Cash, long>>().Get(acc.Master.Id, EagerLoadingMode.LoadChildren);
+            flow.Account = IocContainer.Get<IRepository<Account2Cash, long>>().Get(acc.Master.Id, EagerLoadingMode.FirstLevelRelations);
             InitFlow(flow, flowCode, budgetCode, trnCcy, CashFlowStatus.Original, valueDate, trnAmount, cntrvAmount, qp, rateDate, description, reference);
             return flow;
         }
@@ -496,7 +496,7 @@ namespace RALRENEX.BL.Setup
 
                     BaseCalendar auditingCalendar = calendarRepositoty.GetMappedCalendarForRollingDate(fee.Account?.GetAccount().Branch.Id);
                     IList<(DateTime PeriodStart, DateTime PeriodEnd)> periods = 
-                        TrnCalculationHelper.GetPeriodsDates(stDate, enDate, stDate, fee.Periodicity.GetTrnPeriodicity(), fee.Prepaid, fee.EndOfMonth, TrnPaymentDeferment.Postponed, auditingCalendar);
+                        TrnCalculationHelper.GetPeriodsDates(stDate, enDate, stDate, fee.Periodicity.GetTrnPeriodicity(), fee.Prepaid, fee.EndOfMonth, TrnPaymentDeferment.Next, auditingCalendar);
                     if (fee.Type == FinLineFeeType.PeriodicAmount)
                     {
                         foreach ((DateTime PeriodStart, DateTime _) in periods)

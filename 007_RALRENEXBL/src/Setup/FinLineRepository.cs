@@ -102,7 +102,7 @@ namespace RALRENEX.BL.Setup
 			}
 			// Marks the parent when any schedule row has changed, including rows changed by the
 			// rebuild above.
-			if (entity.Schedule.Any(s => IsEntityDirty(s, DirtyAnalysisMode.ManagedPropertyOrTracked)))
+			if (entity.Schedule.Any(s => IsEntityDirty(s)))
 			{
 				entity.IsDetailsDirty = true;
 			}

@@ -66,7 +66,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // The update runs inside the GlobalSchedule modification context, so code that reads
             // the context can tell this save apart from an ordinary sync.
-            using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.GlobalSchedule))
+            using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.EditByCashFlowUpdate))
             {
                 CashFlowRepository.Update(entity.CashFlows);
             }

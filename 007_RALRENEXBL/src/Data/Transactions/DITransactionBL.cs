@@ -7,6 +7,7 @@ using MiroLin.Tools;
 using RALRENEX.BL.Schedule;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Data.Transaction;
 
 namespace RALRENEX.BL.Data.Transactions
 {
@@ -71,7 +72,7 @@ namespace RALRENEX.BL.Data.Transactions
                 entity.CashFlows.Add(newFlow);
 
             //Now we have to save all new Cash Flows
-            using (IocContainer.Get<IOprnContext>().AddContext(Transaction.TransactionModificationContext.EditAsNew))
+            using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.EditByCashFlowUpdate))
                 CashFlowRepository.Update(entity.CashFlows);
         }
 

@@ -211,7 +211,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // UpdateFlow only changes the matched flows in place. Metadata with no matching flow
             // produces a new flow that is discarded here, so this method never adds flows.
-            using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.IsGeneration))
+            using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.EditByCashFlowUpdate))
             {
                 CashFlowRepository.Update(entity.CashFlows);
             }
@@ -495,7 +495,7 @@ namespace RALRENEX.BL.Data.Transactions
                 dependentCashFlow.RecState = GetDependentCFRecState(dependentCashFlow);
                 flowsToUpdate.Add(dependentCashFlow);
             }
-            using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.DependentCfUpdater))
+            using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.EditByCashFlowUpdate))
             {
                 CashFlowRepository.Update(flowsToUpdate);
             }
@@ -514,16 +514,16 @@ namespace RALRENEX.BL.Data.Transactions
                 return cfToUpdate.RecState;
             };
 
-            if (!IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.Skipped))
+            if (!IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.Cancelation))
             {
-                if (!IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.ReconciliationProcess))
+                if (!IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.Reconciliation))
                 {
-                    return ReconciledEntityState.ReconciledAsUnrelated;
+                    return ReconciledEntityState.PreReconciled;
                 }
-                return ReconciledEntityState.ReconciledWithAvl;
+                return ReconciledEntityState.Reconciled;
             }
 
-            return ReconciledEntityState.NotForReconciliation;
+            return ReconciledEntityState.NotReconciled;
         }
 
         public override void OnCashFlowInitialize(ICashFlowInitializer cashFlowInitializer, CashFlow cashFlow, bool isEntityTransient, IList<string> dirtyProperties, out string[] skipInitializationForProperties)
@@ -537,7 +537,7 @@ namespace RALRENEX.BL.Data.Transactions
                 : flowType.BankFlows.AvailabilityCondition;
 
             bool isAvailabilityConditionsOff = !cfAvailabilityCondition
-                                               || IocContainer.Get<IOprnContext>().IsContextActive(ReconciliationContext.Manual);
+                                               || IocContainer.Get<IOprnContext>().IsContextActive(BRADEREX.Cash.BL.Setup.AutoRec.CashReconciliationContext.ManualGeneration);
 
             if (isAvailabilityConditionsOff)
             {

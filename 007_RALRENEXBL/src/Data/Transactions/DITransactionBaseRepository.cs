@@ -76,7 +76,7 @@ namespace RALRENEX.BL.Data.Transactions
 			var directionRepo = IocContainer.Get<IRepository<CashFlow, Int64>>();
 			// The update runs inside the automatic modification context, which is disposed when
 			// the block ends.
-			using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.Auto))
+			using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.EditByCashFlowUpdate))
 			{
 				directionRepo.Update(cashFlows);
 			}

@@ -63,7 +63,7 @@ namespace RALRENEX.BL.Data.Transactions
         /// <summary>
         /// Properties are mandatory when the parent transaction exists.
         /// </summary>
-        public DITransactionPropertiesValidator() : base(Relation.MandatoryIfParent)
+        public DITransactionPropertiesValidator()
         {
             ValidateInstance.By((props, validationContext) =>
             {

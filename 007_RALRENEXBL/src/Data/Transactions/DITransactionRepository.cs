@@ -57,7 +57,7 @@ namespace RALRENEX.BL.Data.Transactions
 
 			DITrnBL.CalcNumberOfPayments(entity);
 
-			if (entity.Schedule.Any(s => IsEntityDirty(s, DirtyAnalysisMode.VisitCount)))
+			if (entity.Schedule.Any(s => IsEntityDirty(s)))
 				entity.IsDetailsDirty = true;
 
 			ClearUnusedAccounts(entity);

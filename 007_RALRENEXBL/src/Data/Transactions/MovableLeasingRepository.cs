@@ -569,7 +569,7 @@ namespace RALRENEX.BL.Data.Transactions
                                 itemAmortization = prevAmortization;
                             }
                             else if (entity.Amortizations.CalculationMode ==
-                                     MovableLeasingAmortizationsCalcMode.ConstantAnnuityByTotal
+                                     MovableLeasingAmortizationsCalcMode.ConstantAnnuity
                                      || entity.Amortizations.CalculationMode ==
                                      MovableLeasingAmortizationsCalcMode.ConstantAnnuityByLevel)
                             {

@@ -56,7 +56,7 @@ namespace RALRENEX.BL.Data.Transactions
 		public PenaltyBaseValidator()
 		{
 			// Zero is allowed and negative amounts fail. There is no upper bound.
-			DefineComparison(t => t.Amount).Compare(Relation.GreaterThanEq, decimal.Zero);
+			DefineComparison(t => t.Amount).Compare(Relation.GreaterOrEqualTo, decimal.Zero);
 		}
 	}
 }

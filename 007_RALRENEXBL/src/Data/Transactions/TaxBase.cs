@@ -41,7 +41,7 @@ namespace RALRENEX.BL.Data.Transactions
 		public TaxBaseValidator()
 		{
 			// Amount must be zero or more. Zero passes.
-			DefineComparison(t => t.Amount).Compare(Relation.GreaterThanEq, decimal.Zero);
+			DefineComparison(t => t.Amount).Compare(Relation.GreaterOrEqualTo, decimal.Zero);
 		}
 	}
 	public class TermTrnTaxValidator<T, TOwner> : TaxBaseValidator<T, TOwner>

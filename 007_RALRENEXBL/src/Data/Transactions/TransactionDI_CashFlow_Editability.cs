@@ -46,7 +46,7 @@ namespace RALRENEX.BL.Data.Transactions
                         // During deletion of the initial transaction or creation of a new version,
                         // interco status remains editable.
                         var pContext = IocContainer.Get<IOprnContext>();
-                        var isInitialized = pContext.IsContextActive(TransactionModificationContext.DeleteTransInit) || pContext.IsContextActive(TransactionModificationContext.CreateNewVersion);
+                        var isInitialized = pContext.IsContextActive(TransactionCreationContext.Renegotiation);
                         // Interco status is locked when the same deal also has a non-interco cash
                         // flow.
                         return t.Generator.CashFlows.Any(x => !x.Account.Master.IsInterco) && !isInitialized;
@@ -63,7 +63,6 @@ namespace RALRENEX.BL.Data.Transactions
         {
             return !t.IsReconciliationContextActive() 
                    && t.Generator != null 
-                   && !IocContainer.Get<IOprnContext>().IsContextActive(TransactionModificationContext.DeleteTransInit)
                    && isReadOnly(t);
         }
     }

@@ -151,7 +151,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
             List<TTrn> localQuery;
             List<DiTreasuryDto> listName;
 
-            if (viewType == TreasuryReportViewType.Gross)
+            if (viewType == TreasuryReportViewType.Date)
             {
                 // This database pre-filter is wider than the per-day test below, because it keeps
                 // transactions that end exactly on dateFrom. Those then contribute nothing on any
@@ -325,7 +325,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                                                            t == y.Accounts.IntercoAccountsCmp.Initial?.Id)))
                             .GroupBy(x => x.Participants.Company.Master.Code)
                             .ToArray(),
-                        _ => localQuery.Where(x => x.Participants.Counterparty.Master.PartyType == BRADEREX.GeneralSetup.BL.PartyType.Counterparty)
+                        _ => localQuery.Where(x => x.Participants.Counterparty.Master.PartyType == BRADEREX.GeneralSetup.BL.PartyType.CounterParty)
                                        .GroupBy(x => x.Participants.Counterparty.Master.Code)
                                        .ToArray()
                     };
@@ -417,7 +417,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
 
             List<TTrn> localQuery;
             List<DiTreasuryDto> listName;
-            if (viewType == TreasuryReportViewType.Gross)
+            if (viewType == TreasuryReportViewType.Date)
             {
                 localQuery = query.Where(x => x.Properties.StartDate <= dateTo && x.Properties.EndDate >= dateFrom)
                                   .ToList();
@@ -511,7 +511,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                                                                t == y.Accounts.IntercoAccountsCmp.Initial?.Id))
                                 .GroupBy(x => x.Participants.Company.Master.Code).ToArray(),
                         _ => localQuery.Where(x => x.Participants.Counterparty.Master.PartyType ==
-                                                   BRADEREX.GeneralSetup.BL.PartyType.Counterparty)
+                                                   BRADEREX.GeneralSetup.BL.PartyType.CounterParty)
                             .GroupBy(x => x.Participants.Counterparty.Master.Code).ToArray()
                     };
                 }

@@ -137,7 +137,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
                 {
                     var party2Di = trn.Participants.Counterparty;
                     // Interco accounts are only valid when the counterparty is a legal entity.
-                    if (party2Di == null || party2Di.Master.PartyType != PartyTypeOfGlobalSetup.LegalEntity)
+                    if (party2Di == null || party2Di.Master.PartyType != PartyType.Company)
                     {
                         result = false;
                         validationContext.AddInvalid(SR.ErrorIncorrectCounterpartyForIntercoTrn, (TTrn a) => (long)a.Participants.Counterparty.Id);
@@ -168,7 +168,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
                         if (chart != null)
                         {
-                            var companyTo = IocContainer.Get<IRepository<Company, int>>().Get(companyToBase.Id, EagerLoadingMode.Eager);
+                            var companyTo = IocContainer.Get<IRepository<Company, int>>().Get(companyToBase.Id, EagerLoadingMode.FirstLevelRelations);
 
                             var companyPath = IocContainer.Get<IIntercoPaymentBL>().FindPaths(companyFrom, companyTo, chart);
 

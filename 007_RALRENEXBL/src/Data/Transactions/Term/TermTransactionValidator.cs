@@ -236,7 +236,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 {
                     // A null counterparty also fails this check, because the null-conditional
                     // result differs from Company.
-                    if (trn.Participants.Counterparty?.Master.PartyType != PartyType.Company)
+                    if (trn.Participants.Counterparty?.Master.PartyType != BRADEREX.GeneralSetup.BL.PartyType.Company)
                     {
                         valid = false;
                         validationContext.AddInvalid<TTrn, PartyBase2DI>(SR.ErrorIncorrectCounterpartyForIntercoTrn,

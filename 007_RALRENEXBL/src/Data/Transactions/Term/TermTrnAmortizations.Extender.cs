@@ -14,9 +14,9 @@ public class TermTrnAmortizationsRuleValidator : ValidationDefEx<TermTrnAmortiza
          {
              // Zero passes, so a schedule may start with no redemption, but a negative first
              // redemption is rejected.
-             this.DefineComparison(x => x.FirstRedemption).Compare(Relation.GreatherThanOrEqual, 0m);
+             this.DefineComparison(x => x.FirstRedemption).Compare(Relation.GreaterOrEqualTo, 0m);
              // The first annuity follows the same lower bound of zero.
-             this.DefineComparison(x => x.FirstAnnuity).Compare(Relation.GreatherThanOrEqual, 0m);
+             this.DefineComparison(x => x.FirstAnnuity).Compare(Relation.GreaterOrEqualTo, 0m);
          }
     }
 }

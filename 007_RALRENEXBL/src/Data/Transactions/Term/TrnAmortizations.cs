@@ -34,8 +34,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
 		public TrnAmortizationsValidator()
 		{
 			// Both amounts may be zero but never negative. FictitiousLength is not checked here.
-			DefineComparison(x => x.FirstRedemption).Compare(Relation.GreaterOrEqualThan, decimal.Zero);
-			DefineComparison(x => x.FirstAnnuity).Compare(Relation.GreaterOrEqualThan, decimal.Zero);
+			DefineComparison(x => x.FirstRedemption).Compare(Relation.GreaterOrEqualTo, decimal.Zero);
+			DefineComparison(x => x.FirstAnnuity).Compare(Relation.GreaterOrEqualTo, decimal.Zero);
 		}
 	}
 

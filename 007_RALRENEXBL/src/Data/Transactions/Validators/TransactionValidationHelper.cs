@@ -72,8 +72,8 @@ namespace RALRENEX.BL.Data.Transactions.Validators
 			bool cpOk;
 			// An entity counterparty must be the line's own bank, whatever AllCounterparties says.
 			// That flag only waives the branch list, and any other party type passes.
-			if (cntrp.Master.PartyType == PartyType.Entity) cpOk = fla.CounterpartyBank.Id == cntrp.Id;
-			else if (cntrp.Master.PartyType == PartyType.Branch)
+			if (cntrp.Master.PartyType == PartyType.Bank) cpOk = fla.CounterpartyBank.Id == cntrp.Id;
+			else if (cntrp.Master.PartyType == PartyType.BankBranch)
 				cpOk = fla.CounterpartyBranches.Select(x => x.Id).Contains(cntrp.Id) || fla.AllCounterparties;
 			else cpOk = true;
 

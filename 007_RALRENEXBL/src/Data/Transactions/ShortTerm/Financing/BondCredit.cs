@@ -166,7 +166,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm.Financing
         public BondCreditExportImportFields()
         {
             // OPMinusAmort is still accepted on import but is not written on export.
-            Exclude(e => e.Interests.OPMinusAmort, ImpExpPropExcuded.ExcudedOfExportButNotImport);
+            Exclude(e => e.Interests.OPMinusAmort, ImpExpPropExcuded.Exp);
         }
     }
 

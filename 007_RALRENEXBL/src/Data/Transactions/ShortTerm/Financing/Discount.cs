@@ -165,7 +165,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm.Financing
         public DiscountExportImportFields()
         {
             // OPMinusAmort is still accepted on import but is not written on export.
-            Exclude(e => e.Interests.OPMinusAmort, ImpExpPropExcuded.ExcudedOfExportButNotImport);
+            Exclude(e => e.Interests.OPMinusAmort, ImpExpPropExcuded.Exp);
         }
     }
 

@@ -213,7 +213,7 @@ public class StraightLoanBL : ShortTermTrnBL< StraightLoan, StraightLoanSchedule
         /// </summary>
         public StraightLoanExportImportFields()
         {
-            this.Exclude( e => e.Setup.RiskDays, ImpExpPropExcuded.Import ); 
+            this.Exclude( e => e.Setup.RiskDays, ImpExpPropExcuded.Imp ); 
         }
     }
 

@@ -158,7 +158,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm.Investment
 		public TermDepositExportImportFields()
 		{
 			// RiskDays is still read on import but is not written on export.
-			Exclude(e => e.Setup.RiskDays, ImpExpPropExcuded.ExcudedOfExportButNotImport);
+			Exclude(e => e.Setup.RiskDays, ImpExpPropExcuded.Exp);
 		}
 	}
 

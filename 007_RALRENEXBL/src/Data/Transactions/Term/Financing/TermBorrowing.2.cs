@@ -139,11 +139,11 @@ namespace RALRENEX.BL.Data.Transactions.Term.Financing
     {
         public TermBorrowingExportImportFields()
         {
-            Include(e => e.Setup.Payments, ImpExpPropExcuded.Always);
+            Include(e => e.Setup.Payments, ImpExpPropExcuded.Both);
             // The nested paths are also listed one by one as strings, since a lambda cannot step
             // through the Payments collection.
-            Include(new PropertyPathInfo(typeof(TermBorrowing), "Setup.Payments.Ccy"), ImpExpPropExcuded.Always);
-            Include(new PropertyPathInfo(typeof(TermBorrowing), "Setup.Payments.Ccy.Id"), ImpExpPropExcuded.Always);
+            Include(new PropertyPathInfo(typeof(TermBorrowing), "Setup.Payments.Ccy"), ImpExpPropExcuded.Both);
+            Include(new PropertyPathInfo(typeof(TermBorrowing), "Setup.Payments.Ccy.Id"), ImpExpPropExcuded.Both);
         }
     }
 
