@@ -494,7 +494,7 @@ namespace RALRENEX.BL.Setup
                         continue;
                     }
 
-                    BaseCalendar auditingCalendar = calendarRepositoty.GetMappedCalendarForRollingDate(fee.Account?.GetAccount().Branch.Id);
+                    BaseCalendar auditingCalendar = calendarRepositoty.GetMappedCalendarForRollingDate(fee.Account?.GetAccount().Branch.Id, null);
                     IList<(DateTime PeriodStart, DateTime PeriodEnd)> periods = 
                         TrnCalculationHelper.GetPeriodsDates(stDate, enDate, stDate, fee.Periodicity.GetTrnPeriodicity(), fee.Prepaid, fee.EndOfMonth, TrnPaymentDeferment.Next, auditingCalendar);
                     if (fee.Type == FinLineFeeType.PeriodicAmount)

@@ -281,7 +281,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // The application date is moved off non-working days only when the setup adjusts
             // interests and defines a deferment.
-            if (nextVersion.Setup.AdjustInterests && nextVersion.Setup.Deferment != NonWorkDayDeferment.None)
+            if (nextVersion.Setup.AdjustInterests && nextVersion.Setup.Deferment != TrnPaymentDeferment.None)
             {
                 applicationDate = TrnCalculationHelper.ApplyDeferment(calendar, applicationDate, nextVersion.Setup.Deferment);
             }
@@ -412,7 +412,7 @@ namespace RALRENEX.BL.Data.Transactions
             // is first converted to the previous currency, and rounded to 6 decimals. In the other
             // cases the rate gives the interest, rounded to the currency's decimals in the
             // previous currency and then converted.
-            if (isAmount.HasValue && regulatedInterests.Rates.RateType == InterestRateType.Fixed && isAmount.Value)
+            if (isAmount.HasValue && regulatedInterests.Rates.RateType == RateType.Fixed && isAmount.Value)
             {
                 calculatedInterest = regulatedInterests.Amount;
                 calculatedInterestCcy = regulatedInterests.Amount / changeRate;
@@ -421,7 +421,7 @@ namespace RALRENEX.BL.Data.Transactions
                                                     prevVersion.Interests.Rates.Predetermined, calculatedInterestCcy, out numberOfDays), 6, MidpointRounding.AwayFromZero);
                 calculatedRate = regulatedInterests.Rates.FixedRate;
             }
-            else if (isAmount.HasValue && regulatedInterests.Rates.RateType == InterestRateType.Fixed && !isAmount.Value)
+            else if (isAmount.HasValue && regulatedInterests.Rates.RateType == RateType.Fixed && !isAmount.Value)
             {
                 calculatedRate = regulatedInterests.Rates.FixedRate;
                 calculatedInterest = (calculatedInterestCcy = decimal.Round(CalcInterest(regulatedStartDate, regulatedEndDate, periodAWP,

@@ -35,7 +35,7 @@ namespace RALRENEX.BL.Data.Transactions
     {
         public DITransactionGeneralInfoNHibMap()
         {
-            this.BasePropName(t => t.Portfolio, columnName: "PRTFL");
+            this.BasePropName(t => t.Portfolio, "PRTFL");
         }
     }
 

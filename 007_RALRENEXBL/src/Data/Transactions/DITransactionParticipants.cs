@@ -27,9 +27,9 @@ namespace RALRENEX.BL.Data.Transactions
     {
         public DITransactionParticipantsNHibMap()
         {
-            this.BasePropName(t => t.Company, columnName: "CMP");
-            this.BasePropName(t => t.Counterparty, columnName: "CNTRP");
-            this.BasePropName(t => t.Intermediary, columnName: "INTRMDR");
+            this.BasePropName(t => t.Company, "CMP");
+            this.BasePropName(t => t.Counterparty, "CNTRP");
+            this.BasePropName(t => t.Intermediary, "INTRMDR");
         }
     }
     #endregion

@@ -48,8 +48,8 @@ namespace RALRENEX.BL.Data.Transactions
     {
         public DITransactionPropertiesNHibMap()
         {
-            this.BasePropName(t => t.FinLineQP, columnName: "FNLINEQP");
-            this.BasePropName(t => t.FinLineConversion, columnName: "FNLN_CNVRSN");
+            this.BasePropName(t => t.FinLineQP, "FNLINEQP");
+            this.BasePropName(t => t.FinLineConversion, "FNLN_CNVRSN");
             // Conversion rate stored with six decimal places; extra digits are rounded off by the
             // database.
             Property(entity => entity.FinLineRate, map => map.Scale(6));

@@ -119,7 +119,7 @@ namespace RALRENEX.BL.Data.Transactions
 				return;
 			}
 
-			var branchCalendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(GetCalendarBranchId(entity));
+			var branchCalendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(GetCalendarBranchId(entity), null);
 			var maturityApplicationDate = TrnCalculationHelper.ApplyDeferment(branchCalendar, entity.Properties.StartDate, entity.Setup.Deferment);
 
 			var prevVersion = entity.PrevVersion;

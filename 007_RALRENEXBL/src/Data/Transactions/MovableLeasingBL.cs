@@ -361,7 +361,7 @@ namespace RALRENEX.BL.Data.Transactions
             IBranchCalendarRepository repo = IocContainer.Get<IBranchCalendarRepository>();
             Account2DI acc = transaction.Flows.Payment.Bank.Acc;
             // Without a payment bank account the calendar is requested for a null branch id.
-            var calendar = repo.GetMappedCalendarForRollingDate(acc?.GetAccount().Branch.Id);
+            var calendar = repo.GetMappedCalendarForRollingDate(acc?.GetAccount().Branch.Id, null);
             var pmrPeriods = TrnCalculationHelper.GetPeriodsDates(transaction.Properties.StartDate, transaction.Properties.EndDate, transaction.Interests.MaturityDates.FirstDate, transaction.Interests.MaturityDates.Periodicity, transaction.Interests.MaturityDates.Prepaid, transaction.Interests.MaturityDates.EndOfMonth, transaction.Setup.Deferment, calendar);
             // The number of payments equals the number of maturity periods computed with the same
             // calendar and deferment as the annuity.

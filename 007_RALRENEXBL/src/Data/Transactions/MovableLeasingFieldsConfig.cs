@@ -30,8 +30,8 @@ namespace RALRENEX.BL.Data.Transactions
                 };
                 _customCssForCalcProperties = new Dictionary<PropertyPathInfo, EntityViewColumnCustomDisplaySettings>()
                 {
-                    [new PropertyPathInfo(typeof(MovableLeasing), nameof(MovableLeasing.TrnAmount))] = moneyCss,
-                    [new PropertyPathInfo(typeof(MovableLeasing), $"{nameof(MovableLeasing.Schedule)}.{nameof(Schedule.MaturityAmount)}")] = moneyCss,
+                    [new PropertyPathInfo(typeof(MovableLeasing), "Properties.TrnAmount")] = moneyCss,
+                    [new PropertyPathInfo(typeof(MovableLeasing), "Schedule.MaturityAmount")] = moneyCss,
                 };
             }
 

@@ -57,7 +57,7 @@ namespace RALRENEX.BL.Data.Transactions
             UpdateInterestRatesFilter ratesFilter, MovableLeasing resultsEntity = null)
         {
             var calendar = IocContainer.Get<IBranchCalendarRepository>()
-                .GetMappedCalendarForRollingDate(entity.Flows.Rent.Bank.Acc?.GetAccount().Branch.Id);
+                .GetMappedCalendarForRollingDate(entity.Flows.Rent.Bank.Acc?.GetAccount().Branch.Id, null);
 
             resultsEntity = resultsEntity ?? entity;
             var renegotiationByDate = entity.RenegotiationType == RenegotiationType.ChangeOnDate;
@@ -86,7 +86,7 @@ namespace RALRENEX.BL.Data.Transactions
             var endDate = (entity.Properties.EndDate,
                 TrnCalculationHelper.ApplyDeferment(calendar, entity.Properties.EndDate, entity.Setup.Deferment));
 
-            var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != DebtorDeferment.None;
+            var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != TrnPaymentDeferment.None;
 
             var prevAdjustInterests = entity.PrevVersion?.Setup.AdjustInterests ?? false;
 
@@ -698,7 +698,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // The amount is either fixed or a percentage of the transaction amount. For example,
             // 5% of 200000 gives 10000.
-            return payment.CalcBasis == MovableLeasingGuarantyCalcBasis.Amount
+            return payment.CalcBasis == MovableLeasingCalcBasis.Amount
                 ? payment.Amount
                 : trnAmount * payment.PercentOfTrnAmount / 100;
         }

@@ -74,7 +74,7 @@ namespace RALRENEX.BL.Data.Transactions {
                 return;
 
             var renegocDate = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(
-                entity.Accounts.BankAccounts.Interest?.GetAccount().Branch.Id);
+                entity.Accounts.BankAccounts.Interest?.GetAccount().Branch.Id, null);
 
             var calendar = renegocDate;
             var maturityApplicationDate =

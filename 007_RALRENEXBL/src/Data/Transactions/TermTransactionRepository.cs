@@ -150,9 +150,9 @@ namespace RALRENEX.BL.Data.Transactions
 
             // A deal with only fixed rates, and regulated interest fixed or with no days, needs no
             // update unless currency rates are requested.
-            if (trn.Interests.Rates.RateType == RateTypes.Fixed && trn.Interests.BrokenBeginningRates.RateType == RateTypes.Fixed &&
-                trn.Interests.BrokenEndRates.RateType == RateTypes.Fixed 
-                && (trn.RegulatedInterests.Rates.RateType == RateTypes.Fixed || trn.RegulatedInterests.NumberOfDays <= 0) && !updateParams.CurrencyRates)
+            if (trn.Interests.Rates.RateType == RateType.Fixed && trn.Interests.BrokenBeginningRates.RateType == RateType.Fixed &&
+                trn.Interests.BrokenEndRates.RateType == RateType.Fixed 
+                && (trn.RegulatedInterests.Rates.RateType == RateType.Fixed || trn.RegulatedInterests.NumberOfDays <= 0) && !updateParams.CurrencyRates)
                 return false;
 
             // An empty index list means every index is being updated, so any variable-rate deal

@@ -22,7 +22,7 @@ namespace RALRENEX.BL.Data.Transactions
             // Rule 1: description and reference become read-only on deal cash flows whose
             // reconciliation state is Created.
             return 
-                SetRule2BeReadOnly(Term(t => IsDiTrnCashFlow(t, cf => cf.Generator is ITransactionDI && cf.RecState == Created)), 1)
+                SetRule2BeReadOnly(Term(t => IsDiTrnCashFlow(t, cf => cf.Generator is ITransactionDI && cf.RecState == NotReconciled)), 1)
                     .ApplyAlways()
                         .ForFields(t => t.Description, 
                             t => t.Reference)

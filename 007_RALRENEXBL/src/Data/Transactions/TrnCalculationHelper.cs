@@ -173,7 +173,7 @@ namespace RALRENEX.BL.Data.Transactions
         /// </summary>
         /// <param name="periodicity">Payment periodicity.</param>
         /// <returns>Number of months in period.</returns>
-        public static int GetMonthsInPeriod(TrnPeriodicity periodicity)
+        public static int GetMonthsInPeriod(this TrnPeriodicity periodicity)
         {
             // Unknown periodicity gives 0 months.
             return periodicity switch
@@ -190,7 +190,7 @@ namespace RALRENEX.BL.Data.Transactions
         /// </summary>
         /// <param name="periodicity">Payment periodicity.</param>
         /// <returns>Number of periods in one year.</returns>
-        public static int GetPeriodsInYear(TrnPeriodicity periodicity)
+        public static int GetPeriodsInYear(this TrnPeriodicity periodicity)
         {
             return periodicity switch
             {

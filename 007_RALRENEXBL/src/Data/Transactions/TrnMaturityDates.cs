@@ -38,7 +38,7 @@ namespace RALRENEX.BL.Data.Transactions
                 if (cmp.EndOfMonth && (cmp.FirstDate.Day < 27 || cmp.FirstDate.Day > 30))
                 {
                     result = false;
-                    validationContext.AddInvalid(SR.ErrorEndOfMonthOptionIsNotAvailableForSuchDate, a => a.EndOfMonth);
+                    validationContext.AddInvalid(SR.ErrorEndOfMonthOptionIsNotAvailableForSuchDate, (T a) => a.EndOfMonth);
                 }
                 return result;
             });

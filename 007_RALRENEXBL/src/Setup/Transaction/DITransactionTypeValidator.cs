@@ -38,7 +38,7 @@ namespace RALRENEX.BL.Setup.Transaction
 				if (!DITransactionCategoryHelper.SubCategoriesByCategories.TryGetValue(trnType.Category, out var subCategories) || subCategories.NotContains(trnType.SubCategory))
 				{
 					result = false;
-					validationContext.AddInvalid(SR.ErrorInvalidCategoryAndSubcategoryPair, a => a.SubCategory);
+					validationContext.AddInvalid(SR.ErrorInvalidCategoryAndSubcategoryPair, (DITransactionType a) => a.SubCategory);
 				}
 
 				#region Flow assigned
@@ -177,7 +177,7 @@ namespace RALRENEX.BL.Setup.Transaction
 						if (trnType.BankFlows.Initial?.Flw?.FlowSubcategory.Direction != expectedDirections[trnType.Category])
 						{
 							result = false;
-							validationContext.AddInvalid(SR.ErrorWrongFlowCodeDirection, a => a.BankFlows.Initial.Flw);
+							validationContext.AddInvalid(SR.ErrorWrongFlowCodeDirection, (DITransactionType a) => a.BankFlows.Initial.Flw);
 						}
 					}
 
@@ -188,20 +188,20 @@ namespace RALRENEX.BL.Setup.Transaction
 						if (trnType.BankFlows.Amortization.Flw?.FlowSubcategory.Direction == expectedDirections[trnType.Category])
 						{
 							result = false;
-							validationContext.AddInvalid(SR.ErrorWrongFlowCodeDirection, a => a.BankFlows.Amortization.Flw);
+							validationContext.AddInvalid(SR.ErrorWrongFlowCodeDirection, (DITransactionType a) => a.BankFlows.Amortization.Flw);
 						}
 					}
 
 					if (trnType.BankFlows.InterestsCredit.Flw?.FlowSubcategory.Direction != TrxDirection.Credit)
 					{
 						result = false;
-						validationContext.AddInvalid(SR.ErrorInterestCreditCodeIsNotCredit, x => x.BankFlows.InterestsCredit.Flw);
+						validationContext.AddInvalid(SR.ErrorInterestCreditCodeIsNotCredit, (DITransactionType x) => x.BankFlows.InterestsCredit.Flw);
 					}
 
 					if (trnType.BankFlows.InterestsDebit.Flw?.FlowSubcategory.Direction != TrxDirection.Debit)
 					{
 						result = false;
-						validationContext.AddInvalid(SR.ErrorInterestDebitCodeIsNotDebit, x => x.BankFlows.InterestsDebit.Flw);
+						validationContext.AddInvalid(SR.ErrorInterestDebitCodeIsNotDebit, (DITransactionType x) => x.BankFlows.InterestsDebit.Flw);
 					}
 
 					// First throws if the subcategory belongs to no durability group in
@@ -220,12 +220,12 @@ namespace RALRENEX.BL.Setup.Transaction
 									MiroLin.Tech.BL.SR.FieldOfEntityIsMandatoryError,
 									SR.Tax,
 									"TransactionType"),
-								a => a.BankFlows.Tax.Flw);
+								(DITransactionType a) => a.BankFlows.Tax.Flw);
 						}
 						else if (trnType.BankFlows.Tax.Flw?.FlowSubcategory.Direction != TrxDirection.Debit)
 						{
 							result = false;
-							validationContext.AddInvalid(SR.ErrorWrongFlowCodeDirection, x => x.BankFlows.Tax.Flw);
+							validationContext.AddInvalid(SR.ErrorWrongFlowCodeDirection, (DITransactionType x) => x.BankFlows.Tax.Flw);
 						}
 
 						if (trnType.BankFlows.Fee.Flw == null)
@@ -237,12 +237,12 @@ namespace RALRENEX.BL.Setup.Transaction
 									MiroLin.Tech.BL.SR.FieldOfEntityIsMandatoryError,
 									SR.Fee,
 									"TransactionType"),
-								a => a.BankFlows.Fee.Flw);
+								(DITransactionType a) => a.BankFlows.Fee.Flw);
 						}
 						else if (trnType.BankFlows.Fee.Flw?.FlowSubcategory.Direction != TrxDirection.Debit)
 						{
 							result = false;
-							validationContext.AddInvalid(SR.ErrorWrongFlowCodeDirection, x => x.BankFlows.Fee.Flw);
+							validationContext.AddInvalid(SR.ErrorWrongFlowCodeDirection, (DITransactionType x) => x.BankFlows.Fee.Flw);
 						}
 					}
 				}

@@ -55,7 +55,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 		{
 			var rollingCalendar = IocContainer
 				.Get<IBranchCalendarRepository>()
-				.GetMappedCalendarForRollingDate(entity.Accounts.BankAccounts.Interest?.GetAccount().Branch.Id);
+				.GetMappedCalendarForRollingDate(entity.Accounts.BankAccounts.Interest?.GetAccount().Branch.Id, null);
 
 			if (resultsEntity == null)
 			{
@@ -96,7 +96,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 			var endDate = (entity.Properties.EndDate,
 				TrnCalculationHelper.ApplyDeferment(rollingCalendar, entity.Properties.EndDate, entity.Setup.Deferment));
 
-			var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != DateAdjustmentType.None;
+			var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != TrnPaymentDeferment.None;
 			var prevAdjustInterests = entity.PrevVersion?.Setup.AdjustInterests ?? false;
 
 			var isChangeParticipantsSchedule = isChangeOnDateOperation

@@ -42,7 +42,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 			}
 			IBranchCalendarRepository branchCalendarRepo = IocContainer.Get<IBranchCalendarRepository>();
 			var account = transaction.Accounts.BankAccounts.Amortization;
-			BaseCalendar calendar = branchCalendarRepo.GetMappedCalendarForRollingDate(account?.GetAccount().Branch.Id);
+			BaseCalendar calendar = branchCalendarRepo.GetMappedCalendarForRollingDate(account?.GetAccount().Branch.Id, null);
 			DateTime startDate = transaction.Properties.StartDate;
 			DateTime endDate = transaction.Properties.EndDate;
 			DateTime firstPaymentDate = transaction.Interests.MaturityDates.FirstDate;
@@ -475,7 +475,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 			{
 				var interestAccount = nextVersion.Accounts.BankAccounts.Interest ?? prevVersion.Accounts.BankAccounts.Interest;
 				var bank = IocContainer.Get<ISessionHelper>().Unproxy(interestAccount?.Master) as BRADEREX.GeneralSetup.BL.Account;
-				calendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(bank?.Branch);
+				calendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(bank?.Branch, null);
 			}
 			DateTime validDate = GetValidApplicationDate(prevVersion, nextVersion.Properties.StartDate, out var interval, out var maxValidDate);
 			DateTime finalDate;

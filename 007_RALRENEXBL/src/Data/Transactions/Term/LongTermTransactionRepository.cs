@@ -58,7 +58,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
             TTrn resultsEntity = null)
         {
             BaseCalendar calendar =
-                IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(entity.Accounts.BankAccounts.Amortization?.GetAccount().Branch.Id);
+                IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(entity.Accounts.BankAccounts.Amortization?.GetAccount().Branch.Id, null);
 
             if (resultsEntity == null)
                 resultsEntity = entity;
@@ -93,7 +93,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
             var endDate = (entity.Properties.EndDate,
                 TrnCalculationHelper.ApplyDeferment(calendar, entity.Properties.EndDate, entity.Setup.Deferment));
 
-            var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != TermTransactionDeferment.WithoutDeferment;
+            var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != TrnPaymentDeferment.None;
             var prevAdjustInterests = entity.PrevVersion?.Setup.AdjustInterests ?? false;
 
             var hasRegulatedInterest = false;

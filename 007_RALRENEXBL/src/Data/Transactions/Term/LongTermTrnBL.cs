@@ -57,7 +57,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 throw new ArgumentNullException(nameof(trn));
             }
             #region First redemption & annuity
-            if (trn.Amortizations.CalculationMode == AmortizationCalculationMode.Fixed)
+            if (trn.Amortizations.CalculationMode == TermAmortizationsCalculationMode.ConstantAmortization)
             {
                 // Fixed mode splits the amount evenly over FictitiousLength, for example 120000 /
                 // 12 = 10000. The second value is always 0 here, and a zero length throws

@@ -394,7 +394,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                         // The deferment is applied using the calendar of the interest bank
                         // account's branch, giving the date from which the previous schedule is
                         // looked up.
-                        var rollingCalendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(trn.Accounts.BankAccounts.Interest?.GetAccount().Branch.Id);
+                        var rollingCalendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(trn.Accounts.BankAccounts.Interest?.GetAccount().Branch.Id, null);
                         var maturityApplicationDate = TrnCalculationHelper.ApplyDeferment(rollingCalendar, trn.Properties.StartDate, trn.Setup.Deferment);
                         // Takes the first previous maturity on or after that date for prepaid
                         // amortizations, and strictly after it for postpaid. Its Principal is the
@@ -491,7 +491,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     }
                     
                     return valid;
-                }, ValidationScopes.Delete);
+                }, ValidationScopeBoxed.DeleteArr);
         }
 
     }
