@@ -152,6 +152,12 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         [SkipPropertyInMapping] public virtual bool XLExclude { get; set; }
         /// <summary>Path of the value giving the number of decimals of each row in an Excel export.</summary>
         [SkipPropertyInMapping] public virtual string XLDecsNumPropPath { get; set; }
+        /// <summary>Number of decimals of the column in an Excel export, the same for every row.</summary>
+        [SkipPropertyInMapping] public virtual int? XLDecsNum { get; set; }
+        /// <summary>Thousands separated in an Excel export.</summary>
+        [SkipPropertyInMapping] public virtual bool XLUseKSeparator { get; set; }
+        /// <summary>Turns the grid's (formatted) value into the value written to an Excel export.</summary>
+        [SkipPropertyInMapping] public virtual Func<object, object> XLConvertValFunc { get; set; }
         public virtual bool ColumnWidthBestFit { get; set; }
         /// <summary>The filter whose rows the column's aggregate is computed over.</summary>
         public virtual long? AggregateFilterId { get; set; }

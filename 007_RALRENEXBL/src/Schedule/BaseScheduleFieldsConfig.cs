@@ -266,7 +266,7 @@ namespace RALRENEX.BL.Schedule
         {
             // Runs once per fill for the CashFlowsData flag, so ActualAmount and Discrepancy share
             // one query even though both register this as their pre-fill action.
-            this.ExecOncePerFlag((int)DataFillTypes.CashFlowsData, data, () =>
+            ExecOncePerFlag((int)DataFillTypes.CashFlowsData, data, () =>
             {
                 // Every column's first sub-property is the schedule Id, so f[0] is always the id;
                 // this ordering must be kept in any new column that uses this pre-fill.

@@ -56,13 +56,14 @@ namespace RALRENEX.BL.Schedule
     {
     }
 
-    /// <summary>Schedule row of a long-term transaction: it adds the amortization rate of the period.</summary>
+    /// <summary>Schedule row of a long-term transaction: it adds the amortization rate and the annuity of the period.</summary>
     [NotEntity]
     public abstract class BaseLongTermSchedule<TSchedule, TEntity> : PaymentScheduleBase<TSchedule, TEntity>, ITransactionScheduleData
         where TSchedule : PaymentScheduleBase<TSchedule, TEntity>
         where TEntity : BRADEREX.Cash.BL.Data.CashFlowsGeneration.CashFlowsGenerator, RALRENEX.BL.Data.Transactions.ITrnWithGlobalSchedule<TSchedule>
     {
         public virtual decimal AmortizationRate { get; set; }
+        public virtual decimal Annuity { get; set; }
     }
 
     public abstract class BaseLongTermTrnScheduleNhibMap<TSchedule, TTrn> : PaymentScheduleBaseNhibMap<TSchedule, TTrn>

@@ -305,9 +305,9 @@ namespace RALRENEX.BL.Setup
 							new object[]
 							{
 								LocalizationHelper.GetEnumElementCaption(otherDetail.DetailType),
-								otherDetail.Amount.GetDecimalString(limitDetail.Currency.DecimalsNumber),
+								UserCultureLocalizationHelper.GetDecimalString(otherDetail.Amount, limitDetail.Currency.DecimalsNumber),
 								otherDetail.Currency.Id,
-								limitDetail.Amount.GetDecimalString(limitDetail.Currency.DecimalsNumber),
+								UserCultureLocalizationHelper.GetDecimalString(limitDetail.Amount, limitDetail.Currency.DecimalsNumber),
 								otherDetail.Currency.Id,
 							}));
 					}
@@ -345,7 +345,7 @@ namespace RALRENEX.BL.Setup
 
 				// The remaining checks protect data already referenced by transactions, so they
 				// only apply to linked lines.
-				if (!line.IsLinkedToTrn())
+				if (!line.IsLinkedToTrn)
 				{
 					return isValid;
 				}

@@ -40,7 +40,7 @@ namespace RALRENEX.BL.Setup
 			// One schedule period per distinct date and currency pair. Two fees paid on the same
 			// date in different currencies give two periods.
 			var paymentDates = financialLineFees
-				.Select(x => new { x.Date, x.Fee.Ccy })
+				.Select(x => new { Date = x.PayDate, x.Fee.Ccy })
 				.Distinct()
 				.OrderBy(x => x.Date)
 				.ToList();
@@ -55,7 +55,7 @@ namespace RALRENEX.BL.Setup
 					detail = new TSchedule();
 					scheduleDetails.Add(detail);
 				}
-				var paymentDatesByDateFee = financialLineFees.Where(x => x.Date == paymentDates[periodIdx].Date && x.Fee.Ccy.Id == paymentDates[periodIdx].Ccy.Id).ToList();
+				var paymentDatesByDateFee = financialLineFees.Where(x => x.PayDate == paymentDates[periodIdx].Date && x.Fee.Ccy.Id == paymentDates[periodIdx].Ccy.Id).ToList();
 				// Find returns the first match, so if several fees of one type share a date and
 				// currency, only the first one's value is kept.
 				var oneTimeAmount = paymentDatesByDateFee.Find(x => x.Fee.Type == FinLineFeeType.OneTimeAmount);

@@ -8,6 +8,7 @@ namespace RALRENEX.BL.Setup
 	using NHibernate.Mapping.ByCode.Conformist;
 	using NHibernate.Validator.Engine;
 	using MiroLin.BL;
+	using SR = RALRENEX.BL.SR;
 	using MiroLin.BL.Attributes;
 	using MiroLin.BL.EntityConfiguration.Attributes;
 	using MiroLin.BL.EntityUsage;
@@ -109,8 +110,8 @@ namespace RALRENEX.BL.Setup
 		public FinancialLineDetailValidator()
 		{
 			// Amount and rate must be strictly positive, so zero is rejected.
-			DefineComparison(x => x.Amount).Greater(def => default(decimal));
-			DefineComparison(x => x.AppliedRate).Greater(def => default(decimal));
+			DefineComparison(x => x.Amount).Compare(Relation.GreaterThan, decimal.Zero);
+			DefineComparison(x => x.AppliedRate).Compare(Relation.GreaterThan, decimal.Zero);
 			Define(x => x.Currency).NotNullable();
 			this.ValidateInstance.By((detail, validationContext) =>
 			{

@@ -10,6 +10,7 @@ namespace RALRENEX.BL.Data.Transactions
     using BRADEREX.Cash.BL.Data;
     using BRADEREX.Cash.BL.Data.Transaction;
     using MiroLin.BL;
+    using SR = RALRENEX.BL.SR;
     using MiroLin.BL.Localization;
 
     [MiroLin.BL.Localization.DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]

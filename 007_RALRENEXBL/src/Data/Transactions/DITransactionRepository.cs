@@ -51,7 +51,7 @@ namespace RALRENEX.BL.Data.Transactions
 
 			//renegotiated trn must be sync if data change is applied. Because of renegotiations it cannot decide itself wether to sync in save method of repo.
 			if (entity.Schedule.Count == 0 || entity.RecalculateSchedule)
-				RecalculateSchedule(entity);
+				RecalculateSchedule(entity, false);
 
 			RecalculateGlobalScheduleOnUpdate(entity);
 
@@ -343,7 +343,7 @@ namespace RALRENEX.BL.Data.Transactions
 				return rel.PropertyName == nameof(ITrnWithSchedule<TSchedule>.Schedule) || rel.PropertyName == nameof(PaymentScheduleBase.CashFlows) || base.IsRelationClonable(rel);
 			}
 
-			if (rel.PropertyName == nameof(BaseTransactionDI.Files))
+			if (rel.PropertyName == nameof(MovableLeasing.Files))
 			{
 				return false;
 			}

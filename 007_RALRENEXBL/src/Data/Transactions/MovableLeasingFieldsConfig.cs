@@ -60,7 +60,7 @@ namespace RALRENEX.BL.Data.Transactions
             // Shows a fixed rate as a number with six decimals in the current culture, e.g. 0.045
             // as "0.045000"; otherwise shows the variable rate code. The parameter order must
             // match the three expressions.
-            InterestRate = this.GetNewCalcColumn<MovableLeasing, long>(
+            InterestRate = EntityViewParametersExtensions.GetNewCalcColumn<MovableLeasing, long>(
                 new Expression<Func<MovableLeasing, object>>[] { e => e.Interests.Rates.RateType, e => e.Interests.Rates.FixedRate, e => e.Interests.Rates.VarRate.Code },
                 (p, r) => (RateType)p[0] == RateType.Fixed ? ((decimal)p[1]).ToString($"F{((byte)6).ToStringInvariant()}", Cult.Cur()) : (string)p[2],
                 nameof(InterestRate), SR.InterestRate, null, null, null, null, 0, false, false, default, typeof(string));

@@ -59,7 +59,7 @@ namespace RALRENEX.BL.Data.Transactions
 			});
 
 			// RecalculateSchedule is kept in memory only and resets to false on every load.
-			this.NotMapped<bool>(x => x.RecalculateSchedule);
+			this.NotMapped(x => x.RecalculateSchedule);
 
 			//Global generated Repayment Schedule
 			this.TableName(x => x.GlobalSchedule, TABLE_NAME + "2GSCHDL");

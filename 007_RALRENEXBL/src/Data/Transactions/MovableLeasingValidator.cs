@@ -111,7 +111,7 @@ namespace RALRENEX.BL.Data.Transactions
                 // Validate BrokenPeriods
                 TransactionValidationHelper.ValidateBrokenPeriods(trn.Interests, trn.Properties.StartDate, trn.Properties.EndDate, validationContext, ref ret);
 
-                TransactionValidationHelper.ValidateFinancialLine(trn, validationContext, ref ret);
+                TransactionValidationHelper.ValidateFinancialLine<MovableLeasing, MovableLeasingSetup>(trn, validationContext, ref ret);
 
                 // Verify accounts against FinLine
                 Account2DI account = trn.Setup.BankAccounts ? trn.Flows.Rent.Bank.Acc :

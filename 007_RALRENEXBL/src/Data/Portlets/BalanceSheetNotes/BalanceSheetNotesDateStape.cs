@@ -40,7 +40,7 @@ namespace RALRENEX.BL.Data.Portlets.BalanceSheetNotes
             Cache(c => c.Usage(CacheUsage.ReadWrite));
 
             // Registers the step type for auditing, so that edits to steps are recorded.
-            this.ModuleRegisterToAuditEntity(typeof(BalanceSheetNotesDateStape));
+            MappingConvention.ModuleRegisterToAuditEntity(typeof(BalanceSheetNotesDateStape), true);
         }
 
     }

@@ -501,7 +501,7 @@ namespace RALRENEX.BL.Data.Portlets.CreditLineReport
 
             // Schedule items are read through dynamic binding, so every schedule type must expose
             // MaturityDate, Principal, Initial and Amortization.
-            foreach (dynamic item in transaction.Schedule)
+            foreach (dynamic item in ((dynamic)transaction).Schedule)
             {
                 result.Add(new ScheduleItem
                 {

@@ -492,8 +492,8 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                         .Sum(y => y.Authorization); //суммируем овердрафты
 
                     //сразу рассчитываем доступнось к овердарфтам (как сумма овердрафтов даты и записей журнала)
-                    var sumAccs = balance.Sum(x => x.Value.Balance *
-                                    rates.GetRate(cashAccs.First(y => y.Id == x.Value.AccId).Master.Currency).Avg);
+                    var sumAccs = balance.Sum(x => x.Balance *
+                                    rates.GetRate(cashAccs.First(y => y.Id == x.AccId).Master.Currency).Avg);
 
                     results.Add(funcToCreateDto(balance.Key.ToShortDateString(), sumAccs, overdraft));
                 }

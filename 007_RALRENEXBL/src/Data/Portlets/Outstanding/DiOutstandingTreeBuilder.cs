@@ -98,7 +98,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
                      {
                          if (x.Name != null)
                              x.Name = string.Format(Cult.Inv(), SR.Subtotal, x.Name);
-                         results.Add(x);
+                         results.Add((DiOutstandingDto)x);
                      });
                  });
 
@@ -128,7 +128,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
                 // includeFather applies only to this level. The recursive call below uses the
                 // default of true.
                 if(includeFather)
-                result.Add(x);
+                result.Add((DiOutstandingDto)x);
                 result.AddRange(CreateDtosWoChildren(x.Childs, x.Name));
             });
 

@@ -184,7 +184,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
                 if (filter.QuotationPlace == null)
                 {
                     validationContext.AddInvalid(string.Format(
-                        Core.Tools.Cult.Inv(),
+                        MiroLin.Tools.Cult.Inv(),
                         SR.SelectInFilterOrSetInSettings,
                         SR.QuotationPlace));
                 }
@@ -192,7 +192,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
                 if (filter.ReferenceCcy == null)
                 {
                     validationContext.AddInvalid(string.Format(
-                        Core.Tools.Cult.Inv(),
+                        MiroLin.Tools.Cult.Inv(),
                         SR.SelectInFilterOrSetInSettings,
                         SR.ReferenceCcy));
                 }
@@ -212,7 +212,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
                 }
 
                 validationContext.AddInvalid(string.Format(
-                    Core.Tools.Cult.Inv(),
+                    MiroLin.Tools.Cult.Inv(),
                     SR.SelectInFilterOrSetInSettings,
                     SR.ReportCcy));
 

@@ -92,7 +92,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
                     validationContext.AddInvalid(SR.ErrorEndDateMustBeEqualToStartDate, (TTrn a) => a.Properties.EndDate);
                 }
 
-                TransactionValidationHelper.ValidateFinancialLine(trn, validationContext, ref result);
+                TransactionValidationHelper.ValidateFinancialLine<TTrn, ShortTermTransactionSetup>(trn, validationContext, ref result);
 
                 if (trn.FinancialLine != null)
                 {
@@ -124,7 +124,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
                 var taxFeeFeesCheck = trn.Taxes.Any(x => !x.Tax) || trn.Schedule.Any(x => x.Fees > 0);
                 var partialPenaltyCheck = trn.Penalties.Count > 0 && trn.RenegotiationType == RenegotiationType.EarlyRedemption;
                 // Bond credits are never treated as initial transactions for account requirements.
-                var isInitialTrn = IsInitialTransaction(trn) && !(trn is BondCredit);
+                var isInitialTrn = trn.IsInitialTransaction() && !(trn is BondCredit);
                 var isNotDiscount = !(trn is Discount);
 
                 if (trn.Setup.BankAccounts)

@@ -518,6 +518,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                                 entity.Interests.MaturityDates.CalcBasis,
                                 entity.Interests.MaturityDates.Prepaid,
                                 itemInterestRate / 100,
+                                rates.Predetermined,
                                 out itemDaysNumber),
                             (int)entity.Properties.TrnCcy.DecimalsNumber,
                             MidpointRounding.AwayFromZero);

@@ -11,6 +11,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
     using BRADEREX.GeneralSetup.BL;
     using BRADEREX.GeneralSetup.BL.Modularity;
     using MiroLin.BL;
+    using SR = RALRENEX.BL.SR;
     using MiroLin.BL.SlidingDate;
     using RALRENEX.BL.Schedule;
     using RALRENEX.BL.Setup;

@@ -135,7 +135,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     // Without initial payments the principal is treated as paid on the start date.
                     // Otherwise the latest payment date is used, and with an empty payment list it
                     // is null, so the comparison below is false and nothing is reported.
-                    DateTime? lastInitialPaymentDate = IsWithoutInitials(trn)
+                    DateTime? lastInitialPaymentDate = trn.IsWithoutInitials()
                         ? trn.Properties.StartDate
                         : trn.Setup.Payments.OrderBy(x => x.PayDate).LastOrDefault()?.PayDate;
 
@@ -183,7 +183,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                 // The financial line is validated first; the account check below only runs when a
                 // line is set.
-                TransactionValidationHelper.ValidateFinancialLine(trn, validationContext, ref valid);
+                TransactionValidationHelper.ValidateFinancialLine<TTrn, TSetup>(trn, validationContext, ref valid);
                 if (trn.FinancialLine != null)
                 {
                     var financialLine = trn.FinancialLine.FinancialLine;
@@ -219,7 +219,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 // Penalties only matter for early redemption, so penalty accounts are required
                 // only then.
                 var hasPenalties = trn.Penalties.Count > 0 && trn.RenegotiationType == RenegotiationType.EarlyRedemption;
-                var initialTransaction = IsInitialTransaction(trn);
+                var initialTransaction = trn.IsInitialTransaction();
                 // Always true here, so initial accounts are always demanded by the helper calls
                 // below.
                 var initialAccounts = true;
@@ -324,7 +324,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 // Initial payments must lie in the interval from the start date up to but not
                 // including the end date, must add up exactly to the deal amount, and no two may
                 // share a pay date.
-                if (!IsWithoutInitials(trn))
+                if (!trn.IsWithoutInitials())
                 {
                     DateTime? firstInitialPaymentDate =
                         trn.Setup.Payments.OrderBy(x => x.PayDate).FirstOrDefault()?.PayDate;

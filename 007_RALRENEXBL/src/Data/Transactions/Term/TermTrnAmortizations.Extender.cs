@@ -6,11 +6,7 @@ using MiroLin.BL.Validation.CustomValidation.Core;
 
 public class TermTrnAmortizationsRuleValidator : ValidationDefEx<TermTrnAmortizations>
     {
-         /// <summary>
-         /// The three flags go to the ValidationDefEx base constructor, and their meaning is
-         /// defined there, not here.
-         /// </summary>
-         public TermTrnAmortizationsRuleValidator():base(false, true, true)
+         public TermTrnAmortizationsRuleValidator()
          {
              // Zero passes, so a schedule may start with no redemption, but a negative first
              // redemption is rejected.

@@ -74,16 +74,18 @@ namespace RALRENEX.BL.Data.Transactions.Term
 			// code. For a fixed rate the text has six decimals in the current culture, for example
 			// 0.05 becomes "0.050000". Any other rate type shows the variable rate code, which may
 			// be null because ignoreNullValue is false.
-			InterestRate = 
-				this.GetNewCalcColumn(
-					pp => ((BaseTermTransaction<TTrn, TProperties>) pp[0]).Interests.Rates.RateType.ChainGet(),
-					pp => ((BaseTermTransaction<TTrn, TProperties>) pp[0]).Interests.Rates.FixedRate.ChainGet(),
-					pp => ((BaseTermTransaction<TTrn, TProperties>) pp[0]).Interests.Rates.VarRate.ChainGet(v => v.Code),
+			InterestRate =
+				new Expression<System.Func<TTrn, object>>[]
+				{
+					e => e.Interests.Rates.RateType,
+					e => e.Interests.Rates.FixedRate,
+					e => e.Interests.Rates.VarRate.Code
+				}.GetNewCalcColumn<TTrn, long>(
 					(p, __) =>
-						(RateType)p[0] == RateType.FixedRate
+						(RateType)p[0] == RateType.Fixed
 							? ((decimal)p[1]).ToString("F" + 6.ToStringInvariant(), Cult.Cur())
 							: (string)p[2],
-					visibleName: () => SR.InterestRate, cellStyleWidth: 120, ignoreNullValue: false, dataType: typeof(string));
+					nameof(InterestRate), SR.InterestRate, width: 120, propertyType: typeof(string));
 		}
 	}
 }

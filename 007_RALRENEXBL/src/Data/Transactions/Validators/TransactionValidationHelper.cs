@@ -211,7 +211,7 @@ namespace RALRENEX.BL.Data.Transactions.Validators
 			where TAccOwner : PartyBase
         {
 	        if (accounts == null) throw new ArgumentNullException(nameof(accounts));
-	        if (parentPath == null) throw new ArgumentNullException(nameof(parentPath));
+	        if (parentPath is null) throw new ArgumentNullException(nameof(parentPath));
 	        if (validationContext == null) throw new ArgumentNullException(nameof(validationContext));
 
             var containerName = LocalizationHelper.GetLocalizedPropertyCaptionIncludeExtenderInfo(
