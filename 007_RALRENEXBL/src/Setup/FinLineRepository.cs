@@ -63,11 +63,11 @@ namespace RALRENEX.BL.Setup
 				var authorizedAmount = paymentDatesByDateFee.Find(x => x.Fee.Type == FinLineFeeType.PercentOfAuthorization);
 				var utilizationAmount = paymentDatesByDateFee.Find(x => x.Fee.Type == FinLineFeeType.PercentOfUtilization);
 				var nonutilizationAmount = paymentDatesByDateFee.Find(x => x.Fee.Type == FinLineFeeType.PercentOfNonUtilization);
-				detail.OneTimeAmount = oneTimeAmount.Value;
-				detail.PeriodicAmount = periodAmount.Value;
-				detail.AuthorizationAmount = authorizedAmount.Value;
-				detail.UtilizationAmount = utilizationAmount.Value;
-				detail.NonUtilizationAmount = nonutilizationAmount.Value;
+				detail.OneTimeAmount = oneTimeAmount.Amount;
+				detail.PeriodicAmount = periodAmount.Amount;
+				detail.AuthorizationAmount = authorizedAmount.Amount;
+				detail.UtilizationAmount = utilizationAmount.Amount;
+				detail.NonUtilizationAmount = nonutilizationAmount.Amount;
 				detail.Ccy = paymentDates[periodIdx].Ccy;
 				detail.MaturityDate = paymentDates[periodIdx].Date.Date;
 				// A full recalculation resets the payment date to the maturity date; otherwise a

@@ -110,8 +110,8 @@ namespace RALRENEX.BL.Setup
 		public FinancialLineDetailValidator()
 		{
 			// Amount and rate must be strictly positive, so zero is rejected.
-			DefineComparison(x => x.Amount).Compare(Relation.GreaterThan, decimal.Zero);
-			DefineComparison(x => x.AppliedRate).Compare(Relation.GreaterThan, decimal.Zero);
+			DefineComparison(x => x.Amount).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterThan, decimal.Zero);
+			DefineComparison(x => x.AppliedRate).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.GreaterThan, decimal.Zero);
 			Define(x => x.Currency).NotNullable();
 			this.ValidateInstance.By((detail, validationContext) =>
 			{

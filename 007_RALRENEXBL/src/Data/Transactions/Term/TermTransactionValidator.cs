@@ -227,7 +227,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 if (trn.Setup.BankAccounts)
                 {
                     TransactionValidationHelper.ValidateTransactionAccounts(
-                        trn.Accounts.BankAccounts, x => x.Accounts.BankAccounts, trn.Participants.Company,
+                        trn.Accounts.BankAccounts, PropertyPathInfo.Create<TTrn, CommonAccountsStructure>(x => x.Accounts.BankAccounts, null), trn.Participants.Company,
                         hasTaxes, hasFees, hasPenalties, initialTransaction, initialAccounts,
                         validationContext, ref valid);
                 }
@@ -249,7 +249,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                         trn.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                     {
                         TransactionValidationHelper.ValidateTransactionAccounts(
-                            trn.Accounts.IntercoAccountsCmp, x => x.Accounts.IntercoAccountsCmp,
+                            trn.Accounts.IntercoAccountsCmp, PropertyPathInfo.Create<TTrn, CommonAccountsStructure>(x => x.Accounts.IntercoAccountsCmp, null),
                             trn.Participants.Company,
                             hasTaxes, hasFees, hasPenalties, initialTransaction, initialAccounts,
                             validationContext, ref valid);
@@ -259,7 +259,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                         trn.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                     {
                         TransactionValidationHelper.ValidateTransactionAccounts(
-                            trn.Accounts.IntercoAccountsCntrp, x => x.Accounts.IntercoAccountsCntrp,
+                            trn.Accounts.IntercoAccountsCntrp, PropertyPathInfo.Create<TTrn, CommonAccountsStructure>(x => x.Accounts.IntercoAccountsCntrp, null),
                             trn.Participants.Counterparty,
                             hasTaxes, hasFees, hasPenalties, initialTransaction, initialAccounts,
                             validationContext, ref valid);
