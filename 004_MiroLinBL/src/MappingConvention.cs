@@ -1703,9 +1703,16 @@ namespace MiroLin.BL
             // ToColumnName, and only the last member is
             // joined with an underscore.
             return ppath.PreviousPath != null
-                       ? (_baseNamesForProp.TryGetValue(ppath.PreviousPath.LocalMember, out var baseName) ? baseName : ppath.PreviousPath.ToColumnName()) + "_" + ppath.LocalMember.Name
+                       ? ColumnPrefix(ppath.PreviousPath) + "_" + ppath.LocalMember.Name
                        : ppath.LocalMember.Name;
         }
+
+        /// <summary>A component's registered base name follows the prefix of the component holding it
+        /// (RINT_RT, INT_RT), so one component type held twice in a table gets distinct columns.</summary>
+        private static string ColumnPrefix(PropertyPath ppath) =>
+            _baseNamesForProp.TryGetValue(ppath.LocalMember, out var baseName)
+                ? (ppath.PreviousPath != null ? ColumnPrefix(ppath.PreviousPath) + "_" : "") + baseName
+                : ppath.ToColumnName();
 
         public static int GetHiLoIncrementSize(Type type)
         {

@@ -46,8 +46,7 @@ namespace RALRENEX.BL.Data.Transactions
 
 			this.BasePropName(t => t.PrevVersion, "PRV");
 
-			//Genereted Decpisable Schdule 
-			this.TableName(x => x.Schedule, TABLE_PREFIX + "SCHDL");
+			//Genereted Decpisable Schdule: rows in the schedule's own table, pointing back by TRANSACTION_ID
 
 			Set(x => x.Schedule, prop =>
 			{
@@ -56,7 +55,8 @@ namespace RALRENEX.BL.Data.Transactions
 				// reference this leasing to be saved. DeleteOrphans removes items taken out of the
 				// set.
 				prop.Cascade(Cascade.All.Include(Cascade.DeleteOrphans));
-			});
+				prop.Key(k => k.Column("TRANSACTION_ID"));
+			}, rel => rel.OneToMany());
 
 			// RecalculateSchedule is kept in memory only and resets to false on every load.
 			this.NotMapped(x => x.RecalculateSchedule);

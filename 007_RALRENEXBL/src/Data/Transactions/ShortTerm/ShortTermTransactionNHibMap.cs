@@ -16,8 +16,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm {
 
             #region schedules
 
-            //Individual schedule
-            this.TableName(x => x.Schedule, tableName + "_SCHDL");
+            //Individual schedule: rows in the schedule's own table, pointing back by TRANSACTION_ID
             Set(x => x.Schedule,
                 prop => {
                     // Inverse means the schedule side owns the foreign key, so each schedule row
@@ -26,7 +25,8 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm {
                     // DeleteOrphans removes a schedule row from the database once it leaves this
                     // set, not only when the transaction is deleted.
                     prop.Cascade(Cascade.All.Include(Cascade.DeleteOrphans));
-                });
+                    prop.Key(k => k.Column("TRANSACTION_ID"));
+                }, rel => rel.OneToMany());
 
             //Recalculate Flag
             this.NotMapped(x => x.RecalculateSchedule);

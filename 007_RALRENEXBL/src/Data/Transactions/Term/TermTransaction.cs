@@ -151,9 +151,8 @@ public abstract class
     {
         // Amortization columns are stored on the transaction's own table with the "AMR" prefix.
         this.BasePropName(x => x.Amortizations, "AMR");
-        // Child table names derive from the base name; for example, "DEP" gives "DEP_SCHDL" here
-        // and "DEP2GSCHDL" for the link table below.
-        this.TableName(x => x.Schedule, tableName + "_SCHDL");
+        // Schedule rows are in the schedule's own table and point back by TRANSACTION_ID; the
+        // link table below derives from the base name, for example "DEP" gives "DEP2GSCHDL".
         Set(x => x.Schedule,
             prop =>
             {
@@ -163,7 +162,8 @@ public abstract class
                 // DeleteOrphans deletes a schedule row once it is removed from this set, not just
                 // unlinks it.
                 prop.Cascade(Cascade.All | Cascade.DeleteOrphans);
-            });
+                prop.Key(k => k.Column("TRANSACTION_ID"));
+            }, rel => rel.OneToMany());
         // RecalculateSchedule is not persisted and is false after every load, so it only signals
         // within the current session.
         this.NotMapped(x => x.RecalculateSchedule);

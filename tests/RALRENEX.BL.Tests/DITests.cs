@@ -1,0 +1,70 @@
+using System;
+using System.Linq;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.BL.Modularity;
+using MiroLin.Tech.BL.Security;
+using BRADEREX.GeneralSetup.BL;
+using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
+
+namespace RALRENEX.BL.Tests
+{
+    /// <summary>Like the batch host's accessor: tests run outside any web request.</summary>
+    public class NoRequestHttpContextAccessor : Microsoft.AspNetCore.Http.IHttpContextAccessor
+    {
+        public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
+    }
+
+    /// <summary>Like the batch host's security manager: no SBy filters in the tests.</summary>
+    public class NoSBySecurityManager : MiroLin.BL.Security.SecurityManager
+    {
+        public override void ReInitializeSBy() { }
+        public override int GetTokenForCurrentContext() => throw new NotSupportedException();
+    }
+
+    public class TestIocInstaller : Castle.MicroKernel.Registration.IWindsorInstaller
+    {
+        public void Install(Castle.Windsor.IWindsorContainer container, Castle.MicroKernel.SubSystems.Configuration.IConfigurationStore store) =>
+            container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton());
+    }
+
+    /// <summary>The DI module as the programs load it; needs PostgreSQL on 127.0.0.1:55432 (App.config).</summary>
+    [TestClass]
+    public class DITests
+    {
+        [ClassInitialize]
+        public static void Init(TestContext _)
+        {
+            LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Cash.BL,RALRENEX.BL");
+            Model.InitializeContainer();
+            using (IocContainer.BeginScope())
+                IocContainer.Get<IModelHelper>().InitCfg();
+        }
+
+        private static TermDeposit NewDeposit(DateTime start, DateTime end) => new TermDeposit
+        {
+            Properties = { TrnCcy = new Currency { Id = "EUR", DecimalsNumber = 2 }, TrnAmount = 1000m, TrnDate = start, StartDate = start, EndDate = end },
+            Interests = { Rates = { RateType = RateType.Fixed, FixedRate = 12m }, MaturityDates = { Periodicity = TrnPeriodicity.Quarter, FirstDate = start.AddMonths(3), CalcBasis = DayCountBasis.Days30_360 } },
+        };
+
+        /// <summary>A one-year deposit paying quarterly gets four interest rows and its principal back at the end.</summary>
+        [TestMethod]
+        public void TermDeposit_ScheduleIsGenerated()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var trn = NewDeposit(new DateTime(2024, 1, 1), new DateTime(2025, 1, 1));
+
+                IocContainer.Get<IDITransactionBaseRepository<TermDeposit>>().RecalculateSchedule(trn, true);
+
+                var rows = trn.Schedule.OrderBy(x => x.MaturityDate).ToList();
+                Assert.AreEqual(4, rows.Count(x => x.Interest != 0));
+                Assert.AreEqual(30m, rows.First(x => x.Interest != 0).Interest);
+                Assert.AreEqual(1000m, rows.Last().Amortization);
+            }
+        }
+    }
+}
