@@ -7,6 +7,7 @@ using MiroLin.Tech.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
+using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.BL.Tests
 {
@@ -64,6 +65,21 @@ namespace RALRENEX.BL.Tests
                 Assert.AreEqual(4, rows.Count(x => x.Interest != 0));
                 Assert.AreEqual(30m, rows.First(x => x.Interest != 0).Interest);
                 Assert.AreEqual(1000m, rows.Last().Amortization);
+            }
+        }
+
+        /// <summary>A transaction type whose sub-category belongs to the other category is refused.</summary>
+        [TestMethod]
+        public void TransactionType_SubCategoryOfAnotherCategoryIsRefused()
+        {
+            using (IocContainer.BeginScope())
+            {
+                bool PairRefused(DITransactionCategory category) =>
+                    new DITransactionType { Code = "T", Category = category, SubCategory = DITransactionSubCategory.StraightLoan }
+                        .ValidationResults().Any(r => r.Message == SR.ErrorInvalidCategoryAndSubcategoryPair);
+
+                Assert.IsTrue(PairRefused(DITransactionCategory.Investment));
+                Assert.IsFalse(PairRefused(DITransactionCategory.Financing));
             }
         }
     }
