@@ -57,7 +57,7 @@ namespace RALRENEX.BL.Data.Transactions
             UpdateInterestRatesFilter ratesFilter, MovableLeasing resultsEntity = null)
         {
             var calendar = IocContainer.Get<IBranchCalendarRepository>()
-                .GetMappedCalendarForRollingDate(entity.Flows.Rent.Bank.Acc?.GetAccount().Branch.Id);
+                .GetMappedCalendarForRollingDate(entity.Flows.Rent.Bank.Acc?.GetAccount().Branch.Id, null);
 
             resultsEntity = resultsEntity ?? entity;
             var renegotiationByDate = entity.RenegotiationType == RenegotiationType.ChangeOnDate;
@@ -86,7 +86,7 @@ namespace RALRENEX.BL.Data.Transactions
             var endDate = (entity.Properties.EndDate,
                 TrnCalculationHelper.ApplyDeferment(calendar, entity.Properties.EndDate, entity.Setup.Deferment));
 
-            var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != DebtorDeferment.None;
+            var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != TrnPaymentDeferment.None;
 
             var prevAdjustInterests = entity.PrevVersion?.Setup.AdjustInterests ?? false;
 
@@ -150,7 +150,7 @@ namespace RALRENEX.BL.Data.Transactions
                     .LastOrDefault(x => x.Interest != decimal.Zero);
                 var cashFlow = this.DITrnBL.GetTransactionFlow(lastScheduleItem, ScheduleFlowType.Interest);
 
-                if (cashFlow != null && cashFlow.Status != CashFlowStatus.BookedPeriodic)
+                if (cashFlow != null && cashFlow.Status != CashFlowStatus.Actual)
                 {
                     capitalizedInterests = lastScheduleItem.Interest;
                 }
@@ -164,7 +164,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             var startRenegotiationIdx = entityPays.FindIndex(x => x.TheorDate >= changeParticipantsStartDate);
             var lastBookedIdx =
-                resultsPays.FindLastIndex(x => x.CashFlows.Any(cf => cf.Status == CashFlowStatus.BookedPeriodic));
+                resultsPays.FindLastIndex(x => x.CashFlows.Any(cf => cf.Status == CashFlowStatus.Actual));
             var lastRenegotiationIdx = lastBookedIdx + 1;
 
             // For a partial recalculation, unbooked regular items keep the dates already stored on
@@ -569,7 +569,7 @@ namespace RALRENEX.BL.Data.Transactions
                                 itemAmortization = prevAmortization;
                             }
                             else if (entity.Amortizations.CalculationMode ==
-                                     MovableLeasingAmortizationsCalcMode.ConstantAnnuityByTotal
+                                     MovableLeasingAmortizationsCalcMode.ConstantAnnuity
                                      || entity.Amortizations.CalculationMode ==
                                      MovableLeasingAmortizationsCalcMode.ConstantAnnuityByLevel)
                             {
@@ -698,7 +698,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // The amount is either fixed or a percentage of the transaction amount. For example,
             // 5% of 200000 gives 10000.
-            return payment.CalcBasis == MovableLeasingGuarantyCalcBasis.Amount
+            return payment.CalcBasis == MovableLeasingCalcBasis.Amount
                 ? payment.Amount
                 : trnAmount * payment.PercentOfTrnAmount / 100;
         }

@@ -111,12 +111,12 @@ namespace RALRENEX.BL.Data.Transactions
                 // Validate BrokenPeriods
                 TransactionValidationHelper.ValidateBrokenPeriods(trn.Interests, trn.Properties.StartDate, trn.Properties.EndDate, validationContext, ref ret);
 
-                TransactionValidationHelper.ValidateFinancialLine(trn, validationContext, ref ret);
+                TransactionValidationHelper.ValidateFinancialLine<MovableLeasing, MovableLeasingSetup>(trn, validationContext, ref ret);
 
                 // Verify accounts against FinLine
                 Account2DI account = trn.Setup.BankAccounts ? trn.Flows.Rent.Bank.Acc :
-                    (trn.Setup.IntercoFlowsType == IntercoFlowsType.SideC2SideB
-                     || trn.Setup.IntercoFlowsType == IntercoFlowsType.Intragroup) ?
+                    (trn.Setup.IntercoFlowsType == IntercoFlowsType.Company
+                     || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both) ?
                         trn.Flows.Rent.IntercoCmp.Acc :
                         trn.Flows.Rent.IntercoCntrp.Acc;
 

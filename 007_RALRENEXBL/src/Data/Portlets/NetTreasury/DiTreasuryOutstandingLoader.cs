@@ -48,14 +48,14 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
             // Each category adds its own rows independently. In the daily view, the same date can
             // therefore appear once per selected category, and callers must merge those rows by
             // Name.
-            if (trnSubCategoiry.Contains(DITransactionSubCategory.Financing))
+            if (trnSubCategoiry.Contains(DITransactionSubCategory.StraightLoan))
             {
                 listName.AddRange(GetOutstandingShortTermTrnInfo<StraightLoan, Schedule.ShortTerm.StraightLoanSchedule,
                     StraightLoanTax, StraightLoanFee, StraightLoanPenalty>(dateRange, filter.ViewType, filter.Totalization, accountIds,
                     accountsCompany, cpCounterpartyIds, cpIntermediaryIds, currIds, true));
             }
 
-            if (trnSubCategoiry.Contains(DITransactionSubCategory.Financing_Longterm))
+            if (trnSubCategoiry.Contains(DITransactionSubCategory.TermBorrowing))
             {
                 // Long-term financing and investment go through the term loader, which takes extra
                 // setup and payment type parameters.
@@ -65,14 +65,14 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                     accountsCompany, cpCounterpartyIds, cpIntermediaryIds, currIds, true));
             }
 
-            if (trnSubCategoiry.Contains(DITransactionSubCategory.Investment))
+            if (trnSubCategoiry.Contains(DITransactionSubCategory.TermDeposit))
             {
                 listName.AddRange(GetOutstandingShortTermTrnInfo<TermDeposit, Schedule.ShortTerm.TermDepositSchedule,
                     TermDepositTax, TermDepositFee, TermDepositPenalty>(dateRange, filter.ViewType, filter.Totalization, accountIds,
                     accountsCompany, cpCounterpartyIds, cpIntermediaryIds, currIds, false));
             }
 
-            if (trnSubCategoiry.Contains(DITransactionSubCategory.Investment_Longterm))
+            if (trnSubCategoiry.Contains(DITransactionSubCategory.TermLoan))
             {
                 listName.AddRange(GetOutstandingTermTrnInfo<TermLoan, TermLoanSchedule,
                     TermLoanTax, TermLoanFee, TermLoanPenalty, TermLoanSetup, TermLoanPayment>(dateRange, filter.ViewType,
@@ -151,7 +151,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
             List<TTrn> localQuery;
             List<DiTreasuryDto> listName;
 
-            if (viewType == TreasuryReportViewType.Gross)
+            if (viewType == TreasuryReportViewType.Date)
             {
                 // This database pre-filter is wider than the per-day test below, because it keeps
                 // transactions that end exactly on dateFrom. Those then contribute nothing on any
@@ -325,7 +325,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                                                            t == y.Accounts.IntercoAccountsCmp.Initial?.Id)))
                             .GroupBy(x => x.Participants.Company.Master.Code)
                             .ToArray(),
-                        _ => localQuery.Where(x => x.Participants.Counterparty.Master.PartyType == BRADEREX.GeneralSetup.BL.PartyType.Counterparty)
+                        _ => localQuery.Where(x => x.Participants.Counterparty.Master.PartyType == BRADEREX.GeneralSetup.BL.PartyType.CounterParty)
                                        .GroupBy(x => x.Participants.Counterparty.Master.Code)
                                        .ToArray()
                     };
@@ -417,7 +417,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
 
             List<TTrn> localQuery;
             List<DiTreasuryDto> listName;
-            if (viewType == TreasuryReportViewType.Gross)
+            if (viewType == TreasuryReportViewType.Date)
             {
                 localQuery = query.Where(x => x.Properties.StartDate <= dateTo && x.Properties.EndDate >= dateFrom)
                                   .ToList();
@@ -511,7 +511,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                                                                t == y.Accounts.IntercoAccountsCmp.Initial?.Id))
                                 .GroupBy(x => x.Participants.Company.Master.Code).ToArray(),
                         _ => localQuery.Where(x => x.Participants.Counterparty.Master.PartyType ==
-                                                   BRADEREX.GeneralSetup.BL.PartyType.Counterparty)
+                                                   BRADEREX.GeneralSetup.BL.PartyType.CounterParty)
                             .GroupBy(x => x.Participants.Counterparty.Master.Code).ToArray()
                     };
                 }

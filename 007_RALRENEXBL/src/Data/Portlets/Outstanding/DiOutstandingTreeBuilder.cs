@@ -24,8 +24,8 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
             {DiOutstandingDimension.Folder,x=>x.FolderCode },
             { DiOutstandingDimension.Intermediary,x=>x.IntermediaryCode },
             { DiOutstandingDimension.Portfolio,x=>x.PortfolioCode },
-            { DiOutstandingDimension.Deal,x=>x.Code },
-            {DiOutstandingDimension.FinalDate,x=>x.FinalDate },
+            { DiOutstandingDimension.TrnCode,x=>x.Code },
+            {DiOutstandingDimension.EndDate,x=>x.FinalDate },
             { DiOutstandingDimension.StartDate,x=>x.StartDate },
             { DiOutstandingDimension.RateType,x=>x.RateType },
             { DiOutstandingDimension.SubCategory,x=>x.SubCategory },
@@ -98,7 +98,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
                      {
                          if (x.Name != null)
                              x.Name = string.Format(Cult.Inv(), SR.Subtotal, x.Name);
-                         results.Add(x);
+                         results.Add((DiOutstandingDto)x);
                      });
                  });
 
@@ -128,7 +128,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
                 // includeFather applies only to this level. The recursive call below uses the
                 // default of true.
                 if(includeFather)
-                result.Add(x);
+                result.Add((DiOutstandingDto)x);
                 result.AddRange(CreateDtosWoChildren(x.Childs, x.Name));
             });
 
