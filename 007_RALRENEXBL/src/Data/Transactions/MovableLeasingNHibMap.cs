@@ -46,8 +46,7 @@ namespace RALRENEX.BL.Data.Transactions
 
 			this.BasePropName(t => t.PrevVersion, "PRV");
 
-			//Genereted Decpisable Schdule 
-			this.TableName(x => x.Schedule, TABLE_PREFIX + "SCHDL");
+			//Genereted Decpisable Schdule: rows in the schedule's own table, pointing back by TRANSACTION_ID
 
 			Set(x => x.Schedule, prop =>
 			{
@@ -56,10 +55,11 @@ namespace RALRENEX.BL.Data.Transactions
 				// reference this leasing to be saved. DeleteOrphans removes items taken out of the
 				// set.
 				prop.Cascade(Cascade.All.Include(Cascade.DeleteOrphans));
-			});
+				prop.Key(k => k.Column("TRANSACTION_ID"));
+			}, rel => rel.OneToMany());
 
 			// RecalculateSchedule is kept in memory only and resets to false on every load.
-			this.NotMapped<bool>(x => x.RecalculateSchedule);
+			this.NotMapped(x => x.RecalculateSchedule);
 
 			//Global generated Repayment Schedule
 			this.TableName(x => x.GlobalSchedule, TABLE_NAME + "2GSCHDL");
