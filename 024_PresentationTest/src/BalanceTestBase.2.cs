@@ -18,6 +18,7 @@ using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Settings;
 using MiroLin.Tech.BL.Users;
+using RALRENEX.BL.Setup.Accounts;
 
 namespace Presentation.Test
 {

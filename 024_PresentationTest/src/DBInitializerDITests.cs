@@ -5,6 +5,8 @@ using MiroLin.BL;
 using MiroLin.BL.Security;
 using MiroLin.Tech.BL.Modularity;
 using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Setup.Accounts;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Data.Transactions.ShortTerm;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Data.Transactions.Term;
@@ -56,8 +58,8 @@ namespace Presentation.Test
             {
                 Code = "TEST_LOAN",
                 Description = "Test short term loan transaction",
-                Category = DITransactionCategory.DealWith,
-                SubCategory = DITransactionSubCategory.Loan,
+                Category = DITransactionCategory.Financing,
+                SubCategory = DITransactionSubCategory.StraightLoan,
                 BankFlows = new TrnTypeBankFlows()
                 {
                     Initial = new BankFlowData() { Flw = flw_der1 },
@@ -69,7 +71,7 @@ namespace Presentation.Test
             // The type is stored before the transaction that references it is built and saved.
             IocContainer.Get<IRepository<DITransactionType, int>>().Update(trnType);
 
-            var ccy_eur = IocContainer.Get<IRepository<Currency, string>>().Get("GBP", EagerLoadingMode.Disable);
+            var ccy_eur = IocContainer.Get<IRepository<Currency, string>>().Get("GBP", EagerLoadingMode.None);
 
             // The end date is 2020-04-10 and the one-time interest date is 2019-05-10.
             DateTime startDate = new DateTime(2019, 4, 10);
@@ -85,7 +87,7 @@ namespace Presentation.Test
             var account4sideB = IocContainer.Get<IRepository<Account2DI, long>>().Queryable.First(x => x.Master.AccOwner.Id == sideB.Id);
             // The same account is read again through the AccountBase2DI repository so it matches
             // the type that ExternalAccount takes.
-            var externalAccount = IocContainer.Get<IRepository<AccountBase2DI, long>>().Get(account4sideB.Id, EagerLoadingMode.Disable);
+            var externalAccount = IocContainer.Get<IRepository<AccountBase2DI, long>>().Get(account4sideB.Id, EagerLoadingMode.None);
 
             var trn = new StraightLoan
             {
@@ -110,7 +112,7 @@ namespace Presentation.Test
                 {
                     MaturityDates = new TrnInterestMaturityDates
                     {
-                        Periodicity = TrnPeriodicity.OneTime,
+                        Periodicity = TrnPeriodicity.Bullet,
                         FirstDate = startDate.AddMonths(1)
                     },
                     Rates = new TrnRates
@@ -137,8 +139,8 @@ namespace Presentation.Test
             {
                 Code = "TEST_BORROW",
                 Description = "Test borrowing transaction",
-                Category = DITransactionCategory.DealWith,
-                SubCategory = DITransactionSubCategory.Borrowing,
+                Category = DITransactionCategory.Financing,
+                SubCategory = DITransactionSubCategory.StraightLoan,
                 BankFlows = new TrnTypeBankFlows()
                 {
                     Initial = new BankFlowData() { Flw = flw_der1 },
@@ -150,7 +152,7 @@ namespace Presentation.Test
             // The type is stored first so the borrowing below refers to a saved type.
             IocContainer.Get<IRepository<DITransactionType, int>>().Update(trnType);
 
-            var ccy_eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR", EagerLoadingMode.Disable);
+            var ccy_eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR", EagerLoadingMode.None);
 
             DateTime startDate = new DateTime(2019, 4, 10);
 
@@ -177,10 +179,10 @@ namespace Presentation.Test
                 {
                     MaturityDates = new TrnInterestMaturityDates
                     {
-                        Periodicity = TrnPeriodicity.OneTime,
+                        Periodicity = TrnPeriodicity.Bullet,
                         FirstDate = startDate.AddMonths(1),
-                        CalcBasis = DayCountBasis.DayCountBasis_ACT_360,
-                        AccrIntBasis = DayCountBasis.DayCountBasis_ACT_365_ISDA
+                        CalcBasis = DayCountBasis.Exact_360,
+                        AccrIntBasis = DayCountBasis.Exact_365
                     },
                     Rates = new TrnRates
                     {
@@ -192,7 +194,7 @@ namespace Presentation.Test
                 {
                     MaturityDates = new TrnMaturityDates
                     {
-                        Periodicity = TrnPeriodicity.OneTime,
+                        Periodicity = TrnPeriodicity.Bullet,
                         FirstDate = startDate.AddMonths(1)
                     },
                     FictitiousLength = 0
