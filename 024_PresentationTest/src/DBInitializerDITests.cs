@@ -1,4 +1,3 @@
-using BRADEREX.Cash.BL.Data.AccruedInterests;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
@@ -6,14 +5,14 @@ using MiroLin.BL;
 using MiroLin.BL.Security;
 using MiroLin.Tech.BL.Modularity;
 using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Setup.Accounts;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Data.Transactions.ShortTerm;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Data.Transactions.Term;
 using RALRENEX.BL.Data.Transactions.Term.Financing;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Schedule.Term;
-using RALRENEX.BL.Setup.Accounts;
-using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using System;
 using System.Collections.Generic;
@@ -59,8 +58,8 @@ namespace Presentation.Test
             {
                 Code = "TEST_LOAN",
                 Description = "Test short term loan transaction",
-                Category = DITransactionCategory.DealWith,
-                SubCategory = DITransactionSubCategory.Loan,
+                Category = DITransactionCategory.Financing,
+                SubCategory = DITransactionSubCategory.StraightLoan,
                 BankFlows = new TrnTypeBankFlows()
                 {
                     Initial = new BankFlowData() { Flw = flw_der1 },
@@ -72,7 +71,7 @@ namespace Presentation.Test
             // The type is stored before the transaction that references it is built and saved.
             IocContainer.Get<IRepository<DITransactionType, int>>().Update(trnType);
 
-            var ccy_eur = IocContainer.Get<IRepository<Currency, string>>().Get("GBP", EagerLoadingMode.Disable);
+            var ccy_eur = IocContainer.Get<IRepository<Currency, string>>().Get("GBP", EagerLoadingMode.None);
 
             // The end date is 2020-04-10 and the one-time interest date is 2019-05-10.
             DateTime startDate = new DateTime(2019, 4, 10);
@@ -88,7 +87,7 @@ namespace Presentation.Test
             var account4sideB = IocContainer.Get<IRepository<Account2DI, long>>().Queryable.First(x => x.Master.AccOwner.Id == sideB.Id);
             // The same account is read again through the AccountBase2DI repository so it matches
             // the type that ExternalAccount takes.
-            var externalAccount = IocContainer.Get<IRepository<AccountBase2DI, long>>().Get(account4sideB.Id, EagerLoadingMode.Disable);
+            var externalAccount = IocContainer.Get<IRepository<AccountBase2DI, long>>().Get(account4sideB.Id, EagerLoadingMode.None);
 
             var trn = new StraightLoan
             {
@@ -113,7 +112,7 @@ namespace Presentation.Test
                 {
                     MaturityDates = new TrnInterestMaturityDates
                     {
-                        Periodicity = TrnPeriodicity.OneTime,
+                        Periodicity = TrnPeriodicity.Bullet,
                         FirstDate = startDate.AddMonths(1)
                     },
                     Rates = new TrnRates
@@ -140,8 +139,8 @@ namespace Presentation.Test
             {
                 Code = "TEST_BORROW",
                 Description = "Test borrowing transaction",
-                Category = DITransactionCategory.DealWith,
-                SubCategory = DITransactionSubCategory.Borrowing,
+                Category = DITransactionCategory.Financing,
+                SubCategory = DITransactionSubCategory.StraightLoan,
                 BankFlows = new TrnTypeBankFlows()
                 {
                     Initial = new BankFlowData() { Flw = flw_der1 },
@@ -153,7 +152,7 @@ namespace Presentation.Test
             // The type is stored first so the borrowing below refers to a saved type.
             IocContainer.Get<IRepository<DITransactionType, int>>().Update(trnType);
 
-            var ccy_eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR", EagerLoadingMode.Disable);
+            var ccy_eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR", EagerLoadingMode.None);
 
             DateTime startDate = new DateTime(2019, 4, 10);
 
@@ -180,10 +179,10 @@ namespace Presentation.Test
                 {
                     MaturityDates = new TrnInterestMaturityDates
                     {
-                        Periodicity = TrnPeriodicity.OneTime,
+                        Periodicity = TrnPeriodicity.Bullet,
                         FirstDate = startDate.AddMonths(1),
-                        CalcBasis = DayCountBasis.DayCountBasis_ACT_360,
-                        AccrIntBasis = DayCountBasis.DayCountBasis_ACT_365_ISDA
+                        CalcBasis = DayCountBasis.Exact_360,
+                        AccrIntBasis = DayCountBasis.Exact_365
                     },
                     Rates = new TrnRates
                     {
@@ -195,7 +194,7 @@ namespace Presentation.Test
                 {
                     MaturityDates = new TrnMaturityDates
                     {
-                        Periodicity = TrnPeriodicity.OneTime,
+                        Periodicity = TrnPeriodicity.Bullet,
                         FirstDate = startDate.AddMonths(1)
                     },
                     FictitiousLength = 0

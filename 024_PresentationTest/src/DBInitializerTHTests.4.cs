@@ -1,25 +1,18 @@
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data;
 using MiroLin.BL;
-using MiroLin.Reporting.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Attachments;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Modularity;
 using MiroLin.Tools;
-using MiroLin.Tools.Extensions;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
-using BRADEREX.Reconciliation.BL.Data.Live;
-using BRADEREX.Reconciliation.Demo;
 using MiroLin.BL.Serialization;
-using MiroLin.Tech.BL.A.AccAuthorization;
-using MiroLin.Tech.BL.A.Users;
-using Testing;
 using User = MiroLin.Tech.BL.Users.User;
 
 namespace Presentation.Test
@@ -51,7 +44,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 0,
-                FieldType = StructureFieldType.EntityStart,
+                FieldType = StructureFieldType.RowStart,
                 Path = "RowStart",
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -61,7 +54,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 1,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<User, string>>)(u => u.Code)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -70,7 +63,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 2,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<User, string>>)(u => u.Name)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = false,
@@ -79,7 +72,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 3,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<User, string>>)(u => u.Email)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = false,
@@ -88,7 +81,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 4,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<User, DateTime>>)(u => u.CreationDateTime)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = false,
@@ -101,7 +94,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 5,
-                FieldType = StructureFieldType.CollectionStart,
+                FieldType = StructureFieldType.DetailStart,
                 Path = "DetailStart",
                 RowType = StructureRowType.MultiRow,
                 Length = 1,
@@ -112,7 +105,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 6,
-                FieldType = StructureFieldType.CollectionSeparator,
+                FieldType = StructureFieldType.DetailSeparator,
                 Path = "DetailSeparator",
                 RowType = StructureRowType.MultiRow,
                 Length = 1,
@@ -126,7 +119,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 7,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo(typeof(User), "UserRoles.Id"),
                 RowType = StructureRowType.MultiRow,
                 Length = 5,
@@ -136,7 +129,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 8,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo(typeof(User), "UserRoles.Code"),
                 RowType = StructureRowType.MultiRow,
                 Length = 10,
@@ -146,7 +139,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 9,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo(typeof(User), "UserRoles.Description"),
                 RowType = StructureRowType.MultiRow,
                 Length = 20,
@@ -157,7 +150,7 @@ namespace Presentation.Test
             dbxStructUSR1.Fields.Add(new StructureRowField()
             {
                 Order = 10,
-                FieldType = StructureFieldType.CollectionEnd,
+                FieldType = StructureFieldType.DetailEnd,
                 Path = "DetailEnd",
                 RowType = StructureRowType.MultiRow,
                 Length = 1,
@@ -181,7 +174,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 0,
-                FieldType = StructureFieldType.EntityStart,
+                FieldType = StructureFieldType.RowStart,
                 Path = "RowStart",
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -194,7 +187,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 1,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, string>>)(u => u.Account.Master.Code)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -203,7 +196,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 2,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, string>>)(u => u.StatementTp.Code)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -212,7 +205,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 3,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, DateTime>>)(u => u.TrnDate)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -221,7 +214,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 4,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, DateTime>>)(u => u.ValueDate)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -230,7 +223,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 5,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, decimal>>)(u => u.Amount)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -239,7 +232,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 6,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, bool>>)(u => u.IsDebit)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = true,
@@ -250,7 +243,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 7,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, string>>)(u => u.Description)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = false,
@@ -259,7 +252,7 @@ namespace Presentation.Test
             dbxStructBNK1.Fields.Add(new StructureRowField()
             {
                 Order = 8,
-                FieldType = StructureFieldType.Data,
+                FieldType = StructureFieldType.Property,
                 Path = new PropertyPathInfo((Expression<Func<BnkStatement, string>>)(u => u.ChequeNB)),
                 RowType = StructureRowType.SingleRow,
                 IsMandatory = false,
@@ -303,7 +296,7 @@ namespace Presentation.Test
                 LineNumber = 1L,
                 Start = 0L,
                 Length = ((FileBase)userFile).FileStore.FileSize,
-                State = RejectState.NotProcessed,
+                State = RejectState.New,
                 UsedStructure = usedStruct,
                 UsedStructRev = 0,
                 FixedData = Encoding.UTF8.GetString(((FileBase)userFile).FileStore.GetContentPrepared())

@@ -4,21 +4,12 @@ using System.Collections.Generic;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
-using BRADEREX.GeneralSetup.BL.Queries;
 using ALRIMEX.Web.Main.UI;
-using MiroLin.BL.Queries;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using BRADEREX.Cash.BL.Queries;
 using BRADEREX.Cash.BL;
-using BRADEREX.Cash.BL.Structures;
-using BRADEREX.Reconciliation.BL.Queries;
-using BRADEREX.Reconciliation.BL.Reconciliation;
-using BRADEREX.Reconciliation.BL.OpeningBalances;
 using RazorGenerator.Testing;
-using BRADEREX.Administration.Web.Views.Duty;
-using ALRIMEX.Web.Main.UI.Controller;
 using ALRIMEX.Web.Main.Models.AuditModel;
 using Moq;
 using MiroLin.Tech.BL.Envers;
@@ -28,8 +19,6 @@ using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL;
 using MiroLin.Tools;
 using BRADEREX.AccAuthorization.BL.Setup;
-using BRADEREX.DI.BL;
-using BRADEREX.GeneralSetup.BL.Users;
 
 namespace Presentation.Test
 {
@@ -259,10 +248,10 @@ namespace Presentation.Test
 			var guid = Guid.NewGuid();
 			// Both identifiers share one group guid and are both marked Main. One is given the
 			// IBAN type and the other the BBAN type.
-			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN, IdentifierGroup = guid };
+			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban, IdentifierGroup = guid };
 			identifier.SetValue("69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
-			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN, IdentifierGroup = guid };
+			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = guid };
 			identifier.SetValue("FR 65 69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
 			account2Repo.Update(account);
@@ -334,10 +323,10 @@ namespace Presentation.Test
 			};
 
 			var guid = Guid.NewGuid();
-			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN, IdentifierGroup = guid };
+			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban, IdentifierGroup = guid };
 			identifier.SetValue("69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
-			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN, IdentifierGroup = guid };
+			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = guid };
 			identifier.SetValue("FR 65 69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
 
@@ -433,10 +422,10 @@ namespace Presentation.Test
 			};
 
 			var guid = Guid.NewGuid();
-			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN, IdentifierGroup = guid };
+			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban, IdentifierGroup = guid };
 			identifier.SetValue("69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
-			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN, IdentifierGroup = guid };
+			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = guid };
 			identifier.SetValue("FR 65 69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
 			account2Repo.Update(account);
@@ -514,10 +503,10 @@ namespace Presentation.Test
 			};
 
 			var guid = Guid.NewGuid();
-			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN, IdentifierGroup = guid };
+			var identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban, IdentifierGroup = guid };
 			identifier.SetValue("69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
-			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN, IdentifierGroup = guid };
+			identifier = new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = guid };
 			identifier.SetValue("FR 65 69412 44611 TSKUN086T6V 75");
 			account.Identifiers.Add(identifier);
 
@@ -628,8 +617,8 @@ namespace Presentation.Test
 			};
 
 			// Only the first identifier is Main, so GetMain returns the one holding "test1".
-			account.Identifiers.Add(new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.IBAN, IdentifierGroup = Guid.NewGuid(), ValueNoCS = "test1" });
-			account.Identifiers.Add(new BankAccountIdentifierC() { Main = false, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.BBAN, IdentifierGroup = Guid.NewGuid(), ValueNoCS = "test2" });
+			account.Identifiers.Add(new BankAccountIdentifierC() { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban, IdentifierGroup = Guid.NewGuid(), ValueNoCS = "test1" });
+			account.Identifiers.Add(new BankAccountIdentifierC() { Main = false, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = Guid.NewGuid(), ValueNoCS = "test2" });
 			account2Repo.Update(account);
 			System.Threading.Thread.Sleep(1000);
 

@@ -19,7 +19,6 @@ using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.Config;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.FullText;
-using MiroLin.Tech.BL.IdMigrationBackup;
 using MiroLin.Tech.BL.Modularity;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Settings;
@@ -364,11 +363,6 @@ namespace Presentation.Test
                     Logger.Info($"{nameof(Repository.CreateOrUpdateDefaultRoles)} finished");
                     ses.EndSession(); //!!!
 
-                    // это нужно делать именно в рамках OpenSessionPerAction !!!
-                    IocContainer.Get<IFullTextFieldRepository>().SynchronizeDefinedFullTextFieldsWithDB();
-                    Logger.Info($"{nameof(IFullTextFieldRepository.SynchronizeDefinedFullTextFieldsWithDB)} finished");
-                    ses.EndSession(); //!!!
-
                     IocContainer.Get<ISearchConfigurationRepository>().SynchronizeDefaultConfigsWithDB();
                     Logger.Info($"{nameof(ISearchConfigurationRepository.SynchronizeDefaultConfigsWithDB)} finished");
                     ses.EndSession(); //!!!
@@ -395,12 +389,6 @@ namespace Presentation.Test
                     #endregion
                     DBInitializer.InitFinalData();
                     Logger.Info($"{nameof(DBInitializer.InitFinalData)} finished");
-
-                    // The threshold comes from the caller, 0 unless one is passed. Compress runs
-                    // after all data initialisation, so ids created by the steps above are
-                    // included.
-                    IocContainer.Get<IIdCompresser>().Compress(rangeExceedThreshold);
-                    Logger.Info($"{nameof(IIdCompresser.Compress)} finished");
 
                     // MustBe the latest method reference
                     DBVersionInfo.UpdateMetadataStamp();

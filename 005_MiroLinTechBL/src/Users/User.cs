@@ -89,6 +89,10 @@ namespace MiroLin.Tech.BL.Users
         public virtual string SageIdEmail { get; set; }
         /// <summary>The user's name in the sign-in service (FCS), which embedded widgets sign in as.</summary>
         public virtual string FcsCode { get; set; }
+        /// <summary>LCID of the user's language; none for the default one.</summary>
+        public virtual int? DefaultLanguage { get; set; }
+        public virtual DateTime? CreationDateTime { get; set; }
+        public virtual DateTime? ModificationDateTime { get; set; }
         public virtual bool Active { get; set; } = true;
         public virtual DateTime? CloseDate { get; set; }
         public virtual UserProfile PrivateProfile { get; set; }

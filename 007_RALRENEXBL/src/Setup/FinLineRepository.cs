@@ -40,7 +40,7 @@ namespace RALRENEX.BL.Setup
 			// One schedule period per distinct date and currency pair. Two fees paid on the same
 			// date in different currencies give two periods.
 			var paymentDates = financialLineFees
-				.Select(x => new { x.Date, x.Fee.Ccy })
+				.Select(x => new { Date = x.PayDate, x.Fee.Ccy })
 				.Distinct()
 				.OrderBy(x => x.Date)
 				.ToList();
@@ -55,7 +55,7 @@ namespace RALRENEX.BL.Setup
 					detail = new TSchedule();
 					scheduleDetails.Add(detail);
 				}
-				var paymentDatesByDateFee = financialLineFees.Where(x => x.Date == paymentDates[periodIdx].Date && x.Fee.Ccy.Id == paymentDates[periodIdx].Ccy.Id).ToList();
+				var paymentDatesByDateFee = financialLineFees.Where(x => x.PayDate == paymentDates[periodIdx].Date && x.Fee.Ccy.Id == paymentDates[periodIdx].Ccy.Id).ToList();
 				// Find returns the first match, so if several fees of one type share a date and
 				// currency, only the first one's value is kept.
 				var oneTimeAmount = paymentDatesByDateFee.Find(x => x.Fee.Type == FinLineFeeType.OneTimeAmount);
@@ -63,11 +63,11 @@ namespace RALRENEX.BL.Setup
 				var authorizedAmount = paymentDatesByDateFee.Find(x => x.Fee.Type == FinLineFeeType.PercentOfAuthorization);
 				var utilizationAmount = paymentDatesByDateFee.Find(x => x.Fee.Type == FinLineFeeType.PercentOfUtilization);
 				var nonutilizationAmount = paymentDatesByDateFee.Find(x => x.Fee.Type == FinLineFeeType.PercentOfNonUtilization);
-				detail.OneTimeAmount = oneTimeAmount.Value;
-				detail.PeriodicAmount = periodAmount.Value;
-				detail.AuthorizationAmount = authorizedAmount.Value;
-				detail.UtilizationAmount = utilizationAmount.Value;
-				detail.NonUtilizationAmount = nonutilizationAmount.Value;
+				detail.OneTimeAmount = oneTimeAmount.Amount;
+				detail.PeriodicAmount = periodAmount.Amount;
+				detail.AuthorizationAmount = authorizedAmount.Amount;
+				detail.UtilizationAmount = utilizationAmount.Amount;
+				detail.NonUtilizationAmount = nonutilizationAmount.Amount;
 				detail.Ccy = paymentDates[periodIdx].Ccy;
 				detail.MaturityDate = paymentDates[periodIdx].Date.Date;
 				// A full recalculation resets the payment date to the maturity date; otherwise a
@@ -102,7 +102,7 @@ namespace RALRENEX.BL.Setup
 			}
 			// Marks the parent when any schedule row has changed, including rows changed by the
 			// rebuild above.
-			if (entity.Schedule.Any(s => IsEntityDirty(s, DirtyAnalysisMode.ManagedPropertyOrTracked)))
+			if (entity.Schedule.Any(s => IsEntityDirty(s)))
 			{
 				entity.IsDetailsDirty = true;
 			}

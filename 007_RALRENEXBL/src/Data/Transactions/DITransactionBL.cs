@@ -7,6 +7,7 @@ using MiroLin.Tools;
 using RALRENEX.BL.Schedule;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Data.Transaction;
 
 namespace RALRENEX.BL.Data.Transactions
 {
@@ -63,7 +64,7 @@ namespace RALRENEX.BL.Data.Transactions
                 toAdd.AddRange(toKeep);
 
             // delete previous Cash Flows
-            foreach (CashFlow tr in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Closed).ToList())
+            foreach (CashFlow tr in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
                 entity.CashFlows.Remove(tr);
 
             // synchronize collecion Cash Flows
@@ -71,7 +72,7 @@ namespace RALRENEX.BL.Data.Transactions
                 entity.CashFlows.Add(newFlow);
 
             //Now we have to save all new Cash Flows
-            using (IocContainer.Get<IOprnContext>().AddContext(Transaction.TransactionModificationContext.EditAsNew))
+            using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.EditByCashFlowUpdate))
                 CashFlowRepository.Update(entity.CashFlows);
         }
 
@@ -139,7 +140,7 @@ namespace RALRENEX.BL.Data.Transactions
 
                 // delete previous Cash Flows
                 foreach (CashFlow tr in
-                    scheduleItem.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Closed).ToList())
+                    scheduleItem.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
 
                     scheduleItem.CashFlows.Remove(tr);
 

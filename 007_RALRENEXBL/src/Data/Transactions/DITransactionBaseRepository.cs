@@ -64,7 +64,7 @@ namespace RALRENEX.BL.Data.Transactions
 						: entity.Schedule.SelectMany(x => x.CashFlows)
 				).Where(
 					x =>
-						x.Status != CashFlowStatus.Redeemed
+						x.Status != CashFlowStatus.Actual
 						&& x.TrnCurrency.Id != x.Account.Master.Currency.Id
 						&& (maturityFrom == null || maturityFrom <= x.ValueDate)
 						&& (maturityTo == null || maturityTo >= x.ValueDate)
@@ -76,7 +76,7 @@ namespace RALRENEX.BL.Data.Transactions
 			var directionRepo = IocContainer.Get<IRepository<CashFlow, Int64>>();
 			// The update runs inside the automatic modification context, which is disposed when
 			// the block ends.
-			using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.Auto))
+			using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.EditByCashFlowUpdate))
 			{
 				directionRepo.Update(cashFlows);
 			}
@@ -113,9 +113,9 @@ namespace RALRENEX.BL.Data.Transactions
 			foreach (var flow in cashFlows)
 			{
 				// Inflows are priced with the buy rate and outflows with the sell rate.
-				var dir = flow.FlowCode.FlowSubcategory.Direction == TrxDirection.Inflow
-					? RateDirection.BuyS
-					: RateDirection.SellB;
+				var dir = flow.FlowCode.FlowSubcategory.Direction == TrxDirection.Credit
+					? RateDirection.Credit
+					: RateDirection.Debit;
 				var rateItm = CurrencyRateQuoteHelper.GetQuote(
 					flow.Account.Master,
 					flow.TrnCurrency.Id,

@@ -51,13 +51,13 @@ namespace RALRENEX.BL.Data.Transactions
 
 			//renegotiated trn must be sync if data change is applied. Because of renegotiations it cannot decide itself wether to sync in save method of repo.
 			if (entity.Schedule.Count == 0 || entity.RecalculateSchedule)
-				RecalculateSchedule(entity);
+				RecalculateSchedule(entity, false);
 
 			RecalculateGlobalScheduleOnUpdate(entity);
 
 			DITrnBL.CalcNumberOfPayments(entity);
 
-			if (entity.Schedule.Any(s => IsEntityDirty(s, DirtyAnalysisMode.VisitCount)))
+			if (entity.Schedule.Any(s => IsEntityDirty(s)))
 				entity.IsDetailsDirty = true;
 
 			ClearUnusedAccounts(entity);
@@ -119,7 +119,7 @@ namespace RALRENEX.BL.Data.Transactions
 				return;
 			}
 
-			var branchCalendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(GetCalendarBranchId(entity));
+			var branchCalendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(GetCalendarBranchId(entity), null);
 			var maturityApplicationDate = TrnCalculationHelper.ApplyDeferment(branchCalendar, entity.Properties.StartDate, entity.Setup.Deferment);
 
 			var prevVersion = entity.PrevVersion;
@@ -343,7 +343,7 @@ namespace RALRENEX.BL.Data.Transactions
 				return rel.PropertyName == nameof(ITrnWithSchedule<TSchedule>.Schedule) || rel.PropertyName == nameof(PaymentScheduleBase.CashFlows) || base.IsRelationClonable(rel);
 			}
 
-			if (rel.PropertyName == nameof(BaseTransactionDI.Files))
+			if (rel.PropertyName == nameof(MovableLeasing.Files))
 			{
 				return false;
 			}

@@ -72,7 +72,7 @@ namespace RALRENEX.BL.Data.Transactions
             #region 2LoanTransIntercoAccountsCmp
             // Company-side interco accounts are cleared when interco is off or flows only run from
             // counterparty to institution.
-            if (!entity.Setup.IntercoAccounts || entity.Setup.IntercoFlowsType == IntercoFlowsType.OnlyCntrptToInstitution)
+            if (!entity.Setup.IntercoAccounts || entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
             {
                 if (entity.IsInitialTransaction())
                     entity.Accounts.IntercoAccountsCmp.Initial = null;
@@ -91,7 +91,7 @@ namespace RALRENEX.BL.Data.Transactions
             #region 2LoanTransIntercoAccountsCntrp
             // Counterparty-side interco accounts are cleared when interco is off or flows only run
             // from institution to counterparty; the two blocks mirror each other.
-            if (!entity.Setup.IntercoAccounts || entity.Setup.IntercoFlowsType == IntercoFlowsType.OnlyInstitutionToCntrpt)
+            if (!entity.Setup.IntercoAccounts || entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
             {
                 if (entity.IsInitialTransaction())
                     entity.Accounts.IntercoAccountsCntrp.Initial = null;
@@ -150,9 +150,9 @@ namespace RALRENEX.BL.Data.Transactions
 
             // A deal with only fixed rates, and regulated interest fixed or with no days, needs no
             // update unless currency rates are requested.
-            if (trn.Interests.Rates.RateType == RateTypes.Fixed && trn.Interests.BrokenBeginningRates.RateType == RateTypes.Fixed &&
-                trn.Interests.BrokenEndRates.RateType == RateTypes.Fixed 
-                && (trn.RegulatedInterests.Rates.RateType == RateTypes.Fixed || trn.RegulatedInterests.NumberOfDays <= 0) && !updateParams.CurrencyRates)
+            if (trn.Interests.Rates.RateType == RateType.Fixed && trn.Interests.BrokenBeginningRates.RateType == RateType.Fixed &&
+                trn.Interests.BrokenEndRates.RateType == RateType.Fixed 
+                && (trn.RegulatedInterests.Rates.RateType == RateType.Fixed || trn.RegulatedInterests.NumberOfDays <= 0) && !updateParams.CurrencyRates)
                 return false;
 
             // An empty index list means every index is being updated, so any variable-rate deal

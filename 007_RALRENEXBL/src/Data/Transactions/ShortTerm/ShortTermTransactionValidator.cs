@@ -92,7 +92,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
                     validationContext.AddInvalid(SR.ErrorEndDateMustBeEqualToStartDate, (TTrn a) => a.Properties.EndDate);
                 }
 
-                TransactionValidationHelper.ValidateFinancialLine(trn, validationContext, ref result);
+                TransactionValidationHelper.ValidateFinancialLine<TTrn, ShortTermTransactionSetup>(trn, validationContext, ref result);
 
                 if (trn.FinancialLine != null)
                 {
@@ -103,7 +103,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
                     // amortization account, others the initial one.
                     var selectedAccount = trn.Setup.BankAccounts
                                               ? GetDefaultAccount(trn.Accounts.BankAccounts, trn)
-                                              : trn.Setup.IntercoFlowsType == IntercoFlowsType.Initial ||
+                                              : trn.Setup.IntercoFlowsType == IntercoFlowsType.Company ||
                                                 trn.Setup.IntercoFlowsType == IntercoFlowsType.Both
                                                   ? GetDefaultAccount(trn.Accounts.IntercoAccountsCmp, trn)
                                                   : GetDefaultAccount(trn.Accounts.IntercoAccountsCntrp, trn);
@@ -124,7 +124,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
                 var taxFeeFeesCheck = trn.Taxes.Any(x => !x.Tax) || trn.Schedule.Any(x => x.Fees > 0);
                 var partialPenaltyCheck = trn.Penalties.Count > 0 && trn.RenegotiationType == RenegotiationType.EarlyRedemption;
                 // Bond credits are never treated as initial transactions for account requirements.
-                var isInitialTrn = IsInitialTransaction(trn) && !(trn is BondCredit);
+                var isInitialTrn = trn.IsInitialTransaction() && !(trn is BondCredit);
                 var isNotDiscount = !(trn is Discount);
 
                 if (trn.Setup.BankAccounts)
@@ -137,19 +137,19 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
                 {
                     var party2Di = trn.Participants.Counterparty;
                     // Interco accounts are only valid when the counterparty is a legal entity.
-                    if (party2Di == null || party2Di.Master.PartyType != PartyTypeOfGlobalSetup.LegalEntity)
+                    if (party2Di == null || party2Di.Master.PartyType != PartyType.Company)
                     {
                         result = false;
                         validationContext.AddInvalid(SR.ErrorIncorrectCounterpartyForIntercoTrn, (TTrn a) => (long)a.Participants.Counterparty.Id);
                     }
 
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Initial || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Company || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both)
                     {
                         var intercoCmpPath = PropertyPathInfo.Create<TTrn, CommonAccountsStructure>(t => t.Accounts.IntercoAccountsCmp, null);
                         TransactionValidationHelper.ValidateTransactionAccounts(trn.Accounts.IntercoAccountsCmp, intercoCmpPath, trn.Participants.Company, taxFeeTaxesCheck, taxFeeFeesCheck, partialPenaltyCheck, isInitialTrn, isNotDiscount, validationContext, ref result);
                     }
 
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Initial || trn.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Both || trn.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                     {
                         var intercoCntrpPath = PropertyPathInfo.Create<TTrn, CommonAccountsStructure>(t => t.Accounts.IntercoAccountsCntrp, null);
                         TransactionValidationHelper.ValidateTransactionAccounts(trn.Accounts.IntercoAccountsCntrp, intercoCntrpPath, trn.Participants.Counterparty, taxFeeTaxesCheck, taxFeeFeesCheck, partialPenaltyCheck, isInitialTrn, isNotDiscount, validationContext, ref result);
@@ -168,7 +168,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
                         if (chart != null)
                         {
-                            var companyTo = IocContainer.Get<IRepository<Company, int>>().Get(companyToBase.Id, EagerLoadingMode.Eager);
+                            var companyTo = IocContainer.Get<IRepository<Company, int>>().Get(companyToBase.Id, EagerLoadingMode.FirstLevelRelations);
 
                             var companyPath = IocContainer.Get<IIntercoPaymentBL>().FindPaths(companyFrom, companyTo, chart);
 

@@ -58,7 +58,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
             TTrn resultsEntity = null)
         {
             BaseCalendar calendar =
-                IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(entity.Accounts.BankAccounts.Amortization?.GetAccount().Branch.Id);
+                IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(entity.Accounts.BankAccounts.Amortization?.GetAccount().Branch.Id, null);
 
             if (resultsEntity == null)
                 resultsEntity = entity;
@@ -93,7 +93,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
             var endDate = (entity.Properties.EndDate,
                 TrnCalculationHelper.ApplyDeferment(calendar, entity.Properties.EndDate, entity.Setup.Deferment));
 
-            var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != TermTransactionDeferment.WithoutDeferment;
+            var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != TrnPaymentDeferment.None;
             var prevAdjustInterests = entity.PrevVersion?.Setup.AdjustInterests ?? false;
 
             var hasRegulatedInterest = false;
@@ -225,7 +225,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 // cash flow exists and has not been executed yet.
                 var acc = entity.PrevVersion.Schedule.OrderBy(x => x.MaturityDate).LastOrDefault(x => x.Interest != 0);
                 var cashFlow = DITrnBL.GetTransactionFlow(acc, ScheduleFlowType.Interest);
-                if (cashFlow != null && cashFlow.Status != CashFlowStatus.Executed)
+                if (cashFlow != null && cashFlow.Status != CashFlowStatus.Actual)
                 {
                     capitalizedInterests = acc.Interest;
                 }
@@ -248,7 +248,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
             // rest come from the results entity. This means readonlyIdx advances only on that
             // second source.
             var lastComittedIdx = oldRecords.FindIndex(x => x.TheorDate >= changeParticipantsStartDate);
-            var lastExecutedIdx = prevRecords.FindLastIndex(x => x.CashFlows.Any(cf => cf.Status == CashFlowStatus.Executed));
+            var lastExecutedIdx = prevRecords.FindLastIndex(x => x.CashFlows.Any(cf => cf.Status == CashFlowStatus.Actual));
             // Rows up to and including the last one with an executed cash flow are read-only. The
             // value is 0 when none were executed, because FindLastIndex returns -1.
             var readonlyLength = lastExecutedIdx + 1;
@@ -518,6 +518,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                                 entity.Interests.MaturityDates.CalcBasis,
                                 entity.Interests.MaturityDates.Prepaid,
                                 itemInterestRate / 100,
+                                rates.Predetermined,
                                 out itemDaysNumber),
                             (int)entity.Properties.TrnCcy.DecimalsNumber,
                             MidpointRounding.AwayFromZero);

@@ -11,6 +11,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
     using BRADEREX.GeneralSetup.BL;
     using BRADEREX.GeneralSetup.BL.Modularity;
     using MiroLin.BL;
+    using SR = RALRENEX.BL.SR;
     using MiroLin.BL.SlidingDate;
     using RALRENEX.BL.Schedule;
     using RALRENEX.BL.Setup;
@@ -57,7 +58,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 throw new ArgumentNullException(nameof(trn));
             }
             #region First redemption & annuity
-            if (trn.Amortizations.CalculationMode == AmortizationCalculationMode.Fixed)
+            if (trn.Amortizations.CalculationMode == TermAmortizationsCalculationMode.ConstantAmortization)
             {
                 // Fixed mode splits the amount evenly over FictitiousLength, for example 120000 /
                 // 12 = 10000. The second value is always 0 here, and a zero length throws
@@ -771,8 +772,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     var cntrpAccount = entity.Accounts.IntercoAccountsCntrp.Initial;
                     if (!entity.Setup.IntercoChart)
                     {
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                         {
                             var cmpIntercoFlow = GetScheduleFlowMeta(cmpAccount,
                                 amount,
@@ -783,8 +784,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             flows.Add(cmpIntercoFlow);
                         }
 
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                         {
                             var cntrpIntercoFlow = GetScheduleFlowMeta(cntrpAccount,
                                 amount,
@@ -860,8 +861,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                     if (!entity.Setup.IntercoChart)
                     {
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                         {
                             var cmpIntercoFlow = GetScheduleFlowMeta(cmpAccount,
                                 amount,
@@ -872,8 +873,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             flows.Add(cmpIntercoFlow);
                         }
 
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                         {
                             var cntrpIntercoFlow = GetScheduleFlowMeta(cntrpAccount,
                                 amount,
@@ -931,8 +932,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                     if (!entity.Setup.IntercoChart)
                     {
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                         {
                             var cmpIntercoFlow = GetScheduleFlowMeta(cmpAccount,
                                 amount,
@@ -943,8 +944,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             flows.Add(cmpIntercoFlow);
                         }
 
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                         {
                             var cntrpIntercoFlow = GetScheduleFlowMeta(cntrpAccount,
                                 amount,
@@ -993,8 +994,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                     if (!entity.Setup.IntercoChart)
                     {
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                         {
                             var cmpIntercoFlow = GetScheduleFlowMeta(cmpAccount,
                                 amount,
@@ -1005,8 +1006,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             flows.Add(cmpIntercoFlow);
                         }
 
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                         {
                             var cntrpIntercoFlow = GetScheduleFlowMeta(cntrpAccount,
                                 amount,
@@ -1055,8 +1056,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                     if (!entity.Setup.IntercoChart)
                     {
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                         {
                             // Taxes pass TaxCredit and TaxDebit straight to each side; the
                             // direction does not depend on the bank flow.
@@ -1069,8 +1070,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             flows.Add(cmpIntercoFlow);
                         }
 
-                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                            entity.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                        if (entity.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                            entity.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                         {
                             var cntrpIntercoFlow = GetScheduleFlowMeta(cntrpAccount,
                                 amount,
@@ -1144,16 +1145,16 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                 if (!trn.Setup.IntercoChart)
                 {
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                        trn.Setup.IntercoFlowsType == IntercoFlowsType.CompanyOnly)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                     {
                         flows.Add(GetPenaltyFlowMeta(penalty, cmpAccount,
                             flow.Item1,
                             trn.Setup.IntercoCmpQPs.Penalty, trn.Properties.TrnCcy, amount));
                     }
 
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Complete ||
-                        trn.Setup.IntercoFlowsType == IntercoFlowsType.CounterpartyOnly)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                     {
                         flows.Add(GetPenaltyFlowMeta(penalty, cntrpAccount,
                             flow.Item2,

@@ -135,7 +135,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     // Without initial payments the principal is treated as paid on the start date.
                     // Otherwise the latest payment date is used, and with an empty payment list it
                     // is null, so the comparison below is false and nothing is reported.
-                    DateTime? lastInitialPaymentDate = IsWithoutInitials(trn)
+                    DateTime? lastInitialPaymentDate = trn.IsWithoutInitials()
                         ? trn.Properties.StartDate
                         : trn.Setup.Payments.OrderBy(x => x.PayDate).LastOrDefault()?.PayDate;
 
@@ -183,7 +183,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                 // The financial line is validated first; the account check below only runs when a
                 // line is set.
-                TransactionValidationHelper.ValidateFinancialLine(trn, validationContext, ref valid);
+                TransactionValidationHelper.ValidateFinancialLine<TTrn, TSetup>(trn, validationContext, ref valid);
                 if (trn.FinancialLine != null)
                 {
                     var financialLine = trn.FinancialLine.FinancialLine;
@@ -192,8 +192,8 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     // counterparty side for downstream.
                     var account = trn.Setup.BankAccounts
                         ? GetTrnAccount(trn.Accounts.BankAccounts)
-                        : trn.Setup.IntercoFlowsType == IntercoFlowsType.Integrated ||
-                          trn.Setup.IntercoFlowsType == IntercoFlowsType.Upstream
+                        : trn.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                          trn.Setup.IntercoFlowsType == IntercoFlowsType.Company
                             ? GetTrnAccount(trn.Accounts.IntercoAccountsCmp)
                             : GetTrnAccount(trn.Accounts.IntercoAccountsCntrp);
 
@@ -219,7 +219,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 // Penalties only matter for early redemption, so penalty accounts are required
                 // only then.
                 var hasPenalties = trn.Penalties.Count > 0 && trn.RenegotiationType == RenegotiationType.EarlyRedemption;
-                var initialTransaction = IsInitialTransaction(trn);
+                var initialTransaction = trn.IsInitialTransaction();
                 // Always true here, so initial accounts are always demanded by the helper calls
                 // below.
                 var initialAccounts = true;
@@ -227,7 +227,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 if (trn.Setup.BankAccounts)
                 {
                     TransactionValidationHelper.ValidateTransactionAccounts(
-                        trn.Accounts.BankAccounts, x => x.Accounts.BankAccounts, trn.Participants.Company,
+                        trn.Accounts.BankAccounts, PropertyPathInfo.Create<TTrn, CommonAccountsStructure>(x => x.Accounts.BankAccounts, null), trn.Participants.Company,
                         hasTaxes, hasFees, hasPenalties, initialTransaction, initialAccounts,
                         validationContext, ref valid);
                 }
@@ -236,7 +236,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 {
                     // A null counterparty also fails this check, because the null-conditional
                     // result differs from Company.
-                    if (trn.Participants.Counterparty?.Master.PartyType != PartyType.Company)
+                    if (trn.Participants.Counterparty?.Master.PartyType != BRADEREX.GeneralSetup.BL.PartyType.Company)
                     {
                         valid = false;
                         validationContext.AddInvalid<TTrn, PartyBase2DI>(SR.ErrorIncorrectCounterpartyForIntercoTrn,
@@ -245,21 +245,21 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     
                     // Integrated flows check both sides, upstream only the company side and
                     // downstream only the counterparty side.
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Integrated ||
-                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Upstream)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Company)
                     {
                         TransactionValidationHelper.ValidateTransactionAccounts(
-                            trn.Accounts.IntercoAccountsCmp, x => x.Accounts.IntercoAccountsCmp,
+                            trn.Accounts.IntercoAccountsCmp, PropertyPathInfo.Create<TTrn, CommonAccountsStructure>(x => x.Accounts.IntercoAccountsCmp, null),
                             trn.Participants.Company,
                             hasTaxes, hasFees, hasPenalties, initialTransaction, initialAccounts,
                             validationContext, ref valid);
                     }
 
-                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Integrated ||
-                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Downstream)
+                    if (trn.Setup.IntercoFlowsType == IntercoFlowsType.Both ||
+                        trn.Setup.IntercoFlowsType == IntercoFlowsType.Counterparty)
                     {
                         TransactionValidationHelper.ValidateTransactionAccounts(
-                            trn.Accounts.IntercoAccountsCntrp, x => x.Accounts.IntercoAccountsCntrp,
+                            trn.Accounts.IntercoAccountsCntrp, PropertyPathInfo.Create<TTrn, CommonAccountsStructure>(x => x.Accounts.IntercoAccountsCntrp, null),
                             trn.Participants.Counterparty,
                             hasTaxes, hasFees, hasPenalties, initialTransaction, initialAccounts,
                             validationContext, ref valid);
@@ -303,7 +303,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 // Some periodicities are not allowed for long-term deals; both schedules are
                 // checked, but the error is shown on the interest periodicity.
                 var forbiddenPeriodicities =
-                    TrnPeriodicitiesHelper.ForbiddenByDurability[DITransactionDurability.Longterm];
+                    TrnPeriodicitiesHelper.ForbiddenByDurability[DITransactionDurability.Term];
 
                 if (forbiddenPeriodicities.Contains(trn.Interests.MaturityDates.Periodicity) ||
                     forbiddenPeriodicities.Contains(trn.Amortizations.MaturityDates.Periodicity))
@@ -324,7 +324,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 // Initial payments must lie in the interval from the start date up to but not
                 // including the end date, must add up exactly to the deal amount, and no two may
                 // share a pay date.
-                if (!IsWithoutInitials(trn))
+                if (!trn.IsWithoutInitials())
                 {
                     DateTime? firstInitialPaymentDate =
                         trn.Setup.Payments.OrderBy(x => x.PayDate).FirstOrDefault()?.PayDate;
@@ -394,7 +394,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                         // The deferment is applied using the calendar of the interest bank
                         // account's branch, giving the date from which the previous schedule is
                         // looked up.
-                        var rollingCalendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(trn.Accounts.BankAccounts.Interest?.GetAccount().Branch.Id);
+                        var rollingCalendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(trn.Accounts.BankAccounts.Interest?.GetAccount().Branch.Id, null);
                         var maturityApplicationDate = TrnCalculationHelper.ApplyDeferment(rollingCalendar, trn.Properties.StartDate, trn.Setup.Deferment);
                         // Takes the first previous maturity on or after that date for prepaid
                         // amortizations, and strictly after it for postpaid. Its Principal is the
@@ -491,7 +491,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     }
                     
                     return valid;
-                }, ValidationScopes.Delete);
+                }, ValidationScopeBoxed.DeleteArr);
         }
 
     }
