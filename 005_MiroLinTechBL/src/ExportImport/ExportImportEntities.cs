@@ -15,7 +15,7 @@ namespace MiroLin.Tech.BL.ExportImport
 
     public enum OutgoingFileState : byte { New = 0, InProcess = 1, Failed = 2, Exported = 3 }
 
-    public enum RejectState : byte { New = 0, ReimportFailed = 1, Permanent = 2, ImportedWithEdit = 3 }
+    public enum RejectState : byte { New = 0, ReimportFailed = 1, Permanent = 2, ImportedWithEdit = 3, Imported = 4, Deleted = 5 }
 
     public enum StructureFieldType : byte { Property = 0, RowStart = 1, DetailStart = 2, DetailSeparator = 3, DetailEnd = 4, Dummy = 5 }
 

@@ -150,7 +150,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             {
                 // Every quotation place is quoted with the same direction, currencies and date;
                 // only the place differs between rows.
-                var qt = defaultRate ? RateDirection.Direct : RateDirection.Opposite;
+                var qt = defaultRate ? RateDirection.Debit : RateDirection.Credit;
                 var quote = CurrencyRateQuoteHelper.GetQuote(acc, currFrom, currTo, qt, date, qp);
                 quotes.Add(quote);
             }
@@ -173,11 +173,11 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                     var originalDirectRate = row.OriginalDirectRate;
                     if (originalDirectRate != null)
                     {
-                        var oppositeDirection = (row.Direction == RateDirection.Direct ? RateDirection.Opposite : RateDirection.Direct);
+                        var oppositeDirection = (row.Direction == RateDirection.Debit ? RateDirection.Credit : RateDirection.Debit);
                         // The stored rate may be kept in the reverse currency order from the
                         // request, so the requested direction flips when its source currency
                         // differs from the quote's source currency.
-                        var direct = (originalDirectRate.CurrFrom.Id == row.CurrFromId ? row.Direction : oppositeDirection) == RateDirection.Direct;
+                        var direct = (originalDirectRate.CurrFrom.Id == row.CurrFromId ? row.Direction : oppositeDirection) == RateDirection.Debit;
                         // A direct request reports the stored Bid as the spot rate and an opposite
                         // request reports the Ask.
                         var originalSpotRate = direct ? originalDirectRate.Bid : originalDirectRate.Ask;
@@ -312,7 +312,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             }
 
             // isDebit true asks for the direct rate and false for the opposite rate.
-            var quote = CurrencyRateQuoteHelper.GetQuote(acc, currFrom, currTo, direction ? RateDirection.Direct : RateDirection.Opposite, date, qp);
+            var quote = CurrencyRateQuoteHelper.GetQuote(acc, currFrom, currTo, direction ? RateDirection.Debit : RateDirection.Credit, date, qp);
 
             return Json(new {
                           CalcRate = quote.CalcRate,
@@ -364,7 +364,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             var currrpRep = IocContainer.Get<IRepository<QuotationPlace, int>>();
             var qp= currrpRep.Get(qpId);
 
-            var quote = CurrencyRateQuoteHelper.GetQuote(null, currFrom, currTo, direction ? RateDirection.Direct : RateDirection.Opposite, DateTimeHelper.UtcNow, qp);
+            var quote = CurrencyRateQuoteHelper.GetQuote(null, currFrom, currTo, direction ? RateDirection.Debit : RateDirection.Credit, DateTimeHelper.UtcNow, qp);
 
             return Json(new
                         {

@@ -106,7 +106,7 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			// Define and SetTableCRUDRights act on the same property. The order number is used
 			// once here, and the rights call adds to the same definition.
 			vmConfigurator.Define(propertyExpression).SetPropertyOrder(i++);
-			vmConfigurator.Define(propertyExpression).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CRUD);
+			vmConfigurator.Define(propertyExpression).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete);
 
 			// The widths are proportional, so they act as shares of the table width rather than
 			// pixels. Here 7 + 43 + 45 = 95, and Main gets about 7/95 of the width.
@@ -211,7 +211,7 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			// The collection property uses one order number, then each of the four table columns
 			// uses one more, so the method advances i by 5.
 			vmConfigurator.Define(propertyExpression).SetPropertyOrder(i++).SetDisplayName(BRADEREX.GeneralSetup.Web.SR.NetAddresses);
-			vmConfigurator.Define(propertyExpression).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CRUD);
+			vmConfigurator.Define(propertyExpression).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete);
 			vmConfigurator.DefineTableField(propertyExpression, t => t.Main).SetTableField(BL.SR.Main, i++, horizontalAlignment: HorizontalAlignment.Center, width: 7, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
 			vmConfigurator.DefineTableField(propertyExpression, t => t.Type).SetTableField(BL.SR.Type, i++, horizontalAlignment: HorizontalAlignment.Center, width: 15, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
 			vmConfigurator.DefineTableField(propertyExpression, t => t.Address).SetTableField(BL.SR.Address, i++, horizontalAlignment: HorizontalAlignment.Center, width: 35, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
@@ -247,7 +247,7 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			var phonesGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Phones, new TableLayoutBuilder(new PropertiesLayoutBuilder())) { HtmlString = string.Format("<h4 id={0}> {1} </h4>", "{0}", BRADEREX.GeneralSetup.Web.SR.Phones) };
 
 			vmConfigurator.Define(propertyExpression).SetPropertyOrder(i++).SetDisplayName(BRADEREX.GeneralSetup.Web.SR.Phones).SetGroup(phonesGroup).SetDisplayName(BRADEREX.GeneralSetup.Web.SR.Phones);
-			vmConfigurator.Define(propertyExpression).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CRUD);
+			vmConfigurator.Define(propertyExpression).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete);
 			// These widths add up to 15 + 45 + 7 = 67. Because they are proportional, Type gets
 			// about 45/67 of the table width and Phone about 7/67.
 			vmConfigurator.DefineTableField(propertyExpression, t => t.Main).SetTableField(BL.SR.Main, i++, horizontalAlignment: HorizontalAlignment.Center, width: 15, widthType: WidthType.PerCent).SetGroup(phonesGroup);

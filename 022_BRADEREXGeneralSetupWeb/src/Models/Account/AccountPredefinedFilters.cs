@@ -31,7 +31,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             parametersFilter.AddFilterDetail<GeneralSetup.BL.Account, long, BankAccountIdentifierC, long>(e => e.Identifiers,
                 d => d.Main, FilterOperator.Equal, true.ToString().ToLowerInvariant());
             parametersFilter.AddFilterDetail<GeneralSetup.BL.Account, long, BankAccountIdentifierC, long>(e => e.Identifiers,
-                d => d.IdentifierType, FilterOperator.In, AccountIDType.IBAN.ToStringEnumVal());
+                d => d.IdentifierType, FilterOperator.In, AccountIDType.Iban.ToStringEnumVal());
         }
     }
 }

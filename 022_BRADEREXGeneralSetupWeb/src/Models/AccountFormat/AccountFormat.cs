@@ -71,10 +71,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
 
             // IbanIndependent and IBANFormat share the IBAN usage check, so they lock together.
             var ibanIndepD = Define(af => af.Entity.IbanIndependent).SetGroup(formulaGroup).SetPropertyOrder(++i).
-                SetDisabled((html, model) => !IsFormatEditable(html, baf => baf.Entity.IBANFormat, AccountIDType.IBAN));
+                SetDisabled((html, model) => !IsFormatEditable(html, baf => baf.Entity.IBANFormat, AccountIDType.Iban));
 
             var ibanD = Define(af => af.Entity.IBANFormat).SetGroup(formulaGroup).SetPropertyOrder(++i).
-                SetDisabled((html, model) => !IsFormatEditable(html, baf => baf.Entity.IBANFormat, AccountIDType.IBAN));
+                SetDisabled((html, model) => !IsFormatEditable(html, baf => baf.Entity.IBANFormat, AccountIDType.Iban));
             // FreeFormSupported and FreeFormat share the free-format usage check, so they lock
             // together.
             var ffSupportedD = Define(af => af.Entity.FreeFormSupported).SetDisabled(

@@ -218,7 +218,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             // Rows of the phone table can be created, deleted and updated. This is configured in
             // its own step on the same property.
             Define(x => x.Entity.Contact.Phones)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CreateAndDelete | TableCRUDRightsAttribute.CRUDRights.Update);
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete | TableCRUDRightsAttribute.CRUDRights.CanEdit);
 
             // Column widths are counted in characters. Each column takes the next value of the
             // shared order counter, so phone columns follow the contact fields.
@@ -250,7 +250,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
                 .SetDisplayName(SR.NetAddresses);
 
             Define(x => x.Entity.Contact.NetAddresses)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CreateAndDelete | TableCRUDRightsAttribute.CRUDRights.Update);
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete | TableCRUDRightsAttribute.CRUDRights.CanEdit);
 
             DefineTableField(x => x.Entity.Contact.NetAddresses, t => t.Main)
                 .SetTableField(BRADEREX.GeneralSetup.BL.SR.Main, currentIndex++, width:7, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)

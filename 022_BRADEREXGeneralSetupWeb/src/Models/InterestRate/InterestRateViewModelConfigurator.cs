@@ -17,11 +17,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.InterestRate
             var group = new PropertyGroup();
             this.Define(e => e.Entity.IndexRate).SetPropertyOrder(order).SetGroup(group);
             this.Define(e => e.Entity.Date).SetPropertyOrder(++order).SetGroup(group);
-            this.Define(e => e.Entity.Borrower).SetPropertyOrder(++order).SetGroup(group).SetAdditionalHtmlAttributes(new { min = 1, max = 6}, AdditionType.TryAppend, true);
-            this.Define(e => e.Entity.Lender).SetPropertyOrder(++order).SetGroup(group).SetAdditionalHtmlAttributes(new {min = 1, max = 6}, AdditionType.TryAppend, true);
+            this.Define(e => e.Entity.Borrower).SetPropertyOrder(++order).SetGroup(group).SetAdditionalHtmlAttributes(new { min = 1, max = 6}, AdditionType.AddToExisting, true);
+            this.Define(e => e.Entity.Lender).SetPropertyOrder(++order).SetGroup(group).SetAdditionalHtmlAttributes(new {min = 1, max = 6}, AdditionType.AddToExisting, true);
             // Average also gets read-only calculation styling and the averageRate script, which is
             // attached only in edit mode.
-            this.Define(e => e.Entity.Average).SetPropertyOrder(++order).SetGroup(group).SetAdditionalHtmlAttributes(new {@class = "label-not-required ui-calc-read-loading right-align", min = 1, max = 6 }, AdditionType.TryAppend, true).SetJSfileStd("averageRate", CardMode.Edit);
+            this.Define(e => e.Entity.Average).SetPropertyOrder(++order).SetGroup(group).SetAdditionalHtmlAttributes(new {@class = "label-not-required ui-calc-read-loading right-align", min = 1, max = 6 }, AdditionType.AddToExisting, true).SetJSfileStd("averageRate", CardMode.Edit);
         }
 
 
