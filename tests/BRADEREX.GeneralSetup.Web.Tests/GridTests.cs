@@ -126,23 +126,35 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             return controller;
         }
 
+        /// <summary>Banks G{tag}A "Zeta", G{tag}B "Alpha", G{tag}C "Mid" and H{tag} "Other"; their ids.</summary>
+        private static int[] SaveBanks(string tag)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var ids = new[] { ("G" + tag + "A", "Zeta"), ("G" + tag + "B", "Alpha"), ("G" + tag + "C", "Mid"), ("H" + tag, "Other") }
+                    .Select(b => IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = b.Item1, Description = b.Item2 }).Id).ToArray();
+                SaveProfile();
+                return ids;
+            }
+        }
+
+        private static BaseGridController<Bank, int, BankGridModel, BankRights> BankController(string action) =>
+            Open(new BaseGridController<Bank, int, BankGridModel, BankRights>(
+                new Lazy<IBaseGridControllerHelper<Bank, int>>(() => IocContainer.Get<IBaseGridControllerHelper<Bank, int>>())), action);
+
+        private static JObject Json(ContentResult result) => JObject.Parse(result.Content.Substring("while(1);".Length));
+
         [TestMethod]
         public void List_PagesSortsAndFiltersBanksByTheKendoRequest()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            SaveBanks(tag);
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                foreach (var (code, description) in new[] { ("A", "Zeta"), ("B", "Alpha"), ("C", "Mid") })
-                    IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "G" + tag + code, Description = description });
-                IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "H" + tag, Description = "Other" });
-                SaveProfile();
-            }
-            using (IocContainer.BeginScope())
-            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-            {
-                var controller = Open(new BaseGridController<Bank, int, BankGridModel, BankRights>(
-                    new Lazy<IBaseGridControllerHelper<Bank, int>>(() => IocContainer.Get<IBaseGridControllerHelper<Bank, int>>())), "_List");
+                var controller = BankController("_List");
                 var code = new EntityViewColumnParameter(PropertyPathInfo.New<Bank>(b => b.Code)).GetColumnName();
                 var description = new EntityViewColumnParameter(PropertyPathInfo.New<Bank>(b => b.Description)).GetColumnName();
                 var request = new DataSourceRequest
@@ -152,10 +164,28 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                     Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.StartsWith, "G" + tag) }
                 };
 
-                var json = JObject.Parse(controller._List(request, null, null).Content.Substring("while(1);".Length));
+                var json = Json(controller._List(request, null, null));
 
                 Assert.AreEqual(3, (int)json["Total"]);
                 CollectionAssert.AreEqual(new[] { "G" + tag + "A", "G" + tag + "C" }, json["Data"].Select(r => (string)r["Code"]).ToArray());
+            }
+        }
+    
+        [TestMethod]
+        public void Lookup_OffersTheGivenIds_AutocompleteTheCodesContainingTheQuery()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var ids = SaveBanks(tag);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var lookup = Json(BankController("_ListLookup")._ListLookup(new DataSourceRequest { Page = 1, PageSize = 10 }, null, null, null, null,
+                    new[] { ids[1], ids[3] }, null));
+                var autocomplete = Json(BankController("_ListLookupAutocomplete")._ListLookupAutocomplete("G" + tag, null, null, null, null, null, false));
+
+                CollectionAssert.AreEquivalent(new[] { ids[1], ids[3] }, lookup["Data"].Select(r => (int)r["Id"]).ToArray());
+                CollectionAssert.AreEqual(new[] { "G" + tag + "A", "G" + tag + "B", "G" + tag + "C" },
+                    autocomplete["Data"].Select(r => (string)r["MetaData"]["DisplayText"]).ToArray());
             }
         }
     }
