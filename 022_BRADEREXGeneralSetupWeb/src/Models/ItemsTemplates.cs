@@ -110,9 +110,9 @@ namespace BRADEREX.GeneralSetup.Web.Models
 
 			// The widths are proportional, so they act as shares of the table width rather than
 			// pixels. Here 7 + 43 + 45 = 95, and Main gets about 7/95 of the width.
-			vmConfigurator.DefineTableField(propertyExpression, t => t.Main).SetTableField(BL.SR.Main, i++,  horizontalAlignment: HorizontalAlignment.Center, width: 7, widthType: WidthType.PerCent);
-			vmConfigurator.DefineTableField(propertyExpression, t => t.Identifier.Type).SetTableField(BL.SR.Type, i++, horizontalAlignment: HorizontalAlignment.Center, width: 43, widthType: WidthType.PerCent);
-			vmConfigurator.DefineTableField(propertyExpression, t => t.Identifier.IdentifierCode).SetTableField(BL.SR.IdentifierCode, i++, horizontalAlignment: HorizontalAlignment.Center, width: 45, widthType: WidthType.PerCent);
+			vmConfigurator.DefineTableField(propertyExpression, t => t.Main).SetTableField(BL.SR.Main, i++,  align: HorizontalAlignment.Center, width: 7, widthType: WidthType.PerCent);
+			vmConfigurator.DefineTableField(propertyExpression, t => t.Identifier.Type).SetTableField(BL.SR.Type, i++, align: HorizontalAlignment.Center, width: 43, widthType: WidthType.PerCent);
+			vmConfigurator.DefineTableField(propertyExpression, t => t.Identifier.IdentifierCode).SetTableField(BL.SR.IdentifierCode, i++, align: HorizontalAlignment.Center, width: 45, widthType: WidthType.PerCent);
 
 			return i;
 		}
@@ -212,12 +212,12 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			// uses one more, so the method advances i by 5.
 			vmConfigurator.Define(propertyExpression).SetPropertyOrder(i++).SetDisplayName(BRADEREX.GeneralSetup.Web.SR.NetAddresses);
 			vmConfigurator.Define(propertyExpression).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete);
-			vmConfigurator.DefineTableField(propertyExpression, t => t.Main).SetTableField(BL.SR.Main, i++, horizontalAlignment: HorizontalAlignment.Center, width: 7, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
-			vmConfigurator.DefineTableField(propertyExpression, t => t.Type).SetTableField(BL.SR.Type, i++, horizontalAlignment: HorizontalAlignment.Center, width: 15, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
-			vmConfigurator.DefineTableField(propertyExpression, t => t.Address).SetTableField(BL.SR.Address, i++, horizontalAlignment: HorizontalAlignment.Center, width: 35, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
+			vmConfigurator.DefineTableField(propertyExpression, t => t.Main).SetTableField(BL.SR.Main, i++, align: HorizontalAlignment.Center, width: 7, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
+			vmConfigurator.DefineTableField(propertyExpression, t => t.Type).SetTableField(BL.SR.Type, i++, align: HorizontalAlignment.Center, width: 15, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
+			vmConfigurator.DefineTableField(propertyExpression, t => t.Address).SetTableField(BL.SR.Address, i++, align: HorizontalAlignment.Center, width: 35, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
 			// The proportional widths here are 7 + 15 + 35 + 38 = 95. This matches the total of
 			// the organisation identifier table.
-			vmConfigurator.DefineTableField(propertyExpression, t => t.Comment).SetTableField(BL.SR.Comment, i++, horizontalAlignment: HorizontalAlignment.Center, width: 38, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
+			vmConfigurator.DefineTableField(propertyExpression, t => t.Comment).SetTableField(BL.SR.Comment, i++, align: HorizontalAlignment.Center, width: 38, widthType: WidthType.PerCent).SetGroup(netAddressesGroup);
 
 			return i;
 		}
@@ -250,9 +250,9 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			vmConfigurator.Define(propertyExpression).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete);
 			// These widths add up to 15 + 45 + 7 = 67. Because they are proportional, Type gets
 			// about 45/67 of the table width and Phone about 7/67.
-			vmConfigurator.DefineTableField(propertyExpression, t => t.Main).SetTableField(BL.SR.Main, i++, horizontalAlignment: HorizontalAlignment.Center, width: 15, widthType: WidthType.PerCent).SetGroup(phonesGroup);
-			vmConfigurator.DefineTableField(propertyExpression, t => t.Type).SetTableField(BL.SR.Type, i++, horizontalAlignment: HorizontalAlignment.Center, width: 45, widthType: WidthType.PerCent).SetGroup(phonesGroup);
-			vmConfigurator.DefineTableField(propertyExpression, t => t.Phone).SetTableField(BL.SR.Phone, i++, horizontalAlignment: HorizontalAlignment.Center, width: 7, widthType: WidthType.PerCent).SetGroup(phonesGroup);
+			vmConfigurator.DefineTableField(propertyExpression, t => t.Main).SetTableField(BL.SR.Main, i++, align: HorizontalAlignment.Center, width: 15, widthType: WidthType.PerCent).SetGroup(phonesGroup);
+			vmConfigurator.DefineTableField(propertyExpression, t => t.Type).SetTableField(BL.SR.Type, i++, align: HorizontalAlignment.Center, width: 45, widthType: WidthType.PerCent).SetGroup(phonesGroup);
+			vmConfigurator.DefineTableField(propertyExpression, t => t.Phone).SetTableField(BL.SR.Phone, i++, align: HorizontalAlignment.Center, width: 7, widthType: WidthType.PerCent).SetGroup(phonesGroup);
 
 			// Phones use four order numbers, one for the collection and three for the columns.
 			return i;

@@ -58,7 +58,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
 		/// <param name="getName">Делегат для получения названия.</param>
 		/// <param name="order">Порядок отображения.</param>
 		/// <param name="selected">Отображается ли вкладка.</param>
-		public Page(Func<string> getName, int order, bool selected = false, string @class = null)
+		public Page(Func<string> getName, int order = 0, bool selected = false, string @class = null)
 		{
 			GetNameStringFunc = getName;
 			// A null class is stored as an empty string, so Class is never null after

@@ -200,6 +200,12 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
 
         public IGeneralLayoutBuilder LayoutBuilder { get; set; }
 
+        /// <summary>A group without a title.</summary>
+        public PropertyGroup()
+            : this(null)
+        {
+        }
+
         public PropertyGroup(
             Func<string> getTextFunc,
             GetHtmlStringFromDelegate getHtmlStringFrom = null,

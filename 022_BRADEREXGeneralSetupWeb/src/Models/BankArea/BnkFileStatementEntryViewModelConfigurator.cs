@@ -106,21 +106,21 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             // it.
             var importGroup = new PropertyGroup(() => MiroLin.Web.SR.Import, CardGenerationHelper.Table);
             Define(e => e.Entity.StatementEntryId)
-                .SetDisabled()
+                .SetDisabled(true)
                 .SetGroup(importGroup)
                 .SetPageToGroup(pgMainContent, pgMain);
             Define(e => e.Entity.CreationDateTime)
-                .SetDisabled()
+                .SetDisabled(true)
                 .SetGroup(importGroup)
                 .SetPageToGroup(pgMainContent, pgMain);
             Define(e => e.Entity.ModificationDateTime)
-                .SetDisabled()
+                .SetDisabled(true)
                 .SetGroup(importGroup)
                 .SetPageToGroup(pgMainContent, pgMain);
             // The import log is shown as multiline text because it can hold several lines of
             // output.
             Define(e => e.Entity.ImportLog)
-                .SetDisabled()
+                .SetDisabled(true)
                 .SetDataType(DataType.MultilineText)
                 .SetGroup(importGroup)
                 .SetPageToGroup(pgMainContent, pgMain);

@@ -36,21 +36,21 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankBranch
             
             #region General Info page members
 
-			Define(e => e.Entity.Code).PropertyOrder(propertyOrder).PageToGroup(generalInfoPageGroup, generalPage);
+			Define(e => e.Entity.Code).SetPropertyOrder(propertyOrder).SetPageToGroup(generalInfoPageGroup, generalPage);
 			// Code and Description both get order 0, because the first call passes propertyOrder
 			// and the later ones post-increment it; Description therefore shares Code's slot and
 			// Notes starts at 1.
-			Define(e => e.Entity.Description).PropertyOrder(propertyOrder++).PageToGroup(generalInfoPageGroup, generalPage);
-            Define(e => e.Entity.Notes).KendoEditor().PropertyOrder(propertyOrder++).PageToGroup(generalInfoPageGroup, generalPage);
-			Define(e => e.Entity.Bank).PropertyOrder(propertyOrder++).PageToGroup(generalInfoPageGroup, generalPage);
+			Define(e => e.Entity.Description).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
+            Define(e => e.Entity.Notes).KendoEditor().SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
+			Define(e => e.Entity.Bank).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
 
-			Define(e => e.Entity.Domicliation).PropertyOrder(propertyOrder++).PageToGroup(generalInfoPageGroup, generalPage);
-			Define(e => e.Entity.Country).LookupDisplay(e => e.Description).PropertyOrder(propertyOrder++).PageToGroup(generalInfoPageGroup, generalPage);
+			Define(e => e.Entity.Domicliation).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
+			Define(e => e.Entity.Country).LookupDisplay(e => e.Description).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
 
 			// The audit dates go on AdditionalInfoPage, not the general page, and are always
 			// disabled; they become hidden inputs whenever the card is not opened for insert.
-			Define(e => e.Entity.CreationDateTime).PropertyOrder(propertyOrder++).PageToGroup(generalInfoPageGroup, AdditionalInfoPage).HiddenInput(!IsForInsert).Disabled();
-			Define(e => e.Entity.ModificationDateTime).PropertyOrder(propertyOrder++).PageToGroup(generalInfoPageGroup, AdditionalInfoPage).HiddenInput(!IsForInsert).Disabled();
+			Define(e => e.Entity.CreationDateTime).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, AdditionalInfoPage).HiddenInput(!IsForInsert).Disabled();
+			Define(e => e.Entity.ModificationDateTime).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, AdditionalInfoPage).HiddenInput(!IsForInsert).Disabled();
 
             // PartyType is kept off the card entirely.
             Define(e => e.Entity.PartyType).ToSkip(true);
@@ -63,7 +63,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankBranch
             // Each ItemsTemplates call takes the running order and returns the next free value, so
             // later tabs continue numbering after earlier ones; keep these calls in this sequence.
             propertyOrder = ItemsTemplates.ConfigureOrganizationIdentifier(this, e => e.Entity.Identifiers, propertyOrder);
-            Define(e => e.Entity.Identifiers).PageToGroup(generalInfoPageGroup, identifiersPage);
+            Define(e => e.Entity.Identifiers).SetPageToGroup(generalInfoPageGroup, identifiersPage);
 
             #endregion
 
@@ -71,7 +71,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankBranch
 
             var addressesPage = new Page(() => SR.Addresses, 2, false);
 			propertyOrder = ItemsTemplates.ConfigureOrganisationAddress(this, e => e.Entity.Addresses, propertyOrder);
-            Define(e => e.Entity.Addresses).PageToGroup(generalInfoPageGroup, addressesPage);
+            Define(e => e.Entity.Addresses).SetPageToGroup(generalInfoPageGroup, addressesPage);
 
             #endregion
 
@@ -80,7 +80,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankBranch
             // Net addresses share the addresses tab with postal addresses rather than getting
             // their own page.
             propertyOrder = ItemsTemplates.ConfigureNetAddress(this, e => e.Entity.NetAddresses, propertyOrder);
-            Define(e => e.Entity.NetAddresses).PageToGroup(generalInfoPageGroup, addressesPage);
+            Define(e => e.Entity.NetAddresses).SetPageToGroup(generalInfoPageGroup, addressesPage);
 
             #endregion
         }

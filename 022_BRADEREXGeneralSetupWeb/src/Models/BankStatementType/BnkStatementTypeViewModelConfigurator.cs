@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;

@@ -92,7 +92,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 		protected override string GetGridColumnClientTemplate(string linkToEntity, string content,
 			PropertyPathInfo propertyPathInfo, string linkDataAttr, ViewColumnModifier modifier, Type propertyType)
 		{
-			if (propertyPathInfo == null) throw new ArgumentNullException(nameof(propertyPathInfo));
+			if (propertyPathInfo is null) throw new ArgumentNullException(nameof(propertyPathInfo));
 
 			if (!IsPictureProperty(propertyPathInfo))
 			{
@@ -126,7 +126,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 
 		protected override string GetRealEntityIdProperty(PropertyPathInfo propertyPathInfo)
 		{
-			if (propertyPathInfo == null) throw new ArgumentNullException(nameof(propertyPathInfo));
+			if (propertyPathInfo is null) throw new ArgumentNullException(nameof(propertyPathInfo));
 			// For the photo, the id placeholder is the photo field itself, so the picture link
 			// carries the picture value rather than the entity id.
 			return (IsPictureProperty(propertyPathInfo)) ? propertyPathInfo.PropertyPath_AsFieldName : base.GetRealEntityIdProperty(propertyPathInfo);
@@ -135,7 +135,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 		protected override string GetColumnServerTemplate(object template, PropertyPathInfo propertyPathInfo, Type propType)
 		{
 			if (template == null) throw new ArgumentNullException(nameof(template));
-			if (propertyPathInfo == null) throw new ArgumentNullException(nameof(propertyPathInfo));
+			if (propertyPathInfo is null) throw new ArgumentNullException(nameof(propertyPathInfo));
 			var columnField = propertyPathInfo.PropertyPath_AsFieldName;
 			// A template object without this field yields an empty cell rather than an exception.
 			if (template.GetType().GetField(columnField) == null) return string.Empty;
@@ -173,7 +173,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 		protected override Dictionary<string, object> GetHeaderHtmlAttributes(PropertyPathInfo propertyPathInfo, AggregateFunction aggregate,
 			string caption, Type propertyType = null, bool splitAmountFormattedColumn = false, bool localize = true)
 		{
-			if (propertyPathInfo == null) throw new ArgumentNullException(nameof(propertyPathInfo));
+			if (propertyPathInfo is null) throw new ArgumentNullException(nameof(propertyPathInfo));
 
 			string localizedName;
 			localizedName = (localize) ? LocalizationHelper.GetColumnCaption(typeof(BRADEREX.GeneralSetup.BL.Employee), propertyPathInfo, out var _, aggregate, caption) : caption;

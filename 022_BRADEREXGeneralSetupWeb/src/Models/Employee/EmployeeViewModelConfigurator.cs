@@ -135,13 +135,13 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
                 .SetPageToGroup(majorProperties, AdditionalInfoPage)
                 .SetPropertyOrder(currentIndex++)
                 .SetHiddenInput(!IsForInsert)
-                .SetDisabled();
+                .SetDisabled(true);
 
             Define(x => x.Entity.ModificationDateTime)
                 .SetPageToGroup(majorProperties, AdditionalInfoPage)
                 .SetPropertyOrder(currentIndex++)
                 .SetHiddenInput(!IsForInsert)
-                .SetDisabled();
+                .SetDisabled(true);
 
             var contactGroup = new PropertyGroup(() => SR.ContactName);
 
@@ -223,15 +223,15 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             // Column widths are counted in characters. Each column takes the next value of the
             // shared order counter, so phone columns follow the contact fields.
             DefineTableField(x => x.Entity.Contact.Phones, t => t.Main)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Main, currentIndex++, width:15, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Main, currentIndex++, width:15, widthType: WidthType.em, align: HorizontalAlignment.Center)
                 .SetGroup(phonesGroup);
 
             DefineTableField(x => x.Entity.Contact.Phones, t => t.Type)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Type, currentIndex++, width:45, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Type, currentIndex++, width:45, widthType: WidthType.em, align: HorizontalAlignment.Center)
                 .SetGroup(phonesGroup);
 
             DefineTableField(x => x.Entity.Contact.Phones, t => t.Phone)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Phone, currentIndex++, width:7, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Phone, currentIndex++, width:7, widthType: WidthType.em, align: HorizontalAlignment.Center)
                 .SetGroup(phonesGroup);
 
             // The phone table is placed on the contact-info tab after its columns are defined.
@@ -253,19 +253,19 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
                 .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete | TableCRUDRightsAttribute.CRUDRights.CanEdit);
 
             DefineTableField(x => x.Entity.Contact.NetAddresses, t => t.Main)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Main, currentIndex++, width:7, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Main, currentIndex++, width:7, widthType: WidthType.em, align: HorizontalAlignment.Center)
                 .SetGroup(netAddressesGroup);
 
             DefineTableField(x => x.Entity.Contact.NetAddresses, t => t.Type)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Type, currentIndex++, width:15, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Type, currentIndex++, width:15, widthType: WidthType.em, align: HorizontalAlignment.Center)
                 .SetGroup(netAddressesGroup);
 
             DefineTableField(x => x.Entity.Contact.NetAddresses, t => t.Address)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Address, currentIndex++, width:35, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Address, currentIndex++, width:35, widthType: WidthType.em, align: HorizontalAlignment.Center)
                 .SetGroup(netAddressesGroup);
 
             DefineTableField(x => x.Entity.Contact.NetAddresses, t => t.Comment)
-                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Comment, currentIndex++, width:38, widthType: WidthType.em, horizontalAlignment: HorizontalAlignment.Center)
+                .SetTableField(BRADEREX.GeneralSetup.BL.SR.Comment, currentIndex++, width:38, widthType: WidthType.em, align: HorizontalAlignment.Center)
                 .SetGroup(netAddressesGroup);
 
             Define(x => x.Entity.Contact.NetAddresses)
@@ -348,7 +348,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 
             // The thumbnail is shown but cannot be edited on this card.
             Define(x => x.Entity.Thumb)
-                .SetDisabled();
+                .SetDisabled(true);
 
             // Defines a relation collection on the relations tab in the given group, using the
             // ordered definition with responsive column 0.

@@ -27,7 +27,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration
         /// </summary>
         public static string GetPropertyPath(PropertyPathInfo propertyPath)
         {
-            if (propertyPath == null)
+            if (propertyPath is null)
             {
                 throw new ArgumentNullException(nameof(propertyPath));
             }
