@@ -66,7 +66,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 			}
 			catch (Exception e)
 			{
-				return this.PartialDialogView(message: BRADEREX.GeneralSetup.BL.SR.BnkFileStatement + " " + SR.PostingFailed + ": " + e.Message);
+				return this.PartialDialogView(dialogMessage: BRADEREX.GeneralSetup.BL.SR.BnkFileStatement + " " + SR.PostingFailed + ": " + e.Message);
 			}
 
 			return this.RedirectTo(redirect);
@@ -110,7 +110,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 			}
 			catch (Exception e)
 			{
-				return this.PartialDialogView(message: BRADEREX.GeneralSetup.BL.SR.BnkFileStatements + " " + SR.PostingFailed + ": " + e.Message);
+				return this.PartialDialogView(dialogMessage: BRADEREX.GeneralSetup.BL.SR.BnkFileStatements + " " + SR.PostingFailed + ": " + e.Message);
 			}
 			return this.RedirectTo(redirect);
 		}
@@ -157,7 +157,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 			}
 			catch (Exception e)
 			{
-				return this.PartialDialogView(message: BRADEREX.GeneralSetup.BL.SR.BnkFileStatement + " " + SR.UndoPostingFailed + ": " + e.Message);
+				return this.PartialDialogView(dialogMessage: BRADEREX.GeneralSetup.BL.SR.BnkFileStatement + " " + SR.UndoPostingFailed + ": " + e.Message);
 			}
 			return this.RedirectTo(redirect);
 		}

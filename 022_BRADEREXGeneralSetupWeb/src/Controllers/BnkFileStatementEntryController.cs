@@ -63,7 +63,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 			}
 			catch (Exception e)
 			{
-				return this.PartialDialogView(message: BRADEREX.GeneralSetup.BL.SR.BnkFileStatementEntry + " " + SR.PostingFailed + ": " + e.Message);
+				return this.PartialDialogView(dialogMessage: BRADEREX.GeneralSetup.BL.SR.BnkFileStatementEntry + " " + SR.PostingFailed + ": " + e.Message);
 			}
 
 			return this.RedirectTo(redirect);
@@ -113,7 +113,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 				catch (Exception e)
 				{
 					string message = BRADEREX.GeneralSetup.BL.SR.BnkFileStatementEntry + " " + SR.PostingFailed + ": " + e.Message;
-					return this.PartialDialogView(message: message);
+					return this.PartialDialogView(dialogMessage: message);
 				}
 			}
 			return this.RedirectTo(redirect);

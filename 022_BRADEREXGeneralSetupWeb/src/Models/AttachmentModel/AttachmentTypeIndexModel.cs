@@ -38,8 +38,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.AttachmentModel
 
             // Name filters on exact match and description on substring; both start empty and stay
             // outside the predefined view filter.
-            parametersFilter.AddFilter<AttachmentType, short>(entity => entity.Name, FilterOperator.Equal, string.Empty, false, false, fitsPredefinedViewFilter: false);
-            parametersFilter.AddFilter<AttachmentType, short>(entity => entity.Description, FilterOperator.Contains, string.Empty, false, false, fitsPredefinedViewFilter: false);
+            parametersFilter.AddFilter<AttachmentType, short>(entity => entity.Name, FilterOperator.Equal, string.Empty);
+            parametersFilter.AddFilter<AttachmentType, short>(entity => entity.Description, FilterOperator.Contains, string.Empty);
         }
     }
 }

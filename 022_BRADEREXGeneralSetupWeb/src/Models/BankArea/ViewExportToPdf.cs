@@ -31,11 +31,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             // The base class supplies the parameters; a null here fails fast rather than producing
             // an empty view.
             if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
-            parametersView.AddGrouping<BnkFileStatementEntry,long>(x => x.ParentStatement.Company.Code, false, GeneralSetup.BL.SR.Company);
-            parametersView.AddGrouping<BnkFileStatementEntry,long>(x => x.ParentStatement.IBANAccountId, false, GeneralSetup.BL.SR.Iban);
+            parametersView.AddGrouping<BnkFileStatementEntry,long>(x => x.ParentStatement.Company.Code, GeneralSetup.BL.SR.Company);
+            parametersView.AddGrouping<BnkFileStatementEntry,long>(x => x.ParentStatement.IBANAccountId, GeneralSetup.BL.SR.Iban);
             // Grouping by statement Id rather than by any display field keeps two statements with
             // equal values in separate groups.
-            parametersView.AddGrouping<BnkFileStatementEntry,long>(x => x.ParentStatement.Id, false, GeneralSetup.BL.SR.BnkFileStatement);
+            parametersView.AddGrouping<BnkFileStatementEntry,long>(x => x.ParentStatement.Id, GeneralSetup.BL.SR.BnkFileStatement);
 
             // If the config passed in is not a BnkFileStatementEntryConfig, the cast yields null
             // and AddCalcColumn receives null.

@@ -39,14 +39,14 @@ namespace BRADEREX.GeneralSetup.Web.Models.CounterParty
             // the first AddColumn call.
             if (parametersView == null)
                 throw new ArgumentNullException(nameof (parametersView));
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Code), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Description), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Notes), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Code));
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Description));
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Notes));
             // Country is added twice, once by Id and once by Description. The grid can then both
             // filter by key and show a readable name.
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Country.Id), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Country.Description), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.NonResident), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Country.Id));
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Country.Description));
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.NonResident));
             parametersView.AddSorting<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Code));
         }
 
@@ -58,10 +58,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.CounterParty
         {
             if (parametersView == null)
                 throw new ArgumentNullException(nameof (parametersView));
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Code), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Description), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Country.Id), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.NonResident), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Code));
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Description));
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Country.Id));
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.NonResident));
             parametersView.AddSorting<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Code));
         }
 
@@ -73,8 +73,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.CounterParty
         {
             if (parametersFilter == null)
                 throw new ArgumentNullException(nameof (parametersFilter));
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Code), MiroLin.BL.FilterOperator.Contains, string.Empty, false, false, false, false, (string) null, false);
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Description), MiroLin.BL.FilterOperator.Like, string.Empty, false, false, false, false, (string) null, false);
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Code), MiroLin.BL.FilterOperator.Contains, string.Empty);
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.CounterParty, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.CounterParty, object>>) (entity => entity.Description), MiroLin.BL.FilterOperator.Like, string.Empty);
         }
     }
 }

@@ -137,7 +137,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate
             parametersView.AddCalcColumn(currencyRateFileConfig, t => t.AvgRate, calcColumnGroupAggregateType: ColumnAggregateType.Average, calcColumnGroupAggregateDisplay: ColumnAggregateDisplay.None);
 
 
-            parametersView.AddGrouping<CurrencyRate, int>(t => t.QuotationPlace.Code, false, "QP");
+            parametersView.AddGrouping<CurrencyRate, int>(t => t.QuotationPlace.Code, "QP");
         }
     }
 }

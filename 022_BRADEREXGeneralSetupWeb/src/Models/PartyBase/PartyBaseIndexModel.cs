@@ -24,8 +24,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.PartyBase
         {
             if (parametersView == null)
                 throw new ArgumentNullException(nameof (parametersView));
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Code), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Description), (string) null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Code));
+            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Description));
         }
 
         /// <summary>
@@ -36,8 +36,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.PartyBase
         {
             if (parametersFilter == null)
                 throw new ArgumentNullException(nameof (parametersFilter));
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Code), MiroLin.BL.FilterOperator.Contains, string.Empty, false, false, false, false, (string) null, false);
-            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Description), MiroLin.BL.FilterOperator.Like, string.Empty, false, false, false, false, (string) null, false);
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Code), MiroLin.BL.FilterOperator.Contains, string.Empty);
+            parametersFilter.AddFilter<BRADEREX.GeneralSetup.BL.PartyBase, int>((System.Linq.Expressions.Expression<Func<BRADEREX.GeneralSetup.BL.PartyBase, object>>) (entity => entity.Description), MiroLin.BL.FilterOperator.Like, string.Empty);
         }
     }
 }
