@@ -44,17 +44,17 @@ Write(Html.Kendo().Grid(Model.InterestRates)
         .Name("InterestRateBatchEditGrid")
         .Columns(columns =>
         {
-            columns.Bound(p => p.IndexRate.Code).Title(SR.Code);
-            columns.Bound(p => p.IndexRate.Basis).Title(SR.Basis);
-            columns.Bound(p => p.Date).Title(SR.Date)
+            columns.Bound(p => p.IndexRate.Code).Title(BRADEREX.GeneralSetup.BL.SR.Code);
+            columns.Bound(p => p.IndexRate.Basis).Title(BRADEREX.GeneralSetup.BL.SR.Basis);
+            columns.Bound(p => p.Date).Title(BRADEREX.GeneralSetup.BL.SR.Date)
                    .ClientTemplate(Model.GetColumnClientTemplate("Date", typeof(DateTime)));
-            columns.Bound(p => p.BorrowerNullable).Title(SR.Borrower)
+            columns.Bound(p => p.BorrowerNullable).Title(BRADEREX.GeneralSetup.BL.SR.Borrower)
                    .ClientTemplate(Model.GetColumnClientTemplate("BorrowerNullable", typeof(decimal)))
                    .EditorTemplateName("DecimalInline");
-            columns.Bound(p => p.LenderNullable).Title(SR.Lender)
+            columns.Bound(p => p.LenderNullable).Title(BRADEREX.GeneralSetup.BL.SR.Lender)
                    .ClientTemplate(Model.GetColumnClientTemplate("LenderNullable", typeof(decimal)))
                    .EditorTemplateName("DecimalInline");
-            columns.Bound(p => p.AverageNullable).Title(SR.Average)
+            columns.Bound(p => p.AverageNullable).Title(BRADEREX.GeneralSetup.BL.SR.Average)
                    .ClientTemplate(Model.GetColumnClientTemplate("AverageNullable", typeof(decimal)));
         })
         .ToolBar(toolbar =>

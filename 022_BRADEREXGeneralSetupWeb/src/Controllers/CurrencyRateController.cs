@@ -43,11 +43,11 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             // The client card script finds the dependent fields through these model paths, so they
             // must follow any rename of the view model properties.
             sb.Append("window.currencyRate.depPropPaths = window.currencyRate.depPropPaths || {};")
-              .Append("window.currencyRate.depPropPaths.quotationPlaceId = \"").Append(new PropertyPathFor<CurrencyRateVM, int>(e => e.QuotationPlace.Id).PropertyPathFromRoot).Append("\";")
-              .Append("window.currencyRate.depPropPaths.currenciesFromFilter = \"").Append(new PropertyPathFor<CurrencyRateVM, string>(e => e.CurrenciesFromFilter).PropertyPathFromRoot).Append("\";")
-              .Append("window.currencyRate.depPropPaths.currenciesToFilter= \"").Append(new PropertyPathFor<CurrencyRateVM, string>(e => e.CurrenciesToFilter).PropertyPathFromRoot).Append("\";")
-              .Append("window.currencyRate.depPropPaths.currencyFromId = \"").Append(new PropertyPathFor<CurrencyRateVM, string>(e => e.CurrFrom.Id).PropertyPathFromRoot).Append("\";")
-              .Append("window.currencyRate.depPropPaths.currencyToId = \"").Append(new PropertyPathFor<CurrencyRateVM, string>(e => e.CurrTo.Id).PropertyPathFromRoot).Append("\";");
+              .Append("window.currencyRate.depPropPaths.quotationPlaceId = \"").Append(PropertyPathInfo.New<CurrencyRateVM, int>(e => e.QuotationPlace.Id).PropertyPathFromRoot).Append("\";")
+              .Append("window.currencyRate.depPropPaths.currenciesFromFilter = \"").Append(PropertyPathInfo.New<CurrencyRateVM, string>(e => e.CurrenciesFromFilter).PropertyPathFromRoot).Append("\";")
+              .Append("window.currencyRate.depPropPaths.currenciesToFilter= \"").Append(PropertyPathInfo.New<CurrencyRateVM, string>(e => e.CurrenciesToFilter).PropertyPathFromRoot).Append("\";")
+              .Append("window.currencyRate.depPropPaths.currencyFromId = \"").Append(PropertyPathInfo.New<CurrencyRateVM, string>(e => e.CurrFrom.Id).PropertyPathFromRoot).Append("\";")
+              .Append("window.currencyRate.depPropPaths.currencyToId = \"").Append(PropertyPathInfo.New<CurrencyRateVM, string>(e => e.CurrTo.Id).PropertyPathFromRoot).Append("\";");
 
             // The route is written with a leading slash so the client resolves it from the site
             // root.

@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using System;
@@ -14,7 +15,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Components
 
             // Both identifier fields share this one group instance, so they render together on the
             // card; the null and boolean arguments follow the constructor's positional order.
-            CardGenerationManagement.PropertyGroup hyperLinkPropertyGroup = new CardGenerationManagement.PropertyGroup(null, false, string.Empty, true, true, true, null);
+            PropertyGroup hyperLinkPropertyGroup = new PropertyGroup(null, false, string.Empty, true, true, true, null);
 
             // Starts at zero so Type is ordered first and IdentifierCode second; the pre-increment
             // gives the next slot.

@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
@@ -19,11 +20,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.Country
 
             // The page group and the page both use index 0 and the flag true; every field below is
             // attached to these two.
-            var pageGroup = new CardGenerationManagement.PageGroup(0, true);
-            var page = new CardGenerationManagement.Page(() => ALRIMEX.Web.Main.SR.GeneralInformation, 0, true);
+            var pageGroup = new PageGroup(0, true);
+            var page = new Page(() => ALRIMEX.Web.Main.SR.GeneralInformation, 0, true);
 
             var order = 0;
-            var group = new CardGenerationManagement.PropertyGroup();
+            var group = new PropertyGroup();
 
             Define(entity => entity.Entity.Id).SetPropertyOrder(order).SetGroup(group).SetPageToGroup(pageGroup, page);
             Define(entity => entity.Entity.Description).SetPropertyOrder(order++).SetGroup(group).SetPageToGroup(pageGroup, page);

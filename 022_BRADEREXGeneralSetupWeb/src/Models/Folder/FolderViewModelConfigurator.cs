@@ -1,5 +1,6 @@
 namespace BRADEREX.GeneralSetup.Web.Models.Folder
 {
+    using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
     using BRADEREX.GeneralSetup.BL;
     using MiroLin.BL;
     using MiroLin.Web.ViewModelConfiguration;
@@ -13,7 +14,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Folder
         protected override void InitializeCustomDisplay()
         {
             base.InitializeCustomDisplay();
-            var defaultGroup = new CardGenerationManagement.PropertyGroup(() => string.Empty, false, string.Empty);
+            var defaultGroup = new PropertyGroup(() => string.Empty, false, string.Empty);
             // Order starts at 0 for Id, and each later field takes the next value through the
             // pre-increment.
             int currentOrder = 0;

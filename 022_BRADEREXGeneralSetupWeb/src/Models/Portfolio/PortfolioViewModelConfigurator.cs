@@ -1,5 +1,6 @@
 namespace BRADEREX.GeneralSetup.Web.Models.Portfolio
 {
+    using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
     using BRADEREX.GeneralSetup.BL;
     using MiroLin.BL;
     using MiroLin.Web.ViewModelConfiguration;
@@ -14,7 +15,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Portfolio
         protected override void InitializeCustomDisplay()
         {
             base.InitializeCustomDisplay();
-            var defaultGroup = new CardGenerationManagement.PropertyGroup(() => string.Empty, false, string.Empty);
+            var defaultGroup = new PropertyGroup(() => string.Empty, false, string.Empty);
             // Id takes order 0 and Description takes 1 through the pre-increment.
             int currentOrder = 0;
 

@@ -340,6 +340,7 @@ namespace ALRIMEX.Web.Main {
             public const string View = "View";
             public const string ViewName = "ViewName";
             public const string ViewRevisionDetails = "ViewRevisionDetails";
+            public const string GeneralInformation = "GeneralInformation";
             public const string VouncherNB = "VouncherNB";
             public const string Warnings = "Warnings";
             public const string WeatherWidgetHandlerDescription = "WeatherWidgetHandlerDescription";
@@ -691,6 +692,7 @@ namespace ALRIMEX.Web.Main {
         public static string View => Keys_SR.GetString("View");
         public static string ViewName => Keys_SR.GetString("ViewName");
         public static string ViewRevisionDetails => Keys_SR.GetString("ViewRevisionDetails");
+        public static string GeneralInformation => Keys_SR.GetString("GeneralInformation");
         public static string VouncherNB => Keys_SR.GetString("VouncherNB");
         public static string Warnings => Keys_SR.GetString("Warnings");
         public static string WeatherWidgetHandlerDescription => Keys_SR.GetString("WeatherWidgetHandlerDescription");
