@@ -59,7 +59,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 
 			Define(e => e.Entity.AccOwner)
 				.SetGroup(generalPropertyGroup)
-				.SetLookupDisplayProperty(e => e.Description, e => e.Code);
+				.SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Company>(e => e.Description, e => e.Code);
 
 			Define(e => e.Entity.AccOwnerType)
 				.SetToSkip();
@@ -172,10 +172,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 					x => x.Contact.Person.Last);
 
 			Define(e => e.Entity.Currency)
-				.SetLookupDisplayProperty(x => x.Id);
+				.SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(x => x.Id);
 
 			Define(e => e.Entity.Branch)
-				.SetLookupDisplayProperty(x => x.Description, x => x.Code);
+				.SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.BankBranch>(x => x.Description, x => x.Code);
 		}
 	}
 }

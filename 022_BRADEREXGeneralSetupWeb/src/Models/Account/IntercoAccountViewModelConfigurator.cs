@@ -44,7 +44,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
                 .SetGroup(cardProperties)
                 .SetPropertyOrder(++orderForProperties)
                 .SetPageToGroup(generalPage, generalInfoPage)
-                .SetLookupDisplayProperty(e => e.Description, e => e.Code);
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Company>(e => e.Description, e => e.Code);
 
             this.Define(e => e.Entity.Code)
                 .SetPropertyOrder(++orderForProperties)

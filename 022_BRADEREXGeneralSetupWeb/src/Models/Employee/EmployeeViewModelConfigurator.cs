@@ -105,14 +105,14 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
                 .SetPageToGroup(majorProperties, generalInfo);
 
             Define(x => x.Entity.UserLogin)
-                .SetLookupDisplayProperty(x => x.Description, x => x.Code)
+                .SetLookupDisplayProperty<MiroLin.Tech.BL.Users.User>(x => x.Description, x => x.Code)
                 .SetPropertyOrder(currentIndex++)
                 .SetGroup(mainGroup)
                 .SetResponsiveColumnSettingOrder(1)
                 .SetPageToGroup(majorProperties, generalInfo);
 
             Define(x => x.Entity.AccOwner)
-                .SetLookupDisplayProperty(x => x.Description, x => x.Code)
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Company>(x => x.Description, x => x.Code)
                 .SetPropertyOrder(currentIndex++)
                 .SetGroup(mainGroup)
                 .SetResponsiveColumnSettingOrder(0)

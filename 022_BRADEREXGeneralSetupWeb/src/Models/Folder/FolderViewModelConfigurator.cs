@@ -34,7 +34,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Folder
             Define(e => e.Entity.Company)
                 .SetPropertyOrder(++currentOrder)
                 .SetGroup(defaultGroup)
-                .SetLookupDisplayProperty(x => x.Code);
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Company>(x => x.Code);
             // Counterparty choices are filtered by the selected company: the folder's Company.Id
             // is matched against the party's Id.
             Define(e => e.Entity.Counterparty)

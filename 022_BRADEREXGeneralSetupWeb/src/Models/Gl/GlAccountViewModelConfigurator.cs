@@ -39,7 +39,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Gl
 
             // ReSharper disable once SuggestBaseTypeForParameter
 
-            SetOrderAndGroup(this.Define(e => e.Entity.AccOwner)).SetLookupDisplayProperty(
+            SetOrderAndGroup(this.Define(e => e.Entity.AccOwner)).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Company>(
                     e => e.Description,
                     e => e.Code).SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Company);
 
@@ -51,7 +51,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Gl
             SetOrderAndGroup(this.Define(e => e.Entity.Notes)).SetKendoEditor();
 
             // ReSharper disable once SuggestBaseTypeForParameter
-            SetOrderAndGroup(this.Define(e => e.Entity.Currency)).SetLookupDisplayProperty(e => e.Id)
+            SetOrderAndGroup(this.Define(e => e.Entity.Currency)).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(e => e.Id)
                 .SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Currency);
 
             // The audit timestamps go on the additional-info page and are always disabled. They
