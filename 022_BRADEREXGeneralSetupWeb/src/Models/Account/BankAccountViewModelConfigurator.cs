@@ -48,7 +48,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			var order = 0;
 			var generalInfoPage = new Page(() => SR.GeneralInfo);
 
-			var generalPropertyGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.General, new TableLayoutBuilder(layout: new PropertiesLayoutBuilder()), string.Empty);
+			var generalPropertyGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.General, new TableLayoutBuilder(propertiesLayoutBuilder: new PropertiesLayoutBuilder()), string.Empty);
 
 			// AccOwner is defined twice; this first call fixes its order and page, the next adds
 			// the lookup text.
@@ -92,7 +92,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 				.SetPageToGroup(mainPG, generalInfoPage)
 				.SetGroup(generalPropertyGroup);
 
-			var branchGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.BranchInfo, new TableLayoutBuilder(layout: new PropertiesLayoutBuilder()), string.Empty);
+			var branchGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.BranchInfo, new TableLayoutBuilder(propertiesLayoutBuilder: new PropertiesLayoutBuilder()), string.Empty);
 
 			Define(e => e.Entity.Branch)
 				.SetPropertyOrder(++order)
@@ -141,7 +141,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			var additionalInfoPage = new Page(() => BRADEREX.GeneralSetup.Web.SR.AdditionalInfo, 2, false);
 
 			// Add special group for LockState
-			var lockStateGroup = new PropertyGroup(layout: new ResponsiveGridLayoutBuilder(true));
+			var lockStateGroup = new PropertyGroup(null, layoutBuilder: new ResponsiveGridLayoutBuilder(true));
 
 			// The lock state is placed on the additional info page only when the debug elements
 			// setting is on; otherwise it stays a hidden input so its value still posts back with

@@ -125,7 +125,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
                 .SetPageToGroup(mainPage, gIdentifiers);
 
             var gAdditionalInfo = new Page(() => SR.AdditionalInfo, 2, false);
-            var gDataGroup = new PropertyGroup(layout: new ResponsiveGridLayoutBuilder());
+            var gDataGroup = new PropertyGroup(null, layoutBuilder: new ResponsiveGridLayoutBuilder());
 
             // LockState is editable on the card only when the debug setting is on; otherwise it is
             // kept as a hidden input.

@@ -103,7 +103,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 
             //Additional Info page
             var pageAdditionalInfo = new Page(() => SR.AdditionalInfo, 2, false);
-            var commentInfoGroup = new PropertyGroup(generalLayout: new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.ResponsiveGridLayoutBuilder());
+            var commentInfoGroup = new PropertyGroup(null, layoutBuilder: new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.ResponsiveGridLayoutBuilder());
             // The debug setting is read from the container each time the display is configured.
             // When it is on, the lock state shows on the Additional Info page with a debug-only
             // caption. When it is off, the field stays a hidden input so its value still posts

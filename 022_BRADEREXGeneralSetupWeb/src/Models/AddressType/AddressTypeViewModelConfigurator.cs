@@ -25,7 +25,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.AddressType
             int order = 0;
 
             // Holds the three fields together under an empty caption.
-            var notDefaultGroup = new PropertyGroup(caption: string.Empty);
+            var notDefaultGroup = new PropertyGroup();
 GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Code),  order), notDefaultGroup);
 // Post-increment passes 0 here and then sets order to 1, so Code and Description both get 0 and
 // CanBeMultiple gets 1.

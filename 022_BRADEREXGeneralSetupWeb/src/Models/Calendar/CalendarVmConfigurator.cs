@@ -113,7 +113,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
              .SetPropertyOrder(++order)
              .SetGroup(g2);
 
-            var g3 = new PropertyGroup(layoutConfig: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(),
+            var g3 = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(),
                 responsiveColumnSettingses: responsiveColumnSettingses1),
                 helpText: string.Empty,
                 returnBoolIfDisplayed: false,

@@ -96,7 +96,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 
             // The main group uses an ordered two-by-two table. The responsive column orders 0, 1,
             // 0, 1 on Code, UserLogin, AccOwner and Position place them as two pairs side by side.
-            var mainGroup = new PropertyGroup(layoutBuilder: new TableLayoutBuilder(isOrdered:true, columnCount: 2, rowCount: 2), cssClass: string.Empty, showGroupName: true);
+            var mainGroup = new PropertyGroup(null, layoutBuilder: new TableLayoutBuilder(isOrdered:true, columnCount: 2, rowCount: 2), panelCustomClass: string.Empty, showGroupName: true);
 
             Define(x => x.Entity.Code)
                 .SetPropertyOrder(currentIndex)
@@ -288,9 +288,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 
             // relationGroup carries the Managers caption. It holds both the EmployeeRelations
             // property and the Managers table.
-            var relationGroup = new PropertyGroup(() => SR.Managers, layoutBuilder: new FullResponsiveGridLayoutBuilder(), cssClass: string.Empty);
+            var relationGroup = new PropertyGroup(() => SR.Managers, layoutBuilder: new FullResponsiveGridLayoutBuilder(), panelCustomClass: string.Empty);
             // Manager columns are laid out by this group using the per-column settings above.
-            var managersChildGroup = new PropertyGroup(layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null, fiveColumnSettings), cssClass: string.Empty);
+            var managersChildGroup = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null, fiveColumnSettings), panelCustomClass: string.Empty);
 
             // The relation tables number their columns separately from the main counter, starting
             // at 0.
@@ -319,10 +319,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             DefineManagerField(x => x.Id, majorProperties, relationsTab, column)
                 .SetHiddenInput(false);
 
-            var subordinatesChildGroup1 = new PropertyGroup(() => SR.Subordinates, layoutBuilder: new FullResponsiveGridLayoutBuilder(), cssClass: string.Empty);
+            var subordinatesChildGroup1 = new PropertyGroup(() => SR.Subordinates, layoutBuilder: new FullResponsiveGridLayoutBuilder(), panelCustomClass: string.Empty);
             // Subordinate columns get their own group with the same layout as the manager columns.
             // The child fields are kept apart from the Managers table.
-            var subordinatesChildGroup = new PropertyGroup(layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null, fiveColumnSettings), cssClass: string.Empty);
+            var subordinatesChildGroup = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null, fiveColumnSettings), panelCustomClass: string.Empty);
 
             // The column counter is reset so subordinate columns start again at position 0.
             column = 0;
