@@ -18,7 +18,6 @@ using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Extensions;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
-using ALRIMEX.Web.Main.ViewModelConfiguration;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 using Castle.MicroKernel.SubSystems.Configuration;

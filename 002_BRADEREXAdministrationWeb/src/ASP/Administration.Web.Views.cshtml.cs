@@ -40,7 +40,6 @@ namespace ASP
     #line default
     #line hidden
     using System.Web.WebPages.Html;
-    using RazorGenerator.Templating;
     using System.Web.WebPages;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -13,7 +13,6 @@ namespace ASP
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;
-    using MiroLin.Web.ViewModelConfiguration.Grid;
     using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
     
     #line 1 "..\..\Views\Administration\UserRole\UserRoleCard.cshtml"
@@ -21,7 +20,6 @@ namespace ASP
     
     #line default
     #line hidden
-    using ALRIMEX.Web.Main.ViewModelConfiguration.AttributeType;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Administration/UserRole/UserRoleCard.cshtml")]

@@ -5,7 +5,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tools;
-using MiroLin.Web.Utilities;
 using BRADEREX.Administration.Web.Models.ImportStatusPortlet;
 
 namespace BRADEREX.Administration.Web.AutomapperConfigs

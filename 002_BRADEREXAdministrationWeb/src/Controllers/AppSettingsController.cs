@@ -4,8 +4,6 @@ namespace BRADEREX.Administration.Web.Controllers
     using MiroLin.BL.EntityUsage;
     using MiroLin.Web.Controllers;
     using MiroLin.Web.Modularity;
-    using ALRIMEX.Web.Main.Filters;
-    using ALRIMEX.Web.Main.Helpers;
 
     /// <summary>
     /// Контроллер настроек

@@ -1,7 +1,6 @@
 using System;
 using System.Web.Mvc;
 using BRADEREX.Administration.Web.Models.User;
-using BRADEREX.Administration.Web.ViewModelConfigurations.User;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.DateAndTime;
@@ -14,7 +13,6 @@ using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.ViewModelConfiguration;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Filters.Menu;
 using ALRIMEX.Web.Main.Models.TaskModel;
 using MiroLin.Tech.BL.EntityTree;
 

@@ -7,7 +7,6 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.Modularity;
-using MiroLin.Web.Security;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using System.Linq;
 using System.Linq.Expressions;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MiroLin.BL;
-using MiroLin.BL.EagerFetching;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.ExportImport.Excel;

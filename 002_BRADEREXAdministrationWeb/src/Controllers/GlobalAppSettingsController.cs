@@ -23,7 +23,6 @@ using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Models;
-using MiroLin.Web.TreeView;
 using ALRIMEX.Web.Main;
 using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Localization;

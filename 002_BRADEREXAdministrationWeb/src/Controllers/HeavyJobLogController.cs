@@ -6,7 +6,6 @@ using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Web;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.GridModel.Spreadsheet;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 #endregion
 

@@ -64,9 +64,9 @@ namespace BRADEREX.Administration.Web.Controllers
       AddColumn(RUN_COUNT, () => SR.RunCount, GridBuilder.InfoColumn(t => t.RunCount).Done());
       AddColumn(STATE, () => SR.State, GridBuilder.InfoColumn(t => t.State).Done());
       // The user columns take their captions from the shared resource class, not the local one.
-      AddColumn(USER_CODE, () => Core.Tech.BL.SR.UserCode, GridBuilder.InfoColumn(t => t.UserCode).Done());
-      AddColumn(USER_DESCRIPTION, () => Core.Tech.BL.SR.UserDescription, GridBuilder.InfoColumn(t => t.UserDescription).Done());
-      AddColumn(USER_NAME, () => Core.Tech.BL.SR.UserName, GridBuilder.InfoColumn(t => t.UserName).Done());
+      AddColumn(USER_CODE, () => MiroLin.Tech.BL.SR.UserCode, GridBuilder.InfoColumn(t => t.UserCode).Done());
+      AddColumn(USER_DESCRIPTION, () => MiroLin.Tech.BL.SR.UserDescription, GridBuilder.InfoColumn(t => t.UserDescription).Done());
+      AddColumn(USER_NAME, () => MiroLin.Tech.BL.SR.UserName, GridBuilder.InfoColumn(t => t.UserName).Done());
       AddColumn(JOB_NAME, () => SR.JobName, GridBuilder.InfoColumn(t => t.JobName).Done());
       AddColumn(JOB_ENTITY, () => SR.JobEntity, GridBuilder.InfoColumn(t => t.JobEntity).Done());
     }

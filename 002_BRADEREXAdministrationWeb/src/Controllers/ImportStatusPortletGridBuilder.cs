@@ -4,9 +4,7 @@ using System.Linq.Expressions;
 using System.Web;
 using System.Web.Mvc;
 using MiroLin.Tech.BL.Dashboards;
-using ALRIMEX.Web.Main.Filters;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
-using ALRIMEX.Web.Main.Services.ControllerHelpers;
 
 namespace BRADEREX.Administration.Web.Controllers {
 	/// <summary>

@@ -15,7 +15,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Attachments;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.Commands;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Logging.UserActivity;
 using MiroLin.Tools;
@@ -28,7 +27,6 @@ using MiroLin.Web.Logging;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.Modularity;
-using MiroLin.Web.Routing;
 using ALRIMEX.Web.Main;
 using ALRIMEX.Web.Main.Controllers.EditController;
 

@@ -15,7 +15,6 @@ using MiroLin.Web.Logging;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.Modularity;
-using MiroLin.Web.ResultMessage;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using System;
 using System.Collections.Generic;

@@ -5,14 +5,12 @@ using BRADEREX.Administration.Web.Models.ExportImport;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Modularity;
-using MiroLin.Tech.BL.Attributes;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Web;
 using MiroLin.Web.Controllers.AttachmentController;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Modularity.GridActions;
 using ALRIMEX.Web.Main.Controllers.EditController;
 
 namespace BRADEREX.Administration.Web.Controllers;

@@ -5,19 +5,12 @@ using System.Web.Mvc;
 using BRADEREX.Administration.Web.Models.ReportExecutionResult;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ObjectsUsageDetection;
-using MiroLin.Tech.BL.QueryBuilding;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Web.Controllers.AttachmentController;
-using MiroLin.Web.Helpers;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.GridModels;
-using MiroLin.Web.Models.ViewModels;
-using MiroLin.Web.Modularity.GridActions;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Helpers.Model;
 
 namespace BRADEREX.Administration.Web.Controllers;
 

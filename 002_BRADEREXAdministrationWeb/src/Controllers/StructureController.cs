@@ -1,14 +1,11 @@
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Condition;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Tech.BL.ExportImport.Rejects;
 using MiroLin.Tech.BL.XEye;
-using MiroLin.Web.Localization;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Controllers.Filters;
 using ALRIMEX.Web.Main.Localization;
 using System;
 using System.Collections.Generic;

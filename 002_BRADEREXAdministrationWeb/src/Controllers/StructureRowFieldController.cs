@@ -5,7 +5,6 @@ namespace BRADEREX.Administration.Web.Controllers
     using MiroLin.BL.Attributes;
     using MiroLin.BL.EntityUsage;
     using MiroLin.Tech.BL.ExportImport;
-    using MiroLin.Tech.BL.Search;
     using MiroLin.Tech.BL.Security.Rights;
     using MiroLin.Tools;
     using MiroLin.Web.Controllers;

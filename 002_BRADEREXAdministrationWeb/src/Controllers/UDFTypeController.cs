@@ -4,18 +4,12 @@ using BRADEREX.Administration.Web.Models.UDFType;
 
 using MiroLin.BL;
 using MiroLin.BL.UDF;
-using MiroLin.Common.Exceptions;
-using MiroLin.Projections.Parsing;
-using MiroLin.SnapsotMarkup;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 using MiroLin.Web;
-using MiroLin.Web.Controllers.ControllerHelpers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.GridModel;
-using MiroLin.Web.Models.GridModel.Columns;
 using ALRIMEX.Web.Main;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.FilterGridModel;

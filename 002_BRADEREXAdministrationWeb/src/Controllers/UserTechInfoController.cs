@@ -7,7 +7,6 @@ namespace BRADEREX.Administration.Web.Controllers
     using MiroLin.BL;
     using MiroLin.BL.Attributes;
     using MiroLin.BL.EntityUsage;
-    using MiroLin.Tech.BL.Search;
     using MiroLin.Tech.BL.Security.Rights;
     using MiroLin.Tech.BL.Users;
     using MiroLin.Tools;
@@ -15,7 +14,6 @@ namespace BRADEREX.Administration.Web.Controllers
     using MiroLin.Web.Models.CardModel;
     using MiroLin.Web.Modularity;
     using ALRIMEX.Web.Main.Controllers.EditController;
-    using ALRIMEX.Web.Main.Filters;
     using ALRIMEX.Web.Main.Models.ReadOnlyModel;
     using BRADEREX.Administration.Web.Models.User;
 

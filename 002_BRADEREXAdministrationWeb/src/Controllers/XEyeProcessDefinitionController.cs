@@ -8,8 +8,6 @@ using MiroLin.Web.Models.CardModel;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using System;
 using System.Web.Mvc;
-using MiroLin.Tech.BL.XEye.NotificationTemplateProviders.EmailProviders;
-using MiroLin.BL.TechPolicies;
 using MiroLin.Tools;
 
 namespace BRADEREX.Administration.Web.Controllers

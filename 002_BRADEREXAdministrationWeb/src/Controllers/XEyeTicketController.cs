@@ -1,4 +1,3 @@
-using BRADEREX.Administration.Web.Controllers.XEyeControllers;
 using BRADEREX.Administration.Web.Models.XEyeProcess;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tech.BL.XEye;

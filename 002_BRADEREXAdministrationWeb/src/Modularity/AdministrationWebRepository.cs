@@ -4,7 +4,6 @@ using System.Web.Mvc;
 using BRADEREX.Administration.Web;
 
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Web.Extensions.ModuleGui.ViewEngines;
 using MiroLin.Web.Modularity;
 
 namespace BRADEREX.Administration.Web.Modularity

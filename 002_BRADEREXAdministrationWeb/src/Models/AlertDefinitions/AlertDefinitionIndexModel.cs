@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using BRADEREX.Administration.Web.Resources;
 using JetBrains.Annotations;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Alerts;

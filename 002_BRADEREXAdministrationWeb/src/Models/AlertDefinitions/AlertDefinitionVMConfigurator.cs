@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using BRADEREX.Administration.Web.Resources;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Alerts;
 using MiroLin.Tech.BL.Condition;
@@ -8,7 +7,6 @@ using MiroLin.Tech.BL.Tickets;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Extenders.Enums;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;

@@ -5,7 +5,6 @@ using MiroLin.Tech.BL.Dashboards.BaseLogsPortlet;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
-using BRADEREX.Administration.Web.App_Code;
 using MiroLin.Tools;
 
 namespace BRADEREX.Administration.Web.Models.BaseLogsPortlet

@@ -1,5 +1,4 @@
 using BRADEREX.Administration.Web.Controllers;
-using MiroLin.Web.Controllers.RouteTools.Actions;
 using MiroLin.Web.Controllers.Tools;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
 namespace BRADEREX.Administration.Web.Models.BaseLogsPortlet

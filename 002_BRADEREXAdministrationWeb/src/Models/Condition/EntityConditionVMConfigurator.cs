@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using BRADEREX.Administration.BL.Services;
 using MiroLin.Web;
-using MiroLin.Web.Settings;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.Condition;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.Base;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
 using MiroLin.BL;

@@ -8,12 +8,9 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.BL;
 using MiroLin.Tools;
-using MiroLin.Web.Kendo.Models;
 using MiroLin.Web.ViewModelConfiguration;
-using ALRIMEX.Web.Main.Models.AbstractCrudModels;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Tech.BL.ExportImport;
-using ALRIMEX.Web.Main.HelperLogic.Breadcrumbs;
 using AutoMapper;
 
 namespace BRADEREX.Administration.Web.Models.ExportImport

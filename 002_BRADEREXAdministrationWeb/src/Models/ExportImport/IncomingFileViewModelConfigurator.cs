@@ -3,7 +3,6 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
     using System.Web.Mvc;
 
     using MiroLin.Tech.BL.Attachments;
-    using MiroLin.Tech.BL.Documents;
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.Tech.BL.ExportImport;
     using MiroLin.Tools;
@@ -13,7 +12,6 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 
     using BRADEREX.Administration.Web.Controllers;
-    using BRADEREX.Administration.Web.Models.ExportImport.Structure;
 
     /// <summary>
     /// Represents the view model configurator for the <see cref="IncomingFileViewModel"/>.

@@ -11,9 +11,7 @@ using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.Controllers.AttachmentController;
-using ALRIMEX.Web.Main.Controllers.Base;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.Tools;
 
 namespace BRADEREX.Administration.Web.Models.ExportImport
 {

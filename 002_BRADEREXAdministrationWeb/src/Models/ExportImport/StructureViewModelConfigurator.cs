@@ -1,34 +1,19 @@
 using MiroLin.BL;
-using MiroLin.Report.Interfaces;
-using MiroLin.Reporting;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Extenders.Kendo.Grid;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using System.Diagnostics.CodeAnalysis;
 using MiroLin.Tech.BL;
-using MiroLin.Web.Extenders.Controllers;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.EditModeManagement;
 using MiroLin.Web;
-using MiroLin.Web.ViewModelConfiguration.AccessRightsManagement;
 using System.Web.Mvc;
 using System.Web.Security;
-using MiroLin.ExportImport;
 using MiroLin.Tech.BL.Reporting;
-using MiroLin.BL.Api;
-using MiroLin.Tech.BL.Api;
-using MiroLin.BL.Api.Entities.Person;
-using MiroLin.BL.Api.Entities;
-using MiroLin.BL.Api.SharedEntities;
-using MiroLin.BL.Api.Entities.LK;
 using Structure = MiroLin.Tech.BL.ExportImport.Structure;
-using MiroLin.Tech.ApiRules.MVC;
-using MiroLin.Web.AttributesExtenders;
 
 namespace BRADEREX.Administration.Web.Models.ExportImport 
 {

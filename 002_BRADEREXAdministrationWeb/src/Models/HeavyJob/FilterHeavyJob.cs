@@ -4,9 +4,7 @@ using System;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.BL;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.Web.ViewModelConfiguration.ActionBuilders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
-using MiroLin.Web.ViewModelConfiguration.Presets;
 using MiroLin.BL.SlidingDate;
 
 namespace BRADEREX.Administration.Web.Models.HeavyJob

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
-using MiroLin.Product;
 using MiroLin.Web.Models;
-using ALRIMEX.Web.Main.Models.DataModel;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.Web.ViewModelConfiguration.ActionBuilders;
-using MiroLin.Web.ViewModelConfiguration.CalcFields;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.BL;
 

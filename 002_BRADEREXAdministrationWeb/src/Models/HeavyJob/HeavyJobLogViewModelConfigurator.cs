@@ -3,9 +3,7 @@ using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.Web.ViewModelConfiguration.ActionBuilders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
-using MiroLin.Web.ViewModelConfiguration.EntityActions;
 using System;
 
 namespace BRADEREX.Administration.Web.Models.HeavyJob

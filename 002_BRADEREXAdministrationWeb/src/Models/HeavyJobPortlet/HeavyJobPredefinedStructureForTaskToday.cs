@@ -1,4 +1,3 @@
-using MiroLin.Web.Metadata;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Tech.BL.Dashboards.HeavyJobPortlet;
 using MiroLin.Tech.BL.EntityProjectionSettings;
@@ -7,20 +6,13 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
-using MiroLin.CCTSO;
 using MiroLin.Web;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-using MiroLin.BL.ViewConfiguration;
-using MiroLin.Web.Controls;
 using MiroLin.Web.Models;
-using MiroLin.Tech.BL.References;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Tech.BL.Roles;
-using MiroLin.Web.ConfigurationTemplates;
 using MiroLin.Tech.BL.DateAndTime;
 using MiroLin.Tech.BL.Attachments;
 using MiroLin.BL;
-using MiroLin.BL.ViewConfiguration.Filter;
 using MiroLin.Tech.BL.BatchTasks;
 
 namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet

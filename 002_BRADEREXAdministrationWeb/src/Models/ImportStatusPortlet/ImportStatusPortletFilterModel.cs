@@ -6,16 +6,11 @@ using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tools;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.Web.ViewModelConfiguration.ActionBuilders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
-using MiroLin.Web.ViewModelConfiguration.Dashboards;
-using MiroLin.Web.ViewModelConfiguration.Users;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using MiroLin.BL.Localization.ResourcesAccessors;
-using MiroLin.Tech.BL.ExportImport.Metadata;
 using MiroLin.Tech.BL;
 using FastEnumUtility;
 

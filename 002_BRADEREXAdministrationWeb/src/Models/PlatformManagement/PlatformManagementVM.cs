@@ -1,10 +1,7 @@
-using MiroLin.Tech.BL.PlatformManagement;
 using MiroLin.BL;
 using MiroLin.Web.ViewModels;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.BL.WorkPatterns.Query;
 using MiroLin.BL.Localization;
-using MiroLin.BL.WorkerWindsor;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;

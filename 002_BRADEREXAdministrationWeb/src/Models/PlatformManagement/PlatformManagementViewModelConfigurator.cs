@@ -6,8 +6,6 @@ using BRADEREX.Administration.Web.Controllers;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Config;
-using MiroLin.Tech.BL.DsignService;
-using MiroLin.Tech.BL.PlatformManagement;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Web.Controllers.Tools;

@@ -41,43 +41,43 @@ namespace BRADEREX.Administration.Web.Models.Scheduler
             ResponsiveColumnSettings[] rules = { new ResponsiveColumnSettings(
                 new ColumnBootstrap(BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)) };
 
-            PropertyGroup ruleGrp = new PropertyGroup(() => Core.Tech.BL.SR.Schedule, rules);
+            PropertyGroup ruleGrp = new PropertyGroup(() => MiroLin.Tech.BL.SR.Schedule, rules);
 			// Rendered by the "CutOfTimeScheduler" template; the label is suppressed and the group
 			// spans twelve columns at every breakpoint.
 			Define(e => e.Entity.KendoSchedulerInput).SetPropertyOrder(++propertyOrder).SetGroup(ruleGrp).SetResponsiveColumnSettingOrder(0).SetDataType("CutOfTimeScheduler").SetLabelSupress(true, false);
 
-		    PropertyGroup conditionGrp = new PropertyGroup(() => Core.Tech.BL.SR.Rules);
+		    PropertyGroup conditionGrp = new PropertyGroup(() => MiroLin.Tech.BL.SR.Rules);
 		    // DateConditions is both the table editor itself and the parent of every column
 		    // defined below; all of them share conditionGrp.
 		    Define(e => e.Entity.DateConditions).SetCustomType(CustomType.TableEditor).SetGroup(conditionGrp).SetPropertyOrder(++propertyOrder).SetTableCRUDRights();
 
 
-		    Define(e => e.Entity.DateConditions).DefineTableField(r => r.Title).SetTableField(Core.Tech.BL.SR.Title, ++propertyOrder, null, 30, WidthType.ByEqual, null, null, null, null, "required: true").SetGroup(conditionGrp);
-			Define(e => e.Entity.DateConditions).DefineTableField(r => r.Description).SetTableField(Core.Tech.BL.SR.Description, ++propertyOrder, widthPlc: 30, widthType: WidthType.ByEqual).SetGroup(conditionGrp);
-			Define(e => e.Entity.DateConditions).DefineTableField(r => r.Formula).SetTableField(Core.BL.SR.Formula, ++propertyOrder, null, 25, WidthType.ByEqual, null, DetailFieldType.Formula, null, null, "required: true").SetGroup(conditionGrp);
+		    Define(e => e.Entity.DateConditions).DefineTableField(r => r.Title).SetTableField(MiroLin.Tech.BL.SR.Title, ++propertyOrder, null, 30, WidthType.ByEqual, null, null, null, null, "required: true").SetGroup(conditionGrp);
+			Define(e => e.Entity.DateConditions).DefineTableField(r => r.Description).SetTableField(MiroLin.Tech.BL.SR.Description, ++propertyOrder, widthPlc: 30, widthType: WidthType.ByEqual).SetGroup(conditionGrp);
+			Define(e => e.Entity.DateConditions).DefineTableField(r => r.Formula).SetTableField(MiroLin.BL.SR.Formula, ++propertyOrder, null, 25, WidthType.ByEqual, null, DetailFieldType.Formula, null, null, "required: true").SetGroup(conditionGrp);
             
             // The dateFromTo rule lives only on FromDate, which carries the "from less than to"
             // message; ToDate carries the reverse message. Both default to today with the time
             // cleared.
-            Define(e => e.Entity.DateConditions).DefineTableField(r => r.DatePeriod.FromDate).SetTableField(Core.Web.SR.From, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.DateTime, null, null,
-                    "dateFromTo: braderex.moduleData['braderex.schedule'].instance.dateFromTo", null, "new Date().clearTime()", null, null, false, () => Core.Tech.BL.SR.FromDateLessThanToErrMsg)
+            Define(e => e.Entity.DateConditions).DefineTableField(r => r.DatePeriod.FromDate).SetTableField(MiroLin.Web.SR.From, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.DateTime, null, null,
+                    "dateFromTo: braderex.moduleData['braderex.schedule'].instance.dateFromTo", null, "new Date().clearTime()", null, null, false, () => MiroLin.Tech.BL.SR.FromDateLessThanToErrMsg)
                 .SetGroup(conditionGrp);
 
             // Time columns sit between the two date columns, so the displayed order is From date,
             // From time, To time, To date.
-            Define(e => e.Entity.DateConditions).DefineTableField(r => r.TimePeriod.FromTime).SetTableField(Core.Web.SR.From, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.Time, null, null,
-                    "timeFromTo: braderex.moduleData['braderex.schedule'].instance.timeFromTo", null, "new Date().clearTime()", null, null, false, () => Core.Tech.BL.SR.FromTimeLessThanToErrMsg)
+            Define(e => e.Entity.DateConditions).DefineTableField(r => r.TimePeriod.FromTime).SetTableField(MiroLin.Web.SR.From, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.Time, null, null,
+                    "timeFromTo: braderex.moduleData['braderex.schedule'].instance.timeFromTo", null, "new Date().clearTime()", null, null, false, () => MiroLin.Tech.BL.SR.FromTimeLessThanToErrMsg)
                 .SetGroup(conditionGrp);
-            Define(e => e.Entity.DateConditions).DefineTableField(r => r.TimePeriod.ToTime).SetTableField(Core.Web.SR.To, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.Time, null, null,
-                    null, null, "new Date().clearTime()", null, null, false, () => Core.Tech.BL.SR.FromTimeGreaterThenToErrMsg)
+            Define(e => e.Entity.DateConditions).DefineTableField(r => r.TimePeriod.ToTime).SetTableField(MiroLin.Web.SR.To, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.Time, null, null,
+                    null, null, "new Date().clearTime()", null, null, false, () => MiroLin.Tech.BL.SR.FromTimeGreaterThenToErrMsg)
                 .SetGroup(conditionGrp);
 
-            Define(e => e.Entity.DateConditions).DefineTableField(r => r.DatePeriod.ToDate).SetTableField(Core.Web.SR.To, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.DateTime, null, null,
-                    null, null, "new Date().clearTime()", null, null, false, () => Core.Tech.BL.SR.FromDateGreaterThenToErrMsg)
+            Define(e => e.Entity.DateConditions).DefineTableField(r => r.DatePeriod.ToDate).SetTableField(MiroLin.Web.SR.To, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.DateTime, null, null,
+                    null, null, "new Date().clearTime()", null, null, false, () => MiroLin.Tech.BL.SR.FromDateGreaterThenToErrMsg)
                 .SetGroup(conditionGrp);
 
             // New rows start as allowed.
-            Define(e => e.Entity.DateConditions).DefineTableField(r => r.IsActivated).SetTableField(Core.Tech.BL.SR.IsAllowed, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.Boolean, null, null,
+            Define(e => e.Entity.DateConditions).DefineTableField(r => r.IsActivated).SetTableField(MiroLin.Tech.BL.SR.IsAllowed, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.Boolean, null, null,
                     null, null, "true").SetGroup(conditionGrp);
 
 

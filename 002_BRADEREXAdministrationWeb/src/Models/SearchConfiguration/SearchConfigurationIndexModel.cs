@@ -1,8 +1,6 @@
 using MiroLin.BL;
-using MiroLin.BL.Spec;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.FullText;
-using MiroLin.Web.Models.ActionPanels;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.ViewModelConfiguration;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;

@@ -1,14 +1,11 @@
 using MiroLin.BL;
-using MiroLin.BL.Spec;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.ActionPanels;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using ALRIMEX.Web.Main.Models.ActionPanels;
 using System;
 using System.Collections.Generic;
 using SR = ALRIMEX.Web.Main.SR;

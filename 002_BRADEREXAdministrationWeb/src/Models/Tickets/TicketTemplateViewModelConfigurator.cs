@@ -1,11 +1,8 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
-using BRADEREX.Administration.Web.Controllers.Common;
-using BRADEREX.Administration.Web.Models.Common;
 using MiroLin.BL;
 using MiroLin.BL.XEye;
-using MiroLin.LookupResolving;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Condition;
 using MiroLin.Tech.BL.EntityProjectionSettings;

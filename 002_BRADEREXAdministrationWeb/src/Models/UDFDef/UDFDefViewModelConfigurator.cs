@@ -6,7 +6,6 @@ using MiroLin.Tech.BL.Condition;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Tickets;
 using MiroLin.Tech.BL.UDF;
-using MiroLin.Web.CardGenerationManagement;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;

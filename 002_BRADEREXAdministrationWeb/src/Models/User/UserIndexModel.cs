@@ -6,7 +6,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
-using MiroLin.Web.ViewModelConfiguration.ViewModelTranslations;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.Administration.Web.Models.User

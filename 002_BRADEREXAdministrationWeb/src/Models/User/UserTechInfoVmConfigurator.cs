@@ -3,9 +3,7 @@ using System.Linq.Expressions;
 
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Tech.Web.Tools.ViewModelConfiguration;
 using MiroLin.Tools;
-using MiroLin.Web.Extensions.WebUserCards;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;

@@ -15,15 +15,7 @@ using MiroLin.Web.Extenders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.Models;
 using MiroLin.Tech.BL.Security;
-using MiroLin.BackgroundProcess.BL.BackgroundProcesses;
-using MiroLin.Reporting.BL;
-using MiroLin.CDC.BL;
-using MiroLin.Tech.BL.Navigation;
-using MiroLin.BL.BackgroundProcesses;
 using MiroLin.Tech.BL.Logging;
-using MiroLin.DataExchange.BL;
-using MiroLin.Tech.BL.NotificationService;
-using MiroLin.Modules.BL;
 
 
 namespace BRADEREX.Administration.Web.Models.UserProfile

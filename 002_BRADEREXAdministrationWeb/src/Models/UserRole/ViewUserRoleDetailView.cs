@@ -2,10 +2,8 @@ using System;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
-using MiroLin.Tech.BL.Security.XEyePolicy;
 using MiroLin.Tech.BL.Users;
 using MiroLin.BL;
-using MiroLin.Tech.BL.Contract.I18NCatalog;
 
 namespace BRADEREX.Administration.Web.Models.UserRole
 {

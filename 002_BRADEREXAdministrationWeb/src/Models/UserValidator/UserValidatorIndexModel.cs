@@ -1,8 +1,6 @@
 using MiroLin.Tech.BL.Validation;
 using MiroLin.BL;
-using MiroLin.Web.ViewLib;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Web.ViewLib.Security;
 using MiroLin.Tech.BL;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Tech.BL.CalcFields;

@@ -6,22 +6,16 @@ using MiroLin.Tech.BL.Validation;
 using MiroLin.Tools;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Web.HtmlHelpers;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-using MiroLin.Web.ViewModelConfiguration.Sections;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.KendoGridAttributes;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityProjectionSettings.Enum;
-using MiroLin.Web.ViewModelConfiguration.UIExtention;
 using System.Text;
-using MiroLin.Web.Kendo.HtmlHelpers;
 
 namespace BRADEREX.Administration.Web.Models.UserValidator
 {

@@ -1,5 +1,4 @@
 using MiroLin.BL;
-using MiroLin.Web.ViewLib;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using System;

@@ -1,4 +1,3 @@
-using MiroLin.Web.ViewLib;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
@@ -6,7 +5,6 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttribu
 using ALRIMEX.Web.Main;
 using System.Collections.Generic;
 using System.Web;
-using MiroLin.Web.Metadata.EntityAuth;
 using MiroLin.Tech.BL.Security;
 
 namespace BRADEREX.Administration.Web.Models.XEyePolicy

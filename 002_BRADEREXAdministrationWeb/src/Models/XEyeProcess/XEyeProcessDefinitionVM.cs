@@ -1,5 +1,4 @@
 using AutoMapper;
-using BRADEREX.ResourceFiles;
 using MiroLin.BL;
 using MiroLin.Tech.BL.XEye;
 using MiroLin.Web.ViewModels;

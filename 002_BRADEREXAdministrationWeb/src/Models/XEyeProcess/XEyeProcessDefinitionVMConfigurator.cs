@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using MiroLin.BL;
-using MiroLin.Tech.BL.SystemCmp.Language;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tech.BL.XEye;
 using MiroLin.Web.ViewModelConfiguration;
@@ -11,8 +10,6 @@ using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using MiroLin.Web.Resources;
-using BRADEREX.ResourceFiles;
 
 namespace BRADEREX.Administration.Web.Models.XEyeProcess
 {

@@ -1,7 +1,5 @@
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Web.ViewLib;
-using MiroLin.Web.Configuration;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using AutoMapper;
-using BRADEREX.ResourceFiles;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Warnings;
 using MiroLin.Web.ViewModelConfiguration;

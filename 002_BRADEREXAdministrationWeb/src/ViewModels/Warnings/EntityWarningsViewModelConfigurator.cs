@@ -1,6 +1,4 @@
-using BRADEREX.ResourceFiles;
 using MiroLin.BL;
-using MiroLin.Web.Resources;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;

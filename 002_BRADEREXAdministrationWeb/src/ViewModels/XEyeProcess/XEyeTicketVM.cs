@@ -2,7 +2,6 @@ using AutoMapper;
 using AutoMapper.EquivalencyExpression;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Envers;
-using MiroLin.Tech.BL.WorkFlow;
 using MiroLin.Tech.BL.XEye;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.ViewModels;
