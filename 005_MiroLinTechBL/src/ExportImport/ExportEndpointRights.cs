@@ -14,6 +14,21 @@ namespace MiroLin.Tech.BL.ExportImport
         public override string NodeName => SR.EntityName_OutgoingMail;
     }
 
+    public class ImportFolderRights : CrudRights<ImportFolder>
+    {
+        public override string NodeName => SR.EntityName_ImportFolder;
+    }
+
+    public class EntityFileLinkRights : CrudRights<EntityFileLink>
+    {
+        public override string NodeName => SR.EntityName_EntityFileLink;
+    }
+
+    public class ConverterRights : CrudRights<Converter>
+    {
+        public override string NodeName => SR.EntityName_Converter;
+    }
+
     public class RunExportRight : SimpleRight<RunExportRight>
     {
         public override string Name => "R_RunExport";
