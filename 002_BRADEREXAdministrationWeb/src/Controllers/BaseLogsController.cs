@@ -26,7 +26,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// base class.
     /// </summary>
     [DisplayEntityName("EntityName_BaseLogsPortlet", typeof(MiroLin.Tech.BL.SR))]
-    [ControllerTaskCategory(typeof(MiroLin.Tech.BL.Modularity.PortletCategoryAdm), MiroLin.BL.EntityUsage.EntityUsage.Setup, false, null, "BASE_LOG", 30)]
+    [ControllerTaskCategory(typeof(MiroLin.Tech.BL.Modularity.PortletCategoryAdm), MiroLin.BL.EntityUsage.EntityUsage.Portelt, false, null, "BASE_LOG", 30)]
     [SessionState(System.Web.SessionState.SessionStateBehavior.ReadOnly)]
     public class BaseLogsController : BasePortletController<BaseLog, long, BaseLogsDto, BaseLogsPortletModel, BaseLogsPortletFilter, BaseLogsPortletFilterModel, BaseLogsPortletStructure, BaseLogsPortletRights>
     {

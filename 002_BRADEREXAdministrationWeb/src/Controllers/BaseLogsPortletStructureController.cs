@@ -20,7 +20,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// Sort value 31 places this right after the logs portlet, which uses 30 with the same
     /// "BASE_LOG" code.
     /// </summary>
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryAdm), MiroLin.BL.EntityUsage.EntityUsage.Setup, false, null, "BASE_LOG", 31)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryAdm), MiroLin.BL.EntityUsage.EntityUsage.AllPossible, false, null, "BASE_LOG", 31)]
     [DisplayEntityName("EntityName_BaseLogPortletStructure", typeof(MiroLin.Tech.BL.SR))]
     public class BaseLogsPortletStructureController : BaseEditController<BaseLogsPortletStructure, BaseLogsPortletStructure, long, BaseEntityUnboundStructureIndexModel<BaseLog, BaseLogsPortletStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<BaseLogsPortletStructure>>, BaseLogsPortletRights>
     {

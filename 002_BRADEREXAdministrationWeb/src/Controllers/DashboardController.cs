@@ -28,7 +28,7 @@ using ALRIMEX.Web.Main.Models;
 
 namespace BRADEREX.Administration.Web.Controllers
 {
-    [ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.ModuleGenerationRule | MiroLin.BL.EntityUsage.EntityUsage.LogicGenerationRule | MiroLin.BL.EntityUsage.EntityUsage.PerAppGenerationRule)]
+    [ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class DashboardController :
         BaseReadOnlyWithExtentionsController<Dashboard, long, DashboardIndexModel,
             ConfiguredCardModel<ViewModelConfigurator<Dashboard, long>>, MiroLin.Tech.BL.Security.Rights.AllRights>

@@ -15,7 +15,7 @@ using MiroLin.Web.Modularity;
 
 namespace BRADEREX.Administration.Web.Controllers
 {
-    [ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.ModuleGenerationRule | MiroLin.BL.EntityUsage.EntityUsage.LogicGenerationRule | MiroLin.BL.EntityUsage.EntityUsage.PerAppGenerationRule)]
+    [ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class EntityFilterParametersController :
         BaseReadOnlyWithExtentionsController<EntityFilterParameters, long, EntityFilterParametersIndexModel,
             ConfiguredCardModel<ViewModelConfigurator<EntityFilterParameters, long>>, MiroLin.Tech.BL.Security.Rights.AllRights>

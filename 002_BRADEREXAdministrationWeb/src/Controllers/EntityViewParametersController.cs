@@ -19,7 +19,7 @@ using MiroLin.Web.Modularity;
 
 namespace BRADEREX.Administration.Web.Controllers
 {
-    [ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.ModuleGenerationRule | MiroLin.BL.EntityUsage.EntityUsage.LogicGenerationRule | MiroLin.BL.EntityUsage.EntityUsage.PerAppGenerationRule)]
+    [ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class EntityViewParametersController :
         BaseReadOnlyWithExtentionsController<EntityViewParameters, long, EntityViewParametersIndexModel,
             ConfiguredCardModel<ViewModelConfigurator<EntityViewParameters, long>>, MiroLin.Tech.BL.Security.Rights.AllRights>

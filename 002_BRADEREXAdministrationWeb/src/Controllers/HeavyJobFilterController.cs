@@ -14,7 +14,7 @@ using MiroLin.Tech.BL.Modularity;
 namespace BRADEREX.Administration.Web.Controllers
 {
   [DisplayEntityName("EntityName_HeavyJobPortletFilter", typeof(SR))]
-  [ControllerTaskCategoryAttribute(typeof(SetupAnalysisCategoryAdm), MiroLin.BL.EntityUsage.EntityUsage.GeneralReferenсe, false, null, "Batch_Task", 20)]
+  [ControllerTaskCategoryAttribute(typeof(SetupAnalysisCategoryAdm), MiroLin.BL.EntityUsage.EntityUsage.AllPossible, false, null, "Batch_Task", 20)]
   public class HeavyJobFilterController : BaseEditController<HeavyJobPortletFilter, HeavyJobPortletFilterVM, long, HeavyJobPortletFilterIndexModel, 
     ConfiguredCardModel<HeavyJobPortletFilterVmConfigurator>, HeavyJobPortletRights>
   {

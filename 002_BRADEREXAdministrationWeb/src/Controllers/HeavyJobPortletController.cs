@@ -23,7 +23,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// Sort value 20 with the "Batch_Task" code sets where this portlet appears within the
     /// administration portlet category.
     /// </summary>
-    [ControllerTaskCategory(typeof(PortletCategoryAdm), MiroLin.BL.EntityUsage.EntityUsage.Setup, false, null, "Batch_Task", 20)]
+    [ControllerTaskCategory(typeof(PortletCategoryAdm), MiroLin.BL.EntityUsage.EntityUsage.Portelt, false, null, "Batch_Task", 20)]
     [DisplayEntityName("EntityName_HeavyJobPortlet", typeof(MiroLin.Tech.BL.SR))]
     public class HeavyJobPortletController : BasePortletController<HeavyJob, long, HeavyJobDto, HeavyJobPortletModel, HeavyJobPortletFilter, HeavyJobPortletFilterModel, HeavyJobPortletStructure, HeavyJobPortletRights>
     {

@@ -26,7 +26,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// task code.
     /// </summary>
     [DisplayEntityName(SR.EntityName_HeavyJobPortletStructure, typeof(SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryAdm), EntityUsage.EntityUsageAll, false, null, "Batch_Task", 21)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryAdm), EntityUsage.AllPossible, false, null, "Batch_Task", 21)]
     public class HeavyJobStructureController : BaseEditController<HeavyJobPortletStructure, HeavyJobPortletStructure, long, BaseEntityUnboundStructureIndexModel<HeavyJob, HeavyJobPortletStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<HeavyJobPortletStructure>>, HeavyJobPortletRights>
     {
         public HeavyJobStructureController(Lazy<IBaseEditControllerHelper<HeavyJobPortletStructure, HeavyJobPortletStructure, long>> controllerHelper)

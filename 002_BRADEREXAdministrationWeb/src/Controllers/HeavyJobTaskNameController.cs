@@ -30,7 +30,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// <summary>
     /// Hidden helper controller that serves task names to lookup and autocomplete fields.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.EntityUsageAll, false, null, "*", 100)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible, false, null, "*", 100)]
     public class HeavyJobTaskNameController : BaseEditController<HeavyJobTaskName, HeavyJobTaskName, long, HeavyJobTaskNameIndexModel, ConfiguredCardModel<HeavyJobTaskNameViewModelConfigurator>, AllRights>
     {
         public HeavyJobTaskNameController(Lazy<IBaseEditControllerHelper<HeavyJobTaskName, HeavyJobTaskName, long>> controllerHelper)

@@ -20,7 +20,7 @@ namespace BRADEREX.Administration.Web.Controllers
 	/// <summary>
 	///     Контроллер
 	/// </summary>
-	[MiroLin.Web.Controllers.ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), OperationSets = MiroLin.BL.EntityUsage.OperationSet.Read, Order = 100)]
+	[MiroLin.Web.Controllers.ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), order: 100)]
 	public class ImportRejectController : BaseReadOnlyWithExtentionsController<ImportReject, long, ImportRejectIndexModel, ConfiguredCardModel<ViewModelConfigurator<ImportReject, long>>, AllRights>
 	{
 		#region Constructors

@@ -15,7 +15,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// Hidden and not the main controller, so it gets no menu entry and is reached only from the
     /// export/import pages.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), UsedEntityUsage = EntityUsage.ExportImport, MainController = false)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.ImportExport)]
     public class ImportRejectReasonController :
         BaseReadOnlyWithExtentionsController<ImportRejectReason, long, ImportRejectReasonIndexModel, ConfiguredCardModel<ViewModelConfigurator<ImportRejectReason, long>>, AllRights>
     {

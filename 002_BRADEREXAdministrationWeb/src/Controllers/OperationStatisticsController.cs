@@ -24,7 +24,7 @@ namespace BRADEREX.Administration.Web.Controllers
 	/// <summary>
 	/// Контроллер для работы с картой "Статистика выгрузки/загрузки файлов".
 	/// </summary>
-	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.NotUsed, exposed: false, htmlHelpFileNamePrefix: null, enabled: "*", order: 100)]
+	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None, usageExceptMode: false, description: null, savedConfigSuffix: "*", order: 100)]
 	public class OperationStatisticsController
 		: BaseReadOnlyWithExtentionsController<
 			OperationStatistics, long,

@@ -43,7 +43,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// actions that start or stop the background services, clear caches, import Excel data and
     /// handle e-signature consent.
     /// </summary>
-    [ControllerTaskCategory(typeof(ConfigurationCategory), EntityUsage.PlatformManagement)]
+    [ControllerTaskCategory(typeof(ConfigurationCategory), EntityUsage.AllPossible)]
     public class PlatformManagementController :
         BaseEditController<PlatformManagement, PlatformManagementVM, int, PlatformManagementIndexModel, ConfiguredCardModel<PlatformManagementViewModelConfigurator>, PlatformManagementRights>
     {

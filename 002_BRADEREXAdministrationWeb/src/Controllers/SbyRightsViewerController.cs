@@ -23,7 +23,7 @@ namespace BRADEREX.Administration.Web.Controllers
 	/// </summary>
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName(nameof(SR.SByRightsViewer), typeof(SR))]
-	[ControllerTaskCategory(typeof(UserCategory), EntityUsage.ComponentBoundToMenu)]
+	[ControllerTaskCategory(typeof(UserCategory), EntityUsage.AllPossible)]
 	public class SbyRightsViewerController : CustomTaskController, IRightsViewerController
 	{
 		[MenuEntry]

@@ -20,7 +20,7 @@ namespace BRADEREX.Administration.Web.Controllers
 	/// <summary>
 	/// Контроллер для работы с картой "Расписание".
 	/// </summary>
-	[ControllerTaskCategory(typeof(CoTCategory), EntityUsage.NotUsed, exposed: false, htmlHelpFileNamePrefix: null, enabled: "*", order: 20)]
+	[ControllerTaskCategory(typeof(CoTCategory), EntityUsage.None, usageExceptMode: false, description: null, savedConfigSuffix: "*", order: 20)]
 	public class ScheduleController
 		: BaseEditController<Schedule, ScheduleVM, int, ScheduleModel, ConfiguredCardModel<ScheduleVmConfigurator>, ScheduleRights>
 	{

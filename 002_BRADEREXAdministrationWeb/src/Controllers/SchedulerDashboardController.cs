@@ -17,7 +17,7 @@ namespace BRADEREX.Administration.Web.Controllers
 	/// </summary>
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("SchedulerDashboard", typeof(ALRIMEX.Web.Main.SR))]
-	[ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.NotUsed, exposed: false, htmlHelpFileNamePrefix: null, enabled: "*", order: 100)]
+	[ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None, usageExceptMode: false, description: null, savedConfigSuffix: "*", order: 100)]
 	public class SchedulerDashboardController : CustomTaskController
 	{
 		#region Methods

@@ -30,7 +30,7 @@ using MiroLin.Web.Models.CardModel;
 
 namespace BRADEREX.Administration.Web.Controllers
 {
-    [ControllerTaskCategory(typeof(ConfigurationCategory), UsedEntityUsage = EntityUsage.OtherModule)]
+    [ControllerTaskCategory(typeof(ConfigurationCategory), EntityUsage.None)]
     public class SearchConfigurationController :
         BaseEditController<SearchConfiguration, SearchConfiguration, int, SearchConfigurationIndexModel,
             ConfiguredCardModel<SearchConfigurationViewModelConfigurator>, SearchConfigurationRights>

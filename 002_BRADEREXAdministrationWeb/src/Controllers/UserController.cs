@@ -463,7 +463,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
    }
 
-   [ControllerTaskCategory(typeof(HiddenCategory), (EntityUsage.AddNew | EntityUsage.BulkEdit | EntityUsage.Edit | EntityUsage.View | EntityUsage.CustomEdit ), false, null, "*", 100)]
+   [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None, false, null, "*", 100)]
    public class UserCurrentController : BaseUserController<UserViewModelConfiguratorCurrent>
    {
       public UserCurrentController(Lazy<IBaseEditControllerHelper<User, User, int>> controllerHelper) : base(controllerHelper)

@@ -22,7 +22,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// </summary>
     [ControllerTaskCategory(
         typeof(HiddenCategory),
-        EntityUsage.All,
+        EntityUsage.AllPossible,
         false,
         null,
         "*",
