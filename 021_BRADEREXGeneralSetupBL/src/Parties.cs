@@ -174,6 +174,11 @@ namespace BRADEREX.GeneralSetup.BL
 	public class AccountBaseCompanyTreeComparer<TAcc> : AccountBaseTreeComparer<TAcc, Company> where TAcc : AccountBaseCompany { }
 	public class AccountDeactivationModel : BaseDeativationModel<Account, long> { }
 	public class CounterPartyAccountDeactivationModel : BaseDeativationModel<CounterPartyAccount, long> { }
+	public class BankAccountDeactivationModel : BaseDeativationModel<BankAccount, long> { }
+	public class BankBranchAccountDeactivationModel : BaseDeativationModel<BankBranchAccount, long> { }
+	public class CounterPartyDeactivationModel : BaseDeativationModel<CounterParty, int> { }
+	public class EmployeeDeactivationModel : BaseDeativationModel<Employee, int> { }
+	public class CountryDeactivationModel : BaseDeativationModel<Country, string> { }
 }
 
 namespace BRADEREX.GeneralSetup.BL
