@@ -17,7 +17,7 @@ namespace ASP
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;
-    using Administration.Web;
+    using BRADEREX.Administration.Web;
     using Kendo.Mvc;
     using Kendo.Mvc.UI;
     using MiroLin.BL;

@@ -6,6 +6,7 @@ using MiroLin.Web.Controllers;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.Models.CardModel;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
+using BRADEREX.Administration.Web.ViewModels.Warnings;
 
 namespace BRADEREX.Administration.Web.Controllers
 {

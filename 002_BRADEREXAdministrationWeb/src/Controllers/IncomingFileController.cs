@@ -33,6 +33,7 @@ using ALRIMEX.Web.Main.Controllers.EditController;
 namespace BRADEREX.Administration.Web.Controllers
 {
 	using ALRIMEX.Web.Main.Controllers.AttachmentController;
+	using BRADEREX.Administration.Web.Models.Import;
 
 	/// <summary>
 	/// Контроллер для работы с файлами, которые должны быть импортированы.

@@ -1,5 +1,4 @@
 using BRADEREX.Administration.Web.Models.SecurityPolicyModels;
-using Core.NN.Localization;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;

@@ -12,7 +12,6 @@ using ALRIMEX.Web.Main.Controllers.EditController;
 
 using System;
 
-using Utils = MiroLin.Tech.BL.Users.Utils;
 
 namespace BRADEREX.Administration.Web.Controllers
 {

@@ -4,6 +4,7 @@ using MiroLin.Tech.BL.XEye;
 using MiroLin.Web.Controllers.Tools;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using System;
+using BRADEREX.Administration.Web.ViewModels.XEyeProcess;
 
 namespace BRADEREX.Administration.Web.Controllers
 {

@@ -18,7 +18,7 @@ namespace MiroLin.Tech.BL.BatchTasks
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("HeavyJob", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class HeavyJob : EntityVersioned<long>
+    public class HeavyJob : EntityVersioned<long>, IHasPredefined
     {
         public virtual string HandlerName { get; set; }
         public virtual string DataBag { get; set; }

@@ -30,8 +30,10 @@ namespace MiroLin.Tech.BL.ExportImport
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("Structure", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class Structure : EntityVersioned<long>, IEntityWithCode
+    public class Structure : EntityVersioned<long>, IEntityWithCode, IEntityWithWarnAndXEye
     {
+        public virtual bool HasWarnings { get; set; }
+        public virtual MiroLin.BL.XEye.XEyeState XEyeState { get; set; }
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
         public virtual string EntityPath { get; set; }

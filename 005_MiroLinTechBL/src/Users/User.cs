@@ -69,8 +69,10 @@ namespace MiroLin.Tech.BL.Users
     [DisplayResource(typeof(SR))]
     [ClassId("8B2D4F61-3C7E-4A95-B0D2-6E1F9A8C3B27")]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
-    public class UserRole : EntityVersioned<int>
+    public class UserRole : EntityVersioned<int>, IEntityWithWarnAndXEye
     {
+        public virtual bool HasWarnings { get; set; }
+        public virtual MiroLin.BL.XEye.XEyeState XEyeState { get; set; }
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
         public virtual ISet<SecurityPolicy> SecurityPolicies { get; set; } = new HashSet<SecurityPolicy>();
@@ -80,8 +82,10 @@ namespace MiroLin.Tech.BL.Users
     [DisplayResource(typeof(SR))]
     [ClassId("C91E5A27-4B8D-4F3C-9D61-2A7B0E4F8C39")]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
-    public class User : EntityVersioned<int>
+    public class User : EntityVersioned<int>, IEntityWithWarnAndXEye
     {
+        public virtual bool HasWarnings { get; set; }
+        public virtual MiroLin.BL.XEye.XEyeState XEyeState { get; set; }
         public virtual string Code { get; set; }
         public virtual string Name { get; set; }
         public virtual string Description { get; set; }

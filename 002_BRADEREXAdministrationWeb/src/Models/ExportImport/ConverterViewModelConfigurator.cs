@@ -5,8 +5,6 @@ using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using PropertyDescriptor = MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyDescriptor;
-using TemplateHintAttribute = MiroLin.Web.ViewModelConfiguration.ViewModelManagement.FrameworkAttributes.TemplateHintAttribute;
 using MiroLin.Web.Extenders;
 using ALRIMEX.Web.Main;
 

@@ -30,7 +30,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
             // Scheduled and non-scheduled presets cover all users' jobs and differ only in
             // ScheduleStatus.
             parametersFilter.IsOnlyMine = false;
-            parametersFilter.ScheduleStatus = ScheduleStatus.Scheduled;
+            parametersFilter.ScheduleStatus = ScheduleStatus.Yes;
         }
     }
 
@@ -52,7 +52,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
             parametersFilter.JobState = JobStateFilter.All;
             parametersFilter.JobRunState = JobRunStateFilter.All;
             parametersFilter.IsOnlyMine = false;
-            parametersFilter.ScheduleStatus = ScheduleStatus.NonScheduled;
+            parametersFilter.ScheduleStatus = ScheduleStatus.No;
         }
     }
 

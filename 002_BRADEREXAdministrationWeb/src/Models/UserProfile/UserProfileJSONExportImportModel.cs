@@ -13,13 +13,13 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
     [NonMapped]
     public class UserProfileJSONExportImportModel : MiroLin.Tech.BL.Users.UserProfile, IJSONExportImportModel<MiroLin.Tech.BL.Users.UserProfile>
     {
-        private ISet<DashboardModel> _dashboardsModels;
+        private ISet<ALRIMEX.Web.Main.Models.DashboardModels.DashboardModel> _dashboardsModels;
         /// <summary>
         /// Built lazily from Dashboards on first read, using a helper resolved from the container.
         /// An assigned set, e.g. from import, is kept. An assigned null is rebuilt on the next
         /// read.
         /// </summary>
-        public virtual ISet<DashboardModel> DashboardsModels
+        public virtual ISet<ALRIMEX.Web.Main.Models.DashboardModels.DashboardModel> DashboardsModels
         {
             get
             {

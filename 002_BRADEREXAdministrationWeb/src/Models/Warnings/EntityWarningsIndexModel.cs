@@ -9,6 +9,7 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Warnings;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Web.ViewModels;
+using JetBrains.Annotations;
 
 namespace BRADEREX.Administration.Web.Models.Warnings
 {

@@ -12,6 +12,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPr
 using System;
 using System.Linq.Expressions;
 using System.Web.Mvc;
+using BRADEREX.Administration.Web.ViewModels.XEyeProcess;
 
 namespace BRADEREX.Administration.Web.Models.XEyeProcess
 {
