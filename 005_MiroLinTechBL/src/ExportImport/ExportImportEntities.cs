@@ -74,7 +74,7 @@ namespace MiroLin.Tech.BL.ExportImport
     }
 
     /// <summary>A file read or written by import/export, stored in FileStore, with the structure of its lines.</summary>
-    public abstract class FileBase : EntityVersioned<long>
+    public abstract class FileBase : EntityVersioned<long>, IEntityWithAttachment<AttachedFileStore>
     {
         public virtual Structure ImportStructure { get; set; }
         public virtual AttachedFileStore FileStore { get; set; }

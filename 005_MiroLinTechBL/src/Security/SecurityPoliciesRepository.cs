@@ -4,13 +4,13 @@ using MiroLin.Tools;
 
 namespace MiroLin.Tech.BL.Security
 {
-    public interface ISecurityPoliciesRepository : IRepositoryExtended<SecurityPolicy, int>
+    public interface ISecurityPoliciesRepository : IRepositoryExtended<SecurityPolicy, long>
     {
         /// <summary>Stores the default policies the modules' initializers define: new ones are added, the rights of the others are set again.</summary>
         void SynchronizeDefaultSecPoliciesWithDB();
     }
 
-    public class SecurityPoliciesRepository : RepositoryExtended<SecurityPolicy, int>, ISecurityPoliciesRepository
+    public class SecurityPoliciesRepository : RepositoryExtended<SecurityPolicy, long>, ISecurityPoliciesRepository
     {
         public void SynchronizeDefaultSecPoliciesWithDB()
         {

@@ -11,11 +11,12 @@ namespace MiroLin.Tech.BL.Security
     [DisplayResource(typeof(SR))]
     [ClassId("2B6E9D14-7A3C-4F0B-8E52-C4D1A9F7B063")]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
-    public class SecurityPolicy : EntityVersioned<int>
+    public class SecurityPolicy : EntityVersioned<long>, IHasPredefined
     {
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
         public virtual string Notes { get; set; }
+        public virtual bool IsPredefined { get; set; }
         public virtual ISet<FunctionalRight> FunctionalRights { get; set; } = new HashSet<FunctionalRight>();
         public virtual ISet<FunctionalRightForPolicyCond> Conds { get; set; } = new HashSet<FunctionalRightForPolicyCond>();
         [SkipPropertyInMapping] public virtual ISet<SByDefForPolicy> SecuritiesBy { get; set; } = new HashSet<SByDefForPolicy>();

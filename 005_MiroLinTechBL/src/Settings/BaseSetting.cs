@@ -50,6 +50,16 @@ namespace MiroLin.Tech.BL.Settings
         public virtual string Value { get; set; }
     }
 
+    /// <summary>A stored setting value as the JSON export of a profile carries it: without its profile.</summary>
+    public class AppSettingStoreModel
+    {
+        public Guid SettingId { get; set; }
+        public string Value { get; set; }
+
+        public static explicit operator AppSettingStoreModel(AppSettingStore store) =>
+            store == null ? null : new AppSettingStoreModel { SettingId = store.SettingId, Value = store.Value };
+    }
+
     /// <summary>
     /// An application setting: its value is looked up on the current user's personal, group and public profiles in that
     /// order; without a stored value DefaultValue applies.

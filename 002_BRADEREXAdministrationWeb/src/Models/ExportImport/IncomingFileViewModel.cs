@@ -1,4 +1,5 @@
 using AutoMapper;
+using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;

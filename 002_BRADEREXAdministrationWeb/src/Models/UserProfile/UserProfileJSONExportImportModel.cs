@@ -76,5 +76,9 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
             get => Entity;
             set { }
         }
+
+        void IJSONExportImportModel<MiroLin.Tech.BL.Users.UserProfile>.BeforeUpdate() { }
+
+        void IJSONExportImportModel<MiroLin.Tech.BL.Users.UserProfile>.AfterUpdate() { }
     }
 }
