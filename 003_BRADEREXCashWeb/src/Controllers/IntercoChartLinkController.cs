@@ -6,16 +6,9 @@ using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Controllers.EditController;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Extenders.DataTable.IndexTable;
-using MiroLin.Web.Extenders.DataTable.IndexTable.RowActions;
-using MiroLin.Web.Filters;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.Filters;
-using MiroLin.Web.Models.Mvc;
-using MiroLin.Web.Models.Mvc.DataTable.IndexTable;
 using MiroLin.BL.Serialization;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using BRADEREX.Cash.BL.Intercompany;
@@ -34,7 +27,7 @@ namespace BRADEREX.Cash.Web.Controllers {
 	/// </summary>
 	[ControllerTaskCategory(
 		typeof(HiddenCategory),
-		MiroLin.BL.EntityUsage.EntityUsage.Edit,
+		MiroLin.BL.EntityUsage.EntityUsage.None,
 		false,
 		null,
 		"*",

@@ -13,31 +13,17 @@ using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.Logging.UserActivity;
-using MiroLin.Tech.BL.Security.Rights.ImportExport;
-using MiroLin.Tech.BL.Services.Filter;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Describing;
-using MiroLin.Web.Execution;
-using MiroLin.Web.Execution.Result;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.ActionMenu;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.CardModel.CardSettings;
-using MiroLin.Web.Models.CardModel.ViewModelConfiguration;
-using ALRIMEX.Web.Main.Controllers.DescriptorsSetup;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ExtentionController;
-using ALRIMEX.Web.Main.Models.FilterGridModel.ControlCreation;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.Models.ReadOnlyModel.ControlCreation;
 
 using System.Linq;
 
-using MiroLin.BL.Cqrs.Queries;
-using MiroLin.Web.Models.NCache;
 using MiroLin.Tech.BL.ExportImport;
-using MiroLin.Web.Modularity.Metadata;
 using System.Linq.Expressions;
 using System.Collections.Generic;
 
@@ -188,7 +174,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 	/// The hidden category with invisible usage keeps this controller out of the visible task
 	/// lists. Its rights are AllRights rather than a party-specific rights class.
 	/// </summary>
-	[MiroLin.Web.Controllers.ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Invisible)]
+	[MiroLin.Web.Controllers.ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
 	public class PartyBaseController : ALRIMEX.Web.Main.Controllers.EditController.BaseEditController<BRADEREX.GeneralSetup.BL.PartyBase, BRADEREX.GeneralSetup.BL.PartyBase, int, BRADEREX.GeneralSetup.Web.Models.PartyBase.PartyBaseIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<BRADEREX.GeneralSetup.Web.Models.PartyBase.PartyBaseViewModelConfigurator>, MiroLin.Tech.BL.Security.Rights.AllRights>
 	{
 		public PartyBaseController(System.Lazy<ALRIMEX.Web.Main.Controllers.EditController.IBaseEditControllerHelper<BRADEREX.GeneralSetup.BL.PartyBase, BRADEREX.GeneralSetup.BL.PartyBase, int>> controllerHelper) : base(controllerHelper)
@@ -202,7 +188,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 
 namespace BRADEREX.GeneralSetup.Web.Controllers
 {
-	[MiroLin.Web.Controllers.ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Invisible)]
+	[MiroLin.Web.Controllers.ControllerTaskCategoryAttribute(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
 	public class AccountBaseCompanyController : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseGridController<BRADEREX.GeneralSetup.BL.AccountBaseCompany, long, BRADEREX.GeneralSetup.Web.Models.Account.AccountBaseCompanyIndexModel, BRADEREX.GeneralSetup.BL.AccountRights>
 	{
 		public AccountBaseCompanyController(System.Lazy<ALRIMEX.Web.Main.Controllers.ReadOnlyController.IBaseGridControllerHelper<BRADEREX.GeneralSetup.BL.AccountBaseCompany, long>> gridControllerHelper) : base(gridControllerHelper)
@@ -213,7 +199,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 		/// Every grid request for this hidden controller returns 404, so the grid cannot be opened
 		/// directly. The controller's other members still come from the base class.
 		/// </summary>
-		public override System.Web.Mvc.ActionResult Index(string filterId, string viewId, ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode showMode = ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode.Full, int page = 1, int pageSize = -1, string filterValue = null, string filterPropertyPath = null, string filterOperator = null, bool filterEncoded = false, ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.GridFilterModel filterModel = null, string filter = null)
+		public override System.Web.Mvc.ActionResult Index(string filterId, string viewId, ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode showMode = ALRIMEX.Web.Main.Models.ReadOnlyModel.GridShowMode.Auto, int page = 1, int pageSize = -1, string filterValue = null, string filterPropertyPath = null, string filterOperator = null, bool filterEncoded = false, ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.GridFilterModel filterModel = null, string filter = null)
 		{
 			return new System.Web.Mvc.HttpNotFoundResult();
 		}

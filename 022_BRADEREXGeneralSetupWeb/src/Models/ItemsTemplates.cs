@@ -7,6 +7,8 @@ namespace BRADEREX.GeneralSetup.Web.Models
 	using System.Linq;
 	using System.Linq.Expressions;
 	using System.ComponentModel.DataAnnotations;
+	using BRADEREX.GeneralSetup.BL;
+	using BRADEREX.GeneralSetup.BL.BankArea;
 	using MiroLin.BL;
 	using MiroLin.Web;
 	using MiroLin.Web.ViewModelConfiguration;
@@ -15,7 +17,6 @@ namespace BRADEREX.GeneralSetup.Web.Models
 	using MiroLin.Web.ViewModelConfiguration.Metadata;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-	using BL;
 
 	#endregion
 
