@@ -32,7 +32,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("GlobalSettings", typeof(MiroLin.Tech.BL.SR))]
-    [ControllerTaskCategory(typeof(ConfigurationCategory), EntityUsage.AllPossible, true, null, "*", (byte)11)]
+    [ControllerTaskCategory(typeof(ConfigurationCategory), MiroLin.BL.EntityUsage.EntityUsage.AllPossible, true, null, "*", (byte)11)]
     public class GlobalAppSettingsController
         : CustomTaskController
     {

@@ -34,7 +34,7 @@ using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.UI;
-using SR = BRADEREX.Administration.Presentation.SR;
+using SR = BRADEREX.Administration.Web.SR;
 
 namespace BRADEREX.Administration.Web.Controllers
 {
@@ -56,7 +56,7 @@ namespace BRADEREX.Administration.Web.Controllers
         public override ActionResult Index(
             string filterId,
             string viewId,
-            GridShowMode showMode                           = GridShowMode.Default,
+            GridShowMode showMode                           = GridShowMode.Auto,
             int page                                        = 1,
             int pageSize                                    = -1,
             string filterValue                              = null,

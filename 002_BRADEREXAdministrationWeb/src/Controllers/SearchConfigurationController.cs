@@ -162,7 +162,7 @@ namespace BRADEREX.Administration.Web.Controllers
         }
 
         [MenuEntry]
-        public override ActionResult Index(string filterId, string viewId, GridShowMode showMode = GridShowMode.None,
+        public override ActionResult Index(string filterId, string viewId, GridShowMode showMode = GridShowMode.Auto,
             int page = 1, int pageSize = -1, string filterValue = null, string filterPropertyPath = null,
             string filterOperator = null, bool filterEncoded = false,
             GridFilterModel filterModel = null, string filter = null)

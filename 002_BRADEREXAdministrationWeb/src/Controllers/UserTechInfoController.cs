@@ -68,7 +68,7 @@ namespace BRADEREX.Administration.Web.Controllers
         public override ActionResult Index(
             string filterId,
             string viewId,
-            GridShowMode showMode = GridShowMode.Modal,
+            GridShowMode showMode = GridShowMode.Auto,
             int page = 1,
             int pageSize = -1,
             string filterValue = null,

@@ -15,7 +15,7 @@ namespace BRADEREX.Administration.Web.Models.Log
 	{
 		#region Overrides
 
-		protected override void InitializeActions(UserCardActionsModel model, int customAvailability = (int)CardViewModelAvailability.None)
+		protected override void InitializeActions(UserCardActionsModel model, int customAvailability = 0)
 		{
 		}
 

@@ -16,7 +16,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttribu
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main;
 using ALRIMEX.Web.Main.Models;
-using FastEnum;
+using FastEnumUtility;
 
 namespace BRADEREX.Administration.Web.Models.PlatformManagement
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MiroLin.Tech.BL.Tickets;
 using MiroLin.Web.ViewModels;
-using static MiroLin.Tools.ArrayExtensions;
+using static MiroLin.Tools.EnumerableExtensions;
 using AutoMapper.EquivalencyExpression;
 
 namespace BRADEREX.Administration.Web.Models.Tickets

@@ -25,7 +25,7 @@ namespace BRADEREX.Administration.Web.Models.User
 			Define(e => e.Entity.PublicProfile).SetToSkip();
 		}
 
-		protected override void InitializeActions(UserCardActionsModel model, int customAvailability = (int)CardViewModelAvailability.None)
+		protected override void InitializeActions(UserCardActionsModel model, int customAvailability = 0)
 		{
 			if (model == null)
 			{

@@ -14,7 +14,7 @@ namespace BRADEREX.Administration.Web.Models.UserActivity
 	{
 		#region Overrides
 
-		protected override void InitializeActions(UserCardActionsModel model, int customAvailability = (int)CardViewModelAvailability.None)
+		protected override void InitializeActions(UserCardActionsModel model, int customAvailability = 0)
 		{
 		}
 

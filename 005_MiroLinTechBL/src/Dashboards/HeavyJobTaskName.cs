@@ -3,7 +3,7 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 
-namespace MiroLin.Tech.BL.Dashboards.HeavyJobPortlet
+namespace MiroLin.Tech.BL.Dashboards
 {
     /// <summary>A batch task name the heavy job portlet filters by: Code is the task's handler, Value its caption.</summary>
     [ClassId("99500F4C-CA6C-45DC-A677-912F45B39898")]
