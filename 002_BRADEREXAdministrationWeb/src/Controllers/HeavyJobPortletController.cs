@@ -16,6 +16,7 @@ using ALRIMEX.Web.Main.Models.SimpleGrid;
 using System;
 using System.Collections.Generic;
 using System.Web.Mvc;
+using MiroLin.BL.Localization;
 
 namespace BRADEREX.Administration.Web.Controllers
 {

@@ -25,7 +25,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// Edit controller for the layout of the long-running-jobs panel, listed under the "Batch_Task"
     /// task code.
     /// </summary>
-    [DisplayEntityName(SR.EntityName_HeavyJobPortletStructure, typeof(SR))]
+    [DisplayEntityName(nameof(MiroLin.Tech.BL.SR.EntityName_HeavyJobPortletStructure), typeof(MiroLin.Tech.BL.SR))]
     [ControllerTaskCategory(typeof(SetupAnalysisCategoryAdm), EntityUsage.AllPossible, false, null, "Batch_Task", 21)]
     public class HeavyJobStructureController : BaseEditController<HeavyJobPortletStructure, HeavyJobPortletStructure, long, BaseEntityUnboundStructureIndexModel<HeavyJob, HeavyJobPortletStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<HeavyJobPortletStructure>>, HeavyJobPortletRights>
     {

@@ -157,7 +157,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// <summary>
     /// Dashboard panel that lists incoming files and their import status.
     /// </summary>
-    [DisplayEntityName(MiroLin.Tech.BL.SR.EntityName_ImportStatusPortlet, typeof(MiroLin.Tech.BL.SR))]
+    [DisplayEntityName(nameof(MiroLin.Tech.BL.SR.EntityName_ImportStatusPortlet), typeof(MiroLin.Tech.BL.SR))]
     [ControllerTaskCategory(typeof(PortletCategoryAdm), EntityUsage.Portelt, false, null, "IMPORT_STATS_PT", 10)]
     public class ImportStatusController : BasePortletController<IncomingFile, long, ImportStatusDto, ImportStatusPortletModel, ImportStatusPortletFilter, ImportStatusPortletFilterModel, ImportStatusPortletStructure, ImportStatusPortletRights>
     {

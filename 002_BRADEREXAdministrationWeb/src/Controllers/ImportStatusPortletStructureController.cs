@@ -18,7 +18,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// Контроллер структур портлета мониторинга импорта.
     /// </summary>
     [DisplayEntityName("EntityName_ImportStatusPortletStructure", typeof(SR))]
-    [ControllerTaskCategoryAttribute(typeof(SetupAnalysisCategoryAdm), isReadOperation: false, newEntityTypeAlias: "IMPORT_STATS_PT", standartWriteAccessRoleSysCode: (byte)11)]
+    [ControllerTaskCategoryAttribute(typeof(SetupAnalysisCategoryAdm), usageExceptMode: false, savedConfigSuffix: "IMPORT_STATS_PT", order: (byte)11)]
     public class ImportStatusPortletStructureController : BaseEditController<ImportStatusPortletStructure, ImportStatusPortletStructure, Int64,
         BaseEntityUnboundStructureIndexModel<MiroLin.Tech.BL.ExportImport.IncomingFile, ImportStatusPortletStructure>,
         ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<ImportStatusPortletStructure>>, ImportStatusPortletRights>
