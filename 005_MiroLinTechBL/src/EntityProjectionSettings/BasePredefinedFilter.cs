@@ -13,7 +13,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
     /// <summary>A filter of TEntity defined in code: FillFilter adds its conditions.</summary>
     public abstract class BasePredefinedFilter<TEntity, TFilterParameters> : IBasePredefinedFilter
-        where TFilterParameters : EntityFilterParameters, new()
+        where TFilterParameters : BaseEntityFilterParameters, new()
     {
         protected BasePredefinedFilter(string entityPathSuffix, IEnumerable<string> applicableIndexModels = null, bool isDisabled = false)
         {

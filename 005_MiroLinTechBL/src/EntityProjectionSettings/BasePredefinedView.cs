@@ -13,7 +13,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
     /// <summary>A view of TEntity defined in code: FillView adds its columns, sortings and groupings.</summary>
     public abstract class BasePredefinedView<TEntity, TViewParameters> : IBasePredefinedView
-        where TViewParameters : EntityViewParameters, new()
+        where TViewParameters : BaseEntityViewParameters, new()
     {
         protected BasePredefinedView(string entityPathSuffix)
         {

@@ -59,7 +59,10 @@ namespace MiroLin.Tech.BL.Dashboards.HeavyJobPortlet
     {
         public override string NodeName => SR.EntityName_HeavyJobPortlet;
     }
+}
 
+namespace MiroLin.Tech.BL.Dashboards
+{
     /// <summary>One row of the batch tasks portlet: the job, its last run and its user.</summary>
     public class HeavyJobDto
     {

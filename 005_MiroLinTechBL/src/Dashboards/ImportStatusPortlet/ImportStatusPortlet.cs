@@ -56,7 +56,10 @@ namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
     {
         public override string NodeName => SR.EntityName_ImportStatusPortlet;
     }
+}
 
+namespace MiroLin.Tech.BL.Dashboards
+{
     /// <summary>One imported file of the import status portlet with the counts of its import and of its postings.</summary>
     public class ImportStatusDto
     {
