@@ -15,7 +15,7 @@ namespace MiroLin.Tech.BL.Tickets
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("TicketTemplate", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class TicketTemplate : EntityVersioned<long>, IEntityWithCode
+    public class TicketTemplate : EntityVersioned<long>, IEntityWithCode, IHasPredefined
     {
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }

@@ -124,8 +124,10 @@ namespace MiroLin.Tech.BL.XEye
     [ClassId("F2E63A18-4B9C-4D07-9A5E-C81B7D3F6A29")]
     [DisplayEntityName("XEyePolicy", typeof(SR))]
     [EntityCategory(typeof(XEyeCategory), EntityUsage.None, false, 35)]
-    public class XEyePolicy : EntityVersioned<long>
+    public class XEyePolicy : EntityVersioned<long>, IEntityWithWarnAndXEye
     {
+        public virtual bool HasWarnings { get; set; }
+        public virtual MiroLin.BL.XEye.XEyeState XEyeState { get; set; }
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
         public virtual bool IsGlobal { get; set; }
