@@ -44,21 +44,21 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
             {
                 new ResponsiveColumnSettings(
                     new ColumnBootstrap(
-                        BootstrapColumnWidth.width4,
-                        BootstrapColumnWidth.width12,
-                        BootstrapColumnWidth.width12,
-                        BootstrapColumnWidth.width12)),
+                        BootstrapColumnWidth.Col4,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12)),
                 new ResponsiveColumnSettings(
                     new ColumnBootstrap(
-                        BootstrapColumnWidth.width4,
-                        BootstrapColumnWidth.width12,
-                        BootstrapColumnWidth.width12,
-                        BootstrapColumnWidth.width12),
+                        BootstrapColumnWidth.Col4,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12),
                     new EmptyColumnBootstrap(
-                        BootstrapColumnWidth.width4,
-                        BootstrapColumnWidth.width0,
-                        BootstrapColumnWidth.width0,
-                        BootstrapColumnWidth.width0)),
+                        BootstrapColumnWidth.Col4,
+                        BootstrapColumnWidth.Col0,
+                        BootstrapColumnWidth.Col0,
+                        BootstrapColumnWidth.Col0)),
             };
 
             // Properties in this group go to the column given by their
@@ -184,16 +184,16 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                        {
                            new ResponsiveColumnSettings(
                                new ColumnBootstrap(
-                                   BootstrapColumnWidth.width4,
-                                   BootstrapColumnWidth.width12,
-                                   BootstrapColumnWidth.width12,
-                                   BootstrapColumnWidth.width12)),
+                                   BootstrapColumnWidth.Col4,
+                                   BootstrapColumnWidth.Col12,
+                                   BootstrapColumnWidth.Col12,
+                                   BootstrapColumnWidth.Col12)),
                            new ResponsiveColumnSettings(
                                new ColumnBootstrap(
-                                   BootstrapColumnWidth.width8,
-                                   BootstrapColumnWidth.width12,
-                                   BootstrapColumnWidth.width12,
-                                   BootstrapColumnWidth.width12)),
+                                   BootstrapColumnWidth.Col8,
+                                   BootstrapColumnWidth.Col12,
+                                   BootstrapColumnWidth.Col12,
+                                   BootstrapColumnWidth.Col12)),
                        }
                    ),
                    string.Empty,

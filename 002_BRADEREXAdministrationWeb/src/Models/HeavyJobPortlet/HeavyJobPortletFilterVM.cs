@@ -70,42 +70,42 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
                 (
                     display: new ColumnBootstrap
                     (
-                        lg: BootstrapColumnWidth.Bootstrap3,
-                        md: BootstrapColumnWidth.Bootstrap6,
-                        sm: BootstrapColumnWidth.Bootstrap12,
-                        xs: BootstrapColumnWidth.Bootstrap12
+                        lg: BootstrapColumnWidth.Col3,
+                        md: BootstrapColumnWidth.Col6,
+                        sm: BootstrapColumnWidth.Col12,
+                        xs: BootstrapColumnWidth.Col12
                     )
                 ),
                 new ResponsiveColumnSettings (
                     display: new ColumnBootstrap
                     (
-                        lg: BootstrapColumnWidth.Bootstrap3,
-                        md: BootstrapColumnWidth.Bootstrap6,
-                        sm: BootstrapColumnWidth.Bootstrap12,
-                        xs: BootstrapColumnWidth.Bootstrap12
+                        lg: BootstrapColumnWidth.Col3,
+                        md: BootstrapColumnWidth.Col6,
+                        sm: BootstrapColumnWidth.Col12,
+                        xs: BootstrapColumnWidth.Col12
                     )),
                 new ResponsiveColumnSettings (
                     display: new ColumnBootstrap
                     (
-                        lg: BootstrapColumnWidth.Bootstrap6,
-                        md: BootstrapColumnWidth.Bootstrap6,
-                        sm: BootstrapColumnWidth.Bootstrap12,
-                        xs: BootstrapColumnWidth.Bootstrap12
+                        lg: BootstrapColumnWidth.Col6,
+                        md: BootstrapColumnWidth.Col6,
+                        sm: BootstrapColumnWidth.Col12,
+                        xs: BootstrapColumnWidth.Col12
                     )),
                 new ResponsiveColumnSettings (
                     display: new ColumnBootstrap
                     (
-                        lg: BootstrapColumnWidth.Bootstrap3,
-                        md: BootstrapColumnWidth.Bootstrap6,
-                        sm: BootstrapColumnWidth.Bootstrap12,
-                        xs: BootstrapColumnWidth.Bootstrap12
+                        lg: BootstrapColumnWidth.Col3,
+                        md: BootstrapColumnWidth.Col6,
+                        sm: BootstrapColumnWidth.Col12,
+                        xs: BootstrapColumnWidth.Col12
                     ),
                     emptyColumn:new EmptyColumnBootstrap
                     (
-                        md: BootstrapColumnWidth.Bootstrap6,
-                        sm: BootstrapColumnWidth.Bootstrap6,
-                        lg: BootstrapColumnWidth.Bootstrap0,
-                        xs: BootstrapColumnWidth.Bootstrap0
+                        md: BootstrapColumnWidth.Col6,
+                        sm: BootstrapColumnWidth.Col6,
+                        lg: BootstrapColumnWidth.Col0,
+                        xs: BootstrapColumnWidth.Col0
                 )) };
 
             var groupProperties = ConfigureProperties(SR.Code,

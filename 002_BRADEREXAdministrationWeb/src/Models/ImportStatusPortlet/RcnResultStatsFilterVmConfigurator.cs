@@ -24,33 +24,33 @@ namespace BRADEREX.Administration.Web.Models.ImportStatusPortlet
             // small columns at the two smaller widths.
             var group = ConfigureProperties(SR.Code,
                 new ResponsiveColumnSettings(
-                    new ColumnBootstrap(BootstrapColumnWidth.ThreeExtraSmallColumns,
-                        BootstrapColumnWidth.SixSmallColumns,
-                        BootstrapColumnWidth.Twelve,
-                        BootstrapColumnWidth.Twelve)
+                    new ColumnBootstrap(BootstrapColumnWidth.Col3,
+                        BootstrapColumnWidth.Col6,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12)
                 ),
                 new ResponsiveColumnSettings(
-                    new ColumnBootstrap(BootstrapColumnWidth.ThreeExtraSmallColumns,
-                        BootstrapColumnWidth.SixSmallColumns,
-                        BootstrapColumnWidth.Twelve,
-                        BootstrapColumnWidth.Twelve)
+                    new ColumnBootstrap(BootstrapColumnWidth.Col3,
+                        BootstrapColumnWidth.Col6,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12)
                 ),
                 new ResponsiveColumnSettings(
-                    new ColumnBootstrap(BootstrapColumnWidth.SixSmallColumns,
-                        BootstrapColumnWidth.SixSmallColumns,
-                        BootstrapColumnWidth.Twelve,
-                        BootstrapColumnWidth.Twelve)
+                    new ColumnBootstrap(BootstrapColumnWidth.Col6,
+                        BootstrapColumnWidth.Col6,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12)
                 ),
                 new ResponsiveColumnSettings(
-                    new ColumnBootstrap(BootstrapColumnWidth.Twelve,
-                        BootstrapColumnWidth.Twelve,
-                        BootstrapColumnWidth.Twelve,
-                        BootstrapColumnWidth.Twelve),
+                    new ColumnBootstrap(BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12),
                 new EmptyColumnBootstrap(
-                        BootstrapColumnWidth.SixSmallColumns,
-                        BootstrapColumnWidth.SixSmallColumns,
-                        BootstrapColumnWidth.Empty,
-                        BootstrapColumnWidth.Empty)
+                        BootstrapColumnWidth.Col6,
+                        BootstrapColumnWidth.Col6,
+                        BootstrapColumnWidth.Col0,
+                        BootstrapColumnWidth.Col0)
                     ));
 
             // Period and DefaultView share setting 0, and LayoutId and ImportedEntityPath share

@@ -39,7 +39,7 @@ namespace BRADEREX.Administration.Web.Models.Scheduler
 			Define(e => e.Entity.IsActivatedByDefault).SetGroup(generalPGrp).SetPropertyOrder(++propertyOrder);
 			
             ResponsiveColumnSettings[] rules = { new ResponsiveColumnSettings(
-                new ColumnBootstrap(BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)) };
+                new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)) };
 
             PropertyGroup ruleGrp = new PropertyGroup(() => MiroLin.Tech.BL.SR.Schedule, rules);
 			// Rendered by the "CutOfTimeScheduler" template; the label is suppressed and the group

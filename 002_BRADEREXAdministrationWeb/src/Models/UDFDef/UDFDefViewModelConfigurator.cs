@@ -28,10 +28,10 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 		{
 			var colSettings = new[] { new ResponsiveColumnSettings(
 				new ColumnBootstrap(
-					BootstrapColumnWidth.Third,
-					BootstrapColumnWidth.Third,
-					BootstrapColumnWidth.Full,
-					BootstrapColumnWidth.Full
+					BootstrapColumnWidth.Col4,
+					BootstrapColumnWidth.Col4,
+					BootstrapColumnWidth.Col12,
+					BootstrapColumnWidth.Col12
 				))
 			};
 			var generalGroup = new PropertyGroup(
@@ -66,8 +66,8 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 			// Two column settings: order 0 for the short fields in a quarter-width column at the
 			// first width, order 1 for the wide text areas at full width.
 			var colSettings1 = new[] {
-				new ResponsiveColumnSettings(new ColumnBootstrap(size0: BootstrapColumnWidth.Quoter, size1: BootstrapColumnWidth.Full, size2: BootstrapColumnWidth.Full, size3: BootstrapColumnWidth.Full)),
-				new ResponsiveColumnSettings(new ColumnBootstrap(size0: BootstrapColumnWidth.Full, size1: BootstrapColumnWidth.Full, size2: BootstrapColumnWidth.Full, size3: BootstrapColumnWidth.Full)),};
+				new ResponsiveColumnSettings(new ColumnBootstrap(size0: BootstrapColumnWidth.Col3, size1: BootstrapColumnWidth.Col12, size2: BootstrapColumnWidth.Col12, size3: BootstrapColumnWidth.Col12)),
+				new ResponsiveColumnSettings(new ColumnBootstrap(size0: BootstrapColumnWidth.Col12, size1: BootstrapColumnWidth.Col12, size2: BootstrapColumnWidth.Col12, size3: BootstrapColumnWidth.Col12)),};
 			var behaviorCategory = new PropertyGroup(() => SR.Behavior,
 				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, colSettings: colSettings1),
 				enableCollapse: false,
@@ -128,22 +128,22 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 			// are OneTwelfth, Half and FiveTwelfth, filling 1/12 + 6/12 + 5/12 = 12/12 of a row.
 			var colSettings = new[] { new ResponsiveColumnSettings(
 				new ColumnBootstrap(
-					BootstrapColumnWidth.OneTwelfth,
-					BootstrapColumnWidth.Third,
-					BootstrapColumnWidth.Full,
-					BootstrapColumnWidth.Full)),
+					BootstrapColumnWidth.Col1,
+					BootstrapColumnWidth.Col4,
+					BootstrapColumnWidth.Col12,
+					BootstrapColumnWidth.Col12)),
 				new ResponsiveColumnSettings(
 				new ColumnBootstrap(
-					BootstrapColumnWidth.Half,
-					BootstrapColumnWidth.TwoThirds,
-					BootstrapColumnWidth.Full,
-					BootstrapColumnWidth.Full)),
+					BootstrapColumnWidth.Col6,
+					BootstrapColumnWidth.Col8,
+					BootstrapColumnWidth.Col12,
+					BootstrapColumnWidth.Col12)),
 				new ResponsiveColumnSettings(
 				new ColumnBootstrap(
-					BootstrapColumnWidth.FiveTwelfth,
-					BootstrapColumnWidth.Full,
-					BootstrapColumnWidth.Full,
-					BootstrapColumnWidth.Full))
+					BootstrapColumnWidth.Col5,
+					BootstrapColumnWidth.Col12,
+					BootstrapColumnWidth.Col12,
+					BootstrapColumnWidth.Col12))
 			};
 			var byConditionGroup = new PropertyGroup(
 				null,

@@ -33,31 +33,31 @@ namespace BRADEREX.Administration.Web.Models.UserValidator
             {
                 new ResponsiveColumnSettings(new ColumnBootstrap()
                 {
-                    W5 = BootstrapColumnWidth.W4,
-                    W4 = BootstrapColumnWidth.W12,
-                    W3 = BootstrapColumnWidth.W12,
-                    W2 = BootstrapColumnWidth.W12,
+                    W5 = BootstrapColumnWidth.Col4,
+                    W4 = BootstrapColumnWidth.Col12,
+                    W3 = BootstrapColumnWidth.Col12,
+                    W2 = BootstrapColumnWidth.Col12,
                 }),
                 new ResponsiveColumnSettings(new ColumnBootstrap()
                 {
-                    W5 = BootstrapColumnWidth.W6,
-                    W4 = BootstrapColumnWidth.W12,
-                    W3 = BootstrapColumnWidth.W12,
-                    W2 = BootstrapColumnWidth.W12,
+                    W5 = BootstrapColumnWidth.Col6,
+                    W4 = BootstrapColumnWidth.Col12,
+                    W3 = BootstrapColumnWidth.Col12,
+                    W2 = BootstrapColumnWidth.Col12,
                 }),
                 new ResponsiveColumnSettings(new ColumnBootstrap()
                 {
-                    W5 = BootstrapColumnWidth.W12,
-                    W4 = BootstrapColumnWidth.W12,
-                    W3 = BootstrapColumnWidth.W12,
-                    W2 = BootstrapColumnWidth.W12,
+                    W5 = BootstrapColumnWidth.Col12,
+                    W4 = BootstrapColumnWidth.Col12,
+                    W3 = BootstrapColumnWidth.Col12,
+                    W2 = BootstrapColumnWidth.Col12,
                 }),
                 new ResponsiveColumnSettings(new ColumnBootstrap()
                 {
-                    W5 = BootstrapColumnWidth.W2,
-                    W4 = BootstrapColumnWidth.W12,
-                    W3 = BootstrapColumnWidth.W12,
-                    W2 = BootstrapColumnWidth.W12,
+                    W5 = BootstrapColumnWidth.Col2,
+                    W4 = BootstrapColumnWidth.Col12,
+                    W3 = BootstrapColumnWidth.Col12,
+                    W2 = BootstrapColumnWidth.Col12,
                 })
             };
 
@@ -152,10 +152,10 @@ namespace BRADEREX.Administration.Web.Models.UserValidator
             {
                 new ResponsiveColumnSettings(new ColumnBootstrap()
                 {
-                    W5 = BootstrapColumnWidth.W4,
-                    W4 = BootstrapColumnWidth.W12,
-                    W3 = BootstrapColumnWidth.W12,
-                    W2 = BootstrapColumnWidth.W12,
+                    W5 = BootstrapColumnWidth.Col4,
+                    W4 = BootstrapColumnWidth.Col12,
+                    W3 = BootstrapColumnWidth.Col12,
+                    W2 = BootstrapColumnWidth.Col12,
                 }),
             };
             var groupFieldForActiveActuate = new PropertyGroup(() => SR.ActivateFor,
