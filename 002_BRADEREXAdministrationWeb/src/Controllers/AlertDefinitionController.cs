@@ -239,7 +239,7 @@ namespace BRADEREX.Administration.Web.Controllers
             // can hold reserved characters.
             url += "?"
                 + "filterPropertyPath=" + HttpUtility.UrlEncode(pp) + "&"
-                + "filterOperator=" + FilterOperator.IsIncludedIn.ToStringEnum() + "&"
+                + "filterOperator=" + FilterOperator.In.ToStringEnum() + "&"
                 + "filterValue=" + HttpUtility.UrlEncode(idsFilter) + "&"
                 + "filterExpressionFormat=" + HttpUtility.UrlEncode(filterExpressionFormat);
 

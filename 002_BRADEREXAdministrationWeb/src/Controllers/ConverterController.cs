@@ -104,7 +104,7 @@ namespace BRADEREX.Administration.Web.Controllers
                     configurationPathFilter.FilterList.Add(new FilterItem
                     {
                         FilterValue = (string)pathInfo,
-                        Operator = FilterOperator.Equals
+                        Operator = FilterOperator.Equal
                     });
                     res.Add(configurationPathFilter);
                 }
@@ -119,7 +119,7 @@ namespace BRADEREX.Administration.Web.Controllers
             configurationTypeFilter.FilterList.Add(new FilterItem
             {
                 FilterValue = ClassesByIdRegistry.IdByType.ContainsKey(propertyInfo.PropertyType) ? ClassesByIdRegistry.GetIdByTypeAsStr(propertyInfo.PropertyType) : ((Type)propertyInfo.PropertyType).FullName,
-                Operator = FilterOperator.Equals
+                Operator = FilterOperator.Equal
             });
             res.Add(configurationTypeFilter);
             return res;

@@ -62,13 +62,13 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// Index 0 restricts the target list to entities linked to this row's file; each
 			// complex filter below pairs such a file condition with an index 1 condition.
 			var fileInFolderFilter = GridFilterHelper.GenerateFilterForUrl(
-					0, fileIdProg, FilterOperator.Eq, "[[data.FileId]]", false
+					0, fileIdProg, FilterOperator.Equal, "[[data.FileId]]", false
 				)
 				;
 			// EntityVer above 1 selects entities that already existed, the same link set whose
 			// complement the updated count uses below.
 			var isRejectFilter = GridFilterHelper.GenerateFilterForUrl(
-					1, entVerProp, FilterOperator.Gt, "1", false,
+					1, entVerProp, FilterOperator.GreaterThan, "1", false,
 					true, true, AggregateFunction.WithWildcard
 				)
 				;
@@ -81,7 +81,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// Same file condition with EntityVer below 1; only the comparison operator differs
 			// from the filter behind the imported count.
 			var isNoErrorFilter = GridFilterHelper.GenerateFilterForUrl(
-					1, entVerProp, FilterOperator.Lt, "1", false,
+					1, entVerProp, FilterOperator.LessThan, "1", false,
 					true, true, AggregateFunction.WithWildcard
 				)
 				;
@@ -112,7 +112,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// Each drill-down builds its own file filter instead of sharing one; the statement and
 			// entry filters differ in the path they filter on.
 			var cashInFileFolder = GridFilterHelper.GenerateFilterForUrl(
-					0, fileIdProg, FilterOperator.Eq, "[[data.FileId]]", false
+					0, fileIdProg, FilterOperator.Equal, "[[data.FileId]]", false
 				)
 				;
 			// The flag values are passed through unchanged; the statement and entry filters use
@@ -128,7 +128,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 				isCashStatementRejectedFilter
 			);
 			var cashInFolderFilter = GridFilterHelper.GenerateFilterForUrl(
-				0, fileIdProg, FilterOperator.Eq, "[[data.FileId]]", false
+				0, fileIdProg, FilterOperator.Equal, "[[data.FileId]]", false
 			);
 			var isCashStatementIgnoredFilter =
 				GridFilterHelper.GenerateFilterForUrl(
@@ -144,7 +144,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// Entry-level filters match on the imported bank entry's file path, not on the
 			// entity-file link used for statements.
 			var cashInFileFilter = GridFilterHelper.GenerateFilterForUrl(
-					0, "[[data.ImportedBankEntry2FilePath]]", FilterOperator.Eq,
+					0, "[[data.ImportedBankEntry2FilePath]]", FilterOperator.Equal,
 					"[[data.FileId]]", false
 				)
 				;
@@ -158,7 +158,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 				cashInFileFilter, isCashRejectedFilter
 			);
 			var recInFileFolder = GridFilterHelper.GenerateFilterForUrl(
-					0, fileIdProg, FilterOperator.Eq, "[[data.FileId]]", false
+					0, fileIdProg, FilterOperator.Equal, "[[data.FileId]]", false
 				)
 				;
 			var isStatementInRecFilter = GridFilterHelper.GenerateFilterForUrl(
@@ -171,7 +171,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 				isStatementInRecFilter
 			);
 			var recInFileFolderFilter = GridFilterHelper.GenerateFilterForUrl(
-					0, fileIdProg, FilterOperator.Eq, "[[data.FileId]]", false
+					0, fileIdProg, FilterOperator.Equal, "[[data.FileId]]", false
 				)
 				;
 			var isStatementIgnoredInRecFilter =
@@ -186,7 +186,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 					recInFileFolderFilter, isStatementIgnoredInRecFilter
 				);
 			var recInFileFilter = GridFilterHelper.GenerateFilterForUrl(
-					0, "[[data.ImportedBankEntry2FilePath]]", FilterOperator.Eq,
+					0, "[[data.ImportedBankEntry2FilePath]]", FilterOperator.Equal,
 					"[[data.FileId]]", false
 				)
 				;

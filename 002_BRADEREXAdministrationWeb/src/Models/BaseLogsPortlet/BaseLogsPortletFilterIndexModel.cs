@@ -34,7 +34,7 @@ namespace BRADEREX.Administration.Web.Models.BaseLogsPortlet
 			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.DefaultView, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
 			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.LayoutId, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
 			// Rows are sorted by Code in direct order. This is the only sort added here.
-			parametersView.AddSorting<BaseLogsPortletFilter, long>(entity => entity.Code, MiroLin.BL.OrderDirection.Direct);
+			parametersView.AddSorting<BaseLogsPortletFilter, long>(entity => entity.Code, MiroLin.BL.OrderDirection.Asc);
 		}
 	}
 }

@@ -111,10 +111,10 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
       // The structure lookup offers only structures used for advanced import that are also active.
       EntityFilterParametersBuilder<Structure, long> structureFilterParameters = new EntityFilterParametersBuilder<Structure, long>();
-      structureFilterParameters.Add(entity => entity.UsedIn, FilterOperator.IsEqualTo, StructureUsageType.AdvancedImport.ToStringEnumVal());
+      structureFilterParameters.Add(entity => entity.UsedIn, FilterOperator.Equal, StructureUsageType.AdvancedImport.ToStringEnumVal());
       // The extra false argument sets one more filter option on the Active condition alongside the
       // usage filter.
-      structureFilterParameters.Add(entity => entity.Active, FilterOperator.IsEqualTo, true.ToString(), false);
+      structureFilterParameters.Add(entity => entity.Active, FilterOperator.Equal, true.ToString(), false);
 
       Define(e => e.Entity.ImportStructure)
         .SetPropertyOrder(++order)

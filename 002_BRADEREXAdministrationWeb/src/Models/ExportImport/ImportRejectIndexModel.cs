@@ -31,7 +31,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 			parametersView.AddColumn<ImportReject, long>(entity => entity.ModificationDateTime);
 			parametersView.AddDetail<ImportReject, long>(entity => entity.Reasons);
 			// Default ordering follows the position of the reject in the source file.
-			parametersView.AddSorting<ImportReject, long>(entity => entity.LineNumber, OrderDirection.Ascending);
+			parametersView.AddSorting<ImportReject, long>(entity => entity.LineNumber, OrderDirection.Asc);
 		}
 
 		/// <summary>
@@ -50,7 +50,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 			// joined with commas and no spaces.
 			parameters.AddFilter<ImportReject, long>(
 				entity => entity.State,
-				FilterOperator.OneOf,
+				FilterOperator.In,
 				RejectState.New.ToStringEnumVal() + "," +
 				RejectState.UnAssigned.ToStringEnumVal() + "," +
 				RejectState.Hold.ToStringEnumVal());

@@ -66,7 +66,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
 
             // The list is sorted by code in ascending order by default.
-            parametersView.AddSorting<OutgoingMail, long>(entity => entity.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<OutgoingMail, long>(entity => entity.Code, OrderDirection.Asc);
         }
         #endregion
     }

@@ -40,7 +40,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
             #region Ввод полей предопределенного фильтра. Не удалять.
 
             // Keeps jobs whose CronSchedule is set; val is ignored by IsNotNull.
-            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.CronSchedule, isNegative: false, filterOperator: MiroLin.BL.FilterOperator.IsNotNull, val: "");
+            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.CronSchedule, isNegative: false, filterOperator: MiroLin.BL.FilterOperator.NotNull, val: "");
 
             #endregion
         }
@@ -77,7 +77,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
 
             // Same condition negated: jobs with no CronSchedule, i.e. run on demand. Together with
             // the Scheduled filter it splits all jobs into two.
-            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.CronSchedule, isNegative: true, filterOperator: MiroLin.BL.FilterOperator.IsNotNull, val: "");
+            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.CronSchedule, isNegative: true, filterOperator: MiroLin.BL.FilterOperator.NotNull, val: "");
 
             #endregion
         }
@@ -118,10 +118,10 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
 
             // "-1" is passed as the user id value rather than a real id; the filter only asks for
             // equality on User.Id.
-            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.User.Id, filterOperator: MiroLin.BL.FilterOperator.EqualTo, val: "-1");
+            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.User.Id, filterOperator: MiroLin.BL.FilterOperator.Equal, val: "-1");
             // The date is saved as a sliding-date formula rather than a fixed date, so "today" is
             // worked out each time the filter is used.
-            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.LastRunDateTime, filterOperator: MiroLin.BL.FilterOperator.EqualTo, val: SlidingDateCalculator.CurrentDate().ToFormula());
+            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.LastRunDateTime, filterOperator: MiroLin.BL.FilterOperator.Equal, val: SlidingDateCalculator.CurrentDate().ToFormula());
 
             #endregion
         }

@@ -58,8 +58,8 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
 
             // Rows are sorted by last run first, newest on top. Creation date only orders rows
             // whose last-run values tie.
-            parametersView.AddSorting<BatchTasks.HeavyJob, long>((BatchTasks.HeavyJob entity) => entity.LastRunDateTime, OrderDirection.Descending);
-            parametersView.AddSorting<BatchTasks.HeavyJob, long>((BatchTasks.HeavyJob entity) => entity.CreateDateTime, OrderDirection.Descending);
+            parametersView.AddSorting<BatchTasks.HeavyJob, long>((BatchTasks.HeavyJob entity) => entity.LastRunDateTime, OrderDirection.Desc);
+            parametersView.AddSorting<BatchTasks.HeavyJob, long>((BatchTasks.HeavyJob entity) => entity.CreateDateTime, OrderDirection.Desc);
 
             // These register OperationRegistry and HeavyJobLog as detail entities linked back to
             // the job through their Job member.

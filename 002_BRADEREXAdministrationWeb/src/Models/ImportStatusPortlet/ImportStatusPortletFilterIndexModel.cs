@@ -69,7 +69,7 @@ namespace BRADEREX.Administration.Web.Models.ImportStatusPortlet
 
             // Rows are sorted by Code only, in the default direction.
             parametersView.AddSorting<ImportStatusPortletFilter, long>(
-                entity => entity.Code, OrderDirection.Default);
+                entity => entity.Code, OrderDirection.Asc);
         }
     }
 }

@@ -52,7 +52,7 @@ namespace BRADEREX.Administration.Web.Models.ReportExecutionResult
             parametersView.AddColumn<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.AttacheDateTime, allowUserHide: false, allowSort: false, allowGroup: false, allowUnhide: false);
             parametersView.AddColumn<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.FileSize, allowUserHide: false, allowSort: false, allowGroup: false, allowUnhide: false);
             // Descending attach time puts the most recent report output at the top.
-            parametersView.AddSorting<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.AttacheDateTime, orderDirection: OrderDirection.Descending);
+            parametersView.AddSorting<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.AttacheDateTime, orderDirection: OrderDirection.Desc);
         }
     }
 

@@ -36,7 +36,7 @@ namespace BRADEREX.Administration.Web.Models.Scheduler
             parametersView.AddColumn<Schedule, int>(entity => entity.Description);
             parametersView.AddColumn<Schedule, int>(entity => entity.IsActivatedByDefault);
             // Sorting by code keeps the list order stable regardless of storage order.
-            parametersView.AddSorting<Schedule, int>(entity => entity.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<Schedule, int>(entity => entity.Code, OrderDirection.Asc);
         }
         #endregion Protected Methods
     }

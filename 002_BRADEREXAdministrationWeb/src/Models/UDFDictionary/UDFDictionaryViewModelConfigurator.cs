@@ -32,7 +32,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDictionary
                 new EntityFilterParametersBuilder<MiroLin.Tech.BL.UDF.UDFType, long>();
             // The type lookup lists only types whose ByDictionary equals "true". The value is
             // given as a string, the form that filter parameters take.
-            lookupFilterParameters.Add(entity => entity.ByDictionary, FilterOperator.IsEqualTo, "true");
+            lookupFilterParameters.Add(entity => entity.ByDictionary, FilterOperator.Equal, "true");
             lookupDisplayDescriptor.SetLookupPropertyFilters(lookupFilterParameters);
 
             // The type is required, so a value cannot be saved without an owning type.

@@ -54,10 +54,10 @@ namespace BRADEREX.Administration.Web.Models.User
 
 			// Each quick filter starts with an empty value, so it exists in the filter bar with
 			// Equals preset but does not narrow the list until a value is entered.
-			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.Code, FilterOperator.Equals, "");
-			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.FcsCode, FilterOperator.Equals, "");
-			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.IsLocked, FilterOperator.Equals, "");
-			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.Name, FilterOperator.Equals, "");
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.Code, FilterOperator.Equal, "");
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.FcsCode, FilterOperator.Equal, "");
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.IsLocked, FilterOperator.Equal, "");
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.Name, FilterOperator.Equal, "");
 		}
 	}
 }

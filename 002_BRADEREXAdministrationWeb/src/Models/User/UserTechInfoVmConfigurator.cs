@@ -35,7 +35,7 @@ namespace BRADEREX.Administration.Web.Models.User
 			var prfTypeFilter = new EntityFilterParametersBuilder<UserProfile, long>();
 			prfTypeFilter.Add(
 				e => e.Type,
-				MiroLin.BL.FilterOperator.Equals,
+				MiroLin.BL.FilterOperator.Equal,
 				UserProfileType.Group.ToStringEnumVal());
 
 			Define<UserProfile>(e => e.GrpPrfl)

@@ -58,8 +58,8 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
             // Quick filter fields start empty and are case-sensitive. Code needs an exact match,
             // while Description and Type use IsContainedIn.
             parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Code, FilterOperator.Equal, string.Empty, dataIgnoreCase: false);
-            parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Description, FilterOperator.IsContainedIn, string.Empty, dataIgnoreCase: false);
-            parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Type, FilterOperator.IsContainedIn, string.Empty, dataIgnoreCase: false);
+            parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Description, FilterOperator.In, string.Empty, dataIgnoreCase: false);
+            parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Type, FilterOperator.In, string.Empty, dataIgnoreCase: false);
         }
     }
 }

@@ -97,7 +97,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                                         e => e.IsInternal, false))
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityFilterParameters, long>
                 {
-                    { entity => entity.IsInternal, FilterOperator.EQ, true.ToString(), true }
+                    { entity => entity.IsInternal, FilterOperator.Equal, true.ToString(), true }
                 });
 
             // Uses the same internal-entry skip rule as Filters, applied to EntityViewParameters.
@@ -113,7 +113,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                                             bool>(item, e => e.IsInternal, false))
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityViewParameters, long>
                 {
-                    { entity => entity.IsInternal, FilterOperator.EQ, true.ToString(), true }
+                    { entity => entity.IsInternal, FilterOperator.Equal, true.ToString(), true }
                 });
 
 
