@@ -30,6 +30,7 @@ namespace ASP
     using MiroLin.Web.Controllers.HandlerController;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
+    using SR = MiroLin.Tech.BL.SR;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Administration/Shared/_StructureRowFields.cshtml")]
