@@ -12,6 +12,8 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 
     using BRADEREX.Administration.Web.Controllers;
+    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
     /// <summary>
     /// Represents the view model configurator for the <see cref="IncomingFileViewModel"/>.

@@ -7,6 +7,7 @@ using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 
 namespace BRADEREX.Administration.Web.Models.UDFDictionary
 {

@@ -364,7 +364,7 @@ namespace MiroLin.Web.Controllers.Tools {
 		/// <param name="entityTypeName">Имя типа сущности, для которой ищется задача.</param>
 		/// <param name="urlPrefix">Префикс ссылки на задачу.</param>
 		/// <returns>Ссылка на задачу просмотра списка.</returns>
-		public static string GetListTaskLink(string entityTypeName, string urlPrefix, ILinkResolveConstraint? constraint = null) {
+		public static string GetListTaskLink(string entityTypeName, string urlPrefix = "/", ILinkResolveConstraint? constraint = null) {
 			string actionLink = GetActionLink(entityTypeName, "Index", constraint);
 			if (!string.IsNullOrEmpty(actionLink)) {
 				return urlPrefix + actionLink + "/Index/";
@@ -386,7 +386,7 @@ namespace MiroLin.Web.Controllers.Tools {
 		/// <param name="controllerType">Тип контроллера.</param>
 		/// <param name="urlPrefix">Префикс ссылки на задачу.</param>
 		/// <returns>Ссылка на задачу просмотра списка.</returns>
-		public static string GetListTaskLink(System.Type? controllerType, string urlPrefix) {
+		public static string GetListTaskLink(System.Type? controllerType, string urlPrefix = "/") {
 			string actionLink = GetActionLink(controllerType!, "Index");
 			if (!string.IsNullOrEmpty(actionLink)) {
 				return urlPrefix + actionLink + "/Index/";
