@@ -52,6 +52,9 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual EntityViewColumnForSortParameter AddSorting<TEntity, TId>(Expression<Func<TEntity, object>> path, OrderDirection orderDirection = OrderDirection.Asc)
             => AddSorting(PropertyPathInfo.New(path), orderDirection);
 
+        public virtual EntityViewColumnForSortParameter AddSorting<TEntity>(Expression<Func<TEntity, object>> path, OrderDirection orderDirection = OrderDirection.Asc)
+            => AddSorting(PropertyPathInfo.New(path), orderDirection);
+
         public virtual EntityViewColumnForSortParameter AddSorting(PropertyPathInfo path, OrderDirection orderDirection = OrderDirection.Asc)
         {
             var sorting = new EntityViewColumnForSortParameter { PropertyPath = (string)path, Owner = this, Order = Sortings.Count, OrderDirection = orderDirection == OrderDirection.Asc };

@@ -31,18 +31,18 @@ namespace BRADEREX.Administration.Web.Models.Log
 			// The base settings are applied before the log columns are added.
 			base.FillPredefinedSettingsView(parametersView);
 
-			parametersView.AddColumn(entity => entity.EventDateTime);
-			parametersView.AddColumn(entity => entity.Domain);
-			parametersView.AddColumn(entity => entity.Thread);
-			parametersView.AddColumn(entity => entity.Level);
-			parametersView.AddColumn(entity => entity.Location);
-			parametersView.AddColumn(entity => entity.Logger);
-			parametersView.AddColumn(entity => entity.User);
-			parametersView.AddColumn(entity => entity.Message);
-			parametersView.AddColumn(entity => entity.Exception);
+			parametersView.AddColumn<MiroLin.Tech.BL.Logging.Log>(entity => entity.EventDateTime);
+			parametersView.AddColumn<MiroLin.Tech.BL.Logging.Log>(entity => entity.Domain);
+			parametersView.AddColumn<MiroLin.Tech.BL.Logging.Log>(entity => entity.Thread);
+			parametersView.AddColumn<MiroLin.Tech.BL.Logging.Log>(entity => entity.Level);
+			parametersView.AddColumn<MiroLin.Tech.BL.Logging.Log>(entity => entity.Location);
+			parametersView.AddColumn<MiroLin.Tech.BL.Logging.Log>(entity => entity.Logger);
+			parametersView.AddColumn<MiroLin.Tech.BL.Logging.Log>(entity => entity.User);
+			parametersView.AddColumn<MiroLin.Tech.BL.Logging.Log>(entity => entity.Message);
+			parametersView.AddColumn<MiroLin.Tech.BL.Logging.Log>(entity => entity.Exception);
 
 			// Newest entries come first.
-			parametersView.AddSorting(entity => entity.EventDateTime, OrderDirection.Desc);
+			parametersView.AddSorting<MiroLin.Tech.BL.Logging.Log>(entity => entity.EventDateTime, OrderDirection.Desc);
 		}
 
 		protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)
@@ -52,9 +52,9 @@ namespace BRADEREX.Administration.Web.Models.Log
 				throw new System.ArgumentNullException("parametersFilter");
 			}
 			// Quick filters are offered only for time, level and user.
-			parametersFilter.AddFilter(entity => entity.EventDateTime);
-			parametersFilter.AddFilter(entity => entity.Level);
-			parametersFilter.AddFilter(entity => entity.User);
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Logging.Log>(entity => entity.EventDateTime);
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Logging.Log>(entity => entity.Level);
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Logging.Log>(entity => entity.User);
 		}
 	}
 }

@@ -32,10 +32,10 @@ namespace BRADEREX.Administration.Web.Models.UserRole
 			{
 				throw new System.ArgumentNullException("parametersView");
 			}
-			parametersView.AddColumn(entity => entity.Code);
-			parametersView.AddColumn(entity => entity.Description);
+			parametersView.AddColumn<MiroLin.Tech.BL.Users.UserRole>(entity => entity.Code);
+			parametersView.AddColumn<MiroLin.Tech.BL.Users.UserRole>(entity => entity.Description);
 			// Roles are listed alphabetically by code.
-			parametersView.AddSorting(entity => entity.Code, OrderDirection.Asc);
+			parametersView.AddSorting<MiroLin.Tech.BL.Users.UserRole>(entity => entity.Code, OrderDirection.Asc);
 		}
 		#endregion
 
@@ -59,9 +59,9 @@ namespace BRADEREX.Administration.Web.Models.UserRole
 			{
 				throw new System.ArgumentNullException("parametersFilter");
 			}
-			parametersFilter.AddFilter(entity => entity.Code);
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserRole>(entity => entity.Code);
 			// Code uses the default operator, while Description matches any substring.
-			parametersFilter.AddFilter(entity => entity.Description, FilterOperator.Contains);
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserRole>(entity => entity.Description, FilterOperator.Contains);
 		}
 		#endregion
 	}

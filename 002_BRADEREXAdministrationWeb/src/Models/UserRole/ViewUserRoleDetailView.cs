@@ -37,8 +37,8 @@ namespace BRADEREX.Administration.Web.Models.UserRole
 				throw new System.ArgumentNullException("parametersView");
 			}
 
-			parametersView.AddColumn(entity => entity.Code);
-			parametersView.AddColumn(entity => entity.Description); // Отображается в Роли пользователя в выпадающем списке в гриде пользователей
+			parametersView.AddColumn<MiroLin.Tech.BL.Users.UserRole>(entity => entity.Code);
+			parametersView.AddColumn<MiroLin.Tech.BL.Users.UserRole>(entity => entity.Description); // Отображается в Роли пользователя в выпадающем списке в гриде пользователей
 
 			// The count of users holding the role goes through the UserRoles member relation,
 			// while the policy count below uses the role's own SecurityPolicies collection.
@@ -55,14 +55,14 @@ namespace BRADEREX.Administration.Web.Models.UserRole
 				AggregateFunction.Count);
 
 			// Uses the code of the XEyePolicy linked to the role.
-			parametersView.AddColumn(entity => entity.XEyePolicy.Code);
+			parametersView.AddColumn<MiroLin.Tech.BL.Users.UserRole>(entity => entity.XEyePolicy.Code);
 
 			// Both details are added after their count columns so that users and policies per role
 			// can be expanded.
 			parametersView.AddDetailMember((@_, detailEntity) => detailEntity.UserRoles);
 			parametersView.AddDetail(entity => entity.SecurityPolicies);
 
-			parametersView.AddSorting(entity => entity.Code, OrderDirection.Asc);
+			parametersView.AddSorting<MiroLin.Tech.BL.Users.UserRole>(entity => entity.Code, OrderDirection.Asc);
 		}
 	}
 }
