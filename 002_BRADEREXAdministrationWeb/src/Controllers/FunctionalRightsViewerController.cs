@@ -36,7 +36,7 @@ namespace BRADEREX.Administration.Web.Controllers
 	///     FunctionalRightsViewerController
 	/// </summary>
 	[DisplayResource(typeof(SR))]
-	[ControllerTaskCategory(typeof(UserCategory), OperationSets = (OperationSet.Export | OperationSet.Read | OperationSet.Other))]
+	[ControllerTaskCategory(typeof(UserCategory), EntityUsage.AllPossible)]
 	[DisplayEntityName("FunctionalRightsViewer", typeof(SR))]
 	public class FunctionalRightsViewerController : CustomTaskController, IRightsViewerController
 	{
