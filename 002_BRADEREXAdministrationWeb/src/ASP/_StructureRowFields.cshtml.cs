@@ -17,7 +17,7 @@ namespace ASP
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;
-    using Administration.Web;
+    using BRADEREX.Administration.Web;
     using Kendo.Mvc;
     using Kendo.Mvc.UI;
     using MiroLin.BL;
@@ -30,6 +30,7 @@ namespace ASP
     using MiroLin.Web.Controllers.HandlerController;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
+    using SR = MiroLin.Tech.BL.SR;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Administration/Shared/_StructureRowFields.cshtml")]

@@ -7,7 +7,6 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.Modularity;
-using MiroLin.Web.Security;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using System.Linq;
 using System.Linq.Expressions;
@@ -105,7 +104,7 @@ namespace BRADEREX.Administration.Web.Controllers
                     configurationPathFilter.FilterList.Add(new FilterItem
                     {
                         FilterValue = (string)pathInfo,
-                        Operator = FilterOperator.Equals
+                        Operator = FilterOperator.Equal
                     });
                     res.Add(configurationPathFilter);
                 }
@@ -120,7 +119,7 @@ namespace BRADEREX.Administration.Web.Controllers
             configurationTypeFilter.FilterList.Add(new FilterItem
             {
                 FilterValue = ClassesByIdRegistry.IdByType.ContainsKey(propertyInfo.PropertyType) ? ClassesByIdRegistry.GetIdByTypeAsStr(propertyInfo.PropertyType) : ((Type)propertyInfo.PropertyType).FullName,
-                Operator = FilterOperator.Equals
+                Operator = FilterOperator.Equal
             });
             res.Add(configurationTypeFilter);
             return res;

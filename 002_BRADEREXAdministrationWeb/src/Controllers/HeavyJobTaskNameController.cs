@@ -1,31 +1,18 @@
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.PropertyPath;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.Dashboards;
-using MiroLin.Tech.BL.Dashboards.DashboardFilters;
-using MiroLin.Tech.BL.Messages;
 using MiroLin.Tech.BL.Modularity;
-using MiroLin.Tech.BL.ReportDefinition;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Web.Actions;
-using MiroLin.Web.Actions.EditForm;
-using MiroLin.Web.Actions.GridIndex;
-using MiroLin.Web.Binding;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Controllers.Validation;
-using MiroLin.Web.Delegates;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.Menu;
 using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Controllers.EditController.Actions;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using ALRIMEX.Web.Main.Controllers.ReadOnlyController.Actions;
 using ALRIMEX.Web.Main.Localization;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
@@ -43,7 +30,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// <summary>
     /// Hidden helper controller that serves task names to lookup and autocomplete fields.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.EntityUsageAll, false, null, "*", 100)]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible, false, null, "*", 100)]
     public class HeavyJobTaskNameController : BaseEditController<HeavyJobTaskName, HeavyJobTaskName, long, HeavyJobTaskNameIndexModel, ConfiguredCardModel<HeavyJobTaskNameViewModelConfigurator>, AllRights>
     {
         public HeavyJobTaskNameController(Lazy<IBaseEditControllerHelper<HeavyJobTaskName, HeavyJobTaskName, long>> controllerHelper)

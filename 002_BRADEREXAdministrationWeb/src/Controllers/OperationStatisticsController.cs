@@ -12,10 +12,8 @@ using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.BaseExtenders;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.Modularity;
-using MiroLin.Web.Routing;
 using ALRIMEX.Web.Main;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using System.Web.Mvc;
@@ -26,7 +24,7 @@ namespace BRADEREX.Administration.Web.Controllers
 	/// <summary>
 	/// Контроллер для работы с картой "Статистика выгрузки/загрузки файлов".
 	/// </summary>
-	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.NotUsed, exposed: false, htmlHelpFileNamePrefix: null, enabled: "*", order: 100)]
+	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None, usageExceptMode: false, description: null, savedConfigSuffix: "*", order: 100)]
 	public class OperationStatisticsController
 		: BaseReadOnlyWithExtentionsController<
 			OperationStatistics, long,

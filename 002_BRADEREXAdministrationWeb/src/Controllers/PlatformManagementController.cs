@@ -12,10 +12,8 @@ using BRADEREX.Administration.Web.Models.PlatformManagement;
 using Newtonsoft.Json;
 using MiroLin.BL;
 using MiroLin.BL.Config;
-using MiroLin.BL.Data;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Mvc;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Config;
 using MiroLin.Tech.BL.Data;
@@ -23,7 +21,6 @@ using MiroLin.Tech.BL.ESignature.General;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Logging.UserActivity;
 using MiroLin.Tech.BL.Modularity;
-using MiroLin.Tech.BL.PlatformManagement;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
 using MiroLin.Web;
@@ -32,16 +29,12 @@ using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Mvc.Filters;
-using MiroLin.Web.Mvc.Tools;
-using MiroLin.Web.Mvc.ViewActionMethodSelectors;
-using MiroLin.Web.Presenters;
 using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.UI;
-using SR = BRADEREX.Administration.Presentation.SR;
+using SR = BRADEREX.Administration.Web.SR;
 
 namespace BRADEREX.Administration.Web.Controllers
 {
@@ -50,7 +43,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// actions that start or stop the background services, clear caches, import Excel data and
     /// handle e-signature consent.
     /// </summary>
-    [ControllerTaskCategory(typeof(ConfigurationCategory), EntityUsage.PlatformManagement)]
+    [ControllerTaskCategory(typeof(ConfigurationCategory), EntityUsage.AllPossible)]
     public class PlatformManagementController :
         BaseEditController<PlatformManagement, PlatformManagementVM, int, PlatformManagementIndexModel, ConfiguredCardModel<PlatformManagementViewModelConfigurator>, PlatformManagementRights>
     {
@@ -63,7 +56,7 @@ namespace BRADEREX.Administration.Web.Controllers
         public override ActionResult Index(
             string filterId,
             string viewId,
-            GridShowMode showMode                           = GridShowMode.Default,
+            GridShowMode showMode                           = GridShowMode.Auto,
             int page                                        = 1,
             int pageSize                                    = -1,
             string filterValue                              = null,

@@ -1,5 +1,4 @@
 using BRADEREX.Administration.Web.Models.SecurityPolicyModels;
-using Core.NN.Localization;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
@@ -10,10 +9,7 @@ using MiroLin.Tech.BL.Users;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.BaseController;
-using MiroLin.Web.Controllers.Grids;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Icons;
-using MiroLin.Web.ModelsSerializer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,7 +22,7 @@ namespace BRADEREX.Administration.Web.Controllers
 	/// </summary>
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName(nameof(SR.SByRightsViewer), typeof(SR))]
-	[ControllerTaskCategory(typeof(UserCategory), EntityUsage.ComponentBoundToMenu)]
+	[ControllerTaskCategory(typeof(UserCategory), EntityUsage.AllPossible)]
 	public class SbyRightsViewerController : CustomTaskController, IRightsViewerController
 	{
 		[MenuEntry]

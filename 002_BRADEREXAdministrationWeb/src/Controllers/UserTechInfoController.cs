@@ -7,7 +7,6 @@ namespace BRADEREX.Administration.Web.Controllers
     using MiroLin.BL;
     using MiroLin.BL.Attributes;
     using MiroLin.BL.EntityUsage;
-    using MiroLin.Tech.BL.Search;
     using MiroLin.Tech.BL.Security.Rights;
     using MiroLin.Tech.BL.Users;
     using MiroLin.Tools;
@@ -15,7 +14,6 @@ namespace BRADEREX.Administration.Web.Controllers
     using MiroLin.Web.Models.CardModel;
     using MiroLin.Web.Modularity;
     using ALRIMEX.Web.Main.Controllers.EditController;
-    using ALRIMEX.Web.Main.Filters;
     using ALRIMEX.Web.Main.Models.ReadOnlyModel;
     using BRADEREX.Administration.Web.Models.User;
 
@@ -24,7 +22,7 @@ namespace BRADEREX.Administration.Web.Controllers
     /// </summary>
     [ControllerTaskCategory(
         typeof(HiddenCategory),
-        EntityUsage.All,
+        EntityUsage.AllPossible,
         false,
         null,
         "*",
@@ -70,7 +68,7 @@ namespace BRADEREX.Administration.Web.Controllers
         public override ActionResult Index(
             string filterId,
             string viewId,
-            GridShowMode showMode = GridShowMode.Modal,
+            GridShowMode showMode = GridShowMode.Auto,
             int page = 1,
             int pageSize = -1,
             string filterValue = null,

@@ -1,10 +1,10 @@
-using BRADEREX.Administration.Web.Controllers.XEyeControllers;
 using BRADEREX.Administration.Web.Models.XEyeProcess;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tech.BL.XEye;
 using MiroLin.Web.Controllers.Tools;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using System;
+using BRADEREX.Administration.Web.ViewModels.XEyeProcess;
 
 namespace BRADEREX.Administration.Web.Controllers
 {

@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using BRADEREX.Administration.Web.Resources;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Alerts;
 using MiroLin.Tech.BL.Condition;
@@ -8,7 +7,6 @@ using MiroLin.Tech.BL.Tickets;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 using MiroLin.Web.Extenders;
-using MiroLin.Web.Extenders.Enums;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
@@ -46,21 +44,21 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
             {
                 new ResponsiveColumnSettings(
                     new ColumnBootstrap(
-                        BootstrapColumnWidth.width4,
-                        BootstrapColumnWidth.width12,
-                        BootstrapColumnWidth.width12,
-                        BootstrapColumnWidth.width12)),
+                        BootstrapColumnWidth.Col4,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12)),
                 new ResponsiveColumnSettings(
                     new ColumnBootstrap(
-                        BootstrapColumnWidth.width4,
-                        BootstrapColumnWidth.width12,
-                        BootstrapColumnWidth.width12,
-                        BootstrapColumnWidth.width12),
+                        BootstrapColumnWidth.Col4,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12,
+                        BootstrapColumnWidth.Col12),
                     new EmptyColumnBootstrap(
-                        BootstrapColumnWidth.width4,
-                        BootstrapColumnWidth.width0,
-                        BootstrapColumnWidth.width0,
-                        BootstrapColumnWidth.width0)),
+                        BootstrapColumnWidth.Col4,
+                        BootstrapColumnWidth.Col0,
+                        BootstrapColumnWidth.Col0,
+                        BootstrapColumnWidth.Col0)),
             };
 
             // Properties in this group go to the column given by their
@@ -186,16 +184,16 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                        {
                            new ResponsiveColumnSettings(
                                new ColumnBootstrap(
-                                   BootstrapColumnWidth.width4,
-                                   BootstrapColumnWidth.width12,
-                                   BootstrapColumnWidth.width12,
-                                   BootstrapColumnWidth.width12)),
+                                   BootstrapColumnWidth.Col4,
+                                   BootstrapColumnWidth.Col12,
+                                   BootstrapColumnWidth.Col12,
+                                   BootstrapColumnWidth.Col12)),
                            new ResponsiveColumnSettings(
                                new ColumnBootstrap(
-                                   BootstrapColumnWidth.width8,
-                                   BootstrapColumnWidth.width12,
-                                   BootstrapColumnWidth.width12,
-                                   BootstrapColumnWidth.width12)),
+                                   BootstrapColumnWidth.Col8,
+                                   BootstrapColumnWidth.Col12,
+                                   BootstrapColumnWidth.Col12,
+                                   BootstrapColumnWidth.Col12)),
                        }
                    ),
                    string.Empty,

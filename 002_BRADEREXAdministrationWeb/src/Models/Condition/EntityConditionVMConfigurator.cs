@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using BRADEREX.Administration.BL.Services;
 using MiroLin.Web;
-using MiroLin.Web.Settings;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.Condition;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.Base;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
 using MiroLin.BL;
@@ -43,7 +40,7 @@ namespace BRADEREX.Administration.Web.Models.Condition
             // width 2 at the first size and 6 at the second. Layout 2 is width 7 at the first
             // size. Layout 3 is full width at every size. Reordering this array changes the width
             // of every field that points into it.
-            var responsive2_4_0_0 = new[] { new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Four, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Two, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Seven, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)) };
+            var responsive2_4_0_0 = new[] { new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col7, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)) };
             var propertyGroup29425103 = new PropertyGroup(() => SR.General, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, responsive2_4_0_0), string.Empty, true, true, visibility: true);
             
             Define(x => x.Entity.Code).SetResponsiveColumnSettingOrder(0)

@@ -6,8 +6,6 @@ using BRADEREX.Administration.Web.Controllers;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Config;
-using MiroLin.Tech.BL.DsignService;
-using MiroLin.Tech.BL.PlatformManagement;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Web.Controllers.Tools;
@@ -18,7 +16,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttribu
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main;
 using ALRIMEX.Web.Main.Models;
-using FastEnum;
+using FastEnumUtility;
 
 namespace BRADEREX.Administration.Web.Models.PlatformManagement
 {

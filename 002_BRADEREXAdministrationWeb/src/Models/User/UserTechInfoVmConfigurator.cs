@@ -3,13 +3,13 @@ using System.Linq.Expressions;
 
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Tech.Web.Tools.ViewModelConfiguration;
 using MiroLin.Tools;
-using MiroLin.Web.Extensions.WebUserCards;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using ALRIMEX.Web.Main;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
 namespace BRADEREX.Administration.Web.Models.User
 {
@@ -37,7 +37,7 @@ namespace BRADEREX.Administration.Web.Models.User
 			var prfTypeFilter = new EntityFilterParametersBuilder<UserProfile, long>();
 			prfTypeFilter.Add(
 				e => e.Type,
-				MiroLin.BL.FilterOperator.Equals,
+				MiroLin.BL.FilterOperator.Equal,
 				UserProfileType.Group.ToStringEnumVal());
 
 			Define<UserProfile>(e => e.GrpPrfl)

@@ -6,22 +6,16 @@ using MiroLin.Tech.BL.Validation;
 using MiroLin.Tools;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Web.HtmlHelpers;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-using MiroLin.Web.ViewModelConfiguration.Sections;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.KendoGridAttributes;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityProjectionSettings.Enum;
-using MiroLin.Web.ViewModelConfiguration.UIExtention;
 using System.Text;
-using MiroLin.Web.Kendo.HtmlHelpers;
 
 namespace BRADEREX.Administration.Web.Models.UserValidator
 {
@@ -39,31 +33,31 @@ namespace BRADEREX.Administration.Web.Models.UserValidator
             {
                 new ResponsiveColumnSettings(new ColumnBootstrap()
                 {
-                    W5 = BootstrapColumnWidth.W4,
-                    W4 = BootstrapColumnWidth.W12,
-                    W3 = BootstrapColumnWidth.W12,
-                    W2 = BootstrapColumnWidth.W12,
+                    W5 = BootstrapColumnWidth.Col4,
+                    W4 = BootstrapColumnWidth.Col12,
+                    W3 = BootstrapColumnWidth.Col12,
+                    W2 = BootstrapColumnWidth.Col12,
                 }),
                 new ResponsiveColumnSettings(new ColumnBootstrap()
                 {
-                    W5 = BootstrapColumnWidth.W6,
-                    W4 = BootstrapColumnWidth.W12,
-                    W3 = BootstrapColumnWidth.W12,
-                    W2 = BootstrapColumnWidth.W12,
+                    W5 = BootstrapColumnWidth.Col6,
+                    W4 = BootstrapColumnWidth.Col12,
+                    W3 = BootstrapColumnWidth.Col12,
+                    W2 = BootstrapColumnWidth.Col12,
                 }),
                 new ResponsiveColumnSettings(new ColumnBootstrap()
                 {
-                    W5 = BootstrapColumnWidth.W12,
-                    W4 = BootstrapColumnWidth.W12,
-                    W3 = BootstrapColumnWidth.W12,
-                    W2 = BootstrapColumnWidth.W12,
+                    W5 = BootstrapColumnWidth.Col12,
+                    W4 = BootstrapColumnWidth.Col12,
+                    W3 = BootstrapColumnWidth.Col12,
+                    W2 = BootstrapColumnWidth.Col12,
                 }),
                 new ResponsiveColumnSettings(new ColumnBootstrap()
                 {
-                    W5 = BootstrapColumnWidth.W2,
-                    W4 = BootstrapColumnWidth.W12,
-                    W3 = BootstrapColumnWidth.W12,
-                    W2 = BootstrapColumnWidth.W12,
+                    W5 = BootstrapColumnWidth.Col2,
+                    W4 = BootstrapColumnWidth.Col12,
+                    W3 = BootstrapColumnWidth.Col12,
+                    W2 = BootstrapColumnWidth.Col12,
                 })
             };
 
@@ -158,10 +152,10 @@ namespace BRADEREX.Administration.Web.Models.UserValidator
             {
                 new ResponsiveColumnSettings(new ColumnBootstrap()
                 {
-                    W5 = BootstrapColumnWidth.W4,
-                    W4 = BootstrapColumnWidth.W12,
-                    W3 = BootstrapColumnWidth.W12,
-                    W2 = BootstrapColumnWidth.W12,
+                    W5 = BootstrapColumnWidth.Col4,
+                    W4 = BootstrapColumnWidth.Col12,
+                    W3 = BootstrapColumnWidth.Col12,
+                    W2 = BootstrapColumnWidth.Col12,
                 }),
             };
             var groupFieldForActiveActuate = new PropertyGroup(() => SR.ActivateFor,
