@@ -4,7 +4,6 @@ using Castle.MicroKernel.Context;
 using Castle.MicroKernel.Registration;
 using Castle.MicroKernel.Resolvers.SpecializedResolvers;
 using Castle.Windsor;
-using MiroLin.Web.WindsorTools;
 using MiroLin.Tools;
 
 namespace ALRIMEX.Batigest.Web

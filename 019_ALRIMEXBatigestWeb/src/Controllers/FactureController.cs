@@ -5,7 +5,6 @@ using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using ALRIMEX.Batigest.Web.Models;
 using MiroLin.Web.Models.CardModel;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.GenerationProperties;
 
 namespace ALRIMEX.Batigest.Web.Controllers
 {

@@ -5,7 +5,6 @@ using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
-using MiroLin.Web.ViewModelConfiguration.TableGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
@@ -51,8 +50,8 @@ namespace ALRIMEX.Batigest.Web.Models
             int i = 0;
             // Only the general page is passed true among the three.
             var generalPage = new Page(() => ALRIMEX.Web.Main.SR.General, i, true);
-            var lignesPage = new Page(() => SR.Lignes, ++i, false);
-            var fraisPage = new Page(() => SR.Frais, ++i, false);
+            var lignesPage = new Page(() => Batigest.BL.SR.Lignes, ++i, false);
+            var fraisPage = new Page(() => Batigest.BL.SR.Frais, ++i, false);
 
             // Column order counter shared by both tables; each table field takes the next value.
             int colOrdre = 0;
@@ -71,19 +70,19 @@ namespace ALRIMEX.Batigest.Web.Models
             var gridSameRow = new PropertyGroup(null, false, string.Empty);
             // Shown as an editable grid limited to edition rights.
             this.DefineOrdered(e => e.Entity.Lignes)
-                .SetDisplayName(SR.Lignes)
+                .SetDisplayName(Batigest.BL.SR.Lignes)
                 .SetGroup(gridSameRow)
-                .SetCustomType(CustomType.GridEdition)
+                .SetCustomType(CustomType.Table)
                 .SetPageToGroup(generalPageGroup, lignesPage)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.Edition);
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanEdit);
             // First column of the lines table, order 0.
             this.DefineOrderedTableField(e => e.Entity.Lignes, t => t.NumLig)                               // Ajoute une colonne dans le tableau a partir d'une selection (t => t.NumLig)
-                .SetTableField(SR.NumLig, colOrdre, maxLength:40, widthType:WidthType.Fixed, horizontalAlignment:HorizontalAlignment.Right)
+                .SetTableField(Batigest.BL.SR.NumLig, colOrdre, width:40, widthType:WidthType.px, align:HorizontalAlignment.Right)
                 .SetGroup(gridSameRow)
                 .SetPageToGroup(generalPageGroup, lignesPage);
             // Second column, order 1.
             this.DefineOrderedTableField(e => e.Entity.Lignes, t => t.Libelle)
-                .SetTableField(SR.Libelle, ++colOrdre, maxLength:40, widthType:WidthType.Fixed, horizontalAlignment:HorizontalAlignment.Left)
+                .SetTableField(Batigest.BL.SR.Libelle, ++colOrdre, width:40, widthType:WidthType.px, align:HorizontalAlignment.Left)
                 .SetGroup(gridSameRow)
                 .SetPageToGroup(generalPageGroup, lignesPage);
 
@@ -92,9 +91,9 @@ namespace ALRIMEX.Batigest.Web.Models
 
 
             // Titled group holding the cost amounts on the costs page.
-            var SfraisPropGroup = new PropertyGroup(() => SR.Frais, true, null);
+            var SfraisPropGroup = new PropertyGroup(() => Batigest.BL.SR.Frais, true, null);
             // Separate titled group for the cost lines grid, so it sits apart from the amounts.
-            var tableFrais = new PropertyGroup(() => SR.Lignes, true, null);
+            var tableFrais = new PropertyGroup(() => Batigest.BL.SR.Lignes, true, null);
             this.DefineOrdered(e => e.Entity.Frais)
                 .SetGroup(SfraisPropGroup)
                 .SetPageToGroup(generalPageGroup, fraisPage);
@@ -117,34 +116,34 @@ namespace ALRIMEX.Batigest.Web.Models
 
             // Editable grid for cost lines, with the same edition rights as the quote lines grid.
             this.DefineOrdered(e => e.Entity.Frais.Lignes)
-                .SetDisplayName(SR.Lignes)
-                .SetCustomType(CustomType.GridEdition)
+                .SetDisplayName(Batigest.BL.SR.Lignes)
+                .SetCustomType(CustomType.Table)
                 .SetGroup(tableFrais)
                 .SetPageToGroup(generalPageGroup, fraisPage)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.Edition);
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanEdit);
 
             // The counter carries on from the lines table, so this column gets order 2 and the
             // following ones 3 to 6.
             this.DefineOrderedTableField(e => e.Entity.Frais.Lignes, t => t.NumLig)
-                .SetTableField(SR.NumLig, ++colOrdre, maxLength:40, widthType: WidthType.Fixed, horizontalAlignment:HorizontalAlignment.Right)
+                .SetTableField(Batigest.BL.SR.NumLig, ++colOrdre, width:40, widthType: WidthType.px, align:HorizontalAlignment.Right)
                 .SetGroup(tableFrais)
                 .SetPageToGroup(generalPageGroup, fraisPage);
 
             this.DefineOrderedTableField(e => e.Entity.Frais.Lignes, t => t.Libelle)
-                .SetTableField(SR.Libelle, ++colOrdre, maxLength:40, widthType: WidthType.Fixed, horizontalAlignment:HorizontalAlignment.Left)
+                .SetTableField(Batigest.BL.SR.Libelle, ++colOrdre, width:40, widthType: WidthType.px, align:HorizontalAlignment.Left)
                 .SetGroup(tableFrais)
                 .SetPageToGroup(generalPageGroup, fraisPage);
 
             this.DefineOrderedTableField(e => e.Entity.Frais.Lignes, t => t.Qte)
-                .SetTableField(SR.Qte, ++colOrdre, maxLength:40, widthType: WidthType.Fixed, horizontalAlignment:HorizontalAlignment.Right)
+                .SetTableField(Batigest.BL.SR.Qte, ++colOrdre, width:40, widthType: WidthType.px, align:HorizontalAlignment.Right)
                  .SetGroup(tableFrais)
                 .SetPageToGroup(generalPageGroup, fraisPage);
             this.DefineOrderedTableField(e => e.Entity.Frais.Lignes, t => t.Deb)
-                .SetTableField(SR.Deb, ++colOrdre, maxLength:40, widthType:WidthType.Fixed, horizontalAlignment:HorizontalAlignment.Right)
+                .SetTableField(Batigest.BL.SR.Deb, ++colOrdre, width:40, widthType:WidthType.px, align:HorizontalAlignment.Right)
                 .SetGroup(tableFrais)
                 .SetPageToGroup(generalPageGroup, fraisPage);
             this.DefineOrderedTableField(e => e.Entity.Frais.Lignes, t => t.Montant)
-                .SetTableField(SR.Montant, ++colOrdre, maxLength:40, widthType:WidthType.Fixed, horizontalAlignment:HorizontalAlignment.Right)
+                .SetTableField(Batigest.BL.SR.Montant, ++colOrdre, width:40, widthType:WidthType.px, align:HorizontalAlignment.Right)
                 .SetGroup(tableFrais)
                 .SetPageToGroup(generalPageGroup, fraisPage);
             #endregion

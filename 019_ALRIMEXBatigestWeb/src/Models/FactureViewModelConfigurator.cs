@@ -42,11 +42,11 @@ namespace ALRIMEX.Batigest.Web.Models
             base.InitializeCustomDisplay();
              // All three tabs hang off this one page group, which has order 0 and is created
              // collapsed.
-             PageGroup MainPageGroup = new PageGroup(order: 0, isCollapsed: true);
+             PageGroup MainPageGroup = new PageGroup(order: 0, isGlobal: true);
             //--------------- Onglets Start
                  int pageIndex = 0 ;
                  // Only General passes true as the third argument. Lignes and Frais pass false.
-                 Page General = new Page(() => SR.General, pageIndex, true, null); 
+                 Page General = new Page(() => ALRIMEX.Web.Main.SR.General, pageIndex, true, null); 
                  Page Lignes = new Page(() => Batigest.BL.SR.Lignes, ++pageIndex, false, null);
                  Page Frais = new Page(() => Batigest.BL.SR.Frais, ++pageIndex, false, null);
                  //--------------- Onglets End		
@@ -96,7 +96,7 @@ namespace ALRIMEX.Batigest.Web.Models
                     // combine Read, Add and Update only, so the Delete flag is not granted for
                     // these rows. Any change here should be mirrored on the cost-line table if
                     // both are to stay alike.
-                    DefineOrdered<ISet<Batigest.BL.Facture.FactureLigne >>(e => e.Entity.Lignes).SetDisplayName(Batigest.BL.SR.Lignes).SetGroup(lignes).SetCustomType(CustomType.Table1N).SetPageToGroup(MainPageGroup, Lignes).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.Read | TableCRUDRightsAttribute.CRUDRights.Add | TableCRUDRightsAttribute.CRUDRights.Update ); ; 
+                    DefineOrdered<ISet<Batigest.BL.Facture.FactureLigne >>(e => e.Entity.Lignes).SetDisplayName(Batigest.BL.SR.Lignes).SetGroup(lignes).SetCustomType(CustomType.Table).SetPageToGroup(MainPageGroup, Lignes).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.ReadOnly | TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit ); ; 
 
 					//---------Table field Start
 						DefineOrderedTableField<Batigest.BL.Facture.FactureLigne,int>(e => e.Entity.Lignes, t => t.NumLig).
@@ -104,8 +104,8 @@ namespace ALRIMEX.Batigest.Web.Models
                         (
                             displayName: Batigest.BL.SR.NumLig,
                             order: 0,
-                            width: 40 , widthTypeCss: WidthType.Percent ,
-                            horizontalAlignment: HorizontalAlignment.Center
+                            width: 40 , widthType: WidthType.PerCent ,
+                            align: HorizontalAlignment.Center
                         ).SetGroup(lignes)
                         .SetPageToGroup(MainPageGroup, Lignes);
 					//---------Table field End
@@ -115,8 +115,8 @@ namespace ALRIMEX.Batigest.Web.Models
                         (
                             displayName: Batigest.BL.SR.Libelle,
                             order: 1,
-                            width: 40 , widthTypeCss: WidthType.Percent ,
-                            horizontalAlignment: HorizontalAlignment.Left
+                            width: 40 , widthType: WidthType.PerCent ,
+                            align: HorizontalAlignment.Left
                         ).SetGroup(lignes)
                         .SetPageToGroup(MainPageGroup, Lignes);
 					//---------Table field End
@@ -146,7 +146,7 @@ namespace ALRIMEX.Batigest.Web.Models
                     // rather than the invoice's own Lignes. It shares the Lignes display name and
                     // the same Read, Add and Update rights as the invoice-line table, but it is
                     // placed on the Frais tab.
-                    DefineOrdered<ISet<Batigest.BL.Facture.FactureFraisLigne >>(e => e.Entity.Frais.Lignes).SetDisplayName(Batigest.BL.SR.Lignes).SetGroup(fraisLignes).SetCustomType(CustomType.Table1N).SetPageToGroup(MainPageGroup, Frais).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.Read | TableCRUDRightsAttribute.CRUDRights.Add | TableCRUDRightsAttribute.CRUDRights.Update ); ; 
+                    DefineOrdered<ISet<Batigest.BL.Facture.FactureFraisLigne >>(e => e.Entity.Frais.Lignes).SetDisplayName(Batigest.BL.SR.Lignes).SetGroup(fraisLignes).SetCustomType(CustomType.Table).SetPageToGroup(MainPageGroup, Frais).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.ReadOnly | TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit ); ; 
 
 					//---------Table field Start
 						DefineOrderedTableField<Batigest.BL.Facture.FactureFraisLigne,int>(e => e.Entity.Frais.Lignes, t => t.NumLig).
@@ -154,8 +154,8 @@ namespace ALRIMEX.Batigest.Web.Models
                         (
                             displayName: Batigest.BL.SR.NumLig,
                             order: 0,
-                            width: 40 , widthTypeCss: WidthType.Percent ,
-                            horizontalAlignment: HorizontalAlignment.Center
+                            width: 40 , widthType: WidthType.PerCent ,
+                            align: HorizontalAlignment.Center
                         ).SetGroup(fraisLignes)
                         .SetPageToGroup(MainPageGroup, Frais);
 					//---------Table field End
@@ -165,8 +165,8 @@ namespace ALRIMEX.Batigest.Web.Models
                         (
                             displayName: Batigest.BL.SR.Libelle,
                             order: 1,
-                            width: 40 , widthTypeCss: WidthType.Percent ,
-                            horizontalAlignment: HorizontalAlignment.Left
+                            width: 40 , widthType: WidthType.PerCent ,
+                            align: HorizontalAlignment.Left
                         ).SetGroup(fraisLignes)
                         .SetPageToGroup(MainPageGroup, Frais);
 					//---------Table field End
@@ -176,8 +176,8 @@ namespace ALRIMEX.Batigest.Web.Models
                         (
                             displayName: Batigest.BL.SR.Qte,
                             order: 2,
-                            width: 40 , widthTypeCss: WidthType.Percent ,
-                            horizontalAlignment: HorizontalAlignment.Center
+                            width: 40 , widthType: WidthType.PerCent ,
+                            align: HorizontalAlignment.Center
                         ).SetGroup(fraisLignes)
                         .SetPageToGroup(MainPageGroup, Frais);
 					//---------Table field End
@@ -187,8 +187,8 @@ namespace ALRIMEX.Batigest.Web.Models
                         (
                             displayName: Batigest.BL.SR.Deb,
                             order: 3,
-                            width: 40 , widthTypeCss: WidthType.Percent ,
-                            horizontalAlignment: HorizontalAlignment.Center
+                            width: 40 , widthType: WidthType.PerCent ,
+                            align: HorizontalAlignment.Center
                         ).SetGroup(fraisLignes)
                         .SetPageToGroup(MainPageGroup, Frais);
 					//---------Table field End
@@ -198,8 +198,8 @@ namespace ALRIMEX.Batigest.Web.Models
                         (
                             displayName: Batigest.BL.SR.Montant,
                             order: 4,
-                            width: 40 , widthTypeCss: WidthType.Percent ,
-                            horizontalAlignment: HorizontalAlignment.Center
+                            width: 40 , widthType: WidthType.PerCent ,
+                            align: HorizontalAlignment.Center
                         ).SetGroup(fraisLignes)
                         .SetPageToGroup(MainPageGroup, Frais);
 					//---------Table field End
