@@ -4,15 +4,13 @@ namespace BRADEREX.Administration.Web.Controllers
     using MiroLin.BL.EntityUsage;
     using MiroLin.Web.Controllers;
     using MiroLin.Web.Modularity;
-    using ALRIMEX.Web.Main.Filters;
-    using ALRIMEX.Web.Main.Helpers;
 
     /// <summary>
     /// Контроллер настроек
     /// </summary>
     [ControllerTaskCategory(
         typeof(HiddenCategory),
-        EntityUsage.All,
+        EntityUsage.AllPossible,
         false,
         null,
         "*",

@@ -12,10 +12,6 @@ using Kendo.Mvc.UI;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Pagination;
-using MiroLin.BL.Query;
-using MiroLin.BL.Query.Criteria;
-using MiroLin.BL.Query.Specification.Extenders;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.Modularity;
@@ -40,7 +36,7 @@ namespace BRADEREX.Administration.Web.Controllers
 	///     FunctionalRightsViewerController
 	/// </summary>
 	[DisplayResource(typeof(SR))]
-	[ControllerTaskCategory(typeof(UserCategory), OperationSets = (OperationSet.Export | OperationSet.Read | OperationSet.Other))]
+	[ControllerTaskCategory(typeof(UserCategory), EntityUsage.AllPossible)]
 	[DisplayEntityName("FunctionalRightsViewer", typeof(SR))]
 	public class FunctionalRightsViewerController : CustomTaskController, IRightsViewerController
 	{

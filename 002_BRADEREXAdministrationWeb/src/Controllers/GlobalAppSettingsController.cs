@@ -23,7 +23,6 @@ using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Models;
-using MiroLin.Web.TreeView;
 using ALRIMEX.Web.Main;
 using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Localization;
@@ -33,7 +32,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("GlobalSettings", typeof(MiroLin.Tech.BL.SR))]
-    [ControllerTaskCategory(typeof(ConfigurationCategory), EntityUsage.SpecializedTask, true, null, "*", (byte)11)]
+    [ControllerTaskCategory(typeof(ConfigurationCategory), MiroLin.BL.EntityUsage.EntityUsage.AllPossible, true, null, "*", (byte)11)]
     public class GlobalAppSettingsController
         : CustomTaskController
     {

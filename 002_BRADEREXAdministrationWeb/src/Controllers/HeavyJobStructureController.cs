@@ -1,26 +1,17 @@
 using System;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
-using MiroLin.BL.Extension;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.Dashboards.DashboardFilters;
-using MiroLin.Tech.BL.Dashboards.DashboardFilters.EntityDashboardFilter;
-using MiroLin.Tech.BL.Dashboards.DataBrief;
 using MiroLin.Tech.BL.Dashboards.HeavyJobPortlet;
 using MiroLin.Tech.BL.Modularity;
-using MiroLin.Tech.BL.ReportDefinition;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Controllers.Validation;
-using MiroLin.Web.Controllers.Widgets;
-using MiroLin.Web.JGrid;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.Widgets;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Controllers.Widgets;
@@ -34,8 +25,8 @@ namespace BRADEREX.Administration.Web.Controllers
     /// Edit controller for the layout of the long-running-jobs panel, listed under the "Batch_Task"
     /// task code.
     /// </summary>
-    [DisplayEntityName(SR.EntityName_HeavyJobPortletStructure, typeof(SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryAdm), EntityUsage.EntityUsageAll, false, null, "Batch_Task", 21)]
+    [DisplayEntityName(nameof(MiroLin.Tech.BL.SR.EntityName_HeavyJobPortletStructure), typeof(MiroLin.Tech.BL.SR))]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryAdm), EntityUsage.AllPossible, false, null, "Batch_Task", 21)]
     public class HeavyJobStructureController : BaseEditController<HeavyJobPortletStructure, HeavyJobPortletStructure, long, BaseEntityUnboundStructureIndexModel<HeavyJob, HeavyJobPortletStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<HeavyJobPortletStructure>>, HeavyJobPortletRights>
     {
         public HeavyJobStructureController(Lazy<IBaseEditControllerHelper<HeavyJobPortletStructure, HeavyJobPortletStructure, long>> controllerHelper)

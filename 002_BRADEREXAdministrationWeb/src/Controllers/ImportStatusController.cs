@@ -10,28 +10,14 @@ using MiroLin.Tech.BL.Dashboards.ImportStatusPortlet;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Modularity;
-using MiroLin.Tech.BL.ReportDefinition;
 using MiroLin.Tools;
 using MiroLin.Web;
-using MiroLin.Web.Actions;
-using MiroLin.Web.Actions.EditForm;
-using MiroLin.Web.Actions.GridIndex;
-using MiroLin.Web.Binding;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Controllers.Validation;
-using MiroLin.Web.Delegates;
-using MiroLin.Web.JGrid;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.Progress;
-using MiroLin.Web.Models.Widgets;
-using MiroLin.Web.Widjets;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Controllers.EditController.Actions;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using ALRIMEX.Web.Main.Controllers.ReadOnlyController.Actions;
 using ALRIMEX.Web.Main.Controllers.Widgets;
-using ALRIMEX.Web.Main.Helpers;
 using ALRIMEX.Web.Main.Localization;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
@@ -171,8 +157,8 @@ namespace BRADEREX.Administration.Web.Controllers
     /// <summary>
     /// Dashboard panel that lists incoming files and their import status.
     /// </summary>
-    [DisplayEntityName(MiroLin.Tech.BL.SR.EntityName_ImportStatusPortlet, typeof(MiroLin.Tech.BL.SR))]
-    [ControllerTaskCategory(typeof(PortletCategoryAdm), EntityUsage.EntityUsageAll, false, null, "IMPORT_STATS_PT", 10)]
+    [DisplayEntityName(nameof(MiroLin.Tech.BL.SR.EntityName_ImportStatusPortlet), typeof(MiroLin.Tech.BL.SR))]
+    [ControllerTaskCategory(typeof(PortletCategoryAdm), EntityUsage.Portelt, false, null, "IMPORT_STATS_PT", 10)]
     public class ImportStatusController : BasePortletController<IncomingFile, long, ImportStatusDto, ImportStatusPortletModel, ImportStatusPortletFilter, ImportStatusPortletFilterModel, ImportStatusPortletStructure, ImportStatusPortletRights>
     {
         public ImportStatusController(Lazy<IBaseFilterControllerHelper<IncomingFile, long, ImportStatusPortletFilter, ImportStatusPortletFilterModel>> filterControllerHelper,

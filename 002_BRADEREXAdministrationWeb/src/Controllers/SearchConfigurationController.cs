@@ -12,9 +12,7 @@ using MiroLin.Tech.BL.Logging.UserActivity;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Controllers.EditController;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Extensions;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Modularity;
@@ -26,14 +24,13 @@ using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.UI;
 using BRADEREX.Administration.Web.Models.SearchConfiguration;
 using MiroLin.Tech.BL.Modularity;
-using MiroLin.Tech.Logging;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
 
 namespace BRADEREX.Administration.Web.Controllers
 {
-    [ControllerTaskCategory(typeof(ConfigurationCategory), UsedEntityUsage = EntityUsage.OtherModule)]
+    [ControllerTaskCategory(typeof(ConfigurationCategory), EntityUsage.None)]
     public class SearchConfigurationController :
         BaseEditController<SearchConfiguration, SearchConfiguration, int, SearchConfigurationIndexModel,
             ConfiguredCardModel<SearchConfigurationViewModelConfigurator>, SearchConfigurationRights>
@@ -165,7 +162,7 @@ namespace BRADEREX.Administration.Web.Controllers
         }
 
         [MenuEntry]
-        public override ActionResult Index(string filterId, string viewId, GridShowMode showMode = GridShowMode.None,
+        public override ActionResult Index(string filterId, string viewId, GridShowMode showMode = GridShowMode.Auto,
             int page = 1, int pageSize = -1, string filterValue = null, string filterPropertyPath = null,
             string filterOperator = null, bool filterEncoded = false,
             GridFilterModel filterModel = null, string filter = null)

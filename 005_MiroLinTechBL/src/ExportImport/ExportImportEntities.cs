@@ -30,8 +30,10 @@ namespace MiroLin.Tech.BL.ExportImport
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("Structure", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class Structure : EntityVersioned<long>, IEntityWithCode
+    public class Structure : EntityVersioned<long>, IEntityWithCode, IEntityWithWarnAndXEye
     {
+        public virtual bool HasWarnings { get; set; }
+        public virtual MiroLin.BL.XEye.XEyeState XEyeState { get; set; }
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
         public virtual string EntityPath { get; set; }
@@ -72,7 +74,7 @@ namespace MiroLin.Tech.BL.ExportImport
     }
 
     /// <summary>A file read or written by import/export, stored in FileStore, with the structure of its lines.</summary>
-    public abstract class FileBase : EntityVersioned<long>
+    public abstract class FileBase : EntityVersioned<long>, IEntityWithAttachment<AttachedFileStore>
     {
         public virtual Structure ImportStructure { get; set; }
         public virtual AttachedFileStore FileStore { get; set; }

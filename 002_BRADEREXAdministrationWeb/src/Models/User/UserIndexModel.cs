@@ -6,7 +6,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
-using MiroLin.Web.ViewModelConfiguration.ViewModelTranslations;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.Administration.Web.Models.User
@@ -55,10 +54,10 @@ namespace BRADEREX.Administration.Web.Models.User
 
 			// Each quick filter starts with an empty value, so it exists in the filter bar with
 			// Equals preset but does not narrow the list until a value is entered.
-			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.Code, FilterOperator.Equals, "");
-			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.FcsCode, FilterOperator.Equals, "");
-			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.IsLocked, FilterOperator.Equals, "");
-			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.Name, FilterOperator.Equals, "");
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.Code, FilterOperator.Equal, "");
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.FcsCode, FilterOperator.Equal, "");
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.IsLocked, FilterOperator.Equal, "");
+			parametersFilter.AddFilter<MiroLin.Tech.BL.Users.User, int>(entity => entity.Name, FilterOperator.Equal, "");
 		}
 	}
 }

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.Administration.Web.Controllers;
 using MiroLin.BL;
-using MiroLin.BL.Expressions;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Settings;
 using MiroLin.Tech.BL.Users;
@@ -14,7 +13,6 @@ using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-using MiroLin.Web.ViewModelConfiguration.Lookup;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
@@ -99,7 +97,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                                         e => e.IsInternal, false))
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityFilterParameters, long>
                 {
-                    { entity => entity.IsInternal, FilterOperator.EQ, true.ToString(), true }
+                    { entity => entity.IsInternal, FilterOperator.Equal, true.ToString(), true }
                 });
 
             // Uses the same internal-entry skip rule as Filters, applied to EntityViewParameters.
@@ -115,7 +113,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                                             bool>(item, e => e.IsInternal, false))
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityViewParameters, long>
                 {
-                    { entity => entity.IsInternal, FilterOperator.EQ, true.ToString(), true }
+                    { entity => entity.IsInternal, FilterOperator.Equal, true.ToString(), true }
                 });
 
 
