@@ -134,7 +134,8 @@ namespace MiroLin.Tech.BL.Tests
             // EntityFilterParameter has a public field (FilterPropertySetter), which the proxy validator refuses.
             cfg.SetProperty(NHibernate.Cfg.Environment.UseProxyValidator, "false");
             MiroLin.BL.ShadowCopy.ShadowCopyNhibFilter.Configure();
-            foreach (var filter in IocContainer.GetAll<INhibFilterDefiner>().SelectMany(d => d.GetFilters())) cfg.AddFilterDefinition(filter);
+            // The XEye entities' mappings (User) already name the shadow-copy filter: its definition fills that place.
+            foreach (var filter in IocContainer.GetAll<INhibFilterDefiner>().SelectMany(d => d.GetFilters())) cfg.FilterDefinitions[filter.FilterName] = filter;
             new SchemaExport(cfg).Create(false, true);
             IocContainer.Instance.Register(Component.For<INhibConfigurationFactory>().Instance(new TestDb { Cfg = cfg }).IsDefault(),
                 Component.For<IMvcSessionManager>().ImplementedBy<MvcSessionManagerFake>().IsDefault(),
