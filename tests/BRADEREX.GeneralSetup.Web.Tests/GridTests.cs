@@ -86,7 +86,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         }
     }
 
-    /// <summary>The General setup grids as the site serves them; needs PostgreSQL on 127.0.0.1:55432 (database gsweb_tests, App.config).</summary>
+    /// <summary>The General setup grids as the site serves them; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
     public class GridTests
     {
