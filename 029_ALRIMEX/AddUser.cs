@@ -14,7 +14,7 @@ static class AddUser
     static void Main(string[] args)
     {
         LifeStyleConfigurer.Instance = new ScopedLifeStyleConfigurer();
-        Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules);
+        Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web");
         Model.InitializeContainer();
         using (IocContainer.BeginScope())
         {

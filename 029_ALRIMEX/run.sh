@@ -3,6 +3,8 @@
 # Global.asax, Views, Content, Scripts), creates the database alrimex when missing (PostgreSQL on 127.0.0.1:55432), the
 # schema and the first user (ADMIN, password Admin-1, when missing) and serves it on http://127.0.0.1:8081/
 # (fastcgi-mono-server4 on 127.0.0.1:9002 behind nginx, logs in bin/run/logs). "run.sh stop": stops the site and nginx.
+# The server runs with the site's bin on MONO_PATH: its own domain then reads the site's exceptions (log4net types) and
+# answers the error page instead of dropping the request.
 # "run.sh adduser USER PASSWORD": gives the user (created when missing) that password in the site's database.
 set -e
 cd "$(dirname "$0")"
@@ -23,9 +25,15 @@ cp -r bin/Debug/. $SITE/bin/
 cp bin/Debug/ALRIMEX.Web.Main.dll.config $SITE/Web.config
 cp $WEB/Global.asax $SITE/
 (cd $WEB && tar cf - --exclude='*.cs' Views Content Scripts) | tar xf - -C $SITE
+# MVC looks for a view by the route's casing: the URLs are lowercase (RouteConfig: ~/Views/useraccount/logon.cshtml) and
+# the default action is "Logon" (~/Views/UserAccount/Logon.cshtml); this file system tells case apart, so each view is
+# also laid out with its folder and name in lowercase and its name capitalized.
+(cd $SITE && find Views -name '*.cshtml' | while read f; do d=$(dirname "$f"); n=$(basename "$f" | tr A-Z a-z)
+    for l in "Views/$(echo "${d#Views}" | tr A-Z a-z | sed 's#^/##')/$n" "$d/$n" "$d/$(echo "$n" | cut -c1 | tr a-z A-Z)$(echo "$n" | cut -c2-)"; do
+        [ -e "$l" ] || { mkdir -p "$(dirname "$l")"; cp "$f" "$l"; }; done; done)
 psql -h 127.0.0.1 -p 55432 -U postgres -tAc "select 1 from pg_database where datname='alrimex'" | grep -q 1 \
     || createdb -h 127.0.0.1 -p 55432 -U postgres alrimex
 adduser ADMIN Admin-1 missing
 nginx -p $RUN/ -c $PWD/nginx.conf
-nohup fastcgi-mono-server4 /applications=/:$SITE /socket=tcp:127.0.0.1:9002 >$RUN/logs/fastcgi.log 2>&1 &
+MONO_PATH=$SITE/bin nohup fastcgi-mono-server4 /applications=/:$SITE /socket=tcp:127.0.0.1:9002 >$RUN/logs/fastcgi.log 2>&1 &
 echo $! >$RUN/fastcgi.pid

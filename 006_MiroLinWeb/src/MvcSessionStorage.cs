@@ -7,10 +7,10 @@ using MiroLin.BL.WindsorTools;
 namespace MiroLin.Web
 {
 	/// <summary>
-	/// Wraps HttpSessionState as IMvcSessionStorage. Set and Remove throw on a read-only session;
+	/// Wraps HttpSessionState as IMvcSessionStorage (and as the per-web-session lifestyle's storage). Set and Remove throw on a read-only session;
 	/// reads do not.
 	/// </summary>
-	public sealed class MvcSessionStorage : IMvcSessionStorage, IDisposable
+	public sealed class MvcSessionStorage : IMvcSessionStorage, IPerReqGenericSessionStorage, IDisposable
 	{
 		private HttpSessionState _session;
 

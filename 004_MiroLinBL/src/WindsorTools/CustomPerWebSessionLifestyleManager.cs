@@ -36,16 +36,17 @@ namespace MiroLin.BL.WindsorTools
 		public static IDictionary<string, Type> SesionBasedTypes => _sessionBasedTypes;
 
         /// <summary>
-        /// Init throws when the implementation's GUID is empty because the session key is built
-        /// from it, so such a component would have no usable key. Calling Init twice for the same
+        /// The session key is built from the implementation's GUID (its full name where the runtime
+        /// gives none). Calling Init twice for the same
         /// type throws from Dictionary.Add because the key would be a duplicate.
         /// </summary>
         public override void Init(IComponentActivator componentActivator, IKernel kernel, ComponentModel model)
 		{
 			base.Init(componentActivator, kernel, model);
-			if (model?.Implementation == null || model.Implementation.GUID == default(Guid) || model.Implementation.GUID.Equals(Guid.Empty))
+			if (model?.Implementation == null)
 				throw new InvalidOperationException("Component model is not properly initialized");
-			_objectId = CUSTOM_PER_WEB_SESSION_LIFESTYLE_MANAGER_PREFIX + model.Implementation.GUID;
+			// Mono gives every type without a GuidAttribute an empty GUID: its full name keys it there.
+			_objectId = CUSTOM_PER_WEB_SESSION_LIFESTYLE_MANAGER_PREFIX + (model.Implementation.GUID == Guid.Empty ? model.Implementation.FullName : model.Implementation.GUID.ToString());
 			var typeToRegisterInTheSession = model.Services.FirstOrDefault();
 			lock (_sessionBasedTypes)
 				_sessionBasedTypes.Add(_objectId, typeToRegisterInTheSession);

@@ -19,6 +19,7 @@ using MiroLin.Web.HttpContextStandart;
 using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main.App_Start;
 using ALRIMEX.Web.Main.Controllers.ExtentionController;
+using ALRIMEX.Web.Main.Core;
 using ALRIMEX.Web.Main.Core.ControllerFactory;
 using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
 
@@ -48,6 +49,7 @@ namespace ALRIMEX.Web.Main
 
             FileMenu.LoadMenu();
             AreaRegistration.RegisterAllAreas();
+            BrowserCompatibility.SetCompatibleBrowsers(ConfigProvider.TenantsConfig.Browsers);
             FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
             RouteConfig.RegisterRoutes(RouteTable.Routes);
             RegisterViewEngines();
@@ -73,7 +75,7 @@ namespace ALRIMEX.Web.Main
             container.Register(Classes.From(types).BasedOn<IFluentSecurityConfigurator>().If(t => !typeof(Controller).IsAssignableFrom(t))
                 .WithServiceFromInterface().LifestyleTransient());
             container.Register(Classes.From(types).BasedOn<IWebRepository>().WithServiceFromInterface().LifestyleSingleton());
-            container.Register(Component.For<IMvcSessionStorage>().UsingFactoryMethod(() => new MvcSessionStorage(HttpContext.Current.Session))
+            container.Register(Component.For<IMvcSessionStorage, IPerReqGenericSessionStorage>().UsingFactoryMethod(() => new MvcSessionStorage(HttpContext.Current.Session))
                 .LifestylePerWebRequest());
         }
 
