@@ -9,18 +9,15 @@ using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Reporting;
 using BRADEREX.Cash.BL.Reporting.Filters;
 using BRADEREX.Cash.BL.Setup;
-using BRADEREX.Cash.Ent.Interfaces;
 using BRADEREX.Cash.Web.Models.BankAccountAnalysis;
 using BRADEREX.Cash.Web.Models.CashFlowModels;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
-using MiroLin.Exceptions;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Controllers.Helpers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
@@ -31,7 +28,7 @@ using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 
 namespace BRADEREX.Cash.Web.Controllers
 {
-	[ControllerTaskCategory(typeof(PortletCategoryCash), EntityUsage.Both, taskKey: "BANK_ACCOUNT_ANALYSIS", sortOrder: 5)]
+	[ControllerTaskCategory(typeof(PortletCategoryCash), EntityUsage.None, savedConfigSuffix: "BANK_ACCOUNT_ANALYSIS", order: 5)]
 	[DisplayEntityName("BankAccountAnalysis", typeof(SR))]
 	public class BankAccountAnalysisController : BaseConfiguredFilterController<Account2Cash, long, BankAccountAnalysisRptFilter, Models.BankAccountAnalysis.BankAccountAnalysisFilterVMConfigurator, BankAccountAnalysisRptRights>
 	{

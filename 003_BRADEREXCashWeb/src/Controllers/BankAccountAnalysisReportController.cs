@@ -4,13 +4,11 @@ using BRADEREX.Cash.BL.Reporting.Filters;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Helpers;
 using BRADEREX.Cash.Web.Models.Reports;
-using BRADEREX.Cash.Web.Resources;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.ImportExport;
 using MiroLin.Tools;
 using MiroLin.Web;
-using MiroLin.Web.Localization;
 using MiroLin.Web.Models;
 using MiroLin.Web.Controllers;
 using System;
@@ -19,8 +17,6 @@ using MiroLin.Web.Models.CardModel;
 using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Grid.Builders;
-using ALRIMEX.Web.Main.Controllers.Reports;
 using MiroLin.Web.Modularity;
 using BRADEREX.Cash.Web.Modularity;
 using MiroLin.Tech.BL.Reporting;
@@ -31,7 +27,7 @@ namespace BRADEREX.Cash.Web.Controllers
     /// The mask suffix and the filter-saving suffix both use nameof(BANK_ACCOUNT_ANALYSIS), so they
     /// stay the same string.
     /// </summary>
-    [ControllerTaskCategory(typeof(ReportCategoryCash), EntityUsage.Root, localAcceptedMaskSuffix: nameof(BANK_ACCOUNT_ANALYSIS), localAcceptedMaskPriority: 10)]
+    [ControllerTaskCategory(typeof(ReportCategoryCash), EntityUsage.None, savedConfigSuffix: "BANK_ACCOUNT_ANALYSIS", order: 10)]
 	[DisplayEntityName("BankAccountAnalysisReport", typeof(SR))]
 	public class BankAccountAnalysisReportController : BaseReportController<BankAccountAnalysisRptFilter, Account2Cash, BankAccountAnalysisReportFilterViewModelConfigurator,BankAccountAnalysisRptRights>
 	{

@@ -8,9 +8,7 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tools;
-using RALRENEX.BL.Data.Accounts;
 using RALRENEX.BL.Data.Transactions;
-using RALRENEX.BL.DataAccess;
 using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.FinLine;
 using RALRENEX.BL.Setup.FinLine.Fees;
@@ -62,7 +60,7 @@ namespace RALRENEX.BL.Setup
 				if (fee.Ccy == null)
 				{
 					isValid = false;
-					validationContext.AddInvalid(string.Format(Cult.Inv(), Core.Tech.BL.SR.FieldOfEntityIsMandatoryError, SR.Currency, SR.Fee));
+					validationContext.AddInvalid(string.Format(Cult.Inv(), MiroLin.Tech.BL.SR.FieldOfEntityIsMandatoryError, SR.Currency, SR.Fee));
 				}
 				else if (fee.Ccy.Id != line.Currency?.Id)
 				{
@@ -160,7 +158,7 @@ namespace RALRENEX.BL.Setup
 			Define(x => x.Currency).NotNullable();
 			Define(x => x.CounterpartyBank).NotNullable();
 
-			DefineComparison(x => x.Amount).Compare(Core.BL.Validation.CustomValidation.Core.Relation.NotEqual, 0M);
+			DefineComparison(x => x.Amount).Compare(MiroLin.BL.Validation.CustomValidation.Core.Relation.NotEqual, 0M);
 
 			ValidateInstance.By((line, validationContext) =>
 			{

@@ -1,14 +1,13 @@
 namespace RALRENEX.BL.Setup {
 	using System;
 	using System.Linq.Expressions;
-	using Core.Tools;
-	using Core.BL;
-	using Core.Tech.BL.ExportImport.Common;
-	using Core.Tech.BL.ExportImport.JSON;
+	using MiroLin.Tools;
+	using MiroLin.BL;
+	using MiroLin.Tech.BL.ExportImport.JSON;
 	using BRADEREX.Cash.BL.Setup;
 	using BRADEREX.GeneralSetup.BL;
 	using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-	using Core.BL.Serialization;
+	using MiroLin.BL.Serialization;
 
 	/// <summary>
 	/// Import processor for financial lines: rebinds each imported line's nested references to
@@ -16,7 +15,7 @@ namespace RALRENEX.BL.Setup {
 	/// </summary>
 	public class FinLineJSONImportExportProcessor<TFinLine, TSchedule> : JSONImportExportProcessor<TFinLine, Int64> where TFinLine : BaseFinancialLine<TFinLine, TSchedule> where TSchedule : Data.FinLines.Schedule.FinLineSchedule<TFinLine> {
 
-		protected override void ResolveOrCreateReferencedEntitiesForImport( EntityWithExtenders<TFinLine, Int64> entityWithExtenders, JsonImportDetailsModelItem importConfigItem, JSONStorage storage, JsonImportDetailsModel importModel, Core.Tech.BL.ExportImport.Excel.ImportContext importContext ) {
+		protected override void ResolveOrCreateReferencedEntitiesForImport( EntityWithExtenders<TFinLine, Int64> entityWithExtenders, JsonImportDetailsModelItem importConfigItem, JSONStorage storage, JsonImportDetailsModel importModel, MiroLin.Tech.BL.ExportImport.Excel.ImportContext importContext ) {
 			if ( importContext == null )
 				throw new ArgumentNullException( "importContext" );
 

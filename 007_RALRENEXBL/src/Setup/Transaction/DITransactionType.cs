@@ -15,18 +15,15 @@ namespace RALRENEX.BL.Setup.Transaction
 	using MiroLin.Tech.BL.Security.Rights;
 	using MiroLin.Tools;
 	using RALRENEX.BL.Modularity;
-	using RALRENEX.BL.Setup.Finance.BondCredit;
-	using RALRENEX.BL.Setup.MovableLeasing;
-	using RALRENEX.BL.Setup.Finance.Interco;
 
 	/// <summary>
 	/// Setup entity for transaction types, classified by category and sub-category.
 	/// </summary>
 	[ClassId("0B62C961-E133-416A-A8B9-03C8C64BC57A")]
-	[DisplayResource(new[] { typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR), typeof(BRADEREX.Cash.BL.SR) })]
-	[DisplayEntityName("TransactionType", typeof(SR))]
-	[LookupEntity(convertToAbsolute: false)]
-	[EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.ManuallyAssignableFromUI, defaultSortOrder: 100)]
+	[DisplayResource(new[] { typeof(RALRENEX.BL.SR), typeof(BRADEREX.GeneralSetup.BL.SR), typeof(BRADEREX.Cash.BL.SR) })]
+	[DisplayEntityName("TransactionType", typeof(RALRENEX.BL.SR))]
+	[LookupEntity(false)]
+	[EntityCategory(typeof(SetupModuleSpecificCategoryDI), EntityUsage.AllPossible, false, 100)]
 	public class DITransactionType : BaseTransactionType, IListEntity
 	{
 		public virtual DITransactionCategory Category { get; set; }

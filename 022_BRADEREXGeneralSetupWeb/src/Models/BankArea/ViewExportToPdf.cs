@@ -1,8 +1,8 @@
 namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 {
     using System;
+    using BRADEREX.GeneralSetup.BL.BankArea;
     using MiroLin.Tech.BL.EntityProjectionSettings;
-    using BL.BankArea;
     using MiroLin.BL;
     using MiroLin.BL.DB;
     using MiroLin.Tech.BL.CalcFields;

@@ -4,13 +4,10 @@ using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
 using MiroLin.BL;
 using MiroLin.BL.Attributes;
-using MiroLin.BL.Audit;
 using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
-using MiroLin.BL.ExportImport;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Validation.BusinessRules;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.CalcFields;
@@ -21,13 +18,10 @@ using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.UDF;
 using MiroLin.Tools;
 using RALRENEX.BL.Modularity;
-using RALRENEX.BL.Query;
 using RALRENEX.BL.Schedule.Term;
-using SchemaExtract.DI.BL.DB.Term;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using MiroLin.BL.Tags;
 
 namespace RALRENEX.BL.Data.Transactions.Term.Investment
 {
@@ -38,8 +32,8 @@ namespace RALRENEX.BL.Data.Transactions.Term.Investment
 	[ClassId("C21ADE69-8158-4F3A-8C66-862B49C60012")]
 	[DisplayResource(typeof(SR))]
 	[DisplayEntityName("TermLoan", typeof(SR))]
-	[LookupEntity(allowNew: false)]
-	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.EntityDetail, false, 60)]
+	[LookupEntity(false)]
+	[EntityCategory(typeof(MainDataCategoryDI), EntityUsage.AllPossible, false, 60)]
 	public class TermLoan : TermTransaction<TermLoan, TermLoanSchedule, TermLoanTax, TermLoanFee, TermLoanPenalty, TermLoanSetup, TermLoanPayment>, IEntityWithAttachments<TermLoanFileStore>
 	{
 		private ISet<TermLoanFileStore> _files;
