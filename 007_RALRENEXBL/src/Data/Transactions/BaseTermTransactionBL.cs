@@ -54,7 +54,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // The same keep rule applies at transaction level. Only reused or Modified flows stay,
             // and then the new schedule, fee and penalty flows are added.
-            foreach (CashFlow flow in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Modified).ToList())
+            foreach (CashFlow flow in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
             {
                 entity.CashFlows.Remove(flow);
             }
@@ -66,7 +66,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // The update runs inside the GlobalSchedule modification context, so code that reads
             // the context can tell this save apart from an ordinary sync.
-            using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.GlobalSchedule))
+            using (IocContainer.Get<IOprnContext>().AddContext(TransactionModificationContext.EditByCashFlowUpdate))
             {
                 CashFlowRepository.Update(entity.CashFlows);
             }
@@ -181,7 +181,7 @@ namespace RALRENEX.BL.Data.Transactions
 
                 // Flows not reused in this pass are removed, except flows marked Modified, which
                 // are kept so manual changes survive the sync.
-                foreach (CashFlow flow in scheduleItem.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Modified).ToList())
+                foreach (CashFlow flow in scheduleItem.CashFlows.Where(x => !toUpdateInternal.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
                 {
                     scheduleItem.CashFlows.Remove(flow);
                 }
@@ -232,7 +232,7 @@ namespace RALRENEX.BL.Data.Transactions
                 toAdd.AddRange(otherFlows);
             }
 
-            foreach (CashFlow flow in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Modified).ToList())
+            foreach (CashFlow flow in entity.CashFlows.Where(x => !toUpdate.Contains(x.Id) && x.Status != CashFlowStatus.Actual).ToList())
             {
                 entity.CashFlows.Remove(flow);
             }
@@ -281,7 +281,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // The application date is moved off non-working days only when the setup adjusts
             // interests and defines a deferment.
-            if (nextVersion.Setup.AdjustInterests && nextVersion.Setup.Deferment != NonWorkDayDeferment.None)
+            if (nextVersion.Setup.AdjustInterests && nextVersion.Setup.Deferment != TrnPaymentDeferment.None)
             {
                 applicationDate = TrnCalculationHelper.ApplyDeferment(calendar, applicationDate, nextVersion.Setup.Deferment);
             }
@@ -412,7 +412,7 @@ namespace RALRENEX.BL.Data.Transactions
             // is first converted to the previous currency, and rounded to 6 decimals. In the other
             // cases the rate gives the interest, rounded to the currency's decimals in the
             // previous currency and then converted.
-            if (isAmount.HasValue && regulatedInterests.Rates.RateType == InterestRateType.Fixed && isAmount.Value)
+            if (isAmount.HasValue && regulatedInterests.Rates.RateType == RateType.Fixed && isAmount.Value)
             {
                 calculatedInterest = regulatedInterests.Amount;
                 calculatedInterestCcy = regulatedInterests.Amount / changeRate;
@@ -421,7 +421,7 @@ namespace RALRENEX.BL.Data.Transactions
                                                     prevVersion.Interests.Rates.Predetermined, calculatedInterestCcy, out numberOfDays), 6, MidpointRounding.AwayFromZero);
                 calculatedRate = regulatedInterests.Rates.FixedRate;
             }
-            else if (isAmount.HasValue && regulatedInterests.Rates.RateType == InterestRateType.Fixed && !isAmount.Value)
+            else if (isAmount.HasValue && regulatedInterests.Rates.RateType == RateType.Fixed && !isAmount.Value)
             {
                 calculatedRate = regulatedInterests.Rates.FixedRate;
                 calculatedInterest = (calculatedInterestCcy = decimal.Round(CalcInterest(regulatedStartDate, regulatedEndDate, periodAWP,
@@ -466,7 +466,7 @@ namespace RALRENEX.BL.Data.Transactions
             // or Brut use the company-side accounts, and any other type uses the counterparty
             // accounts.
             CommonAccountsStructure accountsBasis = !trn.Setup.BankAccounts
-                ? trn.Setup.IntercoFlowsType == IntercoFlowsType.None || trn.Setup.IntercoFlowsType == IntercoFlowsType.Brut
+                ? trn.Setup.IntercoFlowsType == IntercoFlowsType.Company || trn.Setup.IntercoFlowsType == IntercoFlowsType.Both
                     ? trn.Accounts.IntercoAccountsCmp
                     : trn.Accounts.IntercoAccountsCntrp
                 : trn.Accounts.BankAccounts;

@@ -10,6 +10,7 @@ namespace RALRENEX.BL.Data.Transactions
     using BRADEREX.Cash.BL.Data;
     using BRADEREX.Cash.BL.Data.Transaction;
     using MiroLin.BL;
+    using SR = RALRENEX.BL.SR;
     using MiroLin.BL.Localization;
 
     [MiroLin.BL.Localization.DisplayResource(typeof(SR), typeof(BRADEREX.GeneralSetup.BL.SR))]
@@ -48,8 +49,8 @@ namespace RALRENEX.BL.Data.Transactions
     {
         public DITransactionPropertiesNHibMap()
         {
-            this.BasePropName(t => t.FinLineQP, columnName: "FNLINEQP");
-            this.BasePropName(t => t.FinLineConversion, columnName: "FNLN_CNVRSN");
+            this.BasePropName(t => t.FinLineQP, "FNLINEQP");
+            this.BasePropName(t => t.FinLineConversion, "FNLN_CNVRSN");
             // Conversion rate stored with six decimal places; extra digits are rounded off by the
             // database.
             Property(entity => entity.FinLineRate, map => map.Scale(6));
@@ -63,7 +64,7 @@ namespace RALRENEX.BL.Data.Transactions
         /// <summary>
         /// Properties are mandatory when the parent transaction exists.
         /// </summary>
-        public DITransactionPropertiesValidator() : base(Relation.MandatoryIfParent)
+        public DITransactionPropertiesValidator()
         {
             ValidateInstance.By((props, validationContext) =>
             {

@@ -22,7 +22,7 @@ namespace RALRENEX.BL.Data.Transactions
             // Rule 1: description and reference become read-only on deal cash flows whose
             // reconciliation state is Created.
             return 
-                SetRule2BeReadOnly(Term(t => IsDiTrnCashFlow(t, cf => cf.Generator is ITransactionDI && cf.RecState == Created)), 1)
+                SetRule2BeReadOnly(Term(t => IsDiTrnCashFlow(t, cf => cf.Generator is ITransactionDI && cf.RecState == NotReconciled)), 1)
                     .ApplyAlways()
                         .ForFields(t => t.Description, 
                             t => t.Reference)
@@ -46,7 +46,7 @@ namespace RALRENEX.BL.Data.Transactions
                         // During deletion of the initial transaction or creation of a new version,
                         // interco status remains editable.
                         var pContext = IocContainer.Get<IOprnContext>();
-                        var isInitialized = pContext.IsContextActive(TransactionModificationContext.DeleteTransInit) || pContext.IsContextActive(TransactionModificationContext.CreateNewVersion);
+                        var isInitialized = pContext.IsContextActive(TransactionCreationContext.Renegotiation);
                         // Interco status is locked when the same deal also has a non-interco cash
                         // flow.
                         return t.Generator.CashFlows.Any(x => !x.Account.Master.IsInterco) && !isInitialized;
@@ -63,7 +63,6 @@ namespace RALRENEX.BL.Data.Transactions
         {
             return !t.IsReconciliationContextActive() 
                    && t.Generator != null 
-                   && !IocContainer.Get<IOprnContext>().IsContextActive(TransactionModificationContext.DeleteTransInit)
                    && isReadOnly(t);
         }
     }

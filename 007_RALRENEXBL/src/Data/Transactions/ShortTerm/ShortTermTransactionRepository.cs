@@ -55,7 +55,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 		{
 			var rollingCalendar = IocContainer
 				.Get<IBranchCalendarRepository>()
-				.GetMappedCalendarForRollingDate(entity.Accounts.BankAccounts.Interest?.GetAccount().Branch.Id);
+				.GetMappedCalendarForRollingDate(entity.Accounts.BankAccounts.Interest?.GetAccount().Branch.Id, null);
 
 			if (resultsEntity == null)
 			{
@@ -96,7 +96,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 			var endDate = (entity.Properties.EndDate,
 				TrnCalculationHelper.ApplyDeferment(rollingCalendar, entity.Properties.EndDate, entity.Setup.Deferment));
 
-			var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != DateAdjustmentType.None;
+			var adjustInterests = entity.Setup.AdjustInterests && entity.Setup.Deferment != TrnPaymentDeferment.None;
 			var prevAdjustInterests = entity.PrevVersion?.Setup.AdjustInterests ?? false;
 
 			var isChangeParticipantsSchedule = isChangeOnDateOperation
@@ -185,7 +185,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 				var collectedInterestFlow = DITrnBL.GetTransactionFlow(collectedInterestScheduleInfo, ScheduleFlowType.Interest);
 
-				if (collectedInterestFlow != null && collectedInterestFlow.Status != CashFlowStatus.Cancelled)
+				if (collectedInterestFlow != null && collectedInterestFlow.Status != CashFlowStatus.Actual)
 				{
 					collectedInterest = collectedInterestScheduleInfo.Interest;
 				}
@@ -205,7 +205,7 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 			// Rows up to and including the last one with a cancelled cash flow are kept as they
 			// are; recalculation starts just after it.
 			var lastCancelledIndex = schedules.FindLastIndex(x =>
-				x.CashFlows.Any(flow => flow.Status == CashFlowStatus.Cancelled));
+				x.CashFlows.Any(flow => flow.Status == CashFlowStatus.Actual));
 			var fromIndex = lastCancelledIndex + 1;
 
 			if (!recalcAll)

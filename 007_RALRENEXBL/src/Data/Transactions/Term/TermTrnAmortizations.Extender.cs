@@ -6,17 +6,13 @@ using MiroLin.BL.Validation.CustomValidation.Core;
 
 public class TermTrnAmortizationsRuleValidator : ValidationDefEx<TermTrnAmortizations>
     {
-         /// <summary>
-         /// The three flags go to the ValidationDefEx base constructor, and their meaning is
-         /// defined there, not here.
-         /// </summary>
-         public TermTrnAmortizationsRuleValidator():base(false, true, true)
+         public TermTrnAmortizationsRuleValidator()
          {
              // Zero passes, so a schedule may start with no redemption, but a negative first
              // redemption is rejected.
-             this.DefineComparison(x => x.FirstRedemption).Compare(Relation.GreatherThanOrEqual, 0m);
+             this.DefineComparison(x => x.FirstRedemption).Compare(Relation.GreaterOrEqualTo, 0m);
              // The first annuity follows the same lower bound of zero.
-             this.DefineComparison(x => x.FirstAnnuity).Compare(Relation.GreatherThanOrEqual, 0m);
+             this.DefineComparison(x => x.FirstAnnuity).Compare(Relation.GreaterOrEqualTo, 0m);
          }
     }
 }
