@@ -155,7 +155,7 @@ namespace MiroLin.Web.DB
 
         private static (IList<FileInfo>, IList<string>) GetMigrationFiles(bool reverseOrder = false)
         {
-            var startPath = new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase)).LocalPath;
+            var startPath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
             // Version order relies on ordinal sorting of names, which only holds while the version
             // parts have equal width.
             var sqlFiles = Directory.GetFiles(Path.Combine(startPath, "DB", "SQLServer", "UpdateDatabase", "Models"), "NEXT_*_updatemodel.sql").ToList();

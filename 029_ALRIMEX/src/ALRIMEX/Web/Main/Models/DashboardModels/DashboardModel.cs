@@ -24,6 +24,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 	/// model of work for dashboard portal
 	/// </summary>
 	[ClassId("2C868346-02A6-4877-B911-69FF0C4FECBC")]
+	[NonMapped]
 	public class DashboardModel : IEntity<long>, IJSONExportImportModel<Dashboard>
 	{
 		/// <inheritdoc />

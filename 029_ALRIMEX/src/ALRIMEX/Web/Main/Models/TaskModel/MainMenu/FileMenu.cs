@@ -41,7 +41,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
             // CodeBase is a file URI of the assembly's original location rather than a shadow
             // copy, so LocalPath turns its folder back into a plain path next to the deployed
             // binaries.
-            var location = new Uri(Path.GetDirectoryName(assembly)).LocalPath;
+            var location = Path.GetDirectoryName(new Uri(assembly).LocalPath);
 
             var path = Path.Combine(location, _relativePath);
             if (!Directory.Exists(path))
