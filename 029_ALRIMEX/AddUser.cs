@@ -26,7 +26,11 @@ static class AddUser
                 var users = IocContainer.Get<IUserRepository>();
                 var user = users.ByCode(args[0], false);
                 if (user != null && args.Length > 2) return;
-                user = user ?? new EntityWithExtenders<User, int> { Entity = new User { Code = args[0], Name = args[0] } };
+                if (user == null)
+                {
+                    user = new EntityWithExtenders<User, int> { Entity = new User { Code = args[0], Name = args[0] } };
+                    user.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user.Entity };
+                }
                 user.Entity.PasswordHash = null;
                 NNMembershipProvider.ChangePassword(user, null, args[1], false);
                 users.Update(user);

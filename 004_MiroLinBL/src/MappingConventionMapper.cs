@@ -50,10 +50,16 @@ namespace MiroLin.BL
 				var md = Register(type, cls);
 				cls.Table(md.TableName);
 				var idType = MappingConvention.GetIdType(type);
+				// An extender shares its master's key (EntityExtenderNhibMap): the repositories load it by the master's id.
+				var master = MappingConvention.GetEntityToExtendType(type);
+				if (master != null)
+					(MappingConvention._entityExtendersTypes.TryGetValue(master, out var exts) ? exts : MappingConvention._entityExtendersTypes[master] = new List<Type>()).Add(type);
 				cls.Id(id =>
 				{
 					id.Column(md.PKName);
-					if (idType == typeof(long) || idType == typeof(int) || idType == typeof(short))
+					if (master != null)
+						id.Generator(Generators.Foreign(type.GetProperty(nameof(IEntityExtender.Master), master)));
+					else if (idType == typeof(long) || idType == typeof(int) || idType == typeof(short))
 					{
 						_usesHiLo = true;
 						id.Generator(Generators.HighLow, g => g.Params(new
