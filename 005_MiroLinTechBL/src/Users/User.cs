@@ -169,7 +169,8 @@ namespace MiroLin.Tech.BL.Users
         public EntityWithExtenders<User, int> CurrentUser
         {
             get => _user;
-            set { _user = value; _granted = null; _conds = null; _xEyeConds = null; }
+            // The rights are read at once, while the user's NHibernate session is open: the user outlives it in the web session.
+            set { _user = value; _granted = null; _conds = null; _xEyeConds = null; if (value != null) { GrantedRightIDs(); SecPolCondRightsIDs(); } }
         }
 
         public int CurrentUserId => _user?.Entity?.Id ?? 0;
