@@ -50,7 +50,8 @@ namespace MiroLin.Tech.BL.Localization
 
         public static CultureInfo GetCultureInfoFromString(string langCode) => CultureInfo.GetCultureInfo(langCode);
 
-        public static CultureInfo GetCultureInfoFromEnum(LocalCultureEnum culture) => CultureInfo.GetCultureInfo((int)culture);
+        /// <summary>Mono knows Spanish only by its modern sort (es-ES, 3082), not by 1034 (traditional sort).</summary>
+        public static CultureInfo GetCultureInfoFromEnum(LocalCultureEnum culture) => culture == LocalCultureEnum.Spanish ? CultureInfo.GetCultureInfo("es-ES") : CultureInfo.GetCultureInfo((int)culture);
 
         /// <summary>The supported language of the LCID, else the default one.</summary>
         public static LocalCultureEnum GetCultureEnumByLCID(int lcid) =>
