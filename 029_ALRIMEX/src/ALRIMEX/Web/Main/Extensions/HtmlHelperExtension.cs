@@ -45,11 +45,11 @@ namespace ALRIMEX.Web.Main.Extensions
 
             // Culture constructed from the enum value as an LCID; an enum value that is not a
             // valid LCID throws.
-            var defaultLangId = new System.Globalization.CultureInfo((int)model.SelectedLanguageCode).TwoLetterISOLanguageName;
+            var defaultLangId = UserCultureLocalizationHelper.GetCultureInfoFromEnum(model.SelectedLanguageCode).TwoLetterISOLanguageName;
 
             foreach (LocalCultureEnum languageEnum in model.Languages)
             {
-                var ci = new System.Globalization.CultureInfo((int)languageEnum);
+                var ci = UserCultureLocalizationHelper.GetCultureInfoFromEnum(languageEnum);
                 string name = ci.Name;
                 string displayName = UserCultureLocalizationHelper.GetFormatedToISO639(languageEnum, name);
 

@@ -490,7 +490,10 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 
 			// First throws when the menu has no "homem" module, for example when the user's
 			// profile does not allow it.
-			var homeModule = menuCopy.ModuleMenus.First(m => m.Key == "homem");
+			// No licence allows "homem" here (SXALicense stand-in): the dashboards then have no menu to go in.
+			var homeModule = menuCopy.ModuleMenus.FirstOrDefault(m => m.Key == "homem");
+			if (homeModule.Value == null)
+				return;
 			if (!homeModule.Value.CategoryMenus.TryGetValue("actions", out SubMenu homeActions))
 			{
 				// A missing actions category is created and marked as an action so pruning keeps
