@@ -17,6 +17,7 @@ using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.HttpContextStandart;
 using MiroLin.Web.Modularity;
+using MiroLin.Web.Models;
 using ALRIMEX.Web.Main.App_Start;
 using ALRIMEX.Web.Main.Controllers.ExtentionController;
 using ALRIMEX.Web.Main.Core;
@@ -63,7 +64,7 @@ namespace ALRIMEX.Web.Main
         /// <summary>
         /// The web parts nothing else registers: the controllers (named "[area/]controller#entity", the names the
         /// controller factory and ControllerTools look up), the modules' web repositories, the security
-        /// configurators and the request's session storage.
+        /// configurators, the request's session storage and its toasts.
         /// </summary>
         private static void RegisterWebComponents(IWindsorContainer container)
         {
@@ -77,6 +78,7 @@ namespace ALRIMEX.Web.Main
             container.Register(Classes.From(types).BasedOn<IWebRepository>().WithServiceFromInterface().LifestyleSingleton());
             container.Register(Component.For<IMvcSessionStorage, IPerReqGenericSessionStorage>().UsingFactoryMethod(() => new MvcSessionStorage(HttpContext.Current.Session))
                 .LifestylePerWebRequest());
+            container.Register(Component.For<IToastrHelper>().ImplementedBy<ToastrHelper>().LifestylePerWebRequest());
         }
 
         /// <summary>"[area/]controller#entity": the entity is the first type argument of the controller's generic base (the controller itself when none).</summary>
