@@ -14,7 +14,7 @@ static class AddUser
     static void Main(string[] args)
     {
         LifeStyleConfigurer.Instance = new ScopedLifeStyleConfigurer();
-        Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules);
+        Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web");
         Model.InitializeContainer();
         using (IocContainer.BeginScope())
         {
@@ -26,7 +26,13 @@ static class AddUser
                 var users = IocContainer.Get<IUserRepository>();
                 var user = users.ByCode(args[0], false);
                 if (user != null && args.Length > 2) return;
-                user = user ?? new EntityWithExtenders<User, int> { Entity = new User { Code = args[0], Name = args[0] } };
+                if (user == null)
+                {
+                    user = new EntityWithExtenders<User, int> { Entity = new User { Code = args[0], Name = args[0] } };
+                    var profile = new UserProfile { Code = args[0], Description = args[0], Type = UserProfileType.Personal };
+                    IocContainer.Get<IUserProfileRepository>().Update(profile);
+                    user.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user.Entity, PersPrfl = profile };
+                }
                 user.Entity.PasswordHash = null;
                 NNMembershipProvider.ChangePassword(user, null, args[1], false);
                 users.Update(user);
