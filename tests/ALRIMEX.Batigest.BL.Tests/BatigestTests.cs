@@ -73,6 +73,8 @@ namespace ALRIMEX.Batigest.BL.Tests
                 db.ConnectionString = System.Environment.GetEnvironmentVariable("AUDIT_TEST_DB") ?? "Host=127.0.0.1;Port=5432;Username=postgres;Database=postgres";
                 db.Dialect<NHibernate.Dialect.PostgreSQL83Dialect>();
                 db.Driver<NHibernate.Driver.NpgsqlDriver>();
+                // Keywords quoted as the programs' dialect does ("Date"): the web tests share these tables.
+                db.KeywordsAutoImport = NHibernate.Cfg.Hbm2DDLKeyWords.AutoQuote;
             });
             var mapper = new MappingConventionMapper();
             mapper.ConfigureMappings();
