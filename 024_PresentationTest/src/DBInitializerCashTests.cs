@@ -70,11 +70,11 @@ namespace Presentation.Test
 				CashRcnRule cashRcnRule1 = new CashRcnRule
 				{
 					Code = "CashRule",
-					RuleType = RuleType.Manual,
+					RuleType = RuleType.Reconciliation,
 					Description = "CashRuleTest",
 					IsSimplifiedRule = true,
 					CopyScheme = copysheme,
-					StatementRelation = StatementRelation.One2One,
+					StatementRelation = StatementRelation.Explicit,
 				};
 				// Criteria names are referenced by the filter, comparison and grouping scripts as
 				// "{Name}". Renaming a criterion means changing those scripts as well.
@@ -92,11 +92,11 @@ namespace Presentation.Test
 				// The single mandatory comparison: a bank transaction pairs with cash flows whose
 				// description is equal.
 				cashRcnRule1.Comparison.Add(new Compar { Script = "{CrBnkDescription} = {CrCshDescription}", Num = 1, IsAdvanced = false, IsOptional = false });
-				cashRcnRule1.Ent1GroupingType = RcnRuleGroupingType.Listing;
+				cashRcnRule1.Ent1GroupingType = RcnRuleGroupingType.One;
 				// Bank transactions are taken one by one, while cash flows are grouped by
 				// description. This lets the 1998 bank transaction "group 3CF" meet the three 666
 				// cash flows with that description (3 × 666 = 1998).
-				cashRcnRule1.Ent2GroupingType = RcnRuleGroupingType.Grouping;
+				cashRcnRule1.Ent2GroupingType = RcnRuleGroupingType.Group;
 				cashRcnRule1.Grouping.Add(new Grouping { IsEnt1 = false, IsCorrelated = false, Script = "{CrCshDescription}" });
 				IocContainer.Get<IRepository<CashRcnRule, long>>().Update(cashRcnRule1);
 				#endregion
@@ -110,7 +110,7 @@ namespace Presentation.Test
 					AnalyzePrereconciled = true
 				};
 				// Priority 1 makes this the first and only rule the process applies.
-				cashProc0.Rules.Add(new CashRcnProcess2Rule { Prio = 1, Rule = cashRcnRule1 });
+				cashProc0.Rules.Add(new CashRcnProcess2Rule { Order = 1, Rule = cashRcnRule1 });
 				IocContainer.Get<IRepository<CashRcnProcess, long>>().Update(cashProc0);
 				#endregion
 				#region Process Params
@@ -119,7 +119,7 @@ namespace Presentation.Test
 					Description = "Cash Reconcile",
 					ReconciliationDateFormula = SlidingDateCalculator.CurrentDate().ToFormula()
 				};
-				cashProc6Params.Processes.Add(new CashRcnProcess2Params { Process = cashProc0, Prio = 1 });
+				cashProc6Params.Processes.Add(new CashRcnProcess2Params { Process = cashProc0, Order = 1 });
 				// Limits the parameters to the same account the generated transactions are booked
 				// on.
 				cashProc6Params.Accounts.Add(IocContainer.Get<IRepository<Account2Cash, long>>().Queryable.First(accr => accr.Master.Code == "CMP1ACC1"));
@@ -247,7 +247,7 @@ namespace Presentation.Test
 			};
 			// Saved before and outside the transaction below, because every rule there refers to
 			// copysheme9.
-			copySchTestRep.Update(copysheme1, copysheme2, copysheme3, copysheme4, copysheme5, copysheme6, copysheme7, copysheme8, copysheme9);
+			copySchTestRep.Update(new[] { copysheme1, copysheme2, copysheme3, copysheme4, copysheme5, copysheme6, copysheme7, copysheme8, copysheme9 });
 
 			IRepository<BnkStatementType, short> bstRep = IocContainer.Get<IRepository<BnkStatementType, short>>();
 			// The UI data uses its own "AT" statement types and "CF4TEST" flow codes, separate
@@ -272,7 +272,7 @@ namespace Presentation.Test
 				CashRcnRule cashRcnRule1 = new CashRcnRule
 				{
 					Code = "CashRuleTest",
-					RuleType = RuleType.Manual,
+					RuleType = RuleType.Reconciliation,
 					Description = "CashRuleTest",
 					IsSimplifiedRule = true,
 					CopyScheme = copysheme9,
@@ -286,8 +286,8 @@ namespace Presentation.Test
 				cashRcnRule1.Criterias.Add(new Criteria { IsEnt1 = true, Name = "CrBnkDescription", Script = "{" + bnkTrClassIdStr + "#Description}", IsAdvanced = false });
 				cashRcnRule1.Criterias.Add(new Criteria { IsEnt1 = false, Name = "CrCshDescription", Script = "{" + flwClassIdStr + "#Description}", IsAdvanced = false });
 				cashRcnRule1.Comparison.Add(new Compar { Script = "{CrBnkDescription} = {CrCshDescription}", Num = 1, IsAdvanced = false, IsOptional = false });
-				cashRcnRule1.Ent1GroupingType = RcnRuleGroupingType.Listing;
-				cashRcnRule1.Ent2GroupingType = RcnRuleGroupingType.Grouping;
+				cashRcnRule1.Ent1GroupingType = RcnRuleGroupingType.One;
+				cashRcnRule1.Ent2GroupingType = RcnRuleGroupingType.Group;
 				cashRcnRule1.Grouping.Add(new Grouping { IsEnt1 = false, IsCorrelated = false, Script = "{CrCshDescription}" });
 
 				// Rules 4 to 11 have identical criteria and filters and differ only in Code and
@@ -296,7 +296,7 @@ namespace Presentation.Test
 				CashRcnRule cashRcnRule4 = new CashRcnRule
 				{
 					Code = "CashRule4EditByIcon",
-					RuleType = RuleType.Manual,
+					RuleType = RuleType.Reconciliation,
 					Description = "Cash Rule for edit by icon",
 					IsSimplifiedRule = true,
 					CopyScheme = copysheme9
@@ -305,13 +305,13 @@ namespace Presentation.Test
 				cashRcnRule4.Criterias.Add(new Criteria { IsEnt1 = false, Name = "SimplCrCashTp", Script = "{" + flwClassIdStr + "#FlowCode.Id}", IsAdvanced = false });
 				cashRcnRule4.Filters.Add(new Filter { IsEnt1 = true, Script = "{SimplCrBnkTp} IN (" + bnkTpTst0.Id.ToStringInvariant() + ")", IsAdvanced = false });
 				cashRcnRule4.Filters.Add(new Filter { IsEnt1 = false, Script = "{SimplCrCashTp} IN (" + flowCode0.Id.ToStringInvariant() + ")", IsAdvanced = false });
-				cashRcnRule4.Ent1GroupingType = RcnRuleGroupingType.Listing;
-				cashRcnRule4.Ent2GroupingType = RcnRuleGroupingType.Listing;
+				cashRcnRule4.Ent1GroupingType = RcnRuleGroupingType.One;
+				cashRcnRule4.Ent2GroupingType = RcnRuleGroupingType.One;
 
 				CashRcnRule cashRcnRule5 = new CashRcnRule
 				{
 					Code = "CashRule4EditByAction",
-					RuleType = RuleType.Manual,
+					RuleType = RuleType.Reconciliation,
 					Description = "Cash Rule for edit by action",
 					IsSimplifiedRule = true,
 					CopyScheme = copysheme9
@@ -320,13 +320,13 @@ namespace Presentation.Test
 				cashRcnRule5.Criterias.Add(new Criteria { IsEnt1 = false, Name = "SimplCrCashTp", Script = "{" + flwClassIdStr + "#FlowCode.Id}", IsAdvanced = false });
 				cashRcnRule5.Filters.Add(new Filter { IsEnt1 = true, Script = "{SimplCrBnkTp} IN (" + bnkTpTst0.Id.ToStringInvariant() + ")", IsAdvanced = false });
 				cashRcnRule5.Filters.Add(new Filter { IsEnt1 = false, Script = "{SimplCrCashTp} IN (" + flowCode0.Id.ToStringInvariant() + ")", IsAdvanced = false });
-				cashRcnRule5.Ent1GroupingType = RcnRuleGroupingType.Listing;
-				cashRcnRule5.Ent2GroupingType = RcnRuleGroupingType.Listing;
+				cashRcnRule5.Ent1GroupingType = RcnRuleGroupingType.One;
+				cashRcnRule5.Ent2GroupingType = RcnRuleGroupingType.One;
 
 				CashRcnRule cashRcnRule6 = new CashRcnRule
 				{
 					Code = "CashRule4Delete1",
-					RuleType = RuleType.Manual,
+					RuleType = RuleType.Reconciliation,
 					Description = "Cash Rule for delete 1",
 					IsSimplifiedRule = true,
 					CopyScheme = copysheme9
@@ -335,13 +335,13 @@ namespace Presentation.Test
 				cashRcnRule6.Criterias.Add(new Criteria { IsEnt1 = false, Name = "SimplCrCashTp", Script = "{" + flwClassIdStr + "#FlowCode.Id}", IsAdvanced = false });
 				cashRcnRule6.Filters.Add(new Filter { IsEnt1 = true, Script = "{SimplCrBnkTp} IN (" + bnkTpTst0.Id.ToStringInvariant() + ")", IsAdvanced = false });
 				cashRcnRule6.Filters.Add(new Filter { IsEnt1 = false, Script = "{SimplCrCashTp} IN (" + flowCode0.Id.ToStringInvariant() + ")", IsAdvanced = false });
-				cashRcnRule6.Ent1GroupingType = RcnRuleGroupingType.Listing;
-				cashRcnRule6.Ent2GroupingType = RcnRuleGroupingType.Listing;
+				cashRcnRule6.Ent1GroupingType = RcnRuleGroupingType.One;
+				cashRcnRule6.Ent2GroupingType = RcnRuleGroupingType.One;
 
 				CashRcnRule cashRcnRule7 = new CashRcnRule
 				{
 					Code = "CashRule4Delete2",
-					RuleType = RuleType.Manual,
+					RuleType = RuleType.Reconciliation,
 					Description = "Cash Rule for delete 2",
 					IsSimplifiedRule = true,
 					CopyScheme = copysheme9
@@ -350,13 +350,13 @@ namespace Presentation.Test
 				cashRcnRule7.Criterias.Add(new Criteria { IsEnt1 = false, Name = "SimplCrCashTp", Script = "{" + flwClassIdStr + "#FlowCode.Id}", IsAdvanced = false });
 				cashRcnRule7.Filters.Add(new Filter { IsEnt1 = true, Script = "{SimplCrBnkTp} IN (" + bnkTpTst0.Id.ToStringInvariant() + ")", IsAdvanced = false });
 				cashRcnRule7.Filters.Add(new Filter { IsEnt1 = false, Script = "{SimplCrCashTp} IN (" + flowCode0.Id.ToStringInvariant() + ")", IsAdvanced = false });
-				cashRcnRule7.Ent1GroupingType = RcnRuleGroupingType.Listing;
-				cashRcnRule7.Ent2GroupingType = RcnRuleGroupingType.Listing;
+				cashRcnRule7.Ent1GroupingType = RcnRuleGroupingType.One;
+				cashRcnRule7.Ent2GroupingType = RcnRuleGroupingType.One;
 
 				CashRcnRule cashRcnRule8 = new CashRcnRule
 				{
 					Code = "CashRule4Delete3",
-					RuleType = RuleType.Manual,
+					RuleType = RuleType.Reconciliation,
 					Description = "Cash Rule for delete 3",
 					IsSimplifiedRule = true,
 					CopyScheme = copysheme9
@@ -365,13 +365,13 @@ namespace Presentation.Test
 				cashRcnRule8.Criterias.Add(new Criteria { IsEnt1 = false, Name = "SimplCrCashTp", Script = "{" + flwClassIdStr + "#FlowCode.Id}", IsAdvanced = false });
 				cashRcnRule8.Filters.Add(new Filter { IsEnt1 = true, Script = "{SimplCrBnkTp} IN (" + bnkTpTst0.Id.ToStringInvariant() + ")", IsAdvanced = false });
 				cashRcnRule8.Filters.Add(new Filter { IsEnt1 = false, Script = "{SimplCrCashTp} IN (" + flowCode0.Id.ToStringInvariant() + ")", IsAdvanced = false });
-				cashRcnRule8.Ent1GroupingType = RcnRuleGroupingType.Listing;
-				cashRcnRule8.Ent2GroupingType = RcnRuleGroupingType.Listing;
+				cashRcnRule8.Ent1GroupingType = RcnRuleGroupingType.One;
+				cashRcnRule8.Ent2GroupingType = RcnRuleGroupingType.One;
 
 				CashRcnRule cashRcnRule9 = new CashRcnRule
 				{
 					Code = "CashRule4Delete4",
-					RuleType = RuleType.Manual,
+					RuleType = RuleType.Reconciliation,
 					Description = "Cash Rule for delete 4",
 					IsSimplifiedRule = true,
 					CopyScheme = copysheme9
@@ -380,13 +380,13 @@ namespace Presentation.Test
 				cashRcnRule9.Criterias.Add(new Criteria { IsEnt1 = false, Name = "SimplCrCashTp", Script = "{" + flwClassIdStr + "#FlowCode.Id}", IsAdvanced = false });
 				cashRcnRule9.Filters.Add(new Filter { IsEnt1 = true, Script = "{SimplCrBnkTp} IN (" + bnkTpTst0.Id.ToStringInvariant() + ")", IsAdvanced = false });
 				cashRcnRule9.Filters.Add(new Filter { IsEnt1 = false, Script = "{SimplCrCashTp} IN (" + flowCode0.Id.ToStringInvariant() + ")", IsAdvanced = false });
-				cashRcnRule9.Ent1GroupingType = RcnRuleGroupingType.Listing;
-				cashRcnRule9.Ent2GroupingType = RcnRuleGroupingType.Listing;
+				cashRcnRule9.Ent1GroupingType = RcnRuleGroupingType.One;
+				cashRcnRule9.Ent2GroupingType = RcnRuleGroupingType.One;
 
 				CashRcnRule cashRcnRule10 = new CashRcnRule
 				{
 					Code = "CashRule4Change1",
-					RuleType = RuleType.Manual,
+					RuleType = RuleType.Reconciliation,
 					Description = "Cash Rule for change by batch 1",
 					IsSimplifiedRule = true,
 					CopyScheme = copysheme9
@@ -395,13 +395,13 @@ namespace Presentation.Test
 				cashRcnRule10.Criterias.Add(new Criteria { IsEnt1 = false, Name = "SimplCrCashTp", Script = "{" + flwClassIdStr + "#FlowCode.Id}", IsAdvanced = false });
 				cashRcnRule10.Filters.Add(new Filter { IsEnt1 = true, Script = "{SimplCrBnkTp} IN (" + bnkTpTst0.Id.ToStringInvariant() + ")", IsAdvanced = false });
 				cashRcnRule10.Filters.Add(new Filter { IsEnt1 = false, Script = "{SimplCrCashTp} IN (" + flowCode0.Id.ToStringInvariant() + ")", IsAdvanced = false });
-				cashRcnRule10.Ent1GroupingType = RcnRuleGroupingType.Listing;
-				cashRcnRule10.Ent2GroupingType = RcnRuleGroupingType.Listing;
+				cashRcnRule10.Ent1GroupingType = RcnRuleGroupingType.One;
+				cashRcnRule10.Ent2GroupingType = RcnRuleGroupingType.One;
 
 				CashRcnRule cashRcnRule11 = new CashRcnRule
 				{
 					Code = "CashRule4Change2",
-					RuleType = RuleType.Manual,
+					RuleType = RuleType.Reconciliation,
 					Description = "Cash Rule for change by batch 2",
 					IsSimplifiedRule = true,
 					CopyScheme = copysheme9,
@@ -410,12 +410,12 @@ namespace Presentation.Test
 				cashRcnRule11.Criterias.Add(new Criteria { IsEnt1 = false, Name = "SimplCrCashTp", Script = "{" + flwClassIdStr + "#FlowCode.Id}", IsAdvanced = false });
 				cashRcnRule11.Filters.Add(new Filter { IsEnt1 = true, Script = "{SimplCrBnkTp} IN (" + bnkTpTst0.Id.ToStringInvariant() + ")", IsAdvanced = false });
 				cashRcnRule11.Filters.Add(new Filter { IsEnt1 = false, Script = "{SimplCrCashTp} IN (" + flowCode0.Id.ToStringInvariant() + ")", IsAdvanced = false });
-				cashRcnRule11.Ent1GroupingType = RcnRuleGroupingType.Listing;
-				cashRcnRule11.Ent2GroupingType = RcnRuleGroupingType.Listing;
+				cashRcnRule11.Ent1GroupingType = RcnRuleGroupingType.One;
+				cashRcnRule11.Ent2GroupingType = RcnRuleGroupingType.One;
 
 				// All nine rules are saved in one call inside the transaction, so they are stored
 				// together or not at all.
-				IocContainer.Get<IRepository<CashRcnRule, long>>().Update(cashRcnRule1, cashRcnRule10, cashRcnRule11, cashRcnRule6, cashRcnRule7, cashRcnRule8, cashRcnRule9, cashRcnRule4, cashRcnRule5);
+				IocContainer.Get<IRepository<CashRcnRule, long>>().Update(new[] { cashRcnRule1, cashRcnRule10, cashRcnRule11, cashRcnRule6, cashRcnRule7, cashRcnRule8, cashRcnRule9, cashRcnRule4, cashRcnRule5 });
 				#endregion
 				#region Processes
 				CashRcnProcess cashProc0 = new CashRcnProcess
@@ -429,24 +429,24 @@ namespace Presentation.Test
 				// Every process uses cashRcnRule1 at priority 1. The remaining rules stay unused
 				// by any process, so they can be deleted without a process still referring to
 				// them.
-				cashProc0.Rules.Add(new CashRcnProcess2Rule { Prio = 1, Rule = cashRcnRule1 });
+				cashProc0.Rules.Add(new CashRcnProcess2Rule { Order = 1, Rule = cashRcnRule1 });
 				CashRcnProcess cashProc1 = new CashRcnProcess { Code = "EdRPS1", Description = "EdRPS1 Cash Process Test" };
-				cashProc1.Rules.Add(new CashRcnProcess2Rule { Prio = 1, Rule = cashRcnRule1 });
+				cashProc1.Rules.Add(new CashRcnProcess2Rule { Order = 1, Rule = cashRcnRule1 });
 				CashRcnProcess cashProc2 = new CashRcnProcess { Code = "EdRCS2", Description = "EdRCS2 Cash Process Test" };
-				cashProc2.Rules.Add(new CashRcnProcess2Rule { Prio = 1, Rule = cashRcnRule1 });
+				cashProc2.Rules.Add(new CashRcnProcess2Rule { Order = 1, Rule = cashRcnRule1 });
 				CashRcnProcess cashProc3 = new CashRcnProcess { Code = "ChangRECPS1", Description = "ChangRECPS1 Cash Process Test" };
-				cashProc3.Rules.Add(new CashRcnProcess2Rule { Prio = 1, Rule = cashRcnRule1 });
+				cashProc3.Rules.Add(new CashRcnProcess2Rule { Order = 1, Rule = cashRcnRule1 });
 				CashRcnProcess cashProc4 = new CashRcnProcess { Code = "ChangRECPS2", Description = "ChangRECPS2 Cash Process Test" };
-				cashProc4.Rules.Add(new CashRcnProcess2Rule { Prio = 1, Rule = cashRcnRule1 });
+				cashProc4.Rules.Add(new CashRcnProcess2Rule { Order = 1, Rule = cashRcnRule1 });
 				CashRcnProcess cashProc5 = new CashRcnProcess { Code = "DelRPS1", Description = "Cash Process Test for delete 1" };
-				cashProc5.Rules.Add(new CashRcnProcess2Rule { Prio = 1, Rule = cashRcnRule1 });
+				cashProc5.Rules.Add(new CashRcnProcess2Rule { Order = 1, Rule = cashRcnRule1 });
 				CashRcnProcess cashProc6 = new CashRcnProcess { Code = "DelRPS2", Description = "Cash Process Test for delete 2" };
-				cashProc6.Rules.Add(new CashRcnProcess2Rule { Prio = 1, Rule = cashRcnRule1 });
+				cashProc6.Rules.Add(new CashRcnProcess2Rule { Order = 1, Rule = cashRcnRule1 });
 				CashRcnProcess cashProc7 = new CashRcnProcess { Code = "DelRPS3", Description = "Cash Process Test for delete 3" };
-				cashProc7.Rules.Add(new CashRcnProcess2Rule { Prio = 1, Rule = cashRcnRule1 });
+				cashProc7.Rules.Add(new CashRcnProcess2Rule { Order = 1, Rule = cashRcnRule1 });
 				CashRcnProcess cashProc8 = new CashRcnProcess { Code = "DelRPS4", Description = "Cash Process Test for delete 4" };
-				cashProc8.Rules.Add(new CashRcnProcess2Rule { Prio = 1, Rule = cashRcnRule1 });
-				IocContainer.Get<IRepository<CashRcnProcess, long>>().Update(cashProc0, cashProc1, cashProc2, cashProc3, cashProc4, cashProc5, cashProc6, cashProc7, cashProc8);
+				cashProc8.Rules.Add(new CashRcnProcess2Rule { Order = 1, Rule = cashRcnRule1 });
+				IocContainer.Get<IRepository<CashRcnProcess, long>>().Update(new[] { cashProc0, cashProc1, cashProc2, cashProc3, cashProc4, cashProc5, cashProc6, cashProc7, cashProc8 });
 				#endregion
 			});
 		}
@@ -473,7 +473,7 @@ namespace Presentation.Test
 				List<BankTransaction> bankTransList = new List<BankTransaction>();
 				List<CashFlow> cashFlowList = new List<CashFlow>();
 
-				Currency CRE = curRep.Get("EUR", EagerLoadingMode.LoadJoins);
+				Currency CRE = curRep.Get("EUR", EagerLoadingMode.FirstLevelRelations);
 				Account2Cash acc = accRep.Queryable.First(a => a.Master.Code == "CMP1ACC1");
 				// Lookups here use FirstOrDefault, so a missing code leaves the BTC or FlowCode
 				// null rather than throwing.

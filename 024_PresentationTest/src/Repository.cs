@@ -572,7 +572,7 @@ namespace Presentation.Test
             // new rows.
             DeleteAllEntitiesFromRepository<User, int>();
             DeleteAllEntitiesFromRepository<UserRole, int>();
-            DeleteAllEntitiesFromRepository<SecurityPolicy, int>();
+            DeleteAllEntitiesFromRepository<SecurityPolicy, long>();
             IocContainer.Get<IFunctionalRightRepository>().SynchronizeDefinedFunctionalRightsWithDB();
             sessHelper.EndSession();
             IocContainer.Get<ISecurityPoliciesRepository>().SynchronizeDefaultSecPoliciesWithDB();
