@@ -89,7 +89,7 @@ namespace Presentation.Test
       var pathFrCmp = PropertyPathInfo.Create<Company, int, OrganizationIdentifierC, int>(c => c.Identifiers, i => i.Identifier.Type.Code);
       filter.FilterParameters.AddFilter(pathFrCmp, FilterOperator.Equal, "Corp.ID code", typeof(string));
       // Compares Id against another entity property instead of a literal, so the value is null.
-      filter.FilterParameters.AddFilter(PropertyPathInfo.New<Company, int>(c => c.Id), FilterOperator.NotEquals, null, typeof (int), valueIsAnyEntityProperty: true);
+      filter.FilterParameters.AddFilter(PropertyPathInfo.New<Company, int>(c => c.Id), FilterOperator.Equal, null, typeof (int)).IsNot = true;
       var pathFrIdFillFromCmp = PropertyPathInfo.Create<Company, int, OrganizationIdentifierC, int>(c => c.Identifiers, i => i.Main);
       // Boolean filter values are passed as lowercase text, giving "true".
       filter.FilterParameters.AddFilter(pathFrIdFillFromCmp, FilterOperator.Equal, true.ToString().ToLowerInvariant(), typeof(bool));

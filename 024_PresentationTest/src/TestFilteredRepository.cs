@@ -239,7 +239,7 @@ namespace Presentation.Test
             // afterwards; it checks that AddFilter gives the same single match as the stored
             // filter above.
             EntityFilterParameters fltParams4UsingMemberships = new EntityFilterParameters { EntityPath = typeof(AccAuth).FullName };
-            fltParams4UsingMemberships.AddFilter<AccAuth, long, DateTime>((AccAuth acc) => acc.CreationDate, FilterOperator.Equal, new DateTime(2012, 1, 1).ToString(BaseLocalizationHelper.CSharpDateFormat));
+            fltParams4UsingMemberships.AddFilter<AccAuth, long>((AccAuth acc) => acc.CreationDate, FilterOperator.Equal, new DateTime(2012, 1, 1).ToString(BaseLocalizationHelper.CSharpDateFormat));
             var result4UsingMemberships = accAuthRepository.GetByFilter(fltParams4UsingMemberships);
             Assert.IsTrue(result4UsingMemberships.Count == 1);
             foreach (AccAuth a in result4UsingMemberships)
@@ -329,7 +329,7 @@ namespace Presentation.Test
             filteredEntityRepo.Update(fltParams);
             filterSheet11part1 = new EntityFilterParameter
             {
-                FilterPropertyValue = AccAuthStatus.Active.ToStringEnum(),
+                FilterPropertyValue = AccAuthStatus.Submitted.ToStringEnum(),
                 Operator = FilterOperator.Equal,
                 PropertyPath = PropertyPathInfo.Create((AccAuth aa) => aa.Status),
                 PropertyType = typeof(AccAuthStatus).AssemblyQualifiedName,
@@ -341,18 +341,18 @@ namespace Presentation.Test
             Assert.IsTrue(result9.Count == accAuthRepository.GetAll().Count);
             foreach (AccAuth acc in result9)
             {
-                Assert.AreEqual(acc.Status, AccAuthStatus.Active);
+                Assert.AreEqual(acc.Status, AccAuthStatus.Submitted);
             }
 
             filteredEntityRepo.Delete(fltParams.Id);
 
             EntityFilterParameters accAuthEnumFilterParams = new EntityFilterParameters { EntityPath = typeof(AccAuth).FullName };
-            accAuthEnumFilterParams.AddFilter<AccAuth, long, AccAuthStatus>((AccAuth acc) => acc.Status, FilterOperator.Equal, AccAuthStatus.Active.ToStringEnum());
+            accAuthEnumFilterParams.AddFilter<AccAuth, long>((AccAuth acc) => acc.Status, FilterOperator.Equal, AccAuthStatus.Submitted.ToStringEnum());
             var accAuthGridResultWithEnumFilter = accAuthRepository.GetByFilter(accAuthEnumFilterParams);
             Assert.IsTrue(accAuthGridResultWithEnumFilter.Count == accAuthRepository.GetAll().Count);
             foreach (AccAuth acc in accAuthGridResultWithEnumFilter)
             {
-                Assert.AreEqual(acc.Status, AccAuthStatus.Active);
+                Assert.AreEqual(acc.Status, AccAuthStatus.Submitted);
             }
         }
 
@@ -825,7 +825,7 @@ namespace Presentation.Test
             filteredEntityRepo.Delete(fltParams.Id);
 
             EntityFilterParameters fltParams4UsingMemberships = new EntityFilterParameters { EntityPath = typeof(AccAuth).FullName };
-            fltParams4UsingMemberships.AddFilter<AccAuth, long, long>((AccAuth a) => a.Id, FilterOperator.In, string.Join(",", ids));
+            fltParams4UsingMemberships.AddFilter<AccAuth, long>((AccAuth a) => a.Id, FilterOperator.In, string.Join(",", ids));
             var result4UsingMemberships = accAuthRepository.GetByFilter(fltParams4UsingMemberships);
             Assert.IsTrue(result4UsingMemberships.Count == ids.Count);
             foreach (AccAuth a in result4UsingMemberships)

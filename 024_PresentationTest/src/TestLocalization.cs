@@ -67,7 +67,7 @@ namespace Presentation.Test
                 // Building the trees with this flag set is what fills NonLocalizedObjects; the
                 // finally block resets it even when building or writing throws.
                 LocalizationHelper.IsTestingLocalization = true;
-                EntityMetaDataManager.GetEntitiesTypes().ForEach(type => EntityTreeBuilder.GetEntityTreeListItemsCached(type, EntityTreeUsageCategory.EntityName, EntityTreeTypeFlag.All, EntityTreeRootCategory.All, true));
+                EntityMetaDataManager.GetEntitiesTypes().ForEach(type => EntityTreeBuilder.GetEntityTreeListItemsCached(type));
                 if (LocalizationHelper.NonLocalizedObjects.Count > 0)
                 {
                     OutputNonLocalizedObjects("nonlocalized.strings", LocalizationHelper.NonLocalizedObjects);

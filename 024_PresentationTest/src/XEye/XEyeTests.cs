@@ -36,7 +36,7 @@ namespace Presentation.Test.XEye
         {
             // The test database is refilled with its structure and basic data, but the schema is
             // not recreated.
-            TestSchima.ReCreateTestDB(recreateSchema: false, uploadDBStructure: true, basicInfo: true);
+            TestSchima.ReCreateTestDB(false, true, true, "en-US");
             InitTests.SetSuperCurrentUser();
             var xEyeDef = new XEyeProcessDefinition
             {
@@ -75,7 +75,7 @@ namespace Presentation.Test.XEye
             var rightQuery = IocContainer.Get<IRepository<FunctionalRight, string>>().Queryable.Where(r => r.Code.Contains(_paymentTransferRightPrefix));
             var policy = userSession.UserRoles.First().SecurityPolicies.First();
             foreach (var r in rightQuery)
-                policy.Rights.Add(new FunctionalRightForPolicy { Right = r });
+                policy.FunctionalRights.Add(r);
             IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(policy);
         }
         
