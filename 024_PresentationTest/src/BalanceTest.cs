@@ -155,8 +155,8 @@ namespace Presentation.Test
 
 
             var initialBalance = CreateInitialAccountBalanceCf(_initialBalance);
-            var cashFlow1 = CreateCashFlow(_cashFlowAmount, _isDebit, trnDate: DateTimeHelper.UtcNow.AddDays(-1), valueDate: DateTimeHelper.UtcNow.AddDays(-1));
-            var cashFlow2 = CreateCashFlow(_secondCashFlow, _isDebit, trnDate: DateTimeHelper.UtcNow.AddDays(1), valueDate: DateTimeHelper.UtcNow.AddDays(1));
+            var cashFlow1 = CreateCashFlow(_cashFlowAmount, _isDebit, trDate: DateTimeHelper.UtcNow.AddDays(-1), valueDate: DateTimeHelper.UtcNow.AddDays(-1));
+            var cashFlow2 = CreateCashFlow(_secondCashFlow, _isDebit, trDate: DateTimeHelper.UtcNow.AddDays(1), valueDate: DateTimeHelper.UtcNow.AddDays(1));
 
             CasCfhBalanceRepo.Update(initialBalance);
             // Both cash flows are saved after the initial balance. Both are therefore counted,
@@ -178,8 +178,8 @@ namespace Presentation.Test
             SetGlobalIbSettings(true, true, true, true, SettingDefLevel.Global);
 
             var initialBalance = CreateInitialAccountBalanceCf(_initialBalance);
-            var cashFlow1 = CreateCashFlow(_cashFlowAmount, _isDebit, trnDate: DateTimeHelper.UtcNow.AddDays(-1), valueDate: DateTimeHelper.UtcNow.AddDays(-1));
-            var cashFlow2 = CreateCashFlow(_secondCashFlow, _isDebit, trnDate: DateTimeHelper.UtcNow.AddDays(1), valueDate: DateTimeHelper.UtcNow.AddDays(1));
+            var cashFlow1 = CreateCashFlow(_cashFlowAmount, _isDebit, trDate: DateTimeHelper.UtcNow.AddDays(-1), valueDate: DateTimeHelper.UtcNow.AddDays(-1));
+            var cashFlow2 = CreateCashFlow(_secondCashFlow, _isDebit, trDate: DateTimeHelper.UtcNow.AddDays(1), valueDate: DateTimeHelper.UtcNow.AddDays(1));
 
             // The save order is what this test checks. cashFlow1 is stored before the initial
             // balance, so it is left out even though its dates match the previous test. Compare
@@ -207,7 +207,7 @@ namespace Presentation.Test
             CasCfhBalanceRepo.Update(initialBalance);
 
             var newIbEntity = CreateInitialAccountBalanceCf(_initialBalance, null, currentDate, currentDate);
-            newIbEntity.BalTp = BalRecordType.Calculated;
+            newIbEntity.BalTp = BalRecordType.Correction;
             newIbEntity.ValueDate = currentDate.AddDays(1);
             newIbEntity.TrnDate = currentDate.AddDays(1);
 
@@ -235,7 +235,7 @@ namespace Presentation.Test
             CasCfhBalanceRepo.Update(initialBalance);
 
             var newIbEntity = CreateInitialAccountBalanceCf(_initialBalance);
-            newIbEntity.BalTp = BalRecordType.Calculated;
+            newIbEntity.BalTp = BalRecordType.Correction;
 
             try
             {

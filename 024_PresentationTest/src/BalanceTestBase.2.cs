@@ -79,7 +79,7 @@ namespace Presentation.Test
     [ClassInitialize]
     public static void BaseClassInitialize(TestContext _)
     {
-      TestSchima.ReCreateTestDB(dropAllTables: false, includeSystem: true, includeTransactional: true);
+      TestSchima.ReCreateTestDB(false, true, true, "en-US");
     }
 
     /// <summary>
@@ -150,7 +150,7 @@ namespace Presentation.Test
             IocContainer.Get<IRepository<RcnBnkGl2Gl, long>>().Delete(recsResults.SelectMany(x => x.Entities2));
             // Deleting results needs the DeleteRec reconciliation context. The using block limits
             // that context to this call alone.
-            using (IocContainer.Get<IOprnContext>().AddContext<ReconciliationContext>(ReconciliationContext.DeleteRec))
+            using (IocContainer.Get<IOprnContext>().AddContext<ReconciliationContext>(ReconciliationContext.UnRec))
             {
               RecResultRepo.Delete(recsResults);
             }
@@ -163,10 +163,8 @@ namespace Presentation.Test
         GlStatementRepo.Delete(GlStatementRepo.Queryable.Where(state => glAccsIDs.Contains(state.Account.Id)));
       }
 
-      // Only the CashFlowsAll and ActualCashFlows rows are removed here. Cash-flow balance rows of
-      // any other type for these accounts are left in place.
-      CasCfhBalanceRepo.Delete(CasCfhBalanceRepo.Queryable.Where(bal => _accsToDelete.Contains(bal.Acc.Id) && bal.BalTp == BalTypeCashCf.CashFlowsAll));
-      CasCfhBalanceRepo.Delete(CasCfhBalanceRepo.Queryable.Where(bal => _accsToDelete.Contains(bal.Acc.Id) && bal.BalTp == BalTypeCashCf.ActualCashFlows));
+      // All cash-flow balance rows of these accounts are removed (balances carry no cash-flow type).
+      CasCfhBalanceRepo.Delete(CasCfhBalanceRepo.Queryable.Where(bal => _accsToDelete.Contains(bal.Acc.Id)));
       CashFlowRepo.Delete(CashFlowRepo.Queryable.Where(bal => _accsToDelete.Contains(bal.Account.Id)));
 
       CasBnkhBalanceRepo.Delete(CasBnkhBalanceRepo.Queryable.Where(bal => _accsToDelete.Contains(bal.Acc.Id)));
@@ -291,7 +289,7 @@ namespace Presentation.Test
     {
       return new BankTransaction()
       {
-        Account = Account2CashRepo.Get(_accountId, EagerLoadingMode.Shallow),
+        Account = Account2CashRepo.Get(_accountId, EagerLoadingMode.None),
         Amount = amount,
         TrnAmount = amount,
         IsDebit = isDebit,
@@ -313,7 +311,7 @@ namespace Presentation.Test
     {
       return new CashFlow()
       {
-        Account = Account2CashRepo.Get(_accountId, EagerLoadingMode.Shallow),
+        Account = Account2CashRepo.Get(_accountId, EagerLoadingMode.None),
         Amount = amount,
         TrnAmount = amount,
         IsDebit = isDebit,
@@ -335,7 +333,7 @@ namespace Presentation.Test
 
       var res = new BnkStatement()
       {
-        Account = Account4RecRepo.Get(_accountId, EagerLoadingMode.Shallow),
+        Account = Account4RecRepo.Get(_accountId, EagerLoadingMode.None),
         Amount = amount,
         TrnAmount = amount,
         IsDebit = isDebit,
@@ -449,7 +447,7 @@ namespace Presentation.Test
     /// </summary>
     protected decimal GetBalancesByDate(DateTime date, bool bytr = true)
     {
-      return CasCfhBalanceRepo.GetBalancesByDate(_accountIds, date, bytr: bytr).First().CurrentBalance;
+      return CasCfhBalanceRepo.GetBalancesByDate(_accountIds, date, byTransDate: bytr).First().CurrentBalance;
     }
 
     /// <summary>

@@ -68,12 +68,12 @@ namespace Presentation.Test
             // Reconciles the one bank transaction against the one cash flow in both directions,
             // using the first copy scheme found. The opening balances below are therefore recorded
             // on entries that are already reconciled.
-            CashResultRepo.ValidateAndReconcileStatements(transactionBnksIdVerPairs, transactionCashFlowIdVerPairs, DateTimeHelper.Now, ManRecMode.Both, out manRec, copyScheme.Id, 0, ManRecConfirmations.None);
+            CashResultRepo.ValidateAndReconcileStatements(transactionBnksIdVerPairs, transactionCashFlowIdVerPairs, DateTimeHelper.Now, ManRecMode.Regular, out manRec, copyScheme.Id, 0, ManRecConfirmations.None);
 
             decimal balanceCash = _initialBalance;
             // The opening balance is dated two days after the entries. The entries then fall
             // before it and must stop counting in the balance.
-            AccountBalanceBnk accountBalanceCash = CreateInitialAccountBalanceCashBnk(balanceCash, ValueDate: _currentDate.AddDays(2), Date: _currentDate.AddDays(2));
+            AccountBalanceBnk accountBalanceCash = CreateInitialAccountBalanceCashBnk(balanceCash, valueDate: _currentDate.AddDays(2), trDate: _currentDate.AddDays(2));
             CasBnkhBalanceRepo.Update(accountBalanceCash);
 
             // Neither the transaction-date flag nor the value-date flag may stay set; either one
@@ -81,7 +81,7 @@ namespace Presentation.Test
             Assert.IsFalse(bankTransaction.UseInBalanceTrn || bankTransaction.UseInBalanceVal);
 
             decimal balance = _initialBalance;
-            AccountBalanceCf accountBalanceCf = CreateInitialAccountBalanceCf(balance, ValueDate: _currentDate.AddDays(2), Date: _currentDate.AddDays(2));
+            AccountBalanceCf accountBalanceCf = CreateInitialAccountBalanceCf(balance, valueDate: _currentDate.AddDays(2), trDate: _currentDate.AddDays(2));
             CasCfhBalanceRepo.Update(accountBalanceCf);
             Assert.IsFalse(cashFlow.UseInBalanceTrn || cashFlow.UseInBalanceVal);
 
@@ -127,7 +127,7 @@ namespace Presentation.Test
             decimal balance = _initialBalance;
             // Dated two days after the cash flow, so the cash flow lies before the opening
             // balance.
-            AccountBalanceCf accountBalanceCf = CreateInitialAccountBalanceCf(balance, ValueDate: _currentDate.AddDays(2), Date: _currentDate.AddDays(2));
+            AccountBalanceCf accountBalanceCf = CreateInitialAccountBalanceCf(balance, valueDate: _currentDate.AddDays(2), trDate: _currentDate.AddDays(2));
             CasCfhBalanceRepo.Update(accountBalanceCf);
 
             // Saving an opening balance dated after the cash flow must clear both balance flags on
@@ -154,7 +154,7 @@ namespace Presentation.Test
             // Id is null, so this is a new opening balance rather than an update to an existing
             // one.
             AccountBalanceBnk accountBalanceCash = CreateInitialAccountBalanceCashBnk(balanceCash,
-                Id: null, ValueDate: _currentDate.AddDays(2), Date: _currentDate.AddDays(2));
+                valueDate: _currentDate.AddDays(2), trDate: _currentDate.AddDays(2));
             CasBnkhBalanceRepo.Update(accountBalanceCash);
 
             Assert.IsFalse(bankTransaction.UseInBalanceTrn || bankTransaction.UseInBalanceVal);
@@ -170,7 +170,7 @@ namespace Presentation.Test
 
             // Unlike the other tests, the first argument is false here. The recognition machine
             // feature is also enabled, which the statement tests need.
-            SetGlobalIbSettings(false, true, false, true, rcnMachineFeatureEnabled: true);
+            SetGlobalIbSettings(false, true, false, true);
 
             var glStatement = CreateGlStatement(_initialBalance, true,
                 _currentDate, _currentDate);
@@ -188,7 +188,7 @@ namespace Presentation.Test
 
             // The first argument is restored to true here, not to the false used at the start of
             // this test.
-            SetGlobalIbSettings(true, true, true, true, rcnMachineFeatureEnabled: true);
+            SetGlobalIbSettings(true, true, true, true);
         }
 
         [TestMethod()]
@@ -197,7 +197,7 @@ namespace Presentation.Test
         public void ModificationBnkStWithoutDirectMeasure()
         {
 
-            SetGlobalIbSettings(true, true, false, true, rcnMachineFeatureEnabled: true);
+            SetGlobalIbSettings(true, true, false, true);
 
             var bnkStatement = CreateBnkStatement(_initialBalance, true,
                 _currentDate, _currentDate);
@@ -213,7 +213,7 @@ namespace Presentation.Test
 
             Assert.IsFalse(bnkStatement.UseInBalanceTrn || bnkStatement.UseInBalanceVal);
 
-            SetGlobalIbSettings(true, true, true, true, rcnMachineFeatureEnabled: true);
+            SetGlobalIbSettings(true, true, true, true);
         }
     }
 }
