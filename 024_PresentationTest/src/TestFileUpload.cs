@@ -77,14 +77,14 @@ namespace Presentation.Test
 			Assert.IsTrue(encrypted.Length == encrypted2.Length);
 			// Two encryptions of the same input must have equal length but different bytes, so a
 			// repeated message is not visible in its output.
-			Assert.IsFalse(encrypted.EqualsToArray(encrypted2));
+			Assert.IsFalse(encrypted.SequenceEqual(encrypted2));
 			// The test treats the first data2.Length + 16 bytes as the prefix region and leaves
 			// out the last 64 bytes. For the 9-byte "this is: " that gives prefixLength = 25 and
 			// bodyLength = encrypted.Length - 89.
 			int prefixLength = data2.Length + 16;
 			int bodyLength = encrypted.Length - prefixLength - 64;
 			// Even with the same key, data and prefix, the bodies of the two outputs must differ.
-			Assert.IsFalse(encrypted.SubArray(prefixLength, bodyLength).EqualsToArray(encrypted2.SubArray(prefixLength, bodyLength)));
+			Assert.IsFalse(encrypted.Skip(prefixLength).Take(bodyLength).SequenceEqual(encrypted2.Skip(prefixLength).Take(bodyLength)));
 			// Index 7 falls inside the 9-byte plain prefix, so this checks that changing the
 			// readable prefix also makes decryption fail.
 			encrypted[7]++;
@@ -100,13 +100,6 @@ namespace Presentation.Test
 			// decrypted body they rebuild the full message.
 			Assert.IsTrue(Encoding.UTF8.GetString(encrypted, 0, data2.Length) + Encoding.UTF8.GetString(decrypted) == "this is: sample of test message");
 			Assert.IsTrue(Encoding.UTF8.GetString(decrypted) == Encoding.UTF8.GetString(decrypted2));
-
-			//array index of
-			byte[] subData = encrypted.SubArray(10, 10);
-			Assert.IsTrue(encrypted.ContainsArray(subData));
-			// After one byte is changed, the slice must no longer match anywhere in the array.
-			subData[5]++;
-			Assert.IsFalse(encrypted.ContainsArray(subData));
 		}
 
 		/// <summary>
@@ -121,8 +114,8 @@ namespace Presentation.Test
 				Assert.Fail();
 			}
 			catch (AssertFailedException) { throw; }
-			catch (System.Reflection.TargetInvocationException ex) when (string.CompareOrdinal(ex.InnerException?.Message, SR.FileCryptoKeyGettingFailed) == 0) { }
-			catch (Exception ex) when (string.CompareOrdinal(ex.Message, SR.FileCryptoKeyGettingFailed) == 0) { }
+			catch (System.Reflection.TargetInvocationException ex) when (string.CompareOrdinal(ex.InnerException?.Message, MiroLin.Tech.BL.SR.FileCryptoKeyGettingFailed) == 0) { }
+			catch (Exception ex) when (string.CompareOrdinal(ex.Message, MiroLin.Tech.BL.SR.FileCryptoKeyGettingFailed) == 0) { }
 		}
 
 		[TestMethod]
@@ -187,7 +180,7 @@ namespace Presentation.Test
 				newFileExist.SetContentWithoutEncryption(Array.Empty<byte>());
 				fileRepo.Update(newFileExist);
 				oldFileId = newFileExist.Id;
-			}, flushAtEnd: false);
+			});
 
 			long letterFileId = 0;
 			sm.OpenSessionPerAction(() =>
@@ -210,7 +203,7 @@ namespace Presentation.Test
 				// cleanup data
 				letter.Files.Clear();
 				letterRepo.Delete(letter);
-			}, flushAtEnd: false);
+			});
 
 			IRepository<AttachedFileStore, long> fileRepoToDearchive = IocContainer.Get<IRepository<AttachedFileStore, long>>();
 
@@ -309,7 +302,7 @@ namespace Presentation.Test
 					Notes = "notes"
 				};
 
-			}, flushAtEnd: false);
+			});
 
 			long file1Id = 0;
 			long file2Id = 0;
@@ -336,7 +329,7 @@ namespace Presentation.Test
 				// cleanup data
 				letter.Files.Clear();
 				letterRepo.Delete(letter);
-			}, flushAtEnd: false);
+			});
 
 			IRepository<AttachedFileStore, long> fileRepoToDelete = IocContainer.Get<IRepository<AttachedFileStore, long>>();
 
