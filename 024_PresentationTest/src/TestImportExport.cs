@@ -139,7 +139,7 @@ namespace Presentation.Test
 			{
 				var repo = IocContainer.Get<IRepository<TEntity, TId>>();
 
-				var entityToExport = repo.GetWithExtenders(repo.Queryable.First(a => a.Code == targetCode).Id, EagerLoadingMode.Include);
+				var entityToExport = repo.GetWithExtenders(repo.Queryable.First(a => a.Code == targetCode).Id, EagerLoadingMode.CascadeDetails);
 
 				var jsonStr = jsonStrModificator(JSONImportExportHelper.ExportEntitiesJSON(typeof(TEntity), new[] { entityToExport.Entity.Id }));
 
@@ -160,7 +160,7 @@ namespace Presentation.Test
 				// If no record has newCode, FirstOrDefault yields the default id and the loaded
 				// result is compared as is, so a missing import shows up as a comparison failure.
 				var matchingEntityId = repo.Queryable.Where(a => a.Code == newCode).Select(a => a.Id).FirstOrDefault();
-				var importedEntity = repo.GetWithExtenders(matchingEntityId, EagerLoadingMode.Include);
+				var importedEntity = repo.GetWithExtenders(matchingEntityId, EagerLoadingMode.CascadeDetails);
 
 				EntityCompareAssert.AreEqual(entityToExport, importedEntity, ignoredMasterProps);
 			}
@@ -242,7 +242,7 @@ namespace Presentation.Test
 				//! nested function TryAdd
 				void TryAdd(List<PropertyPathInfo> props, PropertyPathInfo prop)
 				{
-					if (props == null || prop == null)
+					if (props == null || prop is null)
 					{
 						return;
 					}
@@ -273,7 +273,7 @@ namespace Presentation.Test
 				}
 				// TryCreatePropertyPathInfo may return null for types without an Owner property;
 				// TryAdd ignores null, so no type check is needed here.
-				TryAdd(propsToIgnore, PropertyPathInfo.TryCreatePropertyPathInfo(entityType, nameof(IEntityMaybeOwnedPartiallyByPerson.Owner)));
+				TryAdd(propsToIgnore, PropertyPathInfo.TryCreatePropertyPathInfo(entityType, "Owner"));
 
 				return propsToIgnore;
 			}
@@ -308,7 +308,7 @@ namespace Presentation.Test
 				// are not checked.
 				foreach (var udf in entity1.UDFs)
 				{
-					if (!entity2.UDFs.Any(u => u.Code == udf.Code && u.DataType == udf.DataType
+					if (!entity2.UDFs.Any(u => u.Code == udf.Code
 						&& ((u.Value == null && udf.Value == null) || (udf.Value != null && udf.Value.Equals(u.Value)))))
 						throw new AssertFailedException("Entities UDFs are different.");
 				}

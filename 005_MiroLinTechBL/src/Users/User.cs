@@ -23,7 +23,7 @@ namespace MiroLin.Tech.BL.Users
     [DisplayResource(typeof(SR))]
     [ClassId("5E7A1C3B-2D9F-4B68-A1E4-7F0C3B9D2A14")]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
-    public class UserProfile : EntityVersioned<long>
+    public class UserProfile : EntityVersioned<long>, IEntityWithCode
     {
         public virtual string Code { get; set; }
         public virtual UserProfileType Type { get; set; }
@@ -82,7 +82,7 @@ namespace MiroLin.Tech.BL.Users
     [DisplayResource(typeof(SR))]
     [ClassId("C91E5A27-4B8D-4F3C-9D61-2A7B0E4F8C39")]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
-    public class User : EntityVersioned<int>, IEntityWithWarnAndXEye
+    public class User : EntityVersioned<int>, IEntityWithWarnAndXEye, IEntityWithCode
     {
         public virtual bool HasWarnings { get; set; }
         public virtual MiroLin.BL.XEye.XEyeState XEyeState { get; set; }
