@@ -65,9 +65,9 @@ namespace Presentation.Test
                 var r1 = new RcnRule()
                 {
                     Code = "TP_AND_CHK",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description = "By statement type and check number",
-                    StatementRelation = StatementRelation.Both,
+                    StatementRelation = StatementRelation.Paramaters,
                     UseSmartGrouping = false,
                     Params =
                     {
@@ -150,9 +150,9 @@ namespace Presentation.Test
                 var u1 = new RcnRule()
                 {
                     Code = "TP_AND_DATE_AND_DOCNB",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description = "By statement type and DocumentNB and TrnDate(optional)",
-                    StatementRelation = StatementRelation.Both,
+                    StatementRelation = StatementRelation.Paramaters,
                     UseSmartGrouping = false,
                     Params =
                     {
@@ -247,10 +247,10 @@ namespace Presentation.Test
                 var tpBnkGrpByDocNb = new RcnRule()
                 {
                     Code = "TP_BNK_GRP_BY_DOCNB",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description =
                         "By statement type's & Bank statement grouped by DocumentNB",
-                    StatementRelation = StatementRelation.Both,
+                    StatementRelation = StatementRelation.Paramaters,
                     UseSmartGrouping = false,
                     Params =
                     {
@@ -330,12 +330,12 @@ namespace Presentation.Test
                 var SIMPL_GRP_ALL = new RcnRule()
                 {
                     Code = "SIMPL_GRP_ALL",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description =
                         "Simple rule by statement type group all",
                     IsSimplifiedRule = true,
-                    Ent1GroupingType = RcnRuleGroupingType.Manual,
-                    Ent2GroupingType = RcnRuleGroupingType.Manual,
+                    Ent1GroupingType = RcnRuleGroupingType.Group,
+                    Ent2GroupingType = RcnRuleGroupingType.Group,
                     UseSmartGrouping = false,
                     Criterias =
                     {
@@ -398,11 +398,11 @@ namespace Presentation.Test
                 var SIMPL_EXACT = new RcnRule()
                 {
                     Code = "SIMPL_EXACT",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description =
                         "Simple rule with exact grouping",
                     IsSimplifiedRule = true,
-                    Ent1GroupingType = RcnRuleGroupingType.OneToOneGrouping,
+                    Ent1GroupingType = RcnRuleGroupingType.Exact,
                     UseSmartGrouping = false,
                     Criterias =
                     {
@@ -502,12 +502,12 @@ namespace Presentation.Test
                 var SIMPL_CORELATED = new RcnRule()
                 {
                     Code = "SIMPL_CORELATED_GRP",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description =
                         "Simple rule with correlated filter (correlated grouping)",
                     IsSimplifiedRule = true,
                     
-                    Ent2GroupingType = RcnRuleGroupingType.Manual,
+                    Ent2GroupingType = RcnRuleGroupingType.Group,
                     UseSmartGrouping = false,
                     Criterias =
                     {
@@ -602,11 +602,11 @@ namespace Presentation.Test
                 var SIMPL_CORELATED_WITH_F_DD = new RcnRule()
                 {
                     Code = "SIMPL_CORELATED_WITH_F_DD",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description =
                         "Simple rule with correlated DD filter and functions",
                     IsSimplifiedRule = true,
-                    Ent2GroupingType = RcnRuleGroupingType.Manual,
+                    Ent2GroupingType = RcnRuleGroupingType.Group,
                     UseSmartGrouping = false,
                     Criterias =
                     {
@@ -708,7 +708,7 @@ namespace Presentation.Test
                 var SIMPL_CHK = new RcnRule()
                 {
                     Code = "SIMPL_CHK",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description =
                         "Simple rule by Check number only",
                     IsSimplifiedRule = true,
@@ -780,7 +780,7 @@ namespace Presentation.Test
                 var SIMPL_DOC = new RcnRule()
                 {
                     Code = "SIMPL_DOC",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description =
                         "Simple rule by Doc number only",
                     IsSimplifiedRule = true,
@@ -852,11 +852,11 @@ namespace Presentation.Test
                 var SIMPL_PURE_CORELATED_BY_TR_DATE = new RcnRule()
                 {
                     Code = "SIMPL_PURE_CORELATED_BY_TR_DATE",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description =
                         "Simple rule with only correlation bt Trndate",
                     IsSimplifiedRule = true,
-                    Ent2GroupingType = RcnRuleGroupingType.Manual,
+                    Ent2GroupingType = RcnRuleGroupingType.Group,
                     UseSmartGrouping = false,
                     Criterias =
                     {
@@ -921,18 +921,18 @@ namespace Presentation.Test
 
                 #region SIMPL_C1_TP_DOCNB_DATE
 
-                // This rule has RuleType.Conciliation, and every criterion on both sides reads
+                // This rule has RuleType.Ent1Cancellation, and every criterion on both sides reads
                 // bank statements. It offsets bank entries of type 2C against bank entries of type
                 // "99", not against the GL.
                 var SIMPL_C1_TP_DOCNB_DATE = new RcnRule()
                 {
                     Code = "SIMPL_C1_TP_DOCNB_DATE",
-                    RuleType = RuleType.Conciliation,
+                    RuleType = RuleType.Ent1Cancellation,
                     Description =
                         "Simple cancelation rule by statement type and DocumentNB and TrnDate(optional)",
                     IsSimplifiedRule = true,
-                    Ent1GroupingType = RcnRuleGroupingType.None,
-                    Ent2GroupingType = RcnRuleGroupingType.None,
+                    Ent1GroupingType = RcnRuleGroupingType.One,
+                    Ent2GroupingType = RcnRuleGroupingType.One,
                     UseSmartGrouping = false,
                     Criterias =
                     {
@@ -1026,14 +1026,14 @@ namespace Presentation.Test
                 var MAN_SCRIPT_FOR_TRN_DATE = new RcnRule()
                 {
                     Code = "MAN_SCRIPT_FOR_TRN_DATE",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description =
                         "Manual script for matching Bank (D and D + 1) and GL (D)",
-                    StatementRelation = StatementRelation.Both,
+                    StatementRelation = StatementRelation.Paramaters,
                     UseSmartGrouping = false,
                     IsSimplifiedRule = true,
-                    Ent1GroupingType = RcnRuleGroupingType.Manual,
-                    Ent2GroupingType = RcnRuleGroupingType.None,
+                    Ent1GroupingType = RcnRuleGroupingType.Group,
+                    Ent2GroupingType = RcnRuleGroupingType.One,
                     Params =
                     {
                         DBInitializerRec.RcnP3GlTp,
@@ -1115,14 +1115,14 @@ namespace Presentation.Test
                 var MAN_SCRIPT_FOR_TRN_DATE_NO_WEEKENDS = new RcnRule()
                 {
                     Code = "MAN_SCRIPT_FOR_TRN_DATE_NO_WEEKENDS",
-                    RuleType = RuleType.Both,
+                    RuleType = RuleType.Reconciliation,
                     Description =
                         "Manual script for matching Bank (D and D + 1) and GL (D) without weekends",
-                    StatementRelation = StatementRelation.Both,
+                    StatementRelation = StatementRelation.Paramaters,
                     UseSmartGrouping = false,
                     IsSimplifiedRule = true,
-                    Ent1GroupingType = RcnRuleGroupingType.Manual,
-                    Ent2GroupingType = RcnRuleGroupingType.None,
+                    Ent1GroupingType = RcnRuleGroupingType.Group,
+                    Ent2GroupingType = RcnRuleGroupingType.One,
                     Params =
                     {
                         DBInitializerRec.RcnP3GlTp,
@@ -1226,20 +1226,18 @@ namespace Presentation.Test
                         {
                             // RlRecMetaRuleC1 comes from DBInitializerRec, so it is expected to be
                             // already built there.
-                            Prio = 1,
+                            Order = 1,
                             Rule = DBInitializerRec.RlRecMetaRuleC1
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 1,
+                            Order = 1,
                             Rule = SIMPL_C1_TP_DOCNB_DATE
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 3,
+                            Order = 3,
                             Rule = r1,
-                            IsFirstMatchReconciled = false,
-                            AnalyzePrereconciled = false,
                             ActualParamValues =
                             {
                                 {DBInitializerRec.RcnP4BnkStTp.Code, bnkTpTst1C.Id.ToStringInvariant()},
@@ -1248,7 +1246,7 @@ namespace Presentation.Test
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 3,
+                            Order = 3,
                             Rule = u1,
                             ActualParamValues =
                             {
@@ -1258,7 +1256,7 @@ namespace Presentation.Test
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 3,
+                            Order = 3,
                             Rule = tpBnkGrpByDocNb,
                             ActualParamValues =
                             {
@@ -1268,27 +1266,27 @@ namespace Presentation.Test
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 3,
+                            Order = 3,
                             Rule = SIMPL_GRP_ALL,
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 4,
+                            Order = 4,
                             Rule = SIMPL_EXACT
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 4,
+                            Order = 4,
                             Rule = SIMPL_CORELATED
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 5,
+                            Order = 5,
                             Rule = SIMPL_CORELATED_WITH_F_DD
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 5,
+                            Order = 5,
                             Rule = SIMPL_PURE_CORELATED_BY_TR_DATE
                         }
                     }
@@ -1312,17 +1310,17 @@ namespace Presentation.Test
                     {
                         new RcnProcess2Rule()
                         {
-                            Prio = 1,
+                            Order = 1,
                             Rule = SIMPL_CHK
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 2,
+                            Order = 2,
                             Rule = SIMPL_DOC
                         },
                         new RcnProcess2Rule()
                         {
-                            Prio = 3,
+                            Order = 3,
                             Rule = SIMPL_GRP_ALL
                         }
                     }
@@ -1347,7 +1345,7 @@ namespace Presentation.Test
                         new RcnProcess2Params()
                         {
                             Process = p1,
-                            Prio = 1,
+                            Order = 1,
                         }
                     },
                     Accounts =
@@ -1370,7 +1368,7 @@ namespace Presentation.Test
                         new RcnProcess2Params()
                         {
                             Process = p2,
-                            Prio = 1,
+                            Order = 1,
                         }
                     },
                     Accounts =

@@ -102,13 +102,13 @@ namespace Presentation.Test
 
             // Each process gets exactly one rule at priority 0, so rule order within a process
             // never comes into play.
-            var procRule1 = new RcnProcess2Rule { Prio = 0, Rule = rulr4a };
-            var procRule2 = new RcnProcess2Rule { Prio = 0, Rule = rulr4b };
-            var procRule3 = new RcnProcess2Rule { Prio = 0, Rule = rulr4c };
-            var procRule4 = new RcnProcess2Rule { Prio = 0, Rule = rulr4d };
-            var procRule5 = new RcnProcess2Rule { Prio = 0, Rule = rulr4e };
-            var procRule6 = new RcnProcess2Rule { Prio = 0, Rule = rulr5a };
-            var procRule7 = new RcnProcess2Rule { Prio = 0, Rule = rulr5b };
+            var procRule1 = new RcnProcess2Rule { Order = 0, Rule = rulr4a };
+            var procRule2 = new RcnProcess2Rule { Order = 0, Rule = rulr4b };
+            var procRule3 = new RcnProcess2Rule { Order = 0, Rule = rulr4c };
+            var procRule4 = new RcnProcess2Rule { Order = 0, Rule = rulr4d };
+            var procRule5 = new RcnProcess2Rule { Order = 0, Rule = rulr4e };
+            var procRule6 = new RcnProcess2Rule { Order = 0, Rule = rulr5a };
+            var procRule7 = new RcnProcess2Rule { Order = 0, Rule = rulr5b };
 
             rprcs1.Rules.Add(procRule1);
             rprcs2.Rules.Add(procRule2);
@@ -158,7 +158,7 @@ namespace Presentation.Test
                 rp1.Processes.Add(new RcnProcess2Params
                 {
                     Process = rprcs1,
-                    Prio = 1,
+                    Order = 1,
                 });
                 // The same account instance is added to all seven parameter sets, so they all
                 // point at one account row.
@@ -176,7 +176,7 @@ namespace Presentation.Test
                 rp2.Processes.Add(new RcnProcess2Params
                 {
                     Process = rprcs2,
-                    Prio = 1,
+                    Order = 1,
                 });
                 rp2.Accounts.Add(accs);
 
@@ -192,7 +192,7 @@ namespace Presentation.Test
                 rp3.Processes.Add(new RcnProcess2Params
                 {
                     Process = rprcs3,
-                    Prio = 1,
+                    Order = 1,
                 });
                 rp3.Accounts.Add(accs);
 
@@ -208,7 +208,7 @@ namespace Presentation.Test
                 rp4.Processes.Add(new RcnProcess2Params
                 {
                     Process = rprcs4,
-                    Prio = 1,
+                    Order = 1,
                 });
                 rp4.Accounts.Add(accs);
 
@@ -226,7 +226,7 @@ namespace Presentation.Test
                 rp5.Processes.Add(new RcnProcess2Params
                 {
                     Process = rprcs4,
-                    Prio = 1,
+                    Order = 1,
                 });
                 rp5.Accounts.Add(accs);
 
@@ -242,7 +242,7 @@ namespace Presentation.Test
                 rp6.Processes.Add(new RcnProcess2Params
                 {
                     Process = rprcs4,
-                    Prio = 1,
+                    Order = 1,
                 });
                 rp6.Accounts.Add(accs);
 
@@ -258,7 +258,7 @@ namespace Presentation.Test
                 rp7.Processes.Add(new RcnProcess2Params
                 {
                     Process = rprcs4,
-                    Prio = 1,
+                    Order = 1,
                 });
                 rp7.Accounts.Add(accs);
 

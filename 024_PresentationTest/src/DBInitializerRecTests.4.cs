@@ -55,8 +55,8 @@ namespace Presentation.Test
 
                                                                                 // Each group is saved as soon as it is built. All
                                                                                 // three groups run in the same session opened above.
-                                                                                bankStatementTypeRepo.Update(items: bankStatementTypes);
-                                                                                glTypeRepo.Update(items: glTypes);
+                                                                                bankStatementTypeRepo.Update(bankStatementTypes);
+                                                                                glTypeRepo.Update(glTypes);
                                                                                 // The lists are cleared and reused for the next
                                                                                 // group, so the saved entities are not submitted
                                                                                 // again with it.
@@ -86,8 +86,8 @@ namespace Presentation.Test
                                                                                     glTypes.Add(glType);
                                                                                 }
 
-                                                                                bankStatementTypeRepo.Update(items: bankStatementTypes);
-                                                                                glTypeRepo.Update(items: glTypes);
+                                                                                bankStatementTypeRepo.Update(bankStatementTypes);
+                                                                                glTypeRepo.Update(glTypes);
                                                                                 bankStatementTypes.Clear();
                                                                                 glTypes.Clear();
 
@@ -115,8 +115,8 @@ namespace Presentation.Test
                                                                                     glTypes.Add(glType);
                                                                                 }
 
-                                                                                bankStatementTypeRepo.Update(items: bankStatementTypes);
-                                                                                glTypeRepo.Update(items: glTypes);
+                                                                                bankStatementTypeRepo.Update(bankStatementTypes);
+                                                                                glTypeRepo.Update(glTypes);
                                                                                 bankStatementTypes.Clear();
                                                                                 glTypes.Clear();
 
@@ -144,7 +144,7 @@ namespace Presentation.Test
                                                  // The EUR currency must exist. It is also
                                                  // dereferenced for the description when a
                                                  // discrepancy is given.
-                                                 var currency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR", EagerLoadingMode.Auto);
+                                                 var currency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR");
 
                                                  // The seed is the current millisecond (0 to 999), so
                                                  // runs can repeat the same sequence. Uniqueness of
@@ -184,9 +184,9 @@ namespace Presentation.Test
                                                      // 3001 per type.
                                                      for (int i = 0; i <= maxCount; i++)
                                                      {
-                                                         string chq = RandomString(5) + rnd.NextInt32().ToStringInvariant();
-                                                         string voucher = RandomString(5) + rnd.NextInt32().ToStringInvariant();
-                                                         string docNb = RandomString(25) + rnd.NextInt32().ToStringInvariant();
+                                                         string chq = RandomString(5, false) + rnd.NextInt32().ToStringInvariant();
+                                                         string voucher = RandomString(5, false) + rnd.NextInt32().ToStringInvariant();
+                                                         string docNb = RandomString(25, false) + rnd.NextInt32().ToStringInvariant();
                                                          // Math.Round with no mode uses banker's rounding, so
                                                          // a value ending in .5 rounds to the nearest even
                                                          // whole number.
@@ -222,7 +222,7 @@ namespace Presentation.Test
                                                              // plain rows get distinct descriptions. When both
                                                              // are set, the text is the two parts concatenated;
                                                              // with no date part the text has no trailing space.
-                                                             description = reportBldr.IsValueCreated && reportBldr.Value.Length > 0 ? reportBldr.Value.ToString() : RandomString(50);
+                                                             description = reportBldr.IsValueCreated && reportBldr.Value.Length > 0 ? reportBldr.Value.ToString() : RandomString(50, false);
                                                          }
                                                          finally
                                                          {
@@ -271,7 +271,7 @@ namespace Presentation.Test
                                                                                    VoucherNB = voucher,
                                                                                    Description = description,
                                                                                    DocumentNB = docNb,
-                                                                                   ExternalRef = RandomString(20, len4H: true),
+                                                                                   ExternalRef = RandomString(20, false),
                                                                                    Account = glAccount2Rec,
                                                                                    GlTp = glType,
                                                                                    IsDebit = !bnkstatement.IsDebit,
@@ -291,8 +291,8 @@ namespace Presentation.Test
                                                      // committed.
                                                      ses.DoInTransaction(action: () =>
                                                                                  {
-                                                                                     repoStatement.Update(items: statements);
-                                                                                     repoGlStatement.Update(items: glStatements);
+                                                                                     repoStatement.Update(statements);
+                                                                                     repoGlStatement.Update(glStatements);
                                                                                  });
                                                      // The lists are reused across batches, so they are
                                                      // cleared after saving. Otherwise the next
@@ -324,7 +324,7 @@ namespace Presentation.Test
                                              {
                                                  IRepository<Account2Rec, long> repoAccount = IocContainer.Get<IRepository<Account2Rec, long>>();
                                                  IRepository<BnkStatementType, short> bankStatementTypeRepo = IocContainer.Get<IRepository<BnkStatementType, short>>();
-                                                 Currency currency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR", EagerLoadingMode.Auto);
+                                                 Currency currency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR");
 
                                                  var rnd = new Random(DateTimeHelper.Now.Millisecond);
 
@@ -370,9 +370,9 @@ namespace Presentation.Test
                                                                  // combination.
                                                                  for (int i = 0; i <= maxCount; i++)
                                                                  {
-                                                                     string chq = RandomString(5) + rnd.NextInt32().ToStringInvariant();
-                                                                     string voucher = RandomString(5) + rnd.NextInt32().ToStringInvariant();
-                                                                     string docNb = RandomString(25) + rnd.NextInt32().ToStringInvariant();
+                                                                     string chq = RandomString(5, false) + rnd.NextInt32().ToStringInvariant();
+                                                                     string voucher = RandomString(5, false) + rnd.NextInt32().ToStringInvariant();
+                                                                     string docNb = RandomString(25, false) + rnd.NextInt32().ToStringInvariant();
                                                                      decimal amt = Math.Round(rnd.NextDecimal());
 
 
@@ -399,7 +399,7 @@ namespace Presentation.Test
                                                                                        .Append(" days difference");
                                                                          }
 
-                                                                         description = reportBldr.IsValueCreated && reportBldr.Value.Length > 0 ? reportBldr.Value.ToString() : RandomString(50);
+                                                                         description = reportBldr.IsValueCreated && reportBldr.Value.Length > 0 ? reportBldr.Value.ToString() : RandomString(50, false);
                                                                      }
                                                                      finally
                                                                      {
@@ -435,7 +435,7 @@ namespace Presentation.Test
                                                                                            VoucherNB = voucher,
                                                                                            Description = description,
                                                                                            DocumentNB = docNb,
-                                                                                           ExternalRef = RandomString(20, len4H: true),
+                                                                                           ExternalRef = RandomString(20, false),
                                                                                            Account = glAcc,
                                                                                            GlTp = glType,
                                                                                            IsDebit = !bnkStatement.IsDebit,
@@ -454,8 +454,8 @@ namespace Presentation.Test
                                                              // each batch at about 29 × (maxCount + 1) pairs.
                                                              ses.DoInTransaction(action: () =>
                                                                                          {
-                                                                                             repoStatement.Update(items: statements);
-                                                                                             repoGlStatement.Update(items: glStatements);
+                                                                                             repoStatement.Update(statements);
+                                                                                             repoGlStatement.Update(glStatements);
                                                                                          });
                                                              statements.Clear();
                                                              glStatements.Clear();
@@ -488,7 +488,7 @@ namespace Presentation.Test
 
                                                  IRepository<BnkStatementType, short> bankStatementTypeRepo = IocContainer.Get<IRepository<BnkStatementType, short>>();
 
-                                                 Currency currency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR", EagerLoadingMode.Auto);
+                                                 Currency currency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR");
 
                                                  var rnd = new Random(DateTimeHelper.Now.Millisecond);
 
@@ -565,8 +565,8 @@ namespace Presentation.Test
                                                                  // 100, that is 2500 pairs per bank type.
                                                                  for (int i = 0; i < maxCount; i++)
                                                                  {
-                                                                     string chq = RandomString(5) + rnd.NextInt32().ToStringInvariant();
-                                                                     string voucher = RandomString(5) + rnd.NextInt32().ToStringInvariant();
+                                                                     string chq = RandomString(5, false) + rnd.NextInt32().ToStringInvariant();
+                                                                     string voucher = RandomString(5, false) + rnd.NextInt32().ToStringInvariant();
                                                                      // The document number is the account master code, so
                                                                      // every row for one account shares it. Only cheque,
                                                                      // voucher and external reference vary.
@@ -605,7 +605,7 @@ namespace Presentation.Test
                                                                                        .Append(" days difference");
                                                                          }
 
-                                                                         description = reportBldr.IsValueCreated && reportBldr.Value.Length > 0 ? reportBldr.Value.ToString() : RandomString(50);
+                                                                         description = reportBldr.IsValueCreated && reportBldr.Value.Length > 0 ? reportBldr.Value.ToString() : RandomString(50, false);
                                                                      }
                                                                      finally
                                                                      {
@@ -640,7 +640,7 @@ namespace Presentation.Test
                                                                                            VoucherNB = voucher,
                                                                                            Description = description,
                                                                                            DocumentNB = docNb,
-                                                                                           ExternalRef = RandomString(20, len4H: true),
+                                                                                           ExternalRef = RandomString(20, false),
                                                                                            Account = glAcc,
                                                                                            GlTp = glType,
                                                                                            IsDebit = !bnkStatement.IsDebit,
@@ -660,8 +660,8 @@ namespace Presentation.Test
                                                          // transaction writes nothing.
                                                          ses.DoInTransaction(action: () =>
                                                                                      {
-                                                                                         repoStatement.Update(items: statements);
-                                                                                         repoGlStatement.Update(items: glStatements);
+                                                                                         repoStatement.Update(statements);
+                                                                                         repoGlStatement.Update(glStatements);
                                                                                      });
                                                          statements.Clear();
                                                          glStatements.Clear();

@@ -158,7 +158,7 @@ namespace Presentation.Test {
 					// Every generated rule gets priority 0 and shares the same rule instance, so
 					// only the parameter values tell them apart.
 					var recProc2RuleTest = new RcnProcess2Rule {
-						Prio = 0,
+						Order = 0,
 						Rule = rule
 					};
 					// Ids are written with invariant culture, so the stored parameter strings do
