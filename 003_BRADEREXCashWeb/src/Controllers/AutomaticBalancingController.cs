@@ -32,6 +32,7 @@ using ALRIMEX.Web.Main.Models.TaskModel;
 using MiroLin.Web.Models.CardModel;
 using BRADEREX.Cash.Web.Models.Payment;
 using ALRIMEX.Web.Main.Controllers.EditController;
+using ALRIMEX.Web.Main.Controllers;
 using BRADEREX.Cash.Web.Controllers;
 
 namespace BRADEREX.Cash.Web.Controllers {

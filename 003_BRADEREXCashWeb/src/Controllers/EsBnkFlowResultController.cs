@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup.AutoRec;
+using BRADEREX.Cash.BL.Setup;
 using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.Cash.Web.Helpers;

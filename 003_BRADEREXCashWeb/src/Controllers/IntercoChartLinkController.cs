@@ -16,6 +16,7 @@ using BRADEREX.Cash.Web.Models.Intercompany;
 using BRADEREX.GeneralSetup.BL;
 using AutoMapper;
 using MiroLin.Web;
+using MiroLin.Web.Models;
 using Newtonsoft.Json.Converters;
 using BRADEREX.Cash.BL.Setup;
 

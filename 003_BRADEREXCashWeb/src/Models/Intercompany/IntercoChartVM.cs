@@ -15,6 +15,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModels;
+using BRADEREX.Cash.Web.Controllers;
 using IntercoChart = BRADEREX.Cash.BL.Intercompany.IntercoChart;
 
 namespace BRADEREX.Cash.Web.Models.Intercompany

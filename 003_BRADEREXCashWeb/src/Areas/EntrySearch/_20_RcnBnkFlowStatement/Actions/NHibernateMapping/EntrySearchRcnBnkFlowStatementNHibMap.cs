@@ -1,3 +1,4 @@
+using BRADEREX.Cash.Web.Helpers;
 
 namespace BRADEREX.Cash.Web.Areas.EntrySearch._20_RcnBnkFlowStatement.Actions.NHibernateMapping
 {
