@@ -341,7 +341,7 @@ namespace MiroLin.Tech.BL.RecEngine
     }
 
     /// <summary>Rights to read and run the process runs TEntity.</summary>
-    public abstract class RunRcnRights<TEntity> : FunctionalRightsContainer<TEntity>
+    public abstract class RunRcnRights<TEntity> : FunctionalRightsContainer<TEntity>, Security.Rights.ICRUDRights
     {
         public override IReadOnlyCollection<ISimpleRight> ManageByUserRights => RunRcnRightsHlp.ManageByUserRights;
     }

@@ -87,7 +87,9 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
 
         public virtual GridShowMode ShowMode => GridShowMode.Grid;
         public virtual int PageNumber => 1;
-        public virtual IEnumerable<int> GetGridPageSizes() => new[] { 10, 20, 50, 100 };
+        public IEnumerable<int> GetGridPageSizes() => GetGridPageSizesBase();
+        /// <summary>The page sizes the grid offers; models add their own default size.</summary>
+        protected virtual IEnumerable<int> GetGridPageSizesBase() => new[] { 10, 20, 50, 100 };
 
         /// <summary>Where the grid's data comes from; models that know it (read-only models, reconciliation grids) say so, others (simple and custom grids) leave it unset.</summary>
         public virtual string GetAreaName() => null;
