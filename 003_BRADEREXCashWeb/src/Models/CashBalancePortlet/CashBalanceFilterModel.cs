@@ -10,7 +10,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
-using SR = BRADEREX.Cash.BL.SR;
 
 namespace BRADEREX.Cash.Web.Models.CashBalancePortlet
 {
@@ -35,17 +34,17 @@ namespace BRADEREX.Cash.Web.Models.CashBalancePortlet
             yield return new ParamViewItem { Name = nameof(BankId), PropertyPath = (string)new PropertyPathInfo(typeof(Bank)), Text = LocalizationHelper.GetEntityCaption(typeof(Bank)), AllowMultipleValue = true, RowGroupNumber = 2 };
             yield return new ParamViewItem { Name = nameof(BranchId), PropertyPath = (string)new PropertyPathInfo(typeof(BankBranch)), Text = LocalizationHelper.GetEntityCaption(typeof(BankBranch)), AllowMultipleValue = true, RowGroupNumber = 2 };
             yield return new ParamViewItem { Name = nameof(CurrencyId), PropertyPath = (string)new PropertyPathInfo(typeof(Currency)), Text = LocalizationHelper.GetEntityCaption(typeof(Currency)), AllowMultipleValue = true, RowGroupNumber = 2 };
-            yield return new ParamViewItem { Name = nameof(FromDate), PrmType = typeof(System.DateTime).FullName, Text = SR.FromDate, RowGroupNumber = 3 };
-            yield return new ParamViewItem { Name = nameof(ToDate), PrmType = typeof(System.DateTime).FullName, Text = SR.ToDate, RowGroupNumber = 3 };
-            yield return new ParamViewItem { Name = nameof(TimeStep), PrmType = typeof(CashDateStep).AssemblyQualifiedName, Text = SR.TimeStep, AllowEmptyValue = false, RowGroupNumber = 3, Type = ParamType.Dropdown };
-            yield return new ParamViewItem { Name = nameof(DateType), PrmType = typeof(CashDateType).AssemblyQualifiedName, Text = SR.DateType, AllowEmptyValue = false, RowGroupNumber = 3, Type = ParamType.Dropdown };
-            yield return new ParamViewItem { Name = nameof(Status), PrmType = typeof(CashFlowStatus).AssemblyQualifiedName, Text = SR.Status, AllowMultipleValue = true, AllowEmptyValue = false, RowGroupNumber = 4, Type = ParamType.Dropdown };
-            yield return new ParamViewItem { Name = nameof(CPWCurrencyId), PropertyPath = (string)new PropertyPathInfo(typeof(Currency)), Text = SR.Report_Currency, RowGroupNumber = 4, Type = ParamType.Dropdown };
-            yield return new ParamViewItem { Name = nameof(RefCurrencyId), PropertyPath = (string)new PropertyPathInfo(typeof(Currency)), Text = SR.ReferenceCurrency, RowGroupNumber = 4, Type = ParamType.Dropdown };
-            yield return new ParamViewItem { Name = nameof(QPId), PropertyPath = (string)new PropertyPathInfo(typeof(QuotationPlace)), Text = LocalizationHelper.GetEntityCaption(typeof(QuotationPlace)), RowGroupNumber = 4, Type = ParamType.Dropdown };
-            yield return new ParamViewItem { Name = nameof(RateDateOption), PrmType = typeof(RateDateOptions).AssemblyQualifiedName, Text = SR.RateDateOptions, AllowEmptyValue = false, RowGroupNumber = 4, Type = ParamType.Dropdown };
-            yield return new ParamViewItem { Name = nameof(ChartType), PrmType = typeof(CashBalanceChartType).AssemblyQualifiedName, Text = SR.ChartType, AllowEmptyValue = false, RowGroupNumber = 5, Type = ParamType.Dropdown };
-            yield return new ParamViewItem { Name = nameof(BalanceGroupingType), PrmType = typeof(CashBalanceChartAccountsGroupingType).AssemblyQualifiedName, Text = SR.BalanceGroupingType, AllowEmptyValue = false, RowGroupNumber = 5, Type = ParamType.Dropdown };
+            yield return new ParamViewItem { Name = nameof(FromDate), PrmType = typeof(System.DateTime).FullName, Text = BRADEREX.Cash.BL.SR.FromDate, RowGroupNumber = 3 };
+            yield return new ParamViewItem { Name = nameof(ToDate), PrmType = typeof(System.DateTime).FullName, Text = BRADEREX.Cash.BL.SR.ToDate, RowGroupNumber = 3 };
+            yield return new ParamViewItem { Name = nameof(TimeStep), PrmType = typeof(CashDateStep).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.TimeStep, AllowEmptyValue = false, RowGroupNumber = 3 };
+            yield return new ParamViewItem { Name = nameof(DateType), PrmType = typeof(CashDateType).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.DateType, AllowEmptyValue = false, RowGroupNumber = 3 };
+            yield return new ParamViewItem { Name = nameof(Status), PrmType = typeof(CashFlowStatus).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.Status, AllowMultipleValue = true, AllowEmptyValue = false, RowGroupNumber = 4 };
+            yield return new ParamViewItem { Name = nameof(CPWCurrencyId), PropertyPath = (string)new PropertyPathInfo(typeof(Currency)), Text = BRADEREX.Cash.BL.SR.Report_Currency, RowGroupNumber = 4 };
+            yield return new ParamViewItem { Name = nameof(RefCurrencyId), PropertyPath = (string)new PropertyPathInfo(typeof(Currency)), Text = BRADEREX.Cash.BL.SR.ReferenceCurrency, RowGroupNumber = 4 };
+            yield return new ParamViewItem { Name = nameof(QPId), PropertyPath = (string)new PropertyPathInfo(typeof(QuotationPlace)), Text = LocalizationHelper.GetEntityCaption(typeof(QuotationPlace)), RowGroupNumber = 4 };
+            yield return new ParamViewItem { Name = nameof(RateDateOption), PrmType = typeof(RateDateOptions).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.RateDateOptions, AllowEmptyValue = false, RowGroupNumber = 4 };
+            yield return new ParamViewItem { Name = nameof(ChartType), PrmType = typeof(CashBalanceChartType).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.ChartType, AllowEmptyValue = false, RowGroupNumber = 5 };
+            yield return new ParamViewItem { Name = nameof(BalanceGroupingType), PrmType = typeof(CashBalanceChartAccountsGroupingType).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.BalanceGroupingType, AllowEmptyValue = false, RowGroupNumber = 5 };
         }
 
         public override CashViewType GetViewTypeImpl() => CashViewType.Balance;
@@ -66,8 +65,8 @@ namespace BRADEREX.Cash.Web.Models.CashBalancePortlet
         {
             base.SetRegularValues(filter);
             var src = (CashGridFilter)(object)filter;
-            ChartType = src.ChartType.ParseEnumToString();
-            BalanceGroupingType = src.BalanceGroupingType.ParseEnumToString();
+            ChartType = SimpleFilterModelHelper.ParseEnumToString(src.ChartType);
+            BalanceGroupingType = SimpleFilterModelHelper.ParseEnumToString(src.BalanceGroupingType);
         }
 
         protected override void SetDefaultValues()

@@ -58,7 +58,7 @@ namespace BRADEREX.Cash.Web.Models.CashBalancePortlet {
             where TEntity : MiroLin.BL.EntityVersioned<TId>
             where TId : IEquatable<TId> {
             var filter = new EntityFilterParametersBuilder<TEntityGroup, TId>();
-            filter.Add(x => x.Id, FilterOperator.InList, String.Join(";", ids));
+            filter.Add(x => x.Id, FilterOperator.In, String.Join(";", ids));
             return filter;
         }
     }

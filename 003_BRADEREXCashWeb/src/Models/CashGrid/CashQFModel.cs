@@ -12,6 +12,7 @@ using FastEnumUtility;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
+using MiroLin.Tech.BL.Localization;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
 
 namespace BRADEREX.Cash.Web.Models.CashGrid
@@ -98,25 +99,25 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             if (filter == null)
                 throw new ArgumentNullException(nameof(filter));
             var src = (CashGridFilter)(object)filter;
-            AccountGroupId = src.AccountGroups.ParseCollectionToString();
-            CompanyGroupId = src.CompanyGroups.ParseCollectionToString();
-            BankGroupId = src.BankGroups.ParseCollectionToString();
-            AccId = src.Accounts.ParseCollectionToString();
-            CompanyId = src.Companies.ParseCollectionToString();
-            BankId = src.Banks.ParseCollectionToString();
-            BranchId = src.Branches.ParseCollectionToString();
-            CurrencyId = src.Currencies.ParseCollectionToString();
+            AccountGroupId = SimpleFilterModelHelper.ParseCollectionToString(src.AccountGroups);
+            CompanyGroupId = SimpleFilterModelHelper.ParseCollectionToString(src.CompanyGroups);
+            BankGroupId = SimpleFilterModelHelper.ParseCollectionToString(src.BankGroups);
+            AccId = SimpleFilterModelHelper.ParseCollectionToString(src.Accounts);
+            CompanyId = SimpleFilterModelHelper.ParseCollectionToString(src.Companies);
+            BankId = SimpleFilterModelHelper.ParseCollectionToString(src.Banks);
+            BranchId = SimpleFilterModelHelper.ParseCollectionToString(src.Branches);
+            CurrencyId = SimpleFilterModelHelper.ParseCollectionToString(src.Currencies);
             CPWCurrencyId = src.Ccy?.Id;
             RefCurrencyId = src.RefCcy?.Id;
             QPId = src.QuotationPlace?.Id.ToStringInvariant();
-            BankBalanceAvailability = src.BankBalanceAvailability.ParseEnumToString();
-            BankBalanceProvider = src.BankBalanceProvider.ParseEnumToString();
-            CashBalanceType = src.CashBalanceType.ParseEnumToString();
-            RateDateOption = src.RateDateOptions.ParseEnumToString();
-            RateType = src.RateType.ParseEnumToString();
-            DateType = src.DateType.ParseEnumToString();
-            TimeStep = src.TimeStep.ParseEnumToString();
-            ViewType = src.ViewType.ParseEnumToString();
+            BankBalanceAvailability = SimpleFilterModelHelper.ParseEnumToString(src.BankBalanceAvailability);
+            BankBalanceProvider = SimpleFilterModelHelper.ParseEnumToString(src.BankBalanceProvider);
+            CashBalanceType = SimpleFilterModelHelper.ParseEnumToString(src.CashBalanceType);
+            RateDateOption = SimpleFilterModelHelper.ParseEnumToString(src.RateDateOptions);
+            RateType = SimpleFilterModelHelper.ParseEnumToString(src.RateType);
+            DateType = SimpleFilterModelHelper.ParseEnumToString(src.DateType);
+            TimeStep = SimpleFilterModelHelper.ParseEnumToString(src.TimeStep);
+            ViewType = SimpleFilterModelHelper.ParseEnumToString(src.ViewType);
             Status = string.Join(",", src.GetFlowStatuses().Select(SimpleFilterModelHelper.ParseEnumToString));
             OnlyWithDiscrepancy = src.OnlyWithDiscrepancy.ToString().ToLowerInvariant();
             HideInterco = src.HideInterco.ToString().ToLowerInvariant();
@@ -142,8 +143,8 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             return new Dictionary<string, List<Tuple<string, PropertyPathInfo, FilterOperator>>>
             {
                 { nameof(AccId), new List<Tuple<string, PropertyPathInfo, FilterOperator>> {
-                    Tuple.Create(nameof(CompanyId), PropertyPathInfo.Create<Account2Cash, long, Account, int>(x => x.Master, x => x.AccOwner.Id), FilterOperator.In),
-                    Tuple.Create(nameof(BankId), PropertyPathInfo.Create<Account2Cash, long, Account, int>(x => x.Master, x => x.Branch.Bank.Id), FilterOperator.In) } },
+                    Tuple.Create(nameof(CompanyId), new PropertyPathInfo((Expression<Func<Account2Cash, int>>)(e => e.Master.AccOwner.Id)), FilterOperator.In),
+                    Tuple.Create(nameof(BankId), PropertyPathInfo.Create<Account2Cash, long, Account, long>(x => x.Master, x => x.Branch.Bank.Id), FilterOperator.In) } },
                 { nameof(BranchId), new List<Tuple<string, PropertyPathInfo, FilterOperator>> {
                     Tuple.Create(nameof(BankId), new PropertyPathInfo((Expression<Func<BankBranch, int>>)(e => e.Bank.Id)), FilterOperator.In) } }
             };
@@ -156,7 +157,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
         public virtual bool IsCurrencyRequired() => true;
 
         public virtual CashViewType GetViewTypeImpl() =>
-            string.IsNullOrWhiteSpace(ViewType) ? CashViewType.Ledger : FastEnum.Parse<CashViewType>(ViewType);
+            string.IsNullOrWhiteSpace(ViewType) ? CashViewType.Classic : FastEnum.Parse<CashViewType>(ViewType);
 
         /// <summary>
         /// The cash accounts the filter selects: the chosen accounts, narrowed by the chosen companies,
@@ -176,8 +177,8 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             _accounts = IocContainer.Get<IRepository<Account2Cash, long>>().Queryable.ToList()
                 .Where(a => (accIds.Count == 0 || accIds.Contains(a.Id))
                     && (cmpIds.Count == 0 || cmpIds.Contains(a.Master.AccOwner.Id))
-                    && (bankIds.Count == 0 || bankIds.Contains(a.Master.Branch.Bank.Id))
-                    && (branchIds.Count == 0 || branchIds.Contains(a.Master.Branch.Id))
+                    && (bankIds.Count == 0 || bankIds.Contains(((Account)a.Master).Branch.Bank.Id))
+                    && (branchIds.Count == 0 || branchIds.Contains(((Account)a.Master).Branch.Id))
                     && (ccyIds.Count == 0 || ccyIds.Contains(a.Master.Currency.Id))
                     && (masterIds.Count == 0 || masterIds.Contains(a.Master.Id)))
                 .ToArray();

@@ -48,8 +48,8 @@ namespace BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet
                 { "AccountIds", new List<Tuple<string, PropertyPathInfo, FilterOperator>>
                     {
                         new Tuple<string, PropertyPathInfo, FilterOperator>("CompanyIds", new PropertyPathInfo((Expression<Func<Account2Cash, int>>)(e => e.Master.AccOwner.Id)), FilterOperator.In),
-                        new Tuple<string, PropertyPathInfo, FilterOperator>("BranchIds", new PropertyPathInfo((Expression<Func<Account2Cash, int>>)(e => e.Master.Branch.Id)), FilterOperator.In),
-                        new Tuple<string, PropertyPathInfo, FilterOperator>("BankIds", new PropertyPathInfo((Expression<Func<Account2Cash, int>>)(e => e.Master.Branch.Bank.Id)), FilterOperator.In),
+                        new Tuple<string, PropertyPathInfo, FilterOperator>("BranchIds", PropertyPathInfo.Create<Account2Cash, long, Account, long>(x => x.Master, x => x.Branch.Id), FilterOperator.In),
+                        new Tuple<string, PropertyPathInfo, FilterOperator>("BankIds", PropertyPathInfo.Create<Account2Cash, long, Account, long>(x => x.Master, x => x.Branch.Bank.Id), FilterOperator.In),
                     }
                 }
             });
@@ -88,8 +88,8 @@ namespace BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet
             yield return new ParamViewItem { Name = nameof(DateFilterType), PrmType = typeof(RcnStatsDateFilterType).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.DateFilterType, ReloadHard = true, AllowEmptyValue = false, RowGroupNumber = 3 };
             yield return new ParamViewItem { Name = nameof(DateFrom), PrmType = typeof(DateTime).FullName, Text = MiroLin.Tech.BL.SR.FromDate, OnChangeFunction = "braderex.moduleData[\"braderex.rcnStatsPortlets\"].instance.setMinMaxDateValue", RowGroupNumber = 3, CssClass = "col-lg-3 col-md-6 startval" };
             yield return new ParamViewItem { Name = nameof(DateTo), PrmType = typeof(DateTime).FullName, Text = MiroLin.Tech.BL.SR.ToDate, OnChangeFunction = "braderex.moduleData[\"braderex.rcnStatsPortlets\"].instance.setMinMaxDateValue", RowGroupNumber = 3, CssClass = "col-lg-3 col-md-6 endval" };
-            yield return new ParamViewItem { Name = nameof(Period), PrmType = typeof(RcnStatsPeriod).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.RcnResPeriod, Modifier = "ENUM_FLAT", OnChangeFunction = "braderex.moduleData[\"braderex.rcnStatsPortlets\"].instance.onPeriodEnumChange", RowGroupNumber = 4, Type = ParamType.DropDownList, CssClass = "col-lg-5 col-md-6 startval endval" };
-            yield return new ParamViewItem { Name = nameof(StatsForEntity), PrmType = typeof(RcnStatsDimention).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.DimentionForStats, Modifier = "ENUM_FLAT", ReloadHard = true, RowGroupNumber = 4, Type = ParamType.DropDownList, CssClass = "col-lg-7 col-md-12" };
+            yield return new ParamViewItem { Name = nameof(Period), PrmType = typeof(RcnStatsPeriod).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.RcnResPeriod, Modifier = "ENUM_FLAT", OnChangeFunction = "braderex.moduleData[\"braderex.rcnStatsPortlets\"].instance.onPeriodEnumChange", RowGroupNumber = 4, CssClass = "col-lg-5 col-md-6 startval endval" };
+            yield return new ParamViewItem { Name = nameof(StatsForEntity), PrmType = typeof(RcnStatsDimention).AssemblyQualifiedName, Text = BRADEREX.Cash.BL.SR.DimentionForStats, Modifier = "ENUM_FLAT", ReloadHard = true, RowGroupNumber = 4, CssClass = "col-lg-7 col-md-12" };
         }
 
         protected override void SetDefaultValues()

@@ -33,13 +33,13 @@ namespace BRADEREX.Cash.Web.Models.CashRcnStatsByDatePortlet
         protected override Dictionary<string, List<Tuple<string, PropertyPathInfo, FilterOperator>>> GetDependencies() => _dependencies ?? (_dependencies = new Dictionary<string, List<Tuple<string, PropertyPathInfo, FilterOperator>>>
         {
             { nameof(AccountIds), new List<Tuple<string, PropertyPathInfo, FilterOperator>> {
-                    Tuple.Create(nameof(CompanyIds), new PropertyPathInfo((Account2Cash e) => e.Master.AccOwner.Id), FilterOperator.And),
-                    Tuple.Create(nameof(BranchIds), PropertyPathInfo.Create<Account2Cash, long, Account, long>((Account2Cash b) => b.Master, (Account d) => d.Branch.Id), FilterOperator.And),
-                    Tuple.Create(nameof(BankIds), PropertyPathInfo.Create<Account2Cash, long, Account, long>((Account2Cash b) => b.Master, (Account d) => d.Branch.Bank.Id), FilterOperator.And)
+                    Tuple.Create(nameof(CompanyIds), new PropertyPathInfo((Account2Cash e) => e.Master.AccOwner.Id), FilterOperator.In),
+                    Tuple.Create(nameof(BranchIds), PropertyPathInfo.Create<Account2Cash, long, Account, long>((Account2Cash b) => b.Master, (Account d) => d.Branch.Id), FilterOperator.In),
+                    Tuple.Create(nameof(BankIds), PropertyPathInfo.Create<Account2Cash, long, Account, long>((Account2Cash b) => b.Master, (Account d) => d.Branch.Bank.Id), FilterOperator.In)
                 }
             },
             { nameof(BranchIds), new List<Tuple<string, PropertyPathInfo, FilterOperator>> {
-                    Tuple.Create(nameof(BankIds), new PropertyPathInfo((BankBranch e) => e.Bank.Id), FilterOperator.And),
+                    Tuple.Create(nameof(BankIds), new PropertyPathInfo((BankBranch e) => e.Bank.Id), FilterOperator.In),
                 }
             }
         });
