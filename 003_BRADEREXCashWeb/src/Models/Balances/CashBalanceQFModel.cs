@@ -112,21 +112,21 @@ namespace BRADEREX.Cash.Web.Models.Balances
 				Name = "BankBalanceAvailability",
 				PrmType = typeof(BankBalanceAvailability).AssemblyQualifiedName,
 				AllowMultipleValue = true,
-				Text = SR.BankBalanceAvailability,
+				Text = BL.SR.BankBalanceAvailability,
 				RowGroupNumber = 3
 			};
 			yield return new ParamViewItem
 			{
 				Name = nameof(OnlyWithDiscrepancy),
 				PrmType = typeof(bool).AssemblyQualifiedName,
-				Text = SR.OnlyWithDiscrepancy,
+				Text = BL.SR.OnlyWithDiscrepancy,
 				RowGroupNumber = 3
 			};
 			yield return new ParamViewItem
 			{
 				Name = nameof(HideInterco),
 				PrmType = typeof(bool).AssemblyQualifiedName,
-				Text = SR.HideInterco,
+				Text = BL.SR.HideInterco,
 				CssClass = "col-lg-2 col-md-6",
 				RowGroupNumber = 3
 			};
@@ -134,7 +134,7 @@ namespace BRADEREX.Cash.Web.Models.Balances
 			{
 				Name = nameof(FromDate),
 				PrmType = typeof(System.DateTime).FullName,
-				Text = SR.FromDate,
+				Text = BL.SR.FromDate,
 				CssClass = "col-lg-2 col-md-6",
 				RowGroupNumber = 3
 			};
@@ -142,7 +142,7 @@ namespace BRADEREX.Cash.Web.Models.Balances
 			{
 				Name = nameof(ToDate),
 				PrmType = typeof(System.DateTime).FullName,
-				Text = SR.ToDate,
+				Text = BL.SR.ToDate,
 				CssClass = "col-lg-2 col-md-6",
 				RowGroupNumber = 3
 			};
@@ -153,20 +153,18 @@ namespace BRADEREX.Cash.Web.Models.Balances
 			{
 				Name = nameof(BankBalanceProvider),
 				PrmType = typeof(BankBalanceProvider).AssemblyQualifiedName,
-				Text = SR.Report_BankBalance,
+				Text = BL.SR.Report_BankBalance,
 				AllowEmptyValue = false,
 				RowGroupNumber = 4,
-				Type = ParamType.Dropdown,
 				OnChangeFunction = "braderex.moduleData[\"braderex.cashGrid\"].instance.onBankBalanceTypeChange"
 			};
 			yield return new ParamViewItem
 			{
 				Name = nameof(CashBalanceType),
 				PrmType = typeof(CashBalanceType).AssemblyQualifiedName,
-				Text = SR.Report_CashBalance,
+				Text = BL.SR.Report_CashBalance,
 				AllowEmptyValue = false,
 				RowGroupNumber = 4,
-				Type = ParamType.Dropdown,
 				OnChangeFunction = "braderex.moduleData[\"braderex.cashGrid\"].instance.onCashBalanceTypeChange"
 			};
 			// Status allows several values and no empty value; SetDefaultValues preselects every
@@ -175,11 +173,10 @@ namespace BRADEREX.Cash.Web.Models.Balances
 			{
 				Name = nameof(Status),
 				PrmType = typeof(CashFlowStatus).AssemblyQualifiedName,
-				Text = SR.Status,
+				Text = BL.SR.Status,
 				AllowMultipleValue = true,
 				AllowEmptyValue = false,
 				RowGroupNumber = 4,
-				Type = ParamType.Dropdown
 			};
 
 			// The report currency and reference currency both use the Currency path, but their
@@ -188,17 +185,15 @@ namespace BRADEREX.Cash.Web.Models.Balances
 			{
 				Name = nameof(CPWCurrencyId),
 				PropertyPath = (string)new PropertyPathInfo(typeof(Currency)),
-				Text = SR.Report_Currency,
+				Text = BL.SR.Report_Currency,
 				RowGroupNumber = 5,
-				Type = ParamType.Dropdown
 			};
 			yield return new ParamViewItem
 			{
 				Name = nameof(RefCurrencyId),
 				PropertyPath = (string)new PropertyPathInfo(typeof(Currency)),
-				Text = SR.ReferenceCurrency,
+				Text = BL.SR.ReferenceCurrency,
 				RowGroupNumber = 5,
-				Type = ParamType.Dropdown
 			};
 			yield return new ParamViewItem
 			{
@@ -206,35 +201,31 @@ namespace BRADEREX.Cash.Web.Models.Balances
 				PropertyPath = (string)new PropertyPathInfo(typeof(QuotationPlace)),
 				Text = LocalizationHelper.GetEntityCaption(typeof(QuotationPlace)),
 				RowGroupNumber = 5,
-				Type = ParamType.Dropdown,
 			};
 			yield return new ParamViewItem
 			{
 				Name = nameof(RateDateOption),
 				PrmType = typeof(RateDateOptions).AssemblyQualifiedName,
-				Text = SR.RateDateOptions,
+				Text = BL.SR.RateDateOptions,
 				AllowEmptyValue = false,
 				RowGroupNumber = 5,
-				Type = ParamType.Dropdown,
 			};
 
 			yield return new ParamViewItem
 			{
 				Name = nameof(DateType),
 				PrmType = typeof(BRADEREX.Cash.BL.Data.CPW.CashDateType).AssemblyQualifiedName,
-				Text = SR.DateType,
+				Text = BL.SR.DateType,
 				AllowEmptyValue = false,
 				RowGroupNumber = 6,
-				Type = ParamType.Dropdown
 			};
 			yield return new ParamViewItem
 			{
 				Name = nameof(TimeStep),
 				PrmType = typeof(CashDateStep).AssemblyQualifiedName,
-				Text = SR.TimeStep,
+				Text = BL.SR.TimeStep,
 				AllowEmptyValue = false,
 				RowGroupNumber = 6,
-				Type = ParamType.Dropdown
 			};
 		}
 		/// <summary>
@@ -247,7 +238,7 @@ namespace BRADEREX.Cash.Web.Models.Balances
 
 		public override CashViewType GetViewTypeImpl()
 		{
-			return CashViewType.Ledger;
+			return CashViewType.Classic;
 		}
 
 		/// <summary>
