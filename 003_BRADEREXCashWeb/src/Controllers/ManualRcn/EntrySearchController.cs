@@ -40,7 +40,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
     /// arguments tie together the statement type, both side controllers and the info model, and
     /// they must match each other.
     /// </summary>
-    [ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.None, Order = 21)]
+    [ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.None, order: 21)]
     [Authorize]
     [DisplayEntityName("EntrySearch", typeof(SR))]
     public class EntrySearchController : BaseManualRcnController<EntrySearchRcnBnkFlowStatement, EntrySearchRcnBnkFlowStatementIndexModel, EsRcnBankTransactionController, EsRcnBankTransactionIndexModel

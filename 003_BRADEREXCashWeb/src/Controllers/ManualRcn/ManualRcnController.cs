@@ -38,7 +38,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
     /// Menu order 20 puts this screen before entry search at 21. The generic arguments must stay
     /// consistent with the Mnl side controllers and CashManualRcnInfoModel.
     /// </summary>
-    [ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.None, Order = 20)]
+    [ControllerTaskCategory(typeof(ManagementCategoryCash), EntityUsage.None, order: 20)]
     [Authorize]
     [DisplayEntityName("ManualRcn", typeof(SR))]
     public class ManualRcnController : BaseManualRcnController<ManualRcnBnkFlowStatement, ManualRcnBnkFlowStatementIndexModel, MnlRcnBankTransactionController,
