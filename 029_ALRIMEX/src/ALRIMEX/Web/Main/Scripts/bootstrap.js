@@ -1,0 +1,1 @@
+/* bootstrap.js: a plain stand-in for Bootstrap's script (outside UI framework); the page runs without it. */

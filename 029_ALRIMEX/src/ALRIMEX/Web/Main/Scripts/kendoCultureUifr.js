@@ -1,0 +1,1 @@
+/* kendoCultureUifr.js: a plain stand-in for Kendo UI's French culture; the page runs without it. */
