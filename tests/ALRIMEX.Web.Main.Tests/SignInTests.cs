@@ -43,7 +43,13 @@ namespace ALRIMEX.Web.Main.Tests
                     IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
                     {
                         var users = IocContainer.Get<IUserRepository>();
-                        var user = users.ByCode("SIGNINTEST", false) ?? new EntityWithExtenders<User, int> { Entity = new User { Code = "SIGNINTEST", Name = "SIGNINTEST" } };
+                        var user = users.ByCode("SIGNINTEST", false);
+                        if (user == null)
+                        {
+                            user = new EntityWithExtenders<User, int> { Entity = new User { Code = "SIGNINTEST", Name = "SIGNINTEST" } };
+                            var profile = IocContainer.Get<IUserProfileRepository>().Update(new UserProfile { Code = "SIGNINTEST", Description = "SIGNINTEST", Type = UserProfileType.Personal });
+                            user.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user.Entity, PersPrfl = profile };
+                        }
                         user.Entity.PasswordHash = null;
                         NNMembershipProvider.ChangePassword(user, null, "Right-1", false);
                         users.Update(user);
@@ -57,7 +63,8 @@ namespace ALRIMEX.Web.Main.Tests
         {
             using (IocContainer.BeginScope())
             {
-                var service = new AccountMembershipService();
+                // The provider the site's Web.config names, given here: System.Web's Membership would switch the settings to a site's Web.config.
+                var service = new AccountMembershipService(new NNMembershipProvider());
                 Assert.IsTrue(service.ValidateUser("SIGNINTEST", "Right-1", false, out var name, out _));
                 Assert.AreEqual("SIGNINTEST", name);
                 Assert.IsFalse(service.ValidateUser("SIGNINTEST", "Wrong-1", false, out _, out var message));
