@@ -1,0 +1,135 @@
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Membership;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using System.Linq;
+using System.Reflection;
+using ALRIMEX.Web.Main.Models.AuthenticationModel;
+using ALRIMEX.Web.Main.Models.TaskModel;
+using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
+using BRADEREX.GeneralSetup.BL;
+using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Web.FunctionalRights;
+
+namespace ALRIMEX.Web.Main.Tests
+{
+    /// <summary>Like the batch host's accessor: tests run outside any web request.</summary>
+    public class NoRequestHttpContextAccessor : Microsoft.AspNetCore.Http.IHttpContextAccessor
+    {
+        public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
+    }
+
+    /// <summary>Like the batch host's security manager: no SBy filters in the tests.</summary>
+    public class NoSBySecurityManager : MiroLin.BL.Security.SecurityManager
+    {
+        public override void ReInitializeSBy() { }
+        public override int GetTokenForCurrentContext() => throw new System.NotSupportedException();
+    }
+
+    public class TestIocInstaller : Castle.MicroKernel.Registration.IWindsorInstaller
+    {
+        public void Install(Castle.Windsor.IWindsorContainer container, Castle.MicroKernel.SubSystems.Configuration.IConfigurationStore store) =>
+            container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton(),
+                // The menu builder without the licence (the licence allows no module), and a session store outside a web session.
+                Castle.MicroKernel.Registration.Component.For<IBaseMenuBuilder>().ImplementedBy<TechMenuBuilder>().Named("TechMenuBuilder").IsDefault(),
+                Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>().Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).IsDefault());
+    }
+
+    /// <summary>Two menu tasks: reading banks and reading currencies, each behind its right.</summary>
+    public class BanksTaskController : MiroLin.Web.Controllers.BaseController.CustomTaskController
+    {
+        [MiroLin.Web.Controllers.MenuEntry] public System.Web.Mvc.ActionResult Index() => null;
+        public override void ConfigSecurity(FluentSecurity.ConfigurationExpression configurator) =>
+            configurator.For<BanksTaskController>(x => x.Index()).RequireFunctionalRight<BankRights>(typeof(ReadRight));
+    }
+
+    public class CurrenciesTaskController : MiroLin.Web.Controllers.BaseController.CustomTaskController
+    {
+        [MiroLin.Web.Controllers.MenuEntry] public System.Web.Mvc.ActionResult Index() => null;
+        public override void ConfigSecurity(FluentSecurity.ConfigurationExpression configurator) =>
+            configurator.For<CurrenciesTaskController>(x => x.Index()).RequireFunctionalRight<CurrencyRights>(typeof(ReadRight));
+    }
+
+    /// <summary>The site's sign-in and main menu; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
+    [TestClass]
+    public class MainWebTests
+    {
+        [ClassInitialize]
+        public static void Init(TestContext _)
+        {
+            LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,MiroLin.Web,ALRIMEX.Web.Main,ALRIMEX.Web.Main.Tests");
+            Model.InitializeContainer();
+            // The site's start (Global.asax): its web components, the menu files, the rights' policies.
+            typeof(Startup).GetMethod("RegisterWebComponents", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Model.Components });
+            FileMenu.LoadMenu();
+            // The controllers it creates ask System.Web's Membership for its provider: outside a web server that swaps the
+            // settings for a site's Web.config; the test's settings are put back.
+            var settings = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            var testSettings = settings.GetValue(null);
+            FluentSecurityBootstrapper.SetupFluentSecurity();
+            settings.SetValue(null, testSettings);
+            using (IocContainer.BeginScope())
+            {
+                IocContainer.Get<IModelHelper>().InitCfg();
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                    IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
+                    {
+                        var users = IocContainer.Get<IUserRepository>();
+                        var user = users.ByCode("SIGNINTEST", false);
+                        if (user == null)
+                        {
+                            user = new EntityWithExtenders<User, int> { Entity = new User { Code = "SIGNINTEST", Name = "SIGNINTEST" } };
+                            var profile = IocContainer.Get<IUserProfileRepository>().Update(new UserProfile { Code = "SIGNINTEST", Description = "SIGNINTEST", Type = UserProfileType.Personal });
+                            user.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user.Entity, PersPrfl = profile };
+                        }
+                        user.Entity.PasswordHash = null;
+                        NNMembershipProvider.ChangePassword(user, null, "Right-1", false);
+                        users.Update(user);
+                    });
+            }
+        }
+
+        /// <summary>The right password signs in under the user's name; a wrong one is refused with the code's message.</summary>
+        [TestMethod]
+        public void SignIn_RightPasswordAccepted_WrongRefused()
+        {
+            using (IocContainer.BeginScope())
+            {
+                // The provider the site's Web.config names, given here: System.Web's Membership would switch the settings to a site's Web.config.
+                var service = new AccountMembershipService(new NNMembershipProvider());
+                Assert.IsTrue(service.ValidateUser("SIGNINTEST", "Right-1", false, out var name, out _));
+                Assert.AreEqual("SIGNINTEST", name);
+                Assert.IsFalse(service.ValidateUser("SIGNINTEST", "Wrong-1", false, out _, out var message));
+                Assert.AreEqual(MiroLin.Tech.BL.SR.InvalidPassword, message);
+            }
+        }
+    
+        /// <summary>A user whose role grants reading banks finds the banks in the menu, and not the currencies he has no right on.</summary>
+        [TestMethod]
+        public void MainMenu_HoldsOnlyTheTasksTheUsersRightsAllow()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var policy = new SecurityPolicy { Code = "MENU" };
+                policy.FunctionalRights.Add(new FunctionalRight { Id = FunctionalRightsContainer.FunctionalRightExpressions2Ids<BankRights>(typeof(ReadRight)).Single() });
+                var role = new UserRole { Code = "MENU" };
+                role.SecurityPolicies.Add(policy);
+                var user = new User { Code = "MENU" + System.DateTime.Now.Ticks };
+                user.UserRoles.Add(role);
+                var session = IocContainer.Get<IUserSession>();
+                session.CurrentUser = new EntityWithExtenders<User, int> { Entity = user };
+
+                var menu = CacheOfTaskItems.GetUserMenu(session);
+
+                var controllers = menu.ModuleMenus.Values.SelectMany(m => m.CategoryMenus.Values).SelectMany(Flatten)
+                    .Select(m => (m.ActionMd as ControllerActionMd)?.ControllerName?.ToLowerInvariant()).ToList();
+                CollectionAssert.Contains(controllers, "bankstask");
+                CollectionAssert.DoesNotContain(controllers, "currenciestask");
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<SubMenu> Flatten(SubMenu menu) => new[] { menu }.Concat(menu.SubMenus.SelectMany(Flatten));
+    }
+}
