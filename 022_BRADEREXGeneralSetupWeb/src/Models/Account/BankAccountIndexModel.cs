@@ -36,7 +36,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 
             // Adds a count of related EntityComment ids as an extra column, showing how many
             // comments each row has.
-            parametersView.AddColumn<EntityComment, long>(entity => entity.Id, aggregateFunc: AggregateFunction.Count);
+            parametersView.AddColumn<EntityComment, long>(entity => entity.Id, aggregateFunction: AggregateFunction.Count);
         }
 
         protected override void FillPredefinedSettingsViewLookup(EntityViewParameters parametersView)

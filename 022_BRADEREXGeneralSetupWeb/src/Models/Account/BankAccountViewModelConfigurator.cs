@@ -164,8 +164,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			// settings; their page, group and order come from the earlier definitions, so Define
 			// is expected to extend the same descriptor rather than replace it.
 			Define(e => e.Entity.Contact)
-				.SetPropertyFilteredBy(e => e.Branch.Id, e => e.Branch.Id, e => e.Branch.Description)
-				.SetLookupDisplayProperty("{0} {1} {2} {3}",
+				.SetPropertyFilteredBy(PropertyPathInfo.Create((BankAccount e) => e.Branch.Id), PropertyPathInfo.Create((BankBranchContact e) => e.Branch.Id), PropertyPathInfo.Create((BankBranchContact e) => e.Branch.Description))
+				.SetLookupDisplayProperty<BankBranchContact>("{0} {1} {2} {3}",
 					x => x.Contact.JobTitle,
 					x => x.Contact.Person.First,
 					x => x.Contact.Person.Middle,

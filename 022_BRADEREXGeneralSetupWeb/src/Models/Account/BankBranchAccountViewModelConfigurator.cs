@@ -59,69 +59,69 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             var gInfo = new Page(() => SR.GeneralInfo, 0);
             var gGeneral = new PropertyGroup(() => SR.General, new TableLayoutBuilder(new PropertiesLayoutBuilder(null)));
 
-            Define(entity => entity.AccOwner)
+            Define(entity => entity.Entity.AccOwner)
                 .SetGroup(gGeneral)
                 .SetPropertyOrder(++prpOrder)
                 .SetPageToGroup(mainPage, gInfo);
 
             // A second definition of AccOwner adds its lookup text, description followed by code.
-            Define(entity => entity.AccOwner)
+            Define(entity => entity.Entity.AccOwner)
                 .SetGroup(gGeneral)
                 .SetLookupDisplayProperty(e => e.Description, e => e.Code);
 
             // The owner type and base properties are kept off the card.
-            Define(entity => entity.AccOwnerType)
+            Define(entity => entity.Entity.AccOwnerType)
                 .SetToSkip();
 
-            Define(entity => entity.AccOwnerBase)
+            Define(entity => entity.Entity.AccOwnerBase)
                 .SetToSkip();
 
             // Placed on the general page with no explicit order.
-            Define(entity => entity.Contact.Contact.Person.First)
+            Define(entity => entity.Entity.Contact.Contact.Person.First)
                 .SetPageToGroup(mainPage, gInfo)
                 .SetGroup(gGeneral);
 
-            Define(entity => entity.Code)
+            Define(entity => entity.Entity.Code)
                 .SetPropertyOrder(++prpOrder)
                 .SetPageToGroup(mainPage, gInfo)
                 .SetGroup(gGeneral);
 
-            Define(entity => entity.Description)
+            Define(entity => entity.Entity.Description)
                 .SetPropertyOrder(++prpOrder)
                 .SetPageToGroup(mainPage, gInfo)
                 .SetGroup(gGeneral);
 
-            Define(entity => entity.Notes)
+            Define(entity => entity.Entity.Notes)
                 .SetPropertyOrder(++prpOrder)
                 .SetKendoEditor()
                 .SetPageToGroup(mainPage, gInfo)
                 .SetGroup(gGeneral);
 
-            Define(entity => entity.Currency)
+            Define(entity => entity.Entity.Currency)
                 .SetPropertyOrder(++prpOrder)
                 .SetPageToGroup(mainPage, gInfo)
                 .SetGroup(gGeneral);
 
-            Define(entity => entity.Contact)
+            Define(entity => entity.Entity.Contact)
                 .SetPropertyOrder(++prpOrder)
                 .SetPageToGroup(mainPage, gInfo)
                 .SetGroup(gGeneral);
 
-            this.ConfigureAttachment(entity => entity.Files, prpOrder++).SetPageToGroup(mainPage, gInfo);
+            this.ConfigureAttachment(entity => entity.Entity.Files, prpOrder++).SetPageToGroup(mainPage, gInfo);
 
             var gIdentifiers = new Page(() => SR.Identifiers, 1, false);
             // Raw identifiers are hidden; they are edited through IdentifiersGroups on the same
             // page instead.
-            Define(entity => entity.Identifiers).SetToSkip();
-            Define(entity => entity.Format)
+            Define(entity => entity.Entity.Identifiers).SetToSkip();
+            Define(entity => entity.Entity.Format)
                 .SetPropertyOrder(++prpOrder)
                 .SetPageToGroup(mainPage, gIdentifiers);
 
             // The helper returns the advanced counter, so properties defined later continue after
             // the identifier fields.
-            prpOrder = this.ConfigureAccountIdentifiers(entity => entity.IdentifiersGroups, prpOrder);
+            prpOrder = this.ConfigureAccountIdentifiers(entity => entity.Entity.IdentifiersGroups, prpOrder);
 
-            Define(entity => entity.IdentifiersGroups)
+            Define(entity => entity.Entity.IdentifiersGroups)
                 .SetPageToGroup(mainPage, gIdentifiers);
 
             var gAdditionalInfo = new Page(() => SR.AdditionalInfo, 2, false);
@@ -131,7 +131,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             // kept as a hidden input.
             if (IocContainer.Get<DebugElementsSetting>().Value)
             {
-                Define(entity => entity.LockState)
+                Define(entity => entity.Entity.LockState)
                     .SetPropertyOrder(++prpOrder)
                     .SetGroup(gDataGroup)
                     .SetPageToGroup(mainPage, gAdditionalInfo)
@@ -139,25 +139,25 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             }
             else
             {
-                Define(entity => entity.LockState)
+                Define(entity => entity.Entity.LockState)
                     .SetHiddenInput(false, true);
             }
 
 
             // Only contacts whose branch id equals the account owner's id are offered, captioned
             // by the branch description.
-            Define(entity => entity.Contact)
+            Define(entity => entity.Entity.Contact)
                 .SetPropertyFilteredBy(
                     entToFilterProp: new PropertyPathInfo((Expression<Func<BankBranchAccount, int>>)(entity => entity.AccOwner.Id)),
                     filterEntitiesProps: new PropertyPathInfo((Expression<Func<BL.BankBranchContact, int>>)(b => b.Branch.Id)),
                     filterEntitiesCaptionProps: new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(b => b.Branch.Description))
                 );
 
-            Define(entity => entity.Currency)
+            Define(entity => entity.Entity.Currency)
                 .SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<BL.Currency, string>>)(entity => entity.Id)));
 
             // Lookup text joins job title, first, middle and last name, separated by spaces.
-            Define(entity => entity.Contact)
+            Define(entity => entity.Entity.Contact)
                 .SetLookupDisplayProperty("{0} {1} {2} {3}", new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(entity => entity.Contact.JobTitle)),
                 new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(entity => entity.Contact.Person.First)),
                 new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(entity => entity.Contact.Person.Middle)),

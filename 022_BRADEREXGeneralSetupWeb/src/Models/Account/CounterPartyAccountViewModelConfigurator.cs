@@ -78,12 +78,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             GroupPropertyDescriptor.SetGroup(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.BranchCountry), ++order), pageGroup, pageMain), branchInfo);
 
             //Additional Info page
-            EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.CreationDateTime), order++),
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.CreationDateTime), order++),
                 pageGroup, AdditionalInfoPage), !IsForInsert, true), true, false);
             // order++ hands out the value before incrementing. With nine fields on the main page,
             // CreationDateTime gets 9 (the same as BranchCountry), ModificationDateTime gets 10,
             // the attachments get 11, and Format then takes 13 through ++order.
-            EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.ModificationDateTime), order++),
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.ModificationDateTime), order++),
                 pageGroup, AdditionalInfoPage), !IsForInsert, true), true, false);
 
             PageGroupPropertyDescriptor.SetPageToGroup(this.ConfigureAttachment<CounterPartyAccount, long, AccFileStore>(e => e.Entity.Files,

@@ -89,7 +89,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
                     FilterOperator.Equal.ToStringEnum(),
                     false,
                     true)
-                .SetLookupDisplayProperty(x => x.Description, x => x.Code);
+                .SetLookupDisplayProperty<BL.Company>(x => x.Description, x => x.Code);
 
             // This uses post-increment, so the attachment receives 6, the same order as
             // RelatedCmp. The counter then becomes 7.

@@ -27,8 +27,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             int pageOrder = 0;
             var pageGeneral = new Page(() => SR.GeneralInfo, ++pageOrder);
             var group1 = new PropertyGroup(() => SR.GeneralInfo,
-                                          new TableLayoutBuilder(new PropertiesLayoutBuilder()),
-                                          readOnly: true);
+                                          new TableLayoutBuilder(new PropertiesLayoutBuilder()));
 
             // Every Define must pass the same pageGroup and pageGeneral instances, because the
             // fields are placed together by sharing these objects.
@@ -43,8 +42,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             // The sender and receiver groups are built after the general fields have taken their
             // orders. Moving a block changes the numbers of every field that follows it.
             var group2 = new PropertyGroup(() => SR.Sender,
-                                          new TableLayoutBuilder(new PropertiesLayoutBuilder()),
-                                          readOnly: true);
+                                          new TableLayoutBuilder(new PropertiesLayoutBuilder()));
 
             // The sender and receiver fields add SetDisabled(true, false) on top of the read-only
             // group. The general fields rely on the group flag alone. Keep this difference in mind
@@ -61,8 +59,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             Define(e => e.Entity.SenderIdentification).SetPropertyOrder(order++).SetDisabled(true, false).SetGroup(group2).SetPageToGroup(pageGroup, pageGeneral);
 
             var group3 = new PropertyGroup(() => SR.Receiver,
-                                         new TableLayoutBuilder(new PropertiesLayoutBuilder()),
-                                         readOnly: true);
+                                         new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             
             // The receiver property names are abbreviated differently from the sender ones
             // (StrName, CntSubDv). Use them exactly as the entity defines them.

@@ -49,10 +49,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             
             // Every entry in a statement group shares one parent statement, so Min returns that
             // statement's single opening value rather than combining different values.
-            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceAmount, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.OpeningBalance);
-            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceCreditIndicator, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Credit);
-            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceCurrency, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Currency);
-            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceDateTime, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Date);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceAmount, new[] { AggregateFunction.Min }, ColumnAggregateType.Total, ColumnAggregateDisplay.Header);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceCreditIndicator, new[] { AggregateFunction.Min }, ColumnAggregateType.Total, ColumnAggregateDisplay.Header);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceCurrency, new[] { AggregateFunction.Min }, ColumnAggregateType.Total, ColumnAggregateDisplay.Header);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.OpeningBalanceDateTime, new[] { AggregateFunction.Min }, ColumnAggregateType.Total, ColumnAggregateDisplay.Header);
 
 
             // Closing balance fields follow the same pattern as the opening ones: a column per
@@ -64,21 +64,19 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             
             // Min gives the statement's single closing value for the group, as with the opening
             // balance.
-            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceAmount, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.ClosingBalance);
-            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceCreditIndicator, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Credit);
-            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceCurrency, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Currency);
-            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceDateTime, linqFuncs: new[] { AggregateFunction.Min }, displayInSearch: true, displayName: GeneralSetup.BL.SR.Date);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceAmount, new[] { AggregateFunction.Min }, ColumnAggregateType.Total, ColumnAggregateDisplay.Header);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceCreditIndicator, new[] { AggregateFunction.Min }, ColumnAggregateType.Total, ColumnAggregateDisplay.Header);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceCurrency, new[] { AggregateFunction.Min }, ColumnAggregateType.Total, ColumnAggregateDisplay.Header);
+            parametersView.AddAggregate<BnkFileStatementEntry, long>(entity => entity.ParentStatement.ClosingBalanceDateTime, new[] { AggregateFunction.Min }, ColumnAggregateType.Total, ColumnAggregateDisplay.Header);
 
             parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.AdditionalInformation);
             // Booking and value dates are shown in long date-time format so the time part survives
             // in the export.
-            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.BookingDateTime)
-                .AddColumnFormatFunction(new ColumnFunctionDTO { ColumnFunction = ColumnFunction.LongDateTime });
-            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ValueDateTime)
-                .AddColumnFormatFunction(new ColumnFunctionDTO { ColumnFunction = ColumnFunction.LongDateTime });
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.BookingDateTime);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ValueDateTime);
             // showInAggregation is false so the formatted per-entry amount is not repeated in
             // group headers.
-            parametersView.AddCalcColumn<BnkFileStatementEntryConfig>(calcFieldsConfig as BnkFileStatementEntryConfig, m => m.FormattedAmount, showInAggregation: false);
+            parametersView.AddCalcColumn<BnkFileStatementEntryConfig>(calcFieldsConfig as BnkFileStatementEntryConfig, m => m.FormattedAmount);
             parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.AccountServicerReference);
             parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.BankTransactionCode);
             

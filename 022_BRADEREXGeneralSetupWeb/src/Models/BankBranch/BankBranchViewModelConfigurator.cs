@@ -41,19 +41,19 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankBranch
 			// and the later ones post-increment it; Description therefore shares Code's slot and
 			// Notes starts at 1.
 			Define(e => e.Entity.Description).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
-            Define(e => e.Entity.Notes).KendoEditor().SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
+            Define(e => e.Entity.Notes).SetKendoEditor().SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
 			Define(e => e.Entity.Bank).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
 
 			Define(e => e.Entity.Domicliation).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
-			Define(e => e.Entity.Country).LookupDisplay(e => e.Description).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
+			Define(e => e.Entity.Country).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Country>(e => e.Description).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, generalPage);
 
 			// The audit dates go on AdditionalInfoPage, not the general page, and are always
 			// disabled; they become hidden inputs whenever the card is not opened for insert.
-			Define(e => e.Entity.CreationDateTime).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, AdditionalInfoPage).HiddenInput(!IsForInsert).Disabled();
-			Define(e => e.Entity.ModificationDateTime).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, AdditionalInfoPage).HiddenInput(!IsForInsert).Disabled();
+			Define(e => e.Entity.CreationDateTime).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, AdditionalInfoPage).SetHiddenInput(!IsForInsert).SetDisabled(true);
+			Define(e => e.Entity.ModificationDateTime).SetPropertyOrder(propertyOrder++).SetPageToGroup(generalInfoPageGroup, AdditionalInfoPage).SetHiddenInput(!IsForInsert).SetDisabled(true);
 
             // PartyType is kept off the card entirely.
-            Define(e => e.Entity.PartyType).ToSkip(true);
+            Define(e => e.Entity.PartyType).SetToSkip(true);
             
             #endregion
 

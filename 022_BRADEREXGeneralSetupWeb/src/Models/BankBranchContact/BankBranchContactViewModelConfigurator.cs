@@ -29,7 +29,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankBranchContact
 
             // Every property below is placed in this one tabbed group, and each goes on one of the
             // three pages.
-            var groupStandard = new PageGroup(converterNumberOfPanelPerRow: 0, renderTabbedView: true);
+            var groupStandard = new PageGroup(0);
              var mainTabPage = new Page(() => SR.MainContact, 0, true);
  var contactPageTabPage = new Page(() => SR.Person, 1);
  var addressesPageTabPage = new Page(() => SR.Addresses, 2);
@@ -48,7 +48,7 @@ PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( Pro
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.Suffix),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
 // Notes, picture, department and job title go in a separate tabbed group from the name fields, on
 // the same page.
-var groupContactData = new PropertyGroup(() => SR.ContactData, renderTabbedView:true);
+var groupContactData = new PropertyGroup(() => SR.ContactData);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Notes),  ++order),  groupContactData), groupStandard, contactPageTabPage);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Picture),  ++order),  groupContactData), groupStandard, contactPageTabPage);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Department),  ++order),  groupContactData), groupStandard, contactPageTabPage);

@@ -52,7 +52,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
             int order = 0;
 
             var calendar = new PropertyGroup(() => SR.General,
-                layoutConfig: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2));
+                layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2));
 
             Define(x => x.Entity.Code)
              .SetPropertyOrder(order)
@@ -73,7 +73,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
             };
 
             var g0 = new PropertyGroup(() => SR.CalendarsView,
-                layoutConfig: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, responsiveColumnSettingses: responsiveColumnSettingses));
+                layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, responsiveColumnSettingses));
 
             Define(x => x.Entity.CurrentYear)
              .SetPropertyOrder(++order)
@@ -101,8 +101,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
             };
 
             var g2 = new PropertyGroup(() => SR.CalendarRules,
-              layoutConfig: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()),
-              helpText: null, collapsable: true);
+              layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null));
 
             // The child rows start their own column ordering, and every field in a row shares
             // setting 0, the single column width defined for g3.
@@ -113,11 +112,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
              .SetPropertyOrder(++order)
              .SetGroup(g2);
 
-            var g3 = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(),
-                responsiveColumnSettingses: responsiveColumnSettingses1),
-                helpText: string.Empty,
-                returnBoolIfDisplayed: false,
-                rowCssClass: "calendar-grid-row");
+            var g3 = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null,
+                responsiveColumnSettingses1));
 
             this.DefineChildItem(x => x.Entity.SpecialDays, r => r.Description).SetPropertyOrder(++order)
                     .SetAdditionalHtmlAttributes(new { @class = "form-control" }).SetGroup(g3).SetResponsiveColumnSettingOrder(orderInGroup);

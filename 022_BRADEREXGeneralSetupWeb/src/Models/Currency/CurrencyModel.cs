@@ -43,14 +43,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Currency
 			var commonTab = new PageGroup(0, true);
 			var commonTabPage = new Page(()=> ALRIMEX.Web.Main.SR.GeneralInformation);
 			PropertyGroup groupCard =
-				new PropertyGroup(
-					caption: null,
-					useCaptionAsTitleFromCaptionIdAttribute: false,
-					captionId: string.Empty,
-					showCaption: true,
-					canCollapse: true,
-					isExpanded: true,
-					sectionIdForPresentation: null);
+				new PropertyGroup();
 
 			// Each field is wrapped in the same order: set its order, put it in the group, add
 			// HTML classes, then place it on the page.
@@ -99,11 +92,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.Currency
 													.SetPageToGroup(
 														HtmlAttributesPropertyDescriptor
 																								.SetAdditionalHtmlAttributes(
-																											ConventionalAttributePropertyDescriptors
-																												.PropertyOrderPropertyDescriptor
+																											PropertyOrderPropertyDescriptor
 																												.SetPropertyOrder(
-																													ConventionalAttributePropertyDescriptors
-																														.GroupPropertyDescriptor
+																													GroupPropertyDescriptor
 																														.SetGroup(
 																															Define(e => e.Entity.NumCode),
 																															groupCard), orderCard), new { @class = "border-color-red form-control input-block text-box",}),commonTab, commonTabPage);

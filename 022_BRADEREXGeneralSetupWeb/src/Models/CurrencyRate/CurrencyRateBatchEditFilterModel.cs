@@ -39,13 +39,13 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate
             var filterGroup = new PropertyGroup(
                     () => ALRIMEX.Web.Main.SR.CurrentFilter,
                     true,
-                    cssClass: "filter-group");
+                    panelCustomClass: "filter-group");
 
             // The lookup shows "{0} - {1}" filled with Code and then Description, for example code
             // 10 with description X displays as "10 - X".
             this.DefineOrdered(
                         e => e.QuotationPlace)
-                    .SetLookupDisplayProperty(
+                    .SetLookupDisplayProperty<QuotationPlace>(
                         "{0} - {1}",
                         e => e.Code,
                         e => e.Description)

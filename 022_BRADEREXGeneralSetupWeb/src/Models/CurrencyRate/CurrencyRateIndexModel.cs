@@ -42,7 +42,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate
 
             // The average rate is calculated rather than stored, and the group average is computed
             // but not displayed.
-            parametersView.AddCalcColumn(CalcFieldsConfig as CurrencyRateFileConfig, b => b.AvgRate, calcColumnGroupAggregateType: ColumnAggregateType.Average, calcColumnGroupAggregateDisplay: ColumnAggregateDisplay.None);
+            parametersView.AddCalcColumn(CalcFieldsConfig as CurrencyRateFileConfig, b => b.AvgRate);
 
 
             parametersView.AddGrouping<CurrencyRate, int>(entity => entity.QuotationPlace.Code);

@@ -33,27 +33,25 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate
 
         private void ConfigureProperties()
         {
-            var baseGroup = new PropertyGroup()
-                .DoesCreateNewRow(true)
-                .WithUniqueView(string.Empty);
+            var baseGroup = new PropertyGroup();
 
             // The lookup shows the quotation place as "Code - Description".
-            var quotationPlace = DefineOrdered(e => e.Entity.QuotationPlace, null, xn => xn.SetLookupDisplayProperty("{0} - {1}", e => e.Code, e => e.Description)).SetGroup(baseGroup);
+            var quotationPlace = DefineOrdered(e => e.Entity.QuotationPlace).SetLookupDisplayProperty<QuotationPlace>("{0} - {1}", e => e.Code, e => e.Description).SetGroup(baseGroup);
             // The from-currency lookup offers only currencies whose Id is in CurrenciesFromFilter,
             // using an "In" filter on that hidden property.
-            var currFrom = DefineOrdered(e => e.Entity.CurrFrom, null, xn => xn.SetPropertyFilteredBy(PropertyPathInfo.Create<CurrencyRateVM, string>(e => e.CurrenciesFromFilter), PropertyPathInfo.Create<Currency, string>(e => e.Id), null, "In"), xk=>xk.Required()).SetGroup(baseGroup);
-            var currTo = DefineOrdered(e => e.Entity.CurrTo, null, xn => xn.SetPropertyFilteredBy(PropertyPathInfo.Create<CurrencyRateVM, string>(e => e.CurrenciesToFilter), PropertyPathInfo.Create<Currency, string>(e => e.Id), null, "In"), xk => xk.Required()).SetGroup(baseGroup);
-            var rateDate = DefineOrdered(e => e.Entity.RateDate, null, null, xk => xk.Required()).SetGroup(baseGroup);
-            var Ask = DefineOrdered(e => e.Entity.Ask, null, xn => xn.SetAdditionalHtmlAttributes(new {size=6, @class="right-align"}), xk => xk.Required()).SetGroup(baseGroup);
-            var Bid = DefineOrdered(e => e.Entity.Bid, null, xn => xn.SetAdditionalHtmlAttributes(new { size = 6, @class = "right-align" }), xk => xk.Required()).SetGroup(baseGroup);
+            var currFrom = DefineOrdered(e => e.Entity.CurrFrom).SetPropertyFilteredBy(PropertyPathInfo.Create<CurrencyRateVM, string>(e => e.CurrenciesFromFilter), PropertyPathInfo.Create<Currency, string>(e => e.Id), null, "In").SetRequired().SetGroup(baseGroup);
+            var currTo = DefineOrdered(e => e.Entity.CurrTo).SetPropertyFilteredBy(PropertyPathInfo.Create<CurrencyRateVM, string>(e => e.CurrenciesToFilter), PropertyPathInfo.Create<Currency, string>(e => e.Id), null, "In").SetRequired().SetGroup(baseGroup);
+            var rateDate = DefineOrdered(e => e.Entity.RateDate).SetRequired().SetGroup(baseGroup);
+            var Ask = DefineOrdered(e => e.Entity.Ask).SetAdditionalHtmlAttributes(new {size=6, @class="right-align"}).SetRequired().SetGroup(baseGroup);
+            var Bid = DefineOrdered(e => e.Entity.Bid).SetAdditionalHtmlAttributes(new { size = 6, @class = "right-align" }).SetRequired().SetGroup(baseGroup);
             // The average rate is disabled under the "averageRate" key in add and edit modes, so
             // the user never types it.
-            var Avg = DefineOrdered(e => e.Entity.Avg, null, xn=> xn.SetGroup(baseGroup).SetDisabled("averageRate", CardMode.NewAdd | CardMode.Edit).SetAdditionalHtmlAttributes(new { size = 6, @class = "label-not-required right-align ui-calc-read-loading" }));
+            var Avg = DefineOrdered(e => e.Entity.Avg).SetGroup(baseGroup).SetDisabled(true).SetAdditionalHtmlAttributes(new { size = 6, @class = "label-not-required right-align ui-calc-read-loading" });
 
             // These hidden fields carry the currency filter values to the card, so the lookups
             // above can read them.
-            DefineHidden(e => e.CurrenciesFromFilter, false);
-            DefineHidden(e => e.CurrenciesToFilter, false);
+            Define(e => e.CurrenciesFromFilter).SetHiddenInput(false);
+            Define(e => e.CurrenciesToFilter).SetHiddenInput(false);
 
         }
     }
@@ -134,7 +132,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate
             parametersView.AddColumn<CurrencyRate, int>(entity => entity.Bid);
 
             // The per-group average is computed, but its display is turned off.
-            parametersView.AddCalcColumn(currencyRateFileConfig, t => t.AvgRate, calcColumnGroupAggregateType: ColumnAggregateType.Average, calcColumnGroupAggregateDisplay: ColumnAggregateDisplay.None);
+            parametersView.AddCalcColumn(currencyRateFileConfig, t => t.AvgRate);
 
 
             parametersView.AddGrouping<CurrencyRate, int>(t => t.QuotationPlace.Code, "QP");

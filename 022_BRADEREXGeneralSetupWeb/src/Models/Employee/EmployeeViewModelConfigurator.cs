@@ -96,7 +96,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 
             // The main group uses an ordered two-by-two table. The responsive column orders 0, 1,
             // 0, 1 on Code, UserLogin, AccOwner and Position place them as two pairs side by side.
-            var mainGroup = new PropertyGroup(null, layoutBuilder: new TableLayoutBuilder(isOrdered:true, columnCount: 2, rowCount: 2), panelCustomClass: string.Empty, showGroupName: true);
+            var mainGroup = new PropertyGroup(null, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder(), false, null, 2, 2), panelCustomClass: string.Empty);
 
             Define(x => x.Entity.Code)
                 .SetPropertyOrder(currentIndex)

@@ -43,7 +43,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Folder
                 .SetPropertyFilteredBy(
                     PropertyPathInfo.Create((BL.Folder e) => e.Company.Id),
                     PropertyPathInfo.Create((PartyBase e) => e.Id))
-                .SetLookupDisplayProperty(x => x.Code);
+                .SetLookupDisplayProperty<PartyBase>(x => x.Code);
             // Properties
             Define(e => e.Entity.Name).SetToSkip(true);
         }

@@ -21,13 +21,13 @@ namespace BRADEREX.GeneralSetup.Web.Models.ImportExport
             var group = GetEntitySpecificGroup();
 
             // Id stays out of the form and is only used for display.
-            Define(t => t.Id).SetHiddenInput(show: false, onlyForDisplay: true);
+            Define(t => t.Id).SetHiddenInput(false);
 
             Define(t => t.Structure)
                 .SetDisplayName(MiroLin.Tech.BL.SR.EntityName_Structure)
                 .SetPropertyOrder(20)
                 .SetGroup(group)
-                .SetLookupDisplayProperty(it => it.Code)
+                .SetLookupDisplayProperty<Structure>(it => it.Code)
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Structure, long>()
                 {
                     {entity => entity.UsedIn, FilterOperator.In, $"{StructureUsageType.Import.ToStringEnumVal()};{StructureUsageType.Both.ToStringEnumVal()}"},

@@ -28,14 +28,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.PeriodTypeViewModel
 			int orderCard = 0;
 
 			var groupCard =
-				new PropertyGroup(
-					caption: null,
-					useCaptionAsTitleFromCaptionIdAttribute: false,
-					captionId: string.Empty,
-					showCaption: true,
-					canCollapse: true,
-					isExpanded: true,
-					sectionIdForPresentation: null);
+				new PropertyGroup();
 
 
 

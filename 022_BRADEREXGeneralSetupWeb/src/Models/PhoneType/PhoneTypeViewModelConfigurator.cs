@@ -27,14 +27,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.PhoneType
 			int orderCard = 0;
 
 			var groupCard =
-				new PropertyGroup(
-					caption: null,
-					useCaptionAsTitleFromCaptionIdAttribute: false,
-					captionId: string.Empty,
-					showCaption: true,
-					canCollapse: true,
-					isExpanded: true,
-					sectionIdForPresentation: null);
+				new PropertyGroup();
 
 			GroupPropertyDescriptor
 					.SetGroup(

@@ -24,10 +24,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.PositionType
             // 2.
             var order = 0;
 
-            var mainInfoGroup = new PropertyGroup(
-                header: null,
-                noBorder: false,
-                isVisibleForQuickview: true);
+            var mainInfoGroup = new PropertyGroup();
 
             Define(e => e.Entity.Code)
                 .SetPropertyOrder(order++)

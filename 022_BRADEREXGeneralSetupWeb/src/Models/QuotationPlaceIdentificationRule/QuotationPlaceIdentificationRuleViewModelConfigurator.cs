@@ -34,7 +34,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.QuotationPlaceIdentificationRule
                 .SetPropertyOrder(order)
                 .SetGroup(conditionGroup)
                 .SetLookupDisplayProperty("{0} - {1}",
-                    new PropertyPathInfo(path: (BL.Bank e) => e.Code),
+                    new PropertyPathInfo((BL.Bank e) => e.Code),
                     new PropertyPathInfo((BL.Bank e) => e.Description));
 
             // The branch lookup only lists branches whose Bank.Id is equal to the Bank.Id selected
@@ -48,7 +48,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.QuotationPlaceIdentificationRule
                     PropertyPathInfo.Create((BL.BankBranch e) => e.Bank.Description),
                     attributeOperator: "Equal")
                 .SetLookupDisplayProperty("{0} - {1}",
-                    new PropertyPathInfo(path: (BL.BankBranch e) => e.Code),
+                    new PropertyPathInfo((BL.BankBranch e) => e.Code),
                     new PropertyPathInfo((BL.BankBranch e) => e.Description));
 
             // The quotation place is kept in its own group, apart from the bank and branch
@@ -66,7 +66,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.QuotationPlaceIdentificationRule
                 .SetPropertyOrder(++order)
                 .SetGroup(quotationPlaceGroup)
                 .SetLookupDisplayProperty("{0} - {1}",
-                    new PropertyPathInfo(path: (BL.QuotationPlace e) => e.Code),
+                    new PropertyPathInfo((BL.QuotationPlace e) => e.Code),
                     new PropertyPathInfo((BL.QuotationPlace e) => e.Description));
         }
     }
