@@ -45,7 +45,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                 return string.Empty;
 
             // The lookup skips eager loading because only the scalar DecimalsNumber is read.
-            var currency = IocContainer.Get<MiroLin.BL.IRepository<BRADEREX.GeneralSetup.BL.Currency, string>>().Get((id), MiroLin.BL.EagerLoadingMode.DoNotUse);
+            var currency = IocContainer.Get<MiroLin.BL.IRepository<BRADEREX.GeneralSetup.BL.Currency, string>>().Get((id), MiroLin.BL.EagerLoadingMode.None);
 
             if (currency == null)
                 return string.Empty;
@@ -63,7 +63,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             if (quotationPlaceId == null)
                 return IxnedorBaseController.Json(null, JsonRequestBehavior.AllowGet);
 
-            var quotationPlace = IocContainer.Get<MiroLin.BL.IRepository<BRADEREX.GeneralSetup.BL.QuotationPlace, int>>().Get(quotationPlaceId.Value, MiroLin.BL.EagerLoadingMode.DoNotUse);
+            var quotationPlace = IocContainer.Get<MiroLin.BL.IRepository<BRADEREX.GeneralSetup.BL.QuotationPlace, int>>().Get(quotationPlaceId.Value, MiroLin.BL.EagerLoadingMode.None);
 
             if (quotationPlace == null)
                 return IxnedorBaseController.Json(null, JsonRequestBehavior.AllowGet);

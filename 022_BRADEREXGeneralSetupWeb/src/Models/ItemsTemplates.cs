@@ -57,7 +57,7 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			accIdentifiersGroup.AddContentAttributes(new { data_child_collection = collectionPropertyName}, false);
 			// The collection property takes one order number before its child fields. With i = 10
 			// on entry, the collection gets 10 and IdentifierGroup gets 11.
-			vmConfigurator.Define(propertyExpression).SetGroup(accIdentifiersGroup).SetCustomType(CustomType.AddressesCollection).SetPropertyOrder(i++);
+			vmConfigurator.Define(propertyExpression).SetGroup(accIdentifiersGroup).SetCustomType(CustomType.Table).SetPropertyOrder(i++);
 			// The owner back-reference is marked to skip, so it is not configured as a form field
 			// of each item.
 			vmConfigurator.DefineChildItem<BankAccountIdentifiersGroup, T>(propertyExpression, t => ((IChildEntity<T, TId>)t).Owner).SetToSkip();
@@ -139,7 +139,7 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			// per-item group under the same Addresses title.
 			var addressGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Addresses, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
 
-			vmConfigurator.Define(propertyExpression).SetGroup(addressGroup).SetCustomType(CustomType.AddressesCollection).SetPropertyOrder(i++);
+			vmConfigurator.Define(propertyExpression).SetGroup(addressGroup).SetCustomType(CustomType.Table).SetPropertyOrder(i++);
 			// The owner back-reference of each address is skipped, so it does not appear as a
 			// field.
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.Owner).SetToSkip();

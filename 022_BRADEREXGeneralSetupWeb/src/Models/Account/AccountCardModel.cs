@@ -15,7 +15,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 
         public override string GetEntityTitle()
         {
-            return SR.Account;
+            return BL.SR.Account;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			}
 
 			base.InitializeActions(model, customAvailability);
-			model.SetPanelPlacement(ActionPanelPlacement.TopRight);
+			model.SetPanelPlacement(ActionPanelPlacement.Top);
 		}
 
 		public override PropertyMetadataDescriptor UseRuleForAllProperties(PropertyDescriptor propDescriptor, string ownerPropertyName, Type ownerPropertyType)
@@ -46,7 +46,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 
 			var mainPG = new PageGroup(default, true);
 			var order = 0;
-			var generalInfoPage = new Page(() => SR.GeneralInfo);
+			var generalInfoPage = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo);
 
 			var generalPropertyGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.General, new TableLayoutBuilder(propertiesLayoutBuilder: new PropertiesLayoutBuilder()), string.Empty);
 

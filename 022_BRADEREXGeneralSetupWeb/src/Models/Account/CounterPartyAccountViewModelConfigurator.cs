@@ -27,7 +27,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             base.InitializeActions(model, customAvailability);
             // Puts the card's actions in the nav panel after the base has built them. Doing it
             // earlier would let the base placement win.
-            model.SetPanelPlacement(ActionPanelPlacement.Nav);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
         }
         /// <summary>
         /// Runs for every property, so the red border class is put on every field of the card, and

@@ -67,7 +67,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
 
             // BBAN format is locked once accounts use this format's BBAN type.
             var bbanD = Define(af => af.Entity.BBANFormat).SetGroup(formulaGroup).SetPropertyOrder(++i).SetDisabled(
-                (html, model) => !IsFormatEditable(html, baf => baf.Entity.BBANFormat, AccountIDType.BBAN));
+                (html, model) => !IsFormatEditable(html, baf => baf.Entity.BBANFormat, AccountIDType.Local));
 
             // IbanIndependent and IBANFormat share the IBAN usage check, so they lock together.
             var ibanIndepD = Define(af => af.Entity.IbanIndependent).SetGroup(formulaGroup).SetPropertyOrder(++i).
@@ -78,10 +78,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
             // FreeFormSupported and FreeFormat share the free-format usage check, so they lock
             // together.
             var ffSupportedD = Define(af => af.Entity.FreeFormSupported).SetDisabled(
-                (html, model) => !IsFormatEditable(html, baf => baf.Entity.FreeFormat, AccountIDType.FreeFormat)).
+                (html, model) => !IsFormatEditable(html, baf => baf.Entity.FreeFormat, AccountIDType.FreeForm)).
                 SetGroup(formulaGroup).SetPropertyOrder(++i);
             var ffD = Define(af => af.Entity.FreeFormat).SetDisabled(
-                (html, model) => !IsFormatEditable(html, baf => baf.Entity.FreeFormat, AccountIDType.FreeFormat)).
+                (html, model) => !IsFormatEditable(html, baf => baf.Entity.FreeFormat, AccountIDType.FreeForm)).
                 SetGroup(formulaGroup).SetPropertyOrder(++i);
         }
 

@@ -23,7 +23,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
         /// <summary>VM поле для BnkFileStatementEntry.CreditIndicator</summary>
         public virtual bool _IsDebit { get { return !CreditIndicator.GetValueOrDefault(); } set { CreditIndicator = !value; } }
         /// <summary>VM поле для BnkFileStatementEntry.Currency</summary>
-        public virtual BRADEREX.GeneralSetup.BL.Currency _Currency { get { return Currency == null ? null : IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.Currency, string>>().Get(Currency, EagerLoadingMode.OneLevel); } set { if (Currency != (value == null ? (string)null : value.Id)) Currency = value == null ? (string)null : value.Id; } }
+        public virtual BRADEREX.GeneralSetup.BL.Currency _Currency { get { return Currency == null ? null : IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.Currency, string>>().Get(Currency, EagerLoadingMode.FirstLevelRelations); } set { if (Currency != (value == null ? (string)null : value.Id)) Currency = value == null ? (string)null : value.Id; } }
 
         public IEntity Owner { get; set; }
 

@@ -19,7 +19,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
         {
         }
 
-        protected override string Code => SR.ExportToPdfView;
+        protected override string Code => BRADEREX.GeneralSetup.Web.SR.ExportToPdfView;
         protected override Type CalcFieldsConfigType => typeof(BnkFileStatementEntryConfig);
 
         /// <summary>

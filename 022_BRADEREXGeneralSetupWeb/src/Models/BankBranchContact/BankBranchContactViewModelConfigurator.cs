@@ -76,7 +76,7 @@ PageGroupPropertyDescriptor.SetPageToGroup(Define(e => e.Entity.Contact.NetAddre
             // right-hand panel.
             base.InitializeActions(model, customAvailability: customAvailability);
 
-            model.SetPanelPlacement(ActionPanelPlacement.PanelRight);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
         }
 
         public static IDictionary<string, string> GetIdentifierForBatchUpdate()

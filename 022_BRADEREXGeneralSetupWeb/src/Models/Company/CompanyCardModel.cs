@@ -16,7 +16,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Company
 
         public override string GetEntityTitle()
         {
-            return SR.Company;
+            return BL.SR.Company;
         }
     }
 }

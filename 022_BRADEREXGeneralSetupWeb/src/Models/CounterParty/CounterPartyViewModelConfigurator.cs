@@ -78,7 +78,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CounterParty
             if (model == null)
                 throw new ArgumentNullException(nameof (model));
             base.InitializeActions(model, customAvailability);
-            model.SetPanelPlacement(ActionPanelPlacement.TopRight);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
         }
 
         /// <summary>

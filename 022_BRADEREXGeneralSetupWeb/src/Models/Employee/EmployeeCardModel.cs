@@ -16,7 +16,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 
         public override string GetEntityTitle()
         {
-            return SR.Employee;
+            return BL.SR.Employee;
         }
     }
 }

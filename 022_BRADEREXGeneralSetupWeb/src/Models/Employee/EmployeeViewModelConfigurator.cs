@@ -48,7 +48,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             // read-only card.
             base.InitializeActions(model, customAvailability);
 
-            model.SetPanelPlacement(ActionPanelPlacement.DropDown);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
 
             // Read-only cards stop here, so the delete action is never added to them.
             if (IsReadOnly)

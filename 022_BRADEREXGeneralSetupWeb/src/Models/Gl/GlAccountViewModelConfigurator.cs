@@ -23,7 +23,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Gl
             int index = 0;
 
             var pageGroup = new PageGroup();
-            var page1 = new Page(() => SR.GeneralInfo);
+            var page1 = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo);
             var generalCategory = new PropertyGroup(null, false, string.Empty);
 
             // Pre-increment numbers the general-info properties from 1: AccOwner 1, Code 2,

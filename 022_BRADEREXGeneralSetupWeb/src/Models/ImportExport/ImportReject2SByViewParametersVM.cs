@@ -31,7 +31,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ImportExport
                     Code = nameof(Structure),
                     GetVmProp = (vm) => vm.Structure?.Code ?? string.Empty,
                     SetVmProp = (vm, val) => { vm.Structure = !string.IsNullOrWhiteSpace(val) ? new (){Id = long.Parse(val!)} : null; },
-                    LocalizedName = BL.SR.RejectStructure
+                    LocalizedName = BRADEREX.GeneralSetup.Web.SR.RejectStructure
                 }
             };
         }

@@ -33,7 +33,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ImportExport
                     {entity => entity.UsedIn, FilterOperator.In, $"{StructureUsageType.Import.ToStringEnumVal()};{StructureUsageType.Both.ToStringEnumVal()}"},
                 })
                 .SetHelpText(
-                    BL.SR.RejectStructureHelp, 
+                    BRADEREX.GeneralSetup.Web.SR.RejectStructureHelp, 
                     useToolTip: true, tooltipTemplate: "<div class=\"tooltip bigger\" role=\"tooltip\"><div class=\"arrow\"></div><div class=\"tooltip-inner\"></div></div>"
                 );
         }

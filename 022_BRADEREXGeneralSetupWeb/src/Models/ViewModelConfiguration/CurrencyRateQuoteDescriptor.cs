@@ -20,7 +20,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration
         {
             // Uses the internal constructor, so AppliedRatePath is always left null on attributes
             // created through this extension.
-            propertyDescriptor.SetCustomDataType("CurrencyRateQuote", CustomType.CurrencyRateQuote)
+            propertyDescriptor.SetCustomDataType("CurrencyRateQuote", CustomType.Component)
                .AddAttribute(new CurrencyRateQuotePropertyAttribute(mainAmountPath, currFrom, dependantAmountPath, currTo, trxDatePath,accountPath, qpPath,rateDateExpression, isDebitExpression));
             return propertyDescriptor;
         }

@@ -47,7 +47,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate.BatchEdit
         {
             var rates = IocContainer.Get<IRepository<CurrencyRate, int>>().Queryable.Where(e => e.RateDate == date && e.QuotationPlace.Id == quotationPlaceId);
 
-            var quotationPlace = IocContainer.Get<IRepository<BL.QuotationPlace, int>>().Get(quotationPlaceId, EagerLoadingMode.Full);
+            var quotationPlace = IocContainer.Get<IRepository<BL.QuotationPlace, int>>().Get(quotationPlaceId, EagerLoadingMode.CascadeDetails);
 
             // The comparer treats two rows with the same from/to pair as equal, so blank rows
             // added later never duplicate a stored rate: UnionWith keeps the stored row.
