@@ -67,7 +67,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             // A second definition of AccOwner adds its lookup text, description followed by code.
             Define(entity => entity.Entity.AccOwner)
                 .SetGroup(gGeneral)
-                .SetLookupDisplayProperty(e => e.Description, e => e.Code);
+                .SetLookupDisplayProperty<BankBranch>(e => e.Description, e => e.Code);
 
             // The owner type and base properties are kept off the card.
             Define(entity => entity.Entity.AccOwnerType)
@@ -148,9 +148,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             // by the branch description.
             Define(entity => entity.Entity.Contact)
                 .SetPropertyFilteredBy(
-                    entToFilterProp: new PropertyPathInfo((Expression<Func<BankBranchAccount, int>>)(entity => entity.AccOwner.Id)),
-                    filterEntitiesProps: new PropertyPathInfo((Expression<Func<BL.BankBranchContact, int>>)(b => b.Branch.Id)),
-                    filterEntitiesCaptionProps: new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(b => b.Branch.Description))
+                    new PropertyPathInfo((Expression<Func<BankBranchAccount, int>>)(entity => entity.AccOwner.Id)),
+                    new PropertyPathInfo((Expression<Func<BL.BankBranchContact, int>>)(b => b.Branch.Id)),
+                    new PropertyPathInfo((Expression<Func<BL.BankBranchContact, string>>)(b => b.Branch.Description))
                 );
 
             Define(entity => entity.Entity.Currency)

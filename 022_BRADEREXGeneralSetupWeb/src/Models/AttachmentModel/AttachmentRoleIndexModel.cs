@@ -35,8 +35,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.AttachmentModel
 
             // Code filters on exact match and description on substring; both start empty, and
             // fitsPredefinedViewFilter false keeps them out of the predefined view filter.
-            parametersFilter.AddFilter<AttachmentRole, short>(entity => entity.Code, FilterOperator.Equal, string.Empty, fitsPredefinedViewFilter: false);
-            parametersFilter.AddFilter<AttachmentRole, short>(entity => entity.Description, FilterOperator.Contains, string.Empty, fitsPredefinedViewFilter: false);
+            parametersFilter.AddFilter<AttachmentRole, short>(entity => entity.Code, FilterOperator.Equal, string.Empty);
+            parametersFilter.AddFilter<AttachmentRole, short>(entity => entity.Description, FilterOperator.Contains, string.Empty);
         }
     }
 }

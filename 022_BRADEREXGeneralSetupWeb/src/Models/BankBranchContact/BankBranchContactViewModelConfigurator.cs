@@ -39,7 +39,7 @@ PageGroupPropertyDescriptor.SetPageToGroup(DisplayNamePropertyDescriptor.SetDisp
 var groupContactPerson = new PropertyGroup(() => SR.ContactPerson, new TableLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null), null, true, true, null, true, null);
 // Contact goes on both the person page and the addresses page, because its Phones and NetAddresses
 // collections are shown on the addresses page.
-SetPagesToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact),  ++order),  groupContactPerson), groupStandard, contactPageTabPage, addressesPageTabPage);
+PageGroupPropertyDescriptor.SetPagesToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact),  ++order),  groupContactPerson), groupStandard, new[] { contactPageTabPage, addressesPageTabPage });
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.Title),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.First),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
@@ -54,7 +54,7 @@ PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( Pro
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Department),  ++order),  groupContactData), groupStandard, contactPageTabPage);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.JobTitle),  ++order),  groupContactData), groupStandard, contactPageTabPage);
 // Branch lookups show the branch Description and Code.
-SetLookupDisplayProperty(Define(e => e.Entity.Branch), new Expression<Func<BRADEREX.GeneralSetup.BL.BankBranch, object>>[] { e => e.Description, e => e.Code });
+LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(Define(e => e.Entity.Branch), new Expression<Func<BRADEREX.GeneralSetup.BL.BankBranch, object>>[] { e => e.Description, e => e.Code });
 // The helper numbers the phone properties from the current order and returns the next free value.
 // Assigning it back keeps the properties defined after it ordered after the phones.
 order = ItemsTemplates.ConfigurePhones(this, e => e.Entity.Contact.Phones, order);

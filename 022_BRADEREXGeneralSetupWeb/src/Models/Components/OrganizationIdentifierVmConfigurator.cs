@@ -22,10 +22,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.Components
             int index = 0;
 
             _ = GroupPropertyDescriptor.SetGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(
-                Define(expressionMap: e => e.Identifier.Type), index), hyperLinkPropertyGroup);
+                Define(getPropertyExpression: e => e.Identifier.Type), index), hyperLinkPropertyGroup);
 
             _ = GroupPropertyDescriptor.SetGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(
-                Define(expressionMap: e => e.Identifier.IdentifierCode), ++index), hyperLinkPropertyGroup);
+                Define(getPropertyExpression: e => e.Identifier.IdentifierCode), ++index), hyperLinkPropertyGroup);
         }
     }
 }

@@ -60,23 +60,13 @@ namespace BRADEREX.GeneralSetup.Web.Models.Currency
 				entity =>
 				entity.Id,
 				FilterOperator.Contains,
-				string.Empty,
-				false,
-				false,
-				false,
-				false,
-				null);
+				string.Empty);
 			// Description is matched word by word, unlike the plain Contains used for Id.
 			parametersFilter.AddFilter<BL.Currency, string>(
 				entity =>
 				entity.Description,
 				FilterOperator.Contains,
-				string.Empty,
-				false,
-				false,
-				false,
-				false,
-				null);
+				string.Empty);
 		}
 
 		/// <summary>

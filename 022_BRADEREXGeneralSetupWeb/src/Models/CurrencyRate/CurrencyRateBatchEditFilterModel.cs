@@ -37,7 +37,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate
             // Both filter fields share this group, which is captioned with the current-filter text
             // and styled with the "filter-group" CSS class.
             var filterGroup = new PropertyGroup(
-                    () => ALRIMEX.Web.Main.SR.CurrentFilter,
+                    () => ALRIMEX.Web.Main.SR.Filter,
                     true,
                     panelCustomClass: "filter-group");
 

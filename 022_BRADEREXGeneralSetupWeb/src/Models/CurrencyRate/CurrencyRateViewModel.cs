@@ -36,11 +36,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate
             var baseGroup = new PropertyGroup();
 
             // The lookup shows the quotation place as "Code - Description".
-            var quotationPlace = DefineOrdered(e => e.Entity.QuotationPlace).SetLookupDisplayProperty<QuotationPlace>("{0} - {1}", e => e.Code, e => e.Description).SetGroup(baseGroup);
+            var quotationPlace = DefineOrdered(e => e.Entity.QuotationPlace).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.QuotationPlace>("{0} - {1}", e => e.Code, e => e.Description).SetGroup(baseGroup);
             // The from-currency lookup offers only currencies whose Id is in CurrenciesFromFilter,
             // using an "In" filter on that hidden property.
-            var currFrom = DefineOrdered(e => e.Entity.CurrFrom).SetPropertyFilteredBy(PropertyPathInfo.Create<CurrencyRateVM, string>(e => e.CurrenciesFromFilter), PropertyPathInfo.Create<Currency, string>(e => e.Id), null, "In").SetRequired().SetGroup(baseGroup);
-            var currTo = DefineOrdered(e => e.Entity.CurrTo).SetPropertyFilteredBy(PropertyPathInfo.Create<CurrencyRateVM, string>(e => e.CurrenciesToFilter), PropertyPathInfo.Create<Currency, string>(e => e.Id), null, "In").SetRequired().SetGroup(baseGroup);
+            var currFrom = DefineOrdered(e => e.Entity.CurrFrom).SetPropertyFilteredBy(PropertyPathInfo.Create<CurrencyRateVM, string>(e => e.CurrenciesFromFilter), PropertyPathInfo.Create<BRADEREX.GeneralSetup.BL.Currency, string>(e => e.Id), null, "In").SetRequired().SetGroup(baseGroup);
+            var currTo = DefineOrdered(e => e.Entity.CurrTo).SetPropertyFilteredBy(PropertyPathInfo.Create<CurrencyRateVM, string>(e => e.CurrenciesToFilter), PropertyPathInfo.Create<BRADEREX.GeneralSetup.BL.Currency, string>(e => e.Id), null, "In").SetRequired().SetGroup(baseGroup);
             var rateDate = DefineOrdered(e => e.Entity.RateDate).SetRequired().SetGroup(baseGroup);
             var Ask = DefineOrdered(e => e.Entity.Ask).SetAdditionalHtmlAttributes(new {size=6, @class="right-align"}).SetRequired().SetGroup(baseGroup);
             var Bid = DefineOrdered(e => e.Entity.Bid).SetAdditionalHtmlAttributes(new { size = 6, @class = "right-align" }).SetRequired().SetGroup(baseGroup);
@@ -50,8 +50,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate
 
             // These hidden fields carry the currency filter values to the card, so the lookups
             // above can read them.
-            Define(e => e.CurrenciesFromFilter).SetHiddenInput(false);
-            Define(e => e.CurrenciesToFilter).SetHiddenInput(false);
+            Define(e => e.Entity.CurrenciesFromFilter).SetHiddenInput(false);
+            Define(e => e.Entity.CurrenciesToFilter).SetHiddenInput(false);
 
         }
     }

@@ -65,23 +65,13 @@ namespace BRADEREX.GeneralSetup.Web.Models.IdentifierType
 				entity =>
 				entity.Code,
 				FilterOperator.Contains,
-				string.Empty,
-				false,
-				false,
-				false,
-				false,
-				null);
+				string.Empty);
 			// Description is matched word by word, unlike the plain Contains used for Code.
 			parametersFilter.AddFilter<BL.IdentifierType, short>(
 				entity =>
 				entity.Description,
 				FilterOperator.Contains,
-				string.Empty,
-				false,
-				false,
-				false,
-				false,
-				null);
+				string.Empty);
 		}
 	}
 }

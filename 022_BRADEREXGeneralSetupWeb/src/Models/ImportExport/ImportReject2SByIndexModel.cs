@@ -67,7 +67,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ImportExport
             }
 
             // Quick filters start empty, so nothing is narrowed until the user enters a structure.
-            parametersFilter.AddFilter<ImportReject2SBy, long>(entity=> entity.Master.UsedStructure.EntityPath, FilterOperator.Equal, "", false, false, true);
+            parametersFilter.AddFilter<ImportReject2SBy, long>(entity=> entity.Master.UsedStructure.EntityPath, FilterOperator.Equal, "");
             parametersFilter.AddFilter<ImportReject2SBy, long>(entity=> entity.Master.UsedStructure.Code, FilterOperator.Equal, "");
         }
 

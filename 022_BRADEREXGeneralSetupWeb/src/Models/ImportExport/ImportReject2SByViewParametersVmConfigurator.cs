@@ -28,10 +28,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ImportExport
                 .SetPropertyOrder(20)
                 .SetGroup(group)
                 .SetLookupDisplayProperty<Structure>(it => it.Code)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Structure, long>()
-                {
-                    {entity => entity.UsedIn, FilterOperator.In, $"{StructureUsageType.Import.ToStringEnumVal()};{StructureUsageType.Both.ToStringEnumVal()}"},
-                })
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Structure, long>().Add(entity => entity.UsedIn, FilterOperator.In, $"{StructureUsageType.Import.ToStringEnumVal()};{StructureUsageType.Both.ToStringEnumVal()}"))
                 .SetHelpText(
                     BRADEREX.GeneralSetup.Web.SR.RejectStructureHelp, 
                     useToolTip: true, tooltipTemplate: "<div class=\"tooltip bigger\" role=\"tooltip\"><div class=\"arrow\"></div><div class=\"tooltip-inner\"></div></div>"

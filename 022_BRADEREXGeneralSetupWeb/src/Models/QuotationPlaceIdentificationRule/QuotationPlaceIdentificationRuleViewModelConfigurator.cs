@@ -43,10 +43,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.QuotationPlaceIdentificationRule
                 .SetPropertyOrder(++order)
                 .SetGroup(conditionGroup)
                 .SetPropertyFilteredBy(
-                    targetProperty: PropertyPathInfo.Create((BL.QuotationPlaceIdentificationRule e) => e.Bank.Id),
-                    filteringProperty: PropertyPathInfo.Create((BL.BankBranch e) => e.Bank.Id),
+                    PropertyPathInfo.Create((BL.QuotationPlaceIdentificationRule e) => e.Bank.Id),
+                    PropertyPathInfo.Create((BL.BankBranch e) => e.Bank.Id),
                     PropertyPathInfo.Create((BL.BankBranch e) => e.Bank.Description),
-                    attributeOperator: "Equal")
+                    "Equal")
                 .SetLookupDisplayProperty("{0} - {1}",
                     new PropertyPathInfo((BL.BankBranch e) => e.Code),
                     new PropertyPathInfo((BL.BankBranch e) => e.Description));
