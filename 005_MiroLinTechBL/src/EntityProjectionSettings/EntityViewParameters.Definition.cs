@@ -70,6 +70,24 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             return detail;
         }
 
+        /// <summary>Adds the column aggregating (function) a member of a detail collection, e.g. the count of a group's accounts.</summary>
+        public virtual EntityViewColumnParameter AddColumnDetailAggregate<TEntity, TId, TDetail, TDetailId>(Expression<Func<TEntity, object>> detailPath,
+            Expression<Func<TDetail, object>> member, string caption, AggregateFunction aggregateFunction)
+            => AddColumn(new PropertyPathInfo(PropertyPathInfo.New(detailPath).PropertyPathWithRoot + "." + PropertyPathInfo.New(member).PropertyPathFromRoot), caption, aggregateFunction);
+
+        /// <summary>Adds a chart of the value (aggregated) over the category axis, one series per value of seriesAxis when given.</summary>
+        public virtual EntityViewChartParameters AddChart<TEntity>(SeriaType seriaType, Expression<Func<TEntity, object>> valueAxis, Expression<Func<TEntity, object>> categoryAxis,
+            Expression<Func<TEntity, object>> seriesAxis = null, AggregateFunction aggregateFunction = AggregateFunction.None, ChartDisplayType chartDisplayType = ChartDisplayType.Show)
+        {
+            Plot = Plot ?? new EntityViewPlot();
+            Plot.CategoryAxis = PropertyPathInfo.New(categoryAxis);
+            Plot.SeriesAxis = seriesAxis == null ? null : (string)PropertyPathInfo.New(seriesAxis);
+            Plot.ChartDisplayType = chartDisplayType;
+            var chart = new EntityViewChartParameters { SeriaType = seriaType, Aggregate = aggregateFunction, ValueAxis = PropertyPathInfo.New(valueAxis) };
+            Plot.Charts.Add(chart);
+            return chart;
+        }
+
         public virtual EntityViewColumnForXGroupParameter AddGrouping<TEntity, TId>(Expression<Func<TEntity, object>> path, string caption = null)
             => AddGrouping(PropertyPathInfo.New(path), caption);
 
@@ -88,6 +106,11 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
         public virtual EntityFilterParameter AddFilter<TEntity>(Expression<Func<TEntity, object>> path, FilterOperator filterOperator = FilterOperator.Equal, string value = null)
             => AddFilter(PropertyPathInfo.New(path), filterOperator, value);
+
+        /// <summary>Adds the condition on a member of a detail collection (e.g. the account's identifiers whose Main is true).</summary>
+        public virtual EntityFilterParameter AddFilterDetail<TEntity, TId, TDetail, TDetailId>(Expression<Func<TEntity, object>> detailPath,
+            Expression<Func<TDetail, object>> member, FilterOperator filterOperator, string value)
+            => AddFilter(new PropertyPathInfo(PropertyPathInfo.New(detailPath).PropertyPathWithRoot + "." + PropertyPathInfo.New(member).PropertyPathFromRoot), filterOperator, value);
 
         /// <summary>Adds the condition; valueType is the type the value is read as, the property's type by default.</summary>
         public virtual EntityFilterParameter AddFilter(PropertyPathInfo path, FilterOperator filterOperator = FilterOperator.Equal, string value = null, Type valueType = null)

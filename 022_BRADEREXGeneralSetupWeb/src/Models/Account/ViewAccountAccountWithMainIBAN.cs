@@ -33,10 +33,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             // to one value per account. The id is parsed as a long, so it must stay a numeric
             // string ("1" gives 1) or this throws FormatException.
             parametersView.AddColumnDetailAggregate<GeneralSetup.BL.Account, long, BankAccountIdentifierC, long>
-                    (entity => entity.Identifiers, detail => detail.Value, SR.AccountMainIban, AggregateFunction.StringFirstOrDefault,
-                     false, false, false,
-                     long.Parse(AccountPredefinedFilters.AccountIBANFilterId, CultureInfo.InvariantCulture)
-            );
+                    (entity => entity.Identifiers, detail => detail.Value, SR.AccountMainIban, AggregateFunction.Min);
 
             parametersView.AddSorting<GeneralSetup.BL.Account, long>(entity => entity.Code, OrderDirection.Asc);
         }

@@ -42,7 +42,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 
             // The general group renders as a table. Fields given SetTableColspan(3) span three
             // table columns, so long values take a wider cell than the ordinary one-cell fields.
-            var generalGroup = new PropertyGroup(() => BLSR.BnkFileStatementEntry, CardGenerationHelper.Table);
+            var generalGroup = new PropertyGroup(() => BLSR.BnkFileStatementEntry, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
 
             Define(e => e.Entity.PaymentInformationId)
                 .SetGroup(generalGroup)
@@ -104,7 +104,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             // The import group holds read-only data produced by the import. The fields are
             // disabled so the user can see when and how the entry was imported but cannot change
             // it.
-            var importGroup = new PropertyGroup(() => MiroLin.Web.SR.Import, CardGenerationHelper.Table);
+            var importGroup = new PropertyGroup(() => MiroLin.Web.SR.Import, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(e => e.Entity.StatementEntryId)
                 .SetDisabled(true)
                 .SetGroup(importGroup)
@@ -141,7 +141,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 
             // The six additional-information fields each span three columns, so every one gets a
             // wide cell on its own page.
-            var groupPropertyGrouping = new PropertyGroup(() => BLSR.AdditionalInfo, CardGenerationHelper.Table);
+            var groupPropertyGrouping = new PropertyGroup(() => BLSR.AdditionalInfo, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
 
             Define(e => e.Entity.AdditionalInformation1)
                 .SetTableColspan(3)
@@ -170,16 +170,16 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 
             // The group has no title, so the detail table sits on the Details page without a group
             // heading.
-            var groupDetails = new PropertyGroup(CardGenerationHelper.Table);
+            var groupDetails = new PropertyGroup(null, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             // The detail rows are edited in place as a table with add, delete and edit rights
             // combined as flags. Dropping a flag removes that operation from the grid.
             Define(e => e.Entity.EntryDetails)
                 .SetCustomType(CustomType.Table)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.Add | TableCRUDRightsAttribute.CRUDRights.Delete | TableCRUDRightsAttribute.CRUDRights.Edit)
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete | TableCRUDRightsAttribute.CRUDRights.CanEdit)
                 .SetGroup(groupDetails)
                 .SetPageToGroup(pgMainContent, pgDetails);
 
-            var groupTransaction = new PropertyGroup(() => SR.Transaction, CardGenerationHelper.Table);
+            var groupTransaction = new PropertyGroup(() => SR.Transaction, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             // Each Select over EntryDetails defines a field of a single detail row, not of the
             // entry itself. These fields are spread over the Details page in the titled groups
             // that follow.
@@ -203,7 +203,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 
             // The instructed amount, its currency and its exchange details are grouped together on
             // the Details page.
-            var grpInstructedAmount = new PropertyGroup(() => SR.InstructedAmount, CardGenerationHelper.Table);
+            var grpInstructedAmount = new PropertyGroup(() => SR.InstructedAmount, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(e => e.Entity.EntryDetails.Select(t => t.InstructedAmount))
                 .SetGroup(grpInstructedAmount)
                 .SetPageToGroup(pgMainContent, pgDetails);
@@ -231,7 +231,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 
             // The transaction amount and its exchange details follow the same field order as the
             // instructed and counter-value groups.
-            var grpTransactionAmount = new PropertyGroup(() => BLSR.TransactionAmount, CardGenerationHelper.Table);
+            var grpTransactionAmount = new PropertyGroup(() => BLSR.TransactionAmount, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(e => e.Entity.EntryDetails.Select(t => t.TransactionAmount))
                 .SetGroup(grpTransactionAmount)
                 .SetPageToGroup(pgMainContent, pgDetails);
@@ -251,7 +251,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
                 .SetGroup(grpTransactionAmount)
                 .SetPageToGroup(pgMainContent, pgDetails);
 
-            var grpCounterValueAmount = new PropertyGroup(() => BLSR.CounterValueAmount, CardGenerationHelper.Table);
+            var grpCounterValueAmount = new PropertyGroup(() => BLSR.CounterValueAmount, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(e => e.Entity.EntryDetails.Select(t => t.CounterValueAmount))
                 .SetGroup(grpCounterValueAmount)
                 .SetPageToGroup(pgMainContent, pgDetails);
@@ -273,7 +273,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
 
             // The charge fields of a detail row, including the credit indicator and bearer, are
             // grouped together.
-            var grpCharges = new PropertyGroup(() => SR.Charges, CardGenerationHelper.Table);
+            var grpCharges = new PropertyGroup(() => SR.Charges, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(e => e.Entity.EntryDetails.Select(t => t.ChargesAmount))
                 .SetGroup(grpCharges)
                 .SetPageToGroup(pgMainContent, pgDetails);
@@ -293,7 +293,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
                 .SetGroup(grpCharges)
                 .SetPageToGroup(pgMainContent, pgDetails);
 
-            var grpDebtor = new PropertyGroup(() => SR.Debtor, CardGenerationHelper.Table);
+            var grpDebtor = new PropertyGroup(() => SR.Debtor, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(e => e.Entity.EntryDetails.Select(t => t.DebtorName))
                 .SetGroup(grpDebtor)
                 .SetPageToGroup(pgMainContent, pgDetails);
@@ -325,7 +325,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
                 .SetGroup(grpDebtor)
                 .SetPageToGroup(pgMainContent, pgDetails);
 
-            var grpCreditor = new PropertyGroup(() => SR.Creditor, CardGenerationHelper.Table);
+            var grpCreditor = new PropertyGroup(() => SR.Creditor, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(e => e.Entity.EntryDetails.Select(t => t.CreditorName))
                 .SetGroup(grpCreditor)
                 .SetPageToGroup(pgMainContent, pgDetails);
@@ -362,7 +362,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
                 .SetGroup(grpCreditor)
                 .SetPageToGroup(pgMainContent, pgDetails);
 
-            var grpInterestAndTax = new PropertyGroup(() => SR.InterestAndTax, CardGenerationHelper.Table);
+            var grpInterestAndTax = new PropertyGroup(() => SR.InterestAndTax, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(e => e.Entity.EntryDetails.Select(t => t.InterestAndTaxAmount))
                 .SetGroup(grpInterestAndTax)
                 .SetPageToGroup(pgMainContent, pgDetails);
@@ -393,7 +393,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
                 .SetGroup(grpInterestAndTax)
                 .SetPageToGroup(pgMainContent, pgDetails);
 
-            var grpMiscellaneous = new PropertyGroup(() => SR.Miscellaneous, CardGenerationHelper.Table);
+            var grpMiscellaneous = new PropertyGroup(() => SR.Miscellaneous, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(e => e.Entity.EntryDetails.Select(t => t.PurposeCode))
                 .SetGroup(grpMiscellaneous)
                 .SetPageToGroup(pgMainContent, pgDetails);
@@ -436,7 +436,6 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             model.AddCardAction<BnkFileStatementEntryController>(
                     c => c.PostSingle(0L, false, false),
                     ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName)
-                .SetAvailabilityMode(ActionAvailabilityMode.Buttons)
                 .SetSubGroupName(() => SR.Posting)
                 .SetDialogTitle(() => SR.PostFileEntry)
                 .SetActionHtmlAttributes(new System.Collections.Generic.Dictionary<string, string>

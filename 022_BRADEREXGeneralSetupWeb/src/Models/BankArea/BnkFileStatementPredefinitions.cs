@@ -50,13 +50,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             // Clustered bars: one category per branch code and one series per company. The count
             // of branch codes gives statements per branch and company; three statements for branch
             // B1 in company C1 give a bar of 3.
-            parametersView.AddChart(seriaType: SeriaType.ClusteredBarChart,
-                xSerie: (x => x.Account.Branch.Code),
-                groupingExpr: t => t.Company.Code,
-                chartDisplayType:ChartDisplayType.CatCatChart, 
-                aggregateType: AggregateFunction.COUNT, 
-                aggregateExpr:(x => x.Account.Branch.Code), 
-                chartLineType:ChartLineType.Line_self_12_hide);
+            parametersView.AddChart<BnkFileStatement>(SeriaType.Bar,
+                x => x.Account.Branch.Code,
+                x => x.Account.Branch.Code,
+                t => t.Company.Code,
+                AggregateFunction.Count);
         }
     }
 
@@ -99,12 +97,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             parametersView.AddColumn<BnkFileStatementEntry>(entity => entity.BankTransactionCode);
             // Column chart with Amount on the category axis and one series per bank transaction
             // code.
-            parametersView.AddChart(seriaType: SeriaType.ColumnChart,
-                xSerie: (x => x.Amount),
-                groupingExpr: t => t.BankTransactionCode, 
-                chartLineType:ChartLineType.Line_self_12_hide, 
-                chartDisplayType:ChartDisplayType.CatCatChart, 
-                aggregateType:AggregateFunction.COUNT_DISTINCT);
+            parametersView.AddChart<BnkFileStatementEntry>(SeriaType.Column,
+                x => x.Amount,
+                x => x.Amount,
+                t => t.BankTransactionCode,
+                AggregateFunction.CountDistinct);
         }
     }
 }

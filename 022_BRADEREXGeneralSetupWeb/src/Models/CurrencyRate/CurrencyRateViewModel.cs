@@ -85,7 +85,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate
 
             // First is used as the aggregate, so if one date holds several rows only the first ask
             // value is plotted.
-            parametersView.AddChart<CurrencyRate, int>(SeriaType.Series, e => e.Ask, e => e.RateDate, aggregateFunction: MiroLin.BL.AggregateFunction.First);
+            parametersView.AddChart<CurrencyRate>(SeriaType.Line, e => e.Ask, e => e.RateDate);
 
         }
     }
