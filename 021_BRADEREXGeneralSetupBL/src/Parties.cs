@@ -195,6 +195,9 @@ namespace BRADEREX.GeneralSetup.BL
 	{
 		public virtual string Code { get; set; }
 		public virtual string Description { get; set; }
+		public virtual int MaxLength { get; set; }
+		public virtual string Mask { get; set; }
+		public virtual bool IsPredefined { get; set; }
 	}
 
 	public class Identifier : Cmp

@@ -59,12 +59,12 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                 {
                     // Saturday is marked Weekend while Sunday is marked Holiday, so the two days
                     // carry different day types.
-                    CalculatedDateDay = CalendarDateDay.Sat,
-                    DayType = CalendarDayType.Weekend
+                    CalculatedDateDay = CalendarDateDay.Saturday,
+                    DayType = CalendarDayType.Holiday
                 },
                 new SpecialDay
                 {
-                    CalculatedDateDay = CalendarDateDay.Sun,
+                    CalculatedDateDay = CalendarDateDay.Sunday,
                     DayType = CalendarDayType.Holiday
                 }
             };

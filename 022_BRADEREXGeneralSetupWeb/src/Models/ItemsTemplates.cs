@@ -74,11 +74,11 @@ namespace BRADEREX.GeneralSetup.Web.Models
 			// field type for that kind of account value. The CSS classes are repeated on each
 			// input because these additional attributes are given per field.
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.Local).SetGroup(accIdentifiersCollectionGroup).SetDisplayName(BL.SR.Local).SetPropertyOrder(i++).SetTableColspan(3).SetAdditionalHtmlAttributes(
-				new { data_type = DetailFieldType.PaymentAccountWithValidation, @class = "form-control input-block text-box", data_child_collection = collectionPropertyName });
+				new { data_type = DetailFieldType.BBAN, @class = "form-control input-block text-box", data_child_collection = collectionPropertyName });
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.Iban).SetGroup(accIdentifiersCollectionGroup).SetDisplayName(BL.SR.Iban).SetPropertyOrder(i++).SetTableColspan(3)
-				.SetAdditionalHtmlAttributes(new { data_type = DetailFieldType.AccountIBANWithValidation, @class = "form-control input-block text-box", data_child_collection = collectionPropertyName});
+				.SetAdditionalHtmlAttributes(new { data_type = DetailFieldType.IBAN, @class = "form-control input-block text-box", data_child_collection = collectionPropertyName});
 			vmConfigurator.DefineChildItem(propertyExpression, t => t.FreeForm).SetGroup(accIdentifiersCollectionGroup).SetDisplayName(BL.SR.FreeForm).SetPropertyOrder(i++).SetTableColspan(3)
-				.SetAdditionalHtmlAttributes(new { data_type = DetailFieldType.FreeAccount, @class = "form-control input-block text-box", data_child_collection = collectionPropertyName});
+				.SetAdditionalHtmlAttributes(new { data_type = DetailFieldType.FreeForm, @class = "form-control input-block text-box", data_child_collection = collectionPropertyName});
 			return i;
 		}
 		#endregion

@@ -67,7 +67,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             // A second definition of AccOwner adds its lookup text, description followed by code.
             Define(entity => entity.Entity.AccOwner)
                 .SetGroup(gGeneral)
-                .SetLookupDisplayProperty<BankBranch>(e => e.Description, e => e.Code);
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.BankBranch>(e => e.Description, e => e.Code);
 
             // The owner type and base properties are kept off the card.
             Define(entity => entity.Entity.AccOwnerType)

@@ -39,7 +39,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
                 HtmlAttributesPropertyDescriptor.SetAdditionalHtmlAttributes(
                             base.UseRuleForAllProperties(propDescriptor, ownerPropertyName, ownerPropertyType)
                             , new { @class = "border-color-red" }
-                            , AdditionType.override_);
+                            , AdditionType.ReplaceExisting);
         }
 
         protected override void InitializeCustomDisplay()

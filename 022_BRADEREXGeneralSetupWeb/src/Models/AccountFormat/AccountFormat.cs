@@ -60,10 +60,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
             var defaultCD = Define(af => af.Entity.DefaultForCountry).SetGroup(defaultGroup).SetPropertyOrder(++i);
             var priorityD = Define(af => af.Entity.Priority).SetGroup(defaultGroup).SetPropertyOrder(++i);
 
-            PropertyGroup formulaGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.BL.SR.FormatsSetup);
             // The formula help table is attached to the formats group, so it shows with those
             // fields.
-            formulaGroup.AddContentAttributes(new HtmlContent(GetAccountFormatFormulaDescriptionHTML()));
+            PropertyGroup formulaGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.BL.SR.FormatsSetup, htmlString: GetAccountFormatFormulaDescriptionHTML());
 
             // BBAN format is locked once accounts use this format's BBAN type.
             var bbanD = Define(af => af.Entity.BBANFormat).SetGroup(formulaGroup).SetPropertyOrder(++i).SetDisabled(

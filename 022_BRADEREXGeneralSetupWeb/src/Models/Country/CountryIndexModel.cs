@@ -32,12 +32,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.Country
 
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.Id);
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.Description);
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.Language);
             // Shows the currency's Id rather than the whole currency entity, so the grid cell
             // holds a single string.
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.Currency.Id);
             parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.CountryFlag);
-            parametersView.AddColumn<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.SEPAZone);
 
             parametersView.AddSorting<BRADEREX.GeneralSetup.BL.Country, string>(entity => entity.Id, OrderDirection.Asc);
         }

@@ -28,12 +28,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.Country
 
             Define(entity => entity.Entity.Id).SetPropertyOrder(order).SetGroup(group).SetPageToGroup(pageGroup, page);
             Define(entity => entity.Entity.Description).SetPropertyOrder(order++).SetGroup(group).SetPageToGroup(pageGroup, page);
-            Define(entity => entity.Entity.Language).SetPropertyOrder(order++).SetGroup(group).SetPageToGroup(pageGroup, page);
             Define(entity => entity.Entity.Currency).SetPropertyOrder(order++).SetGroup(group).SetPageToGroup(pageGroup, page);
             // The country flag is read-only on the card. The emoji-font class styles the flag
             // characters.
             Define(entity => entity.Entity.CountryFlag).SetPropertyOrder(order++).SetGroup(group).SetReadOnly(true).SetAdditionalHtmlAttributes(new { @class = "emoji-font" }).SetPageToGroup(pageGroup, page);
-            Define(entity => entity.Entity.SEPAZone).SetPropertyOrder(order).SetGroup(group).SetPageToGroup(pageGroup, page);
         }
     }
 }

@@ -30,8 +30,6 @@ namespace BRADEREX.GeneralSetup.Web.Models.CountryRegion
 			// The currency lookup displays the currency Id, the same value as the list column.
 			Define(e => e.Entity.RefCurrency).SetPropertyOrder(++groupOrder).SetLookupDisplayProperty<BL.Currency>(e => e.Id)
 			    .SetGroup((cardGroup));
-			Define(e => e.Entity.Notes).SetKendoEditor().SetPropertyOrder(++groupOrder)
-				.SetGroup((cardGroup));
 		}
 	}
 }

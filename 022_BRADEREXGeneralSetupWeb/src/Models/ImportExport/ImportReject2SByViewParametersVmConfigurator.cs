@@ -31,7 +31,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ImportExport
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Structure, long>().Add(entity => entity.UsedIn, FilterOperator.In, $"{StructureUsageType.Import.ToStringEnumVal()};{StructureUsageType.Both.ToStringEnumVal()}"))
                 .SetHelpText(
                     BRADEREX.GeneralSetup.Web.SR.RejectStructureHelp, 
-                    useToolTip: true, tooltipTemplate: "<div class=\"tooltip bigger\" role=\"tooltip\"><div class=\"arrow\"></div><div class=\"tooltip-inner\"></div></div>"
+                    template: "<div class=\"tooltip bigger\" role=\"tooltip\"><div class=\"arrow\"></div><div class=\"tooltip-inner\"></div></div>"
                 );
         }
     }

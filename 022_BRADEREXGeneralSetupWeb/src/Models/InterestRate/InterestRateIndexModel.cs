@@ -46,7 +46,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.InterestRate
             // view uses the stored Average property.
             parametersView.AddCalcColumn(this.CalcFieldsConfig as BL.InterestRateFileConfig, (BL.InterestRateFileConfig b) => b.Average6);
 
-            parametersView.AddGrouping<BL.InterestRate, long>(entity => entity.IndexRate.Code, true);
+            parametersView.AddGrouping<BL.InterestRate, long>(entity => entity.IndexRate.Code);
             
             // Sorting is applied in the order added: first by index code, then by date descending
             // within each code, so each index lists its newest rate first.

@@ -308,7 +308,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration
             // Without a caller group, each amount gets its own ungrouped responsive grid group.
             var group = categoryGoup ?? new PropertyGroup(
                 null,
-                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null), true));
+                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null), true, null));
 
             // Optional expressions become null paths so the combined descriptor can tell absent
             // links from present ones.
@@ -437,7 +437,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration
 
             var group = categoryGoup ?? new PropertyGroup(
                 null,
-                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null), true));
+                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null), true, null));
 
             if (mainAmountExpression == null)
             {
