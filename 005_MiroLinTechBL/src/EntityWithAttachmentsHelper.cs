@@ -19,6 +19,9 @@ namespace MiroLin.Tech.BL
         private Lazy<IRepository<AttachmentType, short>> _attachTypeReposotiry;
         private Lazy<ICryptoAPI> _cryptoAPI;
         private Lazy<ILogHelper> _logHelper;
+
+        /// <summary>The logger of the concrete helper.</summary>
+        protected Castle.Core.Logging.ILogger Log => _logHelper.Value.Log(GetType());
         private CryptoAPIKey _oldKey;
 
         public EntityWithAttachmentsHelper(Lazy<ISessionHelper> sessionHelper, Lazy<IRepository<AttachedFileStore, long>> fileStoreRepository,

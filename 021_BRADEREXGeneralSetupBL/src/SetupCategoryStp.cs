@@ -9,6 +9,9 @@ namespace BRADEREX.GeneralSetup.BL
     /// </summary>
     public class SetupCategoryStp : BaseGSCategoryStp
     {
+        /// <summary>Order of the calendar card in the category.</summary>
+        public const byte Calendar = 53;
+
         #region Overrids
 
         /// <summary>

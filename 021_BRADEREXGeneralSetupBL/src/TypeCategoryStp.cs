@@ -9,6 +9,9 @@ namespace BRADEREX.GeneralSetup.BL
     /// </summary>
     public class TypeCategoryStp : BaseGSCategoryStp
     {
+        /// <summary>Orders of the attachment type and role cards in the category.</summary>
+        public const byte AttachmentType = 41, AttachmentRole = 42;
+
         #region Overrids
 
         /// <summary>

@@ -53,9 +53,9 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             // root.
             sb.Append("window.currencyRate.predefinedCurrenciesRoute = \"/").Append(ExpressionExtentions.GetActionLink<CurrencyController>(s => s.GetPredefinedCurrencies(null))).Append("\";");
 
-            ControllerScriptInitializer.AddCustomCardScript(ViewData, "currencyRateCardInit", sb.GetStringAndRelease());
+            JavascriptHelper.AddCustomCardScript(ViewData, "currencyRateCardInit", sb.GetStringAndRelease());
 
-            ControllerScriptInitializer.AddCardScript(ViewData, "currencyRateCard");
+            JavascriptHelper.AddCardScript(ViewData, "currencyRateCard");
         }
 
         #region batch edit
@@ -102,7 +102,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                 // Serialized through the shared JSON serializer and returned as raw content,
                 // unlike the JSON null returned when the place or date is missing.
                 return Content(
-                    Serialization.JSON.ToJson(
+                    MiroLin.BL.Serialization.JSON.ToJson(
                         CurrencyRateBatchEditGridModel.GetData(QuotationPlaceId.Value, RateDate.Value).ToDataSourceResult(request)),
                     "application/json");
             }

@@ -21,8 +21,8 @@ namespace BRADEREX.GeneralSetup.Web.Scripts {
 			StringBuilder sb = PooledLargeStringBuilder.Get(1024);
 			// Merges the ibanControl_ strings from both resource classes; the false argument
 			// governs how keys present in both are handled.
-			Dictionary<string, string> locStrings = ((IEnumerable<KeyValuePair<string, string>>)LocalizationHelper.GetSRStringsDic(typeof(SR), "ibanControl_")).ToDictionary(k => k.Key, v => v.Value)
-				.Merge(((IEnumerable<KeyValuePair<string, string>>)LocalizationHelper.GetSRStringsDic(typeof(GeneralSetup.BL.SR), "ibanControl_")).ToDictionary(k => k.Key, v => v.Value), false);
+			Dictionary<string, string> locStrings = (Dictionary<string, string>)((IEnumerable<KeyValuePair<string, string>>)LocalizationHelper.GetSRStringsDic(typeof(SR), "ibanControl_")).ToDictionary(k => k.Key, v => v.Value)
+				.Merge(((IEnumerable<KeyValuePair<string, string>>)LocalizationHelper.GetSRStringsDic(typeof(GeneralSetup.BL.SR), "ibanControl_")).ToDictionary(k => k.Key, v => v.Value));
 			JsHelper.AddCustomLocalizationStrings(sb, locStrings, "ibanControl");
 			// The builder is returned to the pool here, so sb must not be used after this call.
 			JavascriptHelper.AddCustomCardScript(viewData, "locForIBANcontrol", PooledLargeStringBuilder.GetStringAndRelease(sb));

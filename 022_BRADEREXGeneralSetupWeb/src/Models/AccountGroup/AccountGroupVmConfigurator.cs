@@ -38,9 +38,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountGroup
 			base.InitializeCustomDisplay();
 
 
-			Define(e => e.Entity.Entities).SetMultiSelectListBox(typeof(System.Collections.Generic.ISet<BRADEREX.GeneralSetup.BL.Account>)).SetDisplayName(SR.Accounts).SetDetailGrid(u=>u.Groups).SetPropertyOrder(_index++).SetGroup(_group);
+			Define(e => e.Entity.Entities).SetMultiSelectListBox(typeof(System.Collections.Generic.ISet<BRADEREX.GeneralSetup.BL.Account>)).SetDisplayName(SR.Accounts).SetDetailGrid<BRADEREX.GeneralSetup.BL.Account>(u=>u.Groups).SetPropertyOrder(_index++).SetGroup(_group);
 			// Uses _index without incrementing it, since this is the last field in the group.
-			Define(e => e.Entity.EntitiesInterco).SetMultiSelectListBox(typeof(System.Collections.Generic.ISet<BRADEREX.GeneralSetup.BL.Intercompany.IntercoAccount>)).SetDisplayName(BL.SR.IntercoAccount).SetDetailGrid(u=>u.Groups).SetPropertyOrder(_index).SetGroup(_group);
+			Define(e => e.Entity.EntitiesInterco).SetMultiSelectListBox(typeof(System.Collections.Generic.ISet<BRADEREX.GeneralSetup.BL.Intercompany.IntercoAccount>)).SetDisplayName(BL.SR.IntercoAccount).SetDetailGrid<BRADEREX.GeneralSetup.BL.Intercompany.IntercoAccount>(u=>u.Groups).SetPropertyOrder(_index).SetGroup(_group);
 		}
 
 	}

@@ -53,10 +53,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 
                     // Collections are matched by Id through the equality comparisons below, so
                     // rows with the same Id are updated rather than recreated.
-                    mapper.MapCmpPseudoOwned(vm.Files, e.Files);
+                    mapper.MapCmpPseudoOwned<EmployeeFileStore, long, BRADEREX.GeneralSetup.BL.Employee>(vm.Files, e.Files);
 
-                    mapper.MapCmpPseudoOwned(vm.Contact.Phones, e.Contact.Phones);
-                    mapper.MapCmpPseudoOwned(vm.Contact.NetAddresses, e.Contact.NetAddresses);
+                    mapper.MapCmpPseudoOwned<ContactPhoneE, long, BRADEREX.GeneralSetup.BL.Employee>(vm.Contact.Phones, e.Contact.Phones);
+                    mapper.MapCmpPseudoOwned<NetAddressE, long, BRADEREX.GeneralSetup.BL.Employee>(vm.Contact.NetAddresses, e.Contact.NetAddresses);
 
                     foreach (var rel in vm.Managers)
                     {
