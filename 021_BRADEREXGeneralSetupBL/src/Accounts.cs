@@ -111,6 +111,11 @@ namespace BRADEREX.GeneralSetup.BL
 		{
 			Define(x => x.Value).NotNullableAndNotEmpty();
 		}
+
+		/// <summary>Whether an identifier of this kind and type belongs to an account of the format.</summary>
+		public static bool IsFormatUsed(short formatId, AccountIDType identifierType) =>
+			IocContainer.Get<IRepository<TIdentifier, long>>().Queryable
+				.Any(i => i.IdentifierType == identifierType && ((IRealAccountBase)i.Owner).Format.Id == formatId);
 	}
 
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A201")] public class BankAccountIdentifierC : BankAccountIdentifierBase<BankAccountIdentifierC, Account> { }

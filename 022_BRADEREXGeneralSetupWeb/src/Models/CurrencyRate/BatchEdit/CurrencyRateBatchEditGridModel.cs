@@ -36,7 +36,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CurrencyRate.BatchEdit
             return Helper.Value.GetValueClientTemplateStr(name: name, type: type, entity: typeof(CurrencyRateBatchEditVM),
                                                                                  propertyName: name,
                                                                                  modifier: ViewColumnModifier.None,
-                                                                                 showMode: GridShowMode.Classic);
+                                                                                 showMode: GridShowMode.Grid);
         }
 
         /// <summary>
