@@ -120,9 +120,8 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 
             base.FillActions(model);
 
-            model
-                .RemoveAction(() => Clone(default))
-                .RemoveAction(() => Create());
+            model.RemoveAction(() => Clone(default));
+            model.RemoveAction(() => Create());
         }
 
         public override ActionResult SelectAll(GridFilterModel filterModel, string viewId, string filterId, string filter, string additionalFilterRules, ConfigurationFilterItem[] dependantFilters,
@@ -323,7 +322,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             }
             else if (selectedIds?.Length > 0)
             {
-                filter.AddFilter<ImportReject2SBy, long, long>(r => r.Id, FilterOperator.In, String.Join(",", selectedIds) + "," + id.ToStringInvariant(), false, false, false);
+                filter.AddFilter<ImportReject2SBy, long>(r => r.Id, FilterOperator.In, String.Join(",", selectedIds) + "," + id.ToStringInvariant());
             }
             if (filter == null)
             {
@@ -473,8 +472,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                         rej.IncomingFile.NumberOfEntitiesRejected--;
                         if (rej.IncomingFile.NumberOfEntitiesRejected == 0)
                         {
-                            rej.IncomingFile.FileState = IncomingFileState.PartiallyImported;
-                            rej.IncomingFile.ErrorCode = ImportErrorCode.None;
+                            rej.IncomingFile.FileState = IncomingFileState.ImportedWithRejects;
                             rej.IncomingFile.ErrorMessage = "";
                         }
                         IocContainer.Get<IRepository<ImportReject, long>>().Update(rej);

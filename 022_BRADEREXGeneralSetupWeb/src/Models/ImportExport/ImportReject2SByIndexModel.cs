@@ -82,7 +82,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ImportExport
             base.FillPredefinedSettingsFilter(parameters, viewParameters);
             // Only rejects in the Imported, ReImported or Waiting state are listed; rejects in any
             // other state never appear. The values are joined with commas.
-            parameters.AddFilter<ImportReject2SBy, long>(entity => entity.Master.State, FilterOperator.In, $"{RejectState.Imported.ToStringEnumVal()},{RejectState.ReImported.ToStringEnumVal()},{RejectState.Waiting.ToStringEnumVal()}");
+            parameters.AddFilter<ImportReject2SBy, long>(entity => entity.Master.State, FilterOperator.In, $"{RejectState.Imported.ToStringEnumVal()},{RejectState.ImportedWithEdit.ToStringEnumVal()},{RejectState.New.ToStringEnumVal()}");
         }
     }
 }

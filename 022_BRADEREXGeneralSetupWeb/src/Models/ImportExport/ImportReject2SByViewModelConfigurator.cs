@@ -33,13 +33,6 @@ namespace BRADEREX.GeneralSetup.Web.Models.ImportExport
                 .SetPropertyOrder(++startOrder)
                 .SetGroup(generalInfoGroup);
 
-            Define(e=>e.Entity.Master.Start)
-                .SetPropertyOrder(++startOrder)
-                .SetGroup(generalInfoGroup);
-
-            Define(e=>e.Entity.Master.Length)
-                .SetPropertyOrder(++startOrder)
-                .SetGroup(generalInfoGroup);
             
             // Reasons are shown as a table rather than a single value.
             Define(e=>e.Entity.Master.Reasons)
