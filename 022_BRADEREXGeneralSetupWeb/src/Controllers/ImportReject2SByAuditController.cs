@@ -323,7 +323,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 			controller.Response.ContentType = "application/json";
 			// The ContentResult sets its own ContentType. Setting it on the response above repeats
 			// the same value.
-			return new System.Web.Mvc.ContentResult { Content = af.ToJson(true, true, 10, false, true, true, false, true), ContentType = "application/json", ContentEncoding = System.Text.Encoding.UTF8 };
+			return new System.Web.Mvc.ContentResult { Content = MiroLin.BL.Serialization.JSON.ToJson(af, true, true, 10, false, true, true, false, true), ContentType = "application/json", ContentEncoding = System.Text.Encoding.UTF8 };
 		}
 	}
 
