@@ -32,7 +32,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			}
 
 			base.InitializeActions(model, customAvailability);
-			model.SetPanelPlacement(ActionPanelPlacement.TopRight);
+			model.SetPanelPlacement(ActionPanelPlacement.Top);
 		}
 
 		public override PropertyMetadataDescriptor UseRuleForAllProperties(PropertyDescriptor propDescriptor, string ownerPropertyName, Type ownerPropertyType)
@@ -46,7 +46,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 
 			var mainPG = new PageGroup(default, true);
 			var order = 0;
-			var generalInfoPage = new Page(() => SR.GeneralInfo);
+			var generalInfoPage = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo);
 
 			var generalPropertyGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.General, new TableLayoutBuilder(propertiesLayoutBuilder: new PropertiesLayoutBuilder()), string.Empty);
 
@@ -164,8 +164,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			// settings; their page, group and order come from the earlier definitions, so Define
 			// is expected to extend the same descriptor rather than replace it.
 			Define(e => e.Entity.Contact)
-				.SetPropertyFilteredBy(e => e.Branch.Id, e => e.Branch.Id, e => e.Branch.Description)
-				.SetLookupDisplayProperty("{0} {1} {2} {3}",
+				.SetPropertyFilteredBy(PropertyPathInfo.Create((BankAccount e) => e.Branch.Id), PropertyPathInfo.Create((BankBranchContact e) => e.Branch.Id), PropertyPathInfo.Create((BankBranchContact e) => e.Branch.Description))
+				.SetLookupDisplayProperty<BankBranchContact>("{0} {1} {2} {3}",
 					x => x.Contact.JobTitle,
 					x => x.Contact.Person.First,
 					x => x.Contact.Person.Middle,

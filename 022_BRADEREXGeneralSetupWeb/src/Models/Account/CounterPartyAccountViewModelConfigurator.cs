@@ -27,7 +27,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             base.InitializeActions(model, customAvailability);
             // Puts the card's actions in the nav panel after the base has built them. Doing it
             // earlier would let the base placement win.
-            model.SetPanelPlacement(ActionPanelPlacement.Nav);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
         }
         /// <summary>
         /// Runs for every property, so the red border class is put on every field of the card, and
@@ -39,7 +39,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
                 HtmlAttributesPropertyDescriptor.SetAdditionalHtmlAttributes(
                             base.UseRuleForAllProperties(propDescriptor, ownerPropertyName, ownerPropertyType)
                             , new { @class = "border-color-red" }
-                            , AdditionType.override_);
+                            , AdditionType.ReplaceExisting);
         }
 
         protected override void InitializeCustomDisplay()
@@ -78,12 +78,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
             GroupPropertyDescriptor.SetGroup(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.BranchCountry), ++order), pageGroup, pageMain), branchInfo);
 
             //Additional Info page
-            EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.CreationDateTime), order++),
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.CreationDateTime), order++),
                 pageGroup, AdditionalInfoPage), !IsForInsert, true), true, false);
             // order++ hands out the value before incrementing. With nine fields on the main page,
             // CreationDateTime gets 9 (the same as BranchCountry), ModificationDateTime gets 10,
             // the attachments get 11, and Format then takes 13 through ++order.
-            EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.ModificationDateTime), order++),
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.ModificationDateTime), order++),
                 pageGroup, AdditionalInfoPage), !IsForInsert, true), true, false);
 
             PageGroupPropertyDescriptor.SetPageToGroup(this.ConfigureAttachment<CounterPartyAccount, long, AccFileStore>(e => e.Entity.Files,

@@ -29,7 +29,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankBranchContact
 
             // Every property below is placed in this one tabbed group, and each goes on one of the
             // three pages.
-            var groupStandard = new PageGroup(converterNumberOfPanelPerRow: 0, renderTabbedView: true);
+            var groupStandard = new PageGroup(0);
              var mainTabPage = new Page(() => SR.MainContact, 0, true);
  var contactPageTabPage = new Page(() => SR.Person, 1);
  var addressesPageTabPage = new Page(() => SR.Addresses, 2);
@@ -39,7 +39,7 @@ PageGroupPropertyDescriptor.SetPageToGroup(DisplayNamePropertyDescriptor.SetDisp
 var groupContactPerson = new PropertyGroup(() => SR.ContactPerson, new TableLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null), null, true, true, null, true, null);
 // Contact goes on both the person page and the addresses page, because its Phones and NetAddresses
 // collections are shown on the addresses page.
-SetPagesToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact),  ++order),  groupContactPerson), groupStandard, contactPageTabPage, addressesPageTabPage);
+PageGroupPropertyDescriptor.SetPagesToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact),  ++order),  groupContactPerson), groupStandard, new[] { contactPageTabPage, addressesPageTabPage });
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.Title),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.First),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
@@ -48,13 +48,13 @@ PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( Pro
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Person.Suffix),  ++order),  groupContactPerson), groupStandard, contactPageTabPage);
 // Notes, picture, department and job title go in a separate tabbed group from the name fields, on
 // the same page.
-var groupContactData = new PropertyGroup(() => SR.ContactData, renderTabbedView:true);
+var groupContactData = new PropertyGroup(() => SR.ContactData);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Notes),  ++order),  groupContactData), groupStandard, contactPageTabPage);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Picture),  ++order),  groupContactData), groupStandard, contactPageTabPage);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.Department),  ++order),  groupContactData), groupStandard, contactPageTabPage);
 PageGroupPropertyDescriptor.SetPageToGroup(GroupPropertyDescriptor.SetGroup( PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Contact.JobTitle),  ++order),  groupContactData), groupStandard, contactPageTabPage);
 // Branch lookups show the branch Description and Code.
-SetLookupDisplayProperty(Define(e => e.Entity.Branch), new Expression<Func<BRADEREX.GeneralSetup.BL.BankBranch, object>>[] { e => e.Description, e => e.Code });
+LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(Define(e => e.Entity.Branch), new Expression<Func<BRADEREX.GeneralSetup.BL.BankBranch, object>>[] { e => e.Description, e => e.Code });
 // The helper numbers the phone properties from the current order and returns the next free value.
 // Assigning it back keeps the properties defined after it ordered after the phones.
 order = ItemsTemplates.ConfigurePhones(this, e => e.Entity.Contact.Phones, order);
@@ -76,7 +76,7 @@ PageGroupPropertyDescriptor.SetPageToGroup(Define(e => e.Entity.Contact.NetAddre
             // right-hand panel.
             base.InitializeActions(model, customAvailability: customAvailability);
 
-            model.SetPanelPlacement(ActionPanelPlacement.PanelRight);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
         }
 
         public static IDictionary<string, string> GetIdentifierForBatchUpdate()

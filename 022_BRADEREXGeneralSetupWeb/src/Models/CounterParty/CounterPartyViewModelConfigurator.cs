@@ -49,8 +49,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.CounterParty
             // The audit timestamps go on the additional-info page and cannot be edited. These two
             // lines increment propertyOrder after use, so the first one takes the value it already
             // holds.
-            EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PropertyOrderPropertyDescriptor.SetPropertyOrder(PageGroupPropertyDescriptor.SetPageToGroup(Define<DateTime>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, DateTime>>) (e => e.Entity.CreationDateTime)), pageGroup1, AdditionalInfoPage), propertyOrder++), !IsForInsert, true), true, false);
-            EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PropertyOrderPropertyDescriptor.SetPropertyOrder(PageGroupPropertyDescriptor.SetPageToGroup(Define<DateTime>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, DateTime>>) (e => e.Entity.ModificationDateTime)), pageGroup1, AdditionalInfoPage), propertyOrder++), !IsForInsert, true), true, false);
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PropertyOrderPropertyDescriptor.SetPropertyOrder(PageGroupPropertyDescriptor.SetPageToGroup(Define<DateTime>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, DateTime>>) (e => e.Entity.CreationDateTime)), pageGroup1, AdditionalInfoPage), propertyOrder++), !IsForInsert, true), true, false);
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PropertyOrderPropertyDescriptor.SetPropertyOrder(PageGroupPropertyDescriptor.SetPageToGroup(Define<DateTime>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, DateTime>>) (e => e.Entity.ModificationDateTime)), pageGroup1, AdditionalInfoPage), propertyOrder++), !IsForInsert, true), true, false);
             // PartyType is set to be skipped, so it is left off the card.
             SkipPropertyDescriptor.SetToSkip(Define<PartyType>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, PartyType>>) (e => e.Entity.PartyType)), true);
 
@@ -78,7 +78,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.CounterParty
             if (model == null)
                 throw new ArgumentNullException(nameof (model));
             base.InitializeActions(model, customAvailability);
-            model.SetPanelPlacement(ActionPanelPlacement.TopRight);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
         }
 
         /// <summary>
