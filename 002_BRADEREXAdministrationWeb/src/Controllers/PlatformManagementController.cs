@@ -38,6 +38,8 @@ using SR = BRADEREX.Administration.Web.SR;
 
 namespace BRADEREX.Administration.Web.Controllers
 {
+    using PlatformManagement = global::MiroLin.Tech.BL.PlatformManagement.PlatformManagement;
+    using PlatformManagementRights = global::MiroLin.Tech.BL.PlatformManagement.PlatformManagementRights;
     /// <summary>
     /// Admin card for platform settings. It edits the file-store password and serves the AJAX
     /// actions that start or stop the background services, clear caches, import Excel data and

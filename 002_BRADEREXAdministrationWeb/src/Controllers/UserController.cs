@@ -15,6 +15,7 @@ using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.Authentication;
+using SageId;
 
 namespace BRADEREX.Administration.Web.Controllers
 {

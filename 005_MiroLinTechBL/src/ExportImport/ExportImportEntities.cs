@@ -40,6 +40,7 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual StructureUsageType UsedIn { get; set; }
         public virtual bool Active { get; set; } = true;
         public virtual ISet<StructureRowField> Fields { get; set; } = new HashSet<StructureRowField>();
+        public virtual ISet<PostProcessedField> ProcFields { get; set; } = new HashSet<PostProcessedField>();
 
         [SkipPropertyInMapping]
         public virtual Type EntityType
@@ -56,6 +57,25 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual int Order { get; set; }
         public virtual string Path { get; set; }
         public virtual StructureFieldType FieldType { get; set; }
+    }
+
+    /// <summary>A field of the imported entity filled after the file's fields (Path), from its default value or another file field.</summary>
+    [ClassId("3A7C5E19-B24D-4F80-9C6E-1D8B2F4A7E35")]
+    [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    public class PostProcessedField : CmpPsevdoOwned<long, Structure>
+    {
+        public virtual int Order { get; set; }
+        public virtual string Path { get; set; }
+        public virtual string FileFieldPath { get; set; }
+        public virtual PostProcessFieldType FieldType { get; set; }
+        public virtual string DefaultValue { get; set; }
+    }
+
+    public enum PostProcessFieldType
+    {
+        Default = 0,
+        Lookup = 1,
+        DuplicateFileField = 2,
     }
 
     /// <summary>A folder whose files are imported with ImportStructure.</summary>

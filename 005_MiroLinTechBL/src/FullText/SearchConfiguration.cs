@@ -17,6 +17,11 @@ namespace MiroLin.Tech.BL.FullText
         public virtual bool IsActive { get; set; }
     }
 
+    public class SearchConfigurationRights : Security.Rights.CrudRights<SearchConfiguration>
+    {
+        public override string NodeName => SR.EntityName_SearchConfiguration;
+    }
+
     public interface ISearchConfigurationRepository : IRepository<SearchConfiguration, int>
     {
         /// <summary>Stores the default configuration, active, when none is stored.</summary>

@@ -11,4 +11,9 @@ namespace MiroLin.Tech.BL.XEye
     {
         public override string NodeName => SR.XEyeProcessDefinition;
     }
+
+    public class XEyeTicketRights : CrudRights<XEyeTicket>
+    {
+        public override string NodeName => SR.XEye;
+    }
 }

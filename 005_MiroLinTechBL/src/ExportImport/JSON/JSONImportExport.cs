@@ -94,14 +94,20 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
         public void ImportEntitiesWithExtendersJSON(JSONStorage storage, JsonImportDetailsModel importModel, ImportContext importContext) =>
             ImportEntitiesWithExtendersJSONImpl(storage, importModel, importContext);
 
+        /// <summary>The type the export writes to the storage and the import reads from it: the entity, or a model of it.</summary>
+        public virtual Type JsonImportExportModelType => typeof(T);
+
         protected virtual void ImportEntitiesWithExtendersJSONImpl(JSONStorage storage, JsonImportDetailsModel importModel, ImportContext importContext)
         {
             if (storage == null) throw new ArgumentNullException(nameof(storage));
-            foreach (var ext in storage.GetContainerCollectionWithExtenders<T, TId>())
+            var inv = System.Globalization.CultureInfo.InvariantCulture;
+            var stored = JsonImportExportModelType == typeof(T)
+                ? storage.GetContainerCollectionWithExtenders<T, TId>().Select(e => (Key: Convert.ToString(e.Entity.Id, inv), Code: (e.Entity as IEntityWithCode)?.Code, Obj: (object)e))
+                : storage.GetContainerCollection(JsonImportExportModelType).Cast<object>().Select((m, i) => (Key: Convert.ToString(i, inv), Code: (m as IEntityWithCode)?.Code, Obj: m));
+            foreach (var (key, code, obj) in stored.ToList())
             {
-                string key = Convert.ToString(ext.Entity.Id, System.Globalization.CultureInfo.InvariantCulture);
                 if (importModel != null && !importModel.Items.ContainsKey(key))
-                    importModel.Items[key] = new JsonImportDetailsModelItem { Code = (ext.Entity as IEntityWithCode)?.Code };
+                    importModel.Items[key] = new JsonImportDetailsModelItem { Code = code };
                 var item = importModel?.Items[key] ?? new JsonImportDetailsModelItem();
                 item.ImportErrorMessages = item.ImportErrorMessages ?? new List<string>();
                 if (item.ActionForEntity != ImportActionEnum.Replace && item.ActionForEntity != ImportActionEnum.Merge && item.ActionForEntity != ImportActionEnum.New)
@@ -111,8 +117,9 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
                 }
                 try
                 {
-                    ResolveOrCreateReferencedEntitiesForImport(ext, item, storage, importModel, importContext);
-                    var saved = (IEntity)ImportEntityJSONImpl(ext, item, storage, importModel, importContext);
+                    if (obj is EntityWithExtenders<T, TId> ext)
+                        ResolveOrCreateReferencedEntitiesForImport(ext, item, storage, importModel, importContext);
+                    var saved = (IEntity)ImportEntityJSONImpl(obj, item, storage, importModel, importContext);
                     item.ImportResult = JsonImportResult.Succeeded;
                     item.ImportResultId = Convert.ToString(saved?.Id, System.Globalization.CultureInfo.InvariantCulture);
                 }

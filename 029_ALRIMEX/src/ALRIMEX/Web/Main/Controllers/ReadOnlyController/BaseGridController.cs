@@ -91,14 +91,9 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             Logger.LogOpenMessage(GetAHrefForCurrentUrl());
             InitializeScriptsForIndex();
 
-            var filters = new List<FilterParameter>();
-            if (!string.IsNullOrEmpty(filterPropertyPath) && filterValue != null)
-            {
-                var value = filterEncoded ? Uri.UnescapeDataString(filterValue) : filterValue;
-                filters.Add(GridControllerHelper.GetIndexFilterParameter(value, filterPropertyPath, filterOperator));
-            }
-            if (filterModel?.Filters != null)
-                filters.AddRange(filterModel.Filters.Select(f => (FilterParameter)f).Where(f => f != null));
+            var value = filterEncoded && filterValue != null ? Uri.UnescapeDataString(filterValue) : filterValue;
+            var filters = GetIndexFilterParameters(value, filterPropertyPath, filterOperator, filterModel, viewId)
+                .Select(f => (FilterParameter)f).Where(f => f != null).ToList();
 
             var gridModel = GetGridConfiguration(showMode, filterId, viewId, page, pageSize, !StartTaskInFilterMode(), filters);
             if (!string.IsNullOrEmpty(filter))
@@ -106,6 +101,18 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                     .Select(f => (EntityFilterParameter)f).Where(f => f != null));
 
             return View(FilterGridPanelView, CreateTaskModel(gridModel));
+        }
+
+        /// <summary>The filters the index page opens with: the one given by property path and value, then the filter model's.</summary>
+        protected virtual IReadOnlyList<ConfigurationFilterItem> GetIndexFilterParameters(string filterValue, string filterPropertyPath, string filterOperator,
+            GridFilterModel filterModel, string viewId = null)
+        {
+            var res = new List<ConfigurationFilterItem>();
+            if (!string.IsNullOrEmpty(filterPropertyPath) && filterValue != null)
+                res.Add(GridControllerHelper.GetIndexFilterParameter(filterValue, filterPropertyPath, filterOperator));
+            if (filterModel?.Filters != null)
+                res.AddRange(filterModel.Filters);
+            return res;
         }
 
         [ReadOnlyContext]
@@ -179,6 +186,15 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         [ReadOnlyContext]
         public virtual ContentResult _List([DataSourceRequest] DataSourceRequest request, string filterId, string viewId) =>
             GetGridRows(request, filterId, viewId, GridShowMode.Grid, new List<FilterParameter>());
+
+        /// <summary>Rows of a grid whose configuration is not saved: as _List, narrowed by the posted configuration's filters.</summary>
+        [GridAction(EnableCustomBinding = true)]
+        [AcceptVerbs(HttpVerbs.Post)]
+        [ReadOnlyContext]
+        public virtual ContentResult _ListUnsaved([DataSourceRequest] DataSourceRequest request, int page, int pageSize, GridConfigurationModel gridConfigModel,
+            short groupingLevel = 0, string filterId = null) =>
+            GetGridRows(request, filterId, Request?.Params["viewId"], GridShowMode.Grid,
+                gridConfigModel?.FilterModel?.Filters?.Select(f => (FilterParameter)f).Where(f => f != null).ToList() ?? new List<FilterParameter>());
 
         /// <summary>
         /// Rows of the lookup grid (the entities to pick from): as _List, narrowed by the dependant fields' filters and the

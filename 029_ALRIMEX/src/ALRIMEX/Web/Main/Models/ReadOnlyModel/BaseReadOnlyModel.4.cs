@@ -229,6 +229,9 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 		}
 
 
+		/// <summary>The date format of the grid's date cells; null: the user's short date (with time where the property has it).</summary>
+		protected virtual string GetDateFormatServer() => null;
+
 		/// <summary>
 		/// Returns expression that converts value of ClientColumnTemplate to proper format if needed
 		/// </summary>
@@ -253,7 +256,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			var type = propertyType == null ? null : Nullable.GetUnderlyingType(propertyType) ?? propertyType;
 			string format;
 			if (type == typeof(DateTime))
-				format = Helper.Value.ShortDateFormat() + (entityType != null && propertyName != null && entityType.IsDateWithTime(propertyName) ? " " + Helper.Value.ShortTimeFormat() : "");
+				format = GetDateFormatServer() ?? Helper.Value.ShortDateFormat() + (entityType != null && propertyName != null && entityType.IsDateWithTime(propertyName) ? " " + Helper.Value.ShortTimeFormat() : "");
 			else if (type != null && MappingConventionChecks.IsNumber(type))
 				format = "n" + (MappingConventionChecks.IsIntegral(type) ? 0 : Helper.Value.NumberDecimalDigits()).ToStringInvariant();
 			else
