@@ -174,8 +174,7 @@ namespace BRADEREX.Administration.Web.Controllers
 						.Where(t => t.Id == userId)
 						.FetchMany(t => t.UserRoles)
 						.ThenFetchMany(t => t.SecurityPolicies)
-						.ThenFetchMany(t => t.Rights)
-						.ThenFetch(t => t.Right)
+						.ThenFetchMany(t => t.FunctionalRights)
 						.ToList()[0];
 
 				resultIdentifier = user.Code;
@@ -190,8 +189,7 @@ namespace BRADEREX.Administration.Web.Controllers
 				var userRole = IocContainer.Get<MiroLin.BL.IRepository<MiroLin.Tech.BL.Users.UserRole, int>>().Queryable
 						.Where(t => t.Id == roleId)
 						.FetchMany(t => t.SecurityPolicies)
-						.ThenFetchMany(t => t.Rights)
-						.ThenFetch(t => t.Right)
+						.ThenFetchMany(t => t.FunctionalRights)
 						.ToList()[0];
 
 				resultIdentifier = userRole.Code;

@@ -113,8 +113,7 @@ namespace BRADEREX.Administration.Web.Controllers
 					.Where(t => t.Id == userId)
 					.SelectMany(t => t.UserRoles)
 					.SelectMany(t => t.SecurityPolicies)
-					.SelectMany(t => t.Rights)
-					.AsEnumerable().ToList().Where(t => t.Right.SimpleRight.GetType() == typeof(SbySuperviserRight)).ToList();
+					.AsEnumerable().SelectMany(t => t.Rights).ToList().Where(t => t.Right.SimpleRight.GetType() == typeof(SbySuperviserRight)).ToList();
 				// ToDictionary throws on a duplicate key, so the owning policy must carry at most
 				// one supervisor right for this user.
 				supervisorRights = supervisorData.ToDictionary(t => t.Owner.Id, t => t.Permission);
@@ -140,8 +139,7 @@ namespace BRADEREX.Administration.Web.Controllers
 				var supervisorData = IocContainer.Get<IRepository<UserRole, int>>().Queryable
 					.Where(t => t.Id == roleId)
 					.SelectMany(t => t.SecurityPolicies)
-					.SelectMany(t => t.Rights)
-					.AsEnumerable().ToList().Where(t => t.Right.SimpleRight.GetType() == typeof(SbySuperviserRight)).ToList();
+					.AsEnumerable().SelectMany(t => t.Rights).ToList().Where(t => t.Right.SimpleRight.GetType() == typeof(SbySuperviserRight)).ToList();
 				// Same rule as in the user branch: at most one supervisor right per policy, or
 				// ToDictionary throws.
 				supervisorRights = supervisorData.ToDictionary(t => t.Owner.Id, t => t.Permission);

@@ -7,6 +7,7 @@ namespace MiroLin.Tech.BL.Security
     public interface ISByDef : IEntity
     {
         IEntity Ent { get; }
+        SecurityPermission Permission { get; }
         void Deserialize(string serialized);
     }
 

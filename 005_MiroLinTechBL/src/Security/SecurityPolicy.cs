@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
@@ -20,6 +21,8 @@ namespace MiroLin.Tech.BL.Security
         public virtual ISet<FunctionalRight> FunctionalRights { get; set; } = new HashSet<FunctionalRight>();
         public virtual ISet<FunctionalRightForPolicyCond> Conds { get; set; } = new HashSet<FunctionalRightForPolicyCond>();
         [SkipPropertyInMapping] public virtual ISet<SByDefForPolicy> SecuritiesBy { get; set; } = new HashSet<SByDefForPolicy>();
+        /// <summary>The granted rights with this policy's conditions on them.</summary>
+        [SkipPropertyInMapping] public virtual IEnumerable<FunctionalRightForPolicy> Rights => FunctionalRights.Select(r => new FunctionalRightForPolicy(this, r));
     }
 
     /// <summary>A deny-only condition of a policy on one right: denies when Applic and Avail hold.</summary>

@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace MiroLin.Tech.BL.Security
+{
+    /// <summary>A right's resolution in a policy as the rights viewers show it.</summary>
+    public enum SecurityPermission : byte
+    {
+        Undefined = 0,
+        Allow = 1,
+        Deny = 2,
+        /// <summary>Denied by a general right of the same name.</summary>
+        GeneralDeny = 3,
+    }
+
+    /// <summary>A right as one policy holds it (not stored): granted, with the policy's deny-only conditions on it.</summary>
+    public class FunctionalRightForPolicy
+    {
+        public FunctionalRightForPolicy(SecurityPolicy owner, FunctionalRight right)
+        {
+            Owner = owner;
+            Right = right;
+        }
+
+        public SecurityPolicy Owner { get; }
+        public FunctionalRight Right { get; }
+        public string Code => Right.Code;
+        public SecurityPermission Permission => SecurityPermission.Allow;
+        public IReadOnlyCollection<FunctionalRightForPolicyCond> Conds => Owner.Conds.Where(c => c.FunctionalRight?.Code == Right.Code).ToList();
+        public IReadOnlyCollection<SecPolCondsPair> GetConditionsPairs() => Conds.Select(c => new SecPolCondsPair(c)).ToList();
+    }
+
+    /// <summary>A deny-only condition of a policy as the viewers show it: it denies when Applic and Avail hold.</summary>
+    public class SecPolCondsPair
+    {
+        public SecPolCondsPair(FunctionalRightForPolicyCond cond)
+        {
+            Id = cond.Id;
+            CheckType = cond.CheckType;
+            Applic = cond.IsApplicAlwaysTrue ? null : cond.Applic?.ToString();
+            IsNotApplic = cond.IsNotApplic;
+            Avail = cond.IsAvailAlwaysTrue ? null : cond.Avail?.ToString();
+            IsNotAvail = cond.IsNotAvail;
+        }
+
+        public long Id { get; }
+        public CheckType CheckType { get; }
+        public string Applic { get; }
+        public bool IsNotApplic { get; }
+        public string Avail { get; }
+        public bool IsNotAvail { get; }
+    }
+
+    /// <summary>A column of a rights viewer: one policy of one role.</summary>
+    public class TreeColumn
+    {
+        public TreeColumn(long roleId, string roleName, long policyId, string policyName)
+        {
+            RoleId = roleId;
+            RoleName = roleName;
+            PolicyId = policyId;
+            PolicyName = policyName;
+        }
+
+        public long RoleId { get; }
+        public string RoleName { get; }
+        public long PolicyId { get; }
+        public string PolicyName { get; }
+        /// <summary>Key of the column's cell in a row's Cells.</summary>
+        public string Name => "R" + RoleId + "_P" + PolicyId;
+        /// <summary>Path of the column's cell in a row's data.</summary>
+        public string CompleteName => nameof(TreeRow.Cells) + "." + Name;
+    }
+
+    public class TreeCell
+    {
+        public static readonly TreeCell EMPTY_OBJ = new TreeCell(null, null);
+
+        public TreeCell(SecurityPermission? right, IDictionary<string, IReadOnlyCollection<SecPolCondsPair>> policiesCondsPairs)
+        {
+            Right = right;
+            PoliciesCondsPairs = policiesCondsPairs;
+        }
+
+        public SecurityPermission? Right { get; }
+        public IDictionary<string, IReadOnlyCollection<SecPolCondsPair>> PoliciesCondsPairs { get; }
+    }
+
+    /// <summary>A row of a rights viewer's tree: a node, a right or a record, with a cell per column.</summary>
+    public class TreeRow
+    {
+        public int Id { get; set; }
+        public int ParentId { get; set; }
+        public int Depth { get; set; }
+        public string Path { get; set; }
+        public string Name { get; set; }
+        public IDictionary<string, TreeCell> Cells { get; set; }
+        public SecurityPermission? SummaryRight { get; set; }
+        public string SummaryRightStr => SummaryRight?.ToString();
+        public IDictionary<string, IReadOnlyCollection<SecPolCondsPair>> PoliciesCondsPairs { get; set; }
+    }
+
+    public static class SecurityViewerHelper
+    {
+        /// <summary>Folds one more policy's permission into the summary: a deny wins, then an allow, else what is known.</summary>
+        public static SecurityPermission? ExecOverallPermissionStateMachineStep(SecurityPermission? state, SecurityPermission? input)
+        {
+            if (state == SecurityPermission.Deny || input == SecurityPermission.Deny)
+                return SecurityPermission.Deny;
+            if (state == SecurityPermission.Allow || input == SecurityPermission.Allow)
+                return SecurityPermission.Allow;
+            return state ?? input;
+        }
+    }
+}
