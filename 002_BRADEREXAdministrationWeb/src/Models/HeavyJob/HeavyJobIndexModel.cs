@@ -14,6 +14,7 @@ using BatchTasks = MiroLin.Tech.BL.BatchTasks;
 
 namespace BRADEREX.Administration.Web.Models.HeavyJob
 {
+    using OperationRegistry = global::MiroLin.Tech.BL.RecEngine.OperationRegistry;
     /// <inheritdoc />
     public class HeavyJobIndexModel : BaseReadOnlyModel<BatchTasks.HeavyJob, long>
     {

@@ -22,6 +22,7 @@ using ALRIMEX.Web.Main;
 
 namespace BRADEREX.Administration.Web.Models.HeavyJob
 {
+    using User = global::MiroLin.Tech.BL.Users.User;
     public class HeavyJobViewModelConfigurator : PredefinedContainerVMconfigurator<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>
     {
         protected override void InitializeCustomDisplay()

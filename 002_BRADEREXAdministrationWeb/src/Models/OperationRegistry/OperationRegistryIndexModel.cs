@@ -10,6 +10,7 @@ using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.Administration.Web.Models.OperationRegistry
 {
+    using HeavyJob = global::MiroLin.Tech.BL.BatchTasks.HeavyJob;
     using OperationRegistry = MiroLin.Tech.BL.RecEngine.OperationRegistry;
 
     /// <summary>

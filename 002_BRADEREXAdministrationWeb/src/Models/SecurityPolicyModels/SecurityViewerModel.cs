@@ -10,6 +10,8 @@ using System.Web.Routing;
 
 namespace BRADEREX.Administration.Web.Models.SecurityPolicyModels
 {
+    using User = global::MiroLin.Tech.BL.Users.User;
+    using UserRole = global::MiroLin.Tech.BL.Users.UserRole;
 	/// <summary>
 	/// Модель для просмотра разрешений безопасности размещения для сборки
 	/// </summary>

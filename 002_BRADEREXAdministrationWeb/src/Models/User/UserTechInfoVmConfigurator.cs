@@ -13,6 +13,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPr
 
 namespace BRADEREX.Administration.Web.Models.User
 {
+    using UserProfile = global::MiroLin.Tech.BL.Users.UserProfile;
 	public class UserTechInfoVmConfigurator : ExtenderVMConfigurator<UserTechInfo, int>
 	{
 		protected override bool IsExtenderMandatory => true;

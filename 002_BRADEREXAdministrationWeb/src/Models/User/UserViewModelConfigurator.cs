@@ -13,6 +13,7 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 
 namespace BRADEREX.Administration.Web.Models.User
 {
+    using UserRole = global::MiroLin.Tech.BL.Users.UserRole;
 	public class UserViewModelConfigurator : BaseUserViewModelConfigurator
 	{
 		protected override void InitializeCustomDisplay()

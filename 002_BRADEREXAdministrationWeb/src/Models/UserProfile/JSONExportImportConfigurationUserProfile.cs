@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 namespace BRADEREX.Administration.Web.Models.UserProfile
 {
+    using DashboardModel = global::ALRIMEX.Web.Main.Models.DashboardModels.DashboardModel;
     public class JSONExportImportConfigurationUserProfile: JSONExportImportConfiguration<UserProfileJSONExportImportModel>
     {
         public override void Init()

@@ -13,6 +13,7 @@ using System.Linq.Expressions;
 
 namespace BRADEREX.Administration.Web.Models.UserRole
 {
+    using XEyePolicy = global::MiroLin.Tech.BL.XEye.XEyePolicy;
     public class UserRoleViewModelConfigurator : EntityWithWarnAndXEyeViewModelConfigurator<MiroLin.Tech.BL.Users.UserRole, int>
     {
         public override string GetCaptionId(object entity)
