@@ -1305,7 +1305,287 @@ namespace BRADEREX.Administration.Web {
         }
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("ResXResourceManager", "1.0.0.0")]
+        public static string ChangePassword {
+            get {
+                return Keys_SR.GetString(Keys_SR.ChangePassword);
+            }
+        }
+        
+        public static string ChangeSageIdPassword {
+            get {
+                return Keys_SR.GetString(Keys_SR.ChangeSageIdPassword);
+            }
+        }
+        
+        public static string Code {
+            get {
+                return Keys_SR.GetString(Keys_SR.Code);
+            }
+        }
+        
+        public static string ConfirmPassword {
+            get {
+                return Keys_SR.GetString(Keys_SR.ConfirmPassword);
+            }
+        }
+        
+        public static string Contacts {
+            get {
+                return Keys_SR.GetString(Keys_SR.Contacts);
+            }
+        }
+        
+        public static string CreateDateTime {
+            get {
+                return Keys_SR.GetString(Keys_SR.CreateDateTime);
+            }
+        }
+        
+        public static string CronSchedule {
+            get {
+                return Keys_SR.GetString(Keys_SR.CronSchedule);
+            }
+        }
+        
+        public static string CurrentPassword {
+            get {
+                return Keys_SR.GetString(Keys_SR.CurrentPassword);
+            }
+        }
+        
+        public static string Data {
+            get {
+                return Keys_SR.GetString(Keys_SR.Data);
+            }
+        }
+        
+        public static string DataBag {
+            get {
+                return Keys_SR.GetString(Keys_SR.DataBag);
+            }
+        }
+        
+        public static string DownloadFile {
+            get {
+                return Keys_SR.GetString(Keys_SR.DownloadFile);
+            }
+        }
+        
+        public static string EntityName {
+            get {
+                return Keys_SR.GetString(Keys_SR.EntityName);
+            }
+        }
+        
+        public static string GeneralInformation {
+            get {
+                return Keys_SR.GetString(Keys_SR.GeneralInformation);
+            }
+        }
+        
+        public static string HandlerName {
+            get {
+                return Keys_SR.GetString(Keys_SR.HandlerName);
+            }
+        }
+        
+        public static string Id {
+            get {
+                return Keys_SR.GetString(Keys_SR.Id);
+            }
+        }
+        
+        public static string ImpossibleDeletePersonalProfile {
+            get {
+                return Keys_SR.GetString(Keys_SR.ImpossibleDeletePersonalProfile);
+            }
+        }
+        
+        public static string ImpossibleEditDefaultProfile {
+            get {
+                return Keys_SR.GetString(Keys_SR.ImpossibleEditDefaultProfile);
+            }
+        }
+        
+        public static string IsPredefined {
+            get {
+                return Keys_SR.GetString(Keys_SR.IsPredefined);
+            }
+        }
+        
+        public static string JobEntity {
+            get {
+                return Keys_SR.GetString(Keys_SR.JobEntity);
+            }
+        }
+        
+        public static string JobName {
+            get {
+                return Keys_SR.GetString(Keys_SR.JobName);
+            }
+        }
+        
+        public static string LastRunDateTime {
+            get {
+                return Keys_SR.GetString(Keys_SR.LastRunDateTime);
+            }
+        }
+        
+        public static string LastRunDuration {
+            get {
+                return Keys_SR.GetString(Keys_SR.LastRunDuration);
+            }
+        }
+        
+        public static string LastRunState {
+            get {
+                return Keys_SR.GetString(Keys_SR.LastRunState);
+            }
+        }
+        
+        public static string MapToExistingSageID {
+            get {
+                return Keys_SR.GetString(Keys_SR.MapToExistingSageID);
+            }
+        }
+        
+        public static string MapToNewSageID {
+            get {
+                return Keys_SR.GetString(Keys_SR.MapToNewSageID);
+            }
+        }
+        
+        public static string NewPassword {
+            get {
+                return Keys_SR.GetString(Keys_SR.NewPassword);
+            }
+        }
+        
+        public static string Password {
+            get {
+                return Keys_SR.GetString(Keys_SR.Password);
+            }
+        }
+        
+        public static string Result {
+            get {
+                return Keys_SR.GetString(Keys_SR.Result);
+            }
+        }
+        
+        public static string RunCount {
+            get {
+                return Keys_SR.GetString(Keys_SR.RunCount);
+            }
+        }
+        
+        public static string SageID {
+            get {
+                return Keys_SR.GetString(Keys_SR.SageID);
+            }
+        }
+        
+        public static string State {
+            get {
+                return Keys_SR.GetString(Keys_SR.State);
+            }
+        }
+        
+        public static string UnregisterSageID {
+            get {
+                return Keys_SR.GetString(Keys_SR.UnregisterSageID);
+            }
+        }
+        
+        public static string UnregisteringSageIdFailed {
+            get {
+                return Keys_SR.GetString(Keys_SR.UnregisteringSageIdFailed);
+            }
+        }
+        
+        public static string UnregisteringSageIdSucceeded {
+            get {
+                return Keys_SR.GetString(Keys_SR.UnregisteringSageIdSucceeded);
+            }
+        }
+        
+        public static string UserIsAlreadyMappedToSageID {
+            get {
+                return Keys_SR.GetString(Keys_SR.UserIsAlreadyMappedToSageID);
+            }
+        }
+        
         public class Keys_SR {
+            
+            public const string ChangePassword = "ChangePassword";
+            
+            public const string ChangeSageIdPassword = "ChangeSageIdPassword";
+            
+            public const string Code = "Code";
+            
+            public const string ConfirmPassword = "ConfirmPassword";
+            
+            public const string Contacts = "Contacts";
+            
+            public const string CreateDateTime = "CreateDateTime";
+            
+            public const string CronSchedule = "CronSchedule";
+            
+            public const string CurrentPassword = "CurrentPassword";
+            
+            public const string Data = "Data";
+            
+            public const string DataBag = "DataBag";
+            
+            public const string DownloadFile = "DownloadFile";
+            
+            public const string EntityName = "EntityName";
+            
+            public const string GeneralInformation = "GeneralInformation";
+            
+            public const string HandlerName = "HandlerName";
+            
+            public const string Id = "Id";
+            
+            public const string ImpossibleDeletePersonalProfile = "ImpossibleDeletePersonalProfile";
+            
+            public const string ImpossibleEditDefaultProfile = "ImpossibleEditDefaultProfile";
+            
+            public const string IsPredefined = "IsPredefined";
+            
+            public const string JobEntity = "JobEntity";
+            
+            public const string JobName = "JobName";
+            
+            public const string LastRunDateTime = "LastRunDateTime";
+            
+            public const string LastRunDuration = "LastRunDuration";
+            
+            public const string LastRunState = "LastRunState";
+            
+            public const string MapToExistingSageID = "MapToExistingSageID";
+            
+            public const string MapToNewSageID = "MapToNewSageID";
+            
+            public const string NewPassword = "NewPassword";
+            
+            public const string Password = "Password";
+            
+            public const string Result = "Result";
+            
+            public const string RunCount = "RunCount";
+            
+            public const string SageID = "SageID";
+            
+            public const string State = "State";
+            
+            public const string UnregisterSageID = "UnregisterSageID";
+            
+            public const string UnregisteringSageIdFailed = "UnregisteringSageIdFailed";
+            
+            public const string UnregisteringSageIdSucceeded = "UnregisteringSageIdSucceeded";
+            
+            public const string UserIsAlreadyMappedToSageID = "UserIsAlreadyMappedToSageID";
             
             public const string Accept = "Accept";
             

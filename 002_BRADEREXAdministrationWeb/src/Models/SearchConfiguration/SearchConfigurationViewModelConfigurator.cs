@@ -10,10 +10,10 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttribu
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using System;
 using System.Collections.Generic;
-using SR = ALRIMEX.Web.Main.SR;
 
 namespace BRADEREX.Administration.Web.Models.SearchConfiguration
 {
+    using SR = ALRIMEX.Web.Main.SR;
     /// <summary>
     /// This configures the search configuration card: one page with an information group and a
     /// search group, and actions to clone, delete and rebuild the index.

@@ -8,10 +8,10 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttribu
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using System;
 using System.Collections.Generic;
-using SR = ALRIMEX.Web.Main.SR;
 
 namespace BRADEREX.Administration.Web.Models.SecurityPolicyModels
 {
+    using SR = ALRIMEX.Web.Main.SR;
 	/// <summary>
 	/// This configures the security policy card: three pages in one group, with the card caption
 	/// taken from the policy code.
