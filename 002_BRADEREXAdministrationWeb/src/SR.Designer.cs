@@ -114,12 +114,6 @@ namespace BRADEREX.Administration.Web {
             }
         }
         
-        public static string BankFiles {
-            get {
-                return Keys_SR.GetString(Keys_SR.BankFiles);
-            }
-        }
-        
         public static string BatchCreate {
             get {
                 return Keys_SR.GetString(Keys_SR.BatchCreate);
@@ -261,12 +255,6 @@ namespace BRADEREX.Administration.Web {
         public static string CryptoKeyWarning6 {
             get {
                 return Keys_SR.GetString(Keys_SR.CryptoKeyWarning6);
-            }
-        }
-        
-        public static string DashboardBankArea {
-            get {
-                return Keys_SR.GetString(Keys_SR.DashboardBankArea);
             }
         }
         
@@ -427,12 +415,6 @@ namespace BRADEREX.Administration.Web {
         public static string FileType {
             get {
                 return Keys_SR.GetString(Keys_SR.FileType);
-            }
-        }
-        
-        public static string ForDashboard {
-            get {
-                return Keys_SR.GetString(Keys_SR.ForDashboard);
             }
         }
         
@@ -1623,8 +1605,6 @@ namespace BRADEREX.Administration.Web {
             
             public const string BankFileInformationPage = "BankFileInformationPage";
             
-            public const string BankFiles = "BankFiles";
-            
             public const string BatchCreate = "BatchCreate";
             
             public const string BatchExecutorStatus = "BatchExecutorStatus";
@@ -1672,8 +1652,6 @@ namespace BRADEREX.Administration.Web {
             public const string CryptoKeyWarning5 = "CryptoKeyWarning5";
             
             public const string CryptoKeyWarning6 = "CryptoKeyWarning6";
-            
-            public const string DashboardBankArea = "DashboardBankArea";
             
             public const string DataType = "DataType";
             
@@ -1728,8 +1706,6 @@ namespace BRADEREX.Administration.Web {
             public const string FilePath = "FilePath";
             
             public const string FileType = "FileType";
-            
-            public const string ForDashboard = "ForDashboard";
             
             public const string Formats = "Formats";
             
