@@ -1497,7 +1497,47 @@ namespace BRADEREX.Administration.Web {
             }
         }
         
+        public static string LastLoginDateTime {
+            get {
+                return Keys_SR.GetString(Keys_SR.LastLoginDateTime);
+            }
+        }
+        
+        public static string LastPasswordChangedDateTime {
+            get {
+                return Keys_SR.GetString(Keys_SR.LastPasswordChangedDateTime);
+            }
+        }
+        
+        public static string UserSettings {
+            get {
+                return Keys_SR.GetString(Keys_SR.UserSettings);
+            }
+        }
+        
+        public static string IsLocked {
+            get {
+                return Keys_SR.GetString(Keys_SR.IsLocked);
+            }
+        }
+        
+        public static string Roles {
+            get {
+                return Keys_SR.GetString(Keys_SR.Roles);
+            }
+        }
+        
         public class Keys_SR {
+            
+            public const string LastLoginDateTime = "LastLoginDateTime";
+            
+            public const string LastPasswordChangedDateTime = "LastPasswordChangedDateTime";
+            
+            public const string UserSettings = "UserSettings";
+            
+            public const string IsLocked = "IsLocked";
+            
+            public const string Roles = "Roles";
             
             public const string ChangePassword = "ChangePassword";
             

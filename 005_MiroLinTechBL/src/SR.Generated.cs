@@ -1118,6 +1118,36 @@ namespace MiroLin.Tech.BL {
             }
         }
         
+        public static string UserDescription {
+            get {
+                return Keys_SR.GetString("UserDescription");
+            }
+        }
+        
+        public static string UserName {
+            get {
+                return Keys_SR.GetString("UserName");
+            }
+        }
+        
+        public static string ForDashboard {
+            get {
+                return Keys_SR.GetString("ForDashboard");
+            }
+        }
+        
+        public static string BankFiles {
+            get {
+                return Keys_SR.GetString("BankFiles");
+            }
+        }
+        
+        public static string DashboardBankArea {
+            get {
+                return Keys_SR.GetString("DashboardBankArea");
+            }
+        }
+        
         public static string Color {
             get {
                 return Keys_SR.GetString("Color");

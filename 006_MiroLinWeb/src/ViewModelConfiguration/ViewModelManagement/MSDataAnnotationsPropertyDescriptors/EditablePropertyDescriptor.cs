@@ -29,7 +29,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotatio
         /// <param name="isValidated">Валидация</param>
         /// <returns>Дескриптор свойства модели. <see cref="PropertyMetadataDescriptor"/></returns>
         public static PropertyMetadataDescriptor SetDisabled(this PropertyMetadataDescriptor propertyDescriptor,
-            bool isDisabled, bool isValidated = false)
+            bool isDisabled = true, bool isValidated = false)
         {
             if (propertyDescriptor == null)
             {
