@@ -200,14 +200,14 @@ namespace BRADEREX.Administration.Web.Controllers
             // placed inside double quotes as they are, so a translation that contains a quote
             // would break this script.
             var platformMgmScript =
-                $"window.platformMgmRunning = \"{Presentation.SR.Running}\";" +
-                $"window.platformMgmStopped = \"{Presentation.SR.Stopped}\";" +
-                $"platformMgmInaccessible = \"{Presentation.SR.Inaccessible}\";" +
+                $"window.platformMgmRunning = \"{SR.Running}\";" +
+                $"window.platformMgmStopped = \"{SR.Stopped}\";" +
+                $"platformMgmInaccessible = \"{SR.Inaccessible}\";" +
                 $"window.platformMgmStop = \"{MiroLin.Tech.BL.SR.Stop}\";" +
                 $"window.platformMgmStart = \"{MiroLin.Tech.BL.SR.Start}\";" +
-                $"window.platformMgmRefresh = \"{Presentation.SR.Refresh}\";" +
-                $"window.formCacheStatusEmpty = \"{Presentation.SR.Empty}\";" +
-                $"window.formCacheStatusNotEmpty = \"{Presentation.SR.NotEmpty}\";";
+                $"window.platformMgmRefresh = \"{SR.Refresh}\";" +
+                $"window.formCacheStatusEmpty = \"{SR.Empty}\";" +
+                $"window.formCacheStatusNotEmpty = \"{SR.NotEmpty}\";";
 
             JavascriptHelper.AddCustomCardScript(ViewData, "platformManagementCardScript", platformMgmScript);
         }
