@@ -38,6 +38,8 @@ using SR = BRADEREX.Administration.Web.SR;
 
 namespace BRADEREX.Administration.Web.Controllers
 {
+    using PlatformManagement = global::MiroLin.Tech.BL.PlatformManagement.PlatformManagement;
+    using PlatformManagementRights = global::MiroLin.Tech.BL.PlatformManagement.PlatformManagementRights;
     /// <summary>
     /// Admin card for platform settings. It edits the file-store password and serves the AJAX
     /// actions that start or stop the background services, clear caches, import Excel data and
@@ -198,14 +200,14 @@ namespace BRADEREX.Administration.Web.Controllers
             // placed inside double quotes as they are, so a translation that contains a quote
             // would break this script.
             var platformMgmScript =
-                $"window.platformMgmRunning = \"{Presentation.SR.Running}\";" +
-                $"window.platformMgmStopped = \"{Presentation.SR.Stopped}\";" +
-                $"platformMgmInaccessible = \"{Presentation.SR.Inaccessible}\";" +
+                $"window.platformMgmRunning = \"{SR.Running}\";" +
+                $"window.platformMgmStopped = \"{SR.Stopped}\";" +
+                $"platformMgmInaccessible = \"{SR.Inaccessible}\";" +
                 $"window.platformMgmStop = \"{MiroLin.Tech.BL.SR.Stop}\";" +
                 $"window.platformMgmStart = \"{MiroLin.Tech.BL.SR.Start}\";" +
-                $"window.platformMgmRefresh = \"{Presentation.SR.Refresh}\";" +
-                $"window.formCacheStatusEmpty = \"{Presentation.SR.Empty}\";" +
-                $"window.formCacheStatusNotEmpty = \"{Presentation.SR.NotEmpty}\";";
+                $"window.platformMgmRefresh = \"{SR.Refresh}\";" +
+                $"window.formCacheStatusEmpty = \"{SR.Empty}\";" +
+                $"window.formCacheStatusNotEmpty = \"{SR.NotEmpty}\";";
 
             JavascriptHelper.AddCustomCardScript(ViewData, "platformManagementCardScript", platformMgmScript);
         }
