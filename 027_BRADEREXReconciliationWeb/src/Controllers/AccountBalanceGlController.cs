@@ -2,13 +2,10 @@ using System;
 using System.Web.Mvc;
 
 using MiroLin.BL;
-using MiroLin.BL.EntityDependencies;
 using MiroLin.BL.Exceptions;
-using MiroLin.BL.Filtering.Operations;
 using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Grid;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
 using ALRIMEX.Web.Main.Controllers.EditController;

@@ -3,20 +3,13 @@ using System.Linq.Expressions;
 using System.Web.Mvc;
 
 using MiroLin.BL;
-using MiroLin.BL.EntityDependencies;
-using MiroLin.BL.Filtering.Operations;
 using MiroLin.BL.Localization;
 using MiroLin.Web;
-using MiroLin.Web.Attributes;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Grid;
-using MiroLin.Web.JqGridHelpers;
-using MiroLin.Web.Localization;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using ALRIMEX.Web.Main.Models.ExtensionModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 

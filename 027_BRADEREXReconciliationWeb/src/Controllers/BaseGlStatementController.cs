@@ -1,15 +1,12 @@
 using MiroLin.Web.Controllers.BaseController;
-using MiroLin.Web.Filtering;
 using System;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.JSHelpers;
 
 using MiroLin.BL;
 using MiroLin.BL.Filtering;
-using MiroLin.Web.Models.LabelModels;
 using ALRIMEX.Web.Main;
 using ALRIMEX.Web.Main.Controllers.EditController;
 

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Mvc;
 using MiroLin;
 using MiroLin.BL;
-using MiroLin.Extenders;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 using MiroLin.Web;
@@ -14,30 +13,16 @@ using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.ReportsAndWizards.ReportsViewerModel;
-using MiroLin.Web.Models.Section;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Controllers.BRADEREX.Extensions;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Controllers.MatchingGrid;
 using ALRIMEX.Web.Main.Controllers.Reconciliation;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data;
-using BRADEREX.Reconciliation.BL.Data.Reports;
 using BRADEREX.Reconciliation.BL.Setup;
 using BRADEREX.Reconciliation.Web.Models;
-using BRADEREX.Reconciliation.Web.Models.DragAndDropGrid;
-using BRADEREX.Reconciliation.Web.Models.ImportRcnResults;
 using BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult;
-using BRADEREX.Reconciliation.Web.Models.ResultsGrid;
-using BRADEREX.Reconciliation.Web.Models.SearchModels;
-using BRADEREX.Reconciliation.Web.Processes;
-using BRADEREX.Reconciliation.Web.Processes.Rcn;
-using ALRIMEX.Web.Main.Controllers.ListController;
-using ALRIMEX.Web.Main.Models.ListModel;
-using RemoteErrorCodes;
 namespace BRADEREX.Reconciliation.Web.Controllers {
 	
 	/// <summary>

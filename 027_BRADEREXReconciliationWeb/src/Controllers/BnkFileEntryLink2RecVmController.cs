@@ -3,13 +3,8 @@ using System.Linq.Expressions;
 using System.Web.Mvc;
 
 using MiroLin.BL;
-using MiroLin.BL.EntityDependencies;
 using MiroLin.BL.Localization;
-using MiroLin.Web.Attributes;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Grid;
-using MiroLin.Web.JqGridHelpers;
-using MiroLin.Web.Localization;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;

@@ -8,28 +8,14 @@ using BRADEREX.Reconciliation.Web.Models;
 using BRADEREX.Reconciliation.Web.Models.Data;
 
 using MiroLin.BL;
-using MiroLin.BL.EntityDependencies;
 using MiroLin.BL.Extensions;
 using MiroLin.Tech.BL.BalanceEngine;
-using MiroLin.Web.Attributes;
-using MiroLin.Web.Constants;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Grid;
-using MiroLin.Web.JqGridHelpers;
-using MiroLin.Web.JsonModels;
-using MiroLin.Web.JsonResults;
-using MiroLin.Web.ModuleOperations;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.CardModel.TabClient;
-using MiroLin.Web.Models.ModuleOperations;
-using MiroLin.Web.ValidationResults;
-using MiroLin.Web.ViewModelMapping;
-using MiroLin.Web.ViewModelMapping.Configurator;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using ALRIMEX.Web.Main.Models.ExtensionModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 
 namespace BRADEREX.Reconciliation.Web.Controllers

@@ -1,7 +1,6 @@
 using BRADEREX.Reconciliation.BL.Data.CorrespondenceTable;
 using BRADEREX.Reconciliation.Web.Models;
 using MiroLin.Web;
-using MiroLin.Web.Controllers.ModalJsonResultAttributes;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using System;
 using System.Web.Mvc;
@@ -11,11 +10,6 @@ using MiroLin.Web.Models.CardModel;
 using BRADEREX.Reconciliation.BL.Data;
 using MiroLin.Tech.BL.RecEngine;
 using ALRIMEX.Web.Main;
-using MiroLin.Web.MessageModal;
-using MiroLin.Tech.BL.ParamSetup;
-using MiroLin.Web.Models.TabsModel;
-using MiroLin.Web.Grid;
-using MiroLin.Web.Utilites;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {

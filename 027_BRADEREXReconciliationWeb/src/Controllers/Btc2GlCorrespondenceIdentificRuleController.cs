@@ -1,8 +1,6 @@
 using BRADEREX.Reconciliation.BL.Data.CorrespondenceTable;
 using BRADEREX.Reconciliation.Web.Models;
 using MiroLin.Web;
-using MiroLin.Web.Controllers.ModalJsonResultAttributes;
-using MiroLin.Web.Filters.UniversalActionResult;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -11,16 +9,9 @@ using BRADEREX.Cash.Web.Models;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Web.Models.CardModel;
 using BRADEREX.Reconciliation.BL.Data;
-using MiroLin.Tech.ExceptionManagment;
 using MiroLin.Tech.BL.RecEngine;
 using ALRIMEX.Web.Main;
-using MiroLin.Web.MessageModal;
-using MiroLin.Tech.BL.ParamSetup;
-using MiroLin.Tech.BL.References;
 using MiroLin.Tech.BL.Validation;
-using MiroLin.Web.Models.TabsModel;
-using MiroLin.Web.Grid;
-using MiroLin.Web.Utilites;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {

@@ -3,14 +3,10 @@ using System.Linq.Expressions;
 using System.Web.Mvc;
 
 using MiroLin.BL;
-using MiroLin.BL.EntityDependencies;
 using MiroLin.BL.Filtering;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Grid;
-using MiroLin.Web.JqGridHelpers;
-using MiroLin.Web.Localization;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;

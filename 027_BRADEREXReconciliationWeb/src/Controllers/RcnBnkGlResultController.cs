@@ -12,7 +12,6 @@ using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.HistoryModel;
 using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.Reconciliation;

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.Mvc;
 using MiroLin;
 using MiroLin.BL;
-using MiroLin.Extenders;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 using MiroLin.Web;
@@ -12,21 +11,13 @@ using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.ResultsSource.GridModel;
-using MiroLin.Web.Models.Section;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Controllers.BRADEREX.Extensions;
-using ALRIMEX.Web.Main.Controllers.CardController;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Controllers.ListController;
-using ALRIMEX.Web.Main.Models.CardModel.BRADEREX_Extensions;
-using ALRIMEX.Web.Main.Models.ListModel;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 using BRADEREX.Reconciliation.Web.Models;
-using RemoteErrorCodes;
 namespace BRADEREX.Reconciliation.Web.Controllers {
 	/// <summary>
 	/// Edit controller for rule parameters; the entity itself serves as the view model.

@@ -4,7 +4,6 @@ using System.Text;
 using System.Web.Mvc;
 using MiroLin;
 using MiroLin.BL;
-using MiroLin.Extenders;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.RecEngine;
@@ -18,15 +17,10 @@ using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Controllers.BRADEREX.Extensions;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Controllers.ListController;
-using ALRIMEX.Web.Main.Models.ListModel;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 using BRADEREX.Reconciliation.Web.Models;
-using BRADEREX.Reconciliation.Web.Processes;
-using RemoteErrorCodes;
 namespace BRADEREX.Reconciliation.Web.Controllers {
 	/// <summary>
 	/// Edit controller for reconciliation processes, with separate rule pickers for reconciling and

@@ -17,8 +17,6 @@ using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Tasks;
-using MiroLin.Web.Menu;
 using ALRIMEX.Web.Main.Localization;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Modularity;

@@ -5,7 +5,6 @@ using BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using System.Web.Mvc;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using BRADEREX.Reconciliation.BL.Data.Portlets.RcnResultStatsPortlets;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {

@@ -15,8 +15,6 @@ using BRADEREX.Reconciliation.BL.Data.Portlets;
 using MiroLin.Web;
 using ALRIMEX.Web.Main.Controllers.Widgets;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Tasks;
-using MiroLin.Web.Menu;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {

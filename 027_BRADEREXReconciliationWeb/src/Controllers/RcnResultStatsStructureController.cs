@@ -12,8 +12,6 @@ using MiroLin.Web.Controllers;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Tasks;
-using MiroLin.Web.Menu;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {

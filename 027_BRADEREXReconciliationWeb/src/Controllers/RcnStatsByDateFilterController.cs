@@ -4,31 +4,20 @@ using System.Web;
 using System.Web.UI;
 using System.Text;
 using MiroLin.BL;
-using MiroLin.DataAccess;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers.Tools;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.Web.Models;
-using ALRIMEX.Web.Main.Tools;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
-using BRADEREX.Reconciliation.Web.Models.RcnFilterPortlet;
-using BRADEREX.Reconciliation.BL.ReconciliationActionHelper;
-using MiroLin.BL.EntityFilters;
-using MiroLin.DataAccess.Sql.Expressions;
 using ALRIMEX.Web.Main.Controllers.Widgets;
-using MiroLin.Tools.FilePath;
-using MiroLin.Web.Models.AdvancedLayout;
 
 using System.Web.Mvc;
-using ALRIMEX.Web.Main.Controllers.Navigation;
 using BRADEREX.Reconciliation.Web.Controllers.ManualRcn;
-using BRADEREX.Reconciliation.BL.Data.Portlets.RcnResultStatsPortlets;
 using MiroLin.Web;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using BRADEREX.Reconciliation.Web.Models.RcnStatsByDatePortlet;
 using MiroLin.Web.Models.CardModel;
-using BRADEREX.Reconciliation.BL.DataHelpers;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {

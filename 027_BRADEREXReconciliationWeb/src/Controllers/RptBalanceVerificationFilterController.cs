@@ -6,7 +6,6 @@ using MiroLin;
 using MiroLin.BL.Localization;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tools;
-using MiroLin.Web.Accounting.RptTemplates;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Reporting;

@@ -6,7 +6,6 @@ using MiroLin;
 using MiroLin.BL.Localization;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tools;
-using MiroLin.Web.Accounting.RptTemplates;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Reporting;
@@ -21,7 +20,6 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Reporting;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.JSHelpers;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {

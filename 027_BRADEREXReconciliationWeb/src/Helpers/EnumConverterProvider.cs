@@ -1,11 +1,7 @@
 using BRADEREX.Reconciliation.BL.Data;
-using FastEnum;
-using MiroLin.BL.Portable.BL;
-using MiroLin.BL.Portable.Tools;
-using MiroLin.BL.Tools;
+using FastEnumUtility;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
-using ALRIMEX.Web.Main.Tools;
 using System.ComponentModel.DataAnnotations;
 
 namespace BRADEREX.Reconciliation.Web.Helpers {

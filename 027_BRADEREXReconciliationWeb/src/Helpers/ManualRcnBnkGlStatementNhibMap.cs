@@ -3,12 +3,9 @@ using Kendo.Mvc;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Tech.BL.Utils;
-using MiroLin.Tech.BL.UserEntitySettings;
 using ALRIMEX.Web.Main.Models;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data;
-using BRADEREX.Reconciliation.BL.ManualReconciliation;
 
 namespace BRADEREX.Reconciliation.Web.Helpers
 {

@@ -3,7 +3,6 @@ using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
-using MiroLin.BL.Data;
 using MiroLin.BL.Security;
 using MiroLin.Tech.BL.Comments;
 using MiroLin.Tech.BL.RecEngine;
@@ -17,10 +16,6 @@ using System.Runtime.InteropServices;
 using MiroLin.BL.Direction;
 using MiroLin.Tech.BL.Notifications;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;
-using MiroLin.BL.ClassMetadataModel;
-using MiroLin.Tech.BL.UserDefinedData;
-using ALRIMEX.Web.Main.Models.SmartGrid;
-using MiroLin.BL.Data.EntitiesXLsExport;
 using MiroLin.Tools;
 
 namespace BRADEREX.Reconciliation.Web.Helpers

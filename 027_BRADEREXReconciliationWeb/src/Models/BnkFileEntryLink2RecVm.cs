@@ -4,7 +4,6 @@ using System.Web.Mvc;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Modularity;
-using BRADEREX.Reconciliation.Web.Resources;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;

@@ -1,6 +1,5 @@
 using static BRADEREX.Reconciliation.BL.Data.SRViewModels;
 using BRADEREX.Reconciliation.BL.Data;
-using BRADEREX.GeneralSetup.BL.Data;
 using BRADEREX.GeneralSetup.BL;
 using System.Linq.Expressions;
 using MiroLin.Web.ViewModelConfiguration;

@@ -6,7 +6,6 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using System.Collections.Generic;
 using System;
 using MiroLin.BL;
-using BRADEREX.Reconciliation.Web.App_LocalResources;
 using BRADEREX.Reconciliation.Web;
 using MiroLin.Tech.BL.CalcFields;
 

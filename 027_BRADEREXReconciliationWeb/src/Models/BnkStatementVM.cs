@@ -5,15 +5,11 @@ namespace BRADEREX.Reconciliation.Web.Models {
     using System.Linq.Expressions;
     using AutoMapper;
     using MiroLin.BL;
-    using MiroLin.BL.Criteria;
 	using MiroLin.BL.NhibTune;
-    using MiroLin.Web.HTML.Forms;
-    using MiroLin.Web.HTML.Forms.DataLists.DataProcessing;
     using MiroLin.Web.ViewModels;
     using BRADEREX.Reconciliation.BL.Data;
     using BRADEREX.GeneralSetup.BL.BankArea;
     using GeneralSetup.Web.Models;
-    using BRADEREX.Reconciliation.BL.Criteria;
 
 	public partial class BnkStatementVM: BnkStatement, IViewModel<BnkStatement>, ISepaInfo {
 

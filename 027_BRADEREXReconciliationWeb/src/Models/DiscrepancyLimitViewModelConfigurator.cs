@@ -3,7 +3,6 @@ namespace BRADEREX.Reconciliation.Web.Models
 	using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 	using BRADEREX.Reconciliation.BL.Modularity;
 	using BRADEREX.Reconciliation.BL.Setup;
-	using BRADEREX.Reconciliation.Web.Views.Setup.DiscrepancyLimit;
 	using MiroLin.Web.ViewModelConfiguration;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 	using System;

@@ -1,7 +1,6 @@
 namespace BRADEREX.Reconciliation.Web.Models
 {
 	using BRADEREX.Reconciliation.BL.Data;
-	using BRADEREX.Reconciliation.Web.Views.OutputSettings.GlStatement;
 	using MiroLin.BL;
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using MiroLin.Tech.BL.RecEngine;

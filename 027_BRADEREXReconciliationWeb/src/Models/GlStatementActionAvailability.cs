@@ -1,11 +1,8 @@
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using MiroLin.BL;
-using MiroLin.BL.Portable.BL;
 using MiroLin.Tech.BL.Data;
 using MiroLin.Tools;
-using ALRIMEX.Web.Main.Models.List;
-using ALRIMEX.Web.Main.Models.Paging;
 using System;
 using System.Collections.Generic;
 using GroupMemberBasicInfosDict = System.Collections.Generic.Dictionary<long, MiroLin.BL.GroupMemberPersistenceDTO<MiroLin.BL.GroupMemberInfo<BRADEREX.Reconciliation.BL.Data.BnkStatement, MiroLin.BL.GroupMemberBasicInfo<long, long, long?, byte>>, long, long?, MiroLin.BL.GroupMemberBasicInfo<long, long, long?, byte>>>;

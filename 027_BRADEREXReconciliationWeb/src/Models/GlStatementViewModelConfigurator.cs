@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Web.Helpers;
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Modularity;

@@ -11,7 +11,6 @@ using MiroLin.Tools;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using Kendo.Mvc.UI.Fluent;
 using BRADEREX.Reconciliation.BL.Data;
-using MiroLin.BL.Aggregate;
 using BRADEREX.Reconciliation.Web.Models.ManualReconciliation;
 using BRADEREX.Reconciliation.Web.Helpers;
 

@@ -1,4 +1,3 @@
-using BRADEREX.Reconciliation.BL.Security;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.Web.Extenders;
@@ -10,7 +9,6 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Security.BL;
 
 namespace BRADEREX.Reconciliation.Web.Models
 {

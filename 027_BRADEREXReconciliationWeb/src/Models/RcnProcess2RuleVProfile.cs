@@ -3,11 +3,8 @@ using BRADEREX.Reconciliation.BL.Setup;
 using AutoMapper;
 using AutoMapper.EquivalencyExpression;
 using MiroLin.Web.ViewModels;
-using BRADEREX.Reconciliation.Web.Models.Validation;
 using System.Linq.Expressions;
-using MiroLin.Tech.BL.config;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.CommonTypes;
 using MiroLin.Tech.BL.RecEngine;
 using NHibernate;
 

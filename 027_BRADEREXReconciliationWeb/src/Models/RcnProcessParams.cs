@@ -4,14 +4,10 @@ using MiroLin;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Lookup;
-using MiroLin.Dal.Hibernate;
 using MiroLin.Web.ViewModels;
 using MiroLin.Web.Models.Validation;
-using MiroLin.Web.Localization;
 using System;
 using MiroLin.BL.Security;
-using MiroLin.Web.ProcessRoutines;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -14,14 +14,11 @@ using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.Interfaces;
-using NN.GeneralSetup.Web.Controllers;
-using NN.GeneralSetup.Web.Helpers;
-using NN.GeneralSetup.Web.Models;
+using BRADEREX.GeneralSetup.Web.Controllers;
+using BRADEREX.GeneralSetup.Web.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MiroLin.Tech.BL.RecEngine.Common;
 using ALRIMEX.Web.Main;
 
 namespace BRADEREX.Reconciliation.Web.Models

@@ -1,7 +1,6 @@
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.Modules.Auth;
 using MiroLin.BL;
 using System;
 using CalcFields = MiroLin.Tech.BL.CalcFields;

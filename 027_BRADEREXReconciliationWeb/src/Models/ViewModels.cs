@@ -8,24 +8,15 @@ using NHibernate.Validator.Constraints;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
-using MiroLin.BL.Entities;
-using MiroLin.BL.Information;
-using MiroLin.BL.Metadata;
-using MiroLin.Tech.BL.StructureManagement.Generic;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.BL.StructureManagement;
 using MiroLin.Web.ViewModels;
 using MiroLin.Web.Models.Validation;
-using MiroLin.Web.ViewModels.Generated;
 using MiroLin.Tools;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL;
-using BRADEREX.Reconciliation.BL.Service;
 using BRADEREX.Reconciliation.BL.Setup;
-using BRADEREX.Reconciliation.BL.Mapping;
 using BRADEREX.Reconciliation.Web;
 using BRADEREX.Reconciliation.Web.Models;
-using BRADEREX.Reconciliation.BL.dbMigration;
 namespace BRADEREX.Reconciliation.Web.Models 
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityProjectionSettings.Attributes;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using BRADEREX.Reconciliation.BL.Setup;

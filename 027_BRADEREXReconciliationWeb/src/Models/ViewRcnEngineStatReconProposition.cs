@@ -6,7 +6,6 @@ using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using ALRIMEX.Web.Main.Schema.BL;
 
 namespace BRADEREX.Reconciliation.Web.Models
 {

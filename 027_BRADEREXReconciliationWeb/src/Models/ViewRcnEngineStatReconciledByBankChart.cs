@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityProjectionSettings.Attributes;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using BRADEREX.Reconciliation.BL.Setup;

@@ -6,11 +6,9 @@ using MiroLin.Web;
 using MiroLin.Web.ViewModels;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
-using ALRIMEX.Web.Main.Serializers;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Modularity;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
-using ALRIMEX.Web.Main.Models.FilterGridModel.GridModel;
 using System.Web.Mvc;
 
 

@@ -5,7 +5,6 @@ using MiroLin.BL.WindsorTools;
 using MiroLin.Web;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
-using ALRIMEX.Web.Main.Models.FilterGridModel.GridModel;
 using System.Web.Mvc;
 using BRADEREX.Reconciliation.BL;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;

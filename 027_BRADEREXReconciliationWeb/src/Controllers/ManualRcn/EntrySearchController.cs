@@ -11,7 +11,6 @@ using BRADEREX.Reconciliation.Web.Models.ManualReconciliation;
 using Newtonsoft.Json.Converters;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
-using MiroLin.BL.Error;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL.Comments;

@@ -1,7 +1,6 @@
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet;
-using BRADEREX.Reconciliation.Web.Models.RecSummaryReport;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
@@ -26,8 +25,6 @@ using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Modularity;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Tech.BL.Security;
-using ALRIMEX.Web.Main.Controllers.SimpleGridController;
-using ALRIMEX.Web.Main.Providers;
 
 namespace BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets
 {

@@ -6,12 +6,9 @@ using BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Utils.EnumUtils;
-using NN.Main.BL;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
-using ALRIMEX.Web.Main.Models.PortletModel.PortletFilterModel;
 using SR = BRADEREX.Reconciliation.BL.SR;
 
 namespace BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets

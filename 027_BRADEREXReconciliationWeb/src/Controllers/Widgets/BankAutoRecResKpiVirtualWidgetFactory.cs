@@ -15,7 +15,6 @@ using MiroLin.Web;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Widgets;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Security;
 
 namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 {

@@ -16,7 +16,6 @@ using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.RightPolicy;
 using MiroLin.Tech.BL.Security.Rights;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Security;
 
 namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 {

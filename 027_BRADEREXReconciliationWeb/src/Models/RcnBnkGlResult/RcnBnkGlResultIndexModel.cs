@@ -8,8 +8,6 @@ using Kendo.Mvc.UI.Fluent;
 
 using ALRIMEX.Web.Main.Models;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.Models.ReadOnlyModel.EntityGrid;
-using ALRIMEX.Web.Main.Models.ReadOnlyModel.EntityGrid.CardBase;
 
 using MiroLin.Tools;
 using MiroLin.Web;
@@ -23,7 +21,6 @@ using BRADEREX.Reconciliation.Web.Controllers;
 using BRADEREX.Reconciliation.Web.Controllers.ManualRcn;
 using BRADEREX.Reconciliation.BL.Data;
 using AutoMapper;
-using ALRIMEX.Web.Main.Models.ReadOnlyModel.Grid.EntityQuery;
 
 namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 {

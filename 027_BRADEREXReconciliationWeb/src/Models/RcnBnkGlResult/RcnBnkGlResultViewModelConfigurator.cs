@@ -9,22 +9,16 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.Direction;
-using MiroLin.Web.DisplayModes;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.BL.Registry;
 using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
-using MiroLin.Web.Controllers.SubControllers.CRUD;
 using BRADEREX.Reconciliation.Web.Controllers;
-using BRADEREX.Reconciliation.BL.Services;
 using MiroLin.Web.Models;
 using BRADEREX.Reconciliation.BL.Setup;
-using MiroLin.Web.Controllers.SubControllers.Custom;
 using MiroLin.Tech.BL.Users;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;
-using MiroLin.Web.Security.ApplicationRights.Constants;
 using BRADEREX.Reconciliation.BL.Modularity;
 
 namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult

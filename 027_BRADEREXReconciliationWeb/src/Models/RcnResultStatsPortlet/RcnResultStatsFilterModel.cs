@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using FastEnumUtility;
-using ALRIMEX.Web.Main.Models.RecPortlets.RecProfiler;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using BRADEREX.GeneralSetup.BL;

@@ -1,16 +1,13 @@
-using Administration.Web;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.Web;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using BRADEREX.Reconciliation.BL.Setup;
-using Core.BL;
+using MiroLin.BL;
 using NHibernate.Validator.Cfg.Loquacious;
 using MiroLin.BL;
-using MiroLin.Tech.BL.Portlet;
 using MiroLin.Tech.BL.RecEngine;
-using MiroLin.Tech.Web.Portlet;
 using AutoMapper;
 using AutoMapper.EquivalencyExpression;
 using System.Linq;

@@ -1,6 +1,5 @@
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
-using BRADEREX.Reconciliation.Web.Models.LedgerEntries;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;

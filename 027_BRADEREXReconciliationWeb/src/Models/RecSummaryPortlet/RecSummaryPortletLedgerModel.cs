@@ -1,7 +1,6 @@
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Controllers.Tools.Extensions;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
 using System.Linq.Expressions;
 

@@ -3,7 +3,6 @@ namespace BRADEREX.Reconciliation.Web.Models.Reports
 	using BRADEREX.Reconciliation.BL.Reporting;
 	using MiroLin.BL;
 	using MiroLin.BL.Localization;
-	using MiroLin.BL.RDFDL.Attributes;
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 	using System;

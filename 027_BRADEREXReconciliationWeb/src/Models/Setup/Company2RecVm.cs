@@ -2,7 +2,6 @@ using AutoMapper;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.Web.ViewModels;
-using MiroLin.Web.ViewModels.Traits;
 
 namespace BRADEREX.Reconciliation.Web.Models.Setup
 {

@@ -5,7 +5,6 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 	using MiroLin.BL;
 	using MiroLin.Web.ViewModelConfiguration;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.HtmlStringsPropertyDescriptors;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 	using System;
 	using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
-using MiroLin.Web.ViewModelConfiguration.EntityViewManagement;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.CalcFields;

@@ -1,6 +1,5 @@
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
-using MiroLin.Web.ViewModelConfiguration.EntityViewManagement;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.CalcFields;
 using System;

@@ -7,7 +7,6 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.HtmlStringsPropertyDescriptors;
 	using System;
 	using System.Linq.Expressions;
 
