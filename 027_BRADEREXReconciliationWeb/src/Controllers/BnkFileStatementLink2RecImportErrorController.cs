@@ -13,7 +13,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// Read-only list of import errors, hidden from menus and guarded by the same bank file
     /// statement rights as the statement links.
     /// </summary>
-    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Registers)]
+    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class BnkFileStatementLink2RecImportErrorController : BaseReadOnlyWithExtentionsController<BnkFileStatementLink2RecImportError, long, BnkFileStatementLink2RecImportErrorIndexModel,
         ConfiguredCardModel<ViewModelConfigurator<BnkFileStatementLink2RecImportError, long>>, BnkFileStatementRights>
     {

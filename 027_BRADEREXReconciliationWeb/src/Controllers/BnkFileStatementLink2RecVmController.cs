@@ -12,7 +12,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// Kept out of the visible menus and grouped with registers; access uses the bank file
     /// statement rights.
     /// </summary>
-    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Registers)]
+    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class BnkFileStatementLink2RecVmController : BaseReadOnlyWithExtentionsController<BnkFileStatementLink2RecVm, long, BnkFileStatementLink2RecVmIndexModel, ConfiguredCardModel<BnkFileStatementLink2RecVmConfigurator>, BnkFileStatementRights>
     {
         /// <summary>

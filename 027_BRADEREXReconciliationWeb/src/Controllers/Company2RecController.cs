@@ -11,7 +11,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// <summary>
     /// A hidden register grid with AllRights, keyed by int rather than long.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.Registers)]
+    [ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None)]
     public class Company2RecController : BaseGridController<Company2Rec, int, Company2RecIndexModel, AllRights>
     {
         public Company2RecController(Lazy<IBaseGridControllerHelper<Company2Rec, int>> controllerHelper)

@@ -31,9 +31,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// <summary>
     /// Represents the ES bank / GL reconciliation result controller.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory),
-        MiroLin.BL.EntityUsage.EntityUsage.SystemCreationOnly,
-        false, null, "*", 100)]
+    [ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None, false, null, "*", 100)]
     public class EsRcnBnkGlResultController :
         BaseRcnBnkGlResultController
     {

@@ -1,3 +1,4 @@
+using BRADEREX.Reconciliation.BL.Setup;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,9 +31,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// Bank / GL reconciliation result controller.
     /// </summary>
     [PrincipalEntityController()]
-    [ControllerTaskCategory(typeof(MainDataCategoryRec),
-        MiroLin.BL.EntityUsage.EntityUsage.SystemCreationOnly,
-        false, null, "*", 30)]
+    [ControllerTaskCategory(typeof(MainDataCategoryRec), MiroLin.BL.EntityUsage.EntityUsage.None, false, null, "*", 30)]
     public class RcnBnkGlResultController :
         BaseRcnBnkGlResultController
     {

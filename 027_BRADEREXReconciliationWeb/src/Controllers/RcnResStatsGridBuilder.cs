@@ -1,3 +1,4 @@
+using BRADEREX.Reconciliation.BL.Data.Portlets;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet;

@@ -25,7 +25,7 @@ using BRADEREX.Reconciliation.Web.Controllers.ManualRcn;
 namespace BRADEREX.Reconciliation.Web.Controllers
 {
     [DisplayEntityName("RcnResStats", typeof(BRADEREX.Reconciliation.BL.SR))]
-    [ControllerTaskCategory(typeof(PortletCategoryRec), EntityUsage.Administration, false, null, "RCN_RES_STATS", 30)]
+    [ControllerTaskCategory(typeof(PortletCategoryRec), EntityUsage.None, false, null, "RCN_RES_STATS", 30)]
     public class RcnResultStatsController : BasePortletController<RcnBnkGlResult, long, RcnResultStatsDto, RcnResultStatsModel,
         RcnResultStatsFilter, RcnResultStatsFilterModel, RcnResultStatsStructure, RcnResultStatsRights>
     {

@@ -16,7 +16,7 @@ using MiroLin.BL.Localization;
 namespace BRADEREX.Reconciliation.Web.Controllers
 {
     [DisplayEntityName("RcnResStatsStructure", typeof(SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Administration, false, null, "RCN_RES_STATS", 31)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.None, false, null, "RCN_RES_STATS", 31)]
     public class RcnResultStatsStructureController  : BaseEditController<RcnResultStatsStructure, RcnResultStatsStructure, long,
         BaseEntityUnboundStructureIndexModel<RcnBnkGlResult, RcnResultStatsStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<RcnResultStatsStructure>>, RcnResultStatsRights>
     {

@@ -23,7 +23,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
   /// date type and transaction-code filter.
   /// </summary>
   [DisplayEntityName(nameof(BL.SR.RcnStatsByDate), typeof(BL.SR))]
-  [ControllerTaskCategory(typeof(PortletCategoryRec), EntityUsage.MasterData, false, null, "RCN_STATS_BY_DATE", 20)]
+  [ControllerTaskCategory(typeof(PortletCategoryRec), EntityUsage.None, false, null, "RCN_STATS_BY_DATE", 20)]
   public class RcnStatsByDateController : BasePortletController<
     RcnBnkGlResult, long,
     RcnStatsByDateDto, RcnStatsByDateModel,

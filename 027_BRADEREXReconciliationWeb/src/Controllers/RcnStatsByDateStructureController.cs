@@ -16,7 +16,7 @@ using MiroLin.BL.Localization;
 namespace BRADEREX.Reconciliation.Web.Controllers
 {
     [DisplayEntityName("RcnStatsByDateStructure", typeof(SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Administration, false, null, "RCN_STATS_BY_DATE", 21)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.None, false, null, "RCN_STATS_BY_DATE", 21)]
     public class RcnStatsByDateStructureController  : BaseEditController<RcnStatsByDateStructure, RcnStatsByDateStructure, long,
         BaseEntityUnboundStructureIndexModel<RcnBnkGlResult, RcnStatsByDateStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<RcnStatsByDateStructure>>, RcnStatsByDateRights>
     {

@@ -80,7 +80,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// <summary>
     /// A hidden grid controller over the bank statements linked to a result.
     /// </summary>
-    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), Order = 100, EntityUsage = EntityUsage.All, UsageInControllers = "*")]
+    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), EntityUsage.AllPossible, false, null, "*", 100)]
 	public class RcnBnkGl2BnkController
         : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<RcnBnkGl2Bnk, long, RcnBnkGl2BnkIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<ViewModelConfigurator<RcnBnkGl2Bnk, long>>, AllRights>
 	{
@@ -111,7 +111,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// <summary>
     /// A hidden grid controller over the GL statements linked to a result.
     /// </summary>
-    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), Order = 100, EntityUsage = EntityUsage.All, UsageInControllers = "*")]
+    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), EntityUsage.AllPossible, false, null, "*", 100)]
 	public class RcnBnkGl2GlController
         : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<RcnBnkGl2Gl, long, RcnBnkGl2GlIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<ViewModelConfigurator<RcnBnkGl2Gl, long>>, AllRights>
 	{
@@ -141,11 +141,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
 	/// <summary>
 	/// A hidden read-only grid of the rules linked to a process.
 	/// </summary>
-	[ControllerTaskCategory(
-		typeof (MiroLin.Web.Modularity.HiddenCategory),
-		Order = 100,
-		EntityUsage = EntityUsage.All,
-		UsageInControllers = "*")]
+	[ControllerTaskCategory(typeof (MiroLin.Web.Modularity.HiddenCategory), EntityUsage.AllPossible, false, null, "*", 100)]
     public class RcnProcess2RuleController
   		: ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<RcnProcess2Rule, long, RcnProcess2RuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<ViewModelConfigurator<RcnProcess2Rule, long>>, AllRights>
   	{
@@ -159,7 +155,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// <summary>
     /// A hidden read-only grid of the jobs linked to a process.
     /// </summary>
-    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), Order = 100, EntityUsage = EntityUsage.All, UsageInControllers = "*")]
+    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), EntityUsage.AllPossible, false, null, "*", 100)]
     public class RcnProcess2JobController
        : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<RcnProcess2Job, long, RcnProcess2JobIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<ViewModelConfigurator<RcnProcess2Job, long>>, AllRights>
     {
@@ -172,7 +168,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// <summary>
     /// A hidden read-only grid of the parameters linked to a process.
     /// </summary>
-    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), Order = 100, EntityUsage = EntityUsage.All, UsageInControllers = "*")]
+    [ControllerTaskCategory(typeof(MiroLin.Web.Modularity.HiddenCategory), EntityUsage.AllPossible, false, null, "*", 100)]
     public class RcnProcess2ParamsController
        : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<RcnProcess2Params, long, RcnProcess2ParamsIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<ViewModelConfigurator<RcnProcess2Params, long>>, AllRights>
     {

@@ -27,7 +27,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// The balance verification report, placed third in the report category by its Order of 30. The
     /// Suffix links the category entry to saved filters.
     /// </summary>
-    [ControllerTaskCategory(typeof(ReportCategoryRec), Order = 30, EntityUsage = EntityUsage.All, Suffix = Suffix)]
+    [ControllerTaskCategory(typeof(ReportCategoryRec), EntityUsage.AllPossible, false, null, Suffix, 30)]
     [DisplayEntityName("RecVerifyBalReportTitle", typeof(SR))]
     public class RptBalanceVerificationController
         :BaseReportController

@@ -28,7 +28,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// configurator and rights types as RptBalanceVerificationController, so the two must be
     /// changed together.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), Order = 100, EntityUsage = EntityUsage.All, UsageInControllers = "*")]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible, false, null, "*", 100)]
     [PrincipalEntityController]
     public class RptBalanceVerificationFilterController
         :BaseReportFilterController

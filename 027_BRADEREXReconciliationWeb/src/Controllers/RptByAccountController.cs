@@ -27,7 +27,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// The by-account report, placed first with an Order of 10. The Suffix also serves as the key
     /// for saved filters.
     /// </summary>
-    [ControllerTaskCategory(typeof(ReportCategoryRec), Order = 10, EntityUsage = EntityUsage.All, Suffix = Suffix)]
+    [ControllerTaskCategory(typeof(ReportCategoryRec), EntityUsage.AllPossible, false, null, Suffix, 10)]
     [DisplayEntityName("RecByAccountReportTitle", typeof(SR))]
     public class RptByAccountController
         :BaseReportController

@@ -27,7 +27,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// The entries summary report, placed second with an Order of 12, between by-account at 10 and
     /// balance verification at 30.
     /// </summary>
-    [ControllerTaskCategory(typeof(ReportCategoryRec), Order = 12, EntityUsage = EntityUsage.All, Suffix = Suffix)]
+    [ControllerTaskCategory(typeof(ReportCategoryRec), EntityUsage.AllPossible, false, null, Suffix, 12)]
     [DisplayEntityName("RecByAccountEntriesSumReportTitle", typeof(SR))]
     public class RptByAccountEntriesSummaryController
         :BaseReportController

@@ -27,7 +27,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// A hidden filter controller for the by-account report. It shares its filter, configurator and
     /// rights types with RptByAccountController.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory), Order = 100, EntityUsage = EntityUsage.All, UsageInControllers = "*")]
+    [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible, false, null, "*", 100)]
     [PrincipalEntityController]
     public class RptByAccountFilterController
         :BaseReportFilterController

@@ -18,7 +18,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
   /// Report controller for reconciliation by account; the Suffix in the category attribute ties it
   /// to the filter data saved under the same suffix.
   /// </summary>
-  [ControllerTaskCategory(typeof(ReportCategoryRec), EntityUsage.FiltrationEntity, false, null, Suffix, 11)]
+  [ControllerTaskCategory(typeof(ReportCategoryRec), EntityUsage.None, false, null, Suffix, 11)]
   [DisplayEntityName(nameof(SR.RecByAccountSumReportTitle), typeof(SR))]
   public class RptByAccountSummaryController
        : BaseReportController<RcnByAccountSummaryRptFilter, Account2Rec, RptByAccountSummaryFilterViewModelConfigurator, RcnByAccountSummaryRptRights> {

@@ -18,7 +18,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
   /// Report controller for reconciliation by company; the Suffix in the category attribute ties it
   /// to the filter data saved under the same suffix.
   /// </summary>
-  [ControllerTaskCategory(typeof(ReportCategoryRec), EntityUsage.FiltrationEntity, false, null, Suffix, 20)]
+  [ControllerTaskCategory(typeof(ReportCategoryRec), EntityUsage.None, false, null, Suffix, 20)]
   [DisplayEntityName(nameof(SR.RecByCompanySumReportTitle), typeof(SR))]
   public class RptByCompanySummaryController
        : BaseReportController<RcnByCompanySummaryRptFilter, Account2Rec, RptByCompanySummaryFilterViewModelConfigurator, RcnByCompanySummaryRptRights> {

@@ -14,7 +14,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
   /// Filter editing controller for the by-company report; placed in the hidden category so it only
   /// appears through the report, not as a menu task.
   /// </summary>
-  [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.FiltrationEntity, false, null, "*", 100)]
+  [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None, false, null, "*", 100)]
   [PrincipalEntityController]
   public class RptByCompanySummaryFilterController : BaseReportFilterController<RcnByCompanySummaryRptFilter, RptByCompanySummaryFilterViewModelConfigurator, RcnByCompanySummaryRptRights> {
 

@@ -21,20 +21,15 @@ namespace BRADEREX.Reconciliation.Web.Helpers {
 	/// reconciled, cancellation proposal, canceled.
 	/// </summary>
 	public enum RcnTypeExtended : byte {
-		[Display(Name = nameof(MiroLin.Tech.BL.SR.ReconciledEntityState_Reconciled), ResourceType = typeof(MiroLin.Tech.BL.SR))]
-		[Order(2)]
+		[Display(Name = nameof(MiroLin.Tech.BL.SR.ReconciledEntityState_Reconciled), ResourceType = typeof(MiroLin.Tech.BL.SR), Order = 2)]
 		Reconciliation,
-		[Display(Name = nameof(MiroLin.Tech.BL.SR.ReconciledEntityState_Canceled), ResourceType = typeof(MiroLin.Tech.BL.SR))]
-		[Order(4)]
+		[Display(Name = nameof(MiroLin.Tech.BL.SR.ReconciledEntityState_Canceled), ResourceType = typeof(MiroLin.Tech.BL.SR), Order = 4)]
 		Cancellation,
-		[Display(Name = nameof(MiroLin.Tech.BL.SR.ReconciledEntityState_ReconciliationProposal), ResourceType = typeof(MiroLin.Tech.BL.SR))]
-		[Order(1)]
+		[Display(Name = nameof(MiroLin.Tech.BL.SR.ReconciledEntityState_ReconciliationProposal), ResourceType = typeof(MiroLin.Tech.BL.SR), Order = 1)]
 		ReconProposition,
-		[Display(Name = nameof(MiroLin.Tech.BL.SR.ReconciledEntityState_CancellationProposal), ResourceType = typeof(MiroLin.Tech.BL.SR))]
-		[Order(3)]
+		[Display(Name = nameof(MiroLin.Tech.BL.SR.ReconciledEntityState_CancellationProposal), ResourceType = typeof(MiroLin.Tech.BL.SR), Order = 3)]
 		CancellProposition,
-		[Display(Name = nameof(MiroLin.Tech.BL.SR.ReconciledEntityState_NotReconciled), ResourceType = typeof(MiroLin.Tech.BL.SR))]
-		[Order(0)]
+		[Display(Name = nameof(MiroLin.Tech.BL.SR.ReconciledEntityState_NotReconciled), ResourceType = typeof(MiroLin.Tech.BL.SR), Order = 0)]
 		NotReconciled
 	}
 }

@@ -20,6 +20,33 @@ using System.Web.Mvc;
 namespace BRADEREX.Reconciliation.Web.Models
 {
     /// <summary>
+    /// Card view of a reconciliation rule: the rule itself plus its elements split per side (1 =
+    /// bank, 2 = GL) and the statement types each side takes. Owner is the stored rule being edited.
+    /// </summary>
+    [MiroLin.BL.NonMapped]
+    public class RcnRuleVM : RcnRule
+    {
+        public virtual RcnRule Owner { get; set; }
+        public virtual ISet<RcnPrm> ParamsV { get; set; } = new HashSet<RcnPrm>();
+        public virtual bool Default { get; set; }
+        public virtual bool WithExtenders { get; set; }
+        public virtual bool Grouping { get; set; }
+        public virtual ISet<CriteriaV> Criterias1 { get; set; } = new HashSet<CriteriaV>();
+        public virtual ISet<CriteriaV> Criterias2 { get; set; } = new HashSet<CriteriaV>();
+        public virtual ISet<FilterV> Filters1 { get; set; } = new HashSet<FilterV>();
+        public virtual ISet<FilterV> Filters2 { get; set; } = new HashSet<FilterV>();
+        public virtual ISet<SortingCriteriaV> Sortings1 { get; set; } = new HashSet<SortingCriteriaV>();
+        public virtual ISet<SortingCriteriaV> Sortings2 { get; set; } = new HashSet<SortingCriteriaV>();
+        public virtual ISet<CriteriaDependencies> CriteriaDependencies { get; set; } = new HashSet<CriteriaDependencies>();
+        public virtual ISet<BnkStatementType> BankStatementsTp { get; set; } = new HashSet<BnkStatementType>();
+        public virtual ISet<BnkStatementType> BankStatementsTp1 { get; set; } = new HashSet<BnkStatementType>();
+        public virtual ISet<BnkStatementType> BankStatementsTp2 { get; set; } = new HashSet<BnkStatementType>();
+        public virtual ISet<GlType> GlStatementsTp { get; set; } = new HashSet<GlType>();
+        public virtual ISet<GlType> GlStatementsTp1 { get; set; } = new HashSet<GlType>();
+        public virtual ISet<GlType> GlStatementsTp2 { get; set; } = new HashSet<GlType>();
+    }
+
+    /// <summary>
     /// Cross-field validation of a reconciliation rule view model. It applies only to view-model
     /// validation, because of the VM_VALIDATION_ONLY_ARR tag.
     /// </summary>

@@ -27,7 +27,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
     /// <summary>
     /// Entry search screen: finds reconciled entries and lets the user undo their reconciliation.
     /// </summary>
-    [ControllerTaskCategory(typeof(ManagementCategoryRec), EntityUsage.Reconciliation, true, null, "*", 21)]
+    [ControllerTaskCategory(typeof(ManagementCategoryRec), EntityUsage.None, true, null, "*", 21)]
     [System.Web.Mvc.Authorize]
     [DisplayEntityName("EntrySearch", typeof(SR))]
     public class EntrySearchController : BaseManualRcnController<

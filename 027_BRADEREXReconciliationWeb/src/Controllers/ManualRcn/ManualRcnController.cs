@@ -33,7 +33,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
     /// Main manual reconciliation screen, ordered 20 in the category, just before entry search at
     /// 21.
     /// </summary>
-    [ControllerTaskCategory(typeof(ManagementCategoryRec), EntityUsage.Reconciliation, true, null, "*", 20)]
+    [ControllerTaskCategory(typeof(ManagementCategoryRec), EntityUsage.None, true, null, "*", 20)]
     [System.Web.Mvc.Authorize]
     [DisplayEntityName("ManualRcn", typeof(SR))]
     [PrincipalEntityController]

@@ -33,7 +33,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets
     /// "RecSummaryPortlet"
     /// </summary>
     [DisplayEntityName("RecSummaryPortlet", typeof(BL.SR))]
-    [ControllerTaskCategory(typeof(PortletCategoryRec), EntityUsage.All, false, null, "RecSummaryReport", 40)]
+    [ControllerTaskCategory(typeof(PortletCategoryRec), EntityUsage.AllPossible, false, null, "RecSummaryReport", 40)]
     public class RecSummaryPortletController : BasePortletController<BnkStatement, Int64, RecSummaryPortletDto, RecSummaryPortletModel,
         RecSummaryPortletFilter, RecSummaryPortletFilterModel, RecSummaryPortletStructure, RecSummaryPortletRights>
 

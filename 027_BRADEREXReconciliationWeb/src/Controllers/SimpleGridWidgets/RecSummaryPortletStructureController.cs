@@ -23,7 +23,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets
     /// structure to bank statements.
     /// </summary>
     [DisplayEntityName("RecSummaryPortletStructure", typeof(SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.All, false, null, "RecSummaryReport", 41)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.AllPossible, false, null, "RecSummaryReport", 41)]
     public class RecSummaryPortletStructureController
         : BaseEditController<RecSummaryPortletStructure, RecSummaryPortletStructure, long, BaseEntityUnboundStructureIndexModel<BnkStatement,RecSummaryPortletStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<RecSummaryPortletStructure>>, RecSummaryPortletRights>
     {

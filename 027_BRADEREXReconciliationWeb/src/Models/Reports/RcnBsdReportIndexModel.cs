@@ -7,6 +7,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Reports
 	using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 	using System;
 	using System.Collections.Generic;
+	using SR = BRADEREX.Reconciliation.Web.SR;
 
 	/// <summary>
 	/// Reconciliation report index model.
