@@ -6,8 +6,10 @@ namespace MiroLin.Tech.BL.BalanceEngine
 {
 
     /// <summary>An initial or correcting balance amount entered for an account.</summary>
-    public class AccountBalanceBase<TAcc> : EntityVersioned<long> where TAcc : IEntity<long>
+    public class AccountBalanceBase<TAcc> : EntityVersioned<long>, IEntityWithWarnAndXEye where TAcc : IEntity<long>
     {
+        public virtual bool HasWarnings { get; set; }
+        public virtual MiroLin.BL.XEye.XEyeState XEyeState { get; set; }
         public virtual TAcc Acc { get; set; }
         public virtual BalRecordType BalTp { get; set; }
         public virtual decimal AmountI { get; set; }

@@ -244,7 +244,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
             }
         }
 
-        public (string amountWithDir1, string amountWithDir2, string deltaAmountWithDir, decimal deltaAmount, long accId) CalculateDiscrepancyByResultId(long resultId)
+        public (string, string, string, decimal, long) CalculateDiscrepancyByResultId(long resultId)
         {
             var converter = IocContainer.Get<IReconciliationDirectionConverter>();
 

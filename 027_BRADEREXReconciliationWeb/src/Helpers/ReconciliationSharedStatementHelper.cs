@@ -305,7 +305,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 		/// <summary>
 		/// Discrepancy limits are looked up for limits that apply to both bank and GL entries.
 		/// </summary>
-		public override void FillEntityFilterAmount(EntityProjectionSettings.EntityViewParameters guiParams, EntityProjectionSettings.EntityFilterParameters filterParameters, IReadOnlyCollection<string> propNames)
+		public override void FillEntityFilterAmount(MiroLin.Tech.BL.EntityProjectionSettings.EntityViewParameters guiParams, MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParameters filterParameters, IReadOnlyCollection<string> propNames)
 		{
 			FillFilterAmount(
 				guiParams,

@@ -1,4 +1,3 @@
-using static BRADEREX.Reconciliation.BL.Data.SRViewModels;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.GeneralSetup.BL;
 using System.Linq.Expressions;

@@ -5,7 +5,6 @@ using MiroLin.Tech.BL.Data;
 using MiroLin.Tools;
 using System;
 using System.Collections.Generic;
-using GroupMemberBasicInfosDict = System.Collections.Generic.Dictionary<long, MiroLin.BL.GroupMemberPersistenceDTO<MiroLin.BL.GroupMemberInfo<BRADEREX.Reconciliation.BL.Data.BnkStatement, MiroLin.BL.GroupMemberBasicInfo<long, long, long?, byte>>, long, long?, MiroLin.BL.GroupMemberBasicInfo<long, long, long?, byte>>>;
 
 namespace BRADEREX.Reconciliation.Web.Models {
 	/// <summary>

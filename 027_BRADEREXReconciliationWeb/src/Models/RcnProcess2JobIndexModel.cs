@@ -11,7 +11,6 @@ using MiroLin.Web.Controllers.Tools;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.RecEngine;
 using System.Collections.Generic;
-using BRADEREX.Administration.Web.Controllers;
 using BRADEREX.Reconciliation.Web.Controllers;
 
 namespace BRADEREX.Reconciliation.Web.Models

@@ -2,7 +2,6 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 using BRADEREX.Reconciliation.Web.Controllers;
 using BRADEREX.Reconciliation.Web.Helpers;
-using NN.Administration.Web.Models;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.RecEngine;

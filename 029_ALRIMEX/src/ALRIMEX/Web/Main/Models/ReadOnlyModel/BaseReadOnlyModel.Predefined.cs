@@ -98,7 +98,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 .ToList();
         }
 
-        public Dictionary<long, string> GetPredefinedViews() => GetPredefinedViewsList().ToDictionary(v => v.Id, v => v.Code);
+        public virtual Dictionary<long, string> GetPredefinedViews() => GetPredefinedViewsList().ToDictionary(v => v.Id, v => v.Code);
 
         public Dictionary<long, string> GetPredefinedFilters() => GetPredefinedFiltersList().ToDictionary(f => f.Id, f => f.Code);
     }
