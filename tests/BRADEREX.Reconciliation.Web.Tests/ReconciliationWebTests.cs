@@ -1,0 +1,136 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using ALRIMEX.Web.Main;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.Reconciliation.BL.Setup;
+using BRADEREX.Reconciliation.Web.Controllers;
+using BRADEREX.Reconciliation.Web.Modularity;
+using Kendo.Mvc;
+using Kendo.Mvc.UI;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Web.Controllers.BaseController;
+using Newtonsoft.Json.Linq;
+
+namespace BRADEREX.Reconciliation.Web.Tests
+{
+    /// <summary>A request outside a web server (System.Web's own HttpContext would switch the settings to a site's Web.config).</summary>
+    public class TestHttpContext : HttpContextBase
+    {
+        private readonly TestRequest _request;
+        private readonly TestResponse _response = new TestResponse();
+        private readonly System.Collections.IDictionary _items = new System.Collections.Hashtable();
+        public TestHttpContext(Uri url) { _request = new TestRequest(url); }
+        public override HttpRequestBase Request => _request;
+        public override HttpResponseBase Response => _response;
+        public override System.Collections.IDictionary Items => _items;
+    }
+
+    public class TestRequest : HttpRequestBase
+    {
+        private readonly Uri _url;
+        private readonly System.Collections.Specialized.NameValueCollection _empty = new System.Collections.Specialized.NameValueCollection();
+        public TestRequest(Uri url) { _url = url; }
+        public override Uri Url => _url;
+        public override Uri UrlReferrer => _url;
+        public override string ApplicationPath => "/";
+        public override string AppRelativeCurrentExecutionFilePath => "~" + _url.AbsolutePath;
+        public override string PathInfo => "";
+        public override System.Collections.Specialized.NameValueCollection Params => _empty;
+        public override System.Collections.Specialized.NameValueCollection QueryString => _empty;
+        public override System.Collections.Specialized.NameValueCollection Form => _empty;
+        public override System.Collections.Specialized.NameValueCollection Headers => _empty;
+        public override string this[string key] => null;
+    }
+
+    public class TestResponse : HttpResponseBase
+    {
+        public override string ContentType { get; set; }
+        public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
+    }
+
+    /// <summary>The Reconciliation area as the site joins it; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
+    [TestClass]
+    public class ReconciliationWebTests
+    {
+        [ClassInitialize]
+        public static void Init(TestContext _)
+        {
+            LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Reconciliation.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.Reconciliation.Web");
+            Model.InitializeContainer();
+            // The site's start (Global.asax): its web components, the areas' controllers among them.
+            typeof(Startup).GetMethod("RegisterWebComponents", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Model.Components });
+            using (IocContainer.BeginScope())
+                IocContainer.Get<IModelHelper>().InitCfg();
+        }
+
+        private static JObject Json(ContentResult result) => JObject.Parse(result.Content.Substring("while(1);".Length));
+
+        /// <summary>The companies taking part in reconciliation, from the database: narrowed by the Kendo request, in the grid's order (by code).</summary>
+        [TestMethod]
+        public void Company2RecList_AnswersTheCompaniesFromTheDatabase()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                foreach (var code in new[] { "R" + tag + "B", "R" + tag + "A", "S" + tag })
+                {
+                    var company = new Company { Code = code, Description = "Company " + code };
+                    IocContainer.Get<IRepository<Company, int>>().Update(new EntityWithExtenders<Company, int> { Entity = company }.AddExtender(new Company2Rec { Master = company }));
+                }
+                var profile = new UserProfile { Code = "RCN" + tag, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (Company2RecController)IocContainer.Get<IIxnedorBaseController>(
+                    ("Recon/Company2Rec#" + typeof(Company2Rec).FullName).ToLowerInvariant());
+                var route = new RouteData();
+                route.Values["controller"] = "Company2Rec";
+                route.Values["action"] = "_List";
+                route.DataTokens["area"] = "Recon";
+                controller.ControllerContext = new ControllerContext(new TestHttpContext(new Uri("http://localhost/Recon/Company2Rec/_List")), route, controller);
+                var user = new User { Code = "rcn", PrivateProfile = IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId) };
+                var signedIn = new EntityWithExtenders<User, int> { Entity = user };
+                signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = user.PrivateProfile };
+                IocContainer.Get<IUserSession>().CurrentUser = signedIn;
+                var code = new EntityViewColumnParameter(PropertyPathInfo.New<Company2Rec>(c => c.Master.Code)).GetColumnName();
+
+                var json = Json(controller._List(new DataSourceRequest
+                {
+                    Page = 1, PageSize = 10,
+                    Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.StartsWith, "R" + tag) }
+                }, null, null));
+
+                Assert.AreEqual(2, (int)json["Total"]);
+                CollectionAssert.AreEqual(new[] { "R" + tag + "A", "R" + tag + "B" }, json["Data"].Select(r => (string)r["MasterCode"]).ToArray());
+            }
+        }
+
+        /// <summary>Without the licence's Reconciliation feature (no licence verifies here) the area adds no route.</summary>
+        [TestMethod]
+        public void AreaRegistration_WithoutTheLicence_RegistersNoRoute()
+        {
+            var routes = new RouteCollection();
+            var registration = new ReconAreaRegistration();
+
+            registration.RegisterArea(new AreaRegistrationContext(registration.AreaName, routes));
+
+            Assert.AreEqual("Recon", registration.AreaName);
+            Assert.AreEqual(0, routes.Count);
+        }
+    }
+}
