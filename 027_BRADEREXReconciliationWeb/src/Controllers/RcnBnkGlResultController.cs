@@ -107,7 +107,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
                 var filter = GridControllerHelper.GetIndexFilterParameter(
                     dt.ToString(BaseLocalizationHelper.CSharpDateTimeFormat),
                     ppiRcnBnkGlResultReconciliationDate,
-                    FilterOperator.Eq.ToStringEnum());
+                    FilterOperator.Equal.ToStringEnum());
                 filterModel.Filters.Add(filter);
             }
 

@@ -78,20 +78,20 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Id,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetCaption(GeneralSetup.BL.SR.Account)
 				.SetTab(nameof(t.basee));
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.RcnStateFromEntry,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetTab(nameof(t.basee))
 				.SetCaption(MiroLin.Tech.BL.SR.RecState)
 				.SetHint(SR.BnkGLBaseStatement_RcnStateFromEntry_Hint);
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.ResTp,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetShowRootInDisplayName(false)
 				.SetTab(nameof(t.basee))
 				.SetCaption(SR.BnkGlResultType)
@@ -99,19 +99,19 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Master.AccOwner.Id,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetCaption(GeneralSetup.BL.SR.Company)
 				.SetTab(nameof(t.basee));
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Master.Branch.Id,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetCaption(GeneralSetup.BL.SR.Branch)
 				.SetTab(nameof(t.basee));
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Master.Branch.Bank.Id,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetCaption(GeneralSetup.BL.SR.Bank)
 				.SetTab(nameof(t.basee));
 

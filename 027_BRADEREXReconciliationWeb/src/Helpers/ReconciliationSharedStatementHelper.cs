@@ -154,7 +154,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 			if (resultTypeValues.Length == 1)
 			{
 				resultTypeFilter.FilterValue = "";
-				resultTypeFilter.Operator = FilterOperator.ISNULL;
+				resultTypeFilter.Operator = FilterOperator.Null;
 			}
 			else
 			{
@@ -174,7 +174,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 					{
 						new FilterItem
 						{
-							Operator = FilterOperator.ISNULL
+							Operator = FilterOperator.Null
 						}
 					}
 				});

@@ -120,7 +120,7 @@ public class FilterBnkStatementNotReconciled : BasePredefinedFilter<BnkStatement
         // statement whose results all have some other type matches none of the five filters.
         parametersFilter.AddFilter<BnkStatement, long>(
             f => f.Results,
-            FilterOperator.IsNull,
+            FilterOperator.Null,
             "");
     }
 }

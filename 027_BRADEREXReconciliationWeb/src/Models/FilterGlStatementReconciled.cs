@@ -43,7 +43,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// Reconciled. The "d" format writes the enum as its numeric value, so the comparison
 			// is against the number, not the name.
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results,
-																		d => d.Result.ResTp, FilterOperator.Eq,
+																		d => d.Result.ResTp, FilterOperator.Equal,
 																		RcnType.Reconciled.ToString("d"));
 		}
 	}
@@ -79,7 +79,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// counts as pre-reconciled.
 			parametersFilter.Code = SR.PreReconciled;
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results,
-																		d => d.Result.ResTp, FilterOperator.Eq,
+																		d => d.Result.ResTp, FilterOperator.Equal,
 																		RcnType.Proposal.ToString("d"));
 		}
 	}
@@ -115,7 +115,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// statement with several results can therefore appear under more than one status
 			// filter.
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results, d => d.Result.ResTp,
-																		FilterOperator.Eq,
+																		FilterOperator.Equal,
 																		RcnType.Cancelled.ToString("d"));
 		}
 	}
@@ -150,7 +150,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// "Cancel proposal" maps to ProposalForCancellation, not to Cancelled. These are
 			// separate result types with separate filters.
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results, d => d.Result.ResTp,
-																		FilterOperator.Eq,
+																		FilterOperator.Equal,
 																		RcnType.ProposalForCancellation.ToString("d"));
 		}
 	}

@@ -38,14 +38,14 @@ namespace BRADEREX.Reconciliation.Web.Models
                 throw new ArgumentNullException(nameof(parametersFilter));
             }
 
-            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).Account.Master.Code, MiroLin.BL.FilterOperator.IsEqualTo, "");
-            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).Account.Master.GlNumber, MiroLin.BL.FilterOperator.IsEqualTo, "");
-            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).GlTp.Code, MiroLin.BL.FilterOperator.IsEqualTo, "");
-            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).TrnDate, MiroLin.BL.FilterOperator.IsEqualTo, "");
-            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).ValueDate, MiroLin.BL.FilterOperator.IsEqualTo, "");
-            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).Amount, MiroLin.BL.FilterOperator.IsEqualTo, "");
-            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).TrnCurrency.Id, MiroLin.BL.FilterOperator.IsEqualTo, "");
-            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).TrnAmount, MiroLin.BL.FilterOperator.IsEqualTo, "");
+            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).Account.Master.Code, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).Account.Master.GlNumber, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).GlTp.Code, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).TrnDate, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).ValueDate, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).Amount, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).TrnCurrency.Id, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<GlStatement, long>(entity => (entity).TrnAmount, MiroLin.BL.FilterOperator.Equal, "");
         }
 
         protected override void FillPredefinedSettingsViewPropertyGrid(EntityViewParameters parametersView) {

@@ -157,7 +157,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             parameters.AddFilter<BnkStatement, long>(
                        (Expression<Func<BnkStatement, object>>)(e => e.RecState),
-                       FilterOperator.SetEqual,
+                       FilterOperator.Equal,
                        $"{ReconciledEntityState.RcRcn.ToStringEnumVal()},{ReconciledEntityState.Ready.ToStringEnumVal()},{ReconciledEntityState.Mnl2Rcn.ToStringEnumVal()}");
         }
 

@@ -39,7 +39,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             // Ascending code order gives the list a stable order when the user picks no sort of
             // their own.
-            parametersView.AddSorting<RcnPrm, long>(entity => entity.Code, OrderDirection.ASC);
+            parametersView.AddSorting<RcnPrm, long>(entity => entity.Code, OrderDirection.Asc);
         }
 
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)

@@ -39,8 +39,8 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddColumn<RcnProcess2Job, long>((Expression<Func<RcnProcess2Job, object>>)(entity => entity.Job.Result));
 
             // Newest runs first; among rows with the same last run time, newer jobs come first.
-            parametersView.AddSorting<RcnProcess2Job, long>((Expression<Func<RcnProcess2Job, object>>)(entity => entity.Job.LastRunDateTime), OrderDirection.Descending);
-            parametersView.AddSorting<RcnProcess2Job, long>((Expression<Func<RcnProcess2Job, object>>)(entity => entity.Job.CreateDateTime), OrderDirection.Descending);
+            parametersView.AddSorting<RcnProcess2Job, long>((Expression<Func<RcnProcess2Job, object>>)(entity => entity.Job.LastRunDateTime), OrderDirection.Desc);
+            parametersView.AddSorting<RcnProcess2Job, long>((Expression<Func<RcnProcess2Job, object>>)(entity => entity.Job.CreateDateTime), OrderDirection.Desc);
 
             // Registers HeavyJobLog and OperationRegistry as details reachable from HeavyJob
             // through their Job reference; the trailing numbers differ per detail type and must

@@ -46,7 +46,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddColumn<RcnProcess2Params, long>(entity => entity.Process.Code);
             parametersView.AddColumn<RcnProcess2Params, long>(entity => entity.Prio);
 
-            parametersView.AddSorting<RcnProcess2Params, long>(entity => entity.Prio, OrderDirection.ASC);
+            parametersView.AddSorting<RcnProcess2Params, long>(entity => entity.Prio, OrderDirection.Asc);
         }
 
         #endregion

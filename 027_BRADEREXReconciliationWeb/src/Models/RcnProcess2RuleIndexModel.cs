@@ -44,8 +44,8 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             // Sorting is applied in the order added: meta rules come first, then each group runs
             // by ascending Prio, so Prio only orders within its group.
-            parametersView.AddSorting<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Rule.IsMetaRule), OrderDirection.Descending);
-            parametersView.AddSorting<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Prio), OrderDirection.Ascending);
+            parametersView.AddSorting<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Rule.IsMetaRule), OrderDirection.Desc);
+            parametersView.AddSorting<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Prio), OrderDirection.Asc);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             // detail's Id and captioned with the SR.Rules text.
             parametersView.AddColumnDetailAggregate<RcnProcess, long, RcnProcess2Rule, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Rules), (Expression<Func<RcnProcess2Rule, object>>)(detail => detail.Id), SR.Rules);
 
-            parametersView.AddSorting<RcnProcess, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Code), OrderDirection.Ascending);
+            parametersView.AddSorting<RcnProcess, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Code), OrderDirection.Asc);
         }
 
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)

@@ -171,9 +171,9 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetResponsiveColumnSettingOrder(2)
                 .SetSingleSelectLookup(prefilter:
                 new EntityFilterParametersBuilder<RcnRule, long>()
-                    .Add(entity => entity.RuleType, FilterOperator.Eq, (RuleType.CancellationRule.ToStringEnum()),
+                    .Add(entity => entity.RuleType, FilterOperator.Equal, (RuleType.CancellationRule.ToStringEnum()),
                         setDefault: true)
-                             .Add(entity => entity.IsMetaRule, FilterOperator.Eq, "false")
+                             .Add(entity => entity.IsMetaRule, FilterOperator.Equal, "false")
 
                 );
             Define(e => e.Entity.RulesC.Select(r => r.RedefineOptions))
@@ -306,8 +306,8 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetResponsiveColumnSettingOrder(2)
                 .SetSingleSelectLookup(prefilter:
                 new EntityFilterParametersBuilder<RcnRule, long>()
-                    .Add(entity => entity.RuleType, FilterOperator.Eq, (RuleType.Rule.ToStringEnum()))
-                    .Add(entity => entity.IsMetaRule, FilterOperator.Eq, "false")
+                    .Add(entity => entity.RuleType, FilterOperator.Equal, (RuleType.Rule.ToStringEnum()))
+                    .Add(entity => entity.IsMetaRule, FilterOperator.Equal, "false")
 
                 );
 

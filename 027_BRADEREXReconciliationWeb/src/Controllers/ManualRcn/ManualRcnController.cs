@@ -99,7 +99,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
             }
             // Any filter item holding an IsNotNull condition is dropped whole, including the
             // completion filter that IndexByFilters adds.
-            return filterList.Where(f => f.FilterList.All(fl => fl.Operator != FilterOperator.IsNotNull)).ToList();
+            return filterList.Where(f => f.FilterList.All(fl => fl.Operator != FilterOperator.NotNull)).ToList();
         }
 
         protected override void InitializeScriptsForIndex()
@@ -147,7 +147,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
             var dateParam = GridControllerHelper.GetIndexFilterParameter(date, rcnDateFieldName, FilterOperator.GreaterThanOrEqual.ToStringEnum());
             // The date value is passed only to fill the argument; IsNotNull limits rows to entries
             // that already have a reconciliation date.
-            var completionParam = GridControllerHelper.GetIndexFilterParameter(date, rcnCompletionFieldName, FilterOperator.IsNotNull.ToStringEnum());
+            var completionParam = GridControllerHelper.GetIndexFilterParameter(date, rcnCompletionFieldName, FilterOperator.NotNull.ToStringEnum());
             // Both date filters are added together, so a date always brings the from-date and the
             // completion condition.
             filterModel.Filters.Add(dateParam);

@@ -91,7 +91,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
             var filterInfo = new FilterInfo[]
             {
                 new FilterInfo
-                { PPI = PropertyPathInfo.Create((BnkStatement b) => b.CreationDateTime), Operator = FilterOperator.Greater, Value = now.ToString(BaseLocalizationHelper.CSharpDateFormat)},
+                { PPI = PropertyPathInfo.Create((BnkStatement b) => b.CreationDateTime), Operator = FilterOperator.GreaterThan, Value = now.ToString(BaseLocalizationHelper.CSharpDateFormat)},
                 new FilterInfo
                 { PPI = PropertyPathInfo.Create((BnkStatement b) => b.CreationDateTime), Operator = FilterOperator.Less, Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateFormat)},
                 new FilterInfo

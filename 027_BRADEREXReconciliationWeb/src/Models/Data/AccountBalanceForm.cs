@@ -51,7 +51,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Data
             parametersView.AddSorting<AccountBalance, long>(entity => entity.Acc.Master.Code);
             // Rows sort first by account code, then newest date first within each account; the
             // order of these two calls sets sort priority.
-            parametersView.AddSorting<AccountBalance, long>(entity => entity.TrnDate, OrderDirection.Descending);
+            parametersView.AddSorting<AccountBalance, long>(entity => entity.TrnDate, OrderDirection.Desc);
         }
 
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)

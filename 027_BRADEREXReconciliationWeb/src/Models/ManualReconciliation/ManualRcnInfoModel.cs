@@ -49,7 +49,7 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             IReconciliationSharedStatementHelper<ManualRcnBnkGlStatement, long> helper = IocContainer.Get<IReconciliationSharedStatementHelper<ManualRcnBnkGlStatement, long>>();
             // Leaves out the account filter and IsNull filters; only the first entry of each
             // filter's list is sent to the page as JSON. Null when no filter model is given.
-            SavedFiltersDataForUI = filterModel != null ? filterModel.Filters.Where(f => f.FilterList[0].Operator != FilterOperator.IsNull && f.PropertyPath != ManualRcnInfoModel.AccPath).Select(f =>
+            SavedFiltersDataForUI = filterModel != null ? filterModel.Filters.Where(f => f.FilterList[0].Operator != FilterOperator.Null && f.PropertyPath != ManualRcnInfoModel.AccPath).Select(f =>
             new
             {
                 f.PropertyPath,

@@ -285,7 +285,7 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             parameters.AddColumn<BnkStatement, long>(entity => entity.BnkFileEntryDetails.UltimateCreditorAnyBIC);
 
             // To display the recent transaction on top in Account Statement screen
-            parameters.AddSorting<BnkStatement, long>(t => t.TrnDate, OrderDirection.Descending);
+            parameters.AddSorting<BnkStatement, long>(t => t.TrnDate, OrderDirection.Desc);
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
 
             // Newest transactions first, to match the bank statement list; with paging off, the
             // first rows loaded are the most recent.
-            parameters.AddSorting<GlStatement, long>(t => t.TrnDate, OrderDirection.Descending);
+            parameters.AddSorting<GlStatement, long>(t => t.TrnDate, OrderDirection.Desc);
         }
     }
 }

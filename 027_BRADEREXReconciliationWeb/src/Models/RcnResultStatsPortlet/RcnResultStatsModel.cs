@@ -408,10 +408,10 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
             if (!forBnkStatement && Filter.DimentionForStats== RcnStatsDimention.AccountId)
             {
                if (BnkStAccId2GlStAccIdsMap.ContainsKey(AccountId))
-                  result = GetFilterUrl(s, FilterOperator.IsContainedIn, BnkStAccId2GlStAccIdsMap[AccountId], false);
+                  result = GetFilterUrl(s, FilterOperator.In, BnkStAccId2GlStAccIdsMap[AccountId], false);
             }
             else
-               result = GetFilterUrl(s, FilterOperator.IsEqualTo, AccountId, false);
+               result = GetFilterUrl(s, FilterOperator.Equal, AccountId, false);
 
             return result;
         }
@@ -428,7 +428,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
 
             var ppi = GetPPIForDimention(dimension, forBnkStatement);
 
-            return GetFilterUrl(ppi, FilterOperator.IsContainedIn, idsCol, false);
+            return GetFilterUrl(ppi, FilterOperator.In, idsCol, false);
         }
 
         protected override string GetUrlForAllFilters(bool forBnkStatement)
@@ -463,7 +463,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
                 GetFilterFor(Filter.Banks, RcnStatsDimention.BankId, forBnkStatement),
                 GetFilterFor(Filter.Branches, RcnStatsDimention.BranchId, forBnkStatement),
                 forBnkStatement ? GetFilterFor(Filter.BTCs, RcnStatsDimention.BTCId, true) : null,
-                forBnkStatement ? null : GetFilterUrl(GetOrigin(false), FilterOperator.IsEqualTo, 12.ToStringInvariant(), true)}
+                forBnkStatement ? null : GetFilterUrl(GetOrigin(false), FilterOperator.Equal, 12.ToStringInvariant(), true)}
             .Where(f => !string.IsNullOrEmpty(f));
 
             return string.Join("&", urls);

@@ -79,7 +79,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnStatsByDatePortlet {
 				GetFilterFor(this.Filter.Banks, GetBnkId(forBnkStatement)),
 				GetFilterFor(this.Filter.Branches, GetBranchId(forBnkStatement)),
 				forBnkStatement ? GetFilterFor(this.Filter.BTCs, GetBtcId(forBnkStatement: true)) : null,
-				forBnkStatement ? null : GetFilterUrl(GetOrigin(false), FilterOperator.Eq, ManualCreatedOrigin.Id.ToStringInvariant(), true),
+				forBnkStatement ? null : GetFilterUrl(GetOrigin(false), FilterOperator.Equal, ManualCreatedOrigin.Id.ToStringInvariant(), true),
 			}.Where(f => !String.IsNullOrEmpty(f)));
 		}
 		protected override PropertyPathInfo GetTimePPI(Boolean forBnkStatement) {

@@ -199,7 +199,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
                                 {
                                     new Tuple<string, PropertyPathInfo, FilterOperator>(nameof(Companies), 
                                         new PropertyPathInfo((Expression<Func<Account2Rec, int>>)(e => e.Master.AccOwner.Id)),
-                                        FilterOperator.Eq)
+                                        FilterOperator.Equal)
                                 }
                         },
 					});

@@ -33,7 +33,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
             // assigned.
             var filters = new List<Tuple<PropertyPathInfo, PropertyPathInfo, string, PropertyPathInfo, bool, bool>>() {
                 Tuple.Create(PropertyPathInfo.Create<Account,int>(e=>e.AccOwner.Id),PropertyPathInfo.Create<GlAccount2Rec,int>(e=>e.Master.AccOwner.Id), (string)null, (PropertyPathInfo)MasterAccountOwnertIdColumn, false, false), 
-                Tuple.Create(MasterAccountOwnertIdColumn,PropertyPathInfo.Create<GlAccount2Rec,long>(e=>e.Account.Id),FilterOperator.IsNull.ToStringEnum(),MasterAccountOwnertIdColumn,false,true),
+                Tuple.Create(MasterAccountOwnertIdColumn,PropertyPathInfo.Create<GlAccount2Rec,long>(e=>e.Account.Id),FilterOperator.Null.ToStringEnum(),MasterAccountOwnertIdColumn,false,true),
                 Tuple.Create(PropertyPathInfo.Create<Account,long>(e=>e.Id),PropertyPathInfo.Create<GlAccount2Rec,long>(e=>e.Account.Master.Id),(string)null,(PropertyPathInfo)MasterAccountOwnertIdColumn,false,true),
             };
             // Every tuple in the list is applied to the GlAccounts picker, so reordering or

@@ -47,10 +47,10 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 		{
 			if (parametersFilter == null) throw new ArgumentNullException(nameof(parametersFilter));
 
-			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.Code, FilterOperator.EqualTo, string.Empty);
-			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.GlNumber, FilterOperator.EqualTo, string.Empty);
+			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.Code, FilterOperator.Equal, string.Empty);
+			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.GlNumber, FilterOperator.Equal, string.Empty);
 			// Filters on the Currency reference itself, whereas the column shows Currency.Id.
-			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.Currency, FilterOperator.EqualTo, string.Empty);
+			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.Currency, FilterOperator.Equal, string.Empty);
 			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.AccOwner.Code, FilterOperator.StartsWith, string.Empty);
 			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.Description, FilterOperator.StartsWith, string.Empty);
 		}
