@@ -1776,8 +1776,323 @@ namespace BRADEREX.Reconciliation.Web {
             }
         }
         
+        public static string Acc {
+            get {
+                return Keys_SR.GetString("Acc");
+            }
+        }
+        
+        public static string Account {
+            get {
+                return Keys_SR.GetString("Account");
+            }
+        }
+        
+        public static string Accounts {
+            get {
+                return Keys_SR.GetString("Accounts");
+            }
+        }
+        
+        public static string Audit {
+            get {
+                return Keys_SR.GetString("Audit");
+            }
+        }
+        
+        public static string BnkStatement {
+            get {
+                return Keys_SR.GetString("BnkStatement");
+            }
+        }
+        
+        public static string Cancellation {
+            get {
+                return Keys_SR.GetString("Cancellation");
+            }
+        }
+        
+        public static string Cheque {
+            get {
+                return Keys_SR.GetString("Cheque");
+            }
+        }
+        
+        public static string Companies {
+            get {
+                return Keys_SR.GetString("Companies");
+            }
+        }
+        
+        public static string CreditAmount {
+            get {
+                return Keys_SR.GetString("CreditAmount");
+            }
+        }
+        
+        public static string CreditBalance {
+            get {
+                return Keys_SR.GetString("CreditBalance");
+            }
+        }
+        
+        public static string Currency {
+            get {
+                return Keys_SR.GetString("Currency");
+            }
+        }
+        
+        public static string DebitAmount {
+            get {
+                return Keys_SR.GetString("DebitAmount");
+            }
+        }
+        
+        public static string DebitBalance {
+            get {
+                return Keys_SR.GetString("DebitBalance");
+            }
+        }
+        
+        public static string Description {
+            get {
+                return Keys_SR.GetString("Description");
+            }
+        }
+        
+        public static string Dimension {
+            get {
+                return Keys_SR.GetString("Dimension");
+            }
+        }
+        
+        public static string General {
+            get {
+                return Keys_SR.GetString("General");
+            }
+        }
+        
+        public static string GlAcc {
+            get {
+                return Keys_SR.GetString("GlAcc");
+            }
+        }
+        
+        public static string GoToManualReconciliationBtn {
+            get {
+                return Keys_SR.GetString("GoToManualReconciliationBtn");
+            }
+        }
+        
+        public static string HideEntries {
+            get {
+                return Keys_SR.GetString("HideEntries");
+            }
+        }
+        
+        public static string IsPredefined {
+            get {
+                return Keys_SR.GetString("IsPredefined");
+            }
+        }
+        
+        public static string IsReconcilied {
+            get {
+                return Keys_SR.GetString("IsReconcilied");
+            }
+        }
+        
+        public static string LinkedGlTypes {
+            get {
+                return Keys_SR.GetString("LinkedGlTypes");
+            }
+        }
+        
+        public static string QuatationPlace {
+            get {
+                return Keys_SR.GetString("QuatationPlace");
+            }
+        }
+        
+        public static string RcnDateMandatory {
+            get {
+                return Keys_SR.GetString("RcnDateMandatory");
+            }
+        }
+        
+        public static string RecResult {
+            get {
+                return Keys_SR.GetString("RecResult");
+            }
+        }
+        
+        public static string RecResultWithDescr {
+            get {
+                return Keys_SR.GetString("RecResultWithDescr");
+            }
+        }
+        
+        public static string ReconProposition {
+            get {
+                return Keys_SR.GetString("ReconProposition");
+            }
+        }
+        
+        public static string ReconciliationDate {
+            get {
+                return Keys_SR.GetString("ReconciliationDate");
+            }
+        }
+        
+        public static string ReconciliationResultActivity {
+            get {
+                return Keys_SR.GetString("ReconciliationResultActivity");
+            }
+        }
+        
+        public static string ReferenceCurrency {
+            get {
+                return Keys_SR.GetString("ReferenceCurrency");
+            }
+        }
+        
+        public static string ReportBy {
+            get {
+                return Keys_SR.GetString("ReportBy");
+            }
+        }
+        
+        public static string ReportCurrency {
+            get {
+                return Keys_SR.GetString("ReportCurrency");
+            }
+        }
+        
+        public static string ReportDate {
+            get {
+                return Keys_SR.GetString("ReportDate");
+            }
+        }
+        
+        public static string Report_Comments {
+            get {
+                return Keys_SR.GetString("Report_Comments");
+            }
+        }
+        
+        public static string ResRcnDateValidationMsg {
+            get {
+                return Keys_SR.GetString("ResRcnDateValidationMsg");
+            }
+        }
+        
+        public static string ResultsBtn {
+            get {
+                return Keys_SR.GetString("ResultsBtn");
+            }
+        }
+        
+        public static string SortingCriterias {
+            get {
+                return Keys_SR.GetString("SortingCriterias");
+            }
+        }
+        
+        public static string Status {
+            get {
+                return Keys_SR.GetString("Status");
+            }
+        }
+        
+        public static string TheoreticalCreditBalance {
+            get {
+                return Keys_SR.GetString("TheoreticalCreditBalance");
+            }
+        }
+        
+        public static string TheoreticalDebitBalance {
+            get {
+                return Keys_SR.GetString("TheoreticalDebitBalance");
+            }
+        }
+        
+        public static string Trx_GlDate {
+            get {
+                return Keys_SR.GetString("Trx_GlDate");
+            }
+        }
+        
+        public static string ValueDate {
+            get {
+                return Keys_SR.GetString("ValueDate");
+            }
+        }
+        
+        public static string WidgetDisplayNameTemplate {
+            get {
+                return Keys_SR.GetString("WidgetDisplayNameTemplate");
+            }
+        }
+        
+        public static string WidgetDisplaySmallNameTemplate {
+            get {
+                return Keys_SR.GetString("WidgetDisplaySmallNameTemplate");
+            }
+        }
+        
+        public static string WidgetToDisplay {
+            get {
+                return Keys_SR.GetString("WidgetToDisplay");
+            }
+        }
+        
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("ResXResourceManager", "1.0.0.0")]
         public class Keys_SR {
+            public const string Acc = "Acc";
+            public const string Account = "Account";
+            public const string Accounts = "Accounts";
+            public const string Audit = "Audit";
+            public const string BnkStatement = "BnkStatement";
+            public const string Cancellation = "Cancellation";
+            public const string Cheque = "Cheque";
+            public const string Companies = "Companies";
+            public const string CreditAmount = "CreditAmount";
+            public const string CreditBalance = "CreditBalance";
+            public const string Currency = "Currency";
+            public const string DebitAmount = "DebitAmount";
+            public const string DebitBalance = "DebitBalance";
+            public const string Description = "Description";
+            public const string Dimension = "Dimension";
+            public const string General = "General";
+            public const string GlAcc = "GlAcc";
+            public const string GoToManualReconciliationBtn = "GoToManualReconciliationBtn";
+            public const string HideEntries = "HideEntries";
+            public const string IsPredefined = "IsPredefined";
+            public const string IsReconcilied = "IsReconcilied";
+            public const string LinkedGlTypes = "LinkedGlTypes";
+            public const string QuatationPlace = "QuatationPlace";
+            public const string RcnDateMandatory = "RcnDateMandatory";
+            public const string RecResult = "RecResult";
+            public const string RecResultWithDescr = "RecResultWithDescr";
+            public const string ReconProposition = "ReconProposition";
+            public const string ReconciliationDate = "ReconciliationDate";
+            public const string ReconciliationResultActivity = "ReconciliationResultActivity";
+            public const string ReferenceCurrency = "ReferenceCurrency";
+            public const string ReportBy = "ReportBy";
+            public const string ReportCurrency = "ReportCurrency";
+            public const string ReportDate = "ReportDate";
+            public const string Report_Comments = "Report_Comments";
+            public const string ResRcnDateValidationMsg = "ResRcnDateValidationMsg";
+            public const string ResultsBtn = "ResultsBtn";
+            public const string SortingCriterias = "SortingCriterias";
+            public const string Status = "Status";
+            public const string TheoreticalCreditBalance = "TheoreticalCreditBalance";
+            public const string TheoreticalDebitBalance = "TheoreticalDebitBalance";
+            public const string Trx_GlDate = "Trx_GlDate";
+            public const string ValueDate = "ValueDate";
+            public const string WidgetDisplayNameTemplate = "WidgetDisplayNameTemplate";
+            public const string WidgetDisplaySmallNameTemplate = "WidgetDisplaySmallNameTemplate";
+            public const string WidgetToDisplay = "WidgetToDisplay";
             public const string AccountRequired = "AccountRequired";
             public const string Accounts2RecPopup = "Accounts2RecPopup";
             public const string AdditionalInfo = "AdditionalInfo";

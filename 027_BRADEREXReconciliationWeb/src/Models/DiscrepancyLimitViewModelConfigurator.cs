@@ -13,6 +13,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 	using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
 	using System.Linq.Expressions;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+	using SR = BRADEREX.Reconciliation.Web.SR;
 
 	/// <summary>
 	/// View Model configurator for entity DiscrepancyLimit.

@@ -6,6 +6,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 	using MiroLin.Tech.BL.RecEngine;
 	using System;
 	using System.Linq.Expressions;
+	using SR = BRADEREX.Reconciliation.Web.SR;
 
 	/// <summary>
 	/// Class to define GlStatement's predefined filter: "Reconciled".

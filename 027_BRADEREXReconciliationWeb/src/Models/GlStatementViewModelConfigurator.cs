@@ -18,6 +18,7 @@ using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main;
+using SR = BRADEREX.Reconciliation.Web.SR;
 using TableLayoutBuilder = MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.TableLayoutBuilder;
 
 namespace BRADEREX.Reconciliation.Web.Models

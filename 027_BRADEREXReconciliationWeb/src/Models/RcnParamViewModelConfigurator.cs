@@ -9,6 +9,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Models
 {

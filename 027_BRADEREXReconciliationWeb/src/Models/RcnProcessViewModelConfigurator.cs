@@ -1,3 +1,5 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 using BRADEREX.Reconciliation.Web.Controllers;
@@ -19,6 +21,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ALRIMEX.Web.Main;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Models
 {

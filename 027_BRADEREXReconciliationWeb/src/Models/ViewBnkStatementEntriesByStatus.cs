@@ -5,6 +5,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using MiroLin.Tech.BL.CalcFields;
 	using System;
+	using SR = BRADEREX.Reconciliation.Web.SR;
 
 	/// <summary>
 	/// Id "2" must stay distinct from the other statement views.

@@ -6,6 +6,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 	using MiroLin.Tech.BL.CalcFields;
 	using System;
 	using BRADEREX.Reconciliation.Web.Models.ManualReconciliation;
+	using SR = BRADEREX.Reconciliation.Web.SR;
 
 	/// <summary>
 	/// Id "3" must stay distinct from the other statement views.

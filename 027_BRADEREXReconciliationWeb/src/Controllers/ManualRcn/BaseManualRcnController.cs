@@ -27,6 +27,7 @@ using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 using SR = BRADEREX.Reconciliation.BL.SR;
 

@@ -17,6 +17,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
     using System.Linq;
     using System.Web;
     using System.Web.Mvc;
+    using SR = BRADEREX.Reconciliation.Web.SR;
     using Cult = MiroLin.Tools.Cult;
 
     /// <summary>

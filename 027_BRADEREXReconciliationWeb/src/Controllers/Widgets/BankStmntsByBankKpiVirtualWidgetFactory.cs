@@ -16,6 +16,7 @@ using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.RightPolicy;
 using MiroLin.Tech.BL.Security.Rights;
 using ALRIMEX.Web.Main;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 {

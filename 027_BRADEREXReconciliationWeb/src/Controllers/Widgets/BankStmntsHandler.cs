@@ -14,6 +14,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
     using MiroLin.Tools;
     using MiroLin.Web.Controllers.Tools;
     using MiroLin.Web.Widgets;
+    using SR = BRADEREX.Reconciliation.Web.SR;
 
     using Cult = MiroLin.Tools.Cult;
 

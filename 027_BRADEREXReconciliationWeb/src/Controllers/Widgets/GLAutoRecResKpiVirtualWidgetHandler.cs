@@ -15,6 +15,7 @@ using MiroLin.Web;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Widgets;
 using ALRIMEX.Web.Main;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 {

@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System;
 using MiroLin.Tech.BL.Security.RightPolicy;
 using MiroLin.Tech.BL.Security;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 {

@@ -13,6 +13,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
     using System.Collections.Generic;
     using System.Linq;
     using System.Web.Mvc;
+    using SR = BRADEREX.Reconciliation.Web.SR;
     using Cult = MiroLin.Tools.Cult;
 
     /// <summary>

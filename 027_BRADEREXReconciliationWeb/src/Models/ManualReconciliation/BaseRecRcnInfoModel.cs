@@ -54,10 +54,10 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             IsOppositeDirection = RcnInfoHelper.IsOppositeDirectionByAccount(account);
             DecimalsNumber = account.Master.Currency.DecimalsNumber;
             // Appends rather than replaces, so each call adds one more entry for this account.
-            Discrepancy = Discrepancy ?? new List<Main.Models.ManualReconciliation.DiscrepancyInfo>();
+            Discrepancy = Discrepancy ?? new List<ALRIMEX.Web.Main.Models.ManualReconciliation.DiscrepancyInfo>();
             IDiscrepancyLimitRepository discrepancyLimitRepository = IocContainer.Get<IDiscrepancyLimitRepository>();
             // The false/true flag selects amount limits versus percentage limits.
-            Discrepancy.Add(new Main.Models.ManualReconciliation.DiscrepancyInfo()
+            Discrepancy.Add(new ALRIMEX.Web.Main.Models.ManualReconciliation.DiscrepancyInfo()
             {
                 AccountId = AccountId,
                 AccountCurrencyId = AccountCurrencyId,

@@ -6,6 +6,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 
     using BRADEREX.Reconciliation.BL.Data;
     using System;
+    using SR = BRADEREX.Reconciliation.Web.SR;
 
     /// <summary>
     /// Represents a View of <see cref="RcnBnkGl2Bnk"/>

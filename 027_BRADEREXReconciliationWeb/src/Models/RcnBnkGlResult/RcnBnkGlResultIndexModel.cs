@@ -21,6 +21,7 @@ using BRADEREX.Reconciliation.Web.Controllers;
 using BRADEREX.Reconciliation.Web.Controllers.ManualRcn;
 using BRADEREX.Reconciliation.BL.Data;
 using AutoMapper;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 {

@@ -1,3 +1,6 @@
+using MiroLin.Web.ViewModelConfiguration.Metadata;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,6 @@
 namespace BRADEREX.Reconciliation.Web.Models.RcnStatsByDatePortlet
 {
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
     using System;
     using BRADEREX.GeneralSetup.BL;
     using BRADEREX.Reconciliation.BL;

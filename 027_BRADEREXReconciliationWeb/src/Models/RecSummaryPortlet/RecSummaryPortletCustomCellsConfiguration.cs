@@ -2,6 +2,7 @@ using System.Linq.Expressions;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using BRADEREX.Reconciliation.BL;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
 {

@@ -15,6 +15,7 @@ using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
 {

@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using MiroLin.Web.ViewModelConfiguration;
@@ -6,6 +7,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
 {

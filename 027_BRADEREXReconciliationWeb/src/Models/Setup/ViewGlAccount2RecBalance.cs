@@ -9,6 +9,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 	using System;
 	using System.Linq.Expressions;
+	using SR = BRADEREX.Reconciliation.Web.SR;
 
 	[ViewApplicability(Id = "1")]
 	public class ViewGlAccount2RecBalance : BasePredefinedView<GlAccount2Rec, EntityViewParameters>
