@@ -1800,12 +1800,6 @@ namespace BRADEREX.Reconciliation.Web {
             }
         }
         
-        public static string BnkStatement {
-            get {
-                return Keys_SR.GetString("BnkStatement");
-            }
-        }
-        
         public static string Cancellation {
             get {
                 return Keys_SR.GetString("Cancellation");
@@ -1902,21 +1896,9 @@ namespace BRADEREX.Reconciliation.Web {
             }
         }
         
-        public static string LinkedGlTypes {
-            get {
-                return Keys_SR.GetString("LinkedGlTypes");
-            }
-        }
-        
         public static string QuatationPlace {
             get {
                 return Keys_SR.GetString("QuatationPlace");
-            }
-        }
-        
-        public static string RcnDateMandatory {
-            get {
-                return Keys_SR.GetString("RcnDateMandatory");
             }
         }
         
@@ -1980,12 +1962,6 @@ namespace BRADEREX.Reconciliation.Web {
             }
         }
         
-        public static string ResRcnDateValidationMsg {
-            get {
-                return Keys_SR.GetString("ResRcnDateValidationMsg");
-            }
-        }
-        
         public static string ResultsBtn {
             get {
                 return Keys_SR.GetString("ResultsBtn");
@@ -2046,13 +2022,33 @@ namespace BRADEREX.Reconciliation.Web {
             }
         }
         
+        public static string BnkStatement {
+            get {
+                return Keys_SR.GetString("BnkStatement");
+            }
+        }
+        
+        public static string LinkedGlTypes {
+            get {
+                return Keys_SR.GetString("LinkedGlTypes");
+            }
+        }
+        
+        public static string ResRcnDateValidationMsg {
+            get {
+                return Keys_SR.GetString("ResRcnDateValidationMsg");
+            }
+        }
+        
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("ResXResourceManager", "1.0.0.0")]
         public class Keys_SR {
+            public const string BnkStatement = "BnkStatement";
+            public const string LinkedGlTypes = "LinkedGlTypes";
+            public const string ResRcnDateValidationMsg = "ResRcnDateValidationMsg";
             public const string Acc = "Acc";
             public const string Account = "Account";
             public const string Accounts = "Accounts";
             public const string Audit = "Audit";
-            public const string BnkStatement = "BnkStatement";
             public const string Cancellation = "Cancellation";
             public const string Cheque = "Cheque";
             public const string Companies = "Companies";
@@ -2069,9 +2065,7 @@ namespace BRADEREX.Reconciliation.Web {
             public const string HideEntries = "HideEntries";
             public const string IsPredefined = "IsPredefined";
             public const string IsReconcilied = "IsReconcilied";
-            public const string LinkedGlTypes = "LinkedGlTypes";
             public const string QuatationPlace = "QuatationPlace";
-            public const string RcnDateMandatory = "RcnDateMandatory";
             public const string RecResult = "RecResult";
             public const string RecResultWithDescr = "RecResultWithDescr";
             public const string ReconProposition = "ReconProposition";
@@ -2082,7 +2076,6 @@ namespace BRADEREX.Reconciliation.Web {
             public const string ReportCurrency = "ReportCurrency";
             public const string ReportDate = "ReportDate";
             public const string Report_Comments = "Report_Comments";
-            public const string ResRcnDateValidationMsg = "ResRcnDateValidationMsg";
             public const string ResultsBtn = "ResultsBtn";
             public const string SortingCriterias = "SortingCriterias";
             public const string Status = "Status";

@@ -27,7 +27,6 @@ using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using SR = BRADEREX.Reconciliation.Web.SR;
 
 using SR = BRADEREX.Reconciliation.BL.SR;
 
@@ -205,9 +204,9 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
             // the toolbar call.
             if (model == null) throw new ArgumentNullException(nameof(model));
 
-           return model.AddToolBarAction(expression, ActionSelectionType.SelectionIsNotNecessary,
+           return model.AddToolBarAction(expression, ActionSelectionType.None,
                controllerNamespace: ControllerNamespace, controllerName: ControllerName)
-               .SetSubGroupName(() => MiroLin.Web.SR.Manage).SetPlacement(ActionPlacement.Group)
+               .SetSubGroupName(() => MiroLin.Web.SR.Manage).SetPlacement(ActionPlacement.InSubMenu)
                .SetCanBeDisabled(false).SetDialogText(dialogText)
                .SetClientFunction(approvalMessageJsFunc);
         }

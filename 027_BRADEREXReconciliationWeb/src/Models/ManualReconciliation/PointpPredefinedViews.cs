@@ -7,7 +7,6 @@ using BRADEREX.Reconciliation.BL.Data;
 using System;
 using System.Linq;
 using System.Web;
-using SR = BRADEREX.Reconciliation.Web.SR;
 using SR = BRADEREX.Reconciliation.BL.SR;
 namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
 {

@@ -274,6 +274,7 @@ namespace ALRIMEX.Web.Main {
             public const string PrintAllPdf = "PrintAllPdf";
             public const string PropertyPath = "PropertyPath";
             public const string QuickFilterConfig = "QuickFilterConfig";
+            public const string RcnDateMandatory = "RcnDateMandatory";
             public const string Reconcile = "Reconcile";
             public const string ReconcileAction = "ReconcileAction";
             public const string ReconcileCancelAction = "ReconcileCancelAction";
@@ -636,6 +637,7 @@ namespace ALRIMEX.Web.Main {
         public static string PrintAllPdf => Keys_SR.GetString("PrintAllPdf");
         public static string PropertyPath => Keys_SR.GetString("PropertyPath");
         public static string QuickFilterConfig => Keys_SR.GetString("QuickFilterConfig");
+        public static string RcnDateMandatory => Keys_SR.GetString("RcnDateMandatory");
         public static string Reconcile => Keys_SR.GetString("Reconcile");
         public static string ReconcileAction => Keys_SR.GetString("ReconcileAction");
         public static string ReconcileCancelAction => Keys_SR.GetString("ReconcileCancelAction");
