@@ -228,7 +228,27 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             }
             model.Init(GetModelContext(), view, GridControllerHelper.LoadTaskSettingsFilter(filterId), showMode, request?.Page ?? 1, takeAll ? -1 : request?.PageSize ?? -1,
                 true, viewId, filterId, filters, allData: takeAll, privateProfileId: GetCurrentUserPersonalProfileId());
-            return GetSecureJsonResult(new { Data = model.GridData, Total = model.TotalRecordsCount });
+            return GetSecureJsonResult(new { Data = model.GridData.Select(r => GridRow(r, view)), Total = model.TotalRecordsCount });
+        }
+
+        /// <summary>
+        /// A row as the grid reads it: the id and the view's columns under their paths ("Country.Code" as Country: { Code }),
+        /// not the whole entity, whose references (a line's owner) lead back to it.
+        /// </summary>
+        private static Dictionary<string, object> GridRow(object row, EntityViewParameters view)
+        {
+            var entity = (row as IEntityWithExtenders)?.Entity ?? row;
+            var result = new Dictionary<string, object> { [nameof(IEntity.Id)] = ((IEntity)entity).Id };
+            foreach (var column in view.Columns)
+            {
+                var names = column.GetPropertyPathInfo().PropertyPathFromRoot.Split('.');
+                var node = result;
+                foreach (var name in names.Take(names.Length - 1))
+                    node = node.TryGetValue(name, out var child) ? (Dictionary<string, object>)child : (Dictionary<string, object>)(node[name] = new Dictionary<string, object>());
+                if (column.GetPropertyPathInfo().TryGetPropertyValueForEntityObject(entity, out var value))
+                    node[names.Last()] = value;
+            }
+            return result;
         }
 
         /// <summary>
