@@ -11,6 +11,13 @@ using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Web.FunctionalRights;
+using MiroLin.Tech.BL.Config;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Reconciliation.BL.Setup;
+using BRADEREX.AccAuthorization.BL.Letters;
+using BRADEREX.AccAuthorization.BL.Setup;
+using RALRENEX.BL.Setup.Parties;
+using ALRIMEX.Batigest.BL.Devis;
 
 namespace ALRIMEX.Web.Main.Tests
 {
@@ -51,7 +58,7 @@ namespace ALRIMEX.Web.Main.Tests
             configurator.For<CurrenciesTaskController>(x => x.Index()).RequireFunctionalRight<CurrencyRights>(typeof(ReadRight));
     }
 
-    /// <summary>The site's sign-in and main menu; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
+    /// <summary>The site's sign-in and main menu; needs PostgreSQL on 127.0.0.1:55432 (App.config; its database is made anew).</summary>
     [TestClass]
     public class MainWebTests
     {
@@ -59,7 +66,15 @@ namespace ALRIMEX.Web.Main.Tests
         public static void Init(TestContext _)
         {
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
-            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,MiroLin.Web,ALRIMEX.Web.Main,ALRIMEX.Web.Main.Tests");
+            // The site's modules (BLModules as in its Web.config) in a fresh database of their own.
+            var database = new Npgsql.NpgsqlConnectionStringBuilder(ConfigProvider.TenantsConfig.MainConectionString);
+            using (var connection = new Npgsql.NpgsqlConnection(new Npgsql.NpgsqlConnectionStringBuilder(database.ConnectionString) { Database = "postgres" }.ConnectionString))
+            {
+                connection.Open();
+                new Npgsql.NpgsqlCommand("DROP DATABASE IF EXISTS " + database.Database, connection).ExecuteNonQuery();
+                new Npgsql.NpgsqlCommand("CREATE DATABASE " + database.Database, connection).ExecuteNonQuery();
+            }
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web,ALRIMEX.Web.Main,ALRIMEX.Web.Main.Tests");
             Model.InitializeContainer();
             // The site's start (Global.asax): its web components, the menu files, the rights' policies.
             typeof(Startup).GetMethod("RegisterWebComponents", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Model.Components });
@@ -128,6 +143,48 @@ namespace ALRIMEX.Web.Main.Tests
                 CollectionAssert.Contains(controllers, "bankstask");
                 CollectionAssert.DoesNotContain(controllers, "currenciestask");
             }
+        }
+
+        private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : System.IEquatable<TId> => IocContainer.Get<IRepository<T, TId>>().Update(entity);
+
+        private static T Get<T, TId>(object id) where T : class, IEntity<TId> where TId : System.IEquatable<TId> => IocContainer.Get<IRepository<T, TId>>().Get((TId)id);
+
+        private static void InTransaction(System.Action action)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the menu test's user is not saved
+                IocContainer.Get<ISessionHelper>().DoInTransaction(action);
+            }
+        }
+
+        /// <summary>Cash, Reconciliation, Account authorization, DI and Batigest map into the one schema: an entity of each is saved and read back.</summary>
+        [TestMethod]
+        public void AllModules_OneSchema_AnEntityOfEachSavedAndRead()
+        {
+            object[] ids = null;
+            InTransaction(() =>
+            {
+                var company = Save<Company, int>(new Company { Code = "ALL", Description = "All modules" });
+                var glType = Save<GlType, short>(new GlType { Code = "ALL", Description = "Journal" });
+                ids = new object[]
+                {
+                    Save<FlowCategory, int>(new FlowCategory { Code = "ALL", Description = "Operations" }).Id,
+                    Save<DiscrepancyLimit, short>(new DiscrepancyLimit { Code = "ALL", Amount = 5m, IsPercentage = true, BalancingGlType = glType }).Id,
+                    Save<LetterRule, int>(new LetterRule { Code = "ALL", Description = "Rule", Company = Save<Company2Auth, int>(new Company2Auth { Master = company }) }).Id,
+                    Save<Company2DI, int>(new Company2DI { Master = company, Notes = "DI" }).Id,
+                    Save<Devis, long>(new Devis { Code = "ALL", Date = new System.DateTime(2024, 5, 1) }).Id
+                };
+            });
+            InTransaction(() =>
+            {
+                Assert.AreEqual("Operations", Get<FlowCategory, int>(ids[0]).Description);
+                Assert.AreEqual("ALL", Get<DiscrepancyLimit, short>(ids[1]).BalancingGlType.Code);
+                Assert.AreEqual("ALL", Get<LetterRule, int>(ids[2]).Company.Master.Code);
+                Assert.AreEqual("DI", Get<Company2DI, int>(ids[3]).Notes);
+                Assert.AreEqual(new System.DateTime(2024, 5, 1), Get<Devis, long>(ids[4]).Date);
+            });
         }
 
         private static System.Collections.Generic.IEnumerable<SubMenu> Flatten(SubMenu menu) => new[] { menu }.Concat(menu.SubMenus.SelectMany(Flatten));
