@@ -244,7 +244,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 var names = column.GetPropertyPathInfo().PropertyPathFromRoot.Split('.');
                 var node = result;
                 foreach (var name in names.Take(names.Length - 1))
-                    node = node.TryGetValue(name, out var child) ? (Dictionary<string, object>)child : (Dictionary<string, object>)(node[name] = new Dictionary<string, object>());
+                    node = node.TryGetValue(name, out var child) && child is Dictionary<string, object> inner ? inner : (Dictionary<string, object>)(node[name] = new Dictionary<string, object>());
                 if (column.GetPropertyPathInfo().TryGetPropertyValueForEntityObject(entity, out var value))
                     node[names.Last()] = value;
             }
