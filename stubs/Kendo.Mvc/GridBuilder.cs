@@ -157,7 +157,7 @@ namespace Kendo.Mvc.UI.Fluent
         }
     }
 
-    public class AjaxDataSourceBuilder<T> where T : class
+    public partial class AjaxDataSourceBuilder<T> where T : class
     {
         private readonly HtmlHelper _helper;
         public AjaxDataSourceBuilder(HtmlHelper helper) { _helper = helper; }
@@ -197,7 +197,7 @@ namespace Kendo.Mvc.UI.Fluent
         {
             var model = new DataSourceModelDescriptorFactory<T>();
             configure?.Invoke(model);
-            return Set("schema", new Dictionary<string, object> { { "model", new Dictionary<string, object> { { "id", model.IdMember }, { "fields", model.Fields } } } });
+            return Set("schema", new Dictionary<string, object> { { "model", new Dictionary<string, object> { { "id", model.IdMember }, { "fields", model.FieldsWithOptions() } } } });
         }
 
         public AjaxDataSourceBuilder<T> Group(Action<DataSourceGroupDescriptorFactory<T>> configure)
@@ -229,7 +229,7 @@ namespace Kendo.Mvc.UI.Fluent
         }
     }
 
-    public class CrudOperationBuilder : OptionsBuilder<CrudOperationBuilder>
+    public partial class CrudOperationBuilder : OptionsBuilder<CrudOperationBuilder>
     {
         /// <summary>The client function whose result is sent with the request.</summary>
         public CrudOperationBuilder Data(string handler) => Set("data", handler);

@@ -166,6 +166,8 @@ namespace Kendo.Mvc.UI.Fluent
         public DataSourceEventBuilder Error(string handler) => On("error", handler);
         public DataSourceEventBuilder RequestStart(string handler) => On("requestStart", handler);
         public DataSourceEventBuilder RequestEnd(string handler) => On("requestEnd", handler);
+        /// <summary>After the changes were saved (the batch update answered).</summary>
+        public DataSourceEventBuilder Sync(string handler) => On("sync", handler);
     }
 }
 

@@ -97,7 +97,7 @@ namespace Kendo.Mvc.UI.Fluent
         public DataSourceAggregateDescriptorBuilder<T> Sum() => With("sum");
     }
 
-    public class DataSourceModelDescriptorFactory<T> where T : class
+    public partial class DataSourceModelDescriptorFactory<T> where T : class
     {
         public string IdMember { get; private set; }
         public IList<string> Fields { get; } = new List<string>();

@@ -122,7 +122,7 @@ namespace Kendo.Mvc.UI.Fluent
         public TabStripItemBuilder LoadContentFrom(string url) { ContentUrl = url; return this; }
     }
 
-    public class NumericTextBoxBuilder<T> : WidgetBuilderBase<NumericTextBoxBuilder<T>> where T : struct
+    public partial class NumericTextBoxBuilder<T> : WidgetBuilderBase<NumericTextBoxBuilder<T>> where T : struct
     {
         public NumericTextBoxBuilder(HtmlHelper helper) : base(helper, "kendoNumericTextBox", "input") { Attributes["type"] = "number"; }
         public NumericTextBoxBuilder<T> Min(T? v) { Options["min"] = v; return this; }

@@ -70,6 +70,18 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             return detail;
         }
 
+        /// <summary>
+        /// Adds as detail the entities of TDetail whose member (detailEntity => detailEntity.Master) is the row's entity: its
+        /// path is rooted at TDetail; layoutId is the saved view the detail grid opens with.
+        /// </summary>
+        public virtual EntityViewDetailParameter AddDetailMember<TEntity, TId, TDetail, TDetailId>(Expression<Func<TEntity, TDetail, object>> member, long? layoutId = null)
+        {
+            var path = PropertyPathInfo.New<TDetail>(Expression.Lambda<Func<TDetail, object>>(member.Body, member.Parameters[1]));
+            var detail = new EntityViewDetailParameter { PropertyPath = (string)path, Owner = this, Order = Details.Count, LayoutId = layoutId };
+            Details.Add(detail);
+            return detail;
+        }
+
         /// <summary>Adds the column aggregating (function) a member of a detail collection, e.g. the count of a group's accounts.</summary>
         public virtual EntityViewColumnParameter AddColumnDetailAggregate<TEntity, TId, TDetail, TDetailId>(Expression<Func<TEntity, object>> detailPath,
             Expression<Func<TDetail, object>> member, string caption, AggregateFunction aggregateFunction)

@@ -22,5 +22,7 @@ public enum EntityTreeItemRelationType
 	Inheritance = 13,
 	AttachedNode = 14,
 	Warnings = 15,
-	GeneratedLookupParam = 16
+	GeneratedLookupParam = 16,
+	/// <summary>A node grouping other nodes (e.g. the fields of an import structure), no property itself.</summary>
+	FilterGroup = 17
 }

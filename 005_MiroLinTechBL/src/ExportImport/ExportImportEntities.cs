@@ -21,6 +21,9 @@ namespace MiroLin.Tech.BL.ExportImport
 
     public enum StructureUsageType : byte { Export = 0, Import = 1, Both = 2 }
 
+    /// <summary>How the values of a line are laid out: at fixed positions (the fields' lengths) or separated by a delimiter.</summary>
+    public enum StructureRowType : byte { Fixed = 0, Variable = 1, ProcessedByClint = 2 }
+
     /// <summary>Modules a bank statement can be posted to.</summary>
     [Flags]
     public enum ModuleID : byte { None = 0, Rec = 1, Cash = 2, Main = 4, Failed = 8, PaymMt = 16, CHECKING = 32 }
@@ -39,6 +42,8 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual string EntityPath { get; set; }
         public virtual StructureUsageType UsedIn { get; set; }
         public virtual bool Active { get; set; } = true;
+        public virtual StructureRowType DefaultRowType { get; set; }
+        public virtual string DefaultDelimiter { get; set; }
         public virtual ISet<StructureRowField> Fields { get; set; } = new HashSet<StructureRowField>();
         public virtual ISet<PostProcessedField> ProcFields { get; set; } = new HashSet<PostProcessedField>();
 
@@ -57,6 +62,24 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual int Order { get; set; }
         public virtual string Path { get; set; }
         public virtual StructureFieldType FieldType { get; set; }
+        public virtual StructureRowType RowType { get; set; }
+        public virtual int Length { get; set; }
+
+        /// <summary>The caption of the field's property path (the path itself for a field that is no property).</summary>
+        [SkipPropertyInMapping]
+        public virtual string LocalizedName => FieldType == StructureFieldType.Property && Owner?.EntityType != null
+            ? LocalizationHelper.GetPropertyCaption(new PropertyPathInfo(Owner.EntityType, Path)) : Path;
+
+        /// <summary>The caption of the field's own property, without the path leading to it.</summary>
+        [SkipPropertyInMapping]
+        public virtual string LocalizedFriendlyName => FieldType == StructureFieldType.Property && Owner?.EntityType != null
+            ? FriendlyName(new PropertyPathInfo(Owner.EntityType, Path)) : Path;
+
+        private static string FriendlyName(PropertyPathInfo path) => LocalizationHelper.GetPropertyCaption(path.PropertyEntityType, path.PropertyName);
+
+        /// <summary>The type of the field's values: its property's type, text for the others.</summary>
+        public virtual Type GetFieldDataType() => FieldType == StructureFieldType.Property && Owner?.EntityType != null
+            ? new PropertyPathInfo(Owner.EntityType, Path).PropertyType : typeof(string);
     }
 
     /// <summary>A field of the imported entity filled after the file's fields (Path), from its default value or another file field.</summary>
@@ -179,7 +202,14 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual Structure UsedStructure { get; set; }
         public virtual OperationRegistry Run { get; set; }
         public virtual long LineNumber { get; set; }
-        public virtual string Line { get; set; }
+        /// <summary>The rejected line, as corrected since.</summary>
+        public virtual string FixedData { get; set; }
+        /// <summary>The audit revision of UsedStructure the line was read with.</summary>
+        public virtual int UsedStructRev { get; set; }
+        /// <summary>The same for rejects with the same reasons (RejectsReimportHelper.GetReasonsHash).</summary>
+        public virtual Guid ReasonsHash { get; set; }
+        /// <summary>The last batch reimport that tried the reject.</summary>
+        public virtual Guid BatchHash { get; set; }
         public virtual RejectState State { get; set; }
         public virtual DateTime CreationDateTime { get; set; } = DateTimeHelper.UtcNow;
         public virtual DateTime? ModificationDateTime { get; set; }

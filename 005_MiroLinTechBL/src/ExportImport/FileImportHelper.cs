@@ -11,7 +11,7 @@ using MiroLin.Tech.BL.BatchTasks;
 namespace MiroLin.Tech.BL.ExportImport
 {
     /// <summary>File import and export by structure.</summary>
-    public static class FileImportHelper
+    public static partial class FileImportHelper
     {
         private static readonly Lazy<ILogger> _log = new Lazy<ILogger>(() => LogTools.GetLogger(typeof(FileImportHelper)));
 

@@ -33,7 +33,7 @@ namespace MiroLin.Tech.BL.ExportImport
             var files = IocContainer.Get<IRepository<IncomingFile, long>>();
             var file = files.Get(prms.Id, EagerLoadingMode.None);
             var structure = file.ImportStructure;
-            var fields = structure.Fields.OrderBy(f => f.Order).ToList();
+            var structRev = MappingConvention.IsEntityAudited(typeof(Structure)) ? (int)Envers.AuditHelper.GetEntityRevisionNumber(typeof(Structure), structure.Id) : 0;
             var session = IocContainer.Get<ISessionHelper>();
             var lines = Encoding.UTF8.GetString(file.FileStore.GetContentPrepared()).Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
             using (FileImportHelper.RejectsRightsON())
@@ -44,22 +44,15 @@ namespace MiroLin.Tech.BL.ExportImport
                         continue;
                     try
                     {
-                        var values = lines[i].Split(';');
-                        var entity = Activator.CreateInstance(structure.EntityType);
-                        for (int f = 0; f < fields.Count && f < values.Length; f++)
-                        {
-                            if (fields[f].FieldType != StructureFieldType.Property)
-                                continue;
-                            var path = new PropertyPathInfo(structure.EntityType, fields[f].Path);
-                            path.SetPropertyValueForEntityObject(entity, Parse(values[f], path.PropertyType));
-                        }
+                        var entity = RejectsReimportHelper.CreateEntity(structure, lines[i]);
                         session.Save(entity);
                         file.NumberOfEntitiesImported++;
                     }
                     catch (Exception ex)
                     {
-                        var reject = new ImportReject { IncomingFile = file, UsedStructure = structure, LineNumber = i + 1, Line = lines[i] };
+                        var reject = new ImportReject { IncomingFile = file, UsedStructure = structure, UsedStructRev = structRev, LineNumber = i + 1, FixedData = lines[i] };
                         reject.Reasons.Add(new ImportRejectReason { Owner = reject, Level = ImportErrorLevel.Error, Description = ex.Message });
+                        reject.ReasonsHash = RejectsReimportHelper.GetReasonsHash(reject);
                         IocContainer.Get<IRepository<ImportReject, long>>().Update(reject);
                         file.NumberOfEntitiesRejected++;
                     }
@@ -67,14 +60,6 @@ namespace MiroLin.Tech.BL.ExportImport
             }
             files.Update(file);
             return $"Imported: {file.NumberOfEntitiesImported}, rejected: {file.NumberOfEntitiesRejected}";
-        }
-
-        private static object Parse(string value, Type type)
-        {
-            var t = Nullable.GetUnderlyingType(type) ?? type;
-            if (value.Length == 0 && (t != type || !t.IsValueType))
-                return t == typeof(string) ? value : null;
-            return t.IsEnum ? Enum.Parse(t, value, true) : TypeDescriptor.GetConverter(t).ConvertFromString(null, CultureInfo.InvariantCulture, value);
         }
     }
 }

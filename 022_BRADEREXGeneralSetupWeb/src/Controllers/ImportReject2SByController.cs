@@ -182,12 +182,12 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                         (importedCnt, updatedCnt, ignoredCnt) = RejectsReimportHelper.ReimportBatch(importHelper, rejects: rejects, batchHash, run: operation);
                         operation = importHelper.UpdateOperationStatistics(
                             operation: operation,
-                            OperationCodeEnum.FilesImportRejected,
-                            recordsProcessed: importedCnt,
-                            recordsUpdated: updatedCnt,
-                            recordsFailed: rejects.Count - importedCnt - updatedCnt - ignoredCnt,
-                            recordsIgnored: ignoredCnt,
-                            logSuffix: usedStructure.Code
+                            OperationStatistics.OperationCodeEnum.FilesImportRejected,
+                            doneCnt: importedCnt,
+                            updCnt: updatedCnt,
+                            rejectedCnt: rejects.Count - importedCnt - updatedCnt - ignoredCnt,
+                            ignoredCnt: ignoredCnt,
+                            entityCode: usedStructure.Code
                             );
                         OperationRegistry.EndOperation(operation);
                     });
@@ -331,7 +331,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 
             if (rej != null)
             {
-                filter.AddFilter<ImportReject2SBy, long, Guid>(r => r.Master.ReasonsHash, FilterOperator.Equal, rej.Master.ReasonsHash.ToString(), false, false, false);
+                filter.AddFilter<ImportReject2SBy, long>(r => r.Master.ReasonsHash, FilterOperator.Equal, rej.Master.ReasonsHash.ToString());
             }
             return rep.GetByFilter(filter);
         }
@@ -396,7 +396,6 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             var rep = IocContainer.Get<IRepository<ImportReject, long>>();
             var rej = rep.GetWithExtenders(id);
             rej.Entity.FixedData = Request.Unvalidated.Form.GetValues("FixedData")[0];
-            rej.Entity.State = RejectState.FixedNotCommited;
             rep.Update(rej);
 
             string redirect = GetRedirect();
@@ -459,9 +458,9 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                     throw new ValidationException(MiroLin.Tech.BL.SR.RejectIsAlreadyDeleted_NoDelete);
                 case RejectState.Imported:
                     throw new ValidationException(MiroLin.Tech.BL.SR.RejectIsAlreadyImported_NoDelete);
-                case RejectState.InitialNotChanged:
-                case RejectState.PlanToCommit:
-                case RejectState.FixedNotCommited:
+                case RejectState.New:
+                case RejectState.ReimportFailed:
+                case RejectState.Permanent:
                     {
                         if (rej.IncomingFile == null)
                         {
@@ -513,7 +512,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                     var structurePPIAdditionalValue = structure.DefaultRowType switch
                     {
                         StructureRowType.Fixed => ImportRejectHQLFilterHelper.GetStructurePPIAdditionalValue("FIXED", fixedPos.ToStringInvariant(), field.Length.ToStringInvariant()),
-                        StructureRowType.Delimited => ImportRejectHQLFilterHelper.GetStructurePPIAdditionalValue("VARBL", i.ToStringInvariant(), structure.DefaultDelimiter),
+                        StructureRowType.Variable => ImportRejectHQLFilterHelper.GetStructurePPIAdditionalValue("VARBL", i.ToStringInvariant(), structure.DefaultDelimiter),
                         _ => throw new NotImplementedException("Structure row type not implemented"),
                     };
 

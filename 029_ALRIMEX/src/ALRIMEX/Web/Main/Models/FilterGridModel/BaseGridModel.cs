@@ -180,8 +180,22 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
             return HttpUtility.HtmlEncode(text);
         }
 
+        protected Lazy<BaseGridModelHelper> Helper { get; } = new Lazy<BaseGridModelHelper>(() => new BaseGridModelHelper());
+
+        /// <summary>The date format of the grid's date cells; null: the user's short date (with time where the property has it).</summary>
+        protected virtual string GetDateFormatServer() => null;
+
+        /// <summary>Client template of a value of the given type, in the user's formats (see BaseGridModelHelper).</summary>
+        protected string GetValueClientTemplateStr(string content, Type propertyType, Type entityType, string propertyName, ViewColumnModifier modifier) =>
+            Helper.Value.GetValueClientTemplateStr(content, propertyType, entityType, propertyName, modifier, ShowMode, GetDateFormatServer());
+
+        /// <summary>The data-bool attribute of a cell of a boolean property (its value true or false), which the page shows as a check mark; empty otherwise.</summary>
+        public static string GetHTMLDataBoolAttribute(Type propertyType, string value) =>
+            (Nullable.GetUnderlyingType(propertyType ?? typeof(string)) ?? propertyType) == typeof(bool) && bool.TryParse(value, out var b)
+                ? "data-bool='" + (b ? "true" : "false") + "' " : string.Empty;
+
         /// <summary>A cell: the value, as a link to the entity's card when there is one, then its icons.</summary>
-        protected virtual string GetGridColumnTemplate(Type type, string value, string linkToEntity, string linkDataAttr = null, string cellClass = null, string icons = null, string title = null)
+        protected virtual string GetGridColumnTemplate(Type type, string value, string linkToEntity = null, string linkDataAttr = null, string cellClass = null, string icons = null, string title = null)
         {
             var underlying = Nullable.GetUnderlyingType(type ?? typeof(string)) ?? type ?? typeof(string);
             var numeric = underlying.IsPrimitive && underlying != typeof(bool) && underlying != typeof(char) || underlying == typeof(decimal);

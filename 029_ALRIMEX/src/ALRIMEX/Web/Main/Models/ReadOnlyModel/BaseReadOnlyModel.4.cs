@@ -229,8 +229,6 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 		}
 
 
-		/// <summary>The date format of the grid's date cells; null: the user's short date (with time where the property has it).</summary>
-		protected virtual string GetDateFormatServer() => null;
 
 		/// <summary>
 		/// Returns expression that converts value of ClientColumnTemplate to proper format if needed
@@ -246,58 +244,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			return GetUniversalFormat(content);
 		}
 
-		/// <summary>
-		/// Client template of a value of the given type: dates in the user's date (and time) format, numbers in the
-		/// user's culture (reversed sign and shortened through utils.shortenDecimal as the modifier says), anything else
-		/// in the universal format.
-		/// </summary>
-		private string GetValueClientTemplateStr(string content, Type propertyType, Type entityType, string propertyName, ViewColumnModifier modifier)
-		{
-			var type = propertyType == null ? null : Nullable.GetUnderlyingType(propertyType) ?? propertyType;
-			string format;
-			if (type == typeof(DateTime))
-				format = GetDateFormatServer() ?? Helper.Value.ShortDateFormat() + (entityType != null && propertyName != null && entityType.IsDateWithTime(propertyName) ? " " + Helper.Value.ShortTimeFormat() : "");
-			else if (type != null && MappingConventionChecks.IsNumber(type))
-				format = "n" + (MappingConventionChecks.IsIntegral(type) ? 0 : Helper.Value.NumberDecimalDigits()).ToStringInvariant();
-			else
-				return GetUniversalFormat(content);
-
-			var value = type == typeof(DateTime) ? "kendo.parseDate(" + content + ")"
-				: modifier.HasFlag(ViewColumnModifier.IsDecimalReversed) ? "-parseFloat(" + content + ")" : "parseFloat(" + content + ")";
-			var toString = modifier.HasFlag(ViewColumnModifier.ShortenDecimal) ? "utils.shortenDecimal" : "kendo.toString";
-			return "#= (" + content + " != null) ? " + toString + "(" + value + ", '" + format + "', '" + Helper.Value.CultureName() + "') : ' ' #";
-		}
-
-
-		private string GetUniversalFormat(string content)
-		{
-			// The date format is quoted here because it is inserted into the template as a
-			// JavaScript string literal.
-			string shortDateFormat = '\'' + Helper.Value.ShortDateFormat() + '\'';
-			string cultureName = Helper.Value.CultureName();
-			var sb = PooledStringBuilder.Get(capacity: 512);
-			sb.AppendLine("#   var result = ''; #");
-			// A row tooltip value, when present, takes precedence over any formatting of the
-			// content.
-			sb.AppendLine("#   if (typeof dataItem !== 'undefined' && dataItem.tooltipValue != null){ result = dataItem.tooltipValue  #");
-			sb.Append("#  } else if(").Append(content).Append(" != null &&  typeof ").Append(content).AppendLine(" === 'number') { #");
-
-			sb.Append("#       result = (").Append(content).Append(" != null) ? kendo.toString(parseFloat(").Append(content).Append("), 'n', '").Append(cultureName);
-			sb.AppendLine(@"') : ' '; #");
-
-			sb.Append("#   } else if (").Append(content).Append(" != null && typeof ").Append(content).AppendLine(" === 'boolean') { #");
-			sb.Append("#       result = ").Append(content).AppendLine("; #");
-			sb.AppendLine("#   } else { #");
-			// Anything that is neither number nor boolean is first tried as a date; if parsing
-			// yields null, the raw value or a single space is shown.
-			sb.Append("#       result = kendo.toString(kendo.parseDate(").Append(content).Append("), ").Append(shortDateFormat).AppendLine("); #");
-			sb.AppendLine("#     if (result == null) { #");
-			sb.Append("#       result =  (").Append(content).Append(" == null) ? ' ' : ").Append(content).AppendLine("; #");
-			sb.AppendLine("#     }#");
-			sb.AppendLine("#   } #");
-			sb.AppendLine("#= result #");
-			return PooledStringBuilder.GetStringAndRelease(sb);
-		}
+		private string GetUniversalFormat(string content) => Helper.Value.GetUniversalFormat(content);
 		#endregion
 
 		// ------------------------------

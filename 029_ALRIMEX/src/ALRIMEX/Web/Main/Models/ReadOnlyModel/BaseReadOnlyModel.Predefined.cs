@@ -27,8 +27,6 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             GridShowMode.Grid, GridShowMode.Select, GridShowMode.MultiSelect
         };
 
-        protected Lazy<BaseGridModelHelper> Helper { get; } = new Lazy<BaseGridModelHelper>(() => new BaseGridModelHelper());
-
         /// <summary>The configuration was passed with the request (grid key) and is not a saved one.</summary>
         public bool IsTempConfiguration { get; set; }
 

@@ -24,6 +24,12 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             var collection = detail.GetPropertyPathInfo();
             var detailType = collection.PropertyType.DetermineCollectionElementOrDictionaryValueType() ?? collection.PropertyType;
             var byOwner = new PropertyPathInfo(detailType, "Owner.Id");
+            // A detail member (AddDetailMember): the path is rooted at the detail entity and leads to the master.
+            if (view.GetEntityType() != null && collection.RootEntityType != view.GetEntityType())
+            {
+                detailType = collection.RootEntityType;
+                byOwner = new PropertyPathInfo(detailType, collection.PropertyPathFromRoot + ".Id");
+            }
             var linkModel = new Dictionary<string, string>
             {
                 ["filterRootEntity"] = byOwner.RootEntityType.AssemblyQualifiedName,
