@@ -66,6 +66,16 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         public override System.Collections.Specialized.NameValueCollection Form => _empty;
         public override System.Collections.Specialized.NameValueCollection Headers => _empty;
         public override string this[string key] => null;
+        public override RequestContext RequestContext { get; set; }
+        public override UnvalidatedRequestValuesBase Unvalidated => new TestUnvalidatedValues(_empty);
+    }
+
+    public class TestUnvalidatedValues : UnvalidatedRequestValuesBase
+    {
+        private readonly System.Collections.Specialized.NameValueCollection _values;
+        public TestUnvalidatedValues(System.Collections.Specialized.NameValueCollection values) { _values = values; }
+        public override System.Collections.Specialized.NameValueCollection QueryString => _values;
+        public override System.Collections.Specialized.NameValueCollection Form => _values;
     }
 
     public class TestResponse : HttpResponseBase
@@ -88,7 +98,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
 
     /// <summary>The General setup grids as the site serves them; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
-    public class GridTests
+    public partial class GridTests
     {
         [ClassInitialize]
         public static void Init(TestContext _)
@@ -96,6 +106,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.GeneralSetup.Web");
             Model.InitializeContainer();
+            typeof(ALRIMEX.Web.Main.Startup).GetMethod("RegisterWebComponents", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
         }

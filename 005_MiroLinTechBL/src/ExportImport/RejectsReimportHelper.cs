@@ -87,7 +87,7 @@ namespace MiroLin.Tech.BL.ExportImport
             }
             catch (Exception ex) when (ex is FormatException || ex is ArgumentException || ex is NotSupportedException || ex is ValidationException)
             {
-                warnings[string.Empty] = (ex.InnerException ?? ex).Message;
+                warnings[string.Empty] = ex.Message;
             }
 
             if (!test)

@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using System.Web.Mvc;
+using System.Web.Routing;
+using ALRIMEX.Web.Main.Core.ControllerFactory;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.GeneralSetup.Web.Controllers;
+using Kendo.Mvc.UI;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.ExportImport;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+
+namespace BRADEREX.GeneralSetup.Web.Tests
+{
+    /// <summary>The General setup area (022) as the site joins it: its controllers made by the site's factory from the container.</summary>
+    public partial class GridTests
+    {
+        private static Controller CreateController(string area, string controller, string action)
+        {
+            SaveProfile();
+            var profile = IocContainer.Get<IRepository<UserProfile, long>>().Get(_profileId);
+            var user = new User { Code = "common", PrivateProfile = profile };
+            var signedIn = new EntityWithExtenders<User, int> { Entity = user };
+            signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
+            IocContainer.Get<IUserSession>().CurrentUser = signedIn;
+            var http = new TestHttpContext(new Uri("http://localhost/" + area + "/" + controller + "/" + action));
+            var route = new RouteData();
+            route.DataTokens["area"] = area;
+            route.Values["controller"] = controller;
+            route.Values["action"] = action;
+            var context = new RequestContext(http, route);
+            http.Request.RequestContext = context;
+            var ctrl = (Controller)new NextControllerFactory().CreateController(context, controller);
+            ctrl.ControllerContext = new ControllerContext(context, ctrl);
+            return ctrl;
+        }
+
+        [TestMethod]
+        public void BankList_OfTheArea_AnswersTheSavedBankFromTheDatabase()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "CB" + DateTime.Now.Ticks.ToString().Substring(8);
+                IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "Common area bank" });
+
+                var controller = (BankController)CreateController("Common", "Bank", "_List");
+                var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
+
+                StringAssert.Contains(json, code);
+            }
+        }
+
+        [TestMethod]
+        public void Reimport_OfARejectedLine_RefusesAValueOfTheWrongType_AndKeepsTheRejectWithTheMessage()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var structure = new Structure { Code = "BNK" + DateTime.Now.Ticks, EntityType = typeof(Bank), UsedIn = StructureUsageType.Import };
+                structure.Fields.Add(new StructureRowField { Owner = structure, Order = 0, Path = nameof(Bank.Code), FieldType = StructureFieldType.Property });
+                structure.Fields.Add(new StructureRowField { Owner = structure, Order = 1, Path = nameof(Bank.CreationDateTime), FieldType = StructureFieldType.Property });
+                IocContainer.Get<IRepository<Structure, long>>().Update(structure);
+                var rejects = IocContainer.Get<IRepository<ImportReject, long>>();
+                var id = rejects.Update(new ImportReject { UsedStructure = structure, LineNumber = 1, FixedData = "RB1;" }).Id;
+
+                var controller = (ImportReject2SByController)CreateController("Common", "ImportReject2SBy", "Reimport");
+                var answer = (ReimportResult)((JsonResult)controller.Reimport(id, "RB1;notadate", false)).Data;
+
+                Assert.AreEqual("nok", answer.Result);
+                StringAssert.Contains(answer.Warnings[""], "notadate");
+                var reject = rejects.Get(id);
+                Assert.AreEqual(RejectState.ReimportFailed, reject.State);
+                Assert.AreEqual("RB1;notadate", reject.FixedData);
+                Assert.AreEqual(answer.Warnings[""], reject.Reasons.Single().Description);
+            }
+        }
+    }
+}
