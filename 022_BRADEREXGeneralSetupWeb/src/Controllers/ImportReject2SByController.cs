@@ -457,6 +457,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                 case RejectState.Deleted:
                     throw new ValidationException(MiroLin.Tech.BL.SR.RejectIsAlreadyDeleted_NoDelete);
                 case RejectState.Imported:
+                case RejectState.ImportedWithEdit:
                     throw new ValidationException(MiroLin.Tech.BL.SR.RejectIsAlreadyImported_NoDelete);
                 case RejectState.New:
                 case RejectState.ReimportFailed:
