@@ -116,7 +116,7 @@ namespace BRADEREX.Reconciliation.Web.Tests
                 }, null, null));
 
                 Assert.AreEqual(2, (int)json["Total"]);
-                CollectionAssert.AreEqual(new[] { "R" + tag + "A", "R" + tag + "B" }, json["Data"].Select(r => (string)r["MasterCode"]).ToArray());
+                CollectionAssert.AreEqual(new[] { "R" + tag + "A", "R" + tag + "B" }, json["Data"].Select(r => (string)r["Master"]["Code"]).ToArray());
             }
         }
 
