@@ -25,11 +25,21 @@ cp -r bin/Debug/. $SITE/bin/
 cp bin/Debug/ALRIMEX.Web.Main.dll.config $SITE/Web.config
 cp $WEB/Global.asax $SITE/
 (cd $WEB && tar cf - --exclude='*.cs' Views Content Scripts) | tar xf - -C $SITE
+# The web areas (MVC areas the site registers from its bin): their build in the site's bin, their views under
+# ~/Modules/<module name of their ModuleData>/Views.
+for a in 019_ALRIMEXBatigestWeb/ALRIMEX.Batigest.Web:Batigest.Web 022_BRADEREXGeneralSetupWeb/BRADEREX.GeneralSetup.Web:GeneralSetup.Web \
+    027_BRADEREXReconciliationWeb/BRADEREX.Reconciliation.Web:Reconciliation.Web; do
+    p=../${a%%:*}.csproj d=$(dirname ../${a%%:*}) m=$SITE/Modules/${a##*:}
+    dotnet build $p -v q -clp:NoSummary
+    cp -r $d/bin/Debug/. $SITE/bin/
+    find $d -type d -name Views | while read v; do mkdir -p $m/Views; cp -r $v/. $m/Views/; done
+done
 # MVC looks for a view by the route's casing: the URLs are lowercase (RouteConfig: ~/Views/useraccount/logon.cshtml) and
 # the default action is "Logon" (~/Views/UserAccount/Logon.cshtml); this file system tells case apart, so each view is
 # also laid out with its folder and name in lowercase and its name capitalized.
-(cd $SITE && find Views -name '*.cshtml' | while read f; do d=$(dirname "$f"); n=$(basename "$f" | tr A-Z a-z)
-    for l in "Views/$(echo "${d#Views}" | tr A-Z a-z | sed 's#^/##')/$n" "$d/$n" "$d/$(echo "$n" | cut -c1 | tr a-z A-Z)$(echo "$n" | cut -c2-)"; do
+(cd $SITE && find Views Modules -name '*.cshtml' | while read f; do d=$(dirname "$f"); n=$(basename "$f" | tr A-Z a-z)
+    case $d in Views*) ld="Views/$(echo "${d#Views}" | tr A-Z a-z | sed 's#^/##')";; *) ld="$(dirname "$d")/$(basename "$d" | tr A-Z a-z)";; esac
+    for l in "$ld/$n" "$d/$n" "$d/$(echo "$n" | cut -c1 | tr a-z A-Z)$(echo "$n" | cut -c2-)"; do
         [ -e "$l" ] || { mkdir -p "$(dirname "$l")"; cp "$f" "$l"; }; done; done)
 psql -h 127.0.0.1 -p 55432 -U postgres -tAc "select 1 from pg_database where datname='alrimex'" | grep -q 1 \
     || createdb -h 127.0.0.1 -p 55432 -U postgres alrimex

@@ -58,7 +58,8 @@ namespace ALRIMEX.Web.Main
             ModelBinders.Binders.DefaultBinder = new ConfigurableModelBinder();
             ModelBinders.Binders.Add(typeof(DateTime), new DateTimeModelBinder());
             ModelBinders.Binders.Add(typeof(DateTime?), new DateTimeModelBinder());
-            FluentSecurityBootstrapper.SetupFluentSecurity();
+            using (IocContainer.BeginScope())
+                FluentSecurityBootstrapper.SetupFluentSecurity();
         }
 
         /// <summary>
