@@ -11,7 +11,6 @@ using MiroLin.Web.Widgets;
 using BRADEREX.AccAuthorization.Web.Validation;
 using ALRIMEX.Web.Main.Models.Validation;
 using BRADEREX.AccAuthorization.Web.Models.Setup;
-using ALRIMEX.Web.Main.Controllers.ReadWriteController;
 using BRADEREX.AccAuthorization.BL.Setup;
 using BRADEREX.AccAuthorization.Web.Models.AccountAuthorization;
 using BRADEREX.GeneralSetup.BL;

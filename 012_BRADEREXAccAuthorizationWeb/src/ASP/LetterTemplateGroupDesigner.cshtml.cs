@@ -22,37 +22,17 @@ namespace ASP
     #line default
     #line hidden
     using System.Net.Http;
-    using Core.Common.Business;
-    using Core.Common.Extenstions;
-    using Core.Common.Utils;
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;
     using System.Web.UI.WebControls;
-    using Core.Web.Helpers;
     using System.Web.Script.Serialization;
-    using Core.Web.Security;
     using Newtonsoft.Json;
     using System.Runtime.CompilerServices;
     using System.Security.Cryptography;
     using BRADEREX.AccAuthorization.BL;
     using BRADEREX.AccAuthorization.BL.Delegation;
     using BRADEREX.AccAuthorization.BL.Letters;
-    using BRADEREX.AccAuthorization.Web.Models.Delegation;
-    using Core.Common.Localization;
-    using Core.Common.UDT;
-    using Core.Common.Utils.Validation;
-    using Core.Tools.DataTransfer;
-    using Core.Tools.DataTransfer.Excel;
-    using Core.Tools.UserSettings;
-    using Core.Web.Tools;
-    using Core.Web.Tools.Controls.Grid;
-    using Core.Web.Tools.Views;
-    using Core.Web.Tools.Xceed;
-    using GeneralSetup.BL.Views;
-    using HtmlTags;
     using Kendo.Mvc.Extensions;
-    using Web.Main;
-    using Web.Main.Helpers;
     
     #line 28 "..\..\Views\BRADEREX\LetterUserTemplate\LetterTemplateGroupDesigner.cshtml"
     using BRADEREX.AccAuthorization.BL.Delegation;

@@ -10,10 +10,6 @@ namespace ASP
     using System.Web;
     using System.Web.Helpers;
     using System.Web.Http;
-    using System.Web.Http.OData;
-    using System.Web.Http.OData.Builder;
-    using System.Web.Http.OData.Extensions;
-    using System.Web.Http.OData.Query;
     using System.Web.Http.Routing;
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;

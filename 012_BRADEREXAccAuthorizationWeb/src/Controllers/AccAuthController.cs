@@ -22,7 +22,6 @@ using ALRIMEX.Web.Main.Controllers.EditController;
 using BRADEREX.AccAuthorization.BL.Letters;
 using MiroLin.BL.Exceptions;
 using MiroLin.Web.ViewModels;
-using MiroLin.BL.ViewData;
 
 using QExpression = System.Linq.Expressions.Expression;
 

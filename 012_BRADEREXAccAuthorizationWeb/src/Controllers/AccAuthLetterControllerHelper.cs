@@ -1,6 +1,5 @@
 using Castle.Core.Logging;
 using Castle.Windsor;
-using EvoPdf;
 using Kendo.Mvc.Extensions;
 using MiroLin.BL;
 using MiroLin.BL.Localization;

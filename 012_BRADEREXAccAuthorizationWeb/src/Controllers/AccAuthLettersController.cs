@@ -12,7 +12,6 @@ using MiroLin.Tech.BL.ExportImport.PDF;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
 using MiroLin.Tech.BL.Tickets;
 using MiroLin.Tools;
-using BRADEREX.AccAuthorization.BL.Extension;
 using MiroLin.Tech.BL;
 using Castle.Core.Internal;
 using MiroLin.Web.Controllers.BaseController;
@@ -21,7 +20,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Attachments;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
-using ALRIMEX.Web.Main.Controllers.CommonMessage;
 using Quartz;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers
@@ -30,18 +28,14 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 
     using Models;
 
-    using MiroLin.Web.BrowserClientAPI;
     using MiroLin.Web.FunctionalRights;
-    using MiroLin.Web.Models.Binding.Filters;
     using MiroLin.Web.Modularity;
-    using MiroLin.Web.Resources;
     using ALRIMEX.Web.Main.Controllers.EditController;
     using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
     using BRADEREX.AccAuthorization.Web.Models;
     using BRADEREX.AccAuthorization.Web.Models.ESign;
     using BRADEREX.AccAuthorization.Web.Models.Letters;
 
-    using MiroLin.BL.Resources;
     using MiroLin.Tech.BL.ESignature.General;
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.Web.Controllers;

@@ -16,10 +16,8 @@ using MiroLin.Tech.BL.Reporting;
 using MiroLin.Web;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.Modularity;
-using MiroLin.Web.Navigation;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.ReportModel;
-using Web.Main.FunctionalRights;
 using BRADEREX.AccAuthorization.BL.Reporting;
 using MiroLin.Web.Controllers;
 

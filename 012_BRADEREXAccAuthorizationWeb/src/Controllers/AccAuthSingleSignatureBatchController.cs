@@ -19,7 +19,6 @@ using MiroLin.Web;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.Modularity;
-using Web.Main.FunctionalRights;
 
 
 namespace BRADEREX.AccAuthorization.Web.Controllers

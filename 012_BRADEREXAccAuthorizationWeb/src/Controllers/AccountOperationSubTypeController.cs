@@ -5,19 +5,13 @@ using BRADEREX.AccAuthorization.BL.Setup;
 using JetBrains.Annotations;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.Security.RightsManagement.AuthorizationManagement;
-using MiroLin.Tech.BL.Security.Tasks;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.ViewModelConfiguration;
-using ALRIMEX.Web.Main.Cards.Tasks.CompositionCardTask;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Core;
-using ALRIMEX.Web.Main.Core.EntityProjectionSettings;
-using ALRIMEX.Web.Main.Core.EntityProjectionSettings.Attributes;
-using ALRIMEX.Web.Main.Core.Navigation;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers

@@ -1,5 +1,4 @@
 using BRADEREX.AccAuthorization.BL.Setup;
-using MiroLin.BL.HistoryTracking;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;

@@ -2,13 +2,10 @@ using System;
 using BRADEREX.AccAuthorization.BL.Correspondence;
 using BRADEREX.AccAuthorization.Web.Models.Correspondence;
 using MiroLin.Tech.BL.Security.Rights;
-using MiroLin.Tech.BL.Security.RightsManagement.AuthorizationManagement;
-using MiroLin.Tech.BL.Security.Tasks;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.Modularity;
-using ALRIMEX.Web.Main.Cards.Tasks.CompositionCardTask;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers

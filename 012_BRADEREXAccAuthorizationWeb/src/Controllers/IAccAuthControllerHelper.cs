@@ -6,7 +6,6 @@ using BRADEREX.AccAuthorization.BL.Letters;
 
 using MiroLin.BL;
 using MiroLin.BL.WindsorTools;
-using MiroLin.Tech.BL.Diag;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Web.Controllers.BaseController;
 using ALRIMEX.Web.Main;

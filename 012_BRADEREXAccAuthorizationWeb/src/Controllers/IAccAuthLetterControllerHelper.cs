@@ -4,18 +4,14 @@ using BRADEREX.AccAuthorization.BL.Letters;
 using BRADEREX.AccAuthorization.Web.Models.ESign;
 using BRADEREX.AccAuthorization.Web.Models.Letters;
 
-using EvoPdf;
 
 using MiroLin.BL;
 using MiroLin.BL.WindsorTools;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Diag;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Web.Attributes;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Widgets;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Codegen;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers
 {

@@ -5,12 +5,9 @@ using BRADEREX.AccAuthorization.BL.Setup;
 using BRADEREX.AccAuthorization.Web.Models.AccountAuthorization;
 
 using MiroLin.BL;
-using MiroLin.BL.FilterInfo;
 using MiroLin.BL.WindsorTools;
-using MiroLin.Tech.BL.Diag;
 using MiroLin.Web.Controllers.BaseController;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Codegen;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers
 {

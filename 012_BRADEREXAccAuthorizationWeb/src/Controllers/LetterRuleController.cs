@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web.Mvc;
 using System.Linq;
 using MiroLin.BL.Localization;
-using MiroLin.BL.DefaultValue;
 using MiroLin.Web.Models;
 using BRADEREX.AccAuthorization.Web.Models.Letters;
 using ALRIMEX.Web.Main.Controllers.EditController;

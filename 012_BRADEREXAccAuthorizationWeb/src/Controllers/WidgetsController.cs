@@ -4,7 +4,6 @@ using BRADEREX.AccAuthorization.BL;
 using BRADEREX.AccAuthorization.BL.Modularity;
 using JetBrains.Annotations;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.Security.RightsManagement.AuthorizationManagement;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.BaseController;

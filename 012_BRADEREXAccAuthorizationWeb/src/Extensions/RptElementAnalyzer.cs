@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using BRADEREX.AccAuthorization.BL.Letters;
-using Microsoft.Ajax.Utilities;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tools;

@@ -6,7 +6,6 @@ using BRADEREX.AccAuthorization.BL.Delegation;
 using System.Web.Mvc;
 using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Localization;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.Security;

@@ -12,7 +12,6 @@ using MiroLin.Tools;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.Widgets;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Helpers;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
 {

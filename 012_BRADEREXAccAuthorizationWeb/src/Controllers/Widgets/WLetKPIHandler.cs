@@ -9,7 +9,6 @@ using BRADEREX.AccAuthorization.BL.Letters;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Security.RightPolicy;
 using MiroLin.Web.FunctionalRights;
-using ALRIMEX.Web.Main.Helpers;
 using BRADEREX.AccAuthorization.BL.Delegation;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets

@@ -1,7 +1,6 @@
 using BRADEREX.AccAuthorization.BL.Setup;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.Tech.BL.SeparatorList.SeparatedList;
 using System;
 using System.Collections.Generic;
 

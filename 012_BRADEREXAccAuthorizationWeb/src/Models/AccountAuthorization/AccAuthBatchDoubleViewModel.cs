@@ -10,19 +10,11 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
     using System.ComponentModel.DataAnnotations;
     using BRADEREX.AccAuthorization.BL.Setup;
-    using BRADEREX.AccAuthorization.Web.Extentions;
-    using BRADEREX.AccAuthorization.Web.Models.RecordsGroup;
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.Web.Models;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ComboboxSupport;
-    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.FilterAccessibility;
     using BRADEREX.AccAuthorization.Web.Controllers;
-    using BRADEREX.GeneralSetup.BL.Callouts;
     using BRADEREX.AccAuthorization.BL.Delegation;
-    using MiroLin.ServiceSpecifics.VisibilityControl.VisitConditions;
-    using MiroLin.Tech.BL.EntityProjectionSettings.Evaluation;
-    using MiroLin.Tools.EnumChoiceTool;
 
     /// <summary>
     /// View-model configuration for the batch form that creates two-signature account

@@ -1,17 +1,10 @@
 using BRADEREX.AccAuthorization.BL.Delegation;
-using BRADEREX.AccAuthorization.BL.Delegation.Authorisers;
 using BRADEREX.AccAuthorization.BL.Setup;
 using BRADEREX.AccAuthorization.Web;
-using BRADEREX.GeneralSetup.Web.Models.PropertiesDropdown;
-using BRADEREX.GeneralSetup.Web.Models.PropertiesDropdown.Impl;
 using MiroLin;
 using MiroLin.BL;
 using MiroLin.Web;
-using MiroLin.Web.Controls;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.Actions;
-using MiroLin.Web.Models.Actions.Impl;
-using MiroLin.Web.Models.TabCard;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;

@@ -1,7 +1,6 @@
 using BRADEREX.AccAuthorization.BL.Setup;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.Metadata;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration;
@@ -11,9 +10,7 @@ using System.Web;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using Resources = BRADEREX.AccAuthorization.Web.SR;
-using MiroLin.BL.FilterConditions.SqlRelated;
 using BRADEREX.AccAuthorization.Web.Controllers;
-using MiroLin.Web.Models.HtmlElements;
 
 namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 {

@@ -1,6 +1,5 @@
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Letters;
-using BRADEREX.AccAuthorization.Resources;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;

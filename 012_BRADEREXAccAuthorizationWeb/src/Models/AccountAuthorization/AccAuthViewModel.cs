@@ -6,16 +6,13 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
     using BRADEREX.AccAuthorization.BL.Letters;
     using BRADEREX.AccAuthorization.BL.Setup;
     using BRADEREX.GeneralSetup.BL;
-    using BRADEREX.GeneralSetup.Web.Models.Commons;
     using Kendo.Mvc;
     using System.Linq;
     using MiroLin.BL;
     using MiroLin.Tech.BL.Localization;
     using MiroLin.Tools;
-    using MiroLin.Web.Infrastructure;
     using MiroLin.Web.Models;
     using MiroLin.Web.Models.CardModel;
-    using MiroLin.Web.Models.Common;
     using MiroLin.Web.ViewModels;
 
     public class DelegationSimpleViewModel

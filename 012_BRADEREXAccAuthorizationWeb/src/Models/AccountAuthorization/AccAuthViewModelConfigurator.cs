@@ -10,7 +10,6 @@ using BRADEREX.GeneralSetup.Web;
 using MiroLin.BL;
 using MiroLin.Web;
 using MiroLin.Web.Models;
-using MiroLin.Web.Util;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;

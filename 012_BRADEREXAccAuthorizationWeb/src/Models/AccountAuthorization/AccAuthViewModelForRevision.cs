@@ -1,5 +1,4 @@
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.OperationContext;
 using BRADEREX.AccAuthorization.BL;
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.GeneralSetup.BL;

@@ -7,7 +7,6 @@ using FastEnumUtility;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.Cards;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModels;

@@ -6,7 +6,6 @@ using MiroLin.Tech.BL.Settings;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.CustomAttributePropertyDescriptors;
 
 namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 {

@@ -7,20 +7,16 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.Cards;
 using MiroLin.Web.Models.Validation;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModels;
-using NN.Extensions;
-using NN.NHInterfaces.BL;
 using NHibernate.Validator.Constraints;
 using NHibernate.Validator.Engine;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
-using NN.Persistence.NHibernate.Sessions;
 
 namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 {

@@ -1,6 +1,5 @@
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Setup;
-using BRADEREX.GeneralSetup.BL.GeneralSetup;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;

@@ -16,7 +16,6 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
     using System;
     using System.ComponentModel.DataAnnotations;
     using BRADEREX.GeneralSetup.BL;
-    using BRADEREX.GeneralSetup.BL.Employees;
     using MiroLin.Tech.BL.Localization;
 
     /// <summary>

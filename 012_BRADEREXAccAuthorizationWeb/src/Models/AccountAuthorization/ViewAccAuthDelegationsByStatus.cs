@@ -1,6 +1,5 @@
 using BRADEREX.AccAuthorization.BL;
 using BRADEREX.AccAuthorization.BL.Delegation;
-using BRADEREX.AccAuthorization.Web.Areas.AccAuth.Models.AccountAuthorization;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;

@@ -1,7 +1,6 @@
 using BRADEREX.AccAuthorization.BL;
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Letters;
-using BRADEREX.AccAuthorization.Web.Areas.AccAuth.Models.AccountAuthorization;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;

@@ -8,7 +8,6 @@ using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.CalculatedPropertyDescriptors;
 
 namespace BRADEREX.AccAuthorization.Web.Models.Correspondence
 {

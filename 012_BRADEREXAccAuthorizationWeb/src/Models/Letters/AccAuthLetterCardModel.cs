@@ -9,7 +9,6 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using BRADEREX.AccAuthorization.BL.Letters;
 using BRADEREX.AccAuthorization.Web.Controllers;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
-using ALRIMEX.Web.Main.Models.DifferentKeyAttachment;
 using System;
 using System.Data.Common;
 using System.Linq.Expressions;
@@ -17,11 +16,9 @@ using System.Web;
 using System.Web.Mvc;
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Setup;
-using MiroLin.Web.Controllers.BaseController.ValueOptionsControllers;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
 using BRADEREX.GeneralSetup.Web;
-using ALRIMEX.Web.Main.Models.SubClassAttachment;
 
 namespace BRADEREX.AccAuthorization.Web.Models.Letters {
     public class AccAuthLetterCardModel : WithAttachemntsCardModel<AccAuthLetterViewModelConfigurator> {

@@ -1,27 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using AccAuthorization.Web;
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Letters;
 using BRADEREX.AccAuthorization.BL.Setup;
-using GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tools.Attributes;
-using MiroLin.Tools.Extensions;
-using MiroLin.Web.Configuration;
-using MiroLin.Web.ValueProviders.ExpressionEvaluators;
-using NN.Gam.BL;
-using NN.Gam.BL.Security.Extensions;
-using NN.Gam.BL.Setup;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.Scripting;
-using ALRIMEX.Web.Main.Tools;
-using ALRIMEX.Web.Main.ValueProviders.ExpressionEvaluators;
-using ALRIMEX.Web.Main.ViewModelConfiguration.BindingBase.Helpers;
-using ALRIMEX.Web.Main.ViewModelConfiguration.Extensions;
 
 namespace BRADEREX.AccAuthorization.Web.Models.Letters
 {

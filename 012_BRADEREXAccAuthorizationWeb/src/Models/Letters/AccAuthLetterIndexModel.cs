@@ -6,15 +6,12 @@ using MiroLin.Tech.BL;
 using BRADEREX.AccAuthorization.BL;
 using BRADEREX.AccAuthorization.BL.Letters;
 using System.Collections.Generic;
-using MiroLin.BL.Filters;
-using MiroLin.BL.AC;
 using System;
 using MiroLin.Tech.BL.CalcFields;
 using System.Linq.Expressions;
 using System.Web;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Controllers;
-using ALRIMEX.Web.Main.Models.GridModel;
 
 namespace BRADEREX.AccAuthorization.Web.Models.Letters
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using AccAuthorization.Web;
 using AutoMapper;
 using AutoMapper.EquivalencyExpression;
 using BRADEREX.AccAuthorization.BL.Delegation;

@@ -4,21 +4,7 @@ using System.Linq.Expressions;
 using BRADEREX.AccAuthorization.BL.Letters;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tools.Extensions;
-using MiroLin.Web.Configuration;
-using MiroLin.Web.ViewModelConfiguration.CustomAttributes;
-using MiroLin.Web.ViewModelConfiguration.CustomConvertors;
-using MiroLin.Web.ViewModelConfiguration.CustomConvertors.Filtering;
-using MiroLin.Web.ViewModelConfiguration.CustomConvertors.GridQuery;
-using AccAuthorization.Web;
-using GeneralSetup.BL;
-using NN.Gam.BL;
-using MiroLin.Web.ViewModelConfiguration.Extensions;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.Scripting;
-using ALRIMEX.Web.Main.Tools;
-using ALRIMEX.Web.Main.ViewModelConfiguration;
-using ALRIMEX.Web.Main.ViewModelConfiguration.Extensions;
 
 namespace BRADEREX.AccAuthorization.Web.Models.Letters
 {

@@ -6,12 +6,10 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
 	using System;
 	using MiroLin.Web.ViewModelConfiguration;
 	using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-	using MiroLin.Web.FilterManagement.Filters.ConventionalFilterDescriptors;
 	using BRADEREX.AccAuthorization.BL.Letters;
 	using BRADEREX.AccAuthorization.BL;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-	using MiroLin.BL.CompareFilters;
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using BRADEREX.AccAuthorization.BL.Setup;
 	using BRADEREX.AccAuthorization.Web.Controllers;

@@ -1,5 +1,4 @@
 using BRADEREX.AccAuthorization.BL.Reporting;
-using MiroLin.Encryption;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
 
 namespace BRADEREX.AccAuthorization.Web.Models.Reports

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using BRADEREX.AccAuthorization.BL;
 using BRADEREX.AccAuthorization.BL.Reporting;
-using MiroLin.BL.Encryption;
-using MiroLin.Encryption;
 using MiroLin.Web.Controllers.AttachmentController;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Models;
-using MiroLin.Web.Security;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.DisplayOptions;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main.Models.ReportModel;
 

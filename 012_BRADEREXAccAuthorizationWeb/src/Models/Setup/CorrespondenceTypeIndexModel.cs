@@ -7,7 +7,6 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-    using ALRIMEX.Web.Main.Infrastructure.BL.Extensions;
     using ALRIMEX.Web.Main.Models.ReadOnlyModel;
     using System;
     using System.Collections.Generic;
