@@ -32,7 +32,6 @@ namespace ASP
     #line hidden
     
     #line 8 "..\..\Views\BRADEREX\LetterUserTemplate\LetterUserTemplateMCE.cshtml"
-    using Kendo.Mvc.UI.Html;
     
     #line default
     #line hidden
@@ -62,7 +61,6 @@ namespace ASP
     #line hidden
     
     #line 9 "..\..\Views\BRADEREX\LetterUserTemplate\LetterUserTemplateMCE.cshtml"
-    using ALRIMEX.Web.Main.Task;
     
     #line default
     #line hidden

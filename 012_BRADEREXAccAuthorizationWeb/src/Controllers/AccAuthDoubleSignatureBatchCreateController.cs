@@ -22,7 +22,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
   /// templates.
   /// </summary>
   [DisplayEntityName("Delegations", typeof(SR))]
-  [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.All)]
+  [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible)]
   public class AccAuthDoubleSignatureBatchCreateController : BaseAccAuthSignatureBatchCreateController<AccAuthBatchDoubleSignature>
   {
 

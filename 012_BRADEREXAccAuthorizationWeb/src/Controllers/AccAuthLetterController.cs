@@ -12,6 +12,7 @@ using BRADEREX.AccAuthorization.BL.Letters;
 using BRADEREX.AccAuthorization.BL.Reporting;
 using BRADEREX.AccAuthorization.Web.Models;
 using BRADEREX.AccAuthorization.Web.Models.Letters;
+using EvoPdf;
 using MiroLin.BL;
 using MiroLin.BL.Exceptions;
 using MiroLin.Tech.BL.ExportImport.PDF;

@@ -1,5 +1,7 @@
 using Castle.Core.Logging;
 using Castle.Windsor;
+using EvoPdf;
+using Document = EvoPdf.Document;
 using Kendo.Mvc.Extensions;
 using MiroLin.BL;
 using MiroLin.BL.Localization;

@@ -447,7 +447,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
                 var filterParam = new EntityFilterParameters();
                 // The ContainedIn filter takes a semicolon-terminated list. For example, res {12,
                 // 15} gives "12;15;".
-                filterParam.AddFilter<AccAuthLetter, long>(acc => acc.LetterPackCode, FilterOperator.ContainedIn, res.Aggregate(string.Empty, (current, letterPackId) => current + (letterPackId.ToStringInvariant() + ";")));
+                filterParam.AddFilter<AccAuthLetter, long>(acc => acc.LetterPackCode, FilterOperator.In, res.Aggregate(string.Empty, (current, letterPackId) => current + (letterPackId.ToStringInvariant() + ";")));
 
                 // TempData survives exactly one redirect. LoadByFilter reads the filter and
                 // warnings from it.

@@ -27,8 +27,8 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
     /// A hidden primary-usage category, so these report pages are not listed as an active task in
     /// navigation.
     /// </summary>
-    [DisplayEntityName(typeof(SR), "Delegations")]
-    [ControllerTaskCategory(UsageType = EntityUsage.Primary, TaskCategory = typeof(HiddenCategory), Active=false)]
+    [DisplayEntityName("Delegations", typeof(SR))]
+    [ControllerTaskCategory(typeof(HiddenCategory))]
     public class AccAuthReportController
         : BaseEditController<AccAuth, AccAuth, long, AccAuthIndexModel, AccAuthCardModel, AccAuthRights>
     {
@@ -58,7 +58,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         /// <summary>
         /// ReportByOpeartionType
         /// </summary>
-        [DisplayEntityName(typeof (SR), "ReportByOperationType")]
+        [DisplayEntityName("ReportByOperationType", typeof(SR))]
         public ActionResult ReportByOpeartionType(string filter, long[] ids = null)
         {
             // The configurator type picks the filter fields shown for this report; the callback
@@ -67,28 +67,28 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
                 () => { ViewData["Title"] = SR.Reports + " - " + SR.ReportByOperationType; });
         }
 
-        [DisplayEntityName(typeof(SR), "ReportByCompany")]
+        [DisplayEntityName("ReportByCompany", typeof(SR))]
         public ActionResult ReportByCompany(string filter, long[] ids = null)
         {
             return this.GetReportingFilter(filter, ids, typeof(AccByCompanyReportFilterVmConfigurator),
                 () => { ViewData["Title"] = SR.Reports + " - " + SR.ReportByCompany; });
         }
 
-        [DisplayEntityName(typeof(SR), "ReportByAccount")]
+        [DisplayEntityName("ReportByAccount", typeof(SR))]
         public ActionResult ReportByAccount(string filter, long[] ids = null)
         {
             return this.GetReportingFilter(filter, ids, typeof(AccByAccReportFilterVmConfigurator),
                 () => { ViewData["Title"] = SR.Reports + " - " + SR.ReportByAccount; });
         }
 
-        [DisplayEntityName(typeof(SR), "ReportByDelegatee")]
+        [DisplayEntityName("ReportByDelegatee", typeof(SR))]
         public ActionResult ReportByDelegatee(string filter, long[] ids = null)
         {
             return this.GetReportingFilter(filter, ids, typeof(AccByDelegateeReportFilterVmConfigurator),
                 () => { ViewData["Title"] = SR.Reports + " - " + SR.ReportByDelegatee; });
         }
 
-        [DisplayEntityName(typeof(SR), "ReportByDelegation")]
+        [DisplayEntityName("ReportByDelegation", typeof(SR))]
         public ActionResult ReportByBankSignatureDelegation(string filter, long[] ids = null)
         {
             return this.GetReportingFilter(filter, ids, typeof(AccByBankSignatureDelegationReportFilterVmConfigurator),
@@ -103,7 +103,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         /// ShowReportByOpeartionType
         /// </summary>
         [HttpPost]
-        [DisplayEntityName(typeof (SR), "ReportByOperationType")]
+        [DisplayEntityName("ReportByOperationType", typeof(SR))]
         public ActionResult ShowReportByOpeartionType(SingleDateReportsFilterModel model)
         {
             // A null model is rejected at once, because every later step reads FilterId, Ids and
@@ -132,7 +132,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         }
 
         [HttpPost]
-        [DisplayEntityName(typeof (SR), "ReportByCompany")]
+        [DisplayEntityName("ReportByCompany", typeof(SR))]
         public ActionResult ShowReportByCompany(SingleDateReportsFilterModel model)
         {
             if (model == null)
@@ -152,7 +152,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         }
 
         [HttpPost]
-        [DisplayEntityName(typeof (SR), "ReportByAccount")]
+        [DisplayEntityName("ReportByAccount", typeof(SR))]
         public ActionResult ShowReportByAccount(SingleDateReportsFilterModel model)
         {
             if (model == null)
@@ -172,7 +172,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         }
 
         [HttpPost]
-        [DisplayEntityName(typeof (SR), "ReportByDelegatee")]
+        [DisplayEntityName("ReportByDelegatee", typeof(SR))]
         public ActionResult ShowReportByDelegatee(SingleDateReportsFilterModel model)
         {
             if (model == null)
@@ -192,7 +192,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         }
 
         [HttpPost]
-        [DisplayEntityName(typeof (SR), "ReportByDelegation")]
+        [DisplayEntityName("ReportByDelegation", typeof(SR))]
         public ActionResult ShowReportByBankSignatureDelegation(SingleDateReportsFilterModel model)
         {
             if (model == null)

@@ -12,7 +12,6 @@ using MiroLin.BL.Localization;
 using MiroLin.BL.Security;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ConfiguratorTypeAttribute = MiroLin.BL.Persistence.ConfiguratorTypeAttribute;
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Setup;
 using MiroLin.Web;
@@ -23,8 +22,8 @@ using MiroLin.Web.Modularity;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers
 {
-    [DisplayEntityName(typeof (SR), "Delegations")]
-    [ControllerTaskCategory(UsageType = EntityUsage.Primary, TaskCategory = typeof (HiddenCategory), Active=false)]
+    [DisplayEntityName("Delegations", typeof(SR))]
+    [ControllerTaskCategory(typeof(HiddenCategory))]
     public class AccAuthSingleSignatureBatchController
         : BaseAccAuthSignatureBatchCreateController<AccAuthBatchCreator>
     {
@@ -39,7 +38,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 
         #region BatchCreate
 
-        [DisplayEntityName(typeof (SR), "BatchCreate")]
+        [DisplayEntityName("BatchCreate", typeof(SR))]
         public ActionResult GetBatchTemplates()
         {
             // The arguments name the actions used to create a batch from a template and from
@@ -86,7 +85,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         }
 
         [HttpGet]
-        [DisplayEntityName(typeof (SR), "BatchCreate")]
+        [DisplayEntityName("BatchCreate", typeof(SR))]
         public ActionResult BatchCreateByTemplate(long id)
         {
             ViewData["Title"] = SR.BatchCreate;

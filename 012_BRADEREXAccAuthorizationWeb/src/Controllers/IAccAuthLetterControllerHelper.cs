@@ -4,6 +4,7 @@ using BRADEREX.AccAuthorization.BL.Letters;
 using BRADEREX.AccAuthorization.Web.Models.ESign;
 using BRADEREX.AccAuthorization.Web.Models.Letters;
 
+using EvoPdf;
 
 using MiroLin.BL;
 using MiroLin.BL.WindsorTools;

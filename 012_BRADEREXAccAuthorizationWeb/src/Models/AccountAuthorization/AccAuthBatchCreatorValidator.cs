@@ -28,14 +28,14 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 			Define(x => x.PackCode).NotNullableAndNotEmpty();
 			Define(x => x.Types).NotEmpty().And.HasValidElements();
 			// Equal dates pass, so a single-day range is accepted.
-			DefineRelation(x => x.EndDate, Relation.GreaterThanOrEqualTo, x => x.StartDate);
+			DefineRelation(x => x.EndDate, Relation.GreaterOrEqualTo, x => x.StartDate);
 			// Passes when the mode is not Group or the groups set is not empty, so an empty groups
 			// set fails only in Group mode.
 			DefineConditional
 				(
 					x => x.DelegateeMode,
 					ConditionalChain.Create()
-						.AndCondition(new ComparisonRule<AccAuthBatchCreator, BatchDelegateeMode>(x => x.DelegateeMode, Relation.Equal, BatchDelegateeMode.Group.ToStringEnum()))
+						.AndCondition(new ComparisonRule<AccAuthBatchCreator, BatchDelegateeMode>(x => x.DelegateeMode, Relation.EqualTo, BatchDelegateeMode.Group.ToStringEnum()))
 						.OrCondition(new EmptyRule<AccAuthBatchCreator, ISet<EmployeeGroup>>(x => x.DelegateeGroups, false))
 				)
 				.WithMessage(Resources.BatchCreateDelagateeGroupEmpty);
@@ -45,7 +45,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 				(
 					x => x.DelegateeMode,
 					ConditionalChain.Create()
-					.AndCondition(new ComparisonRule<AccAuthBatchCreator, BatchDelegateeMode>(x => x.DelegateeMode, Relation.Equal, BatchDelegateeMode.Delegatee.ToStringEnum()))
+					.AndCondition(new ComparisonRule<AccAuthBatchCreator, BatchDelegateeMode>(x => x.DelegateeMode, Relation.EqualTo, BatchDelegateeMode.Delegatee.ToStringEnum()))
 					.OrCondition(new EmptyRule<AccAuthBatchCreator, ISet<Employee2Auth>>(x => x.Delegatees, false))
 				)
 				.WithMessage(Resources.BatchCreateDelagateeEmpty);

@@ -25,7 +25,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization {
 			Define(x => x.SecondSignatureType).NotNullable();
 
 			// The end date may equal the start date but never precede it.
-			DefineRelation(x => x.EndDate, Relation.Gteq, x => x.StartDate);
+			DefineRelation(x => x.EndDate, Relation.GreaterOrEqualTo, x => x.StartDate);
 
 			ValidateInstance
 				.By((template, validationContext) => {

@@ -12,7 +12,7 @@ using System.Collections.Generic;
     /// Display names resolve from the general setup, business layer and web resource sets; the
     /// class is marked NonMapped.
     /// </summary>
-    [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(BL.SR), typeof(SR))]
+    [DisplayResource(typeof(GeneralSetup.BL.SR), typeof(BL.SR), typeof(Web.SR))]
     [NonMapped]
     public class AccAuthBatchUpdator : BRADEREX.AccAuthorization.BL.Delegation.AccAuth
     {

@@ -1,3 +1,4 @@
+using BRADEREX.AccAuthorization.Web.Models.Setup;
 using BRADEREX.AccAuthorization.BL;
 using NHibernate.Validator.Engine;
 using MiroLin.BL;

@@ -34,7 +34,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             }.ToFormula();
 
             // Less-than-or-equal keeps items whose end date falls on that last day.
-            parametersFilter.AddFilter<AccAuth, long>(e => e.EndDate, FilterOperator.LessThanOrEqualTo, formula);
+            parametersFilter.AddFilter<AccAuth, long>(e => e.EndDate, FilterOperator.LessThanOrEqual, formula);
         }
     }
 }

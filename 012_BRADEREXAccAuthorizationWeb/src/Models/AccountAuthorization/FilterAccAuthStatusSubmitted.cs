@@ -24,7 +24,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             parametersFilter.Code = BRADEREX.AccAuthorization.BL.SR.Submitted;
 
             // Status is compared against the enum's string value, not its numeric value.
-            parametersFilter.AddFilter<AccAuth, long>(e => e.Status, FilterOperator.EqualTo, AccAuthStatus.Submitted.ToStringEnumVal());
+            parametersFilter.AddFilter<AccAuth, long>(e => e.Status, FilterOperator.Equal, AccAuthStatus.Submitted.ToStringEnumVal());
         }
     }
 }

@@ -49,7 +49,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Correspondence
 
 
             parametersFilter.AddFilter<BankCorrespondenceHistory, int>(entity => entity.Code, FilterOperator.Contains, "");
-            parametersFilter.AddFilter<BankCorrespondenceHistory, int>(entity => entity.Description, FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<BankCorrespondenceHistory, int>(entity => entity.Description, FilterOperator.Like, "");
         }
     }
 

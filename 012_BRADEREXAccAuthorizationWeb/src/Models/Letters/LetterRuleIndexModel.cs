@@ -44,7 +44,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
 			parametersView.AddColumn<LetterRule, int>(entity => entity.Code);
 			parametersView.AddColumn<LetterRule, int>(entity => entity.Description);
 			// Rules are listed by ascending Code unless the user picks another sort.
-			parametersView.AddSorting<LetterRule, int>(entity => entity.Code, OrderDirection.Ascending);
+			parametersView.AddSorting<LetterRule, int>(entity => entity.Code, OrderDirection.Asc);
 		}
 
 		/// <summary>
@@ -62,7 +62,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
 			// once the user enters one.
 			parametersFilter.AddFilter<LetterRule, int>(entity => entity.Code, FilterOperator.Equal, "");
 			// Description uses a like filter, so part of the text is enough to find a rule.
-			parametersFilter.AddFilter<LetterRule, int>(entity => entity.Description, FilterOperator.IsLike);
+			parametersFilter.AddFilter<LetterRule, int>(entity => entity.Description, FilterOperator.Like);
 		}
 
 		#endregion

@@ -42,8 +42,8 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
                 throw new ArgumentNullException("parametersFilter");
 
             // Empty values leave the filters unset; Code matches exactly, Description by prefix.
-            parametersFilter.AddFilter<AccountOperationType, short>(entity => entity.Code, MiroLin.BL.FilterOperator.Equals, "");
-            parametersFilter.AddFilter<AccountOperationType, short>(entity => entity.Description, MiroLin.BL.FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<AccountOperationType, short>(entity => entity.Code, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<AccountOperationType, short>(entity => entity.Description, MiroLin.BL.FilterOperator.Like, "");
         }
     }
 }

@@ -35,7 +35,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
             parametersView.AddColumn<Document, long>(e => e.Description);
             parametersView.AddColumn<Document, long>(e => e.FileStore.Name);
             parametersView.AddColumn<Document, long>(e => e.FileStore.FileSize);
-            parametersView.AddSorting<Document, long>(entity => entity.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<Document, long>(entity => entity.Code, OrderDirection.Asc);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
                 throw new ArgumentNullException(nameof(parametersFilter));
 
 
-            parametersFilter.AddFilter<Document, long>(e => e.Code, FilterOperator.BeginsWith, "");
+            parametersFilter.AddFilter<Document, long>(e => e.Code, FilterOperator.Like, "");
             parametersFilter.AddFilter<Document, long>(e => e.Description, FilterOperator.Contains, "");
 
         }

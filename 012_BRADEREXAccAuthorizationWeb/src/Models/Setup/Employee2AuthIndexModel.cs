@@ -59,12 +59,12 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
             if (parametersFilter == null)
                 throw new ArgumentNullException("parametersFilter");
 
-            parametersFilter.AddFilter<Employee2Auth, int>(entity => entity.Master.Code, MiroLin.BL.FilterOperator.Equals, "");
+            parametersFilter.AddFilter<Employee2Auth, int>(entity => entity.Master.Code, MiroLin.BL.FilterOperator.Equal, "");
             // Names use Equals, not StartsWith, so a partial first or last name finds nothing.
-            parametersFilter.AddFilter<Employee2Auth, int>(entity => entity.Master.Contact.Person.First, MiroLin.BL.FilterOperator.Equals, "");
-            parametersFilter.AddFilter<Employee2Auth, int>(entity => entity.Master.Contact.Person.Last, MiroLin.BL.FilterOperator.Equals, "");
-            parametersFilter.AddFilter<Employee2Auth, int>(entity => entity.Master.Position.Code, MiroLin.BL.FilterOperator.Equals, "");
-            parametersFilter.AddFilter<Employee2Auth, int>(entity => entity.Active, MiroLin.BL.FilterOperator.Equals, ""); 
+            parametersFilter.AddFilter<Employee2Auth, int>(entity => entity.Master.Contact.Person.First, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<Employee2Auth, int>(entity => entity.Master.Contact.Person.Last, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<Employee2Auth, int>(entity => entity.Master.Position.Code, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<Employee2Auth, int>(entity => entity.Active, MiroLin.BL.FilterOperator.Equal, ""); 
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
 
             parametersFilter.AddFilter<Employee2Auth, int>(
                 entity => entity.Active,
-                MiroLin.BL.FilterOperator.Equals,
+                MiroLin.BL.FilterOperator.Equal,
                 true.ToStringInvariant(),
                 filterHasPreset: true,
                 filterIsHidden: false,

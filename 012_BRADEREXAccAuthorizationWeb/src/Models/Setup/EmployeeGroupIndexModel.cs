@@ -43,8 +43,8 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
 
             // Empty values leave the quick filters unset until the user types; Code matches
             // exactly, Description by prefix.
-            parametersFilter.AddFilter<EmployeeGroup, int>(entity => entity.Code, MiroLin.BL.FilterOperator.Equals, "");
-            parametersFilter.AddFilter<EmployeeGroup, int>(entity => entity.Description, MiroLin.BL.FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<EmployeeGroup, int>(entity => entity.Code, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<EmployeeGroup, int>(entity => entity.Description, MiroLin.BL.FilterOperator.Like, "");
         }
     }
 }

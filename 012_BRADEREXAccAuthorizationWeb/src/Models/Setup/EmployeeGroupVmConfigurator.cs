@@ -46,7 +46,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
             var filterEmployees = new EntityFilterParametersBuilder<Employee2Auth, int>();
             // The member lookup offers only employees flagged as Delegatee; the filter value is
             // compared as the string "true".
-            filterEmployees.Add(entity => entity.Delegatee, MiroLin.BL.FilterOperator.Equals, "true");
+            filterEmployees.Add(entity => entity.Delegatee, MiroLin.BL.FilterOperator.Equal, "true");
 
             lookupDescriptorEmployees.SetLookupPropertyFilters(filterEmployees).SetPageToGroup(pageGroupPrimary, pageEmployees);
         }

@@ -42,8 +42,8 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
 
             // Empty values mean no quick filter is preset; Code must match exactly, Description
             // matches by prefix.
-            parametersFilter.AddFilter<SignatureGroup, short>(entity => entity.Code, MiroLin.BL.FilterOperator.Equals, "");
-            parametersFilter.AddFilter<SignatureGroup, short>(entity => entity.Description, MiroLin.BL.FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<SignatureGroup, short>(entity => entity.Code, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<SignatureGroup, short>(entity => entity.Description, MiroLin.BL.FilterOperator.Like, "");
         }
     }
 }
