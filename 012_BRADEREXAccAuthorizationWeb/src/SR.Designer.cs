@@ -21,6 +21,8 @@ namespace BRADEREX.AccAuthorization.Web {
         public class Keys_SR {
             #region Constants
             public const string AccAuthBatchCreator = "AccAuthBatchCreator";
+            public const string MinimumShouldBeLess = "MinimumShouldBeLess";
+            public const string MaximumRequired = "MaximumRequired";
             public const string AccAuthIndexModel = "AccAuthIndexModel";
             public const string AccAuthLetterIndexModel = "AccAuthLetterIndexModel";
             public const string AccAuthLettersIndexModel = "AccAuthLettersIndexModel";
@@ -251,6 +253,18 @@ namespace BRADEREX.AccAuthorization.Web {
         }
         #endregion
 
+        public static string MaximumRequired {
+            get {
+                return Keys_SR.GetString(Keys_SR.MaximumRequired);
+            }
+        }
+        
+        public static string MinimumShouldBeLess {
+            get {
+                return Keys_SR.GetString(Keys_SR.MinimumShouldBeLess);
+            }
+        }
+        
         public static string AccAuthBatchCreator {
             get {
                 return Keys_SR.GetString(Keys_SR.AccAuthBatchCreator);

@@ -37,14 +37,14 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             // Subtypes can be viewed and added from this card; there is no edit or delete right
             // here.
             Define(e => e.Entity.SubTypes)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanView | TableCRUDRightsAttribute.CRUDRights.CanAdd);
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.ReadOnly | TableCRUDRightsAttribute.CRUDRights.CanAdd);
 
             // The subtype description column takes 75 percent of the table width and is aligned to
             // the left.
             DefineTableField(
                     e => e.Entity.SubTypes,
                     t => t.Description)
-                .SetTableField(BRADEREX.AccAuthorization.BL.SR.AccountOperationSubType, order++, null, 75, WidthType.Percent, HorizontalAlignment.Left);
+                .SetTableField(BRADEREX.AccAuthorization.BL.SR.AccountOperationSubType, order++, null, 75, WidthType.PerCent, HorizontalAlignment.Left);
         }
     }
 }

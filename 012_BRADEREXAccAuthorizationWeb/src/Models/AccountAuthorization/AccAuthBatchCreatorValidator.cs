@@ -62,13 +62,13 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 							if (aa.DelegateeGroups == null || aa.DelegateeGroups.Count == 0)
 							{
 								res = false;
-								validationContext.AddInvalid(Resources.BatchCreateDelagateeGroupEmpty, deleg => deleg.DelegateeGroups);
+								validationContext.AddInvalid<AccAuthBatchCreator, ISet<EmployeeGroup>>(Resources.BatchCreateDelagateeGroupEmpty, deleg => deleg.DelegateeGroups);
 							}
 						if (aa.DelegateeMode == BatchDelegateeMode.Delegatee)
 							if (aa.Delegatees == null || aa.Delegatees.Count == 0)
 							{
 								res = false;
-								validationContext.AddInvalid(Resources.BatchCreateDelagateeEmpty, deleg => deleg.Delegatees);
+								validationContext.AddInvalid<AccAuthBatchCreator, ISet<Employee2Auth>>(Resources.BatchCreateDelagateeEmpty, deleg => deleg.Delegatees);
 							}
 						return res;
 					}

@@ -55,7 +55,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             // replaced.
             base.InitializeActions(model, customAvailability);
             // The clone action is always shown and enabled, whatever availability the base set.
-            model.AddCardAction<MiroLin.Web.Controllers.BaseController.IBaseEditController<Guid>>(c => c.Clone(default(Guid)), ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName).SetAvailabilityMode(ActionAvailabilityMode.Show_Enabled);
+            model.AddCardAction<MiroLin.Web.Controllers.BaseController.IBaseEditController<Guid>>(c => c.Clone(default(Guid)), ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName).SetAvailabilityMode((int)MiroLin.Web.Models.CardActionAvailability.Always);
         }
         protected override void InitializeCustomDisplay()
         {

@@ -40,7 +40,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Correspondence
             };
             PropertyGroup globalGroup = new PropertyGroup((Func<string>)(() => ALRIMEX.Web.Main.SR.General),
                                                         (IGeneralLayoutBuilder)new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(),
-                                                                                                                    true),
+                                                                                                                    true, null),
                                                         (string)null,
                                                         true,
                                                         true,
@@ -59,7 +59,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Correspondence
             base.Define<bool>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, bool>>)(e => e.Entity.Closed)).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.Closed).SetGroup(globalGroup);
             PropertyGroup letterGroup = new PropertyGroup((Func<string>)(() => SR.Letters),
                                                         (IGeneralLayoutBuilder)new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(),
-                                                                                                                    true),
+                                                                                                                    true, null),
                                                         (string)null,
                                                         true,
                                                         true,
@@ -74,10 +74,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Correspondence
                                                                                 (Expression<Func<CorrespondenceItem, BankCorrespondenceHistory>>)(l => l.Owner)).SetToSkip(true);
             // Empty header text, so the item grid gets no title of its own inside the Letters
             // group.
-            PropertyGroup letterLinesGroup = new PropertyGroup(groupBuilder: new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(), true),
-                                                                headerValue: string.Empty,
-                                                                renderGroupHeader: true,
-                                                                renderGroupItems: true);
+            PropertyGroup letterLinesGroup = new PropertyGroup(() => string.Empty, new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(), true, null));
             base.DefineChildItem<CorrespondenceItem, DateTime>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, System.Collections.Generic.IEnumerable<CorrespondenceItem>>>)(e => e.Entity.Letters),
                                                                                 (Expression<Func<CorrespondenceItem, DateTime>>)(l => l.CreationDate)).SetPropertyOrder(propertyOrder++)
                                                                                                                                     .SetDisplayName(BRADEREX.AccAuthorization.BL.SR.CreationDate)

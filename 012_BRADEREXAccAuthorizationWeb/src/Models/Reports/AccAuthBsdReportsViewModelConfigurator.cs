@@ -26,7 +26,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Reports
             base.InitializeActions(model, customAvailability);
             
             // Delete appears only in the toolbar, not as a per-item action.
-            model.AddCardAction<IBaseEditController<Guid>>(e => e.DeleteSingle(default(Guid))).SetAvailabilityMode(ActionAvailabilityMode.OnlyInToolbar);
+            model.AddCardAction<IBaseEditController<Guid>>(e => e.DeleteSingle(default(Guid)));
         }
 
         protected override void InitializeCustomDisplay()
@@ -34,7 +34,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Reports
             base.InitializeCustomDisplay();
             var index = 0;
             // All fields share one untitled table group with display names shown.
-            var group = new PropertyGroup(() => string.Empty, new TableLayoutBuilder(new PropertiesLayoutBuilder(displayNames: true)));
+            var group = new PropertyGroup(() => string.Empty, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(m => m.Entity.Code).SetPropertyOrder(index).SetGroup(group);
             Define(m => m.Entity.Description).SetPropertyOrder(index++).SetGroup(group);
             Define(m => m.Entity.MainEntity).SetPropertyOrder(index++).SetGroup(group);

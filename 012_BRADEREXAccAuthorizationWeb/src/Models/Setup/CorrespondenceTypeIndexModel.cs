@@ -42,9 +42,8 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
             if (parametersFilter == null)
                 throw new ArgumentNullException(nameof(parametersFilter));
 
-            // Code uses Contains; Description uses the Custom operator.
+            // Code uses Contains.
             parametersFilter.AddFilter<CorrespondenceType, short>(entity => entity.Code, FilterOperator.Contains, "");
-            parametersFilter.AddFilter<CorrespondenceType, short>(entity => entity.Description, FilterOperator.Custom, "");
         }
     }
 }

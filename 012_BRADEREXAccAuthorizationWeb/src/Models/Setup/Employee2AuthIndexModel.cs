@@ -80,11 +80,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
             parametersFilter.AddFilter<Employee2Auth, int>(
                 entity => entity.Active,
                 MiroLin.BL.FilterOperator.Equal,
-                true.ToStringInvariant(),
-                filterHasPreset: true,
-                filterIsHidden: false,
-                isCaseSensitive: false,
-                areEntitiesLoadedWithFilter: false);
+                true.ToStringInvariant());
         }
 
         /// <summary>

@@ -373,6 +373,7 @@ namespace ALRIMEX.Web.Main {
             }
         }
 
+        public static string Accept => Keys_SR.GetString("Accept");
         public static string Account => Keys_SR.GetString("Account");
         public static string ActionIsNotAllowed => Keys_SR.GetString("ActionIsNotAllowed");
         public static string Activate => Keys_SR.GetString("Activate");
@@ -387,8 +388,10 @@ namespace ALRIMEX.Web.Main {
         public static string AlreadyReconciled => Keys_SR.GetString("AlreadyReconciled");
         public static string Amount => Keys_SR.GetString("Amount");
         public static string And => Keys_SR.GetString("And");
+        public static string ArchivedLetters => Keys_SR.GetString("ArchivedLetters");
         public static string AreYouSureYouWantToDelete => Keys_SR.GetString("AreYouSureYouWantToDelete");
         public static string AreYouSureYouWantToUnreconcile => Keys_SR.GetString("AreYouSureYouWantToUnreconcile");
+        public static string BankSignatureDelegationReport => Keys_SR.GetString("BankSignatureDelegationReport");
         public static string ButtonTemplate => Keys_SR.GetString("ButtonTemplate");
         public static string CalcFields => Keys_SR.GetString("CalcFields");
         public static string Cancel => Keys_SR.GetString("Cancel");
@@ -463,6 +466,13 @@ namespace ALRIMEX.Web.Main {
         public static string Deactivation => Keys_SR.GetString("Deactivation");
         public static string DeactivationErrMsg => Keys_SR.GetString("DeactivationErrMsg");
         public static string DefaultConfigCannotDelete => Keys_SR.GetString("DefaultConfigCannotDelete");
+        public static string DelegationHasLetters => Keys_SR.GetString("DelegationHasLetters");
+        public static string DelegationIsCanceled => Keys_SR.GetString("DelegationIsCanceled");
+        public static string DelegationIsCanceledAndHasLetters => Keys_SR.GetString("DelegationIsCanceledAndHasLetters");
+        public static string DelegationIsPreValidated => Keys_SR.GetString("DelegationIsPreValidated");
+        public static string DelegationIsPreValidatedAndHasLetters => Keys_SR.GetString("DelegationIsPreValidatedAndHasLetters");
+        public static string DelegationIsValidated => Keys_SR.GetString("DelegationIsValidated");
+        public static string DelegationIsValidatedAndHasLetters => Keys_SR.GetString("DelegationIsValidatedAndHasLetters");
         public static string Delete => Keys_SR.GetString("Delete");
         public static string DeleteAll => Keys_SR.GetString("DeleteAll");
         public static string DeleteFile => Keys_SR.GetString("DeleteFile");
@@ -477,6 +487,7 @@ namespace ALRIMEX.Web.Main {
         public static string DoYouWantToDeleteSelected => Keys_SR.GetString("DoYouWantToDeleteSelected");
         public static string DoYouWantToUnreconcileSelected => Keys_SR.GetString("DoYouWantToUnreconcileSelected");
         public static string DoesNotContain => Keys_SR.GetString("DoesNotContain");
+        public static string DraftLetters => Keys_SR.GetString("DraftLetters");
         public static string Edit => Keys_SR.GetString("Edit");
         public static string Empty => Keys_SR.GetString("Empty");
         public static string EmptyFolder => Keys_SR.GetString("EmptyFolder");
@@ -528,6 +539,7 @@ namespace ALRIMEX.Web.Main {
         public static string GetTicket => Keys_SR.GetString("GetTicket");
         public static string GreaterThan => Keys_SR.GetString("GreaterThan");
         public static string GreaterThanOrEqual => Keys_SR.GetString("GreaterThanOrEqual");
+        public static string GroupByIsRequired => Keys_SR.GetString("GroupByIsRequired");
         public static string GroupingAggregate => Keys_SR.GetString("GroupingAggregate");
         public static string HidePropositions => Keys_SR.GetString("HidePropositions");
         public static string ID => Keys_SR.GetString("ID");
@@ -559,6 +571,8 @@ namespace ALRIMEX.Web.Main {
         public static string KPIWidgetHandlerTextColorDisplayName => Keys_SR.GetString("KPIWidgetHandlerTextColorDisplayName");
         public static string KPIWidgetHandlerTypeDisplayName => Keys_SR.GetString("KPIWidgetHandlerTypeDisplayName");
         public static string KpiWidgetHandlerRefreshTimeValue => Keys_SR.GetString("KpiWidgetHandlerRefreshTimeValue");
+        public static string LapsedLetters => Keys_SR.GetString("LapsedLetters");
+        public static string LapsedSentLetters => Keys_SR.GetString("LapsedSentLetters");
         public static string LeftCriterion => Keys_SR.GetString("LeftCriterion");
         public static string LessThan => Keys_SR.GetString("LessThan");
         public static string LessThanOrEqual => Keys_SR.GetString("LessThanOrEqual");
@@ -665,6 +679,8 @@ namespace ALRIMEX.Web.Main {
         public static string SaveToFavorites => Keys_SR.GetString("SaveToFavorites");
         public static string Search => Keys_SR.GetString("Search");
         public static string SelectAll => Keys_SR.GetString("SelectAll");
+        public static string SelectValues(string arg) => string.Format(Keys_SR.GetString("SelectValues"), arg);
+        public static string SentLetters => Keys_SR.GetString("SentLetters");
         public static string SerialNumber => Keys_SR.GetString("SerialNumber");
         public static string SessionTimedOutBody => Keys_SR.GetString("SessionTimedOutBody");
         public static string SessionTimedOutTitle => Keys_SR.GetString("SessionTimedOutTitle");
@@ -717,9 +733,11 @@ namespace ALRIMEX.Web.Main {
         public static string Warnings => Keys_SR.GetString("Warnings");
         public static string WeatherWidgetHandlerDescription => Keys_SR.GetString("WeatherWidgetHandlerDescription");
         public static string WeatherWidgetHandlerDisplayName => Keys_SR.GetString("WeatherWidgetHandlerDisplayName");
+        public static string WidgetDisplayNameTemplate => Keys_SR.GetString("WidgetDisplayNameTemplate");
         public static string WidgetEditorHandlerDescription => Keys_SR.GetString("WidgetEditorHandlerDescription");
         public static string WidgetEditorHandlerDisplayName => Keys_SR.GetString("WidgetEditorHandlerDisplayName");
         public static string Widgets => Keys_SR.GetString("Widgets");
+        public static string WidgetToDisplay => Keys_SR.GetString("WidgetToDisplay");
         public static string XEyeControl => Keys_SR.GetString("XEyeControl");
         public static string XEyeOnOff => Keys_SR.GetString("XEyeOnOff");
         public static string XRTTreasury => Keys_SR.GetString("XRTTreasury");
