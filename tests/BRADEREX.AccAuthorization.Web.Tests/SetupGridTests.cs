@@ -1,0 +1,130 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
+using ALRIMEX.Web.Main.Extensions;
+using BRADEREX.AccAuthorization.BL.Setup;
+using Kendo.Mvc;
+using Kendo.Mvc.UI;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.BL.Modularity;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Web.Controllers.BaseController;
+using Newtonsoft.Json.Linq;
+
+namespace BRADEREX.AccAuthorization.Web.Tests
+{
+    /// <summary>Like the batch host's accessor: tests run outside any web request.</summary>
+    public class NoRequestHttpContextAccessor : Microsoft.AspNetCore.Http.IHttpContextAccessor
+    {
+        public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
+    }
+
+    /// <summary>No SBy filters in the tests.</summary>
+    public class NoSBySecurityManager : MiroLin.BL.Security.SecurityManager
+    {
+        public override void ReInitializeSBy() { }
+        public override int GetTokenForCurrentContext() => throw new NotSupportedException();
+    }
+
+    public class TestIocInstaller : Castle.MicroKernel.Registration.IWindsorInstaller
+    {
+        public void Install(Castle.Windsor.IWindsorContainer container, Castle.MicroKernel.SubSystems.Configuration.IConfigurationStore store) =>
+            container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton());
+    }
+
+    /// <summary>A request outside a web server.</summary>
+    public class TestHttpContext : HttpContextBase
+    {
+        private readonly TestRequest _request;
+        private readonly TestResponse _response = new TestResponse();
+        private readonly System.Collections.IDictionary _items = new System.Collections.Hashtable();
+        public TestHttpContext(Uri url) { _request = new TestRequest(url); }
+        public override HttpRequestBase Request => _request;
+        public override HttpResponseBase Response => _response;
+        public override System.Collections.IDictionary Items => _items;
+    }
+
+    public class TestRequest : HttpRequestBase
+    {
+        private readonly Uri _url;
+        private readonly System.Collections.Specialized.NameValueCollection _empty = new System.Collections.Specialized.NameValueCollection();
+        public TestRequest(Uri url) { _url = url; }
+        public override Uri Url => _url;
+        public override Uri UrlReferrer => _url;
+        public override string ApplicationPath => "/";
+        public override string AppRelativeCurrentExecutionFilePath => "~" + _url.AbsolutePath;
+        public override string PathInfo => "";
+        public override System.Collections.Specialized.NameValueCollection Params => _empty;
+        public override System.Collections.Specialized.NameValueCollection QueryString => _empty;
+        public override System.Collections.Specialized.NameValueCollection Form => _empty;
+        public override System.Collections.Specialized.NameValueCollection Headers => _empty;
+        public override string this[string key] => null;
+    }
+
+    public class TestResponse : HttpResponseBase
+    {
+        public override string ContentType { get; set; }
+        public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
+    }
+
+    /// <summary>The Account authorization area's setup grids as the site joins them; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
+    [TestClass]
+    public class SetupGridTests
+    {
+        [ClassInitialize]
+        public static void Init(TestContext _)
+        {
+            LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.AccAuthorization.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.AccAuthorization.Web");
+            Model.InitializeContainer();
+            using (IocContainer.BeginScope())
+                IocContainer.Get<IModelHelper>().InitCfg();
+        }
+
+        /// <summary>The area's controller of an entity, as the site resolves it by its component name; a signed-in user with the site's public address.</summary>
+        private static ContentResult List<T>(string action, DataSourceRequest request)
+        {
+            var profile = new UserProfile { Code = "AAGRID" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+            IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+            profile = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile);
+            var user = new User { Code = "aagrid", PrivateProfile = profile };
+            var signedIn = new EntityWithExtenders<User, int> { Entity = user };
+            signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
+            IocContainer.Get<IUserSession>().CurrentUser = signedIn;
+
+            var controller = IocContainer.Get<IIxnedorBaseController>(typeof(T).GetModuleControllerComponentName("AccAuth"));
+            var route = new RouteData();
+            route.Values["controller"] = typeof(T).Name;
+            route.Values["action"] = action;
+            route.DataTokens["area"] = "AccAuth";
+            var mvc = (Controller)controller;
+            mvc.ControllerContext = new ControllerContext(new TestHttpContext(new Uri("http://localhost/AccAuth/" + typeof(T).Name + "/" + action)), route, mvc);
+            return ((dynamic)controller)._List(request, (string)null, (string)null);
+        }
+
+        [TestMethod]
+        public void SignatureTypeList_AnswersTheSavedTypesSortedByCode()
+        {
+            var tag = "S" + DateTime.Now.Ticks.ToString().Substring(10);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var types = IocContainer.Get<IRepository<SignatureType, short>>();
+                types.Update(new SignatureType { Code = tag + "B", Description = "Second" });
+                types.Update(new SignatureType { Code = tag + "A", Description = "First" });
+                var code = new EntityViewColumnParameter(PropertyPathInfo.New<SignatureType>(t => t.Code)).GetColumnName();
+
+                var result = List<SignatureType>("_List", new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.StartsWith, tag) } });
+
+                var json = JObject.Parse(result.Content.Substring("while(1);".Length));
+                CollectionAssert.AreEqual(new[] { tag + "A", tag + "B" }, json["Data"].Select(r => (string)r["Code"]).ToArray());
+            }
+        }
+    }
+}
