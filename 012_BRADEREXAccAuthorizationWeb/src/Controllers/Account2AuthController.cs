@@ -38,7 +38,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             
             // Registered as a post action for selected rows, matching the HttpPost attribute on
             // ReportListOfAccounts.
-            model.AddSubmenuAction(() => ReportListOfAccounts(null, null), ActionSelectionType.ForSelected, SR.Reports).SetUsePostMethod();            
+            model.AddSubmenuAction(() => ReportListOfAccounts(null, null), ActionSelectionType.Multiple, SR.Reports).SetUsePostMethod();            
 		}
 
         [DisplayEntityName("AccountsReport", typeof(SR))]
@@ -53,7 +53,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             var repository = IocContainer.Get<IRepositoryExtended<Account2Auth, long>>();
             // The report covers the rows matched by the grid filter or the selected ids and is
             // returned as a PDF stream.
-            var retStream = new AccountRptModelHelper(repository.GetByFilter(filterParameters)).GetReportStream("ListOfAccounts", OutputFormat.PDF);
+            var retStream = new AccountRptModelHelper(repository.GetByFilter(filterParameters)).GetReportStream("ListOfAccounts", OutputFormat.Pdf);
             return File(retStream, "application/pdf");
         }
 

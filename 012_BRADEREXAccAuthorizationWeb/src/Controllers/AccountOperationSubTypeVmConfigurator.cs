@@ -18,8 +18,8 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             var group1 = new PropertyGroup();
 
             Define(e => e.Description)
-                .AddDescriptor(new PropertyOrderPropertyDescriptor(0))
-                .AddDescriptor(new GroupPropertyDescriptor(group1));
+                .SetPropertyOrder(0)
+                .SetGroup(group1);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             // A new, unsaved entity gets footer-only actions, since row-level actions need a
             // stored record.
             return IxnedorBaseController.IsNewEntity(entity) ?
-                (int)ActionSelectionType.OnlyFooter :
+                (int)ActionSelectionType.CardAction :
                 base.GetActionsAvailability(entity, defaultAvailability, actionName);
         }
 

@@ -85,7 +85,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             newSignature.Entity.PackCode = GetUserDateTimeStampt(userName);
             // A missing template id is not an error: the blank form is returned with only PackCode
             // set.
-            var batchTempale = BatchCreationTemplateRepo.Get(id, EagerLoadingMode.Lazy);
+            var batchTempale = BatchCreationTemplateRepo.Get(id, EagerLoadingMode.None);
             if (batchTempale != null)
             {
                 // Template values are copied onto the new entity after PackCode is set; whether

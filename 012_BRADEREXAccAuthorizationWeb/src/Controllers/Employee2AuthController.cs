@@ -45,7 +45,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 
             // The report item reads the current grid selection and is sent by POST, which matches
             // the HttpPost restriction on the action.
-            model.AddSubmenuAction(() => ReportListOfEmployees(null, null), ActionSelectionType.SelectionMultiple, SR.Reports).SetUsePostMethod();
+            model.AddSubmenuAction(() => ReportListOfEmployees(null, null), ActionSelectionType.Multiple, SR.Reports).SetUsePostMethod();
         }
 
 

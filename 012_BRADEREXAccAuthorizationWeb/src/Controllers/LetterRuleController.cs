@@ -40,7 +40,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
                 mailIdsAll = mailIdsAll.Union(LetterGenerator.GenerateLettersByRule(id));
             }
 
-            return RedirectTo(controllerName: "AccAuthLetters");
+            return RedirectTo(null, controllerName: "AccAuthLetters");
         }
 
         protected override void FillActions(UserActionsModel model)
@@ -54,7 +54,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 
             // The two large negative numbers place this button ahead of ordinary toolbar actions
             // in ordering; it appears only for selected rows under the Letters subgroup.
-            model.AddToolBarAction(() => GenerateByRule(null, null), ActionSelectionType.ForSelected, false, null, null, ButtonType.ImageAndText, null, false, true, -2147483647, -2147483644).SetSubGroupName(() => MiroLin.Web.SR.Letters);
+            model.AddToolBarAction(() => GenerateByRule(null, null), ActionSelectionType.Multiple, false, null, null, ButtonType.Tetriary, null, false, true, -2147483647, -2147483644).SetSubGroupName(() => MiroLin.Web.SR.Letters);
         }
     }
 }

@@ -1,5 +1,6 @@
 namespace BRADEREX.AccAuthorization.Web.Models
 {
+    using SR = BRADEREX.AccAuthorization.Web.SR;
     using BRADEREX.AccAuthorization.BL.Setup;
     using JetBrains.Annotations;
     using MiroLin.BL;

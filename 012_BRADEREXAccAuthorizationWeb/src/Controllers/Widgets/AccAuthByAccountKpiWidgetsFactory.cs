@@ -1,5 +1,6 @@
 namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
 {
+    using SR = BRADEREX.AccAuthorization.Web.SR;
     using System.Collections.Generic;
     using System.Linq;
     using MiroLin.Tech.BL.Security;
@@ -165,7 +166,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
                 RightExpressions.AddRange(FunctionalRightsContainer.FunctionalRightExpressions2Ids<AccountRights>(typeof(ReadRight)));
                 // The tile needs read rights on both delegations and accounts; either one missing
                 // hides it.
-                return !new RequireAllFunctionalRightPolicy(RightExpressions).Enforce().ViolationOccured;
+                return !new RequireAllFunctionalRightPolicy(RightExpressions).Enforce(null, null).ViolationOccured;
             }
         }
     }

@@ -1,5 +1,6 @@
 namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
 {
+    using SR = BRADEREX.AccAuthorization.Web.SR;
     using System.Collections.Generic;
     using System.Linq;
     using System.Web.Mvc;
@@ -99,7 +100,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
                 RightExpressions.AddRange(FunctionalRightsContainer.FunctionalRightExpressions2Ids<AccAuthRights>(typeof(ReadRight)));
                 RightExpressions.AddRange(FunctionalRightsContainer.FunctionalRightExpressions2Ids<BankBranchRights>(typeof(ReadRight)));
                 // RequireAll means a missing right on either entity hides the tile.
-                return !new RequireAllFunctionalRightPolicy(RightExpressions).Enforce().ViolationOccured;
+                return !new RequireAllFunctionalRightPolicy(RightExpressions).Enforce(null, null).ViolationOccured;
             }
         }
     }

@@ -138,7 +138,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
 
 		public WidgetTypeEnum WidgetType
 		{
-			get { return WidgetTypeEnum.Container; }
+			get { return WidgetTypeEnum.Generic; }
 		}
 	}
 }

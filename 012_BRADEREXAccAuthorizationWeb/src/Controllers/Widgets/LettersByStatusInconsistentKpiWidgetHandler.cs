@@ -1,5 +1,6 @@
 namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
 {
+    using SR = BRADEREX.AccAuthorization.Web.SR;
     using System.Collections.Generic;
     using System.Linq;
     using MiroLin.BL;
@@ -50,7 +51,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
         /// <summary>
         /// Gets the type of the widget
         /// </summary>
-        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.KpiGroup; } }
+        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.Virtual; } }
         /// <summary>
         /// Gets the display name of the widget group
         /// </summary>
@@ -67,7 +68,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
                 List<string> RightExpressions = new List<string>();
                 RightExpressions.AddRange(FunctionalRightsContainer.FunctionalRightExpressions2Ids<AccAuthLetterRights>(typeof(ReadRight)));
                 // A single letter read right is enough to show this tile.
-                return !new RequireAllFunctionalRightPolicy(RightExpressions).Enforce().ViolationOccured;
+                return !new RequireAllFunctionalRightPolicy(RightExpressions).Enforce(null, null).ViolationOccured;
             }
         }
     }

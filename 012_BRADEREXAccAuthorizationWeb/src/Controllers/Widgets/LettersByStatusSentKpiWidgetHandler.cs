@@ -1,5 +1,6 @@
 namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
 {
+    using SR = BRADEREX.AccAuthorization.Web.SR;
     using System.Collections.Generic;
     using MiroLin.BL;
     using MiroLin.Tech.BL.Security;
@@ -52,7 +53,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
         /// <summary>
         /// Gets the type of the widget
         /// </summary>
-        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.KpiGroup; } }
+        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.Virtual; } }
         /// <summary>
         /// Gets the display name of the widget group
         /// </summary>
@@ -69,7 +70,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
                 List<string> RightExpressions = new List<string>();
                 RightExpressions.AddRange(FunctionalRightsContainer.FunctionalRightExpressions2Ids<AccAuthLetterRights>(typeof(ReadRight)));
                 // Only letter read rights are needed, since the count touches no other entity.
-                return !new RequireAllFunctionalRightPolicy(RightExpressions).Enforce().ViolationOccured;
+                return !new RequireAllFunctionalRightPolicy(RightExpressions).Enforce(null, null).ViolationOccured;
             }
         }
     }

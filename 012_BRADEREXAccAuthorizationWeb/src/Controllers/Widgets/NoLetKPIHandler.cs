@@ -66,6 +66,6 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
             }
         }
 
-        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.Administration; } }
+        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.Generic; } }
     }
 }

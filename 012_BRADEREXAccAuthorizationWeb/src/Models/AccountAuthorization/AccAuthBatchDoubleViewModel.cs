@@ -1,5 +1,6 @@
 namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 {
+    using SR = BRADEREX.AccAuthorization.Web.SR;
     using System;
     using System.Collections.Generic;
     using MiroLin.BL;
@@ -104,11 +105,11 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
             base.InitializeActions(model, customAvailability);
 
-            model.SetPanelPlacement(ActionPanelPlacement.ButtonAndDropDown);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
             // Save-template action is global, not tied to a row selection, and opens a client
             // dialog; the client function path must match the registered script module name.
             model.AddCardAction<AccAuthDoubleSignatureBatchCreateController>(c => c.SaveTemplateDouble(null))
-                .SetSelectionType(ActionSelectionType.Global)
+                .SetSelectionType(ActionSelectionType.None)
                 .SetAvailabilityMode(ActionAvailabilityMode.CustomIstance)
                 .SetActionHtmlId("actionSaveTemplate")
                 .SetClientFunction("braderex.moduleData[\"braderex.SaveTemplate\"].instance.OpenSaveTemplateDialog");

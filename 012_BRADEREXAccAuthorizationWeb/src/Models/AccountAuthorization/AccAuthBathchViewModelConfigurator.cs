@@ -116,7 +116,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 			if (model == null)
 				throw new ArgumentNullException(nameof(model));
 			base.InitializeActions(model, customAvailability);
-			model.SetPanelPlacement(ActionPanelPlacement.CardFooter);
+			model.SetPanelPlacement(ActionPanelPlacement.Bottom);
 			// The button runs the client-side save-template dialog; availability mode 8 decides
 			// when the action is offered.
 			model.AddCardAction<AccAuthSingleSignatureBatchController>(c => c.SaveTemplate(default))

@@ -221,7 +221,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             base.InitializeActions(model, model.CardModel.IsReadOnly ?
                 ActionAvailabilityMode.HideOnly : ActionAvailabilityMode.All);
 
-            model.SetPanelPlacement(ActionPanelPlacement.Both);
+            model.SetPanelPlacement((ActionPanelPlacement.Top | ActionPanelPlacement.Bottom));
 
             // The Guid-keyed read-only Details action is routed through ActionsControllerTypeName,
             // ActionsControllerNamespace and ActionsControllerName instead of AccAuthController,

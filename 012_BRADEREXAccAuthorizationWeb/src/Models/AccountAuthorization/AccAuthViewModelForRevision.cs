@@ -164,7 +164,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             // the customAvailability passed in, so callers cannot change it through this override.
             base.InitializeActions(model, 64);
 
-            model.SetPanelPlacement(ActionPanelPlacement.BottomRight);
+            model.SetPanelPlacement(ActionPanelPlacement.Bottom);
             // The close action is bound to CloseSingle with a placeholder id of 0; the expression
             // names the action and does not run it here.
             model.AddCardAction<AccAuthController>(c => c.CloseSingle(0))

@@ -138,7 +138,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
                 {
                     // The employee is loaded again so Contains can compare against the stored
                     // entity; the employee being deactivated cannot be its own replacement.
-                    Employee2Auth currentEmployee = IocContainer.Get<IRepository<Employee2Auth, int>>().Get(model.Id, EagerLoadingMode.Eager);
+                    Employee2Auth currentEmployee = IocContainer.Get<IRepository<Employee2Auth, int>>().Get(model.Id, EagerLoadingMode.FirstLevelRelations);
                     if (model.NewDelegators.Contains(currentEmployee))
                     {
                         isValid = false;

@@ -1,5 +1,6 @@
 namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 {
+    using SR = BRADEREX.AccAuthorization.Web.SR;
     using BRADEREX.AccAuthorization.BL.Delegation;
     using BRADEREX.AccAuthorization.BL.Letters;
     using BRADEREX.AccAuthorization.BL.Setup;
@@ -41,7 +42,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
                 throw new ArgumentNullException(nameof(model));
             }
 
-            model.SetPanelPlacement(ActionPanelPlacement.Floating);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
         }
 
         /// <summary>
@@ -126,12 +127,12 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
             var filterParameters = new EntityFilterParametersBuilder<Employee2Auth, int>();
             // Limits the lookup to employees whose Delegator flag is true.
-            filterParameters.Add(entity => entity.Delegator, FilterOperator.Is,
+            filterParameters.Add(entity => entity.Delegator, FilterOperator.Equal,
                 @"true");
             // The filter value is taken from the model at lookup time, so it follows the Id of the
             // employee being deactivated; the cast assumes the model is always an
             // Employee2AuthDeactivationViewModel.
-            filterParameters.Add(entity => entity.Id, FilterOperator.Is, model => ((Employee2AuthDeactivationViewModel)model).Id.ToStringInvariant());
+            filterParameters.Add(entity => entity.Id, FilterOperator.Equal, model => ((Employee2AuthDeactivationViewModel)model).Id.ToStringInvariant());
 
             newDelegatorsLookup.SetLookupPropertyFilters(filterParameters);
         }

@@ -6,6 +6,7 @@ using BRADEREX.AccAuthorization.BL.Letters;
 using BRADEREX.AccAuthorization.BL.Setup;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
+using MiroLin.Tools;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
@@ -58,7 +59,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
             parametersFilter.AddFilter<AccAuthLetter, long>(letter => letter.Recipient);
             // The value is written with the invariant culture, so the filter text does not depend
             // on the server's language.
-            parametersFilter.AddFilter<AccAuthLetter, long>(letter => letter.Archived, filterValue: false.ToStringInvariant());
+            parametersFilter.AddFilter<AccAuthLetter, long>(letter => letter.Archived, value: false.ToStringInvariant());
         }
     }
 
@@ -103,9 +104,9 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
             // add to them, so by default only unarchived, unsent, consistent and unconfirmed
             // letters show.
             base.FillPredefinedQuickFilter(parametersFilter);
-            parametersFilter.AddFilter<AccAuthLetter, long>(letter => letter.Sent, filterValue: false.ToStringInvariant());
-            parametersFilter.AddFilter<AccAuthLetter, long>(letter => letter.Inconsistent, filterValue: false.ToStringInvariant());
-            parametersFilter.AddFilter<AccAuthLetter, long>(letter => letter.ConfirmedByBank, filterValue: false.ToStringInvariant());
+            parametersFilter.AddFilter<AccAuthLetter, long>(letter => letter.Sent, value: false.ToStringInvariant());
+            parametersFilter.AddFilter<AccAuthLetter, long>(letter => letter.Inconsistent, value: false.ToStringInvariant());
+            parametersFilter.AddFilter<AccAuthLetter, long>(letter => letter.ConfirmedByBank, value: false.ToStringInvariant());
         }
         /// <summary>
         /// Left empty, so this grid gets no delete command.

@@ -102,7 +102,6 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
                 TimeLagUnit = MiroLin.BL.SlidingDate.TimeLagUnit.Day,
                 DateUnit = MiroLin.BL.SlidingDate.CalculatedDateUnit.Month,
                 DateShift = MiroLin.BL.SlidingDate.CalculatedDateShift.Total,
-                DateDay = MiroLin.BL.SlidingDate.CalculatedDateDay.mm,
                 DateNumber = MiroLin.BL.SlidingDate.CalculatedDateNumber.First
             }.ToFormula();
             // Letters pass when SentDate is on or before the computed date.

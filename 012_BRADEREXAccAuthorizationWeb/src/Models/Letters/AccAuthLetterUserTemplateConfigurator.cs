@@ -60,7 +60,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
 
             // Base actions are set up first, then the panel is moved into the card itself.
             base.InitializeActions(model, customAvailability);
-            model.SetPanelPlacement(ActionPanelPlacement.PlacedInUserCard);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
         }
 
         #endregion

@@ -88,7 +88,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
                 {
                     var globalMapper = IocContainer.Get<IMapperHelper>().GlobalMapper;
 
-                    MapperExtensions.MapCmpPseudoOwned(globalMapper, vm.Files, e.Files);
+                    MapperExtensions.MapCmpPseudoOwned<AccAuthLetterFileStore, long, AccAuthLetter>(globalMapper, vm.Files, e.Files);
 
                 });
             // Same-type maps compare by id so collection mapping updates matching items in place;

@@ -14,7 +14,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
 			int propertyOrder = 0;
 			// FilterName is defined at order 0 and hidden in display mode only, because
 			// applyOnEdit is false.
-			base.Define<int>((LetterParametersViewModel m) => m.FilterName).SetPropertyOrder(propertyOrder).SetHiddenInput(applyOnEdit: false);
+			base.Define<int>((LetterParametersViewModel m) => m.FilterName).SetPropertyOrder(propertyOrder).SetHiddenInput();
 			// The postfix increment passes 0 here as well, so both properties share order 0 and
 			// the counter reaches 1 afterwards.
 			base.Define<LetterCategory>((LetterParametersViewModel m) => m.LetterCategories).SetPropertyOrder(propertyOrder++).SetDisplayName(SR.LetterCategory);

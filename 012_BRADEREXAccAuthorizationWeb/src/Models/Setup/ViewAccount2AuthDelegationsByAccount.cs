@@ -1,5 +1,6 @@
 namespace BRADEREX.AccAuthorization.Web.Models.Setup
 {
+	using SR = BRADEREX.AccAuthorization.Web.SR;
 	using BRADEREX.AccAuthorization.BL.Delegation;
 	using BRADEREX.AccAuthorization.BL.Setup;
 	using MiroLin.BL;
