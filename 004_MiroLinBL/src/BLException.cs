@@ -37,6 +37,9 @@ namespace MiroLin.BL
             EntityType = entityType;
         }
 
+        /// <summary>With the caller's own message (the entity's type and id unknown).</summary>
+        public EntityNotFoundException(string message) : base(message) { }
+
         public object Id { get; }
         public Type EntityType { get; }
     }

@@ -47,6 +47,7 @@ namespace MiroLin.Web
 		public JavascriptHelper Std(string name) => Add(VirtualPathUtility.ToAbsolute("~/Scripts/" + name + ".js"));
 		public JavascriptHelper Std(params string[] names) { foreach (var name in names) Std(name); return this; }
 		public JavascriptHelper StdCSS(string name) { AddDistinct(_css, VirtualPathUtility.ToAbsolute("~/Content/" + name + ".css")); return this; }
+		public string GetCssURL(string name) => VirtualPathUtility.ToAbsolute("~/Content/" + name + ".css");
 		public JavascriptHelper Add(string scriptUrl) { AddDistinct(_scripts, scriptUrl); return this; }
 		public JavascriptHelper AddOnDocumentReadyScript(string script) => AddOnDocumentReadyScript(script, script);
 		public JavascriptHelper AddOnDocumentReadyScript(string key, string script) { _onDocumentReady[key] = script; return this; }

@@ -33,7 +33,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             {
                 // Any mode other than Simple is treated as grouped. In that case only the group
                 // lists are read, and the named delegatee lists are ignored.
-                if (ent.DelegateeMode == BL.Delegation.DelegateeMode.Simple)
+                if (ent.DelegateeMode == BatchDelegateeMode.Delegatee)
                 {
                     if (ent.DelegateesFirstSingature != null)
                     {
@@ -101,7 +101,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
                 // first-signature rows, then all second-signature rows. Both passes use the same
                 // accounts and types, so each account and type gets delegatees for both
                 // signatures.
-                if (ent.DelegateeMode == BL.Delegation.DelegateeMode.Simple)
+                if (ent.DelegateeMode == BatchDelegateeMode.Delegatee)
                 {
                     if (ent.DelegateesSecondSignature != null)
                     {

@@ -706,7 +706,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 
 			string envelopeId = null;
 			// envelopeId is filled in by SendDocuments.
-			dsSign.SendDocuments(settings.Subject, settings.Recipients, new List<ESignDocument> { eSignDoc }, ref envelopeId);
+			dsSign.SendDocuments(settings.Subject, settings.Recipients, new List<ESignDocument> { eSignDoc }, out envelopeId);
 
 			// The envelope and document ids are stored only after the send returns, so a failed
 			// send leaves the letter unchanged.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 using BRADEREX.AccAuthorization.BL.Letters;
@@ -16,7 +17,7 @@ using ALRIMEX.Web.Main;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers
 {
-	public interface IAccAuthLetterControllerHelper : IControllerHelper
+	public interface IAccAuthLetterControllerHelper : IControllerHelper, IDisposable
 	{
 		/// <summary>
 		/// useRuleTemplate picks the rule-based template instead of the named one.
@@ -54,7 +55,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 	/// <summary>
 	/// Gives access to the letter, per-letter user template and user template repositories.
 	/// </summary>
-	public interface IAccAuthLettersRepoFactory : IRepositoryFactory
+	public interface IAccAuthLettersRepoFactory : IRepositoryFactory, IDisposable
 	{
 		IRepository<AccAuthLetter, long> LetterRepository { get; }
 		IRepository<AccAuthLetterUserTemplate, int> AccAuthLetterUserTemplateRepository { get; }

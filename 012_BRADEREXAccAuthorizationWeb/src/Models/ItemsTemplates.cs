@@ -28,7 +28,7 @@ namespace BRADEREX.AccAuthorization.Web.Models
 
             PropertyMetadataDescriptor operationsDescriptor = vmConfigurator
                 .Define(propertyExpression)
-                .SetCustomType(CustomType.Items, true)
+                .SetCustomType(CustomType.Table, true)
                 .SetPropertyOrder(i++);
 
             // When showInGroup is false the items property keeps no group of its own; the child
@@ -46,13 +46,13 @@ namespace BRADEREX.AccAuthorization.Web.Models
             vmConfigurator.DefineChildItem(propertyExpression, t => t.OperationType)
                 .SetPropertyOrder(i++)
                 .SetGroup(groupDateAndComment)
-                .SetLookupDisplayProperty(op => op.Description)
+                .SetLookupDisplayProperty<AccountOperationType>(op => op.Description)
                 .SetDisplayName(SR.Operation);
 
             vmConfigurator.DefineChildItem(propertyExpression, t => t.Signature)
                 .SetPropertyOrder(i++)
                 .SetGroup(groupDateAndComment)
-                .SetLookupDisplayProperty(op => op.Description);
+                .SetLookupDisplayProperty<SignatureType>(op => op.Description);
 
             // The min and max limits sit together in a group built with 2 as the column argument,
             // so they pair up side by side.
@@ -74,7 +74,7 @@ namespace BRADEREX.AccAuthorization.Web.Models
             vmConfigurator.DefineChildItem(propertyExpression, t => t.Currency)
                 .SetPropertyOrder(i++)
                 .SetGroup(groupCompaniesAndEmployees)
-                .SetLookupDisplayProperty(curr => curr.Id)
+                .SetLookupDisplayProperty<GeneralSetup.BL.Currency>(curr => curr.Id)
                 .SetDisplayName(GeneralSetup.BL.SR.Currency);
 
             vmConfigurator.DefineChildItem(propertyExpression, t => t.Period)

@@ -52,7 +52,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
                 Header = WidgetGroupDisplayName,
                 KPIs = new List<string>() { accAuthItemCount.ToStringInvariant() },
                 Footer = CompanyCode,
-                ClickUrl = GetUrl<AccAuth>(accauth => accauth.Account.Master.AccOwner.Id)
+                ClickUrl = GetUrl(accauth => accauth.Account.Master.AccOwner.Id)
             };
         }
 

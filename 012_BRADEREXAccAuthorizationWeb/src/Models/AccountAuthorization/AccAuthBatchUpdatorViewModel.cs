@@ -43,7 +43,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             _group = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo);
             this.Define(e => e.Entity.PackCode).SetPropertyOrder(propertyOrder++).SetGroup(_group).SetDisabled(true, false);
             this.Define(e => e.Entity.Notes).SetPropertyOrder(propertyOrder++).SetGroup(_group).SetKendoEditor();
-            this.Define(e => e.Entity.Account).SetPropertyOrder(propertyOrder++).SetGroup(_group).SetLookupDisplayProperty(e => e.Master.Description);
+            this.Define(e => e.Entity.Account).SetPropertyOrder(propertyOrder++).SetGroup(_group).SetLookupDisplayProperty<Account2Auth>(e => e.Master.Description);
             this.Define(e => e.Entity.Delegatee).SetPropertyOrder(propertyOrder++).SetGroup(_group);
             this.Define(e => e.Entity.Signature).SetPropertyOrder(propertyOrder++).SetGroup(_group);
             this.Define(e => e.Entity.StartDate).SetPropertyOrder(propertyOrder++).SetGroup(_group);
