@@ -46,7 +46,6 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
 			model.
                 SetPanelPlacement(ActionPanelPlacement.Bottom).
                 AddCardAction<LetterRuleController>(c => c.GenerateByRule(null, null)).
-                SetAvailabilityMode(AppliesMode.Single).
                 SetUrlParams("ids").
                 SetSubGroupName(() => MiroLin.Web.SR.Letters);
 		}
@@ -75,9 +74,9 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
 
 			Define(c => c.Entity.DefaultTemplate).
                 SetPropertyOrder(++order).
-                SetLookupDisplayProperty((e) => e.Description).
+                SetLookupDisplayProperty<LetterUserTemplate>((e) => e.Description).
                 SetPageToGroup(pageGroup, pageGeneralInfo).
-                SetDisplayName(() => BRADEREX.AccAuthorization.BL.SR.DefaultTemplate);
+                SetDisplayName(BRADEREX.AccAuthorization.BL.SR.DefaultTemplate);
 
 			Define(c => c.Entity.AddCancelledInfo).SetPropertyOrder(++order).SetPageToGroup(pageGroup, pageGeneralInfo);
 			Define(c => c.Entity.DeleteDraftLetters).SetPropertyOrder(++order).SetPageToGroup(pageGroup, pageGeneralInfo);
@@ -87,7 +86,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
 			// side on the Parties page.
 			Define(c => c.Entity.Company).
                 SetPropertyOrder(++order).
-                SetLookupDisplayProperty((e) => e.Master.Description).
+                SetLookupDisplayProperty<Company2Auth>((e) => e.Master.Description).
                 SetGroup(groupCompanies).
                 SetLookupPropertyFilters(new EntityFilterParametersBuilder<Company2Auth, int>()).
                 SetPageToGroup(pageGroup, pageParties);
@@ -95,7 +94,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
             Define(c => c.Entity.Companies).
 	            SetPropertyOrder(++order).
 	            SetGroup(groupCompanies).
-	            SetDisplayName(() => BRADEREX.AccAuthorization.BL.SR.Companies).
+	            SetDisplayName(BRADEREX.AccAuthorization.BL.SR.Companies).
 	            SetPageToGroup(pageGroup, pageParties);
 
 		    var groupBranches = new PropertyGroup(() => AccAuthorization.BL.SR.Branches);
@@ -104,7 +103,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
 			// companies.
 			Define(c => c.Entity.Branch).
                 SetPropertyOrder(++order).
-                SetLookupDisplayProperty((e) => e.Description).
+                SetLookupDisplayProperty<GeneralSetup.BL.BankBranch>((e) => e.Description).
                 SetGroup(groupBranches).
                 SetLookupPropertyFilters(new EntityFilterParametersBuilder<GeneralSetup.BL.BankBranch, int>()).
                 SetPageToGroup(pageGroup, pageParties);
@@ -112,7 +111,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
             Define(c => c.Entity.Branches).
 	            SetPropertyOrder(++order).
 	            SetGroup(groupBranches).
-	            SetDisplayName(() => BRADEREX.AccAuthorization.BL.SR.Branches).
+	            SetDisplayName(BRADEREX.AccAuthorization.BL.SR.Branches).
 	            SetPageToGroup(pageGroup, pageParties);
             
             var groupAccounts = new PropertyGroup(() => BRADEREX.AccAuthorization.Web.SR.Accounts);
@@ -158,17 +157,17 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
             var groupSeparate = new PropertyGroup(() => BRADEREX.AccAuthorization.Web.SR.Separate);
             Define(c => c.Entity.AccSeparate).
 	            SetPropertyOrder(++order).
-	            SetDisplayName(() => BRADEREX.AccAuthorization.Web.SR.Account).
+	            SetDisplayName(BRADEREX.AccAuthorization.Web.SR.Account).
 	            SetGroup(groupSeparate).
 	            SetPageToGroup(pageGroup, pageSettings);
             Define(c => c.Entity.OperSeparate).
 	            SetPropertyOrder(++order).
-	            SetDisplayName(() => BRADEREX.AccAuthorization.Web.SR.Operation).
+	            SetDisplayName(BRADEREX.AccAuthorization.Web.SR.Operation).
 	            SetGroup(groupSeparate).
 	            SetPageToGroup(pageGroup, pageSettings);
             Define(c => c.Entity.GroupSeparate).
 	            SetPropertyOrder(++order).
-	            SetDisplayName(() => BRADEREX.AccAuthorization.Web.SR.DelegateeGroup).
+	            SetDisplayName(BRADEREX.AccAuthorization.Web.SR.DelegateeGroup).
 	            SetGroup(groupSeparate).
 	            SetPageToGroup(pageGroup, pageSettings);
 		}
