@@ -45,7 +45,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 			Define(e => e.Entity.EndDate).SetPropertyOrder(index++).SetGroup(generalInfoGroup);
 			Define(e => e.Entity.Document)	.SetPropertyOrder(index++)
 				.SetGroup(generalInfoGroup)
-				.SetLookupDisplayProperty(e => e.Code);
+				.SetLookupDisplayProperty<BRADEREX.AccAuthorization.BL.Setup.Document>(e => e.Code);
 
 			Define(e => e.Entity.Accounts).SetPropertyOrder(index++)
 				.SetDetailGrid<Account2Auth>(d => d.Master, Resources.Account)
@@ -58,10 +58,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 				.SetDisplayName(Resources.Delegators)
 				.SetLookupPropertyFilters
 					(
-						(EntityFilterParameters)new EntityFilterParametersBuilder<Employee2Auth, int>
-						{
-							{ entity => entity.Delegator, FilterOperator.Equal, "true" }
-						}
+						(EntityFilterParameters)new EntityFilterParametersBuilder<Employee2Auth, int>().Add(entity => entity.Delegator, FilterOperator.Equal, "true")
 					);
 
 			// Own property group so the mode selector and both delegatee inputs render together in
@@ -78,20 +75,17 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 			Define(e => e.Entity.Delegatees)
 				.SetPropertyOrder(index++)
 				.SetGroup(delegateesGroup)
-				.SetAdditionalHtmlAttributes(new { onchange = "mode-depend" }, AdditionType.Attribute)
+				.SetAdditionalHtmlAttributes(new { onchange = "mode-depend" }, AdditionType.AddToExisting)
 				.SetLookupPropertyFilters
 					(
-						(EntityFilterParameters)new EntityFilterParametersBuilder<Employee2Auth, int>
-						{
-							{ entity => entity.Delegatee, FilterOperator.Equal, "true" }
-						}
+						(EntityFilterParameters)new EntityFilterParametersBuilder<Employee2Auth, int>().Add(entity => entity.Delegatee, FilterOperator.Equal, "true")
 					);
 			// Starts with the "hidden" class, so the groups selector is hidden until the mode
 			// switches to Group.
 			Define(e => e.Entity.DelegateeGroups)
 				.SetPropertyOrder(index++)
 				.SetGroup(delegateesGroup)
-				.SetAdditionalHtmlAttributes(new { onchange = "mode-depend", @class = "hidden" }, AdditionType.Attribute)
+				.SetAdditionalHtmlAttributes(new { onchange = "mode-depend", @class = "hidden" }, AdditionType.AddToExisting)
 				.SetMultiSelectListBox(typeof(ISet<EmployeeGroup>))
 				.SetDetailGrid<EmployeeGroup>(u => u.Employees);
 

@@ -16,26 +16,26 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             var cri = 0;
             var group1 = new PropertyGroup(() => SR.Delegations);
 
-            Define(parameter => parameter.Delegatee).AddDescriptor(new GroupPropertyDescriptor(group1))
-                .AddDescriptor(new PropertyOrderPropertyDescriptor(cri++));
+            Define(parameter => parameter.Delegatee).SetGroup(group1)
+                .SetPropertyOrder(cri++);
 
-            Define(parameter => parameter.Delegator).AddDescriptor(new GroupPropertyDescriptor(group1))
-                .AddDescriptor(new PropertyOrderPropertyDescriptor(cri++));
+            Define(parameter => parameter.Delegator).SetGroup(group1)
+                .SetPropertyOrder(cri++);
 
-            Define(parameter => parameter.Notes).AddDescriptor(new GroupPropertyDescriptor(group1))
-                .AddDescriptor(new PropertyOrderPropertyDescriptor(cri++))
-                .AddDescriptor(new KendoEditorDescriptor());
+            Define(parameter => parameter.Notes).SetGroup(group1)
+                .SetPropertyOrder(cri++)
+                .SetKendoEditor();
 
             // Active and CloseDate sit in a separate Status group after the delegation fields.
             var group = new PropertyGroup(() => SR.Status);
 
-            Define(i => i.Active).AddDescriptor(new GroupPropertyDescriptor(group))
-                .AddDescriptor(new PropertyOrderPropertyDescriptor(cri++));
+            Define(i => i.Active).SetGroup(group)
+                .SetPropertyOrder(cri++);
 
             // Last field takes the counter without incrementing; a field added after it must use
             // cri++ here first, or it would reuse position 4.
-            Define(r => r.CloseDate).AddDescriptor(new GroupPropertyDescriptor(group))
-                .AddDescriptor(new PropertyOrderPropertyDescriptor(cri));
+            Define(r => r.CloseDate).SetGroup(group)
+                .SetPropertyOrder(cri);
         }
     }
 }
