@@ -35,7 +35,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             parametersView.AddColumn<Employee2Auth, int>(entity => entity.Delegator);
 
             // Department is the grouping key, so it is not added again as a column.
-            parametersView.AddGrouping<Employee2Auth, int>(entity => entity.Master.Contact.Department, false, BRADEREX.GeneralSetup.BL.SR.Department);
+            parametersView.AddGrouping<Employee2Auth, int>(entity => entity.Master.Contact.Department, BRADEREX.GeneralSetup.BL.SR.Department);
         }
     }
 

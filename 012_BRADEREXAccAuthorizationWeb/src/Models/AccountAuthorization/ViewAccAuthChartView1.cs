@@ -28,7 +28,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
             // Pie of average maximum limit per account owner description; the same two fields are
             // added as columns above.
-            parametersView.AddChart<AccAuth, long>(SeriaType.Category, entity => entity.LimitMax, entity => entity.Account.Master.AccOwner.Description, ChartDisplayType.Pie, AggregateFunction.Average);
+            parametersView.AddChart<AccAuth>(SeriaType.Pie, entity => entity.LimitMax, entity => entity.Account.Master.AccOwner.Description, aggregateFunction: AggregateFunction.Average);
         }
     }
 }

@@ -41,18 +41,18 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
             // Groups by account code; the false flag is passed the same way as in the grouping
             // aggregate below.
-            parametersView.AddGrouping<AccAuth, long>(entity => entity.Account.Master.Code, false, SR.Account);
+            parametersView.AddGrouping<AccAuth, long>(entity => entity.Account.Master.Code, SR.Account);
 
             // Delegators are also shown as an expandable detail under each row.
             parametersView.AddDetail<AccAuth, long>(entity => entity.Delegators);
 
-            parametersView.AddAggregate<AccAuth, long>(entity => entity.LimitMax, new List<AggregateFunction> { Average }, Pivot, Footer);
+            parametersView.AddAggregate<AccAuth, long>(entity => entity.LimitMax, new List<AggregateFunction> { Average }, Total, Footer);
             // Average maximum limit per account group, in addition to the pivot footer average
             // above.
             parametersView.AddGroupingAggregate<AccAuth, long>(entity => entity.LimitMax, new List<AggregateFunction> { Average }, false);
 
             // Column chart of average maximum limit per account code, matching the grouping key.
-            parametersView.AddChart<AccAuth, long>(Serie, entity => entity.LimitMax, entity => entity.Account.Master.Code, Column, Average);
+            parametersView.AddChart<AccAuth>(Column, entity => entity.LimitMax, entity => entity.Account.Master.Code, aggregateFunction: Average);
         }
     }
 }

@@ -42,7 +42,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             parametersView.AddColumn<AccAuth, long>(entity => entity.Status);
             // Groups on the same account code shown in the first column, so each group header
             // carries that account.
-            parametersView.AddGrouping<AccAuth, long>(entity => entity.Account.Master.Code, false, SR.Account);
+            parametersView.AddGrouping<AccAuth, long>(entity => entity.Account.Master.Code, SR.Account);
         }
     }
 }

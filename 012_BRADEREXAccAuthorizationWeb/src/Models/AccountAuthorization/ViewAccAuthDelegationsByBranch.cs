@@ -43,7 +43,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             parametersView.AddColumn<AccAuth, long>(entity => entity.Account.Master.Code);
             // Groups on the branch code of the account's master record and labels the group header
             // with the business-layer branch caption.
-            parametersView.AddGrouping<AccAuth, long>(entity => entity.Account.Master.Branch.Code, false, BRADEREX.AccAuthorization.BL.SR.Branch);
+            parametersView.AddGrouping<AccAuth, long>(entity => entity.Account.Master.Branch.Code, BRADEREX.AccAuthorization.BL.SR.Branch);
         }
     }
 }

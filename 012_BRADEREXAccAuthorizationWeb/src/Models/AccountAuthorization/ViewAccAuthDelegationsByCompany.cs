@@ -33,7 +33,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             
             // The grouping key is the owner's code, while the columns show the account code, so
             // rows of several accounts fall under one company group.
-            parametersView.AddGrouping<AccAuth, long>(entity => entity.Account.Master.AccOwner.Code, false, BRADEREX.AccAuthorization.BL.SR.Company);
+            parametersView.AddGrouping<AccAuth, long>(entity => entity.Account.Master.AccOwner.Code, BRADEREX.AccAuthorization.BL.SR.Company);
         }
     }
 }

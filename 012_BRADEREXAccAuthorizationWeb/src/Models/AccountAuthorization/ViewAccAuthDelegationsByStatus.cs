@@ -41,7 +41,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             parametersView.AddColumn<AccAuth, long>(entity => entity.EndDate);
             parametersView.AddColumn<AccAuth, long>(entity => entity.Status);
             // No caption is passed here, unlike the branch and account views.
-            parametersView.AddGrouping<AccAuth, long>(entity => entity.Status, false);
+            parametersView.AddGrouping<AccAuth, long>(entity => entity.Status);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             parametersView.AddColumn<AccAuth, long>(entity => entity.StartDate);
             parametersView.AddColumn<AccAuth, long>(entity => entity.EndDate);
             parametersView.AddColumn<AccAuth, long>(entity => entity.Status);
-            parametersView.AddGrouping<AccAuth, long>(entity => entity.Status, false);
+            parametersView.AddGrouping<AccAuth, long>(entity => entity.Status);
             // Attaches the letter's Authorisations as the detail member, read from the detail
             // entity rather than from the delegation row.
             parametersView.AddDetailMember<AccAuth, long, AccAuthLetter, long>((@_, detailEntity) => detailEntity.Authorisations);
