@@ -18,6 +18,8 @@ using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Setup;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using BRADEREX.GeneralSetup.Web;
 
 namespace BRADEREX.AccAuthorization.Web.Models.Letters {
