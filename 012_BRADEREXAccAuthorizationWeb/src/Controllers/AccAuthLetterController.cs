@@ -23,18 +23,14 @@ using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Web.FunctionalRights;
-using MiroLin.Web.Helpers;
 using MiroLin.Web.Models;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.Request;
-using MiroLin.Web.Security.Metadata;
 using FluentSecurity;
 using MiroLin.BL.XEye;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.AttachmentController;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using ALRIMEX.Web.Main.Models.FilterGridModelBase.FilterGridModelExtension;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using BRADEREX.AccAuthorization.BL;
 

@@ -9,7 +9,6 @@ using BRADEREX.AccAuthorization.BL.Letters;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Security.RightPolicy;
 using MiroLin.Web.FunctionalRights;
-using ALRIMEX.Web.Main.Helpers;
 using BRADEREX.AccAuthorization.BL.Delegation;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
@@ -63,6 +62,6 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
             }
         }
 
-        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.Administration; } }
+        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.Generic; } }
     }
 }

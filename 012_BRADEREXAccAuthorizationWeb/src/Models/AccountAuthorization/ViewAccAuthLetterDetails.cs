@@ -1,7 +1,6 @@
 using BRADEREX.AccAuthorization.BL;
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Letters;
-using BRADEREX.AccAuthorization.Web.Areas.AccAuth.Models.AccountAuthorization;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
@@ -40,7 +39,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             parametersView.AddColumn<AccAuth, long>(entity => entity.StartDate);
             parametersView.AddColumn<AccAuth, long>(entity => entity.EndDate);
             parametersView.AddColumn<AccAuth, long>(entity => entity.Status);
-            parametersView.AddGrouping<AccAuth, long>(entity => entity.Status, false);
+            parametersView.AddGrouping<AccAuth, long>(entity => entity.Status);
             // Attaches the letter's Authorisations as the detail member, read from the detail
             // entity rather than from the delegation row.
             parametersView.AddDetailMember<AccAuth, long, AccAuthLetter, long>((@_, detailEntity) => detailEntity.Authorisations);

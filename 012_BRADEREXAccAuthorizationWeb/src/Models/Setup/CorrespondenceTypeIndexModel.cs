@@ -7,7 +7,6 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-    using ALRIMEX.Web.Main.Infrastructure.BL.Extensions;
     using ALRIMEX.Web.Main.Models.ReadOnlyModel;
     using System;
     using System.Collections.Generic;
@@ -43,9 +42,8 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
             if (parametersFilter == null)
                 throw new ArgumentNullException(nameof(parametersFilter));
 
-            // Code uses Contains; Description uses the Custom operator.
+            // Code uses Contains.
             parametersFilter.AddFilter<CorrespondenceType, short>(entity => entity.Code, FilterOperator.Contains, "");
-            parametersFilter.AddFilter<CorrespondenceType, short>(entity => entity.Description, FilterOperator.Custom, "");
         }
     }
 }
