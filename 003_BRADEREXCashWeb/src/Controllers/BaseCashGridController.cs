@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Web.Mvc;
+using Telerik.Web.Spreadsheet;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Models.AutomaticBalancing;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Web.Mvc;
+using Telerik.Web.Spreadsheet;
 using MiroLin.Tools;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using MiroLin.Web.Modularity;

@@ -44,7 +44,7 @@ namespace MiroLin.Tech.BL.CalcFields
     }
 
     /// <summary>The calculated columns of TEntity's grids, with TData prepared for them.</summary>
-    public interface ICalcFieldsConfig<TEntity, TId, out TData> : ICalcFieldsConfig
+    public interface ICalcFieldsConfig<in TEntity, TId, out TData> : ICalcFieldsConfig
     {
     }
 

@@ -44,7 +44,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
     /// Edit view model for a template: it is itself a template, with extra flags and values for the
     /// editor, copied to and from the owning entity through the shared mapper.
     /// </summary>
-    public class BalancingTransferEntityTemplateVm : BalancingTransferTemplate, IEntityTemplateVM
+    public class BalancingTransferEntityTemplateVm : BalancingTransferTemplate, IViewModel<BalancingTransferTemplate>, IEntityTemplateVM
     {
         public bool Default { get; set; }
 
