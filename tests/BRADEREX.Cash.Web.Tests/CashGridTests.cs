@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using ALRIMEX.Web.Main.Controllers.EditController;
+using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.Web.Models;
+using Kendo.Mvc;
+using Kendo.Mvc.UI;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.BL.Modularity;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Web.Models.CardModel;
+using Newtonsoft.Json.Linq;
+
+namespace BRADEREX.Cash.Web.Tests
+{
+    /// <summary>Like the batch host's accessor: tests run outside any web request.</summary>
+    public class NoRequestHttpContextAccessor : Microsoft.AspNetCore.Http.IHttpContextAccessor
+    {
+        public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
+    }
+
+    /// <summary>No SBy filters in the tests.</summary>
+    public class NoSBySecurityManager : MiroLin.BL.Security.SecurityManager
+    {
+        public override void ReInitializeSBy() { }
+        public override int GetTokenForCurrentContext() => throw new NotSupportedException();
+    }
+
+    public class TestIocInstaller : Castle.MicroKernel.Registration.IWindsorInstaller
+    {
+        public void Install(Castle.Windsor.IWindsorContainer container, Castle.MicroKernel.SubSystems.Configuration.IConfigurationStore store) =>
+            container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton());
+    }
+
+    /// <summary>A request outside a web server.</summary>
+    public class TestHttpContext : HttpContextBase
+    {
+        private readonly TestRequest _request;
+        private readonly TestResponse _response = new TestResponse();
+        private readonly System.Collections.IDictionary _items = new System.Collections.Hashtable();
+        public TestHttpContext(Uri url) { _request = new TestRequest(url); }
+        public override HttpRequestBase Request => _request;
+        public override HttpResponseBase Response => _response;
+        public override System.Collections.IDictionary Items => _items;
+    }
+
+    public class TestRequest : HttpRequestBase
+    {
+        private readonly Uri _url;
+        private readonly System.Collections.Specialized.NameValueCollection _empty = new System.Collections.Specialized.NameValueCollection();
+        public TestRequest(Uri url) { _url = url; }
+        public override Uri Url => _url;
+        public override Uri UrlReferrer => _url;
+        public override string ApplicationPath => "/";
+        public override string AppRelativeCurrentExecutionFilePath => "~" + _url.AbsolutePath;
+        public override string PathInfo => "";
+        public override System.Collections.Specialized.NameValueCollection Params => _empty;
+        public override System.Collections.Specialized.NameValueCollection QueryString => _empty;
+        public override System.Collections.Specialized.NameValueCollection Form => _empty;
+        public override System.Collections.Specialized.NameValueCollection Headers => _empty;
+        public override string this[string key] => null;
+    }
+
+    public class TestResponse : HttpResponseBase
+    {
+        public override string ContentType { get; set; }
+        public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
+    }
+
+    /// <summary>The Cash area's grids as the site serves them; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
+    [TestClass]
+    public class CashGridTests
+    {
+        [ClassInitialize]
+        public static void Init(TestContext _)
+        {
+            LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Cash.BL,MiroLin.Web,ALRIMEX.Web.Main");
+            Model.InitializeContainer();
+            using (IocContainer.BeginScope())
+                IocContainer.Get<IModelHelper>().InitCfg();
+        }
+
+        /// <summary>The flow categories' controller as the area's installer registers it.</summary>
+        private static BaseEditController<FlowCategory, FlowCategory, int, FlowCategoryIndexModel, ConfiguredCardModel<FlowCategoryViewModelConfigurator>, FlowCategoryRights> FlowCategoryController(long profileId)
+        {
+            var controller = new BaseEditController<FlowCategory, FlowCategory, int, FlowCategoryIndexModel, ConfiguredCardModel<FlowCategoryViewModelConfigurator>, FlowCategoryRights>(
+                new Lazy<IBaseEditControllerHelper<FlowCategory, FlowCategory, int>>(() => IocContainer.Get<IBaseEditControllerHelper<FlowCategory, FlowCategory, int>>()));
+            var http = new TestHttpContext(new Uri("http://localhost/Cash/FlowCategory/_List"));
+            var route = new RouteData();
+            route.Values["controller"] = "FlowCategory";
+            route.Values["action"] = "_List";
+            route.DataTokens["area"] = "Cash";
+            controller.ControllerContext = new ControllerContext(http, route, controller);
+            var profile = IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId);
+            var user = new User { Code = "cash", PrivateProfile = profile };
+            var signedIn = new EntityWithExtenders<User, int> { Entity = user };
+            signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
+            IocContainer.Get<IUserSession>().CurrentUser = signedIn;
+            return controller;
+        }
+
+        [TestMethod]
+        public void FlowCategoryList_AnswersTheCategoriesFromTheDatabaseInCodeOrder()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                foreach (var (code, description) in new[] { ("K" + tag + "C", "Financing"), ("K" + tag + "A", "Operations"), ("K" + tag + "B", "Investments") })
+                    IocContainer.Get<IRepository<FlowCategory, int>>().Update(new FlowCategory { Code = code, Description = description });
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = new EntityViewColumnParameter(PropertyPathInfo.New<FlowCategory>(c => c.Code)).GetColumnName();
+                var request = new DataSourceRequest
+                {
+                    Page = 1, PageSize = 2,
+                    Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.StartsWith, "K" + tag) }
+                };
+
+                var result = (ContentResult)FlowCategoryController(profileId)._List(request, null, null);
+                var json = JObject.Parse(result.Content.Substring("while(1);".Length));
+
+                Assert.AreEqual(3, (int)json["Total"]);
+                CollectionAssert.AreEqual(new[] { "K" + tag + "A", "K" + tag + "B" }, json["Data"].Select(r => (string)r["Code"]).ToArray());
+            }
+        }
+    }
+}
