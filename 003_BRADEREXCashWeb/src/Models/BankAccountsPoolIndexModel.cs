@@ -36,7 +36,7 @@ namespace BRADEREX.Cash.Web.Models
             // Counts the ids of the accounts in each pool, so a pool with no accounts shows 0.
             parametersView.AddColumnDetailAggregate<BankAccountsPool, long, Account2Cash, long>(m => m.Accounts, m => m.Id, BRADEREX.Cash.BL.SR.Accounts, MiroLin.BL.AggregateFunction.Count);
             // Rows default to ascending pool code.
-            parametersView.AddSorting<BankAccountsPool, long>(entity => entity.Code, MiroLin.BL.OrderDirection.Ascending);
+            parametersView.AddSorting<BankAccountsPool, long>(entity => entity.Code, MiroLin.BL.OrderDirection.Asc);
         }
     }
 }

@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.Web.Models
             parametersView.AddColumn(entity => entity.PrmType);
             parametersView.AddColumn(entity => entity.PropertyPath);
             parametersView.AddColumn(entity => entity.IsPredefined);
-            parametersView.AddSorting(x => x.Code, OrderDirection.Ascending);
+            parametersView.AddSorting(x => x.Code, OrderDirection.Asc);
         }
 
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)

@@ -35,7 +35,7 @@ namespace BRADEREX.Cash.Web.Models
 			// in this column.
 			parametersView.AddColumn<FlowCode, int>(entity => entity.FlowSubcategory.Direction, null, AggregateFunction.None);
 			// Ascending by Code is the default order, set up before the user sorts anything.
-			parametersView.AddSorting<FlowCode, int>(entity => entity.Code, OrderDirection.Ascending);
+			parametersView.AddSorting<FlowCode, int>(entity => entity.Code, OrderDirection.Asc);
 		}
 
 		protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)

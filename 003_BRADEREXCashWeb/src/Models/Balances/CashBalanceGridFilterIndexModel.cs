@@ -45,7 +45,7 @@ namespace BRADEREX.Cash.Web.Models.Balances {
             parametersView.AddColumn<CashGridFilter, long>(a => a.IncludeOriginal);
             
             // Saved filters are listed by code, ascending.
-            parametersView.AddSorting<CashGridFilter, long>(a => a.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<CashGridFilter, long>(a => a.Code, OrderDirection.Asc);
 		}
 	}
 }

@@ -50,8 +50,8 @@ namespace BRADEREX.Cash.Web.Models.Data
 
 			// Sorting is applied in the order added. Rows are grouped by account code ascending,
 			// and within each account the newest value date comes first.
-			parametersView.AddSorting<AccountBalanceBnk, long>(entity => entity.Acc.Master.Code, OrderDirection.Ascending);
-			parametersView.AddSorting<AccountBalanceBnk, long>(entity => entity.ValueDate, OrderDirection.Descending);
+			parametersView.AddSorting<AccountBalanceBnk, long>(entity => entity.Acc.Master.Code, OrderDirection.Asc);
+			parametersView.AddSorting<AccountBalanceBnk, long>(entity => entity.ValueDate, OrderDirection.Desc);
 		}
 
 		protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)

@@ -67,7 +67,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
 
             // Groups rows by transaction currency, under the same caption as the currency column.
             parametersView.AddGrouping<SpotExchange, long>(p => p.Properties.TrnCcy.Id, false, SR.TransactionCurrencyCode);
-            parametersView.AddSorting<SpotExchange, long>(p => p.GeneralInfo.TrnNumber, OrderDirection.Ascending);
+            parametersView.AddSorting<SpotExchange, long>(p => p.GeneralInfo.TrnNumber, OrderDirection.Asc);
         }
     }
 }

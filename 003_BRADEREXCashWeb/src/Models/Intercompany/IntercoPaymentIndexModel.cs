@@ -43,7 +43,7 @@ public class IntercoPaymentIndexModel : BaseReadOnlyModel<IntercoPaymentVM, long
 		parametersView.AddColumn<EntityComment, long>(entity => entity.Id, AggregateFunction.Custom);
 
 		// The newest payments by transaction date come first.
-		parametersView.AddSorting<IntercoPayment, long>(entity => entity.Properties.TrnDate, OrderDirection.Descending);
+		parametersView.AddSorting<IntercoPayment, long>(entity => entity.Properties.TrnDate, OrderDirection.Desc);
 		// Each payment row expands to list its cash flows as detail index 0.
 		parametersView.AddDetail<IntercoPayment, long>(entity => entity.CashFlows, 0);
 	}

@@ -34,7 +34,7 @@ namespace BRADEREX.Cash.Web.Models.Reports
 			}
 			parametersView.AddColumn<CashBsdReport, long>(entity => entity.Code, null, AggregateFunction.None);
 			parametersView.AddColumn<CashBsdReport, long>(entity => entity.Description, null, AggregateFunction.None);
-			parametersView.AddSorting<CashBsdReport, long>(entity => entity.Code, OrderDirection.Ascending);
+			parametersView.AddSorting<CashBsdReport, long>(entity => entity.Code, OrderDirection.Asc);
 		}
 	}
 

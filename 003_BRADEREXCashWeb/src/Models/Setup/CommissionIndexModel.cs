@@ -32,7 +32,7 @@ namespace BRADEREX.Cash.Web.Models.Setup
             parametersView.AddColumn<Commission, Int32>(entity => entity.Description);
             parametersView.AddColumn<Commission, Int32>(entity => entity.FlowSubcategory.Code);
 
-            parametersView.AddSorting<Commission, Int32>(entity => entity.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<Commission, Int32>(entity => entity.Code, OrderDirection.Asc);
         }
 
         /// <summary>

@@ -48,7 +48,7 @@ namespace BRADEREX.Cash.Web.Models.Setup.Payment
             // returning that type.
             parametersView.AddCalcColumn<TransactionLimitsFileConfig>(CalcFieldsConfig as TransactionLimitsFileConfig, (TransactionLimitsFileConfig b) => { return b.ReferenceCurrency; });
 
-            parametersView.AddSorting<TransactionLimits, short>(entity => entity.TransactionCode.Code, OrderDirection.Ascending);
+            parametersView.AddSorting<TransactionLimits, short>(entity => entity.TransactionCode.Code, OrderDirection.Asc);
         }
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)
         {
