@@ -34,7 +34,7 @@ namespace BRADEREX.Cash.Web.Models
 			int propOrder = 0;
 
 			//group general tab
-			var generalGroup = new CardGenerationManagement.PropertyGroup(() => SR.GeneralTab);
+			var generalGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => SR.GeneralTab);
 
 
 			Define(e => e.Entity.Code).SetPropertyOrder(propOrder).SetGroup(generalGroup);
@@ -42,7 +42,7 @@ namespace BRADEREX.Cash.Web.Models
 
 
             //gruop condtion tab
-            var conditionGroup = new CardGenerationManagement.PropertyGroup(() => SR.ConditionTab);
+            var conditionGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => SR.ConditionTab);
 
             // Choosing a flow code fills in its code and description on the rule. The lookup lists
             // the code only.
@@ -110,21 +110,21 @@ namespace BRADEREX.Cash.Web.Models
 
 
 			//group rolling steps
-			CardGenerationManagement.PropertyGroup rollingStepsGroup = new CardGenerationManagement.PropertyGroup(() => SR.RollingSteps, new CardGenerationManagement.FullResponsiveGridLayoutBuilder(
+			MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup rollingStepsGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => SR.RollingSteps, new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.FullResponsiveGridLayoutBuilder(
 				null,
 				isActive: true,
 				nonPartitionedCssClass: string.Empty,
 				new[]
 				{
-					new ViewModelAttributes.ResponsiveColumnSettings(
-						columnBootstrap: new ViewModelAttributes.ColumnBootstrap(ViewModelAttributes.BootstrapColumnWidth.Three, ViewModelAttributes.BootstrapColumnWidth.Six,ViewModelAttributes.BootstrapColumnWidth.Twelve, ViewModelAttributes.BootstrapColumnWidth.Twelve),
-						emptyColumnBootstrap: new ViewModelAttributes.EmptyColumnBootstrap(ViewModelAttributes.BootstrapColumnWidth.Six)
+					new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(
+						columnBootstrap: new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Three, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve),
+						emptyColumnBootstrap: new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.EmptyColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six)
 						),
-					new ViewModelAttributes.ResponsiveColumnSettings(
-						columnBootstrap: new ViewModelAttributes.ColumnBootstrap(ViewModelAttributes.BootstrapColumnWidth.Three, ViewModelAttributes.BootstrapColumnWidth.Six,ViewModelAttributes.BootstrapColumnWidth.Twelve, ViewModelAttributes.BootstrapColumnWidth.Twelve)
+					new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(
+						columnBootstrap: new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Three, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve)
 						),
-					new ViewModelAttributes.ResponsiveColumnSettings(
-						columnBootstrap: new ViewModelAttributes.ColumnBootstrap(ViewModelAttributes.BootstrapColumnWidth.Twelve, ViewModelAttributes.BootstrapColumnWidth.Twelve,ViewModelAttributes.BootstrapColumnWidth.Twelve, ViewModelAttributes.BootstrapColumnWidth.Twelve)
+					new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(
+						columnBootstrap: new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve,MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve)
 						),
 				}), null, renderedAsSectionPage: true, containerCssClass: "rollingdate-container");
 
@@ -163,16 +163,16 @@ namespace BRADEREX.Cash.Web.Models
 
             
             //!!nested Grids
-            var rollingStepsChildGroup = new CardGenerationManagement.PropertyGroup(
+            var rollingStepsChildGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(
                     null,
-                    new CardGenerationManagement.FullResponsiveGridLayoutBuilder(
+                    new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.FullResponsiveGridLayoutBuilder(
                         null,
                         isActive: true, 
                         nonPartitionedCssClass: string.Empty,
                         columnSettings: new[]
                          {
-                         new ViewModelAttributes.ResponsiveColumnSettings(new ViewModelAttributes.ColumnBootstrap(ViewModelAttributes.BootstrapColumnWidth.Six, ViewModelAttributes.BootstrapColumnWidth.Twelve, ViewModelAttributes.BootstrapColumnWidth.Twelve, ViewModelAttributes.BootstrapColumnWidth.Twelve)),
-                         new ViewModelAttributes.ResponsiveColumnSettings(new ViewModelAttributes.ColumnBootstrap(ViewModelAttributes.BootstrapColumnWidth.Three, ViewModelAttributes.BootstrapColumnWidth.Twelve, ViewModelAttributes.BootstrapColumnWidth.Twelve, ViewModelAttributes.BootstrapColumnWidth.Twelve))
+                         new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve)),
+                         new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Three, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve))
 
                      }),
                     populateDefaultLabels: false,

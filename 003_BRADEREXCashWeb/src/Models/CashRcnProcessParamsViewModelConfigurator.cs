@@ -93,15 +93,15 @@ namespace BRADEREX.Cash.Web.Models
                 var responsiveColumnSettings = new ResponsiveColumnSettings[]
                 {
                     new ResponsiveColumnSettings(new ColumnBootstrap(
-                        ViewModelAttributes.BootstrapColumnWidth.Width5,
-                        ViewModelAttributes.BootstrapColumnWidth.Width12,
-                        ViewModelAttributes.BootstrapColumnWidth.Width12,
-                        ViewModelAttributes.BootstrapColumnWidth.Width12)),
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width5,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12)),
                     new ResponsiveColumnSettings(new ColumnBootstrap(
-                        ViewModelAttributes.BootstrapColumnWidth.Width7,
-                        ViewModelAttributes.BootstrapColumnWidth.Width12,
-                        ViewModelAttributes.BootstrapColumnWidth.Width12,
-                        ViewModelAttributes.BootstrapColumnWidth.Width12))
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width7,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12))
                 };
 
                 // The reconciliation date formula is kept out of the card.

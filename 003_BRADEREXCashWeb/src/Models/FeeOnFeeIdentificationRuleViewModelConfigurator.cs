@@ -33,7 +33,7 @@ namespace BRADEREX.Cash.Web.Models
         /// </summary>
         private void DefineProperties()
         {
-            CardGenerationManagement.PropertyGroup condition = new CardGenerationManagement.PropertyGroup(() => SR.ConditionTab, true, null, true, true, true);
+            MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup condition = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => SR.ConditionTab, true, null, true, true, true);
 
             this.DefineOrdered<GeneralFee>(e => e.Entity.Fee)
                 .SetGroup(condition)
@@ -79,7 +79,7 @@ namespace BRADEREX.Cash.Web.Models
 
             // Separate card group for the outcome: the extra fee charged when the conditions above
             // match.
-            CardGenerationManagement.PropertyGroup feeOnFeeIdentificationRule = new CardGenerationManagement.PropertyGroup(() => BRADEREX.Cash.BL.SR.FeeOnFeeIdentificationRule, true, null, true, true, true);
+            MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup feeOnFeeIdentificationRule = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => BRADEREX.Cash.BL.SR.FeeOnFeeIdentificationRule, true, null, true, true, true);
 
             this.DefineOrdered<GeneralFee>(e => e.Entity.FeeOnFee)
                 .SetGroup(feeOnFeeIdentificationRule)

@@ -23,14 +23,14 @@ namespace BRADEREX.Cash.Web.Models
             base.InitializeCustomDisplay();
             // Fields appear in this order: code, description, subcategory, predefined flag.
             var orderNumber = 0;
-            ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Code), orderNumber);
-            ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Description), ++orderNumber);
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Code), orderNumber);
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Description), ++orderNumber);
             // The subcategory lookup shows "code - description", for example "A1 - Receipts".
-            ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(
-                ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(
+                MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(
                     e => e.Entity.FlowSubcategory), ++orderNumber), "{0} - {1}", new PropertyPathInfo((FlowSubcategory e) => e.Code), new PropertyPathInfo((FlowSubcategory e) => e.Description));
 
-            ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.IsPredefined), ++orderNumber);
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.IsPredefined), ++orderNumber);
         }
     }
 }
