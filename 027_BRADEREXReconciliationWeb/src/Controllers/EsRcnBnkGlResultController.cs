@@ -8,20 +8,14 @@ using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.Data.NHPersistence;
-using MiroLin.Tech.BL.Engine;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.HistoryModel;
-using MiroLin.Web.Models.Tools;
 using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Controllers.EditController.Models;
-using ALRIMEX.Web.Main.Controllers.ExportImport;
 using ALRIMEX.Web.Main.Controllers.Reconciliation;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
@@ -29,7 +23,6 @@ using BRADEREX.Reconciliation.Web.Helpers;
 using BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using ALRIMEX.Web.Main.Controllers.ReadOnlyController.Models;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.Models;
 
@@ -38,9 +31,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// <summary>
     /// Represents the ES bank / GL reconciliation result controller.
     /// </summary>
-    [ControllerTaskCategory(typeof(HiddenCategory),
-        MiroLin.BL.EntityUsage.EntityUsage.SystemCreationOnly,
-        false, null, "*", 100)]
+    [ControllerTaskCategory(typeof(HiddenCategory), MiroLin.BL.EntityUsage.EntityUsage.None, false, null, "*", 100)]
     public class EsRcnBnkGlResultController :
         BaseRcnBnkGlResultController
     {

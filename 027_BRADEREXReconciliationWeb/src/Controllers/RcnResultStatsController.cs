@@ -17,8 +17,6 @@ using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Tasks;
-using MiroLin.Web.Menu;
 using ALRIMEX.Web.Main.Localization;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Modularity;
@@ -27,7 +25,7 @@ using BRADEREX.Reconciliation.Web.Controllers.ManualRcn;
 namespace BRADEREX.Reconciliation.Web.Controllers
 {
     [DisplayEntityName("RcnResStats", typeof(BRADEREX.Reconciliation.BL.SR))]
-    [ControllerTaskCategory(typeof(PortletCategoryRec), EntityUsage.Administration, false, null, "RCN_RES_STATS", 30)]
+    [ControllerTaskCategory(typeof(PortletCategoryRec), EntityUsage.None, false, null, "RCN_RES_STATS", 30)]
     public class RcnResultStatsController : BasePortletController<RcnBnkGlResult, long, RcnResultStatsDto, RcnResultStatsModel,
         RcnResultStatsFilter, RcnResultStatsFilterModel, RcnResultStatsStructure, RcnResultStatsRights>
     {

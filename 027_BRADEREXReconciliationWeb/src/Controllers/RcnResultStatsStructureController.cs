@@ -12,13 +12,11 @@ using MiroLin.Web.Controllers;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Tasks;
-using MiroLin.Web.Menu;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {
     [DisplayEntityName("RcnResStatsStructure", typeof(SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Administration, false, null, "RCN_RES_STATS", 31)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.None, false, null, "RCN_RES_STATS", 31)]
     public class RcnResultStatsStructureController  : BaseEditController<RcnResultStatsStructure, RcnResultStatsStructure, long,
         BaseEntityUnboundStructureIndexModel<RcnBnkGlResult, RcnResultStatsStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<RcnResultStatsStructure>>, RcnResultStatsRights>
     {

@@ -6,7 +6,6 @@ using MiroLin;
 using MiroLin.BL.Localization;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tools;
-using MiroLin.Web.Accounting.RptTemplates;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Reporting;
@@ -21,7 +20,6 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Reporting;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.JSHelpers;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {
@@ -29,7 +27,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// The balance verification report, placed third in the report category by its Order of 30. The
     /// Suffix links the category entry to saved filters.
     /// </summary>
-    [ControllerTaskCategory(typeof(ReportCategoryRec), Order = 30, EntityUsage = EntityUsage.All, Suffix = Suffix)]
+    [ControllerTaskCategory(typeof(ReportCategoryRec), EntityUsage.AllPossible, false, null, Suffix, 30)]
     [DisplayEntityName("RecVerifyBalReportTitle", typeof(SR))]
     public class RptBalanceVerificationController
         :BaseReportController

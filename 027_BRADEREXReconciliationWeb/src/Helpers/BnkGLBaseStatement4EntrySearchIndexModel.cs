@@ -1,19 +1,14 @@
 using System;
 using System.Collections.Generic;
-using Administration.Web.ActionFilters.PredefinedFilters;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data;
-using BRADEREX.Reconciliation.BL.Entryes;
-using BRADEREX.Reconciliation.BL.ManualReconciliation;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.Settings;
-using MiroLin.Tech.BL.UserEntitySettings;
-using MiroLin.Tech.BL.Utils;
 using MiroLin.Tools;
 using ALRIMEX.Web.Main.Models;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
@@ -83,20 +78,20 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Id,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetCaption(GeneralSetup.BL.SR.Account)
 				.SetTab(nameof(t.basee));
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.RcnStateFromEntry,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetTab(nameof(t.basee))
 				.SetCaption(MiroLin.Tech.BL.SR.RecState)
 				.SetHint(SR.BnkGLBaseStatement_RcnStateFromEntry_Hint);
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.ResTp,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetShowRootInDisplayName(false)
 				.SetTab(nameof(t.basee))
 				.SetCaption(SR.BnkGlResultType)
@@ -104,19 +99,19 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Master.AccOwner.Id,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetCaption(GeneralSetup.BL.SR.Company)
 				.SetTab(nameof(t.basee));
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Master.Branch.Id,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetCaption(GeneralSetup.BL.SR.Branch)
 				.SetTab(nameof(t.basee));
 
 			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Master.Branch.Bank.Id,
-					FilterOperator.IN))
+					FilterOperator.In))
 				.SetCaption(GeneralSetup.BL.SR.Bank)
 				.SetTab(nameof(t.basee));
 

@@ -3,7 +3,6 @@ namespace BRADEREX.Reconciliation.Web.Models
 	using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 	using BRADEREX.Reconciliation.BL.Modularity;
 	using BRADEREX.Reconciliation.BL.Setup;
-	using BRADEREX.Reconciliation.Web.Views.Setup.DiscrepancyLimit;
 	using MiroLin.Web.ViewModelConfiguration;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 	using System;
@@ -14,6 +13,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 	using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
 	using System.Linq.Expressions;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+	using SR = BRADEREX.Reconciliation.Web.SR;
 
 	/// <summary>
 	/// View Model configurator for entity DiscrepancyLimit.

@@ -11,7 +11,6 @@ using MiroLin.Tools;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using Kendo.Mvc.UI.Fluent;
 using BRADEREX.Reconciliation.BL.Data;
-using MiroLin.BL.Aggregate;
 using BRADEREX.Reconciliation.Web.Models.ManualReconciliation;
 using BRADEREX.Reconciliation.Web.Helpers;
 
@@ -158,7 +157,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             parameters.AddFilter<BnkStatement, long>(
                        (Expression<Func<BnkStatement, object>>)(e => e.RecState),
-                       FilterOperator.SetEqual,
+                       FilterOperator.Equal,
                        $"{ReconciledEntityState.RcRcn.ToStringEnumVal()},{ReconciledEntityState.Ready.ToStringEnumVal()},{ReconciledEntityState.Mnl2Rcn.ToStringEnumVal()}");
         }
 

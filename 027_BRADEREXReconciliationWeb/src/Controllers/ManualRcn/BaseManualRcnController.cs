@@ -9,10 +9,7 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.BL.Setup;
 using BRADEREX.Reconciliation.Web.Helpers;
 using BRADEREX.Reconciliation.Web.Models.ManualReconciliation;
-using BRADEREX.Reconciliation.Web.Models.MnlRcnBnkStatement;
-using BRADEREX.Reconciliation.Web.Models.MnlRcnGlStatement;
 using BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult;
-using MiroLin.Alerts;
 using MiroLin.BL;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tech.BL.Comments;
@@ -22,9 +19,7 @@ using MiroLin.Web;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.JSON;
 using MiroLin.Web.Models;
-using NN.Main.BL;
 using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Controllers.Reconciliation;
@@ -209,9 +204,9 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
             // the toolbar call.
             if (model == null) throw new ArgumentNullException(nameof(model));
 
-           return model.AddToolBarAction(expression, ActionSelectionType.SelectionIsNotNecessary,
+           return model.AddToolBarAction(expression, ActionSelectionType.None,
                controllerNamespace: ControllerNamespace, controllerName: ControllerName)
-               .SetSubGroupName(() => MiroLin.Web.SR.Manage).SetPlacement(ActionPlacement.Group)
+               .SetSubGroupName(() => MiroLin.Web.SR.Manage).SetPlacement(ActionPlacement.InSubMenu)
                .SetCanBeDisabled(false).SetDialogText(dialogText)
                .SetClientFunction(approvalMessageJsFunc);
         }

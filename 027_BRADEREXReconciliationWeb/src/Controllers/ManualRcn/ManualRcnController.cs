@@ -11,9 +11,7 @@ using BRADEREX.Reconciliation.Web.Models;
 using BRADEREX.Reconciliation.Web.Models.ManualReconciliation;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
-using MiroLin.BL.Error;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Security.SecureContext;
 using MiroLin.Tech.BL.Comments;
 using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.RecEngine.Helpers;
@@ -35,7 +33,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
     /// Main manual reconciliation screen, ordered 20 in the category, just before entry search at
     /// 21.
     /// </summary>
-    [ControllerTaskCategory(typeof(ManagementCategoryRec), EntityUsage.Reconciliation, true, null, "*", 20)]
+    [ControllerTaskCategory(typeof(ManagementCategoryRec), EntityUsage.None, true, null, "*", 20)]
     [System.Web.Mvc.Authorize]
     [DisplayEntityName("ManualRcn", typeof(SR))]
     [PrincipalEntityController]
@@ -101,7 +99,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
             }
             // Any filter item holding an IsNotNull condition is dropped whole, including the
             // completion filter that IndexByFilters adds.
-            return filterList.Where(f => f.FilterList.All(fl => fl.Operator != FilterOperator.IsNotNull)).ToList();
+            return filterList.Where(f => f.FilterList.All(fl => fl.Operator != FilterOperator.NotNull)).ToList();
         }
 
         protected override void InitializeScriptsForIndex()
@@ -149,7 +147,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
             var dateParam = GridControllerHelper.GetIndexFilterParameter(date, rcnDateFieldName, FilterOperator.GreaterThanOrEqual.ToStringEnum());
             // The date value is passed only to fill the argument; IsNotNull limits rows to entries
             // that already have a reconciliation date.
-            var completionParam = GridControllerHelper.GetIndexFilterParameter(date, rcnCompletionFieldName, FilterOperator.IsNotNull.ToStringEnum());
+            var completionParam = GridControllerHelper.GetIndexFilterParameter(date, rcnCompletionFieldName, FilterOperator.NotNull.ToStringEnum());
             // Both date filters are added together, so a date always brings the from-date and the
             // completion condition.
             filterModel.Filters.Add(dateParam);

@@ -4,17 +4,12 @@ using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
 using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet;
-using BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet.RecSummaryPortletStructure;
-using MiroLin.Alerts;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.Notifications;
-using MiroLin.Numbering;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;
-using NN.Main.BL;
 using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
@@ -28,7 +23,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets
     /// structure to bank statements.
     /// </summary>
     [DisplayEntityName("RecSummaryPortletStructure", typeof(SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.All, false, null, "RecSummaryReport", 41)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.AllPossible, false, null, "RecSummaryReport", 41)]
     public class RecSummaryPortletStructureController
         : BaseEditController<RecSummaryPortletStructure, RecSummaryPortletStructure, long, BaseEntityUnboundStructureIndexModel<BnkStatement,RecSummaryPortletStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<RecSummaryPortletStructure>>, RecSummaryPortletRights>
     {

@@ -3,11 +3,11 @@ namespace BRADEREX.Reconciliation.Web.Models.Reports
 	using BRADEREX.Reconciliation.BL.Reporting;
 	using MiroLin.BL;
 	using MiroLin.BL.Localization;
-	using MiroLin.BL.RDFDL.Attributes;
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 	using System;
 	using System.Collections.Generic;
+	using SR = BRADEREX.Reconciliation.Web.SR;
 
 	/// <summary>
 	/// Reconciliation report index model.

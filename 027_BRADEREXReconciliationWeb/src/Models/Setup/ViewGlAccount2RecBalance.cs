@@ -7,9 +7,9 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-	using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.HtmlStringsPropertyDescriptors;
 	using System;
 	using System.Linq.Expressions;
+	using SR = BRADEREX.Reconciliation.Web.SR;
 
 	[ViewApplicability(Id = "1")]
 	public class ViewGlAccount2RecBalance : BasePredefinedView<GlAccount2Rec, EntityViewParameters>
