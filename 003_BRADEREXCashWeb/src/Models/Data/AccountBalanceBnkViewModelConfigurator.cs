@@ -14,7 +14,7 @@ using BRADEREX.Cash.BL.Setup;
 
 namespace BRADEREX.Cash.Web.Models.Data
 {
-	public class AccountBalanceBnkViewModelConfigurator : ViewModelConfigurator<AccountBalanceBnk, long>
+	public class AccountBalanceBnkViewModelConfigurator : EntityWithWarnAndXEyeViewModelConfigurator<AccountBalanceBnk, long>
 	{
 		/// <summary>
 		/// Lays out the balance record card. Fields in the main group go on the general info page,

@@ -110,7 +110,7 @@ namespace BRADEREX.Cash.Web.Models.Data
 	/// Edit-form layout for a balance record; pOrder and pageOrder are pre-incremented so each
 	/// field or page takes the next position in declaration order.
 	/// </summary>
-	public class AccountBalanceCfViewModelConfigurator : ViewModelConfigurator<AccountBalanceCf, long>
+	public class AccountBalanceCfViewModelConfigurator : EntityWithWarnAndXEyeViewModelConfigurator<AccountBalanceCf, long>
 	{
 		protected override void InitializeCustomDisplay()
 		{
