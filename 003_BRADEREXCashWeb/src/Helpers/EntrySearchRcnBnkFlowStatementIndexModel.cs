@@ -108,7 +108,7 @@ namespace BRADEREX.Cash.Web.Helpers
             var EQUAL_DATE_FORMAT = SlidingDateCalculator.CurrentDateWithDayTimeLag(30).ToFormula();
             // The transaction date defaults to a sliding lower bound of today with a 30-day lag,
             // so the list opens on about the last month and the window moves each day.
-            var trnDateParam = parametersFilter.AddFilter<EntrySearchRcnBnkFlowStatement, long>(x => x.TrnDate, FilterOperator.HigherOrEqual, EQUAL_DATE_FORMAT);
+            var trnDateParam = parametersFilter.AddFilter<EntrySearchRcnBnkFlowStatement, long>(x => x.TrnDate, FilterOperator.GreaterThanOrEqual, EQUAL_DATE_FORMAT);
             QfConfiguration.For(trnDateParam)
                 .SetTab(nameof(tabs.dates))
                 .SetCaption(SR.BnkFlowTrnDate)

@@ -47,7 +47,7 @@ namespace BRADEREX.Cash.Web.Helpers
 
             // The default keeps flows from the last 30 days: the transaction date must be on or
             // after the current date with a 30-day lag.
-            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.TrnDate, FilterOperator.GreaterEqualThan, SlidingDateCalculator.CurrentDateWithDayTimeLag(30).ToFormula()))
+            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.TrnDate, FilterOperator.GreaterThanOrEqual, SlidingDateCalculator.CurrentDateWithDayTimeLag(30).ToFormula()))
                 .SetCaption(SR.BnkFlowTrnDate)
                 .SetShowRootInDisplayName(false);
 

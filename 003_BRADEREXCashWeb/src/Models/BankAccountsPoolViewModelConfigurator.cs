@@ -123,7 +123,7 @@ namespace BRADEREX.Cash.Web.Models
                     .SetLookupPropertyFilters(
                         filters: new EntityFilterParametersBuilder<CashRcnRule, long>
                         {
-                            { rule => rule.RuleType, FilterOperator.EqualTo, ((byte)CashRcnRuleType.ZBA).ToStringInvariant(), false }
+                            { rule => rule.RuleType, FilterOperator.Equal, ((byte)CashRcnRuleType.ZBA).ToStringInvariant(), false }
                         })
                     .SetLookupDisplayProperty<CashRcnRule>(e => e.Code);
             Define(e => e.Entity.CreditRule)
@@ -133,7 +133,7 @@ namespace BRADEREX.Cash.Web.Models
                     .SetLookupPropertyFilters(
                         filters: new EntityFilterParametersBuilder<CashRcnRule, long>
                         {
-                            { rule => rule.RuleType, FilterOperator.EqualTo, ((byte)CashRcnRuleType.ZBA).ToStringInvariant(), false }
+                            { rule => rule.RuleType, FilterOperator.Equal, ((byte)CashRcnRuleType.ZBA).ToStringInvariant(), false }
                         })
                     .SetLookupDisplayProperty<CashRcnRule>(e => e.Code);
 
@@ -158,7 +158,7 @@ namespace BRADEREX.Cash.Web.Models
                     .SetLookupPropertyFilters(
                         filters: new EntityFilterParametersBuilder<CashTransactionType, int>
                         {
-                            { entity => entity.Category, FilterOperator.EqualTo,
+                            { entity => entity.Category, FilterOperator.Equal,
                                 CashTransactionCategory.ManualCashIn.ToStringEnumVal(), false }
                         })
                     .SetLookupDisplayProperty<CashTransactionType>(e => e.Code);

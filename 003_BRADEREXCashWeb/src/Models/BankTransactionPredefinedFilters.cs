@@ -31,7 +31,7 @@ namespace BRADEREX.Cash.Web.Models
             // transactions never appear here.
             parametersFilter.AddFilter<BankTransaction, long>(
                 entity => entity.RecState,
-                FilterOperator.Inclusion,
+                FilterOperator.In,
                 string.Format("{0:d},{1:d},{2:d},{3:d}",
                     ReconciledEntityState.NotReconciled, // =0
                     ReconciledEntityState.WithWarnings, // =1

@@ -186,8 +186,8 @@ namespace BRADEREX.Cash.Web.Models
                     new PropertyPathInfo((CashRcnRule e) => e.StatementRelation))
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<CashRcnRule, long>
                 {
-                    { entity => entity.RuleType, FilterOperator.Eq, RuleType.Reconciliation.ToStringEnum() },
-                    { entity => entity.IsMetaRule, FilterOperator.Eq, "false" }
+                    { entity => entity.RuleType, FilterOperator.Equal, RuleType.Reconciliation.ToStringEnum() },
+                    { entity => entity.IsMetaRule, FilterOperator.Equal, "false" }
                 });
 
             DefineOrderedChildItem(e => e.Entity.RulesR, r => r.RedefineOptions).SetGroup(rulesPropGroup)
@@ -267,8 +267,8 @@ namespace BRADEREX.Cash.Web.Models
                     new PropertyPathInfo((CashRcnRule e) => e.StatementRelation))
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<CashRcnRule, long>
                 {
-                    { entity => entity.RuleType, FilterOperator.Eq, RuleType.Reconciliation.ToStringEnum(), true },
-                    { entity => entity.IsMetaRule, FilterOperator.Eq, "false" }
+                    { entity => entity.RuleType, FilterOperator.Equal, RuleType.Reconciliation.ToStringEnum(), true },
+                    { entity => entity.IsMetaRule, FilterOperator.Equal, "false" }
                 });
             
             DefineOrderedChildItem(e => e.Entity.RulesG, r => r.RedefineOptions).SetGroup(rulesPropGroup)

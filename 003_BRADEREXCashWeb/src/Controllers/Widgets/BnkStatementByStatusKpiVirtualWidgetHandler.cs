@@ -109,19 +109,19 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.IsGreaterThanOrEqualTo,
+                            Operator = FilterOperator.GreaterThanOrEqual,
                             Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash,DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.IsLessThan,
+                            Operator = FilterOperator.LessThan,
                             Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, byte>(b => b.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id),
-                            Operator = FilterOperator.IsEqualTo,
+                            Operator = FilterOperator.Equal,
                             Value = StatementOriginBnk.ReconciliationCreated.Id.ToStringInvariant()
                         }
 					};
@@ -150,19 +150,19 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.IsGreaterThanOrEqualTo,
+                            Operator = FilterOperator.GreaterThanOrEqual,
                             Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash,DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.IsLessThan,
+                            Operator = FilterOperator.LessThan,
                             Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         } ,
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, byte>(b => b.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id),
-                            Operator = FilterOperator.IsEqualTo,
+                            Operator = FilterOperator.Equal,
                             Value = StatementOriginBnk.Imported.Id.ToStringInvariant()
                         }
                     };
@@ -189,19 +189,19 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.IsGreaterThanOrEqualTo,
+                            Operator = FilterOperator.GreaterThanOrEqual,
                             Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash,DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.IsLessThan,
+                            Operator = FilterOperator.LessThan,
                             Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, byte>(b => b.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id),
-                            Operator = FilterOperator.IsEqualTo,
+                            Operator = FilterOperator.Equal,
                             Value = StatementOriginBnk.Imported.Id.ToStringInvariant()
                         }
                     };
@@ -222,19 +222,19 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                         {
                             // This case filters on the bank file's creation time, not the link's.
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, DateTime>(b => b.Cash2BnkFileEntry.Cash2BnkFile.CreationDateTime),
-                            Operator = FilterOperator.IsGreaterThanOrEqualTo,
+                            Operator = FilterOperator.GreaterThanOrEqual,
                             Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash,DateTime>(b => b.Cash2BnkFileEntry.Cash2BnkFile.CreationDateTime),
-                            Operator = FilterOperator.IsLessThan,
+                            Operator = FilterOperator.LessThan,
                             Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, byte>(b => b.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id),
-                            Operator = FilterOperator.IsEqualTo,
+                            Operator = FilterOperator.Equal,
                             Value = StatementOriginBnk.ReconciliationCreated.Id.ToStringInvariant()
                         }
                     };

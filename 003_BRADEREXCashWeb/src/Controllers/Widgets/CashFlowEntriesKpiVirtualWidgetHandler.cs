@@ -69,8 +69,8 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                     FilterInfo[] displayList =
                     {
                         new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,long>(b => b.Master.UsedStructure.Id), Operator = FilterOperator.IsNotNullEmptyOrWhiteSpace,Value = String.Join(";",list)},
-                        new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,RejectState>(b => b.Master.State), Operator = FilterOperator.IsEqualTo,IsNot=true, Value = RejectState.Reconciled.ToStringEnumVal()},
-                        new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,RejectState>(b => b.Master.State), Operator = FilterOperator.IsEqualTo,IsNot=true, Value = RejectState.Handled.ToStringEnumVal()}
+                        new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,RejectState>(b => b.Master.State), Operator = FilterOperator.Equal,IsNot=true, Value = RejectState.Reconciled.ToStringEnumVal()},
+                        new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,RejectState>(b => b.Master.State), Operator = FilterOperator.Equal,IsNot=true, Value = RejectState.Handled.ToStringEnumVal()}
                     };
                     // The link filters mirror the count query: used structure among the listed
                     // ids, state neither Reconciled nor Handled.
@@ -90,20 +90,20 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                             // shifts the same bounds by the UTC offset, so both select the same
                             // rows.
                             PPI = PropertyPathInfo.Create<CashFlow, DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.IsGreaterThan,
+                            Operator = FilterOperator.GreaterThan,
                             Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
 
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<CashFlow,DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.IsLessThanOrEqualTo,
+                            Operator = FilterOperator.LessThanOrEqual,
                             Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<CashFlow, byte>(b => b.Origin.Id),
-                            Operator = FilterOperator.IsEqualTo,
+                            Operator = FilterOperator.Equal,
                             Value = StatementOriginCash.Imported.Id.ToStringInvariant()
                         }
 					};
@@ -141,13 +141,13 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                             // The link filters match attachment links with a Max aggregate on the
                             // id and version, while the count query also limits by class id.
                             PPI = PropertyPathInfo.Create<EntityFileLink, EntityFileLinkType>(b => b.FileLinkType),
-                            Operator = FilterOperator.IsEqualTo,
+                            Operator = FilterOperator.Equal,
                             Value = EntityFileLinkType.Attachment.ToStringEnumVal()
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<EntityFileLink,long>(b => b.Id),
-                            Operator = FilterOperator.IsGreaterThanOrEqualTo,
+                            Operator = FilterOperator.GreaterThanOrEqual,
                             Value = beginId.ToStringInvariant(),
                             HasAggregates = true,
                             Aggregates = AggregateFunction.Max
@@ -155,7 +155,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<EntityFileLink,long>(b => b.Id),
-                            Operator = FilterOperator.IsLessThanOrEqualTo,
+                            Operator = FilterOperator.LessThanOrEqual,
                             Value = endId.ToStringInvariant(),
                             HasAggregates = true,
                             Aggregates = AggregateFunction.Max
@@ -163,7 +163,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<EntityFileLink,int>(b => b.EntityVer),
-                            Operator = FilterOperator.IsGreaterThan,
+                            Operator = FilterOperator.GreaterThan,
                             Value = 1.ToString(),
                             HasAggregates = true,
                             Aggregates = AggregateFunction.Max
@@ -187,19 +187,19 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<CashFlow, DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.IsGreaterThan,
+                            Operator = FilterOperator.GreaterThan,
                             Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<CashFlow,DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.IsLessThanOrEqualTo,
+                            Operator = FilterOperator.LessThanOrEqual,
                             Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<CashFlow, byte>(b => b.Origin.Id),
-                            Operator = FilterOperator.IsEqualTo,
+                            Operator = FilterOperator.Equal,
                             Value = StatementOriginCash.ReconciliationCreated.Id.ToStringInvariant()
                         }
 					};

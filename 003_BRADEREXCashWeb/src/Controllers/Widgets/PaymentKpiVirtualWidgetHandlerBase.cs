@@ -60,7 +60,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
 			{
 				case PaymentTransferState.ToComplete:
 					filter = new[] {
-						new FilterInfo { PPI  = PropertyPathInfo.Create<T, PaymentTransactionStatus>(b => b.LifecycleStatus), Operator=FilterOperator.IsEqualTo, Value= nameof(PaymentTransactionStatus.ToComplete) }
+						new FilterInfo { PPI  = PropertyPathInfo.Create<T, PaymentTransactionStatus>(b => b.LifecycleStatus), Operator=FilterOperator.Equal, Value= nameof(PaymentTransactionStatus.ToComplete) }
 					};
 					kpi = GetPaymentKpiByStatus(transactions, numberFormat,
 						t => t.LifecycleStatus == PaymentTransactionStatus.ToComplete);
@@ -69,8 +69,8 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
 					// Ready and Sent are limited to today's transaction date, while ToComplete and
 					// Error count every date.
 					filter = new[] {
-						new FilterInfo { PPI  = PropertyPathInfo.Create<T, DateTime>(t => t.Properties.TrnDate), Operator=FilterOperator.IsEqualTo, Value= today.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur()) },
-						new FilterInfo { PPI  = PropertyPathInfo.Create<T, PaymentTransactionStatus>(b => b.LifecycleStatus), Operator=FilterOperator.IsEqualTo, Value= nameof(PaymentTransactionStatus.Ready) }
+						new FilterInfo { PPI  = PropertyPathInfo.Create<T, DateTime>(t => t.Properties.TrnDate), Operator=FilterOperator.Equal, Value= today.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur()) },
+						new FilterInfo { PPI  = PropertyPathInfo.Create<T, PaymentTransactionStatus>(b => b.LifecycleStatus), Operator=FilterOperator.Equal, Value= nameof(PaymentTransactionStatus.Ready) }
 					};
 					kpi = GetPaymentKpiByStatus(transactions, numberFormat,
 						t => t.LifecycleStatus == PaymentTransactionStatus.Ready &&
@@ -80,7 +80,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
 					// IsContainedIn takes the four error status names joined by ';', the same four
 					// statuses the predicate below tests.
 					filter = new[] {
-						new FilterInfo { PPI  = PropertyPathInfo.Create<T, PaymentTransactionStatus>(b => b.LifecycleStatus), Operator=FilterOperator.IsContainedIn, Value= string.Join(";",
+						new FilterInfo { PPI  = PropertyPathInfo.Create<T, PaymentTransactionStatus>(b => b.LifecycleStatus), Operator=FilterOperator.In, Value= string.Join(";",
 							new[] { nameof(PaymentTransactionStatus.SendingError), nameof(PaymentTransactionStatus.SendError), nameof(PaymentTransactionStatus.BankingStatusError), nameof(PaymentTransactionStatus.GetBankingStatusError) }) }
 					};
 					kpi = GetPaymentKpiByStatus(transactions, numberFormat,
@@ -91,8 +91,8 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
 					break;
 				case PaymentTransferState.Sent:
 					filter = new[] {
-						new FilterInfo { PPI  = PropertyPathInfo.Create<T, DateTime>(t => t.Properties.TrnDate), Operator=FilterOperator.IsEqualTo, Value= today.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur()) },
-						new FilterInfo { PPI  = PropertyPathInfo.Create<T, PaymentTransactionStatus>(b => b.LifecycleStatus), Operator=FilterOperator.IsEqualTo, Value= nameof(PaymentTransactionStatus.Sent) }
+						new FilterInfo { PPI  = PropertyPathInfo.Create<T, DateTime>(t => t.Properties.TrnDate), Operator=FilterOperator.Equal, Value= today.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur()) },
+						new FilterInfo { PPI  = PropertyPathInfo.Create<T, PaymentTransactionStatus>(b => b.LifecycleStatus), Operator=FilterOperator.Equal, Value= nameof(PaymentTransactionStatus.Sent) }
 					};
 					kpi = GetPaymentKpiByStatus(transactions, numberFormat,
 						t => t.LifecycleStatus == PaymentTransactionStatus.Sent &&

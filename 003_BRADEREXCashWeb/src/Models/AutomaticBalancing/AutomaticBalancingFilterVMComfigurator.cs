@@ -44,7 +44,7 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing{
             // Only accounts with a non-null Branch.Code are offered. The list narrows to accounts
             // whose Master.Currency.Id equals the selected Currency.
             Define(e => e.Accounts).SetPropertyOrder(property++).SetPageToGroup(tab2Group, tab2).SetGroup(layout_group_0_col_3).SetKendoMultiSelect().AddCssClasses("entity-input accounts-input")
-                                   .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Account, long>().Add(entity => entity.Branch.Code, FilterOperator.IsNotNull, "", true))
+                                   .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Account, long>().Add(entity => entity.Branch.Code, FilterOperator.NotNull, "", true))
                                    .SetPropertyFilteredBy(PropertyPathInfo.Create<AutomaticBalancingFilter, string>(e => e.Currency.Id),
                                                           PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Currency.Id),
                                                           PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Currency.Id),

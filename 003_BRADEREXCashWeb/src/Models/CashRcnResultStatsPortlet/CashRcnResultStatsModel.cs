@@ -346,7 +346,7 @@ namespace BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet
 				return null;
 			}
 			var ppi = GetPPIForDimention(dimension, forBnkStatement);
-			return GetFilterUrl(ppi, FilterOperator.Inlist, ids, false);
+			return GetFilterUrl(ppi, FilterOperator.In, ids, false);
 		}
 	}
 }

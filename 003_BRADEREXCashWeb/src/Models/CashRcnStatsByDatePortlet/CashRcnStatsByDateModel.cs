@@ -101,7 +101,7 @@ namespace BRADEREX.Cash.Web.Models.CashRcnStatsByDatePortlet
                 GetFilterFor(Filter.Banks, GetBnkId(forBnkStatement)),
                 GetFilterFor(Filter.Branches, GetBranchId(forBnkStatement)),
                 forBnkStatement ? GetFilterFor(Filter.BTCs, GetBtcId(forBnkStatement)) : null,
-                forBnkStatement ? null : GetFilterUrl(GetOrigin(forBnkStatement), FilterOperator.IntEqual, ((int)(new ImportedOrigin()).Id).ToStringInvariant(), true)
+                forBnkStatement ? null : GetFilterUrl(GetOrigin(forBnkStatement), FilterOperator.Equal, ((int)(new ImportedOrigin()).Id).ToStringInvariant(), true)
             };
 
             return String.Join("&", parts.Where(f => !String.IsNullOrEmpty(f)));

@@ -162,7 +162,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                     }
                 })
                 .SetLookupPropertyFilters(new EntityProjectionSettings.EntityFilterParametersBuilder<CashTransactionType, int>()
-                                            .Add(entity => entity.Category, FilterOperator.IsEqualTo, ((int)CashTransactionCategory.SPOT).ToString("d")))
+                                            .Add(entity => entity.Category, FilterOperator.Equal, ((int)CashTransactionCategory.SPOT).ToString("d")))
                 .SetSingleSelectLookup()
                 .SetLookupDisplayProperty<CashTransactionType>(x => x.Code, y => y.Description);
 
@@ -276,7 +276,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                     PropertyPathInfo.Create<PartyBase, long>(c => c.Id),
                     PropertyPathInfo.Create<PartyBase, PartyType?>(c => c.PartyType))
                .SetLookupPropertyFilters(new EntityProjectionSettings.EntityFilterParametersBuilder<PartyBase, int>()
-                                            .Add(entity => entity.PartyType, FilterOperator.IsIn, $"{((int)GeneralSetup.BL.PartyType.Customer).ToString("d")},{((int)GeneralSetup.BL.PartyType.Broker).ToString("d")}"))
+                                            .Add(entity => entity.PartyType, FilterOperator.In, $"{((int)GeneralSetup.BL.PartyType.Customer).ToString("d")},{((int)GeneralSetup.BL.PartyType.Broker).ToString("d")}"))
                .SetLookupDisplayProperty(x => x.Code, y => y.Description);
 
             // Hidden, with no order or page. It only carries the party type filled by the
@@ -307,8 +307,8 @@ namespace BRADEREX.Cash.Web.Models.Exchange
             var cnterValAccountPrefilterParams = new EntityFilterParameters();
             // The bool is compared as its string form, with typeof(bool) telling the filter how to
             // read it.
-            initialAccountPrefilterParams.AddFilter(PropertyPathInfo.Create<Account2Cash, bool>(e => e.Master.IsInterco), FilterOperator.IsEqualTo, false.ToString(), typeof(bool));
-            cnterValAccountPrefilterParams.AddFilter(PropertyPathInfo.Create<Account2Cash, bool>(e => e.Master.IsInterco), FilterOperator.IsEqualTo, true.ToString(), typeof(bool));
+            initialAccountPrefilterParams.AddFilter(PropertyPathInfo.Create<Account2Cash, bool>(e => e.Master.IsInterco), FilterOperator.Equal, false.ToString(), typeof(bool));
+            cnterValAccountPrefilterParams.AddFilter(PropertyPathInfo.Create<Account2Cash, bool>(e => e.Master.IsInterco), FilterOperator.Equal, true.ToString(), typeof(bool));
 
             // The company's own non-interco accounts. The chosen account's currency becomes
             // TrnCcy, which the interco and mirror initial-account lookups filter on.
@@ -438,21 +438,21 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Company.Id),
                             PropertyPathInfo.Create<Account2Cash, long>(e=>e.Master.AccOwner.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false,false
                         ),
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,string>(e=>e.TrnCcy.Id),
                             PropertyPathInfo.Create<Account2Cash, string>(e=>e.Master.Currency.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false,false
                         ),
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Counterparty.Id),
                             PropertyPathInfo.Create<Account2Cash,long,GeneralSetup.BL.Intercompany.IntercoAccount,long>(e=>e.Master, dE=>dE.RelatedCmp.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false, true
                         ),
@@ -479,21 +479,21 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Company.Id),
                             PropertyPathInfo.Create<Account2Cash, long>(e=>e.Master.AccOwner.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false,false
                         ),
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,string>(e=>e.CntrvCcy),
                             PropertyPathInfo.Create<Account2Cash, string>(e=>e.Master.Currency.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false,false
                         ),
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Counterparty.Id),
                             PropertyPathInfo.Create<Account2Cash,long,GeneralSetup.BL.Intercompany.IntercoAccount,long>(e=>e.Master, dE=>dE.RelatedCmp.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false,true
                         ),
@@ -521,21 +521,21 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Counterparty.Id),
                             PropertyPathInfo.Create<Account2Cash, long>(e=>e.Master.AccOwner.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false,false
                         ),
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,string>(e=>e.TrnCcy.Id),
                             PropertyPathInfo.Create<Account2Cash, string>(e=>e.Master.Currency.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false,false
                         ),
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Company.Id),
                             PropertyPathInfo.Create<Account2Cash,long,GeneralSetup.BL.Intercompany.IntercoAccount,long>(e=>e.Master, dE=>dE.RelatedCmp.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false, true
                         ),
@@ -562,21 +562,21 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Counterparty.Id),
                             PropertyPathInfo.Create<Account2Cash, long>(e=>e.Master.AccOwner.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false,false
                         ),
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,string>(e=>e.CntrvCcy),
                             PropertyPathInfo.Create<Account2Cash, string>(e=>e.Master.Currency.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false,false
                         ),
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Company.Id),
                             PropertyPathInfo.Create<Account2Cash,long,GeneralSetup.BL.Intercompany.IntercoAccount,long>(e=>e.Master, dE=>dE.RelatedCmp.Id),
-                            FilterOperator.IsEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false,true
                         ),
@@ -604,14 +604,14 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                             Tuple.Create(
                                 PropertyPathInfo.Create<SpotExchangeVM, long>(e => e.Counterparty.Id),
                                 PropertyPathInfo.Create<Account2Cash, long>(e => e.Master.AccOwner.Id),
-                                FilterOperator.IsEqualTo.ToStringEnum(),
+                                FilterOperator.Equal.ToStringEnum(),
                                 noRelatedId,
                                 false,false
                             ),
                             Tuple.Create(
                                 PropertyPathInfo.Create<SpotExchangeVM, string>(e => e.TrnCcy.Id),
                                 PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Currency.Id),
-                                FilterOperator.IsEqualTo.ToStringEnum(),
+                                FilterOperator.Equal.ToStringEnum(),
                                 noRelatedId,
                                 false,false
                             ),
@@ -630,14 +630,14 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                             Tuple.Create(
                                 PropertyPathInfo.Create<SpotExchangeVM, long>(e => e.Counterparty.Id),
                                 PropertyPathInfo.Create<Account2Cash, long>(e => e.Master.AccOwner.Id),
-                                FilterOperator.IsEqualTo.ToStringEnum(),
+                                FilterOperator.Equal.ToStringEnum(),
                                 noRelatedId,
                                 false,false
                             ),
                             Tuple.Create(
                                 PropertyPathInfo.Create<SpotExchangeVM, string>(e => e.CntrvCcy),
                                 PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Currency.Id),
-                                FilterOperator.IsEqualTo.ToStringEnum(),
+                                FilterOperator.Equal.ToStringEnum(),
                                 noRelatedId,
                                 false,false
                             )

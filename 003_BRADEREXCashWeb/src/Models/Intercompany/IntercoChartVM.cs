@@ -280,7 +280,7 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
                 cmpFilterParameters.AddFilterKeyMember<Company, int, IntercoChartCmp, long>(
                     (@base, detail) => detail.Cmp,
                     detail => detail.Id,
-                    FilterOperator.IsNull
+                    FilterOperator.Null
                 );
 
                 // The Cmps lookup is filtered by the chart's own Id through the

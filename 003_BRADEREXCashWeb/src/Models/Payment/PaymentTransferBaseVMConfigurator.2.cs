@@ -57,7 +57,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // Restricts the fee account lookup to accounts whose master branch code is in a set of
             // values; no values are given here, so the set is left to be supplied when the filter
             // is applied.
-            filterType.AddFilter(new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"), FilterOperator.IsContainedIn, null, typeof(string), false, false, false, false, true);
+            filterType.AddFilter(new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"), FilterOperator.In, null, typeof(string), false, false, false, false, true);
 
             #endregion "LookupPropertyPrefilterDescriptor"
 
@@ -81,7 +81,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
             var identifierFilter = new EntityFilterParametersBuilder<BankAccountIdentifierC, long>();
             // Only main identifiers are offered; the flag is compared as its invariant string
             // form, so the value does not depend on the current culture.
-            identifierFilter.Add(ent => (object)ent.Main, FilterOperator.IsEqualTo, true.ToStringInvariant());
+            identifierFilter.Add(ent => (object)ent.Main, FilterOperator.Equal, true.ToStringInvariant());
 
             // The selected fee account's Master.Id is copied into FeeAccIDFilterId, and the
             // identifier lookup is then filtered on Owner.Id equal to it, so it only offers

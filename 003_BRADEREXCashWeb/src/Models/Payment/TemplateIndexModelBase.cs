@@ -52,10 +52,10 @@ namespace BRADEREX.Cash.Web.Models.Payment
             var username = IocContainer.Get<IUserSession>().CurrentUser.Entity.Code;
             // Two filters on TemplateUser.Code: null selects public templates, equality selects
             // the current user's own.
-            parameters.AddFilter(new PropertyPathInfo(typeof(TTemplate), "TemplateUser.Code"), FilterOperator.IsNull, null,
+            parameters.AddFilter(new PropertyPathInfo(typeof(TTemplate), "TemplateUser.Code"), FilterOperator.Null, null,
                 typeof(string), true, false, true);
 
-            parameters.AddFilter(new PropertyPathInfo(typeof(TTemplate), "TemplateUser.Code"), FilterOperator.IsEqualTo, username,
+            parameters.AddFilter(new PropertyPathInfo(typeof(TTemplate), "TemplateUser.Code"), FilterOperator.Equal, username,
                 typeof(string), true, false, true);
         }
     }

@@ -36,7 +36,7 @@ namespace BRADEREX.Cash.Web.Models.Setup
             
             // The value is passed as an invariant-culture string, so the filter gets the same
             // boolean text whatever the UI culture is.
-            parametersFilter.AddFilter<Account2Cash, long>(e=>e.Master.IsInterco, FilterOperator.IsEqualTo, true.ToStringInvariant());
+            parametersFilter.AddFilter<Account2Cash, long>(e=>e.Master.IsInterco, FilterOperator.Equal, true.ToStringInvariant());
             
         }    
     }
@@ -123,16 +123,16 @@ namespace BRADEREX.Cash.Web.Models.Setup
 
             // Empty values add the quick-filter fields without restricting the rows; each one only
             // takes effect once the user fills it in.
-            parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.Code, FilterOperator.IsEqualTo, "");
+            parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.Code, FilterOperator.Equal, "");
 
             parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.Description, FilterOperator.StartsWith, "");
-            parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.Currency.Id, FilterOperator.IsEqualTo, "");
-            parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.AccOwner.Code, FilterOperator.IsEqualTo, "");
+            parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.Currency.Id, FilterOperator.Equal, "");
+            parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.AccOwner.Code, FilterOperator.Equal, "");
 
             // Branch and bank codes go through the Master navigation into Account, so they need
             // the overload that names both entity types.
-            parametersFilter.AddFilter<Account2Cash, long, Account, long>(e=>e.Master, d=>d.Branch.Code, FilterOperator.IsEqualTo, "");
-            parametersFilter.AddFilter<Account2Cash, long, Account, long>(e => e.Master, d => d.Branch.Bank.Code, FilterOperator.IsEqualTo, "");
+            parametersFilter.AddFilter<Account2Cash, long, Account, long>(e=>e.Master, d=>d.Branch.Code, FilterOperator.Equal, "");
+            parametersFilter.AddFilter<Account2Cash, long, Account, long>(e => e.Master, d => d.Branch.Bank.Code, FilterOperator.Equal, "");
          }
         protected override void FillPredefinedSettingsViewPropertyGrid(EntityViewParameters parametersView)
         {

@@ -42,7 +42,7 @@ namespace BRADEREX.Cash.Web.Models.Setup
       // passed positionally, so its order must match the AddFilter signature.
       parametersFilter.AddFilter<Account2Cash, long, Account, long>(e => e.Master, 
         d => d.Branch.Code, 
-        FilterOperator.IsNotNull, 
+        FilterOperator.NotNull, 
         "", false, false, false, true, false);
     }
   }
