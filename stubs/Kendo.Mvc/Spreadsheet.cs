@@ -91,6 +91,7 @@ namespace Kendo.Mvc.UI.Fluent
 
         public SpreadsheetSheetRowCellBuilder Value(object v) => Set("value", v);
         public SpreadsheetSheetRowCellBuilder Formula(string v) => Set("formula", v);
+        public SpreadsheetSheetRowCellBuilder Comment(string v) => Set("comment", v);
         public SpreadsheetSheetRowCellBuilder Format(string v) => Set("format", v);
         public SpreadsheetSheetRowCellBuilder Enable(bool v) => Set("enable", v);
         public SpreadsheetSheetRowCellBuilder Wrap(bool v) => Set("wrap", v);
