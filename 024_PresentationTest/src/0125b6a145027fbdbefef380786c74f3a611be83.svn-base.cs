@@ -140,7 +140,9 @@ namespace Presentation.Test
 
             sessionHelper.DoInTransaction(() =>
             {
+#if TH_STRUCTURES // in DBInitializerTHTests.4.cs, left out: see Presentation.Test.csproj
                 PopulateImportFiles(attachmentTypeBankFile);
+#endif
             });
             sessionHelper.EndSession();
 
@@ -253,7 +255,9 @@ namespace Presentation.Test
 
             // PopulateStructures runs outside any transaction opened here; the session is ended
             // again afterwards so no state remains when seeding finishes.
+#if TH_STRUCTURES // in DBInitializerTHTests.4.cs, left out: see Presentation.Test.csproj
             PopulateStructures();
+#endif
 
             sessionHelper.EndSession();
         }

@@ -181,10 +181,12 @@ namespace Presentation.Test
 
                 DoUpdateSchema(localeForDataInit);
 
+#if WEB_AREAS // the dashboards name the web areas' controllers: see Presentation.Test.csproj
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     Repository.CreateUpdateDashboards(true);
                 }
+#endif
             }
             catch (Exception ex)
             {
@@ -269,10 +271,12 @@ namespace Presentation.Test
                 // create path calls DoUpdateSchema without it, so Compress gets 0 there.
                 DoUpdateSchema(localeForDataInit, idRangeExceedThreshold);
 
+#if WEB_AREAS // the dashboards name the web areas' controllers: see Presentation.Test.csproj
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     Repository.CreateUpdateDashboards(true);
                 }
+#endif
             }
             catch (Exception ex)
             {
@@ -371,6 +375,7 @@ namespace Presentation.Test
                     Logger.Info($"{nameof(IHeavyJobRepository.SynchronizeDefaultJobsWithDB)} finished");
                     ses.EndSession(); //!!!
 
+#if WEB_AREAS // PrintExcelHelper: see Presentation.Test.csproj
                     // Загружаем структуру параметров печати перед инициализацией данных и Excel-конфигурацией
                     PrintExcelHelper.MigrateParamsStructure();
                     Logger.Info($"{nameof(PrintExcelHelper.MigrateParamsStructure)} finished");
@@ -380,6 +385,7 @@ namespace Presentation.Test
                     PrintExcelHelper.UpdatePredefinedSettings();
                     Logger.Info($"{nameof(PrintExcelHelper.UpdatePredefinedSettings)} finished");
                     ses.EndSession(); //!!!
+#endif
 
                     #region User-data
 

@@ -44,8 +44,10 @@ namespace Presentation.Test
             Repository.CreateUserData();
             sessionHelper.EndSession();
 
+#if WEB_AREAS // the dashboards name the web areas' controllers: see Presentation.Test.csproj
             Repository.CreateUpdateDashboards(forProduction:false);
             sessionHelper.EndSession();
+#endif
 
             rep.CreateLogEntities();
             Repository.CreateUserActivityLogEntities();
