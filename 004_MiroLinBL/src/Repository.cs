@@ -1010,7 +1010,8 @@ namespace MiroLin.BL
 				throw new ArgumentNullException(nameof(entities));
 			}
 
-			if (ValidationDisabled)
+			// EntityValidationContext.Disable (the schema tools' data initialization) turns it off for the operation.
+			if (ValidationDisabled || OperationCtx.IsContextActive<EntityValidationContext>(EntityValidationContext.Disable))
 			{
 				return;
 			}

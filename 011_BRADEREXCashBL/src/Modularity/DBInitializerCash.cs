@@ -93,6 +93,14 @@ namespace BRADEREX.Cash.BL.Modularity
 			if (prmRepo.Queryable.Any(x => x.Code == "Acc")) return; //  already init
 
 			var ruleRepo = IocContainer.Get<IRepository<CashRcnRule, long>>();
+			// The meta rules of the two cancellation rule types: stored here when missing, with the default
+			// reconciliation copy scheme (bank transaction to cash flow) a cash rule needs.
+			var copySchemeRepo = IocContainer.Get<Setup.CopySchemeConfig.ICopySchemeRepository>();
+			var copyScheme = copySchemeRepo.GetDefaultCopySchemeByType(CopySchemeType.Reconciliation) ?? copySchemeRepo.Update(new Setup.CopySchemeConfig.CopyScheme { Name = "Default",
+				SourceClassId = ClassesByIdRegistry.GetIdByTypeDirectlyFromAttribute(typeof(BankTransaction)), TargetClassId = ClassesByIdRegistry.GetIdByTypeDirectlyFromAttribute(typeof(CashFlow)) });
+			foreach (var type in new[] { RuleType.Ent2Cancellation, RuleType.Ent1Cancellation })
+				if (!ruleRepo.Queryable.Any(x => x.IsMetaRule && x.RuleType == type))
+					ruleRepo.Update(new CashRcnRule { Code = type.ToString(), Description = type.ToString(), IsMetaRule = true, RuleType = type, CopyScheme = copyScheme });
 			// First throws when no meta rule of this type exists, so the meta rules must already
 			// be seeded (see DependsOn) before this runs.
 			var cashRule = ruleRepo.Queryable.First(x => x.IsMetaRule && x.RuleType == RuleType.Ent2Cancellation);

@@ -31,6 +31,11 @@ namespace BRADEREX.Reconciliation.BL.Modularity
         /// </summary>
         public void InitData(string prevMetaDataVersion)
         {
+            // The meta rules the process rules run between: stored here when missing, before the parameters' transaction reads them.
+            var rulesRepo = IocContainer.Get<IRepository<RcnRule, long>>();
+            foreach (var code in new[] { "Begin", "ComposeRecord", "End" })
+                if (!rulesRepo.Queryable.Any(x => x.IsMetaRule && x.Code == code))
+                    rulesRepo.Update(new RcnRule { Code = code, Description = code, IsMetaRule = true, RuleType = RuleType.Reconciliation });
             // The seeding step ends early once the "Acc" parameter exists, so running it again
             // only repeats the report registration.
             IocContainer.Get<ISessionHelper>().DoInTransaction(PopulateTRivialRecData);

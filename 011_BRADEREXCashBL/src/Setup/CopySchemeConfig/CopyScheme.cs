@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
+using MiroLin.Tools;
 using MiroLin.Tech.BL.RecEngine;
 
 namespace BRADEREX.Cash.BL.Setup.CopySchemeConfig
@@ -10,6 +11,7 @@ namespace BRADEREX.Cash.BL.Setup.CopySchemeConfig
     /// Which fields of a source record (e.g. a bank transaction) are copied to the target record (a cash flow)
     /// a reconciliation generates or updates, and whether SEPA details, same-named UDFs and numbers go along.
     /// </summary>
+    [ClassId("6FFCA0CC-AD54-4864-B331-5928EABE6B45")]
     [DisplayResource(typeof(SR))]
     public class CopyScheme : Entity<long>, ICopyScheme
     {
