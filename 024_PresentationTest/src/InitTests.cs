@@ -31,6 +31,8 @@ namespace Presentation.Test
 			// Must come last, so the container is built with the lifestyle, module filter and
 			// flags set above.
 			Model.InitializeContainer();
+			// The mapping's configuration, which registers the class ids (ClassesByIdRegistry), as every program starts the model.
+			IocContainer.Get<IModelHelper>().InitCfg();
 
 		}
 

@@ -137,7 +137,7 @@ namespace MiroLin.BL.SlidingDate
         }
 
         private static DateTime ParseFixed(string s) =>
-            DateTime.TryParseExact(s, FIXED_DATE_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : DateTime.Parse(s, CultureInfo.CurrentCulture);
+            DateTime.TryParseExact(s, new[] { FIXED_DATE_FORMAT, BaseLocalizationHelper.CSHARP_DATE_FORMAT }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : DateTime.Parse(s, CultureInfo.CurrentCulture);
 
         private static DateTime Calculate(SlidingDateModel m, DateTime date, BaseCalendar calendar)
         {
