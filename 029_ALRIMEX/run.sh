@@ -1,7 +1,8 @@
 #!/bin/sh
 # The main web application's site. "run.sh": builds the site (bin/site: the build's output in bin/, Web.config,
-# Global.asax, Views, Content, Scripts), creates the database alrimex when missing (PostgreSQL on 127.0.0.1:55432), the
-# schema and the first user (ADMIN, password Admin-1, when missing) and serves it on http://127.0.0.1:8081/
+# Global.asax, Views, Content, Scripts, the web areas), creates the database alrimex when missing (PostgreSQL on
+# 127.0.0.1:55432) with its schema and initial data through the schema worker (009), updates the schema, adds the first
+# user (ADMIN, password Admin-1, when missing) and serves it on http://127.0.0.1:8081/
 # (fastcgi-mono-server4 on 127.0.0.1:9002 behind nginx, logs in bin/run/logs). "run.sh stop": stops the site and nginx.
 # The server runs with the site's bin on MONO_PATH: its own domain then reads the site's exceptions (log4net types) and
 # answers the error page instead of dropping the request.
@@ -41,8 +42,14 @@ done
     case $d in Views*) ld="Views/$(echo "${d#Views}" | tr A-Z a-z | sed 's#^/##')";; *) ld="$(dirname "$d")/$(basename "$d" | tr A-Z a-z)";; esac
     for l in "$ld/$n" "$d/$n" "$d/$(echo "$n" | cut -c1 | tr a-z A-Z)$(echo "$n" | cut -c2-)"; do
         [ -e "$l" ] || { mkdir -p "$(dirname "$l")"; cp "$f" "$l"; }; done; done)
-psql -h 127.0.0.1 -p 55432 -U postgres -tAc "select 1 from pg_database where datname='alrimex'" | grep -q 1 \
-    || createdb -h 127.0.0.1 -p 55432 -U postgres alrimex
+# A new database gets its schema and initial data (rights, policies, roles, profiles, module data) from the schema
+# worker (009), as its callers run it: Worker.DbSchema.exe with its settings file (Type 3: CreateSchema).
+if ! psql -h 127.0.0.1 -p 55432 -U postgres -tAc "select 1 from pg_database where datname='alrimex'" | grep -q 1; then
+    createdb -h 127.0.0.1 -p 55432 -U postgres alrimex
+    dotnet build ../009_DbSchema/ALRIMEX.Worker.DbSchema.csproj -v q -clp:NoSummary
+    echo '{"Type":3,"ConnectionString":"Host=127.0.0.1;Port=55432;Username=postgres;Database=alrimex","LocaleForDataInit":"en-US"}' >$RUN/dbschema.json
+    (cd ../009_DbSchema/bin/Debug && mono Worker.DbSchema.exe $RUN/dbschema.json)
+fi
 adduser ADMIN Admin-1 missing
 nginx -p $RUN/ -c $PWD/nginx.conf
 MONO_PATH=$SITE/bin nohup fastcgi-mono-server4 /applications=/:$SITE /socket=tcp:127.0.0.1:9002 >$RUN/logs/fastcgi.log 2>&1 &
