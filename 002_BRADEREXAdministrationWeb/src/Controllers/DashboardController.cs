@@ -151,7 +151,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
             if (model.Profile != null && model.Profile.Code == null)
             {
-                model.Profile = IocContainer.Get<IRepository<MiroLin.Tech.BL.Users.UserProfile, long>>().Get(model.Profile.Id, EagerLoadingMode.Shallow);
+                model.Profile = IocContainer.Get<IRepository<MiroLin.Tech.BL.Users.UserProfile, long>>().Get(model.Profile.Id, EagerLoadingMode.None);
             }
         }
 
@@ -196,7 +196,7 @@ namespace BRADEREX.Administration.Web.Controllers
             try
             {
                 //implemented here, because it need route params of Dashboard controller
-                var dashboard = _dashboardRepo.Value.Get(id, EagerLoadingMode.Shallow);
+                var dashboard = _dashboardRepo.Value.Get(id, EagerLoadingMode.None);
                 var dbrNm = (dashboard.ModuleName ?? "").ToLowerInvariant();
                 dashboard.IsDefault = true;
                 _dashboardRepo.Value.Update(dashboard);

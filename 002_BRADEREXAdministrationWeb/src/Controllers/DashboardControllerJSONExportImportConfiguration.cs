@@ -46,7 +46,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
             if (importModel.ContainerType == typeof(UserProfile) && long.TryParse(importModel.ContainerId, out var profileId))
             {
-                profile = MiroLin.BL.IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId, EagerLoadingMode.Shallow);
+                profile = MiroLin.BL.IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId, EagerLoadingMode.None);
             }
             return dashboardModel.SaveImportedDashboard(profile);
         }

@@ -349,7 +349,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
          // The right check is disabled only when the sentinel id is used, so users can read their
          // own record without the right.
-         DoWithNoFuncRightCheck(CURRENT_USER_ID == id, rep => usr = rep.Get(GetId(id), EagerLoadingMode.Full));
+         DoWithNoFuncRightCheck(CURRENT_USER_ID == id, rep => usr = rep.Get(GetId(id), EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations));
 
          return (usr);
       }
@@ -366,7 +366,7 @@ namespace BRADEREX.Administration.Web.Controllers
                   return;
 
                if (user == null)
-                  user = rep.Get(GetId(id), EagerLoadingMode.Full);
+                  user = rep.Get(GetId(id), EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
 
                user.SageIdEmail = sageId;
                rep.Update(user);
@@ -501,7 +501,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
          using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
          {
-            var editedUserWE = IocContainer.Get<IUserRepository>().GetWithExtenders(user.Id, EagerLoadingMode.Full);
+            var editedUserWE = IocContainer.Get<IUserRepository>().GetWithExtenders(user.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
             var editedUser = editedUserWE.Entity;
 
             // Only these fields, the password fields and GrpPrfl are copied from the post. Every

@@ -39,6 +39,7 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual string EntityPath { get; set; }
         public virtual StructureUsageType UsedIn { get; set; }
         public virtual bool Active { get; set; } = true;
+        public virtual StructureRowType DefaultRowType { get; set; }
         public virtual ISet<StructureRowField> Fields { get; set; } = new HashSet<StructureRowField>();
         public virtual ISet<PostProcessedField> ProcFields { get; set; } = new HashSet<PostProcessedField>();
 
@@ -49,6 +50,9 @@ namespace MiroLin.Tech.BL.ExportImport
             set => EntityPath = value == null ? null : ClassesByIdRegistry.GetIdByTypeAsStr(value);
         }
     }
+
+    /// <summary>How the rows of a structure's file are told apart.</summary>
+    public enum StructureRowType : byte { Unknown = 0, Delimiter = 1, Data = 2 }
 
     [ClassId("91C4B7E2-6D05-4A38-8F1B-E2A7C9D5B063")]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]

@@ -62,6 +62,10 @@ namespace MiroLin.Tech.BL.UDF
     {
         public virtual UDFType UdfTp { get; set; }
         public virtual string Value { get; set; }
+        public virtual string Description { get; set; }
+        public virtual string Notes { get; set; }
+        /// <summary>Length of the value, kept hidden on the card.</summary>
+        public virtual int Length { get; set; }
     }
 
     /// <summary>The value of one user-defined field of a TEntity, in the column of its data type (table "{entity table}_U").</summary>

@@ -33,6 +33,7 @@ namespace MiroLin.Tech.BL.Users
         public virtual string AllowedModulesString { get; set; }
         public virtual ISet<EntityFilterParameters> Filters { get; set; } = new HashSet<EntityFilterParameters>();
         public virtual ISet<EntityViewParameters> Layouts { get; set; } = new HashSet<EntityViewParameters>();
+        public virtual ISet<MiroLin.Tech.BL.Dashboards.Dashboard> Dashboards { get; set; } = new HashSet<MiroLin.Tech.BL.Dashboards.Dashboard>();
         public virtual ISet<AppSettingStore> Settings { get; set; } = new HashSet<AppSettingStore>();
 
         /// <summary>The setting's value stored on this profile, else its default.</summary>
@@ -98,6 +99,7 @@ namespace MiroLin.Tech.BL.Users
         public virtual DateTime? CreationDateTime { get; set; }
         public virtual DateTime? ModificationDateTime { get; set; }
         public virtual bool Active { get; set; } = true;
+        public virtual bool IsLocked { get; set; }
         public virtual DateTime? CloseDate { get; set; }
         public virtual UserProfile PrivateProfile { get; set; }
         public virtual UserProfile GroupProfile { get; set; }
@@ -209,6 +211,7 @@ namespace MiroLin.Tech.BL.Users
     public interface IUserRepository : IRepository<User, int>
     {
         EntityWithExtenders<User, int> ByCode(string code, bool cacheable = true);
+        EntityWithExtenders<User, int> BySageIdEmail(string sageIdEmail);
     }
 
     public class UserRepository : Repository<User, int>, IUserRepository
@@ -216,6 +219,13 @@ namespace MiroLin.Tech.BL.Users
         public virtual EntityWithExtenders<User, int> ByCode(string code, bool cacheable = true)
         {
             var user = Queryable.FirstOrDefault(u => u.Code == code);
+            return user == null ? null : GetWithExtenders(user.Id);
+        }
+
+        /// <summary>The user whose Sage ID is the e-mail, null when none.</summary>
+        public virtual EntityWithExtenders<User, int> BySageIdEmail(string sageIdEmail)
+        {
+            var user = Queryable.FirstOrDefault(u => u.SageIdEmail == sageIdEmail);
             return user == null ? null : GetWithExtenders(user.Id);
         }
     }

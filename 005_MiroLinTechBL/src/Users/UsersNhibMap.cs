@@ -5,7 +5,7 @@ using NHibernate.Mapping.ByCode.Conformist;
 
 namespace MiroLin.Tech.BL.Users
 {
-    /// <summary>The profile's filters, views and settings are the ones whose Profile is the profile; its settings are saved with it.</summary>
+    /// <summary>The profile's filters, views, dashboards and settings are the ones whose Profile is the profile; its settings are saved with it.</summary>
     public class UserProfileNhibMap : ClassMapping<UserProfile>
     {
         public UserProfileNhibMap()
@@ -13,6 +13,7 @@ namespace MiroLin.Tech.BL.Users
             Set(x => x.Settings, c => { c.Key(k => k.Column("PROFILE_ID")); c.Inverse(true); c.Cascade(Cascade.All.Include(Cascade.DeleteOrphans)); }, r => r.OneToMany());
             Set(x => x.Filters, c => { c.Key(k => k.Column("PROFILE_ID")); c.Inverse(true); }, r => r.OneToMany());
             Set(x => x.Layouts, c => { c.Key(k => k.Column("PROFILE_ID")); c.Inverse(true); }, r => r.OneToMany());
+            Set(x => x.Dashboards, c => { c.Key(k => k.Column("PROFILE_ID")); c.Inverse(true); }, r => r.OneToMany());
         }
 
         internal static string PK<T>() => MappingConvention.TableNameByEntityNoPrefix(typeof(T)) + MappingConvention.PK_COL_SUFFIX;

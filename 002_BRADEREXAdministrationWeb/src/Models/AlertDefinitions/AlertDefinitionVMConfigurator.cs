@@ -67,15 +67,9 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                 new PropertyGroup(
                     () => SR.General, // Strings named SR
                     new FullResponsiveGridLayoutBuilder(
-                        new PropertiesLayoutBuilder(),
-                        visible: true,
-                        cssClass: null,
-                        responsiveColumnSettings: responsiveColumnSettingsForSmallDetailsWindow
+                        new PropertiesLayoutBuilder(), true, null, responsiveColumnSettingsForSmallDetailsWindow
                     ),
-                    string.Empty,
-                    collapsed: true,
-                    visible: true,
-                    cssClass: null);
+                    string.Empty);
 
             // 1st ordered column
             DefineOrdered(e => e.Entity.Code)
@@ -129,7 +123,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
             // hidden
             DefineOrdered(e => e.Entity.Job.Id)
                 .SetGroup(tabGeneral)
-                .SetHiddenInput(editReadOnly: true);
+                .SetHiddenInput(displayValue: true);
             // DeliveryType is shown as a flags enum, so more than one delivery type can be ticked
             // at once.
             DefineOrdered(e => e.Entity.DeliveryType)
@@ -143,15 +137,9 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                new PropertyGroup(
                    () => SR.UsersToDeliver, // Strings named SR
                    new FullResponsiveGridLayoutBuilder(
-                       new PropertiesLayoutBuilder(),
-                       visible: true,
-                       cssClass: null,
-                       responsiveColumnSettings: responsiveColumnSettingsForSmallDetailsWindow
+                       new PropertiesLayoutBuilder(), true, null, responsiveColumnSettingsForSmallDetailsWindow
                    ),
-                   string.Empty,
-                   collapsed: true,
-                   visible: true,
-                   cssClass: null);
+                   string.Empty);
 
             // Users, roles and user property are all targets of the alert; each one is edited on
             // its own.
@@ -177,10 +165,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                new PropertyGroup(
                    () => MiroLin.Tech.BL.SR.Content, // Strings named SR
                    new FullResponsiveGridLayoutBuilder(
-                       new PropertiesLayoutBuilder(),
-                       visible: true,
-                       cssClass: null,
-                       responsiveColumnSettings: new[]
+                       new PropertiesLayoutBuilder(), true, null, new[]
                        {
                            new ResponsiveColumnSettings(
                                new ColumnBootstrap(
@@ -196,10 +181,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                                    BootstrapColumnWidth.Col12)),
                        }
                    ),
-                   string.Empty,
-                   collapsed: true,
-                   visible: true,
-                   cssClass: null);
+                   string.Empty);
 
             // 1st ordered column
             DefineOrdered(e => e.Entity.Content.Title)

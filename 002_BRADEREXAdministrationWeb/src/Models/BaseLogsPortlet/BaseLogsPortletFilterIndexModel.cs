@@ -24,15 +24,15 @@ namespace BRADEREX.Administration.Web.Models.BaseLogsPortlet
 			// Every column is added with the long key type of the filter entity, whatever the type
 			// of the property it selects. The null and false arguments are the same on each line,
 			// so the columns differ only in the property they select.
-			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.Code, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.IsDefault, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.Profile.Code, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.LogStatus, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.LogType, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.FromDate, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.ToDate, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.DefaultView, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
-			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.LayoutId, null, MiroLin.BL.AggregateFunction.None, false, false, false, false, false, false);
+			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.Code, null, MiroLin.BL.AggregateFunction.None, false, false, false);
+			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.IsDefault, null, MiroLin.BL.AggregateFunction.None, false, false, false);
+			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.Profile.Code, null, MiroLin.BL.AggregateFunction.None, false, false, false);
+			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.LogStatus, null, MiroLin.BL.AggregateFunction.None, false, false, false);
+			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.LogType, null, MiroLin.BL.AggregateFunction.None, false, false, false);
+			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.FromDate, null, MiroLin.BL.AggregateFunction.None, false, false, false);
+			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.ToDate, null, MiroLin.BL.AggregateFunction.None, false, false, false);
+			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.DefaultView, null, MiroLin.BL.AggregateFunction.None, false, false, false);
+			parametersView.AddColumn<BaseLogsPortletFilter, long>(entity => entity.LayoutId, null, MiroLin.BL.AggregateFunction.None, false, false, false);
 			// Rows are sorted by Code in direct order. This is the only sort added here.
 			parametersView.AddSorting<BaseLogsPortletFilter, long>(entity => entity.Code, MiroLin.BL.OrderDirection.Asc);
 		}

@@ -101,7 +101,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
         .SetGroup(generalInfoGroup)
         .SetKendoEditor();
 
-      Define(e => e.Entity.Path)
+      Define(e => e.Entity.FldrPath)
         .SetPropertyOrder(++order)
         .SetGroup(generalInfoGroup);
 
@@ -119,7 +119,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
       Define(e => e.Entity.ImportStructure)
         .SetPropertyOrder(++order)
         .SetGroup(generalInfoGroup)
-        .SetLookupDisplayProperty(
+        .SetLookupDisplayProperty<Structure>(
           entity => entity.Code)
         .SetLookupPropertyFilters(structureFilterParameters)
         .SetDisplayName(MiroLin.Tech.BL.SR.EntityName_Structure);

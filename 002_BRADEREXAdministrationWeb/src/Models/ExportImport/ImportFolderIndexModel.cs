@@ -24,7 +24,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 			if (parametersView == null)
 				throw new ArgumentNullException(nameof(parametersView));
 
-			parametersView.AddColumn<ImportFolder, long>(entity => entity.Path);
+			parametersView.AddColumn<ImportFolder, long>(entity => entity.FldrPath);
 			parametersView.AddColumn<ImportFolder, long>(entity => entity.Description);
 			// The import structure is shown by its Code through the ImportStructure reference, not
 			// by id.
@@ -33,7 +33,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 			parametersView.AddColumn<ImportFolder, long>(entity => entity.ExtensionToRename);
 			parametersView.AddColumn<ImportFolder, long>(entity => entity.AreFilesAllowedToDuplicate);
 
-			parametersView.AddSorting<ImportFolder, long>(entity => entity.Path);
+			parametersView.AddSorting<ImportFolder, long>(entity => entity.FldrPath);
 		}
 	}
 }

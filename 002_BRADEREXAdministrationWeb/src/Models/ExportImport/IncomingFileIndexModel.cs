@@ -52,7 +52,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             parametersView.AddColumn<IncomingFile, long>((IncomingFile entity) => entity.NumberOfEntitiesRejected);
             parametersView.AddColumn<IncomingFile, long>((IncomingFile entity) => entity.ErrorMessage);
             parametersView.AddColumn<IncomingFile, long>((IncomingFile entity) => entity.Log);
-            parametersView.AddColumn<IncomingFile, long>((IncomingFile entity) => entity.ParentFolder.Path);
+            parametersView.AddColumn<IncomingFile, long>((IncomingFile entity) => entity.ParentFolder.FldrPath);
             parametersView.AddColumn<IncomingFile, long>((IncomingFile entity) => entity.CreationDateTime);
 
             // Two detail lists: file links pointing at this file, and import rejects recorded for

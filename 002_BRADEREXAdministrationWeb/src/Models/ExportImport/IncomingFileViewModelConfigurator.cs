@@ -98,7 +98,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
                 .SetDisabled()
                 .SetGroup(generalInformationProperties)
                 .SetPageToGroup(generalInformationPG, generalInfoPage)
-                .SetLookupDisplayProperty((ImportFolder f) => f.Path);
+                .SetLookupDisplayProperty<ImportFolder>(f => f.FldrPath);
             }
 
             // type

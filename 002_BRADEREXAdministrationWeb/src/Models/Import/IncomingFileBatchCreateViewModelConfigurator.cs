@@ -34,7 +34,7 @@ namespace BRADEREX.Administration.Web.Models.Import
 				.SetPropertyOrder(++order)
 				.SetGroup(generalPropertyGroup)
 				.SetPageToGroup(generalPageGroup, bankFilePage)
-				.SetLookupDisplayProperty(sr => sr.Code);
+				.SetLookupDisplayProperty<Structure>(sr => sr.Code);
 
 			// Restricts the structure lookup to structures used for import only.
 			var lookupFilters = new EntityFilterParametersBuilder<Structure, long>();
@@ -47,7 +47,7 @@ namespace BRADEREX.Administration.Web.Models.Import
 				.SetPropertyOrder(++order)
 				.SetGroup(generalPropertyGroup)
 				.SetPageToGroup(generalPageGroup, bankFilePage)
-				.SetLookupDisplayProperty(r => r.Name)
+				.SetLookupDisplayProperty<MiroLin.Tech.BL.Attachments.AttachmentType>(r => r.Name)
 				.SetDisabled(true);
 		}
 	}

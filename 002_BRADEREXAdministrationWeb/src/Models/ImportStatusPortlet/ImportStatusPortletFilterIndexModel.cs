@@ -42,30 +42,28 @@ namespace BRADEREX.Administration.Web.Models.ImportStatusPortlet
             // aggregate, and every optional flag is left off.
             parametersView.AddColumn<ImportStatusPortletFilter, long>(
                 entity => entity.Code, null,
-                AggregateFunction.None, false, false, false, false, false, false);
+                AggregateFunction.None, false, false, false);
             parametersView.AddColumn<ImportStatusPortletFilter, long>(
                 entity => entity.IsDefault, null,
-                AggregateFunction.None, false, false, false, false, false, false);
+                AggregateFunction.None, false, false, false);
             parametersView.AddColumn<ImportStatusPortletFilter, long>(
                 entity => entity.Profile.Code, null,
-                AggregateFunction.None, false, false, false, false, false, false);
+                AggregateFunction.None, false, false, false);
             parametersView.AddColumn<ImportStatusPortletFilter, long>(
                 entity => entity.Period, null,
-                AggregateFunction.None, false, false, false, false, false, false);
+                AggregateFunction.None, false, false, false);
             // The entity name comes from the calculated field config rather than an entity
             // property, so CalcFieldsConfig must be the ImportStatusPortletFilterFieldsConfig
             // instance or this cast throws.
             parametersView.AddCalcColumn<ImportStatusPortletFilterFieldsConfig>(
                 (ImportStatusPortletFilterFieldsConfig) CalcFieldsConfig,
-                b => b.EntityName, null, false, false,
-                AggregateFunction.None, ColumnAggregateType.DisplayGroupColumn, ColumnAggregateDisplay.Grid,
-                false);
+                b => b.EntityName, null);
             parametersView.AddColumn<ImportStatusPortletFilter, long>(
                 entity => entity.DefaultView, null,
-                AggregateFunction.None, false, false, false, false, false, false);
+                AggregateFunction.None, false, false, false);
             parametersView.AddColumn<ImportStatusPortletFilter, long>(
                 entity => entity.LayoutId, null,
-                AggregateFunction.None, false, false, false, false, false, false);
+                AggregateFunction.None, false, false, false);
 
             // Rows are sorted by Code only, in the default direction.
             parametersView.AddSorting<ImportStatusPortletFilter, long>(

@@ -110,19 +110,19 @@ namespace BRADEREX.Administration.Web.Models.Notifications
 			DefineTableField(v => v.Entity.UserNotifications, t => t.TargetUser)
 				.SetPropertyOrder(++propertyOrder)
 				.SetLookupDisplayProperty<MiroLin.Tech.BL.Users.User>(p => p.Code)
-				.SetTableField(SR.UserCode, ++propertyOrder, width: 45, widthType: WidthType.Relative, horizontalAlignment: HorizontalAlignment.Left, controlType: DetailFieldType.Lookup)
+				.SetTableField(SR.UserCode, ++propertyOrder, width: 45, widthType: WidthType.PerCent, align: HorizontalAlignment.Left, fieldType: DetailFieldType.Lookup)
 				.SetGroup(tableFieldsGroup);
 
 			DefineTableField(v => v.Entity.UserNotifications, r => r.IsShowed)
-				.SetTableField(MiroLin.Tech.BL.SR.IsShowed, ++propertyOrder, width: 15, widthType: WidthType.Relative, controlType: DetailFieldType.CheckBoxReadOnly)
+				.SetTableField(MiroLin.Tech.BL.SR.IsShowed, ++propertyOrder, width: 15, widthType: WidthType.PerCent, editable: false, fieldType: DetailFieldType.Boolean)
 				.SetGroup(tableFieldsGroup);
 
 			DefineTableField(v => v.Entity.UserNotifications, r => r.IsRead)
-				.SetTableField(MiroLin.Tech.BL.SR.IsRead, ++propertyOrder, width: 15, widthType: WidthType.Relative, controlType: DetailFieldType.CheckBoxReadOnly)
+				.SetTableField(MiroLin.Tech.BL.SR.IsRead, ++propertyOrder, width: 15, widthType: WidthType.PerCent, editable: false, fieldType: DetailFieldType.Boolean)
 				.SetGroup(tableFieldsGroup);
 
 			DefineTableField(v => v.Entity.UserNotifications, r => r.IsClosed)
-				.SetTableField(MiroLin.Tech.BL.SR.IsClosed, ++propertyOrder, width: 15, widthType: WidthType.Relative, controlType: DetailFieldType.CheckBoxReadOnly)
+				.SetTableField(MiroLin.Tech.BL.SR.IsClosed, ++propertyOrder, width: 15, widthType: WidthType.PerCent, editable: false, fieldType: DetailFieldType.Boolean)
 				.SetGroup(tableFieldsGroup);
 			#endregion
 

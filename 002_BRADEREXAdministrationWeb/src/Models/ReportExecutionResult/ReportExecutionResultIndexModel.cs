@@ -48,9 +48,9 @@ namespace BRADEREX.Administration.Web.Models.ReportExecutionResult
             // The download link is added first so it is the leftmost column.
             parametersView.AddCalcColumn(calcFields, x => x.DownloadFileUrl, null, false, true);
             
-            parametersView.AddColumn<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.Name, allowUserHide: false, allowUnhide: false);
-            parametersView.AddColumn<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.AttacheDateTime, allowUserHide: false, allowSort: false, allowGroup: false, allowUnhide: false);
-            parametersView.AddColumn<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.FileSize, allowUserHide: false, allowSort: false, allowGroup: false, allowUnhide: false);
+            parametersView.AddColumn<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.Name);
+            parametersView.AddColumn<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.AttacheDateTime);
+            parametersView.AddColumn<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.FileSize);
             // Descending attach time puts the most recent report output at the top.
             parametersView.AddSorting<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.AttacheDateTime, orderDirection: OrderDirection.Desc);
         }

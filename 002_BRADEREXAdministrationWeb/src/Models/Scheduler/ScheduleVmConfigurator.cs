@@ -52,32 +52,32 @@ namespace BRADEREX.Administration.Web.Models.Scheduler
 		    Define(e => e.Entity.DateConditions).SetCustomType(CustomType.TableEditor).SetGroup(conditionGrp).SetPropertyOrder(++propertyOrder).SetTableCRUDRights();
 
 
-		    Define(e => e.Entity.DateConditions).DefineTableField(r => r.Title).SetTableField(MiroLin.Tech.BL.SR.Title, ++propertyOrder, null, 30, WidthType.ByEqual, null, null, null, null, "required: true").SetGroup(conditionGrp);
-			Define(e => e.Entity.DateConditions).DefineTableField(r => r.Description).SetTableField(MiroLin.Tech.BL.SR.Description, ++propertyOrder, widthPlc: 30, widthType: WidthType.ByEqual).SetGroup(conditionGrp);
-			Define(e => e.Entity.DateConditions).DefineTableField(r => r.Formula).SetTableField(MiroLin.BL.SR.Formula, ++propertyOrder, null, 25, WidthType.ByEqual, null, DetailFieldType.Formula, null, null, "required: true").SetGroup(conditionGrp);
+		    DefineTableField(e => e.Entity.DateConditions, r => r.Title).SetTableField(MiroLin.Tech.BL.SR.Title, ++propertyOrder, null, 30, WidthType.PerCent, null, null, null, null, "required: true").SetGroup(conditionGrp);
+			DefineTableField(e => e.Entity.DateConditions, r => r.Description).SetTableField(MiroLin.Tech.BL.SR.Description, ++propertyOrder, width: 30, widthType: WidthType.PerCent).SetGroup(conditionGrp);
+			DefineTableField(e => e.Entity.DateConditions, r => r.Formula).SetTableField(MiroLin.BL.SR.Formula, ++propertyOrder, null, 25, WidthType.PerCent, null, DetailFieldType.FreeForm, null, null, "required: true").SetGroup(conditionGrp);
             
             // The dateFromTo rule lives only on FromDate, which carries the "from less than to"
             // message; ToDate carries the reverse message. Both default to today with the time
             // cleared.
-            Define(e => e.Entity.DateConditions).DefineTableField(r => r.DatePeriod.FromDate).SetTableField(MiroLin.Web.SR.From, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.DateTime, null, null,
+            DefineTableField(e => e.Entity.DateConditions, r => r.DatePeriod.FromDate).SetTableField(MiroLin.Web.SR.From, ++propertyOrder, null, 15, WidthType.PerCent, null, DetailFieldType.Date, null, null,
                     "dateFromTo: braderex.moduleData['braderex.schedule'].instance.dateFromTo", null, "new Date().clearTime()", null, null, false, () => MiroLin.Tech.BL.SR.FromDateLessThanToErrMsg)
                 .SetGroup(conditionGrp);
 
             // Time columns sit between the two date columns, so the displayed order is From date,
             // From time, To time, To date.
-            Define(e => e.Entity.DateConditions).DefineTableField(r => r.TimePeriod.FromTime).SetTableField(MiroLin.Web.SR.From, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.Time, null, null,
+            DefineTableField(e => e.Entity.DateConditions, r => r.TimePeriod.FromTime).SetTableField(MiroLin.Web.SR.From, ++propertyOrder, null, 15, WidthType.PerCent, null, DetailFieldType.Time, null, null,
                     "timeFromTo: braderex.moduleData['braderex.schedule'].instance.timeFromTo", null, "new Date().clearTime()", null, null, false, () => MiroLin.Tech.BL.SR.FromTimeLessThanToErrMsg)
                 .SetGroup(conditionGrp);
-            Define(e => e.Entity.DateConditions).DefineTableField(r => r.TimePeriod.ToTime).SetTableField(MiroLin.Web.SR.To, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.Time, null, null,
+            DefineTableField(e => e.Entity.DateConditions, r => r.TimePeriod.ToTime).SetTableField(MiroLin.Web.SR.To, ++propertyOrder, null, 15, WidthType.PerCent, null, DetailFieldType.Time, null, null,
                     null, null, "new Date().clearTime()", null, null, false, () => MiroLin.Tech.BL.SR.FromTimeGreaterThenToErrMsg)
                 .SetGroup(conditionGrp);
 
-            Define(e => e.Entity.DateConditions).DefineTableField(r => r.DatePeriod.ToDate).SetTableField(MiroLin.Web.SR.To, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.DateTime, null, null,
+            DefineTableField(e => e.Entity.DateConditions, r => r.DatePeriod.ToDate).SetTableField(MiroLin.Web.SR.To, ++propertyOrder, null, 15, WidthType.PerCent, null, DetailFieldType.Date, null, null,
                     null, null, "new Date().clearTime()", null, null, false, () => MiroLin.Tech.BL.SR.FromDateGreaterThenToErrMsg)
                 .SetGroup(conditionGrp);
 
             // New rows start as allowed.
-            Define(e => e.Entity.DateConditions).DefineTableField(r => r.IsActivated).SetTableField(MiroLin.Tech.BL.SR.IsAllowed, ++propertyOrder, null, 15, WidthType.ByEqual, null, DetailFieldType.Boolean, null, null,
+            DefineTableField(e => e.Entity.DateConditions, r => r.IsActivated).SetTableField(MiroLin.Tech.BL.SR.IsAllowed, ++propertyOrder, null, 15, WidthType.PerCent, null, DetailFieldType.Boolean, null, null,
                     null, null, "true").SetGroup(conditionGrp);
 
 

@@ -53,7 +53,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 				}).SetGroup(generalGroup).SetResponsiveColumnSettingOrder(0).SetDisplayName(MiroLin.Tech.BL.SR.EntityName);
 			// The entity is posted back as a hidden input rather than edited on the form.
 			Define(e => e.Entity.Entity).SetHiddenInput(false);
-			Define(e => e.Entity.UDFTp).SetPropertyOrder(++i).SetLookupDisplayProperty(e => e.Code).SetResponsiveColumnSettingOrder(0).SetGroup(generalGroup);
+			Define(e => e.Entity.UDFTp).SetPropertyOrder(++i).SetLookupDisplayProperty<UDFType>(e => e.Code).SetResponsiveColumnSettingOrder(0).SetGroup(generalGroup);
 			Define(e => e.Entity.Order).SetPropertyOrder(++i).SetResponsiveColumnSettingOrder(0).SetGroup(generalGroup);
 
 			#endregion
@@ -66,8 +66,8 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 			// Two column settings: order 0 for the short fields in a quarter-width column at the
 			// first width, order 1 for the wide text areas at full width.
 			var colSettings1 = new[] {
-				new ResponsiveColumnSettings(new ColumnBootstrap(size0: BootstrapColumnWidth.Col3, size1: BootstrapColumnWidth.Col12, size2: BootstrapColumnWidth.Col12, size3: BootstrapColumnWidth.Col12)),
-				new ResponsiveColumnSettings(new ColumnBootstrap(size0: BootstrapColumnWidth.Col12, size1: BootstrapColumnWidth.Col12, size2: BootstrapColumnWidth.Col12, size3: BootstrapColumnWidth.Col12)),};
+				new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col12, xs: BootstrapColumnWidth.Col12)),
+				new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col12, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col12, xs: BootstrapColumnWidth.Col12)),};
 			var behaviorCategory = new PropertyGroup(() => SR.Behavior,
 				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, colSettings: colSettings1),
 				enableCollapse: false,

@@ -31,7 +31,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDictionary
 
             // Rows are grouped by type code. The sort on that same code comes first, so each
             // group's rows stay together, and within a group rows sort by Value.
-            parametersView.AddGrouping((MiroLin.Tech.BL.UDF.UDFDictionary entity) => entity.UdfTp.Code, true);
+            parametersView.AddGrouping<MiroLin.Tech.BL.UDF.UDFDictionary, long>(entity => entity.UdfTp.Code);
 
             parametersView.AddSorting((MiroLin.Tech.BL.UDF.UDFDictionary entity) => entity.UdfTp.Code);
             parametersView.AddSorting((MiroLin.Tech.BL.UDF.UDFDictionary entity) => entity.Value);

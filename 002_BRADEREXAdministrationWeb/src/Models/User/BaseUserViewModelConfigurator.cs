@@ -52,7 +52,7 @@ namespace BRADEREX.Administration.Web.Models.User
 			Define(e => e.Entity.Description).SetPropertyOrder(++i).SetGroup(g1c).SetRequired()
 				.SetPageToGroup(pageGroup, mainPage);
 			Define(e => e.Entity.SageIdEmail).SetPropertyOrder(++i).SetGroup(g1c).SetDisplayName(SR.SageID)
-				.SetPageToGroup(pageGroup, mainPage).SetHiddenInput(false, enforce: true);
+				.SetPageToGroup(pageGroup, mainPage).SetHiddenInput(false, true);
 
 			// The caption reads "Password" when inserting and "Change password" when editing.
 			var g1 = new PropertyGroup(IsForInsert ? new Func<string>(() => SR.Password) : new Func<string>(() => SR.ChangePassword), true, null, true, IsForInsert);
@@ -67,13 +67,13 @@ namespace BRADEREX.Administration.Web.Models.User
 			// its confirmation. Editing also asks for the current password.
 			if (IsReadOnly || isCsMembershipProvider)
 			{
-				p1.SetHiddenInput(false, enforce: true);
-				p2.SetHiddenInput(false, enforce: true);
-				p3.SetHiddenInput(false, enforce: true);
+				p1.SetHiddenInput(false, true);
+				p2.SetHiddenInput(false, true);
+				p3.SetHiddenInput(false, true);
 			}
 			else if (IsForInsert)
 			{
-				p1.SetHiddenInput(false, enforce: true);
+				p1.SetHiddenInput(false, true);
 
 				p2.SetPropertyOrder(++i)
 					.SetGroup(g1)
@@ -111,8 +111,8 @@ namespace BRADEREX.Administration.Web.Models.User
 			}
 			else
 			{
-				p5.SetHiddenInput(false, enforce: true);
-				p6.SetHiddenInput(false, enforce: true);
+				p5.SetHiddenInput(false, true);
+				p6.SetHiddenInput(false, true);
 			}
 
 			Define(e => e.Entity.IsLocked).SetPropertyOrder(++i).SetPageToGroup(pageGroup, mainPage);
@@ -150,7 +150,6 @@ namespace BRADEREX.Administration.Web.Models.User
 			model.AddCardAction<UserController>(c => c.UnregisterSageID(0), ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName).SetAvailabilityMode(16)
 				.SetSubGroupName(() => SR.SageID).SetDialogChoosing().SetDialogTitle(() => SR.UnregisterSageID).SetDisplayText(() => SR.UnregisterSageID);
 
-			model.SetPanelPlacement(ActionPanelPlacement.Tab);
 		}
 	}
 }

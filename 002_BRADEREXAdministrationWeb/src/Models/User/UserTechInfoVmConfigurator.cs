@@ -31,7 +31,7 @@ namespace BRADEREX.Administration.Web.Models.User
 			// order they are defined.
 			int i = 0;
 
-			var prfGrp = new PropertyGroup(() => ALRIMEX.Web.Main.SR.General, closed: true);
+			var prfGrp = new PropertyGroup(() => ALRIMEX.Web.Main.SR.General);
 
 			// Restricts the group profile lookup to profiles whose type equals Group, so personal
 			// profiles cannot be picked.
@@ -47,7 +47,7 @@ namespace BRADEREX.Administration.Web.Models.User
 				.SetLookupDisplayProperty<UserProfile>(e => e.Code)
 				.SetLookupPropertyFilters(prfTypeFilter);
 
-			var infGrp = new PropertyGroup(() => ALRIMEX.Web.Main.SR.Information, closed: true);
+			var infGrp = new PropertyGroup(() => ALRIMEX.Web.Main.SR.Information);
 
 			// Both date fields are disabled because they are only shown as information in the
 			// card, not edited there.
@@ -55,13 +55,13 @@ namespace BRADEREX.Administration.Web.Models.User
 				.SetPropertyOrder(i++)
 				.SetGroup(infGrp)
 				.SetDisabled(true, false)
-				.SetDisplayName(ALRIMEX.Web.Main.SR.LastLoginDateTime);
+				.SetDisplayName(MiroLin.Tech.BL.SR.LastLoginDateTime);
 
 			Define<DateTime?>(e => e.LastPasswordChangedDateTime)
 				.SetPropertyOrder(i++)
 				.SetGroup(infGrp)
 				.SetDisabled(true, false)
-				.SetDisplayName(ALRIMEX.Web.Main.SR.LastPasswordChangedDateTime);
+				.SetDisplayName(MiroLin.Tech.BL.SR.LastPasswordChangedDateTime);
 
 			Define<DateTime>(e => e.LastNotifsReceivedDateTime)
 				.SetHiddenInput(false, true);

@@ -21,7 +21,7 @@ namespace BRADEREX.Administration.Web.Models.User
 			base.InitializeCustomDisplay();
 
 			//скрываем код в FCS
-			Define(e => e.Entity.FcsCode).SetHiddenInput(false, enforce: true);
+			Define(e => e.Entity.FcsCode).SetHiddenInput(false, true);
 
 			var g4 = new PropertyGroup(() => SR.UserSettings);
 

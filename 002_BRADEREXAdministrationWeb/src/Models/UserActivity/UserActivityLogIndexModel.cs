@@ -45,18 +45,18 @@ namespace BRADEREX.Administration.Web.Models.UserActivity
 			parametersView.AllowFrozenColumns = true;
 			// The first five columns take the extra flags and the last three do not, so those
 			// three keep the method's default settings.
-			parametersView.AddColumn(entity => entity.EventDateTime, null, AggregateFunction.None, false, true);
-			parametersView.AddColumn(entity => entity.User.Code, null, AggregateFunction.None, false, true);
-			parametersView.AddColumn(entity => entity.UserIP, null, AggregateFunction.None, false, true);
-			parametersView.AddColumn(entity => entity.ActionType, null, AggregateFunction.None, false, true);
-			parametersView.AddColumn(entity => entity.Status, null, AggregateFunction.None, false, true);
+			parametersView.AddColumn<UserActivityLog>(entity => entity.EventDateTime, null, AggregateFunction.None, false, true);
+			parametersView.AddColumn<UserActivityLog>(entity => entity.User.Code, null, AggregateFunction.None, false, true);
+			parametersView.AddColumn<UserActivityLog>(entity => entity.UserIP, null, AggregateFunction.None, false, true);
+			parametersView.AddColumn<UserActivityLog>(entity => entity.ActionType, null, AggregateFunction.None, false, true);
+			parametersView.AddColumn<UserActivityLog>(entity => entity.Status, null, AggregateFunction.None, false, true);
 
-			parametersView.AddColumn(entity => entity.EventDuration);
-			parametersView.AddColumn(entity => entity.Event);
-			parametersView.AddColumn(entity => entity.AdditionalData);
+			parametersView.AddColumn<UserActivityLog>(entity => entity.EventDuration);
+			parametersView.AddColumn<UserActivityLog>(entity => entity.Event);
+			parametersView.AddColumn<UserActivityLog>(entity => entity.AdditionalData);
 
 			// Newest events come first.
-			parametersView.AddSorting(entity => entity.EventDateTime, OrderDirection.Desc);
+			parametersView.AddSorting<UserActivityLog>(entity => entity.EventDateTime, OrderDirection.Desc);
 		}
 
 		/// <summary>

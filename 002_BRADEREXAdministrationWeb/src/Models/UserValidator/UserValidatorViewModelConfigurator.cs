@@ -31,34 +31,10 @@ namespace BRADEREX.Administration.Web.Models.UserValidator
             // the last 2 of 12; at W4 and below every column spans the full row.
             var responsiveRow = new[]
             {
-                new ResponsiveColumnSettings(new ColumnBootstrap()
-                {
-                    W5 = BootstrapColumnWidth.Col4,
-                    W4 = BootstrapColumnWidth.Col12,
-                    W3 = BootstrapColumnWidth.Col12,
-                    W2 = BootstrapColumnWidth.Col12,
-                }),
-                new ResponsiveColumnSettings(new ColumnBootstrap()
-                {
-                    W5 = BootstrapColumnWidth.Col6,
-                    W4 = BootstrapColumnWidth.Col12,
-                    W3 = BootstrapColumnWidth.Col12,
-                    W2 = BootstrapColumnWidth.Col12,
-                }),
-                new ResponsiveColumnSettings(new ColumnBootstrap()
-                {
-                    W5 = BootstrapColumnWidth.Col12,
-                    W4 = BootstrapColumnWidth.Col12,
-                    W3 = BootstrapColumnWidth.Col12,
-                    W2 = BootstrapColumnWidth.Col12,
-                }),
-                new ResponsiveColumnSettings(new ColumnBootstrap()
-                {
-                    W5 = BootstrapColumnWidth.Col2,
-                    W4 = BootstrapColumnWidth.Col12,
-                    W3 = BootstrapColumnWidth.Col12,
-                    W2 = BootstrapColumnWidth.Col12,
-                })
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))
             };
 
             var groupGeneral = new PropertyGroup(() => SR.General,
@@ -150,13 +126,7 @@ namespace BRADEREX.Administration.Web.Models.UserValidator
             // column order 0.
             var responsiveRow1 = new[]
             {
-                new ResponsiveColumnSettings(new ColumnBootstrap()
-                {
-                    W5 = BootstrapColumnWidth.Col4,
-                    W4 = BootstrapColumnWidth.Col12,
-                    W3 = BootstrapColumnWidth.Col12,
-                    W2 = BootstrapColumnWidth.Col12,
-                }),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
             };
             var groupFieldForActiveActuate = new PropertyGroup(() => SR.ActivateFor,
                 new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, responsiveRow1), string.Empty);

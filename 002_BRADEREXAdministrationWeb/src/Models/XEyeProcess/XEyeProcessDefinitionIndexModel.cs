@@ -37,8 +37,7 @@ namespace BRADEREX.Administration.Web.Models.XEyeProcess
                 entity => entity.Steps,
                 detail => detail.Id,
                 SR.XEyeStepsInWorkflow,
-                AggregateFunction.Count,
-                false, false, false);
+                AggregateFunction.Count);
 
             parametersView.AddSorting<XEyeProcessDefinition, long>(entity => entity.Code);
         }

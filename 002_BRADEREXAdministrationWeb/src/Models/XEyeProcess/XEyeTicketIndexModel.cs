@@ -85,12 +85,11 @@ namespace BRADEREX.Administration.Web.Models.XEyeProcess
                 entity => entity.Definition.Steps,
                 detail => detail.Id,
                 SR.XEyeStepsInWorkflow,
-                AggregateFunction.Count,
-                false, false, false);
+                AggregateFunction.Count);
 
             // Counts the ticket's own steps. The column above counts the steps of the ticket's
             // definition.
-            parametersView.AddColumnDetailAggregate<XEyeTicket, long, XEyeTicketStep, long>(entity => entity.Steps, detail => detail.Id, SR.XEyeCurrentActiveStep, AggregateFunction.Count, false, false, false);
+            parametersView.AddColumnDetailAggregate<XEyeTicket, long, XEyeTicketStep, long>(entity => entity.Steps, detail => detail.Id, SR.XEyeCurrentActiveStep, AggregateFunction.Count);
             
             parametersView.AddColumn<XEyeTicket, long>(entity => entity.CreatedBy.Code, null, AggregateFunction.None, false, false, false);
             parametersView.AddColumn<XEyeTicket, long>(entity => entity.CreationDateTime, null, AggregateFunction.None, false, false, false);
