@@ -99,7 +99,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
 			var requestParams = new RouteValueDictionary()
 			{
-                {"controller", GetType().Name.UnsuffixControllerName()},
+                {"controller", MiroLin.Web.Extenders.TypeExtension.UnsuffixControllerName(GetType().Name)},
 				{"action", "Data_Read"},
 				{"userId", userId},
 				{"roleId", roleId}

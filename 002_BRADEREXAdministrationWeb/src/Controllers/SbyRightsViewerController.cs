@@ -44,7 +44,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
 			var routeData = new System.Web.Routing.RouteValueDictionary
 			{
-				{"controller", GetType().Name.UnsuffixControllerName()},
+				{"controller", MiroLin.Web.Extenders.TypeExtension.UnsuffixControllerName(GetType().Name)},
 				{"action", "Data_Read"},
 				{"userId", userId},
 				{"roleId", roleId},

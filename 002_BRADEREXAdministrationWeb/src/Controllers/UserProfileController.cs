@@ -228,7 +228,7 @@ namespace BRADEREX.Administration.Web.Controllers
         {
             UserCultureLocalizationHelper.ClearRegionaSettingsCache();
             base.OnAfterImportFromJson(importContext);
-            var dashboardJsonHelper = importContext?.GetFromCustomCachOrCreate<IDashboardJSONHelper>("dashHelper", true);
+            var dashboardJsonHelper = importContext?.GetFromCustomCachOrCreate(() => IocContainer.Get<IDashboardJSONHelper>());
             IocContainer.Release(dashboardJsonHelper);
         }
     }

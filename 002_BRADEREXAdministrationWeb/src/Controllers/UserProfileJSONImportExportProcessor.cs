@@ -42,21 +42,12 @@ namespace BRADEREX.Administration.Web.Controllers
 
             // Ids of detail records already imported are shared through the import context across
             // all profiles in one run, so a detail is never imported twice.
-            var processedDetails = importContext.GetFromCustomCachOrCreate<List<long>>("processedDetails", false);
-            var filterRep = importContext.GetFromCustomCachOrCreate<IRepository<EntityFilterParameters, long>>(
-                "filterRep",
-                true);
-            var layaoutRep = importContext.GetFromCustomCachOrCreate<IRepository<EntityViewParameters, long>>(
-                "layoutRep",
-                true);
-            var dashHelper = importContext.GetFromCustomCachOrCreate<IDashboardJSONHelper>(
-                "dashHelper",
-                true);
-            var profRep = importContext.GetFromCustomCachOrCreate<IRepository<UserProfile, long>>(
-                "profRep",
-                true);
-            var sRep = importContext.GetFromCustomCachOrCreate<IRepository<AppSettingStore, long>>(
-                "repSettings", true);
+            var processedDetails = importContext.GetFromCustomCachOrCreate(() => new List<long>());
+            var filterRep = importContext.GetFromCustomCachOrCreate(() => IocContainer.Get<IRepository<EntityFilterParameters, long>>());
+            var layaoutRep = importContext.GetFromCustomCachOrCreate(() => IocContainer.Get<IRepository<EntityViewParameters, long>>());
+            var dashHelper = importContext.GetFromCustomCachOrCreate(() => IocContainer.Get<IDashboardJSONHelper>());
+            var profRep = importContext.GetFromCustomCachOrCreate(() => IocContainer.Get<IRepository<UserProfile, long>>());
+            var sRep = importContext.GetFromCustomCachOrCreate(() => IocContainer.Get<IRepository<AppSettingStore, long>>());
 
 
             var ImportedProfile = (UserProfile) entity;

@@ -41,7 +41,7 @@ namespace BRADEREX.Administration.Web.Models.Condition
             // size. Layout 3 is full width at every size. Reordering this array changes the width
             // of every field that points into it.
             var responsive2_4_0_0 = new[] { new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col7, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)) };
-            var propertyGroup29425103 = new PropertyGroup(() => SR.General, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, responsive2_4_0_0), string.Empty, true, true, visibility: true);
+            var propertyGroup29425103 = new PropertyGroup(() => SR.General, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, responsive2_4_0_0), string.Empty, true, true);
             
             Define(x => x.Entity.Code).SetResponsiveColumnSettingOrder(0)
                 .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+0);
@@ -80,7 +80,7 @@ namespace BRADEREX.Administration.Web.Models.Condition
             
             // Starts hidden and carries the Forward type's name with its first letter lowered as a
             // CSS class, beside "AdvancedPanel", so client scripts can find the panel and show it.
-            var propertyGroup29425166 = new PropertyGroup(() => "Advanced settings", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, 3, 0), null, true, true, cssClasses: $"AdvancedPanel {EntityConditionAdvancedType.Forward.ToStringEnum().LowerFirst()}", visibility: false);
+            var propertyGroup29425166 = new PropertyGroup(() => "Advanced settings", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, 3, 0), null, true, true, panelCustomClass: $"AdvancedPanel {EntityConditionAdvancedType.Forward.ToStringEnum().LowerFirst()}", isActive: false);
             
             // The Expression type is left out of the list, so it cannot be picked here. The data
             // attribute holds the Static value as a bracketed list, which client scripts can read

@@ -27,7 +27,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
 			var order = 0;
 
-			var propertyGroupGeneralInformation = new PropertyGroup(() => ALRIMEX.Web.Main.SR.GeneralInformation, true, customApplyConditionFunction: null, isVisible: true, applyLabelGeneration: true, applyDivAroundGeneration: true, customViewTemplate: null);
+			var propertyGroupGeneralInformation = new PropertyGroup(() => ALRIMEX.Web.Main.SR.GeneralInformation, true);
 			Define(e => e.Entity.FileLinkType)
 				.SetPropertyOrder(order)
 				.SetGroup(propertyGroupGeneralInformation)

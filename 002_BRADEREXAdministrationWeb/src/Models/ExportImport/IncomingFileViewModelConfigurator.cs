@@ -53,8 +53,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             Page additionalInfoPage =
                 new Page(
                     () => ALRIMEX.Web.Main.SR.AdditionalInfo,
-                    ++gPropertyOrderInPage,
-                    borderSubgroups: false);
+                    ++gPropertyOrderInPage);
 
             PropertyGroup generalInformationProperties =
                 new PropertyGroup(

@@ -23,11 +23,11 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             // takes the next value with ++order.
             var order = 1;
 
-            var pgMain = new PageGroup(0, isDefault: true);
+            var pgMain = new PageGroup(0);
             var pgMainPageIndex = 0;
-            var pgMainPage = new Page(() => ALRIMEX.Web.Main.SR.GeneralInformation, isDefault: true, pageIndex: pgMainPageIndex);
+            var pgMainPage = new Page(() => ALRIMEX.Web.Main.SR.GeneralInformation, pgMainPageIndex, selected: true);
             // Pre-increment gives this page index 1, after the general page at 0.
-            var pgMainAdditional = new Page(()=>ALRIMEX.Web.Main.SR.AdditionalInfo, pageIndex: ++pgMainPageIndex);
+            var pgMainAdditional = new Page(()=>ALRIMEX.Web.Main.SR.AdditionalInfo, ++pgMainPageIndex);
             var groupGeneral = new PropertyGroup(() => ALRIMEX.Web.Main.SR.GeneralInformation, true);
 
 

@@ -35,16 +35,16 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 			// Base setup runs first so the definitions below are applied on top of it.
 			base.InitializeCustomDisplay();
 
-			var mainPage = new PageGroup(order: 0, isCollapsed: true);
+			var mainPage = new PageGroup(order: 0);
 			// Page order is built by pre-assignment increments: general info is 0, then fields 1,
 			// duplicates 2, prefiltering 3, sandbox 4. A page inserted in the middle needs its own
 			// increment so the later ones shift.
 			int mainCaseChanger = 0;
-			var generalInfoPage = new Page(() => ALRIMEX.Web.Main.SR.GeneralInformation, mainCaseChanger, isCollapsed: true);
-			var fieldsPage = new Page(() => MiroLin.Tech.BL.SR.Fields, mainCaseChanger += 1, isCollapsed: true);
-			var dupStratPage = new Page(() => MiroLin.Tech.BL.SR.EntityName_ImportDuplicatesStrategy, mainCaseChanger += 1, isCollapsed: true);
-			var prefiltPage = new Page(() => MiroLin.Tech.BL.SR.Prefiltering, mainCaseChanger += 1, isCollapsed: true);
-			var testingPage = new Page(() => MiroLin.Tech.BL.SR.Sandbox, mainCaseChanger += 1, isCollapsed: true);
+			var generalInfoPage = new Page(() => ALRIMEX.Web.Main.SR.GeneralInformation, mainCaseChanger);
+			var fieldsPage = new Page(() => MiroLin.Tech.BL.SR.Fields, mainCaseChanger += 1);
+			var dupStratPage = new Page(() => MiroLin.Tech.BL.SR.EntityName_ImportDuplicatesStrategy, mainCaseChanger += 1);
+			var prefiltPage = new Page(() => MiroLin.Tech.BL.SR.Prefiltering, mainCaseChanger += 1);
+			var testingPage = new Page(() => MiroLin.Tech.BL.SR.Sandbox, mainCaseChanger += 1);
 			// One counter orders every property on the form, starting at 1 with Code, since each
 			// Define uses the pre-increment.
 			int generalInfoCaseChanger = 0;
@@ -73,7 +73,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 				.SetPageToGroup(mainPage, generalInfoPage);
 			// The format fields stay on the general info page but sit in their own group; the
 			// "structure-formats-cont" class is the hook for styling that block.
-			var formatsInfoPropGroup = new PropertyGroup(() => SR.Formats, cssClass: "structure-formats-cont");
+			var formatsInfoPropGroup = new PropertyGroup(() => SR.Formats) { PanelCustomClass = "structure-formats-cont" };
 			Define(_ => _.Entity.EncodingName).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
 				.SetPageToGroup(mainPage, generalInfoPage).SetCustomStringList(() => EncodingHelper.GetEncodingsList()).SetCustomDataType("CustomStringList");
 			Define(_ => _.Entity.DefaultDelimiter).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
@@ -98,27 +98,27 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 			Define(v => v.Entity.EntityType).SetToSkip();
 			Define(v => v.Entity.Encoding).SetToSkip();
 			
-			var fieldsPropGroup = new PropertyGroup(() => SR.FileFields, cssClass: "file-fields-panel");
+			var fieldsPropGroup = new PropertyGroup(() => SR.FileFields) { PanelCustomClass = "file-fields-panel" };
 			// The shared counter keeps running past the general page, so field, strategy,
 			// prefilter and test properties get orders after all general and format fields;
 			// resetting it would make orders collide across pages.
 			Define(_ => _.Entity.Fields).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(fieldsPropGroup).SetPageToGroup(mainPage, fieldsPage)
 				.SetCustomDataType("StructureRowFields");
-			var ppfPropGroup = new PropertyGroup(() => SR.PostProcFields, cssClass: "post-process-fields-panel");
+			var ppfPropGroup = new PropertyGroup(() => SR.PostProcFields) { PanelCustomClass = "post-process-fields-panel" };
 			Define(_ => _.Entity.ProcFields).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(ppfPropGroup).SetPageToGroup(mainPage, fieldsPage)
 				.SetCustomDataType("StructurePostProcFields");
 			// The "hidden-for-export" class on this and the two groups below lets the page hide
 			// duplicate strategies, prefiltering and the sandbox when the structure is used for
 			// export; remove it and those panels show for export too.
-			var idsPropGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.Strategies, cssClass: "duplicates-import-strategies-panel hidden-for-export");
+			var idsPropGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.Strategies) { PanelCustomClass = "duplicates-import-strategies-panel hidden-for-export" };
 			Define(_ => _.Entity.DupStrgs).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(idsPropGroup).SetPageToGroup(mainPage, dupStratPage)
 				.SetCustomDataType("StructureDuplicateImportStrategies");
 			// This group shares its caption with the duplicate strategies group, so only its CSS
 			// class and its page tell them apart.
-			var ipsPropGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.Strategies, cssClass: "import-prefiltering-strategies-panel hidden-for-export");
+			var ipsPropGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.Strategies) { PanelCustomClass = "import-prefiltering-strategies-panel hidden-for-export" };
 			Define(_ => _.Entity.Preflts).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(ipsPropGroup).SetPageToGroup(mainPage, prefiltPage)
 				.SetCustomDataType("StructureImportPrefilterStrategies");
-			var tspPropGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.TestImport, cssClass: "test-struct-panel hidden-for-export");
+			var tspPropGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.TestImport) { PanelCustomClass = "test-struct-panel hidden-for-export" };
 			// GuidFormat is bound here only to give the test sandbox panel a slot on the page; the
 			// "StructureTest" data type decides what renders, and the 10000 passed to SetDisplay
 			// is kept as is.

@@ -32,7 +32,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
             // Each Define takes ++num, so field order follows the order of these calls; moving a
             // line moves the field on screen.
             var num = 0;
-            PropertyGroup generalGroup = new PropertyGroup(() => ALRIMEX.Web.Main.SR.GeneralInformation, false, label: string.Empty);
+            PropertyGroup generalGroup = new PropertyGroup(() => ALRIMEX.Web.Main.SR.GeneralInformation, false, string.Empty);
 
             // The handler can be chosen only while inserting; after that it is shown but disabled.
             // The list is built lazily from the handler caption map, with each caption resolved
@@ -66,7 +66,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
             // inserting it stays a visible field.
             Define(e => e.Entity.CreateDateTime).SetPropertyOrder(++num).SetGroup(generalGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
 
-            PropertyGroup lastRunInformationGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.Execution, false, label: string.Empty);
+            PropertyGroup lastRunInformationGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.Execution, false, string.Empty);
 
             // Run statistics are written by execution, not by the user, so they are always
             // disabled and become hidden inputs for existing jobs.
@@ -77,7 +77,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
             // Result is shown as a read-only multiline box through HTML attributes rather than
             // SetDisabled.
             Define(e => e.Entity.Result).SetPropertyOrder(++num).SetGroup(lastRunInformationGroup).SetAdditionalHtmlAttributes(new { @class = "heavy-job-result form-control", @readonly = "readonly" }).SetDataType(DataType.MultilineText);
-            PropertyGroup dataBagGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.DataBag, false, label: string.Empty);
+            PropertyGroup dataBagGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.DataBag, false, string.Empty);
 
             // DataBag is always editable on insert; otherwise it is locked when the view is
             // read-only or the loaded job's state is Ready or Exceptional. A null model or entity

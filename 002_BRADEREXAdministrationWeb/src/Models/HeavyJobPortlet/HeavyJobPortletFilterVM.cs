@@ -68,7 +68,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
             {
                 new ResponsiveColumnSettings
                 (
-                    display: new ColumnBootstrap
+                    new ColumnBootstrap
                     (
                         lg: BootstrapColumnWidth.Col3,
                         md: BootstrapColumnWidth.Col6,
@@ -77,7 +77,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
                     )
                 ),
                 new ResponsiveColumnSettings (
-                    display: new ColumnBootstrap
+                    new ColumnBootstrap
                     (
                         lg: BootstrapColumnWidth.Col3,
                         md: BootstrapColumnWidth.Col6,
@@ -85,7 +85,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
                         xs: BootstrapColumnWidth.Col12
                     )),
                 new ResponsiveColumnSettings (
-                    display: new ColumnBootstrap
+                    new ColumnBootstrap
                     (
                         lg: BootstrapColumnWidth.Col6,
                         md: BootstrapColumnWidth.Col6,
@@ -93,14 +93,14 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
                         xs: BootstrapColumnWidth.Col12
                     )),
                 new ResponsiveColumnSettings (
-                    display: new ColumnBootstrap
+                    new ColumnBootstrap
                     (
                         lg: BootstrapColumnWidth.Col3,
                         md: BootstrapColumnWidth.Col6,
                         sm: BootstrapColumnWidth.Col12,
                         xs: BootstrapColumnWidth.Col12
                     ),
-                    emptyColumn:new EmptyColumnBootstrap
+                    new EmptyColumnBootstrap
                     (
                         md: BootstrapColumnWidth.Col6,
                         sm: BootstrapColumnWidth.Col6,

@@ -50,7 +50,7 @@ namespace BRADEREX.Administration.Web.Models.Notifications
 				() => SR.General,
 				new FullResponsiveGridLayoutBuilder(
 					new PropertiesLayoutBuilder(),
-					columnLayoutSettings: columnSettingsLayout));
+					true, null, columnSettingsLayout));
 
 			// The first field uses order 0 and every later field pre-increments, so fields get 0,
 			// 1, 2, and so on in the order they are defined here; reordering these calls changes
@@ -81,7 +81,7 @@ namespace BRADEREX.Administration.Web.Models.Notifications
 				null,
 				new FullResponsiveGridLayoutBuilder(
 					new PropertiesLayoutBuilder(),
-					columnLayoutSettings: columnSettingsLayout));
+					true, null, columnSettingsLayout));
 
 			// Hidden input carries the JSON built in NotificationProfile without showing it as an
 			// editable field.

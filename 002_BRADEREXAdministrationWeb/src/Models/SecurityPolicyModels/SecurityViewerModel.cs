@@ -85,7 +85,7 @@ namespace BRADEREX.Administration.Web.Models.SecurityPolicyModels
             // with the same name.
             TreeRoutes = new RouteValueDictionary
             {
-                ["controller"] = controllerType.Name.UnsuffixControllerName(),
+                ["controller"] = MiroLin.Web.Extenders.TypeExtension.UnsuffixControllerName(controllerType.Name),
                 ["action"] = nameof(SecurityPolicyController.SecurityViewerTree),
             };
 
@@ -93,7 +93,7 @@ namespace BRADEREX.Administration.Web.Models.SecurityPolicyModels
             // viewer; takeAll asks the lookup for every row instead of a single page.
             UserLookupRoutes = new RouteValueDictionary
             {
-                ["controller"] = nameof(UserController).UnsuffixControllerName(),
+                ["controller"] = MiroLin.Web.Extenders.TypeExtension.UnsuffixControllerName(nameof(UserController)),
                 ["action"] = nameof(UserController._ListLookup),
                 ["takeAll"] = true
             };
@@ -104,7 +104,7 @@ namespace BRADEREX.Administration.Web.Models.SecurityPolicyModels
 
             RoleLookupRoutes = new RouteValueDictionary
             {
-                ["controller"] = nameof(UserRoleController).UnsuffixControllerName(),
+                ["controller"] = MiroLin.Web.Extenders.TypeExtension.UnsuffixControllerName(nameof(UserRoleController)),
                 ["action"] = nameof(UserRoleController._ListLookup),
                 ["takeAll"] = true
             };
@@ -115,7 +115,7 @@ namespace BRADEREX.Administration.Web.Models.SecurityPolicyModels
             // must also provide the Excel action.
             ExcelUrl = new RouteValueDictionary
             {
-                ["controller"] = controllerType.Name.UnsuffixControllerName(),
+                ["controller"] = MiroLin.Web.Extenders.TypeExtension.UnsuffixControllerName(controllerType.Name),
                 ["action"] = nameof(SecurityPolicyController.Excel),
             };
 

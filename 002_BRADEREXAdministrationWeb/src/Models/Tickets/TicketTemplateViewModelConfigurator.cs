@@ -51,7 +51,7 @@ namespace BRADEREX.Administration.Web.Models.Tickets
 
         private void InitGeneral(ref int settingIndex)
         {
-            var generalGroup = new PropertyGroup(() => SR.General, new FullResponsiveGridLayoutBuilder(propertiesLayoutBuilder: new PropertiesLayoutBuilder(hasFooter: true), responsiveColumnSettings: new[]
+            var generalGroup = new PropertyGroup(() => SR.General, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, new[]
                 {
                     new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
                     new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
@@ -99,22 +99,22 @@ namespace BRADEREX.Administration.Web.Models.Tickets
 
         private void InitTicketContent(ref int settingIndex)
         {
-            var mainGroup = new PropertyGroup(() => TechSR.TicketTemplate, new FullResponsiveGridLayoutBuilder(propertiesLayoutBuilder: new PropertiesLayoutBuilder(hasFooter: true), responsiveColumnSettings:
-                new[] {new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))}), string.Empty, false, additionalCssClasses: "templates");
+            var mainGroup = new PropertyGroup(() => TechSR.TicketTemplate, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null,
+                new[] {new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))}), string.Empty, false, panelCustomClass: "templates");
             // One page group holds all the content pages, so each page becomes a tab within
             // mainGroup.
             var pageGr = new PageGroup(1);
 
-            var headerGroup = new Page(() => TechSR.HeaderContent, ContentLanguage.None, additionalCssClasses: "TemplateTab HeaderTab");
-            var footerGroup = new Page(() => TechSR.FooterContent, ContentLanguage.None, additionalCssClasses: "TemplateTab FooterTab");
-            var generalInfoGroup = new Page(() => TechSR.GeneralInfo, ContentLanguage.None, additionalCssClasses: "TemplateTab GeneralInfoTab");
-            var groupingGroup = new Page(() => TechSR.Groupings, ContentLanguage.None, additionalCssClasses: "TemplateTab GroupingTab");
-            var attachmentGroup = new Page(() => TechSR.Attachments, ContentLanguage.None,
-                additionalCssClasses: "TemplateTab AttachmentTab");
-            var pageHeaderGroup = new Page(() => TechSR.PageHeaderContent, contentLanguage: ContentLanguage.None,
-                additionalCssClasses: "TemplateTab PageHeaderTab");
-            var pageFooterGroup = new Page(() => TechSR.PageFooterContent, contentLanguage: ContentLanguage.None,
-                additionalCssClasses: "TemplateTab PageFooterTab");
+            var headerGroup = new Page(() => TechSR.HeaderContent, @class: "TemplateTab HeaderTab");
+            var footerGroup = new Page(() => TechSR.FooterContent, @class: "TemplateTab FooterTab");
+            var generalInfoGroup = new Page(() => TechSR.GeneralInfo, @class: "TemplateTab GeneralInfoTab");
+            var groupingGroup = new Page(() => TechSR.Groupings, @class: "TemplateTab GroupingTab");
+            var attachmentGroup = new Page(() => TechSR.Attachments, 
+                @class: "TemplateTab AttachmentTab");
+            var pageHeaderGroup = new Page(() => TechSR.PageHeaderContent, 
+                @class: "TemplateTab PageHeaderTab");
+            var pageFooterGroup = new Page(() => TechSR.PageFooterContent, 
+                @class: "TemplateTab PageFooterTab");
             // Continues the order numbering where InitGeneral stopped.
             var order = settingIndex;
 

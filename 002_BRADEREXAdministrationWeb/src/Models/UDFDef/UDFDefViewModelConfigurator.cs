@@ -37,7 +37,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 			var generalGroup = new PropertyGroup(
 				() => SR.General,
 				new FullResponsiveGridLayoutBuilder(
-					new PropertiesLayoutBuilder(), true, colSettings: colSettings));
+					new PropertiesLayoutBuilder(), true, null, colSettings));
 
 			#region Данные UDF
 
@@ -69,9 +69,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 				new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col12, xs: BootstrapColumnWidth.Col12)),
 				new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col12, md: BootstrapColumnWidth.Col12, sm: BootstrapColumnWidth.Col12, xs: BootstrapColumnWidth.Col12)),};
 			var behaviorCategory = new PropertyGroup(() => SR.Behavior,
-				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, colSettings: colSettings1),
-				enableCollapse: false,
-				htmlId: "commonValuePanel");
+				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, colSettings1), customGroupId: "commonValuePanel");
 			// The general and validation fields are placed on two pages inside this one group, so
 			// they show as separate pages of the behavior panel.
 			var pageGr = new PageGroup(1, false);
@@ -120,9 +118,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 		{
 			PropertyGroup conditionDefValues = new PropertyGroup(
 				() => SR.Calculated,
-				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true),
-				enableCollapse: true,
-				htmlId: "conditionGroupPanel");
+				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null), customGroupId: "conditionGroupPanel");
 			// Three column settings, picked by SetResponsiveColumnSettingOrder: 0 for
 			// ConditionResultValue, 1 for Condition, 2 for Value. At the first width the widths
 			// are OneTwelfth, Half and FiveTwelfth, filling 1/12 + 6/12 + 5/12 = 12/12 of a row.
@@ -147,9 +143,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 			};
 			var byConditionGroup = new PropertyGroup(
 				null,
-				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, colSettings: colSettings),
-				enableCollapse: false,
-				htmlId: "byCondGroupPanel");
+				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, colSettings), customGroupId: "byCondGroupPanel");
 			// Condition2Values is shown as an indexed group of child rows without a title; the
 			// child items below define the columns of each row.
 			Define(e => e.Entity.Condition2Values).SetPropertyOrder(++i).SetGroup(conditionDefValues).SetCustomType(CustomType.IndexedPropertyGroup, displayTitle: false);
@@ -195,9 +189,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 			// html ids let each panel be addressed on its own.
 			PropertyGroup conditionDefValues1 = new PropertyGroup(
 				() => SR.Calculated,
-				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true),
-				enableCollapse: true,
-				htmlId: "scriptGroupPanel");
+				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null), customGroupId: "scriptGroupPanel");
 
 			Define(e => e.Entity.CalculatedVal).SetPropertyOrder(++i).SetGroup(conditionDefValues1).SetDataType(DataType.MultilineText)
 			.SetAdditionalHtmlAttributes(new { rows = 4, style = @"width:100%;" }).SetDisplayName("Script")
@@ -209,9 +201,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 		{
 			PropertyGroup conditionDefValues1 = new PropertyGroup(
 				() => SR.Calculated,
-				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true),
-				enableCollapse: true,
-				htmlId: "templateGroupPanel");
+				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null), customGroupId: "templateGroupPanel");
 
 			// The template lookup offers only templates whose Mode is ReportTable, narrowed to the
 			// same ClassId as the definition.

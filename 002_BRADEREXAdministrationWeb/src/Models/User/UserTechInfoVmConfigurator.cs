@@ -47,7 +47,7 @@ namespace BRADEREX.Administration.Web.Models.User
 				.SetLookupDisplayProperty<UserProfile>(e => e.Code)
 				.SetLookupPropertyFilters(prfTypeFilter);
 
-			var infGrp = new PropertyGroup(() => ALRIMEX.Web.Main.SR.Information);
+			var infGrp = new PropertyGroup(() => SR.Information);
 
 			// Both date fields are disabled because they are only shown as information in the
 			// card, not edited there.

@@ -45,7 +45,7 @@ namespace BRADEREX.Administration.Web.Models.UserNotifications
 				() => SR.General,
 				new FullResponsiveGridLayoutBuilder(
 					new PropertiesLayoutBuilder(),
-					columnLayoutSettings: columnSettingsLayout));
+					true, null, columnSettingsLayout));
 
 			// Only the user code and the read flag are defined for this card, both in column 0 of
 			// the General group, code first at order 0 and read flag at order 1.

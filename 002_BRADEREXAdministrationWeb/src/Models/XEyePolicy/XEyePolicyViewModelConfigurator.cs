@@ -23,12 +23,12 @@ namespace BRADEREX.Administration.Web.Models.XEyePolicy
         {
             // The base display setup runs before the properties below are defined.
             base.InitializeCustomDisplay();
-            PageGroup MainPageGroup = new PageGroup(0, defaultPosition: true);
+            PageGroup MainPageGroup = new PageGroup(0);
             // The main page has index 0 and Security has index 1. Only the main page is the
             // default position.
             int pageIndex = 0;
-            var MainPage = new Page(() => SR.GeneralInformation, pageIndex, defaultPosition: true);
-            var Security = new Page(() => SR.Security, ++pageIndex, defaultPosition: false);
+            var MainPage = new Page(() => SR.GeneralInformation, pageIndex, selected: true);
+            var Security = new Page(() => SR.Security, ++pageIndex);
             // i sets the property order: Id 0, Code 1, Description 2, Notes 3, IsGlobal 4, Rights
             // 5. Inserting a property shifts every order after it.
             int i = 0;

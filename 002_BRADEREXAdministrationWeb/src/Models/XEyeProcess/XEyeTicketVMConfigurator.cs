@@ -52,14 +52,14 @@ namespace BRADEREX.Administration.Web.Models.XEyeProcess
       // blocks changes display order. The first field gets 0, the entity panel 7, the steps table
       // 8.
       int propertyOrder = 0;
-      PageGroup defaultPageGroup = new PageGroup(groupNumber: 0, globalPage: true);
+      PageGroup defaultPageGroup = new PageGroup(0, true);
 
       #region Default Page
 
 			// The default page is global, so its fields are shown alongside whichever page of the
 			// other group is open.
-			Page page = new Page(() => { return MiroLin.Tech.BL.SR.XEyeTicket; }, pageNumber: 0, isGlobal: true, tableName: null);
-      PropertyGroup propertyGroup = new PropertyGroup(customLayoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder(), true));
+			Page page = new Page(() => { return MiroLin.Tech.BL.SR.XEyeTicket; }, 0);
+      PropertyGroup propertyGroup = new PropertyGroup(null, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null));
 
       Define(e => e.Entity.TypeName)
         .SetPageToGroup(defaultPageGroup, page)
@@ -97,12 +97,12 @@ namespace BRADEREX.Administration.Web.Models.XEyeProcess
         .SetPropertyOrder(propertyOrder++);
       #endregion
 
-      PageGroup pageGroup = new PageGroup(groupNumber: 0, globalPage: false);
+      PageGroup pageGroup = new PageGroup(0, false);
 
       #region XEyeProcessInstanceData Page
 			// Attached to the default page through SetGlobalPage, so the summary fields stay
 			// visible above the record panel.
-			Page entityPage = new Page(() => { return MiroLin.Tech.BL.SR.Entity; }, pageNumber: 1, isGlobal: true, tableName: null);
+			Page entityPage = new Page(() => { return MiroLin.Tech.BL.SR.Entity; }, 1);
 
       Define(e => e.Entity.EntityDisplayModel)
         .SetPageToGroup(pageGroup, entityPage)
@@ -111,11 +111,11 @@ namespace BRADEREX.Administration.Web.Models.XEyeProcess
         .SetCustomDataType("XEyeEntityDisplayPanel", MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.XEyeEntityDataPanel);
       #endregion
       #region Steps Page
-      Page stepsPage = new Page(() => { return BRADEREX.Administration.Web.SR.Steps; }, pageNumber: 2, isGlobal: false, tableName: null);
+      Page stepsPage = new Page(() => { return BRADEREX.Administration.Web.SR.Steps; }, 2);
       // The steps table goes in its own labelled group with the label hidden, so the table takes
       // the page without a caption row.
-      PropertyGroup propertyGroup1 = new PropertyGroup(() => { return BRADEREX.Administration.Web.SR.Steps; }, true, hideLabel: true);
-      PropertyGroup stepPropertyGroup = new PropertyGroup(customLayoutBuilder: new TableLayoutBuilder());
+      PropertyGroup propertyGroup1 = new PropertyGroup(() => { return BRADEREX.Administration.Web.SR.Steps; }, true);
+      PropertyGroup stepPropertyGroup = new PropertyGroup(null, new TableLayoutBuilder());
 
       Define(e => e.Entity.Steps)
         .SetPageToGroup(pageGroup, stepsPage).SetGlobalPage(page).SetGroup(propertyGroup1)
