@@ -118,7 +118,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// The flag values are passed through unchanged; the statement and entry filters use
 			// different sets, so keep each set with its own link.
 			var isCashStatementRejectedFilter = GridFilterHelper.GenerateFilterForUrl(
-					1, "[[data.PostedToCashStmntLink2StatePath]]", FilterOperator.HasFlag,
+					1, "[[data.PostedToCashStmntLink2StatePath]]", FilterOperator.In,
 					"1;8", false
 				)
 				;
@@ -133,7 +133,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			var isCashStatementIgnoredFilter =
 				GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToCashStmntLink2StatePath]]",
-					FilterOperator.HasFlag,
+					FilterOperator.In,
 					"65;66", false
 				);
 			string ignored =
@@ -150,7 +150,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 				;
 			var isCashRejectedFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToCashEntryLink2StatePath]]",
-					FilterOperator.HasFlag, "1;5", false
+					FilterOperator.In, "1;5", false
 				)
 				;
 			string rejectedCash = GetComplexFilterUrl(
@@ -163,7 +163,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 				;
 			var isStatementInRecFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToRecStmntLink2StatePath]]",
-					FilterOperator.HasFlag, "1;8", false
+					FilterOperator.In, "1;8", false
 				)
 				;
 			string rejectedRec = GetComplexFilterUrl(
@@ -177,7 +177,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			var isStatementIgnoredInRecFilter =
 				GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToRecStmntLink2StatePath]]",
-					FilterOperator.HasFlag,
+					FilterOperator.In,
 					"65;66", false
 				);
 			string ignoredRec =
@@ -193,7 +193,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// Despite its name this filters reconciliation entry states, not cash.
 			var isCashRejectedFilter2 = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToRecEntryLink2StatePath]]",
-					FilterOperator.HasFlag, "1;5", false
+					FilterOperator.In, "1;5", false
 				)
 				;
 			string rejectedRecEntrs = GetComplexFilterUrl(

@@ -94,7 +94,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
             // ClassId matches the alert's ClassId.
             var condition = DefineOrdered<EntityCondition>(e => e.Entity.Condition)
                 .SetGroup(tabGeneral)
-                .SetSingleSelectLookup(typeof(EntityCondition));
+                .SetSingleSelectLookup(typeof(EntityCondition), true);
             condition
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityCondition, int>()
                     .Add(ec => ec.AdvancedType, FilterOperator.Equal, EntityConditionAdvancedType.IsNot.ToStringEnumVal(), true)
@@ -191,7 +191,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
             // ClassId as the alert.
             DefineOrdered(e => e.Entity.Content.Tckt)
                 .SetGroup(tabContent)
-                .SetSingleSelectLookup(typeof(TicketTemplate))
+                .SetSingleSelectLookup(typeof(TicketTemplate), true)
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<TicketTemplate, long>()
                     // Not show predefined templates in the select as it can be really confusing for the final user
                     .Add(et => et.IsPredefined, FilterOperator.Equal, false.ToString())

@@ -34,7 +34,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             // Structure is shown by its code and is read-only here.
             Define(x => x.Entity.ImportStructure)
                 .LookupDisplay(x => x.Code, () => MiroLin.Tech.BL.SR.EntityName_Structure)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupGeneral, pgMain, pgMainPage)
                 .PropertyOrder(order);
 
@@ -49,23 +49,23 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             // Processing fields are filled in by export processing, so they are shown but cannot
             // be edited.
             Define(x => x.Entity.FileState)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupProcessing, pgMain, pgMainPage)
                 .PropertyOrder(++order);
             Define(x => x.Entity.ErrorCode)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupProcessing, pgMain, pgMainPage)
                 .PropertyOrder(++order);
             Define(x => x.Entity.ErrorMessage)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupProcessing, pgMain, pgMainPage)
                 .PropertyOrder(++order);
             Define(x => x.Entity.Log)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupProcessing, pgMain, pgMainPage)
                 .PropertyOrder(++order);
             Define(x => x.Entity.NumberOfEntitiesExported)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupProcessing, pgMain, pgMainPage)
                 .PropertyOrder(++order);
 
@@ -75,11 +75,11 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             Define(x => x.Entity.CreationDateTime)
                 .PageToGroup(pgMain, pgMainAdditional)
                 .PropertyOrder(++order)
-                .Disabled();
+                .SetDisabled();
             Define(x => x.Entity.ModificationDateTime)
                 .PageToGroup(pgMain, pgMainAdditional)
                 .PropertyOrder(++order)
-                .Disabled();
+                .SetDisabled();
 
             // Hash and Id travel as hidden inputs so they round-trip through the form without
             // being shown.

@@ -40,7 +40,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
             #region Ввод полей предопределенного фильтра. Не удалять.
 
             // Keeps jobs whose CronSchedule is set; val is ignored by IsNotNull.
-            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.CronSchedule, isNegative: false, filterOperator: MiroLin.BL.FilterOperator.NotNull, val: "");
+            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.CronSchedule, filterOperator: MiroLin.BL.FilterOperator.NotNull, value: "");
 
             #endregion
         }
@@ -77,7 +77,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
 
             // Same condition negated: jobs with no CronSchedule, i.e. run on demand. Together with
             // the Scheduled filter it splits all jobs into two.
-            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.CronSchedule, isNegative: true, filterOperator: MiroLin.BL.FilterOperator.NotNull, val: "");
+            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.CronSchedule, filterOperator: MiroLin.BL.FilterOperator.NotNull, value: "").IsNot = true;
 
             #endregion
         }
@@ -111,17 +111,17 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
 
             #region Ввод полей предопределенного фильтра. Не удалять.
 
-            parametersFilter.DefaultView = DefaultViewType.Model;
+            parametersFilter.DefaultView = DefaultViewType.Specified;
             // The layout id and the Model default view apply to this preset only; the other two
             // presets leave them as they are.
             parametersFilter.LayoutId = 1;
 
             // "-1" is passed as the user id value rather than a real id; the filter only asks for
             // equality on User.Id.
-            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.User.Id, filterOperator: MiroLin.BL.FilterOperator.Equal, val: "-1");
+            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.User.Id, filterOperator: MiroLin.BL.FilterOperator.Equal, value: "-1");
             // The date is saved as a sliding-date formula rather than a fixed date, so "today" is
             // worked out each time the filter is used.
-            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.LastRunDateTime, filterOperator: MiroLin.BL.FilterOperator.Equal, val: SlidingDateCalculator.CurrentDate().ToFormula());
+            parametersFilter.AddFilter<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>(e => e.LastRunDateTime, filterOperator: MiroLin.BL.FilterOperator.Equal, value: SlidingDateCalculator.CurrentDate().ToFormula());
 
             #endregion
         }

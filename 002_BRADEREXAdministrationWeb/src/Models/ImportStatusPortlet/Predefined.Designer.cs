@@ -55,7 +55,7 @@ namespace BRADEREX.Administration.Web.Models.ImportStatusPortlet
             
             parametersFilter.ImportedEntityPath = "7B97EB76-C720-4C8C-95ED-24D1AB212754";
             
-            parametersFilter.DefaultView = DefaultViewType.Unbound;
+            parametersFilter.DefaultView = DefaultViewType.Specified;
             
             parametersFilter.LayoutId = 2;
         }
@@ -84,7 +84,7 @@ namespace BRADEREX.Administration.Web.Models.ImportStatusPortlet
             
             parametersFilter.ImportedEntityPath = "BADE56DB-219F-4A91-B120-9E5550936820";
             
-            parametersFilter.DefaultView = DefaultViewType.Unbound;
+            parametersFilter.DefaultView = DefaultViewType.Specified;
             
             parametersFilter.LayoutId = 3;
         }
@@ -113,7 +113,7 @@ namespace BRADEREX.Administration.Web.Models.ImportStatusPortlet
             
             parametersFilter.ImportedEntityPath = "01E43279-9BBA-432D-83E6-5DD2EC56C1B0";
             
-            parametersFilter.DefaultView = DefaultViewType.Unbound;
+            parametersFilter.DefaultView = DefaultViewType.Specified;
             
             parametersFilter.LayoutId = 3;
         }
@@ -142,7 +142,7 @@ namespace BRADEREX.Administration.Web.Models.ImportStatusPortlet
             
             parametersFilter.ImportedEntityPath = "7B97EB76-C720-4C8C-95ED-24D1AB212754";
             
-            parametersFilter.DefaultView = DefaultViewType.Unbound;
+            parametersFilter.DefaultView = DefaultViewType.Specified;
             
             parametersFilter.LayoutId = 4;
         }
@@ -171,7 +171,7 @@ namespace BRADEREX.Administration.Web.Models.ImportStatusPortlet
             
             parametersFilter.ImportedEntityPath = "7B97EB76-C720-4C8C-95ED-24D1AB212754";
             
-            parametersFilter.DefaultView = DefaultViewType.Unbound;
+            parametersFilter.DefaultView = DefaultViewType.Specified;
             
             parametersFilter.LayoutId = 5;
         }

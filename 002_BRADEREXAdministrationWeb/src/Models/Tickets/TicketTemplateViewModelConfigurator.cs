@@ -73,7 +73,7 @@ namespace BRADEREX.Administration.Web.Models.Tickets
             // Only conditions whose AdvancedType is Js are offered. The list is further narrowed
             // to conditions whose ClassId equals the template's ClassId, so the choices change
             // with the selected class.
-            var conditionDescriptor = AddProperty(e => e.Entity.Condition, 0).SetSingleSelectLookup(typeof(EntityCondition));
+            var conditionDescriptor = AddProperty(e => e.Entity.Condition, 0).SetSingleSelectLookup(typeof(EntityCondition), true);
             var conditionFilter = new EntityFilterParametersBuilder<EntityCondition, int>();
             conditionFilter.Add(c => c.AdvancedType, value: EntityConditionAdvancedType.Js.ToStringEnumVal());
             conditionDescriptor

@@ -152,7 +152,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 			DefineChildItem(x => x.Entity.Condition2Values, x => x.Condition)
 				.SetPropertyOrder(++i).SetGroup(byConditionGroup)
 				.SetResponsiveColumnSettingOrder(1)
-				.SetSingleSelectLookup(typeof(EntityCondition))
+				.SetSingleSelectLookup(typeof(EntityCondition), true)
 				.SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityCondition, int>
 				{
 					{ c => c.AdvancedType, FilterOperator.Equal, EntityConditionAdvancedType.Html.ToStringEnumVal(), true }
@@ -205,7 +205,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 
 			// The template lookup offers only templates whose Mode is ReportTable, narrowed to the
 			// same ClassId as the definition.
-			Define(e => e.Entity.CalcTemplate).SetPropertyOrder(++i).SetGroup(conditionDefValues1).SetSingleSelectLookup(typeof(TicketTemplate))
+			Define(e => e.Entity.CalcTemplate).SetPropertyOrder(++i).SetGroup(conditionDefValues1).SetSingleSelectLookup(typeof(TicketTemplate), true)
 			.SetLookupPropertyFilters(new EntityFilterParametersBuilder<TicketTemplate, long>
 			{
 				{ c => c.Mode, FilterOperator.Equal, TicketMode.ReportTable.ToStringEnumVal() }

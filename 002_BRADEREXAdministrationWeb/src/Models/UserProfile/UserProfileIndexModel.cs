@@ -57,9 +57,9 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
 
             // Quick filter fields start empty and are case-sensitive. Code needs an exact match,
             // while Description and Type use IsContainedIn.
-            parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Code, FilterOperator.Equal, string.Empty, dataIgnoreCase: false);
-            parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Description, FilterOperator.In, string.Empty, dataIgnoreCase: false);
-            parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Type, FilterOperator.In, string.Empty, dataIgnoreCase: false);
+            parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Code, FilterOperator.Equal, string.Empty);
+            parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Description, FilterOperator.In, string.Empty);
+            parametersFilter.AddFilter<MiroLin.Tech.BL.Users.UserProfile, long>(entity => entity.Type, FilterOperator.In, string.Empty);
         }
     }
 }

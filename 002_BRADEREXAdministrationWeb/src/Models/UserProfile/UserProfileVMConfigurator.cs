@@ -91,7 +91,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetGroup(generalProperties)
                 .SetReadOnly(false)
                 .SetDisplayName(CoreTechSR.Filters)
-                .SetExportable()
+                .SetExportable(null)
                 .SetImportable()
                 .SetListItemsToSkip(item => CheckIfTaskSettingsItemSkip<EntityFilterParameters, bool>(item,
                                         e => e.IsInternal, false))
@@ -106,7 +106,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetGroup(generalProperties)
                 .SetReadOnly(false)
                 .SetDisplayName(CoreTechSR.Layouts)
-                .SetExportable()
+                .SetExportable(null)
                 .SetImportable()
                 .SetListItemsToSkip(item =>
                                         CheckIfTaskSettingsItemSkip<EntityViewParameters,
@@ -124,7 +124,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetGroup(generalProperties)
                 .SetReadOnly(false)
                 .SetDisplayName(CoreTechSR.Dashboards)
-                .SetExportable()
+                .SetExportable(null)
                 .SetImportable();
 
             Define(e => e.Entity.Settings)
@@ -133,7 +133,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetSettingsTreeView(typeof(ISet<AppSettingStore>))
                 .SetReadOnly(false)
                 .SetDisplayName(WebMainSR.Settings)
-                .SetExportable()
+                .SetExportable(null)
                 .SetImportable();
 
             // These members are excluded from the card. AllowedModulesString is left out while

@@ -71,7 +71,7 @@ namespace BRADEREX.Administration.Web.Models.UserRole
                 .SetPropertyOrder(index++)
                 .SetGroup(groupPolices)
                 .SetPageToGroup(groupGeneral, pageAccessPermissions)
-                .SetSingleSelectLookup(typeof(XEyePolicy))
+                .SetSingleSelectLookup(typeof(XEyePolicy), true)
                 .SetLookupDisplayProperty(
                     "{0} - {1}",
                     new[]
