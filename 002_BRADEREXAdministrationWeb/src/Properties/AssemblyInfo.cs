@@ -1,0 +1,3 @@
+using MiroLin.Web.Modularity;
+
+[assembly: ModuleData("Administration", "Administration.Web")]
