@@ -76,7 +76,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 {
                     foreach (var portlet in portletList)
                     {
-                        if (portlet.Type != PortletType.Empty)
+                        if (portlet.Type != PortletType.NotDefined)
                         {
                             portlet.Name = HttpUtility.UrlDecode(portlet.Name);
                             portlet.Url = HttpUtility.UrlDecode(portlet.Url);
@@ -142,7 +142,7 @@ namespace BRADEREX.Administration.Web.Controllers
             {
                 for (int i = portletList.Count-1; i >= 0; i--)
                 {
-                    if (portletList[i].Type == PortletType.Empty)
+                    if (portletList[i].Type == PortletType.NotDefined)
                     {
                         portletList.RemoveAt(i);
                     }

@@ -44,7 +44,7 @@ namespace BRADEREX.Administration.Web.Controllers
             UserProfile profile = null;
             var dashboardModel = ((DashboardModel) entity);
 
-            if (importModel.ContainerType == typeof(UserProfile) && long.TryParse(importModel.ContainerId, out var profileId))
+            if (importModel.ContainerType == typeof(UserProfile).FullName && long.TryParse(importModel.ContainerId, out var profileId))
             {
                 profile = MiroLin.BL.IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId, EagerLoadingMode.None);
             }
@@ -56,8 +56,8 @@ namespace BRADEREX.Administration.Web.Controllers
     {
         public override void Init()
         {
-            SetExportAvailability(JSONExportImportAvailability.Noninteractive);
-            SetImportAvailability(JSONExportImportAvailability.Noninteractive);
+            SetExportAvailability(JSONExportImportAvailability.No);
+            SetImportAvailability(JSONExportImportAvailability.No);
         }
     }
 }

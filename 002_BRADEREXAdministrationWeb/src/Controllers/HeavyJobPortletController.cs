@@ -17,6 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.Web.Mvc;
 using MiroLin.BL.Localization;
+using MiroLin.Tools;
 
 namespace BRADEREX.Administration.Web.Controllers
 {

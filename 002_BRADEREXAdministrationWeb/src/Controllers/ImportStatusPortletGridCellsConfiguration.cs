@@ -49,12 +49,12 @@ namespace BRADEREX.Administration.Web.Controllers {
 		/// the client, so each link carries that row's own file id and controllers.
 		/// </summary>
 		protected override void FillColumns() {
-			string accountUrl = TypeReflection.GetControllerActionUrl<IncomingFileController>(v => v.Details(0), RoutingHelper.GetControllerArea(TypeReflection.GetTypeName<IncomingFileController>()));
+			string accountUrl = TypeReflection.GetControllerActionUrl<IncomingFileController>(v => v.Details(0), RoutingHelper.GetControllerArea(typeof(IncomingFileController).FullName));
 			// Prefers the first type extending ImportReject, so drill-downs open the extended
 			// list; falls back to ImportReject itself when there is none.
 			var RejTy = MappingConvention.GetExtendesTypes(typeof(ImportReject)).FirstOrDefault() ?? typeof(ImportReject);
-			string fileIdProg = new PropertyPathInfo<EntityFileLink>((t => t.File.Id)).ToString();
-			string entVerProp = new PropertyPathInfo<EntityFileLink>((t => t.EntityVer)).ToString();
+			string fileIdProg = PropertyPathInfo.New<EntityFileLink>(t => t.File.Id).ToString();
+			string entVerProp = PropertyPathInfo.New<EntityFileLink>(t => t.EntityVer).ToString();
 			// An extender reaches the file through "Master.", so the property path must match the
 			// type chosen above or the filter points at a missing property.
 			string valueTemplate2 = $"{ClassesByIdRegistry.GetIdByTypeAsStr(RejTy)}#{(MappingConvention.IsExtender(RejTy) ? $"{"Master."}{"IncomingFile.Id"}" : "IncomingFile.Id")}";
@@ -69,7 +69,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// complement the updated count uses below.
 			var isRejectFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, entVerProp, FilterOperator.GreaterThan, "1", false,
-					true, true, AggregateFunction.WithWildcard
+					true, true
 				)
 				;
 			string hash = GetComplexFilterUrl(
@@ -82,7 +82,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// from the filter behind the imported count.
 			var isNoErrorFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, entVerProp, FilterOperator.LessThan, "1", false,
-					true, true, AggregateFunction.WithWildcard
+					true, true
 				)
 				;
 			string hashNoErr = GetComplexFilterUrl(

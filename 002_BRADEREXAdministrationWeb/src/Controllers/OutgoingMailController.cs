@@ -35,14 +35,14 @@ public class OutgoingMailController
 
         // Related entities are eagerly loaded so every field read for the send is available.
         var mail = IocContainer.Get<IRepository<OutgoingMail, long>>().Get(id,
-            EagerLoadingMode.RelatedByDbRelations);
+            EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
         // The stored text is HTML-decoded before sending; CC and BCC are passed through unchanged.
         var sent = Mailer.SendEMail(null, mail.ToEmail, mail.EmailSubject, mail.EmailText.HtmlDecode(), out var eMailSenderResult, ccEmail: mail.CCEmail, bccEmail: mail.BCCEmail);
         var message = sent
             ? "Test Email sent successfully"
             : $"Test Email not sent: {eMailSenderResult} Please see details in log file";
 
-        return PartialDialogView(message: message);
+        return PartialDialogView(dialogMessage: message);
     }
 
     protected override void FillActions(UserActionsModel model) {
@@ -50,9 +50,8 @@ public class OutgoingMailController
 
         // A null model adds nothing here, unlike the other controllers, which throw.
         model?.AddToolBarAction(
-            () => TestEmail(0), actionSelectionType: ActionSelectionType.Single,
-            hasAccessRights: true,
-            relatedControllerNamespace: ControllerNamespace,
-            relatedControllerName: ControllerName);
+            () => TestEmail(0), selectionType: ActionSelectionType.Single,
+            controllerNamespace: ControllerNamespace,
+            controllerName: ControllerName);
     }
 }

@@ -59,7 +59,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 return NotModifiableAvailability;
             }
 
-            if (userProfileVm?.Entity != null && userProfileVm.Entity.Type == UserProfileType.PersonalProfile &&
+            if (userProfileVm?.Entity != null && userProfileVm.Entity.Type == UserProfileType.Personal &&
                 actionName.StartsWith("Delete", StringComparison.InvariantCulture))
             {
                 return PersonalProfileDeleteAvailability;
@@ -160,7 +160,7 @@ namespace BRADEREX.Administration.Web.Controllers
         public ActionResult CancelOnClone(long id)
         {
             var repository = IocContainer.Get<IUserProfileRepository>();
-            var profileVM = repository.Get(id, EagerLoadingMode.ReturnNull);
+            var profileVM = repository.Get(id, EagerLoadingMode.None);
 
             object jsonResult = new { success = false, message = "No profile found" };
             if (profileVM != null)

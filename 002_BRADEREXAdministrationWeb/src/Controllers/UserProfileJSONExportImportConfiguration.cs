@@ -10,8 +10,8 @@ namespace BRADEREX.Administration.Web.Controllers
     {
         public override void Init()
         {
-            SetExportAvailability(JSONExportImportAvailability.Active);
-            SetImportAvailability(JSONExportImportAvailability.Active);
+            SetExportAvailability(JSONExportImportAvailability.Available);
+            SetImportAvailability(JSONExportImportAvailability.Available);
         }
     }
 }

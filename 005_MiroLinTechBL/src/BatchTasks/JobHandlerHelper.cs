@@ -20,6 +20,13 @@ namespace MiroLin.Tech.BL.BatchTasks
 
         public static Type GetJobEntityType(this HeavyJob job) => GetJobHandler(job.HandlerName)?.GetJobEntityType();
 
+        /// <summary>The caption of the entity type the handler's jobs work on; null when it names none.</summary>
+        public static string GetJobEntityName(string handlerName)
+        {
+            var type = GetJobHandler(handlerName)?.GetJobEntityType();
+            return type == null ? null : MiroLin.BL.Localization.LocalizationHelper.GetEntityCaption(type);
+        }
+
         public static bool BuildLinkToSelf(this HeavyJob job) => GetJobHandler(job.HandlerName)?.BuildLinkToSelf() == true;
     }
 }

@@ -48,10 +48,10 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
             // state, last run time, last run state.
             parametersView.Columns = new HashSet<EntityUnboundStructureField>
             {
-                EntityUnboundStructureField.Create(num, nameof(parametersView.JobName)),
-                EntityUnboundStructureField.Create(++num, nameof(parametersView.State)),
-                EntityUnboundStructureField.Create(++num, nameof(parametersView.LastRunDateTime)),
-                EntityUnboundStructureField.Create(++num, nameof(parametersView.LastRunState)),
+                EntityUnboundStructureField.Create(num, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.JobName)),
+                EntityUnboundStructureField.Create(++num, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.State)),
+                EntityUnboundStructureField.Create(++num, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.LastRunDateTime)),
+                EntityUnboundStructureField.Create(++num, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.LastRunState)),
             };
         }
     }

@@ -92,7 +92,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetReadOnly(false)
                 .SetDisplayName(CoreTechSR.Filters)
                 .SetExportable(null)
-                .SetImportable()
+                .SetImportable(null)
                 .SetListItemsToSkip(item => CheckIfTaskSettingsItemSkip<EntityFilterParameters, bool>(item,
                                         e => e.IsInternal, false))
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityFilterParameters, long>
@@ -107,7 +107,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetReadOnly(false)
                 .SetDisplayName(CoreTechSR.Layouts)
                 .SetExportable(null)
-                .SetImportable()
+                .SetImportable(null)
                 .SetListItemsToSkip(item =>
                                         CheckIfTaskSettingsItemSkip<EntityViewParameters,
                                             bool>(item, e => e.IsInternal, false))
@@ -125,7 +125,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetReadOnly(false)
                 .SetDisplayName(CoreTechSR.Dashboards)
                 .SetExportable(null)
-                .SetImportable();
+                .SetImportable(null);
 
             Define(e => e.Entity.Settings)
                 .SetPropertyOrder(++counter)
@@ -134,7 +134,7 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetReadOnly(false)
                 .SetDisplayName(WebMainSR.Settings)
                 .SetExportable(null)
-                .SetImportable();
+                .SetImportable(null);
 
             // These members are excluded from the card. AllowedModulesString is left out while
             // AllowedModulesList is shown above.
