@@ -75,11 +75,11 @@ namespace BRADEREX.Administration.Web.Controllers
             {
                 switch (LogType)
                 {
-                    case LogType.Log4Net:
+                    case LogType.Application:
                         return ControllerTools.GetListTaskLink(typeof(MiroLin.Tech.BL.Logging.Log).FullName);
                     case LogType.UserActivity:
                         return ControllerTools.GetListTaskLink(typeof(MiroLin.Tech.BL.Logging.UserActivity.UserActivityLog).FullName);
-                    case LogType.BatchTasks:
+                    case LogType.BatchTask:
                         return ControllerTools.GetListTaskLink(typeof(MiroLin.Tech.BL.BatchTasks.HeavyJobLog).FullName);
                     // A LogType without a case here gets a null link, so a new log source needs a
                     // case added to show a working link.
@@ -126,11 +126,9 @@ namespace BRADEREX.Administration.Web.Controllers
             var colorScheme = new Dictionary<string, string>
             {
                 {LocalizationHelper.GetEnumElementCaption(LogStatus.None).ToLowerInvariant(), "success"},
-                {LocalizationHelper.GetEnumElementCaption(LogStatus.Processing).ToLowerInvariant(), "info"},
+                {LocalizationHelper.GetEnumElementCaption(LogStatus.Info).ToLowerInvariant(), "info"},
                 {LocalizationHelper.GetEnumElementCaption(LogStatus.Error).ToLowerInvariant(), "error"},
                 {LocalizationHelper.GetEnumElementCaption(LogStatus.Debug).ToLowerInvariant(), "debug"},
-                {LocalizationHelper.GetEnumElementCaption(LogStatus.Trace).ToLowerInvariant(), "none"},
-                {LocalizationHelper.GetEnumElementCaption(LogStatus.Fatal).ToLowerInvariant(), "error"},
             };
 
             AddColumn("Event_DateTime", () => SR.EventDateTime, GridBuilder.InfoColumn(t => t.EventDateTime).Done());

@@ -1,5 +1,6 @@
 using BRADEREX.Administration.Web.Models.Condition;
 using MiroLin.BL;
+using MiroLin.Web;
 using MiroLin.Tech.BL.Condition;
 using MiroLin.Tools;
 using MiroLin.Web.ActionFilters;
@@ -57,7 +58,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 .Append(',')
                 .AddJsProperty("lookupActionName", nameof(GetFilterLookupValuesList))
                 .Append(',')
-                .AddEnumJsObject<EntityConditionAdvancedType>("advancedCondsTypes", isFlagEnum: false)
+                .AddEnumJsObject<EntityConditionAdvancedType>("advancedCondsTypes")
                 .Append("};");
             JavascriptHelper.AddCustomCardScript(ViewData, "entityConditionContext", PooledStringBuilder.GetStringAndRelease(sb));
         }

@@ -54,7 +54,7 @@ namespace BRADEREX.Administration.Web.Controllers
         {
             // Passes valueIsName false, so the JS object carries the numeric enum values rather
             // than the names.
-            sb.AddEnumJsObject<EntityConditionAdvancedType>(sourceNameButGuid: "advancedCondsTypes", valueIsName: false).Append(',');
+            sb.AddEnumJsObject<EntityConditionAdvancedType>(objectName: "advancedCondsTypes", useEnumNames: false).Append(',');
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace BRADEREX.Administration.Web.Controllers
         /// </summary>
         public void AddCheckTypes<TCheckType>(StringBuilder sb) where TCheckType : struct, Enum
         {
-            sb.AddEnumJsObject<TCheckType>(sourceNameButGuid: "checkTypes", valueIsName: false).Append(',');
+            sb.AddEnumJsObject<TCheckType>(objectName: "checkTypes", useEnumNames: false).Append(',');
         }
 
         /// <summary>

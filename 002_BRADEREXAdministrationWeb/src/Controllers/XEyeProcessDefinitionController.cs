@@ -1,5 +1,6 @@
 using BRADEREX.Administration.Web.Models.XEyeProcess;
 using MiroLin.BL;
+using MiroLin.Web;
 using MiroLin.Tech.BL.XEye;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;

@@ -207,6 +207,7 @@ namespace MiroLin.Tech.BL.ExportImport
     public class ExportFolder : BaseEndpoint
     {
         public virtual string Path { get; set; }
+        public virtual string SearchPattern { get; set; }
         public virtual bool Compress { get; set; }
     }
 

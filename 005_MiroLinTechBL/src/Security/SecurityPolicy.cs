@@ -20,6 +20,8 @@ namespace MiroLin.Tech.BL.Security
         public virtual bool IsPredefined { get; set; }
         /// <summary>The policy applies to every user.</summary>
         public virtual bool IsGlobal { get; set; }
+        /// <summary>The policy only takes rights away.</summary>
+        public virtual bool IsDenyOnly { get; set; }
         public virtual ISet<FunctionalRight> FunctionalRights { get; set; } = new HashSet<FunctionalRight>();
         public virtual ISet<FunctionalRightForPolicyCond> Conds { get; set; } = new HashSet<FunctionalRightForPolicyCond>();
         [SkipPropertyInMapping] public virtual ISet<SByDefForPolicy> SecuritiesBy { get; set; } = new HashSet<SByDefForPolicy>();

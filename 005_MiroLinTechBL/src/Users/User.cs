@@ -76,6 +76,9 @@ namespace MiroLin.Tech.BL.Users
         public virtual MiroLin.BL.XEye.XEyeState XEyeState { get; set; }
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
+        public virtual string Notes { get; set; }
+        /// <summary>The X-Eye policy the role's users work under.</summary>
+        public virtual XEyePolicy XEyePolicy { get; set; }
         public virtual ISet<SecurityPolicy> SecurityPolicies { get; set; } = new HashSet<SecurityPolicy>();
         public virtual ISet<User> Users { get; set; } = new HashSet<User>();
     }

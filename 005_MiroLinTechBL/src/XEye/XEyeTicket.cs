@@ -131,6 +131,7 @@ namespace MiroLin.Tech.BL.XEye
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
         public virtual bool IsGlobal { get; set; }
+        public virtual string Notes { get; set; }
         public virtual ISet<XEyePolicyFuncRight> Rights { get; set; } = new HashSet<XEyePolicyFuncRight>();
     }
 
@@ -139,6 +140,9 @@ namespace MiroLin.Tech.BL.XEye
     public class XEyePolicyFuncRight : CmpPsevdoOwned<long, XEyePolicy>
     {
         public virtual FunctionalRight Right { get; set; }
+        /// <summary>Code and tag of the right in the policy's rights tree.</summary>
+        public virtual string Code { get; set; }
+        public virtual string Tag { get; set; }
         public virtual ISet<XEyePolicyFuncRightCond> Conds { get; set; } = new HashSet<XEyePolicyFuncRightCond>();
     }
 

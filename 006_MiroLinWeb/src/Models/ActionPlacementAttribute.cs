@@ -28,6 +28,7 @@ namespace MiroLin.Web.Models
 	public enum ActionPanelPlacement
 	{
 		Top = 1,
-		Bottom = 2
+		Bottom = 2,
+		Both = Top | Bottom
 	}
 }

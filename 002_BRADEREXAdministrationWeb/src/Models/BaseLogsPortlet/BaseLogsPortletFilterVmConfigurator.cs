@@ -39,8 +39,8 @@ namespace BRADEREX.Administration.Web.Models.BaseLogsPortlet
 			this.Define((BaseLogsPortletFilter e) => e.LogType).SetPropertyOrder(++order).SetResponsiveColumnSettingOrder(3).SetGroup(responsiveposition);
 			// FromDate and ToDate are both shown as date-only inputs. They sit side by side
 			// because they use settings 0 and 3.
-			this.Define((BaseLogsPortletFilter e) => e.FromDate).SetPropertyOrder(++order).SetResponsiveColumnSettingOrder(0).SetGroup(responsiveposition).SetCustomType(CustomType.Date, false, false);
-			this.Define((BaseLogsPortletFilter e) => e.ToDate).SetPropertyOrder(++order).SetResponsiveColumnSettingOrder(3).SetGroup(responsiveposition).SetCustomType(CustomType.Date, false, false);
+			this.Define((BaseLogsPortletFilter e) => e.FromDate).SetPropertyOrder(++order).SetResponsiveColumnSettingOrder(0).SetGroup(responsiveposition);
+			this.Define((BaseLogsPortletFilter e) => e.ToDate).SetPropertyOrder(++order).SetResponsiveColumnSettingOrder(3).SetGroup(responsiveposition);
 			this.Define((BaseLogsPortletFilter e) => e.DefaultView).SetPropertyOrder(++order).SetResponsiveColumnSettingOrder(0).SetGroup(responsiveposition);
 			// LayoutId is edited as a plain text box. The fake string type overrides its own type
 			// for display only, so the value typed in must still convert back to the property's

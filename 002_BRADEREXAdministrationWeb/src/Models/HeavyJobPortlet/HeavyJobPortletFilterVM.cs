@@ -119,7 +119,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
             // Task is a lookup over HeavyJobTaskName that shows Value. The chosen task's Code is
             // written to the form field named "Entity_" plus the TaskName property name.
             LookupDisplayPropertyDescriptor.SetLookupDisplayProperty<HeavyJobTaskName>(OneWayRelationAttributeDescriptor.SetLookupOneWayRelation(
-                LookupSetCustomValueAttributeDescriptor.SetLookupCustomValue(GroupPropertyDescriptor.SetGroup(ResponsiveColumnOrderPropertyDescriptor.SetResponsiveColumnSettingOrder(
+                LookupSetCustomValueAttributeDescriptor.SetLookupCustomValue<HeavyJobPortletFilter, HeavyJobTaskName>(GroupPropertyDescriptor.SetGroup(ResponsiveColumnOrderPropertyDescriptor.SetResponsiveColumnSettingOrder(
                     PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Task), currentOrderValue), 0), groupProperties), e => e.Task),
                 PropertyPathInfo.Create<HeavyJobTaskName, string>(e => e.Code), "Entity_" + LambdaToString(e => e.TaskName), "taskName"), e => e.Value);
             // TaskName stays as a hidden input so the code set through the Task lookup is posted
@@ -141,10 +141,10 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
             // FromDate and ToDate both use the DateRange type. ToDate sits in the wider column
             // layout 2.
             CustomTypePropertyDescriptor.SetCustomType(ResponsiveColumnOrderPropertyDescriptor.SetResponsiveColumnSettingOrder(
-                PropertyOrderPropertyDescriptor.SetPropertyOrder(GroupPropertyDescriptor.SetGroup(Define(e => e.FromDate), groupProperties), (++currentOrderValue)), 0), CustomType.DateRange, false, false);
+                PropertyOrderPropertyDescriptor.SetPropertyOrder(GroupPropertyDescriptor.SetGroup(Define(e => e.FromDate), groupProperties), (++currentOrderValue)), 0), CustomType.SlidingDate, false, false);
 
             CustomTypePropertyDescriptor.SetCustomType(ResponsiveColumnOrderPropertyDescriptor.SetResponsiveColumnSettingOrder(
-                PropertyOrderPropertyDescriptor.SetPropertyOrder(GroupPropertyDescriptor.SetGroup(Define(e => e.ToDate), groupProperties), (++currentOrderValue)), 2), CustomType.DateRange, false, false);
+                PropertyOrderPropertyDescriptor.SetPropertyOrder(GroupPropertyDescriptor.SetGroup(Define(e => e.ToDate), groupProperties), (++currentOrderValue)), 2), CustomType.SlidingDate, false, false);
 
             ResponsiveColumnOrderPropertyDescriptor.SetResponsiveColumnSettingOrder(
                 PropertyOrderPropertyDescriptor.SetPropertyOrder(GroupPropertyDescriptor.SetGroup(Define(e => e.DefaultView), groupProperties), (++currentOrderValue)), 0);

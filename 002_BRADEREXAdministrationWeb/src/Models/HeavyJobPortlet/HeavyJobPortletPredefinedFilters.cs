@@ -76,7 +76,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
 
             parametersFilter.Code = SR.MyToday;
             // Opens in the schedule view with layout 1, unlike the other two presets.
-            parametersFilter.DefaultView = DefaultViewType.Schedule;
+            parametersFilter.DefaultView = DefaultViewType.Specified;
             parametersFilter.LayoutId = 1;
             parametersFilter.JobState = JobStateFilter.All;
             parametersFilter.JobRunState = JobRunStateFilter.All;

@@ -33,8 +33,8 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
             }
 
             // The long type argument is the entity key type, not the column type.
-            parametersView.AddColumn<HeavyJobTaskName, long>(entity => entity.Code, null, AggregateFunction.NotSet);
-            parametersView.AddColumn<HeavyJobTaskName, long>(entity => entity.Value, null, AggregateFunction.NotSet);
+            parametersView.AddColumn<HeavyJobTaskName, long>(entity => entity.Code, null, AggregateFunction.None);
+            parametersView.AddColumn<HeavyJobTaskName, long>(entity => entity.Value, null, AggregateFunction.None);
             parametersView.AddSorting<HeavyJobTaskName, long>(entity => entity.Code, OrderDirection.Asc);
         }
     }

@@ -43,7 +43,7 @@ namespace BRADEREX.Administration.Web.Models.OperationRegistry
             parametersView.AddColumn<OperationRegistry, long>(e => e.Activity);
             // The job column holds the job's Id, not the job object, so the list shows a plain key
             // value.
-            parametersView.AddColumn<OperationRegistry, long, HeavyJob, long>(e => e.Job, dr => dr.Id);
+            parametersView.AddColumn<OperationRegistry, long>(e => e.Job.Id);
             // Statistics are added as a detail collection rather than a column, so each run lists
             // its own statistics rows.
             parametersView.AddDetail<OperationRegistry, long>(e => e.OperationStatistics);

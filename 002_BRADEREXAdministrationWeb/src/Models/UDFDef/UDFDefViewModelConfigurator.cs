@@ -53,7 +53,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 				}).SetGroup(generalGroup).SetResponsiveColumnSettingOrder(0).SetDisplayName(MiroLin.Tech.BL.SR.EntityName);
 			// The entity is posted back as a hidden input rather than edited on the form.
 			Define(e => e.Entity.Entity).SetHiddenInput(false);
-			Define(e => e.Entity.UDFTp).SetPropertyOrder(++i).SetLookupDisplayProperty<UDFType>(e => e.Code).SetResponsiveColumnSettingOrder(0).SetGroup(generalGroup);
+			Define(e => e.Entity.UDFTp).SetPropertyOrder(++i).SetLookupDisplayProperty<MiroLin.Tech.BL.UDF.UDFType>(e => e.Code).SetResponsiveColumnSettingOrder(0).SetGroup(generalGroup);
 			Define(e => e.Entity.Order).SetPropertyOrder(++i).SetResponsiveColumnSettingOrder(0).SetGroup(generalGroup);
 
 			#endregion

@@ -28,7 +28,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDictionary
             var lookupDisplayDescriptor =
                 Define(e => e.Entity.UdfTp)
                     .SetPropertyOrder(orderNumber)
-                    .SetLookupDisplayProperty<UDFType>(t => t.Code);
+                    .SetLookupDisplayProperty<MiroLin.Tech.BL.UDF.UDFType>(t => t.Code);
             EntityFilterParametersBuilder<MiroLin.Tech.BL.UDF.UDFType, long> lookupFilterParameters =
                 new EntityFilterParametersBuilder<MiroLin.Tech.BL.UDF.UDFType, long>();
             // The type lookup lists only types whose ByDictionary equals "true". The value is

@@ -28,7 +28,7 @@ namespace BRADEREX.Administration.Web.Models.XEyePolicy
             // default position.
             int pageIndex = 0;
             var MainPage = new Page(() => SR.GeneralInformation, pageIndex, selected: true);
-            var Security = new Page(() => SR.Security, ++pageIndex);
+            var Security = new Page(() => ALRIMEX.Web.Main.SR.Security, ++pageIndex);
             // i sets the property order: Id 0, Code 1, Description 2, Notes 3, IsGlobal 4, Rights
             // 5. Inserting a property shifts every order after it.
             int i = 0;
@@ -56,7 +56,7 @@ namespace BRADEREX.Administration.Web.Models.XEyePolicy
 
             // Rights are edited as a checkbox tree of functional rights on the Security page.
             Define(e => e.Entity.Rights)
-                .SetTreeView(typeof(ISet<FunctionalRight>), TreeViewType.CheckBox)
+                .SetTreeView(typeof(ISet<FunctionalRight>), TreeViewType.XEyePolicy)
                 .SetPropertyOrder(++i)
                 .SetPageToGroup(MainPageGroup, Security);
         }

@@ -342,6 +342,7 @@ namespace ALRIMEX.Web.Main {
             public const string ViewRevisionDetails = "ViewRevisionDetails";
             public const string GeneralInformation = "GeneralInformation";
             public const string Security = "Security";
+            public const string UserRole = "UserRole";
             public const string AccessPermissions = "AccessPermissions";
             public const string ReCreateIndexDialog = "ReCreateIndexDialog";
             public const string DownloadContent = "DownloadContent";
@@ -704,6 +705,7 @@ namespace ALRIMEX.Web.Main {
         public static string ViewRevisionDetails => Keys_SR.GetString("ViewRevisionDetails");
         public static string GeneralInformation => Keys_SR.GetString("GeneralInformation");
         public static string Security => Keys_SR.GetString("Security");
+        public static string UserRole => Keys_SR.GetString("UserRole");
         public static string AccessPermissions => Keys_SR.GetString("AccessPermissions");
         public static string ReCreateIndexDialog => Keys_SR.GetString("ReCreateIndexDialog");
         public static string DownloadContent => Keys_SR.GetString("DownloadContent");
