@@ -34,8 +34,7 @@ namespace BRADEREX.Administration.Web.Controllers
         {
             if (importContext != null)
             {
-                var dict = importContext.GetFromCustomCachOrCreate<Dictionary<long, EntityViewParameters>>(
-                    "oldIdsToImportedView");
+                var dict = importContext.GetFromCustomCachOrCreate(() => new Dictionary<long, EntityViewParameters>());
 
                 IocContainer.Get<IRepository<EntityViewParameters, long>>().PostImport(null, dict);
             }

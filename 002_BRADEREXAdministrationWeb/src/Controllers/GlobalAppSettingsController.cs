@@ -90,7 +90,7 @@ namespace BRADEREX.Administration.Web.Controllers
         public virtual ActionResult Index(
             [ModelBinder(typeof(NestedDictionaryBinder))] SettingWithFileModel settings)
         {
-            Logger.LogSaveMessage(Request.UrlReferrer.GetAHref(this.GetControllerLocalizedName()));
+            Logger.LogSaveMessage(ControllerTools.GetAHref(Request.UrlReferrer, this.GetControllerLocalizedName()));
 
             var redirect = Request.Params["RedirectUrl"] ?? ControllerTools.GetControllerActionLink<HomeController>(h => h.Index(null, null), new Dictionary<string, string>
             {

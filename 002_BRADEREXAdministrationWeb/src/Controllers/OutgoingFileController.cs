@@ -58,7 +58,7 @@ public class OutgoingFileController
         // instead of building a URL with parameters.
         model.AddToolBarAction<AttachmentsController>(
                 c => c.DownloadFile(0), actionSelectionType: ActionSelectionType.Single, false, null,
-                null, ButtonType.Default, ALRIMEX.Web.Main.SR.DownloadContent)
+                null, ButtonType.Secondary, ALRIMEX.Web.Main.SR.DownloadContent)
             .SetClientFunction("braderex.moduleData[\"braderex.actions\"].onDownloadContentFromFile")
             .SetUrlWithoutParams();
     }

@@ -1,3 +1,4 @@
+using MiroLin.Tools;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport;
@@ -51,9 +52,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 			parameters.AddFilter<ImportReject, long>(
 				entity => entity.State,
 				FilterOperator.In,
-				RejectState.New.ToStringEnumVal() + "," +
-				RejectState.UnAssigned.ToStringEnumVal() + "," +
-				RejectState.Hold.ToStringEnumVal());
+				RejectState.New.ToStringEnumVal());
 
 		}
 	}

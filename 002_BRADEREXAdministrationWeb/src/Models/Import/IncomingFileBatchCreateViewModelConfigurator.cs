@@ -38,7 +38,7 @@ namespace BRADEREX.Administration.Web.Models.Import
 
 			// Restricts the structure lookup to structures used for import only.
 			var lookupFilters = new EntityFilterParametersBuilder<Structure, long>();
-			lookupFilters.Add(entity => entity.UsedIn, FilterOperator.Equal, StructureUsageType.ImportOnly.ToStringEnumVal(), true);
+			lookupFilters.Add(entity => entity.UsedIn, FilterOperator.Equal, StructureUsageType.Import.ToStringEnumVal(), true);
 			importStructureProperty.SetLookupPropertyFilters((EntityFilterParameters)lookupFilters);
 			
 			// The attachment type is shown but disabled, so the user cannot change the default set

@@ -99,8 +99,8 @@ namespace BRADEREX.Administration.Web.Models.Notifications
 			Define(v => v.Entity.UserNotifications)
 				.SetPropertyOrder(++propertyOrder)
 				.SetGroup(userNotificationGroup)
-				.SetCustomType(CustomType.ManyToManyTable, isCreateRow: false, isDeleteRow: false)
-				.SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.Read)
+				.SetCustomType(CustomType.Table)
+				.SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.ReadOnly)
 				.SetReadOnly();
 
 			var tableFieldsGroup = new PropertyGroup(null, true);

@@ -41,7 +41,7 @@ namespace BRADEREX.Administration.Web.Models.Scheduler
             ResponsiveColumnSettings[] rules = { new ResponsiveColumnSettings(
                 new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)) };
 
-            PropertyGroup ruleGrp = new PropertyGroup(() => MiroLin.Tech.BL.SR.Schedule, rules);
+            PropertyGroup ruleGrp = new PropertyGroup(() => MiroLin.Tech.BL.SR.Schedule, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, rules));
 			// Rendered by the "CutOfTimeScheduler" template; the label is suppressed and the group
 			// spans twelve columns at every breakpoint.
 			Define(e => e.Entity.KendoSchedulerInput).SetPropertyOrder(++propertyOrder).SetGroup(ruleGrp).SetResponsiveColumnSettingOrder(0).SetDataType("CutOfTimeScheduler").SetLabelSupress(true, false);
@@ -49,7 +49,7 @@ namespace BRADEREX.Administration.Web.Models.Scheduler
 		    PropertyGroup conditionGrp = new PropertyGroup(() => MiroLin.Tech.BL.SR.Rules);
 		    // DateConditions is both the table editor itself and the parent of every column
 		    // defined below; all of them share conditionGrp.
-		    Define(e => e.Entity.DateConditions).SetCustomType(CustomType.TableEditor).SetGroup(conditionGrp).SetPropertyOrder(++propertyOrder).SetTableCRUDRights();
+		    Define(e => e.Entity.DateConditions).SetCustomType(CustomType.Table).SetGroup(conditionGrp).SetPropertyOrder(++propertyOrder).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete);
 
 
 		    DefineTableField(e => e.Entity.DateConditions, r => r.Title).SetTableField(MiroLin.Tech.BL.SR.Title, ++propertyOrder, null, 30, WidthType.PerCent, null, null, null, null, "required: true").SetGroup(conditionGrp);
@@ -83,7 +83,7 @@ namespace BRADEREX.Administration.Web.Models.Scheduler
 
             // The back reference from each rule to its schedule and the other infrastructure
             // members are left off the form.
-            Define(e => e.Entity.DateConditions).DefineChildItem(r => r.Owner).SetToSkip();
+            DefineChildItem(e => e.Entity.DateConditions, r => r.Owner).SetToSkip();
 			Define(e => e.Entity.Owner).SetToSkip();
 			Define(e => e.Entity.Default).SetToSkip();
 			Define(e => e.Entity.WithExtenders).SetToSkip();

@@ -37,7 +37,7 @@ namespace BRADEREX.Administration.Web.Models.UDFDef {
                 .AfterMap((vm, e) => {
                     // The class id is stored on the entity as its string form in EntityPath.
                     e.EntityPath = vm.ClassId.ToString();
-                    IocContainer.Get<IMapperHelper>().GlobalMapper.MapCmpPseudoOwned(vm.Condition2Values, e.Condition2Values);
+                    IocContainer.Get<IMapperHelper>().GlobalMapper.MapCmpPseudoOwned<UdfDefValueByCondition, long, MiroLin.Tech.BL.UDF.UDFDef>(vm.Condition2Values, e.Condition2Values);
                     e.CalculatedVal = vm.CalculatedVal;
                 });
 

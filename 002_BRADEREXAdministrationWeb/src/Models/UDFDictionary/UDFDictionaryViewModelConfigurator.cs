@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using System.Linq.Expressions;
 using MiroLin.BL;
 using MiroLin.BL.Localization;

@@ -34,8 +34,8 @@ namespace BRADEREX.Administration.Web.Models.XEyeProcess
             // Together with the next two lines it keeps tickets with a step user action for that
             // user in the Active state, on tickets whose own status is Active.
             parameters.AddFilter(new PropertyPathInfo(typeof(XEyeTicket), $"Steps.UsersActions.User.Id"), FilterOperator.Equal, "%CURRENT_USER%", typeof(int));
-            parameters.AddFilter(new PropertyPathInfo(typeof(XEyeTicket), $"Steps.UsersActions.Action"), FilterOperator.Equal, StepUserAction.Active.ToStringEnumVal(), typeof(StepUserAction));
-            parameters.AddFilter<XEyeTicket, long>(e => e.Status, FilterOperator.Equal, XEyeTicketStatus.Active.ToStringEnumVal(), includeNonReferential: false);
+            parameters.AddFilter(new PropertyPathInfo(typeof(XEyeTicket), $"Steps.UsersActions.Action"), FilterOperator.Equal, StepUserAction.None.ToStringEnumVal(), typeof(StepUserAction));
+            parameters.AddFilter<XEyeTicket, long>(e => e.Status, FilterOperator.Equal, XEyeTicketStatus.InProgress.ToStringEnumVal(), includeNonReferential: false);
         }
     }
 

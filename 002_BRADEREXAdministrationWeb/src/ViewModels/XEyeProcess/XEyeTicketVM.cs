@@ -48,7 +48,7 @@ namespace BRADEREX.Administration.Web.ViewModels.XEyeProcess
         private readonly Type _entityType;
         private readonly string _entityId;
 
-        public string EntityDetailsLink => ControllerTools.GetDetailTaskLink(_entityType.FullName) + _entityId;
+        public string EntityDetailsLink => ControllerTools.GetDetailTaskLink(_entityType.FullName, "/") + _entityId;
 
         public string EntityEmbeddedDetailsLink { get; }
 
@@ -77,7 +77,7 @@ namespace BRADEREX.Administration.Web.ViewModels.XEyeProcess
 
         private string GetEmbeddedEntityCardLink(string entityId)
         {
-            return ControllerTools.GetLink(_entityType.FullName, overridedActionName: "EmbeddedDetails") + entityId;
+            return ControllerTools.GetLink(_entityType.FullName, "/", "EmbeddedDetails") + entityId;
         }
 
         private string GetEmbeddedEntityCardLink(string entityId, long revisionNumber)
