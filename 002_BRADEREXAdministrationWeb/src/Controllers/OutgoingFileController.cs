@@ -57,7 +57,7 @@ public class OutgoingFileController
         // The download button hands the selected row's file store id to the client function
         // instead of building a URL with parameters.
         model.AddToolBarAction<AttachmentsController>(
-                c => c.DownloadFile(0), actionSelectionType: ActionSelectionType.Single, false, null,
+                c => c.DownloadFile(0), selectionType: ActionSelectionType.Single, false, null,
                 null, ButtonType.Secondary, ALRIMEX.Web.Main.SR.DownloadContent)
             .SetClientFunction("braderex.moduleData[\"braderex.actions\"].onDownloadContentFromFile")
             .SetUrlWithoutParams();

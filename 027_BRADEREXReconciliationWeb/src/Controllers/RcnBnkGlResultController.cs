@@ -1,3 +1,4 @@
+using BRADEREX.Reconciliation.BL.Setup;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +13,6 @@ using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.HistoryModel;
 using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.Reconciliation;
@@ -31,9 +31,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// Bank / GL reconciliation result controller.
     /// </summary>
     [PrincipalEntityController()]
-    [ControllerTaskCategory(typeof(MainDataCategoryRec),
-        MiroLin.BL.EntityUsage.EntityUsage.SystemCreationOnly,
-        false, null, "*", 30)]
+    [ControllerTaskCategory(typeof(MainDataCategoryRec), MiroLin.BL.EntityUsage.EntityUsage.None, false, null, "*", 30)]
     public class RcnBnkGlResultController :
         BaseRcnBnkGlResultController
     {
@@ -109,7 +107,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
                 var filter = GridControllerHelper.GetIndexFilterParameter(
                     dt.ToString(BaseLocalizationHelper.CSharpDateTimeFormat),
                     ppiRcnBnkGlResultReconciliationDate,
-                    FilterOperator.Eq.ToStringEnum());
+                    FilterOperator.Equal.ToStringEnum());
                 filterModel.Filters.Add(filter);
             }
 

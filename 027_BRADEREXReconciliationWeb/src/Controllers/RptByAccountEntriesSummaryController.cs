@@ -6,7 +6,6 @@ using MiroLin;
 using MiroLin.BL.Localization;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tools;
-using MiroLin.Web.Accounting.RptTemplates;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Reporting;
@@ -21,7 +20,6 @@ using BRADEREX.Reconciliation.BL.Modularity;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Reporting;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.JSHelpers;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {
@@ -29,7 +27,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
     /// The entries summary report, placed second with an Order of 12, between by-account at 10 and
     /// balance verification at 30.
     /// </summary>
-    [ControllerTaskCategory(typeof(ReportCategoryRec), Order = 12, EntityUsage = EntityUsage.All, Suffix = Suffix)]
+    [ControllerTaskCategory(typeof(ReportCategoryRec), EntityUsage.AllPossible, false, null, Suffix, 12)]
     [DisplayEntityName("RecByAccountEntriesSumReportTitle", typeof(SR))]
     public class RptByAccountEntriesSummaryController
         :BaseReportController

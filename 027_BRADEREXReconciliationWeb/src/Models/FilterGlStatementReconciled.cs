@@ -1,12 +1,12 @@
 namespace BRADEREX.Reconciliation.Web.Models
 {
 	using BRADEREX.Reconciliation.BL.Data;
-	using BRADEREX.Reconciliation.Web.Views.OutputSettings.GlStatement;
 	using MiroLin.BL;
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using MiroLin.Tech.BL.RecEngine;
 	using System;
 	using System.Linq.Expressions;
+	using SR = BRADEREX.Reconciliation.Web.SR;
 
 	/// <summary>
 	/// Class to define GlStatement's predefined filter: "Reconciled".
@@ -44,7 +44,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// Reconciled. The "d" format writes the enum as its numeric value, so the comparison
 			// is against the number, not the name.
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results,
-																		d => d.Result.ResTp, FilterOperator.Eq,
+																		d => d.Result.ResTp, FilterOperator.Equal,
 																		RcnType.Reconciled.ToString("d"));
 		}
 	}
@@ -80,7 +80,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// counts as pre-reconciled.
 			parametersFilter.Code = SR.PreReconciled;
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results,
-																		d => d.Result.ResTp, FilterOperator.Eq,
+																		d => d.Result.ResTp, FilterOperator.Equal,
 																		RcnType.Proposal.ToString("d"));
 		}
 	}
@@ -116,7 +116,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// statement with several results can therefore appear under more than one status
 			// filter.
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results, d => d.Result.ResTp,
-																		FilterOperator.Eq,
+																		FilterOperator.Equal,
 																		RcnType.Cancelled.ToString("d"));
 		}
 	}
@@ -151,7 +151,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// "Cancel proposal" maps to ProposalForCancellation, not to Cancelled. These are
 			// separate result types with separate filters.
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results, d => d.Result.ResTp,
-																		FilterOperator.Eq,
+																		FilterOperator.Equal,
 																		RcnType.ProposalForCancellation.ToString("d"));
 		}
 	}

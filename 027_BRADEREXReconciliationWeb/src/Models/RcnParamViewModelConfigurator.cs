@@ -1,4 +1,3 @@
-using BRADEREX.Reconciliation.BL.Security;
 using BRADEREX.Reconciliation.BL.Setup;
 using MiroLin.BL;
 using MiroLin.Web.Extenders;
@@ -10,7 +9,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Security.BL;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Models
 {

@@ -1,12 +1,13 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data.Portlets;
-using BRADEREX.Reconciliation.Web.Models.LedgerEntries;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
 {
