@@ -10,10 +10,6 @@ namespace ASP
     using System.Web;
     using System.Web.Helpers;
     using System.Web.Http;
-    using System.Web.Http.OData;
-    using System.Web.Http.OData.Builder;
-    using System.Web.Http.OData.Extensions;
-    using System.Web.Http.OData.Query;
     using System.Web.Http.Routing;
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
@@ -36,7 +32,6 @@ namespace ASP
     #line hidden
     
     #line 8 "..\..\Views\BRADEREX\LetterUserTemplate\LetterUserTemplateMCE.cshtml"
-    using Kendo.Mvc.UI.Html;
     
     #line default
     #line hidden
@@ -66,7 +61,6 @@ namespace ASP
     #line hidden
     
     #line 9 "..\..\Views\BRADEREX\LetterUserTemplate\LetterUserTemplateMCE.cshtml"
-    using ALRIMEX.Web.Main.Task;
     
     #line default
     #line hidden

@@ -3,11 +3,8 @@ using FluentSecurity;
 using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Testers;
 using MiroLin.Tech.BL;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Grid.Filtering;
-using MiroLin.Web.Grid.Filtering.Filters;
 using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
@@ -25,7 +22,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
   /// templates.
   /// </summary>
   [DisplayEntityName("Delegations", typeof(SR))]
-  [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.All)]
+  [ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible)]
   public class AccAuthDoubleSignatureBatchCreateController : BaseAccAuthSignatureBatchCreateController<AccAuthBatchDoubleSignature>
   {
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 using BRADEREX.AccAuthorization.BL.Letters;
@@ -9,17 +10,14 @@ using EvoPdf;
 using MiroLin.BL;
 using MiroLin.BL.WindsorTools;
 using MiroLin.Tech.BL;
-using MiroLin.Tech.BL.Diag;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Web.Attributes;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Widgets;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Codegen;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers
 {
-	public interface IAccAuthLetterControllerHelper : IControllerHelper
+	public interface IAccAuthLetterControllerHelper : IControllerHelper, IDisposable
 	{
 		/// <summary>
 		/// useRuleTemplate picks the rule-based template instead of the named one.
@@ -57,7 +55,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 	/// <summary>
 	/// Gives access to the letter, per-letter user template and user template repositories.
 	/// </summary>
-	public interface IAccAuthLettersRepoFactory : IRepositoryFactory
+	public interface IAccAuthLettersRepoFactory : IRepositoryFactory, IDisposable
 	{
 		IRepository<AccAuthLetter, long> LetterRepository { get; }
 		IRepository<AccAuthLetterUserTemplate, int> AccAuthLetterUserTemplateRepository { get; }

@@ -1,5 +1,6 @@
 namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 {
+    using SR = BRADEREX.AccAuthorization.Web.SR;
     using System;
     using System.Collections.Generic;
     using MiroLin.BL;
@@ -10,19 +11,11 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
     using System.ComponentModel.DataAnnotations;
     using BRADEREX.AccAuthorization.BL.Setup;
-    using BRADEREX.AccAuthorization.Web.Extentions;
-    using BRADEREX.AccAuthorization.Web.Models.RecordsGroup;
     using MiroLin.Tech.BL.EntityProjectionSettings;
     using MiroLin.Web.Models;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ComboboxSupport;
-    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.FilterAccessibility;
     using BRADEREX.AccAuthorization.Web.Controllers;
-    using BRADEREX.GeneralSetup.BL.Callouts;
     using BRADEREX.AccAuthorization.BL.Delegation;
-    using MiroLin.ServiceSpecifics.VisibilityControl.VisitConditions;
-    using MiroLin.Tech.BL.EntityProjectionSettings.Evaluation;
-    using MiroLin.Tools.EnumChoiceTool;
 
     /// <summary>
     /// View-model configuration for the batch form that creates two-signature account
@@ -112,11 +105,11 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
             base.InitializeActions(model, customAvailability);
 
-            model.SetPanelPlacement(ActionPanelPlacement.ButtonAndDropDown);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
             // Save-template action is global, not tied to a row selection, and opens a client
             // dialog; the client function path must match the registered script module name.
             model.AddCardAction<AccAuthDoubleSignatureBatchCreateController>(c => c.SaveTemplateDouble(null))
-                .SetSelectionType(ActionSelectionType.Global)
+                .SetSelectionType(ActionSelectionType.None)
                 .SetAvailabilityMode(ActionAvailabilityMode.CustomIstance)
                 .SetActionHtmlId("actionSaveTemplate")
                 .SetClientFunction("braderex.moduleData[\"braderex.SaveTemplate\"].instance.OpenSaveTemplateDialog");

@@ -5,7 +5,6 @@ using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using AccAuthorization.Web;
 
 namespace BRADEREX.AccAuthorization.Web.Models.Letters
 {
@@ -61,7 +60,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
 
             // Base actions are set up first, then the panel is moved into the card itself.
             base.InitializeActions(model, customAvailability);
-            model.SetPanelPlacement(ActionPanelPlacement.PlacedInUserCard);
+            model.SetPanelPlacement(ActionPanelPlacement.Top);
         }
 
         #endregion
