@@ -122,8 +122,10 @@ namespace MiroLin.Tech.BL.Tests
             });
             var mapper = new MappingConventionMapper();
             mapper.ConfigureMappings();
-            // The users and what they reference (roles, policies, profiles with their views, filters and settings).
-            var mapped = new[] { typeof(AttachmentRole), typeof(Users.User), typeof(Users.UserRole), typeof(Users.UserProfile), typeof(SecurityPolicy), typeof(FunctionalRight),
+            // The users and what they reference (roles, policies, profiles with their views, filters, dashboards and settings,
+            // the roles' X-Eye policies).
+            var mapped = new[] { typeof(AttachmentRole), typeof(Dashboards.Dashboard), typeof(Dashboards.Portlet), typeof(Dashboards.LinkOfListP), typeof(Dashboards.ParameterL), typeof(Dashboards.PortletGroup), typeof(Dashboards.ParameterP),
+                typeof(XEye.XEyePolicy), typeof(XEye.XEyePolicyFuncRight), typeof(XEye.XEyePolicyFuncRightCond), typeof(XEye.XEyeProcessDefinition), typeof(XEye.XEyeProcessOneStep), typeof(Users.User), typeof(Users.UserRole), typeof(Users.UserProfile), typeof(SecurityPolicy), typeof(FunctionalRight),
                 typeof(FunctionalRightForPolicyCond), typeof(Settings.AppSettingStore), typeof(Condition.EntityCondition), typeof(EntityFilterParameters), typeof(BaseEntityFilterParameters),
                 typeof(EntityProjectionSettingParameters), typeof(EntityViewParameters), typeof(EntityFilterParameter), typeof(EntityProjectionSettingParameter), typeof(EntityViewColumnParameter),
                 typeof(EntityViewColumnForSortParameter), typeof(EntityViewColumnForXGroupParameter), typeof(EntityViewDetailParameter), typeof(EntityViewPlot), typeof(EntityViewChartParameters),
