@@ -76,7 +76,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 {
                     foreach (var portlet in portletList)
                     {
-                        if (portlet.Type != PortletType.Empty)
+                        if (portlet.Type != PortletType.NotDefined)
                         {
                             portlet.Name = HttpUtility.UrlDecode(portlet.Name);
                             portlet.Url = HttpUtility.UrlDecode(portlet.Url);
@@ -142,7 +142,7 @@ namespace BRADEREX.Administration.Web.Controllers
             {
                 for (int i = portletList.Count-1; i >= 0; i--)
                 {
-                    if (portletList[i].Type == PortletType.Empty)
+                    if (portletList[i].Type == PortletType.NotDefined)
                     {
                         portletList.RemoveAt(i);
                     }
@@ -151,7 +151,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
             if (model.Profile != null && model.Profile.Code == null)
             {
-                model.Profile = IocContainer.Get<IRepository<MiroLin.Tech.BL.Users.UserProfile, long>>().Get(model.Profile.Id, EagerLoadingMode.Shallow);
+                model.Profile = IocContainer.Get<IRepository<MiroLin.Tech.BL.Users.UserProfile, long>>().Get(model.Profile.Id, EagerLoadingMode.None);
             }
         }
 
@@ -196,7 +196,7 @@ namespace BRADEREX.Administration.Web.Controllers
             try
             {
                 //implemented here, because it need route params of Dashboard controller
-                var dashboard = _dashboardRepo.Value.Get(id, EagerLoadingMode.Shallow);
+                var dashboard = _dashboardRepo.Value.Get(id, EagerLoadingMode.None);
                 var dbrNm = (dashboard.ModuleName ?? "").ToLowerInvariant();
                 dashboard.IsDefault = true;
                 _dashboardRepo.Value.Update(dashboard);

@@ -233,6 +233,7 @@ namespace MiroLin.Tech.BL.ExportImport
     public class ExportFolder : BaseEndpoint
     {
         public virtual string Path { get; set; }
+        public virtual string SearchPattern { get; set; }
         public virtual bool Compress { get; set; }
     }
 

@@ -67,15 +67,9 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                 new PropertyGroup(
                     () => SR.General, // Strings named SR
                     new FullResponsiveGridLayoutBuilder(
-                        new PropertiesLayoutBuilder(),
-                        visible: true,
-                        cssClass: null,
-                        responsiveColumnSettings: responsiveColumnSettingsForSmallDetailsWindow
+                        new PropertiesLayoutBuilder(), true, null, responsiveColumnSettingsForSmallDetailsWindow
                     ),
-                    string.Empty,
-                    collapsed: true,
-                    visible: true,
-                    cssClass: null);
+                    string.Empty);
 
             // 1st ordered column
             DefineOrdered(e => e.Entity.Code)
@@ -100,7 +94,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
             // ClassId matches the alert's ClassId.
             var condition = DefineOrdered<EntityCondition>(e => e.Entity.Condition)
                 .SetGroup(tabGeneral)
-                .SetSingleSelectLookup(typeof(EntityCondition));
+                .SetSingleSelectLookup(typeof(EntityCondition), true);
             condition
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityCondition, int>()
                     .Add(ec => ec.AdvancedType, FilterOperator.Equal, EntityConditionAdvancedType.IsNot.ToStringEnumVal(), true)
@@ -129,7 +123,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
             // hidden
             DefineOrdered(e => e.Entity.Job.Id)
                 .SetGroup(tabGeneral)
-                .SetHiddenInput(editReadOnly: true);
+                .SetHiddenInput(displayValue: true);
             // DeliveryType is shown as a flags enum, so more than one delivery type can be ticked
             // at once.
             DefineOrdered(e => e.Entity.DeliveryType)
@@ -143,15 +137,9 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                new PropertyGroup(
                    () => SR.UsersToDeliver, // Strings named SR
                    new FullResponsiveGridLayoutBuilder(
-                       new PropertiesLayoutBuilder(),
-                       visible: true,
-                       cssClass: null,
-                       responsiveColumnSettings: responsiveColumnSettingsForSmallDetailsWindow
+                       new PropertiesLayoutBuilder(), true, null, responsiveColumnSettingsForSmallDetailsWindow
                    ),
-                   string.Empty,
-                   collapsed: true,
-                   visible: true,
-                   cssClass: null);
+                   string.Empty);
 
             // Users, roles and user property are all targets of the alert; each one is edited on
             // its own.
@@ -177,10 +165,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                new PropertyGroup(
                    () => MiroLin.Tech.BL.SR.Content, // Strings named SR
                    new FullResponsiveGridLayoutBuilder(
-                       new PropertiesLayoutBuilder(),
-                       visible: true,
-                       cssClass: null,
-                       responsiveColumnSettings: new[]
+                       new PropertiesLayoutBuilder(), true, null, new[]
                        {
                            new ResponsiveColumnSettings(
                                new ColumnBootstrap(
@@ -196,10 +181,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                                    BootstrapColumnWidth.Col12)),
                        }
                    ),
-                   string.Empty,
-                   collapsed: true,
-                   visible: true,
-                   cssClass: null);
+                   string.Empty);
 
             // 1st ordered column
             DefineOrdered(e => e.Entity.Content.Title)
@@ -209,7 +191,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
             // ClassId as the alert.
             DefineOrdered(e => e.Entity.Content.Tckt)
                 .SetGroup(tabContent)
-                .SetSingleSelectLookup(typeof(TicketTemplate))
+                .SetSingleSelectLookup(typeof(TicketTemplate), true)
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<TicketTemplate, long>()
                     // Not show predefined templates in the select as it can be really confusing for the final user
                     .Add(et => et.IsPredefined, FilterOperator.Equal, false.ToString())

@@ -53,8 +53,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             Page additionalInfoPage =
                 new Page(
                     () => ALRIMEX.Web.Main.SR.AdditionalInfo,
-                    ++gPropertyOrderInPage,
-                    borderSubgroups: false);
+                    ++gPropertyOrderInPage);
 
             PropertyGroup generalInformationProperties =
                 new PropertyGroup(
@@ -98,7 +97,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
                 .SetDisabled()
                 .SetGroup(generalInformationProperties)
                 .SetPageToGroup(generalInformationPG, generalInfoPage)
-                .SetLookupDisplayProperty((ImportFolder f) => f.Path);
+                .SetLookupDisplayProperty<ImportFolder>(f => f.FldrPath);
             }
 
             // type

@@ -23,18 +23,18 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             // takes the next value with ++order.
             var order = 1;
 
-            var pgMain = new PageGroup(0, isDefault: true);
+            var pgMain = new PageGroup(0);
             var pgMainPageIndex = 0;
-            var pgMainPage = new Page(() => ALRIMEX.Web.Main.SR.GeneralInformation, isDefault: true, pageIndex: pgMainPageIndex);
+            var pgMainPage = new Page(() => ALRIMEX.Web.Main.SR.GeneralInformation, pgMainPageIndex, selected: true);
             // Pre-increment gives this page index 1, after the general page at 0.
-            var pgMainAdditional = new Page(()=>ALRIMEX.Web.Main.SR.AdditionalInfo, pageIndex: ++pgMainPageIndex);
+            var pgMainAdditional = new Page(()=>ALRIMEX.Web.Main.SR.AdditionalInfo, ++pgMainPageIndex);
             var groupGeneral = new PropertyGroup(() => ALRIMEX.Web.Main.SR.GeneralInformation, true);
 
 
             // Structure is shown by its code and is read-only here.
             Define(x => x.Entity.ImportStructure)
                 .LookupDisplay(x => x.Code, () => MiroLin.Tech.BL.SR.EntityName_Structure)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupGeneral, pgMain, pgMainPage)
                 .PropertyOrder(order);
 
@@ -49,23 +49,23 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             // Processing fields are filled in by export processing, so they are shown but cannot
             // be edited.
             Define(x => x.Entity.FileState)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupProcessing, pgMain, pgMainPage)
                 .PropertyOrder(++order);
             Define(x => x.Entity.ErrorCode)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupProcessing, pgMain, pgMainPage)
                 .PropertyOrder(++order);
             Define(x => x.Entity.ErrorMessage)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupProcessing, pgMain, pgMainPage)
                 .PropertyOrder(++order);
             Define(x => x.Entity.Log)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupProcessing, pgMain, pgMainPage)
                 .PropertyOrder(++order);
             Define(x => x.Entity.NumberOfEntitiesExported)
-                .Disabled()
+                .SetDisabled()
                 .PageToGroup(groupProcessing, pgMain, pgMainPage)
                 .PropertyOrder(++order);
 
@@ -75,11 +75,11 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             Define(x => x.Entity.CreationDateTime)
                 .PageToGroup(pgMain, pgMainAdditional)
                 .PropertyOrder(++order)
-                .Disabled();
+                .SetDisabled();
             Define(x => x.Entity.ModificationDateTime)
                 .PageToGroup(pgMain, pgMainAdditional)
                 .PropertyOrder(++order)
-                .Disabled();
+                .SetDisabled();
 
             // Hash and Id travel as hidden inputs so they round-trip through the form without
             // being shown.

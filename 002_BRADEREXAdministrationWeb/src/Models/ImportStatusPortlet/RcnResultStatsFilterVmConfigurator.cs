@@ -22,7 +22,7 @@ namespace BRADEREX.Administration.Web.Models.ImportStatusPortlet
             // Settings are indexed from zero in the order written: 0 and 1 take three extra-small
             // columns, 2 takes six, and 3 spans full width; 3 also reserves an empty space of six
             // small columns at the two smaller widths.
-            var group = ConfigureProperties(SR.Code,
+            var group = ConfigureProperties(SR.Code, new[] {
                 new ResponsiveColumnSettings(
                     new ColumnBootstrap(BootstrapColumnWidth.Col3,
                         BootstrapColumnWidth.Col6,
@@ -51,7 +51,7 @@ namespace BRADEREX.Administration.Web.Models.ImportStatusPortlet
                         BootstrapColumnWidth.Col6,
                         BootstrapColumnWidth.Col0,
                         BootstrapColumnWidth.Col0)
-                    ));
+                    )});
 
             // Period and DefaultView share setting 0, and LayoutId and ImportedEntityPath share
             // setting 1; setting 2 has no property here.

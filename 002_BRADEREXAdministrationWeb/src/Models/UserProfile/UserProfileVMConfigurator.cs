@@ -91,8 +91,8 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetGroup(generalProperties)
                 .SetReadOnly(false)
                 .SetDisplayName(CoreTechSR.Filters)
-                .SetExportable()
-                .SetImportable()
+                .SetExportable(null)
+                .SetImportable(null)
                 .SetListItemsToSkip(item => CheckIfTaskSettingsItemSkip<EntityFilterParameters, bool>(item,
                                         e => e.IsInternal, false))
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityFilterParameters, long>
@@ -106,8 +106,8 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetGroup(generalProperties)
                 .SetReadOnly(false)
                 .SetDisplayName(CoreTechSR.Layouts)
-                .SetExportable()
-                .SetImportable()
+                .SetExportable(null)
+                .SetImportable(null)
                 .SetListItemsToSkip(item =>
                                         CheckIfTaskSettingsItemSkip<EntityViewParameters,
                                             bool>(item, e => e.IsInternal, false))
@@ -124,8 +124,8 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetGroup(generalProperties)
                 .SetReadOnly(false)
                 .SetDisplayName(CoreTechSR.Dashboards)
-                .SetExportable()
-                .SetImportable();
+                .SetExportable(null)
+                .SetImportable(null);
 
             Define(e => e.Entity.Settings)
                 .SetPropertyOrder(++counter)
@@ -133,8 +133,8 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 .SetSettingsTreeView(typeof(ISet<AppSettingStore>))
                 .SetReadOnly(false)
                 .SetDisplayName(WebMainSR.Settings)
-                .SetExportable()
-                .SetImportable();
+                .SetExportable(null)
+                .SetImportable(null);
 
             // These members are excluded from the card. AllowedModulesString is left out while
             // AllowedModulesList is shown above.
