@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 
 using MiroLin.Web.Models.CardModel;
-using MiroLin.Web.Models.Validation.ClientSideValidation;
 using RALRENEX.BL.Data.FinLines.Schedule;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Setup;

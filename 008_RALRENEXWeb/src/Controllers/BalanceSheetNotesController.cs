@@ -13,9 +13,7 @@ using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
-using MiroLin.Tech.BL.BusinessCalendar;
 using MiroLin.Tech.BL.Dashboards;
-using MiroLin.Tech.BL.Datasources;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.Security;
@@ -23,32 +21,21 @@ using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers;
-using MiroLin.Web.Controllers.KendoGridFilter;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.TreeFilterItems;
 
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
-using ALRIMEX.Web.Main.Controllers.Tools;
 using ALRIMEX.Web.Main.Controllers.Widgets;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
-using ALRIMEX.Web.Main.Models.Grid;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
-using ALRIMEX.Web.Main.Models.Widgets;
 
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Data.Portlets;
 using RALRENEX.BL.Data.Portlets.BalanceSheetNotes;
-using RALRENEX.BL.Data.Portlets.Statement;
 using RALRENEX.Web.Models.Portlets;
-using RALRENEX.Web.Models.Portlets.Statement;
 using RALRENEX.BL.Data.Portlets.Outstanding;
-using RALRENEX.BL.Constants.Variable.CategoryExtensions;
 using System.Data.SqlTypes;
-using MiroLin.Web.Controllers.Ledger;
-using RALRENEX.Web.Models.Portlets.BalanceSheetNotes;
-using RALRENEX.BL.Data.Portlets.Outstanding.Details;
 using RALRENEX.BL.Modularity;
 
 namespace RALRENEX.Web.Controllers

@@ -12,7 +12,6 @@ using MiroLin.Web.Models.CardModel;
 using RALRENEX.BL.Data.Portlets.BalanceSheetNotes;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Schedule;
-using ALRIMEX.Web.Main.Controllers.Helpers;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 

@@ -13,7 +13,6 @@ namespace RALRENEX.Web.Controllers
 {
     #region Using
 
-    using MiroLin.Web.Models.Validation.ClientSideValidation;
 
     #endregion
 

@@ -20,21 +20,15 @@ using RALRENEX.BL.Data.Portlets.CreditLineReport;
 using RALRENEX.BL.Schedule;
 using RALRENEX.Web.Models.Portlets;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.ActionFilters;
 using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Controllers.Widgets;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
-using RALRENEX.BL.Data.Portlets.Reports;
 using RALRENEX.BL.Data.Portlets;
-using RALRENEX.BL.FinLine;
 using RALRENEX.BL.Modularity;
-using RALRENEX.Web.Controllers.ActionFilters;
 using MiroLin.BL;
-using RALRENEX.BL.Data.Portlets.Dtos;
-using MiroLin.Tools.Logger;
 
 namespace RALRENEX.Web.Controllers
 {

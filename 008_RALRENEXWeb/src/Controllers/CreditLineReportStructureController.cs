@@ -8,7 +8,6 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Modularity;
 using ALRIMEX.Web.Main.Controllers.EditController;
-using ALRIMEX.Web.Main.Controllers.EditController.FilterController;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Schedule;
 using ALRIMEX.Web.Main.Models.FilterGridModel;

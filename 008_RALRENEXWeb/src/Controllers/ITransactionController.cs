@@ -2,7 +2,6 @@ namespace RALRENEX.Web.Controllers
 {
     using Kendo.Mvc.UI;
     using MiroLin.BL.Localization;
-    using MiroLin.Web.Controllers.BRADEREXController;
     using RALRENEX.BL.Data.Transactions;
     using System.Linq.Expressions;
     using System;
@@ -13,7 +12,6 @@ namespace RALRENEX.Web.Controllers
     using MiroLin.Web.ViewModels;
     using MiroLin.Web.Controllers.BaseController;
     using MiroLin.Web.Models;
-    using MiroLin.BL.DataFilters;
 
     /// <summary>
     /// Controller actions that run on a single transaction, identified by id. Each action title

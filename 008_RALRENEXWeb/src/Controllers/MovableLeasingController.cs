@@ -3,7 +3,6 @@ using BRADEREX.GeneralSetup.BL.Modularity;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;
 using MiroLin.BL.Extensions;
-using MiroLin.BL.Extensions.Convert;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
 using MiroLin.BL.SlidingDate;
@@ -12,9 +11,6 @@ using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.Models;
-using RALRENEX.BL.Data.TaxObjects;
-using MiroLin.Web.HtmlHelpers;
-using RALRENEX.BL.Data.Calendar;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Schedule;
 using RALRENEX.Web.Models.Schedule;
@@ -33,16 +29,8 @@ using JsonConverter = Newtonsoft.Json.JsonConverter;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using MiroLin.Web;
 using MiroLin.Web.Controllers.BaseController;
-using ALRIMEX.Web.Main.Controllers.BaseController;
 using RALRENEX.Web.Models;
-using RALRENEX.BL.Data.Transactions.FlatPenalties;
 using CustomPropertyDefinition = MiroLin.Web.Controllers.CustomPropertyDefinition;
-using ALRIMEX.Web.Main.Reports.Models.PreCheckFormula;
-using MiroLin.Web.Reports.Models.Report.Tools;
-using ALRIMEX.Web.Main.Controllers.SchedulePlanner;
-using ALRIMEX.Web.Main.Controllers.PreCheckFormula;
-using MiroLin.Web.Security;
-using ALRIMEX.Web.Main.Controllers.CashFlowPostPrepaidController;
 
 namespace RALRENEX.Web.Controllers
 {

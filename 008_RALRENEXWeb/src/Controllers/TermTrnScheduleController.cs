@@ -1,13 +1,6 @@
-using Core.Tools;
-using Core.Tools.Providers;
-using Core.Web.Models;
-using Core.Web.Extensions;
-using RALRENEX.BL.Models;
-using RALRENEX.BL.Models.Schedule;
-using RALRENEX.BL.Services;
-using RALRENEX.BL.Tools;
+using MiroLin.Tools;
+using MiroLin.Web.Models;
 using RALRENEX.Web.Models.Schedule;
-using RALRENEX.Web.Tools;
 using System;
 using System.Linq;
 using System.Web;

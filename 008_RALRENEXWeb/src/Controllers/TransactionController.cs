@@ -3,7 +3,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers.BaseController;
-using MiroLin.Web.Models.Grid;
 using MiroLin.Web.Modularity;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
@@ -16,7 +15,6 @@ using RALRENEX.Web.Models.Transactions;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.ViewConfiguration.EditViewConfiguration;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,11 +23,8 @@ using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Intercompany;
-using MiroLin.BL.Repository;
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Tools.Cult;
 using MiroLin.Web.ViewModelConfiguration;
-using RALRENEX.BL.Setup.Currency;
 using ISavable = MiroLin.Tools.ISavable;
 
 namespace RALRENEX.Web.Controllers

@@ -2,10 +2,7 @@ using MiroLin.BL;
 using MiroLin.Web.ViewModelConfiguration;
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
-using MiroLin.CoreConstants;
 using System.Linq.Expressions;
-using MiroLin.Web.ViewModelConfiguration.Validation;
-using MiroLin.Web.ViewModelConfiguration.Metadata.Display;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
 

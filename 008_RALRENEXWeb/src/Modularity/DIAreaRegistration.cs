@@ -1,7 +1,7 @@
 namespace RALRENEX.Web.Modularity
 {
     using System.Web.Mvc;
-    using Core.Tech.BL.Licenses;
+    using MiroLin.Tech.BL.Licenses;
     using MiroLin.Web.Modularity;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace RALRENEX.Web.Modularity
 {
     using System.Linq;
     using System.Web.Mvc;
-    using ALRIMEX.BRADEREX.GeneralSetup.Web.Modularity;
     using MiroLin.Web.Modularity;
     using ALRIMEX.Web.Main.UI;
 

@@ -1,4 +1,4 @@
-using Cash.Web.Models;
+using BRADEREX.Cash.Web.Models;
 using System.Web.Mvc;
 using MiroLin.Web.Modularity;
 using MiroLin.BL.Localization;

@@ -1,6 +1,5 @@
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Model;
 
 namespace RALRENEX.Web.Models.CreditLines
 {

@@ -1,36 +1,20 @@
 using AutoMapper;
-using BRADEREX.Cash.BL.Cashflows;
 using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.BL.Companies;
-using BRADEREX.GeneralSetup.UB;
 using MiroLin.BL;
 using MiroLin.BL.Config;
-using MiroLin.BL.DataChanges;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Transactions;
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Web.EntityIndexViewModels;
-using MiroLin.Web.Extensions;
 using MiroLin.Web.ViewModels;
-using RALRENEX.BL.CreditLine;
-using RALRENEX.BL.Data.FinLines.CashFlowsGeneration;
 using RALRENEX.BL.Data.FinLines.Schedule;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Setup;
 using RALRENEX.BL.Setup.FinLine.Fees;
-using RALRENEX.BL.Setup.FinLine.Owned;
-using RALRENEX.BL.Setup.FinLine.QP;
-using RALRENEX.BL.Setup.TransactionTypes;
-using RALRENEX.Web.Extensions;
 using RALRENEX.Web.Models.Schedule;
-using RALRENEX.Web.Models.Setup.FinLine;
-using NnExtensions;
 using System.Collections.Generic;
 using MiroLin.Web.Automapper;
 using System;
 using System.Linq;
-using RALRENEX.Web.Models.Setup;
 
 namespace RALRENEX.Web.Models.CreditLines
 {

@@ -4,8 +4,6 @@ using MiroLin.Web.Models.Validation;
 using System.Collections.Generic;
 using MiroLin.BL.Validation;
 using NHibernate.Validator.Engine;
-using RALRENEX.BL.Setup.Transactions;
-using RALRENEX.BL.Setup.FinLine.LimitTransactions;
 using RALRENEX.BL.Setup;
 
 namespace RALRENEX.Web.Models.CreditLines

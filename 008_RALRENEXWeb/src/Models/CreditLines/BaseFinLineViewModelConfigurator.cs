@@ -13,15 +13,12 @@ using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using RALRENEX.BL.Setup.Transaction;
 using BRADEREX.Cash.BL.Modularity;
-using BRADEREX.Cash.Web.Models.Modularity;
 using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
-using BRADEREX.Cash.Web.Models.CashFlowsGeneration.Configuration;
 
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 
 using RALRENEX.BL;
 using RALRENEX.BL.Setup;
-using RALRENEX.BL.SourceFunds;
 using RALRENEX.BL.Setup.FinLine;
 using RALRENEX.BL.Setup.FinLine.Fees;
 using RALRENEX.BL.Data.FinLines;
@@ -29,8 +26,6 @@ using RALRENEX.BL.Data.FinLines.Schedule;
 using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.Parties;
 using RALRENEX.Web.Models.Schedule;
-using RALRENEX.Web.Models.Accounts.ViewConfiguration;
-using RALRENEX.Web.Models.Parties.ViewConfiguration;
 
 using SR = RALRENEX.Web.SR;
 

@@ -2,8 +2,6 @@ using MiroLin.BL.Localization;
 using MiroLin.BL;
 using MiroLin.Web.ViewModels;
 using RALRENEX.BL.Setup;
-using RALRENEX.BL.Setup.Transactions;
-using RALRENEX.BL.Setup.FinLine.LimitTransactions;
 using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.Parties;
 using NHibernate.Mapping;

@@ -4,7 +4,6 @@ using MiroLin.BL;
 using MiroLin.Web.ViewModels;
 using RALRENEX.Web.Models.Schedule;
 using RALRENEX.BL.Setup;
-using RALRENEX.BL.Setup.Transactions;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using System;
 using System.Collections.Generic;

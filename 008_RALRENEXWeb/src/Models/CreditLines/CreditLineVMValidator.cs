@@ -6,8 +6,6 @@ using NHibernate.Validator.Constraints;
 using MiroLin.BL.Validation;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
-using RALRENEX.BL.Setup.Transactions;
-using RALRENEX.BL.Setup.FinLine.LimitTransactions;
 using RALRENEX.BL.Setup;
 using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Setup.Parties;

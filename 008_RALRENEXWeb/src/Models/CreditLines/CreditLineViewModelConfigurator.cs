@@ -1,7 +1,5 @@
-using RALRENEX.Web.Classes;
 using RALRENEX.BL.Setup;
 using RALRENEX.Web.Models.Schedule;
-using RALRENEX.BL.Setup.Transactions;
 using RALRENEX.BL.Data.FinLines.Schedule;
 
 namespace RALRENEX.Web.Models.CreditLines

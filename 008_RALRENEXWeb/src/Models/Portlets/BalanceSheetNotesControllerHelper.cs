@@ -1,6 +1,5 @@
 using System;
 using RALRENEX.BL.Data.Portlets.BalanceSheetNotes;
-using RALRENEX.Web.Models.Widgets;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 
 namespace RALRENEX.Web.Models.Portlets

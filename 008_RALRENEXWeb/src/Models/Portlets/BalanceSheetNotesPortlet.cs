@@ -6,12 +6,9 @@ using System.Linq.Expressions;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using RALRENEX.BL.Data.Portlets.BalanceSheetNotes;
-using RALRENEX.BL.Data.Portlets.BalanceSheetNotes.BalanceSheetLines;
-using RALRENEX.BL.Data.Portlets.BalanceSheetNotes.BalanceSheetLines.Localizable;
 using RALRENEX.BL.Schedule;
 using ALRIMEX.Web.Main.Models;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
-using ALRIMEX.Web.Main.Models.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace RALRENEX.Web.Models.Portlets

@@ -6,7 +6,6 @@ using RALRENEX.BL.Data.Portlets.BalanceSheetNotes;
 using RALRENEX.Web.Controllers;
 using ALRIMEX.Web.Main.Models;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
-using ALRIMEX.Web.Main.Views.Helpers;
 using Kendo.Mvc.UI;
 
 namespace RALRENEX.Web.Models.Portlets

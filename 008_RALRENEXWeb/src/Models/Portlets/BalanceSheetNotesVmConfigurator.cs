@@ -7,11 +7,9 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using MiroLin.Web.ViewModelConfiguration.ActionManagement.ParameterValueRouter;
 using RALRENEX.BL.Data.Portlets.BalanceSheetNotes;
 using RALRENEX.BL.Setup.Accounts;
 using RALRENEX.BL.Data.Transactions;
-using RALRENEX.BL.Portlets.BalanceSheetNotes.BalanceSheetNotesBL;
 using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using RALRENEX.Web.Controllers;

@@ -4,7 +4,6 @@ using Castle.Windsor.Installer;
 using MiroLin.BL;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Portlets.CreditLineReport;
-using RALRENEX.Web.Models.Portlets.PortletFilterModel.Base;
 
 
 namespace RALRENEX.Web.Models.Portlets

@@ -5,19 +5,15 @@ using System.Web;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Settings;
-using MiroLin.Web.ViewModelConfiguration.BindingAttributes;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Portlets.CreditLineReport;
 using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.Web.Models.Portlets.PortletFilterModel.Base;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
-using ALRIMEX.Web.Main.Models.SimpleGrid.BackwardSupport;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin;
 using MiroLin.Tools;
-using ALRIMEX.Web.Main.Services;
 using FastEnumUtility;
 
 namespace RALRENEX.Web.Models.Portlets

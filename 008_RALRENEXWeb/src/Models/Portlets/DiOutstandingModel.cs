@@ -4,15 +4,11 @@ using System.Linq.Expressions;
 using AutoMapper;
 using NHibernate.Mapping;
 using MiroLin.BL.Localization;
-using MiroLin.BL.ModelFilters;
-using MiroLin.BL.ModelFilters.Tools;
 using MiroLin.Web.Controllers.Tools;
-using MiroLin.Web.Models.DataGrid;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Portlets.Outstanding;
 using RALRENEX.BL.Schedule;
 using RALRENEX.Web.Controllers;
-using ALRIMEX.Tools.ExpressionFunc;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using MiroLin.Web.Models.DataGrid;
 using RALRENEX.BL.Data.Portlets.Outstanding;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
-using ALRIMEX.Web.Main.Models.Generic;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace RALRENEX.Web.Models.Portlets

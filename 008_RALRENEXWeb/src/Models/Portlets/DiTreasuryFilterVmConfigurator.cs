@@ -1,11 +1,11 @@
 namespace RALRENEX.Web.Models.Portlets
 {
-    using Core.Tech.BL.EntityProjectionSettings;
-    using Core.Web.ViewModelConfiguration.ViewModelManagement;
-    using Core.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-    using Core.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-    using Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
-    using DI.BL.Data.Portlets.NetTreasury;
+    using MiroLin.Tech.BL.EntityProjectionSettings;
+    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
+    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
+    using RALRENEX.BL.Data.Portlets.NetTreasury;
     using ALRIMEX.Web.Main.Models.FilterGridModel;
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;

@@ -1,6 +1,6 @@
 namespace RALRENEX.Web.Models.Portlets
 {
-    using Core.Tech.BL.EntityProjectionSettings;
+    using MiroLin.Tech.BL.EntityProjectionSettings;
     using RALRENEX.BL.Data.Portlets.NetTreasury;
     using System;
 

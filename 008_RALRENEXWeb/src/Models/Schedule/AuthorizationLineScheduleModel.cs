@@ -2,18 +2,11 @@ using RALRENEX.BL.Data.FinLines.Schedule;
 using RALRENEX.Web.Controllers;
 using RALRENEX.Web.Models.CreditLines;
 using RALRENEX.BL.Data;
-using MiroLin.BL.EntityWithExtenders;
 using MiroLin.Web.Controllers.Tools;
-using RALRENEX.Web.Controllers.AttributeManagement;
-using RALRENEX.Web.Models.Transactions.Buildings;
 using System.Collections.Generic;
-using RALRENEX.BL.FinLines;
 using RALRENEX.BL.Setup;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.Web.Controllers.Transactions.FinLines.Drawings;
-using MiroLin.Tech.BL.Entities.Schedule;
 using ALRIMEX.Web.Main.Controllers.ExtentionController;
-using ALRIMEX.Web.Main.Models.Cards.CardActions;
 
 
 namespace RALRENEX.Web.Models.Schedule

@@ -1,7 +1,6 @@
 using RALRENEX.BL.Setup;
 using RALRENEX.Web.Controllers;
 using RALRENEX.Web.Models.CreditLines;
-using MiroLin.Tools.ServiceExtentions;
 using MiroLin.Web.Controllers.Tools;
 using ALRIMEX.Web.Main.Controllers.ExtentionController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;

@@ -7,7 +7,6 @@ namespace RALRENEX.Web.Models.Schedule
 	using MiroLin.Tech.BL.CalcFields;
 	using MiroLin.Tech.BL.EntityProjectionSettings;
 	using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-	using ALRIMEX.Web.Main.Tools.CalcFields;
 
 	/// <summary>
 	/// График операций (на основе финансовой линии).

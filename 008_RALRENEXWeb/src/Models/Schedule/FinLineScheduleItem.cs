@@ -1,10 +1,8 @@
-using MiroLin.Web.Models.Grid;
 using RALRENEX.BL.Data.FinLines.Schedule;
 using RALRENEX.Web.Controllers;
 using RALRENEX.Web.Models.CreditLines;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers.Tools;
-using ALRIMEX.Web.Kendo;
 using System;
 using System.Linq.Expressions;
 

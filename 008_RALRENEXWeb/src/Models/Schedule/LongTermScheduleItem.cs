@@ -1,7 +1,5 @@
 using AutoMapper;
 using MiroLin.BL;
-using MiroLin.BL.SchedulePayment;
-using MiroLin.BL.SchedulePayment.BasePaymentSchedule;
 using MiroLin.Tools;
 
 namespace RALRENEX.Web.Models.Schedule

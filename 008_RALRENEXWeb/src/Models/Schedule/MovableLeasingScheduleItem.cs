@@ -2,9 +2,9 @@ namespace RALRENEX.Web.Models.Schedule
 {
 	using System;
 
-	using Core.BL;
-	using Core.Tech.BL.CalcFields;
-	using Core.Tech.BL.EntityProjectionSettings;
+	using MiroLin.BL;
+	using MiroLin.Tech.BL.CalcFields;
+	using MiroLin.Tech.BL.EntityProjectionSettings;
 
 	using RALRENEX.BL.Data.Transactions;
 	using RALRENEX.BL.Schedule;

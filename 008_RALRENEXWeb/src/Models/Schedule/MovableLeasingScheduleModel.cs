@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using AutoMapper;
-using MiroLin.Tech.BL.Security.Menu;
 using MiroLin.Web.Controllers.Tools;
-using RALRENEX.BL.Data.Transactions.MovableLeasings;
 using RALRENEX.BL.Schedule;
 using RALRENEX.Web.Controllers;
 using RALRENEX.Web.Models.Transactions;
 using ALRIMEX.Web.Main.Controllers.ExtentionController;
-using ALRIMEX.Web.Main.Models.GridData;
 using NHibernate.Validator.Constraints;
-using MiroLin.Tech.BL.Rounders;
-using MiroLin.BL.Metadata;
 
 namespace RALRENEX.Web.Models.Schedule
 {

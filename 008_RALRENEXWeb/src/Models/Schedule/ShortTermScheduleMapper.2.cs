@@ -1,11 +1,7 @@
-using MiroLin.BL.Metadata;
-using MiroLin.Tech.BL.Abstract;
-using MiroLin.Tech.BL.Rounders;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions.ShortTerm;
 using RALRENEX.BL.Schedule.ShortTerm;
 using ALRIMEX.Web.Main.Controllers.ExtentionController;
-using ALRIMEX.Web.Main.Models.GridData;
 using NHibernate.Validator.Constraints;
 using MiroLin.BL;
 

@@ -1,4 +1,3 @@
-using MiroLin.BL.Tools.Exceptions;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Web.Controllers.Tools;

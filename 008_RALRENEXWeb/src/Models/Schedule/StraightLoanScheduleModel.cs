@@ -4,11 +4,7 @@ using System.Linq.Expressions;
 using AutoMapper;
 using NHibernate.Type;
 using MiroLin.BL;
-using MiroLin.BL.Metadata;
-using MiroLin.Tech.BL.ExportImport.Abstract;
 using MiroLin.Tech.BL.ExportImport.Excel;
-using MiroLin.Tech.BL.Security.Menu;
-using MiroLin.Web.Controllers.File;
 using MiroLin.Web.Controllers.Tools;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
@@ -17,7 +13,6 @@ using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.Web.Controllers;
 using RALRENEX.Web.Models.Transactions.ShortTerm;
 using ALRIMEX.Web.Main.Controllers.ExtentionController;
-using ALRIMEX.Web.Main.Models.GridData;
 
 namespace RALRENEX.Web.Models.Schedule
 {

@@ -1,6 +1,4 @@
 using MiroLin.BL;
-using MiroLin.Tech.BL.Routing.Tools;
-using MiroLin.Web.Controllers.TabilityGrid;
 using MiroLin.Web.Controllers.Tools;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.Term;
@@ -9,9 +7,7 @@ using RALRENEX.BL.Schedule.Term;
 using RALRENEX.Web.Controllers;
 using RALRENEX.Web.Models.Schedule.Payments;
 using RALRENEX.Web.Models.Transactions.Term;
-using ALRIMEX.Web.Main.Controllers.TabilityGrid;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
-using ALRIMEX.Web.Main.Models.GridReportModel.GridSchemeElements;
 using System;
 using System.Collections.Generic;
 

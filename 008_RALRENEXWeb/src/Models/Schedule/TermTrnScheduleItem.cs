@@ -1,6 +1,3 @@
-using RALRENEX.BL.Models;
-using RALRENEX.BL.Tools;
-using Core.Tools.Types;
 using System.Web;
 
 namespace RALRENEX.Web.Models.Schedule

@@ -1,6 +1,6 @@
 namespace RALRENEX.Web.Models.Schedule
 {
-	using Core.Tech.BL.EntityProjectionSettings;
+	using MiroLin.Tech.BL.EntityProjectionSettings;
 
 	using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 	using RALRENEX.BL.Schedule.ShortTerm;

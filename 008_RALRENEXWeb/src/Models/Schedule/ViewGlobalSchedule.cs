@@ -2,7 +2,7 @@ namespace RALRENEX.Web.Models.Schedule
 {
 	using System;
 
-	using Core.Tech.BL.EntityProjectionSettings;
+	using MiroLin.Tech.BL.EntityProjectionSettings;
 
 	using RALRENEX.BL;
 	using RALRENEX.BL.Data.Transactions;

@@ -1,7 +1,7 @@
 namespace RALRENEX.Web.Models.Schedule
 {
-	using Core.Tech.BL.CalcFields;
-	using Core.Tech.BL.EntityProjectionSettings;
+	using MiroLin.Tech.BL.CalcFields;
+	using MiroLin.Tech.BL.EntityProjectionSettings;
 
 	using RALRENEX.BL.Data.Transactions;
 	using RALRENEX.BL.Data.Transactions.ShortTerm;

@@ -1,10 +1,7 @@
 using MiroLin.BL;
-using MiroLin.BL.CalcFields;
-using MiroLin.BL.Extenders;
 using MiroLin.Tech.BL.Comments;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using RALRENEX.BL.Data.Transactions;
-using RALRENEX.BL.Setup.FinancialLines;
 using System;
 using SR = RALRENEX.BL.SR;
 using SRDI = RALRENEX.Web.SR;

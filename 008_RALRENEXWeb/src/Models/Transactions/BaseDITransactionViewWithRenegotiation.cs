@@ -1,6 +1,4 @@
 using MiroLin.BL;
-using MiroLin.BL.CalcFields;
-using MiroLin.BL.Extenders;
 using MiroLin.Tech.BL.Comments;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using RALRENEX.BL.Data.Transactions;

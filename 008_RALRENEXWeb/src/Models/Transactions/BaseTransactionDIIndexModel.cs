@@ -1,6 +1,5 @@
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.CommonModel.Searching.SearchSettings;
 using MiroLin.Tech.BL.Comments;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using RALRENEX.BL.Data.Transactions;

@@ -11,7 +11,6 @@ using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Web.Automapper;
-using MiroLin.Web.Datasource;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Setup.Transaction;

@@ -1,15 +1,13 @@
 namespace RALRENEX.Web.Models.Transactions
 {
-    using Core.BL;
-    using Core.Tech.BL.CalcFields;
-    using Core.Tech.BL.Comments;
-    using Core.Tech.BL.EntityProjectionSettings;
-    using Core.Web;
+    using MiroLin.BL;
+    using MiroLin.Tech.BL.CalcFields;
+    using MiroLin.Tech.BL.Comments;
+    using MiroLin.Tech.BL.EntityProjectionSettings;
+    using MiroLin.Web;
     using Microsoft.Extensions.DependencyInjection;
     using RALRENEX.BL.Setup.Transaction;
-    using RALRENEX.WebConfig;
     using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-    using ALRIMEX.Web.Main.Settings;
     using System;
     using System.Collections.Generic;
     using System.Linq;

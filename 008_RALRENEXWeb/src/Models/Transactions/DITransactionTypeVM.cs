@@ -1,14 +1,11 @@
 namespace RALRENEX.Web.Models.Transactions
 {
     using AutoMapper;
-    using Core.BL;
-    using Core.BL.Query;
-    using Core.BL.Localization;
-    using Core.Web.ViewModels;
+    using MiroLin.BL;
+    using MiroLin.BL.Localization;
+    using MiroLin.Web.ViewModels;
     using Microsoft.Extensions.DependencyInjection;
     using BRADEREX.Cash.BL;
-    using RALRENEX.BL.Data.Transactions.Extenders;
-    using RALRENEX.BL.Setup.RiskModels;
     using RALRENEX.BL.Setup.Transaction;
     using System;
 

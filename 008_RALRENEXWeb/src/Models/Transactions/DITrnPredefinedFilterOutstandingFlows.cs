@@ -1,44 +1,28 @@
 namespace RALRENEX.Web.Models.Transactions
 {
     using BRADEREX.Cash.BL;
-    using BRADEREX.Cash.BL.Setup.TimelineModel;
-    using Core.BL;
-    using Core.BL.SlidingDate;
-    using Core.Tools;
-    using Core.Tech.BL.CalcFields;
-    using Core.Tech.BL.EntityProjectionSettings;
-    using Core.Web;
-    using Core.BL.DB;
+    using MiroLin.BL;
+    using MiroLin.BL.SlidingDate;
+    using MiroLin.Tools;
+    using MiroLin.Tech.BL.CalcFields;
+    using MiroLin.Tech.BL.EntityProjectionSettings;
+    using MiroLin.Web;
+    using MiroLin.BL.DB;
     using Microsoft.Extensions.DependencyInjection;
     using NHibernate.Criterion;
     using NHibernate.Criterion.Lambda;
-    using RALRENEX.BL.Data.Transactions.Extenders;
     using RALRENEX.BL.Data.Transactions;
-    using RALRENEX.BL.Setup.RiskModels;
     using RALRENEX.BL.Setup.Transaction;
-    using RALRENEX.WebConfig;
-    using BRADEREX.Cash.BL.Setup.CustomLookup;
     using System;
     using System.Linq.Expressions;
     using NHibernate.Linq;
     using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-    using DI.BL.Schedule;
+    using RALRENEX.BL.Schedule;
     using NHibernate;
-    using Core.Tech.Extensions.String;
-    using Core.BL.Query;
-    using RALRENEX.BL.Data.Transactions.Allocations;
     using RALRENEX.Web;
-    using Core.Tools.XlsGenerator;
-    using Core.BL.Data;
-    using Core.BL.Query.Expressions;
-    using Core.BL.Security;
-    using DI.BL.Cash_Flows;
-    using DI.BL.Cash_Flows.Maintenance;
-    using DI.Web.Models.Shared;
-    using DI.BL.Data.Transactions.Equity;
-    using BRADEREX.Cash.BL.Setup.IR;
-    using Core.Tech.BL.Security;
-    using Core.BL.Localization;
+    using MiroLin.BL.Security;
+    using MiroLin.Tech.BL.Security;
+    using MiroLin.BL.Localization;
 
     /// <summary>
     /// Base filter for deals with at least one schedule line maturing after now.

@@ -2,12 +2,9 @@ using AutoMapper;
 using Newtonsoft.Json;
 using MiroLin.BL;
 using MiroLin.BL.Validation.Editability;
-using RALRENEX.BL.Data.Lookups;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.BL.SR;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
-using ALRIMEX.Web.Main.Models.Grid;
 
 namespace RALRENEX.Web.Models.Transactions
 {

@@ -2,10 +2,10 @@ namespace RALRENEX.Web.Models.Transactions
 {
     using BRADEREX.Cash.BL.Data;
     using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-    using Core.BL;
-    using Core.Tech.BL.CalcFields;
-    using Core.Tech.BL.Comments;
-    using Core.Tech.BL.EntityProjectionSettings;
+    using MiroLin.BL;
+    using MiroLin.Tech.BL.CalcFields;
+    using MiroLin.Tech.BL.Comments;
+    using MiroLin.Tech.BL.EntityProjectionSettings;
     using RALRENEX.BL.Data.Transactions;
     using RALRENEX.BL.Schedule;
     using ALRIMEX.Web.Main.Models.ReadOnlyModel;

@@ -2,7 +2,6 @@ using MiroLin.BL.Validation.Editability;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.BL.SR;
 
 namespace RALRENEX.Web.Models.Transactions
 {

@@ -3,7 +3,6 @@ using AutoMapper;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Transaction;
 using MiroLin.BL;
-using MiroLin.Tech.BL.Currencies;
 using MiroLin.Tech.BL.Users;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;

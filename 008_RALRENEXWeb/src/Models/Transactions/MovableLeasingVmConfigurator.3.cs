@@ -1,11 +1,9 @@
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
-using BRADEREX.Cash.BL.Direction;
 using BRADEREX.Cash.BL.Modularity;
 using MiroLin.BL;
 using MiroLin.BL.Direction;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Web.Models.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
@@ -13,21 +11,11 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPr
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Setup;
-using RALRENEX.BL.Setup.Other.Region;
-using RALRENEX.BL.Setup.Other.Region.BaseRegionTypes;
-using RALRENEX.BL.Setup.Other.Region.Location;
-using RALRENEX.BL.Setup.Other.Region.Location.StagesAndSystem;
-using RALRENEX.BL.Setup.Other.Region.ValueObjectLike;
-using RALRENEX.BL.Setup.Other.TermChangeDiscount;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.Web.Models.Setup.Transaction;
-using RALRENEX.Web.Models.Transactions.InsuranceBrokerHelper;
-using RALRENEX.Web.Models.Transactions.ValueSplitHelpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using BRADEREX.Cash.BL.Modularity.Direction;
 using GeneralPropertyTemplates = BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration.PropertyTemplates;
 
 namespace RALRENEX.Web.Models.Transactions

@@ -4,7 +4,6 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 using MiroLin.BL.Direction;
 using MiroLin.Tools;
-using MiroLin.Web.Models.Display;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;

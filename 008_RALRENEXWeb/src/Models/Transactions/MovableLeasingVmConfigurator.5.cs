@@ -7,7 +7,6 @@ using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using RALRENEX.BL.Data.Transactions;
-using RALRENEX.Web.Models.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;

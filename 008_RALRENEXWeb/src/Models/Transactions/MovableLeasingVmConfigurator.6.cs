@@ -1,27 +1,15 @@
-using BRADEREX.Cash.BL.Data.General;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Intercompany;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
-using MiroLin.BL.MngList;
-using MiroLin.BL.Rows;
-using MiroLin.Tech.BL.EntityProjGenerator;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
-using MiroLin.Web.CardPageBuilder;
-using MiroLin.Web.DevExtreme;
-using MiroLin.Web.Processing;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.Web.ViewModelConfiguration.MSDataAnnotationsImporter;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
-using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.DifferentPlatformAttributes;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
-using RALRENEX.BL.Data.Acquisition;
-using RALRENEX.BL.Data.Master;
-using RALRENEX.BL.Data.MngLists;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Setup.Accounts;
 using System;
@@ -34,8 +22,6 @@ using static BRADEREX.GeneralSetup.BL.SR;
 using static MiroLin.BL.SR;
 using static MiroLin.Web.SR;
 using static RALRENEX.BL.SR;
-using RALRENEX.BL.Data.Setup.CommonSetup;
-using RALRENEX.BL.Resources;
 using MiroLin.Tech.BL;
 
 namespace RALRENEX.Web.Models.Transactions

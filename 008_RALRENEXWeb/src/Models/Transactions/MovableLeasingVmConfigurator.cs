@@ -4,12 +4,9 @@ using MiroLin.BL;
 using MiroLin.Web.Controllers.AttachmentController;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
-using MiroLin.Web.ViewModelConfiguration.DisplayConfiguration;
 using RALRENEX.BL.Data.Transactions;
 using System.ComponentModel.DataAnnotations;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using BRADEREX.Cash.Web.Models.Transactions;
-using MiroLin.Web.Security;
 using RALRENEX.BL.Modularity;
 
 namespace RALRENEX.Web.Models.Transactions

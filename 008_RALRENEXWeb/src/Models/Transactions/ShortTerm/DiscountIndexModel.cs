@@ -1,14 +1,10 @@
-using MiroLin.Tech.BL.EntityDatasetProcessing;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Web.Extensions;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Schedule.ShortTerm;
 using ALRIMEX.Web.Main.Controllers;
-using ALRIMEX.Web.Main.Controllers.Utils;
 using System.Linq.Expressions;
 using Kendo.Mvc.UI;
 using System.Collections.Generic;
-using MiroLin.Tech.BL.EntityProjectionSettings.Filters;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
 {

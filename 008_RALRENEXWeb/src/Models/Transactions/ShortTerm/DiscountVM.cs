@@ -14,15 +14,11 @@ using MiroLin.Web.Models;
 using MiroLin.Web.ViewModels;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
-using RALRENEX.BL.Data.Transactions.LineTransactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.Web.Models.Schedule;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
-using ALRIMEX.Web.Main.WebControls;
-using MiroLin.Tech.BL.Sorting;
-using MiroLin.Tech.Search;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm

@@ -1,7 +1,6 @@
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
 {
     using BRADEREX.GeneralSetup.BL;
-    using MiroLin.DAL;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
@@ -10,7 +9,6 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
     using RALRENEX.BL.Data.Transactions.ShortTerm;
     using RALRENEX.BL.Schedule.ShortTerm;
     using RALRENEX.Web;
-    using RALRENEX.Resource.DataValidation;
     using MiroLin.BL;
     using RALRENEX.BL.Data.Transactions;
     using MiroLin.Web.Controllers;

@@ -1,4 +1,3 @@
-using RALRENEX.BL.Setup.Products;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
 {
@@ -17,19 +16,11 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
     using RALRENEX.BL.Data.Transactions.ShortTerm;
     using RALRENEX.BL.Schedule;
     using RALRENEX.BL.Setup.Transaction;
-    using RALRENEX.Web.Models.Products.Interests;
     using RALRENEX.Web.Models.Schedule;
     using RALRENEX.Web.Models.Transactions;
-    using BRADEREX.Core.BL.OClawback;
-    using BRADEREX.Core.Web.Models.OClawback;
-    using RALRENEX.BL.Data.Products.Interests;
-    using RALRENEX.BL.Setup.InterestRates;
     using BRADEREX.Cash.BL.Data;
-    using RALRENEX.BL.TransactionDetails.Model.Previous;
     using BRADEREX.GeneralSetup.Web.Models;
     using BRADEREX.Cash.Web.Models;
-    using RALRENEX.Web.Models.Interests;
-    using RALRENEX.BL.Data.Charges;
     using System.Web;
 
     public partial class ShortTermTrnVmConfigurator<TVM, TTrn, TTax, TFee, TPenalty, TSchedule, TSheduleModel> : BaseTransactionVmConfigurator<TVM>

@@ -1,5 +1,4 @@
 using Kendo.Mvc.UI;
-using MiroLin.Web.Constants;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;

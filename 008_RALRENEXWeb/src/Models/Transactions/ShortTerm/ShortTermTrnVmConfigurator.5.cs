@@ -17,7 +17,6 @@ using BRADEREX.Cash.BL.Data.Transaction;
 using static RALRENEX.Web.Models.DITransactionVmConfiguratorDI;
 using RALRENEX.BL.Data.Transactions.ShortTerm;
 using RALRENEX.BL.Data.Transactions;
-using RALRENEX.BL.Transactions;
 using static RALRENEX.Web.Models.ShortTermDiTransactionVmConfigurationHelper;
 using RALRENEX.BL.Setup.Accounts;
 

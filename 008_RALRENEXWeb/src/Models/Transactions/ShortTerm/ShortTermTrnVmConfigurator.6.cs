@@ -1,6 +1,5 @@
 using BRADEREX.Cash.Web.Models;
 using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
-using BRADEREX.Cash.Web.Models.ShortTerm;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
@@ -13,14 +12,11 @@ using System.Web;
 using System.Web.Mvc;
 using System.Linq.Expressions;
 
-using MiroLin.Web.ViewCreation;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
-using MiroLin.Web.ViewModelConfiguration.TechnicalDetailsGeneration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using RALRENEX.BL;
-using RALRENEX.BL.Rates;
 using PropertyTemplates = RALRENEX.Web.Models.Transactions.PropertyTemplates;
 using ToolsStrings = MiroLin.Tools.Strings;
 using RALRENEX.BL.Schedule;

@@ -13,8 +13,6 @@ using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using RALRENEX.Web.Models.Schedule;
-using MiroLin.BL.Attributes.DITransactionTypeCategoryManagment;
-using MiroLin.Web.ViewModelConfiguration.BaseConfigurators;
 using System;
 using System.Collections.Generic;
 

@@ -1,23 +1,15 @@
-using BRADEREX.Cash.BL.Data.CashRequest;
-using BRADEREX.Cash.BL.Data.CashRequest.Calculations.Manual;
-using BRADEREX.Cash.BL.Data.CashRequest.CashRequestCharge;
 using BRADEREX.Cash.BL.Data.Transaction;
-using BRADEREX.Cash.BL.Dimensions.Transactions;
 using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
 using MoreLinq;
 using MiroLin.BL;
-using MiroLin.Schema;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModels;
-using MiroLin.Web.ViewModels.Transactions.Common;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Setup.Transaction;
 using RALRENEX.Web.Models.Schedule;
-using RALRENEX.Web.Models.Schedule.ShortTermSchedule;
-using ALRIMEX.Web.ViewModelConfiguration;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
 {

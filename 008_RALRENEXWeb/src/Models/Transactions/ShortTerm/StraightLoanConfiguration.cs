@@ -3,7 +3,6 @@ using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
 using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.Web.Models.Schedule;
-using RALRENEX.Web.Models.Transpose;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
 {

@@ -4,8 +4,6 @@ using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
 using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.Web.Models.Schedule;
-using RALRENEX.Web.Models.Transaction;
-using RALRENEX.Web.Models.Transpose;
 using BRADEREX.Cash.BL.Data.Transaction;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm

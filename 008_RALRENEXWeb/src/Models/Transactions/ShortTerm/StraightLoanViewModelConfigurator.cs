@@ -1,12 +1,9 @@
 #region Usings
 
 using System.Linq.Expressions;
-using MiroLin.BL.Data.DI2PortalApi;
-using MiroLin.Web.AttributeManagement.AttributeSets;
 using MiroLin.Web.Controllers.AttachmentController;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelStateManagement;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
@@ -14,10 +11,6 @@ using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.BL.Setup;
 using RALRENEX.BL.Setup.Transaction;
 using RALRENEX.Web.Models.Schedule;
-using RALRENEX.Web.Models.Transactions.AttributeSets;
-using RALRENEX.Web.Models.Transactions.Shared;
-using RALRENEX.Web.Models.Transactions.ShortTerm.AttributeSets;
-using ALRIMEX.Web.Main.Models.Cards.CardActions;
 using BRADEREX.GeneralSetup.Web;
 using RALRENEX.BL;
 using Loader = MiroLin.Web.Common.SRLoader.ResourcesLoader;

@@ -8,9 +8,6 @@ using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
 using RALRENEX.BL.Setup.Transaction;
 using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.Web.Models.Schedule;
-using RALRENEX.Web.Models.Transpose;
-using RALRENEX.Web.Models.Transpose.Grid;
-using RALRENEX.Web.Models.Transpose.ShortTerm;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
 { 

@@ -12,7 +12,6 @@ using MiroLin.Web.Controllers.AttachmentController;
 using MiroLin.Web.ViewModels;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
-using RALRENEX.Web.Models.PredefinedFilters;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Data.Transactions.ShortTerm;
@@ -21,7 +20,6 @@ using RALRENEX.Web.Models.Schedule;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ValueProviders;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
 {

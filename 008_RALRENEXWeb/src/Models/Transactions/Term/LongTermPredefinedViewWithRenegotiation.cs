@@ -1,11 +1,7 @@
 using System;
 using MiroLin.BL;
-using MiroLin.BL.CBPInterfaces;
 using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.EntityProjectionSettings.CalcFields;
-using MiroLin.Tech.BL.Querying.ProjectionExpressions;
-using MiroLin.Tech.BL.Querying.Projections;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.Term;

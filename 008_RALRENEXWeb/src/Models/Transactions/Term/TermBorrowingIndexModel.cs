@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.Querying.ProjectionExpressions;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.Term;
 using RALRENEX.BL.Data.Transactions.Term.Financing;

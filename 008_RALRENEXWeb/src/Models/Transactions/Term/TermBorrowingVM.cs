@@ -8,9 +8,7 @@ using MiroLin.BL.Localization;
 using MiroLin.Web.ViewModels;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions.Term.Financing;
-using RALRENEX.BL.FlowsOfFunds;
 using RALRENEX.BL.Schedule.Term;
-using RALRENEX.Web.Models.CashFlowsGeneration;
 using RALRENEX.Web.Models.Schedule;
 using RALRENEX.Web.Models.Schedule.Payments;
 

@@ -1,8 +1,6 @@
 using FastEnumUtility;
 using MiroLin.BL;
-using MiroLin.Tech.BL.CalcFields.CalcFieldsViewModels;
 using MiroLin.Tech.BL.EntityProjectionSettings;
-using MiroLin.Tech.BL.OperationManagement;
 using MiroLin.Web.Controllers.AttachmentController;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;

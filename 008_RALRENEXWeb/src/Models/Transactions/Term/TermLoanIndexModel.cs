@@ -5,10 +5,8 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.Term;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
-using RALRENEX.BL.QueryObject.EntityProjectionSettings;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Schedule.Term;
-using RALRENEX.Web.FilterProviders.Periods;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace RALRENEX.Web.Models.Transactions.Term

@@ -1,8 +1,6 @@
 using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
 using NHibernate.Criterion;
 using MiroLin.BL;
-using MiroLin.Web.Render;
-using MiroLin.Web.RenderingManager;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;

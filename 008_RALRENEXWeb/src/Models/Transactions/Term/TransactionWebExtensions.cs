@@ -1,6 +1,5 @@
 using AutoMapper;
 using MiroLin.BL;
-using MiroLin.BL.Tools;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.Term;
 using RALRENEX.BL.Data.Transactions.Term.Financing;
