@@ -251,7 +251,7 @@ namespace RALRENEX.Web
                     BaseExtentionController<BaseTransactionDI, long, BaseTransactionDIRights, BaseTransactionDIIndexModel,
                         ConfiguredCardModel<VMConfigurator<BaseTransactionDI, long>>>,
                     IAuditController<long>>()
-                .ImplementedBy<DI.Web.Controllers.BaseTransactionDIAuditController>()
+                .ImplementedBy<RALRENEX.Web.Controllers.BaseTransactionDIAuditController>()
                 .LifestyleTransient()
                 .Named("BaseTransactionDIAuditController"));
         }

@@ -14,7 +14,7 @@ namespace RALRENEX.Web.Controllers
 	/// Listed under the hidden category for list viewing, so the screen stays off the menu;
 	/// AllRights opens it to every user, and the read-only base supplies grid, card and export.
 	/// </summary>
-	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.ViewList)]
+	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible)]
 	public class AuthorizationLineScheduleController : BaseReadOnlyWithExtentionsController<AuthorizationLineSchedule,
 		long, AuthorizationLineScheduleIndexModel, DefaultCardModel<AuthorizationLineSchedule, long>, AllRights>
 	{

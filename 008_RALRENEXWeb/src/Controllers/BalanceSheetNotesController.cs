@@ -41,7 +41,7 @@ using RALRENEX.BL.Modularity;
 namespace RALRENEX.Web.Controllers
 {
 	[DisplayEntityName("BalanceSheetNotes", typeof(SR))]
-	[ControllerTaskCategory(typeof(PortletCategoryDI), EntityUsage.Portlet, "BalanceSheetNotesPortler")]
+	[ControllerTaskCategory(typeof(PortletCategoryDI), EntityUsage.Portelt, "BalanceSheetNotesPortler")]
 	public class BalanceSheetNotesController : BasePortletController<PaymentScheduleBase, long, BalanceSheetNotesDto,
 		BalanceSheetNotesModel, BalanceSheetNotesFilter, BalanceSheetNotesFilterModel, BalanceSheetNotesStructure, BalanceSheetNotesRights>
 	{

@@ -25,8 +25,8 @@ namespace RALRENEX.Web.Controllers
     /// Edit screen for balance-sheet-notes structures, registered as a task in the setup-analysis
     /// category for all entity usages.
     /// </summary>
-    [DisplayEntityName(nameof(BalanceSheetNotesStructure), typeof(DI.BL.SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.All, false, null, "BalanceSheetNotesPortler", 31)]
+    [DisplayEntityName(nameof(BalanceSheetNotesStructure), typeof(RALRENEX.BL.SR))]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, null, "BalanceSheetNotesPortler", 31)]
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
     public class BalanceSheetNotesStructureController : 
         BaseEditController<BalanceSheetNotesStructure, BalanceSheetNotesStructure, long,

@@ -15,7 +15,7 @@ namespace RALRENEX.Web.Controllers
 	/// Hidden task category for application use; the grid helper is Lazy, so it is only built on
 	/// first use.
 	/// </summary>
-	[ControllerTaskCategory(typeof(HiddenCategory), entityUsage: EntityUsage.Application)]
+	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.None)]
 	public class BaseFinancialLineController : BaseReadOnlyWithExtentionsController<BaseFinancialLine, long, BaseFinancialLineIndexModel, DefaultCardModel<BaseFinancialLine, long>, AllRights>
 	{
 		public BaseFinancialLineController(Lazy<IBaseGridControllerHelper<BaseFinancialLine, long>> controllerHelper):

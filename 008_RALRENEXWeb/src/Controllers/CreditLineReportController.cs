@@ -73,8 +73,8 @@ namespace RALRENEX.Web.Controllers
         {
             return new List<LedgerRelatedLink>
                    {
-                       new LedgerRelatedLink(Core.Web.SR.Structure.UpperFirst(), ControllerTools.GetListTaskLink(typeof(CreditLineReportStructureController), "/")),
-                       new LedgerRelatedLink(Core.Web.SR.Filter.UpperFirst(), ControllerTools.GetListTaskLink(typeof(CreditLineFilterReportController), "/"))
+                       new LedgerRelatedLink(MiroLin.Web.SR.Structure.UpperFirst(), ControllerTools.GetListTaskLink(typeof(CreditLineReportStructureController), "/")),
+                       new LedgerRelatedLink(MiroLin.Web.SR.Filter.UpperFirst(), ControllerTools.GetListTaskLink(typeof(CreditLineFilterReportController), "/"))
                    };
         }
 

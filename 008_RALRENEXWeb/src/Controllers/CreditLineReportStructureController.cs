@@ -18,16 +18,16 @@ namespace RALRENEX.Web.Controllers
     /// Registered in the setup analysis category for lines of credit, with usage flags that combine
     /// LineOfCredit and Settlement.
     /// </summary>
-    [MiroLin.BL.Localization.DisplayEntityName("CreditLineReportStructure", typeof(DI.BL.SR))]
+    [MiroLin.BL.Localization.DisplayEntityName("CreditLineReportStructure", typeof(RALRENEX.BL.SR))]
     [MiroLin.Web.Controllers.ControllerTaskCategory(typeof(SetupAnalysisCategoryDI),
-        MiroLin.BL.EntityUsage.EntityUsage.LineOfCredit,
-        false, null, "DiCreditLinePortlet", (byte)EntityUsage.LineOfCredit | (byte)EntityUsage.Settlement
+        MiroLin.BL.EntityUsage.EntityUsage.AllPossible,
+        false, null, "DiCreditLinePortlet", (byte)EntityUsage.AllPossible | (byte)EntityUsage.AllPossible
         )]
     public class CreditLineReportStructureController :
             BaseEditController<CreditLineReportStructure, CreditLineReportStructure, long,
             BaseEntityUnboundStructureIndexModel<PaymentScheduleBase, CreditLineReportStructure>,
-            Core.Web.Models.CardModel.ConfiguredCardModel<ALRIMEX.Web.Main.Models.FilterGridModel.
-            EntityUnboundStructureVmConfiguratorBase<CreditLineReportStructure>>, DI.BL.Data.Portlets.CreditLineReport.DiCreditLineRights>
+            MiroLin.Web.Models.CardModel.ConfiguredCardModel<ALRIMEX.Web.Main.Models.FilterGridModel.
+            EntityUnboundStructureVmConfiguratorBase<CreditLineReportStructure>>, RALRENEX.BL.Data.Portlets.CreditLineReport.DiCreditLineRights>
     {
         public CreditLineReportStructureController(Lazy<IBaseEditControllerHelper<CreditLineReportStructure, CreditLineReportStructure, long>> filterControllerHelper) :
             base(filterControllerHelper)

@@ -14,7 +14,7 @@ namespace RALRENEX.Web.Controllers
 	/// Hidden-category list screen open to every user through AllRights; any editing would need a
 	/// different base controller.
 	/// </summary>
-	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.ViewList)]
+	[ControllerTaskCategory(typeof(HiddenCategory), EntityUsage.AllPossible)]
 	public class CreditLineScheduleController : BaseReadOnlyWithExtentionsController<CreditLineSchedule,
 		long, CreditLineScheduleIndexModel, DefaultCardModel<CreditLineSchedule, long>, AllRights>
 	{

@@ -32,7 +32,7 @@ using ALRIMEX.Web.Main.Models.SimpleGrid;
 namespace RALRENEX.Web.Controllers
 {
     [DisplayEntityName("OutstandingController", typeof(SR))]
-    [ControllerTaskCategory(typeof(PortletCategoryDI), EntityUsage.View, isForDashboard: false, label: "OutstandingPortler")]
+    [ControllerTaskCategory(typeof(PortletCategoryDI), EntityUsage.Portelt, false, null, "OutstandingPortler")]
     public class DiOutstandingController : BasePortletController<PaymentScheduleBase, long, DiOutstandingDto,
         DiOutstandingModel, DiOutstandingFilter, DiOustandingFilterModel, DiOutstandingStructure, DiOutstandingRights>
     {

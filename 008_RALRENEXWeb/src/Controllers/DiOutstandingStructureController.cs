@@ -16,7 +16,7 @@ namespace RALRENEX.Web.Controllers
 	/// "OutstandingPortler" task at position 11.
 	/// </summary>
 	[DisplayEntityName("OutstandingStructure", typeof(BL.SR))]
-	[ControllerTaskCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.All, false, null, "OutstandingPortler", 11)]
+	[ControllerTaskCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, null, "OutstandingPortler", 11)]
 	public class DiOutstandingStructureController : BaseEditController<DiOutstandingStructure, DiOutstandingStructure, long, BaseEntityUnboundStructureIndexModel<PaymentScheduleBase, DiOutstandingStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<DiOutstandingStructure>>, DiOutstandingRights>
 	{
 		/// <exclude />

@@ -35,7 +35,7 @@ using ALRIMEX.Web.Main.Models.SimpleGrid;
 namespace RALRENEX.Web.Controllers
 {
     [DisplayEntityName("DiTreasury", typeof(SR))]
-    [ControllerTaskCategory(typeof(PortletCategoryDI), EntityUsage.Portlet, false, null, nameof(SR.DiTreasuryPortler), 20)]
+    [ControllerTaskCategory(typeof(PortletCategoryDI), EntityUsage.Portelt, false, null, nameof(SR.DiTreasuryPortler), 20)]
 
     public class DiTreasuryController : BasePortletController<PaymentScheduleBase, long, DiTreasuryDto, DiTreasuryModel,
         DiTreasuryFilter, DiTreasuryFilterModel, DiTreasuryStructure, DiTreasuryRights>

@@ -21,7 +21,7 @@ namespace RALRENEX.Web.Controllers
     /// "DiTreasuryPortler" task at position 20.
     /// </summary>
     [DisplayEntityName("DiTreasuryFilter", typeof(SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.All, false, null, "DiTreasuryPortler", 20)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, null, "DiTreasuryPortler", 20)]
     public class DiTreasuryFilterController : BaseEditController<DiTreasuryFilter, DiTreasuryFilter, long, DiTreasuryFilterIndexModel, ConfiguredCardModel<DiTreasuryFilterVmConfigurator>,
         DiTreasuryRights>
     {

@@ -15,7 +15,7 @@ namespace RALRENEX.Web.Controllers
     /// Edit card for the net treasury layout, ordered 21, just after its filter at 20.
     /// </summary>
     [DisplayEntityName("DiTreasuryStructure", typeof(BL.SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.All, false, null, "DiTreasuryPortler", 21)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, null, "DiTreasuryPortler", 21)]
     public class
         DiTreasuryStructureController : BaseEditController<DiTreasuryStructure, DiTreasuryStructure, long, BaseEntityUnboundStructureIndexModel<PaymentScheduleBase, DiTreasuryStructure>,
             ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<DiTreasuryStructure>>, DiTreasuryRights>

@@ -14,7 +14,7 @@ namespace RALRENEX.Web.Controllers
     /// credit but kept out of visible task lists.
     /// </summary>
     [MiroLin.Web.Controllers.ControllerTaskCategory(typeof(HiddenCategory),
-        MiroLin.BL.EntityUsage.EntityUsage.LineOfCredit,
+        MiroLin.BL.EntityUsage.EntityUsage.AllPossible,
         false, null, "*", 100)]
     public class FinancialLineDetailController : BaseGridController<FinancialLineDetail, long, FinancialLineDetailIndexModel, FinancialLineDetailRights>
     {

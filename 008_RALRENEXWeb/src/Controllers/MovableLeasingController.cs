@@ -162,7 +162,7 @@ namespace RALRENEX.Web.Controllers
 				// A missing transaction currency is reported as an error on the TrnCcy field.
 				if (entityWithExtenders.Entity.Properties.TrnCcy == null)
 				{
-					var message = string.Format(Cult.Inv(), Core.BL.SR.ValidationErrPropRequired, BRADEREX.Cash.BL.SR.TrnCcy);
+					var message = string.Format(Cult.Inv(), MiroLin.BL.SR.ValidationErrPropRequired, BRADEREX.Cash.BL.SR.TrnCcy);
 					ModelState.AddModelError("TrnCcy", message);
 				}
 
@@ -578,8 +578,8 @@ namespace RALRENEX.Web.Controllers
 
 			// Posts one deal's cash flows. The dialog offers Yes and No, and only Yes runs the
 			// client posting handler.
-			model.AddSubmenuAction(() => PostCashFlowsSingle(default(long), default(DateTime), default(DateTime)), ActionSelectionType.Single, Core.Web.SR.More)
-				.SetSubGroupName(() => Core.Web.SR.Manage)
+			model.AddSubmenuAction(() => PostCashFlowsSingle(default(long), default(DateTime), default(DateTime)), ActionSelectionType.Single, MiroLin.Web.SR.More)
+				.SetSubGroupName(() => MiroLin.Web.SR.Manage)
 				.SetDialogChoosing(true, true)
 				.SetDialogTitle(() => SR.TransactionCashFlows)
 				.SetDialogText(() => TransactionControllerHelper.GetOptionalPostingDialogMsg(false))
@@ -596,8 +596,8 @@ namespace RALRENEX.Web.Controllers
 					SR.UpdateFlatFees);
 			// Updates currency rates on several selected deals. The dialog is labelled with the
 			// flat-fees option text.
-			model.AddSubmenuAction(() => UpdateCurrencyRates(default(long[])), ActionSelectionType.Multi, Core.Web.SR.More)
-				.SetSubGroupName(() => Core.Web.SR.Manage)
+			model.AddSubmenuAction(() => UpdateCurrencyRates(default(long[])), ActionSelectionType.Multi, MiroLin.Web.SR.More)
+				.SetSubGroupName(() => MiroLin.Web.SR.Manage)
 				.SetDialogTitle(() => SR.DoYouWantToUpdateCurrencyRates)
 				.SetDialogText(() => updateCurrencyRatesDialogContent)
 				.SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, clientClickedCmp: "braderex.moduleData[\"braderex.actions\"].onUpdateRates")
@@ -611,8 +611,8 @@ namespace RALRENEX.Web.Controllers
 					SR.UpdateFeesAndTaxes);
 			// Updates interest rates on several selected deals. The dialog is labelled with the
 			// fees-and-taxes option text and uses the same client handler as the currency update.
-			model.AddSubmenuAction(() => UpdateInterestRates(default(long[])), ActionSelectionType.Multi, Core.Web.SR.More)
-				.SetSubGroupName(() => Core.Web.SR.Manage)
+			model.AddSubmenuAction(() => UpdateInterestRates(default(long[])), ActionSelectionType.Multi, MiroLin.Web.SR.More)
+				.SetSubGroupName(() => MiroLin.Web.SR.Manage)
 				.SetDialogChoosing(true, true)
 				.SetDialogTitle(() => SR.DoYouWantToUpdateInterestRates)
 				.SetDialogText(() => updateInterestRatesDialogContent)

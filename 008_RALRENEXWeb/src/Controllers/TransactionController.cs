@@ -35,9 +35,9 @@ namespace RALRENEX.Web.Controllers
             where TTrnVM : TTrn, IBaseTransactionVM, IEntityWithAttachments<TFileStorage>, new()
             where TSchedule : PaymentScheduleBase<TSchedule, TTrn>, new()
             where TGridModel : BaseReadOnlyModel<TTrnVM, long>
-            where TCardModel : Core.Web.Models.CardModel.DefaultCardModel, new()
+            where TCardModel : MiroLin.Web.Models.CardModel.DefaultCardModel, new()
             where TFileStorage : IEntityWithAttachment<AttachedFileStore>, new()
-            where TFRContainer : Core.Tech.BL.Security.FunctionalRightsContainer, Core.Tech.BL.Security.Rights.ICRUDRights
+            where TFRContainer : MiroLin.Tech.BL.Security.FunctionalRightsContainer, MiroLin.Tech.BL.Security.Rights.ICRUDRights
     {
         protected TransactionController(Lazy<IEntityWithAttachmentsControllerHelper<TTrn, TTrnVM, long, TFileStorage>> controllerHelper)
             : base(controllerHelper)
@@ -181,7 +181,7 @@ namespace RALRENEX.Web.Controllers
             {
                 Code = finLine.Code,
                 Description = finLine.Description,
-                FinancialLineName = finLine.Category == DITransactionCategory.CreditLine ? DI.BL.SR.CreditLine : DI.BL.SR.AuthorizationLine,
+                FinancialLineName = finLine.Category == DITransactionCategory.CreditLine ? RALRENEX.BL.SR.CreditLine : RALRENEX.BL.SR.AuthorizationLine,
                 LimitCcyDetail = selectedGlobalLimit.Currency.Id,
                 LimitAmountDetail = UserCultureLocalizationHelper.GetDecimalString(limitAmountD, selectedGlobalLimit.Currency.DecimalsNumber),
                 UseCcyDetail = selectedGlobalLimit.Currency.Id,
@@ -236,7 +236,7 @@ namespace RALRENEX.Web.Controllers
             var redirectUrl = GetRedirect();
             var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
             if (entityWithExtenders == null)
-                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, Core.BL.SR.EntityNotFound); }, id, false) ??
+                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
                     RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             CurrentMethod = ((Func<long, bool, ActionResult>)UpdateCurrencyRatesSingle).Method;
@@ -270,7 +270,7 @@ namespace RALRENEX.Web.Controllers
             var redirectUrl = GetRedirect();
             var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
             if (entityWithExtenders == null)
-                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, Core.BL.SR.EntityNotFound); }, id, false) ??
+                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
                     RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             CurrentMethod = ((Func<long, bool, ActionResult>)UpdateCurrencyRatesSingle).Method;
@@ -313,7 +313,7 @@ namespace RALRENEX.Web.Controllers
             var redirectUrl = GetRedirect();
             var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
             if (entityWithExtenders == null)
-                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, Core.BL.SR.EntityNotFound); }, id, false) ??
+                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
                     RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             CurrentMethod = ((Func<long, DateTime, DateTime, ActionResult>)PostCashFlowsSingle).Method;
@@ -347,7 +347,7 @@ namespace RALRENEX.Web.Controllers
             var redirectUrl = Request.Params["RedirectUrl"] ?? GetRedirect();
             var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
             if (entityWithExtenders == null)
-                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, Core.BL.SR.EntityNotFound); }, id, false) ??
+                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
                     RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             try

@@ -17,7 +17,7 @@ namespace RALRENEX.BL.Setup.Accounts
     [ClassId("6A0E5C1B-2F7D-4C55-9C3E-1D2A7B0E4F61")]
     [LookupEntity(false)]
     [EntityCategory(typeof(SetupModuleSpecificCategoryDI))]
-    public class Account2DI : EntityExtender<AccountBaseCompany, long>
+    public class Account2DI : ActivableExtender2DI<AccountBaseCompany, long>
     {
         /// <summary>Free text about the account.</summary>
         public virtual string Notes { get; set; }

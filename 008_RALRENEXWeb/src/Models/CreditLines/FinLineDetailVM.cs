@@ -11,7 +11,7 @@ namespace RALRENEX.Web.Models.CreditLines
 	/// Labels are looked up in the DI resources first, then in the local ones. The type is not
 	/// mapped to a table.
 	/// </summary>
-	[DisplayResource(typeof(DI.BL.SR), typeof(SR))]
+	[DisplayResource(typeof(RALRENEX.BL.SR), typeof(SR))]
 	[NonMapped]
 	public class FinLineDetailVM<TOwner> : Entity<long>, IFinLineDetail, IChildEntity<TOwner, long>
 		where TOwner : BaseFinancialLine, IEntity<long>
@@ -20,7 +20,7 @@ namespace RALRENEX.Web.Models.CreditLines
 		public virtual decimal Amount { get; set; }
 		public virtual Currency Currency { get; set; }
         public virtual decimal MainCcyAmount { get; set; }
-		public virtual DI.BL.Setup.Transaction.DITransactionType TrnType { get; set; }
+		public virtual RALRENEX.BL.Setup.Transaction.DITransactionType TrnType { get; set; }
 		public virtual Company2DI Company { get; set; }
 		public virtual PartyBase2DI Counterparty { get; set; }
 		public virtual QuotationPlace QP { get; set; }

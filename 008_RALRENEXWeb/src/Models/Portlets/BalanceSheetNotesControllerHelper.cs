@@ -10,7 +10,7 @@ namespace RALRENEX.Web.Models.Portlets
     /// </summary>
     public class BalanceSheetNotesControllerHelper: BaseFilterControllerHelper<BL.Schedule.PaymentScheduleBase, long, BalanceSheetNotesFilter, DiOustandingFilterModel>
     {
-        public BalanceSheetNotesControllerHelper(Lazy<Core.BL.ISessionHelper> sessionHelper, Lazy<Core.BL.WindsorTools.IMvcSessionStorage> mvcSessionStorage):base(sessionHelper,mvcSessionStorage)
+        public BalanceSheetNotesControllerHelper(Lazy<MiroLin.BL.ISessionHelper> sessionHelper, Lazy<MiroLin.BL.WindsorTools.IMvcSessionStorage> mvcSessionStorage):base(sessionHelper,mvcSessionStorage)
         {
         }
     }

@@ -31,38 +31,38 @@ namespace RALRENEX.Web.Models.Portlets
             // SetResponsiveColumnSettingOrder: 0, 1 and 2 take four of twelve grid units on the
             // widest breakpoint, six on the next and the full row below that. Reordering or
             // removing entries shifts every field that points at an index.
-            var gs = new Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings[]
+            var gs = new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings[]
                          {
-                                new Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Four,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve)),
-                                 new Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Four,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve)),
-                                new Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Four,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve)),
-                                new Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Three,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve),
-                                    new Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.EmptyColumnBootstrap(
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Zero,
-                                                                                                     Core.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Zero))
+                                new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Four,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve)),
+                                 new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Four,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve)),
+                                new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Four,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve)),
+                                new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Three,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Twelve),
+                                    new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.EmptyColumnBootstrap(
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Six,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Zero,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Zero))
                          };
 
             // Every field below joins this one group, so they all render together under the
             // grouping produced here.
-            var group = ConfigureProperties(Core.Tech.BL.SR.Code, gs);
+            var group = ConfigureProperties(MiroLin.Tech.BL.SR.Code, gs);
             // Ordering starts at 3, so positions 0 to 2 stay free for fields placed ahead of
             // these. Each index++ gives the next field the next slot: Companies gets 3, TrxCodes
             // 4, and so on in the order of the Define calls.
@@ -70,37 +70,37 @@ namespace RALRENEX.Web.Models.Portlets
 
             // The column index (0, 1, 2) picks the grid column a field sits in, independent of its
             // property order, so fields in one column need not be consecutive in order.
-            Define(e => e.Companies).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(0).SetGroup(group).SetDisplayName(DI.BL.SR.Company2DI);
-            Define(e => e.TrxCodes).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(0).SetGroup(group).SetDisplayName(DI.BL.SR.TrxCodes);
-            Define(e => e.ConterParties).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(1).SetGroup(group).SetDisplayName(DI.BL.SR.CounterParty2DI);
-            Define(e => e.TrnCurrencies).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(2).SetGroup(group).SetDisplayName(DI.BL.SR.Currency);
+            Define(e => e.Companies).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(0).SetGroup(group).SetDisplayName(RALRENEX.BL.SR.Company2DI);
+            Define(e => e.TrxCodes).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(0).SetGroup(group).SetDisplayName(RALRENEX.BL.SR.TrxCodes);
+            Define(e => e.ConterParties).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(1).SetGroup(group).SetDisplayName(RALRENEX.BL.SR.CounterParty2DI);
+            Define(e => e.TrnCurrencies).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(2).SetGroup(group).SetDisplayName(RALRENEX.BL.SR.Currency);
 
             // Categories and SubCategories use a Kendo multi-select. The qf-ctgr and qf-sub-ctgr
             // classes are the only markers telling the two editors apart in the page, so renaming
             // them affects anything that selects by class.
             Define(e => e.Categories).SetPropertyOrder(index++).SetKendoMultiSelect(null, false, true).SetResponsiveColumnSettingOrder(0)
-                .SetGroup(group).SetDisplayName(DI.BL.SR.Categories).AddCssClasses("qf-ctgr");
+                .SetGroup(group).SetDisplayName(RALRENEX.BL.SR.Categories).AddCssClasses("qf-ctgr");
             Define(e => e.SubCategories).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(1).SetGroup(group)
-                .SetKendoMultiSelect(null, false, true).SetDisplayName(DI.BL.SR.SubCategory).AddCssClasses("qf-sub-ctgr");
+                .SetKendoMultiSelect(null, false, true).SetDisplayName(RALRENEX.BL.SR.SubCategory).AddCssClasses("qf-sub-ctgr");
 
             // The four validity dates share the date-picker-for-trn class and each has its own
             // from/to class. The From fields sit in column 0 and the To fields in column 1, which
             // lines each range up across the row.
             Define(e => e.EndValidityPeriodFrom).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(0).SetGroup(group)
-                .SetCustomType(CustomType.Date, false, false).SetDisplayName(DI.BL.SR.TrnEndDateFromDate).AddCssClasses("trn-end-date-from date-picker-for-trn");
+                .SetCustomType(CustomType.Date, false, false).SetDisplayName(RALRENEX.BL.SR.TrnEndDateFromDate).AddCssClasses("trn-end-date-from date-picker-for-trn");
             Define(e => e.StartValidityPeriodFrom).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(0).SetGroup(group)
-                .SetCustomType(CustomType.Date, false, false).SetDisplayName(DI.BL.SR.TrnStartDateFromDate).AddCssClasses("trn-start-date-from date-picker-for-trn");
+                .SetCustomType(CustomType.Date, false, false).SetDisplayName(RALRENEX.BL.SR.TrnStartDateFromDate).AddCssClasses("trn-start-date-from date-picker-for-trn");
 
             // ATDate is the one required field in the form. SetRequired is called both before and
             // after the other settings with the same arguments, so removing either call alone
             // leaves it required.
             Define(e => e.ATDate).SetRequired(true, false, null, null, null).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(2).SetGroup(group)
-                .SetCustomType(CustomType.Date, false, false).SetDisplayName(DI.BL.SR.ATDate).SetRequired(true, false, null, null, null);
+                .SetCustomType(CustomType.Date, false, false).SetDisplayName(RALRENEX.BL.SR.ATDate).SetRequired(true, false, null, null, null);
 
             Define(e => e.EndValidityPeriodTo).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(1).SetGroup(group)
-                .SetCustomType(CustomType.Date, false, false).SetDisplayName(DI.BL.SR.TrnEndDateToDate).AddCssClasses("trn-end-date-to date-picker-for-trn");
+                .SetCustomType(CustomType.Date, false, false).SetDisplayName(RALRENEX.BL.SR.TrnEndDateToDate).AddCssClasses("trn-end-date-to date-picker-for-trn");
             Define(e => e.StartValidityPeriodTo).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(1).SetGroup(group)
-                .SetCustomType(CustomType.Date, false, false).SetDisplayName(DI.BL.SR.TrnStartDateToDate).AddCssClasses("trn-start-date-to date-picker-for-trn");
+                .SetCustomType(CustomType.Date, false, false).SetDisplayName(RALRENEX.BL.SR.TrnStartDateToDate).AddCssClasses("trn-start-date-to date-picker-for-trn");
 
             // DefaultView is hidden and gets no property order, column or group, so it is posted
             // with the form without taking a slot in the index sequence.
@@ -108,11 +108,11 @@ namespace RALRENEX.Web.Models.Portlets
 
             Define(e => e.SwitchToChart).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(1).SetGroup(group).SetDisplayName(SR.SwitchToChart);
 
-            Define(e => e.ReferenceCcy).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(2).SetGroup(group).SetDisplayName(DI.BL.SR.ReferenceCcy);
-            Define(e => e.QuotationPlace).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(2).SetGroup(group).SetDisplayName(DI.BL.SR.QuotationPlace);
-            Define(e => e.ReportCcy).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(2).SetGroup(group).SetDisplayName(DI.BL.SR.ReportCcy);
+            Define(e => e.ReferenceCcy).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(2).SetGroup(group).SetDisplayName(RALRENEX.BL.SR.ReferenceCcy);
+            Define(e => e.QuotationPlace).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(2).SetGroup(group).SetDisplayName(RALRENEX.BL.SR.QuotationPlace);
+            Define(e => e.ReportCcy).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(2).SetGroup(group).SetDisplayName(RALRENEX.BL.SR.ReportCcy);
 
-            Define(e => e.DisplayDetails).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(0).SetGroup(group).SetDisplayName(DI.BL.SR.DisplayDetails);
+            Define(e => e.DisplayDetails).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(0).SetGroup(group).SetDisplayName(RALRENEX.BL.SR.DisplayDetails);
 
             Define(e => e.ViewType).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(1).SetGroup(group);
             // Totalization consumes an order slot and column 2 yet is hidden, so later fields keep

@@ -54,23 +54,23 @@ namespace RALRENEX.Web.Models.Portlets
             var b = (DiOutstandingTreeListBuilder)GridBuilder;
             // Columns are added in display order. The average rate is added before the transaction
             // amount, unlike the order of the constants.
-            AddColumn(NAME, () => DI.BL.SR.Dimension, b.Field(t => t.Name));
-            AddColumn(COMPANYCODE, () => DI.BL.SR.Company2DI, b.Field(t => t.CompanyCode));
-            AddColumn(CONTERPARTYCODE, () => DI.BL.SR.CounterParty2DI, b.Field(t => t.ConterPartyCode));
-            AddColumn(INTERMEDIARYCODE, () => DI.BL.SR.Intermediary, b.Field(t => t.IntermediaryCode));
-            AddColumn(PORTFOLIOCODE, () => DI.BL.SR.Portfolio, b.Field(t => t.PortfolioCode));
-            AddColumn(FOLDERCODE, () => DI.BL.SR.Folder, b.Field(t => t.FolderCode));
-            AddColumn(CODE, () => DI.BL.SR.TrxCode, b.Field(t => t.Code));
-            AddColumn(STARTDATE, () => DI.BL.SR.StartDate, b.Field(t => t.StartDate));
-            AddColumn(FINALDATE, () => DI.BL.SR.FinalDate, b.Field(t => t.FinalDate));
-            AddColumn(RATEPERC, () => DI.BL.SR.Rate, b.Field(t => t.RatePerc));
-            AddColumn(INTERESTTOPAY, () => DI.BL.SR.InterestToPay, b.Field(t => t.InterestToPay));
-            AddColumn(OUSTANDINGAT, () => DI.BL.SR.Outstanding, b.Field(t => t.OutstandingAt));
-            AddColumn(TRXCURRENCY, () => DI.BL.SR.Currency, b.Field(t => t.TrxCurrency));
-            AddColumn(AVERAGERATE, () => DI.BL.SR.AvgRate, b.Field(t => t.AverageRate));
-            AddColumn(TRNAMOUNT, () => DI.BL.SR.TrnAmount, b.Field(t => t.TrnAmount));
-            AddColumn(RERPORTCCY, () => DI.BL.SR.ReportCcy, b.Field(t => t.ReportCcy));
-            AddColumn(AMOUNTPERC, () => DI.BL.SR.PercAmount, b.Field(t => t.AmountPerc));
+            AddColumn(NAME, () => RALRENEX.BL.SR.Dimension, b.Field(t => t.Name));
+            AddColumn(COMPANYCODE, () => RALRENEX.BL.SR.Company2DI, b.Field(t => t.CompanyCode));
+            AddColumn(CONTERPARTYCODE, () => RALRENEX.BL.SR.CounterParty2DI, b.Field(t => t.ConterPartyCode));
+            AddColumn(INTERMEDIARYCODE, () => RALRENEX.BL.SR.Intermediary, b.Field(t => t.IntermediaryCode));
+            AddColumn(PORTFOLIOCODE, () => RALRENEX.BL.SR.Portfolio, b.Field(t => t.PortfolioCode));
+            AddColumn(FOLDERCODE, () => RALRENEX.BL.SR.Folder, b.Field(t => t.FolderCode));
+            AddColumn(CODE, () => RALRENEX.BL.SR.TrxCode, b.Field(t => t.Code));
+            AddColumn(STARTDATE, () => RALRENEX.BL.SR.StartDate, b.Field(t => t.StartDate));
+            AddColumn(FINALDATE, () => RALRENEX.BL.SR.FinalDate, b.Field(t => t.FinalDate));
+            AddColumn(RATEPERC, () => RALRENEX.BL.SR.Rate, b.Field(t => t.RatePerc));
+            AddColumn(INTERESTTOPAY, () => RALRENEX.BL.SR.InterestToPay, b.Field(t => t.InterestToPay));
+            AddColumn(OUSTANDINGAT, () => RALRENEX.BL.SR.Outstanding, b.Field(t => t.OutstandingAt));
+            AddColumn(TRXCURRENCY, () => RALRENEX.BL.SR.Currency, b.Field(t => t.TrxCurrency));
+            AddColumn(AVERAGERATE, () => RALRENEX.BL.SR.AvgRate, b.Field(t => t.AverageRate));
+            AddColumn(TRNAMOUNT, () => RALRENEX.BL.SR.TrnAmount, b.Field(t => t.TrnAmount));
+            AddColumn(RERPORTCCY, () => RALRENEX.BL.SR.ReportCcy, b.Field(t => t.ReportCcy));
+            AddColumn(AMOUNTPERC, () => RALRENEX.BL.SR.PercAmount, b.Field(t => t.AmountPerc));
             // Series columns plot one measure per Name. Each takes the measure to chart, the
             // category (Name) and the value, which is the same measure again.
             AddColumn(SERIEOUTSTANDING, () => SR.SerieOutstanding, b.SerieColumn(x => x.OutstandingAt, x => x.Name, x => x.OutstandingAt));

@@ -97,7 +97,7 @@ namespace RALRENEX.Web.Models.Portlets
  
 	//attributed views
 	[ViewApplicability(Id = "1")]
-	public class DiOutstandingPredefinedViewForOutstandingSerie : BasePredefinedView<DI.BL.Schedule.PaymentScheduleBase,DiOutstandingStructure>
+	public class DiOutstandingPredefinedViewForOutstandingSerie : BasePredefinedView<RALRENEX.BL.Schedule.PaymentScheduleBase,DiOutstandingStructure>
 	{
 		public DiOutstandingPredefinedViewForOutstandingSerie(string entityPathSuffix) : base(entityPathSuffix)
 		{
@@ -132,7 +132,7 @@ namespace RALRENEX.Web.Models.Portlets
 	}
 
 	[ViewApplicability(Id = "2")]
-	public class DiOutstandingPredefinedViewForAvgRateSerie : BasePredefinedView<DI.BL.Schedule.PaymentScheduleBase,DiOutstandingStructure>
+	public class DiOutstandingPredefinedViewForAvgRateSerie : BasePredefinedView<RALRENEX.BL.Schedule.PaymentScheduleBase,DiOutstandingStructure>
 	{
 		public DiOutstandingPredefinedViewForAvgRateSerie(string entityPathSuffix) : base(entityPathSuffix)
 		{

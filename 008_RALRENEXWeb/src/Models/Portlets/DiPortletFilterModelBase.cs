@@ -48,7 +48,7 @@ namespace RALRENEX.Web.Models.Portlets
 
         public string ReportCcy { get; set; }
 
-        [Display(Name = "ReferenceCcy", ResourceType = typeof(DI.BL.SR))]
+        [Display(Name = "ReferenceCcy", ResourceType = typeof(RALRENEX.BL.SR))]
         public string ReferenceCcy { get; set; }
 
         protected override TFltrBase FillFilterEntity(TFltrBase dest = null)

@@ -25,7 +25,7 @@ namespace RALRENEX.Web.Models.Portlets
 
             // All properties, including the account and party pickers, go into this single group
             // despite the variable's name.
-            var propertyGroupDate = ConfigureProperties(Core.Tech.BL.SR.Code, columnSettings);
+            var propertyGroupDate = ConfigureProperties(MiroLin.Tech.BL.SR.Code, columnSettings);
 
             // Property orders start at 3, which leaves 0 to 2 free, presumably for the properties
             // set up by ConfigureProperties. Each Define takes the next value, so moving a block
@@ -41,7 +41,7 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(0).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.BankAccounts).
+                SetDisplayName(RALRENEX.BL.SR.BankAccounts).
                 SetLookupPropertyFilters(DiTreasuryFilterHelper.GetEntityFilterParameterForAccs);
 
             #endregion
@@ -66,23 +66,23 @@ namespace RALRENEX.Web.Models.Portlets
 
             // Column indexes go 0, 1, 2 and then start again at 0, so each run of three properties
             // fills one row of the three-column layout.
-            Define<ISet<DI.BL.Setup.Parties.PartyBase2DI>>(e => e.ConterParties).
+            Define<ISet<RALRENEX.BL.Setup.Parties.PartyBase2DI>>(e => e.ConterParties).
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(0).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.ConterParties);
+                SetDisplayName(RALRENEX.BL.SR.ConterParties);
 
-            Define<ISet<DI.BL.Setup.Parties.PartyBase2DI>>(e => e.Intermediaries).
+            Define<ISet<RALRENEX.BL.Setup.Parties.PartyBase2DI>>(e => e.Intermediaries).
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(1).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.Intermediaries);
+                SetDisplayName(RALRENEX.BL.SR.Intermediaries);
 
             Define<ISet<BRADEREX.GeneralSetup.BL.Currency>>(e => e.TrnCurrencies).
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(2).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.Currency);
+                SetDisplayName(RALRENEX.BL.SR.Currency);
 
             #endregion
 
@@ -94,8 +94,8 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(0).
                 SetGroup(propertyGroupDate).
-                SetCustomType(Core.Web.ViewModelConfiguration.Metadata.CustomType.DatePicker, false).
-                SetDisplayName(DI.BL.SR.DateFrom);
+                SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.DatePicker, false).
+                SetDisplayName(RALRENEX.BL.SR.DateFrom);
 
             #endregion
 
@@ -107,8 +107,8 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(1).
                 SetGroup(propertyGroupDate).
-                SetCustomType(Core.Web.ViewModelConfiguration.Metadata.CustomType.DatePicker, false).
-                SetDisplayName(DI.BL.SR.DateTo).
+                SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.DatePicker, false).
+                SetDisplayName(RALRENEX.BL.SR.DateTo).
                 AddCssClasses("filter_datepicker_dateto");
 
             #endregion
@@ -139,12 +139,12 @@ namespace RALRENEX.Web.Models.Portlets
             #region Trn types
 
             // A multi-select is used here, whereas the other set pickers keep the default editor.
-            Define<ISet<DI.BL.Setup.Transaction.DITransactionSubCategory>>(e => e.Categories).
+            Define<ISet<RALRENEX.BL.Setup.Transaction.DITransactionSubCategory>>(e => e.Categories).
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(1).
                 SetGroup(propertyGroupDate).
                 SetKendoMultiSelect().
-                SetDisplayName(DI.BL.SR.TrnTypes);
+                SetDisplayName(RALRENEX.BL.SR.TrnTypes);
 
             #endregion
 
@@ -156,7 +156,7 @@ namespace RALRENEX.Web.Models.Portlets
                 SetResponsiveColumnSettingOrder(2).
                 SetDropDownListEntity(typeof(TotalizationBy)).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.Totalization);
+                SetDisplayName(RALRENEX.BL.SR.Totalization);
 
             #endregion
 
@@ -166,7 +166,7 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(0).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.ReportCcy);
+                SetDisplayName(RALRENEX.BL.SR.ReportCcy);
 
             #endregion
 
@@ -176,7 +176,7 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(1).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.ReferenceCcy);
+                SetDisplayName(RALRENEX.BL.SR.ReferenceCcy);
 
             #endregion
 
@@ -186,7 +186,7 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(2).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.QuotationPlace);
+                SetDisplayName(RALRENEX.BL.SR.QuotationPlace);
 
             #endregion
 
@@ -196,7 +196,7 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(0).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.UseIntercoAccountBalance);
+                SetDisplayName(RALRENEX.BL.SR.UseIntercoAccountBalance);
 
             #endregion
 
@@ -206,7 +206,7 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(1).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.UseBankAccountBalance);
+                SetDisplayName(RALRENEX.BL.SR.UseBankAccountBalance);
 
             #endregion
 
@@ -216,13 +216,13 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(2).
                 SetGroup(propertyGroupDate).
-                SetDisplayName(DI.BL.SR.UseOutstandingBalance);
+                SetDisplayName(RALRENEX.BL.SR.UseOutstandingBalance);
 
             #endregion
 
             #region SwitchToChart
             // SwitchToChart takes its display name from SR, while the other properties use
-            // DI.BL.SR or BRADEREX.GeneralSetup.BL.SR.
+            // RALRENEX.BL.SR or BRADEREX.GeneralSetup.BL.SR.
             Define<bool>(e => e.SwitchToChart).
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(0).

@@ -36,7 +36,7 @@ namespace RALRENEX.Web.Models.Portlets
             parametersFilter.ViewType = TreasuryReportViewType.Detail;
             // Every DITransactionSubCategory value is selected, so the preset shows all
             // transaction types.
-            parametersFilter.Categories = GetAllValuesFromEnum<DI.BL.Setup.Transaction.DITransactionSubCategory>();
+            parametersFilter.Categories = GetAllValuesFromEnum<RALRENEX.BL.Setup.Transaction.DITransactionSubCategory>();
             parametersFilter.SwitchToChart = false;
         }
     }

@@ -44,7 +44,7 @@ public class CreditLineScheduleModel : FinLineScheduleModel
                 new PaymentScheduleAction
                 {
                     Name = SR.ExportSchedule,
-                    Url = GetControllerActionLinkOnExtensionAction<DI.Web.Controllers.CreditLineScheduleController, IUserExportController<long>>(d=>d.GetExcel(null, null)),
+                    Url = GetControllerActionLinkOnExtensionAction<RALRENEX.Web.Controllers.CreditLineScheduleController, IUserExportController<long>>(d=>d.GetExcel(null, null)),
                     Handler = $"{GetEventsHandlerBase()}scheduleExport"
                 }
             };
@@ -58,7 +58,7 @@ public class CreditLineScheduleModel : FinLineScheduleModel
                 new PaymentScheduleAction
                 {
                     Name = SR.ExportSchedule,
-                    Url = GetControllerActionLinkOnExtensionAction<DI.Web.Controllers.CreditLineScheduleController , ITechExportController<long>>(d=>d.ExportEntitiesToExcelByIds(null, null)),
+                    Url = GetControllerActionLinkOnExtensionAction<RALRENEX.Web.Controllers.CreditLineScheduleController , ITechExportController<long>>(d=>d.ExportEntitiesToExcelByIds(null, null)),
                     Handler = $"{GetEventsHandlerBase()}scheduleExport"
                 }
             };

@@ -13,7 +13,7 @@ namespace RALRENEX.Web.Models.Schedule
 	/// other, so a schedule type pairs with exactly one line type and back.
 	/// </summary>
 	public abstract class FinLineScheduleIndexModel<TSchedule, TFinLine> : BaseReadOnlyModel<TSchedule, long>
-		where TSchedule : FinLineSchedule<TFinLine>, new() where TFinLine : DI.BL.Setup.BaseFinancialLine<TFinLine, TSchedule>, new()
+		where TSchedule : FinLineSchedule<TFinLine>, new() where TFinLine : RALRENEX.BL.Setup.BaseFinancialLine<TFinLine, TSchedule>, new()
 	{
 		protected FinLineScheduleIndexModel(
 			string entityPathSuffix,

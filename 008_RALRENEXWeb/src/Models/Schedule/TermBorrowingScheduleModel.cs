@@ -37,7 +37,7 @@ namespace RALRENEX.Web.Models.Schedule
         {
             // The expression is only used to build the link; the null argument is never passed to
             // the action.
-            return Core.Web.Controllers.Tools.ControllerTools
+            return MiroLin.Web.Controllers.Tools.ControllerTools
                 .GetControllerActionLink<TermBorrowingController>(b => b.Validate(null));
         }
 
@@ -45,7 +45,7 @@ namespace RALRENEX.Web.Models.Schedule
         {
             // Recalculate-all targets the borrowing controller, while export targets the schedule
             // controller.
-            return Core.Web.Controllers.Tools.ControllerTools
+            return MiroLin.Web.Controllers.Tools.ControllerTools
                 .GetControllerActionLink<TermBorrowingController>(b => b.RecalculateScheduleAll(null));
         }
 
@@ -60,14 +60,14 @@ namespace RALRENEX.Web.Models.Schedule
                 new PaymentScheduleAction
                 {
                     Name = SR.Recalculate,
-                    Url = Core.Web.Controllers.Tools.ControllerTools
+                    Url = MiroLin.Web.Controllers.Tools.ControllerTools
                         .GetControllerActionLink<TermBorrowingController>(b => b.RecalculateSchedule(null)),
                     Handler = $"{GetEventsHandlerBase()}recalculate"
                 },
                 new PaymentScheduleAction
                 {
                     Name = SR.ExportSchedule,
-                    Url = Core.Web.Controllers.Tools.ControllerTools
+                    Url = MiroLin.Web.Controllers.Tools.ControllerTools
                         .GetControllerActionLinkOnExtensionAction<
                             TermBorrowingScheduleController,
                             IUserExportController<long>
@@ -90,7 +90,7 @@ namespace RALRENEX.Web.Models.Schedule
                 new PaymentScheduleAction
                 {
                     Name = SR.ExportSchedule,
-                    Url = Core.Web.Controllers.Tools.ControllerTools
+                    Url = MiroLin.Web.Controllers.Tools.ControllerTools
                         .GetControllerActionLinkOnExtensionAction<
                             TermBorrowingScheduleController, 
                             IUserExportController<long>
@@ -107,7 +107,7 @@ namespace RALRENEX.Web.Models.Schedule
         /// </summary>
         public override string GetScheduleExortModalUrl()
         {
-            return Core.Web.Controllers.Tools.ControllerTools
+            return MiroLin.Web.Controllers.Tools.ControllerTools
                      .GetControllerActionLink<TermBorrowingScheduleController>(b => b.GetExcelSettingsModal(true, null));
         }
     }

@@ -38,13 +38,13 @@ namespace RALRENEX.Web.Models.Schedule
         {
             // The null arguments only name the action inside the expression; the link builder
             // never runs it.
-            return Core.Web.Controllers.Tools.ControllerTools
+            return MiroLin.Web.Controllers.Tools.ControllerTools
                 .GetControllerActionLink<TermDepositController>(b => b.Validate(null));
         }
 
         public override string GetRecalculateAllUrl()
         {
-            return Core.Web.Controllers.Tools.ControllerTools
+            return MiroLin.Web.Controllers.Tools.ControllerTools
                 .GetControllerActionLink<TermDepositController>(b => b.RecalculateScheduleAll(null));
         }
 
@@ -59,14 +59,14 @@ namespace RALRENEX.Web.Models.Schedule
                 new PaymentScheduleAction
                 {
                     Name = SR.Recalculate,
-                    Url = Core.Web.Controllers.Tools.ControllerTools
+                    Url = MiroLin.Web.Controllers.Tools.ControllerTools
                         .GetControllerActionLink<TermDepositController>(b => b.RecalculateSchedule(null)),
                     Handler = $"{GetEventsHandlerBase()}recalculate"
                 },
                 new PaymentScheduleAction
                 {
                     Name = SR.ExportSchedule,
-                    Url = Core.Web.Controllers.Tools.ControllerTools
+                    Url = MiroLin.Web.Controllers.Tools.ControllerTools
                         .GetControllerActionLinkOnExtensionAction<
                             TermDepositScheduleController,
                             IUserExportController<long>
@@ -88,7 +88,7 @@ namespace RALRENEX.Web.Models.Schedule
                 new PaymentScheduleAction
                 {
                     Name = SR.ExportSchedule,
-                    Url = Core.Web.Controllers.Tools.ControllerTools
+                    Url = MiroLin.Web.Controllers.Tools.ControllerTools
                         .GetControllerActionLinkOnExtensionAction<
                             TermDepositScheduleController, 
                             IUserExportController<long>
@@ -105,7 +105,7 @@ namespace RALRENEX.Web.Models.Schedule
         /// </summary>
         public override string GetScheduleExortModalUrl()
         {
-            return Core.Web.Controllers.Tools.ControllerTools
+            return MiroLin.Web.Controllers.Tools.ControllerTools
                      .GetControllerActionLink<TermDepositScheduleController>(b => b.GetExcelSettingsModal(true, null));
         }
     }

@@ -15,13 +15,13 @@ namespace RALRENEX.Web.Models.Transactions
 
 		protected override string Code => SR.TrnPredefinedViewForDashboard;
 
-		protected override void FillView(EntityViewParameters parametersView, Core.Tech.BL.CalcFields.ICalcFieldsConfig calcFieldsConfig)
+		protected override void FillView(EntityViewParameters parametersView, MiroLin.Tech.BL.CalcFields.ICalcFieldsConfig calcFieldsConfig)
 		{
 			// Checked before any column, grouping or sort is added.
 			if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
 
 			// Caption for the credit line column, built from localized strings.
-			string financialUnitAmountDescription = $"{BL.SR.CreditLine} {Core.BL.SR.Description}";
+			string financialUnitAmountDescription = $"{BL.SR.CreditLine} {MiroLin.BL.SR.Description}";
 
 
 			//Main columns:
@@ -34,7 +34,7 @@ namespace RALRENEX.Web.Models.Transactions
 			parametersView.AddColumn<BaseTransactionDI, long>(entity => entity.RenegotiationType);
 			parametersView.AddColumn<BaseTransactionDI, long>(entity => entity.FinancialLine.FinancialLine.Description, financialUnitAmountDescription);
 			// Counts the comment Ids per row; null leaves the default caption.
-			parametersView.AddColumn<Core.Tech.BL.Comments.EntityComment, long>(entity => entity.Id, null, AggregateFunction.Count);
+			parametersView.AddColumn<MiroLin.Tech.BL.Comments.EntityComment, long>(entity => entity.Id, null, AggregateFunction.Count);
 			
 
 

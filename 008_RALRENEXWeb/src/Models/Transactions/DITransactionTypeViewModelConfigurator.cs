@@ -113,7 +113,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Initial.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Initial", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Initial", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -143,7 +143,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Amortization.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Maturity", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Maturity", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -174,7 +174,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.InterestsCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InterestsCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InterestsCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -201,7 +201,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.InterestsDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InterestsDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InterestsDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -226,7 +226,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Tax.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Tax", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Tax", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -251,7 +251,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Fee.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Fee", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Fee", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -278,7 +278,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Redemption.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "EarlyRedemption", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "EarlyRedemption", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -308,7 +308,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Penalty.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Penalty", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Penalty", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -336,7 +336,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Rent.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Rent", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Rent", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -361,7 +361,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Charges.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Charges", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Charges", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -386,7 +386,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Taxes.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Taxes", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Taxes", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -411,7 +411,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.IndemnityOfCancellation.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "IndemnityOfCancellation", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "IndemnityOfCancellation", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -438,7 +438,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.PenaltyML.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Penalty", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Penalty", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -463,7 +463,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.GuaranteePayment.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "GuaranteePayment", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "GuaranteePayment", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -490,7 +490,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.GuaranteeRepayment.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "GuaranteeRepayment", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "GuaranteeRepayment", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -515,7 +515,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Residual.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "ResidualValue", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "ResidualValue", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -565,7 +565,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.InitialCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InitialCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InitialCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -590,7 +590,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.InitialDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InitialDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InitialDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -615,7 +615,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.AmortizationCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "AmortizationCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "AmortizationCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -642,7 +642,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.AmortizationDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "AmortizationDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "AmortizationDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -669,7 +669,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.InterestsCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InterestsCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InterestsCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -693,7 +693,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.InterestsDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InterestsDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InterestsDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -717,7 +717,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.TaxCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "TaxCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "TaxCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -741,7 +741,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.TaxDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "TaxDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "TaxDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -765,7 +765,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.FeeCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "FeeCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "FeeCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -789,7 +789,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.FeeDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "FeeDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "FeeDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -813,7 +813,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.RedemptionCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "RedemptionCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "RedemptionCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -838,7 +838,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.RedemptionDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "RedemptionDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "RedemptionDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -863,7 +863,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.PenaltyCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "PenaltyCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "PenaltyCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
@@ -888,7 +888,7 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.PenaltyDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "PenaltyDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "PenaltyDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {

@@ -16,7 +16,7 @@ using BRADEREX.Cash.BL.Data;
 namespace RALRENEX.Web.Models.Transactions
 {
     [DisplayEntityName("MovableLeasing", typeof(BL.SR))]
-    public class MovableLeasingVM : DI.BL.Data.Transactions.MovableLeasing, IViewModel<BL.Data.Transactions.MovableLeasing>, IBaseTransactionVM<MovableLeasingScheduleModel>, ICashFlowsGeneratorVM<MovableLeasingVM>
+    public class MovableLeasingVM : RALRENEX.BL.Data.Transactions.MovableLeasing, IViewModel<BL.Data.Transactions.MovableLeasing>, IBaseTransactionVM<MovableLeasingScheduleModel>, ICashFlowsGeneratorVM<MovableLeasingVM>
     {
         #region Extended properties 
         public MovableLeasingScheduleModel ScheduleModel { get; set; }

@@ -255,7 +255,7 @@ namespace RALRENEX.Web.Models.Transactions
                 )
                 .SetLookupPropertyFilters(participantsFilters)
                 .SetLookupDisplayProperty("{0} - {1}", PropertyPathInfo.Create((PartyBase2DI e) => e.Master.Code), PropertyPathInfo.Create((PartyBase2DI e) => e.Master.Description))
-                .SetDisplayName(DI.BL.SR.LessorCredit);
+                .SetDisplayName(RALRENEX.BL.SR.LessorCredit);
 
             // The intermediary lookup excludes the parties currently selected as company and
             // counterparty, so none of them can be chosen twice.

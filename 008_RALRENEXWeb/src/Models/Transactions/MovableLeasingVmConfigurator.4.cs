@@ -76,7 +76,7 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetGroup(mfGroup)
                 .SetPageToGroup(pageGroup, page);
             
-            var amortGroup = new PropertyGroup(() => DI.BL.SR.CalculationMode);
+            var amortGroup = new PropertyGroup(() => RALRENEX.BL.SR.CalculationMode);
 
             // Only CalculatedByRate is offered in the drop-down, so no other amortization
             // calculation mode can be picked on this page.

@@ -40,14 +40,14 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             var groupId = 0;
 
             var PageInfo = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, idx, initializeUI: true, hashPrefix: null);
-            var PageChars = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => DI.BL.SR.Characteristics, ++idx, hashPrefix: null);
-            var PageInterests = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => DI.BL.SR.Interests, ++idx, hashPrefix: null);
-            var PageRegInterests = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => DI.BL.SR.RegulatedInterests, ++idx, hashPrefix: null);
+            var PageChars = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Characteristics, ++idx, hashPrefix: null);
+            var PageInterests = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Interests, ++idx, hashPrefix: null);
+            var PageRegInterests = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.RegulatedInterests, ++idx, hashPrefix: null);
 
-            var PageFeesAndTaxes = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => DI.BL.SR.FeesAndTaxes, ++idx, hashPrefix: null);
-            var PageSettle = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => DI.BL.SR.Settle, ++idx, hashPrefix: null);
-            var PageFlows = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => DI.BL.SR.Flows, ++idx, hashPrefix: null);
-            var PageRunSchedule = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => DI.BL.SR.Schedule, ++idx, hashPrefix: null);
+            var PageFeesAndTaxes = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.FeesAndTaxes, ++idx, hashPrefix: null);
+            var PageSettle = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Settle, ++idx, hashPrefix: null);
+            var PageFlows = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Flows, ++idx, hashPrefix: null);
+            var PageRunSchedule = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Schedule, ++idx, hashPrefix: null);
 
             // These four entity parts are placed on several pages at once; the settlement page
             // lists all of them, so it shows general info, participants, properties and setup

@@ -27,7 +27,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
     /// Edit model for a discount. It inherits the entity itself and adds account currencies,
     /// previous-version values and cash flows for the form.
     /// </summary>
-    [DisplayEntityName("Discount", typeof(DI.BL.SR))]
+    [DisplayEntityName("Discount", typeof(RALRENEX.BL.SR))]
     public class DiscountVM
         : Discount, IViewModel<Discount>, IShortTermTransactionVM<DiscountScheduleModel>, ITransactionWithAccounts, ICashFlowsGeneratorVM<DiscountVM>
     {

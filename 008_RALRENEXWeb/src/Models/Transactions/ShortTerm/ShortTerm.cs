@@ -49,7 +49,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         /// The calculated-field config is built from TCalcFieldsConfig over the short-term
         /// TrnFieldData. The new() constraint guarantees it can be created without arguments.
         /// </summary>
-        protected override ICalcFieldsConfig GetCalcFieldsConfigFactory() => GetCalcFieldsConfig<TCalcFieldsConfig, DI.BL.Data.Transactions.ShortTerm.TrnFieldData>();
+        protected override ICalcFieldsConfig GetCalcFieldsConfigFactory() => GetCalcFieldsConfig<TCalcFieldsConfig, RALRENEX.BL.Data.Transactions.ShortTerm.TrnFieldData>();
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         }
         public override string GetEntityTitle()
         {
-            return DI.BL.SR.StraightLoan;
+            return RALRENEX.BL.SR.StraightLoan;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
     /// Editable form of a straight loan that inherits the stored entity and adds cash flows,
     /// schedule data and screen-only state.
     /// </summary>
-    [DisplayEntityName(nameof(DI.BL.Data.Transactions.ShortTerm.Financing.StraightLoan), typeof(DI.BL.SR))]
+    [DisplayEntityName(nameof(RALRENEX.BL.Data.Transactions.ShortTerm.Financing.StraightLoan), typeof(RALRENEX.BL.SR))]
     public class StraightLoanVM : StraightLoan, IViewModel<StraightLoan>, IShortTermTransactionVM<StraightLoanScheduleModel>,
         ICashFlowsGeneratorVM<StraightLoanVM>
     {

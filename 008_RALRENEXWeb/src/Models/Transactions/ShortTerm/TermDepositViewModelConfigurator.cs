@@ -47,7 +47,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
     /// NonMapped: this view model derives from the entity but must not be treated as a persisted
     /// type itself.
     /// </summary>
-    [DisplayEntityName("TermDeposit", typeof(DI.BL.SR))]
+    [DisplayEntityName("TermDeposit", typeof(RALRENEX.BL.SR))]
     [NonMapped]
     public class TermDepositVM : TermDeposit, IViewModel<TermDeposit>, IShortTermTransactionVM<TermDepositScheduleModel>, ITransactionWithAccounts, ICashFlowsGeneratorVM<TermDepositVM>
     {

@@ -53,9 +53,9 @@ namespace RALRENEX.Web.Models.Transactions.Term
             // penalties. Reordering these calls also changes the index each section receives.
             ItemsTemplates.ConfigureTermTransactionTaxes(this, e => e.Entity.Taxes, taxesPropertiesGroup, i++, pageGroup, page);
 
-            // The title comes from DI.BL.SR, while the other two sections take it from SR, so the
+            // The title comes from RALRENEX.BL.SR, while the other two sections take it from SR, so the
             // three titles can come from different resource sets.
-            var feesPropertiesGroup = new PropertyGroup(() => DI.BL.SR.FlatFees, new ResponsiveGridLayoutBuilder(true), string.Empty, true, true, null);
+            var feesPropertiesGroup = new PropertyGroup(() => RALRENEX.BL.SR.FlatFees, new ResponsiveGridLayoutBuilder(true), string.Empty, true, true, null);
             ItemsTemplates.ConfigureTransactionFees(this, e => e.Entity.Fees, feesPropertiesGroup, i++, pageGroup, page);
 
             // Only this section passes checkRightsField "PNLTYG_ID". That ties its display to the
