@@ -957,6 +957,12 @@ namespace RALRENEX.Web {
             }
         }
 
+        public static string DiTreasuryPortler {
+            get {
+                return Keys_SR.GetString(Keys_SR.DiTreasuryPortler);
+            }
+        }
+
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("ResXResourceManager", "1.0.0.0")]
         public class Keys_SR {
         
@@ -1275,6 +1281,8 @@ namespace RALRENEX.Web {
             public const string ValidityPeriod = "ValidityPeriod";
             
             public const string ViewWithLine = "ViewWithLine";
+
+            public const string DiTreasuryPortler = "DiTreasuryPortler";
 
             public static string GetString(string key) {
                 if (MiroLin.BL.Localization.LocalizationHelper.DisplayLocalizationConst() == 0) {

@@ -41,7 +41,7 @@ using RALRENEX.BL.Modularity;
 namespace RALRENEX.Web.Controllers
 {
 	[DisplayEntityName("BalanceSheetNotes", typeof(SR))]
-	[ControllerTaskCategory(typeof(PortletCategoryDI), EntityUsage.Portelt, "BalanceSheetNotesPortler")]
+	[ControllerTaskCategory(typeof(PortletCategoryDI), EntityUsage.Portelt, false, null, "BalanceSheetNotesPortler")]
 	public class BalanceSheetNotesController : BasePortletController<PaymentScheduleBase, long, BalanceSheetNotesDto,
 		BalanceSheetNotesModel, BalanceSheetNotesFilter, BalanceSheetNotesFilterModel, BalanceSheetNotesStructure, BalanceSheetNotesRights>
 	{

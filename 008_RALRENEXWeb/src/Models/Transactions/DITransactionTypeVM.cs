@@ -13,7 +13,7 @@ namespace RALRENEX.Web.Models.Transactions
     /// View model that is also the entity type, so mapped fields come from DITransactionType
     /// itself.
     /// </summary>
-    [DisplayEntityName("TransactionType", typeof(SR))]
+    [DisplayEntityName("TransactionType", typeof(BRADEREX.Cash.BL.SR))]
     public class DITransactionTypeVM : DITransactionType, IViewModel<DITransactionType>
     {
         public bool UseVMValidationOnModelBind { get; set; }
