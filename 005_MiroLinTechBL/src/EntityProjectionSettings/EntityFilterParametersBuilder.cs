@@ -5,7 +5,7 @@ using MiroLin.BL;
 namespace MiroLin.Tech.BL.EntityProjectionSettings
 {
     /// <summary>Builds a filter on TEntity condition by condition; used where an EntityFilterParameters is expected.</summary>
-    public class EntityFilterParametersBuilder<TEntity, TId>
+    public class EntityFilterParametersBuilder<TEntity, TId> : System.Collections.IEnumerable
     {
         private readonly EntityFilterParameters _filter = new EntityFilterParameters { EntityPath = typeof(TEntity).FullName };
 
@@ -16,6 +16,9 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
                 { Owner = _filter, Operator = filterOperator, FilterPropertyValue = value, IsRequired = isRequired });
             return this;
         }
+
+        /// <summary>The conditions added so far (so that the builder takes a collection initializer).</summary>
+        public System.Collections.IEnumerator GetEnumerator() => _filter.Filters.GetEnumerator();
 
         public static implicit operator EntityFilterParameters(EntityFilterParametersBuilder<TEntity, TId> builder) => builder._filter;
     }

@@ -51,7 +51,7 @@ namespace RALRENEX.Web.Controllers
             string link = ControllerTools.GetDetailTaskLink(
                 DITransactionCategoryHelper.GetTrnTypeBySubCategory(
                     IocContainer.Get<IRepository<BaseTransactionDI, long>>()
-                                .Get(id, EagerLoadingMode.DisableEagerLoading)
+                                .Get(id, EagerLoadingMode.None)
                                 .GeneralInfo.Type
                                 .SubCategory).FullName, this.GetUrlPrefix()) + id.ToStringInvariant();
             // Redirects rather than rendering, so this controller has no details view of its own.

@@ -2,6 +2,7 @@ namespace RALRENEX.Web.Modularity
 {
     using System.Linq;
     using System.Web.Mvc;
+    using BRADEREX.GeneralSetup.Web.Modularity;
     using MiroLin.Web.Modularity;
     using ALRIMEX.Web.Main.UI;
 

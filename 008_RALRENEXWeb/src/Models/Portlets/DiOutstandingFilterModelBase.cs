@@ -443,7 +443,7 @@ namespace RALRENEX.Web.Models.Portlets
 		/// Taken once when the object is built, so _currentDate reflects construction time, not
 		/// each later call.
 		/// </summary>
-		private readonly SlidingDate.SlidingDateModel _currentDateModel = SlidingDate.SlidingDateCalculator.CurrentDate();
+		private readonly MiroLin.BL.SlidingDate.SlidingDateModel _currentDateModel = MiroLin.BL.SlidingDate.SlidingDateCalculator.CurrentDate();
 
 		protected DiPortletsPredefinedFilterBase(string entityPathSuffix) : base(entityPathSuffix) { }
 

@@ -43,7 +43,7 @@ namespace RALRENEX.Web.Models.Transactions
             parametersView.AddColumn<BaseTransactionDI, long>(entity => entity.Properties.TrnAmount);
             // This is a count of EntityComment ids per transaction, not a field of the
             // transaction. It shows how many comments each row has.
-            parametersView.AddColumn<EntityComment, long>(entity => entity.Id, aggregate: AggregateFunction.Count);
+            parametersView.AddColumn<EntityComment, long>(entity => entity.Id, aggregateFunction: AggregateFunction.Count);
 
             // Rows are sorted by transaction number, ascending unless AddSorting's default says
             // otherwise.

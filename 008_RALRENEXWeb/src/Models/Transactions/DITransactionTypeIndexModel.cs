@@ -36,16 +36,15 @@ namespace RALRENEX.Web.Models.Transactions
 
             // The comment count column uses EntityComment with an Int64 key even though
             // transaction types use Int32 keys.
-            parametersView
-                 .AddColumn<DITransactionType, Int32>(entity => entity.Code)
-                 .AddColumn<DITransactionType, Int32>(entity => entity.Description)
-                 .AddColumn<DITransactionType, Int32>(entity => entity.Category)
-                 .AddColumn<DITransactionType, Int32>(entity => entity.SubCategory)
-                 .AddColumn<EntityComment, Int64>(entity => entity.Id, null, AggregateFunction.Count);
+            parametersView.AddColumn<DITransactionType, Int32>(entity => entity.Code);
+            parametersView.AddColumn<DITransactionType, Int32>(entity => entity.Description);
+            parametersView.AddColumn<DITransactionType, Int32>(entity => entity.Category);
+            parametersView.AddColumn<DITransactionType, Int32>(entity => entity.SubCategory);
+            parametersView.AddColumn<EntityComment, Int64>(entity => entity.Id, null, AggregateFunction.Count);
 
             // Default order is by code ascending, with no grouping.
             parametersView
-                .AddSorting<DITransactionType, Int32>(entity => entity.Code, OrderDirection.Ascending);
+                .AddSorting<DITransactionType, Int32>(entity => entity.Code, OrderDirection.Asc);
         }
 
 

@@ -91,13 +91,7 @@ namespace RALRENEX.Web.Models.Transactions
         {
             // One bordered grid group holds every flow row on this page. In each row, Flw carries
             // the label and Dscr and Bdg hide theirs, so the row is identified by its Flw label.
-            var propGroup = new PropertyGroup(() => string.Empty, layout: new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), isBordered: true))
-            {
-                // The bank and interco pages define rows with the same names, such as
-                // InterestsCredit, Tax/TaxCredit and Fee. Giving each page its own prefix keeps
-                // the two groups' identifiers apart.
-                IdentificationPrefix = "BNK_FLWS_ID"
-            };
+            var propGroup = new PropertyGroup(() => string.Empty, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()), customGroupId: "BNK_FLWS_ID");
 
             // The parent nodes (BankFlows and each flow under it) are defined before their leaf
             // fields and get only a page, not the grid group.
@@ -117,7 +111,7 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetPropertyFilteredBy(new List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>
                         {
@@ -147,7 +141,7 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetPropertyFilteredBy(new List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>
                         {
@@ -178,8 +172,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "movableLeasingTypeSelected" });
 
@@ -196,7 +190,7 @@ namespace RALRENEX.Web.Models.Transactions
                 DefineOrdered(x => x.Entity.BankFlows.InterestsDebit)
                     .SetPageToGroup(pageGroup, page);
 
-                    // Debit rows compare against TrxDirection.Debet, spelled as the enum spells
+                    // Debit rows compare against TrxDirection.Debit, spelled as the enum spells
                     // it.
                     DefineOrdered(x => x.Entity.BankFlows.InterestsDebit.Flw)
                         .SetGroup(propGroup)
@@ -205,8 +199,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "movableLeasingTypeSelected" });
 
@@ -230,8 +224,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "movableLeasingTypeSelected" });
 
@@ -255,8 +249,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "movableLeasingTypeSelected" });
 
@@ -282,7 +276,7 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetPropertyFilteredBy(new List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>
                         {
@@ -312,8 +306,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "movableLeasingOrDiscountTypeSelected" });
 
@@ -340,8 +334,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -365,8 +359,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -390,8 +384,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -415,8 +409,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -442,8 +436,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -467,8 +461,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -494,8 +488,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -519,8 +513,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -549,10 +543,7 @@ namespace RALRENEX.Web.Models.Transactions
         {
             // Same layout as the bank page, with its own prefix so identifiers do not clash with
             // the bank rows of the same name.
-            var propGroup = new PropertyGroup(() => string.Empty, layout: new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), isBordered: true))
-            {
-                IdentificationPrefix = "INTC_FLWS_ID"
-            };
+            var propGroup = new PropertyGroup(() => string.Empty, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()), customGroupId: "INTC_FLWS_ID");
 
             DefineOrdered(x => x.Entity.IntercoFlows)
                 .SetPageToGroup(pageGroup, page);
@@ -569,8 +560,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "bondCreditTypeSelected" });
 
@@ -594,8 +585,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "bondCreditTypeSelected" });
 
@@ -619,8 +610,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
@@ -646,8 +637,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
@@ -673,8 +664,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.InterestsCredit.Dscr)
@@ -697,8 +688,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.InterestsDebit.Dscr)
@@ -721,8 +712,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.TaxCredit.Dscr)
@@ -745,8 +736,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.TaxDebit.Dscr)
@@ -769,8 +760,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.FeeCredit.Dscr)
@@ -793,8 +784,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.FeeDebit.Dscr)
@@ -817,8 +808,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                           .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
@@ -842,8 +833,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                           .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
@@ -867,8 +858,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
@@ -892,8 +883,8 @@ namespace RALRENEX.Web.Models.Transactions
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
