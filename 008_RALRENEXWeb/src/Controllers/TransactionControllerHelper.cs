@@ -1,0 +1,34 @@
+namespace RALRENEX.Web.Controllers
+{
+    using System;
+    using System.Linq.Expressions;
+    using MiroLin.BL;
+    using MiroLin.Tools;
+    using MiroLin.Web.ViewModelConfiguration.Metadata;
+
+    /// <summary>
+    /// The DI cards' script helper: the id of a card field as its editor renders it, for any entity (as the edit
+    /// controllers' own helper gives it for their view model).
+    /// </summary>
+    public class TransactionControllerHelper : ITransactionControllerHelper
+    {
+        public string HtmlIdSelector<T>(Expression<Func<T, object>> exp, string wildCardSelector = "", string elementType = "")
+            where T : class, IEntity
+        {
+            var selector = PooledStringBuilder.Get(512);
+            if (!string.IsNullOrEmpty(wildCardSelector))
+                selector.Append(elementType).Append("[id").Append(wildCardSelector).Append("='");
+            else
+                selector.Append('#');
+
+            var property = PropertyPathInfo.New(exp);
+            selector.Append(BasePropertyHelper.GetEntityNameOfEntityWithExtenders()).Append('_').Append(property.PropertyPathFromRoot.Replace('.', '_'));
+            if (property.PropertyType.IsSingleSelectLookup())
+                selector.Append("_SSL_Id");
+            if (!string.IsNullOrEmpty(wildCardSelector))
+                selector.Append("']");
+
+            return PooledStringBuilder.GetStringAndRelease(selector);
+        }
+    }
+}

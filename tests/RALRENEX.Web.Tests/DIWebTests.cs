@@ -1,0 +1,140 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using ALRIMEX.Web.Main;
+using ALRIMEX.Web.Main.Core.ControllerFactory;
+using BRADEREX.GeneralSetup.BL;
+using Kendo.Mvc.UI;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.BL.Modularity;
+using MiroLin.Tech.BL.Config;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using RALRENEX.BL.Setup.Parties;
+using RALRENEX.Web.Controllers;
+
+namespace RALRENEX.Web.Tests
+{
+    public class NoRequestHttpContextAccessor : Microsoft.AspNetCore.Http.IHttpContextAccessor
+    {
+        public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
+    }
+
+    /// <summary>No SBy filters in the tests.</summary>
+    public class NoSBySecurityManager : MiroLin.BL.Security.SecurityManager
+    {
+        public override void ReInitializeSBy() { }
+        public override int GetTokenForCurrentContext() => throw new NotSupportedException();
+    }
+
+    public class TestIocInstaller : Castle.MicroKernel.Registration.IWindsorInstaller
+    {
+        public void Install(Castle.Windsor.IWindsorContainer container, Castle.MicroKernel.SubSystems.Configuration.IConfigurationStore store) =>
+            container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton());
+    }
+
+    /// <summary>A request outside a web server (System.Web's own HttpContext would switch the settings to a site's Web.config).</summary>
+    public class TestHttpContext : HttpContextBase
+    {
+        private readonly TestRequest _request;
+        private readonly System.Collections.IDictionary _items = new System.Collections.Hashtable();
+        public TestHttpContext(Uri url) { _request = new TestRequest(url); }
+        public override HttpRequestBase Request => _request;
+        public override HttpResponseBase Response { get; } = new TestResponse();
+        public override System.Collections.IDictionary Items => _items;
+    }
+
+    public class TestRequest : HttpRequestBase
+    {
+        private readonly Uri _url;
+        private readonly System.Collections.Specialized.NameValueCollection _empty = new System.Collections.Specialized.NameValueCollection();
+        public TestRequest(Uri url) { _url = url; }
+        public override Uri Url => _url;
+        public override Uri UrlReferrer => _url;
+        public override string ApplicationPath => "/";
+        public override string AppRelativeCurrentExecutionFilePath => "~" + _url.AbsolutePath;
+        public override string PathInfo => "";
+        public override System.Collections.Specialized.NameValueCollection Params => _empty;
+        public override System.Collections.Specialized.NameValueCollection QueryString => _empty;
+        public override System.Collections.Specialized.NameValueCollection Form => _empty;
+        public override System.Collections.Specialized.NameValueCollection Headers => _empty;
+        public override string this[string key] => null;
+        public override RequestContext RequestContext { get; set; }
+        public override UnvalidatedRequestValuesBase Unvalidated => new TestUnvalidatedValues(_empty);
+    }
+
+    public class TestUnvalidatedValues : UnvalidatedRequestValuesBase
+    {
+        private readonly System.Collections.Specialized.NameValueCollection _values;
+        public TestUnvalidatedValues(System.Collections.Specialized.NameValueCollection values) { _values = values; }
+        public override System.Collections.Specialized.NameValueCollection QueryString => _values;
+        public override System.Collections.Specialized.NameValueCollection Form => _values;
+    }
+
+    public class TestResponse : HttpResponseBase
+    {
+        public override string ContentType { get; set; }
+        public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
+    }
+
+    /// <summary>The Batigest area as the site loads it (Startup's container and controller factory); needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
+    /// <summary>The DI area's controllers as the site joins them (its controller factory); needs PostgreSQL on 127.0.0.1:55432 (App.config).</summary>
+    [TestClass]
+    public class DIWebTests
+    {
+        [ClassInitialize]
+        public static void Init(TestContext _)
+        {
+            LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web,ALRIMEX.Web.Main");
+            Model.InitializeContainer();
+            typeof(Startup).GetMethod("RegisterWebComponents", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Model.Components });
+            using (IocContainer.BeginScope())
+                IocContainer.Get<IModelHelper>().InitCfg();
+        }
+
+        private static Controller CreateController(string controller, string action)
+        {
+            var profile = new UserProfile { Code = "DIW" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+            IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+            IocContainer.Get<IRepository<UserProfile, long>>().Update(profile);
+            var user = new User { Code = "diw", PrivateProfile = profile };
+            var signedIn = new EntityWithExtenders<User, int> { Entity = user };
+            signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
+            IocContainer.Get<IUserSession>().CurrentUser = signedIn;
+
+            var http = new TestHttpContext(new Uri("http://localhost/DI/" + controller + "/" + action));
+            var route = new RouteData();
+            route.DataTokens["area"] = "DI";
+            route.Values["controller"] = controller;
+            route.Values["action"] = action;
+            var context = new RequestContext(http, route);
+            http.Request.RequestContext = context;
+            var ctrl = (Controller)new NextControllerFactory().CreateController(context, controller);
+            ctrl.ControllerContext = new ControllerContext(context, ctrl);
+            return ctrl;
+        }
+
+        /// <summary>The DI parties' list answers a bank with its DI extension from the database.</summary>
+        [TestMethod]
+        public void PartyList_AnswersSavedPartyFromDatabase()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "P" + DateTime.Now.Ticks.ToString().Substring(8);
+                var bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "DI bank" });
+                IocContainer.Get<IRepository<PartyBase2DI, int>>().Update(new PartyBase2DI { Master = bank });
+
+                var controller = (PartyBase2DIController)CreateController("PartyBase2DI", "_List");
+                var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
+
+                StringAssert.Contains(json, code);
+            }
+        }
+    }
+}
