@@ -17,7 +17,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             return this;
         }
 
-        /// <summary>The conditions added so far (so that the builder takes a collection initializer).</summary>
+        /// <summary>The conditions added, so the builder also takes a collection initializer.</summary>
         public System.Collections.IEnumerator GetEnumerator() => _filter.Filters.GetEnumerator();
 
         public static implicit operator EntityFilterParameters(EntityFilterParametersBuilder<TEntity, TId> builder) => builder._filter;

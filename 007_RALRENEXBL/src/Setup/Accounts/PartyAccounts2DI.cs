@@ -44,6 +44,8 @@ namespace RALRENEX.BL.Setup.Accounts
     [EntityCategory(typeof(SetupModuleSpecificCategoryDI))]
     public class AccountCP2DI : ActivableExtender2DI<CounterPartyAccount, long>
     {
+        /// <summary>Free text about the account.</summary>
+        public virtual string Notes { get; set; }
     }
 
     /// <summary>DI extension of a bank branch account.</summary>
@@ -54,6 +56,8 @@ namespace RALRENEX.BL.Setup.Accounts
     [EntityCategory(typeof(SetupModuleSpecificCategoryDI))]
     public class AccountBB2DI : ActivableExtender2DI<BankBranchAccount, long>
     {
+        /// <summary>Free text about the account.</summary>
+        public virtual string Notes { get; set; }
     }
 
     /// <summary>DI extension of a bank account.</summary>
@@ -64,6 +68,8 @@ namespace RALRENEX.BL.Setup.Accounts
     [EntityCategory(typeof(SetupModuleSpecificCategoryDI))]
     public class AccountB2DI : ActivableExtender2DI<BankAccount, long>
     {
+        /// <summary>Free text about the account.</summary>
+        public virtual string Notes { get; set; }
     }
 
     public class AccountCP2DINhibMap : EntityExtenderNhibMap<AccountCP2DI, CounterPartyAccount, long>
@@ -100,6 +106,8 @@ namespace RALRENEX.BL.Setup.Parties
     [EntityCategory(typeof(SetupModuleSpecificCategoryDI))]
     public class CounterParty2DI : RALRENEX.BL.Setup.Accounts.ActivableExtender2DI<CounterParty, int>
     {
+        /// <summary>Free text about the counterparty.</summary>
+        public virtual string Notes { get; set; }
     }
 
     public class CounterParty2DINhibMap : EntityExtenderNhibMap<CounterParty2DI, CounterParty, int>

@@ -51,8 +51,8 @@ namespace RALRENEX.Web.Models.Accounts
             }
 
             // Quick filters start empty: code by exact match, description by contained text.
-            parametersFilter.AddFilter<Account2DI, long>(entity => entity.Master.Code, FilterOperator.Eq, string.Empty);
-            parametersFilter.AddFilter<Account2DI, long>(entity => entity.Master.Description, FilterOperator.LikeContains, string.Empty);
+            parametersFilter.AddFilter<Account2DI, long>(entity => entity.Master.Code, FilterOperator.Equal, string.Empty);
+            parametersFilter.AddFilter<Account2DI, long>(entity => entity.Master.Description, FilterOperator.Contains, string.Empty);
         }
     }
 }

@@ -47,8 +47,8 @@ namespace RALRENEX.Web.Models.CounterParties.Bank
 
             // Empty values leave both quick filters open until the user types; code matches
             // exactly, description by containment.
-            parametersFilter.AddFilter<Bank2DI, int>(entity => entity.Master.Code, FilterOperator.Eq, string.Empty);
-            parametersFilter.AddFilter<Bank2DI, int>(entity => entity.Master.Description, FilterOperator.LikeContains, string.Empty);
+            parametersFilter.AddFilter<Bank2DI, int>(entity => entity.Master.Code, FilterOperator.Equal, string.Empty);
+            parametersFilter.AddFilter<Bank2DI, int>(entity => entity.Master.Description, FilterOperator.Contains, string.Empty);
         }
     }
 }

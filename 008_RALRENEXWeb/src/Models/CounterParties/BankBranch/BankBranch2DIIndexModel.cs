@@ -49,8 +49,8 @@ namespace RALRENEX.Web.Models.CounterParties.BankBranch
             }
 
             // Quick filters start empty: code by exact match, description by contained text.
-            parametersFilter.AddFilter<BankBranch2DI, int>(entity => entity.Master.Code, FilterOperator.Eq, string.Empty);
-            parametersFilter.AddFilter<BankBranch2DI, int>(entity => entity.Master.Description, FilterOperator.LikeContains, string.Empty);
+            parametersFilter.AddFilter<BankBranch2DI, int>(entity => entity.Master.Code, FilterOperator.Equal, string.Empty);
+            parametersFilter.AddFilter<BankBranch2DI, int>(entity => entity.Master.Description, FilterOperator.Contains, string.Empty);
         }
     }
 }
