@@ -321,7 +321,7 @@ namespace RALRENEX.Web.Models
             EntityFilterParameters flowCodeFilter = new EntityFilterParametersBuilder<FlowCode, int>
             {
                 { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.DebitRecovery.ToString("d") },
-                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, DITransactionTypeViewModelConfigurator.ForbiddenDIFlowCodesFilter, true }
+                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, DITransactionTypeViewModelConfigurator.ForbiddenDIFlowCodesFilter, true }
             };
 
             pm = vmConfigurator
@@ -874,7 +874,7 @@ namespace RALRENEX.Web.Models
                         filterParameters: new EntityFilterParametersBuilder<FlowCode, int>
                         {
                             { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.DebitRecovery.ToString("d") },
-                            { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, DITransactionTypeViewModelConfigurator.ForbiddenDIFlowCodesFilter, true }
+                            { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, DITransactionTypeViewModelConfigurator.ForbiddenDIFlowCodesFilter, true }
                         });
 
             vmConfigurator

@@ -71,12 +71,12 @@ namespace RALRENEX.Web.Models.Schedule
 
             // Rows are ordered by global version, then by theoretical date; the two flag sorts
             // below only break ties between rows sharing both values.
-            parametersView.AddSorting<TSchedule, long>(entity => entity.GlobalVersion, OrderDirection.Ascending);
-            parametersView.AddSorting<TSchedule, long>(entity => entity.TheorDate, OrderDirection.Ascending);
+            parametersView.AddSorting<TSchedule, long>(entity => entity.GlobalVersion, OrderDirection.Asc);
+            parametersView.AddSorting<TSchedule, long>(entity => entity.TheorDate, OrderDirection.Asc);
             // Descending on the flag puts regulated-interest rows ahead of other rows with the
             // same version and date, and carry-forward rows then lead within what remains tied.
-            parametersView.AddSorting<TSchedule, long>(entity => entity.IsRegulatedInterest, OrderDirection.Descending);
-            parametersView.AddSorting<TSchedule, long>(entity => entity.IsCarryForward, OrderDirection.Descending);
+            parametersView.AddSorting<TSchedule, long>(entity => entity.IsRegulatedInterest, OrderDirection.Desc);
+            parametersView.AddSorting<TSchedule, long>(entity => entity.IsCarryForward, OrderDirection.Desc);
         }
 
         #endregion

@@ -1,13 +1,15 @@
 using MiroLin.BL;
 using MiroLin.Tech.BL.Comments;
+using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using RALRENEX.BL.Data.Transactions;
 using System;
-using SR = RALRENEX.BL.SR;
 using SRDI = RALRENEX.Web.SR;
 
 namespace RALRENEX.Web.Models.Transactions
 {
+    using SR = RALRENEX.BL.SR;
+
     /// <summary>
     /// View id "1" must be unique among the predefined views for this entity. The renegotiation
     /// view uses "2".
@@ -56,7 +58,7 @@ namespace RALRENEX.Web.Models.Transactions
             parametersView.AddColumn<BaseTransactionDI, long>(entity => entity.FinancialLine.FinancialLine.Description, parameterDescription);
             // The comment count comes last, after the line columns, the same as in the other
             // views.
-            parametersView.AddColumn<EntityComment, long>(entity => entity.Id, aggregate: AggregateFunction.Count);
+            parametersView.AddColumn<EntityComment, long>(entity => entity.Id, aggregateFunction: AggregateFunction.Count);
 
             parametersView.AddSorting<BaseTransactionDI, long>(entity => entity.GeneralInfo.TrnNumber);
         }

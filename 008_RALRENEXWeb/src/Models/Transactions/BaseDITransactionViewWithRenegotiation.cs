@@ -1,5 +1,6 @@
 using MiroLin.BL;
 using MiroLin.Tech.BL.Comments;
+using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using RALRENEX.BL.Data.Transactions;
 using System;
@@ -45,7 +46,7 @@ namespace RALRENEX.Web.Models.Transactions
             // This is the only column added to the base set. Transactions in the same
             // renegotiation group can be recognised by this value.
             parametersView.AddColumn<BaseTransactionDI, long>(entity => entity.RenegotiationGroup);
-            parametersView.AddColumn<EntityComment, long>(entity => entity.Id, aggregate: AggregateFunction.Count);
+            parametersView.AddColumn<EntityComment, long>(entity => entity.Id, aggregateFunction: AggregateFunction.Count);
 
             // Sorting by transaction number keeps the row order the same as in the other views.
             parametersView.AddSorting<BaseTransactionDI, long>(entity => entity.GeneralInfo.TrnNumber);

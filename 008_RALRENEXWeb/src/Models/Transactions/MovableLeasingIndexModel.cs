@@ -95,9 +95,9 @@ namespace RALRENEX.Web.Models.Transactions
             // Sorting keys apply in order: renegotiation group first, then start date, then
             // company code.
             parametersView
-                .AddSorting<MovableLeasing, Int64>(entity => entity.RenegotiationGroup, OrderDirection.Ascending)
-                .AddSorting<MovableLeasing, Int64>(entity => entity.Properties.StartDate, OrderDirection.Ascending)
-                .AddSorting<MovableLeasing, Int64>(entity => entity.Participants.Company.Master.Code, OrderDirection.Ascending);
+                .AddSorting<MovableLeasing, Int64>(entity => entity.RenegotiationGroup, OrderDirection.Asc)
+                .AddSorting<MovableLeasing, Int64>(entity => entity.Properties.StartDate, OrderDirection.Asc)
+                .AddSorting<MovableLeasing, Int64>(entity => entity.Participants.Company.Master.Code, OrderDirection.Asc);
 
             #region Details
             // The numeric argument passed with each detail differs per detail member (11, 0, 1);

@@ -210,7 +210,7 @@ namespace RALRENEX.Web.Models.Transactions
             .SetDisplayName(SR.LineCode)
                     .SetLookupPropertyFilters(
                         new EntityFilterParametersBuilder<BaseFinancialLine, long>()
-                            .Add(entity => entity.Category, FilterOperator.Equals, (dbFinLine ? DITransactionCategory.Expense : DITransactionCategory.Revenue).ToString("d")))
+                            .Add(entity => entity.Category, FilterOperator.Equal, (dbFinLine ? DITransactionCategory.Expense : DITransactionCategory.Revenue).ToString("d")))
                     .SetPropertyFilteredBy(
                         new List<(PropertyPathInfo path, PropertyFilter filter)>
                         {

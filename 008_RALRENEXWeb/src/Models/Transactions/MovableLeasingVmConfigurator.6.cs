@@ -42,8 +42,8 @@ namespace RALRENEX.Web.Models.Transactions
             // through bool.ToString(), so it is "False" or "True", not "false" or "true".
             var bankAccFilters = new EntityFilterParameters();
             var intercoAccFilters = new EntityFilterParameters();
-            bankAccFilters.AddFilter(PropertyPathInfo.Create<Account2DI, bool>(e => e.Master.IsInterco), FilterOperator.Equals, false.ToString(), typeof(bool));
-            intercoAccFilters.AddFilter(PropertyPathInfo.Create<Account2DI, bool>(e => e.Master.IsInterco), FilterOperator.Equals, true.ToString(), typeof(bool));
+            bankAccFilters.AddFilter(PropertyPathInfo.Create<Account2DI, bool>(e => e.Master.IsInterco), FilterOperator.Equal, false.ToString(), typeof(bool));
+            intercoAccFilters.AddFilter(PropertyPathInfo.Create<Account2DI, bool>(e => e.Master.IsInterco), FilterOperator.Equal, true.ToString(), typeof(bool));
 
 
             // These rules pick intercompany accounts for the company side. The owner must be the
@@ -356,7 +356,7 @@ namespace RALRENEX.Web.Models.Transactions
                 (PropertyPathInfo.Create<AccountBase2DI, string>(e => e.Master.Currency.Id), new PropertyFilter
                 {
                     TargetPropertyPath = PropertyPathInfo.Create<MovableLeasingVM, string>(e => e.Properties.TrnCcy.Id),
-                    Operator = FilterOperator.Equals.ToStringEnum()
+                    Operator = FilterOperator.Equal.ToStringEnum()
                 })
             };
 
