@@ -7,6 +7,8 @@ using System.Collections.Generic;
 
 namespace RALRENEX.Web.Models.Portlets
 {
+    using SR = RALRENEX.BL.SR;
+
     /// <summary>
     /// Модель, для отображения окна поиска фильтра
     /// </summary>

@@ -18,6 +18,8 @@ using FastEnumUtility;
 
 namespace RALRENEX.Web.Models.Portlets
 {
+    using SR = RALRENEX.BL.SR;
+
     /// <summary>
     /// Bridges the report filter and the portlet form. Every field travels as a string, so list,
     /// date, currency and flag values are parsed when building a filter and formatted again when
@@ -424,7 +426,7 @@ namespace RALRENEX.Web.Models.Portlets
                 {
                     Name = nameof(SwitchToChart),
                     PrmType = typeof(bool).FullName,
-                    Text = SR.SwitchToChart,
+                    Text = RALRENEX.Web.SR.SwitchToChart,
                     RowGroupNumber = currentRowGroupNumber,
                     Type = ParamType.ComboBox
                 };

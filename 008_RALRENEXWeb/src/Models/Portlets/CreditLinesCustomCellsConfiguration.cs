@@ -6,6 +6,8 @@ using System.Linq.Expressions;
 
 namespace RALRENEX.Web.Models.Portlets
 {
+    using SR = RALRENEX.BL.SR;
+
     /// <summary>
     /// Column configuration for the credit line portlet: maps each column key to a caption and to a
     /// field of CreditLinesPortletModel, with DiCreditLineDto as the data source type.

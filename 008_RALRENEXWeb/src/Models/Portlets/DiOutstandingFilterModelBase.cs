@@ -25,6 +25,8 @@ using System.Collections;
 
 namespace RALRENEX.Web.Models.Portlets
 {
+    using SR = RALRENEX.BL.SR;
+
 	/// <summary>
 	/// Turns the string-typed form fields into the entity filter and back, supplies defaults, and
 	/// describes the controls the filter form renders.
@@ -403,7 +405,7 @@ namespace RALRENEX.Web.Models.Portlets
 			{
 				Name = nameof(SwitchToChart),
 				PrmType = typeof(bool).FullName,
-				Text = SR.SwitchToChart,
+				Text = RALRENEX.Web.SR.SwitchToChart,
 				RowGroupNumber = rowGroupNumber,
 				Type = ParamType.CheckBoxGroup
 			};
@@ -412,7 +414,7 @@ namespace RALRENEX.Web.Models.Portlets
 			{
 				Name = nameof(UseIntercoAccsOnly),
 				PrmType = typeof(bool).FullName,
-				Text = SR.UseIntercoAccsOnly,
+				Text = RALRENEX.Web.SR.UseIntercoAccsOnly,
 				RowGroupNumber = rowGroupNumber,
 				Type = ParamType.CheckBoxGroup,
 				OnChangeFunction = "braderex.moduleData[\"braderex.diOutstandingFilter\"].instance.onUseIntercoAccsOnlyChange",

@@ -1,5 +1,6 @@
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
@@ -28,12 +29,12 @@ namespace RALRENEX.Web.Models.Portlets
             // breakpoint (width 4 of 12) and stack to full width on the two narrowest.
             var responsiveColumnSettings = new[]
            {
-                new ResponsiveColumnSettings (new ColumnBootstrap(BootstrapColumnWidth.Width_4,BootstrapColumnWidth.Width_6,BootstrapColumnWidth.Width_12,BootstrapColumnWidth.Width_12)),
-                new ResponsiveColumnSettings (new ColumnBootstrap(BootstrapColumnWidth.Width_4,BootstrapColumnWidth.Width_6,BootstrapColumnWidth.Width_12,BootstrapColumnWidth.Width_12)),
-                new ResponsiveColumnSettings (new ColumnBootstrap(BootstrapColumnWidth.Width_4,BootstrapColumnWidth.Width_6,BootstrapColumnWidth.Width_12,BootstrapColumnWidth.Width_12)),
+                new ResponsiveColumnSettings (new ColumnBootstrap(BootstrapColumnWidth.Col4,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12,BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings (new ColumnBootstrap(BootstrapColumnWidth.Col4,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12,BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings (new ColumnBootstrap(BootstrapColumnWidth.Col4,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12,BootstrapColumnWidth.Col12)),
                 new ResponsiveColumnSettings (
-                    new ColumnBootstrap(BootstrapColumnWidth.Width_3,BootstrapColumnWidth.Width_6,BootstrapColumnWidth.Width_12,BootstrapColumnWidth.Width_12),
-                    new EmptyColumnBootstrap(BootstrapColumnWidth.Width_6,BootstrapColumnWidth.Width_6,BootstrapColumnWidth.Width_0,BootstrapColumnWidth.Width_0)
+                    new ColumnBootstrap(BootstrapColumnWidth.Col3,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12,BootstrapColumnWidth.Col12),
+                    new EmptyColumnBootstrap(BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col0,BootstrapColumnWidth.Col0)
                 )
             };
 

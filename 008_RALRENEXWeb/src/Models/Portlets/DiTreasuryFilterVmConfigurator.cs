@@ -18,9 +18,9 @@ namespace RALRENEX.Web.Models.Portlets
             // picks one by its index 0 to 2, so an index of 3 or more has no matching slot.
             ResponsiveColumnSettings[] columnSettings = new[]
                                                         {
-                                                            new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Four, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)),
-                                                            new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Four, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)),
-                                                            new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Four, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)),
+                                                            new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                                                            new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                                                            new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
                                                         };
 
             // All properties, including the account and party pickers, go into this single group

@@ -6,6 +6,8 @@ using RALRENEX.BL;
 
 namespace RALRENEX.Web.Models.Schedule
 {
+    using SR = RALRENEX.BL.SR;
+
     /// <summary>
     /// FinLine schedule model
     /// </summary>

@@ -7,6 +7,8 @@ using RALRENEX.BL.Data.Transactions.Term;
 
 namespace RALRENEX.Web.Models.Schedule
 {
+    using SR = RALRENEX.BL.SR;
+
     /// <summary>
     /// Column layout and client event hooks shared by the long-term loan and borrowing repayment
     /// grids; subclasses supply only the financing side.

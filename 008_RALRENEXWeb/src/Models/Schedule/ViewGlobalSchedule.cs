@@ -1,5 +1,7 @@
 namespace RALRENEX.Web.Models.Schedule
 {
+    using SR = RALRENEX.BL.SR;
+
 	using System;
 
 	using MiroLin.Tech.BL.EntityProjectionSettings;

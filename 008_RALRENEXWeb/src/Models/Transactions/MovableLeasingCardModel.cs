@@ -8,6 +8,8 @@ using ALRIMEX.Web.Main.Controllers.AttachmentController;
 
 namespace RALRENEX.Web.Models.Transactions
 {
+    using SR = RALRENEX.BL.SR;
+
 	/// <summary>
 	/// Detail card for a movable leasing deal, rendered through the shared transaction card view.
 	/// </summary>

@@ -5,6 +5,8 @@ using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.Web.Models.Transactions
 {
+    using SR = RALRENEX.BL.SR;
+
 	public class MovableLeasingVMEditability : EntityEditabilityBuilder<MovableLeasingVM>
     {
         /// <summary>

@@ -13,6 +13,8 @@ using BRADEREX.GeneralSetup.BL;
 
 namespace RALRENEX.Web.Models.Transactions
 {
+    using SR = RALRENEX.BL.SR;
+
     public class MovableLeasingVMProfile : BaseTransactionVMProfile<MovableLeasing, MovableLeasingVM,
         MovableLeasingTax, MovableLeasingFee, MovableLeasingPenalty, MovableLeasingSchedule, MovableLeasingFileStore>
     {

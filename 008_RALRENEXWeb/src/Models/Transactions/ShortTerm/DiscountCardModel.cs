@@ -4,6 +4,8 @@ using System;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
 {
+    using SR = RALRENEX.BL.SR;
+
     /// <summary>
     /// Deal card for a discount. It renders through the shared transaction card view, not a
     /// discount-specific one.

@@ -11,6 +11,8 @@ using RALRENEX.Web.Models.Schedule;
 using System.Linq;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm {
+    using SR = RALRENEX.BL.SR;
+
     /// <summary>
     /// Shared by all short-term deal types; the type parameters tie each deal to its own schedule,
     /// tax, fee, penalty and attachment types.

@@ -14,6 +14,8 @@ using System.Linq;
 
 namespace RALRENEX.Web.Models.Transactions.Term
 {
+    using SR = RALRENEX.BL.SR;
+
     public class LongTermVMProfile
         <TTrn, TTrnVM, TSchedule, TTax, TFee, TPenalty, TSetup, TPayment, TScheduleModel, TPaymentModel, TFileStore>
         : BaseTransactionVMProfile<TTrn, TTrnVM, TTax, TFee, TPenalty, TSchedule, TFileStore>

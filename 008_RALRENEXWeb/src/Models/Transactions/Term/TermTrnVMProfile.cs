@@ -20,6 +20,8 @@ using RALRENEX.Web.Models.Schedule;
 using RALRENEX.Web.Models.Schedule.Payments;
 
 namespace RALRENEX.Web.Models.Transactions.Term {
+    using SR = RALRENEX.BL.SR;
+
 
 	public class TermTrnVMProfile<TTrn, TTrnVM, TSchedule, TTax, TFee, TPenalty, TSetup, TPayment, TScheduleModel, TPaymentModel, TFileStore> : CashFlowsGeneratorProfile<TTrn, TTrnVM>
 		where TTrn : TermTransaction<TTrn, TSchedule, TTax, TFee, TPenalty, TSetup, TPayment>, IEntityWithAttachments<TFileStore>, new()
