@@ -22,7 +22,6 @@ using ALRIMEX.Web.Main.Controllers.EditController;
 using BRADEREX.AccAuthorization.BL.Letters;
 using MiroLin.BL.Exceptions;
 using MiroLin.Web.ViewModels;
-using MiroLin.BL.ViewData;
 
 using QExpression = System.Linq.Expressions.Expression;
 
@@ -104,21 +103,21 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 
             // The double-signature and single-signature batch menus share the BatchOperations
             // group and the same ordering values. Only the submenu caption differs between them.
-            model.AddSubmenuAction<AccAuthDoubleSignatureBatchCreateController>(controller => controller.GetBatchTemplatesDouble(), ActionSelectionType.None, SR.BatchOperations, false, true, null, true, int.MinValue, int.MaxValue - 900, null, null, null, null, ButtonType.DropDown, null, false);
-            model.AddSubmenuAction<AccAuthSingleSignatureBatchController>(controller => controller.GetBatchTemplates(), ActionSelectionType.None, SR.BatchOperations, false, true, null, true, int.MinValue, int.MaxValue - 900, null, null, null, null, ButtonType.DropDown, null, false);
+            model.AddSubmenuAction<AccAuthDoubleSignatureBatchCreateController>(controller => controller.GetBatchTemplatesDouble(), ActionSelectionType.None, SR.BatchOperations, false, true, null, true, int.MinValue, int.MaxValue - 900, null, null, null, null, ButtonType.Tetriary, null, false);
+            model.AddSubmenuAction<AccAuthSingleSignatureBatchController>(controller => controller.GetBatchTemplates(), ActionSelectionType.None, SR.BatchOperations, false, true, null, true, int.MinValue, int.MaxValue - 900, null, null, null, null, ButtonType.Tetriary, null, false);
             // The letters action works on the current selection and is sent as a POST. The Manage,
             // Validation and Reports entries below work on the grid selection.
-            UserActionDescriptorExtender.SetUsePostMethod(UserActionDescriptorExtender.SetSubGroupName(model.AddToolBarAction(() => CreateLettersToBank(null, null), ActionSelectionType.Selected, false, null, null, ButtonType.Default, null, false, true, int.MinValue + 1, int.MaxValue - 899, null, null), () => MiroLin.Web.SR.Letters), true, false, null);
-            UserActionDescriptorExtender.SetUsePostMethod(UserActionDescriptorExtender.SetSubGroupName(model.AddToolBarAction(() => Close(null), ActionSelectionType.SelectedGrid, false, null, null, ButtonType.Default, null, false, true, int.MinValue + 1, 1, null, null), () => MiroLin.Web.SR.Manage), true, false, null);
-            UserActionDescriptorExtender.SetUsePostMethod(model.AddSubmenuAction<AccAuthReportController>(controller => controller.ReportByAccount(null, null), ActionSelectionType.SelectedGrid, SR.Reports, false, false, null, true, int.MinValue, 1, null, null, null, null, ButtonType.Default, null, false), true, false, null);
-            UserActionDescriptorExtender.SetUsePostMethod(model.AddSubmenuAction<AccAuthReportController>(controller => controller.ReportByCompany(null, null), ActionSelectionType.SelectedGrid, SR.Reports, false, false, null, true, int.MinValue, 1, null, null, null, null, ButtonType.Default, null, false), true, false, null);
-            UserActionDescriptorExtender.SetUsePostMethod(model.AddSubmenuAction<AccAuthReportController>(controller => controller.ReportByOpeartionType(null, null), ActionSelectionType.SelectedGrid, SR.Reports, false, false, null, true, int.MinValue, int.MinValue + 4, null, null, null, null, ButtonType.Default, null, false), true, false, null);
+            UserActionDescriptorExtender.SetUsePostMethod(UserActionDescriptorExtender.SetSubGroupName(model.AddToolBarAction(() => CreateLettersToBank(null, null), ActionSelectionType.Multiple, false, null, null, ButtonType.Tetriary, null, false, true, int.MinValue + 1, int.MaxValue - 899, null, null), () => MiroLin.Web.SR.Letters), true, false, null);
+            UserActionDescriptorExtender.SetUsePostMethod(UserActionDescriptorExtender.SetSubGroupName(model.AddToolBarAction(() => Close(null), ActionSelectionType.Multiple, false, null, null, ButtonType.Tetriary, null, false, true, int.MinValue + 1, 1, null, null), () => MiroLin.Web.SR.Manage), true, false, null);
+            UserActionDescriptorExtender.SetUsePostMethod(model.AddSubmenuAction<AccAuthReportController>(controller => controller.ReportByAccount(null, null), ActionSelectionType.Multiple, SR.Reports, false, false, null, true, int.MinValue, 1, null, null, null, null, ButtonType.Tetriary, null, false), true, false, null);
+            UserActionDescriptorExtender.SetUsePostMethod(model.AddSubmenuAction<AccAuthReportController>(controller => controller.ReportByCompany(null, null), ActionSelectionType.Multiple, SR.Reports, false, false, null, true, int.MinValue, 1, null, null, null, null, ButtonType.Tetriary, null, false), true, false, null);
+            UserActionDescriptorExtender.SetUsePostMethod(model.AddSubmenuAction<AccAuthReportController>(controller => controller.ReportByOpeartionType(null, null), ActionSelectionType.Multiple, SR.Reports, false, false, null, true, int.MinValue, int.MinValue + 4, null, null, null, null, ButtonType.Tetriary, null, false), true, false, null);
 
-            UserActionDescriptorExtender.SetUsePostMethod(model.AddSubmenuAction<AccAuthReportController>(controller => controller.ReportByDelegatee(null, null), ActionSelectionType.SelectedGrid, SR.Reports, false, false, null, true, int.MinValue, int.MinValue + 4, null, null, null, null, ButtonType.Default, null, false), true, false, null);
-            UserActionDescriptorExtender.SetUsePostMethod(model.AddSubmenuAction<AccAuthReportController>(controller => controller.ReportByBankSignatureDelegation(null, null), ActionSelectionType.SelectedGrid, SR.Reports, false, false, null, true, int.MinValue, int.MinValue + 4, null, null, null, null, ButtonType.Default, null, false), true, false, null);
+            UserActionDescriptorExtender.SetUsePostMethod(model.AddSubmenuAction<AccAuthReportController>(controller => controller.ReportByDelegatee(null, null), ActionSelectionType.Multiple, SR.Reports, false, false, null, true, int.MinValue, int.MinValue + 4, null, null, null, null, ButtonType.Tetriary, null, false), true, false, null);
+            UserActionDescriptorExtender.SetUsePostMethod(model.AddSubmenuAction<AccAuthReportController>(controller => controller.ReportByBankSignatureDelegation(null, null), ActionSelectionType.Multiple, SR.Reports, false, false, null, true, int.MinValue, int.MinValue + 4, null, null, null, null, ButtonType.Tetriary, null, false), true, false, null);
 
-            UserActionDescriptorExtender.SetUsePostMethod(UserActionDescriptorExtender.SetSubGroupName(model.AddToolBarAction(() => Approve(null), ActionSelectionType.SelectedGrid, false, null, null, ButtonType.Default, null, false, true, int.MinValue + 1, 2, null, null), () => MiroLin.Web.SR.Validation), true, false, null);
-            UserActionDescriptorExtender.SetUsePostMethod(UserActionDescriptorExtender.SetSubGroupName(model.AddToolBarAction(() => Disapprove(null), ActionSelectionType.SelectedGrid, false, null, null, ButtonType.Default, null, false, true, int.MinValue + 1, 2, null, null), () => MiroLin.Web.SR.Validation), true, false, null);
+            UserActionDescriptorExtender.SetUsePostMethod(UserActionDescriptorExtender.SetSubGroupName(model.AddToolBarAction(() => Approve(null), ActionSelectionType.Multiple, false, null, null, ButtonType.Tetriary, null, false, true, int.MinValue + 1, 2, null, null), () => MiroLin.Web.SR.Validation), true, false, null);
+            UserActionDescriptorExtender.SetUsePostMethod(UserActionDescriptorExtender.SetSubGroupName(model.AddToolBarAction(() => Disapprove(null), ActionSelectionType.Multiple, false, null, null, ButtonType.Tetriary, null, false, true, int.MinValue + 1, 2, null, null), () => MiroLin.Web.SR.Validation), true, false, null);
         }
 
         [DisplayEntityName("CancelDelegation", typeof (SR))]

@@ -12,13 +12,11 @@ using MiroLin.Web.Controllers;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.Localization;
-using MiroLin.BL.Tasks;
-using MiroLin.Web.Menu;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {
     [DisplayEntityName("RcnStatsByDateStructure", typeof(SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.Administration, false, null, "RCN_STATS_BY_DATE", 21)]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryRec), EntityUsage.None, false, null, "RCN_STATS_BY_DATE", 21)]
     public class RcnStatsByDateStructureController  : BaseEditController<RcnStatsByDateStructure, RcnStatsByDateStructure, long,
         BaseEntityUnboundStructureIndexModel<RcnBnkGlResult, RcnStatsByDateStructure>, ConfiguredCardModel<EntityUnboundStructureVmConfiguratorBase<RcnStatsByDateStructure>>, RcnStatsByDateRights>
     {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Web.Helpers;
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Modularity;
@@ -19,6 +18,7 @@ using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main;
+using SR = BRADEREX.Reconciliation.Web.SR;
 using TableLayoutBuilder = MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.TableLayoutBuilder;
 
 namespace BRADEREX.Reconciliation.Web.Models

@@ -1,8 +1,9 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 using BRADEREX.Reconciliation.Web.Controllers;
 using BRADEREX.Reconciliation.Web.Helpers;
-using NN.Administration.Web.Models;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.RecEngine;
@@ -14,15 +15,13 @@ using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.Interfaces;
-using NN.GeneralSetup.Web.Controllers;
-using NN.GeneralSetup.Web.Helpers;
-using NN.GeneralSetup.Web.Models;
+using BRADEREX.GeneralSetup.Web.Controllers;
+using BRADEREX.GeneralSetup.Web.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MiroLin.Tech.BL.RecEngine.Common;
 using ALRIMEX.Web.Main;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Models
 {
@@ -175,9 +174,9 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetResponsiveColumnSettingOrder(2)
                 .SetSingleSelectLookup(prefilter:
                 new EntityFilterParametersBuilder<RcnRule, long>()
-                    .Add(entity => entity.RuleType, FilterOperator.Eq, (RuleType.CancellationRule.ToStringEnum()),
+                    .Add(entity => entity.RuleType, FilterOperator.Equal, (RuleType.CancellationRule.ToStringEnum()),
                         setDefault: true)
-                             .Add(entity => entity.IsMetaRule, FilterOperator.Eq, "false")
+                             .Add(entity => entity.IsMetaRule, FilterOperator.Equal, "false")
 
                 );
             Define(e => e.Entity.RulesC.Select(r => r.RedefineOptions))
@@ -310,8 +309,8 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetResponsiveColumnSettingOrder(2)
                 .SetSingleSelectLookup(prefilter:
                 new EntityFilterParametersBuilder<RcnRule, long>()
-                    .Add(entity => entity.RuleType, FilterOperator.Eq, (RuleType.Rule.ToStringEnum()))
-                    .Add(entity => entity.IsMetaRule, FilterOperator.Eq, "false")
+                    .Add(entity => entity.RuleType, FilterOperator.Equal, (RuleType.Rule.ToStringEnum()))
+                    .Add(entity => entity.IsMetaRule, FilterOperator.Equal, "false")
 
                 );
 

@@ -6,7 +6,6 @@ using BRADEREX.AccAuthorization.BL.Delegation;
 using System.Web.Mvc;
 using System.Linq.Expressions;
 using BRADEREX.GeneralSetup.BL;
-using BRADEREX.GeneralSetup.Localization;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Tech.BL.Security;
@@ -53,7 +52,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
                 Header = WidgetGroupDisplayName,
                 KPIs = new List<string>() { accAuthItemCount.ToStringInvariant() },
                 Footer = CompanyCode,
-                ClickUrl = GetUrl<AccAuth>(accauth => accauth.Account.Master.AccOwner.Id)
+                ClickUrl = GetUrl(accauth => accauth.Account.Master.AccOwner.Id)
             };
         }
 

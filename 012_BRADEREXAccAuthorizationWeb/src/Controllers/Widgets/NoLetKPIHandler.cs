@@ -12,7 +12,6 @@ using MiroLin.Tools;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.Widgets;
 using ALRIMEX.Web.Main;
-using ALRIMEX.Web.Main.Helpers;
 
 namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
 {
@@ -67,6 +66,6 @@ namespace BRADEREX.AccAuthorization.Web.Controllers.Widgets
             }
         }
 
-        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.Administration; } }
+        public override WidgetTypeEnum WidgetType { get { return WidgetTypeEnum.Generic; } }
     }
 }

@@ -1,17 +1,11 @@
 using BRADEREX.AccAuthorization.BL.Delegation;
-using BRADEREX.AccAuthorization.BL.Delegation.Authorisers;
 using BRADEREX.AccAuthorization.BL.Setup;
 using BRADEREX.AccAuthorization.Web;
-using BRADEREX.GeneralSetup.Web.Models.PropertiesDropdown;
-using BRADEREX.GeneralSetup.Web.Models.PropertiesDropdown.Impl;
 using MiroLin;
 using MiroLin.BL;
 using MiroLin.Web;
-using MiroLin.Web.Controls;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.Actions;
-using MiroLin.Web.Models.Actions.Impl;
-using MiroLin.Web.Models.TabCard;
+using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
@@ -49,7 +43,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             _group = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo);
             this.Define(e => e.Entity.PackCode).SetPropertyOrder(propertyOrder++).SetGroup(_group).SetDisabled(true, false);
             this.Define(e => e.Entity.Notes).SetPropertyOrder(propertyOrder++).SetGroup(_group).SetKendoEditor();
-            this.Define(e => e.Entity.Account).SetPropertyOrder(propertyOrder++).SetGroup(_group).SetLookupDisplayProperty(e => e.Master.Description);
+            this.Define(e => e.Entity.Account).SetPropertyOrder(propertyOrder++).SetGroup(_group).SetLookupDisplayProperty<Account2Auth>(e => e.Master.Description);
             this.Define(e => e.Entity.Delegatee).SetPropertyOrder(propertyOrder++).SetGroup(_group);
             this.Define(e => e.Entity.Signature).SetPropertyOrder(propertyOrder++).SetGroup(_group);
             this.Define(e => e.Entity.StartDate).SetPropertyOrder(propertyOrder++).SetGroup(_group);

@@ -7,20 +7,16 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Validation;
 using MiroLin.Web.Models;
-using MiroLin.Web.Models.Cards;
 using MiroLin.Web.Models.Validation;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModels;
-using NN.Extensions;
-using NN.NHInterfaces.BL;
 using NHibernate.Validator.Constraints;
 using NHibernate.Validator.Engine;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
-using NN.Persistence.NHibernate.Sessions;
 
 namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 {
@@ -142,7 +138,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
                 {
                     // The employee is loaded again so Contains can compare against the stored
                     // entity; the employee being deactivated cannot be its own replacement.
-                    Employee2Auth currentEmployee = IocContainer.Get<IRepository<Employee2Auth, int>>().Get(model.Id, EagerLoadingMode.Eager);
+                    Employee2Auth currentEmployee = IocContainer.Get<IRepository<Employee2Auth, int>>().Get(model.Id, EagerLoadingMode.FirstLevelRelations);
                     if (model.NewDelegators.Contains(currentEmployee))
                     {
                         isValid = false;

@@ -1,6 +1,5 @@
 using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Setup;
-using BRADEREX.GeneralSetup.BL.GeneralSetup;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
@@ -36,7 +35,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             parametersView.AddColumn<Employee2Auth, int>(entity => entity.Delegator);
 
             // Department is the grouping key, so it is not added again as a column.
-            parametersView.AddGrouping<Employee2Auth, int>(entity => entity.Master.Contact.Department, false, BRADEREX.GeneralSetup.BL.SR.Department);
+            parametersView.AddGrouping<Employee2Auth, int>(entity => entity.Master.Contact.Department, BRADEREX.GeneralSetup.BL.SR.Department);
         }
     }
 

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using BRADEREX.AccAuthorization.BL;
 using BRADEREX.AccAuthorization.BL.Reporting;
-using MiroLin.BL.Encryption;
-using MiroLin.Encryption;
 using MiroLin.Web.Controllers.AttachmentController;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Models;
-using MiroLin.Web.Security;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
-using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.DisplayOptions;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using ALRIMEX.Web.Main.Models.ReportModel;
 
@@ -30,7 +26,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Reports
             base.InitializeActions(model, customAvailability);
             
             // Delete appears only in the toolbar, not as a per-item action.
-            model.AddCardAction<IBaseEditController<Guid>>(e => e.DeleteSingle(default(Guid))).SetAvailabilityMode(ActionAvailabilityMode.OnlyInToolbar);
+            model.AddCardAction<IBaseEditController<Guid>>(e => e.DeleteSingle(default(Guid)));
         }
 
         protected override void InitializeCustomDisplay()
@@ -38,7 +34,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Reports
             base.InitializeCustomDisplay();
             var index = 0;
             // All fields share one untitled table group with display names shown.
-            var group = new PropertyGroup(() => string.Empty, new TableLayoutBuilder(new PropertiesLayoutBuilder(displayNames: true)));
+            var group = new PropertyGroup(() => string.Empty, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(m => m.Entity.Code).SetPropertyOrder(index).SetGroup(group);
             Define(m => m.Entity.Description).SetPropertyOrder(index++).SetGroup(group);
             Define(m => m.Entity.MainEntity).SetPropertyOrder(index++).SetGroup(group);

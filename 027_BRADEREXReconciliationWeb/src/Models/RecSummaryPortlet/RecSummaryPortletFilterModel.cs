@@ -15,6 +15,7 @@ using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
+using SR = BRADEREX.Reconciliation.Web.SR;
 
 namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
 {
@@ -199,7 +200,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
                                 {
                                     new Tuple<string, PropertyPathInfo, FilterOperator>(nameof(Companies), 
                                         new PropertyPathInfo((Expression<Func<Account2Rec, int>>)(e => e.Master.AccOwner.Id)),
-                                        FilterOperator.Eq)
+                                        FilterOperator.Equal)
                                 }
                         },
 					});
