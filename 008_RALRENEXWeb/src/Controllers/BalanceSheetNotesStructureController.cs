@@ -12,7 +12,6 @@ using MiroLin.Web.Models.CardModel;
 using RALRENEX.BL.Data.Portlets.BalanceSheetNotes;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Schedule;
-using ALRIMEX.Web.Main.Controllers.Helpers;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 
@@ -26,8 +25,8 @@ namespace RALRENEX.Web.Controllers
     /// Edit screen for balance-sheet-notes structures, registered as a task in the setup-analysis
     /// category for all entity usages.
     /// </summary>
-    [DisplayEntityName(nameof(BalanceSheetNotesStructure), typeof(DI.BL.SR))]
-    [ControllerTaskCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.All, false, null, "BalanceSheetNotesPortler", 31)]
+    [DisplayEntityName(nameof(BalanceSheetNotesStructure), typeof(RALRENEX.BL.SR))]
+    [ControllerTaskCategory(typeof(SetupAnalysisCategoryDI), EntityUsage.AllPossible, false, null, "BalanceSheetNotesPortler", 31)]
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
     public class BalanceSheetNotesStructureController : 
         BaseEditController<BalanceSheetNotesStructure, BalanceSheetNotesStructure, long,

@@ -3,7 +3,6 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers.BaseController;
-using MiroLin.Web.Models.Grid;
 using MiroLin.Web.Modularity;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
@@ -16,7 +15,6 @@ using RALRENEX.Web.Models.Transactions;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-using ALRIMEX.Web.Main.ViewConfiguration.EditViewConfiguration;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,11 +23,8 @@ using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data.Transaction;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Intercompany;
-using MiroLin.BL.Repository;
 using MiroLin.Tech.BL.Localization;
-using MiroLin.Tools.Cult;
 using MiroLin.Web.ViewModelConfiguration;
-using RALRENEX.BL.Setup.Currency;
 using ISavable = MiroLin.Tools.ISavable;
 
 namespace RALRENEX.Web.Controllers
@@ -40,9 +35,9 @@ namespace RALRENEX.Web.Controllers
             where TTrnVM : TTrn, IBaseTransactionVM, IEntityWithAttachments<TFileStorage>, new()
             where TSchedule : PaymentScheduleBase<TSchedule, TTrn>, new()
             where TGridModel : BaseReadOnlyModel<TTrnVM, long>
-            where TCardModel : Core.Web.Models.CardModel.DefaultCardModel, new()
+            where TCardModel : MiroLin.Web.Models.CardModel.DefaultCardModel, new()
             where TFileStorage : IEntityWithAttachment<AttachedFileStore>, new()
-            where TFRContainer : Core.Tech.BL.Security.FunctionalRightsContainer, Core.Tech.BL.Security.Rights.ICRUDRights
+            where TFRContainer : MiroLin.Tech.BL.Security.FunctionalRightsContainer, MiroLin.Tech.BL.Security.Rights.ICRUDRights
     {
         protected TransactionController(Lazy<IEntityWithAttachmentsControllerHelper<TTrn, TTrnVM, long, TFileStorage>> controllerHelper)
             : base(controllerHelper)
@@ -186,7 +181,7 @@ namespace RALRENEX.Web.Controllers
             {
                 Code = finLine.Code,
                 Description = finLine.Description,
-                FinancialLineName = finLine.Category == DITransactionCategory.CreditLine ? DI.BL.SR.CreditLine : DI.BL.SR.AuthorizationLine,
+                FinancialLineName = finLine.Category == DITransactionCategory.CreditLine ? RALRENEX.BL.SR.CreditLine : RALRENEX.BL.SR.AuthorizationLine,
                 LimitCcyDetail = selectedGlobalLimit.Currency.Id,
                 LimitAmountDetail = UserCultureLocalizationHelper.GetDecimalString(limitAmountD, selectedGlobalLimit.Currency.DecimalsNumber),
                 UseCcyDetail = selectedGlobalLimit.Currency.Id,
@@ -241,7 +236,7 @@ namespace RALRENEX.Web.Controllers
             var redirectUrl = GetRedirect();
             var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
             if (entityWithExtenders == null)
-                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, Core.BL.SR.EntityNotFound); }, id, false) ??
+                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
                     RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             CurrentMethod = ((Func<long, bool, ActionResult>)UpdateCurrencyRatesSingle).Method;
@@ -275,7 +270,7 @@ namespace RALRENEX.Web.Controllers
             var redirectUrl = GetRedirect();
             var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
             if (entityWithExtenders == null)
-                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, Core.BL.SR.EntityNotFound); }, id, false) ??
+                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
                     RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             CurrentMethod = ((Func<long, bool, ActionResult>)UpdateCurrencyRatesSingle).Method;
@@ -318,7 +313,7 @@ namespace RALRENEX.Web.Controllers
             var redirectUrl = GetRedirect();
             var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
             if (entityWithExtenders == null)
-                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, Core.BL.SR.EntityNotFound); }, id, false) ??
+                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
                     RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             CurrentMethod = ((Func<long, DateTime, DateTime, ActionResult>)PostCashFlowsSingle).Method;
@@ -352,7 +347,7 @@ namespace RALRENEX.Web.Controllers
             var redirectUrl = Request.Params["RedirectUrl"] ?? GetRedirect();
             var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
             if (entityWithExtenders == null)
-                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, Core.BL.SR.EntityNotFound); }, id, false) ??
+                return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
                     RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             try

@@ -1,6 +1,5 @@
 using System;
 using RALRENEX.BL.Data.Portlets.BalanceSheetNotes;
-using RALRENEX.Web.Models.Widgets;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 
 namespace RALRENEX.Web.Models.Portlets
@@ -11,7 +10,7 @@ namespace RALRENEX.Web.Models.Portlets
     /// </summary>
     public class BalanceSheetNotesControllerHelper: BaseFilterControllerHelper<BL.Schedule.PaymentScheduleBase, long, BalanceSheetNotesFilter, DiOustandingFilterModel>
     {
-        public BalanceSheetNotesControllerHelper(Lazy<Core.BL.ISessionHelper> sessionHelper, Lazy<Core.BL.WindsorTools.IMvcSessionStorage> mvcSessionStorage):base(sessionHelper,mvcSessionStorage)
+        public BalanceSheetNotesControllerHelper(Lazy<MiroLin.BL.ISessionHelper> sessionHelper, Lazy<MiroLin.BL.WindsorTools.IMvcSessionStorage> mvcSessionStorage):base(sessionHelper,mvcSessionStorage)
         {
         }
     }

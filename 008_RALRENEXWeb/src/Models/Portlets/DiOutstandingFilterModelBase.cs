@@ -13,13 +13,11 @@ using RALRENEX.BL.Setup.Transaction;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
 using RALRENEX.BL.Schedule;
 using MiroLin.Web.ViewModelConfiguration;
-using MiroLin.Web.ViewModelConfiguration.ViewItems;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL.Localization;
 using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Portlets;
-using RALRENEX.Web.Portlets;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.EntityProjectionSettings;
@@ -27,6 +25,8 @@ using System.Collections;
 
 namespace RALRENEX.Web.Models.Portlets
 {
+    using SR = RALRENEX.BL.SR;
+
 	/// <summary>
 	/// Turns the string-typed form fields into the entity filter and back, supplies defaults, and
 	/// describes the controls the filter form renders.
@@ -405,7 +405,7 @@ namespace RALRENEX.Web.Models.Portlets
 			{
 				Name = nameof(SwitchToChart),
 				PrmType = typeof(bool).FullName,
-				Text = SR.SwitchToChart,
+				Text = RALRENEX.Web.SR.SwitchToChart,
 				RowGroupNumber = rowGroupNumber,
 				Type = ParamType.CheckBoxGroup
 			};
@@ -414,7 +414,7 @@ namespace RALRENEX.Web.Models.Portlets
 			{
 				Name = nameof(UseIntercoAccsOnly),
 				PrmType = typeof(bool).FullName,
-				Text = SR.UseIntercoAccsOnly,
+				Text = RALRENEX.Web.SR.UseIntercoAccsOnly,
 				RowGroupNumber = rowGroupNumber,
 				Type = ParamType.CheckBoxGroup,
 				OnChangeFunction = "braderex.moduleData[\"braderex.diOutstandingFilter\"].instance.onUseIntercoAccsOnlyChange",
@@ -445,7 +445,7 @@ namespace RALRENEX.Web.Models.Portlets
 		/// Taken once when the object is built, so _currentDate reflects construction time, not
 		/// each later call.
 		/// </summary>
-		private readonly SlidingDate.SlidingDateModel _currentDateModel = SlidingDate.SlidingDateCalculator.CurrentDate();
+		private readonly MiroLin.BL.SlidingDate.SlidingDateModel _currentDateModel = MiroLin.BL.SlidingDate.SlidingDateCalculator.CurrentDate();
 
 		protected DiPortletsPredefinedFilterBase(string entityPathSuffix) : base(entityPathSuffix) { }
 

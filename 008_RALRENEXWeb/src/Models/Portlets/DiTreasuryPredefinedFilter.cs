@@ -1,6 +1,6 @@
 namespace RALRENEX.Web.Models.Portlets
 {
-    using Core.Tech.BL.EntityProjectionSettings;
+    using MiroLin.Tech.BL.EntityProjectionSettings;
     using RALRENEX.BL.Data.Portlets.NetTreasury;
     using System;
 
@@ -36,7 +36,7 @@ namespace RALRENEX.Web.Models.Portlets
             parametersFilter.ViewType = TreasuryReportViewType.Detail;
             // Every DITransactionSubCategory value is selected, so the preset shows all
             // transaction types.
-            parametersFilter.Categories = GetAllValuesFromEnum<DI.BL.Setup.Transaction.DITransactionSubCategory>();
+            parametersFilter.Categories = GetAllValuesFromEnum<RALRENEX.BL.Setup.Transaction.DITransactionSubCategory>();
             parametersFilter.SwitchToChart = false;
         }
     }

@@ -1,15 +1,13 @@
 namespace RALRENEX.Web.Models.Transactions
 {
-    using Core.BL;
-    using Core.Tech.BL.CalcFields;
-    using Core.Tech.BL.Comments;
-    using Core.Tech.BL.EntityProjectionSettings;
-    using Core.Web;
+    using MiroLin.BL;
+    using MiroLin.Tech.BL.CalcFields;
+    using MiroLin.Tech.BL.Comments;
+    using MiroLin.Tech.BL.EntityProjectionSettings;
+    using MiroLin.Web;
     using Microsoft.Extensions.DependencyInjection;
     using RALRENEX.BL.Setup.Transaction;
-    using RALRENEX.WebConfig;
     using ALRIMEX.Web.Main.Models.ReadOnlyModel;
-    using ALRIMEX.Web.Main.Settings;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -38,16 +36,15 @@ namespace RALRENEX.Web.Models.Transactions
 
             // The comment count column uses EntityComment with an Int64 key even though
             // transaction types use Int32 keys.
-            parametersView
-                 .AddColumn<DITransactionType, Int32>(entity => entity.Code)
-                 .AddColumn<DITransactionType, Int32>(entity => entity.Description)
-                 .AddColumn<DITransactionType, Int32>(entity => entity.Category)
-                 .AddColumn<DITransactionType, Int32>(entity => entity.SubCategory)
-                 .AddColumn<EntityComment, Int64>(entity => entity.Id, null, AggregateFunction.Count);
+            parametersView.AddColumn<DITransactionType, Int32>(entity => entity.Code);
+            parametersView.AddColumn<DITransactionType, Int32>(entity => entity.Description);
+            parametersView.AddColumn<DITransactionType, Int32>(entity => entity.Category);
+            parametersView.AddColumn<DITransactionType, Int32>(entity => entity.SubCategory);
+            parametersView.AddColumn<EntityComment, Int64>(entity => entity.Id, null, AggregateFunction.Count);
 
             // Default order is by code ascending, with no grouping.
             parametersView
-                .AddSorting<DITransactionType, Int32>(entity => entity.Code, OrderDirection.Ascending);
+                .AddSorting<DITransactionType, Int32>(entity => entity.Code, OrderDirection.Asc);
         }
 
 

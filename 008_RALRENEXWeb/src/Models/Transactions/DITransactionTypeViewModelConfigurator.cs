@@ -91,13 +91,7 @@ namespace RALRENEX.Web.Models.Transactions
         {
             // One bordered grid group holds every flow row on this page. In each row, Flw carries
             // the label and Dscr and Bdg hide theirs, so the row is identified by its Flw label.
-            var propGroup = new PropertyGroup(() => string.Empty, layout: new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), isBordered: true))
-            {
-                // The bank and interco pages define rows with the same names, such as
-                // InterestsCredit, Tax/TaxCredit and Fee. Giving each page its own prefix keeps
-                // the two groups' identifiers apart.
-                IdentificationPrefix = "BNK_FLWS_ID"
-            };
+            var propGroup = new PropertyGroup(() => string.Empty, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()), customGroupId: "BNK_FLWS_ID");
 
             // The parent nodes (BankFlows and each flow under it) are defined before their leaf
             // fields and get only a page, not the grid group.
@@ -113,11 +107,11 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Initial.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Initial", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Initial", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetPropertyFilteredBy(new List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>
                         {
@@ -143,11 +137,11 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Amortization.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Maturity", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Maturity", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetPropertyFilteredBy(new List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>
                         {
@@ -174,12 +168,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.InterestsCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InterestsCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InterestsCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "movableLeasingTypeSelected" });
 
@@ -196,17 +190,17 @@ namespace RALRENEX.Web.Models.Transactions
                 DefineOrdered(x => x.Entity.BankFlows.InterestsDebit)
                     .SetPageToGroup(pageGroup, page);
 
-                    // Debit rows compare against TrxDirection.Debet, spelled as the enum spells
+                    // Debit rows compare against TrxDirection.Debit, spelled as the enum spells
                     // it.
                     DefineOrdered(x => x.Entity.BankFlows.InterestsDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InterestsDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InterestsDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "movableLeasingTypeSelected" });
 
@@ -226,12 +220,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Tax.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Tax", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Tax", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "movableLeasingTypeSelected" });
 
@@ -251,12 +245,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Fee.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Fee", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Fee", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "movableLeasingTypeSelected" });
 
@@ -278,11 +272,11 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Redemption.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "EarlyRedemption", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "EarlyRedemption", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetPropertyFilteredBy(new List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>
                         {
@@ -308,12 +302,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Penalty.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Penalty", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Penalty", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "movableLeasingOrDiscountTypeSelected" });
 
@@ -336,12 +330,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Rent.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Rent", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Rent", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -361,12 +355,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Charges.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Charges", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Charges", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -386,12 +380,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Taxes.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Taxes", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Taxes", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -411,12 +405,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.IndemnityOfCancellation.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "IndemnityOfCancellation", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "IndemnityOfCancellation", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -438,12 +432,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.PenaltyML.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "Penalty", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "Penalty", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -463,12 +457,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.GuaranteePayment.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "GuaranteePayment", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "GuaranteePayment", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -490,12 +484,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.GuaranteeRepayment.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "GuaranteeRepayment", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "GuaranteeRepayment", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -515,12 +509,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.BankFlows.Residual.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "ResidualValue", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "ResidualValue", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "notMovableLeasingTypeSelected" });
 
@@ -549,10 +543,7 @@ namespace RALRENEX.Web.Models.Transactions
         {
             // Same layout as the bank page, with its own prefix so identifiers do not clash with
             // the bank rows of the same name.
-            var propGroup = new PropertyGroup(() => string.Empty, layout: new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), isBordered: true))
-            {
-                IdentificationPrefix = "INTC_FLWS_ID"
-            };
+            var propGroup = new PropertyGroup(() => string.Empty, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()), customGroupId: "INTC_FLWS_ID");
 
             DefineOrdered(x => x.Entity.IntercoFlows)
                 .SetPageToGroup(pageGroup, page);
@@ -565,12 +556,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.InitialCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InitialCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InitialCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "bondCreditTypeSelected" });
 
@@ -590,12 +581,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.InitialDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InitialDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InitialDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "bondCreditTypeSelected" });
 
@@ -615,12 +606,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.AmortizationCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "AmortizationCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "AmortizationCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
@@ -642,12 +633,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.AmortizationDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "AmortizationDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "AmortizationDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
@@ -669,12 +660,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.InterestsCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InterestsCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InterestsCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.InterestsCredit.Dscr)
@@ -693,12 +684,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.InterestsDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "InterestsDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "InterestsDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.InterestsDebit.Dscr)
@@ -717,12 +708,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.TaxCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "TaxCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "TaxCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.TaxCredit.Dscr)
@@ -741,12 +732,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.TaxDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "TaxDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "TaxDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.TaxDebit.Dscr)
@@ -765,12 +756,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.FeeCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "FeeCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "FeeCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.FeeCredit.Dscr)
@@ -789,12 +780,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.FeeDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "FeeDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "FeeDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             });
 
                     DefineOrdered(x => x.Entity.IntercoFlows.FeeDebit.Dscr)
@@ -813,12 +804,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.RedemptionCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "RedemptionCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "RedemptionCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                           .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
@@ -838,12 +829,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.RedemptionDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "RedemptionDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "RedemptionDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                           .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
@@ -863,12 +854,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.PenaltyCredit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "PenaltyCredit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "PenaltyCredit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Credit.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 
@@ -888,12 +879,12 @@ namespace RALRENEX.Web.Models.Transactions
                     DefineOrdered(x => x.Entity.IntercoFlows.PenaltyDebit.Flw)
                         .SetGroup(propGroup)
                         .SetPageToGroup(pageGroup, page)
-                        .SetDisplay(name: "PenaltyDebit", resourceType: typeof(DI.BL.SR))
+                        .SetDisplay(name: "PenaltyDebit", resourceType: typeof(RALRENEX.BL.SR))
                         .SetLookupPropertyFilters(
                             new EntityFilterParametersBuilder<FlowCode, int>
                             {
-                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.Debet.ToString("d") },
-                                { entity => entity.FlowSubcategory.Code, FilterOperator.NotContains, ForbiddenDIFlowCodesFilter, true }
+                                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
+                                { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, ForbiddenDIFlowCodesFilter, true }
                             })
                         .SetAdditionalHtmlAttributes(new { editorCardFieldRowDisabled = "discountTypeSelected" });
 

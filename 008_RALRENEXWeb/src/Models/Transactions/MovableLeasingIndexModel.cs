@@ -2,10 +2,10 @@ namespace RALRENEX.Web.Models.Transactions
 {
     using BRADEREX.Cash.BL.Data;
     using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
-    using Core.BL;
-    using Core.Tech.BL.CalcFields;
-    using Core.Tech.BL.Comments;
-    using Core.Tech.BL.EntityProjectionSettings;
+    using MiroLin.BL;
+    using MiroLin.Tech.BL.CalcFields;
+    using MiroLin.Tech.BL.Comments;
+    using MiroLin.Tech.BL.EntityProjectionSettings;
     using RALRENEX.BL.Data.Transactions;
     using RALRENEX.BL.Schedule;
     using ALRIMEX.Web.Main.Models.ReadOnlyModel;
@@ -95,9 +95,9 @@ namespace RALRENEX.Web.Models.Transactions
             // Sorting keys apply in order: renegotiation group first, then start date, then
             // company code.
             parametersView
-                .AddSorting<MovableLeasing, Int64>(entity => entity.RenegotiationGroup, OrderDirection.Ascending)
-                .AddSorting<MovableLeasing, Int64>(entity => entity.Properties.StartDate, OrderDirection.Ascending)
-                .AddSorting<MovableLeasing, Int64>(entity => entity.Participants.Company.Master.Code, OrderDirection.Ascending);
+                .AddSorting<MovableLeasing, Int64>(entity => entity.RenegotiationGroup, OrderDirection.Asc)
+                .AddSorting<MovableLeasing, Int64>(entity => entity.Properties.StartDate, OrderDirection.Asc)
+                .AddSorting<MovableLeasing, Int64>(entity => entity.Participants.Company.Master.Code, OrderDirection.Asc);
 
             #region Details
             // The numeric argument passed with each detail differs per detail member (11, 0, 1);

@@ -2,10 +2,11 @@ using MiroLin.BL.Validation.Editability;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.BL.SR;
 
 namespace RALRENEX.Web.Models.Transactions
 {
+    using SR = RALRENEX.BL.SR;
+
 	public class MovableLeasingVMEditability : EntityEditabilityBuilder<MovableLeasingVM>
     {
         /// <summary>

@@ -3,7 +3,6 @@ using AutoMapper;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Transaction;
 using MiroLin.BL;
-using MiroLin.Tech.BL.Currencies;
 using MiroLin.Tech.BL.Users;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
@@ -14,6 +13,8 @@ using BRADEREX.GeneralSetup.BL;
 
 namespace RALRENEX.Web.Models.Transactions
 {
+    using SR = RALRENEX.BL.SR;
+
     public class MovableLeasingVMProfile : BaseTransactionVMProfile<MovableLeasing, MovableLeasingVM,
         MovableLeasingTax, MovableLeasingFee, MovableLeasingPenalty, MovableLeasingSchedule, MovableLeasingFileStore>
     {

@@ -4,7 +4,6 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
 using MiroLin.BL.Direction;
 using MiroLin.Tools;
-using MiroLin.Web.Models.Display;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
@@ -77,7 +76,7 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetGroup(mfGroup)
                 .SetPageToGroup(pageGroup, page);
             
-            var amortGroup = new PropertyGroup(() => DI.BL.SR.CalculationMode);
+            var amortGroup = new PropertyGroup(() => RALRENEX.BL.SR.CalculationMode);
 
             // Only CalculatedByRate is offered in the drop-down, so no other amortization
             // calculation mode can be picked on this page.
