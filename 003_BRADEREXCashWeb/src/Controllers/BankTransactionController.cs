@@ -42,8 +42,8 @@ namespace BRADEREX.Cash.Web.Controllers
             // Ids that match no record are dropped here, so the letters cover only transactions
             // that still exist; an empty selection gives an empty list.
             var qryData = repository.Queryable.Where(x => ids.Contains(x.Id)).ToList();
-            var stream = new ValueDateDiscrepancyLetterHelper(qryData).GetReportStream(OutputFormat.PDF);
-            var outputFormatDes = OutputFormatTypesHelper.GetDescriptor(OutputFormat.PDF);
+            var stream = new ValueDateDiscrepancyLetterHelper(qryData).GetReportStream(OutputFormat.Pdf);
+            var outputFormatDes = OutputFormatTypesHelper.GetDescriptor(OutputFormat.Pdf);
             return FileHelper.GetFileWithHeadersResponse(stream, outputFormatDes, SR.ValueDateDiscrepancy, true);
         }
 
@@ -57,8 +57,8 @@ namespace BRADEREX.Cash.Web.Controllers
         {
             var repository = IocContainer.Get<IRepositoryExtended<BankTransaction, long>>();
             var qryData = repository.Queryable.Where(x => ids.Contains(x.Id)).ToList();
-            var stream = new CommissionDiscrepancyLetterHelper(qryData).GetReportStream(OutputFormat.PDF);
-            var outputFormatDes = OutputFormatTypesHelper.GetDescriptor(OutputFormat.PDF);
+            var stream = new CommissionDiscrepancyLetterHelper(qryData).GetReportStream(OutputFormat.Pdf);
+            var outputFormatDes = OutputFormatTypesHelper.GetDescriptor(OutputFormat.Pdf);
             return FileHelper.GetFileWithHeadersResponse(stream, outputFormatDes, SR.CommissionDiscrepancy, true);
         }
 
@@ -109,7 +109,7 @@ namespace BRADEREX.Cash.Web.Controllers
 			var entity = (EntityWithExtenders<BankTransactionVM, long>)base.GetEntityForClone(id);
 			// A copy must start as not reconciled, otherwise the new transaction would carry over
 			// the reconciliation state of the source record.
-			entity.Entity.RecState = MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.NOT_RECONCILED;
+			entity.Entity.RecState = MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.NotReconciled;
 			return entity;
 		}
 	}

@@ -119,7 +119,7 @@ namespace BRADEREX.Cash.Web.Controllers
             // in the builder's map.
             AddColumn(nameof(CashRcnResultStatsModel.Bnk_NonReconciledCountWithBtn),
                 () => LocalizationForCells[nameof(CashRcnResultStatsModel.Bnk_NonReconciledCountWithBtn)],
-                GridBuilder.ButtonColumn("GoToMr", GetScript("openMrWithFilter", new { url = urlOfMrTable, filterOperator = FilterOperator.Equals.ToStringEnum(), filterField = HttpUtility.UrlEncode(propId), dataField = nameof(CashRcnResultStatsModel.AccountId) }))
+                GridBuilder.ButtonColumn("GoToMr", GetScript("openMrWithFilter", new { url = urlOfMrTable, filterOperator = FilterOperator.Equal.ToStringEnum(), filterField = HttpUtility.UrlEncode(propId), dataField = nameof(CashRcnResultStatsModel.AccountId) }))
                     .SetCondition(GetScript("anyNonRec", new { field = nameof(CashRcnResultStatsModel.Bnk_NonReconciledCount) }), GridBuilder.InfoColumn(t => t.Bnk_NonReconciledCount).Done()),
                 new Expression<Func<CashRcnResultStatsDto, object>>[] { t => t.Bnk_NonReconciledCount });
         }

@@ -1,4 +1,5 @@
 using System;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using System.Collections.Generic;
 using BRADEREX.Cash.BL.Setup;
 using MiroLin.BL;
@@ -111,9 +112,9 @@ namespace BRADEREX.Cash.Web.Models
             // spacer. Slot 1 is the rolling date, and slot 2 is the steps table at the default
             // width.
             ResponsiveColumnSettings[] _dateRowSettings = new ResponsiveColumnSettings[] { 
-                new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.LG3, md: BootstrapColumnWidth.MD6)
-                    , new EmptyColumnBootstrap(lg: BootstrapColumnWidth.LG6)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.LG3, md: BootstrapColumnWidth.MD6)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col6)
+                    , new EmptyColumnBootstrap(lg: BootstrapColumnWidth.Col6)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col6)),
                 new ResponsiveColumnSettings(new ColumnBootstrap())
                 };
             PropertyGroup dateGroup = new PropertyGroup(() => SR.RollingSteps, responseLayoutBuilder:
@@ -152,9 +153,9 @@ namespace BRADEREX.Cash.Web.Models
             // These settings give each step row its layout. The description takes slot 0, followed
             // by an lg-3 spacer, and the formula takes slot 1.
             ResponsiveColumnSettings[] childRowSettings = new ResponsiveColumnSettings[] { 
-                new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.LG6, md: BootstrapColumnWidth.MD12, xs:BootstrapColumnWidth.LG12)
-                    , new EmptyColumnBootstrap(lg :BootstrapColumnWidth.LG3)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.LG3, md: BootstrapColumnWidth.MD12, xs:BootstrapColumnWidth.MD12))
+                new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col6, md: BootstrapColumnWidth.Col12, xs:BootstrapColumnWidth.Col12)
+                    , new EmptyColumnBootstrap(lg :BootstrapColumnWidth.Col3)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col12, xs:BootstrapColumnWidth.Col12))
                 };
             PropertyGroup childGroup = new PropertyGroup(null, responseLayoutBuilder:
                 new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), responsiveColumnSettings: childRowSettings), string.Empty);

@@ -70,7 +70,7 @@ namespace BRADEREX.Cash.Web.Models
 
             descriptorGroup = new PropertyGroup(() => BRADEREX.Cash.BL.SR.General, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
 
-            descriptorProperty = Define(m => m.Entity.Account).SetLookupDisplayProperty(p => p.Master.Code).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Account);
+            descriptorProperty = Define(m => m.Entity.Account).SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.Account2Cash>(p => p.Master.Code).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Account);
             // Each tuple narrows the account lookup by a value already chosen on this term. The
             // first path is read from the term, the second is matched on Account2Cash, and the
             // third gives the text shown for that filter. Branch, bank and company all reach the
@@ -102,14 +102,14 @@ namespace BRADEREX.Cash.Web.Models
                     PropertyPathInfo.Create<BankBranch, string>(a => a.Bank.Description))
             });
 
-            Define(m => m.Entity.Bank).SetLookupDisplayProperty(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Bank);
-            Define(m => m.Entity.Company).SetLookupDisplayProperty(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Company);
+            Define(m => m.Entity.Bank).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Bank>(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Bank);
+            Define(m => m.Entity.Company).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Company>(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Company);
 
             Define(m => m.Entity.StartDate).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup);
 
             Define(m => m.Entity.DateEnd).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup);
 
-            Define(m => m.Entity.AuthCurr).SetLookupDisplayProperty(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup);
+            Define(m => m.Entity.AuthCurr).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup);
             Define(m => m.Entity.AuthorizationLimit).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup);
             // Each Define takes whichever group descriptorGroup holds at the moment it is called.
             // A property must therefore be defined after its group is assigned and before the next
@@ -172,12 +172,12 @@ namespace BRADEREX.Cash.Web.Models
             // Part has no label of its own and sits next to Maximum in the narrow column. It uses
             // the same six-decimal percent rules.
             Define(m => m.Entity.Part).SetLabelSupress(true).SetAdditionalHtmlAttributes(new { step = 1, min = "0", max = "100", format = "{0:0.000000\\%}", _value_decimals = 6 }, AdditionType.Merge, true).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
-            Define(m => m.Entity.AlwCurr).SetLookupDisplayProperty(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
+            Define(m => m.Entity.AlwCurr).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
             // A colspan of 4 lets the amount fill the rest of the row after the currency.
             Define(m => m.Entity.AlwAmount).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetTableColspan(4);
 
             descriptorGroup = new PropertyGroup(() => BRADEREX.Cash.BL.SR.AccountManagamentFee, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
-            Define(m => m.Entity.FeeCurr).SetLookupDisplayProperty(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
+            Define(m => m.Entity.FeeCurr).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
             // The fee amount is the only field on this page that is marked required.
             Define(m => m.Entity.FeeAmount).SetRequired().SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
             Define(m => m.Entity.Periodicity).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice(multiple: false);

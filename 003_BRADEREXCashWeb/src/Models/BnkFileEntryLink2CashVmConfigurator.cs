@@ -61,7 +61,7 @@ namespace BRADEREX.Cash.Web.Models
             Define(e => e.Run)
                 .SetPropertyOrder(++order)
                 .SetDisabled(true)
-                .SetLookupDisplayProperty(l => l.Id);
+                .SetLookupDisplayProperty<MiroLin.Tech.BL.RecEngine.OperationRegistry>(l => l.Id);
 
             Define(e => e.CreationDateTime)
                 .SetPropertyOrder(++order)

@@ -83,7 +83,7 @@ namespace BRADEREX.Cash.Web.Models
             // The linked run is shown by its Id and cannot be edited.
             Define(m => m.Run)
                 .SetPropertyOrder(++order)
-                .SetLookupDisplayProperty(data => data.Id)
+                .SetLookupDisplayProperty<MiroLin.Tech.BL.RecEngine.OperationRegistry>(data => data.Id)
                 .SetDisabled(true);
             ;
 

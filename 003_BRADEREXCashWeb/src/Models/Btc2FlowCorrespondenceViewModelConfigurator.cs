@@ -61,11 +61,11 @@ namespace BRADEREX.Cash.Web.Models
             PropertyGroup gr1_1 = new PropertyGroup(conditionalLayoutBuilder: _12_12_6, groupCssClass: "bottom-0");
 
             ResponsiveColumnSettings _12_12_6_col = new ResponsiveColumnSettings(new ColumnBootstrap(
-                BootstrapColumnWidth.Three, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve,
-                BootstrapColumnWidth.Twelve));
+                BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12,
+                BootstrapColumnWidth.Col12));
             ResponsiveColumnSettings _12_12_6_col2 = new ResponsiveColumnSettings(new ColumnBootstrap(
-                BootstrapColumnWidth.Three, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve,
-                BootstrapColumnWidth.Twelve));
+                BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12,
+                BootstrapColumnWidth.Col12));
             
             
             
@@ -77,8 +77,8 @@ namespace BRADEREX.Cash.Web.Models
             PropertyGroup gr1_1_2cal1 = new PropertyGroup(conditionalLayoutBuilder: _12_12_6_cal1, groupCssClass: "setupGroup");
 
             ResponsiveColumnSettings _12_12_4_col = new ResponsiveColumnSettings(new ColumnBootstrap(
-                BootstrapColumnWidth.Two, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve,
-                BootstrapColumnWidth.Twelve));
+                BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12,
+                BootstrapColumnWidth.Col12));
             
             
             ResponsiveColumnSettings[] _12_12_4_tempBootstrapColsCal2 = new ResponsiveColumnSettings[] { _12_12_4_col, _12_12_4_col, _12_12_4_col };
@@ -89,8 +89,8 @@ namespace BRADEREX.Cash.Web.Models
             
             
             ResponsiveColumnSettings _12_12_4_col_2cal2 = new ResponsiveColumnSettings(new ColumnBootstrap(
-                BootstrapColumnWidth.Two, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve,
-                BootstrapColumnWidth.Twelve));
+                BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12,
+                BootstrapColumnWidth.Col12));
             
             ResponsiveColumnSettings[] _12_12_4_tempBootstrapColsCal2_2cal2 = new ResponsiveColumnSettings[] { _12_12_4_col_2cal2, _12_12_4_col_2cal2 };
             var _12_12_4_cal2_2cal2 = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), customColumnSettings: _12_12_4_tempBootstrapColsCal2_2cal2);

@@ -39,7 +39,7 @@ namespace BRADEREX.Cash.Web.Models
             Define(e => e.Entity.Account)
                 .SetPropertyOrder(pOrder)
                 .SetGroup(conditionTabGroup)
-                .SetLookupDisplayProperty("{0} - {1}", i => i.Master.Code, i => i.Master.Description)
+                .SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.Account2Cash>("{0} - {1}", i => i.Master.Code, i => i.Master.Description)
                 .SetPropertyFilteredBy(
                      new List<System.Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>
                      {
@@ -55,7 +55,7 @@ namespace BRADEREX.Cash.Web.Models
                      });
                 
             Define(e => e.Entity.Company).SetPropertyOrder(++pOrder).SetGroup(conditionTabGroup)
-				.SetLookupDisplayProperty("{0} - {1}", e => e.Code, e => e.Description);
+				.SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Company>("{0} - {1}", e => e.Code, e => e.Description);
             
             // Branch choices are limited to the selected bank. The text "Equal" is the comparison
             // used by this filter.
@@ -63,14 +63,14 @@ namespace BRADEREX.Cash.Web.Models
                 .SetPropertyFilteredBy(PropertyPathInfo.Create((BudgetCodeSubstitutionRule e) => e.Bank.Id),
                     PropertyPathInfo.Create((BankBranch e) => e.Bank.Id),
                     PropertyPathInfo.Create((BankBranch e) => e.Bank.Description), "Equal", false, false)
-                .SetLookupDisplayProperty("{0} - {1}", e => e.Code, e => e.Description);
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.BankBranch>("{0} - {1}", e => e.Code, e => e.Description);
 
             Define(e => e.Entity.Bank).SetPropertyOrder(++pOrder).SetGroup(conditionTabGroup)
-                .SetLookupDisplayProperty("{0} - {1}", e => e.Code, e => e.Description);
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Bank>("{0} - {1}", e => e.Code, e => e.Description);
 
 
             Define(e => e.Entity.FlowSubcategory).SetPropertyOrder(++pOrder).SetGroup(conditionTabGroup)
-                .SetLookupDisplayProperty("{0} - {1}", e => e.Code, e => e.Description);
+                .SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.FlowSubcategory>("{0} - {1}", e => e.Code, e => e.Description);
 
             // Flow codes are limited to the chosen flow subcategory, which is ordered just before
             // this field.
@@ -80,7 +80,7 @@ namespace BRADEREX.Cash.Web.Models
                 .SetPropertyFilteredBy(PropertyPathInfo.Create((BudgetCodeSubstitutionRule e) => e.FlowSubcategory.Id),
                     PropertyPathInfo.Create((FlowCode e) => e.FlowSubcategory.Id),
                     PropertyPathInfo.Create((FlowCode e) => e.FlowSubcategory.Description), "Equal", false, false)
-                .SetLookupDisplayProperty("{0} - {1}", e => e.Code, e => e.Description);
+                .SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.FlowCode>("{0} - {1}", e => e.Code, e => e.Description);
 
             // The field is picked from a continuous tree of CashFlow properties. The tree root is
             // identified by CashFlow's registered Guid and its localized caption.
@@ -97,7 +97,7 @@ namespace BRADEREX.Cash.Web.Models
             // The budget code lives on its own tab. It stays after every condition field because
             // it takes the last increment.
             var budgetCodeTab = new PropertyGroup(() => BRADEREX.Cash.BL.SR.BudgetCode);
-            Define(e => e.Entity.BudgetCode).SetPropertyOrder(++pOrder).SetGroup(budgetCodeTab).SetLookupDisplayProperty("{0} - {1}", e => e.Code, e => e.Description);
+            Define(e => e.Entity.BudgetCode).SetPropertyOrder(++pOrder).SetGroup(budgetCodeTab).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.BudgetCode>("{0} - {1}", e => e.Code, e => e.Description);
 
         }
     }

@@ -1,6 +1,7 @@
 #region using
 
 using System.Diagnostics.CodeAnalysis;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using BRADEREX.Cash.BL.Data;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration.Attributes;

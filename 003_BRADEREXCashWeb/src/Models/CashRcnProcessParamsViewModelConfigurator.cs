@@ -64,13 +64,13 @@ namespace BRADEREX.Cash.Web.Models
 
             this.DefineOrdered(e => e.Entity.BankBranches)
                 .SetGroup(base64EncodedImageGroup)
-                .SetLookupDisplayProperty(bb => bb.Description)
+                .SetLookupDisplayProperty<System.Collections.Generic.ISet<BRADEREX.GeneralSetup.BL.BankBranch>>(bb => bb.Description)
                 .SetDisplayName(BRADEREX.Cash.BL.SR.BankBranches)
                 .SetPageToGroup(group, generalPage);
 
             this.DefineOrdered(e => e.Entity.Banks)
                 .SetGroup(base64EncodedImageGroup)
-                .SetLookupDisplayProperty(bb => bb.Description)
+                .SetLookupDisplayProperty<System.Collections.Generic.ISet<BRADEREX.GeneralSetup.BL.Bank>>(bb => bb.Description)
                 .SetDisplayName(BRADEREX.Cash.BL.SR.Banks)
                 .SetPageToGroup(group, generalPage);
 
@@ -93,15 +93,15 @@ namespace BRADEREX.Cash.Web.Models
                 var responsiveColumnSettings = new ResponsiveColumnSettings[]
                 {
                     new ResponsiveColumnSettings(new ColumnBootstrap(
-                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width5,
-                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12,
-                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12,
-                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12)),
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col5,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12)),
                     new ResponsiveColumnSettings(new ColumnBootstrap(
-                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width7,
-                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12,
-                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12,
-                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Width12))
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col7,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12,
+                        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12))
                 };
 
                 // The reconciliation date formula is kept out of the card.

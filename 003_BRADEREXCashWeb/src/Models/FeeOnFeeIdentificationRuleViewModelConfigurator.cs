@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.Web.Models
 
             this.DefineOrdered<GeneralFee>(e => e.Entity.Fee)
                 .SetGroup(condition)
-                .SetLookupDisplayProperty(e => e.Code);
+                .SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.GeneralFee>(e => e.Code);
             // Account lookup is narrowed by the branch, bank and company already chosen on the
             // rule. Each tuple holds the rule field, the matching path on the account used for the
             // filter, and the path shown as its code. If none of the three is set, the lookup is
@@ -83,7 +83,7 @@ namespace BRADEREX.Cash.Web.Models
 
             this.DefineOrdered<GeneralFee>(e => e.Entity.FeeOnFee)
                 .SetGroup(feeOnFeeIdentificationRule)
-                .SetLookupDisplayProperty(e => e.Code);
+                .SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.GeneralFee>(e => e.Code);
         }
     }
 }

@@ -117,7 +117,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
             {
                 // Adds an Equals condition on Account.Id to the caller's filters, so the screen
                 // opens already narrowed to one account.
-                var fil = GridControllerHelper.GetIndexFilterParameter(accountId, accId, FilterOperator.Equals.ToStringEnum());
+                var fil = GridControllerHelper.GetIndexFilterParameter(accountId, accId, FilterOperator.Equal.ToStringEnum());
                 filterModel.Filters.Add(fil);
             }
 

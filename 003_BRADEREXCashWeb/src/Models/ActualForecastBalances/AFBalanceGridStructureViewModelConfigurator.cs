@@ -66,7 +66,7 @@ namespace BRADEREX.Cash.Web.Models.ActualForecastBalances
                 SetGroup(hStyleGroup).
                 SetPageToGroup(genGroup, generalGroup).
                 SetPropertyOrder(order++).
-                SetLookupDisplayProperty(e => e.Code).
+                SetLookupDisplayProperty<MiroLin.Tech.BL.Users.UserProfile>(e => e.Code).
                 SetLookupPropertyFilters(() => IocContainer.Get<IUserProfileRepository>().GetCurrentUserProfilesAsFilterParameters());
 
             Define(e => e.Entity.HideHolidays).

@@ -51,7 +51,7 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing
             // The profile lookup lists only the current user's profiles. The filter is passed as a
             // lambda, so it is built when the lookup asks for it, not once when the configurator
             // is set up.
-            Define(x => x.Entity.Profile).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, generalInfoPageDescriptor).SetLookupDisplayProperty(dr => dr.Code).SetLookupPropertyFilters(() => IocContainer.Get<IUserProfileRepository>().GetCurrentUserProfilesAsFilterParameters());
+            Define(x => x.Entity.Profile).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, generalInfoPageDescriptor).SetLookupDisplayProperty<MiroLin.Tech.BL.Users.UserProfile>(dr => dr.Code).SetLookupPropertyFilters(() => IocContainer.Get<IUserProfileRepository>().GetCurrentUserProfilesAsFilterParameters());
             Define(d => d.Entity.Accounts).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageEntDescroptor);
             Define(d => d.Entity.Banks).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageEntDescroptor);
             Define(d => d.Entity.Companies).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageEntDescroptor);
@@ -86,7 +86,7 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing
             Define(d => d.Entity.TransactionType).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageOptDescroptor).SetLookupPropertyFilters
                 (
                     new EntityFilterParametersBuilder<CashTransactionType, int>()
-                    .Add(x => x.Category, FilterOperator.Equals, CashTransactionCategory.Manual.ToStringEnumVal())
+                    .Add(x => x.Category, FilterOperator.Equal, CashTransactionCategory.Manual.ToStringEnumVal())
                 );
             
             Define(d => d.Entity.Status).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageOptDescroptor);

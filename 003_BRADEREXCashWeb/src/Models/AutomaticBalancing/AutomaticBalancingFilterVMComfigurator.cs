@@ -65,9 +65,9 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing{
                                                                             nameof(FilterOperator.Equal));
 
             //For Responsiveness
-            var responsiveColumnSettings = new[]{new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Column3, BootstrapColumnWidth.Column6, BootstrapColumnWidth.Column12, BootstrapColumnWidth.Column12)), 
-                                                 new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Column6, BootstrapColumnWidth.Column6, BootstrapColumnWidth.Column12, BootstrapColumnWidth.Column12), 
-                                                                              new EmptyColumnBootstrap(BootstrapColumnWidth.Column3, BootstrapColumnWidth.Column0, BootstrapColumnWidth.Column0, BootstrapColumnWidth.Column0))};
+            var responsiveColumnSettings = new[]{new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), 
+                                                 new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12), 
+                                                                              new EmptyColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col0, BootstrapColumnWidth.Col0, BootstrapColumnWidth.Col0))};
 
 
             Func<string> group_1_col_0 = () => "Filter";
@@ -112,9 +112,9 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing{
             #endregion
 
             //For Responsiveness
-            var filtertResponsiveColumnSettings = new[] { new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Column3, BootstrapColumnWidth.Column3, BootstrapColumnWidth.Column12, BootstrapColumnWidth.Column12)),
-                                                          new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Column3, BootstrapColumnWidth.Column3, BootstrapColumnWidth.Column12, BootstrapColumnWidth.Column12)),
-                                                          new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Column6, BootstrapColumnWidth.Column6, BootstrapColumnWidth.Column12, BootstrapColumnWidth.Column12))};
+            var filtertResponsiveColumnSettings = new[] { new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                                                          new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                                                          new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))};
 
             Func<string> group_1_col_3 = () => "Filter Parameters";
             var layout_properties_group_1_col_3 = new PropertyGroup(group_1_col_3, 

@@ -57,7 +57,7 @@ namespace BRADEREX.Cash.Web.Models.Balances
             // The profile lookup is limited to the current user's profiles, and each choice shows
             // its Code.
             Define(e => e.Entity.Profile).SetPropertyOrder(++order).SetPageToGroup(generalPageGroup, generalInfoPage)
-                .SetLookupDisplayProperty(e => e.Code)
+                .SetLookupDisplayProperty<MiroLin.Tech.BL.Users.UserProfile>(e => e.Code)
                 .SetLookupPropertyFilters(() => IocContainer.Get<IUserProfileRepository>().GetCurrentUserProfilesAsFilterParameters());
             Define(e => e.Entity.DefaultView).SetPropertyOrder(++order).SetPageToGroup(generalPageGroup, generalInfoPage);
             
@@ -102,15 +102,15 @@ namespace BRADEREX.Cash.Web.Models.Balances
             // Code.
             Define(e => e.Entity.Ccy).SetPropertyOrder(++order)
                 .SetGroup(ccyConversionGroup)
-                .SetLookupDisplayProperty(p => p.Id)
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(p => p.Id)
                 .SetPageToGroup(generalPageGroup, formatPage);
             Define(e => e.Entity.RefCcy).SetPropertyOrder(++order)
                 .SetGroup(ccyConversionGroup)
-                .SetLookupDisplayProperty(p => p.Id)
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(p => p.Id)
                 .SetPageToGroup(generalPageGroup, formatPage);
             Define(e => e.Entity.QuotationPlace).SetPropertyOrder(++order)
                 .SetGroup(ccyConversionGroup)
-                .SetLookupDisplayProperty(p => p.Code)
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.QuotationPlace>(p => p.Code)
                 .SetPageToGroup(generalPageGroup, formatPage);
             
             var rateGroup = new PropertyGroup(() => SR.RateOptions);

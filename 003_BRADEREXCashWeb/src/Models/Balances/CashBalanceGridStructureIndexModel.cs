@@ -54,14 +54,14 @@ namespace BRADEREX.Cash.Web.Models.Balances
 
             parameters.AddFilter<CashGridStructure, long, string>(
                 entity => entity.EntityPath,
-                FilterOperator.Equals,
+                FilterOperator.Equal,
                 cashClassId);
 
             // EntityPathSuffix comes from the constructor, so each screen context lists only its
             // own layouts even though all share the CashFlow path.
             parameters.AddFilter<CashGridStructure, long, string>(
                 entity => entity.EntityPathSuffix,
-                FilterOperator.Equals,
+                FilterOperator.Equal,
                 EntityPathSuffix);
         }
     }

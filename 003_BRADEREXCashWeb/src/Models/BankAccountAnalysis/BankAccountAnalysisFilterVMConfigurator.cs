@@ -89,16 +89,16 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
             // is 12, so the fields stack. Reordering or removing entries shifts every field that
             // refers to an index after the change.
             PropertyGroup premiumsPropertyGroup = new PropertyGroup(() => "Premiums", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, new ResponsiveColumnSettings[] {
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth._3,BootstrapColumnWidth._3,BootstrapColumnWidth._12, BootstrapColumnWidth._12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth._6,BootstrapColumnWidth._6,BootstrapColumnWidth._12, BootstrapColumnWidth._12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth._2,BootstrapColumnWidth._6,BootstrapColumnWidth._12, BootstrapColumnWidth._12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth._2,BootstrapColumnWidth._6,BootstrapColumnWidth._12, BootstrapColumnWidth._12),
-                                             new EmptyColumnBootstrap(lg: BootstrapColumnWidth._6, md: BootstrapColumnWidth._0, sm: BootstrapColumnWidth._0, xs: BootstrapColumnWidth._0)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth._3,BootstrapColumnWidth._6,BootstrapColumnWidth._12, BootstrapColumnWidth._12),
-                                             new EmptyColumnBootstrap(lg: BootstrapColumnWidth._3, md: BootstrapColumnWidth._0, sm: BootstrapColumnWidth._0, xs: BootstrapColumnWidth._0)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth._2,BootstrapColumnWidth._6,BootstrapColumnWidth._12, BootstrapColumnWidth._12),
-                                             new EmptyColumnBootstrap(lg: BootstrapColumnWidth._4, md: BootstrapColumnWidth._0, sm: BootstrapColumnWidth._0, xs: BootstrapColumnWidth._0)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth._4,BootstrapColumnWidth._6,BootstrapColumnWidth._12, BootstrapColumnWidth._12))}), string.Empty, false, false, "premiums-options");
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3,BootstrapColumnWidth.Col3,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12),
+                                             new EmptyColumnBootstrap(lg: BootstrapColumnWidth.Col6, md: BootstrapColumnWidth.Col0, sm: BootstrapColumnWidth.Col0, xs: BootstrapColumnWidth.Col0)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12),
+                                             new EmptyColumnBootstrap(lg: BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col0, sm: BootstrapColumnWidth.Col0, xs: BootstrapColumnWidth.Col0)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12),
+                                             new EmptyColumnBootstrap(lg: BootstrapColumnWidth.Col4, md: BootstrapColumnWidth.Col0, sm: BootstrapColumnWidth.Col0, xs: BootstrapColumnWidth.Col0)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))}), string.Empty, false, false, "premiums-options");
             // The descriptor is kept in a variable so the currency filter can be added to it after
             // the chain.
             PropertyMetadataDescriptor accountManagementMetadataDescriptor = Define(e => e.AcPrm).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage)
@@ -121,11 +121,11 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
             // of the filter builder. Leave the CR and DB choice on each code field as it is unless
             // the report logic changes too.
             Define(e => e.TDbCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(0)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.CR.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") } });
             // This is the counterpart of the field above. Its lookup lists only flow codes with DB
             // direction.
             Define(e => e.TCrCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(0)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.DB.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") } });
             // Setting 4 is 3 wide plus an empty 3 on large screens.
             Define(e => e.TBd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(4);
 
@@ -133,32 +133,32 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
             // flow code lookups, and a field on setting 3 or 5.
             Define(e => e.CreditInterest).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2);
             Define(e => e.CICd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.DB.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") } });
             Define(e => e.CIBd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(3);
 
             Define(e => e.DebitInterest).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2);
             Define(e => e.DICd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.CR.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") } });
             Define(e => e.DIBd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(3);
 
             Define(e => e.HighestOverdraftFee).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2);
             Define(e => e.HOFCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.CR.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") } });
             Define(e => e.HOFBd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(3);
 
             Define(e => e.NotUsedFee).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2);
             Define(e => e.NUDCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.CR.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") } });
             Define(e => e.NUDBd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(3);
 
             Define(e => e.AccountManagementFee).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2);
             Define(e => e.AMFCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.CR.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") } });
             Define(e => e.AMFBd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(3);
 
             Define(e => e.Commissions).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2);
             Define(e => e.ComCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.CR.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") } });
             Define(e => e.ComBd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2);
             // Setting 5 is 2 wide plus an empty 4 on large screens.
             Define(e => e.ComPostingMode).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetEnumFlat().SetResponsiveColumnSettingOrder(5);
@@ -167,31 +167,31 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
             // Of the two flow codes for this block, the first lookup lists only CR codes and the
             // second only DB codes.
             Define(e => e.RwDCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.CR.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") } });
             Define(e => e.RwCCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.DB.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") } });
             Define(e => e.RwBd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(5);
 
             Define(e => e.ReworkingAnticipation).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2);
             Define(e => e.RwADCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.CR.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") } });
             Define(e => e.RwACCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.DB.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") } });
             Define(e => e.RwABd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(5);
 
             Define(e => e.Anticipation).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2);
             Define(e => e.AntDCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.CR.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Credit.ToString("d") } });
             Define(e => e.AntCCd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(2)
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, TrxDirection.DB.ToString("d") } });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<FlowCode, int> { { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") } });
             Define(e => e.AntBd).SetPropertyOrder(order++).SetGroup(premiumsPropertyGroup).SetPageToGroup(pg, premiumPage).SetResponsiveColumnSettingOrder(5);
             // There are three slots: 3, 6 and 3 on large and medium screens. That adds up to 12,
             // so Code, Profile and IsDefault fill one row. Index 0 goes to Code, 1 to Profile and
             // 2 to IsDefault.
             PropertyGroup filterParameters = new PropertyGroup(() => "Filter Parameters", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, new ResponsiveColumnSettings[] {
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth._3,BootstrapColumnWidth._3,BootstrapColumnWidth._12, BootstrapColumnWidth._12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth._6,BootstrapColumnWidth._6,BootstrapColumnWidth._12, BootstrapColumnWidth._12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth._3,BootstrapColumnWidth._3,BootstrapColumnWidth._12, BootstrapColumnWidth._12))}), string.Empty, false, false, "filter-parameters");
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3,BootstrapColumnWidth.Col3,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col6,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3,BootstrapColumnWidth.Col3,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))}), string.Empty, false, false, "filter-parameters");
 
             // This group sits on the first options page, although its order values come after all
             // the premium fields. Sorting is by the order number, so on that page these fields
@@ -200,7 +200,7 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
             // The lookup filter is passed as a lambda. The repository is resolved from the
             // container and asked for the current user's profiles each time the lambda runs, not
             // once at setup. Only those profiles are offered.
-            Define(e => e.Profile).SetPropertyOrder(order++).SetGroup(filterParameters).SetPageToGroup(pg, optionsPage).SetLookupDisplayProperty(e => e.Code).SetResponsiveColumnSettingOrder(1)
+            Define(e => e.Profile).SetPropertyOrder(order++).SetGroup(filterParameters).SetPageToGroup(pg, optionsPage).SetLookupDisplayProperty<MiroLin.Tech.BL.Users.UserProfile>(e => e.Code).SetResponsiveColumnSettingOrder(1)
                 .SetLookupPropertyFilters(() => IocContainer.Get<IUserProfileRepository>().GetCurrentUserProfilesAsFilterParameters());
             Define(e => e.IsDefault).SetPropertyOrder(order++).SetGroup(filterParameters).SetPageToGroup(pg, optionsPage).SetResponsiveColumnSettingOrder(2);
             // These values are defined with preserveData set to true, so they travel with the form

@@ -54,7 +54,7 @@ namespace BRADEREX.Cash.Web.Models.CashBalancePortlet
             Define(e => e.Entity.IsDefault).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, generalInfoPage);
             // The profile lookup offers only the current user's profiles, and the filter is a
             // lambda so those profiles are fetched when the lookup runs rather than once at setup.
-            Define(e => e.Entity.Profile).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, generalInfoPage).SetLookupDisplayProperty(e => e.Code).SetLookupPropertyFilters(() => IocContainer.Get<MiroLin.Tech.BL.Users.IUserProfileRepository>().GetCurrentUserProfilesAsFilterParameters());
+            Define(e => e.Entity.Profile).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, generalInfoPage).SetLookupDisplayProperty<MiroLin.Tech.BL.Users.UserProfile>(e => e.Code).SetLookupPropertyFilters(() => IocContainer.Get<MiroLin.Tech.BL.Users.IUserProfileRepository>().GetCurrentUserProfilesAsFilterParameters());
             Define(e => e.Entity.DefaultView).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, generalInfoPage);
             // LayoutId is shown as plain text by presenting it as a string, not with the editor
             // its own type would get.
@@ -83,9 +83,9 @@ namespace BRADEREX.Cash.Web.Models.CashBalancePortlet
             var periodGroup = new PropertyGroup(() => SR.Period, true);
             var dateTypeGroup = new PropertyGroup(() => BL.SR.DateType, true);
 
-            Define(e => e.Entity.Ccy).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, formatPage).SetLookupDisplayProperty(c => c.Id).SetGroup(ccyConvertionGroup);
-            Define(e => e.Entity.RefCcy).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, formatPage).SetLookupDisplayProperty(c => c.Id).SetGroup(ccyConvertionGroup);
-            Define(e => e.Entity.QuotationPlace).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, formatPage).SetLookupDisplayProperty(c => c.Code).SetGroup(ccyConvertionGroup);
+            Define(e => e.Entity.Ccy).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, formatPage).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(c => c.Id).SetGroup(ccyConvertionGroup);
+            Define(e => e.Entity.RefCcy).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, formatPage).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(c => c.Id).SetGroup(ccyConvertionGroup);
+            Define(e => e.Entity.QuotationPlace).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, formatPage).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.QuotationPlace>(c => c.Code).SetGroup(ccyConvertionGroup);
 
             // Rate date options and date type are offered as a choice among their enum values.
             Define(e => e.Entity.RateDateOptions).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, formatPage).SetEnumChoice().SetGroup(rateOptionsGroup);

@@ -224,11 +224,11 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             if (IsDayPosition())
             {
                 //Day Position
-                if (_structure.Type == CashGridType.Flows)
+                if (_structure.Type == CashGridType.Flow)
                 {
                     _dataLoader = new FlowDayPositionDataLoader(cfg, _qf.IsShowAllRows(), _structure.ShowCodeDescr);
                 }
-                else if (_structure.Type == CashGridType.Budgets)
+                else if (_structure.Type == CashGridType.Budget)
                 {
                     _dataLoader = new BudgetDayPositionDataLoader(cfg, _qf.IsShowAllRows(), _structure.ShowCodeDescr);
                 }
@@ -236,11 +236,11 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             else if (IsBalance())
             {
                 //Balance
-                if (_structure.Type == CashGridType.Flows)
+                if (_structure.Type == CashGridType.Flow)
                 {
                     _dataLoader = new FlowBalanceDataLoader(cfg, _qf.IsShowAllRows(), _structure.ShowCodeDescr);
                 }
-                else if (_structure.Type == CashGridType.Budgets)
+                else if (_structure.Type == CashGridType.Budget)
                 {
                     _dataLoader = new BudgetBalanceDataLoader(cfg, _qf.IsShowAllRows(), _structure.ShowCodeDescr);
                 }
@@ -248,11 +248,11 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             else
             {
                 //Cash
-                if (_structure.Type == CashGridType.Flows)
+                if (_structure.Type == CashGridType.Flow)
                 {
                     _dataLoader = new FlowCashDataLoader(cfg, _qf.IsShowAllRows(), _structure.ShowCodeDescr);
                 }
-                else if (_structure.Type == CashGridType.Budgets)
+                else if (_structure.Type == CashGridType.Budget)
                 {
                     _dataLoader = new BudgetCashDataLoader(cfg, _qf.IsShowAllRows(), _structure.ShowCodeDescr);
                 }
@@ -378,10 +378,10 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             // the error message can differ between the two cases.
             return accs.Count != 1
                 ? ReportDateValidatorHelper.IsDateMoreThanInitBalDateForAnyAccount(accs.Select(x => x.Master),
-                    _qf.GetFromDateImpl(), id => balanceRepo.GetInitialBalanceDate(id, _qf.GetDateTypeImpl() == CashDateType.ValueDate),
+                    _qf.GetFromDateImpl(), id => balanceRepo.GetInitialBalanceDate(id, _qf.GetDateTypeImpl() == CashDateType.Value),
                     out errorMessage)
                 : ReportDateValidatorHelper.IsDateMoreThanInitBalDate(accs.Select(x => x.Master), _qf.GetFromDateImpl(),
-                    id => balanceRepo.GetInitialBalanceDate(id, _qf.GetDateTypeImpl() == CashDateType.ValueDate), out errorMessage);
+                    id => balanceRepo.GetInitialBalanceDate(id, _qf.GetDateTypeImpl() == CashDateType.Value), out errorMessage);
         }
         #endregion Dataloading
 
@@ -1794,13 +1794,13 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             }
             else if (groupingLevel <= _groupings.Count)
             {
-                if (_groupings[groupingLevel - 1].Type == CashGridGroupingType.FlowStatus)
+                if (_groupings[groupingLevel - 1].Type == CashGridGroupingType.Status)
                 {
-                    if (data.Code == CashFlowStatus.STATUS_ACTUAL.ToStringEnum())
+                    if (data.Code == CashFlowStatus.Actual.ToStringEnum())
                     {
                         style = _structure.StA;
                     }
-                    else if (data.Code == CashFlowStatus.STATUS_CONFIRMED.ToStringEnum())
+                    else if (data.Code == CashFlowStatus.Confirmed.ToStringEnum())
                     {
                         style = _structure.StC;
                     }
@@ -2050,14 +2050,14 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
                 {
                     hash.Append(';').Append(flow.FlowCode.FlowSubcategory.Code);
                 }
-                else if (g.Type == CashGridGroupingType.FlowStatus)
+                else if (g.Type == CashGridGroupingType.Status)
                 {
                     hash.Append(';').Append(flow.Status.ToStringEnum());
                 }
             }
 
             var row = _groupings.Count + GetDataOffset();
-            var date = (_qf.GetDateTypeImpl() == CashDateType.ValueDate ? flow.ValueDate.Date : flow.TrnDate.Date);
+            var date = (_qf.GetDateTypeImpl() == CashDateType.Value ? flow.ValueDate.Date : flow.TrnDate.Date);
             var sparta = IsDayPosition() ? _columns.FindIndex(x => ((CashDayPositionGridPeriod)x).Accounts.Any(a => a.Id == (flow.Account?.Id ?? 0))) : _columns.FindIndex(x => x.StartDate <= date && x.EndDate >= date);
 
             sparta += GetDataStartColumn();

@@ -31,10 +31,10 @@ namespace BRADEREX.Cash.Web.Models.CashRcnStatsByDatePortlet
             // fourth slot pairs its column with an empty spacer that takes width only on small and
             // medium screens.
             var responseSettings = new[] {
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.S_3, BootstrapColumnWidth.M_6, BootstrapColumnWidth.L_12, BootstrapColumnWidth.XL_12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.S_3, BootstrapColumnWidth.M_6, BootstrapColumnWidth.L_12, BootstrapColumnWidth.XL_12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.S_6, BootstrapColumnWidth.M_6, BootstrapColumnWidth.L_12, BootstrapColumnWidth.XL_12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.S_3, BootstrapColumnWidth.M_6, BootstrapColumnWidth.L_12, BootstrapColumnWidth.XL_12), new EmptyColumnBootstrap(BootstrapColumnWidth.S_6, BootstrapColumnWidth.M_6, BootstrapColumnWidth.L_0, BootstrapColumnWidth.XL_0))};
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12), new EmptyColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col0, BootstrapColumnWidth.Col0))};
 
             // Code and the other base properties go into this group first; the fields below are
             // appended to it.

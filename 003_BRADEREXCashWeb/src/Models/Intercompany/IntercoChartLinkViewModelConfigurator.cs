@@ -33,11 +33,11 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
             // The linked companies are shown read-only. The card edits only the account pairs
             // under a fixed link.
             DefineOrdered(e => e.Entity.From)
-                .SetLookupDisplayProperty(x => x.Code)
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Company>(x => x.Code)
                 .SetGroup(group1)
                 .SetDisabled();
             DefineOrdered(e => e.Entity.To)
-                .SetLookupDisplayProperty(x => x.Code)
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Company>(x => x.Code)
                 .SetGroup(group1)
                 .SetDisabled();
 
@@ -63,7 +63,7 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
             subjectFilters.AddFilter(new PropertyPathInfo(typeof(IntercoChartLinkPair), nameof(IntercoChartLinkPair.Id), nameof(IntercoChartLinkPair.From)), FilterOperator.EqualNull);
 
             var subjectPropertyFiltering = LookupPropertyPrefilterDescriptor.SetLookupPropertyFilters(DefineOrderedChildItem(e => e.Entity.Pairs, r => r.From)
-                  .SetLookupDisplayProperty(x => x.Master.Code), subjectFilters);
+                  .SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.Account2Cash>(x => x.Master.Code), subjectFilters);
 
             // The From account lookup offers only accounts whose master belongs to the link's From
             // company. Picking an account copies its master currency into the pair's Ccy, so a
@@ -92,7 +92,7 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
             // This reuses the same filter set as the From lookup, so both sides of a pair follow
             // the same base rules.
             var objectPropertyFiltering = LookupPropertyPrefilterDescriptor.SetLookupPropertyFilters(DefineOrderedChildItem(e => e.Entity.Pairs, r => r.To)
-                  .SetLookupDisplayProperty(x => x.Master.Code), subjectFilters);
+                  .SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.Account2Cash>(x => x.Master.Code), subjectFilters);
 
             // The To account lookup is limited to accounts owned by the link's To company. It is
             // also matched against the Id of the From account already chosen in the same pair row,
@@ -113,7 +113,7 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
                })
                    .SetGroup(group3);
 
-            DefineOrderedChildItem(e => e.Entity.Pairs, r => r.Ccy).SetLookupDisplayProperty(x => x.Id)
+            DefineOrderedChildItem(e => e.Entity.Pairs, r => r.Ccy).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(x => x.Id)
                    .SetGroup(group3);
             DefineOrderedChildItem(e => e.Entity.Pairs, r => r.IsDefault)
                    .SetGroup(group3);

@@ -272,7 +272,7 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
 
                 DefineOrdered(e => e.Entity.Code).SetPageToGroup(mainInfo, generalInfo);
                 DefineOrdered(e => e.Entity.Description).SetPageToGroup(mainInfo, generalInfo);
-                DefineOrdered(e => e.Entity.DefaultCcy).SetPageToGroup(mainInfo, generalInfo).SetLookupDisplayProperty(e => e.Id);
+                DefineOrdered(e => e.Entity.DefaultCcy).SetPageToGroup(mainInfo, generalInfo).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(e => e.Id);
 
                 EntityProjectionSettings.EntityFilterParameters cmpFilterParameters = new EntityProjectionSettings.EntityFilterParameters();
 

@@ -49,13 +49,13 @@ public class IntercoFlowsGenerationRuleViewModelConfigurator : ViewModelConfigur
         var DebitRuleDescrFilterparameters = new EntityFilterParametersBuilder<CashRcnRule, long>();
         // Only reconciliation rules whose RuleType equals Debit are offered in this lookup; the
         // byte value is formatted invariantly so the filter does not depend on the server culture.
-        DebitRuleDescrFilterparameters.Add(rule => rule.RuleType, FilterOperator.Equals, ((byte)RuleType.Debit).ToStringInvariant());
+        DebitRuleDescrFilterparameters.Add(rule => rule.RuleType, FilterOperator.Equal, ((byte)RuleType.Debit).ToStringInvariant());
         SetLookupDisplayProperty(SetLookupPropertyFilters(DebitRuleDescr,DebitRuleDescrFilterparameters), e => e.Code);
 
         var CreditRuleDescr = SetPropertyOrder(Define(e => e.Entity.CreditRule), ++order);
         var CreditRuleDescrFilterparameters = new EntityFilterParametersBuilder<CashRcnRule, long>();
         // Same filter as for the debit rule, but restricted to RuleType Credit.
-        CreditRuleDescrFilterparameters.Add(rule => rule.RuleType, FilterOperator.Equals, ((byte)RuleType.Credit).ToStringInvariant());
+        CreditRuleDescrFilterparameters.Add(rule => rule.RuleType, FilterOperator.Equal, ((byte)RuleType.Credit).ToStringInvariant());
         SetLookupDisplayProperty(SetLookupPropertyFilters(CreditRuleDescr,CreditRuleDescrFilterparameters), e => e.Code);
         
         // GenerationSettingsVM is edited as a grid named "GenerationSettings"; the two script

@@ -34,7 +34,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
             // This is the same comma-joined list of states as the cash-flow grid; the two lists
             // should change together so both sides show the same entries.
             var allPossibleStatuses = ReconciledEntityState.Fresh.ToStringEnumVal() + "," + ReconciledEntityState.Manual.ToStringEnumVal() + "," + ReconciledEntityState.Mixed.ToStringEnumVal();
-            parameters.AddFilter<BankTransaction, long>(e => e.RecState, FilterOperator.Equals, allPossibleStatuses);
+            parameters.AddFilter<BankTransaction, long>(e => e.RecState, FilterOperator.Equal, allPossibleStatuses);
             
         }
 

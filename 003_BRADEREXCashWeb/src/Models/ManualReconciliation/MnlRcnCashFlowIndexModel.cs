@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
             // The three states are joined into one comma-separated value, so a single Equals
             // filter matches any of them; a state left out of this list never shows in the grid.
             var allPossibleStatuses = ReconciledEntityState.Fresh.ToStringEnumVal() + "," + ReconciledEntityState.Manual.ToStringEnumVal() + "," + ReconciledEntityState.Mixed.ToStringEnumVal();
-            parameters.AddFilter<CashFlow, long>(e => e.RecState, FilterOperator.Equals, allPossibleStatuses);
+            parameters.AddFilter<CashFlow, long>(e => e.RecState, FilterOperator.Equal, allPossibleStatuses);
     }
         protected override void FillPredefinedSettingsView(EntityViewParameters parametersView)
         {

@@ -55,7 +55,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				.SetPropertyOrder(displayGroup)
 				.SetEditable(false)
 				.SetGroup(tableCardGroup)
-				.SetLookupDisplayProperty(e => e.Master.Code);
+				.SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.Account2Cash>(e => e.Master.Code);
 			
 			Define(e => e.Entity.ReconciliationDate)
 				.SetPropertyOrder(++displayGroup)
@@ -95,7 +95,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				.SetPropertyOrder(++displayGroup)
 				.SetEditable()
 				.SetGroup(tableCardGroup)
-				.SetLookupDisplayProperty(e => e.Id);
+				.SetLookupDisplayProperty<MiroLin.Tech.BL.RecEngine.OperationRegistry>(e => e.Id);
 			
 			Define(e => e.Entity.ResNum)
 				.SetPropertyOrder(++displayGroup)
@@ -106,13 +106,13 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				.SetPropertyOrder(++displayGroup)
 				.SetEditable()
 				.SetGroup(tableCardGroup)
-				.SetLookupDisplayProperty(e => e.Code);
+				.SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.AutoRec.CashRcnRule>(e => e.Code);
 
 			Define(e => e.Entity.Process)
 				.SetPropertyOrder(++displayGroup)
 				.SetEditable()
 				.SetGroup(tableCardGroup)
-				.SetLookupDisplayProperty(e => e.Code);
+				.SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.AutoRec.CashRcnProcess>(e => e.Code);
 
 			var bankTransactionsGroup = new PropertyGroup(displayName: () => SR.BnkTransactions);
 

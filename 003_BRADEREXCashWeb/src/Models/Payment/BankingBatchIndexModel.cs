@@ -50,8 +50,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
 
             // Empty value leaves the quick filter present but inactive until the user enters a
             // number or status.
-            parametersFilter.AddFilter<BankingBatch, long>(e => e.Number, MiroLin.BL.FilterOperator.Equals, "");
-            parametersFilter.AddFilter<BankingBatch, long>(e => e.Status, MiroLin.BL.FilterOperator.Equals, "");
+            parametersFilter.AddFilter<BankingBatch, long>(e => e.Number, MiroLin.BL.FilterOperator.Equal, "");
+            parametersFilter.AddFilter<BankingBatch, long>(e => e.Status, MiroLin.BL.FilterOperator.Equal, "");
         }
 
         /// <summary>

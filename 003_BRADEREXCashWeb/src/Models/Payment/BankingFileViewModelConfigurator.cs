@@ -1,4 +1,5 @@
 using BRADEREX.Cash.BL;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using BRADEREX.Cash.BL.Data;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers.BaseController;

@@ -1,4 +1,5 @@
 using System.Linq.Expressions;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using BRADEREX.Cash.BL;
 using BRADEREX.Cash.BL.Data.CPW;

@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.Web.Models.Setup
       #region Identity
 
       // Ties the identity field to the SEPA info tab so the card opens under that tab.
-      ViewModelConfiguration.ConventionalAttributePropertyDescriptors.AdditionalControllerInfoPropertyMetadataDescriptor.SetAdditionalControllerInfo(Define(e => e.Id), SR.SepaInfoTab);
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.AdditionalControllerInfoPropertyMetadataDescriptor.SetAdditionalControllerInfo(Define(e => e.Id), SR.SepaInfoTab);
 
       #endregion
 
@@ -34,20 +34,20 @@ namespace BRADEREX.Cash.Web.Models.Setup
 
       // Each SetDisplay call takes its label and description from GeneralSetup.BL.SR under the key
       // given as name, so renaming a property also means checking that resource key.
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.AdditionalTransactionInfo), generalInfoGroup), name: "AdditionalTransactionInfo", description: "AdditionalTransactionInfo", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.RemittanceInformation), generalInfoGroup), name: "RemittanceInformation", description: "RemittanceInformation", resourceType: typeof(GeneralSetup.BL.SR));
       // No SetDisplay here, so this field keeps whatever label the default conventions give it.
-      ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
         DefineOrdered(p => p.AccountServicerReference), generalInfoGroup);
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.RemittanceInformationRef), generalInfoGroup), name: "RemittanceInformationRef", description: "RemittanceInformationRef", resourceType: typeof(GeneralSetup.BL.SR));
       // Like the reference above, this one has no explicit display text.
-      ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
         DefineOrdered(p => p.AccountServicerReference2), generalInfoGroup);
 
       // Additional information goes in a separate group so each long line can take the full row.
@@ -56,28 +56,28 @@ namespace BRADEREX.Cash.Web.Models.Setup
 
       // A colspan of 3 stretches the field across the row; the five fields that follow repeat this
       // to keep one free-text line per row.
-      ViewModelConfiguration.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.AdditionalInformation1), generalInfoGroupPart2), 3);
 
-      ViewModelConfiguration.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.AdditionalInformation2), generalInfoGroupPart2), 3);
 
-      ViewModelConfiguration.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
         DefineOrdered(p => p.AdditionalInformation3), generalInfoGroupPart2), 3);
 
-      ViewModelConfiguration.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
         DefineOrdered(p => p.AdditionalInformation4), generalInfoGroupPart2), 3);
 
-      ViewModelConfiguration.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
         DefineOrdered(p => p.AdditionalInformation5), generalInfoGroupPart2), 3);
 
-      ViewModelConfiguration.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
         DefineOrdered(p => p.AdditionalInformation6), generalInfoGroupPart2), 3);
 
       #endregion
@@ -88,17 +88,17 @@ namespace BRADEREX.Cash.Web.Models.Setup
       CardGeneration.PropertyGroup transactionIdentificationGroup = new CardGeneration.PropertyGroup(() => GeneralSetup.Web.SR.Transaction,
         new CardGeneration.TableLayoutBuilder(new CardGeneration.PropertiesLayoutBuilder()));
 
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.InstructionId), transactionIdentificationGroup), name: "InstructionId", description: "InstructionId", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
          DefineOrdered(p => p.EndToEndId), transactionIdentificationGroup), name: "EndToEndId", description: "EndToEndId", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.TransactionId), transactionIdentificationGroup), name: "TransactionId", description: "TransactionId", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.MandateId), transactionIdentificationGroup), name: "MandateId", description: "MandateId", resourceType: typeof(GeneralSetup.BL.SR));
 
       #endregion
@@ -109,14 +109,14 @@ namespace BRADEREX.Cash.Web.Models.Setup
       CardGeneration.PropertyGroup instructedAmountGroup = new CardGeneration.PropertyGroup(() => GeneralSetup.Web.SR.InstructedAmount,
         new CardGeneration.TableLayoutBuilder(new CardGeneration.PropertiesLayoutBuilder()));
 
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.InstructedAmount), instructedAmountGroup), name: "InstructedAmount", description: "InstructedAmount", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.InstructedAmountSourceCurrency), instructedAmountGroup), name: "InstructedAmountSourceCurrency", description: "InstructedAmountSourceCurrency", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.InstructedAmountExchangeRate), instructedAmountGroup), name: "InstructedAmountExchangeRate", description: "InstructedAmountExchangeRate", resourceType: typeof(GeneralSetup.BL.SR));
 
       #endregion
@@ -126,29 +126,29 @@ namespace BRADEREX.Cash.Web.Models.Setup
       CardGeneration.PropertyGroup debtorGroup = new CardGeneration.PropertyGroup(() => GeneralSetup.Web.SR.Debtor,
         new CardGeneration.TableLayoutBuilder(new CardGeneration.PropertiesLayoutBuilder()));
 
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.DebtorName), debtorGroup), name: "DebtorName", description: "DebtorName", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.DebtorId), debtorGroup), name: "DebtorId", description: "DebtorId", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.DebtorCode), debtorGroup), name: "DebtorCode", description: "DebtorCode", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.DebtorAccount), debtorGroup), name: "DebtorAccount", description: "DebtorAccount", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.DebtorAccountId), debtorGroup), name: "DebtorAccountId", description: "DebtorAccountId", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.UltimateDebtorName), debtorGroup), name: "UltimateDebtorName", description: "UltimateDebtorName", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.UltimateDebtorId), debtorGroup), name: "UltimateDebtorId", description: "UltimateDebtorId", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
          DefineOrdered(p => p.UltimateDebtorCode), debtorGroup), name: "UltimateDebtorCode", description: "UltimateDebtorCode", resourceType: typeof(GeneralSetup.BL.SR));
 
       #endregion
@@ -158,30 +158,30 @@ namespace BRADEREX.Cash.Web.Models.Setup
       CardGeneration.PropertyGroup creditorGroup = new CardGeneration.PropertyGroup(() => GeneralSetup.Web.SR.Creditor,
         new CardGeneration.TableLayoutBuilder(new CardGeneration.PropertiesLayoutBuilder()));
 
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.CreditorName), creditorGroup), name: "CreditorName", description: "CreditorName", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.CreditorId), creditorGroup), name: "CreditorId", description: "CreditorId", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.CreditorCode), creditorGroup), name: "CreditorCode", description: "CreditorCode", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.CreditorAccount), creditorGroup), name: "CreditorAccount", description: "CreditorAccount", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.UltimateCreditorName), creditorGroup), name: "UltimateCreditorName", description: "UltimateCreditorName", resourceType: typeof(GeneralSetup.BL.SR));
-      ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
           DefineOrdered(p => p.UltimateCreditorId), creditorGroup), name: "UltimateCreditorId", description: "UltimateCreditorId", resourceType: typeof(GeneralSetup.BL.SR));
 
       // Group, display and colspan are nested here so this last creditor field both gets a label
       // and fills a whole row.
-      ViewModelConfiguration.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
-        ViewModelConfiguration.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
-        ViewModelConfiguration.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
+      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.TableColspanPropertyDescriptor.SetTableColspan(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DisplayPropertyDescriptor.SetDisplay(
+        MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors.GroupPropertyDescriptor.SetGroup(
          DefineOrdered(p => p.UltimateCreditorAnyBIC), creditorGroup), name: "UltimateCreditorAnyBIC", description: "UltimateCreditorAnyBIC", resourceType: typeof(GeneralSetup.BL.SR)), 3);
 
 

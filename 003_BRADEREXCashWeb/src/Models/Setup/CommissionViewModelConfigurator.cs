@@ -107,7 +107,7 @@ namespace BRADEREX.Cash.Web.Models.Setup
             var eventPre = new EntityFilterParametersBuilder<FlowSubcategory, Int32>();
             // Only expense subcategories can be picked. The enum is cast to its integer and sent
             // as a decimal string, because the filter compares values as text.
-            eventPre.Add(entity => entity.Direction, FilterOperator.Equals, ((Int32)TrxDirection.Expense).ToString("d"));
+            eventPre.Add(entity => entity.Direction, FilterOperator.Equal, ((Int32)TrxDirection.Expense).ToString("d"));
             field.SetLookupPropertyFilters(eventPre);
 
             Define(x => x.Entity.Fees)

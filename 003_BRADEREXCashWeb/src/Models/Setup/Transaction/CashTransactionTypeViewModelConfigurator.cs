@@ -56,10 +56,10 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
             var dependanciesByCodeAndCat = new List<System.Tuple<PropertyPathInfo, PropertyPathInfo, string, PropertyPathInfo, bool, bool>>();
             dependanciesByCodeAndCat.Add(System.Tuple.Create<PropertyPathInfo, PropertyPathInfo, string, PropertyPathInfo, bool, bool>(
                 PropertyPathInfo.Create<CashTransactionType, CashTransactionCategory>(e => e.Category),
-                PropertyPathInfo.Create<CashTransactionType, CashTransactionCategory>(e => e.Category, null), FilterOperator.Equals.ToStringEnum(), null, false, false));
+                PropertyPathInfo.Create<CashTransactionType, CashTransactionCategory>(e => e.Category, null), FilterOperator.Equal.ToStringEnum(), null, false, false));
             dependanciesByCodeAndCat.Add(System.Tuple.Create<PropertyPathInfo, PropertyPathInfo, string, PropertyPathInfo, bool, bool>(
                 PropertyPathInfo.Create<CashTransactionType, CashTransactionSubCategory>(e => e.SubCategory),
-                PropertyPathInfo.Create<CashTransactionType, CashTransactionSubCategory>(e => e.SubCategory, null), FilterOperator.Equals.ToStringEnum(), null, true, false));
+                PropertyPathInfo.Create<CashTransactionType, CashTransactionSubCategory>(e => e.SubCategory, null), FilterOperator.Equal.ToStringEnum(), null, true, false));
             // The lookup shows each candidate as "Code - Category", for example "TRF01 -
             // Transfers", because codes alone may not identify the mirror type without its
             // category.
@@ -82,7 +82,7 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
             // The direction filter is passed as the numeric value of the enum as a string, since
             // ToString("d") on the int gives digits, not the enum name. Changing the enum values
             // would change which flow codes pass.
-            dbFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, ((int)TrxDirection.Debit).ToString("d"));
+            dbFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, ((int)TrxDirection.Debit).ToString("d"));
             dbFlowProperty.SetLookupPropertyFilters(dbFlowEFB);
 
             DefineOrdered(e => e.Entity.DbDscr).SetGroup(valueGroup).SetLabelSupress();
@@ -92,7 +92,7 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
             // Budget codes are filtered on their category's direction using
             // BudgetCategoryDirection, a different enum from TrxDirection for flows; the two must
             // not be swapped.
-            dbBudgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equals, ((int)BudgetCategoryDirection.Debit).ToString("d"));
+            dbBudgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equal, ((int)BudgetCategoryDirection.Debit).ToString("d"));
             dbBudgProperty.SetLookupPropertyFilters(dbBudgEFB);
 
             // The debit/credit pairing is repeated for every leg: debit flow and budget lookups
@@ -100,14 +100,14 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
             // instead of sharing one.
             var crFlowProperty = DefineOrdered(e => e.Entity.CrFlow).SetGroup(valueGroup).SetDisplayName(BL.SR.Credit);
             var crFlowEFB = new EntityFilterParametersBuilder<FlowCode, int>();
-            crFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, ((int)TrxDirection.Credit).ToString("d"));
+            crFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, ((int)TrxDirection.Credit).ToString("d"));
             crFlowProperty.SetLookupPropertyFilters(crFlowEFB);
 
             DefineOrdered(e => e.Entity.CrDscr).SetGroup(valueGroup).SetLabelSupress();
 
             var crBudgProperty = DefineOrdered(e => e.Entity.CrBudg).SetGroup(valueGroup).SetLabelSupress();
             var crBudgEFB = new EntityFilterParametersBuilder<BudgetCode, int>();
-            crBudgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equals, ((int)BudgetCategoryDirection.Credit).ToString("d"));
+            crBudgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equal, ((int)BudgetCategoryDirection.Credit).ToString("d"));
             crBudgProperty.SetLookupPropertyFilters(crBudgEFB);
 
             // The parent component is defined on its own, with no group, before its nested Flw,
@@ -120,14 +120,14 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
             var debitDevA_FlowProperty = DefineOrdered(e => e.Entity.DebitDevA.Flw).SetGroup(valueGroup)
                 .SetDisplay(false, false, null, null, "DebitDevA", 10000, null, typeof(BL.SR), null);
             var dba_debitFlowEFB = new EntityFilterParametersBuilder<FlowCode, int>();
-            dba_debitFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, ((int)TrxDirection.Debit).ToString("d"));
+            dba_debitFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, ((int)TrxDirection.Debit).ToString("d"));
             debitDevA_FlowProperty.SetLookupPropertyFilters(dba_debitFlowEFB);
 
             DefineOrdered(e => e.Entity.DebitDevA.Dscr).SetGroup(valueGroup).SetLabelSupress();
 
             var dba_bdgProperty = DefineOrdered(e => e.Entity.DebitDevA.Bdg).SetGroup(valueGroup).SetLabelSupress();
             var dba_bdgEFB = new EntityFilterParametersBuilder<BudgetCode, int>();
-            dba_bdgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equals, ((int)BudgetCategoryDirection.Debit).ToString("d"));
+            dba_bdgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equal, ((int)BudgetCategoryDirection.Debit).ToString("d"));
             dba_bdgProperty.SetLookupPropertyFilters(dba_bdgEFB);
 
             // Credit side of leg A: same layout as DebitDevA but filtered to Credit for both flow
@@ -137,14 +137,14 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
             var creditDevA_FlowProperty = DefineOrdered(e => e.Entity.CreditDevA.Flw).SetGroup(valueGroup)
                 .SetDisplay(false, false, null, null, "CreditDevA", 10000, null, typeof(BL.SR), null);
             var cra_creditFlowEFB = new EntityFilterParametersBuilder<FlowCode, int>();
-            cra_creditFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, ((int)TrxDirection.Credit).ToString("d"));
+            cra_creditFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, ((int)TrxDirection.Credit).ToString("d"));
             creditDevA_FlowProperty.SetLookupPropertyFilters(cra_creditFlowEFB);
 
             DefineOrdered(e => e.Entity.CreditDevA.Dscr).SetGroup(valueGroup).SetLabelSupress();
 
             var cra_bdgProperty = DefineOrdered(e => e.Entity.CreditDevA.Bdg).SetGroup(valueGroup).SetLabelSupress();
             var cra_bdgEFB = new EntityFilterParametersBuilder<BudgetCode, int>();
-            cra_bdgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equals, ((int)BudgetCategoryDirection.Credit).ToString("d"));
+            cra_bdgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equal, ((int)BudgetCategoryDirection.Credit).ToString("d"));
             cra_bdgProperty.SetLookupPropertyFilters(cra_bdgEFB);
 
             // Leg B repeats the leg A setup; the debit fields take Debit filters.
@@ -153,14 +153,14 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
             var debitDevB_FlowProperty = DefineOrdered(e => e.Entity.DebitDevB.Flw).SetGroup(valueGroup)
                 .SetDisplay(false, false, null, null, "DebitDevB", 10000, null, typeof(BL.SR), null);
             var dbb_debitFlowEFB = new EntityFilterParametersBuilder<FlowCode, int>();
-            dbb_debitFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, ((int)TrxDirection.Debit).ToString("d"));
+            dbb_debitFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, ((int)TrxDirection.Debit).ToString("d"));
             debitDevB_FlowProperty.SetLookupPropertyFilters(dbb_debitFlowEFB);
 
             DefineOrdered(e => e.Entity.DebitDevB.Dscr).SetGroup(valueGroup).SetLabelSupress();
 
             var dbb_bdgProperty = DefineOrdered(e => e.Entity.DebitDevB.Bdg).SetGroup(valueGroup).SetLabelSupress();
             var dbb_bdgEFB = new EntityFilterParametersBuilder<BudgetCode, int>();
-            dbb_bdgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equals, ((int)BudgetCategoryDirection.Debit).ToString("d"));
+            dbb_bdgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equal, ((int)BudgetCategoryDirection.Debit).ToString("d"));
             dbb_bdgProperty.SetLookupPropertyFilters(dbb_bdgEFB);
 
             // Credit side of leg B, filtered to Credit like CreditDevA.
@@ -169,14 +169,14 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
             var creditDevB_FlowProperty = DefineOrdered(e => e.Entity.CreditDevB.Flw).SetGroup(valueGroup)
                 .SetDisplay(false, false, null, null, "CreditDevB", 10000, null, typeof(BL.SR), null);
             var crb_creditFlowEFB = new EntityFilterParametersBuilder<FlowCode, int>();
-            crb_creditFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equals, ((int)TrxDirection.Credit).ToString("d"));
+            crb_creditFlowEFB.Add(entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, ((int)TrxDirection.Credit).ToString("d"));
             creditDevB_FlowProperty.SetLookupPropertyFilters(crb_creditFlowEFB);
 
             DefineOrdered(e => e.Entity.CreditDevB.Dscr).SetGroup(valueGroup).SetLabelSupress();
 
             var crb_bdgProperty = DefineOrdered(e => e.Entity.CreditDevB.Bdg).SetGroup(valueGroup).SetLabelSupress();
             var crb_bdgEFB = new EntityFilterParametersBuilder<BudgetCode, int>();
-            crb_bdgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equals, ((int)BudgetCategoryDirection.Credit).ToString("d"));
+            crb_bdgEFB.Add(entity => entity.Category.Direction, FilterOperator.Equal, ((int)BudgetCategoryDirection.Credit).ToString("d"));
             crb_bdgProperty.SetLookupPropertyFilters(crb_bdgEFB);
         }
 
