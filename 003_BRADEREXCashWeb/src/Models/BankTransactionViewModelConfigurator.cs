@@ -48,7 +48,7 @@ namespace BRADEREX.Cash.Web.Models {
 
             // This is the main section of the General page. It has no title and uses the table
             // layout's default column count.
-            var groupTransaction = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(groupLayoutBuildr: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
+            var groupTransaction = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(null, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             // The navigation object is skipped, and only its key is carried as a hidden input. The
             // link is posted back without rendering the detail entity.
             DefineOrdered(e => e.Entity.BnkFileEntryDetails)
@@ -177,7 +177,7 @@ namespace BRADEREX.Cash.Web.Models {
                 .SetGroup(groupTransaction);
 
             // The Origin section lays its fields out in a single column on the Additional page.
-            var originGroup = new PropertyGroup(() => BRADEREX.Cash.BL.SR.Origin, groupLayoutBuildr: new TableLayoutBuilder(new PropertiesLayoutBuilder(), columnCount:1));
+            var originGroup = new PropertyGroup(() => BRADEREX.Cash.BL.SR.Origin, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder(), false, null, 1));
 
             // Origin itself is assigned only to the page, without a section. Its members are
             // placed individually below.
@@ -204,13 +204,13 @@ namespace BRADEREX.Cash.Web.Models {
 
             // The balance usage flags are read-only and share a one-column section titled with the
             // core Balances resource.
-            var balGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => MiroLin.Web.SR.Balances, groupLayoutBuildr: new TableLayoutBuilder(new PropertiesLayoutBuilder(), columnCount:1));
+            var balGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => MiroLin.Web.SR.Balances, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder(), false, null, 1));
             DefineOrdered(e => e.Entity.UseInBalanceVal).SetDisabled().SetGroup(balGroup).SetPageToGroup(pageGroup, AdditinalPage);
             DefineOrdered(e => e.Entity.UseInBalanceTrn).SetDisabled().SetGroup(balGroup).SetPageToGroup(pageGroup, AdditinalPage);
 
             // The audit fields (creation time, modification time and the modifying user) are all
             // disabled. The card displays them but never edits them.
-            var auditGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => SR.Audit, groupLayoutBuildr: new TableLayoutBuilder(new PropertiesLayoutBuilder(), columnCount:1));
+            var auditGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => SR.Audit, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder(), false, null, 1));
             DefineOrdered(e => e.Entity.CreationDateTime)
                 .SetDisabled()
                 .SetGroup(auditGroup)
@@ -232,7 +232,7 @@ namespace BRADEREX.Cash.Web.Models {
 
             // This section reuses the GeneralInfo title but is placed on the SEPA page. Its labels
             // come from the GeneralSetup.BL resource type, not the default resources.
-            var additionalGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, groupLayoutBuildr: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
+            var additionalGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
 
             #region AdditionalInfo
             // Every field from here to the end is disabled and placed on the SEPA page. These
@@ -267,7 +267,7 @@ namespace BRADEREX.Cash.Web.Models {
             #region SEPAInfo
             // This section has two columns, and each additional information field spans 3 table
             // columns, so every entry gets its own row.
-            var infoGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.BL.SR.AdditionalInformation, groupLayoutBuildr: new TableLayoutBuilder(new PropertiesLayoutBuilder() , columnCount:2));
+            var infoGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.BL.SR.AdditionalInformation, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder(), false, null, 2));
             DefineOrdered(e => e.Entity.AdditionalInformation1).SetDisabled()
                 .SetTableColspan(3)
                 .SetGroup(infoGroup).SetPageToGroup(pageGroup, SEPAPage)
@@ -295,7 +295,7 @@ namespace BRADEREX.Cash.Web.Models {
 
             // The transaction identifiers are grouped under the Transaction title and use the
             // default table layout.
-            var glTransaction = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Transaction, groupLayoutBuildr: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
+            var glTransaction = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Transaction, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
 
             DefineOrdered(e => e.Entity.InstructionId).SetDisabled()
                 .SetGroup(glTransaction).SetPageToGroup(pageGroup, SEPAPage)
@@ -312,7 +312,7 @@ namespace BRADEREX.Cash.Web.Models {
 
             // The instructed amount, its source currency and its exchange rate are shown as plain
             // disabled fields, not through the currency-amount template used on the General page.
-            var glInstructedAmount = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.InstructedAmount, groupLayoutBuildr: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
+            var glInstructedAmount = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.InstructedAmount, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
              DefineOrdered(e => e.Entity.InstructedAmount).SetDisabled()
                  .SetGroup(glInstructedAmount).SetPageToGroup(pageGroup, SEPAPage)
                  .SetDisplay(resourceType: typeof(BRADEREX.GeneralSetup.BL.SR));
@@ -325,7 +325,7 @@ namespace BRADEREX.Cash.Web.Models {
 
             // The debtor and ultimate debtor details share one section. Labels are taken from the
             // GeneralSetup.BL resources.
-            var glDebtor = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Debtor, groupLayoutBuildr: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
+            var glDebtor = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Debtor, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             DefineOrdered(e => e.Entity.DebtorName).SetDisabled()
                 .SetGroup(glDebtor).SetPageToGroup(pageGroup, SEPAPage)
                 .SetDisplay(resourceType: typeof(BRADEREX.GeneralSetup.BL.SR));
@@ -354,7 +354,7 @@ namespace BRADEREX.Cash.Web.Models {
 
             // The creditor and ultimate creditor details share one section, using the same
             // resource type as the debtor fields.
-            var glCreditor = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Creditor, groupLayoutBuildr: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
+            var glCreditor = new PropertyGroup(() => BRADEREX.GeneralSetup.Web.SR.Creditor, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             DefineOrdered(e => e.Entity.CreditorName).SetDisabled()
                 .SetGroup(glCreditor).SetPageToGroup(pageGroup, SEPAPage)
                 .SetDisplay(resourceType: typeof(BRADEREX.GeneralSetup.BL.SR));

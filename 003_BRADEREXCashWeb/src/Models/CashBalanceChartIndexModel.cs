@@ -55,10 +55,10 @@ namespace BRADEREX.Cash.Web.Models
             // The registry id of CashFlow, as a string, is compared with EntityPath, so structures
             // bound to other entity types never show in this list.
             string cashFlowTypeId = ClassesByIdRegistry.GetIdByTypeAsStr(typeof(CashFlow));
-            parameters.AddFilter<CashBalanceChartStructure, long, string>(t => t.EntityPath, FilterOperator.Equal, cashFlowTypeId);
+            parameters.AddFilter<CashBalanceChartStructure, long>(t => t.EntityPath, FilterOperator.Equal, cashFlowTypeId);
             // Ties the list to the suffix given at construction; structures that share the path
             // but differ in suffix are left out.
-            parameters.AddFilter<CashBalanceChartStructure, long, string>(t => t.EntityPathSuffix, FilterOperator.Equal, this.EntityPathSuffix);
+            parameters.AddFilter<CashBalanceChartStructure, long>(t => t.EntityPathSuffix, FilterOperator.Equal, this.EntityPathSuffix);
         }
     }
 }

@@ -38,10 +38,10 @@ namespace BRADEREX.Cash.Web.Models
       // Only grid structures whose entity path is the registry id of CashFlow are listed, so
       // layouts stored for other entity types never show here.
       string entityPath = ClassesByIdRegistry.GetIdByTypeAsStr(typeof(CashFlow));
-      parameters.AddFilter<CashGridStructure, long, string>(t => t.EntityPath, MiroLin.BL.FilterOperator.Equal, entityPath);
+      parameters.AddFilter<CashGridStructure, long>(t => t.EntityPath, MiroLin.BL.FilterOperator.Equal, entityPath);
       // The suffix passed to the constructor narrows the list further; two screens built with
       // different suffixes show disjoint sets of layouts.
-      parameters.AddFilter<CashGridStructure, long, string>(t => t.EntityPathSuffix, MiroLin.BL.FilterOperator.Equal, EntityPathSuffix);
+      parameters.AddFilter<CashGridStructure, long>(t => t.EntityPathSuffix, MiroLin.BL.FilterOperator.Equal, EntityPathSuffix);
     }
 
   }

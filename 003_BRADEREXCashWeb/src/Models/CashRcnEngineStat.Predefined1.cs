@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.Web.Models
 		{
 			get
 			{
-				return SR.ByCompany;
+				return Web.SR.ByCompany;
 			}
 		}
 

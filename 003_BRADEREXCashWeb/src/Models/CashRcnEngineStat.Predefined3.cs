@@ -25,7 +25,7 @@ namespace BRADEREX.Cash.Web.Models
 		{
 			get
 			{
-				return SR.ReconciledByCompanyChart;
+				return Web.SR.ReconciledByCompanyChart;
 			}
 		}
 

@@ -25,7 +25,7 @@ namespace BRADEREX.Cash.Web.Models
 		{
 			get
 			{
-				return SR.Reconcilation;
+				return Web.SR.Reconcilation;
 			}
 		}
 

@@ -72,11 +72,11 @@ namespace BRADEREX.Cash.Web.Models.ActualForecastBalances
             // EntityPath holds the registry's string id for the CashFlow type, so only layouts
             // saved for cash flow records match this equality filter.
             var cashFlowTypeId = ClassesByIdRegistry.GetIdByTypeAsStr(typeof(CashFlow));
-            parameters.AddFilter<CashGridStructure, long, string>(t => t.EntityPath, FilterOperator.Equal, cashFlowTypeId);
+            parameters.AddFilter<CashGridStructure, long>(t => t.EntityPath, FilterOperator.Equal, cashFlowTypeId);
 
             // Both filters must hold together, so a layout is listed only when it matches the
             // CashFlow type and the suffix this model was built with.
-            parameters.AddFilter<CashGridStructure, long, string>(t => t.EntityPathSuffix, FilterOperator.Equal, this.EntityPathSuffix);
+            parameters.AddFilter<CashGridStructure, long>(t => t.EntityPathSuffix, FilterOperator.Equal, this.EntityPathSuffix);
         }
     }
 }

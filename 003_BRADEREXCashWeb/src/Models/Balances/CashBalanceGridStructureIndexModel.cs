@@ -52,14 +52,14 @@ namespace BRADEREX.Cash.Web.Models.Balances
             // on CashFlow's id keeps out layouts saved for other entity types.
             var cashClassId = ClassesByIdRegistry.GetIdByTypeAsStr(typeof(CashFlow));
 
-            parameters.AddFilter<CashGridStructure, long, string>(
+            parameters.AddFilter<CashGridStructure, long>(
                 entity => entity.EntityPath,
                 FilterOperator.Equal,
                 cashClassId);
 
             // EntityPathSuffix comes from the constructor, so each screen context lists only its
             // own layouts even though all share the CashFlow path.
-            parameters.AddFilter<CashGridStructure, long, string>(
+            parameters.AddFilter<CashGridStructure, long>(
                 entity => entity.EntityPathSuffix,
                 FilterOperator.Equal,
                 EntityPathSuffix);
