@@ -58,12 +58,12 @@ namespace BRADEREX.Cash.Web.Models
 			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			}, ColumnAggregateType.Single, ColumnAggregateDisplay.InFooter);
+			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt2, null, AggregateFunction.None, false);
 			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			}, ColumnAggregateType.Single, ColumnAggregateDisplay.InFooter);
+			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 		}
 	}
 }

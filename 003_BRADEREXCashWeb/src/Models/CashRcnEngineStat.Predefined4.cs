@@ -54,24 +54,24 @@ namespace BRADEREX.Cash.Web.Models
 			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecResults, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			}, ColumnAggregateType.Single, ColumnAggregateDisplay.InFooter);
+			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt1, null, AggregateFunction.None, false);
 			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			}, ColumnAggregateType.Single, ColumnAggregateDisplay.InFooter);
+			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt2, null, AggregateFunction.None, false);
 			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			}, ColumnAggregateType.Single, ColumnAggregateDisplay.InFooter);
+			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			// TimeSpent is summed the same way as the counts, so the footer total is the combined
 			// time of all listed rows.
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.TimeSpent, null, AggregateFunction.None, false);
 			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.TimeSpent, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			}, ColumnAggregateType.Single, ColumnAggregateDisplay.InFooter);
+			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 		}
 	}
 }

@@ -39,64 +39,64 @@ namespace BRADEREX.Cash.Web.Models
             // cover the whole filtered set rather than a single page.
             parametersView.PagingDisabled = true;
             parametersView.GridType = GridControlType.Grid;
-            parametersView.AddColumn(entity => entity.Account.Master.Code);
+            parametersView.AddColumn<CashRcnEngineStat>(entity => entity.Account.Master.Code);
             // Run date, process, activity and start time are mandatory columns, so the run context
             // of each row is always shown.
-            parametersView.AddColumn(entity => entity.Run.RunDate, isMandatory: true);
-            parametersView.AddColumn(entity => entity.Process.Code, isMandatory: true);
-            parametersView.AddColumn(entity => entity.Run.Activity, isMandatory: true);
-            parametersView.AddColumn(entity => entity.Run.StartDateTime, isMandatory: true);
-            parametersView.AddColumn(entity => entity.Rule.Code);
-            parametersView.AddColumn(entity => entity.RecResults);
+            parametersView.AddColumn<CashRcnEngineStat>(entity => entity.Run.RunDate);
+            parametersView.AddColumn<CashRcnEngineStat>(entity => entity.Process.Code);
+            parametersView.AddColumn<CashRcnEngineStat>(entity => entity.Run.Activity);
+            parametersView.AddColumn<CashRcnEngineStat>(entity => entity.Run.StartDateTime);
+            parametersView.AddColumn<CashRcnEngineStat>(entity => entity.Rule.Code);
+            parametersView.AddColumn<CashRcnEngineStat>(entity => entity.RecResults);
             // Footer total of RecResults over all shown rows.
             parametersView.AddAggregate(x => x.RecResults, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
-            }, ColumnAggregateType.Simple, ColumnAggregateDisplay.Footer);
+            }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
-                .AddColumn(entity => entity.RecEnt1);
+                .AddColumn<CashRcnEngineStat>(entity => entity.RecEnt1);
             parametersView.AddAggregate(x => x.RecEnt1, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
-            }, ColumnAggregateType.Simple, ColumnAggregateDisplay.Footer);
+            }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
-                .AddColumn(entity => entity.RecEnt2);
+                .AddColumn<CashRcnEngineStat>(entity => entity.RecEnt2);
             parametersView.AddAggregate(x => x.RecEnt2, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
-            }, ColumnAggregateType.Simple, ColumnAggregateDisplay.Footer);
+            }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
-                .AddColumn(entity => entity.TimeSpent);
+                .AddColumn<CashRcnEngineStat>(entity => entity.TimeSpent);
             // TimeSpent is summed like the counts, so the footer shows total time across the
             // listed rows.
             parametersView.AddAggregate(x => x.TimeSpent, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
-            }, ColumnAggregateType.Simple, ColumnAggregateDisplay.Footer);
+            }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
-                .AddColumn(entity => entity.ImpEnt1);
+                .AddColumn<CashRcnEngineStat>(entity => entity.ImpEnt1);
             parametersView.AddAggregate(x => x.ImpEnt1, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
-            }, ColumnAggregateType.Simple, ColumnAggregateDisplay.Footer);
+            }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
-                .AddColumn(entity => entity.RejectEnt1);
+                .AddColumn<CashRcnEngineStat>(entity => entity.RejectEnt1);
             parametersView.AddAggregate(x => x.RejectEnt1, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
-            }, ColumnAggregateType.Simple, ColumnAggregateDisplay.Footer);
+            }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
-                .AddColumn(entity => entity.ImpEnt2);
+                .AddColumn<CashRcnEngineStat>(entity => entity.ImpEnt2);
             parametersView.AddAggregate(x => x.ImpEnt2, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
-            }, ColumnAggregateType.Simple, ColumnAggregateDisplay.Footer);
+            }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
-                .AddColumn(entity => entity.RejectEnt2);
+                .AddColumn<CashRcnEngineStat>(entity => entity.RejectEnt2);
             parametersView.AddAggregate(x => x.RejectEnt2, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
-            }, ColumnAggregateType.Simple, ColumnAggregateDisplay.Footer);
+            }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
         }
         
         /// <summary>
@@ -110,10 +110,10 @@ namespace BRADEREX.Cash.Web.Models
                 throw new ArgumentNullException(nameof(parametersFilter));
             }
 
-            parametersFilter.AddFilter(entity => entity.Account.Master.Code, FilterOperator.Contains);
+            parametersFilter.AddFilter<CashRcnEngineStat>(entity => entity.Account.Master.Code, FilterOperator.Contains);
             // The run date filter also uses Contains, the same operator as the code filters.
-            parametersFilter.AddFilter(entity => entity.Run.RunDate, FilterOperator.Contains);
-            parametersFilter.AddFilter(entity => entity.Process.Code, FilterOperator.Contains);
+            parametersFilter.AddFilter<CashRcnEngineStat>(entity => entity.Run.RunDate, FilterOperator.Contains);
+            parametersFilter.AddFilter<CashRcnEngineStat>(entity => entity.Process.Code, FilterOperator.Contains);
         }
     }
 }

@@ -32,12 +32,12 @@ namespace BRADEREX.Cash.Web.Models
                 throw new ArgumentNullException(nameof(parametersView));
             }
 
-            parametersView.AddColumn(entity => entity.Code);
-            parametersView.AddColumn(entity => entity.Name);
-            parametersView.AddColumn(entity => entity.PrmType);
-            parametersView.AddColumn(entity => entity.PropertyPath);
-            parametersView.AddColumn(entity => entity.IsPredefined);
-            parametersView.AddSorting(x => x.Code, OrderDirection.Asc);
+            parametersView.AddColumn<CashRcnPrm>(entity => entity.Code);
+            parametersView.AddColumn<CashRcnPrm>(entity => entity.Name);
+            parametersView.AddColumn<CashRcnPrm>(entity => entity.PrmType);
+            parametersView.AddColumn<CashRcnPrm>(entity => entity.PropertyPath);
+            parametersView.AddColumn<CashRcnPrm>(entity => entity.IsPredefined);
+            parametersView.AddSorting<CashRcnPrm>(x => x.Code, OrderDirection.Asc);
         }
 
         protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)
@@ -49,7 +49,7 @@ namespace BRADEREX.Cash.Web.Models
             }
             // The code filter starts with an empty value, so the list opens unfiltered until text
             // is typed.
-            parametersFilter.AddFilter(entity => entity.Code, FilterOperator.Contains, "");
+            parametersFilter.AddFilter<CashRcnPrm>(entity => entity.Code, FilterOperator.Contains, "");
         }
     }
 }

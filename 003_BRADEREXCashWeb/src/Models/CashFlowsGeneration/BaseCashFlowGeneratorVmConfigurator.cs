@@ -1,4 +1,5 @@
 using System.Web;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using BRADEREX.Cash.BL.Data.CashFlowsGeneration;
 using MiroLin.BL;

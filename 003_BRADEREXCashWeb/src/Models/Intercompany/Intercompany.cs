@@ -134,7 +134,7 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
             // The chart's companies are shown as a detail list.
             parametersView.AddDetail<IntercoChart, long>(entity => entity.Companies, 0);
             // Shows the number of comments attached to each chart.
-            parametersView.AddColumn<EntityComment, long>(entity => entity.Id, aggregateFun: AggregateFunction.Count);
+            parametersView.AddColumn<EntityComment, long>(entity => entity.Id, aggregateFunction: AggregateFunction.Count);
             parametersView.AddSorting<IntercoChart, long>(entity => entity.Code, OrderDirection.Asc);
         }
 

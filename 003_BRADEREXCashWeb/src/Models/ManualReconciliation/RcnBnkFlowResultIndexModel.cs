@@ -62,9 +62,9 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 
             // The formatted amount columns are summed into the column footer so the grid shows
             // totals for discrepancy, bank and GL.
-            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.DiscrepancyFormatted, aggregateType: ColumnAggregateType.Sum, aggregateDisplay: ColumnAggregateDisplay.ColumnFooter);
-            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.TotalBankFormatted, aggregateType: ColumnAggregateType.Sum, aggregateDisplay: ColumnAggregateDisplay.ColumnFooter);
-            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.TotalGLFormatted, aggregateType: ColumnAggregateType.Sum, aggregateDisplay: ColumnAggregateDisplay.ColumnFooter);
+            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.DiscrepancyFormatted, aggregateType: ColumnAggregateType.Sum, aggregateDisplay: ColumnAggregateDisplay.Footer);
+            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.TotalBankFormatted, aggregateType: ColumnAggregateType.Sum, aggregateDisplay: ColumnAggregateDisplay.Footer);
+            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.TotalGLFormatted, aggregateType: ColumnAggregateType.Sum, aggregateDisplay: ColumnAggregateDisplay.Footer);
 
             // Settings for detail
             parametersView.AddDetail<RcnBnkFlowResult, long>(entity => entity.Entities1, 1);

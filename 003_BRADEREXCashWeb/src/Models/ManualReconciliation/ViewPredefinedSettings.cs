@@ -105,7 +105,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 
             // The hidden master id travels with each row so a selection can return the account id
             // without showing it.
-            parametersView.AddColumn<RcnBnkFlowResult, long>(entity => entity.Account.Master.Id, isHidden: true);
+            parametersView.AddColumn<RcnBnkFlowResult, long>(entity => entity.Account.Master.Id, hidden: true);
             parametersView.AddColumn<RcnBnkFlowResult, long>(entity => entity.Account.Master.Code);
             parametersView.AddColumn<RcnBnkFlowResult, long>(entity => entity.Account.Master.AccOwner.Code);
             // Rows sort by account code so the list reads in code order.

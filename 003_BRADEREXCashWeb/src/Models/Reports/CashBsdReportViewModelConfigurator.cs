@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
 using MiroLin.BL;
 using MiroLin.Web.Controllers.AttachmentController;
@@ -25,7 +26,7 @@ namespace BRADEREX.Cash.Web.Models.Reports
         {
             base.InitializeCustomDisplay();
             int i = 0;
-            PropertyGroup generalGroup = new PropertyGroup(generalLayoutBuilder: new TableLayoutBuilder(propertyLayoutBuilder: new PropertiesLayoutBuilder()));
+            PropertyGroup generalGroup = new PropertyGroup(null, layoutBuilder: new TableLayoutBuilder(propertiesLayoutBuilder: new PropertiesLayoutBuilder()));
 
             Define(m => m.Entity.Code).SetPropertyOrder(i).SetGroup(generalGroup);
             Define(m => m.Entity.Description).SetPropertyOrder(i++).SetGroup(generalGroup);

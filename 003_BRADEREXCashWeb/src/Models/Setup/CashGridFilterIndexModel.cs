@@ -38,24 +38,24 @@ namespace BRADEREX.Cash.Web.Models.Setup
 			var config = (CashGridFilterFileConfig)CalcFieldsConfig;
 			
 			// общая информация
-			parametersView.AddColumn( entity => entity.Code );
+			parametersView.AddColumn<CashGridFilter>( entity => entity.Code );
 
-			parametersView.AddColumn( entity => entity.IsDefault );
-			parametersView.AddColumn( entity => entity.DateType );
-			parametersView.AddColumn( entity => entity.TimeStep );
+			parametersView.AddColumn<CashGridFilter>( entity => entity.IsDefault );
+			parametersView.AddColumn<CashGridFilter>( entity => entity.DateType );
+			parametersView.AddColumn<CashGridFilter>( entity => entity.TimeStep );
 			
 			// The sliding dates are calculated fields, so they need the config rather than an
 			// entity expression.
 			parametersView.AddCalcColumn( config, b => b.FromDateSliding );
 			parametersView.AddCalcColumn( config, b => b.ToDateSliding );
 
-			parametersView.AddColumn( entity => entity.ViewType );	
-			parametersView.AddColumn( entity => entity.IncludeActual );
-			parametersView.AddColumn( entity => entity.IncludeConfirmed );
-			parametersView.AddColumn( entity => entity.IncludeOriginal );
+			parametersView.AddColumn<CashGridFilter>( entity => entity.ViewType );	
+			parametersView.AddColumn<CashGridFilter>( entity => entity.IncludeActual );
+			parametersView.AddColumn<CashGridFilter>( entity => entity.IncludeConfirmed );
+			parametersView.AddColumn<CashGridFilter>( entity => entity.IncludeOriginal );
 
 			// Code is the default order, and the first column shows it.
-			parametersView.AddSorting( entity => entity.Code );
+			parametersView.AddSorting<CashGridFilter>( entity => entity.Code );
 		}
 
 		protected override void FillPredefinedQuickFilter( EntityFilterParameters parametersFilter )
@@ -65,8 +65,8 @@ namespace BRADEREX.Cash.Web.Models.Setup
 
 			// The empty string only seeds the Contains operator for the quick filter; the user
 			// supplies the value.
-			parametersFilter.AddFilter( entity => entity.Code, FilterOperator.Contains, "" );
-			parametersFilter.AddFilter( entity => entity.DateType );
+			parametersFilter.AddFilter<CashGridFilter>( entity => entity.Code, FilterOperator.Contains, "" );
+			parametersFilter.AddFilter<CashGridFilter>( entity => entity.DateType );
 		}
 
 		protected override void FillPredefinedSettingsFilter( EntityFilterParameters parameters, EntityViewParameters viewParameters = null )
@@ -78,10 +78,10 @@ namespace BRADEREX.Cash.Web.Models.Setup
 			// the stored EntityPath must match.
 			var cashFlowTypeCode = ClassesByIdRegistry.GetIdByTypeAsStr( typeof( CashFlow ) );
 
-			parameters.AddFilter( t => t.EntityPath, FilterOperator.Equal, cashFlowTypeCode );
+			parameters.AddFilter<CashGridFilter>( t => t.EntityPath, FilterOperator.Equal, cashFlowTypeCode );
 			// Saved filters are also split by screen context, so one for another suffix on the
 			// same entity never appears here.
-			parameters.AddFilter( t => t.EntityPathSuffix, FilterOperator.Equal, EntityPathSuffix );
+			parameters.AddFilter<CashGridFilter>( t => t.EntityPathSuffix, FilterOperator.Equal, EntityPathSuffix );
 		}
 	}
 }
