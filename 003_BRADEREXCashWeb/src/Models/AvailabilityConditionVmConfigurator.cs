@@ -1,4 +1,5 @@
 using System;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using System.Collections.Generic;
 using BRADEREX.Cash.BL.Setup;

@@ -55,12 +55,12 @@ namespace BRADEREX.Cash.Web.Models
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt1, null, AggregateFunction.None, false);
 			// The footer sum comes from the RecEnt1 column added just above; the aggregate follows
 			// its column.
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
 			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt2, null, AggregateFunction.None, false);
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
 			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);

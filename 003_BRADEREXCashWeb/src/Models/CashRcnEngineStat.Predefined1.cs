@@ -54,12 +54,12 @@ namespace BRADEREX.Cash.Web.Models
 			// path unlike the bank column.
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Account.Master.AccOwner.Code, null, AggregateFunction.None, false);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt1, null, AggregateFunction.None, false);
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
 			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt2, null, AggregateFunction.None, false);
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
 			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);

@@ -51,24 +51,24 @@ namespace BRADEREX.Cash.Web.Models
 			// Run.Activity is shown only here; the other views leave it out.
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Run.Activity);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecResults, null, AggregateFunction.None, false);
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecResults, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecResults, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
 			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt1, null, AggregateFunction.None, false);
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
 			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt2, null, AggregateFunction.None, false);
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
 			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			// TimeSpent is summed the same way as the counts, so the footer total is the combined
 			// time of all listed rows.
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.TimeSpent, null, AggregateFunction.None, false);
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.TimeSpent, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.TimeSpent, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
 			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);

@@ -49,19 +49,19 @@ namespace BRADEREX.Cash.Web.Models
             parametersView.AddColumn<CashRcnEngineStat>(entity => entity.Rule.Code);
             parametersView.AddColumn<CashRcnEngineStat>(entity => entity.RecResults);
             // Footer total of RecResults over all shown rows.
-            parametersView.AddAggregate(x => x.RecResults, new List<AggregateFunction>
+            parametersView.AddAggregate<CashRcnEngineStat, long>(x => x.RecResults, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
             }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
                 .AddColumn<CashRcnEngineStat>(entity => entity.RecEnt1);
-            parametersView.AddAggregate(x => x.RecEnt1, new List<AggregateFunction>
+            parametersView.AddAggregate<CashRcnEngineStat, long>(x => x.RecEnt1, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
             }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
                 .AddColumn<CashRcnEngineStat>(entity => entity.RecEnt2);
-            parametersView.AddAggregate(x => x.RecEnt2, new List<AggregateFunction>
+            parametersView.AddAggregate<CashRcnEngineStat, long>(x => x.RecEnt2, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
             }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
@@ -69,31 +69,31 @@ namespace BRADEREX.Cash.Web.Models
                 .AddColumn<CashRcnEngineStat>(entity => entity.TimeSpent);
             // TimeSpent is summed like the counts, so the footer shows total time across the
             // listed rows.
-            parametersView.AddAggregate(x => x.TimeSpent, new List<AggregateFunction>
+            parametersView.AddAggregate<CashRcnEngineStat, long>(x => x.TimeSpent, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
             }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
                 .AddColumn<CashRcnEngineStat>(entity => entity.ImpEnt1);
-            parametersView.AddAggregate(x => x.ImpEnt1, new List<AggregateFunction>
+            parametersView.AddAggregate<CashRcnEngineStat, long>(x => x.ImpEnt1, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
             }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
                 .AddColumn<CashRcnEngineStat>(entity => entity.RejectEnt1);
-            parametersView.AddAggregate(x => x.RejectEnt1, new List<AggregateFunction>
+            parametersView.AddAggregate<CashRcnEngineStat, long>(x => x.RejectEnt1, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
             }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
                 .AddColumn<CashRcnEngineStat>(entity => entity.ImpEnt2);
-            parametersView.AddAggregate(x => x.ImpEnt2, new List<AggregateFunction>
+            parametersView.AddAggregate<CashRcnEngineStat, long>(x => x.ImpEnt2, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
             }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView
                 .AddColumn<CashRcnEngineStat>(entity => entity.RejectEnt2);
-            parametersView.AddAggregate(x => x.RejectEnt2, new List<AggregateFunction>
+            parametersView.AddAggregate<CashRcnEngineStat, long>(x => x.RejectEnt2, new List<AggregateFunction>
             {
                 AggregateFunction.Sum
             }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
