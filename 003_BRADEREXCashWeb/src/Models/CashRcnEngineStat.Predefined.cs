@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.Web.Models
 		{
 			get
 			{
-				return SR.ByBank;
+				return Web.SR.ByBank;
 			}
 		}
 
@@ -55,15 +55,15 @@ namespace BRADEREX.Cash.Web.Models
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt1, null, AggregateFunction.None, false);
 			// The footer sum comes from the RecEnt1 column added just above; the aggregate follows
 			// its column.
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			}, ColumnAggregateType.Single, ColumnAggregateDisplay.InFooter);
+			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt2, null, AggregateFunction.None, false);
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			}, ColumnAggregateType.Single, ColumnAggregateDisplay.InFooter);
+			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 		}
 	}
 }

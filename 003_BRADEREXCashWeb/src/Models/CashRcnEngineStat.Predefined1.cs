@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.Web.Models
 		{
 			get
 			{
-				return SR.ByCompany;
+				return Web.SR.ByCompany;
 			}
 		}
 
@@ -54,15 +54,15 @@ namespace BRADEREX.Cash.Web.Models
 			// path unlike the bank column.
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Account.Master.AccOwner.Code, null, AggregateFunction.None, false);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt1, null, AggregateFunction.None, false);
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			}, ColumnAggregateType.Single, ColumnAggregateDisplay.InFooter);
+			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt2, null, AggregateFunction.None, false);
-			parametersView.AddAggregate((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
+			parametersView.AddAggregate<CashRcnEngineStat, long>((CashRcnEngineStat entity) => entity.RecEnt2, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			}, ColumnAggregateType.Single, ColumnAggregateDisplay.InFooter);
+			}, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 		}
 	}
 }
