@@ -32,7 +32,8 @@ namespace MiroLin.BL.SlidingDate
         public virtual string Description { get; set; }
     }
 
-    /// <summary>Working-day calendar: every day works unless a special day (a date, else its weekday) says otherwise.</summary>
+    /// <summary>Working-day calendar: every day works unless a special day (a date, else its weekday) says otherwise; of the
+    /// special days only a BusinessDay counts as working (a WorkingDay is no business day).</summary>
     public class BaseCalendar
     {
         public virtual string Code { get; set; }
@@ -43,7 +44,7 @@ namespace MiroLin.BL.SlidingDate
         {
             var special = SpecialDays?.FirstOrDefault(s => s.CalculatedDateDay == CalendarDateDay.CalendarDay && s.Date?.Date == date.Date)
                 ?? SpecialDays?.FirstOrDefault(s => s.CalculatedDateDay == (CalendarDateDay)((int)date.DayOfWeek + 1));
-            return special == null || special.DayType != CalendarDayType.Holiday;
+            return special == null || special.DayType == CalendarDayType.BusinessDay;
         }
     }
 }

@@ -147,12 +147,15 @@ namespace MiroLin.BL.SlidingDate
             int dir = m.DateShift == CalculatedDateShift.Subtraction || m.DateShift == CalculatedDateShift.Previous ? -1
                 : m.DateShift == CalculatedDateShift.After || m.DateShift == CalculatedDateShift.Forward ? 1 : 0;
             DateTime res;
+            var count = m.DateNumber == CalculatedDateNumber.End ? 1 : (int)m.DateNumber + 1;
+            // Sunday is no weekday of its own here: it counts days as DaysInterval does.
             if (m.DateUnit == CalculatedDateUnit.Day)
             {
-                var count = m.DateNumber == CalculatedDateNumber.End ? 1 : (int)m.DateNumber + 1;
-                res = m.DateDay == CalculatedDateDay.DaysInterval || m.DateDay == CalculatedDateDay.Today
+                res = m.DateDay == CalculatedDateDay.DaysInterval || m.DateDay == CalculatedDateDay.Today || m.DateDay == CalculatedDateDay.Sunday
                     ? date.AddDays(dir * count)
-                    : CountFrom(date, dir, count, d => Matches(m.DateDay, d, calendar));
+                    // NonWorking rolls only a non-working date, to the n-th working day in the direction.
+                    : m.DateDay == CalculatedDateDay.NonWorking && IsWorking(date, calendar) ? date
+                    : CountFrom(date, dir, count, d => m.DateDay == CalculatedDateDay.NonWorking ? IsWorking(d, calendar) : Matches(m.DateDay, d, calendar));
             }
             else
             {
@@ -161,11 +164,17 @@ namespace MiroLin.BL.SlidingDate
                 var end = months > 0 ? start.AddMonths(months).AddDays(-1) : start.AddDays(days - 1);
                 if (m.DateDay == CalculatedDateDay.Today)
                     res = months > 0 ? date.AddMonths(dir * months) : date.AddDays(dir * days);
+                // Working days of a past period count back from its first day.
+                else if (m.DateDay == CalculatedDateDay.Working && dir < 0)
+                    res = CountFrom(start.AddDays(1), -1, count, d => IsWorking(d, calendar));
                 else
                 {
+                    // A past period's DaysInterval takes its Sundays (the ends of its weeks).
                     var all = Enumerable.Range(0, (end - start).Days + 1).Select(i => start.AddDays(i))
-                        .Where(d => m.DateDay == CalculatedDateDay.DaysInterval || Matches(m.DateDay, d, calendar)).ToList();
-                    res = all.Count == 0 ? end : all[Math.Min(n, all.Count) - 1];
+                        .Where(d => m.DateDay == CalculatedDateDay.DaysInterval ? dir >= 0 || d.DayOfWeek == DayOfWeek.Sunday
+                            : m.DateDay == CalculatedDateDay.Sunday || Matches(m.DateDay, d, calendar)).ToList();
+                    // Fewer matches than asked: Fifth/End takes the last, the others the period's end.
+                    res = all.Count == 0 ? end : all.Count >= n ? all[n - 1] : n == int.MaxValue ? all[all.Count - 1] : end;
                 }
             }
             switch (m.TimeLagUnit)
@@ -178,7 +187,7 @@ namespace MiroLin.BL.SlidingDate
 
         /// <summary>
         /// The period of the unit holding the date: its first day and its length in months (or, for a week, in days).
-        /// The plural units count within the enclosing period: Weeks the weekdays of the month, Months those of the quarter.
+        /// The plural units count within the enclosing period: Weeks the days of the month, Months of the quarter, Quarters of the half-year.
         /// </summary>
         private static (DateTime start, int months, int days) Period(CalculatedDateUnit unit, DateTime date)
         {
@@ -188,9 +197,9 @@ namespace MiroLin.BL.SlidingDate
                     return (date.AddDays(-(((int)date.DayOfWeek + 6) % 7)), 0, 7);
                 case CalculatedDateUnit.Months:
                 case CalculatedDateUnit.Quarter:
-                case CalculatedDateUnit.Quarters:
                     return (new DateTime(date.Year, (date.Month - 1) / 3 * 3 + 1, 1), 3, 0);
                 case CalculatedDateUnit.HalfYear:
+                case CalculatedDateUnit.Quarters:
                     return (new DateTime(date.Year, date.Month <= 6 ? 1 : 7, 1), 6, 0);
                 case CalculatedDateUnit.Year:
                 case CalculatedDateUnit.Years:
