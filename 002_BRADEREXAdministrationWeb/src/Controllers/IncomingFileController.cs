@@ -193,7 +193,7 @@ namespace BRADEREX.Administration.Web.Controllers
 			IncomingFileViewModel mentity = (entityWithExtenders == null ? entity : entityWithExtenders.MasterEntity) as IncomingFileViewModel;
 			// Imported files and files awaiting manual resolution get every action enabled, so
 			// undo and re-import stay reachable; any other state falls back to the base rules.
-			if (mentity?.FileState == IncomingFileState.Imported || mentity?.FileState == IncomingFileState.ManualResolveRequired)
+			if (mentity?.FileState == IncomingFileState.Imported || mentity?.FileState == IncomingFileState.ImportedWithRejects)
 			{
 				return (int)UserActionAvailability.Enabled;
 			}

@@ -128,12 +128,6 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             .SetGroup(processingProperties)
             .SetPageToGroup(generalInformationPG, generalInfoPage);
 
-            Define(e => e.Entity.ErrorCode)
-            .SetPropertyOrder(++gPropertyOrder)
-            .SetDisabled()
-            .SetGroup(processingProperties)
-            .SetPageToGroup(generalInformationPG, generalInfoPage);
-
             Define(e => e.Entity.ErrorMessage)
             .SetPropertyOrder(++gPropertyOrder)
             .SetDisabled()
