@@ -73,7 +73,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
         /// </summary>
         private static bool IsDownloadProperty(PropertyPathInfo propertyPath)
         {
-            return propertyPath == PropertyPathInfo.Create((OutgoingFile f) => f.FileStore.Id);
+            return propertyPath == (PropertyPathInfo)PropertyPathInfo.Create((OutgoingFile f) => f.FileStore.Id);
         }
 
         protected override string GetGridColumnClientTemplate(string linkToEntity, string content, PropertyPathInfo propertyPathInfo, string linkDataAttr, ViewColumnModifier modifier, Type propertyType)
@@ -85,7 +85,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
             // The 0 only serves to name the action. The real id is added below as the fileId query
             // parameter.
-            var controllerActionUrl = TypeReflection.GetControllerActionUrl((AttachmentsController c) => c.DownloadFile(0));
+            var controllerActionUrl = TypeReflection.GetControllerActionUrl((AttachmentsController c) => c.DownloadFile(0), null);
             // content is the field name, so the Kendo #= # expression puts each row's file id into
             // the link when the grid renders.
             return "<a class='card-link grid-details-link glyphicon glyphicon-download' href='" + controllerActionUrl + "?fileId=#=" + content + "#' title='" +
@@ -95,7 +95,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
         protected override string GetColumnServerTemplate(object template, PropertyPathInfo propertyPathInfo, Type propType)
         {
-            if (propertyPathInfo == null)
+            if (propertyPathInfo is null)
             {
                 throw new ArgumentNullException("propertyPathInfo");
             }
@@ -103,7 +103,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
             if (IsDownloadProperty(propertyPathInfo))
             {
-                GetGridColumnClientTemplate(null, fieldName, propertyPathInfo, null, ViewColumnModifier.Empty, null);
+                GetGridColumnClientTemplate(null, fieldName, propertyPathInfo, null, ViewColumnModifier.None, null);
             }
 
             return base.GetColumnServerTemplate(template, propertyPathInfo, propType);
