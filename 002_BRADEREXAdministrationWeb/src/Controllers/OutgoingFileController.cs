@@ -60,7 +60,7 @@ public class OutgoingFileController
                 c => c.DownloadFile(0), selectionType: ActionSelectionType.Single, false, null,
                 null, ButtonType.Secondary, ALRIMEX.Web.Main.SR.DownloadContent)
             .SetClientFunction("braderex.moduleData[\"braderex.actions\"].onDownloadContentFromFile")
-            .SetUrlWithoutParams();
+            .SetUrlWithoutParams(true);
     }
 
     protected override void InitializeScriptsForIndex() {
