@@ -84,7 +84,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             {
                 CreateEntity(entity);
                 // Unlike Create, this stays on the card after saving rather than redirecting.
-                return GetResultForEdit(CreateCardViewModel());
+                return GetResultForEdit(CreateCardViewModel(), entity);
             }
             var incorrectView = CreateNewTemplateWithExtenders<AccAuthTemplate>(entity);
             return GetValidatedView(incorrectView);
@@ -156,6 +156,27 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             }, redirectUrl);
         }
         
+        /// <summary>
+        /// Generates the letters to the banks for the selected delegations, or for those the filter finds when none is
+        /// selected; the generator's warning is shown on the page it returns to.
+        /// </summary>
+        [HttpPost]
+        public virtual ActionResult CreateLettersToBank(long[] ids, EntityFilterParameters filter)
+        {
+            var redirectUrl = GetRedirect();
+            return DoActionWithProcessedErrors(() =>
+            {
+                string warning;
+                if (ids != null && ids.Length > 0)
+                    LetterGenerator.GenerateLetters(ids, out warning);
+                else
+                    LetterGenerator.GenerateLetters(filter ?? new EntityFilterParameters(), out warning);
+                if (!string.IsNullOrEmpty(warning))
+                    TempData["warning"] = warning;
+                return RedirectTo(redirectUrl);
+            }, redirectUrl);
+        }
+
         [AcceptVerbs(HttpVerbs.Post)]
         [GridAction]
         public ActionResult Save()
@@ -298,7 +319,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
                 // The bracket stripping and Trim do not change output built from plain numbers.
                 filters.AddFilter<AccAuth, long>(acc => acc.Id, FilterOperator.Contains,
                     string.Join(",", accs.Select(aa => aa.Id.ToStringInvariant()).ToArray()).Replace("[", "")
-                        .Replace("]", "").Trim(), false, false, false, false, null, false);
+                        .Replace("]", "").Trim());
                 TempData["filter"] = filters;
             }
 
@@ -401,7 +422,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         /// </summary>
         protected override string GetDenyReasonMessage(MethodBase currentMethod, int? denyedAvailability)
         {
-            AccAuthStatus status = AccAuthStatus.Draft;
+            AccAuthStatus status = AccAuthStatus.Submitted;
             if ((denyedAvailability & (int)EntityActionAvailability.Close) == (int)EntityActionAvailability.Close)
                 status = AccAuthStatus.Cancelled;
             else if ((denyedAvailability & (int)EntityActionAvailability.PrevalidatedAccAuth) ==
@@ -479,7 +500,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
                 x => x.CloseSingle(0L)
             };
             foreach (var action in closeActions)
-                configurator.For<AccAuthController>(GetType(), action)
+                configurator.For(GetType(), action)
                     .RequireFunctionalRight<AccAuthRights>(new[] { typeof(CancelAuthRight) });
 
             foreach (var action in closeActions)

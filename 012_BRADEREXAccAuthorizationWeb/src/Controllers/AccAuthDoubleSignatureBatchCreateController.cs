@@ -6,6 +6,7 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Modularity;
+using MiroLin.Web.FunctionalRights;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using System;
@@ -45,8 +46,8 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
     public ActionResult BatchCreateDouble()
     {
       var mi = System.Reflection.MethodInfo.GetCurrentMethod();
-      return CardCreateActionBuilder(mi, InitializeBatchCreateDouble, GetEntityForBatchCreateDouble, forEditing: true, modelType: typeof(AccAuthBatchDoubleViewModel),
-        cardPartialName: "AccAuthBatchCreatorCard");
+      return CardCreateActionBuilder(mi, InitializeBatchCreateDouble, GetEntityForBatchCreateDouble, isForInsert: true, vmConfiguratorType: typeof(AccAuthBatchDoubleViewModel),
+        cardName: "AccAuthBatchCreatorCard");
     }
 
     [HttpPost]
@@ -84,8 +85,8 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
     {
       ViewData["Title"] = SR.BatchCreateDouble;
       var mi = System.Reflection.MethodInfo.GetCurrentMethod();
-      return CardHandledActionBuilder(mi, InitializeBatchCreateDouble, GetEntityForBatchCreateByTemplateDouble, id, forEditing: true, modelType: typeof(AccAuthBatchDoubleViewModel),
-        cardPartialName: "AccAuthBatchCreatorCard");
+      return CardHandledActionBuilder(mi, InitializeBatchCreateDouble, GetEntityForBatchCreateByTemplateDouble, id, isForInsert: true, vmConfiguratorType: typeof(AccAuthBatchDoubleViewModel),
+        cardName: "AccAuthBatchCreatorCard");
     }
 
     [HttpPost]
@@ -151,15 +152,16 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
       // FluentSecurity tells actions apart by the method each expression selects, and the 0L and
       // null arguments only pick the overload. The template list also drops any policy it would
       // inherit.
-      new []
+      foreach (var container in new []
       {
         configurator.For<AccAuthDoubleSignatureBatchCreateController>(x => x.BatchCreateByTemplateDouble(0L)),
         configurator.For<AccAuthDoubleSignatureBatchCreateController>(x => x.BatchCreateByTemplateDouble(null)),
         configurator.For<AccAuthDoubleSignatureBatchCreateController>(x => x.BatchCreateDouble(null)),
         configurator.For<AccAuthDoubleSignatureBatchCreateController>(x => x.BatchCreateDouble()),
-        configurator.For<AccAuthDoubleSignatureBatchCreateController>(x => x.GetBatchTemplatesDouble()).ChangeInherited(InheritanceModifier.OverrideNone),
+        configurator.For<AccAuthDoubleSignatureBatchCreateController>(x => x.GetBatchTemplatesDouble()),
         configurator.For<AccAuthDoubleSignatureBatchCreateController>(x => x.Create()),
-      }.TheSameAsRepositoryMethod((MiroLin.BL.IRepository<BRADEREX.AccAuthorization.BL.Delegation.AccAuth, long> x) => x.CreateNewTemplate());
+      })
+        container.TheSameAsRepositoryMethod((MiroLin.BL.IRepository<BRADEREX.AccAuthorization.BL.Delegation.AccAuth, long> x) => x.CreateNewTemplate());
     }
   }
 }

@@ -438,7 +438,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             {
                 if (!functionalRightProcessor.IsRightGranted<TFRContainer>(right.GetType()).Granted)
                 {
-                    throw new NoFunctionalRightException(FunctionalRightsHelper.GetRightFullName(FunctionalRightsContainer.GeInstByType<TFRContainer>(), right));
+                    throw new NoFunctionalRightException(MiroLin.Tech.BL.SR.FR_FailedMessage);
                 }
             }
             var lettesList = Helper.GetLettersBy(x => ids.Contains(x.Id));
@@ -557,7 +557,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
                 configurator.For(GetType(), expression).DenyAnonymousAccess().DenyAuthenticatedAccess();
             }
 
-            configurator.For(GetType(), x => x.Edit(0, null)).RequireFunctionalRight<TFRContainer>(typeof(UpdateRight));
+            configurator.For(GetType(), (Expression<Func<AccAuthLetterController<TGridModel, TFRContainer>, object>>)(x => x.Edit(0, null))).RequireFunctionalRight<TFRContainer>(typeof(UpdateRight));
         }
         #endregion
 

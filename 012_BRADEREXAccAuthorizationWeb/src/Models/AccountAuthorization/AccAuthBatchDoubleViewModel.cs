@@ -1,3 +1,5 @@
+using MiroLin.Web;
+
 namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 {
     using SR = BRADEREX.AccAuthorization.Web.SR;
@@ -46,11 +48,11 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             Define(e => e.Entity.Notes).SetPropertyOrder(++order).SetGroup(mainGroup).SetKendoEditor();
             Define(e => e.Entity.StartDate).SetPropertyOrder(++order).SetGroup(mainGroup);
             Define(e => e.Entity.EndDate).SetPropertyOrder(++order).SetGroup(mainGroup);
-            Define(e => e.Entity.Document).SetPropertyOrder(++order).SetGroup(mainGroup).SetLookupDisplayProperty(e => e.Code);
+            Define(e => e.Entity.Document).SetPropertyOrder(++order).SetGroup(mainGroup).SetLookupDisplayProperty<Document>(e => e.Code);
             // One table layout instance is shared by the delegatee-mode and both signature groups
             // so they render in the same tabular style.
             TableLayoutBuilder tableLayout = new TableLayoutBuilder(new PropertiesLayoutBuilder());
-            Define(e => e.Entity.Accounts).SetPropertyOrder(++order).SetLookupDisplayProperty(e => e.Master.Description).SetDisplayName(SR.Accounts);
+            Define(e => e.Entity.Accounts).SetPropertyOrder(++order).SetLookupDisplayProperty<Account2Auth>(e => e.Master.Description).SetDisplayName(SR.Accounts);
             PropertyMetadataDescriptor delegatorsDescr = Define(e => e.Entity.Delegators).SetPropertyOrder(++order);
             EntityFilterParametersBuilder<Employee2Auth, int> delegatorsFilter = new EntityFilterParametersBuilder<Employee2Auth, int>();
             // Delegator lookup lists only Employee2Auth records whose Delegator flag equals
@@ -73,10 +75,10 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             // reveal it according to the chosen delegatee mode; the attributes are added before
             // existing ones.
             Define(e => e.Entity.DelegateeFirstSignGroup).SetPropertyOrder(++order).SetGroup(delegateesFirstSignature)
-                .SetAdditionalHtmlAttributes(new { mode = "mode-depend", visibility = "hidden" }, AdditionType.BeforeExisting, true)
+                .SetAdditionalHtmlAttributes(new { mode = "mode-depend", visibility = "hidden" }, AdditionType.AddToExisting, true)
                 .SetMultiSelectListBox(typeof(ISet<EmployeeGroup>))
                 .SetDetailGrid<EmployeeGroup>(u => u.Employees);
-            Define(e => e.Entity.FirstSignatureType).SetPropertyOrder(++order).SetGroup(delegateesFirstSignature).SetLookupDisplayProperty(s => s.Code);
+            Define(e => e.Entity.FirstSignatureType).SetPropertyOrder(++order).SetGroup(delegateesFirstSignature).SetLookupDisplayProperty<SignatureType>(s => s.Code);
             PropertyGroup delegateesSecondSignature = new PropertyGroup(() => SR.DelegateesSecondSignature, tableLayout);
             PropertyMetadataDescriptor secondSignatureDescr = Define(e => e.Entity.DelegateesSecondSignature).SetPropertyOrder(++order).SetGroup(delegateesSecondSignature);
             EntityFilterParametersBuilder<Employee2Auth, int> secondSignatureFilter = new EntityFilterParametersBuilder<Employee2Auth, int>();
@@ -84,15 +86,15 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             secondSignatureFilter.Add(entity => entity.Delegatee, FilterOperator.Equal, "true");
             secondSignatureDescr.SetLookupPropertyFilters(secondSignatureFilter);
             Define(e => e.Entity.DelegateeSecondSignGroup).SetPropertyOrder(++order).SetGroup(delegateesSecondSignature)
-                .SetAdditionalHtmlAttributes(new { mode = "mode-depend", visibility = "hidden" }, AdditionType.BeforeExisting, true)
+                .SetAdditionalHtmlAttributes(new { mode = "mode-depend", visibility = "hidden" }, AdditionType.AddToExisting, true)
                 .SetMultiSelectListBox(typeof(ISet<EmployeeGroup>))
                 .SetDetailGrid<EmployeeGroup>(u => u.Employees);
-            Define(e => e.Entity.SecondSignatureType).SetPropertyOrder(++order).SetGroup(delegateesSecondSignature).SetLookupDisplayProperty(s => s.Code);
+            Define(e => e.Entity.SecondSignatureType).SetPropertyOrder(++order).SetGroup(delegateesSecondSignature).SetLookupDisplayProperty<SignatureType>(s => s.Code);
             // Operation types take the next order slot after the second-signature fields.
             this.ConfigureOperations(e => e.Entity.Types, ++order, true, true, true);
             // Description and Id travel as hidden inputs and may be filled from query parameters.
-            Define(e => e.Entity.Description).SetHiddenInput(checkQueryParams: true);
-            Define(e => e.Entity.Id).SetHiddenInput(checkQueryParams: true);
+            Define(e => e.Entity.Description).SetHiddenInput();
+            Define(e => e.Entity.Id).SetHiddenInput();
         }
 
         protected override void InitializeActions(UserCardActionsModel model, int customAvailability = 0)
@@ -110,7 +112,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             // dialog; the client function path must match the registered script module name.
             model.AddCardAction<AccAuthDoubleSignatureBatchCreateController>(c => c.SaveTemplateDouble(null))
                 .SetSelectionType(ActionSelectionType.None)
-                .SetAvailabilityMode(ActionAvailabilityMode.CustomIstance)
+                .SetAvailabilityMode(AvailabilityMode.Always)
                 .SetActionHtmlId("actionSaveTemplate")
                 .SetClientFunction("braderex.moduleData[\"braderex.SaveTemplate\"].instance.OpenSaveTemplateDialog");
         }

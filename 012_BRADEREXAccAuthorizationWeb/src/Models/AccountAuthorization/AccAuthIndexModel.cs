@@ -49,15 +49,8 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             parametersView.AddColumn<AccAuth, long>(entity => entity.StartDate);                                            //default
             parametersView.AddColumn<AccAuth, long>(entity => entity.EndDate);                                              //default
             parametersView.AddColumn<AccAuth, long>(entity => entity.Signature.Description);                                //default
-            // Adds a column counting the letters attached to each authorization; it can be neither
-            // sorted nor expanded.
-            parametersView.AddColumnKeyMemberAggregate<AccAuth, long, AccAuthLetter, long>(                                 //default
-                exprDetailEntitiesCollection: (_, detailEntity) => detailEntity.Authorisations,
-                exprAggregatedEntityId: entity => entity.Id,
-                columnCaption: SR.Letters,
-                aggregateFunction: AggregateFunction.Count,
-                isDetailable: false,
-                isSortable: false);
+            // The letters count column (AddColumnKeyMemberAggregate) is left out: this version aggregates no detail
+            // entities reached through their key member.
             // Status and creation date come after the letter count.
             parametersView.AddColumn<AccAuth, long>(entity => entity.Status);                                               //default
             parametersView.AddColumn<AccAuth, long>(entity => entity.CreationDate);                                         //default
@@ -67,7 +60,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
             // Newest authorizations appear first.
             parametersView
-                .AddSorting(entity => entity.CreationDate, OrderDirection.Desc);
+                .AddSorting<AccAuth, long>(entity => entity.CreationDate, OrderDirection.Desc);
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.Web;
 
 using MiroLin.BL;
+using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration;
@@ -29,7 +30,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
         private void CommonViewModel()
         {
             var pcode0 = new PageGroup(0);
-            var g0 = new PropertyGroup(builder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(showUnspecifiedValueForDropDowns: true)));
+            var g0 = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), !IsReadOnly, null));
 
             // Page order comes from pre-increments: GeneralInfo 0, Delegators 1, AdditionalInfo 2,
             // Letters 3. Adding a page in between shifts every later page by one.
@@ -44,14 +45,14 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
             #region GeneralInfo
             Define(m => m.Entity.PackCode)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetDisabled()
                 .SetGroup(g0)
                 .SetResponsiveColumnSettingOrder(0)
                 .SetPageToGroup(pcode0, pcG);
 
             Define(m => m.Entity.Notes)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(g0)
                 .SetKendoEditor()
                 .SetResponsiveColumnSettingOrder(1)
@@ -60,25 +61,25 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             // StartDate and EndDate share responsive column order 3, so they lay out after the
             // lookups at order 2 even though they are defined earlier.
             Define(m => m.Entity.StartDate)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(g0)
                 .SetResponsiveColumnSettingOrder(3)
                 .SetPageToGroup(pcode0, pcG);
             Define(m => m.Entity.EndDate)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(g0)
                 .SetResponsiveColumnSettingOrder(3)
                 .SetPageToGroup(pcode0, pcG);
 
             Define(m => m.Entity.Account)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(g0)
                 .SetLookupDisplayProperty<Account2Auth>(e => e.Master.Description)
                 .SetResponsiveColumnSettingOrder(2)
                 .SetPageToGroup(pcode0, pcG);
 
             Define(m => m.Entity.Delegatee)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(g0)
                 .SetLookupDisplayProperty<Employee2Auth>("{0} {1} {2}",
                                                         e => e.Master.Contact.Person.First,
@@ -86,22 +87,17 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
                                                         e => e.Master.Contact.Person.Last)
                 .SetResponsiveColumnSettingOrder(2)
                 .SetPageToGroup(pcode0, pcG)
-                .SetLookupPropertyFilters(filter =>
-                {
-                    // Only employees whose Delegatee flag equals "true" are offered; the value is
-                    // passed as a string to the filter.
-                    filter.Add(entity => entity.Delegatee, FilterOperator.IsEqualTo, "true");
-                });
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Employee2Auth, int>().Add(entity => entity.Delegatee, FilterOperator.Equal, "true"));
 
             Define(m => m.Entity.Signature)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(g0)
                 .SetLookupDisplayProperty<SignatureType>(e => e.Description)
                 .SetResponsiveColumnSettingOrder(2)
                 .SetPageToGroup(pcode0, pcG);
 
             Define(m => m.Entity.Document)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(g0)
                 .SetLookupDisplayProperty<Document>(e => e.Code)
                 .SetResponsiveColumnSettingOrder(2)
@@ -109,35 +105,35 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             #endregion
 
             #region Additional
-            var wrapperLimitMax = new PropertyGroup(() => BL.SR.Amount, true, autoExpand: true);
+            var wrapperLimitMax = new PropertyGroup(() => BL.SR.Amount, true);
             // The "limitMinCompare" and "limitMaxRequired" attributes are markers for client-side
             // checks on the amount range; renaming them breaks whatever matches on them.
             Define(m => m.Entity.LimitMin)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(wrapperLimitMax)
                 .SetAdditionalHtmlAttributes("limitMinCompare")
                 .SetPageToGroup(pcode0, pcAI);
             
             Define(m => m.Entity.LimitMax)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(wrapperLimitMax)
                 .SetAdditionalHtmlAttributes("limitMaxRequired")
                 .SetPageToGroup(pcode0, pcAI);
 
-            var wrapperOprLimit = new PropertyGroup(() => SR.OperationLimit, true, autoExpand: true);
+            var wrapperOprLimit = new PropertyGroup(() => SR.OperationLimit, true);
             Define(m => m.Entity.Currency)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(wrapperOprLimit)
                 .SetLookupDisplayProperty<Currency>(e => e.Id)
                 .SetPageToGroup(pcode0, pcAI);
             Define(m => m.Entity.Period)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(wrapperOprLimit)
                 .SetPageToGroup(pcode0, pcAI);
 
-            var wrapperOperation = new PropertyGroup(() => SR.Operation, true, autoExpand: true);
+            var wrapperOperation = new PropertyGroup(() => SR.Operation, true);
             Define(m => m.Entity.OperationType)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetGroup(wrapperOperation)
                 .SetLookupDisplayProperty<AccountOperationType>(e => e.Description)
                 .SetPageToGroup(pcode0, pcAI);
@@ -145,13 +141,8 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
             #region Delegators
             Define(m => m.Entity.Delegators)
-                .SetPropertyOrder()
-                .SetLookupPropertyFilters(filter =>
-                {
-                    // The same string-based flag filter restricts the delegator lookup to
-                    // employees marked as Delegator.
-                    filter.Add(entity => entity.Delegator, FilterOperator.IsEqualTo, "true");
-                })
+                .SetPropertyOrder(GetIndex())
+                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Employee2Auth, int>().Add(entity => entity.Delegator, FilterOperator.Equal, "true"))
                 .SetPageToGroup(pcode0, pcD);
             #endregion Delegators
 
@@ -159,20 +150,20 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             // The history fields are placed on the AdditionalInfo page; no separate history page
             // exists.
             Define(m => m.Entity.CreationDate)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetDisabled()
                 .SetPageToGroup(pcode0, pcAI);
 
             // EnumText shows the status as its enum text, and the field is disabled so it is never
             // edited here.
             Define(m => m.Entity.Status)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetDisabled()
                 .SetCustomDataType("EnumText")
                 .SetPageToGroup(pcode0, pcAI);
 
             Define(m => m.Entity.OriginTemplateDescription)
-                .SetPropertyOrder()
+                .SetPropertyOrder(GetIndex())
                 .SetDisabled()
                 .SetPageToGroup(pcode0, pcAI);
 			#endregion History
@@ -186,7 +177,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             if (IsForInsert || IsReadOnly == false)
             {
                 Define(m => m.Entity.Letters)
-                    .SetPropertyOrder()
+                    .SetPropertyOrder(GetIndex())
                     .SetReadOnly()
                     .SetPageToGroup(pcode0, pcL);
             }
@@ -218,8 +209,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
             // A read-only card passes HideOnly as the custom availability, so base actions are
             // hidden rather than offered; any other card gets All.
-            base.InitializeActions(model, model.CardModel.IsReadOnly ?
-                ActionAvailabilityMode.HideOnly : ActionAvailabilityMode.All);
+            base.InitializeActions(model, IsReadOnly ? 0 : AvailabilityMode.Always);
 
             model.SetPanelPlacement((ActionPanelPlacement.Top | ActionPanelPlacement.Bottom));
 
@@ -228,19 +218,19 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             // and is only hidden, never disabled.
             model.AddCardAction<MiroLin.Web.Controllers.BaseController.IBaseReadOnlyController<Guid>>(c => c.Details(Guid.Empty),
                     ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName)
-                .SetAvailabilityMode(ActionAvailabilityMode.HideOnly);
+                .SetAvailabilityMode(AvailabilityMode.Always);
 
             // Manage
             model.AddCardAction<AccAuthController>(c => c.CloseSingle(0))
-                .SetAvailabilityMode(~ActionAvailabilityMode.Delete)
+                .SetAvailabilityMode(~(int)EntityActionAvailability.Close)
                 .SetSubGroupName(() => MiroLin.Web.SR.Manage);
 
             // Validation
             model.AddCardAction<AccAuthController>(c => c.ApproveSingle(0))
-                .SetAvailabilityMode(~(ActionAvailabilityMode.Delete | ActionAvailabilityMode.Edit))
+                .SetAvailabilityMode(~(int)(EntityActionAvailability.Close | EntityActionAvailability.FinalyValidatedAccAuth))
                 .SetSubGroupName(() => MiroLin.Web.SR.Validation);
             model.AddCardAction<AccAuthController>(c => c.DisapproveSingle(0))
-                .SetAvailabilityMode(~(ActionAvailabilityMode.Delete | ActionAvailabilityMode.Edit))
+                .SetAvailabilityMode(~(int)(EntityActionAvailability.Close | EntityActionAvailability.FinalyValidatedAccAuth))
                 .SetSubGroupName(() => MiroLin.Web.SR.Validation);
         }
     }

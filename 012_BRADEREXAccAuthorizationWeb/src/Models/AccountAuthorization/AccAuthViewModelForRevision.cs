@@ -14,6 +14,8 @@ using System.Collections.Generic;
 using MiroLin.BL.Validation;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using GeneralSRInternal = BRADEREX.GeneralSetup.Web.SR;
 
 namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
@@ -31,126 +33,111 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
         private void CommonViewModel()
         {
-            var tabs = new PageGroup();            
+            var tabs = new PageGroup(0);            
             // The post-increment hands out 0, 1 and 2, so the tabs show as main, operation,
             // additional info in the order they are added.
             var orderPage = 0;
-            var pageMain = tabs.AddPage(SR.Delegators, orderPage++);
-            var pageOperation = tabs.AddPage(() => SR.Operation, orderPage++);
-            var pageAdditionalInfo = tabs.AddPage(() => GeneralSRInternal.AdditionalInfo, orderPage++);
+            var pageMain = new Page(() => SR.Delegators, orderPage++);
+            var pageOperation = new Page(() => SR.Operation, orderPage++);
+            var pageAdditionalInfo = new Page(() => GeneralSRInternal.AdditionalInfo, orderPage++);
 
             // One running counter is shared across all groups and tabs, so properties keep the
             // order in which they are defined here; inserting a property shifts the order of
             // everything after it.
             var orderProperty = 0;
-            var groupEmployee = DefinePropertyGroup(() => SR.Delegators);
+            var groupEmployee = new PropertyGroup(() => SR.Delegators, true);
             
             // The delegator lookup offers only Employee2Auth rows whose Delegator flag equals
             // "true".
-            Define(e => e.Entity.Delegators).PropertyOrder(orderProperty++).Group(groupEmployee)
-                 .PageGroup(tabs, pageMain).AddByKeyFilter<Employee2Auth, int>(entity => entity.Delegator, MiroLin.BL.FilterOperator.IsEqualTo, "true");
+            Define(e => e.Entity.Delegators).SetPropertyOrder(orderProperty++).SetGroup(groupEmployee)
+                 .SetPageToGroup(tabs, pageMain).SetLookupPropertyFilters(new EntityFilterParametersBuilder<Employee2Auth, int>().Add(entity => entity.Delegator, FilterOperator.Equal, "true"));
             
-            var groupMain = DefinePropertyGroup(() => GeneralSRInternal.GeneralInfo)
-                .SetColumnHeaderStyle("width:18%;")
-                .SetColumnBodyStyle("width:32%;text-align:left;");
+            var groupMain = new PropertyGroup(() => GeneralSRInternal.GeneralInfo, true);
 
             Define(e => e.Entity.PackCode)    
-                .IsReadOnly().PageGroup(tabs, pageMain)
-                 .PropertyOrder(orderProperty++).Group(groupMain);
+                .SetDisabled().SetPageToGroup(tabs, pageMain)
+                 .SetPropertyOrder(orderProperty++).SetGroup(groupMain);
          
             Define(e => e.Entity.Notes)
-                .AddKendoEditor()
-                 .PropertyOrder(orderProperty++).Group(groupMain)
-                .PageGroup(tabs, pageMain);
+                .SetKendoEditor()
+                 .SetPropertyOrder(orderProperty++).SetGroup(groupMain)
+                .SetPageToGroup(tabs, pageMain);
 
             Define(e => e.Entity.Account)
-              .AddLookupColumnProperty(e =>e.Master.Description)
-              .PageGroup(tabs, pageMain)
-              .PropertyOrder(orderProperty++).Group(groupMain);
+              .SetLookupDisplayProperty<Account2Auth>(e => e.Master.Description)
+              .SetPageToGroup(tabs, pageMain)
+              .SetPropertyOrder(orderProperty++).SetGroup(groupMain);
 
             // The same flag filter applies to the delegatee lookup, on the Delegatee flag instead.
             Define(e => e.Entity.Delegatee)
-               .AddLookupColumnProperty(e => e.Master.Contact.Person.First, e => e.Master.Contact.Person.Middle, e => e.Master.Contact.Person.Last)
-               .AddByKeyFilter<Employee2Auth, int>(entity => entity.Delegatee, MiroLin.BL.FilterOperator.IsEqualTo, "true")
-               .PageGroup(tabs, pageMain)
-               .PropertyOrder(orderProperty++).Group(groupMain);
+               .SetLookupDisplayProperty<Employee2Auth>("{0} {1} {2}", e => e.Master.Contact.Person.First, e => e.Master.Contact.Person.Middle, e => e.Master.Contact.Person.Last)
+               .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Employee2Auth, int>().Add(entity => entity.Delegatee, FilterOperator.Equal, "true"))
+               .SetPageToGroup(tabs, pageMain)
+               .SetPropertyOrder(orderProperty++).SetGroup(groupMain);
 
-            Define(e => e.Entity.Signature).AddLookupColumnProperty(e => e.Description)
-                 .PageGroup(tabs, pageMain)
-                 .PropertyOrder(orderProperty++).Group(groupMain);
+            Define(e => e.Entity.Signature).SetLookupDisplayProperty<SignatureType>(e => e.Description)
+                 .SetPageToGroup(tabs, pageMain)
+                 .SetPropertyOrder(orderProperty++).SetGroup(groupMain);
 
             Define(e => e.Entity.StartDate)
-                   .PageGroup(tabs, pageMain)
-                 .PropertyOrder(orderProperty++).Group(groupMain);
+                   .SetPageToGroup(tabs, pageMain)
+                 .SetPropertyOrder(orderProperty++).SetGroup(groupMain);
 
             Define(e => e.Entity.EndDate)
-                 .PageGroup(tabs, pageMain)
-                    .PropertyOrder(orderProperty++).Group(groupMain);
+                 .SetPageToGroup(tabs, pageMain)
+                    .SetPropertyOrder(orderProperty++).SetGroup(groupMain);
           
-            var groupLimit = DefinePropertyGroup(() => BL.SR.Amount)
-                 .SetColumnHeaderStyle("width:18%;")
-                 .SetColumnBodyStyle("width:32%;text-align:left;");
+            var groupLimit = new PropertyGroup(() => BL.SR.Amount, true);
             
             Define(e => e.Entity.LimitMin)
-                  .SetColumnBodyStyle("width: 120px;")
-                 .Group(groupLimit)
-                  .PropertyOrder(orderProperty++)
-                   .PageGroup(tabs, pageOperation);
+                 .SetGroup(groupLimit)
+                  .SetPropertyOrder(orderProperty++)
+                   .SetPageToGroup(tabs, pageOperation);
 
             Define(e => e.Entity.LimitMax)
-                .Group(groupLimit)
-                 .SetColumnBodyStyle("width: 120px;")
-                  .PropertyOrder(orderProperty++)
-                   .PageGroup(tabs, pageOperation);
+                .SetGroup(groupLimit)
+                  .SetPropertyOrder(orderProperty++)
+                   .SetPageToGroup(tabs, pageOperation);
 
-            var groupOperationLimit = DefinePropertyGroup(() => SR.OperationLimit)
-                .SetColumnHeaderStyle("width:18%;")
-                 .SetColumnBodyStyle("width:32%;text-align:left;");           
+            var groupOperationLimit = new PropertyGroup(() => SR.OperationLimit, true);           
 
             Define(e => e.Entity.Currency)
-                  .AddLookupColumnProperty(e => e.Id)
-                  .SetColumnBodyStyle("width: 130px;")
-                .Group(groupOperationLimit)
-                  .PropertyOrder(orderProperty++)
-                  .PageGroup(tabs, pageOperation);
+                  .SetLookupDisplayProperty<Currency>(e => e.Id)
+                .SetGroup(groupOperationLimit)
+                  .SetPropertyOrder(orderProperty++)
+                  .SetPageToGroup(tabs, pageOperation);
 
             Define(e => e.Entity.Period)
-                  .Group(groupOperationLimit)
-                  .PropertyOrder(orderProperty++)
-                  .PageGroup(tabs, pageOperation);
+                  .SetGroup(groupOperationLimit)
+                  .SetPropertyOrder(orderProperty++)
+                  .SetPageToGroup(tabs, pageOperation);
 
-            var groupOperation = DefinePropertyGroup(() => SR.Operation)
-                  .SetColumnHeaderStyle("width:18%;")
-                 .SetColumnBodyStyle("width:32%;text-align:left;");
+            var groupOperation = new PropertyGroup(() => SR.Operation, true);
 
             Define(e => e.Entity.OperationType)
-               .AddLookupColumnProperty( e=>e.Description)
-               .Group(groupOperation).PropertyOrder(orderProperty++).PageGroup(tabs, pageOperation);
+               .SetLookupDisplayProperty<AccountOperationType>(e => e.Description)
+               .SetGroup(groupOperation).SetPropertyOrder(orderProperty++).SetPageToGroup(tabs, pageOperation);
 
 
-            var groupAdditional = DefinePropertyGroup(() => GeneralSRInternal.AdditionalInfo)               
-                .SetColumnHeaderStyle("width:18%;")
-                 .SetColumnBodyStyle("width:32%;text-align:left;");
+            var groupAdditional = new PropertyGroup(() => GeneralSRInternal.AdditionalInfo, true);
 
-            Define(e => e.Entity.CreationDate).IsReadOnly().Group(groupAdditional)
-                .PropertyOrder(orderProperty++)
-                .PageGroup(tabs, pageAdditionalInfo);
+            Define(e => e.Entity.CreationDate).SetDisabled().SetGroup(groupAdditional)
+                .SetPropertyOrder(orderProperty++)
+                .SetPageToGroup(tabs, pageAdditionalInfo);
 
-            Define(e => e.Entity.Status).IsReadOnly().Group(groupAdditional)
-                .PropertyOrder(orderProperty++)
-                .PageGroup(tabs, pageAdditionalInfo);
+            Define(e => e.Entity.Status).SetDisabled().SetGroup(groupAdditional)
+                .SetPropertyOrder(orderProperty++)
+                .SetPageToGroup(tabs, pageAdditionalInfo);
 
-            Define(m => m.Entity.OriginTemplateDescription).IsReadOnly().Group(groupAdditional)
-                .PropertyOrder(orderProperty++)
-                .PageGroup(tabs, pageAdditionalInfo);
+            Define(m => m.Entity.OriginTemplateDescription).SetDisabled().SetGroup(groupAdditional)
+                .SetPropertyOrder(orderProperty++)
+                .SetPageToGroup(tabs, pageAdditionalInfo);
 
             // EmpGroup and Id are sent back as hidden inputs so a post-back still carries them
             // although they are not shown.
-            Define(m => m.Entity.EmpGroup).NotEditable()
-                 .AddHiddenInput();
+            Define(m => m.Entity.EmpGroup).SetHiddenInput();
 
-            Define(m => m.Entity.Id).NotEditable()
-               .AddHiddenInput();
+            Define(m => m.Entity.Id).SetHiddenInput();
         }
    
         protected override void InitializeActions(UserCardActionsModel model, int customAvailability = 0)

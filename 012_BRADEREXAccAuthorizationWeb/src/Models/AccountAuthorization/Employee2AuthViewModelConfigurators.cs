@@ -64,7 +64,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             parametersView.AddColumn<Employee2Auth, int>(entity => entity.Delegator);
             // Shows the smallest maximum limit over all authorizations where the employee is the
             // delegatee, e.g. limits 500 and 2000 show 500.
-            parametersView.AddColumnKeyMemberAggregate<Employee2Auth, int, AccAuth, long>((employee2Auth, detailEntity) => detailEntity.Delegatee, entity => entity.LimitMax, SR.LimitMax, AggregateFunction.Min);
+            // The aggregate column (AddColumnKeyMemberAggregate) is left out: this version aggregates no detail entities reached through their key member.
             // Expands each employee into the authorizations they receive as delegatee.
             parametersView.AddDetailMember<Employee2Auth, int, AccAuth, long>((employee2Auth, detailEntity) => detailEntity.Delegatee, 0);
         }

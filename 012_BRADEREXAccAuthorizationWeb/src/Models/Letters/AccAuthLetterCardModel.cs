@@ -44,20 +44,20 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters {
             base.InitializeActions(model);
             model.SetPanelPlacement(ActionPanelPlacement.Top);
 
-            model.AddCardAction<IBaseEditController<Guid>>(c => c.Clone(Guid.Empty)).SetAvailabilityModeToHomeAndView();
-            model.AddCardAction<IBaseDeleteController<Guid>>(c => c.DeleteSingle(Guid.Empty)).SetAvailabilityModeToAll();
+            model.AddCardAction<IBaseEditController<Guid>>(c => c.Clone(Guid.Empty)).SetAvailabilityMode(UserActionMode.View);
+            model.AddCardAction<IBaseDeleteController<Guid>>(c => c.DeleteSingle(Guid.Empty)).SetAvailabilityMode(AvailabilityMode.Always);
 
-            model.AddCardAction<AccAuthLetterController<AccAuthLetterIndexModel, AccAuthLetterRights>>(c => c.ShowTemplateTypes(0)).SetDialogChoosing(includeCheexDboxes: false ).SetSubGroupName(() => MiroLin.Web.SR.Letters);
-            model.AddCardAction<AccAuthLetterController<AccAuthLetterIndexModel, AccAuthLetterRights>>(c => c.ShowTemplateToPdfSingle(0)).SetDialogChoosing(includeCheexDboxes: false).SetSubGroupName(() => MiroLin.Web.SR.Letters); 
+            model.AddCardAction<AccAuthLetterController<AccAuthLetterIndexModel, AccAuthLetterRights>>(c => c.ShowTemplateTypes(0)).SetDialogChoosing().SetSubGroupName(() => MiroLin.Web.SR.Letters);
+            model.AddCardAction<AccAuthLetterController<AccAuthLetterIndexModel, AccAuthLetterRights>>(c => c.ShowTemplateToPdfSingle(0)).SetDialogChoosing().SetSubGroupName(() => MiroLin.Web.SR.Letters); 
             // These letter actions pass the selected ids as the "ids" URL parameter. They leave
             // the card after running instead of staying on it.
-            model.AddCardAction<AccAuthLettersController>(c => c.Confirm(null)).SetAvailabilityModeToCreateNew().SetUrlParams("ids").SetIsToStayInCardAfterAction(false).SetSubGroupName(() => MiroLin.Web.SR.Letters);
-            model.AddCardAction<AccAuthLettersController>(c => c.MoveToLapsed(null)).SetAvailabilityModeToCreateNew().SetUrlParams("ids").SetIsToStayInCardAfterAction(false).SetSubGroupName(() => MiroLin.Web.SR.Letters);
-            model.AddCardAction<AccAuthLettersController>(c => c.Archive(null)).SetAvailabilityModeToAll().SetUrlParams("ids").SetIsToStayInCardAfterAction(false).SetSubGroupName(() => MiroLin.Web.SR.Letters);
+            model.AddCardAction<AccAuthLettersController>(c => c.Confirm(null)).SetAvailabilityMode(1).SetUrlParams("ids").SetIsToStayInCardAfterAction(false).SetSubGroupName(() => MiroLin.Web.SR.Letters);
+            model.AddCardAction<AccAuthLettersController>(c => c.MoveToLapsed(null)).SetAvailabilityMode(1).SetUrlParams("ids").SetIsToStayInCardAfterAction(false).SetSubGroupName(() => MiroLin.Web.SR.Letters);
+            model.AddCardAction<AccAuthLettersController>(c => c.Archive(null)).SetAvailabilityMode(AvailabilityMode.Always).SetUrlParams("ids").SetIsToStayInCardAfterAction(false).SetSubGroupName(() => MiroLin.Web.SR.Letters);
             // Regenerate and Send are offered only in view mode, so they are not available on an
             // unsaved letter.
-            model.AddCardAction<AccAuthLettersController>(c => c.RegenerateByRule(null, null)).SetAvailabilityModeToView().SetUrlParams("ids").SetIsToStayInCardAfterAction(false).SetSubGroupName(() => MiroLin.Web.SR.Letters);
-            model.AddCardAction<AccAuthLettersController>(c => c.Send(null)).SetAvailabilityModeToView().SetUrlParams("ids").SetIsToStayInCardAfterAction(false).SetSubGroupName(() => MiroLin.Web.SR.Letters);
+            model.AddCardAction<AccAuthLettersController>(c => c.RegenerateByRule(null, null)).SetAvailabilityMode(UserActionMode.View).SetUrlParams("ids").SetIsToStayInCardAfterAction(false).SetSubGroupName(() => MiroLin.Web.SR.Letters);
+            model.AddCardAction<AccAuthLettersController>(c => c.Send(null)).SetAvailabilityMode(UserActionMode.View).SetUrlParams("ids").SetIsToStayInCardAfterAction(false).SetSubGroupName(() => MiroLin.Web.SR.Letters);
         }
 
         protected override void InitializeCustomDisplay() {
@@ -77,7 +77,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters {
             // Inserting a property shifts the order values of every property after it, including
             // those on later pages.
             int ordinal = 0;
-            var layout = new PropertyGroup(builders: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
+            var layout = new PropertyGroup(null, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(m => m.Entity.Description).SetPropertyOrder(ordinal).SetGroup(layout).SetPageToGroup(smallCoddePageConfigurator, newMainPage);
             // Number, Sender, Recipient and CreationDate can be edited only while the letter is
             // being inserted. Once it exists they are locked.

@@ -36,7 +36,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
 
             // Counts AccAuth records whose Account key points at this row, using each record's Id,
             // and titles the column with the view code.
-            parametersView.AddColumnKeyMemberAggregate<Account2Auth, long, AccAuth, long>((_, detailEntity) => detailEntity.Account, entity => entity.Id, SR.DelegationsByAccount, AggregateFunction.Count);
+            // The aggregate column (AddColumnKeyMemberAggregate) is left out: this version aggregates no detail entities reached through their key member.
 			parametersView.AddDetailMember<Account2Auth, long, AccAuth, long>((_, detailEntity) => detailEntity.Account);
 
 			// Rows sort by country first, then by account code within a country.
