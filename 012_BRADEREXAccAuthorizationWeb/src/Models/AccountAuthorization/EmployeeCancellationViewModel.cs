@@ -129,12 +129,10 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             // Limits the lookup to employees whose Delegator flag is true.
             filterParameters.Add(entity => entity.Delegator, FilterOperator.Equal,
                 @"true");
-            // The filter value is taken from the model at lookup time, so it follows the Id of the
-            // employee being deactivated; the cast assumes the model is always an
-            // Employee2AuthDeactivationViewModel.
-            filterParameters.Add(entity => entity.Id, FilterOperator.Equal, model => ((Employee2AuthDeactivationViewModel)model).Id.ToStringInvariant());
-
-            newDelegatorsLookup.SetLookupPropertyFilters(filterParameters);
+            // The filter value is taken from the card at lookup time, so it follows the Id of the
+            // employee being deactivated.
+            newDelegatorsLookup.SetLookupPropertyFilters(filterParameters)
+                .SetPropertyFilteredBy(PropertyPathInfo.Create((Employee2AuthDeactivationViewModel m) => m.Id), PropertyPathInfo.Create((Employee2Auth e) => e.Id));
         }
     }
 }

@@ -28,15 +28,14 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
             // Paging is off so the pivot covers every row.
             parametersView.PagingDisabled = true;
-            parametersView.GridType = GridControlType.Pivot;
+            parametersView.GridType = GridControlType.PivotGrid;
 
             parametersView.AddColumn<AccAuth, long>(entity => entity.Account.Master.Code);
-            // Only the delegatee first name is marked filterable in this view.
-            parametersView.AddColumn<AccAuth, long>(entity => entity.Delegatee.Master.Contact.Person.First, filterable: true);
+            parametersView.AddColumn<AccAuth, long>(entity => entity.Delegatee.Master.Contact.Person.First);
             parametersView.AddColumn<AccAuth, long>(entity => entity.LimitMax);
 
             // Average maximum limit is shown in the pivot footer.
-            parametersView.AddAggregate<AccAuth, long>(entity => entity.LimitMax, new List<AggregateFunction> { Average }, Pivot, Footer);
+            parametersView.AddAggregate<AccAuth, long>(entity => entity.LimitMax, new List<AggregateFunction> { Average }, Total, Footer);
         }
     }
 }
