@@ -5,7 +5,9 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Extensions;
+using BRADEREX.AccAuthorization.BL.Delegation;
 using BRADEREX.AccAuthorization.BL.Setup;
+using BRADEREX.GeneralSetup.BL;
 using Kendo.Mvc;
 using Kendo.Mvc.UI;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -73,7 +75,7 @@ namespace BRADEREX.AccAuthorization.Web.Tests
         public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
     }
 
-    /// <summary>The Account authorization area's setup grids as the site joins them; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
+    /// <summary>The Account authorization area's grids (setup, delegations) as the site joins them; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
     public class SetupGridTests
     {
@@ -83,12 +85,13 @@ namespace BRADEREX.AccAuthorization.Web.Tests
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.AccAuthorization.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.AccAuthorization.Web");
             Model.InitializeContainer();
+            typeof(ALRIMEX.Web.Main.Startup).GetMethod("RegisterWebComponents", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
         }
 
-        /// <summary>The area's controller of an entity, as the site resolves it by its component name; a signed-in user with the site's public address.</summary>
-        private static ContentResult List<T>(string action, DataSourceRequest request)
+        /// <summary>The area's controller of an entity as the site resolves it by its component name, or its own controller of that type (registered as the site's start does); a signed-in user with the site's public address.</summary>
+        private static ContentResult List<T>(string action, DataSourceRequest request, Type controllerType = null)
         {
             var profile = new UserProfile { Code = "AAGRID" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
             IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
@@ -98,7 +101,7 @@ namespace BRADEREX.AccAuthorization.Web.Tests
             signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
             IocContainer.Get<IUserSession>().CurrentUser = signedIn;
 
-            var controller = IocContainer.Get<IIxnedorBaseController>(typeof(T).GetModuleControllerComponentName("AccAuth"));
+            var controller = controllerType != null ? (IIxnedorBaseController)IocContainer.Get(controllerType) : IocContainer.Get<IIxnedorBaseController>(typeof(T).GetModuleControllerComponentName("AccAuth"));
             var route = new RouteData();
             route.Values["controller"] = typeof(T).Name;
             route.Values["action"] = action;
@@ -124,6 +127,31 @@ namespace BRADEREX.AccAuthorization.Web.Tests
 
                 var json = JObject.Parse(result.Content.Substring("while(1);".Length));
                 CollectionAssert.AreEqual(new[] { tag + "A", tag + "B" }, json["Data"].Select(r => (string)r["Code"]).ToArray());
+            }
+        }
+
+        [TestMethod]
+        public void DelegationList_AnswersTheSavedDelegationOfTheAccount()
+        {
+            var tag = "D" + DateTime.Now.Ticks.ToString().Substring(9);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null; // saved as no one, like the module's own tests (the grids sign in a user of their own)
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = "C" + tag, Description = "Company " + tag });
+                var bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "B" + tag, Description = "Bank " + tag });
+                var branch = IocContainer.Get<IRepository<BankBranch, int>>().Update(new BankBranch { Code = "BR" + tag, Description = "Branch " + tag, Bank = bank });
+                var account = IocContainer.Get<IRepository<Account, long>>().Update(new Account { Code = tag, Description = "Account " + tag, AccOwner = company, Branch = branch, Currency = eur });
+                var acc2Auth = IocContainer.Get<IRepository<Account2Auth, long>>().Update(new Account2Auth { Master = account });
+                IocContainer.Get<IAccAuthRepository>().Update(new AccAuth { Account = acc2Auth, Currency = eur, Status = AccAuthStatus.Submitted, LimitMax = 1000 });
+                var code = new EntityViewColumnParameter(PropertyPathInfo.New<AccAuth>(a => a.Account.Master.Code)).GetColumnName();
+
+                var result = List<AccAuth>("_List", new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.IsEqualTo, tag) } }, typeof(Controllers.AccAuthController));
+
+                var row = JObject.Parse(result.Content.Substring("while(1);".Length))["Data"].Single();
+                Assert.AreEqual(tag, (string)row["Account"]["Master"]["Code"]);
+                Assert.AreEqual(1000m, (decimal)row["LimitMax"]);
             }
         }
     }
