@@ -49,12 +49,12 @@ namespace BRADEREX.Administration.Web.Controllers {
 		/// the client, so each link carries that row's own file id and controllers.
 		/// </summary>
 		protected override void FillColumns() {
-			string accountUrl = TypeReflection.GetControllerActionUrl<IncomingFileController>(v => v.Details(0), RoutingHelper.GetControllerArea(TypeReflection.GetTypeName<IncomingFileController>()));
+			string accountUrl = TypeReflection.GetControllerActionUrl<IncomingFileController>(v => v.Details(0), RoutingHelper.GetControllerArea(typeof(IncomingFileController).FullName));
 			// Prefers the first type extending ImportReject, so drill-downs open the extended
 			// list; falls back to ImportReject itself when there is none.
 			var RejTy = MappingConvention.GetExtendesTypes(typeof(ImportReject)).FirstOrDefault() ?? typeof(ImportReject);
-			string fileIdProg = new PropertyPathInfo<EntityFileLink>((t => t.File.Id)).ToString();
-			string entVerProp = new PropertyPathInfo<EntityFileLink>((t => t.EntityVer)).ToString();
+			string fileIdProg = PropertyPathInfo.New<EntityFileLink>(t => t.File.Id).ToString();
+			string entVerProp = PropertyPathInfo.New<EntityFileLink>(t => t.EntityVer).ToString();
 			// An extender reaches the file through "Master.", so the property path must match the
 			// type chosen above or the filter points at a missing property.
 			string valueTemplate2 = $"{ClassesByIdRegistry.GetIdByTypeAsStr(RejTy)}#{(MappingConvention.IsExtender(RejTy) ? $"{"Master."}{"IncomingFile.Id"}" : "IncomingFile.Id")}";
@@ -69,7 +69,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// complement the updated count uses below.
 			var isRejectFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, entVerProp, FilterOperator.GreaterThan, "1", false,
-					true, true, AggregateFunction.WithWildcard
+					true, true
 				)
 				;
 			string hash = GetComplexFilterUrl(
@@ -82,7 +82,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// from the filter behind the imported count.
 			var isNoErrorFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, entVerProp, FilterOperator.LessThan, "1", false,
-					true, true, AggregateFunction.WithWildcard
+					true, true
 				)
 				;
 			string hashNoErr = GetComplexFilterUrl(
@@ -118,7 +118,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// The flag values are passed through unchanged; the statement and entry filters use
 			// different sets, so keep each set with its own link.
 			var isCashStatementRejectedFilter = GridFilterHelper.GenerateFilterForUrl(
-					1, "[[data.PostedToCashStmntLink2StatePath]]", FilterOperator.HasFlag,
+					1, "[[data.PostedToCashStmntLink2StatePath]]", FilterOperator.In,
 					"1;8", false
 				)
 				;
@@ -133,7 +133,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			var isCashStatementIgnoredFilter =
 				GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToCashStmntLink2StatePath]]",
-					FilterOperator.HasFlag,
+					FilterOperator.In,
 					"65;66", false
 				);
 			string ignored =
@@ -150,7 +150,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 				;
 			var isCashRejectedFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToCashEntryLink2StatePath]]",
-					FilterOperator.HasFlag, "1;5", false
+					FilterOperator.In, "1;5", false
 				)
 				;
 			string rejectedCash = GetComplexFilterUrl(
@@ -163,7 +163,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 				;
 			var isStatementInRecFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToRecStmntLink2StatePath]]",
-					FilterOperator.HasFlag, "1;8", false
+					FilterOperator.In, "1;8", false
 				)
 				;
 			string rejectedRec = GetComplexFilterUrl(
@@ -177,7 +177,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			var isStatementIgnoredInRecFilter =
 				GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToRecStmntLink2StatePath]]",
-					FilterOperator.HasFlag,
+					FilterOperator.In,
 					"65;66", false
 				);
 			string ignoredRec =
@@ -193,7 +193,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// Despite its name this filters reconciliation entry states, not cash.
 			var isCashRejectedFilter2 = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToRecEntryLink2StatePath]]",
-					FilterOperator.HasFlag, "1;5", false
+					FilterOperator.In, "1;5", false
 				)
 				;
 			string rejectedRecEntrs = GetComplexFilterUrl(

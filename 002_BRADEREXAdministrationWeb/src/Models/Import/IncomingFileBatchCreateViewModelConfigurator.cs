@@ -34,11 +34,11 @@ namespace BRADEREX.Administration.Web.Models.Import
 				.SetPropertyOrder(++order)
 				.SetGroup(generalPropertyGroup)
 				.SetPageToGroup(generalPageGroup, bankFilePage)
-				.SetLookupDisplayProperty(sr => sr.Code);
+				.SetLookupDisplayProperty<Structure>(sr => sr.Code);
 
 			// Restricts the structure lookup to structures used for import only.
 			var lookupFilters = new EntityFilterParametersBuilder<Structure, long>();
-			lookupFilters.Add(entity => entity.UsedIn, FilterOperator.Equal, StructureUsageType.ImportOnly.ToStringEnumVal(), true);
+			lookupFilters.Add(entity => entity.UsedIn, FilterOperator.Equal, StructureUsageType.Import.ToStringEnumVal(), true);
 			importStructureProperty.SetLookupPropertyFilters((EntityFilterParameters)lookupFilters);
 			
 			// The attachment type is shown but disabled, so the user cannot change the default set
@@ -47,7 +47,7 @@ namespace BRADEREX.Administration.Web.Models.Import
 				.SetPropertyOrder(++order)
 				.SetGroup(generalPropertyGroup)
 				.SetPageToGroup(generalPageGroup, bankFilePage)
-				.SetLookupDisplayProperty(r => r.Name)
+				.SetLookupDisplayProperty<MiroLin.Tech.BL.Attachments.AttachmentType>(r => r.Name)
 				.SetDisabled(true);
 		}
 	}

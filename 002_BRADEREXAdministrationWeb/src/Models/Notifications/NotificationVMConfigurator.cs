@@ -50,7 +50,7 @@ namespace BRADEREX.Administration.Web.Models.Notifications
 				() => SR.General,
 				new FullResponsiveGridLayoutBuilder(
 					new PropertiesLayoutBuilder(),
-					columnLayoutSettings: columnSettingsLayout));
+					true, null, columnSettingsLayout));
 
 			// The first field uses order 0 and every later field pre-increments, so fields get 0,
 			// 1, 2, and so on in the order they are defined here; reordering these calls changes
@@ -81,7 +81,7 @@ namespace BRADEREX.Administration.Web.Models.Notifications
 				null,
 				new FullResponsiveGridLayoutBuilder(
 					new PropertiesLayoutBuilder(),
-					columnLayoutSettings: columnSettingsLayout));
+					true, null, columnSettingsLayout));
 
 			// Hidden input carries the JSON built in NotificationProfile without showing it as an
 			// editable field.
@@ -99,8 +99,8 @@ namespace BRADEREX.Administration.Web.Models.Notifications
 			Define(v => v.Entity.UserNotifications)
 				.SetPropertyOrder(++propertyOrder)
 				.SetGroup(userNotificationGroup)
-				.SetCustomType(CustomType.ManyToManyTable, isCreateRow: false, isDeleteRow: false)
-				.SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.Read)
+				.SetCustomType(CustomType.Table)
+				.SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.ReadOnly)
 				.SetReadOnly();
 
 			var tableFieldsGroup = new PropertyGroup(null, true);
@@ -110,19 +110,19 @@ namespace BRADEREX.Administration.Web.Models.Notifications
 			DefineTableField(v => v.Entity.UserNotifications, t => t.TargetUser)
 				.SetPropertyOrder(++propertyOrder)
 				.SetLookupDisplayProperty<MiroLin.Tech.BL.Users.User>(p => p.Code)
-				.SetTableField(SR.UserCode, ++propertyOrder, width: 45, widthType: WidthType.Relative, horizontalAlignment: HorizontalAlignment.Left, controlType: DetailFieldType.Lookup)
+				.SetTableField(SR.UserCode, ++propertyOrder, width: 45, widthType: WidthType.PerCent, align: HorizontalAlignment.Left, fieldType: DetailFieldType.Lookup)
 				.SetGroup(tableFieldsGroup);
 
 			DefineTableField(v => v.Entity.UserNotifications, r => r.IsShowed)
-				.SetTableField(MiroLin.Tech.BL.SR.IsShowed, ++propertyOrder, width: 15, widthType: WidthType.Relative, controlType: DetailFieldType.CheckBoxReadOnly)
+				.SetTableField(MiroLin.Tech.BL.SR.IsShowed, ++propertyOrder, width: 15, widthType: WidthType.PerCent, editable: false, fieldType: DetailFieldType.Boolean)
 				.SetGroup(tableFieldsGroup);
 
 			DefineTableField(v => v.Entity.UserNotifications, r => r.IsRead)
-				.SetTableField(MiroLin.Tech.BL.SR.IsRead, ++propertyOrder, width: 15, widthType: WidthType.Relative, controlType: DetailFieldType.CheckBoxReadOnly)
+				.SetTableField(MiroLin.Tech.BL.SR.IsRead, ++propertyOrder, width: 15, widthType: WidthType.PerCent, editable: false, fieldType: DetailFieldType.Boolean)
 				.SetGroup(tableFieldsGroup);
 
 			DefineTableField(v => v.Entity.UserNotifications, r => r.IsClosed)
-				.SetTableField(MiroLin.Tech.BL.SR.IsClosed, ++propertyOrder, width: 15, widthType: WidthType.Relative, controlType: DetailFieldType.CheckBoxReadOnly)
+				.SetTableField(MiroLin.Tech.BL.SR.IsClosed, ++propertyOrder, width: 15, widthType: WidthType.PerCent, editable: false, fieldType: DetailFieldType.Boolean)
 				.SetGroup(tableFieldsGroup);
 			#endregion
 

@@ -5,23 +5,21 @@ using System.Web;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Settings;
-using MiroLin.Web.ViewModelConfiguration.BindingAttributes;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Portlets.CreditLineReport;
 using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
-using RALRENEX.Web.Models.Portlets.PortletFilterModel.Base;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
-using ALRIMEX.Web.Main.Models.SimpleGrid.BackwardSupport;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin;
 using MiroLin.Tools;
-using ALRIMEX.Web.Main.Services;
 using FastEnumUtility;
 
 namespace RALRENEX.Web.Models.Portlets
 {
+    using SR = RALRENEX.BL.SR;
+
     /// <summary>
     /// Bridges the report filter and the portlet form. Every field travels as a string, so list,
     /// date, currency and flag values are parsed when building a filter and formatted again when
@@ -428,7 +426,7 @@ namespace RALRENEX.Web.Models.Portlets
                 {
                     Name = nameof(SwitchToChart),
                     PrmType = typeof(bool).FullName,
-                    Text = SR.SwitchToChart,
+                    Text = RALRENEX.Web.SR.SwitchToChart,
                     RowGroupNumber = currentRowGroupNumber,
                     Type = ParamType.ComboBox
                 };

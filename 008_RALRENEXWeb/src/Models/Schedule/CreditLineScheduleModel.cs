@@ -1,7 +1,6 @@
 using RALRENEX.BL.Setup;
 using RALRENEX.Web.Controllers;
 using RALRENEX.Web.Models.CreditLines;
-using MiroLin.Tools.ServiceExtentions;
 using MiroLin.Web.Controllers.Tools;
 using ALRIMEX.Web.Main.Controllers.ExtentionController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
@@ -45,7 +44,7 @@ public class CreditLineScheduleModel : FinLineScheduleModel
                 new PaymentScheduleAction
                 {
                     Name = SR.ExportSchedule,
-                    Url = GetControllerActionLinkOnExtensionAction<DI.Web.Controllers.CreditLineScheduleController, IUserExportController<long>>(d=>d.GetExcel(null, null)),
+                    Url = GetControllerActionLinkOnExtensionAction<RALRENEX.Web.Controllers.CreditLineScheduleController, IUserExportController<long>>(d=>d.GetExcel(null, null)),
                     Handler = $"{GetEventsHandlerBase()}scheduleExport"
                 }
             };
@@ -59,7 +58,7 @@ public class CreditLineScheduleModel : FinLineScheduleModel
                 new PaymentScheduleAction
                 {
                     Name = SR.ExportSchedule,
-                    Url = GetControllerActionLinkOnExtensionAction<DI.Web.Controllers.CreditLineScheduleController , ITechExportController<long>>(d=>d.ExportEntitiesToExcelByIds(null, null)),
+                    Url = GetControllerActionLinkOnExtensionAction<RALRENEX.Web.Controllers.CreditLineScheduleController , ITechExportController<long>>(d=>d.ExportEntitiesToExcelByIds(null, null)),
                     Handler = $"{GetEventsHandlerBase()}scheduleExport"
                 }
             };

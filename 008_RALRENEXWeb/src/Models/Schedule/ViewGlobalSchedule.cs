@@ -1,8 +1,10 @@
 namespace RALRENEX.Web.Models.Schedule
 {
+    using SR = RALRENEX.BL.SR;
+
 	using System;
 
-	using Core.Tech.BL.EntityProjectionSettings;
+	using MiroLin.Tech.BL.EntityProjectionSettings;
 
 	using RALRENEX.BL;
 	using RALRENEX.BL.Data.Transactions;

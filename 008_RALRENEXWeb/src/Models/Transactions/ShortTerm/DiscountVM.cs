@@ -14,15 +14,11 @@ using MiroLin.Web.Models;
 using MiroLin.Web.ViewModels;
 using RALRENEX.BL;
 using RALRENEX.BL.Data.Transactions;
-using RALRENEX.BL.Data.Transactions.LineTransactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.Web.Models.Schedule;
 using ALRIMEX.Web.Main.Controllers.AttachmentController;
-using ALRIMEX.Web.Main.WebControls;
-using MiroLin.Tech.BL.Sorting;
-using MiroLin.Tech.Search;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
@@ -31,7 +27,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
     /// Edit model for a discount. It inherits the entity itself and adds account currencies,
     /// previous-version values and cash flows for the form.
     /// </summary>
-    [DisplayEntityName("Discount", typeof(DI.BL.SR))]
+    [DisplayEntityName("Discount", typeof(RALRENEX.BL.SR))]
     public class DiscountVM
         : Discount, IViewModel<Discount>, IShortTermTransactionVM<DiscountScheduleModel>, ITransactionWithAccounts, ICashFlowsGeneratorVM<DiscountVM>
     {

@@ -2,7 +2,6 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
-using RALRENEX.BL.Enums;
 using RALRENEX.Web.Models.Transactions.ShortTerm;
 using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using System;
 using System.Linq;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.Web.Controllers.AttachmentController;
-using RALRENEX.BL.Enums.Transaction;
 using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.Web.Models.Schedule;
 using MiroLin.Web.ViewModels;
@@ -25,7 +23,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
     /// Editable form of a straight loan that inherits the stored entity and adds cash flows,
     /// schedule data and screen-only state.
     /// </summary>
-    [DisplayEntityName(nameof(DI.BL.Data.Transactions.ShortTerm.Financing.StraightLoan), typeof(DI.BL.SR))]
+    [DisplayEntityName(nameof(RALRENEX.BL.Data.Transactions.ShortTerm.Financing.StraightLoan), typeof(RALRENEX.BL.SR))]
     public class StraightLoanVM : StraightLoan, IViewModel<StraightLoan>, IShortTermTransactionVM<StraightLoanScheduleModel>,
         ICashFlowsGeneratorVM<StraightLoanVM>
     {
