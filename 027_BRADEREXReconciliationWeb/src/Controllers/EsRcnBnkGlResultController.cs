@@ -124,6 +124,9 @@ namespace BRADEREX.Reconciliation.Web.Controllers
                     PropertyPathInfo.Create<RcnBnkGlResult, RcnType>(x => x.ResTp));
             return map;
         }
+
+        /// <summary>No job grid here (AccountsOfRcnJobGrid stays the base's empty result), so no job's ids are read.</summary>
+        protected override List<long> GetRecResultsIdsOfRcnJob(long jobId) => new List<long>();
         
         #endregion
     }

@@ -46,7 +46,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
 			
 			// Predefined parameters are view-only whatever the base or default availability would
 			// allow, which also rules out edit and delete.
-			return (int)UserActionAvailability.View;
+			return UserActionMode.View;
 		}
 	} 
 } 

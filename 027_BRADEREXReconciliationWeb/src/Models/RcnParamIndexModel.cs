@@ -51,13 +51,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             // starts out filtering nothing until the user types a value.
             parametersFilter.AddFilter<RcnPrm, long>(entity => entity.Code,
                 default(FilterOperator),
-                "",
-                false,
-                false,
-                false,
-                false,
-                null,
-                false);
+                "");
         }
 
         #endregion

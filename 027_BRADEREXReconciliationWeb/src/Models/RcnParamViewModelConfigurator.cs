@@ -65,9 +65,8 @@ namespace BRADEREX.Reconciliation.Web.Models
                     CustomTypePropertyDescriptor.SetCustomType(
                         GroupPropertyDescriptor.SetGroup(
                             PropertyOrderPropertyDescriptor.SetPropertyOrder(
-                                Define(e => e.Entity.PropertyPath), ++pos), general), CustomType.Tree,
-                        disableWhenModify: false, disableWhenUpdate: false),
-                    EntityMetaDataManager.GetEntitiesTypeClassIds, TreeType.SingleSelect);
+                                Define(e => e.Entity.PropertyPath), ++pos), general), CustomType.TreeView),
+                    EntityMetaDataManager.GetEntitiesTypeClassIds, TreeType.Properties);
             GroupPropertyDescriptor.SetGroup(
                 PropertyOrderPropertyDescriptor.SetPropertyOrder(
                     Define(e => e.Entity.AllowMultipleValue), ++pos), general);

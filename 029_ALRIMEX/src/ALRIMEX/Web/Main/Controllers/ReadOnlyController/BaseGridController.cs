@@ -232,6 +232,51 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         }
 
         /// <summary>
+        /// Rows of the grid in the given mode narrowed by the filters (and to the selected ids); all rows in the scrollable
+        /// all-data mode. History and the total are read as the grid's are.
+        /// </summary>
+        protected ContentResult GetEntitiesForGrid(DataSourceRequest request, string filterId, string viewId, GridShowMode showMode, bool forceGridTotal = false,
+            TId[] selectedIds = null, ConfigurationFilterItem[] filters = null, bool? isHistory = null, bool readEtrViaAssociatedSetups = false)
+        {
+            var list = (filters ?? new ConfigurationFilterItem[0]).Select(f => (FilterParameter)f).Where(f => f != null).ToList();
+            if (selectedIds?.Length > 0)
+                list.Add(GridControllerHelper.GetIdsFilterParameter(selectedIds));
+            return GetGridRows(request, filterId, viewId, showMode, list, showMode == GridShowMode.ScrollableAllDataGrid);
+        }
+
+        /// <summary>
+        /// The grid of all rows whose filterRootEntity#filterPropertyPath[#filterAddValue] matches filterValue, without paging
+        /// (e.g. a job's log lines); the grid reads them from _ListScrollableAllDataGrid with these values.
+        /// </summary>
+        [ReadOnlyContext]
+        public virtual ActionResult LoadScrollableAllDataGrid(string filterId, string viewId, string filterRootEntity, string filterPropertyPath,
+            string filterAddValue, string filterOperator, string filterValue, string additionalFilterValue, string tag, bool? isHistory)
+        {
+            var model = GetGridConfiguration(GridShowMode.ScrollableAllDataGrid, filterId, viewId,
+                filters: new List<FilterParameter> { GetScrollableAllDataFilter(filterRootEntity, filterPropertyPath, filterAddValue, filterValue, filterOperator) }.Where(f => f != null).ToList());
+            model.AdditionalValues = new Dictionary<string, string>
+            {
+                ["filterRootEntity"] = filterRootEntity, ["filterPropertyPath"] = filterPropertyPath, ["filterAddValue"] = filterAddValue,
+                ["filterValue"] = filterValue, ["additionalFilterValue"] = additionalFilterValue, ["filterId"] = filterId, ["viewId"] = viewId, ["tag"] = tag
+            };
+            return PartialView("_Grid", model);
+        }
+
+        /// <summary>Rows of the scrollable all-data grid: all the rows whose filter path is one of the filter's values.</summary>
+        [GridAction(EnableCustomBinding = true)]
+        [AcceptVerbs(HttpVerbs.Post)]
+        [ReadOnlyContext]
+        public virtual ContentResult _ListScrollableAllDataGrid([DataSourceRequest] DataSourceRequest request, string filterId, string viewId,
+            string filterRootEntity, string filterPropertyPath, string filterAddValue, string filterValue, string additionalFilterValue) =>
+            GetEntitiesForGrid(request, filterId, viewId, GridShowMode.ScrollableAllDataGrid,
+                filters: new[] { GetScrollableAllDataFilter(filterRootEntity, filterPropertyPath, filterAddValue, filterValue, null) }.Where(f => f != null).ToArray());
+
+        private ConfigurationFilterItem GetScrollableAllDataFilter(string filterRootEntity, string filterPropertyPath, string filterAddValue, string filterValue, string filterOperator) =>
+            string.IsNullOrEmpty(filterPropertyPath) ? null : GridControllerHelper.GetIndexFilterParameter(filterValue,
+                string.IsNullOrEmpty(filterAddValue) ? $"{filterRootEntity}#{filterPropertyPath}" : $"{filterRootEntity}#{filterPropertyPath}#{filterAddValue}",
+                filterOperator ?? FilterOperator.In.ToStringEnum());
+
+        /// <summary>
         /// A row as the grid reads it: the id and the view's columns under their paths ("Country.Code" as Country: { Code }),
         /// not the whole entity, whose references (a line's owner) lead back to it.
         /// </summary>
