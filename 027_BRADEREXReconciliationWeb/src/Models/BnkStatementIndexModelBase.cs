@@ -62,7 +62,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.RecState, null, default(AggregateFunction), false, true);
 			// The highest activity value among the runs behind this statement's results.
-			parametersView.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.Activity, BRADEREX.Reconciliation.BL.SR.ReconciliationResultActivity, AggregateFunction.Max, false, true);
+			parametersView.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.Activity, BRADEREX.Reconciliation.BL.SR.ReconciliationResultActivity, AggregateFunction.Max);
 			// Captions are given explicitly so the owner code and account code carry clear labels.
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.Account.Master.AccOwner.Code, BRADEREX.Reconciliation.BL.SR.Company, default(AggregateFunction), false, true);
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.Account.Master.Code, BRADEREX.Reconciliation.BL.SR.Account, default(AggregateFunction), false, true);
@@ -70,7 +70,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.TrnDate);
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.ValueDate);
-			parametersView.AddCalcColumn(config, b => b.CntrvAmountFormatted, null, false, false, default(AggregateFunction), ColumnAggregateType.Sum, ColumnAggregateDisplay.Sum);
+			parametersView.AddCalcColumn(config, b => b.CntrvAmountFormatted);
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.Description);
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.ChequeNB);
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.DocumentNB);
@@ -106,9 +106,9 @@ namespace BRADEREX.Reconciliation.Web.Models
 
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.StatementTp.Code);
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.ValueDate);
-			parametersView.AddCalcColumn(config, b => b.CntrvAmountFormatted, null, false, false, default(AggregateFunction), ColumnAggregateType.Sum, ColumnAggregateDisplay.Sum);
+			parametersView.AddCalcColumn(config, b => b.CntrvAmountFormatted);
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.TrnDate);
-			parametersView.AddCalcColumn(config, b => b.TrnAmountFormatted, null, false, false, default(AggregateFunction), ColumnAggregateType.Sum, ColumnAggregateDisplay.Sum);
+			parametersView.AddCalcColumn(config, b => b.TrnAmountFormatted);
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.Description);
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.DocumentNB);
 			parametersView.AddColumn<BnkStatement, long>(entity => entity.ChequeNB);

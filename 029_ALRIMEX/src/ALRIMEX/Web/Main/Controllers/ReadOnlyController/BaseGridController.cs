@@ -178,9 +178,14 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
             var model = CreateGridModel();
             model.Init(GetModelContext(), GridControllerHelper.LoadTaskSettingsView(viewId), GridControllerHelper.LoadTaskSettingsFilter(filterId), showMode,
-                page, pageSize, loadData, viewId, filterId, filters, privateProfileId: GetCurrentUserPersonalProfileId());
+                page, pageSize, loadData, viewId, filterId, filters, privateProfileId: GetCurrentUserPersonalProfileId(), deferredLoad: _loadDataAfterDocumentReady);
             return model;
         }
+
+        private bool _loadDataAfterDocumentReady;
+
+        /// <summary>The grids of this controller read their rows once the page is ready (DeferredLoad), not with the page.</summary>
+        protected void LoadDataAfterDocumentReady() => _loadDataAfterDocumentReady = true;
 
         /// <summary>One page of rows for the grid, as the Kendo data source reads it (its page, sorts and column filters).</summary>
         [ReadOnlyContext]
