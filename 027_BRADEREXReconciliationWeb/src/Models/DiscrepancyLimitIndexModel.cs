@@ -48,7 +48,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersFilter.AddFilter<BL.Setup.DiscrepancyLimit, short>(entity => entity.Code,
                                                                   FilterOperator.Contains);
             parametersFilter.AddFilter<BL.Setup.DiscrepancyLimit, short>(entity => entity.Description,
-                                                                  FilterOperator.StartsWith);
+                                                                  FilterOperator.Contains);
         }
 
         #endregion

@@ -31,7 +31,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 throw new ArgumentNullException("parametersView");
 
             parametersView.AddColumn<RcnProcess2Params, long>(entity => entity.Process.Code);
-            parametersView.AddColumn<RcnProcess2Params, long>(entity => entity.Prio);
+            parametersView.AddColumn<RcnProcess2Params, long>(entity => entity.Order);
         }
 
         /// <summary>
@@ -44,9 +44,9 @@ namespace BRADEREX.Reconciliation.Web.Models
                 throw new ArgumentNullException("parametersView");
 
             parametersView.AddColumn<RcnProcess2Params, long>(entity => entity.Process.Code);
-            parametersView.AddColumn<RcnProcess2Params, long>(entity => entity.Prio);
+            parametersView.AddColumn<RcnProcess2Params, long>(entity => entity.Order);
 
-            parametersView.AddSorting<RcnProcess2Params, long>(entity => entity.Prio, OrderDirection.Asc);
+            parametersView.AddSorting<RcnProcess2Params, long>(entity => entity.Order, OrderDirection.Asc);
         }
 
         #endregion

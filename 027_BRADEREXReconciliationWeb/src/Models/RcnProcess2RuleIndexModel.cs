@@ -25,7 +25,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 throw new ArgumentNullException("parametersView");
 
             parametersView.AddColumn<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Rule.Code));
-            parametersView.AddColumn<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Prio));
+            parametersView.AddColumn<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Order));
             parametersView.AddColumn<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Rule.IsMetaRule));
         }
 
@@ -39,13 +39,13 @@ namespace BRADEREX.Reconciliation.Web.Models
                 throw new ArgumentNullException("parametersView");
 
             parametersView.AddColumn<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Rule.Code));
-            parametersView.AddColumn<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Prio));
+            parametersView.AddColumn<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Order));
             parametersView.AddColumn<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Rule.IsMetaRule));
 
             // Sorting is applied in the order added: meta rules come first, then each group runs
             // by ascending Prio, so Prio only orders within its group.
             parametersView.AddSorting<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Rule.IsMetaRule), OrderDirection.Desc);
-            parametersView.AddSorting<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Prio), OrderDirection.Asc);
+            parametersView.AddSorting<RcnProcess2Rule, long>((Expression<Func<RcnProcess2Rule, object>>)(entity => entity.Order), OrderDirection.Asc);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddColumn<RcnProcess, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Description));
             // Adds one aggregate column over the process's Rules collection, computed from each
             // detail's Id and captioned with the SR.Rules text.
-            parametersView.AddColumnDetailAggregate<RcnProcess, long, RcnProcess2Rule, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Rules), (Expression<Func<RcnProcess2Rule, object>>)(detail => detail.Id), SR.Rules);
+            parametersView.AddColumnDetailAggregate<RcnProcess, long, RcnProcess2Rule, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Rules), (Expression<Func<RcnProcess2Rule, object>>)(detail => detail.Id), SR.Rules, AggregateFunction.Count);
 
             parametersView.AddSorting<RcnProcess, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Code), OrderDirection.Asc);
         }
@@ -41,8 +41,8 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             // Both quick filters start with an empty value, so they show up as blank input boxes;
             // the operator is exact match, not contains.
-            parametersFilter.AddFilter<RcnProcess, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Code), FilterOperator.Equals, "");
-            parametersFilter.AddFilter<RcnProcess, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Description), FilterOperator.Equals, "");
+            parametersFilter.AddFilter<RcnProcess, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Code), FilterOperator.Equal, "");
+            parametersFilter.AddFilter<RcnProcess, long>((Expression<Func<RcnProcess, object>>)(entity => entity.Description), FilterOperator.Equal, "");
         }
     }
 }

@@ -77,7 +77,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             {
                 // Other relations pass even with empty values; an empty dictionary also passes
                 // because Any returns false.
-                if (p2r.Rule.StatementRelation == StatementRelation.BankToCompany && p2r.ActualParamValues.Any(v => String.IsNullOrEmpty(v.Value)))
+                if (p2r.Rule.StatementRelation == StatementRelation.Paramaters && p2r.ActualParamValues.Any(v => String.IsNullOrEmpty(v.Value)))
                 {
                     validationContext.AddInvalid<RcnProcess2RuleV, IDictionary<string, string>>(String.Format(Cult.Inv(), SR.Val_BnkAndGlMandatory, p2r.Rule.Code), pp => pp.ActualParamValues);
                     return false;

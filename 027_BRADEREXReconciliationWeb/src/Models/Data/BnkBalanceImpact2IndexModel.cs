@@ -127,8 +127,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Data
 
             // Quick filters on account code and transaction date use the default operator and an
             // empty initial value. All trailing flags are set to false.
-            parametersFilter.AddFilter<AccountBalanceGl, long>(entity => entity.Acc.Master.Code, default(FilterOperator), string.Empty, false, false, false);
-            parametersFilter.AddFilter<AccountBalanceGl, long>(entity => entity.TrnDate, default(FilterOperator), string.Empty, false, false, false);
+            parametersFilter.AddFilter<AccountBalanceGl, long>(entity => entity.Acc.Master.Code, default(FilterOperator), string.Empty);
+            parametersFilter.AddFilter<AccountBalanceGl, long>(entity => entity.TrnDate, default(FilterOperator), string.Empty);
         }
         #endregion Methods.Protected
     }

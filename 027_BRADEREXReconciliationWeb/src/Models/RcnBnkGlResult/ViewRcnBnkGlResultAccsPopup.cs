@@ -42,7 +42,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
       parametersView.PagingDisabled = true;
       // The master account Id is the row key, so the picked row identifies an account rather than
       // a single result.
-      parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Account.Master.Id, hidden: false, key: true);
+      parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Account.Master.Id, hidden: false);
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Account.Master.Code, hidden: false);
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Account.Master.Branch.Code, hidden: false);
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Account.Master.AccOwner.Code, hidden: false);
