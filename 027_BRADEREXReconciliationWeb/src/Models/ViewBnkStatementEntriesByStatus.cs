@@ -53,7 +53,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			parametersView.AddColumn<BnkStatement, Int64>(entity => entity.RecState);
 
 			// Pie chart grouped by status, counting records per status value.
-			parametersView.AddChart<BnkStatement, Int64>(SeriaType.Pie, entity => entity.RecState, entity => entity.RecState, ChartDisplayType.NumberOfRecords, AggregateFunction.Count);
+			parametersView.AddChart<BnkStatement>(SeriaType.Pie, entity => entity.RecState, entity => entity.RecState, null, AggregateFunction.Count);
 		}
 		#endregion
 	}

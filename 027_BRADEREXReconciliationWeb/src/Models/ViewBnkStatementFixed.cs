@@ -59,9 +59,10 @@ namespace BRADEREX.Reconciliation.Web.Models
 			parametersView.AddColumn<BnkStatement, Int64>(entity => entity.StatementTp.Code);
 			// The converted amount is summed per group and shown both in the group and as a total;
 			// filtering on it is off.
-			parametersView.AddCalcColumn(calcConfig, c => c.CntrvAmountFormatted, isHidden: false, isFilterable: false, aggregate: AggregateFunction.Sum,columnAggregateType: ColumnAggregateType.DisplayInGroup, aggregateDisplay: ColumnAggregateDisplay.Both);
+			var amount = parametersView.AddCalcColumn(calcConfig, c => c.CntrvAmountFormatted);
+			amount.Aggregates.Add(new EntityViewColumnAggregate { Owner = amount, Aggregate = AggregateFunction.Sum, Type = ColumnAggregateType.Total | ColumnAggregateType.Grouping, Display = ColumnAggregateDisplay.Footer | ColumnAggregateDisplay.GroupHeader });
 			parametersView.AddColumn<BnkStatement, Int64>(entity => entity.ValueDate);
-			parametersView.AddCalcColumn(calcConfig.TrnAmountFormatted);
+			parametersView.AddCalcColumn(calcConfig, c => c.TrnAmountFormatted);
 			parametersView.AddColumn<BnkStatement, Int64>(entity => entity.TrnDate);
 			parametersView.AddColumn<BnkStatement, Int64>(entity => entity.DocumentNB);
 			parametersView.AddColumn<BnkStatement, Int64>(entity => entity.Description);

@@ -28,7 +28,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
 			// Paging is off so the pivot sums cover every row.
 			parametersView.PagingDisabled = true;
-			parametersView.GridType = GridControlType.Pivot;
+			parametersView.GridType = GridControlType.PivotGrid;
             parametersView.AddColumn<RcnEngineStat, long> (entity => entity.Account.Master.AccOwner.Code);
             // Run date and process are flagged as pivot dimensions by the trailing true; the two
             // counts below are the summed measures.
@@ -36,9 +36,9 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.Process.Code, null, default (AggregateFunction), true);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.RecEnt1);
             // Without the matching AddAggregate the column shows but is not summed in the pivot.
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecEnt1);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecEnt1, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.RecEnt2);
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecEnt2);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecEnt2, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 		}
 	}
 }

@@ -54,11 +54,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
       // Formatted amount with no aggregate; with no other config type passing the cast, a null
       // config reaches the calc column.
       parametersView.AddCalcColumn<RcnBnkGl2BnkFileConfig>(calcFieldsConfig as RcnBnkGl2BnkFileConfig,
-                                                            b => b.CntrvAmountFormatted,
-                                                                hidden: false,                                                               
-                                                                aggregate: default(AggregateFunction),
-                                                                type: ColumnAggregateType.NoneInternal,
-                                                                display: ColumnAggregateDisplay.NoneInternal);
+                                                            b => b.CntrvAmountFormatted, hidden: false);
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Bnk, long>
       (
          e => e.Ent.BnkFileEntryDetails.InstructionId,

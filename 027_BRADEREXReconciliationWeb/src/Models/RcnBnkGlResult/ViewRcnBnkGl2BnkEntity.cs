@@ -49,10 +49,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
       // The counter-value amount is a formatted calc field, so it is not aggregated; a null config
       // from a failed cast is passed through unchanged.
       parametersView.AddCalcColumn<RcnBnkGl2BnkFileConfig>(calcFieldsConfig as RcnBnkGl2BnkFileConfig,
-                                                                          b => b.CntrvAmountFormatted,
-                                                                          hidden: false,
-															              aggregate: default(AggregateFunction), type: ColumnAggregateType.NoneInternal, display: ColumnAggregateDisplay.NoneInternal
-                                                                          );
+                                                                          b => b.CntrvAmountFormatted, hidden: false);
 
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Bnk, long>(entity => entity.Ent.Description, BRADEREX.GeneralSetup.BL.SR.Description);
 	  
@@ -108,7 +105,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Bnk, long>(entity => entity.Result.Sum2, hidden: false);
 	  // A second column on Process.Code, added through the positional overload with a distinct
 	  // flag set; the named arguments of the column above do not apply to it.
-	  parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Bnk, long>(entity => entity.Result.Process.Code, null, default(AggregateFunction), false, false, false, false, true);
+	  parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Bnk, long>(entity => entity.Result.Process.Code, null, default(AggregateFunction), false, false);
 	   
     }
  }
