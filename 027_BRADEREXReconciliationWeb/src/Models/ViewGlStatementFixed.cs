@@ -55,9 +55,9 @@ namespace BRADEREX.Reconciliation.Web.Models
 			parametersView.AddColumn<GlStatement, long>(entity => entity.Account.Master.Code, BL.SR.GlAcc);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.Account.Master.GlNumber, BL.SR.GlNumber);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.GlTp.Code);
-			parametersView.AddCalcColumn(c, c1 => c1.CntrvAmountFormatted, null, false, false, AggregateFunction.None, ColumnAggregateType.NoAggregateColumn, ColumnAggregateDisplay.None, false);
+			parametersView.AddCalcColumn(c, c1 => c1.CntrvAmountFormatted);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.ValueDate);
-			parametersView.AddCalcColumn(c, c1 => c1.TrnAmountFormatted, null, false, false, AggregateFunction.None, ColumnAggregateType.NoAggregateColumn, ColumnAggregateDisplay.None, false);
+			parametersView.AddCalcColumn(c, c1 => c1.TrnAmountFormatted);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.TrnDate);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.DocumentNB);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.Description);

@@ -31,7 +31,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
 			// Paging is off so the pivot totals include every row.
 			parametersView.PagingDisabled = true;
-			parametersView.GridType = GridControlType.Pivot;
+			parametersView.GridType = GridControlType.PivotGrid;
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.Account.Master.Code);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.Run.RunDate, null, default (AggregateFunction), true);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.Process.Code, null, default (AggregateFunction), true);
@@ -42,17 +42,17 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.PreCncl1Results);
             // Each proposal measure is paired with AddAggregate; removing the pair leaves the
             // field unsummed.
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.PreCncl1Results);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.PreCncl1Results, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.PreCnclEnt1);
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.PreCnclEnt1);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.PreCnclEnt1, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.PreCncl2Results);
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.PreCncl2Results);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.PreCncl2Results, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.PreCnclEnt2);
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.PreCnclEnt2);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.PreCnclEnt2, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             // Time spent is summed like the counts, so a cell shows the total over all rows in
             // that bucket.
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.TimeSpent);
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.TimeSpent);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.TimeSpent, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 		}
 	}
 }

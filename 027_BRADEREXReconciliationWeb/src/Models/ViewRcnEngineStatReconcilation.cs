@@ -31,7 +31,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
 			// Paging is off so the pivot aggregates over every row rather than only one page.
 			parametersView.PagingDisabled = true;
-			parametersView.GridType = GridControlType.Pivot;
+			parametersView.GridType = GridControlType.PivotGrid;
             parametersView.AddColumn<RcnEngineStat, long> (entity => entity.Account.Master.Code);
             // The trailing true is passed only for run and process fields, which are the pivot's
             // grouping dimensions rather than measures.
@@ -43,15 +43,15 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.RecResults);
             // Each measure is added twice: AddColumn makes it available and AddAggregate makes the
             // pivot sum it; dropping either loses the total.
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecResults);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecResults, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.RecEnt1);
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecEnt1);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecEnt1, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.RecEnt2);
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecEnt2);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecEnt2, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.RecEnt2Bal);
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecEnt2Bal);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.RecEnt2Bal, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.TimeSpent);
-            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.TimeSpent);
+            parametersView.AddAggregate<RcnEngineStat, long>(entity => entity.TimeSpent, new[] { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 		}
 	}
 }
