@@ -28,16 +28,15 @@ namespace BRADEREX.Reconciliation.Web.Models
 
 			// Paging is off so the chart totals cover all rows, not one page.
 			parametersView.PagingDisabled = true;
-			parametersView.GridType = GridControlType.Chart;
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.Account.Master.Branch.Bank.Code);
             // Grouping, grouping aggregate and chart category all use the bank code path; change
             // them together.
             parametersView.AddGrouping<RcnEngineStat, long>(entity => entity.Account.Master.Branch.Bank.Code);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.RecEnt1);
-            parametersView.AddGroupingAggregate<RcnEngineStat, long>(entity => entity.RecEnt1);
+            parametersView.AddGroupingAggregate<RcnEngineStat, long>(entity => entity.RecEnt1, new[] { AggregateFunction.Sum }, false);
             // One bar per bank code; its height is the RecEnt1 sum over that bank's rows, e.g.
             // rows of 2 and 7 give 9.
-            parametersView.AddChart<RcnEngineStat, long>(SeriaType.COLUMN, entity => entity.RecEnt1, entity => entity.Account.Master.Branch.Bank.Code);
+            parametersView.AddChart<RcnEngineStat>(SeriaType.Column, entity => entity.RecEnt1, entity => entity.Account.Master.Branch.Bank.Code);
 		}
 	}
 }

@@ -27,16 +27,15 @@ namespace BRADEREX.Reconciliation.Web.Models
 
 			// Paging is off so every row feeds the chart totals.
 			parametersView.PagingDisabled = true;
-			parametersView.GridType = GridControlType.Chart;
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.Account.Master.AccOwner.Code);
             // The grouping, the grouping aggregate and the chart axes must use the same owner
             // path, or bars will not line up with the groups.
             parametersView.AddGrouping<RcnEngineStat, long>(entity => entity.Account.Master.AccOwner.Code);
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.RecEnt1);
-            parametersView.AddGroupingAggregate<RcnEngineStat, long>(entity => entity.RecEnt1);
+            parametersView.AddGroupingAggregate<RcnEngineStat, long>(entity => entity.RecEnt1, new[] { AggregateFunction.Sum }, false);
             // Value series is RecEnt1, category axis is the owner code; for example owners A and B
             // with rows of 3, 4 and 5 for A give bars A=12 and B's sum.
-            parametersView.AddChart<RcnEngineStat, long>(SeriaType.COLUMN, entity => entity.RecEnt1, entity => entity.Account.Master.AccOwner.Code);
+            parametersView.AddChart<RcnEngineStat>(SeriaType.Column, entity => entity.RecEnt1, entity => entity.Account.Master.AccOwner.Code);
 		}
 	}
 }
