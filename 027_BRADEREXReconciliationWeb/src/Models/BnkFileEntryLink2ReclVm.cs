@@ -34,9 +34,9 @@ namespace BRADEREX.Reconciliation.Web.Models
             Define(e => e.ImportErrors).SetPropertyOrder(propertyInfo++).SetGroup(new PropertyGroup(() => Reconciliation.BL.SR.ImportErrors, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null), null, false, true, null, true, null));
             // The three error columns share the table width as 8, 76 and 16 percent, which add up
             // to 100; changing one width means adjusting another.
-            DefineTableField(e => e.ImportErrors, t => t.Level).SetTableField(MiroLin.Tech.BL.SR.Level, 0, default, 8, MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.Percent);
-            DefineTableField(e => e.ImportErrors, t => t.Description).SetTableField(MiroLin.Tech.BL.SR.Description, 1, default, 76, MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.Percent);
-            DefineTableField(e => e.ImportErrors, t => t.PropertyName).SetTableField(MiroLin.Tech.BL.SR.PropertyName, 2, default, 16, MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.Percent);
+            DefineTableField(e => e.ImportErrors, t => t.Level).SetTableField(MiroLin.Tech.BL.SR.Level, 0, default, 8, MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PerCent);
+            DefineTableField(e => e.ImportErrors, t => t.Description).SetTableField(MiroLin.Tech.BL.SR.Description, 1, default, 76, MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PerCent);
+            DefineTableField(e => e.ImportErrors, t => t.PropertyName).SetTableField(MiroLin.Tech.BL.SR.PropertyName, 2, default, 16, MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PerCent);
             // The run is read-only and shown by its Id, so the lookup displays the run number
             // rather than a name.
             Define(e => e.Run).SetPropertyOrder(propertyInfo++).SetDisabled().SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<OperationRegistry, long>>)(e => e.Id)));

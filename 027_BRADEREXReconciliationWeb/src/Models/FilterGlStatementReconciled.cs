@@ -45,7 +45,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// is against the number, not the name.
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results,
 																		d => d.Result.ResTp, FilterOperator.Equal,
-																		RcnType.Reconciled.ToString("d"));
+																		RcnType.Reconciliation.ToString("d"));
 		}
 	}
 
@@ -76,12 +76,12 @@ namespace BRADEREX.Reconciliation.Web.Models
 				throw new ArgumentNullException("parametersFilter");
 			}
 
-			// "Pre reconciled" maps to RcnType.Proposal. A proposal that has not been confirmed
+			// "Pre reconciled" maps to RcnType.ReconProposition. A proposal that has not been confirmed
 			// counts as pre-reconciled.
 			parametersFilter.Code = SR.PreReconciled;
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results,
 																		d => d.Result.ResTp, FilterOperator.Equal,
-																		RcnType.Proposal.ToString("d"));
+																		RcnType.ReconProposition.ToString("d"));
 		}
 	}
 
@@ -117,7 +117,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// filter.
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results, d => d.Result.ResTp,
 																		FilterOperator.Equal,
-																		RcnType.Cancelled.ToString("d"));
+																		RcnType.Cancellation.ToString("d"));
 		}
 	}
 
@@ -152,7 +152,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// separate result types with separate filters.
 			parametersFilter.AddFilterDetail<GlStatement, long, RcnBnkGl2Gl, long>(e => e.Results, d => d.Result.ResTp,
 																		FilterOperator.Equal,
-																		RcnType.ProposalForCancellation.ToString("d"));
+																		RcnType.CancellProposition.ToString("d"));
 		}
 	}
 
@@ -185,7 +185,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 			parametersFilter.Code = SR.NotReconciled;
 			// Keeps only statements with no linked results at all. A statement whose only results
 			// are cancelled still has results, so it does not appear here.
-			parametersFilter.AddFilter<GlStatement, long>(e => e.Results, FilterOperator.Empty, "");
+			parametersFilter.AddFilter<GlStatement, long>(e => e.Results, FilterOperator.Null, "");
 		}
 	}
 }

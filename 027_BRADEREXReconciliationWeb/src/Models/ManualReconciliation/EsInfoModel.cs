@@ -32,7 +32,7 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
 
             // The global setting is the default; a single selected account, or failing that a
             // single selected company, overrides it below.
-            IsOppositeDirection = IocContainer.Get<RecDirectionSetting>().Value == RecDirectionOptions.UseAbsValue;
+            IsOppositeDirection = IocContainer.Get<RecDirectionSetting>().Value == RecDirectionOptions.OppositDirection;
 
             // An account filter takes precedence: when one is present the company filter is
             // ignored, even if the account filter covers several accounts.
@@ -51,7 +51,7 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
                 if (IsOneItemFilter(accountExtIdItem, out accountId))
                 {
                     // If no account is found for the id, the global default stays.
-                    Account2Rec account = IocContainer.Get<IRepository<Account2Rec, long>>().Get(accountId, EagerLoadingMode.Eager);
+                    Account2Rec account = IocContainer.Get<IRepository<Account2Rec, long>>().Get(accountId, EagerLoadingMode.FirstLevelRelations);
 
                     if (account != null)
                     {
