@@ -54,14 +54,14 @@ namespace BRADEREX.Reconciliation.Web.Controllers
 
 			switch (entity.Entity.RuleType)
 			{
-				case RuleType.TransferRule:
+				case RuleType.Reconciliation:
 					return base.GetOnSaveActionRedirectUrl(entity);
-				case RuleType.BetweenBank:
+				case RuleType.Ent1Cancellation:
 					return "CreateBankCancellation";
-				case RuleType.BetweenGL:
+				case RuleType.Ent2Cancellation:
 					return "CreateGlCancellation";
 				default:
-					throw new NotImplementedException($"Rec reconciliation RuleType can't be ${RuleType.Undefined.ToStringEnum()}");
+					throw new NotImplementedException($"Rec reconciliation RuleType can't be ${entity.Entity.RuleType.ToStringEnum()}");
 			}
 		}
 

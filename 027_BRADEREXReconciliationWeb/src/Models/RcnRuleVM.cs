@@ -62,7 +62,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                     bool valid = true;
                     // With an Equal relation, a Many2Many rule must name both bank statement types
                     // and GL types, one check per side.
-                    if (rule.RuleType == RuleType.Many2Many && rule.StatementRelation == StatementRelation.Equal)
+                    if (rule.RuleType == RuleType.Reconciliation && rule.StatementRelation == StatementRelation.Explicit)
                     {
                         if (rule.BankStatementsTp.IsNullOrEmpty())
                         {
@@ -77,7 +77,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                     }
                     // Bank2Bank with an Equal relation requires bank statement types on both
                     // sides.
-                    if (rule.RuleType == RuleType.Bank2Bank && rule.StatementRelation == StatementRelation.Equal)
+                    if (rule.RuleType == RuleType.Ent1Cancellation && rule.StatementRelation == StatementRelation.Explicit)
                     {
                         if (rule.BankStatementsTp1.IsNullOrEmpty())
                         {
@@ -91,7 +91,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                         }
                     }
                     // Gl2Gl with an Equal relation requires GL types on both sides.
-                    if (rule.RuleType == RuleType.Gl2Gl && rule.StatementRelation == StatementRelation.Equal)
+                    if (rule.RuleType == RuleType.Ent2Cancellation && rule.StatementRelation == StatementRelation.Explicit)
                     {
                         if (rule.GlStatementsTp1.IsNullOrEmpty())
                         {
@@ -107,7 +107,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                     // Changing the relation is refused once any owning process has a process with
                     // actual parameter values, unless the relation is OneToMany; the error is
                     // attached to StatementRelation.
-                    if (rule.StatementRelation != StatementRelation.OneToMany && rule.Owner.Processes.Any(p => p.Process != null && !p.ActualParamValues.IsNullOrEmpty()))
+                    if (rule.StatementRelation != StatementRelation.Paramaters && rule.Owner.Processes.Any(p => p.Owner != null && !p.ActualParamValues.IsNullOrEmpty()))
                     {
                         valid = false;
                         validationContext.AddInvalid<RcnRule, StatementRelation>(SR.Val_ChangeParStatementRelation, r => r.StatementRelation);
@@ -132,8 +132,8 @@ namespace BRADEREX.Reconciliation.Web.Models
                     // Side 1 criteria are checked against Ent1PropertyPath, except for Gl2Gl
                     // rules, where Ent2PropertyPath is checked instead. A criterion may leave the
                     // path empty only if its Func is a free function.
-                    if (rule.RuleType != RuleType.Gl2Gl && rule.Criterias1.Any(cr => string.IsNullOrEmpty(cr.Ent1PropertyPath) && (cr.Func == null || !cr.Func.IsFree))
-                                          || rule.RuleType == RuleType.Gl2Gl && rule.Criterias1.Any(cr => string.IsNullOrEmpty(cr.Ent2PropertyPath) && (cr.Func == null || !cr.Func.IsFree)))
+                    if (rule.RuleType != RuleType.Ent2Cancellation && rule.Criterias1.Any(cr => string.IsNullOrEmpty(cr.Ent1PropertyPath) && (cr.Func == null || !cr.Func.IsFree))
+                                          || rule.RuleType == RuleType.Ent2Cancellation && rule.Criterias1.Any(cr => string.IsNullOrEmpty(cr.Ent2PropertyPath) && (cr.Func == null || !cr.Func.IsFree)))
                     {
                         valid = false;
                         validationContext.AddInvalid<RcnRuleVM, ISet<CriteriaV>>(SR.Val_PropPathRequired, r => r.Criterias1);
@@ -142,8 +142,8 @@ namespace BRADEREX.Reconciliation.Web.Models
                     // Side 2 criteria mirror the side 1 check: Ent2PropertyPath is used, except
                     // for Bank2Bank rules, which check Ent1PropertyPath. A null Func counts as not
                     // free, so it still needs a path.
-                    if (rule.RuleType != RuleType.Bank2Bank && rule.Criterias2.Any(cr => string.IsNullOrEmpty(cr.Ent2PropertyPath) && (cr.Func == null || !cr.Func.IsFree))
-                                          || rule.RuleType == RuleType.Bank2Bank && rule.Criterias2.Any(cr => string.IsNullOrEmpty(cr.Ent1PropertyPath) && (cr.Func == null || !cr.Func.IsFree)))
+                    if (rule.RuleType != RuleType.Ent1Cancellation && rule.Criterias2.Any(cr => string.IsNullOrEmpty(cr.Ent2PropertyPath) && (cr.Func == null || !cr.Func.IsFree))
+                                          || rule.RuleType == RuleType.Ent1Cancellation && rule.Criterias2.Any(cr => string.IsNullOrEmpty(cr.Ent1PropertyPath) && (cr.Func == null || !cr.Func.IsFree)))
                     {
                         valid = false;
                         validationContext.AddInvalid<RcnRuleVM, ISet<CriteriaV>>(SR.Val_PropPathRequired, r => r.Criterias2);
@@ -164,8 +164,8 @@ namespace BRADEREX.Reconciliation.Web.Models
 
                     // Filters follow the same path rule as criteria: Gl2Gl swaps side 1 to
                     // Ent2PropertyPath, and an empty path passes only with a free Func.
-                    if (rule.RuleType != RuleType.Gl2Gl && rule.Filters1.Any(flt => string.IsNullOrEmpty(flt.Ent1PropertyPath) && (flt.Func == null || !flt.Func.IsFree))
-                                          || rule.RuleType == RuleType.Gl2Gl && rule.Filters1.Any(flt => string.IsNullOrEmpty(flt.Ent2PropertyPath) && (flt.Func == null || !flt.Func.IsFree)))
+                    if (rule.RuleType != RuleType.Ent2Cancellation && rule.Filters1.Any(flt => string.IsNullOrEmpty(flt.Ent1PropertyPath) && (flt.Func == null || !flt.Func.IsFree))
+                                          || rule.RuleType == RuleType.Ent2Cancellation && rule.Filters1.Any(flt => string.IsNullOrEmpty(flt.Ent2PropertyPath) && (flt.Func == null || !flt.Func.IsFree)))
                     {
                         valid = false;
                         validationContext.AddInvalid<RcnRuleVM, ISet<FilterV>>(SR.Val_PropPathRequired, r => r.Filters1);
@@ -173,8 +173,8 @@ namespace BRADEREX.Reconciliation.Web.Models
 
                     // Bank2Bank swaps side 2 filters to Ent1PropertyPath; every other rule type
                     // checks Ent2PropertyPath.
-                    if (rule.RuleType != RuleType.Bank2Bank && rule.Filters2.Any(flt => string.IsNullOrEmpty(flt.Ent2PropertyPath) && (flt.Func == null || !flt.Func.IsFree))
-                                          || rule.RuleType == RuleType.Bank2Bank && rule.Filters2.Any(flt => string.IsNullOrEmpty(flt.Ent1PropertyPath) && (flt.Func == null || !flt.Func.IsFree)))
+                    if (rule.RuleType != RuleType.Ent1Cancellation && rule.Filters2.Any(flt => string.IsNullOrEmpty(flt.Ent2PropertyPath) && (flt.Func == null || !flt.Func.IsFree))
+                                          || rule.RuleType == RuleType.Ent1Cancellation && rule.Filters2.Any(flt => string.IsNullOrEmpty(flt.Ent1PropertyPath) && (flt.Func == null || !flt.Func.IsFree)))
                     {
                         valid = false;
                         validationContext.AddInvalid<RcnRuleVM, ISet<FilterV>>(SR.Val_PropPathRequired, r => r.Filters2);

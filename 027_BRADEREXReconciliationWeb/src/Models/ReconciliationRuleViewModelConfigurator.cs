@@ -171,7 +171,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             DefineOrdered(e => e.Entity.Criterias1)
                 .SetGroup(_criteriaPropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
-                .SetCustomType(CustomType.GridWithEditing, true, false);
+                .SetCustomType(CustomType.Table, true, false);
 
             var _criteria1PropertyGroupHidden = new PropertyGroup(null, new TableLayoutBuilder(new PropertiesLayoutBuilder()), string.Empty, false);
 
@@ -191,12 +191,12 @@ namespace BRADEREX.Reconciliation.Web.Models
             // The bank-side path carries both the reconciliation and the bank-cancelation class,
             // so it stays visible in either kind of rule. The GL-side path below carries only the
             // GL-cancelation class.
-            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Criterias1, det => det.Ent1PropertyPath), TreeType.SingleEntityTreeView, false)
+            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Criterias1, det => det.Ent1PropertyPath), TreeType.Properties, false)
                 .SetGroup(_criteria1PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = ReconciliationClass + " " + Ent1CancelationClass });
 
-            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Criterias1, det => det.Ent2PropertyPath), TreeType.SingleEntityTreeView, false)
+            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Criterias1, det => det.Ent2PropertyPath), TreeType.Properties, false)
                 .SetGroup(_criteria1PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = Ent2CancelationClass });
@@ -243,7 +243,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             DefineOrdered(e => e.Entity.Criterias2)
                 .SetGroup(_criteriaPropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
-                .SetCustomType(CustomType.GridWithEditing, true, false);
+                .SetCustomType(CustomType.Table, true, false);
 
             var _criteria2PropertyGroupHidden = new PropertyGroup(null, new TableLayoutBuilder(new PropertiesLayoutBuilder()), string.Empty, false);
 
@@ -263,12 +263,12 @@ namespace BRADEREX.Reconciliation.Web.Models
             // Criterias2 is the mirror of Criterias1. Here the GL-side path is shared by
             // reconciliation and GL cancelation, while the bank-side path appears only for bank
             // cancelation.
-            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Criterias2, det => det.Ent2PropertyPath), TreeType.SingleEntityTreeView, false)
+            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Criterias2, det => det.Ent2PropertyPath), TreeType.Properties, false)
                 .SetGroup(_criteria2PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = ReconciliationClass + " " + Ent2CancelationClass });
 
-            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Criterias2, det => det.Ent1PropertyPath), TreeType.SingleEntityTreeView, false)
+            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Criterias2, det => det.Ent1PropertyPath), TreeType.Properties, false)
                 .SetGroup(_criteria2PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = Ent1CancelationClass });
@@ -311,7 +311,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             DefineOrdered(e => e.Entity.CriteriaDependencies)
                 .SetGroup(_criterionDependenciesPropGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
-                .SetCustomType(CustomType.GridWithEditing, true, false);
+                .SetCustomType(CustomType.Table, true, false);
 
             // Four columns hold, in order, Dependency1, the operation, Dependency2 and IsOptional,
             // one row per dependency. The Id field after them is a hidden input.
@@ -371,7 +371,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             DefineOrdered(e => e.Entity.Filters1)
                 .SetGroup(_filtersPropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
-                .SetCustomType(CustomType.GridWithEditing, true, false);
+                .SetCustomType(CustomType.Table, true, false);
 
             var _filters1PropertyGroupHidden = new PropertyGroup(null, new TableLayoutBuilder(new PropertiesLayoutBuilder()), string.Empty, false);
 
@@ -380,12 +380,12 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetHiddenInput(false, true);
 
-            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Filters1, det => det.Ent1PropertyPath), TreeType.SingleEntityTreeView, false)
+            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Filters1, det => det.Ent1PropertyPath), TreeType.Properties, false)
                 .SetGroup(_filters1PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = ReconciliationClass + " " + Ent1CancelationClass });
 
-            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Filters1, det => det.Ent2PropertyPath), TreeType.SingleEntityTreeView, false)
+            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Filters1, det => det.Ent2PropertyPath), TreeType.Properties, false)
                 .SetGroup(_filters1PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = Ent2CancelationClass });
@@ -467,7 +467,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             DefineOrdered(e => e.Entity.Filters2)
                 .SetGroup(_filtersPropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
-                .SetCustomType(CustomType.GridWithEditing, true, false);
+                .SetCustomType(CustomType.Table, true, false);
 
             var _filters2PropertyGroupHidden = new PropertyGroup(null, new TableLayoutBuilder(new PropertiesLayoutBuilder()), string.Empty, false);
 
@@ -476,12 +476,12 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetHiddenInput(false, true);
 
-            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Filters2, det => det.Ent2PropertyPath), TreeType.SingleEntityTreeView, false)
+            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Filters2, det => det.Ent2PropertyPath), TreeType.Properties, false)
                 .SetGroup(_filters2PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = ReconciliationClass + " " + Ent2CancelationClass });
 
-            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Filters2, det => det.Ent1PropertyPath), TreeType.SingleEntityTreeView, false)
+            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Filters2, det => det.Ent1PropertyPath), TreeType.Properties, false)
                 .SetGroup(_filters2PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = Ent1CancelationClass });
@@ -557,7 +557,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             DefineOrdered(e => e.Entity.Sortings1)
                 .SetGroup(_sortingsPropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
-                .SetCustomType(CustomType.GridWithEditing, true, false);
+                .SetCustomType(CustomType.Table, true, false);
 
             var _sorting1PropertyGroupHidden = new PropertyGroup(null, new TableLayoutBuilder(new PropertiesLayoutBuilder()), string.Empty, false);
 
@@ -567,12 +567,12 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetHiddenInput(false, true);
 
             // Sorting paths pass true as the last argument, where criteria and filters pass false.
-            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Sortings1, det => det.Ent1PropertyPath), TreeType.SingleEntityTreeView, true)
+            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Sortings1, det => det.Ent1PropertyPath), TreeType.Properties, true)
                 .SetGroup(_sorting1PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = ReconciliationClass + " " + Ent1CancelationClass });
 
-            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Sortings1, det => det.Ent2PropertyPath), TreeType.SingleEntityTreeView, true)
+            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Sortings1, det => det.Ent2PropertyPath), TreeType.Properties, true)
                 .SetGroup(_sorting1PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = Ent2CancelationClass });
@@ -597,12 +597,12 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetToSkip(true);
 
-            DefineOrderedChildItem(e => e.Entity.Sortings1, det => det.Prio)
+            DefineOrderedChildItem(e => e.Entity.Sortings1, det => det.Num)
                 .SetGroup(_sorting1PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetDisplayName(SR.Prio);
 
-            DefineOrderedChildItem(e => e.Entity.Sortings1, det => det.OrderBy)
+            DefineOrderedChildItem(e => e.Entity.Sortings1, det => det.Direction)
                 .SetGroup(_sorting1PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetDropDownListEntity()
@@ -616,19 +616,19 @@ namespace BRADEREX.Reconciliation.Web.Models
             DefineOrdered(e => e.Entity.Sortings2)
                 .SetGroup(_sortingsPropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
-                .SetCustomType(CustomType.GridWithEditing, true, false);
+                .SetCustomType(CustomType.Table, true, false);
 
             DefineOrderedChildItem(e => e.Entity.Sortings2, det => det.Id)
                 .SetGroup(_sortings2PropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetHiddenInput(false, true);
 
-            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Sortings2, det => det.Ent2PropertyPath), TreeType.SingleEntityTreeView, true)
+            InitializeEnt2PropertyPath(DefineOrderedChildItem(e => e.Entity.Sortings2, det => det.Ent2PropertyPath), TreeType.Properties, true)
                 .SetGroup(_sortings2PropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = ReconciliationClass + " " + Ent2CancelationClass });
 
-            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Sortings2, det => det.Ent1PropertyPath), TreeType.SingleEntityTreeView, true)
+            InitializeEnt1PropertyPath(DefineOrderedChildItem(e => e.Entity.Sortings2, det => det.Ent1PropertyPath), TreeType.Properties, true)
                 .SetGroup(_sortings2PropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetAdditionalHtmlAttributes(new { @class = Ent1CancelationClass });
@@ -653,42 +653,18 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetToSkip(true);
 
-            DefineOrderedChildItem(e => e.Entity.Sortings2, det => det.Prio)
+            DefineOrderedChildItem(e => e.Entity.Sortings2, det => det.Num)
                 .SetGroup(_sortings2PropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetDisplayName(SR.Prio);
 
-            DefineOrderedChildItem(e => e.Entity.Sortings2, det => det.OrderBy)
+            DefineOrderedChildItem(e => e.Entity.Sortings2, det => det.Direction)
                 .SetGroup(_sortings2PropertyGroup)
                 .SetPageToGroup(_pageGroup, _msterPage)
                 .SetDropDownListEntity()
                 .SetDisplayName(SR.OrderBy);
 
             var _infoPage = new Page(() => SR.AdditionalInfo, order: 0);
-
-            // The script is on the additional-info page and uses a multiline editor. The autofit
-            // classes let its box grow with the content.
-            DefineOrdered(e => e.Entity.Script)
-                .SetPageToGroup(_pageGroup, _infoPage)
-                .SetEditable(true)
-                .SetDataType(DataType.MultilineText)
-                .SetAdditionalHtmlAttributes(new { @class = "autofit-width-dynamic autofit-height-dynamic" });
-
-            // Creation gets order 0 and the increment moves the counter to 1, so the modification
-            // date comes right after it.
-            var _propOrder = 0;
-
-            Define(e => e.Entity.CreationDateTime)
-                .SetPageToGroup(_pageGroup, AdditionalInfoPage)
-                .SetPropertyOrder(_propOrder++)
-                .SetHiddenInput(!IsForInsert, true)
-                .SetDisabled(true, false);
-
-            Define(e => e.Entity.ModificationDateTime)
-                .SetPageToGroup(_pageGroup, AdditionalInfoPage)
-                .SetPropertyOrder(_propOrder)
-                .SetHiddenInput(!IsForInsert, true)
-                .SetDisabled(true, false);
 
             // Kept as a hidden input so its value makes the round trip through the form.
             Define(e => e.Entity.IsSimplifiedRule).SetHiddenInput(false, true);
@@ -711,6 +687,15 @@ namespace BRADEREX.Reconciliation.Web.Models
             Define(e => e.Entity.Elements).SetToSkip(true);
             Define(e => e.Entity.Grouping).SetToSkip(true);
         }
+
+        // Statement types of a reconciliation rule (bank and GL), of a GL cancellation rule (GL on both sides); smart
+        // grouping only where a reconciliation groups entries.
+        private bool IsToSkipBankStatementTypes(HtmlHelper html, object model) => IsToSkipStatement(html, new[] { RuleType.Reconciliation }, e => e.Entity.RuleType);
+        private bool IsToSkipGlStatementTypes(HtmlHelper html, object model) => IsToSkipStatement(html, new[] { RuleType.Reconciliation }, e => e.Entity.RuleType);
+        private bool IsToSkipGlStatementTypes1(HtmlHelper html, object model) => IsToSkipStatement(html, new[] { RuleType.Ent2Cancellation }, e => e.Entity.RuleType);
+        private bool IsToSkipGlStatementTypes2(HtmlHelper html, object model) => IsToSkipStatement(html, new[] { RuleType.Ent2Cancellation }, e => e.Entity.RuleType);
+        private bool IsToSkipSmartGrouping(HtmlHelper html, object model) => IsToSkipStatement(html, new[] { RuleType.Reconciliation }, e => e.Entity.RuleType);
+        private bool IsToSkipMaxGroupCapacity(HtmlHelper html, object model) => IsToSkipStatement(html, new[] { RuleType.Reconciliation }, e => e.Entity.RuleType);
 
         private bool IsToSkipBankStatementTypes1(HtmlHelper html, object model)
         {
