@@ -130,7 +130,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
             // reconciliation state.
             var cloning = (EntityWithExtenders<GlStatementVM, long>) base.GetEntityForClone(id);
 
-            cloning.Entity.RecState = MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.NonReconciled;
+            cloning.Entity.RecState = MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.NotReconciled;
 
             return cloning;
         }

@@ -73,7 +73,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .ForMember(e => e.Results, opt => opt.Ignore())
                 .ForMember(e => e.GlNumber, opt => opt.MapFrom(x => x.Account == null? null: x.Account.Master.GlNumber))
                 .ForMember(e => e.GlCompanyCode, opt => opt.MapFrom(x => x.Account == null? null : x.Account.Master.AccOwner.Code))
-                .ForMember(e => e.Origin, opt => opt.MapFrom(x => (x.IsTransient()) ? new GlStatementOrigin(StatementOrigin.NonInherite.FromEnumTypeToByte()) : x.Origin))
+                .ForMember(e => e.Origin, opt => opt.MapFrom(x => (x.IsTransient()) ? new GlStatementOrigin(StatementOriginRec.ManualCreated.Id) : x.Origin))
                 .ForMember(e => e.Acc, opt => opt.MapFrom(x => x.Account == null? null: x.Account.Account))
             ;
         }

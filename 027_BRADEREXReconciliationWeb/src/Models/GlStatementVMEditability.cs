@@ -31,9 +31,9 @@ namespace BRADEREX.Reconciliation.Web.Models
             // IsContainedIn takes a single comma-separated list of enum values, for example
             // "None,ManuallyCompleted,PotentiallyCompleted" in string form.
             parameters.AddFilter((GlStatement e) => e.RecState,
-                FilterOperator.In, ReconciledEntityState.None.ToStringEnumVal() + "," + ReconciledEntityState.ManuallyCompleted.ToStringEnumVal() + ',' + ReconciledEntityState.PotentiallyCompleted.ToStringEnumVal()
+                FilterOperator.In, ReconciledEntityState.NotReconciled.ToStringEnumVal()
             );
-            parameters.AddFilter((GlStatement e) => e.Origin.Id, FilterOperator.Equal, StatementOriginRec.Balancing.Id.ToStringInvariant(), false, false, false, true);
+            parameters.AddFilter((GlStatement e) => e.Origin.Id, FilterOperator.Equal, StatementOriginRec.Balancing.Id.ToStringInvariant());
         }
 
         /// <summary>

@@ -104,12 +104,12 @@ namespace BRADEREX.Reconciliation.Web.Models
             this.Define(e => e.Entity.GlCompanyCode).SetPropertyOrder(++order).SetGroup(propertyGroup).SetPageToGroup(pageGroup, page).SetReadOnly();
             // The amount follows the account currency and is read-only. It sits in the equivalent
             // column, with TrnAmount as its nested object.
-            this.ConfigureCurrencyAmount(++order, e => e.Entity.Amount, e => e.Entity.Account.Master.Currency, e => e.Entity.IsDebit, reconciliationDirectionConverter, 1, propertyGroup, pageGroup, page, isInEquivalentColumn: true, isReadOnlyAmount: true, nestedObject: e => e.Entity.TrnAmount);
+            this.ConfigureCurrencyAmount(++order, e => e.Entity.Amount, e => e.Entity.Account.Master.Currency, e => e.Entity.IsDebit, reconciliationDirectionConverter, 1, propertyGroup, pageGroup, page, isAmountReadOnly: true);
 			this.Define(e => e.Entity.TrnDate).SetPropertyOrder(++order).SetGroup(propertyGroup).SetPageToGroup(pageGroup, page);
 			// The transaction amount in its own currency goes in the non-equivalent column and is
 			// not grouped with the equivalent one. It shares IsDebit with Amount, so both always
 			// show the same direction.
-			this.ConfigureCurrencyAmount(++order, e => e.Entity.TrnAmount, e => e.Entity.TrnCurrency, e => e.Entity.IsDebit, reconciliationDirectionConverter, 1, propertyGroup, pageGroup, page, isInNonEquivalentColumn: true, groupWithEquivalentColumn: false, nonEditableAmount: true);
+			this.ConfigureCurrencyAmount(++order, e => e.Entity.TrnAmount, e => e.Entity.TrnCurrency, e => e.Entity.IsDebit, reconciliationDirectionConverter, 1, propertyGroup, pageGroup, page, isAmountReadOnly: true);
 			this.Define(e => e.Entity.ValueDate).SetPropertyOrder(++order).SetGroup(propertyGroup).SetPageToGroup(pageGroup, page);
 
             this.Define(e => e.Entity.Description).SetPropertyOrder(++order).SetGroup(propertyGroup).SetTableColspan(3).SetPageToGroup(pageGroup, page);
@@ -147,7 +147,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             this.Define(e => e.Entity.UseInBalanceVal).SetHiddenInput(false, true);
             this.Define(e => e.Entity.UseInBalanceTrn).SetPropertyOrder(++order).SetGroup(balanceGroup).SetPageToGroup(pageGroup, pageAdditional).SetDisabled();
 
-            var auditGroup = new PropertyGroup(() => ALRIMEX.Web.Main.SR.Audit, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 1), string.Empty, true);
+            var auditGroup = new PropertyGroup(() => SR.Audit, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 1), string.Empty, true);
 
             // Audit stamps are shown disabled, so the form never edits them.
             this.Define(e => e.Entity.CreationDateTime).SetPropertyOrder(++order).SetGroup(auditGroup).SetPageToGroup(pageGroup, pageAdditional).SetDisabled();

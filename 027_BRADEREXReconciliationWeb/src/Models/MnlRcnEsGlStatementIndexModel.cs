@@ -63,7 +63,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
         public override void ConfigureDeleteCommandDynamic(GridColumnFactory<object> columnFactory) {
             // A grid shown as a child never gets a delete command.
-            if (ShowMode != GridShowMode.Child) {
+            if (ShowMode != GridShowMode.DetailGrid) {
                 base.ConfigureDeleteCommandDynamic(columnFactory);
             }
         }

@@ -39,13 +39,13 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             // This hidden column counts comment rows per statement, so the grid can tell which
             // statements have comments without showing a column for it. It is marked as grouping,
             // so grouped rows carry the count too.
-            parameters.AddColumn<BnkStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, isRender: false, isGrouping: true);
+            parameters.AddColumn<BnkStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, hidden: true, isGrouping: true);
             parameters.AddColumn<BnkStatement, long>(entity => entity.RecState, isGrouping: true);
             parameters.AddColumn<BnkStatement, long>(entity => entity.StatementTp.Code, isGrouping: true);
 
             // The counter-value amount is summed, so group and grid footers show totals in one
             // common value. Raw display puts the sum as computed next to the formatted cells.
-            parameters.AddCalcColumn(CalcFieldsConfig, b => b.CntrvAmountFormatted, columnAggregateType: ColumnAggregateType.Sum, columnAggregateDisplay: ColumnAggregateDisplay.Raw);
+            parameters.AddCalcColumn(CalcFieldsConfig, b => b.CntrvAmountFormatted);
             parameters.AddColumn<BnkStatement, long>(entity => entity.ValueDate);
             parameters.AddColumn<BnkStatement, long>(entity => entity.TrnDate);
             parameters.AddColumn<BnkStatement, long>(entity => entity.ChequeNB);
@@ -95,11 +95,11 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
 
             // Hidden comment count for ledger rows, the same as in the bank views: it is not
             // rendered but is still counted and carried into grouped rows.
-            parameters.AddColumn<GlStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, isRender: false, isGrouping: true);
+            parameters.AddColumn<GlStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, hidden: true, isGrouping: true);
             parameters.AddColumn<GlStatement, long>(entity => entity.RecState, isGrouping: true);
             parameters.AddColumn<GlStatement, long>(entity => entity.GlTp.Code, isGrouping: true);
 
-            parameters.AddCalcColumn(CalcFieldsConfig, b => b.CntrvAmountFormatted, columnAggregateType: ColumnAggregateType.Sum, columnAggregateDisplay: ColumnAggregateDisplay.Raw);
+            parameters.AddCalcColumn(CalcFieldsConfig, b => b.CntrvAmountFormatted);
             parameters.AddColumn<GlStatement, long>(entity => entity.ValueDate);
             parameters.AddColumn<GlStatement, long>(entity => entity.TrnDate);
             parameters.AddColumn<GlStatement, long>(entity => entity.ChequeNB);
@@ -126,7 +126,7 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             parameters.PagingDisabled = true;
             parameters.ForeverScroll = true;
 
-            parameters.AddColumn<BnkStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, isRender: false, isGrouping: true);
+            parameters.AddColumn<BnkStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, hidden: true, isGrouping: true);
             parameters.AddColumn<BnkStatement, long>(entity => entity.RecState, isGrouping: true);
             parameters.AddColumn<BnkStatement, long>(entity => entity.Account.Master.AccOwner.Code, isGrouping: true);
             // Caption for the account code. Without it the column would share a caption with the
@@ -135,22 +135,22 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             // One statement can link to several reconciliation results, so the job id is
             // aggregated over the Results collection. Distinct keeps one entry per job even when
             // several results share it.
-            parameters.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.Job.Id, null, AggregateFunction.Distinct);
+            parameters.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.Job.Id, null, AggregateFunction.Max);
             // Distinct run ids over the same Results collection. A statement matched in two
             // results of one run still shows that run once.
-            parameters.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.Id, null, AggregateFunction.Distinct);
+            parameters.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.Id, null, AggregateFunction.Max);
             // Result numbers are aggregated the same way, so a statement with more than one result
             // lists each number once.
-            parameters.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.ResNum, null, AggregateFunction.Distinct);
+            parameters.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.ResNum, null, AggregateFunction.Max);
             parameters.AddColumn<BnkStatement, long>(entity => entity.StatementTp.Code);
 
             parameters.AddColumn<BnkStatement, long>(entity => entity.TrnDate);
             // Transaction amount shown as a plain calculated column with no total. Only the
             // counter-value amount below is summed.
-            parameters.AddCalcColumn(calcFieldsConfig.TrnAmountFormatted, null, false, null);
+            parameters.AddCalcColumn(calcFieldsConfig, c => c.TrnAmountFormatted);
             parameters.AddColumn<BnkStatement, long>(entity => entity.ValueDate);
 
-            parameters.AddCalcColumn(calcFieldsConfig, b => b.CntrvAmountFormatted, columnAggregateType: ColumnAggregateType.Sum, columnAggregateDisplay: ColumnAggregateDisplay.Raw);
+            parameters.AddCalcColumn(calcFieldsConfig, b => b.CntrvAmountFormatted);
 
             parameters.AddColumn<BnkStatement, long>(entity => entity.Description);
             parameters.AddColumn<BnkStatement, long>(entity => entity.ChequeNB);
@@ -195,24 +195,24 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             parameters.PagingDisabled = true;
             parameters.ForeverScroll = true;
 
-            parameters.AddColumn<GlStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, isRender: false, isGrouping: true);
+            parameters.AddColumn<GlStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, hidden: true, isGrouping: true);
             parameters.AddColumn<GlStatement, long>(entity => entity.RecState, isGrouping: true);
             parameters.AddColumn<GlStatement, long>(entity => entity.Account.Master.AccOwner.Code, isGrouping: true);
             // Ledger account caption, kept apart from the bank view's account caption so the two
             // search grids can be told apart.
             parameters.AddColumn<GlStatement, long>(entity => entity.Account.Master.Code, SR.GlAcc, isGrouping: true);
-            parameters.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Result.Run.Job.Id, null, AggregateFunction.Distinct);
-            parameters.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Result.Run.Id, null, AggregateFunction.Distinct);
-            parameters.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Result.ResNum, null, AggregateFunction.Distinct);
+            parameters.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Result.Run.Job.Id, null, AggregateFunction.Max);
+            parameters.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Result.Run.Id, null, AggregateFunction.Max);
+            parameters.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Result.ResNum, null, AggregateFunction.Max);
             parameters.AddColumn<GlStatement, long>(entity => entity.GlTp.Code);
 
             parameters.AddColumn<GlStatement, long>(entity => entity.TrnDate);
             // Unlike the bank search view, the ledger search view also totals the transaction
             // amount, so grouped rows show both a transaction-amount sum and a counter-value sum.
-            parameters.AddCalcColumn(CalcFieldsConfig, b => b.TrnAmountFormatted, columnAggregateType: ColumnAggregateType.Sum, columnAggregateDisplay: ColumnAggregateDisplay.Raw);
+            parameters.AddCalcColumn(CalcFieldsConfig, b => b.TrnAmountFormatted);
 
             parameters.AddColumn<GlStatement, long>(entity => entity.ValueDate);
-            parameters.AddCalcColumn(CalcFieldsConfig, b => b.CntrvAmountFormatted, columnAggregateType: ColumnAggregateType.Sum, columnAggregateDisplay: ColumnAggregateDisplay.Raw);
+            parameters.AddCalcColumn(CalcFieldsConfig, b => b.CntrvAmountFormatted);
 
             parameters.AddColumn<GlStatement, long>(entity => entity.Description);
             parameters.AddColumn<GlStatement, long>(entity => entity.ChequeNB);
@@ -234,13 +234,13 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             parameters.PagingDisabled = true;
             parameters.ForeverScroll = true;
 
-            parameters.AddColumn<BnkStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, isRender: false, isGrouping: true);
+            parameters.AddColumn<BnkStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, hidden: true, isGrouping: true);
 
             parameters.AddColumn<BnkStatement, long>(entity => entity.RecState, isGrouping: true);
             // The activity comes from each linked result's run, taken as distinct values. Because
             // it is a grouping column, a statement whose results come from runs with different
             // activities groups under the combined value.
-            parameters.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.Activity, SR.ReconciliationResultActivity, AggregateFunction.Distinct, isGrouping: true);
+            parameters.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.Activity, SR.ReconciliationResultActivity, AggregateFunction.Max);
 
 
             parameters.AddColumn<BnkStatement, long>(entity => entity.Account.Master.AccOwner.Code, isGrouping: true);
@@ -250,14 +250,14 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             parameters.AddColumn<BnkStatement, long>(entity => entity.TrnDate);
             parameters.AddColumn<BnkStatement, long>(entity => entity.ValueDate);
 
-            parameters.AddCalcColumn(CalcFieldsConfig, b => b.CntrvAmountFormatted, columnAggregateType: ColumnAggregateType.Sum, columnAggregateDisplay: ColumnAggregateDisplay.Raw);
+            parameters.AddCalcColumn(CalcFieldsConfig, b => b.CntrvAmountFormatted);
 
             parameters.AddColumn<BnkStatement, long>(entity => entity.Description);
             parameters.AddColumn<BnkStatement, long>(entity => entity.ChequeNB);
             parameters.AddColumn<BnkStatement, long>(entity => entity.CreationDateTime);
             // Origin is added with a Sum aggregate. Any change to the total shown for it should
             // start from the calculated field's definition.
-            parameters.AddCalcColumn(CalcFieldsConfig, b => b.Origin, columnAggregateType: ColumnAggregateType.Sum, columnAggregateDisplay: ColumnAggregateDisplay.Raw);
+            parameters.AddCalcColumn(CalcFieldsConfig, b => b.Origin);
             parameters.AddColumn<BnkStatement, long>(entity => entity.DocumentNB);
             parameters.AddColumn<BnkStatement, long>(entity => entity.BnkFileEntryDetails.Owner.PaymentInformationId);
             parameters.AddColumn<BnkStatement, long>(entity => entity.BnkFileEntryDetails.Owner.AccountServicerReference);
@@ -302,13 +302,13 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             parameters.PagingDisabled = true;
             parameters.ForeverScroll = true;
 
-            parameters.AddColumn<GlStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, isRender: false, isGrouping: true);
+            parameters.AddColumn<GlStatementComment, long>(p => p.Id, aggregateFunction: AggregateFunction.Count, hidden: true, isGrouping: true);
 
             parameters.AddColumn<GlStatement, long>(entity => entity.RecState, isGrouping: true);
             // The ledger form of the activity grouping column. It reads the same Run.Activity
             // path, but through the ledger-side link entity, so the bank and ledger lists group
             // the same way.
-            parameters.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Result.Run.Activity, SR.ReconciliationResultActivity, AggregateFunction.Distinct, isGrouping: true);
+            parameters.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Result.Run.Activity, SR.ReconciliationResultActivity, AggregateFunction.Max);
 
             // Company caption from the general setup resources, since this label is shared beyond
             // reconciliation.
@@ -321,7 +321,7 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             parameters.AddColumn<GlStatement, long>(entity => entity.TrnDate);
 
             parameters.AddColumn<GlStatement, long>(entity => entity.ValueDate);
-            parameters.AddCalcColumn(CalcFieldsConfig, b => b.CntrvAmountFormatted, columnAggregateType: ColumnAggregateType.Sum, columnAggregateDisplay: ColumnAggregateDisplay.Raw);
+            parameters.AddCalcColumn(CalcFieldsConfig, b => b.CntrvAmountFormatted);
 
             parameters.AddColumn<GlStatement, long>(entity => entity.Description);
             parameters.AddColumn<GlStatement, long>(entity => entity.ChequeNB);
