@@ -44,7 +44,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
             // constructor.
             var helper = IocContainer.Get<BnkFileEntry2RecImportHelper>();
 		    var result = helper.ImportFileEntry(id);
-			return PartialDialogView(errorMessage: helper.GetErrorMessage(result));
+			return PartialDialogView(dialogMessage: helper.GetErrorMessage(result));
 		}	
 		
 		protected override void FillActions(UserActionsModel model)
@@ -57,7 +57,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
 			base.FillActions(model);
 			// Import(0) only names the action for the toolbar. The Selected selection type
 			// supplies the real id at run time.
-			model.AddToolBarAction(() => Import(0), ActionSelectionType.Selected, true, ControllerNamespace, ControllerName).SetSubGroupName(() => SR.Import).SetAvailabilityMode(15);
+			model.AddToolBarAction(() => Import(0), ActionSelectionType.Single, true, ControllerNamespace, ControllerName).SetSubGroupName(() => SR.Import).SetAvailabilityMode(15);
 		}	
 	}
 	

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq.Expressions;
 using BRADEREX.Reconciliation.BL.Setup;
 using NHibernate.Validator.Engine;
@@ -27,9 +28,9 @@ namespace BRADEREX.Reconciliation.Web.Models
                         // The error goes on both lists because either one may be filled to satisfy
                         // the rule.
                         validationContext
-                            .AddInvalid(SR.Val_RecOrCancelRulesMandatory, r => r.RulesC);
+                            .AddInvalid<RcnProcessVM, List<RcnProcess2RuleV>>(SR.Val_RecOrCancelRulesMandatory, r => r.RulesC);
                         validationContext
-                           .AddInvalid(SR.Val_RecOrCancelRulesMandatory, r => r.RulesR);
+                           .AddInvalid<RcnProcessVM, List<RcnProcess2RuleV>>(SR.Val_RecOrCancelRulesMandatory, r => r.RulesR);
                         result = false;
                     }
 

@@ -79,14 +79,14 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnStatsByDatePortlet {
 				GetFilterFor(this.Filter.Banks, GetBnkId(forBnkStatement)),
 				GetFilterFor(this.Filter.Branches, GetBranchId(forBnkStatement)),
 				forBnkStatement ? GetFilterFor(this.Filter.BTCs, GetBtcId(forBnkStatement: true)) : null,
-				forBnkStatement ? null : GetFilterUrl(GetOrigin(false), FilterOperator.Equal, ManualCreatedOrigin.Id.ToStringInvariant(), true),
+				forBnkStatement ? null : GetFilterUrl(GetOrigin(false), FilterOperator.Equal, StatementOriginRec.ManualCreated.Id.ToStringInvariant(), true),
 			}.Where(f => !String.IsNullOrEmpty(f)));
 		}
 		protected override PropertyPathInfo GetTimePPI(Boolean forBnkStatement) {
 			// Only book date and modification date are handled; any other filter type throws, so a
 			// new enum value needs a case here.
 			switch (this.Filter.DateFilterType) {
-				case RcnStatsDateFilterType.BookDate:
+				case RcnStatsDateFilterType.TrnDate:
 					return GetBookDT(forBnkStatement);
 				case RcnStatsDateFilterType.ModificationDate:
 					return GetModificationDT(forBnkStatement);
