@@ -78,8 +78,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
         .SetDisplayName ( SR.BalanceDate )
         .SetPropertyOrder ( ++propertyOrder )
         .SetGroup ( group )
-        .SetAdditionalHtmlAttributes ( new { data_enum_id = nameof ( Account2RecEntityViewParametersVM.BalanceDate ) } )
-        .SetCustomType ( CustomType.Date );
+        .SetAdditionalHtmlAttributes ( new { data_enum_id = nameof ( Account2RecEntityViewParametersVM.BalanceDate ) } );
     }
   }
 }
