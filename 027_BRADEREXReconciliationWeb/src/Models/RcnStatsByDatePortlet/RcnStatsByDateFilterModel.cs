@@ -36,13 +36,13 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnStatsByDatePortlet
         protected override Dictionary<string, List<Tuple<string, PropertyPathInfo, FilterOperator>>> GetDependencies() => _dependencies ?? (_dependencies = new Dictionary<string, List<Tuple<string, PropertyPathInfo, FilterOperator>>>
         {
             { nameof(AccountIds), new List<Tuple<string, PropertyPathInfo, FilterOperator>> {
-                    Tuple.Create(nameof(CompanyIds), new PropertyPathInfo((Account2Rec e) => e.Master.AccOwner.Id), FilterOperator.And),
-                    Tuple.Create(nameof(BranchIds), PropertyPathInfo.Create<Account2Rec, long, GeneralSetup.BL.Account, long>((Account2Rec b) => b.Master, (GeneralSetup.BL.Account d) => d.Branch.Id), FilterOperator.And),
-                    Tuple.Create(nameof(BankIds), PropertyPathInfo.Create<Account2Rec, long, GeneralSetup.BL.Account, long>((Account2Rec b) => b.Master, (GeneralSetup.BL.Account d) => d.Branch.Bank.Id), FilterOperator.And)
+                    Tuple.Create(nameof(CompanyIds), new PropertyPathInfo((Account2Rec e) => e.Master.AccOwner.Id), FilterOperator.In),
+                    Tuple.Create(nameof(BranchIds), PropertyPathInfo.Create<Account2Rec, long, GeneralSetup.BL.Account, long>((Account2Rec b) => b.Master, (GeneralSetup.BL.Account d) => d.Branch.Id), FilterOperator.In),
+                    Tuple.Create(nameof(BankIds), PropertyPathInfo.Create<Account2Rec, long, GeneralSetup.BL.Account, long>((Account2Rec b) => b.Master, (GeneralSetup.BL.Account d) => d.Branch.Bank.Id), FilterOperator.In)
                 }
             },
             { nameof(BranchIds), new List<Tuple<string, PropertyPathInfo, FilterOperator>> {
-                    Tuple.Create(nameof(BankIds), new PropertyPathInfo((BankBranch e) => e.Bank.Id), FilterOperator.And),
+                    Tuple.Create(nameof(BankIds), new PropertyPathInfo((BankBranch e) => e.Bank.Id), FilterOperator.In),
                 }
             }
         });
