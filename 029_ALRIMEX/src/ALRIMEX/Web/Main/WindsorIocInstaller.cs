@@ -48,7 +48,7 @@ namespace ALRIMEX.Web.Main
 			{
 				// Generic configurators are skipped; only closed concrete types are picked up by
 				// the scan.
-				reg.BasedOn<IViewModelConfigurator>().WithServices(typeof (IViewModelConfigurator)).If(f => !f.IsGenericType).LifestyleTransient();
+				reg.BasedOn<IViewModelConfigurator>().WithServices(typeof (IViewModelConfigurator)).WithServiceSelect((t, b) => t.GetInterfaces().Where(i => i.IsGenericTypeOf(typeof (IDeactivationMainViewModelConfigurator<>)))).If(f => !f.IsGenericType).LifestyleTransient();
 			});
 			container.Register(Component.For<IConfigurationFilterItemHelper>().ImplementedBy<ConfigurationFilterItemHelper>().Named(nameof (ConfigurationFilterItemHelper)).LifestyleTransient());
 			container.Register(Component.For<IAuditHelper>().ImplementedBy<UI.AuditHelper>().Named(nameof (UI.AuditHelper)).LifestyleTransient());
@@ -83,7 +83,7 @@ namespace ALRIMEX.Web.Main
 			});
 			Model.AddAllTypesRegistrator(reg =>
 			{
-				reg.BasedOn(typeof(IViewModel<>)).If(f => f.IsGenericType == false && f.IsAbstract == false).WithServiceSelf().LifestyleTransient();
+				reg.BasedOn(typeof(IViewModel<>)).If(f => f.IsGenericType == false && f.IsAbstract == false).WithServiceSelf().WithServiceSelect((t, b) => t.GetInterfaces().Where(i => i.IsGenericTypeOf(typeof (IDeactivationMainViewModel<>)))).LifestyleTransient();
 			});
 			// The filter model store lives per web request, so state kept in it does not carry
 			// across requests.
