@@ -1,8 +1,9 @@
 // "run.sh adduser USER PASSWORD": gives a user (created when missing) a password (with a third argument, only a
-// missing user is created: run.sh's first user) through NNMembershipProvider, in the
+// missing user is created: run.sh's first user, with a role of all the default policies) through NNMembershipProvider, in the
 // site's database (Web.config), after creating or updating the schema. Built by run.sh with mcs against the site's bin;
 // not part of the site's assembly.
 using System;
+using System.Linq;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Config;
 using MiroLin.Tech.BL.Membership;
@@ -36,6 +37,19 @@ static class AddUser
                 user.Entity.PasswordHash = null;
                 NNMembershipProvider.ChangePassword(user, null, args[1], false);
                 users.Update(user);
+                if (args.Length > 2)
+                {
+                    // run.sh's first user gets a role holding every default policy, over the rights the modules define.
+                    IocContainer.Get<IFunctionalRightRepository>().SynchronizeDefinedFunctionalRightsWithDB();
+                    session.Flush();
+                    var policies = IocContainer.Get<ISecurityPoliciesRepository>();
+                    policies.SynchronizeDefaultSecPoliciesWithDB();
+                    session.Flush();
+                    var role = new UserRole { Code = args[0], Description = args[0] };
+                    role.SecurityPolicies.UnionWith(policies.Queryable.ToList());
+                    role.Users.Add(user.Entity);
+                    IocContainer.Get<IRepository<UserRole, int>>().Update(role);
+                }
                 session.CommitTransaction();
             }
         }
