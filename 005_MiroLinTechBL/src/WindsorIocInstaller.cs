@@ -45,6 +45,9 @@ namespace MiroLin.Tech.BL
                 .WithServiceAllInterfaces().Configure(c => c.PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()));
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IDefSecurityPolicyInitializer>().If(t => !t.IsAbstract)
                 .WithServiceFromInterface().Configure(c => c.LifestyleTransient()));
+            // The grids' calculated fields configurations are read by their type (BaseReadOnlyModel.GetCalcFieldsConfig).
+            Model.AddAllTypesRegistrator(reg => reg.BasedOn<CalcFields.ICalcFieldsConfig>().If(t => !t.IsAbstract && !t.IsGenericTypeDefinition)
+                .WithServiceSelf().Configure(c => c.LifestyleTransient()));
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IAppSetting>().If(t => !t.IsGenericTypeDefinition)
                 .WithServiceSelf().Configure(c => c.LifestyleSingleton()));
             // Filter validators are read by name: "IFilterValidator:" + the class id of the filter's entity (BaseEntityFilterParameters.GetValidatorName).
