@@ -29,7 +29,9 @@ cp $WEB/Global.asax $SITE/
 # The web areas (MVC areas the site registers from its bin): their build in the site's bin, their views under
 # ~/Modules/<module name of their ModuleData>/Views.
 for a in 019_ALRIMEXBatigestWeb/ALRIMEX.Batigest.Web:Batigest.Web 022_BRADEREXGeneralSetupWeb/BRADEREX.GeneralSetup.Web:GeneralSetup.Web \
-    027_BRADEREXReconciliationWeb/BRADEREX.Reconciliation.Web:Reconciliation.Web; do
+    027_BRADEREXReconciliationWeb/BRADEREX.Reconciliation.Web:Reconciliation.Web 002_BRADEREXAdministrationWeb/BRADEREX.Administration.Web:Administration.Web \
+    003_BRADEREXCashWeb/BRADEREX.Cash.Web:Cash.Web 012_BRADEREXAccAuthorizationWeb/BRADEREX.AccAuthorization.Web:AccAuthorization.Web \
+    008_RALRENEXWeb/RALRENEX.Web:Web; do
     p=../${a%%:*}.csproj d=$(dirname ../${a%%:*}) m=$SITE/Modules/${a##*:}
     dotnet build $p -v q -clp:NoSummary
     cp -r $d/bin/Debug/. $SITE/bin/
