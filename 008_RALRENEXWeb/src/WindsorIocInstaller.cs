@@ -195,52 +195,52 @@ namespace RALRENEX.Web
             // portlet key "OutstandingPortler". Only the implementation tells them apart. The key
             // must match the portlet's key character for character, so leave the spelling as it
             // is.
-            container.Register(Component.For<BasePredefinedFilter<PaymentScheduleBase, DiOutstandingFilter>>()
-                .ImplementedBy<DiOutstandingPredefinedFilterByRateType>()
-                .RegisterPredefinedFilter(container, "OutstandingPortler"));
+            container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<PaymentScheduleBase, DiOutstandingFilter>>()
+                .ImplementedBy<DiOutstandingPredefinedFilterByRateType>(),
+                container, "OutstandingPortler"));
 
-            container.Register(Component.For<BasePredefinedFilter<PaymentScheduleBase, CreditLineReportFilter>>()
-                .ImplementedBy<CreditLineReportPredefinedFilter>()
-                .RegisterPredefinedFilter(container, "DiCreditLinePortlet"));
+            container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<PaymentScheduleBase, CreditLineReportFilter>>()
+                .ImplementedBy<CreditLineReportPredefinedFilter>(),
+                container, "DiCreditLinePortlet"));
 
-            container.Register(Component.For<BasePredefinedFilter<PaymentScheduleBase, DiOutstandingFilter>>()
-                .ImplementedBy<DiOutstandingPredefinedFilterBySubCategories>()
-                .RegisterPredefinedFilter(container, "OutstandingPortler"));
+            container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<PaymentScheduleBase, DiOutstandingFilter>>()
+                .ImplementedBy<DiOutstandingPredefinedFilterBySubCategories>(),
+                container, "OutstandingPortler"));
 
             #endregion Portlet PredefinedFilter
 
             // Two views are registered for the outstanding portlet under the same service type,
             // one per data series. Registration order decides which component Windsor treats as
             // the default for an unnamed resolve.
-            container.Register(Component.For<BasePredefinedView<PaymentScheduleBase, DiOutstandingStructure>>()
-                .ImplementedBy<DiOutstandingPredefinedViewForOutstandingSerie>()
-                .RegisterPredefinedView(container, "OutstandingPortler"));
+            container.Register(RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<PaymentScheduleBase, DiOutstandingStructure>>()
+                .ImplementedBy<DiOutstandingPredefinedViewForOutstandingSerie>(),
+                container, "OutstandingPortler"));
 
-            container.Register(Component.For<BasePredefinedView<PaymentScheduleBase, CreditLineReportStructure>>()
-                .ImplementedBy<CreditLineReportPredefinedView>()
-                .RegisterPredefinedView(container, "DiCreditLinePortlet"));
+            container.Register(RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<PaymentScheduleBase, CreditLineReportStructure>>()
+                .ImplementedBy<CreditLineReportPredefinedView>(),
+                container, "DiCreditLinePortlet"));
 
-            container.Register(Component.For<BasePredefinedView<PaymentScheduleBase, BalanceSheetNotesStructure>>()
-                .ImplementedBy<BalanceSheetNotesReportPredefinedView>()
-                .RegisterPredefinedView(container, "BalanceSheetNotesPortler"));
+            container.Register(RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<PaymentScheduleBase, BalanceSheetNotesStructure>>()
+                .ImplementedBy<BalanceSheetNotesReportPredefinedView>(),
+                container, "BalanceSheetNotesPortler"));
 
-            container.Register(Component.For<BasePredefinedView<PaymentScheduleBase, DiOutstandingStructure>>()
-                .ImplementedBy<DiOutstandingPredefinedViewForAvgRateSerie>()
-                .RegisterPredefinedView(container, "OutstandingPortler"));
+            container.Register(RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<PaymentScheduleBase, DiOutstandingStructure>>()
+                .ImplementedBy<DiOutstandingPredefinedViewForAvgRateSerie>(),
+                container, "OutstandingPortler"));
 
-            container.Register(Component.For<BasePredefinedFilter<PaymentScheduleBase, DiTreasuryFilter>>()
-                .ImplementedBy<DiTreasuryPredefinedFilter>()
-                .RegisterPredefinedFilter(container, "DiTreasuryPortler"));
+            container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<PaymentScheduleBase, DiTreasuryFilter>>()
+                .ImplementedBy<DiTreasuryPredefinedFilter>(),
+                container, "DiTreasuryPortler"));
 
-            container.Register(Component.For<BasePredefinedView<PaymentScheduleBase, DiTreasuryStructure>>()
-                .ImplementedBy<DiTreasuryPredefinedView>()
-                .RegisterPredefinedView(container, "DiTreasuryPortler"));
+            container.Register(RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<PaymentScheduleBase, DiTreasuryStructure>>()
+                .ImplementedBy<DiTreasuryPredefinedView>(),
+                container, "DiTreasuryPortler"));
 
             // The extended view shares its service type and portlet key with the view above. Both
             // must stay registered for the treasury portlet to offer the two layouts.
-            container.Register(Component.For<BasePredefinedView<PaymentScheduleBase, DiTreasuryStructure>>()
-                .ImplementedBy<DiTreasuryPredefinedExtendedView>()
-                .RegisterPredefinedView(container, "DiTreasuryPortler"));
+            container.Register(RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<PaymentScheduleBase, DiTreasuryStructure>>()
+                .ImplementedBy<DiTreasuryPredefinedExtendedView>(),
+                container, "DiTreasuryPortler"));
 
             // Registered under three services at once, so one transient instance answers as a
             // controller, as the typed extension controller and as an audit controller. It is

@@ -102,7 +102,7 @@ namespace RALRENEX.Web.Models.Portlets
                     sb.Append("{ \"targetname\": \"")
                         .Append(subItem.Item1)
                         .Append("\", subproperty: [")
-                        .Append(Serialization.JSON.ToString((string)subItem.Item2))
+                        .Append(MiroLin.BL.Serialization.JSON.ToString((string)subItem.Item2))
                         .Append("], operator: \"")
                         .Append(subItem.Item3.ToString())
                         .Append("\" },");

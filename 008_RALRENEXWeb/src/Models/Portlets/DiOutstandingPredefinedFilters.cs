@@ -90,7 +90,7 @@ namespace RALRENEX.Web.Models.Portlets
 			parametersFilter.Code = "By Rate Type";
 			// The rate-type filter groups on the Tenor dimension, not on a dimension named after
 			// the rate type.
-			parametersFilter.Dimension.Add(DiOutstandingDimension.Tenor);
+			parametersFilter.Dimension.Add(DiOutstandingDimension.RateType);
 		}
 	}
 
@@ -125,7 +125,7 @@ namespace RALRENEX.Web.Models.Portlets
 			{
 				EntityUnboundStructureField.Create(
 				1,
-				nameof(DiOutstandingItem.SerieOutsranding)
+				DiOutstandingCustomCellsConfiguration.SERIEOUTSTANDING
 				)
 			};
 		}
@@ -158,7 +158,7 @@ namespace RALRENEX.Web.Models.Portlets
 			{
 				EntityUnboundStructureField.Create(
 					1,
-				nameof(DiOutstandingItem.SerieAverageRAte)
+				DiOutstandingCustomCellsConfiguration.SERIEAVERAGERATE
 				)
 			};
 		}

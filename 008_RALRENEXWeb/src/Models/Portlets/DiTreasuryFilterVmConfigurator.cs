@@ -94,7 +94,6 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(0).
                 SetGroup(propertyGroupDate).
-                SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.DatePicker, false).
                 SetDisplayName(RALRENEX.BL.SR.DateFrom);
 
             #endregion
@@ -107,7 +106,6 @@ namespace RALRENEX.Web.Models.Portlets
                 SetPropertyOrder(localOrder++).
                 SetResponsiveColumnSettingOrder(1).
                 SetGroup(propertyGroupDate).
-                SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.DatePicker, false).
                 SetDisplayName(RALRENEX.BL.SR.DateTo).
                 AddCssClasses("filter_datepicker_dateto");
 

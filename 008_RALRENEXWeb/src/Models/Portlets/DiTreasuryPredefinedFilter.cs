@@ -33,7 +33,7 @@ namespace RALRENEX.Web.Models.Portlets
             // DateTo is left null, so the range is bounded only by its start date.
             parametersFilter.DateTo = null;
             parametersFilter.DateFrom = _currentDate;
-            parametersFilter.ViewType = TreasuryReportViewType.Detail;
+            parametersFilter.ViewType = TreasuryReportViewType.Date;
             // Every DITransactionSubCategory value is selected, so the preset shows all
             // transaction types.
             parametersFilter.Categories = GetAllValuesFromEnum<RALRENEX.BL.Setup.Transaction.DITransactionSubCategory>();
