@@ -190,7 +190,7 @@ namespace RALRENEX.Web.Models.Portlets
 						new Tuple<string, PropertyPathInfo, FilterOperator>(
 							nameof(Companies),
 							new PropertyPathInfo((Expression<Func<AccountBaseCompany, int>>)(e => e.AccOwner.Id)),
-							FilterOperator.StringIn),
+							FilterOperator.In),
 					}
 				}
 			};
@@ -375,7 +375,6 @@ namespace RALRENEX.Web.Models.Portlets
 				AllowEmptyValue = false,
 				AllowMultipleValue = true,
 				RowGroupNumber = rowGroupNumber++,
-				Type = ParamType.CheckBoxGroup
 			};
 			yield return new ParamViewItem
 			{
@@ -383,7 +382,6 @@ namespace RALRENEX.Web.Models.Portlets
 				PropertyPath = new PropertyPathInfo(typeof(Currency)),
 				Text = SR.ReportCcy,
 				RowGroupNumber = rowGroupNumber,
-				Type = ParamType.CheckBoxGroup
 			};
 			yield return new ParamViewItem
 			{
@@ -391,7 +389,6 @@ namespace RALRENEX.Web.Models.Portlets
 				PropertyPath = new PropertyPathInfo(typeof(Currency)),
 				Text = SR.ReferenceCcy,
 				RowGroupNumber = rowGroupNumber,
-				Type = ParamType.CheckBoxGroup
 			};
 			yield return new ParamViewItem
 			{
@@ -399,7 +396,6 @@ namespace RALRENEX.Web.Models.Portlets
 				PropertyPath = new PropertyPathInfo(typeof(QuotationPlace)),
 				Text = LocalizationHelper.GetEntityCaption(typeof(QuotationPlace)),
 				RowGroupNumber = rowGroupNumber++,
-				Type = ParamType.CheckBoxGroup
 			};
 			yield return new ParamViewItem
 			{
@@ -407,7 +403,6 @@ namespace RALRENEX.Web.Models.Portlets
 				PrmType = typeof(bool).FullName,
 				Text = RALRENEX.Web.SR.SwitchToChart,
 				RowGroupNumber = rowGroupNumber,
-				Type = ParamType.CheckBoxGroup
 			};
 
 			yield return new ParamViewItem
@@ -416,7 +411,6 @@ namespace RALRENEX.Web.Models.Portlets
 				PrmType = typeof(bool).FullName,
 				Text = RALRENEX.Web.SR.UseIntercoAccsOnly,
 				RowGroupNumber = rowGroupNumber,
-				Type = ParamType.CheckBoxGroup,
 				OnChangeFunction = "braderex.moduleData[\"braderex.diOutstandingFilter\"].instance.onUseIntercoAccsOnlyChange",
 				AdditionalAttributes = "id=\"useIntercoAccs\""
 			};

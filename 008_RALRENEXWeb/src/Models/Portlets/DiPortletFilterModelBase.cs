@@ -58,9 +58,9 @@ namespace RALRENEX.Web.Models.Portlets
             // the generic constraint does not enforce this.
             var resWithCurrency = (DiPortletWithCurrency<TRights>)(object)res;
 
-            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp(TrnCurrencies, res.TrnCurrencies);
-            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp(ConterParties, res.ConterParties);
-            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp(Intermediaries, res.Intermediaries);
+            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp<Currency, string>(TrnCurrencies, res.TrnCurrencies);
+            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp<PartyBase2DI, int>(ConterParties, res.ConterParties);
+            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp<PartyBase2DI, int>(Intermediaries, res.Intermediaries);
 
             resWithCurrency.QuotationPlace = GetQuotationPlace();
             resWithCurrency.ReportCcy = GetReportCcy();
@@ -108,14 +108,14 @@ namespace RALRENEX.Web.Models.Portlets
             // Blank or whitespace falls back to the default area's reference currency. The Id is
             // trimmed before lookup, so " EUR " resolves the same as "EUR".
             return !string.IsNullOrWhiteSpace(ReportCcy) 
-                ? IocContainer.Get<IRepository<Currency, string>>().Get(ReportCcy.Trim(), EagerLoadingMode.Enabled)
+                ? IocContainer.Get<IRepository<Currency, string>>().Get(ReportCcy.Trim(), EagerLoadingMode.FirstLevelRelations)
                 : IocContainer.Get<DefaultAreaSetting>().Value?.RefCurrency;
         }
 
         public Currency GetReferenceCcy()
         {
             return !string.IsNullOrWhiteSpace(ReferenceCcy)
-                ? IocContainer.Get<IRepository<Currency, string>>().Get(ReferenceCcy.Trim(), EagerLoadingMode.Enabled)
+                ? IocContainer.Get<IRepository<Currency, string>>().Get(ReferenceCcy.Trim(), EagerLoadingMode.FirstLevelRelations)
                 : IocContainer.Get<DefaultAreaSetting>().Value?.RefCurrency;
         }
 
@@ -125,7 +125,7 @@ namespace RALRENEX.Web.Models.Portlets
             // Text that is not an integer, empty text included, falls back to the default
             // quotation place instead of failing.
             if (int.TryParse(QuotationPlace, out qpid))
-                return IocContainer.Get<IRepository<QuotationPlace, int>>().Get(qpid, EagerLoadingMode.Enabled);
+                return IocContainer.Get<IRepository<QuotationPlace, int>>().Get(qpid, EagerLoadingMode.FirstLevelRelations);
             return IocContainer.Get<DefaultQPSetting>().Value;
         }
     }
