@@ -163,10 +163,6 @@ namespace RALRENEX.Web
 
             // Outstanding and treasury cell layouts are singletons, so one instance is shared by
             // every request. They must not keep per-request state.
-            container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<DiOutstandingModel, DiOutstandingDto>>()
-                .ImplementedBy<DiOutstandingCustomCellsConfiguration>()
-                .LifestyleSingleton()
-                .Named(nameof(DiOutstandingCustomCellsConfiguration)));
 
             container.Register(Component.For<IPredefinedCustomCellGridConfig,
                     IPredefinedCustomCellGridConfig<DiTreasuryModel, DiTreasuryDto>>()
@@ -199,9 +195,6 @@ namespace RALRENEX.Web
                 .ImplementedBy<DiOutstandingPredefinedFilterByRateType>(),
                 container, "OutstandingPortler"));
 
-            container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<PaymentScheduleBase, CreditLineReportFilter>>()
-                .ImplementedBy<CreditLineReportPredefinedFilter>(),
-                container, "DiCreditLinePortlet"));
 
             container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<PaymentScheduleBase, DiOutstandingFilter>>()
                 .ImplementedBy<DiOutstandingPredefinedFilterBySubCategories>(),
@@ -232,15 +225,9 @@ namespace RALRENEX.Web
                 .ImplementedBy<DiTreasuryPredefinedFilter>(),
                 container, "DiTreasuryPortler"));
 
-            container.Register(RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<PaymentScheduleBase, DiTreasuryStructure>>()
-                .ImplementedBy<DiTreasuryPredefinedView>(),
-                container, "DiTreasuryPortler"));
 
             // The extended view shares its service type and portlet key with the view above. Both
             // must stay registered for the treasury portlet to offer the two layouts.
-            container.Register(RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<PaymentScheduleBase, DiTreasuryStructure>>()
-                .ImplementedBy<DiTreasuryPredefinedExtendedView>(),
-                container, "DiTreasuryPortler"));
 
             // Registered under three services at once, so one transient instance answers as a
             // controller, as the typed extension controller and as an audit controller. It is

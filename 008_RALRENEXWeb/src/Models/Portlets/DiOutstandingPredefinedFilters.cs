@@ -125,7 +125,7 @@ namespace RALRENEX.Web.Models.Portlets
 			{
 				EntityUnboundStructureField.Create(
 				1,
-				DiOutstandingCustomCellsConfiguration.SERIEOUTSTANDING
+				"SerieOutsranding"
 				)
 			};
 		}
@@ -158,7 +158,7 @@ namespace RALRENEX.Web.Models.Portlets
 			{
 				EntityUnboundStructureField.Create(
 					1,
-				DiOutstandingCustomCellsConfiguration.SERIEAVERAGERATE
+				"SerieAverageRAte"
 				)
 			};
 		}
