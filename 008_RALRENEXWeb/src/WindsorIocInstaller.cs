@@ -163,7 +163,7 @@ namespace RALRENEX.Web
 
             // Outstanding and treasury cell layouts are singletons, so one instance is shared by
             // every request. They must not keep per-request state.
-
+            // DiOutstandingCustomCellsConfiguration: not registered until it compiles (left out in the csproj).
             container.Register(Component.For<IPredefinedCustomCellGridConfig,
                     IPredefinedCustomCellGridConfig<DiTreasuryModel, DiTreasuryDto>>()
                 .ImplementedBy<DiTreasuryCustomCellsConfiguration>()
@@ -195,7 +195,7 @@ namespace RALRENEX.Web
                 .ImplementedBy<DiOutstandingPredefinedFilterByRateType>(),
                 container, "OutstandingPortler"));
 
-
+            // CreditLineReportPredefinedFilter ("DiCreditLinePortlet"): not registered until it compiles (left out in the csproj).
             container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<PaymentScheduleBase, DiOutstandingFilter>>()
                 .ImplementedBy<DiOutstandingPredefinedFilterBySubCategories>(),
                 container, "OutstandingPortler"));
@@ -225,9 +225,8 @@ namespace RALRENEX.Web
                 .ImplementedBy<DiTreasuryPredefinedFilter>(),
                 container, "DiTreasuryPortler"));
 
-
-            // The extended view shares its service type and portlet key with the view above. Both
-            // must stay registered for the treasury portlet to offer the two layouts.
+            // DiTreasuryPredefinedView and DiTreasuryPredefinedExtendedView ("DiTreasuryPortler"): not registered until
+            // they compile (left out in the csproj).
 
             // Registered under three services at once, so one transient instance answers as a
             // controller, as the typed extension controller and as an audit controller. It is
