@@ -26,7 +26,8 @@ namespace MiroLin.BL
 
 		public void ConfigureMappings()
 		{
-			IsEntity((t, declared) => declared && !MappingConvention.IsNotMapped(t) || IsMappedEntity(t));
+			// A class under a declared entity is declared too; a view model (an interface marked NonMapped, IViewModel) is still none.
+			IsEntity((t, declared) => declared && !MappingConvention.IsNotMapped(t) && !HasNonMappedInterface(t) || IsMappedEntity(t));
 			IsRootEntity((t, declared) => declared || IsMappedEntity(t) && MappedBase(t) == null);
 			IsTablePerClass((t, declared) => declared || IsMappedEntity(t));
 			IsComponent((t, declared) => declared || MappingConvention.IsComponent(t));
@@ -198,6 +199,8 @@ namespace MiroLin.BL
 		private static bool IsMappedEntity(Type t) =>
 			t.IsClass && typeof(IEntity).IsAssignableFrom(t) && !t.IsGenericType
 			&& !MappingConvention.IsNotMapped(t) && !MappingConvention.IsComponent(t) && !t.IsDefined(typeof(MiroLin.Tools.NotInspectTypeAttribute), false)
-			&& !t.IsDefined(typeof(NonMappedAttribute), true) && !t.GetInterfaces().Any(i => i.IsDefined(typeof(NonMappedAttribute), false));
+			&& !t.IsDefined(typeof(NonMappedAttribute), true) && !HasNonMappedInterface(t);
+
+		private static bool HasNonMappedInterface(Type t) => t.GetInterfaces().Any(i => i.IsDefined(typeof(NonMappedAttribute), false));
 	}
 }

@@ -83,7 +83,7 @@ namespace BRADEREX.Cash.Web.Tests
         public static void Init(TestContext _)
         {
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
-            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Cash.BL,MiroLin.Web,ALRIMEX.Web.Main");
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Cash.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.Cash.Web");
             Model.InitializeContainer();
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
