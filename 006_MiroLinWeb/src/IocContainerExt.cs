@@ -127,8 +127,13 @@ namespace MiroLin.Web
 
             // An open generic registration covers any pair of types that has no named, closed
             // registration of its own.
+            // The class comes first among the services, so that the rights proxy derives from it: Castle
+            // DynamicProxy under Mono can't build an interface proxy of IViewRepository<,> (its generic
+            // CreateNewTemplateWithExtenders). IRepository<,> is listed too: when closing an open generic
+            // component, Windsor drops a lone interface service after the class, and the proxy then
+            // wouldn't intercept the interface's non-virtual methods.
             Model.AddGeneralizedTypeRegistration(Model.PerUsageOperationLifestyle<object>(Component
-				.For(typeof(IViewRepository<,>))
+				.For(baseGenericType, typeof(IViewRepository<,>), typeof(IRepository<,>))
 				.ImplementedBy(baseGenericType)
 				.Named(key))
                 .FunctionalRightsAOPInterceptor());
@@ -161,7 +166,7 @@ namespace MiroLin.Web
                     var impl = baseGenericType.MakeGenericType(type, entityType);
 
                     container.Register(Model.PerUsageOperationLifestyle<object>(Component
-                        .For(intf)
+                        .For(impl, intf)
                         .ImplementedBy(impl)
                         .Named(key + type.Name))
                         .FunctionalRightsAOPInterceptor()
