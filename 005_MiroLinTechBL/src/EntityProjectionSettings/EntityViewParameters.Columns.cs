@@ -14,7 +14,8 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         /// <summary>Removes the children (columns, details, sortings, groupings) whose property belongs to an entity of a licence module the licence does not allow.</summary>
         public virtual void RemoveChildsDisabledByLicense<TChild>(Func<EntityViewParameters, ICollection<TChild>> children) where TChild : EntityProjectionSettingParameter
         {
-            var allowed = new Licenses.SXALicense().AllowedModules.Select(m => m.ToLowerInvariant()).ToList();
+            var modules = new Licenses.SXALicense().AllowedModules.ToList();
+            var allowed = Licenses.SXALicense.Module2LicenseModuleMap.Where(m => modules.Contains(m.Key)).Select(m => m.Value.ToLowerInvariant()).ToList();
             var disabled = new HashSet<Type>(MiroLin.Tools.ClassesByIdRegistry.LicenseModuleInfo.Where(m => !allowed.Contains(m.Key)).SelectMany(m => m.Value.Entities.Values));
             var set = children(this);
             foreach (var child in set.Where(c => disabled.Contains(c.GetPropertyPathInfo().PropertyEntityType)).ToList())

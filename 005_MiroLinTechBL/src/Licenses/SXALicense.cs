@@ -19,12 +19,17 @@ namespace MiroLin.Tech.BL.Licenses
         /// <summary>Area name to module code (the codes the module categories declare; "homem" is home).</summary>
         public static readonly IDictionary<string, string> Area2ModuleMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
-            { "Cash", "cashm" }, { "Common", "commonm" }, { "DI", "dim" }
+            { "Cash", "cashm" }, { "Common", "commonm" }, { "DI", "dim" }, { "Recon", "reconm" }, { "AccAuth", "brmm" },
+            { "Administration", "administrationm" }, { "Batigest", "batigest" }
         };
-        /// <summary>Module code to licence module key.</summary>
-        public static readonly IDictionary<string, string> Module2LicenseModuleMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>Module code to licence module key: the feature its area registers behind.</summary>
+        public static readonly IDictionary<string, string> Module2LicenseModuleMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "reconm", "Reconciliation" }, { "brmm", "AccAuthorization" }, { "dim", "DI" }
+        };
 
-        public IEnumerable<string> AllowedModules => Enumerable.Empty<string>();
+        /// <summary>The modules' codes (as the areas map them) that need no licence module or whose licence module is enabled.</summary>
+        public IEnumerable<string> AllowedModules => Area2ModuleMap.Values.Where(m => !Module2LicenseModuleMap.TryGetValue(m, out var key) || IsFeatureEnabled(key));
 
         public bool IsFeatureEnabled(string feature) => false;
     }
