@@ -83,6 +83,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         #region Index and configuration pages
 
+        [MiroLin.Web.Controllers.MenuEntry]
         [ReadOnlyContext]
         [ActionTypeActivityLog(ActionType.Open)]
         public virtual ActionResult Index(string filterId, string viewId, GridShowMode showMode = GridShowMode.Auto, int page = 1, int pageSize = -1, string filterValue = null,
