@@ -90,8 +90,9 @@ namespace BRADEREX.Reconciliation.Web
 			);
 
 			//Add RcnEngineStat controller
-			container.Register(Component.For<IIxnedorBaseController>().Forward<IFluentSecurityConfigurator>().ImplementedBy<RcnEngineStatController>().Named(typeof(RcnEngineStat).GetModuleControllerComponentName(reconModuleAreaName))
-				.LifestyleTransient());
+			// Dropped: RcnEngineStatController (Controllers/RemovePropositionHelper.cs does not compile yet).
+			//container.Register(Component.For<IIxnedorBaseController>().Forward<IFluentSecurityConfigurator>().ImplementedBy<RcnEngineStatController>().Named(typeof(RcnEngineStat).GetModuleControllerComponentName(reconModuleAreaName))
+			//	.LifestyleTransient());
 
 			//Add BSD report Controller
 			container.Register(Component.For<IIxnedorBaseController>().Forward<IFluentSecurityConfigurator>().ImplementedBy<BaseBsdReportController<RcnBsdReport,RcnBsdReport, long,
@@ -118,8 +119,9 @@ namespace BRADEREX.Reconciliation.Web
 				.LifestyleTransient().FunctionalRightsAOPInterceptor());
 
 			//Add Recon Result Stat portlet configurator
-			container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<RcnResultStatsModel, RcnResultStatsDto>>()
-				.ImplementedBy<RcnResStatsCustomCellsConfiguration>().Named("RcnResStatsCustomCellsConfiguration").LifestyleSingleton());
+			// Dropped: RcnResStatsCustomCellsConfiguration (does not compile yet: needs RcnResStatsGridBuilder and ManualRcnController).
+			//container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<RcnResultStatsModel, RcnResultStatsDto>>()
+			//	.ImplementedBy<RcnResStatsCustomCellsConfiguration>().Named("RcnResStatsCustomCellsConfiguration").LifestyleSingleton());
 
 			//Add RcnStatsByDatePortlet portlet configurator
 			container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<RcnStatsByDateModel, RcnStatsByDateDto>>().ImplementedBy<RcnStatsByDateCustomCellsConfiguration>()

@@ -36,7 +36,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
             var r = IocContainer.Get<IRcnRcnResultBaseRepository>();
 		    // This is an optimistic concurrency check. When the client's parentVer differs from
 		    // the stored version, nothing is changed and the failure carries no ver.
-		    if (r.Get(parentId, EagerLoadingMode.Auto).Ver != parentVer)
+		    if (r.Get(parentId, EagerLoadingMode.None).Ver != parentVer)
 		    {
 		        return JSON.SerializeObject(new
 		        {
@@ -50,12 +50,12 @@ namespace BRADEREX.Reconciliation.Web.Controllers
 			string failedMessage = null;
 			var res = r.RemoveStatementsFromPropositionResult(
 				parentId, 
-				ent1Id: ent1Id,
-				ent2Id: ent2Id,
-				failedMessage: ref failedMessage);
+				id1: ent1Id,
+				id2: ent2Id,
+				message: ref failedMessage);
             // The parent is read again after the removal so the client gets its new version. If
             // the parent no longer exists, ver is -1.
-            var newVersion = r.Get(parentId, EagerLoadingMode.Auto)?.Ver ?? -1;
+            var newVersion = r.Get(parentId, EagerLoadingMode.None)?.Ver ?? -1;
 			var resultObj =
 				res 
 					? new 
@@ -93,7 +93,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         {
             // The id is a link row, not a statement, so it is resolved to the linked bank
             // statement before redirecting.
-            var statementId = IocContainer.Get<IRepository<RcnBnkGl2Bnk, long>>().Get(id, EagerLoadingMode.Auto).Ent.Id;
+            var statementId = IocContainer.Get<IRepository<RcnBnkGl2Bnk, long>>().Get(id, EagerLoadingMode.None).Ent.Id;
             return RedirectToAction("Details", ControllerTools.GetEntityControllerName(typeof(BnkStatement)), new { id = statementId });
         }
 
@@ -101,7 +101,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         {
             // The link id is turned into its statement id, because the removal works on statement
             // ids.
-            var statementId = IocContainer.Get<IRepository<RcnBnkGl2Bnk, long>>().Get(id, EagerLoadingMode.Auto).Ent.Id;
+            var statementId = IocContainer.Get<IRepository<RcnBnkGl2Bnk, long>>().Get(id, EagerLoadingMode.None).Ent.Id;
             // A bank-side link, so the statement is passed as ent1Id.
             var result = RemovePropositionHelper.RemoveProp(parentId, parentVer, ent1Id: statementId);
             return Content(result, "application/json");
@@ -124,13 +124,13 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         {
             // The link row is resolved to its GL statement, and the request is redirected to that
             // statement's details page.
-            var statementId = IocContainer.Get<IRepository<RcnBnkGl2Gl, long>>().Get(id, EagerLoadingMode.Auto).Ent.Id;
+            var statementId = IocContainer.Get<IRepository<RcnBnkGl2Gl, long>>().Get(id, EagerLoadingMode.None).Ent.Id;
             return RedirectToAction("Details", ControllerTools.GetEntityControllerName(typeof(GlStatement)), new { id = statementId });
         }
 
         public ActionResult DeleteDetail(long parentId, long id, int parentVer)
         {
-            var statementId = IocContainer.Get<IRepository<RcnBnkGl2Gl, long>>().Get(id, EagerLoadingMode.Auto).Ent.Id;
+            var statementId = IocContainer.Get<IRepository<RcnBnkGl2Gl, long>>().Get(id, EagerLoadingMode.None).Ent.Id;
             // A GL-side link, so the statement is passed as ent2Id, the counterpart to the bank
             // controller.
             var result = RemovePropositionHelper.RemoveProp(parentId, parentVer, ent2Id: statementId);

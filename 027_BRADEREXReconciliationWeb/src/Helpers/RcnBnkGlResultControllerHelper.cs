@@ -58,18 +58,15 @@ namespace BRADEREX.Reconciliation.Web.Helpers
             {
                 if (filter.IsNot)
                 {
+                    // This version has no adjustment result types (RcnType): the conditions on them are dropped.
                     query = RcnResultRepo.Queryable.Where(r =>
-                        r.ResTp != RcnResultType.Tp5_Adjust_ID
-                        && r.ResTp != RcnResultType.Tp6_Adjust_GL
-                        && (r.Entities1.Any(e => e.Ent.Account.Id.ToStringInvariant() == filter.FilterValue)
+                        (r.Entities1.Any(e => e.Ent.Account.Id.ToStringInvariant() == filter.FilterValue)
                         || r.Entities2.Any(e => e.Ent.Account.Account.Id.ToStringInvariant() == filter.FilterValue)));
                 }
                 else
                 {
                     query = RcnResultRepo.Queryable.Where(r =>
-                        (r.ResTp == RcnResultType.Tp5_Adjust_ID
-                        || r.ResTp == RcnResultType.Tp6_Adjust_GL)
-                        && (r.Entities1.Any(e => e.Ent.Account.Id.ToStringInvariant() == filter.FilterValue)
+                        (r.Entities1.Any(e => e.Ent.Account.Id.ToStringInvariant() == filter.FilterValue)
                         || r.Entities2.Any(e => e.Ent.Account.Account.Id.ToStringInvariant() == filter.FilterValue)));
                 }
             }
@@ -82,17 +79,13 @@ namespace BRADEREX.Reconciliation.Web.Helpers
                 if (filter.IsNot)
                 {
                     query = RcnResultRepo.Queryable.Where(r =>
-                        !((r.ResTp == RcnResultType.Tp5_Adjust_ID
-                        || r.ResTp == RcnResultType.Tp6_Adjust_GL)
-                        && (r.Entities1.Any(e => values.Contains(e.Ent.Account.Id.ToStringInvariant()))
-                        || r.Entities2.Any(e => values.Contains(e.Ent.Account.Account.Id.ToStringInvariant())))));
+                        !(r.Entities1.Any(e => values.Contains(e.Ent.Account.Id.ToStringInvariant()))
+                        || r.Entities2.Any(e => values.Contains(e.Ent.Account.Account.Id.ToStringInvariant()))));
                 }
                 else
                 {
                     query = RcnResultRepo.Queryable.Where(r =>
-                        (r.ResTp == RcnResultType.Tp5_Adjust_ID
-                        || r.ResTp == RcnResultType.Tp6_Adjust_GL)
-                        && (r.Entities1.Any(e => values.Contains(e.Ent.Account.Id.ToStringInvariant()))
+                        (r.Entities1.Any(e => values.Contains(e.Ent.Account.Id.ToStringInvariant()))
                         || r.Entities2.Any(e => values.Contains(e.Ent.Account.Account.Id.ToStringInvariant()))));
                 }
             }
@@ -260,7 +253,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
             discrepancy = RcnResultRepo.CalculateDiscrepancy(
                 result.Entities1.Select(x => x.Ent).ToList(),
                 result.Entities2.Select(x => x.Ent).ToList(),
-                out isDebitDiscrepancy, out sum1, out sum2, out account);
+                out isDebitDiscrepancy, out sum1, out sum2, ref account);
 
             // The amounts are formatted with the direction symbol only, without currency decimals,
             // unlike the grid amounts.

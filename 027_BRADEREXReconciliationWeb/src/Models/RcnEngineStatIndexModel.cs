@@ -43,25 +43,25 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddColumn<BL.Setup.RcnEngineStat, long>(entity => entity.RecResults);
             // Each count column is followed by its own Sum aggregate; a new numeric column needs
             // both calls or it shows without a total.
-            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RecResults, new List<AFunc>() { AFunc.Sum });
+            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RecResults, new List<AFunc>() { AFunc.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<BL.Setup.RcnEngineStat, long>(entity => entity.RecEnt1);
-            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RecEnt1, new List<AFunc>() { AFunc.Sum });            
+            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RecEnt1, new List<AFunc>() { AFunc.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);            
             parametersView.AddColumn<BL.Setup.RcnEngineStat, long>(entity => entity.RecEnt2);
-            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RecEnt2, new List<AFunc>() { AFunc.Sum });
+            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RecEnt2, new List<AFunc>() { AFunc.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<BL.Setup.RcnEngineStat, long>(entity => entity.RecEnt2Bal);
-            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RecEnt2Bal, new List<AFunc>() { AFunc.Sum });
+            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RecEnt2Bal, new List<AFunc>() { AFunc.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             // Time spent is summed like the counts, so the footer gives the total time across all
             // listed rows.
             parametersView.AddColumn<BL.Setup.RcnEngineStat, long>(entity => entity.TimeSpent);
-            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.TimeSpent, new List<AFunc>() { AFunc.Sum });
+            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.TimeSpent, new List<AFunc>() { AFunc.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<BL.Setup.RcnEngineStat, long>(entity => entity.ImpEnt1);
-            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.ImpEnt1, new List<AFunc>() { AFunc.Sum });
+            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.ImpEnt1, new List<AFunc>() { AFunc.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<BL.Setup.RcnEngineStat, long>(entity => entity.RejectEnt1);
-            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RejectEnt1, new List<AFunc>() { AFunc.Sum });
+            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RejectEnt1, new List<AFunc>() { AFunc.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<BL.Setup.RcnEngineStat, long>(entity => entity.ImpEnt2);
-            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.ImpEnt2, new List<AFunc>() { AFunc.Sum });
+            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.ImpEnt2, new List<AFunc>() { AFunc.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<BL.Setup.RcnEngineStat, long>(entity => entity.RejectEnt2);
-            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RejectEnt2, new List<AFunc>() { AFunc.Sum });
+            parametersView.AddAggregate<BL.Setup.RcnEngineStat, long>(entity => entity.RejectEnt2, new List<AFunc>() { AFunc.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
 
         }
 

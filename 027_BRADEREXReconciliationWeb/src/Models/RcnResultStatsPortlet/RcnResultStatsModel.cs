@@ -59,9 +59,9 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
                // in modification mode and 40 in book mode.
                switch (Filter.DateFilterType)
                {
-                   case RcnStatsDateFilterType.Book:
+                   case RcnStatsDateFilterType.TrnDate:
                        return Bnk_ImportedCount;
-                   case RcnStatsDateFilterType.Modification:
+                   case RcnStatsDateFilterType.ModificationDate:
                        return Bnk_ImportedCount + Bnk_NotRecOnStartCount;
                    default:
                        throw new NotImplementedException();
@@ -78,9 +78,9 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
           {
               switch (Filter.DateFilterType)
               {
-                  case RcnStatsDateFilterType.Book:
+                  case RcnStatsDateFilterType.TrnDate:
                       return Opp_ImportedCount;
-                  case RcnStatsDateFilterType.Modification:
+                  case RcnStatsDateFilterType.ModificationDate:
                       return Opp_ImportedCount + Opp_NotRecOnStartCount;
                   default:
                       throw new NotImplementedException();
@@ -111,19 +111,19 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
             {
                 switch (Filter.DimentionForStats)
                 {
-                    case RcnStatsDimention.AccountId:
+                    case RcnStatsDimention.Account:
                         return typeof (Account2Rec);
-                    case RcnStatsDimention.CompanyId:
+                    case RcnStatsDimention.Company:
                         return typeof (Company);
-                    case RcnStatsDimention.BankId:
+                    case RcnStatsDimention.Bank:
                         return typeof (Bank);
-                    case RcnStatsDimention.BranchId:
+                    case RcnStatsDimention.Branch:
                         return typeof (BankBranch);
-                    case RcnStatsDimention.BTCId:
+                    case RcnStatsDimention.BTC:
                         return typeof (BnkStatementType);
-                    case RcnStatsDimention.ProcessId:
+                    case RcnStatsDimention.Process:
                         return typeof (RcnProcess);
-                    case RcnStatsDimention.RuleId:
+                    case RcnStatsDimention.Rule:
                         return typeof (RcnRule);
                     default:
                         throw new NotImplementedException();
@@ -322,7 +322,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
 
         #region implement properties of base modelHelper
 
-		public override string LinkOnDimentionEntity => ControllerTools.GetDetailTaskLink(GetTypeAccordingToDimention.FullName);
+		public override string LinkOnDimentionEntity => ControllerTools.GetDetailTaskLink(GetTypeAccordingToDimention.FullName, "/", null);
 
 
 
@@ -347,19 +347,19 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
         {
             switch (dimension)
             {
-                case RcnStatsDimention.AccountId:
+                case RcnStatsDimention.Account:
                     return GetAccId(forBnkStatement);
-                case RcnStatsDimention.CompanyId:
+                case RcnStatsDimention.Company:
                     return GetCmpId(forBnkStatement);
-                case RcnStatsDimention.BankId:
+                case RcnStatsDimention.Bank:
                     return GetBnkId(forBnkStatement);
-                case RcnStatsDimention.BranchId:
+                case RcnStatsDimention.Branch:
                     return GetBranchId(forBnkStatement);
-                case RcnStatsDimention.BTCId:
+                case RcnStatsDimention.BTC:
                     return GetBtcId(forBnkStatement);
-                case RcnStatsDimention.ProcessId:
+                case RcnStatsDimention.Process:
                     return GetPrcsId(forBnkStatement);
-                case RcnStatsDimention.RuleId:
+                case RcnStatsDimention.Rule:
                     return GetRuleId(forBnkStatement);
                 default:
                     return null;
@@ -376,9 +376,9 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
         {
             switch (Filter.DateFilterType)
             {
-                case RcnStatsDateFilterType.Book:
+                case RcnStatsDateFilterType.TrnDate:
                     return GetBookDT(forBnkStatement);
-                case RcnStatsDateFilterType.Modification:
+                case RcnStatsDateFilterType.ModificationDate:
                     return GetModificationDT(forBnkStatement);
                 default:
                     throw new NotImplementedException();
@@ -389,7 +389,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
         {
             // Ledger statements have no transaction-code path, so with the BTC dimension the
             // ledger link gets no dimension filter.
-            if (!forBnkStatement && Filter.DimentionForStats==RcnStatsDimention.BTCId)
+            if (!forBnkStatement && Filter.DimentionForStats==RcnStatsDimention.BTC)
 
                return null;
 
@@ -405,7 +405,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
             // For the account dimension, ledger lines are matched through the bank-to-ledger
             // account map. If the current bank account has no entry, no dimension filter is added,
             // and the ledger link is then not narrowed by account.
-            if (!forBnkStatement && Filter.DimentionForStats== RcnStatsDimention.AccountId)
+            if (!forBnkStatement && Filter.DimentionForStats== RcnStatsDimention.Account)
             {
                if (BnkStAccId2GlStAccIdsMap.ContainsKey(AccountId))
                   result = GetFilterUrl(s, FilterOperator.In, BnkStAccId2GlStAccIdsMap[AccountId], false);
@@ -437,8 +437,8 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
             // sides.
             var urls = new[] {
                 GetUrlForBaseFilters(forBnkStatement),
-                GetFilterFor(Filter.Rules, RcnStatsDimention.RuleId, forBnkStatement),
-                GetFilterFor(Filter.Processes, RcnStatsDimention.ProcessId, forBnkStatement)
+                GetFilterFor(Filter.Rules, RcnStatsDimention.Rule, forBnkStatement),
+                GetFilterFor(Filter.Processes, RcnStatsDimention.Process, forBnkStatement)
             }.Where(f => !string.IsNullOrEmpty(f));
 
             // Empty or null fragments are dropped before joining, so the query string never has
@@ -458,11 +458,11 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
 
             var urls = new[] {
                 GetFilterForDimension(forBnkStatement),
-                GetFilterFor(forBnkStatement ? Filter.Accounts : accountsFromGlSetOfBnk, RcnStatsDimention.AccountId, forBnkStatement),
-                GetFilterFor(Filter.Companies, RcnStatsDimention.CompanyId, forBnkStatement),
-                GetFilterFor(Filter.Banks, RcnStatsDimention.BankId, forBnkStatement),
-                GetFilterFor(Filter.Branches, RcnStatsDimention.BranchId, forBnkStatement),
-                forBnkStatement ? GetFilterFor(Filter.BTCs, RcnStatsDimention.BTCId, true) : null,
+                GetFilterFor(forBnkStatement ? Filter.Accounts : accountsFromGlSetOfBnk, RcnStatsDimention.Account, forBnkStatement),
+                GetFilterFor(Filter.Companies, RcnStatsDimention.Company, forBnkStatement),
+                GetFilterFor(Filter.Banks, RcnStatsDimention.Bank, forBnkStatement),
+                GetFilterFor(Filter.Branches, RcnStatsDimention.Branch, forBnkStatement),
+                forBnkStatement ? GetFilterFor(Filter.BTCs, RcnStatsDimention.BTC, true) : null,
                 forBnkStatement ? null : GetFilterUrl(GetOrigin(false), FilterOperator.Equal, 12.ToStringInvariant(), true)}
             .Where(f => !string.IsNullOrEmpty(f));
 

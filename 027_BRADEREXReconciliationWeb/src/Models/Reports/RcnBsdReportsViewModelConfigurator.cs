@@ -20,7 +20,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Reports
 		public override string GetCaptionId(object entity)
 		{
 			// The caption is taken from the report code.
-			return GetCaptionIdFromEntity<RcnBsdReport>(x => x.Entity.Code, entity);
+			return GetCaptionIdFromEntity(x => x.Entity.Code, entity);
 		}
 
 		protected override void InitializeCustomDisplay()
@@ -29,8 +29,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Reports
 
 			int order = 0;
 			// All header fields share this one group, rendered as a table layout.
-			var propGroup = new PropertyGroup(headerLayout: new TableLayoutBuilder(
-				new PropertiesLayoutBuilder(html: null)) as IGeneralLayoutBuilder);
+			var propGroup = new PropertyGroup(() => string.Empty, new TableLayoutBuilder(
+				new PropertiesLayoutBuilder(helper: null)) as IGeneralLayoutBuilder);
 
 			Define(m => m.Entity.Code)
 					.SetPropertyOrder(order)
@@ -52,7 +52,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Reports
 			this.ConfigureAttachment(e => e.Entity.Files, order);
 
 			// Id stays a hidden but editable input so that it posts back with the form.
-			this.Define(m => m.Entity.Id).SetHiddenInput(visible: false, editable: true);
+			this.Define(m => m.Entity.Id).SetHiddenInput(displayValue: false, isToHide: true);
 		}
 
 		public static IDictionary<string, string> GetIdentifierForBatchUpdate()
