@@ -120,6 +120,44 @@ namespace BRADEREX.Reconciliation.Web.Tests
             }
         }
 
+        /// <summary>A discrepancy limit created through its card (the edit controller the area's installer registers) and read back from the database.</summary>
+        [TestMethod]
+        public void DiscrepancyLimitCard_CreatedAndReadBack()
+        {
+            var code = "D" + DateTime.Now.Ticks.ToString().Substring(10);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null; // no unsaved user of another test on the revisions
+                var glType = IocContainer.Get<IRepository<GlType, short>>().Update(new GlType { Code = code, Description = "Journal " + code });
+                var company = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Company " + code }); // a limit per scope
+                var controller = (Controller)IocContainer.Get<IIxnedorBaseController>(
+                    ("Recon/DiscrepancyLimit#" + typeof(DiscrepancyLimit).FullName).ToLowerInvariant());
+                var route = new RouteData();
+                route.Values["controller"] = "DiscrepancyLimit";
+                route.Values["action"] = "Create";
+                route.DataTokens["area"] = "Recon";
+                controller.ControllerContext = new ControllerContext(new TestHttpContext(new Uri("http://localhost/Recon/DiscrepancyLimit/Create")), route, controller);
+                // as the request's BeginExecute does
+                typeof(IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+
+                var result = ((IEditController<DiscrepancyLimit, short>)controller).Create(new EntityWithExtenders<DiscrepancyLimit, short>
+                {
+                    Entity = new DiscrepancyLimit { Code = code, Description = "Limit " + code, Company = company, Amount = 2.5m, IsPercentage = true, BalancingGlType = glType }
+                });
+
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var saved = IocContainer.Get<IRepository<DiscrepancyLimit, short>>().Queryable.Single(d => d.Code == code);
+                Assert.AreEqual(2.5m, saved.Amount);
+                Assert.AreEqual(code, saved.BalancingGlType.Code);
+            }
+        }
+
         /// <summary>Without the licence's Reconciliation feature (no licence verifies here) the area adds no route.</summary>
         [TestMethod]
         public void AreaRegistration_WithoutTheLicence_RegistersNoRoute()
