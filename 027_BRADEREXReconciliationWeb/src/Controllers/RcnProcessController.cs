@@ -81,9 +81,9 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
 		protected virtual string BuildPrefilterAttributeStr(bool isCancel) {
 			var myIsCancel = isCancel;
 			var entityFilterParameters = new EntityFilterParameters();
-			entityFilterParameters.AddFilter(new PropertyPathInfo(typeof(RcnRule), nameof(RcnRule.RuleType)), FilterOperator.Equals, EnumExtensions.ToStringEnum(RuleType.Match), typeof(RuleType),
+			entityFilterParameters.AddFilter(new PropertyPathInfo(typeof(RcnRule), nameof(RcnRule.RuleType)), FilterOperator.Equal, EnumExtensions.ToStringEnum(RuleType.Match), typeof(RuleType),
 				isPredefined: myIsCancel);
-			entityFilterParameters.AddFilter(new PropertyPathInfo(typeof(RcnRule), nameof(RcnRule.IsMetaRule)), FilterOperator.Equals, "true", typeof(bool),
+			entityFilterParameters.AddFilter(new PropertyPathInfo(typeof(RcnRule), nameof(RcnRule.IsMetaRule)), FilterOperator.Equal, "true", typeof(bool),
 				isPredefined: true);
 			
 			string prefilter = entityFilterParameters.SerializeJson();

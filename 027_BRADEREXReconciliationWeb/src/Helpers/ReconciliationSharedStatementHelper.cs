@@ -249,7 +249,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 			return filterModel.Filters?
 				.Where(f => f.PropertyPath == dateInfo)
 				.SelectMany(f => f.FilterList)
-				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GTE || fi.Operator == FilterOperator.FROM) && !fi.IsNot);
+				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GreaterThanOrEqual || fi.Operator == FilterOperator.FROM) && !fi.IsNot);
 		}
 
 		public override PropertyPathInfo GetReconciliationDatePPI()
@@ -270,7 +270,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 			return filterModel.Filters?
 				.Where(f => f.PropertyPath == dateInfo)
 				.SelectMany(f => f.FilterList)
-				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GTE || fi.Operator == FilterOperator.FROM || fi.Operator == FilterOperator.GT) && !fi.IsNot);
+				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GreaterThanOrEqual || fi.Operator == FilterOperator.FROM || fi.Operator == FilterOperator.GT) && !fi.IsNot);
 		}
 
 		/// <summary>
@@ -299,7 +299,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 			return filterModel.Filters?
 				.Where(f => f.PropertyPath == dateInfo)
 				.SelectMany(f => f.FilterList)
-				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GTE || fi.Operator == FilterOperator.FROM) && !fi.IsNot);
+				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GreaterThanOrEqual || fi.Operator == FilterOperator.FROM) && !fi.IsNot);
 		}
 
 		/// <summary>

@@ -29,7 +29,7 @@ public class FilterBnkStatementReconciled : BasePredefinedFilter<BnkStatement, E
         parametersFilter.AddFilterDetail<BnkStatement, long, RcnBnkGl2Bnk, long>(
             f => f.Results,
             d => d.Result.ResTp,
-            FilterOperator.EqualsSimple,
+            FilterOperator.Equal,
             ((int)RcnType.IsReconciled).ToString("d"));
     }
 }
@@ -51,7 +51,7 @@ public class FilterBnkStatementPreReconciled : BasePredefinedFilter<BnkStatement
         parametersFilter.AddFilterDetail<BnkStatement, long, RcnBnkGl2Bnk, long>(
             f => f.Results,
             d => d.Result.ResTp,
-            FilterOperator.EqualsSimple,
+            FilterOperator.Equal,
             ((int)RcnType.IsPreReconciled).ToString("d"));
     }
 }
@@ -74,7 +74,7 @@ public class FilterBnkStatementCancelled : BasePredefinedFilter<BnkStatement, En
         parametersFilter.AddFilterDetail<BnkStatement, long, RcnBnkGl2Bnk, long>(
             f => f.Results,
             d => d.Result.ResTp,
-            FilterOperator.EqualsSimple,
+            FilterOperator.Equal,
             ((int)RcnType.Cancelled).ToString("d"));
     }
 }
@@ -97,7 +97,7 @@ public class FilterBnkStatementCancellProposal : BasePredefinedFilter<BnkStateme
         parametersFilter.AddFilterDetail<BnkStatement, long, RcnBnkGl2Bnk, long>(
             f => f.Results,
             d => d.Result.ResTp,
-            FilterOperator.EqualsSimple,
+            FilterOperator.Equal,
             ((int)RcnType.CancellationProposal).ToString("d"));
     }
 }

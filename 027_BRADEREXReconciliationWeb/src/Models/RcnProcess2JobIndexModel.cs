@@ -94,7 +94,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             var tag = GetModelEntityTypeTag();
 
             // filter
-            var filterOperator = FilterOperator.Equals.ToStringEnum();
+            var filterOperator = FilterOperator.Equal.ToStringEnum();
             var propertyPathInfo = new PropertyPathInfo(EntityType);
             // "#=...#" is a Kendo template expression, so the real id is filled in on the client
             // for each row, not here.

@@ -112,13 +112,13 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
                     new FilterInfo
                     {
                         PPI = PropertyPathInfo.Create<BnkStatement, byte>(b => b.Origin.Id),
-                        Operator = FilterOperator.Equals,
+                        Operator = FilterOperator.Equal,
                         Value = StatementOriginRec.Imported.Id.ToStringInvariant()
                     },
                     new FilterInfo
                     {
                         PPI = PropertyPathInfo.Create<BnkStatement, long>(b => b.Account.Master.Branch.Bank.Id),
-                        Operator = FilterOperator.Equals,
+                        Operator = FilterOperator.Equal,
 							Value = KPIBy.ToStringInvariant()
                     }
                 };

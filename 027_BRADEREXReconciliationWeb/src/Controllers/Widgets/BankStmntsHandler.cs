@@ -94,7 +94,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
                 new FilterInfo
                 { PPI = PropertyPathInfo.Create((BnkStatement b) => b.CreationDateTime), Operator = FilterOperator.GreaterThan, Value = now.ToString(BaseLocalizationHelper.CSharpDateFormat)},
                 new FilterInfo
-                { PPI = PropertyPathInfo.Create((BnkStatement b) => b.CreationDateTime), Operator = FilterOperator.Less, Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateFormat)},
+                { PPI = PropertyPathInfo.Create((BnkStatement b) => b.CreationDateTime), Operator = FilterOperator.LessThan, Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateFormat)},
                 new FilterInfo
                 { PPI = PropertyPathInfo.Create((BnkStatement b) => b.Origin.Id), Operator = FilterOperator.Equal, Value = StatementOriginRec.Imported.Id.ToStringInvariant()},
             };

@@ -51,8 +51,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.GlNumber, FilterOperator.Equal, string.Empty);
 			// Filters on the Currency reference itself, whereas the column shows Currency.Id.
 			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.Currency, FilterOperator.Equal, string.Empty);
-			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.AccOwner.Code, FilterOperator.StartsWith, string.Empty);
-			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.Description, FilterOperator.StartsWith, string.Empty);
+			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.AccOwner.Code, FilterOperator.Like, string.Empty);
+			parametersFilter.AddFilter<GlAccount2Rec, long>(entity => entity.Master.Description, FilterOperator.Like, string.Empty);
 		}
 	}
 }
