@@ -25,12 +25,12 @@ public class FilterBnkStatementReconciled : BasePredefinedFilter<BnkStatement, E
         }
         // Matches statements where any linked result has ResTp equal to the IsReconciled value.
         // The enum is written as its integer string because the filter value is text.
-        parametersFilter.Code = Web.App_LocalResources.SR.Reconciled;
+        parametersFilter.Code = Web.SR.Reconciled;
         parametersFilter.AddFilterDetail<BnkStatement, long, RcnBnkGl2Bnk, long>(
             f => f.Results,
             d => d.Result.ResTp,
             FilterOperator.Equal,
-            ((int)RcnType.IsReconciled).ToString("d"));
+            ((int)RcnType.Reconciliation).ToString("d"));
     }
 }
 
@@ -46,13 +46,13 @@ public class FilterBnkStatementPreReconciled : BasePredefinedFilter<BnkStatement
         {
             throw new ArgumentNullException(nameof(parametersFilter));
         }
-        parametersFilter.Code = Web.App_LocalResources.SR.PreReconciled;
+        parametersFilter.Code = Web.SR.PreReconciled;
         // Same shape as the reconciled filter; only the result type differs.
         parametersFilter.AddFilterDetail<BnkStatement, long, RcnBnkGl2Bnk, long>(
             f => f.Results,
             d => d.Result.ResTp,
             FilterOperator.Equal,
-            ((int)RcnType.IsPreReconciled).ToString("d"));
+            ((int)RcnType.ReconProposition).ToString("d"));
     }
 }
 
@@ -70,12 +70,12 @@ public class FilterBnkStatementCancelled : BasePredefinedFilter<BnkStatement, En
         }
         // A statement with several results of different types can match more than one of these
         // filters at once.
-        parametersFilter.Code = Web.App_LocalResources.SR.Cancelled;
+        parametersFilter.Code = Web.SR.Cancelled;
         parametersFilter.AddFilterDetail<BnkStatement, long, RcnBnkGl2Bnk, long>(
             f => f.Results,
             d => d.Result.ResTp,
             FilterOperator.Equal,
-            ((int)RcnType.Cancelled).ToString("d"));
+            ((int)RcnType.Cancellation).ToString("d"));
     }
 }
 
@@ -91,14 +91,14 @@ public class FilterBnkStatementCancellProposal : BasePredefinedFilter<BnkStateme
         {
             throw new ArgumentNullException(nameof(parametersFilter));
         }
-        parametersFilter.Code = Web.App_LocalResources.SR.CancellProposal;
+        parametersFilter.Code = Web.SR.CancellProposal;
         // Uses the CancellationProposal value even though the class and resource names say
         // CancellProposal.
         parametersFilter.AddFilterDetail<BnkStatement, long, RcnBnkGl2Bnk, long>(
             f => f.Results,
             d => d.Result.ResTp,
             FilterOperator.Equal,
-            ((int)RcnType.CancellationProposal).ToString("d"));
+            ((int)RcnType.CancellProposition).ToString("d"));
     }
 }
 
@@ -114,7 +114,7 @@ public class FilterBnkStatementNotReconciled : BasePredefinedFilter<BnkStatement
         {
             throw new ArgumentNullException(nameof(parametersFilter));
         }
-        parametersFilter.Code = Web.App_LocalResources.SR.NotReconciled;
+        parametersFilter.Code = Web.SR.NotReconciled;
 
         // Unlike the other filters, this one selects statements with no results at all. A
         // statement whose results all have some other type matches none of the five filters.

@@ -49,8 +49,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
         // other type turns into null at the cast.
         parametersView.AddCalcColumn<RcnBnkGl2GlFileConfig>(calcFieldsConfig as RcnBnkGl2GlFileConfig,
                                                             b => b.CntrvAmountFormatted,
-                                                                hidden: false,
-															 aggregate: default(AggregateFunction), type: ColumnAggregateType.NoneInternal, display: ColumnAggregateDisplay.NoneInternal
+                                                                hidden: false
                                                             );
 
         parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGl2Gl, long>(entity => entity.Ent.Description, BRADEREX.GeneralSetup.BL.SR.Description);
