@@ -65,7 +65,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
                 // trip.
                 var autoRecFuture = session.Query<BnkStatement>()
                 .SelectMany(x => x.Results)
-                .Where(r => (r.Result.ResTp == RcnType.BnkMatchById || r.Result.ResTp == RcnType.BnkMatchByData) &&
+                .Where(r => r.Result.ResTp == RcnType.Reconciliation &&
                             !r.Result.IsManual &&
                             r.Result.Run.StartDateTime >= now && r.Result.Run.StartDateTime < endOfTheDay)
                 .Select(x => x.Ent)
@@ -74,7 +74,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
                 // Counts statements, not entries, that are neither Completed nor Closed, and is
                 // not limited to today.
                 var manualRecFuture = session.Query<BnkStatement>()
-                    .Where(b => b.RecState != RecState.Completed && b.RecState != RecState.Closed)
+                    .Where(b => b.RecState != MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Reconciled && b.RecState != MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Canceled)
                     .NToFutureValue(x => x.Count());
 
                 autoRec = autoRecFuture.Value;

@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL.RecEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -84,7 +85,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 
 		protected override KpiChildWidgetModel GetKpiModel(IReadOnlyDictionary<string, string> parameters, UrlHelper urlHelper)
 		{
-			string lnk = ControllerTools.GetListTaskLink(typeof(BnkStatement).FullName, Const.ForwardSlashStr, null);
+			string lnk = ControllerTools.GetListTaskLink(typeof(BnkStatement).FullName, "/", null);
 			return new KpiChildWidgetModel
 			{
 				Header = WidgetGroupDisplayName,
@@ -108,14 +109,14 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 			{
 				var resultsWithMatchesFuture = session.Query<BnkStatement>()
 					.SelectMany(x => x.Results)
-					.Where(r => (r.Result.ResTp == RecStatementResultTp.PreMatch || r.Result.ResTp == RecStatementResultTp.PreNearMatch)
+					.Where(r => r.Result.ResTp == RcnType.ReconProposition
 						&& !r.Result.IsManual
 						&& r.Result.Run.StartDateTime >= now
 						&& r.Result.Run.StartDateTime < endOfTheDay)
 					.NToFutureValue(x => x.Count());
 
 				var totalRecordsFuture = session.Query<BnkStatement>()
-					.Where(b => b.RecState != RecStatementStateTp.Reconciled && b.RecState != RecStatementStateTp.ManuallyReconciled)
+					.Where(b => b.RecState != MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Reconciled)
 					.NToFutureValue(x => x.Count());
 
 				resultsWithMatches = resultsWithMatchesFuture.Value;
@@ -131,7 +132,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 		public override string DisplayName
 		{
 			// This tile uses the small-name template, unlike the GL and per-bank tiles.
-			get { return string.Format(Cult.Inv(), ALRIMEX.Web.Main.SR.WidgetDisplaySmallNameTemplate, WidgetGroupDisplayName, KPIByStr); }
+			get { return string.Format(Cult.Inv(), BRADEREX.Reconciliation.Web.SR.WidgetDisplaySmallNameTemplate, WidgetGroupDisplayName, KPIByStr); }
 		}
 
 		public override string Description

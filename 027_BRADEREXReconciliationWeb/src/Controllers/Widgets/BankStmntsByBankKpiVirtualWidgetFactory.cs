@@ -84,7 +84,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 
 		protected override KpiChildWidgetModel GetKpiModel(IReadOnlyDictionary<string, string> parameters, UrlHelper urlHelper)
 		{
-			string lnk = ControllerTools.GetListTaskLink(typeof(BnkStatement).FullName, Const.ForwardSlashStr, null);
+			string lnk = ControllerTools.GetListTaskLink(typeof(BnkStatement).FullName, "/", null);
 
 			var now = DateTimeHelper.UtcToday;
 			// Unlike the comparison in the query below, this end bound is used inclusively (<=),
@@ -100,13 +100,13 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
                         // Dates are written in the fixed C# date format so the list filter can
                         // parse them back.
                         PPI = PropertyPathInfo.Create<BnkStatement, DateTime>(b => b.CreationDateTime),
-                        Operator = FilterOperator.GreaterOrEqualThan,
+                        Operator = FilterOperator.GreaterThanOrEqual,
                         Value = now.ToString(BaseLocalizationHelper.CSharpDateFormat)
                     },
                     new FilterInfo
                     {
                         PPI = PropertyPathInfo.Create<BnkStatement, DateTime>(b => b.CreationDateTime),
-                        Operator = FilterOperator.LessOrEqualThan,
+                        Operator = FilterOperator.LessThanOrEqual,
                         Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateFormat)
                     },
                     new FilterInfo

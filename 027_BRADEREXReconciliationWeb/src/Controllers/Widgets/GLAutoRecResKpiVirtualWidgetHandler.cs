@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL.RecEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,7 +38,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 
 		protected override KpiChildWidgetModel GetKpiModel(IReadOnlyDictionary<string, string> parameters, UrlHelper urlHelper)
 		{
-			string lnk = ControllerTools.GetListTaskLink(typeof(GlStatement).FullName, Const.ForwardSlashStr, null);
+			string lnk = ControllerTools.GetListTaskLink(typeof(GlStatement).FullName, "/", null);
 			return new KpiChildWidgetModel
 			{
 				Header = WidgetGroupDisplayName,
@@ -65,14 +66,14 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 				// database round trip.
 				var resultsWithMatchesFuture = session.Query<GlStatement>()
 					.SelectMany(x => x.Results)
-					.Where(r => (r.Result.ResTp == RecStatementResultTp.Match || r.Result.ResTp == RecStatementResultTp.NearMatch)
+					.Where(r => r.Result.ResTp == RcnType.Reconciliation
 						&& !r.Result.IsManual
 						&& r.Result.Run.StartDateTime >= now
 						&& r.Result.Run.StartDateTime < endOfTheDay)
 					.NToFutureValue(x => x.Count());
 
 				var totalRecordsFuture = session.Query<GlStatement>()
-					.Where(b => b.RecState != RecStatementStateTp.Reconciled && b.RecState != RecStatementStateTp.ManuallyReconciled)
+					.Where(b => b.RecState != MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Reconciled)
 					.NToFutureValue(x => x.Count());
 
 				resultsWithMatches = resultsWithMatchesFuture.Value;

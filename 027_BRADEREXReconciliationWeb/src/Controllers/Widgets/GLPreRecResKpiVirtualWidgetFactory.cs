@@ -1,3 +1,4 @@
+using MiroLin.Tech.BL.RecEngine;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
@@ -102,7 +103,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 				// Counts ledger results from automatic runs started today, excluding those flagged
 				// manual.
 				var autoReconFuture = creator.Query<GlStatement>().SelectMany(x => x.Results)
-					.Where(r => (r.Result.ResTp == ResultType.Automatic || r.Result.ResTp == ResultType.AutomaticWithManual)
+					.Where(r => r.Result.ResTp == RcnType.Reconciliation
 						&& r.Result.IsManual == false
 						&& r.Result.Run.StartDateTime >= now
 						&& r.Result.Run.StartDateTime < endOfTheDay)
@@ -111,7 +112,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 				// Entries neither unreconciled nor reconciled count as still open, regardless of
 				// date.
 				var preReconFuture = creator.Query<GlStatement>()
-					.Where(b => b.RecState != GlStatementRecState.Unreconciled && b.RecState != GlStatementRecState.Reconciled)
+					.Where(b => b.RecState != MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.NotReconciled && b.RecState != MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.Reconciled)
 					.NToFutureValue(x => x.Count());
 
 				// Reading the first future value executes both batched queries in one round trip.
