@@ -34,21 +34,20 @@ public class BnkFileStatementLink2RecVmConfigurator : ExtenderVMConfigurator<Bnk
 
         var g1 = new PropertyGroup(
             () => BRADEREX.Reconciliation.BL.SR.ImportErrors, 
-            new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()),
-            isTitleDisplayed: true);
+            new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
 
         Define(e => e.ImportErrors).SetPropertyOrder(++order).SetGroup(g1);
 
         // Column indexes 0, 1 and 2 fix the table order; widths add up to 100 em (8 + 76 + 16),
         // with most space given to the description.
-        DefineTableField(e => e.ImportErrors, t => t.Level).SetTableField(MiroLin.Tech.BL.SR.Level, 0, width: 8, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.EM);
+        DefineTableField(e => e.ImportErrors, t => t.Level).SetTableField(MiroLin.Tech.BL.SR.Level, 0, width: 8, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.em);
         
-        DefineTableField(e => e.ImportErrors, t => t.Description).SetTableField(MiroLin.Tech.BL.SR.Description, 1, width: 76, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.EM);
-        DefineTableField(e => e.ImportErrors, t => t.PropertyName).SetTableField(MiroLin.Tech.BL.SR.PropertyName, 2, width: 16, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.EM);
+        DefineTableField(e => e.ImportErrors, t => t.Description).SetTableField(MiroLin.Tech.BL.SR.Description, 1, width: 76, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.em);
+        DefineTableField(e => e.ImportErrors, t => t.PropertyName).SetTableField(MiroLin.Tech.BL.SR.PropertyName, 2, width: 16, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.em);
 
         // The run is shown by its Id only and is read-only, so the link to a run cannot be changed
         // here.
-        Define(e => e.Run).SetPropertyOrder(++order).SetDisabled().SetLookupDisplayProperty(e => e.Id); //RO
+        Define(e => e.Run).SetPropertyOrder(++order).SetDisabled().SetLookupDisplayProperty<MiroLin.Tech.BL.RecEngine.OperationRegistry>(e => e.Id); //RO
 
         Define(e => e.CreationDateTime).SetPropertyOrder(++order).SetDisabled(); //RO
         Define(e => e.ModificationDateTime).SetPropertyOrder(++order).SetDisabled(); //RO
