@@ -175,8 +175,8 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
 
       // Changing the period runs a script hook; its CSS classes mark it as affecting both the
       // start and end dates.
-      yield return new ParamViewItem() { Name = nameof(Period), PrmType = typeof(RcnStatsPeriod).AssemblyQualifiedName, Text = Reconciliation.BL.SR.RcnResPeriod, Modifier = "ENUM_FLAT", OnChangeFunction = "braderex.moduleData[\"braderex.rcnStatsPortlets\"].instance.onPeriodEnumChange", RowGroupNumber = 4, Type = ParamType.DropDownList, CssClass = "col-lg-5 col-md-6 startval endval" };
-      yield return new ParamViewItem() { Name = nameof(StatsForEntity), PrmType = typeof(RcnStatsDimention).AssemblyQualifiedName, Text = Reconciliation.BL.SR.DimentionBy, Modifier = "ENUM_FLAT", ReloadHard = true, RowGroupNumber = 4, Type = ParamType.DropDownList, CssClass = "col-lg-7 col-md-12" };
+      yield return new ParamViewItem() { Name = nameof(Period), PrmType = typeof(RcnStatsPeriod).AssemblyQualifiedName, Text = Reconciliation.BL.SR.RcnResPeriod, Modifier = "ENUM_FLAT", OnChangeFunction = "braderex.moduleData[\"braderex.rcnStatsPortlets\"].instance.onPeriodEnumChange", RowGroupNumber = 4, CssClass = "col-lg-5 col-md-6 startval endval" };
+      yield return new ParamViewItem() { Name = nameof(StatsForEntity), PrmType = typeof(RcnStatsDimention).AssemblyQualifiedName, Text = Reconciliation.BL.SR.DimentionBy, Modifier = "ENUM_FLAT", ReloadHard = true, RowGroupNumber = 4, CssClass = "col-lg-7 col-md-12" };
     }
 
     protected override void SetDefaultValues()
