@@ -177,7 +177,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 
         protected override string Code
         {
-            get { return ALRIMEX.Web.Main.SR.RecResult; }
+            get { return BRADEREX.Reconciliation.Web.SR.RecResult; }
         }
 
         protected override Type CalcFieldsConfigType
@@ -216,7 +216,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 
         protected override string Code
         {
-            get { return ALRIMEX.Web.Main.SR.RecResultWithDescr; }
+            get { return BRADEREX.Reconciliation.Web.SR.RecResultWithDescr; }
         }
 
         protected override Type CalcFieldsConfigType
@@ -262,7 +262,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 
             // Each enum value is cast to byte, so the In filter gets numeric codes joined by ";"
             // rather than enum names. Adding another result type means adding its cast here too.
-            parametersFilter.AddFilter<RcnBnkGlResult>(e => e.ResTp, MiroLin.BL.FilterOperator.In, string.Join(";", (byte)RcnResTpWithoutActions.Detail, (byte)RcnResTpWithoutActions.WithoutDetail));
+            parametersFilter.AddFilter<RcnBnkGlResult>(e => e.ResTp, MiroLin.BL.FilterOperator.In, ((byte)MiroLin.Tech.BL.RecEngine.RcnType.ReconProposition).ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }
