@@ -179,6 +179,9 @@ namespace Presentation.Test
                 }
                 #endregion
 
+                // The default roles and users, then the modules' data, as a new test database gets them (CreateTestTablesAndData)
+                Repository.CreateUserData();
+
                 DoUpdateSchema(localeForDataInit);
 
 #if WEB_AREAS // the dashboards name the web areas' controllers: see Presentation.Test.csproj

@@ -231,5 +231,14 @@ namespace MiroLin.Tech.BL.Users
             var user = Queryable.FirstOrDefault(u => u.SageIdEmail == sageIdEmail);
             return user == null ? null : GetWithExtenders(user.Id);
         }
+
+        /// <summary>A new user given without a personal profile (UserTechInfo.PersPrfl, which holds his settings, views and filters) gets one.</summary>
+        protected override void OnCreateNewEntity(EntityWithExtenders<User, int> entityWithExtenders)
+        {
+            base.OnCreateNewEntity(entityWithExtenders);
+            var user = entityWithExtenders.Entity;
+            if (entityWithExtenders.Extenders.TryGetValue(typeof(UserTechInfo), out var ext) && ext is UserTechInfo techInfo && techInfo.PersPrfl == null)
+                techInfo.PersPrfl = IocContainer.Get<IUserProfileRepository>().Update(new UserProfile { Code = user.Code, Description = user.Description ?? user.Code, Type = UserProfileType.Personal });
+        }
     }
 }
