@@ -16,6 +16,12 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             AggregateFunction aggregateFunction = AggregateFunction.None, bool isGrouping = false, bool isFrozenColumn = false, bool hidden = false)
             => AddColumn(PropertyPathInfo.New(path), caption, aggregateFunction, isGrouping, isFrozenColumn, hidden);
 
+        /// <summary>Adds the column of a member of TDerived (the type the base path's value is read as, with its id type TDerivedId), e.g. bE => bE.Master, dE => dE.Branch.Code.</summary>
+        public virtual EntityViewColumnParameter AddColumn<TEntity, TId, TDerived, TDerivedId>(Expression<Func<TEntity, object>> basePath, Expression<Func<TDerived, object>> derivedPath,
+            string caption = null, AggregateFunction aggregateFunction = AggregateFunction.None, bool isGrouping = false, bool isFrozenColumn = false, bool hidden = false)
+            where TEntity : Entity<TId> where TId : IEquatable<TId> where TDerived : Entity<TDerivedId> where TDerivedId : IEquatable<TDerivedId>
+            => AddColumn(PropertyPathInfo.Create<TEntity, TId, TDerived, TDerivedId>(basePath, derivedPath), caption, aggregateFunction, isGrouping, isFrozenColumn, hidden);
+
         /// <summary>Adds the column; a grouping column also becomes the next grouping of the view.</summary>
         public virtual EntityViewColumnParameter AddColumn(PropertyPathInfo path, string caption = null,
             AggregateFunction aggregateFunction = AggregateFunction.None, bool isGrouping = false, bool isFrozenColumn = false, bool hidden = false)
@@ -54,6 +60,10 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
         public virtual EntityViewColumnForSortParameter AddSorting<TEntity>(Expression<Func<TEntity, object>> path, OrderDirection orderDirection = OrderDirection.Asc)
             => AddSorting(PropertyPathInfo.New(path), orderDirection);
+
+        public virtual EntityViewColumnForSortParameter AddSorting<TEntity, TId, TDerived, TDerivedId>(Expression<Func<TEntity, object>> basePath, Expression<Func<TDerived, object>> derivedPath, OrderDirection orderDirection = OrderDirection.Asc)
+            where TEntity : Entity<TId> where TId : IEquatable<TId> where TDerived : Entity<TDerivedId> where TDerivedId : IEquatable<TDerivedId>
+            => AddSorting(PropertyPathInfo.Create<TEntity, TId, TDerived, TDerivedId>(basePath, derivedPath), orderDirection);
 
         public virtual EntityViewColumnForSortParameter AddSorting(PropertyPathInfo path, OrderDirection orderDirection = OrderDirection.Asc)
         {
@@ -118,6 +128,10 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
         public virtual EntityFilterParameter AddFilter<TEntity>(Expression<Func<TEntity, object>> path, FilterOperator filterOperator = FilterOperator.Equal, string value = null)
             => AddFilter(PropertyPathInfo.New(path), filterOperator, value);
+
+        public virtual EntityFilterParameter AddFilter<TEntity, TId, TDerived, TDerivedId>(Expression<Func<TEntity, object>> basePath, Expression<Func<TDerived, object>> derivedPath, FilterOperator filterOperator = FilterOperator.Equal, string value = null)
+            where TEntity : Entity<TId> where TId : IEquatable<TId> where TDerived : Entity<TDerivedId> where TDerivedId : IEquatable<TDerivedId>
+            => AddFilter(PropertyPathInfo.Create<TEntity, TId, TDerived, TDerivedId>(basePath, derivedPath), filterOperator, value);
 
         /// <summary>Adds the condition on a member of a detail collection (e.g. the account's identifiers whose Main is true).</summary>
         public virtual EntityFilterParameter AddFilterDetail<TEntity, TId, TDetail, TDetailId>(Expression<Func<TEntity, object>> detailPath,
