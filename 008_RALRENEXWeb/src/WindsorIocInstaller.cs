@@ -195,7 +195,10 @@ namespace RALRENEX.Web
                 .ImplementedBy<DiOutstandingPredefinedFilterByRateType>(),
                 container, "OutstandingPortler"));
 
-            // CreditLineReportPredefinedFilter ("DiCreditLinePortlet"): not registered until it compiles (left out in the csproj).
+            container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<PaymentScheduleBase, CreditLineReportFilter>>()
+                .ImplementedBy<CreditLineReportPredefinedFilter>(),
+                container, "DiCreditLinePortlet"));
+
             container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<PaymentScheduleBase, DiOutstandingFilter>>()
                 .ImplementedBy<DiOutstandingPredefinedFilterBySubCategories>(),
                 container, "OutstandingPortler"));
@@ -225,8 +228,15 @@ namespace RALRENEX.Web
                 .ImplementedBy<DiTreasuryPredefinedFilter>(),
                 container, "DiTreasuryPortler"));
 
-            // DiTreasuryPredefinedView and DiTreasuryPredefinedExtendedView ("DiTreasuryPortler"): not registered until
-            // they compile (left out in the csproj).
+            container.Register(RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<PaymentScheduleBase, DiTreasuryStructure>>()
+                .ImplementedBy<DiTreasuryPredefinedView>(),
+                container, "DiTreasuryPortler"));
+
+            // The extended view shares its service type and portlet key with the view above. Both
+            // must stay registered for the treasury portlet to offer the two layouts.
+            container.Register(RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<PaymentScheduleBase, DiTreasuryStructure>>()
+                .ImplementedBy<DiTreasuryPredefinedExtendedView>(),
+                container, "DiTreasuryPortler"));
 
             // Registered under three services at once, so one transient instance answers as a
             // controller, as the typed extension controller and as an audit controller. It is

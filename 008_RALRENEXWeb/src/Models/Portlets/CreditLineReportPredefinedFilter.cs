@@ -27,18 +27,10 @@ namespace RALRENEX.Web.Models.Portlets {
          parametersFilter.ATDate = _currentDate;
          parametersFilter.SwitchToChart = false;
          // Only asset and liability transactions are included by default.
-         parametersFilter.Categories = new HashSet<DITransactionCategory> { DITransactionCategory.ASSETS, DITransactionCategory.LIABILITY };
-         // The preset subcategories cover tranche, tranche discount, category and participant
-         // rows. A subcategory missing from this set is left out of the report.
-         parametersFilter.SubCategories = new HashSet<DITransactionSubCategory> {
-            DITransactionSubCategory.TRANCHE,
-            DITransactionSubCategory.TRANCHE_DISCOUNT_ASSET,
-            DITransactionSubCategory.TRANCHE_DISCOUNT_LIABILITY,
-            DITransactionSubCategory.CATEGORY,
-            DITransactionSubCategory.PARTICIPANT_ASSET,
-            DITransactionSubCategory.PARTICIPANT_ISSUER,
-            DITransactionSubCategory.PARTICIPANT_LIABILITY
-         };
+         parametersFilter.Categories = new HashSet<DITransactionCategory> { DITransactionCategory.Investment, DITransactionCategory.Financing };
+         // All subcategories, as the filter model's defaults. A subcategory missing from this set
+         // is left out of the report.
+         parametersFilter.SubCategories = GetAllValuesFromEnum<DITransactionSubCategory>();
       }
    }
 }

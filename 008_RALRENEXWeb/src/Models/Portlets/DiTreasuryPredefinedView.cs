@@ -44,15 +44,15 @@ namespace RALRENEX.Web.Models.Portlets
             parametersView.Columns = new HashSet<EntityUnboundStructureField>
             {
                 EntityUnboundStructureField.Create(j, "Name"),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.OverdraftAuthority)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.BankAccountOverdraft)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.BankAvailability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.FinancingOutstranding)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.InvestmentOutstranding)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.FinancingAndInvestmentAvaliability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.IntercoOverdraftAuthorization)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.TheoreticalAvailability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.RealAvailability))
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.OverdraftAuthority)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.BankAccountOverdraft)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.BankAvailability)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.FinancingOutstranding)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.InvestmentOutstranding)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.FinancingAndInvestmentAvaliability)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.IntercoOverdraftAuthorization)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.TheoreticalAvailability)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.RealAvailability))
             };
         }
     }
@@ -84,25 +84,25 @@ namespace RALRENEX.Web.Models.Portlets
             parametersView.Columns = new HashSet<EntityUnboundStructureField>
             {
                 EntityUnboundStructureField.Create(j, "Name"),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.OverdraftAuthority)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.BankAccountOverdraft)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.BankAvailability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.FinancingAuthorization)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.FinancingOutstranding)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.FinancingAvailability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.InvestmentAuthorization)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.InvestmentOutstranding)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.InvestmentAvailability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.FinancingAndInvestmentAvaliability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.IntercoOverdraftAuthorization)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.IntercoAccountBalances)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.IntercoAvaliability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.ImmeditateAvailability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.TheoreticalAvailability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.RealAvailability)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.BankAvailabilitySerie)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.FinancingAndInvestmentAvaliabilitySerie)),
-                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryStructure.IntercoAvaliabilitySerie))
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.OverdraftAuthority)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.BankAccountOverdraft)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.BankAvailability)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.FinancingAuthorization)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.FinancingOutstranding)),
+                EntityUnboundStructureField.Create(++j, DiTreasuryCustomCellsConfiguration.FINANSINGAVAILABILITY),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.InvestmentAuthorization)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.InvestmentOutstranding)),
+                EntityUnboundStructureField.Create(++j, DiTreasuryCustomCellsConfiguration.INVESTMENTAVAILABILITY),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.FinancingAndInvestmentAvaliability)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.IntercoOverdraftAuthorization)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.IntercoAccountBalances)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.IntercoAvaliability)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.ImmeditateAvailability)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.TheoreticalAvailability)),
+                EntityUnboundStructureField.Create(++j, nameof(DiTreasuryModel.RealAvailability)),
+                EntityUnboundStructureField.Create(++j, DiTreasuryCustomCellsConfiguration.BANKAVAILABILITYSERIE),
+                EntityUnboundStructureField.Create(++j, DiTreasuryCustomCellsConfiguration.FINANCINGANDINVESTMENTAVALIABILITYSERIE),
+                EntityUnboundStructureField.Create(++j, DiTreasuryCustomCellsConfiguration.INTERCOAVALIABILITYSERIE)
             };
         }
     }
