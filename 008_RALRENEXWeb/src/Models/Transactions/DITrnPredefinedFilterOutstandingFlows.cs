@@ -48,13 +48,13 @@ namespace RALRENEX.Web.Models.Transactions
             if (parametersFilter == null)
                 throw new ArgumentNullException("parametersFilter");
 
-            parametersFilter.Code = SR.OutstandingFlows;
+            parametersFilter.Code = RALRENEX.Web.SR.OutstandingFlows;
 
             // The cutoff is fixed when the filter is built, from UTC now formatted with the
             // current culture; only maturities strictly after it match.
             parametersFilter
                 .AddFilter<TTrn, long, TSchedule, long>
-                    (entity => entity.Schedule, detail => detail.MaturityDate, FilterOperator.Greater, DateTime.UtcNow.ToString(BaseLocalizationHelper.CSharpDateFormat, Cult.Cur()));
+                    (entity => entity.Schedule, detail => detail.MaturityDate, FilterOperator.GreaterThan, DateTime.UtcNow.ToString(BaseLocalizationHelper.CSharpDateFormat, Cult.Cur()));
         }
 
 

@@ -51,7 +51,7 @@ namespace RALRENEX.Web.Models.Transactions
             if (parametersFilter == null)
                 throw new ArgumentNullException("parametersFilter");
 
-            parametersFilter.Code = SR.TodayFilter;
+            parametersFilter.Code = RALRENEX.Web.SR.TodayFilter;
 
             // The date is passed as a sliding formula rather than a fixed value, so the filter
             // keeps meaning today on later use.
