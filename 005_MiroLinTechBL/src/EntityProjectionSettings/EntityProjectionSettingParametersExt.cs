@@ -1,4 +1,5 @@
 using System;
+using MiroLin.BL;
 using MiroLin.Tools;
 
 namespace MiroLin.Tech.BL.EntityProjectionSettings
@@ -12,6 +13,14 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             setting.EntityPath = ClassesByIdRegistry.GetIdByTypeAsStr(entityType);
             setting.EntityPathSuffix = entityPathSuffix;
             return setting;
+        }
+
+        /// <summary>The same for the setting of a card (the entity with its extenders).</summary>
+        public static EntityWithExtenders<T, TId> SetPathAndSuffix<T, TId>(this EntityWithExtenders<T, TId> card, Type entityType, string entityPathSuffix)
+            where T : EntityProjectionSettingParameters, IEntity<TId> where TId : IEquatable<TId>
+        {
+            card.Entity.SetPathAndSuffix(entityType, entityPathSuffix);
+            return card;
         }
     }
 }

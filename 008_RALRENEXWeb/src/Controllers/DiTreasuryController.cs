@@ -126,9 +126,9 @@ namespace RALRENEX.Web.Controllers
             structureResult.Columns.Add(EntityUnboundStructureField.Create(++order, nameof(DiTreasuryModel.ImmeditateAvailability)));
             structureResult.Columns.Add(EntityUnboundStructureField.Create(++order, nameof(DiTreasuryModel.TheoreticalAvailability)));
             structureResult.Columns.Add(EntityUnboundStructureField.Create(++order, nameof(DiTreasuryModel.RealAvailability)));
-            structureResult.Columns.Add(EntityUnboundStructureField.Create(++order, nameof(DiTreasuryModel.BankAvailabilitySerie)));
-            structureResult.Columns.Add(EntityUnboundStructureField.Create(++order, nameof(DiTreasuryModel.FinancingAndInvestmentAvaliabilitySerie)));
-            structureResult.Columns.Add(EntityUnboundStructureField.Create(++order, nameof(DiTreasuryModel.IntercoAvaliabilitySerie)));
+            structureResult.Columns.Add(EntityUnboundStructureField.Create(++order, DiTreasuryCustomCellsConfiguration.BANKAVAILABILITYSERIE));
+            structureResult.Columns.Add(EntityUnboundStructureField.Create(++order, DiTreasuryCustomCellsConfiguration.FINANCINGANDINVESTMENTAVALIABILITYSERIE));
+            structureResult.Columns.Add(EntityUnboundStructureField.Create(++order, DiTreasuryCustomCellsConfiguration.INTERCOAVALIABILITYSERIE));
             return structureResult;
         }
 
