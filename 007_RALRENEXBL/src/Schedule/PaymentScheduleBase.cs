@@ -4,6 +4,7 @@ using BRADEREX.Cash.BL.Data;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
+using MiroLin.Tools;
 using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.BL.Schedule
@@ -12,6 +13,7 @@ namespace RALRENEX.BL.Schedule
     /// One row of a transaction's payment schedule (table PMNSCH_B): its dates, amounts and rates,
     /// and the cash flows generated for it.
     /// </summary>
+    [ClassId("028378D8-B98C-4A20-8157-AC03F8BD5E5A")] // the DI portlets' settings are stored under it (EntityPath)
     [DisplayResource(typeof(SR))]
     public class PaymentScheduleBase : Entity<long>, ITransactionScheduleData
     {
