@@ -15,6 +15,9 @@ using MiroLin.Tech.BL.Config;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 using RALRENEX.BL.Setup.Parties;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using RALRENEX.BL.Data.Portlets.NetTreasury;
+using RALRENEX.BL.Schedule;
 using RALRENEX.Web.Controllers;
 
 namespace RALRENEX.Web.Tests
@@ -102,7 +105,8 @@ namespace RALRENEX.Web.Tests
             var profile = new UserProfile { Code = "DIW" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
             IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
             IocContainer.Get<IRepository<UserProfile, long>>().Update(profile);
-            var user = new User { Code = "diw", PrivateProfile = profile };
+            // Saved: a card's save records its user in the audit revision.
+            var user = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = profile.Code, PrivateProfile = profile });
             var signedIn = new EntityWithExtenders<User, int> { Entity = user };
             signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
             IocContainer.Get<IUserSession>().CurrentUser = signedIn;
@@ -134,6 +138,30 @@ namespace RALRENEX.Web.Tests
                 var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
 
                 StringAssert.Contains(json, code);
+            }
+        }
+
+        /// <summary>The treasury portlet's filter card saves a filter the portlet's way (its path and suffix) and reads it back.</summary>
+        [TestMethod]
+        public void TreasuryFilterCard_SavesTheFilterAndReadsItBack()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "F" + DateTime.Now.Ticks.ToString().Substring(8);
+                var controller = (DiTreasuryFilterController)CreateController("DiTreasuryFilter", "Create");
+                // The logger a request's BeginExecute gives the controller.
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var card = new EntityWithExtenders<DiTreasuryFilter, long> { Entity = new DiTreasuryFilter { Code = code, DateFrom = "2026-01-01", DateTo = "2026-12-31" } }
+                    .SetPathAndSuffix(typeof(PaymentScheduleBase), "DiTreasuryPortler");
+                controller.Create(card);
+
+                var errors = controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage).ToList();
+                var saved = IocContainer.Get<IRepository<DiTreasuryFilter, long>>().Queryable.SingleOrDefault(f => f.Code == code);
+                Assert.IsNotNull(saved, string.Join(" | ", errors));
+                Assert.AreEqual("DiTreasuryPortler", saved.EntityPathSuffix);
+                Assert.AreEqual("2026-12-31", saved.DateTo);
             }
         }
     }
