@@ -39,18 +39,22 @@ namespace BRADEREX.Cash.Web
             // the functional rights setup can find it through the second service. Transient
             // lifestyle gives a new instance per resolve, as MVC expects one controller per
             // request.
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfVFController))
-                .Named((typeof (Web.Controllers.BalanceImpactCfVFController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfVBController))
-                .Named((typeof (Web.Controllers.BalanceImpactCfVBController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfTBController))
-                .Named((typeof (Web.Controllers.BalanceImpactCfTBController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfTFController))
-                .Named((typeof (Web.Controllers.BalanceImpactCfTFController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: BalanceImpactCfVFController does not compile yet (BalanceImpactCfController.cs: BalanceImpactCfIndexModelTF and its index models)
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfVFController))
+            //     .Named((typeof (Web.Controllers.BalanceImpactCfVFController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: BalanceImpactCfVBController does not compile yet (as above)
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfVBController))
+            //     .Named((typeof (Web.Controllers.BalanceImpactCfVBController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: BalanceImpactCfTBController does not compile yet (as above)
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfTBController))
+            //     .Named((typeof (Web.Controllers.BalanceImpactCfTBController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: BalanceImpactCfTFController does not compile yet (as above)
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfTFController))
+            //     .Named((typeof (Web.Controllers.BalanceImpactCfTFController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // Generic edit controllers are named after the entity type rather than the controller
             // type, so routing finds the screen by entity name.
@@ -72,14 +76,16 @@ namespace BRADEREX.Cash.Web
                 .ImplementedBy(typeof(Web.Controllers.CashFlowController))
                 .Named((typeof(BL.Data.CashFlow)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Web.Controllers.BankTransactionController))
-                .Named((typeof(BL.Data.BankTransaction)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: BankTransactionController does not compile yet (its base ManualRcnController needs the manual reconciliation bases, not in the sources)
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof(Web.Controllers.BankTransactionController))
+            //     .Named((typeof(BL.Data.BankTransaction)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // Wrapped with the functional rights interceptor so calls on the helper pass through
             // the rights check; the fixed name is what consumers use to pick this helper.
-            container.Register(FunctionalRightsAOPInterceptorExt.FunctionalRightsAOPInterceptor<MiroLin.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long,BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long,BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>
-               (Component.For<MiroLin.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long, BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long, BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>().ImplementedBy(typeof(Web.Helpers.RcnBnkFlowResultControllerHelper)).Named("CSRcnBnkFlowResultControllerHelper").LifestyleTransient()));
+            // left out: Helpers.RcnBnkFlowResultControllerHelper is not in the sources
+            // container.Register(FunctionalRightsInterceptorExtensions.FunctionalRightsAOPInterceptor<MiroLin.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long,BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long,BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>
+            //    (Component.For<MiroLin.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long, BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long, BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>().ImplementedBy(typeof(Web.Helpers.RcnBnkFlowResultControllerHelper)).Named("CSRcnBnkFlowResultControllerHelper").LifestyleTransient()));
 
 
 
@@ -104,55 +110,65 @@ namespace BRADEREX.Cash.Web
 
             // Edit controller whose view model differs from the entity; mapping between the two is
             // required for the screen to load and save.
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<BL.Setup.Payment.TransactionLimits, Web.Models.Setup.Payment.TransactionLimitsVM, short, Web.Models.Setup.Payment.TransactionLimitsIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.Payment.TransactionLimitsVMconfigurator>, BL.Setup.Payment.TransactionLimitsRights>))
-                .Named((typeof(BL.Setup.Payment.TransactionLimits)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: TransactionLimitsIndexModel / TransactionLimitsVMconfigurator do not compile yet (TransactionLimitsFileConfig; SetAdditionalHtmlAttributes(indent))
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<BL.Setup.Payment.TransactionLimits, Web.Models.Setup.Payment.TransactionLimitsVM, short, Web.Models.Setup.Payment.TransactionLimitsIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.Payment.TransactionLimitsVMconfigurator>, BL.Setup.Payment.TransactionLimitsRights>))
+            //     .Named((typeof(BL.Setup.Payment.TransactionLimits)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CreditInt, CreditInt, long, Web.Models.InterestTermsBaseIndexModel<CreditInt, InterestRateStepC>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<CreditInt, InterestRateStepC>>, CreditInterestTermRights>))
-                .Named((typeof(CreditInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<DebitInt, DebitInt, long, Web.Models.InterestTermsBaseIndexModel<DebitInt, InterestRateStepD>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<DebitInt, InterestRateStepD>>, DebitInterestTermRights>))
-                .Named((typeof(DebitInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: InterestTermsBaseIndexModel<,> is not in the sources; InterestTermsBaseViewModelConfigurator<,> does not compile yet (ActionPanelPlacement.Both)
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CreditInt, CreditInt, long, Web.Models.InterestTermsBaseIndexModel<CreditInt, InterestRateStepC>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<CreditInt, InterestRateStepC>>, CreditInterestTermRights>))
+            //     .Named((typeof(CreditInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: InterestTermsBaseIndexModel<,> / InterestTermsBaseViewModelConfigurator<,> (as above)
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<DebitInt, DebitInt, long, Web.Models.InterestTermsBaseIndexModel<DebitInt, InterestRateStepD>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<DebitInt, InterestRateStepD>>, DebitInterestTermRights>))
+            //     .Named((typeof(DebitInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<GeneralFeeIdentificationRule, Web.Models.GeneralFeeIdentificationRuleVM, int, Web.Models.GeneralFeeIdentificationRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.GeneralFeeIdentificationRuleViewModelConfigurator>, GeneralFeeIdentificationRuleRights>))
-                .Named((typeof(GeneralFeeIdentificationRule)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: GeneralFeeIdentificationRuleViewModelConfigurator does not compile yet (PropertyGroup(isReadOnlyCondition))
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<GeneralFeeIdentificationRule, Web.Models.GeneralFeeIdentificationRuleVM, int, Web.Models.GeneralFeeIdentificationRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.GeneralFeeIdentificationRuleViewModelConfigurator>, GeneralFeeIdentificationRuleRights>))
+            //     .Named((typeof(GeneralFeeIdentificationRule)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CommissionRule, Web.Models.CommissionRuleVM, int, Web.Models.Setup.CommissionRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.CommissionRuleViewModelConfigurator>, CommissionRuleRights>))
-                .Named((typeof(CommissionRule)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: CommissionRuleViewModelConfigurator does not compile yet (Page(isActive))
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CommissionRule, Web.Models.CommissionRuleVM, int, Web.Models.Setup.CommissionRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.CommissionRuleViewModelConfigurator>, CommissionRuleRights>))
+            //     .Named((typeof(CommissionRule)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // The report controller and its file store controller are registered in one call; the
             // file store controller is not forwarded to the security configurator, so it takes no
             // part in fluent security setup.
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.Reporting.BaseBsdReportController<CashBsdReport, CashBsdReport, long, Web.Models.Reports.CashBsdReportIndexModel, Web.Models.Reports.CashBsdReportsCardModel, CashBsdReportFileStore, global::BRADEREX.Cash.BL.Reporting.CashBsdReportRights>))
-                .Named((typeof(CashBsdReport)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient(),
-                Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>()
-                .ImplementedBy(typeof(Main.Controllers.AttachmentController.BaseFileStoreController<CashBsdReportFileStore, CashBsdReport>))
-                .Named((typeof(CashBsdReportFileStore)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: Models.Reports.CashBsdReportsCardModel does not compile yet (the Cash report files are another helper's part)
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof(Main.Controllers.Reporting.BaseBsdReportController<CashBsdReport, CashBsdReport, long, Web.Models.Reports.CashBsdReportIndexModel, Web.Models.Reports.CashBsdReportsCardModel, CashBsdReportFileStore, global::BRADEREX.Cash.BL.Reporting.CashBsdReportRights>))
+            //     .Named((typeof(CashBsdReport)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient(),
+            //     Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>()
+            //     .ImplementedBy(typeof(Main.Controllers.AttachmentController.BaseFileStoreController<CashBsdReportFileStore, CashBsdReport>))
+            //     .Named((typeof(CashBsdReportFileStore)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // The three filters share one service type and are told apart only by the grid key
             // passed last; each key must be unique per grid.
-            container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
-                Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
-                .ImplementedBy<Web.Models.CashGrid.FilterCashFlowWith1Currency>(), container, "CASH_GRID"));
+            // left out: Models.CashGrid.FilterCashFlowWith1Currency does not compile yet (CashDateType.TransDate)
+            // container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
+            //     Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
+            //     .ImplementedBy<Web.Models.CashGrid.FilterCashFlowWith1Currency>(), container, "CASH_GRID"));
 
-            container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
-                Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
-                .ImplementedBy<Web.Models.Balances.CashBalanceGridFilterDefault>(), container, "CASH_BALANCE_GRID"));
+            // left out: Models.Balances.CashBalanceGridFilterDefault does not compile yet (CashDateType.Original)
+            // container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
+            //     Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
+            //     .ImplementedBy<Web.Models.Balances.CashBalanceGridFilterDefault>(), container, "CASH_BALANCE_GRID"));
 
             container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
                 Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
                 .ImplementedBy<Web.Controllers.CashBalancePredefinedFilter>(), container, "CASH_BALANCE_CHART"));
 
-            container.Register(Component.For(typeof (Helpers.IAutomaticBalancingControllerHelper))
-                .ImplementedBy(typeof (Helpers.AutomaticBalancingControllerHelper))
-                .Named("AutomaticBalancingControllerHelper").LifestyleTransient());
-            container.Register(Component.For(typeof (Models.AutomaticBalancing.IAutomaticBalancingGridModelHelper))
-                .ImplementedBy(typeof (Models.AutomaticBalancing.AutomaticBalancingGridModelHelper))
-                .Named("AutomaticBalancingGridModelHelper").LifestyleTransient());
+            // left out: Helpers.IAutomaticBalancingControllerHelper / AutomaticBalancingControllerHelper are not in the sources
+            // container.Register(Component.For(typeof (Helpers.IAutomaticBalancingControllerHelper))
+            //     .ImplementedBy(typeof (Helpers.AutomaticBalancingControllerHelper))
+            //     .Named("AutomaticBalancingControllerHelper").LifestyleTransient());
+            // left out: Models.AutomaticBalancing.IAutomaticBalancingGridModelHelper / AutomaticBalancingGridModelHelper are not in the sources
+            // container.Register(Component.For(typeof (Models.AutomaticBalancing.IAutomaticBalancingGridModelHelper))
+            //     .ImplementedBy(typeof (Models.AutomaticBalancing.AutomaticBalancingGridModelHelper))
+            //     .Named("AutomaticBalancingGridModelHelper").LifestyleTransient());
 
             container.Register(Component.For(typeof (Helpers.IZBASettingsHelper))
                 .ImplementedBy(typeof (Helpers.ZBASettingsHelper))
@@ -165,9 +181,10 @@ namespace BRADEREX.Cash.Web
                 .ImplementedBy<Web.Controllers.CashBalanceCustomCellsConfiguration>()
                 .Named("CashBalanceCustomCellsConfiguration").LifestyleSingleton());
 
-            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-                .ImplementedBy(typeof(Main.Controllers.ReadOnlyController.BaseReadOnlyController<Web.Models.Payment.BankingFileVM, long, Web.Models.Payment.BankingFileIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Payment.BankingFileViewModelConfigurator>, BankingFileRights>))
-                .Named((typeof(Web.Models.Payment.BankingFileVM)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // left out: Models.Payment.BankingFileIndexModel / BankingFileViewModelConfigurator do not compile yet (BaseIndexDetail; PropertyMetadataDescriptor.SetDataType)
+            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+            //     .ImplementedBy(typeof(Main.Controllers.ReadOnlyController.BaseReadOnlyController<Web.Models.Payment.BankingFileVM, long, Web.Models.Payment.BankingFileIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Payment.BankingFileViewModelConfigurator>, BankingFileRights>))
+            //     .Named((typeof(Web.Models.Payment.BankingFileVM)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof(Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<AccountCounterParty2Cash, long, Web.Models.Accounts.AccountCounterParty2CashIndexModel,
@@ -186,27 +203,31 @@ namespace BRADEREX.Cash.Web
                 .ImplementedBy<Web.Controllers.BankAccountAnalysisCustomCellsConfiguration>()
                 .Named("BankAccountAnalysisCustomCellsConfiguration").LifestyleSingleton());
 
-            container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<Web.Models.CashRcnResultStatsPortlet.CashRcnResultStatsModel, BL.Data.Portlets.Reconciliation.CashRcnResultStatsDto>>()
-                .ImplementedBy<Web.Controllers.CashRcnResStatsCustomCellsConfiguration>()
-                .Named("CashRcnResStatsCustomCellsConfiguration").LifestyleSingleton());
+            // left out: CashRcnResStatsCustomCellsConfiguration does not compile yet (CashRcnResultStatsModel members)
+            // container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<Web.Models.CashRcnResultStatsPortlet.CashRcnResultStatsModel, BL.Data.Portlets.Reconciliation.CashRcnResultStatsDto>>()
+            //     .ImplementedBy<Web.Controllers.CashRcnResStatsCustomCellsConfiguration>()
+            //     .Named("CashRcnResStatsCustomCellsConfiguration").LifestyleSingleton());
 
-            container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<Web.Models.CashRcnStatsByDatePortlet.CashRcnStatsByDateModel, global::BRADEREX.Reconciliation.BL.Data.CashRcnStatsByDateDto>>()
-                .ImplementedBy<Web.Controllers.CashRcnStatsByDateCustomCellsConfiguration>()
-                .Named("CashRcnStatsByDateCustomCellsConfiguration").LifestyleSingleton());
+            // left out: CashRcnStatsByDateCustomCellsConfiguration does not compile yet (CashRcnStatsByDateModel)
+            // container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<Web.Models.CashRcnStatsByDatePortlet.CashRcnStatsByDateModel, global::BRADEREX.Reconciliation.BL.Data.CashRcnStatsByDateDto>>()
+            //     .ImplementedBy<Web.Controllers.CashRcnStatsByDateCustomCellsConfiguration>()
+            //     .Named("CashRcnStatsByDateCustomCellsConfiguration").LifestyleSingleton());
 
             //Register model profile extensions
-            container.Register(Component.For(typeof(IProfileExtension<,,,>))
-                .ImplementedBy(typeof(Web.Models.Intercompany.IntercoVMProfileExtension<,,,>), new IntercoVMProfileExtMatchingStrategy(), new IntercoVMProfileExtServiceStratagy())
-                .Named(typeof(Web.Models.Intercompany.IntercoVMProfileExtension<,,,>).Name + Guid.NewGuid())
-                .PerUsageOperationLifestyle());
+            // left out: Models.Intercompany.IntercoVMProfileExtension<,,,> does not compile yet (Intercompany.cs needs IntercoChartVM)
+            // container.Register(Component.For(typeof(IProfileExtension<,,,>))
+            //     .ImplementedBy(typeof(Web.Models.Intercompany.IntercoVMProfileExtension<,,,>), new IntercoVMProfileExtMatchingStrategy(), new IntercoVMProfileExtServiceStratagy())
+            //     .Named(typeof(Web.Models.Intercompany.IntercoVMProfileExtension<,,,>).Name + Guid.NewGuid())
+            //     .PerUsageOperationLifestyle());
 
             // Same service as the interco extension; the strategies decide which of the two serves
             // a given request. If both match one request, Windsor's default choice among them
             // applies.
-            container.Register(Component.For(typeof(IProfileExtension<,,,>))
-                .ImplementedBy(typeof(Web.Models.Payment.EntityTemplateVMProfileExtension<,,>), new Four2ThreeProfileExtMatchingStrategy(), new EntityTemplateVMProfileExtServiceStratagy())
-                .Named(typeof(Web.Models.Payment.EntityTemplateVMProfileExtension<,,>).Name + Guid.NewGuid())
-                .PerUsageOperationLifestyle());
+            // left out: Models.Payment.EntityTemplateVMProfileExtension<,,> does not compile yet (the template VM members IsPublic ...)
+            // container.Register(Component.For(typeof(IProfileExtension<,,,>))
+            //     .ImplementedBy(typeof(Web.Models.Payment.EntityTemplateVMProfileExtension<,,>), new Four2ThreeProfileExtMatchingStrategy(), new EntityTemplateVMProfileExtServiceStratagy())
+            //     .Named(typeof(Web.Models.Payment.EntityTemplateVMProfileExtension<,,>).Name + Guid.NewGuid())
+            //     .PerUsageOperationLifestyle());
         }
     }
 

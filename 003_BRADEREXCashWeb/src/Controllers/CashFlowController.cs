@@ -31,7 +31,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Web.Mvc;
-using BRADEREX.Cash.Web.Controllers.ManualRcn;
 using System.Collections;
 
 namespace BRADEREX.Cash.Web.Controllers
@@ -96,7 +95,7 @@ namespace BRADEREX.Cash.Web.Controllers
             s = s.Append("window.intercoPayment = {")
                 .AddJsProperty("doNotHighlightTab", "true").Append(',')
                 .AddJsProperty("useIntercoChartId", "Entity_UseIntercoChart").Append(',')
-                .AddJsProperty("getModelUrl", ControllerTools.GetControllerActionLink<CashFlowController>(a => a.GetChartModel(null, null))).Append(',')
+                // getModelUrl (GetChartModel) left out: IntercoChartVM does not compile yet (IntercoChartModel names IntercoPaymentController, whose payment bases are not in the sources)
                 .AddJsProperty("fromId", "Entity_CmpId").Append(',')
                 .AddJsProperty("toId", "Entity_ICntpCmp_SSL_Id").Append(',')
                 .AddJsProperty("chartModelId", "Entity_ChartModel").Append(',')
@@ -133,32 +132,7 @@ namespace BRADEREX.Cash.Web.Controllers
             return fees.Count != 0 ? (ActionResult)Json(mapper.Map<IEnumerable<CashFlow>, IEnumerable<CashFlowTreeNodeVM>>(fees)) : new EmptyResult();
         }
 
-        public virtual ActionResult GetChartModel(int? from, int? to)
-        {
-            var result = DoActionWithJsonStatus(() =>
-            {
-                var model = new IntercoPaymentChartModel();
-
-                var fromId = from.GetValueOrDefault();
-                var toId = to.GetValueOrDefault();
-
-                var chart = fromId != 0 || toId != 0 ? IocContainer.Get<IIntercoChartRepository>().GetChartByExpressionEager(x =>
-                    (fromId == 0 || x.Companies.Any(c => c.Cmp.Id == fromId)) &&
-                    (toId == 0 || x.Companies.Any(c => c.Cmp.Id == toId))) : null;
-
-                IntercoChartVM.InitChartModel(model, chart);
-
-                return JSON.SerializeObject(new
-                {
-                    chartModel = model,
-                    chartId = chart?.Id.ToStringInvariant(),
-                    from = from,
-                    to = to
-                }, new StringEnumConverter());
-            });
-
-            return Content(result, "application/json");
-        }
+        // GetChartModel left out: IntercoChartVM does not compile yet (IntercoChartModel names IntercoPaymentController, whose payment bases are not in the sources)
 
         protected override object GetEntityForCreate()
         {
@@ -197,7 +171,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 entityWithExtenders.Entity.BudgetCode = IocContainer.Get<IRepository<BudgetCode, int>>().Queryable
                     .First(x => x.Code == Request.QueryString[propName]);
                 entityWithExtenders.Entity.IsDebit = 
-                    entityWithExtenders.Entity.BudgetCode.Category.Direction == BudgetCategoryDirection.Increase;
+                    entityWithExtenders.Entity.BudgetCode.Category.Direction == BudgetCategoryDirection.Debit;
             }
 
             propName = "Entity_ValueDate";
@@ -228,17 +202,15 @@ namespace BRADEREX.Cash.Web.Controllers
         {
             return new List<LedgerRelatedLink>
            {
-               new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(BankTransactionController)), ControllerTools.GetListTaskLink(typeof(BankTransactionController))),
-               new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(CashRcnProcessParamsController)), ControllerTools.GetListTaskLink(typeof(CashRcnProcessParamsController))),
-               new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(ManualRcnController)), ControllerTools.GetListTaskLink(typeof(ManualRcnController))),
-               new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(Account2CashController)), ControllerTools.GetListTaskLink(typeof(Account2CashController)))
+               // links to BankTransactionController, CashRcnProcessParamsController, ManualRcnController and Account2CashController left out:
+               // those controllers do not compile yet (the manual reconciliation bases are not in the sources; Account2CashIndexModel needs Account2CashCalcFieldConfig)
             };
         }
 
         protected override object GetEntityForClone(long id)
         {
             var cashFlow = (EntityWithExtenders<CashFlowVM, long>)base.GetEntityForClone(id);
-            cashFlow.Entity.RecState = BalanceEngine.ReconciledEntityState.NotReconciled;
+            cashFlow.Entity.RecState = MiroLin.Tech.BL.BalanceEngine.ReconciledEntityState.NotReconciled;
 
             return cashFlow;
         }
@@ -321,33 +293,7 @@ namespace BRADEREX.Cash.Web.Controllers
             return res;
         }
 
-        protected override IReadOnlyList<ConfigurationFilterItem> GetIndexFilterParameters(string filterValue, string filterPropertyPath, string filterOperator, GridFilterModel filterModel, string viewId = null)
-        {
-            if (filterOperator == nameof(CashFlowReconciledKpiVirtualWidgetHandler))
-            {
-                var isManualRcnFilter = filterValue.Equals(nameof(RcnObjType.ManualRcn), StringComparison.InvariantCulture);
-                var isNotRcnFilter = filterValue.Equals("NotRcn", StringComparison.InvariantCulture);
-
-                var ids = isNotRcnFilter ? CashFlowReconciledKpiVirtualWidgetHandler.GetNmbtOfNotReqQ().Select(e => e.Id):
-                    CashFlowReconciledKpiVirtualWidgetHandler.GetNmbOfRecQ(isManualRcnFilter,isNotRcnFilter).Select(e => e.Ent.Id);
-                filterModel = filterModel ?? new GridFilterModel();
-                filterModel.Filters = filterModel.Filters ?? new List<ConfigurationFilterItem>();
-
-                filterModel.Filters.Add(
-                    new ConfigurationFilterItem(
-                        new PropertyPathInfo(typeof(CashFlow), nameof(CashFlow.Id))
-                        , string.Join(",", ids)
-                        , FilterOperator.In
-                        , false));
-
-                filterOperator = null;
-                filterPropertyPath = null;
-                filterValue = null;
-            }
-
-            return base.GetIndexFilterParameters(filterValue, filterPropertyPath, filterOperator, filterModel, viewId);
-        }
-
+        // GetIndexFilterParameters (the reconciled-flows KPI widget's filter) left out: CashFlowReconciledKpiVirtualWidgetHandler does not compile yet (RcnBnkResultType, RcnBnkRecState are not in this version)
     }
 
     public class CashFlowControllerHelper : BaseEditControllerHelper<CashFlow, CashFlowVM, long>
@@ -359,7 +305,7 @@ namespace BRADEREX.Cash.Web.Controllers
 
         public override void UpdateEntity(EntityWithExtenders<CashFlow, long> entityWithExtenders)
         {
-            using (IocContainer.Get<IOprnContext>().AddContext(CashFlowModificationContext.CashFlow, false))
+            using (IocContainer.Get<IOprnContext>().AddContext(CashFlowModificationContext.EditFromGUI, false))
             {
                 base.UpdateEntity(entityWithExtenders);
             }

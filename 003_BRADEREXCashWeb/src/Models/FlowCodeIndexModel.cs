@@ -46,11 +46,11 @@ namespace BRADEREX.Cash.Web.Models
 			}
 
 			// The empty string is only the starting value; the user types into these filter boxes.
-			parametersFilter.AddFilter<FlowCode, int>(entity => entity.Code, FilterOperator.Contains, "", false, false, false);
-			parametersFilter.AddFilter<FlowCode, int>(entity => entity.FlowSubcategory.Code, FilterOperator.Contains, "", false, false, false);
+			parametersFilter.AddFilter<FlowCode, int>(entity => entity.Code, FilterOperator.Contains, "");
+			parametersFilter.AddFilter<FlowCode, int>(entity => entity.FlowSubcategory.Code, FilterOperator.Contains, "");
 			// Description matches from the start, while the two code filters match anywhere in the
 			// text.
-			parametersFilter.AddFilter<FlowCode, int>(entity => entity.Description, FilterOperator.StartsWith, "", false, false, false);
+			parametersFilter.AddFilter<FlowCode, int>(entity => entity.Description, FilterOperator.Like, "");
 		}
 	}
 }

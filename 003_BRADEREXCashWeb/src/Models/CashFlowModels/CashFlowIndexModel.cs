@@ -54,7 +54,8 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
 			parametersView.AddColumn<CashFlow, long>(entity => entity.Reference);
             // Adds one column built with a custom aggregate over the result types of the
             // reconciliation links in e.Results, titled SR.RcnResultType.
-            parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(e => e.Results, detail => detail.Result.ResTp, SR.RcnResultType, AggregateFunction.Custom);
+            // left out: this version has no AggregateFunction.Custom
+            // parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(e => e.Results, detail => detail.Result.ResTp, SR.RcnResultType, AggregateFunction.Custom);
             parametersView.AddColumn<CashFlow, long>(entity => entity.RecState);
             // Adds a count of the comments attached to each flow.
             parametersView.AddColumn<CashFlowComment, long>(entity => entity.Id, aggregateFunction: MiroLin.BL.AggregateFunction.Count);

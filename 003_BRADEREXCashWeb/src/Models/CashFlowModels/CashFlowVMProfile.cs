@@ -41,8 +41,8 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
                 .ForMember(dest => dest.AppliedRate, opts => opts.Ignore())
                 .ForMember(dest => dest.ChartId, opts => opts.Ignore())
 
-                .ForMember(dest => dest.Origin, opts => opts.MapFrom(src => src.Id.IsTransient() ? new CashFlowOrigin(CashFlowOrigin.CashFlowOriginEnum.ValueCorrection) : src.Origin))
-                .ForMember(dest => dest.TreeModel, opts => opts.MapFrom(src => src.TreeModel))
+                .ForMember(dest => dest.Origin, opts => opts.MapFrom(src => src.IsTransient() ? new CashFlowOrigin(StatementOriginCash.ManualCreated) : src.Origin))
+                .ForMember(dest => dest.TreeModel, opts => opts.MapFrom(src => src.Fees))
                 .ForMember(dest => dest.CashFlowGeneratorDesc, opt => opt.Ignore())
                 .ForMember(dest => dest.CashFlowGeneratorType, opt => opt.Ignore())
                 .ForMember(vm => vm.CmpId, opts => opts.MapFrom(src => src.Account.Master.AccOwner.Id))
@@ -111,7 +111,7 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
         }
 
         private static bool IsEntryReconciled(CashFlow e) =>
-            e.RecState == ReconciledEntityState.Reconciled || e.RecState == ReconciledEntityState.Aggregated;
+            e.RecState == ReconciledEntityState.Reconciled;
 
         /// <summary>
         /// Falls back to the enum's string when the status has no display name.
@@ -137,7 +137,7 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
             chartId = chart?.Id;
             // A null chart is passed on as it is, so the model is initialised even when no chart
             // matches.
-            IntercoChartVM.InitChartModel(model, chart, null);
+            // IntercoChartVM.InitChartModel(model, chart, null) left out: IntercoChartVM does not compile yet (IntercoChartModel names IntercoPaymentController, whose payment bases are not in the sources)
             return model;
         }
 
