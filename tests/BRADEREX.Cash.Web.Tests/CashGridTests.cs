@@ -6,7 +6,10 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
+using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Setup;
+using BRADEREX.GeneralSetup.BL;
+using ALRIMEX.Web.Main.Extensions;
 using BRADEREX.Cash.Web.Models;
 using Kendo.Mvc;
 using Kendo.Mvc.UI;
@@ -94,9 +97,15 @@ namespace BRADEREX.Cash.Web.Tests
         {
             var controller = new BaseEditController<FlowCategory, FlowCategory, int, FlowCategoryIndexModel, ConfiguredCardModel<FlowCategoryViewModelConfigurator>, FlowCategoryRights>(
                 new Lazy<IBaseEditControllerHelper<FlowCategory, FlowCategory, int>>(() => IocContainer.Get<IBaseEditControllerHelper<FlowCategory, FlowCategory, int>>()));
-            var http = new TestHttpContext(new Uri("http://localhost/Cash/FlowCategory/_List"));
+            return SignedIn(controller, "FlowCategory", profileId);
+        }
+
+        /// <summary>The controller in a request to its _List, the user of that profile signed in.</summary>
+        private static T SignedIn<T>(T controller, string name, long profileId) where T : Controller
+        {
+            var http = new TestHttpContext(new Uri("http://localhost/Cash/" + name + "/_List"));
             var route = new RouteData();
-            route.Values["controller"] = "FlowCategory";
+            route.Values["controller"] = name;
             route.Values["action"] = "_List";
             route.DataTokens["area"] = "Cash";
             controller.ControllerContext = new ControllerContext(http, route, controller);
@@ -138,6 +147,49 @@ namespace BRADEREX.Cash.Web.Tests
 
                 Assert.AreEqual(3, (int)json["Total"]);
                 CollectionAssert.AreEqual(new[] { "K" + tag + "A", "K" + tag + "B" }, json["Data"].Select(r => (string)r["Code"]).ToArray());
+            }
+        }
+
+        private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
+            IocContainer.Get<IRepository<T, TId>>().Update(entity);
+
+        [TestMethod]
+        public void CashFlowList_ThroughTheAreaInstallersController_AnswersTheSavedFlow()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var account = new Account { Code = "A" + tag, Description = "Account", AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }), Branch = branch, Currency = eur };
+                var acc2Cash = new Account2Cash { Master = account };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(acc2Cash));
+                var category = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" });
+                var subcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", FlowCategory = category, Direction = TrxDirection.Undefined });
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Customer receipt", FlowSubcategory = subcategory });
+                var day = new DateTime(2024, 5, 2);
+                Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = day, ValueDate = day, Description = "Receipt " + tag });
+                if (IocContainer.Get<IUserProfileRepository>().GetPublicProfile() == null) // the flows' grid reads the direction symbols from it
+                    Save<UserProfile, long>(new UserProfile { Code = "PUBLIC", Type = UserProfileType.Public });
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = typeof(CashFlow).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((Controllers.CashFlowController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashFlow", profileId);
+                var description = new EntityViewColumnParameter(PropertyPathInfo.New<CashFlow>(c => c.Description)).GetColumnName();
+                var request = new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(description, Kendo.Mvc.FilterOperator.IsEqualTo, "Receipt " + tag) } };
+
+                var json = JObject.Parse(((ContentResult)controller._List(request, null, null)).Content.Substring("while(1);".Length));
+
+                Assert.AreEqual(1, (int)json["Total"]);
+                StringAssert.Contains(json["Data"][0].ToString(), "F" + tag); // its flow code's column
             }
         }
     }

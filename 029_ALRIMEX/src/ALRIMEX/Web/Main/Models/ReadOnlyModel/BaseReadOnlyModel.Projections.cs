@@ -46,8 +46,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         protected override IDataProcessing GetDataProcessingFactory()
         {
             // DataProcessing needs a class entity, which TEntity is not declared to be here, so the
-            // type is closed at run time.
-            return (IDataProcessing)IocContainer.Get(typeof(DataProcessing<,>).MakeGenericType(typeof(TEntity), typeof(TId)));
+            // type is closed at run time; with the business entity a view model derives from (the one mapped).
+            return (IDataProcessing)IocContainer.Get(typeof(DataProcessing<,>).MakeGenericType(EntityType, typeof(TId)));
         }
 
         public virtual EntityViewParameters GetPredefinedSettingsView(GridShowMode showMode,
@@ -247,7 +247,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         private EntityViewColumnParameter GetCalcColumn(PropertyPathInfo colPPI)
         {
             var path = GetSimpleCalcColumnPPI(colPPI);
-            return GetCalcFieldConfig(colPPI.PropertyRealEntityType).GetAllCalcColumns().ToList()
+            // No grid registered for the property's entity (e.g. the cash flows' view-model grid): the grid's own config.
+            return (GetCalcFieldConfig(colPPI.PropertyRealEntityType) ?? CalcFieldsConfig).GetAllCalcColumns().ToList()
                 .Find(c => string.CompareOrdinal(path, c.GetPropertyPathInfo().PropertyPathWithRoot) == 0);
         }
 
