@@ -113,7 +113,9 @@ namespace MiroLin.Tech.BL.UDF
         {
             var defs = _defs ?? (_defs = IocContainer.Get<IRepository<UDFDef, int>>().Queryable.ToList().OrderBy(d => d.Order).ToList());
             if (entityType == null) return defs;
-            var classId = ClassesByIdRegistry.GetIdByTypeAsGuid(entityType);
+            // A view model (CashFlowVM : CashFlow) has the class id of the entity it derives from.
+            if (!ClassesByIdRegistry.TryFindIdByTypeWithInheritance(entityType, out var classId))
+                return Enumerable.Empty<UDFDef>();
             return defs.Where(d => d.EntityPath != null && d.GetEntityClassId() == classId);
         }
 

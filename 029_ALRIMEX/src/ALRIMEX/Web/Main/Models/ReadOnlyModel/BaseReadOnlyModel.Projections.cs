@@ -247,8 +247,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         private EntityViewColumnParameter GetCalcColumn(PropertyPathInfo colPPI)
         {
             var path = GetSimpleCalcColumnPPI(colPPI);
-            // No grid registered for the property's entity (e.g. the cash flows' view-model grid): the grid's own config.
-            return (GetCalcFieldConfig(colPPI.PropertyRealEntityType) ?? CalcFieldsConfig).GetAllCalcColumns().ToList()
+            return GetCalcFieldConfig(colPPI.PropertyRealEntityType).GetAllCalcColumns().ToList()
                 .Find(c => string.CompareOrdinal(path, c.GetPropertyPathInfo().PropertyPathWithRoot) == 0);
         }
 
@@ -284,7 +283,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         {
             // Configs are cached per entity type, and the factory runs only on the first request
             // for that type.
-            return _type2calcFieldCache.GetOrAdd(type, CalcFieldsConfigHelper.GetConfigByEntityType);
+            // No grid registered for that entity (e.g. the entity of a view-model grid): the grid's own config.
+            return _type2calcFieldCache.GetOrAdd(type, CalcFieldsConfigHelper.GetConfigByEntityType) ?? CalcFieldsConfig;
         }
 
         /// <summary>
