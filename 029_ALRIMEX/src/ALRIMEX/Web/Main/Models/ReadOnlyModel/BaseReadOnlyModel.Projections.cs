@@ -46,8 +46,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         protected override IDataProcessing GetDataProcessingFactory()
         {
             // DataProcessing needs a class entity, which TEntity is not declared to be here, so the
-            // type is closed at run time.
-            return (IDataProcessing)IocContainer.Get(typeof(DataProcessing<,>).MakeGenericType(typeof(TEntity), typeof(TId)));
+            // type is closed at run time; with the business entity a view model derives from (the one mapped).
+            return (IDataProcessing)IocContainer.Get(typeof(DataProcessing<,>).MakeGenericType(EntityType, typeof(TId)));
         }
 
         public virtual EntityViewParameters GetPredefinedSettingsView(GridShowMode showMode,
@@ -283,7 +283,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         {
             // Configs are cached per entity type, and the factory runs only on the first request
             // for that type.
-            return _type2calcFieldCache.GetOrAdd(type, CalcFieldsConfigHelper.GetConfigByEntityType);
+            // No grid registered for that entity (e.g. the entity of a view-model grid): the grid's own config.
+            return _type2calcFieldCache.GetOrAdd(type, CalcFieldsConfigHelper.GetConfigByEntityType) ?? CalcFieldsConfig;
         }
 
         /// <summary>
