@@ -14,8 +14,9 @@ namespace MiroLin.Web
 		public static TAttribute GetModelAttribute<TAttribute>(this ViewDataDictionary viewData, string propertyName, bool inherit = true) where TAttribute : class
 		{
 			if (viewData == null) throw new ArgumentNullException(nameof(viewData));
-			var modelType = viewData.ModelMetadata?.ModelType ?? viewData.Model?.GetType();
-			var property = modelType == null ? null : TypeDescriptor.GetProperties(modelType).Find(propertyName, true);
+			// The name may be a path from the model (a card's fields are named from its root: "Entity.Groups", "Extenders[0].Value.X").
+			var metadata = string.IsNullOrEmpty(propertyName) ? null : ModelMetadata.FromStringExpression(propertyName, viewData);
+			var property = metadata?.ContainerType == null ? null : TypeDescriptor.GetProperties(metadata.ContainerType).Find(metadata.PropertyName, true);
 			if (property == null) return null;
 			return property.Attributes.OfType<TAttribute>().FirstOrDefault()
 				?? (inherit ? TypeDescriptor.GetAttributes(property.PropertyType).OfType<TAttribute>().FirstOrDefault() : null);
