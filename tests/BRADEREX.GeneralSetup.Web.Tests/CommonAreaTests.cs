@@ -54,6 +54,24 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         }
 
         [TestMethod]
+        public void BankCard_OfTheArea_SavesThePostedBankInTheDatabase()
+        {
+            var code = "KB" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (BankController)CreateController("Common", "Bank", "Create");
+                // the request's logger, as the controller's BeginExecute sets it
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                controller.Create(new EntityWithExtenders<Bank, int> { Entity = new Bank { Code = code, Description = "Bank by card" } });
+            }
+            using (IocContainer.BeginScope())
+                Assert.AreEqual("Bank by card", IocContainer.Get<IRepository<Bank, int>>().Queryable.Single(b => b.Code == code).Description);
+        }
+
+        [TestMethod]
         public void Reimport_OfARejectedLine_RefusesAValueOfTheWrongType_AndKeepsTheRejectWithTheMessage()
         {
             using (IocContainer.BeginScope())
