@@ -279,7 +279,7 @@ namespace MiroLin.Web.Models
                 // The scope is read from the attribute's first constructor argument; a null
                 // attribute list gives null.
                 return attrs?.Where(x => x.AttributeType == typeof(ValidationScopeAttribute))
-                    .Select(x => (ValidationScope?)x.ConstructorArguments[0].Value)
+                    .Select(x => (ValidationScope?)Enum.ToObject(typeof(ValidationScope), x.ConstructorArguments[0].Value))
                     .FirstOrDefault();
             }
 

@@ -55,6 +55,7 @@ namespace ALRIMEX.Web.Main
             RouteConfig.RegisterRoutes(RouteTable.Routes);
             RegisterViewEngines();
             ControllerBuilder.Current.SetControllerFactory(new NextControllerFactory());
+            ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider();
             ModelBinders.Binders.DefaultBinder = new ConfigurableModelBinder();
             ModelBinders.Binders.Add(typeof(DateTime), new DateTimeModelBinder());
             ModelBinders.Binders.Add(typeof(DateTime?), new DateTimeModelBinder());
