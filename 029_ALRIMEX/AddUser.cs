@@ -47,8 +47,8 @@ static class AddUser
                     session.Flush();
                     var role = new UserRole { Code = args[0], Description = args[0] };
                     role.SecurityPolicies.UnionWith(policies.Queryable.ToList());
-                    role.Users.Add(user.Entity);
                     IocContainer.Get<IRepository<UserRole, int>>().Update(role);
+                    user.Entity.UserRoles.Add(role);
                 }
                 session.CommitTransaction();
             }

@@ -19,12 +19,12 @@ namespace MiroLin.Tech.BL.Users
         internal static string PK<T>() => MappingConvention.TableNameByEntityNoPrefix(typeof(T)) + MappingConvention.PK_COL_SUFFIX;
     }
 
-    /// <summary>Roles and users are linked through USERROLE_2_USER, written by the role.</summary>
+    /// <summary>Roles and users are linked through USERROLE_2_USER, written by the user (the code adds roles to User.UserRoles).</summary>
     public class UserNhibMap : ClassMapping<User>
     {
         public UserNhibMap()
         {
-            Set(x => x.UserRoles, c => { c.Table("USERROLE_2_USER"); c.Inverse(true); }, r => r.ManyToMany(m => m.Column(UserProfileNhibMap.PK<UserRole>())));
+            Set(x => x.UserRoles, c => c.Table("USERROLE_2_USER"), r => r.ManyToMany(m => m.Column(UserProfileNhibMap.PK<UserRole>())));
             this.NotMapped(x => x.OldPassword);
             this.NotMapped(x => x.NewPassword);
             this.NotMapped(x => x.NewPassword2);
@@ -35,7 +35,7 @@ namespace MiroLin.Tech.BL.Users
     {
         public UserRoleNhibMap()
         {
-            Set(x => x.Users, c => c.Table("USERROLE_2_USER"), r => r.ManyToMany(m => m.Column(UserProfileNhibMap.PK<User>())));
+            Set(x => x.Users, c => { c.Table("USERROLE_2_USER"); c.Inverse(true); }, r => r.ManyToMany(m => m.Column(UserProfileNhibMap.PK<User>())));
             Set(x => x.SecurityPolicies, c => c.Table("USERROLE_2_SECPOL"), r => r.ManyToMany(m => m.Column(UserProfileNhibMap.PK<SecurityPolicy>())));
         }
     }
