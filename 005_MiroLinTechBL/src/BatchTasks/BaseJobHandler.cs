@@ -31,6 +31,43 @@ namespace MiroLin.Tech.BL.BatchTasks
         public virtual DateTime CreateDateTime { get; set; } = DateTimeHelper.UtcNow;
         public virtual bool IsPredefined { get; set; }
         public virtual User User { get; set; }
+        public virtual string Description { get; set; }
+        public virtual string Notes { get; set; }
+        public virtual string TimeZoneId { get; set; }
+        public virtual NotificationType ShowNotificationIf { get; set; }
+        public virtual long RunCount { get; set; }
+        public virtual string Data { get; set; }
+        public virtual User ExecuteUser { get; set; }
+        public virtual NotificationType? LastJobResultType { get; set; }
+        public virtual bool IsPaused { get; set; }
+        public virtual bool SuppressScheduling { get; set; }
+
+        /// <summary>Pauses the job's trigger on the schedulers of this process and keeps it paused (IsPaused) for the others.</summary>
+        public virtual void Pause() => SetPaused(true);
+
+        public virtual void Resume() => SetPaused(false);
+
+        private void SetPaused(bool paused)
+        {
+            IsPaused = paused;
+            IocContainer.Get<IHeavyJobRepository>().Update(this, true, false);
+            foreach (var scheduler in Quartz.Impl.SchedulerRepository.Instance.LookupAll())
+                (paused ? scheduler.PauseJob(BatchTasksHelper.GetJobKey(this)) : scheduler.ResumeJob(BatchTasksHelper.GetJobKey(this))).Wait();
+        }
+
+        /// <summary>The state of the job's trigger (Quartz TriggerState name): from a scheduler of this process holding it, else
+        /// (or with <paramref name="storedOnly"/>) Paused or Normal as stored.</summary>
+        public virtual string GetJobTriggerState(bool storedOnly)
+        {
+            if (!storedOnly)
+                foreach (var scheduler in Quartz.Impl.SchedulerRepository.Instance.LookupAll())
+                {
+                    var key = new TriggerKey(BatchTasksHelper.GetTriggerKeyName(this), BatchTasksHelper.JOB_GROUP);
+                    var state = scheduler.GetTriggerState(key).Result;
+                    if (state != TriggerState.None) return state.ToString();
+                }
+            return (IsPaused ? TriggerState.Paused : TriggerState.Normal).ToString();
+        }
     }
 
     [ClassId("2E9B7C14-5A38-4F61-9D07-C6A1E8F3B295")]

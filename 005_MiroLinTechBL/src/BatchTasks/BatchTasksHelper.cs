@@ -1,7 +1,11 @@
+using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Threading;
 using MiroLin.BL;
 using MiroLin.Tools;
+using MiroLin.Tech.BL.Settings;
+using MiroLin.Tech.BL.Users;
 using Quartz;
 
 namespace MiroLin.Tech.BL.BatchTasks
@@ -34,5 +38,26 @@ namespace MiroLin.Tech.BL.BatchTasks
             trigger = string.IsNullOrEmpty(cron) ? trigger.StartNow() : trigger.WithCronSchedule(cron);
             scheduler.ScheduleJob(detail, new[] { trigger.Build() }, true, CancellationToken.None).Wait();
         }
+
+        /// <summary>Hands the oldest new job to a worker: it is then waiting for its run; null when none is queued.</summary>
+        public static HeavyJob GetNextJob()
+        {
+            var repo = IocContainer.Get<IHeavyJobRepository>();
+            var job = repo.ReceiveNextJob();
+            if (job == null) return null;
+            job.State = JobState.WaitingForRun;
+            return repo.Update(job, true);
+        }
+
+        /// <summary>The user the batch tasks run as by default (setting DefaultBatchTaskUserSetting); null when none is set or it names no user.</summary>
+        public static EntityWithExtenders<User, int> GetDefaultBatchTaskUser()
+        {
+            var code = IocContainer.Get<DefaultBatchTaskUserSetting>().Value;
+            return string.IsNullOrEmpty(code) ? null : IocContainer.Get<IUserRepository>().ByCode(code);
+        }
+
+        /// <summary>The users a batch task may run as, by code.</summary>
+        public static IReadOnlyList<User> GetAvailableBatchTaskUsers() =>
+            IocContainer.Get<IUserRepository>().Queryable.OrderBy(u => u.Code).ToList();
     }
 }

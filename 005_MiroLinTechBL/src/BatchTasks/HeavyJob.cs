@@ -29,7 +29,10 @@ namespace MiroLin.Tech.BL.BatchTasks
         [Display(Name = nameof(Resources.R.JobStateWaitingForRun), ResourceType = typeof(Resources.R))]
         WaitingForRun = 2,
         [Display(Name = nameof(Resources.R.JobStateDone), ResourceType = typeof(Resources.R))]
-        Done = 3
+        Done = 3,
+        [Display(Name = nameof(SR.Ready), ResourceType = typeof(SR))]
+        Ready = 4,
+        Exceptional = 5
     }
 
     /// <summary>

@@ -27,6 +27,10 @@ namespace MiroLin.Tech.BL.BatchTasks
             return type == null ? null : MiroLin.BL.Localization.LocalizationHelper.GetEntityCaption(type);
         }
 
+        /// <summary>The registered handlers' captions (read when called) by handler name.</summary>
+        public static IReadOnlyDictionary<string, Func<string>> JobHandlersCaptionsByName =>
+            IocContainer.GetAll<IJobHandler>().GroupBy(h => h.GetType().FullName).ToDictionary(g => g.Key, g => (Func<string>)(() => g.First().ShortCaption));
+
         public static bool BuildLinkToSelf(this HeavyJob job) => GetJobHandler(job.HandlerName)?.BuildLinkToSelf() == true;
     }
 }

@@ -72,7 +72,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
         protected override string GetPopupIconsForCell(PropertyPathInfo propertyPathInfo, string valueTemplate)
         {
             // The type checks below read members of this argument, so it cannot be null.
-            if (propertyPathInfo == null)
+            if (propertyPathInfo is null)
                 throw new ArgumentNullException("propertyPathInfo");
 
             string detailedViewLink = null;

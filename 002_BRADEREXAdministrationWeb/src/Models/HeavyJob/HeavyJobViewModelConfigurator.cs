@@ -37,12 +37,12 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
             // The handler can be chosen only while inserting; after that it is shown but disabled.
             // The list is built lazily from the handler caption map, with each caption resolved
             // when the list is built.
-            Define(e => e.Entity.HandlerName).SetPropertyOrder(++num).SetCustomStringList(() => JobHandlerHelper.JobHandlersCaptionsByName.Select(x => new CustomStringListItem() { Value = x.Key, Name = x.Value() }).ToList(), false).SetCustomDataType(CustomType.CustomStringList).SetGroup(generalGroup).SetDisabled(!IsForInsert);
+            Define(e => e.Entity.HandlerName).SetPropertyOrder(++num).SetCustomStringList(() => JobHandlerHelper.JobHandlersCaptionsByName.Select(x => new CustomStringListItem() { Value = x.Key, Name = x.Value() }).ToList(), false).SetCustomDataType("CustomStringList").SetGroup(generalGroup).SetDisabled(!IsForInsert);
             Define(e => e.Entity.State).SetPropertyOrder(++num).SetGroup(generalGroup).SetDisabled(true);
             Define(e => e.Entity.Description).SetPropertyOrder(++num).SetGroup(generalGroup);
 
             Define(e => e.Entity.Notes).SetPropertyOrder(++num).SetGroup(generalGroup).SetKendoEditor();
-            Define(e => e.Entity.CronSchedule).SetPropertyOrder(++num).SetCustomDataType(CustomType.CronSchedule).SetGroup(generalGroup);
+            Define(e => e.Entity.CronSchedule).SetPropertyOrder(++num).SetCustomDataType("CronSchedule").SetGroup(generalGroup);
 
             // The list is filled from all time zones, and the default entry is the current time
             // zone, so a new job starts in the local zone unless changed.
@@ -83,7 +83,7 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
             // read-only or the loaded job's state is Ready or Exceptional. A null model or entity
             // falls back to the default JobState, so the lock then depends on whether that default
             // is in the list.
-            Define(e => e.Entity.DataBag).SetPropertyOrder(++num).SetCustomDataType(CustomType.HeavyJobParams).SetGroup(dataBagGroup).SetDisabled((hlp, _) => this.IsForInsert ? false : (this.IsReadOnly || _jobStatesToSisableDataBag.Contains(((EntityWithExtenders<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>)hlp.ViewData.Model)?.Entity?.State ?? default(MiroLin.Tech.BL.BatchTasks.JobState))));
+            Define(e => e.Entity.DataBag).SetPropertyOrder(++num).SetCustomDataType("HeavyJobParams").SetGroup(dataBagGroup).SetDisabled((hlp, _) => this.IsForInsert ? false : (this.IsReadOnly || _jobStatesToSisableDataBag.Contains(((EntityWithExtenders<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>)hlp.ViewData.Model)?.Entity?.State ?? default(MiroLin.Tech.BL.BatchTasks.JobState))));
 
             // These fields are kept as hidden inputs rather than skipped, so their values still
             // travel with the form.

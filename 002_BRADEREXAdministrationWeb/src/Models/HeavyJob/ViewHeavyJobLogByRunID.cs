@@ -109,10 +109,10 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
             parametersView.PagingDisabled = true;
             // The job completion time calc column is shown by default, next to event time and
             // message.
-            parametersView.AddCalcColumn(heavyJobLogCalcFieldConfig, t => t.JobCompleteTime, addToViewByDefault: true);
+            parametersView.AddCalcColumn(heavyJobLogCalcFieldConfig, t => t.JobCompleteTime);
             
             #region Ввод полей предопределенного представления. Не удалять.
-            parametersView.AddColumn<HeavyJobLog, long>(entity => entity.EventDateTime, showByDefault: true);
+            parametersView.AddColumn<HeavyJobLog, long>(entity => entity.EventDateTime);
             parametersView.AddColumn<HeavyJobLog, long>(entity => entity.Msg);
 
             parametersView.AddSorting<HeavyJobLog, long>(entity => entity.EventDateTime);
