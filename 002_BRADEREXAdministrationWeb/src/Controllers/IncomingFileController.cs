@@ -195,7 +195,7 @@ namespace BRADEREX.Administration.Web.Controllers
 			// undo and re-import stay reachable; any other state falls back to the base rules.
 			if (mentity?.FileState == IncomingFileState.Imported || mentity?.FileState == IncomingFileState.ImportedWithRejects)
 			{
-				return (int)UserActionAvailability.Enabled;
+				return AvailabilityMode.Always;
 			}
 			return base.GetActionsAvailability(entity, defaultAvailability, actionName);
 		}
@@ -226,8 +226,8 @@ namespace BRADEREX.Administration.Web.Controllers
 					methodBase,
 					InitializeBatchCreate,
 					() => IocContainer.Get<IRepository<IncomingFileBatchCreator, long>>().CreateNewTemplateWithAllExtenders(),
-					typeofConfigurator: typeof(IncomingFileBatchCreateViewModelConfigurator),
-					viewId: "IncomingFileBatchCreatorCard");
+					vmConfiguratorType: typeof(IncomingFileBatchCreateViewModelConfigurator),
+					cardName: "IncomingFileBatchCreatorCard");
 		}
 
 		/// <summary>

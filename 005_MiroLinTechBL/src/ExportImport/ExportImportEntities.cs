@@ -134,6 +134,7 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual bool IsAllowedToDuplicate { get; set; }
         public virtual IncomingFileState FileState { get; set; }
         public virtual DateTime CreationDateTime { get; set; } = DateTimeHelper.UtcNow;
+        public virtual DateTime? ModificationDateTime { get; set; }
         public virtual long NumberOfEntitiesImported { get; set; }
         public virtual long NumberOfEntitiesUpdated { get; set; }
         public virtual long NumberOfEntitiesRejected { get; set; }

@@ -52,7 +52,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             // borders.
             Page additionalInfoPage =
                 new Page(
-                    () => ALRIMEX.Web.Main.SR.AdditionalInfo,
+                    () => MiroLin.Web.SR.AdditionalInfo,
                     ++gPropertyOrderInPage);
 
             PropertyGroup generalInformationProperties =

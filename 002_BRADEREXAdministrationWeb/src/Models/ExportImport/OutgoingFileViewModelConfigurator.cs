@@ -27,7 +27,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             var pgMainPageIndex = 0;
             var pgMainPage = new Page(() => ALRIMEX.Web.Main.SR.GeneralInformation, pgMainPageIndex, selected: true);
             // Pre-increment gives this page index 1, after the general page at 0.
-            var pgMainAdditional = new Page(()=>ALRIMEX.Web.Main.SR.AdditionalInfo, ++pgMainPageIndex);
+            var pgMainAdditional = new Page(()=>MiroLin.Web.SR.AdditionalInfo, ++pgMainPageIndex);
             var groupGeneral = new PropertyGroup(() => ALRIMEX.Web.Main.SR.GeneralInformation, true);
 
 
