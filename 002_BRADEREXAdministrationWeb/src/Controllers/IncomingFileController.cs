@@ -367,7 +367,7 @@ namespace BRADEREX.Administration.Web.Controllers
 			entityCloned.CreationDateTime = DateTimeHelper.UtcNow;
 			entityCloned.ModificationDateTime = DateTimeHelper.UtcNow;
 			entityCloned.Log = null;
-			entityCloned.ErrorCode = ImportErrorCode.Unknown;
+			// (No error code to reset: this version's IncomingFile keeps only ErrorMessage.)
 			entityCloned.ErrorMessage = null;
 			entityCloned.NumberOfEntitiesImported = 0;
 			entityCloned.NumberOfEntitiesRejected = 0;

@@ -107,8 +107,10 @@ namespace MiroLin.Tech.BL.ExportImport
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
     public class ImportFolder : EntityVersioned<long>
     {
+        public virtual string Code { get; set; }
         public virtual string FldrPath { get; set; }
         public virtual string Description { get; set; }
+        public virtual string Notes { get; set; }
         public virtual string SearchPattern { get; set; }
         public virtual bool AreFilesDeletedAfterImport { get; set; }
         public virtual string ExtensionToRename { get; set; }

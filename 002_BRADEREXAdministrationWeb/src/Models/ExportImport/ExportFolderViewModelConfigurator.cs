@@ -111,7 +111,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
       // The structure lookup offers only structures used for advanced import that are also active.
       EntityFilterParametersBuilder<Structure, long> structureFilterParameters = new EntityFilterParametersBuilder<Structure, long>();
-      structureFilterParameters.Add(entity => entity.UsedIn, FilterOperator.Equal, StructureUsageType.AdvancedImport.ToStringEnumVal());
+      structureFilterParameters.Add(entity => entity.UsedIn, FilterOperator.Equal, StructureUsageType.Import.ToStringEnumVal());
       // The extra false argument sets one more filter option on the Active condition alongside the
       // usage filter.
       structureFilterParameters.Add(entity => entity.Active, FilterOperator.Equal, true.ToString(), false);
@@ -147,7 +147,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
         throw new ArgumentNullException(nameof(model));
 
       base.InitializeActions(model, customAvailability);
-      model.SetPanelPlacement(MiroLin.Web.Models.ActionPanelPlacement.RightPanel1);
+      // (Placed on the right-hand panel (RightPanel1) in its own version: this version's ActionPanelPlacement has Top/Bottom only.)
     }
   }
 }

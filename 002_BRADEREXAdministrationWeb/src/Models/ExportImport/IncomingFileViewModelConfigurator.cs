@@ -69,7 +69,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             .SetDisplayName(MiroLin.Tech.BL.SR.EntityName_Structure)
             .SetLookupPropertyFilters(
                 new EntityFilterParametersBuilder<Structure, long>()
-                .Add(e => e.UsedIn, MiroLin.BL.FilterOperator.Equal, StructureUsageType.ImportSource.ToStringEnumVal())
+                .Add(e => e.UsedIn, MiroLin.BL.FilterOperator.Equal, StructureUsageType.Import.ToStringEnumVal())
                 .Add(e => e.Active, MiroLin.BL.FilterOperator.Equal, true.ToString(), false));
 
             Define(e => e.Entity.IsAllowedToDuplicate)
@@ -188,8 +188,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             Define(e => e.Entity.RegExp)
             .SetHiddenInput(false);
 
-            Define(e => e.Entity.Hash)
-            .SetHiddenInput(false);
+            // (Hash left out: this version's files carry no hash.)
 
             Define(e => e.Entity.Id)
             .SetHiddenInput(false);
@@ -222,13 +221,13 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             model
                 .AddCardAction<IncomingFileController>(
                 c => c.Details(0),
-                detailsController: ActionsControllerTypeName,
-                detailsNamespace: ActionsControllerNamespace,
-                detailsAction: ActionsControllerName)
-                .SetAvailabilityMode(AvailabilityMode.ObjectCard | AvailabilityMode.ObjectList | customAvailability);
+                ActionsControllerTypeName,
+                ActionsControllerNamespace,
+                ActionsControllerName)
+                .SetAvailabilityMode(MiroLin.Web.AvailabilityMode.Always | customAvailability);
 
            // All actions are placed on the top panel.
-           model.SetPanelPlacement(ActionPanelPlacement.TopPanel);
+           model.SetPanelPlacement(ActionPanelPlacement.Top);
         }
 
         #endregion
