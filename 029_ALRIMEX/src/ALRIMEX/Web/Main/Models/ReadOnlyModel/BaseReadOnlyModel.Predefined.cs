@@ -45,6 +45,9 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         /// <summary>Calculated fields of the entity; none unless the model names its configuration.</summary>
         protected virtual ICalcFieldsConfig GetCalcFieldsConfigFactory() => null;
 
+        /// <summary>The model's calculated fields (GetCalcFieldsConfigFactory), as the grid's other entities' columns look them up.</summary>
+        public override ICalcFieldsConfig CalcFieldsCfgFactory => CalcFieldsConfig;
+
         /// <summary>Columns, sortings and groupings of the default view.</summary>
         protected virtual void FillPredefinedSettingsView(EntityViewParameters parametersView)
         {
