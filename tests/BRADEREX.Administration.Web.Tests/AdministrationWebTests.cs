@@ -134,20 +134,19 @@ namespace BRADEREX.Administration.Web.Tests
             }
         }
 
-        /// <summary>A saved heavy job comes back in the heavy jobs' grid rows (its handler name as the job's name).</summary>
+        /// <summary>A saved heavy job comes back in the heavy jobs' grid rows.</summary>
         [TestMethod]
         public void HeavyJobList_AnswersSavedJobFromDatabase()
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var handler = "Test.Handler" + DateTime.Now.Ticks;
-                IocContainer.Get<MiroLin.Tech.BL.BatchTasks.IHeavyJobRepository>().Update(new MiroLin.Tech.BL.BatchTasks.HeavyJob { HandlerName = handler, CronSchedule = "0 0 12 * * ?" });
+                var job = IocContainer.Get<MiroLin.Tech.BL.BatchTasks.IHeavyJobRepository>().Update(new MiroLin.Tech.BL.BatchTasks.HeavyJob { HandlerName = "Test.Handler", CronSchedule = "0 0 12 * * ?" });
 
                 var controller = (HeavyJobController)CreateController("Administration", "HeavyJob", "_List");
                 var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
 
-                StringAssert.Contains(json, handler);
+                StringAssert.Contains(json, "{\"Id\":" + job.Id + ",\"State\":0,\"CronSchedule\":\"0 0 12 * * ?\"");
             }
         }
     }
