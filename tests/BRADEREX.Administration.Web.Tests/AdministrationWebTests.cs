@@ -133,5 +133,21 @@ namespace BRADEREX.Administration.Web.Tests
                 StringAssert.Contains(json, code);
             }
         }
+
+        /// <summary>A saved heavy job comes back in the heavy jobs' grid rows.</summary>
+        [TestMethod]
+        public void HeavyJobList_AnswersSavedJobFromDatabase()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var job = IocContainer.Get<MiroLin.Tech.BL.BatchTasks.IHeavyJobRepository>().Update(new MiroLin.Tech.BL.BatchTasks.HeavyJob { HandlerName = "Test.Handler", CronSchedule = "0 0 12 * * ?" });
+
+                var controller = (HeavyJobController)CreateController("Administration", "HeavyJob", "_List");
+                var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
+
+                StringAssert.Contains(json, "{\"Id\":" + job.Id + ",\"State\":0,\"CronSchedule\":\"0 0 12 * * ?\"");
+            }
+        }
     }
 }

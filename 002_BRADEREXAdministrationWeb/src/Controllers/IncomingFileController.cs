@@ -195,7 +195,7 @@ namespace BRADEREX.Administration.Web.Controllers
 			// undo and re-import stay reachable; any other state falls back to the base rules.
 			if (mentity?.FileState == IncomingFileState.Imported || mentity?.FileState == IncomingFileState.ImportedWithRejects)
 			{
-				return (int)UserActionAvailability.Enabled;
+				return AvailabilityMode.Always;
 			}
 			return base.GetActionsAvailability(entity, defaultAvailability, actionName);
 		}
@@ -226,8 +226,8 @@ namespace BRADEREX.Administration.Web.Controllers
 					methodBase,
 					InitializeBatchCreate,
 					() => IocContainer.Get<IRepository<IncomingFileBatchCreator, long>>().CreateNewTemplateWithAllExtenders(),
-					typeofConfigurator: typeof(IncomingFileBatchCreateViewModelConfigurator),
-					viewId: "IncomingFileBatchCreatorCard");
+					vmConfiguratorType: typeof(IncomingFileBatchCreateViewModelConfigurator),
+					cardName: "IncomingFileBatchCreatorCard");
 		}
 
 		/// <summary>
@@ -367,7 +367,7 @@ namespace BRADEREX.Administration.Web.Controllers
 			entityCloned.CreationDateTime = DateTimeHelper.UtcNow;
 			entityCloned.ModificationDateTime = DateTimeHelper.UtcNow;
 			entityCloned.Log = null;
-			entityCloned.ErrorCode = ImportErrorCode.Unknown;
+			// (No error code to reset: this version's IncomingFile keeps only ErrorMessage.)
 			entityCloned.ErrorMessage = null;
 			entityCloned.NumberOfEntitiesImported = 0;
 			entityCloned.NumberOfEntitiesRejected = 0;

@@ -107,8 +107,10 @@ namespace MiroLin.Tech.BL.ExportImport
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
     public class ImportFolder : EntityVersioned<long>
     {
+        public virtual string Code { get; set; }
         public virtual string FldrPath { get; set; }
         public virtual string Description { get; set; }
+        public virtual string Notes { get; set; }
         public virtual string SearchPattern { get; set; }
         public virtual bool AreFilesDeletedAfterImport { get; set; }
         public virtual string ExtensionToRename { get; set; }
@@ -134,6 +136,7 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual bool IsAllowedToDuplicate { get; set; }
         public virtual IncomingFileState FileState { get; set; }
         public virtual DateTime CreationDateTime { get; set; } = DateTimeHelper.UtcNow;
+        public virtual DateTime? ModificationDateTime { get; set; }
         public virtual long NumberOfEntitiesImported { get; set; }
         public virtual long NumberOfEntitiesUpdated { get; set; }
         public virtual long NumberOfEntitiesRejected { get; set; }
