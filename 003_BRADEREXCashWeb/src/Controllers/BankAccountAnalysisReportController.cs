@@ -24,7 +24,7 @@ using MiroLin.Tech.BL.Reporting;
 namespace BRADEREX.Cash.Web.Controllers
 {
     /// <summary>
-    /// The mask suffix and the filter-saving suffix both use nameof(BANK_ACCOUNT_ANALYSIS), so they
+    /// The mask suffix and the filter-saving suffix both use BankAccountAnalysisStructure.SUFFIX, so they
     /// stay the same string.
     /// </summary>
     [ControllerTaskCategory(typeof(ReportCategoryCash), EntityUsage.None, savedConfigSuffix: "BANK_ACCOUNT_ANALYSIS", order: 10)]
@@ -59,6 +59,6 @@ namespace BRADEREX.Cash.Web.Controllers
 	    /// The key under which filter values are saved. Changing it means earlier saved filters are
 	    /// no longer found.
 	    /// </summary>
-	    protected override string SuffixForFilterSaving => nameof(BANK_ACCOUNT_ANALYSIS);
+	    protected override string SuffixForFilterSaving => BankAccountAnalysisStructure.SUFFIX;
 	}
 }

@@ -67,10 +67,10 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
 			// layout, and fields with SetTableColspan(3) are laid out across a wider span than the
 			// single-cell fields beside them.
 			PropertyGroup propertyGroup2 = new PropertyGroup(() => SR.Period, (IGeneralLayoutBuilder)new TableLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null, 2, 0));
-			// Both date bounds are stored as formula strings marked CustomType.DateFormula rather
+			// Both date bounds are stored as formula strings marked CustomType.SlidingDate rather
 			// than as fixed dates.
-			this.Define<string>(e => e.Entity.FromDateFormula).SetPropertyOrder(propertyOrder++).SetGroup(propertyGroup2).SetPageToGroup(pageGroup, pageEditorOnly).SetCustomType(CustomType.DateFormula, false, false);
-			this.Define<string>(e => e.Entity.ToDateFormula).SetPropertyOrder(propertyOrder++).SetGroup(propertyGroup2).SetPageToGroup(pageGroup, pageEditorOnly).SetCustomType(CustomType.DateFormula, false, false);
+			this.Define<string>(e => e.Entity.FromDateFormula).SetPropertyOrder(propertyOrder++).SetGroup(propertyGroup2).SetPageToGroup(pageGroup, pageEditorOnly).SetCustomType(CustomType.SlidingDate, false, false);
+			this.Define<string>(e => e.Entity.ToDateFormula).SetPropertyOrder(propertyOrder++).SetGroup(propertyGroup2).SetPageToGroup(pageGroup, pageEditorOnly).SetCustomType(CustomType.SlidingDate, false, false);
 			// The period option selector has its label suppressed and shows as an enum choice
 			// under the two date formulas.
 			this.Define<OptionProvider>(e => e.Entity.PeriodProvider).SetLabelSupress(true, false).SetPropertyOrder(propertyOrder++).SetEnumChoice(true, false, null).SetGroup(propertyGroup2).SetTableColspan(3).SetPageToGroup(pageGroup, pageEditorOnly);

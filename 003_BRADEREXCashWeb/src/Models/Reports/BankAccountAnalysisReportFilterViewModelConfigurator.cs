@@ -33,7 +33,7 @@ namespace BRADEREX.Cash.Web.Models.Reports
 
             // Currency conversion fields are laid out as a table, so the columns follow the order
             // of the four Define calls below.
-            PropertyGroup ccyConvertionGrp = new PropertyGroup(() => BRADEREX.GeneralSetup.BL.SR.CcyConversion) { TableLayoutBuilder = new TableLayoutBuilder(new PropertiesLayoutBuilder()) };
+            PropertyGroup ccyConvertionGrp = new PropertyGroup(() => BRADEREX.GeneralSetup.BL.SR.CcyConversion) { LayoutBuilder = new TableLayoutBuilder(new PropertiesLayoutBuilder()) };
 
             Define(e => e.RptCcy).SetPropertyOrder(i++).SetGroup(ccyConvertionGrp).SetPageToGroup(pageGroup, page);
             Define(e => e.RefCcy).SetPropertyOrder(i++).SetGroup(ccyConvertionGrp).SetPageToGroup(pageGroup, page);
@@ -43,7 +43,7 @@ namespace BRADEREX.Cash.Web.Models.Reports
 
             // The key "entities" lets this group be referenced beyond its label; changing it can
             // break anything that looks the group up by that key.
-            PropertyGroup entitiesGrp = new PropertyGroup(() => SR.Entities) { AnotherGroupKey = "entities" };
+            PropertyGroup entitiesGrp = new PropertyGroup(() => SR.Entities) { CustomGroupId = "entities" };
             
             Define(e => e.GroupingType).SetPropertyOrder(i++).SetEnumChoice().SetGroup(entitiesGrp).SetPageToGroup(pageGroup, page);
             Define(e => e.SelectBy).SetPropertyOrder(i++).SetEnumChoice(true).SetGroup(entitiesGrp).SetPageToGroup(pageGroup, page);
@@ -69,7 +69,7 @@ namespace BRADEREX.Cash.Web.Models.Reports
         /// </summary>
         protected override void ConfigureOptionsPage(ref int i, Page page, PageGroup pageGroup)
         {
-            PropertyGroup reworkingGrp = new PropertyGroup(() => BRADEREX.Cash.BL.SR.ReworkingAndAnticipation) { TableLayoutBuilder = new TableLayoutBuilder(new PropertiesLayoutBuilder()) };
+            PropertyGroup reworkingGrp = new PropertyGroup(() => BRADEREX.Cash.BL.SR.ReworkingAndAnticipation) { LayoutBuilder = new TableLayoutBuilder(new PropertiesLayoutBuilder()) };
 
             // The provider choice spans three columns, so the three switches below start on a new
             // row.
@@ -82,7 +82,7 @@ namespace BRADEREX.Cash.Web.Models.Reports
             PropertyGroup accountGrp = new PropertyGroup(() => BRADEREX.Cash.BL.SR.AccForTerms);
             // The account lookup shows the code of its Master entity instead of the account
             // itself.
-            Define(e => e.AcTrm).SetPropertyOrder(i++).SetGroup(accountGrp).SetLookupDisplayProperty(e => e.Master.Code).SetPageToGroup(pageGroup, page);
+            Define(e => e.AcTrm).SetPropertyOrder(i++).SetGroup(accountGrp).SetLookupDisplayProperty<Account2Cash>(e => e.Master.Code).SetPageToGroup(pageGroup, page);
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace BRADEREX.Cash.Web.Models.Reports
         {
             base.ConfigureOutputPage(ref i, page, pageGroup);
 
-            PropertyGroup formatGrp = new PropertyGroup(() => SR.Format) { TableLayoutBuilder = new TableLayoutBuilder(new PropertiesLayoutBuilder()) };
+            PropertyGroup formatGrp = new PropertyGroup(() => SR.Format) { LayoutBuilder = new TableLayoutBuilder(new PropertiesLayoutBuilder()) };
 
             Define(e => e.FormatType).SetPropertyOrder(i++).SetEnumChoice(true).SetGroup(formatGrp).SetPageToGroup(pageGroup, page).SetTableColspan(3);
             Define(e => e.SubPeriod).SetPropertyOrder(i++).SetEnumChoice(true).SetGroup(formatGrp).SetPageToGroup(pageGroup, page).SetTableColspan(3);

@@ -32,7 +32,7 @@ namespace BRADEREX.Cash.Web.Models.Reports
             Define(m => m.Entity.Description).SetPropertyOrder(i++).SetGroup(generalGroup);
             Define(m => m.Entity.MainEntity).SetPropertyOrder(i++).SetGroup(generalGroup);
             Define(m => m.Entity.ChildEntity).SetPropertyOrder(i++).SetGroup(generalGroup);
-            ConfigureAttachment(e => e.Entity.Files, i, false);
+            this.ConfigureAttachment(e => e.Entity.Files, i, false);
 #if !GENERATE_PROPERTIES
             Define(m => m.Entity.Id).SetHiddenInput(false);
 #endif

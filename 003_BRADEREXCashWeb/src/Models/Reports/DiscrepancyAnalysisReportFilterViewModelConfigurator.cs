@@ -56,7 +56,7 @@ namespace BRADEREX.Cash.Web.Models.Reports
             // by side in one row.
             PropertyGroup optionsPageGroup = new PropertyGroup(
                     () => SR.Balance,
-                    generalLayoutBuilder: new TableLayoutBuilder(propertiesLayoutBuilder: new PropertiesLayoutBuilder(), isColumnWidthEqualsAndColumnCount: true, columnCount: 2));
+                    new TableLayoutBuilder(new PropertiesLayoutBuilder(), false, null, 2));
 
 
             Define(e => e.BankBalanceProvider)

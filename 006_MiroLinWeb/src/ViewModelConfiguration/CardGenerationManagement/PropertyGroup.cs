@@ -118,7 +118,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
         /// </summary>
         public string GroupingId => GROUP_PROPERTY + GrpId.ToStringInvariant();
 
-        public string CustomGroupId { get; }
+        public string CustomGroupId { get; set; }
 
         public string GroupTextId => GROUP_PROPERTY + Id.ToStringInvariant();
 
