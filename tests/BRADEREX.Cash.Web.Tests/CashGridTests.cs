@@ -6,7 +6,12 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Reporting;
+using BRADEREX.Cash.BL.Reporting.Filters;
 using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.Web.Controllers;
+using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Cash.Web.Models;
 using Kendo.Mvc;
 using Kendo.Mvc.UI;
@@ -14,6 +19,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.BL.Modularity;
 using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Web.Models.CardModel;
@@ -94,10 +100,16 @@ namespace BRADEREX.Cash.Web.Tests
         {
             var controller = new BaseEditController<FlowCategory, FlowCategory, int, FlowCategoryIndexModel, ConfiguredCardModel<FlowCategoryViewModelConfigurator>, FlowCategoryRights>(
                 new Lazy<IBaseEditControllerHelper<FlowCategory, FlowCategory, int>>(() => IocContainer.Get<IBaseEditControllerHelper<FlowCategory, FlowCategory, int>>()));
-            var http = new TestHttpContext(new Uri("http://localhost/Cash/FlowCategory/_List"));
+            SignIn(controller, "FlowCategory", "_List", profileId);
+            return controller;
+        }
+
+        private static void SignIn(Controller controller, string name, string action, long profileId)
+        {
+            var http = new TestHttpContext(new Uri("http://localhost/Cash/" + name + "/" + action));
             var route = new RouteData();
-            route.Values["controller"] = "FlowCategory";
-            route.Values["action"] = "_List";
+            route.Values["controller"] = name;
+            route.Values["action"] = action;
             route.DataTokens["area"] = "Cash";
             controller.ControllerContext = new ControllerContext(http, route, controller);
             var profile = IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId);
@@ -105,7 +117,6 @@ namespace BRADEREX.Cash.Web.Tests
             var signedIn = new EntityWithExtenders<User, int> { Entity = user };
             signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
             IocContainer.Get<IUserSession>().CurrentUser = signedIn;
-            return controller;
         }
 
         [TestMethod]
@@ -138,6 +149,57 @@ namespace BRADEREX.Cash.Web.Tests
 
                 Assert.AreEqual(3, (int)json["Total"]);
                 CollectionAssert.AreEqual(new[] { "K" + tag + "A", "K" + tag + "B" }, json["Data"].Select(r => (string)r["Code"]).ToArray());
+            }
+        }
+
+        private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
+            IocContainer.Get<IRepository<T, TId>>().Update(entity);
+
+        /// <summary>The discrepancy analysis report of an account, exported by its report controller through the report class of Cash.Reporting.Crystal.</summary>
+        [TestMethod]
+        public void DiscrepancyAnalysisReport_ExportsTheAccountsDaysAsPdf()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long accountId, profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company " + tag });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch " + tag, Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank " + tag }) });
+                var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account " + tag, AccOwner = company, Branch = branch, Currency = eur } };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                accountId = acc2Cash.Id;
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", Direction = TrxDirection.Undefined,
+                    FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
+                Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = DateTime.Today, ValueDate = DateTime.Today, Description = "Receipt " + tag });
+                // The report's template, as the Cash module's initializer stores it.
+                CrystalReportManager.ReportStore<CashBsdReport, CashBsdReportFileStore>("DiscrepancyAnalysisReport.rpt", new CashBsdReport
+                    { Code = "DiscrepansyAnalysisReport", Description = "Discrepancy Analysis Report", MainEntity = typeof(DiscrepancyAnalysisReportModel).FullName });
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = new DiscrepancyAnalysisReportController(new Lazy<IBaseFilterControllerHelper<Account2Cash, long, DiscrepancyAnalysisRptFilter, BRADEREX.Cash.Web.Models.Reports.DiscrepancyAnalysisReportFilterViewModelConfigurator>>(
+                    () => IocContainer.Get<IBaseFilterControllerHelper<Account2Cash, long, DiscrepancyAnalysisRptFilter, BRADEREX.Cash.Web.Models.Reports.DiscrepancyAnalysisReportFilterViewModelConfigurator>>()));
+                SignIn(controller, "DiscrepancyAnalysisReport", "GetReport", profileId);
+                // The request's logger, as the controller's BeginExecute takes it.
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var filter = new DiscrepancyAnalysisRptFilter { BankBalanceProvider = BankBalanceProvider.CalculatedBalance, CashBalanceType = CashBalanceType.Treasury };
+                filter.Accounts.Add(IocContainer.Get<IRepository<Account2Cash, long>>().Get(accountId));
+
+                var file = (FileStreamResult)controller.GetReport(filter);
+                var pdf = new System.IO.StreamReader(file.FileStream, System.Text.Encoding.GetEncoding("ISO-8859-1")).ReadToEnd();
+
+                Assert.AreEqual("application/pdf", file.ContentType);
+                StringAssert.StartsWith(pdf, "%PDF-1.4");
+                StringAssert.Contains(pdf, "(DiscrepancyAnalysisReport) '"); // the report class of Cash.Reporting.Crystal
+                StringAssert.Contains(pdf, "(A" + tag + " / Account " + tag + "    A" + tag + "    ");
             }
         }
     }

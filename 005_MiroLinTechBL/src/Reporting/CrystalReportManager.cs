@@ -2,12 +2,17 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Shared;
 using MiroLin.BL;
 
 namespace MiroLin.Tech.BL.Reporting
 {
-    /// <summary>The report definitions of the modules, with their Crystal templates (.rpt) embedded in the report assemblies (*.Reporting.Crystal).</summary>
-    public static class CrystalReportManager
+    /// <summary>
+    /// The report definitions of the modules, with their Crystal templates (.rpt) embedded in the report assemblies
+    /// (*.Reporting.Crystal), and the IReportManager that renders them.
+    /// </summary>
+    public class CrystalReportManager : IReportManager
     {
         /// <summary>
         /// Stores the report under its Code with the template named templateFileName attached, unless a report with that
@@ -29,6 +34,8 @@ namespace MiroLin.Tech.BL.Reporting
             {
                 var file = new AttachedFileStore { Name = templateFileName, Description = report.Description, FileSize = content.Length, AttacheDateTime = DateTime.Now };
                 file.SetContentWithoutEncryption(content);
+                // The report's file store references the file without cascading: the file is saved first.
+                IocContainer.Get<IRepository<AttachedFileStore, long>>().Update(file);
                 report.Files.Add(new TReportFile { FileStore = file });
             }
             return repo.Update(report);
@@ -37,10 +44,7 @@ namespace MiroLin.Tech.BL.Reporting
         /// <summary>The template embedded as "&lt;assembly&gt;.&lt;templateFileName&gt;" in a loaded or a *.Reporting.Crystal.dll assembly beside the program, or null.</summary>
         public static byte[] GetTemplate(string templateFileName)
         {
-            var dir = AppDomain.CurrentDomain.BaseDirectory;
-            var candidates = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).Concat(
-                Directory.Exists(dir) ? Directory.GetFiles(dir, "*.Reporting.Crystal.dll").Select(Assembly.LoadFrom) : Enumerable.Empty<Assembly>());
-            foreach (var asm in candidates.Distinct())
+            foreach (var asm in ReportAssemblies())
             {
                 var name = asm.GetManifestResourceNames().FirstOrDefault(n => n.EndsWith("." + templateFileName, StringComparison.OrdinalIgnoreCase));
                 if (name == null)
@@ -54,5 +58,57 @@ namespace MiroLin.Tech.BL.Reporting
             }
             return null;
         }
+
+        private static System.Collections.Generic.IEnumerable<Assembly> ReportAssemblies()
+        {
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            return AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).Concat(
+                Directory.Exists(dir) ? Directory.GetFiles(dir, "*.Reporting.Crystal.dll").Select(Assembly.LoadFrom) : Enumerable.Empty<Assembly>()).Distinct();
+        }
+
+        /// <summary>
+        /// The report class (of a *.Reporting.Crystal assembly) whose template is the stored file of that name, else the
+        /// template's content (a file store or its bytes) loaded as a report; filled with the model's rows and
+        /// parameters and exported in the format.
+        /// </summary>
+        public object GetReport<TMasterSource, TMasterId, TMasterTarget, TBsdReport, TReportFile>(
+            ReportModelHelper<TMasterSource, TMasterId, TMasterTarget, TBsdReport, TReportFile> model, OutputFormat format, object template)
+            where TMasterSource : class, IEntity<TMasterId>
+            where TMasterTarget : ReportModelMaster
+            where TBsdReport : class, IEntity<long>, IBsdReport<TReportFile>
+            where TReportFile : class, IBsdReportFileStore
+        {
+            var file = template as AttachedFileStore;
+            ReportDocument report = file == null ? null : ReportAssemblies().Where(a => a.GetName().Name.EndsWith(".Reporting.Crystal", StringComparison.Ordinal))
+                .SelectMany(a => a.GetTypes()).Where(t => typeof(ReportClass).IsAssignableFrom(t) && !t.IsAbstract)
+                .Select(t => (ReportClass)Activator.CreateInstance(t))
+                .FirstOrDefault(r => string.Equals(r.ResourceName, file.Name, StringComparison.OrdinalIgnoreCase));
+            string path = null;
+            if (report == null)
+            {
+                path = Path.GetTempFileName();
+                File.WriteAllBytes(path, file != null ? file.GetContentPrepared() : (byte[])template);
+                report = new ReportDocument();
+                report.Load(path);
+            }
+            try
+            {
+                report.SetDataSource(model.GetMasterCollection().ToList());
+                foreach (var parameter in model.Parameters)
+                    report.SetParameterValue(parameter.Name, parameter.Value);
+                return report.ExportToStream(format == OutputFormat.Word ? ExportFormatType.WordForWindows
+                    : format == OutputFormat.RichText ? ExportFormatType.RichText
+                    : format == OutputFormat.Excel ? ExportFormatType.Excel : ExportFormatType.PortableDocFormat);
+            }
+            finally
+            {
+                report.Close();
+                if (path != null)
+                    File.Delete(path);
+            }
+        }
+
+        /// <summary>The renderer (the CrystalDecisions stand-in) does not read a template's layout: no layout is given.</summary>
+        public object GetReportDOM(object template) => null;
     }
 }
