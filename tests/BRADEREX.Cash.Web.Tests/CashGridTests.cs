@@ -91,6 +91,8 @@ namespace BRADEREX.Cash.Web.Tests
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Cash.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.Cash.Web");
             Model.InitializeContainer();
+            // The site's start (Global.asax): its web components, the area's controllers among them.
+            typeof(ALRIMEX.Web.Main.Startup).GetMethod("RegisterWebComponents", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
         }
@@ -155,7 +157,7 @@ namespace BRADEREX.Cash.Web.Tests
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
             IocContainer.Get<IRepository<T, TId>>().Update(entity);
 
-        /// <summary>The discrepancy analysis report of an account, exported by its report controller through the report class of Cash.Reporting.Crystal.</summary>
+        /// <summary>The discrepancy analysis report of an account, exported by its report controller (as the site registers it) through the report class of Cash.Reporting.Crystal.</summary>
         [TestMethod]
         public void DiscrepancyAnalysisReport_ExportsTheAccountsDaysAsPdf()
         {
@@ -184,8 +186,8 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var controller = new DiscrepancyAnalysisReportController(new Lazy<IBaseFilterControllerHelper<Account2Cash, long, DiscrepancyAnalysisRptFilter, BRADEREX.Cash.Web.Models.Reports.DiscrepancyAnalysisReportFilterViewModelConfigurator>>(
-                    () => IocContainer.Get<IBaseFilterControllerHelper<Account2Cash, long, DiscrepancyAnalysisRptFilter, BRADEREX.Cash.Web.Models.Reports.DiscrepancyAnalysisReportFilterViewModelConfigurator>>()));
+                var controller = (DiscrepancyAnalysisReportController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(
+                    ("Cash/DiscrepancyAnalysisReport#" + typeof(DiscrepancyAnalysisRptFilter).FullName).ToLowerInvariant());
                 SignIn(controller, "DiscrepancyAnalysisReport", "GetReport", profileId);
                 // The request's logger, as the controller's BeginExecute takes it.
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
