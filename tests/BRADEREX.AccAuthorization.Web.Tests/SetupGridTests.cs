@@ -154,5 +154,35 @@ namespace BRADEREX.AccAuthorization.Web.Tests
                 Assert.AreEqual(1000m, (decimal)row["LimitMax"]);
             }
         }
+
+        /// <summary>The delegations' report by company, exported by the area's report controller through the report class of AccAuthorization.Reporting.Crystal.</summary>
+        [TestMethod]
+        public void DelegationReportByCompany_ExportsTheDelegationAsPdf()
+        {
+            var tag = "R" + DateTime.Now.Ticks.ToString().Substring(9);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var branch = IocContainer.Get<IRepository<BankBranch, int>>().Update(new BankBranch { Code = "BR" + tag, Description = "Branch " + tag,
+                    Bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "B" + tag, Description = "Bank " + tag }) });
+                var account = IocContainer.Get<IRepository<Account, long>>().Update(new Account { Code = tag, Description = "Account " + tag, Branch = branch, Currency = eur,
+                    AccOwner = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = "C" + tag, Description = "Company " + tag }) });
+                var accAuth = IocContainer.Get<IAccAuthRepository>().Update(new AccAuth { Account = IocContainer.Get<IRepository<Account2Auth, long>>().Update(new Account2Auth { Master = account }), Currency = eur, Status = AccAuthStatus.Submitted, LimitMax = 1000 });
+                // The report's template, as the module's initializer stores it.
+                MiroLin.Tech.BL.Reporting.CrystalReportManager.ReportStore<BL.Reporting.AccAuthBsdReport, BL.Reporting.AccAuthBsdReportFileStore>("AccAuthReportByCompany.rpt", new BL.Reporting.AccAuthBsdReport
+                    { Code = "AccAuthReportByCompany", Description = "AccAuthReportByCompany", MainEntity = typeof(BL.Reporting.AccAuthRptModelMaster).FullName });
+                var controller = IocContainer.Get<Controllers.AccAuthReportController>();
+                controller.ControllerContext = new ControllerContext(new TestHttpContext(new Uri("http://localhost/AccAuth/AccAuthReport/ShowReportByCompany")), new RouteData(), controller);
+
+                var file = (FileStreamResult)controller.ShowReportByCompany(new ALRIMEX.Web.Main.Models.ReportModel.SingleDateReportsFilterModel { Ids = new[] { accAuth.Id } });
+                var pdf = new System.IO.StreamReader(file.FileStream, System.Text.Encoding.GetEncoding("ISO-8859-1")).ReadToEnd();
+
+                StringAssert.StartsWith(pdf, "%PDF-1.4");
+                StringAssert.Contains(pdf, "(AccAuthReportByCompany) '"); // the report class of AccAuthorization.Reporting.Crystal
+                StringAssert.Contains(pdf, "    " + tag + "    Account " + tag + "    C" + tag + "    Company " + tag);
+            }
+        }
     }
 }
