@@ -34,6 +34,7 @@ namespace MiroLin.Tech.BL
                 Component.For<MiroLin.BL.UDF.IUDFManager, UDF.IUDFManagerEx>().ImplementedBy<UDF.UDFManager>().LifestyleSingleton(),
                 Component.For<UDF.IUDFDictionaryRepository>().ImplementedBy<UDF.UDFDictionaryRepository>().LifestyleTransient(),
                 Component.For<Reporting.IReportManager>().ImplementedBy<Reporting.CrystalReportManager>().LifestyleSingleton(),
+                Component.For<MiroLin.BL.DB.ISqlInMaxSizeSetting>().ImplementedBy<Settings.SqlInMaxSizeSetting>().Named(nameof(MiroLin.BL.DB.ISqlInMaxSizeSetting)).LifestyleSingleton(),
                 Classes.FromAssembly(typeof(WindsorIocInstaller).Assembly).BasedOn<Profile>().If(t => !t.IsGenericTypeDefinition).WithServiceBase());
             Model.AddGeneralizedTypeRegistration(Component.For(typeof(IEntityProjectionSettingsRepository<>))
                 .ImplementedBy(typeof(EntityProjectionSettingsRepository<>)).LifestyleTransient());
