@@ -7,7 +7,10 @@ using System.Web.Routing;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Reporting;
+using BRADEREX.Cash.BL.Reporting.Filters;
 using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.Web.Controllers;
 using BRADEREX.GeneralSetup.BL;
 using ALRIMEX.Web.Main.Extensions;
 using BRADEREX.Cash.Web.Models;
@@ -17,6 +20,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.BL.Modularity;
 using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Web.Models.CardModel;
@@ -88,6 +92,8 @@ namespace BRADEREX.Cash.Web.Tests
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Cash.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.Cash.Web");
             Model.InitializeContainer();
+            // The site's start (Global.asax): its web components, the area's controllers among them.
+            typeof(ALRIMEX.Web.Main.Startup).GetMethod("RegisterWebComponents", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
         }
@@ -190,6 +196,54 @@ namespace BRADEREX.Cash.Web.Tests
 
                 Assert.AreEqual(1, (int)json["Total"]);
                 StringAssert.Contains(json["Data"][0].ToString(), "F" + tag); // its flow code's column
+            }
+        }
+
+        /// <summary>The discrepancy analysis report of an account, exported by its report controller (as the site registers it) through the report class of Cash.Reporting.Crystal.</summary>
+        [TestMethod]
+        public void DiscrepancyAnalysisReport_ExportsTheAccountsDaysAsPdf()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long accountId, profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company " + tag });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch " + tag, Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank " + tag }) });
+                var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account " + tag, AccOwner = company, Branch = branch, Currency = eur } };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                accountId = acc2Cash.Id;
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", Direction = TrxDirection.Undefined,
+                    FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
+                Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = DateTime.Today, ValueDate = DateTime.Today, Description = "Receipt " + tag });
+                // The report's template, as the Cash module's initializer stores it.
+                CrystalReportManager.ReportStore<CashBsdReport, CashBsdReportFileStore>("DiscrepancyAnalysisReport.rpt", new CashBsdReport
+                    { Code = "DiscrepansyAnalysisReport", Description = "Discrepancy Analysis Report", MainEntity = typeof(DiscrepancyAnalysisReportModel).FullName });
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (DiscrepancyAnalysisReportController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(
+                    ("Cash/DiscrepancyAnalysisReport#" + typeof(DiscrepancyAnalysisRptFilter).FullName).ToLowerInvariant());
+                SignedIn(controller, "DiscrepancyAnalysisReport", profileId);
+                // The request's logger, as the controller's BeginExecute takes it.
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var filter = new DiscrepancyAnalysisRptFilter { BankBalanceProvider = BankBalanceProvider.CalculatedBalance, CashBalanceType = CashBalanceType.Treasury };
+                filter.Accounts.Add(IocContainer.Get<IRepository<Account2Cash, long>>().Get(accountId));
+
+                var file = (FileStreamResult)controller.GetReport(filter);
+                var pdf = new System.IO.StreamReader(file.FileStream, System.Text.Encoding.GetEncoding("ISO-8859-1")).ReadToEnd();
+
+                Assert.AreEqual("application/pdf", file.ContentType);
+                StringAssert.StartsWith(pdf, "%PDF-1.4");
+                StringAssert.Contains(pdf, "(DiscrepancyAnalysisReport) '"); // the report class of Cash.Reporting.Crystal
+                StringAssert.Contains(pdf, "(A" + tag + " / Account " + tag + "    A" + tag + "    ");
             }
         }
     }
