@@ -137,13 +137,12 @@ namespace BRADEREX.Cash.Web
             // The report controller and its file store controller are registered in one call; the
             // file store controller is not forwarded to the security configurator, so it takes no
             // part in fluent security setup.
-            // left out: Models.Reports.CashBsdReportsCardModel does not compile yet (the Cash report files are another helper's part)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof(Main.Controllers.Reporting.BaseBsdReportController<CashBsdReport, CashBsdReport, long, Web.Models.Reports.CashBsdReportIndexModel, Web.Models.Reports.CashBsdReportsCardModel, CashBsdReportFileStore, global::BRADEREX.Cash.BL.Reporting.CashBsdReportRights>))
-            //     .Named((typeof(CashBsdReport)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient(),
-            //     Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>()
-            //     .ImplementedBy(typeof(Main.Controllers.AttachmentController.BaseFileStoreController<CashBsdReportFileStore, CashBsdReport>))
-            //     .Named((typeof(CashBsdReportFileStore)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.Reporting.BaseBsdReportController<CashBsdReport, CashBsdReport, long, Web.Models.Reports.CashBsdReportIndexModel, Web.Models.Reports.CashBsdReportsCardModel, CashBsdReportFileStore, global::BRADEREX.Cash.BL.Reporting.CashBsdReportRights>))
+                .Named((typeof(CashBsdReport)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient(),
+                Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>()
+                .ImplementedBy(typeof(Main.Controllers.AttachmentController.BaseFileStoreController<CashBsdReportFileStore, CashBsdReport>))
+                .Named((typeof(CashBsdReportFileStore)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // The three filters share one service type and are told apart only by the grid key
             // passed last; each key must be unique per grid.

@@ -146,12 +146,12 @@ namespace MiroLin.Tech.BL.Tests
         }
 
         [TestMethod]
-        public void License_WithoutPublisherKey_EnablesNothing()
+        public void License_WithoutPublisherKey_AllowsOnlyTheModulesBehindNoLicenseModule()
         {
             var license = new SXALicense();
 
             Assert.IsFalse(license.IsFeatureEnabled("Reconciliation"));
-            Assert.IsFalse(license.AllowedModules.Any());
+            CollectionAssert.AreEquivalent(new[] { "cashm", "commonm", "administrationm", "batigest" }, license.AllowedModules.ToList());
         }
     }
 }
