@@ -163,7 +163,11 @@ namespace RALRENEX.Web
 
             // Outstanding and treasury cell layouts are singletons, so one instance is shared by
             // every request. They must not keep per-request state.
-            // DiOutstandingCustomCellsConfiguration: not registered until it compiles (left out in the csproj).
+            container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<DiOutstandingModel, DiOutstandingDto>>()
+                .ImplementedBy<DiOutstandingCustomCellsConfiguration>()
+                .LifestyleSingleton()
+                .Named(nameof(DiOutstandingCustomCellsConfiguration)));
+
             container.Register(Component.For<IPredefinedCustomCellGridConfig,
                     IPredefinedCustomCellGridConfig<DiTreasuryModel, DiTreasuryDto>>()
                 .ImplementedBy<DiTreasuryCustomCellsConfiguration>()

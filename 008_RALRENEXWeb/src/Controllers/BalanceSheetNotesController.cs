@@ -99,9 +99,9 @@ namespace RALRENEX.Web.Controllers
 
 			baseStructure.Columns.Add(EntityUnboundStructureField.Create(i, nameof(BalanceSheetNotesDto.Name)));
 			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.TrxNumber)));
-			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.Code)));
-			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.CompanyCode)));
-			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.ConterPartyCode)));
+			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.TrxCode)));
+			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.Company)));
+			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.Counterparty)));
 			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.IntermediaryCode)));
 			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.PortfolioCode)));
 			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.FolderCode)));
@@ -111,10 +111,10 @@ namespace RALRENEX.Web.Controllers
 			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.RateValue)));
 			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.Periodicity)));
 			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.StartDate)));
-			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.FinalDate)));
+			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.EndDate)));
 			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.TrxCurrency)));
-			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.TrnAmount)));
-			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.OpAmount)));
+			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.TrxAmount)));
+			baseStructure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(BalanceSheetNotesDto.OPAmount)));
 			return baseStructure;
 		}
 
@@ -189,7 +189,7 @@ namespace RALRENEX.Web.Controllers
 			// in this map are ignored.
 			var dictionary2ParseDimension = new Dictionary<DiOutstandingDimension, string>()
 			{
-				{ DiOutstandingDimension.Client, nameof(BalanceSheetNotesDto.ConterPartyCode) },
+				{ DiOutstandingDimension.CounterParty, nameof(BalanceSheetNotesDto.Counterparty) },
 				{ DiOutstandingDimension.Portfolio, nameof(BalanceSheetNotesDto.PortfolioCode) },
 				{ DiOutstandingDimension.Intermediary, nameof(BalanceSheetNotesDto.IntermediaryCode) },
 				{ DiOutstandingDimension.Folder, nameof(BalanceSheetNotesDto.FolderCode) }
@@ -303,7 +303,7 @@ namespace RALRENEX.Web.Controllers
 				model.ErrorMessage = errorMessage;
 			}
 
-			var ledgerModel = GetLedgerModel(filterModel, model, structure.Id);
+			var ledgerModel = GetLedgerModel(filterModel, model, structure.Id, null);
 			return PartialView("SimpleGridContent", ledgerModel);
 		}
 
@@ -399,7 +399,7 @@ namespace RALRENEX.Web.Controllers
 				var viewIdForGetStructure = long.TryParse(viewId, out var viewIdParsed) && viewIdParsed != 0;
 				// The filter's layout is opened automatically only if the saved filter asks for
 				// it, has a layout, and no explicit view was requested.
-				var mustBeApplayedAutolayout = defaultFilter != null && defaultFilter.LayoutId != 0 && defaultFilter.DefaultView == DefaultViewType.AutoOpenFirstLayout && !viewIdForGetStructure;
+				var mustBeApplayedAutolayout = defaultFilter != null && defaultFilter.LayoutId != 0 && defaultFilter.DefaultView == DefaultViewType.Specified && !viewIdForGetStructure;
 
 				var columns = GetAllColumns();
 				var structure = GetStructure(mustBeApplayedAutolayout ? defaultFilter.LayoutId.ToStringInvariant() : viewId, filter, true);

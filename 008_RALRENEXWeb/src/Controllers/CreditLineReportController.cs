@@ -134,7 +134,7 @@ namespace RALRENEX.Web.Controllers
                 // The filter's own layout is used only when it names one, asks for the
                 // current-layout view and no nonzero view id came in the request. A nonzero viewId
                 // from a dashboard link always wins.
-                var purelyUseDefaultViewType = filter != null && filter.LayoutId != 0 && filter.DefaultView == DefaultViewType.FromCurrentLayout && !updateDefaultViewFromFilter;
+                var purelyUseDefaultViewType = filter != null && filter.LayoutId != 0 && filter.DefaultView == DefaultViewType.Specified && !updateDefaultViewFromFilter;
                 var finalColumns = GetAllColumns();
                 var structure = GetStructure(purelyUseDefaultViewType ? filter.LayoutId.ToStringInvariant() : viewId, newFilter, true);
                 // The join keeps only predefined columns that also appear in the stored structure,

@@ -234,9 +234,9 @@ namespace RALRENEX.Web.Controllers
             var models = mapper.GlobalMapper.Map<DiOutstandingModel[]>(rows.ToArray());
 
             return new DiOutstandingTreeListWithCustomCellsModel(
-                savedConfigSuffix: prefix,
-                context: modelInstance,
-                rows: models,
+                entityPathSuffix: prefix,
+                modelContext: modelInstance,
+                data: models,
                 columns: columns,
                 portletName: GetGridModel().PortletName,
                 total: total,
@@ -271,7 +271,7 @@ namespace RALRENEX.Web.Controllers
                 var isSavedView = customFilter is
                 {
                     LayoutId: not 0,
-                    DefaultView: DefaultViewType.Layout
+                    DefaultView: DefaultViewType.Specified
                 };
 
                 // An explicit numeric viewId overrides the filter's saved layout. Otherwise the
@@ -280,10 +280,10 @@ namespace RALRENEX.Web.Controllers
                     ? customFilter.LayoutId.ToStringInvariant()
                     : viewId;
 
-                var structure = this.GetStructure(id: layoutId, filter: filterEntity);
+                var structure = this.GetStructure(viewId: layoutId, filter: filterEntity);
 
                 var modelContext = this.GetModel(filter: filterEntity, structure: structure, page: page, pageSize: pageSize);
-                var ledgerContext = this.GetLedgerModel(filter: filter, model: modelContext, structureId: structure?.Id, filterId: isDefaultFilter);
+                var ledgerContext = this.GetLedgerModel(qfModel: filter, gridModel: modelContext, selectedStruct: structure?.Id, selectedFilter: isDefaultFilter);
 
                 ViewData["LayoutButtonDisabled"] = true;
 
@@ -306,7 +306,7 @@ namespace RALRENEX.Web.Controllers
             var filterModel = this.GetQFModel(filter: null, qf: qf, false);
             filterModel.SetFilterModelAsDirty();
             DiOutstandingFilter filter = filterModel.GetFilterEntity(null);
-            DiOutstandingStructure structure = this.GetStructure(id: viewId, filter: filter, doNotproject: false);
+            DiOutstandingStructure structure = this.GetStructure(viewId: viewId, filter: filter);
             BaseSimpleGridModel modelContext = this.GetModel(filter, structure, page, pageSize);
 
             return PartialView(viewName: modelContext.ViewName, model: modelContext);
@@ -394,7 +394,7 @@ namespace RALRENEX.Web.Controllers
                 InitializeScriptForWidget();
 
                 var customFilter = this.GetDefaultFilter(filterId);
-                var filter = this.GetQFModel(filter: customFilter);
+                var filter = this.GetQFModel(filter: customFilter, qf: null);
                 var isDefaultFilter = customFilter?.Id;
 
                 DiOutstandingFilter filterEntity = filter.GetFilterEntity(null);
@@ -404,19 +404,19 @@ namespace RALRENEX.Web.Controllers
                 var isSavedView = customFilter is
                 {
                     LayoutId: not 0,
-                    DefaultView: DefaultViewType.Layout
+                    DefaultView: DefaultViewType.Specified
                 };
 
                 var layoutId = isSavedView && !loadSpecificView
                     ? customFilter.LayoutId.ToStringInvariant()
                     : viewId;
 
-                var structure = this.GetStructure(id: layoutId, filter: filterEntity, doNotproject: false);
+                var structure = this.GetStructure(viewId: layoutId, filter: filterEntity);
 
                 // The widget always requests a single row from page 5, whatever the caller's
                 // paging.
                 var modelContext = this.GetModel(filter: filterEntity, structure: structure, page: 5, pageSize: 1);
-                var ledgerContext = this.GetLedgerModel(filter: filter, model: modelContext);
+                var ledgerContext = this.GetLedgerModel(qfModel: filter, gridModel: modelContext, selectedStruct: null, selectedFilter: null);
 
                 return this.View("_GridWithCustomCellsWidget", ledgerContext);
             }

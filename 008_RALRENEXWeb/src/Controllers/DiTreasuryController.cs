@@ -148,7 +148,7 @@ namespace RALRENEX.Web.Controllers
 		        // default, and no explicit view id was passed. With a null filter, both
 		        // null-conditional comparisons are false.
 		        bool useDefaultFilterLayout = defaultFilter?.LayoutId != default &&
-		                                                                 defaultFilter?.DefaultView == DefaultViewType.DefaultFilterLayout && !defaultViewIdSet;
+		                                                                 defaultFilter?.DefaultView == DefaultViewType.Specified && !defaultViewIdSet;
 		        // The filter is passed with the layout id so the structure can be trimmed to chart
 		        // or grid columns for the current mode.
 		        DiTreasuryStructure structure = GetStructure(useDefaultFilterLayout ? defaultFilter?.LayoutId.ToStringInvariant() : viewId, filter);
@@ -212,7 +212,7 @@ namespace RALRENEX.Web.Controllers
 
 	        // Enums go out as their names, not numbers, for the client script.
 	        string json = JSON.SerializeObject(result, new JsonConverter[] { new Newtonsoft.Json.Converters.StringEnumConverter() });
-	        return Content(json, System.Net.Mime.MediaTypeNames.Application.Json);
+	        return Content(json, "application/json");
         }
 
         private BaseSimpleGridModel GetModel(DiTreasuryFilter filter, DiTreasuryStructure structure, int page, int pageSize)
@@ -286,13 +286,13 @@ namespace RALRENEX.Web.Controllers
 		        // filter's default layout.
 		        bool defaultViewIdSet = long.TryParse(viewId, out long userLayoutId) && userLayoutId != default;
 		        bool useDefaultFilterLayout = defaultFilter?.LayoutId != default &&
-		                                                  defaultFilter?.DefaultView == DefaultViewType.DefaultFilterLayout && !defaultViewIdSet;
+		                                                  defaultFilter?.DefaultView == DefaultViewType.Specified && !defaultViewIdSet;
 		        DiTreasuryStructure structure = GetStructure(useDefaultFilterLayout ? defaultFilter?.LayoutId.ToStringInvariant() : viewId, filter, false);
 		        // The widget always renders its first page with five rows, whatever page size the
 		        // full view uses.
 		        BaseSimpleGridModel model = GetModel(filter, structure, 1, 5);
 
-		        BaseSimpleGridLedgerModel ledger = GetLedgerModel(filterModel, model);
+		        BaseSimpleGridLedgerModel ledger = GetLedgerModel(filterModel, model, null, null);
 		        return View("_GridWithCustomCellsWidget", ledger);
 	        }
 	        catch (NoFunctionalRightException)

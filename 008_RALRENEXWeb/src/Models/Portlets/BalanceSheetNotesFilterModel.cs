@@ -110,7 +110,6 @@ namespace RALRENEX.Web.Models.Portlets
                 PrmType = typeof (bool).FullName,
                 Text = SR.IncludeAmortizationAtDate,
                 RowGroupNumber = 6,
-                Type = ParamType.Edit
             };
             
             yield return new ParamViewItem
@@ -119,7 +118,6 @@ namespace RALRENEX.Web.Models.Portlets
                 PrmType = typeof(bool).FullName,
                 Text = SR.InvestMinusFinancing,
                 RowGroupNumber = 7,
-                Type = ParamType.Edit
             };
             
             yield return new ParamViewItem
@@ -128,7 +126,6 @@ namespace RALRENEX.Web.Models.Portlets
                 PrmType = typeof(bool).FullName,
                 Text = SR.DisplayAsPercentage,
                 RowGroupNumber = 8,
-                Type = ParamType.Edit
             };
             
             // Shares row group 8 with the percentage option.
@@ -138,7 +135,6 @@ namespace RALRENEX.Web.Models.Portlets
                 PrmType = typeof(bool).FullName,
                 Text = SR.DisplayTotalOnly,
                 RowGroupNumber = 8,
-                Type = ParamType.Edit
             };
 
             // The date-step list is required, and its parameter type names the type by
@@ -150,7 +146,6 @@ namespace RALRENEX.Web.Models.Portlets
                 IsListView = true,
                 PrmType = typeof(BalanceSheetDateStape).AssemblyQualifiedName,
                 AllowMultipleValue = true,
-                Type = ParamType.Edit,
                 RowGroupNumber = 11,
                 AllowEmptyValue = false,
                 CssClass = "col-lg-12 col-md-12"

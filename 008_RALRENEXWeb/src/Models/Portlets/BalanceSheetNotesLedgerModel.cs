@@ -18,31 +18,31 @@ namespace RALRENEX.Web.Models.Portlets
         /// </summary>
         public override string GetReloadQFUrl()
         {
-            Expression<ActionInfo<BalanceSheetNotesController>> expression = c => c._ReloadQF(null, null);
+            Expression<System.Action<BalanceSheetNotesController>> expression = c => c._ReloadQF(null, null);
             return ControllerTools.GetControllerActionLink(expression);
         }
 
         public override string GetReloadFiltersUrl()
         {
-            Expression<ActionInfo<BalanceSheetNotesController>> expression = c => c.UpdateFiltersList(0);
+            Expression<System.Action<BalanceSheetNotesController>> expression = c => c.UpdateFiltersList(0);
             return ControllerTools.GetControllerActionLink(expression);
         }
 
         public override string GetReloadUrl()
         {
-            Expression<ActionInfo<BalanceSheetNotesController>> expression = c => c._Reload(null, null, null, 0, 0);
+            Expression<System.Action<BalanceSheetNotesController>> expression = c => c._Reload(null, null, null, 0, 0);
             return ControllerTools.GetControllerActionLink(expression);
         }
 
         public override string GetItemsUrl()
         {
-            Expression<ActionInfo<BalanceSheetNotesController>> expression = c => c._Items(null, null, null, 0, 0);
+            Expression<System.Action<BalanceSheetNotesController>> expression = c => c._Items(null, null, null, 0, 0);
             return ControllerTools.GetControllerActionLink(expression);
         }
 
         public override string GetFilterDescriptionUrl()
         {
-            Expression<ActionInfo<BalanceSheetNotesController>> expression = c => c.GetFilterDescription(null, null);
+            Expression<System.Action<BalanceSheetNotesController>> expression = c => c.GetFilterDescription(null, null);
             return ControllerTools.GetControllerActionLink(expression);
         }
 
@@ -52,27 +52,27 @@ namespace RALRENEX.Web.Models.Portlets
         /// </summary>
         public override string GetEditStructureUrl()
         {
-            Expression<ActionInfo<BalanceSheetNotesStructureController>> expression =
+            Expression<System.Action<BalanceSheetNotesStructureController>> expression =
                 c => c.Edit(0, null);
             return ControllerTools.GetControllerActionLink(expression);
         }
 
         public override string GetCreateStructureUrl()
         {
-            Expression<ActionInfo<BalanceSheetNotesStructureController>> expression =
+            Expression<System.Action<BalanceSheetNotesStructureController>> expression =
                 c => c.Create(null);
             return ControllerTools.GetControllerActionLink(expression);
         }
         public override string GetEditFilterUrl()
         {
-            Expression<ActionInfo<BalanceSheetNotesFilterController>> expression =
+            Expression<System.Action<BalanceSheetNotesFilterController>> expression =
                 c => c.Edit(0, null);
             return ControllerTools.GetControllerActionLink(expression);
         }
 
         public override string GetCreateFilterUrl()
         {
-            Expression<ActionInfo<BalanceSheetNotesFilterController>> expression =
+            Expression<System.Action<BalanceSheetNotesFilterController>> expression =
                 c => c.Create(null);
             return ControllerTools.GetControllerActionLink(expression);
         }

@@ -17,7 +17,6 @@ using ALRIMEX.Web.Main.Models.FilterGridModel;
 using MiroLin.Tech.BL;
 using System.Web.Mvc;
 using RALRENEX.BL.Data;
-using static RALRENEX.BL.Data.Portlets.Outstanding.ParameterConstants;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using BRADEREX.GeneralSetup.BL;
@@ -45,11 +44,11 @@ namespace RALRENEX.Web.Models.Portlets
             // bootstrap with sm 6, md 6 and zero at lg and xl.
             var bootstrapColumnsWidths = new[]
             {
-                new ResponsiveColumnSettings(new ColumnBootstrap(sm: 4, md: 6, lg: 12, xl: 12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(sm: 4, md: 6, lg: 12, xl: 12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(sm: 4, md: 6, lg: 12, xl: 12)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(sm: 3, md: 6, lg: 12, xl: 12),
-                                             new EmptyColumnBootstrap(sm: 6, md: 6, lg: 0, xl: 0))
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12),
+                                             new EmptyColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col0, BootstrapColumnWidth.Col0))
             };
 
             // Every filter field below shares this one group, so the widths above apply to all of
@@ -187,7 +186,7 @@ namespace RALRENEX.Web.Models.Portlets
             // Dimension turns off the mandatory star that the other multi-selects show by default.
             Define(e => e.Dimension)
                 .SetDisplayName(RALRENEX.BL.SR.Dimension)
-                .SetKendoMultiSelect(showMandatoryStar: false)
+                .SetKendoMultiSelect(isRequired: false)
                 .SetGroup(propertyGroup)
                 .SetPropertyOrder(++propertyOrderIndex)
                 .SetResponsiveColumnSettingOrder(2);
@@ -201,8 +200,7 @@ namespace RALRENEX.Web.Models.Portlets
                 .SetRequired()
                 .SetGroup(propertyGroup)
                 .SetPropertyOrder(++propertyOrderIndex)
-                .SetResponsiveColumnSettingOrder(0)
-                .SetCustomType(CustomType.Date);
+                .SetResponsiveColumnSettingOrder(0);
             #endregion
 
             #region 2.14.Initialize TrnStartDateFromDate date picker
@@ -212,7 +210,6 @@ namespace RALRENEX.Web.Models.Portlets
             // date and its to date stay matched.
             Define(e => e.TrnStartDateFromDate)
                 .SetDisplayName(RALRENEX.BL.SR.TrnStartDateFromDate)
-                .SetCustomType(CustomType.Date)
                 .SetGroup(propertyGroup)
                 .SetPropertyOrder(++propertyOrderIndex)
                 .SetResponsiveColumnSettingOrder(1)
@@ -223,7 +220,6 @@ namespace RALRENEX.Web.Models.Portlets
 
             Define(e => e.TrnStartDateToDate)
                 .SetDisplayName(RALRENEX.BL.SR.TrnStartDateToDate)
-                .SetCustomType(CustomType.Date)
                 .SetGroup(propertyGroup)
                 .SetPropertyOrder(++propertyOrderIndex)
                 .SetResponsiveColumnSettingOrder(2)
@@ -241,7 +237,6 @@ namespace RALRENEX.Web.Models.Portlets
 
             Define(e => e.TrnEndDateFromDate)
                 .SetDisplayName(RALRENEX.BL.SR.TrnEndDateFromDate)
-                .SetCustomType(CustomType.Date)
                 .SetGroup(propertyGroup)
                 .SetPropertyOrder(++propertyOrderIndex)
                 .SetResponsiveColumnSettingOrder(1)
@@ -253,7 +248,6 @@ namespace RALRENEX.Web.Models.Portlets
 
             Define(e => e.TrnEndDateToDate)
                 .SetDisplayName(RALRENEX.BL.SR.TrnEndDateToDate)
-                .SetCustomType(CustomType.Date)
                 .SetGroup(propertyGroup)
                 .SetPropertyOrder(++propertyOrderIndex).SetResponsiveColumnSettingOrder(2).AddCssClasses("trn-end-date-to date-picker-for-trn");
             #endregion
@@ -274,21 +268,21 @@ namespace RALRENEX.Web.Models.Portlets
             #region 3. Initilaize DateSteps
             // The date steps get their own group, flagged as a date-steps group, kept in line and
             // shown with no line. This way the grid does not use the four-column layout above.
-            var dateStepsPropertyGroup = new PropertyGroup(() => RALRENEX.BL.SR.DateSteps, true, dateStepsPropertyGroup: true, stayInLine: true, hideLine: true);
+            var dateStepsPropertyGroup = new PropertyGroup(() => RALRENEX.BL.SR.DateSteps, true);
             // DateSteps is shown as an editable grid, and its order is taken from the same counter
             // so that it comes after the option flags.
             Define(e => e.DateSteps)
                         .SetGroup(dateStepsPropertyGroup)
-                        .SetCustomType(CustomType.Grid, true)
+                        .SetCustomType(CustomType.Table, true)
                         .SetPropertyOrder(++propertyOrderIndex);
 
             // The grid rows are built by a responsive builder that allows empty rows, so a filter
             // with no date steps still shows the grid.
-            var gridDateStepsLayout = new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), emptyRowConstruct: true);
+            var gridDateStepsLayout = new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true));
 
             // This group holds the cells of each grid row. It leaves out the row line and body
             // cell wrappers and writes a plain div with the bottom-0 class.
-            var dateStepsEntityPropertyGroup = new PropertyGroup(generalLayoutBuilder: gridDateStepsLayout, includeRowLine: false, includeBodyCell: false, generateDiv: true, additionalCssClasses: "bottom-0");
+            var dateStepsEntityPropertyGroup = new PropertyGroup(null, layoutBuilder: gridDateStepsLayout, panelCustomClass: "bottom-0");
 
             // Order, Number and Type appear as the visible grid columns, in that order, because
             // they take consecutive values from the counter.

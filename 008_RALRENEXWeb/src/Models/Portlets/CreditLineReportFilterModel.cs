@@ -397,7 +397,6 @@ namespace RALRENEX.Web.Models.Portlets
                     PropertyPath = (string)new PropertyPathInfo(typeof(Currency)),
                     Text = SR.ReportCcy,
                     RowGroupNumber = currentRowGroupNumber,
-                    Type = ParamType.ComboBox
                 };
 
 
@@ -408,7 +407,6 @@ namespace RALRENEX.Web.Models.Portlets
                     PropertyPath = (string)new PropertyPathInfo(typeof(Currency)),
                     Text = SR.ReferenceCcy,
                     RowGroupNumber = currentRowGroupNumber,
-                    Type = ParamType.ComboBox
                 };
 
             yield return
@@ -418,7 +416,6 @@ namespace RALRENEX.Web.Models.Portlets
                     PropertyPath = (string)new PropertyPathInfo(typeof(QuotationPlace)),
                     Text = LocalizationHelper.GetEntityCaption(typeof(QuotationPlace)),
                     RowGroupNumber = currentRowGroupNumber++,
-                    Type = ParamType.ComboBox
                 };
 
             yield return
@@ -428,7 +425,6 @@ namespace RALRENEX.Web.Models.Portlets
                     PrmType = typeof(bool).FullName,
                     Text = RALRENEX.Web.SR.SwitchToChart,
                     RowGroupNumber = currentRowGroupNumber,
-                    Type = ParamType.ComboBox
                 };
         }
 

@@ -56,8 +56,8 @@ namespace RALRENEX.Web.Models.Portlets
                                     new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.EmptyColumnBootstrap(
                                                                                                      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col6,
                                                                                                      MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col6,
-                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Zero,
-                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Zero))
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col0,
+                                                                                                     MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col0))
                          };
 
             // Every field below joins this one group, so they all render together under the
@@ -87,20 +87,20 @@ namespace RALRENEX.Web.Models.Portlets
             // from/to class. The From fields sit in column 0 and the To fields in column 1, which
             // lines each range up across the row.
             Define(e => e.EndValidityPeriodFrom).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(0).SetGroup(group)
-                .SetCustomType(CustomType.Date, false, false).SetDisplayName(RALRENEX.BL.SR.TrnEndDateFromDate).AddCssClasses("trn-end-date-from date-picker-for-trn");
+                .SetDisplayName(RALRENEX.BL.SR.TrnEndDateFromDate).AddCssClasses("trn-end-date-from date-picker-for-trn");
             Define(e => e.StartValidityPeriodFrom).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(0).SetGroup(group)
-                .SetCustomType(CustomType.Date, false, false).SetDisplayName(RALRENEX.BL.SR.TrnStartDateFromDate).AddCssClasses("trn-start-date-from date-picker-for-trn");
+                .SetDisplayName(RALRENEX.BL.SR.TrnStartDateFromDate).AddCssClasses("trn-start-date-from date-picker-for-trn");
 
             // ATDate is the one required field in the form. SetRequired is called both before and
             // after the other settings with the same arguments, so removing either call alone
             // leaves it required.
             Define(e => e.ATDate).SetRequired(true, false, null, null, null).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(2).SetGroup(group)
-                .SetCustomType(CustomType.Date, false, false).SetDisplayName(RALRENEX.BL.SR.ATDate).SetRequired(true, false, null, null, null);
+                .SetDisplayName(RALRENEX.BL.SR.ATDate).SetRequired(true, false, null, null, null);
 
             Define(e => e.EndValidityPeriodTo).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(1).SetGroup(group)
-                .SetCustomType(CustomType.Date, false, false).SetDisplayName(RALRENEX.BL.SR.TrnEndDateToDate).AddCssClasses("trn-end-date-to date-picker-for-trn");
+                .SetDisplayName(RALRENEX.BL.SR.TrnEndDateToDate).AddCssClasses("trn-end-date-to date-picker-for-trn");
             Define(e => e.StartValidityPeriodTo).SetPropertyOrder(index++).SetResponsiveColumnSettingOrder(1).SetGroup(group)
-                .SetCustomType(CustomType.Date, false, false).SetDisplayName(RALRENEX.BL.SR.TrnStartDateToDate).AddCssClasses("trn-start-date-to date-picker-for-trn");
+                .SetDisplayName(RALRENEX.BL.SR.TrnStartDateToDate).AddCssClasses("trn-start-date-to date-picker-for-trn");
 
             // DefaultView is hidden and gets no property order, column or group, so it is posted
             // with the form without taking a slot in the index sequence.

@@ -1,3 +1,4 @@
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
@@ -75,14 +76,14 @@ namespace RALRENEX.Web.Models.Portlets
             // ATDate is the only required date. All four range dates also use the EndDate custom
             // type, and their paired from/to classes are picked up by client code through
             // date-picker-for-trn.
-            Define(m => m.ATDate).SetPropertyOrder(++index).SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.EndDate).SetRequired().SetGroup(group).SetResponsiveColumnSettingOrder(0).SetDisplayName(RALRENEX.BL.SR.ATDate);
-            Define(m => m.TrnStartDateFromDate).SetPropertyOrder(++index).SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.EndDate).SetGroup(group).SetResponsiveColumnSettingOrder(1).SetDisplayName(RALRENEX.BL.SR.TrnStartDateFromDate).AddCssClasses("trn-start-date-from date-picker-for-trn");
-            Define(m => m.TrnStartDateToDate).SetPropertyOrder(++index).SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.EndDate).SetGroup(group).SetResponsiveColumnSettingOrder(2).SetDisplayName(RALRENEX.BL.SR.TrnStartDateToDate).AddCssClasses("trn-start-date-to date-picker-for-trn");
+            Define(m => m.ATDate).SetPropertyOrder(++index).SetRequired().SetGroup(group).SetResponsiveColumnSettingOrder(0).SetDisplayName(RALRENEX.BL.SR.ATDate);
+            Define(m => m.TrnStartDateFromDate).SetPropertyOrder(++index).SetGroup(group).SetResponsiveColumnSettingOrder(1).SetDisplayName(RALRENEX.BL.SR.TrnStartDateFromDate).AddCssClasses("trn-start-date-from date-picker-for-trn");
+            Define(m => m.TrnStartDateToDate).SetPropertyOrder(++index).SetGroup(group).SetResponsiveColumnSettingOrder(2).SetDisplayName(RALRENEX.BL.SR.TrnStartDateToDate).AddCssClasses("trn-start-date-to date-picker-for-trn");
             // DefaultView sits between the start and end date ranges, filling slot 0 of that row,
             // and keeps no display name of its own.
             Define(m => m.DefaultView).SetPropertyOrder(++index).SetGroup(group).SetResponsiveColumnSettingOrder(0); // default view
-            Define(m => m.TrnEndDateFromDate).SetPropertyOrder(++index).SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.EndDate).SetGroup(group).SetResponsiveColumnSettingOrder(1).SetDisplayName(RALRENEX.BL.SR.TrnEndDateFromDate).AddCssClasses("trn-end-date-from date-picker-for-trn");
-            Define(m => m.TrnEndDateToDate).SetPropertyOrder(++index).SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.EndDate).SetGroup(group).SetResponsiveColumnSettingOrder(2).SetDisplayName(RALRENEX.BL.SR.TrnEndDateToDate).AddCssClasses("trn-end-date-to date-picker-for-trn");
+            Define(m => m.TrnEndDateFromDate).SetPropertyOrder(++index).SetGroup(group).SetResponsiveColumnSettingOrder(1).SetDisplayName(RALRENEX.BL.SR.TrnEndDateFromDate).AddCssClasses("trn-end-date-from date-picker-for-trn");
+            Define(m => m.TrnEndDateToDate).SetPropertyOrder(++index).SetGroup(group).SetResponsiveColumnSettingOrder(2).SetDisplayName(RALRENEX.BL.SR.TrnEndDateToDate).AddCssClasses("trn-end-date-to date-picker-for-trn");
 
             Define(m => m.ReportCcy).SetPropertyOrder(++index).SetGroup(group).SetResponsiveColumnSettingOrder(0).SetDisplayName(RALRENEX.BL.SR.ReportCcy);
             Define(m => m.ReferenceCcy).SetPropertyOrder(++index).SetGroup(group).SetResponsiveColumnSettingOrder(1).SetDisplayName(RALRENEX.BL.SR.ReferenceCcy);

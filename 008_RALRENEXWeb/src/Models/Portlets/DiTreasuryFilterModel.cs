@@ -15,10 +15,11 @@ using RALRENEX.BL.Data.Portlets.NetTreasury;
 using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 using ALRIMEX.Web.Main.Models.SimpleGrid;
-using SR = RALRENEX.BL.SR;
 
 namespace RALRENEX.Web.Models.Portlets
 {
+    using SR = RALRENEX.BL.SR;
+
     /// <summary>
     /// Form model for the treasury report filter. Each filter field is held as a string for the
     /// form and converted to and from DiTreasuryFilter, including defaults and the field
@@ -55,9 +56,9 @@ namespace RALRENEX.Web.Models.Portlets
         {
             var filter = base.FillFilterEntity(dest);
 
-            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp(this.Accounts, filter.Accounts);
-            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp(Banks, filter.Banks);
-            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp(Companies, filter.Companies);
+            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp<AccountBaseCompany, long>(this.Accounts, filter.Accounts);
+            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp<Bank, int>(Banks, filter.Banks);
+            SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp<Company, int>(Companies, filter.Companies);
             // FastEnum.Parse throws on a null or unrecognised name. Totalization, DateType and
             // ViewType must therefore hold valid enum names before this runs, either from the form
             // or from the defaults.
@@ -84,7 +85,7 @@ namespace RALRENEX.Web.Models.Portlets
             }
             // Comma-separated category names are parsed into a set, so a category named twice
             // appears only once.
-            filter.Categories = SubCategory.ParseStringToEnumArray<DITransactionSubCategory>().ToHashSet();
+            filter.Categories = SimpleFilterModelHelper.ParseStringToEnumArray<DITransactionSubCategory>(SubCategory).ToHashSet();
             // DateFrom is always copied, even when empty. An empty DateTo instead leaves the
             // filter's existing DateTo in place, which matches DateTo being the only optional date
             // field.
@@ -110,12 +111,12 @@ namespace RALRENEX.Web.Models.Portlets
             // DiTreasuryFilter throws InvalidCastException here.
             DiTreasuryFilter dest = (DiTreasuryFilter) (object) filter;
             base.SetRegularValues(dest);
-            this.Accounts = dest.Accounts.ParseCollectionToString();
-            Companies = dest.Companies.ParseCollectionToString();
-            Banks = dest.Banks.ParseCollectionToString();
-            Totalization = dest.Totalization.ParseEnumToString();
-            ViewType = dest.ViewType.ParseEnumToString();
-            DateType = dest.DateType.ParseEnumToString();
+            this.Accounts = SimpleFilterModelHelper.ParseCollectionToString(dest.Accounts);
+            Companies = SimpleFilterModelHelper.ParseCollectionToString(dest.Companies);
+            Banks = SimpleFilterModelHelper.ParseCollectionToString(dest.Banks);
+            Totalization = SimpleFilterModelHelper.ParseEnumToString(dest.Totalization);
+            ViewType = SimpleFilterModelHelper.ParseEnumToString(dest.ViewType);
+            DateType = SimpleFilterModelHelper.ParseEnumToString(dest.DateType);
             // bool.ToString gives "True" and "False". The value is lowered so the form holds the
             // same "true"/"false" text that SetDefaultValues writes.
             UseBankAccountBalance = dest.UseBankAccountBalance.ToString().ToLowerInvariant();
@@ -142,13 +143,10 @@ namespace RALRENEX.Web.Models.Portlets
             UseOutstandingBalance = true.ToString().ToLowerInvariant();
             // The null-coalescing operator keeps ViewType from being null if the enum value has no
             // string form.
-            ViewType = TreasuryReportViewType.Intraday.ToStringEnumVal() ?? "";
+            ViewType = TreasuryReportViewType.Date.ToStringEnumVal() ?? "";
             // By default all six subcategories are selected: the statement, due and planned kinds,
             // and their FX counterparts.
-            SubCategory = DITransactionSubCategory.Statement.ToStringEnumVal() + "," +
-                          DITransactionSubCategory.Due.ToStringEnumVal() + "," +
-                          DITransactionSubCategory.Planned.ToStringEnumVal() + "," + DITransactionSubCategory.FXstatement.ToStringEnumVal() +
-                          "," + DITransactionSubCategory.FXdue.ToStringEnumVal() + "," + DITransactionSubCategory.FXplanned.ToStringEnumVal();
+            SubCategory = SimpleFilterModelHelper.GetAllValuesAsStringParamFromEnum<DITransactionSubCategory>();
             // The chart switch starts off, stored as lowercase "false" like the other boolean
             // fields.
             this.SwitchToChart = false.ToString().ToLowerInvariant();
@@ -314,7 +312,6 @@ namespace RALRENEX.Web.Models.Portlets
                 PropertyPath = new PropertyPathInfo(typeof(Currency)),
                 Text = SR.ReportCcy,
                 RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Select,
                 IsRequired = true
             };
             yield return new ParamViewItem
@@ -323,7 +320,6 @@ namespace RALRENEX.Web.Models.Portlets
                 PropertyPath = new PropertyPathInfo(typeof(Currency)),
                 Text = SR.ReferenceCcy,
                 RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Select,
                 IsRequired = true
             };
 
@@ -333,7 +329,6 @@ namespace RALRENEX.Web.Models.Portlets
                 PropertyPath = new PropertyPathInfo(typeof(QuotationPlace)),
                 Text = LocalizationHelper.GetEntityCaption(typeof(QuotationPlace)),
                 RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Select,
                 IsRequired = true
             };
 
@@ -347,7 +342,6 @@ namespace RALRENEX.Web.Models.Portlets
                 Text = SR.UseBankAccountBalance,
                 AllowEmptyValue = false,
                 RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Select
             };
             yield return new ParamViewItem
             {
@@ -356,7 +350,6 @@ namespace RALRENEX.Web.Models.Portlets
                 Text = SR.UseOutstandingBalance,
                 AllowEmptyValue = false,
                 RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Select
             };
             yield return new ParamViewItem
             {
@@ -365,17 +358,15 @@ namespace RALRENEX.Web.Models.Portlets
                 Text = SR.UseIntercoAccountBalance,
                 AllowEmptyValue = false,
                 RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Select
             };
             rowGroupNumber += 1;
             yield return new ParamViewItem
             {
                 Name = nameof(this.SwitchToChart),
                 PrmType = typeof(Boolean).FullName,
-                Text = SR.SwitchToChart,
+                Text = RALRENEX.Web.SR.SwitchToChart,
                 AllowEmptyValue = false,
                 RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Select
             };
         }
 
