@@ -164,5 +164,20 @@ namespace RALRENEX.Web.Tests
                 Assert.AreEqual("2026-12-31", saved.DateTo);
             }
         }
+
+        /// <summary>The treasury portlet refuses a quick filter without its required values (start date, sub-categories, currencies,
+        /// quotation place): no rows are loaded, the required-value message answers.</summary>
+        [TestMethod]
+        public void TreasuryPortletItems_RefuseAFilterWithoutItsRequiredValues()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (DiTreasuryController)CreateController("DiTreasury", "_Items");
+                var json = controller._Items(null, null, null).Content;
+
+                StringAssert.StartsWith(json, "{\"Data\":null,\"Total\":0,\"Errors\":\"" + MiroLin.BL.SR.ValidationErrPropRequired);
+            }
+        }
     }
 }

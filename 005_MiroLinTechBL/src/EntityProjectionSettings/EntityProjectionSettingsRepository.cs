@@ -20,12 +20,13 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
         public virtual IReadOnlyCollection<T> GetSettingsForCurrentUser() => ForCurrentUser().ToList();
 
-        /// <summary>entityPathSuffix "*" takes every suffix.</summary>
+        /// <summary>entityPathSuffix "*" takes every suffix. The suffix is compared on the loaded settings: a structure keeps it
+        /// in its discriminator (EU_ST), not in a mapped property.</summary>
         public virtual IReadOnlyCollection<T> GetSettingsForCurrentUser(Type entityFilter, string entityPathSuffix)
         {
             var path = entityFilter.FullName;
-            var q = ForCurrentUser().Where(p => p.EntityPath == path);
-            return (entityPathSuffix == "*" ? q : q.Where(p => p.EntityPathSuffix == entityPathSuffix)).ToList();
+            var list = ForCurrentUser().Where(p => p.EntityPath == path).ToList();
+            return entityPathSuffix == "*" ? list : list.Where(p => p.EntityPathSuffix == entityPathSuffix).ToList();
         }
 
         /// <summary>The registered predefined filters of TEntity with the suffix.</summary>
