@@ -44,8 +44,8 @@ namespace RALRENEX.Web.Models.Schedule
             CreateMap<FinLineScheduleItem, TSchedule>()
                 .ForMember(d => d.Owner, o => o.Ignore())
                 .ForMember(d => d.CashFlows, o => o.Ignore())
-                .ForMember(d => d.Id, opts => opts.MapFrom(src => src.Id.ToId()))
-                .ForMember(d => d.Ccy, opts => opts.MapFrom(src => src.Ccy.ToCcy()));
+                .ForMember(d => d.Id, opts => opts.MapFrom(src => PaymentMapperHelper.ToId(src.Id)))
+                .ForMember(d => d.Ccy, opts => opts.MapFrom(src => PaymentMapperHelper.ToCcy(src.Ccy)));
         }
     }
 

@@ -45,7 +45,7 @@ namespace RALRENEX.Web.Models.Schedule
 			// Скрытая колонка
 			parametersView.AddColumn<MovableLeasingSchedule, long>(
 				entity => entity.GlobalVersion,
-				isHidden: true);
+				hidden: true);
 
 			// Теорет. дата платежа.
 			parametersView.AddColumn<MovableLeasingSchedule, long>(entity => entity.TheorDate);

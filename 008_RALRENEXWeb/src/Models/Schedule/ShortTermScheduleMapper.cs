@@ -48,8 +48,8 @@ namespace RALRENEX.Web.Models.Schedule
                 .ForMember(dest => dest.Transaction, opts => opts.Ignore())
                 .ForMember(dest => dest.Transactions, opts => opts.Ignore())
                 .ForMember(dest => dest.CashFlows, opts => opts.Ignore())
-                .ForMember(dest => dest.Id, opts => opts.MapFrom(src => src.Id.ToId()))
-                .ForMember(dest => dest.Ccy, opts => opts.MapFrom(src => src.Ccy.ToCcy()));
+                .ForMember(dest => dest.Id, opts => opts.MapFrom(src => PaymentMapperHelper.ToId(src.Id)))
+                .ForMember(dest => dest.Ccy, opts => opts.MapFrom(src => PaymentMapperHelper.ToCcy(src.Ccy)));
         }
     }
 }

@@ -41,8 +41,8 @@ namespace RALRENEX.Web.Models.Schedule.Payments
                 .ForMember(dest => dest.CcyDecimals, opts => opts.MapFrom(src => src.Ccy != null ? src.Ccy.DecimalsNumber : (byte)0));
 
             CreateMap<TermTrnPaymentItem, TPayment>()
-                .ForMember(dest => dest.Id, opts => opts.MapFrom(src => src.Id.ToId()))
-                .ForMember(dest => dest.Ccy, opts => opts.MapFrom(src => src.Ccy.ToCcy()))
+                .ForMember(dest => dest.Id, opts => opts.MapFrom(src => PaymentMapperHelper.ToId(src.Id)))
+                .ForMember(dest => dest.Ccy, opts => opts.MapFrom(src => PaymentMapperHelper.ToCcy(src.Ccy)))
                 .ForMember(dest => dest.Owner, opts => opts.Ignore());
 
         }
