@@ -35,9 +35,9 @@ namespace RALRENEX.Web.Models.Schedule
                     opts => opts.MapFrom(src => src.Ccy != null ? src.Ccy.Id : null))
                 .ForMember(d => d.CcyDecimals,
                     opts => opts.MapFrom(src => src.Ccy != null ? src.Ccy.DecimalsNumber : 0))
-                .ForMember(d => d.ActualAmount, opts => opts.MapFrom(src => src.CashFlows.GetActualAmountOfFinLineSchedule()))
-                .ForMember(d => d.Discrepancy, opts => opts.MapFrom(src => src.CashFlows.GetActualAmountOfFinLineSchedule()))
-                .ForMember(d => d.HasActuals, opts => opts.MapFrom(src => src.CashFlows.Any(x => (int)x.Status == (int)TransactionState.Completed)));
+                .ForMember(d => d.ActualAmount, opts => opts.MapFrom(src => PaymentMapperHelper.GetActualAmountOfFinLineSchedule(src.CashFlows)))
+                .ForMember(d => d.Discrepancy, opts => opts.MapFrom(src => PaymentMapperHelper.GetActualAmountOfFinLineSchedule(src.CashFlows)))
+                .ForMember(d => d.HasActuals, opts => opts.MapFrom(src => src.CashFlows.Any(x => x.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual)));
 
 
             // Owner and cash flows are never taken from screen input.

@@ -40,9 +40,9 @@ namespace RALRENEX.Web.Models.Schedule
                 .ForMember(dest => dest.Ccy, opts => opts.MapFrom(src => (src.Ccy != null) ? src.Ccy.Id : (string)null))
                 .ForMember(dest => dest.CcyDecimals, opts => opts.MapFrom(src => (src.Ccy != null) ? src.Ccy.DecimalsNumber : (byte)0))
                 .ForMember(dest => dest.ActualAmount, opts => opts.MapFrom(src => PaymentMapperHelper.GetActualAmount(src.CashFlows, src.Transaction.Setup.BankAccounts, src.Transaction.Setup.IntercoAccounts ? (IntercoFlowsType?)src.Transaction.Setup.IntercoFlowsType : (IntercoFlowsType?)null)))
-                .ForMember(dest => dest.Discrepancy, opts => opts.MapFrom(src => src.ActualRevaluedAmount - src.Amount))
+                .ForMember(dest => dest.Discrepancy, opts => opts.MapFrom(src => PaymentMapperHelper.GetDiscrepancyOfTrnSchedule<TSchedule, TTrn>(src, src.Transaction.Setup.BankAccounts, src.Transaction.Setup.IntercoAccounts ? (IntercoFlowsType?)src.Transaction.Setup.IntercoFlowsType : (IntercoFlowsType?)null)))
                 // #87727 new logic for existing actuals
-                .ForMember(dest => dest.HasActuals, opts => opts.MapFrom(src => src.CashFlows.Any(x => (int)x.Status == (int)CF.CashFlow.CashFlowStatus.Active)))
+                .ForMember(dest => dest.HasActuals, opts => opts.MapFrom(src => src.CashFlows.Any(x => x.Status == CF.CashFlowStatus.Actual)))
                 ;
 
             // Rows coming back from the grid never touch Transaction, Transactions or CashFlows,

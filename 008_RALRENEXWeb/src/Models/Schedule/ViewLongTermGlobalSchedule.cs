@@ -42,7 +42,7 @@ namespace RALRENEX.Web.Models.Schedule
             // GlobalVersion is added with extra flag arguments, unlike the plain date columns
             // after it, so its display settings differ from the other entity columns; it still
             // takes part in sorting below.
-            parametersView.AddColumn<TSchedule, long>(entity => entity.GlobalVersion, null, AggregateFunction.None, false, false, false, false, true);
+            parametersView.AddColumn<TSchedule, long>(entity => entity.GlobalVersion, hidden: true);
             parametersView.AddColumn<TSchedule, long>(entity => entity.TheorDate);
             parametersView.AddColumn<TSchedule, long>(entity => entity.MaturityDate);
 
