@@ -32,5 +32,9 @@ namespace MiroLin.Tech.BL.Licenses
         public IEnumerable<string> AllowedModules => Area2ModuleMap.Values.Where(m => !Module2LicenseModuleMap.TryGetValue(m, out var key) || IsFeatureEnabled(key));
 
         public bool IsFeatureEnabled(string feature) => false;
+
+        /// <summary>Whether the class is an entity of a licence module this licence does not enable (as the grids' columns, its extender tabs stay off the cards).</summary>
+        public bool IsDisabledEntity(Type type) => MiroLin.Tools.ClassesByIdRegistry.LicenseModuleInfo.Any(m => m.Value.Entities.Values.Contains(type)
+            && !Module2LicenseModuleMap.Values.Any(k => string.Equals(k, m.Key, StringComparison.OrdinalIgnoreCase) && IsFeatureEnabled(k)));
     }
 }

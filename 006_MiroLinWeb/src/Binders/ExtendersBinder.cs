@@ -62,7 +62,9 @@ namespace MiroLin.Web.Binders
             var index = 0;
             // The posted indexes are matched by position to the existing dictionary entries, so
             // order decides which extender type each posted value gets.
-            var extValuePairsArray = ((IDictionary<Type, IEntityExtender>)bindingContext.Model).ToArray();
+            // The extenders of licence modules the licence does not enable have no tab on the card: they take no posted index.
+            var license = new Tech.BL.Licenses.SXALicense();
+            var extValuePairsArray = ((IDictionary<Type, IEntityExtender>)bindingContext.Model).Where(p => !license.IsDisabledEntity(p.Key)).ToArray();
             var _container = bindingContext.ModelMetadata.AdditionalValues;
             var typeToExclude = _container.ContainsKey("container") ? _container["container"].GetType() : null;
             foreach (var string0 in indexes)
@@ -122,6 +124,8 @@ namespace MiroLin.Web.Binders
                 return null;
             }
 
+            // and keep what they hold.
+            list.AddRange(((IDictionary<Type, IEntityExtender>)bindingContext.Model).Where(p => license.IsDisabledEntity(p.Key)).Select(p => new KeyValuePair<object, object>(p.Key, p.Value)));
             var model = bindingContext.Model;
             CollectionHelpers.ReplaceDictionary(keyType, valueType, model, list);
             return model;

@@ -207,7 +207,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
 		private IReadOnlyCollection<TabInfo> GetExtendersTabsInfo() {
 			var extenders = GetExtenders();
 			// Keys that are not Type are skipped, and types marked with the optional extender
-			// attribute get no tab here.
+			// attribute or of a licence module the licence does not enable get no tab here.
 			if (extenders.Count == 0) {
 				return Array.Empty<TabInfo>();
 			}
@@ -218,7 +218,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
 			var types = extenders.Keys.OfType<Type>().ToList();
 			string templateName = ExtendersPropertyName + "[{0}].Value";
 			foreach (Type t in types) {
-				if (TypeReflection.GetCustomAttribute<ExtenderConfig>(t) != null)
+				if (TypeReflection.GetCustomAttribute<ExtenderConfig>(t) != null || new Tech.BL.Licenses.SXALicense().IsDisabledEntity(t))
 					continue;
 
 				// A missing extender is replaced by a new template so its fields can be rendered;
