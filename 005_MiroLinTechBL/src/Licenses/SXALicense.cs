@@ -33,8 +33,8 @@ namespace MiroLin.Tech.BL.Licenses
 
         public bool IsFeatureEnabled(string feature) => false;
 
-        /// <summary>Whether the class is an entity of a licence module this licence does not enable (as the grids' columns, its extender tabs stay off the cards).</summary>
-        public bool IsDisabledEntity(Type type) => MiroLin.Tools.ClassesByIdRegistry.LicenseModuleInfo.Any(m => m.Value.Entities.Values.Contains(type)
+        /// <summary>Whether the class is (or is a view model of) an entity of a licence module this licence does not enable (as the grids' columns, its extender tabs stay off the cards).</summary>
+        public bool IsDisabledEntity(Type type) => MiroLin.Tools.ClassesByIdRegistry.LicenseModuleInfo.Any(m => m.Value.Entities.Values.Any(e => e.IsAssignableFrom(type))
             && !Module2LicenseModuleMap.Values.Any(k => string.Equals(k, m.Key, StringComparison.OrdinalIgnoreCase) && IsFeatureEnabled(k)));
     }
 }
