@@ -24,6 +24,7 @@ namespace MiroLin.Tech.BL
                 Component.For<FunctionalRightsInterceptor>().LifestyleTransient(),
                 Component.For<ILicense, SXALicense>().ImplementedBy<SXALicense>().LifestyleSingleton(),
                 Component.For<IBaseModuleContainer>().ImplementedBy<BaseModuleContainer>().LifestyleSingleton(),
+                Component.For<Modularity.IDefaultDirectionConverter>().ImplementedBy<Modularity.DefaultDirectionConverter>().LifestyleSingleton(),
                 Component.For<MiroLin.BL.Validation.CustomValidation.UserValidation.IUserValidatorExcecutor>().ImplementedBy<Validation.UserValidationExcecutor>().LifestyleSingleton(),
                 Component.For<IUserRepository>().ImplementedBy<UserRepository>().LifestyleTransient(),
                 Component.For<IUserProfileRepository>().ImplementedBy<UserProfileRepository>().LifestyleTransient(),

@@ -144,7 +144,9 @@ namespace BRADEREX.GeneralSetup.BL
 		public virtual string Code { get; set; }
 		public virtual string Description { get; set; }
 		public virtual PositionType Position { get; set; }
-		public virtual ContactE Contact { get; set; }
+		private ContactE _contact;
+		/// <summary>Created on first read (its phones and net addresses belong to this employee), as the card of a new employee reads it.</summary>
+		public virtual ContactE Contact { get { return _contact ?? (_contact = new ContactE { Container = this }); } set { _contact = value; } }
 		public virtual User UserLogin { get; set; }
 		public virtual Company AccOwner { get; set; }
 		public virtual DateTime? StrtWorkRelDate { get; set; }
