@@ -124,7 +124,7 @@ namespace MiroLin.Web.Binders
                 return null;
             }
 
-            // and keep what they hold.
+            // The extenders of licence modules not enabled keep what they held.
             list.AddRange(((IDictionary<Type, IEntityExtender>)bindingContext.Model).Where(p => license.IsDisabledEntity(p.Key)).Select(p => new KeyValuePair<object, object>(p.Key, p.Value)));
             var model = bindingContext.Model;
             CollectionHelpers.ReplaceDictionary(keyType, valueType, model, list);
