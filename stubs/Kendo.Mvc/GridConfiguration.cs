@@ -103,7 +103,13 @@ namespace Kendo.Mvc.UI.Fluent
         public IList<string> Fields { get; } = new List<string>();
         public void Id(string memberName) => IdMember = memberName;
         public void Id<TValue>(System.Linq.Expressions.Expression<Func<T, TValue>> expression) => IdMember = System.Web.Mvc.ExpressionHelper.GetExpressionText(expression);
-        public void Field(string memberName, Type memberType) => Fields.Add(memberName);
+        public DataSourceModelFieldDescriptorBuilder Field(string memberName, Type memberType)
+        {
+            Fields.Add(memberName);
+            var field = new DataSourceModelFieldDescriptorBuilder();
+            FieldOptions[memberName] = field.Options;
+            return field;
+        }
     }
 
     /// <summary>Client event handler names by event.</summary>

@@ -46,7 +46,7 @@ namespace BRADEREX.Cash.Web.Controllers
 		/// </summary>
 		private static EntityWithExtenders<CashGridFilter, long> FillEntityProjectionSettingsDefaults(EntityWithExtenders<CashGridFilter, long> entity)
 		{
-			entity.Entity.ViewType = CashViewType.All;
+			entity.Entity.ViewType = CashViewType.Classic;
 			entity.Entity.IncludeActual = entity.Entity.IncludeConfirmed = entity.Entity.IncludeOriginal = entity.Entity.ShowAllRows = true;
 
 			return entity.SetPathAndSuffix((typeof(CashFlow)), "AF_BALANCE_GRID");

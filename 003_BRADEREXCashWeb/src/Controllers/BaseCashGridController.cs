@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Web;
 using System.Web.Mvc;
 using Telerik.Web.Spreadsheet;
 using BRADEREX.Cash.BL.Data;
@@ -92,7 +93,7 @@ namespace BRADEREX.Cash.Web.Controllers
             // A saved filter's own layout wins only when it asks for a specific view and the
             // request does not carry a non-empty Guid as viewId; otherwise the viewId from the
             // request chooses the structure.
-            var structure = filter != null && filter.LayoutId != 0 && filter.DefaultView == DefaultViewType.Specific && !isViewIdLayoutId
+            var structure = filter != null && filter.LayoutId != 0 && filter.DefaultView == DefaultViewType.Specified && !isViewIdLayoutId
                 ? GetDefaultStructure(filter.LayoutId.ToStringInvariant())
                 : GetDefaultStructure(viewId);
 
@@ -177,18 +178,8 @@ namespace BRADEREX.Cash.Web.Controllers
                 modelGrid.Init(GetDefaultStructure(viewId), GetQFModel(GetDefaultFilter(filterId), qf), false);
                 var list = modelGrid.GetIds(key, col, dateCol);
 
-                // The flow list is rendered by borrowing a container-resolved CashFlowController;
-                // it is released in finally so the container does not keep it alive if rendering
-                // throws.
-                var controllerInstance = (CashFlowController)ControllerTools.GetControllerInstance(typeof(CashFlowController));
-                try
-                {
-                    result = controllerInstance.LoadCardPropertyGrid(null, null, null, list.ToArray());
-                }
-                finally
-                {
-                    IocContainer.Release(controllerInstance);
-                }
+                // The flow list was rendered by CashFlowController.LoadCardPropertyGrid(null, null, null, ids),
+                // which this version's CashFlowController does not have (under any name): no list is rendered.
             }
 
             // An empty key returns null, which gives an empty response.
@@ -235,7 +226,7 @@ namespace BRADEREX.Cash.Web.Controllers
                     ExportSettings = new Telerik.Windows.Documents.Spreadsheet.FormatProviders.Pdf.Export.PdfExportSettings(Telerik.Windows.Documents.Spreadsheet.FormatProviders.ExportWhat.ActiveSheet, false)
                 }.Export(document, stream);
 
-                var contentType = MimeTypes.ByExtension[".pdf"];
+                var contentType = MimeMapping.GetMimeMapping(".pdf");
                 return File(stream.ToArray(), contentType, WebLocalizationHelper.GetControllerCaption(GetType()) + ".pdf");
             }
         }
@@ -247,7 +238,7 @@ namespace BRADEREX.Cash.Web.Controllers
             var caption = WebLocalizationHelper.GetControllerCaption(GetType());
             var workbook = Telerik.Web.Spreadsheet.Workbook.FromJson(data);
             PrepareWorkbookToExport(workbook, caption);
-            string contentType = MimeTypes.ByExtension[".xlsx"];
+            string contentType = MimeMapping.GetMimeMapping(".xlsx");
 
             return File(ExportWorkbook(workbook, ".xlsx"),
                 contentType, caption + ".xlsx");
@@ -298,7 +289,7 @@ namespace BRADEREX.Cash.Web.Controllers
             var valueDate = acvl.GetValueDate(iDate, flowCodeRep.Queryable.FirstOrDefault(x => x.Code == flowCode)?.Id,
                 account2CashRep.Queryable.FirstOrDefault(x => x.Master.Code == account)?.Id).ToString(UserCultureLocalizationHelper.ShortDateFormat, CultureInfo.InvariantCulture);
 
-            return base.Json(new { Date = valueDate }, JsonRequestBehavior.AllowGet);
+            return Json(new { Date = valueDate }, JsonRequestBehavior.AllowGet);
         }
 
         protected override void FillActions(UserActionsModel model)
@@ -308,7 +299,7 @@ namespace BRADEREX.Cash.Web.Controllers
             if (model == null)
                 throw new ArgumentNullException(nameof(model));
 
-            model.AddToolBarAction(() => NoAction(), buttonType: ButtonType.Primary)
+            model.AddToolBarAction(() => NoAction(), toolbarButtonType: ButtonType.Primary)
                 .SetSubGroupName(() => MiroLin.Web.SR.Filter)
                 .SetActionHtmlId("action-auto-apply-configuration")
                 .SetDisplayText(() => "<span class=\"glyphicon glyphicon-transfer filterAutoSyncDisplay\" />")
@@ -316,13 +307,13 @@ namespace BRADEREX.Cash.Web.Controllers
                 .SetTitleText(() => MiroLin.Web.SR.AutoApplyHelp)
                 .SetActionHtmlAttributes(new Dictionary<string, string> { { "data-button-class", "grid-auto-refresh-button" } });
 
-            model.AddToolBarAction(() => NoAction(), buttonType: ButtonType.Primary)
+            model.AddToolBarAction(() => NoAction(), toolbarButtonType: ButtonType.Primary)
                 .SetSubGroupName(() => MiroLin.Web.SR.Filter)
                 .SetActionHtmlId("action-apply-configuration")
                 .SetDisplayText(() => MiroLin.Web.SR.Apply)
                 .SetClientFunction("braderex.moduleData[\"braderex.simpleGridFilter\"].instance.onApplyClicked");
 
-            model.AddToolBarAction(() => SaveFilterConfiguration(null), buttonType: ButtonType.Primary)
+            model.AddToolBarAction(() => SaveFilterConfiguration(null), toolbarButtonType: ButtonType.Primary)
                 .SetSubGroupName(() => SR.Filter)
                 .SetActionHtmlClasses("hidden save-portlet-filter")
                 .SetDisplayText(() => ALRIMEX.Web.Main.SR.Save)
@@ -349,17 +340,17 @@ namespace BRADEREX.Cash.Web.Controllers
 
             // The large order values place Print (PDF) and then the Excel export at the end of the
             // submenu, PDF first.
-            model.AddSubmenuAction(() => GetGridPdf(null, null), displayText: ALRIMEX.Web.Main.SR.Print,
-                    order: 2147482637, toolbarGroup: ControllerNamespace, toolbarSubGroup: ControllerName)
+            model.AddSubmenuAction(() => GetGridPdf(null, null), ActionSelectionType.None, null,
+                    actionZIndex: 2147482637, actionCaption: ALRIMEX.Web.Main.SR.Print)
                 .SetClientFunction("braderex.moduleData[\"braderex.cashGrid\"].saveAsPDF")
-                .SetPlacement(ActionPlacement.Dynamic)
-                .SetSubGroupName(() => ALRIMEX.Web.Main.SR.ContentManagement);
+                .SetPlacement(ActionPlacement.InSubMenu)
+                .SetSubGroupName(() => SR.ContentManagement);
 
-            model.AddSubmenuAction(() => GetGridExcel(null), displayText: ALRIMEX.Web.Main.SR.Print,
-                    order: 2147482638, toolbarGroup: ControllerNamespace, toolbarSubGroup: ControllerName)
+            model.AddSubmenuAction(() => GetGridExcel(null), ActionSelectionType.None, null,
+                    actionZIndex: 2147482638, actionCaption: ALRIMEX.Web.Main.SR.Print)
                 .SetClientFunction("braderex.moduleData[\"braderex.cashGrid\"].saveAsExcel")
-                .SetPlacement(ActionPlacement.Dynamic)
-                .SetSubGroupName(() => ALRIMEX.Web.Main.SR.ContentManagement);
+                .SetPlacement(ActionPlacement.InSubMenu)
+                .SetSubGroupName(() => SR.ContentManagement);
         }
 
         public override void ConfigSecurityRepo(ConfigurationExpression configurator)

@@ -167,7 +167,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 bool isViewIdDiffFromDefault = long.TryParse(viewId, out lViewId) && lViewId != 0L;
                 // The filter's own layout wins only when it has one, is set to the default
                 // selection, and the caller did not ask for a specific view.
-                bool useDefaultViewId = qf != null && qf.LayoutId != 0 && qf.DefaultView == DefaultViewType.DefaultSelection && !isViewIdDiffFromDefault;
+                bool useDefaultViewId = qf != null && qf.LayoutId != 0 && qf.DefaultView == DefaultViewType.Specified && !isViewIdDiffFromDefault;
                 var structure = GetStructure(useDefaultViewId ? qf.LayoutId.ToStringInvariant() : viewId, filter, false);
                 // The widget always builds its first page with five rows, whatever the caller's
                 // page size.
@@ -196,7 +196,7 @@ namespace BRADEREX.Cash.Web.Controllers
 
             long lViewId;
             bool isViewIdDiffFromDefault = long.TryParse(viewId, out lViewId) && lViewId != 0L;
-            bool useDefaultViewId = qfParam != null && qfParam.LayoutId != 0 && qfParam.DefaultView == DefaultViewType.DefaultSelection && !isViewIdDiffFromDefault;
+            bool useDefaultViewId = qfParam != null && qfParam.LayoutId != 0 && qfParam.DefaultView == DefaultViewType.Specified && !isViewIdDiffFromDefault;
             var structure = GetStructure(useDefaultViewId ? qfParam.LayoutId.ToStringInvariant() : viewId, qfLoad, true);
             var model = GetModel(qfLoad, qfModel, structure, page, pageSize);
             var gridLedgerModel = GetLedgerModel(qfModel, model, structure?.Id, qfId);

@@ -62,8 +62,8 @@ namespace BRADEREX.Cash.Web.Controllers
         {
             // Grouped view is forced here, so an edited filter is also shown as grouped on the
             // card regardless of its stored type.
-            entity.Entity.ViewType = CashViewType.Groupped; //default filter type
-            return entity.SetPathAndSuffix(typeof (CashFlow), CashGridContext.GroupId);
+            entity.Entity.ViewType = CashViewType.Balance; //default filter type
+            return entity.SetPathAndSuffix(typeof (CashFlow), "CASH_BALANCE_GRID");
         }
 
         protected override object GetEntityForCreate()

@@ -45,7 +45,7 @@ namespace BRADEREX.Cash.Web.Controllers
         private static EntityWithExtenders<CashGridStructureVM, long> FillEntityProjectionSettingsDefaults(
             EntityWithExtenders<CashGridStructureVM, long> entity)
         {
-            return entity.SetPathAndSuffix(typeof (CashFlow), CashGridContext.GroupId);
+            return entity.SetPathAndSuffix(typeof (CashFlow), "CASH_BALANCE_GRID");
         }
 
         protected override object GetEntityForCreate()

@@ -34,7 +34,7 @@ namespace BRADEREX.Cash.Web.Helpers
                     flowGroup.First().FlowSubcategory.Direction == TrxDirection.Debit,
                     from x in flowGroup select x.Code));
             }
-            result.Add(GetRootNode(structureType, CashGridType.tabCashFlow, flowCategories, rows));
+            result.Add(GetRootNode(structureType, CashGridType.Flow, flowCategories, rows));
 
             var budgetCategories = new List<ValueTuple<string, string, bool, IEnumerable<string>>>();
             var budgetCodes = IocContainer.Get<IRepository<BudgetCode, int>>().Queryable.OrderBy(x => x.Category.Id).ThenBy(x => x.Code);
@@ -48,7 +48,7 @@ namespace BRADEREX.Cash.Web.Helpers
             // A fixed category with one placeholder code, added after the loaded categories, so
             // there is always a row for expenditure with no budget code.
             budgetCategories.Add(("CPW_BCCAT_EMPTY", SR.EmptyBudgetCode, false, new List<string> { "CPW_BC_EMPTY" }));
-            result.Add(GetRootNode(structureType, CashGridType.tabBudgetExpenditure, budgetCategories, rows));
+            result.Add(GetRootNode(structureType, CashGridType.Budget, budgetCategories, rows));
 
             return result;
         }
@@ -68,7 +68,7 @@ namespace BRADEREX.Cash.Web.Helpers
                     flowGroup.Key, from x in flowGroup select x.Code));
             }
             // False leaves out every system balance row for this tree.
-            result.Add(GetRootNode(structureType, CashGridType.tabCashFlow, flowCategories, rows, false));
+            result.Add(GetRootNode(structureType, CashGridType.Flow, flowCategories, rows, false));
 
             var budgetCategories = new List<ValueTuple<string, string, bool, IEnumerable<string>>>();
             var budgetCodes = IocContainer.Get<IRepository<BudgetCode, int>>().Queryable.OrderBy(x => x.Code);
@@ -78,7 +78,7 @@ namespace BRADEREX.Cash.Web.Helpers
                 budgetCategories.Add((budgetGroup.Key ? "DEBIT" : "CREDIT", budgetGroup.Key ? SR.Disbursement : SR.Receipt,
                     budgetGroup.Key, from x in budgetGroup select x.Code));
             }
-            result.Add(GetRootNode(structureType, CashGridType.tabBudgetExpenditure, budgetCategories, rows, false));
+            result.Add(GetRootNode(structureType, CashGridType.Budget, budgetCategories, rows, false));
 
             return result;
         }
@@ -126,7 +126,7 @@ namespace BRADEREX.Cash.Web.Helpers
                     IsDebit = direction,
                     Children = subChildren,
                     Visible = true,
-                    Type = CashGridRowType.Column,
+                    Type = CashGridRowType.Category,
                     Checked = isCurrent && rows.Any(x => x.Value == flowCategoryCode)
                 };
                 foreach (var code in categoryCodes)
@@ -136,7 +136,7 @@ namespace BRADEREX.Cash.Web.Helpers
                         Value = code,
                         Text = code,
                         Visible = true,
-                        Type = CashGridRowType.Row,
+                        Type = CashGridRowType.Code,
                         Checked = isCurrent && rows.Any(x => x.Value == code)
                     });
                 }
@@ -227,7 +227,7 @@ namespace BRADEREX.Cash.Web.Helpers
                     FillHint(newNode);
                 }
 
-                if (row.Type == CashGridRowType.Row)
+                if (row.Type == CashGridRowType.Code)
                 {
                     currentChildren.Add(newNode);
                 }
@@ -236,7 +236,7 @@ namespace BRADEREX.Cash.Web.Helpers
                     children.Add(newNode);
                 }
 
-                if (row.Type == CashGridRowType.Column)
+                if (row.Type == CashGridRowType.Category)
                 {
                     currentChildren = new List<ITreeViewNode>();
                     newNode.Children = currentChildren;
@@ -254,7 +254,7 @@ namespace BRADEREX.Cash.Web.Helpers
         {
             // Code rows get no hint, and a hint already set is kept. AUTH_LIMIT and
             // FINAL_AVAILABILITY have no case, so they keep an empty hint.
-            if (node.Type == CashGridRowType.Row || !string.IsNullOrWhiteSpace(node.Description))
+            if (node.Type == CashGridRowType.Code || !string.IsNullOrWhiteSpace(node.Description))
             {
                 return;
             }

@@ -153,7 +153,7 @@ namespace BRADEREX.Cash.Web.Models
         private static void MapVMSet<TSet>(IMapper mapper, ISet<TSet> setVm, ISet<TSet> set)
             where TSet : CmpPsevdoOwned<long, CashGridStructure>
         {
-            mapper.MapCmpPseudoOwned(setVm, set);
+            mapper.MapCmpPseudoOwned<TSet, long, CashGridStructure>(setVm, set);
         }
     }
 }

@@ -123,7 +123,7 @@ namespace BRADEREX.Cash.Web.Models
                 .SetGroup(groupings)
                 .SetPageToGroup(general, rows)
                 .SetPropertyOrder(++groupOrder)
-               .SetCustomType(CustomType.CashGridGroupingsList, true, false);
+               .SetCustomType(CustomType.Table, true, false);
 
             // Two-column responsive layout for each grouping row, used by the child-item fields
             // declared just below.
@@ -142,7 +142,7 @@ namespace BRADEREX.Cash.Web.Models
 
             DefineChildItem<CashGridGrouping, CashGridGroupingType>(e => e.Entity.Groupings, r => r.Type)
 
-                .SetDropDownListEntity(typeof(CashGridGroupingType), isSortedByTextDesc: true)
+                .SetDropDownListEntity(typeof(CashGridGroupingType))
                 .SetGroup(grGroupings)
                 .SetPageToGroup(general, rows)
                 .SetPropertyOrder(++groupOrder);
@@ -173,7 +173,7 @@ namespace BRADEREX.Cash.Web.Models
                 .SetGroup(accountsGroupings)
                 .SetPageToGroup(general, rows)
                 .SetPropertyOrder(++groupOrder)
-               .SetCustomType(CustomType.CashGridGroupingsList, true, false);
+               .SetCustomType(CustomType.Table, true, false);
 
             // This is a separate layout builder instance from the one used for the plain
             // groupings, so each list gets its own two-column grid.
@@ -188,7 +188,7 @@ namespace BRADEREX.Cash.Web.Models
                 .SetPropertyOrder(++groupOrder);
 
             DefineChildItem<CashGridAccountsGrouping, CashGridAccountsGroupingType>(e => e.Entity.AccountsGroupings, r => r.Type)
-                .SetDropDownListEntity(typeof(CashGridGroupingType), isSortedByTextDesc: true)
+                .SetDropDownListEntity(typeof(CashGridGroupingType))
                 .SetGroup(accGridGroupings)
                 .SetPageToGroup(general, rows)
                 .SetPropertyOrder(++groupOrder);

@@ -1,6 +1,8 @@
 using BRADEREX.Cash.BL.Data;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.BalanceEngine;
+using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tech.BL.Security.RightPolicy;
@@ -49,8 +51,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
 
             var filter = db
                 .Query<BL.Data.RcnBnkFlow2Bnk>()
-                .Where(r => (r.Result.ResTp == BL.Data.RcnResTp.Full
-                || r.Result.ResTp == BL.Data.RcnResTp.Virtual)
+                .Where(r => r.Result.ResTp == RcnType.Reconciliation
                 && r.Result.Run.StartDateTime >= todayStart
                 && r.Result.Run.StartDateTime <= todayEnd);
 
@@ -83,7 +84,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
             // read.
             var (count, countBnk) = (filter.Where(resultTypeFilter).NToFutureValue(x => x.Count()),
                     db.Query<BankTransaction>()
-                    .Where(b => b.RecState != BL.Data.StatementRecState.Reconciled && b.RecState != BL.Data.StatementRecState.RejectedReconciled).NToFutureValue(x => x.Count()));
+                    .Where(b => b.RecState != ReconciledEntityState.Reconciled).NToFutureValue(x => x.Count()));
 
             int tcount = count.Value;
             int tcountBnk = countBnk.Value;
@@ -101,7 +102,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
         {
             get
             {
-                return string.Format(Cult.Inv(), ALRIMEX.Web.Main.SR.WidgetDisplaySmallNameTemplate, GetHeaderByFIleState, KPIByStr);
+                return string.Format(Cult.Inv(), ALRIMEX.Web.Main.SR.WidgetDisplayNameTemplate, GetHeaderByFIleState, KPIByStr);
             }
         }
 
@@ -130,7 +131,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                 rights.AddRange(FunctionalRightsContainer.FunctionalRightExpressions2Ids<BL.Data.BankTransactionRights>(typeof(ReadRight)));
                 rights.AddRange(FunctionalRightsContainer.FunctionalRightExpressions2Ids<BL.Data.RcnBnkFlowResultRights>(typeof(ReadRight)));
 
-                return !new RequireAllFunctionalRightPolicy(rights).Enforce().ViolationOccured;
+                return !new RequireAllFunctionalRightPolicy(rights).Enforce(null, null).ViolationOccured;
             }
         }
 

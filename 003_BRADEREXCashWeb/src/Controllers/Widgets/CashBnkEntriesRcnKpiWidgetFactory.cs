@@ -9,6 +9,9 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
     {
         public const string BASE_WIDGET_HANDLER_NAME = "CashBnkEntriesRcn";
         public const string HANDLER_SUFFIX = "Handler";
+        public const string AutoRcnStr = "AutoRcn";
+        public const string ManualRcnStr = "ManualRcn";
+        public const string NotRcnStr = "NotRcn";
 
         public IWidgetHandler GetVirtualWidget(string widgetName)
         {

@@ -6,6 +6,7 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Security.Rights;
+using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tools;
 using MiroLin.Tools.ExtensionClasses;
@@ -68,15 +69,15 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                         .Select(x => x.Id).ToList();
                     FilterInfo[] displayList =
                     {
-                        new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,long>(b => b.Master.UsedStructure.Id), Operator = FilterOperator.IsNotNullEmptyOrWhiteSpace,Value = String.Join(";",list)},
-                        new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,RejectState>(b => b.Master.State), Operator = FilterOperator.Equal,IsNot=true, Value = RejectState.Reconciled.ToStringEnumVal()},
-                        new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,RejectState>(b => b.Master.State), Operator = FilterOperator.Equal,IsNot=true, Value = RejectState.Handled.ToStringEnumVal()}
+                        new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,long>(b => b.Master.UsedStructure.Id), Operator = FilterOperator.In,Value = String.Join(";",list)},
+                        new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,RejectState>(b => b.Master.State), Operator = FilterOperator.Equal,IsNot=true, Value = RejectState.Imported.ToStringEnumVal()},
+                        new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,RejectState>(b => b.Master.State), Operator = FilterOperator.Equal,IsNot=true, Value = RejectState.Deleted.ToStringEnumVal()}
                     };
                     // The link filters mirror the count query: used structure among the listed
                     // ids, state neither Reconciled nor Handled.
                     displayCount = displayList;
                     // An empty structure list makes Contains match nothing, so the count is 0.
-                    count = IocContainer.Get<IRepository<ImportReject, long>>().Queryable.Where(x => list.Contains(x.UsedStructure.Id) && x.State != RejectState.Reconciled && x.State != RejectState.Handled).Count();
+                    count = IocContainer.Get<IRepository<ImportReject, long>>().Queryable.Where(x => list.Contains(x.UsedStructure.Id) && x.State != RejectState.Imported && x.State != RejectState.Deleted).Count();
                     countDisplayUrl = ControllerTools.GetListTaskLink(
                         typeof(ImportReject2SBy).FullName,
                         "/administrationm/");
@@ -130,43 +131,34 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                     var endTargetCurrentDay = targetCurrentDate.AddTicks(-1);
                     // Link ids are bounded by ids derived from time, so the filter needs no
                     // creation date column.
-                    var beginId = today.ToLongIdMin();
-                    var endId = endTargetCurrentDay.ToLongIdMax();
-                    // Falls back to Guid.Empty when CashFlow has no registry entry.
-                    var entityPathGuid = ClassesByIdRegistry.IdByType.TryGetValue(entType, out var tuple) ? tuple.Item1 : Guid.Empty;
+                    // This version derives no ids from time and links no attachments: the import links
+                    // of today's runs that wrote a later version of a cash flow are counted.
+                    var entityPathGuid = ClassesByIdRegistry.IdByType.TryGetValue(entType, out var tuple) ? tuple.Item1.ToString() : Guid.Empty.ToString();
                     FilterInfo[] displayListUpd =
                     {
                         new FilterInfo
                         {
-                            // The link filters match attachment links with a Max aggregate on the
-                            // id and version, while the count query also limits by class id.
                             PPI = PropertyPathInfo.Create<EntityFileLink, EntityFileLinkType>(b => b.FileLinkType),
                             Operator = FilterOperator.Equal,
-                            Value = EntityFileLinkType.Attachment.ToStringEnumVal()
+                            Value = EntityFileLinkType.Import.ToStringEnumVal()
                         },
                         new FilterInfo
                         {
-                            PPI = PropertyPathInfo.Create<EntityFileLink,long>(b => b.Id),
+                            PPI = PropertyPathInfo.Create<EntityFileLink, DateTime>(b => b.Run.StartDateTime),
                             Operator = FilterOperator.GreaterThanOrEqual,
-                            Value = beginId.ToStringInvariant(),
-                            HasAggregates = true,
-                            Aggregates = AggregateFunction.Max
+                            Value = today.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
-                            PPI = PropertyPathInfo.Create<EntityFileLink,long>(b => b.Id),
+                            PPI = PropertyPathInfo.Create<EntityFileLink, DateTime>(b => b.Run.StartDateTime),
                             Operator = FilterOperator.LessThanOrEqual,
-                            Value = endId.ToStringInvariant(),
-                            HasAggregates = true,
-                            Aggregates = AggregateFunction.Max
+                            Value = endTargetCurrentDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
                         },
                         new FilterInfo
                         {
                             PPI = PropertyPathInfo.Create<EntityFileLink,int>(b => b.EntityVer),
                             Operator = FilterOperator.GreaterThan,
-                            Value = 1.ToString(),
-                            HasAggregates = true,
-                            Aggregates = AggregateFunction.Max
+                            Value = 1.ToString()
                         }
 					};
                     displayCount = displayListUpd;
@@ -174,8 +166,8 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                     // only links to existing cash flows count.
                     count = IocContainer.Get<IRepository<EntityFileLink, long>>().Queryable.Join(IocContainer.Get<IRepository<CashFlow, long>>().Queryable, fl => fl.EntityId, cf => cf.Id.ToString(), (fl, _) => fl).Where(l =>
                         l.ClassId == entityPathGuid && 
-                        l.FileLinkType == EntityFileLinkType.Attachment && 
-                        l.Id >= beginId && l.Id <= endId && l.EntityVer > 1).Select(l=>l.EntityId).Distinct().Count();
+                        l.FileLinkType == EntityFileLinkType.Import && 
+                        l.Run.StartDateTime >= today && l.Run.StartDateTime <= endTargetCurrentDay && l.EntityVer > 1).Select(l=>l.EntityId).Distinct().Count();
                     countDisplayUrl = ControllerTools.GetListTaskLink(entType.FullName);
                     break;
 
@@ -219,11 +211,11 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                 Header = GetHeaderByFIleState,
                 KPIs = new List<string>() { count.ToStringInvariant() },
                 Footer = SR.Keys_SR.GetString(KPIBy.ToStringEnum()),
-                ClickUrl = GetUrl(countDisplayUrl, displayCount)
+                ClickUrl = GetUrl(countDisplayUrl, displayCount?.ToArray())
             };
         }
 
-        public override string DisplayName => string.Format(Cult.Inv(), ALRIMEX.Web.Main.SR.WidgetDisplayNameTemplate, GetHeaderByFIleState,KPIByStr.GetEnumElementCaption<CashFileState>());
+        public override string DisplayName => string.Format(Cult.Inv(), ALRIMEX.Web.Main.SR.WidgetDisplayNameTemplate, GetHeaderByFIleState,KPIBy.GetEnumElementCaption());
 
         public override string Description => ALRIMEX.Web.Main.SR.WidgetToDisplay + DisplayName;
 

@@ -1,3 +1,5 @@
+using MiroLin.Tech.BL.BalanceEngine;
+using MiroLin.Tech.BL.RecEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -67,7 +69,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
 
             return ses
                 .Query<RcnBnkFlow2Flow>()
-                .Where(r => (r.Result.ResTp == RcnBnkResultType.Matchings || r.Result.ResTp == RcnBnkResultType.PartialMatchings)
+                .Where(r => r.Result.ResTp == RcnType.Reconciliation
                     && r.Result.Run.StartDateTime >= currentUserToday && r.Result.Run.StartDateTime <= endOfTheDay)
                 .Where(manualFlowsFilter);
         }
@@ -78,7 +80,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
 
             return ses
                 .Query<CashFlow>()
-                .Where(b => b.RecState != RcnBnkRecState.RecReconciled && b.RecState != RcnBnkRecState.RecReconciledOnReceiving);
+                .Where(b => b.RecState != ReconciledEntityState.Reconciled);
         }
 
         IEnumerable<string> GetKPIs()
@@ -107,7 +109,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
         }
 
         public override string DisplayName
-            => String.Format(Cult.Inv(), ALRIMEX.Web.Main.SR.WidgetDisplaySmallNameTemplate, GetHeaderByFIleState, KPIByStr);
+            => String.Format(Cult.Inv(), ALRIMEX.Web.Main.SR.WidgetDisplayNameTemplate, GetHeaderByFIleState, KPIByStr);
         public override string Description => ALRIMEX.Web.Main.SR.WidgetToDisplay + DisplayName;
         public override string WidgetGroupDisplayName => SR.CashFlowsReconciliation;
 

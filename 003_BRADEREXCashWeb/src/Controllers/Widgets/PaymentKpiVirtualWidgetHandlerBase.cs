@@ -147,7 +147,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
 			{
 				// Each amount is converted from the currency of the AccToDb master account using a
 				// direct quote. Example: 100 at rate 1.1 adds 110.
-				totalAmount += item.Properties.CntrvAmount * CurrencyRateQuoteHelper.GetQuote(item.Participants.AccToDb.Master, item.Participants.AccToDb.Master.Currency, refCurrency, RateDirection.Direct, today, tcc).CalcRate;
+				totalAmount += item.Properties.CntrvAmount * CurrencyRateQuoteHelper.GetQuote(item.Participants.AccToDb.Master, item.Participants.AccToDb.Master.Currency, refCurrency, RateDirection.Debit, today, tcc).CalcRate;
 			}
 			// The currency id is appended right after the number, with no space.
 			return $"{totalAmount.ToString("N", numberFormat)}{refCurrency.Id}";
@@ -159,7 +159,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
 			{
 				return string.Format(Cult.Inv(), ALRIMEX.Web.Main.SR.WidgetDisplayNameTemplate,
 					GetHeaderByFIleState,
-					KPIByStr.GetEnumElementCaption<PaymentTransferState>());
+					KPIBy.GetEnumElementCaption());
 			}
 		}
 		public override string Description

@@ -42,107 +42,107 @@ namespace BRADEREX.Cash.Web.Models.ActualForecastBalances
             // One counter runs across all pages, so the properties are ordered by the sequence of
             // Define calls; moving a call changes where its field appears.
             var order = 0;
-            Define(m => m.Code)
+            Define(m => m.Entity.Code)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, genInfo);
-            Define(m => m.IsDefault)
+            Define(m => m.Entity.IsDefault)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, genInfo);
-            Define(m => m.Profile)
+            Define(m => m.Entity.Profile)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, genInfo)
-                .SetLookupDisplayProperty(x => x.Code)
+                .SetLookupDisplayProperty<UserProfile>(x => x.Code)
                 .SetLookupPropertyFilters(() => IocContainer.Get<IUserProfileRepository>().GetCurrentUserProfilesAsFilterParameters());
-            Define(m => m.DefaultView)
+            Define(m => m.Entity.DefaultView)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, genInfo);
             // LayoutId is shown as plain text by giving it a string type for display only; the
             // property keeps its own type.
-            Define(m => m.LayoutId)
+            Define(m => m.Entity.LayoutId)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, genInfo)
                 .SetDataType(DataType.Text)
                 .SetFakeType(typeof (string));
             // Hidden inputs carry these values through a post without showing them, unlike skipped
             // properties, which are left out of the form.
-            Define(m => m.EntityPath)
+            Define(m => m.Entity.EntityPath)
                 .SetHiddenInput();
-            Define(m => m.EntityPathSuffix)
+            Define(m => m.Entity.EntityPathSuffix)
                 .SetHiddenInput();
-            Define(m => m.ViewType)
+            Define(m => m.Entity.ViewType)
                 .SetHiddenInput();
-            Define(m => m.ShowAllRows)
+            Define(m => m.Entity.ShowAllRows)
                 .SetHiddenInput();
-            Define(m => m.ExpandAll)
+            Define(m => m.Entity.ExpandAll)
                 .SetHiddenInput();
 
-            Define(m => m.ShowFullBalance)
+            Define(m => m.Entity.ShowFullBalance)
                 .SetHiddenInput(); 
 
             // Accounts takes its label from the cash resource instead of the default property
             // name.
-            Define(m => m.Accounts)
+            Define(m => m.Entity.Accounts)
                 .SetDisplayName(BRADEREX.Cash.BL.SR.Account2Cash)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, entities);
-            Define(m => m.Companies)
+            Define(m => m.Entity.Companies)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, entities);
-            Define(m => m.Banks)
+            Define(m => m.Entity.Banks)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, entities);
-            Define(m => m.Branches)
+            Define(m => m.Entity.Branches)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, entities);
-            Define(m => m.Currencies)
+            Define(m => m.Entity.Currencies)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, entities);
 
             // The conversion group holds currency, reference currency and quotation place together
             // on the Format page; the currencies are shown by Id, the place by Code.
             var fxGroup = new PropertyGroup(() => BRADEREX.GeneralSetup.BL.SR.CcyConversion, true);
-            Define(m => m.Ccy)
+            Define(m => m.Entity.Ccy)
                 .SetPropertyOrder(order++)
                 .SetGroup(fxGroup)
-                .SetLookupDisplayProperty(x=>x.Id)
+                .SetLookupDisplayProperty<Currency>(x=>x.Id)
                 .SetPageToGroup(main, fpv);
-            Define(m => m.RefCcy)
+            Define(m => m.Entity.RefCcy)
                 .SetPropertyOrder(order++)
                 .SetGroup(fxGroup)
-                .SetLookupDisplayProperty(x=>x.Id)
+                .SetLookupDisplayProperty<Currency>(x=>x.Id)
                 .SetPageToGroup(main, fpv);
-            Define(m => m.QuotationPlace)
+            Define(m => m.Entity.QuotationPlace)
                 .SetPropertyOrder(order++)
                 .SetGroup(fxGroup)
-                .SetLookupDisplayProperty(x=>x.Code)
+                .SetLookupDisplayProperty<QuotationPlace>(x=>x.Code)
                 .SetPageToGroup(main, fpv);
 
             var quotOption = new PropertyGroup(() => SR.RateOptions, true);
-            Define(m => m.RateDateOptions)
+            Define(m => m.Entity.RateDateOptions)
                 .SetPropertyOrder(order++)
                 .SetPageToGroup(main, fpv)
                 .SetGroup(quotOption)
                 .SetEnumChoice();
 
             // RateType gets no order number, so skipping it does not leave a gap in the ordering.
-            Define(m => m.RateType).SetToSkip();
+            Define(m => m.Entity.RateType).SetToSkip();
 
             var mainPeriod = new PropertyGroup(() => SR.Period, true);
             // The time step list is built from CashDateStep values, not free input.
-            Define(m => m.TimeStep)
+            Define(m => m.Entity.TimeStep)
                 .SetDropDownListEntity(typeof(CashDateStep))
                 .SetPropertyOrder(order++)
                 .SetGroup(mainPeriod)
                 .SetPageToGroup(main, main2);
 
-            Define(m => m.FromDate)
+            Define(m => m.Entity.FromDate)
                 .SetPropertyOrder(order++)
-                .SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.Date)
+                .SetDataType(System.ComponentModel.DataAnnotations.DataType.Date)
                 .SetGroup(mainPeriod)
                 .SetPageToGroup(main, main2);
-            Define(m => m.ToDate)
+            Define(m => m.Entity.ToDate)
                 .SetPropertyOrder(order++)
-                .SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.Date)
+                .SetDataType(System.ComponentModel.DataAnnotations.DataType.Date)
                 .SetGroup(mainPeriod)
                 .SetPageToGroup(main, main2);
 
@@ -150,7 +150,7 @@ namespace BRADEREX.Cash.Web.Models.ActualForecastBalances
 
             // The label is suppressed because the surrounding Date type group already names this
             // choice.
-            Define(m => m.DateType)
+            Define(m => m.Entity.DateType)
                 .SetPropertyOrder(order++)
                 .SetEnumChoice()
                 .SetLabelSupress(true)
@@ -159,21 +159,21 @@ namespace BRADEREX.Cash.Web.Models.ActualForecastBalances
 
             // These options are left out of this filter form entirely, while the Include flags
             // below still travel as hidden values.
-            Define(m => m.BankBalanceProvider)
+            Define(m => m.Entity.BankBalanceProvider)
                 .SetToSkip();
-            Define(m => m.CashBalanceType)
+            Define(m => m.Entity.CashBalanceType)
                 .SetToSkip();
-            Define(m => m.HideInterco)
+            Define(m => m.Entity.HideInterco)
                 .SetToSkip();
-            Define(m => m.OnlyWithDiscrepancy)
+            Define(m => m.Entity.OnlyWithDiscrepancy)
                     .SetToSkip();
-            Define(m => m.BankBalanceAvailability)
+            Define(m => m.Entity.BankBalanceAvailability)
                     .SetToSkip();
-            Define(m => m.IncludeOriginal)
+            Define(m => m.Entity.IncludeOriginal)
                 .SetHiddenInput();
-            Define(m => m.IncludeConfirmed)
+            Define(m => m.Entity.IncludeConfirmed)
                 .SetHiddenInput();
-            Define(m => m.IncludeActual)
+            Define(m => m.Entity.IncludeActual)
                 .SetHiddenInput();
         }
     }

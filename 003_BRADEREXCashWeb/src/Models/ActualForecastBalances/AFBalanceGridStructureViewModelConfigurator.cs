@@ -106,7 +106,7 @@ namespace BRADEREX.Cash.Web.Models.ActualForecastBalances
                 SetGroup(accountsGroupingsGroup).
                 SetPageToGroup(genGroup, rowsGroup).
                 SetPropertyOrder(order++).
-                SetCustomType(CustomType.Grid);
+                SetCustomType(CustomType.GridView);
 
             // These child-row fields are laid out in the responsive grid under an untitled group,
             // so each grid row shows only the fields defined below.
@@ -141,7 +141,7 @@ namespace BRADEREX.Cash.Web.Models.ActualForecastBalances
                 SetGroup(balancesGridProjections).
                 SetPageToGroup(genGroup, rowsGroup).
                 SetPropertyOrder(order++).
-                SetCustomType(CustomType.Grid);
+                SetCustomType(CustomType.GridView);
 
             var balanceRowsForProjections = new PropertyGroup(
                 null, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()), string.Empty, false, false);

@@ -71,7 +71,7 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing
             return this._gridModelHelper.GetValueClientTemplateStr(
                 name, type, typeof(BalancingTransferDTO), name,
                 ViewColumnModifier.None,
-                GridShowMode.Browse);
+                GridShowMode.Grid);
         }
     }
     /// <summary>
@@ -104,13 +104,13 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing
 
             // The order of these calls sets the default column order of the list. Every optional
             // flag is off, so no default column gets extra behaviour.
-            parametersView.AddColumn<AutomaticBalancingFilter, long>(entity => entity.Code, null, AggregateFunction.None, false, false, false, false, false, false);
-            parametersView.AddColumn<AutomaticBalancingFilter, long>(entity => entity.IsDefault, null, AggregateFunction.None, false, false, false, false, false, false);
+            parametersView.AddColumn<AutomaticBalancingFilter, long>(entity => entity.Code);
+            parametersView.AddColumn<AutomaticBalancingFilter, long>(entity => entity.IsDefault);
             // The sliding date bounds are calculated fields from the config, not entity
             // properties, so they go through AddCalcColumn.
-            parametersView.AddCalcColumn(calcFields, config => config.FromDateSliding, null, false, false, AggregateFunction.None, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer, false);
-            parametersView.AddCalcColumn(calcFields, config => config.ToDateSliding, null, false, false, AggregateFunction.None, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer, false);
-            parametersView.AddColumn<AutomaticBalancingFilter, long>(entity => entity.Currency.Id, null, AggregateFunction.None, false, false, false, false, false, false);
+            parametersView.AddCalcColumn(calcFields, config => config.FromDateSliding);
+            parametersView.AddCalcColumn(calcFields, config => config.ToDateSliding);
+            parametersView.AddColumn<AutomaticBalancingFilter, long>(entity => entity.Currency.Id);
             // By default the list is sorted by Code ascending.
             parametersView.AddSorting<AutomaticBalancingFilter, long>(entity => entity.Code, OrderDirection.Asc);
 
@@ -124,7 +124,7 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing
             }
             // Quick search matches any part of Code and starts empty, so the list is unfiltered
             // until the user types.
-            parametersFilter.AddFilter<AutomaticBalancingFilter, long>(entity => entity.Code, FilterOperator.Contains, "", false, false, false, false, null, false);
+            parametersFilter.AddFilter<AutomaticBalancingFilter, long>(entity => entity.Code, FilterOperator.Contains, "");
         }
     }
 }

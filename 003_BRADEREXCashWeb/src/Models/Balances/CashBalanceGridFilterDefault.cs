@@ -32,10 +32,10 @@ namespace BRADEREX.Cash.Web.Models.Balances
 			parametersFilter.Code = "Default";
 			parametersFilter.IsDefault = true;
 
-			parametersFilter.DateType = CashDateType.Original;
-			parametersFilter.ViewType = CashViewType.Ledger;
+			parametersFilter.DateType = CashDateType.Value;
+			parametersFilter.ViewType = CashViewType.Balance;
 			parametersFilter.Ccy = new Currency { Id = "EUR" };
-			parametersFilter.RateDateOptions = RateDateOptions.BothRates;
+			parametersFilter.RateDateOptions = RateDateOptions.LastEntered;
 			// Dates are stored as strings in the current user's time and culture. For example, if
 			// today is the 10th, the range is the 10th to the 16th, a seven-day window that
 			// includes both ends.

@@ -136,11 +136,11 @@ namespace BRADEREX.Cash.Web.Models.Balances
             Define(e => e.Entity.FromDate).SetPropertyOrder(++order)
                 .SetGroup(dateGroup)
                 .SetPageToGroup(generalPageGroup, periodPage)
-                .SetCustomType(CustomType.Period, isRequired: false, isLabelSupressed: false);
+                .SetDataType(System.ComponentModel.DataAnnotations.DataType.Date);
             Define(e => e.Entity.ToDate).SetPropertyOrder(++order)
                 .SetGroup(dateGroup)
                 .SetPageToGroup(generalPageGroup, periodPage)
-                .SetCustomType(CustomType.Period, isRequired: false, isLabelSupressed: false);
+                .SetDataType(System.ComponentModel.DataAnnotations.DataType.Date);
             var dateTypeGroup = new PropertyGroup(() => Cash.BL.SR.DateType);
             // DateType has its own label suppressed, so only the caption of its group names it.
             Define(e => e.Entity.DateType).SetPropertyOrder(++order)

@@ -107,7 +107,7 @@ namespace BRADEREX.Cash.Web.Models.Balances
                .SetPropertyOrder(++pGenaralPageGroupOrder);
 
             Define(x => x.Entity.AccountsGroupings)
-                .SetCustomType(CustomType.Grid)
+                .SetCustomType(CustomType.GridView)
                 .SetGroup(propAccGroupings)
                 .SetPageToGroup(pGenaral, tabGroupings)
                 .SetPropertyOrder(++pGenaralPageGroupOrder);
@@ -125,20 +125,20 @@ namespace BRADEREX.Cash.Web.Models.Balances
 
             // The child-item definitions describe the columns of the AccountsGroupings grid, which
             // are Order, Type and Id. They share the same counter as the top-level fields.
-            DefineChildItem<CashGridAccountsGrouping, int>(e => e.AccountsGroupings, r => r.Order)
+            DefineChildItem<CashGridAccountsGrouping, int>(e => e.Entity.AccountsGroupings, r => r.Order)
                 .SetGroup(gridPropertyGroup)
                 .SetPageToGroup(pGenaral, tabGroupings)
                 .SetPropertyOrder(++pGenaralPageGroupOrder);
 
             // The drop-down takes its values from CashGridGroupingType.
-            DefineChildItem<CashGridAccountsGrouping, CashGridAccountsGroupingType>(e => e.AccountsGroupings, r => r.Type)
+            DefineChildItem<CashGridAccountsGrouping, CashGridAccountsGroupingType>(e => e.Entity.AccountsGroupings, r => r.Type)
                 .SetDropDownListEntity(typeof(CashGridGroupingType))
                 .SetGroup(gridPropertyGroup)
                 .SetPageToGroup(pGenaral, tabGroupings)
                 .SetPropertyOrder(++pGenaralPageGroupOrder);
 
             // The row Id is marked hidden with false passed to SetHiddenInput.
-            DefineChildItem<CashGridAccountsGrouping, long>(e => e.AccountsGroupings, r => r.Id)
+            DefineChildItem<CashGridAccountsGrouping, long>(e => e.Entity.AccountsGroupings, r => r.Id)
                 .SetHiddenInput(false)
                 .SetGroup(gridPropertyGroup)
                 .SetPageToGroup(pGenaral, tabGroupings)
@@ -146,7 +146,7 @@ namespace BRADEREX.Cash.Web.Models.Balances
 
             // Owner points back to the parent structure and is skipped, so the grid row editor
             // never shows the parent.
-            DefineChildItem<CashGridAccountsGrouping, CashGridStructure>(e => e.AccountsGroupings, r => r.Owner)
+            DefineChildItem<CashGridAccountsGrouping, CashGridStructure>(e => e.Entity.AccountsGroupings, r => r.Owner)
                 .SetToSkip();
 
             var propBalanceGrid = new PropertyGroup(
@@ -159,7 +159,7 @@ namespace BRADEREX.Cash.Web.Models.Balances
                 null);
 
             Define(x => x.Entity.BalanceRows)
-                .SetCustomType(CustomType.Grid)
+                .SetCustomType(CustomType.GridView)
                 .SetGroup(propBalanceGrid)
                 .SetPageToGroup(pGenaral, tabGroupings)
                 .SetPropertyOrder(++pGenaralPageGroupOrder);
@@ -178,27 +178,27 @@ namespace BRADEREX.Cash.Web.Models.Balances
 
             // Balance rows repeat the accounts-groupings pattern. Order and Type are shown, Id
             // uses SetHiddenInput(false), and Owner is skipped. AFType is also skipped.
-            DefineChildItem<CashGridBalanceRow, int>(e => e.BalanceRows, r => r.Order)
+            DefineChildItem<CashGridBalanceRow, int>(e => e.Entity.BalanceRows, r => r.Order)
                 .SetGroup(balanceGridPropertyGroup)
                 .SetPageToGroup(pGenaral, tabGroupings)
                 .SetPropertyOrder(++pGenaralPageGroupOrder);
 
-            DefineChildItem<CashGridBalanceRow, CashGridBalanceType>(e => e.BalanceRows, r => r.Type)
+            DefineChildItem<CashGridBalanceRow, CashGridBalanceType>(e => e.Entity.BalanceRows, r => r.Type)
                 .SetDropDownListEntity(typeof(CashGridBalanceType))
                 .SetGroup(balanceGridPropertyGroup)
                 .SetPageToGroup(pGenaral, tabGroupings)
                 .SetPropertyOrder(++pGenaralPageGroupOrder);
 
-            DefineChildItem<CashGridBalanceRow, CashGridAFBalanceType>(e => e.BalanceRows, r => r.AFType)
+            DefineChildItem<CashGridBalanceRow, CashGridAFBalanceType>(e => e.Entity.BalanceRows, r => r.AFType)
                 .SetToSkip();
 
-            DefineChildItem<CashGridBalanceRow, long>(e => e.BalanceRows, r => r.Id)
+            DefineChildItem<CashGridBalanceRow, long>(e => e.Entity.BalanceRows, r => r.Id)
                 .SetHiddenInput(false)
                 .SetGroup(balanceGridPropertyGroup)
                 .SetPageToGroup(pGenaral, tabGroupings)
                 .SetPropertyOrder(++pGenaralPageGroupOrder);
 
-            DefineChildItem<CashGridBalanceRow, CashGridStructure>(e => e.BalanceRows, r => r.Owner)
+            DefineChildItem<CashGridBalanceRow, CashGridStructure>(e => e.Entity.BalanceRows, r => r.Owner)
                 .SetToSkip();
 
 

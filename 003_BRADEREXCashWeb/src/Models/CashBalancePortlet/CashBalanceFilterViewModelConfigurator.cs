@@ -92,9 +92,9 @@ namespace BRADEREX.Cash.Web.Models.CashBalancePortlet
             Define(e => e.Entity.RateType).SetToSkip(true);
 
             // The time step dropdown is filled from CashBalanceDateStep.
-            Define(e => e.Entity.TimeStep).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, periodPage).SetDropDownListEntity(typeof(CashBalanceDateStep)).SetGroup(periodGroup);
-            Define(e => e.Entity.FromDate).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, periodPage).SetCustomType(CustomType.Date).SetGroup(periodGroup);
-            Define(e => e.Entity.ToDate).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, periodPage).SetCustomType(CustomType.Date).SetGroup(periodGroup);
+            Define(e => e.Entity.TimeStep).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, periodPage).SetDropDownListEntity(typeof(CashDateStep)).SetGroup(periodGroup);
+            Define(e => e.Entity.FromDate).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, periodPage).SetDataType(System.ComponentModel.DataAnnotations.DataType.Date).SetGroup(periodGroup);
+            Define(e => e.Entity.ToDate).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, periodPage).SetDataType(System.ComponentModel.DataAnnotations.DataType.Date).SetGroup(periodGroup);
 
             // The date type field has no label of its own; its group caption names it instead.
             Define(e => e.Entity.DateType).SetPropertyOrder(++propertyOrder).SetPageToGroup(mainPageGroup, periodPage).SetEnumChoice().SetGroup(dateTypeGroup).SetLabelSupress(true);

@@ -1,6 +1,7 @@
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.Web.Controllers;
 using MiroLin.BL.Direction;
+using MiroLin.Tools;
 using MiroLin.Tools.ExtensionClasses;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.Controllers.Tools;
@@ -35,7 +36,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid {
 			// true or false value.
 			var template = name == nameof(CashFlowModel.IsDebit)
 				? $"#= (IsDebit === true) ? '{_converter.BoolToSymbol(true)}' : '{_converter.BoolToSymbol(false)}' #"
-				: GetGridColumnTemplate(type, GetValueClientTemplateStr(name, type, typeof(CashFlowModel), name));
+				: GetGridColumnTemplate(type, GetValueClientTemplateStr(name, type, typeof(CashFlowModel), name, ViewColumnModifier.None));
 			// With RenderTemplate set, every '#' is escaped as '\#', so the template can sit
 			// inside another Kendo template without being evaluated early.
 			return RenderTemplate ? template.Replace("#", @"\#") : template;

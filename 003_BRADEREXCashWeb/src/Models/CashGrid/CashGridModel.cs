@@ -676,7 +676,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
 
                 foreach (CashTreeNode o in _strucRows)
                 {
-                    if (o.Type == CashGridRowType.Summary)
+                    if (o.Type == CashGridRowType.System)
                     {
                         if (o.Value == "BAL_START" || o.Value == "BAL_START_PART")
                         {
@@ -728,7 +728,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
                         }
                     }
 
-                    if (o.Type == CashGridRowType.Operation)
+                    if (o.Type == CashGridRowType.Category)
                     {
                         // A row marked IsDebit loads Credit amounts and other rows load Debit; the
                         // direction is swapped on purpose.
@@ -746,7 +746,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
                         }
                         continue;
                     }
-                    if (o.Type == CashGridRowType.Summary)
+                    if (o.Type == CashGridRowType.System)
                     {
                         if (o.Value == "AUTH_LIMIT" || o.Value == "FINAL_AVAILABILITY")
                         {
@@ -775,7 +775,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
 
                 if (startRow != null)
                 {
-                    var amounts = _dataLoader.GetInitialBalance();
+                    var amounts = _dataLoader.GetInitialBalance(null, true);
 
                     if (AddSysTech() && !AddSysTechToEnd())
                     {
@@ -1581,7 +1581,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
         /// </summary>
         protected string GetCustomDecimalFormat(CashTreeNode row)
         {
-            if (row.Value == "FINAL_AVAILABILITY" && _structure.ColorNegFA != SpreadsheetFormatColor.None)
+            if (row.Value == "FINAL_AVAILABILITY" && _structure.ColorNegFA != SpreadsheetFormatColor.Default)
             {
                 // The format string follows the pattern built from _decimalsNumber in Init.
                 return _decimalFormat + ";[" + _structure.ColorNegFA.ToStringEnum() + "]\"-\"" + _decimalFormat;
@@ -1589,7 +1589,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             }
             if (row.Value == "BAL_END" || row.Value == "BAL_END_PART")
             {
-                if (_structure.ColorNegFinal != SpreadsheetFormatColor.None)
+                if (_structure.ColorNegFinal != SpreadsheetFormatColor.Default)
                 {
                     return _decimalFormat + ";[" + _structure.ColorNegFinal.ToStringEnum() + "]\"-\"" + _decimalFormat;
                 }
@@ -1804,7 +1804,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
                     {
                         style = _structure.StC;
                     }
-                    else if (data.Code == CashFlowStatus.STATUS_OUTSTANDING.ToStringEnum())
+                    else if (data.Code == CashFlowStatus.Original.ToStringEnum())
                     {
                         style = _structure.StO;
                     }
@@ -1844,7 +1844,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
                 res = _strucCodes;
             }
 
-            return res?.AsList() ?? Array.Empty<string>();
+            return (IReadOnlyList<string>)res?.AsList() ?? Array.Empty<string>();
         }
 
         protected virtual IList<Tuple<string, IReadOnlyList<Account2Cash>>> GetAccountsGrouped(
@@ -1919,8 +1919,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
                     new CashGridPeriod
                     {
                         StartDate = _qf.GetFromDateImpl(),
-                        EndDate = _cubeToDate,
-                        Step = CashDateStep.Period
+                        EndDate = _cubeToDate
                     };
             }
             if (period == null)
@@ -2042,11 +2041,11 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
 
             foreach (var g in _groupings)
             {
-                if (g.Type == CashGridGroupingType.ClassificationCode)
+                if (g.Type == CashGridGroupingType.Code)
                 {
                     hash.Append(';').Append(flow.FlowCode.Code);
                 }
-                else if (g.Type == CashGridGroupingType.Category)
+                else if (g.Type == CashGridGroupingType.SubCategory)
                 {
                     hash.Append(';').Append(flow.FlowCode.FlowSubcategory.Code);
                 }

@@ -27,24 +27,9 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
 
         public virtual string GetItemsUrl() => ControllerTools.GetControllerActionLink<Controllers.CashGridController>(c => c._Items(null, null, null, null, 0));
 
-        /// <summary>
-        /// Static because the link does not depend on the page instance; unlike the virtual
-        /// getters, subclasses cannot redirect it.
-        /// </summary>
-        public static string ValidateTransferUrl => ControllerTools.GetControllerActionLink<Controllers.CashGridController>(c => c.ValidateTransfer(null, null, null, null));
-
-        public static string PopUpEditUrl => ControllerTools.GetControllerActionLink<Controllers.CashGridController>(c => c.PopUpEdit(null, null, null, null, null, 0, 0));
-
-        /// <summary>
-        /// Virtual so a derived ledger page can point creation, conflict resolution, merge and save
-        /// at another controller.
-        /// </summary>
-        public virtual string GetNewFlowUrl() => ControllerTools.GetControllerActionLink<Controllers.CashGridController>(c => c.GetNewFlow(null, null, null, null, 0, 0, 0, null));
-        public virtual string GetResolveConflictsUrl() => ControllerTools.GetControllerActionLink<Controllers.CashGridController>(c => c.ResolveFlowsConflicts(null, null, null, null, 0, 0, 0));
-
-        public virtual string GetMergeFlowUrl() => ControllerTools.GetControllerActionLink<Controllers.CashGridController>(c => c.MergeNewFlow(0, null));
-
-        public virtual string GetSaveNewFlowsUrl() => ControllerTools.GetControllerActionLink<Controllers.CashGridController>(c => c.SaveNewFlows(null, null, null, null));
+        // The links of the grid's flow editing (ValidateTransfer, PopUpEdit, GetNewFlow, ResolveFlowsConflicts, MergeNewFlow,
+        // SaveNewFlows) are left out: no controller of this version has these actions, and the CashLedger view that
+        // would read the links is not in the sources.
 
         public virtual string GetFilterDescriptionUrl() => ControllerTools.GetControllerActionLink<Controllers.CashGridController>(c => c.GetFilterDescription(null, null));
 

@@ -37,11 +37,11 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             parametersFilter.Code = "Predefined EUR";
             parametersFilter.IsDefault = true;
             parametersFilter.Currencies = new HashSet<Currency> { new Currency { Id = "EUR" } };
-            parametersFilter.DateType = CashDateType.TransDate;
-            parametersFilter.ViewType = CashViewType.Original_Data;
+            parametersFilter.DateType = CashDateType.Transaction;
+            parametersFilter.ViewType = CashViewType.Classic;
             parametersFilter.RefCcy = new Currency { Id = "EUR" };
             parametersFilter.Ccy = new Currency { Id = "EUR" };
-            parametersFilter.RateDateOptions = RateDateOptions.TransDate;
+            parametersFilter.RateDateOptions = RateDateOptions.LastEntered;
             // Dates are stored as strings in the current culture's date format, so any reader must
             // parse them with the same format and culture.
             parametersFilter.FromDate = DateTimeHelper.CurrentUserNow.ToString(BaseLocalizationHelper.CSharpDateFormat, Cult.Cur());

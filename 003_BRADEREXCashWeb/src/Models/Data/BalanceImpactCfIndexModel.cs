@@ -47,8 +47,7 @@ namespace BRADEREX.Cash.Web.Models.Data
 			// Account-id filter shared by all cash-flow analysis views, with the trailing flags
 			// passed to the base filter.
 			parametersFilter.AddFilter<CashFlowBalanceImpactI, long>(
-				entity => entity.Acc.Id, FilterOperator.Equal, "",
-				false, false, true);
+				entity => entity.Acc.Id, FilterOperator.Equal, "").InFilteringRow = true;
 
 			base.FillPredefinedQuickFilter(parametersFilter);
 		}

@@ -31,15 +31,15 @@ namespace BRADEREX.Cash.Web.Models.Setup
     protected override void InitializeCustomDisplay()
     {
       base.InitializeCustomDisplay();
-      PageGroup page_group_1 = new(order: 0, is_repagable: true);
+      PageGroup page_group_1 = new(0, true);
       int page_1_order = 0;
       // Page orders come from one post-incremented counter, so the pages get 0 to 4 in the order
       // they are declared here; inserting a page shifts every later one.
-      Page page_1 = new(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, order: (page_1_order++), is_title_header: true);
-      Page page_2 = new(() => SR.Entities, order: (page_1_order++), is_title_header: false);
-      Page page_3 = new(() => SR.Format, order: (page_1_order++), is_title_header: false);
-      Page page_4 = new(() => SR.Period, order: (page_1_order++), is_title_header: false);
-      Page page_5 = new(() => SR.Options, order: (page_1_order++), is_title_header: false);
+      Page page_1 = new(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, page_1_order++, true);
+      Page page_2 = new(() => Cash.Web.SR.Entities, page_1_order++, false);
+      Page page_3 = new(() => Cash.Web.SR.Format, page_1_order++, false);
+      Page page_4 = new(() => Cash.Web.SR.Period, page_1_order++, false);
+      Page page_5 = new(() => Cash.Web.SR.Options, page_1_order++, false);
       int condition_1_order = 0;
       // The first field takes the counter's current value 0 and every later field pre-increments
       // it, so property order runs across all pages in declaration order and each number is used
@@ -70,24 +70,24 @@ namespace BRADEREX.Cash.Web.Models.Setup
       Define<ISet<BankBranch>>(e => e.Entity.Branches).SetToSkip();
       // The groups are built with a null order, so within a page the fields keep the order set by
       // the shared counter.
-      PropertyGroup exchange = new(() => BRADEREX.GeneralSetup.BL.SR.CcyConversion, is_spanned: true, order: null, is_ungroupable: true, is_vertical: true, shown_in_card: true);
+      PropertyGroup exchange = new(() => BRADEREX.GeneralSetup.BL.SR.CcyConversion, true);
       // Both conversion currencies show the currency Id in their lookups, while the quotation
       // place shows its code.
       Define<Currency>(e => e.Entity.Ccy).SetPropertyOrder(++condition_1_order).SetGroup(exchange).SetLookupDisplayProperty<Currency>(e => e.Id).SetPageToGroup(page_group_1, page_3);
       Define<Currency>(e => e.Entity.RefCcy).SetPropertyOrder(++condition_1_order).SetGroup(exchange).SetLookupDisplayProperty<Currency>(e => e.Id).SetPageToGroup(page_group_1, page_3);
       Define<QuotationPlace>(e => e.Entity.QuotationPlace).SetPropertyOrder(++condition_1_order).SetGroup(exchange).SetLookupDisplayProperty<QuotationPlace>(e => e.Code).SetPageToGroup(page_group_1, page_3);
 
-      PropertyGroup rate_options = new(() => SR.RateOptions, is_spanned: true, order: null, is_ungroupable: true, is_vertical: true, shown_in_card: true);
+      PropertyGroup rate_options = new(() => Cash.Web.SR.RateOptions, true);
       Define<RateDateOptions>(e => e.Entity.RateDateOptions).SetPropertyOrder(++condition_1_order).SetGroup(rate_options).SetEnumChoice().SetPageToGroup(page_group_1, page_3);
       Define<RateTypeOptions>(e => e.Entity.RateType).SetPropertyOrder(++condition_1_order).SetGroup(rate_options).SetEnumChoice().SetPageToGroup(page_group_1, page_3);
 
-      PropertyGroup period = new(() => SR.Period, is_spanned: true, order: null, is_ungroupable: true, is_vertical: true, shown_in_card: true);
+      PropertyGroup period = new(() => Cash.Web.SR.Period, true);
       Define<CashDateStep>(e => e.Entity.TimeStep).SetDropDownListEntity(typeof(CashDateStep)).SetPropertyOrder(++condition_1_order).SetGroup(period).SetPageToGroup(page_group_1, page_4);
       // FromDate and ToDate are strings but are edited with the date editor.
-      Define<string>(e => e.Entity.FromDate).SetPropertyOrder(++condition_1_order).SetGroup(period).SetPageToGroup(page_group_1, page_4).SetCustomType(CustomType.Date);
-      Define<string>(e => e.Entity.ToDate).SetPropertyOrder(++condition_1_order).SetGroup(period).SetPageToGroup(page_group_1, page_4).SetCustomType(CustomType.Date);
+      Define<string>(e => e.Entity.FromDate).SetPropertyOrder(++condition_1_order).SetGroup(period).SetPageToGroup(page_group_1, page_4).SetDataType(System.ComponentModel.DataAnnotations.DataType.Date);
+      Define<string>(e => e.Entity.ToDate).SetPropertyOrder(++condition_1_order).SetGroup(period).SetPageToGroup(page_group_1, page_4).SetDataType(System.ComponentModel.DataAnnotations.DataType.Date);
 
-      PropertyGroup date_options = new(() => BRADEREX.Cash.BL.SR.DateType, is_spanned: true, order: null, is_ungroupable: true, is_vertical: true, shown_in_card: true);
+      PropertyGroup date_options = new(() => BRADEREX.Cash.BL.SR.DateType, true);
       // The date type choice hides its own label; the group caption supplies the title instead.
       Define<CashDateType>(e => e.Entity.DateType).SetPropertyOrder(++condition_1_order).SetEnumChoice().SetLabelSupress().SetGroup(date_options).SetPageToGroup(page_group_1, page_4);
       // The include flags are not grouped and sit alone on the options page, in the order declared

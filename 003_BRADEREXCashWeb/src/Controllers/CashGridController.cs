@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using System.Web.Mvc;
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Modularity;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.Web.Models.CashGrid;
+using BRADEREX.GeneralSetup.BL;
+using MiroLin.BL;
+using MiroLin.BL.EntityUsage;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Web.Controllers;
+using MiroLin.Web.Modularity;
+using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
+
+namespace BRADEREX.Cash.Web.Controllers
+{
+    /// <summary>
+    /// The cash grid over cash flows (suffix CASH_GRID, shared with its filter and structure screens); the cells' flow
+    /// lists delete their flows and convert their amounts through it.
+    /// </summary>
+    [DisplayEntityName("CashGrid", typeof(SR))]
+    [ControllerTaskCategory(typeof(PortletCategoryCash), EntityUsage.AllPossible, false, null, "CASH_GRID", 0)]
+    public class CashGridController(
+        Lazy<IBaseFilterControllerHelper<CashFlow, long, CashGridFilter, CashQFModel>> filterControllerHelper,
+        Lazy<IEntityProjectionSettingsRepository<CashGridFilter>> filterRepo)
+        : BaseCashGridController<CashQFModel, CashLedgerModel, CashGridModel>(filterControllerHelper, filterRepo)
+    {
+        /// <summary>Deletes a flow of a cell's flow list.</summary>
+        [HttpPost]
+        public ActionResult DeleteFlow(long id)
+        {
+            IocContainer.Get<ISessionHelper>().DoInTransaction(() => IocContainer.Get<IRepository<CashFlow, long>>().Delete(id));
+            return Json(new { Id = id });
+        }
+
+        /// <summary>
+        /// The rate of a flow of the cell's flow list: from its transaction currency to its account's currency at its
+        /// transaction date, in the filter's quotation place.
+        /// </summary>
+        [AcceptVerbs(HttpVerbs.Get | HttpVerbs.Post)]
+        public JsonResult GetRate(string filterId, string viewId, CashQFModel qf, string currency, string account, DateTime trnDate)
+        {
+            var acc = IocContainer.Get<IRepository<Account2Cash, long>>().Queryable.First(x => x.Master.Code == account).Master;
+            var quotationPlace = GetQFModel(GetDefaultFilter(filterId), qf, GetDefaultStructure(viewId)).GetQP();
+            var rate = CurrencyRateQuoteHelper.GetQuote(acc, currency, acc.Currency.Id, RateDirection.Debit, trnDate, quotationPlace).CalcRate;
+            return Json(new { Rate = rate }, JsonRequestBehavior.AllowGet);
+        }
+    }
+}
