@@ -75,11 +75,11 @@ namespace BRADEREX.Reconciliation.Web.Controllers
 			
 			// Each report starts with an empty id array. The Current selection type and the POST
 			// method carry the chosen rows, so the ids are not baked into the link.
-			model.AddSubmenuAction<RptByAccountController>(x => x.Index(new long[0]), ActionSelectionType.Current, SR.Reports, localizedText: SR.RecByAccountReportTitle).SetUsePostMethod();
-			model.AddSubmenuAction<RptByAccountSummaryController>(x => x.Index(new long[0]), ActionSelectionType.Current, SR.Reports, localizedText: SR.RecByAccountSumReportTitle).SetUsePostMethod();
-			model.AddSubmenuAction<RptByAccountEntriesSummaryController>(x => x.Index(new long[0]), ActionSelectionType.Current, SR.Reports, localizedText: SR.RecByAccountEntriesSumReportTitle).SetUsePostMethod();
-			model.AddSubmenuAction<RptByCompanySummaryController>(x => x.Index(new long[0]), ActionSelectionType.Current, SR.Reports, localizedText: SR.RecByCompanySumReportTitle).SetUsePostMethod();
-			model.AddSubmenuAction<RptBalanceVerificationController>(x => x.Index(new long[0]), ActionSelectionType.Current, SR.Reports, localizedText: SR.RecVerifyBalReportTitle).SetUsePostMethod();
+			model.AddSubmenuAction<RptByAccountController>(x => x.Index(new long[0]), ActionSelectionType.Multiple, SR.Reports, actionCaption: SR.RecByAccountReportTitle).SetUsePostMethod();
+			model.AddSubmenuAction<RptByAccountSummaryController>(x => x.Index(new long[0]), ActionSelectionType.Multiple, SR.Reports, actionCaption: SR.RecByAccountSumReportTitle).SetUsePostMethod();
+			model.AddSubmenuAction<RptByAccountEntriesSummaryController>(x => x.Index(new long[0]), ActionSelectionType.Multiple, SR.Reports, actionCaption: SR.RecByAccountEntriesSumReportTitle).SetUsePostMethod();
+			model.AddSubmenuAction<RptByCompanySummaryController>(x => x.Index(new long[0]), ActionSelectionType.Multiple, SR.Reports, actionCaption: SR.RecByCompanySumReportTitle).SetUsePostMethod();
+			model.AddSubmenuAction<RptBalanceVerificationController>(x => x.Index(new long[0]), ActionSelectionType.Multiple, SR.Reports, actionCaption: SR.RecVerifyBalReportTitle).SetUsePostMethod();
 		}
 	}
 }

@@ -43,18 +43,18 @@ namespace BRADEREX.Reconciliation.Web.Models
             Define<ISet<RcnSortingCriteria>>(e => e.SortingCriterias).SetGroup(sortingPropertyGroup)
                  .SetPropertyOrder(i++)
                  .SetPageToGroup(pageGroup, page)
-                 .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.ShowCreate | TableCRUDRightsAttribute.CRUDRights.ShowEdit | TableCRUDRightsAttribute.CRUDRights.ShowRemove)
-                 .DefineTableField<RcnSortingCriteria, int>(s => s.Order)
-                 .SetTableField(SR.Order, i++, hidden: false, columnWidth: 5, widthType: WidthType.Percentage, typeOfField: DetailFieldType.SelectList, defaultValue: "braderex.moduleData['braderex.reportsByAccountFilter'].instance.getSortCriteriaOrderValue");
+                 .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete);
+            DefineTableField(e => e.SortingCriterias, s => s.Order)
+                 .SetTableField(SR.Order, i++, width: 5, widthType: WidthType.PerCent, fieldType: DetailFieldType.Combobox, defaultValue: "braderex.moduleData['braderex.reportsByAccountFilter'].instance.getSortCriteriaOrderValue");
 
-            // A new sort row defaults to sorting by account number.
-            Define<RcnSortingCriteria, RcnSortingFields>(s => s.SortingField)
-                .SetTableField(SR.Field, i++, columnWidth: 30, defaultValue: RcnSortingFields.AccountNumber.ToStringEnumVal(), widthType: WidthType.Percentage);
+            // A new sort row has no default field (this version's RcnSortingFields has no account number).
+            DefineTableField(e => e.SortingCriterias, s => s.SortingField)
+                .SetTableField(SR.Field, i++, width: 30, widthType: WidthType.PerCent);
 
             // A new sort row defaults to ascending. The widths add up to 5 + 30 + 30 = 65 percent
             // of the table.
-            Define<RcnSortingCriteria, ListSortDirection>(s => s.SortingType)
-                .SetTableField(SR.SortType, i++, columnWidth: 30, defaultValue: ListSortDirection.Ascending.ToStringEnumVal(), widthType: WidthType.Percentage);
+            DefineTableField(e => e.SortingCriterias, s => s.SortingType)
+                .SetTableField(SR.SortType, i++, width: 30, defaultValue: ListSortDirection.Ascending.ToStringEnumVal(), widthType: WidthType.PerCent);
         }
 
         protected override void ConfigureOutputSection(ref int i, Page page, PageGroup pageGroup, PropertyGroup outputGroup)

@@ -312,8 +312,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
             {
                 // Separator 1 matches the position of the currency code in the sub-property array,
                 // which comes after the Id at index 0.
-                CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, separator: 1,
-                    fillFlag: DataFillTypes.Rates);
+                CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, sourceCurrencyIndex: 1,
+                    mFlag: DataFillTypes.Rates);
                 FillLastBalances(d, f, e);
             });
 
@@ -350,8 +350,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
             SR.ReconciledBalanceInSingleCurrency,
             typeof(decimal)).SetPreFillAction((d, f, e) =>
             {
-                CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, separator: 1,
-                    fillFlag: DataFillTypes.Rates);
+                CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, sourceCurrencyIndex: 1,
+                    mFlag: DataFillTypes.Rates);
                 FillLastBalances(d, f, e);
             });
 
@@ -388,8 +388,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
             SR.NonReconciledBalanceInSingleCurrency,
             typeof(decimal)).SetPreFillAction((d, f, e) =>
             {
-                CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, separator: 1,
-                    fillFlag: DataFillTypes.Rates);
+                CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, sourceCurrencyIndex: 1,
+                    mFlag: DataFillTypes.Rates);
                 FillLastBalances(d, f, e);
             });
 
@@ -426,8 +426,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
            SR.TheoreticalBalanceInSingleCurrency,
            typeof(decimal)).SetPreFillAction((d, f, e) =>
            {
-               CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, separator: 1,
-                    fillFlag: DataFillTypes.Rates);
+               CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, sourceCurrencyIndex: 1,
+                    mFlag: DataFillTypes.Rates);
                FillTheoreticalBalances(d, f, e);
            });
 
@@ -466,8 +466,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
            SR.GLCurrentBalanceInSingleCurrency,
            typeof(decimal)).SetPreFillAction((d, f, e) =>
            {
-               CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, separator: 1,
-                    fillFlag: DataFillTypes.Rates);
+               CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, sourceCurrencyIndex: 1,
+                    mFlag: DataFillTypes.Rates);
                FillGlBalances(d, f, e);
            });
 
@@ -504,8 +504,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
            SR.GLTheoreticalBalanceInSingleCurrency,
            typeof(decimal)).SetPreFillAction((d, f, e) =>
            {
-               CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, separator: 1,
-                    fillFlag: DataFillTypes.Rates);
+               CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, sourceCurrencyIndex: 1,
+                    mFlag: DataFillTypes.Rates);
                FillTheoreticalBalances(d, f, e);
            });
 
@@ -567,8 +567,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
                    // The rates are filled before the balances. The same Rates flag is shared by
                    // every single-currency column, so the rates are loaded once per data object
                    // whichever column asks first.
-                   CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, separator: 1,
-                        fillFlag: DataFillTypes.Rates);
+                   CurrencyRateCalcFieldHelper.FillRatesBase(d, f, e, sourceCurrencyIndex: 1,
+                        mFlag: DataFillTypes.Rates);
                    FillTheoreticalBalances(d, f, e);
                    FillOppositeDirection(d, f);
                });

@@ -86,9 +86,9 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
     /// Dictionaries are keyed by long ids. They are nullable and left unset here, so whoever fills
     /// this object must assign them before they are read.
     /// </summary>
-    public IDictionary<long , BalanceResult> BalancesForDateOrLast { get; set; }
-    public IDictionary<long , BalanceResult> GlBalancesForDateOrLast { get; set; }
-    public IDictionary<long , TheoreticalBalanceResult> TheorBalancesForDateOrLast { get; set; }
+    public IReadOnlyDictionary<long , BalanceResult> BalancesForDateOrLast { get; set; }
+    public IReadOnlyDictionary<long , BalanceResult> GlBalancesForDateOrLast { get; set; }
+    public IReadOnlyDictionary<long , TheoreticalBalanceResult> TheorBalancesForDateOrLast { get; set; }
     public IDictionary<long , bool> Account2OppositeDirectionMap { get; set; }
     public Dictionary<string , CurrencyRate> Rates { get; }
 

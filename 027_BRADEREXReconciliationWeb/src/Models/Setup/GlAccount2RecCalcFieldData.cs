@@ -12,8 +12,8 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 	public class GlAccount2RecCalcFieldData : ICalcFieldDataWithRates
 	{
 		public int Flag { get; set; }
-		public IDictionary<long, BalanceResult> BalancesForDateOrLast { get; set; }
-		public IDictionary<long, TheoreticalBalanceResult> TheorBalancesForDateOrLast { get; set; }
+		public IReadOnlyDictionary<long, BalanceResult> BalancesForDateOrLast { get; set; }
+		public IReadOnlyDictionary<long, TheoreticalBalanceResult> TheorBalancesForDateOrLast { get; set; }
 		public Dictionary<string, CurrencyRate> Rates { get; }
 
 		public GlAccount2RecCalcFieldData()
