@@ -137,10 +137,9 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
       // Each column lists the entity paths it needs. In the column function, p holds their values
       // in that order, so p[0] is the first path.
       BalanceStr = CalculatedColumnConfig<GlAccount2Rec, long, GlAccount2RecCalcFieldData>
-        .Create(
+        .Create(new[] {
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Id)
-        )
-        .Create((p, data) =>
+        }, (p, data) =>
         {
           var id = (long)p[0];
           // A missing balance gives a default BalanceResult, so an account with no balance still
@@ -157,10 +156,9 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
         }, nameof(BalanceStr), SR.Balance, typeof(string)).SetPreFillAction(FillLastBalances);
 
       CurrentBalance = CalculatedColumnConfig<GlAccount2Rec, long, GlAccount2RecCalcFieldData>
-        .Create(
+        .Create(new[] {
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Id)
-        )
-        .Create((p, data) =>
+        }, (p, data) =>
         {
           var id = (long)p[0];
           return data.BalancesForDateOrLast.GetValueOrDefault(id, new BalanceResult()).CurrentBalance;
@@ -170,11 +168,10 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
       // The second path supplies the currency id. It is passed as a string key to look up the
       // prepared average rates.
       CurrentBalanceInSingleCurrency = CalculatedColumnConfig<GlAccount2Rec, long, GlAccount2RecCalcFieldData>
-        .Create(
+        .Create(new[] {
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Id),
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Master.Currency.Id)
-        )
-        .Create((p, data) =>
+        }, (p, data) =>
         {
           var id = (long)p[0];
           var balance = data.BalancesForDateOrLast.GetValueOrDefault(id, new BalanceResult());
@@ -191,10 +188,9 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
         });
 
       ReconciledBalance = CalculatedColumnConfig<GlAccount2Rec, long, GlAccount2RecCalcFieldData>
-        .Create(
+        .Create(new[] {
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Id)
-        )
-        .Create((p, data) =>
+        }, (p, data) =>
         {
           var id = (long)p[0];
           return data.BalancesForDateOrLast.GetValueOrDefault(id, new BalanceResult()).ReconciledBalance;
@@ -202,11 +198,10 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
         .SetPreFillAction(FillLastBalances);
 
       ReconciledBalanceInSingleCurrency = CalculatedColumnConfig<GlAccount2Rec, long, GlAccount2RecCalcFieldData>
-        .Create(
+        .Create(new[] {
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Id),
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Master.Currency.Id)
-        )
-        .Create((p, data) =>
+        }, (p, data) =>
         {
           var id = (long)p[0];
           var balance = data.BalancesForDateOrLast.GetValueOrDefault(id, new BalanceResult());
@@ -221,10 +216,9 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
         });
 
       NonReconciledBalance = CalculatedColumnConfig<GlAccount2Rec, long, GlAccount2RecCalcFieldData>
-        .Create(
+        .Create(new[] {
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Id)
-        )
-        .Create((p, data) =>
+        }, (p, data) =>
         {
           var id = (long)p[0];
           return data.BalancesForDateOrLast.GetValueOrDefault(id, new BalanceResult()).NonReconciledBalance;
@@ -232,11 +226,10 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
         .SetPreFillAction(FillLastBalances);
 
       NonReconciledBalanceInSingleCurrency = CalculatedColumnConfig<GlAccount2Rec, long, GlAccount2RecCalcFieldData>
-        .Create(
+        .Create(new[] {
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Id),
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Master.Currency.Id)
-        )
-        .Create((p, data) =>
+        }, (p, data) =>
         {
           var id = (long)p[0];
           var balance = data.BalancesForDateOrLast.GetValueOrDefault(id, new BalanceResult());
@@ -251,10 +244,9 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
         });
 
       TheoreticalBalance = CalculatedColumnConfig<GlAccount2Rec, long, GlAccount2RecCalcFieldData>
-        .Create(
+        .Create(new[] {
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Account.Id)
-        )
-        .Create((p, data) =>
+        }, (p, data) =>
         {
           // Account.Id may be null. 0 is then used as the lookup key, which gives a default
           // TheoreticalBalanceResult when no balance is stored under 0.
@@ -264,10 +256,9 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
         .SetPreFillAction(FillTheoreticalBalances);
 
       TheoreticalBalanceStr = CalculatedColumnConfig<GlAccount2Rec, long, GlAccount2RecCalcFieldData>
-        .Create(
+        .Create(new[] {
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Account.Id)
-        )
-        .Create((p, data) =>
+        }, (p, data) =>
         {
           var id = (long?)p[0] ?? 0;
           var balance = data.TheorBalancesForDateOrLast.GetValueOrDefault(id, new TheoreticalBalanceResult());
@@ -284,11 +275,10 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
         .SetPreFillAction(FillTheoreticalBalances);
 
       TheoreticalBalanceInSingleCurrency = CalculatedColumnConfig<GlAccount2Rec, long, GlAccount2RecCalcFieldData>
-        .Create(
+        .Create(new[] {
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Account.Id),
           new SubPropertyConfig<GlAccount2Rec>(entity => entity.Master.Currency.Id)
-        )
-        .Create((p, data) =>
+        }, (p, data) =>
         {
           var id = (long?)p[0] ?? 0;
           var balance = data.TheorBalancesForDateOrLast.GetValueOrDefault(id, new TheoreticalBalanceResult());

@@ -72,15 +72,15 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 			.SetDisplayName(MiroLin.BL.SR.LedgerCurrency)
 			.SetPropertyOrder(nr)
 			.SetGroup(dp)
-			.SetAdditionalHtmlAttributes(new { FilterName = "Currency" }, attributeAddType: AdditionType.OnlyIfNotSpecifiedYet)
+			.SetAdditionalHtmlAttributes(new { FilterName = "Currency" }, additionType: AdditionType.KeepExisting)
 			.SetHelpText(MiroLin.Web.SR.Help_LedgerCurrency(SR.CurrentBalanceInSingleCurrency));
 
 			Define(t => t.BalanceDate)
 			.SetDisplayName(SR.BalanceDate)
 			.SetPropertyOrder(++nr)
 			.SetGroup(dp)
-			.SetAdditionalHtmlAttributes(new { FilterName = "BalanceDate" },attributeAddType: AdditionType.OnlyIfNotSpecifiedYet)
-			.SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.DateOrLatest);
+			.SetAdditionalHtmlAttributes(new { FilterName = "BalanceDate" },additionType: AdditionType.KeepExisting)
+			.SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.SlidingDate);
 		}
 	}
 }

@@ -46,14 +46,10 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 			// rather than a footer row.
 			parametersView.AddCalcColumn(
 				econfig,
-				t => t.BalanceStr,
-				summaryType: ColumnAggregateType.DisplayedValue,
-				summaryDisplay: ColumnAggregateDisplay.Tooltip);
+				t => t.BalanceStr);
 			parametersView.AddCalcColumn(
 				econfig,
-				t => t.TheoreticalBalanceStr,
-				summaryType: ColumnAggregateType.DisplayedValue,
-				summaryDisplay: ColumnAggregateDisplay.Tooltip);
+				t => t.TheoreticalBalanceStr);
 		}
 	}
 }
