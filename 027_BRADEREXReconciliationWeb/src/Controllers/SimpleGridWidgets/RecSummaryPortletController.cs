@@ -80,19 +80,19 @@ namespace BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets
             var structure = new RecSummaryPortletStructure();
             structure.Columns.Add(EntityUnboundStructureField.Create(i, nameof(RecSummaryPortletDto.Name)));
             structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.Currency)));
-            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.Trx_GLDate)));
-            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.ValueDate)));
-            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.Descripition)));
+            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.TrxDate)));
+            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.ValDate)));
+            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.Description)));
             structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.Comments)));
             structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.Cheque)));
-            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.R)));
-            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.RecDate)));
+            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.IsReconcilied)));
+            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.ReconciliationDate)));
             structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.DebitAmount)));
             structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.CreditAmount)));
             structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.DebitBalance)));
             structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.CreditBalance)));
-            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.TheorDebitBalance)));
-            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.TheorCreditBalance)));
+            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.TheoreticalDebitBalance)));
+            structure.Columns.Add(EntityUnboundStructureField.Create(++i, nameof(RecSummaryPortletDto.TheoreticalCreditBalance)));
             return structure;
         }
 
@@ -143,7 +143,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets
                     // The filter's own layout is loaded only when the filter sets a non-zero
                     // LayoutId, its DefaultView is Prewiew, and the request gave no usable viewId;
                     // an explicit viewId always wins over the filter's layout.
-                    var loadDefaultFilterPreview = f != null && f.LayoutId != 0 && f.DefaultView == DefaultViewType.Prewiew && !parsed;
+                    var loadDefaultFilterPreview = f != null && f.LayoutId != 0 && f.DefaultView == DefaultViewType.Specified && !parsed;
 
                     var allColumns = GetAllColumns();
                     var sett = GetStructure(loadDefaultFilterPreview ? f.LayoutId.ToStringInvariant() : viewId, overrideFilterDto);
@@ -215,7 +215,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets
 
             var gridModel = GetGridModel(GetModelContext(MethodBase.GetCurrentMethod().Name), data, allBaseColumns, (int)dataCount, pageSize, page);
 
-            var ledgerModel = GetLedgerModel(qfModel, gridModel, sett.Id);
+            var ledgerModel = GetLedgerModel(qfModel, gridModel, sett.Id, null);
             return PartialView("SimpleGridContent", ledgerModel);
 
         }

@@ -146,14 +146,14 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
         public virtual Currency GetReportCcy()
         {
             return !string.IsNullOrWhiteSpace(ReportCurrency)
-                       ? IocContainer.Get<IRepository<Currency, string>>().Get(ReportCurrency.Trim(), EagerLoadingMode.Eager)
+                       ? IocContainer.Get<IRepository<Currency, string>>().Get(ReportCurrency.Trim(), EagerLoadingMode.FirstLevelRelations)
                        : IocContainer.Get<DefaultAreaSetting>().Value?.RefCurrency;
         }
 
         public Currency GetReferenceCcy()
         {
             return !string.IsNullOrWhiteSpace(ReferenceCurrency)
-                       ? IocContainer.Get<IRepository<Currency, string>>().Get(ReferenceCurrency.Trim(), EagerLoadingMode.Eager)
+                       ? IocContainer.Get<IRepository<Currency, string>>().Get(ReferenceCurrency.Trim(), EagerLoadingMode.FirstLevelRelations)
                        : IocContainer.Get<DefaultAreaSetting>().Value?.RefCurrency;
         }
 
@@ -163,7 +163,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
         /// </summary>
         public QuotationPlace GetQuotationPlace()
         {
-            return !Int32.TryParse(QuatationPlace, out int qpId) ? IocContainer.Get<DefaultQPSetting>().Value : IocContainer.Get<IRepository<QuotationPlace, int>>().Get(qpId, EagerLoadingMode.Eager);
+            return !Int32.TryParse(QuatationPlace, out int qpId) ? IocContainer.Get<DefaultQPSetting>().Value : IocContainer.Get<IRepository<QuotationPlace, int>>().Get(qpId, EagerLoadingMode.FirstLevelRelations);
         }
 
 		/// <summary>
@@ -175,7 +175,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
 			// The default date is the current user's today, formatted with the shared date format
 			// and the current culture. This keeps it parseable as the ReportDate parameter.
 			ReportDate = DateTimeHelper.CurrentUserNow.ToString(BaseLocalizationHelper.CSharpDateFormat, Cult.Cur());
-		    Status = RecSummaryPortletStatus.Auto.ToStringEnumVal() ?? "";
+		    Status = RecSummaryPortletStatus.NonReconciled.ToStringEnumVal() ?? "";
 		    ReportBy = RecSummaryPortletReportBy.Account.ToStringEnumVal() ?? "";
 		    SubtotalBy = RecSummaryPortletSubtotalBy.None.ToStringEnumVal() ?? "";
 			HideEntries = false.ToString();
@@ -264,24 +264,21 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
                 Name = nameof(ReportCurrency),
                 PropertyPath = new PropertyPathInfo(typeof (Currency)),
                 Text = SR.ReportCurrency,
-                RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Combobox
+                RowGroupNumber = rowGroupNumber
             };
             yield return new ParamViewItem
             {
                 Name = nameof(ReferenceCurrency),
                 PropertyPath = new PropertyPathInfo(typeof (Currency)),
                 Text = SR.ReferenceCurrency,
-                RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Combobox
+                RowGroupNumber = rowGroupNumber
             };
             yield return new ParamViewItem
             {
                 Name = nameof(QuatationPlace),
                 PropertyPath = new PropertyPathInfo(typeof (QuotationPlace)),
                 Text = typeof (QuotationPlace).GetEntityCaption(),
-                RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Combobox
+                RowGroupNumber = rowGroupNumber
             };
 			yield return new ParamViewItem
 						{
@@ -290,8 +287,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
 							Text = SR.HideEntries,
 							AllowMultipleValue = false,
 							AllowEmptyValue = false,
-                            RowGroupNumber = ++rowGroupNumber,
-                            Type = ParamType.Combobox
+                            RowGroupNumber = ++rowGroupNumber
 						};
             yield return new ParamViewItem
                 {
@@ -300,8 +296,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
                     Text = SR.OnlyLastComment,
                     AllowMultipleValue = false,
                     AllowEmptyValue = false,
-                    RowGroupNumber = rowGroupNumber,
-                    Type = ParamType.Combobox
+                    RowGroupNumber = rowGroupNumber
                 };
 			yield return new ParamViewItem
 			{
@@ -310,8 +305,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
 				Text = SR.SubtotalBy,
 				AllowMultipleValue = false,
 				AllowEmptyValue = false,
-                RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Combobox
+                RowGroupNumber = rowGroupNumber
 			};
 			// SortBy is the only item that allows several values and also an empty value. An empty
 			// list therefore means no sort criteria.
@@ -322,8 +316,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
 				Text = SR.SortingCriterias,
                 AllowMultipleValue = true,
                 AllowEmptyValue = true,
-                RowGroupNumber = rowGroupNumber,
-                Type = ParamType.Combobox
+                RowGroupNumber = rowGroupNumber
 			};
 		}
 

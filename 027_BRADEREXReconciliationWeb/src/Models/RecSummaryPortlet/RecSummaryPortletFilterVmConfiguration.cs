@@ -24,10 +24,10 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
             // also get an empty spacer column.
             var groupSettings = new[]
             {
-                Lg.WithDefault(new ColumnBootstrap(3, 6, 12, 12)),
-                Md.WithDefault(new ColumnBootstrap(3, 6, 12, 12)),
-                Sm.WithDefault(new ColumnBootstrap(6, 6, 12, 12)),
-                Xs.WithDefault(new ColumnBootstrap(3, 6, 12, 12), new EmptyColumnBootstrap(6, 6, 0, 0))
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12), new EmptyColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col0, BootstrapColumnWidth.Col0))
             };
 
             // All filters share this single tab, so its group settings apply to every field
@@ -42,7 +42,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
             Define(e => e.Companies).SetPropertyOrder(0).SetResponsiveColumnSettingOrder(responsiveColumnOrder += 1).SetGroup(commonGridTab).SetDisplayName(SR.Companies);
             // The report date is the only required filter and is entered as a date range rather
             // than a single date.
-            Define(e => e.ReportDate).Required().SetPropertyOrder(0).SetResponsiveColumnSettingOrder(responsiveColumnOrder += 1).SetCustomType(CustomType.DateTimeRange).SetGroup(commonGridTab).SetDisplayName(SR.ReportDate);
+            Define(e => e.ReportDate).SetRequired().SetPropertyOrder(0).SetResponsiveColumnSettingOrder(responsiveColumnOrder += 1).SetGroup(commonGridTab).SetDisplayName(SR.ReportDate);
             // Property order groups the fields into rows: 0 for accounts, companies and date, 1
             // for status and grouping, 2 for currencies and quotation place.
             Define(e => e.Status).SetPropertyOrder(1).SetResponsiveColumnSettingOrder(responsiveColumnOrder += 1).SetGroup(commonGridTab).SetDisplayName(SR.Status);
@@ -55,7 +55,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
             // This field gets no display name, unlike the fields around it.
             Define(e => e.DefaultView).SetPropertyOrder(0).SetResponsiveColumnSettingOrder(responsiveColumnOrder += 1).SetGroup(commonGridTab);
             // The layout id is shown and typed as text.
-            Define(e => e.LayoutId).SetPropertyOrder(0).SetResponsiveColumnSettingOrder(responsiveColumnOrder += 1).SetGroup(commonGridTab).SetDataType(System.ComponentModel.DataAnnotations.DataType.Text).SetFakeType<string>();
+            Define(e => e.LayoutId).SetPropertyOrder(0).SetResponsiveColumnSettingOrder(responsiveColumnOrder += 1).SetGroup(commonGridTab).SetDataType(System.ComponentModel.DataAnnotations.DataType.Text).SetFakeType(typeof(string));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace ALRIMEX.Web.Main.Models.SimpleGrid {
         /// Duplicates collapse in the set, and null or whitespace input yields an empty set. Any
         /// token FastEnum cannot parse throws, so one bad token fails the whole string.
         /// </summary>
-        public static ISet<TEnum> ParseStringToEnumArray<TEnum>(string enumStr) where TEnum : struct, Enum {
+        public static ISet<TEnum> ParseStringToEnumArray<TEnum>(this string enumStr) where TEnum : struct, Enum {
             var result = new HashSet<TEnum>();
             if (!string.IsNullOrWhiteSpace(enumStr)) {
                 enumStr.Split(',').ForEach(x => result.Add(FastEnumUtility.FastEnum.Parse<TEnum>(x)));
@@ -26,11 +26,11 @@ namespace ALRIMEX.Web.Main.Models.SimpleGrid {
             return result;
         }
 
-        public static string ParseEnumToString<TEnum>(TEnum enm) where TEnum : struct, Enum {
+        public static string ParseEnumToString<TEnum>(this TEnum enm) where TEnum : struct, Enum {
             return enm.ToStringEnumVal();
         }
 
-        public static string ParseCollectionToString<TEnt>(IEnumerable<TEnt> enteties) where TEnt : IEntity {
+        public static string ParseCollectionToString<TEnt>(this IEnumerable<TEnt> enteties) where TEnt : IEntity {
             return string.Join(",", enteties.Select(x => x.Id));
         }
 
