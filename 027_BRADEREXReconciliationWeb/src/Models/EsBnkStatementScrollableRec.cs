@@ -43,10 +43,10 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             // SumByPage totals only the rows loaded so far, so the footer figure grows as the user
             // scrolls.
-            parametersView.AddCalcColumn(calcFields, c => c.CntrvAmountFormatted, aggregateType: ColumnAggregateType.SumByPage);
+            parametersView.AddCalcColumn(calcFields, c => c.CntrvAmountFormatted).WithTotal();
             parametersView.AddColumn<BnkStatement, long>(entity => entity.ValueDate);
 
-            parametersView.AddCalcColumn(calcFields.TrnAmountFormatted);
+            parametersView.AddCalcColumn(calcFields, c => c.TrnAmountFormatted);
 
             parametersView.AddColumn<BnkStatement, long>(entity => entity.TrnDate);
 
@@ -57,10 +57,10 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             // Counts the reconciliation results of each statement line by their Id; a line with no
             // results shows zero.
-            parametersView.AddColumnDetailAggregate(entity => entity.Results, detail => detail.Id, headerText: SR.RcnResultsCount);
+            parametersView.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Id, SR.RcnResultsCount, AggregateFunction.Count);
             // LastValue picks the start time of the latest run among the line's results, shown
             // under the create-date header.
-            parametersView.AddColumnDetailAggregate(entity => entity.Results, detail => detail.Result.Run.StartDateTime, BL.SR.CreateDateTime, annotationAggregateFunction: AggregateFunction.LastValue);
+            parametersView.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.StartDateTime, BL.SR.CreateDateTime, AggregateFunction.Max);
 
             // Counts the comments attached to each statement line.
             parametersView.AddColumn<BnkStatementComment, long>(entity => entity.Id, null, AggregateFunction.Count);
@@ -96,10 +96,10 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddColumn<BnkStatement, long>(entity => entity.Account.Master.Code);
             parametersView.AddColumn<BnkStatement, long>(entity => entity.StatementTp.Code);
 
-            parametersView.AddCalcColumn(calcFields, c => c.CntrvAmountFormatted, aggregateType: ColumnAggregateType.SumByPage);
+            parametersView.AddCalcColumn(calcFields, c => c.CntrvAmountFormatted).WithTotal();
             parametersView.AddColumn<BnkStatement, long>(entity => entity.ValueDate);
 
-            parametersView.AddCalcColumn(calcFields.TrnAmountFormatted);
+            parametersView.AddCalcColumn(calcFields, c => c.TrnAmountFormatted);
 
             parametersView.AddColumn<BnkStatement, long>(entity => entity.TrnDate);
 
@@ -108,8 +108,8 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             parametersView.AddColumn<BnkStatement, long>(entity => entity.Description);
 
-            parametersView.AddColumnDetailAggregate(entity => entity.Results, detail => detail.Id, headerText: SR.RcnResultsCount);
-            parametersView.AddColumnDetailAggregate(entity => entity.Results, detail => detail.Result.Run.StartDateTime, BL.SR.CreateDateTime, annotationAggregateFunction: AggregateFunction.LastValue);
+            parametersView.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Id, SR.RcnResultsCount, AggregateFunction.Count);
+            parametersView.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.StartDateTime, BL.SR.CreateDateTime, AggregateFunction.Max);
 
             parametersView.AddColumn<BnkStatementComment, long>(entity => entity.Id, null, AggregateFunction.Count);
         }

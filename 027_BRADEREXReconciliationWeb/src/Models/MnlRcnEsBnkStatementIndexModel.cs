@@ -73,10 +73,8 @@ namespace BRADEREX.Reconciliation.Web.Models
         /// </summary>
         public override void ConfigureDeleteCommandDynamic(GridColumnFactory<object> columnFactory)
         {
-            if (ShowMode != GridShowMode.Unrestricted)
-            {
-                base.ConfigureDeleteCommandDynamic(columnFactory);
-            }
+            // this version has no unrestricted show mode: the command is configured in every mode
+            base.ConfigureDeleteCommandDynamic(columnFactory);
         }
 
         /// <summary>
@@ -145,7 +143,7 @@ namespace BRADEREX.Reconciliation.Web.Models
     public class MnlRcnBnkStatementIndexModel : MnlRcnEsBnkStatementIndexModel<ManualRcnBnkGlStatement>
     {
         /// <summary>
-        /// Restricts rows to the RcRcn, Ready and Mnl2Rcn states on top of the base predefined
+        /// Restricts rows to the not reconciled state (as the ledger side does) on top of the base predefined
         /// filter.
         /// </summary>
         protected override void FillPredefinedSettingsFilter(EntityFilterParameters parameters, EntityViewParameters viewParameters = null)
@@ -157,8 +155,8 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             parameters.AddFilter<BnkStatement, long>(
                        (Expression<Func<BnkStatement, object>>)(e => e.RecState),
-                       FilterOperator.Equal,
-                       $"{ReconciledEntityState.RcRcn.ToStringEnumVal()},{ReconciledEntityState.Ready.ToStringEnumVal()},{ReconciledEntityState.Mnl2Rcn.ToStringEnumVal()}");
+                       FilterOperator.In,
+                       ReconciledEntityState.NotReconciled.ToStringEnumVal());
         }
 
         public MnlRcnBnkStatementIndexModel(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters)

@@ -1,3 +1,4 @@
+using MiroLin.BL;
 using System;
 using BRADEREX.Reconciliation.BL;
 using BRADEREX.Reconciliation.BL.Data;
@@ -31,9 +32,9 @@ namespace BRADEREX.Reconciliation.Web.Models
             if (calcFieldsConfig == null) throw new ArgumentNullException("calcFieldsConfig");
 
             parametersView.AddColumn<BnkStatement, long>(entity => entity.RecState);
-            parametersView.AddColumnDetailAggregate(entity => entity.Results, detail => detail.Id, headerText: SR.RcnResultsCount);
+            parametersView.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Id, SR.RcnResultsCount, AggregateFunction.Count);
 
-            parametersView.AddColumn<BnkStatement, long>(entity => entity.Account.Master.Code, header: BL.SR.Acc);
+            parametersView.AddColumn<BnkStatement, long>(entity => entity.Account.Master.Code, caption: BL.SR.Acc);
             parametersView.AddColumn<BnkStatement, long>(entity => entity.StatementTp.Code);
             parametersView.AddColumn<BnkStatement, long>(entity => entity.ValueDate);
 
@@ -47,7 +48,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             amountColumn.AddColumnFormatFunction(
                 new ColumnFunctionDTO()
                 {
-                    ColumnFunction = ColumnFunction.SignedFigure,
+                    ColumnFunction = ColumnFunction.Expression,
                     Expression = "IF({1} = true, {0}, {0} * -1)",
                     ReturnType = ColumnFunctionReturnType.Decimal,
                     Arguments = new[]

@@ -75,9 +75,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 m => m.Results,
                 d => d.Result.Run.Activity,
                 BL.SR.ReconciliationResultActivity,
-                AggregateFunction.GroupByMax,
-                false,
-                true
+                AggregateFunction.Max
             );
 
 
@@ -88,18 +86,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddColumn<BnkStatement, long>( m => m.ValueDate );
 
             // Shown as a single column but totalled as a sum in the aggregate row.
-            parametersView.AddCalcColumn
-            ( 
-                calcFieldsConfigEx,
-                c => c.CntrvAmountFormatted, 
-                null,
-                false,
-                false,
-                AggregateFunction.None,
-                ColumnAggregateType.Sum,
-                ColumnAggregateDisplay.Default,
-                false
-            );
+            parametersView.AddCalcColumn(calcFieldsConfigEx, c => c.CntrvAmountFormatted).WithTotal();
             
             parametersView.AddColumn<BnkStatement, long>( m => m.Description );
             parametersView.AddColumn<BnkStatement, long>( m => m.ChequeNB );
@@ -144,18 +131,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             parametersView.AddColumn<BnkStatement, long>( m => m.CreationDateTime );
 
-            parametersView.AddCalcColumn
-            ( 
-                calcFieldsConfigEx,
-                c => c.Origin,
-                null,
-                false,
-                false,
-                AggregateFunction.None,
-                ColumnAggregateType.Sum,
-                ColumnAggregateDisplay.Default,
-                false
-            );
+            parametersView.AddCalcColumn(calcFieldsConfigEx, c => c.Origin).WithTotal();
             
             // Rows are ordered by transaction date.
             parametersView.AddSorting<BnkStatement, long>( m => m.TrnDate );

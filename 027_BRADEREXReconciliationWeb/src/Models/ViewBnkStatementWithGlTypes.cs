@@ -36,28 +36,20 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             // Sticky columns stay pinned on the left while the rest scroll sideways; all pinned
             // columns are added first so they form one block.
-            parametersView.AddColumn<BnkStatementComment, long>(entity => entity.Id, null, AggregateFunction.Count, 
-                sticky: true);
-            parametersView.AddColumn<BnkStatement, long>(entity => entity.RecState, 
-                sticky: true);
+            parametersView.AddColumn<BnkStatementComment, long>(entity => entity.Id, null, AggregateFunction.Count, isFrozenColumn: true);
+            parametersView.AddColumn<BnkStatement, long>(entity => entity.RecState, isFrozenColumn: true);
             // Shows the activity of the latest run among the line's reconciliation results.
-            parametersView.AddColumnDetailAggregate(entity => entity.Results, detail => detail.Result.Run.Activity, BL.SR.ReconciliationResultActivity, 
-                annotationAggregateFunction: AggregateFunction.LastValue, 
-                sticky: true);
+            parametersView.AddColumnDetailAggregate<BnkStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.Activity, BL.SR.ReconciliationResultActivity, AggregateFunction.Max);
             parametersView.AddColumn<BnkStatement, long>(entity => entity.Account.Master.AccOwner.Code, 
-                header: BL.SR.Company, 
-                sticky: true);
+                caption: BL.SR.Company, isFrozenColumn: true);
             parametersView.AddColumn<BnkStatement, long>(entity => entity.Account.Master.Code, 
-                header: BL.SR.Account, 
-                sticky: true);
-            parametersView.AddColumn<BnkStatement, long>(entity => entity.StatementTp.Code, 
-                sticky: true);
+                caption: BL.SR.Account, isFrozenColumn: true);
+            parametersView.AddColumn<BnkStatement, long>(entity => entity.StatementTp.Code, isFrozenColumn: true);
             // LinkedGlTypes is summed over the rows loaded so far, like the amount column.
-            parametersView.AddCalcColumn(calcFields, c => c.LinkedGlTypes, 
-                aggregateType: ColumnAggregateType.SumByPage);
+            parametersView.AddCalcColumn(calcFields, c => c.LinkedGlTypes).WithTotal();
             parametersView.AddColumn<BnkStatement, long>(entity => entity.TrnDate);
             parametersView.AddColumn<BnkStatement, long>(entity => entity.ValueDate);
-            parametersView.AddCalcColumn(calcFields, c => c.CntrvAmountFormatted, aggregateType: ColumnAggregateType.SumByPage);
+            parametersView.AddCalcColumn(calcFields, c => c.CntrvAmountFormatted).WithTotal();
             parametersView.AddColumn<BnkStatement, long>(entity => entity.Description);
             parametersView.AddColumn<BnkStatement, long>(entity => entity.ChequeNB);
             parametersView.AddColumn<BnkStatement, long>(entity => entity.DocumentNB);

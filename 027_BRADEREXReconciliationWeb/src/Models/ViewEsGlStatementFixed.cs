@@ -38,9 +38,9 @@ namespace BRADEREX.Reconciliation.Web.Models
 			// receive it as is.
 			var config = calcFieldsConfig as GlStatementCalcFieldsConfig<GlStatement>;
 
-			parametersView.AddCalcColumn(config, c => c.CntrvAmountFormatted, null, false, false, default(AggregateFunction), ColumnAggregateType.Sum, ColumnAggregateDisplay.Sum);
+			parametersView.AddCalcColumn(config, c => c.CntrvAmountFormatted).WithTotal();
 			parametersView.AddColumn<GlStatement, long>(entity => entity.ValueDate);
-			parametersView.AddCalcColumn(config, c => c.TrnAmountFormatted, null, false, false, default(AggregateFunction), ColumnAggregateType.Sum, ColumnAggregateDisplay.Sum);
+			parametersView.AddCalcColumn(config, c => c.TrnAmountFormatted).WithTotal();
 			parametersView.AddColumn<GlStatement, long>(entity => entity.TrnDate);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.DocumentNB);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.ChequeNB);

@@ -41,9 +41,9 @@ namespace BRADEREX.Reconciliation.Web.Models
 			parametersView.AddColumn<GlStatement, long>(entity => entity.Account.Master.Code);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.GlTp.Code);
 			// Totals the formatted counter-value amount over the rows shown.
-			parametersView.AddCalcColumn(config, c => c.CntrvAmountFormatted, null, false, false, default(AggregateFunction), ColumnAggregateType.Sum, ColumnAggregateDisplay.Sum);
+			parametersView.AddCalcColumn(config, c => c.CntrvAmountFormatted).WithTotal();
 			parametersView.AddColumn<GlStatement, long>(entity => entity.ValueDate);
-			parametersView.AddCalcColumn(config, c => c.TrnAmountFormatted, null, false, false, default(AggregateFunction), ColumnAggregateType.Sum, ColumnAggregateDisplay.Sum);
+			parametersView.AddCalcColumn(config, c => c.TrnAmountFormatted).WithTotal();
 			parametersView.AddColumn<GlStatement, long>(entity => entity.TrnDate);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.DocumentNB);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.ChequeNB);

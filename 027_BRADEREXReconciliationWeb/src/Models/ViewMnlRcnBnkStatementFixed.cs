@@ -74,25 +74,14 @@ namespace BRADEREX.Reconciliation.Web.Models
             //
             parametersView.AddColumn<BnkStatement, long>( m => m.StatementTp.Code );
 
-            parametersView.AddCalcColumn
-            ( 
-                calcFieldsConfigEx,
-                c => c.CntrvAmountFormatted, 
-                null,
-                false,
-                false,
-                AggregateFunction.None,
-                ColumnAggregateType.Sum,
-                ColumnAggregateDisplay.Default,
-                false
-            );
+            parametersView.AddCalcColumn(calcFieldsConfigEx, c => c.CntrvAmountFormatted).WithTotal();
 
 
             //
             // Standard fields
             //
             parametersView.AddColumn<BnkStatement, long>( m => m.ValueDate );
-            parametersView.AddCalcColumn( calcFieldsConfigEx.TrnAmountFormatted );
+            parametersView.AddCalcColumn(calcFieldsConfigEx, c => c.TrnAmountFormatted);
             parametersView.AddColumn<BnkStatement, long>( m => m.TrnDate );
             parametersView.AddColumn<BnkStatement, long>( m => m.DocumentNB );
             parametersView.AddColumn<BnkStatement, long>( m => m.ChequeNB );
@@ -114,7 +103,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 m => m.Results,
                 d => d.Result.Run.StartDateTime,
                 BL.SR.CreateDateTime,
-                AggregateFunction.GroupByMax
+                AggregateFunction.Max
             );
 
             // Counts comments per statement line.

@@ -53,18 +53,18 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
 
 			// Account columns are left out here, unlike the general GL views; ChequeNB is added.
 			parametersView.AddColumn<GlStatement, long>(entity => entity.GlTp.Code);
-			parametersView.AddCalcColumn(c, c1 => c1.CntrvAmountFormatted, null, false, false, AggregateFunction.None, ColumnAggregateType.NoAggregateColumn, ColumnAggregateDisplay.None, false);
+			parametersView.AddCalcColumn(c, c1 => c1.CntrvAmountFormatted);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.ValueDate);
-			parametersView.AddCalcColumn(c, c1 => c1.TrnAmountFormatted, null, false, false, AggregateFunction.None, ColumnAggregateType.NoAggregateColumn, ColumnAggregateDisplay.None, false);
+			parametersView.AddCalcColumn(c, c1 => c1.TrnAmountFormatted);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.TrnDate);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.DocumentNB);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.ChequeNB);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.Description);
 			// Counts the linked reconciliation results, so a statement with none shows 0.
-			parametersView.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Id, SR.RcnResultsCount, AggregateFunction.Count, false);
+			parametersView.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Id, SR.RcnResultsCount, AggregateFunction.Count);
 			// Takes the latest run start time over the results, giving when the statement was last
 			// reconciled.
-			parametersView.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.StartDateTime, BL.SR.CreateDateTime, AggregateFunction.Max, false);
+			parametersView.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.StartDateTime, BL.SR.CreateDateTime, AggregateFunction.Max);
 			// Counts comments through GlStatementComment ids, giving the comment total for each
 			// statement.
 			parametersView.AddColumn<GlStatementComment, long>(p => p.Id, null, AggregateFunction.Count);
@@ -113,17 +113,17 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
 			var c = calcFieldsConfig as GlStatementCalcFieldsConfig<GlStatement>;
 
 			parametersView.AddColumn<GlStatement, long>(entity => entity.GlTp.Code);
-			parametersView.AddCalcColumn(c, c1 => c1.CntrvAmountFormatted, null, false, false, AggregateFunction.None, ColumnAggregateType.NoAggregateColumn, ColumnAggregateDisplay.None, false);
+			parametersView.AddCalcColumn(c, c1 => c1.CntrvAmountFormatted);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.ValueDate);
-			parametersView.AddCalcColumn(c, c1 => c1.TrnAmountFormatted, null, false, false, AggregateFunction.None, ColumnAggregateType.NoAggregateColumn, ColumnAggregateDisplay.None, false);
+			parametersView.AddCalcColumn(c, c1 => c1.TrnAmountFormatted);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.TrnDate);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.DocumentNB);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.ChequeNB);
 			parametersView.AddColumn<GlStatement, long>(entity => entity.Description);
 			// Same aggregates as the scrolling list: result count, latest run start, and comment
 			// count.
-			parametersView.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Id, SR.RcnResultsCount, AggregateFunction.Count, false);
-			parametersView.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.StartDateTime, BL.SR.CreateDateTime, AggregateFunction.Max, false);
+			parametersView.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Gl, long>(entity => entity.Results, detail => detail.Id, SR.RcnResultsCount, AggregateFunction.Count);
+			parametersView.AddColumnDetailAggregate<GlStatement, long, RcnBnkGl2Bnk, long>(entity => entity.Results, detail => detail.Result.Run.StartDateTime, BL.SR.CreateDateTime, AggregateFunction.Max);
 			parametersView.AddColumn<GlStatementComment, long>(p => p.Id, null, AggregateFunction.Count);
 		}
 	}

@@ -74,7 +74,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
             this.Define(e => e.Entity.IsManual).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled();
 
             this.Define(e => e.Entity.Run.StartDateTime).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled();
-            this.Define(e => e.Entity.Run.ExecutedBy).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled().SetLookupDisplayProperty(e => e.Code);
+            this.Define(e => e.Entity.Run.Job.ExecuteUser).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled().SetLookupDisplayProperty(e => e.Code);
 
             // Total1
             this.ConfigureCurrencyAmount(++i,

@@ -47,10 +47,10 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 
       // Counts the linked bank statement lines per result row; the Id of each detail is only the
       // value being counted.
-      parametersView.AddColumnDetailAggregate<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long, BRADEREX.Reconciliation.BL.Data.BnkStatement, long>(entity => entity.Entities1, detail => detail.Id, SR.BankStatementsNumber, aggregate: AggregateFunction.Count, hidden: false);
+      parametersView.AddColumnDetailAggregate<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long, BRADEREX.Reconciliation.BL.Data.BnkStatement, long>(entity => entity.Entities1, detail => detail.Id, SR.BankStatementsNumber, AggregateFunction.Count);
       // Same count over the linked ledger lines, so the two counts can be compared side by side on
       // each row.
-      parametersView.AddColumnDetailAggregate<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long, BRADEREX.Reconciliation.BL.Data.GlStatement, long>(entity => entity.Entities2, detail => detail.Id, SR.GlStatementsNumber, aggregate: AggregateFunction.Count, hidden: false);
+      parametersView.AddColumnDetailAggregate<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long, BRADEREX.Reconciliation.BL.Data.GlStatement, long>(entity => entity.Entities2, detail => detail.Id, SR.GlStatementsNumber, AggregateFunction.Count);
 
 
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Rule.Code, hidden: false);
@@ -58,17 +58,17 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 
       // Formatted amounts come from the calc-fields config rather than entity columns, with
       // aggregation switched off so no group totals are produced for these strings.
-      parametersView.AddCalcColumn<RcnBnkGlResultFileConfig>(calcFieldsConfigRef, t => t.DiscrepancyFormatted, hidden: false, aggregate: default(AggregateFunction), type: ColumnAggregateType.NoneInternal, display: ColumnAggregateDisplay.NoneInternal);
+      parametersView.AddCalcColumn<RcnBnkGlResultFileConfig>(calcFieldsConfigRef, t => t.DiscrepancyFormatted, hidden: false);
 
-      parametersView.AddCalcColumn<RcnBnkGlResultFileConfig>(calcFieldsConfigRef, t => t.TotalBankFormatted, hidden: false, aggregate: default(AggregateFunction), type: ColumnAggregateType.NoneInternal, display: ColumnAggregateDisplay.NoneInternal);
+      parametersView.AddCalcColumn<RcnBnkGlResultFileConfig>(calcFieldsConfigRef, t => t.TotalBankFormatted, hidden: false);
 
-      parametersView.AddCalcColumn<RcnBnkGlResultFileConfig>(calcFieldsConfigRef, t => t.TotalGLFormatted, hidden: false, aggregate: default(AggregateFunction), type: ColumnAggregateType.NoneInternal, display: ColumnAggregateDisplay.NoneInternal);
+      parametersView.AddCalcColumn<RcnBnkGlResultFileConfig>(calcFieldsConfigRef, t => t.TotalGLFormatted, hidden: false);
 
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Run.Job.Id, hidden: false);
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Run.Id, hidden: false);
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.ResNum, hidden: false);
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Run.Activity, hidden: false);
-      parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Run.ExecutedBy.Code, hidden: false);
+      parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Run.Job.ExecuteUser.Code, hidden: false);
       parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Run.StartDateTime, hidden: false);
 
       // Grouping order matters: date is the outer level and account code the inner one, so
@@ -77,7 +77,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 	      parametersView.AddGrouping<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Account.Master.Code);
       // Detail rows are declared below, but the mode set here keeps them from expanding
       // automatically.
-      parametersView.DetailConfiguration = new DetailConfiguration { Mode = DetailMode.Never };
+      parametersView.DetailConfiguration = new DetailConfiguration { LoadImmediately = false };
       // Both detail collections are registered at the same level, 1, so they sit beside each other
       // rather than one nested in the other.
       parametersView.AddDetail<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Entities1, 1);
