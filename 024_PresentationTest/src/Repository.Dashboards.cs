@@ -387,13 +387,13 @@ namespace Presentation.Test
                 string jsonParameters = JSON.ToJson(new
                 {
                     filterId = "0",
-                    widgetName = GridShowMode.ChartViewMode.ToStringEnum(),
+                    widgetName = GridShowMode.Widget.ToStringEnum(),
                     viewId = viewId.ToStringInvariant(),
                     LoadUrl = $"/{action.AreaName}/{action.ControllerName}/LoadChartWidget"
                 });
 
                 item.Name = action.Localization.GetLocalizedName("lk:Widget");
-                item.Type = PortletType.Widget;
+                item.Type = PortletType.Widgets;
                 var rtv = TimeSpan.FromMinutes(30).Ticks;
                 item.Params.Add(new ParameterP
                 {
@@ -409,7 +409,7 @@ namespace Presentation.Test
             else
             {
                 item.Name = "Not Defined";
-                item.Type = PortletType.Other;
+                item.Type = PortletType.NotDefined;
             }
 
             foreach (var param in item.Params)
@@ -452,7 +452,6 @@ namespace Presentation.Test
                 3, 2, d, tasks);
 
             viewValidated2LastEnough.Name = "Expire Soon";
-            viewValidated2LastEnough.IsUniqueName = true;
             viewValidated2LastEnough.Params.Add(new ParameterP
             {
                 Name = "filterId",
@@ -471,7 +470,6 @@ namespace Presentation.Test
             var fltDraft = AddGridPortlet(area, viewLetterList.ControllerName,
                 2, 2, d, tasks);
             fltDraft.Name = "Last Sent";
-            fltDraft.IsUniqueName = true;
             fltDraft.Params.Add(new ParameterP
             {
                 Name = "filterId",
@@ -488,7 +486,7 @@ namespace Presentation.Test
             var rtv = TimeSpan.FromMinutes(30).Ticks;
             var p2 = new Portlet
             {
-                Type = PortletType.Widget,
+                Type = PortletType.Widgets,
                 Column = d.Columns + 1,
                 Position = 1,
                 Owner = d
@@ -605,10 +603,10 @@ namespace Presentation.Test
             AddGridPortlet("Common", "CurrencyRate", 2, 4, d, tasks, 2, 5);
 
             var wdCashFlows = new KpiWidget();
-            wdCashFlows.AddCell(typeof(CashFlowEntriesKpiWidgetFactory), GetValueForWidget("CashFlowEntriesKpiWidgetFactory", CashFileState.NotProcessed.ToStringEnum()));
-            wdCashFlows.AddCell(typeof(CashFlowEntriesKpiWidgetFactory), GetValueForWidget("CashFlowEntriesKpiWidgetFactory", CashFileState.Processed.ToStringEnum()));
-            wdCashFlows.AddCell(typeof(CashBnkStatementKpiWidgetFactory), GetValueForWidget("CashBnkStatementKpiWidgetFactory", BankFileState.NotProcessed.ToStringEnum()));
-            wdCashFlows.AddCell(typeof(CashBnkStatementKpiWidgetFactory), GetValueForWidget("CashBnkStatementKpiWidgetFactory", BankFileState.Processed.ToStringEnum()));
+            wdCashFlows.AddCell(typeof(CashFlowEntriesKpiWidgetFactory), GetValueForWidget("CashFlowEntriesKpiWidgetFactory", CashFileState.RejectedEntries.ToStringEnum()));
+            wdCashFlows.AddCell(typeof(CashFlowEntriesKpiWidgetFactory), GetValueForWidget("CashFlowEntriesKpiWidgetFactory", CashFileState.GeneratedToday.ToStringEnum()));
+            wdCashFlows.AddCell(typeof(CashBnkStatementKpiWidgetFactory), GetValueForWidget("CashBnkStatementKpiWidgetFactory", BankFileState.RejectedStatementsToday.ToStringEnum()));
+            wdCashFlows.AddCell(typeof(CashBnkStatementKpiWidgetFactory), GetValueForWidget("CashBnkStatementKpiWidgetFactory", BankFileState.PostedStatementsToday.ToStringEnum()));
 
             var wdCashBankes = new KpiWidget();
             wdCashBankes.AddCell(typeof(CashBnkFlowRcnKpiWidgetFactory), GetValueForWidget("CashBnkFlowRcnKpiWidgetFactory", "AutoRcn"));
@@ -618,7 +616,7 @@ namespace Presentation.Test
 
             var p2 = new Portlet
             {
-                Type = PortletType.Widget,
+                Type = PortletType.Widgets,
                 Column = d.Columns + 1,
                 Position = 1,
                 Owner = d
@@ -692,20 +690,20 @@ namespace Presentation.Test
             var tasks = GetTasksFromModule(moduleMenu);
 
             var wdPaymentTransfers = new KpiWidget();
-            wdPaymentTransfers.AddCell(typeof(PaymentTransferKpiWidgetFactory), GetValueForWidget("PaymentTransferKpiWidgetFactory", PaymentTransferState.Created.ToStringEnum()));
-            wdPaymentTransfers.AddCell(typeof(PaymentTransferKpiWidgetFactory), GetValueForWidget("PaymentTransferKpiWidgetFactory", PaymentTransferState.Validated.ToStringEnum()));
-            wdPaymentTransfers.AddCell(typeof(PaymentTransferKpiWidgetFactory), GetValueForWidget("PaymentTransferKpiWidgetFactory", PaymentTransferState.Confirmed.ToStringEnum()));
-            wdPaymentTransfers.AddCell(typeof(PaymentTransferKpiWidgetFactory), GetValueForWidget("PaymentTransferKpiWidgetFactory", PaymentTransferState.Rejected.ToStringEnum()));
+            wdPaymentTransfers.AddCell(typeof(PaymentTransferKpiWidgetFactory), GetValueForWidget("PaymentTransferKpiWidgetFactory", PaymentTransferState.ToComplete.ToStringEnum()));
+            wdPaymentTransfers.AddCell(typeof(PaymentTransferKpiWidgetFactory), GetValueForWidget("PaymentTransferKpiWidgetFactory", PaymentTransferState.Ready.ToStringEnum()));
+            wdPaymentTransfers.AddCell(typeof(PaymentTransferKpiWidgetFactory), GetValueForWidget("PaymentTransferKpiWidgetFactory", PaymentTransferState.Sent.ToStringEnum()));
+            wdPaymentTransfers.AddCell(typeof(PaymentTransferKpiWidgetFactory), GetValueForWidget("PaymentTransferKpiWidgetFactory", PaymentTransferState.Error.ToStringEnum()));
 
             var wdBalancingTransfers = new KpiWidget();
-            wdBalancingTransfers.AddCell(typeof(BalancingTransferKpiWidgetFactory), GetValueForWidget("BalancingTransferKpiWidgetFactory", PaymentTransferState.Created.ToStringEnum()));
-            wdBalancingTransfers.AddCell(typeof(BalancingTransferKpiWidgetFactory), GetValueForWidget("BalancingTransferKpiWidgetFactory", PaymentTransferState.Validated.ToStringEnum()));
-            wdBalancingTransfers.AddCell(typeof(BalancingTransferKpiWidgetFactory), GetValueForWidget("BalancingTransferKpiWidgetFactory", PaymentTransferState.Confirmed.ToStringEnum()));
-            wdBalancingTransfers.AddCell(typeof(BalancingTransferKpiWidgetFactory), GetValueForWidget("BalancingTransferKpiWidgetFactory", PaymentTransferState.Rejected.ToStringEnum()));
+            wdBalancingTransfers.AddCell(typeof(BalancingTransferKpiWidgetFactory), GetValueForWidget("BalancingTransferKpiWidgetFactory", PaymentTransferState.ToComplete.ToStringEnum()));
+            wdBalancingTransfers.AddCell(typeof(BalancingTransferKpiWidgetFactory), GetValueForWidget("BalancingTransferKpiWidgetFactory", PaymentTransferState.Ready.ToStringEnum()));
+            wdBalancingTransfers.AddCell(typeof(BalancingTransferKpiWidgetFactory), GetValueForWidget("BalancingTransferKpiWidgetFactory", PaymentTransferState.Sent.ToStringEnum()));
+            wdBalancingTransfers.AddCell(typeof(BalancingTransferKpiWidgetFactory), GetValueForWidget("BalancingTransferKpiWidgetFactory", PaymentTransferState.Error.ToStringEnum()));
 
             var p2 = new Portlet
             {
-                Type = PortletType.Widget,
+                Type = PortletType.Widgets,
                 Column = d.Columns + 1,
                 Position = 1,
                 Owner = d
@@ -784,7 +782,7 @@ namespace Presentation.Test
                     IsMimimised = false,
                     ReferenceTaskId = null,
                     Owner = dashboard,
-                    Type = PortletType.Other
+                    Type = PortletType.NotDefined
                 };
             }
 
@@ -815,7 +813,7 @@ namespace Presentation.Test
                 IsMimimised = false,
                 ReferenceTaskId = null,
                 Owner = d,
-                Type = PortletType.ActionList
+                Type = PortletType.ListOfLinks
             };
             d.Portlets.Add(item);
 
@@ -875,7 +873,7 @@ namespace Presentation.Test
                     var link = new LinkOfListP
                     {
                         Name = action.Localization.GetLocalizedName("lk:Card") + @"\(" + ALRIMEX.Web.Main.SR.Create + ")",
-                        ReferenceTaskId = $"{action.AreaName}/{action.ControllerName}/Create#{action.EntityTypeName}#{LinkOfList<long>.LinkType.Create.ToStringEnum()}#{Guid.NewGuid().ToString("N").ToLowerInvariant().Substring(16)}",
+                        ReferenceTaskId = $"{action.AreaName}/{action.ControllerName}/Create#{action.EntityTypeName}#{LinkOfListP.LinkType.Create.ToStringEnum()}#{Guid.NewGuid().ToString("N").ToLowerInvariant().Substring(16)}",
                         PositionInList = i++,
                         IsChecked = true
                     };

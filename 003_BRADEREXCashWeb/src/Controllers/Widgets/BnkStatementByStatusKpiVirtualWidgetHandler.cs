@@ -40,7 +40,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
             string handlerSuffix) : base(widgetName, baseWidgetHandlerName, handlerSuffix,FastEnum.Parse<BankFileState>) {  }
 
 
-        public override string DisplayName => string.Format(Cult.Inv(), ALRIMEX.Web.Main.SR.WidgetDisplayNameTemplate, GetHeaderByFIleState,KPIByStr.GetEnumElementCaption<BankFileState>());
+        public override string DisplayName => string.Format(Cult.Inv(), ALRIMEX.Web.Main.SR.WidgetDisplayNameTemplate, GetHeaderByFIleState,KPIBy.GetEnumElementCaption());
 
         public override string Description => ALRIMEX.Web.Main.SR.WidgetToDisplay + DisplayName;
 
@@ -98,155 +98,45 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
             IReadOnlyCollection<FilterInfo> displayCount = null;
             var entType = typeof(BnkFileStatementLink2Cash);
             var count = 0;
+            // This version links bank file statements and their entries to Cash by BnkFileStatementLink2Cash and
+            // BnkFileEntryLink2Cash, with the import state on the link: the counts are taken from the links created today
+            // (exclusive start, inclusive end); the click opens the statement links of the same day.
+            FilterInfo[] displayList =
+            {
+                new FilterInfo
+                {
+                    PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, DateTime>(b => b.CreationDateTime),
+                    Operator = FilterOperator.GreaterThanOrEqual,
+                    Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
+                },
+                new FilterInfo
+                {
+                    PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash,DateTime>(b => b.CreationDateTime),
+                    Operator = FilterOperator.LessThan,
+                    Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
+                }
+            };
+            displayCount = displayList;
+            countDisplayUrl = ControllerTools.GetListTaskLink(entType.FullName);
+            var fromUtc = endOfTheYesterday - userDiffWithUTC;
+            var toUtc = endOfTheDay - userDiffWithUTC;
+            var entries = IocContainer.Get<IRepository<BnkFileEntryLink2Cash, long>>().Queryable
+                .Where(e => e.CreationDateTime > fromUtc && e.CreationDateTime <= toUtc);
+            var statements = IocContainer.Get<IRepository<BnkFileStatementLink2Cash, long>>().Queryable
+                .Where(b => b.CreationDateTime > fromUtc && b.CreationDateTime <= toUtc);
             switch (KPIBy)
             {
                 case BankFileState.PostedEntriesToday:
-                    // These link filters use an inclusive start and an exclusive end, the opposite
-                    // of the count query's exclusive start and inclusive end, so both edges are
-                    // off by one tick.
-                    FilterInfo[] displayList =
-                    {
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.GreaterThanOrEqual,
-                            Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
-                        },
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash,DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.LessThan,
-                            Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
-                        },
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, byte>(b => b.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id),
-                            Operator = FilterOperator.Equal,
-                            Value = StatementOriginBnk.ReconciliationCreated.Id.ToStringInvariant()
-                        }
-					};
-                    displayCount = displayList;
-
-                    // Index of the Match status slot within each transaction's status stack,
-                    // looked up by signature name; an unknown key throws.
-                    var mid = BankFileStatementLink2CashImplementation.GeneralSignatures2Id[
-                        nameof(Cash2FileBnkFile.FileTransactions) + "." + nameof(StringStackResult.Status) + ".Match"];
-                    // Counts distinct bank files created today by reconciliation whose archived
-                    // transactions are both Matched and Reconciled in that slot.
-                    count = IocContainer.Get<IRepository<BnkFileStatementLink2Cash, long>>().Queryable
-                        .Where(b =>
-                        b.CreationDateTime > (endOfTheYesterday - userDiffWithUTC) &&
-                        b.CreationDateTime <= (endOfTheDay - userDiffWithUTC) &&
-                        b.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id == StatementOriginBnk.ReconciliationCreated.Id)
-                        .SelectMany(x => x.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Cash2FileBnk.FileTransactions).Where(x=>x.TradeState == EntryStatus.Archived &&
-                        ((FileEntryImportState)(x.StringStackResult.Statuses.Unsafe()[mid])).HasValue & ((FileEntryImportState)(x.StringStackResult.Statuses.Unsafe()[mid])).HasFlag(FileEntryImportState.Matched) && ((FileEntryImportState)(x.StringStackResult.Statuses.Unsafe()[mid])).HasFlag(FileEntryImportState.Reconciled))
-                        .Select(x => x.Cash2FileBnkTransactionentry.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Cash2FileBnk.Id).Distinct().Count();
-                    countDisplayUrl = ControllerTools.GetListTaskLink(
-                        FilterHelper.CashBnkStatementPosted2CashName);
+                    count = entries.Count(e => e.State == FileEntryImportState.Imported);
                     break;
                 case BankFileState.RejectedEntriesToday:
-                    FilterInfo[] displayListGen =
-                    {
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.GreaterThanOrEqual,
-                            Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
-                        },
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash,DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.LessThan,
-                            Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
-                        } ,
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, byte>(b => b.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id),
-                            Operator = FilterOperator.Equal,
-                            Value = StatementOriginBnk.Imported.Id.ToStringInvariant()
-                        }
-                    };
-                    displayCount = displayListGen;
-
-                    // Index of the Match&Reconcile slot, found under a different signature name
-                    // from the one used above.
-                    var mid2 = FileBnkTransactionImplementation.GeneralSignatures2Id[
-                        nameof(FileBnkTransaction.StringStackResult) + "." + nameof(StringStackResult.Status) + ".Match&Reconcile"];
-                    // && binds tighter than ||, so the date, origin and Archived tests apply only
-                    // to the first branch; the second branch alone can count entries from any day.
-                    count = IocContainer.Get<IRepository<FileBnkTransaction, long>>().Queryable
-                        .Where(entry => entry.Cash2FileBnkTransactionentry.Cash2BnkFileEntry.Cash2FileBnkEntryLink.CreationDateTime > (endOfTheYesterday - userDiffWithUTC) && entry.Cash2FileBnkTransactionentry.Cash2BnkFileEntry.Cash2FileBnkEntryLink.CreationDateTime <= (endOfTheDay - userDiffWithUTC) &&
-                        entry.Cash2FileBnkTransactionentry.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id == StatementOriginBnk.Imported.Id &&
-                        entry.TradeState == EntryStatus.Archived &&
-                        !((FileEntryImportState)(entry.StringStackResult.Statuses.Unsafe()[mid2])).HasValue & !((FileEntryImportState)(entry.StringStackResult.Statuses.Unsafe()[mid2])).HasFlag(FileEntryImportState.Matched) ||
-                        !((FileEntryImportState)(entry.StringStackResult.Statuses.Unsafe()[mid2])).HasValue & !((FileEntryImportState)(entry.StringStackResult.Statuses.Unsafe()[mid2])).HasFlag(FileEntryImportState.Reconciled)).Count();
-                    countDisplayUrl = ControllerTools.GetListTaskLink(
-                       FilterHelper.CashBnkStatementRejectedEntriesName);
+                    count = entries.Count(e => e.State == FileEntryImportState.Rejected || e.State == FileEntryImportState.RejectedOnStatementLevel);
                     break;
                 case BankFileState.RejectedStatementsToday:
-                    FilterInfo[] displayListGen2 =
-                    {
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.GreaterThanOrEqual,
-                            Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
-                        },
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash,DateTime>(b => b.CreationDateTime),
-                            Operator = FilterOperator.LessThan,
-                            Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
-                        },
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, byte>(b => b.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id),
-                            Operator = FilterOperator.Equal,
-                            Value = StatementOriginBnk.Imported.Id.ToStringInvariant()
-                        }
-                    };
-                    displayCount = displayListGen2;
-
-                    // Counts distinct imported bank files that gained a link today and whose
-                    // statement status has the Rejected flag.
-                    count = IocContainer.Get<IRepository<FileBnkTransaction, long>>().Queryable
-                        .Where(entry => entry.Cash2FileBnkTransactionentry.Cash2BnkFileEntry.Cash2FileBnkEntryLink.CreationDateTime > (endOfTheYesterday - userDiffWithUTC) && entry.Cash2FileBnkTransactionentry.Cash2BnkFileEntry.Cash2FileBnkEntryLink.CreationDateTime <= (endOfTheDay - userDiffWithUTC) &&
-                        entry.Cash2FileBnkTransactionentry.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id == StatementOriginBnk.Imported.Id && ((FileStatementImportState)(entry.Cash2FileBnkTransactionentry.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Cash2FileBnk).StringStackResult.Status).HasFlag(FileStatementImportState.Rejected))
-                        .Select(x => x.Cash2FileBnkTransactionentry.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Cash2FileBnk.Id).Distinct().Count();
-                    countDisplayUrl = ControllerTools.GetListTaskLink(FilterHelper.CashBnkStatementRejectedStatementsName);
+                    count = statements.Count(b => b.State == FileStatementImportState.RejectedOnStatementLevel || b.State == FileStatementImportState.RejectedOnEntryLevel);
                     break;
                 case BankFileState.PostedStatementsToday:
-                    FilterInfo[] displayListReco =
-                    {
-                        new FilterInfo
-                        {
-                            // This case filters on the bank file's creation time, not the link's.
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, DateTime>(b => b.Cash2BnkFileEntry.Cash2BnkFile.CreationDateTime),
-                            Operator = FilterOperator.GreaterThanOrEqual,
-                            Value = endOfTheYesterday.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
-                        },
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash,DateTime>(b => b.Cash2BnkFileEntry.Cash2BnkFile.CreationDateTime),
-                            Operator = FilterOperator.LessThan,
-                            Value = endOfTheDay.ToString(BaseLocalizationHelper.CSharpDateTimeFormat, Cult.Cur())
-                        },
-                        new FilterInfo
-                        {
-                            PPI = PropertyPathInfo.Create<BnkFileStatementLink2Cash, byte>(b => b.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id),
-                            Operator = FilterOperator.Equal,
-                            Value = StatementOriginBnk.ReconciliationCreated.Id.ToStringInvariant()
-                        }
-                    };
-                    displayCount = displayListReco;
-                    count = IocContainer.Get<IRepository<BnkFileStatementLink2Cash, long>>().Queryable
-                        .Where(b =>
-                            b.Cash2BnkFileEntry.Cash2BnkFile.CreationDateTime > (endOfTheYesterday - userDiffWithUTC) &&
-                            b.Cash2BnkFileEntry.Cash2BnkFile.CreationDateTime <= (endOfTheDay - userDiffWithUTC) &&
-                            b.Cash2BnkFileEntry.Cash2FileBnk.StringStackResult.Status.HasFlag(FileStatementImportState.AutoMatched | FileStatementImportState.PartiallyMatched | FileStatementImportState.Reconciled) &&
-                            b.Cash2BnkFileEntry.Cash2FileBnkEntryLink.Origin.Id == StatementOriginBnk.ReconciliationCreated.Id).Count();
-                    countDisplayUrl = ControllerTools.GetListTaskLink(
-                        FilterHelper.CashBnkStatementPosted2CashName);
+                    count = statements.Count(b => b.State == FileStatementImportState.Imported || b.State == FileStatementImportState.PartlyImported || b.State == FileStatementImportState.ImportedBalanceControlOverridden);
                     break;
 
                 default:
@@ -260,7 +150,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                 Header = GetHeaderByFIleState,
                 KPIs = new List<string>() { count.ToStringInvariant() },
                 Footer = SR.Keys_SR.GetString(KPIBy.ToStringEnum()),
-                ClickUrl = GetUrl(countDisplayUrl, displayCount)
+                ClickUrl = GetUrl(countDisplayUrl, displayCount?.ToArray())
             };
         }
 
