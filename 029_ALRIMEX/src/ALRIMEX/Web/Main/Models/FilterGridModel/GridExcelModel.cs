@@ -61,6 +61,9 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
         public DetailGridUrlModel UrlModel { get; }
         public string Caption => Detail.DetailHeader ?? LocalizationHelper.GetPropertyCaption(Detail.GetPropertyPathInfo());
 
+        /// <summary>The detail as the export settings' DetailsFilter names it.</summary>
+        public string GetFilterPropertyPath() => Detail.PropertyPath;
+
         public class DetailGridUrlModel
         {
             public long ViewId { get; set; }
