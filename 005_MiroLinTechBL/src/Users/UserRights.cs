@@ -34,7 +34,7 @@ namespace MiroLin.Tech.BL.Security
 
     /// <summary>
     /// The core policies: users (CT_USERS_*), security policies (CT_SECPOLICY_*), dashboards (WM_DASHBOARD_*) and the logs'
-    /// administration (CT_LOG_A, whose log rights are not in these sources).
+    /// administration (CT_LOG_A: the heavy jobs and their logs; the other log rights are not in these sources).
     /// </summary>
     public class TechDefSecurityPolicies : SecurityPolicyInitializer
     {
@@ -56,6 +56,8 @@ namespace MiroLin.Tech.BL.Security
             Container.DefinPolicy("CT_SECPOLICY_A", "Security policies (administration)");
             Container.AddPolicyRight<SecurityPolicyRights>();
             Container.DefinPolicy("CT_LOG_A", "Logs (administration)");
+            Container.AddPolicyRight<BatchTasks.HeavyJobRights>();
+            Container.AddPolicyRight<BatchTasks.HeavyJobLogRights>();
             Container.DefinPolicy("WM_DASHBOARD_R", "Dashboards (private)");
             Container.AddPolicyRight<Dashboards.DashboardManagementRights>(SimpleRight<Dashboards.ManagePrivateDashboardRight>.Inst.Value);
             Container.DefinPolicy("WM_DASHBOARD_A", "Dashboards (administration)");
