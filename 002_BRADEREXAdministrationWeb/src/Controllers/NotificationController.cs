@@ -80,7 +80,7 @@ namespace BRADEREX.Administration.Web.Controllers
                     throw new ArgumentNullException(nameof(model));
             // The MarkAsRead(null, null) call is never run; the expression only identifies the
             // action. The click opens the client-side modal, which posts the real ids and users.
-            model.AddToolBarAction(() => MarkAsRead(null, null), ActionSelectionType.Multiple, false, ControllerNamespace, ControllerName, ButtonType.Execute).SetClientFunction("braderex.moduleData[\"braderex.notification\"].instance.openModalMarkAsRead");
+            model.AddToolBarAction(() => MarkAsRead(null, null), ActionSelectionType.Multiple, false, ControllerNamespace, ControllerName, ButtonType.Primary).SetClientFunction("braderex.moduleData[\"braderex.notification\"].instance.openModalMarkAsRead");
             base.FillActions(model);
         }
     }

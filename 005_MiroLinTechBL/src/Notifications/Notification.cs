@@ -57,6 +57,8 @@ namespace MiroLin.Tech.BL.Notifications
         /// <summary>A page of the user's notifications, newest first; totalCount counts them all.</summary>
         IReadOnlyList<Notification> GetUserNotifications(string userCode, int skip, int take, bool includeClosed, out int totalCount);
         void MarkAsRead(string userCode, IReadOnlyCollection<long> ids);
+        /// <summary>Marks the notifications read for each of the users (by id); true when done.</summary>
+        bool MarkAsRead(IReadOnlyCollection<int> userIds, IReadOnlyCollection<long> ids);
         void MarkAsUnread(string userCode, IReadOnlyCollection<long> ids);
         void MarkAsClosed(string userCode, IReadOnlyCollection<long> ids);
         void MarkAsShowed(long id, string userCode);
@@ -113,6 +115,12 @@ namespace MiroLin.Tech.BL.Notifications
         }
 
         public void MarkAsRead(string userCode, IReadOnlyCollection<long> ids) => Mark(userCode, ids, u => u.IsRead = true);
+        public bool MarkAsRead(IReadOnlyCollection<int> userIds, IReadOnlyCollection<long> ids)
+        {
+            foreach (var code in IocContainer.Get<IRepository<User, int>>().Queryable.Where(u => userIds.Contains(u.Id)).Select(u => u.Code).ToList())
+                MarkAsRead(code, ids);
+            return true;
+        }
         public void MarkAsUnread(string userCode, IReadOnlyCollection<long> ids) => Mark(userCode, ids, u => u.IsRead = false);
         public void MarkAsClosed(string userCode, IReadOnlyCollection<long> ids) => Mark(userCode, ids, u => u.IsClosed = true);
         public void MarkAsShowed(long id, string userCode) => Mark(userCode, new[] { id }, u => u.IsShowed = true);
