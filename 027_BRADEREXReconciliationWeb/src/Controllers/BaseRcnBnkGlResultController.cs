@@ -121,21 +121,12 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
 				return availability;
 			}
 
-			// Matched results gain View and unmatched ones gain Edit; either may be deleted only
-			// when the default availability is All.
-			if (vmExtender.Entity.ResTp == RcnType.MATCH) {
-				availability |= (int)UserActionAvailability.View;
-
-				if (defaultAvailability == (int)UserActionAvailability.All) {
-					availability |= (int)UserActionAvailability.Delete;
-				}
+			// Matched results gain View and unmatched ones gain Edit.
+			if (vmExtender.Entity.ResTp == RcnType.Reconciliation) {
+				availability |= UserActionMode.View;
 			}
-			else if (vmExtender.Entity.ResTp == RcnType.UNMATCH) {
-				availability |= (int)UserActionAvailability.Edit;
-
-				if (defaultAvailability == (int)UserActionAvailability.All) {
-					availability |= (int)UserActionAvailability.Delete;
-				}
+			else if (vmExtender.Entity.ResTp == RcnType.Cancellation) {
+				availability |= UserActionMode.Edit;
 			}
 
 			return availability;
@@ -150,7 +141,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
 			// The argument 0 only selects the action for the expression; the button shows for View
 			// or Edit results and opens the card.
 			model.AddToolBarAction(() => this.ResolveOrCancelPropositions(0))
-				 .SetAvailabilityMode((int)(UserActionAvailability.View | UserActionAvailability.Edit))
+				 .SetAvailabilityMode(UserActionMode.View | UserActionMode.Edit)
 				 .SetSubGroupName(() => MiroLin.Web.SR.Manage)
 				 .SetActionHtmlClasses("action-emphasize")
 				 .SetIsGoToCard(true);

@@ -76,7 +76,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
             // Loaded with temporal data and extenders so that the delete works on the full entity
             // graph.
             var extRcnResult = ControllerHelper.GetDBEntityWithExtenders(
-                        resultId, MiroLin.BL.EagerLoadingMode.TemporalData);
+                        resultId, MiroLin.BL.EagerLoadingMode.CascadeDetails | MiroLin.BL.EagerLoadingMode.FirstLevelRelations);
 
             // A missing result is reported as a failed status, not an exception.
             if (extRcnResult == null)
@@ -94,7 +94,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
 
             // The delete runs in a context that ignores security checks; the context is disposed
             // at the end of the using block so the bypass covers only this delete.
-            using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.IgnoreSecurity))
+            using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.UnRec))
             {
                 DeleteEntity(extRcnResult);
             }

@@ -113,7 +113,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
 
             // The first page is requested with -1 as the page size and no selected ids; the only
             // narrowing comes from the filters added above.
-            return Index(null, null, GridShowMode.FullScreen, 1, -1, null, null, null, false, filterModel);
+            return Index(null, null, GridShowMode.Grid, 1, -1, null, null, null, false, filterModel);
         }
 
         #region AccountsOfRcnJobGrid
@@ -189,7 +189,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
 
             // The filter array is passed only when the helper produced a filter; otherwise null is
             // passed.
-            return GetEntitiesForGrid(request, filterId, viewId, GridShowMode.FullScreen, forceGridTotal: false, selectedIds: null,
+            return GetEntitiesForGrid(request, filterId, viewId, GridShowMode.Grid, forceGridTotal: false, selectedIds: null,
                 filters: filter != null ? new List<ConfigurationFilterItem> { filter }.ToArray() : null, isHistory: null, readEtrViaAssociatedSetups: false);
         }
 
@@ -244,9 +244,10 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         /// <returns></returns>
         protected override IEnumerable<ConfigurationFilterItem> GetPreFilters()
         {
-            // Manual and automatic types are joined with ';' as integer values for the In filter,
-            // unlike the comma-joined id list used for the grid.
-            var rcnTypeMan = string.Join(";", new [] { (int)RcnType.Manual, (int)RcnType.Automatic });
+            // This version's done results (reconciliations and cancellations, not propositions) are
+            // joined with ';' as integer values for the In filter, unlike the comma-joined id list
+            // used for the grid.
+            var rcnTypeMan = string.Join(";", new [] { (int)RcnType.Reconciliation, (int)RcnType.Cancellation });
             var retFil = new List<ConfigurationFilterItem>()
             {
                 new ConfigurationFilterItem(

@@ -37,225 +37,108 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 				throw new ArgumentNullException(nameof(parametersFilter));
 			}
 
-			// The member names serve as tab keys through nameof, and the values as tab captions,
-			// so renaming a member changes the key.
-			var t = new
-			{
-				basee = SR.QfTabPrincipal,
-				dates = SR.QfTabDates,
-				amounts = SR.QfTabAmounts,
-				codes = SR.QfTabCodes,
-				details = SR.QfTabDetails
-			};
-
 			// Shares its storage key with the manual reconciliation view, so the auto-apply switch
 			// is common to both views.
 			QfConfiguration.SetAutoApplyStorageKey("AUTO_SYNC_MR_ES_ENABLED")
 				.SetAutoApplyDefault(false); // дефолт выставил как и в логике
 
-			// The keys here must match the SetTab arguments below, or a filter points at a tab
-			// that does not exist.
-			QfConfiguration.SetTabs(
-				new Dictionary<string, string>
-				{
-					{ nameof(t.basee), t.basee },
-					{ nameof(t.dates), t.dates },
-					{ nameof(t.amounts), t.amounts },
-					{ nameof(t.codes), t.codes },
-					{ nameof(t.details), t.details },
-				});
-
 			// Starts with Both selected so that bank and ledger entries are both searched.
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.EntriesToSearch,
-					FilterOperator.EQ,
-					EntriesToSearch.Both.ToStringEnumVal(),
-					isOut: false))
-				.SetTab(nameof(t.basee))
-				.SetAdditionalClass("entries-to-search")
-				.SetCaption(SR.EntriesToSearch)
-				.SetShowRootInDisplayName(false);
+					FilterOperator.Equal,
+					EntriesToSearch.Both.ToStringEnumVal());
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Id,
-					FilterOperator.In))
-				.SetCaption(GeneralSetup.BL.SR.Account)
-				.SetTab(nameof(t.basee));
+					FilterOperator.In);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.RcnStateFromEntry,
-					FilterOperator.In))
-				.SetTab(nameof(t.basee))
-				.SetCaption(MiroLin.Tech.BL.SR.RecState)
-				.SetHint(SR.BnkGLBaseStatement_RcnStateFromEntry_Hint);
+					FilterOperator.In);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.ResTp,
-					FilterOperator.In))
-				.SetShowRootInDisplayName(false)
-				.SetTab(nameof(t.basee))
-				.SetCaption(SR.BnkGlResultType)
-				.SetHint(SR.BnkGLBaseStatement_ResTp_Hint);
+					FilterOperator.In);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Master.AccOwner.Id,
-					FilterOperator.In))
-				.SetCaption(GeneralSetup.BL.SR.Company)
-				.SetTab(nameof(t.basee));
+					FilterOperator.In);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Master.Branch.Id,
-					FilterOperator.In))
-				.SetCaption(GeneralSetup.BL.SR.Branch)
-				.SetTab(nameof(t.basee));
+					FilterOperator.In);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Master.Branch.Bank.Id,
-					FilterOperator.In))
-				.SetCaption(GeneralSetup.BL.SR.Bank)
-				.SetTab(nameof(t.basee));
+					FilterOperator.In);
 
 			// A single currency, chosen by equality.
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Account.Master.Currency.Id,
-					FilterOperator.EQ,
-					isOut: false))
-				.SetCaption(GeneralSetup.BL.SR.Currency)
-				.SetTab(nameof(t.basee));
+					FilterOperator.Equal);
 
 			// Defaults to today through a sliding formula, so a saved filter moves along with the
 			// current date.
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.TrnDate,
-					FilterOperator.EQDATE,
-					SlidingDateCalculator.CurrentDate().ToFormula(),
-					isOut: false))
-				.SetTab(nameof(t.dates))
-				.SetCaption(SR.GlBnkTrnDate)
-				.SetShowRootInDisplayName(false);
+					FilterOperator.Equal,
+					SlidingDateCalculator.CurrentDate().ToFormula());
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.Results.Result.ReconciliationDate,
-					FilterOperator.EQDATE))
-				.SetTab(nameof(t.dates))
-				.SetCaption(BL.SR.ReconciliationDate);
+					FilterOperator.Equal);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.ValueDate,
-					isOut: false))
-				.SetTab(nameof(t.dates))
-				.SetCaption(BL.SR.ValueDate)
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.ValueDate);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.CreationDateTime,
-					isOut: false))
-				.SetTab(nameof(t.dates))
-				.SetCaption(BL.SR.CreationDateTime)
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.CreationDateTime);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.Results.Result.Run.StartDateTime,
-					isOut: false))
-				.SetTab(nameof(t.dates))
-				.SetCaption(MiroLin.Tech.BL.SR.EntityName_OperationRegistry + " " + MiroLin.Tech.BL.SR.StartTime);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.Results.Result.Run.StartDateTime);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.Amount,
-					isOut: false))
-				.SetTab(nameof(t.amounts))
-				.SetCaption(BL.SR.Amount)
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.Amount);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.TrnAmount,
-					isOut: false))
-				.SetTab(nameof(t.amounts))
-				.SetCaption(BL.SR.TrnAmount)
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.TrnAmount);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.BnkIsDebit,
-					isOut: false))
-				.SetTab(nameof(t.amounts))
-				.SetCaption(SR.QfBnkIsDebit)
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.BnkIsDebit);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.GlIsDebit,
-					isOut: false))
-				.SetTab(nameof(t.amounts))
-				.SetCaption(SR.QfGlIsDebit)
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.GlIsDebit);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.BTC.Code,
-					isOut: false))
-				.SetTab(nameof(t.codes))
-				.SetCaption(GeneralSetup.BL.SR.BTC + " " + GeneralSetup.BL.SR.Code);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.BTC.Code);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.GlType.Code,
-					isOut: false))
-				.SetTab(nameof(t.codes))
-				.SetCaption(GeneralSetup.BL.SR.GlType + " " + GeneralSetup.BL.SR.Code);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.GlType.Code);
 
 			// LIKE matches partial description text.
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.BnkDescription,
-					FilterOperator.LIKE,
-					isOut: false))
-				.SetTab(nameof(t.details))
-				.SetCaption(SR.QfBnkDescription)
-				.SetShowRootInDisplayName(false);
+					FilterOperator.Like);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.BnkDocumentNB,
-					isOut: false))
-				.SetTab(nameof(t.details))
-				.SetCaption(SR.QfBnkDocumentNb)
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.BnkDocumentNB);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.BnkChequeNB,
-					isOut: false))
-				.SetTab(nameof(t.details))
-				.SetCaption(SR.QfBnkChequeNb)
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.BnkChequeNB);
 
 			// Ledger rows get the "highlighted" class to set them apart from bank rows.
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
 					entity => entity.GlDescription,
-					FilterOperator.LIKE,
-					isOut: false))
-				.SetTab(nameof(t.details))
-				.SetCaption(SR.QfGlDescription)
-				.SetClassForRow("highlighted")
-				.SetShowRootInDisplayName(false);
+					FilterOperator.Like);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.GlDocumentNB,
-					isOut: false))
-				.SetTab(nameof(t.details))
-				.SetCaption(SR.QfGlDocumentNb)
-				.SetClassForRow("highlighted")
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.GlDocumentNB);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.GlChequeNB,
-					isOut: false))
-				.SetTab(nameof(t.details))
-				.SetCaption(SR.QfGlChequeNb)
-				.SetClassForRow("highlighted")
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.GlChequeNB);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ESBnkGlStatement, long>(
-					entity => entity.GlVoucherNo,
-					isOut: false))
-				.SetTab(nameof(t.details))
-				.SetCaption(SR.QfGlVoucherNo)
-				.SetClassForRow("highlighted")
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ESBnkGlStatement, long>(
+					entity => entity.GlVoucherNo);
 		}
 	}
 }

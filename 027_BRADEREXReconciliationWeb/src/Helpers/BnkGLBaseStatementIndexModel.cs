@@ -40,62 +40,41 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 			// Uses the same storage key as the entry search view, so the auto-apply setting is
 			// shared.
 			QfConfiguration
-				.SetRowsBeforeMoreCount(3)
 				.SetAutoApplyStorageKey("AUTO_SYNC_MR_ES_ENABLED")
 				.SetAutoApplyDefault(false); // дефолт выставил как и в логике
 
 			// The account filter is hidden, allows equality only and cannot be negated, so the
 			// view is always narrowed to one account; the client finds it by the AccIdRow class.
-			QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
-					entity => entity.Account.Id,
-					isHidden: true))
-				.SetOperatorsWhiteList(new[] { FilterOperator.EQ })
-				.SetClassForRow("AccIdRow")
-				.SetCaption(GeneralSetup.BL.SR.Account)
-				.SetHideNot(true);
+			parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
+					entity => entity.Account.Id);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
-					entity => entity.BTC.Code))
-				.SetCaption(GeneralSetup.BL.SR.BTC + " " + GeneralSetup.BL.SR.Code);
+			parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
+					entity => entity.BTC.Code);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
-					entity => entity.GlType.Code))
-				.SetCaption(GeneralSetup.BL.SR.GlType + " " + GeneralSetup.BL.SR.Code);
+			parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
+					entity => entity.GlType.Code);
 
 			// The client-side function named here checks the date before the filter is applied;
 			// the string must match the path of the registered script.
-			QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
+			parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
 					entity => entity.TrnDate,
-					FilterOperator.EQDATE))
-				.SetValidationFunction("braderex.moduleData[\"braderex.manualRcn\"].transactionDateValidation")
-				.SetClassForRow("book-date-row")
-				.SetCaption(SR.GlBnkTrnDate)
-				.SetShowRootInDisplayName(false);
+					FilterOperator.Equal);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
-					entity => entity.ValueDate))
-				.SetCaption(BL.SR.ValueDate)
-				.SetShowRootInDisplayName(false);
+			parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
+					entity => entity.ValueDate);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
-					entity => entity.Amount))
-				.SetShowRootInDisplayName(false)
-				.SetCaption(BL.SR.Amount);
+			parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
+					entity => entity.Amount);
 
-			QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
-					entity => entity.Results.Result.Run.StartDateTime))
-				.SetCaption(MiroLin.Tech.BL.SR.EntityName_OperationRegistry + " " + MiroLin.Tech.BL.SR.StartTime);
+			parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
+					entity => entity.Results.Result.Run.StartDateTime);
 
 			// Defaults to reconciliation dates up to today; as a fake filter it is only saved and
 			// not applied as a query condition here, and the client finds it by its class.
-			QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
+			parametersFilter.AddFilter<ManualRcnBnkGlStatement, long>(
 					entity => entity.Results.Result.ReconciliationDate,
-					FilterOperator.LEDATE,
-					SlidingDateCalculator.CurrentDate().ToFormula()))
-				.SetCaption(BL.SR.ReconciliationDate)
-				.SetShowRootInDisplayName(false)
-				.SetFakeFilterSaveOnly(true)
-				.SetAdditionalClass("manual-recdate-fake-filter");
+					FilterOperator.LessThanOrEqual,
+					SlidingDateCalculator.CurrentDate().ToFormula());
 
 		}
 	}

@@ -249,7 +249,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 			return filterModel.Filters?
 				.Where(f => f.PropertyPath == dateInfo)
 				.SelectMany(f => f.FilterList)
-				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GreaterThanOrEqual || fi.Operator == FilterOperator.FROM) && !fi.IsNot);
+				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GreaterThanOrEqual) && !fi.IsNot);
 		}
 
 		public override PropertyPathInfo GetReconciliationDatePPI()
@@ -270,7 +270,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 			return filterModel.Filters?
 				.Where(f => f.PropertyPath == dateInfo)
 				.SelectMany(f => f.FilterList)
-				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GreaterThanOrEqual || fi.Operator == FilterOperator.FROM || fi.Operator == FilterOperator.GT) && !fi.IsNot);
+				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GreaterThanOrEqual || fi.Operator == FilterOperator.GreaterThan) && !fi.IsNot);
 		}
 
 		/// <summary>
@@ -286,7 +286,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 			return filterModel.Filters?
 				.Where(f => f.PropertyPath == dateInfo)
 				.SelectMany(f => f.FilterList)
-				.FirstOrDefault(fi => fi.Operator == FilterOperator.EQ && !fi.IsNot);
+				.FirstOrDefault(fi => fi.Operator == FilterOperator.Equal && !fi.IsNot);
 		}
 
 		public override FilterItem GetCreateDateTimeFilterItem(GridFilterModel filterModel)
@@ -299,11 +299,11 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 			return filterModel.Filters?
 				.Where(f => f.PropertyPath == dateInfo)
 				.SelectMany(f => f.FilterList)
-				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GreaterThanOrEqual || fi.Operator == FilterOperator.FROM) && !fi.IsNot);
+				.FirstOrDefault(fi => (fi.Operator == FilterOperator.GreaterThanOrEqual) && !fi.IsNot);
 		}
 
 		/// <summary>
-		/// Discrepancy limits are looked up for limits that apply to both bank and GL entries.
+		/// Discrepancy limits are looked up for limits that apply to manual reconciliation.
 		/// </summary>
 		public override void FillEntityFilterAmount(MiroLin.Tech.BL.EntityProjectionSettings.EntityViewParameters guiParams, MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParameters filterParameters, IReadOnlyCollection<string> propNames)
 		{
@@ -312,7 +312,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
 				filterParameters,
 				propNames,
 				IocContainer.Get<IDiscrepancyLimitRepository>(),
-				DiscrepancyApplicability.BothEntries);
+				DiscrepancyApplicability.ManualRec);
 		}
 	}
 }

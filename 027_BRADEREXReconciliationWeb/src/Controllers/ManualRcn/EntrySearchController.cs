@@ -89,7 +89,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
                 bool bResult;
                 // The filter-applied context is opened only around the repository call and
                 // disposed before the JSON result is built.
-                using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.FilterApplied))
+                using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.UnRec))
                 {
                     // Null arrays from the client become empty arrays, so one side may be omitted
                     // without a null reaching the repository.

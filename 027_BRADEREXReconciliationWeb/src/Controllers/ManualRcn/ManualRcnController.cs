@@ -130,7 +130,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
             // An empty or missing account id leaves the grid unfiltered by account.
             if (!string.IsNullOrEmpty(accountId))
             {
-                var accountParam = GridControllerHelper.GetIndexFilterParameter(accountId, accountFieldName);
+                var accountParam = GridControllerHelper.GetIndexFilterParameter(accountId, accountFieldName, FilterOperator.Equal.ToStringEnum());
                 filterModel.Filters.Add(accountParam);
             }
 
@@ -139,7 +139,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
             // both date filters.
             if (!DateTime.TryParse(recDateTime, out resultDateTime))
             {
-                return Index(filterModel: filterModel);
+                return Index(null, null, filterModel: filterModel);
             }
             // The date is rewritten in the fixed format the filter parser expects, whatever the
             // request culture.
@@ -152,7 +152,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.ManualRcn
             // completion condition.
             filterModel.Filters.Add(dateParam);
             filterModel.Filters.Add(completionParam);
-            return Index(filterModel: filterModel);
+            return Index(null, null, filterModel: filterModel);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             // Set after base init, so this value stands even if base init assigned another one.
             IsOppositeDirection = true;
             // Guarantees a list for later Add calls on this model.
-            Discrepancy = Discrepancy ?? new System.Collections.Generic.List<Main.Models.ManualReconciliation.DiscrepancyInfo>();
+            Discrepancy = Discrepancy ?? new System.Collections.Generic.List<DiscrepancyInfo>();
             IReconciliationSharedStatementHelper<ManualRcnBnkGlStatement, long> helper = IocContainer.Get<IReconciliationSharedStatementHelper<ManualRcnBnkGlStatement, long>>();
             // Leaves out the account filter and IsNull filters; only the first entry of each
             // filter's list is sent to the page as JSON. Null when no filter model is given.
@@ -78,7 +78,7 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             // current time, so the create-date strings are non-empty.
             if (filter != null)
             {
-                Results = new RcnBnkGl2Bnk { Result = new RcnBnkGlResult { Run = new OperationRegistry { StartDateTime = string.IsNullOrEmpty(filter.FilterValue) ? DateTimeHelper.UtcNow : (DateTime)new FilterParameterConverter(typeof(DateTime)).ConvertValue(filter.FilterValue) } } };
+                Results = new RcnBnkGl2Bnk { Result = new BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult { Run = new OperationRegistry { StartDateTime = string.IsNullOrEmpty(filter.FilterValue) ? DateTimeHelper.UtcNow : (DateTime)new FilterParameterConverter(typeof(DateTime)).ConvertValue(filter.FilterValue) } } };
             }
         }
 
@@ -94,9 +94,9 @@ namespace BRADEREX.Reconciliation.Web.Models.ManualReconciliation
             ValueProperty = PropertyPathInfo.Create<Account2Rec, long>(b => b.Id),
             ValueField = PropertyPathInfo.Create<Account2Rec, long>(b => b.Id).PropertyPath_AsFieldName,
 
-            IdsListUrl = ControllerTools.GetControllerActionLink<Account2RecController>(t => nameof(t.GetFilterLookupIdsList), true),
-            GetCaptionUrl = ControllerTools.GetControllerActionLink<Account2RecController>(t => nameof(t.LoadSingleLookup), true),
-            GetMultiLookupCaptionUrl = ControllerTools.GetControllerActionLink<Account2RecController>(t => nameof(t.LoadMultiLookup), true),
+            IdsListUrl = ControllerTools.GetControllerActionLink<Account2RecController>(t => "GetFilterLookupIdsList", true),
+            GetCaptionUrl = ControllerTools.GetControllerActionLink<Account2RecController>(t => "LoadSingleLookup", true),
+            GetMultiLookupCaptionUrl = ControllerTools.GetControllerActionLink<Account2RecController>(t => "LoadMultiLookup", true),
             FilterListUrl = ControllerTools.GetControllerActionLink<ManualRcnController>(t => nameof(t.GetFilterLookupValuesList), true),
 
             DataValueProperty = PropertyPathInfo.Create<ManualRcnBnkGlStatement, long>(a => a.Account.Id)

@@ -63,8 +63,8 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 			parametersView.AddCalcColumn(cfg, t => t.TotalGLFormatted);
 			parametersView.AddCalcColumn(cfg, t => t.DiscrepancyFormatted);
 			// Counts the linked bank statements by their identifiers for each result row.
-			parametersView.AddColumnDetailAggregate<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long, BnkStatement, long>(entity => entity.Entities1, detail => detail.Id, SR.BankStatementsNumber);
-			parametersView.AddColumnDetailAggregate<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long, GlStatement, long>(entity => entity.Entities2, detail => detail.Id, SR.GlStatementsNumber);
+			parametersView.AddColumnDetailAggregate<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long, BnkStatement, long>(entity => entity.Entities1, detail => detail.Id, SR.BankStatementsNumber, AggregateFunction.Count);
+			parametersView.AddColumnDetailAggregate<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long, GlStatement, long>(entity => entity.Entities2, detail => detail.Id, SR.GlStatementsNumber, AggregateFunction.Count);
 			parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Rule.Code);
 			parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Process.Code);
 			parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Run.Activity);
@@ -72,7 +72,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 
 			#region Identifier column
 
-			parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Id, identifier: true);
+			parametersView.AddColumn<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(entity => entity.Id);
 
 			#endregion //Identifier column
 			#region Sorting
@@ -88,8 +88,8 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 			// have data to aggregate.
 			parametersView.AddDetail<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(r => r.Entities1, 1);
 			parametersView.AddDetail<BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult, long>(k => k.Entities2, 1);
-			parametersView.DetailConfiguration = new EntityProjectionSettings.DetailConfiguration {
-				Mode = EntityProjectionSettings.DetailMode.All
+			parametersView.DetailConfiguration = new DetailConfiguration {
+				Mode = DetailMode.OneAfterAnother
 			};
 			parametersView.ColumnsWidthBestFit = true;
 			parametersView.AllowFrozenColumns = true;
@@ -105,7 +105,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 
 			// Links to manual reconciliation and results are only offered when the grid is opened
 			// for picking; every other mode keeps the base commands.
-			if (ShowMode == GridShowMode.ForSelection){
+			if (ShowMode == GridShowMode.Select){
 
 				var entityName = this.EntityType.FullName;
 
@@ -138,11 +138,11 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
 					// The server template and the client template below must produce the same two
 					// buttons; the server one is used when rows are rendered on the server, the
 					// client one when Kendo renders rows in the browser.
-					return $"<span class='card-link btn btn-secondary grid-btn-link' data-card-link='{mnlRcnLink}' title='{SR.ManualRcn}'>{ALRIMEX.Web.Main.SR.GoToManualReconciliationBtn}</span>\r\n   <span class='card-link btn btn-secondary grid-btn-link' data-card-link='{rcnResultsLink}' title='{SR.ReconciliationResult}'>{ALRIMEX.Web.Main.SR.ResultsBtn}</span>";
+					return $"<span class='card-link btn btn-secondary grid-btn-link' data-card-link='{mnlRcnLink}' title='{SR.ManualRcn}'>{SR.GoToManualReconciliationBtn}</span>\r\n   <span class='card-link btn btn-secondary grid-btn-link' data-card-link='{rcnResultsLink}' title='{SR.ReconciliationResult}'>{SR.ResultsBtn}</span>";
 				})
 				.Title("").Width(145).Locked(HasFrozenColumns()).Lockable(false).HtmlAttributes(new {@class = "nn-position-sticky-column" })
 				.ClientTemplate((
-					   $"<span class='card-link btn btn-secondary grid-btn-link'\r\n    data-card-link='#= utils.history.setUrlParams('{mnlRcnBaseLink}', {{accountId:{idPropName},recDateTime:{creationDatePropName}}}) #'\r\n        title='{SR.ManualRcn}'>{ALRIMEX.Web.Main.SR.GoToManualReconciliationBtn}</span>\r\n    <span class='card-link btn btn-secondary grid-btn-link'\r\n    data-card-link='#= utils.history.setUrlParams('{rcnResultsBaseLink}', {{accountId:{idPropName},recDateTime:{creationDatePropName}}}) #'\r\n        title='{SR.ReconciliationResult}'>{ALRIMEX.Web.Main.SR.ResultsBtn}</span>"));
+					   $"<span class='card-link btn btn-secondary grid-btn-link'\r\n    data-card-link='#= utils.history.setUrlParams('{mnlRcnBaseLink}', {{accountId:{idPropName},recDateTime:{creationDatePropName}}}) #'\r\n        title='{SR.ManualRcn}'>{SR.GoToManualReconciliationBtn}</span>\r\n    <span class='card-link btn btn-secondary grid-btn-link'\r\n    data-card-link='#= utils.history.setUrlParams('{rcnResultsBaseLink}', {{accountId:{idPropName},recDateTime:{creationDatePropName}}}) #'\r\n        title='{SR.ReconciliationResult}'>{SR.ResultsBtn}</span>"));
 			}else{
 				base.ConfigureViewCommandDynamic(columnFactory);
 			}

@@ -37,13 +37,12 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
         {
             // Reads the entity from view metadata instead of the model argument; the cast throws
             // if the entity is not an RcnBnkGlResult.
-            var entity = (BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult)html.ViewData.ModelMetadata.GetPropertyMetadata(nameof(BaseEntityVM.Entity)).Model;
+            var entity = (BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult)html.ViewData.ModelMetadata.GetPropertyMetadata(nameof(EntityWithExtenders<RcnBnkGlResultVM, long>.Entity)).Model;
 
             // True only for a manually created result whose type is not Early; the Manual check
             // adds nothing beyond the Early check, so only the Early type and IsManual decide.
-            return (entity.ResTp == RcnType.Manual
-                || entity.ResTp != RcnType.Early)
-                && entity.IsManual;
+            // this version has no early (or separate manual) result type: any manual result qualifies
+            return entity.IsManual;
         }
 
         /// <summary>
@@ -61,12 +60,13 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
             int i = 0;
 
             // Four equal columns, so the basic properties wrap four to a row.
-            var basicPropsTable = new TableLayoutBuilder().SetColgroup(new { ClassName = "col-xs-3" }, new { ClassName = "col-xs-3" }, new { ClassName = "col-xs-3" }, new { ClassName = "col-xs-3" });
+            var basicPropsTable = new TableLayoutBuilder();
+            basicPropsTable.SetColgroup(new object[] { new { ClassName = "col-xs-3" }, new { ClassName = "col-xs-3" }, new { ClassName = "col-xs-3" }, new { ClassName = "col-xs-3" } });
 
-            var basicPropGroup = new PropertyGroup(graphLayoutBuilder: basicPropsTable);
+            var basicPropGroup = new PropertyGroup(null, basicPropsTable);
 
             this.Define(e => e.Entity.Account).SetPropertyOrder(i).SetGroup(basicPropGroup)
-                .SetDisabled().SetLookupDisplayProperty(m => m.Master.Code);
+                .SetDisabled().SetLookupDisplayProperty((Account2Rec m) => m.Master.Code);
             this.Define(e => e.Entity.ReconciliationDate).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled();
 
             this.Define(e => e.Entity.ResTp).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled();
@@ -74,7 +74,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
             this.Define(e => e.Entity.IsManual).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled();
 
             this.Define(e => e.Entity.Run.StartDateTime).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled();
-            this.Define(e => e.Entity.Run.Job.ExecuteUser).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled().SetLookupDisplayProperty(e => e.Code);
+            this.Define(e => e.Entity.Run.Job.ExecuteUser).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled().SetLookupDisplayProperty((User e) => e.Code);
 
             // Total1
             this.ConfigureCurrencyAmount(++i,
@@ -83,8 +83,8 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
                 e => e.Entity.IsSum1Debit,
                 recWayConv,
                 1,
-                modelsGroup: basicPropGroup,
-                description: BRADEREX.Reconciliation.BL.SR.Sum1);
+                categoryGoup: basicPropGroup,
+                amountLabel: BRADEREX.Reconciliation.BL.SR.Sum1);
 
             // Total2
             this.ConfigureCurrencyAmount(
@@ -94,8 +94,8 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
                 e => e.Entity.IsSum2Debit,
                 recWayConv,
                 1,
-                modelsGroup: basicPropGroup,
-                description: BRADEREX.Reconciliation.BL.SR.Sum2);
+                categoryGoup: basicPropGroup,
+                amountLabel: BRADEREX.Reconciliation.BL.SR.Sum2);
 
             // Total1-Total2
             this.ConfigureCurrencyAmount(
@@ -105,33 +105,33 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnBnkGlResult
                 e => e.Entity.IsDiscrepancyDebit,
                 recWayConv,
                 1,
-                modelsGroup: basicPropGroup,
-                description: SR.TotalDiscrepancy);
+                categoryGoup: basicPropGroup,
+                amountLabel: SR.TotalDiscrepancy);
 
 
             // Run is shown by its Id, while its start time and executor appear as separate fields
             // above.
-            this.Define(e => e.Entity.Run).SetLookupDisplayProperty(e => e.Id).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled();
+            this.Define(e => e.Entity.Run).SetLookupDisplayProperty((OperationRegistry e) => e.Id).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled();
             this.Define(e => e.Entity.ResNum).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled();
-            this.Define(e => e.Entity.Rule).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled().SetLookupDisplayProperty(e => e.Code);
-            this.Define(e => e.Entity.Process).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled().SetLookupDisplayProperty(e => e.Code);
+            this.Define(e => e.Entity.Rule).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled().SetLookupDisplayProperty((RcnRule e) => e.Code);
+            this.Define(e => e.Entity.Process).SetPropertyOrder(++i).SetGroup(basicPropGroup).SetDisabled().SetLookupDisplayProperty((RcnProcess e) => e.Code);
 
-            var bnkPropsPropGroup = new PropertyGroup(groupName: () => SR.BnkStatements);
+            var bnkPropsPropGroup = new PropertyGroup(() => SR.BnkStatements);
             // The bank statements grid uses the amount-with-currency script and opens in an
             // accordion card; the GL grid keeps the default display.
             this.Define(e => e.Entity.BnkStatements)
                 .SetDeletableOnly(IsDeletableOnlyResult)
-                .SetMultiSelectLookupSettings(true)
+                .SetMultiSelectLookupSettings(true, true)
                 .SetPropertyOrder(++i)
                 .SetGroup(bnkPropsPropGroup)
                 .SetReadOnly()
-                .SetJSfileStd("gridAmountWithCurrency")
-                .SetDisplayName(SR.BnkStatements).SetCardMode(CardMode.AnyAccordion);
+                .SetJSfileStd("gridAmountWithCurrency", CardMode.Edit | CardMode.View)
+                .SetDisplayName(SR.BnkStatements);
 
-            var glPropsPropGroup = new PropertyGroup(groupName: () => SR.GlStatements);
+            var glPropsPropGroup = new PropertyGroup(() => SR.GlStatements);
             this.Define(e => e.Entity.GLStatements)
                 .SetDeletableOnly(IsDeletableOnlyResult)
-                .SetMultiSelectLookupSettings(true)
+                .SetMultiSelectLookupSettings(true, true)
                 .SetPropertyOrder(++i)
                 .SetGroup(glPropsPropGroup)
                 .SetReadOnly()
