@@ -36,7 +36,6 @@ namespace BRADEREX.Reconciliation.Web.Models
             // cover all rows, not just one page.
             parametersView.PagingDisabled = true;
 
-            parametersView.GridType = GridControlType.PropertyGrid;
 
 
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.Account.Master.Code);
@@ -60,30 +59,30 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddAggregate<RcnEngineStat, long>(
                 entity => entity.Cncl1Results,
                 new List<AggregateFunction>() {AggregateFunction.Sum},
-                ColumnAggregateType.Inline,
-                ColumnAggregateDisplay.Control);
+                ColumnAggregateType.Total,
+                ColumnAggregateDisplay.Footer);
 
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.CnclEnt1);
             parametersView.AddAggregate<RcnEngineStat, long>(
                 entity => entity.CnclEnt1,
                 new List<AggregateFunction>() {AggregateFunction.Sum},
-                ColumnAggregateType.Inline,
-                ColumnAggregateDisplay.Control);
+                ColumnAggregateType.Total,
+                ColumnAggregateDisplay.Footer);
 
 
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.Cncl2Results);
             parametersView.AddAggregate<RcnEngineStat, long>(
                 entity => entity.Cncl2Results,
                 new List<AggregateFunction>() {AggregateFunction.Sum},
-                ColumnAggregateType.Inline,
-                ColumnAggregateDisplay.Control);
+                ColumnAggregateType.Total,
+                ColumnAggregateDisplay.Footer);
 
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.CnclEnt2);
             parametersView.AddAggregate<RcnEngineStat, long>(
                 entity => entity.CnclEnt2,
                 new List<AggregateFunction>() {AggregateFunction.Sum},
-                ColumnAggregateType.Inline,
-                ColumnAggregateDisplay.Control);
+                ColumnAggregateType.Total,
+                ColumnAggregateDisplay.Footer);
 
             // TimeSpent is summed like the counts, so the footer shows the total time over all
             // listed rows.
@@ -91,8 +90,8 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddAggregate<RcnEngineStat, long>(
                 entity => entity.TimeSpent,
                 new List<AggregateFunction>() {AggregateFunction.Sum},
-                ColumnAggregateType.Inline,
-                ColumnAggregateDisplay.Control);
+                ColumnAggregateType.Total,
+                ColumnAggregateDisplay.Footer);
         }
     }
 }

@@ -36,7 +36,6 @@ namespace BRADEREX.Reconciliation.Web.Models
             // result rather than one page.
             parametersView.PagingDisabled = true;
 
-            parametersView.GridType = GridControlType.PropertyGrid;
 
 
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.Account.Master.Code);
@@ -62,37 +61,37 @@ namespace BRADEREX.Reconciliation.Web.Models
             parametersView.AddAggregate<RcnEngineStat, long>(
                 entity => entity.PreResults,
                 new List<AggregateFunction>() {AggregateFunction.Sum},
-                ColumnAggregateType.Inline,
-                ColumnAggregateDisplay.Control);
+                ColumnAggregateType.Total,
+                ColumnAggregateDisplay.Footer);
 
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.PreEnt1New);
             parametersView.AddAggregate<RcnEngineStat, long>(
                 entity => entity.PreEnt1New,
                 new List<AggregateFunction>() {AggregateFunction.Sum},
-                ColumnAggregateType.Inline,
-                ColumnAggregateDisplay.Control);
+                ColumnAggregateType.Total,
+                ColumnAggregateDisplay.Footer);
 
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.PreEnt2New);
             parametersView.AddAggregate<RcnEngineStat, long>(
                 entity => entity.PreEnt2New,
                 new List<AggregateFunction>() {AggregateFunction.Sum},
-                ColumnAggregateType.Inline,
-                ColumnAggregateDisplay.Control);
+                ColumnAggregateType.Total,
+                ColumnAggregateDisplay.Footer);
 
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.PreEnt2NewBal);
             parametersView.AddAggregate<RcnEngineStat, long>(
                 entity => entity.PreEnt2NewBal,
                 new List<AggregateFunction>() {AggregateFunction.Sum},
-                ColumnAggregateType.Inline,
-                ColumnAggregateDisplay.Control);
+                ColumnAggregateType.Total,
+                ColumnAggregateDisplay.Footer);
 
             // TimeSpent closes both views with a summed total, so the two grids end the same way.
             parametersView.AddColumn<RcnEngineStat, long>(entity => entity.TimeSpent);
             parametersView.AddAggregate<RcnEngineStat, long>(
                 entity => entity.TimeSpent,
                 new List<AggregateFunction>() {AggregateFunction.Sum},
-                ColumnAggregateType.Inline,
-                ColumnAggregateDisplay.Control);
+                ColumnAggregateType.Total,
+                ColumnAggregateDisplay.Footer);
         }
     }
 }

@@ -32,10 +32,10 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
       parametersView.AddColumn<Account2Rec , long> ( entity => entity.Master.AccOwner.Code );
       parametersView.AddColumn<Account2Rec , long> ( entity => entity.Master.Code );
       // Footer totals add up the rows as shown and do no currency conversion of their own.
-      parametersView.AddCalcColumn ( calcFieldsConfig0 , t => t.CurrentBalance, aggregateType: ColumnAggregateType.Total, aggregateDisplay: ColumnAggregateDisplay.Footer );
-      parametersView.AddCalcColumn ( calcFieldsConfig0 , t => t.TheoreticalBalance, aggregateType: ColumnAggregateType.Total, aggregateDisplay: ColumnAggregateDisplay.Footer );
-      parametersView.AddCalcColumn ( calcFieldsConfig0 , t => t.GLCurrentBalance, aggregateType: ColumnAggregateType.Total, aggregateDisplay: ColumnAggregateDisplay.Footer );
-      parametersView.AddCalcColumn ( calcFieldsConfig0 , t => t.GLTheoreticalBalance, aggregateType: ColumnAggregateType.Total, aggregateDisplay: ColumnAggregateDisplay.Footer );
+      parametersView.AddCalcColumn ( calcFieldsConfig0 , t => t.CurrentBalance ).WithTotal();
+      parametersView.AddCalcColumn ( calcFieldsConfig0 , t => t.TheoreticalBalance ).WithTotal();
+      parametersView.AddCalcColumn ( calcFieldsConfig0 , t => t.GLCurrentBalance ).WithTotal();
+      parametersView.AddCalcColumn ( calcFieldsConfig0 , t => t.GLTheoreticalBalance ).WithTotal();
     }
   }
 }

@@ -49,9 +49,9 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 
             //#> CalcColumns
 
-            parametersView.AddCalcColumn(projConfig, t => t.BalanceStr, subtotalAggregateType: ColumnAggregateType.LastValue, subtotalAggregateDisplay: ColumnAggregateDisplay.None);
+            parametersView.AddCalcColumn(projConfig, t => t.BalanceStr);
             
-            parametersView.AddCalcColumn(projConfig, t => t.TheoreticalBalanceStr, subtotalAggregateType: ColumnAggregateType.LastValue, subtotalAggregateDisplay: ColumnAggregateDisplay.None);
+            parametersView.AddCalcColumn(projConfig, t => t.TheoreticalBalanceStr);
         }
     }
 

@@ -43,7 +43,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
             //#> Columns
 
             parametersView.AddColumn<Account2Rec, long, Account, long>(baseEntity => baseEntity.Master, derivedEntity => derivedEntity.Branch.Bank.Code);
-            parametersView.AddCalcColumn(projConfig, t => t.CurrentBalance, subtotalAggregateType: ColumnAggregateType.LastValue, subtotalAggregateDisplay: ColumnAggregateDisplay.None);
+            parametersView.AddCalcColumn(projConfig, t => t.CurrentBalance);
             
             // Stacked bars sum CurrentBalance per bank code. For example, accounts at one bank
             // with balances of 100 and 250 give a bar of 350.

@@ -47,7 +47,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
                 derivedEntity => derivedEntity.AccOwner.Code);
             // Subtotal rows keep the last balance and hide it, so balances are not added in the
             // grid.
-            parametersView.AddCalcColumn(projConfig, t => t.CurrentBalance, subtotalAggregateType: ColumnAggregateType.LastValue, subtotalAggregateDisplay: ColumnAggregateDisplay.None);
+            parametersView.AddCalcColumn(projConfig, t => t.CurrentBalance);
 
             // The chart sums CurrentBalance per AccOwner code. For example, two accounts of one
             // owner with balances of 40 and 60 stack to a bar of 100.

@@ -45,13 +45,10 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
 
             //#> CalcColumns
 
-            parametersView.AddCalcColumn(projConfig, t => t.TheoreticalBalanceInSingleCurrency, displayName: SR.BankTB, subtotalAggregateType: ColumnAggregateType.LastValue,
-                subtotalAggregateDisplay: ColumnAggregateDisplay.None);
-            parametersView.AddCalcColumn(projConfig, t => t.GLTheoreticalBalanceInSingleCurrency, displayName: SR.GLTB, subtotalAggregateType: ColumnAggregateType.LastValue,
-                subtotalAggregateDisplay: ColumnAggregateDisplay.None);
+            parametersView.AddCalcColumn(projConfig, t => t.TheoreticalBalanceInSingleCurrency, caption: SR.BankTB);
+            parametersView.AddCalcColumn(projConfig, t => t.GLTheoreticalBalanceInSingleCurrency, caption: SR.GLTB);
             // Subtotal rows keep the last value and hide it, as with the two columns above.
-            parametersView.AddCalcColumn(projConfig, t => t.TheoreticalBalanceDiscrepancyInSingleCurrency, displayName: SR.TBDiscrepancy,
-                subtotalAggregateType: ColumnAggregateType.LastValue, subtotalAggregateDisplay: ColumnAggregateDisplay.None);
+            parametersView.AddCalcColumn(projConfig, t => t.TheoreticalBalanceDiscrepancyInSingleCurrency, caption: SR.TBDiscrepancy);
         }
     }
 
