@@ -90,9 +90,8 @@ namespace BRADEREX.Reconciliation.Web
 			);
 
 			//Add RcnEngineStat controller
-			// Dropped: RcnEngineStatController (Controllers/RemovePropositionHelper.cs does not compile yet).
-			//container.Register(Component.For<IIxnedorBaseController>().Forward<IFluentSecurityConfigurator>().ImplementedBy<RcnEngineStatController>().Named(typeof(RcnEngineStat).GetModuleControllerComponentName(reconModuleAreaName))
-			//	.LifestyleTransient());
+			container.Register(Component.For<IIxnedorBaseController>().Forward<IFluentSecurityConfigurator>().ImplementedBy<RcnEngineStatController>().Named(typeof(RcnEngineStat).GetModuleControllerComponentName(reconModuleAreaName))
+				.LifestyleTransient());
 
 			//Add BSD report Controller
 			container.Register(Component.For<IIxnedorBaseController>().Forward<IFluentSecurityConfigurator>().ImplementedBy<BaseBsdReportController<RcnBsdReport,RcnBsdReport, long,

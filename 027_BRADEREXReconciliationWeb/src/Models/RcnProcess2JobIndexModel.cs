@@ -12,6 +12,7 @@ using MiroLin.Tools;
 using MiroLin.Tech.BL.RecEngine;
 using System.Collections.Generic;
 using BRADEREX.Reconciliation.Web.Controllers;
+using BRADEREX.Administration.Web.Controllers;
 
 namespace BRADEREX.Reconciliation.Web.Models
 {
@@ -45,8 +46,8 @@ namespace BRADEREX.Reconciliation.Web.Models
             // Registers HeavyJobLog and OperationRegistry as details reachable from HeavyJob
             // through their Job reference; the trailing numbers differ per detail type and must
             // stay as they are.
-            parametersView.AddDetailMember<HeavyJob, long, HeavyJobLog, long>((Expression<Func<HeavyJob, HeavyJobLog, HeavyJob>>)((_, detailEntity) => detailEntity.Job), 1);
-            parametersView.AddDetailMember<HeavyJob, long, OperationRegistry, long>((Expression<Func<HeavyJob, OperationRegistry, HeavyJob>>)((_, detailEntity) => detailEntity.Job), 0);
+            parametersView.AddDetailMember<HeavyJob, long, HeavyJobLog, long>((Expression<Func<HeavyJob, HeavyJobLog, object>>)((_, detailEntity) => detailEntity.Job), 1);
+            parametersView.AddDetailMember<HeavyJob, long, OperationRegistry, long>((Expression<Func<HeavyJob, OperationRegistry, object>>)((_, detailEntity) => detailEntity.Job), 0);
         }
        
         /// <summary>
@@ -55,7 +56,7 @@ namespace BRADEREX.Reconciliation.Web.Models
         /// </summary>
         protected override string GetPopupIconsForCell(PropertyPathInfo propertyPathInfo, string valueTemplate)
         {
-            if (propertyPathInfo == null)
+            if (propertyPathInfo is null)
                 throw new ArgumentNullException("propertyPathInfo");
 
             string uriLink = null;
