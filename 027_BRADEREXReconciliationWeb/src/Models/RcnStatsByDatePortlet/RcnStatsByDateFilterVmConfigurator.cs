@@ -12,6 +12,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttribu
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
     using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
+    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
     using ALRIMEX.Web.Main.Models.FilterGridModel;
 
     public class RcnStatsByDateFilterVmConfigurator : EntityProjectionSettingVmConfigurator<RcnStatsByDateFilter>
@@ -21,11 +22,11 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttribu
             // Four responsive column slots; each Define below picks one by index (0 to 3).
             var cardColumnSettings = new[]
             {
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Three, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Three, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Six, BootstrapColumnWidth.Six ,BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Three, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve),
-                                             new EmptyColumnBootstrap(BootstrapColumnWidth.Six, BootstrapColumnWidth.Six, BootstrapColumnWidth.Zero, BootstrapColumnWidth.Zero)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col6 ,BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12),
+                                             new EmptyColumnBootstrap(BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col0, BootstrapColumnWidth.Col0)),
             };
 
             var group = ConfigureProperties(MiroLin.Tech.BL.SR.Code, cardColumnSettings);
@@ -50,8 +51,8 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttribu
             Define(e => e.DateStep).SetPropertyOrder(idx++).SetResponsiveColumnSettingOrder(1).SetGroup(group);
             // Both ends of the date range are required and edited as plain dates, so a preset can
             // never be saved with an open range.
-            Define(e => e.DateFrom).SetPropertyOrder(idx++).SetResponsiveColumnSettingOrder(1).SetGroup(group).SetRequired().SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.Date);
-            Define(e => e.DateTo).SetPropertyOrder(idx++).SetResponsiveColumnSettingOrder(1).SetGroup(group).SetRequired().SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.Date);
+            Define(e => e.DateFrom).SetPropertyOrder(idx++).SetResponsiveColumnSettingOrder(1).SetGroup(group).SetRequired().SetDataType(System.ComponentModel.DataAnnotations.DataType.Date);
+            Define(e => e.DateTo).SetPropertyOrder(idx++).SetResponsiveColumnSettingOrder(1).SetGroup(group).SetRequired().SetDataType(System.ComponentModel.DataAnnotations.DataType.Date);
             Define(e => e.DefaultView).SetPropertyOrder(idx++).SetResponsiveColumnSettingOrder(0).SetGroup(group);
             // LayoutId is the last field, so idx is read without incrementing; it is edited as
             // text through a fake string type.
