@@ -40,8 +40,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             #endregion
 
             var propertyGroup =
-                new PropertyGroup(hideGroupLabel: false, toolTip: string.Empty, showLabel: true, toggleGroup: true,
-                    toggleElementActiveStatus: true);
+                new PropertyGroup();
 
             DefineOrdered<string>(e => e.Entity.Code).SetGroup(propertyGroup).SetPageToGroup(generalTabGroup, generalTab);
 
@@ -79,7 +78,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             // calls that follow describe each row's fields within it.
             DefineOrdered<ISet<BRADEREX.Reconciliation.BL.Data.CorrespondenceTable.Btc2GlCorrespondenceRow>>(e => e.Entity.Correspondences)
                 .SetPageToGroup(generalTabGroup, correspondencePage)
-                .SetCustomType(CustomType.ManyChildEntities);
+                .SetCustomType(CustomType.Table);
 
             DefineOrderedChildItem
                 <Btc2GlCorrespondenceRow, long>
@@ -105,14 +104,13 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetGroup(manyChildrenGroup)
                 .SetPageToGroup(generalTabGroup, correspondencePage);
 
-            // Each side's grouping choice uses the same enum with transfer operations filtered
-            // out. The shared CSS class lets client script target both selects together.
+            // Each side's grouping choice uses the same enum. The shared CSS class lets client script target both selects together.
             DefineOrderedChildItem
                 <Btc2GlCorrespondenceRow, CorrespondenceGroupingType>
                 (e => e.Entity.Correspondences, r => r.LeftGroupingType)
                 .SetGroup(manyChildrenGroup)
                 .SetDisplayName(BL.SR.BankEntry)
-                .SetEnumChoice(ignoreTransferOperations: true)
+                .SetEnumChoice()
                 .SetAdditionalHtmlAttributes(new { @class = "statementRelationEnum" })
                 .SetPageToGroup(generalTabGroup, correspondencePage);
 
@@ -121,7 +119,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 (e => e.Entity.Correspondences, r => r.RightGroupingType)
                 .SetGroup(manyChildrenGroup)
                 .SetDisplayName(BL.SR.GlEntry)
-                .SetEnumChoice(ignoreTransferOperations: true)
+                .SetEnumChoice()
                 .SetAdditionalHtmlAttributes(new { @class = "statementRelationEnum" })
                 .SetPageToGroup(generalTabGroup, correspondencePage);
 

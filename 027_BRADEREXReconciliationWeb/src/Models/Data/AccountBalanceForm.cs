@@ -78,7 +78,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Data
             // amount template.
             var reconciliationDirectionConverter = IocContainer.Get<IReconciliationDirectionConverter>();
 
-            var generalGroup = new PropertyGroup(GroupNameSR: () => ALRIMEX.Web.Main.SR.General);
+            var generalGroup = new PropertyGroup(() => ALRIMEX.Web.Main.SR.General);
 
             var generalGroupPage = new PageGroup(0, true);
 
@@ -129,10 +129,6 @@ namespace BRADEREX.Reconciliation.Web.Models.Data
             DefineOrdered(entity => entity.Entity.CreationDateTime)
                 .SetDisabled(true)
                 .SetPageToGroup(generalGroupPage, additionalPage);
-
-            DefineOrdered(entity => entity.Entity.ModificationDateTime)
-                .SetDisabled(true)
-                .SetPageToGroup(generalGroupPage, additionalPage);
         }
     }
     public class AccountBalanceViewModelConfigurator : EntityWithWarnAndXEyeViewModelConfigurator<AccountBalance, long>
@@ -146,7 +142,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Data
             var reconciliationDirectionConverter = IocContainer.Get<IReconciliationDirectionConverter>();
 
             var propertyOrder = 0;
-            var generalGroup = new PropertyGroup(GroupNameSR: () => ALRIMEX.Web.Main.SR.General);
+            var generalGroup = new PropertyGroup(() => ALRIMEX.Web.Main.SR.General);
 
             var generalGroupPage = new PageGroup(0, true);
 
@@ -189,10 +185,6 @@ namespace BRADEREX.Reconciliation.Web.Models.Data
                 generalGroup, generalGroupPage, generalPage);
 
             DefineOrdered(entity => entity.Entity.CreationDateTime)
-                .SetDisabled(true)
-                .SetPageToGroup(generalGroupPage, additionalPage);
-
-            DefineOrdered(entity => entity.Entity.ModificationDateTime)
                 .SetDisabled(true)
                 .SetPageToGroup(generalGroupPage, additionalPage);
         }

@@ -47,7 +47,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Data
             // The account filter is context dependent with an empty default, so the value comes
             // from the calling context, typically the selected ledger account, rather than from
             // the user.
-            parametersFilter.AddFilter<GlBalanceImpactI, Int64>(entity => entity.Acc.Id, FilterOperator.Equal, "", isContextDependent: true);
+            parametersFilter.AddFilter<GlBalanceImpactI, Int64>(entity => entity.Acc.Id);
 
             // Base quick filters are added after the context-dependent account filter.
             base.FillPredefinedQuickFilter(parametersFilter);
@@ -86,7 +86,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Data
 
             // As in the analysis screen, the account comes from context, so only that account's
             // balances by date are listed.
-            parametersFilter.AddFilter<GlBalanceImpact2I, Int64>(entity => entity.Acc.Id, FilterOperator.Equal, "", isContextDependent: true);
+            parametersFilter.AddFilter<GlBalanceImpact2I, Int64>(entity => entity.Acc.Id);
 
             base.FillPredefinedQuickFilter(parametersFilter);
         }
