@@ -30,6 +30,7 @@ namespace MiroLin.Tech.BL
                 Component.For<ISecurityPoliciesRepository>().ImplementedBy<SecurityPoliciesRepository>().LifestyleTransient(),
                 Component.For<IFunctionalRightRepository>().ImplementedBy<FunctionalRightRepository>().LifestyleTransient(),
                 Component.For<FullText.ISearchConfigurationRepository>().ImplementedBy<FullText.SearchConfigurationRepository>().LifestyleTransient(),
+                Component.For<Comments.ICommentRepository>().ImplementedBy<Comments.CommentRepository>().LifestyleTransient(),
                 Component.For<IDefSecurityPoliciesContainer>().ImplementedBy<DefSecurityPoliciesContainer>().PerUsageOperationLifestyle(),
                 Component.For<MiroLin.BL.UDF.IUDFManager, UDF.IUDFManagerEx>().ImplementedBy<UDF.UDFManager>().LifestyleSingleton(),
                 Component.For<UDF.IUDFDictionaryRepository>().ImplementedBy<UDF.UDFDictionaryRepository>().LifestyleTransient(),
@@ -45,6 +46,10 @@ namespace MiroLin.Tech.BL
             // The repositories the modules' rights definitions name are the repositories of their entities (all their interfaces).
             Model.AddAllTypesRegistrator(reg => reg.BasedOn(typeof(IRepository<,>)).If(t => !t.IsAbstract && !t.IsGenericType && RightDefRepositories.Value.Contains(t))
                 .WithServiceAllInterfaces().Configure(c => c.PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()));
+            // The entity comment repositories the rights definitions name are closed generic types no assembly scan lists.
+            foreach (var repo in RightDefRepositories.Value.Where(r => r.IsConstructedGenericType && r.GetGenericTypeDefinition() == typeof(Comments.EntityCommentRepository<,,>)))
+                container.Register(Component.For(repo.GetInterfaces().Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(Comments.IEntityCommentRepository<,>)))
+                    .ImplementedBy(repo).Named(repo.FullName).PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor());
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IDefSecurityPolicyInitializer>().If(t => !t.IsAbstract)
                 .WithServiceFromInterface().Configure(c => c.LifestyleTransient()));
             // The grids' calculated fields configurations are read by their type (BaseReadOnlyModel.GetCalcFieldsConfig).

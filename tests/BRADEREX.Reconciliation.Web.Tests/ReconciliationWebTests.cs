@@ -89,34 +89,94 @@ namespace BRADEREX.Reconciliation.Web.Tests
                     var company = new Company { Code = code, Description = "Company " + code };
                     IocContainer.Get<IRepository<Company, int>>().Update(new EntityWithExtenders<Company, int> { Entity = company }.AddExtender(new Company2Rec { Master = company }));
                 }
-                var profile = new UserProfile { Code = "RCN" + tag, Type = UserProfileType.Personal };
-                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
-                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+                profileId = NewProfile("RCN" + tag);
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var controller = (Company2RecController)IocContainer.Get<IIxnedorBaseController>(
-                    ("Recon/Company2Rec#" + typeof(Company2Rec).FullName).ToLowerInvariant());
-                var route = new RouteData();
-                route.Values["controller"] = "Company2Rec";
-                route.Values["action"] = "_List";
-                route.DataTokens["area"] = "Recon";
-                controller.ControllerContext = new ControllerContext(new TestHttpContext(new Uri("http://localhost/Recon/Company2Rec/_List")), route, controller);
-                var user = new User { Code = "rcn", PrivateProfile = IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId) };
-                var signedIn = new EntityWithExtenders<User, int> { Entity = user };
-                signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = user.PrivateProfile };
-                IocContainer.Get<IUserSession>().CurrentUser = signedIn;
                 var code = new EntityViewColumnParameter(PropertyPathInfo.New<Company2Rec>(c => c.Master.Code)).GetColumnName();
 
-                var json = Json(controller._List(new DataSourceRequest
-                {
-                    Page = 1, PageSize = 10,
-                    Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.StartsWith, "R" + tag) }
-                }, null, null));
+                var json = Json(SignedIn<Company2RecController>("Company2Rec", typeof(Company2Rec), profileId)._List(StartingWith(code, "R" + tag), null, null));
 
                 Assert.AreEqual(2, (int)json["Total"]);
                 CollectionAssert.AreEqual(new[] { "R" + tag + "A", "R" + tag + "B" }, json["Data"].Select(r => (string)r["Master"]["Code"]).ToArray());
+            }
+        }
+
+        /// <summary>The area's grid controller as the site names it, asked by a signed-in user.</summary>
+        private static TController SignedIn<TController>(string name, Type entity, long profileId) where TController : Controller
+        {
+            var controller = (TController)IocContainer.Get<IIxnedorBaseController>(("Recon/" + name + "#" + entity.FullName).ToLowerInvariant());
+            var route = new RouteData();
+            route.Values["controller"] = name;
+            route.Values["action"] = "_List";
+            route.DataTokens["area"] = "Recon";
+            controller.ControllerContext = new ControllerContext(new TestHttpContext(new Uri("http://localhost/Recon/" + name + "/_List")), route, controller);
+            var user = new User { Code = "rcn", PrivateProfile = IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId) };
+            var signedIn = new EntityWithExtenders<User, int> { Entity = user };
+            signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = user.PrivateProfile };
+            IocContainer.Get<IUserSession>().CurrentUser = signedIn;
+            return controller;
+        }
+
+        /// <summary>The first page, narrowed to the column's values starting so.</summary>
+        private static DataSourceRequest StartingWith(string column, string startsWith) =>
+            new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(column, Kendo.Mvc.FilterOperator.StartsWith, startsWith) } };
+
+        private static long NewProfile(string code)
+        {
+            var profile = new UserProfile { Code = code, Type = UserProfileType.Personal };
+            IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+            return IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+        }
+
+        /// <summary>The accounts under reconciliation, the reports' entry grid (Account2RecController), from the database in the grid's order.</summary>
+        [TestMethod]
+        public void Account2RecList_AnswersTheAccountsFromTheDatabase()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = new Company { Code = "C" + tag, Description = "Company " + tag }; // a company in reconciliation
+                IocContainer.Get<IRepository<Company, int>>().Update(new EntityWithExtenders<Company, int> { Entity = company }.AddExtender(new Company2Rec { Master = company }));
+                var branch = IocContainer.Get<IRepository<BankBranch, int>>().Update(new BankBranch { Code = "BR" + tag, Description = "Branch",
+                    Bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                foreach (var code in new[] { "R" + tag + "B", "R" + tag + "A", "S" + tag })
+                {
+                    var account = new Account { Code = code, Description = "Account " + code, AccOwner = company, Branch = branch, Currency = eur };
+                    IocContainer.Get<IRepository<Account, long>>().Update(new EntityWithExtenders<Account, long> { Entity = account }.AddExtender(new Account2Rec { Master = account }));
+                }
+                if (IocContainer.Get<IUserProfileRepository>().GetPublicProfile() == null) // the balance columns read the direction symbols from it
+                    IocContainer.Get<IRepository<UserProfile, long>>().Update(new UserProfile { Code = "PUBLIC", Type = UserProfileType.Public });
+                profileId = NewProfile("RCA" + tag);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = new EntityViewColumnParameter(PropertyPathInfo.New<Account2Rec>(a => a.Master.Code)).GetColumnName();
+
+                var json = Json(SignedIn<Account2RecController>("Account2Rec", typeof(Account2Rec), profileId)._List(StartingWith(code, "R" + tag), null, null));
+
+                Assert.AreEqual(2, (int)json["Total"]);
+                CollectionAssert.AreEqual(new[] { "R" + tag + "A", "R" + tag + "B" }, json["Data"].Select(r => (string)r["Master"]["Code"]).ToArray());
+            }
+        }
+
+        /// <summary>Every controller of the area resolves from the container as the site joins them (the site's start resolves each one for its security set-up).</summary>
+        [TestMethod]
+        public void AreaControllers_AllResolve()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var failed = IocContainer.Instance.Kernel.GetHandlers(typeof(IIxnedorBaseController))
+                    .Where(h => h.ComponentModel.Implementation.Assembly == typeof(Account2RecController).Assembly)
+                    .Where(h => { try { IocContainer.Instance.Resolve<IIxnedorBaseController>(h.ComponentModel.Name); return false; } catch (Exception) { return true; } })
+                    .Select(h => h.ComponentModel.Name).ToList();
+                Assert.IsTrue(failed.Count == 0, string.Join(", ", failed));
             }
         }
 
