@@ -71,18 +71,12 @@ namespace MiroLin.Tech.BL.RecEngine
         {
             var res = new HashSet<IOriginInstance> { new ImportedOrigin(), new ManualCreatedOrigin() };
             var type = GetType();
-            foreach (var t in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(GetTypesSafe))
+            foreach (var t in MiroLin.BL.Model.GetAssemblyTypesToInspectDef(_ => true))
                 if (typeof(BaseOriginInstance).IsAssignableFrom(t) && !t.IsAbstract
                     && t.GetCustomAttributes(typeof(OriginInstanceApplicabilityAttribute), false)
                         .Cast<OriginInstanceApplicabilityAttribute>().Any(a => a.ContainerType.IsAssignableFrom(type)))
                     res.Add((IOriginInstance)Activator.CreateInstance(t));
             return res;
-        }
-
-        private static IEnumerable<Type> GetTypesSafe(System.Reflection.Assembly a)
-        {
-            try { return a.GetTypes(); }
-            catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
         }
 
         public static bool operator ==(BaseOriginContainer c, IOriginInstance i) => c?.Id == i?.Id;

@@ -17,8 +17,16 @@ namespace MiroLin.Web.ViewModelConfiguration
         {
             // Lazy creation is not locked, so two threads may each build a cache and one is
             // discarded.
-            get { return _extConfiguratorsTypes ?? (_extConfiguratorsTypes = new SimpleCache<Type, Type>($"{nameof(ViewModelConfigurators)}#_extConfiguratorsTypes", true)); }
+            // Filled on first use with the extender configurators of the inspected assemblies, keyed by their extender type.
+            get { return _extConfiguratorsTypes ?? (_extConfiguratorsTypes = FillExtConfiguratorsTypes(new SimpleCache<Type, Type>($"{nameof(ViewModelConfigurators)}#_extConfiguratorsTypes", true))); }
             internal set { _extConfiguratorsTypes = value; }
+        }
+
+        private static SimpleCache<Type, Type> FillExtConfiguratorsTypes(SimpleCache<Type, Type> cache)
+        {
+            foreach (var t in MiroLin.BL.Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract && !t.IsGenericType && t.GetGenericSubclassLike(typeof(ExtenderVMConfigurator<,>)) != null))
+                cache.TryAdd(t.GetGenericSubclassLike(typeof(ExtenderVMConfigurator<,>)).GetGenericArguments()[0], t);
+            return cache;
         }
 
         private static SimpleCache<Type, IList<Type>> _configuratorsTypes;

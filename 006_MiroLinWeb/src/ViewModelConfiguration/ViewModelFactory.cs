@@ -343,7 +343,7 @@ namespace MiroLin.Web.ViewModelConfiguration
             // not break enumeration. An entry matches if its cached configuration is for modelType
             // or retains it.
             return CurrentViewModelConfigurationId.TryGetValue(id, out var idSet)
-                ? idSet.ToList().Find(p=> _viewModelConfigurations.TryGetValue(p.Id, out var cvmc) && (cvmc.ModelType == modelType || cvmc.HasTypeToRetain(modelType)))
+                ? idSet.ToList().Find(p=> _viewModelConfigurations.TryGetValue(p.Id, out var cvmc) && (cvmc.ModelType == modelType || cvmc.HasTypeToRetain(modelType) || cvmc.ExtendersVmConfigurations.ContainsKey(modelType)))
                 : null;
         }
 

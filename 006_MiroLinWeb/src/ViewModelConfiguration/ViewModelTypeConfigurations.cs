@@ -78,7 +78,7 @@ namespace MiroLin.Web.ViewModelConfiguration
 		private IEnumerable<Type> ConfiguredTypes()
 		{
 			lock (_typesToRetain)
-				return new[] { ModelType }.Concat(_typesToRetain).Concat(PropertyiesDescriptors.Select(d => d.OwnerPropertyType))
+				return new[] { ModelType }.Concat(_typesToRetain).Concat(PropertyiesDescriptors.Select(d => d.OwnerPropertyType)).Concat(ExtendersVmConfigurations.Keys)
 					.Where(t => t != null).Distinct().ToList();
 		}
 
@@ -116,8 +116,12 @@ namespace MiroLin.Web.ViewModelConfiguration
 	{
 		public static string GetCurrentViewModelId(Type modelType) => ViewModelFactory.GetCurrentViewModelId(Thread.CurrentThread.ManagedThreadId, modelType);
 
-		public static ComplexTypeViewModelConfiguration GetConfiguration(string viewModelId, Type modelType) =>
-			ViewModelFactory.GetCurrentViewModelConfiguration(viewModelId);
+		/// <summary>The configuration in use under the id; for an extender type, its own configurator's (the extender's card part).</summary>
+		public static ComplexTypeViewModelConfiguration GetConfiguration(string viewModelId, Type modelType)
+		{
+			var configuration = ViewModelFactory.GetCurrentViewModelConfiguration(viewModelId);
+			return modelType != null && configuration != null && configuration.ExtendersVmConfigurations.TryGetValue(modelType, out var extender) ? extender : configuration;
+		}
 
 		/// <summary>The model attributes of the configuration currently in use for the type, or null.</summary>
 		public static IEnumerable<Attribute> GetAttributes(Type modelType)

@@ -1,4 +1,5 @@
 using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 
 namespace BRADEREX.Cash.Web.Models.CashFlowModels
 {
@@ -7,5 +8,12 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
     /// </summary>
     public class CashFlowViewModelConfigurator : EntityWithWarnAndXEyeViewModelConfigurator<CashFlowVM, long>
     {
+        protected override void InitializeCustomDisplay()
+        {
+            base.InitializeCustomDisplay();
+
+            // The reconciliation results are not edited on the card (as on the bank transaction's).
+            Define(e => e.Entity.Results).SetToSkip();
+        }
     }
 }

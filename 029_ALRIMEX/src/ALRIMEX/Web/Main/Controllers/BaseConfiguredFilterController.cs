@@ -179,7 +179,7 @@ namespace ALRIMEX.Web.Main.Controllers
 			// Owner property state is cleared before validating so the check does not reuse state
 			// left by an earlier view model.
 			ViewModelFactory.ClearOwnerProperty();
-			ValidateFilterAndAddResultsToModelState(filter);
+			ValidateFilterAndAddResultsToModelState(filter, null);
 			// Validation only reports errors here; nothing is saved, which is why the action is
 			// marked read-only.
 			if (ModelState.IsValid == false) {
@@ -297,7 +297,7 @@ namespace ALRIMEX.Web.Main.Controllers
 			var validationResults = v.ValidationResultsFor(filter, activeTags);
 			return validationResults;
 		}
-		protected void ValidateFilterAndAddResultsToModelState(TFilterEntity filter, object[] activeTags = null)
+		protected void ValidateFilterAndAddResultsToModelState(TFilterEntity filter, params object[] activeTags)
 		{
 			var results = Validate(filter, activeTags);
 			if(results == null) {
