@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Web;
 using System.Web.Mvc;
@@ -148,6 +149,25 @@ namespace BRADEREX.Administration.Web.Tests
 
                 StringAssert.Contains(json, "{\"Id\":" + job.Id + ",\"State\":0,\"CronSchedule\":\"0 0 12 * * ?\"");
             }
+        }
+
+        /// <summary>A user posted through the card is saved.</summary>
+        [TestMethod]
+        public void UserCard_SavesThePostedUserInTheDatabase()
+        {
+            var code = "C" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (UserController)CreateController("Administration", "User", "Create");
+                // the request's logger, as the controller's BeginExecute sets it
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                controller.Create(new EntityWithExtenders<User, int> { Entity = new User { Code = code, Name = "Card user", NewPassword = "Card-pass1" } });
+            }
+            using (IocContainer.BeginScope())
+                Assert.AreEqual("Card user", IocContainer.Get<IRepository<User, int>>().Queryable.Single(u => u.Code == code).Name);
         }
     }
 }
