@@ -59,6 +59,7 @@ namespace ALRIMEX.Web.Main
             ModelBinders.Binders.DefaultBinder = new ConfigurableModelBinder();
             ModelBinders.Binders.Add(typeof(DateTime), new DateTimeModelBinder());
             ModelBinders.Binders.Add(typeof(DateTime?), new DateTimeModelBinder());
+            ModelBinders.Binders.Add(typeof(System.Collections.Generic.IDictionary<Type, IEntityExtender>), new ExtendersBinder());
             using (IocContainer.BeginScope())
                 FluentSecurityBootstrapper.SetupFluentSecurity();
         }
