@@ -1258,7 +1258,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         {
             // The entity is loaded with its extenders and collections. Both a missing wrapper and
             // a missing entity are reported as 404.
-            var entity = IocContainer.Get<IViewRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.None | EagerLoadingMode.CascadeDetails);
+            var entity = IocContainer.Get<IViewRepository<TEntity, TId>>().GetWithExtenders(id, EagerLoadingMode.CascadeDetails);
 
             if (entity?.Entity != null)
             {
