@@ -32,10 +32,12 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
                 Columns.Remove(column);
         }
 
-        /// <summary>The sortings in their order; a sorting without a direction is ascending.</summary>
+        /// <summary>The sortings in their order; a sorting without a direction is ascending. A sorting set on a view model
+        /// derived from entityType is read on entityType (the type mapped and queried).</summary>
         public virtual IReadOnlyCollection<SortParameterInfo> GetSortingsInfo(Type entityType) =>
             Sortings.OrderBy(s => s.Order)
-                .Select(s => new SortParameterInfo(s.GetPropertyPathInfo(), s.OrderDirection == false ? OrderDirection.Desc : OrderDirection.Asc, s.Order))
+                .Select(s => new SortParameterInfo(s.GetPropertyPathInfo() is var p && entityType != null && p.RootEntityType.IsSubclassOf(entityType)
+                    ? new PropertyPathInfo(entityType, p.PropertyPathFromRoot, p.AdditionalValue) : p, s.OrderDirection == false ? OrderDirection.Desc : OrderDirection.Asc, s.Order))
                 .ToList();
 
         /// <summary>The column (or else grouping) of the chart's category axis (X); null without one.</summary>
