@@ -27,7 +27,7 @@ namespace FastEnumUtility
         public static Type GetUnderlyingType<T>() where T : struct, Enum => Enum.GetUnderlyingType(typeof(T));
         public static string GetName<T>(T value) where T : struct, Enum => Enum.GetName(typeof(T), value);
 
-        /// <summary>Parses a member name or the number of a defined member; anything else throws.</summary>
+        /// <summary>Parses a member name or a number (as System.Enum does, a number need not name a member, e.g. a flags combination); anything else throws.</summary>
         public static T Parse<T>(string value) where T : struct, Enum => Parse<T>(value, false);
 
         public static T Parse<T>(string value, bool ignoreCase) where T : struct, Enum
@@ -41,7 +41,7 @@ namespace FastEnumUtility
 
         public static bool TryParse<T>(string value, bool ignoreCase, out T result) where T : struct, Enum
         {
-            if (!string.IsNullOrWhiteSpace(value) && Enum.TryParse(value, ignoreCase, out result) && Enum.IsDefined(typeof(T), result))
+            if (!string.IsNullOrWhiteSpace(value) && Enum.TryParse(value, ignoreCase, out result) && (char.IsDigit(value[0]) || value[0] == '-' || Enum.IsDefined(typeof(T), result)))
                 return true;
             result = default;
             return false;
