@@ -89,15 +89,15 @@ namespace BRADEREX.Cash.Web.Controllers
 			// ids go in the request body rather than the URL.
 			model.AddSubmenuAction<DiscrepancyAnalysisReportController>(x =>
 				x.Index(Array.Empty<long>()),
-				actionSelectionType: ActionSelectionType.Multiple,
-				resourceCategory: SR.Reports,
-				displayName: SR.DiscrepancyAnalysisReport).SetUsePostMethod();
+				selectionType: ActionSelectionType.Multiple,
+				submenuName: SR.Reports,
+				actionCaption: SR.DiscrepancyAnalysisReport).SetUsePostMethod();
 
 			model.AddSubmenuAction<BankAccountAnalysisReportController>(x =>
 				x.Index(Array.Empty<long>()),
-				actionSelectionType: ActionSelectionType.Multiple,
-				resourceCategory: SR.Reports,
-				displayName: SR.BankAccountAnalysisReport).SetUsePostMethod();
+				selectionType: ActionSelectionType.Multiple,
+				submenuName: SR.Reports,
+				actionCaption: SR.BankAccountAnalysisReport).SetUsePostMethod();
 		}
 	}
 }
