@@ -14,11 +14,9 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         /// <summary>Removes the children (columns, details, sortings, groupings) whose property belongs to an entity of a licence module the licence does not allow.</summary>
         public virtual void RemoveChildsDisabledByLicense<TChild>(Func<EntityViewParameters, ICollection<TChild>> children) where TChild : EntityProjectionSettingParameter
         {
-            var modules = new Licenses.SXALicense().AllowedModules.ToList();
-            var allowed = Licenses.SXALicense.Module2LicenseModuleMap.Where(m => modules.Contains(m.Key)).Select(m => m.Value.ToLowerInvariant()).ToList();
-            var disabled = new HashSet<Type>(MiroLin.Tools.ClassesByIdRegistry.LicenseModuleInfo.Where(m => !allowed.Contains(m.Key)).SelectMany(m => m.Value.Entities.Values));
+            var license = new Licenses.SXALicense();
             var set = children(this);
-            foreach (var child in set.Where(c => disabled.Contains(c.GetPropertyPathInfo().PropertyEntityType)).ToList())
+            foreach (var child in set.Where(c => license.IsDisabledEntity(c.GetPropertyPathInfo().PropertyEntityType)).ToList())
                 set.Remove(child);
         }
 
