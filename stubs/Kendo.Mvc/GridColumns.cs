@@ -153,6 +153,8 @@ namespace Kendo.Mvc.UI.Fluent
     {
         private TreeViewEventBuilder On(string name, string handler) { Handlers[name] = handler; return this; }
         public TreeViewEventBuilder Check(string handler) => On("check", handler);
+        public TreeViewEventBuilder Drop(string handler) => On("drop", handler);
+        public TreeViewEventBuilder DragEnd(string handler) => On("dragend", handler);
     }
 
     public class TreeViewCheckboxesBuilder : OptionsBuilder<TreeViewCheckboxesBuilder>

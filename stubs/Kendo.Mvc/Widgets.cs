@@ -149,6 +149,7 @@ namespace Kendo.Mvc.UI.Fluent
         public TreeViewBuilder(HtmlHelper helper) : base(helper, "kendoTreeView", "div") { }
         public TreeViewBuilder Items(Action<TreeViewItemFactory> add) { add?.Invoke(_items); return this; }
         public TreeViewBuilder AutoBind(bool v) { Options["autoBind"] = v; return this; }
+        public TreeViewBuilder DragAndDrop(bool v) { Options["dragAndDrop"] = v; return this; }
         public TreeViewBuilder ExpandAll(bool v) { if (v) _items.ExpandAll(); return this; }
         public TreeViewBuilder Checkboxes(Action<TreeViewCheckboxesBuilder> configure)
         {

@@ -69,12 +69,12 @@ WriteLiteral("\r\n");
 
     var vmMode = ViewData["ViewMode"] == null;
 
-    var attr = Html.ViewData.GetModelAttribute<BRADEREX.Cash.Web.ViewModelConfiguration.CashGridRowsAttribute>(fieldName);
+    var attr = MiroLin.Web.ViewDataExtensions.GetModelAttribute<BRADEREX.Cash.Web.ViewModelConfiguration.CashGridRowsAttribute>(Html.ViewData, fieldName);
     var rowsSet = (System.Collections.Generic.ISet<BRADEREX.Cash.BL.Setup.CashGridRow>)Html.ViewData.Model;
     var rowsType = ((BRADEREX.Cash.BL.Setup.CashGridStructure)Html.ViewData.ModelMetadata.Container).Type;
     var nodes = attr.GetRows(rowsType, rowsSet);
 
-    var rowsTreeNode = BRADEREX.Cash.Web.Helpers.CashGridStructureHelper.GetRowsTree(((BRADEREX.Cash.BL.Setup.CashGridStructure)Html.ViewData.ModelMetadata.Container), rowsSet);
+    var rowsTreeNode = BRADEREX.Cash.Web.Helpers.CashGridStructureHelper.GetRowsTree(((BRADEREX.Cash.BL.Setup.CashGridStructure)Html.ViewData.ModelMetadata.Container), rowsSet, null);
 
             
             #line default

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Data.BalanceFiles;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;

@@ -40,30 +40,28 @@ namespace BRADEREX.Cash.Web.Models.Data
 
 			// The account declares dependencies on its master's currency id, which is what drives
 			// the amount's currency. The master code is listed as an initialised property.
-			Define(e => e.Entity.Acc).OrderOrdered(0, groupMain).Page(pageGeneralGroup, pageGeneralInfo).PropertyDependencies(new PropertyPathInfo<AccountBalanceBnk, string>(e => e.Acc.Master.Currency.Id), new PropertyPathInfo<Account2Cash, string>(e => e.Master.Currency.Id), new PropertyPathInfo<Account2Cash, string>(e => e.Master.Currency.Id)).InitialisedProperties(new PropertyPathInfo<Account2Cash, string>(e => e.Master.Code));
+			Define(e => e.Entity.Acc).SetPropertyOrder(0).SetGroup(groupMain).SetPageToGroup(pageGeneralGroup, pageGeneralInfo).SetInitialisedProperties(PropertyPathInfo.Create<AccountBalanceBnk, string>(e => e.Acc.Master.Currency.Id), PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Currency.Id), PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Currency.Id)).SetLookupDisplayProperty(PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Code));
 
-			Define(e => e.Entity.TrnDate).OrderOrdered(++order, groupMain).Page(pageGeneralGroup, pageGeneralInfo);
+			Define(e => e.Entity.TrnDate).SetPropertyOrder(++order).SetGroup(groupMain).SetPageToGroup(pageGeneralGroup, pageGeneralInfo);
 
-			Define(e => e.Entity.ValueDate).OrderOrdered(++order, groupMain).Page(pageGeneralGroup, pageGeneralInfo);
+			Define(e => e.Entity.ValueDate).SetPropertyOrder(++order).SetGroup(groupMain).SetPageToGroup(pageGeneralGroup, pageGeneralInfo);
 
-			Define(e => e.Entity.BalTp).OrderOrdered(++order, groupMain).Page(pageGeneralGroup, pageGeneralInfo);
+			Define(e => e.Entity.BalTp).SetPropertyOrder(++order).SetGroup(groupMain).SetPageToGroup(pageGeneralGroup, pageGeneralInfo);
 
-			Define(e => e.Entity.Notes).OrderOrdered(++order, groupMain).KendoEditor().Page(pageGeneralGroup, pageGeneralInfo);
+			Define(e => e.Entity.Notes).SetPropertyOrder(++order).SetGroup(groupMain).SetKendoEditor().SetPageToGroup(pageGeneralGroup, pageGeneralInfo);
 
 			// The user is kept as a hidden input and is not displayed.
-			Define(e => e.Entity.User).HiddenInput().Display(false);
+			Define(e => e.Entity.User).SetHiddenInput(false, true);
 
 			// The currency is read through the selected account and shown disabled, so it cannot
 			// differ from the account's currency. The IsDebitI flag and the converter handle the
 			// direction of the amount.
-			PropertyTemplates.ConfigureCurrencyAmount(this, ++order, e => e.Entity.AmountI, e => e.Entity.Acc.Master.Currency, e => e.Entity.IsDebitI, converter, group: groupMain, pageGroup: pageGeneralGroup, page: pageGeneralInfo, 
-				disableCurrency: true);
+			this.ConfigureCurrencyAmount(++order, e => e.Entity.AmountI, e => e.Entity.Acc.Master.Currency, e => e.Entity.IsDebitI, converter, categoryGoup: groupMain, pageGroup: pageGeneralGroup, page: pageGeneralInfo,
+				currencyReadOnly: true);
 
 			// The creation and modification stamps are shown disabled, so the card cannot edit
 			// them.
-			Define(e => e.Entity.CreationDateTime).PageOrdered(pageGeneralGroup, pageAddInfo).Disabled();
-
-			Define(e => e.Entity.ModificationDateTime).PageOrdered(pageGeneralGroup, pageAddInfo).Disabled();
+			DefineOrdered(e => e.Entity.CreationDateTime).SetDisabled(true, false).SetPageToGroup(pageGeneralGroup, pageAddInfo);
 		}
 	}
 }

@@ -172,7 +172,6 @@ namespace BRADEREX.Cash.Web.Models.Data
 			// Audit timestamps are read-only and placed on the additional page, away from the
 			// editable fields.
 			this.DefineOrdered(e => e.Entity.CreationDateTime).SetDisabled(true, false).SetPageToGroup(mainContentPageGroup, additionalPage);
-			this.DefineOrdered(e => e.Entity.ModificationDateTime).SetDisabled(true, false).SetPageToGroup(mainContentPageGroup, additionalPage);
 		}
 	}
 

@@ -59,8 +59,7 @@ namespace BRADEREX.Cash.Web.Models.Data
 			// Same account-id filter as the other balance views; the trailing flags are passed to
 			// the base filter unchanged.
 			parametersFilter.AddFilter<CashBnkBalanceImpact2I, long>(
-				entity => entity.Acc.Id, FilterOperator.Equal, "",
-				false, false, true);
+				entity => entity.Acc.Id, FilterOperator.Equal, "").InFilteringRow = true;
 
 			base.FillPredefinedQuickFilter(parametersFilter);
 		}

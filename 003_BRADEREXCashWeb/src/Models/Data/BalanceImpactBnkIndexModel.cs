@@ -51,8 +51,7 @@ namespace BRADEREX.Cash.Web.Models.Data
 			// Filter on account id, with the trailing flags passed to the base filter; the
 			// description calls this a required account filter.
 			parametersFilter.AddFilter<CashBnkBalanceImpactI, long>(
-				entity => entity.Acc.Id, FilterOperator.Equal, "",
-				false, false, true);
+				entity => entity.Acc.Id, FilterOperator.Equal, "").InFilteringRow = true;
 
 			// Called last so the base filters follow the account filter.
 			base.FillPredefinedQuickFilter(parametersFilter);
