@@ -39,22 +39,18 @@ namespace BRADEREX.Cash.Web
             // the functional rights setup can find it through the second service. Transient
             // lifestyle gives a new instance per resolve, as MVC expects one controller per
             // request.
-            // left out: BalanceImpactCfVFController does not compile yet (BalanceImpactCfController.cs: BalanceImpactCfIndexModelTF and its index models)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfVFController))
-            //     .Named((typeof (Web.Controllers.BalanceImpactCfVFController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            // left out: BalanceImpactCfVBController does not compile yet (as above)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfVBController))
-            //     .Named((typeof (Web.Controllers.BalanceImpactCfVBController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            // left out: BalanceImpactCfTBController does not compile yet (as above)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfTBController))
-            //     .Named((typeof (Web.Controllers.BalanceImpactCfTBController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            // left out: BalanceImpactCfTFController does not compile yet (as above)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfTFController))
-            //     .Named((typeof (Web.Controllers.BalanceImpactCfTFController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfVFController))
+                .Named((typeof (Web.Controllers.BalanceImpactCfVFController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfVBController))
+                .Named((typeof (Web.Controllers.BalanceImpactCfVBController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfTBController))
+                .Named((typeof (Web.Controllers.BalanceImpactCfTBController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof (Web.Controllers.BalanceImpactCfTFController))
+                .Named((typeof (Web.Controllers.BalanceImpactCfTFController)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // Generic edit controllers are named after the entity type rather than the controller
             // type, so routing finds the screen by entity name.
