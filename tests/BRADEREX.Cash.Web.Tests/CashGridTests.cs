@@ -199,6 +199,39 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        [TestMethod]
+        public void BankBalanceRecordsList_ThroughTheSitesController_AnswersTheSavedRecord()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }), Branch = branch, Currency = eur } };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                Save<AccountBalanceBnk, long>(new AccountBalanceBnk { Acc = acc2Cash, BalTp = MiroLin.Tech.BL.BalanceEngine.BalRecordType.Initial, AmountI = 250m, TrnDate = new DateTime(2024, 5, 2), ValueDate = new DateTime(2024, 5, 2), Notes = "Opening " + tag });
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = SignedIn((AccountBalanceBnkController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(
+                    ("Cash/AccountBalanceBnk#" + typeof(AccountBalanceBnk).FullName).ToLowerInvariant()), "AccountBalanceBnk", profileId);
+                var notes = new EntityViewColumnParameter(PropertyPathInfo.New<AccountBalanceBnk>(c => c.Notes)).GetColumnName();
+                var request = new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(notes, Kendo.Mvc.FilterOperator.IsEqualTo, "Opening " + tag) } };
+
+                var json = JObject.Parse(((ContentResult)controller._List(request, null, null)).Content.Substring("while(1);".Length));
+
+                Assert.AreEqual(1, (int)json["Total"]);
+                StringAssert.Contains(json["Data"][0].ToString(), "A" + tag); // its account's column
+            }
+        }
+
         /// <summary>The discrepancy analysis report of an account, exported by its report controller (as the site registers it) through the report class of Cash.Reporting.Crystal.</summary>
         [TestMethod]
         public void DiscrepancyAnalysisReport_ExportsTheAccountsDaysAsPdf()
