@@ -2,6 +2,7 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
 using MiroLin.Tools;
+using MiroLin.Web;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Modularity;
 using RALRENEX.BL;
@@ -25,7 +26,6 @@ using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Intercompany;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Web.ViewModelConfiguration;
-using ISavable = MiroLin.Tools.ISavable;
 
 namespace RALRENEX.Web.Controllers
 {
@@ -97,7 +97,7 @@ namespace RALRENEX.Web.Controllers
             int trnCounterpartyId,
             DateTime trnStartDate)
         {
-            var selectedGlobalLimit = IocContainer.Get<IRepository<FinancialLineDetail, long>>().Get(finLineDetailId, EagerLoadingMode.FullEager);
+            var selectedGlobalLimit = IocContainer.Get<IRepository<FinancialLineDetail, long>>().Get(finLineDetailId, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
 
             if (selectedGlobalLimit == null)
                 return new EmptyResult();
@@ -110,9 +110,7 @@ namespace RALRENEX.Web.Controllers
                 .SelectMany(x => x.Transactions)
                 .Where(x => x.RenegotiationGroup != renegotiationGroup &&
                     x.Properties.StartDate <= trnStartDate &&
-                    (x.Properties.EndDate > trnStartDate ||
-                    (x.GeneralInfo.Type.SubCategory == DITransactionSubCategory.Miscellaneous || x.GeneralInfo.Type.SubCategory == DITransactionSubCategory.Renegotiation) &&
-                    x.Properties.EndDate.AddDays(15 * 6 + 9) > trnStartDate && (x.RenegotiationDate == null || x.RenegotiationDate > trnStartDate)))
+                    x.Properties.EndDate > trnStartDate)
                 .GroupBy(
                     x => x.RenegotiationGroup,
                     (_, v) => v.Aggregate((bestTrn, currTrn) => currTrn.Properties.StartDate < bestTrn.Properties.StartDate ? currTrn : bestTrn));
@@ -181,7 +179,7 @@ namespace RALRENEX.Web.Controllers
             {
                 Code = finLine.Code,
                 Description = finLine.Description,
-                FinancialLineName = finLine.Category == DITransactionCategory.CreditLine ? RALRENEX.BL.SR.CreditLine : RALRENEX.BL.SR.AuthorizationLine,
+                FinancialLineName = finLine is CreditLine ? RALRENEX.BL.SR.CreditLine : RALRENEX.BL.SR.AuthorizationLine,
                 LimitCcyDetail = selectedGlobalLimit.Currency.Id,
                 LimitAmountDetail = UserCultureLocalizationHelper.GetDecimalString(limitAmountD, selectedGlobalLimit.Currency.DecimalsNumber),
                 UseCcyDetail = selectedGlobalLimit.Currency.Id,
@@ -218,7 +216,7 @@ namespace RALRENEX.Web.Controllers
 
             var type = Type.GetType(entityType);
             var repository = RepositoryHelper.GetRepositoryByType(type);
-            if (repository.Get(entityId, EagerLoadingMode.FullEager) is IEntityExtender entity &&
+            if (repository.Get(entityId, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations) is IEntityExtender entity &&
                 entity.Master is IEntityWithCode entityWithCode)
                 return Content(entityWithCode.Code);
 
@@ -234,10 +232,10 @@ namespace RALRENEX.Web.Controllers
             ActionResult result = null;
 
             var redirectUrl = GetRedirect();
-            var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
+            var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
             if (entityWithExtenders == null)
                 return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
-                    RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
+                    RedirectTo(redirectUrl, additionalRedirectUrlCheck: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             CurrentMethod = ((Func<long, bool, ActionResult>)UpdateCurrencyRatesSingle).Method;
 
@@ -256,7 +254,7 @@ namespace RALRENEX.Web.Controllers
             });
 
             return result
-                ?? RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
+                ?? RedirectTo(redirectUrl, additionalRedirectUrlCheck: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
         }
 
         /// <summary>
@@ -268,10 +266,10 @@ namespace RALRENEX.Web.Controllers
             ActionResult result = null;
 
             var redirectUrl = GetRedirect();
-            var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
+            var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
             if (entityWithExtenders == null)
                 return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
-                    RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
+                    RedirectTo(redirectUrl, additionalRedirectUrlCheck: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             CurrentMethod = ((Func<long, bool, ActionResult>)UpdateCurrencyRatesSingle).Method;
 
@@ -290,7 +288,7 @@ namespace RALRENEX.Web.Controllers
             });
 
             return result ??
-                RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
+                RedirectTo(redirectUrl, additionalRedirectUrlCheck: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
         }
 
         protected virtual void InitializeRenegotiation(string title)
@@ -311,10 +309,10 @@ namespace RALRENEX.Web.Controllers
             ActionResult result = null;
 
             var redirectUrl = GetRedirect();
-            var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
+            var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
             if (entityWithExtenders == null)
                 return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
-                    RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
+                    RedirectTo(redirectUrl, additionalRedirectUrlCheck: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             CurrentMethod = ((Func<long, DateTime, DateTime, ActionResult>)PostCashFlowsSingle).Method;
 
@@ -333,7 +331,7 @@ namespace RALRENEX.Web.Controllers
             });
 
             return result ??
-                RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
+                RedirectTo(redirectUrl, additionalRedirectUrlCheck: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
         }
 
         /// <summary>
@@ -345,10 +343,10 @@ namespace RALRENEX.Web.Controllers
         {
             CurrentMethod = ((Func<long, DateTime, DateTime, ActionResult>)PostCashFlowsFromGrid).Method;
             var redirectUrl = Request.Params["RedirectUrl"] ?? GetRedirect();
-            var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.WithExtenders);
+            var entityWithExtenders = ControllerHelper.GetDBEntityWithExtenders(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
             if (entityWithExtenders == null)
                 return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
-                    RedirectTo(redirectUrl, shouldBeRedirected: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
+                    RedirectTo(redirectUrl, additionalRedirectUrlCheck: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
             try
             {

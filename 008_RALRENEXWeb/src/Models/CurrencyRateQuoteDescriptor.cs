@@ -28,7 +28,7 @@ namespace RALRENEX.Web.Models
         {
             // The type name selects the editor template, so it must match an existing template
             // name.
-            propertyDescriptor.SetCustomDataType("CurrencyRateQuoteFinLine", CustomType.Custom).
+            propertyDescriptor.SetCustomDataType("CurrencyRateQuoteFinLine", CustomType.None).
                AddAttribute(new CurrencyRateQuotePropertyAttribute(mainAmountPath, currFrom, dependantAmountPath, currTo, trxDatePath, accountPath, qpPath,appliedRatePath, null, isDebitExpression));
 
             return propertyDescriptor;
@@ -51,7 +51,7 @@ namespace RALRENEX.Web.Models
         {
             // Same paths as the financial-line variant plus a rate date expression, under a
             // different template name.
-            propertyDescriptor.SetCustomDataType("CurrencyRateQuoteChangeCurrency", CustomType.Custom).
+            propertyDescriptor.SetCustomDataType("CurrencyRateQuoteChangeCurrency", CustomType.None).
                AddAttribute(new CurrencyRateQuotePropertyAttribute(mainAmountPath, currFrom, dependantAmountPath, currTo, trxDatePath, accountPath, qpPath, appliedRatePath, rateDateExpression, isDebitExpression));
 
             return propertyDescriptor;
@@ -71,7 +71,7 @@ namespace RALRENEX.Web.Models
          LambdaExpression isDebitExpression)
         {
             // This overload takes no rate date argument.
-            propertyDescriptor.SetCustomDataType("CurrencyRateQuoteByAccounts", CustomType.Custom).
+            propertyDescriptor.SetCustomDataType("CurrencyRateQuoteByAccounts", CustomType.None).
                AddAttribute(new CurrencyRateQuotePropertyAttribute(mainAmountPath, currFrom, currTo, trxDatePath, accountPath, qpPath, isDebitExpression));
 
             // Returns the same descriptor so calls can be chained.

@@ -29,10 +29,10 @@ namespace RALRENEX.Web.Models.CreditLines
                 var isValid = true;
                 // Global limits carry no company, counterparty or transaction type, so only the
                 // currency, amount and rate checks apply to them.
-                ValidateDetailModels(finLineVM.GlobalLimits, finLineVM.GetPropertyName(fl => fl.GlobalLimits), RALRENEX.BL.SR.GlobalLimit, FinLineDetailType.GlobalLimit);
-                ValidateDetailModels(finLineVM.TrnTypeDetails, finLineVM.GetPropertyName(fl => fl.TrnTypeDetails), SR.TransactionTypeDetails, FinLineDetailType.TrnType);
-                ValidateDetailModels(finLineVM.CompanyDetails, finLineVM.GetPropertyName(fl => fl.CompanyDetails), SR.CompanyDetails, FinLineDetailType.Company);
-                ValidateDetailModels(finLineVM.CounterpartyDetails, finLineVM.GetPropertyName(fl => fl.CounterpartyDetails), SR.CounterpartyDetails, FinLineDetailType.Counterparty);
+                ValidateDetailModels(finLineVM.GlobalLimits, MiroLin.BL.BasePropertyHelper.GetPropertyName<TFinLineVM>(fl => fl.GlobalLimits), RALRENEX.BL.SR.GlobalLimit, FinLineDetailType.GlobalLimit);
+                ValidateDetailModels(finLineVM.TrnTypeDetails, MiroLin.BL.BasePropertyHelper.GetPropertyName<TFinLineVM>(fl => fl.TrnTypeDetails), SR.TransactionTypeDetails, FinLineDetailType.TrnType);
+                ValidateDetailModels(finLineVM.CompanyDetails, MiroLin.BL.BasePropertyHelper.GetPropertyName<TFinLineVM>(fl => fl.CompanyDetails), SR.CompanyDetails, FinLineDetailType.Company);
+                ValidateDetailModels(finLineVM.CounterpartyDetails, MiroLin.BL.BasePropertyHelper.GetPropertyName<TFinLineVM>(fl => fl.CounterpartyDetails), SR.CounterpartyDetails, FinLineDetailType.Counterparty);
 
                 return isValid;
 
@@ -63,7 +63,7 @@ namespace RALRENEX.Web.Models.CreditLines
                             // bad rows show under the first one.
                             validationContext.AddInvalid(
                                 string.Format(Cult.Inv(), MiroLin.Tech.BL.SR.FieldOfEntityIsMandatoryError, RALRENEX.BL.SR.Currency, detailsName),
-                                propName + "[0]." + model.GetPropertyName(d => d.Currency));
+                                propName + "[0]." + MiroLin.BL.BasePropertyHelper.GetPropertyName<TDetailVM>(d => d.Currency));
                         }
                         // Zero counts as invalid, just like a negative value; the amount must be
                         // strictly positive.
@@ -71,7 +71,7 @@ namespace RALRENEX.Web.Models.CreditLines
                         {
                             isValid = false;
                             validationContext.AddInvalid(string.Format(RALRENEX.BL.SR.MustBeGreaterThanZero, RALRENEX.BL.SR.Amount),
-                                propName + "[0]." + model.GetPropertyName(d => d.Amount));
+                                propName + "[0]." + MiroLin.BL.BasePropertyHelper.GetPropertyName<TDetailVM>(d => d.Amount));
                         }
                         // The applied rate must also be strictly positive, so a zero rate is
                         // rejected.
@@ -79,7 +79,7 @@ namespace RALRENEX.Web.Models.CreditLines
                         {
                             isValid = false;
                             validationContext.AddInvalid(string.Format(RALRENEX.BL.SR.MustBeGreaterThanZero, RALRENEX.BL.SR.AppliedRate),
-                                propName + "[0]." + model.GetPropertyName(d => d.AppliedRate));
+                                propName + "[0]." + MiroLin.BL.BasePropertyHelper.GetPropertyName<TDetailVM>(d => d.AppliedRate));
                         }
                     }
                 }

@@ -63,7 +63,7 @@ namespace RALRENEX.Web.Models.CreditLines
       private void InitFields()
       {
          TrnType = CalculatedColumnConfig<BaseFinancialLine, long, FinancialLineFieldData>.Create(
-                 new SubPropertyConfig<BaseFinancialLine>(entity => entity.Id),
+                 new[] { new SubPropertyConfig<BaseFinancialLine>(entity => entity.Id) },
                  (p, data) => data.FinLineSetupById.First(x => x.FinancialLineId == (long)p[0]).TrnType,
                  "TrnType",
                  RALRENEX.BL.SR.TransactionType,
@@ -71,7 +71,7 @@ namespace RALRENEX.Web.Models.CreditLines
              .SetPreFillAction(LoadFinancialLineData);
 
          Company = CalculatedColumnConfig<BaseFinancialLine, long, FinancialLineFieldData>.Create(
-                 new SubPropertyConfig<BaseFinancialLine>(entity => entity.Id),
+                 new[] { new SubPropertyConfig<BaseFinancialLine>(entity => entity.Id) },
                  (p, data) => data.FinLineSetupById.First(x => x.FinancialLineId == (long)p[0]).Company,
                  "Company",
                  RALRENEX.BL.SR.Company,
@@ -79,7 +79,7 @@ namespace RALRENEX.Web.Models.CreditLines
              .SetPreFillAction(LoadFinancialLineData);
 
          Counterparty = CalculatedColumnConfig<BaseFinancialLine, long, FinancialLineFieldData>.Create(
-                 new SubPropertyConfig<BaseFinancialLine>(entity => entity.Id),
+                 new[] { new SubPropertyConfig<BaseFinancialLine>(entity => entity.Id) },
                  (p, data) => data.FinLineSetupById.First(x => x.FinancialLineId == (long)p[0]).Counterparty,
                  "Counterparty",
                  RALRENEX.BL.SR.Counterparty,
@@ -87,7 +87,7 @@ namespace RALRENEX.Web.Models.CreditLines
              .SetPreFillAction(LoadFinancialLineData);
 
          Account = CalculatedColumnConfig<BaseFinancialLine, long, FinancialLineFieldData>.Create(
-                 new SubPropertyConfig<BaseFinancialLine>(entity => entity.Id),
+                 new[] { new SubPropertyConfig<BaseFinancialLine>(entity => entity.Id) },
                  (p, data) => data.FinLineSetupById.First(x => x.FinancialLineId == (long)p[0]).Account,
                  "Account",
                  RALRENEX.BL.SR.Account,

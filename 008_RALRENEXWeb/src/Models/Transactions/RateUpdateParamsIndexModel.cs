@@ -36,18 +36,17 @@ namespace RALRENEX.Web.Models.Transactions
 
             // Columns appear in this order by default; the last one counts comments attached to
             // each row rather than showing a field of the entity.
-            parametersView
-                 .AddColumn<RateUpdateParams, Int64>(entity => entity.Description)
-                 .AddColumn<RateUpdateParams, Int64>(entity => entity.Company.Master.Code)
-                 .AddColumn<RateUpdateParams, Int64>(entity => entity.Counterparty.Master.Code)
-                 .AddColumn<RateUpdateParams, Int64>(entity => entity.Currency.Id)
-                 .AddColumn<RateUpdateParams, Int64>(entity => entity.MaturityFrom)
-                 .AddColumn<RateUpdateParams, Int64>(entity => entity.MaturityTo)
-                 .AddColumn<RateUpdateParams, Int64>(entity => entity.CurrencyRates)
-                 .AddColumn<RateUpdateParams, Int64>(entity => entity.InterestRates)
-                 .AddColumn<RateUpdateParams, Int64>(entity => entity.FlatFees)
-                 .AddColumn<RateUpdateParams, Int64>(entity => entity.FeesAndTaxes)
-                 .AddColumn<EntityComment, Int64>(entity => entity.Id, null, AggregateFunction.Count);
+            parametersView.AddColumn<RateUpdateParams, Int64>(entity => entity.Description);
+            parametersView.AddColumn<RateUpdateParams, Int64>(entity => entity.Company.Master.Code);
+            parametersView.AddColumn<RateUpdateParams, Int64>(entity => entity.Counterparty.Master.Code);
+            parametersView.AddColumn<RateUpdateParams, Int64>(entity => entity.Currency.Id);
+            parametersView.AddColumn<RateUpdateParams, Int64>(entity => entity.MaturityFrom);
+            parametersView.AddColumn<RateUpdateParams, Int64>(entity => entity.MaturityTo);
+            parametersView.AddColumn<RateUpdateParams, Int64>(entity => entity.CurrencyRates);
+            parametersView.AddColumn<RateUpdateParams, Int64>(entity => entity.InterestRates);
+            parametersView.AddColumn<RateUpdateParams, Int64>(entity => entity.FlatFees);
+            parametersView.AddColumn<RateUpdateParams, Int64>(entity => entity.FeesAndTaxes);
+            parametersView.AddColumn<EntityComment, Int64>(entity => entity.Id, null, AggregateFunction.Count);
 
 
         }
