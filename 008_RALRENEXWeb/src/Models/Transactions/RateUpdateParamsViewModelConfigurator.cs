@@ -104,9 +104,9 @@ namespace RALRENEX.Web.Models.Transactions
 
             DefineTableField(e => e.Entity.Transactions, s => s.TrnNumber).SetTableField(BRADEREX.Cash.BL.SR.TrnNumber, transactionIndex++, width: 10);
             DefineTableField(e => e.Entity.Transactions, s => s.TrnType).SetTableField(RALRENEX.BL.SR.TrnCode, transactionIndex++, width: 10);
-            DefineTableField(e => e.Entity.Transactions, s => s.TrnDate).SetTableField(RALRENEX.BL.SR.TrnDate, transactionIndex++, width: 10, detailFieldType: DetailFieldType.Date, format: shortDatePattern);
-            DefineTableField(e => e.Entity.Transactions, s => s.StartDate).SetTableField(RALRENEX.BL.SR.StartDate, transactionIndex++, width: 10, detailFieldType: DetailFieldType.Date, format: shortDatePattern);
-            DefineTableField(e => e.Entity.Transactions, s => s.EndDate).SetTableField(RALRENEX.BL.SR.EndDate, transactionIndex++, width: 10, detailFieldType: DetailFieldType.Date, format: shortDatePattern);
+            DefineTableField(e => e.Entity.Transactions, s => s.TrnDate).SetTableField(RALRENEX.BL.SR.TrnDate, transactionIndex++, width: 10, fieldType: DetailFieldType.Date, format: shortDatePattern);
+            DefineTableField(e => e.Entity.Transactions, s => s.StartDate).SetTableField(RALRENEX.BL.SR.StartDate, transactionIndex++, width: 10, fieldType: DetailFieldType.Date, format: shortDatePattern);
+            DefineTableField(e => e.Entity.Transactions, s => s.EndDate).SetTableField(RALRENEX.BL.SR.EndDate, transactionIndex++, width: 10, fieldType: DetailFieldType.Date, format: shortDatePattern);
             DefineTableField(e => e.Entity.Transactions, s => s.Company).SetTableField(RALRENEX.BL.SR.Company, transactionIndex++, width: 7);
             DefineTableField(e => e.Entity.Transactions, s => s.Counterparty).SetTableField(RALRENEX.BL.SR.Counterparty, transactionIndex++, width: 7);
             DefineTableField(e => e.Entity.Transactions, s => s.TrnCcy).SetTableField(BRADEREX.Cash.BL.SR.TrnCcy, transactionIndex++, width: 10);
