@@ -141,6 +141,24 @@ namespace RALRENEX.Web.Tests
             }
         }
 
+        /// <summary>The rate update parameters' list answers a saved parameter set from the database.</summary>
+        [TestMethod]
+        public void RateUpdateParamsList_AnswersSavedParametersFromDatabase()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "R" + DateTime.Now.Ticks.ToString().Substring(8);
+                IocContainer.Get<IRepository<RALRENEX.BL.Setup.Transaction.RateUpdateParams, long>>()
+                    .Update(new RALRENEX.BL.Setup.Transaction.RateUpdateParams { Description = code, CurrencyRates = true });
+
+                var controller = (RateUpdateParamsController)CreateController("RateUpdateParams", "_List");
+                var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
+
+                StringAssert.Contains(json, code);
+            }
+        }
+
         /// <summary>The treasury portlet's filter card saves a filter the portlet's way (its path and suffix) and reads it back.</summary>
         [TestMethod]
         public void TreasuryFilterCard_SavesTheFilterAndReadsItBack()
