@@ -36,8 +36,8 @@ namespace RALRENEX.Web.Models.Schedule
               .ForMember(dest => dest.ItemType, opts => opts.MapFrom(src => src.ItemType))
               .ForMember(dest => dest.CcyDecimals, opts => opts.MapFrom(src => src.Ccy != null ? src.Ccy.DecimalsNumber : (byte)0))
               .ForMember(dest => dest.ActualAmount, opts => opts.MapFrom(src => PaymentMapperHelper.GetActualAmount(src.CashFlows, src.Transaction.Setup.BankAccounts, src.Transaction.Setup.IntercoAccounts ? (IntercoFlowsType?)src.Transaction.Setup.IntercoFlowsType : null)))
-              .ForMember(dest => dest.Discrepancy, opts => opts.MapFrom(src => PaymentMapperHelper.GetDiscrepancy(src.InstallmentAmount, src.Ccy != null ? src.Ccy.DecimalsNumber : (byte)0, src.CashFlows, src.Transaction.Setup.BankAccounts, src.Transaction.Setup.IntercoAccounts ? (IntercoFlowsType?)src.Transaction.Setup.IntercoFlowsType : null)))
-              .ForMember(dest => dest.HasActuals, opts => opts.MapFrom(src => src.CashFlows.Any(x => x.Status == CashFlowStatus.Closed)));
+              .ForMember(dest => dest.Discrepancy, opts => opts.MapFrom(src => PaymentMapperHelper.GetDiscrepancyOfTrnSchedule<MovableLeasingSchedule, MovableLeasing>(src, src.Transaction.Setup.BankAccounts, src.Transaction.Setup.IntercoAccounts ? (IntercoFlowsType?)src.Transaction.Setup.IntercoFlowsType : null)))
+              .ForMember(dest => dest.HasActuals, opts => opts.MapFrom(src => src.CashFlows.Any(x => x.Status == CashFlowStatus.Actual)));
 
             // MovableLeasingScheduleItem -> MovableLeasingSchedule
             CreateMap<MovableLeasingScheduleItem, MovableLeasingSchedule>()
