@@ -31,7 +31,6 @@ namespace BRADEREX.Cash.Web.Models.Setup
             if (parametersFilter == null)
                 throw new ArgumentNullException(nameof(parametersFilter));
             parametersFilter.Code = SR.IntercoAccounts;
-            parametersFilter.DefaultView = DefaultViewType.PropertyGrid;
             parametersFilter.LayoutId = 2;
             
             // The value is passed as an invariant-culture string, so the filter gets the same
@@ -125,7 +124,7 @@ namespace BRADEREX.Cash.Web.Models.Setup
             // takes effect once the user fills it in.
             parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.Code, FilterOperator.Equal, "");
 
-            parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.Description, FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.Description, FilterOperator.Like, "");
             parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.Currency.Id, FilterOperator.Equal, "");
             parametersFilter.AddFilter<Account2Cash, long>(entity => entity.Master.AccOwner.Code, FilterOperator.Equal, "");
 

@@ -43,7 +43,7 @@ namespace BRADEREX.Cash.Web.Models.Setup
       parametersFilter.AddFilter<Account2Cash, long, Account, long>(e => e.Master, 
         d => d.Branch.Code, 
         FilterOperator.NotNull, 
-        "", false, false, false, true, false);
+        "");
     }
   }
 }
