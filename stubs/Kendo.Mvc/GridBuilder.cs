@@ -115,6 +115,8 @@ namespace Kendo.Mvc.UI.Fluent
         public PageableBuilder Responsive(bool value) => Set("responsive", value);
         public PageableBuilder Refresh(bool value) => Set("refresh", value);
         public PageableBuilder PageSizes(IEnumerable<int> sizes) => Set("pageSizes", sizes.ToArray());
+        /// <summary>Page sizes as text; "All" offers every row.</summary>
+        public PageableBuilder PageSizes(IEnumerable<string> sizes) => Set("pageSizes", sizes.Select(s => int.TryParse(s, out var n) ? (object)n : s.ToLowerInvariant()).ToArray());
         public PageableBuilder Messages(Action<PageableMessagesBuilder> configure) => Nested("messages", configure);
     }
 

@@ -3,6 +3,8 @@
 
 namespace ASP
 {
+    using Kendo.Mvc.UI;
+    using System.Web.Mvc.Html;
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Cash/BankAccountAnalysis/BankAccountAnalysisLedger.cshtml")]
     public class _Views_Cash_BankAccountAnalysis_BankAccountAnalysisLedger_cshtml : System.Web.Mvc.WebViewPage<BRADEREX.Cash.Web.Models.BankAccountAnalysis.BankAccountAnalysisLedgerModel>

@@ -127,6 +127,31 @@ namespace BRADEREX.Cash.Web.Controllers
 			return PartialView("_BankAccountAnalysisGrid", gridModel);
 		}
 
+		/// <summary>
+		/// Rows of the analysis grid for the filter: one per account or entity, or the total row.
+		/// </summary>
+		[HttpPost]
+		public ActionResult Items(BankAccountAnalysisRptFilter filter)
+		{
+			if (filter == null)
+			{
+				throw new ArgumentNullException("filter");
+			}
+
+			ViewModelFactory.ClearOwnerProperty();
+			ValidateFilterAndAddResultsToModelState(filter);
+			if (!ModelState.IsValid)
+			{
+				return JsonWithErrors();
+			}
+
+			var items = BAAService.MapModel(filter,
+				models => Mapper.Map<List<Models.BankAccountAnalysis.BankAccountAnalysisDTO>>(models),
+				divided => Mapper.Map<List<Models.BankAccountAnalysis.BankAccountAnalysisDTO>>(divided.Cast<BankAccountAnalysisModel>()),
+				total => new List<Models.BankAccountAnalysis.BankAccountAnalysisDTO> { Mapper.Map<Models.BankAccountAnalysis.BankAccountAnalysisDTO>(total) });
+			return Json(items);
+		}
+
 		public override ActionResult FilterConfiguration(string filterId)
 		{
 			return RedirectToAction("Edit", ControllerTools.GetEntityControllerName(typeof(BankAccountAnalysisRptFilter)), new { id = filterId });
@@ -178,8 +203,8 @@ namespace BRADEREX.Cash.Web.Controllers
 			}
 
 			// Отключаем группировку и подпериод - мы должны сгенерировать премии исходя из дней
-			filter.SubPeriod = SubPeriod.Day;
-			filter.GroupingType = GroupingType.Day;
+			filter.SubPeriod = SubPeriod.None;
+			filter.GroupingType = GroupingType.Account;
 			var premiums = BAAService.GeneratePremiums(filter);
 
 			List<Models.BankAccountAnalysis.PremiumDTO> premiumsModel;
@@ -270,8 +295,8 @@ namespace BRADEREX.Cash.Web.Controllers
 
 			// Both entries sit under the Print submenu with the same order values; they differ
 			// only in the client function, which picks the PDF or Excel export.
-			model.AddSubmenuAction(() => Export(null), ActionSelectionType.None, ALRIMEX.Web.Main.SR.Print, false, false, null, true, int.MinValue, int.MinValue + 5, null, null, ControllerNamespace, ControllerName, ButtonType.Default, null, ALRIMEX.Web.Main.SR.Print + " (PDF)", true).SetClientFunction("braderex.moduleData[\"braderex.bankAccountAnalysis\"].exportPDF");
-			model.AddSubmenuAction(() => Export(null), ActionSelectionType.None, ALRIMEX.Web.Main.SR.Print, false, false, null, true, int.MinValue, int.MinValue + 5, null, null, ControllerNamespace, ControllerName, ButtonType.Default, null, ALRIMEX.Web.Main.SR.Print + " (Excel)", true).SetClientFunction("braderex.moduleData[\"braderex.bankAccountAnalysis\"].exportExcel");
+			model.AddSubmenuAction(() => Export(null), ActionSelectionType.None, ALRIMEX.Web.Main.SR.Print, false, false, null, true, int.MinValue, int.MinValue + 5, null, null, ControllerNamespace, ControllerName, ButtonType.Tetriary, null, ALRIMEX.Web.Main.SR.Print + " (PDF)", true).SetClientFunction("braderex.moduleData[\"braderex.bankAccountAnalysis\"].exportPDF");
+			model.AddSubmenuAction(() => Export(null), ActionSelectionType.None, ALRIMEX.Web.Main.SR.Print, false, false, null, true, int.MinValue, int.MinValue + 5, null, null, ControllerNamespace, ControllerName, ButtonType.Tetriary, null, ALRIMEX.Web.Main.SR.Print + " (Excel)", true).SetClientFunction("braderex.moduleData[\"braderex.bankAccountAnalysis\"].exportExcel");
 		}
 
 		private IEnumerable<Models.BankAccountAnalysis.BankAccountAnalysisDTO> GetDtoForTotal(BankAccountAnalysisTotalizedModel totalizedModel)

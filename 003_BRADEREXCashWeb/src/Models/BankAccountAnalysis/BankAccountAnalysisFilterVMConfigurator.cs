@@ -46,38 +46,38 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
             Page levelGroupPage = new Page(() => SR.Options, ++pageOrder, false);
             Page exportGroupPage = new Page(() => SR.ExportOptions, ++pageOrder, false);
             Page premiumPage = new Page(() => SR.Premiums, ++pageOrder, false);
-            PropertyGroup entitiesPropertyGroup = new PropertyGroup(() => "Entities", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
+            PropertyGroup entitiesPropertyGroup = new PropertyGroup(() => "Entities", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null));
             // The four entity fields use Kendo multi-selects, so each one can hold several values.
             // The shared entity-input CSS class lets them be styled or scripted together.
             Define(e => e.Accounts).SetPropertyOrder(order++).SetGroup(entitiesPropertyGroup).SetPageToGroup(pg, optionsPage).SetKendoMultiSelect().AddCssClasses("entity-input");
             Define(e => e.Banks).SetPropertyOrder(order++).SetGroup(entitiesPropertyGroup).SetPageToGroup(pg, optionsPage).SetKendoMultiSelect().AddCssClasses("entity-input");
             Define(e => e.Companies).SetPropertyOrder(order++).SetGroup(entitiesPropertyGroup).SetPageToGroup(pg, optionsPage).SetKendoMultiSelect().AddCssClasses("entity-input");
             Define(e => e.Currencies).SetPropertyOrder(order++).SetGroup(entitiesPropertyGroup).SetPageToGroup(pg, optionsPage).SetKendoMultiSelect().AddCssClasses("entity-input");
-            PropertyGroup filterPropertyGroup = new PropertyGroup(() => "Filter", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
+            PropertyGroup filterPropertyGroup = new PropertyGroup(() => "Filter", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null));
             // PeriodProvider is shown as a flat enum choice ahead of the two date formulas it
             // works with.
             Define(e => e.PeriodProvider).SetPropertyOrder(order++).SetGroup(filterPropertyGroup).SetPageToGroup(pg, optionsPage).SetEnumFlat();
-            Define(e => e.FromDateFormula).SetPropertyOrder(order++).SetGroup(filterPropertyGroup).SetPageToGroup(pg, optionsPage).SetCustomType(CustomType.Formula);
-            Define(e => e.ToDateFormula).SetPropertyOrder(order++).SetGroup(filterPropertyGroup).SetPageToGroup(pg, optionsPage).SetCustomType(CustomType.Formula);
+            Define(e => e.FromDateFormula).SetPropertyOrder(order++).SetGroup(filterPropertyGroup).SetPageToGroup(pg, optionsPage).SetCustomType(CustomType.SlidingDate);
+            Define(e => e.ToDateFormula).SetPropertyOrder(order++).SetGroup(filterPropertyGroup).SetPageToGroup(pg, optionsPage).SetCustomType(CustomType.SlidingDate);
             Define(e => e.TransactionType).SetPropertyOrder(order++).SetGroup(filterPropertyGroup).SetPageToGroup(pg, optionsPage).SetEnumFlat();
-            PropertyGroup ratePropertyGroup = new PropertyGroup(() => "Rate Options", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
+            PropertyGroup ratePropertyGroup = new PropertyGroup(() => "Rate Options", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null));
             Define(e => e.RptCcy).SetPropertyOrder(order++).SetGroup(ratePropertyGroup).SetPageToGroup(pg, rateOptionsPage);
             Define(e => e.RefCcy).SetPropertyOrder(order++).SetGroup(ratePropertyGroup).SetPageToGroup(pg, rateOptionsPage);
             Define(e => e.QuotationPlace).SetPropertyOrder(order++).SetGroup(ratePropertyGroup).SetPageToGroup(pg, rateOptionsPage);
             Define(e => e.RateDateOption).SetPropertyOrder(order++).SetGroup(ratePropertyGroup).SetPageToGroup(pg, rateOptionsPage).SetEnumFlat();
-            PropertyGroup reworkingPropertyGroup = new PropertyGroup(() => "Reworking", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
+            PropertyGroup reworkingPropertyGroup = new PropertyGroup(() => "Reworking", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null));
             Define(e => e.ReworkingProvider).SetPropertyOrder(order++).SetGroup(reworkingPropertyGroup).SetPageToGroup(pg, reworkingPage).SetEnumFlat();
             Define(e => e.ActivateReworking).SetPropertyOrder(order++).SetGroup(reworkingPropertyGroup).SetPageToGroup(pg, reworkingPage);
             Define(e => e.ActivateAnticipation).SetPropertyOrder(order++).SetGroup(reworkingPropertyGroup).SetPageToGroup(pg, reworkingPage);
             Define(e => e.IncludeCommissionsToReworking).SetPropertyOrder(order++).SetGroup(reworkingPropertyGroup).SetPageToGroup(pg, reworkingPage);
 
-            PropertyGroup levelGroupingGroup = new PropertyGroup(() => "Level/Grouping", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
+            PropertyGroup levelGroupingGroup = new PropertyGroup(() => "Level/Grouping", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null));
             // Picked accounts are shown by their master's Code rather than by the account itself.
             Define(e => e.AcTrm).SetPropertyOrder(order++).SetGroup(levelGroupingGroup).SetPageToGroup(pg, levelGroupPage)
                 .SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<Account2Cash, string>>)(p => p.Master.Code)));
             Define(e => e.GroupingType).SetPropertyOrder(order++).SetGroup(levelGroupingGroup).SetPageToGroup(pg, levelGroupPage).SetEnumFlat();
 
-            PropertyGroup exportPropertyGroup = new PropertyGroup(() => "Export Options", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
+            PropertyGroup exportPropertyGroup = new PropertyGroup(() => "Export Options", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null));
             Define(e => e.FormatType).SetPropertyOrder(order++).SetGroup(exportPropertyGroup).SetPageToGroup(pg, exportGroupPage).SetEnumFlat().AddCssClasses("export-options");
             Define(e => e.SubPeriod).SetPropertyOrder(order++).SetGroup(exportPropertyGroup).SetPageToGroup(pg, exportGroupPage).SetEnumFlat().AddCssClasses("export-options");
 
@@ -206,11 +206,11 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
             // These values are defined with preserveData set to true, so they travel with the form
             // even though there is no visible editor in a group. The hidden argument is passed as
             // false.
-            Define(e => e.Id).SetHiddenInput(hidden: false, preserveData: true);
-            Define(e => e.SelectBy).SetHiddenInput(hidden: false, preserveData: true);
-            Define(e => e.OutputFormat).SetHiddenInput(hidden: false, preserveData: true);
-            Define(e => e.EntityPath).SetHiddenInput(hidden: false, preserveData: true);
-            Define(e => e.EntityPathSuffix).SetHiddenInput(hidden: false, preserveData: true);
+            Define(e => e.Id).SetHiddenInput(displayValue: false);
+            Define(e => e.SelectBy).SetHiddenInput(displayValue: false);
+            Define(e => e.OutputFormat).SetHiddenInput(displayValue: false);
+            Define(e => e.EntityPath).SetHiddenInput(displayValue: false);
+            Define(e => e.EntityPathSuffix).SetHiddenInput(displayValue: false);
             // Skipped properties get no form field. FromDate and ToDate are not edited directly;
             // the period is set through PeriodProvider and the two formula fields.
             Define(e => e.FromDate).SetToSkip();

@@ -74,10 +74,10 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
         /// so moving or renaming that class changes these links.
         /// </summary>
         public static string EditFilterUrl =>
-            ControllerTools.GetEditTaskLink(typeof(BankAccountAnalysisRptFilter).FullName);
+            ControllerTools.GetEditTaskLink(typeof(BankAccountAnalysisRptFilter).FullName, "/");
 
         public static string CreateFilterUrl =>
-            ControllerTools.GetCreateTaskLink(typeof(BankAccountAnalysisRptFilter).FullName);
+            ControllerTools.GetCreateTaskLink(typeof(BankAccountAnalysisRptFilter).FullName, "/");
 
         public static string EditViewUrl =>
             ControllerTools.GetControllerActionLink<BankAccountAnalysisStructureController>(c => c.Edit(0));

@@ -111,7 +111,7 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
 					dest.QuotationPlace = quotationPlaceFuture.FirstOrDefault();
 					// Every cash flow built from this screen is stamped with this origin, whatever
 					// it had before.
-					dest.Origin = CashFlowOrigin.BankAccountAnalysis;
+					dest.Origin = new CashFlowOrigin(StatementOriginCash.Premium);
 				});
 		}
 	}

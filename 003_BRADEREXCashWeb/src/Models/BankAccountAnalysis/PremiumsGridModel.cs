@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.Web.Models.BankAccountAnalysis
         {
             // Name is passed twice, as both the value name and the column name.
             return _gridModelHelper.GetValueClientTemplateStr(name, type, typeof(PremiumDTO), name,
-                EntityProjectionSettings.ViewColumnModifier.None, GridShowMode.Default);
+                MiroLin.Tech.BL.EntityProjectionSettings.ViewColumnModifier.None, GridShowMode.Auto);
         }
     }
 }
