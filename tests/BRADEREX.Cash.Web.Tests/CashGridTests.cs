@@ -199,6 +199,39 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>The account list of cash accounts (the dashboards' bank accounts portlet) through the area's controller.</summary>
+        [TestMethod]
+        public void Account2CashList_ThroughTheAreaInstallersController_AnswersTheSavedAccount()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var account = new Account { Code = "A" + tag, Description = "Account", AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }), Branch = branch, Currency = eur };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(new Account2Cash { Master = account }));
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = typeof(Account2Cash).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((Account2CashController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "Account2Cash", profileId);
+                var code = new EntityViewColumnParameter(PropertyPathInfo.New<Account2Cash>(a => a.Master.Code)).GetColumnName();
+                var request = new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.IsEqualTo, "A" + tag) } };
+
+                var json = JObject.Parse(((ContentResult)controller._List(request, null, null)).Content.Substring("while(1);".Length));
+
+                Assert.AreEqual(1, (int)json["Total"]);
+                StringAssert.Contains(json["Data"][0].ToString(), "BR" + tag); // its branch's column
+            }
+        }
+
         /// <summary>The discrepancy analysis report of an account, exported by its report controller (as the site registers it) through the report class of Cash.Reporting.Crystal.</summary>
         [TestMethod]
         public void DiscrepancyAnalysisReport_ExportsTheAccountsDaysAsPdf()

@@ -192,7 +192,7 @@ WriteLiteral("        ");
 
             
             #line 87 "..\..\Views\Cash\BankAccountAnalysis\BankAccountAnalysisLedger.cshtml"
-   Write(Html.Partial("Configuration/_DefaultGridActionsPanel", Model.UserActionsModel));
+   Write(Html.Partial("_GridUserActions", Model.UserActionsModel));
 
             
             #line default
