@@ -79,6 +79,8 @@ namespace BRADEREX.Cash.Web.Tests
     public class TestResponse : HttpResponseBase
     {
         public override string ContentType { get; set; }
+        public override int StatusCode { get; set; } = 200;
+        public override bool TrySkipIisCustomErrors { get; set; }
         public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
     }
 
@@ -229,6 +231,33 @@ namespace BRADEREX.Cash.Web.Tests
 
                 Assert.AreEqual(1, (int)json["Total"]);
                 StringAssert.Contains(json["Data"][0].ToString(), "BR" + tag); // its branch's column
+            }
+        }
+
+        /// <summary>The bank account analysis refuses a filter without accounts, banks, companies or currencies, with its message.</summary>
+        [TestMethod]
+        public void BankAccountAnalysisItems_RefusesAFilterWithoutEntities()
+        {
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = MiroLin.Web.Extenders.TypeExtension.GetModuleControllerComponentName(typeof(BankAccountAnalysisController),
+                    MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((BankAccountAnalysisController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BankAccountAnalysis", profileId);
+
+                controller.Items(new BankAccountAnalysisRptFilter());
+
+                Assert.AreEqual(400, controller.Response.StatusCode);
+                CollectionAssert.Contains(controller.ModelState[""].Errors.Select(e => e.ErrorMessage).ToList(), BRADEREX.Cash.BL.SR.ValidationErrSelectAtLeastOneEntity);
             }
         }
 
