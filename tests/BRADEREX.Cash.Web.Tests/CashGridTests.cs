@@ -261,6 +261,40 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>The accounts' discrepancy column: the bank balance less the cash flows' balance.</summary>
+        [TestMethod]
+        public void Account2CashDiscrepancy_IsTheBankBalanceLessTheCashBalance()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long accountId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var account = new Account { Code = "A" + tag, Description = "Account", AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }), Branch = branch, Currency = eur };
+                var acc2Cash = new Account2Cash { Master = account };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(acc2Cash));
+                accountId = acc2Cash.Id;
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", Direction = TrxDirection.Undefined,
+                    FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
+                var day = new DateTime(2024, 5, 2);
+                Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = day, ValueDate = day, Description = "Receipt " + tag });
+            }
+            using (IocContainer.BeginScope())
+            {
+                var config = new Models.Setup.Account2CashCalcFieldConfig();
+                var discrepancy = (MiroLin.Tech.BL.CalcFields.CalculatedColumnConfig<Account2Cash, long, Models.Setup.Account2CashCalcFieldData>)config.DiscrepancyForTransactionDate;
+                var data = new Models.Setup.Account2CashCalcFieldData();
+                var row = new object[] { accountId };
+
+                discrepancy.PreFillAction(data, new[] { row }, new Dictionary<string, string>());
+
+                Assert.AreEqual(-100m, discrepancy.Calculate(row, data));
+            }
+        }
+
         /// <summary>The discrepancy analysis report of an account, exported by its report controller (as the site registers it) through the report class of Cash.Reporting.Crystal.</summary>
         [TestMethod]
         public void DiscrepancyAnalysisReport_ExportsTheAccountsDaysAsPdf()
