@@ -79,6 +79,8 @@ namespace BRADEREX.Cash.Web.Tests
     public class TestResponse : HttpResponseBase
     {
         public override string ContentType { get; set; }
+        public override int StatusCode { get; set; } = 200;
+        public override bool TrySkipIisCustomErrors { get; set; }
         public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
     }
 
@@ -196,6 +198,100 @@ namespace BRADEREX.Cash.Web.Tests
 
                 Assert.AreEqual(1, (int)json["Total"]);
                 StringAssert.Contains(json["Data"][0].ToString(), "F" + tag); // its flow code's column
+            }
+        }
+
+        /// <summary>The account list of cash accounts (the dashboards' bank accounts portlet) through the area's controller.</summary>
+        [TestMethod]
+        public void Account2CashList_ThroughTheAreaInstallersController_AnswersTheSavedAccount()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var account = new Account { Code = "A" + tag, Description = "Account", AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }), Branch = branch, Currency = eur };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(new Account2Cash { Master = account }));
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = typeof(Account2Cash).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((Account2CashController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "Account2Cash", profileId);
+                var code = new EntityViewColumnParameter(PropertyPathInfo.New<Account2Cash>(a => a.Master.Code)).GetColumnName();
+                var request = new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.IsEqualTo, "A" + tag) } };
+
+                var json = JObject.Parse(((ContentResult)controller._List(request, null, null)).Content.Substring("while(1);".Length));
+
+                Assert.AreEqual(1, (int)json["Total"]);
+                StringAssert.Contains(json["Data"][0].ToString(), "BR" + tag); // its branch's column
+            }
+        }
+
+        /// <summary>The bank account analysis refuses a filter without accounts, banks, companies or currencies, with its message.</summary>
+        [TestMethod]
+        public void BankAccountAnalysisItems_RefusesAFilterWithoutEntities()
+        {
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = MiroLin.Web.Extenders.TypeExtension.GetModuleControllerComponentName(typeof(BankAccountAnalysisController),
+                    MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((BankAccountAnalysisController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BankAccountAnalysis", profileId);
+
+                controller.Items(new BankAccountAnalysisRptFilter());
+
+                Assert.AreEqual(400, controller.Response.StatusCode);
+                CollectionAssert.Contains(controller.ModelState[""].Errors.Select(e => e.ErrorMessage).ToList(), BRADEREX.Cash.BL.SR.ValidationErrSelectAtLeastOneEntity);
+            }
+        }
+
+        /// <summary>The accounts' discrepancy column: the bank balance less the cash flows' balance.</summary>
+        [TestMethod]
+        public void Account2CashDiscrepancy_IsTheBankBalanceLessTheCashBalance()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long accountId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var account = new Account { Code = "A" + tag, Description = "Account", AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }), Branch = branch, Currency = eur };
+                var acc2Cash = new Account2Cash { Master = account };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(acc2Cash));
+                accountId = acc2Cash.Id;
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", Direction = TrxDirection.Undefined,
+                    FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
+                var day = new DateTime(2024, 5, 2);
+                Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = day, ValueDate = day, Description = "Receipt " + tag });
+            }
+            using (IocContainer.BeginScope())
+            {
+                var config = new Models.Setup.Account2CashCalcFieldConfig();
+                var discrepancy = (MiroLin.Tech.BL.CalcFields.CalculatedColumnConfig<Account2Cash, long, Models.Setup.Account2CashCalcFieldData>)config.DiscrepancyForTransactionDate;
+                var data = new Models.Setup.Account2CashCalcFieldData();
+                var row = new object[] { accountId };
+
+                discrepancy.PreFillAction(data, new[] { row }, new Dictionary<string, string>());
+
+                Assert.AreEqual(-100m, discrepancy.Calculate(row, data));
             }
         }
 
