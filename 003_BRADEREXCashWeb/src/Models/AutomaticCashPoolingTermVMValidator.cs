@@ -13,10 +13,10 @@ namespace BRADEREX.Cash.Web.Models
         {
             // Zero is allowed, and it is the value that marks the balance as not set in the check
             // below.
-            this.DefineComparison(vm => vm.DebitBalanceToRetain).Compare(Relation.GreaterOrEqual, decimal.Zero).
+            this.DefineComparison(vm => vm.DebitBalanceToRetain).Compare(Relation.GreaterOrEqualTo, decimal.Zero).
                 WithTags(VMvalidation.VM_VALIDATION_ONLY_ARR);
 
-            this.DefineComparison(vm => vm.CreditBalanceToRetain).Compare(Relation.GreaterOrEqual, decimal.Zero).
+            this.DefineComparison(vm => vm.CreditBalanceToRetain).Compare(Relation.GreaterOrEqualTo, decimal.Zero).
                 WithTags(VMvalidation.VM_VALIDATION_ONLY_ARR);
 
             VMvalidation.ByForPresentationOnly(this.ValidateInstance,

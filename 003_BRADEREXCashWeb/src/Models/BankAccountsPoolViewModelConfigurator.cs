@@ -173,7 +173,7 @@ namespace BRADEREX.Cash.Web.Models
                     .SetTableProperties("ZBASettings",
                         "braderex.moduleData[\"braderex.accPoolCard\"].instance.processDataBeforeSubmit",
                         "braderex.moduleData[\"braderex.accPoolCard\"].instance.parseDataBeforeInitialize")
-                    .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.Create | TableCRUDRightsAttribute.CRUDRights.Delete | TableCRUDRightsAttribute.CRUDRights.Edit);
+                    .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanDelete | TableCRUDRightsAttribute.CRUDRights.CanEdit);
 
             // Counterparty account, route and pairs use client templates and editors from the same
             // card module; only the search string column uses the default editor.

@@ -92,7 +92,7 @@ namespace BRADEREX.Cash.Web.Models
 		{
 			// The end date may equal the start date, so a one-day period passes. This rule is
 			// tagged to run only in view-model validation.
-			DefineRelation(x => x.ReportFilterEndDate, Relation.GreaterThanOrEqual, x => x.ReportFilterStartDate).WithTags(MiroLin.Web.Models.Validation.VMvalidation.VM_VALIDATION_ONLY_ARR);
+			DefineRelation(x => x.ReportFilterEndDate, Relation.GreaterOrEqualTo, x => x.ReportFilterStartDate).WithTags(MiroLin.Web.Models.Validation.VMvalidation.VM_VALIDATION_ONLY_ARR);
 		}
 	}
 }

@@ -148,7 +148,7 @@ namespace BRADEREX.Cash.Web.Models
             // The trailing percent sign is escaped, so it prints as a literal character and does
             // not scale the value by 100. For example, 2.25 displays as 2.250000%. Input is held
             // between 0 and 100 with six decimals, matching the format.
-            Define(m => m.Entity.NotUsed).SetAdditionalHtmlAttributes(new { step = 1, min = "0", max = "100", format = "{0:0.000000\\%}", _value_decimals = 6 }, AdditionType.Merge, true).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetTableColspan(3);
+            Define(m => m.Entity.NotUsed).SetAdditionalHtmlAttributes(new { step = 1, min = "0", max = "100", format = "{0:0.000000\\%}", _value_decimals = 6 }, AdditionType.AddToExisting, true).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetTableColspan(3);
             Define(m => m.Entity.NotUsedBalType).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice(multiple: false);
             Define(m => m.Entity.CalculationBasis).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice(multiple: false);
 
@@ -166,12 +166,12 @@ namespace BRADEREX.Cash.Web.Models
 
             descriptorGroup = new PropertyGroup(() => BRADEREX.Cash.BL.SR.Report_HighestOverdraftFee, feesLayout);
             // The overdraft rate uses the same 0–100 percent input rules as the unused-credit fee.
-            Define(m => m.Entity.HighestOverdraft).SetAdditionalHtmlAttributes(new { step = 1, min = "0", max = "100", format = "{0:0.000000\\%}", _value_decimals = 6 }, AdditionType.Merge, true).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetTableColspan(5);
+            Define(m => m.Entity.HighestOverdraft).SetAdditionalHtmlAttributes(new { step = 1, min = "0", max = "100", format = "{0:0.000000\\%}", _value_decimals = 6 }, AdditionType.AddToExisting, true).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetTableColspan(5);
             Define(m => m.Entity.SubjToLim).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
             Define(m => m.Entity.Maximum).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
             // Part has no label of its own and sits next to Maximum in the narrow column. It uses
             // the same six-decimal percent rules.
-            Define(m => m.Entity.Part).SetLabelSupress(true).SetAdditionalHtmlAttributes(new { step = 1, min = "0", max = "100", format = "{0:0.000000\\%}", _value_decimals = 6 }, AdditionType.Merge, true).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
+            Define(m => m.Entity.Part).SetLabelSupress(true).SetAdditionalHtmlAttributes(new { step = 1, min = "0", max = "100", format = "{0:0.000000\\%}", _value_decimals = 6 }, AdditionType.AddToExisting, true).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
             Define(m => m.Entity.AlwCurr).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
             // A colspan of 4 lets the amount fill the rest of the row after the currency.
             Define(m => m.Entity.AlwAmount).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetTableColspan(4);

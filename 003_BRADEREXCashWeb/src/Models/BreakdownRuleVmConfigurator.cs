@@ -184,10 +184,10 @@ namespace BRADEREX.Cash.Web.Models
                 .SetGroup(rollingStepsChildGroup);
 
             // The percentage input is limited to 1 through 100 and shown with two decimals and a
-            // percent sign. AdditionType.Replace swaps out the attribute set instead of merging
+            // percent sign. AdditionType.ReplaceExisting swaps out the attribute set instead of merging
             // it, so the defaults are discarded.
             DefineChildItem<BreakdownRuleRollingStepVM, decimal>(e => e.Entity.RlStepsVM, r => r.Percentage).SetPropertyOrder(++propOrder).SetResponsiveColumnSettingOrder(1)
-                .SetAdditionalHtmlAttributes(new { min = 1, placeholder = "0", max = "100", format = "{0:0.00\\%}", decimals = 2 }, AdditionType.Replace)
+                .SetAdditionalHtmlAttributes(new { min = 1, placeholder = "0", max = "100", format = "{0:0.00\\%}", decimals = 2 }, AdditionType.ReplaceExisting)
                 .SetGroup(rollingStepsChildGroup)
                 .SetCustomType(Metadata.CustomType.NumericTextBox);
 

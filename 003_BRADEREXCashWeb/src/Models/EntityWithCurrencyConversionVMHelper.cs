@@ -109,7 +109,7 @@ namespace BRADEREX.Cash.Web.Models
                         data_decimals = (byte)6,
                         data_rate_field = "TrnAmount_RateValue"
                     },
-                    AdditionType.Replace,
+                    AdditionType.ReplaceExisting,
                     true);
 
             if (propGoup != null)

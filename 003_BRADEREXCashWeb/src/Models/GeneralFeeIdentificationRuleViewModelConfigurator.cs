@@ -32,7 +32,7 @@ namespace BRADEREX.Cash.Web.Models
 
         private void DefineProperties()
         {
-            var balGroup = new PropertyGroup(() => SR.ConditionTab, isReadOnlyCondition: true);
+            var balGroup = new PropertyGroup(() => SR.ConditionTab);
             GroupPropertyDescriptor.SetGroup(DefineOrdered(e => e.Entity.FlowCode), balGroup);
             var supplier2BankAccountPrDescriptor = GroupPropertyDescriptor.SetGroup(DefineOrdered(e => e.Entity.Account), balGroup);
             // Each tuple maps a field of the rule to the account path it filters on, so the
@@ -89,7 +89,7 @@ namespace BRADEREX.Cash.Web.Models
 
 
             // Result fields get their own group, separate from the condition group above.
-            var balGroup1 = new PropertyGroup(() => BRADEREX.Cash.BL.SR.GeneralFeeIdentificationRule, isReadOnlyCondition: true);
+            var balGroup1 = new PropertyGroup(() => BRADEREX.Cash.BL.SR.GeneralFeeIdentificationRule);
             // Fee is initialised from the flow subcategory held on the view model, so the fee
             // lookup opens on fees of that subcategory.
             LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(

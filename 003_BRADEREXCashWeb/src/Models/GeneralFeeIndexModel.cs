@@ -54,9 +54,9 @@ namespace BRADEREX.Cash.Web.Models
             parametersFilter.AddFilter<GeneralFee, int>(
                     entity => entity.Code);
             parametersFilter.AddFilter<GeneralFee, int>(
-                    entity => entity.FlowSubcategory.Code, FilterOperator.StartsWith);
+                    entity => entity.FlowSubcategory.Code, FilterOperator.Like);
             parametersFilter.AddFilter<GeneralFee, int>(
-                    entity => entity.Description, FilterOperator.StartsWith);
+                    entity => entity.Description, FilterOperator.Like);
         }
     }
 }

@@ -57,8 +57,8 @@ namespace BRADEREX.Cash.Web.Models
                 .SetGroup(identificationPropertyGroup);
             var flowSubcategoryFilter = new EntityFilterParametersBuilder<FlowSubcategory, int>();
             // The lookup offers only subcategories whose Direction equals the numeric value of
-            // TrxDirection.Out, passed as a string, so a fee can only be tied to an outgoing flow.
-            flowSubcategoryFilter.Add(entity => entity.Direction, FilterOperator.Equal, ((int)TrxDirection.Out).ToString());
+            // TrxDirection.Debit, passed as a string, so a fee can only be tied to an outgoing flow.
+            flowSubcategoryFilter.Add(entity => entity.Direction, FilterOperator.Equal, ((int)TrxDirection.Debit).ToString());
             flowSubcategoryDescriptor.SetLookupPropertyFilters(flowSubcategoryFilter);
             this.Define(x => x.Entity.Description).SetPropertyOrder(++i).SetTableColspan(3)
                 .SetGroup(identificationPropertyGroup).SetPageToGroup(generalInfoPageGroup, gemeralInfoPage);
@@ -67,16 +67,16 @@ namespace BRADEREX.Cash.Web.Models
             var costHtmlAttributes = new { rowColspan = 1, spinEditColspan = 6 };
             this.Define(x => x.Entity.FixedCost).SetPropertyOrder(++i)
                 .SetPageToGroup(generalInfoPageGroup, gemeralInfoPage).SetGroup(costsPropertyGroup)
-                .SetAdditionalHtmlAttributes(costHtmlAttributes, AdditionType.Merge, true);
+                .SetAdditionalHtmlAttributes(costHtmlAttributes, AdditionType.AddToExisting, true);
             this.Define(x => x.Entity.UnitCost).SetPropertyOrder(++i)
                 .SetPageToGroup(generalInfoPageGroup, gemeralInfoPage).SetGroup(costsPropertyGroup)
-                .SetAdditionalHtmlAttributes(costHtmlAttributes, AdditionType.Merge, true);
+                .SetAdditionalHtmlAttributes(costHtmlAttributes, AdditionType.AddToExisting, true);
             this.Define(x => x.Entity.MinimumCost).SetPropertyOrder(++i)
                 .SetPageToGroup(generalInfoPageGroup, gemeralInfoPage).SetGroup(costsPropertyGroup)
-                .SetAdditionalHtmlAttributes(costHtmlAttributes, AdditionType.Merge, true);
+                .SetAdditionalHtmlAttributes(costHtmlAttributes, AdditionType.AddToExisting, true);
             this.Define(x => x.Entity.MaximumCost).SetPropertyOrder(++i)
                 .SetPageToGroup(generalInfoPageGroup, gemeralInfoPage).SetGroup(costsPropertyGroup)
-                .SetAdditionalHtmlAttributes(costHtmlAttributes, AdditionType.Merge, true);
+                .SetAdditionalHtmlAttributes(costHtmlAttributes, AdditionType.AddToExisting, true);
 
             //Calculation type group
             var calculationTypeGroup = new PropertyGroup(() => Cash.BL.SR.CalculationType, true, null, true, true, true, null);

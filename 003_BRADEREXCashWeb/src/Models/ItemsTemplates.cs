@@ -35,35 +35,35 @@ namespace BRADEREX.Cash.Web.Models {
              where TId : IEquatable<TId>
         {
             // The heading markup keeps a {0} placeholder for the id attribute.
-            var group = new PropertyGroup(null, new TableLayoutBuilder(), string.Empty, isExpanded: true, isPrimaryGroup: true) {
+            var group = new PropertyGroup(null, new TableLayoutBuilder(), string.Empty) {
                 HtmlString = @"<h4 id={0}> " + SR.InterestRateSteps + @" </h4>"
             };
 
             vmConfigurator.Define(propertyExpression)
                 .SetPropertyOrder(i++).SetDisplayName(BRADEREX.Cash.BL.SR.InterestRateStep)
-                .SetGroup(group).SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.ExpandableCRUDTableData).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.IsCreateAllowed | TableCRUDRightsAttribute.CRUDRights.IsUpdateAllowed | TableCRUDRightsAttribute.CRUDRights.IsDeleteAllowed);
+                .SetGroup(group).SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.Table).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete);
             
             // The fixed amount format follows the current user's culture, e.g. 2 decimal digits
             // gives "n2".
             string format = "n" + PerUsageOperationCache.CurrentUserCultureInfo.NumberFormat.NumberDecimalDigits.ToStringInvariant();
             vmConfigurator
                 .DefineTableField(propertyExpression, t => t.FixedAmount)
-                    .SetTableField(BRADEREX.Cash.BL.SR.FixedAmount, order: i++, width: 15, widthType: WidthType.Static, format: format).SetGroup(group);
+                    .SetTableField(BRADEREX.Cash.BL.SR.FixedAmount, order: i++, width: 15, widthType: WidthType.px, format: format).SetGroup(group);
             vmConfigurator
                 .DefineTableField(propertyExpression, t => t.MarkupPercentage)
-                    .SetTableField(BRADEREX.Cash.BL.SR.MarkupPercentage, order: i++, width: 15, format: "n6", decimalNumberMaxLength: 6).SetGroup(group);
+                    .SetTableField(BRADEREX.Cash.BL.SR.MarkupPercentage, order: i++, width: 15, format: "n6", decimals: 6).SetGroup(group);
             // This field advances i twice, once for the property order and once for the table
             // column order, so the next column's order is two higher than this one's.
             vmConfigurator
                 .DefineTableField(propertyExpression, t => t.IndexRate)
                     .SetPropertyOrder(i++).SetLookupDisplayProperty((IndexRate x) => x.Code)
-                        .SetTableField(BRADEREX.Cash.BL.SR.RateIndex, order: i++, width: 20, textAlignment: HorizontalAlignment.Left, detailFieldType: DetailFieldType.AutocompleteLookup).SetGroup(group);
+                        .SetTableField(BRADEREX.Cash.BL.SR.RateIndex, order: i++, width: 20, align: HorizontalAlignment.Left, fieldType: DetailFieldType.Lookup).SetGroup(group);
             vmConfigurator
                 .DefineTableField(propertyExpression, t => t.RateIndexPart)
-                    .SetTableField(BRADEREX.Cash.BL.SR.RateIndexPart, order: i++, width: 15, format: "n6", decimalNumberMaxLength: 6, minLength: "min: 0", maxLength: "100").SetGroup(group);
+                    .SetTableField(BRADEREX.Cash.BL.SR.RateIndexPart, order: i++, width: 15, format: "n6", decimals: 6).SetGroup(group);
             vmConfigurator
                 .DefineTableField(propertyExpression, t => t.Ceiling)
-                    .SetTableField(BRADEREX.Cash.BL.SR.Ceiling, order: i++, width: 15, detailFieldType: DetailFieldType.Integer, format: "n2").SetGroup(group);
+                    .SetTableField(BRADEREX.Cash.BL.SR.Ceiling, order: i++, width: 15, fieldType: DetailFieldType.Numeric, format: "n2").SetGroup(group);
             return i;
         }
 
@@ -77,7 +77,7 @@ namespace BRADEREX.Cash.Web.Models {
         {
             vmConfigurator.Define(propertyExpression)
                 .SetPropertyOrder(i++).SetGroup(group)
-                .SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.ExpandableCRUDTableData).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.IsCreateAllowed | TableCRUDRightsAttribute.CRUDRights.IsUpdateAllowed | TableCRUDRightsAttribute.CRUDRights.IsDeleteAllowed);
+                .SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.Table).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete);
             // The table is attached to a page only when both the page group and the page are
             // given.
             if (pageGroup != null && page != null)
@@ -92,13 +92,13 @@ namespace BRADEREX.Cash.Web.Models {
 
             vmConfigurator
                 .DefineTableField(propertyExpression, t => t.Amount)
-                    .SetTableField(BRADEREX.GeneralSetup.BL.SR.Amount, order: i++, width: 30, widthType: WidthType.Static, format: format, decimalNumberMaxLength: decimalNumberMaxLength).SetGroup(group);
+                    .SetTableField(BRADEREX.GeneralSetup.BL.SR.Amount, order: i++, width: 30, widthType: WidthType.px, format: format, decimals: decimalNumberMaxLength).SetGroup(group);
             vmConfigurator
                 .DefineTableField(propertyExpression, t => t.Percentage)
-                    .SetTableField(MiroLin.BL.SR.Percentage, order: i++, width: 20, format: format, minLength: "min: 0", decimalNumberMaxLength: decimalNumberMaxLength).SetGroup(group);
+                    .SetTableField(MiroLin.BL.SR.Percentage, order: i++, width: 20, format: format, decimals: decimalNumberMaxLength).SetGroup(group);
             vmConfigurator
                 .DefineTableField(propertyExpression, t => t.Ceiling)
-                    .SetTableField(BRADEREX.Cash.BL.SR.Ceiling, order: i++, width: 30, widthType: WidthType.Static, format: format, decimalNumberMaxLength: decimalNumberMaxLength).SetGroup(group);
+                    .SetTableField(BRADEREX.Cash.BL.SR.Ceiling, order: i++, width: 30, widthType: WidthType.px, format: format, decimals: decimalNumberMaxLength).SetGroup(group);
             return i;
         }
 
@@ -120,7 +120,7 @@ namespace BRADEREX.Cash.Web.Models {
                     LocalizationHelper.GetPropertyCaption(ppi, out t);
                     return t;
                 }, 
-                new ResponsiveGridLayoutBuilder(isIndependent: true), string.Empty, true, true, "bottom-0", true);
+                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()), string.Empty, true, true, "bottom-0", true);
 
             vmConfigurator.Define(propertyExpression).SetPropertyOrder(i++).SetGroup(group).SetPageToGroup(pageGroup, page);
             vmConfigurator.Define(ExtractProperty<T, TId, string>(propertyExpression, "ForeColor")).SetPropertyOrder(i++).SetGroup(group).SetPageToGroup(pageGroup, page).SetCustomDataType("Color");

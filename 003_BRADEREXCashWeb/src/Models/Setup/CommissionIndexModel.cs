@@ -48,7 +48,7 @@ namespace BRADEREX.Cash.Web.Models.Setup
 
             // The code filter matches from the start of the value, while description and flow
             // subcategory code match anywhere.
-            parametersFilter.AddFilter<Commission, Int32>(entity => entity.Code, FilterOperator.StartsWith, String.Empty);
+            parametersFilter.AddFilter<Commission, Int32>(entity => entity.Code, FilterOperator.Like, String.Empty);
             parametersFilter.AddFilter<Commission, Int32>(entity => entity.Description, FilterOperator.Contains, String.Empty);
             parametersFilter.AddFilter<Commission, Int32>(entity => entity.FlowSubcategory.Code, FilterOperator.Contains, String.Empty);
 

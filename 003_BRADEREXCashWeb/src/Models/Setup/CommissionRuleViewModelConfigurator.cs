@@ -33,7 +33,7 @@ namespace BRADEREX.Cash.Web.Models.Setup
             var page1Group = new PageGroup(0, true);
             int order_count = 0;
 
-            var page1 = new Page(() => GeneralSetup.Web.SR.GeneralInfo, isActive: true);
+            var page1 = new Page(() => GeneralSetup.Web.SR.GeneralInfo, selected: true);
             var propertyGroup1 = new PropertyGroup(() => SR.Identification, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null), null, true, true);
             // The account lookup is narrowed by whichever of branch, bank and company are already
             // chosen on the card. Each tuple maps the card's field to the account path it is

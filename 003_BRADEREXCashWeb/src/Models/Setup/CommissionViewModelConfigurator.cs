@@ -107,7 +107,7 @@ namespace BRADEREX.Cash.Web.Models.Setup
             var eventPre = new EntityFilterParametersBuilder<FlowSubcategory, Int32>();
             // Only expense subcategories can be picked. The enum is cast to its integer and sent
             // as a decimal string, because the filter compares values as text.
-            eventPre.Add(entity => entity.Direction, FilterOperator.Equal, ((Int32)TrxDirection.Expense).ToString("d"));
+            eventPre.Add(entity => entity.Direction, FilterOperator.Equal, ((Int32)TrxDirection.Debit).ToString("d"));
             field.SetLookupPropertyFilters(eventPre);
 
             Define(x => x.Entity.Fees)
@@ -136,9 +136,9 @@ namespace BRADEREX.Cash.Web.Models.Setup
 
             Define(t => t.Entity.AmountSteps)
                 .SetPropertyOrder(++po)
-                .SetCustomType(CustomType.List)
+                .SetCustomType(CustomType.Table)
                 .SetDisplayName(BRADEREX.Cash.BL.SR.FeeAmount)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.All)
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete)
                     .SetGroup(frc);
 
             // The rate is a percentage kept to six decimals, and the editor limits it to 0 to 100,
@@ -148,10 +148,9 @@ namespace BRADEREX.Cash.Web.Models.Setup
                 .SetTableField(
                                BRADEREX.Cash.BL.SR.Rate,
                                ++po,
-                               numberOfCharacters: 40,
+                               width: 40,
                                format: "n6",
-                               additionalJsonOptions: "min: 0, max: 100",
-                               decimalDigits: 6)
+                               decimals: 6)
                 .SetGroup(frc);
 
             // Ceilings on percentage steps are money, so they use the culture-based amount format
@@ -161,10 +160,9 @@ namespace BRADEREX.Cash.Web.Models.Setup
                 .SetTableField(
                                BRADEREX.Cash.BL.SR.Ceiling,
                                ++po,
-                               numberOfCharacters: 40,
+                               width: 40,
                                format: formatAmount,
-                               additionalJsonOptions: "min: 0",
-                               decimalDigits: amountDecimalDigits)
+                               decimals: amountDecimalDigits)
                 .SetGroup(frc);
 
 
@@ -180,9 +178,9 @@ namespace BRADEREX.Cash.Web.Models.Setup
 
             Define(t => t.Entity.FixedSteps)
                 .SetPropertyOrder(++po)
-                .SetCustomType(CustomType.List)
+                .SetCustomType(CustomType.Table)
                 .SetDisplayName(BRADEREX.Cash.BL.SR.FixedCost)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.All)
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete)
                 .SetGroup(fr);
 
             DefineTableField(e => e.Entity.FixedSteps, t => t.Value)
@@ -190,10 +188,9 @@ namespace BRADEREX.Cash.Web.Models.Setup
                 .SetTableField(
                                BRADEREX.Cash.BL.SR.StepFee,
                                ++po,
-                               numberOfCharacters: 40,
+                               width: 40,
                                format: formatAmount,
-                               additionalJsonOptions: "min: 0",
-                               decimalDigits: amountDecimalDigits)
+                               decimals: amountDecimalDigits)
                 .SetGroup(fr);
 
             // This ceiling has decimalDigits 0 and no amount format, so the editor takes whole
@@ -203,9 +200,8 @@ namespace BRADEREX.Cash.Web.Models.Setup
                 .SetTableField(
                                BRADEREX.Cash.BL.SR.Ceiling,
                                ++po,
-                               numberOfCharacters: 40,
-                               additionalJsonOptions: "min: 0",
-                               decimalDigits: 0)
+                               width: 40,
+                               decimals: 0)
                 .SetGroup(fr);
 
                         var frcc = new PropertyGroup(
@@ -218,9 +214,9 @@ namespace BRADEREX.Cash.Web.Models.Setup
                                                     "commission-fees-number");
             Define(t => t.Entity.UnitSteps)
                 .SetPropertyOrder(++po)
-                .SetCustomType(CustomType.List)
+                .SetCustomType(CustomType.Table)
                 .SetDisplayName(BRADEREX.Cash.BL.SR.UnitCost)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.All)
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete)
                 .SetGroup(frcc);
 
             DefineTableField(e => e.Entity.UnitSteps, t => t.Value)
@@ -228,10 +224,9 @@ namespace BRADEREX.Cash.Web.Models.Setup
                 .SetTableField(
                                BRADEREX.Cash.BL.SR.StepFee,
                                ++po,
-                               numberOfCharacters: 40,
+                               width: 40,
                                format: formatAmount,
-                               additionalJsonOptions: "min: 0",
-                               decimalDigits: amountDecimalDigits)
+                               decimals: amountDecimalDigits)
                 .SetGroup(frcc);
 
             // Same whole-number ceiling as the fixed-step table. The two tables share the
@@ -241,9 +236,8 @@ namespace BRADEREX.Cash.Web.Models.Setup
                 .SetTableField(
                                BRADEREX.Cash.BL.SR.Ceiling,
                                ++po,
-                               numberOfCharacters: 40,
-                               additionalJsonOptions: "min: 0",
-                               decimalDigits: 0)
+                               width: 40,
+                               decimals: 0)
                 .SetGroup(frcc);
             var fra = new PropertyGroup(
                                    () => SR.AccFeeAnalysis,

@@ -59,7 +59,7 @@ namespace BRADEREX.Cash.Web.Models.Setup.Payment
 
             // StartsWith with an empty string matches every code, so the quick filter opens on the
             // transaction code with nothing excluded yet.
-            parametersFilter.AddFilter<TransactionLimits, short>(entity => entity.TransactionCode.Code, FilterOperator.StartsWith, "");
+            parametersFilter.AddFilter<TransactionLimits, short>(entity => entity.TransactionCode.Code, FilterOperator.Like, "");
         }
     }
 }
