@@ -110,12 +110,12 @@ namespace BRADEREX.Cash.Web
 
             // Edit controller whose view model differs from the entity; mapping between the two is
             // required for the screen to load and save.
-            // left out: TransactionLimitsIndexModel / TransactionLimitsVMconfigurator do not compile yet (TransactionLimitsFileConfig; SetAdditionalHtmlAttributes(indent))
+            // left out: TransactionLimitsIndexModel / TransactionLimitsVMconfigurator do not compile yet (TransactionLimitsFileConfig)
             // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
             //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<BL.Setup.Payment.TransactionLimits, Web.Models.Setup.Payment.TransactionLimitsVM, short, Web.Models.Setup.Payment.TransactionLimitsIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.Payment.TransactionLimitsVMconfigurator>, BL.Setup.Payment.TransactionLimitsRights>))
             //     .Named((typeof(BL.Setup.Payment.TransactionLimits)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            // left out: InterestTermsBaseIndexModel<,> is not in the sources; InterestTermsBaseViewModelConfigurator<,> does not compile yet (ActionPanelPlacement.Both)
+            // left out: InterestTermsBaseIndexModel<,> is not in the sources; (InterestTermsBaseViewModelConfigurator<,> compiles)
             // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
             //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CreditInt, CreditInt, long, Web.Models.InterestTermsBaseIndexModel<CreditInt, InterestRateStepC>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<CreditInt, InterestRateStepC>>, CreditInterestTermRights>))
             //     .Named((typeof(CreditInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
@@ -124,15 +124,13 @@ namespace BRADEREX.Cash.Web
             //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<DebitInt, DebitInt, long, Web.Models.InterestTermsBaseIndexModel<DebitInt, InterestRateStepD>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<DebitInt, InterestRateStepD>>, DebitInterestTermRights>))
             //     .Named((typeof(DebitInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            // left out: GeneralFeeIdentificationRuleViewModelConfigurator does not compile yet (PropertyGroup(isReadOnlyCondition))
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<GeneralFeeIdentificationRule, Web.Models.GeneralFeeIdentificationRuleVM, int, Web.Models.GeneralFeeIdentificationRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.GeneralFeeIdentificationRuleViewModelConfigurator>, GeneralFeeIdentificationRuleRights>))
-            //     .Named((typeof(GeneralFeeIdentificationRule)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<GeneralFeeIdentificationRule, Web.Models.GeneralFeeIdentificationRuleVM, int, Web.Models.GeneralFeeIdentificationRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.GeneralFeeIdentificationRuleViewModelConfigurator>, GeneralFeeIdentificationRuleRights>))
+                .Named((typeof(GeneralFeeIdentificationRule)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            // left out: CommissionRuleViewModelConfigurator does not compile yet (Page(isActive))
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CommissionRule, Web.Models.CommissionRuleVM, int, Web.Models.Setup.CommissionRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.CommissionRuleViewModelConfigurator>, CommissionRuleRights>))
-            //     .Named((typeof(CommissionRule)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CommissionRule, Web.Models.CommissionRuleVM, int, Web.Models.Setup.CommissionRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.CommissionRuleViewModelConfigurator>, CommissionRuleRights>))
+                .Named((typeof(CommissionRule)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // The report controller and its file store controller are registered in one call; the
             // file store controller is not forwarded to the security configurator, so it takes no

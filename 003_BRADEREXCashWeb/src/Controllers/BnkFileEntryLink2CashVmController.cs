@@ -58,9 +58,9 @@ namespace BRADEREX.Cash.Web.Controllers
 
             // Import(0) only names the action; ForEachEntity means the toolbar calls it once per
             // selected entry with that entry's id.
-            model.AddToolBarAction(() => Import(0), ActionSelectionType.ForEachEntity, true, ControllerNamespace, ControllerName)
+            model.AddToolBarAction(() => Import(0), ActionSelectionType.Multiple, true, ControllerNamespace, ControllerName)
                 .SetSubGroupName(() => SR.Import)
-                .SetAvailabilityMode(AvailabilityMode.Active);
+                .SetAvailabilityMode(AvailabilityMode.WhenActive);
         }
     }
 }

@@ -42,19 +42,19 @@ namespace BRADEREX.Cash.Web.Models
                 .SetGroup(new PropertyGroup(
                     () => BRADEREX.Cash.BL.SR.ImportErrors,
                     new ResponsiveGridLayoutBuilder(
-                        new PropertiesLayoutBuilder(), true))
+                        new PropertiesLayoutBuilder(), true, null))
                 );
 
             // Error table widths 8, 76 and 16 add up to 100, with the description taking most of
             // the row.
             DefineTableField(e => e.ImportErrors, t => t.Level)
-                .SetTableField(MiroLin.Tech.BL.SR.Level, 0, width: 8, widthType: WidthType.Min);
+                .SetTableField(MiroLin.Tech.BL.SR.Level, 0, width: 8, widthType: WidthType.PerCent);
 
             DefineTableField(e => e.ImportErrors, t => t.Description)
-                .SetTableField(MiroLin.Tech.BL.SR.Description, 1, width: 76, widthType: WidthType.Min);
+                .SetTableField(MiroLin.Tech.BL.SR.Description, 1, width: 76, widthType: WidthType.PerCent);
 
             DefineTableField(e => e.ImportErrors, t => t.PropertyName)
-                .SetTableField(MiroLin.Tech.BL.SR.PropertyName, 2, width: 16, widthType: WidthType.Min);
+                .SetTableField(MiroLin.Tech.BL.SR.PropertyName, 2, width: 16, widthType: WidthType.PerCent);
 
 
             // The run is shown by its Id as a read-only lookup.

@@ -88,7 +88,7 @@ namespace BRADEREX.Cash.Web.Models
                 .SetPropertyOrder(++pOrder)
                 .SetGroup(conditionTabGroup)
                 .SetCustomType(CustomType.TreeView)
-                .SetPropertyPathEntityType(() => new KeyValuePair<System.Guid, string>(ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(CashFlow)), LocalizationHelper.GetEntityCaption(typeof(CashFlow))), TreeType.Continuous);
+                .SetPropertyPathEntityType(() => new KeyValuePair<System.Guid, string>(ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(CashFlow)), LocalizationHelper.GetEntityCaption(typeof(CashFlow))), TreeType.Properties);
 
             Define(e => e.Entity.CashFlowFieldValue).SetPropertyOrder(++pOrder).SetGroup(conditionTabGroup);
             Define(e => e.Entity.IsSubstring).SetPropertyOrder(++pOrder).SetGroup(conditionTabGroup);

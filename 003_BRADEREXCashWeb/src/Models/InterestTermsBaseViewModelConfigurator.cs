@@ -44,7 +44,7 @@ namespace BRADEREX.Cash.Web.Models
             // Delete is keyed by Guid through the base edit controller and only offered once the
             // entity is persisted; read-only cards return before it is added.
             model.AddCardAction<MiroLin.Web.Controllers.BaseController.IBaseEditController<Guid>>(c => c.DeleteSingle(default(Guid)), ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName, true)
-                 .SetAvailabilityMode(EntityState.Persisted);
+                 .SetAvailabilityMode(MiroLin.Web.UserActionMode.Edit | MiroLin.Web.UserActionMode.View);
         }
 
         protected override void InitializeCustomDisplay()
@@ -107,7 +107,7 @@ namespace BRADEREX.Cash.Web.Models
             // Calculation type must always be chosen, unlike calculation basis below, which may be
             // left empty.
             Define(r => r.Entity.CalculationType).SetGroup(extendedTermsPropertyGroup).SetPageToGroup(generalPage, mainPage).SetPropertyOrder(++generalOrder)
-                                    .SetEnumChoice(allowsNulls: false, isReadOnly:false);
+                                    .SetEnumChoice();
             // The template call consumes order slots for the step columns and returns the last one
             // used, so Steps and everything after it are numbered past those columns; reusing the
             // old value would make orders collide.
@@ -116,7 +116,7 @@ namespace BRADEREX.Cash.Web.Models
 
             PropertyGroup calculationBasisPropertyGroup = new PropertyGroup(null, new TableLayoutBuilder(new PropertiesLayoutBuilder()), string.Empty);
             Define(r => r.Entity.CalculationBasis).SetGroup(calculationBasisPropertyGroup).SetPageToGroup(generalPage, mainPage).SetPropertyOrder(++generalOrder)
-                .SetEnumChoice(allowsNulls:true, isReadOnly:false);
+                .SetEnumChoice();
 
             // Unlike the other groups, this layout passes extra builder settings to lay the two
             // negative-rate flags out differently.

@@ -25,11 +25,11 @@ namespace BRADEREX.Cash.Web.Models.Setup.Payment
             DefineOrdered(e => e.Entity.ValidationLimit).SetGroup(group1).SetAdditionalHtmlAttributes(new
             {
                 @maxlength = 2
-            }, indent: true);
+            });
             DefineOrdered(e => e.Entity.AuthorizationLimit).SetGroup(group1).SetAdditionalHtmlAttributes(new
             {
                 @maxlength = 2
-            }, indent: true);
+            });
             // Read-only because the currency is derived, not stored on the limit, and edits would
             // not be saved.
             DefineOrdered(e => e.Entity.ReferenceCurrency).SetGroup(group1).SetReadOnly(true);
