@@ -154,10 +154,7 @@ namespace BRADEREX.Cash.Web.Models
                 });
 
             this.CreateMap<ZBASettingVM, ZBASetting>()
-                .EqualityComparison((vm, e) =>
-                {
-                    return vm.Id == e.Id;
-                })
+                .EqualityComparison((vm, e) => vm.Id == e.Id)
                 .ForMember(e => e.Owner, conf =>
                 {
                     conf.Ignore();

@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.Web.Models
         public override string GetCaptionId(object entity)
         {
             // The card caption is the pool code.
-            return GetCaptionIdFromEntity<string>(x => x.Entity.Code, entity);
+            return GetCaptionIdFromEntity(x => x.Entity.Code, entity);
         }
 
         protected override void InitializeCustomDisplay()
@@ -56,7 +56,7 @@ namespace BRADEREX.Cash.Web.Models
                     .SetPropertyOrder(++propertyOrder)
                     .SetPageToGroup(group1, generalPage)
                     .SetLookupPropertyFilters(
-                        filters: new EntityFilterParametersBuilder<Account, long>
+                        filterParameters: new EntityFilterParametersBuilder<Account, long>
                         {
                             { entity => entity.Branch.Code, FilterOperator.Contains, string.Empty, true }
                         })
@@ -105,7 +105,7 @@ namespace BRADEREX.Cash.Web.Models
                             false)
                     }, null)
                     .SetLookupPropertyFilters(
-                        filters: new EntityFilterParametersBuilder<Account, long>
+                        filterParameters: new EntityFilterParametersBuilder<Account, long>
                         {
                             { entity => entity.Branch.Code, FilterOperator.Contains, string.Empty, true }
                         });
@@ -120,21 +120,11 @@ namespace BRADEREX.Cash.Web.Models
                     .SetPropertyOrder(++propertyOrder)
                     .SetGroup(zbaGroup)
                     .SetPageToGroup(group1, ZBASettingsPage)
-                    .SetLookupPropertyFilters(
-                        filters: new EntityFilterParametersBuilder<CashRcnRule, long>
-                        {
-                            { rule => rule.RuleType, FilterOperator.Equal, ((byte)CashRcnRuleType.ZBA).ToStringInvariant(), false }
-                        })
                     .SetLookupDisplayProperty<CashRcnRule>(e => e.Code);
             Define(e => e.Entity.CreditRule)
                     .SetPropertyOrder(++propertyOrder)
                     .SetGroup(zbaGroup)
                     .SetPageToGroup(group1, ZBASettingsPage)
-                    .SetLookupPropertyFilters(
-                        filters: new EntityFilterParametersBuilder<CashRcnRule, long>
-                        {
-                            { rule => rule.RuleType, FilterOperator.Equal, ((byte)CashRcnRuleType.ZBA).ToStringInvariant(), false }
-                        })
                     .SetLookupDisplayProperty<CashRcnRule>(e => e.Code);
 
             Define(e => e.Entity.PivotAccountRO)
@@ -155,12 +145,6 @@ namespace BRADEREX.Cash.Web.Models
                     .SetPropertyOrder(++propertyOrder)
                     .SetGroup(zbaGroup)
                     .SetPageToGroup(group1, ZBASettingsPage)
-                    .SetLookupPropertyFilters(
-                        filters: new EntityFilterParametersBuilder<CashTransactionType, int>
-                        {
-                            { entity => entity.Category, FilterOperator.Equal,
-                                CashTransactionCategory.ManualCashIn.ToStringEnumVal(), false }
-                        })
                     .SetLookupDisplayProperty<CashTransactionType>(e => e.Code);
 
             // The counterparty table is edited on the client. The two script hooks reshape the

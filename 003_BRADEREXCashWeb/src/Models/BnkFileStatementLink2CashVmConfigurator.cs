@@ -34,7 +34,7 @@ namespace BRADEREX.Cash.Web.Models
             // The base defaults are applied first, so the definitions below override them.
             base.InitializeCustomDisplay();
             Define(m => m.Id)
-                .SetAdditionalControllerInfo(stateId: null);
+                .SetAdditionalControllerInfo(title: null);
 
             // The prefix ++ gives State 0, ImportErrors 1, Run 2, CreationDateTime 3 and
             // ModificationDateTime 4. Reordering the calls changes this sequence.
@@ -46,8 +46,8 @@ namespace BRADEREX.Cash.Web.Models
             // The import errors are placed in their own titled group with a responsive grid
             // layout.
             var groupOfCollection = new PropertyGroup(
-                groupName: () => BRADEREX.Cash.BL.SR.ImportErrors,
-                groupLayoutBuilder: new ResponsiveGridLayoutBuilder(
+                getTextFunc: () => BRADEREX.Cash.BL.SR.ImportErrors,
+                layoutBuilder: new ResponsiveGridLayoutBuilder(
                     propertiesLayoutBuilder: new PropertiesLayoutBuilder()));
             Define(m => m.ImportErrors)
                 .SetPropertyOrder(++order)
@@ -61,23 +61,17 @@ namespace BRADEREX.Cash.Web.Models
                 view => view.ImportErrors,
                 data => data.Level)
 
-                .SetTableField(groupName: MiroLin.Tech.BL.SR.Level,
-                    groupOrdinal: 0,
-                    span: 8);
+                .SetTableField(MiroLin.Tech.BL.SR.Level, 0, width: 8, widthType: WidthType.PerCent);
             ;
             var importErrorsDescription = DefineTableField<BnkFileStatementLink2CashImportError, string>(
                     view => view.ImportErrors,
                     data => data.Description)
-                .SetTableField(groupName: MiroLin.Tech.BL.SR.Description,
-                    groupOrdinal: 1,
-                    span: 76);
+                .SetTableField(MiroLin.Tech.BL.SR.Description, 1, width: 76, widthType: WidthType.PerCent);
             ;
             var importErrorsPropertyName = DefineTableField<BnkFileStatementLink2CashImportError, string>(
                     view => view.ImportErrors,
                     data => data.PropertyName)
-                .SetTableField(groupName: MiroLin.Tech.BL.SR.PropertyName,
-                    groupOrdinal: 2,
-                    span: 16);
+                .SetTableField(MiroLin.Tech.BL.SR.PropertyName, 2, width: 16, widthType: WidthType.PerCent);
             ;
 
             // The linked run is shown by its Id and cannot be edited.
