@@ -70,13 +70,9 @@ namespace BRADEREX.Cash.Web.Controllers
 					.AddJsProperty("captionBudgetCode", BL.SR.BudgetCode)
 					.Append("};");
 
-			// Client map from category to allowed subcategories: Internal allows only
-			// BankStatement and ForecastInternal.
+			// Client map from category to allowed subcategories: this version's categories
+			// (CashTransactionCategory) have no Internal one that limits its subcategories.
 			sb.Append("window.categories = {");
-			sb.Append('"').Append(CashTransactionCategory.Internal.ToStringEnum()).Append("\" : [");
-			sb.Append('"').Append(CashTransactionSubCategory.BankStatement.ToStringEnum()).Append("\",");
-			sb.Append('"').Append(CashTransactionSubCategory.ForecastInternal.ToStringEnum()).Append('"');
-			sb.Append(']');
 			sb.Append("};");
 
 			// The string is taken before the builder goes back to the pool, and the config script

@@ -27,12 +27,11 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
                 throw new ArgumentNullException("parametersView");
             }
 
-            parametersView
-                .AddColumn<CashTransactionType, Int32>(entity => entity.Code)
-                .AddColumn<CashTransactionType, Int32>(entity => entity.Description)
-                .AddColumn<CashTransactionType, Int32>(entity => entity.Category)
-                .AddColumn<EntityComment, Int64>(entity => entity.Id, AggregateFunction.Count)
-                .AddSorting<CashTransactionType, Int32>(entity => entity.Code);
+            parametersView.AddColumn<CashTransactionType, Int32>(entity => entity.Code);
+            parametersView.AddColumn<CashTransactionType, Int32>(entity => entity.Description);
+            parametersView.AddColumn<CashTransactionType, Int32>(entity => entity.Category);
+            parametersView.AddColumn<EntityComment, Int64>(entity => entity.Id, aggregateFunction: AggregateFunction.Count);
+            parametersView.AddSorting<CashTransactionType, Int32>(entity => entity.Code);
         }
     }
 }

@@ -35,9 +35,7 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
             base.InitializeCustomDisplay();
 
             var flowCodeForEditGroup = new PropertyGroup(() => string.Empty,
-                                                    new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null)),
-                                                    ClearLabel: true
-                                                    , SupressDisplayRendering: true
+                                                    new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null))
                                                     );
 
             DefineOrdered(e => e.Entity.Code).SetGroup(flowCodeForEditGroup);
@@ -73,10 +71,7 @@ namespace BRADEREX.Cash.Web.Models.Setup.Transaction
             // description and budget fields fill one row. OrderedPropertyId ties the ordered
             // properties below to this group, so the DefineOrdered calls that follow must stay in
             // row order.
-            var valueGroup = new PropertyGroup(() => string.Empty, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null), true, null, 3)
-                                                                            , ClearLabel: true
-                                                                            , SupressDisplayRendering: true
-                                                                            , OrderedPropertyId: "ALL_FLWS_ID");
+            var valueGroup = new PropertyGroup(() => string.Empty, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null), true, null, 3));
             var dbFlowProperty = DefineOrdered(e => e.Entity.DbFlow).SetGroup(valueGroup).SetDisplayName(BL.SR.Debit);
             var dbFlowEFB = new EntityFilterParametersBuilder<FlowCode, int>();
             // The direction filter is passed as the numeric value of the enum as a string, since
