@@ -31,8 +31,7 @@ namespace BRADEREX.Cash.Web.Models
                 () => SR.GeneralTab,
                 new FullResponsiveGridLayoutBuilder(
                     new PropertiesLayoutBuilder(), true, null, 2, 0),
-                string.Empty,
-                setShowDependenciesIcon: true);
+                string.Empty);
             Define<string>(e => e.Entity.Code)
                 .SetPropertyOrder(order)
                 .SetGroup(generalGroup);
@@ -43,8 +42,7 @@ namespace BRADEREX.Cash.Web.Models
                 () => SR.ConditionTab,
                 new FullResponsiveGridLayoutBuilder(
                     new PropertiesLayoutBuilder(), true, null, 3, 0),
-                null,
-                setShowDependenciesIcon: true);
+                null);
             // Selecting a flow code copies its Code and Description into the condition's FlowCode
             // path, while the lookup shows only the Code.
             Define<FlowCode>(e => e.Entity.FlowCode)
@@ -105,8 +103,8 @@ namespace BRADEREX.Cash.Web.Models
             Define<string>(e => e.Entity.Calendar)
                 .SetPropertyOrder(++order)
                 .SetGroup(conditionGroup)
-                .SetAdditionalHtmlAttributes(additionalAttributes: new { @class = "form-control" })
-                .SetEditable(true, false)
+                .SetAdditionalHtmlAttributes(htmlAttributes: new { @class = "form-control" })
+                .SetEditable(true)
                 .SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Calendar + " " + BRADEREX.GeneralSetup.BL.SR.Code);
             // Each entry sets the column layout for one slot, picked by
             // SetResponsiveColumnSettingOrder. Slot 0 is the start date, followed by an empty lg-6
@@ -116,10 +114,10 @@ namespace BRADEREX.Cash.Web.Models
                 new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col6)
                     , new EmptyColumnBootstrap(lg: BootstrapColumnWidth.Col6)),
                 new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col6)),
-                new ResponsiveColumnSettings(new ColumnBootstrap())
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col12))
                 };
-            PropertyGroup dateGroup = new PropertyGroup(() => SR.RollingSteps, responseLayoutBuilder:
-                new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), responsiveColumnSettings: _dateRowSettings), null, setShowDependenciesIcon: true, containerClasses: "rollingdate-container");
+            PropertyGroup dateGroup = new PropertyGroup(() => SR.RollingSteps, layoutBuilder:
+                new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, _dateRowSettings), null, panelCustomClass: "rollingdate-container");
             // The descriptor is kept in a variable because the date calculation below needs it as
             // its start input.
             PropertyMetadataDescriptor startReferenceDate = Define<DateTime>(e => e.Entity.StartReferenceDate)
@@ -158,30 +156,26 @@ namespace BRADEREX.Cash.Web.Models
                     , new EmptyColumnBootstrap(lg :BootstrapColumnWidth.Col3)),
                 new ResponsiveColumnSettings(new ColumnBootstrap(lg: BootstrapColumnWidth.Col3, md: BootstrapColumnWidth.Col12, xs:BootstrapColumnWidth.Col12))
                 };
-            PropertyGroup childGroup = new PropertyGroup(null, responseLayoutBuilder:
-                new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), responsiveColumnSettings: childRowSettings), string.Empty);
+            PropertyGroup childGroup = new PropertyGroup(null, layoutBuilder:
+                new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, childRowSettings), string.Empty);
 
             DefineChildItem<RollingStepVM, string>(e => e.Entity.RlStepsVM, r => r.Description)
                 .SetPropertyOrder(++order)
                 .SetGroup(childGroup)
                 .SetResponsiveColumnSettingOrder(0)
-                .SetAdditionalHtmlAttributes(additionalAttributes: new { @class = "form-control" });
+                .SetAdditionalHtmlAttributes(htmlAttributes: new { @class = "form-control" });
             DefineChildItem<RollingStepVM, string>(e => e.Entity.RlStepsVM, r => r.Formula)
                 .SetPropertyOrder(++order)
                 .SetGroup(childGroup)
                 .SetResponsiveColumnSettingOrder(1)
-                .SetCustomType(CustomType.FormulaEditor, false)
-                .SetAdditionalHtmlAttributes(additionalAttributes: new { containerClass = "rollingdate-container" })
+                .SetAdditionalHtmlAttributes(htmlAttributes: new { containerClass = "rollingdate-container" })
                 ;
             // The ordered Id child keeps the row order of the steps. It stays visible but without
             // a label.
             DefineOrderedChildItem<RollingStepVM, int>(e => e.Entity.RlStepsVM, r => r.Id)
                   .SetPropertyOrder(++order)
                   .SetGroup(childGroup)
-    .SetHiddenInput(
-                   isHidden: false,
-                   hideLabel: true
-                   );
+    .SetHiddenInput(displayValue: true, isToHide: true);
             // These entity members are left out of the generated form.
             Define<ISet<AvailabCondRollingStep>>(e => e.Entity.RlSteps)
                 .SetToSkip(true);

@@ -110,23 +110,19 @@ namespace BRADEREX.Cash.Web.Models
 
 
 			//group rolling steps
-			MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup rollingStepsGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => SR.RollingSteps, new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.FullResponsiveGridLayoutBuilder(
-				null,
-				isActive: true,
-				nonPartitionedCssClass: string.Empty,
-				new[]
+			MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup rollingStepsGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(() => SR.RollingSteps, new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.FullResponsiveGridLayoutBuilder(new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertiesLayoutBuilder(), true, null, new[]
 				{
 					new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(
-						columnBootstrap: new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col3, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col6,MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12),
-						emptyColumnBootstrap: new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.EmptyColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col6)
+						new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col3, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col6,MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12),
+						new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.EmptyColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col6)
 						),
 					new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(
-						columnBootstrap: new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col3, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col6,MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12)
+						new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col3, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col6,MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12)
 						),
 					new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(
-						columnBootstrap: new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12,MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12)
+						new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12,MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12)
 						),
-				}), null, renderedAsSectionPage: true, containerCssClass: "rollingdate-container");
+				}), null, panelCustomClass: "rollingdate-container");
 
 
 			// The start reference date and rolling date are handed to the shared availability
@@ -146,10 +142,10 @@ namespace BRADEREX.Cash.Web.Models
 							.SetGroup(rollingStepsGroup)
 							.SetDisabled(true, false),
 
-						bankBranchLambdaToString: LambdaToString<BankBranch>(e => e.Entity.BankBranch),
-						bankLambdaToString: LambdaToString<Bank>(e => e.Entity.Bank),
-						calendarLambdaToString: LambdaToString<string>(e => e.Entity.Calendar), 
-						availabilityConditionValueContainerId: "available-condtion-trx-date");
+						branch: LambdaToString<BankBranch>(e => e.Entity.BankBranch),
+						bank: LambdaToString<Bank>(e => e.Entity.Bank),
+						calendar: LambdaToString<string>(e => e.Entity.Calendar), 
+						trxDateClass: "available-condtion-trx-date");
 
 
 
@@ -158,25 +154,19 @@ namespace BRADEREX.Cash.Web.Models
             Define(e => e.Entity.RlStepsVM)
                 .SetPropertyOrder(++propOrder).SetResponsiveColumnSettingOrder(2)
 
-                .SetCustomType(Metadata.CustomType.NestedView)
+                .SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.Table)
                 .SetGroup(rollingStepsGroup);
 
             
             //!!nested Grids
             var rollingStepsChildGroup = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertyGroup(
                     null,
-                    new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.FullResponsiveGridLayoutBuilder(
-                        null,
-                        isActive: true, 
-                        nonPartitionedCssClass: string.Empty,
-                        columnSettings: new[]
+                    new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.FullResponsiveGridLayoutBuilder(new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.PropertiesLayoutBuilder(), true, null, new[]
                          {
                          new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col6, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12)),
                          new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ResponsiveColumnSettings(new MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.ColumnBootstrap(MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col3, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12, MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes.BootstrapColumnWidth.Col12))
 
-                     }),
-                    populateDefaultLabels: false,
-                    renderedAsSectionPage: false);
+                     }));
 
 
             DefineChildItem<BreakdownRuleRollingStepVM, string>(e => e.Entity.RlStepsVM, r => r.Description).SetPropertyOrder(++propOrder).SetResponsiveColumnSettingOrder(0)
@@ -188,22 +178,20 @@ namespace BRADEREX.Cash.Web.Models
             // it, so the defaults are discarded.
             DefineChildItem<BreakdownRuleRollingStepVM, decimal>(e => e.Entity.RlStepsVM, r => r.Percentage).SetPropertyOrder(++propOrder).SetResponsiveColumnSettingOrder(1)
                 .SetAdditionalHtmlAttributes(new { min = 1, placeholder = "0", max = "100", format = "{0:0.00\\%}", decimals = 2 }, AdditionType.ReplaceExisting)
-                .SetGroup(rollingStepsChildGroup)
-                .SetCustomType(Metadata.CustomType.NumericTextBox);
+                .SetGroup(rollingStepsChildGroup);
 
             DefineChildItem<BreakdownRuleRollingStepVM, string>(e => e.Entity.RlStepsVM, r => r.Formula)
                 .SetPropertyOrder(++propOrder)
                 .SetResponsiveColumnSettingOrder(1)
                 .SetAdditionalHtmlAttributes(new { containerclass= "rollingdate-container" })
-                .SetGroup(rollingStepsChildGroup)
-                .SetCustomType(Metadata.CustomType.MultilineText, false, false);
+                .SetGroup(rollingStepsChildGroup);
 
             // The ordered child item keys each rolling step row by its Id. It is kept as a hidden,
             // non-editable input, so the Id posts back with the row without being shown.
             DefineOrderedChildItem<BreakdownRuleRollingStepVM, int>(e => e.Entity.RlStepsVM, r => r.Id)
 				.SetPropertyOrder(++propOrder)
 				.SetGroup(rollingStepsChildGroup)
-                .SetHiddenInput(isEditable: false, group: true);
+                .SetHiddenInput();
 
 
 
