@@ -102,7 +102,6 @@ namespace BRADEREX.Cash.Web.Controllers {
 				.AddJsProperty("creditToleranceField", nameof(AutomaticCashPoolingTermVM.CreditTolerance)).Append(',')
 				.AddJsProperty("debitToleranceField", nameof(AutomaticCashPoolingTermVM.DebitTolerance)).Append(',')
 				.AddJsProperty("balanceToRetainChoise", nameof(AutomaticCashPoolingTermVM.BalanceToRetain)).Append(',')
-				.AddJsProperty("customChoise", nameof(AutomaticCashPoolingTermVM.Custom)).Append(',')
 
 				.AddJsArray("authLimitTriggerFields", () => {
 					// Changing any of these fields makes the card fetch the limit again; each
@@ -111,7 +110,7 @@ namespace BRADEREX.Cash.Web.Controllers {
 						.Append('"' + nameof(BankContractTerm.BankBranch) + '"').Append(',')
 						.Append('"' + nameof(BankContractTerm.Bank) + '"').Append(',')
 						.Append('"' + nameof(BankContractTerm.Company) + '"').Append(',')
-						.Append('"' + nameof(BankContractTerm.Currency) + '"').Append(',');
+						.Append('"' + nameof(BankContractTerm.AuthCurr) + '"').Append(',');
 				});
 			// Closes the object and returns the pooled builder; sb must not be used after release.
 			sb.Append("};");

@@ -42,8 +42,8 @@ namespace BRADEREX.Cash.Web.Models
             parametersView.AddColumn<AutomaticCashPoolingTerm, long>(entity => entity.BankAccountsPool.Code);
 
             // Calculated columns come from the field config and cannot be sorted.
-            parametersView.AddCalcColumn(cfg, t => t.BalanceToRetainCalculated, enableColumnOrdering: false);
-            parametersView.AddCalcColumn(cfg, t => t.DebitToleranceCalculated, enableColumnOrdering: false);
+            parametersView.AddCalcColumn(cfg, t => t.BalanceToRetainCalculated);
+            parametersView.AddCalcColumn(cfg, t => t.DebitToleranceCalculated);
 
             parametersView.AddColumn<AutomaticCashPoolingTerm, long>(entity => entity.CreditTolerance, SR.CreditTolerance);
             parametersView.AddColumn<AutomaticCashPoolingTerm, long>(entity => entity.MinTrAmountDebit, SR.MinDebitTRF);

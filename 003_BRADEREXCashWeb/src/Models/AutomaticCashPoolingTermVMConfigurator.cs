@@ -124,8 +124,7 @@ namespace BRADEREX.Cash.Web.Models
             // "balance-config" CSS class, so any style or script that targets that class applies
             // to both.
             PropertyGroup pgDebitBalanceConfig = new PropertyGroup(() => SR.DebitBalanceConfiguration,
-                new TableLayoutBuilder(new PropertiesLayoutBuilder(null)), emptyGroupDataText: string.Empty, canBeCollapsed: true, collapsed: true,
-                groupCSSClass: "balance-config");
+                new TableLayoutBuilder(new PropertiesLayoutBuilder(null)), htmlString: string.Empty, panelCustomClass: "balance-config");
 
             // The debit amount provider is shown as an enum choice with its label suppressed, so
             // the group heading is the only caption.
@@ -148,8 +147,7 @@ namespace BRADEREX.Cash.Web.Models
             #region Credit Balance Configuration
 
             PropertyGroup pgCreditBalanceConfig = new PropertyGroup(() => SR.CreditBalanceConfiguration, 
-                new TableLayoutBuilder(new PropertiesLayoutBuilder(null)), emptyGroupDataText: string.Empty, canBeCollapsed: true, collapsed: true,
-                groupCSSClass: "balance-config");
+                new TableLayoutBuilder(new PropertiesLayoutBuilder(null)), htmlString: string.Empty, panelCustomClass: "balance-config");
 
             Define<decimal>(e => e.Entity.CreditTolerance)
                 .SetPropertyOrder(++order).SetGroup(pgCreditBalanceConfig).SetPageToGroup(pgGeneralInfo, pgGIGeneralInfo);
