@@ -82,14 +82,13 @@ namespace MiroLin.Tech.BL.RecEngine
             LogAdd("Process " + process.Code);
             _handleEntryByOneRule = process.HandleEntryByOneRule;
             _emptyStringsEqual = process.IsEmptyStringsEqual;
-            _anyAnalyze = _analyzePrereconciled = process.AnalyzePrereconciled;
-            _firstMatchReconciled = process.IsFirstMatchReconciled;
+            _anyAnalyze = process.AnalyzePrereconciled || process.Rules.Any(r => r.AnalyzePrereconciled == true);
             _cmprHelper = new CmprHelper { CurrentResultsTableName = "res" };
             _resIdOffset = 0;
             AnalyzePrerecTableHelper = new PrerecTableHelper();
             var procPrms = new Dictionary<string, string>(process.ActualParamValues);
             foreach (var p in prms) procPrms[p.Key] = p.Value;
-            foreach (var p2r in UseSetup(process.Rules.OrderBy(r => r.Order).ToList(), accId))
+            foreach (var p2r in UseSetup(process.Rules.Where(r => !r.ExcludeFromProcess).OrderBy(r => r.Order).ToList(), accId))
                 RunRule(p2r, process, procPrms);
             if (TempTablesManager.IsTempTable(_cmprHelper.CurrentResultsTableName))
                 LogAdd(FinalStoreResults(_cmprHelper.CurrentResultsTableName, procPrms, process));
@@ -100,6 +99,8 @@ namespace MiroLin.Tech.BL.RecEngine
             var rule = (IRcnRule)p2r.Rule;
             _ruleWatch.Restart();
             _currRuleType = rule.RuleType;
+            _analyzePrereconciled = p2r.AnalyzePrereconciled ?? process.AnalyzePrereconciled;
+            _firstMatchReconciled = p2r.IsFirstMatchReconciled ?? process.IsFirstMatchReconciled;
             var cancel = _currRuleType == RuleType.Ent1Cancellation || _currRuleType == RuleType.Ent2Cancellation;
             _isCancelationValue = cancel ? "1" : "0";
             _ruleActualParams = new Dictionary<string, string>(procPrms);

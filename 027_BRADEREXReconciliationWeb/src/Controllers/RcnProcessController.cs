@@ -58,13 +58,8 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
 		/// </summary>
 		public virtual ActionResult GetRulesMultiSelectLookup(string propertyName, bool isCancel) {
 			try {
-				var vm = new MultiSelectLookupModel(propertyName: propertyName, 
-													type: typeof(RcnRule), 
-													buttonText: string.Empty, 
-													filterBy: Array.Empty<object>(), 
-													enableCompactMode: true, 
-													getAll: false, 
-													prefilter: BuildPrefilterAttributeStr(isCancel));
+				var vm = new MultiSelectLookupModel(propertyName, typeof(RcnRule), string.Empty, Array.Empty<object>(), true, false,
+													null, null, null, null, null, null, BuildPrefilterAttributeStr(isCancel), null);
 
 				return this.PartialView("MultiSelectLookup", vm);
 			}
@@ -81,10 +76,10 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
 		protected virtual string BuildPrefilterAttributeStr(bool isCancel) {
 			var myIsCancel = isCancel;
 			var entityFilterParameters = new EntityFilterParameters();
-			entityFilterParameters.AddFilter(new PropertyPathInfo(typeof(RcnRule), nameof(RcnRule.RuleType)), FilterOperator.Equal, EnumExtensions.ToStringEnum(RuleType.Match), typeof(RuleType),
-				isPredefined: myIsCancel);
-			entityFilterParameters.AddFilter(new PropertyPathInfo(typeof(RcnRule), nameof(RcnRule.IsMetaRule)), FilterOperator.Equal, "true", typeof(bool),
-				isPredefined: true);
+			entityFilterParameters.AddFilter(new PropertyPathInfo(typeof(RcnRule), nameof(RcnRule.RuleType)), FilterOperator.In, myIsCancel
+				? EnumExtensions.ToStringEnum(RuleType.Ent1Cancellation) + ";" + EnumExtensions.ToStringEnum(RuleType.Ent2Cancellation)
+				: EnumExtensions.ToStringEnum(RuleType.Reconciliation), typeof(RuleType)).IsRequired = myIsCancel;
+			entityFilterParameters.AddFilter(new PropertyPathInfo(typeof(RcnRule), nameof(RcnRule.IsMetaRule)), FilterOperator.Equal, "true", typeof(bool)).IsRequired = true;
 			
 			string prefilter = entityFilterParameters.SerializeJson();
 			// An empty serialization yields no attribute at all rather than an empty one.

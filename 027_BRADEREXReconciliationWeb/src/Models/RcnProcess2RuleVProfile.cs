@@ -33,7 +33,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .ForSourceMember(s => s.RedefineOptions, opt => opt.DoNotValidate())
                 .ForSourceMember(s => s.StatementRelation, opt => opt.DoNotValidate())
                 .ForMember(e => e.ActualParamValues, opt => opt.Ignore()) //see AfterMap instead
-                .ForMember(e => e.Process, opt => opt.Ignore())
+                .ForMember(e => e.Owner, opt => opt.Ignore())
                 .AfterMap((vm, e) =>
                     {
                         //Ids (not entities!) need to be copied, because Proc is Entity!

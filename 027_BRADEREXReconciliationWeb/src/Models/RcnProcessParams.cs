@@ -44,13 +44,12 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             // Entries are listed by Prio, with Process.Code breaking ties, so equal priorities
             // still come out in a fixed order.
-            foreach (var prs in o.Processes.OrderBy(x => x.Prio).ThenBy(x => x.Process.Code))
+            foreach (var prs in o.Processes.OrderBy(x => x.Order).ThenBy(x => x.Process.Code))
             {
                 var np = new RcnProcess2Params();
                 np.Id = prs.Id;
-                np.Ver = prs.Ver;
                 np.Process = prs.Process;
-                np.Prio = prs.Prio;
+                np.Order = prs.Order;
                 np.ActualParamValues = prs.ActualParamValues;
                 ProcessesO.Add(np);
             }
@@ -95,14 +94,14 @@ namespace BRADEREX.Reconciliation.Web.Models
                 if (prs != null && !prs.IsTransient())
                 {
                     prs.Process = x.Process;
-                    prs.Prio = x.Prio;
+                    prs.Order = x.Order;
                     prs.ActualParamValues = x.ActualParamValues;
                 }
                 else
                 {
                     prs = new RcnProcess2Params();
                     prs.Process = x.Process;
-                    prs.Prio = x.Prio;
+                    prs.Order = x.Order;
                     prs.ActualParamValues = x.ActualParamValues;
                     o.Processes.Add(prs);
                 }

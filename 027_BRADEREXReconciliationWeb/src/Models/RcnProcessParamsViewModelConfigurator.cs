@@ -55,30 +55,30 @@ namespace BRADEREX.Reconciliation.Web.Models
             .SetPageToGroup(pageGroup1, page1);
             DefineOrdered(c => c.Entity.BankBranches)
             .SetGroup(propertyGroup1)
-            .SetLookupDisplayProperty(e => e.Description)
+            .SetLookupDisplayProperty<BankBranch>(e => e.Description)
             .SetDisplayName(BRADEREX.Reconciliation.BL.SR.BankBranches)
             .SetPageToGroup(pageGroup1, page1);
             DefineOrdered(c => c.Entity.Banks)
             .SetGroup(propertyGroup1)
-            .SetLookupDisplayProperty(e => e.Description)
+            .SetLookupDisplayProperty<Bank>(e => e.Description)
             .SetDisplayName(BRADEREX.Reconciliation.BL.SR.Banks)
             .SetPageToGroup(pageGroup1, page1);
             // The process list is edited as child rows on the second page; each row's columns are
             // defined below through DefineOrderedChildItem on the same path.
             DefineOrdered(c => c.Entity.ProcessesO)
             .SetPageToGroup(pageGroup1, page2)
-            .SetCustomType(CustomType.ChildItemsList, true, false);
+            .SetCustomType(CustomType.Table, true, false);
             // The back-reference from each row to its parent parameter set is skipped so it is not
             // rendered or bound as a column.
-            DefineOrderedChildItem<RcnProcess2Params, RcnProcessParams>(c => c.Entity.ProcessesO, p => p.ProcessParams)
+            DefineOrderedChildItem<RcnProcess2Params, RcnProcessParams>(c => c.Entity.ProcessesO, p => p.Owner)
             .SetPageToGroup(pageGroup1, page2)
             .SetToSkip();
             // Two column widths per row, five and seven twelfths on the first breakpoint and full
             // width on the other three, so on narrow screens the two fields stack.
             ResponsiveColumnSettings[] responsiveColumnSettings = new ResponsiveColumnSettings[]
             {
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.FivePart, BootstrapColumnWidth.TwelvePart, BootstrapColumnWidth.TwelvePart, BootstrapColumnWidth.TwelvePart)),
-                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.SevenPart, BootstrapColumnWidth.TwelvePart, BootstrapColumnWidth.TwelvePart, BootstrapColumnWidth.TwelvePart)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
+                new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col7, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
             };
             // Only read, never incremented, so the date formula always takes the first (five-part)
             // column slot.
@@ -97,7 +97,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             // Built from the same column settings as the group above, so the child-row fields line
             // up with the date formula column.
             PropertyGroup propertyGroup3 = new PropertyGroup(null, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, responsiveColumnSettings), string.Empty, false, false, "bottom-0");
-            DefineOrderedChildItem<RcnProcess2Params, Byte>(c => c.Entity.ProcessesO, r => r.Prio)
+            DefineOrderedChildItem<RcnProcess2Params, int>(c => c.Entity.ProcessesO, r => r.Order)
             .SetGroup(propertyGroup3)
             .SetResponsiveColumnSettingOrder(innerRes1InnerResponsiveColumnOrderCounter++)
             .SetPageToGroup(pageGroup1, page2);
@@ -114,13 +114,10 @@ namespace BRADEREX.Reconciliation.Web.Models
                 new PropertyPathInfo((Expression<Func<RcnProcess2Params, long>>)(r => r.Process.Id)),
                 new PropertyPathInfo((Expression<Func<RcnProcess, long>>)(e => e.Id)),
                 new PropertyPathInfo((Expression<Func<RcnProcess, string>>)(e => e.Description)))
-            .SetSingleSelectLookup(typeof(RcnProcess));
+            .SetSingleSelectLookup(typeof(RcnProcess), true);
             // Id and Ver travel as hidden inputs so existing rows keep their identity and version
             // on post-back.
             DefineOrderedChildItem<RcnProcess2Params, Int64>(c => c.Entity.ProcessesO, r => r.Id)
-            .SetHiddenInput()
-            .SetPageToGroup(pageGroup1, page2);
-            DefineOrderedChildItem<RcnProcess2Params, Int32>(c => c.Entity.ProcessesO, r => r.Ver)
             .SetHiddenInput()
             .SetPageToGroup(pageGroup1, page2);
             // Parameter values are carried hidden and skipped from the layout; they are not edited

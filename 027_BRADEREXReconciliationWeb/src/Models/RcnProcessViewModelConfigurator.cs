@@ -99,13 +99,8 @@ namespace BRADEREX.Reconciliation.Web.Models
             #region cardRCALLTreatment
 
             Define(e => e.Entity.RulesC)
-            .SetCustomType(CustomType.DetailGrid)
+            .SetCustomType(CustomType.Table)
             .SetPageToGroup(pageGroup, rulesRCALLPage);
-
-            // The back-reference to the owning process is skipped, because each row already
-            // belongs to the process being edited.
-            Define(e => e.Entity.RulesC.Select(r => r.Process))
-                .SetToSkip();
 
             // Kept as a hidden input so the value set on rule selection is posted back with the
             // row.
@@ -116,7 +111,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             // Reused column settings; the third slot gets a wider Five column so the rule lookup
             // has room next to the narrower Two columns.
-            var verticalLayoutBuilder = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Two, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve));
+            var verticalLayoutBuilder = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
 
             // The five column settings map by position to SetResponsiveColumnSettingOrder 0 to 4
             // in the group below; only orders 0 to 3 are used here.
@@ -130,7 +125,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
 
 
-                    new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Five, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)),
+                    new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
 
 
                     verticalLayoutBuilder, verticalLayoutBuilder
@@ -140,14 +135,14 @@ namespace BRADEREX.Reconciliation.Web.Models
             var propertyGroupOptionsEvaluationVertical = new PropertyGroup(
                 (Func<string>)null,
                 layoutBuilderControlsAtributesGroupVertical,
-                cssClass: "bottom-0"
+                panelCustomClass: "bottom-0"
             );
 
             #endregion basicSetup
 
             // Prio, ExcludeFromProcess, Rule and RedefineOptions take orders 0 to 3, each matching
             // one slot of the column array above.
-            Define(e => e.Entity.RulesC.Select(r => r.Prio))
+            Define(e => e.Entity.RulesC.Select(r => r.Order))
                 .SetGroup(propertyGroupOptionsEvaluationVertical)
                 .SetPageToGroup(pageGroup, rulesRCALLPage)
                 .SetResponsiveColumnSettingOrder(0);
@@ -164,18 +159,18 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetGroup(propertyGroupOptionsEvaluationVertical)
                 .SetPageToGroup(pageGroup, rulesRCALLPage)
 
-                .SetLookupDisplayProperty(3, "{0} - {1}",
-                    new PropertyPathInfo<RcnRule, string>(e => e.Code),
-                    new PropertyPathInfo<RcnRule, string>(e => e.Description),
-                    new PropertyPathInfo<RcnProcess2RuleV, StatementRelation>(e => e.StatementRelation),
-                    new PropertyPathInfo<RcnRule, long>(e => e.Id),
-                    new PropertyPathInfo<RcnRule, StatementRelation>(e => e.StatementRelation))
-                .SetInitialisedProperties(e => e.Rule.StatementRelation)
+                .SetLookupDisplayProperty(new[] { 2, 3, 4 }, "{0} - {1}",
+                    PropertyPathInfo.New<RcnRule, string>(e => e.Code),
+                    PropertyPathInfo.New<RcnRule, string>(e => e.Description),
+                    PropertyPathInfo.New<RcnProcess2RuleV, StatementRelation>(e => e.StatementRelation),
+                    PropertyPathInfo.New<RcnRule, long>(e => e.Id),
+                    PropertyPathInfo.New<RcnRule, StatementRelation>(e => e.StatementRelation))
+                .SetInitialisedProperties(PropertyPathInfo.New<RcnProcess2RuleV, StatementRelation>(e => e.StatementRelation), PropertyPathInfo.New<RcnRule, long>(e => e.Id), PropertyPathInfo.New<RcnRule, StatementRelation>(e => e.StatementRelation))
                 .SetResponsiveColumnSettingOrder(2)
-                .SetSingleSelectLookup(prefilter:
+                .SetSingleSelectLookup(typeof(RcnRule), true).SetLookupPropertyFilters(
                 new EntityFilterParametersBuilder<RcnRule, long>()
-                    .Add(entity => entity.RuleType, FilterOperator.Equal, (RuleType.CancellationRule.ToStringEnum()),
-                        setDefault: true)
+                    .Add(entity => entity.RuleType, FilterOperator.In, RuleType.Ent1Cancellation.ToStringEnum() + ";" + RuleType.Ent2Cancellation.ToStringEnum(),
+                        isRequired: true)
                              .Add(entity => entity.IsMetaRule, FilterOperator.Equal, "false")
 
                 );
@@ -188,7 +183,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             // Only two slots exist, matching orders 0 and 1 of the two override flags; a third
             // flag would need another entry.
-            var verticalRedefinitionsLayoutBuilder = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Two, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve));
+            var verticalRedefinitionsLayoutBuilder = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
             var layoutBuilderRedefinitionsGroupVertical = new FullResponsiveGridLayoutBuilder(
             new PropertiesLayoutBuilder(null, true),
             true,
@@ -196,7 +191,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             new[] { verticalRedefinitionsLayoutBuilder, verticalRedefinitionsLayoutBuilder }
             );
 
-            var verticalfastAtributesLayoutBuilder = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Three, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve));
+            var verticalfastAtributesLayoutBuilder = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
             var layoutBuilderFastAtributesGroupVertical = new FullResponsiveGridLayoutBuilder(
             new PropertiesLayoutBuilder(null, true),
             true,
@@ -211,7 +206,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             var propertyGroupOptionsRedefinitions = new PropertyGroup(
     (Func<string>)null,
                 layoutBuilderRedefinitionsGroupVertical,
-                cssClass: "bottom-0 redefinedOptions");
+                panelCustomClass: "bottom-0 redefinedOptions");
             Define(e => e.Entity.RulesC.Select(r => r.AnalyzePrereconciled))
             .SetGroup(propertyGroupOptionsRedefinitions)
             .SetPageToGroup(pageGroup, rulesRCALLPage)
@@ -227,7 +222,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             var propertyGroupOptionsEvaluation = new PropertyGroup(
                            (Func<string>)null,
-                                      layoutBuilderFastAtributesGroupVertical, cssClass: "bottom-0"
+                                      layoutBuilderFastAtributesGroupVertical, panelCustomClass: "bottom-0"
                               );
 
 
@@ -237,7 +232,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             Define(e => e.Entity.RulesC.Select(r => r.ActualParamValues))
               .SetGroup(propertyGroupOptionsEvaluation)
               .SetPageToGroup(pageGroup, rulesRCALLPage)
-              .SetCustomType(CustomType.Dictionary)
+              .SetCustomType(CustomType.ParamDictionary)
               .SetParamItems<RcnProcess2RuleV, RcnProcessParamsController>(ParametersHelper.GetParamViewItemsForRule,
                     e => e.Rule.Id,
                     c => c.GetParamsByRule(null))
@@ -256,37 +251,34 @@ namespace BRADEREX.Reconciliation.Web.Models
             #region Configvalues
             // Same layout as the cancellation page, declared separately so the two pages can
             // diverge.
-            var verticalSetupLayoutBuilderR = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Two, BootstrapColumnWidth.Six, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve));
+            var verticalSetupLayoutBuilderR = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
 
             var layoutBuilderControlsAtributesGroupVerticalR = new FullResponsiveGridLayoutBuilder(
                 new PropertiesLayoutBuilder(null, true),
                 true,
                 null,
                 new[] {
-                    verticalSetupLayoutBuilderR,verticalSetupLayoutBuilderR,  new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Five, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve, BootstrapColumnWidth.Twelve)), verticalSetupLayoutBuilderR, verticalSetupLayoutBuilderR });
+                    verticalSetupLayoutBuilderR,verticalSetupLayoutBuilderR,  new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), verticalSetupLayoutBuilderR, verticalSetupLayoutBuilderR });
 
 
             var propertyGroupOptionsEvaluationVerticalR = new PropertyGroup(
                 (Func<string>)null,
                 layoutBuilderControlsAtributesGroupVerticalR,
-                cssClass: "bottom-0"
+                panelCustomClass: "bottom-0"
 
             );
             #endregion
             Define(e => e.Entity.RulesR)
-            .SetCustomType(CustomType.DetailGrid)
+            .SetCustomType(CustomType.Table)
             .SetPageToGroup(pageGroup, rulesPage);
 
             #region PropertyListConfig
 
 
 
-            Define(e => e.Entity.RulesR.Select(r => r.Process))
-                .SetToSkip();
-
             Define(e => e.Entity.RulesR.Select(r => r.StatementRelation))
            .SetHiddenInput();
-            Define(e => e.Entity.RulesR.Select(r => r.Prio))
+            Define(e => e.Entity.RulesR.Select(r => r.Order))
                 .SetGroup(propertyGroupOptionsEvaluationVerticalR)
                 .SetResponsiveColumnSettingOrder(0)
              .SetPageToGroup(pageGroup, rulesPage);
@@ -299,17 +291,17 @@ namespace BRADEREX.Reconciliation.Web.Models
             Define(e => e.Entity.RulesR.Select(r => r.Rule))
                 .SetGroup(propertyGroupOptionsEvaluationVerticalR)
                 .SetPageToGroup(pageGroup, rulesPage)
-                .SetLookupDisplayProperty(3, "{0} - {1}",
-                    new PropertyPathInfo<RcnRule, string>(e => e.Code),
-                    new PropertyPathInfo<RcnRule, string>(e => e.Description),
-                    new PropertyPathInfo<RcnProcess2RuleV, StatementRelation>(e => e.StatementRelation),
-                    new PropertyPathInfo<RcnRule, long>(e => e.Id),
-                    new PropertyPathInfo<RcnRule, StatementRelation>(e => e.StatementRelation))
-                .SetInitialisedProperties(e => e.Rule.StatementRelation)
+                .SetLookupDisplayProperty(new[] { 2, 3, 4 }, "{0} - {1}",
+                    PropertyPathInfo.New<RcnRule, string>(e => e.Code),
+                    PropertyPathInfo.New<RcnRule, string>(e => e.Description),
+                    PropertyPathInfo.New<RcnProcess2RuleV, StatementRelation>(e => e.StatementRelation),
+                    PropertyPathInfo.New<RcnRule, long>(e => e.Id),
+                    PropertyPathInfo.New<RcnRule, StatementRelation>(e => e.StatementRelation))
+                .SetInitialisedProperties(PropertyPathInfo.New<RcnProcess2RuleV, StatementRelation>(e => e.StatementRelation), PropertyPathInfo.New<RcnRule, long>(e => e.Id), PropertyPathInfo.New<RcnRule, StatementRelation>(e => e.StatementRelation))
                 .SetResponsiveColumnSettingOrder(2)
-                .SetSingleSelectLookup(prefilter:
+                .SetSingleSelectLookup(typeof(RcnRule), true).SetLookupPropertyFilters(
                 new EntityFilterParametersBuilder<RcnRule, long>()
-                    .Add(entity => entity.RuleType, FilterOperator.Equal, (RuleType.Rule.ToStringEnum()))
+                    .Add(entity => entity.RuleType, FilterOperator.Equal, (RuleType.Reconciliation.ToStringEnum()))
                     .Add(entity => entity.IsMetaRule, FilterOperator.Equal, "false")
 
                 );
@@ -330,7 +322,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             // single-column layout.
             var propertyGroupOptionsEvaluationR = new PropertyGroup(
                            (Func<string>)null,
-                                      layoutBuilderFastAtributesGroupVertical, cssClass: "bottom-0"
+                                      layoutBuilderFastAtributesGroupVertical, panelCustomClass: "bottom-0"
                               );
 
             // The reconciliation page reuses the cancellation page's redefinitions group object
@@ -351,7 +343,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             Define(e => e.Entity.RulesR.Select(r => r.ActualParamValues))
             .SetGroup(propertyGroupOptionsEvaluationR)
             .SetPageToGroup(pageGroup, rulesPage)
-            .SetCustomType(CustomType.Dictionary)
+            .SetCustomType(CustomType.ParamDictionary)
             .SetParamItems<RcnProcess2RuleV, RcnProcessParamsController>(ParametersHelper.GetParamViewItemsForRule,
                     e => e.Rule.Id,
                     c => c.GetParamsByRule(null))
@@ -372,13 +364,8 @@ namespace BRADEREX.Reconciliation.Web.Models
             Define(e => e.Entity.RulesR.Select(r => r.Id))
                 .SetHiddenInput();
 
-            Define(e => e.Entity.RulesR.Select(r => r.Ver))
-               .SetHiddenInput();
-
             Define(e => e.Entity.RulesC.Select(r => r.Id))
                 .SetHiddenInput();
-            Define(e => e.Entity.RulesC.Select(r => r.Ver))
-               .SetHiddenInput();
 
             #endregion Hiding Common fields
 
