@@ -16,6 +16,7 @@ using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ViewModelAttributes;
 
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 
@@ -52,7 +53,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
             // Company lookups show the master record's Description.
             Define(e => e.Companies)
                 .SetDisplayName(BL.SR.Companies)
-                .SetLookupDisplayProperty(new PropertyPathInfo((e => e.Master.Description)))
+                .SetLookupDisplayProperty<Company2Rec>(e => e.Master.Description)
                 .SetPropertyOrder(++order)
                 .SetResponsiveColumnSettingOrder(0).SetGroup(propertyGroupSimpleFields1);
             Define(e => e.BTCs)
@@ -89,13 +90,13 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
             Define(e => e.DateFrom)
                 .SetDisplayName(MiroLin.Tech.BL.SR.FromDate)
                 .SetRequired()
-                .SetCustomType(CustomType.Date)
+                .SetDataType(DataType.Date)
                 .SetPropertyOrder(++order)
                 .SetResponsiveColumnSettingOrder(0).SetGroup(propertyGroupSimpleFields1);
             Define(e => e.DateTo)
                 .SetDisplayName(MiroLin.Tech.BL.SR.ToDate)
                 .SetRequired()
-                .SetCustomType(CustomType.Date)
+                .SetDataType(DataType.Date)
                 .SetPropertyOrder(++order)
                 .SetResponsiveColumnSettingOrder(0).SetGroup(propertyGroupSimpleFields1);
             Define(e => e.DimentionForStats)
