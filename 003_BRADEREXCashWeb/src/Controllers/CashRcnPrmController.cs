@@ -55,7 +55,7 @@ namespace BRADEREX.Cash.Web.Controllers
         {
             // When no repository is passed, one is taken from the container. A missing parameter
             // counts as not predefined, so it falls back to the default availability.
-            return (spRepository ?? IocContainer.Get<IRepository<CashRcnPrm, long>>()).Get(id, EagerLoadingMode.Surface)?.IsPredefined ?? false;
+            return (spRepository ?? IocContainer.Get<IRepository<CashRcnPrm, long>>()).Get(id, EagerLoadingMode.None)?.IsPredefined ?? false;
         }
 
         /// <summary>

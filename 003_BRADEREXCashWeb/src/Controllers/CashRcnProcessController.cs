@@ -87,9 +87,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 // Opens the lookup with single selection over CashRcnRule, with the prefilter
                 // attribute string passed as the last argument.
                 var model = new MultiSelectLookupModel(propertyName, typeof(CashRcnRule), string.Empty, Array.Empty<object>(),
-                    isLazy: true, multiSelect: false, editMode: null, gridConfiguratorHandler: null, hasAggregation: null,
-                    refreshOnExpand: null, ppisToExpand: null, accessRightSuccessors: null,
-                    $"{BuildPrefilterAttributeStr(isGen)}");
+                    true, false, null, null, null, null, null, null, $"{BuildPrefilterAttributeStr(isGen)}", null);
 
                 return PartialView("MultiSelectLookup", model);
             }
@@ -105,13 +103,13 @@ namespace BRADEREX.Cash.Web.Controllers
         /// </summary>
         protected virtual string BuildPrefilterAttributeStr(bool isGen)
         {
-            var rTpFilter = new EntityProjectionSettings.EntityFilterParameters();
+            var rTpFilter = new MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParameters();
             // The rule type filter compares against Reconciliation, and isGen is passed in the
             // last flag position, so isGen alone decides how this condition is applied.
-            rTpFilter.AddFilter(new PropertyPathInfo(typeof(CashRcnRule), nameof(CashRcnRule.RuleType)), FilterOperator.Equal, RuleType.Reconciliation.ToStringEnum(), typeof(RuleType), false, false, false, false, isGen);
+            rTpFilter.AddFilter(new PropertyPathInfo(typeof(CashRcnRule), nameof(CashRcnRule.RuleType)), FilterOperator.Equal, RuleType.Reconciliation.ToStringEnum(), typeof(RuleType)).IsRequired = isGen;
 
             //мета-правила не отображаем
-            rTpFilter.AddFilter(new PropertyPathInfo(typeof(CashRcnRule), nameof(CashRcnRule.IsMetaRule)), FilterOperator.Equal, "true", typeof(bool), false, false, false, false, true);
+            rTpFilter.AddFilter(new PropertyPathInfo(typeof(CashRcnRule), nameof(CashRcnRule.IsMetaRule)), FilterOperator.Equal, "true", typeof(bool)).IsRequired = true;
             
             var preFilter = rTpFilter.SerializeJson();
             // The JSON is attribute-encoded because it is placed inside a double-quoted HTML

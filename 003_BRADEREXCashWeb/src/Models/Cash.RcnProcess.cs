@@ -83,7 +83,7 @@ namespace BRADEREX.Cash.Web.Models
             ReconciliationDateFormula = x.ReconciliationDateFormula;
             // The edit list is shown by ascending priority; process code breaks ties, so rows with
             // equal priority keep a stable order.
-            foreach (var process in x.Processes.OrderBy(e => e.Prio).ThenBy(e => e.Process.Code))
+            foreach (var process in x.Processes.OrderBy(e => e.Order).ThenBy(e => e.Process.Code))
             {
                 // Each row is copied into a new object, so the stored collection is not the list
                 // being edited. Accounts, companies, banks and branches above are assigned as they
@@ -91,9 +91,8 @@ namespace BRADEREX.Cash.Web.Models
                 var p = new CashRcnProcess2Params
                 {
                     Id = process.Id,
-                    Ver = process.Ver,
                     Process = process.Process,
-                    Prio = process.Prio,
+                    Order = process.Order,
                     ActualParamValues = process.ActualParamValues,
                 };
                 this.ProcessesO.Add(p);
@@ -138,7 +137,7 @@ namespace BRADEREX.Cash.Web.Models
                     process = new CashRcnProcess2Params
                     {
                         Process = p.Process,
-                        Prio = p.Prio,
+                        Order = p.Order,
                         ActualParamValues = p.ActualParamValues,
                     };
                     x.Processes.Add(process);
@@ -146,7 +145,7 @@ namespace BRADEREX.Cash.Web.Models
                 else
                 {
                     process.Process = p.Process;
-                    process.Prio = p.Prio;
+                    process.Order = p.Order;
                     process.ActualParamValues = p.ActualParamValues;
                 }
             }

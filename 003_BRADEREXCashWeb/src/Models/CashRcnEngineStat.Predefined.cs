@@ -43,7 +43,7 @@ namespace BRADEREX.Cash.Web.Models
 
 			// Paging is off so the footer sums cover every row rather than only one page.
 			parametersView.PagingDisabled = true;
-			parametersView.GridType = GridControlType.List;
+			parametersView.GridType = GridControlType.Grid;
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Account.Master.Code, null, AggregateFunction.None, false);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Run.RunDate);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Process.Code);

@@ -44,7 +44,7 @@ namespace BRADEREX.Cash.Web.Models
 			// Paging is disabled so the RecEnt1 and RecEnt2 footer totals cover the whole result,
 			// not one page.
 			parametersView.PagingDisabled = true;
-			parametersView.GridType = GridControlType.List;
+			parametersView.GridType = GridControlType.Grid;
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Account.Master.Code, null, AggregateFunction.None, false);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Run.RunDate);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Process.Code);

@@ -40,7 +40,7 @@ namespace BRADEREX.Cash.Web.Models
 			parametersView.PagingDisabled = true;
 			// ListGroupingChart needs the grouping and grouping aggregate added below; the plain
 			// List views use footer aggregates instead.
-			parametersView.GridType = GridControlType.ListGroupingChart;
+			parametersView.GridType = GridControlType.Grid;
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Account.Master.Code, null, AggregateFunction.None, false);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Run.RunDate);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Process.Code);
@@ -49,14 +49,14 @@ namespace BRADEREX.Cash.Web.Models
 			parametersView.AddColumn<CashRcnEngineStat, long, Account, long>(baseEntity => baseEntity.Account.Master, derivedEntity => derivedEntity.Branch.Code, null, AggregateFunction.None, false);
 			// Grouping uses the same two-step path as the bank column above, so group headers
 			// match that column's values.
-			parametersView.AddGrouping((CashRcnEngineStat baseEntity) => baseEntity.Account.Master, (Account derivedEntity) => derivedEntity.Branch.Code, false);
+			parametersView.AddGrouping(PropertyPathInfo.Create<CashRcnEngineStat, long, Account, long>(baseEntity => baseEntity.Account.Master, derivedEntity => derivedEntity.Branch.Code));
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt1, null, AggregateFunction.None, false);
 			// The sum is per group, not in the footer, and only RecEnt1 is summed; RecEnt2 is not
 			// shown here.
-			parametersView.AddGroupingAggregate((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
+			parametersView.AddGroupingAggregate<CashRcnEngineStat, long>(entity => entity.RecEnt1, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			});
+			}, false);
 		}
 	}
 }

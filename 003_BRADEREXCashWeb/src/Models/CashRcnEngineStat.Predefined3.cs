@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.Web.Models
 			}
 
 			parametersView.PagingDisabled = true;
-			parametersView.GridType = GridControlType.ListGroupingChart;
+			parametersView.GridType = GridControlType.Grid;
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Account.Master.Code, null, AggregateFunction.None, false);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Run.RunDate);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Process.Code);
@@ -46,15 +46,15 @@ namespace BRADEREX.Cash.Web.Models
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Account.Master.AccOwner.Code, null, AggregateFunction.None, false);
 			// A single-step grouping is enough here, because the owner code hangs directly off the
 			// account master.
-			parametersView.AddGrouping((CashRcnEngineStat entity) => entity.Account.Master.AccOwner.Code, false);
+			parametersView.AddGrouping<CashRcnEngineStat, long>(entity => entity.Account.Master.AccOwner.Code, false);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.RecEnt1, null, AggregateFunction.None, false);
-			parametersView.AddGroupingAggregate((CashRcnEngineStat entity) => entity.RecEnt1, new List<AggregateFunction>
+			parametersView.AddGroupingAggregate<CashRcnEngineStat, long>(entity => entity.RecEnt1, new List<AggregateFunction>
 			{
 				AggregateFunction.Sum
-			});
+			}, false);
 			// Each pie slice is the RecEnt1 sum for one company code; slices are drawn without
 			// value labels.
-			parametersView.AddChart(SeriaType.Pie, (CashRcnEngineStat entity) => entity.RecEnt1, (CashRcnEngineStat entity) => entity.Account.Master.AccOwner.Code, ChartDisplayType.PieWithoutValues, AggregateFunction.Sum, null, ChartLineType.Normal);
+			parametersView.AddChart<CashRcnEngineStat>(SeriaType.Pie, entity => entity.RecEnt1, entity => entity.Account.Master.AccOwner.Code, null, AggregateFunction.Sum, ChartDisplayType.Show);
 		}
 	}
 }

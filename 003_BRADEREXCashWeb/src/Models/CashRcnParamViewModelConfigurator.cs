@@ -37,14 +37,14 @@ namespace BRADEREX.Cash.Web.Models
 
             Define(e => e.Entity.Code).SetPropertyOrder(CurrentOrder).SetGroup(pgSP);
             Define(e => e.Entity.Name).SetPropertyOrder(++CurrentOrder).SetGroup(pgSP);
-            Define(e => e.Entity.IsPredefined).SetPropertyOrder(++CurrentOrder).SetGroup(pgSP).SetDisplayName(() => IsPredefined);
+            Define(e => e.Entity.IsPredefined).SetPropertyOrder(++CurrentOrder).SetGroup(pgSP).SetDisplayName(MiroLin.Tech.BL.SR.IsPredefined);
 
             // The parameter type is picked from the system types list instead of free text.
             Define(e => e.Entity.PrmType).SetPropertyOrder(++CurrentOrder).SetGroup(pgSP)
                 .SetCustomStringList(CustomStringListHelper.GetSystemTypesList);
 
             // Property path is chosen against the entity types returned by the metadata manager.
-            Define(e => e.Entity.PropertyPath).SetPropertyOrder(++CurrentOrder).SetGroup(pgSP).SetCustomType(CustomType.PropertyPathAttr)
+            Define(e => e.Entity.PropertyPath).SetPropertyOrder(++CurrentOrder).SetGroup(pgSP).SetCustomType(CustomType.PropertyPath)
                 .SetPropertyPathEntityTypes(EntityMetaDataManager.GetEntitiesTypeClassIds);
 
             Define(e => e.Entity.AllowMultipleValue).SetPropertyOrder(++CurrentOrder).SetGroup(pgSP);

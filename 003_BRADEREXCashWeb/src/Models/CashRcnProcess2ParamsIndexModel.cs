@@ -33,7 +33,7 @@ namespace BRADEREX.Cash.Web.Models
 
             // The main grid sets no sorting; only the property grid orders rows by Prio.
             parametersView.AddColumn<CashRcnProcess2Params, long>(entity => entity.Process.Code);
-            parametersView.AddColumn<CashRcnProcess2Params, long>(entity => entity.Prio);
+            parametersView.AddColumn<CashRcnProcess2Params, long>(entity => entity.Order);
         }
 
         protected override void FillPredefinedSettingsViewPropertyGrid(EntityViewParameters parametersView)
@@ -44,10 +44,10 @@ namespace BRADEREX.Cash.Web.Models
             }
 
             parametersView.AddColumn<CashRcnProcess2Params, long>(entity => entity.Process.Code);
-            parametersView.AddColumn<CashRcnProcess2Params, long>(entity => entity.Prio);
+            parametersView.AddColumn<CashRcnProcess2Params, long>(entity => entity.Order);
 
             // Ascending, so the lowest Prio value appears first.
-            parametersView.AddSorting<CashRcnProcess2Params, long>(entity => entity.Prio, OrderDirection.Asc);
+            parametersView.AddSorting<CashRcnProcess2Params, long>(entity => entity.Order, OrderDirection.Asc);
         }
     }
 }

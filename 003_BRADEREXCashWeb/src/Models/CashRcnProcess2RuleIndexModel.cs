@@ -33,7 +33,7 @@ namespace BRADEREX.Cash.Web.Models
             // The main grid defines no sorting of its own; only the property grid below sets an
             // order.
             parametersView.AddColumn<CashRcnProcess2Rule, long>(entity => entity.Rule.Code);
-            parametersView.AddColumn<CashRcnProcess2Rule, long>(entity => entity.Prio);
+            parametersView.AddColumn<CashRcnProcess2Rule, long>(entity => entity.Order);
             parametersView.AddColumn<CashRcnProcess2Rule, long>(entity => entity.Rule.IsMetaRule);
         }
 
@@ -46,13 +46,13 @@ namespace BRADEREX.Cash.Web.Models
 
             // Keep these columns in step with the main grid so both views show the same fields.
             parametersView.AddColumn<CashRcnProcess2Rule, long>(entity => entity.Rule.Code);
-            parametersView.AddColumn<CashRcnProcess2Rule, long>(entity => entity.Prio);
+            parametersView.AddColumn<CashRcnProcess2Rule, long>(entity => entity.Order);
             parametersView.AddColumn<CashRcnProcess2Rule, long>(entity => entity.Rule.IsMetaRule);
 
             // Meta rules come first because true sorts after false in descending order; within
             // each group, the lowest Prio is listed first.
             parametersView.AddSorting<CashRcnProcess2Rule, long>(entity => entity.Rule.IsMetaRule, OrderDirection.Desc);
-            parametersView.AddSorting<CashRcnProcess2Rule, long>(entity => entity.Prio, OrderDirection.Asc);
+            parametersView.AddSorting<CashRcnProcess2Rule, long>(entity => entity.Order, OrderDirection.Asc);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace BRADEREX.Cash.Web.Models
                     bool res = true;
                     // Only rules handled with a bank flow are checked; any other relation passes
                     // unchanged.
-                    if (p2r.Rule.StatementRelation == StatementRelation.HandleWithBankFlow) // Process settings: Handled entries
+                    if (p2r.Rule.StatementRelation == StatementRelation.Paramaters) // Process settings: Handled entries
                     { 
                      // Parameters 'BnkCode' и 'FlwCode' must be filled in this case.
                         if (p2r.ActualParamValues.Any(v => string.IsNullOrEmpty(v.Value)))
@@ -47,7 +47,7 @@ namespace BRADEREX.Cash.Web.Models
                         //  в действующих параметрах, если используется FlwCode2 (вторые флоукоды)
                         //   - должно быть не более дух значений: указанные 2 кода для Т-сторон Банка и Учета.
                         //   - если присутствуют 2 значения, то они должны соответствовать двум разным видам потока (у одного INN, у второго ISTemplate)
-                        else if (p2r.Rule.RuleType == RuleType.HandleWithTwoInnerLoopFlows) // Tamplate = Inner Loop
+                        else if (p2r.ActualParamValues.ContainsKey("FlwCode2")) // Tamplate = Inner Loop
                         {
                             // FlwCode2 holds comma-separated integer ids, e.g. "12,40" gives [12,
                             // 40]. A missing key or a non-numeric id throws instead of adding a

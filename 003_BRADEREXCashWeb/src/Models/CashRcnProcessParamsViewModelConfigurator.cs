@@ -37,11 +37,11 @@ namespace BRADEREX.Cash.Web.Models
             // page declaration order sets the tab order.
             int orderInPage = 0;
 
-            Page generalPage = new Page(() => ALRIMEX.Web.Main.SR.General, orderInPage++, isActive: true);
+            Page generalPage = new Page(() => ALRIMEX.Web.Main.SR.General, orderInPage++, selected: true);
             Page processesPage = new Page(() => MiroLin.Tech.BL.SR.Processes, orderInPage++);
 
             // A single general property group holds every field on the general page.
-            var base64EncodedImageGroup = new PropertyGroup(() => ALRIMEX.Web.Main.SR.General, generalGroup: true);
+            var base64EncodedImageGroup = new PropertyGroup(() => ALRIMEX.Web.Main.SR.General);
 
             this.DefineOrdered(e => e.Entity.Description)
                 .SetGroup(base64EncodedImageGroup)
@@ -64,24 +64,24 @@ namespace BRADEREX.Cash.Web.Models
 
             this.DefineOrdered(e => e.Entity.BankBranches)
                 .SetGroup(base64EncodedImageGroup)
-                .SetLookupDisplayProperty<System.Collections.Generic.ISet<BRADEREX.GeneralSetup.BL.BankBranch>>(bb => bb.Description)
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.BankBranch>(bb => bb.Description)
                 .SetDisplayName(BRADEREX.Cash.BL.SR.BankBranches)
                 .SetPageToGroup(group, generalPage);
 
             this.DefineOrdered(e => e.Entity.Banks)
                 .SetGroup(base64EncodedImageGroup)
-                .SetLookupDisplayProperty<System.Collections.Generic.ISet<BRADEREX.GeneralSetup.BL.Bank>>(bb => bb.Description)
+                .SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Bank>(bb => bb.Description)
                 .SetDisplayName(BRADEREX.Cash.BL.SR.Banks)
                 .SetPageToGroup(group, generalPage);
 
             // The process list is rendered by a property layout builder on the processes page, not
             // as a plain field.
             this.DefineOrdered(e => e.Entity.ProcessesO)
-                .SetCustomType(CustomType.PropertyLayoutBuilder)
+                .SetCustomType(CustomType.Table)
                 .SetPageToGroup(group, processesPage);
 
             // ProcessParams is placed on the processes page but skipped, so it is never rendered.
-            this.DefineOrderedChildItem(e => e.Entity.ProcessesO, r => r.ProcessParams)
+            this.DefineOrderedChildItem(e => e.Entity.ProcessesO, r => r.Owner)
                 .SetPageToGroup(group, processesPage)
                 .SetToSkip();
 
@@ -110,13 +110,13 @@ namespace BRADEREX.Cash.Web.Models
 
                 // The child rows use a grid layout built from the two column settings above, with
                 // the save buttons grouped in it.
-                PropertyGroup group2 = new PropertyGroup(generalLayoutBuilder: new FullResponsiveGridLayoutBuilder(
-                        new PropertiesLayoutBuilder(null, useSaveButtonsGroup:true),
-                        responsiveColumnSettings:responsiveColumnSettings),
-                    headerCssClass: "bottom-0");
+                PropertyGroup group2 = new PropertyGroup((Func<string>)null, new FullResponsiveGridLayoutBuilder(
+                        new PropertiesLayoutBuilder(null, true), true, null,
+                        responsiveColumnSettings),
+                    panelCustomClass: "bottom-0");
 
                 // Prio uses column slot 0, the narrower one.
-                this.DefineOrderedChildItem(e => e.Entity.ProcessesO, r => r.Prio)
+                this.DefineOrderedChildItem(e => e.Entity.ProcessesO, r => r.Order)
                     .SetGroup(group2)
                     .SetResponsiveColumnSettingOrder(i)
                     .SetPageToGroup(group, processesPage);
@@ -125,7 +125,7 @@ namespace BRADEREX.Cash.Web.Models
                 // process is picked, its Id and Description are copied into the row, starting from
                 // Process.Id.
                 this.DefineOrderedChildItem(e => e.Entity.ProcessesO, r => r.Process)
-                    .SetSingleSelectLookup(typeof(CashRcnProcess))
+                    .SetSingleSelectLookup(typeof(CashRcnProcess), true)
                     .SetLookupDisplayProperty("{0} - {1}",
                         new PropertyPathInfo((Expression<Func<CashRcnProcess, string>>)(e => e.Code)),
                         new PropertyPathInfo((Expression<Func<CashRcnProcess, string>>)(e => e.Description)))
@@ -140,17 +140,13 @@ namespace BRADEREX.Cash.Web.Models
                 // Id and Ver travel as hidden metadata inputs, so each existing row still carries
                 // its identity and version when posted back.
                 this.DefineOrderedChildItem(e => e.Entity.ProcessesO, r => r.Id)
-                    .SetHiddenInput(isMetadataProperty: true)
-                    .SetPageToGroup(group, processesPage);
-
-                this.DefineOrderedChildItem(e => e.Entity.ProcessesO, r => r.Ver)
-                    .SetHiddenInput(isMetadataProperty: true)
+                    .SetHiddenInput()
                     .SetPageToGroup(group, processesPage);
 
                 // ActualParamValues is hidden metadata and is also skipped, so it is not laid out.
                 this.DefineOrderedChildItem(e => e.Entity.ProcessesO, r => r.ActualParamValues)
                     .SetPageToGroup(group, processesPage)
-                    .SetHiddenInput(isMetadataProperty: true)
+                    .SetHiddenInput()
                     .SetToSkip();
             }
 
@@ -177,7 +173,7 @@ namespace BRADEREX.Cash.Web.Models
 
             base.InitializeActions(model, customAvailability);
             // Action buttons are placed at the bottom left of the card.
-            model.SetPanelPlacement(ActionPanelPlacement.LeftBottom);
+            model.SetPanelPlacement(ActionPanelPlacement.Bottom);
         }
     }
 }

@@ -47,13 +47,13 @@ namespace BRADEREX.Cash.Web.Models
             // reconciliation rules, then generation rules. Moving a Page line changes its tab
             // position.
             var pageOrder = 0;
-            var mainPage = new Page(() => ALRIMEX.Web.Main.SR.General, pageOrder++, isFirst: true);
+            var mainPage = new Page(() => ALRIMEX.Web.Main.SR.General, pageOrder++, selected: true);
 
             var rulesPage = new Page(() => MiroLin.Tech.BL.SR.ReconciliationRules,
-                nextPageOrder: pageOrder++);
+                pageOrder++);
             
             var rulesGenerationPage = new Page(() => MiroLin.Tech.BL.SR.GenerationRules,
-                nextPageOrder: pageOrder++);
+                pageOrder++);
             
             var propertyGroup = new PropertyGroup();
             DefineOrdered(e => e.Entity.Code).SetGroup(propertyGroup).SetPageToGroup(mainGroup, mainPage);
@@ -70,31 +70,17 @@ namespace BRADEREX.Cash.Web.Models
             // Rendered as an editable child list. Each row is a CashRcnProcess2RuleV whose fields
             // are set up below with DefineOrderedChildItem.
             DefineOrdered(e => e.Entity.RulesR).SetPageToGroup(mainGroup, rulesPage)
-                .SetCustomType(CustomType.ChildList);
+                .SetCustomType(CustomType.Table);
 
-            // Process points back to the parent being edited, so it is left out of each row.
-            DefineOrderedChildItem(e => e.Entity.RulesR, r => r.Process).SetPageToGroup(mainGroup, rulesPage).SetToSkip();
             // StatementRelation is not edited directly but is still posted as a hidden input. The
             // Rule lookup fills it in when a rule is chosen.
             DefineOrderedChildItem(e => e.Entity.RulesR, r => r.StatementRelation).SetPageToGroup(mainGroup, rulesPage).SetHiddenInput(false, true);
 
             // The widths count Bootstrap's 12 columns. On large screens Col2 fits six fields in a
             // row; on small screens every field takes the full row.
-            var fullWidthResponsiveCols = new ResponsiveColumnSettings(new ColumnBootstrap
-            {
-                Large = BootstrapColumnWidth.Col2,
-                Medium = BootstrapColumnWidth.Col6,
-                Small = BootstrapColumnWidth.Col12,
-                ExtraSmall = BootstrapColumnWidth.Col12
-            });
+            var fullWidthResponsiveCols = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
 
-            var halfWidthResponsiveCols = new ResponsiveColumnSettings(new ColumnBootstrap
-            {
-                Large = BootstrapColumnWidth.Col5,
-                Medium = BootstrapColumnWidth.Col12,
-                Small = BootstrapColumnWidth.Col12,
-                ExtraSmall = BootstrapColumnWidth.Col12
-            });
+            var halfWidthResponsiveCols = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
 
             // Each entry is picked by a field's SetResponsiveColumnSettingOrder value, which is
             // its index in this array. Prio, ExcludeFromProcess, Rule and RedefineOptions use
@@ -109,13 +95,7 @@ namespace BRADEREX.Cash.Web.Models
             // both lists.
             var rulesPropGroup = new PropertyGroup(null, rulesGridBuilder, string.Empty, false, false, "bottom-0");
 
-            var generationResponsiveCols = new ResponsiveColumnSettings(new ColumnBootstrap
-            {
-                Large = BootstrapColumnWidth.Col2,
-                Medium = BootstrapColumnWidth.Col12,
-                Small = BootstrapColumnWidth.Col12,
-                ExtraSmall = BootstrapColumnWidth.Col12
-            });
+            var generationResponsiveCols = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
             
             var generationRulesGridBuilder = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, new[]
             {
@@ -124,13 +104,7 @@ namespace BRADEREX.Cash.Web.Models
             
             var generationRulesPropGroup = new PropertyGroup(null, generationRulesGridBuilder, string.Empty, false, false, "bottom-0 redefinedOptions");
 
-            var paramsResponsiveCols = new ResponsiveColumnSettings(new ColumnBootstrap
-            {
-                Large = BootstrapColumnWidth.Col3,
-                Medium = BootstrapColumnWidth.Col12,
-                Small = BootstrapColumnWidth.Col12,
-                ExtraSmall = BootstrapColumnWidth.Col12
-            });
+            var paramsResponsiveCols = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
 
             var paramsGridBuilder = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, new[]
             {
@@ -140,13 +114,7 @@ namespace BRADEREX.Cash.Web.Models
             var paramsPropGroup = new PropertyGroup(null, paramsGridBuilder, string.Empty, false, false, "bottom-0 paramGroup");
 
 
-            var miniWidthResponsiveCols = new ResponsiveColumnSettings(new ColumnBootstrap
-            {
-                Large = BootstrapColumnWidth.Col2,
-                Medium = BootstrapColumnWidth.Col12,
-                Small = BootstrapColumnWidth.Col12,
-                ExtraSmall = BootstrapColumnWidth.Col12
-            });
+            var miniWidthResponsiveCols = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
 
             // Three slots, one for each discrepancy field: currency, amount and percentage flag.
             var discrepancyGridBuilder = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, new[]
@@ -164,7 +132,7 @@ namespace BRADEREX.Cash.Web.Models
             // positions therefore follow declaration order within a group.
             var propertyOrderRuleProperty = 0;
 
-            DefineOrderedChildItem(e => e.Entity.RulesR, r => r.Prio).SetGroup(rulesPropGroup)
+            DefineOrderedChildItem(e => e.Entity.RulesR, r => r.Order).SetGroup(rulesPropGroup)
                 .SetPageToGroup(mainGroup, rulesPage).SetResponsiveColumnSettingOrder(propertyOrderRuleProperty);
            
             DefineOrderedChildItem(e => e.Entity.RulesR, r => r.ExcludeFromProcess).SetGroup(rulesPropGroup)
@@ -211,7 +179,7 @@ namespace BRADEREX.Cash.Web.Models
             // controller expression names the action that reloads them; its null argument is only
             // there to form the expression.
             DefineOrderedChildItem(e => e.Entity.RulesR, r => r.ActualParamValues).SetGroup(paramsPropGroup)
-                .SetPageToGroup(mainGroup, rulesPage).SetCustomType(CustomType.Dictionary)
+                .SetPageToGroup(mainGroup, rulesPage).SetCustomType(CustomType.ParamDictionary)
                 .SetParamItems(ParametersHelper.GetParamViewItemsForRule, (CashRcnProcess2RuleV e) => e.Rule.Id,
                     (CashRcnProcessParamsController c) => c.GetParamsByRule(null))
                 .SetResponsiveColumnSettingOrder(propertyOrder);
@@ -233,21 +201,19 @@ namespace BRADEREX.Cash.Web.Models
             // Id and Ver are posted back as hidden inputs so each existing row can be matched to
             // its stored record when saved.
             DefineOrderedChildItem(e => e.Entity.RulesR, r => r.Id).SetPageToGroup(mainGroup, rulesPage).SetHiddenInput(false, true);
-            DefineOrderedChildItem(e => e.Entity.RulesR, r => r.Ver).SetPageToGroup(mainGroup, rulesPage).SetHiddenInput(false, true);
 
             // The generation rules list mirrors the reconciliation list. The differences are the
             // lookup filter, the fee option and which fields are skipped below.
             DefineOrdered(e => e.Entity.RulesG).SetPageToGroup(mainGroup, rulesGenerationPage)
-                .SetCustomType(CustomType.ChildList);
+                .SetCustomType(CustomType.Table);
 
-            DefineOrderedChildItem(e => e.Entity.RulesG, r => r.Process).SetPageToGroup(mainGroup, rulesGenerationPage).SetToSkip();
             DefineOrderedChildItem(e => e.Entity.RulesG, r => r.StatementRelation).SetPageToGroup(mainGroup, rulesGenerationPage).SetHiddenInput(false, true);
 
             // Reset so generation rows fill the shared rules group from index 0, like
             // reconciliation rows.
             propertyOrderRuleProperty = 0;
            
-            DefineOrderedChildItem(e => e.Entity.RulesG, r => r.Prio).SetGroup(rulesPropGroup)
+            DefineOrderedChildItem(e => e.Entity.RulesG, r => r.Order).SetGroup(rulesPropGroup)
                 .SetPageToGroup(mainGroup, rulesGenerationPage).SetResponsiveColumnSettingOrder(propertyOrderRuleProperty);
            
             DefineOrderedChildItem(e => e.Entity.RulesG, r => r.ExcludeFromProcess).SetGroup(rulesPropGroup)
@@ -267,7 +233,7 @@ namespace BRADEREX.Cash.Web.Models
                     new PropertyPathInfo((CashRcnRule e) => e.StatementRelation))
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<CashRcnRule, long>
                 {
-                    { entity => entity.RuleType, FilterOperator.Equal, RuleType.Reconciliation.ToStringEnum(), true },
+                    { entity => entity.RuleType, FilterOperator.Equal, RuleType.Generation.ToStringEnum(), true },
                     { entity => entity.IsMetaRule, FilterOperator.Equal, "false" }
                 });
             
@@ -286,7 +252,7 @@ namespace BRADEREX.Cash.Web.Models
 
             // Same parameter setup as in the reconciliation list, keyed by the row's Rule.Id.
             DefineOrderedChildItem(e => e.Entity.RulesG, r => r.ActualParamValues).SetGroup(paramsPropGroup)
-                .SetPageToGroup(mainGroup, rulesGenerationPage).SetCustomType(CustomType.Dictionary)
+                .SetPageToGroup(mainGroup, rulesGenerationPage).SetCustomType(CustomType.ParamDictionary)
                 .SetParamItems(ParametersHelper.GetParamViewItemsForRule, (CashRcnProcess2RuleV e) => e.Rule.Id,
                     (CashRcnProcessParamsController c) => c.GetParamsByRule(null))
                 .SetResponsiveColumnSettingOrder(propertyOrder);
@@ -297,7 +263,6 @@ namespace BRADEREX.Cash.Web.Models
                 .SetPageToGroup(mainGroup, rulesGenerationPage).SetResponsiveColumnSettingOrder(++propertyOrder);
             
             DefineOrderedChildItem(e => e.Entity.RulesG, r => r.Id).SetPageToGroup(mainGroup, rulesGenerationPage).SetHiddenInput(false, true);
-            DefineOrderedChildItem(e => e.Entity.RulesG, r => r.Ver).SetPageToGroup(mainGroup, rulesGenerationPage).SetHiddenInput(false, true);
 
             // The combined Rules collection is not shown; rows are edited only through RulesR and
             // RulesG. ActualParamValues at process level is also skipped.

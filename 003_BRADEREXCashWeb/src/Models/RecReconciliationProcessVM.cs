@@ -67,8 +67,8 @@ namespace BRADEREX.Cash.Web.Models
             // only through RulesR and RulesG.
             MapEntitytoVM.ForMember(e => e.ActualParamValues, opt => opt.Ignore())
                          .ForMember(e => e.Rules, opt => opt.Ignore())       // Маппинг сложного объекта (Rules) приведит к StackOverflow.
-                         .ForMember(e => e.RulesR, opt => opt.MapFrom(e => e.Rules.Where(c => c.RuleSubtype == RuleSubtype.ReportingSide)))
-                         .ForMember(e => e.RulesG, opt => opt.MapFrom(e => e.Rules.Where(c => c.RuleSubtype == RuleSubtype.GLSide)))
+                         .ForMember(e => e.RulesR, opt => opt.MapFrom(e => e.Rules.Where(c => c.Rule.RuleType != RuleType.Generation)))
+                         .ForMember(e => e.RulesG, opt => opt.MapFrom(e => e.Rules.Where(c => c.Rule.RuleType == RuleType.Generation)))
                          .AfterMap((e, vm) => { 
                              // Id 0 means a new process, so these defaults apply only when it is
                              // first opened; the user can change them later.

@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.Web.Models
             // Paging is off, so every row is loaded at once, which lets the totals cover all rows
             // rather than one page.
             parametersView.PagingDisabled = true;
-            parametersView.GridType = GridControlType.Treelist;
+            parametersView.GridType = GridControlType.Grid;
             parametersView.AddColumn<CashRcnEngineStat, long>(entity => entity.Account.Master.Code);
             // The final true argument on run date, process code and start time marks these columns
             // in a way that the other columns do not have.
@@ -39,15 +39,15 @@ namespace BRADEREX.Cash.Web.Models
             // a grand total for it; for example, PreResults of 3, 5 and 2 across three rows gives
             // 10.
             parametersView.AddColumn<CashRcnEngineStat, long>(entity => entity.PreResults);
-            parametersView.AddAggregate<CashRcnEngineStat, long>(entity => entity.PreResults, new List<AggregateFunction>() { AggregateFunction.Sum }, ColumnAggregateType.Total);
+            parametersView.AddAggregate<CashRcnEngineStat, long>(entity => entity.PreResults, new List<AggregateFunction>() { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<CashRcnEngineStat, long>(entity => entity.PreEnt1New);
-            parametersView.AddAggregate<CashRcnEngineStat, long>(entity => entity.PreEnt1New, new List<AggregateFunction>() { AggregateFunction.Sum }, ColumnAggregateType.Total);
+            parametersView.AddAggregate<CashRcnEngineStat, long>(entity => entity.PreEnt1New, new List<AggregateFunction>() { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<CashRcnEngineStat, long>(entity => entity.PreEnt2New);
-            parametersView.AddAggregate<CashRcnEngineStat, long>(entity => entity.PreEnt2New, new List<AggregateFunction>() { AggregateFunction.Sum }, ColumnAggregateType.Total);
+            parametersView.AddAggregate<CashRcnEngineStat, long>(entity => entity.PreEnt2New, new List<AggregateFunction>() { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
             // Time spent is summed in the same way as the counters, giving the total time across
             // the listed rows.
             parametersView.AddColumn<CashRcnEngineStat, long>(entity => entity.TimeSpent);
-            parametersView.AddAggregate<CashRcnEngineStat, long>(entity => entity.TimeSpent, new List<AggregateFunction>() { AggregateFunction.Sum }, ColumnAggregateType.Total);
+            parametersView.AddAggregate<CashRcnEngineStat, long>(entity => entity.TimeSpent, new List<AggregateFunction>() { AggregateFunction.Sum }, ColumnAggregateType.Total, ColumnAggregateDisplay.Footer);
         }
     }
 }
