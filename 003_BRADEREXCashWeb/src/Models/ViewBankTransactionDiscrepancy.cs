@@ -49,14 +49,14 @@ namespace BRADEREX.Cash.Web.Models
             parametersView.AddCalcColumn(
                 config,
                 con => con.DiscrepancyByValueDate,
-                aggregateType: ColumnAggregateType.Sum,
+                aggregateFunction: AggregateFunction.Sum,
                 aggregateDisplay: ColumnAggregateDisplay.Footer
                 );
 
             parametersView.AddCalcColumn(
                 config,
                 con => con.CommissionDiscrepancy,
-                aggregateType: ColumnAggregateType.Sum,
+                aggregateFunction: AggregateFunction.Sum,
                 aggregateDisplay: ColumnAggregateDisplay.Footer
                 );
 
@@ -71,7 +71,7 @@ namespace BRADEREX.Cash.Web.Models
             parametersView.AddCalcColumn(
                 config,
                 x => x.CntrvAmountFormatted,
-                aggregateType: ColumnAggregateType.Sum,
+                aggregateFunction: AggregateFunction.Sum,
                 aggregateDisplay: ColumnAggregateDisplay.Footer
             );
 
@@ -82,7 +82,7 @@ namespace BRADEREX.Cash.Web.Models
             parametersView.AddCalcColumn(
                 config,
                 x => x.TrnAmountFormatted,
-                aggregateType: ColumnAggregateType.Sum,
+                aggregateFunction: AggregateFunction.Sum,
                 aggregateDisplay: ColumnAggregateDisplay.Footer
             );
 
@@ -101,9 +101,9 @@ namespace BRADEREX.Cash.Web.Models
             // Shows the result type of each linked reconciliation result, aggregated from the
             // Results collection into one cell per transaction.
             parametersView.AddColumnDetailAggregate<BankTransaction, long, RcnBnkFlow2Bnk, long>(
-                aggregatorEntityCollectionPropertyPath: entity => entity.Results,
-                detailAggregatedPropertyPath: detail => detail.Result.ResTp,
-                columnHeaderOverride: SR.RcnResultType
+                entity => entity.Results,
+                detail => detail.Result.ResTp,
+                SR.RcnResultType, AggregateFunction.Max
             );
             
             parametersView.AddColumn<BankTransaction, long>(

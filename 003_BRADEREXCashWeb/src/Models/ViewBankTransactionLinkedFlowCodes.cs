@@ -52,7 +52,7 @@ namespace BRADEREX.Cash.Web.Models
             parametersView.AddCalcColumn(
                 config,
                 x => x.CntrvAmountFormatted,
-                aggregateType: ColumnAggregateType.Sum,
+                aggregateFunction: AggregateFunction.Sum,
                 aggregateDisplay: ColumnAggregateDisplay.Footer
             );
 
@@ -63,7 +63,7 @@ namespace BRADEREX.Cash.Web.Models
            parametersView.AddCalcColumn(
                 config,
                 x => x.TrnAmountFormatted,
-                aggregateType: ColumnAggregateType.Sum,
+                aggregateFunction: AggregateFunction.Sum,
                 aggregateDisplay: ColumnAggregateDisplay.Footer
             );
 
@@ -83,7 +83,7 @@ namespace BRADEREX.Cash.Web.Models
             // this view has no separate result-type column.
             parametersView.AddColumn<BankTransaction, long>(
                 entity => entity.RecState
-                ,columnHeaderOverride: SR.RcnResultType
+                , SR.RcnResultType
             );
 
             // Comment count per transaction, as in the discrepancy view.

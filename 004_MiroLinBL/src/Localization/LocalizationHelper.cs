@@ -159,7 +159,8 @@ namespace MiroLin.BL.Localization
             // lookup. The path lookup and the fallback label still use the raw propertyName.
             var propName = propertyName.Replace("_DDL_Id", string.Empty).Replace("_SSL_Id", string.Empty);
             var propertyPathInfo = PropertyPathInfo.TryCreatePropertyPathInfo(containerType, propertyName);
-            PropertyInfo? propInfo = propertyPathInfo?.PropInfo ?? containerType.GetProperty(propName);
+            // A view model's property hiding its entity's (IViewModel.Owner over a link's Owner) is the one looked up.
+            PropertyInfo? propInfo = propertyPathInfo?.PropInfo ?? containerType.GetProperty(propName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) ?? containerType.GetProperty(propName);
             if (propertyPathInfo is not null)
             {
                 containerType = propertyPathInfo.PropertyEntityType;

@@ -38,12 +38,16 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         }
 
         /// <summary>Adds the calculated column the config gives (e.g. config => config.AmountFormatted).</summary>
-        public virtual EntityViewColumnParameter AddCalcColumn<TConfig>(TConfig config, Func<TConfig, CalcFields.IEntityViewColumnConfig> column, string caption = null, bool hidden = false)
+        public virtual EntityViewColumnParameter AddCalcColumn<TConfig>(TConfig config, Func<TConfig, CalcFields.IEntityViewColumnConfig> column, string caption = null, bool hidden = false,
+            AggregateFunction aggregateFunction = AggregateFunction.None, ColumnAggregateDisplay aggregateDisplay = ColumnAggregateDisplay.Footer)
         {
             var calc = column(config).Column;
             var added = new EntityViewColumnParameter { PropertyPath = calc.PropertyPath, Owner = this, Caption = caption ?? calc.Caption, Order = Columns.Count,
                 Modifier = hidden ? ViewColumnModifier.IsHidden : ViewColumnModifier.None };
             Columns.Add(added);
+            // a total of the column (e.g. the footer's sum), as AddAggregate gives
+            if (aggregateFunction != AggregateFunction.None)
+                added.Aggregates.Add(new EntityViewColumnAggregate { Owner = added, Aggregate = aggregateFunction, Type = ColumnAggregateType.Total, Display = aggregateDisplay });
             return added;
         }
 
