@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
@@ -9,12 +10,14 @@ using ALRIMEX.Web.Main;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
 using BRADEREX.Reconciliation.Web.Controllers;
+using BRADEREX.Reconciliation.Web.Models;
 using BRADEREX.Reconciliation.Web.Modularity;
 using Kendo.Mvc;
 using Kendo.Mvc.UI;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Web.Controllers.BaseController;
@@ -215,6 +218,46 @@ namespace BRADEREX.Reconciliation.Web.Tests
                 var saved = IocContainer.Get<IRepository<DiscrepancyLimit, short>>().Queryable.Single(d => d.Code == code);
                 Assert.AreEqual(2.5m, saved.Amount);
                 Assert.AreEqual(code, saved.BalancingGlType.Code);
+            }
+        }
+
+        /// <summary>A process saved through its card keeps a rule's own options (RedefineOptions on) and leaves the other unset.</summary>
+        [TestMethod]
+        public void ProcessCard_RuleKeepsItsOwnOptions()
+        {
+            var code = "P" + DateTime.Now.Ticks.ToString().Substring(10);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var rule = IocContainer.Get<IRepository<RcnRule, long>>().Update(new RcnRule { Code = code, Description = "Rule " + code, RuleType = RuleType.Reconciliation });
+                var controller = (Controller)IocContainer.Get<IIxnedorBaseController>(("Recon/RcnProcess#" + typeof(RcnProcess).FullName).ToLowerInvariant());
+                var route = new RouteData();
+                route.Values["controller"] = "RcnProcess";
+                route.Values["action"] = "Create";
+                route.DataTokens["area"] = "Recon";
+                controller.ControllerContext = new ControllerContext(new TestHttpContext(new Uri("http://localhost/Recon/RcnProcess/Create")), route, controller);
+                typeof(IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+
+                var result = ((IEditController<RcnProcessVM, long>)controller).Create(new EntityWithExtenders<RcnProcessVM, long>
+                {
+                    Entity = new RcnProcessVM
+                    {
+                        Code = code, Description = "Process " + code, RulesC = new List<RcnProcess2RuleV>(),
+                        RulesR = new List<RcnProcess2RuleV> { new RcnProcess2RuleV { Rule = rule, Order = 1, RedefineOptions = true, AnalyzePrereconciled = true } }
+                    }
+                });
+
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var link = IocContainer.Get<IRepository<RcnProcess, long>>().Queryable.Single(p => p.Code == code).Rules.Single();
+                Assert.AreEqual(code, link.Rule.Code);
+                Assert.AreEqual(true, link.AnalyzePrereconciled);
+                Assert.IsNull(link.IsFirstMatchReconciled);
             }
         }
 
