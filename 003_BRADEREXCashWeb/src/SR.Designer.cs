@@ -377,6 +377,7 @@ namespace BRADEREX.Cash.Web {
             public static System.String Period => Keys_SR.GetString(Keys_SR.Period);
             public static System.String PeriodicFlowsFrequencyTooltip => Keys_SR.GetString(Keys_SR.PeriodicFlowsFrequencyTooltip);
             public static System.String PeriodicFlowsIncludeFirstTooltip => Keys_SR.GetString(Keys_SR.PeriodicFlowsIncludeFirstTooltip);
+            public static System.String PivotAccount => Keys_SR.GetString(Keys_SR.PivotAccount);
             public static System.String PeriodTooLong => Keys_SR.GetString(Keys_SR.PeriodTooLong);
             public static System.String Position => Keys_SR.GetString(Keys_SR.Position);
             public static System.String PostedBankEntriesToCash => Keys_SR.GetString(Keys_SR.PostedBankEntriesToCash);
@@ -1037,6 +1038,7 @@ namespace BRADEREX.Cash.Web {
             public const global::System.String Period = "Period";
             public const global::System.String PeriodicFlowsFrequencyTooltip = "PeriodicFlowsFrequencyTooltip";
             public const global::System.String PeriodicFlowsIncludeFirstTooltip = "PeriodicFlowsIncludeFirstTooltip";
+            public const global::System.String PivotAccount = "PivotAccount";
             public const global::System.String PeriodTooLong = "PeriodTooLong";
             public const global::System.String Position = "Position";
             public const global::System.String PostedBankEntriesToCash = "PostedBankEntriesToCash";

@@ -34,9 +34,9 @@ namespace BRADEREX.Cash.Web.Controllers
             sb.Append("window.stringToSearchRuleCard= {").
                 AddJsProperty("isSubstring", "IsSubstring").Append(',').
                 AddJsProperty("startPosition", "StartPosition").Append("};");
-            this.AddCustomCardScript("stringToSearchRuleCardConst", sb.GetStringAndRelease());
+            ViewData.AddCustomCardScript("stringToSearchRuleCardConst", sb.GetStringAndRelease());
 
-            this.AddCardScript("stringToSearchRuleCard");
+            ViewData.AddCardScript("stringToSearchRuleCard");
         }
     }
 }
