@@ -156,6 +156,43 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        [TestMethod]
+        public void CommissionList_AnswersTheSavedCommissionsInCodeOrder()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var subcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Fees", Direction = TrxDirection.Debit,
+                    FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Bank fees" }) });
+                foreach (var code in new[] { "M" + tag + "C", "M" + tag + "A", "M" + tag + "B" })
+                {
+                    var commission = new Commission { Code = code, Description = "Transfer fee", FlowSubcategory = subcategory, Currency = eur, Fees = CommissionFeeType.Number };
+                    commission.FixedSteps.Add(new FixedStep { Value = 5m });
+                    Save<Commission, int>(commission);
+                }
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = new EntityViewColumnParameter(PropertyPathInfo.New<Commission>(c => c.Code)).GetColumnName();
+                var request = new DataSourceRequest { Page = 1, PageSize = 2, Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.StartsWith, "M" + tag) } };
+                var controller = SignedIn(new CommissionController(new Lazy<IBaseEditControllerHelper<Commission, Commission, int>>(
+                    () => IocContainer.Get<IBaseEditControllerHelper<Commission, Commission, int>>())), "Commission", profileId);
+
+                var json = JObject.Parse(((ContentResult)controller._List(request, null, null)).Content.Substring("while(1);".Length));
+
+                Assert.AreEqual(3, (int)json["Total"]);
+                CollectionAssert.AreEqual(new[] { "M" + tag + "A", "M" + tag + "B" }, json["Data"].Select(r => (string)r["Code"]).ToArray());
+            }
+        }
+
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
             IocContainer.Get<IRepository<T, TId>>().Update(entity);
 
