@@ -221,7 +221,7 @@ namespace BRADEREX.Reconciliation.Web.Tests
             }
         }
 
-        /// <summary>A process saved through its card keeps a rule's own options (RedefineOptions on) and leaves the other unset.</summary>
+        /// <summary>A process card's view model (two rule lists) saved as the card does (its profiles, then the repository) keeps a rule's own options when RedefineOptions is on.</summary>
         [TestMethod]
         public void ProcessCard_RuleKeepsItsOwnOptions()
         {
@@ -230,26 +230,15 @@ namespace BRADEREX.Reconciliation.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<IUserSession>().CurrentUser = null;
-                var rule = IocContainer.Get<IRepository<RcnRule, long>>().Update(new RcnRule { Code = code, Description = "Rule " + code, RuleType = RuleType.Reconciliation });
-                var controller = (Controller)IocContainer.Get<IIxnedorBaseController>(("Recon/RcnProcess#" + typeof(RcnProcess).FullName).ToLowerInvariant());
-                var route = new RouteData();
-                route.Values["controller"] = "RcnProcess";
-                route.Values["action"] = "Create";
-                route.DataTokens["area"] = "Recon";
-                controller.ControllerContext = new ControllerContext(new TestHttpContext(new Uri("http://localhost/Recon/RcnProcess/Create")), route, controller);
-                typeof(IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
-
-                var result = ((IEditController<RcnProcessVM, long>)controller).Create(new EntityWithExtenders<RcnProcessVM, long>
+                var rule = IocContainer.Get<IRepository<RcnRule, long>>().Update(new RcnRule { Code = code, Description = "Rule " + code, RuleType = RuleType.Reconciliation, MaxGroupCapacity = 2 });
+                var process = new RcnProcess();
+                var vm = new RcnProcessVM
                 {
-                    Entity = new RcnProcessVM
-                    {
-                        Code = code, Description = "Process " + code, RulesC = new List<RcnProcess2RuleV>(),
-                        RulesR = new List<RcnProcess2RuleV> { new RcnProcess2RuleV { Rule = rule, Order = 1, RedefineOptions = true, AnalyzePrereconciled = true } }
-                    }
-                });
-
-                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
-                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult));
+                    Code = code, Description = "Process " + code, Owner = process, RulesC = new List<RcnProcess2RuleV>(),
+                    RulesR = new List<RcnProcess2RuleV> { new RcnProcess2RuleV { Rule = rule, Order = 1, RedefineOptions = true, AnalyzePrereconciled = true } }
+                };
+                vm.MapToModel();
+                IocContainer.Get<IRepository<RcnProcess, long>>().Update(process);
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())

@@ -19,11 +19,13 @@ namespace BRADEREX.Cash.Web.Models
 				.EqualityComparison((vm, e) => vm.Id == e.Id)
 				.ForMember(e => e.ActualParamValues, opt => opt.Ignore())
 				.ForMember(e => e.Owner, opt => opt.Ignore())
+				.ForMember(e => e.Rule, opt => opt.Ignore()) // the rule itself, not a copy: see AfterMap
                 .AfterMap((vm, e) =>
                 {
                     // Parameter values are mapped into the existing collection here rather than
                     // replaced, which is why the member is ignored above.
                     ViewModelHelper.Mapper.Map(vm.ActualParamValues, e.ActualParamValues);
+                    e.Rule = vm.Rule;
 
 					// Optional matching settings are kept only when the user chose to override
 					// them; otherwise both are cleared so the process defaults apply.

@@ -34,10 +34,12 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .ForSourceMember(s => s.StatementRelation, opt => opt.DoNotValidate())
                 .ForMember(e => e.ActualParamValues, opt => opt.Ignore()) //see AfterMap instead
                 .ForMember(e => e.Owner, opt => opt.Ignore())
+                .ForMember(e => e.Rule, opt => opt.Ignore()) // the rule itself, not a copy: see AfterMap
                 .AfterMap((vm, e) =>
                     {
                         //Ids (not entities!) need to be copied, because Proc is Entity!
                         ViewModelHelper.Mapper.Map<IDictionary<string, string>, IDictionary<string, string>>(vm.ActualParamValues, e.ActualParamValues);
+                        e.Rule = vm.Rule;
                         if (vm.RedefineOptions) {
                             ViewModelHelper.Mapper.Map<bool?, bool?>(vm.AnalyzePrereconciled, e.AnalyzePrereconciled);
                             ViewModelHelper.Mapper.Map<bool?, bool?>(vm.IsFirstMatchReconciled, e.IsFirstMatchReconciled);
