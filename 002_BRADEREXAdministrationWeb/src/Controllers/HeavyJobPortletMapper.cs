@@ -2,6 +2,7 @@ using AutoMapper;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Dashboards;
+using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tools;
 using ALRIMEX.Web.Main;
 
@@ -17,9 +18,9 @@ namespace BRADEREX.Administration.Web.Controllers
       // on the request culture.
       CreateMap<HeavyJobDto, HeavyJobPortletModel>()
         .ForMember(model => model.State, o => o.MapFrom(
-            x => x.State.TryConvert(ApplicationTools.DefaultCulture))
+            x => MiroLin.BL.Localization.LocalizationHelper.GetEnumElementCaptionForCult(x.State.ToString(), typeof(JobState), MiroLin.Tech.BL.Localization.UserCultureLocalizationHelper.GetDefaultCultureInfo()))
         ).ForMember(model => model.LastRunState, o => o.MapFrom(
-            x => x.LastRunState.TryConvert(ApplicationTools.DefaultCulture))
+            x => MiroLin.BL.Localization.LocalizationHelper.GetEnumElementCaptionForCult(x.LastRunState.ToString(), typeof(JobRunState), MiroLin.Tech.BL.Localization.UserCultureLocalizationHelper.GetDefaultCultureInfo()))
         );
 
       CreateMap<HeavyJobPortletModel, HeavyJobDto>();

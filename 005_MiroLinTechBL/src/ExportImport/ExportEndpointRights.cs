@@ -4,16 +4,19 @@ using MiroLin.Tech.BL.Settings;
 
 namespace MiroLin.Tech.BL.ExportImport
 {
+    [MiroLin.Tools.ClassId("0B57DC3D-5720-4565-BF90-A4AE4D0ACF07")]
     public class ExportFolderRights : CrudRights<ExportFolder>
     {
         public override string NodeName => SR.EntityName_ExportFolder;
     }
 
+    [MiroLin.Tools.ClassId("513E2271-E31E-470D-85D7-7CCD0B01A4D1")]
     public class OutgoingMailRights : CrudRights<OutgoingMail>
     {
         public override string NodeName => SR.EntityName_OutgoingMail;
     }
 
+    [MiroLin.Tools.ClassId("BD8BD1C0-59E4-4613-9925-99F6E2A8C0E3")]
     public class ImportFolderRights : CrudRights<ImportFolder>
     {
         public override string NodeName => SR.EntityName_ImportFolder;

@@ -3,6 +3,7 @@ using MiroLin.Tech.BL.Security.Rights;
 
 namespace MiroLin.Tech.BL.ExportImport
 {
+    [MiroLin.Tools.ClassId("AD88B7BA-8CD4-4F6A-B694-DA73D5913968")]
     public class IncomingFileRights : CrudRights<IncomingFile>
     {
         public override string NodeName => SR.EntityName_IncomingFile;

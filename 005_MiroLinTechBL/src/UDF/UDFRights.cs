@@ -7,6 +7,7 @@ namespace MiroLin.Tech.BL.UDF
         public override string NodeName => SR.UDFDef;
     }
 
+    [MiroLin.Tools.ClassId("34C1D637-8584-4806-BA3F-02CECD797E11")]
     public class UDFDictionaryRights : CrudRights<UDFDictionary>
     {
         public override string NodeName => SR.UDFDictionary;

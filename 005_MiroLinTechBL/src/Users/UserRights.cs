@@ -33,12 +33,26 @@ namespace MiroLin.Tech.BL.Security
     }
 
     /// <summary>
-    /// The core policies: users (CT_USERS_*), security policies (CT_SECPOLICY_*), dashboards (WM_DASHBOARD_*) and the logs'
-    /// administration (CT_LOG_A: the heavy jobs and their logs; the other log rights are not in these sources).
+    /// The core policies: users (CT_USERS_*), security policies (CT_SECPOLICY_*), dashboards (WM_DASHBOARD_*), the logs'
+    /// administration (CT_LOG_A: the heavy jobs and their logs, the portlets over logs, heavy jobs and import statuses, the
+    /// incoming files; the other log rights are not in these sources) and, as the core's admin policy, the administrator
+    /// policy without SBY (CT_NOSBY_A: export and import folders, outgoing mail, schedules, UDF dictionaries).
     /// </summary>
     public class TechDefSecurityPolicies : SecurityPolicyInitializer
     {
         public TechDefSecurityPolicies(IDefSecurityPoliciesContainer defContainer) : base(defContainer) { }
+
+        protected override System.Collections.Generic.IEnumerable<System.Action<string, string, string>> AdminPolicies => new System.Action<string, string, string>[] { SetAdminPolicy };
+
+        private void SetAdminPolicy(string name, string description, string notes)
+        {
+            Container.DefinPolicy(name, description, notes);
+            Container.AddPolicyRight<ExportImport.ExportFolderRights>();
+            Container.AddPolicyRight<ExportImport.ImportFolderRights>();
+            Container.AddPolicyRight<ExportImport.OutgoingMailRights>();
+            Container.AddPolicyRight<DateAndTime.ScheduleRights>();
+            Container.AddPolicyRight<UDF.UDFDictionaryRights>();
+        }
 
         public override void OnInitRole()
         {
@@ -58,6 +72,10 @@ namespace MiroLin.Tech.BL.Security
             Container.DefinPolicy("CT_LOG_A", "Logs (administration)");
             Container.AddPolicyRight<BatchTasks.HeavyJobRights>();
             Container.AddPolicyRight<BatchTasks.HeavyJobLogRights>();
+            Container.AddPolicyRight<Dashboards.BaseLogsPortlet.BaseLogsPortletRights>();
+            Container.AddPolicyRight<Dashboards.HeavyJobPortlet.HeavyJobPortletRights>();
+            Container.AddPolicyRight<Dashboards.ImportStatusPortlet.ImportStatusPortletRights>();
+            Container.AddPolicyRight<ExportImport.IncomingFileRights>();
             Container.DefinPolicy("WM_DASHBOARD_R", "Dashboards (private)");
             Container.AddPolicyRight<Dashboards.DashboardManagementRights>(SimpleRight<Dashboards.ManagePrivateDashboardRight>.Inst.Value);
             Container.DefinPolicy("WM_DASHBOARD_A", "Dashboards (administration)");
