@@ -48,6 +48,9 @@ namespace MiroLin.Tech.BL.Logging.UserActivity
         {
             if (model.Exception == null && model.IgnoreLogLevel != IgnoreLogLevel.NoIgnore)
                 return;
+            // In a scope (NHibernate session and connection) of its own: a failed action may have left the request's session
+            // with its connection closed, and the entry of the failure must not fail on it and hide it.
+            using (IocContainer.BeginScope())
             IocContainer.Get<IRepository<UserActivityLog, int>>().Update(new UserActivityLog
             {
                 EventDateTime = DateTimeHelper.UtcNow, User = model.UserId == null ? null : IocContainer.Get<IUserRepository>().GetProxy(model.UserId.Value),
