@@ -207,6 +207,9 @@ namespace BRADEREX.Administration.Web
                 .Named(typeof(PolicyControllerHelper<,,>).Name)
                 .LifestyleTransient()
             );
+            // The files' calculated fields (FileFieldsConfig<IncomingFile>, <OutgoingFile>): the scan of the calculated fields
+            // configurations registers no open generic one.
+            Model.AddGeneralizedTypeRegistration(Component.For(typeof(Models.ExportImport.FileFieldsConfig<>)).LifestyleTransient());
         }
     }
 }

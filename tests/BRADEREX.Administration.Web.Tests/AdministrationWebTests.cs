@@ -169,5 +169,22 @@ namespace BRADEREX.Administration.Web.Tests
             using (IocContainer.BeginScope())
                 Assert.AreEqual("Card user", IocContainer.Get<IRepository<User, int>>().Queryable.Single(u => u.Code == code).Name);
         }
+
+        /// <summary>The Administration menu's screens read rights the rights' synchronization stores (containers with a class id) and a default policy holds.</summary>
+        [TestMethod]
+        public void AdministrationScreensReadRights_AreStoredAndInADefaultPolicy()
+        {
+            var policies = new DefSecurityPoliciesContainer();
+            new TechDefSecurityPolicies(policies).OnInitRole();
+            foreach (var rights in new[] { typeof(MiroLin.Tech.BL.ExportImport.ExportFolderRights), typeof(MiroLin.Tech.BL.ExportImport.ImportFolderRights),
+                typeof(MiroLin.Tech.BL.ExportImport.IncomingFileRights), typeof(MiroLin.Tech.BL.ExportImport.OutgoingMailRights), typeof(MiroLin.Tech.BL.DateAndTime.ScheduleRights),
+                typeof(MiroLin.Tech.BL.UDF.UDFDictionaryRights), typeof(MiroLin.Tech.BL.Dashboards.BaseLogsPortlet.BaseLogsPortletRights),
+                typeof(MiroLin.Tech.BL.Dashboards.HeavyJobPortlet.HeavyJobPortletRights), typeof(MiroLin.Tech.BL.Dashboards.ImportStatusPortlet.ImportStatusPortletRights) })
+            {
+                Assert.IsTrue(MiroLin.Tools.ClassesByIdRegistry.IdByType.ContainsKey(rights), rights.Name);
+                var read = FunctionalRightsContainer.FunctionalRightByType(rights, typeof(MiroLin.Tech.BL.Security.Rights.ReadRight)).Id;
+                Assert.IsTrue(policies.GetDefPolicies().Any(p => p.FunctionalRights.Any(r => r.Id == read)), rights.Name);
+            }
+        }
     }
 }

@@ -11,6 +11,7 @@ namespace MiroLin.Tech.BL.Dashboards.BaseLogsPortlet
 {
     /// <summary>An entry of any of the logs (application, user activity, batch tasks) as the logs portlet lists them; not stored.</summary>
     [NonMapped]
+    [ClassId("02F191C1-D55C-4D86-967E-FAE9742E2E45")]
     [DisplayResource(typeof(SR))]
     [DisplayEntityName(nameof(SR.EntityName_BaseLog), typeof(SR))]
     public class BaseLog : Entity<long>
