@@ -81,6 +81,13 @@ namespace MiroLin.BL
 				cls.Key(k => k.Column(MappingConvention.PKNameForEntity(RootEntity(type))));
 				Md(MappedBase(type) ?? type.BaseType).Relations[type.Name] = new EntityMapMetaDataRel { Role = EntityRelRole.SubClass, PropertyName = type.Name, MetaData = md };
 			};
+			// A subclass by discriminator (the saved structures' kinds) has the metadata of its root's table, so filters on it find its mapping.
+			BeforeMapSubclass += (inspector, type, cls) =>
+			{
+				var md = Register(type, cls);
+				md.TableName = MappingConvention.TableNameByEntity(RootEntity(type));
+				md.PKName = MappingConvention.PKNameForEntity(RootEntity(type));
+			};
 			BeforeMapManyToOne += (inspector, member, map) =>
 			{
 				var column = member.ToColumnName().ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX;

@@ -186,5 +186,21 @@ namespace BRADEREX.Administration.Web.Tests
                 Assert.IsTrue(policies.GetDefPolicies().Any(p => p.FunctionalRights.Any(r => r.Id == read)), rights.Name);
             }
         }
+
+        /// <summary>A saved heavy jobs' portlet structure (a subclass by discriminator) comes back in its grid rows.</summary>
+        [TestMethod]
+        public void HeavyJobStructureList_AnswersSavedStructureFromDatabase()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "S" + DateTime.Now.Ticks;
+                IocContainer.Get<IRepository<MiroLin.Tech.BL.Dashboards.HeavyJobPortlet.HeavyJobPortletStructure, long>>().Update(new MiroLin.Tech.BL.Dashboards.HeavyJobPortlet.HeavyJobPortletStructure
+                    { Code = code, EntityPath = MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(MiroLin.Tech.BL.BatchTasks.HeavyJob)) });
+
+                var controller = (HeavyJobStructureController)CreateController("Administration", "HeavyJobStructure", "_List");
+                StringAssert.Contains(controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content, code);
+            }
+        }
     }
 }

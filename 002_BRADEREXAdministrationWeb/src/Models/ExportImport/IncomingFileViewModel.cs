@@ -65,7 +65,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
                 {
                     // Runs after mapping, so it reads FileType as it stands then; RegExp copies
                     // its Extension.
-                    vm.RegExp = vm.FileType.Extension;
+                    vm.RegExp = vm.FileType?.Extension;
                 });
             MapVMtoEntity
                 .BeforeMap((vm, bm) =>
