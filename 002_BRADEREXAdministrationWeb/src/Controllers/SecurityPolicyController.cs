@@ -44,7 +44,7 @@ namespace BRADEREX.Administration.Web.Controllers
 		{
 			Type typeById = ClassesByIdRegistry.GetTypeById(classId);
 			ViewBag.EntityName = typeById.GetCustomAttribute<DisplayEntityNameAttribute>().GetEntityDisplayName();
-			ViewBag.FuncRightName = IocContainer.Get<IFunctionalRightRepository>().Get(funcRightId, EagerLoadingMode.FirstLevelRelations).Description;
+			ViewBag.FuncRightName = IocContainer.Get<IFunctionalRightRepository>().Get(funcRightId, EagerLoadingMode.Join).Description;
 			// The raw JSON text is searched for the NonApplicable name, so the second argument is
 			// false only when that check type was passed in.
 			ViewBag.Conditions = (from c in typeById.GetEntityConditionList(true, !checkTypes.Contains(CheckTypes.NonApplicable.ToStringEnum()))
