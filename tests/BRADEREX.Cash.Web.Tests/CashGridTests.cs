@@ -199,6 +199,58 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A cash flow posted through its card (the controller the area's installer registers) is saved.</summary>
+        [TestMethod]
+        public void CashFlowCard_PostedFlow_IsSavedAndReadBack()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long accountId, profileId;
+            int flowCodeId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }), Branch = branch, Currency = eur } };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                accountId = acc2Cash.Id;
+                flowCodeId = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", Direction = TrxDirection.Undefined,
+                    FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) }).Id;
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = typeof(CashFlow).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((Controllers.CashFlowController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashFlow", profileId);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                // The card's fields as the model binder sets them: the lookups by their ids.
+                var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<Models.CashFlowModels.CashFlowVM, long>>().CreateNewTemplateWithAllExtenders();
+                card.Entity.Account = IocContainer.Get<IRepository<Account2Cash, long>>().Get(accountId);
+                card.Entity.FlowCode = IocContainer.Get<IRepository<FlowCode, int>>().Get(flowCodeId);
+                card.Entity.TrnCurrency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR");
+                card.Entity.TrnAmount = card.Entity.Amount = 55m;
+                card.Entity.TrnDate = card.Entity.ValueDate = new DateTime(2024, 5, 2);
+                card.Entity.Description = "Card " + tag;
+
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                var result = controller.Create(card);
+
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult)); // back to the list
+            }
+            using (IocContainer.BeginScope())
+            {
+                var saved = IocContainer.Get<IRepository<CashFlow, long>>().Queryable.Single(f => f.Description == "Card " + tag);
+                Assert.AreEqual(accountId, saved.Account.Id);
+                Assert.AreEqual(55m, saved.TrnAmount);
+            }
+        }
+
         /// <summary>The discrepancy analysis report of an account, exported by its report controller (as the site registers it) through the report class of Cash.Reporting.Crystal.</summary>
         [TestMethod]
         public void DiscrepancyAnalysisReport_ExportsTheAccountsDaysAsPdf()

@@ -237,13 +237,11 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
         public EntityWithExtenders<TEntity, TId> GetBusinessEntityWithExtenders(EntityWithExtenders<TVMEntity, TId> vmEntityWithExtenders)
         {
             if (vmEntityWithExtenders == null) throw new ArgumentNullException(nameof(vmEntityWithExtenders));
-            // When the types differ, the view entity must implement IViewModel; otherwise the cast
-            // throws. Its Owner is the business entity.
-            var result = new EntityWithExtenders<TEntity, TId> { 
-                Entity = (TEntity) (typeof(TEntity) == typeof (TVMEntity)
-                    ? vmEntityWithExtenders.Entity
-                    : ((IViewModel)vmEntityWithExtenders.Entity).Owner)
-            };
+            // A view model's card posts its values on the view model (a bound one has no Owner): they are mapped
+            // onto the business entity (a new template, or the stored one) and its extenders, as ViewRepository saves it.
+            if (typeof(TEntity) != typeof(TVMEntity))
+                return (EntityWithExtenders<TEntity, TId>)ViewEntityWithExtenders<TVMEntity, TId>.GetMappedFromVM(vmEntityWithExtenders, typeof(TEntity));
+            var result = new EntityWithExtenders<TEntity, TId> { Entity = (TEntity)(object)vmEntityWithExtenders.Entity };
             foreach (var item in vmEntityWithExtenders.Extenders)
             {
                 // A view-model extender is replaced by its owning business object; any other
