@@ -107,7 +107,7 @@ WriteLiteral(">\r\n\r\n    <a");
 WriteLiteral(" class=\"pull-left rcn-info-account\"");
 
 WriteAttribute("title", Tuple.Create(" title=\"", 674), Tuple.Create("\"", 731)
-, Tuple.Create(Tuple.Create("", 682), Tuple.Create<System.Object, System.Int32>(ALRIMEX.Web.Main.SR.GoTo
+, Tuple.Create(Tuple.Create("", 682), Tuple.Create<System.Object, System.Int32>(BRADEREX.Cash.Web.SR.GoTo
 , 682), false)
 , Tuple.Create(Tuple.Create(" ", 702), Tuple.Create<System.Object, System.Int32>(BRADEREX.Cash.BL.SR.Account2Cash
 , 703), false)
@@ -159,7 +159,7 @@ WriteLiteral(" class=\"glyphicon glyphicon-option-vertical\"");
 WriteLiteral("></span>    \r\n    <a");
 
 WriteAttribute("title", Tuple.Create(" title=\"", 1115), Tuple.Create("\"", 1176)
-, Tuple.Create(Tuple.Create("", 1123), Tuple.Create<System.Object, System.Int32>(ALRIMEX.Web.Main.SR.GoTo
+, Tuple.Create(Tuple.Create("", 1123), Tuple.Create<System.Object, System.Int32>(BRADEREX.Cash.Web.SR.GoTo
 , 1123), false)
 , Tuple.Create(Tuple.Create(" ", 1143), Tuple.Create<System.Object, System.Int32>(BRADEREX.Cash.BL.SR.DiscrepancyLimit
 , 1144), false)

@@ -71,7 +71,9 @@ namespace BRADEREX.Cash.Web.Controllers
             if (gridStructure == null)
                 gridStructure = cashGridStructures.OrderByDescending(x => x.IsDefault).FirstOrDefault();
 
-            return gridStructure;
+            // None saved (a new database): the built-in layout the structures' list offers as DEFVIEW (id 0),
+            // a structure with its defaults.
+            return gridStructure ?? new CashGridStructure();
         }
 
         public override JsonResult LayoutConfigurationList(long viewId)

@@ -39,7 +39,7 @@ namespace BRADEREX.Cash.Web.Controllers
 			session.Evict1stLevelCacheByType<T>();
 			session.Evict1stLevelCacheByType<CashFlow>();
 			var repository = IocContainer.Get<IRepository<T, long>>();
-			var entity = repository.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.CashFlows)
+			var entity = repository.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.CascadeDetails)
 				?? repository.CreateNewTemplate();
 
 			// Detaching the entity and its flows before mapping keeps the edits out of the

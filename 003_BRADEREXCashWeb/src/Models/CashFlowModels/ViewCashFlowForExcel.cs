@@ -87,9 +87,8 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
             // company; the label comes from the BL resources, named in full to avoid the web SR.
             parametersView.AddGrouping<CashFlow, long>(
                 entity => entity.Account.Master.AccOwner.Code,
-                false,
-                BRADEREX.Cash.BL.SR.Company
-            );
+                false
+            ).Caption = BRADEREX.Cash.BL.SR.Company;
         }
     }
 }

@@ -47,27 +47,27 @@ namespace BRADEREX.Cash.Web.Models.CashFlowsGeneration
             string amountFormattingPattren = "#,0." + new string('0', amountNumberDigits);
 
             DefineTableField(e => e.Entity.TrnCashFlows, s => s.Account)
-               .SetTableField(SR.Account, order: i++, widthPercent: 10M);
+               .SetTableField(SR.Account, order: i++, width: 10M, widthType: WidthType.PerCent);
             DefineTableField(e => e.Entity.TrnCashFlows, s => s.FlowCode)
-               .SetTableField(SR.FlowCode, order: i++, widthPercent: 10M);
+               .SetTableField(SR.FlowCode, order: i++, width: 10M, widthType: WidthType.PerCent);
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.Status)
-                .SetTableField(SR.Status, order: i++, widthPercent: 10M,
-               detailsFieldType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.DetailFieldType.stateField);
+                .SetTableField(SR.Status, order: i++, width: 10M, widthType: WidthType.PerCent,
+               fieldType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.DetailFieldType.Combobox);
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.BudgetCode)
-                .SetTableField(SR.BudgetCode, order: i++, widthPercent: 10M);
+                .SetTableField(SR.BudgetCode, order: i++, width: 10M, widthType: WidthType.PerCent);
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.Amount)
-               .SetTableField(SR.CntrvAmount, order: i++, widthPercent: 15M, customeFormating: amountFormattingPattren);
+               .SetTableField(SR.CntrvAmount, order: i++, width: 15M, widthType: WidthType.PerCent, format: amountFormattingPattren);
 
 
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.ValueDate)
-               .SetTableField(SR.ValueDate, order: i++, widthPercent: 15M, detailsFieldType: DetailFieldType.datetimeField);
+               .SetTableField(SR.ValueDate, order: i++, width: 15M, widthType: WidthType.PerCent, fieldType: DetailFieldType.Date);
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.Description)
-               .SetTableField(SR.Description, order: i++, widthPercent: 15M);
+               .SetTableField(SR.Description, order: i++, width: 15M, widthType: WidthType.PerCent);
             // A skipped reference column uses no order number. Without it the widths total 85
             // percent instead of 100.
             if (!ExcludeReferenceColumn())
                 DefineTableField(e => e.Entity.TrnCashFlows, d => d.Reference)
-                   .SetTableField(SR.Reference, order: i++, widthPercent: 15M);
+                   .SetTableField(SR.Reference, order: i++, width: 15M, widthType: WidthType.PerCent);
         }
 
         /// <summary>
@@ -85,21 +85,21 @@ namespace BRADEREX.Cash.Web.Models.CashFlowsGeneration
                 PageGroupPropertyDescriptor.SetPageToGroup(Define(e => e.Entity.TrnCashFlows), pageGroup, page);
             }
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.Status)
-                .SetTableField(SR.Status, order: i++, widthPercent: 10M,
-               detailsFieldType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.DetailFieldType.stateField);
+                .SetTableField(SR.Status, order: i++, width: 10M, widthType: WidthType.PerCent,
+               fieldType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.DetailFieldType.Combobox);
             DefineTableField(e => e.Entity.TrnCashFlows, s => s.Account)
-               .SetTableField(SR.Account, order: i++, widthPercent: 10M);
+               .SetTableField(SR.Account, order: i++, width: 10M, widthType: WidthType.PerCent);
             DefineTableField(e => e.Entity.TrnCashFlows, s => s.FlowCode)
-               .SetTableField(SR.FlowCode, order: i++, widthPercent: FlowCodeColWidth);
+               .SetTableField(SR.FlowCode, order: i++, width: FlowCodeColWidth, widthType: WidthType.PerCent);
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.BudgetCode)
-                .SetTableField(SR.BudgetCode, order: i++, widthPercent: BudgetCodeColWidth);
+                .SetTableField(SR.BudgetCode, order: i++, width: BudgetCodeColWidth, widthType: WidthType.PerCent);
 
             // These values are already formatted strings, so the column sets left alignment
             // explicitly rather than relying on numeric formatting.
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.FormattedTrnAmount)
-               .SetTableField(SR.TrnAmount, order: i++, widthPercent: 10M, textAlignment: HorizontalAlignment.Left);
+               .SetTableField(SR.TrnAmount, order: i++, width: 10M, widthType: WidthType.PerCent, align: HorizontalAlignment.Left);
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.FormattedCntrvAmount)
-               .SetTableField(SR.CntrvAmount, order: i++, widthPercent: 10M, textAlignment: HorizontalAlignment.Left);
+               .SetTableField(SR.CntrvAmount, order: i++, width: 10M, widthType: WidthType.PerCent, align: HorizontalAlignment.Left);
 
 
 
@@ -107,18 +107,18 @@ namespace BRADEREX.Cash.Web.Models.CashFlowsGeneration
             // without gaps.
             if (!ExcludeRateColumn())
                 DefineTableField(e => e.Entity.TrnCashFlows, d => d.CcyRate)
-                   .SetTableField(BRADEREX.GeneralSetup.BL.SR.CalcRate, order: i++, widthPercent: 8M);
+                   .SetTableField(BRADEREX.GeneralSetup.BL.SR.CalcRate, order: i++, width: 8M, widthType: WidthType.PerCent);
 
 
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.ValueDate)
-               .SetTableField(SR.ValueDate, order: i++, widthPercent: 10M, detailsFieldType: DetailFieldType.datetimeField);
+               .SetTableField(SR.ValueDate, order: i++, width: 10M, widthType: WidthType.PerCent, fieldType: DetailFieldType.Date);
             DefineTableField(e => e.Entity.TrnCashFlows, d => d.Description)
-               .SetTableField(SR.Description, order: i++, widthPercent: DescriptionColWidth);
+               .SetTableField(SR.Description, order: i++, width: DescriptionColWidth, widthType: WidthType.PerCent);
             // A skipped reference column uses no order number. With the default widths all columns
             // total 98 percent, or 83 without reference.
             if (!ExcludeReferenceColumn())
                 DefineTableField(e => e.Entity.TrnCashFlows, d => d.Reference)
-                   .SetTableField(SR.Reference, order: i++, widthPercent: ReferenceColWidth);
+                   .SetTableField(SR.Reference, order: i++, width: ReferenceColWidth, widthType: WidthType.PerCent);
         }
 
         /// <summary>
