@@ -18,6 +18,8 @@ using RALRENEX.BL.Setup.Parties;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using RALRENEX.BL.Data.Portlets.NetTreasury;
 using RALRENEX.BL.Schedule;
+using RALRENEX.BL.Setup;
+using MiroLin.Tech.BL;
 using RALRENEX.Web.Controllers;
 
 namespace RALRENEX.Web.Tests
@@ -156,6 +158,27 @@ namespace RALRENEX.Web.Tests
                 var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
 
                 StringAssert.Contains(json, code);
+            }
+        }
+
+        /// <summary>A credit line saved the way its screen saves it (the line's repository, which checks the approval tickets) is read back.</summary>
+        [TestMethod]
+        public void CreditLine_SavedThroughItsRepositoryIsReadBack()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "L" + DateTime.Now.Ticks.ToString().Substring(8);
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "DI bank" });
+                var bank2DI = IocContainer.Get<IRepository<Bank2DI, int>>().Update(new Bank2DI { Master = bank });
+
+                IocContainer.Get<IRepositoryExtended<CreditLine, long>>().Update(new CreditLine { Code = code, Description = "Credit line", Amount = 1000M, Currency = eur,
+                    CounterpartyBank = bank2DI, AllTrnTypes = true, AllCompanies = true, AllCounterparties = true, AllAccounts = true });
+
+                var saved = IocContainer.Get<IRepository<CreditLine, long>>().Queryable.Single(l => l.Code == code);
+                Assert.AreEqual(1000M, saved.Amount);
+                Assert.AreEqual(bank.Id, saved.CounterpartyBank.Id);
             }
         }
 
