@@ -15,6 +15,7 @@ using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Schedule.ShortTerm;
 using RALRENEX.Web.Models.Schedule;
+using BRADEREX.GeneralSetup.BL;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
