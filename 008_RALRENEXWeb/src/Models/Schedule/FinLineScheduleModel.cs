@@ -84,7 +84,7 @@ namespace RALRENEX.Web.Models.Schedule
             // one the user can edit.
             cols.Add(new PaymentScheduleColumn { Name = nameof(FinLineScheduleItem.PaymentDate), ColType = typeof(DateTime), Caption = SR.PaymentDate });
             cols.Add(new PaymentScheduleColumn { Name = nameof(FinLineScheduleItem.ActualAmount), ColType = typeof(decimal), Caption = SR.ActualAmount, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
-            cols.Add(new PaymentScheduleColumn { Name = nameof(FinLineScheduleItem.Discrepancy), ColType = typeof(decimal), Caption = ALRIMEX.Web.Main.SR.Discrepancy, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
+            cols.Add(new PaymentScheduleColumn { Name = nameof(FinLineScheduleItem.Discrepancy), ColType = typeof(decimal), Caption = MiroLin.Tech.BL.SR.Discrepancy, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
 
             return cols;
         }

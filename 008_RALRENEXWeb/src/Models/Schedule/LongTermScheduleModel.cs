@@ -108,7 +108,7 @@ namespace RALRENEX.Web.Models.Schedule
             list.Add(new PaymentScheduleColumn { Name = "DaysNumber", ColType = typeof(int), Caption = SR.DaysNumber, ReadOnly = true });
             list.Add(new PaymentScheduleColumn { Name = "PaymentDate", ColType = typeof(DateTime), Caption = SR.PaymentDate });
             list.Add(new PaymentScheduleColumn { Name = "ActualAmount", ColType = typeof(decimal), Caption = SR.ActualAmount, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
-            list.Add(new PaymentScheduleColumn { Name = "Discrepancy", ColType = typeof(decimal), Caption = ALRIMEX.Web.Main.SR.Discrepancy, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
+            list.Add(new PaymentScheduleColumn { Name = "Discrepancy", ColType = typeof(decimal), Caption = MiroLin.Tech.BL.SR.Discrepancy, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
             
             return list;
         }

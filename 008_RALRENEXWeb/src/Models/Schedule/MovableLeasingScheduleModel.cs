@@ -134,7 +134,7 @@ namespace RALRENEX.Web.Models.Schedule
             // Actual amount and discrepancy are read-only here, so edits in this grid never change
             // them.
             result.Add(new PaymentScheduleColumn { Name = "ActualAmount", ColType = typeof(decimal), Caption = RALRENEX.BL.SR.ActualAmount, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
-            result.Add(new PaymentScheduleColumn { Name = "Discrepancy", ColType = typeof(decimal), Caption = ALRIMEX.Web.Main.SR.Discrepancy, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
+            result.Add(new PaymentScheduleColumn { Name = "Discrepancy", ColType = typeof(decimal), Caption = MiroLin.Tech.BL.SR.Discrepancy, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
 
             return result;
         }

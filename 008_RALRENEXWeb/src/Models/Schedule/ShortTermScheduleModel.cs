@@ -114,7 +114,7 @@ namespace RALRENEX.Web.Models.Schedule
 
             cols.Add(new PaymentScheduleColumn { Name = "PaymentDate", ColType = typeof(DateTime), Caption = SR.PaymentDate });
             cols.Add(new PaymentScheduleColumn { Name = "ActualAmount", ColType = typeof(decimal), Caption = SR.ActualAmount, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
-            cols.Add(new PaymentScheduleColumn { Name = "Discrepancy", ColType = typeof(decimal), Caption = ALRIMEX.Web.Main.SR.Discrepancy, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
+            cols.Add(new PaymentScheduleColumn { Name = "Discrepancy", ColType = typeof(decimal), Caption = MiroLin.Tech.BL.SR.Discrepancy, ReadOnly = true, Decimals = GetCcyDecimalsNumber() });
 
             return cols;
         }
