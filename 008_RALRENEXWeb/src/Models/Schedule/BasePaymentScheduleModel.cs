@@ -145,9 +145,11 @@ namespace RALRENEX.Web.Models.Schedule
         }
     }
 
-    /// <summary>The schedule of a transaction: rows of payment schedule items.</summary>
+    /// <summary>The schedule of a transaction: rows of payment schedule items, with the deal's interest mode and end date.</summary>
     public abstract class BaseScheduleModel<TItem> : BasePaymentScheduleModel<TItem>
         where TItem : BasePaymentScheduleItem
     {
+        protected bool PrepaidInterests { get; set; }
+        protected DateTime EndDate { get; set; }
     }
 }
