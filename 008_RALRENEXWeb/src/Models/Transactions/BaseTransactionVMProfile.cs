@@ -11,6 +11,7 @@ using MiroLin.BL;
 using MiroLin.Tech.BL;
 using MiroLin.Tech.BL.Localization;
 using MiroLin.Web.Automapper;
+using MiroLin.Tools;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Schedule;
 using RALRENEX.BL.Setup.Transaction;
@@ -97,13 +98,13 @@ namespace RALRENEX.Web.Models.Transactions
 		}
 
 		protected static void MapVMTaxes(IMapper mapper, ISet<TTax> taxesVm, TTransaction transaction)
-			=> mapper.MapCmpPseudoOwned(taxesVm, transaction.Taxes);
+			=> mapper.MapCmpPseudoOwned<TTax, long, TTransaction>(taxesVm, transaction.Taxes);
 
 		protected static void MapVMFees(IMapper mapper, ISet<TFee> feesVm, TTransaction transaction) =>
-			mapper.MapCmpPseudoOwned(feesVm, transaction.Fees);
+			mapper.MapCmpPseudoOwned<TFee, long, TTransaction>(feesVm, transaction.Fees);
 
 		protected static void MapVMPenalties(IMapper mapper, ISet<TPenalty> penaltiesVm, TTransaction transaction) =>
-			mapper.MapCmpPseudoOwned(penaltiesVm, transaction.Penalties);
+			mapper.MapCmpPseudoOwned<TPenalty, long, TTransaction>(penaltiesVm, transaction.Penalties);
 
 		protected static void MapVmFiles(IMapper mapper, ISet<TFileStore> sourceFiles, ISet<TFileStore> targetFiles)
 		{
@@ -155,7 +156,7 @@ namespace RALRENEX.Web.Models.Transactions
 					// fee currency differs from the account master currency.
 					if (string.IsNullOrEmpty(from.RateDirection) && from.Ccy.Id != from.Account.Master.Currency.Id)
 					{
-						var quote = CurrencyRateQuoteHelper.GetQuote(from.Account.Master, from.Ccy.Id, from.Account.Master.Currency.Id, RateDirection.Common, from.Date, from.QP);
+						var quote = CurrencyRateQuoteHelper.GetQuote(from.Account.Master, from.Ccy.Id, from.Account.Master.Currency.Id, RateDirection.Debit, from.Date, from.QP);
 						var dateCulture = UserCultureLocalizationHelper.GetDateNumberCulture();
 						var dateFormat = dateCulture?.DateTimeFormat.ShortDatePattern;
 						to.RateDate = quote.CurrRateDate?.ToString(dateFormat, dateCulture);
@@ -166,9 +167,9 @@ namespace RALRENEX.Web.Models.Transactions
 							// The displayed rate is oriented to the stored rate's own pair. If the
 							// stored rate runs opposite to the quote, the direction is flipped, so
 							// Common shows Bid and Reverse shows Ask.
-							var rateDir = rate.CurrFrom.Id == quote.CurrFromId ? quote.Direction : (quote.Direction == RateDirection.Reverse ? RateDirection.Common : RateDirection.Reverse);
-							var rateToShow = rateDir == RateDirection.Common ? rate.Bid : rate.Ask;
-							to.SpotRate = rateToShow.GetDecimalString(6);
+							var rateDir = rate.CurrFrom.Id == quote.CurrFromId ? quote.Direction : (quote.Direction == RateDirection.Credit ? RateDirection.Debit : RateDirection.Credit);
+							var rateToShow = rateDir == RateDirection.Debit ? rate.Bid : rate.Ask;
+							to.SpotRate = rateToShow.ToStringInvariant("F6");
 						}
 					}
 					// The quote code is set whenever the fee has a QP, even when no conversion was
