@@ -48,7 +48,7 @@ namespace RALRENEX.Web.Models.Transactions
 				.ForMember(dest => dest.Owner, opts => opts.Ignore())
 				.ForMember(dest => dest.RateQuote, opts => opts.Ignore())
 				.ForMember(dest => dest.CashFlow, opts => opts.Ignore())
-				.AfterMap((from, to) => to.IsActual = from.CashFlow?.Status == CashFlowStatus.Ok);
+				.AfterMap((from, to) => to.IsActual = from.CashFlow?.Status == CashFlowStatus.Actual);
 		}
 
 		protected static void MapVmSchedule<TScheduleModel, TScheduleItem>(IMapper mapper, TScheduleModel scheduleVm, TTransaction trn)
