@@ -1,3 +1,4 @@
+using BRADEREX.GeneralSetup.BL;
 using AutoMapper;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
