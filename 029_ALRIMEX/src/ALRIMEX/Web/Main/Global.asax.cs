@@ -13,6 +13,7 @@ using MiroLin.BL.WindsorTools;
 using MiroLin.Tech.BL.Config;
 using MiroLin.Web;
 using MiroLin.Web.Binders;
+using MiroLin.Web.Extenders;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.FunctionalRights;
 using MiroLin.Web.HttpContextStandart;
@@ -84,16 +85,10 @@ namespace ALRIMEX.Web.Main
             container.Register(Component.For<IToastrHelper>().ImplementedBy<ToastrHelper>().LifestylePerWebRequest());
         }
 
-        /// <summary>"[area/]controller#entity": the entity is the first type argument of the controller's generic base (the controller itself when none).</summary>
+        /// <summary>"[area/]controller#entity", as the modules' installers name theirs (GetModuleControllerComponentName: the
+        /// business entity of the controller's generic bases), so a controller an installer registers is not registered twice.</summary>
         private static string ControllerComponentName(Type controller)
-        {
-            var area = ModuleDataAttribute.GetCurrentModuleAreaName(controller);
-            var entity = controller;
-            for (var t = controller; t != null; t = t.BaseType)
-                if (t.IsGenericType) { entity = t.GetGenericArguments()[0]; break; }
-            var name = controller.Name.EndsWith("Controller", StringComparison.Ordinal) ? controller.Name.Substring(0, controller.Name.Length - "Controller".Length) : controller.Name;
-            return ((string.IsNullOrEmpty(area) ? "" : area + "/") + name + "#" + entity.FullName).ToLowerInvariant();
-        }
+            => controller.GetModuleControllerComponentName(ModuleDataAttribute.GetCurrentModuleAreaName(controller));
 
         /// <summary>
         /// The modules' precompiled views first (also the layouts and partials the site's own .cshtml files name), then
