@@ -31,7 +31,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 
         public static SubMenu GetActionNotSecure(string module, string actionCode)
         {
-            if (!_menuActionsByModule.TryGetValue(module, out var plt))
+            if (module == null || !_menuActionsByModule.TryGetValue(module, out var plt)) // no module in the route: the caller looks the action up in all modules
                 return null;
             plt.TryGetValue(actionCode, out var res);
             return res;
