@@ -46,7 +46,7 @@ namespace MiroLin.Tech.BL.Reporting
     public class BaseReportFilterRepository<TFilter> : EntityProjectionSettingsRepository<TFilter>, IReportFilterRepository<TFilter>
         where TFilter : BaseEntityFilterParameters, new()
     {
-        public virtual TFilter GetFilter(long? filterId) => filterId.HasValue ? Get(filterId.Value) : GetDefaultFilter();
+        public virtual TFilter GetFilter(long? filterId) => filterId > 0 ? Get(filterId.Value) : GetDefaultFilter(); // the menu opens a report with filterId=0: no saved filter
 
         /// <summary>The filter a report starts with when none is saved.</summary>
         public virtual TFilter GetDefaultFilter() => new TFilter();
