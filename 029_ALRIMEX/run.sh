@@ -39,11 +39,11 @@ for a in 019_ALRIMEXBatigestWeb/ALRIMEX.Batigest.Web:Batigest.Web 022_BRADEREXGe
 done
 # MVC looks for a view by the route's casing: the URLs are lowercase (RouteConfig: ~/Views/useraccount/logon.cshtml) and
 # the default action is "Logon" (~/Views/UserAccount/Logon.cshtml); this file system tells case apart, so each view is
-# also laid out with its folder and name in lowercase and its name capitalized.
+# also laid out with its folder and name in lowercase and its name capitalized (again when the view changed).
 (cd $SITE && find Views Modules -name '*.cshtml' | while read f; do d=$(dirname "$f"); n=$(basename "$f" | tr A-Z a-z)
     case $d in Views*) ld="Views/$(echo "${d#Views}" | tr A-Z a-z | sed 's#^/##')";; *) ld="$(dirname "$d")/$(basename "$d" | tr A-Z a-z)";; esac
     for l in "$ld/$n" "$d/$n" "$d/$(echo "$n" | cut -c1 | tr a-z A-Z)$(echo "$n" | cut -c2-)"; do
-        [ -e "$l" ] || { mkdir -p "$(dirname "$l")"; cp "$f" "$l"; }; done; done)
+        [ "$l" -ef "$f" ] || { [ -e "$l" ] && ! [ "$f" -nt "$l" ]; } || { mkdir -p "$(dirname "$l")"; cp -p "$f" "$l"; }; done; done)
 # A new database gets its schema and initial data (rights, policies, roles, profiles, module data) from the schema
 # worker (009), as its callers run it: Worker.DbSchema.exe with its settings file (Type 3: CreateSchema).
 if ! psql -h 127.0.0.1 -p 55432 -U postgres -tAc "select 1 from pg_database where datname='alrimex'" | grep -q 1; then
