@@ -22,7 +22,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
 
     public override string GetLayoutName()
     {
-      return "_BaseCardFormLayout";
+      return "_CardFormLayout";
     }
 
     /// <summary>
