@@ -34,6 +34,7 @@ namespace MiroLin.Tech.BL
                 Component.For<Comments.ICommentRepository>().ImplementedBy<Comments.CommentRepository>().LifestyleTransient(),
                 Component.For<XEye.IXEyeTicketRepository>().ImplementedBy<XEye.XEyeTicketRepository>().PerUsageOperationLifestyle(),
                 Component.For<XEye.IXEyeTicketNotificationHelper>().ImplementedBy<XEye.XEyeTicketNotificationHelper>().LifestyleTransient(),
+                Component.For<Notifications.INotificationRepository>().ImplementedBy<Notifications.NotificationRepository>().PerUsageOperationLifestyle(),
                 Component.For<IDefSecurityPoliciesContainer>().ImplementedBy<DefSecurityPoliciesContainer>().PerUsageOperationLifestyle(),
                 Component.For<MiroLin.BL.UDF.IUDFManager, UDF.IUDFManagerEx>().ImplementedBy<UDF.UDFManager>().LifestyleSingleton(),
                 Component.For<UDF.IUDFDictionaryRepository>().ImplementedBy<UDF.UDFDictionaryRepository>().LifestyleTransient(),
