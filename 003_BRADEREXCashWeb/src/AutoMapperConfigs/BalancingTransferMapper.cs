@@ -105,7 +105,7 @@ namespace BRADEREX.Cash.Web.AutoMapperConfigs
                      dest.Properties.Country = countryResult.FirstOrDefault();
                      dest.Properties.InstructionPriority = source.InstructionPriority;
                      // The origin marks this transfer as a balancing one, whatever the form sends.
-                     dest.Properties.Origin = new PaymentTransferCashFlowOrigin(PaymentTransferDirections.Balancing);
+                     dest.Properties.Origin = new PaymentTransferCashFlowOrigin(new AutomaticBalancingOrigin());
 
                      if (source.CreateInterco)
                      {

@@ -210,7 +210,7 @@ namespace BRADEREX.Cash.Web.Controllers
             // "BalancingTransferController" becomes "BalancingTransfer". A subclass therefore
             // reports its own name.
             ViewData["ControllerName"] = GetType().Name.Replace("Controller", string.Empty);
-            ViewData["AreaName"] = ModuleDataAttribute.GetCurrentModuleData(typeof(SR)).ModuleAreaName;
+            ViewData["AreaName"] = ModuleDataAttribute.GetCurrentModuleData(typeof(BRADEREX.Cash.Web.SR)).ModuleAreaName;
             return PartialDialogView("ListDialog", templatesList, null, CoreSR.SelectBalancingTransferTemplate);
         }
 
@@ -249,7 +249,7 @@ namespace BRADEREX.Cash.Web.Controllers
                         // The view model is turned into a new business entity before saving. A
                         // validation failure becomes field-level errors and any other exception
                         // becomes a form-level error; neither one escapes the transaction.
-                        TemplateControllerHelper.SaveAsTemplate(GetNewBusinessEntityWithExternders(entityWithExtenders), templateCode, templateDescription, isPublic, isDefault,
+                        TemplateControllerHelper.SaveAsTemplate(ControllerHelper.GetBusinessEntityWithExtenders(entityWithExtenders), templateCode, templateDescription, isPublic, isDefault,
                                                         isOverwriteExistingTemplate, isReadOnly);
                     }
                     catch (ValidationException exc)
@@ -312,7 +312,7 @@ namespace BRADEREX.Cash.Web.Controllers
                     x => x.CreateByDefaultTemplate(), x => x.CreateBySelectedTemplate(default(int)), x => x.GetTemplates()
                 })
             {
-                ConfigureCreateRights(configurator.For<BalancingTransferController>(GetType(), a));
+                ConfigureCreateRights(configurator.For<BalancingTransferController>(a));
             }
         }
     }

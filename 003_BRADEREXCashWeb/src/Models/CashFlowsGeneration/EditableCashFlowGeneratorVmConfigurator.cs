@@ -41,7 +41,7 @@ namespace BRADEREX.Cash.Web.Models.CashFlowsGeneration
                 .SetPropertyOrder(i++)
                 .SetGroup(groupFlows)
                 .SetPageToGroup(pageGroup, page)
-                .SetCustomDataType(CustomType.CashFlowsEditor);
+                .SetCustomDataType("CashFlowsEditor");
         }
 
     }

@@ -34,7 +34,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
         {
             // Statuses ordered after PaymentGateway show blank; the comparison depends on the
             // enum's numeric order.
-            if ((int) lifecycleStatus > (int) PaymentTransactionStatus.PaymentGateway)
+            if ((int) lifecycleStatus > (int) PaymentTransactionStatus.Completed)
                 return string.Empty;
             return LocalizationHelper.GetEnumElementCaption<PaymentTransactionStatus>((PaymentTransactionStatus) lifecycleStatus);
         }

@@ -15,9 +15,9 @@ namespace BRADEREX.Cash.Web.Models.Payment
         {
             // Adds to the base rules rather than replacing them.
             return base.Configure()
-                       .SetRule2BeReadOnly(Term(t => t.CashFlows.Any(f => f.Status == CashFlowStatus.Actual), 0).ApplyAlways()
+                       .SetRule2BeReadOnly(Term(t => t.CashFlows.Any(f => f.Status == BRADEREX.Cash.BL.Data.CashFlowStatus.Actual)), 0).ApplyAlways()
                            .ForFields(t => t.TrnCcy, t => t.TrnAmount, t => t.TrnDate, t => t.GeneralInfo.Type, t => t.QP, t => t.AppliedRate)
-                           .WithExplainMessage(SR.TransactionCashFlowIsActual));
+                           .WithExplainMessage(SR.TransactionCashFlowIsActual);
 
         }
     }

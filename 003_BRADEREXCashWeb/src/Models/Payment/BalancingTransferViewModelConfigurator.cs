@@ -43,7 +43,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
     {
 		protected override CashTransactionCategory GetCashTransactionCategory() 
         {
-			return CashTransactionCategory.BalancingTransfer;
+			return CashTransactionCategory.Balancing;
 		}
 
         public override string GetCaptionId(object entity)
@@ -75,9 +75,9 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 .SetDisplayText(() => MiroLin.Web.SR.SaveAsTemplate)
                 .SetDialogChoosing(true, true)
                 .SetDialogTitle(() => MiroLin.Web.SR.SaveAsTemplate)
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Ok, false, "braderex.moduleData[\"braderex.balancingTransferCard\"].saveTemplate")
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Cancel, false, "braderex.moduleData[\"braderex.balancingTransferCard\"].saveTemplateForm")
-                .SetPrimaryCardButton(isPrimary: true, includeToDropDown: true, buttonClass: "btn-secondary");
+                .SetDialogButton(() => MiroLin.Web.SR.Ok, false, "braderex.moduleData[\"braderex.balancingTransferCard\"].saveTemplate")
+                .SetDialogButton(() => MiroLin.Web.SR.Cancel, false, "braderex.moduleData[\"braderex.balancingTransferCard\"].saveTemplateForm")
+                .SetPrimaryCardButton(true, true, "btn-secondary");
         }
 
 		protected override void InitializeCustomDisplay()
@@ -120,7 +120,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
 			// the same filter object is shared by the debit and credit definitions.
 			participantActivityFilters.AddFilter(
 				new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"),
-				FilterOperator.IsNotNull);
+				FilterOperator.NotNull);
 
 			var participantsGroup = new PropertyGroup(() => SR.Participants);
 
@@ -227,7 +227,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 e => e.Entity.TrnIsDebit,
                 e => e.Entity.TrnDirection,
                 trxDirectionConverter,
-                directionItemsGroup: transferGroup,
+                categoryGoup: transferGroup,
                 pageGroup: pageGroup,
                 page: page);
             
@@ -247,11 +247,11 @@ namespace BRADEREX.Cash.Web.Models.Payment
 		        e => e.Entity.CntrvIsDebit,
 		        e => e.Entity.CntrvDirection,
 		        trxDirectionConverter,
-		        directionItemsGroup: transferGroup,
+		        categoryGoup: transferGroup,
 		        pageGroup: pageGroup,
 		        page: page,
-		        canEditAmount: true,
-		        isFromCurrency: true);
+		        isAmountReadOnly: false,
+		        currencyReadOnly: true);
             
             this.ConfigureCurrencyAmount(i++,
                 e => e.Entity.CntrvAmountCre,
@@ -259,16 +259,16 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 e => e.Entity.CntrvIsDebitCre,
                 e => e.Entity.CntrvDirectionCre,
                 trxDirectionConverter,
-                directionItemsGroup: transferGroup,
+                categoryGoup: transferGroup,
                 pageGroup: pageGroup,
                 page: page,
-                canEditAmount: true,
-                isFromCurrency: true);
+                isAmountReadOnly: false,
+                currencyReadOnly: true);
 
             // The applied rate is bound on the client to TrnAmount_RateValue, so it follows the
             // rate computed for the transfer amount rather than being filled only on the server.
             this.Define(e => e.Entity.AppliedRate)
-                .SetAdditionalHtmlAttributes(new { data_value_update = "true", data_bind = "value:TrnAmount_RateValue" }, AdditionType.Merge)
+                .SetAdditionalHtmlAttributes(new { data_value_update = "true", data_bind = "value:TrnAmount_RateValue" }, AdditionType.AddToExisting)
                 .SetPropertyOrder(i++)
                 .SetGroup(transferGroup)
                 .SetPageToGroup(pageGroup, page);
@@ -287,7 +287,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
 		        e => e.Entity.QP,
 		        e => e.Entity.RateDate,
 		        e => e.Entity.CntrvIsDebit,
-                directionItemsGroup: transferGroup,
+                categoryGoup: transferGroup,
                 pageGroup: pageGroup,
                 page: page);
 		}
@@ -298,7 +298,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // and virtual route are carried as hidden inputs, and virtual accounts are never
             // posted back.
             var intercompanyPage = new Page(() => Cash.BL.SR.Intercompany, pi++);
-            var pg = new PropertyGroup(layout: new ResponsiveGridLayoutBuilder());
+            var pg = new PropertyGroup(null, new ResponsiveGridLayoutBuilder());
             this.Define(e => e.Entity.CreateInterco)
                 .SetPropertyOrder(i++)
                 .SetGroup(pg)
@@ -308,7 +308,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 .SetPropertyOrder(i++)
                 .SetGroup(pg)
                 .SetPageToGroup(pageGroup, intercompanyPage)
-                .SetCustomDataType("IntercoChart", CustomType.PartialView);
+                .SetCustomDataType("IntercoChart");
 
 	        this.Define(e => e.Entity.Route)
 	            .SetHiddenInput();

@@ -33,19 +33,19 @@ namespace BRADEREX.Cash.Web.Models.Payment
 
 			// GroupOrdered(0, ...) puts the template identification first in its group. The fields
 			// below attach to that same group instance.
-			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification).GroupOrdered(0, propertiesTemplateGroup);
+			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification).SetPropertyOrder(0).SetGroup(propertiesTemplateGroup);
 			
 			// The overwrite flag, code and description are marked Required. IsPublic and IsDefault
 			// below are optional. Every field uses ForceEditable.
-			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification.IsOverwriteExistingTemplate).Display().Required().ForceEditable().Group(propertiesTemplateGroup);
+			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification.IsOverwriteExistingTemplate).SetDisplay().SetRequired().SetForceEditable().SetGroup(propertiesTemplateGroup);
 			
-			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification.Code).Display().Required().ForceEditable().Group(propertiesTemplateGroup);
+			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification.Code).SetDisplay().SetRequired().SetForceEditable().SetGroup(propertiesTemplateGroup);
 			
-			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification.Description).Display().Required().ForceEditable().Group(propertiesTemplateGroup);
+			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification.Description).SetDisplay().SetRequired().SetForceEditable().SetGroup(propertiesTemplateGroup);
 			
-			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification.IsPublic).Display().ForceEditable().Group(propertiesTemplateGroup);
+			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification.IsPublic).SetDisplay().SetForceEditable().SetGroup(propertiesTemplateGroup);
 			
-			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification.IsDefault).Display().ForceEditable().Group(propertiesTemplateGroup);
+			vmConfigurator.Define(e => e.Entity.EntityTemplateIdentification.IsDefault).SetDisplay().SetForceEditable().SetGroup(propertiesTemplateGroup);
 		}
 	}
 }

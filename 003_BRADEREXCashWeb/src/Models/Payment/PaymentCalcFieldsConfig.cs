@@ -75,14 +75,14 @@ public class PaymentCalcFieldsConfig<TPaymentTransfer> : BaseEntityWithWarningsC
                 (p, _) => {
                     // Statuses ordered below Generated_2 have no banking file yet, so the column
                     // stays empty; this relies on the enum's numeric order.
-                    if ((PaymentTransactionStatus)p[1] < PaymentTransactionStatus.Generated_2) {
+                    if ((PaymentTransactionStatus)p[1] < PaymentTransactionStatus.Sending) {
                         return string.Empty;
                     }
 
                     // The entity is loaded again by Id for each row to reach its banking file; a
                     // missing BankingFile yields null, which is returned as is.
                     string s = IocContainer.Get<IRepository<TPaymentTransfer, long>>()
-                                              .Get((long)p[0], EagerLoadingMode.Static).BankingFile?.FileStatus;
+                                              .Get((long)p[0], EagerLoadingMode.None).BankingFile?.FileStatus;
                     if (string.IsNullOrWhiteSpace(s)) {
                         return s;
                     }

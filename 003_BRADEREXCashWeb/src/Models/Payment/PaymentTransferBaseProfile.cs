@@ -47,7 +47,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 .ForMember(vm => vm.TrnDirection, opts => opts.Ignore())
                 .ForMember(vm => vm.CntrvDirection, opts => opts.Ignore())
                 .ForMember(vm => vm.Origin, opts => opts.MapFrom(e => e.Id == 0L
-                    ? new PaymentTransferCashFlowOrigin(PaymentTransferCashFlowOriginType.Manual)
+                    ? new PaymentTransferCashFlowOrigin(new MiroLin.Tech.BL.RecEngine.ManualCreatedOrigin())
                     : e.Properties.Origin))
                 .ForMember(vm => vm.TransactionTypeDescription, opts => opts.Ignore())
                 .ForMember(vm => vm.CntrvAmount, opts => opts.Ignore())
@@ -68,8 +68,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
                     // link type would throw here.
                     vm.FeeAcc = e.Properties.FeeAccID == null
                         ? null
-                        : EntityLoad.EntityRepository<Account2Cash>().Get(((AccountBase)((CmpPsevdoAccountLink)e.Properties.FeeAccID).Owner).Id,
-                            viewMode: EagerLoadingMode.Slightly);
+                        : IocContainer.Get<IRepository<BRADEREX.Cash.BL.Setup.Account2Cash, long>>().Get(e.Properties.FeeAccID.Owner.Id, EagerLoadingMode.None);
                     vm.FeeAccIDFilterId = vm.FeeAcc?.Master.Id ?? default;
                     // Empty batch and file objects stand in for missing ones so the screen can
                     // bind their fields without null checks.
@@ -114,7 +113,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
                     // A draft or active record whose batch failed with the all-transactions error
                     // gives up that batch: the batch number is kept as the reference and the batch
                     // link is cleared so the record can be batched again.
-                    if ((e.LifecycleStatus == LifeCycleState.Draft || e.LifecycleStatus == LifeCycleState.Active) &&
+                    if ((e.LifecycleStatus == PaymentTransactionStatus.ToComplete || e.LifecycleStatus == PaymentTransactionStatus.Ready) &&
                         e.BankingBatch != null && string.CompareOrdinal(e.BankingBatch.Warnings, SR.ErrAtLeastOneTransactionHasError) == 0)
                     {
                         e.Properties.Reference = e.BankingBatch.Number;
@@ -124,7 +123,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
                     // New records are stamped manual regardless of the origin posted from the
                     // screen, matching what the screen was shown.
                     if (e.Id == 0L)
-                        e.Properties.Origin = new PaymentTransferCashFlowOrigin(PaymentTransferCashFlowOriginType.Manual);
+                        e.Properties.Origin = new PaymentTransferCashFlowOrigin(new MiroLin.Tech.BL.RecEngine.ManualCreatedOrigin());
 
                     // Economic type and country live under properties on the entity, so they are
                     // copied across by hand.

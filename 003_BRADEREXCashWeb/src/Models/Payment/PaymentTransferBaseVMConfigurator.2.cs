@@ -35,7 +35,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
         protected virtual void InitializeAdditionalInfo(ref int i, PageGroup pageGroup, Page page)
         {
             // Additional information is laid out in a responsive grid of two columns.
-            var propertyGroup = new PropertyGroup(() => SR.AdditionalInfo, new ResponsiveGridLayoutBuilder(true, null, 2) );
+            var propertyGroup = new PropertyGroup(() => BRADEREX.Cash.Web.SR.AdditionalInfo, new ResponsiveGridLayoutBuilder(true, null, 2) );
             this.InitializeAdditionalInfo(ref i, pageGroup, page, propertyGroup);
         }
 
@@ -57,13 +57,13 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // Restricts the fee account lookup to accounts whose master branch code is in a set of
             // values; no values are given here, so the set is left to be supplied when the filter
             // is applied.
-            filterType.AddFilter(new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"), FilterOperator.In, null, typeof(string), false, false, false, false, true);
+            filterType.AddFilter(new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"), FilterOperator.In, null, typeof(string));
 
             #endregion "LookupPropertyPrefilterDescriptor"
 
             #endregion "Filter parameters"
 
-            var feesGroup = new PropertyGroup(() => SR.FeesGroup, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2));
+            var feesGroup = new PropertyGroup(() => BRADEREX.Cash.Web.SR.Fees, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2));
             
             // Spans three columns so the allocation choice takes a full row above the account
             // fields in the two-column table.
@@ -90,7 +90,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
             this.Define(e => e.Entity.FeeAccID)
                 .SetPropertyOrder(i++).SetPageToGroup(pageGroup, page).SetGroup(feesGroup)
                 .SetLookupPropertyFilters(identifierFilter)
-                .SetPropertyFilteredBy(PropertyPathInfo.Create<TViewModel, long?>(e => e.FeeAccIDFilterId), PropertyPathInfo.Create<BankAccountIdentifierC, long>(e => e.Owner.Id), PropertyPathInfo.Create<BankAccountIdentifierC, long>(e => e.Owner.Id), equalType: "Equal", naContained: false)
+                .SetPropertyFilteredBy(PropertyPathInfo.Create<TViewModel, long?>(e => e.FeeAccIDFilterId), PropertyPathInfo.Create<BankAccountIdentifierC, long>(e => e.Owner.Id), PropertyPathInfo.Create<BankAccountIdentifierC, long>(e => e.Owner.Id), @operator: "Equal")
                 .SetLookupDisplayProperty(new PropertyPathInfo((Expression<Func<BankAccountIdentifierC, string>>)(e => e.Value)));
         }
     }

@@ -1,0 +1,84 @@
+using System;
+using System.Web.Mvc;
+using BRADEREX.Cash.BL.Data.Payment;
+using BRADEREX.Cash.BL.Data.Payment.EntityLifecycleMessages;
+using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
+using BRADEREX.Cash.Web.Models.Payment;
+using BRADEREX.GeneralSetup.BL;
+using MiroLin.BL;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Security.Rights;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+using MiroLin.Web.Models.CardModel;
+using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModels;
+using ALRIMEX.Web.Main.Controllers.EditController;
+
+namespace BRADEREX.Cash.Web.Controllers
+{
+    /// <summary>
+    /// Edit controller shared by the payment transfers (list, card) with the actions their card
+    /// scripts call: the bank account identifier of the chosen account and the cash flows recalculation.
+    /// </summary>
+    public abstract class PaymentTransferBaseController<TEntity, TViewModel, TParticipants, TProperties, TAcc, TCreditAcc, TCreditAccIdentifier, TIndexModel, TViewModelConfigurator, TRights> :
+        BaseEditController<TEntity, TViewModel, long, TIndexModel, ConfiguredCardModel<TViewModelConfigurator>, TRights>
+        where TEntity : PaymentTransferBase<TParticipants, TProperties>, IEntityLifecycle, new()
+        where TViewModel : TEntity, IViewModel<TEntity>, IPaymentTransferBaseVM, IPaymentTransferPropertiesBase, IEditableCashFlowsGeneratorVM, IPaymentTransferBaseOriginVM, new()
+        where TParticipants : PaymentTransferBaseParticipants, IParticapants<TAcc, TCreditAcc, TCreditAccIdentifier>, new()
+        where TProperties : PaymentTransferBaseProperties, new()
+        where TAcc : AccountBase
+        where TCreditAcc : EntityExtender<TAcc, long>
+        where TCreditAccIdentifier : class, IBankAccountIdentifierBase, IEntity<long>
+        where TIndexModel : BaseReadOnlyModel<TViewModel, long>
+        where TViewModelConfigurator : ViewModelConfigurator<TViewModel, long>, new()
+        where TRights : FunctionalRightsContainer, ICRUDRights
+    {
+        protected PaymentTransferBaseController(Lazy<IBaseEditControllerHelper<TEntity, TViewModel, long>> controllerHelper) : base(controllerHelper) { }
+
+        /// <summary>Answer for the credited account (the side the transfer names its identifier for).</summary>
+        protected abstract JsonResult GetCreditBankAccountIdentifier(long accountId);
+
+        /// <summary>Batch jobs that send this kind of transfer to the bank.</summary>
+        protected abstract bool IsSendBatchTask(IJobHandler jobH);
+
+        /// <summary>Batch jobs that fetch this kind of transfer's banking status.</summary>
+        protected abstract bool IsGetTransfersTask(IJobHandler jobH);
+
+        protected virtual Type GetControllerType() => GetType();
+
+        /// <summary>
+        /// The account's main identifier (id and value), or none; the identifier's own account type
+        /// (BankAccountIdentifierBase&lt;TIdentifier, TAccount&gt;) closes PaymentBLHelper.GetAccountIdentifier.
+        /// </summary>
+        protected (long? Id, string Value) GetBankAccountIdentifierData(long accountId)
+        {
+            var identifier = (TCreditAccIdentifier)typeof(PaymentBLHelper).GetMethod(nameof(PaymentBLHelper.GetAccountIdentifier))
+                .MakeGenericMethod(typeof(TCreditAccIdentifier), typeof(TCreditAccIdentifier).BaseType.GetGenericArguments()[1])
+                .Invoke(null, new object[] { (long?)accountId });
+            return identifier == null ? (null, null) : (identifier.Id, identifier.Value);
+        }
+
+        /// <summary>
+        /// Identifier of the account chosen on the card; isDebAcc tells the debited side, which is
+        /// answered as the credit one here since both are looked up the same way.
+        /// </summary>
+        [HttpPost]
+        public virtual JsonResult GetBankAccountIdentifier(long? accountId)
+        {
+            return accountId == null ? Json(new { }) : GetCreditBankAccountIdentifier(accountId.Value);
+        }
+
+        /// <summary>Cash flows of the posted card, recalculated; or its validation errors.</summary>
+        [HttpPost]
+        public virtual ActionResult RecalculateFlows(EntityWithExtenders<TViewModel, long> entityWithExtenders)
+        {
+            if (entityWithExtenders == null) throw new ArgumentNullException(nameof(entityWithExtenders));
+            if (!ModelState.IsValid)
+            {
+                return Json(new { status = "failed", errors = string.Join("," + Environment.NewLine, GetModelStateErrorList()) });
+            }
+            return Json(CashFlowsGeneratorControllerHelper.RecalculateFlows<TEntity, TViewModel>(entityWithExtenders));
+        }
+    }
+}
