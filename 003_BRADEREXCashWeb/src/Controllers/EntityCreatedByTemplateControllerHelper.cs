@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.Web.Controllers
             {
                 // The entity is reloaded with all extenders by its Id, replacing the values that
                 // came in.
-                entity = IocContainer.Get<IRepository<TEntity, TId>>().GetWithExtenders(entity.Entity.Id, EagerLoadingMode.LoadAll);
+                entity = IocContainer.Get<IRepository<TEntity, TId>>().GetWithExtenders(entity.Entity.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
             }
 
             // Если заменяем существующий шаблон и при этом не был задан код, то перейдем к созданию нового шаблона
@@ -41,7 +41,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 // If no template has that code, the default id is used. When that load returns
                 // null, the null check below creates a new template.
                 var templateId = existingTemplate != null ? ((IEntity<TTId>)existingTemplate).Id : default(TTId);
-                templateCardContent = templateRepository.GetWithExtenders(templateId, EagerLoadingMode.LoadAll);
+                templateCardContent = templateRepository.GetWithExtenders(templateId, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
             }
             if (templateCardContent == null)
             {

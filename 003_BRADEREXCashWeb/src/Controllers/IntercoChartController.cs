@@ -33,7 +33,7 @@ namespace BRADEREX.Cash.Web.Controllers {
 		public virtual ActionResult GetLinkPairs(Guid linkId) {
 			var linkRep = IocContainer.Get<IRepository<IntercoChartLink, long>>();
 			var model = CreateCardViewModel<ConfiguredCardModel<IntercoChartLinkViewModelConfigurator>>();
-			return View(model.GetCardName(), linkRep.GetWithExtenders(linkId, EagerLoadingMode.NoLoadingIncludingCaches));
+			return View(model.GetCardName(), linkRep.GetWithExtenders(linkId, EagerLoadingMode.None));
 		}
 
 		[HttpPost]
@@ -61,7 +61,7 @@ namespace BRADEREX.Cash.Web.Controllers {
 					// Only links already saved have a numeric id; one unsaved connector stops the
 					// whole request before any pairs are generated, so nothing is partly written.
 					if (long.TryParse(edge.Id, out long eid)) {
-						iclink = intercoChartLinkRep.Get(eid, EagerLoadingMode.NoLoadingIncludingCaches);
+						iclink = intercoChartLinkRep.Get(eid, EagerLoadingMode.None);
 					} else {
 						return JSON.SerializeObject(new { failed = "Please, save all connectors before generating accounts pairs" }, new StringEnumConverter());
 					}
@@ -69,8 +69,8 @@ namespace BRADEREX.Cash.Web.Controllers {
 					// The endpoints are taken from the posted edges rather than from the stored
 					// link, so a link whose ends were moved on the chart is paired with its
 					// current companies. int.Parse throws on a non-numeric company id.
-					iclink.From = companyRep.Get(int.Parse(edge.From), EagerLoadingMode.NoLoadingIncludingCaches);
-					iclink.To = companyRep.Get(int.Parse(edge.To), EagerLoadingMode.NoLoadingIncludingCaches);
+					iclink.From = companyRep.Get(int.Parse(edge.From), EagerLoadingMode.None);
+					iclink.To = companyRep.Get(int.Parse(edge.To), EagerLoadingMode.None);
 					iclinks.Add(iclink);
 				}
 				// Pairs are generated once for all links and currencies together, after every edge

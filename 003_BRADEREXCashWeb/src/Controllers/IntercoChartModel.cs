@@ -34,15 +34,15 @@ namespace BRADEREX.Cash.Web.Controllers
             // breaks all three actions.
             resultActions.Add(new ChartAction()
             {
-                Type = ChartActionType.Edge,
+                Type = ChartActionType.Link,
                 Name = SR.ShowAccPairs,
-                Url = ControllerTools.GetEditTaskLink(typeof(BRADEREX.Cash.BL.Intercompany.IntercoChartLink).FullName),
+                Url = ControllerTools.GetEditTaskLink(typeof(BRADEREX.Cash.BL.Intercompany.IntercoChartLink).FullName, "/"),
                 Handler = "braderex.moduleData[\"braderex.intercoChartCard\"].instance.showPairs",
             });
 
             resultActions.Add(new ChartAction()
             {
-                Type = ChartActionType.Edge,
+                Type = ChartActionType.Link,
                 Name = SR.GenerateAccPairs,
                 Url = ControllerTools.GetControllerActionLink<IntercoChartController>(a => a.GenerateLinkPairs(null, null)),
                 Handler = "braderex.moduleData[\"braderex.intercoChartCard\"].instance.generatePairs",
@@ -52,7 +52,7 @@ namespace BRADEREX.Cash.Web.Controllers
             // This is a Route action, while the two pair actions above are Edge actions.
             resultActions.Add(new ChartAction()
             {
-                Type = ChartActionType.Route,
+                Type = ChartActionType.API,
                 Name = SR.CreatePayment,
                 Url = ControllerTools.GetControllerActionLink<IntercoPaymentController>(a => a.CreateNewPayment(null, null, null, 0, null)),
                 Handler = "braderex.moduleData[\"braderex.intercoChartCard\"].instance.createPayment",

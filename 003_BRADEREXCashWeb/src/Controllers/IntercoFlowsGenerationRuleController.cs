@@ -68,13 +68,13 @@ namespace BRADEREX.Cash.Web.Controllers {
 		public ActionResult GetAccounts(long? chartId) {
 			// Accounts with a branch are real bank accounts; accounts without one are the
 			// intercompany accounts returned by the other lookups.
-			var initAccQry = AccRepo.Queryable.Where(x=>x.Master.Branch != null);
+			var initAccQry = AccRepo.Queryable.Where(x=>!x.Master.IsInterco);
 
 			// With no chart chosen yet, every real account is offered.
 			if (!chartId.HasValue) {
 				return Json(initAccQry.Select(x => new DTO(x.Id, x.Master.Code)));
 			}
-			var chart = IocContainer.Get<IRepositoryExtended<IntercoChart, long>>().Get(chartId.Value, EagerLoadingMode.NoLoadingIncludingCaches) 
+			var chart = IocContainer.Get<IRepositoryExtended<IntercoChart, long>>().Get(chartId.Value, EagerLoadingMode.None) 
 					?? throw new ArgumentException("Cannot find chart with ID = " + chartId.Value.ToStringInvariant(), nameof(chartId));
 			var chartCompanies = chart.Companies.Select(x=>x.Cmp.Id).ToList();
 
@@ -88,7 +88,7 @@ namespace BRADEREX.Cash.Web.Controllers {
 				return Json(IocContainer.Get<IRepositoryExtended<Company, int>>().Queryable.Select(x => new DTO(x.Id, x.Code)));
 			}
 
-			var chart = IocContainer.Get<IRepositoryExtended<IntercoChart, long>>().Get(chartId.Value, EagerLoadingMode.NoLoadingIncludingCaches)
+			var chart = IocContainer.Get<IRepositoryExtended<IntercoChart, long>>().Get(chartId.Value, EagerLoadingMode.None)
 					?? throw new ArgumentException("Cannot find chart with ID = " + chartId.Value.ToStringInvariant(), nameof(chartId));
 			return Json(chart.Companies.Select(x => new DTO(x.Cmp.Id, x.Cmp.Code)));
 		}
@@ -98,11 +98,11 @@ namespace BRADEREX.Cash.Web.Controllers {
 		/// the real account is loaded first because its currency is needed for the filter.
 		/// </summary>
 		public ActionResult GetIntercoAccounts(int cmpId, long realAccId) {
-			var realAcc = AccRepo.Get(realAccId, EagerLoadingMode.NoLoadingIncludingCaches)
+			var realAcc = AccRepo.Get(realAccId, EagerLoadingMode.None)
 			              ?? throw new ArgumentException("Cannot find account with ID = " + realAccId.ToStringInvariant(), nameof(realAccId));
 
 			// An unknown real account throws here instead of yielding an empty list.
-			return Json(AccRepo.Queryable.Where(x=>x.Master.Branch == null).Where(x => x.Master.AccOwner.Id == cmpId && realAcc.Master.Currency.Id == x.Master.Currency.Id)
+			return Json(AccRepo.Queryable.Where(x=>x.Master.IsInterco).Where(x => x.Master.AccOwner.Id == cmpId && realAcc.Master.Currency.Id == x.Master.Currency.Id)
 				.Select(x=> new DTO(x.Id, x.Master.Code)));
 		}
 
@@ -112,9 +112,9 @@ namespace BRADEREX.Cash.Web.Controllers {
 		/// rather than being passed in.
 		/// </summary>
 		public ActionResult GetIntercoAccsByRealAccCompany(long realAccId) {
-			var realAcc = AccRepo.Get(realAccId, EagerLoadingMode.NoLoadingIncludingCaches)
+			var realAcc = AccRepo.Get(realAccId, EagerLoadingMode.None)
 			              ?? throw new ArgumentException("Cannot find account with ID = " + realAccId.ToStringInvariant(), nameof(realAccId));
-			return Json(AccRepo.Queryable.Where(x => x.Master.Branch == null && x.Master.AccOwner.Id == realAcc.Master.AccOwner.Id && x.Master.Currency.Id == realAcc.Master.Currency.Id)
+			return Json(AccRepo.Queryable.Where(x => x.Master.IsInterco && x.Master.AccOwner.Id == realAcc.Master.AccOwner.Id && x.Master.Currency.Id == realAcc.Master.Currency.Id)
 				.Select(x => new DTO(x.Id, x.Master.Code)));
 		}
 

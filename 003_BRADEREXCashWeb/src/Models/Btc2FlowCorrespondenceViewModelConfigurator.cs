@@ -58,7 +58,7 @@ namespace BRADEREX.Cash.Web.Models
             var _12_12_6 = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2, 0);
 
             // All map and grouping-type fields of both lists share this group.
-            PropertyGroup gr1_1 = new PropertyGroup(conditionalLayoutBuilder: _12_12_6, groupCssClass: "bottom-0");
+            PropertyGroup gr1_1 = new PropertyGroup(null, _12_12_6, panelCustomClass: "bottom-0");
 
             ResponsiveColumnSettings _12_12_6_col = new ResponsiveColumnSettings(new ColumnBootstrap(
                 BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12,
@@ -72,9 +72,9 @@ namespace BRADEREX.Cash.Web.Models
             // The third entry is a separate settings object. It is the column used by whichever
             // field is given order 2 in the setup group, GenerateFee here.
             ResponsiveColumnSettings[] _12_12_6_tempBootstrapColsCal1 = new ResponsiveColumnSettings[] { _12_12_6_col, _12_12_6_col, _12_12_6_col2 };
-            var _12_12_6_cal1 = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), customColumnSettings: _12_12_6_tempBootstrapColsCal1);
+            var _12_12_6_cal1 = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, _12_12_6_tempBootstrapColsCal1);
 
-            PropertyGroup gr1_1_2cal1 = new PropertyGroup(conditionalLayoutBuilder: _12_12_6_cal1, groupCssClass: "setupGroup");
+            PropertyGroup gr1_1_2cal1 = new PropertyGroup(null, _12_12_6_cal1, panelCustomClass: "setupGroup");
 
             ResponsiveColumnSettings _12_12_4_col = new ResponsiveColumnSettings(new ColumnBootstrap(
                 BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12,
@@ -82,10 +82,10 @@ namespace BRADEREX.Cash.Web.Models
             
             
             ResponsiveColumnSettings[] _12_12_4_tempBootstrapColsCal2 = new ResponsiveColumnSettings[] { _12_12_4_col, _12_12_4_col, _12_12_4_col };
-            var _12_12_4_cal2 = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), customColumnSettings: _12_12_4_tempBootstrapColsCal2);
+            var _12_12_4_cal2 = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, _12_12_4_tempBootstrapColsCal2);
 
             // Group for the discrepancy tolerance fields, laid out in three equal columns.
-            PropertyGroup gr1_1_2cal2 = new PropertyGroup(conditionalLayoutBuilder: _12_12_4_cal2, groupCssClass: "discrepancyGroup");
+            PropertyGroup gr1_1_2cal2 = new PropertyGroup(null, _12_12_4_cal2, panelCustomClass: "discrepancyGroup");
             
             
             ResponsiveColumnSettings _12_12_4_col_2cal2 = new ResponsiveColumnSettings(new ColumnBootstrap(
@@ -93,15 +93,15 @@ namespace BRADEREX.Cash.Web.Models
                 BootstrapColumnWidth.Col12));
             
             ResponsiveColumnSettings[] _12_12_4_tempBootstrapColsCal2_2cal2 = new ResponsiveColumnSettings[] { _12_12_4_col_2cal2, _12_12_4_col_2cal2 };
-            var _12_12_4_cal2_2cal2 = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), customColumnSettings: _12_12_4_tempBootstrapColsCal2_2cal2);
+            var _12_12_4_cal2_2cal2 = new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, _12_12_4_tempBootstrapColsCal2_2cal2);
             
             // Group for the smart-grouping pair, laid out in two columns.
-            PropertyGroup gr1_1_2cal2_2cal2 = new PropertyGroup(conditionalLayoutBuilder: _12_12_4_cal2_2cal2, groupCssClass: "smartGroup");
+            PropertyGroup gr1_1_2cal2_2cal2 = new PropertyGroup(null, _12_12_4_cal2_2cal2, panelCustomClass: "smartGroup");
 
 
             // The reconciliation-only rows are edited as an inline table on tab 2.
             var row1 = DefineOrdered(x => x.Entity.Correspondences1)
-                .SetPageToGroup(sw1, page3).SetCustomType(CustomType.TableViewModel);
+                .SetPageToGroup(sw1, page3).SetCustomType(CustomType.Table);
             // Id is kept as a hidden input rather than skipped, so each edited row still carries
             // its identity when the form is posted.
             var row1NonEditable = DefineOrderedChildItem(x => x.Entity.Correspondences1, e => e.Id)
@@ -156,7 +156,7 @@ namespace BRADEREX.Cash.Web.Models
 
             // The generation-and-reconciliation rows are edited as an inline table on tab 1.
             DefineOrdered(x => x.Entity.Correspondences2)
-                .SetPageToGroup(sw1, page2).SetCustomType(CustomType.TableViewModel);
+                .SetPageToGroup(sw1, page2).SetCustomType(CustomType.Table);
             DefineOrderedChildItem(x => x.Entity.Correspondences2, e => e.Id).SetGroup(gr1_1).SetPageToGroup(sw1, page2)
                 .SetHiddenInput();
             DefineOrderedChildItem(x => x.Entity.Correspondences2, e => e.Owner).SetToSkip();
@@ -182,10 +182,10 @@ namespace BRADEREX.Cash.Web.Models
             // reconciliation. The two calls differ only in their fourth flag argument.
             DefineOrderedChildItem(x => x.Entity.Correspondences2, e => e.ApplicableInGen)
                 .SetGroup(gr1_1_2cal1).SetResponsiveColumnSettingOrder(orderNumber).SetPageToGroup(sw1, page2)
-                .SetFlagsEnum(true, false, byte.MinValue, true, true).SetDefaultValue(CorrespondenceApplicabilityGen.ApplicableBoth);
+                .SetFlagsEnum(true, false, byte.MinValue, true, true).SetDefaultValue(CorrespondenceApplicabilityGen.AutomaticGen | CorrespondenceApplicabilityGen.ManualGen);
             DefineOrderedChildItem(x => x.Entity.Correspondences2, e => e.ApplicableInRec)
                 .SetGroup(gr1_1_2cal1).SetResponsiveColumnSettingOrder(++orderNumber).SetPageToGroup(sw1, page2)
-                .SetFlagsEnum(true, false, byte.MinValue, false, true).SetDefaultValue(CorrespondenceApplicabilityRec.ApplicableWithBalanceEquality);
+                .SetFlagsEnum(true, false, byte.MinValue, false, true).SetDefaultValue(CorrespondenceApplicabilityRec.AutomaticRec);
             DefineOrderedChildItem(x => x.Entity.Correspondences2, e => e.GenerateFee)
                 .SetGroup(gr1_1_2cal1).SetResponsiveColumnSettingOrder(++orderNumber).SetPageToGroup(sw1, page2);
 

@@ -10,6 +10,7 @@ using MiroLin.Web;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
 using Kendo.Mvc.UI;
 using MiroLin.BL.EntityConfiguration;

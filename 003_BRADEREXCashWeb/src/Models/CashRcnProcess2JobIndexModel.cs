@@ -50,7 +50,7 @@ namespace BRADEREX.Cash.Web.Models
 
         protected override string GetPopupIconsForCell(PropertyPathInfo propertyPathInfo, string valueTemplate)
         {
-            if (propertyPathInfo == null)
+            if (propertyPathInfo is null)
             {
                 throw new ArgumentNullException(nameof(propertyPathInfo));
             }

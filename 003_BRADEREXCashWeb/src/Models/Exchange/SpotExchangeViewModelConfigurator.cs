@@ -161,7 +161,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         SourceTextProperty = PropertyPathInfo.Create<CashTransactionType, CashTransactionSubCategory>(e => e.SubCategory)
                     }
                 })
-                .SetLookupPropertyFilters(new EntityProjectionSettings.EntityFilterParametersBuilder<CashTransactionType, int>()
+                .SetLookupPropertyFilters(new MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParametersBuilder<CashTransactionType, int>()
                                             .Add(entity => entity.Category, FilterOperator.Equal, ((int)CashTransactionCategory.SPOT).ToString("d")))
                 .SetSingleSelectLookup()
                 .SetLookupDisplayProperty<CashTransactionType>(x => x.Code, y => y.Description);
@@ -275,7 +275,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                     PropertyPathInfo.Create<SpotExchangeVM, string>(e => e.SideBPartyType),
                     PropertyPathInfo.Create<PartyBase, long>(c => c.Id),
                     PropertyPathInfo.Create<PartyBase, PartyType?>(c => c.PartyType))
-               .SetLookupPropertyFilters(new EntityProjectionSettings.EntityFilterParametersBuilder<PartyBase, int>()
+               .SetLookupPropertyFilters(new MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParametersBuilder<PartyBase, int>()
                                             .Add(entity => entity.PartyType, FilterOperator.In, $"{((int)GeneralSetup.BL.PartyType.Customer).ToString("d")},{((int)GeneralSetup.BL.PartyType.Broker).ToString("d")}"))
                .SetLookupDisplayProperty(x => x.Code, y => y.Description);
 

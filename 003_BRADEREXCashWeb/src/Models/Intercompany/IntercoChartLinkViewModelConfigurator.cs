@@ -45,22 +45,21 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
 
             DefineOrdered(e => e.Entity.Pairs)
                 .SetGroup(group2)
-                .SetCustomType(CustomType.List);
+                .SetCustomType(CustomType.Table);
 
             // The pair fields are laid out two per row.
-            var layout = new ResponsiveGridLayoutBuilder(bootstrapCols: 2);
-            var group3 = new PropertyGroup(contentLayout: layout, cls: "bottom-0");
+            var layout = new ResponsiveGridLayoutBuilder(columns: 2);
+            var group3 = new PropertyGroup(null, layout, panelCustomClass: "bottom-0");
 
             var subjectFilters = new EntityFilterParameters();
             // Accounts whose master has a branch code are filtered out. Only accounts with a null
             // branch code can be picked on either side of a pair.
             subjectFilters.AddFilter(
-                 new PropertyPathInfo(typeof(Account2Cash), string.Format(Cult.Inv(), "{0}.{1}.{2}", nameof(Account2Cash.Master), nameof(Account2Cash.Master.Branch), nameof(Branch.Code))),
-                 FilterOperator.EqualNull);
+                 PropertyPathInfo.Create<Account2Cash, bool>(e => e.Master.IsInterco), FilterOperator.Equal, true.ToString(), typeof(bool));
             // Null checks on the pair's To and From paths are added to the base filters of both
             // account lookups.
-            subjectFilters.AddFilter(new PropertyPathInfo(typeof(IntercoChartLinkPair), nameof(IntercoChartLinkPair.Id), nameof(IntercoChartLinkPair.To)), FilterOperator.EqualNull);
-            subjectFilters.AddFilter(new PropertyPathInfo(typeof(IntercoChartLinkPair), nameof(IntercoChartLinkPair.Id), nameof(IntercoChartLinkPair.From)), FilterOperator.EqualNull);
+            subjectFilters.AddFilter(new PropertyPathInfo(typeof(IntercoChartLinkPair), nameof(IntercoChartLinkPair.Id), nameof(IntercoChartLinkPair.To)), FilterOperator.Null);
+            subjectFilters.AddFilter(new PropertyPathInfo(typeof(IntercoChartLinkPair), nameof(IntercoChartLinkPair.Id), nameof(IntercoChartLinkPair.From)), FilterOperator.Null);
 
             var subjectPropertyFiltering = LookupPropertyPrefilterDescriptor.SetLookupPropertyFilters(DefineOrderedChildItem(e => e.Entity.Pairs, r => r.From)
                   .SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.Account2Cash>(x => x.Master.Code), subjectFilters);

@@ -274,14 +274,10 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
                 DefineOrdered(e => e.Entity.Description).SetPageToGroup(mainInfo, generalInfo);
                 DefineOrdered(e => e.Entity.DefaultCcy).SetPageToGroup(mainInfo, generalInfo).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(e => e.Id);
 
-                EntityProjectionSettings.EntityFilterParameters cmpFilterParameters = new EntityProjectionSettings.EntityFilterParameters();
+                MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParameters cmpFilterParameters = new MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParameters();
 
                 // The company lookup filters on IntercoChartCmp entries whose Id is null.
-                cmpFilterParameters.AddFilterKeyMember<Company, int, IntercoChartCmp, long>(
-                    (@base, detail) => detail.Cmp,
-                    detail => detail.Id,
-                    FilterOperator.Null
-                );
+                cmpFilterParameters.AddFilter(new PropertyPathInfo(typeof(IntercoChartCmp), nameof(IntercoChartCmp.Id), nameof(IntercoChartCmp.Cmp)), FilterOperator.Null);
 
                 // The Cmps lookup is filtered by the chart's own Id through the
                 // IntercoChartCmp.Owner.Id path.

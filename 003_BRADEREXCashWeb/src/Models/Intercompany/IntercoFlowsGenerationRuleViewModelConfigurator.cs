@@ -5,6 +5,7 @@ using SR = BRADEREX.GeneralSetup.BL.SR;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tools;
+using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
@@ -38,73 +39,73 @@ public class IntercoFlowsGenerationRuleViewModelConfigurator : ViewModelConfigur
         // field after it by one.
         var order = 0;
         
-        SetPropertyOrder(Define(e => e.Entity.Code), order);
+        PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Code), order);
 
-        SetPropertyOrder(Define(e => e.Entity.Description), ++order);
+        PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.Description), ++order);
 
-        SetLookupDisplayProperty(SetPropertyOrder(Define(e => e.Entity.IntercoChart), ++order), x => x.Code);
+        LookupDisplayPropertyDescriptor.SetLookupDisplayProperty<IntercoChart>(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.IntercoChart), ++order), x => x.Code);
         
 
-        var DebitRuleDescr = SetPropertyOrder(Define(e => e.Entity.DebitRule), ++order);
+        var DebitRuleDescr = PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.DebitRule), ++order);
         var DebitRuleDescrFilterparameters = new EntityFilterParametersBuilder<CashRcnRule, long>();
         // Only reconciliation rules whose RuleType equals Debit are offered in this lookup; the
         // byte value is formatted invariantly so the filter does not depend on the server culture.
-        DebitRuleDescrFilterparameters.Add(rule => rule.RuleType, FilterOperator.Equal, ((byte)RuleType.Debit).ToStringInvariant());
-        SetLookupDisplayProperty(SetLookupPropertyFilters(DebitRuleDescr,DebitRuleDescrFilterparameters), e => e.Code);
+        DebitRuleDescrFilterparameters.Add(rule => rule.RuleType, FilterOperator.Equal, ((byte)RuleType.Reconciliation).ToStringInvariant());
+        LookupDisplayPropertyDescriptor.SetLookupDisplayProperty<CashRcnRule>(LookupPropertyPrefilterDescriptor.SetLookupPropertyFilters(DebitRuleDescr,DebitRuleDescrFilterparameters), e => e.Code);
 
-        var CreditRuleDescr = SetPropertyOrder(Define(e => e.Entity.CreditRule), ++order);
+        var CreditRuleDescr = PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.CreditRule), ++order);
         var CreditRuleDescrFilterparameters = new EntityFilterParametersBuilder<CashRcnRule, long>();
         // Same filter as for the debit rule, but restricted to RuleType Credit.
-        CreditRuleDescrFilterparameters.Add(rule => rule.RuleType, FilterOperator.Equal, ((byte)RuleType.Credit).ToStringInvariant());
-        SetLookupDisplayProperty(SetLookupPropertyFilters(CreditRuleDescr,CreditRuleDescrFilterparameters), e => e.Code);
+        CreditRuleDescrFilterparameters.Add(rule => rule.RuleType, FilterOperator.Equal, ((byte)RuleType.Reconciliation).ToStringInvariant());
+        LookupDisplayPropertyDescriptor.SetLookupDisplayProperty<CashRcnRule>(LookupPropertyPrefilterDescriptor.SetLookupPropertyFilters(CreditRuleDescr,CreditRuleDescrFilterparameters), e => e.Code);
         
         // GenerationSettingsVM is edited as a grid named "GenerationSettings"; the two script
         // hooks reshape rows before submit and after load, so their names must match the client
         // module.
-        SetTableCRUDRights(
-        SetTableProperties(
-        SetCustomType(
-        SetPropertyOrder(Define(e => e.Entity.GenerationSettingsVM),
+        TablePropertyMetadataDescriptorExtentions.SetTableCRUDRights(
+        TablePropertyMetadataDescriptorExtentions.SetTableProperties(
+        CustomTypePropertyDescriptor.SetCustomType(
+        PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.GenerationSettingsVM),
         ++order)
-        , CustomType.Grid, false, false), "GenerationSettings", "braderex.moduleData[\"braderex.intcoFlGenRulCard\"].instance.processDataBeforeSubmit", "braderex.moduleData[\"braderex.intcoFlGenRulCard\"].instance.parseDataBeforeInitialize"), TableCRUDRightsAttribute.CRUDRights.Default);
+        , CustomType.GridView, false, false), "GenerationSettings", "braderex.moduleData[\"braderex.intcoFlGenRulCard\"].instance.processDataBeforeSubmit", "braderex.moduleData[\"braderex.intcoFlGenRulCard\"].instance.parseDataBeforeInitialize"), TableCRUDRightsAttribute.CRUDRights.Undefined);
         // A separate counter orders the grid columns, independent of the card field order.
         var innerOrder = 0;
 
         var GenerationSettingsVMBuilder = DefineTableField(e => e.Entity.GenerationSettingsVM, t => t.Account);
         // Account, and most columns below, are drawn and edited through client template/editor
         // pairs looked up by name in the card's client module.
-        SetTableField(GenerationSettingsVMBuilder,SR.Account, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.accountTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.accountEditor"));
+        TablePropertyMetadataDescriptorExtentions.SetTableField(GenerationSettingsVMBuilder,SR.Account, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.accountTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.accountEditor"));
 
         
 
         var GenerationSettingsVMBuilder0 = DefineTableField(e => e.Entity.GenerationSettingsVM, t => t.StringToSearch);
         // StringToSearch has no custom template, so the grid's default cell display and editor
         // apply.
-        SetTableField(GenerationSettingsVMBuilder0,BRADEREX.Cash.BL.SR.StringToSearch, ++innerOrder);
+        TablePropertyMetadataDescriptorExtentions.SetTableField(GenerationSettingsVMBuilder0,BRADEREX.Cash.BL.SR.StringToSearch, ++innerOrder);
 
         var GenerationSettingsVMBuilder1 = DefineTableField(e => e.Entity.GenerationSettingsVM, t => t.IntercoAcc);
-        SetTableField(GenerationSettingsVMBuilder1,SR.IntercoAccount, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoAccTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoAccEditor"));
+        TablePropertyMetadataDescriptorExtentions.SetTableField(GenerationSettingsVMBuilder1,BRADEREX.GeneralSetup.BL.SR.IntercoAccount, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoAccTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoAccEditor"));
 
         var GenerationSettingsVMBuilder2 = DefineTableField(e => e.Entity.GenerationSettingsVM, t => t.Company);
-        SetTableField(GenerationSettingsVMBuilder2,BRADEREX.Cash.BL.SR.IntercoCntrpCmp, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.companyTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.companyEditor"));
+        TablePropertyMetadataDescriptorExtentions.SetTableField(GenerationSettingsVMBuilder2,BRADEREX.Cash.BL.SR.IntercoCntrpCmp, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.companyTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.companyEditor"));
 
         var GenerationSettingsVMBuilder3 = DefineTableField(e => e.Entity.GenerationSettingsVM, t => t.IntercoCptAcc);
-        SetTableField(GenerationSettingsVMBuilder3,BRADEREX.Cash.BL.SR.IntercoCntrpAccount, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoCptAccTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoCptAccEditor"));
+        TablePropertyMetadataDescriptorExtentions.SetTableField(GenerationSettingsVMBuilder3,BRADEREX.Cash.BL.SR.IntercoCntrpAccount, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoCptAccTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoCptAccEditor"));
 
         var GenerationSettingsVMBuilder4 = DefineTableField(e => e.Entity.GenerationSettingsVM, t => t.IntercoRoute);
-        SetTableField(GenerationSettingsVMBuilder4,BRADEREX.Cash.BL.SR.IntercoRoute, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoRouteTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoRouteEditor"));
+        TablePropertyMetadataDescriptorExtentions.SetTableField(GenerationSettingsVMBuilder4,BRADEREX.Cash.BL.SR.IntercoRoute, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoRouteTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoRouteEditor"));
 
         var GenerationSettingsVMBuilder5 = DefineTableField(e => e.Entity.GenerationSettingsVM, t => t.IntercoPairs);
-        SetTableField(GenerationSettingsVMBuilder5,BRADEREX.Cash.BL.SR.IntercoPairs, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoPairsTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoPairsEditor"));
+        TablePropertyMetadataDescriptorExtentions.SetTableField(GenerationSettingsVMBuilder5,BRADEREX.Cash.BL.SR.IntercoPairs, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoPairsTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.intercoPairsEditor"));
 
         var GenerationSettingsVMBuilder6 = DefineTableField(e => e.Entity.GenerationSettingsVM, t => t.DebitFlowCode);
-        SetTableField(GenerationSettingsVMBuilder6,BRADEREX.Cash.BL.SR.DebitFlowCode, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.debitFlowCodeTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.debitFlowCodeEditor"));
+        TablePropertyMetadataDescriptorExtentions.SetTableField(GenerationSettingsVMBuilder6,BRADEREX.Cash.BL.SR.DebitFlowCode, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.debitFlowCodeTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.debitFlowCodeEditor"));
 
         var GenerationSettingsVMBuilder7 = DefineTableField(e => e.Entity.GenerationSettingsVM, t => t.CreditFlowCode);
-        SetTableField(GenerationSettingsVMBuilder7,BRADEREX.Cash.BL.SR.CreditFlowCode, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.creditFlowCodeTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.creditFlowCodeEditor"));
+        TablePropertyMetadataDescriptorExtentions.SetTableField(GenerationSettingsVMBuilder7,BRADEREX.Cash.BL.SR.CreditFlowCode, ++innerOrder, customTemplate:  new CustomTemplate("braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.creditFlowCodeTemplate","braderex.moduleData[\u0022brm.intcoFlGenRulCard\u0022].instance.creditFlowCodeEditor"));
 
         // GenerationSettings is skipped on the card because the grid edits it through
         // GenerationSettingsVM; showing both would expose the same data twice.
-        SetToSkip(Define(e => e.Entity.GenerationSettings), true);
+        SkipPropertyDescriptor.SetToSkip(Define(e => e.Entity.GenerationSettings), true);
     }
 }
