@@ -77,7 +77,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 // The end date is used only when the period option is SelectedPeriod; otherwise
                 // the interval is derived from the start date alone.
                 userOrAnalysisInterval =
-                    filterEndDate.HasValue && calcPeriod == OptionProvider.SelectedPeriod
+                    filterEndDate.HasValue && calcPeriod == OptionProvider.Standard
                         ? intervalService.GetAnalysisInterval(entityBnkContractTerm, filterStartDate.Value,
                             filterEndDate.Value, calendar)
                         : intervalService.GetAnalysisInterval(entityBnkContractTerm, filterStartDate.Value, calendar);
@@ -118,29 +118,29 @@ namespace BRADEREX.Cash.Web.Controllers
                 .AddJsProperty("getIntervalsUrl", ControllerTools
                     .GetControllerActionLink<BankContractTermController>(ControllerName, nameof(GetIntervals)))
                 .Append(',')
-                .AddJsProperty("analysisInterval", nameof(BankContractTerm.AnalysisInterval))
+                .AddJsProperty("analysisInterval", nameof(BankContractTermVM.AnalysisInterval))
                 .Append(',')
-                .AddJsProperty("periodOption", nameof(BankContractTerm.PeriodProvider))
+                .AddJsProperty("periodOption", nameof(BankContractTermVM.PeriodProvider))
                 .Append(',')
-                .AddJsProperty("inRelationToContract", nameof(BankContractTerm.InRelationToContract))
+                .AddJsProperty("inRelationToContract", nameof(OptionProvider.InRelationToContract))
                 .Append(',')
-                .AddJsProperty("reworkingInterval", nameof(BankContractTerm.ReworkingInterval))
+                .AddJsProperty("reworkingInterval", nameof(BankContractTermVM.ReworkingInterval))
                 .Append(',')
-                .AddJsProperty("reportFilterStartDate", nameof(BankContractTerm.ReportFilterStartDate))
+                .AddJsProperty("reportFilterStartDate", nameof(BankContractTermVM.ReportFilterStartDate))
                 .Append(',')
-                .AddJsProperty("reportFilterEndDate", nameof(BankContractTerm.ReportFilterEndDate))
+                .AddJsProperty("reportFilterEndDate", nameof(BankContractTermVM.ReportFilterEndDate))
                 .Append(',')
-                .AddJsProperty("calendar", nameof(BankContractTerm.Calendar))
+                .AddJsProperty("calendar", nameof(BankContractTermVM.Calendar))
                 .Append(',')
                 .AddJsProperty("notUsedBalType", nameof(BankContractTerm.NotUsedBalType))
                 .Append(',')
-                .AddJsProperty("notUsedBalType_Standard", nameof(NotUsedBalType.Standard))
+                .AddJsProperty("notUsedBalType_Standard", nameof(NotUsedFeeBalancesType.Standard))
                 .Append(',')
                 .AddJsProperty("calcBasis", nameof(BankContractTerm.CalculationBasis))
                 .Append(',')
-                .AddJsProperty("maximum", nameof(CalculationBasis.Maximum))
+                .AddJsProperty("maximum", nameof(BankContractTerm.Maximum))
                 .Append(',')
-                .AddJsProperty("maximumPart", nameof(MaximumPart.Part))
+                .AddJsProperty("maximumPart", nameof(BankContractTerm.Part))
                 .Append(',')
                 .AddJsProperty("capitalizedInterests", nameof(BankContractTerm.CapitalizedInterests))
                 .Append(',')

@@ -42,7 +42,7 @@ namespace BRADEREX.Cash.Web.Models
             // is keyed by long. The id is passed as default(Guid) only to name the method in the
             // expression.
             model
-                .AddCardAction<IBaseEditController<Guid>>(c => c.DeleteSingle(default(Guid)), ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName, true).SetAvailabilityMode();
+                .AddCardAction<IBaseEditController<Guid>>(c => c.DeleteSingle(default(Guid)), ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName, true).SetAvailabilityMode(MiroLin.Web.UserActionMode.Edit | MiroLin.Web.UserActionMode.View);
         }
 
         protected override void InitializeCustomDisplay()
@@ -115,8 +115,8 @@ namespace BRADEREX.Cash.Web.Models
             // A property must therefore be defined after its group is assigned and before the next
             // reassignment.
             descriptorGroup = new PropertyGroup(() => SR.ContractBalances, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
-            Define(m => m.Entity.CalculateBalances).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetTableColspan(3).SetEnumChoice(multiple: false);
-            Define(m => m.Entity.AvailableBalances).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetTableColspan(3).SetEnumChoice(multiple: false);
+            Define(m => m.Entity.CalculateBalances).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetTableColspan(3).SetEnumChoice();
+            Define(m => m.Entity.AvailableBalances).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetTableColspan(3).SetEnumChoice();
 
             descriptorGroup = new PropertyGroup(() => BRADEREX.Cash.BL.SR.ReworkingAndAnticipation, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(m => m.Entity.ActivateReworking).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup);
@@ -127,11 +127,11 @@ namespace BRADEREX.Cash.Web.Models
             Define(m => m.Entity.ExcludeClosedDays).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup);
             descriptorGroup = new PropertyGroup(() => SR.ContractInterval, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             Define(m => m.Entity.ContractStartDate).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup);
-            Define(m => m.Entity.Frequency).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetEnumChoice(multiple: false);
+            Define(m => m.Entity.Frequency).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetEnumChoice();
 
             descriptorGroup = new PropertyGroup(() => SR.AdditionalDays, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
-            Define(m => m.Entity.ProximityFormula).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetCustomType(CustomType.Formula);
-            Define(m => m.Entity.AdditionalReworkingDaysFormula).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetCustomType(CustomType.Formula);
+            Define(m => m.Entity.ProximityFormula).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetCustomType(CustomType.SlidingDate);
+            Define(m => m.Entity.AdditionalReworkingDaysFormula).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageGroup).SetCustomType(CustomType.SlidingDate);
 
             descriptorGroup = new PropertyGroup(() => SR.IntervalSimulation, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             // The label is hidden so the period selector can use the full three-column span.
@@ -149,20 +149,20 @@ namespace BRADEREX.Cash.Web.Models
             // not scale the value by 100. For example, 2.25 displays as 2.250000%. Input is held
             // between 0 and 100 with six decimals, matching the format.
             Define(m => m.Entity.NotUsed).SetAdditionalHtmlAttributes(new { step = 1, min = "0", max = "100", format = "{0:0.000000\\%}", _value_decimals = 6 }, AdditionType.AddToExisting, true).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetTableColspan(3);
-            Define(m => m.Entity.NotUsedBalType).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice(multiple: false);
-            Define(m => m.Entity.CalculationBasis).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice(multiple: false);
+            Define(m => m.Entity.NotUsedBalType).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice();
+            Define(m => m.Entity.CalculationBasis).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice();
 
             // The column classes add up to a 12-column grid: 3 + 3 + 3 + 1 + 2 = 12. The colspans
             // of 5 and 4 below are counted against these five columns. If you change the widths,
             // recheck those spans.
-            var feesLayout = new TableLayoutBuilder(new PropertiesLayoutBuilder(), colCount: 3);
-            feesLayout.SetColgroup(
+            var feesLayout = new TableLayoutBuilder(new PropertiesLayoutBuilder(), false, null, 3);
+            feesLayout.SetColgroup(new object[] {
                 new { @class = "col-xs-3" },
                 new { @class = "col-xs-3" },
                 new { @class = "col-xs-3" },
                 new { @class = "col-xs-1" },
                 new { @class = "col-xs-2" }
-            );
+            });
 
             descriptorGroup = new PropertyGroup(() => BRADEREX.Cash.BL.SR.Report_HighestOverdraftFee, feesLayout);
             // The overdraft rate uses the same 0–100 percent input rules as the unused-credit fee.
@@ -180,8 +180,8 @@ namespace BRADEREX.Cash.Web.Models
             Define(m => m.Entity.FeeCurr).SetLookupDisplayProperty<BRADEREX.GeneralSetup.BL.Currency>(p => p.Description).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
             // The fee amount is the only field on this page that is marked required.
             Define(m => m.Entity.FeeAmount).SetRequired().SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees);
-            Define(m => m.Entity.Periodicity).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice(multiple: false);
-            Define(m => m.Entity.PaymentEndOf).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice(multiple: false);
+            Define(m => m.Entity.Periodicity).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice();
+            Define(m => m.Entity.PaymentEndOf).SetPropertyOrder(descriptorOrder++).SetGroup(descriptorGroup).SetPageToGroup(cardPageGroup, pageFees).SetEnumChoice();
         }
     }
 }

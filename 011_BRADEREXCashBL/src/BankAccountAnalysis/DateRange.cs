@@ -33,6 +33,9 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
 
         public bool IsInclude(DateTime date) => date.Date >= Start && date.Date <= End;
 
+        /// <summary>"start - end" in the culture's short date format.</summary>
+        public string ToShortDateString(IFormatProvider culture) => Start.ToString("d", culture) + " - " + End.ToString("d", culture);
+
         /// <summary>Number of days, both ends included.</summary>
         public int TotalDays => (End - Start).Days + 1;
 
