@@ -149,7 +149,7 @@ namespace BRADEREX.Cash.Web.Controllers
 				// An unknown paymentCode leaves pType null, and this null is passed to
 				// CreatePayment unchanged.
 				var pType = IocContainer.Get<IRepository<CashTransactionType, int>>().Queryable.Where(x => x.Code == paymentCode).NCacheable().FirstOrDefault();
-				var currency = IocContainer.Get<IRepository<Currency, string>>().Get(currencyId, EagerLoadingMode.JoinFetch);
+				var currency = IocContainer.Get<IRepository<Currency, string>>().Get(currencyId, EagerLoadingMode.FirstLevelRelations);
 				// A missing virtualAccs array is passed on as an empty array, never as null.
 				IocContainer.Get<IIntercoPaymentRepository>().CreatePayment(pType, route, currency, amount, virtualAccs ?? Array.Empty<string>());
 				return JSON.SerializeObject(new { status = "succeed", errors = "" }, new StringEnumConverter());
@@ -187,7 +187,7 @@ namespace BRADEREX.Cash.Web.Controllers
 		public JsonResult GetBudgetCodesByTransaction(int transactionId)
 		{
 			// When no type has this id, all four budget fields come back null, not an error.
-			var type = IocContainer.Get<IRepositoryExtended<CashTransactionType, int>>().Get(transactionId, EagerLoadingMode.JoinFetch);
+			var type = IocContainer.Get<IRepositoryExtended<CashTransactionType, int>>().Get(transactionId, EagerLoadingMode.FirstLevelRelations);
 			return Json(new
 			{
 				cashBudgetFlowCrBudgetId = type?.CrBudg?.Id,
@@ -263,7 +263,7 @@ namespace BRADEREX.Cash.Web.Controllers
 					// Full editing is blocked once any cash flow is approved: for any action whose
 					// name starts with "Edit", availability 8 replaces the base result. Other
 					// actions keep the base value.
-					if (entityWithExtenders.Entity.CashFlows.Any(x => x.Status == CashFlowStatus.Approved) && (actionName?.StartsWith(nameof(Edit), StringComparison.InvariantCulture) ?? false))
+					if (entityWithExtenders.Entity.CashFlows.Any(x => x.Status == CashFlowStatus.Confirmed) && (actionName?.StartsWith(nameof(Edit), StringComparison.InvariantCulture) ?? false))
 					{
 						return 8;
 					}

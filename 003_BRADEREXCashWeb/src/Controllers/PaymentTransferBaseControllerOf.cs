@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Data.Payment.EntityLifecycleMessages;
@@ -69,7 +70,7 @@ namespace BRADEREX.Cash.Web.Controllers
             return accountId == null ? Json(new { }) : GetCreditBankAccountIdentifier(accountId.Value);
         }
 
-        /// <summary>Cash flows of the posted card, recalculated; or its validation errors.</summary>
+        /// <summary>Cash flows of the posted card, recalculated (the flows grid, as IntercoPaymentController answers); or its validation errors.</summary>
         [HttpPost]
         public virtual ActionResult RecalculateFlows(EntityWithExtenders<TViewModel, long> entityWithExtenders)
         {
@@ -78,7 +79,13 @@ namespace BRADEREX.Cash.Web.Controllers
             {
                 return Json(new { status = "failed", errors = string.Join("," + Environment.NewLine, GetModelStateErrorList()) });
             }
-            return Json(CashFlowsGeneratorControllerHelper.RecalculateFlows<TEntity, TViewModel>(entityWithExtenders));
+            var gridModel = new TrnCashFlowsGridModel
+            {
+                Flows = CashFlowsGeneratorControllerHelper.RecalculateFlows<TEntity, TViewModel>(entityWithExtenders).ToList(),
+                GridId = HtmlHelper.GenerateIdFromName(BasePropertyHelper.GetPropertyPath((EntityWithExtenders<TViewModel, long> ent) => ent.Entity.CashFlowsModel)) + "_Grid",
+                DetailTemplateId = "flowsDetailTemplate"
+            };
+            return PartialView("_CashFlowsGrid", gridModel);
         }
     }
 }

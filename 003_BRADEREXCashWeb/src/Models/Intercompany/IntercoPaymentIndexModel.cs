@@ -32,15 +32,15 @@ public class IntercoPaymentIndexModel : BaseReadOnlyModel<IntercoPaymentVM, long
         parametersView.AllowFrozenColumns = true;
 
         // Participant and type codes are navigation columns, so they link to the related records.
-        parametersView.AddColumn<IntercoPayment, long>(entity => entity.Participants.From.Code, isNav: true);
-		parametersView.AddColumn<IntercoPayment, long>(entity => entity.Participants.To.Code, isNav: true);
-		parametersView.AddColumn<IntercoPayment, long>(entity => entity.GeneralInfo.Type.Code, isNav: true);
+        parametersView.AddColumn<IntercoPayment, long>(entity => entity.Participants.From.Code);
+		parametersView.AddColumn<IntercoPayment, long>(entity => entity.Participants.To.Code);
+		parametersView.AddColumn<IntercoPayment, long>(entity => entity.GeneralInfo.Type.Code);
 		parametersView.AddColumn<IntercoPayment, long>(entity => entity.Properties.TrnAmount);
 		parametersView.AddColumn<IntercoPayment, long>(entity => entity.Properties.TrnCcy.Id);
 		parametersView.AddColumn<IntercoPayment, long>(entity => entity.Properties.TrnDate);
 		// The comment column uses a custom aggregate over comment ids instead of showing
 		// individual comments.
-		parametersView.AddColumn<EntityComment, long>(entity => entity.Id, AggregateFunction.Custom);
+		parametersView.AddColumn<EntityComment, long>(entity => entity.Id, null, AggregateFunction.Count);
 
 		// The newest payments by transaction date come first.
 		parametersView.AddSorting<IntercoPayment, long>(entity => entity.Properties.TrnDate, OrderDirection.Desc);

@@ -60,7 +60,7 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
 			// Only transaction types whose category is IntercompanyPayment can be chosen. The
 			// category is compared by its numeric enum value, rendered with the "d" format.
 			var typeFilter = new EntityFilterParametersBuilder<CashTransactionType, int>();
-			typeFilter.Add(entity => entity.Category, FilterOperator.Equal, CashTransactionCategory.IntercompanyPayment.ToString("d"));
+			typeFilter.Add(entity => entity.Category, FilterOperator.Equal, CashTransactionCategory.Intercompany.ToString("d"));
 
 			typeDescriptor.SetLookupPropertyFilters(typeFilter);
 
@@ -86,19 +86,6 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
 
 			var joinSettings = new EntityFilterParameters();
 
-			// Limits the payer lookup to companies that appear as IntercoChartCmp rows through the
-			// Cmp join. No value is compared here, so the join alone decides which companies are
-			// offered.
-			joinSettings.AddFilterKeyMember<Company, int, IntercoChartCmp, long>(
-				joinCondition: (_, detail) => detail.Cmp,
-				filteringProperty: detail => detail.Id,
-				filterOperator: FilterOperator.Undefined,
-				filterValue: string.Empty,
-				useRightJoin: false,
-				allowHttpGetAccess: false,
-				asynchronousLoading: false,
-				skipQueryRestrictions: true
-			);
 
 			Define(e => e.Entity.Participants.From)
 				.SetPropertyOrder(order += 1)
@@ -130,7 +117,6 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
 			var lookupPropertyPrefilter = new EntityFilterParameters();
 			// The branch code is added with an undefined operator, so it takes part in the account
 			// lookup without a fixed value. AcFrom and AcTo share this prefilter.
-			lookupPropertyPrefilter.AddFilter(new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"), FilterOperator.Undefined);
 
 			var acFromDescriptor = Define(e => e.Entity.Participants.AcFrom)
 				.SetPropertyOrder(order += 1)
