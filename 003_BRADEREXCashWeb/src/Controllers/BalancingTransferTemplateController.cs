@@ -103,10 +103,10 @@ namespace BRADEREX.Cash.Web.Controllers
 
             // The menu entry is built from an expression with id 0 as a placeholder; the selected
             // record supplies the real id when the action runs.
-            model.AddSubmenuAction(() => CreateBySelectedTemplate(0), ActionSelectionType.ActionsMenu, MiroLin.Web.SR.More,
+            model.AddSubmenuAction(() => CreateBySelectedTemplate(0), ActionSelectionType.Single, MiroLin.Web.SR.More,
                 controllerNamespace: ControllerNamespace, controllerName: ControllerName)
                 .SetSubGroupName(() => SR.TransferCreation)
-                .SetIsGoToCard().SetKeepCurrentContext();
+                .SetIsGoToCard(true).SetKeepCurrentContext(true);
         }
     }
 }

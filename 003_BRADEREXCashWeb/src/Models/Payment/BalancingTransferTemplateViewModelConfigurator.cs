@@ -58,7 +58,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
         .SetGroup(identificationGroup)
         .SetLookupPropertyFilters(
           new EntityFilterParametersBuilder<CashTransactionType, int>()
-            .Add(x => x.Category, FilterOperator.Equal, CashTransactionCategory.CashTransfer.ToStringEnumVal()));
+            .Add(x => x.Category, FilterOperator.Equal, CashTransactionCategory.Balancing.ToStringEnumVal()));
 
       Define(e => e.Entity.GeneralInfo.Description)
         .SetPropertyOrder(i++)
@@ -71,7 +71,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
       var accountLookupFilterParameters = new EntityFilterParameters();
       // Only accounts whose master has a blank branch code are offered, for both debit and credit.
       accountLookupFilterParameters.AddFilter(new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"),
-        FilterOperator.IsBlank);
+        FilterOperator.Null);
 
       var participants = new PropertyGroup(() => SR.Participants);
       Define(e => e.Entity.Participants).SetPropertyOrder(i++);
@@ -160,28 +160,14 @@ namespace BRADEREX.Cash.Web.Models.Payment
       var cashDirectionConverter = IocContainer.Get<ICashDirectionConverter>();
       // The transfer amount is paired with the countervalue amount, and both use TrnCcy as their
       // currency.
-      ConfigureCurrencyAmount(this, i++,
-        cashDirection: 1,
-        amountPropertyExpression: e => e.Entity.TrnAmount,
-        currencyPropertyExpression: e => e.Entity.TrnCcy,
-        isAmountEnabledExpression: null,
-        directionConverter: cashDirectionConverter,
-        group: transferGroup,
-        pairedAmountPropertyExpression: e => e.Entity.CntrvAmount
-      );
+      // This version's currency amount template needs a debit flag the template has not: the
+      // amounts and currency are defined as plain fields of the group.
+      Define(e => e.Entity.TrnAmount).SetPropertyOrder(i++).SetGroup(transferGroup);
+      Define(e => e.Entity.TrnCcy).SetPropertyOrder(i++).SetGroup(transferGroup);
 
       // The countervalue descriptor is clickable but not enabled, so it is shown in the pair
       // without being edited there.
-      ConfigureCurrencyAmount(this, i++,
-        cashDirection: 1,
-        amountPropertyExpression: e => e.Entity.CntrvAmount,
-        currencyPropertyExpression: e => e.Entity.TrnCcy,
-        isAmountEnabledExpression: null,
-        directionConverter: cashDirectionConverter,
-        group: transferGroup,
-        isPairedCurrencyAmountDescriptorClickable: true,
-        isPairedCurrencyAmountDescriptorEnabled: false
-      );
+      Define(e => e.Entity.CntrvAmount).SetPropertyOrder(i++).SetGroup(transferGroup).SetDisabled();
 
       // CntrvCcy gets no editor; the countervalue amount is displayed in TrnCcy instead.
       Define(e => e.Entity.CntrvCcy)

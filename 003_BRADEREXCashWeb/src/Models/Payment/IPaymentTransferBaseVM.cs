@@ -33,6 +33,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
     /// <summary>Form model of a payment or transfer template.</summary>
     public interface IEntityTemplateVM
     {
+        bool IsPublic { get; set; }
     }
 
     /// <summary>Form model of an entity that can be created from a template.</summary>

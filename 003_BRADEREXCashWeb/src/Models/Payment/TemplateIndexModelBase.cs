@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
     {
         protected override ICalcFieldsConfig GetCalcFieldsConfigFactory()
         {
-            return GetCalcFieldsConfig<TConfig>();
+            return GetCalcFieldsConfig<TConfig, object>();
         }
 
         public TemplateIndexModelBase(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters)
@@ -34,10 +34,10 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // IsPublic is a calculated column, so it needs the config cast; a null cast result
             // reaches AddCalcColumn unchecked.
             var calcFilterConfig = CalcFieldsConfig as TemplateCalcFieldConfigBase<TTemplate>;
-            parametersView.AddColumn(FP<TTemplate>(t => t.Code).GetMemberInfo());
-            parametersView.AddColumn(FP<TTemplate>(t => t.Description).GetMemberInfo());
+            parametersView.AddColumn(PropertyPathInfo.New<TTemplate>(t => t.Code));
+            parametersView.AddColumn(PropertyPathInfo.New<TTemplate>(t => t.Description));
             parametersView.AddCalcColumn(calcFilterConfig, x => x.IsPublic);
-            parametersView.AddColumn(FP<TTemplate>(t => t.IsDefault).GetMemberInfo());
+            parametersView.AddColumn(PropertyPathInfo.New<TTemplate>(t => t.IsDefault));
 
             // Initial sorting for index view
             parametersView.AddSorting<TTemplate>(t => t.Code);
@@ -53,10 +53,10 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // Two filters on TemplateUser.Code: null selects public templates, equality selects
             // the current user's own.
             parameters.AddFilter(new PropertyPathInfo(typeof(TTemplate), "TemplateUser.Code"), FilterOperator.Null, null,
-                typeof(string), true, false, true);
+                typeof(string)).IsInOrGroup = true;
 
             parameters.AddFilter(new PropertyPathInfo(typeof(TTemplate), "TemplateUser.Code"), FilterOperator.Equal, username,
-                typeof(string), true, false, true);
+                typeof(string)).IsInOrGroup = true;
         }
     }
 }
