@@ -206,21 +206,22 @@ namespace BRADEREX.Cash.Web
             //     .ImplementedBy<Web.Controllers.CashRcnStatsByDateCustomCellsConfiguration>()
             //     .Named("CashRcnStatsByDateCustomCellsConfiguration").LifestyleSingleton());
 
+            // The payment transfers' calculated columns, read by their closed type (one per kind of transfer) by the grids.
+            container.Register(Component.For(typeof(Web.Models.Payment.PaymentCalcFieldsConfig<>)).LifestyleTransient());
+
             //Register model profile extensions
-            // left out: Models.Intercompany.IntercoVMProfileExtension<,,,> does not compile yet (Intercompany.cs needs IntercoChartVM)
-            // container.Register(Component.For(typeof(IProfileExtension<,,,>))
-            //     .ImplementedBy(typeof(Web.Models.Intercompany.IntercoVMProfileExtension<,,,>), new IntercoVMProfileExtMatchingStrategy(), new IntercoVMProfileExtServiceStratagy())
-            //     .Named(typeof(Web.Models.Intercompany.IntercoVMProfileExtension<,,,>).Name + Guid.NewGuid())
-            //     .PerUsageOperationLifestyle());
+            container.Register(Component.For(typeof(IProfileExtension<,,,>))
+                .ImplementedBy(typeof(Web.Models.Intercompany.IntercoVMProfileExtension<,,,>), new IntercoVMProfileExtMatchingStrategy(), new IntercoVMProfileExtServiceStratagy())
+                .Named(typeof(Web.Models.Intercompany.IntercoVMProfileExtension<,,,>).Name + Guid.NewGuid())
+                .PerUsageOperationLifestyle());
 
             // Same service as the interco extension; the strategies decide which of the two serves
             // a given request. If both match one request, Windsor's default choice among them
             // applies.
-            // left out: Models.Payment.EntityTemplateVMProfileExtension<,,> does not compile yet (the template VM members IsPublic ...)
-            // container.Register(Component.For(typeof(IProfileExtension<,,,>))
-            //     .ImplementedBy(typeof(Web.Models.Payment.EntityTemplateVMProfileExtension<,,>), new Four2ThreeProfileExtMatchingStrategy(), new EntityTemplateVMProfileExtServiceStratagy())
-            //     .Named(typeof(Web.Models.Payment.EntityTemplateVMProfileExtension<,,>).Name + Guid.NewGuid())
-            //     .PerUsageOperationLifestyle());
+            container.Register(Component.For(typeof(IProfileExtension<,,,>))
+                .ImplementedBy(typeof(Web.Models.Payment.EntityTemplateVMProfileExtension<,,>), new Four2ThreeProfileExtMatchingStrategy(), new EntityTemplateVMProfileExtServiceStratagy())
+                .Named(typeof(Web.Models.Payment.EntityTemplateVMProfileExtension<,,>).Name + Guid.NewGuid())
+                .PerUsageOperationLifestyle());
         }
     }
 
