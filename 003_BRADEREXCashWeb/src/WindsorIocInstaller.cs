@@ -106,10 +106,9 @@ namespace BRADEREX.Cash.Web
 
             // Edit controller whose view model differs from the entity; mapping between the two is
             // required for the screen to load and save.
-            // left out: TransactionLimitsIndexModel / TransactionLimitsVMconfigurator do not compile yet (TransactionLimitsFileConfig)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<BL.Setup.Payment.TransactionLimits, Web.Models.Setup.Payment.TransactionLimitsVM, short, Web.Models.Setup.Payment.TransactionLimitsIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.Payment.TransactionLimitsVMconfigurator>, BL.Setup.Payment.TransactionLimitsRights>))
-            //     .Named((typeof(BL.Setup.Payment.TransactionLimits)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<BL.Setup.Payment.TransactionLimits, Web.Models.Setup.Payment.TransactionLimitsVM, short, Web.Models.Setup.Payment.TransactionLimitsIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.Payment.TransactionLimitsVMconfigurator>, BL.Setup.Payment.TransactionLimitsRights>))
+                .Named((typeof(BL.Setup.Payment.TransactionLimits)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // left out: InterestTermsBaseIndexModel<,> is not in the sources; (InterestTermsBaseViewModelConfigurator<,> compiles)
             // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
@@ -174,10 +173,9 @@ namespace BRADEREX.Cash.Web
                 .ImplementedBy<Web.Controllers.CashBalanceCustomCellsConfiguration>()
                 .Named("CashBalanceCustomCellsConfiguration").LifestyleSingleton());
 
-            // left out: Models.Payment.BankingFileIndexModel / BankingFileViewModelConfigurator do not compile yet (BaseIndexDetail; PropertyMetadataDescriptor.SetDataType)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof(Main.Controllers.ReadOnlyController.BaseReadOnlyController<Web.Models.Payment.BankingFileVM, long, Web.Models.Payment.BankingFileIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Payment.BankingFileViewModelConfigurator>, BankingFileRights>))
-            //     .Named((typeof(Web.Models.Payment.BankingFileVM)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.ReadOnlyController.BaseReadOnlyController<Web.Models.Payment.BankingFileVM, long, Web.Models.Payment.BankingFileIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Payment.BankingFileViewModelConfigurator>, BankingFileRights>))
+                .Named((typeof(Web.Models.Payment.BankingFileVM)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof(Main.Controllers.ReadOnlyController.BaseReadOnlyWithExtentionsController<AccountCounterParty2Cash, long, Web.Models.Accounts.AccountCounterParty2CashIndexModel,

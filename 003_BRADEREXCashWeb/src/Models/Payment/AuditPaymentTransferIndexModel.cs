@@ -62,7 +62,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 throw new System.ArgumentNullException(nameof(parametersFilter));
 
             parametersFilter.AddFilter((PaymentTransfer entity) => entity.Participants.AccToDb);
-            parametersFilter.AddFilter((PaymentTransfer entity) => entity.GeneralInfo.Description, MiroLin.BL.FilterOperator.StartsWith);
+            parametersFilter.AddFilter((PaymentTransfer entity) => entity.GeneralInfo.Description, MiroLin.BL.FilterOperator.Like);
         }
     }
 }

@@ -11,6 +11,9 @@ namespace BRADEREX.Cash.Web.Models.Payment
     using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
     using MiroLin.Web.ViewModelConfiguration.Metadata;
     using MiroLin.Web.ViewModels;
+    using MiroLin.Web;
+    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+    using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
     using BRADEREX.Cash.BL.Data.Payment;
 
@@ -41,8 +44,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
             if (model == null) throw new ArgumentNullException(nameof(model));
 
             base.InitializeActions(model, customAvailability);
-            model.AddCardAction<IBaseEditController<long>>(c => c.Edit(0)).SetAvailabilityMode(ActionAvailabilityMode.Both);
-            model.AddCardAction<IBaseEditController<long>>(c => c.Clone(0)).SetAvailabilityMode(ActionAvailabilityMode.Both);
+            model.AddCardAction<IBaseEditController<long>>(c => c.Edit(0)).SetAvailabilityMode(UserActionMode.View | UserActionMode.Edit);
+            model.AddCardAction<IBaseEditController<long>>(c => c.Clone(0)).SetAvailabilityMode(UserActionMode.View | UserActionMode.Edit);
         }
 
         protected override void InitializeCustomDisplay()
@@ -80,23 +83,23 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // editor.
             this.Define(e => e.Entity.Trns)
                 .SetPropertyOrder(groupdAttributeOrder++)
-                .SetCustomType(CustomType.TrnReconcilationTable)
+                .SetCustomType(CustomType.Table)
                 .SetGroup(table);
             // Column widths are percentages and add up to 100: 20 + 15 + 15 + 15 + 35.
             this.DefineTableField(e => e.Entity.Trns, (TreasuryTransferVM s) => s.TrnNumber)
-                .SetTableField(BRADEREX.Cash.BL.SR.TrnNumber, groupdAttributeOrder++, width: 20m, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.Percent)
+                .SetTableField(BRADEREX.Cash.BL.SR.TrnNumber, groupdAttributeOrder++, width: 20m, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PerCent)
                 .SetGroup(table);
             // File and status columns take an order and width but are not given the table group
             // here.
             this.DefineTableField(e => e.Entity.Trns, (TreasuryTransferVM s) => s.FileId)
-                .SetTableField(BRADEREX.Cash.BL.SR.BankingFile, groupdAttributeOrder++, width: 15m, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.Percent);
+                .SetTableField(BRADEREX.Cash.BL.SR.BankingFile, groupdAttributeOrder++, width: 15m, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PerCent);
             this.DefineTableField(e => e.Entity.Trns, (TreasuryTransferVM s) => s.LifecycleStatus)
-                .SetTableField(BRADEREX.Cash.BL.SR.Status, groupdAttributeOrder++, width: 15m, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.Percent);
+                .SetTableField(BRADEREX.Cash.BL.SR.Status, groupdAttributeOrder++, width: 15m, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PerCent);
             this.DefineTableField(e => e.Entity.Trns, (TreasuryTransferVM s) => s.BankingStatus)
-                .SetTableField(BRADEREX.Cash.BL.SR.BankingStatus, groupdAttributeOrder++, width: 15m, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.Percent)
+                .SetTableField(BRADEREX.Cash.BL.SR.BankingStatus, groupdAttributeOrder++, width: 15m, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PerCent)
                 .SetGroup(table);
             this.DefineTableField(e => e.Entity.Trns, (TreasuryTransferVM s) => s.Warnings)
-                .SetTableField(BRADEREX.Cash.BL.SR.Warnings, groupdAttributeOrder++, width: 35m, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.Percent)
+                .SetTableField(BRADEREX.Cash.BL.SR.Warnings, groupdAttributeOrder++, width: 35m, widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PerCent)
                 .SetGroup(table);
             // Transfers and TransactionType are left off the card; the table shows transfers
             // through Trns.

@@ -30,7 +30,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
 			parametersView.AddColumn<BankingFile, long>(e => e.FileStatus);
 			parametersView.AddColumn<BankingFile, long>(e => e.ErrorMessage);
 			// Each file row can expand into a related table of its transfers.
-			parametersView.AddDetail<BankingFile, long>(e => e.Transfers, (long)BaseIndexDetail.RelatedTable);			
+			parametersView.AddDetail<BankingFile, long>(e => e.Transfers);			
 		}
 
 		protected override void FillPredefinedQuickFilter(EntityFilterParameters parametersFilter)

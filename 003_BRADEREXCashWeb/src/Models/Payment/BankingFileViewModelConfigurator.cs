@@ -1,5 +1,6 @@
 using BRADEREX.Cash.BL;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 using BRADEREX.Cash.BL.Data;
 using MiroLin.Tools;
 using MiroLin.Web.Controllers.BaseController;
@@ -73,7 +74,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // Trns is displayed as a card table, and each DefineTableField call below adds one
             // column to it.
             Define(e => e.Entity.Trns)
-            .SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.CardTable)
+            .SetCustomType(MiroLin.Web.ViewModelConfiguration.Metadata.CustomType.Table)
             .SetPropertyOrder(++pos)
             .SetGroup(trnGroup);
 
@@ -82,8 +83,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
             .SetTableField(
                 BRADEREX.Cash.BL.SR.TrnNumber,
                 ++pos,
-                fieldWidth: 20,
-                widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PX)
+                width: 20,
+                widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.px)
             .SetGroup(trnGroup);
 
             // The FileId and LifecycleStatus columns are not put in trnGroup, unlike the other
@@ -92,22 +93,22 @@ namespace BRADEREX.Cash.Web.Models.Payment
             .SetTableField(
                 BRADEREX.Cash.BL.SR.BankingFile,
                 ++pos,
-                fieldWidth: 15,
-                widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PX);
+                width: 15,
+                widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.px);
 
             DefineTableField(e => e.Entity.Trns, s => s.LifecycleStatus)
             .SetTableField(
                 BRADEREX.Cash.BL.SR.Status,
                 ++pos,
-                fieldWidth: 15,
-                widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PX);
+                width: 15,
+                widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.px);
 
             DefineTableField(e => e.Entity.Trns, s => s.BankingStatus)
             .SetTableField(
                 BRADEREX.Cash.BL.SR.BankingStatus,
                 ++pos,
-                fieldWidth: 15,
-                widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PX)
+                width: 15,
+                widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.px)
             .SetGroup(trnGroup);
 
 
@@ -117,8 +118,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
             .SetTableField(
                 BRADEREX.Cash.BL.SR.Warnings,
                 ++pos,
-                fieldWidth: 35,
-                widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.PX)
+                width: 35,
+                widthType: MiroLin.Web.ViewModelConfiguration.ComponentBuilders.WidthType.px)
             .SetGroup(trnGroup);
 
             // Transfers is skipped, so the transfers are shown only through the Trns table.

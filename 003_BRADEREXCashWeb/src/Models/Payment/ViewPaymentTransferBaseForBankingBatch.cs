@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
 
         protected override string Code
         {
-            get { return SR.DetailViewForBankingBatch; }
+            get { return Web.SR.DetailViewForBankingBatch; }
         }
 
         protected override Type CalcFieldsConfigType

@@ -52,7 +52,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
             parametersView.AddColumn((EntityWarning e) => e.Id, aggregateFunction: AggregateFunction.Count);
 
             // Cash flows are shown as a detail grid under each transfer row.
-            parametersView.AddDetail((PaymentTransfer entity) => entity.CashFlows, 0);
+            parametersView.AddDetail<PaymentTransfer, long>(entity => entity.CashFlows, 0);
         }
     }
 }
