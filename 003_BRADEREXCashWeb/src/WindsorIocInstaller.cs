@@ -206,6 +206,8 @@ namespace BRADEREX.Cash.Web
 
             // The payment transfers' calculated columns, read by their closed type (one per kind of transfer) by the grids.
             container.Register(Component.For(typeof(Web.Models.Payment.PaymentCalcFieldsConfig<>)).LifestyleTransient());
+            // Likewise the templates' (their grids, TemplateIndexModelBase).
+            container.Register(Component.For(typeof(BL.Data.Payment.TemplateCalcFieldConfigBase<>)).LifestyleTransient());
 
             //Register model profile extensions
             container.Register(Component.For(typeof(IProfileExtension<,,,>))
