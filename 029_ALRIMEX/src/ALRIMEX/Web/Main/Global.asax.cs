@@ -66,29 +66,15 @@ namespace ALRIMEX.Web.Main
         }
 
         /// <summary>
-        /// The web parts nothing else registers: the controllers (named "[area/]controller#entity", the names the
-        /// controller factory and ControllerTools look up), the modules' web repositories, the security
-        /// configurators, the request's session storage and its toasts.
+        /// The request's session storage and its toasts (the controllers, web repositories and security configurators:
+        /// MiroLin.Web's installer).
         /// </summary>
         private static void RegisterWebComponents(IWindsorContainer container)
         {
-            var types = Model.GetAssemblyTypesToInspectDef(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition).ToList();
-            container.Register(Classes.From(types).BasedOn<IIxnedorBaseController>()
-                .If(t => typeof(Controller).IsAssignableFrom(t) && !typeof(IExtentionController).IsAssignableFrom(t))
-                .WithServices(typeof(IIxnedorBaseController), typeof(IFluentSecurityConfigurator)).WithServiceSelf()
-                .Configure(c => c.Named(ControllerComponentName(c.Implementation)).LifestyleTransient()));
-            container.Register(Classes.From(types).BasedOn<IFluentSecurityConfigurator>().If(t => !typeof(Controller).IsAssignableFrom(t))
-                .WithServiceFromInterface().LifestyleTransient());
-            container.Register(Classes.From(types).BasedOn<IWebRepository>().WithServiceFromInterface().LifestyleSingleton());
             container.Register(Component.For<IMvcSessionStorage, IPerReqGenericSessionStorage>().UsingFactoryMethod(() => new MvcSessionStorage(HttpContext.Current.Session))
                 .LifestylePerWebRequest());
             container.Register(Component.For<IToastrHelper>().ImplementedBy<ToastrHelper>().LifestylePerWebRequest());
         }
-
-        /// <summary>"[area/]controller#entity", as the modules' installers name theirs (GetModuleControllerComponentName: the
-        /// business entity of the controller's generic bases), so a controller an installer registers is not registered twice.</summary>
-        private static string ControllerComponentName(Type controller)
-            => controller.GetModuleControllerComponentName(ModuleDataAttribute.GetCurrentModuleAreaName(controller));
 
         /// <summary>
         /// The modules' precompiled views first (also the layouts and partials the site's own .cshtml files name), then
