@@ -30,7 +30,7 @@ using ALRIMEX.Web.Main.Controllers.EditController;
 using MiroLin.Web;
 using MiroLin.Web.Controllers.BaseController;
 using RALRENEX.Web.Models;
-using CustomPropertyDefinition = MiroLin.Web.Controllers.CustomPropertyDefinition;
+
 
 namespace RALRENEX.Web.Controllers
 {
@@ -95,7 +95,7 @@ namespace RALRENEX.Web.Controllers
 			var repo = IocContainer.Get<IDITransactionBaseRepository<MovableLeasing>>();
 			// An id with no stored deal, such as a new unsaved one, gets a blank template to
 			// recalculate on.
-			var entity = repo.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.FetchData) ?? repo.CreateNewTemplate();
+			var entity = repo.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations) ?? repo.CreateNewTemplate();
 
 			#region Touch lazy-loaded properties (for NHibernate)
 
@@ -122,7 +122,7 @@ namespace RALRENEX.Web.Controllers
 			// not used.
 			if (entityWithExtenders.Entity.PrevVersion != null)
 			{
-				repo.Get(entityWithExtenders.Entity.PrevVersion.Id, EagerLoadingMode.FetchData);
+				repo.Get(entityWithExtenders.Entity.PrevVersion.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
 			}
 
 			#endregion
@@ -483,7 +483,7 @@ namespace RALRENEX.Web.Controllers
 			if (trn.Entity.PrevVersion != null)
 			{
 				var repo = IocContainer.Get<IDITransactionBaseRepository<MovableLeasing>>();
-				repo.Get(trn.Entity.PrevVersion.Id, EagerLoadingMode.FetchData);
+				repo.Get(trn.Entity.PrevVersion.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
 			}
 			// Calendar arguments are 0 and null, the same values used in GetCalcedAnnuityData.
 			var calendar = IocContainer.Get<IBranchCalendarRepository>().GetMappedCalendarForRollingDate(0, null);

@@ -12,6 +12,15 @@ namespace RALRENEX.Web.Controllers
     /// </summary>
     public class TransactionControllerHelper : ITransactionControllerHelper
     {
+        /// <summary>
+        /// The optional posting dialog's body: the maturity period (maturityFrom, maturityTo) whose cash flows
+        /// PostCashFlowsSingle/FromGrid post, after the explanation when withMessage.
+        /// </summary>
+        public static string GetOptionalPostingDialogMsg(bool withMessage) =>
+            (withMessage ? $"<p>{RALRENEX.Web.SR.OptionalFlowsGenerationMsg}</p>" : string.Empty) +
+            $"<table><tr><td><span class=\"dialog-label\">{RALRENEX.Web.SR.MaturityDatesFrom}</span></td><td><input type=\"date\" id=\"maturityFrom\" name=\"maturityFrom\"></td></tr>" +
+            $"<tr><td><span class=\"dialog-label\">{RALRENEX.Web.SR.MaturityDatesTo}</span></td><td><input type=\"date\" id=\"maturityTo\" name=\"maturityTo\"></td></tr></table>";
+
         public string HtmlIdSelector<T>(Expression<Func<T, object>> exp, string wildCardSelector = "", string elementType = "")
             where T : class, IEntity
         {

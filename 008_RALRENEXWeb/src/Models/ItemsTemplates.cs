@@ -56,8 +56,8 @@ namespace RALRENEX.Web.Models
                 .Define(propertyExpression)
                     .SetPropertyOrder(i++)
                     .SetGroup(group)
-                    .SetCustomType(CustomType.TransactionFees, false, false)
-                    .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.All);
+                    .SetCustomType(CustomType.Table, false, false)
+                    .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete);
 
             // Page placement is applied only when both pageGroup and page are given. If only one
             // is passed, it is ignored and the grid stays in the property group alone.
@@ -77,17 +77,17 @@ namespace RALRENEX.Web.Models
             // columns add up to 52.
             pm.SetTableField(SR.IsTax, order: i++,
                             width: 10,
-                            widthType: WidthType.Percentage,
-                            horizontalAlignment: null);
+                            widthType: WidthType.PerCent,
+                            align: null);
 
             pm = vmConfigurator
                     .DefineTableField<IMovableLeasingTax, TrnTaxCalculationBasis>(propertyExpression, entity => entity.CalcBasis);
             pm.SetTableField(RALRENEX.BL.SR.CalcBasis, order: i++,
                             width: 20,
-                            widthType: WidthType.Percentage,
-                            horizontalAlignment: null,
-                            detailsType: DetailFieldType.DropDownList,
-                            contextClass: "braderex.moduleData[\"braderex.movableLeasingCard\"].instance.taxesCalcBasisOnChange"
+                            widthType: WidthType.PerCent,
+                            align: null,
+                            fieldType: DetailFieldType.Combobox,
+                            changeHandler: "braderex.moduleData[\"braderex.movableLeasingCard\"].instance.taxesCalcBasisOnChange"
                             );
             // The descriptor for CalcBasis must already exist, so this call has to stay after the
             // DefineTableField call for the same expression. No extra filter values are passed, so
@@ -104,15 +104,15 @@ namespace RALRENEX.Web.Models
                                customTemplate: new CustomTemplate("braderex.moduleData[\"braderex.commonTrnUtils\"].instance.taxesAmountTemplate"),
                                format: amountFormat,
                                decimals: 6,
-                               widthType: WidthType.Percentage,
-                               toolTip: "min: 0");
+                               widthType: WidthType.PerCent,
+                               kendoValidation: "min: 0");
 
             pm = vmConfigurator
                     .DefineTableField<IMovableLeasingTax, bool>(propertyExpression, entity => entity.ResidualValue);
             pm.SetTableField(RALRENEX.BL.SR.ResidualValue, order: i++,
                             width: 10,
-                            widthType: WidthType.Percentage,
-                            horizontalAlignment: null);
+                            widthType: WidthType.PerCent,
+                            align: null);
             // The returned value is one past the last order used.
             return i;
         }
@@ -143,8 +143,8 @@ namespace RALRENEX.Web.Models
                 .Define(propertyExpression)
                     .SetPropertyOrder(i++)
                     .SetGroup(group)
-                    .SetCustomType(CustomType.TransactionFees, false, false)
-                    .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.All);
+                    .SetCustomType(CustomType.Table, false, false)
+                    .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete);
             // Both values are needed. Passing just one leaves the grid off any page.
             if (pageGroup != null && page != null)
             {
@@ -159,7 +159,7 @@ namespace RALRENEX.Web.Models
             // no extra filter is applied. The match is on the open generic definition, so any type
             // arguments qualify.
             object[] additionalFilters = typeof(T).IsSubclassOfRawGeneric(typeof(ShortTermTransaction<,,,,>))
-                ? new object[] { TrnTaxCalculationBasis.AmortizationBased.ToStringEnumVal() } : null;
+                ? new object[] { TrnTaxCalculationBasis.PercentOfAmortization.ToStringEnumVal() } : null;
 
             // This format has six fixed decimals, independent of culture, to match decimals: 6 on
             // the amount column.
@@ -170,8 +170,8 @@ namespace RALRENEX.Web.Models
             // Widths are percentages. The five columns use 5 + 15 + 10 + 10 + 10 = 50.
             pm.SetTableField(SR.IsTax, order: i++,
                             width: 5,
-                            widthType: WidthType.Percentage,
-                            horizontalAlignment: null);
+                            widthType: WidthType.PerCent,
+                            align: null);
 
             pm = vmConfigurator
                     .DefineTableField<ITermTransactionTax, TrnTaxCalculationBasis>(propertyExpression, entity => entity.CalcBasis);
@@ -179,10 +179,10 @@ namespace RALRENEX.Web.Models
             // transaction utilities module.
             pm.SetTableField(RALRENEX.BL.SR.CalcBasis, order: i++,
                             width: 15,
-                            widthType: WidthType.Percentage,
-                            horizontalAlignment: null,
-                            detailsType: DetailFieldType.DropDownList,
-                            contextClass: "braderex.moduleData[\"braderex.commonTrnUtils\"].instance.taxesCalcBasisOnChange");
+                            widthType: WidthType.PerCent,
+                            align: null,
+                            fieldType: DetailFieldType.Combobox,
+                            changeHandler: "braderex.moduleData[\"braderex.commonTrnUtils\"].instance.taxesCalcBasisOnChange");
             // This must come after the CalcBasis field is defined, because it reads that field's
             // descriptor. The additionalFilters computed above are passed here.
             vmConfigurator.GetTableFieldDescriptor<ITermTransactionTax, TrnTaxCalculationBasis>(propertyExpression, entity => entity.CalcBasis)
@@ -196,22 +196,22 @@ namespace RALRENEX.Web.Models
                                customTemplate: new CustomTemplate("braderex.moduleData[\"braderex.commonTrnUtils\"].instance.taxesAmountTemplate"),
                                format: amountFormat,
                                decimals: 6,
-                               widthType: WidthType.Percentage,
-                               toolTip: "min: 0");
+                               widthType: WidthType.PerCent,
+                               kendoValidation: "min: 0");
 
             pm = vmConfigurator
                     .DefineTableField<ITermTransactionTax, bool>(propertyExpression, entity => entity.Interests);
             pm.SetTableField(RALRENEX.BL.SR.Interests, order: i++,
                             width: 10,
-                            widthType: WidthType.Percentage,
-                            horizontalAlignment: null);
+                            widthType: WidthType.PerCent,
+                            align: null);
 
             pm = vmConfigurator
                     .DefineTableField<ITermTransactionTax, bool>(propertyExpression, entity => entity.Amortization);
             pm.SetTableField(RALRENEX.BL.SR.Amortization, order: i++,
                             width: 10,
-                            widthType: WidthType.Percentage,
-                            horizontalAlignment: null);
+                            widthType: WidthType.PerCent,
+                            align: null);
 
             // Five columns plus the collection consume six orders.
             return i;
@@ -241,8 +241,8 @@ namespace RALRENEX.Web.Models
                 .Define(propertyExpression)
                     .SetPropertyOrder(i++)
                     .SetGroup(group)
-                    .SetCustomType(CustomType.TransactionFees, false, false)
-                    .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.All);
+                    .SetCustomType(CustomType.Table, false, false)
+                    .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete);
 
             // Page placement happens only when both pageGroup and page are supplied.
             if (pageGroup != null && page != null)
@@ -265,9 +265,9 @@ namespace RALRENEX.Web.Models
             // change handler belongs to the flat fees grid module.
             pm.SetTableField(SR.Date, order: i++,
                             width: 130,
-                            widthType: WidthType.Pixel,
-                            horizontalAlignment: null,
-                            contextClass: "braderex.moduleData[\"braderex.flatFeesGrid\"].instance.onChangeItemDate"
+                            widthType: WidthType.px,
+                            align: null,
+                            changeHandler: "braderex.moduleData[\"braderex.flatFeesGrid\"].instance.onChangeItemDate"
                             );
 
             pm = vmConfigurator
@@ -277,10 +277,10 @@ namespace RALRENEX.Web.Models
             // currency.
             pm.SetTableField<Currency>(BRADEREX.GeneralSetup.BL.SR.Currency, x => x.Id, order: i++,
                        width: 110,
-                       widthType: WidthType.Pixel,
-                       horizontalAlignment: HorizontalAlignment.Left,
-                       detailsType: DetailFieldType.DictionaryDropDownList,
-                       contextClass: "braderex.moduleData[\"braderex.flatFeesGrid\"].instance.onChangeItemCcy");
+                       widthType: WidthType.px,
+                       align: HorizontalAlignment.Left,
+                       fieldType: DetailFieldType.Combobox,
+                       changeHandler: "braderex.moduleData[\"braderex.flatFeesGrid\"].instance.onChangeItemCcy");
 
             pm = vmConfigurator
                     .DefineTableField<ITransactionFee, decimal>(propertyExpression, entity => entity.Amount);
@@ -292,16 +292,16 @@ namespace RALRENEX.Web.Models
                                customTemplate: null,
                                format: amountFormat,
                                decimals: decimalDigits,
-                               widthType: WidthType.Pixel,
-                               horizontalAlignment: null,
-                               toolTip: "min: 0, max:9999999999");
+                               widthType: WidthType.px,
+                               align: null,
+                               kendoValidation: "min: 0, max:9999999999");
 
             pm = vmConfigurator
                     .DefineTableField<ITransactionFee, string>(propertyExpression, entity => entity.Description);
             pm.SetTableField(BRADEREX.GeneralSetup.BL.SR.Description, order: i++,
                                width: 160,
-                               widthType: WidthType.Pixel,
-                               horizontalAlignment: null);
+                               widthType: WidthType.px,
+                               align: null);
 
             pm = vmConfigurator
                     .DefineTableField<ITransactionFee, Account2DI>(propertyExpression, entity => entity.Account);
@@ -309,10 +309,10 @@ namespace RALRENEX.Web.Models
             // rate quote list below is filtered by the row's account.
             pm.SetTableField<Account2DI>(RALRENEX.BL.SR.AccountC, x => x.Master.Code, order: i++,
                        width: 140,
-                       widthType: WidthType.Pixel,
-                       horizontalAlignment: HorizontalAlignment.Left,
-                       detailsType: DetailFieldType.DictionaryDropDownList,
-                       contextClass: "braderex.moduleData[\"braderex.flatFeesGrid\"].instance.onChangeItemAccount");
+                       widthType: WidthType.px,
+                       align: HorizontalAlignment.Left,
+                       fieldType: DetailFieldType.Combobox,
+                       changeHandler: "braderex.moduleData[\"braderex.flatFeesGrid\"].instance.onChangeItemAccount");
 
             // The flow code list offers only codes whose subcategory direction is DebitRecovery.
             // It also excludes subcategory codes in the shared forbidden list held by
@@ -320,7 +320,7 @@ namespace RALRENEX.Web.Models
             // format), not its name.
             EntityFilterParameters flowCodeFilter = new EntityFilterParametersBuilder<FlowCode, int>
             {
-                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.DebitRecovery.ToString("d") },
+                { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
                 { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, DITransactionTypeViewModelConfigurator.ForbiddenDIFlowCodesFilter, true }
             };
 
@@ -329,27 +329,27 @@ namespace RALRENEX.Web.Models
             // The flow code column uses the filter built above and has no change handler.
             pm.SetTableField<FlowCode>(BRADEREX.Cash.BL.SR.FlowCode, x => x.Code, order: i++,
                        width: 100,
-                       widthType: WidthType.Pixel,
-                       horizontalAlignment: HorizontalAlignment.Left,
-                       detailsType: DetailFieldType.DictionaryDropDownList,
-                       filterParameters: flowCodeFilter);
+                       widthType: WidthType.px,
+                       align: HorizontalAlignment.Left,
+                       fieldType: DetailFieldType.Combobox,
+                       lookupPrefilter: flowCodeFilter);
 
             pm = vmConfigurator
                      .DefineTableField<ITransactionFee, BudgetCode>(propertyExpression, entity => entity.BudgetCode);
             pm.SetTableField<BudgetCode>(BRADEREX.Cash.BL.SR.BudgetCode, x => x.Code, order: i++,
                        width: 130,
-                       widthType: WidthType.Pixel,
-                       horizontalAlignment: HorizontalAlignment.Left,
-                       detailsType: DetailFieldType.DictionaryDropDownList);
+                       widthType: WidthType.px,
+                       align: HorizontalAlignment.Left,
+                       fieldType: DetailFieldType.Combobox);
 
             pm = vmConfigurator
                      .DefineTableField<ITransactionFee, QuotationPlace>(propertyExpression, entity => entity.QP);
             // The quotation place stays hidden and gets no order, so it does not consume an order
             // value. It only carries the row's value alongside the visible rate quote column.
-            pm.SetTableField<QuotationPlace>(string.Empty, x => x.Id,
+            pm.SetTableField<QuotationPlace>(string.Empty, x => x.Id, order: null,
                        width: null,
-                       widthType: WidthType.Auto,
-                       isHidden: true);
+                       widthType: WidthType.px,
+                       hidden: true);
 
             #region rateQoteSection
             pm = vmConfigurator
@@ -361,10 +361,10 @@ namespace RALRENEX.Web.Models
             // longer satisfy these filters.
             pm.SetTableField<CurrencyRateQuote>(BRADEREX.GeneralSetup.BL.SR.QuotationPlace, x => x.qpCode, order: i++,
                        width: 140,
-                       widthType: WidthType.Pixel,
-                       horizontalAlignment: HorizontalAlignment.Left,
-                       detailsType: DetailFieldType.DictionaryDropDownList,
-                       propertyFilters: new Dictionary<PropertyPathInfo, PropertyFilter>
+                       widthType: WidthType.px,
+                       align: HorizontalAlignment.Left,
+                       fieldType: DetailFieldType.Combobox,
+                       dependentFilters: new Dictionary<PropertyPathInfo, PropertyFilter>
                        {
                            { PropertyPathInfo.Create<CurrencyRateQuote, string>(e => e.CurrFromId),
                                new PropertyFilter()
@@ -390,11 +390,11 @@ namespace RALRENEX.Web.Models
                                    }
                            },
                        },
-                       filterParameters: new EntityFilterParametersBuilder<CurrencyRateQuote, int>
+                       lookupPrefilter: new EntityFilterParametersBuilder<CurrencyRateQuote, int>
                        {
-                           { entity => entity.Direction, FilterOperator.Equal, RateDirection.Selling.ToString("d") }
+                           { entity => entity.Direction, FilterOperator.Equal, RateDirection.Credit.ToString("d") }
                        },
-                       contextClass: "braderex.moduleData[\"braderex.flatFeesGrid\"].instance.onChangeQP"
+                       changeHandler: "braderex.moduleData[\"braderex.flatFeesGrid\"].instance.onChangeQP"
                         );
 
             pm = vmConfigurator
@@ -406,8 +406,8 @@ namespace RALRENEX.Web.Models
                                customTemplate: null,
                                format: calcRateFormat,
                                decimals: 6,
-                               widthType: WidthType.Pixel,
-                               horizontalAlignment: null);
+                               widthType: WidthType.px,
+                               align: null);
 
             // The rate direction, spot rate and rate date are string properties on the fee. They
             // are shown as plain columns with no change handler.
@@ -416,40 +416,40 @@ namespace RALRENEX.Web.Models
             pm.SetTableField(SR.RateCurrencies, order: i++,
                                width: 100,
                                customTemplate: null,
-                               toolTip: null,
-                               widthType: WidthType.Pixel,
-                               horizontalAlignment: null);
+                               kendoValidation: null,
+                               widthType: WidthType.px,
+                               align: null);
 
             pm = vmConfigurator
                     .DefineTableField<ITransactionFee, string>(propertyExpression, entity => entity.SpotRate);
             pm.SetTableField(SR.SpotRate, order: i++,
                                width: 100,
                                customTemplate: null,
-                               toolTip: null,
-                               widthType: WidthType.Pixel,
-                               horizontalAlignment: null);
+                               kendoValidation: null,
+                               widthType: WidthType.px,
+                               align: null);
 
             pm = vmConfigurator
                     .DefineTableField<ITransactionFee, string>(propertyExpression, entity => entity.RateDate);
             pm.SetTableField(BRADEREX.GeneralSetup.BL.SR.RateDate, order: i++,
                                width: 120,
                                customTemplate: null,
-                               toolTip: null,
-                               widthType: WidthType.Pixel,
-                               horizontalAlignment: null);
+                               kendoValidation: null,
+                               widthType: WidthType.px,
+                               align: null);
             #endregion
 
             pm = vmConfigurator
                     .DefineTableField<ITransactionFee, bool>(propertyExpression, entity => entity.IsActual);
             // IsActual is hidden and takes no order. It stays in the grid data without being
             // shown.
-            pm.SetTableField(string.Empty,
+            pm.SetTableField(string.Empty, order: null,
                                width: null,
                                customTemplate: null,
-                               toolTip: null,
-                               widthType: WidthType.Auto,
-                               horizontalAlignment: null,
-                               isHidden: true);
+                               kendoValidation: null,
+                               widthType: WidthType.px,
+                               align: null,
+                               hidden: true);
 
             // Hidden columns did not advance i, so the value returned counts only visible columns
             // plus the collection.
@@ -480,8 +480,8 @@ namespace RALRENEX.Web.Models
                 .Define(propertyExpression)
                     .SetPropertyOrder(i++)
                     .SetGroup(group)
-                    .SetCustomType(CustomType.TransactionFees, false, false)
-                    .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.All);
+                    .SetCustomType(CustomType.Table, false, false)
+                    .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete);
 
             // Placement applies only when both page arguments are present.
             if (pageGroup != null && page != null)
@@ -499,10 +499,10 @@ namespace RALRENEX.Web.Models
             // change handler is the penalties-specific one in the shared utilities.
             pm.SetTableField(RALRENEX.BL.SR.CalcBasis, order: i++,
                             width: 15,
-                            widthType: WidthType.Percentage,
-                            horizontalAlignment: null,
-                            detailsType: DetailFieldType.DropDownList,
-                            contextClass: "braderex.moduleData[\"braderex.commonTrnUtils\"].instance.penaltiesCalcBasisOnChange"
+                            widthType: WidthType.PerCent,
+                            align: null,
+                            fieldType: DetailFieldType.Combobox,
+                            changeHandler: "braderex.moduleData[\"braderex.commonTrnUtils\"].instance.penaltiesCalcBasisOnChange"
                             );
             // This reads the descriptor of the field defined just above, so it must stay after
             // that definition. No extra filter values are given.
@@ -517,8 +517,8 @@ namespace RALRENEX.Web.Models
                                customTemplate: new CustomTemplate("braderex.moduleData[\"braderex.commonTrnUtils\"].instance.taxesAmountTemplate"),
                                format: amountFormat,
                                decimals: 6,
-                               widthType: WidthType.Percentage,
-                               toolTip: "min: 0");
+                               widthType: WidthType.PerCent,
+                               kendoValidation: "min: 0");
 
             pm = vmConfigurator
                     .DefineTableField<IPenalty, DateTime>(propertyExpression, entity => entity.PaymentDate);
@@ -526,8 +526,8 @@ namespace RALRENEX.Web.Models
             // in this grid.
             pm.SetTableField(SR.Date, order: i++,
                             width: 140,
-                            widthType: WidthType.Pixel,
-                            horizontalAlignment: null);
+                            widthType: WidthType.px,
+                            align: null);
             return i;
         }
 
@@ -560,8 +560,8 @@ namespace RALRENEX.Web.Models
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(propertyGroup)
-                .SetCustomType(CustomType.TransactionFees, false, false)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.All);
+                .SetCustomType(CustomType.Table, false, false)
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete);
 
             // The amount precision follows the current user culture. Rates keep six decimals.
             int decimalDigits = PerUsageOperationCache.CurrentUserCultureInfo.NumberFormat.NumberDecimalDigits;
@@ -573,11 +573,11 @@ namespace RALRENEX.Web.Models
                       .DefineTableField<TDetail, Company2DI>(propertyExpression, t => ((IFinLineDetail)t).Company)
                             .SetTableField<Company2DI>(BRADEREX.GeneralSetup.BL.SR.Company, x => x.Master.Code, order: i++,
                                 width: 150,
-                                widthType: WidthType.Pixel,
-                                horizontalAlignment: HorizontalAlignment.Left,
-                                detailsType: DetailFieldType.DictionaryDropDownList);
+                                widthType: WidthType.px,
+                                align: HorizontalAlignment.Left,
+                                fieldType: DetailFieldType.Combobox);
             }
-            else if (detailType == FinLineDetailType.Party)
+            else if (detailType == FinLineDetailType.Counterparty)
             {
                 // Counterparties are limited to parties whose type is LegalEntity. The comparison
                 // uses the enum's numeric text.
@@ -585,30 +585,30 @@ namespace RALRENEX.Web.Models
                       .DefineTableField<TDetail, PartyBase2DI>(propertyExpression, t => ((IFinLineDetail)t).Counterparty)
                             .SetTableField<PartyBase2DI>(RALRENEX.BL.SR.Counterparty, x => x.Master.Code, order: i++,
                                 width: 150,
-                                widthType: WidthType.Pixel,
-                                horizontalAlignment: HorizontalAlignment.Left,
-                                detailsType: DetailFieldType.DictionaryDropDownList,
-                                filterParameters: new EntityFilterParametersBuilder<PartyBase2DI, int>
+                                widthType: WidthType.px,
+                                align: HorizontalAlignment.Left,
+                                fieldType: DetailFieldType.Combobox,
+                                lookupPrefilter: new EntityFilterParametersBuilder<PartyBase2DI, int>
                                                         {
                                                             { entity => entity.Master.PartyType, FilterOperator.Equal,
-                                                                string.Format("{0:d}", PartyType.LegalEntity) }
+                                                                string.Format("{0:d}", PartyType.CounterParty) }
                                                         });
             }
-            else if (detailType == FinLineDetailType.PowerSupply)
+            else if (detailType == FinLineDetailType.TrnType)
             {
                 // For PowerSupply details, isFinancing must have a value. Reading .Value on a null
                 // nullable throws InvalidOperationException. true limits transaction types to the
                 // Financing category and false to the Operational category.
-                var transactionCategory = (isFinancing.Value ? DITransactionCategory.Financing : DITransactionCategory.Operational);
+                var transactionCategory = (isFinancing.Value ? DITransactionCategory.Financing : DITransactionCategory.Investment);
 
                 vmConfigurator
                       .DefineTableField<TDetail, DITransactionType>(propertyExpression, t => ((IFinLineDetail)t).TrnType)
                           .SetTableField<DITransactionType>(RALRENEX.BL.SR.TransactionType, x => x.Code, order: i++,
                               width: 150,
-                              widthType: WidthType.Pixel,
-                              horizontalAlignment: HorizontalAlignment.Left,
-                              detailsType: DetailFieldType.DictionaryDropDownList,
-                              filterParameters: new EntityFilterParametersBuilder<DITransactionType, int>
+                              widthType: WidthType.px,
+                              align: HorizontalAlignment.Left,
+                              fieldType: DetailFieldType.Combobox,
+                              lookupPrefilter: new EntityFilterParametersBuilder<DITransactionType, int>
                                                         {
                                                             { entity => entity.Category, FilterOperator.Equal, transactionCategory.ToString("d") }
                                                         });
@@ -619,10 +619,10 @@ namespace RALRENEX.Web.Models
                    .DefineTableField<TDetail, Currency>(propertyExpression, t => ((IFinLineDetail)t).Currency)
                          .SetTableField<Currency>(BRADEREX.GeneralSetup.BL.SR.Currency, x => x.Id, order: i++,
                              width: 110,
-                             widthType: WidthType.Pixel,
-                             horizontalAlignment: HorizontalAlignment.Left,
-                             detailsType: DetailFieldType.DictionaryDropDownList,
-                             contextClass: "braderex.moduleData[\"braderex.finLineDetailsGrid\"].instance.onChangeItemCcy");
+                             widthType: WidthType.px,
+                             align: HorizontalAlignment.Left,
+                             fieldType: DetailFieldType.Combobox,
+                             changeHandler: "braderex.moduleData[\"braderex.finLineDetailsGrid\"].instance.onChangeItemCcy");
 
             vmConfigurator
                    .DefineTableField<TDetail, decimal>(propertyExpression, t => ((IFinLineDetail)t).Amount)
@@ -630,9 +630,9 @@ namespace RALRENEX.Web.Models
                                  width: 130,
                                  format: amountFormat,
                                  decimals: decimalDigits,
-                                 widthType: WidthType.Pixel,
-                                 toolTip: "min: 0, max:9999999999",
-                                 contextClass: "braderex.moduleData[\"braderex.finLineDetailsGrid\"].instance.onChangeItemAmount");
+                                 widthType: WidthType.px,
+                                 kendoValidation: "min: 0, max:9999999999",
+                                 changeHandler: "braderex.moduleData[\"braderex.finLineDetailsGrid\"].instance.onChangeItemAmount");
 
             // Unlike the fee grids, the quotation place here is a visible column, shown by Code,
             // with its own change handler and no row-based filters.
@@ -640,10 +640,10 @@ namespace RALRENEX.Web.Models
                    .DefineTableField<TDetail, QuotationPlace>(propertyExpression, t => ((IFinLineDetail)t).QP)
                                 .SetTableField<QuotationPlace>(BRADEREX.GeneralSetup.BL.SR.QuotationPlace, x => x.Code, order: i++,
                                  width: 170,
-                                 widthType: WidthType.Pixel,
-                                 horizontalAlignment: HorizontalAlignment.Left,
-                                 detailsType: DetailFieldType.DictionaryDropDownList,
-                                 contextClass: "braderex.moduleData[\"braderex.finLineDetailsGrid\"].instance.onChangeQP");
+                                 widthType: WidthType.px,
+                                 align: HorizontalAlignment.Left,
+                                 fieldType: DetailFieldType.Combobox,
+                                 changeHandler: "braderex.moduleData[\"braderex.finLineDetailsGrid\"].instance.onChangeQP");
 
             // The applied rate has six decimals. Its change handler lets the client react to rate
             // edits.
@@ -654,19 +654,19 @@ namespace RALRENEX.Web.Models
                                 width: 90,
                                 format: calcRateFormat,
                                 decimals: 6,
-                                widthType: WidthType.Pixel,
-                                contextClass: "braderex.moduleData[\"braderex.finLineDetailsGrid\"].instance.onChangeItemAppliedRate");
+                                widthType: WidthType.px,
+                                changeHandler: "braderex.moduleData[\"braderex.finLineDetailsGrid\"].instance.onChangeItemAppliedRate");
 
             vmConfigurator
                    .DefineTableField<TDetail, string>(propertyExpression, t => ((IFinLineDetail)t).RateDirection)
                             .SetTableField(SR.RateCurrencies, order: i++,
                                 width: 100,
-                                widthType: WidthType.Pixel);
+                                widthType: WidthType.px);
 
             vmConfigurator
                    .DefineTableField<TDetail, string>(propertyExpression, t => ((IFinLineDetail)t).SpotRate)
                             .SetTableField(SR.SpotRate, order: i++,
-                                widthType: WidthType.Pixel,
+                                widthType: WidthType.px,
                                 width: 100);
 
             // The main-currency amount uses the culture-based amount precision, the same as
@@ -677,7 +677,7 @@ namespace RALRENEX.Web.Models
                                 width: 120,
                                 format: amountFormat,
                                 decimals: decimalDigits,
-                                widthType: WidthType.Pixel);
+                                widthType: WidthType.px);
 
             return i;
         }
@@ -708,8 +708,8 @@ namespace RALRENEX.Web.Models
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(propertyGroup)
-                .SetCustomType(CustomType.TransactionFees, false, false)
-                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.All);
+                .SetCustomType(CustomType.Table, false, false)
+                .SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanAdd | TableCRUDRightsAttribute.CRUDRights.CanEdit | TableCRUDRightsAttribute.CRUDRights.CanDelete);
 
             int decimalDigits = PerUsageOperationCache.CurrentUserCultureInfo.NumberFormat.NumberDecimalDigits;
 
@@ -723,20 +723,20 @@ namespace RALRENEX.Web.Models
                    .DefineTableField<FinLineFee, FinLineFeeType>(propertyExpression, t => t.Type)
                        .SetTableField(SR.DescriptionFees, order: i++,
                         width: 160,
-                        widthType: WidthType.Pixel,
-                        horizontalAlignment: null,
-                        detailsType: DetailFieldType.DropDownList,
-                        contextClass: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.feeTypeOnChange");
+                        widthType: WidthType.px,
+                        align: null,
+                        fieldType: DetailFieldType.Combobox,
+                        changeHandler: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.feeTypeOnChange");
 
             vmConfigurator
                    .DefineTableField<FinLineFee, Currency>(propertyExpression, t => t.Ccy)
                        .SetTableField<Currency>(BRADEREX.GeneralSetup.BL.SR.Currency, x => x.Id, order: i++,
                             width: 110,
-                            widthType: WidthType.Pixel,
-                            horizontalAlignment: HorizontalAlignment.Left,
-                            detailsType: DetailFieldType.DictionaryDropDownList,
-                            toolTip: "required: true",
-                            contextClass: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.onChangeItemCcy");
+                            widthType: WidthType.px,
+                            align: HorizontalAlignment.Left,
+                            fieldType: DetailFieldType.Combobox,
+                            kendoValidation: "required: true",
+                            changeHandler: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.onChangeItemCcy");
 
             // The tooltip minimum is built from the culture's decimal digits. With 2 digits,
             // PadLeft(0) leaves "1", giving "min: 0.01". With 3 digits it gives "0.001". A culture
@@ -749,17 +749,17 @@ namespace RALRENEX.Web.Models
                                 format: amountFormat,
                                 decimals: decimalDigits,
                                 customTemplate: new CustomTemplate("braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.taxesAmountTemplate"),
-                                toolTip: $"min: 0.0{"1".PadLeft(decimalDigits - 2, '0')}, required: true",
-                                widthType: WidthType.Pixel);
+                                kendoValidation: $"min: 0.0{"1".PadLeft(decimalDigits - 2, '0')}, required: true",
+                                widthType: WidthType.px);
 
 
             vmConfigurator
                    .DefineTableField<FinLineFee, FinLineFeePeriodicity>(propertyExpression, t => t.Periodicity)
                        .SetTableField(RALRENEX.BL.SR.Periodicity, order: i++,
                         width: 120,
-                        widthType: WidthType.Pixel,
-                        horizontalAlignment: null,
-                        detailsType: DetailFieldType.DropDownList);
+                        widthType: WidthType.px,
+                        align: null,
+                        fieldType: DetailFieldType.Combobox);
             // The descriptor for Periodicity must already exist, so this stays after its
             // definition. All periodicity values are offered.
             vmConfigurator.GetTableFieldDescriptor<FinLineFee, FinLineFeePeriodicity>(propertyExpression, t => t.Periodicity)
@@ -772,8 +772,8 @@ namespace RALRENEX.Web.Models
                    .DefineTableField<FinLineFee, bool>(propertyExpression, t => t.Prepaid)
                        .SetTableField(RALRENEX.BL.SR.Prepaid, order: i++,
                         width: 80,
-                        widthType: WidthType.Pixel,
-                        contextClass: null,
+                        widthType: WidthType.px,
+                        changeHandler: null,
                         customTemplate: new CustomTemplate($"\"#= {nameof(FinLineFee.Prepaid)} ? '{MiroLin.Web.SR.Yes}' : '{MiroLin.Web.SR.No}' #\"")
                         );
 
@@ -782,16 +782,16 @@ namespace RALRENEX.Web.Models
                    .DefineTableField<FinLineFee, DayCountBasis>(propertyExpression, t => t.CalcBasis)
                        .SetTableField(RALRENEX.BL.SR.CalcBasis, order: i++,
                         width: 150,
-                        widthType: WidthType.Pixel,
-                        horizontalAlignment: null,
-                        detailsType: DetailFieldType.DropDownList);
+                        widthType: WidthType.px,
+                        align: null,
+                        fieldType: DetailFieldType.Combobox);
 
             vmConfigurator
                    .DefineTableField<FinLineFee, bool>(propertyExpression, t => t.EndOfMonth)
                        .SetTableField(RALRENEX.BL.SR.EndOfMonth, order: i++,
                             width: 110,
-                            widthType: WidthType.Pixel,
-                            contextClass: null,
+                            widthType: WidthType.px,
+                            changeHandler: null,
                             customTemplate: new CustomTemplate($"\"#= {nameof(FinLineFee.EndOfMonth)} ? '{MiroLin.Web.SR.Yes}' : '{MiroLin.Web.SR.No}' #\"")
                             );
 
@@ -801,7 +801,7 @@ namespace RALRENEX.Web.Models
                                 width: 140,
                                 format: calcRateFormat,
                                 decimals: 6,
-                                widthType: WidthType.Pixel);
+                                widthType: WidthType.px);
 
             // The level or step choice has a change handler, so the client can react to the
             // calculation type switching.
@@ -809,10 +809,10 @@ namespace RALRENEX.Web.Models
                    .DefineTableField<FinLineFee, FinLineFeeCalculationType>(propertyExpression, t => t.CalcType)
                        .SetTableField(SR.LevelStep, order: i++,
                         width: 120,
-                        widthType: WidthType.Pixel,
-                        horizontalAlignment: null,
-                        detailsType: DetailFieldType.DropDownList,
-                        contextClass: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.feeStepLevelOnChange");
+                        widthType: WidthType.px,
+                        align: null,
+                        fieldType: DetailFieldType.Combobox,
+                        changeHandler: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.feeStepLevelOnChange");
 
             vmConfigurator
                    .DefineTableField<FinLineFee, decimal>(propertyExpression, t => t.Ceiling)
@@ -820,8 +820,8 @@ namespace RALRENEX.Web.Models
                                 width: 130,
                                 format: amountFormat,
                                 decimals: decimalDigits,
-                                widthType: WidthType.Pixel,
-                                toolTip: "min: 0");
+                                widthType: WidthType.px,
+                                kendoValidation: "min: 0");
 
             // Only the minimum has a change handler. Ceiling and maximum carry just the
             // non-negative hint.
@@ -831,9 +831,9 @@ namespace RALRENEX.Web.Models
                                 width: 130,
                                 format: amountFormat,
                                 decimals: decimalDigits,
-                                widthType: WidthType.Pixel,
-                                toolTip: "min: 0",
-                                contextClass: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.feeMinOnChange");
+                                widthType: WidthType.px,
+                                kendoValidation: "min: 0",
+                                changeHandler: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.feeMinOnChange");
 
             vmConfigurator
               .DefineTableField<FinLineFee, decimal>(propertyExpression, t => t.Maximum)
@@ -841,8 +841,8 @@ namespace RALRENEX.Web.Models
                                 width: 130,
                                 format: amountFormat,
                                 decimals: decimalDigits,
-                                widthType: WidthType.Pixel,
-                                toolTip: "min: 0");
+                                widthType: WidthType.px,
+                                kendoValidation: "min: 0");
 
             // The start date has a change handler. It also drives the rate quote date filter
             // below. The end date has neither.
@@ -850,16 +850,16 @@ namespace RALRENEX.Web.Models
                        .DefineTableField<FinLineFee, DateTime>(propertyExpression, t => t.StartDate)
                              .SetTableField(RALRENEX.BL.SR.StartDate, order: i++,
                                 width: 140,
-                                widthType: WidthType.Pixel,
-                                horizontalAlignment: null,
-                                contextClass: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.onChangeItemDate");
+                                widthType: WidthType.px,
+                                align: null,
+                                changeHandler: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.onChangeItemDate");
 
             vmConfigurator
                        .DefineTableField<FinLineFee, DateTime>(propertyExpression, t => t.EndDate)
                              .SetTableField(RALRENEX.BL.SR.EndDate, order: i++,
                                 width: 140,
-                                widthType: WidthType.Pixel,
-                                horizontalAlignment: null);
+                                widthType: WidthType.px,
+                                align: null);
 
             // The same flow code filter as for flat fees: DebitRecovery direction only, with
             // forbidden subcategory codes excluded.
@@ -867,13 +867,13 @@ namespace RALRENEX.Web.Models
                    .DefineTableField<FinLineFee, FlowCode>(propertyExpression, t => t.FlowCode)
                        .SetTableField<FlowCode>(BRADEREX.Cash.BL.SR.FlowCode, x => x.Code, order: i++,
                         width: 100,
-                        widthType: WidthType.Pixel,
-                        horizontalAlignment: HorizontalAlignment.Left,
-                        detailsType: DetailFieldType.DictionaryDropDownList,
-                        toolTip: "required: true",
-                        filterParameters: new EntityFilterParametersBuilder<FlowCode, int>
+                        widthType: WidthType.px,
+                        align: HorizontalAlignment.Left,
+                        fieldType: DetailFieldType.Combobox,
+                        kendoValidation: "required: true",
+                        lookupPrefilter: new EntityFilterParametersBuilder<FlowCode, int>
                         {
-                            { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.DebitRecovery.ToString("d") },
+                            { entity => entity.FlowSubcategory.Direction, FilterOperator.Equal, TrxDirection.Debit.ToString("d") },
                             { entity => entity.FlowSubcategory.Code, FilterOperator.DoesNotContain, DITransactionTypeViewModelConfigurator.ForbiddenDIFlowCodesFilter, true }
                         });
 
@@ -881,27 +881,27 @@ namespace RALRENEX.Web.Models
                        .DefineTableField<FinLineFee, BudgetCode>(propertyExpression, t => t.BudgetCode)
                        .SetTableField<BudgetCode>(BRADEREX.Cash.BL.SR.BudgetCode, x => x.Code, order: i++,
                         width: 130,
-                        widthType: WidthType.Pixel,
-                        horizontalAlignment: HorizontalAlignment.Left,
-                        detailsType: DetailFieldType.DictionaryDropDownList);
+                        widthType: WidthType.px,
+                        align: HorizontalAlignment.Left,
+                        fieldType: DetailFieldType.Combobox);
 
             vmConfigurator
                    .DefineTableField<FinLineFee, Account2DI>(propertyExpression, t => t.Account)
                        .SetTableField<Account2DI>(RALRENEX.BL.SR.Account, x => x.Master.Code, order: i++,
                         width: 150,
-                        widthType: WidthType.Pixel,
-                        horizontalAlignment: HorizontalAlignment.Left,
-                        detailsType: DetailFieldType.DictionaryDropDownList,
-                        toolTip: "required: true",
-                        contextClass: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.onChangeItemAccount");
+                        widthType: WidthType.px,
+                        align: HorizontalAlignment.Left,
+                        fieldType: DetailFieldType.Combobox,
+                        kendoValidation: "required: true",
+                        changeHandler: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.onChangeItemAccount");
 
             // The quotation place is hidden and takes no order.
             vmConfigurator
                        .DefineTableField<FinLineFee, QuotationPlace>(propertyExpression, t => t.QP)
-                       .SetTableField<QuotationPlace>(string.Empty, x => x.Id,
+                       .SetTableField<QuotationPlace>(string.Empty, x => x.Id, order: null,
                         width: null,
-                        widthType: WidthType.Auto,
-                        isHidden: true);
+                        widthType: WidthType.px,
+                        hidden: true);
 
             // Rate quotes are filtered by the row's currency, its start date and its account, and
             // limited to the Selling direction. Changing any of those can invalidate the quote
@@ -910,10 +910,10 @@ namespace RALRENEX.Web.Models
                    .DefineTableField<FinLineFee, CurrencyRateQuote>(propertyExpression, t => t.RateQuote)
                        .SetTableField<CurrencyRateQuote>(BRADEREX.GeneralSetup.BL.SR.QuotationPlace, x => x.qpCode, order: i++,
                             width: 140,
-                            widthType: WidthType.Pixel,
-                            horizontalAlignment: HorizontalAlignment.Left,
-                            detailsType: DetailFieldType.DictionaryDropDownList,
-                            propertyFilters: new Dictionary<PropertyPathInfo, PropertyFilter>
+                            widthType: WidthType.px,
+                            align: HorizontalAlignment.Left,
+                            fieldType: DetailFieldType.Combobox,
+                            dependentFilters: new Dictionary<PropertyPathInfo, PropertyFilter>
                             {
                                 { PropertyPathInfo.Create<CurrencyRateQuote, string>(e => e.CurrFromId),
                                     new PropertyFilter()
@@ -939,11 +939,11 @@ namespace RALRENEX.Web.Models
                                         }
                                 },
                             },
-                            filterParameters: new EntityFilterParametersBuilder<CurrencyRateQuote, int>
+                            lookupPrefilter: new EntityFilterParametersBuilder<CurrencyRateQuote, int>
                             {
-                                { entity => entity.Direction, FilterOperator.Equal, RateDirection.Selling.ToString("d") }
+                                { entity => entity.Direction, FilterOperator.Equal, RateDirection.Credit.ToString("d") }
                             },
-                            contextClass: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.onChangeQP");
+                            changeHandler: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.onChangeQP");
 
             vmConfigurator
                    .DefineTableField<FinLineFee, decimal>(propertyExpression, t => t.AppliedRate)
@@ -952,24 +952,24 @@ namespace RALRENEX.Web.Models
                                 width: 120,
                                 format: calcRateFormat,
                                 decimals: 6,
-                                widthType: WidthType.Pixel);
+                                widthType: WidthType.px);
 
             vmConfigurator
                    .DefineTableField<FinLineFee, string>(propertyExpression, t => t.RateDirection)
                             .SetTableField(SR.RateCurrencies, order: i++,
                                 width: 100,
-                                widthType: WidthType.Pixel);
+                                widthType: WidthType.px);
 
             vmConfigurator
                    .DefineTableField<FinLineFee, string>(propertyExpression, t => t.SpotRate)
                             .SetTableField(SR.SpotRate, order: i++,
-                                widthType: WidthType.Pixel,
+                                widthType: WidthType.px,
                                 width: 100);
 
             vmConfigurator
                     .DefineTableField<FinLineFee, string>(propertyExpression, t => t.RateDate)
                             .SetTableField(BRADEREX.GeneralSetup.BL.SR.RateDate, order: i++,
-                                widthType: WidthType.Pixel,
+                                widthType: WidthType.px,
                                 width: 120);
 
             // The value returned is one past the last visible column's order.

@@ -53,13 +53,13 @@ namespace RALRENEX.Web.Models.Transactions
                     ActionsControllerTypeName,
                     ActionsControllerNamespace,
                     ActionsControllerName)
-                .SetAvailabilityMode(ActionAvailabilityMode.Both | (ActionAvailabilityMode)customAvailability)
+                .SetAvailabilityMode(MiroLin.Web.AvailabilityMode.WhenClone | customAvailability)
                 .SetSubGroupName(() => MiroLin.Web.SR.Manage)
                 .SetDialogChoosing(true, true)
                 .SetDialogTitle(() => SR.TransactionCashFlows)
                 .SetDialogText(() => TransactionControllerHelper.GetOptionalPostingDialogMsg(true))
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, false, "braderex.moduleData[\"braderex.actions\"].onPostingTrnCashFlows", ButtonOrderPriority.YesOrOk)
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.No, false, null, ButtonOrderPriority.YesOrOk);
+                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, false, "braderex.moduleData[\"braderex.actions\"].onPostingTrnCashFlows", ButtonOrderPriority.Major)
+                .SetDialogButton(() => ALRIMEX.Web.Main.SR.No, false, null, ButtonOrderPriority.Major);
 
             // The format string is built once, outside the lambda, so SR.UpdateFlatFees is read
             // when the actions are set up, not each time the dialog opens. {{0}} in the
@@ -80,13 +80,13 @@ namespace RALRENEX.Web.Models.Transactions
                     ActionsControllerTypeName,
                     ActionsControllerNamespace,
                     ActionsControllerName)
-                .SetAvailabilityMode(ActionAvailabilityMode.Both | (ActionAvailabilityMode)customAvailability)
+                .SetAvailabilityMode(MiroLin.Web.AvailabilityMode.WhenClone | customAvailability)
                 .SetSubGroupName(() => MiroLin.Web.SR.Manage)
                 .SetDialogChoosing(true, true)
                 .SetDialogTitle(() => SR.DoYouWantToUpdateCurrencyRates)
                 .SetDialogText(() => updateCurrencyRatesDialogContent)
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, false, "braderex.moduleData[\"braderex.actions\"].onUpdateRates", ButtonOrderPriority.YesOrOk)
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Cancel, false, null, ButtonOrderPriority.YesOrOk);
+                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, false, "braderex.moduleData[\"braderex.actions\"].onUpdateRates", ButtonOrderPriority.Major)
+                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Cancel, false, null, ButtonOrderPriority.Major);
 
             // Same markup as the currency dialog, but the label is SR.UpdateFeesAndTaxes instead
             // of SR.UpdateFlatFees.
@@ -106,13 +106,13 @@ namespace RALRENEX.Web.Models.Transactions
                     ActionsControllerTypeName,
                     ActionsControllerNamespace,
                     ActionsControllerName)
-                .SetAvailabilityMode(ActionAvailabilityMode.Both | (ActionAvailabilityMode)customAvailability)
+                .SetAvailabilityMode(MiroLin.Web.AvailabilityMode.WhenClone | customAvailability)
                 .SetSubGroupName(() => MiroLin.Web.SR.Manage)
                 .SetDialogChoosing(true, true)
                 .SetDialogTitle(() => SR.DoYouWantToUpdateInterestRates)
                 .SetDialogText(() => updateInterestRatesDialogContent)
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, false, "braderex.moduleData[\"braderex.actions\"].onUpdateRates", ButtonOrderPriority.YesOrOk)
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Cancel, false, null, ButtonOrderPriority.YesOrOk);
+                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, false, "braderex.moduleData[\"braderex.actions\"].onUpdateRates", ButtonOrderPriority.Major)
+                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Cancel, false, null, ButtonOrderPriority.Major);
         }
 
        protected override void ConfigureFormattedFlowsTable(ref int i, PageGroup pageGroup = null, Page page = null)
@@ -139,7 +139,7 @@ namespace RALRENEX.Web.Models.Transactions
 
             // The full property path keeps the EntityWithExtenders prefix, so the expression must
             // start from Entity or an extender to match the metadata path.
-            var propName = propExp.GetFullPropertyNameFromExpression();
+            var propName = MiroLin.Web.Extenders.LinqHelper.GetFullPropertyNameFromExpression(propExp);
             var value = helper.ViewData.ModelMetadata.GetPropertyMetadata(propName).Model;
             var equalityResult = EqualityComparer<TPropType>.Default.Equals(valueToCheck, (TPropType)value);
 
@@ -158,7 +158,7 @@ namespace RALRENEX.Web.Models.Transactions
             }
 
             Expression<Func<EntityWithExtenders<TTrnVM, long>, RenegotiationType>> renegTypeExpr = e => e.Entity.RenegotiationType;
-            var propName = renegTypeExpr.GetFullPropertyNameFromExpression();
+            var propName = MiroLin.Web.Extenders.LinqHelper.GetFullPropertyNameFromExpression(renegTypeExpr);
             var value = helper.ViewData.ModelMetadata.GetPropertyMetadata(propName).Model;
 
             return !(EqualityComparer<RenegotiationType>.Default.Equals(renegotiationType, (RenegotiationType) value));

@@ -16,7 +16,7 @@ namespace RALRENEX.Web.Models.Transactions
         protected override IEntityEditabilityBuilderInitial<MovableLeasingVM> Configure()
         {
             return this
-                .SetRule2BeReadOnly(t => t.GeneralInfo.Status == DITransactionStatus.Settled)
+                .SetRule2BeReadOnly(t => t.GeneralInfo.Status == DITransactionStatus.Settle)
                 .ApplyAlways()
                 .ForAllFields()
                 .WithExplainMessage("Settled Transaction can't be updated.")

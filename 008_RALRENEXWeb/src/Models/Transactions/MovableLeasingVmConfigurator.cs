@@ -15,7 +15,7 @@ namespace RALRENEX.Web.Models.Transactions
     /// Lays out the movable leasing view model over eight pages. Some sections appear both on their
     /// own page and on the settle page.
     /// </summary>
-    public class MovableLeasingVmConfigurator : BaseTransactionVmConfigurator<MovableLeasingVM>
+    public partial class MovableLeasingVmConfigurator : BaseTransactionVmConfigurator<MovableLeasingVM>
     {
         protected override void InitializeCustomDisplay()
         {

@@ -44,6 +44,12 @@ namespace RALRENEX.BL.Setup.FinLine.Fees
         public virtual BudgetCode BudgetCode { get; set; }
         public virtual QuotationPlace QP { get; set; }
         public virtual decimal AppliedRate { get; set; } = 1.0M;
+
+        /// <summary>The rate quote shown on the card's fee row, as on a transaction's flat fee; not stored.</summary>
+        public virtual CurrencyRateQuote RateQuote { get; set; }
+        public virtual string RateDirection { get; set; }
+        public virtual string RateDate { get; set; }
+        public virtual string SpotRate { get; set; }
     }
 
     public class FinLineFeeNhibMap : ClassMapping<FinLineFee>
@@ -52,6 +58,10 @@ namespace RALRENEX.BL.Setup.FinLine.Fees
         {
             this.TableName("FNLINE_FS");
             this.Property(x => x.AppliedRate, map => map.Scale(6));
+            this.NotMapped(x => x.RateQuote);
+            this.NotMapped(x => x.RateDirection);
+            this.NotMapped(x => x.RateDate);
+            this.NotMapped(x => x.SpotRate);
         }
     }
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using BL = RALRENEX.BL;
-using Cash = BRADEREX.Cash;
+
 using CashBL = BRADEREX.Cash.BL;
 using CardGenerationManagement = MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using GeneralSetupBL = BRADEREX.GeneralSetup.BL;
@@ -14,16 +14,14 @@ using Web = RALRENEX.Web;
 
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
 {
-    public partial class ShortTermTrnVmConfigurator<TVM, TTrn, TTax, TFee, TPenalty, TSchedule, TSheduleModel> 
-        : BaseTransactionVmConfigurator<TVM>
-        where TVM : TTrn, IShortTermTransactionVM<TSheduleModel>, Cash.Web.Models.CashFlowsGeneration.ICashFlowsGeneratorVM<TVM>
+    public partial class ShortTermTrnVmConfigurator<TVM, TTrn, TTax, TFee, TPenalty, TSchedule, TSheduleModel> : BaseTransactionVmConfigurator<TVM>
+        where TVM : TTrn, IShortTermTransactionVM<TSheduleModel>, BRADEREX.Cash.Web.Models.CashFlowsGeneration.ICashFlowsGeneratorVM<TVM>
         where TTrn : BL.Data.Transactions.ShortTerm.ShortTermTransaction<TTrn, TSchedule, TTax, TFee, TPenalty>, new()
         where TTax : BL.Data.Transactions.TaxBase<TTrn>
         where TFee : BL.Data.Transactions.FlatFeeBase<TTrn>
         where TPenalty : BL.Data.Transactions.PenaltyBase<TTrn>
         where TSchedule : BL.Schedule.PaymentScheduleBase<TSchedule, TTrn>, new()
         where TSheduleModel : Web.Models.Schedule.ShortTermScheduleModel
-
     {
         protected virtual void ConfigureSchedulePage(ref int i, CardGenerationManagement.PageGroup pageGroup, CardGenerationManagement.Page page)
         {

@@ -13,7 +13,6 @@ using RALRENEX.BL.Setup.Transaction;
 using RALRENEX.Web.Models.Schedule;
 using BRADEREX.GeneralSetup.Web;
 using RALRENEX.BL;
-using Loader = MiroLin.Web.Common.SRLoader.ResourcesLoader;
 
 #endregion
 
@@ -49,10 +48,10 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             // genId is the running field order shared by every Define and Configure call; the
             // helpers take it by ref and advance it, so reordering the calls reorders the fields.
             int genId = 0;
-            var pg1 = new Page(() => Loader.Instance.BRADEREX().GeneralInfo, pagesCounter, true);
+            var pg1 = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, pagesCounter, true);
             var pgCharacteristics = new Page(() => SR.Characteristics, ++pagesCounter);
             var pgInterests = new Page(() => SR.Interests, ++pagesCounter);
-            var pgRegulatedInterests = new Page(() => Loader.Instance.DI().RegulatedInterests, ++pagesCounter);
+            var pgRegulatedInterests = new Page(() => BL.SR.RegulatedInterests, ++pagesCounter);
             var pgFeesAndTaxes = new Page(() => SR.FeesAndTaxes, ++pagesCounter);
             var pgSettle = new Page(() => SR.Settle, ++pagesCounter);
             var pgFlows = new Page(() => SR.Flows, ++pagesCounter);

@@ -19,8 +19,6 @@ using RALRENEX.Web.Models.Schedule.Payments;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using static BRADEREX.Cash.Web.Models.Enums.CashFlowsGeneratorEnumsClass;
-using static MiroLin.Web.VueComponentBuilding.VueComponentBuilders.VeeValidateBuilding;
 
 namespace RALRENEX.Web.Models.Transactions.Term
 {

@@ -14,7 +14,7 @@ namespace RALRENEX.Web.Models.Transactions.Term {
     /// transaction type itself, so the view model can be handled directly as the transaction
     /// entity.
     /// </summary>
-    public class TermTrnVmConfigurator<TVM, TTrn, TSchedule, TTax, TFee, TPenalty, TProperties, TPayment, TScheduleModel, 
+    public partial class TermTrnVmConfigurator<TVM, TTrn, TSchedule, TTax, TFee, TPenalty, TProperties, TPayment, TScheduleModel, 
         TPaymentModel> : BaseTransactionVmConfigurator<TVM>
         where TVM : TTrn, ITermTransactionVM<TScheduleModel, TPaymentModel>, ICashFlowsGeneratorVM<TVM>
         where TTrn : TermTransaction<TTrn, TSchedule, TTax, TFee, TPenalty, TProperties, TPayment>, new()
