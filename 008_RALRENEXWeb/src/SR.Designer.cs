@@ -525,6 +525,12 @@ namespace RALRENEX.Web {
             }
         }
         
+        public static string RegulatedDirections {
+            get {
+                return Keys_SR.GetString(Keys_SR.RegulatedDirections);
+            }
+        }
+
         public static string MaturityDatesFrom {
             get {
                 return Keys_SR.GetString(Keys_SR.MaturityDatesFrom);
@@ -1139,6 +1145,7 @@ namespace RALRENEX.Web {
             public const string MaturityDates = "MaturityDates";
 
             public const string MaturityDatesFrom = "MaturityDatesFrom";
+            public const string RegulatedDirections = "RegulatedDirections";
 
             public const string MaturityDatesTo = "MaturityDatesTo";
 

@@ -2,6 +2,7 @@ using BRADEREX.Cash.Web.Controllers;
 using BRADEREX.Cash.Web.Models;
 using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
 using MiroLin.BL;
+using BRADEREX.GeneralSetup.BL;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.Models;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
@@ -162,6 +163,23 @@ namespace RALRENEX.Web.Models.Transactions
             var value = helper.ViewData.ModelMetadata.GetPropertyMetadata(propName).Model;
 
             return !(EqualityComparer<RenegotiationType>.Default.Equals(renegotiationType, (RenegotiationType) value));
+        }
+
+        /// <summary>
+        /// The folder lookup's filter: a folder of the deal's currency, company and counterparty (each tuple is the deal's
+        /// field, the folder's field it filters and the folder's field shown). None while the deal is being inserted.
+        /// </summary>
+        protected IList<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>> GetFolderFilteredByProperties()
+        {
+            if (IsForInsert)
+                return new List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>();
+
+            return new List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>
+            {
+                Tuple.Create(PropertyPathInfo.Create<TTrnVM, string>(e => e.Properties.TrnCcy.Id), PropertyPathInfo.Create<Folder, string>(e => e.Currency.Id), PropertyPathInfo.Create<Folder, string>(e => e.Currency.Id)),
+                Tuple.Create(PropertyPathInfo.Create<TTrnVM, long>(e => e.Participants.Company.Id), PropertyPathInfo.Create<Folder, long>(e => e.Company.Id), PropertyPathInfo.Create<Folder, string>(e => e.Company.Code)),
+                Tuple.Create(PropertyPathInfo.Create<TTrnVM, long>(e => e.Participants.Counterparty.Id), PropertyPathInfo.Create<Folder, long>(e => e.Counterparty.Id), PropertyPathInfo.Create<Folder, string>(e => e.Counterparty.Code))
+            };
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             ConfigureDisplay();
         }
 
-        protected override DITransactionSubCategory TransactionSubCategory => DITransactionSubCategory.Credit;
+        protected override DITransactionSubCategory TransactionSubCategory => DITransactionSubCategory.BondCredit;
 
         protected void ConfigureDisplay()
         {
@@ -39,31 +39,31 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             // continues numbering where the previous one stopped instead of restarting at zero.
             var groupId = 0;
 
-            var PageInfo = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, idx, initializeUI: true, hashPrefix: null);
-            var PageChars = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Characteristics, ++idx, hashPrefix: null);
-            var PageInterests = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Interests, ++idx, hashPrefix: null);
-            var PageRegInterests = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.RegulatedInterests, ++idx, hashPrefix: null);
+            var PageInfo = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, idx, selected: true);
+            var PageChars = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.Web.SR.Characteristics, ++idx);
+            var PageInterests = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Interests, ++idx);
+            var PageRegInterests = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.RegulatedInterests, ++idx);
 
-            var PageFeesAndTaxes = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.FeesAndTaxes, ++idx, hashPrefix: null);
-            var PageSettle = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Settle, ++idx, hashPrefix: null);
-            var PageFlows = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Flows, ++idx, hashPrefix: null);
-            var PageRunSchedule = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Schedule, ++idx, hashPrefix: null);
+            var PageFeesAndTaxes = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.FeesAndTaxes, ++idx);
+            var PageSettle = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.Web.SR.Settle, ++idx);
+            var PageFlows = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.Web.SR.Flows, ++idx);
+            var PageRunSchedule = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Schedule, ++idx);
 
             // These four entity parts are placed on several pages at once; the settlement page
             // lists all of them, so it shows general info, participants, properties and setup
             // together.
-            Define<DITransactionGeneralInfo>(e => e.Entity.GeneralInfo).SetPropertyOrder(groupId++).SetPagesToGroup(gr, PageInfo, PageSettle);
-            Define<DITransactionParticipants>(e => e.Entity.Participants).SetPropertyOrder(groupId++).SetPagesToGroup(gr, PageInfo, PageSettle);
-            Define<DITransactionProperties>(e => e.Entity.Properties).SetPropertyOrder(groupId++).SetPagesToGroup(gr, PageChars, PageRegInterests, PageSettle);
-            Define<ShortTermTransactionSetup>(e => e.Entity.Setup).SetPropertyOrder(groupId++).SetPagesToGroup(gr, PageChars, PageSettle);
+            Define<DITransactionGeneralInfo>(e => e.Entity.GeneralInfo).SetPropertyOrder(groupId++).SetPagesToGroup(gr, new[] { PageInfo, PageSettle });
+            Define<DITransactionParticipants>(e => e.Entity.Participants).SetPropertyOrder(groupId++).SetPagesToGroup(gr, new[] { PageInfo, PageSettle });
+            Define<DITransactionProperties>(e => e.Entity.Properties).SetPropertyOrder(groupId++).SetPagesToGroup(gr, new[] { PageChars, PageRegInterests, PageSettle });
+            Define<ShortTermTransactionSetup>(e => e.Entity.Setup).SetPropertyOrder(groupId++).SetPagesToGroup(gr, new[] { PageChars, PageSettle });
 
             // Must follow the four Defines above so its properties are ordered after them; groupId
             // comes back advanced.
-            ConfigureGeneralInformationPage(ref groupId, gr, PageInfo, DITransactionCategory.Multiple);
+            ConfigureGeneralInformationPage(ref groupId, gr, PageInfo, DITransactionCategory.Financing);
 
             // Attachments take the current groupId by value, not by ref, so the counter is not
             // advanced here and the characteristics page starts from the same number.
-            this.ConfigureAttachmentForVM<BondCreditVM, BondCredit, long, BondCreditFileStore>(e => e.Entity.Files, groupId, IsForInsert).SetPageToGroup(gr, PageInfo);
+            this.ConfigureAttachmentForVM<BondCreditVM, BondCredit, long, BondCreditFileStore>(e => e.Entity.Files, groupId, IsForInsert, null).SetPageToGroup(gr, PageInfo);
 
             ConfigureCharacteristicsPage(ref groupId, gr, PageChars);
             ConfigureInterestsPage(ref groupId, gr, PageInterests);

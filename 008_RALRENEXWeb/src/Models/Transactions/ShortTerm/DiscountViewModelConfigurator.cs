@@ -54,13 +54,13 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             var groupIndex = 0;
             // The true flag is passed only for General Info, index 0.
             var generalInformationPage = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, pageIndex, true);
-            var charecteristicsPage = new Page(() => SR.Characteristics, ++pageIndex);
-            var intersetsPage = new Page(() => SR.Interests, ++pageIndex);
+            var charecteristicsPage = new Page(() => RALRENEX.Web.SR.Characteristics, ++pageIndex);
+            var intersetsPage = new Page(() => RALRENEX.Web.SR.Interests, ++pageIndex);
             var RegulatedIntersetsPage = new Page(() => BL.SR.RegulatedInterests, ++pageIndex);
-            var feesAndTaxesPage = new Page(() => SR.FeesAndTaxes, ++pageIndex);
-            var settlePage = new Page(() => SR.Settle, ++pageIndex);
-            var formatedFlows = new Page(() => SR.Flows, ++pageIndex);
-            var schedulepage = new Page(() => SR.Schedule, ++pageIndex);
+            var feesAndTaxesPage = new Page(() => RALRENEX.Web.SR.FeesAndTaxes, ++pageIndex);
+            var settlePage = new Page(() => RALRENEX.Web.SR.Settle, ++pageIndex);
+            var formatedFlows = new Page(() => RALRENEX.Web.SR.Flows, ++pageIndex);
+            var schedulepage = new Page(() => RALRENEX.Web.SR.Schedule, ++pageIndex);
 
             // A block can show on several pages; General Info and Participants are repeated on the
             // Settle page.
@@ -69,7 +69,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             // Properties appear on Characteristics, Regulated Interests and Settle.
             Define(e => e.Entity.Properties).SetPropertyOrder(groupIndex++).SetPagesToGroup(generalInfoGroup, new[] { charecteristicsPage, RegulatedIntersetsPage, settlePage });
             Define(e => e.Entity.Setup).SetPropertyOrder(groupIndex++).SetPagesToGroup(generalInfoGroup, new[] { charecteristicsPage, settlePage });
-            ConfigureGeneralInformationPage(ref groupIndex, generalInfoGroup, generalInformationPage);
+            ConfigureGeneralInformationPage(ref groupIndex, generalInfoGroup, generalInformationPage, RALRENEX.BL.Setup.Transaction.DITransactionCategory.Financing);
 
             // Attachments take the current groupIndex but, not being passed by ref, do not advance
             // it; the next block starts at the same value.

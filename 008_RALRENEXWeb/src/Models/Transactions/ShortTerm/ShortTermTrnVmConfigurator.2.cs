@@ -22,6 +22,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
     using BRADEREX.GeneralSetup.Web.Models;
     using BRADEREX.Cash.Web.Models;
     using System.Web;
+    using SR = RALRENEX.Web.SR;
 
     public partial class ShortTermTrnVmConfigurator<TVM, TTrn, TTax, TFee, TPenalty, TSchedule, TSheduleModel> : BaseTransactionVmConfigurator<TVM>
         where TVM : TTrn, IShortTermTransactionVM<TSheduleModel>, ICashFlowsGeneratorVM<TVM>
@@ -45,11 +46,9 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             // Only the two balance-sheet refinancing subcategories drop ManuallyPaid, UponMaturity
             // and Scheduled from the calculation mode list; every other subcategory gets null, so
             // no mode is excluded.
-            var excludeModesForBS = (TransactionSubCategory == DITransactionSubCategory.RefinanceWithBalanceSheetRCUR || TransactionSubCategory == DITransactionSubCategory.RefinanceWithBalanceSheetRT) 
-                ? new object[] { InterestsCalculationMode.ManuallyPaid.ToStringEnum(), InterestsCalculationMode.UponMaturity.ToStringEnum(), InterestsCalculationMode.Scheduled.ToStringEnum() } 
-                : null;
+            object[] excludeModesForBS = null; // this version has no balance-sheet refinancing sub-categories
 
-            var regulatedInterestsGroup = new PropertyGroup(()=> SR.RegulatedInterests); 
+            var regulatedInterestsGroup = new PropertyGroup(()=> RALRENEX.BL.SR.RegulatedInterests); 
             // The RegulatedInterests container is placed on the page without a group, before its
             // child fields, so it takes the lowest order number of this page.
             Define(e => e.Entity.RegulatedInterests)
@@ -75,13 +74,13 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
 
             var regulatedDirectionsGroup = new PropertyGroup(() => SR.RegulatedDirections); 
             // Amount and currency are configured together as one currency-amount pair taking a
-            // single order number; the width attribute is applied with AdditionType.Clear, so only
+            // single order number; the width attribute is applied with AdditionType.ReplaceExisting, so only
             // the auto width is kept.
             PropertyTemplates.ConfigureCurrencyAmount(this, i++, e => e.Entity.RegulatedInterests.Amount
                 , e => e.Entity.RegulatedInterests.Ccy
                 , null, directionConverter, 1, regulatedDirectionsGroup, pageGroup, page
                 , null, null, false, false, true).SetAdditionalHtmlAttributes(new { style = "width: auto;" },
-                AdditionType.Clear);
+                AdditionType.ReplaceExisting);
 
             // Regulated direction is shown but disabled, so it can be read and not edited on this
             // page.
@@ -98,7 +97,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
                 , regulatedDirectionsGroup, pageGroup, page, SR.PreviousCcyAmount, null
                 , false, true, true)
                 .SetAdditionalHtmlAttributes(new { style = "width: auto;" },
-                AdditionType.Clear);
+                AdditionType.ReplaceExisting);
 
             // The exclusion list built at the start of the method is passed here, so the modes
             // offered depend on TransactionSubCategory when the page is configured.
@@ -107,13 +106,13 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(regulatedDirectionsGroup)
                 .SetDropDownListEntity(typeof(InterestsCalculationMode), true, null, null, null, true, excludeModesForBS, false);
-            // Rate-like fields use AdditionType.Merge, so size and six decimals are added to
+            // Rate-like fields use AdditionType.AddToExisting, so size and six decimals are added to
             // attributes already defined.
             Define(e => e.Entity.RegulatedInterests.ChangeCcyRate)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(regulatedDirectionsGroup)
-                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.Merge);
+                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
             Define(e => e.Entity.RegulatedInterests.CalcBasis)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
@@ -136,10 +135,10 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup)
-                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.Merge);
+                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
             // The variable rate lookup shows its Code.
             Define(e => e.Entity.RegulatedInterests.Rates.VarRate)
-                .SetLookupDisplayProperty(x => x.Code)
+                .SetLookupDisplayProperty<IndexRate>(x => x.Code)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup);
@@ -147,22 +146,22 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup)
-                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.Merge);
+                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
             Define(e => e.Entity.RegulatedInterests.Rates.Margin)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup)
-                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.Merge);
+                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
             Define(e => e.Entity.RegulatedInterests.Rates.Floor)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup)
-                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.Merge);
+                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
             Define(e => e.Entity.RegulatedInterests.Rates.Ceiling)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup)
-                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.Merge);
+                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
             Define(e => e.Entity.RegulatedInterests.Rates.Predetermined)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)

@@ -44,7 +44,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             #region Penalties
             // Sub-items of the penalties group can be hidden based on the "PNLTYG_ID" field. The
             // taxes and fees groups have no such rule.
-            PropertyGroup penaltyGroup = new PropertyGroup(() => SR.Penalties, new ResponsiveGridLayoutBuilder(true, null, 1), subItemHiddenExpression: "PNLTYG_ID");
+            PropertyGroup penaltyGroup = new PropertyGroup(() => SR.Penalties, new ResponsiveGridLayoutBuilder(true, null, 1));
 
             ItemsTemplates.ConfigureTransactionPenalties(this, e => e.Entity.Penalties, penaltyGroup, i++, pageGroup, page);
             #endregion

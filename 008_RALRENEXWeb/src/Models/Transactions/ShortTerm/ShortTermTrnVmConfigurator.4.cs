@@ -33,7 +33,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         protected virtual void ConfigurePropertiesToSkip()
         {
             SkipBaseAuditProperties();
-            SkipPropertyDescriptor.SetToSkip(Define<ISet<CashBL.Data.CashFlow>>(e => e.Entity.CashFlowsGenerator.CashFlows));
+            SkipPropertyDescriptor.SetToSkip(Define<ISet<CashBL.Data.CashFlow>>(e => e.Entity.CashFlows));
             SkipPropertyDescriptor.SetToSkip(Define<ISet<TSchedule>>(e => e.Entity.Schedule));
             SkipPropertyDescriptor.SetToSkip(Define<ISet<TSchedule>>(e => e.Entity.GlobalSchedule));
 

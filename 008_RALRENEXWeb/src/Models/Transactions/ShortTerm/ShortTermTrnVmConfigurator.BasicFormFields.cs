@@ -42,7 +42,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         protected virtual void ConfigureGeneralInformationPage(ref int i, PageGroup pageGroup, Page page, DITransactionCategory diTransactionCategory)
         {
             // Untitled group that holds the header fields, from transaction number to reference.
-            PropertyGroup pGGeneralPropertiesInsert = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(), true));
+            PropertyGroup pGGeneralPropertiesInsert = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(), true, null));
 
             //#Section general info
 
@@ -200,7 +200,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
 
             // Separate titled group for the participants, laid out with one column, so company,
             // counterparty and intermediary stack below the general fields.
-            var pGCompany = new PropertyGroup(() => Local.Get("ShortTermTransactions.Participants"), new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(), true, null, 1, 0), string.Empty);
+            var pGCompany = new PropertyGroup(() => RALRENEX.Web.SR.Participants, new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(), true, null, 1, 0), string.Empty);
 
             #region Company
 

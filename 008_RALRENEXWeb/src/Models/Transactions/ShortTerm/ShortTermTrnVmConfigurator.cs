@@ -5,6 +5,7 @@ using MiroLin.BL;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModels;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm;
 using RALRENEX.BL.Schedule;
@@ -28,7 +29,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             // The caption id is the transaction number, read through the entity's GeneralInfo. The
             // entity is handled as an EntityWithExtenders wrapping the view model, with a long
             // key.
-            return GetCaptionIdFromEntity<EntityWithExtenders<TVM, long>>(x => x.Entity.GeneralInfo.TrnNumber, entity);
+            return GetCaptionIdFromEntity(x => x.Entity.GeneralInfo.TrnNumber, entity);
         }
 
 
@@ -45,5 +46,20 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         protected virtual void AddRiskDaysProp(ref int i, PropertyGroup propertyGroup, PageGroup pageGroup, Page page)
         {
         }
+
+        /// <summary>
+        /// The characteristics page: the deal's properties and setup are placed on it by the card's own layout; this adds
+        /// the risk days of the sub-categories that have them.
+        /// </summary>
+        protected virtual void ConfigureCharacteristicsPage(ref int i, PageGroup pageGroup, Page page) =>
+            AddRiskDaysProp(ref i, new PropertyGroup(() => SR.Characteristics), pageGroup, page);
+
+        /// <summary>The interests page: the deal's interests (calculation mode, rates, maturity dates).</summary>
+        protected virtual void ConfigureInterestsPage(ref int i, PageGroup pageGroup, Page page) =>
+            Define(e => e.Entity.Interests).SetPropertyOrder(i++).SetPageToGroup(pageGroup, page);
+
+        /// <summary>The settle page: the accounts the deal's flows are settled on.</summary>
+        protected virtual void ConfigureSettlePage(ref int i, PageGroup pageGroup, Page page) =>
+            Define(e => e.Entity.Accounts).SetPropertyOrder(i++).SetPageToGroup(pageGroup, page);
     }
 }

@@ -160,7 +160,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm {
 
                     // Penalties are copied only for partial redemptions; otherwise the entity
                     // keeps its current penalties.
-                    if (vm.RenegotiationType == RenegotiationType.PartialRedemption) {
+                    if (vm.RenegotiationType == RenegotiationType.EarlyRedemption) {
                         MapVMPenalties(mapper, vm.Penalties, trn);
                     }
 

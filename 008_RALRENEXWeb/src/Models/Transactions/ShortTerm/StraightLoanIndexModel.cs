@@ -18,7 +18,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         /// Unlike term deposits, this list sets isForLeansing to true in the base index model.
         /// </summary>
         public StraightLoanIndexModel(string entityPathSuffix, IReadOnlyCollection<EntityFilterParameter> contextDependentFilters)
-            : base(entityPathSuffix, contextDependentFilters, isForLeansing: true)
+            : base(entityPathSuffix, contextDependentFilters, isDebit: true)
         {
         }
     }

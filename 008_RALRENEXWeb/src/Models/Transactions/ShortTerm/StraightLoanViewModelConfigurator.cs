@@ -37,7 +37,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         /// The straight loan reports this sub-category, not a straight-loan-specific one; any logic
         /// keyed on the sub-category treats it that way.
         /// </summary>
-        protected override DITransactionSubCategory TransactionSubCategory => DITransactionSubCategory.ComplexForwardPayment;
+        protected override DITransactionSubCategory TransactionSubCategory => DITransactionSubCategory.StraightLoan;
 
         protected void ConfigureDisplay()
         {
@@ -75,7 +75,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
                 .SetPropertyOrder(genId++)
                 .SetPagesToGroup(pagesGroup, new[] { pgCharacteristics, pgSettle });
 
-            ConfigureGeneralInformationPage(ref genId, pagesGroup, pg1, code: DITransactionCategory.StraightLoan);
+            ConfigureGeneralInformationPage(ref genId, pagesGroup, pg1, DITransactionCategory.Financing);
 
             // The attachment uses the current genId by value, so it does not advance the counter;
             // the next page's fields can start at the same order number.

@@ -36,7 +36,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             // running property order shared by every Define and Configure call below.
             int page = 0, pro = 0;
 
-            var general = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, page, isDefault: true);
+            var general = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, page, selected: true);
             var characteristics = new Page(() => SR.Characteristics, ++page);
             var interests = new Page(() => SR.Interests, ++page);
             var regInterests = new Page(() => BL.SR.RegulatedInterests, ++page);
@@ -47,30 +47,30 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
 
             // Each post-increment gives the next section a higher order, so GeneralInfo gets 0,
             // Participants 1, Properties 2 and Setup 3.
-            Define(e => e.Entity.GeneralInfo, pro++)
-                .SetPropertyOrder()
-                .SetPageToGroup(group, general, settle);
+            Define(e => e.Entity.GeneralInfo)
+                .SetPropertyOrder(pro++)
+                .SetPagesToGroup(group, new[] { general, settle });
 
-            Define(e => e.Entity.Participants, pro++)
-                .SetPropertyOrder()
-                .SetPageToGroup(group, general, settle);
+            Define(e => e.Entity.Participants)
+                .SetPropertyOrder(pro++)
+                .SetPagesToGroup(group, new[] { general, settle });
 
             // Properties is placed on three pages, so its fields appear on the characteristics,
             // regulated interests and settle tabs.
-            Define(e => e.Entity.Properties, pro++)
-                .SetPropertyOrder()
-                .SetPageToGroup(group, characteristics, regInterests, settle);
+            Define(e => e.Entity.Properties)
+                .SetPropertyOrder(pro++)
+                .SetPagesToGroup(group, new[] { characteristics, regInterests, settle });
 
-            Define(e => e.Entity.Setup, pro++)
-               .SetPropertyOrder()
-               .SetPageToGroup(group, characteristics, settle);
+            Define(e => e.Entity.Setup)
+               .SetPropertyOrder(pro++)
+               .SetPagesToGroup(group, new[] { characteristics, settle });
 
             // The page helpers take pro by ref so each one continues the numbering where the
             // previous one stopped; reordering these calls reorders the sections.
-            ConfigureGeneralInformationPage(ref pro, group, general, DITransactionCategory.ShortTerm);
+            ConfigureGeneralInformationPage(ref pro, group, general, DITransactionCategory.Investment);
             // pro is passed by value here, so the attachment section shares its order with
             // whatever the next helper assigns first.
-            ConfigureAttachmentForVM(e => e.Entity.Files, pro, IsForInsert).SetPageToGroup(group, general);
+            this.ConfigureAttachmentForVM<TermDepositVM, TermDeposit, long, TermDepositFileStore>(e => e.Entity.Files, pro, IsForInsert, null).SetPageToGroup(group, general);
             ConfigureCharacteristicsPage(ref pro, group, characteristics);
             ConfigureInterestsPage(ref pro, group, interests);
             ConfigureRegulatedInterestsPage(ref pro, group, regInterests);

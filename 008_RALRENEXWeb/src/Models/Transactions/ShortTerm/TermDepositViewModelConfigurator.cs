@@ -38,7 +38,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
     [FilterApplicability(Id = "2")]
     public class FilterTermDepositOutstandingFlows : DITrnPredefinedFilterOutstandingFlows<TermDeposit, TermDepositSchedule>
     {
-        public FilterTermDepositOutstandingFlows(string entityPathSuffix) : base(entityPathSuffix)
+        public FilterTermDepositOutstandingFlows(string entityPathSuffix) : base(entityPathSuffix, true)
         {
         }
     }
