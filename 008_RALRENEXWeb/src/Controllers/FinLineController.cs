@@ -1,6 +1,9 @@
 using System;
 using System.Web.Mvc;
 using MiroLin.BL;
+using MiroLin.BL.Serialization;
+using MiroLin.Web;
+using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.BaseController;
 using RALRENEX.BL.Setup;
 using RALRENEX.Web.Models.Schedule;
@@ -34,7 +37,26 @@ namespace RALRENEX.Web.Controllers
 		/// Maps the posted card onto a detached copy of the line, recalculates its schedule and answers the schedule grid
 		/// (nothing is written to the database).
 		/// </summary>
-		public virtual ActionResult RecalculateSchedule(EntityWithExtenders<TVM, long> entityWithExtenders, bool recalcAll = false)
+		public virtual ActionResult RecalculateSchedule(EntityWithExtenders<TVM, long> entityWithExtenders) => DoRecalculateSchedule(entityWithExtenders, false);
+
+		/// <summary>Same as RecalculateSchedule, the repository recalculating the whole schedule.</summary>
+		public virtual ActionResult RecalculateScheduleAll(EntityWithExtenders<TVM, long> entityWithExtenders) => DoRecalculateSchedule(entityWithExtenders, true);
+
+		/// <summary>Answers JSON with errorStatus "succeed" or "failed" and the model state's errors (the posted card's check before saving).</summary>
+		public virtual ActionResult Validate(EntityWithExtenders<TVM, long> entityWithExtenders)
+		{
+			var result = CustomTaskController.DoActionWithJsonStatus(() =>
+			{
+				ValidateDeletedExtenders(ControllerHelper.GetBusinessEntityWithExtenders(entityWithExtenders));
+				var model = ModelState.IsValid
+					? new { errorStatus = "succeed", message = "" }
+					: new { errorStatus = "failed", message = string.Join(string.Concat(",", Environment.NewLine), GetModelStateErrorList()) };
+				return JSON.SerializeObject(model, new Newtonsoft.Json.JsonConverter[] { new Newtonsoft.Json.Converters.StringEnumConverter() });
+			});
+			return Content(result, "application/json");
+		}
+
+		protected virtual ActionResult DoRecalculateSchedule(EntityWithExtenders<TVM, long> entityWithExtenders, bool recalcAll)
 		{
 			if (entityWithExtenders == null)
 				throw new ArgumentNullException(nameof(entityWithExtenders));

@@ -200,7 +200,7 @@ namespace RALRENEX.Web.Models.CreditLines
         {
             // Fees are reconciled as a collection by MapCmpPseudoOwned instead of through member
             // mapping, which is why Fees is ignored in the map above.
-            mapper.MapCmpPseudoOwned(feesVm, finLine.Fees);
+            mapper.MapCmpPseudoOwned<FinLineFee, long, BaseFinancialLine>(feesVm, finLine.Fees);
         }
 
         private static void UpdateFlatFeesConversionData(ISet<FinLineFee> feesTrn, TFinLine vm)
@@ -217,7 +217,7 @@ namespace RALRENEX.Web.Models.CreditLines
                     // never overwritten here.
                     if (string.IsNullOrEmpty(from.RateDirection) && from.Ccy.Id != from.Account.Master.Currency.Id)
                     {
-                        var quote = CurrencyRateQuoteHelper.GetQuote(from.Account.Master, from.Ccy.Id, from.Account.Master.Currency.Id, RateDirection.Direct, from.StartDate, from.QP);
+                        var quote = CurrencyRateQuoteHelper.GetQuote(from.Account.Master, from.Ccy.Id, from.Account.Master.Currency.Id, RateDirection.Debit, from.StartDate, from.QP);
                         var localisation = UserCultureLocalizationHelper.GetDateNumberCulture();
                         var format = localisation?.DateTimeFormat.ShortDatePattern;
                         // The rate date is formatted with the user's short date pattern, so the
@@ -232,7 +232,7 @@ namespace RALRENEX.Web.Models.CreditLines
                             // the quote's source and the direction value is 1, or when the
                             // direction is Inverse and the sources differ; Ask otherwise.
                             decimal appliedRate = ((originalDirectRate.CurrFrom.Id == quote.CurrFromId && (int)(quote.Direction) == 1) ||
-                                         (quote.Direction == RateDirection.Inverse && originalDirectRate.CurrFrom.Id != quote.CurrFromId)) ? originalDirectRate.Bid : originalDirectRate.Ask;
+                                         (quote.Direction == RateDirection.Credit && originalDirectRate.CurrFrom.Id != quote.CurrFromId)) ? originalDirectRate.Bid : originalDirectRate.Ask;
                             // The rate is shown as a culture-formatted string with 6 decimal
                             // places.
                             to.SpotRate = UserCultureLocalizationHelper.GetDecimalString(appliedRate, 6);
@@ -256,7 +256,7 @@ namespace RALRENEX.Web.Models.CreditLines
                 // record date.
                 if (item.QP != null && string.IsNullOrEmpty(item.RateDirection) && item.Currency.Id != finLineCcy.Id)
                 {
-                    CurrencyRateQuote quote = CurrencyRateQuoteHelper.GetQuote(null, item.Currency.Id, finLineCcy.Id, isFin ? RateDirection.Direct : RateDirection.Inverse, DateTimeHelper.UtcNow, item.QP);
+                    CurrencyRateQuote quote = CurrencyRateQuoteHelper.GetQuote(null, item.Currency.Id, finLineCcy.Id, isFin ? RateDirection.Debit : RateDirection.Credit, DateTimeHelper.UtcNow, item.QP);
                     CurrencyRate originalDirectRate = quote.OriginalDirectRate;
                     if (originalDirectRate != null)
                     {
@@ -265,7 +265,7 @@ namespace RALRENEX.Web.Models.CreditLines
                         // source currency equals the quote's source and the direction value is 1,
                         // or when the direction is Inverse and the sources differ; Ask otherwise.
                         decimal appliedRate = ((originalDirectRate.CurrFrom.Id == quote.CurrFromId && (int)(quote.Direction) == 1) ||
-                                     (quote.Direction == RateDirection.Inverse && originalDirectRate.CurrFrom.Id != quote.CurrFromId)) ? originalDirectRate.Bid : originalDirectRate.Ask;
+                                     (quote.Direction == RateDirection.Credit && originalDirectRate.CurrFrom.Id != quote.CurrFromId)) ? originalDirectRate.Bid : originalDirectRate.Ask;
                         item.SpotRate = UserCultureLocalizationHelper.GetDecimalString(appliedRate, 6);
                     }
                 }

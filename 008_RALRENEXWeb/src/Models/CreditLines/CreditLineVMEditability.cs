@@ -12,7 +12,7 @@ namespace RALRENEX.Web.Models.CreditLines
             // global limits are locked. The other fields stay editable.
             return this.SetRule2BeReadOnly(Term(l => l.IsLinkedToTrn))
                  .ApplyAlways()
-                 .ForFields<Object>(new Expression<Func<CreditLineVM, object>>[] { l => l.Currency, l => l.Amount, l => l.ValidityFrom, l => l.GlobalLimits})
+                 .ForFields(new Expression<Func<CreditLineVM, object>>[] { l => l.Currency, l => l.Amount, l => l.ValidityFrom, l => l.GlobalLimits})
                  .WithExplainMessage("This line is used in transaction");
         }
     }
