@@ -220,5 +220,28 @@ namespace RALRENEX.Web.Tests
                 StringAssert.StartsWith(json, "{\"Data\":null,\"Total\":0,\"Errors\":\"" + MiroLin.BL.SR.ValidationErrPropRequired);
             }
         }
+
+        /// <summary>A term deposit's card posted without its transaction currency is refused by the card's check (its controller's
+        /// Validate, the card mapped onto the deposit) with the required-value message.</summary>
+        [TestMethod]
+        public void TermDepositCard_WithoutCurrencyIsRefusedWithItsMessage()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var start = new DateTime(2024, 1, 1);
+                var card = new EntityWithExtenders<RALRENEX.Web.Models.Transactions.ShortTerm.TermDepositVM, long> { Entity = new RALRENEX.Web.Models.Transactions.ShortTerm.TermDepositVM
+                {
+                    Properties = { TrnAmount = 1000m, TrnDate = start, StartDate = start, EndDate = start.AddYears(1) },
+                    ScheduleModel = new RALRENEX.Web.Models.Schedule.TermDepositScheduleModel(false, start.AddYears(1)), // the card's (empty) schedule grid
+                } };
+
+                var controller = (TermDepositController)CreateController("TermDeposit", "Validate");
+                var json = ((ContentResult)controller.Validate(card)).Content;
+
+                StringAssert.Contains(json, "\"errorStatus\":\"failed\"");
+                StringAssert.Contains(json, string.Format(MiroLin.BL.SR.ValidationErrPropRequired, BRADEREX.Cash.BL.SR.TrnCcy));
+            }
+        }
     }
 }
