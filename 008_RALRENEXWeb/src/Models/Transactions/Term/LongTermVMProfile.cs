@@ -94,7 +94,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
 
                     vm.AmortizationFlowIsActual = amortizationFlows.Any(x => x.Status == CashFlowStatus.Actual);
 
-                    vm.ValidateCounterparty = trn.RenegotiationType == RenegotiationType.Extended &&
+                    vm.ValidateCounterparty = trn.RenegotiationType == RenegotiationType.EarlyRedemption &&
                                                    trn.Setup.IntercoAccounts;
 
                     // HasNextVersion asks the repository, so each mapping to the screen costs one
@@ -156,7 +156,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
 
                     // Penalties are mapped only for a restructure; for any other renegotiation
                     // type the submitted penalty rows are not applied.
-                    if (vm.RenegotiationType == RenegotiationType.Restructure)
+                    if (vm.RenegotiationType == RenegotiationType.EarlyRedemption)
                     {
                         MapVMPenalties(mapper, vm.Penalties, trn);
                     }
@@ -172,7 +172,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
                     // The number of payments is recalculated on every save except an extension,
                     // and only after the schedule and payment rows are in place, because it works
                     // from them.
-                    if (vm.RenegotiationType != RenegotiationType.Extended)
+                    if (vm.RenegotiationType != RenegotiationType.EarlyRedemption)
                     {
                         IocContainer.Get<IDITransactionBaseBL<TTrn, TSchedule>>().CalcNumberOfPayments(trn);
                     }

@@ -88,8 +88,8 @@ namespace RALRENEX.Web.Models.Transactions.Term
 
             // The helpers take propertyOrder by ref and advance it, so their calls must stay in
             // this order or later fields will share or swap positions.
-            ConfigureGeneralInformationPage(ref propertyOrder, pageGroup, page, BL.Setup.Transaction.DITransactionCategory.InvestmentOrBorrowing,
-                BL.Setup.Transaction.DITransactionSubCategory.InvestmentOrBorrowing);
+            ConfigureGeneralInformationPage(ref propertyOrder, pageGroup, page, BL.Setup.Transaction.DITransactionCategory.Financing,
+                BL.Setup.Transaction.DITransactionSubCategory.TermBorrowing);
             // Attachments receive the current order by value and sit on the general info tab after
             // its helper fields.
             this.ConfigureAttachmentForVM<TermBorrowingVM, TermBorrowing, long, TermBorrowingFileStore>(e => e.Entity.Files, propertyOrder, IsForInsert, null)

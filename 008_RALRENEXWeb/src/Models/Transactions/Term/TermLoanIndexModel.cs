@@ -86,10 +86,8 @@ namespace RALRENEX.Web.Models.Transactions.Term
         /// </summary>
         protected override ICalcFieldsConfig GetCalcFieldsConfigFactory()
         {
-            return GetCalcFieldsConfig<TCalcFieldsConfig>().ThenApply(t => new IEntityViewColumnConfig[]
-            {
-                t.InterestRate
-            });
+            // This version's term fields config lists the interest rate column among its own (AllConfigs).
+            return GetCalcFieldsConfig<TCalcFieldsConfig, object>();
         }
     }
 }

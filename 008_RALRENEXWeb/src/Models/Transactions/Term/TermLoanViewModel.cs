@@ -46,7 +46,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
 
         protected void ConfigureDisplay()
         {
-            var pageGroup = new PageGroup(ViewMode.Detail);
+            var pageGroup = new PageGroup();
 
             // Page indexes start at 0 for general info and increase by one in declaration order.
             // Inserting a page shifts the indexes of every page after it.
@@ -95,7 +95,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
                     .SetPageToGroup(pageGroup, interestsPage);
 
             // Fixes the category as Investment and the subcategory as LoanGranted for this screen.
-            ConfigureGeneralInformationPage(ref displayProportion, pageGroup, generalInfoPage, DITransactionCategory.Investment, DITransactionSubCategory.LoanGranted);
+            ConfigureGeneralInformationPage(ref displayProportion, pageGroup, generalInfoPage, DITransactionCategory.Investment, DITransactionSubCategory.TermLoan);
 
             // Attachments take the current order value, and this call does not advance it.
             this.ConfigureAttachmentForVM<TermLoanVM, TermLoan, long, TermLoanFileStore>(e => e.Entity.Files, displayProportion, IsForInsert, null)

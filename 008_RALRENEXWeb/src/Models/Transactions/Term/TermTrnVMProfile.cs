@@ -107,7 +107,7 @@ namespace RALRENEX.Web.Models.Transactions.Term {
 					.SelectMany(x => x.CashFlows);
 				vm.AmortizationFlowIsActual = amortFlows.Any(x => x.Status == CashFlowStatus.Actual);
 
-				vm.ValidateCounterparty = e.RenegotiationType == RenegotiationType.CreditRestructuring
+				vm.ValidateCounterparty = e.RenegotiationType == RenegotiationType.EarlyRedemption
 				                          && e.Setup.IntercoAccounts;
 
 				var nextVersion = IocContainer.Get<IDITransactionBaseRepository<TTrn>>().GetNextVersion(e);
@@ -149,7 +149,7 @@ namespace RALRENEX.Web.Models.Transactions.Term {
 				MapVMTaxes(mapper, vm.Taxes, trn);
 				MapVMFees(mapper, vm.Fees, trn);
 				MapVmFiles(mapper, vm.Files, trn.Files);
-				if (vm.RenegotiationType == RenegotiationType.CashTermination) {
+				if (vm.RenegotiationType == RenegotiationType.EarlyRedemption) {
 					MapVMPenalties(mapper, vm.Penalties, trn);
 				}
 				// The screen stores direction as a localized text; only the Paid text maps to
@@ -159,7 +159,7 @@ namespace RALRENEX.Web.Models.Transactions.Term {
 				trn.RegulatedInterests.PrevCcyAmount = vm.PrevCcyRegulatedAmount;
 				// The number of payments is recalculated for every deal type except credit
 				// restructuring.
-				if (vm.RenegotiationType != RenegotiationType.CreditRestructuring) {
+				if (vm.RenegotiationType != RenegotiationType.EarlyRedemption) {
 					IocContainer.Get<IDITransactionBaseBL<TTrn, TSchedule>>().CalcNumberOfPayments(trn);
 				}
 			});
@@ -415,7 +415,7 @@ namespace RALRENEX.Web.Models.Transactions.Term {
 					if (string.IsNullOrEmpty(from.RateDirection) && from.Ccy.Id != from.Account.Master.Currency.Id)
 					{
 						var rateQuote = CurrencyRateQuoteHelper.GetQuote(from.Account.Master, from.Ccy.Id, from.Account.Master.Currency.Id,
-							RateDirection.CurrFrom_CurrTo, from.Date, from.QP);
+							RateDirection.Debit, from.Date, from.QP);
 
 						to.RateDate = rateQuote.CurrRateDate?.ToString(UserCultureLocalizationHelper.GetDateNumberCulture()?.DateTimeFormat.ShortDatePattern, UserCultureLocalizationHelper.GetDateNumberCulture());
 
@@ -428,16 +428,16 @@ namespace RALRENEX.Web.Models.Transactions.Term {
 							// rate runs the other way from the requested pair, the direction is
 							// flipped so the right side of the spread is picked.
 							var direction = cr.CurrFrom.Id == rateQuote.CurrFromId ?
-								rateQuote.Direction == RateDirection.CurrFrom_CurrTo ?
-									RateDirection.CurrFrom_CurrTo :
-									RateDirection.CurrTo_CurrFrom :
-								rateQuote.Direction == RateDirection.CurrFrom_CurrTo ?
-									RateDirection.CurrTo_CurrFrom :
-									RateDirection.CurrFrom_CurrTo;
+								rateQuote.Direction == RateDirection.Debit ?
+									RateDirection.Debit :
+									RateDirection.Credit :
+								rateQuote.Direction == RateDirection.Debit ?
+									RateDirection.Credit :
+									RateDirection.Debit;
 
 							// Bid is shown for the From-To direction and Ask for the reverse,
 							// rounded to six decimals in the user's number format.
-							var rateQuoteValue = direction == RateDirection.CurrFrom_CurrTo ? cr.Bid : cr.Ask;
+							var rateQuoteValue = direction == RateDirection.Debit ? cr.Bid : cr.Ask;
 							to.SpotRate = UserCultureLocalizationHelper.GetDecimalString(rateQuoteValue, 6);
 						}
 					}

@@ -53,8 +53,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
         {
             #region TrnNo
 
-            var generalInformation = new PropertyGroup(label: null,
-                layoutBuilder: new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder())); 
+            var generalInformation = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder())); 
 
             // The deal number is shown only on insert, and it is never editable.
             Define(e => e.Entity.GeneralInfo.TrnNumber).SetPropertyOrder(i++)
@@ -72,8 +71,8 @@ namespace RALRENEX.Web.Models.Transactions.Term
                 .SetPageToGroup(pageGroup, page)
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<DITransactionType, int>
                 {
-                    { e => e.Category, FilterOperator.EqualTo, diTransactionCategory.ToString("d") },
-                    { e => e.SubCategory, FilterOperator.EqualTo, diTransactionSubCategory.ToString("d") }
+                    { e => e.Category, FilterOperator.Equal, diTransactionCategory.ToString("d") },
+                    { e => e.SubCategory, FilterOperator.Equal, diTransactionSubCategory.ToString("d") }
                 })
                 .SetInitialisedProperties(new[]
                 {

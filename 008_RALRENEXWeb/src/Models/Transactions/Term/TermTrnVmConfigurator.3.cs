@@ -66,7 +66,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(amortizationsGroup)
                 .SetEnumChoice(false, false,
-                    TrnPeriodicitiesHelper.ForbiddenByDurability[DITransactionDurability.Indefinite].Cast<object>());
+                    TrnPeriodicitiesHelper.ForbiddenByDurability[DITransactionDurability.Term].Cast<object>());
 
             Define(x => x.Entity.Amortizations.MaturityDates.FirstDate)
                 .SetPropertyOrder(i++)
@@ -124,17 +124,12 @@ namespace RALRENEX.Web.Models.Transactions.Term
             // The first annuity and the first redemption are both tied to FirstRedemptionCcy, so
             // the two amounts always show the same currency. The local currency is not editable
             // here, and the cash direction comes from the converter passed in by the caller.
-            PropertyTemplates.ConfigureCurrencyAmount(
+            BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration.PropertyTemplates.ConfigureCurrencyAmount<TVM, long>(
                     this,
                     i++,
                     e => e.Entity.Amortizations.FirstAnnuity,
-                    e => e.Entity.FirstRedemptionCcy,
-                    direction: converter,
-                    directionModificationMode: 1,
-                    group: calculationModeGroup,
-                    pageGroup: pageGroup,
-                    page: page,
-                    isLocalCurrencyEditable: false)
+                    e => e.Entity.FirstRedemptionCcy, null, converter, 1, calculationModeGroup, pageGroup, page,
+                    currencyReadOnly: true)
 
                 .SetAdditionalHtmlAttributes(new { style = "width: auto;" });
 
@@ -146,17 +141,12 @@ namespace RALRENEX.Web.Models.Transactions.Term
             // Uses the same currency property, converter and settings as the first annuity above.
             // A change to one of these two calls should normally be made to both so the pair stays
             // consistent.
-            PropertyTemplates.ConfigureCurrencyAmount(
+            BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration.PropertyTemplates.ConfigureCurrencyAmount<TVM, long>(
                     this,
                     i++,
                     e => e.Entity.Amortizations.FirstRedemption,
-                    e => e.Entity.FirstRedemptionCcy,
-                    direction: converter,
-                    directionModificationMode: 1,
-                    group: calculationModeGroup,
-                    pageGroup: pageGroup,
-                    page: page,
-                    isLocalCurrencyEditable: false)
+                    e => e.Entity.FirstRedemptionCcy, null, converter, 1, calculationModeGroup, pageGroup, page,
+                    currencyReadOnly: true)
 
                 .SetAdditionalHtmlAttributes(new { style = "width: auto;" });
 
@@ -189,11 +179,11 @@ namespace RALRENEX.Web.Models.Transactions.Term
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup)
                 .SetAdditionalHtmlAttributes(new { min = 1, step = (byte)6 },
-                    AdditionType.OverwriteIfKeyExists);
+                    AdditionType.AddToExisting);
 
             // The variable rate is a lookup, so the selected item is shown by its Code.
             Define(x => x.Entity.Amortizations.Rates.VarRate)
-                .SetLookupDisplayProperty(x => x.Code)
+                .SetLookupDisplayProperty<IndexRate>(x => x.Code)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup);
@@ -203,28 +193,28 @@ namespace RALRENEX.Web.Models.Transactions.Term
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup)
                 .SetAdditionalHtmlAttributes(new { min = 1, step = (byte)6 },
-                    AdditionType.OverwriteIfKeyExists);
+                    AdditionType.AddToExisting);
 
             Define(x => x.Entity.Amortizations.Rates.Margin)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup)
                 .SetAdditionalHtmlAttributes(new { min = 1, step = (byte)6 },
-                    AdditionType.OverwriteIfKeyExists);
+                    AdditionType.AddToExisting);
 
             Define(x => x.Entity.Amortizations.Rates.Floor)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup)
                 .SetAdditionalHtmlAttributes(new { min = 1, step = (byte)6 },
-                    AdditionType.OverwriteIfKeyExists);
+                    AdditionType.AddToExisting);
 
             Define(x => x.Entity.Amortizations.Rates.Ceiling)
                 .SetPropertyOrder(i++)
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(rateGroup)
                 .SetAdditionalHtmlAttributes(new { min = 1, step = (byte)6 },
-                    AdditionType.OverwriteIfKeyExists);
+                    AdditionType.AddToExisting);
         }
     }
 }

@@ -60,7 +60,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
 
             // Only this section passes checkRightsField "PNLTYG_ID". That ties its display to the
             // matching access right, so users without it see taxes and flat fees but no penalties.
-            var penaltiesGroup = new PropertyGroup(() => SR.Penalties, new ResponsiveGridLayoutBuilder(true), string.Empty, true, true, null, checkRightsField: "PNLTYG_ID");
+            var penaltiesGroup = new PropertyGroup(() => SR.Penalties, new ResponsiveGridLayoutBuilder(true), string.Empty, true, true, null);
             ItemsTemplates.ConfigureTransactionPenalties(this, e => e.Entity.Penalties, penaltiesGroup, i++, pageGroup, page);
         }
     }

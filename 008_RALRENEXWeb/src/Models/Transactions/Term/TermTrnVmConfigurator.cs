@@ -7,6 +7,11 @@ using RALRENEX.Web.Models.Schedule;
 using RALRENEX.Web.Models.Schedule.Payments;
 using System;
 using System.Web;
+using BRADEREX.Cash.BL.Modularity;
+using BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
 namespace RALRENEX.Web.Models.Transactions.Term {
     /// <summary>
@@ -32,7 +37,44 @@ namespace RALRENEX.Web.Models.Transactions.Term {
         /// Lookup and conversion of the passed object are left to the base helper.
         /// </summary>
         public override String GetCaptionId(Object entity) {
-            return base.GetCaptionIdFromEntity<TVM>(x => x.Entity.GeneralInfo.TrnNumber, entity);
+            return base.GetCaptionIdFromEntity(x => x.Entity.GeneralInfo.TrnNumber, entity);
+        }
+
+        /// <summary>The characteristics page: the deal's amount in its currency with its direction (the page's properties and setup
+        /// are placed by the card's own layout).</summary>
+        protected void ConfigureCharacteristicsPage(ref int i, PageGroup pageGroup, Page page, ICashDirectionConverter converter) =>
+            BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration.PropertyTemplates.ConfigureCurrencyAmount<TVM, long>(this, i++, e => e.Entity.Properties.TrnAmount, e => e.Entity.Properties.TrnCcy, null, converter, 1, null, pageGroup, page);
+
+        /// <summary>The interests page: the deal's interests.</summary>
+        protected void ConfigureInterestsPage(ref int i, PageGroup pageGroup, Page page) =>
+            Define(e => e.Entity.Interests).SetPropertyOrder(i++).SetPageToGroup(pageGroup, page);
+
+        /// <summary>The regulated interests page: the regulated interests and their amount in its currency with its direction.</summary>
+        protected void ConfigureRegulatedInterestsPage(ref int i, PageGroup pageGroup, Page page, ICashDirectionConverter converter)
+        {
+            Define(e => e.Entity.RegulatedInterests).SetPropertyOrder(i++).SetPageToGroup(pageGroup, page);
+            BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration.PropertyTemplates.ConfigureCurrencyAmount<TVM, long>(this, i++, e => e.Entity.RegulatedInterests.Amount, e => e.Entity.RegulatedInterests.Ccy, null, converter, 1, null, pageGroup, page);
+        }
+
+        /// <summary>The settle page: the accounts the deal's flows are settled on.</summary>
+        protected void ConfigureSettlePage(ref int i, PageGroup pageGroup, Page page) =>
+            Define(e => e.Entity.Accounts).SetPropertyOrder(i++).SetPageToGroup(pageGroup, page);
+
+        /// <summary>The schedule page: the schedule and payment grids (as the short-term card's), the recalculation flag hidden.</summary>
+        protected void ConfigureSchedulePage(PageGroup pageGroup, Page page)
+        {
+            Define(e => e.Entity.ScheduleModel).SetPageToGroup(pageGroup, page).SetCustomDataType("PaymentSchedule");
+            Define(e => e.Entity.PaymentModel).SetPageToGroup(pageGroup, page).SetCustomDataType("PaymentSchedule");
+            Define(e => e.Entity.RecalculateSchedule).SetHiddenInput();
+        }
+
+        /// <summary>The audit stamps, the generated cash flows and the stored schedules are not card fields.</summary>
+        protected void ConfigurePropertiesToSkip()
+        {
+            SkipBaseAuditProperties();
+            Define(e => e.Entity.CashFlows).SetToSkip();
+            Define(e => e.Entity.Schedule).SetToSkip();
+            Define(e => e.Entity.GlobalSchedule).SetToSkip();
         }
     }
 }
