@@ -22,7 +22,7 @@ namespace BRADEREX {
 						// saved entity keeps its stored origin.
 						this.MapEntitytoVM
 							.ForMember(vm => vm.Origin, opt =>
-							opt.MapFrom(e => e.IsTransient(null) ? new BL.BankTransactionOrigin((byte)TransactionOrigin.Import) : e.Origin)
+							opt.MapFrom(e => e.IsTransient(null) ? new BL.BankTransactionOrigin(new ImportedOrigin()) : e.Origin)
 							)
 							.ForMember(vm => vm.Results, opt => opt.Ignore())
 

@@ -56,7 +56,7 @@ namespace BRADEREX.Cash.Web.Models
             parametersView.AddColumn<BRADEREX.Cash.BL.Data.BankTransaction, long>(entity => entity.Description);
             // One column aggregates the result types of all reconciliation links in Results into a
             // single cell, captioned with the localized RcnResultType text.
-            parametersView.AddColumnDetailAggregate<BRADEREX.Cash.BL.Data.BankTransaction, long, BRADEREX.Cash.BL.Data.RcnBnkFlow2Bnk, long>(entity => entity.Results, detail => detail.Result.ResTp, SR.RcnResultType);
+            parametersView.AddColumnDetailAggregate<BRADEREX.Cash.BL.Data.BankTransaction, long, BRADEREX.Cash.BL.Data.RcnBnkFlow2Bnk, long>(entity => entity.Results, detail => detail.Result.ResTp, SR.RcnResultType, MiroLin.BL.AggregateFunction.Max);
             parametersView.AddColumn<BRADEREX.Cash.BL.Data.BankTransaction, long>(entity => entity.RecState);
             // Counts comment identifiers per transaction, for example a transaction with three
             // comments shows 3; no caption is passed.
@@ -72,7 +72,7 @@ namespace BRADEREX.Cash.Web.Models
                 throw new ArgumentNullException("parametersFilter");
             // The quick filter starts empty with Contains on the account code, so by default it
             // matches every row until the user types; the false flag is passed as shown.
-            parametersFilter.AddFilter<BRADEREX.Cash.BL.Data.BankTransaction, long>(entity => entity.Account.Master.Code, MiroLin.BL.FilterOperator.Contains, "", false);
+            parametersFilter.AddFilter<BRADEREX.Cash.BL.Data.BankTransaction, long>(entity => entity.Account.Master.Code, MiroLin.BL.FilterOperator.Contains, "");
         }
     }
 

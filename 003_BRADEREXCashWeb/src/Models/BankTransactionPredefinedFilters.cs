@@ -34,9 +34,9 @@ namespace BRADEREX.Cash.Web.Models
                 FilterOperator.In,
                 string.Format("{0:d},{1:d},{2:d},{3:d}",
                     ReconciledEntityState.NotReconciled, // =0
-                    ReconciledEntityState.WithWarnings, // =1
-                    ReconciledEntityState.WithErrors, // =3
-                    ReconciledEntityState.ImportDiscrepancy) // =4
+                    ReconciledEntityState.PreReconciled, // =1
+                    ReconciledEntityState.PreCanceled, // =3
+                    ReconciledEntityState.Canceled) // =4
             );
         }
     }

@@ -60,10 +60,9 @@ namespace BRADEREX.Cash.Web.Models {
             // selector named with the "_SelectedCode" suffix under the "trxCurrencyRelation" key.
             // The lookup is initialised from the master account code and spans 3 table columns.
             DefineOrdered(e => e.Entity.Account)
-                .SetLookupOneWayRelation()
-                .SetPropertyDependancies(PropertyPathInfo.Create<BankTransaction, string>(e => e.CntrvCurrency.Id), PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Currency.Id), PropertyPathInfo.Create<Account2Cash,string>(e => e.Master.Currency.Id),
-                PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Currency.Id), LambdaToString<BRADEREX.GeneralSetup.BL.Currency>(e => e.Entity.TrnCurrency) + "_SelectedCode", "trxCurrencyRelation" )
-                .SetInitialisedProperties(new PropertyPathInfo<Account2Cash,string>(e => e.Master.Code))
+                .SetInitialisedProperties(PropertyPathInfo.Create<BankTransaction, string>(e => e.CntrvCurrency.Id), PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Currency.Id), PropertyPathInfo.Create<Account2Cash,string>(e => e.Master.Currency.Id))
+                .SetLookupOneWayRelation(PropertyPathInfo.Create<Account2Cash, string>(e => e.Master.Currency.Id), LambdaToString<BRADEREX.GeneralSetup.BL.Currency>(e => e.Entity.TrnCurrency) + "_SelectedCode", "trxCurrencyRelation")
+                .SetLookupDisplayProperty(PropertyPathInfo.Create<Account2Cash,string>(e => e.Master.Code))
                 .SetTableColspan(3)
                 .SetPageToGroup(pageGroup, GeneralPage)
                 .SetGroup(groupTransaction);
@@ -78,7 +77,7 @@ namespace BRADEREX.Cash.Web.Models {
             // code.
             DefineOrdered(e => e.Entity.BTC)
                 .SetLookupDisplayProperty(new[] { 1 }, "{0}",
-                                            new PropertyPathInfo<BRADEREX.GeneralSetup.BL.BnkStatementType,string>(e => e.Code), new  PropertyPathInfo<BRADEREX.GeneralSetup.BL.BnkStatementType,TrxDirection>(e => e.Direction))
+                                            PropertyPathInfo.Create<BRADEREX.GeneralSetup.BL.BnkStatementType,string>(e => e.Code), PropertyPathInfo.Create<BRADEREX.GeneralSetup.BL.BnkStatementType,TrxDirection>(e => e.Direction))
                 .SetPageToGroup(pageGroup, GeneralPage)
                 .SetGroup(groupTransaction);
 
@@ -113,15 +112,13 @@ namespace BRADEREX.Cash.Web.Models {
                 converter,
                 1, groupTransaction,
                 pageGroup, GeneralPage
-                , amountGroupName: null
-                , currencyGroupName: null
-                , amountIsReadonly: false
-                , currencyIsReadonly: false
-                , isMandatoryAmount: true
-                , isMandatoryCurrency: false
-                , true
-                , e => e.Entity.Amount
-                , null);
+                , isAmountReadOnly: false
+                , currencyReadOnly: false
+                , isMandatory: true
+                , isCurrencyMandatory: false
+                , isDebitReadOnly: true
+                , dependantAmount: e => e.Entity.Amount
+                , currencyValuePropertyExpression: null);
 
             //# Transaction date
             DefineOrdered(e => e.Entity.TrnDate)
@@ -141,12 +138,10 @@ namespace BRADEREX.Cash.Web.Models {
                 converter,
                 1, groupTransaction,
                 pageGroup, GeneralPage
-                , amountGroupName: null
-                , currencyGroupName: null
-                , amountIsReadonly: true
-                , currencyIsReadonly: true
-                , isMandatoryAmount: false
-                , isMandatoryCurrency: false
+                , isAmountReadOnly: true
+                , currencyReadOnly: true
+                , isMandatory: false
+                , isCurrencyMandatory: false
                 );
 
 
@@ -197,7 +192,7 @@ namespace BRADEREX.Cash.Web.Models {
             // The origin flags are a flags enum shown as a drop-down list, and the field is
             // disabled for display only.
             DefineOrdered(e => e.Entity.OriginFlags)
-                .SetFlagsEnum(isDropDownList: true)
+                .SetFlagsEnum()
                 .SetDisabled()
                 .SetGroup(originGroup)
                 .SetPageToGroup(pageGroup, AdditinalPage);
