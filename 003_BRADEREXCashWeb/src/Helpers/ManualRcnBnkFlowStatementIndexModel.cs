@@ -34,41 +34,24 @@ namespace BRADEREX.Cash.Web.Helpers
             // renaming the key loses choices already saved.
             QfConfiguration.SetAutoApplyDefault(false)
                 .SetAutoApplyStorageKey("AUTO_SYNC_MR_ES_ENABLED");
-            // Only the first four filters (account, transaction date, BTC code and flow code) show
-            // before the "more" control.
-            QfConfiguration.SetRowsBeforeMoreCount(4);
-
-            // The account filter allows only Equal and hides the Not toggle, so it always narrows
-            // to exactly one account.
-            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.Account.Id, FilterOperator.Equal, "", false, false, true))
-                .SetCaption(BRADEREX.GeneralSetup.BL.SR.Account)
-                .SetOperatorsWhiteList(FilterOperator.Equal)
-                .SetHideNot(true);
+            // The account filter narrows to one account.
+            parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.Account.Id, FilterOperator.Equal, "");
 
             // The default keeps flows from the last 30 days: the transaction date must be on or
             // after the current date with a 30-day lag.
-            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.TrnDate, FilterOperator.GreaterThanOrEqual, SlidingDateCalculator.CurrentDateWithDayTimeLag(30).ToFormula()))
-                .SetCaption(SR.BnkFlowTrnDate)
-                .SetShowRootInDisplayName(false);
+            parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.TrnDate, FilterOperator.GreaterThanOrEqual, SlidingDateCalculator.CurrentDateWithDayTimeLag(30).ToFormula());
 
-            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.BTC.Code, FilterOperator.Equal))
-                .SetCaption($"{BRADEREX.GeneralSetup.BL.SR.BTC} {BRADEREX.GeneralSetup.BL.SR.Code}");
+            parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.BTC.Code, FilterOperator.Equal);
 
-            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.FlowCode.Code, FilterOperator.Equal))
-                .SetCaption($"{BL.SR.FlowCode} {BRADEREX.GeneralSetup.BL.SR.Code}");
+            parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.FlowCode.Code, FilterOperator.Equal);
 
             // The start time is reached through Results.Result.Run, which ties a flow to the run
             // that produced its result.
-            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.Results.Result.Run.StartDateTime, FilterOperator.Equal))
-                .SetCaption($"{MiroLin.Tech.BL.SR.EntityName_OperationRegistry} {MiroLin.Tech.BL.SR.StartTime}");
+            parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.Results.Result.Run.StartDateTime, FilterOperator.Equal);
 
-            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.ValueDate, FilterOperator.Equal))
-                .SetCaption(BL.SR.ValueDate)
-                .SetShowRootInDisplayName(false);
+            parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.ValueDate, FilterOperator.Equal);
 
-            QfConfiguration.For(parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.Amount, FilterOperator.Equal))
-                .SetCaption(BL.SR.Amount)
-                .SetShowRootInDisplayName(false);
+            parametersFilter.AddFilter<ManualRcnBnkFlowStatement, long>(entity => entity.Amount, FilterOperator.Equal);
         }
     }
 }

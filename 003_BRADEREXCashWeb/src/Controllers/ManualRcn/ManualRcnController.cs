@@ -93,7 +93,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
             // A filter item is kept only if none of its conditions uses IsNullOrEmpty. For
             // example, an item with one Equals condition and one IsNullOrEmpty condition is
             // dropped entirely.
-            return filterList.Where(f => f.FilterList.All(fl => fl.Operator != FilterOperator.IsNullOrEmpty)).ToList();
+            return filterList.Where(f => f.FilterList.All(fl => fl.Operator != FilterOperator.Null)).ToList();
         }
 
         [ActionTypeActivityLog(ActionType.Read)]
@@ -123,7 +123,7 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
 
             // AllowAllFilter opens the index with the prepared filter model and leaves every
             // filter open to change.
-            return Index(shwMd: GridShowMode.AllowAllFilter, filtrMdl: filterModel);
+            return Index(null, null, filterModel: filterModel);
         }
     }
 }

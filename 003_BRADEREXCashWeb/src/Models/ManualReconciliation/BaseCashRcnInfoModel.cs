@@ -45,7 +45,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
                                 {
                                     AccountId = AccountId,
                                     AccountCurrencyId = AccountCurrencyId,
-                                    DiscrepancyLimitsAmount = discewpLimit.GetByAccountForManual(acc2Cash),
+                                    DiscrepancyLimitsAmount = discewpLimit.GetByAccountForManual(acc2Cash, false),
                         DiscrepancyLimitsPercentage = discewpLimit.GetByAccountForManual(acc2Cash, true),
                                 });
         }

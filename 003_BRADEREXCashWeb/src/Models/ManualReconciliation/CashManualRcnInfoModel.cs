@@ -45,14 +45,14 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
         /// </summary>
         private static readonly string _accountComboboxData = new
         {
-            WindParams = ControllerTools.GetControllerActionLink((Account2CashController t) => nameof(t.ConfigurationLookup)),
+            WindParams = ControllerTools.GetControllerActionLink((Account2CashController t) => "ConfigurationLookup"),
             TextField = PropertyPathInfo.Create((Account2Cash b) => b.Master.Code),
             TextField_AsFieldName = PropertyPathInfo.Create((Account2Cash b) => b.Master.Code).PropertyPath_AsFieldName,
             ValueField = PropertyPathInfo.Create((Account2Cash b) => b.Id),
             ValueField_AsFieldName = PropertyPathInfo.Create((Account2Cash b) => b.Id).PropertyPath_AsFieldName,
-            LoadMasterValuesActionUrl = ControllerTools.GetControllerActionLink((Account2CashController t) => nameof(t.GetFilterLookupIdsList)),
-            LoadSingleLookupActionUrl = ControllerTools.GetControllerActionLink((Account2CashController t) => nameof(t.LoadSingleLookup)),
-            LoadMultiLookupActionUrl = ControllerTools.GetControllerActionLink((Account2CashController t) => nameof(t.LoadMultiLookup)),
+            LoadMasterValuesActionUrl = ControllerTools.GetControllerActionLink((Account2CashController t) => "GetFilterLookupIdsList"),
+            LoadSingleLookupActionUrl = ControllerTools.GetControllerActionLink((Account2CashController t) => "LoadSingleLookup"),
+            LoadMultiLookupActionUrl = ControllerTools.GetControllerActionLink((Account2CashController t) => "LoadMultiLookup"),
             LoadValuesActionUrl = ControllerTools.GetControllerActionLink((ManualRcnController t) => nameof(t.GetFilterLookupValuesList)),
             FilterFieldName = PropertyPathInfo.Create((ManualRcnBnkFlowStatement a) => a.Account.Id)
         }.ToJson();
@@ -76,7 +76,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
             // Filters with the IsClear operator and the account filter (AccPath) are left out. The
             // account filter is handled by the account combobox instead. Only the first entry of
             // each FilterList is read, so every kept filter must have at least one entry.
-            SavedFiltersDataForUI = filterModel != null ? filterModel.Filters.Where(f => f.FilterList[0].Operator != FilterOperator.IsClear && f.PropertyPath != AccPath)
+            SavedFiltersDataForUI = filterModel != null ? filterModel.Filters.Where(f => f.FilterList[0].Operator != FilterOperator.Null && f.PropertyPath != AccPath)
                 .Select(f => new
                 {
                     Name = (string)f.PropertyPath,

@@ -31,9 +31,8 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
             }
             
             base.FillPredefinedSettingsFilter(parameters, viewParameters);
-            // This is the same comma-joined list of states as the cash-flow grid; the two lists
-            // should change together so both sides show the same entries.
-            var allPossibleStatuses = ReconciledEntityState.Fresh.ToStringEnumVal() + "," + ReconciledEntityState.Manual.ToStringEnumVal() + "," + ReconciledEntityState.Mixed.ToStringEnumVal();
+            // The same state as the cash-flow grid, so both sides show the same entries.
+            var allPossibleStatuses = ReconciledEntityState.NotReconciled.ToStringEnumVal();
             parameters.AddFilter<BankTransaction, long>(e => e.RecState, FilterOperator.Equal, allPossibleStatuses);
             
         }
@@ -67,9 +66,9 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
             // grid.
             parametersView.AddColumn<BankTransaction, long>(entity => entity.ChequeNB);
 
-            parametersView.AddColumn<BankTransaction, long>(entity => entity.RecState, resourceOverride: SR.RcnResultType);
+            parametersView.AddColumn<BankTransaction, long>(entity => entity.RecState, caption: SR.RcnResultType);
             // Shows how many comments each transaction has, as a count over the comment ids.
-            parametersView.AddColumn<BankTransactionComment, long>(entity => entity.Id, aggregate: AggregateFunction.Count);
+            parametersView.AddColumn<BankTransactionComment, long>(entity => entity.Id, aggregateFunction: AggregateFunction.Count);
 
             
         }

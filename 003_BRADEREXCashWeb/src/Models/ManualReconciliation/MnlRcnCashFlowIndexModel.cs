@@ -24,9 +24,8 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
             }
             // The base filters are added first and the state filter is added on top of them.
             base.FillPredefinedSettingsFilter(parameters, viewParameters);
-            // The three states are joined into one comma-separated value, so a single Equals
-            // filter matches any of them; a state left out of this list never shows in the grid.
-            var allPossibleStatuses = ReconciledEntityState.Fresh.ToStringEnumVal() + "," + ReconciledEntityState.Manual.ToStringEnumVal() + "," + ReconciledEntityState.Mixed.ToStringEnumVal();
+            // Only entries not yet reconciled show (this version has no Fresh/Manual/Mixed states).
+            var allPossibleStatuses = ReconciledEntityState.NotReconciled.ToStringEnumVal();
             parameters.AddFilter<CashFlow, long>(e => e.RecState, FilterOperator.Equal, allPossibleStatuses);
     }
         protected override void FillPredefinedSettingsView(EntityViewParameters parametersView)
@@ -56,10 +55,10 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 
             // The state column reuses the reconciliation-result label instead of the property's
             // own caption.
-            parametersView.AddColumn<CashFlow, long>(entity => entity.RecState, resourceOverride: SR.RcnResultType);
+            parametersView.AddColumn<CashFlow, long>(entity => entity.RecState, caption: SR.RcnResultType);
 
             // Shows how many comments each cash flow has, as a count over the comment ids.
-            parametersView.AddColumn<CashFlowComment, long>(entity => entity.Id, aggregate: AggregateFunction.Count);
+            parametersView.AddColumn<CashFlowComment, long>(entity => entity.Id, aggregateFunction: AggregateFunction.Count);
             
             
             

@@ -68,9 +68,8 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 
         public override void ConfigureDeleteCommandDynamic(GridColumnFactory<object> columnFactory)
         {
-            // No delete command is shown in maintenance viewing mode.
-            if (ShowMode != GridShowMode.MaintainanceViewingInfo)
-                base.ConfigureDeleteCommandDynamic(columnFactory);
+            // this version has no maintenance viewing mode: the command is configured in every mode
+            base.ConfigureDeleteCommandDynamic(columnFactory);
         }
 
         protected override IEnumerable<int> GetGridPageSizesBase()

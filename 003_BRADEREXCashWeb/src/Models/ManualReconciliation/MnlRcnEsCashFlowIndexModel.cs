@@ -64,11 +64,8 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 
         public override void ConfigureDeleteCommandDynamic(GridColumnFactory<object> columnFactory)
         {
-            // In view-only mode no delete command is added.
-            if (this.ShowMode != GridShowMode.ViewOnly)
-            {
-                base.ConfigureDeleteCommandDynamic(columnFactory);
-            }
+            // this version has no view-only mode: the command is configured in every mode
+            base.ConfigureDeleteCommandDynamic(columnFactory);
         }
 
         protected override IEnumerable<int> GetGridPageSizesBase()

@@ -62,18 +62,17 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 
             // The formatted amount columns are summed into the column footer so the grid shows
             // totals for discrepancy, bank and GL.
-            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.DiscrepancyFormatted, aggregateType: ColumnAggregateType.Sum, aggregateDisplay: ColumnAggregateDisplay.Footer);
-            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.TotalBankFormatted, aggregateType: ColumnAggregateType.Sum, aggregateDisplay: ColumnAggregateDisplay.Footer);
-            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.TotalGLFormatted, aggregateType: ColumnAggregateType.Sum, aggregateDisplay: ColumnAggregateDisplay.Footer);
+            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.DiscrepancyFormatted, aggregateFunction: AggregateFunction.Sum, aggregateDisplay: ColumnAggregateDisplay.Footer);
+            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.TotalBankFormatted, aggregateFunction: AggregateFunction.Sum, aggregateDisplay: ColumnAggregateDisplay.Footer);
+            parametersView.AddCalcColumn<RcnBnkFlowResultFileConfig>(fileConfig, t => t.TotalGLFormatted, aggregateFunction: AggregateFunction.Sum, aggregateDisplay: ColumnAggregateDisplay.Footer);
 
             // Settings for detail
             parametersView.AddDetail<RcnBnkFlowResult, long>(entity => entity.Entities1, 1);
             parametersView.AddDetail<RcnBnkFlowResult, long>(entity => entity.Entities2, 1);
-            // Hierarchical mode shows the bank and cash-flow entries as child rows under each
-            // result, not as separate grids.
+            // The bank and cash-flow entries show one after the other (this version has no hierarchical mode).
             parametersView.DetailConfiguration = new DetailConfiguration()
             {
-                Mode = DetailMode.Hierarchical
+                Mode = DetailMode.OneAfterAnother
             };
 
             // These run columns are added after the detail settings, so in the column order they
@@ -81,7 +80,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
             parametersView.AddColumn<RcnBnkFlowResult, long>(entity => entity.Run.Id);
             parametersView.AddColumn<RcnBnkFlowResult, long>(entity => entity.ResNum);
             parametersView.AddColumn<RcnBnkFlowResult, long>(entity => entity.Run.Activity);
-            parametersView.AddColumn<RcnBnkFlowResult, long>(entity => entity.Run.ExecutedBy.Code);
+            parametersView.AddColumn<RcnBnkFlowResult, long>(entity => entity.Run.Job.ExecuteUser.Code);
             parametersView.AddColumn<RcnBnkFlowResult, long>(entity => entity.Run.StartDateTime);
         }
 
@@ -92,15 +91,15 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 
             // Only this display mode gets the link buttons; the early return keeps the base
             // command column out so the row does not get both.
-            if (ShowMode == GridShowMode.ManualReconciliationResults)
+            if (ShowMode == GridShowMode.Select)
             {
                 // The action's arguments are passed as null only to name the controller action;
                 // the expression is read for its link and never run.
                 Expression<Action<ManualRcnController>> mnlRcnBaseExpression = c => c.IndexByFilters(null, null);
-                var mnlRcnBaseLink = mnlRcnBaseExpression.GetControllerActionLink();
+                var mnlRcnBaseLink = ControllerTools.GetControllerActionLink(mnlRcnBaseExpression);
 
                 Expression<Action<ManualRcnBnkFlowResultController>> rcnResultsBaseExpression = c => c.IndexByFilters(null, null);
-                var rcnResultsBaseLink = rcnResultsBaseExpression.GetControllerActionLink();
+                var rcnResultsBaseLink = ControllerTools.GetControllerActionLink(rcnResultsBaseExpression);
 
                 // The field name is built from Account.Master.Id so the server template and the
                 // client template use the same key as the projected row data.
@@ -121,8 +120,8 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
                         var mnlRcnLink = mnlRcnBaseLink + accountParams;
                         var rcnResultsLink = rcnResultsBaseLink + accountParams;
 
-                        return $@"<span class='card-link btn btn-secondary grid-btn-link' data-card-link='{mnlRcnLink}' title='{ SR.ManualRcn }'>{ ALRIMEX.Web.Main.SR.GoToManualReconciliationBtn }</span>
-                                                <span class='card-link btn btn-secondary grid-btn-link' data-card-link='{rcnResultsLink}' title='{ SR.ReconciliationResult }'>{ ALRIMEX.Web.Main.SR.ResultsBtn }</span>";
+                        return $@"<span class='card-link btn btn-secondary grid-btn-link' data-card-link='{mnlRcnLink}' title='{ SR.ManualRcn }'>{ SR.GoToManualReconciliationBtn }</span>
+                                                <span class='card-link btn btn-secondary grid-btn-link' data-card-link='{rcnResultsLink}' title='{ SR.ReconciliationResult }'>{ SR.ResultsBtn }</span>";
                     })
                     .Title("")
                     .Width(140)
@@ -130,10 +129,10 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
                     .Lockable(false)
                     .ClientTemplate(FormattableString.Invariant($@"<span class='card-link btn btn-secondary grid-btn-link'
                                     data-card-link='#= utils.history.setUrlParams('{mnlRcnBaseLink}', {{accountId:{idPropName} }}) #'
-                                        title='{ SR.ManualRcn }'>{ ALRIMEX.Web.Main.SR.GoToManualReconciliationBtn }</span>
+                                        title='{ SR.ManualRcn }'>{ SR.GoToManualReconciliationBtn }</span>
                                     <span class='card-link btn btn-secondary grid-btn-link'
                                     data-card-link='#= utils.history.setUrlParams('{rcnResultsBaseLink}', {{accountId:{idPropName} }}) #'
-                                        title='{ SR.ReconciliationResult }'>{ ALRIMEX.Web.Main.SR.ResultsBtn }</span>"));
+                                        title='{ SR.ReconciliationResult }'>{ SR.ResultsBtn }</span>"));
 
                 return;
             }

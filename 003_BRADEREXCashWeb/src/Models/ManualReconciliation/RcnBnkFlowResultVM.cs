@@ -88,7 +88,6 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				destEnt.Id = childEnt.Id;
 				destEnt.Ent = childEnt.Ent;
 				destEnt.Result = childEnt.Result;
-				destEnt.IsCancellation = childEnt.IsCancellation;
 				source.Entities1.Add(destEnt);
 			}
 			foreach (var childEnt in Entities2)
@@ -97,7 +96,6 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				destEnt.Id = childEnt.Id;
 				destEnt.Ent = childEnt.Ent;
 				destEnt.Result = childEnt.Result;
-				destEnt.IsCancellation = childEnt.IsCancellation;
 				source.Entities2.Add(destEnt);
 			}
 		}
@@ -131,7 +129,6 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				destEnt.Id = childEnt.Id;
 				destEnt.Ent = childEnt.Ent;
 				destEnt.Result = childEnt.Result;
-				destEnt.IsCancellation = childEnt.IsCancellation;
 				this.Entities1.Add(destEnt);
 			}
 			foreach (var childEnt in destination.Entities2)
@@ -140,7 +137,6 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				destEnt.Id = childEnt.Id;
 				destEnt.Ent = childEnt.Ent;
 				destEnt.Result = childEnt.Result;
-				destEnt.IsCancellation = childEnt.IsCancellation;
 				this.Entities2.Add(destEnt);
 			}
 		}

@@ -36,7 +36,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 		private static bool IsDeletableOnlyResult(HtmlHelper html, object model)
 		{
 			var result = (RcnBnkFlowResult)html.ViewData.ModelMetadata.GetPropertyMetadata("Entity", false).Model;
-			return (result.ResTp == RcnType.Pair || result.ResTp != RcnType.Prop) && result.IsManual;
+			return (result.ResTp == RcnType.Reconciliation || result.ResTp != RcnType.ReconProposition) && result.IsManual;
 		}
 
 		protected override void InitializeCustomDisplay()
@@ -49,7 +49,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 			// of the Define calls, starting at 0 for Account.
 			var displayGroup = 0;
 
-			var tableCardGroup = new PropertyGroup(linesCount: 2);
+			var tableCardGroup = new PropertyGroup(null, new TableLayoutBuilder(new PropertiesLayoutBuilder(), false, null, 2));
 
 			Define(e => e.Entity.Account)
 				.SetPropertyOrder(displayGroup)
@@ -77,18 +77,18 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				.SetEditable()
 				.SetGroup(tableCardGroup);
 
-			Define(e => e.Entity.Run.ExecutedBy)
+			Define(e => e.Entity.Run.Job.ExecuteUser)
 				.SetPropertyOrder(++displayGroup)
 				.SetEditable()
 				.SetGroup(tableCardGroup)
-				.SetLookupDisplayProperty(e => e.Code);
+				.SetLookupDisplayProperty((User e) => e.Code);
 
 			// Each amount is shown as an absolute value in the account currency, with a debit or
 			// credit flag passed through the converter. The signed Sum1 and Sum2 are kept as
 			// hidden inputs below.
-			this.ConfigureCurrencyAmount(++displayGroup, e => e.Entity.Sum1Abs, e => e.Entity.Account.Master.Currency, e => e.Entity.IsSum1Debit, converter, displayName: CashSR.Sum1, group: tableCardGroup);
-			this.ConfigureCurrencyAmount(++displayGroup, e => e.Entity.Sum2Abs, e => e.Entity.Account.Master.Currency, e => e.Entity.IsSum2Debit, converter, displayName: CashSR.Sum2, group: tableCardGroup);
-			this.ConfigureCurrencyAmount(++displayGroup, e => e.Entity.Discrepancy, e => e.Entity.Account.Master.Currency, e => e.Entity.IsDiscrepancyDebit, converter, displayName: CashSR.TotalDiscrepancy, group: tableCardGroup); 
+			this.ConfigureCurrencyAmount(++displayGroup, e => e.Entity.Sum1Abs, e => e.Entity.Account.Master.Currency, e => e.Entity.IsSum1Debit, converter, amountLabel: CashSR.Sum1, categoryGoup: tableCardGroup);
+			this.ConfigureCurrencyAmount(++displayGroup, e => e.Entity.Sum2Abs, e => e.Entity.Account.Master.Currency, e => e.Entity.IsSum2Debit, converter, amountLabel: CashSR.Sum2, categoryGoup: tableCardGroup);
+			this.ConfigureCurrencyAmount(++displayGroup, e => e.Entity.Discrepancy, e => e.Entity.Account.Master.Currency, e => e.Entity.IsDiscrepancyDebit, converter, amountLabel: CashSR.TotalDiscrepancy, categoryGoup: tableCardGroup); 
 
 
 			Define(e => e.Entity.Run)
@@ -114,7 +114,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				.SetGroup(tableCardGroup)
 				.SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.AutoRec.CashRcnProcess>(e => e.Code);
 
-			var bankTransactionsGroup = new PropertyGroup(displayName: () => SR.BnkTransactions);
+			var bankTransactionsGroup = new PropertyGroup(() => SR.BnkTransactions);
 
 			// Bank transaction and cash flow lines can't be edited here. Where
 			// IsDeletableOnlyResult is true, they can only be removed from the result.
@@ -123,10 +123,10 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				.SetEditable(false)
 				.SetDeletableOnly(IsDeletableOnlyResult)
 				.SetDisplayName(SR.BnkTransactions)
-				.SetJSfileStd("gridAmountWithCurrency")
+				.SetJSfileStd("gridAmountWithCurrency", CardMode.Edit | CardMode.View)
 				.SetGroup(bankTransactionsGroup);
 
-			var cashflowsGroup = new PropertyGroup(displayName: () => CashSR.CashFlows);
+			var cashflowsGroup = new PropertyGroup(() => CashSR.CashFlows);
 
 			Define(e => e.Entity.Entities2)
 				.SetPropertyOrder(++displayGroup)
@@ -157,14 +157,12 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 			// names the controller method and is not a real id.
 			model
 				.AddCardAction<ManualRcnBnkFlowResultController>(c => c.ResolveRcnPropositions(0),
-					actionsControllerName: ActionsControllerName,
-					actionsControllerNamespace: ActionsControllerNamespace,
-					actionsControllerTypeName: ActionsControllerTypeName,
-					staticMethodFlag: true,
-					enableForMultipleEntitiesFlag: true
+					controllerName: ActionsControllerName,
+					controllerNamespace: ActionsControllerNamespace,
+					controllerTypeName: ActionsControllerTypeName
 					)
 				.SetSubGroupName(() => CoreWebSR.Manage)
-				.SetAvailabilityMode(UserActionAvailability.Grid)
+				.SetAvailabilityMode(AvailabilityMode.Always)
 				.SetActionHtmlClasses("action-emphasize");
 
 			base.InitializeActions(model, customAvailability);
@@ -174,7 +172,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 			// "Edit" is restricted, and nothing changes if there is none.
 			var editAction = model.UserActionsList.FirstOrDefault((a) => a.Url == "Edit");
 			if (editAction != null)
-				editAction.SetAvailabilityMode(UserActionAvailability.Rcn_Single);
+				editAction.SetAvailabilityMode(UserActionMode.Edit);
 
 		}
 	}

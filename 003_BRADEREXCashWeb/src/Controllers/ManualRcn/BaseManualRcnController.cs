@@ -1,0 +1,60 @@
+using System;
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.BL.Setup.AutoRec;
+using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
+using BRADEREX.Cash.Web.Helpers;
+using BRADEREX.Cash.Web.Models.ManualReconciliation;
+using MiroLin.Tech.BL.Comments;
+using MiroLin.Tech.BL.RecEngine.Helpers;
+using ALRIMEX.Web.Main.Controllers;
+using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
+using ALRIMEX.Web.Main.Models.ManualReconciliation;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+
+namespace BRADEREX.Cash.Web.Controllers.ManualRcn
+{
+    /// <summary>
+    /// Shared base for the cash manual reconciliation screens (manual reconciliation, entry search): grid A shows
+    /// bank transactions, grid B cash flows, and results are stored as bank-to-flow reconciliation results.
+    /// </summary>
+    public abstract class BaseManualRcnController<TBaseEntity, TBaseEntityIndexModel, TEntityAController,
+        TIndexModelA, TEntityBController, TIndexModelB, TRcnResultController, TRcnInfoModel> :
+        BaseTwoGridRecController<TBaseEntity, long, TBaseEntityIndexModel, RcnBnkFlowResultRights, BankTransaction, long,
+        TEntityAController, TIndexModelA, BankTransactionRights, CashFlow, long, TEntityBController, TIndexModelB, CashFlowRights,
+        RcnBnkFlowResult, RcnBnkFlow2Bnk, RcnBnkFlow2Flow, CashRcnEngineStat, CashRcnProcess, CashRcnRule, AccountBalanceBnk, AccountBalanceCf,
+        Account2Cash, Account2Cash, BankTransactionOrigin, CashFlowOrigin, RcnBnkFlowResultVM, TRcnResultController, TRcnInfoModel>
+        where TBaseEntity : BnkFlowBaseStatement
+        where TBaseEntityIndexModel : BaseReadOnlyModel<TBaseEntity, long>
+        where TEntityAController : BaseGridController<BankTransaction, long, TIndexModelA, BankTransactionRights>
+        where TIndexModelA : BaseReadOnlyModel<BankTransaction, long>
+        where TEntityBController : BaseGridController<CashFlow, long, TIndexModelB, CashFlowRights>
+        where TIndexModelB : BaseReadOnlyModel<CashFlow, long>
+        where TRcnResultController : BaseEntityController<RcnBnkFlowResultVM, long>, IControllerWithLayouts, ALRIMEX.Web.Main.Controllers.Reconciliation.IRcnResultController<long, long, long>
+        where TRcnInfoModel : RcnInfoModel, new()
+    {
+        private readonly Lazy<CashReconciliationApprovalMessageSettings> _reconciliationApprovalMessage;
+        private readonly Lazy<CashChangePreRecApprovalMessageSettings> _changePreRecApprovalMessageSettings;
+
+        protected BaseManualRcnController(Lazy<IBaseGridControllerHelper<TBaseEntity, long>> gridControllerHelper,
+            ICashRcnResultBaseRepository rcnResultRepo, ICommentRepository commentRepo,
+            IReconciliationSharedStatementHelper<TBaseEntity, long> sharedStatementHelper,
+            Lazy<CashReconciliationApprovalMessageSettings> reconciliationApprovalMessage,
+            Lazy<CashChangePreRecApprovalMessageSettings> changePreRecApprovalMessageSettings, Lazy<ICopySchemeRepository> copySchemeRepo)
+            : base(gridControllerHelper, rcnResultRepo, commentRepo, sharedStatementHelper)
+        {
+            _reconciliationApprovalMessage = reconciliationApprovalMessage;
+            _changePreRecApprovalMessageSettings = changePreRecApprovalMessageSettings;
+            CopySchemeRepo = copySchemeRepo;
+        }
+
+        /// <summary>The copy schemes, for the screens that copy reconciled entries.</summary>
+        protected Lazy<ICopySchemeRepository> CopySchemeRepo { get; }
+
+        protected override bool ShowPopupWithRcnDate => false;
+
+        protected override bool GetReconciliationApprovalMessageSettings() => _reconciliationApprovalMessage.Value.Value;
+
+        protected override bool GetPreRecChangeApprovalMessageSettings() => _changePreRecApprovalMessageSettings.Value.Value;
+    }
+}
