@@ -11,7 +11,7 @@ namespace BRADEREX.Cash.Web.Helpers
 {
     /// <summary>
     /// Read-only index model whose quick-filter panel searches bank-statement lines for cash
-    /// reconciliation, grouped into six tabs.
+    /// reconciliation, grouped into six tabs (this version's quick filter has no tabs: the filters show in order).
     /// </summary>
     public class EntrySearchRcnBnkFlowStatementIndexModel : BaseReadOnlyModel<EntrySearchRcnBnkFlowStatement, long>
     {
@@ -27,37 +27,18 @@ namespace BRADEREX.Cash.Web.Helpers
                 throw new ArgumentNullException(nameof(parametersFilter));
             }
 
-            // The tuple element names double as tab keys through nameof, so renaming an element
-            // changes the key that every SetTab call below must match.
-            var tabs = (basee: SR.QfTabPrincipal, groups: SR.QfTabGroups, dates: SR.QfTabDates, amounts: SR.QfTabAmounts, codes: SR.QfTabCodes, details: SR.QfTabDetails);
             // Auto-apply starts switched off; the storage key holds the user's later choice, so
             // changing the key loses saved settings.
             QfConfiguration
                 .SetAutoApplyStorageKey("AUTO_SYNC_MR_ES_ENABLED")
                 .SetAutoApplyDefault(false);
-            QfConfiguration
-                .SetTabs(new Dictionary<string, string>
-                {
-                    { nameof(tabs.basee), tabs.basee },
-                    { nameof(tabs.groups), tabs.groups },
-                    { nameof(tabs.dates), tabs.dates },
-                    { nameof(tabs.amounts), tabs.amounts },
-                    { nameof(tabs.codes), tabs.codes },
-                    { nameof(tabs.details), tabs.details },
-                });
 
             // The only filter in the basic tab with a value preset, so both kinds of entries are
             // searched until the user narrows it.
-            var entriesToSearchParam = parametersFilter.AddFilter<EntrySearchRcnBnkFlowStatement, long>(x => x.EntriesToSearch, FilterOperator.Equal, EntriesToSearch.Both.ToStringEnumVal());
-            QfConfiguration.For(entriesToSearchParam)
-                .SetTab(nameof(tabs.basee))
-                .SetCaption(SR.EntriesToSearch)
-                .SetAdditionalClass("entries-to-search")
-                .SetShowRootInDisplayName(false);
+            parametersFilter.AddFilter<EntrySearchRcnBnkFlowStatement, long>(x => x.EntriesToSearch, FilterOperator.Equal, EntriesToSearch.Both.ToStringEnumVal());
 
-            // The local helpers read these two variables when they are called, not when they are
-            // declared, so each section must set them before adding its filters.
-            string currentTab;
+            // The local helpers read this variable when they are called, not when it is
+            // declared, so each section must set it before adding its filters.
             FilterOperator currentOperator;
 
             // Helper functions
@@ -71,19 +52,12 @@ namespace BRADEREX.Cash.Web.Helpers
             {
                 // Added with an empty value, so the filter shows in the panel without restricting
                 // results until the user fills it in.
-                var param = parametersFilter.AddFilter(ppi, currentOperator, "", ppi.PropertyType);
-                QfConfiguration
-                    .For(param)
-                    .SetTab(currentTab)
-                    .SetCaption(caption)
-                    .SetShowRootInDisplayName(setShowRootInDisplayName)
-                    .SetHideNot(ppi.PropertyType == typeof(bool));
+                parametersFilter.AddFilter(ppi, currentOperator, "", ppi.PropertyType);
             }
 
             // Basic data
 
-            currentTab = nameof(tabs.basee);
-            currentOperator = FilterOperator.ContainsIgnoreCase;
+            currentOperator = FilterOperator.Contains;
 
             relationalPropertyForQf(entity => entity.Account.Id, BRADEREX.GeneralSetup.BL.SR.Account);
             relationalPropertyForQf(entity => entity.ResTp, BRADEREX.Cash.BL.SR.ResTp);
@@ -97,8 +71,7 @@ namespace BRADEREX.Cash.Web.Helpers
 
             // Groups
 
-            currentTab = nameof(tabs.groups);
-            currentOperator = FilterOperator.ContainsIgnoreCase;
+            currentOperator = FilterOperator.Contains;
             relationalPropertyForQf(entity => entity.AccountGroup.Id, BRADEREX.GeneralSetup.BL.SR.AccountGroup);
             relationalPropertyForQf(entity => entity.CompanyGroup.Id, BRADEREX.GeneralSetup.BL.SR.CompanyGroup);
             relationalPropertyForQf(entity => entity.BankGroup.Id, BRADEREX.GeneralSetup.BL.SR.BankGroup);
@@ -108,21 +81,15 @@ namespace BRADEREX.Cash.Web.Helpers
             var EQUAL_DATE_FORMAT = SlidingDateCalculator.CurrentDateWithDayTimeLag(30).ToFormula();
             // The transaction date defaults to a sliding lower bound of today with a 30-day lag,
             // so the list opens on about the last month and the window moves each day.
-            var trnDateParam = parametersFilter.AddFilter<EntrySearchRcnBnkFlowStatement, long>(x => x.TrnDate, FilterOperator.GreaterThanOrEqual, EQUAL_DATE_FORMAT);
-            QfConfiguration.For(trnDateParam)
-                .SetTab(nameof(tabs.dates))
-                .SetCaption(SR.BnkFlowTrnDate)
-                .SetShowRootInDisplayName(false);
+            parametersFilter.AddFilter<EntrySearchRcnBnkFlowStatement, long>(x => x.TrnDate, FilterOperator.GreaterThanOrEqual, EQUAL_DATE_FORMAT);
 
-            currentTab = nameof(tabs.dates);
-            currentOperator = FilterOperator.DefaultSearch;
+            currentOperator = FilterOperator.Equal;
             relationalPropertyForQf(entity => entity.ValueDate, BRADEREX.Cash.BL.SR.ValueDate, false);
             relationalPropertyForQf(entity => entity.Results.Result.Run.StartDateTime, MiroLin.Tech.BL.SR.EntityName_OperationRegistry + " " + MiroLin.Tech.BL.SR.StartTime);
 
             // Amounts
 
-            currentTab = nameof(tabs.amounts);
-            currentOperator = FilterOperator.DefaultSearch;
+            currentOperator = FilterOperator.Equal;
             relationalPropertyForQf(entity => entity.Amount, BRADEREX.Cash.BL.SR.Amount, false);
             relationalPropertyForQf(entity => entity.TrnAmount, BRADEREX.Cash.BL.SR.TrnAmount, false);
             relationalPropertyForQf(entity => entity.BnkIsDebit, SR.QfBnkIsDebit, false);
@@ -130,27 +97,25 @@ namespace BRADEREX.Cash.Web.Helpers
 
             // Codes
 
-            currentTab = nameof(tabs.codes);
-            currentOperator = FilterOperator.DefaultSearch;
+            currentOperator = FilterOperator.Equal;
             relationalPropertyForQf(entity => entity.BTC.Code, BRADEREX.GeneralSetup.BL.SR.BTC + " " + BRADEREX.GeneralSetup.BL.SR.Code);
             relationalPropertyForQf(entity => entity.FlowCode.Code, BRADEREX.Cash.BL.SR.FlowCode + " " + BRADEREX.GeneralSetup.BL.SR.Code);
 
             // Details
 
-            currentTab = nameof(tabs.details);
             // Descriptions are matched case-sensitively, while the cheque number and references
             // use the default search, so the operator is switched before each call.
-            currentOperator = FilterOperator.ContainsCaseSensitive;
+            currentOperator = FilterOperator.Like;
             relationalPropertyForQf(entity => entity.BnkDescription, SR.QfBnkDescription, false);
 
-            currentOperator = FilterOperator.DefaultSearch;
+            currentOperator = FilterOperator.Equal;
             relationalPropertyForQf(entity => entity.BnkChequeNB, SR.QfBnkChequeNb, false);
 
-            currentOperator = FilterOperator.ContainsCaseSensitive;
+            currentOperator = FilterOperator.Like;
 
             relationalPropertyForQf(entity => entity.FlowDescription, SR.QfFlowDescription, false);
 
-            currentOperator = FilterOperator.DefaultSearch;
+            currentOperator = FilterOperator.Equal;
             relationalPropertyForQf(entity => entity.FlowReference, SR.QfFlowReference, false);
         }
     }

@@ -94,13 +94,13 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
         {
             // The whole action runs inside DoActionWithJsonStatus, and the JSON string it returns
             // is sent as the content.
-            var result = CustomTaskController.DoActionWithJsonStatus(() =>
+            var result = DoActionWithJsonStatus(() =>
             {
                 string operationResultDescription;
                 var succeed = false;
-                // The search reconciliation context is active only for the repository call and is
+                // The unreconcile context is active only for the repository call and is
                 // disposed before the result JSON is built.
-                using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.SearchReconciliation))
+                using (IocContainer.Get<IOprnContext>().AddContext(ReconciliationContext.UnRec))
                 {
                     // A null array for either side becomes empty, so one side can be unreconciled
                     // without the other. The id/version pairs let the repository see entries that
@@ -132,8 +132,8 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
             // The lambda only identifies the UnreconcileStatements action; it is not run here with
             // nulls. The button requires several selected rows and calls the client
             // unreconcileEntities function after the confirmation dialog.
-            model.AddToolBarAction(() => UnreconcileStatements(null, null), ActionSelectionType.RequiresSelectedMultipleEntities, managingControllerNamespace: ControllerNamespace, managingControllerName: ControllerName,
-                buttonType: ButtonType.Child, dataIconId: "gridDeMatchStmntsToolBarButton").SetSubGroupName(() => MiroLin.Web.SR.Manage).SetPlacement(ActionPlacement.ButtonsToolbarInstance).SetClientFunction("braderex.moduleData[\"braderex.manualRcn\"].unreconcileEntities")
+            model.AddToolBarAction(() => UnreconcileStatements(null, null), ActionSelectionType.Multiple, controllerNamespace: ControllerNamespace, controllerName: ControllerName)
+                .SetSubGroupName(() => MiroLin.Web.SR.Manage).SetPlacement(ActionPlacement.InToolbar).SetClientFunction("braderex.moduleData[\"braderex.manualRcn\"].unreconcileEntities")
               .SetDialogText(() => SR.ManualUnRcnDialog).SetCanBeDisabled(false);
         }
     }

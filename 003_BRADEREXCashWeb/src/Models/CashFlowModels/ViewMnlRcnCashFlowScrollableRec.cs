@@ -51,13 +51,13 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
 
             // Two aggregates over the same Results links: the first folds result types, the second
             // the start time of each reconciliation run.
-            parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(entity => entity.Results, detail => detail.Result.ResTp, SR.RcnResultType, AggregateFunction.SumFormat);
+            parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(entity => entity.Results, detail => detail.Result.ResTp, SR.RcnResultType, AggregateFunction.Max);
 
-            parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(entity => entity.Results, detail => detail.Result.Run.StartDateTime, BL.SR.CreateDateTime, AggregateFunction.SumFormat);
+            parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(entity => entity.Results, detail => detail.Result.Run.StartDateTime, BL.SR.CreateDateTime, AggregateFunction.Max);
 
             // Counts CashFlowComment ids and shows the formatted count, so a flow's comment total
             // is visible without opening it.
-            parametersView.AddColumn<CashFlowComment, long>(entity => entity.Id, aggregateFunction: AggregateFunction.CountFormat);
+            parametersView.AddColumn<CashFlowComment, long>(entity => entity.Id, aggregateFunction: AggregateFunction.Count);
         }
     }
 

@@ -51,32 +51,32 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
             parametersView.AddColumn<BankTransaction, long>(entity => entity.Account.Master.Code, null, default(AggregateFunction), false, true);
 
             // A transaction can have several reconciliation results, so job ids, run ids and
-            // result numbers are concatenated into a single cell each.
+            // result numbers show one per cell (the highest: this version has no concatenating aggregate).
             parametersView.AddColumnDetailAggregate<BankTransaction, long, RcnBnkFlow2Flow, long>(
                 entity => entity.Results,
-                detail => detail.Result.Run.Job.Id, aggregateFunction: AggregateFunction.Concat);
+                detail => detail.Result.Run.Job.Id, null, AggregateFunction.Max);
 
             parametersView.AddColumnDetailAggregate<BankTransaction, long, RcnBnkFlow2Flow, long>(
                 entity => entity.Results,
-                detail => detail.Result.Run.Id, aggregateFunction: AggregateFunction.Concat);
+                detail => detail.Result.Run.Id, null, AggregateFunction.Max);
 
             parametersView.AddColumnDetailAggregate<BankTransaction, long, RcnBnkFlow2Flow, long>(
                 entity => entity.Results,
-                detail => detail.Result.ResNum, aggregateFunction: AggregateFunction.Concat);
+                detail => detail.Result.ResNum, null, AggregateFunction.Max);
 
             // Calc columns cannot be summed as amounts, so their footer shows a row count only.
             parametersView.AddCalcColumn(calclFields, 
                 b => b.BTCCodeAndLocal, 
-                columnAggregateType: ColumnAggregateType.Count, 
-                columnAggregateDisplay: ColumnAggregateDisplay.Count);
+                aggregateFunction: AggregateFunction.Count, 
+                aggregateDisplay: ColumnAggregateDisplay.Footer);
             parametersView.AddCalcColumn(calclFields, 
                 b => b.CntrvAmountFormatted, 
-                columnAggregateType: ColumnAggregateType.Count, 
-                columnAggregateDisplay: ColumnAggregateDisplay.Count);
+                aggregateFunction: AggregateFunction.Count, 
+                aggregateDisplay: ColumnAggregateDisplay.Footer);
 
             parametersView.AddColumn<BankTransaction, long>(entity => entity.ValueDate);
 
-            parametersView.AddCalcColumn(calclFields, b => b.TrnAmountFormatted, columnAggregateType: ColumnAggregateType.Count, columnAggregateDisplay: ColumnAggregateDisplay.Count);
+            parametersView.AddCalcColumn(calclFields, b => b.TrnAmountFormatted, aggregateFunction: AggregateFunction.Count, aggregateDisplay: ColumnAggregateDisplay.Footer);
 
             parametersView.AddColumn<BankTransaction, long>(entity => entity.TrnDate);
 

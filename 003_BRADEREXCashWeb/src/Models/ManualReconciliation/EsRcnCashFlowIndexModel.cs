@@ -44,33 +44,33 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
             parametersView.AddColumn<CashFlow, long>(entity => entity.Account.Master.Code, null, default(AggregateFunction), false, true);
 
             // Each cash flow can belong to several reconciliation results, so their job, run and
-            // result numbers are joined into one cell.
+            // result numbers show one per cell (the highest: this version has no joining aggregate).
             parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(
                 entity => entity.Results,
-                detail => detail.Result.Run.Job.Id, aggregateFunction: AggregateFunction.Concat);
+                detail => detail.Result.Run.Job.Id, null, AggregateFunction.Max);
 
             parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(
                 entity => entity.Results,
-                detail => detail.Result.Run.Id, aggregateFunction: AggregateFunction.Concat);
+                detail => detail.Result.Run.Id, null, AggregateFunction.Max);
 
             parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(
                 entity => entity.Results,
-                detail => detail.Result.ResNum, aggregateFunction: AggregateFunction.Concat);
+                detail => detail.Result.ResNum, null, AggregateFunction.Max);
 
             // The flow code sits before the amounts, where the bank grid shows its transaction
             // code.
             parametersView.AddColumn<CashFlow, long>(entity => entity.FlowCode.Code);
             parametersView.AddCalcColumn(calcFields, 
                 b => b.CntrvAmountFormatted,
-                columnAggregateType: ColumnAggregateType.Count, 
-                columnAggregateDisplay: ColumnAggregateDisplay.Count);
+                aggregateFunction: AggregateFunction.Count, 
+                aggregateDisplay: ColumnAggregateDisplay.Footer);
 
             parametersView.AddColumn<CashFlow, long>(entity => entity.ValueDate);
 
             parametersView.AddCalcColumn(calcFields, 
                 b => b.TrnAmountFormatted,
-                columnAggregateType: ColumnAggregateType.Count, 
-                columnAggregateDisplay: ColumnAggregateDisplay.Count);
+                aggregateFunction: AggregateFunction.Count, 
+                aggregateDisplay: ColumnAggregateDisplay.Footer);
             parametersView.AddColumn<CashFlow, long>(entity => entity.TrnDate);
 
             parametersView.AddColumn<CashFlow, long>(entity => entity.Description);
