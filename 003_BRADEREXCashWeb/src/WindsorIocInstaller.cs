@@ -72,10 +72,9 @@ namespace BRADEREX.Cash.Web
                 .ImplementedBy(typeof(Web.Controllers.CashFlowController))
                 .Named((typeof(BL.Data.CashFlow)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            // left out: BankTransactionController does not compile yet (its base ManualRcnController needs the manual reconciliation bases, not in the sources)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof(Web.Controllers.BankTransactionController))
-            //     .Named((typeof(BL.Data.BankTransaction)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Web.Controllers.BankTransactionController))
+                .Named((typeof(BL.Data.BankTransaction)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             // Wrapped with the functional rights interceptor so calls on the helper pass through
             // the rights check; the fixed name is what consumers use to pick this helper.

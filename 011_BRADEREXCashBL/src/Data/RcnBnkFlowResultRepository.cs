@@ -725,12 +725,11 @@ namespace BRADEREX.Cash.BL.Data
             new FieldRestoreConfig<CashFlow, CfReposCont>(false, false, t => t.ModificationDateTime,
                 (cf, _, __) => cf.ModificationDateTime = DateTimeHelper.UtcNow),
             new FieldRestoreConfig<CashFlow, CfReposCont>(false, false, t => t.ModifiedBy,
-                (cf, _, __) => cf.ModifiedBy = null),
-            new FieldRestoreConfig<CashFlow, CfReposCont>(false, false, t => t.Ver, (cf, _, __) => cf.Ver = 1)
+                (cf, _, __) => cf.ModifiedBy = null)
+            // (no Ver entry: this version maps no version column, so NHibernate knows no Ver property)
         };
         /// <summary>
-        /// Restore settings for user-defined field values. Ver is reset to 1 when a deleted value
-        /// is rebuilt.
+        /// Restore settings for user-defined field values.
         /// </summary>
         private static readonly FieldRestoreConfig<CashFlowUDF, CfReposCont>[] _cfUdfCachedFields =
         {
@@ -745,8 +744,6 @@ namespace BRADEREX.Cash.BL.Data
                 (cf, _, f) => cf.ValueNum = (decimal?) f),
             new FieldRestoreConfig<CashFlowUDF, CfReposCont>(true, true, t => t.ValueStr,
                 (cf, _, f) => cf.ValueStr = (string) f),
-            new FieldRestoreConfig<CashFlowUDF, CfReposCont>(false, false, t => t.Ver,
-                (cf, _, __) => cf.Ver = 1),
         };
 
         /// <summary>
