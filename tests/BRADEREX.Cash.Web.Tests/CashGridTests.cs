@@ -238,6 +238,44 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>The bank transactions' list (the dashboards name its controller) through the area installer's controller.</summary>
+        [TestMethod]
+        public void BankTransactionList_ThroughTheAreaInstallersController_AnswersTheSavedTransaction()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }), Branch = branch, Currency = eur } };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                var btc = Save<BnkStatementType, short>(new BnkStatementType { Code = "T" + tag, Description = "Transfer", Direction = TrxDirection.Undefined });
+                var day = new DateTime(2024, 5, 2);
+                Save<BankTransaction, long>(new BankTransaction { Account = acc2Cash, BTC = btc, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, CntrvCurrency = eur, TrnDate = day, ValueDate = day, Description = "Transfer " + tag });
+                if (IocContainer.Get<IUserProfileRepository>().GetPublicProfile() == null) // the grid reads the direction symbols from it
+                    Save<UserProfile, long>(new UserProfile { Code = "PUBLIC", Type = UserProfileType.Public });
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = typeof(BankTransaction).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((BankTransactionController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BankTransaction", profileId);
+                var description = new EntityViewColumnParameter(PropertyPathInfo.New<BankTransaction>(c => c.Description)).GetColumnName();
+                var request = new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(description, Kendo.Mvc.FilterOperator.IsEqualTo, "Transfer " + tag) } };
+
+                var json = JObject.Parse(((ContentResult)controller._List(request, null, null)).Content.Substring("while(1);".Length));
+
+                Assert.AreEqual(1, (int)json["Total"]);
+                StringAssert.Contains(json["Data"][0].ToString(), "T" + tag); // its transaction type's column
+            }
+        }
+
         /// <summary>The account list of cash accounts (the dashboards' bank accounts portlet) through the area's controller.</summary>
         [TestMethod]
         public void Account2CashList_ThroughTheAreaInstallersController_AnswersTheSavedAccount()
