@@ -75,6 +75,8 @@ namespace BRADEREX.Cash.Web
             container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof(Web.Controllers.BankTransactionController))
                 .Named((typeof(BL.Data.BankTransaction)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // The bank transactions' grids read their calculated fields configuration closed over their entity or view model.
+            MiroLin.BL.Model.AddGeneralizedTypeRegistration(Component.For(typeof(BL.Data.BankTransactionCalcFieldsConfig<>)).LifestyleTransient());
 
             // Wrapped with the functional rights interceptor so calls on the helper pass through
             // the rights check; the fixed name is what consumers use to pick this helper.

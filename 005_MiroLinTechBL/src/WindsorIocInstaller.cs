@@ -57,9 +57,8 @@ namespace MiroLin.Tech.BL
                     .ImplementedBy(repo).Named(repo.FullName).PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor());
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IDefSecurityPolicyInitializer>().If(t => !t.IsAbstract)
                 .WithServiceFromInterface().Configure(c => c.LifestyleTransient()));
-            // The grids' calculated fields configurations are read by their type (BaseReadOnlyModel.GetCalcFieldsConfig); a generic
-            // one (BankTransactionCalcFieldsConfig<TBankTransaction>) is closed over the grid's entity or view model.
-            Model.AddAllTypesRegistrator(reg => reg.BasedOn<CalcFields.ICalcFieldsConfig>().If(t => !t.IsAbstract)
+            // The grids' calculated fields configurations are read by their type (BaseReadOnlyModel.GetCalcFieldsConfig).
+            Model.AddAllTypesRegistrator(reg => reg.BasedOn<CalcFields.ICalcFieldsConfig>().If(t => !t.IsAbstract && !t.IsGenericTypeDefinition)
                 .WithServiceSelf().Configure(c => c.LifestyleTransient()));
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IAppSetting>().If(t => !t.IsGenericTypeDefinition)
                 .WithServiceSelf().Configure(c => c.LifestyleSingleton()));
