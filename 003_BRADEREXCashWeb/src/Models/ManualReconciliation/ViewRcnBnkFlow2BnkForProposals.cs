@@ -32,7 +32,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
         {
             get
             {
-                return SR.RecResult;
+                return BRADEREX.Cash.Web.SR.RecResult;
             }
         }
 

@@ -35,10 +35,9 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 
             // Columns
             parametersView.AddColumn<RcnByCreationCashFlowExtended, long>(entity => entity.Index, null, AggregateFunction.None, false, false, true);
-            // Status, value date and transaction date are explicitly non-editable; the others rely
-            // on the defaults of AddColumn.
-            parametersView.AddColumn<CashFlow, long>(entity => entity.Status, SR.Status, AggregateFunction.None, editable: false);
-            parametersView.AddColumn<CashFlow, long>(entity => entity.Account.Master.Code, format: null, aggregate: AggregateFunction.None);
+            // (Status, value date and transaction date were non-editable: this version's view columns carry no editability.)
+            parametersView.AddColumn<CashFlow, long>(entity => entity.Status, SR.Status);
+            parametersView.AddColumn<CashFlow, long>(entity => entity.Account.Master.Code);
 
             // Calculated columns are resolved through the config, so they only exist if its type
             // matches CalcFieldsConfigType.
@@ -48,11 +47,11 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 
             parametersView.AddCalcColumn<RcnBnkFlow2FlowFileConfigByCreation>(config, b => b.CntrvAmountFormatted);
 
-            parametersView.AddColumn<CashFlow, long>(entity => entity.ValueDate, SR.ValueDate, editable: false);
+            parametersView.AddColumn<CashFlow, long>(entity => entity.ValueDate, SR.ValueDate);
 
             parametersView.AddCalcColumn<RcnBnkFlow2FlowFileConfigByCreation>(config, b => b.TrnAmountFormatted);
 
-            parametersView.AddColumn<CashFlow, long>(entity => entity.TrnDate, SR.TrnDate, editable: false);
+            parametersView.AddColumn<CashFlow, long>(entity => entity.TrnDate, SR.TrnDate);
 
             parametersView.AddColumn<CashFlow, long>(entity => entity.BudgetCode.Code);
         }
