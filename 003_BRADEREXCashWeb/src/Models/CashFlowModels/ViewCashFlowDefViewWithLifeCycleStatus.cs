@@ -42,7 +42,8 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
 
             // One column per flow, built from its Results links and folding each linked result's
             // ResTp with SumFormat under the reconciliation-result caption.
-            parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(entity => entity.Results, detail => detail.Result.ResTp, SR.RcnResultType, AggregateFunction.SumFormat);
+            // left out: this version has no AggregateFunction.SumFormat
+            // parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(entity => entity.Results, detail => detail.Result.ResTp, SR.RcnResultType, AggregateFunction.SumFormat);
          
             parametersView.AddColumn<CashFlow, long>(entity => entity.RecState);
         }

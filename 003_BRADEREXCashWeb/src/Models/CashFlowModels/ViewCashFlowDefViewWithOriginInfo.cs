@@ -40,7 +40,8 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
             parametersView.AddColumn<CashFlow, long>(entity => entity.Description);
             parametersView.AddColumn<CashFlow, long>(entity => entity.Reference);
 
-            parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(entity => entity.Results, detail => detail.Result.ResTp, SR.RcnResultType, AggregateFunction.SumFormat);
+            // left out: this version has no AggregateFunction.SumFormat
+            // parametersView.AddColumnDetailAggregate<CashFlow, long, RcnBnkFlow2Flow, long>(entity => entity.Results, detail => detail.Result.ResTp, SR.RcnResultType, AggregateFunction.SumFormat);
          
             parametersView.AddColumn<CashFlow, long>(entity => entity.RecState);
             // Goes through the Generator reference, so flows without a generator depend on how the

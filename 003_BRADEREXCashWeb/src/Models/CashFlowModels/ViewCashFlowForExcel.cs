@@ -34,7 +34,7 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
             parametersFilter.AddFilter<CashFlow, long>(
                 e => e.Status,
                 FilterOperator.In,
-                string.Format("{0:d},{1:d}",CashFlowStatus.NotRealised,CashFlowStatus.TentativelyRealised)
+                string.Format("{0:d},{1:d}",CashFlowStatus.Original,CashFlowStatus.Confirmed)
             );
 
         }

@@ -33,9 +33,9 @@ namespace BRADEREX.Cash.Web.Models.Setup
 			// Account2CashCalcFieldConfig; CalcFieldsConfigType names that type so the right
 			// config is passed in.
 			var calcConfig = calcFieldsConfig as Account2CashCalcFieldConfig;
-			parametersView.AddCalcColumn(calcConfig, t => t.BankBalanceByTransactionDate, alignment: ColumnAggregateType.Sum);
-			parametersView.AddCalcColumn(calcConfig, t => t.CashBalanceByTransactionDate, alignment: ColumnAggregateType.Sum);
-			parametersView.AddCalcColumn(calcConfig, t => t.DiscrepancyForTransactionDate, alignment: ColumnAggregateType.Sum);
+			parametersView.AddCalcColumn(calcConfig, t => t.BankBalanceByTransactionDate, aggregateFunction: AggregateFunction.Sum);
+			parametersView.AddCalcColumn(calcConfig, t => t.CashBalanceByTransactionDate, aggregateFunction: AggregateFunction.Sum);
+			parametersView.AddCalcColumn(calcConfig, t => t.DiscrepancyForTransactionDate, aggregateFunction: AggregateFunction.Sum);
         }
     }
 }

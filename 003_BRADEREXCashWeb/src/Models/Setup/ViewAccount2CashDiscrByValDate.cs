@@ -31,12 +31,12 @@ namespace BRADEREX.Cash.Web.Models.Setup
 
 			// Same cast rule as the other views: a config of another type gives null here.
 			var calcConfig = calcFieldsConfig as Account2CashCalcFieldConfig;
-			parametersView.AddCalcColumn(calcConfig, t => t.BankBalanceByValueDate, alignment: ColumnAggregateType.Sum);
-			parametersView.AddCalcColumn(calcConfig, t => t.CashBalanceByValueDate, alignment: ColumnAggregateType.Sum);
-			parametersView.AddCalcColumn(calcConfig, t => t.DiscrepancyForValueDate, alignment: ColumnAggregateType.Sum);
+			parametersView.AddCalcColumn(calcConfig, t => t.BankBalanceByValueDate, aggregateFunction: AggregateFunction.Sum);
+			parametersView.AddCalcColumn(calcConfig, t => t.CashBalanceByValueDate, aggregateFunction: AggregateFunction.Sum);
+			parametersView.AddCalcColumn(calcConfig, t => t.DiscrepancyForValueDate, aggregateFunction: AggregateFunction.Sum);
 			// A single-currency total sits beside the per-account figures, since raw balances in
 			// mixed currencies cannot be meaningfully summed.
-			parametersView.AddCalcColumn(calcConfig, t => t.BankBalanceByValueDateInSingleCurrency, alignment: ColumnAggregateType.Sum);
+			parametersView.AddCalcColumn(calcConfig, t => t.BankBalanceByValueDateInSingleCurrency, aggregateFunction: AggregateFunction.Sum);
         }
     }
 }

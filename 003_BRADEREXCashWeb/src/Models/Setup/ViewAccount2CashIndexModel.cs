@@ -33,7 +33,8 @@ namespace BRADEREX.Cash.Web.Models.Setup
 			
 			// Aggregates BankTransaction rows whose Account matches this row's Id, so the column
 			// counts statements per linked account.
-			parametersView.AddColumnKeyMemberAggregate<Account2Cash,long,BankTransaction,long>((@_, detailEntity) => detailEntity.Account, entity => entity.Id, SR.StatementsNumber);
+			// left out: this version aggregates no detail entities reached through their key member (AddColumnKeyMemberAggregate)
+			// parametersView.AddColumnKeyMemberAggregate<Account2Cash,long,BankTransaction,long>((@_, detailEntity) => detailEntity.Account, entity => entity.Id, SR.StatementsNumber);
         }
 
     }
