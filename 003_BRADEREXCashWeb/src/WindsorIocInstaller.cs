@@ -154,11 +154,10 @@ namespace BRADEREX.Cash.Web
                 Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
                 .ImplementedBy<Web.Controllers.CashBalancePredefinedFilter>(), container, "CASH_BALANCE_CHART"));
 
-            // left out: Helpers.IAutomaticBalancingControllerHelper / AutomaticBalancingControllerHelper are not in the sources
-            // container.Register(Component.For(typeof (Helpers.IAutomaticBalancingControllerHelper))
-            //     .ImplementedBy(typeof (Helpers.AutomaticBalancingControllerHelper))
-            //     .Named("AutomaticBalancingControllerHelper").LifestyleTransient());
-            // left out: Models.AutomaticBalancing.IAutomaticBalancingGridModelHelper / AutomaticBalancingGridModelHelper are not in the sources
+            container.Register(Component.For(typeof (Helpers.IAutomaticBalancingControllerHelper))
+                .ImplementedBy(typeof (Helpers.AutomaticBalancingControllerHelper))
+                .Named("AutomaticBalancingControllerHelper").LifestyleTransient());
+            // left out: Models.AutomaticBalancing.IAutomaticBalancingGridModelHelper / AutomaticBalancingGridModelHelper are not in the sources and nothing calls them
             // container.Register(Component.For(typeof (Models.AutomaticBalancing.IAutomaticBalancingGridModelHelper))
             //     .ImplementedBy(typeof (Models.AutomaticBalancing.AutomaticBalancingGridModelHelper))
             //     .Named("AutomaticBalancingGridModelHelper").LifestyleTransient());

@@ -210,6 +210,11 @@ namespace BRADEREX.Cash.BL
                     .ImplementedBy<AutomaticBalancingServiceFactory>()
                     .PerUsageOperationLifestyle()
                     .Named("AutomaticBalancingServiceFactory"),
+                // its rights definition names the interface, which the rights definitions' repository scan does not register
+                Component.For<IAutomaticCashPoolingTermRepository>()
+                    .ImplementedBy<AutomaticCashPoolingTermRepository>()
+                    .PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()
+                    .Named("AutomaticCashPoolingTermRepository"),
                 Component.For<IProposalAmountService>()
                     .ImplementedBy<ProposalAmountService>()
                     .PerUsageOperationLifestyle()

@@ -464,5 +464,56 @@ namespace BRADEREX.Cash.Web.Tests
                 StringAssert.Contains(pdf, "(A" + tag + " / Account " + tag + "    A" + tag + "    ");
             }
         }
+
+        /// <summary>Automatic balancing of all accounts on a pivot, through the area's controller: the account's balance goes to the pivot.</summary>
+        [TestMethod]
+        public void AutomaticBalancing_AllAccounts_ProposesTheTransferToThePivotAndTheBalancesAfterIt()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long pivotId, profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var accounts = new[] { "A" + tag, "P" + tag }.Select(code =>
+                {
+                    var acc2Cash = new Account2Cash { Master = new Account { Code = code, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
+                    IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                    return acc2Cash;
+                }).ToList();
+                pivotId = accounts[1].Id;
+                FlowCode Code(string code, TrxDirection direction) => Save<FlowCode, int>(new FlowCode { Code = code + tag, Description = "Flow", FlowSubcategory = Save<FlowSubcategory, int>(
+                    new FlowSubcategory { Code = "S" + code + tag, Description = "Flows", Direction = direction, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + code + tag, Description = "Flows" }) }) });
+                Save<CashFlow, long>(new CashFlow { Account = accounts[0], FlowCode = Code("F", TrxDirection.Undefined), IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = DateTime.Today, ValueDate = DateTime.Today, Description = "Receipt " + tag });
+                Save<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>(new BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType { Code = "T" + tag, Description = "Balancing",
+                    Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.Balancing, DbFlow = Code("D", TrxDirection.Debit), CrFlow = Code("C", TrxDirection.Credit) });
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = MiroLin.Web.Extenders.TypeExtension.GetModuleControllerComponentName(typeof(AutomaticBalancingController),
+                    MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((AutomaticBalancingController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "AutomaticBalancing", profileId);
+                var filter = new AutomaticBalancingFilter { Currency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR"), DateType = BRADEREX.Cash.BL.Data.CPW.CashDateType.Value,
+                    TransactionType = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>>().Queryable.Single(t => t.Code == "T" + tag) };
+                filter.Companies.Add(IocContainer.Get<IRepository<Company, int>>().Queryable.Single(c => c.Code == "C" + tag));
+
+                var result = (Helpers.AutomaticBalancingResponseModel)((JsonResult)controller.BalanceAllAccounts(new DataSourceRequest(), filter, pivotId.ToString())).Data;
+
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+                var transfer = result.ProposalsData.Single();
+                Assert.AreEqual(("A" + tag, "P" + tag, 100m), (transfer.AccToDb, transfer.AccToCr, transfer.TrnAmount));
+                var today = Models.AutomaticBalancing.AutomaticBalancingGridModel.DateKey(DateTime.Today);
+                var after = result.BalancesData.Data.Cast<Models.AutomaticBalancing.AutomaticBalancingRowDTO>().ToDictionary(r => r.Account, r => r.Balances[today]);
+                Assert.AreEqual(0m, after["A" + tag]);
+                Assert.AreEqual(100m, after["P" + tag]);
+            }
+        }
     }
 }

@@ -7,6 +7,7 @@ namespace ASP
     using System.Web.Helpers;
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
     using System.Web.UI;
     using System.Web.WebPages;
     
@@ -216,7 +217,7 @@ WriteLiteral("            ");
 
             
             #line 75 "C:\Build\Source\Trunk\BRADEREX\BRADEREX.Cash.Web\Views\Cash\Shared\AutomaticBalancing\AutomaticBalancingLedger.cshtml"
-       Write(Html.Partial("Configuration/_DefaultGridActionsPanel", Model.UserActionsModel));
+       Write(Html.Partial("_GridUserActions", Model.UserActionsModel));
 
             
             #line default

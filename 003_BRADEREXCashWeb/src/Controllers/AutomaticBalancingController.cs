@@ -304,8 +304,13 @@ namespace BRADEREX.Cash.Web.Controllers {
 
 				var warningMsg = "<span class='glyphicon glyphicon-alert' aria-hidden='true' style='color:red'></span> " + SR.OptionalValidationWarningMsg;
 				var message = isOptionalValid ? SR.NewTransfersSavedMsg + linkSt : warningMsg + linkSt;
-				return Serialization.JSON.SerializeObject(new { status = "succeed", message });
+				return JSON.SerializeObject(new { status = "succeed", message });
 			});
+		}
+
+		[HttpPost]
+		public ActionResult SaveNewTransfers(IEnumerable<BalancingTransferDTO> models) {
+			return Content(SaveTransfers(transfers => BalTransferRepo.Update(transfers), models), "application/json");
 		}
 
 		private void ValidateFilterForBalancing(AutomaticBalancingFilter filterModel) {

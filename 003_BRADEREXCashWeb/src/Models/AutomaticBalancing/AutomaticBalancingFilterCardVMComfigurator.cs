@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing
             // Pages are numbered with pre-increment, giving orders 0 to 3: general info, entities,
             // filter, options.
             int pageOrder = 0;
-            var generalInfoPageDescriptor = new Page(() => GeneralSetup.Web.SR.GeneralInfo, pageOrder, captionIsGenerated: true);
+            var generalInfoPageDescriptor = new Page(() => GeneralSetup.Web.SR.GeneralInfo, pageOrder, true);
             var pageEntDescroptor = new Page(() => SR.Entities, ++pageOrder);
             var pageFilDescroptor = new Page(() => SR.Filter, ++pageOrder);
             var pageOptDescroptor = new Page(() => SR.Options, ++pageOrder);
@@ -70,8 +70,8 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing
 
             // The date formulas use the formula list box, so users pick or type a date formula
             // rather than a fixed date.
-            Define(d => d.Entity.FromDateFormula).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageFilDescroptor).SetGroup(filterGropDescriptor).SetCustomType(CustomType.MultiColumnsWithFormulaListBox);
-            Define(d => d.Entity.ToDateFormula).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageFilDescroptor).SetGroup(filterGropDescriptor).SetCustomType(CustomType.MultiColumnsWithFormulaListBox);
+            Define(d => d.Entity.FromDateFormula).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageFilDescroptor).SetGroup(filterGropDescriptor).SetCustomType(CustomType.SlidingDate);
+            Define(d => d.Entity.ToDateFormula).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageFilDescroptor).SetGroup(filterGropDescriptor).SetCustomType(CustomType.SlidingDate);
             Define(d => d.Entity.DateType).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageFilDescroptor).SetGroup(filterGropDescriptor);
             Define(d => d.Entity.Currency).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageFilDescroptor).SetGroup(filterGropDescriptor);
             // Statuses holds several values, so it is shown as a multi-select.
@@ -86,7 +86,7 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing
             Define(d => d.Entity.TransactionType).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageOptDescroptor).SetLookupPropertyFilters
                 (
                     new EntityFilterParametersBuilder<CashTransactionType, int>()
-                    .Add(x => x.Category, FilterOperator.Equal, CashTransactionCategory.Manual.ToStringEnumVal())
+                    .Add(x => x.Category, FilterOperator.Equal, CashTransactionCategory.Balancing.ToStringEnumVal())
                 );
             
             Define(d => d.Entity.Status).SetPropertyOrder(++propertyOrder).SetPageToGroup(pageGroup, pageOptDescroptor);

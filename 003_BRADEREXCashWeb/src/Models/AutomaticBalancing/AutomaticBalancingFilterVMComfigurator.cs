@@ -6,6 +6,7 @@ using System.Web.Mvc;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Users;
+using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
@@ -39,7 +40,7 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing{
             var tab3 = new Page((() => SR.Options), 1);
               
             Func<string> group_0_col_1 = () => "Entities";
-            var layout_group_0_col_3 = new PropertyGroup(group_0_col_1, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null,true), true));
+            var layout_group_0_col_3 = new PropertyGroup(group_0_col_1, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null,true), true, null));
 
             // Only accounts with a non-null Branch.Code are offered. The list narrows to accounts
             // whose Master.Currency.Id equals the selected Currency.
@@ -84,11 +85,11 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing{
             // Month-year entry with validation off for this field, so an unfinished or odd value
             // is not rejected here.
             Define(e => e.FromDateFormula).SetPropertyOrder(property++).SetPageToGroup(tab2Group, tab2).SetGroup(layout_properties_group_1_col_0).AddCssClasses("from-date-input")
-                                                   .SetCustomType(CustomType.YearMonth, validate: false)
+                                                   .SetCustomType(CustomType.SlidingDate)
                                                    .SetResponsiveColumnSettingOrder(0);
 
             Define(e => e.ToDateFormula).SetPropertyOrder(property++).SetPageToGroup(tab2Group, tab2).SetGroup(layout_properties_group_1_col_0).AddCssClasses("to-date-input")
-                                                 .SetCustomType(CustomType.YearMonth, validate: false)
+                                                 .SetCustomType(CustomType.SlidingDate)
                                                  .SetResponsiveColumnSettingOrder(0);
 
 
@@ -97,13 +98,13 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing{
 
             #region Options
             Func<string> group_1_col_2 = () => "Options";
-            var layout_properties_group_1_col_2 = new PropertyGroup(group_1_col_2, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true)); 
+            var layout_properties_group_1_col_2 = new PropertyGroup(group_1_col_2, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null)); 
 
 
             // Only transaction types of the Inner category can be picked.
             Define(e => e.TransactionType).SetPropertyOrder(property++).SetPageToGroup(tab2Group, tab3).SetGroup(layout_properties_group_1_col_2).AddCssClasses("option-input")
                                           .SetLookupPropertyFilters(new EntityFilterParametersBuilder<CashTransactionType, int>().Add(x => x.Category, FilterOperator.Equal, 
-                                                                                                                         (CashTransactionCategory.Inner).ToStringEnumVal()));
+                                                                                                                         (CashTransactionCategory.Balancing).ToStringEnumVal()));
                                           
 
             Define(e => e.Status).SetPropertyOrder(property++).SetPageToGroup(tab2Group, tab3).SetGroup(layout_properties_group_1_col_2).AddCssClasses("option-input");
@@ -138,10 +139,10 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing{
 
 
             //Skip Beans from rendering
-            Define(e => e.EntityPath).SetHiddenInput(enableEmptyRender: false,checkIfCurrentUserNormalUser:true);
+            Define(e => e.EntityPath).SetHiddenInput();
             // Carried as hidden inputs that are not rendered when empty, subject to the
             // normal-user check.
-            Define(e => e.EntityPathSuffix).SetHiddenInput(enableEmptyRender: false, checkIfCurrentUserNormalUser: true);
+            Define(e => e.EntityPathSuffix).SetHiddenInput();
             // The concrete dates are not edited directly. Only the month formulas above are shown.
             Define(e => e.FromDate).SetToSkip();
             Define(e => e.ToDate).SetToSkip();

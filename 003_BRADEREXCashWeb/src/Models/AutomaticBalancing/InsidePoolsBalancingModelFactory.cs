@@ -48,7 +48,7 @@ namespace BRADEREX.Cash.Web.Models.AutomaticBalancing
             foreach (var entity in entities)
             {
                 var accs = accounts.FilterByEntity(entity).Distinct();
-                var pivotAccount = pivotAccounts.GetValueOrNull(entity.Name);
+                pivotAccounts.TryGetValue(entity.Name, out var pivotAccount);
 
                 IReadOnlyDictionary<Account2Cash, decimal> proposals;
                 if (pivotAccount != null && proposalsByEntitties.TryGetValue(entity, out proposals) && proposals.Count > 0)
