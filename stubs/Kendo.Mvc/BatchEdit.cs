@@ -43,6 +43,8 @@ namespace Kendo.Mvc.UI.Fluent
     public class GridEditableSettingsBuilder : OptionsBuilder<GridEditableSettingsBuilder>
     {
         public GridEditableSettingsBuilder Mode(GridEditMode mode) => Set("mode", mode.ToString().ToLowerInvariant());
+        public GridEditableSettingsBuilder Enabled(bool value) => Set("enabled", value);
+        public GridEditableSettingsBuilder DisplayDeleteConfirmation(bool value) => Set("confirmation", value);
     }
 
     public partial class NumericTextBoxBuilder<T>
@@ -55,6 +57,9 @@ namespace Kendo.Mvc.UI.Fluent
     {
         /// <summary>Changes are kept on the client and sent together (one update request for all changed rows).</summary>
         public AjaxDataSourceBuilder<T> Batch(bool value) => Set("batch", value);
+
+        /// <summary>The action that saves a changed row.</summary>
+        public AjaxDataSourceBuilder<T> Update(string action, string controller) => Update(u => u.Action(action, controller));
 
         /// <summary>The request that saves the changed rows.</summary>
         public AjaxDataSourceBuilder<T> Update(Action<CrudOperationBuilder> configure)

@@ -35,6 +35,8 @@ namespace Kendo.Mvc.UI.Fluent
         public GridBuilder<T> Sortable() { Options["sortable"] = true; return this; }
         public GridBuilder<T> Filterable(Action<GridFilterableSettingsBuilder> configure) => Option("filterable", configure);
         public GridBuilder<T> Scrollable(Action<GridScrollSettingsBuilder> configure) => Option("scrollable", configure);
+        public GridBuilder<T> Scrollable() { Options["scrollable"] = true; return this; }
+        public GridBuilder<T> Height(int pixels) { Options["height"] = pixels; return this; }
         public GridBuilder<T> Pageable(Action<PageableBuilder> configure) => Option("pageable", configure);
         public GridBuilder<T> Resizable(Action<GridResizingSettingsBuilder> configure) => Option("resizable", configure);
         public GridBuilder<T> Selectable(Action<GridSelectableSettingsBuilder> configure) => Option("selectable", configure);
@@ -81,6 +83,7 @@ namespace Kendo.Mvc.UI.Fluent
         public GridSortableSettingsBuilder SortMode(GridSortMode mode) => Set("mode", mode == GridSortMode.MultipleColumn ? "multiple" : "single");
         public GridSortableSettingsBuilder AllowUnsort(bool value) => Set("allowUnsort", value);
         public GridSortableSettingsBuilder Enabled(bool value) => Set("enabled", value);
+        public GridSortableSettingsBuilder ShowIndexes(bool value) => Set("showIndexes", value);
     }
 
     public class GridFilterableSettingsBuilder : OptionsBuilder<GridFilterableSettingsBuilder>

@@ -147,6 +147,9 @@ namespace Kendo.Mvc.UI.Fluent
         public GridEventBuilder Filter(string handler) => On("filter", handler);
         public GridEventBuilder DetailExpand(string handler) => On("detailExpand", handler);
         public GridEventBuilder DetailInit(string handler) => On("detailInit", handler);
+        public GridEventBuilder Edit(string handler) => On("edit", handler);
+        public GridEventBuilder Cancel(string handler) => On("cancel", handler);
+        public GridEventBuilder Save(string handler) => On("save", handler);
     }
 
     public class TreeViewEventBuilder : EventBuilderBase

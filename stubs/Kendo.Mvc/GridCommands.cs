@@ -9,6 +9,10 @@ namespace Kendo.Mvc.UI.Fluent
     {
         /// <summary>The editor template the cell is edited with.</summary>
         public GridBoundColumnBuilder<T> EditorTemplateName(string name) => Set("editor", name);
+        /// <summary>The view data the editor template is rendered with.</summary>
+        public GridBoundColumnBuilder<T> EditorViewData(object viewData) => Set("editorViewData", viewData);
+        /// <summary>The client function telling whether a row's cell can be edited.</summary>
+        public GridBoundColumnBuilder<T> Editable(string handler) => Set("editable", handler);
     }
 
     /// <summary>A column of command buttons.</summary>

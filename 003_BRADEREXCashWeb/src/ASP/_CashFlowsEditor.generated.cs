@@ -133,7 +133,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 49 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.Identifier));
+                                          Write(nameof(CashFlowModel.Identifier));
 
             
             #line default
@@ -153,7 +153,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 50 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.Rate));
+                                          Write(nameof(CashFlowModel.Rate));
 
             
             #line default
@@ -173,7 +173,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 51 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.Id));
+                                          Write(nameof(CashFlowModel.Id));
 
             
             #line default
@@ -193,7 +193,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 52 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.Account));
+                                          Write(nameof(CashFlowModel.Account));
 
             
             #line default
@@ -213,7 +213,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 53 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.BudgetCode));
+                                          Write(nameof(CashFlowModel.BudgetCode));
 
             
             #line default
@@ -233,7 +233,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 54 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.FlowCode));
+                                          Write(nameof(CashFlowModel.FlowCode));
 
             
             #line default
@@ -253,7 +253,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 55 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.Status));
+                                          Write(nameof(CashFlowModel.Status));
 
             
             #line default
@@ -273,7 +273,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 56 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.IsDebit));
+                                          Write(nameof(CashFlowModel.IsDebit));
 
             
             #line default
@@ -293,7 +293,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 57 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.TrnDate));
+                                          Write(nameof(CashFlowModel.TrnDate));
 
             
             #line default
@@ -313,7 +313,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 58 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.ValueDate));
+                                          Write(nameof(CashFlowModel.ValueDate));
 
             
             #line default
@@ -333,7 +333,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 59 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.TrnCurrency));
+                                          Write(nameof(CashFlowModel.TrnCurrency));
 
             
             #line default
@@ -353,7 +353,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 60 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.TrnAmount));
+                                          Write(nameof(CashFlowModel.TrnAmount));
 
             
             #line default
@@ -373,7 +373,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 61 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.Amount));
+                                          Write(nameof(CashFlowModel.Amount));
 
             
             #line default
@@ -393,7 +393,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 62 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.Currency));
+                                          Write(nameof(CashFlowModel.Currency));
 
             
             #line default
@@ -413,7 +413,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 63 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.Description));
+                                          Write(nameof(CashFlowModel.Description));
 
             
             #line default
@@ -433,7 +433,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 64 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.Reference));
+                                          Write(nameof(CashFlowModel.Reference));
 
             
             #line default
@@ -453,7 +453,7 @@ WriteLiteral("[#= data.Order #].");
 
             
             #line 65 "..\..\Areas\Cash\Views\Shared\_CashFlowsEditor.cshtml"
-                                          Write(nameof(CashFlow.Origin));
+                                          Write(nameof(CashFlowModel.Origin));
 
             
             #line default
