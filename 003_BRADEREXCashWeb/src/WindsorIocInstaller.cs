@@ -72,10 +72,11 @@ namespace BRADEREX.Cash.Web
                 .ImplementedBy(typeof(Web.Controllers.CashFlowController))
                 .Named((typeof(BL.Data.CashFlow)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            // left out: BankTransactionController does not compile yet (its base ManualRcnController needs the manual reconciliation bases, not in the sources)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof(Web.Controllers.BankTransactionController))
-            //     .Named((typeof(BL.Data.BankTransaction)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Web.Controllers.BankTransactionController))
+                .Named((typeof(BL.Data.BankTransaction)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            // The bank transactions' grids read their calculated fields configuration closed over their entity or view model.
+            MiroLin.BL.Model.AddGeneralizedTypeRegistration(Component.For(typeof(BL.Data.BankTransactionCalcFieldsConfig<>)).LifestyleTransient());
 
             // Wrapped with the functional rights interceptor so calls on the helper pass through
             // the rights check; the fixed name is what consumers use to pick this helper.
@@ -153,11 +154,10 @@ namespace BRADEREX.Cash.Web
                 Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
                 .ImplementedBy<Web.Controllers.CashBalancePredefinedFilter>(), container, "CASH_BALANCE_CHART"));
 
-            // left out: Helpers.IAutomaticBalancingControllerHelper / AutomaticBalancingControllerHelper are not in the sources
-            // container.Register(Component.For(typeof (Helpers.IAutomaticBalancingControllerHelper))
-            //     .ImplementedBy(typeof (Helpers.AutomaticBalancingControllerHelper))
-            //     .Named("AutomaticBalancingControllerHelper").LifestyleTransient());
-            // left out: Models.AutomaticBalancing.IAutomaticBalancingGridModelHelper / AutomaticBalancingGridModelHelper are not in the sources
+            container.Register(Component.For(typeof (Helpers.IAutomaticBalancingControllerHelper))
+                .ImplementedBy(typeof (Helpers.AutomaticBalancingControllerHelper))
+                .Named("AutomaticBalancingControllerHelper").LifestyleTransient());
+            // left out: Models.AutomaticBalancing.IAutomaticBalancingGridModelHelper / AutomaticBalancingGridModelHelper are not in the sources and nothing calls them
             // container.Register(Component.For(typeof (Models.AutomaticBalancing.IAutomaticBalancingGridModelHelper))
             //     .ImplementedBy(typeof (Models.AutomaticBalancing.AutomaticBalancingGridModelHelper))
             //     .Named("AutomaticBalancingGridModelHelper").LifestyleTransient());

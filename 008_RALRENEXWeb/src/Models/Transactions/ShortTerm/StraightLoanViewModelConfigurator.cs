@@ -13,7 +13,6 @@ using RALRENEX.BL.Setup.Transaction;
 using RALRENEX.Web.Models.Schedule;
 using BRADEREX.GeneralSetup.Web;
 using RALRENEX.BL;
-using Loader = MiroLin.Web.Common.SRLoader.ResourcesLoader;
 
 #endregion
 
@@ -38,7 +37,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         /// The straight loan reports this sub-category, not a straight-loan-specific one; any logic
         /// keyed on the sub-category treats it that way.
         /// </summary>
-        protected override DITransactionSubCategory TransactionSubCategory => DITransactionSubCategory.ComplexForwardPayment;
+        protected override DITransactionSubCategory TransactionSubCategory => DITransactionSubCategory.StraightLoan;
 
         protected void ConfigureDisplay()
         {
@@ -49,10 +48,10 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             // genId is the running field order shared by every Define and Configure call; the
             // helpers take it by ref and advance it, so reordering the calls reorders the fields.
             int genId = 0;
-            var pg1 = new Page(() => Loader.Instance.BRADEREX().GeneralInfo, pagesCounter, true);
+            var pg1 = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, pagesCounter, true);
             var pgCharacteristics = new Page(() => SR.Characteristics, ++pagesCounter);
             var pgInterests = new Page(() => SR.Interests, ++pagesCounter);
-            var pgRegulatedInterests = new Page(() => Loader.Instance.DI().RegulatedInterests, ++pagesCounter);
+            var pgRegulatedInterests = new Page(() => BL.SR.RegulatedInterests, ++pagesCounter);
             var pgFeesAndTaxes = new Page(() => SR.FeesAndTaxes, ++pagesCounter);
             var pgSettle = new Page(() => SR.Settle, ++pagesCounter);
             var pgFlows = new Page(() => SR.Flows, ++pagesCounter);
@@ -76,7 +75,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
                 .SetPropertyOrder(genId++)
                 .SetPagesToGroup(pagesGroup, new[] { pgCharacteristics, pgSettle });
 
-            ConfigureGeneralInformationPage(ref genId, pagesGroup, pg1, code: DITransactionCategory.StraightLoan);
+            ConfigureGeneralInformationPage(ref genId, pagesGroup, pg1, DITransactionCategory.Financing);
 
             // The attachment uses the current genId by value, so it does not advance the counter;
             // the next page's fields can start at the same order number.
