@@ -33,7 +33,7 @@ namespace BRADEREX.Cash.Web.Controllers
             {
                 if (actionsModel.Entity.ParentTransaction != null && actionName?.StartsWith("Clone", StringComparison.InvariantCulture) == true)
                 {
-                    return (int?)RecordActions.Add;
+                    return 1; // mode 1: the new-entity (add) mode, as ActionsFactory gives it
                 }
 
                 return baseMenuLink;
@@ -60,9 +60,9 @@ namespace BRADEREX.Cash.Web.Controllers
 
         protected virtual void InitializeScripts(bool editable)
         {
-            this.AddCustomCardScript("spotExchangeProperties", GetPropertiesScript(editable));
-            this.AddCardScript("availabilityConditionRules");
-            this.AddCardScript("spotExchangeCard");
+            JavascriptHelper.AddCustomCardScript(ViewData, "spotExchangeProperties", GetPropertiesScript(editable));
+            JavascriptHelper.AddCardScript(ViewData, "availabilityConditionRules");
+            JavascriptHelper.AddCardScript(ViewData, "spotExchangeCard");
         }
 
         #region InitScript
@@ -74,7 +74,7 @@ namespace BRADEREX.Cash.Web.Controllers
 
             sb.Append("window.properties.categories = {").
                 AddJsProperty("buy", LocalizationHelper.GetEnumElementCaption(CashTransactionSubCategory.Buy)).Append(',').
-                AddJsProperty("sell", LocalizationHelper.GetEnumElementCaption(CashTransactionSubCategory.Sale)).Append("};");
+                AddJsProperty("sell", LocalizationHelper.GetEnumElementCaption(CashTransactionSubCategory.Sell)).Append("};");
             sb.Append("window.properties.partyTypeCompany = \"").Append(LocalizationHelper.GetEnumElementCaption(PartyType.Company)).Append("\";");
             editable1 += sb.GetStringAndRelease();
 
@@ -101,13 +101,13 @@ namespace BRADEREX.Cash.Web.Controllers
                 AddJsProperty("intercoAccounts", "#" + HtmlHelper.GenerateIdFromName(BasePropertyHelper.GetPropertyPath<EntityWithExtenders<SpotExchangeVM, long>>(ent => ent.Entity.IntercoAccounts))).Append(',').
                 AddJsProperty("intercoFlowsType", "#" + HtmlHelper.GenerateIdFromName(BasePropertyHelper.GetPropertyPath<EntityWithExtenders<SpotExchangeVM, long>>(ent => ent.Entity.IntercoFlowsType))).Append(',').
                 AddJsObject("intercoFlowsTypes", () => sb.
-                    AddJsProperty("company", IntercoFlowsType.CompanyAccountsHasChanged.ToStringEnum()).Append(',').
-                    AddJsProperty("counterparty", IntercoFlowsType.CounterpartyAccountsHasChanged.ToStringEnum()).Append(',').
-                    AddJsProperty("both", IntercoFlowsType.BothAccountsHaveChanged.ToStringEnum())).Append(',').
+                    AddJsProperty("company", IntercoFlowsType.Company.ToStringEnum()).Append(',').
+                    AddJsProperty("counterparty", IntercoFlowsType.Counterparty.ToStringEnum()).Append(',').
+                    AddJsProperty("both", IntercoFlowsType.Both.ToStringEnum())).Append(',').
                 AddJsProperty("intercoCcyType", "#" + HtmlHelper.GenerateIdFromName(BasePropertyHelper.GetPropertyPath<EntityWithExtenders<SpotExchangeVM, long>>(ent => ent.Entity.IntercoCcyType))).Append(',').
                 AddJsObject("intercoCcyTypes", () => sb.
                     AddJsProperty("initial", IntercoFlowsCurrenciesType.Initial.ToStringEnum()).Append(',').
-                    AddJsProperty("cntrv", IntercoFlowsCurrenciesType.Counter.ToStringEnum()).Append(',').
+                    AddJsProperty("cntrv", IntercoFlowsCurrenciesType.Cntrv.ToStringEnum()).Append(',').
                     AddJsProperty("both", IntercoFlowsCurrenciesType.Both.ToStringEnum())).Append(',').
                 AddJsProperty("intercoInitialAccountCmp", "#" + HtmlHelper.GenerateIdFromName(BasePropertyHelper.GetPropertyPath<EntityWithExtenders<SpotExchangeVM, long>>(ent => ent.Entity.IntercoInitialAccountCmp)) + "_SSL_Id").Append(',').
                 AddJsProperty("intercoInitialAccountCntrp", "#" + HtmlHelper.GenerateIdFromName(BasePropertyHelper.GetPropertyPath<EntityWithExtenders<SpotExchangeVM, long>>(ent => ent.Entity.IntercoInitialAccountCntrp)) + "_SSL_Id").Append(',').
@@ -133,7 +133,7 @@ namespace BRADEREX.Cash.Web.Controllers
 
             if (typeId != null)
             {
-                var trnType = IocContainer.Get<IRepository<CashTransactionType, int>>().Get(typeId.Value, EagerLoadingMode.DirectOnly);
+                var trnType = IocContainer.Get<IRepository<CashTransactionType, int>>().Get(typeId.Value, EagerLoadingMode.FirstLevelRelations);
                 if (trnType != null)
                 {
                     date = date.AddDays(trnType.Delivery);
@@ -163,7 +163,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 var identifierValue = RealAccountHelper.AccountIdValueGet(account.Identifiers.ToList());
                 var data = new List<string> { account.Currency.Id, identifierValue };
                 var result = ControllerContext.RenderViewToString("_InfoBoxes", data);
-                model.Add(account.Id, result);
+                model.Add((long)account.Id, result);
             }
 
             return Json(model);
@@ -176,7 +176,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 return new EmptyResult();
             }
 
-            var entityModel = RepositoryHelper.GetRepositoryByType(Type.GetType(entityType)).Get(entityId, EagerLoadingMode.DirectOnly) as IEntityExtender;
+            var entityModel = RepositoryHelper.GetRepositoryByType(Type.GetType(entityType)).Get(entityId, EagerLoadingMode.FirstLevelRelations) as IEntityExtender;
 
             if (entityModel != null)
             {

@@ -66,7 +66,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
             parametersView.AddColumn<EntityComment, long>(p => p.Id, null, AggregateFunction.Count);
 
             // Groups rows by transaction currency, under the same caption as the currency column.
-            parametersView.AddGrouping<SpotExchange, long>(p => p.Properties.TrnCcy.Id, false, SR.TransactionCurrencyCode);
+            parametersView.AddGrouping<SpotExchange, long>(p => p.Properties.TrnCcy.Id, SR.TransactionCurrencyCode);
             parametersView.AddSorting<SpotExchange, long>(p => p.GeneralInfo.TrnNumber, OrderDirection.Asc);
         }
     }

@@ -63,14 +63,14 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                .ForMember(dest => dest.IntercoCntrvAccountCmp, opts => opts.MapFrom(e => e.Properties.IntercoCntrvAccountCmp))
                .ForMember(dest => dest.IntercoCntrvAccountCntrp, opts => opts.MapFrom(e => e.Properties.IntercoCntrvAccountCntrp))
                .ForMember(dest => dest.Transactions, opts => opts.Ignore())
-               .ForMember(dest => dest.Category, opts => opts.MapFrom(e => e.GeneralInfo.Category.ToEnum<CashFlowsGenCategory>()))
-               .ForMember(dest => dest.SideBPartyType, opts => opts.MapFrom(e => e.GeneralInfo.SideBPartyType.ToEnum<BankOrCounterpartyType>()))
+               .ForMember(dest => dest.Category, opts => opts.MapFrom(e => e.GeneralInfo.Type.SubCategory.ToString()))
+               .ForMember(dest => dest.SideBPartyType, opts => opts.MapFrom(e => e.Participants.Counterparty.PartyType.ToString()))
                .ForMember(dest => dest.CntrvCcy, opts => opts.MapFrom(e => e.Participants.CntrvAccount.Master.Currency.Id))
                .AfterMap((e, vm) =>
                {
                    // A missing transaction type counts as cash-in, so the countervalue leg becomes
                    // the debit. Any other subcategory makes the countervalue leg the credit.
-                   vm.CntrvIsDebit = e.GeneralInfo.Type == null || e.GeneralInfo.Type.SubCategory == CashTransactionSubCategory.CashIn;
+                   vm.CntrvIsDebit = e.GeneralInfo.Type == null || e.GeneralInfo.Type.SubCategory == CashTransactionSubCategory.Buy;
                    // The two legs always take opposite sides. Exactly one of the debit flags is
                    // true after mapping.
                    vm.TrnIsDebit = !vm.CntrvIsDebit;
@@ -135,7 +135,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                     // Files are copied into the entity's own collection through the shared mapper
                     // rather than by member mapping, which ignores Files above. The file-store map
                     // sets Owner aside, so copying a file keeps the file's existing owner link.
-                    IocContainer.Get<IMapperHelper>().GlobalMapper.MapCmpPseudoOwned(vm.Files, e.Files);
+                    IocContainer.Get<IMapperHelper>().GlobalMapper.MapCmpPseudoOwned<SpotExchangeFileStore, long, SpotExchange>(vm.Files, e.Files);
                 });
         }
     }

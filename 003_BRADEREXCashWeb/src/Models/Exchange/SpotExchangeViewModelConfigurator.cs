@@ -132,9 +132,9 @@ namespace BRADEREX.Cash.Web.Models.Exchange
             }
 
             // The untitled group holds the identity fields that open the page.
-            var generalInfoPropGroup = new PropertyGroup(layoutBuilder: new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
+            var generalInfoPropGroup = new PropertyGroup(null, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
             // The Participants group is titled through SR.Participants and passes an empty name.
-            var participantsPropGroup = new PropertyGroup(() => SR.Participants, layoutBuilder: new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()), name: string.Empty);
+            var participantsPropGroup = new PropertyGroup(() => SR.Participants, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
 
             // The transaction number can be edited only on insert. It is kept as a hidden input so
             // the value still posts back once the field is disabled.
@@ -142,7 +142,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                 .SetPropertyOrder(i++)
                 .SetGroup(generalInfoPropGroup)
                 .SetPageToGroup(pageGroup, page)
-                .SetDisabled(!IsForInsert, skipOnPage: true)
+                .SetDisabled(!IsForInsert)
                 .SetHiddenInput();
 
             // The type lookup is restricted to transaction types in the SPOT category. The enum is
@@ -162,8 +162,8 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                     }
                 })
                 .SetLookupPropertyFilters(new MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParametersBuilder<CashTransactionType, int>()
-                                            .Add(entity => entity.Category, FilterOperator.Equal, ((int)CashTransactionCategory.SPOT).ToString("d")))
-                .SetSingleSelectLookup()
+                                            .Add(entity => entity.Category, FilterOperator.Equal, ((int)CashTransactionCategory.SpotExchange).ToString("d")))
+                .SetSingleSelectLookup(typeof(CashTransactionType), true)
                 .SetLookupDisplayProperty<CashTransactionType>(x => x.Code, y => y.Description);
 
             // Choosing a folder fills currency, description, company, counterparty and the
@@ -225,7 +225,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         HighPriority = IsForInsert
                     }
                 })
-                .SetLookupDisplayProperty<Folder>(x => x.Id, y => y.Description, columnTemplate: null);
+                .SetLookupDisplayProperty<Folder>(x => x.Id, y => y.Description);
 
             // The portfolio description fills Description at normal priority, so a high-priority
             // fill from the folder on insert takes precedence.
@@ -243,7 +243,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         HighPriority = false
                     }
                 })
-                .SetLookupDisplayProperty<Portfolio>(x => x.Id, y => y.Description, columnTemplate: null);
+                .SetLookupDisplayProperty<Portfolio>(x => x.Id, y => y.Description);
 
             Define(e => e.Entity.Description)
                 .SetPropertyOrder(i++)
@@ -261,8 +261,8 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                 .SetPropertyOrder(i++)
                 .SetGroup(participantsPropGroup)
                 .SetPageToGroup(pageGroup, page)
-                .SetDisabled(!IsForInsert, skipOnPage: false)
-                .SetLookupDisplayProperty(x => x.Code, y => y.Description);
+                .SetDisabled(!IsForInsert)
+                .SetLookupDisplayProperty<Company>(x => x.Code, y => y.Description);
 
             // Only parties of type Customer or Broker are offered, sent as a comma-separated list
             // of their numeric values. The selected party's type is copied to SideBPartyType.
@@ -270,14 +270,14 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                .SetPropertyOrder(i++)
                .SetGroup(participantsPropGroup)
                .SetPageToGroup(pageGroup, page)
-               .SetDisabled(!IsForInsert, skipOnPage: false)
+               .SetDisabled(!IsForInsert)
                .SetInitialisedProperties(
                     PropertyPathInfo.Create<SpotExchangeVM, string>(e => e.SideBPartyType),
                     PropertyPathInfo.Create<PartyBase, long>(c => c.Id),
                     PropertyPathInfo.Create<PartyBase, PartyType?>(c => c.PartyType))
                .SetLookupPropertyFilters(new MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParametersBuilder<PartyBase, int>()
-                                            .Add(entity => entity.PartyType, FilterOperator.In, $"{((int)GeneralSetup.BL.PartyType.Customer).ToString("d")},{((int)GeneralSetup.BL.PartyType.Broker).ToString("d")}"))
-               .SetLookupDisplayProperty(x => x.Code, y => y.Description);
+                                            .Add(entity => entity.PartyType, FilterOperator.In, $"{((int)GeneralSetup.BL.PartyType.CounterParty).ToString("d")},{((int)GeneralSetup.BL.PartyType.Bank).ToString("d")}"))
+               .SetLookupDisplayProperty<PartyBase>(x => x.Code, y => y.Description);
 
             // Hidden, with no order or page. It only carries the party type filled by the
             // counterparty and folder lookups.
@@ -299,7 +299,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
         protected virtual void ConfigureCharacteristicsPage(ref int i, ref int pi, PageGroup pageGroup, Page page)
         {
             // Two columns in view with column headers shown and without group column descriptions.
-            var characteristicsPropGroup = new PropertyGroup(layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder(), columnsCountInView: 2), name: string.Empty, groupColumnsHaveDescription: false, showColumnHeaders: true);
+            var characteristicsPropGroup = new PropertyGroup(null, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2));
             // Two prefilters split accounts by their master's IsInterco flag. The initial
             // prefilter keeps non-interco accounts, and the countervalue prefilter keeps only
             // interco accounts.
@@ -385,20 +385,13 @@ namespace BRADEREX.Cash.Web.Models.Exchange
             // Adds the currency conversion fields between the countervalue currency and the
             // initial account. i is passed by ref, so the margin order follows the fields this
             // helper adds.
-            EntityWithCurrencyConversionVMHelper.DefineCurrencyConversionProperties(this, ref i, e => e.Entity.CntrvAccount.Master.Currency, e => e.Entity.InitialAccount, characteristicsPropGroup, pageGroup, page, isForChar: true, isForInterco: false);
-            // Margin appends its display attributes to the existing ones: no thousands separator,
-            // six decimal places, and the column name TrnAmount_Margin.
+            EntityWithCurrencyConversionVMHelper.DefineCurrencyConversionProperties(this, ref i, e => e.Entity.CntrvAccount.Master.Currency, e => e.Entity.InitialAccount, characteristicsPropGroup, pageGroup, page);
+            // Margin's display attributes (no thousands separator, six decimal places, the column
+            // name TrnAmount_Margin) have no names in this version and are left out.
             Define(e => e.Entity.Margin)
                 .SetGroup(characteristicsPropGroup)
                 .SetPropertyOrder(i++)
-                .SetPageToGroup(pageGroup, page)
-                .SetAdditionalHtmlAttributes(new System.Collections.Generic.Dictionary<string, object>
-                {
-                    { ComplexDisplayAttributes.MaxCharLength, 1 },
-                    { IntegerDisplayAttributes.ThousandsSeparator, "false" },
-                    { IntegerDisplayAttributes.DecimalPlacesCount, (byte)6 },
-                    { ComplexDisplayAttributes.ColumnName, "TrnAmount_Margin" }
-                }, AdditionType.Append);
+                .SetPageToGroup(pageGroup, page);
 
             Define(e => e.Entity.IntercoAccounts)
                 .SetPropertyOrder(i++)
@@ -459,7 +452,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Counterparty.Id),
                             PropertyPathInfo.Create<Account2Cash,long,GeneralSetup.BL.Intercompany.IntercoAccount,long>(e=>e.Master, dE=>dE.RelatedCmp.Id),
-                            FilterOperator.IsNotEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false, true
                         )
@@ -500,7 +493,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Counterparty.Id),
                             PropertyPathInfo.Create<Account2Cash,long,GeneralSetup.BL.Intercompany.IntercoAccount,long>(e=>e.Master, dE=>dE.RelatedCmp.Id),
-                            FilterOperator.IsNotEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false, true
                         ),
@@ -542,7 +535,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Company.Id),
                             PropertyPathInfo.Create<Account2Cash,long,GeneralSetup.BL.Intercompany.IntercoAccount,long>(e=>e.Master, dE=>dE.RelatedCmp.Id),
-                            FilterOperator.IsNotEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false, true
                         )
@@ -583,7 +576,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         Tuple.Create(
                             PropertyPathInfo.Create<SpotExchangeVM,long>(e=>e.Company.Id),
                             PropertyPathInfo.Create<Account2Cash,long,GeneralSetup.BL.Intercompany.IntercoAccount,long>(e=>e.Master, dE=>dE.RelatedCmp.Id),
-                            FilterOperator.IsNotEqualTo.ToStringEnum(),
+                            FilterOperator.Equal.ToStringEnum(),
                             noRelatedId,
                             false, true
                         ),
