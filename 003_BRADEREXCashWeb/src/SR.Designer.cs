@@ -261,6 +261,7 @@ namespace BRADEREX.Cash.Web {
             public static System.String ForecastNotRealised => Keys_SR.GetString(Keys_SR.ForecastNotRealised);
             public static System.String Format => Keys_SR.GetString(Keys_SR.Format);
             public static System.String FriendlyPeriodName => Keys_SR.GetString(Keys_SR.FriendlyPeriodName);
+            public static System.String From => Keys_SR.GetString(Keys_SR.From);
             public static System.String Function => Keys_SR.GetString(Keys_SR.Function);
             public static System.String GeneralTab => Keys_SR.GetString(Keys_SR.GeneralTab);
             public static System.String GenerateAccPairs => Keys_SR.GetString(Keys_SR.GenerateAccPairs);
@@ -500,6 +501,7 @@ namespace BRADEREX.Cash.Web {
             public static System.String StatementRelation => Keys_SR.GetString(Keys_SR.StatementRelation);
             public static System.String StatementsNumber => Keys_SR.GetString(Keys_SR.StatementsNumber);
             public static System.String Steps => Keys_SR.GetString(Keys_SR.Steps);
+            public static System.String To => Keys_SR.GetString(Keys_SR.To);
             public static System.String ToCompletePayment => Keys_SR.GetString(Keys_SR.ToCompletePayment);
             public static System.String ToCompleteTreasury => Keys_SR.GetString(Keys_SR.ToCompleteTreasury);
             public static System.String Total => Keys_SR.GetString(Keys_SR.Total);
@@ -634,6 +636,7 @@ namespace BRADEREX.Cash.Web {
             public const global::System.String Entity = "Entity";
             public const global::System.String ErrAtLeastOneTransactionHasError = "ErrAtLeastOneTransactionHasError";
             public const global::System.String FlowCode = "FlowCode";
+            public const global::System.String From = "From";
             public const global::System.String GeneralInfo = "GeneralInfo";
             public const global::System.String GoTo = "GoTo";
             public const global::System.String GoToManualReconciliationBtn = "GoToManualReconciliationBtn";
@@ -662,6 +665,7 @@ namespace BRADEREX.Cash.Web {
             public const global::System.String ResultsBtn = "ResultsBtn";
             public const global::System.String Rules = "Rules";
             public const global::System.String Status = "Status";
+            public const global::System.String To = "To";
             public const global::System.String TransactionCashFlowIsActual = "TransactionCashFlowIsActual";
             public const global::System.String TrnAmount = "TrnAmount";
             public const global::System.String TrnDate = "TrnDate";

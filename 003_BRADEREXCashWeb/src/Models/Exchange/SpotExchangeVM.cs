@@ -59,7 +59,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
 
         public string TrnNumber { get; set; }
 
-        [Display(Name = "TrnCode", ResourceType = typeof(SR))]
+        [Display(Name = "TrnCode", ResourceType = typeof(BRADEREX.Cash.BL.SR))]
         public CashTransactionType Type { get; set; }
 
         public string Description { get; set; }
@@ -107,7 +107,7 @@ namespace BRADEREX.Cash.Web.Models.Exchange
 
         public bool IntercoAccounts { get; set; }
 
-        [Display(Name = "IntercoFlowsFor", ResourceType = typeof(SR))]
+        [Display(Name = "IntercoFlowsFor", ResourceType = typeof(BRADEREX.Cash.BL.SR))]
         public IntercoFlowsType IntercoFlowsType { get; set; }
 
         public IntercoFlowsCurrenciesType IntercoCcyType { get; set; }
