@@ -648,9 +648,6 @@ namespace BRADEREX.Cash.Web.Models.Exchange
             Define(e => e.Entity.GeneralInfo).SetToSkip();
             Define(e => e.Entity.Participants).SetToSkip();
             Define(e => e.Entity.Properties).SetToSkip();
-            // This version's transactions carry a fourth part (AdditionalInfo, a component the card
-            // has no configuration for: rendering it failed the card with a null key).
-            Define(e => e.Entity.AdditionalInfo).SetToSkip();
             Define(e => e.Entity.IntercoNature).SetHiddenInput();
 
             Define(e => e.Entity.ParentTransaction).SetToSkip();
