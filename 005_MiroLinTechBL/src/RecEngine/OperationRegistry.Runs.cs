@@ -15,7 +15,7 @@ namespace MiroLin.Tech.BL.RecEngine
         /// <summary>Starts a run of the activity; saveNow false leaves the saving to EndOperation.</summary>
         public static OperationRegistry NewOperation(string activity, bool saveNow = true, HeavyJob job = null)
         {
-            var run = new OperationRegistry { Activity = activity, Job = job, RunDate = DateTimeHelper.UtcToday, StartDateTime = DateTimeHelper.UtcNow };
+            var run = new OperationRegistry { Activity = activity, Job = job, ExecutedBy = IocContainer.Get<Users.IUserSession>().CurrentUser?.Entity, RunDate = DateTimeHelper.UtcToday, StartDateTime = DateTimeHelper.UtcNow };
             return saveNow ? IocContainer.Get<IRepository<OperationRegistry, long>>().Update(run) : run;
         }
 

@@ -30,6 +30,7 @@ namespace MiroLin.Tech.BL.RecEngine
     {
         public virtual HeavyJob Job { get; set; }
         public virtual string Activity { get; set; }
+        public virtual MiroLin.Tech.BL.Users.User ExecutedBy { get; set; }
         public virtual DateTime RunDate { get; set; }
         public virtual DateTime StartDateTime { get; set; } = MiroLin.BL.Localization.DateTimeHelper.UtcNow;
         public virtual DateTime? EndDateTime { get; set; }

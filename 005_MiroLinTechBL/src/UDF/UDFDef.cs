@@ -45,6 +45,9 @@ namespace MiroLin.Tech.BL.UDF
         /// <summary>Referenced entity type (Reference fields).</summary>
         public virtual Type EntityType { get; set; }
         public virtual UserProfile Profile { get; set; }
+        public virtual bool ZeroAllowed { get; set; }
+        public virtual bool NegativeAllowed { get; set; }
+        public virtual string Notes { get; set; }
     }
 
     /// <summary>A user-defined field of an entity: its type, place (EntityPath "classId[#path]"), default and calculation.</summary>

@@ -46,7 +46,7 @@ namespace BRADEREX.Administration.Web.Models.ReportExecutionResult
             var calcFields = this.CalcFieldsConfig as ReportExecutionResultCalcFieldsConfig;
 
             // The download link is added first so it is the leftmost column.
-            parametersView.AddCalcColumn(calcFields, x => x.DownloadFileUrl, null, false, true);
+            parametersView.AddCalcColumn(calcFields, x => x.DownloadFileUrl, null, false);
             
             parametersView.AddColumn<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.Name);
             parametersView.AddColumn<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long>(entity => entity.FileStore.AttacheDateTime);
@@ -98,7 +98,7 @@ namespace BRADEREX.Administration.Web.Models.ReportExecutionResult
             // only names the action.
             DownloadFileUrl = CalculatedColumnConfig<MiroLin.Tech.BL.Reporting.ReportExecutionResult, long, object>
                 .Create(new[] { new SubPropertyConfig<MiroLin.Tech.BL.Reporting.ReportExecutionResult>(entity => entity.FileStore.Id, false) },
-                    (values, context) => TypeReflection.GetControllerActionUrl<AttachmentsController>(c => c.DownloadFile(0), (string)null, ((long)values[0]).ToStringInvariant())
+                    (values, context) => TypeReflection.GetControllerActionUrl<AttachmentsController>(c => c.DownloadFile(0), (string)null, new object[] { ((long)values[0]).ToStringInvariant() })
                 , nameof(DownloadFileUrl), MiroLin.Web.SR.DownloadFile,  typeof(string));
         }
     }

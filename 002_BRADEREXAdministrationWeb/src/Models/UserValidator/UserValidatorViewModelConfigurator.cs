@@ -75,15 +75,10 @@ namespace BRADEREX.Administration.Web.Models.UserValidator
                .SetKendoMultiSelect()
                ;
 
-            // Conditions whose advanced type is LinqExpression are kept out of the lookup.
-            var pfb = new EntityFilterParametersBuilder<EntityCondition, int>();
-            pfb.Add(c => c.AdvancedType, MiroLin.BL.FilterOperator.NotEqual,
-                   EntityConditionAdvancedType.LinqExpression.ToStringEnumVal());
             // Conditions are filtered by the ClassId chosen for the validator, so the multiselect
             // only lists conditions of that class; the base64 subproperties attribute carries the
             // same link to the Entity_ClassId field for the client side.
             condsDescriptor
-               .SetLookupPropertyFilters(pfb)
                .SetPropertyFilteredBy(PropertyPathInfo.New<MiroLin.Tech.BL.Validation.UserValidator>(x => x.ClassId), PropertyPathInfo.New<EntityCondition>(x => x.ClassId), null, "Equal", false, false)
                .SetAdditionalHtmlAttributes(new
                {

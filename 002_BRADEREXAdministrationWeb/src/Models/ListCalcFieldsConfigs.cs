@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.CalcFields;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.ExportImport;
+using MiroLin.Tools;
+
+namespace BRADEREX.Administration.Web.Models.EntityProjectionSettings
+{
+    /// <summary>The saved settings' lists: the caption of the entity a setting is for (its EntityPath is the class id).</summary>
+    public abstract class EntityProjectionSettingConfig<T> : BaseCalcFieldsConfig<T, long, object> where T : EntityProjectionSettingParameters
+    {
+        protected EntityProjectionSettingConfig() =>
+            EntityName = EntityViewParametersExtensions.GetNewCalcColumn<T, long>(new Expression<Func<T, object>>[] { e => e.EntityPath },
+                (p, _) => p[0] is string classId && ClassesByIdRegistry.GetTypeById(classId) is Type type ? LocalizationHelper.GetEntityCaption(type) : null,
+                nameof(EntityName), MiroLin.Tech.BL.SR.EntityName);
+
+        public IEntityViewColumnConfig EntityName { get; }
+
+        public override IEnumerable<IEntityViewColumnConfig> AllConfigs => new[] { EntityName };
+    }
+
+    public class EntityFilterParametersConfig : EntityProjectionSettingConfig<EntityFilterParameters> { }
+
+    public class EntityViewParametersConfig : EntityProjectionSettingConfig<EntityViewParameters> { }
+}
+
+namespace BRADEREX.Administration.Web.Models.ExportImport
+{
+    /// <summary>The reasons of an import reject: their property name and description in the user's language.</summary>
+    public class ImportRejectReasonCalcConfig : BaseCalcFieldsConfig<ImportRejectReason, long, object>
+    {
+        public ImportRejectReasonCalcConfig()
+        {
+            PropertyName = EntityViewParametersExtensions.GetNewCalcColumn<ImportRejectReason, long>(new Expression<Func<ImportRejectReason, object>>[] { e => e.PropertyName },
+                (p, _) => LocalizationHelper.CalculatedLocalizedString.TryLocalize(p[0] as string), nameof(PropertyName), MiroLin.Tech.BL.SR.PropertyName, propertyType: typeof(string));
+            Description = EntityViewParametersExtensions.GetNewCalcColumn<ImportRejectReason, long>(new Expression<Func<ImportRejectReason, object>>[] { e => e.Description },
+                (p, _) => LocalizationHelper.CalculatedLocalizedString.TryLocalize(p[0] as string), nameof(Description), MiroLin.Tech.BL.SR.Description, propertyType: typeof(string));
+        }
+
+        public IEntityViewColumnConfig PropertyName { get; }
+        public IEntityViewColumnConfig Description { get; }
+
+        public override IEnumerable<IEntityViewColumnConfig> AllConfigs => new[] { PropertyName, Description };
+    }
+}
+
+namespace BRADEREX.Administration.Web.Models.UDFType
+{
+    /// <summary>The field types' list: the caption of the entity a reference type points to.</summary>
+    public class UDFTypeCalcConfig : BaseCalcFieldsConfig<MiroLin.Tech.BL.UDF.UDFType, long, object>
+    {
+        public UDFTypeCalcConfig() =>
+            EntityName = EntityViewParametersExtensions.GetNewCalcColumn<MiroLin.Tech.BL.UDF.UDFType, long>(new Expression<Func<MiroLin.Tech.BL.UDF.UDFType, object>>[] { e => e.EntityType },
+                (p, _) => p[0] is Type type ? LocalizationHelper.GetEntityCaption(type) : null, nameof(EntityName), MiroLin.Tech.BL.SR.EntityName, propertyType: typeof(string));
+
+        public IEntityViewColumnConfig EntityName { get; }
+
+        public override IEnumerable<IEntityViewColumnConfig> AllConfigs => new[] { EntityName };
+    }
+}
