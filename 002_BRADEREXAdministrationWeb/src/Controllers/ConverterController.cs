@@ -175,8 +175,8 @@ namespace BRADEREX.Administration.Web.Controllers
                     dependFiltersList.AddRange(dependantFilters);
                 }
 
-                res = GetEntitiesForGrid(request, filterId, viewId, GridShowMode.UseTempRequestOrder, false, ids,
-                    dependFiltersList.Concat(preFilters).ToArray(), lookupPropertyPath, isEditMode);
+                res = GetEntitiesForGrid(request, filterId, viewId, GridShowMode.Select, false, ids,
+                    dependFiltersList.Concat(preFilters).ToArray());
             });
             return res;
         }

@@ -45,6 +45,19 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
         public override IEnumerable<IEntityViewColumnConfig> AllConfigs => new[] { PropertyName, Description };
     }
+
+    /// <summary>The converters' list: the caption of the field a converter is for (its Ref is the field's property path).</summary>
+    public class ConverterFileConfig : BaseCalcFieldsConfig<Converter, long, object>
+    {
+        public ConverterFileConfig() =>
+            RefName = EntityViewParametersExtensions.GetNewCalcColumn<Converter, long>(new Expression<Func<Converter, object>>[] { e => e.Ref },
+                (p, _) => p[0] is string path && path.Length > 0 ? LocalizationHelper.GetColumnCaption(null, (MiroLin.BL.PropertyPathInfo)path) : null,
+                nameof(RefName), MiroLin.Tech.BL.SR.Ref, propertyType: typeof(string));
+
+        public IEntityViewColumnConfig RefName { get; }
+
+        public override IEnumerable<IEntityViewColumnConfig> AllConfigs => new[] { RefName };
+    }
 }
 
 namespace BRADEREX.Administration.Web.Models.UDFType

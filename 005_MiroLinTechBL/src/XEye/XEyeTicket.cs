@@ -107,6 +107,7 @@ namespace MiroLin.Tech.BL.XEye
     public class XEyeProcessOneStep : CmpPsevdoOwned<long, XEyeProcessDefinition>
     {
         public virtual int Order { get; set; }
+        public virtual string Description { get; set; }
         public virtual ApprovalType ApprovalType { get; set; }
         public virtual ISet<User> TargetUsers { get; set; } = new HashSet<User>();
         public virtual ISet<UserRole> TargetRoles { get; set; } = new HashSet<UserRole>();

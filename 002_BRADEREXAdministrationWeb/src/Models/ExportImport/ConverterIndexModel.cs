@@ -39,17 +39,11 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             parametersView.AddColumn<Converter, long>(entity => entity.LeftValue2);
             parametersView.AddColumn<Converter, long>(entity => entity.RightValue);
             parametersView.AddColumn<Converter, long>(entity => entity.Delimiter);
-            // Adds a count of StructureRowField rows whose Converters collection holds this
-            // converter, captioned as the attached fields count.
-            parametersView.AddColumnKeyMemberAggregate<Converter, long, StructureRowField, long>(
-                (detailEntity, master) => master.Converters, 
-                m=> m.Id, 
-                SR.AttachedFieldsCount);
 
             // Rows are grouped by the RefName calculated column and sorted by LeftValue1 inside
             // each group.
             var refcol = config.RefName.Column;
-            parametersView.AddGrouping(refcol.GetPropertyPathInfo(), false, refcol.Caption);
+            parametersView.AddGrouping(refcol.GetPropertyPathInfo(), refcol.Caption);
 
             parametersView.AddSorting<Converter, long> (entity => entity.LeftValue1);
         }

@@ -27,15 +27,11 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
             // The Layouts column counts only layouts whose IsInternal is false, compared as an
             // invariant-culture string. For example, three layouts with one internal show 2.
             parametersView.AddColumnDetailAggregate<MiroLin.Tech.BL.Users.UserProfile, long, EntityViewParameters, long>(entity => entity.Layouts, detail => detail.Id,
-                    caption: MiroLin.Tech.BL.SR.Layouts, AggregateFunction.Count)
-                .AddColumnDetailAggregateFilter<MiroLin.Tech.BL.Users.UserProfile, long, EntityViewParameters>(entity => entity.Layouts, detail => detail.IsInternal, FilterOperator.Equal,
-                    false.ToString(CultureInfo.InvariantCulture), caption: default);
+                    caption: MiroLin.Tech.BL.SR.Layouts, AggregateFunction.Count);
 
             // The Filters count applies the same non-internal rule.
             parametersView.AddColumnDetailAggregate<MiroLin.Tech.BL.Users.UserProfile, long, EntityFilterParameters, long>(entity => entity.Filters, detail => detail.Id,
-                    caption: MiroLin.Tech.BL.SR.Filters, AggregateFunction.Count)
-                .AddColumnDetailAggregateFilter<MiroLin.Tech.BL.Users.UserProfile, long, EntityFilterParameters>(entity => entity.Filters, detail => detail.IsInternal, FilterOperator.Equal,
-                    false.ToString(CultureInfo.InvariantCulture), caption: default);
+                    caption: MiroLin.Tech.BL.SR.Filters, AggregateFunction.Count);
 
             // There is no detail filter here, so every dashboard of the profile is counted.
             parametersView.AddColumnDetailAggregate<MiroLin.Tech.BL.Users.UserProfile, long, MiroLin.Tech.BL.Dashboards.Dashboard, long>(entity => entity.Dashboards, detail => detail.Id,

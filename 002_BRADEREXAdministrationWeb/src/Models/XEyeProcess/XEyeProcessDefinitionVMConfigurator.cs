@@ -36,14 +36,14 @@ namespace BRADEREX.Administration.Web.Models.XEyeProcess
 			var technicalStepGroup = CreateGroup(null, new FullResponsiveGridLayoutBuilder(CreatePropertiesLayoutBuilder(), true, null, 2, 0));
 			// Steps render as child items; each DefineStepItem below adds one field to every step
 			// row.
-			this.DefineInGroup(e => e.Entity.Steps, stepsMainGroup).SetCustomType(CustomType.ChildItems, true, false);
+			this.DefineInGroup(e => e.Entity.Steps, stepsMainGroup).SetCustomType(CustomType.Table, true, false);
 			// Order is shown but disabled, so the user cannot type it.
 			this.DefineStepItem(e => e.Order, extGeneralStep2Group).SetDisabled().SetAdditionalHtmlAttributes(new { @class = "stepOrder" });
 			this.DefineStepItem(e => e.Description, extGeneralStep2Group);
 			this.DefineStepItem(e => e.ApprovalType, extGeneralStep2Group);
 			// Post-increment puts TargetUserRoles in column 0 and TargetUsers in column 1.
 			var column = 0;
-			this.DefineStepItem(e => e.TargetUserRoles, extGeneralStepGroup, column++).SetKendoMultiSelect(null, false, false).SetDisplayName(MiroLin.Tech.BL.SR.UserRoles);
+			this.DefineStepItem(e => e.TargetRoles, extGeneralStepGroup, column++).SetKendoMultiSelect(null, false, false).SetDisplayName(MiroLin.Tech.BL.SR.UserRoles);
 			this.DefineStepItem(e => e.TargetUsers, extGeneralStepGroup, column).SetKendoMultiSelect(null, false, false).SetDisplayName(MiroLin.Tech.BL.SR.Users);
 			this.DefineStepItem(e => e.ManagersOfInitiator, extConditionStepGroup);
 			this.DefineStepItem(e => e.SubordinatesOfInitiator, extConditionStepGroup);
