@@ -202,5 +202,24 @@ namespace BRADEREX.Administration.Web.Tests
                 StringAssert.Contains(controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content, code);
             }
         }
+
+        /// <summary>A saved reference field type comes back in the field types' grid rows with the caption of the entity it refers to.</summary>
+        [TestMethod]
+        public void UDFTypeList_AnswersSavedTypeWithItsEntityCaption()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "T" + DateTime.Now.Ticks;
+                IocContainer.Get<IRepository<MiroLin.Tech.BL.UDF.UDFType, long>>().Update(new MiroLin.Tech.BL.UDF.UDFType
+                    { Code = code, Caption = "Grid type", DType = MiroLin.Tech.BL.UDF.UDFDataType.Reference, EntityType = typeof(User) });
+
+                var controller = (UDFTypeController)CreateController("Administration", "UDFType", "_List");
+                var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
+
+                StringAssert.Contains(json, code);
+                StringAssert.Contains(json, MiroLin.BL.Localization.LocalizationHelper.GetEntityCaption(typeof(User)));
+            }
+        }
     }
 }

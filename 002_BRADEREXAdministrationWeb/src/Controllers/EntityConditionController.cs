@@ -79,9 +79,10 @@ namespace BRADEREX.Administration.Web.Controllers
             {
                 // A concrete class gets the area and controller of its own lookup controller, and
                 // the class's full name is sent as EntityTypeName.
-                ControllerTools.GetLookupAreaAndControllerNameForProperty(new PropertyPathInfo(type), null, out area, out controllerName,
-                    out _);
-                actionName = nameof(GetCardFilter);
+                // (the lookup controllers have no card filter action here: the editor of any class comes from this one)
+                area = ControllerArea;
+                controllerName = ControllerName;
+                actionName = nameof(GetCardFilterForInterface) + "?classId=" + classId;
                 entityTypeName = type.FullName;
             }
             else
@@ -137,7 +138,7 @@ namespace BRADEREX.Administration.Web.Controllers
             // parameter.
             var id = Request.Params["id"];
 
-            return Json(ViewHelper.GetTreeListData(entityType, treeType, id, request, selectedNodes));
+            return Json(ViewHelper.GetTreeListData(entityType, treeType, id, request, selectedNodes, false));
         }
     }
 }

@@ -225,7 +225,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
             // A ticket template reference always looks up TicketTemplate, whatever EntityType the
             // type holds, and passes the class id as a dependent field filter.
-            if (udfTp.DType == UDFDataType.TicketTemplateRef)
+            if (udfTp.DType == UDFDataType.Template)
             {
                 refEntity = typeof(TicketTemplate);
                 var classIdFct =
@@ -234,7 +234,7 @@ namespace BRADEREX.Administration.Web.Controllers
                         cornerBracket = false,
                         roundBracket = false,
                         isOptional = false,
-                        andOr = FilterOperator.And.ToStringEnum(),
+                        andOr = FiltersJoinOperator.AND.ToStringEnum(),
                         ordinalNumber = 0,
                         fieldName = "Entity_ClassId",
                         valueFieldNames = new[] { (string)PropertyPathInfo.New<TicketTemplate>(x => x.ClassId) }

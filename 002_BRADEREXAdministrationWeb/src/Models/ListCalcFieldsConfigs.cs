@@ -74,3 +74,24 @@ namespace BRADEREX.Administration.Web.Models.UDFType
         public override IEnumerable<IEntityViewColumnConfig> AllConfigs => new[] { EntityName };
     }
 }
+
+namespace BRADEREX.Administration.Web.Models.UDFDef
+{
+    /// <summary>The user-defined fields' list: the caption of the entity a field belongs to (EntityPath "classId[#path]") and its default value.</summary>
+    public class UDFDefCalcFieldsConfig : BaseCalcFieldsConfig<MiroLin.Tech.BL.UDF.UDFDef, int, object>
+    {
+        public UDFDefCalcFieldsConfig()
+        {
+            EntityName = EntityViewParametersExtensions.GetNewCalcColumn<MiroLin.Tech.BL.UDF.UDFDef, int>(new Expression<Func<MiroLin.Tech.BL.UDF.UDFDef, object>>[] { e => e.EntityPath },
+                (p, _) => p[0] is string path && ClassesByIdRegistry.GetTypeById(path.Split('#')[0]) is Type type ? LocalizationHelper.GetEntityCaption(type) : null,
+                nameof(EntityName), MiroLin.Tech.BL.SR.EntityName, propertyType: typeof(string));
+            DefaultValue = EntityViewParametersExtensions.GetNewCalcColumn<MiroLin.Tech.BL.UDF.UDFDef, int>(new Expression<Func<MiroLin.Tech.BL.UDF.UDFDef, object>>[] { e => e.DefaultVal },
+                (p, _) => p[0], nameof(DefaultValue), MiroLin.Tech.BL.SR.DefaultValue, propertyType: typeof(string));
+        }
+
+        public IEntityViewColumnConfig EntityName { get; }
+        public IEntityViewColumnConfig DefaultValue { get; }
+
+        public override IEnumerable<IEntityViewColumnConfig> AllConfigs => new[] { EntityName, DefaultValue };
+    }
+}

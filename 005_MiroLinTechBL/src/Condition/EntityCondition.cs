@@ -22,6 +22,14 @@ namespace MiroLin.Tech.BL.Condition
         public virtual EntityFilterParameters FilterParameters { get; set; }
         public virtual bool IsAdvanced { get; set; }
         public virtual EntityConditionAdvancedType AdvancedType { get; set; }
+        public virtual string Notes { get; set; }
+        public virtual bool IsPredefined { get; set; }
+        /// <summary>Offered among the grids' filters of its class.</summary>
+        public virtual bool ShowInFilters { get; set; }
+        public virtual bool DependsONRootEntity { get; set; }
+        /// <summary>The schedule and time zone of a CurrentTimeInSchedule condition.</summary>
+        public virtual DateAndTime.Schedule Schedule { get; set; }
+        public virtual string TimeZoneId { get; set; }
 
         /// <param name="customTZId">Time zone the condition is meant in; the saved filter is run on stored values, which it does not shift.</param>
         public virtual bool IsTrueFor(object entityObj, string customTZId = null)
@@ -57,5 +65,10 @@ namespace MiroLin.Tech.BL.Condition
             return IocContainer.Get<IRepository<EntityCondition, int>>().Queryable.ToList()
                 .Where(c => Guid.TryParse(c.ClassId, out var id) && id == classId).OrderBy(c => c.Code).ToList();
         }
+
+        /// <summary>The conditions of the entity type for a policy or structure: the advanced ones only with withAdvanced, and
+        /// without those comparing initial and modified values when withoutInitialVsModified (no property check needs them).</summary>
+        public static IList<EntityCondition> GetEntityConditionList(this Type entityType, bool withAdvanced, bool withoutInitialVsModified) =>
+            GetEntityConditionList(entityType).Where(c => c.IsAdvanced ? withAdvanced && !(withoutInitialVsModified && c.AdvancedType == EntityConditionAdvancedType.InitialVsModified) : true).ToList();
     }
 }

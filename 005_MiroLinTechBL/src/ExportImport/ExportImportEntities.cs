@@ -155,8 +155,11 @@ namespace MiroLin.Tech.BL.ExportImport
     {
         public virtual OutgoingFileState FileState { get; set; }
         public virtual DateTime CreationDateTime { get; set; } = DateTimeHelper.UtcNow;
+        public virtual DateTime? ModificationDateTime { get; set; }
         public virtual long NumberOfEntitiesExported { get; set; }
+        public virtual string ErrorCode { get; set; }
         public virtual string ErrorMessage { get; set; }
+        public virtual string Hash { get; set; }
         public virtual string Log { get; set; }
     }
 

@@ -97,5 +97,6 @@ namespace MiroLin.Tech.BL.UDF
         public virtual int Order { get; set; }
         public virtual EntityCondition Condition { get; set; }
         public virtual string ConditionResultValue { get; set; }
+        public virtual string Value { get; set; }
     }
 }

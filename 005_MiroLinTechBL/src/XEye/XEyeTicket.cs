@@ -159,6 +159,16 @@ namespace MiroLin.Tech.BL.XEye
         public virtual bool IsNotApplic { get; set; }
     }
 
+    /// <summary>A condition of a right in an X-eye policy as its card edits it (JSON): the process its ticket opens when Applic holds.</summary>
+    public class XEyePolCondsPair
+    {
+        public long Id { get; set; }
+        public CheckType CheckType { get; set; }
+        public long? ProcessId { get; set; }
+        public string Applic { get; set; }
+        public bool IsNotApplic { get; set; }
+    }
+
     public class XEyeExcludeInitiatorSetting : BaseSetting<bool>
     {
         public XEyeExcludeInitiatorSetting()

@@ -63,10 +63,10 @@ namespace BRADEREX.Administration.Web.Models.Condition
 
                 try
                 {
-                    IocContainer.Get<ISessionHelper>().DoInTransaction(delegate
+                    IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
                     {
                         Type type = ClassesByIdRegistry.GetTypeById(vm.ClassId);
-                        var filterMap = ModelHelpers.FilterHelper.GetFilterFromJsonTyped<GridFilterModel>(vm.FilterParametersStr);
+                        var filterMap = FilterHelper.GetFilterFromJsonTyped<GridFilterModel>(vm.FilterParametersStr);
                         var entityFilterParametersRepository = IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>();
 
                         // Stored filter settings are deleted when the target type changed or the
@@ -90,7 +90,7 @@ namespace BRADEREX.Administration.Web.Models.Condition
                                 EntityPath = type.FullName,
                                 EntityPathSuffix = "*",
                                 Profile = IocContainer.Get<IUserProfileRepository>().GetPublicProfile(),
-                                FilterType = FilterType.EntityCondition
+                                FilterType = FilterType.Condition
                             };
 
                         EntityConditionFilterHelper helper = new EntityConditionFilterHelper();

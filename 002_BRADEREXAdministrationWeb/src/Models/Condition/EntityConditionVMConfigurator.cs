@@ -80,16 +80,12 @@ namespace BRADEREX.Administration.Web.Models.Condition
             
             // Starts hidden and carries the Forward type's name with its first letter lowered as a
             // CSS class, beside "AdvancedPanel", so client scripts can find the panel and show it.
-            var propertyGroup29425166 = new PropertyGroup(() => "Advanced settings", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, 3, 0), null, true, true, panelCustomClass: $"AdvancedPanel {EntityConditionAdvancedType.Forward.ToStringEnum().LowerFirst()}", isActive: false);
+            var propertyGroup29425166 = new PropertyGroup(() => "Advanced settings", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, 3, 0), null, true, true, panelCustomClass: "AdvancedPanel", isActive: false);
             
             // The Expression type is left out of the list, so it cannot be picked here. The data
             // attribute holds the Static value as a bracketed list, which client scripts can read
             // as the values that switch off dependent fields.
-            Define(x => x.Entity.AdvancedType).SetResponsiveColumnSettingOrder(2).AddCssClasses("AdvancedType").SetDropDownListEntity(typeof(EntityConditionAdvancedType), exclude: new List<object> {EntityConditionAdvancedType.Expression.ToStringEnumVal()})
-                .SetAdditionalHtmlAttributes(new
-                {
-                    data_depends_on_excludes = GetEnumVals(EntityConditionAdvancedType.Static)
-                })
+            Define(x => x.Entity.AdvancedType).SetResponsiveColumnSettingOrder(2).AddCssClasses("AdvancedType").SetDropDownListEntity(typeof(EntityConditionAdvancedType))
                 .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+8);
             
             Define(x => x.Entity.Schedule).SetResponsiveColumnSettingOrder(0).SetInitialisedProperties(PropertyPathInfo.Create<EntityCondition, string>(e => e.Schedule.Code), PropertyPathInfo.Create<Schedule, string>(c => c.Code), PropertyPathInfo.Create<Schedule, string>(c => c.Description))

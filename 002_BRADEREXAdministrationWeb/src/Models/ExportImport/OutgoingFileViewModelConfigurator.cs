@@ -33,16 +33,16 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
             // Structure is shown by its code and is read-only here.
             Define(x => x.Entity.ImportStructure)
-                .LookupDisplay(x => x.Code, () => MiroLin.Tech.BL.SR.EntityName_Structure)
+                .SetLookupDisplayProperty((Structure x) => x.Code)
                 .SetDisabled()
-                .PageToGroup(groupGeneral, pgMain, pgMainPage)
-                .PropertyOrder(order);
+                .SetGroup(groupGeneral).SetPageToGroup(pgMain, pgMainPage)
+                .SetPropertyOrder(order);
 
 
             Define(x => x.Entity.FileStore)
-                .SingleFileAttachment()
-                .PageToGroup(groupGeneral, pgMain, pgMainPage)
-                .PropertyOrder(++order);
+                .SetSingleFileAttachment()
+                .SetGroup(groupGeneral).SetPageToGroup(pgMain, pgMainPage)
+                .SetPropertyOrder(++order);
 
             var groupProcessing = new PropertyGroup(() => SR.Processing, true);
 
@@ -50,43 +50,43 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
             // be edited.
             Define(x => x.Entity.FileState)
                 .SetDisabled()
-                .PageToGroup(groupProcessing, pgMain, pgMainPage)
-                .PropertyOrder(++order);
+                .SetGroup(groupProcessing).SetPageToGroup(pgMain, pgMainPage)
+                .SetPropertyOrder(++order);
             Define(x => x.Entity.ErrorCode)
                 .SetDisabled()
-                .PageToGroup(groupProcessing, pgMain, pgMainPage)
-                .PropertyOrder(++order);
+                .SetGroup(groupProcessing).SetPageToGroup(pgMain, pgMainPage)
+                .SetPropertyOrder(++order);
             Define(x => x.Entity.ErrorMessage)
                 .SetDisabled()
-                .PageToGroup(groupProcessing, pgMain, pgMainPage)
-                .PropertyOrder(++order);
+                .SetGroup(groupProcessing).SetPageToGroup(pgMain, pgMainPage)
+                .SetPropertyOrder(++order);
             Define(x => x.Entity.Log)
                 .SetDisabled()
-                .PageToGroup(groupProcessing, pgMain, pgMainPage)
-                .PropertyOrder(++order);
+                .SetGroup(groupProcessing).SetPageToGroup(pgMain, pgMainPage)
+                .SetPropertyOrder(++order);
             Define(x => x.Entity.NumberOfEntitiesExported)
                 .SetDisabled()
-                .PageToGroup(groupProcessing, pgMain, pgMainPage)
-                .PropertyOrder(++order);
+                .SetGroup(groupProcessing).SetPageToGroup(pgMain, pgMainPage)
+                .SetPropertyOrder(++order);
 
 
             // Timestamps go to the additional-info page; their order values still continue the
             // same counter.
             Define(x => x.Entity.CreationDateTime)
-                .PageToGroup(pgMain, pgMainAdditional)
-                .PropertyOrder(++order)
+                .SetPageToGroup(pgMain, pgMainAdditional)
+                .SetPropertyOrder(++order)
                 .SetDisabled();
             Define(x => x.Entity.ModificationDateTime)
-                .PageToGroup(pgMain, pgMainAdditional)
-                .PropertyOrder(++order)
+                .SetPageToGroup(pgMain, pgMainAdditional)
+                .SetPropertyOrder(++order)
                 .SetDisabled();
 
             // Hash and Id travel as hidden inputs so they round-trip through the form without
             // being shown.
             Define(x => x.Entity.Hash)
-                .HiddenInput();
+                .SetHiddenInput();
             Define(x => x.Entity.Id)
-                .HiddenInput();
+                .SetHiddenInput();
 
         }
     }

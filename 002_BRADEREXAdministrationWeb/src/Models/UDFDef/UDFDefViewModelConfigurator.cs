@@ -146,17 +146,13 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, colSettings), customGroupId: "byCondGroupPanel");
 			// Condition2Values is shown as an indexed group of child rows without a title; the
 			// child items below define the columns of each row.
-			Define(e => e.Entity.Condition2Values).SetPropertyOrder(++i).SetGroup(conditionDefValues).SetCustomType(CustomType.IndexedPropertyGroup, displayTitle: false);
+			Define(e => e.Entity.Condition2Values).SetPropertyOrder(++i).SetGroup(conditionDefValues).SetCustomType(CustomType.Table);
 			// The condition lookup offers only conditions whose AdvancedType equals Html, and is
 			// further narrowed to those whose ClassId matches the definition's ClassId.
 			DefineChildItem(x => x.Entity.Condition2Values, x => x.Condition)
 				.SetPropertyOrder(++i).SetGroup(byConditionGroup)
 				.SetResponsiveColumnSettingOrder(1)
 				.SetSingleSelectLookup(typeof(EntityCondition), true)
-				.SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityCondition, int>
-				{
-					{ c => c.AdvancedType, FilterOperator.Equal, EntityConditionAdvancedType.Html.ToStringEnumVal(), true }
-				})
 				.SetPropertyFilteredBy(PropertyPathInfo.New<UDFDefVM>(x => x.ClassId), PropertyPathInfo.New<EntityCondition>(x => x.ClassId))
 				.SetAdditionalHtmlAttributes(new { @class = "conditionSSL" })
 				.SetDisplayName(SR.IfCondition);
@@ -238,7 +234,6 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 
 			// These internal properties are skipped so they do not appear on the form or take part
 			// in binding.
-			Define(e => e.Entity.UDFTpBase).SetToSkip();
 			Define(e => e.Entity.Owner).SetToSkip();
 			Define(e => e.Entity.Default).SetToSkip();
 			Define(e => e.Entity.WithExtenders).SetToSkip();

@@ -42,13 +42,7 @@ namespace BRADEREX.Administration.Web.Models.UserRole
 
 			// The count of users holding the role goes through the UserRoles member relation,
 			// while the policy count below uses the role's own SecurityPolicies collection.
-			parametersView.AddColumnKeyMemberAggregate(
-				(@_, detailEntity) => detailEntity.UserRoles,
-				entity => entity.Id,
-				SR.UsersHavingThisRole,
-				AggregateFunction.Count);
-
-			parametersView.AddColumnDetailAggregate(
+			parametersView.AddColumnDetailAggregate<MiroLin.Tech.BL.Users.UserRole, int, SecurityPolicy, long>(
 				entity => entity.SecurityPolicies,
 				detail => detail.Id,
 				SR.SecurityPolicies,
@@ -59,8 +53,8 @@ namespace BRADEREX.Administration.Web.Models.UserRole
 
 			// Both details are added after their count columns so that users and policies per role
 			// can be expanded.
-			parametersView.AddDetailMember((@_, detailEntity) => detailEntity.UserRoles);
-			parametersView.AddDetail(entity => entity.SecurityPolicies);
+			parametersView.AddDetailMember<MiroLin.Tech.BL.Users.UserRole, int, MiroLin.Tech.BL.Users.User, int>((@_, detailEntity) => detailEntity.UserRoles);
+			parametersView.AddDetail<MiroLin.Tech.BL.Users.UserRole, int>(entity => entity.SecurityPolicies);
 
 			parametersView.AddSorting<MiroLin.Tech.BL.Users.UserRole>(entity => entity.Code, OrderDirection.Asc);
 		}
