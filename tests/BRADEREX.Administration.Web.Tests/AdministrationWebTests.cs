@@ -203,22 +203,21 @@ namespace BRADEREX.Administration.Web.Tests
             }
         }
 
-        /// <summary>A saved reference field type comes back in the field types' grid rows with the caption of the entity it refers to.</summary>
+        /// <summary>A saved field type comes back in the field types' grid rows with its number settings.</summary>
         [TestMethod]
-        public void UDFTypeList_AnswersSavedTypeWithItsEntityCaption()
+        public void UDFTypeList_AnswersSavedTypeFromDatabase()
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var code = "T" + DateTime.Now.Ticks;
                 IocContainer.Get<IRepository<MiroLin.Tech.BL.UDF.UDFType, long>>().Update(new MiroLin.Tech.BL.UDF.UDFType
-                    { Code = code, Caption = "Grid type", DType = MiroLin.Tech.BL.UDF.UDFDataType.Reference, EntityType = typeof(User) });
+                    { Code = code, Caption = "Grid type", DType = MiroLin.Tech.BL.UDF.UDFDataType.Number, NegativeAllowed = true });
 
                 var controller = (UDFTypeController)CreateController("Administration", "UDFType", "_List");
                 var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
 
-                StringAssert.Contains(json, code);
-                StringAssert.Contains(json, MiroLin.BL.Localization.LocalizationHelper.GetEntityCaption(typeof(User)));
+                StringAssert.Contains(json, "\"Code\":\"" + code + "\",\"Caption\":\"Grid type\",\"DType\":1,\"Length\":0,\"Decimals\":0,\"ZeroAllowed\":false,\"NegativeAllowed\":true");
             }
         }
     }
