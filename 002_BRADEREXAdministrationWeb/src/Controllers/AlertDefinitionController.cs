@@ -70,8 +70,8 @@ namespace BRADEREX.Administration.Web.Controllers
             AlertDefinition alertDefinition = (AlertDefinition)entityForCreate.Entity;
 
             alertDefinition.ClassId = classId;
-            alertDefinition.Condition = IocContainer.Get<IRepository<EntityCondition, int>>().Get(conditionId, EagerLoadingMode.Default);
-            alertDefinition.DeliveryType = AlertDeliveryType.InAdmin;
+            alertDefinition.Condition = IocContainer.Get<IRepository<EntityCondition, int>>().Get(conditionId, EagerLoadingMode.None);
+            alertDefinition.DeliveryType = AlertDeliveryType.Notification;
             // Six-field cron with seconds first: fires once a day at 06:00:00.
             alertDefinition.Job.CronSchedule = "0 0 6 * * ?"; //every day at 6:00
             alertDefinition.TargetUsers.Add(IocContainer.Get<IUserSession>().CurrentUser.Entity);
@@ -87,11 +87,19 @@ namespace BRADEREX.Administration.Web.Controllers
                 .ToList()
                 .LastOrDefault() ?? string.Empty;
 
-            string code = base.GenerateCodeByTemplate(codeTmpl + "(0)", lastUsedCode);
+            string code = GenerateCodeByTemplate(codeTmpl + "(0)", lastUsedCode);
             alertDefinition.Code = code;
             alertDefinition.Content = new AlertContent() { Title = code };
 
             return entityForCreate;
+        }
+
+        /// <summary>The code after lastUsedCode by the template, whose "(0)" is the number: "A_(3)" gives "A_(4)", none "A_(0)".</summary>
+        private static string GenerateCodeByTemplate(string template, string lastUsedCode)
+        {
+            var prefix = template.Substring(0, template.IndexOf("(0)", StringComparison.Ordinal));
+            var last = System.Text.RegularExpressions.Regex.Match(lastUsedCode ?? string.Empty, "^" + System.Text.RegularExpressions.Regex.Escape(prefix) + @"\((\d+)\)$");
+            return prefix + "(" + (last.Success ? long.Parse(last.Groups[1].Value, CultureInfo.InvariantCulture) + 1 : 0).ToString(CultureInfo.InvariantCulture) + ")";
         }
 
         private void InitializeCreateForSaveAsMode()
@@ -130,7 +138,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 {
                     User = IocContainer.Get<IUserSession>().CurrentUser.Entity,
                     CronSchedule = entity.Entity.Job.CronSchedule,
-                    AppUrl = entity.Entity.DeliveryType.HasFlag(AlertDeliveryType.ViaEmail)
+                    AppUrl = entity.Entity.DeliveryType.HasFlag(AlertDeliveryType.Mail)
                         ? new Uri(Request.Url.Scheme + "://" + Request.Url.Authority)
                         : null
                 };
@@ -144,7 +152,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 var resLock = RedisLockManager.AcquireLock(heavyJob.HandlerName + heavyJob.Data);
                 using (resLock)
 #pragma warning disable CA1508 // IDisposable defined but unused
-                    jobHandler.SaveNewJob(heavyJob, flush: true);
+                    jobHandler.SaveNewJob(heavyJob);
 #pragma warning restore CA1508
 
                 // The definition must point at the persisted job before the base save writes it.
@@ -176,14 +184,14 @@ namespace BRADEREX.Administration.Web.Controllers
                     var jobHandler = new AlertDefinitionJobHandler();
                     var jobParams = jobHandler.DeserializeParamsTyped(realJob.DataBag);
 
-                    if (entity.DeliveryType.HasFlag(AlertDeliveryType.ViaEmail) && jobParams.AppUrl == null)
+                    if (entity.DeliveryType.HasFlag(AlertDeliveryType.Mail) && jobParams.AppUrl == null)
                     {
                         jobParams.AppUrl = new Uri(Request.Url.Scheme + "://" + Request.Url.Authority);
 
                         realJob.DataBag = jobHandler.SerializeParamsTyped(jobParams);
                         jobRepo.Update(realJob);
                     }
-                    else if (!entity.DeliveryType.HasFlag(AlertDeliveryType.ViaEmail) && jobParams.AppUrl != null)
+                    else if (!entity.DeliveryType.HasFlag(AlertDeliveryType.Mail) && jobParams.AppUrl != null)
                     {
                         jobParams.AppUrl = null;
 

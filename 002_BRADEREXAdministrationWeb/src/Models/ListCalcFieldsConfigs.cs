@@ -95,3 +95,16 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
         public override IEnumerable<IEntityViewColumnConfig> AllConfigs => new[] { EntityName, DefaultValue };
     }
 }
+
+namespace BRADEREX.Administration.Web.Models.AlertDefinitions
+{
+    /// <summary>The alerts' list: the caption of the entity class an alert watches.</summary>
+    public class AlertDefinitionCalcFields : BaseCalcFieldsConfig<MiroLin.Tech.BL.Alerts.AlertDefinition, int, object>
+    {
+        public IEntityViewColumnConfig EntityName { get; } = EntityViewParametersExtensions.GetNewCalcColumn<MiroLin.Tech.BL.Alerts.AlertDefinition, int>(
+            new Expression<Func<MiroLin.Tech.BL.Alerts.AlertDefinition, object>>[] { e => e.ClassId },
+            (p, _) => p[0] is string classId && ClassesByIdRegistry.GetTypeById(classId) is Type type ? LocalizationHelper.GetEntityCaption(type) : null,
+            nameof(EntityName), MiroLin.Tech.BL.SR.EntityName, propertyType: typeof(string));
+        public override IEnumerable<IEntityViewColumnConfig> AllConfigs => new[] { EntityName };
+    }
+}

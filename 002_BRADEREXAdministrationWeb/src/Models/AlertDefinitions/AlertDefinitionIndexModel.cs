@@ -46,12 +46,11 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
 
             // Column order here is the list order: code, watched entity, cron schedule, delivery
             // type; rows sort by code.
-            parametersView
-                .AddColumn<AlertDefinition, int>(entity => entity.Code)
-                .AddCalcColumn(calcFields, c => c.EntityName)
-                .AddColumn<AlertDefinition, int>(entity => entity.Job.CronSchedule)
-                .AddColumn<AlertDefinition, int>(entity => entity.DeliveryType)
-                .AddSorting<AlertDefinition, int>(entity => entity.Code);
+            parametersView.AddColumn<AlertDefinition, int>(entity => entity.Code);
+            parametersView.AddCalcColumn(calcFields, c => c.EntityName);
+            parametersView.AddColumn<AlertDefinition, int>(entity => entity.Job.CronSchedule);
+            parametersView.AddColumn<AlertDefinition, int>(entity => entity.DeliveryType);
+            parametersView.AddSorting<AlertDefinition, int>(entity => entity.Code);
         }
     }
 }

@@ -96,9 +96,7 @@ namespace BRADEREX.Administration.Web.Models.AlertDefinitions
                 .SetGroup(tabGeneral)
                 .SetSingleSelectLookup(typeof(EntityCondition), true);
             condition
-                .SetLookupPropertyFilters(new EntityFilterParametersBuilder<EntityCondition, int>()
-                    .Add(ec => ec.AdvancedType, FilterOperator.Equal, EntityConditionAdvancedType.IsNot.ToStringEnumVal(), true)
-                ).SetPropertyFilteredBy(PropertyPathInfo.New<AlertDefinition>(x => x.ClassId), PropertyPathInfo.New<EntityCondition>(x => x.ClassId))
+                .SetPropertyFilteredBy(PropertyPathInfo.New<AlertDefinition>(x => x.ClassId), PropertyPathInfo.New<EntityCondition>(x => x.ClassId))
                 .SetResponsiveColumnSettingOrder(0);
             // IsNotCondition is a separate flag from the condition picked above.
             DefineOrdered(e => e.Entity.IsNotCondition)
