@@ -4,7 +4,6 @@ using System.Linq;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Alerts.Delivery;
 using MiroLin.Tech.BL.BatchTasks;
-using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Notifications;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
@@ -36,10 +35,9 @@ namespace MiroLin.Tech.BL.Alerts
             var prms = DeserializeParamsTyped(data ?? heavyJob.DataBag);
             var alert = IocContainer.Get<IRepository<AlertDefinition, int>>().Queryable.FirstOrDefault(a => a.Job.Id == heavyJob.Id);
             if (alert == null) return null;
-            var repo = (IRepositoryExtended)RepositoryHelper.GetRepositoryByType(ClassesByIdRegistry.GetTypeById(alert.ClassId));
-            var all = repo.GetByFilter(new EntityFilterParameters()).Cast<IEntity>().ToList();
-            var meeting = alert.Condition?.FilterParameters == null ? all : repo.GetByFilter(alert.Condition.FilterParameters).Cast<IEntity>().ToList();
-            var entities = alert.IsNotCondition ? all.Where(e => !meeting.Any(m => Equals(m.Id, e.Id))).ToList() : meeting;
+            var type = ClassesByIdRegistry.GetTypeById(alert.ClassId);
+            var all = RepositoryHelper.GetAll(type, type).Cast<IEntity>().ToList();
+            var entities = alert.Condition == null ? all : all.Where(e => alert.Condition.IsTrueFor(e) != alert.IsNotCondition).ToList();
             if (entities.Count == 0) return null;
 
             var users = alert.TargetUsers.Concat(alert.TargetUserRoles.SelectMany(r => r.Users)).Where(u => u.Active).Distinct().ToList();
