@@ -107,6 +107,7 @@ namespace MiroLin.Tech.BL.XEye
     public class XEyeProcessOneStep : CmpPsevdoOwned<long, XEyeProcessDefinition>
     {
         public virtual int Order { get; set; }
+        public virtual string Description { get; set; }
         public virtual ApprovalType ApprovalType { get; set; }
         public virtual ISet<User> TargetUsers { get; set; } = new HashSet<User>();
         public virtual ISet<UserRole> TargetRoles { get; set; } = new HashSet<UserRole>();
@@ -156,6 +157,16 @@ namespace MiroLin.Tech.BL.XEye
         public virtual EntityCondition Applic { get; set; }
         public virtual bool IsApplicAlwaysTrue { get; set; }
         public virtual bool IsNotApplic { get; set; }
+    }
+
+    /// <summary>A condition of a right in an X-eye policy as its card edits it (JSON): the process its ticket opens when Applic holds.</summary>
+    public class XEyePolCondsPair
+    {
+        public long Id { get; set; }
+        public CheckType CheckType { get; set; }
+        public long? ProcessId { get; set; }
+        public string Applic { get; set; }
+        public bool IsNotApplic { get; set; }
     }
 
     public class XEyeExcludeInitiatorSetting : BaseSetting<bool>
