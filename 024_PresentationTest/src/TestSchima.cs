@@ -184,7 +184,7 @@ namespace Presentation.Test
 
                 DoUpdateSchema(localeForDataInit);
 
-#if WEB_AREAS // the dashboards name the web areas' controllers: see Presentation.Test.csproj
+#if DASHBOARDS // the menu lacks screens the dashboards name: see Presentation.Test.csproj
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     Repository.CreateUpdateDashboards(true);
@@ -274,7 +274,7 @@ namespace Presentation.Test
                 // create path calls DoUpdateSchema without it, so Compress gets 0 there.
                 DoUpdateSchema(localeForDataInit, idRangeExceedThreshold);
 
-#if WEB_AREAS // the dashboards name the web areas' controllers: see Presentation.Test.csproj
+#if DASHBOARDS // the menu lacks screens the dashboards name: see Presentation.Test.csproj
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     Repository.CreateUpdateDashboards(true);
@@ -378,7 +378,7 @@ namespace Presentation.Test
                     Logger.Info($"{nameof(IHeavyJobRepository.SynchronizeDefaultJobsWithDB)} finished");
                     ses.EndSession(); //!!!
 
-#if WEB_AREAS // PrintExcelHelper: see Presentation.Test.csproj
+#if PRINT_EXCEL // PrintExcelHelper is another version's API, left out: see Presentation.Test.csproj
                     // Загружаем структуру параметров печати перед инициализацией данных и Excel-конфигурацией
                     PrintExcelHelper.MigrateParamsStructure();
                     Logger.Info($"{nameof(PrintExcelHelper.MigrateParamsStructure)} finished");

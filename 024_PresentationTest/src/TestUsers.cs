@@ -44,7 +44,7 @@ namespace Presentation.Test
             Repository.CreateUserData();
             sessionHelper.EndSession();
 
-#if WEB_AREAS // the dashboards name the web areas' controllers: see Presentation.Test.csproj
+#if DASHBOARDS // the menu lacks screens the dashboards name: see Presentation.Test.csproj
             Repository.CreateUpdateDashboards(forProduction:false);
             sessionHelper.EndSession();
 #endif
