@@ -126,7 +126,7 @@ namespace MiroLin.Tech.BL.Tests
             // the roles' X-Eye policies).
             var mapped = new[] { typeof(AttachmentRole), typeof(Dashboards.Dashboard), typeof(Dashboards.Portlet), typeof(Dashboards.LinkOfListP), typeof(Dashboards.ParameterL), typeof(Dashboards.PortletGroup), typeof(Dashboards.ParameterP),
                 typeof(XEye.XEyePolicy), typeof(XEye.XEyePolicyFuncRight), typeof(XEye.XEyePolicyFuncRightCond), typeof(XEye.XEyeProcessDefinition), typeof(XEye.XEyeProcessOneStep), typeof(Users.User), typeof(Users.UserRole), typeof(Users.UserProfile), typeof(SecurityPolicy), typeof(FunctionalRight),
-                typeof(FunctionalRightForPolicyCond), typeof(Settings.AppSettingStore), typeof(Condition.EntityCondition), typeof(EntityFilterParameters), typeof(BaseEntityFilterParameters),
+                typeof(FunctionalRightForPolicyCond), typeof(Settings.AppSettingStore), typeof(Condition.EntityCondition), typeof(DateAndTime.Schedule), typeof(DateAndTime.ScheduleDateCondition), typeof(EntityFilterParameters), typeof(BaseEntityFilterParameters),
                 typeof(EntityProjectionSettingParameters), typeof(EntityViewParameters), typeof(EntityFilterParameter), typeof(EntityProjectionSettingParameter), typeof(EntityViewColumnParameter),
                 typeof(EntityViewColumnForSortParameter), typeof(EntityViewColumnForXGroupParameter), typeof(EntityViewDetailParameter), typeof(EntityViewPlot), typeof(EntityViewChartParameters),
                 typeof(EntityViewConditionConfigurationParameter), typeof(EntityViewConditionColumnParameter), typeof(DetailConfiguration), typeof(DetailPageConfiguration), typeof(EntityViewColumnAggregate) };
