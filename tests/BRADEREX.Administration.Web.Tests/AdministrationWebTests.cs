@@ -220,5 +220,27 @@ namespace BRADEREX.Administration.Web.Tests
                 StringAssert.Contains(json, "\"Code\":\"" + code + "\",\"Caption\":\"Grid type\",\"DType\":1,\"Length\":0,\"Decimals\":0,\"ZeroAllowed\":false,\"NegativeAllowed\":true");
             }
         }
+
+        /// <summary>An alert's run delivers its notification to its target user.</summary>
+        [TestMethod]
+        public void AlertRun_DeliversNotificationToTargetUser()
+        {
+            var code = "N" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var user = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = code, Name = "Alerted", Active = true });
+                var job = IocContainer.Get<MiroLin.Tech.BL.BatchTasks.IHeavyJobRepository>().Update(new MiroLin.Tech.BL.BatchTasks.HeavyJob { HandlerName = typeof(MiroLin.Tech.BL.Alerts.AlertDefinitionJobHandler).FullName });
+                var alert = new MiroLin.Tech.BL.Alerts.AlertDefinition { Code = code, ClassId = MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(User)), IsOneAlertForAllEntries = true, Job = job };
+                alert.Content.Title = "Alert " + code;
+                alert.TargetUsers.Add(user);
+                IocContainer.Get<IRepository<MiroLin.Tech.BL.Alerts.AlertDefinition, int>>().Update(alert);
+
+                GlobalFlags.ForceSysCache2DCache = true; // no Redis here: the notification is saved, not published
+                new MiroLin.Tech.BL.Alerts.AlertDefinitionJobHandler().HandleJob(null, job, new MiroLin.Tech.BL.BatchTasks.TaskNotificationData());
+            }
+            using (IocContainer.BeginScope())
+                Assert.AreEqual("Alert " + code, IocContainer.Get<MiroLin.Tech.BL.Notifications.INotificationRepository>().GetUnreadUserNotifications(code).Single().Title);
+        }
     }
 }
