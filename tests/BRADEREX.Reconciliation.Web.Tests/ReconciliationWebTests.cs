@@ -250,6 +250,24 @@ namespace BRADEREX.Reconciliation.Web.Tests
             }
         }
 
+        /// <summary>The menu (its builder without the licence) holds the rule grid as a task on the rule entity, as the worker's dashboards find it.</summary>
+        [TestMethod]
+        public void Menu_HoldsTheRuleTaskOnTheRuleEntity()
+        {
+            using (IocContainer.BeginScope())
+            {
+                ALRIMEX.Web.Main.Models.TaskModel.MainMenu.FileMenu.LoadMenu();
+                var tasks = new ALRIMEX.Web.Main.Models.TaskModel.MainMenu.TechMenuBuilder().MenuRoot.ModuleMenus.Values.SelectMany(m => m.CategoryMenus.Values)
+                    .SelectMany(Flatten).Select(m => m.ActionMd).OfType<ALRIMEX.Web.Main.Models.TaskModel.MainMenu.EntityControllerActionMd>();
+
+                Assert.AreEqual(typeof(RcnRuleController), tasks.SingleOrDefault(t => t.EntityTypeName == typeof(RcnRule).FullName)?.ControllerType,
+                    string.Join(", ", tasks.Where(t => t.ControllerType == typeof(RcnRuleController)).Select(t => t.EntityTypeName)));
+            }
+        }
+
+        private static IEnumerable<ALRIMEX.Web.Main.Models.TaskModel.MainMenu.SubMenu> Flatten(ALRIMEX.Web.Main.Models.TaskModel.MainMenu.SubMenu menu) =>
+            new[] { menu }.Concat(menu.SubMenus.SelectMany(Flatten));
+
         /// <summary>Without the licence's Reconciliation feature (no licence verifies here) the area adds no route.</summary>
         [TestMethod]
         public void AreaRegistration_WithoutTheLicence_RegistersNoRoute()

@@ -8,6 +8,7 @@ using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.Models.Validation;
+using MiroLin.Web.ViewModels;
 using ALRIMEX.Web.Main.Models.AutomaticReconciliation;
 using System;
 using System.Collections.Generic;
@@ -24,9 +25,13 @@ namespace BRADEREX.Reconciliation.Web.Models
     /// bank, 2 = GL) and the statement types each side takes. Owner is the stored rule being edited.
     /// </summary>
     [MiroLin.BL.NonMapped]
-    public class RcnRuleVM : RcnRule
+    public class RcnRuleVM : RcnRule, IViewModel<RcnRule>
     {
         public virtual RcnRule Owner { get; set; }
+        MiroLin.BL.IEntity IViewModel.Owner { get => Owner; set => Owner = (RcnRule)value; }
+        public virtual bool UseVMValidationOnModelBind { get; set; }
+        public void Initialize(MiroLin.BL.IEntity entity) => ViewModelHelper.Mapper.Map((RcnRule)entity, this);
+        public void MapToModel() => ViewModelHelper.Mapper.Map(this, Owner);
         public virtual ISet<RcnPrm> ParamsV { get; set; } = new HashSet<RcnPrm>();
         public virtual bool Default { get; set; }
         public virtual bool WithExtenders { get; set; }
@@ -45,6 +50,8 @@ namespace BRADEREX.Reconciliation.Web.Models
         public virtual ISet<GlType> GlStatementsTp1 { get; set; } = new HashSet<GlType>();
         public virtual ISet<GlType> GlStatementsTp2 { get; set; } = new HashSet<GlType>();
     }
+
+    public class RcnRuleVMProfile : BaseViewModelProfile<RcnRule, RcnRuleVM> { }
 
     /// <summary>
     /// Cross-field validation of a reconciliation rule view model. It applies only to view-model
