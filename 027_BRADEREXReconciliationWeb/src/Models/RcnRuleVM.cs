@@ -51,7 +51,15 @@ namespace BRADEREX.Reconciliation.Web.Models
         public virtual ISet<GlType> GlStatementsTp2 { get; set; } = new HashSet<GlType>();
     }
 
-    public class RcnRuleVMProfile : BaseViewModelProfile<RcnRule, RcnRuleVM> { }
+    public class RcnRuleVMProfile : BaseViewModelProfile<RcnRule, RcnRuleVM>
+    {
+        public RcnRuleVMProfile()
+        {
+            // The card's Grouping flag hides the rule's grouping elements of the same name.
+            MapEntitytoVM.ForMember(v => v.Grouping, o => o.Ignore());
+            MapVMtoEntity.ForMember(e => e.Grouping, o => o.Ignore());
+        }
+    }
 
     /// <summary>
     /// Cross-field validation of a reconciliation rule view model. It applies only to view-model
