@@ -80,9 +80,8 @@ namespace BRADEREX.Cash.Web
 
             // Wrapped with the functional rights interceptor so calls on the helper pass through
             // the rights check; the fixed name is what consumers use to pick this helper.
-            // left out: Helpers.RcnBnkFlowResultControllerHelper is not in the sources
-            // container.Register(FunctionalRightsInterceptorExtensions.FunctionalRightsAOPInterceptor<MiroLin.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long,BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long,BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>
-            //    (Component.For<MiroLin.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long, BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long, BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>().ImplementedBy(typeof(Web.Helpers.RcnBnkFlowResultControllerHelper)).Named("CSRcnBnkFlowResultControllerHelper").LifestyleTransient()));
+            container.Register(FunctionalRightsInterceptorExtensions.FunctionalRightsAOPInterceptor<MiroLin.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long,BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long,BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>
+                (Component.For<MiroLin.Tech.BL.RecEngine.IRcnABResultControllerHelper<BL.Data.RcnBnkFlowResult, BL.Data.BankTransaction, long, BL.Data.RcnBnkFlow2Bnk, BL.Data.CashFlow, long, BL.Data.RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>>().ImplementedBy(typeof(Web.Helpers.RcnBnkFlowResultControllerHelper)).Named("CSRcnBnkFlowResultControllerHelper").LifestyleTransient()));
 
 
 
