@@ -151,9 +151,9 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
                 return;
             }
 
-            // Root-level calc fields hang off the first root type's full name, which is the key of
-            // the top-level subtree.
-            var rootType = ListSettings.TreeSettings.EntityRootTypes[0].Type.FullName;
+            // Root-level calc fields hang off the first root's tree key, which is the key of the
+            // top-level subtree.
+            var rootType = ListSettings.TreeSettings.EntityRootTypes[0].GetTreeRootKey();
 
             if (calcFieldsInfo != null && calcFieldsInfo.Any())
             {
