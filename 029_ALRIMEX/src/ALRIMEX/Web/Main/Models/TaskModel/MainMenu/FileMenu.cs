@@ -13,7 +13,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 {
     public static class FileMenu
     {
-        private const string _relativePath = @"MenuXmls\Custom\";
+        private static readonly string _relativePath = Path.Combine("MenuXmls", "Custom") + Path.DirectorySeparatorChar;
         private const string _menuConfigFileName = "_MenuConfiguration";
 
         static FileMenu()
