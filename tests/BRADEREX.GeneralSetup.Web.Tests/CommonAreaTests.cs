@@ -11,6 +11,7 @@ using MiroLin.BL;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
+using ALRIMEX.Web.Tests;
 
 namespace BRADEREX.GeneralSetup.Web.Tests
 {
