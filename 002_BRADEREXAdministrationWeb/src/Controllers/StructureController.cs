@@ -84,7 +84,7 @@ namespace BRADEREX.Administration.Web.Controllers
             if (ew != null && ew.Entity != null)
             {
                 ew.Entity.DefaultDelimiter = "|";
-                ew.Entity.DefaultRowType = StructureRowType.Delimiter;
+                ew.Entity.DefaultRowType = StructureRowType.Variable;
                 ew.Entity.UsedIn = StructureUsageType.Import;
             }
             
@@ -216,8 +216,8 @@ namespace BRADEREX.Administration.Web.Controllers
                               {
                                   Name = param.Key,
                                   PrmType = param.Value.Type.AssemblyQualifiedName,
-                                  Text = param.Value.Caption,
-                                  Default = param.Value.Default?.ToString()
+                                  Text = param.Value.Description,
+                                  Default = param.Value.DefaultValue
                               }).ToList();
                 var localizedName = LocalizationHelper.GetEntityCaption(importLookup.GetType());
                 var lookupItem = new LookupItem
@@ -233,18 +233,18 @@ namespace BRADEREX.Administration.Web.Controllers
                 // made relative to the requested property and lookups also report generated
                 // fields.
                 if (isCalc)
-                    lookupItem.DependentFields = importLookup.UsedEntityFields.Select(t => new LookupDependentField(t.PInfo.PropertyPathWithRoot,
-                        LocalizationHelper.GetPropertyCaption(t.PInfo), t.IsOptional)).ToArray();
+                    lookupItem.DependentFields = importLookup.UsedEntityFields.Select(t => new LookupDependentField(new PropertyPathInfo(t.Name).PropertyPathWithRoot,
+                        LocalizationHelper.GetPropertyCaption(new PropertyPathInfo(t.Name)), t.IsOptional)).ToArray();
                 else
                 {
                     lookupItem.DependentFields =
                         importLookup.UsedEntityFields.Select(
                             t =>
-                                new LookupDependentField(pInfo.PropertyPathWithRoot + "." + t.PInfo.PropertyPathFromRoot,
-                                    LocalizationHelper.GetPropertyCaption(t.PInfo), t.IsOptional))
+                                new LookupDependentField(pInfo.PropertyPathWithRoot + "." + new PropertyPathInfo(t.Name).PropertyPathFromRoot,
+                                    LocalizationHelper.GetPropertyCaption(new PropertyPathInfo(t.Name)), t.IsOptional))
                             .ToArray();
                     lookupItem.GeneratedFields =
-                        importLookup.GeneratedFields.Select(t => new LookupGeneratedField((string)t.PInfo, LocalizationHelper.GetPropertyCaption(t.PInfo, true), t.IsOptional)).ToArray();
+                        importLookup.GeneratedFields.Select(t => new LookupGeneratedField(t.Name, LocalizationHelper.GetPropertyCaption(new PropertyPathInfo(t.Name), true))).ToArray();
                 }
                 lookupItems.Add(lookupItem);
             }
@@ -262,8 +262,8 @@ namespace BRADEREX.Administration.Web.Controllers
                 {
                     Name = x.Key,
                     PrmType = x.Value.Type.AssemblyQualifiedName,
-                    Text = x.Value.Caption,
-                    Default = x.Value.Default?.ToString()
+                    Text = x.Value.Description,
+                    Default = x.Value.DefaultValue
                 }).ToList();
 
             var json = ParamViewItemHelper.GetParamItemsJson(paramItems, ControllerContext);

@@ -58,45 +58,22 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 				.SetPageToGroup(mainPage, generalInfoPage).SetDropDownTree(() => DropDownTreeHelper.GetTypesTree(false, false), false, false);
 			Define(_ => _.Entity.DefaultRowType).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(generalInfoPropGroup)
 				.SetPageToGroup(mainPage, generalInfoPage);
-			Define(_ => _.Entity.ClintScriptPath).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(generalInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage);
-			Define(_ => _.Entity.IsMultiRow).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(generalInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage);
 			Define(_ => _.Entity.UsedIn).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(generalInfoPropGroup)
 				.SetPageToGroup(mainPage, generalInfoPage);
 			// The "CustomStringList" data type has to go with SetCustomStringList so the editor
 			// renders a dropdown from the supplied list; the lambda delays building the list until
 			// the form needs it.
-			Define(_ => _.Entity.ImportHelperName).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(generalInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage).SetCustomStringList(() => ImportProcessorsHelper.GetImportHelpersList()).SetCustomDataType("CustomStringList");
-			Define(_ => _.Entity.CheckImportDuplicates).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(generalInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage);
 			// The format fields stay on the general info page but sit in their own group; the
 			// "structure-formats-cont" class is the hook for styling that block.
 			var formatsInfoPropGroup = new PropertyGroup(() => SR.Formats) { PanelCustomClass = "structure-formats-cont" };
-			Define(_ => _.Entity.EncodingName).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage).SetCustomStringList(() => EncodingHelper.GetEncodingsList()).SetCustomDataType("CustomStringList");
 			Define(_ => _.Entity.DefaultDelimiter).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
 				.SetPageToGroup(mainPage, generalInfoPage);
-			Define(_ => _.Entity.DateFormat).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage).SetCustomStringList(() => FormatHelper.GetDateFormatsList()).SetCustomDataType("CustomStringList");
-			Define(_ => _.Entity.DateTimeFormat).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage);
-			Define(_ => _.Entity.BooleanFormat).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage);
-			Define(_ => _.Entity.DecimalFormat).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage).SetCustomStringList(() => FormatHelper.GetDecimalFormatsList()).SetCustomDataType("CustomStringList");
-			Define(_ => _.Entity.DecimalsNumber).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage).SetCustomStringList(() => FormatHelper.GetDecimalDigitsNumsList()).SetCustomDataType("CustomStringList");
-			Define(_ => _.Entity.DecimalFormatAmounts).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage).SetCustomStringList(() => FormatHelper.GetDecimalFormatsListAmount()).SetCustomDataType("CustomStringList");
-			Define(_ => _.Entity.DecimalsNumberAmounts).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(formatsInfoPropGroup)
-				.SetPageToGroup(mainPage, generalInfoPage).SetCustomStringList(() => FormatHelper.GetDecimalDigitsNumsAmtList()).SetCustomDataType("CustomStringList");
 
 			// EntityType and Encoding are skipped so only EntityPath and EncodingName are edited
 			// and shown.
 			Define(v => v.Entity.EntityType).SetToSkip();
-			Define(v => v.Entity.Encoding).SetToSkip();
+			// This version's Structure holds no script path, multi-row flag, import helper name, encoding, formats, duplicate or
+			// prefilter strategies (its import reads UTF-8 lines): their fields and the sandbox slot (GuidFormat) are not defined.
 			
 			var fieldsPropGroup = new PropertyGroup(() => SR.FileFields) { PanelCustomClass = "file-fields-panel" };
 			// The shared counter keeps running past the general page, so field, strategy,
@@ -111,20 +88,13 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 			// duplicate strategies, prefiltering and the sandbox when the structure is used for
 			// export; remove it and those panels show for export too.
 			var idsPropGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.Strategies) { PanelCustomClass = "duplicates-import-strategies-panel hidden-for-export" };
-			Define(_ => _.Entity.DupStrgs).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(idsPropGroup).SetPageToGroup(mainPage, dupStratPage)
-				.SetCustomDataType("StructureDuplicateImportStrategies");
 			// This group shares its caption with the duplicate strategies group, so only its CSS
 			// class and its page tell them apart.
 			var ipsPropGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.Strategies) { PanelCustomClass = "import-prefiltering-strategies-panel hidden-for-export" };
-			Define(_ => _.Entity.Preflts).SetPropertyOrder(++generalInfoCaseChanger).SetGroup(ipsPropGroup).SetPageToGroup(mainPage, prefiltPage)
-				.SetCustomDataType("StructureImportPrefilterStrategies");
 			var tspPropGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.TestImport) { PanelCustomClass = "test-struct-panel hidden-for-export" };
 			// GuidFormat is bound here only to give the test sandbox panel a slot on the page; the
 			// "StructureTest" data type decides what renders, and the 10000 passed to SetDisplay
 			// is kept as is.
-			Define(_ => _.Entity.GuidFormat).SetDisplay(false, false, null, null, null, 10000, null, null, null)
-				.SetPropertyOrder(++generalInfoCaseChanger).SetGroup(tspPropGroup).SetPageToGroup(mainPage, testingPage)
-				.SetCustomDataType("StructureTest");
 		}
 	}
 }
