@@ -54,7 +54,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
 		protected override ColumnLink GetColumnLink(PropertyPathInfo propertyPath)
 		{
-			if (propertyPath == null)
+			if (propertyPath is null)
 				throw new ArgumentNullException(nameof(propertyPath));
 
 			// Only the EntityId column links out, and it goes to the entity behind the link. The 0
@@ -67,7 +67,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 					return ColumnLink.EmptyLink;
 				// The row's real entity id is inserted per row through the "#=...#" expression
 				// appended to the URL.
-				return new ColumnLink(baseLink + "/#=" + GetRealEntityIdProperty(propertyPath) + "#");
+				return new ColumnLink(baseLink + "/#=" + GetRealEntityIdProperty(propertyPath) + "#", string.Empty);
 			}
 			return base.GetColumnLink(propertyPath);
 		}

@@ -74,9 +74,8 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
         //В RejectData попадет содержимое строки с ошибочными данными.
         //А в FileData - строка файла с elf-Link'ом. При этом если есть и reject и файл сразу, то отображаем/парсим reject.
         string line = string.Empty;
-        // The file is decoded with its import structure's encoding, or the system default when the
-        // file has no structure.
-        System.Text.Encoding encoding = fileBase.ImportStructure?.Encoding ?? System.Text.Encoding.Default;
+        // The file is decoded as its import read it (UTF-8: this version's structures name no encoding).
+        System.Text.Encoding encoding = System.Text.Encoding.UTF8;
 
         using (System.IO.TextReader tr = new System.IO.StreamReader(new System.IO.MemoryStream(fileStore.GetContentPrepared()), encoding))
         {
@@ -105,10 +104,8 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
         contentAsString = RejectData;
       }
 
-      // Parsing is skipped when the file has no structure, its row type is unknown, or there is no
-      // content to parse.
+      // Parsing is skipped when the file has no structure or there is no content to parse.
       if (fileBase?.ImportStructure == null
-        || fileBase.ImportStructure.DefaultRowType == StructureRowType.Unknown
         || string.IsNullOrEmpty(contentAsString))
       {
         return;
@@ -117,24 +114,16 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
       // Parses with the structure revision that was in use when the link was made, not the current
       // one.
       Structure structure = AuditHelper.GetAuditedEntity<Structure, long>(UsedStructure.Id, UsedStructRev);
-      // The content is re-encoded as UTF-8 here, so the reader below must also use UTF-8.
-      using (System.IO.Stream xmlStream = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(contentAsString)))
+      // This version's engine reads a line as the values of the structure's fields in their order, separated by ';'
+      // (RejectsReimportHelper): the values are kept by the fields' paths.
+      using (EngineConfigurator engine = new EngineConfigurator(structure))
       {
-        using (EngineConfigurator engine = new EngineConfigurator(structure))
-        {
-          using (System.IO.TextReader reader = new System.IO.StreamReader(xmlStream, System.Text.Encoding.UTF8))
-          {
-            Dictionary<IEntityWithExtenders, StructImportMetadataContainer>
-              structImportEntities = engine.ReadStream(reader, ImportActionEnum.Delete, ImportActionEnum.Insert, out EngineConfigurator.StructImportContext structImportContext);
-
-            // Field values are kept only when the content yields exactly one entity; none or
-            // several leave FieldValues null.
-            if (structImportEntities.Count == 1)
-            {
-              FieldValues = JSON.SerializeObject(structImportEntities.First().Value.FieldValues);
-            }
-          }
-        }
+        var fields = engine.GetProcessedStruct();
+        var values = RejectsReimportHelper.GetLineValues(contentAsString);
+        var fieldValues = new Dictionary<string, string>();
+        for (int i = 0; i < fields.Count && i < values.Length; i++)
+          fieldValues[fields[i].Path] = values[i];
+        FieldValues = JSON.SerializeObject(fieldValues);
       }
     }
 

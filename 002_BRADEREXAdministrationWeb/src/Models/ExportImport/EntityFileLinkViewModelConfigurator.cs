@@ -79,7 +79,6 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 			Define(e => e.Entity.Start).SetToSkip();
 			Define(e => e.Entity.Length).SetToSkip();
 			Define(e => e.Entity.DenormalizedMetadata).SetToSkip();
-			Define(e => e.Entity.TempLineNumber).SetToSkip();
 			Define(e => e.Entity.Owner).SetToSkip();
 			Define(e => e.Entity.Default).SetToSkip();
 			Define(e => e.Entity.WithExtenders).SetToSkip();
@@ -101,7 +100,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
 			// Looks up metadata by the full dotted property name so nested paths such as
 			// Entity.FileLinkType resolve.
-			var property = helper.ViewData.ModelMetadata.GetPropertyMetadata(propExp.GetFullPropertyNameFromExpression(), false);
+			var property = helper.ViewData.ModelMetadata.GetPropertyMetadata(LinqHelper.GetFullPropertyNameFromExpression(propExp), false);
 
 			valueToCompare = (TPropType)property.Model;
 
