@@ -242,5 +242,25 @@ namespace BRADEREX.Administration.Web.Tests
             using (IocContainer.BeginScope())
                 Assert.AreEqual("Alert " + code, IocContainer.Get<MiroLin.Tech.BL.Notifications.INotificationRepository>().GetUnreadUserNotifications(code).Single().Title);
         }
+
+        /// <summary>A structure posted through its card is saved with its field.</summary>
+        [TestMethod]
+        public void StructureCard_SavesThePostedStructureWithItsField()
+        {
+            var code = "ST" + DateTime.Now.Ticks;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (StructureController)CreateController("Administration", "Structure", "Create");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var structure = new MiroLin.Tech.BL.ExportImport.Structure { Code = code, EntityType = typeof(User), UsedIn = MiroLin.Tech.BL.ExportImport.StructureUsageType.Import };
+                structure.Fields.Add(new MiroLin.Tech.BL.ExportImport.StructureRowField { Owner = structure, Order = 1, Path = "Code" });
+                controller.Create(new EntityWithExtenders<MiroLin.Tech.BL.ExportImport.Structure, long> { Entity = structure });
+            }
+            using (IocContainer.BeginScope())
+                Assert.AreEqual("Code", IocContainer.Get<IRepository<MiroLin.Tech.BL.ExportImport.Structure, long>>().Queryable.Single(s => s.Code == code).Fields.Single().Path);
+        }
     }
 }
