@@ -179,7 +179,8 @@ namespace BRADEREX.Administration.Web.Tests
             foreach (var rights in new[] { typeof(MiroLin.Tech.BL.ExportImport.ExportFolderRights), typeof(MiroLin.Tech.BL.ExportImport.ImportFolderRights),
                 typeof(MiroLin.Tech.BL.ExportImport.IncomingFileRights), typeof(MiroLin.Tech.BL.ExportImport.OutgoingMailRights), typeof(MiroLin.Tech.BL.DateAndTime.ScheduleRights),
                 typeof(MiroLin.Tech.BL.UDF.UDFDictionaryRights), typeof(MiroLin.Tech.BL.Dashboards.BaseLogsPortlet.BaseLogsPortletRights),
-                typeof(MiroLin.Tech.BL.Dashboards.HeavyJobPortlet.HeavyJobPortletRights), typeof(MiroLin.Tech.BL.Dashboards.ImportStatusPortlet.ImportStatusPortletRights) })
+                typeof(MiroLin.Tech.BL.Dashboards.HeavyJobPortlet.HeavyJobPortletRights), typeof(MiroLin.Tech.BL.Dashboards.ImportStatusPortlet.ImportStatusPortletRights),
+                typeof(MiroLin.Tech.BL.ExportImport.StructureRights), typeof(MiroLin.Tech.BL.ExportImport.EntityFileLinkRights) })
             {
                 Assert.IsTrue(MiroLin.Tools.ClassesByIdRegistry.IdByType.ContainsKey(rights), rights.Name);
                 var read = FunctionalRightsContainer.FunctionalRightByType(rights, typeof(MiroLin.Tech.BL.Security.Rights.ReadRight)).Id;

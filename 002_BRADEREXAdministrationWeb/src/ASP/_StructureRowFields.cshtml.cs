@@ -49,22 +49,11 @@ namespace ASP
                 .Append("{order: ").Append(field.Order).Append(", ")
                 .Append("fieldType: \"").Append(field.FieldType.ToStringEnum()).Append("\", ")
                 .Append("path: ").Append(ToJsString(field.Path)).Append(", ")
-                .Append("srcPath: ").Append(ToJsString(field.OverlapSrcPath)).Append(", ")
                 .Append("name: ").Append(JSON.ToString(field.LocalizedFriendlyName)).Append(", ")
                 .Append("hint: ").Append(JSON.ToString(field.LocalizedName)).Append(", ")
-                .Append("hintDetailed: ").Append(JSON.ToString(StructureFieldsHelper.GetDetailedHint(field, "<br>"))).Append(", ")
                 .Append("rowType: \"").Append(field.RowType.ToStringEnum()).Append("\", ")
                 .Append("length: ").Append(field.Length).Append(", ")
-                .Append("altKey: ").Append(field.AltKey.GetValueOrDefault()).Append(", ")
-                .Append("overlappedStart: ").Append(field.OverlappedStart).Append(", ")
-                .Append("isMandatory: ").Append(JSON.ToString(field.IsMandatory)).Append(", ")
-                .Append("isIncluded: ").Append(JSON.ToString(field.IsIncluded)).Append(", ")
-                .Append("format: ").Append(ToJsString(field.Format)).Append(", ")
-                .Append("formats: ").Append(JSON.SerializeObject(field.GetAvailableFormats().ToArray())).Append(", ")
-                .Append("condition: ").Append(ToJsString(field.Condition)).Append(", ")
-                .Append("defaultValue: ").Append(JSON.ToString(field.DefaultValue)).Append(", ")
-                .Append("propType: \"").Append(propTypeName).Append("\", ")
-                .Append("converters: ").Append(JSON.SerializeObject(field.Converters.Select(c => c.Id).ToArray())).Append(" ")
+                .Append("propType: \"").Append(propTypeName).Append("\" ")
             .Append("}")
                 ;
         }
@@ -127,10 +116,10 @@ WriteLiteral("\r\n");
     string fieldTypesJsData = PooledLargeStringBuilder.GetStringAndRelease(fieldTypesData);
 
     var rowTypesData = PooledStringBuilder.Get(512).Append("[");
-        string enumVal1 = StructureRowType.Data.ToStringEnum();
+        string enumVal1 = StructureRowType.Fixed.ToStringEnum();
         AddEnumValue(rowTypesData, new KeyValuePair<string, string>(enumVal1, LocalizationHelper.GetEnumElementCaption<StructureRowType>(enumVal1)));
         rowTypesData.Append(", ");
-        string enumVal2 = StructureRowType.Delimiter.ToStringEnum();
+        string enumVal2 = StructureRowType.Variable.ToStringEnum();
         AddEnumValue(rowTypesData, new KeyValuePair<string, string>(enumVal2, LocalizationHelper.GetEnumElementCaption<StructureRowType>(enumVal2)));
     rowTypesData.Append("]");
 
@@ -589,7 +578,7 @@ WriteLiteral("\")\r\n            .data(\"properties-tree-url\", \"");
 
             
             #line 175 "..\..\Views\Administration\Shared\_StructureRowFields.cshtml"
-                                      Write(TypeReflection.GetControllerActionUrl<HandlerController>(c => c.GetEntityPropertiesTreeForExport(null, Guid.Empty, null, null, false, false)));
+                                      Write(TypeReflection.GetControllerActionUrl<HandlerController>(c => c.GetEntityPropertiesTreeForExport(null, Guid.Empty, null, null, false, false), String.Empty));
 
             
             #line default
@@ -598,7 +587,7 @@ WriteLiteral("\")\r\n            .data(\"properties-tree-import-url\", \"");
 
             
             #line 176 "..\..\Views\Administration\Shared\_StructureRowFields.cshtml"
-                                             Write(TypeReflection.GetControllerActionUrl<HandlerController>(c => c.GetEntityPropertiesTreeForImport(null, Guid.Empty, null, null, false, false, false)));
+                                             Write(TypeReflection.GetControllerActionUrl<HandlerController>(c => c.GetEntityPropertiesTreeForImport(null, Guid.Empty, null, null, false, false, false), String.Empty));
 
             
             #line default

@@ -22,6 +22,7 @@ namespace MiroLin.Tech.BL.ExportImport
         public override string NodeName => SR.EntityName_ImportFolder;
     }
 
+    [MiroLin.Tools.ClassId("2A301F7E-CBD3-4162-954E-495002111C93")]
     public class EntityFileLinkRights : CrudRights<EntityFileLink>
     {
         public override string NodeName => SR.EntityName_EntityFileLink;

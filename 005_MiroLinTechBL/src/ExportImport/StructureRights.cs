@@ -4,6 +4,7 @@ using MiroLin.Tech.BL.Security.Rights;
 namespace MiroLin.Tech.BL.ExportImport
 {
     /// <summary>Rights on the import/export structures, and to run exports and imports by them.</summary>
+    [MiroLin.Tools.ClassId("A6E49089-350F-496C-8F10-12C65B1510E1")]
     public class StructureRights : CrudRights<Structure>
     {
         private static readonly IReadOnlyCollection<ISimpleRight> _manage = new ISimpleRight[]

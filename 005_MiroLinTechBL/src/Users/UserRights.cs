@@ -35,8 +35,8 @@ namespace MiroLin.Tech.BL.Security
     /// <summary>
     /// The core policies: users (CT_USERS_*), security policies (CT_SECPOLICY_*), dashboards (WM_DASHBOARD_*), the logs'
     /// administration (CT_LOG_A: the heavy jobs and their logs, the portlets over logs, heavy jobs and import statuses, the
-    /// incoming files; the other log rights are not in these sources) and, as the core's admin policy, the administrator
-    /// policy without SBY (CT_NOSBY_A: export and import folders, outgoing mail, schedules, UDF dictionaries).
+    /// incoming files and their entity file links; the other log rights are not in these sources) and, as the core's admin policy, the administrator
+    /// policy without SBY (CT_NOSBY_A: export and import folders, structures, outgoing mail, schedules, UDF dictionaries).
     /// </summary>
     public class TechDefSecurityPolicies : SecurityPolicyInitializer
     {
@@ -52,6 +52,7 @@ namespace MiroLin.Tech.BL.Security
             Container.AddPolicyRight<ExportImport.OutgoingMailRights>();
             Container.AddPolicyRight<DateAndTime.ScheduleRights>();
             Container.AddPolicyRight<UDF.UDFDictionaryRights>();
+            Container.AddPolicyRight<ExportImport.StructureRights>();
         }
 
         public override void OnInitRole()
@@ -76,6 +77,7 @@ namespace MiroLin.Tech.BL.Security
             Container.AddPolicyRight<Dashboards.HeavyJobPortlet.HeavyJobPortletRights>();
             Container.AddPolicyRight<Dashboards.ImportStatusPortlet.ImportStatusPortletRights>();
             Container.AddPolicyRight<ExportImport.IncomingFileRights>();
+            Container.AddPolicyRight<ExportImport.EntityFileLinkRights>();
             Container.DefinPolicy("WM_DASHBOARD_R", "Dashboards (private)");
             Container.AddPolicyRight<Dashboards.DashboardManagementRights>(SimpleRight<Dashboards.ManagePrivateDashboardRight>.Inst.Value);
             Container.DefinPolicy("WM_DASHBOARD_A", "Dashboards (administration)");
