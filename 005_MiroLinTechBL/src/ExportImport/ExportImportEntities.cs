@@ -31,7 +31,7 @@ namespace MiroLin.Tech.BL.ExportImport
     /// <summary>File layout of the entities of one class (EntityPath holds its class id) for import and/or export.</summary>
     [ClassId("5E8A2D71-C34B-4F96-A1E7-9B0D6C3F2A58")]
     [DisplayResource(typeof(SR))]
-    [DisplayEntityName("Structure", typeof(SR))]
+    [DisplayEntityName("EntityName_Structure", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
     public class Structure : EntityVersioned<long>, IEntityWithCode, IEntityWithWarnAndXEye
     {
