@@ -583,7 +583,7 @@ namespace RALRENEX.Web.Controllers
 				.SetDialogChoosing(true, true)
 				.SetDialogTitle(() => SR.TransactionCashFlows)
 				.SetDialogText(() => TransactionControllerHelper.GetOptionalPostingDialogMsg(false))
-				.SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, clientClickedCmp: "braderex.moduleData[\"braderex.actions\"].onPostingTrnCashFlows")
+				.SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, clientFunctionName: "braderex.moduleData[\"braderex.actions\"].onPostingTrnCashFlows")
 				.SetDialogButton(() => ALRIMEX.Web.Main.SR.No);
 
 			// The rate-update controller is resolved from the container only to render the content
@@ -596,11 +596,11 @@ namespace RALRENEX.Web.Controllers
 					SR.UpdateFlatFees);
 			// Updates currency rates on several selected deals. The dialog is labelled with the
 			// flat-fees option text.
-			model.AddSubmenuAction(() => UpdateCurrencyRates(default(long[])), ActionSelectionType.Multi, MiroLin.Web.SR.More)
+			model.AddSubmenuAction(() => UpdateCurrencyRatesSingle(default(long), default(bool)), ActionSelectionType.Single, MiroLin.Web.SR.More)
 				.SetSubGroupName(() => MiroLin.Web.SR.Manage)
 				.SetDialogTitle(() => SR.DoYouWantToUpdateCurrencyRates)
 				.SetDialogText(() => updateCurrencyRatesDialogContent)
-				.SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, clientClickedCmp: "braderex.moduleData[\"braderex.actions\"].onUpdateRates")
+				.SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, clientFunctionName: "braderex.moduleData[\"braderex.actions\"].onUpdateRates")
 				.SetDialogButton(() => ALRIMEX.Web.Main.SR.Cancel)
 				.SetDialogChoosing(true, true);
 
@@ -611,12 +611,12 @@ namespace RALRENEX.Web.Controllers
 					SR.UpdateFeesAndTaxes);
 			// Updates interest rates on several selected deals. The dialog is labelled with the
 			// fees-and-taxes option text and uses the same client handler as the currency update.
-			model.AddSubmenuAction(() => UpdateInterestRates(default(long[])), ActionSelectionType.Multi, MiroLin.Web.SR.More)
+			model.AddSubmenuAction(() => UpdateInterestRatesSingle(default(long), default(bool)), ActionSelectionType.Single, MiroLin.Web.SR.More)
 				.SetSubGroupName(() => MiroLin.Web.SR.Manage)
 				.SetDialogChoosing(true, true)
 				.SetDialogTitle(() => SR.DoYouWantToUpdateInterestRates)
 				.SetDialogText(() => updateInterestRatesDialogContent)
-				.SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, clientClickedCmp: "braderex.moduleData[\"braderex.actions\"].onUpdateRates")
+				.SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, clientFunctionName: "braderex.moduleData[\"braderex.actions\"].onUpdateRates")
 				.SetDialogButton(() => ALRIMEX.Web.Main.SR.Cancel);
 
 		}

@@ -28,5 +28,13 @@ namespace RALRENEX.Web.Controllers
             ControllerHelper.DoInTransaction(() => RateUpdateParamsBL.ApplyRateUpdateParams(entity.Entity));
             return RedirectTo(GetRedirect());
         }
+
+        /// <summary>
+        /// The rates update dialog's content, as the transaction card's: the option (under the given label) to update the fees
+        /// too, the checkbox the client's onUpdateRates handler reads.
+        /// </summary>
+        [NonAction]
+        public string UpdateRatesDialog(HttpContextBase httpContext, ControllerContext controllerContext, string optionLabel) =>
+            "<table><tr><td><span class=\"dialog-label\">" + HttpUtility.HtmlEncode(optionLabel) + "</span><input type=\"checkbox\" id=\"updateRatesFlag\" checked></td></tr></table>";
     }
 }

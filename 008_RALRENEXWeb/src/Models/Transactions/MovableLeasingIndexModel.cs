@@ -51,37 +51,35 @@ namespace RALRENEX.Web.Models.Transactions
             // below depends on GetCalcFieldsConfigFactory staying in step.
             var Config = CalcFieldsConfig as MovableLeasingFieldsConfig;
 
-            parametersView
-                 .AddColumn<MovableLeasing, Int64>(entity => entity.GeneralInfo.TrnNumber)
-                 .AddColumn<MovableLeasing, Int64>(entity => entity.GeneralInfo.Type.Code)
-                 .AddColumn<MovableLeasing, Int64>(entity => entity.Properties.TrnDate)
-                 .AddColumn<MovableLeasing, Int64>(entity => entity.Properties.StartDate)
-                 .AddColumn<MovableLeasing, Int64>(entity => entity.Properties.EndDate)
-                 .AddColumn<MovableLeasing, Int64>(entity => entity.Participants.Company.Master.Code)
-                 .AddColumn<MovableLeasing, Int64>(entity => entity.Participants.Counterparty.Master.Code)
-                 .AddColumn<MovableLeasing, Int64>(entity => entity.Properties.TrnCcy.Id)
-                 .AddColumn<MovableLeasing, Int64>(entity => entity.Properties.TrnAmount);
+            parametersView.AddColumn<MovableLeasing, Int64>(entity => entity.GeneralInfo.TrnNumber);
+            parametersView.AddColumn<MovableLeasing, Int64>(entity => entity.GeneralInfo.Type.Code);
+            parametersView.AddColumn<MovableLeasing, Int64>(entity => entity.Properties.TrnDate);
+            parametersView.AddColumn<MovableLeasing, Int64>(entity => entity.Properties.StartDate);
+            parametersView.AddColumn<MovableLeasing, Int64>(entity => entity.Properties.EndDate);
+            parametersView.AddColumn<MovableLeasing, Int64>(entity => entity.Participants.Company.Master.Code);
+            parametersView.AddColumn<MovableLeasing, Int64>(entity => entity.Participants.Counterparty.Master.Code);
+            parametersView.AddColumn<MovableLeasing, Int64>(entity => entity.Properties.TrnCcy.Id);
+            parametersView.AddColumn<MovableLeasing, Int64>(entity => entity.Properties.TrnAmount);
 
             // Sums Interest over the schedule lines of each deal, so a deal with no schedule lines
             // has nothing to total.
             parametersView.AddColumnDetailAggregate<MovableLeasing, Int64, MovableLeasingSchedule, Int64>(
-                entity => entity.Schedule, detail => detail.Interest, SR.InterestsAmount, AggregateFunction.Sum, false, false, false, null);
+                entity => entity.Schedule, detail => detail.Interest, RALRENEX.Web.SR.InterestsAmount, AggregateFunction.Sum);
 
             // The interest rate column shows an average in the footer and is not aggregated per
             // row.
             parametersView.AddCalcColumn<MovableLeasingFieldsConfig>(
-                Config, t => t.InterestRate, null, false, false, AggregateFunction.None, ColumnAggregateType.Average, ColumnAggregateDisplay.Footer, false);
+                Config, t => t.InterestRate, null, false, AggregateFunction.Average, ColumnAggregateDisplay.Footer);
 
             parametersView.AddColumnDetailAggregate<MovableLeasing, Int64, MovableLeasingSchedule, Int64>(
-                entity => entity.Schedule, detail => detail.MaturityAmount, SR.AmountToPay, AggregateFunction.Sum, false, false, false, 2);
+                entity => entity.Schedule, detail => detail.MaturityAmount, RALRENEX.Web.SR.AmountToPay, AggregateFunction.Sum);
 
             // Min over MaturityDate gives the earliest schedule date, shown as the next maturity
             // date.
             parametersView.AddColumnDetailAggregate<MovableLeasing, Int64, MovableLeasingSchedule, Int64>(
-                entity => entity.Schedule, detail => detail.MaturityDate, SR.NextMaturityDate, AggregateFunction.Min, false, false, false, 2);
+                entity => entity.Schedule, detail => detail.MaturityDate, RALRENEX.Web.SR.NextMaturityDate, AggregateFunction.Min);
 
-            parametersView
-                 .AddColumn<MovableLeasing, Int64>(entity => entity.RenegotiationType);
+            parametersView.AddColumn<MovableLeasing, Int64>(entity => entity.RenegotiationType);
 
             parametersView
                  .AddColumn<EntityComment, Int64>(entity => entity.Id, null, AggregateFunction.Count);
@@ -94,10 +92,9 @@ namespace RALRENEX.Web.Models.Transactions
 
             // Sorting keys apply in order: renegotiation group first, then start date, then
             // company code.
-            parametersView
-                .AddSorting<MovableLeasing, Int64>(entity => entity.RenegotiationGroup, OrderDirection.Asc)
-                .AddSorting<MovableLeasing, Int64>(entity => entity.Properties.StartDate, OrderDirection.Asc)
-                .AddSorting<MovableLeasing, Int64>(entity => entity.Participants.Company.Master.Code, OrderDirection.Asc);
+            parametersView.AddSorting<MovableLeasing, Int64>(entity => entity.RenegotiationGroup, OrderDirection.Asc);
+            parametersView.AddSorting<MovableLeasing, Int64>(entity => entity.Properties.StartDate, OrderDirection.Asc);
+            parametersView.AddSorting<MovableLeasing, Int64>(entity => entity.Participants.Company.Master.Code, OrderDirection.Asc);
 
             #region Details
             // The numeric argument passed with each detail differs per detail member (11, 0, 1);
@@ -106,7 +103,8 @@ namespace RALRENEX.Web.Models.Transactions
               .AddDetailMember<CashFlowsGenerator, Int64, CashFlow, Int64>((_, detailEntity) => detailEntity.Generator, 11);
 
             parametersView
-              .AddDetailMember<MovableLeasing, Int64, MovableLeasingSchedule, Int64>((_, detailEntity) => detailEntity.Transaction, 0)
+              .AddDetailMember<MovableLeasing, Int64, MovableLeasingSchedule, Int64>((_, detailEntity) => detailEntity.Transaction, 0);
+            parametersView
               .AddDetail<MovableLeasing, Int64>(entity => entity.GlobalSchedule, 1);
             #endregion
         }

@@ -42,16 +42,16 @@ namespace RALRENEX.Web.Models.Transactions
                 .ForMember(dest => dest.PrevCcyRegulatedAmount, opts =>
                     opts.MapFrom(src => src.RegulatedInterests.PrevCcyAmount))
                 .ForMember(dest => dest.PrevVersionCcy, opts =>
-                    opts.MapFrom(src => src.IsChangeCurrency(src.PrevVersion)
+                    opts.MapFrom(src => src.IsChangeCurrency()
                         ? src.PrevVersion.Properties.TrnCcy
                         : src.Properties.TrnCcy))
                 .ForMember(dest => dest.ChangeCcyRegulatedCcy, opts =>
-                    opts.MapFrom(src => src.IsChangeCurrency(src.PrevVersion)
+                    opts.MapFrom(src => src.IsChangeCurrency()
                         ? src.PrevVersion.Properties.TrnCcy
                         : src.Properties.TrnCcy))
                 .ForMember(dest => dest.PrevTrnIsPrepaid, opts =>
                     opts.MapFrom(src =>
-                        !src.IsChangeCurrency(src.PrevVersion) && src.PrevVersion.Interests.MaturityDates.Prepaid))
+                        !src.IsChangeCurrency() && src.PrevVersion.Interests.MaturityDates.Prepaid))
                 .ForMember(dest => dest.RegulatedDirection, opts => 
                     opts.MapFrom(src => src.RegulatedInterests.IsDebit ? SR.Paid : SR.Received))
 
@@ -73,8 +73,7 @@ namespace RALRENEX.Web.Models.Transactions
                 .ForMember(dest => dest.PenaltyBnkAccCcy, opts => opts.Ignore())
                 .ForMember(dest => dest.PenaltyIntCmpAccCcy, opts => opts.Ignore())
                 .ForMember(dest => dest.PenaltyIntCntrAccCcy, opts => opts.Ignore())
-                .ForMember(dest => dest.SideBPartyType, opts => 
-                    opts.MapFrom(src => src.PaymentWrapper.SideBPartyType))
+                .ForMember(dest => dest.SideBPartyType, opts => opts.Ignore())
                 .AfterMap((e, vm) =>
                 {
                     // Only schedule rows with a positive Initial count as initial flows; rows with
@@ -89,7 +88,7 @@ namespace RALRENEX.Web.Models.Transactions
 
                     // Counterparty validation is needed only when both hold: the deal is a
                     // termination with compensation and intercompany accounts are set up.
-                    vm.ValidateCounterparty = e.RenegotiationType == RenegotiationType.TerminationWithCompensation
+                    vm.ValidateCounterparty = e.RenegotiationType == RenegotiationType.EarlyRedemption
                         && e.Setup.IntercoAccounts;
 
                     // This is a repository lookup made during mapping, so every entity-to-form map
@@ -161,7 +160,7 @@ namespace RALRENEX.Web.Models.Transactions
 
                     // Penalties are carried back only for a termination with compensation; for
                     // other types, whatever penalties the deal already holds are left as they are.
-                    if (vm.RenegotiationType == RenegotiationType.TerminationWithCompensation)
+                    if (vm.RenegotiationType == RenegotiationType.EarlyRedemption)
                         MapVMPenalties(mapper, vm.Penalties, trn);
 
                     // The form stores the direction as a label; only the Paid label counts as
@@ -173,7 +172,7 @@ namespace RALRENEX.Web.Models.Transactions
                     // Under modification of terms with repetition the number of payments is not
                     // recalculated, so the stored value stays. This runs last so it sees the
                     // rebuilt schedule and fields.
-                    if (vm.RenegotiationType != RenegotiationType.ModificationOfTermsWithRepetition)
+                    if (vm.RenegotiationType != RenegotiationType.ChangeOnDate)
                     {
                         var calculation = IocContainer.Get<IDITransactionBaseBL<MovableLeasing, MovableLeasingSchedule>>();
                         calculation.CalcNumberOfPayments(trn);

@@ -66,13 +66,7 @@ namespace RALRENEX.Web.Models.Transactions
                 return result;
             }
 
-            var generalGroup = new PropertyGroup
-            (
-                layoutBuilder: new ResponsiveGridLayoutBuilder
-                (
-                    layoutBuilder: new PropertiesLayoutBuilder(isFirstGroup: true)
-                )
-            );
+            var generalGroup = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
 
             // The number stays visible but disabled on insert and is a hidden input otherwise, so
             // it is never edited here.
@@ -92,8 +86,8 @@ namespace RALRENEX.Web.Models.Transactions
 
             // Only transaction types in the legal category and leasing sub-category can be chosen;
             // the enum values are passed in numeric form ("d" format).
-            typeFilters.Add(entity => entity.Category, FilterOperator.Equal, DITransactionCategory.Legal.ToString("d"));
-            typeFilters.Add(entity => entity.SubCategory, FilterOperator.Equal, DITransactionSubCategory.Leasing.ToString("d"));
+            typeFilters.Add(entity => entity.Category, FilterOperator.Equal, DITransactionCategory.Financing.ToString("d"));
+            typeFilters.Add(entity => entity.SubCategory, FilterOperator.Equal, DITransactionSubCategory.MovableLeasing.ToString("d"));
 
             // Picking a type copies its GenerateFlows flag onto the view model, so the flag
             // follows the chosen type.
@@ -101,12 +95,9 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetLookupPropertyFilters(typeFilters)
                 .SetInitialisedProperties
                 (
-                    new InitializePropertyInfo
-                    {
-                        TargetProperty = PropertyPathInfo.Create<MovableLeasingVM, Boolean>(e => e.GenerateFlows),
-                        SourceIdProperty = PropertyPathInfo.Create<DITransactionType, Boolean>(c => c.GenerateFlows),
-                        SourceTextProperty = PropertyPathInfo.Create<DITransactionType, Boolean>(c => c.GenerateFlows)
-                    }
+                    PropertyPathInfo.Create<MovableLeasingVM, Boolean>(e => e.GenerateFlows),
+                    PropertyPathInfo.Create<DITransactionType, Boolean>(c => c.GenerateFlows),
+                    PropertyPathInfo.Create<DITransactionType, Boolean>(c => c.GenerateFlows)
                 )
                 .SetLookupDisplayProperty("{0} - {1}", PropertyPathInfo.Create((DITransactionType e) => e.Code), PropertyPathInfo.Create((DITransactionType e) => e.Description));
 
@@ -118,8 +109,8 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetPageToGroup(pageGroup, page)                
                 .SetPropertyFilteredBy
                 (
-                    filters: getFolderFilters(),
-                    initializationBehaviours: new InitializePropertyInfo[] 
+                    getFolderFilters(),
+                    new InitializePropertyInfo[] 
                     {
                         new InitializePropertyInfo 
                         {
@@ -180,12 +171,15 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetPageToGroup(pageGroup, page)                
                 .SetInitialisedProperties
                 (
-                    new InitializePropertyInfo
+                    new[]
                     {
-                        TargetProperty = PropertyPathInfo.Create<MovableLeasingVM, String>(e => e.GeneralInfo.Description),
-                        SourceIdProperty = PropertyPathInfo.Create<Portfolio, String>(e => e.Description),
-                        SourceTextProperty = PropertyPathInfo.Create<Portfolio, String>(e => e.Description),
-                        HighPriority = false
+                        new InitializePropertyInfo
+                        {
+                            TargetProperty = PropertyPathInfo.Create<MovableLeasingVM, String>(e => e.GeneralInfo.Description),
+                            SourceIdProperty = PropertyPathInfo.Create<Portfolio, String>(e => e.Description),
+                            SourceTextProperty = PropertyPathInfo.Create<Portfolio, String>(e => e.Description),
+                            HighPriority = false
+                        }
                     }
                 )
                 .SetLookupDisplayProperty
@@ -209,16 +203,7 @@ namespace RALRENEX.Web.Models.Transactions
 
             // The participants header spans one extra column on large layouts; cssClasses is
             // empty, so no extra class is applied.
-            var participantsGroup = new PropertyGroup
-            (
-                header: () => SR.Participants,
-                layoutBuilder: new ResponsiveGridLayoutBuilder
-                (
-                    layoutBuilder: new PropertiesLayoutBuilder(isFirstGroup: true),
-                    headerAdditionalColumnSpanLarge: 1
-                ),
-                cssClasses: string.Empty
-            );
+            var participantsGroup = new PropertyGroup(() => SR.Participants, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 1, 0), string.Empty);
 
             var company = Define(e => e.Entity.Participants.Company)
                 .SetPropertyOrder(i++)
@@ -230,7 +215,7 @@ namespace RALRENEX.Web.Models.Transactions
             // Corporate, given as one comma-separated list.
             var participantsFilters = new EntityFilterParametersBuilder<PartyBase2DI, Int32>();
 
-            participantsFilters.Add(entity => entity.Master.PartyType, FilterOperator.IncludedInList, PartyType.Counterparty.ToStringEnum() + ", " + PartyType.Corporate.ToStringEnum());
+            participantsFilters.Add(entity => entity.Master.PartyType, FilterOperator.In, PartyType.CounterParty.ToStringEnum() + ", " + PartyType.Company.ToStringEnum());
             
             // No filters are applied from other fields; the list passed is empty and is used only
             // so that choosing a counterparty sets SideBPartyType from the party's master type.

@@ -43,17 +43,7 @@ namespace RALRENEX.Web.Models.Transactions
 
             // The transaction amount and currency are calculated, not typed in. The "width: auto"
             // style replaces any width set by the template rather than adding to it.
-            GeneralPropertyTemplates.ConfigureCurrencyAmount<MovableLeasingVM, long>(
-                this,
-                i++,
-                e => e.Entity.Properties.TrnAmount,
-                e => e.Entity.Properties.TrnCcy,
-                directionConverter: directionConverter,
-                positionInGrid: 1,
-                propertyGroup: characteristicsGroup,
-                pageGroup: pageGroup,
-                page: page,
-                isCalculated: true).SetAdditionalHtmlAttributes(new { style = "width: auto;" }, AdditionType.Replace, true);
+            GeneralPropertyTemplates.ConfigureCurrencyAmount<MovableLeasingVM, long>(this, i++, e => e.Entity.Properties.TrnAmount, e => e.Entity.Properties.TrnCcy, null, directionConverter, 1, characteristicsGroup, pageGroup, page, currencyReadOnly: true, isAmountReadOnly: true).SetAdditionalHtmlAttributes(new { style = "width: auto;" }, AdditionType.ReplaceExisting, true);
 
             Define(e => e.Entity.Properties.FinLineRate)
                 .SetPropertyOrder(i++)
@@ -61,7 +51,7 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetPageToGroup(pageGroup, page)
                 .SetAdditionalHtmlAttributes(
                     new { positionInGrid = 1, hidden = "false", gridColumns = 6 },
-                    AdditionType.Append,
+                    AdditionType.AddToExisting,
                     true)
                 .SetDisplayName($"{RALRENEX.BL.SR.CreditLine} {RALRENEX.BL.SR.AppliedRate}");
 
@@ -73,35 +63,24 @@ namespace RALRENEX.Web.Models.Transactions
                 this,
                 i++,
                 Define(e => e.Entity.Properties.FinLineQP),
-                amount: e => e.Entity.Properties.TrnAmount,
-                ccy: e => e.Entity.Properties.TrnCcy,
-                financialLineAmount: e => e.Entity.FinLineAmount,
-                financialLineCcy: e => e.Entity.FinLineCcy,
-                trnDate: e => e.Entity.Properties.TrnDate,
-                expression: e => e.Entity.Flows.Rent.Bank.Acc,
-                quotationPlace: e => e.Entity.Properties.FinLineQP,
-                FinLineRate: e => e.Entity.Properties.FinLineRate,
-                isEasyProvideFinLineRate: !dbFinLine,
-                finLineConvPostiton: 1,
-                propertyGroup: characteristicsGroup,
+                e => e.Entity.Properties.TrnAmount,
+                e => e.Entity.Properties.TrnCcy,
+                e => e.Entity.FinLineAmount,
+                e => e.Entity.FinLineCcy,
+                e => e.Entity.Properties.TrnDate,
+                e => e.Entity.Flows.Rent.Bank.Acc,
+                e => e.Entity.Properties.FinLineQP,
+                e => e.Entity.Properties.FinLineRate,
+                isDebit: dbFinLine,
+                colSpan: 1,
+                categoryGoup: characteristicsGroup,
                 pageGroup: pageGroup,
                 page: page);
 
             // Amount and currency of the previous version, shown read-only and hidden when empty.
             // On a deal with no previous version this row does not appear. Its values feed the
             // currency-change quotation below.
-            GeneralPropertyTemplates.ConfigureCurrencyAmount<MovableLeasingVM, long>(
-                this,
-                i++,
-                e => e.Entity.PrevCcyAmount,
-                e => e.Entity.PrevVersionCcy,
-                directionConverter: directionConverter,
-                positionInGrid: 1,
-                propertyGroup: characteristicsGroup,
-                pageGroup: pageGroup,
-                page: page,
-                isReadOnly: true,
-                hideIfEmpty: true).SetAdditionalHtmlAttributes(new { style = "width: auto;" }, AdditionType.Replace, true);
+            GeneralPropertyTemplates.ConfigureCurrencyAmount<MovableLeasingVM, long>(this, i++, e => e.Entity.PrevCcyAmount, e => e.Entity.PrevVersionCcy, null, directionConverter, 1, characteristicsGroup, pageGroup, page, currencyReadOnly: true, isAmountReadOnly: true).SetAdditionalHtmlAttributes(new { style = "width: auto;" }, AdditionType.ReplaceExisting, true);
 
             // The skip condition uses the same currency renegotiation test as the quotation
             // template below, so the rate field and its quotation place appear under the same
@@ -110,12 +89,12 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetPropertyOrder(i++)
                 .SetGroup(characteristicsGroup)
                 .SetToSkip(
-                    (helper, instance) => IsRenegotiation(helper, RenegotiationType.Currency),
-                    ConditionalFunctionUsage.Default)
+                    (helper, instance) => IsRenegotiation(helper, RenegotiationType.ChangeCurrency),
+                    ConditionalFunctionUsage.Or)
                 .SetPageToGroup(pageGroup, page)
                 .SetAdditionalHtmlAttributes(
                     new { positionInGrid = 1, hidden = "false", gridColumns = (byte)6 },
-                    AdditionType.Append,
+                    AdditionType.AddToExisting,
                     true);
 
             // Currency-change quotation: it converts from the previous version's currency and
@@ -126,19 +105,19 @@ namespace RALRENEX.Web.Models.Transactions
                 this,
                 i++,
                 Define(e => e.Entity.Setup.ChangeCcyQP),
-                actualCcyConvRate: e => e.Entity.PrevCcyAmount,
-                actualCcyConvFromCcy: e => e.Entity.PrevVersionCcy,
-                amount: e => e.Entity.Properties.TrnAmount,
-                ccy: e => e.Entity.Properties.TrnCcy,
-                trnDate: e => e.Entity.Properties.StartDate,
-                expression: e => e.Entity.Flows.Rent.Bank.Acc,
-                isEasyProvideFinLineRate: !dbFinLine,
-                quotationPlace: e => e.Entity.Setup.ChangeCcyQP,
-                ccyConvRate: e => e.Entity.Setup.ChangeCcyRate,
-                ccyConvRateDate: e => e.Entity.Setup.ChangeCcyRateDate,
-                isChangeCcyAvailable: (helper, instance) => IsRenegotiation(helper, RenegotiationType.Currency),
-                ccyConvPostiton: 1,
-                propertyGroup: characteristicsGroup,
+                e => e.Entity.PrevCcyAmount,
+                e => e.Entity.PrevVersionCcy,
+                e => e.Entity.Properties.TrnAmount,
+                e => e.Entity.Properties.TrnCcy,
+                e => e.Entity.Properties.StartDate,
+                e => e.Entity.Flows.Rent.Bank.Acc,
+                dbFinLine,
+                e => e.Entity.Setup.ChangeCcyQP,
+                e => e.Entity.Setup.ChangeCcyRate,
+                e => e.Entity.Setup.ChangeCcyRateDate,
+                (helper, instance) => !IsRenegotiation(helper, RenegotiationType.ChangeCurrency),
+                colSpan: 1,
+                categoryGoup: characteristicsGroup,
                 pageGroup: pageGroup,
                 page: page);
 
@@ -210,7 +189,7 @@ namespace RALRENEX.Web.Models.Transactions
             .SetDisplayName(SR.LineCode)
                     .SetLookupPropertyFilters(
                         new EntityFilterParametersBuilder<BaseFinancialLine, long>()
-                            .Add(entity => entity.Category, FilterOperator.Equal, (dbFinLine ? DITransactionCategory.Expense : DITransactionCategory.Revenue).ToString("d")))
+                            .Add(entity => entity.Category, FilterOperator.Equal, (dbFinLine ? DITransactionCategory.Financing : DITransactionCategory.Investment).ToString("d")))
                     .SetPropertyFilteredBy(
                         new List<(PropertyPathInfo path, PropertyFilter filter)>
                         {
@@ -276,23 +255,12 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetPropertyOrder(i++)
                 .SetGroup(leftSideGuaranty)
                 .SetPageToGroup(pageGroup, page)
-                .SetAdditionalHtmlAttributes(new { positionInGrid = 1, decimals = 2 }, AdditionType.Append, true);
+                .SetAdditionalHtmlAttributes(new { positionInGrid = 1, decimals = 2 }, AdditionType.AddToExisting, true);
 
             // The guaranty amount is calculated and read-only. It is expressed in
             // FirstRedemptionCcy, not in the transaction currency, presumably from CalcBasis and
             // the percentage above.
-            GeneralPropertyTemplates.ConfigureCurrencyAmount<MovableLeasingVM, long>(
-                this,
-                i++,
-                e => e.Entity.Setup.Guaranty.Amount,
-                e => e.Entity.FirstRedemptionCcy,
-                directionConverter: directionConverter,
-                positionInGrid: 1,
-                propertyGroup: leftSideGuaranty,
-                pageGroup: pageGroup,
-                page: page,
-                isCalculated: true,
-                isReadOnly: true).SetAdditionalHtmlAttributes(new { style = "width: auto;" }, AdditionType.Replace, true);
+            GeneralPropertyTemplates.ConfigureCurrencyAmount<MovableLeasingVM, long>(this, i++, e => e.Entity.Setup.Guaranty.Amount, e => e.Entity.FirstRedemptionCcy, null, directionConverter, 1, leftSideGuaranty, pageGroup, page, currencyReadOnly: true, isAmountReadOnly: true).SetAdditionalHtmlAttributes(new { style = "width: auto;" }, AdditionType.ReplaceExisting, true);
 
             Define(e => e.Entity.Setup.Guaranty.PaymentDate)
                 .SetPropertyOrder(i++)
@@ -321,22 +289,11 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetPropertyOrder(i++)
                 .SetGroup(leftSideResidual)
                 .SetPageToGroup(pageGroup, page)
-                .SetAdditionalHtmlAttributes(new { positionInGrid = 1, decimals = 2 }, AdditionType.Append, true);
+                .SetAdditionalHtmlAttributes(new { positionInGrid = 1, decimals = 2 }, AdditionType.AddToExisting, true);
 
             // Like the guaranty amount, the residual amount is read-only and uses
             // FirstRedemptionCcy rather than the transaction currency.
-            GeneralPropertyTemplates.ConfigureCurrencyAmount<MovableLeasingVM, long>(
-                this,
-                i++,
-                e => e.Entity.Setup.Residual.Amount,
-                e => e.Entity.FirstRedemptionCcy,
-                directionConverter: directionConverter,
-                positionInGrid: 1,
-                propertyGroup: leftSideResidual,
-                pageGroup: pageGroup,
-                page: page,
-                isCalculated: true,
-                isReadOnly: true).SetAdditionalHtmlAttributes(new { style = "width: auto;" }, AdditionType.Replace, true);
+            GeneralPropertyTemplates.ConfigureCurrencyAmount<MovableLeasingVM, long>(this, i++, e => e.Entity.Setup.Residual.Amount, e => e.Entity.FirstRedemptionCcy, null, directionConverter, 1, leftSideResidual, pageGroup, page, currencyReadOnly: true, isAmountReadOnly: true).SetAdditionalHtmlAttributes(new { style = "width: auto;" }, AdditionType.ReplaceExisting, true);
 
             Define(e => e.Entity.Setup.Residual.PaymentDate)
                 .SetPropertyOrder(i++)

@@ -36,8 +36,7 @@ namespace RALRENEX.Web.Models.Transactions
             // Define calls below is therefore the display order, and callers see i already moved
             // past this page.
             var mfGroup = new PropertyGroup(() => SR.MaturityDates, 
-                new ResponsiveGridLayoutBuilder(), 
-                titleIndex: true);
+                new ResponsiveGridLayoutBuilder());
             
             /// Interests.MaturityDates
 
@@ -50,7 +49,7 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetPropertyOrder(i++)
                 .SetGroup(mfGroup)
                 .SetPageToGroup(pageGroup, page)
-                .SetEnumChoice(TrnPeriodicitiesHelper.ForbiddenByDurability[DITransactionDurability.Renting].Cast<object>(), false);
+                .SetEnumChoice(false, false, TrnPeriodicitiesHelper.ForbiddenByDurability[DITransactionDurability.Term].Cast<object>());
             
             Define(e => e.Entity.Interests.MaturityDates.FirstDate)
                 .SetPropertyOrder(i++)
@@ -64,7 +63,7 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetGroup(mfGroup)
                 .SetPageToGroup(pageGroup, page)
                 .SetDisplayName(SR.RentPayments)
-                .SetEditable(false, false);
+                .SetEditable(false);
             
             Define(e => e.Entity.Interests.MaturityDates.EndOfMonth)
                 .SetPropertyOrder(i++)
@@ -82,9 +81,7 @@ namespace RALRENEX.Web.Models.Transactions
             // calculation mode can be picked on this page.
             Define(e => e.Entity.Amortizations.CalculationMode)
                 .SetPropertyOrder(i++)
-                .SetDropDownListEntity(typeof(MovableLeasingAmortizationsCalcMode))
-                .SetEnumValues(
-                    MovableLeasingAmortizationsCalcMode.CalculatedByRate.ToStringEnum())                
+                .SetDropDownListEntity(typeof(MovableLeasingAmortizationsCalcMode))                
                 .SetGroup(amortGroup)
                 .SetPageToGroup(pageGroup, page);
             
@@ -101,13 +98,12 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetPropertyOrder(i++)
                 .SetGroup(amortGroup)
                 .SetPageToGroup(pageGroup, page)                 
-                .SetDecimalDisplay(1).SetPercent(6);
+                .SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
 
             // FirstAnnuity and FirstRedemption both take their currency from FirstRedemptionCcy.
             // Both use cashFlowSign 1, so these amounts go through directionConverter with the
             // same sign. The template consumes one order slot through i++.
-            PropertyTemplates.ConfigureCurrencyAmount(this, i++, e => e.Entity.Amortizations.FirstAnnuity, e => e.Entity.FirstRedemptionCcy, null, directionConverter, cashFlowSign: 1,
-                                    propertyGroup: amortGroup, pageGroup: pageGroup, page: page);
+            BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration.PropertyTemplates.ConfigureCurrencyAmount<MovableLeasingVM, long>(this, i++, e => e.Entity.Amortizations.FirstAnnuity, e => e.Entity.FirstRedemptionCcy, null, directionConverter, 1, amortGroup, pageGroup, page);
 
             // UseFirstAnnuity sits between the annuity and redemption amounts, so the flag appears
             // next to the value it refers to.
@@ -118,8 +114,7 @@ namespace RALRENEX.Web.Models.Transactions
 
             // This uses the same currency source and sign as FirstAnnuity above. If one is
             // changed, the other should be changed to match.
-            PropertyTemplates.ConfigureCurrencyAmount(this, i++, e => e.Entity.Amortizations.FirstRedemption, e => e.Entity.FirstRedemptionCcy, null, directionConverter, cashFlowSign: 1,
-                                    propertyGroup: amortGroup, pageGroup: pageGroup, page: page);
+            BRADEREX.GeneralSetup.Web.Models.ViewModelConfiguration.PropertyTemplates.ConfigureCurrencyAmount<MovableLeasingVM, long>(this, i++, e => e.Entity.Amortizations.FirstRedemption, e => e.Entity.FirstRedemptionCcy, null, directionConverter, 1, amortGroup, pageGroup, page);
 
             Define(e => e.Entity.Amortizations.AdjustFirstAmortization)
                 .SetPropertyOrder(i++)
@@ -141,9 +136,7 @@ namespace RALRENEX.Web.Models.Transactions
                 .SetPropertyOrder(i++)
                 .SetGroup(interestsGroup)
                 .SetPageToGroup(pageGroup, page)        
-                .SetDropDownListEntity(typeof(InterestsCalculationMode))
-                .SetEnumValues(InterestsCalculationMode.InFixedDates.ToStringEnum(), 
-                    InterestsCalculationMode.CalculatedByRate.ToStringEnum());
+                .SetDropDownListEntity(typeof(InterestsCalculationMode));
             
             Define(e => e.Entity.Interests.OPMinusAmort).SetPropertyOrder(i++).SetGroup(interestsGroup).SetPageToGroup(pageGroup, page);
             Define(e => e.Entity.Interests.MaturityDates.AccrIntBasis).SetPropertyOrder(i++).SetGroup(interestsGroup).SetPageToGroup(pageGroup, page);
@@ -154,18 +147,18 @@ namespace RALRENEX.Web.Models.Transactions
             // go into intRatesGroup.
             Define(e => e.Entity.Interests.Rates).SetPropertyOrder(i++).SetPageToGroup(pageGroup, page);
             Define(e => e.Entity.Interests.Rates.RateType).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Interests.Rates.FixedRate).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
+            Define(e => e.Entity.Interests.Rates.FixedRate).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
             // Variable rates are lookups shown by their Code property instead of the full
             // referenced entity.
             Define(e => e.Entity.Interests.Rates.VarRate)
                 .SetPropertyOrder(i++)
                 .SetGroup(intRatesGroup)
                 .SetPageToGroup(pageGroup, page)
-                .SetLookupDisplayProperty(x => x.Code);
-            Define(e => e.Entity.Interests.Rates.Coefficient).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
-            Define(e => e.Entity.Interests.Rates.Margin).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
-            Define(e => e.Entity.Interests.Rates.Floor).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
-            Define(e => e.Entity.Interests.Rates.Ceiling).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
+                .SetLookupDisplayProperty<IndexRate>(x => x.Code);
+            Define(e => e.Entity.Interests.Rates.Coefficient).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
+            Define(e => e.Entity.Interests.Rates.Margin).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
+            Define(e => e.Entity.Interests.Rates.Floor).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
+            Define(e => e.Entity.Interests.Rates.Ceiling).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
             Define(e => e.Entity.Interests.Rates.Predetermined).SetPropertyOrder(i++).SetGroup(intRatesGroup).SetPageToGroup(pageGroup, page);
 
 
@@ -179,7 +172,7 @@ namespace RALRENEX.Web.Models.Transactions
             // The titleField value BBRG_ID is passed as a fixed string. It has to match whatever
             // field name the group title is resolved against.
             var bRBrGroup =
-                new PropertyGroup(() => SR.BrokenBeginningRates, titleField: "BBRG_ID");
+                new PropertyGroup(() => SR.BrokenBeginningRates);
 
             // The same pattern as Rates repeats here: the container gets an order slot and a page
             // but no group. The fields after it then use the same rate layout and formatting as
@@ -188,38 +181,38 @@ namespace RALRENEX.Web.Models.Transactions
 
             Define(e => e.Entity.Interests.BrokenBeginningRates.RateType).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page);
 
-            Define(e => e.Entity.Interests.BrokenBeginningRates.FixedRate).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
+            Define(e => e.Entity.Interests.BrokenBeginningRates.FixedRate).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
 
             Define(e => e.Entity.Interests.BrokenBeginningRates.VarRate)
                 .SetPropertyOrder(i++)
                 .SetGroup(bRBrGroup)
                 .SetPageToGroup(pageGroup, page)
-                .SetLookupDisplayProperty(x => x.Code);
+                .SetLookupDisplayProperty<IndexRate>(x => x.Code);
 
-            Define(e => e.Entity.Interests.BrokenBeginningRates.Coefficient).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
-            Define(e => e.Entity.Interests.BrokenBeginningRates.Margin).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
-            Define(e => e.Entity.Interests.BrokenBeginningRates.Floor).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
-            Define(e => e.Entity.Interests.BrokenBeginningRates.Ceiling).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
+            Define(e => e.Entity.Interests.BrokenBeginningRates.Coefficient).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
+            Define(e => e.Entity.Interests.BrokenBeginningRates.Margin).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
+            Define(e => e.Entity.Interests.BrokenBeginningRates.Floor).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
+            Define(e => e.Entity.Interests.BrokenBeginningRates.Ceiling).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
 
             Define(e => e.Entity.Interests.BrokenBeginningRates.Predetermined).SetPropertyOrder(i++).SetGroup(bRBrGroup).SetPageToGroup(pageGroup, page);
 
 
             // This end-period group repeats the beginning-period layout with the title field
             // BERG_ID. Keep the two groups in step when adding or formatting rate fields.
-            var bEndrGroup = new PropertyGroup(() => SR.BrokenEndRates, titleField: "BERG_ID");
+            var bEndrGroup = new PropertyGroup(() => SR.BrokenEndRates);
 
             Define(e => e.Entity.Interests.BrokenEndRates).SetPropertyOrder(i++).SetPageToGroup(pageGroup, page);
             Define(e => e.Entity.Interests.BrokenEndRates.RateType).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Interests.BrokenEndRates.FixedRate).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
+            Define(e => e.Entity.Interests.BrokenEndRates.FixedRate).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
             Define(e => e.Entity.Interests.BrokenEndRates.VarRate)
                 .SetPropertyOrder(i++)
                 .SetGroup(bEndrGroup)
                 .SetPageToGroup(pageGroup, page)
-                .SetLookupDisplayProperty(x => x.Code);
-            Define(e => e.Entity.Interests.BrokenEndRates.Coefficient).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
-            Define(e => e.Entity.Interests.BrokenEndRates.Margin).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
-            Define(e => e.Entity.Interests.BrokenEndRates.Floor).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
-            Define(e => e.Entity.Interests.BrokenEndRates.Ceiling).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page).SetDecimalDisplay(1).SetPercent(6);
+                .SetLookupDisplayProperty<IndexRate>(x => x.Code);
+            Define(e => e.Entity.Interests.BrokenEndRates.Coefficient).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
+            Define(e => e.Entity.Interests.BrokenEndRates.Margin).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
+            Define(e => e.Entity.Interests.BrokenEndRates.Floor).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
+            Define(e => e.Entity.Interests.BrokenEndRates.Ceiling).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page).SetAdditionalHtmlAttributes(new { size = 1, decimals = (byte)6 }, AdditionType.AddToExisting);
             Define(e => e.Entity.Interests.BrokenEndRates.Predetermined).SetPropertyOrder(i++).SetGroup(bEndrGroup).SetPageToGroup(pageGroup, page);
         }
         #endregion

@@ -36,21 +36,25 @@ namespace RALRENEX.Web.Models.Transactions
         /// </summary>
         protected virtual void ConfigureSettlePage(ref int i, PageGroup pageGroup, Page page)
         {
+            // The flows' helper (ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount) reads the page and the
+            // account filters from the configurator's fields.
+            this.pageGroup = pageGroup;
+            this.page = page;
             #region Filters 
 
             // These two filters split Account2DI on Master.IsInterco. The flag is passed as text
             // through bool.ToString(), so it is "False" or "True", not "false" or "true".
-            var bankAccFilters = new EntityFilterParameters();
-            var intercoAccFilters = new EntityFilterParameters();
-            bankAccFilters.AddFilter(PropertyPathInfo.Create<Account2DI, bool>(e => e.Master.IsInterco), FilterOperator.Equal, false.ToString(), typeof(bool));
-            intercoAccFilters.AddFilter(PropertyPathInfo.Create<Account2DI, bool>(e => e.Master.IsInterco), FilterOperator.Equal, true.ToString(), typeof(bool));
+            bankAccFilter = new EntityFilterParameters();
+            intercoAccFilter = new EntityFilterParameters();
+            bankAccFilter.AddFilter(PropertyPathInfo.Create<Account2DI, bool>(e => e.Master.IsInterco), FilterOperator.Equal, false.ToString(), typeof(bool));
+            intercoAccFilter.AddFilter(PropertyPathInfo.Create<Account2DI, bool>(e => e.Master.IsInterco), FilterOperator.Equal, true.ToString(), typeof(bool));
 
 
             // These rules pick intercompany accounts for the company side. The owner must be the
             // company. The related company is compared with the counterparty once as Equals and
             // once as NotEqual, both in OR group 1. The last entry applies only when
             // Setup.IntercoChart is "true".
-            var intercoAccCompanyFilters = new List<(PropertyPathInfo Target, PropertyFilter Source)>
+            intercoAccCompanyFilters = new List<(PropertyPathInfo, PropertyFilter)>
             {
                 (PropertyPathInfo.Create<Account2DI, long>(e => e.Master.AccOwner.Id), new PropertyFilter
                 {
@@ -66,7 +70,7 @@ namespace RALRENEX.Web.Models.Transactions
                 (PropertyPathInfo.Create<Account2DI, long, IntercoAccount, long>(e => e.Master, dE => dE.RelatedCmp.Id), new PropertyFilter
                 {
                     TargetPropertyPath = PropertyPathInfo.Create<MovableLeasingVM, long>(e => e.Participants.Counterparty.Id),
-                    Operator = FilterOperator.NotEqual.ToStringEnum(),
+                    IsNot = true,
                     InOrGroup=true,
                     OrGroupNumber=1
                 }),
@@ -80,7 +84,7 @@ namespace RALRENEX.Web.Models.Transactions
             // This list mirrors the company-side filters with company and counterparty swapped.
             // The owner is the counterparty, and the related-company check compares against the
             // company. A change to one list usually needs the same change in the other.
-            var intercoAccCounterpartyFilters = new List<(PropertyPathInfo Target, PropertyFilter Source)>
+            intercoAccCounterpartyFilters = new List<(PropertyPathInfo, PropertyFilter)>
             {
                 (PropertyPathInfo.Create<Account2DI, long>(e => e.Master.AccOwner.Id), new PropertyFilter
                 {
@@ -96,7 +100,7 @@ namespace RALRENEX.Web.Models.Transactions
                 (PropertyPathInfo.Create<Account2DI, long, IntercoAccount, long>(e => e.Master, dE => dE.RelatedCmp.Id), new PropertyFilter
                 {
                     TargetPropertyPath = PropertyPathInfo.Create<MovableLeasingVM, long>(e => e.Participants.Company.Id),
-                    Operator = FilterOperator.NotEqual.ToStringEnum(),
+                    IsNot = true,
                     InOrGroup=true,
                     OrGroupNumber=1
                 }),
@@ -112,61 +116,61 @@ namespace RALRENEX.Web.Models.Transactions
             // The flow nodes are defined before the grouped account fields, in the order Rent,
             // Tax, Fee, Payment, Repayment, each followed by its Bank, IntercoCmp and IntercoCntrp
             // children.
-            Define(e => e.Entity.Flows).PropertyOrder(i++).
+            Define(e => e.Entity.Flows).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
 
 
 
-            Define(e => e.Entity.Flows.Rent).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Rent).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Rent.Bank).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Rent.Bank).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Rent.IntercoCmp).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Rent.IntercoCmp).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Rent.IntercoCntrp).PropertyOrder(i++).
-                  SetPageToGroup(pageGroup, page);
-
-
-
-            Define(e => e.Entity.Flows.Tax).PropertyOrder(i++).
-                  SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Tax.Bank).PropertyOrder(i++).
-                  SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Tax.IntercoCmp).PropertyOrder(i++).
-                  SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Tax.IntercoCntrp).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Rent.IntercoCntrp).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
 
 
 
-            Define(e => e.Entity.Flows.Fee).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Tax).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Fee.Bank).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Tax.Bank).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Fee.IntercoCmp).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Tax.IntercoCmp).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Fee.IntercoCntrp).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Tax.IntercoCntrp).SetPropertyOrder(i++).
+                  SetPageToGroup(pageGroup, page);
+
+
+
+            Define(e => e.Entity.Flows.Fee).SetPropertyOrder(i++).
+                  SetPageToGroup(pageGroup, page);
+            Define(e => e.Entity.Flows.Fee.Bank).SetPropertyOrder(i++).
+                  SetPageToGroup(pageGroup, page);
+            Define(e => e.Entity.Flows.Fee.IntercoCmp).SetPropertyOrder(i++).
+                  SetPageToGroup(pageGroup, page);
+            Define(e => e.Entity.Flows.Fee.IntercoCntrp).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
 
 
 
-            Define(e => e.Entity.Flows.Payment).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Payment).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Payment.Bank).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Payment.Bank).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Payment.IntercoCmp).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Payment.IntercoCmp).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Payment.IntercoCntrp).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Payment.IntercoCntrp).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
 
 
-            Define(e => e.Entity.Flows.Repayment).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Repayment).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Repayment.Bank).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Repayment.Bank).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Repayment.IntercoCmp).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Repayment.IntercoCmp).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
-            Define(e => e.Entity.Flows.Repayment.IntercoCntrp).PropertyOrder(i++).
+            Define(e => e.Entity.Flows.Repayment.IntercoCntrp).SetPropertyOrder(i++).
                   SetPageToGroup(pageGroup, page);
 
 
@@ -176,43 +180,43 @@ namespace RALRENEX.Web.Models.Transactions
             var group1 = new PropertyGroup(() => "", new ResponsiveGridLayoutBuilder(columns: 3));
 
             // Status is shown here only for reference and cannot be edited on this page.
-            Define(e => e.Entity.GeneralInfo.Status).PropertyOrder(i++).
-                SetGroup(group1).Disabled().
+            Define(e => e.Entity.GeneralInfo.Status).SetPropertyOrder(i++).
+                SetGroup(group1).SetDisabled().
                  SetPageToGroup(pageGroup, page).SetDropDownListEntity();
 
             var group2 = new PropertyGroup(() => "", new ResponsiveGridLayoutBuilder(columns: 3));
 
             // The setup flags are disabled on this card, so they can be read here but not changed.
-            Define(e => e.Entity.Setup.BankAccounts).PropertyOrder(i++).
-                SetGroup(group2).Disabled().
+            Define(e => e.Entity.Setup.BankAccounts).SetPropertyOrder(i++).
+                SetGroup(group2).SetDisabled().
                  SetPageToGroup(pageGroup, page);
 
-            Define(e => e.Entity.Setup.IntercoAccounts).PropertyOrder(i++).
-                SetGroup(group2).Disabled().
+            Define(e => e.Entity.Setup.IntercoAccounts).SetPropertyOrder(i++).
+                SetGroup(group2).SetDisabled().
                  SetPageToGroup(pageGroup, page);
 
-            Define(e => e.Entity.Setup.IntercoChart).PropertyOrder(i++).
-                SetGroup(group2).Disabled().
+            Define(e => e.Entity.Setup.IntercoChart).SetPropertyOrder(i++).
+                SetGroup(group2).SetDisabled().
                  SetPageToGroup(pageGroup, page);
 
             // The caption for this field comes from the "IntercoFlowsFor" resource in
             // BRADEREX.Cash.BL.SR and not from its property name. The value 10000 is the second
             // argument passed to Display.
-            Define(e => e.Entity.Setup.IntercoFlowsType).PropertyOrder(i++).
+            Define(e => e.Entity.Setup.IntercoFlowsType).SetPropertyOrder(i++).
                 SetGroup(group2).
-                       Display("IntercoFlowsFor", 10000, attributeTypeOfResources: typeof(BRADEREX.Cash.BL.SR)).
+                       SetDisplayName(BRADEREX.Cash.BL.SR.IntercoFlowsFor).
                        SetPageToGroup(pageGroup, page);
 
             // The flow groups use " " as their caption together with customLayout. Their layout is
             // two columns, where the setup group above uses three.
-            var group3 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2), customLayout: true);
+            var group3 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
             
             // Each flow takes a bank account, a company intercompany account and a counterparty
             // intercompany account. Each account comes with its currency, a QP property and an
             // entity-side currency property. The fourth argument to the counterparty account is
             // the company account's id for the same flow. Keep each flow's names matched, or one
             // flow's account will be tied to another flow's currency or id.
-            IntercompanyFlow
+            ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount
                 (ref i, group3, false, "Rent", 
                  e => e.Entity.Flows.Rent.Bank.Acc,
                  e => e.RentBnkAccCcy, 
@@ -231,11 +235,11 @@ namespace RALRENEX.Web.Models.Transactions
                  e => e.Entity.RentIntCntrAccCcy);
 
 
-            var group4 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2), customLayout: true);
+            var group4 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
 
             // Tax and Fee pass true as the third argument, while Rent, Payment and Repayment pass
             // false.
-            IntercompanyFlow
+            ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount
                 (ref i, group4, true, "Tax",
                  e => e.Entity.Flows.Tax.Bank.Acc,
                  e => e.TaxBnkAccCcy,
@@ -253,9 +257,9 @@ namespace RALRENEX.Web.Models.Transactions
                  e => e.Entity.FlowsTaxIntercoCntrpQP,
                  e => e.Entity.TaxIntCntrAccCcy);
 
-            var group5 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2), customLayout: true);
+            var group5 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
 
-            IntercompanyFlow
+            ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount
                 (ref i, group5, true, "Fee",
                  e => e.Entity.Flows.Fee.Bank.Acc,
                  e => e.FeeBnkAccCcy,
@@ -273,9 +277,9 @@ namespace RALRENEX.Web.Models.Transactions
                  e => e.Entity.FlowsFeeIntercoCntrpQP,
                  e => e.Entity.FeeIntCntrAccCcy);
 
-            var group6 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2), customLayout: true);
+            var group6 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
 
-            IntercompanyFlow
+            ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount
                 (ref i, group6, false, "Payment",
                  e => e.Entity.Flows.Payment.Bank.Acc,
                  e => e.PaymentBnkAccCcy,
@@ -294,9 +298,9 @@ namespace RALRENEX.Web.Models.Transactions
                  e => e.Entity.PaymentIntCntrAccCcy);
 
 
-            var group7 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2), customLayout: true);
+            var group7 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
 
-            IntercompanyFlow
+            ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount
                 (ref i, group7, false, "Repayment",
                  e => e.Entity.Flows.Repayment.Bank.Acc,
                  e => e.RepaymentBnkAccCcy,
@@ -316,9 +320,9 @@ namespace RALRENEX.Web.Models.Transactions
 
 
             // The external account sits alone in a one-column group, after all the flow groups.
-            var group8 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 1), customLayout: true);
+            var group8 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 1));
 
-            var externalAccount = Define(e => e.Entity.Flows.ExternalAccount).PropertyOrder(i++).SetGroup(group8)
+            var externalAccount = Define(e => e.Entity.Flows.ExternalAccount).SetPropertyOrder(i++).SetGroup(group8)
                         .SetPageToGroup(pageGroup, page);
 
             // Only one of the first four filters takes effect, chosen by matching SideBPartyType
@@ -333,25 +337,25 @@ namespace RALRENEX.Web.Models.Transactions
                 {
                     TargetPropertyPath = PropertyPathInfo.Create<MovableLeasingVM, long>(e => e.Participants.Counterparty.Id),
                     ValidationProperty = PropertyPathInfo.Create<MovableLeasingVM, string>(e => e.SideBPartyType),
-                    ValidationValue = PartyType.Company.GetEnumElementCaption()
+                    ValidationValue = BRADEREX.GeneralSetup.BL.PartyType.Company.GetEnumElementCaption()
                 }),
                 (PropertyPathInfo.Create<AccountB2DI, long>(e => e.Master.AccOwner.Id), new PropertyFilter
                 {
                     TargetPropertyPath = PropertyPathInfo.Create<MovableLeasingVM, long>(e => e.Participants.Counterparty.Id),
                     ValidationProperty = PropertyPathInfo.Create<MovableLeasingVM, string>(e => e.SideBPartyType),
-                    ValidationValue = PartyType.Broker.GetEnumElementCaption()
+                    ValidationValue = BRADEREX.GeneralSetup.BL.PartyType.Bank.GetEnumElementCaption()
                 }),
                 (PropertyPathInfo.Create<AccountBB2DI, long>(e => e.Master.AccOwner.Id), new PropertyFilter
                 {
                     TargetPropertyPath = PropertyPathInfo.Create<MovableLeasingVM, long>(e => e.Participants.Counterparty.Id),
                     ValidationProperty = PropertyPathInfo.Create<MovableLeasingVM, string>(e => e.SideBPartyType),
-                    ValidationValue = PartyType.BrokerBroker.GetEnumElementCaption()
+                    ValidationValue = BRADEREX.GeneralSetup.BL.PartyType.BankBranch.GetEnumElementCaption()
                 }),
                 (PropertyPathInfo.Create<AccountCP2DI, long>(e => e.Master.AccOwner.Id), new PropertyFilter
                 {
                     TargetPropertyPath = PropertyPathInfo.Create<MovableLeasingVM, long>(e => e.Participants.Counterparty.Id),
                     ValidationProperty = PropertyPathInfo.Create<MovableLeasingVM, string>(e => e.SideBPartyType),
-                    ValidationValue = PartyType.CounterParty.GetEnumElementCaption()
+                    ValidationValue = BRADEREX.GeneralSetup.BL.PartyType.CounterParty.GetEnumElementCaption()
                 }),
                 (PropertyPathInfo.Create<AccountBase2DI, string>(e => e.Master.Currency.Id), new PropertyFilter
                 {
@@ -364,7 +368,7 @@ namespace RALRENEX.Web.Models.Transactions
             // account master.
             externalAccount.
             SetLookupDisplayProperty<AccountBase2DI>("{0} - {1}", x => x.Master.Code, x => x.Master.Description).
-            PropertyFilteredBy(
+            SetPropertyFilteredBy(
                 settlementPurposeFilters
                 ,
                 new[]
@@ -376,7 +380,7 @@ namespace RALRENEX.Web.Models.Transactions
                         // must stay a string property of the view model.
                         TargetProperty = PropertyPathInfo.Create<MovableLeasingVM, string>(e => e.SideBPartyType),
                         SourceIdProperty = PropertyPathInfo.Create<AccountBase2DI, long>(c => c.Master.Id),
-                        SourceTextProperty = PropertyPathInfo.Create<AccountBase2DI, PartyType?>(c => c.Master.AccOwnerType)
+                        SourceTextProperty = PropertyPathInfo.Create<AccountBase2DI, BRADEREX.GeneralSetup.BL.PartyType?>(c => c.Master.AccOwnerType)
                     }
                 });
         }

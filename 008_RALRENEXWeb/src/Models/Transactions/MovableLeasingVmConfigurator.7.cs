@@ -211,7 +211,7 @@ namespace RALRENEX.Web.Models.Transactions
         /// </summary>
         protected void ConfigureSchedulePage(PageGroup pageGroup, Page page)
         {
-            DefineOrdered<MovableLeasingScheduleModel>(e => e.Entity.ScheduleModel).SetPageToGroup(pageGroup, page).SetCustomDataType("PaymentSchedule", CustomType.PaymentSchedule);
+            DefineOrdered<MovableLeasingScheduleModel>(e => e.Entity.ScheduleModel).SetPageToGroup(pageGroup, page).SetCustomDataType("PaymentSchedule");
             Define<bool>(e => e.Entity.RecalculateSchedule).SetHiddenInput(false, true);
         }
 

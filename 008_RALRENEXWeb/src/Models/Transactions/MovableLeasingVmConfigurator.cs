@@ -28,7 +28,7 @@ namespace RALRENEX.Web.Models.Transactions
         {
             // All eight pages share this single group, which starts collapsed. Only the general
             // information page opens expanded.
-            var basicPageGroup = new PageGroup(collapsedOnLoad: true);
+            var basicPageGroup = new PageGroup();
 
             var pageOrder = 0;
             // One shared counter orders every field across all pages. The helpers below take it by
@@ -39,7 +39,7 @@ namespace RALRENEX.Web.Models.Transactions
             // Each page takes the current counter and then increments it, so the declaration order
             // here decides the page order: general information is 0 and schedule is 7. Reordering
             // these lines reorders the pages.
-            var generalInformationPage = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, pageOrder++ /* Page Order #1*/, isCollapsed: false);
+            var generalInformationPage = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, pageOrder++ /* Page Order #1*/, selected: true);
             var characteristicsPage = new Page(() => SR.Characteristics, pageOrder++ /* Page Order #2*/);
             var rentPage = new Page(() => SR.Rent, pageOrder++ /* Page Order #3*/);
             var regulatedInterestsPage = new Page(() => RALRENEX.BL.SR.RegulatedInterests, pageOrder++ /* Page Order #4*/);
@@ -50,19 +50,19 @@ namespace RALRENEX.Web.Models.Transactions
 
             // General Information
 
-            Define(e => e.Entity.GeneralInfo).SetPropertyOrder(propertyOrder++).SetPagesToGroup(basicPageGroup, generalInformationPage, settlePage);
+            Define(e => e.Entity.GeneralInfo).SetPropertyOrder(propertyOrder++).SetPagesToGroup(basicPageGroup, new[] { generalInformationPage, settlePage });
 
             // Participants 
 
-            Define(e => e.Entity.Participants).SetPropertyOrder(propertyOrder++).SetPagesToGroup(basicPageGroup, generalInformationPage, settlePage);
+            Define(e => e.Entity.Participants).SetPropertyOrder(propertyOrder++).SetPagesToGroup(basicPageGroup, new[] { generalInformationPage, settlePage });
 
             // Properties and Characteristics
 
-            Define(e => e.Entity.Properties).SetPropertyOrder(propertyOrder++).SetPagesToGroup(basicPageGroup, characteristicsPage, settlePage);
+            Define(e => e.Entity.Properties).SetPropertyOrder(propertyOrder++).SetPagesToGroup(basicPageGroup, new[] { characteristicsPage, settlePage });
 
             // Movable Leasing Setup
 
-            Define(e => e.Entity.Setup).SetPropertyOrder(propertyOrder++).SetPagesToGroup(basicPageGroup, characteristicsPage, settlePage);
+            Define(e => e.Entity.Setup).SetPropertyOrder(propertyOrder++).SetPagesToGroup(basicPageGroup, new[] { characteristicsPage, settlePage });
             
             //Amortizations
             Define(e => e.Entity.Amortizations).SetPropertyOrder(propertyOrder++).SetPageToGroup(basicPageGroup, rentPage);
