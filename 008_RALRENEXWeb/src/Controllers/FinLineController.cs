@@ -48,10 +48,7 @@ namespace RALRENEX.Web.Controllers
 			var result = CustomTaskController.DoActionWithJsonStatus(() =>
 			{
 				ValidateDeletedExtenders(ControllerHelper.GetBusinessEntityWithExtenders(entityWithExtenders));
-				var model = ModelState.IsValid
-					? new { errorStatus = "succeed", message = "" }
-					: new { errorStatus = "failed", message = string.Join(string.Concat(",", Environment.NewLine), GetModelStateErrorList()) };
-				return JSON.SerializeObject(model, new Newtonsoft.Json.JsonConverter[] { new Newtonsoft.Json.Converters.StringEnumConverter() });
+				return CardCheck.Answer(ModelState.IsValid, GetModelStateErrorList());
 			});
 			return Content(result, "application/json");
 		}

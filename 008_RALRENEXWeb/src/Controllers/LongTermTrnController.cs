@@ -25,7 +25,7 @@ namespace RALRENEX.Web.Controllers
 	/// the schedule is recalculated from the posted card and shown through the transaction's own schedule model.
 	/// </summary>
 	public abstract class LongTermTrnController<TTrn, TVM, TGridModel, TCardModel, TTax, TFee, TPenalty, TSetup, TPayment, TSchedule, TScheduleModel, TPaymentModel, TFileStore, TRights>
-		: TransactionController<TTrn, TVM, TSchedule, TGridModel, TCardModel, TFileStore, TRights>
+		: TrnWithScheduleController<TTrn, TVM, TSchedule, TGridModel, TCardModel, TFileStore, TRights>
 		where TTrn : TermTransaction<TTrn, TSchedule, TTax, TFee, TPenalty, TSetup, TPayment>, ITrnWithRenegotiations, IEntityWithAttachments<TFileStore>, new()
 		where TVM : TTrn, ITermTransactionVM<TScheduleModel, TPaymentModel>, IEntityWithAttachments<TFileStore>, new()
 		where TGridModel : BaseReadOnlyModel<TVM, long>
@@ -41,69 +41,10 @@ namespace RALRENEX.Web.Controllers
 		where TFileStore : IEntityWithAttachment<AttachedFileStore>, new()
 		where TRights : MiroLin.Tech.BL.Security.FunctionalRightsContainer, MiroLin.Tech.BL.Security.Rights.ICRUDRights
 	{
-		protected ITransactionControllerHelper Helper => _helper.Value;
-		private readonly Lazy<ITransactionControllerHelper> _helper;
-
 		protected LongTermTrnController(Lazy<IEntityWithAttachmentsControllerHelper<TTrn, TVM, long, TFileStore>> controllerHelper,
 			Lazy<ITransactionControllerHelper> helper)
-			: base(controllerHelper)
+			: base(controllerHelper, helper)
 		{
-			_helper = helper;
-		}
-
-		/// <summary>The schedule shown on the card, built by the transaction's own ToScheduleModel.</summary>
-		protected abstract IBasePaymentScheduleModel GetScheduleModel(TTrn entity);
-
-		/// <summary>
-		/// Maps the posted card onto a detached copy of the transaction, recalculates its schedule and answers the schedule grid
-		/// (nothing is written to the database).
-		/// </summary>
-		public virtual ActionResult RecalculateSchedule(EntityWithExtenders<TVM, long> entityWithExtenders) => DoRecalculateSchedule(entityWithExtenders, false);
-
-		/// <summary>Same as RecalculateSchedule, the repository recalculating the whole schedule.</summary>
-		public virtual ActionResult RecalculateScheduleAll(EntityWithExtenders<TVM, long> entityWithExtenders) => DoRecalculateSchedule(entityWithExtenders, true);
-
-		/// <summary>
-		/// Answers JSON with errorStatus "succeed" or "failed" and the model state's errors (the posted card's check before saving).
-		/// </summary>
-		public virtual ActionResult Validate(EntityWithExtenders<TVM, long> entityWithExtenders)
-		{
-			var result = CustomTaskController.DoActionWithJsonStatus(() =>
-			{
-				ValidateDeletedExtenders(ControllerHelper.GetBusinessEntityWithExtenders(entityWithExtenders));
-				if (entityWithExtenders.Entity.Properties.TrnCcy == null)
-					ModelState.AddModelError("TrnCcy", string.Format(Cult.Inv(), MiroLin.BL.SR.ValidationErrPropRequired, BRADEREX.Cash.BL.SR.TrnCcy));
-				var model = ModelState.IsValid
-					? new { errorStatus = "succeed", message = "" }
-					: new { errorStatus = "failed", message = string.Join(string.Concat(",", Environment.NewLine), GetModelStateErrorList()) };
-				return JSON.SerializeObject(model, new Newtonsoft.Json.JsonConverter[] { new Newtonsoft.Json.Converters.StringEnumConverter() });
-			});
-			return Content(result, "application/json");
-		}
-
-		protected virtual ActionResult DoRecalculateSchedule(EntityWithExtenders<TVM, long> entityWithExtenders, bool recalcAll)
-		{
-			if (entityWithExtenders == null)
-				throw new ArgumentNullException(nameof(entityWithExtenders));
-
-			var session = IocContainer.Get<ISessionHelper>();
-			session.Evict1stLevelCacheByType<TTrn>();
-			session.Evict1stLevelCacheByType<TSchedule>();
-
-			var repo = IocContainer.Get<IDITransactionBaseRepository<TTrn>>();
-			var entity = repo.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations) ?? repo.CreateNewTemplate();
-			foreach (var schedule in entity.Schedule)
-				schedule.CashFlows.ToList();
-			session.Evict(entity);
-			foreach (var schedule in entity.Schedule)
-				session.Evict(schedule);
-
-			IocContainer.Get<IMapperHelper>().GlobalMapper.Map<TVM, TTrn>(entityWithExtenders.Entity, entity);
-			repo.RecalculateSchedule(entity, recalcAll);
-
-			var model = GetScheduleModel(entity);
-			model.Editable = !entity.IsChangeParticipants();
-			return PartialView("_PaymentScheduleGrid", model);
 		}
 
 		protected override void InitializeScriptsForEdit()
@@ -111,16 +52,6 @@ namespace RALRENEX.Web.Controllers
 			base.InitializeScriptsForEdit();
 			ViewData.AddCustomCardScript("longTermProperties",
 				"window.editableMode = 1;");
-		}
-
-		/// <summary>A renegotiation's start date is the previous version's renegotiation date.</summary>
-		protected override EntityWithExtenders<TVM, long> SetRegDateForPrevTrn(EntityWithExtenders<TVM, long> entity)
-		{
-			if (entity == null)
-				throw new ArgumentNullException(nameof(entity));
-			if (entity.Entity.PrevVersion != null)
-				entity.Entity.PrevVersion.RenegotiationDate = entity.Entity.Properties.StartDate;
-			return entity;
 		}
 	}
 }
