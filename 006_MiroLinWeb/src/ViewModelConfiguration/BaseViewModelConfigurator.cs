@@ -260,8 +260,11 @@ namespace MiroLin.Web.ViewModelConfiguration
 			}
 
 			// A copy is passed so later additions to ComplexTypesToRetain do not change what the
-			// configuration already holds.
-			ModelConfiguration.Value.AddTypesToRetain(ComplexTypesToRetain.ToList());
+			// configuration already holds. Properties the custom display declared components (after
+			// the traversal, e.g. a quotation place shown as a rate quote) are laid out as components
+			// too, so their types are held as well.
+			ModelConfiguration.Value.AddTypesToRetain(ComplexTypesToRetain.Concat(PropertyiesDescriptors
+				.Where(d => d.GetAttributesOfType<CustomTypeAttribute>().Any(a => a.CustomType == CustomType.Component)).Select(d => d.PropertyType)).ToList());
 		}
 
 		/// <summary>
