@@ -16,7 +16,8 @@ namespace BRADEREX.GeneralSetup.BL
 			container.Register(
 				Component.For<ICurrencyRateConversionFinder>().ImplementedBy<CurrencyRateConversionFinder>().PerUsageOperationLifestyle().Named("CurrencyRateConversionFinder"),
 				Component.For<ICurrencyRateCalculator>().ImplementedBy<CurrencyRateCalculator>().LifestyleSingleton().Named("CurrencyRateCalculator"),
-				Component.For<ICurrencyRateBL>().ImplementedBy<CurrencyRateBL.CurrencyRateBL>().PerUsageOperationLifestyle().Named("CurrencyRateBL"));
+				Component.For<ICurrencyRateBL>().ImplementedBy<CurrencyRateBL.CurrencyRateBL>().PerUsageOperationLifestyle().Named("CurrencyRateBL"),
+				Component.For<IEntityEnumeratorBL>().ImplementedBy<EntityEnumeratorBL>().PerUsageOperationLifestyle().Named("EntityEnumeratorBL"));
 		}
 	}
 }

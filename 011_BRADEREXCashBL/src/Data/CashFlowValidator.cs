@@ -63,11 +63,11 @@ namespace BRADEREX.Cash.BL.Data
 				// amounts skip it. A Transfer subcategory fits either side. A debit needs In and a
 				// credit needs Out. A missing direction counts as a mismatch and is shown as
 				// Transfer in the message.
-				if (((cf.IsDebit && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Credit && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Undefined)
-					|| (cf.IsDebit == false && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Debit && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Undefined)) && cf.TrnAmount >= 0)
+				if (((cf.IsDebit && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Debit && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Undefined)
+					|| (cf.IsDebit == false && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Credit && cf.FlowCode?.FlowSubcategory?.Direction != TrxDirection.Undefined)) && cf.TrnAmount >= 0)
 				{
 					validationContext.AddInvalid<CashFlow, object>(string.Format(CultureInfo.InvariantCulture, _SR.ValidationErrCFWrongDirection,
-						LocalizationHelper.GetEnumElementCaption(cf.IsDebit ? TrxDirection.Credit : TrxDirection.Debit),
+						LocalizationHelper.GetEnumElementCaption(cf.IsDebit ? TrxDirection.Debit : TrxDirection.Credit),
 						LocalizationHelper.GetEnumElementCaption(cf.FlowCode?.FlowSubcategory?.Direction == null ? TrxDirection.Undefined : cf.FlowCode.FlowSubcategory.Direction)), p => p.IsDebit);
 					isValid = false;
 				}

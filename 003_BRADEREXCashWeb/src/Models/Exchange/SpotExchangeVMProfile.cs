@@ -94,13 +94,11 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                 {
                     // A type loaded lazily by NHibernate arrives as a proxy. The real object is
                     // stored on the entity instead, so the entity never holds the proxy wrapper.
-                    // Non-proxy values are left to the member mapping.
-                    if (vm.Type is INHibernateProxy)
-                        e.GeneralInfo.Type = (vm.Type.GetUnproxied() as CashTransactionType);
-                    // The quotation place follows the same rule as the type: only a proxied value
-                    // is replaced with its real object.
-                    if (vm.QP is INHibernateProxy)
-                        e.Properties.QP = (vm.QP.GetUnproxied() as QuotationPlace);
+                    // Non-proxy values are copied as they are (no member maps the flat field).
+                    e.GeneralInfo.Type = vm.Type is INHibernateProxy ? (vm.Type.GetUnproxied() as CashTransactionType) : vm.Type;
+                    // The quotation place follows the same rule as the type: a proxied value is
+                    // replaced with its real object.
+                    e.Properties.QP = vm.QP is INHibernateProxy ? (vm.QP.GetUnproxied() as QuotationPlace) : vm.QP;
                     // The flat screen fields are copied back by hand into the nested general info,
                     // participants and properties parts. This mirrors the paths read in the
                     // entity-to-screen map.
