@@ -243,5 +243,48 @@ namespace RALRENEX.Web.Tests
                 StringAssert.Contains(json, string.Format(MiroLin.BL.SR.ValidationErrPropRequired, BRADEREX.Cash.BL.SR.TrnCcy));
             }
         }
+
+        /// <summary>A movable leasing posted to its card's Create (the card mapped onto the leasing, saved by its repository) is read back.</summary>
+        [TestMethod]
+        public void MovableLeasingCard_SavesTheLeasingAndReadsItBack()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "M" + DateTime.Now.Ticks.ToString().Substring(8);
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var start = new DateTime(2024, 1, 1);
+                // A leasing type: its bank flows' codes, paid ones debit, the guarantee's repayment credit.
+                var category = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Setup.FlowCategory, int>>().Update(new BRADEREX.Cash.BL.Setup.FlowCategory { Code = code, Description = "Leasing" });
+                BRADEREX.Cash.BL.Setup.Transaction.BankFlowData Flow(TrxDirection direction) => new BRADEREX.Cash.BL.Setup.Transaction.BankFlowData { Flw = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Setup.FlowCode, int>>().Update(new BRADEREX.Cash.BL.Setup.FlowCode { Code = code + direction, Description = "Leasing",
+                    FlowSubcategory = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Setup.FlowSubcategory, int>>().Update(new BRADEREX.Cash.BL.Setup.FlowSubcategory { Code = code + direction, Description = "Leasing", FlowCategory = category, Direction = direction }) }) };
+                BRADEREX.Cash.BL.Setup.Transaction.BankFlowData paid = Flow(TrxDirection.Debit), repaid = Flow(TrxDirection.Credit);
+                var type = IocContainer.Get<IRepository<RALRENEX.BL.Setup.Transaction.DITransactionType, int>>().Update(new RALRENEX.BL.Setup.Transaction.DITransactionType
+                {
+                    Code = code, Description = "Leasing", Category = RALRENEX.BL.Setup.Transaction.DITransactionCategory.Financing, SubCategory = RALRENEX.BL.Setup.Transaction.DITransactionSubCategory.MovableLeasing,
+                    BankFlows = { Rent = paid, Charges = paid, Taxes = paid, IndemnityOfCancellation = paid, PenaltyML = paid, GuaranteePayment = paid, GuaranteeRepayment = repaid, Residual = paid },
+                });
+                var card = new EntityWithExtenders<RALRENEX.Web.Models.Transactions.MovableLeasingVM, long> { Entity = new RALRENEX.Web.Models.Transactions.MovableLeasingVM
+                {
+                    GeneralInfo = { TrnNumber = code, Description = code, Type = type }, // numbered (the numbering's SQL is SQL Server's)
+                    Properties = { TrnCcy = eur, TrnAmount = 1000m, TrnDate = start, StartDate = start, EndDate = start.AddYears(1) },
+                    Interests = { MaturityDates = { Periodicity = RALRENEX.BL.Data.Transactions.TrnPeriodicity.Quarter, FirstDate = start.AddMonths(3) } },
+                    Amortizations = { FictitiousLength = 4 },
+                    Setup = { BankAccounts = false, Guaranty = { PaymentDate = start, RepaymentDate = start.AddYears(1) }, Residual = { PaymentDate = start.AddYears(1) } },
+                    ScheduleModel = new RALRENEX.Web.Models.Schedule.MovableLeasingScheduleModel(), // the card's (empty) schedule grid
+                } };
+
+                var controller = (MovableLeasingController)CreateController("MovableLeasing", "Create");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                controller.Create(card);
+
+                var errors = controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage).ToList();
+                var saved = IocContainer.Get<IRepository<RALRENEX.BL.Data.Transactions.MovableLeasing, long>>().Queryable.SingleOrDefault(l => l.GeneralInfo.Description == code);
+                Assert.IsNotNull(saved, string.Join(" | ", errors));
+                Assert.AreEqual(1000m, saved.Properties.TrnAmount);
+                Assert.AreNotEqual(0, saved.Schedule.Count); // the schedule the save calculated
+            }
+        }
     }
 }

@@ -183,7 +183,7 @@ namespace RALRENEX.BL.Data.Transactions
                 while (perIdx < periods.Count)
                 {
                     var scheduleItem = regularItems.ElementAtOrDefault(perIdx);
-                    if (scheduleItem.TheorDate != periods[perIdx].Item1)
+                    if (scheduleItem != null && scheduleItem.TheorDate != periods[perIdx].Item1)
                     {
                         var idx = interestPeriods.FindIndex(
                             x => x.Item1 == periods[perIdx].Item1 &&
