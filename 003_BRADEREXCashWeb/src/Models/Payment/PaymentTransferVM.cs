@@ -19,7 +19,7 @@ using System.Collections.Generic;
 using System.Web;
 namespace BRADEREX.Cash.Web.Models.Payment
 {
-    public class PaymentTransferVM : PaymentTransfer, IViewModel<PaymentTransfer>, IPaymentTransferPropertiesVM, IPaymentTransferBaseVM, IPaymentTransferBaseOriginVM, IEditableCashFlowsGeneratorVM
+    public class PaymentTransferVM : PaymentTransfer, IViewModel<PaymentTransfer>, IPaymentTransferPropertiesVM, IPaymentTransferBaseVM, IPaymentTransferBaseOriginVM, IEditableCashFlowsGeneratorVM, IEntityCreatedByTemplateVM, IEntityWithCurrencyConversionVM
     {
         public bool WithExtenders { get; set; } = true;
         public bool UseVMValidationOnModelBind { get; set; } = true;
@@ -151,7 +151,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
                      var format = (AccountFormat)vm.CreOccPrty.Format.UnProxy();
                      // The literal string "null" is written when there is no format, so FormatJson
                      // always holds valid JSON, in camel case.
-                     vm.FormatJson = format == null ? "null" : new AccountFormatModel(format).ToJson(true, camelCase: true);
+                     vm.FormatJson = format == null ? "null" : JSON.SerializeObject(new AccountFormatModel(format), new Newtonsoft.Json.JsonSerializerSettings { ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore, ContractResolver = new Newtonsoft.Json.Serialization.CamelCasePropertyNamesContractResolver() });
                  });
 
             MapVMtoEntity

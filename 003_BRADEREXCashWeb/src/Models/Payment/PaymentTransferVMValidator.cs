@@ -22,7 +22,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
                     if (trn.FeeAcc != null && trn.FeeAccID == null)
                     {
                         ctx.AddInvalid(SR.ValidationErrFeeAccountIDRequiredForNonEmptyFeeAccount,
-                            PR<PaymentTransferVM>(t => t.FeeAccID));
+                            (PaymentTransferVM t) => t.FeeAccID);
                         result = false;
                     }
 

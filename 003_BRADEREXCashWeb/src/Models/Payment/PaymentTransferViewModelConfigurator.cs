@@ -49,7 +49,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
         /// <returns>The cash transaction category.</returns>
         protected override CashTransactionCategory GetCashTransactionCategory()
         {
-            return CashTransactionCategory.PaymentTransfer;
+            return CashTransactionCategory.Payment;
         }
 
         /// <summary>
@@ -71,12 +71,12 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // saveTemplate function and its Cancel button calls saveTemplateForm, both looked up
             // under the same module data key.
             model
-                .AddCardAction<PaymentTransferController>(c => c.SaveAsTemplate(null, null, null), ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName, isPrimary: false)
+                .AddCardAction<PaymentTransferController>(c => c.SaveAsTemplate(null, null, null, false, false, false, false), ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName)
                 .SetDisplayText(() => MiroLin.Web.SR.SaveAsTemplate)
-                .SetDialogChoosing(() => MiroLin.Web.SR.SaveAsTemplate, true, true)
+                .SetDialogChoosing(true, true)
                 .SetDialogTitle(() => MiroLin.Web.SR.SaveAsTemplate)
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Ok, false, "braderex.moduleData[\"braderex.balancingTransferCard\"].saveTemplate", ButtonOrderPriority.High)
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Cancel, false, "braderex.moduleData[\"braderex.balancingTransferCard\"].saveTemplateForm", ButtonOrderPriority.High)
+                .SetDialogButton(() => MiroLin.Web.SR.Ok, false, "braderex.moduleData[\"braderex.balancingTransferCard\"].saveTemplate", ButtonOrderPriority.Major)
+                .SetDialogButton(() => ALRIMEX.Web.Main.SR.Cancel, false, "braderex.moduleData[\"braderex.balancingTransferCard\"].saveTemplateForm", ButtonOrderPriority.Major)
                 .SetPrimaryCardButton(true, true, "btn-secondary");
         }
 
@@ -230,7 +230,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // ConfigureAccountIdentifiers returns the next free property order. Assigning it back
             // to i keeps the properties defined after it from taking order numbers it already
             // used.
-            i = ItemsTemplates.ConfigureAccountIdentifiers<PaymentTransferVM, long>(this, e => e.Entity.CreOccPrty.IdentifiersGroups, i);
+            i = this.ConfigureAccountIdentifiers(e => e.Entity.CreOccPrty.IdentifiersGroups, i);
 
             Define(x => x.Entity.CreOccPrty.IdentifiersGroups)
                 .SetPageToGroup(_pageGroup, occasionalCounterPartyPage);
@@ -255,7 +255,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
 
             // The flows generation source group uses a three-column grid. DbFlBdCd and its
             // imported flag are shown read-only.
-            PropertyGroup paymentTransferAuditGroup = new PropertyGroup(() => SR.CashFlowsGenegrationSource, new ResponsiveGridLayoutBuilder(numberOfColumns: 3));
+            PropertyGroup paymentTransferAuditGroup = new PropertyGroup(() => SR.CashFlowsGenegrationSource, new ResponsiveGridLayoutBuilder(columns: 3));
 
             Define(model => model.Entity.DbFlBdCd)
                 .SetPageToGroup(pageGroup, page)
@@ -270,8 +270,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 .SetGroup(paymentTransferAuditGroup)
                 .SetPropertyOrder(i++)
                 .SetDisplay(
-                    showAlways: false,
-                    showInReadOnly: false,
+                    false,
+                    false,
                     null,
                     null,
                     "DbFlBdCdIsImported")
@@ -319,7 +319,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
 
             EntityFilterParameters accToDbFilters = new EntityFilterParameters();
             // Only debit accounts whose Master.Branch.Code is not null are listed.
-            accToDbFilters.AddFilter(new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"), FilterOperator.IsNotNull, null, typeof(string), false, false, false, false, true);
+            accToDbFilters.AddFilter(new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"), FilterOperator.NotNull, null, typeof(string));
 
             PropertyMetadataDescriptor accToDbLookupPropertyDescriptor = Define(e => e.Entity.Participants.AccToDb)
                 .SetPageToGroup(pageGroup, page)
@@ -406,7 +406,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // set from an account.
             Define(e => e.Entity.Participants.DebID)
                 .SetPageToGroup(pageGroup, page)
-                .SetCustomType(CustomType.Lookup)
+                .SetCustomType(CustomType.SingleSelectLookup)
                 .SetGroup(hidden)
                 .SetPropertyOrder(i++)
                 .SetLookupPropertyFilters(debIdFilters)
@@ -419,7 +419,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
 
             Define(e => e.Entity.Participants.CreID)
                 .SetPageToGroup(pageGroup, page)
-                .SetCustomType(CustomType.Lookup)
+                .SetCustomType(CustomType.SingleSelectLookup)
                 .SetGroup(hidden)
                 .SetPropertyOrder(i++)
                 .SetLookupPropertyFilters(creIdFilters)
@@ -435,8 +435,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(hidden)
                 .SetPropertyOrder(i++)
-                .SetLabelSupress(supress: true)
-                .SetAdditionalHtmlAttributes(new OccacionalAccountDependency() { dependentProperty = "Entity.CreOccPrty.Description" }, AdditionType.Append, true);
+                .SetLabelSupress(true)
+                .SetAdditionalHtmlAttributes(new OccacionalAccountDependency() { dependentProperty = "Entity.CreOccPrty.Description" }, AdditionType.AddToExisting, true);
 
             // Linked by string path to Entity.CreOccPrty.AccDescription, in the same way as the
             // field above.
@@ -444,8 +444,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(hidden)
                 .SetPropertyOrder(i++)
-                .SetLabelSupress(supress: true)
-                .SetAdditionalHtmlAttributes(new OccacionalAccountDependency() { dependentProperty = "Entity.CreOccPrty.AccDescription" }, AdditionType.Append, true);
+                .SetLabelSupress(true)
+                .SetAdditionalHtmlAttributes(new OccacionalAccountDependency() { dependentProperty = "Entity.CreOccPrty.AccDescription" }, AdditionType.AddToExisting, true);
 
             // This hidden field carries client-side dependencies on the identifier type and on the
             // Local, Iban and FreeForm values of the first identifiers group. The paths are plain
@@ -455,8 +455,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 .SetPageToGroup(pageGroup, page)
                 .SetGroup(hidden)
                 .SetPropertyOrder(i++)
-                .SetLabelSupress(supress: true)
-                .SetAdditionalHtmlAttributes(new OccacionalAccountIdDependency() { dependentPropertyType = "Entity.CreOccPrty.AccountIdentifierType", dependentPropertyLocal = "Entity.CreOccPrty.IdentifiersGroups[0].Local", dependentPropertyIban = "Entity.CreOccPrty.IdentifiersGroups[0].Iban", dependentPropertyFreeForm = "Entity.CreOccPrty.IdentifiersGroups[0].FreeForm" }, AdditionType.Append, true);
+                .SetLabelSupress(true)
+                .SetAdditionalHtmlAttributes(new OccacionalAccountIdDependency() { dependentPropertyType = "Entity.CreOccPrty.AccountIdentifierType", dependentPropertyLocal = "Entity.CreOccPrty.IdentifiersGroups[0].Local", dependentPropertyIban = "Entity.CreOccPrty.IdentifiersGroups[0].Iban", dependentPropertyFreeForm = "Entity.CreOccPrty.IdentifiersGroups[0].FreeForm" }, AdditionType.AddToExisting, true);
         }
 
         /// <summary>
@@ -484,7 +484,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // Conversion properties use the debit account currency as the source, without full
             // conversion details. They take their order numbers before TrnDate, so they appear
             // above it.
-            this.DefineCurrencyConversionProperties(ref i, model => model.Entity.Participants.AccToDb.Master.Currency, model => model.Entity.Participants.AccToDb, transferGroup, pageGroup, page, showConversionFullDetails: false);
+            this.DefineCurrencyConversionProperties(ref i, model => model.Entity.Participants.AccToDb.Master.Currency, model => model.Entity.Participants.AccToDb, transferGroup, pageGroup, page);
 
             // The transfer date spans three columns of the two-column transfer table.
             Define(e => e.Entity.TrnDate)
