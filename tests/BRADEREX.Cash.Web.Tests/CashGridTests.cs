@@ -553,5 +553,61 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.AreEqual(100m, after["P" + tag]);
             }
         }
+
+        /// <summary>The payment transfers' list (the dashboards name its screen) through the area's controller.</summary>
+        [TestMethod]
+        public void PaymentTransferList_ThroughTheAreasController_AnswersTheSavedTransfer()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                var supplier = Save<CounterParty, int>(new CounterParty { Code = "P" + tag, Description = "Supplier" });
+                var accToCr = new BRADEREX.Cash.BL.Setup.Accounts.AccountCounterParty2Cash { Master = new CounterPartyAccount { Code = "Q" + tag, Description = "Supplier account", AccOwner = supplier, Branch = branch, Currency = eur } };
+                var creditId = new BankAccountIdentifierCP { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = "Q" + tag };
+                accToCr.Master.Identifiers.Add(creditId);
+                IocContainer.Get<IRepository<CounterPartyAccount, long>>().Update(new EntityWithExtenders<CounterPartyAccount, long> { Entity = accToCr.Master }.AddExtender(accToCr));
+                var debitFlow = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Payment", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Payments",
+                    Direction = TrxDirection.Debit, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
+                var transfer = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Data.Payment.PaymentTransfer, long>>().CreateNewTemplate();
+                transfer.GeneralInfo.Type = Save<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>(new BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType { Code = "T" + tag, Description = "Supplier payment",
+                    Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.Payment, DbFlow = debitFlow });
+                transfer.GeneralInfo.Description = "Supplier " + tag;
+                transfer.Properties.TrnCcy = eur;
+                transfer.Properties.TrnAmount = 100m;
+                transfer.Properties.TrnDate = new DateTime(2024, 5, 2);
+                transfer.Participants.InPrty = company;
+                transfer.Participants.AccToDb = acc2Cash;
+                transfer.Participants.BenPrty = supplier;
+                transfer.Participants.AccToCr = accToCr;
+                transfer.Participants.CreID = creditId;
+                transfer.LifecycleStatus = BRADEREX.Cash.BL.Setup.Payment.PaymentTransactionStatus.Sent; // sent: its flows and number are not made again (the numbering's SQL is SQL Server's)
+                Save<BRADEREX.Cash.BL.Data.Payment.PaymentTransfer, long>(transfer);
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = MiroLin.Web.Extenders.TypeExtension.GetModuleControllerComponentName(typeof(PaymentTransferController),
+                    MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((PaymentTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "PaymentTransfer", profileId);
+                var description = new EntityViewColumnParameter(PropertyPathInfo.New<BRADEREX.Cash.BL.Data.Payment.PaymentTransfer>(t => t.GeneralInfo.Description)).GetColumnName();
+                var request = new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(description, Kendo.Mvc.FilterOperator.IsEqualTo, "Supplier " + tag) } };
+
+                var json = JObject.Parse(((ContentResult)controller._List(request, null, null)).Content.Substring("while(1);".Length));
+
+                Assert.AreEqual(1, (int)json["Total"]);
+                StringAssert.Contains(json["Data"][0].ToString(), "A" + tag); // its debit account's column
+            }
+        }
     }
 }

@@ -50,7 +50,7 @@ namespace BRADEREX.Cash.Web.Controllers
                                         , [Bind(Prefix = "isReadOnly")] bool isReadOnly = false)
         {
             ModelState.Clear();
-            ControllerHelper.DoInTransaction(() =>
+            TryDoActionWithoutRedirect(nameof(SaveAsTemplate), entityWithExtenders, ent => ControllerHelper.DoInTransaction(() =>
             {
                 try
                 {
@@ -69,7 +69,7 @@ namespace BRADEREX.Cash.Web.Controllers
                     ModelState.AddModelError(string.Empty, exc.Message);
                 }
                 IocContainer.Get<ISessionHelper>().Evict(entityWithExtenders);
-            });
+            }), id => { });
             return ModelState.Count == 0 ? Json(string.Empty) : Json(GetErrorsFromModelState());
         }
     }
