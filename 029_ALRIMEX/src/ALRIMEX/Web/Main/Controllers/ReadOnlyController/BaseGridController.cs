@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Web.Mvc;
 using Kendo.Mvc.UI;
 using MiroLin.BL;
@@ -17,12 +18,14 @@ using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 using MiroLin.Web.ActionFilters;
+using MiroLin.Web;
 using MiroLin.Web.Models;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using ALRIMEX.Web.Main.Models.TaskModel;
+using ElementId = MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Html.ElementId;
 using FilterGridHelper = ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers.FilterHelper;
 
 namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
@@ -153,9 +156,39 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             };
         }
 
-        /// <summary>Configuring and saving filters and layouts.</summary>
+        /// <summary>
+        /// Configuring and saving filters: the configuration panel's buttons, by the ids the client finds them by
+        /// (Html.ElementId), each on the action it runs: opening the configuration, applying the filter (also on each
+        /// change), saving it (also as a new one, as a filter, as a condition or an alert: their cards, for the grid's
+        /// class), cancelling the save as, deleting the filter and closing the panel.
+        /// </summary>
         protected virtual void FillConfigurationActions(UserActionsModel model)
         {
+            UserActionDescriptor Add(Expression<Func<ActionResult>> action, string htmlId, Func<string> text, ButtonType buttonType = ButtonType.Tetriary) =>
+                model.AddToolBarAction(action, ActionSelectionType.Configuration, toolbarButtonType: buttonType, permitDuplicate: true)
+                    .SetSubGroupName(() => MiroLin.Web.SR.Configuration).SetActionHtmlId(htmlId).SetDisplayText(text);
+
+            Add(() => Configuration(null, null, GridShowMode.Auto, ConfigurationMode.Both, false), ElementId.action_config_editor_open, () => MiroLin.Web.SR.Configuration);
+            Add(() => NoAction(), ElementId.action_config_editor_auto_apply, () => MiroLin.Web.SR.AutoApply).SetTitleText(() => MiroLin.Web.SR.AutoApplyHelp);
+            Add(() => NoAction(), ElementId.action_config_editor_apply, () => MiroLin.Web.SR.Apply, ButtonType.Primary);
+            Add(() => SaveFilterConfiguration(null), ElementId.action_config_editor_save, () => MiroLin.Web.SR.Save, ButtonType.Primary);
+            Add(() => SaveFilterConfiguration(null), ElementId.action_config_editor_saveas, () => MiroLin.Web.SR.SaveAs);
+            Add(() => SaveFilterConfiguration(null), ElementId.action_config_editor_saveas_filter, () => MiroLin.Tech.BL.SR.Filter);
+            var classId = "classId=" + (ClassesByIdRegistry.TryFindIdByTypeWithInheritance(EntityType, out var id) ? id.ToString() : null);
+            foreach (var (htmlId, text, entityType, urlParams) in new (string, Func<string>, Type, string)[]
+            {
+                (ElementId.action_config_editor_saveas_condition, () => MiroLin.Tech.BL.SR.FilterTypeCondition, typeof(EntityCondition), classId),
+                (ElementId.action_config_editor_saveas_alert, () => MiroLin.Tech.BL.SR.Alert, typeof(MiroLin.Tech.BL.Alerts.AlertDefinition), classId + "&isSaveAsAlertMode=true")
+            })
+            {
+                var action = Add(() => NoAction(), htmlId, text).SetUrl("Create").SetUrlParams(urlParams);
+                if (action != null)
+                    action.ControllerRouteValues = RoutingHelper.GetControllerRouteValues(entityType);
+            }
+            Add(() => NoAction(), ElementId.action_config_editor_cancel_saveas, () => MiroLin.Web.SR.Cancel);
+            Add(() => DeleteFilterConfiguration(0), ElementId.action_config_editor_delete, () => MiroLin.Web.SR.Delete)
+                .SetDialogChoosing(true, true).SetDialogText(() => MiroLin.Web.SR.AreYouSureYouWantToDelete);
+            Add(() => NoAction(), ElementId.action_config_editor_close, () => MiroLin.Web.SR.Close);
         }
 
         #endregion
