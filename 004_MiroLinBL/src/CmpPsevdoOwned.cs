@@ -20,6 +20,7 @@ namespace MiroLin.BL
     /// </summary>
     public class CmpPsevdoOwned<TId, TOwner> : CmpPsevdo<TId>, IChildEntity<TOwner, TId> where TId : IEquatable<TId>
     {
+        [Newtonsoft.Json.JsonIgnore]
         public virtual TOwner Owner { get; set; }
     }
 }

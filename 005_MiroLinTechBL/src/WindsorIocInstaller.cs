@@ -41,6 +41,9 @@ namespace MiroLin.Tech.BL
                 Component.For<Reporting.IReportManager>().ImplementedBy<Reporting.CrystalReportManager>().LifestyleSingleton(),
                 Component.For<MiroLin.BL.DB.ISqlInMaxSizeSetting>().ImplementedBy<Settings.SqlInMaxSizeSetting>().Named(nameof(MiroLin.BL.DB.ISqlInMaxSizeSetting)).LifestyleSingleton(),
                 Classes.FromAssembly(typeof(WindsorIocInstaller).Assembly).BasedOn<Profile>().If(t => !t.IsGenericTypeDefinition).WithServiceBase());
+            // The property tree's legend: an item per relation type (ViewHelper.GetRelationIconByType reads the icons from it).
+            foreach (EntityTree.EntityTreeItemRelationType type in System.Enum.GetValues(typeof(EntityTree.EntityTreeItemRelationType)))
+                container.Register(Component.For<EntityTree.Legend.ILegendItem>().Instance(new EntityTree.Legend.LegendItem(type)).Named("LegendItem." + type));
             Model.AddGeneralizedTypeRegistration(Component.For(typeof(IEntityProjectionSettingsRepository<>))
                 .ImplementedBy(typeof(EntityProjectionSettingsRepository<>)).LifestyleTransient());
             Model.AddGeneralizedTypeRegistration(Component.For(typeof(IRepositoryExtended<,>)).ImplementedBy(typeof(RepositoryExtended<,>)).PerUsageOperationLifestyle());

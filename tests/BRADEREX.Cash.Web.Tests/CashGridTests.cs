@@ -195,6 +195,37 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>The manual reconciliation page's actions, through the controller the area's installer registers: the configuration panel's buttons without saving as a condition.</summary>
+        [TestMethod]
+        public void ManualRcnActions_OfferTheConfigurationPanelButSavingAsACondition()
+        {
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = MiroLin.Web.Extenders.TypeExtension.GetModuleControllerComponentName(typeof(Controllers.ManualRcn.ManualRcnController),
+                    MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((Controllers.ManualRcn.ManualRcnController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "ManualRcn", profileId);
+                var actions = new MiroLin.Web.Models.UserActionsModel();
+
+                controller.FillActionsPublic(actions);
+
+                var ids = actions.UserActionsList.Select(a => a.ActionHtmlId).ToList();
+                CollectionAssert.IsSubsetOf(new[] { "action-open-configuration", "action-apply-configuration", "action-save-configuration", "action-saveas-alert", "action-delete-configuration" }, ids);
+                CollectionAssert.DoesNotContain(ids, "action-saveas-condition");
+                var save = actions.UserActionsList.Single(a => a.ActionHtmlId == "action-save-configuration");
+                Assert.AreEqual(("SaveFilterConfiguration", "Cash", "ManualRcn"), (save.Url, save.ControllerRouteValues["area"], save.ControllerRouteValues["controller"]));
+            }
+        }
+
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
             IocContainer.Get<IRepository<T, TId>>().Update(entity);
 

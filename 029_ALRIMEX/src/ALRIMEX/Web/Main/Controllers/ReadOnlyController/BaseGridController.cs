@@ -164,9 +164,15 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         /// </summary>
         protected virtual void FillConfigurationActions(UserActionsModel model)
         {
-            UserActionDescriptor Add(Expression<Func<ActionResult>> action, string htmlId, Func<string> text, ButtonType buttonType = ButtonType.Tetriary) =>
-                model.AddToolBarAction(action, ActionSelectionType.Configuration, toolbarButtonType: buttonType, permitDuplicate: true)
+            // Each on this grid's own route (its area and controller), but saving as a condition or an alert (their cards).
+            UserActionDescriptor Add(Expression<Func<ActionResult>> action, string htmlId, Func<string> text, ButtonType buttonType = ButtonType.Tetriary)
+            {
+                var descriptor = model.AddToolBarAction(action, ActionSelectionType.Configuration, toolbarButtonType: buttonType, permitDuplicate: true)
                     .SetSubGroupName(() => MiroLin.Web.SR.Configuration).SetActionHtmlId(htmlId).SetDisplayText(text);
+                if (descriptor != null)
+                    descriptor.ControllerRouteValues = new System.Web.Routing.RouteValueDictionary { { "area", ControllerArea }, { "controller", ControllerName } };
+                return descriptor;
+            }
 
             Add(() => Configuration(null, null, GridShowMode.Auto, ConfigurationMode.Both, false), ElementId.action_config_editor_open, () => MiroLin.Web.SR.Configuration);
             Add(() => NoAction(), ElementId.action_config_editor_auto_apply, () => MiroLin.Web.SR.AutoApply).SetTitleText(() => MiroLin.Web.SR.AutoApplyHelp);
