@@ -98,6 +98,8 @@ namespace BRADEREX.Cash.Web.Tests
             typeof(ALRIMEX.Web.Main.Startup).GetMethod("RegisterWebComponents", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
+            // The screens offer the actions the rights' policies allow: none is set here, so every action is offered.
+            FluentSecurity.SecurityConfigurator.Configure(c => c.Advanced.IgnoreMissingConfiguration());
         }
 
         /// <summary>The flow categories' controller as the area's installer registers it.</summary>
