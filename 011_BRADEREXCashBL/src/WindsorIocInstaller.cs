@@ -215,6 +215,11 @@ namespace BRADEREX.Cash.BL
                     .ImplementedBy<AutomaticCashPoolingTermRepository>()
                     .PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()
                     .Named("AutomaticCashPoolingTermRepository"),
+                // the transfers' cards and the charts' save ask for the interface; the rights definition names IRepositoryExtended<IntercoChart, long>
+                Component.For<IIntercoChartRepository>()
+                    .ImplementedBy<IntercoChartRepository>()
+                    .PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()
+                    .Named("IntercoChartRepository"),
                 Component.For<IProposalAmountService>()
                     .ImplementedBy<ProposalAmountService>()
                     .PerUsageOperationLifestyle()

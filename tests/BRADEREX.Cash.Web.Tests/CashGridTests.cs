@@ -455,6 +455,66 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A balancing transfer posted through its card (the controller the area's installer registers) is saved with its debit and credit flows.</summary>
+        [TestMethod]
+        public void BalancingTransferCard_PostedTransfer_IsSavedWithItsFlows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long debitId, creditId, profileId;
+            int typeId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var accounts = new[] { "A" + tag, "P" + tag }.Select(code =>
+                {
+                    var acc2Cash = new Account2Cash { Master = new Account { Code = code, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
+                    IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                    return acc2Cash.Id;
+                }).ToList();
+                (debitId, creditId) = (accounts[0], accounts[1]);
+                FlowCode Code(string code, TrxDirection direction) => Save<FlowCode, int>(new FlowCode { Code = code + tag, Description = "Flow", FlowSubcategory = Save<FlowSubcategory, int>(
+                    new FlowSubcategory { Code = "S" + code + tag, Description = "Flows", Direction = direction, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + code + tag, Description = "Flows" }) }) });
+                typeId = Save<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>(new BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType { Code = "T" + tag, Description = "Balancing",
+                    Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.Balancing, DbFlow = Code("D", TrxDirection.Debit), CrFlow = Code("C", TrxDirection.Credit) }).Id;
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = typeof(BRADEREX.Cash.BL.Data.Payment.BalancingTransfer).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((BalancingTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BalancingTransfer", profileId);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                // The card's fields as the model binder sets them: the lookups by their ids.
+                var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<Models.Payment.BalancingTransferVM, long>>().CreateNewTemplateWithAllExtenders();
+                card.Entity.GeneralInfo.Type = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>>().Get(typeId);
+                card.Entity.GeneralInfo.TrnNumber = "N" + tag;
+                card.Entity.Participants.AccToDb = IocContainer.Get<IRepository<Account2Cash, long>>().Get(debitId);
+                card.Entity.Participants.AccToCr = IocContainer.Get<IRepository<Account2Cash, long>>().Get(creditId);
+                card.Entity.TrnCcy = IocContainer.Get<IRepository<Currency, string>>().Get("EUR");
+                card.Entity.TrnAmount = card.Entity.CntrvAmount = card.Entity.CntrvAmountCre = 70m; // the card fills both countervalues
+                card.Entity.TrnDate = new DateTime(2024, 5, 2);
+
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                var result = controller.Create(card);
+
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult)); // back to the list
+            }
+            using (IocContainer.BeginScope())
+            {
+                var saved = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Data.Payment.BalancingTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag);
+                CollectionAssert.AreEquivalent(new[] { (debitId, true, "D" + tag), (creditId, false, "C" + tag) },
+                    saved.CashFlows.Select(f => (f.Account.Id, f.IsDebit, f.FlowCode.Code)).ToList());
+            }
+        }
+
         /// <summary>The discrepancy analysis report of an account, exported by its report controller (as the site registers it) through the report class of Cash.Reporting.Crystal.</summary>
         [TestMethod]
         public void DiscrepancyAnalysisReport_ExportsTheAccountsDaysAsPdf()
