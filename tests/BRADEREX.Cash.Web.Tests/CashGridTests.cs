@@ -515,6 +515,73 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A spot exchange posted through its card keeps the transaction type chosen on it and gets a flow on each account.</summary>
+        [TestMethod]
+        public void SpotExchangeCard_PostedDeal_IsSavedWithItsTypeAndFlows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long initialId, cntrvId, profileId;
+            int typeId, companyId, counterpartyId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var usd = IocContainer.Get<IRepository<Currency, string>>().Get("USD") ?? Save<Currency, string>(new Currency { Id = "USD", Description = "Dollar", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" });
+                companyId = company.Id;
+                counterpartyId = Save<Company, int>(new Company { Code = "X" + tag, Description = "Bank counterparty" }).Id;
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                long Acc(string code, Currency ccy)
+                {
+                    var acc2Cash = new Account2Cash { Master = new Account { Code = code, Description = "Account", AccOwner = company, Branch = branch, Currency = ccy } };
+                    IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                    return acc2Cash.Id;
+                }
+                (initialId, cntrvId) = (Acc("U" + tag, usd), Acc("E" + tag, eur));
+                FlowCode Code(string code, TrxDirection direction) => Save<FlowCode, int>(new FlowCode { Code = code + tag, Description = "Flow", FlowSubcategory = Save<FlowSubcategory, int>(
+                    new FlowSubcategory { Code = "S" + code + tag, Description = "Flows", Direction = direction, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + code + tag, Description = "Flows" }) }) });
+                typeId = Save<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>(new BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType { Code = "T" + tag, Description = "Spot buy",
+                    Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.SpotExchange, SubCategory = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionSubCategory.Buy,
+                    DbFlow = Code("D", TrxDirection.Debit), CrFlow = Code("C", TrxDirection.Credit) }).Id;
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = typeof(BRADEREX.Cash.BL.Data.Exchange.SpotExchange).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((SpotExchangeController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "SpotExchange", profileId);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                // The card's fields as the model binder sets them: the lookups by their ids.
+                var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<Models.Exchange.SpotExchangeVM, long>>().CreateNewTemplateWithAllExtenders();
+                card.Entity.Type = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>>().Get(typeId);
+                card.Entity.TrnNumber = "N" + tag;
+                card.Entity.Company = IocContainer.Get<IRepository<Company, int>>().Get(companyId);
+                card.Entity.Counterparty = IocContainer.Get<IRepository<Company, int>>().Get(counterpartyId);
+                card.Entity.InitialAccount = IocContainer.Get<IRepository<Account2Cash, long>>().Get(initialId);
+                card.Entity.CntrvAccount = IocContainer.Get<IRepository<Account2Cash, long>>().Get(cntrvId);
+                card.Entity.TrnCcy = IocContainer.Get<IRepository<Currency, string>>().Get("USD");
+                (card.Entity.TrnAmount, card.Entity.AppliedRate, card.Entity.CntrvAmount) = (100m, 0.9m, 90m);
+                card.Entity.TrnDate = card.Entity.DeliveryDate = new DateTime(2024, 5, 2);
+
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                var result = controller.Create(card);
+
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult)); // back to the list
+            }
+            using (IocContainer.BeginScope())
+            {
+                var saved = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Data.Exchange.SpotExchange, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag);
+                Assert.AreEqual("T" + tag, saved.GeneralInfo.Type.Code);
+                CollectionAssert.AreEquivalent(new[] { (initialId, "C" + tag, 100m), (cntrvId, "D" + tag, 90m) },
+                    saved.CashFlows.Select(f => (f.Account.Id, f.FlowCode.Code, f.TrnAmount)).ToList());
+            }
+        }
+
         /// <summary>The discrepancy analysis report of an account, exported by its report controller (as the site registers it) through the report class of Cash.Reporting.Crystal.</summary>
         [TestMethod]
         public void DiscrepancyAnalysisReport_ExportsTheAccountsDaysAsPdf()
