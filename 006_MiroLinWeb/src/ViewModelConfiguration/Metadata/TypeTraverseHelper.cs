@@ -197,10 +197,10 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
 		{
 			// Reference to the root type is always cyclic; other types only when complex and
 			// already processed for the same path. Below an entity wrapped with its extenders, a
-			// reference to that entity's own type (e.g. a parent transaction) is a reference to the root.
+			// complex reference to that entity's own type (e.g. a parent transaction) is a reference to the root.
 			var type = propertyTypeInfo.Type;
 			return this.TypeToTraverse == type || (isComplexType && this.ProcessedTypes.Contains(propertyTypeInfo))
-				|| (propertyTypeInfo.Level > 0 && this.TypeToTraverse.IsEntityWithExtenders() && this.TypeToTraverse.IsGenericType
+				|| (isComplexType && propertyTypeInfo.Level > 0 && this.TypeToTraverse.IsEntityWithExtenders() && this.TypeToTraverse.IsGenericType
 					&& (type == this.TypeToTraverse.GetGenericArguments()[0] || type == Extenders.TypeExtension.GetEntityTypeFromVM(this.TypeToTraverse.GetGenericArguments()[0])));
 		}
 	}
