@@ -44,7 +44,7 @@ namespace BRADEREX.Administration.Web.Controllers
 		{
 			Type typeById = ClassesByIdRegistry.GetTypeById(classId);
 			ViewBag.EntityName = typeById.GetCustomAttribute<DisplayEntityNameAttribute>().GetEntityDisplayName();
-			ViewBag.FuncRightName = IocContainer.Get<IFunctionalRightRepository>().Get(funcRightId, EagerLoadingMode.Join).Description;
+			ViewBag.FuncRightName = IocContainer.Get<IFunctionalRightRepository>().Get(funcRightId, EagerLoadingMode.FirstLevelRelations).Description;
 			// The raw JSON text is searched for the NonApplicable name, so the second argument is
 			// false only when that check type was passed in.
 			ViewBag.Conditions = (from c in typeById.GetEntityConditionList(true, !checkTypes.Contains(CheckTypes.NonApplicable.ToStringEnum()))
@@ -74,7 +74,7 @@ namespace BRADEREX.Administration.Web.Controllers
 						  select new
 						  {
 							  Id = m.Value,
-							  Name = m.Name.GetEnumElementCaption<CheckType>()
+							  Name = LocalizationHelper.GetEnumElementCaption<CheckType>(m.Name)
 						  }).ToList();
 			// Deserializing the empty default can give null, so the dialog then opens with an
 			// empty pair list.

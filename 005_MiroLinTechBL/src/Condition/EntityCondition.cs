@@ -58,6 +58,9 @@ namespace MiroLin.Tech.BL.Condition
     /// <summary>The saved conditions of an entity class.</summary>
     public static class EntityConditionMethods
     {
+        /// <summary>The condition true for every entity: no saved filter, never stored (a policy's pair holds it as IsApplicAlwaysTrue/IsAvailAlwaysTrue).</summary>
+        public static EntityCondition AlwaysTrueCondition { get; } = new EntityCondition();
+
         /// <summary>The conditions defined on the entity type (matched by its class id), by code.</summary>
         public static IList<EntityCondition> GetEntityConditionList(Type entityType)
         {
