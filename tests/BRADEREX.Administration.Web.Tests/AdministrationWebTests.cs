@@ -221,6 +221,31 @@ namespace BRADEREX.Administration.Web.Tests
             }
         }
 
+        /// <summary>A security policy posted through its card is saved, and its card for edit loads it.</summary>
+        [TestMethod]
+        public void SecurityPolicyCard_SavesPolicyAndOpensItForEdit()
+        {
+            var code = "P" + DateTime.Now.Ticks;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (SecurityPolicyController)CreateController("Administration", "SecurityPolicy", "Create");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                controller.Create(new EntityWithExtenders<SecurityPolicy, long> { Entity = new SecurityPolicy { Code = code, Description = "Card policy" } });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var id = IocContainer.Get<IRepository<SecurityPolicy, long>>().Queryable.Single(p => p.Code == code).Id;
+                var controller = (SecurityPolicyController)CreateController("Administration", "SecurityPolicy", "Edit");
+                var card = (IEntityWithExtenders)typeof(SecurityPolicyController).GetMethod("GetEntityForEdit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(controller, new object[] { id });
+
+                Assert.AreEqual("Card policy", ((SecurityPolicy)card.Entity).Description);
+            }
+        }
+
         /// <summary>An alert's run delivers its notification to its target user.</summary>
         [TestMethod]
         public void AlertRun_DeliversNotificationToTargetUser()
