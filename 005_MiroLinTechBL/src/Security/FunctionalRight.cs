@@ -7,7 +7,7 @@ namespace MiroLin.Tech.BL.Security
 {
     /// <summary>A right of a rights container, keyed by "{container}_{right name}".</summary>
     [ClassId("3F1C2B8E-6A2D-4C71-9E0B-51D7A4C2E901")]
-    public class FunctionalRight : Entity<string>
+    public class FunctionalRight : Entity<string>, ITreeNode
     {
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
