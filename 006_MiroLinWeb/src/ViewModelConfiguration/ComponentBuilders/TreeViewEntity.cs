@@ -251,7 +251,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                     var rightsContainer = node.Rights;
 
                     var entityType = ((IFunctionalRightsContainerWithEntity)rightsContainer).EntityType;
-                    entityNode.ClassId = ClassesByIdRegistry.GetIdByTypeAsStr(entityType);
+                    entityNode.ClassId = ClassesByIdRegistry.TryFindIdByTypeWithInheritance(entityType, out var classId) ? classId.ToString() : null; // none for the rights of no entity (grids, comments...)
 
                     comprer = ((IFunctionalRightsContainerOrdered)rightsContainer).GetRightsComparer();
                 }
