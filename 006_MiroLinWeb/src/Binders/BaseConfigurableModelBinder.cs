@@ -759,7 +759,8 @@ namespace MiroLin.Web.Binders
 		{
 			var sesHelper = RepositoryHelper.GetSession();
 			var criteria = sesHelper.CreateCriteria(itemType)
-				.Add(NHibernate.Criterion.Restrictions.In("Id", keys));
+				// string ids come upper-cased: compared upper-cased, as a case-insensitive database (SQL Server) compares them
+				.Add(NHibernate.Criterion.Restrictions.In(keys.FirstOrDefault() is string ? NHibernate.Criterion.Projections.SqlFunction("upper", NHibernate.NHibernateUtil.String, NHibernate.Criterion.Projections.Id()) : NHibernate.Criterion.Projections.Id(), keys));
 			var properties = itemType.GetProperties();
 			foreach (var property in properties)
 			{
