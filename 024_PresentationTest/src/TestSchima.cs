@@ -184,12 +184,10 @@ namespace Presentation.Test
 
                 DoUpdateSchema(localeForDataInit);
 
-#if DASHBOARDS // the menu lacks screens the dashboards name: see Presentation.Test.csproj
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     Repository.CreateUpdateDashboards(true);
                 }
-#endif
             }
             catch (Exception ex)
             {
@@ -274,12 +272,10 @@ namespace Presentation.Test
                 // create path calls DoUpdateSchema without it, so Compress gets 0 there.
                 DoUpdateSchema(localeForDataInit, idRangeExceedThreshold);
 
-#if DASHBOARDS // the menu lacks screens the dashboards name: see Presentation.Test.csproj
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     Repository.CreateUpdateDashboards(true);
                 }
-#endif
             }
             catch (Exception ex)
             {

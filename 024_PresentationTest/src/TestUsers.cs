@@ -44,10 +44,8 @@ namespace Presentation.Test
             Repository.CreateUserData();
             sessionHelper.EndSession();
 
-#if DASHBOARDS // the menu lacks screens the dashboards name: see Presentation.Test.csproj
             Repository.CreateUpdateDashboards(forProduction:false);
             sessionHelper.EndSession();
-#endif
 
             rep.CreateLogEntities();
             Repository.CreateUserActivityLogEntities();
