@@ -14,72 +14,10 @@ using MiroLin.BL.Modularity;
 using MiroLin.Tech.BL.Config;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
+using ALRIMEX.Web.Tests;
 
 namespace BRADEREX.Administration.Web.Tests
 {
-    /// <summary>Like the batch host's accessor: tests run outside any web request.</summary>
-    public class NoRequestHttpContextAccessor : Microsoft.AspNetCore.Http.IHttpContextAccessor
-    {
-        public Microsoft.AspNetCore.Http.HttpContext HttpContext { get; set; }
-    }
-
-    /// <summary>No SBy filters in the tests.</summary>
-    public class NoSBySecurityManager : MiroLin.BL.Security.SecurityManager
-    {
-        public override void ReInitializeSBy() { }
-        public override int GetTokenForCurrentContext() => throw new NotSupportedException();
-    }
-
-    public class TestIocInstaller : Castle.MicroKernel.Registration.IWindsorInstaller
-    {
-        public void Install(Castle.Windsor.IWindsorContainer container, Castle.MicroKernel.SubSystems.Configuration.IConfigurationStore store) =>
-            container.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBySecurityManager>().LifestyleSingleton());
-    }
-
-    /// <summary>A request outside a web server (System.Web's own HttpContext would switch the settings to a site's Web.config).</summary>
-    public class TestHttpContext : HttpContextBase
-    {
-        private readonly TestRequest _request;
-        private readonly System.Collections.IDictionary _items = new System.Collections.Hashtable();
-        public TestHttpContext(Uri url) { _request = new TestRequest(url); }
-        public override HttpRequestBase Request => _request;
-        public override HttpResponseBase Response { get; } = new TestResponse();
-        public override System.Collections.IDictionary Items => _items;
-    }
-
-    public class TestRequest : HttpRequestBase
-    {
-        private readonly Uri _url;
-        private readonly System.Collections.Specialized.NameValueCollection _empty = new System.Collections.Specialized.NameValueCollection();
-        public TestRequest(Uri url) { _url = url; }
-        public override Uri Url => _url;
-        public override Uri UrlReferrer => _url;
-        public override string ApplicationPath => "/";
-        public override string AppRelativeCurrentExecutionFilePath => "~" + _url.AbsolutePath;
-        public override string PathInfo => "";
-        public override System.Collections.Specialized.NameValueCollection Params => _empty;
-        public override System.Collections.Specialized.NameValueCollection QueryString => _empty;
-        public override System.Collections.Specialized.NameValueCollection Form => _empty;
-        public override System.Collections.Specialized.NameValueCollection Headers => _empty;
-        public override string this[string key] => null;
-        public override RequestContext RequestContext { get; set; }
-        public override UnvalidatedRequestValuesBase Unvalidated => new TestUnvalidatedValues(_empty);
-    }
-
-    public class TestUnvalidatedValues : UnvalidatedRequestValuesBase
-    {
-        private readonly System.Collections.Specialized.NameValueCollection _values;
-        public TestUnvalidatedValues(System.Collections.Specialized.NameValueCollection values) { _values = values; }
-        public override System.Collections.Specialized.NameValueCollection QueryString => _values;
-        public override System.Collections.Specialized.NameValueCollection Form => _values;
-    }
-
-    public class TestResponse : HttpResponseBase
-    {
-        public override string ContentType { get; set; }
-        public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
-    }
-
     /// <summary>The Administration area as the site loads it (Startup's container and controller factory); needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
     public class AdministrationWebTests
