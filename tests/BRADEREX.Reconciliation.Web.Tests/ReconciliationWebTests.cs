@@ -22,44 +22,10 @@ using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Web.Controllers.BaseController;
 using Newtonsoft.Json.Linq;
+using ALRIMEX.Web.Tests;
 
 namespace BRADEREX.Reconciliation.Web.Tests
 {
-    /// <summary>A request outside a web server (System.Web's own HttpContext would switch the settings to a site's Web.config).</summary>
-    public class TestHttpContext : HttpContextBase
-    {
-        private readonly TestRequest _request;
-        private readonly TestResponse _response = new TestResponse();
-        private readonly System.Collections.IDictionary _items = new System.Collections.Hashtable();
-        public TestHttpContext(Uri url) { _request = new TestRequest(url); }
-        public override HttpRequestBase Request => _request;
-        public override HttpResponseBase Response => _response;
-        public override System.Collections.IDictionary Items => _items;
-    }
-
-    public class TestRequest : HttpRequestBase
-    {
-        private readonly Uri _url;
-        private readonly System.Collections.Specialized.NameValueCollection _empty = new System.Collections.Specialized.NameValueCollection();
-        public TestRequest(Uri url) { _url = url; }
-        public override Uri Url => _url;
-        public override Uri UrlReferrer => _url;
-        public override string ApplicationPath => "/";
-        public override string AppRelativeCurrentExecutionFilePath => "~" + _url.AbsolutePath;
-        public override string PathInfo => "";
-        public override System.Collections.Specialized.NameValueCollection Params => _empty;
-        public override System.Collections.Specialized.NameValueCollection QueryString => _empty;
-        public override System.Collections.Specialized.NameValueCollection Form => _empty;
-        public override System.Collections.Specialized.NameValueCollection Headers => _empty;
-        public override string this[string key] => null;
-    }
-
-    public class TestResponse : HttpResponseBase
-    {
-        public override string ContentType { get; set; }
-        public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
-    }
-
     /// <summary>The Reconciliation area as the site joins it; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
     public class ReconciliationWebTests
