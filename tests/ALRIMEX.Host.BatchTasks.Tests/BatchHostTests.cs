@@ -23,7 +23,7 @@ namespace ALRIMEX.Host.BatchTasks.Tests
     /// <summary>Needs PostgreSQL on 127.0.0.1:55432 (database postgres; the host's schema is updated there).
     /// The host picks up the jobs waiting in the database when it starts: they are saved before.</summary>
     [TestClass]
-    public class BatchHostTests
+    public partial class BatchHostTests
     {
         private static long _echoJobId, _exportJobId;
         private static string _exportFolderPath, _exportFolderCode;

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Configuration;
 using System.Linq;
 using System.Threading;
 using MiroLin.BL;
@@ -16,12 +18,34 @@ namespace MiroLin.Tech.BL.BatchTasks
         public const string JOB_GROUP = "default";
         public const string HEAVY_JOB_ID = "HeavyJobId";
 
-        /// <summary>An in-memory scheduler running up to <paramref name="numberOfTasks"/> jobs at once.</summary>
-        public static NameValueCollection GetSchedulerSettings(bool forBatchTaskHost, int numberOfTasks) => new NameValueCollection
+        /// <summary>The appSetting naming the address of the batch-task host's scheduler (tcp://127.0.0.1:PORT/NAME).</summary>
+        public const string SCHEDULER_ADDRESS_SETTING = "BatchTaskHostSchedulerAddress";
+
+        /// <summary>The batch-task host's in-memory scheduler, running up to <paramref name="numberOfTasks"/> jobs at once and, when
+        /// the address is set, exported there through Quartz's remoting (to this machine only); <paramref name="forBatchTaskHost"/>:
+        /// a client of the batch-task host's scheduler at that address (another process's schedulers reach the host's through it).</summary>
+        public static NameValueCollection GetSchedulerSettings(bool forBatchTaskHost, int numberOfTasks)
         {
-            ["quartz.scheduler.instanceName"] = forBatchTaskHost ? "BatchTaskHost" : "BatchTasks",
-            ["quartz.threadPool.maxConcurrency"] = numberOfTasks.ToStringInvariant()
-        };
+            var address = ConfigurationManager.AppSettings[SCHEDULER_ADDRESS_SETTING];
+            var settings = new NameValueCollection { ["quartz.scheduler.instanceName"] = forBatchTaskHost ? "BatchTaskHost" : "BatchTasks" };
+            if (forBatchTaskHost)
+            {
+                settings["quartz.scheduler.proxy"] = "true";
+                settings["quartz.scheduler.proxy.address"] = address;
+                return settings;
+            }
+            settings["quartz.threadPool.maxConcurrency"] = numberOfTasks.ToStringInvariant();
+            if (!string.IsNullOrEmpty(address))
+            {
+                var uri = new Uri(address);
+                settings["quartz.scheduler.exporter.type"] = "Quartz.Simpl.RemotingSchedulerExporter, Quartz";
+                settings["quartz.scheduler.exporter.channelType"] = uri.Scheme;
+                settings["quartz.scheduler.exporter.port"] = uri.Port.ToStringInvariant();
+                settings["quartz.scheduler.exporter.bindName"] = uri.AbsolutePath.Trim('/');
+                settings["quartz.scheduler.exporter.rejectRemoteRequests"] = "true";
+            }
+            return settings;
+        }
 
         public static JobKey GetJobKey(HeavyJob job) => new JobKey(job.Id.ToStringInvariant(), JOB_GROUP);
 

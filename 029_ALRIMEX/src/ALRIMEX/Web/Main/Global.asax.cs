@@ -45,6 +45,8 @@ namespace ALRIMEX.Web.Main
             RegisterWebComponents(Model.Components);
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
+            // The site's jobs are scheduled, paused and resumed in the batch-task host's scheduler.
+            MiroLin.Tech.BL.BatchTasks.QuartzClientScheduler.Init();
 
             FileMenu.LoadMenu();
             AreaRegistration.RegisterAllAreas();
