@@ -8,15 +8,19 @@ using FluentSecurity;
 using MiroLin.BL;
 using MiroLin.BL.NhibTune;
 using MiroLin.BL.Serialization;
+using MiroLin.Extensions.Enums;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.DateAndTime;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.Localization;
+using MiroLin.Tech.BL.Lookups;
 using MiroLin.Tech.BL.Logging.UserActivity;
 using MiroLin.Tech.BL.Settings;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
+using MiroLin.Tools.JSON;
+using ALRIMEX.Web.Main.Models.FilterGridModel;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.FunctionalRights;
@@ -82,8 +86,34 @@ namespace BRADEREX.Administration.Web.Controllers
             {
                 res = base.DeleteEntity(entity);                
 
-                // (The export-to-Excel jobs' own views and filters were removed here: this version has no
-                // RunEndPointPrintToExcelHandler / PrintToExcelParameters.)
+                var task = entity.Entity;
+                // Only export-to-Excel jobs carry their own view and filter settings, and nothing
+                // is cleaned up when the base delete reports failure.
+                if (!res || task.HandlerName != typeof(RunEndPointPrintToExcelHandler).FullName) return;
+
+                // Deserialization errors are swallowed, so a malformed or partial data bag still
+                // yields an object whose unreadable members keep their defaults; only a null
+                // result from an empty bag would stop the cleanup below.
+                var taskParams = JsonConvert.DeserializeObject <PrintToExcelParameters>(task.DataBag, new JsonSerializerSettings { 
+                                                          Converters = new List<JsonConverter> { new FlagsConverter(), new LookupConverter(), new ListConverter<string>() },
+                                                          Error = (_, err) => { err.ErrorContext.Handled = true; }
+                                   });
+                var viewRepo = IocContainer.Get<IEntityProjectionSettingsRepository<EntityViewParameters>>();
+                var filterRepo = IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>();
+                // Only projections flagged internal are removed; shared views and filters
+                // referenced by the job stay, and an id with no stored record is skipped.
+                RemoveInternalProjection(taskParams.ViewParamsId, ref viewRepo);
+                RemoveInternalFilter(taskParams.filterId, ref filterRepo);
+                // Detail configurations are optional; a null or empty dictionary skips the
+                // per-detail cleanup.
+                if (taskParams.DetailsConfigs?.Count > 0)
+                { 
+                    foreach (var detailConfig in taskParams.DetailsConfigs.Select(c => c.Value))
+                    {
+                        RemoveInternalProjection(detailConfig.ViewId, ref viewRepo);
+                        RemoveInternalFilter(detailConfig.FilterId, ref filterRepo);
+                    }
+                }
             }));
 
             return res;
