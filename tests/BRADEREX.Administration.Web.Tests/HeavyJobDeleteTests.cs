@@ -1,0 +1,37 @@
+using System;
+using BRADEREX.Administration.Web.Controllers;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Security;
+
+namespace BRADEREX.Administration.Web.Tests
+{
+    public partial class AdministrationWebTests
+    {
+        /// <summary>A print-to-Excel job deleted by its controller (DeleteEntity, which DeleteSingle calls) takes its internal view and filter with it.</summary>
+        [TestMethod]
+        public void PrintToExcelJob_Deleted_RemovesItsInternalViewAndFilter()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var views = IocContainer.Get<IEntityProjectionSettingsRepository<EntityViewParameters>>();
+                var filters = IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>();
+                var view = views.Update(new EntityViewParameters { Code = "V" + DateTime.Now.Ticks, IsInternal = true });
+                var filter = filters.Update(new EntityFilterParameters { Code = "F" + DateTime.Now.Ticks, IsInternal = true });
+                var job = IocContainer.Get<IHeavyJobRepository>().Update(new HeavyJob { HandlerName = typeof(ALRIMEX.Web.Main.Models.FilterGridModel.RunEndPointPrintToExcelHandler).FullName,
+                    DataBag = "{\"ViewParamsId\":" + view.Id + ",\"filterId\":" + filter.Id + "}" });
+
+                var controller = CreateController("Administration", "HeavyJob", "DeleteSingle");
+                typeof(HeavyJobController).GetMethod("DeleteEntity", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(controller, new object[] { IocContainer.Get<IHeavyJobRepository>().GetWithExtenders(job.Id) });
+
+                Assert.IsNull(IocContainer.Get<IHeavyJobRepository>().Get(job.Id));
+                Assert.IsNull(views.Get(view.Id));
+                Assert.IsNull(filters.Get(filter.Id));
+            }
+        }
+    }
+}
