@@ -510,6 +510,26 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             return Json(new SaveConfigurationMessageModel { Message = message, Id = filterModel.ConfigurationParameters.Id });
         }
 
+        /// <summary>
+        /// Saves the layout (view) the configuration page sends as JSON, on the layout model's save path (LayoutHelper): its
+        /// name, profile, columns, groupings and sortings, as a layout of this grid's entity (the page's layout model, shortened
+        /// for JSON, holds none), under which the grid reads its layouts.
+        /// </summary>
+        [HttpPost]
+        public virtual ActionResult SaveLayoutConfiguration(string model)
+        {
+            var layoutModel = MiroLin.BL.Serialization.JSON.DeserializeObject<GridLayoutModel>(model);
+            layoutModel.ConfigurationParameters.EntityPath = EntityType.FullName;
+            var message = GridControllerHelper.SaveConfiguration<EntityViewParameters, GridLayoutModel, LayoutHelper, TFRContainer, TModel>(layoutModel, CreateGridModel());
+            return Json(new SaveConfigurationMessageModel { Message = message, Id = layoutModel.ConfigurationParameters.Id });
+        }
+
+        /// <summary>Deletes a saved layout (the layout model's delete path); the answer holds the message of a refusal.</summary>
+        [HttpPost]
+        [ActionTypeActivityLog(ActionType.Delete)]
+        public ActionResult DeleteLayoutConfiguration(long id) =>
+            Json(new SaveConfigurationMessageModel { Message = GridControllerHelper.DeleteConfiguration<EntityViewParameters, TFRContainer>(id) }, JsonRequestBehavior.AllowGet);
+
         /// <summary>The filter in words, as the grid page and exports show it.</summary>
         public virtual string FilterExpressionString(long filterParametersId, EntityFilterParameters filterParameters = null, ConfigurationFilterItem[] filters = null)
         {

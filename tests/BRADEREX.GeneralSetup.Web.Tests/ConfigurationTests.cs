@@ -1,0 +1,120 @@
+using System;
+using System.Linq;
+using System.Web.Mvc;
+using ALRIMEX.Web.Main.Models.FilterGridModel;
+using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.GeneralSetup.Web.Controllers;
+using Kendo.Mvc;
+using Kendo.Mvc.UI;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.Security;
+using Newtonsoft.Json.Linq;
+
+namespace BRADEREX.GeneralSetup.Web.Tests
+{
+    /// <summary>The banks' configuration page (Common area): a layout and a filter saved through its actions are stored and shape the grid's rows.</summary>
+    public partial class GridTests
+    {
+        /// <summary>The banks' controller on the area's route (which names its controllers' namespace, as the site's area routes do).</summary>
+        private static BankController BankPage(string action)
+        {
+            var controller = (BankController)CreateController("Common", "Bank", action);
+            controller.ControllerContext.RouteData.DataTokens["Namespaces"] = new[] { typeof(BankController).Namespace };
+            return controller;
+        }
+
+        /// <summary>The page as its action gives it; the partials its actions render for their dialogs are empty (no web server renders views here).</summary>
+        private static FilterGridTaskModel ConfigurationPage()
+        {
+            ViewEngines.Engines.Clear();
+            ViewEngines.Engines.Add(new EmptyPartials());
+            return (FilterGridTaskModel)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)BankPage("Configuration").Configuration(null, null)).Model;
+        }
+
+        private static long SaveConfiguration(Func<BankController, Func<string, ActionResult>> save, string controllerAction, object model)
+        {
+            var answer = (SaveConfigurationMessageModel)((JsonResult)save(BankPage(controllerAction))(JObject.FromObject(model).ToString())).Data;
+            Assert.AreEqual("Parameters Saved!", answer.Message);
+            return answer.Id;
+        }
+
+        /// <summary>The rows of banks coded G{tag}... in the saved filter or layout.</summary>
+        private static JToken[] Rows(string tag, string filterId, string viewId, bool byCode = true)
+        {
+            var request = new DataSourceRequest { Page = 1, PageSize = 1000 };
+            if (byCode)
+                request.Filters.Add(new FilterDescriptor(new EntityViewColumnParameter(PropertyPathInfo.New<Bank>(b => b.Code)).GetColumnName(), Kendo.Mvc.FilterOperator.StartsWith, "G" + tag));
+            return Json(BankPage("_List")._List(request, filterId, viewId))["Data"].ToArray();
+        }
+
+        private class EmptyPartials : IViewEngine, IView
+        {
+            public ViewEngineResult FindPartialView(ControllerContext context, string name, bool useCache) => new ViewEngineResult(this, this);
+            public ViewEngineResult FindView(ControllerContext context, string name, string master, bool useCache) => new ViewEngineResult(this, this);
+            public void ReleaseView(ControllerContext context, IView view) { }
+            public void Render(ViewContext context, System.IO.TextWriter writer) { }
+        }
+
+        private static string RootPath(string path) => new PropertyPathInfo(path).PropertyPathFromRoot;
+
+        [TestMethod]
+        public void Configuration_OffersTheLayoutsColumns_ALayoutSavedWithOneOfThemIsStoredAndShapesTheRows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            SaveBanks(tag);
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var page = ConfigurationPage();
+                var code = page.ConfigurationModel.LayoutModel.Columns.Single(c => RootPath(c.Id) == nameof(Bank.Code));
+                Assert.IsNotNull(page.ConfigurationModel.FilterModel);
+                var layout = new
+                {
+                    ConfigurationParameters = new { Code = "V" + tag },
+                    IsNewConfiguration = true,
+                    Columns = new[] { new { code.Id } }
+                };
+                id = SaveConfiguration(c => c.SaveLayoutConfiguration, "SaveLayoutConfiguration", layout);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                ((INHibSessionHelper)IocContainer.Get<ISessionHelper>()).NhibSession.Clear(); // the next request's session reads the layout anew
+                Assert.AreEqual(nameof(Bank.Code), RootPath(IocContainer.Get<IRepository<EntityViewParameters, long>>().Get(id).Columns.Single().PropertyPath));
+                Assert.IsTrue(Rows(tag, null, null).All(r => r["Description"] != null));
+                var rows = Rows(tag, null, id.ToString());
+                Assert.AreEqual(3, rows.Length);
+                Assert.IsTrue(rows.All(r => r["Code"] != null && r["Description"] == null));
+            }
+        }
+
+        [TestMethod]
+        public void Configuration_AFilterSavedOnAFieldItOffersIsStoredAndNarrowsTheRows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            SaveBanks(tag);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var filterModel = ConfigurationPage().ConfigurationModel.FilterModel;
+                var code = filterModel.EntityAllTree.Values.First().Single(f => f.IsValuePropertyPath && RootPath(f.Value) == nameof(Bank.Code));
+                var filter = new
+                {
+                    ConfigurationParameters = new { Code = "F" + tag, filterModel.ConfigurationParameters.EntityPath },
+                    IsNewConfiguration = true,
+                    Filters = new[] { new { PropertyPath = code.Value, FilterList = new[] { new { Operator = "Contains", FilterValue = "G" + tag } } } }
+                };
+                var id = SaveConfiguration(c => c.SaveFilterConfiguration, "SaveFilterConfiguration", filter);
+
+                var rows = Rows(tag, id.ToString(), null, byCode: false);
+                Assert.AreEqual(3, rows.Length);
+                Assert.IsTrue(rows.All(r => ((string)r["Code"]).StartsWith("G" + tag, StringComparison.Ordinal)));
+                Assert.AreEqual("F" + tag, IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>().GetSettingsForCurrentUser().Single(f => f.Id == id).Code);
+            }
+        }
+    }
+}
