@@ -139,15 +139,13 @@ namespace BRADEREX.Cash.Web
 
             // The three filters share one service type and are told apart only by the grid key
             // passed last; each key must be unique per grid.
-            // left out: Models.CashGrid.FilterCashFlowWith1Currency does not compile yet (CashDateType.TransDate)
-            // container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
-            //     Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
-            //     .ImplementedBy<Web.Models.CashGrid.FilterCashFlowWith1Currency>(), container, "CASH_GRID"));
+            container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
+                Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
+                .ImplementedBy<Web.Models.CashGrid.FilterCashFlowWith1Currency>(), container, "CASH_GRID"));
 
-            // left out: Models.Balances.CashBalanceGridFilterDefault does not compile yet (CashDateType.Original)
-            // container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
-            //     Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
-            //     .ImplementedBy<Web.Models.Balances.CashBalanceGridFilterDefault>(), container, "CASH_BALANCE_GRID"));
+            container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
+                Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
+                .ImplementedBy<Web.Models.Balances.CashBalanceGridFilterDefault>(), container, "CASH_BALANCE_GRID"));
 
             container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>(
                 Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()

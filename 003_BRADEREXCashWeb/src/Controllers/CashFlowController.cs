@@ -31,7 +31,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Web.Mvc;
-// using BRADEREX.Cash.Web.Controllers.ManualRcn; (ManualRcnController does not compile yet: its link below is left out)
+using BRADEREX.Cash.Web.Controllers.ManualRcn;
 using System.Collections;
 
 namespace BRADEREX.Cash.Web.Controllers
@@ -96,8 +96,7 @@ namespace BRADEREX.Cash.Web.Controllers
             s = s.Append("window.intercoPayment = {")
                 .AddJsProperty("doNotHighlightTab", "true").Append(',')
                 .AddJsProperty("useIntercoChartId", "Entity_UseIntercoChart").Append(',')
-                // getModelUrl (GetChartModel) left out: IntercoChartVM does not compile yet (IntercoChartModel names IntercoPaymentController, whose payment bases are not in the sources)
-                // .AddJsProperty("getModelUrl", ControllerTools.GetControllerActionLink<CashFlowController>(a => a.GetChartModel(null, null))).Append(',')
+                .AddJsProperty("getModelUrl", ControllerTools.GetControllerActionLink<CashFlowController>(a => a.GetChartModel(null, null))).Append(',')
                 .AddJsProperty("fromId", "Entity_CmpId").Append(',')
                 .AddJsProperty("toId", "Entity_ICntpCmp_SSL_Id").Append(',')
                 .AddJsProperty("chartModelId", "Entity_ChartModel").Append(',')
@@ -134,33 +133,32 @@ namespace BRADEREX.Cash.Web.Controllers
             return fees.Count != 0 ? (ActionResult)Json(mapper.Map<IEnumerable<CashFlow>, IEnumerable<CashFlowTreeNodeVM>>(fees)) : new EmptyResult();
         }
 
-        // GetChartModel left out: IntercoChartVM does not compile yet (IntercoChartModel names IntercoPaymentController, whose payment bases are not in the sources)
-//         public virtual ActionResult GetChartModel(int? from, int? to)
-//         {
-//             var result = DoActionWithJsonStatus(() =>
-//             {
-//                 var model = new IntercoPaymentChartModel();
+        public virtual ActionResult GetChartModel(int? from, int? to)
+        {
+            var result = DoActionWithJsonStatus(() =>
+            {
+                var model = new IntercoPaymentChartModel();
 
-//                 var fromId = from.GetValueOrDefault();
-//                 var toId = to.GetValueOrDefault();
+                var fromId = from.GetValueOrDefault();
+                var toId = to.GetValueOrDefault();
 
-//                 var chart = fromId != 0 || toId != 0 ? IocContainer.Get<IIntercoChartRepository>().GetChartByExpressionEager(x =>
-//                     (fromId == 0 || x.Companies.Any(c => c.Cmp.Id == fromId)) &&
-//                     (toId == 0 || x.Companies.Any(c => c.Cmp.Id == toId))) : null;
+                var chart = fromId != 0 || toId != 0 ? IocContainer.Get<IIntercoChartRepository>().GetChartByExpressionEager(x =>
+                    (fromId == 0 || x.Companies.Any(c => c.Cmp.Id == fromId)) &&
+                    (toId == 0 || x.Companies.Any(c => c.Cmp.Id == toId))) : null;
 
-//                 IntercoChartVM.InitChartModel(model, chart);
+                IntercoChartVM.InitChartModel(model, chart);
 
-//                 return JSON.SerializeObject(new
-//                 {
-//                     chartModel = model,
-//                     chartId = chart?.Id.ToStringInvariant(),
-//                     from = from,
-//                     to = to
-//                 }, new StringEnumConverter());
-//             });
+                return JSON.SerializeObject(new
+                {
+                    chartModel = model,
+                    chartId = chart?.Id.ToStringInvariant(),
+                    from = from,
+                    to = to
+                }, new StringEnumConverter());
+            });
 
-//             return Content(result, "application/json");
-//         }
+            return Content(result, "application/json");
+        }
 
         protected override object GetEntityForCreate()
         {
@@ -230,12 +228,10 @@ namespace BRADEREX.Cash.Web.Controllers
         {
             return new List<LedgerRelatedLink>
            {
-               // links to BankTransactionController, CashRcnProcessParamsController, ManualRcnController and Account2CashController left out:
-               // those controllers do not compile yet (the manual reconciliation bases are not in the sources; Account2CashIndexModel needs Account2CashCalcFieldConfig)
-               // new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(BankTransactionController)), ControllerTools.GetListTaskLink(typeof(BankTransactionController))),
-               // new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(CashRcnProcessParamsController)), ControllerTools.GetListTaskLink(typeof(CashRcnProcessParamsController))),
-               // new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(ManualRcnController)), ControllerTools.GetListTaskLink(typeof(ManualRcnController))),
-               // new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(Account2CashController)), ControllerTools.GetListTaskLink(typeof(Account2CashController)))
+               new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(BankTransactionController)), ControllerTools.GetListTaskLink(typeof(BankTransactionController))),
+               new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(CashRcnProcessParamsController)), ControllerTools.GetListTaskLink(typeof(CashRcnProcessParamsController))),
+               new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(ManualRcnController)), ControllerTools.GetListTaskLink(typeof(ManualRcnController))),
+               new LedgerRelatedLink(WebLocalizationHelper.GetControllerCaption(typeof(Account2CashController)), ControllerTools.GetListTaskLink(typeof(Account2CashController)))
             };
         }
 
@@ -325,33 +321,33 @@ namespace BRADEREX.Cash.Web.Controllers
             return res;
         }
 
-        // GetIndexFilterParameters (the reconciled-flows KPI widget's filter) left out: CashFlowReconciledKpiVirtualWidgetHandler does not compile yet (RcnBnkResultType, RcnBnkRecState are not in this version)
-//         protected override IReadOnlyList<ConfigurationFilterItem> GetIndexFilterParameters(string filterValue, string filterPropertyPath, string filterOperator, GridFilterModel filterModel, string viewId = null)
-//         {
-//             if (filterOperator == nameof(CashFlowReconciledKpiVirtualWidgetHandler))
-//             {
-//                 var isManualRcnFilter = filterValue.Equals(nameof(RcnObjType.ManualRcn), StringComparison.InvariantCulture);
-//                 var isNotRcnFilter = filterValue.Equals("NotRcn", StringComparison.InvariantCulture);
+        protected override IReadOnlyList<ConfigurationFilterItem> GetIndexFilterParameters(string filterValue, string filterPropertyPath, string filterOperator, GridFilterModel filterModel, string viewId = null)
+        {
+            if (filterOperator == nameof(CashFlowReconciledKpiVirtualWidgetHandler))
+            {
+                var isManualRcnFilter = filterValue.Equals("ManualRcn", StringComparison.InvariantCulture);
+                var isNotRcnFilter = filterValue.Equals("NotRcn", StringComparison.InvariantCulture);
 
-//                 var ids = isNotRcnFilter ? CashFlowReconciledKpiVirtualWidgetHandler.GetNmbtOfNotReqQ().Select(e => e.Id):
-//                     CashFlowReconciledKpiVirtualWidgetHandler.GetNmbOfRecQ(isManualRcnFilter,isNotRcnFilter).Select(e => e.Ent.Id);
-//                 filterModel = filterModel ?? new GridFilterModel();
-//                 filterModel.Filters = filterModel.Filters ?? new List<ConfigurationFilterItem>();
+                var ids = isNotRcnFilter ? CashFlowReconciledKpiVirtualWidgetHandler.GetNmbtOfNotReqQ().Select(e => e.Id):
+                    CashFlowReconciledKpiVirtualWidgetHandler.GetNmbOfRecQ(isManualRcnFilter,isNotRcnFilter).Select(e => e.Ent.Id);
+                filterModel = filterModel ?? new GridFilterModel();
+                filterModel.Filters = filterModel.Filters ?? new List<ConfigurationFilterItem>();
 
-//                 filterModel.Filters.Add(
-//                     new ConfigurationFilterItem(
-//                         new PropertyPathInfo(typeof(CashFlow), nameof(CashFlow.Id))
-//                         , string.Join(",", ids)
-//                         , FilterOperator.In
-//                         , false));
+                filterModel.Filters.Add(
+                    new ConfigurationFilterItem(
+                        new PropertyPathInfo(typeof(CashFlow), nameof(CashFlow.Id))
+                        , string.Join(",", ids)
+                        , FilterOperator.In
+                        , false));
 
-//                 filterOperator = null;
-//                 filterPropertyPath = null;
-//                 filterValue = null;
-//             }
+                filterOperator = null;
+                filterPropertyPath = null;
+                filterValue = null;
+            }
 
-//             return base.GetIndexFilterParameters(filterValue, filterPropertyPath, filterOperator, filterModel, viewId);
-//         }
+            return base.GetIndexFilterParameters(filterValue, filterPropertyPath, filterOperator, filterModel, viewId);
+        }
+
     }
 
     public class CashFlowControllerHelper : BaseEditControllerHelper<CashFlow, CashFlowVM, long>

@@ -60,7 +60,9 @@ namespace BRADEREX.Cash.Web.Controllers
             // The target path is the full type name with dots replaced by underscores, followed by
             // _Id. This must match the client-side id of the account field.
             sb.Append($"window.rcnDate.targetPropertyPath = \"{typeof(Account2Cash).FullName.Replace('.', '_')}_{nameof(Account2Cash.Id)}\";");
-            // (window.rcnDate.datesUrl: the dates list of ManualRcnBnkFlowResultController, which is not in the sources)
+            // The action link is built from an expression. The null and 0 arguments only select
+            // the method; they are not sent.
+            sb.Append($"window.rcnDate.datesUrl = \"{ControllerTools.GetControllerActionLink<ManualRcnBnkFlowResultController>(controller => controller.GetRcnDatesList(null, null, null, null, 0))}\";");
 
             // Registered before rcnDateControl, so window.rcnDate is filled in when that script
             // runs.

@@ -137,7 +137,7 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
             chartId = chart?.Id;
             // A null chart is passed on as it is, so the model is initialised even when no chart
             // matches.
-            // IntercoChartVM.InitChartModel(model, chart, null) left out: IntercoChartVM does not compile yet (IntercoChartModel names IntercoPaymentController, whose payment bases are not in the sources)
+            IntercoChartVM.InitChartModel(model, chart, null);
             return model;
         }
 
