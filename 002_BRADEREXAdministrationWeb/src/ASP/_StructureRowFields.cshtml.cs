@@ -28,6 +28,7 @@ namespace ASP
     using MiroLin.Tools;
     using MiroLin.Web;
     using MiroLin.Web.Controllers.HandlerController;
+    using MiroLin.Web.Extenders;
     using MiroLin.Web.ViewModelConfiguration;
     using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
     using SR = MiroLin.Tech.BL.SR;
@@ -51,6 +52,7 @@ namespace ASP
                 .Append("path: ").Append(ToJsString(field.Path)).Append(", ")
                 .Append("name: ").Append(JSON.ToString(field.LocalizedFriendlyName)).Append(", ")
                 .Append("hint: ").Append(JSON.ToString(field.LocalizedName)).Append(", ")
+                .Append("hintDetailed: ").Append(JSON.ToString(StructureFieldsHelper.GetDetailedHint(field, "<br>"))).Append(", ")
                 .Append("rowType: \"").Append(field.RowType.ToStringEnum()).Append("\", ")
                 .Append("length: ").Append(field.Length).Append(", ")
                 .Append("propType: \"").Append(propTypeName).Append("\" ")

@@ -1,6 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.ExportImport;
 
 namespace MiroLin.Web.Extenders
 {
@@ -19,5 +20,12 @@ namespace MiroLin.Web.Extenders
                 ? d[0].GetDescription() : null;
             return string.IsNullOrEmpty(description) ? caption : caption + newLine + description;
         }
+
+        /// <summary>
+        /// The detailed hint of a structure's row field: that of its property path from the structure's entity (null for
+        /// a field that is no property).
+        /// </summary>
+        public static string GetDetailedHint(StructureRowField field, string newLine) => field.FieldType == StructureFieldType.Property
+            ? GetDetailedHint(PropertyPathInfo.TryCreatePropertyPathInfo(field.Owner?.EntityType, field.Path)?.PropertyPathWithRoot, newLine) : null;
     }
 }

@@ -54,6 +54,7 @@ namespace MiroLin.OData.Edm
                                                              typeof(IEntity).IsAssignableFrom(e) &&
                                                              !typeof(IEntityUDF).IsAssignableFrom(e) &&
                                                              !typeof(Cmp).IsAssignableFrom(e) &&
+                                                             !typeof(ISByDef).IsAssignableFrom(e) &&
                                                              !e.IsAssignableToGenericType(typeof(CmpPsevdo<>)) &&
                                                              !e.IsAssignableToGenericType(typeof(SByActual<,>)) &&
                                                              !e.IsGenericTypeDefinition &&

@@ -211,7 +211,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             // hidden rather than offered; any other card gets All.
             base.InitializeActions(model, IsReadOnly ? 0 : AvailabilityMode.Always);
 
-            model.SetPanelPlacement((ActionPanelPlacement.Top | ActionPanelPlacement.Bottom));
+            model.SetPanelPlacement(ActionPanelPlacement.Both);
 
             // The Guid-keyed read-only Details action is routed through ActionsControllerTypeName,
             // ActionsControllerNamespace and ActionsControllerName instead of AccAuthController,

@@ -42,7 +42,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Account
 			base.InitializeActions(model, customAvailability);
 
 			// Actions are placed on both panels, after the base has filled the model.
-			model.SetPanelPlacement(ActionPanelPlacement.Top | ActionPanelPlacement.Bottom);
+			model.SetPanelPlacement(ActionPanelPlacement.Both);
 		}
 
 		protected override void InitializeCustomDisplay()
