@@ -77,7 +77,7 @@ namespace Kendo.Mvc.UI.Fluent
         public CrudOperationBuilder Action(string action, string controller, object routeValues = null)
         {
             var context = HttpContext.Current?.Request.RequestContext;
-            return Url(context == null ? "/" + controller + "/" + action : new UrlHelper(context).Action(action, controller, new RouteValueDictionary(routeValues)));
+            return Url(context == null ? "/" + controller + "/" + action : new UrlHelper(context).Action(action, controller, routeValues as RouteValueDictionary ?? new RouteValueDictionary(routeValues)));
         }
 
         /// <summary>The action the expression calls, on its controller.</summary>

@@ -185,13 +185,13 @@ namespace Kendo.Mvc.UI.Fluent
     }
 
     /// <summary>The columns of a tree list.</summary>
-    public class TreeListColumnFactory<T> where T : class
+    public partial class TreeListColumnFactory<T> where T : class
     {
         public IList<TreeListColumnBuilder<T>> Columns { get; } = new List<TreeListColumnBuilder<T>>();
         public TreeListColumnBuilder<T> Add() { var c = new TreeListColumnBuilder<T>(); Columns.Add(c); return c; }
     }
 
-    public class TreeListColumnBuilder<T> : OptionsBuilder<TreeListColumnBuilder<T>> where T : class
+    public partial class TreeListColumnBuilder<T> : OptionsBuilder<TreeListColumnBuilder<T>> where T : class
     {
         public TreeListColumnBuilder<T> Field(string field) => Set("field", field);
         public TreeListColumnBuilder<T> Title(string title) => Set("title", title);

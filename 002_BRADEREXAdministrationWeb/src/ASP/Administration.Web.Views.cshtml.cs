@@ -83,7 +83,7 @@ var treeList = Html.Kendo().TreeList<TreeRow>()
                         .Width(280);
 
                     conf.Add().Field(t => t.SummaryRightStr)
-                        .Title(SR.SecurityViewerSummaryRights)
+                        .Title(MiroLin.Tech.BL.SR.SecurityViewerSummaryRights)
                         .Template("#= braderex.moduleData['braderex.securityViewer'].instance.getSummaryRightCellTemplate(data) #")
                         .Filterable(false)
                         .Locked()

@@ -87,12 +87,6 @@ namespace BRADEREX.Administration.Web.Controllers
 		/// <returns></returns>
 		public ActionResult SecurityViewerTree(int? userId, long? roleId)
 		{
-			// The user id is swapped by UserFilterHelper before anything is loaded, so columns and
-			// the Data_Read route values both use the replaced id.
-			userId = userId.HasValue
-				? UserFilterHelper.GetReplacedValueOrOriginal(userId.Value)
-				: (int?) null;
-
 			// Only the columns are needed here; the rows are fetched later through Data_Read with
 			// the same userId and roleId.
 			var columns = GetColumns(userId, roleId, out var _, out var __);
@@ -117,11 +111,6 @@ namespace BRADEREX.Administration.Web.Controllers
 		/// <returns></returns>
 		public JsonResult Data_Read(int? userId, long? roleId)
 		{
-			// The id is replaced here as well, so a direct call to Data_Read resolves the same
-			// user as the tree page does.
-			if (userId.HasValue)
-				userId = UserFilterHelper.GetReplacedValueOrOriginal(userId.Value);
-
 			var data = GetData(userId, roleId);
 			return Json(new {Data = data, Total = data.Count}, JsonRequestBehavior.AllowGet);
 		}
@@ -288,13 +277,13 @@ namespace BRADEREX.Administration.Web.Controllers
 					foreach (var right in declaredRights.OrderBy(x => x, rightsComparer))
 					{
 						var cells = new Dictionary<string, TreeCell>();
-						bonusParentPath.Add(right.Description);
+						bonusParentPath.Add(right.Name);
 						rows.Add(new TreeRow()
 						{
 							Id = right.Id.GetHashCode(),
 							Depth = parentPath.Count + 1,
 							ParentId = idSelf,
-							Name = right.Description,
+							Name = right.Name,
 							Path = string.Join("+", bonusParentPath),
 							Cells = cells
 						});
@@ -309,7 +298,7 @@ namespace BRADEREX.Administration.Web.Controllers
 						{
 							userPolicies.TryGetValue(column.PolicyId, out var rights);
 							FunctionalRightForPolicy ownRight = null;
-							rights?.TryGetValue(right.Code, out ownRight);
+							rights?.TryGetValue(right.Id, out ownRight);
 
 							// Folds each policy's permission into one summary value, column by
 							// column in order.

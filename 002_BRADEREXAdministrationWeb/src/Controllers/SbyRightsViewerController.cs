@@ -37,7 +37,6 @@ namespace BRADEREX.Administration.Web.Controllers
 		public ActionResult SecurityViewerTree(string sByDefCode, int? userId, long? roleId)
 		{
 			//  riprede dal database le colonne
-			userId = userId.HasValue ? UserFilterHelper.GetReplacedValueOrOriginal(userId.Value) : (int?)null;
 			// Only the columns are needed here; the grid then calls Data_Read with the same
 			// filters to fill the rows.
 			var columns = GetColumns(sByDefCode, userId, roleId, out _, out _, out _);
@@ -55,9 +54,6 @@ namespace BRADEREX.Administration.Web.Controllers
 
 		public JsonResult Data_Read(string sByDefCode, int? userId, long? roleId)
 		{
-			// The same replacement as in SecurityViewerTree is applied so the columns and the data
-			// are built for the same user.
-			userId = userId.HasValue ? UserFilterHelper.GetReplacedValueOrOriginal(userId.Value) : (int?)null;
 			var result = GetData(sByDefCode, userId, roleId);
 
 			return Json(new {Data = result, Total = result.Count}, JsonRequestBehavior.AllowGet);
@@ -65,8 +61,6 @@ namespace BRADEREX.Administration.Web.Controllers
 
 		public ActionResult Excel(string sByDefCode, int? userId, int? roleId)
 		{
-			// The Excel path does not apply the user replacement done by the other actions before
-			// reading columns and data.
 			var columns = GetColumns(sByDefCode, userId, roleId, out _, out var resultIdentifier, out _);
 			var data = GetData(sByDefCode, userId, roleId);
 			var stream = ExcelImportHelper.ExportFunctionalRightsToExcel(columns, data);
@@ -107,16 +101,9 @@ namespace BRADEREX.Administration.Web.Controllers
 					.Where(t => t.Id == userId)
 					.FetchMany(t => t.UserRoles)
 					.ThenFetchMany(t => t.SecurityPolicies)
-					.ThenFetchMany(t => t.SecuritiesBy)
 					.ToList().First();
-				var supervisorData = IocContainer.Get<IRepository<User, int>>().Queryable
-					.Where(t => t.Id == userId)
-					.SelectMany(t => t.UserRoles)
-					.SelectMany(t => t.SecurityPolicies)
-					.AsEnumerable().SelectMany(t => t.Rights).ToList().Where(t => t.Right.SimpleRight.GetType() == typeof(SbySuperviserRight)).ToList();
-				// ToDictionary throws on a duplicate key, so the owning policy must carry at most
-				// one supervisor right for this user.
-				supervisorRights = supervisorData.ToDictionary(t => t.Owner.Id, t => t.Permission);
+				// This version has no security-by supervisor right: no policy grants one.
+				supervisorRights = new Dictionary<long, SecurityPermission>();
 
 				resultIdentifier = user.Code;
 				roles = user.UserRoles.AsEnumerable();
@@ -134,15 +121,8 @@ namespace BRADEREX.Administration.Web.Controllers
 				var role = IocContainer.Get<IRepository<UserRole, int>>().Queryable
 					.Where(t => t.Id == roleId)
 					.FetchMany(t => t.SecurityPolicies)
-					.ThenFetchMany(t => t.SecuritiesBy)
 					.ToList().First();
-				var supervisorData = IocContainer.Get<IRepository<UserRole, int>>().Queryable
-					.Where(t => t.Id == roleId)
-					.SelectMany(t => t.SecurityPolicies)
-					.AsEnumerable().SelectMany(t => t.Rights).ToList().Where(t => t.Right.SimpleRight.GetType() == typeof(SbySuperviserRight)).ToList();
-				// Same rule as in the user branch: at most one supervisor right per policy, or
-				// ToDictionary throws.
-				supervisorRights = supervisorData.ToDictionary(t => t.Owner.Id, t => t.Permission);
+				supervisorRights = new Dictionary<long, SecurityPermission>();
 
 				resultIdentifier = role.Code;
 				roles = new[] {role};

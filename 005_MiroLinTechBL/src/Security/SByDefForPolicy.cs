@@ -7,7 +7,7 @@ namespace MiroLin.Tech.BL.Security
     public interface ISByDef : IEntity
     {
         IEntity Ent { get; }
-        SecurityPermission Permission { get; }
+        SecurityPermission Permission { get; set; }
         void Deserialize(string serialized);
     }
 

@@ -24,9 +24,10 @@ namespace MiroLin.Tech.BL.Security
 
         public SecurityPolicy Owner { get; }
         public FunctionalRight Right { get; }
-        public string Code => Right.Code;
+        /// <summary>The right's key ("{container}_{right name}"): a stored right's Code is its simple right's name alone.</summary>
+        public string Code => Right.Id;
         public SecurityPermission Permission => SecurityPermission.Allow;
-        public IReadOnlyCollection<FunctionalRightForPolicyCond> Conds => Owner.Conds.Where(c => c.FunctionalRight?.Code == Right.Code).ToList();
+        public IReadOnlyCollection<FunctionalRightForPolicyCond> Conds => Owner.Conds.Where(c => c.FunctionalRight?.Id == Right.Id).ToList();
         public IReadOnlyCollection<SecPolCondsPair> GetConditionsPairs() => Conds.Select(c => new SecPolCondsPair(c)).ToList();
     }
 

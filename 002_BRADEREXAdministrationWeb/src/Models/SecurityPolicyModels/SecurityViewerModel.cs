@@ -81,12 +81,11 @@ namespace BRADEREX.Administration.Web.Models.SecurityPolicyModels
 			IsSByModel = isSByModel;
 
             // The tree is read from whichever controller this model was built for, with the action
-            // name taken from SecurityPolicyController; that controller therefore needs an action
-            // with the same name.
+            // name of the rights viewers' tree.
             TreeRoutes = new RouteValueDictionary
             {
                 ["controller"] = MiroLin.Web.Extenders.TypeExtension.UnsuffixControllerName(controllerType.Name),
-                ["action"] = nameof(SecurityPolicyController.SecurityViewerTree),
+                ["action"] = nameof(FunctionalRightsViewerController.SecurityViewerTree),
             };
 
             // The user lookup always goes to the user controller, whichever controller shows the
@@ -116,7 +115,7 @@ namespace BRADEREX.Administration.Web.Models.SecurityPolicyModels
             ExcelUrl = new RouteValueDictionary
             {
                 ["controller"] = MiroLin.Web.Extenders.TypeExtension.UnsuffixControllerName(controllerType.Name),
-                ["action"] = nameof(SecurityPolicyController.Excel),
+                ["action"] = nameof(FunctionalRightsViewerController.Excel),
             };
 
             // The query is deferred, so GetDefs runs each time SByDefs is enumerated rather than

@@ -55,6 +55,37 @@ namespace MiroLin.Tech.BL.ExportImport.Excel
         }
 
         /// <summary>
+        /// A rights viewer's tree on one sheet: a header row (name, summary, then each column as role / policy), then a row per tree row,
+        /// its name indented by its depth, with its summary and each column's permission. The stream is left at its end.
+        /// </summary>
+        public static Stream ExportFunctionalRightsToExcel(IEnumerable<Security.TreeColumn> columns, IEnumerable<Security.TreeRow> rows)
+        {
+            var cols = columns.ToList();
+            using (var workbook = new XLWorkbook())
+            {
+                var sheet = workbook.Worksheets.Add("Rights");
+                sheet.Cell(1, 1).Value = "Name";
+                sheet.Cell(1, 2).Value = "Summary";
+                for (int col = 0; col < cols.Count; col++)
+                    sheet.Cell(1, col + 3).Value = cols[col].RoleName + " / " + cols[col].PolicyName;
+                int row = 1;
+                foreach (var treeRow in rows)
+                {
+                    row++;
+                    sheet.Cell(row, 1).Value = new string(' ', 2 * treeRow.Depth) + treeRow.Name;
+                    sheet.Cell(row, 2).Value = treeRow.SummaryRightStr;
+                    for (int col = 0; col < cols.Count; col++)
+                        if (treeRow.Cells != null && treeRow.Cells.TryGetValue(cols[col].Name, out var cell))
+                            sheet.Cell(row, col + 3).Value = cell.Right?.ToString();
+                }
+                sheet.Columns().AdjustToContents();
+                var stream = new MemoryStream();
+                workbook.SaveAs(stream);
+                return stream;
+            }
+        }
+
+        /// <summary>
         /// Imports the workbook fileName (.xlsx, beside the application): each sheet names a mapped entity of the given (else the
         /// inspected) assemblies by its type name or caption, its first row the properties by name or caption, each further row a new
         /// entity; a referenced entity is given by its code (by its id with useIds). Each row is saved on its own; the failed rows are
