@@ -50,7 +50,9 @@ namespace MiroLin.OData
                         .ImplementedBy<IncomingFileODataController>()
                         .LifestyleTransient(),
 
-                    // TechBL.UserODataController is left out of the build (see MiroLin.OData.csproj).
+                    Component.For<NextODataController<User, int>, TechBL.UserODataController>()
+                        .ImplementedBy<TechBL.UserODataController>()
+                        .LifestyleTransient(),
 
                     Component.For<IOdataSignalRNotificationHelper>()
                         .ImplementedBy<OdataSignalRNotificationHelper>()

@@ -29,7 +29,7 @@ namespace MiroLin.OData.TechBL
         [HttpGet]
         public IHttpActionResult AccessPermissions(int key) 
         {
-            var user = Repository.Get(key, EagerLoadingMode.FullLoad) as User;
+            var user = Repository.Get(key, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations) as User;
             return Ok(GetPersissons(user));
         }
 
@@ -37,92 +37,78 @@ namespace MiroLin.OData.TechBL
         {
             var list = user.UserRoles.SelectMany(x => x.SecurityPolicies).Distinct()
                 .SelectMany(x => x.SecuritiesBy);
-			
-			var functionalRightForPolicy = Repository.Queryable.Where(t => t.Id == user.Id)
-				.SelectMany(t => t.UserRoles)
-				.SelectMany(t => t.SecurityPolicies)
-				.SelectMany(t => t.Rights)
-				.AsEnumerable()
-				.Where(t => t.Right.SimpleRight.GetType() == typeof(SbySuperviserRight))
-				.ToList();
-						
-            if (functionalRightForPolicy.Any(x => x.Permission == SecurityPermission.RestrictedAccess) && !functionalRightForPolicy.Any(x => x.Permission == SecurityPermission.Allowed))
+
+            // This version has no security-by supervisor right: every user's restrictions are read from its definitions.
+            var companyRestrictions = new List<ISByDef>();
+            var accountRestrictions = new List<ISByDef>();
+            foreach (var filters in list)
             {
-                return new AccessPermissionsDTO(user.Id, user.Code, Enumerable.Empty<string>(), Enumerable.Empty<string>());
-            }
-            else
-            {
-                var companyRestrictions = new List<ISByDef>();
-                var accountRestrictions = new List<ISByDef>();
-                foreach (var filters in list)
+                foreach (var byDef in filters.Defs)
                 {
-                    foreach (var byDef in filters.Defs)
+                    if (filters.Name == "CompanySByDef")
                     {
-                        if (filters.Name == "CompanySByDef")
+                        var restriction = companyRestrictions.SingleOrDefault(x => x.Ent.Id == byDef.Ent.Id);
+                        if (restriction == null)
                         {
-                            var restriction = companyRestrictions.SingleOrDefault(x => x.Ent.Id == byDef.Ent.Id);
-                            if (restriction == null)
-                            {
-                                companyRestrictions.Add(byDef);
-                            }
-                            else
-                            {
-                                restriction.Permission = ComparePermission(restriction.Permission, byDef.Permission);
-                            }
+                            companyRestrictions.Add(byDef);
                         }
-                        if (filters.Name == "AccountBaseCompanySByDef")
+                        else
                         {
-                            var restriction = accountRestrictions.SingleOrDefault(x => x.Ent.Id == byDef.Ent.Id);
-                            if (restriction == null)
-                            {
-                                accountRestrictions.Add(byDef);
-                            }
-                            else
-                            {
-                                restriction.Permission = ComparePermission(restriction.Permission, byDef.Permission);
-                            }
+                            restriction.Permission = ComparePermission(restriction.Permission, byDef.Permission);
                         }
-                        
                     }
+                    if (filters.Name == "AccountBaseCompanySByDef")
+                    {
+                        var restriction = accountRestrictions.SingleOrDefault(x => x.Ent.Id == byDef.Ent.Id);
+                        if (restriction == null)
+                        {
+                            accountRestrictions.Add(byDef);
+                        }
+                        else
+                        {
+                            restriction.Permission = ComparePermission(restriction.Permission, byDef.Permission);
+                        }
+                    }
+                    
                 }
-                return new AccessPermissionsDTO(user.Id, user.Code, companyRestrictions.Where(x => x.Permission != SecurityPermission.RestrictedAccess).Select(x => ((IEntityWithCode)x.Ent).Code), accountRestrictions.Where(x => x.Permission != SecurityPermission.RestrictedAccess).Select(x => ((IEntityWithCode)x.Ent).Code));
             }
+            return new AccessPermissionsDTO(user.Id, user.Code, companyRestrictions.Where(x => x.Permission != SecurityPermission.Deny).Select(x => ((IEntityWithCode)x.Ent).Code), accountRestrictions.Where(x => x.Permission != SecurityPermission.Deny).Select(x => ((IEntityWithCode)x.Ent).Code));
         }
 
         private static SecurityPermission ComparePermission(SecurityPermission current, SecurityPermission candidate)
         {
             switch (current)
             {
-                case SecurityPermission.Forbidden:
+                case SecurityPermission.Undefined:
                     switch (candidate)
                     {
-                        case SecurityPermission.Forbidden:
-                            return SecurityPermission.Forbidden;
-                        case SecurityPermission.RestrictedAccess:
-                            return SecurityPermission.RestrictedAccess;
-                        case SecurityPermission.Allowed:
-                            return SecurityPermission.Allowed;
+                        case SecurityPermission.Undefined:
+                            return SecurityPermission.Undefined;
+                        case SecurityPermission.Deny:
+                            return SecurityPermission.Deny;
+                        case SecurityPermission.Allow:
+                            return SecurityPermission.Allow;
                         default:
                             throw new ArgumentException(null, "candidate");
                     }
-                case SecurityPermission.RestrictedAccess:
+                case SecurityPermission.Deny:
                     switch (candidate)
                     {
-                        case SecurityPermission.Forbidden:
-                        case SecurityPermission.RestrictedAccess:
-                            return SecurityPermission.RestrictedAccess;
-                        case SecurityPermission.Allowed:
-                            return SecurityPermission.Allowed;
+                        case SecurityPermission.Undefined:
+                        case SecurityPermission.Deny:
+                            return SecurityPermission.Deny;
+                        case SecurityPermission.Allow:
+                            return SecurityPermission.Allow;
                         default:
                             throw new ArgumentException(null, "candidate");
                     }
-                case SecurityPermission.Allowed:
+                case SecurityPermission.Allow:
                     switch (candidate)
                     {
-                        case SecurityPermission.Forbidden:
-                        case SecurityPermission.RestrictedAccess:
-                        case SecurityPermission.Allowed:
-                            return SecurityPermission.Allowed;
+                        case SecurityPermission.Undefined:
+                        case SecurityPermission.Deny:
+                        case SecurityPermission.Allow:
+                            return SecurityPermission.Allow;
                         default:
                             throw new ArgumentException(null, "candidate");
                     }
