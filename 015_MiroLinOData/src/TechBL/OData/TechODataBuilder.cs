@@ -16,6 +16,8 @@ namespace MiroLin.Tech.BL.OData
         public void ConfigureBuilder(ODataConventionModelBuilder builder)
         {
             builder.EntitySet<User>(EdmModelBuilder.GetConventionEntitySetName(typeof(User)));
+            // The password's hash is kept out of the users' set.
+            builder.EntityType<User>().Ignore(e => e.PasswordHash);
             builder.EntityType<User>().Collection.RegisterFunction<User, UserODataController>(e => e.AccessPermissions()).ReturnsCollection<AccessPermissionsDTO>();
             builder.EntityType<User>().RegisterFunction<User, UserODataController>(e => e.AccessPermissions(0)).Returns<AccessPermissionsDTO>();
         }
