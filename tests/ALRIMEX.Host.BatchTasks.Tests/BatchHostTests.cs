@@ -25,7 +25,7 @@ namespace ALRIMEX.Host.BatchTasks.Tests
     [TestClass]
     public partial class BatchHostTests
     {
-        private static long _echoJobId, _exportJobId;
+        private static long _echoJobId, _exportJobId, _newJobId;
         private static string _exportFolderPath, _exportFolderCode;
 
         [ClassInitialize]
@@ -40,6 +40,7 @@ namespace ALRIMEX.Host.BatchTasks.Tests
             {
                 var jobs = IocContainer.Get<IHeavyJobRepository>();
                 _echoJobId = jobs.Update(new HeavyJob { HandlerName = typeof(EchoHandler).FullName, DataBag = "{}", State = JobState.WaitingForRun }, true, false).Id;
+                _newJobId = jobs.Update(new HeavyJob { HandlerName = typeof(EchoHandler).FullName, DataBag = "{}" }).Id; // New, as the heavy job card saves it
                 var folder = IocContainer.Get<IRepository<ExportFolder, long>>().Update(new ExportFolder { Code = _exportFolderCode, Path = _exportFolderPath });
                 var structure = new Structure { Code = "FOLDERS", EntityType = typeof(ExportFolder) };
                 structure.Fields.Add(new StructureRowField { Order = 1, Path = nameof(ExportFolder.Code), FieldType = StructureFieldType.Property });
@@ -73,6 +74,9 @@ namespace ALRIMEX.Host.BatchTasks.Tests
             Assert.AreEqual("done {}", job.Result);
             Assert.IsNotNull(job.LastRunDateTime);
         }
+
+        [TestMethod]
+        public void Host_ReceivesTheNewJobs_AndRunsThem() => Assert.AreEqual(JobRunState.Success, WaitUntilDone(_newJobId).LastRunState);
 
         [TestMethod]
         public void ExportJob_ToAFolderEndpoint_WritesTheExportedFileIntoTheFolder()

@@ -59,8 +59,34 @@ namespace ALRIMEX.Host.BatchTasks
 				TasksManagement.QuartzScheduler quartzScheduler = new TasksManagement.QuartzScheduler(_log.Value, _serviceConfig);
 				quartzScheduler.Run();
 				_scheduler = quartzScheduler.GetScheduler();
+				System.Threading.Tasks.Task.Run(() => ReceiveJobs(_cts.Token));
 			}
 			HostEnvironment.HostingEnvironment.Message(SR.BatchTasksStarted, TraceLevel.Info);
+		}
+
+		/// <summary>
+		/// The host as a worker: the jobs saved New (the heavy job card, exports, imports...) are received one after another, each
+		/// then waiting for its run on this host's scheduler; again after SuccessInterval, or ErrorInterval when receiving failed.
+		/// </summary>
+		private static async System.Threading.Tasks.Task ReceiveJobs(CancellationToken token)
+		{
+			while (!token.IsCancellationRequested)
+			{
+				TimeSpan interval = _serviceConfig.SuccessInterval;
+				try
+				{
+					using (IocContainer.BeginScope())
+					using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+						while (BatchTasksHelper.GetNextJob() != null) { }
+				}
+				catch (Exception ex)
+				{
+					_log.Value.Error("Error when receiving jobs: " + ex.Message, ex);
+					interval = _serviceConfig.ErrorInterval;
+				}
+				try { await System.Threading.Tasks.Task.Delay(interval, token); }
+				catch (OperationCanceledException) { }
+			}
 		}
 
 		public static Predicate<AssemblyName> CreateAssemliesFilter(Predicate<AssemblyName> filter)
