@@ -52,21 +52,20 @@ namespace BRADEREX.Administration.Web.Controllers
         /// </summary>
         protected override void FillActions(UserActionsModel model)
         {
-            Check.If(model)
-                .Not.Null(new ArgumentNullException(nameof(model)));
+            if (model == null)
+                throw new ArgumentNullException(nameof(model));
 
-            model
-                .AddToolBarAction(() => Details(0))
+            model.AddToolBarAction(() => Details(0));
 
-                .AddToolBarAction(() => Edit(0))
+            model.AddToolBarAction(() => Edit(0));
 
-                .SetDialogChoosing()
-                .AddToolBarAction(() => this.ReCreateIndex(),
+            model.AddToolBarAction(() => this.ReCreateIndex(),
                     controllerNamespace: ControllerNamespace,
-                    controllerName: ControllerName)
+                    controllerName: ControllerName, setDefaultDialogButton: false)
+                .SetDialogChoosing()
                 .SetDialogText(() => SR.ReCreateIndexDialog)
                 .SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes, true)
-                .SetDialogButton(() => ALRIMEX.Web.Main.SR.No, false, defaultButton: false);
+                .SetDialogButton(() => ALRIMEX.Web.Main.SR.No, false);
         }
 
         #endregion
@@ -130,7 +129,7 @@ namespace BRADEREX.Administration.Web.Controllers
             var url = string.Equals(Request.HttpMethod, "GET", StringComparison.InvariantCultureIgnoreCase)
                 ? Request.Url
                 : Request.UrlReferrer;
-            Logger.LogMessage(SR.ReCreateIndex.AddToLog(" on ", GetAHref(url)));
+            Logger.LogMessage($"{SR.ReCreateIndex} on {GetAHref(url)}");
             var toUrl = Request.Params["RedirectUrl"];
             // The RedirectUrl parameter is used only if it is a local URL; otherwise the default
             // redirect replaces it, so no outside site is reached.
@@ -211,8 +210,8 @@ namespace BRADEREX.Administration.Web.Controllers
         {
             #region Проверка параметров
 
-            Check.If(entityWithExtenders)
-                .Not.Null(new ArgumentNullException(nameof(entityWithExtenders)));
+            if (entityWithExtenders == null)
+                throw new ArgumentNullException(nameof(entityWithExtenders));
 
             #endregion
 
@@ -249,7 +248,8 @@ namespace BRADEREX.Administration.Web.Controllers
 
         public override void ConfigSecurity(FluentSecurity.ConfigurationExpression configurator)
         {
-            Check.If(configurator).Not.Null(new ArgumentNullException(nameof(configurator)));
+            if (configurator == null)
+                throw new ArgumentNullException(nameof(configurator));
 
             base.ConfigSecurity(configurator);
             // Both overloads of each custom action need a rule, because the base configuration

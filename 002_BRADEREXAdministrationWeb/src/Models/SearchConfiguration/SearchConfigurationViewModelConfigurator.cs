@@ -46,14 +46,8 @@ namespace BRADEREX.Administration.Web.Models.SearchConfiguration
                 .SetDisplayName(MiroLin.Tech.BL.SR.IsActive)
                 .SetPageToGroup(infoGroup, infoPage);
 
-            // The fields tree offers only two states, ignore and included, for each full-text
-            // field.
-            var searchGroup = new PropertyGroup(() => SR.Search, true);
-            this.Define(e => e.Entity.Fields)
-                .SetTreeView(typeof(ISet<FullTextField>), new List<MultiBoxState>() { MultiBoxState.Ignore, MultiBoxState.Included })
-                .SetPropertyOrder(2)
-                .SetGroup(searchGroup)
-                .SetPageToGroup(infoGroup, infoPage);
+            // This version's full-text index holds the menu's tasks only: a configuration stores no field set (Fields) to
+            // define here.
         }
 
         /// <summary>
@@ -70,24 +64,24 @@ namespace BRADEREX.Administration.Web.Models.SearchConfiguration
             // The 0 is never sent; the expression only tells which controller action to call, and
             // the card supplies the real id.
             model.AddCardAction((SearchConfigurationController controller) => controller.Clone(0),
-                actionsControllerTypeName: this.ActionsControllerTypeName,
-                actionsControllerNamespace: this.ActionsControllerNamespace,
-                actionsControllerName: this.ActionsControllerName)
-                .SetAvailabilityMode(availabilityMode: default(ActionAvailabilityMode));
+                controllerTypeName: this.ActionsControllerTypeName,
+                controllerNamespace: this.ActionsControllerNamespace,
+                controllerName: this.ActionsControllerName)
+                .SetAvailabilityMode(availabilityMode: 0);
 
             // Delete shows no confirmation dialog; only the index rebuild below asks first.
             model.AddCardAction((SearchConfigurationController controller) => controller.DeleteSingle(0),
-                    actionsControllerTypeName: this.ActionsControllerTypeName,
-                    actionsControllerNamespace: this.ActionsControllerNamespace,
-                    actionsControllerName: this.ActionsControllerName)
-                    .SetAvailabilityMode(availabilityMode: default(ActionAvailabilityMode));
+                    controllerTypeName: this.ActionsControllerTypeName,
+                    controllerNamespace: this.ActionsControllerNamespace,
+                    controllerName: this.ActionsControllerName)
+                    .SetAvailabilityMode(availabilityMode: 0);
 
             // Rebuilding the index asks for confirmation with a yes button before the action is
             // called.
             model.AddCardAction((SearchConfigurationController controller) => controller.ReCreateIndex(0),
-                actionsControllerTypeName: this.ActionsControllerTypeName,
-                actionsControllerNamespace: this.ActionsControllerNamespace,
-                actionsControllerName: this.ActionsControllerName)
+                controllerTypeName: this.ActionsControllerTypeName,
+                controllerNamespace: this.ActionsControllerNamespace,
+                controllerName: this.ActionsControllerName)
                 .SetDialogChoosing()
                 .SetDialogText(() => SR.ReCreateIndexDialog)
                 .SetDialogButton(() => ALRIMEX.Web.Main.SR.Yes);
