@@ -30,6 +30,8 @@ namespace ALRIMEX.Web.Main.Controllers.Authentication
             if (ModelState.IsValid && MembershipService.ValidateUser(model.UserName, model.Password, false, out userName, out errorMessage))
             {
                 FormsService.SignIn(userName, false, null);
+                // The user's menu is cached for all his sessions, its entries kept in the session that built it: a new session builds it again.
+                Models.TaskModel.MenuModel.ClearUserMenusCache(userName);
                 return Url.IsLocalUrl(returnUrl) ? (ActionResult)Redirect(returnUrl) : RedirectToAction("Index", "Home");
             }
             ModelState.AddModelError(string.Empty, errorMessage ?? MiroLin.Tech.BL.SR.InvalidPassword);
