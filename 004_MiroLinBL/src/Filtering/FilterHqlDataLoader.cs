@@ -538,7 +538,12 @@ namespace MiroLin.BL.Filtering
 			// In-style operators bind a list so NHibernate expands it into a comma-separated set.
 			if (condition.MultiArguments)
 			{
-				query.SetParameterList(paramName, condition.ParamList);
+				// An In over no values binds one null, which has no type of its own: it is bound as the property's, since
+				// PostgreSQL refuses to compare a text null with a number column.
+				if (condition is HqlConditionItem item && condition.ParamList.Cast<object>().All(v => v == null))
+					query.SetParameterList(paramName, condition.ParamList, NHibernateUtil.GuessType(item.ParamType));
+				else
+					query.SetParameterList(paramName, condition.ParamList);
 				// Every bound value is also recorded as text so that List() can log the parameters
 				// when the query fails.
 				hqlParams.Add("ParamName:" + paramName + ": " + String.Join(", ", condition.ParamList.Cast<object>()));
@@ -3741,6 +3746,8 @@ namespace MiroLin.BL.Filtering
 			public virtual object ParamValue => Parameter.GetParamValue();
 
 			public IList ParamList => Parameter.GetParamList();
+
+			public Type ParamType => Parameter.GetParamType();
 
 			public FilterOperator ParamOperator => Parameter.Operator;
 
