@@ -42,8 +42,11 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
 
         private IQueryable<T> ForCurrentUser()
         {
-            var user = IocContainer.Get<IUserSession>().CurrentUser?.Entity;
-            var ids = user?.GetCurrentUserProfiles().Select(p => p.Id).ToList() ?? new List<long>();
+            var signedIn = IocContainer.Get<IUserSession>().CurrentUser;
+            // The user's profiles, with the personal and group profiles his UserTechInfo holds (where the grids save his settings).
+            var info = signedIn != null && signedIn.Extenders.TryGetValue(typeof(UserTechInfo), out var extender) ? (UserTechInfo)extender : null;
+            var ids = (signedIn?.Entity?.GetCurrentUserProfiles() ?? Enumerable.Empty<UserProfile>()).Concat(new[] { info?.PersPrfl, info?.GrpPrfl })
+                .Where(p => p != null).Select(p => p.Id).ToList();
             var q = ConfigureQuery(Queryable.Where(p => p.Profile == null || p.Profile.Type == UserProfileType.Public || ids.Contains(p.Profile.Id)), out var toCache);
             return toCache ? q.NCacheable() : q;
         }
