@@ -11,6 +11,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
 using Newtonsoft.Json.Linq;
 
 namespace BRADEREX.GeneralSetup.Web.Tests
@@ -41,13 +42,16 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             return answer.Id;
         }
 
-        /// <summary>The rows of banks coded G{tag}... in the saved filter or layout.</summary>
-        private static JToken[] Rows(string tag, string filterId, string viewId, bool byCode = true)
+        /// <summary>The rows of banks coded G{tag}... in the saved filter or layout; read by a user whose UserTechInfo holds the given personal profile (as the site signs him in).</summary>
+        private static JToken[] Rows(string tag, string filterId, string viewId, bool byCode = true, long? personalProfileId = null)
         {
+            var controller = BankPage("_List");
+            if (personalProfileId != null)
+                ((UserTechInfo)IocContainer.Get<IUserSession>().CurrentUser.Extenders[typeof(UserTechInfo)]).PersPrfl = IocContainer.Get<IRepository<UserProfile, long>>().Get(personalProfileId.Value);
             var request = new DataSourceRequest { Page = 1, PageSize = 1000 };
             if (byCode)
                 request.Filters.Add(new FilterDescriptor(new EntityViewColumnParameter(PropertyPathInfo.New<Bank>(b => b.Code)).GetColumnName(), Kendo.Mvc.FilterOperator.StartsWith, "G" + tag));
-            return Json(BankPage("_List")._List(request, filterId, viewId))["Data"].ToArray();
+            return Json(controller._List(request, filterId, viewId))["Data"].ToArray();
         }
 
         private class EmptyPartials : IViewEngine, IView
@@ -65,16 +69,17 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
             SaveBanks(tag);
-            long id;
+            long id, profileId;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var page = ConfigurationPage();
                 var code = page.ConfigurationModel.LayoutModel.Columns.Single(c => RootPath(c.Id) == nameof(Bank.Code));
                 Assert.IsNotNull(page.ConfigurationModel.FilterModel);
+                profileId = _profileId; // the personal profile the page offers
                 var layout = new
                 {
-                    ConfigurationParameters = new { Code = "V" + tag },
+                    ConfigurationParameters = new { Code = "V" + tag, Profile = new { Id = profileId } },
                     IsNewConfiguration = true,
                     Columns = new[] { new { code.Id } }
                 };
@@ -86,9 +91,10 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 ((INHibSessionHelper)IocContainer.Get<ISessionHelper>()).NhibSession.Clear(); // the next request's session reads the layout anew
                 Assert.AreEqual(nameof(Bank.Code), RootPath(IocContainer.Get<IRepository<EntityViewParameters, long>>().Get(id).Columns.Single().PropertyPath));
                 Assert.IsTrue(Rows(tag, null, null).All(r => r["Description"] != null));
-                var rows = Rows(tag, null, id.ToString());
+                var rows = Rows(tag, null, id.ToString(), personalProfileId: profileId);
                 Assert.AreEqual(3, rows.Length);
                 Assert.IsTrue(rows.All(r => r["Code"] != null && r["Description"] == null));
+                Assert.IsTrue(Rows(tag, null, id.ToString()).All(r => r["Description"] != null)); // not another user's
             }
         }
 
