@@ -118,9 +118,8 @@ namespace BRADEREX.Reconciliation.Web
 				.LifestyleTransient().FunctionalRightsAOPInterceptor());
 
 			//Add Recon Result Stat portlet configurator
-			// Dropped: RcnResStatsCustomCellsConfiguration (does not compile yet: needs RcnResStatsGridBuilder and ManualRcnController).
-			//container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<RcnResultStatsModel, RcnResultStatsDto>>()
-			//	.ImplementedBy<RcnResStatsCustomCellsConfiguration>().Named("RcnResStatsCustomCellsConfiguration").LifestyleSingleton());
+			container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<RcnResultStatsModel, RcnResultStatsDto>>()
+				.ImplementedBy<RcnResStatsCustomCellsConfiguration>().Named("RcnResStatsCustomCellsConfiguration").LifestyleSingleton());
 
 			//Add RcnStatsByDatePortlet portlet configurator
 			container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<RcnStatsByDateModel, RcnStatsByDateDto>>().ImplementedBy<RcnStatsByDateCustomCellsConfiguration>()

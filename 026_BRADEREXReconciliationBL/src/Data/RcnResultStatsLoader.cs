@@ -102,8 +102,9 @@ namespace BRADEREX.Reconciliation.BL.Data
 			// All three queries are registered as NHibernate futures before any value is read, so
 			// they go to the database together in one round trip when qCount.Value is first
 			// touched.
+			// COUNT is an int on SQL Server and a bigint on PostgreSQL: read as either.
 			var qCount = _ses.CreateSQLQuery(queries.Item1)
-				.FutureValue<int>();
+				.FutureValue<object>();
 
 			var qMain = GetQuery(queries.Item2, skip, take)
 				.SetResultTransformer(Transformers.AliasToBean<RcnResultStatsDto>())
@@ -113,7 +114,7 @@ namespace BRADEREX.Reconciliation.BL.Data
 				.SetResultTransformer(Transformers.AliasToBean<RcAcc2GlAcc>())
 				.Future<RcAcc2GlAcc>();
 
-			count = qCount.Value;
+			count = Convert.ToInt64(qCount.Value, System.Globalization.CultureInfo.InvariantCulture);
 
 			var result = qMain.ToList();
 

@@ -43,8 +43,8 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         /// </summary>
         protected static readonly Dictionary<string, string> _localizationForCells = new Dictionary<string, string>()
         {
-            { nameof(RcnResultStatsModel.Bnk_Entries2ARCount), SR.Entries2ARCount },
-            { nameof(RcnResultStatsModel.Bnk_Entries2MRCount), SR.Entries2MRCount },
+            { "Bnk_Entries2ARCount", SR.Entries2ARCount },
+            { "Bnk_Entries2MRCount", SR.Entries2MRCount },
             { nameof(RcnResultStatsModel.Bnk_EntriesOnStartCount), SR.EntriesOnStartCount },
             { nameof(RcnResultStatsModel.Bnk_RecOnStartCount), SR.RecOnStartCount },
             { nameof(RcnResultStatsModel.Bnk_NotRecOnStartCount), SR.NotRecOnStartCount },
@@ -55,15 +55,15 @@ namespace BRADEREX.Reconciliation.Web.Controllers
             { nameof(RcnResultStatsModel.Bnk_ManualReconciledCount), SR.ManualReconciledCount },
             { nameof(RcnResultStatsModel.Bnk_ProposalsCount), SR.ProposalsCount },
             { nameof(RcnResultStatsModel.Bnk_Remaining), SR.Remaining },
-            { nameof(RcnResultStatsModel.Bnk_ReconciledARMRMultipleInfo), SR.Reconciled_AR_MR_MultipleInfo },
-            { nameof(RcnResultStatsModel.Bnk_ImportedCount2ARCount), SR.CRemainingCount2ARCount },
-            { nameof(RcnResultStatsModel.Bnk_ImportedCount2MRCount), SR.CRemainingCount2MRCount },
-            { nameof(RcnResultStatsModel.Bnk_ImportedCount2ARMRMultiChart), SR.MCRemainingCount2AR_MR },
-            { nameof(RcnResultStatsModel.Bnk_EntityName), SR.EntityCode },
-            { nameof(RcnResultStatsModel.Bnk_NonReconciledCountWithBtn), SR.NonReconciledCountWithBtn },
+            { "Bnk_ReconciledARMRMultipleInfo", SR.Reconciled_AR_MR_MultipleInfo },
+            { "Bnk_ImportedCount2ARCount", SR.CRemainingCount2ARCount },
+            { "Bnk_ImportedCount2MRCount", SR.CRemainingCount2MRCount },
+            { "Bnk_ImportedCount2ARMRMultiChart", SR.MCRemainingCount2AR_MR },
+            { "Bnk_EntityName", SR.EntityCode },
+            { "Bnk_NonReconciledCountWithBtn", SR.NonReconciledCountWithBtn },
 
-            { nameof(RcnResultStatsModel.Opp_Entries2ARCount), SR.GL_Entries2ARCount },
-            { nameof(RcnResultStatsModel.Opp_Entries2MRCount), SR.GL_Entries2MRCount },
+            { "Opp_Entries2ARCount", SR.GL_Entries2ARCount },
+            { "Opp_Entries2MRCount", SR.GL_Entries2MRCount },
             { nameof(RcnResultStatsModel.Opp_EntriesOnStartCount), SR.GL_EntriesOnStartCount },
             { nameof(RcnResultStatsModel.Opp_RecOnStartCount), SR.GL_RecOnStartCount },
             { nameof(RcnResultStatsModel.Opp_NotRecOnStartCount), SR.GL_NotRecOnStartCount },
@@ -74,10 +74,10 @@ namespace BRADEREX.Reconciliation.Web.Controllers
             { nameof(RcnResultStatsModel.Opp_ManualReconciledCount), SR.GL_ManualReconciledCount },
             { nameof(RcnResultStatsModel.Opp_ProposalsCount), SR.GL_ProposalsCount },
             { nameof(RcnResultStatsModel.Opp_Remaining), SR.GL_Remaining },
-            { nameof(RcnResultStatsModel.Opp_ReconciledARMRMultipleInfo), SR.GL_Reconciled_AR_MR_MultipleInfo },
-            { nameof(RcnResultStatsModel.Opp_ImportedCount2ARCount), SR.GL_CRemainingCount2ARCount },
-            { nameof(RcnResultStatsModel.Opp_ImportedCount2MRCount), SR.GL_CRemainingCount2MRCount },
-            { nameof(RcnResultStatsModel.Opp_ImportedCount2ARMR), SR.GL_MCRemainingCount2AR_MR },
+            { "Opp_ReconciledARMRMultipleInfo", SR.GL_Reconciled_AR_MR_MultipleInfo },
+            { "Opp_ImportedCount2ARCount", SR.GL_CRemainingCount2ARCount },
+            { "Opp_ImportedCount2MRCount", SR.GL_CRemainingCount2MRCount },
+            { "Opp_ImportedCount2ARMR", SR.GL_MCRemainingCount2AR_MR },
         };
 
         /// <summary>
@@ -100,15 +100,15 @@ namespace BRADEREX.Reconciliation.Web.Controllers
             // URL-encoded below because it travels in the link.
             var accountIdField = PropertyPathInfo.Create<ManualRcnBnkGlStatement, object>(t => t.Account.Id).ToString();
             // The link target joins the row's entity link prefix with its account id.
-            AddColumn(nameof(RcnResultStatsModel.Bnk_EntityName),()=> LocalizationForCells[nameof(RcnResultStatsModel.Bnk_EntityName)],
-                GridBuilder.LinkColumn<RcnResultStatsModel>(t => t.AccountName, () => $"[[data.LinkOnDimentionEntity]][[data.AccountId]]"));
+            AddColumn("Bnk_EntityName",()=> LocalizationForCells["Bnk_EntityName"],
+                GridBuilder.LinkColumn(t => t.AccountName, () => $"[[data.LinkOnDimentionEntity]][[data.AccountId]]"));
             // Rows with unmatched entries show a button that opens manual matching filtered to the
             // row's AccountId with the default filter operator; other rows fall back to the plain
             // count. Both depend only on Bnk_NonReconciledCount, which must therefore be loaded.
-            AddColumn(nameof(RcnResultStatsModel.Bnk_NonReconciledCountWithBtn), () => LocalizationForCells[nameof(RcnResultStatsModel.Bnk_NonReconciledCountWithBtn)],
+            AddColumn("Bnk_NonReconciledCountWithBtn", () => LocalizationForCells["Bnk_NonReconciledCountWithBtn"],
             GridBuilder.ButtonColumn(SR.GoToMr, GetScript("openMrWithFilter", new { link, filterOperator = default(FilterOperator).ToStringEnum(), field = HttpUtility.UrlEncode(accountIdField), valueField = "AccountId" }))
                 .SetCondition(GetScript("anyNonRec", new { field = nameof(RcnResultStatsModel.Bnk_NonReconciledCount) }),
-                GridBuilder.InfoColumn<RcnResultStatsModel>(t => t.Bnk_NonReconciledCount).Done()),
+                GridBuilder.InfoColumn(t => t.Bnk_NonReconciledCount).Done()),
             new Expression<Func<RcnResultStatsDto, object>>[] { t => t.Bnk_NonReconciledCount });
 
         }

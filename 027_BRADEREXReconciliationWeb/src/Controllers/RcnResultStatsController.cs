@@ -132,13 +132,13 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         }
 
         /// <summary>
-        /// GL-side exclusions. Any BTC selected, or grouping by Subsidiaries, hides every Opp_
+        /// GL-side exclusions. Any BTC selected, or grouping by BTC, hides every Opp_
         /// column in the list and skips the other rules.
         /// </summary>
         private static List<string> GetExcludedForGlStatement(RcnResultStatsFilter filter)
         {
             var result = new List<string>();
-            if (filter.BTCs.Count > 0 || filter.DimentionForStats == RcnStatsDimention.Subsidiaries)
+            if (filter.BTCs.Count > 0 || filter.DimentionForStats == RcnStatsDimention.BTC)
             {
                 result.Add("Opp_EntriesOnStartCount");
                 result.Add("Opp_RecOnStartCount");
@@ -158,12 +158,12 @@ namespace BRADEREX.Reconciliation.Web.Controllers
                 result.Add("Opp_ReconciledARMRMultipleInfo");
                 return result;
             }
-            // Grouping by Glbu or Type keeps only the entries, auto-reconciled and proposals
+            // Grouping by Process or Rule keeps only the entries, auto-reconciled and proposals
             // counts.
             switch (filter.DimentionForStats)
             {
-                case RcnStatsDimention.Glbu:
-                case RcnStatsDimention.Type:
+                case RcnStatsDimention.Process:
+                case RcnStatsDimention.Rule:
                     result.Add("Opp_EntriesOnStartCount");
                     result.Add("Opp_RecOnStartCount");
                     result.Add("Opp_Remaining");
@@ -179,11 +179,11 @@ namespace BRADEREX.Reconciliation.Web.Controllers
                     result.Add("Opp_ReconciledARMRMultipleInfo");
                     break;
             }
-            // Added on top of the grouping rule. With PerPeriod, the columns for start-of-period
-            // and imported counts are hidden. With EntryDate, the entry counts are hidden.
+            // Added on top of the grouping rule. With ModificationDate, the columns for start-of-period
+            // and imported counts are hidden. With TrnDate, the entry counts are hidden.
             switch (filter.DateFilterType)
             {
-                case RcnStatsDateFilterType.PerPeriod:
+                case RcnStatsDateFilterType.ModificationDate:
                     result.Add("Opp_EntriesOnStartCount");
                     result.Add("Opp_RecOnStartCount");
                     result.Add("Opp_Remaining");
@@ -193,7 +193,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
                     result.Add("Opp_ImportedCount");
                     result.Add("Opp_NotRecOnStartCount");
                     break;
-                case RcnStatsDateFilterType.EntryDate:
+                case RcnStatsDateFilterType.TrnDate:
                     result.Add("Opp_EntriesCount");
                     result.Add("Opp_Entries2ARCount");
                     result.Add("Opp_Entries2MRCount");
@@ -209,19 +209,19 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         {
             var result = new List<string>();
 
-            // For TaxCode, Bank, Branch and Acc only the column with the button is hidden. Glbu
-            // and Type hide almost all bank columns except the entity name, entries,
+            // For Company, Bank, Branch and Account only the column with the button is hidden. Process
+            // and Rule hide almost all bank columns except the entity name, entries,
             // auto-reconciled and proposals counts.
             switch (filter.DimentionForStats)
             {
-                case RcnStatsDimention.TaxCode:
+                case RcnStatsDimention.Company:
                 case RcnStatsDimention.Bank:
                 case RcnStatsDimention.Branch:
-                case RcnStatsDimention.Acc:
+                case RcnStatsDimention.Account:
                     result.Add("Bnk_NonReconciledCountWithBtn");
                     break;
-                case RcnStatsDimention.Glbu:
-                case RcnStatsDimention.Type:
+                case RcnStatsDimention.Process:
+                case RcnStatsDimention.Rule:
                     result.Add("Bnk_EntriesOnStartCount");
                     result.Add("Bnk_RecOnStartCount");
                     result.Add("Bnk_Remaining");
@@ -239,11 +239,11 @@ namespace BRADEREX.Reconciliation.Web.Controllers
                     break;
             }
 
-            // Same date rule as the GL side. PerPeriod hides the start-of-period and imported
-            // columns, and EntryDate hides the entry counts.
+            // Same date rule as the GL side. ModificationDate hides the start-of-period and imported
+            // columns, and TrnDate hides the entry counts.
             switch (filter.DateFilterType)
             {
-                case RcnStatsDateFilterType.PerPeriod:
+                case RcnStatsDateFilterType.ModificationDate:
                     result.Add("Bnk_EntriesOnStartCount");
                     result.Add("Bnk_RecOnStartCount");
                     result.Add("Bnk_Remaining");
@@ -253,7 +253,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
                     result.Add("Bnk_ImportedCount");
                     result.Add("Bnk_NotRecOnStartCount");
                     break;
-                case RcnStatsDateFilterType.EntryDate:
+                case RcnStatsDateFilterType.TrnDate:
                     result.Add("Bnk_EntriesCount");
                     result.Add("Bnk_Entries2ARCount");
                     result.Add("Bnk_Entries2MRCount");

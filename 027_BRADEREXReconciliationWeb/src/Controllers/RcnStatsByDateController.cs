@@ -7,6 +7,7 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Dashboards;
 using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models;
@@ -60,10 +61,10 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
       res.Columns.Add(EntityUnboundStructureField.Create(++colsOrders, nameof(RcnStatsByDateDto.Bnk_NotRecOnStartCount)));
       res.Columns.Add(EntityUnboundStructureField.Create(++colsOrders, nameof(RcnStatsByDateDto.Bnk_ImportedCount)));
       res.Columns.Add(EntityUnboundStructureField.Create(++colsOrders, nameof(RcnStatsByDateDto.Bnk_EntriesCount)));
-      res.Columns.Add(EntityUnboundStructureField.Create(++colsOrders, nameof(RcnStatsByDateDto.Bnk_ArAndMrReconciledMultiInfo)));
+      res.Columns.Add(EntityUnboundStructureField.Create(++colsOrders, "Bnk_ArAndMrReconciledMultiInfo"));
       res.Columns.Add(EntityUnboundStructureField.Create(++colsOrders, nameof(RcnStatsByDateDto.Bnk_ArAndMrReconciled)));
       res.Columns.Add(EntityUnboundStructureField.Create(++colsOrders, nameof(RcnStatsByDateDto.Bnk_Remaining)));
-      res.Columns.Add(EntityUnboundStructureField.Create(++colsOrders, nameof(RcnStatsByDateDto.Bnk_RecToRemaining)));
+      res.Columns.Add(EntityUnboundStructureField.Create(++colsOrders, "Bnk_RecToRemaining"));
       return res;
     }
 
@@ -81,9 +82,9 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
       }
 
       var columns = structure.Columns;
-      // By GL entry date only entry counts apply; imported, start/end not-reconciled and remaining
+      // By transaction date only entry counts apply; imported, start/end not-reconciled and remaining
       // counts belong to the operation period and are removed for both sides.
-      if (filter.DateFilterType == RcnStatsDateFilterType.GlEntryDate) {
+      if (filter.DateFilterType == RcnStatsDateFilterType.TrnDate) {
         //удаляем колонки не относящиеся к периоду операций
         columns.RemoveWhere(t => string.Equals(t.PredefinedColCode, nameof(RcnStatsByDateDto.Bnk_ImportedCount), StringComparison.InvariantCulture));
         columns.RemoveWhere(t => string.Equals(t.PredefinedColCode, nameof(RcnStatsByDateDto.Bnk_NotRecOnStartCount), StringComparison.InvariantCulture));
@@ -111,9 +112,9 @@ namespace BRADEREX.Reconciliation.Web.Controllers {
         columns.RemoveWhere(t => string.Equals(t.PredefinedColCode, nameof(RcnStatsByDateDto.Opp_Remaining), StringComparison.InvariantCulture));
         columns.RemoveWhere(t => string.Equals(t.PredefinedColCode, nameof(RcnStatsByDateDto.Opp_AutoReconciledCount), StringComparison.InvariantCulture));
         columns.RemoveWhere(t => string.Equals(t.PredefinedColCode, nameof(RcnStatsByDateDto.Opp_ArAndMrReconciled), StringComparison.InvariantCulture));
-        columns.RemoveWhere(t => string.Equals(t.PredefinedColCode, nameof(RcnStatsByDateDto.Opp_ArAndMrReconciledMultiInfo), StringComparison.InvariantCulture));
+        columns.RemoveWhere(t => string.Equals(t.PredefinedColCode, "Opp_ArAndMrReconciledMultiInfo", StringComparison.InvariantCulture));
         columns.RemoveWhere(t => string.Equals(t.PredefinedColCode, nameof(RcnStatsByDateDto.Opp_ManualReconciledCount), StringComparison.InvariantCulture));
-        columns.RemoveWhere(t => string.Equals(t.PredefinedColCode, nameof(RcnStatsByDateDto.Opp_RecToRemaining), StringComparison.InvariantCulture));
+        columns.RemoveWhere(t => string.Equals(t.PredefinedColCode, "Opp_RecToRemaining", StringComparison.InvariantCulture));
       }
 
       // If every column was removed, the period name is put back so the grid never renders with no
