@@ -51,7 +51,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 case RuleType.Reconciliation:
                     // FirstOrDefault without ordering: if several schemes are marked default,
                     // which one is returned is not defined.
-                    return queryable.FirstOrDefault(c => c.IsDefault && c.CopySchemeType == CopySchemeType.ReconciliationMatch);
+                    return queryable.FirstOrDefault(c => c.IsDefault && c.CopySchemeType == CopySchemeType.Reconciliation);
                 case RuleType.Generation:
                     return queryable.FirstOrDefault(c => c.IsDefault && c.CopySchemeType == CopySchemeType.Generation);
                 default:
@@ -125,7 +125,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 case RuleType.Generation:
                     // After a Generation rule is saved, the redirect goes to the create generation
                     // address instead of the base redirect.
-                    return APIHelper_CashReconciliation.CreateGeneration;
+                    return nameof(CreateGeneration);
                 default:
                     throw new NotImplementedException($@"{nameof(RuleType)} правила сверки не может быть {RuleType.Generation.ToStringEnum()}");
             }

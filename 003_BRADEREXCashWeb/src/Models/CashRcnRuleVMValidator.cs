@@ -31,9 +31,9 @@ namespace BRADEREX.Cash.Web.Models
 				// one pass; res only reports whether any failed.
 				var res = true;
 
-				// Bank statement types and flow codes are required only for Auto rules with a
-				// OneToMany relation; other combinations skip these checks.
-				if (rule.RuleType == RuleType.Auto && rule.StatementRelation == StatementRelation.OneToMany)
+				// Bank statement types and flow codes are required only for Reconciliation rules with an
+				// Explicit relation; other combinations skip these checks.
+				if (rule.RuleType == RuleType.Reconciliation && rule.StatementRelation == StatementRelation.Explicit)
 				{
 					if (rule.BankStatementsTp.IsNullOrEmpty())
 					{
@@ -49,9 +49,9 @@ namespace BRADEREX.Cash.Web.Models
                 }
 
 
-                // AutoNetting rules use the second pair of sets, BankStatementsTp1 and
-                // CashStatementsTp1, under the same OneToMany condition.
-                if (rule.RuleType == RuleType.AutoNetting && rule.StatementRelation == StatementRelation.OneToMany)
+                // Generation rules use the second pair of sets, BankStatementsTp1 and
+                // CashStatementsTp1, under the same Explicit condition.
+                if (rule.RuleType == RuleType.Generation && rule.StatementRelation == StatementRelation.Explicit)
                 {
                     if (rule.BankStatementsTp1.IsNullOrEmpty())
                     {
@@ -70,12 +70,12 @@ namespace BRADEREX.Cash.Web.Models
                         res = false;
                         validationContext.AddInvalid<CashRcnRuleVM, ISet<FlowCode>>(SR.Val_QuantityOfFlowCodesFrom1to2, r => r.CashStatementsTp1);
                     }
-                    // With two flow codes, neither may be Both and their directions must differ;
+                    // With two flow codes, neither may be Undefined and their directions must differ;
                     // First and Last of the set are the two codes compared.
                     if (rule.CashStatementsTp1.Count == 2)
                     {
-                        if (rule.CashStatementsTp1.First().FlowSubcategory.Direction == TrxDirection.Both ||
-                            rule.CashStatementsTp1.Last().FlowSubcategory.Direction == TrxDirection.Both ||
+                        if (rule.CashStatementsTp1.First().FlowSubcategory.Direction == TrxDirection.Undefined ||
+                            rule.CashStatementsTp1.Last().FlowSubcategory.Direction == TrxDirection.Undefined ||
                             rule.CashStatementsTp1.First().FlowSubcategory.Direction == rule.CashStatementsTp1.Last().FlowSubcategory.Direction)
                         {
                             res = false;
@@ -84,11 +84,11 @@ namespace BRADEREX.Cash.Web.Models
                     }
                 }
 
-                if (rule.StatementRelation != StatementRelation.OneToOne)
+                if (rule.StatementRelation != StatementRelation.Paramaters)
                 {
-					// Any relation other than OneToOne is refused while a process with a non-null
-					// Process already has actual parameter values.
-					if (rule.Owner.Processes.Any(p => p.Process != null && !p.ActualParamValues.IsNullOrEmpty()))
+					// Any relation other than Paramaters is refused while a process link with an
+					// owning process already has actual parameter values.
+					if (rule.Owner.Processes.Any(p => p.Owner != null && !p.ActualParamValues.IsNullOrEmpty()))
 					{
 						res = false;
 						validationContext.AddInvalid<CashRcnRuleVM, StatementRelation>(SR.Val_ChangeParStatementRelation, r => r.StatementRelation);

@@ -1,0 +1,37 @@
+using BRADEREX.Cash.BL.Data;
+using MiroLin.Tech.BL.RecEngine;
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using MiroLin.Web.ViewModelConfiguration.Metadata;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
+using ALRIMEX.Web.Main.Models.AutomaticReconciliation;
+
+namespace BRADEREX.Cash.Web.Models
+{
+    /// <summary>
+    /// The cash reconciliation rule's card: its code and description, its type (set by the action that creates it), the
+    /// statement relation, the group capacity, the copy scheme, the amount floor and the discrepancy limit; side 1 is the bank transactions,
+    /// side 2 the cash flows.
+    /// </summary>
+    public class CashReconciliationRuleViewModelConfigurator : ReconciliationRuleBaseViewModelConfigurator<CashRcnRuleVM, BankTransaction, CashFlow>
+    {
+        public override string GetCaptionId(object entity) => GetCaptionIdFromEntity(x => x.Entity.Code, entity);
+
+        protected override void InitializeCustomDisplay()
+        {
+            base.InitializeCustomDisplay();
+            var main = new PropertyGroup(() => ALRIMEX.Web.Main.SR.General, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
+            DefineOrdered(e => e.Entity.Code).SetGroup(main);
+            DefineOrdered(e => e.Entity.Description).SetGroup(main);
+            DefineOrdered(e => e.Entity.RuleType).SetGroup(main).SetEditable(false);
+            DefineOrdered(e => e.Entity.StatementRelation).SetEnumChoice(true, false).SetGroup(main);
+            DefineOrdered(e => e.Entity.MaxGroupCapacity).SetGroup(main);
+            DefineOrdered(e => e.Entity.CopyScheme).SetGroup(main);
+            DefineOrdered(e => e.Entity.AmountFloor).SetGroup(main);
+            DefineOrdered(e => e.Entity.ExceedAmount).SetGroup(main);
+            DefineOrdered(e => e.Entity.DiscrAmount).SetGroup(main);
+            DefineOrdered(e => e.Entity.DiscrIsPercentage).SetGroup(main);
+            DefineOrdered(e => e.Entity.DiscrCurrency).SetGroup(main);
+        }
+    }
+}
