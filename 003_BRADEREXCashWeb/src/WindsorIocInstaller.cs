@@ -193,15 +193,13 @@ namespace BRADEREX.Cash.Web
                 .ImplementedBy<Web.Controllers.BankAccountAnalysisCustomCellsConfiguration>()
                 .Named("BankAccountAnalysisCustomCellsConfiguration").LifestyleSingleton());
 
-            // left out: CashRcnResStatsCustomCellsConfiguration does not compile yet (CashRcnResultStatsModel members)
-            // container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<Web.Models.CashRcnResultStatsPortlet.CashRcnResultStatsModel, BL.Data.Portlets.Reconciliation.CashRcnResultStatsDto>>()
-            //     .ImplementedBy<Web.Controllers.CashRcnResStatsCustomCellsConfiguration>()
-            //     .Named("CashRcnResStatsCustomCellsConfiguration").LifestyleSingleton());
+            container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<Web.Models.CashRcnResultStatsPortlet.CashRcnResultStatsModel, BL.Data.Portlets.Reconciliation.CashRcnResultStatsDto>>()
+                .ImplementedBy<Web.Controllers.CashRcnResStatsCustomCellsConfiguration>()
+                .Named("CashRcnResStatsCustomCellsConfiguration").LifestyleSingleton());
 
-            // left out: CashRcnStatsByDateCustomCellsConfiguration does not compile yet (CashRcnStatsByDateModel)
-            // container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<Web.Models.CashRcnStatsByDatePortlet.CashRcnStatsByDateModel, global::BRADEREX.Reconciliation.BL.Data.CashRcnStatsByDateDto>>()
-            //     .ImplementedBy<Web.Controllers.CashRcnStatsByDateCustomCellsConfiguration>()
-            //     .Named("CashRcnStatsByDateCustomCellsConfiguration").LifestyleSingleton());
+            container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<Web.Models.CashRcnStatsByDatePortlet.CashRcnStatsByDateModel, global::BRADEREX.Reconciliation.BL.Data.CashRcnStatsByDateDto>>()
+                .ImplementedBy<Web.Controllers.CashRcnStatsByDateCustomCellsConfiguration>()
+                .Named("CashRcnStatsByDateCustomCellsConfiguration").LifestyleSingleton());
 
             // The payment transfers' calculated columns, read by their closed type (one per kind of transfer) by the grids.
             container.Register(Component.For(typeof(Web.Models.Payment.PaymentCalcFieldsConfig<>)).LifestyleTransient());

@@ -54,8 +54,8 @@ namespace BRADEREX.Cash.Web.Controllers
         /// </summary>
         protected static readonly Dictionary<string, string> _localizationForCells = new Dictionary<string, string>
         {
-            { nameof(CashRcnResultStatsModel.Bnk_Entries2ARCount), SR.Entries2ARCount },
-            { nameof(CashRcnResultStatsModel.Bnk_Entries2MRCount), SR.Entries2MRCount },
+            { "Bnk_Entries2ARCount", SR.Entries2ARCount },
+            { "Bnk_Entries2MRCount", SR.Entries2MRCount },
             { nameof(CashRcnResultStatsModel.Bnk_EntriesOnStartCount), SR.EntriesOnStartCount },
             { nameof(CashRcnResultStatsModel.Bnk_RecOnStartCount), SR.RecOnStartCount },
             { nameof(CashRcnResultStatsModel.Bnk_NotRecOnStartCount), SR.NotRecOnStartCount },
@@ -66,16 +66,16 @@ namespace BRADEREX.Cash.Web.Controllers
             { nameof(CashRcnResultStatsModel.Bnk_ManualReconciledCount), SR.ManualReconciledCount },
             { nameof(CashRcnResultStatsModel.Bnk_ProposalsCount), SR.ProposalsCount },
             { nameof(CashRcnResultStatsModel.Bnk_Remaining), SR.Remaining },
-            { nameof(CashRcnResultStatsModel.Bnk_ReconciledARMRMultipleInfo), SR.Reconciled_AR_MR_MultipleInfo },
-            { nameof(CashRcnResultStatsModel.Bnk_ImportedCount2ARCount), SR.CRemainingCount2ARCount },
-            { nameof(CashRcnResultStatsModel.Bnk_ImportedCount2MRCount), SR.CRemainingCount2MRCount },
-            { nameof(CashRcnResultStatsModel.Bnk_ImportedCount2ARMRMultiChart), SR.MCRemainingCount2AR_MR },
+            { "Bnk_ReconciledARMRMultipleInfo", SR.Reconciled_AR_MR_MultipleInfo },
+            { "Bnk_ImportedCount2ARCount", SR.CRemainingCount2ARCount },
+            { "Bnk_ImportedCount2MRCount", SR.CRemainingCount2MRCount },
+            { "Bnk_ImportedCount2ARMRMultiChart", SR.MCRemainingCount2AR_MR },
 
-            { nameof(CashRcnResultStatsModel.Bnk_EntityName), SR.EntityCode },
-            { nameof(CashRcnResultStatsModel.Bnk_NonReconciledCountWithBtn), SR.NonReconciledCountWithBtn },
+            { "Bnk_EntityName", SR.EntityCode },
+            { "Bnk_NonReconciledCountWithBtn", SR.NonReconciledCountWithBtn },
 
-            { nameof(CashRcnResultStatsModel.Opp_Entries2ARCount), SR.Cf_Entries2ARCount },
-            { nameof(CashRcnResultStatsModel.Opp_Entries2MRCount), SR.Cf_Entries2MRCount },
+            { "Opp_Entries2ARCount", SR.Cf_Entries2ARCount },
+            { "Opp_Entries2MRCount", SR.Cf_Entries2MRCount },
             { nameof(CashRcnResultStatsModel.Opp_EntriesOnStartCount), SR.Cf_EntriesOnStartCount },
             { nameof(CashRcnResultStatsModel.Opp_RecOnStartCount), SR.Cf_RecOnStartCount },
             { nameof(CashRcnResultStatsModel.Opp_NotRecOnStartCount), SR.Cf_NotRecOnStartCount },
@@ -86,10 +86,10 @@ namespace BRADEREX.Cash.Web.Controllers
             { nameof(CashRcnResultStatsModel.Opp_ManualReconciledCount), SR.Cf_ManualReconciledCount },
             { nameof(CashRcnResultStatsModel.Opp_ProposalsCount), SR.Cf_ProposalsCount },
             { nameof(CashRcnResultStatsModel.Opp_Remaining), SR.Cf_Remaining },
-            { nameof(CashRcnResultStatsModel.Opp_ReconciledARMRMultipleInfo), SR.Cf_Reconciled_AR_MR_MultipleInfo },
-            { nameof(CashRcnResultStatsModel.Opp_ImportedCount2ARCount), SR.Cf_CRemainingCount2ARCount },
-            { nameof(CashRcnResultStatsModel.Opp_ImportedCount2MRCount), SR.Cf_CRemainingCount2MRCount },
-            { nameof(CashRcnResultStatsModel.Opp_ImportedCount2ARMR), SR.Cf_MCRemainingCount2AR_MR },
+            { "Opp_ReconciledARMRMultipleInfo", SR.Cf_Reconciled_AR_MR_MultipleInfo },
+            { "Opp_ImportedCount2ARCount", SR.Cf_CRemainingCount2ARCount },
+            { "Opp_ImportedCount2MRCount", SR.Cf_CRemainingCount2MRCount },
+            { "Opp_ImportedCount2ARMR", SR.Cf_MCRemainingCount2AR_MR },
         };
 
         /// <summary>
@@ -100,8 +100,8 @@ namespace BRADEREX.Cash.Web.Controllers
             base.FillCollumnsForBank();
             // The link target is assembled on the client from LinkOnDimentionEntity followed by
             // AccountId, so both must be present in the row data.
-            AddColumn(nameof(CashRcnResultStatsModel.Bnk_EntityName),
-                () => LocalizationForCells[nameof(CashRcnResultStatsModel.Bnk_EntityName)],
+            AddColumn("Bnk_EntityName",
+                () => LocalizationForCells["Bnk_EntityName"],
                 GridBuilder.LinkColumn(t => t.AccountName, () => "[[data.LinkOnDimentionEntity]][[data.AccountId]]")
             );
             // The manual reconciliation Index URL is resolved once when the columns are built, not
@@ -117,8 +117,8 @@ namespace BRADEREX.Cash.Web.Controllers
             // Bnk_NonReconciledCount; otherwise the plain count is displayed. The trailing array
             // declares Bnk_NonReconciledCount as this cell's DTO dependency, since the cell is not
             // in the builder's map.
-            AddColumn(nameof(CashRcnResultStatsModel.Bnk_NonReconciledCountWithBtn),
-                () => LocalizationForCells[nameof(CashRcnResultStatsModel.Bnk_NonReconciledCountWithBtn)],
+            AddColumn("Bnk_NonReconciledCountWithBtn",
+                () => LocalizationForCells["Bnk_NonReconciledCountWithBtn"],
                 GridBuilder.ButtonColumn("GoToMr", GetScript("openMrWithFilter", new { url = urlOfMrTable, filterOperator = FilterOperator.Equal.ToStringEnum(), filterField = HttpUtility.UrlEncode(propId), dataField = nameof(CashRcnResultStatsModel.AccountId) }))
                     .SetCondition(GetScript("anyNonRec", new { field = nameof(CashRcnResultStatsModel.Bnk_NonReconciledCount) }), GridBuilder.InfoColumn(t => t.Bnk_NonReconciledCount).Done()),
                 new Expression<Func<CashRcnResultStatsDto, object>>[] { t => t.Bnk_NonReconciledCount });

@@ -139,9 +139,9 @@ namespace BRADEREX.Cash.Web.Controllers
                 return res;
             }
 
-            // For the Entries dimensions, the entries count, auto reconciled count and proposals
+            // For the Process and Rule dimensions, the entries count, auto reconciled count and proposals
             // count stay visible, unless the date rules below hide them.
-            if (filter.DimentionForStats == RcnStatsDimention.Entries || filter.DimentionForStats == RcnStatsDimention.BankEntries) {
+            if (filter.DimentionForStats == RcnStatsDimention.Process || filter.DimentionForStats == RcnStatsDimention.Rule) {
                 res.Add("Opp_EntriesOnStartCount");
                 res.Add("Opp_RecOnStartCount");
                 res.Add("Opp_Remaining");
@@ -157,11 +157,10 @@ namespace BRADEREX.Cash.Web.Controllers
                 res.Add("Opp_ReconciledARMRMultipleInfo");
             }
 
-            // Between and StartOn hide the start-of-period and imported columns, while
-            // YourDateFrame hides the entries columns. Both date rules add to the dimension rules.
+            // ModificationDateTime hides the start-of-period and imported columns, while
+            // TrnDate hides the entries columns. Both date rules add to the dimension rules.
             switch (filter.DateFilterType) {
-                case RcnStatsDateFilterType.Between:
-                case RcnStatsDateFilterType.StartOn:
+                case RcnStatsDateFilterType.ModificationDateTime:
                     res.Add("Opp_EntriesOnStartCount");
                     res.Add("Opp_RecOnStartCount");
                     res.Add("Opp_Remaining");
@@ -171,7 +170,7 @@ namespace BRADEREX.Cash.Web.Controllers
                     res.Add("Opp_ImportedCount");
                     res.Add("Opp_NotRecOnStartCount");
                     break;
-                case RcnStatsDateFilterType.YourDateFrame:
+                case RcnStatsDateFilterType.TrnDate:
                     res.Add("Opp_EntriesCount");
                     res.Add("Opp_Entries2ARCount");
                     res.Add("Opp_Entries2MRCount");
@@ -193,17 +192,13 @@ namespace BRADEREX.Cash.Web.Controllers
 
             switch (filter.DimentionForStats) {
                 case RcnStatsDimention.BTC:
-                case RcnStatsDimention.BTCBank:
-                case RcnStatsDimention.BTCEntries:
-                // Any BTC dimension and the Bank dimension hide only the non-reconciled column
+                // The BTC dimension and the Bank dimension hide only the non-reconciled column
                 // that has a button.
                 case RcnStatsDimention.Bank:
                     res.Add("Bnk_NonReconciledCountWithBtn");
                     break;
-                case RcnStatsDimention.None:
-                    break;
-                case RcnStatsDimention.Entries:
-                case RcnStatsDimention.BankEntries:
+                case RcnStatsDimention.Process:
+                case RcnStatsDimention.Rule:
                     res.Add("Bnk_EntriesOnStartCount");
                     res.Add("Bnk_RecOnStartCount");
                     res.Add("Bnk_Remaining"); 
@@ -226,8 +221,7 @@ namespace BRADEREX.Cash.Web.Controllers
             // The date filter rules are applied on top of the dimension rules, using the same
             // split as the GL columns.
             switch (filter.DateFilterType) {
-                case RcnStatsDateFilterType.Between:
-                case RcnStatsDateFilterType.StartOn:
+                case RcnStatsDateFilterType.ModificationDateTime:
                     res.Add("Bnk_EntriesOnStartCount");
                     res.Add("Bnk_RecOnStartCount");
                     res.Add("Bnk_Remaining"); 
@@ -237,7 +231,7 @@ namespace BRADEREX.Cash.Web.Controllers
                     res.Add("Bnk_ImportedCount");
                     res.Add("Bnk_NotRecOnStartCount");
                     break;
-                case RcnStatsDateFilterType.YourDateFrame:
+                case RcnStatsDateFilterType.TrnDate:
                     res.Add("Bnk_EntriesCount");
                     res.Add("Bnk_Entries2ARCount"); 
                     res.Add("Bnk_Entries2MRCount"); 

@@ -111,7 +111,7 @@ namespace BRADEREX.Cash.Web.Controllers
             result.Columns.Add(
                 EntityUnboundStructureField.Create(
                     ++gridReportItemId,
-                    nameof(CashRcnStatsByDateDto.Bnk_ArAndMrReconciledMultiInfo),
+                    "Bnk_ArAndMrReconciledMultiInfo",
                     null));
             result.Columns.Add(
                 EntityUnboundStructureField.Create(
@@ -126,7 +126,7 @@ namespace BRADEREX.Cash.Web.Controllers
             result.Columns.Add(
                 EntityUnboundStructureField.Create(
                     ++gridReportItemId,
-                    nameof(CashRcnStatsByDateDto.Bnk_RecToRemaining),
+                    "Bnk_RecToRemaining",
                     null));
 
             return result;
@@ -145,16 +145,14 @@ namespace BRADEREX.Cash.Web.Controllers
                 throw new ArgumentNullException(nameof(structure));
             }
 
-            // The cast assumes Columns is backed by a HashSet; any other collection type throws
-            // InvalidCastException here. RemoveWhere below edits structure.Columns itself, not a
-            // copy.
-            HashSet<EntityUnboundStructureField> columns = (HashSet<EntityUnboundStructureField>)structure.Columns;
+            // RemoveWhere below edits structure.Columns itself (any set), not a copy.
+            ISet<EntityUnboundStructureField> columns = structure.Columns;
 
             //Инициализация колонок в фильтре для поднятия/необходимости наличия по дате импорта/проводки
-            if (filter.DateFilterType == RcnStatsDateFilterType.ByDateOfTransaction
-                || filter.DateFilterType == RcnStatsDateFilterType.ByDateOfImport)
+            if (filter.DateFilterType == RcnStatsDateFilterType.TrnDate
+                || filter.DateFilterType == RcnStatsDateFilterType.ValueDate)
             {
-                // Transaction-date and import-date modes drop the import, start, end and remaining
+                // Transaction-date and value-date modes drop the import, start, end and remaining
                 // balance columns for both sides. A removal whose code is absent is a no-op.
                 columns.RemoveWhere(
                     t => string.Equals(
@@ -255,7 +253,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 columns.RemoveWhere(
                     t => string.Equals(
                         t.PredefinedColCode,
-                        nameof(CashRcnStatsByDateDto.Opp_ArAndMrReconciledMultiInfo),
+                        "Opp_ArAndMrReconciledMultiInfo",
                         StringComparison.InvariantCulture));
                 columns.RemoveWhere(
                     t => string.Equals(
@@ -265,7 +263,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 columns.RemoveWhere(
                     t => string.Equals(
                         t.PredefinedColCode,
-                        nameof(CashRcnStatsByDateDto.Opp_RecToRemaining),
+                        "Opp_RecToRemaining",
                         StringComparison.InvariantCulture));
             }
 
@@ -296,22 +294,22 @@ namespace BRADEREX.Cash.Web.Controllers
             {
                 new LedgerRelatedLink(
                     MiroLin.Web.SR.Structure.UpperFirst(),
-                    typeof(CashRcnStatsByDateStructureController).GetListTaskLink()),
+                    ControllerTools.GetListTaskLink(typeof(CashRcnStatsByDateStructureController), "/")),
                 new LedgerRelatedLink(
                     MiroLin.Web.SR.Filter.UpperFirst(),
-                    typeof(CashRcnStatsByDateFilterController).GetListTaskLink()),
+                    ControllerTools.GetListTaskLink(typeof(CashRcnStatsByDateFilterController), "/")),
                 new LedgerRelatedLink(
                     WebLocalizationHelper.GetControllerCaption(
                         typeof(BRADEREX.Cash.Web.Controllers.ManualRcn.ManualRcnController)),
-                    typeof(BRADEREX.Cash.Web.Controllers.ManualRcn.ManualRcnController).GetListTaskLink()),
+                    ControllerTools.GetListTaskLink(typeof(BRADEREX.Cash.Web.Controllers.ManualRcn.ManualRcnController), "/")),
                 new LedgerRelatedLink(
                     WebLocalizationHelper.GetControllerCaption(
                         typeof(CashRcnProcessParamsController)),
-                    typeof(CashRcnProcessParamsController).GetListTaskLink()),
+                    ControllerTools.GetListTaskLink(typeof(CashRcnProcessParamsController), "/")),
                 new LedgerRelatedLink(
                     WebLocalizationHelper.GetControllerCaption(
                         typeof(ManualRcnBnkFlowResultController)),
-                    typeof(ManualRcnBnkFlowResultController).GetListTaskLink())
+                    ControllerTools.GetListTaskLink(typeof(ManualRcnBnkFlowResultController), "/"))
             };
         }
     }

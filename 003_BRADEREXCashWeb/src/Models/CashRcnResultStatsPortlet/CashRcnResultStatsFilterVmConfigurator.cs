@@ -111,7 +111,7 @@ namespace BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet
                 .SetPropertyOrder(++columnOrder)
                 .SetResponsiveColumnSettingOrder(0)
                 .SetGroup(filterColumnProps1)
-                .SetCustomType(CustomType.TextInput)
+                .SetDataType(System.ComponentModel.DataAnnotations.DataType.Date)
                 .SetDisplayName(DataSR.FromDate);
 
             Define(e => e.DateTo)
@@ -119,7 +119,7 @@ namespace BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet
                 .SetPropertyOrder(++columnOrder)
                 .SetResponsiveColumnSettingOrder(0)
                 .SetGroup(filterColumnProps1)
-                .SetCustomType(CustomType.TextInput)
+                .SetDataType(System.ComponentModel.DataAnnotations.DataType.Date)
                 .SetDisplayName(DataSR.ToDate);
 
             Define(e => e.DimentionForStats)

@@ -34,12 +34,12 @@ namespace BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet {
 		public override string GetEditFilterUrl() {
 			// Filter editing uses a generic task link keyed by the filter type's full name, so
 			// renaming or moving CashRcnResultStatsFilter changes the link.
-			return ControllerTools.GetEditTaskLink(typeof(CashRcnResultStatsFilter).FullName);
+			return ControllerTools.GetEditTaskLink(typeof(CashRcnResultStatsFilter).FullName, "/");
 		}
 		public override string GetCreateFilterUrl() {
 			// Uses the same type-name key as the edit link, so both must name the same filter
 			// type.
-			return ControllerTools.GetCreateTaskLink(typeof(CashRcnResultStatsFilter).FullName);
+			return ControllerTools.GetCreateTaskLink(typeof(CashRcnResultStatsFilter).FullName, "/");
 		}
 	}
 }

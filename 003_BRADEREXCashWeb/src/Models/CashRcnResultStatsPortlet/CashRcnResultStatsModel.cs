@@ -32,10 +32,10 @@ namespace BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet
 			{
 				switch (Filter.DateFilterType)
 				{
-					case RcnStatsDateFilterType.Book:
-					case RcnStatsDateFilterType.Value:
+					case RcnStatsDateFilterType.TrnDate:
+					case RcnStatsDateFilterType.ValueDate:
 						return Bnk_ImportedCount;
-					case RcnStatsDateFilterType.Modification:
+					case RcnStatsDateFilterType.ModificationDateTime:
 						return Bnk_ImportedCount + Bnk_NotRecOnStartCount;
 					default:
 						// Any new date filter type must be added here, in Opp_Remaining and in
@@ -54,10 +54,10 @@ namespace BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet
 			{
 				switch (Filter.DateFilterType)
 				{
-					case RcnStatsDateFilterType.Book:
-					case RcnStatsDateFilterType.Value:
+					case RcnStatsDateFilterType.TrnDate:
+					case RcnStatsDateFilterType.ValueDate:
 						return Opp_ImportedCount;
-					case RcnStatsDateFilterType.Modification:
+					case RcnStatsDateFilterType.ModificationDateTime:
 						return Opp_ImportedCount + Opp_NotRecOnStartCount;
 					default:
 						throw new NotImplementedException();
@@ -268,11 +268,11 @@ namespace BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet
 		{
 			switch (Filter.DateFilterType)
 			{
-				case RcnStatsDateFilterType.Value:
+				case RcnStatsDateFilterType.ValueDate:
 					return GetValueDT(forBnkStatement);
-				case RcnStatsDateFilterType.Modification:
+				case RcnStatsDateFilterType.ModificationDateTime:
 					return GetModificationDT(forBnkStatement);
-				case RcnStatsDateFilterType.Book:
+				case RcnStatsDateFilterType.TrnDate:
 					return GetBookDT(forBnkStatement);
 				default:
 					throw new NotImplementedException();

@@ -95,14 +95,14 @@ namespace BRADEREX.Cash.Web.Models.CashRcnStatsByDatePortlet
                 .SetPropertyOrder(++groupRowIndex)
                 .SetResponsiveColumnSettingOrder(1)
                 .SetGroup(mainPropertyGroup)
-                .SetCustomType(CustomType.DateTime);
+                .SetDataType(System.ComponentModel.DataAnnotations.DataType.Date);
 
             Define(e => e.DateTo)
                 .SetRequired(true)
                 .SetPropertyOrder(++groupRowIndex)
                 .SetResponsiveColumnSettingOrder(1)
                 .SetGroup(mainPropertyGroup)
-                .SetCustomType(CustomType.DateTime);
+                .SetDataType(System.ComponentModel.DataAnnotations.DataType.Date);
 
             Define(e => e.DefaultView)
                 .SetPropertyOrder(++groupRowIndex)

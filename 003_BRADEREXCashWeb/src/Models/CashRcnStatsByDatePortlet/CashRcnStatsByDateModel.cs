@@ -115,9 +115,9 @@ namespace BRADEREX.Cash.Web.Models.CashRcnStatsByDatePortlet
         {
             switch (Filter.DateFilterType)
             {
-                case RcnStatsDateFilterType.ActionTime: return GetModificationDT(forBnkStatement);
-                case RcnStatsDateFilterType.ValueDT: return GetValueDT(forBnkStatement);
-                case RcnStatsDateFilterType.BookDT: return GetBookDT(forBnkStatement);
+                case RcnStatsDateFilterType.ModificationDateTime: return GetModificationDT(forBnkStatement);
+                case RcnStatsDateFilterType.ValueDate: return GetValueDT(forBnkStatement);
+                case RcnStatsDateFilterType.TrnDate: return GetBookDT(forBnkStatement);
                 default: throw new NotImplementedException();
             }
         }
@@ -136,7 +136,7 @@ namespace BRADEREX.Cash.Web.Models.CashRcnStatsByDatePortlet
             return _Bnk_valueDT;
         }
 
-        protected override bool IsFilterByActionDate { get { return Filter.DateFilterType == RcnStatsDateFilterType.ActionTime; } }
+        protected override bool IsFilterByActionDate { get { return Filter.DateFilterType == RcnStatsDateFilterType.ModificationDateTime; } }
 
         /// <summary>
         /// Origins counted as imported statements: both imported and manually created entries.
