@@ -61,7 +61,7 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
     #endregion // Simple Rights
 
     [ClassId("4056F3BC-BE76-4D20-9D56-A292496E6372")]
-    public class AccAuthRights : CrudRights<AccAuth>
+    public class AccAuthRights : CrudRightsWOComments<AccAuth>
     {
         public override string NodeName => SR.AccAuth;
 

@@ -1444,6 +1444,11 @@ namespace MiroLin.BL.Filtering
 				filter.Operator = FilterOperator.Null;
 			}
 
+			// Contains on an integer (an entity's id) with a list of values selects those values: the checked rows of a list.
+			if (!isForGeneralSearch && filter.Operator == FilterOperator.Contains && !filter.IsNot
+				&& MappingConventionChecks.IsIntegral(Nullable.GetUnderlyingType(filter.PropertyType) ?? filter.PropertyType))
+				filter.Operator = FilterOperator.In;
+
 			HqlConditionItem useJoinFilter;
 			if (isForGeneralSearch)
 			{

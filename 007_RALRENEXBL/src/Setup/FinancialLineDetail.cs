@@ -80,7 +80,7 @@ namespace RALRENEX.BL.Setup
     }
 
 	[ClassId("5F9115EB-A309-47CD-A1E7-CE58F9ACEB55")]
-	public class FinancialLineDetailRights : CrudRights<FinancialLineDetail>
+	public class FinancialLineDetailRights : CrudRightsWOComments<FinancialLineDetail>
 	{
 		public override string NodeName => SR.FinancialLineDetail;
 	}

@@ -245,9 +245,8 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
             return (IJSONImportExportProcessor)Activator.CreateInstance(FindSubclass(baseType) ?? baseType);
         }
 
+        /// <summary>A subclass among the model's assemblies (the site's others hold types that don't load under Mono: System.Web.Helpers' chart).</summary>
         internal static Type FindSubclass(Type baseType) =>
-            _subclasses.GetOrAdd(baseType, b => AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
-                .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                .FirstOrDefault(t => !t.IsAbstract && b.IsAssignableFrom(t) && t != b));
+            _subclasses.GetOrAdd(baseType, b => MiroLin.BL.Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract && b.IsAssignableFrom(t) && t != b).FirstOrDefault());
     }
 }

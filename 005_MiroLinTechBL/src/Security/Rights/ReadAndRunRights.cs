@@ -4,7 +4,7 @@ using MiroLin.Tech.BL.RecEngine;
 namespace MiroLin.Tech.BL.Security.Rights
 {
     /// <summary>Only a read right on the entity, managed by user; its comments go by the comment rights.</summary>
-    public abstract class ReadEntityAndCommentRights<TEntity> : ReadEntityRights<TEntity>
+    public abstract class ReadEntityAndCommentRights<TEntity> : ReadEntityRights<TEntity>, ICommentsRights
     {
     }
 
