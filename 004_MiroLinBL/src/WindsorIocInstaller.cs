@@ -171,6 +171,8 @@ namespace MiroLin.BL
 
       Model.AddGeneralizedTypeRegistration(Component.For(typeof(IRepository<,>)).ImplementedBy(typeof(Repository<,>)).PerUsageOperationLifestyle());
       Model.AddGeneralizedTypeRegistration(Component.For(typeof(IEntityValidationManager<,>)).ImplementedBy(typeof(FieldValidation.EntityValidationManager<,>)).PerUsageOperationLifestyle().Named(typeof(FieldValidation.EntityValidationManager<,>).Name));
+      // A deactivation model's activator (ActivableController.DoAction): the entity's repository, and its IDeactivationRepository's steps.
+      Model.AddGeneralizedTypeRegistration(Component.For(typeof(IEntityActivatorDeactivator<,,>)).ImplementedBy(typeof(BaseEntityActivatorDeactivator<,,>)).LifestyleTransient());
 
       }
     }

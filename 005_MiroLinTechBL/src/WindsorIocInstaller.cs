@@ -34,6 +34,8 @@ namespace MiroLin.Tech.BL
                 Component.For<Comments.ICommentRepository>().ImplementedBy<Comments.CommentRepository>().LifestyleTransient(),
                 Component.For<XEye.IXEyeTicketRepository>().ImplementedBy<XEye.XEyeTicketRepository>().PerUsageOperationLifestyle(),
                 Component.For<XEye.IXEyeTicketNotificationHelper>().ImplementedBy<XEye.XEyeTicketNotificationHelper>().LifestyleTransient(),
+                Component.For<Security.ICryptoAPI>().ImplementedBy<Security.CryptoAPIService>().LifestyleTransient(),
+                Component.For<Warnings.IEntityWarningsRepository>().ImplementedBy<Warnings.EntityWarningsRepository>().PerUsageOperationLifestyle(),
                 Component.For<Notifications.INotificationRepository>().ImplementedBy<Notifications.NotificationRepository>().PerUsageOperationLifestyle(),
                 Component.For<IDefSecurityPoliciesContainer>().ImplementedBy<DefSecurityPoliciesContainer>().PerUsageOperationLifestyle(),
                 Component.For<MiroLin.BL.UDF.IUDFManager, UDF.IUDFManagerEx>().ImplementedBy<UDF.UDFManager>().LifestyleSingleton(),
