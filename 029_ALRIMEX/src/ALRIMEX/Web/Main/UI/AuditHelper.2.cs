@@ -173,7 +173,13 @@ namespace ALRIMEX.Web.Main.UI
 
 
             Type entityType = GetBusinessType();
-            
+            // An entity the mapping doesn't audit has no revisions.
+            if (!MappingConvention.IsEntityAudited(entityType))
+            {
+                count = 0;
+                return new List<RevisionModel>();
+            }
+
             var auditCriteria = ses.AuditReader()
                                    .CreateQuery()
                                    .ForRevisionsOfEntity(entityType, false, true)

@@ -35,6 +35,10 @@ namespace ALRIMEX.Web.Main.UI {
         /// <summary>The entities of the type as they were when deleted, the latest deletion first; count: all of them.</summary>
         public static IReadOnlyList<object> GetAuditedDeletedEntities(Type entityType, int skip, int take, out int count)
         {
+            count = 0;
+            // An entity the mapping doesn't audit has no deleted revisions.
+            if (!MappingConvention.IsEntityAudited(entityType))
+                return new object[0];
             IAuditQuery Deleted() => IocContainer.Get<ISessionHelper>().AuditReader().CreateQuery()
                 .ForRevisionsOfEntity(entityType, true, true)
                 .Add(AuditEntity.RevisionType().Eq(RevisionType.Deleted));

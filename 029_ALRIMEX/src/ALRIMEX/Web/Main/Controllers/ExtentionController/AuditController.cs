@@ -55,23 +55,24 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         [ReadOnlyContext]
         public virtual ActionResult DeletedAudit(string viewId) => View(AuditGridView, CreateAuditModel(viewId, null, true));
 
-        /// <summary>The audit grid's rows: the entities of the ids (comma-separated) as they are now.</summary>
+        /// <summary>The audit grid's rows: the entities of the ids (comma-separated) as they are now, as the grid's rows are (id and the view's columns).</summary>
         [ReadOnlyContext]
         public virtual ActionResult _RevisionsList(string entityIds, string viewId)
         {
             var ids = (entityIds ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(s => (TId)Convert.ChangeType(s.Trim(), typeof(TId), CultureInfo.InvariantCulture)).ToArray();
-            var rows = AuditHelper<TEntity, TId>.GetAuditedEntitiesList(ids, CreateAuditModel(viewId, ids, false).GetParametersView());
-            return GetSecureJsonResult(new { Data = rows, Total = rows.Count });
+            var view = CreateAuditModel(viewId, ids, false).GetParametersView();
+            var rows = AuditHelper<TEntity, TId>.GetAuditedEntitiesList(ids, view);
+            return GetSecureJsonResult(new { Data = rows.Select(r => BaseGridController<TEntity, TId, TModel, TFRContainer>.GridRow(r, view)), Total = rows.Count });
         }
 
         /// <summary>One page (from 1) of the deleted entities in their last audited state.</summary>
         [ReadOnlyContext]
         public virtual ActionResult _DeletedRevisionsList(string viewId, int page, int pageSize)
         {
-            var rows = AuditHelper<TEntity, TId>.GetAuditedEntitiesListOfDeleted(CreateAuditModel(viewId, null, true).GetParametersView(),
-                Math.Max(page - 1, 0) * pageSize, pageSize, out var count);
-            return GetSecureJsonResult(new { Data = rows, Total = count });
+            var view = CreateAuditModel(viewId, null, true).GetParametersView();
+            var rows = AuditHelper<TEntity, TId>.GetAuditedEntitiesListOfDeleted(view, Math.Max(page - 1, 0) * pageSize, pageSize, out var count);
+            return GetSecureJsonResult(new { Data = rows.Select(r => BaseGridController<TEntity, TId, TModel, TFRContainer>.GridRow(r, view)), Total = count });
         }
 
         /// <summary>One page (from 1) of the entity's revisions.</summary>

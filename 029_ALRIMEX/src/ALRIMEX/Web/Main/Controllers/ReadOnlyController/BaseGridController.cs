@@ -323,9 +323,9 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         /// <summary>
         /// A row as the grid reads it: the id and the view's columns under their paths ("Country.Code" as Country: { Code }),
-        /// not the whole entity, whose references (a line's owner) lead back to it.
+        /// not the whole entity, whose references (a line's owner) lead back to it; the audit lists' rows too.
         /// </summary>
-        private static Dictionary<string, object> GridRow(object row, EntityViewParameters view)
+        internal static Dictionary<string, object> GridRow(object row, EntityViewParameters view)
         {
             var entity = (row as IEntityWithExtenders)?.Entity ?? row;
             var result = new Dictionary<string, object> { [nameof(IEntity.Id)] = ((IEntity)entity).Id };
