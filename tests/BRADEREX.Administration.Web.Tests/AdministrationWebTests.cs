@@ -20,7 +20,7 @@ namespace BRADEREX.Administration.Web.Tests
 {
     /// <summary>The Administration area as the site loads it (Startup's container and controller factory); needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
-    public class AdministrationWebTests
+    public partial class AdministrationWebTests
     {
         [ClassInitialize]
         public static void Init(TestContext _)

@@ -1,0 +1,185 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Web;
+using System.Web.Mvc;
+using ALRIMEX.Web.Main.Models;
+using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.GeneralSetup.Web.Models.Currency;
+using Kendo.Mvc.UI;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.ExportImport.Excel;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using ALRIMEX.Web.Tests;
+
+namespace BRADEREX.GeneralSetup.Web.Tests
+{
+    /// <summary>The list and card actions of the General setup screens: export, settings modal, activation, attachments.</summary>
+    public partial class GridTests
+    {
+        /// <summary>The action of the controller the site's factory gives for it (the screen's own or an extension's).</summary>
+        private static object Call(Controller controller, string action, params object[] args)
+        {
+            // the request's logger, as the controller's BeginExecute sets it; the revisions name no user: the test's user is not stored
+            typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+            IocContainer.Get<IUserSession>().CurrentUser = null;
+            return controller.GetType().GetMethods().First(m => m.Name == action && m.GetParameters().Length == args.Length).Invoke(controller, args);
+        }
+
+        private static string Text(Stream xlsx)
+        {
+            using (var zip = new ZipArchive(xlsx))
+                return string.Concat(zip.Entries.Select(e => new StreamReader(e.Open()).ReadToEnd()));
+        }
+
+        [TestMethod]
+        public void BankList_ExportsToExcel_AndItsCheckedRowsToJson()
+        {
+            var code = "XB" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var id = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "Exported bank" }).Id;
+
+                var excel = (FileStreamResult)Call(CreateController("Common", "Bank", "ExportEntitiesToExcelByFilter"), "ExportEntitiesToExcelByFilter",
+                    new DataSourceRequest { Page = 1, PageSize = 1000 }, new GridFilterModel(), null, null, new ExcelSettings());
+                var json = (FileContentResult)Call(CreateController("Common", "Bank", "ExportChecked"), "ExportChecked", new[] { id });
+
+                StringAssert.Contains(Text(excel.FileStream), code);
+                StringAssert.Contains(Encoding.UTF8.GetString(json.FileContents), "\"" + code + "\"");
+            }
+        }
+
+        [TestMethod]
+        public void BankList_ExcelSettingsModal_NamesTheFileAfterTheEntity()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var modal = (MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)Call(CreateController("Common", "Bank", "GetExcelSettingsModal"), "GetExcelSettingsModal", true, null);
+
+                Assert.AreEqual("ExcelSettingsModal", modal.ViewName);
+                Assert.AreEqual(MiroLin.BL.Localization.LocalizationHelper.GetEntityCaption(typeof(Bank)),
+                    ((TicketTemplateSelectorViewModel<ExcelSettings>)modal.Model).Settings.ExcelName);
+            }
+        }
+
+        [TestMethod]
+        public void Currency_DeactivatedAndActivatedThroughItsCards()
+        {
+            var code = "Q" + (char)('A' + DateTime.Now.Second % 26) + (char)('A' + DateTime.Now.Millisecond % 26);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var currencies = IocContainer.Get<IRepository<Currency, string>>();
+                var currency = currencies.Get(code) ?? new Currency { Id = code, Description = "Deactivated currency" };
+                currency.Active = true;
+                currency.CloseDate = null;
+                currencies.Update(currency);
+                Post("Deactivate", new CurrencyDeactivationViewModel { Id = code, Active = false, CloseDate = DateTime.Today });
+            }
+            using (IocContainer.BeginScope())
+            {
+                Assert.IsFalse(IocContainer.Get<IRepository<Currency, string>>().Get(code).Active);
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                    Post("Activate", new CurrencyDeactivationViewModel { Id = code, Active = true });
+            }
+            using (IocContainer.BeginScope())
+                Assert.IsTrue(IocContainer.Get<IRepository<Currency, string>>().Get(code).Active);
+
+            void Post(string action, CurrencyDeactivationViewModel vm)
+            {
+                var controller = CreateController("Common", "Currency", action);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, new System.Web.Routing.RouteCollection());
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                controller.GetType().GetMethods().Single(m => m.Name == action && m.GetParameters().Single().ParameterType != typeof(string))
+                    .Invoke(controller, new object[] { new EntityWithExtenders<CurrencyDeactivationViewModel, string> { Entity = vm } });
+            }
+        }
+
+        /// <summary>A request carrying posted files; the response keeps what is written to it.</summary>
+        private class UploadContext : TestHttpContext
+        {
+            private readonly UploadRequest _request;
+            private readonly WrittenResponse _response = new WrittenResponse();
+            public UploadContext(Uri url, string name, byte[] content) : base(url) { _request = new UploadRequest(url, name, content); }
+            public override HttpRequestBase Request => _request;
+            public override HttpResponseBase Response => _response;
+        }
+
+        private class WrittenResponse : TestResponse
+        {
+            public readonly StringBuilder Text = new StringBuilder();
+            public override void Write(string s) => Text.Append(s);
+        }
+
+        private class UploadRequest : TestRequest
+        {
+            private readonly Files _files;
+            public UploadRequest(Uri url, string name, byte[] content) : base(url) { _files = new Files(new PostedFile(name, content)); }
+            public override HttpFileCollectionBase Files => _files;
+        }
+
+        private class Files : HttpFileCollectionBase
+        {
+            private readonly HttpPostedFileBase _file;
+            public Files(HttpPostedFileBase file) { _file = file; }
+            public override int Count => 1;
+            public override HttpPostedFileBase this[int index] => _file;
+            public override HttpPostedFileBase this[string name] => _file;
+            public override string[] AllKeys => new[] { "file" };
+            public override System.Collections.IEnumerator GetEnumerator() => AllKeys.GetEnumerator();
+        }
+
+        private class PostedFile : HttpPostedFileBase
+        {
+            private readonly string _name;
+            private readonly MemoryStream _content;
+            public PostedFile(string name, byte[] content) { _name = name; _content = new MemoryStream(content); }
+            public override string FileName => _name;
+            public override int ContentLength => (int)_content.Length;
+            public override string ContentType => "text/plain";
+            public override Stream InputStream => _content;
+        }
+
+        private static int SaveCompany(string code)
+        {
+            IocContainer.Get<IUserSession>().CurrentUser = null;
+            var profiles = IocContainer.Get<IUserProfileRepository>();
+            if (profiles.GetPublicProfile() == null)
+                profiles.Update(new UserProfile { Code = "PUBLIC" + code, Type = UserProfileType.Public });
+            return IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Company " + code }).Id;
+        }
+
+        [TestMethod]
+        public void Company_AttachedFileIsReadBack()
+        {
+            var code = "AC" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var id = SaveCompany(code);
+                var crypto = IocContainer.Get<ICryptoAPI>();
+                if (crypto.GetKey() == null)
+                    crypto.StoreKey(CryptoAPI.DeriveKey("company files", new byte[16]), Convert.ToBase64String(new byte[16]));
+                var controller = CreateController("Common", "Company", "UploadFiles");
+                controller.ControllerContext = new ControllerContext(new UploadContext(new Uri("http://localhost/Common/Company/UploadFiles"), "note.txt",
+                    Encoding.UTF8.GetBytes("attached to " + code)), controller.RouteData, controller);
+
+                var answer = (JsonResult)Call(controller, "UploadFiles", id.ToString(), null, null, "a note");
+
+                Assert.IsNotNull(answer, ((WrittenResponse)controller.Response).Text.ToString());
+                var company = IocContainer.Get<IRepository<Company, int>>().Get(id);
+                Assert.AreEqual("attached to " + code, Encoding.UTF8.GetString(company.Files.Single().FileStore.GetContentPrepared()));
+            }
+        }
+    }
+}
