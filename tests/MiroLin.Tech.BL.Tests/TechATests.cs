@@ -100,7 +100,7 @@ namespace MiroLin.Tech.BL.Tests
             var policies = container.GetDefPolicies().ToDictionary(p => p.Code, p => p.FunctionalRights.Select(r => r.SimpleRight.Name).OrderBy(n => n).ToList());
 
             CollectionAssert.AreEqual(new[] { "R_Read" }, policies["NT_R"]);
-            Assert.AreEqual(4, policies["NT_A"].Count);
+            Assert.AreEqual(9, policies["NT_A"].Count); // CRUD, print, export and import by structure and as JSON
             CollectionAssert.AreEqual(policies["NT_A"], policies[SecurityPolicyInitializer.ADMIN_WITHOUT_SBY]);
         }
 
