@@ -31,7 +31,7 @@ namespace BRADEREX.Cash.Web.Tests
 {
     /// <summary>The Cash area's grids as the site serves them; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
-    public class CashGridTests
+    public partial class CashGridTests
     {
         [ClassInitialize]
         public static void Init(TestContext _)

@@ -47,6 +47,7 @@ namespace ALRIMEX.Web.Tests
         public override string ApplicationPath => "/";
         public override string AppRelativeCurrentExecutionFilePath => "~" + _url.AbsolutePath;
         public override string PathInfo => "";
+        public override string HttpMethod => "POST"; // the card posted back
         public override System.Collections.Specialized.NameValueCollection Params => _empty;
         public override System.Collections.Specialized.NameValueCollection QueryString => _empty;
         public override System.Collections.Specialized.NameValueCollection Form => _empty;

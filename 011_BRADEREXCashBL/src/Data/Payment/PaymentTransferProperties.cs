@@ -1,7 +1,6 @@
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.Tools;
-using MiroLin.Tech.BL.RecEngine;
 using JetBrains.Annotations;
 
 namespace BRADEREX.Cash.BL.Data.Payment
@@ -15,8 +14,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
         public PaymentTransferProperties()
         {
-            // New transfers start with origin Manually until another origin is assigned.
-            _transactionType = new PaymentTransferOrigin(new ManualCreatedOrigin());
+            // A new transfer is of the payment origin, the one its origin container holds (a manually created
+            // transfer is told by Origin, not by this type).
+            _transactionType = new PaymentTransferOrigin(new PaymentOrigin());
         }
 
         public virtual PaymentTransferOrigin TransactionType

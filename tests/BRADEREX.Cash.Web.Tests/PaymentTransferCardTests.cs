@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using System.Web.Mvc;
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Data.Payment;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.BL.Setup.Accounts;
+using BRADEREX.Cash.BL.Setup.Transaction;
+using BRADEREX.Cash.Web.Controllers;
+using BRADEREX.GeneralSetup.BL;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using ALRIMEX.Web.Main.Extensions;
+
+namespace BRADEREX.Cash.Web.Tests
+{
+    public partial class CashGridTests
+    {
+        /// <summary>A payment transfer posted through its blank card (the controller the area's installer registers) is saved with its flow; one without its amount is refused.</summary>
+        [TestMethod]
+        public void PaymentTransferCard_PostedTransfer_IsSavedWithItsFlow_AndRefusedWithoutItsAmount()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long debitId, creditId, profileId;
+            int companyId, supplierId, typeId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                var supplier = Save<CounterParty, int>(new CounterParty { Code = "P" + tag, Description = "Supplier" });
+                var accToCr = new AccountCounterParty2Cash { Master = new CounterPartyAccount { Code = "Q" + tag, Description = "Supplier account", AccOwner = supplier, Branch = branch, Currency = eur } };
+                accToCr.Master.Identifiers.Add(new BankAccountIdentifierCP { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = "Q" + tag });
+                IocContainer.Get<IRepository<CounterPartyAccount, long>>().Update(new EntityWithExtenders<CounterPartyAccount, long> { Entity = accToCr.Master }.AddExtender(accToCr));
+                var debitFlow = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Payment", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Payments",
+                    Direction = TrxDirection.Debit, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
+                typeId = Save<CashTransactionType, int>(new CashTransactionType { Code = "T" + tag, Description = "Supplier payment", Category = CashTransactionCategory.Payment, DbFlow = debitFlow }).Id;
+                (debitId, creditId, companyId, supplierId) = (acc2Cash.Id, accToCr.Id, company.Id, supplier.Id);
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            foreach (var amount in new[] { 0m, 100m })
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var name = typeof(PaymentTransfer).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                    var controller = SignedIn((PaymentTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "PaymentTransfer", profileId);
+                    typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                    // The card's fields as the model binder sets them: the lookups by their ids.
+                    var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<Models.Payment.PaymentTransferVM, long>>().CreateNewTemplateWithAllExtenders();
+                    card.Entity.GeneralInfo.Type = IocContainer.Get<IRepository<CashTransactionType, int>>().Get(typeId);
+                    card.Entity.GeneralInfo.TrnNumber = "N" + tag;
+                    card.Entity.Participants.InPrty = IocContainer.Get<IRepository<Company, int>>().Get(companyId);
+                    card.Entity.Participants.AccToDb = IocContainer.Get<IRepository<Account2Cash, long>>().Get(debitId);
+                    card.Entity.Participants.BenPrty = IocContainer.Get<IRepository<CounterParty, int>>().Get(supplierId);
+                    card.Entity.Participants.AccToCr = IocContainer.Get<IRepository<AccountCounterParty2Cash, long>>().Get(creditId);
+                    card.Entity.Participants.CreID = (BankAccountIdentifierCP)card.Entity.Participants.AccToCr.Master.Identifiers.Single();
+                    card.Entity.TrnCcy = IocContainer.Get<IRepository<Currency, string>>().Get("EUR");
+                    card.Entity.TrnAmount = card.Entity.CntrvAmount = amount;
+                    card.Entity.TrnDate = new DateTime(2024, 5, 2);
+                    card.Extenders[typeof(IntermediaryBranch2PaymentTransfer)] = null; // no intermediary bank posted: the binder leaves it out
+
+                    IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                    var result = controller.Create(card);
+
+                    var errors = string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage));
+                    var refused = controller.ModelState.Where(p => p.Value.Errors.Count > 0).Select(p => p.Key).ToList();
+                    CollectionAssert.AreEqual(amount == 0m ? new[] { "TrnAmount" } : new string[0], refused, errors); // the amount's message, on its field
+                    Assert.AreEqual(amount != 0m, result is RedirectToRouteResult, errors); // back to the list when saved
+                }
+            using (IocContainer.BeginScope())
+            {
+                var saved = IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag);
+                Assert.AreEqual(new PaymentOrigin().Id, saved.Properties.TransactionType.Id);
+                CollectionAssert.AreEquivalent(new[] { (debitId, true, "F" + tag, 100m) }, saved.CashFlows.Select(f => (f.Account.Id, f.IsDebit, f.FlowCode.Code, f.TrnAmount)).ToList());
+            }
+        }
+    }
+}
