@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
+using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation.IBAN;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -188,6 +189,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A206")]
+	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 21)]
 	public class Account : AccountBaseCompany, IRealAccount<BankAccountIdentifierC>, IRealAccountBase<BankAccountIdentifierC>
 	{
 		private ISet<BankAccountIdentifierC> _identifiers;

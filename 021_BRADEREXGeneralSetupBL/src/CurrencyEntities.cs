@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MiroLin.BL;
+using MiroLin.BL.EntityUsage;
 
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
@@ -9,6 +10,7 @@ namespace BRADEREX.GeneralSetup.BL
 	// Currency and index rate, written from CurrencyNhibMap, CurrencyValidator and the view models.
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A301")]
+	[EntityCategory(typeof(MarketDataCategoryStp), EntityUsage.AllPossible, false, 10)]
 	public class Currency : EntityVersioned<string>, IEntityWithNaturalId, IEntityActivable, ISelectByEntity
 	{
 		public virtual string Name => Id;
@@ -24,6 +26,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A302")]
+	[EntityCategory(typeof(MarketDataCategoryStp), EntityUsage.AllPossible, false, 40)]
 	public class IndexRate : EntityVersioned<int>, IListEntity, IEntityWithCode
 	{
 		public virtual string Code { get; set; }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
+using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Envers;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL;
@@ -47,6 +48,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A105")]
+	[EntityCategory(typeof(SetupCategoryStp), EntityUsage.AllPossible, false, 10)]
 	public class Country : EntityVersioned<string>, IEntityWithNaturalId, IEntityActivable
 	{
 		public virtual string Name => Id;
@@ -62,6 +64,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A106")]
+	[EntityCategory(typeof(SetupCategoryStp), EntityUsage.AllPossible, false, 11)]
 	public class CountryRegion : EntityVersioned<short>, IListEntity
 	{
 		public virtual string Code { get; set; }
@@ -72,6 +75,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A107")]
+	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 10)]
 	public class Company : PartyBase<Company, OrganizationIdentifierC, OrganizationAddressC, NetAddressC>, ICompany, IEntityWithAttachments<CmpFileStore>, ISelectByEntity
 	{
 		private ISet<CompanyGroup> _groups;
@@ -82,7 +86,9 @@ namespace BRADEREX.GeneralSetup.BL
 		public virtual string Name => Code;
 		public virtual string Capital { get; set; }
 		public virtual string LegalStatus { get; set; }
-		public virtual ContactCompany Contact { get; set; }
+		private ContactCompany _contact;
+		/// <summary>Created on first read (its phones and net addresses belong to this company), as the OData profile of a new company fills it.</summary>
+		public virtual ContactCompany Contact { get { return _contact ?? (_contact = new ContactCompany { Container = this }); } set { _contact = value; } }
 		public virtual Country Country { get; set; }
 		public virtual CountryRegion CountryRegion { get; set; }
 		public virtual bool NonResident { get; set; }
@@ -104,6 +110,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A108")]
+	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 30)]
 	public class CounterParty : PartyBase<CounterParty, OrganizationIdentifierCP, OrganizationAddressCP, NetAddressCP>, ICounterParty
 	{
 		public virtual Country Country { get; set; }
@@ -116,6 +123,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A109")]
+	[EntityCategory(typeof(BnkDataCategoryStp), EntityUsage.AllPossible, false, 20)]
 	public class BankBranch : PartyBase<BankBranch, OrganizationIdentifierBB, OrganizationAddressBB, NetAddressBB>, IBankBranch
 	{
 		public virtual Bank Bank { get; set; }
@@ -125,17 +133,21 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10A")]
+	[EntityCategory(typeof(BnkDataCategoryStp), EntityUsage.AllPossible, false, 21)]
 	public class BankBranchContact : EntityWithWarnAndXEye<long>, IListEntity, IEntityWithCode
 	{
 		public virtual string Code { get; set; }
 		public virtual string Description { get; set; }
 		public virtual BankBranch Branch { get; set; }
 		public virtual bool Main { get; set; }
-		public virtual ContactBBC Contact { get; set; }
+		private ContactBBC _contact;
+		/// <summary>Created on first read, as for a company.</summary>
+		public virtual ContactBBC Contact { get { return _contact ?? (_contact = new ContactBBC { Container = this }); } set { _contact = value; } }
 	}
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10B")]
+	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 40)]
 	public class Employee : EntityWithWarnAndXEye<int>, IListEntity, IEntityWithCode, IEntityWithAttachments<EmployeeFileStore>, IEntityActivable, IModificationTimeStamps
 	{
 		private ISet<EmployeeFileStore> _files;
@@ -193,6 +205,7 @@ namespace BRADEREX.GeneralSetup.BL
 {
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10D")]
+	[EntityCategory(typeof(TypeCategoryStp), EntityUsage.AllPossible, false, 14)]
 	public class IdentifierType : EntityVersioned<short>, IListEntity
 	{
 		public virtual string Code { get; set; }

@@ -6,6 +6,8 @@ using System.Threading;
 using AlreDor.BL.SyncManagement;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
 using Newtonsoft.Json.Linq;
 
 namespace ALRIMEX.OData.Main.Tests
@@ -14,11 +16,41 @@ namespace ALRIMEX.OData.Main.Tests
     public partial class ODataServiceTests
     {
         [TestMethod]
-        public void Synchronizer_CreatesTheIxnedorBanksThroughTheService_AndSkipsThemOnTheNextRun()
+        public void Synchronizer_CreatesTheIxnedorSetupThroughTheService_AndChangesNothingOnTheNextRun()
         {
-            var code = _tag + "K";
+            var ccy = new string(_tag.Substring(_tag.Length - 3).Select(c => (char)('A' + c - '0')).ToArray());
+            var (cty, bank, branch, company) = (_tag + "Y", _tag + "K", _tag + "R", _tag + "C");
+            var address = "{\"StreetAddress1\":\"1 Main St\",\"StreetAddress2\":\"\",\"City\":\"Paris\",\"ZipCode\":\"75001\",\"Area\":\"\",\"CountryCode\":\"" + cty + "\"}";
+            var contact = "{\"Name\":\"Ann\",\"Department\":\"\",\"Email\":\"ann@example.org\",\"Phone\":\"123\",\"Fax\":\"\"}";
             var data = Path.GetTempFileName();
-            File.WriteAllText(data, "{\"Bank\":[{\"Code\":\"" + code + "\",\"Description\":\"Bank " + code + "\"}]}");
+            File.WriteAllText(data, "{\"Currency\":[{\"Code\":\"" + ccy + "\",\"Description\":\"Currency " + ccy + "\",\"DecimalPlaces\":2}]," +
+                "\"Country\":[{\"Code\":\"" + cty + "\",\"CountryName\":\"Country " + cty + "\",\"CurrencyCode\":\"" + ccy + "\"}]," +
+                "\"Bank\":[{\"Code\":\"" + bank + "\",\"Description\":\"Bank " + bank + "\"}]," +
+                "\"Branch\":[{\"Code\":\"" + branch + "\",\"Description\":\"Branch " + branch + "\",\"BankCode\":\"" + bank + "\",\"BicCode\":\"BNPAFRPP\",\"Address\":" + address + ",\"Contact\":" + contact + "}]," +
+                "\"Company\":[{\"Code\":\"" + company + "\",\"Description\":\"Company " + company + "\",\"CorpIDCode\":\"\",\"DIN_Code\":\"D" + _tag + "\",\"OtherIdentifier\":\"\",\"WebAddress\":\"\",\"Address\":" + address + ",\"Contact\":" + contact + "}]}");
+            // As the user sets them up: the region the synchronizer gives IXNEDOR's companies, and the service's user's
+            // rights on the setup entities (a role of every default policy, as 029's run.sh gives its first user).
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var session = IocContainer.Get<ISessionHelper>();
+                session.BeginTransaction();
+                IocContainer.Get<IFunctionalRightRepository>().SynchronizeDefinedFunctionalRightsWithDB();
+                session.Flush();
+                var policies = IocContainer.Get<ISecurityPoliciesRepository>();
+                policies.SynchronizeDefaultSecPoliciesWithDB();
+                session.Flush();
+                var role = new UserRole { Code = "SYNC" + _tag, Description = "Synchronization" };
+                role.SecurityPolicies.UnionWith(policies.Queryable.ToList());
+                IocContainer.Get<IRepository<UserRole, int>>().Update(role);
+                var user = IocContainer.Get<IUserRepository>().ByCode("ODATA1", false);
+                user.Entity.UserRoles.Add(role);
+                IocContainer.Get<IUserRepository>().Update(user);
+                var regions = IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.CountryRegion, short>>();
+                if (!regions.Queryable.Any(r => r.Code == "DEFAULT"))
+                    regions.Update(new BRADEREX.GeneralSetup.BL.CountryRegion { Code = "DEFAULT", Description = "Default region" });
+                session.CommitTransaction();
+            }
             var ixnedor = IxnedorServices.Program.Start(58095, data);
             var listener = Bridge("http://127.0.0.1:58080/");
             try
@@ -26,10 +58,23 @@ namespace ALRIMEX.OData.Main.Tests
                 var first = Synchronize();
                 var second = Synchronize();
 
-                StringAssert.Contains(first, "Bank: 1 created, 0 updated.", first);
-                StringAssert.Contains(second, "Bank: 0 created, 0 updated.", second);
-                var banks = (JArray)JObject.Parse(Get($"BankSet?$filter=Code eq '{code}'", "ODATA1", "secret-1").Content.ReadAsStringAsync().Result)["value"];
-                Assert.AreEqual("Bank " + code, (string)banks.Single()["Description"]);
+                StringAssert.DoesNotMatch(first + second, new System.Text.RegularExpressions.Regex("Error:"), first + second);
+                foreach (var set in new[] { "Currency", "Country", "Bank", "BankBranchDto", "BankBranchContactDto", "CompanyDto" })
+                {
+                    StringAssert.Contains(first, set + ": 1 created, 0 updated.", first);
+                    StringAssert.Contains(second, set + ": 0 created, 0 updated.", second);
+                }
+                foreach (var (set, filter, description) in new[] { ("Currency", "Id eq '" + ccy, "Currency " + ccy), ("Country", "Id eq '" + cty, "Country " + cty),
+                    ("Bank", "Code eq '" + bank, "Bank " + bank), ("BankBranchDto", "Code eq '" + branch, "Branch " + branch), ("CompanyDto", "Code eq '" + company, "Company " + company) })
+                {
+                    var items = (JArray)JObject.Parse(Get($"{set}Set?$filter={filter}'", "ODATA1", "secret-1").Content.ReadAsStringAsync().Result)["value"];
+                    Assert.AreEqual(description, (string)items.Single()["Description"], set);
+                }
+                using (IocContainer.BeginScope())
+                {
+                    var saved = IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.Company, int>>().Queryable.Single(c => c.Code == company);
+                    Assert.AreEqual((cty, ccy, "DEFAULT", "D" + _tag), (saved.Country.Id, saved.Country.Currency.Id, saved.CountryRegion.Code, saved.Identifiers.Single().Identifier.IdentifierCode));
+                }
             }
             finally
             {
@@ -48,6 +93,7 @@ namespace ALRIMEX.OData.Main.Tests
                 using (IocContainer.BeginScope())
                 {
                     var session = IocContainer.Get<ISessionHelper>();
+                    session.FlushMode = NHibernate.FlushMode.Auto; // the mapping reads the version records the run has just saved
                     session.BeginTransaction();
                     log = Synchronizer.Synchronize();
                     session.CommitTransaction();

@@ -66,7 +66,6 @@ namespace AlreDor.BL.Mapping
                 .ForMember(d => d.Format, o => o.MapFrom(s => new ODataService.BRADEREX.GeneralSetup.BL.AccountFormat()
                 {
                     Id = 1,
-                    MaxLength = 38,
                 }))
                 .ForMember(dest => dest.Identifiers, opt =>
                 {

@@ -227,3 +227,20 @@ namespace AlreDor.BL.Mapping
         public static IEnumerable<IxnedorEntitiesProxies.PhoneType> GetIxnedorPhoneTypes() => new[] { "WORK", "FAX" }.Select(c => new IxnedorEntitiesProxies.PhoneType { Code = c });
     }
 }
+
+namespace AlreDor.BL.Mapping
+{
+    /// <summary>IXNEDOR's fixed list items become the BRADEREX types of the same code, described by their code.</summary>
+    public class IxnedorListItemsAutoMapperProfile : AutoMapper.Profile
+    {
+        public IxnedorListItemsAutoMapperProfile()
+        {
+            CreateMap<IxnedorEntitiesProxies.IdentifierType, ODataService.BRADEREX.GeneralSetup.BL.IdentifierType>().AddStandardMappingOptions<IxnedorEntitiesProxies.IdentifierType, ODataService.BRADEREX.GeneralSetup.BL.IdentifierType, short>()
+                .ForMember(d => d.Id, o => o.Ignore()).ForMember(d => d.Description, o => o.MapFrom(s => s.Code)).ForMember(d => d.Mask, o => o.Ignore()).ForMember(d => d.MaxLength, o => o.Ignore());
+            CreateMap<IxnedorEntitiesProxies.NetAddressType, ODataService.BRADEREX.GeneralSetup.BL.NetAddressType>().AddStandardMappingOptions<IxnedorEntitiesProxies.NetAddressType, ODataService.BRADEREX.GeneralSetup.BL.NetAddressType, short>()
+                .ForMember(d => d.Id, o => o.Ignore()).ForMember(d => d.Description, o => o.MapFrom(s => s.Code)).ForMember(d => d.Mask, o => o.Ignore());
+            CreateMap<IxnedorEntitiesProxies.PhoneType, ODataService.BRADEREX.GeneralSetup.BL.PhoneType>().AddStandardMappingOptions<IxnedorEntitiesProxies.PhoneType, ODataService.BRADEREX.GeneralSetup.BL.PhoneType, short>()
+                .ForMember(d => d.Id, o => o.Ignore()).ForMember(d => d.Description, o => o.MapFrom(s => s.Code));
+        }
+    }
+}

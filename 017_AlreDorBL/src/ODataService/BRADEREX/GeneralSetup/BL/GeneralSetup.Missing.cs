@@ -36,6 +36,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL
         public short Id { get; set; }
         public int Ver { get; set; }
         public string Code { get; set; }
+        public string Description { get; set; }
         public string Mask { get; set; }
         public int MaxLength { get; set; }
     }
@@ -45,6 +46,7 @@ namespace AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL
         public short Id { get; set; }
         public int Ver { get; set; }
         public string Code { get; set; }
+        public string Description { get; set; }
         public string Mask { get; set; }
     }
 
@@ -63,7 +65,6 @@ namespace AlreDor.BL.ODataService.BRADEREX.GeneralSetup.BL
         public bool IbanIndependent { get; set; }
         public bool FreeFormSupported { get; set; }
         public int Priority { get; set; }
-        public int MaxLength { get; set; }
     }
 
     public partial class Company { public int Id { get; set; } }
