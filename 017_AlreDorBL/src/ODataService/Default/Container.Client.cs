@@ -49,7 +49,10 @@ namespace AlreDor.BL.ODataService.Default
                 var v = p.GetValue(value);
                 if (v == null) continue;
                 writer.WritePropertyName(p.GetCustomAttribute<OriginalNameAttribute>()?.OriginalName ?? p.Name);
-                serializer.Serialize(writer, v);
+                if (v is Enum)
+                    writer.WriteValue(v.ToString()); // the service reads an enum member by its name, not its number
+                else
+                    serializer.Serialize(writer, v);
             }
             writer.WriteEndObject();
         }
