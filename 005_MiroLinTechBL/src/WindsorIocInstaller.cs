@@ -39,6 +39,13 @@ namespace MiroLin.Tech.BL
                 Component.For<MiroLin.BL.UDF.IUDFManager, UDF.IUDFManagerEx>().ImplementedBy<UDF.UDFManager>().LifestyleSingleton(),
                 Component.For<UDF.IUDFDictionaryRepository>().ImplementedBy<UDF.UDFDictionaryRepository>().LifestyleTransient(),
                 Component.For<Reporting.IReportManager>().ImplementedBy<Reporting.CrystalReportManager>().LifestyleSingleton(),
+                // The Administration portlets' rows (the batch tasks, import status and logs portlets' controllers read them).
+                Component.For<Dashboards.IBaseDataLoader<Dashboards.BaseLogsPortlet.BaseLogsPortletFilter, Dashboards.BaseLogsPortlet.BaseLogsDto, Dashboards.BaseLogsPortlet.BaseLogsPortletStructure>>()
+                    .ImplementedBy<Dashboards.BaseLogsPortlet.BaseLogsPortletDataLoader>().Named("BaseLogsPortletDataLoader").LifestyleTransient(),
+                Component.For<Dashboards.IBaseDataLoader<Dashboards.HeavyJobPortlet.HeavyJobPortletFilter, Dashboards.HeavyJobDto, Dashboards.HeavyJobPortlet.HeavyJobPortletStructure>>()
+                    .ImplementedBy<Dashboards.HeavyJobPortlet.HeavyJobPortletDataLoader>().Named("HeavyJobPortletDataLoader").LifestyleTransient(),
+                Component.For<Dashboards.IBaseDataLoader<Dashboards.ImportStatusPortlet.ImportStatusPortletFilter, Dashboards.ImportStatusDto, Dashboards.ImportStatusPortlet.ImportStatusPortletStructure>>()
+                    .ImplementedBy<Dashboards.ImportStatusPortlet.ImportStatusPortletDataLoader>().Named("ImportStatusPortletDataLoader").LifestyleTransient(),
                 Component.For<MiroLin.BL.DB.ISqlInMaxSizeSetting>().ImplementedBy<Settings.SqlInMaxSizeSetting>().Named(nameof(MiroLin.BL.DB.ISqlInMaxSizeSetting)).LifestyleSingleton(),
                 Classes.FromAssembly(typeof(WindsorIocInstaller).Assembly).BasedOn<Profile>().If(t => !t.IsGenericTypeDefinition).WithServiceBase());
             // The property tree's legend: an item per relation type (ViewHelper.GetRelationIconByType reads the icons from it).

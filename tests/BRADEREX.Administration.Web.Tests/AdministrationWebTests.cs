@@ -25,6 +25,7 @@ namespace BRADEREX.Administration.Web.Tests
         [ClassInitialize]
         public static void Init(TestContext _)
         {
+            if (Model.IsInitialized) return; // the area's other test classes start the same site
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web,ALRIMEX.Web.Main");
             Model.InitializeContainer();
@@ -34,7 +35,7 @@ namespace BRADEREX.Administration.Web.Tests
         }
 
         /// <summary>The controller the site's factory makes for the request's area, controller and action; the signed-in user's profile holds the site's public address.</summary>
-        private static Controller CreateController(string area, string controller, string action)
+        internal static Controller CreateController(string area, string controller, string action)
         {
             var profile = new UserProfile { Code = "ADM" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
             IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");

@@ -1,9 +1,9 @@
 namespace MiroLin.Tech.BL.Resources
 {
-    /// <summary>Display texts of the technical enums, read from R.resx.</summary>
+    /// <summary>Display texts of the technical enums, read from R.resx (embedded, as the other resources, under the name + ".srt" that LocalizationHelper reads).</summary>
     public class R
     {
-        public static global::System.Resources.ResourceManager ResourceManager { get; } = new global::System.Resources.ResourceManager("MiroLin.Tech.BL.Resources.R", typeof(R).Assembly);
+        public static global::System.Resources.ResourceManager ResourceManager { get; } = new global::System.Resources.ResourceManager("MiroLin.Tech.BL.Resources.R.srt", typeof(R).Assembly);
 
         public static global::System.Globalization.CultureInfo Culture { get; set; }
 
