@@ -48,7 +48,7 @@ namespace MiroLin.Tech.BL.Dashboards.BaseLogsPortlet
                 if (filter.LogStatus != LogStatus.All) logs = logs.Where(l => l.Status == filter.LogStatus);
                 count += logs.Count();
                 rows.AddRange(logs.OrderByDescending(l => l.EventDateTime).Take(take).ToList()
-                    .Select(l => Row(LogType.UserActivity, l.EventDateTime, l.Status, l.Event + (l.ExceptionMessage == null ? null : ": " + l.ExceptionMessage))));
+                    .Select(l => Row(LogType.UserActivity, l.EventDateTime, l.Status, (string.IsNullOrEmpty(l.Event) ? l.RequestUrl : l.Event) + (l.ExceptionMessage == null ? null : ": " + l.ExceptionMessage))));
             }
             if (filter.LogType == LogType.All || filter.LogType == LogType.BatchTask)
             {
