@@ -862,6 +862,7 @@ namespace Presentation.Test
                 foreach (var param in link.Params)
                     param.Owner = link;
 
+                link.Owner = item; // the portlet's links are the inverse side of their owner
                 item.Links.Add(link);
             }
 
@@ -886,6 +887,7 @@ namespace Presentation.Test
                     foreach (var param in link.Params)
                         param.Owner = link;
 
+                    link.Owner = item; // the portlet's links are the inverse side of their owner
                     item.Links.Add(link);
                 }
             }

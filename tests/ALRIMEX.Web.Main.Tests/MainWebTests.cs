@@ -65,6 +65,7 @@ namespace ALRIMEX.Web.Main.Tests
         [ClassInitialize]
         public static void Init(TestContext _)
         {
+            if (Model.IsInitialized) return; // the site's other test classes start the same site
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
             // The site's modules (BLModules as in its Web.config) in a fresh database of their own.
             var database = new Npgsql.NpgsqlConnectionStringBuilder(ConfigProvider.TenantsConfig.MainConectionString);

@@ -434,7 +434,8 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 						PositionInList = l.PositionInList,
 						ReferenceTaskId = l.TaskId,
 						IsModified = l.IsModified,
-						IsChecked = l.IsChecked
+						IsChecked = l.IsChecked,
+						Owner = portlet
 					};
 					if (l.Params != null)
 						foreach (var param in l.Params)
@@ -455,7 +456,8 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 					{
 						Name = g.Name,
 						PositionInList = g.PositionInList,
-						Links = new HashSet<LinkOfListP>()
+						Links = new HashSet<LinkOfListP>(),
+						Owner = portlet
 					};
 					if (g.Links != null)
 						foreach (var l in g.Links)
