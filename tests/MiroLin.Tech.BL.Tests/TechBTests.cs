@@ -69,7 +69,7 @@ namespace MiroLin.Tech.BL.Tests
         public void FileContent_StoredEncrypted_OtherKeyCannotRead()
         {
             var keys = new KeyStore { Key = CryptoAPI.DeriveKey(AttachedFileStore.KEY, new byte[8]) };
-            IocContainer.Instance.Register(Component.For<ICryptoAPI>().Instance(keys));
+            IocContainer.Instance.Register(Component.For<ICryptoAPI>().Instance(keys).IsDefault());
             var file = new AttachedFileStore();
             file.SetContent(new byte[] { 1, 2, 3 });
 
