@@ -32,6 +32,12 @@ namespace BRADEREX.Cash.Web.Models
             DefineOrdered(e => e.Entity.DiscrAmount).SetGroup(main);
             DefineOrdered(e => e.Entity.DiscrIsPercentage).SetGroup(main);
             DefineOrdered(e => e.Entity.DiscrCurrency).SetGroup(main);
+            // The rule's parameters, elements and process links, and the card's criteria, filter and type tables, are not
+            // edited on this card.
+            foreach (var table in new System.Linq.Expressions.Expression<System.Func<MiroLin.BL.EntityWithExtenders<CashRcnRuleVM, long>, object>>[]
+                { e => e.Entity.Params, e => e.Entity.Elements, e => e.Entity.Processes, e => e.Entity.Criterias1, e => e.Entity.Criterias2, e => e.Entity.Filters1,
+                  e => e.Entity.Filters2, e => e.Entity.BankStatementsTp, e => e.Entity.BankStatementsTp1, e => e.Entity.CashStatementsTp, e => e.Entity.CashStatementsTp1 })
+                Define(table).SetToSkip();
         }
     }
 }
