@@ -24,9 +24,8 @@ namespace BRADEREX.Administration.Web.Tests
             {
                 var rights = IocContainer.Get<IFunctionalRightRepository>();
                 policy = new SecurityPolicy { Code = code, Description = "Viewer policy" };
-                rights.SynchronizeDefinedFunctionalRightsWithDB();
                 read = FunctionalRightsContainer.FunctionalRightByType(typeof(UserRights), typeof(MiroLin.Tech.BL.Security.Rights.ReadRight));
-                policy.FunctionalRights.Add(rights.Get(read.Id));
+                policy.FunctionalRights.Add(rights.Get(read.Id) ?? rights.Update(new FunctionalRight { Id = read.Id, Code = read.SimpleRight.Name, RightType = read.RightType }));
                 IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(policy);
                 role = new UserRole { Code = code, Description = "Viewer role" };
                 role.SecurityPolicies.Add(policy);
