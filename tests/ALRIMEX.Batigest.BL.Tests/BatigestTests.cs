@@ -52,7 +52,7 @@ namespace ALRIMEX.Batigest.BL.Tests
 
             Assert.AreEqual(2, policies[BatigestDefSecurityPolicies.BATIGEST_R].Count);
             Assert.IsTrue(policies[BatigestDefSecurityPolicies.BATIGEST_R].All(r => r.SimpleRight.Category == FunctionalRightCategory.Access));
-            Assert.AreEqual(8, policies[BatigestDefSecurityPolicies.BATIGEST_A].Count);
+            Assert.AreEqual(18, policies[BatigestDefSecurityPolicies.BATIGEST_A].Count);
             CollectionAssert.AreEquivalent(policies[BatigestDefSecurityPolicies.BATIGEST_A], policies[SecurityPolicyInitializer.ADMIN_WITHOUT_SBY]);
         }
 
