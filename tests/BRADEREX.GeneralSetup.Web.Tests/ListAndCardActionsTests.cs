@@ -163,13 +163,19 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         public void Company_AttachedFileIsReadBack()
         {
             var code = "AC" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope()) // the file store's key, as the platform's card stores it, before the upload's request
+            {
+                var profiles = IocContainer.Get<IUserProfileRepository>(); // its id is kept on the public profile, which the initial data makes
+                if (profiles.GetPublicProfile() == null)
+                    profiles.Update(new UserProfile { Code = "PUBLIC", Description = "Public", Type = UserProfileType.Public });
+                var crypto = IocContainer.Get<ICryptoAPI>();
+                if (crypto.GetKey() == null)
+                    crypto.StoreKey(CryptoAPI.DeriveKey("company files", new byte[16]), Convert.ToBase64String(new byte[16]));
+            }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var id = SaveCompany(code);
-                var crypto = IocContainer.Get<ICryptoAPI>();
-                if (crypto.GetKey() == null)
-                    crypto.StoreKey(CryptoAPI.DeriveKey("company files", new byte[16]), Convert.ToBase64String(new byte[16]));
                 var controller = CreateController("Common", "Company", "UploadFiles");
                 controller.ControllerContext = new ControllerContext(new UploadContext(new Uri("http://localhost/Common/Company/UploadFiles"), "note.txt",
                     Encoding.UTF8.GetBytes("attached to " + code)), controller.RouteData, controller);

@@ -114,7 +114,7 @@ namespace MiroLin.Tech.BL.Settings
         /// <summary>The value stored on the profile itself, else DefaultValue.</summary>
         public virtual T GetValueFor(UserProfile profile)
         {
-            var store = profile?.Settings.FirstOrDefault(s => s.SettingId == SettingId);
+            var store = profile == null ? null : GetValueStore(LevelOf(profile.Type), profile.Id, false); // stored, as SetValueFor stores it
             return store == null ? DefaultValue : ValueFromString(store.Value);
         }
 
