@@ -135,6 +135,7 @@ namespace BRADEREX.Administration.Web.Controllers
             foreach (var techInfo in userTechInfo)
             {
                 techInfo.PersPrfl = null;
+                techInfo.Master.PrivateProfile = null;
                 userTechInfoRepository.Update(techInfo);
             }
 

@@ -240,5 +240,16 @@ namespace MiroLin.Tech.BL.Users
             if (entityWithExtenders.Extenders.TryGetValue(typeof(UserTechInfo), out var ext) && ext is UserTechInfo techInfo && techInfo.PersPrfl == null)
                 techInfo.PersPrfl = IocContainer.Get<IUserProfileRepository>().Update(new UserProfile { Code = user.Code, Description = user.Description ?? user.Code, Type = UserProfileType.Personal });
         }
+
+        /// <summary>The user's personal and group profiles (User.PrivateProfile, GroupProfile) are the ones his tech info holds (PersPrfl, GrpPrfl).</summary>
+        protected override EntityWithExtenders<User, int> SaveOrUpdateImpl(EntityWithExtenders<User, int> entityWithExtenders)
+        {
+            if (entityWithExtenders.Extenders.TryGetValue(typeof(UserTechInfo), out var ext) && ext is UserTechInfo techInfo)
+            {
+                entityWithExtenders.Entity.PrivateProfile = techInfo.PersPrfl;
+                entityWithExtenders.Entity.GroupProfile = techInfo.GrpPrfl;
+            }
+            return base.SaveOrUpdateImpl(entityWithExtenders);
+        }
     }
 }

@@ -19,11 +19,14 @@ namespace MiroLin.Tech.BL.Users
         internal static string PK<T>() => MappingConvention.TableNameByEntityNoPrefix(typeof(T)) + MappingConvention.PK_COL_SUFFIX;
     }
 
-    /// <summary>Roles and users are linked through USERROLE_2_USER, written by the user (the code adds roles to User.UserRoles).</summary>
+    /// <summary>Roles and users are linked through USERROLE_2_USER, written by the user (the code adds roles to User.UserRoles).
+    /// The personal and group profiles are loaded with the user: the signed-in user outlives his NHibernate session in the web session.</summary>
     public class UserNhibMap : ClassMapping<User>
     {
         public UserNhibMap()
         {
+            ManyToOne(x => x.PrivateProfile, m => m.Lazy(LazyRelation.NoLazy));
+            ManyToOne(x => x.GroupProfile, m => m.Lazy(LazyRelation.NoLazy));
             Set(x => x.UserRoles, c => c.Table("USERROLE_2_USER"), r => r.ManyToMany(m => m.Column(UserProfileNhibMap.PK<UserRole>())));
             this.NotMapped(x => x.OldPassword);
             this.NotMapped(x => x.NewPassword);

@@ -189,8 +189,8 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 					if (!IXNEDORHelper.IsRightGranted<DashboardManagementRights, ManageGroupDashboardRight>(dashboard))
 						throw new NoFunctionalRightException(SR.ErrorGroupDashEditRight);
 					// A group dashboard also has to belong to the current user's own group
-					// profile, not just to some group.
-					if (dashboard.Profile != IocContainer.Get<IUserSession>().CurrentUser.Entity.GroupProfile)
+					// profile, not just to some group (the same profile: the signed-in user's was loaded by an earlier request).
+					if (!Equals(IocContainer.Get<IUserSession>().CurrentUser.Entity.GroupProfile, dashboard.Profile))
 						throw new BLException(SR.ErrorGroupDashEdit);
 					break;
 				case UserProfileType.Public:
@@ -200,7 +200,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 				case UserProfileType.Personal:
 					if (!IXNEDORHelper.IsRightGranted<DashboardManagementRights, ManagePrivateDashboardRight>(dashboard))
 						throw new NoFunctionalRightException(SR.ErrorPrivateDashEditRight);
-					if (dashboard.Profile != IocContainer.Get<IUserSession>().CurrentUser.Entity.PrivateProfile)
+					if (!Equals(IocContainer.Get<IUserSession>().CurrentUser.Entity.PrivateProfile, dashboard.Profile))
 						throw new BLException(SR.ErrorPrivateDashEdit);
 					break;
 			}
