@@ -311,9 +311,7 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
 				throw new ArgumentNullException("propertyType");
 			}
 
-			// Any generic type qualifies here, not only collections; only argument [0] is checked
-			// to be an enum or IListEntityEnum.
-			if (!propertyType.IsGenericType)
+			if (!propertyType.IsGenericType || !typeof(System.Collections.IEnumerable).IsAssignableFrom(propertyType))
 			{
 				return false;
 			}
