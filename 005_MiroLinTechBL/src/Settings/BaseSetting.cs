@@ -111,10 +111,11 @@ namespace MiroLin.Tech.BL.Settings
             }
         }
 
-        /// <summary>The value stored on the profile itself, else DefaultValue.</summary>
+        /// <summary>The value stored on the profile itself (in its settings, else in the settings' store), else DefaultValue.</summary>
         public virtual T GetValueFor(UserProfile profile)
         {
-            var store = profile == null ? null : GetValueStore(LevelOf(profile.Type), profile.Id, false); // stored, as SetValueFor stores it
+            var store = profile?.Settings.FirstOrDefault(s => s.SettingId == SettingId)
+                ?? (profile?.Id > 0 ? GetValueStore(LevelOf(profile.Type), profile.Id, false) : null); // or stored since, as SetValueFor stores it
             return store == null ? DefaultValue : ValueFromString(store.Value);
         }
 
