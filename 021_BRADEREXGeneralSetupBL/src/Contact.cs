@@ -16,9 +16,9 @@ namespace BRADEREX.GeneralSetup.BL
 		where TCpt : ContactPhone<TDetailId, TDetailOwner>
 	{
 		private PersonName _person;
-		protected ISet<TCpt> _phones;
+		protected ISet<TCpt> _phones = new HashSet<TCpt>();
 		private EventedSetWrapper<TCpt> _wrappedPhones;
-		protected ISet<TNat> _netAddresses;
+		protected ISet<TNat> _netAddresses = new HashSet<TNat>();
 		private EventedSetWrapper<TNat> _wrappedNetAddresses;
 
 		/// <summary>
