@@ -176,6 +176,25 @@ namespace BRADEREX.Cash.Web.Tests
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
             IocContainer.Get<IRepository<T, TId>>().Update(entity);
 
+        /// <summary>A payment transfer's parties: the company's account and the supplier's (with its identifier) in one branch, in euros, and a payment type debiting its flow.</summary>
+        private static (Company company, Account2Cash accToDb, CounterParty supplier, BRADEREX.Cash.BL.Setup.Accounts.AccountCounterParty2Cash accToCr, BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType type) PaymentParties(string tag)
+        {
+            var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+            var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" });
+            var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+            var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
+            IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+            var supplier = Save<CounterParty, int>(new CounterParty { Code = "P" + tag, Description = "Supplier" });
+            var accToCr = new BRADEREX.Cash.BL.Setup.Accounts.AccountCounterParty2Cash { Master = new CounterPartyAccount { Code = "Q" + tag, Description = "Supplier account", AccOwner = supplier, Branch = branch, Currency = eur } };
+            accToCr.Master.Identifiers.Add(new BankAccountIdentifierCP { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = "Q" + tag });
+            IocContainer.Get<IRepository<CounterPartyAccount, long>>().Update(new EntityWithExtenders<CounterPartyAccount, long> { Entity = accToCr.Master }.AddExtender(accToCr));
+            var debitFlow = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Payment", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Payments",
+                Direction = TrxDirection.Debit, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
+            var type = Save<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>(new BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType { Code = "T" + tag, Description = "Supplier payment",
+                Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.Payment, DbFlow = debitFlow });
+            return (company, acc2Cash, supplier, accToCr, type);
+        }
+
         [TestMethod]
         public void CashFlowList_ThroughTheAreaInstallersController_AnswersTheSavedFlow()
         {
@@ -669,30 +688,18 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<IUserSession>().CurrentUser = null;
-                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
-                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" });
-                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
-                var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
-                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
-                var supplier = Save<CounterParty, int>(new CounterParty { Code = "P" + tag, Description = "Supplier" });
-                var accToCr = new BRADEREX.Cash.BL.Setup.Accounts.AccountCounterParty2Cash { Master = new CounterPartyAccount { Code = "Q" + tag, Description = "Supplier account", AccOwner = supplier, Branch = branch, Currency = eur } };
-                var creditId = new BankAccountIdentifierCP { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = "Q" + tag };
-                accToCr.Master.Identifiers.Add(creditId);
-                IocContainer.Get<IRepository<CounterPartyAccount, long>>().Update(new EntityWithExtenders<CounterPartyAccount, long> { Entity = accToCr.Master }.AddExtender(accToCr));
-                var debitFlow = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Payment", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Payments",
-                    Direction = TrxDirection.Debit, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
+                var (company, acc2Cash, supplier, accToCr, type) = PaymentParties(tag);
                 var transfer = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Data.Payment.PaymentTransfer, long>>().CreateNewTemplate();
-                transfer.GeneralInfo.Type = Save<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>(new BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType { Code = "T" + tag, Description = "Supplier payment",
-                    Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.Payment, DbFlow = debitFlow });
+                transfer.GeneralInfo.Type = type;
                 transfer.GeneralInfo.Description = "Supplier " + tag;
-                transfer.Properties.TrnCcy = eur;
+                transfer.Properties.TrnCcy = acc2Cash.Master.Currency;
                 transfer.Properties.TrnAmount = 100m;
                 transfer.Properties.TrnDate = new DateTime(2024, 5, 2);
                 transfer.Participants.InPrty = company;
                 transfer.Participants.AccToDb = acc2Cash;
                 transfer.Participants.BenPrty = supplier;
                 transfer.Participants.AccToCr = accToCr;
-                transfer.Participants.CreID = creditId;
+                transfer.Participants.CreID = (BankAccountIdentifierCP)accToCr.Master.Identifiers.Single();
                 transfer.LifecycleStatus = BRADEREX.Cash.BL.Setup.Payment.PaymentTransactionStatus.Sent; // sent: its flows and number are not made again (the numbering's SQL is SQL Server's)
                 Save<BRADEREX.Cash.BL.Data.Payment.PaymentTransfer, long>(transfer);
                 var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };

@@ -29,19 +29,8 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<IUserSession>().CurrentUser = null;
-                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
-                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" });
-                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
-                var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
-                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
-                var supplier = Save<CounterParty, int>(new CounterParty { Code = "P" + tag, Description = "Supplier" });
-                var accToCr = new AccountCounterParty2Cash { Master = new CounterPartyAccount { Code = "Q" + tag, Description = "Supplier account", AccOwner = supplier, Branch = branch, Currency = eur } };
-                accToCr.Master.Identifiers.Add(new BankAccountIdentifierCP { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = "Q" + tag });
-                IocContainer.Get<IRepository<CounterPartyAccount, long>>().Update(new EntityWithExtenders<CounterPartyAccount, long> { Entity = accToCr.Master }.AddExtender(accToCr));
-                var debitFlow = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Payment", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Payments",
-                    Direction = TrxDirection.Debit, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
-                typeId = Save<CashTransactionType, int>(new CashTransactionType { Code = "T" + tag, Description = "Supplier payment", Category = CashTransactionCategory.Payment, DbFlow = debitFlow }).Id;
-                (debitId, creditId, companyId, supplierId) = (acc2Cash.Id, accToCr.Id, company.Id, supplier.Id);
+                var (company, acc2Cash, supplier, accToCr, type) = PaymentParties(tag);
+                (debitId, creditId, companyId, supplierId, typeId) = (acc2Cash.Id, accToCr.Id, company.Id, supplier.Id, type.Id);
                 var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
                 IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
                 profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
