@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Web.Mvc;
-using System.Web.Routing;
 using ALRIMEX.Web.Main;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Setup;
@@ -12,26 +11,13 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
-using MiroLin.Web.Controllers.BaseController;
 using Newtonsoft.Json.Linq;
-using ALRIMEX.Web.Tests;
 
 namespace BRADEREX.Reconciliation.Web.Tests
 {
-    /// <summary>The reconciliation result statistics portlet as the site joins it; needs PostgreSQL (App.config).</summary>
-    [TestClass]
-    public class RcnResultStatsPortletTests
+    /// <summary>The reconciliation result statistics portlet as the site joins it.</summary>
+    public partial class ReconciliationWebTests
     {
-        [ClassInitialize]
-        public static void Init(TestContext context)
-        {
-            if (IocContainer.Instance == null) // once per run, as the area's other tests set it up
-                ReconciliationWebTests.Init(context);
-            if (!IocContainer.Instance.Kernel.HasComponent("TestSessionStorage")) // the filter's dates read the user's time shift from the session
-                IocContainer.Instance.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>()
-                    .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).Named("TestSessionStorage").IsDefault());
-        }
-
         /// <summary>The portlet's rows by account (its _Items), narrowed to the filter's accounts, read from the database.</summary>
         [TestMethod]
         public void RcnResultStatsItems_AnswerTheFilteredAccountsFromTheDatabase()
@@ -69,15 +55,7 @@ namespace BRADEREX.Reconciliation.Web.Tests
                 // Web.config; the test's settings are put back (as the main site's tests do).
                 var settings = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
                 var testSettings = settings.GetValue(null);
-                var handler = IocContainer.Instance.Kernel.GetHandlers(typeof(IIxnedorBaseController)).Single(h => h.ComponentModel.Implementation == typeof(RcnResultStatsController));
-                var controller = (RcnResultStatsController)IocContainer.Instance.Resolve<IIxnedorBaseController>(handler.ComponentModel.Name);
-                var route = new RouteData();
-                route.Values["controller"] = "RcnResultStats";
-                route.Values["action"] = "_Items";
-                route.DataTokens["area"] = "Recon";
-                controller.ControllerContext = new ControllerContext(new TestHttpContext(new Uri("http://localhost/Recon/RcnResultStats/_Items")), route, controller);
-                var user = new User { Code = "rst", PrivateProfile = IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId) }; // signed in
-                IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = user }.AddExtender(new UserTechInfo { Master = user, PersPrfl = user.PrivateProfile });
+                var controller = SignedIn<RcnResultStatsController>("RcnResultStats", typeof(BRADEREX.Reconciliation.BL.Data.RcnBnkGlResult), profileId);
 
                 var filter = new RcnResultStatsFilterModel { StatsForEntity = "Account", AccountIds = ids, DateFilterType = "TrnDate" };
                 try { controller._Items(null, viewId, filter); } catch (NHibernate.Exceptions.GenericADOException) { } // the first request's links start System.Web

@@ -28,7 +28,7 @@ namespace BRADEREX.Reconciliation.Web.Tests
 {
     /// <summary>The Reconciliation area as the site joins it; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
-    public class ReconciliationWebTests
+    public partial class ReconciliationWebTests
     {
         [ClassInitialize]
         public static void Init(TestContext _)
@@ -40,6 +40,9 @@ namespace BRADEREX.Reconciliation.Web.Tests
             typeof(Startup).GetMethod("RegisterWebComponents", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
+            // A session store outside a web session (the portlets' filter dates read the user's time shift from it).
+            IocContainer.Instance.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>()
+                .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).IsDefault());
         }
 
         private static JObject Json(ContentResult result) => JObject.Parse(result.Content.Substring("while(1);".Length));
