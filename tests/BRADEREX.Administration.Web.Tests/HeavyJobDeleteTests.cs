@@ -10,7 +10,7 @@ namespace BRADEREX.Administration.Web.Tests
 {
     public partial class AdministrationWebTests
     {
-        /// <summary>A print-to-Excel job deleted by its controller (DeleteEntity, which DeleteSingle calls) takes its internal view and filter with it.</summary>
+        /// <summary>A print-to-Excel job deleted by its controller's DeleteSingle (the card's delete action) takes its internal view and filter with it.</summary>
         [TestMethod]
         public void PrintToExcelJob_Deleted_RemovesItsInternalViewAndFilter()
         {
@@ -24,9 +24,11 @@ namespace BRADEREX.Administration.Web.Tests
                 var job = IocContainer.Get<IHeavyJobRepository>().Update(new HeavyJob { HandlerName = typeof(ALRIMEX.Web.Main.Models.FilterGridModel.RunEndPointPrintToExcelHandler).FullName,
                     DataBag = "{\"ViewParamsId\":" + view.Id + ",\"filterId\":" + filter.Id + "}" });
 
-                var controller = CreateController("Administration", "HeavyJob", "DeleteSingle");
-                typeof(HeavyJobController).GetMethod("DeleteEntity", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(controller, new object[] { IocContainer.Get<IHeavyJobRepository>().GetWithExtenders(job.Id) });
+                var controller = (HeavyJobController)CreateController("Administration", "HeavyJob", "DeleteSingle");
+                // The request's logger, as the controller's BeginExecute takes it (the site's request scope is not started here).
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                controller.DeleteSingle(job.Id);
 
                 Assert.IsNull(IocContainer.Get<IHeavyJobRepository>().Get(job.Id));
                 Assert.IsNull(views.Get(view.Id));
