@@ -151,6 +151,21 @@ namespace BRADEREX.Cash.Web
                 Component.For<BasePredefinedFilter<BL.Data.CashFlow, BL.Setup.CashGridFilter>>()
                 .ImplementedBy<Web.Controllers.CashBalancePredefinedFilter>(), container, "CASH_BALANCE_CHART"));
 
+            // The cash flows' and the cash accounts' views defined in code, offered by their lists (the grids' default key "*").
+            foreach (var view in new[] { typeof(Web.Models.CashFlowModels.ViewCashFlowForExcel), typeof(Web.Models.CashFlowModels.ViewCashFlowCashStatisticInLine),
+                typeof(Web.Models.CashFlowModels.ViewCashFlowCashStatisticInColumn), typeof(Web.Models.CashFlowModels.ViewCashFlowCashStatisticInColumnInUsd),
+                typeof(Web.Models.CashFlowModels.ViewCashFlowCashStatisticCombinedDetails), typeof(Web.Models.CashFlowModels.ViewCashFlowCashStatisticSeria),
+                typeof(Web.Models.CashFlowModels.ViewCashFlowCashStatisticCalculatedSeria), typeof(Web.Models.CashFlowModels.ViewCashFlowDefViewWithLifeCycleStatus),
+                typeof(Web.Models.CashFlowModels.ViewCashFlowDefViewWithOriginInfo), typeof(Web.Models.CashFlowModels.ViewMnlRcnCashFlowScrollableRec),
+                typeof(Web.Models.CashFlowModels.ViewCashFlowDefaultDI), typeof(Web.Models.CashFlowModels.ViewCashFlowDefaultGenerated) })
+                container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedView(
+                    Component.For<BasePredefinedView<BL.Data.CashFlow, EntityViewParameters>>().ImplementedBy(view), container, "*"));
+            foreach (var view in new[] { typeof(Web.Models.Setup.ViewAccount2CashIndexModel), typeof(Web.Models.Setup.ViewAccount2CashInterco),
+                typeof(Web.Models.Setup.ViewAccount2CashDiscrByTrnDate), typeof(Web.Models.Setup.ViewAccount2CashDiscrByValDate),
+                typeof(Web.Models.Setup.ViewAccount2CashCashBalanceChartByCompany), typeof(Web.Models.Setup.ViewAccount2CashCashBalanceChartByBank) })
+                container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedView(
+                    Component.For<BasePredefinedView<Account2Cash, EntityViewParameters>>().ImplementedBy(view), container, "*"));
+
             container.Register(Component.For(typeof (Helpers.IAutomaticBalancingControllerHelper))
                 .ImplementedBy(typeof (Helpers.AutomaticBalancingControllerHelper))
                 .Named("AutomaticBalancingControllerHelper").LifestyleTransient());

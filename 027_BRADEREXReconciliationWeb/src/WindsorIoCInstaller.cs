@@ -128,6 +128,12 @@ namespace BRADEREX.Reconciliation.Web
 			//Add RecSummaryPortlet portlet configurator
 			container.Register(Component.For<IPredefinedCustomCellGridConfig, IPredefinedCustomCellGridConfig<RecSummaryPortletModel, RecSummaryPortletDto>>().ImplementedBy<RecSummaryPortletCustomCellsConfiguration>()
 				.Named("RecSummaryPortletCustomCellsConfiguration").LifestyleSingleton());
+
+			// The accounts' views defined in code, offered by their list (the grid's default key "*").
+			foreach (var view in new[] { typeof(ViewAccount2RecIndexModel), typeof(ViewAccount2RecBalance), typeof(ViewAccount2RecTheoreticalBalance),
+				typeof(ViewAccount2RecCurrentByBank), typeof(ViewAccount2RecCurrentByCompany), typeof(ViewAccount2RecAccountWithBalances), typeof(ViewAccount2RecReconciledPercentage) })
+				container.Register(RegistrationExtensions.RegisterPredefinedView(
+					Component.For<MiroLin.Tech.BL.EntityProjectionSettings.BasePredefinedView<Account2Rec, MiroLin.Tech.BL.EntityProjectionSettings.EntityViewParameters>>().ImplementedBy(view), container, "*"));
 		}
 	}
 }

@@ -101,15 +101,46 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             Expression<Func<TDetail, object>> member, string caption, AggregateFunction aggregateFunction)
             => AddColumn(new PropertyPathInfo(PropertyPathInfo.New(detailPath).PropertyPathWithRoot + "." + PropertyPathInfo.New(member).PropertyPathFromRoot), caption, aggregateFunction);
 
+        /// <summary>
+        /// Adds the column aggregating (function) a member of the entities of TDetail whose key member (detailEntity =>
+        /// detailEntity.Account) is the row's entity, e.g. the count of an account's statements: the member's path with the
+        /// key member as its additional value.
+        /// </summary>
+        public virtual EntityViewColumnParameter AddColumnKeyMemberAggregate<TEntity, TId, TDetail, TDetailId>(Expression<Func<TEntity, TDetail, object>> keyMember,
+            Expression<Func<TDetail, object>> member, string caption, AggregateFunction aggregateFunction)
+        {
+            var key = PropertyPathInfo.New<TDetail>(Expression.Lambda<Func<TDetail, object>>(keyMember.Body, keyMember.Parameters[1]));
+            return AddColumn(new PropertyPathInfo(member, key.PropertyPathFromRoot), caption, aggregateFunction);
+        }
+
         /// <summary>Adds a chart of the value (aggregated) over the category axis, one series per value of seriesAxis when given.</summary>
         public virtual EntityViewChartParameters AddChart<TEntity>(SeriaType seriaType, Expression<Func<TEntity, object>> valueAxis, Expression<Func<TEntity, object>> categoryAxis,
             Expression<Func<TEntity, object>> seriesAxis = null, AggregateFunction aggregateFunction = AggregateFunction.None, ChartDisplayType chartDisplayType = ChartDisplayType.Show)
+            => AddChart(seriaType, PropertyPathInfo.New(valueAxis), PropertyPathInfo.New(categoryAxis), seriesAxis == null ? null : PropertyPathInfo.New(seriesAxis), aggregateFunction, chartDisplayType);
+
+        /// <summary>
+        /// Adds a chart of a calculated column of TConfig (config => config.CurrentBalance), aggregated over a member of TDerived, the
+        /// type the base path's value is read as (bE => bE.Master, dE => dE.Branch.Bank.Code); its line drawn as lineType.
+        /// </summary>
+        public virtual EntityViewChartParameters AddChart<TConfig, TEntity, TId, TDerived, TDerivedId>(SeriaType seriaType, TConfig config, Func<TConfig, CalcFields.IEntityViewColumnConfig> valueAxis,
+            Expression<Func<TEntity, object>> basePath, Expression<Func<TDerived, object>> derivedPath, ChartDisplayType chartDisplayType = ChartDisplayType.Show,
+            AggregateFunction seriesSummaryFunction = AggregateFunction.None, ChartLineType labelDisplayType = ChartLineType.Normal)
+            where TEntity : Entity<TId> where TId : IEquatable<TId> where TDerived : Entity<TDerivedId> where TDerivedId : IEquatable<TDerivedId>
+        {
+            var chart = AddChart(seriaType, valueAxis(config).Column.GetPropertyPathInfo(), PropertyPathInfo.Create<TEntity, TId, TDerived, TDerivedId>(basePath, derivedPath),
+                null, seriesSummaryFunction, chartDisplayType);
+            chart.ChartLineType = labelDisplayType;
+            return chart;
+        }
+
+        public virtual EntityViewChartParameters AddChart(SeriaType seriaType, PropertyPathInfo valueAxis, PropertyPathInfo categoryAxis, PropertyPathInfo seriesAxis = null,
+            AggregateFunction aggregateFunction = AggregateFunction.None, ChartDisplayType chartDisplayType = ChartDisplayType.Show)
         {
             Plot = Plot ?? new EntityViewPlot();
-            Plot.CategoryAxis = PropertyPathInfo.New(categoryAxis);
-            Plot.SeriesAxis = seriesAxis == null ? null : (string)PropertyPathInfo.New(seriesAxis);
+            Plot.CategoryAxis = categoryAxis;
+            Plot.SeriesAxis = seriesAxis is null ? null : (string)seriesAxis;
             Plot.ChartDisplayType = chartDisplayType;
-            var chart = new EntityViewChartParameters { SeriaType = seriaType, Aggregate = aggregateFunction, ValueAxis = PropertyPathInfo.New(valueAxis) };
+            var chart = new EntityViewChartParameters { SeriaType = seriaType, Aggregate = aggregateFunction, ValueAxis = valueAxis };
             Plot.Charts.Add(chart);
             return chart;
         }

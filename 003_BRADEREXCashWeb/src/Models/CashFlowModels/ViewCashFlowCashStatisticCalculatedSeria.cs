@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
                 throw new ArgumentNullException("parametersView");
             }
 
-            parametersView.GridType = GridControlType.Collection;
+            parametersView.GridType = GridControlType.Grid;
 
             parametersView.AddColumn<CashFlow, long>(entity => entity.Account.Master.Code);
 
@@ -40,8 +40,8 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
 
             // The chart sums raw Amount, not the converted single-currency column, so the series
             // stay in transaction currency.
-            parametersView.AddChart<CashFlow, long>(SeriaType.Some, entity => entity.Amount, entity => entity.TrnDate, ChartDisplayType.Spline,
-                AggregateFunction.Sum, entity => entity.Account.Master.Code);
+            parametersView.AddChart<CashFlow>(SeriaType.Line, entity => entity.Amount, entity => entity.TrnDate, entity => entity.Account.Master.Code,
+                AggregateFunction.Sum).ChartLineType = ChartLineType.Smooth;
         }
     }
 }

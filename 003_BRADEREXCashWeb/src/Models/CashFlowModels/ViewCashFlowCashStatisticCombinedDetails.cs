@@ -27,25 +27,28 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
                 throw new ArgumentNullException("parametersView");
             }
 
-            parametersView.GridType = GridControlType.Detail;
+            parametersView.GridType = GridControlType.Grid;
 
             parametersView.AddColumn<CashFlow, long>(entity => entity.Amount);
             // Second selector reads from the account master, showing the code of the bank behind
             // the master's branch in this column.
             parametersView.AddColumn<CashFlow, long, Account, long>(baseEntity => baseEntity.Account.Master, derivedEntity => derivedEntity.Branch.Bank.Code);
 
-            // Direction, flow code and both dates can be grouped on, so the Sum and Count
-            // aggregate below also yields per-group subtotals.
-            parametersView.AddColumn<CashFlow, long>(entity => entity.FlowCode.FlowSubcategory.Direction, groupable: true);
-            parametersView.AddColumn<CashFlow, long>(entity => entity.FlowCode.Code, groupable: true);
-            parametersView.AddColumn<CashFlow, long>(entity => entity.TrnDate, groupable: true);
-            parametersView.AddColumn<CashFlow, long>(entity => entity.ValueDate, groupable: true);
+            // Direction, flow code and both dates can be grouped on (every column of this
+            // version's grid can), so the Sum and Count aggregate below also yields per-group
+            // subtotals.
+            parametersView.AddColumn<CashFlow, long>(entity => entity.FlowCode.FlowSubcategory.Direction);
+            parametersView.AddColumn<CashFlow, long>(entity => entity.FlowCode.Code);
+            parametersView.AddColumn<CashFlow, long>(entity => entity.TrnDate);
+            parametersView.AddColumn<CashFlow, long>(entity => entity.ValueDate);
 
             // Count is kept beside Sum so a zero total can still be told apart from an empty set
             // of rows.
-            parametersView.AddAggregate<CashFlow, long>(entity => entity.Amount, new List<AggregateFunction>() { AggregateFunction.Sum, AggregateFunction.Count });
+            parametersView.AddAggregate<CashFlow, long>(entity => entity.Amount, new List<AggregateFunction>() { AggregateFunction.Sum, AggregateFunction.Count },
+                ColumnAggregateType.Total | ColumnAggregateType.Grouping, ColumnAggregateDisplay.Footer | ColumnAggregateDisplay.GroupHeader);
 
-            parametersView.AddChart<CashFlow, long>(SeriaType.One, entity => entity.Status, entity => entity.FlowCode.FlowSubcategory.Direction, ChartDisplayType.Spline, AggregateFunction.Sum);
+            parametersView.AddChart<CashFlow>(SeriaType.Line, entity => entity.Status, entity => entity.FlowCode.FlowSubcategory.Direction, aggregateFunction: AggregateFunction.Sum)
+                .ChartLineType = ChartLineType.Smooth;
         }
     }
 }

@@ -34,13 +34,13 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
                 throw new ArgumentNullException(nameof(parametersView));
             }
 
-            // Spreadsheet grid type is needed for the parent columns and aggregates below.
-            parametersView.GridType = GridControlType.Spreadsheet;
+            // The pivot grid is needed for the parent (pivot) columns and aggregates below.
+            parametersView.GridType = GridControlType.PivotGrid;
 
-            // UnSet leaves this column unaggregated so only AddAggregate's functions apply.
+            // None leaves this column unaggregated so only AddAggregate's functions apply.
             parametersView.AddColumn<CashFlow, long>(
                 entity => entity.Amount,
-                columnAggregate: AggregateFunction.UnSet
+                aggregateFunction: AggregateFunction.None
             );
             // The bank code is read from the master account's branch, typed as Account.
             parametersView.AddColumn<CashFlow, long, Account, long>(
@@ -50,27 +50,26 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
             // Direction over flow code gives two header levels; swapping them swaps the nesting.
             parametersView.AddColumn<CashFlow, long>(
                 entity => entity.FlowCode.FlowSubcategory.Direction,
-                columnParent: true
+                isGrouping: true
             );
             parametersView.AddColumn<CashFlow, long>(
                 entity => entity.FlowCode.Code,
-                columnParent: true
+                isGrouping: true
             );
             // Sum replaces Min here; this is the only difference from the in-line view's
             // aggregates.
             parametersView.AddAggregate<CashFlow, long>(
                 entity => entity.Amount,
                 new List<AggregateFunction>() { AggregateFunction.Max, AggregateFunction.Sum },
-                displayAllAggregate: ColumnAggregateDisplay.Column
+                ColumnAggregateType.Total, ColumnAggregateDisplay.Footer
             );
             // Chart uses the largest amount per status and direction, not the sum shown in the
             // grid.
-            parametersView.AddChart<CashFlow, long>(
+            parametersView.AddChart<CashFlow>(
                 SeriaType.Bar,
                 entity => entity.Status,
                 entity => entity.FlowCode.FlowSubcategory.Direction,
-                columnChartDisplay: ChartDisplayType.Category,
-                columnAggregateFunction: AggregateFunction.Max
+                aggregateFunction: AggregateFunction.Max
             );
         }
     }

@@ -34,14 +34,13 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
 
             // Null if the base passes another config type, and the calc column then has no source.
             var cashFlowCalcFieldConfig = calcFieldsConfig as CashFlowCalcFieldConfig;
-            parametersView.GridType = GridControlType.Spreadsheet;
+            parametersView.GridType = GridControlType.PivotGrid;
             // The flag combination asks for both Min and Max on the converted amount in one column
             // setting.
             parametersView.AddCalcColumn(
                 cashFlowCalcFieldConfig,
                 (t) => { return t.TrnAmountInSingleCurrency; },
-                displayConfigurations: false,
-                columnAggregate: AggregateFunction.Min | AggregateFunction.Max 
+                aggregateFunction: AggregateFunction.Min | AggregateFunction.Max
             );
 
             // The bank code comes through the master account, as in the other statistic views.
@@ -52,22 +51,21 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
             // Direction over flow code gives the nested column headers; order sets nesting.
             parametersView.AddColumn<CashFlow, long>(
                 entity => entity.FlowCode.FlowSubcategory.Direction,
-                columnParent: true
+                isGrouping: true
             );
             parametersView.AddColumn<CashFlow, long>(
                 entity => entity.FlowCode.Code,
-                columnParent: true
+                isGrouping: true
             );
             // The converted amount uses this currency code, so the key and value must match what
             // the entity-specific handling expects.
             parametersView.EntitySpecificParameters.Add("Currency", "USD");
             // The chart shows the largest value per status and direction.
-            parametersView.AddChart<CashFlow, long>(
+            parametersView.AddChart<CashFlow>(
                 SeriaType.Bar,
                 entity => entity.Status,
                 entity => entity.FlowCode.FlowSubcategory.Direction,
-                columnChartDisplay: ChartDisplayType.Category,
-                columnAggregateFunction: AggregateFunction.Max
+                aggregateFunction: AggregateFunction.Max
             );
         }
     }

@@ -33,13 +33,13 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
                 throw new ArgumentNullException(nameof(parametersView));
             }
 
-            // Spreadsheet grid type is needed for the parent columns and aggregates below.
-            parametersView.GridType = GridControlType.Spreadsheet;
+            // The pivot grid is needed for the parent (pivot) columns and aggregates below.
+            parametersView.GridType = GridControlType.PivotGrid;
 
-            // UnSet leaves this column unaggregated; AddAggregate below decides the totals.
+            // None leaves this column unaggregated; AddAggregate below decides the totals.
             parametersView.AddColumn<CashFlow, long>(
                 entity => entity.Amount,
-                columnAggregate: AggregateFunction.UnSet
+                aggregateFunction: AggregateFunction.None
             );
             // The bank is reached through the master account as an Account, so the bank code comes
             // from its branch.
@@ -51,26 +51,25 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
             // nesting.
             parametersView.AddColumn<CashFlow, long>(
                 entity => entity.FlowCode.FlowSubcategory.Direction,
-                columnParent: true
+                isGrouping: true
             );
             parametersView.AddColumn<CashFlow, long>(
                 entity => entity.FlowCode.Code,
-                columnParent: true
+                isGrouping: true
             );
             // Max and Min of the amount are shown per column, not as one grand total.
             parametersView.AddAggregate<CashFlow, long>(
                 entity => entity.Amount,
                 new List<AggregateFunction>() { AggregateFunction.Max, AggregateFunction.Min },
-                displayAllAggregate: ColumnAggregateDisplay.Column
+                ColumnAggregateType.Total, ColumnAggregateDisplay.Footer
             );
             // Bar chart with status as the series and direction as the category, using the largest
             // amount of each.
-            parametersView.AddChart<CashFlow, long>(
+            parametersView.AddChart<CashFlow>(
                 SeriaType.Bar,
                 entity => entity.Status,
                 entity => entity.FlowCode.FlowSubcategory.Direction,
-                columnChartDisplay: ChartDisplayType.Category,
-                columnAggregateFunction: AggregateFunction.Max
+                aggregateFunction: AggregateFunction.Max
             );
         }
     }

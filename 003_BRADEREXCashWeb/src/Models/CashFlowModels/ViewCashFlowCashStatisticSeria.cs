@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
                 throw new ArgumentNullException("parametersView");
             }
 
-            parametersView.GridType = GridControlType.Collection;
+            parametersView.GridType = GridControlType.Grid;
 
             // The master code column matches the series key given to the chart, so grid rows and
             // chart series split the same way.
@@ -32,9 +32,10 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
 
 
             parametersView.AddColumn<CashFlow, long>(entity => entity.Amount);
-            // With SeriaType.Some, the last selector splits the data into several series; each
-            // point sums Amount for one master code on one TrnDate.
-            parametersView.AddChart<CashFlow, long>(SeriaType.Some, entity => entity.Amount, entity => entity.TrnDate, ChartDisplayType.Spline, AggregateFunction.Sum, entity => entity.Account.Master.Code);
+            // The series selector splits the data into several series; each point sums Amount for
+            // one master code on one TrnDate, drawn as a smooth line.
+            parametersView.AddChart<CashFlow>(SeriaType.Line, entity => entity.Amount, entity => entity.TrnDate, entity => entity.Account.Master.Code, AggregateFunction.Sum)
+                .ChartLineType = ChartLineType.Smooth;
         }
     }
 }

@@ -28,10 +28,11 @@ namespace BRADEREX.Cash.Web.Models.Setup
 			var calcConfig = calcFieldsConfig as Account2CashCalcFieldConfig;
 			
 			// Grouping goes through Master as Account to AccOwner, and the chart below groups on
-			// the same key so grid and bars agree.
+			// the same key so grid and bars agree; it is drawn from the grid's rows (All), since the
+			// server-bound chart reads no calculated value.
 			parametersView.AddColumn<Account2Cash, long, Account, long>(m => m.Master, s => s.AccOwner.Code);
-			parametersView.AddCalcColumn(calcConfig, t => t.CashBalanceByValueDateInSingleCurrency, alignment: ColumnAggregateType.Sum);
-			parametersView.AddChart(SeriaType.FixValue, calcConfig, t => t.CashBalanceByValueDateInSingleCurrency, baseEnt => baseEnt.Master, derivedEnt => derivedEnt.AccOwner.Code, ChartDisplayType.Bar, AggregateFunction.Sum, ChartLineType.Aggregate);
+			parametersView.AddCalcColumn(calcConfig, t => t.CashBalanceByValueDateInSingleCurrency, aggregateFunction: AggregateFunction.Sum);
+			parametersView.AddChart<Account2CashCalcFieldConfig, Account2Cash, long, Account, long>(SeriaType.Bar, calcConfig, t => t.CashBalanceByValueDateInSingleCurrency, baseEnt => baseEnt.Master, derivedEnt => derivedEnt.AccOwner.Code, ChartDisplayType.All, AggregateFunction.Sum);
 		}
     }
 
@@ -64,8 +65,8 @@ namespace BRADEREX.Cash.Web.Models.Setup
 			parametersView.EntitySpecificParameters.Add("Currency", "EUR");
 
 			parametersView.AddColumn<Account2Cash, long, Account, long>(bE => bE.Master, dE => dE.Branch.Bank.Code);
-			parametersView.AddCalcColumn(calcConfig, t => t.CashBalanceByValueDateInSingleCurrency, SR.CashBalance, alignment: ColumnAggregateType.Sum);
-			parametersView.AddChart(SeriaType.FixValue, calcConfig, t => t.CashBalanceByValueDateInSingleCurrency, baseEnt => baseEnt.Master, derivedEnt => derivedEnt.Branch.Bank.Code, ChartDisplayType.Bar, AggregateFunction.Sum, ChartLineType.Aggregate);
+			parametersView.AddCalcColumn(calcConfig, t => t.CashBalanceByValueDateInSingleCurrency, SR.CashBalance, aggregateFunction: AggregateFunction.Sum);
+			parametersView.AddChart<Account2CashCalcFieldConfig, Account2Cash, long, Account, long>(SeriaType.Bar, calcConfig, t => t.CashBalanceByValueDateInSingleCurrency, baseEnt => baseEnt.Master, derivedEnt => derivedEnt.Branch.Bank.Code, ChartDisplayType.All, AggregateFunction.Sum);
 		}
     }
 }

@@ -45,10 +45,12 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
             parametersView.AddColumn<Account2Rec, long, Account, long>(baseEntity => baseEntity.Master, derivedEntity => derivedEntity.Branch.Bank.Code);
             parametersView.AddCalcColumn(projConfig, t => t.CurrentBalance);
             
-            // Stacked bars sum CurrentBalance per bank code. For example, accounts at one bank
+            // Shown below the grid and drawn from its rows (a calculated value, which the server-bound
+            // chart does not read).
+            // Bars sum CurrentBalance per bank code. For example, accounts at one bank
             // with balances of 100 and 250 give a bar of 350.
-            parametersView.AddChart<Account2RecCalcFieldConfig, Account2Rec, long, Account, long>(SeriaType.StackedBar, projConfig, t => t.CurrentBalance, t => t.Master, t => t.Branch.Bank.Code, chartDisplayType: ChartDisplayType.Bottom,
-                seriesSummaryFunction: AggregateFunction.Sum, labelDisplayType: ChartLineType.Corners);
+            parametersView.AddChart<Account2RecCalcFieldConfig, Account2Rec, long, Account, long>(SeriaType.Bar, projConfig, t => t.CurrentBalance, t => t.Master, t => t.Branch.Bank.Code, chartDisplayType: ChartDisplayType.All,
+                seriesSummaryFunction: AggregateFunction.Sum, labelDisplayType: ChartLineType.Normal);
         }
     }
 

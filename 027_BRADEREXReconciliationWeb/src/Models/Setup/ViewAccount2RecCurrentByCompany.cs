@@ -49,10 +49,12 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
             // grid.
             parametersView.AddCalcColumn(projConfig, t => t.CurrentBalance);
 
+            // Shown below the grid and drawn from its rows (a calculated value, which the server-bound
+            // chart does not read).
             // The chart sums CurrentBalance per AccOwner code. For example, two accounts of one
-            // owner with balances of 40 and 60 stack to a bar of 100.
-            parametersView.AddChart<Account2RecCalcFieldConfig, Account2Rec, long, Account, long>(SeriaType.StackedBar, projConfig, t => t.CurrentBalance, t => t.Master, t => t.AccOwner.Code, chartDisplayType: ChartDisplayType.Bottom,
-                seriesSummaryFunction: AggregateFunction.Sum, labelDisplayType: ChartLineType.Corners);
+            // owner with balances of 40 and 60 give a bar of 100.
+            parametersView.AddChart<Account2RecCalcFieldConfig, Account2Rec, long, Account, long>(SeriaType.Bar, projConfig, t => t.CurrentBalance, t => t.Master, t => t.AccOwner.Code, chartDisplayType: ChartDisplayType.All,
+                seriesSummaryFunction: AggregateFunction.Sum, labelDisplayType: ChartLineType.Normal);
         }
     }
 

@@ -34,9 +34,9 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
       var bnkStmntLine2AccAmount = new PropertyPathInfo("a98bea42-ae3f-44c7-95bb-e2fa8b834c4b#TrnAmount#Account");
 
       // Only the Reconciled column carries the reconciled-statement filter id, so it sums just
-      // reconciled amounts, while Total passes 0L and sums every amount.
-      parametersView.AddColumn(bnkStmntLine2AccReconciledAmount, "Reconciled" , AggregateFunction.Sum, false, false, false, false, false, int.Parse ( bnkStatementReconciledFilterAttrib ) );
-      parametersView.AddColumn(bnkStmntLine2AccAmount, "Total", AggregateFunction.Sum, false, false, false, false, false, 0L);
+      // reconciled amounts, while Total has no filter and sums every amount.
+      parametersView.AddColumn(bnkStmntLine2AccReconciledAmount, "Reconciled" , AggregateFunction.Sum, false, false, false ).AggregateFilterId = int.Parse ( bnkStatementReconciledFilterAttrib );
+      parametersView.AddColumn(bnkStmntLine2AccAmount, "Total", AggregateFunction.Sum, false, false, false);
 
       // percentage calculation
       var master = parametersView.AddColumn<Account2Rec, long> ( entity => entity.Master.Description );
@@ -44,7 +44,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Setup
       // sums; its {1} and {2} follow the order of Arguments. For example, Reconciled 750 and Total
       // 1000 give 75.
       master.AddColumnFormatFunction ( new ColumnFunctionDTO {
-        ColumnFunction = ColumnFunction.AggregateFormula ,
+        ColumnFunction = ColumnFunction.Expression ,
         Expression = "PERCENTAGE({1}, {2})" ,
         ReturnType = ColumnFunctionReturnType.Decimal ,
         Arguments = new[]
