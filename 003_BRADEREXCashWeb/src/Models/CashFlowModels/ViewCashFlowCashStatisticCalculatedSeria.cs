@@ -41,7 +41,7 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
             // The chart sums raw Amount, not the converted single-currency column, so the series
             // stay in transaction currency.
             parametersView.AddChart<CashFlow>(SeriaType.Line, entity => entity.Amount, entity => entity.TrnDate, entity => entity.Account.Master.Code,
-                AggregateFunction.Sum).ChartLineType = ChartLineType.Smooth;
+                AggregateFunction.Sum, ChartDisplayType.All).ChartLineType = ChartLineType.Smooth;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
             parametersView.AddAggregate<CashFlow, long>(entity => entity.Amount, new List<AggregateFunction>() { AggregateFunction.Sum, AggregateFunction.Count },
                 ColumnAggregateType.Total | ColumnAggregateType.Grouping, ColumnAggregateDisplay.Footer | ColumnAggregateDisplay.GroupHeader);
 
-            parametersView.AddChart<CashFlow>(SeriaType.Line, entity => entity.Status, entity => entity.FlowCode.FlowSubcategory.Direction, aggregateFunction: AggregateFunction.Sum)
+            parametersView.AddChart<CashFlow>(SeriaType.Line, entity => entity.Status, entity => entity.FlowCode.FlowSubcategory.Direction, aggregateFunction: AggregateFunction.Sum, chartDisplayType: ChartDisplayType.All)
                 .ChartLineType = ChartLineType.Smooth;
         }
     }

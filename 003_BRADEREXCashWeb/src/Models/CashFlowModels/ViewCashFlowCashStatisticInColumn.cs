@@ -69,7 +69,8 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
                 SeriaType.Bar,
                 entity => entity.Status,
                 entity => entity.FlowCode.FlowSubcategory.Direction,
-                aggregateFunction: AggregateFunction.Max
+                aggregateFunction: AggregateFunction.Max,
+                chartDisplayType: ChartDisplayType.All
             );
         }
     }

@@ -33,8 +33,8 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
 
             parametersView.AddColumn<CashFlow, long>(entity => entity.Amount);
             // The series selector splits the data into several series; each point sums Amount for
-            // one master code on one TrnDate, drawn as a smooth line.
-            parametersView.AddChart<CashFlow>(SeriaType.Line, entity => entity.Amount, entity => entity.TrnDate, entity => entity.Account.Master.Code, AggregateFunction.Sum)
+            // one master code on one TrnDate, drawn as a smooth line below the grid from its rows.
+            parametersView.AddChart<CashFlow>(SeriaType.Line, entity => entity.Amount, entity => entity.TrnDate, entity => entity.Account.Master.Code, AggregateFunction.Sum, ChartDisplayType.All)
                 .ChartLineType = ChartLineType.Smooth;
         }
     }
