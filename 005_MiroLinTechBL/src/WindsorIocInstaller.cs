@@ -35,6 +35,8 @@ namespace MiroLin.Tech.BL
                 Component.For<XEye.IXEyeTicketRepository>().ImplementedBy<XEye.XEyeTicketRepository>().PerUsageOperationLifestyle(),
                 Component.For<XEye.IXEyeTicketNotificationHelper>().ImplementedBy<XEye.XEyeTicketNotificationHelper>().LifestyleTransient(),
                 Component.For<Security.ICryptoAPI>().ImplementedBy<Security.CryptoAPIService>().LifestyleTransient(),
+                // The file store's helper (files by id, roles, types, the key): none of its members depends on the linking entity.
+                Component.For<IFileAttachmentHelper>().ImplementedBy<EntityWithAttachmentsHelper<Reporting.ReportExecutionResult>>().LifestyleTransient(),
                 Component.For<Warnings.IEntityWarningsRepository>().ImplementedBy<Warnings.EntityWarningsRepository>().PerUsageOperationLifestyle(),
                 Component.For<Notifications.INotificationRepository>().ImplementedBy<Notifications.NotificationRepository>().PerUsageOperationLifestyle(),
                 Component.For<IDefSecurityPoliciesContainer>().ImplementedBy<DefSecurityPoliciesContainer>().PerUsageOperationLifestyle(),

@@ -97,7 +97,7 @@ namespace BRADEREX.Administration.Web.Controllers
                         newEntity.Entity.CryptoAPIPassword_IsCurrentPasswordDefault = isPasswordDefault;
                         newEntity.Entity.CryptoAPIPassword_IsDefaultPassword = isPasswordDefault;
                         return newEntity;
-                    }, isForCreate: encryptedKeyIDIsNull);
+                    }, isForInsert: encryptedKeyIDIsNull);
             }
             finally
             {
@@ -185,8 +185,9 @@ namespace BRADEREX.Administration.Web.Controllers
 
         protected override int? GetActionsAvailability(object entity, int? defaultAvailability, string actionName)
         {
-            // Only Save is ever offered on this card, whatever the entity or action.
-            return (int)ActionsEnum.Save;
+            // Only Save is ever offered on this card, whatever the entity or action: no card action
+            // (this version's availability has no Save bit; the card's Save button is not an action).
+            return 0;
         }
 
         protected override void InitializeScriptsForEdit()
@@ -577,7 +578,7 @@ namespace BRADEREX.Administration.Web.Controllers
         {
             // When DocuSign is turned off for the tenant, the action answers 400 and never builds
             // a consent URL.
-            if (!ConfigProvider.TenantsConfig.DocuSign.IsEnabled)
+            if (!MiroLin.Tech.BL.Config.ConfigProvider.TenantsConfig.DocuSign.IsEnabled)
             {
                 return new HttpStatusCodeResult(HttpStatusCode.BadRequest, SR.DSignNotAvailable);
             }

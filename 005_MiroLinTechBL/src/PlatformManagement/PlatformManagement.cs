@@ -1,5 +1,12 @@
 using System;
+using System.IO;
+using System.Linq;
 using MiroLin.BL;
+using MiroLin.Tech.BL.BalanceEngine;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.ExportImport.Excel;
+using MiroLin.Tech.BL.FullText;
+using MiroLin.Tech.BL.Security;
 
 namespace MiroLin.Tech.BL.PlatformManagement
 {
@@ -28,6 +35,35 @@ namespace MiroLin.Tech.BL.PlatformManagement
         public virtual string CryptoAPIPassword_OldPassword { get; set; }
         public virtual string CryptoAPIPassword_NewPassword { get; set; }
         public virtual string CryptoAPIPassword_NewPassword2 { get; set; }
+
+        /// <summary>Imports the initial data of an Excel workbook (a sheet an entity, a row a new one); returns the result workbook (the failed rows).</summary>
+        public virtual Stream ImportExcelFile(Stream file) => ExcelImportHelper.ImportDataFromExcel(file, false, false);
+
+        /// <summary>Stores the application's system data in the database again, as a schema update does: the defined functional rights,
+        /// the default security policies, the default search configurations and the predefined jobs.</summary>
+        public static void SyncAppSystemDataWithDB()
+        {
+            var ses = IocContainer.Get<ISessionHelper>();
+            ses.DoInTransaction(() => IocContainer.Get<IFunctionalRightRepository>().SynchronizeDefinedFunctionalRightsWithDB());
+            ses.DoInTransaction(() => IocContainer.Get<ISecurityPoliciesRepository>().SynchronizeDefaultSecPoliciesWithDB());
+            ses.DoInTransaction(() => IocContainer.Get<ISearchConfigurationRepository>().SynchronizeDefaultConfigsWithDB());
+            ses.DoInTransaction(() => IocContainer.Get<IHeavyJobRepository>().SynchronizeDefaultJobsWithDB());
+        }
+
+        /// <summary>Takes the pending balance watermarks of every balance repository of the loaded modules (and their caches), as the
+        /// balance calculation jobs do.</summary>
+        public static void ResetBalancesWaterMarks()
+        {
+            var repositories = IocContainer.GetAssignableHandlers(typeof(object))
+                .Select(h => (Service: h.ComponentModel.Services.First(), Interface: h.ComponentModel.Implementation.GetInterfaces()
+                    .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IAccountBalanceBaseRepository<,,,,,>))))
+                .Where(r => r.Interface != null && !r.Service.ContainsGenericParameters).ToList();
+            IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
+            {
+                foreach (var (service, repositoryInterface) in repositories)
+                    repositoryInterface.GetMethod("AggregateBalancesByWaterMark").Invoke(IocContainer.Get(service), null);
+            });
+        }
     }
 
     public class PlatformManagementRights : Security.Rights.CrudRights<PlatformManagement>

@@ -38,6 +38,14 @@ namespace BRADEREX.Administration.Web.Models.PlatformManagement
             set { }
         }
 
+        // The card's action buttons (each rendered by its ActionButton model, posting to its controller action): no value.
+        public string _ImportExcelFile { get; set; }
+        public string _SyncAppSystemDataWithDB { get; set; }
+        public string _ResetBalancesWaterMarks { get; set; }
+        public string _RecreateSearchIndex { get; set; }
+        public string _DSignCheckConsentTokenUpdate { get; set; }
+        public string _DSignGrantConsent { get; set; }
+
         public string CryptoKeyWarning
         {
             get

@@ -367,17 +367,15 @@ namespace BRADEREX.Administration.Web.Models.PlatformManagement
             if (model == null) throw new System.ArgumentNullException(nameof(model));
 
             base.InitializeActions(model, customAvailability);
-
-            // Actions are placed on their own tab instead of next to the pages.
-            model.SetPanelPlacement(ActionPanelPlacement.OnSeparateTab);
         }
 
         /// <summary>
         /// The signature matches the skip and disable predicates (HtmlHelper, object), so it can be
         /// passed directly as a method group. It returns true when the UpdateRight on
-        /// CryptoAPIPasswordRights is not granted to the current user.
+        /// CryptoAPIPasswordRights is not granted to the current user (no entities: the overload of
+        /// an object, as the collection's refuses null).
         /// </summary>
         internal static bool IsPasswordUpdateDenied(HtmlHelper a, object __) => !IocContainer.Get<IFunctionalRightProcessor>()
-            .IsRightGranted<CryptoAPIPasswordRights>(typeof(UpdateRight), null, true).Granted;
+            .IsRightGranted<CryptoAPIPasswordRights>(typeof(UpdateRight), (object)null, true).Granted;
     }
 }

@@ -94,10 +94,19 @@ namespace MiroLin.Tech.BL.ExportImport.Excel
         public static void ImportDataFromExcel(string fileName, string resultFileName, bool stopOnError, bool useIds, List<Assembly> assemblies = null, string localeForDataInit = "en-US")
         {
             var dir = AppDomain.CurrentDomain.BaseDirectory;
+            using (var input = File.OpenRead(Path.Combine(dir, fileName + ".xlsx")))
+            using (var result = ImportDataFromExcel(input, stopOnError, useIds, assemblies, fileName))
+            using (var output = File.Create(Path.Combine(dir, resultFileName + ".xlsx")))
+                result.CopyTo(output);
+        }
+
+        /// <summary>Imports a workbook as ImportDataFromExcel does; returns the result workbook (the failed rows), at its start.</summary>
+        public static Stream ImportDataFromExcel(Stream workbookStream, bool stopOnError, bool useIds, List<Assembly> assemblies = null, string fileName = "")
+        {
             var types = (assemblies ?? Model.GetAssembliesToInspect()).SelectMany(Model.AssemblyTypesToInspect)
                 .Where(t => typeof(IEntity).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition).ToList();
             var errors = new List<string[]>();
-            using (var workbook = new XLWorkbook(Path.Combine(dir, fileName + ".xlsx")))
+            using (var workbook = new XLWorkbook(workbookStream))
             {
                 foreach (var sheet in workbook.Worksheets)
                 {
@@ -130,7 +139,10 @@ namespace MiroLin.Tech.BL.ExportImport.Excel
                 for (int i = 0; i < errors.Count; i++)
                     for (int j = 0; j < 3; j++)
                         sheet.Cell(i + 1, j + 1).Value = errors[i][j];
-                result.SaveAs(Path.Combine(dir, resultFileName + ".xlsx"));
+                var stream = new MemoryStream();
+                result.SaveAs(stream);
+                stream.Position = 0;
+                return stream;
             }
         }
 

@@ -1,0 +1,41 @@
+using System;
+using System.Reflection;
+using BRADEREX.Administration.Web.Controllers;
+using BRADEREX.Administration.Web.Models.PlatformManagement;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.Security;
+
+namespace BRADEREX.Administration.Web.Tests
+{
+    public partial class AdministrationWebTests
+    {
+        /// <summary>On a site with no file store key, the password posted through the platform management card creates the key
+        /// (registry and database id) that the file store's crypto service then gives back.</summary>
+        [TestMethod]
+        public void PlatformManagement_PostedPassword_CreatesTheFileStoreKey()
+        {
+            var password = "Key-" + DateTime.Now.Ticks;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                if (IocContainer.Get<MiroLin.Tech.BL.Users.IUserProfileRepository>().GetPublicProfile() == null) // the key's id is kept on it
+                    IocContainer.Get<MiroLin.Tech.BL.Users.IUserProfileRepository>().Update(new MiroLin.Tech.BL.Users.UserProfile { Code = "PUBLIC", Type = MiroLin.Tech.BL.Users.UserProfileType.Public });
+                IocContainer.Get<ICryptoAPI>().EncryptedKeyID = null;
+                var controller = (PlatformManagementController)CreateController("Administration", "PlatformManagement", "Index");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+
+                controller.Index(new EntityWithExtenders<PlatformManagementVM, int>
+                    { Entity = new PlatformManagementVM { CryptoAPIPassword_NewPassword = password, CryptoAPIPassword_NewPassword2 = password } });
+            }
+            using (IocContainer.BeginScope())
+            {
+                var crypto = IocContainer.Get<ICryptoAPI>();
+                Assert.IsTrue(CryptoAPI.IsPasswordMatchingToKey(password, crypto.EncryptedKeyID));
+                Assert.IsNotNull(crypto.GetKey());
+            }
+        }
+    }
+}
