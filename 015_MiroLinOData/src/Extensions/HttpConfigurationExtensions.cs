@@ -38,6 +38,14 @@ namespace MiroLin.OData.Extensions
                         return conventions;
                     })
                     .AddService(ServiceLifetime.Singleton, _ => materializer)
+                    // A property the model does not declare (a client proxy's member this model leaves out, as an
+                    // account's LockState) is read, then skipped by the resource deserializer below.
+                    .AddServicePrototype(new ODataMessageReaderSettings
+                    {
+                        EnableMessageStreamDisposal = false,
+                        MessageQuotas = new ODataMessageQuotas { MaxReceivedMessageSize = 0x6400000 },
+                        Validations = ValidationKinds.All & ~ValidationKinds.ThrowOnUndeclaredPropertyForNonOpenType
+                    })
                     .AddService<ODataResourceDeserializer, Formatter.ReferenceLinkResourceDeserializer>(ServiceLifetime.Singleton));
         }
     }

@@ -2,6 +2,7 @@ using System.Linq;
 using Microsoft.AspNet.OData;
 using Microsoft.AspNet.OData.Extensions;
 using Microsoft.AspNet.OData.Formatter.Deserialization;
+using Microsoft.OData;
 using Microsoft.OData.Edm;
 
 namespace MiroLin.OData.Formatter
@@ -10,12 +11,18 @@ namespace MiroLin.OData.Formatter
     /// Resource deserializer of the OData route: a navigation property given by reference in the body
     /// ("Prop@odata.bind": link, or a list of links) is set from the route's
     /// <see cref="IODataEntityReferenceLinkMaterializer"/> (a single value is assigned, collection
-    /// values are added); everything else is read as usual.
+    /// values are added); a property its type does not declare is skipped; everything else is read as usual.
     /// </summary>
     public class ReferenceLinkResourceDeserializer : ODataResourceDeserializer
     {
         public ReferenceLinkResourceDeserializer(ODataDeserializerProvider deserializerProvider) : base(deserializerProvider)
         {
+        }
+
+        public override void ApplyStructuralProperty(object resource, ODataProperty structuralProperty, IEdmStructuredTypeReference structuredType, ODataDeserializerContext readContext)
+        {
+            if (structuredType.IsOpen() || structuredType.StructuralProperties().Any(p => string.Equals(p.Name, structuralProperty.Name, System.StringComparison.OrdinalIgnoreCase)))
+                base.ApplyStructuralProperty(resource, structuralProperty, structuredType, readContext);
         }
 
         public override void ApplyNestedProperty(object resource, ODataNestedResourceInfoWrapper resourceInfoWrapper, IEdmStructuredTypeReference structuredType, ODataDeserializerContext readContext)

@@ -63,10 +63,7 @@ namespace AlreDor.BL.Mapping
                 {
                     Id = EntityMappingHelper.GetBraderexEntityId<CurrencySync, string>(s.CurrencyCode)
                 }))
-                .ForMember(d => d.Format, o => o.MapFrom(s => new ODataService.BRADEREX.GeneralSetup.BL.AccountFormat()
-                {
-                    Id = 1,
-                }))
+                .ForMember(d => d.Format, o => o.MapFrom(s => GetAccountFormat(s)))
                 .ForMember(dest => dest.Identifiers, opt =>
                 {
                     // An empty BankAccountIDs list yields an empty array, not null.
@@ -131,6 +128,16 @@ namespace AlreDor.BL.Mapping
             return counterparty == null ? null : new ODataService.BRADEREX.GeneralSetup.BL.BankBranchContact
             {
                 Id = counterparty.BraderexEntityId
+            };
+        }
+
+        /// <summary>The format the run synchronized from the account's default account id (its version record), or null.</summary>
+        private static ODataService.BRADEREX.GeneralSetup.BL.AccountFormat GetAccountFormat(BankAccountServiceReference.BankAccount account)
+        {
+            var formatId = account.GetDefaultAccountId()?.BafFormat.ID;
+            return formatId == null ? null : new ODataService.BRADEREX.GeneralSetup.BL.AccountFormat
+            {
+                Id = IocContainer.Get<IRepository<AccountFormatSync, long>>().Queryable.First(f => f.IxnedorEntityId == formatId).BraderexEntityId
             };
         }
 
