@@ -19,7 +19,7 @@ namespace ALRIMEX.OData.Main.Tests
         public void Synchronizer_CreatesTheIxnedorSetupThroughTheService_AndChangesNothingOnTheNextRun()
         {
             var ccy = new string(_tag.Substring(_tag.Length - 3).Select(c => (char)('A' + c - '0')).ToArray());
-            var (cty, bank, branch, company) = (_tag + "Y", _tag + "K", _tag + "R", _tag + "C");
+            var (cty, bank, branch, company, format, account) = (_tag + "Y", _tag + "K", _tag + "R", _tag + "C", _tag + "F", _tag + "N");
             var address = "{\"StreetAddress1\":\"1 Main St\",\"StreetAddress2\":\"\",\"City\":\"Paris\",\"ZipCode\":\"75001\",\"Area\":\"\",\"CountryCode\":\"" + cty + "\"}";
             var contact = "{\"Name\":\"Ann\",\"Department\":\"\",\"Email\":\"ann@example.org\",\"Phone\":\"123\",\"Fax\":\"\"}";
             var data = Path.GetTempFileName();
@@ -27,8 +27,12 @@ namespace ALRIMEX.OData.Main.Tests
                 "\"Country\":[{\"Code\":\"" + cty + "\",\"CountryName\":\"Country " + cty + "\",\"CurrencyCode\":\"" + ccy + "\"}]," +
                 "\"Bank\":[{\"Code\":\"" + bank + "\",\"Description\":\"Bank " + bank + "\"}]," +
                 "\"Branch\":[{\"Code\":\"" + branch + "\",\"Description\":\"Branch " + branch + "\",\"BankCode\":\"" + bank + "\",\"BicCode\":\"BNPAFRPP\",\"Address\":" + address + ",\"Contact\":" + contact + "}]," +
-                "\"Company\":[{\"Code\":\"" + company + "\",\"Description\":\"Company " + company + "\",\"CorpIDCode\":\"\",\"DIN_Code\":\"D" + _tag + "\",\"OtherIdentifier\":\"\",\"WebAddress\":\"\",\"Address\":" + address + ",\"Contact\":" + contact + "}]}");
-            // As the user sets them up: the region the synchronizer gives IXNEDOR's companies, and the service's user's
+                "\"Company\":[{\"Code\":\"" + company + "\",\"Description\":\"Company " + company + "\",\"CorpIDCode\":\"\",\"DIN_Code\":\"D" + _tag + "\",\"OtherIdentifier\":\"\",\"WebAddress\":\"\",\"Address\":" + address + ",\"Contact\":" + contact + "}]," +
+                "\"BankAccount\":[{\"AccountCode\":\"" + account + "\",\"Description\":\"Account " + account + "\",\"BranchCode\":\"" + branch + "\",\"CompanyCode\":\"" + company + "\",\"CurrencyCode\":\"" + ccy +
+                "\",\"BankAccountIDs\":[{\"IsDefault\":true,\"Items\":[{\"ItemType\":\"Iban\",\"ElectronicValue\":\"FR7630004ABC12345678\"},{\"ItemType\":\"Local\",\"ElectronicValue\":\"30004ABC12345678\"}]," +
+                "\"BafFormat\":{\"ID\":" + int.Parse(_tag.Substring(_tag.Length - 8)) + ",\"Code\":\"" + format + "\",\"Description\":\"Format " + format + "\",\"CountryCode\":\"" + cty + "\"}}]}]}");
+            // As the user sets them up: the region the synchronizer gives IXNEDOR's companies, the account format (with its
+            // IBAN and BBAN formulas, which IXNEDOR's formats do not carry) that IXNEDOR's format is linked to by code, and the service's user's
             // rights on the setup entities (a role of every default policy, as 029's run.sh gives its first user).
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -49,6 +53,8 @@ namespace ALRIMEX.OData.Main.Tests
                 var regions = IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.CountryRegion, short>>();
                 if (!regions.Queryable.Any(r => r.Code == "DEFAULT"))
                     regions.Update(new BRADEREX.GeneralSetup.BL.CountryRegion { Code = "DEFAULT", Description = "Default region" });
+                IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.AccountFormat, short>>().Update(new BRADEREX.GeneralSetup.BL.AccountFormat
+                    { Code = format, Description = "Format " + format, IBANFormat = "ISO[2,'FR']CD[2,N]BC[5,N]AN[11,NU]", BBANFormat = "BC[5,N]AN[11,NU]" });
                 session.CommitTransaction();
             }
             var ixnedor = IxnedorServices.Program.Start(58095, data);
@@ -59,11 +65,13 @@ namespace ALRIMEX.OData.Main.Tests
                 var second = Synchronize();
 
                 StringAssert.DoesNotMatch(first + second, new System.Text.RegularExpressions.Regex("Error:"), first + second);
-                foreach (var set in new[] { "Currency", "Country", "Bank", "BankBranchDto", "BankBranchContactDto", "CompanyDto" })
+                foreach (var set in new[] { "Currency", "Country", "Bank", "BankBranchDto", "BankBranchContactDto", "CompanyDto", "Account" })
                 {
                     StringAssert.Contains(first, set + ": 1 created, 0 updated.", first);
                     StringAssert.Contains(second, set + ": 0 created, 0 updated.", second);
                 }
+                StringAssert.Contains(first, "AccountFormat: 0 created, 1 updated.", first); // linked by code, its country from IXNEDOR
+                StringAssert.Contains(second, "AccountFormat: 0 created, 0 updated.", second);
                 foreach (var (set, filter, description) in new[] { ("Currency", "Id eq '" + ccy, "Currency " + ccy), ("Country", "Id eq '" + cty, "Country " + cty),
                     ("Bank", "Code eq '" + bank, "Bank " + bank), ("BankBranchDto", "Code eq '" + branch, "Branch " + branch), ("CompanyDto", "Code eq '" + company, "Company " + company) })
                 {
@@ -74,6 +82,9 @@ namespace ALRIMEX.OData.Main.Tests
                 {
                     var saved = IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.Company, int>>().Queryable.Single(c => c.Code == company);
                     Assert.AreEqual((cty, ccy, "DEFAULT", "D" + _tag), (saved.Country.Id, saved.Country.Currency.Id, saved.CountryRegion.Code, saved.Identifiers.Single().Identifier.IdentifierCode));
+                    var acc = IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.Account, long>>().Queryable.Single(a => a.Code == account);
+                    Assert.AreEqual((company, branch, ccy, format, cty), (acc.AccOwner.Code, acc.Branch.Code, acc.Currency.Id, acc.Format.Code, acc.Format.Country.Id));
+                    CollectionAssert.AreEquivalent(new[] { "FR7630004ABC12345678", "30004ABC12345678" }, acc.Identifiers.Select(i => i.Value).ToArray());
                 }
             }
             finally
