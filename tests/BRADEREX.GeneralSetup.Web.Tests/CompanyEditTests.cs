@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Web.Mvc;
 using BRADEREX.GeneralSetup.BL;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
@@ -37,6 +38,52 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
             using (IocContainer.BeginScope())
                 Assert.AreEqual("Company after", IocContainer.Get<IRepository<Company, int>>().Get(id).Description);
+        }
+
+        /// <summary>A company's edit card as the site's binder takes it: bound onto the stored company, so that its contact's
+        /// phone (not on the card) stays, and the country left on the select's empty option ("-1") binds as none.</summary>
+        [TestMethod]
+        public void CompanyCard_KeepsTheStoredPhones_AndTakesTheEmptyCountryAsNone()
+        {
+            var code = "EP" + DateTime.Now.Ticks.ToString().Substring(8);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                var company = new Company { Code = code, Description = "Company before" };
+                company.Contact.Phones.Add(new ContactPhoneCC { Phone = "+33 1 23 45" });
+                id = IocContainer.Get<IRepository<Company, int>>().Update(company).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCacheByType<Company>();
+                var controller = CreateController("Common", "Company", "Edit");
+                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
+                controller.RouteData.Values["id"] = id.ToString();
+                var form = controller.Request.Form;
+                form["Entity.Id"] = id.ToString();
+                form["Entity.Code"] = code;
+                form["Entity.Description"] = "Company after";
+                form["Entity.Country_DDL_Id"] = "-1";
+                ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // as the site's start sets it
+                var posted = new MiroLin.Web.Binders.ConfigurableModelBinder().BindModel(controller.ControllerContext, new ModelBindingContext
+                {
+                    ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(EntityWithExtenders<Company, int>)),
+                    ModelState = controller.ModelState,
+                    ValueProvider = new ValueProviderCollection { new NameValueCollectionValueProvider(form, System.Globalization.CultureInfo.InvariantCulture), new RouteDataValueProvider(controller.ControllerContext) }
+                });
+                Call(controller, "Edit", id, posted);
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+            {
+                var stored = IocContainer.Get<IRepository<Company, int>>().Get(id);
+                Assert.AreEqual("Company after", stored.Description);
+                Assert.IsNull(stored.Country);
+                Assert.AreEqual("+33 1 23 45", stored.Contact.Phones.Single().Phone);
+            }
         }
     }
 }

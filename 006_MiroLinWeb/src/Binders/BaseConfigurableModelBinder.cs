@@ -1118,8 +1118,14 @@ namespace MiroLin.Web.Binders
 		{
 			Type extendersType = modelType.GetGenericSubclassLike(typeof(EntityWithExtenders<,>)).GetGenericArguments()[0];
 			Type idType = extendersType.GetGenericSubclassLike(typeof(Entity<>)).GetGenericArguments()[0];
-			object entityWithExtender = GenericTools.CallGenericStaticMethod<object>(typeof(BaseConfigurableModelBinder),
-				() => GetNewEntityWithExtenders<IEntity<int>, int>(), new[] { extendersType, idType }, null);
+			// An edit's card (the route's id posted as the entity's) is bound onto the stored entity, so that what the card
+			// does not post (its details, a contact's phones) stays as stored; any other card onto a new template.
+			string id = bindingContext.ValueProvider.GetValue("id")?.AttemptedValue;
+			object entityWithExtender = id != null && id == bindingContext.ValueProvider.GetValue("Entity.Id")?.AttemptedValue
+				? RepositoryHelper.GetWithExtenders(extendersType, bindingContext.ValueProvider.GetValue("id").ConvertTo(idType)) : null;
+			if (!modelType.IsInstanceOfType(entityWithExtender))
+				entityWithExtender = GenericTools.CallGenericStaticMethod<object>(typeof(BaseConfigurableModelBinder),
+					() => GetNewEntityWithExtenders<IEntity<int>, int>(), new[] { extendersType, idType }, null);
 			RemoveEmptyExtenders(bindingContext, entityWithExtender);
 			return entityWithExtender;
 		}
