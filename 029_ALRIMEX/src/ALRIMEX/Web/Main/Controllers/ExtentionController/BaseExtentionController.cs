@@ -21,5 +21,14 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         where TCardModel : DefaultCardModel, new()
     {
         public BaseReadOnlyController<TEntity, TId, TModel, TCardModel, TFRContainer> MasterController { get; set; }
+
+        /// <summary>The request's context is handed on to the master, whose helpers an extension's action calls (the
+        /// filter of a ticket, the grid's configuration): the factory routes the action here, not to the master.</summary>
+        protected override void Initialize(System.Web.Routing.RequestContext requestContext)
+        {
+            base.Initialize(requestContext);
+            if (MasterController != null && MasterController.ControllerContext?.Controller == null)
+                MasterController.ControllerContext = new System.Web.Mvc.ControllerContext(requestContext, MasterController);
+        }
     }
 }
