@@ -90,22 +90,26 @@ namespace MiroLin.BL
 			};
 			BeforeMapManyToOne += (inspector, member, map) =>
 			{
-				var column = member.ToColumnName().ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX;
+				var owner = member.GetRootMember().ReflectedType;
+				var target = member.LocalMember.GetPropertyOrFieldType();
+				// An entity's only reference to an extender (a statement's Account2Rec or Account2Cash) is named by the extender's
+				// key column (RC2ACC_ID, CSH2ACC_ID), as the modules' SQL joins it.
+				var column = member.PreviousPath == null && MappingConvention.IsExtender(target) && owner.GetProperties().Count(p => p.PropertyType == target) == 1
+					? MappingConvention.PKNameForEntity(target) : member.ToColumnName().ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX;
 				map.Column(column);
 				// A registered FK name is the base of the constraint's name (several references may share it), not the column.
 				var fkBase = MappingConvention.FkBaseNameForProperty(member, null);
 				if (fkBase != null)
 					map.ForeignKey(fkBase + "_" + column);
-				var owner = member.GetRootMember().ReflectedType;
-				var target = member.LocalMember.GetPropertyOrFieldType();
 				if (member.PreviousPath == null && IsMappedEntity(owner) && IsMappedEntity(target))
 					Md(owner).Relations[member.LocalMember.Name] = new EntityMapMetaDataRel
 						{ Role = EntityRelRole.Ref, PropertyName = member.LocalMember.Name, DBColName = column, MetaData = Md(target) };
 			};
 			BeforeMapProperty += (inspector, member, map) =>
 			{
+				// An origin (a component holding only its Id) is stored in the column of the property holding it (Origin), as the modules' SQL reads it.
 				if (member.PreviousPath != null)
-					map.Column(member.ToColumnNameUnderscore());
+					map.Column(member.LocalMember.Name == "Id" && member.PreviousPath.PreviousPath == null ? member.PreviousPath.ToColumnName() : member.ToColumnNameUnderscore());
 			};
 			// A link table's item column is the item's key column name (OWNER_ID, ITEM_ID), so both sides of a link read it alike.
 			BeforeMapManyToMany += (inspector, member, map) =>

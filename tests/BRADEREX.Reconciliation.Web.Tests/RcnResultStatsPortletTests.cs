@@ -60,6 +60,7 @@ namespace BRADEREX.Reconciliation.Web.Tests
                 // the user's layout of the portlet: the accounts' codes
                 var layout = new BRADEREX.Reconciliation.BL.Data.Portlets.RcnResultStatsStructure { Code = "L" + tag, Profile = profile };
                 layout.Columns.Add(MiroLin.Tech.BL.EntityProjectionSettings.EntityUnboundStructureField.Create(1, "Bnk_EntityName"));
+                layout.Columns.Add(MiroLin.Tech.BL.EntityProjectionSettings.EntityUnboundStructureField.Create(2, "Bnk_ImportedCount")); // a counter: the accounts' imported bank entries
                 viewId = IocContainer.Get<IRepository<BRADEREX.Reconciliation.BL.Data.Portlets.RcnResultStatsStructure, long>>().Update(layout).Id.ToString();
             }
             using (IocContainer.BeginScope())
@@ -87,6 +88,7 @@ namespace BRADEREX.Reconciliation.Web.Tests
 
                 Assert.AreEqual(2, (int)json["Total"]);
                 CollectionAssert.AreEqual(new[] { "S" + tag + "A", "S" + tag + "B" }, json["Data"].Select(r => (string)r["AccountName"]).ToArray());
+                CollectionAssert.AreEqual(new long[] { 0, 0 }, json["Data"].Select(r => (long)r["Bnk_ImportedCount"]).ToArray());
             }
         }
     }
