@@ -11,17 +11,10 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
 
 
         protected override IEntityEditabilityBuilderInitial<CashFlowVM> Configure() {
-            return base.Configure()
-                .SetRule2BeReadOnly(Term(t => t.IsFromPYERollover || t.IsFromReconRollover), 1)
-                .ApplyAlways()
-                .ForFields(
-                    t => t.BudgetCode,
-                    t => t.Description,
-                    t => t.Reference,
-                    t => t.Number,
-                    t => t.FlowCode
-                )
-                .WithExplainMessage(SR.ValidationErrUpdateReconciledSt);
+            // The first commit's rule after this one made a flow from a year-end or reconciliation rollover read-only
+            // (IsFromPYERollover, IsFromReconRollover): this version's cash flow has no rollover under any name (its
+            // origins hold none), so only the statements' rule stands.
+            return base.Configure();
 
         }
     }

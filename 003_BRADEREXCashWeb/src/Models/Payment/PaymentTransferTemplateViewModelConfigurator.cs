@@ -74,7 +74,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 .SetGroup(generalInfoPropertyGroup)
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<CashTransactionType, int>
                 {
-                    { x => x.Category, FilterOperator.Equal, CashTransactionCategory.CompanyToCompany.ToStringEnumVal(), false }
+                    { x => x.Category, FilterOperator.Equal, CashTransactionCategory.Payment.ToStringEnumVal(), false }
                 });
             Define(e => e.Entity.GeneralInfo.Description)
                 .SetPropertyOrder(i++).SetPageToGroup(_pageGroup, _templatePage)
@@ -83,15 +83,14 @@ namespace BRADEREX.Cash.Web.Models.Payment
         }
         protected void InitializeParticipants(ref int i)
         {
-            PropertyGroup participantsPropertyGroup = new PropertyGroup(() => SR.Participants, new TableLayoutBuilder(new PropertiesLayoutBuilder(), columnsCount: 2));
+            PropertyGroup participantsPropertyGroup = new PropertyGroup(() => SR.Participants, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2));
             Define(e => e.Entity.Participants).SetPropertyOrder(i++).SetPageToGroup(_pageGroup, _templatePage);
             Define(e => e.Entity.Participants.InPrty).SetPropertyOrder(i++).SetPageToGroup(_pageGroup, _templatePage).SetGroup(participantsPropertyGroup);
             Define(e => e.Entity.Participants.BenPrty).SetPropertyOrder(i++).SetPageToGroup(_pageGroup, _templatePage).SetGroup(participantsPropertyGroup);
 
             EntityFilterParameters accountFilterInfo = new EntityFilterParameters();
-            // Keeps out accounts with no branch code. The long positional list is the full
-            // AddFilter signature; only the path, the operator and the type carry meaning here.
-            accountFilterInfo.AddFilter(new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"), FilterOperator.IsNotEmpty, null, typeof(string), false, false, false, false, true, 0, null, false, false, false, false, AggregateFunction.NotSet, null);
+            // Keeps out accounts with no branch code.
+            accountFilterInfo.AddFilter(new PropertyPathInfo(typeof(Account2Cash), "Master.Branch.Code"), FilterOperator.NotNull, null, typeof(string));
             PropertyMetadataDescriptor debetLook = Define(e => e.Entity.Participants.AccToDb).SetPropertyOrder(i++).SetPageToGroup(_pageGroup, _templatePage).SetGroup(participantsPropertyGroup); ;
 
 
@@ -183,7 +182,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
         }
         protected void InitializeProperties(ref int i)
         {
-            PropertyGroup propertiesPropertyGroup = new PropertyGroup(() => SR.Transfer, new TableLayoutBuilder(new PropertiesLayoutBuilder(), columnsCount: 2));
+            PropertyGroup propertiesPropertyGroup = new PropertyGroup(() => SR.Transfer, new TableLayoutBuilder(new PropertiesLayoutBuilder(), true, null, 2));
 
             ICashDirectionConverter _directionConverter = IocContainer.Get<ICashDirectionConverter>();
 
