@@ -49,16 +49,17 @@ if (field.GetPathInfo().PropertyType.IsPrimitive || field.GetPathInfo().Property
                                     Default = null,
                                 })?.ToList(),Html.ViewContext);
 
-        var lookupParams = MiroLin.Web.ViewModelConfiguration.ComponentBuilders.ParamViewItemHelper.GetParamItemsJson(field.Lookup.GetImportLookup()?.GetParameters().Select(x => new MiroLin.Web.ViewModelConfiguration.ComponentBuilders.ParamViewItem {
+        var lookupParams = MiroLin.Web.ViewModelConfiguration.ComponentBuilders.ParamViewItemHelper.GetParamItemsJson(field.Lookup?.GetImportLookup()?.GetParameters().Select(x => new MiroLin.Web.ViewModelConfiguration.ComponentBuilders.ParamViewItem {
             Name = x.Key,
             PrmType = x.Value.Type.AssemblyQualifiedName,
-            Text = x.Value.Caption,
-            Default = x.Value.Default?.ToString(),
+            Text = x.Value.Description,
+            Default = x.Value.DefaultValue,
         })?.ToList(), Html.ViewContext);
 
 var paramValues = "[";
-foreach(var pKey in field.Lookup.ParamValues.Keys) {
-    paramValues += "{id: " + HttpUtility.JavaScriptStringEncode(pKey, true) + ", value: " + MiroLin.BL.Serialization.JSON.ToString(field.Lookup.ParamValues[pKey]) + " }, ";
+var lookupParamValues = field.Lookup?.ParamValues ?? new Dictionary<string, string>();
+foreach(var pKey in lookupParamValues.Keys) {
+    paramValues += "{id: " + HttpUtility.JavaScriptStringEncode(pKey, true) + ", value: " + MiroLin.BL.Serialization.JSON.ToString(lookupParamValues[pKey]) + " }, ";
 }
 paramValues = paramValues.TrimEndChar(',');
 paramValues += "]";
@@ -70,7 +71,7 @@ var propTypeName =  (propType == null || (propType != typeof(string) && !propTyp
             .Append("order: \"").Append(field.Order).Append("\", ")
             .Append("name: ").Append(MiroLin.BL.Serialization.JSON.ToString(field.LocalizedFriendlyName)).Append(", ")
             .Append("hint: ").Append(MiroLin.BL.Serialization.JSON.ToString(field.LocalizedName)).Append(", ")
-            .Append("hintDetailed: ").Append(MiroLin.BL.Serialization.JSON.ToString(field.GetDetailedHint("<br>"))).Append(", ")
+            .Append("hintDetailed: ").Append(MiroLin.BL.Serialization.JSON.ToString(MiroLin.Web.Extenders.StructureFieldsHelper.GetDetailedHint(field.GetPathInfo().PropertyPathWithRoot, "<br>"))).Append(", ")
             .Append("type: \"").Append(field.FieldType.ToStringEnum()).Append("\", ")
             .Append("defaultValue: ").Append(HttpUtility.JavaScriptStringEncode(field.DefaultValue, true)).Append(", ")
             .Append("defaultConfig: ").Append(defaultConfig).Append(", ")

@@ -18,6 +18,7 @@ using MiroLin.Tools;
 using MiroLin.Web;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.Controllers.Tools;
+using MiroLin.Web.Controllers.HandlerController;
 using MiroLin.Web.Extenders;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
@@ -165,9 +166,8 @@ namespace BRADEREX.Administration.Web.Controllers
             ViewData["IdPrefix"] = "tickets";
             Type entityType = ClassesByIdRegistry.GetTypeById(classId);
             InitLayoutModel(entityType);
-            ViewData["TreeType"] = TreeType.Hierarchy;
-            ViewData["TreeListDataPath"] = '/' + ControllerTools.GetActionLink(entityType.FullName, nameof(ITreeHierarchyController.GetTreeListData)) + '/' + nameof(ITreeHierarchyController.GetTreeListData);
-            ViewData["TreeListLegendPath"] = '/' + ControllerTools.GetActionLink(entityType.FullName, nameof(ITreeHierarchyController.GetLegendForPropertyTree)) + '/' + nameof(ITreeHierarchyController.GetLegendForPropertyTree);
+            ViewData["TreeType"] = TreeType.Filter;
+            ViewData["TreeListDataPath"] = TypeReflection.GetControllerActionUrl<HandlerController>(c => c.GetTreeListData(null, Guid.Empty, TreeType.Filter, null, false, false), string.Empty) + "?typeId=" + classId;
             return PartialView("_FieldsTreeModal");
         }
 
@@ -175,21 +175,17 @@ namespace BRADEREX.Administration.Web.Controllers
         {            
             var nodeTypes2Exclude = new List<EntityTreeItemRelationType>
             {
-                EntityTreeItemRelationType.LinqCalc,
-                EntityTreeItemRelationType.EntityCollection,
-                EntityTreeItemRelationType.ExcludedIgnore,
-                EntityTreeItemRelationType.AttachementCollection,
-                EntityTreeItemRelationType.AttachementCollectionCustom,
-                EntityTreeItemRelationType.SetCollection,
-                EntityTreeItemRelationType.MultiValuedProperty
+                EntityTreeItemRelationType.PropertyFunc,
+                EntityTreeItemRelationType.ManyToMany,
+                EntityTreeItemRelationType.AttachedNode
             };
 
 
             // ListFilter nodes are requested as a flat list that keeps parent links. The final
             // Where keeps that original order.
-            var treeNodes = ViewHelper.GetTreeListData(ClassesByIdRegistry.GetTypeById(classId), TreeType.ListFilter, true).AsReadOnlyCollection();
+            var treeNodes = ViewHelper.GetTreeListData(ClassesByIdRegistry.GetTypeById(classId), TreeType.Filter, true).AsReadOnlyCollection();
             var nodesWithAttachments = treeNodes.Where(x =>
-                x.RelationType == EntityTreeItemRelationType.Plain &&
+                x.RelationType == EntityTreeItemRelationType.Property &&
                 new PropertyPathInfo(x.Id) is PropertyPathInfo prop && 
                 prop.PropertyName == "Id" &&
                 prop.PropertyEntityType is var entType && 
@@ -215,7 +211,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 GetParentPath(node2Check.Id, node2Check);
             }
 
-            return this.Json(treeNodes.Where(x => resultNodeIds.Contains(x.Id)));
+            return Json(treeNodes.Where(x => resultNodeIds.Contains(x.Id)));
         }
 
         private LayoutHelper InitLayoutModel(Type entityType)
@@ -240,7 +236,7 @@ namespace BRADEREX.Administration.Web.Controllers
             var gridModel = (IColumnsConfig)ALRIMEX.Web.Main.Models.FilterGridModel.BaseGridModel.Instance(GetHandler(entityType).ComponentModel.Implementation, SavedConfigSuffix, ContextDependentFilters);
             // The arguments request the full predefined view used as the layout basis for the tree
             // and group-by options.
-            EntityViewParameters p = gridModel.GetPredefinedSettingsView(GridShowMode.Full, true, "0", false);
+            EntityViewParameters p = gridModel.GetPredefinedSettingsView(GridShowMode.Grid, true, "0", false);
             var helper = new LayoutHelper();
             helper.Init(p, entityType, gridModel.GetAllCalcColumnsWithConfig());
             return helper;
@@ -260,8 +256,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 var list = t.Value.Where(v => //сначала отфильтруем свойства только первого уровня, "новгоодний мандарин" не будем включать в группировку
                     !v.IsFromDetail && v.SubEntityType == entityType && //для первого уровня, который сам entity (не детейл)
                     !v.IsCalculated && //вычисляемы свойства тоже не нужно
-                    v.RelationType != EntityTreeItemRelationType.AttachementCollectionCustom &&//коллекции не показываем
-                    v.RelationType != EntityTreeItemRelationType.MultiValuedProperty//многозначные свойства не показываем
+                    v.RelationType != EntityTreeItemRelationType.AttachedNode//коллекции не показываем
                 ).ToList();
                 return new KeyValuePair<string, List<EntityTreeItem>>(t.Key, list);
             }).First();
@@ -272,10 +267,10 @@ namespace BRADEREX.Administration.Web.Controllers
             {
                 relation.Key = treeItems.Key;
                 //сжунируем простые свойства
-                relation.SimpleProps = treeItems.Value.Where(t => t.RelationType == EntityTreeItemRelationType.Plain).ToList();
+                relation.SimpleProps = treeItems.Value.Where(t => t.RelationType == EntityTreeItemRelationType.Property).ToList();
                 //зацепим дочерние свойства-отношения
-                foreach (var rel in treeItems.Value.Where(t => t.RelationType == EntityTreeItemRelationType.One2One || 
-                                                               t.RelationType == EntityTreeItemRelationType.Many2One))
+                foreach (var rel in treeItems.Value.Where(t => t.RelationType == EntityTreeItemRelationType.OneToOne || 
+                                                               t.RelationType == EntityTreeItemRelationType.ManyToOne))
                 {
                     //ищем записи первого элемента словаря по сопоставлению имени свойства (из дочернего записа) с ключом
                     var items = model.EntityPropertiesTree.Where(t => t.Key == rel.Value);
@@ -322,9 +317,9 @@ namespace BRADEREX.Administration.Web.Controllers
 
         public JsonResult GetGlobalTags()
         {
-            var nodes = ViewHelper.GetTreeListData(typeof(User), TreeType.EntityIdFilter, null, new DataSourceRequest { Filters = new List<IFilterDescriptor>(), Sorts = new List<SortDescriptor>() }, null, false, false, true);
+            var nodes = ViewHelper.GetTreeListData(typeof(User), TreeType.Filter, null, new DataSourceRequest { Filters = new List<IFilterDescriptor>(), Sorts = new List<SortDescriptor>() }, null, false, false, true);
             // Detail and one-to-many properties are left out of the tag tree.
-            var treeNode = nodes.Where(node => !node.IsFromDetail && node.RelationType != EntityTreeItemRelationType.One2Many).ToList();
+            var treeNode = nodes.Where(node => !node.IsFromDetail && node.RelationType != EntityTreeItemRelationType.OneToMany).ToList();
 
             var tags = TicketGenerator.GetAllGlobalTags();
             // First throws if CurrentUserTag is missing from the global tags. Its value is later

@@ -92,6 +92,39 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual string FileFieldPath { get; set; }
         public virtual PostProcessFieldType FieldType { get; set; }
         public virtual string DefaultValue { get; set; }
+        public virtual StructureLookup Lookup { get; set; } = new StructureLookup();
+
+        /// <summary>The filled property's path from the structure's entity.</summary>
+        public virtual PropertyPathInfo GetPathInfo() => new PropertyPathInfo(Owner?.EntityType, Path);
+
+        /// <summary>The path of the file field the value is taken from, from the structure's entity (null without one).</summary>
+        public virtual PropertyPathInfo GetFileFieldPathInfo() => string.IsNullOrEmpty(FileFieldPath) ? null : PropertyPathInfo.TryCreatePropertyPathInfo(Owner?.EntityType, FileFieldPath);
+
+        /// <summary>The caption of the field's property path.</summary>
+        [SkipPropertyInMapping]
+        public virtual string LocalizedName => Owner?.EntityType != null ? LocalizationHelper.GetPropertyCaption(GetPathInfo()) : Path;
+
+        /// <summary>The caption of the field's own property, without the path leading to it.</summary>
+        [SkipPropertyInMapping]
+        public virtual string LocalizedFriendlyName => Owner?.EntityType != null ? LocalizationHelper.GetPropertyCaption(GetPathInfo().PropertyEntityType, GetPathInfo().PropertyName) : Path;
+    }
+
+    /// <summary>The import lookup (a component named Name) that computes a post-processed field from the property at Path, with its parameters' values (JSON in ParamValuesStr).</summary>
+    public class StructureLookup : Cmp
+    {
+        public virtual string Name { get; set; }
+        public virtual string Path { get; set; }
+        public virtual string ParamValuesStr { get; set; }
+
+        [SkipPropertyInMapping]
+        public virtual IDictionary<string, string> ParamValues
+        {
+            get => string.IsNullOrEmpty(ParamValuesStr) ? new Dictionary<string, string>() : MiroLin.BL.Serialization.JSON.DeserializeObject<Dictionary<string, string>>(ParamValuesStr);
+            set => ParamValuesStr = value == null || value.Count == 0 ? null : MiroLin.BL.Serialization.JSON.SerializeObject(value);
+        }
+
+        /// <summary>The lookup component named Name; null without a name.</summary>
+        public virtual IImportLookup GetImportLookup() => string.IsNullOrEmpty(Name) ? null : IocContainer.Get<IImportLookup>(Name);
     }
 
     public enum PostProcessFieldType

@@ -15,8 +15,10 @@ namespace MiroLin.Tech.BL.Tickets
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("TicketTemplate", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class TicketTemplate : EntityVersioned<long>, IEntityWithCode, IHasPredefined
+    public class TicketTemplate : EntityVersioned<long>, IEntityWithCode, IHasPredefined, IEntityWithWarnAndXEye
     {
+        public virtual bool HasWarnings { get; set; }
+        public virtual MiroLin.BL.XEye.XEyeState XEyeState { get; set; }
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
         public virtual string Notes { get; set; }

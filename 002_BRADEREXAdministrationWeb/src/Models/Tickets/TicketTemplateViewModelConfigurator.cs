@@ -70,12 +70,10 @@ namespace BRADEREX.Administration.Web.Models.Tickets
             AddProperty(e => e.Entity.ClassId, 0).SetDropDownTree(() => DropDownTreeHelper.GetTypesTree()).SetAdditionalHtmlAttributes(new { style = "width:100%;", @class = "form-control" })
                 .SetLabelRequired();
 
-            // Only conditions whose AdvancedType is Js are offered. The list is further narrowed
-            // to conditions whose ClassId equals the template's ClassId, so the choices change
-            // with the selected class.
+            // The conditions offered are narrowed to those whose ClassId equals the template's
+            // ClassId, so the choices change with the selected class.
             var conditionDescriptor = AddProperty(e => e.Entity.Condition, 0).SetSingleSelectLookup(typeof(EntityCondition), true);
             var conditionFilter = new EntityFilterParametersBuilder<EntityCondition, int>();
-            conditionFilter.Add(c => c.AdvancedType, value: EntityConditionAdvancedType.Js.ToStringEnumVal());
             conditionDescriptor
                 .SetLookupPropertyFilters((EntityFilterParameters)conditionFilter)
                 .SetPropertyFilteredBy(PropertyPathInfo.New<TicketTemplate>(x => x.ClassId), PropertyPathInfo.New<EntityCondition>(x => x.ClassId), null, "Equal")
@@ -133,7 +131,7 @@ namespace BRADEREX.Administration.Web.Models.Tickets
 
             // The list is tied to the "insertAfterThis" marker, which is the class on the hidden
             // Dummy item below. Renaming one side without the other breaks the link.
-            AddToPage(Define(e => e.Entity.Groupings), groupingGroup).SetCustomType(CustomType.List).InsertAfter("insertAfterThis");
+            AddToPage(Define(e => e.Entity.Groupings), groupingGroup).SetCustomType(CustomType.ListView).InsertAfter("insertAfterThis");
             AddToPage(DefineChildItem(e => e.Entity.Groupings, t => t.GroupedBy), groupingGroup).SetDropDownTree()
                 .SetAdditionalHtmlAttributes(new { @class = "GroupedBy", style = "width: 100%" });
             AddEditor(DefineChildItem(e => e.Entity.Groupings, t => t.Header), groupingGroup, "Grouping kendoEditorHideToolbar kendoEditorExpandOnFocus GroupingHeader", 100);
@@ -150,7 +148,7 @@ namespace BRADEREX.Administration.Web.Models.Tickets
             DefineChildItem(e => e.Entity.Groupings, r => r.Owner).SetToSkip();
             DefineChildItem(e => e.Entity.Groupings, r => r.Order).SetToSkip();
 
-            AddToPage(Define(e => e.Entity.Attachments), attachmentGroup).SetCustomType(CustomType.List);
+            AddToPage(Define(e => e.Entity.Attachments), attachmentGroup).SetCustomType(CustomType.ListView);
             AddToPage(DefineChildItem(e => e.Entity.Attachments, t => t.AttachmentFor), attachmentGroup).SetDropDownTree()
                 .SetAdditionalHtmlAttributes(new { @class = "AttachmentFor", style = "width: 100%" });
             AddEditor(DefineChildItem(e => e.Entity.Attachments, t => t.Header), attachmentGroup, "Attachments AttachmentsHeader", 100);
