@@ -36,7 +36,7 @@ namespace MiroLin.Tech.BL.Security
     /// The core policies: users (CT_USERS_*), security policies (CT_SECPOLICY_*), dashboards (WM_DASHBOARD_*), the logs'
     /// administration (CT_LOG_A: the heavy jobs and their logs, the portlets over logs, heavy jobs and import statuses, the
     /// incoming files and their entity file links; the other log rights are not in these sources) and, as the core's admin policy, the administrator
-    /// policy without SBY (CT_NOSBY_A: export and import folders, structures, outgoing mail, schedules, UDF dictionaries, the
+    /// policy without SBY (CT_NOSBY_A: export and import folders, structures, outgoing mail, schedules, UDF dictionaries, ticket templates, the
     /// entities' comments).
     /// </summary>
     public class TechDefSecurityPolicies : SecurityPolicyInitializer
@@ -55,6 +55,7 @@ namespace MiroLin.Tech.BL.Security
             Container.AddPolicyRight<UDF.UDFDictionaryRights>();
             Container.AddPolicyRight<ExportImport.StructureRights>();
             Container.AddPolicyRight<Comments.CommentRights>();
+            Container.AddPolicyRight<Tickets.TicketTemplateRights>();
         }
 
         public override void OnInitRole()
