@@ -1283,7 +1283,7 @@ namespace MiroLin.Web.Extenders
 
 				string captionX = LocalizationHelper.GetEntityCaption(x.Type);
 				string captionY = LocalizationHelper.GetEntityCaption(y.Type);
-				return captionX.CompareTo(captionY);
+				return string.Compare(captionX, captionY, StringComparison.CurrentCulture);
 			}
 		}
 
