@@ -68,7 +68,7 @@ namespace ASP
     }, ViewContext);
     string paramFrequency = ParamViewItemHelper.GetParamItemJson(new ParamViewItem
     {
-        PrmType = CustomType.CashFlowFrequency.ToStringEnum(),
+        PrmType = CustomType.RollingDate.ToStringEnum(),
         Name = "periodicFrequency",
         IsRequired = true
     }, ViewContext);

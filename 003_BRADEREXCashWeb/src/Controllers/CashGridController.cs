@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data;
@@ -12,6 +14,7 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Modularity;
+using MiroLin.Web.ViewModels;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 
 namespace BRADEREX.Cash.Web.Controllers
@@ -33,6 +36,30 @@ namespace BRADEREX.Cash.Web.Controllers
         {
             IocContainer.Get<ISessionHelper>().DoInTransaction(() => IocContainer.Get<IRepository<CashFlow, long>>().Delete(id));
             return Json(new { Id = id });
+        }
+
+        /// <summary>
+        /// Creates the flows the periodic dialog posts, in its account's currency, and answers them; a simulation stores
+        /// none.
+        /// </summary>
+        [HttpPost]
+        public JsonResult CreatePeriodicFlows(PeriodicDialogModel periodicModel, bool simulate)
+        {
+            var account = string.IsNullOrEmpty(periodicModel.Account) ? null : IocContainer.Get<IRepository<Account2Cash, long>>().Get(long.Parse(periodicModel.Account, CultureInfo.InvariantCulture));
+            var flowCode = string.IsNullOrEmpty(periodicModel.FlowCode) ? null : IocContainer.Get<IRepository<FlowCode, int>>().Get(int.Parse(periodicModel.FlowCode, CultureInfo.InvariantCulture));
+            var budgetCode = string.IsNullOrEmpty(periodicModel.BudgetCode) ? null : IocContainer.Get<IRepository<BudgetCode, int>>().Get(int.Parse(periodicModel.BudgetCode, CultureInfo.InvariantCulture));
+            var repository = IocContainer.Get<ICashFlowRepository>();
+            var flows = repository.GeneratePeriodicFlows(account, flowCode, budgetCode, account?.Master.Currency, periodicModel.Status, periodicModel.Amount,
+                periodicModel.StartDate, periodicModel.EndDate, periodicModel.FlowsNumber, periodicModel.Frequency, periodicModel.IncludeFirst);
+            if (!simulate)
+                IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
+                {
+                    foreach (var flow in flows)
+                        repository.Update(flow);
+                });
+            var models = new List<CashFlowModel>();
+            ViewModelHelper.Mapper.Map(flows, models);
+            return Json(new { Flows = models });
         }
 
         /// <summary>

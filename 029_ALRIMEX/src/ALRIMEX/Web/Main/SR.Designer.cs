@@ -27,6 +27,7 @@ namespace ALRIMEX.Web.Main {
             public const string And = "And";
             public const string AreYouSureYouWantToDelete = "AreYouSureYouWantToDelete";
             public const string AreYouSureYouWantToUnreconcile = "AreYouSureYouWantToUnreconcile";
+            public const string BudgetCode = "BudgetCode";
             public const string ButtonTemplate = "ButtonTemplate";
             public const string CalcFields = "CalcFields";
             public const string Cancel = "Cancel";
@@ -153,6 +154,7 @@ namespace ALRIMEX.Web.Main {
             public const string FilterName = "FilterName";
             public const string FilterRightHandValue = "FilterRightHandValue";
             public const string FilterRightHandValueIsMandatory = "FilterRightHandValueIsMandatory";
+            public const string FlowCode = "FlowCode";
             public const string FontName = "FontName";
             public const string FontNameInherit = "FontNameInherit";
             public const string FontSize = "FontSize";
@@ -313,6 +315,7 @@ namespace ALRIMEX.Web.Main {
             public const string ShowImportRejects = "ShowImportRejects";
             public const string ShowPropositions = "ShowPropositions";
             public const string ShowSelected = "ShowSelected";
+            public const string Simulate = "Simulate";
             public const string Sort = "Sort";
             public const string StartsWith = "StartsWith";
             public const string StatementAddedSuccessfully = "StatementAddedSuccessfully";
@@ -394,6 +397,7 @@ namespace ALRIMEX.Web.Main {
         public static string AreYouSureYouWantToDelete => Keys_SR.GetString("AreYouSureYouWantToDelete");
         public static string AreYouSureYouWantToUnreconcile => Keys_SR.GetString("AreYouSureYouWantToUnreconcile");
         public static string BankSignatureDelegationReport => Keys_SR.GetString("BankSignatureDelegationReport");
+        public static string BudgetCode => Keys_SR.GetString("BudgetCode");
         public static string ButtonTemplate => Keys_SR.GetString("ButtonTemplate");
         public static string CalcFields => Keys_SR.GetString("CalcFields");
         public static string Cancel => Keys_SR.GetString("Cancel");
@@ -528,6 +532,7 @@ namespace ALRIMEX.Web.Main {
         public static string FilterName => Keys_SR.GetString("FilterName");
         public static string FilterRightHandValue => Keys_SR.GetString("FilterRightHandValue");
         public static string FilterRightHandValueIsMandatory => Keys_SR.GetString("FilterRightHandValueIsMandatory");
+        public static string FlowCode => Keys_SR.GetString("FlowCode");
         public static string FontName => Keys_SR.GetString("FontName");
         public static string FontNameInherit => Keys_SR.GetString("FontNameInherit");
         public static string FontSize => Keys_SR.GetString("FontSize");
@@ -693,6 +698,7 @@ namespace ALRIMEX.Web.Main {
         public static string ShowImportRejects => Keys_SR.GetString("ShowImportRejects");
         public static string ShowPropositions => Keys_SR.GetString("ShowPropositions");
         public static string ShowSelected => Keys_SR.GetString("ShowSelected");
+        public static string Simulate => Keys_SR.GetString("Simulate");
         public static string Sort => Keys_SR.GetString("Sort");
         public static string StartsWith => Keys_SR.GetString("StartsWith");
         public static string StatementAddedSuccessfully => Keys_SR.GetString("StatementAddedSuccessfully");
