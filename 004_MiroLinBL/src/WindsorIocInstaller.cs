@@ -129,6 +129,11 @@ namespace MiroLin.BL
       Model.AddAllTypesRegistrator(reg => reg.BasedOn<IHttpContextHelper>().WithServiceFromInterface()
       .Configure(c => c.LifestyleSingleton()));
 
+      // The editability builders EditabilityHelper and EntityEditabilityBuilder<T> look up by their entity or interface;
+      // transient, as an interface builder is configured again for each type it is initialised for.
+      Model.AddAllTypesRegistrator(reg => reg.BasedOn(typeof(IEntityEditabilityBuilder<>), typeof(IInterfaceEditabilityBuilder<>))
+        .If(t => !t.IsAbstract && !t.IsGenericTypeDefinition).WithServiceBase().LifestyleTransient());
+
       Model.AddAllTypesRegistrator(reg => reg.BasedOn<IEntityCategory>().WithServiceAllInterfaces().LifestyleSingleton());
       Model.AddAllTypesRegistrator(reg => reg.BasedOn<IEntityIndirectReference>().WithServiceAllInterfaces().LifestyleTransient());
 

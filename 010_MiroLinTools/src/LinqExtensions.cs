@@ -19,14 +19,16 @@ namespace MiroLin.Tools
         }
 
         /// <summary>
-        /// Same member reached through the same chain of members, whatever the lambda parameters are called.
+        /// Same member path (the members' names along the chain), whatever the lambda parameters are called, from the same
+        /// root type or from an interface (an interface's path stands for the entity's own, as the editability keys name it).
         /// </summary>
         public static bool AreEqual(this MemberExpression x, MemberExpression y)
         {
             if (x == null || y == null) return x == y;
-            if (x.Member != y.Member) return false;
+            if (x.Member.Name != y.Member.Name) return false;
             if (x.Expression is MemberExpression xm) return AreEqual(xm, y.Expression as MemberExpression);
-            return !(y.Expression is MemberExpression) && x.Expression?.Type == y.Expression?.Type;
+            return !(y.Expression is MemberExpression) && (x.Expression?.Type == y.Expression?.Type
+                || x.Expression?.Type.IsInterface == true || y.Expression?.Type.IsInterface == true);
         }
 
         public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
