@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.Hosting;
 using System.Web.Mvc;
 using System.Web.Routing;
+using System.Web.SessionState;
 using System.Web.WebPages;
 using Castle.MicroKernel.Registration;
 using Castle.Facilities.AspNet.SystemWeb;
@@ -95,6 +96,20 @@ namespace ALRIMEX.Web.Main
         protected void Application_BeginRequest() => Context.Items[_SCOPE_KEY] = IocContainer.BeginScope();
 
         /// <summary>The request's scope ends, and its context adapter (CachedHttpContextAccessor) is dropped.</summary>
+        // Mono's session module reads the handler's interfaces, not the behaviour the controller factory sets: the grid
+        // export gets a handler with read-only session, so the page request its exporter makes is not kept waiting.
+        protected void Application_PostMapRequestHandler()
+        {
+            if (Context.Handler is MvcHandler handler && !(handler is IReadOnlySessionState)
+                && string.Equals(handler.RequestContext.RouteData.Values["action"] as string, "GetGridPdf", StringComparison.OrdinalIgnoreCase))
+                Context.Handler = new ReadOnlySessionMvcHandler(handler.RequestContext);
+        }
+
+        private class ReadOnlySessionMvcHandler : MvcHandler, IReadOnlySessionState
+        {
+            public ReadOnlySessionMvcHandler(RequestContext requestContext) : base(requestContext) { }
+        }
+
         protected void Application_EndRequest()
         {
             (Context.Items[_SCOPE_KEY] as IDisposable)?.Dispose();
