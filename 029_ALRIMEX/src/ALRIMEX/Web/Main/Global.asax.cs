@@ -95,7 +95,6 @@ namespace ALRIMEX.Web.Main
 
         protected void Application_BeginRequest() => Context.Items[_SCOPE_KEY] = IocContainer.BeginScope();
 
-        /// <summary>The request's scope ends, and its context adapter (CachedHttpContextAccessor) is dropped.</summary>
         // Mono's session module reads the handler's interfaces, not the behaviour the controller factory sets: the grid
         // export gets a handler with read-only session, so the page request its exporter makes is not kept waiting.
         protected void Application_PostMapRequestHandler()
@@ -110,6 +109,7 @@ namespace ALRIMEX.Web.Main
             public ReadOnlySessionMvcHandler(RequestContext requestContext) : base(requestContext) { }
         }
 
+        /// <summary>The request's scope ends, and its context adapter (CachedHttpContextAccessor) is dropped.</summary>
         protected void Application_EndRequest()
         {
             (Context.Items[_SCOPE_KEY] as IDisposable)?.Dispose();
