@@ -95,8 +95,8 @@ namespace ALRIMEX.Web.Main
 
         protected void Application_BeginRequest() => Context.Items[_SCOPE_KEY] = IocContainer.BeginScope();
 
-        // Mono's session module reads the handler's interfaces, not the behaviour the controller factory sets: the grid
-        // export gets a handler with read-only session, so the page request its exporter makes is not kept waiting.
+        // The grid export gets a handler with read-only session (the session module reads the handler's interfaces), so
+        // the page request its exporter makes on the same session is not kept waiting.
         protected void Application_PostMapRequestHandler()
         {
             if (Context.Handler is MvcHandler handler && !(handler is IReadOnlySessionState)

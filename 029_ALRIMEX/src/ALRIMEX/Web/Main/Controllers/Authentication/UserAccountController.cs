@@ -1,4 +1,5 @@
 using System;
+using System.Security.Principal;
 using System.Web.Mvc;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Web.Controllers.BaseController;
@@ -30,6 +31,9 @@ namespace ALRIMEX.Web.Main.Controllers.Authentication
             if (ModelState.IsValid && MembershipService.ValidateUser(model.UserName, model.Password, false, out userName, out errorMessage))
             {
                 FormsService.SignIn(userName, false, null);
+                // The rest of this request is the signed-in user's: the log filter binds him to the session's log context
+                // here, in a session that can still be written (the grid export's request reads it in a read-only one).
+                HttpContext.User = new GenericPrincipal(new GenericIdentity(userName, "Forms"), new string[0]);
                 // The user's menu is cached for all his sessions, its entries kept in the session that built it: a new session builds it again.
                 Models.TaskModel.MenuModel.ClearUserMenusCache(userName);
                 return Url.IsLocalUrl(returnUrl) ? (ActionResult)Redirect(returnUrl) : RedirectToAction("Index", "Home");

@@ -15,7 +15,6 @@ using System.Reflection;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
-using System.Web.SessionState;
 using Castle.Windsor;
 using Controller = System.Web.Mvc.Controller;
 
@@ -115,15 +114,6 @@ namespace ALRIMEX.Web.Main.Core.ControllerFactory
 	        var menuEntity = CacheOfMenuItems.GetActionNotSecure(currentModule, menuId) ?? CacheOfMenuItems.GetActionNotSecure(menuId);
             if (menuEntity != null && !menuEntity.Filters.IsNullOrEmpty())
                 contextDependentController.SetContextDependentFilters(menuEntity.Filters);
-        }
-
-        // The grid export reads the session only, and its exporter fetches the grid page from the site on the same
-        // session: an exclusive session lock held here would keep that inner request waiting until the export times out.
-        protected override SessionStateBehavior GetControllerSessionBehavior(RequestContext requestContext, Type controllerType)
-        {
-            if (string.Equals(requestContext.RouteData.Values["action"] as string, "GetGridPdf", StringComparison.OrdinalIgnoreCase))
-                return SessionStateBehavior.ReadOnly;
-            return base.GetControllerSessionBehavior(requestContext, controllerType);
         }
 
         public override void ReleaseController(IController controller)
