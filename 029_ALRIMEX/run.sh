@@ -5,7 +5,8 @@
 # user (ADMIN, password Admin-1, when missing) and serves it on http://127.0.0.1:8081/
 # (fastcgi-mono-server4 on 127.0.0.1:9002 behind nginx, logs in bin/run/logs). "run.sh stop": stops the site and nginx.
 # The server runs with the site's bin on MONO_PATH: its own domain then reads the site's exceptions (log4net types) and
-# answers the error page instead of dropping the request.
+# answers the error page instead of dropping the request. It watches no files (MONO_MANAGED_WATCHER=disabled): each of Mono's
+# file watchers takes an inotify instance, and the site's used up the 128 that all the user's programs share.
 # "run.sh adduser USER PASSWORD": gives the user (created when missing) that password in the site's database.
 set -e
 cd "$(dirname "$0")"
@@ -54,5 +55,5 @@ if ! psql -h 127.0.0.1 -p 55432 -U postgres -tAc "select 1 from pg_database wher
 fi
 adduser ADMIN Admin-1 missing
 nginx -p $RUN/ -c $PWD/nginx.conf
-MONO_PATH=$SITE/bin nohup fastcgi-mono-server4 /applications=/:$SITE /socket=tcp:127.0.0.1:9002 >$RUN/logs/fastcgi.log 2>&1 &
+MONO_PATH=$SITE/bin MONO_MANAGED_WATCHER=disabled nohup fastcgi-mono-server4 /applications=/:$SITE /socket=tcp:127.0.0.1:9002 >$RUN/logs/fastcgi.log 2>&1 &
 echo $! >$RUN/fastcgi.pid
