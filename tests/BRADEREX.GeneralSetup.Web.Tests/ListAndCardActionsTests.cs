@@ -13,6 +13,7 @@ using Kendo.Mvc.UI;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
@@ -40,7 +41,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         }
 
         [TestMethod]
-        public void BankList_ExportsToExcel_AndItsCheckedRowsToJson()
+        public void BankList_ExportsToExcel_ItsCheckedRowsToJson_AndByStructure()
         {
             var code = "XB" + DateTime.Now.Ticks.ToString().Substring(8);
             using (IocContainer.BeginScope())
@@ -52,9 +53,14 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 var excel = (FileStreamResult)Call(CreateController("Common", "Bank", "ExportEntitiesToExcelByFilter"), "ExportEntitiesToExcelByFilter",
                     new DataSourceRequest { Page = 1, PageSize = 1000 }, new GridFilterModel(), null, null, new ExcelSettings());
                 var json = (FileContentResult)Call(CreateController("Common", "Bank", "ExportChecked"), "ExportChecked", new[] { id });
+                var structure = new Structure { Code = code, EntityType = typeof(Bank), UsedIn = StructureUsageType.Export, DefaultRowType = StructureRowType.Variable, DefaultDelimiter = ";" };
+                structure.Fields.Add(new StructureRowField { Owner = structure, Order = 1, Path = "Code", RowType = StructureRowType.Variable });
+                var structId = IocContainer.Get<IRepository<Structure, long>>().Update(structure).Id;
+                var byStructure = (FileContentResult)Call(CreateController("Common", "Bank", "ExportCheckedByStruct"), "ExportCheckedByStruct", new[] { id }, structId, false);
 
                 StringAssert.Contains(Text(excel.FileStream), code);
                 StringAssert.Contains(Encoding.UTF8.GetString(json.FileContents), "\"" + code + "\"");
+                Assert.AreEqual(code, Encoding.UTF8.GetString(byStructure.FileContents).Trim());
             }
         }
 

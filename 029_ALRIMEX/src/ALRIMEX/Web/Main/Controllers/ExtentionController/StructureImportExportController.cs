@@ -62,7 +62,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         {
             // This check is made at run time, on top of the per-action policy registered in
             // ConfigSecurityRepo.
-            if (!IocContainer.Get<IFunctionalRightProcessor>().IsRightGranted<StructureRights>(SimpleRight<RunExportRight>.Inst.GetType(), null, true).Granted)
+            if (!IocContainer.Get<IFunctionalRightProcessor>().IsRightGranted<StructureRights>(SimpleRight<RunExportRight>.Inst.GetType(), (object)null, true).Granted)
                 throw new NoFunctionalRightException(SR.NoRightsForStructureExport);
 
             ImportRightsCheckHelper.CheckExportRights(EntityType, true);
