@@ -185,8 +185,8 @@ namespace BRADEREX.Administration.Web.Controllers
 
         protected override int? GetActionsAvailability(object entity, int? defaultAvailability, string actionName)
         {
-            // Only Save is ever offered on this card, whatever the entity or action: no card action
-            // (this version's availability has no Save bit; the card's Save button is not an action).
+            // No card action is offered, whatever the entity or action: the card's Save button is not
+            // an action (this version's availability has no Save bit).
             return 0;
         }
 

@@ -1120,9 +1120,9 @@ namespace MiroLin.Web.Binders
 			Type idType = extendersType.GetGenericSubclassLike(typeof(Entity<>)).GetGenericArguments()[0];
 			// An edit's card (the route's id posted as the entity's) is bound onto the stored entity, so that what the card
 			// does not post (its details, a contact's phones) stays as stored; any other card onto a new template.
-			string id = bindingContext.ValueProvider.GetValue("id")?.AttemptedValue;
-			object entityWithExtender = id != null && id == bindingContext.ValueProvider.GetValue("Entity.Id")?.AttemptedValue
-				? RepositoryHelper.GetWithExtenders(extendersType, bindingContext.ValueProvider.GetValue("id").ConvertTo(idType)) : null;
+			var id = bindingContext.ValueProvider.GetValue("id");
+			object entityWithExtender = id?.AttemptedValue != null && id.AttemptedValue == bindingContext.ValueProvider.GetValue("Entity.Id")?.AttemptedValue
+				? RepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType)) : null;
 			if (!modelType.IsInstanceOfType(entityWithExtender))
 				entityWithExtender = GenericTools.CallGenericStaticMethod<object>(typeof(BaseConfigurableModelBinder),
 					() => GetNewEntityWithExtenders<IEntity<int>, int>(), new[] { extendersType, idType }, null);

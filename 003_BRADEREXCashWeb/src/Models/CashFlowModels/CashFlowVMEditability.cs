@@ -11,9 +11,8 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels {
 
 
         protected override IEntityEditabilityBuilderInitial<CashFlowVM> Configure() {
-            // The first commit's rule after this one made a flow from a year-end or reconciliation rollover read-only
-            // (IsFromPYERollover, IsFromReconRollover): this version's cash flow has no rollover under any name (its
-            // origins hold none), so only the statements' rule stands.
+            // No rule for a flow from a year-end or reconciliation rollover (IsFromPYERollover, IsFromReconRollover): this
+            // version's cash flow has no rollover under any name (its origins hold none), so only the statements' rule stands.
             return base.Configure();
 
         }
