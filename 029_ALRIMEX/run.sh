@@ -3,7 +3,9 @@
 # Global.asax, Views, Content, Scripts, the web areas), creates the database alrimex when missing (PostgreSQL on
 # 127.0.0.1:55432) with its schema and initial data through the schema worker (009), updates the schema, adds the first
 # user (ADMIN, password Admin-1, when missing) and serves it on http://127.0.0.1:8081/
-# (fastcgi-mono-server4 on 127.0.0.1:9002 behind nginx, logs in bin/run/logs). "run.sh stop": stops the site and nginx.
+# (fastcgi-mono-server4 on 127.0.0.1:9002 behind nginx, logs in bin/run/logs; Redis on 127.0.0.1:6379, the second-level cache,
+# notifications and locks the OData service and the batch-task host share, started when none answers).
+# "run.sh stop": stops the site and nginx.
 # The server runs with the site's bin on MONO_PATH: its own domain then reads the site's exceptions (log4net types) and
 # answers the error page instead of dropping the request. It watches no files (MONO_MANAGED_WATCHER=disabled): each of Mono's
 # file watchers takes an inotify instance, and the site's used up the 128 that all the user's programs share.
@@ -23,6 +25,7 @@ if [ -f $RUN/nginx.pid ]; then nginx -p $RUN/ -c $PWD/nginx.conf -s stop || true
 [ "$1" = stop ] && exit 0
 dotnet build ALRIMEX.Web.Main.csproj -v q -clp:NoSummary
 mkdir -p $SITE/bin $RUN/logs $RUN/temp
+redis-cli -p 6379 ping >/dev/null 2>&1 || redis-server --bind 127.0.0.1 --port 6379 --daemonize yes --dir $RUN --logfile $RUN/logs/redis.log
 cp -r bin/Debug/. $SITE/bin/
 cp bin/Debug/ALRIMEX.Web.Main.dll.config $SITE/Web.config
 cp $WEB/Global.asax $SITE/

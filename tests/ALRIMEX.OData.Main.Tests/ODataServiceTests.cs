@@ -41,8 +41,6 @@ namespace ALRIMEX.OData.Main.Tests
             AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
-            // No Redis here: notifications off, as the project's own tests (InitTests) have them.
-            GlobalFlags.ForceSysCache2DCache = true;
             new TestStartup().Start();
             _client = new HttpClient(GlobalConfiguration.DefaultServer);
 
