@@ -36,7 +36,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
     /// </summary>
     public class BaseGridController<TEntity, TId, TModel, TFRContainer>
         : BaseFilterController<TEntity, TId, EntityFilterParameters, GridFilterModel, TFRContainer>,
-            IContextDependentController, IStartTaskInFilterMode, IAfterImport, IControllerWithLayouts
+            IContextDependentController, IStartTaskInFilterMode, IAfterImport, IControllerWithLayouts, ILoadWidgetController
         where TEntity : class, IEntity<TId>
         where TId : IEquatable<TId>
         where TModel : BaseReadOnlyModel<TEntity, TId>
@@ -390,6 +390,18 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 .Concat(dependantFilter == null ? new ConfigurationFilterItem[0] : new[] { dependantFilter }).ToArray();
             return GetFilterLookupValuesList((string)id, display, query, filters, preFiltersJSON, isEditMode ?? false);
         }
+
+        /// <summary>The grid as a dashboard's portlet shows it in its frame: its filter, view and first page.</summary>
+        [ReadOnlyContext]
+        [OutputCache(Duration = 0, NoStore = true)]
+        public virtual ActionResult LoadWidget(string filterId, string viewId, string portletId) =>
+            PartialView("_Grid", GetGridConfiguration(GridShowMode.Widget, filterId, viewId));
+
+        /// <summary>The grid's chart as a dashboard's widget shows it: its filter and view.</summary>
+        [ReadOnlyContext]
+        [OutputCache(Duration = 0, NoStore = true)]
+        public virtual ActionResult LoadChartWidget(string filterId, string viewId) =>
+            PartialView("_Grid", GetGridConfiguration(GridShowMode.ChartWidget, filterId, viewId));
 
         /// <summary>The grid again, for the filter the client applied without saving it (the panel's "by filter" reload).</summary>
         [ReadOnlyContext]

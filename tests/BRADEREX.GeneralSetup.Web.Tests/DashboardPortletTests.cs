@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Web.Mvc;
+using ALRIMEX.Web.Main.Models.FilterGridModel;
+using BRADEREX.GeneralSetup.BL;
+using Kendo.Mvc.UI;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Dashboards;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+
+namespace BRADEREX.GeneralSetup.Web.Tests
+{
+    /// <summary>The banks' list put on a dashboard of the user's: its portlet's frame (Common area).</summary>
+    public partial class GridTests
+    {
+        [TestMethod]
+        public void BankList_SavedAsPortlet_ItsFrameShowsTheListsFirstRows()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "DB" + DateTime.Now.Ticks.ToString().Substring(8), Description = "Dashboard bank" });
+                var page = BankPage("SaveGridAsPortlet");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(page, new MiroLin.Web.Logging.ControllerLogger());
+                var dashboard = IocContainer.Get<IRepository<Dashboard, long>>().Update(new Dashboard { Name = "Banks", Columns = 1,
+                    Profile = IocContainer.Get<IRepository<UserProfile, long>>().Get(_profileId) });
+                StringAssert.Contains(((ContentResult)page.SaveGridAsPortlet(dashboard.Id)).Content, "succeed");
+
+                var portlet = IocContainer.Get<IRepository<Dashboard, long>>().Get(dashboard.Id).Portlets.Single();
+                string Param(string name) => Encoding.UTF8.GetString(Convert.FromBase64String(portlet.Params.Single(p => p.Name == name).Value));
+                Assert.AreEqual(PortletType.Grid, portlet.Type);
+                StringAssert.StartsWith(portlet.ReferenceTaskId.ToLowerInvariant(), "common/bank#");
+                var frame = (BaseGridModel)((MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)BankPage("LoadWidget").LoadWidget(Param("filterId"), Param("viewId"), portlet.Id.ToString())).Model;
+                var list = Json(BankPage("_List")._List(new DataSourceRequest { Page = 1, PageSize = frame.GridData.Count }, Param("filterId"), Param("viewId")));
+
+                Assert.AreEqual((int)list["Total"], frame.TotalRecordsCount);
+                CollectionAssert.AreEqual(list["Data"].Select(r => (int)r["Id"]).ToArray(),
+                    frame.GridData.Select(r => (int)((IEntity)((r as IEntityWithExtenders)?.Entity ?? r)).Id).ToArray());
+            }
+        }
+    }
+}
