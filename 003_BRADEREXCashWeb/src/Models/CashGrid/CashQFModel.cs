@@ -202,13 +202,12 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
         public bool IsShowAllRows() => IsTrue(ShowAllRows);
         public bool ExpandAll() => IsTrue(ExpandAllRows);
 
-        /// <summary>Kendo number format with the decimals of the display currency (the user's when none).</summary>
+        /// <summary>Kendo number format with the decimals of the display currency (the user's when none or not stored).</summary>
         public string GetAmountFormatByCurrency()
         {
             var ccy = GetCurrency();
-            var decimals = ccy?.Id != null
-                ? IocContainer.Get<IRepository<Currency, string>>().Get(ccy.Id).DecimalsNumber
-                : UserCultureLocalizationHelper.GetDateNumberCulture().NumberFormat.NumberDecimalDigits;
+            var decimals = (ccy?.Id != null ? IocContainer.Get<IRepository<Currency, string>>().Get(ccy.Id)?.DecimalsNumber : null)
+                ?? UserCultureLocalizationHelper.GetDateNumberCulture().NumberFormat.NumberDecimalDigits;
             return "n" + decimals.ToStringInvariant();
         }
 
