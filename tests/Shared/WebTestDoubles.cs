@@ -35,6 +35,7 @@ namespace ALRIMEX.Web.Tests
         public override HttpRequestBase Request => _request;
         public override HttpResponseBase Response => _response;
         public override System.Collections.IDictionary Items => _items;
+        public override object GetService(Type serviceType) => null;
     }
 
     public class TestRequest : HttpRequestBase
@@ -53,6 +54,7 @@ namespace ALRIMEX.Web.Tests
         public override System.Collections.Specialized.NameValueCollection Form => _empty;
         public override System.Collections.Specialized.NameValueCollection Headers => _empty;
         public override string this[string key] => null;
+        public override bool IsLocal => false;
         public override RequestContext RequestContext { get; set; }
         public override UnvalidatedRequestValuesBase Unvalidated => new TestUnvalidatedValues(_empty);
     }
