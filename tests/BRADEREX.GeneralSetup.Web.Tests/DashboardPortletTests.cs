@@ -22,6 +22,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
                 IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "DB" + DateTime.Now.Ticks.ToString().Substring(8), Description = "Dashboard bank" });
                 var page = BankPage("SaveGridAsPortlet");
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
