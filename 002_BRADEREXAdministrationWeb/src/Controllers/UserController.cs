@@ -396,9 +396,9 @@ namespace BRADEREX.Administration.Web.Controllers
 
       private RedirectToRouteResult RedirectToAction(int id, string action, string currentUserAction = null)
       {
-         // When no action is given, the current-user case falls back to EditCurrentUser. Other ids
-         // go to the given action with the id.
-         currentUserAction = currentUserAction == null ? @"EditCurrentUser" : currentUserAction;
+         // When no action is given, the current-user case falls back to the signed-in user's card
+         // (UserCurrent's EditCurrent). Other ids go to the given action with the id.
+         currentUserAction = currentUserAction == null ? @"EditCurrent" : currentUserAction;
 
          if (CURRENT_USER_ID != id)
          {
@@ -409,7 +409,7 @@ namespace BRADEREX.Administration.Web.Controllers
          }
          else
          {
-            return base.RedirectToAction(currentUserAction);
+            return base.RedirectToAction(currentUserAction, @"UserCurrent");
          }
       }
 
@@ -479,6 +479,12 @@ namespace BRADEREX.Administration.Web.Controllers
          {
             return base.BeginExecute(requestContext, callback, state);
          }
+      }
+
+      /// <summary>The signed-in user's card (the layout's personal account settings), posted back to EditCurrent.</summary>
+      public ActionResult EditCurrent()
+      {
+         return Edit(IocContainer.Get<IUserSession>().CurrentUserId);
       }
 
       [HttpPost]
