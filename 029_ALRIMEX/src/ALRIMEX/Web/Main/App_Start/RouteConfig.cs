@@ -30,6 +30,14 @@ namespace ALRIMEX.Web.Main.App_Start
 				new { controller = "UserAccount", action = "LogOnToAdminPanel" },
 				new[] { "ALRIMEX.Web.Main.Controllers" }
 			);
+			// The language list's links (HtmlHelperExtension) name UserAccount/SwitchUserLanguage: the home page's action
+			// answers them.
+			routes.MapRoute(
+				"SwitchUserLanguage",
+				"UserAccount/SwitchUserLanguage",
+				new { controller = "Home", action = "SwitchUserLanguage" },
+				new[] { "ALRIMEX.Web.Main.Controllers" }
+			);
 			// With no path, requests fall through to the logon action.
 			routes.MapRoute(
 				"Default", // Route name
