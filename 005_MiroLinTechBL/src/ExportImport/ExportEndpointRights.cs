@@ -28,6 +28,7 @@ namespace MiroLin.Tech.BL.ExportImport
         public override string NodeName => SR.EntityName_EntityFileLink;
     }
 
+    [MiroLin.Tools.ClassId("5BB784FE-51F3-4FA9-A7B9-287ABC46B241")]
     public class ConverterRights : CrudRights<Converter>
     {
         public override string NodeName => SR.EntityName_Converter;

@@ -347,7 +347,7 @@ namespace MiroLin.Tech.BL.RecEngine
         public override IReadOnlyCollection<ISimpleRight> ManageByUserRights => RcnResultRightsHlp.ManageByUserRights;
     }
 
-    /// <summary>Rights to read and run the process runs TEntity.</summary>
+    /// <summary>Rights on the process parameters TEntity (ICRUDRights: read, create, update, delete) and to run them.</summary>
     public abstract class RunRcnRights<TEntity> : FunctionalRightsContainer<TEntity>, Security.Rights.ICRUDRights
     {
         public override IReadOnlyCollection<ISimpleRight> ManageByUserRights => RunRcnRightsHlp.ManageByUserRights;

@@ -8,6 +8,6 @@ namespace MiroLin.Tech.BL.RecEngine
     /// </summary>
     internal static class RunRcnRightsHlp
     {
-        internal static readonly IReadOnlyCollection<ISimpleRight> ManageByUserRights = new ISimpleRight[] { SimpleRight<ReadRight>.Inst, SimpleRight<RunRcnRight>.Inst };
+        internal static readonly IReadOnlyCollection<ISimpleRight> ManageByUserRights = new ISimpleRight[] { SimpleRight<ReadRight>.Inst, SimpleRight<CreateRight>.Inst, SimpleRight<UpdateRight>.Inst, SimpleRight<DeleteRight>.Inst, SimpleRight<RunRcnRight>.Inst };
     }
 }

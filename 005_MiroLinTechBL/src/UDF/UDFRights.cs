@@ -2,6 +2,7 @@ using MiroLin.Tech.BL.Security.Rights;
 
 namespace MiroLin.Tech.BL.UDF
 {
+    [MiroLin.Tools.ClassId("849CDE62-40EB-465C-B124-FAE44C09D64D")]
     public class UDFDefRights : CrudRights<UDFDef>
     {
         public override string NodeName => SR.UDFDef;
@@ -13,6 +14,7 @@ namespace MiroLin.Tech.BL.UDF
         public override string NodeName => SR.UDFDictionary;
     }
 
+    [MiroLin.Tools.ClassId("2AD59C72-C930-40F8-BE3A-8ABE550C8FCF")]
     public class UDFTypeRights : CrudRights<UDFType>
     {
         public override string NodeName => SR.UDFType;

@@ -37,7 +37,8 @@ namespace MiroLin.Tech.BL.Security
     /// administration (CT_LOG_A: the heavy jobs and their logs, the portlets over logs, heavy jobs and import statuses, the
     /// incoming files and their entity file links; the other log rights are not in these sources) and, as the core's admin policy, the administrator
     /// policy without SBY (CT_NOSBY_A: export and import folders, structures, outgoing mail, schedules, UDF dictionaries, ticket templates, the
-    /// entities' comments).
+    /// entities' comments, alert definitions, four-eyes policies and processes, user-defined fields and their types, converters, entity
+    /// conditions, user validators), whose rights the administrator role's security policies' policy (CT_SECPOLICY_A) also holds.
     /// </summary>
     public class TechDefSecurityPolicies : SecurityPolicyInitializer
     {
@@ -56,6 +57,14 @@ namespace MiroLin.Tech.BL.Security
             Container.AddPolicyRight<ExportImport.StructureRights>();
             Container.AddPolicyRight<Comments.CommentRights>();
             Container.AddPolicyRight<Tickets.TicketTemplateRights>();
+            Container.AddPolicyRight<Alerts.AlertDefinitionRights>();
+            Container.AddPolicyRight<XEye.XEyePolicyRights>();
+            Container.AddPolicyRight<XEye.XEyeProcessDefinitionRights>();
+            Container.AddPolicyRight<UDF.UDFDefRights>();
+            Container.AddPolicyRight<UDF.UDFTypeRights>();
+            Container.AddPolicyRight<ExportImport.ConverterRights>();
+            Container.AddPolicyRight<Condition.EntityConditionRights>();
+            Container.AddPolicyRight<Validation.UserValidatorRights>();
         }
 
         public override void OnInitRole()
@@ -73,6 +82,7 @@ namespace MiroLin.Tech.BL.Security
             Container.AddPolicyRight<SecurityPolicyRights>(read);
             Container.DefinPolicy("CT_SECPOLICY_A", "Security policies (administration)");
             Container.AddPolicyRight<SecurityPolicyRights>();
+            SetAdminPolicy("CT_SECPOLICY_A", null, null);
             Container.DefinPolicy("CT_LOG_A", "Logs (administration)");
             Container.AddPolicyRight<BatchTasks.HeavyJobRights>();
             Container.AddPolicyRight<BatchTasks.HeavyJobLogRights>();

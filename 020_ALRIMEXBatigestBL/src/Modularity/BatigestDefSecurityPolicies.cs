@@ -62,6 +62,11 @@ namespace ALRIMEX.Batigest.BL.Modularity
                 , "Batigest Admin"
                 , ""
                 );
+            // As the cash module's, the module's rights are also in the general setup's policies, which the default roles hold.
+            Container.SetCurrentPolicy("GS_SIMPLESETUP_R");
+            Container.AddPolicyRight<DevisRights>(FunctionalRightCategory.Access);
+            Container.AddPolicyRight<FactureRights>(FunctionalRightCategory.Access);
+            SetBatigestAdminPolicy("GS_SIMPLESETUP_A", null, null);
             // Runs after this module's policies are defined, so the base role setup sees them.
             base.OnInitRole();
         }

@@ -135,6 +135,8 @@ namespace BRADEREX.GeneralSetup.BL.Modularity
             Container.AddPolicyRight<BankGroupRights>();
             Container.AddPolicyRight<FolderRights>();
             Container.AddPolicyRight<PortfolioRights>();
+            Container.AddPolicyRight<AttachmentTypeRights>();
+            Container.AddPolicyRight<AttachmentRoleRights>();
             // The last two rights here are granted only to the admin policy. The view policy in
             // OnInitRole does not list them.
             Container.AddPolicyRight<EconomicTypeRights>();
@@ -221,6 +223,8 @@ namespace BRADEREX.GeneralSetup.BL.Modularity
             Container.AddPolicyRight<BankGroupRights>(default(FunctionalRightCategory));
             Container.AddPolicyRight<FolderRights>(default(FunctionalRightCategory));
             Container.AddPolicyRight<PortfolioRights>(default(FunctionalRightCategory));
+            Container.AddPolicyRight<AttachmentTypeRights>(default(FunctionalRightCategory));
+            Container.AddPolicyRight<AttachmentRoleRights>(default(FunctionalRightCategory));
             // The admin policy is built only after its view list is complete, since DefinPolicy
             // switches the current policy.
             SimpleSetupAdminPolicy(SIMPLESETUP_A, SR.RoleDescr_SimpleSetupAdmin);
