@@ -19,7 +19,7 @@ namespace BRADEREX.Cash.Web.Models.Payment
         public override string GetCaptionId(object entity)
         {
             // The caption is the template Code.
-            return GetCaptionIdFromEntity(x => ((IEntityTemplateBase) x.Entity).Code, entity);
+            return GetCaptionIdFromEntity(x => x.Entity.Code, entity);
         }
 
         protected override void InitializeCustomDisplay()
