@@ -97,9 +97,9 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 parentMetadata.ModelType.GetTypeDescriptor().GetProperties().Find(parentPrefixedPropertyName, false);
 
             var attribute = GetAttribute<SingleSelectLookupAttribute>("SingleSelectLookup");
-            // Throws NullReferenceException if the property carries no SingleSelectLookup
-            // attribute.
-            Type sourceEntityType = attribute.SourceEntityType;
+            // A property the conventions gave no SingleSelectLookup attribute looks up its own type,
+            // as the conventions' attribute names it.
+            Type sourceEntityType = attribute?.SourceEntityType ?? PropertyMetadata?.ModelType ?? propDescriptor?.PropertyType;
 
             // The value is read from the parent model through its type descriptor; the property
             // metadata's model is used only when the descriptor cannot find the property.
