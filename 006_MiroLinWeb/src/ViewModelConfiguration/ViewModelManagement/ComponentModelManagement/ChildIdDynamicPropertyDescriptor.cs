@@ -93,9 +93,9 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ComponentModelM
                 return;
             }
 
-            // Null, the select's empty option ("-1", as a string id too), or a non-positive int or short id,
+            // Null, the select's empty option ("-1", as a string id too), or a non-positive long, int or short id,
             // clears the relation instead of resolving a record.
-            if (newvalue == null || Equals(newvalue, PropertyHelper.EmptyListItem.Value) || (newvalue is int && Convert.ToInt32(newvalue) <= 0) || (newvalue is short && Convert.ToInt16(newvalue) <= 0)) {
+            if (newvalue == null || Equals(newvalue, PropertyHelper.EmptyListItem.Value) || (newvalue is int && Convert.ToInt32(newvalue) <= 0) || (newvalue is short && Convert.ToInt16(newvalue) <= 0) || (newvalue is long && Convert.ToInt64(newvalue) <= 0)) {
                 pi.SetValue(component, null, null);
                 return;
             }
