@@ -1,11 +1,17 @@
 // Stand-in for the sign-in server that Sage.fcs.client calls (its SCAS, SCPS and SCDTS addresses): a plain HTTP
 // server on 127.0.0.1 that hands out an RSA key for password encryption, signs in the one user given at start with
 // that user's password, lists the workgroups and the function rights of a signed-in session, ends sessions, and
-// always refuses to create or grant a licence. Any other call is answered 404.
+// always refuses to create or grant a licence. At the SCDTS address it is also the banking service the Cash transfers
+// are sent to (<address>/DTSPAY/...) by a session of that user: it takes a posted batch of transfers (sendbatch, answered
+// by a job id), answers the job's status (followbatch: the batch's transactions generated, TrnGenerated, gzipped JSON in
+// base 64) and which of the posted transaction references it already took, with their job (checktrnref). The jobs are
+// kept in memory. Any other call is answered 404.
 // Usage: mono SageFcsServer.exe PORT USER PASSWORD [WORKGROUP ...]   (default workgroup: DEFAULT)
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
@@ -20,13 +26,14 @@ namespace SageFcsServer
         static readonly JavaScriptSerializer s_Json = new JavaScriptSerializer();
         static readonly RSACryptoServiceProvider s_Rsa = new RSACryptoServiceProvider(2048);
         static readonly Dictionary<string, string[]> s_Sessions = new Dictionary<string, string[]>(); // token -> user, workgroup
+        static readonly Dictionary<string, Job> s_Jobs = new Dictionary<string, Job>(); // job id -> the batch taken
         static string s_User, s_Password;
         static string[] s_Workgroups;
 
         static void Main(string[] args)
         {
             Start(int.Parse(args[0]), args[1], args[2], args.Skip(3).ToArray());
-            Console.WriteLine("Sign-in stand-in listening on http://127.0.0.1:" + args[0]);
+            Console.WriteLine("Sign-in and banking service stand-in listening on http://127.0.0.1:" + args[0]);
             Thread.Sleep(Timeout.Infinite);
         }
 
@@ -51,7 +58,8 @@ namespace SageFcsServer
             try
             {
                 string l_strBody = new StreamReader(l_oCtx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                Dictionary<string, object> l_oReq = l_strBody.Trim().Length == 0 ? new Dictionary<string, object>() : s_Json.Deserialize<Dictionary<string, object>>(l_strBody);
+                // The client names the fields in lower case (user, password, workgroup), the banking service's callers in Pascal case.
+                Dictionary<string, object> l_oReq = new Dictionary<string, object>(l_strBody.Trim().Length == 0 ? new Dictionary<string, object>() : s_Json.Deserialize<Dictionary<string, object>>(l_strBody), StringComparer.OrdinalIgnoreCase);
                 l_oRep = Answer(l_oCtx.Request.Url.AbsolutePath, l_oReq, l_oCtx.Request.Headers, ref l_iStatus);
             }
             catch (Exception ex)
@@ -88,7 +96,7 @@ namespace SageFcsServer
             string[] l_oSession;
             string l_strToken = p_Headers["SageAuth"] ?? "";
             lock (s_Sessions)
-                if (!s_Sessions.TryGetValue(l_strToken, out l_oSession) || l_oSession[0] != p_Headers["SageUser"] || l_oSession[1] != p_Headers["SageWkGrp"])
+                if (!s_Sessions.TryGetValue(l_strToken, out l_oSession) || !string.Equals(l_oSession[0], p_Headers["SageUser"], StringComparison.OrdinalIgnoreCase) || l_oSession[1] != p_Headers["SageWkGrp"])
                 {
                     p_iStatus = 403;
                     return Error(403, "No such session.");
@@ -117,6 +125,12 @@ namespace SageFcsServer
                 case "/Environment/defaultlicensecreate":
                 case "/Environment/defaultlicenseupdate":
                     return Error(2, "This server grants no licence.");
+                case "/DTSPAY/sendbatch":
+                    return SendBatch(p_oReq);
+                case "/DTSPAY/followbatch":
+                    return FollowBatch(p_oReq);
+                case "/DTSPAY/checktrnref":
+                    return CheckTrnRef(p_oReq);
             }
             p_iStatus = 404;
             return Error(404, "Unknown call " + p_strPath);
@@ -124,8 +138,9 @@ namespace SageFcsServer
 
         static object Login(Dictionary<string, object> p_oReq)
         {
+            object l_oValue;
             string l_strPassword = (string)p_oReq["password"] ?? "";
-            if ((string)p_oReq["pwdcryptype"] == "RSA")
+            if (p_oReq.TryGetValue("pwdcryptype", out l_oValue) && (string)l_oValue == "RSA")
             {
                 string l_strHex = Encoding.UTF8.GetString(Convert.FromBase64String(l_strPassword));
                 byte[] l_Crypted = Enumerable.Range(0, l_strHex.Length / 2).Select(i => Convert.ToByte(l_strHex.Substring(i * 2, 2), 16)).ToArray();
@@ -134,7 +149,7 @@ namespace SageFcsServer
             else
                 l_strPassword = Encoding.UTF8.GetString(Convert.FromBase64String(l_strPassword));
 
-            string l_strUser = (string)p_oReq["user"], l_strWorkgroup = (string)p_oReq["workgroup"];
+            string l_strUser = (string)(p_oReq.TryGetValue("user", out l_oValue) ? l_oValue : p_oReq["UserName"]), l_strWorkgroup = (string)p_oReq["workgroup"];
             if (!string.Equals(l_strUser, s_User, StringComparison.OrdinalIgnoreCase) || l_strPassword != s_Password)
                 return Error(1, "Invalid user or password.");
             if (!s_Workgroups.Contains(l_strWorkgroup))
@@ -143,6 +158,84 @@ namespace SageFcsServer
             string l_strToken = Guid.NewGuid().ToString("N");
             lock (s_Sessions) s_Sessions[l_strToken] = new[] { l_strUser, l_strWorkgroup };
             return new { error = Ok(), authorization = l_strToken, description = "", twofactorauth = "0", fcsuser = l_strUser, idpurl = "" };
+        }
+
+        /// <summary>A batch taken: its job id, the batch's number, when it was taken and its transfers as posted.</summary>
+        class Job
+        {
+            public string Id, Batch, Date;
+            public List<Dictionary<string, object>> Transactions;
+        }
+
+        static object SendBatch(Dictionary<string, object> p_oReq)
+        {
+            object l_oList;
+            List<Dictionary<string, object>> l_Transactions = p_oReq.TryGetValue("SXA", out l_oList) && l_oList is ArrayList
+                ? ((ArrayList)l_oList).OfType<Dictionary<string, object>>().ToList() : new List<Dictionary<string, object>>();
+            if (l_Transactions.Count == 0 || l_Transactions.Any(t => string.IsNullOrEmpty(Field(t, "TransactionReference"))))
+                return Error(1, "The batch holds no transaction, or one without its reference.");
+            Job l_oJob = new Job { Id = Guid.NewGuid().ToString("N"), Batch = p_oReq["batchTransactionNumber"] as string, Date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), Transactions = l_Transactions };
+            lock (s_Jobs) s_Jobs[l_oJob.Id] = l_oJob;
+            Console.WriteLine("Batch " + l_oJob.Batch + ": job " + l_oJob.Id + ", " + string.Join(", ", l_Transactions.Select(t => Field(t, "TransactionReference"))));
+            return new { error = Ok(), idjob = l_oJob.Id };
+        }
+
+        /// <summary>The job's transactions, each generated into the bank's file, as the status the banking batch reads.</summary>
+        static object FollowBatch(Dictionary<string, object> p_oReq)
+        {
+            Job l_oJob;
+            string l_strId = p_oReq["batchTransactionNumber"] as string ?? "";
+            lock (s_Jobs)
+                if (!s_Jobs.TryGetValue(l_strId, out l_oJob))
+                    return Error(1, "Unknown job " + l_strId + ".");
+            var l_oState = new
+            {
+                file_list = new object[0],
+                remittance_list = new object[0],
+                trn_list = l_oJob.Transactions.Select((t, i) => new { idtrn = l_oJob.Id + "-" + (i + 1), reftrn = Field(t, "TransactionReference"), statustrn = "TrnGenerated", status_datetrn = l_oJob.Date, apperr = "" }).ToArray()
+            };
+            MemoryStream l_oFile = new MemoryStream();
+            using (GZipStream l_oZip = new GZipStream(l_oFile, CompressionMode.Compress))
+            {
+                byte[] l_Data = Encoding.UTF8.GetBytes(s_Json.Serialize(l_oState));
+                l_oZip.Write(l_Data, 0, l_Data.Length);
+            }
+            return new { error = Ok(), idjob = l_oJob.Id, file = Convert.ToBase64String(l_oFile.ToArray()), message = "" };
+        }
+
+        /// <summary>For each posted reference: whether a batch taken held it, and the jobs that did.</summary>
+        static object CheckTrnRef(Dictionary<string, object> p_oReq)
+        {
+            object l_oList;
+            List<string> l_References = (p_oReq.TryGetValue("SXA", out l_oList) && l_oList is ArrayList ? (ArrayList)l_oList : new ArrayList())
+                .OfType<Dictionary<string, object>>().Select(t => Field(t, "TrnNumber")).ToList();
+            List<Job> l_Jobs;
+            lock (s_Jobs) l_Jobs = s_Jobs.Values.ToList();
+            return new
+            {
+                Error = Ok(),
+                TransactionReferenceList = l_References.Select(r =>
+                {
+                    var l_Taken = l_Jobs.SelectMany(j => j.Transactions.Where(t => Field(t, "TransactionReference") == r).Select(t => new
+                    {
+                        IdJob = j.Id,
+                        CreditorAcctId = Field(t, "CreditorAcctId"),
+                        DebtorAcctId = Field(t, "DebtorAcctId"),
+                        TransactionAmount = Field(t, "TransactionAmount"),
+                        TransactionExecutionDate = Field(t, "TransactionExecutionDate"),
+                        TransactionStatus = "TrnGenerated",
+                        TransactionTransfertCurrency = Field(t, "TransactionTransfertCurrency"),
+                        TransactionType = Field(t, "TransactionType")
+                    })).ToArray();
+                    return new { TransactionFound = l_Taken.Length > 0, TransactionList = l_Taken, TransactionReference = r };
+                }).ToArray()
+            };
+        }
+
+        static string Field(Dictionary<string, object> p_oItem, string p_strName)
+        {
+            object l_oValue;
+            return p_oItem.TryGetValue(p_strName, out l_oValue) ? l_oValue as string : null;
         }
     }
 }
