@@ -111,15 +111,15 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
             var savedWarnings = validationResults.Where(w => w.MatchTags.Contains(OPTIONAL_VALIDATION_TAG));
             // Relies on status ordering: only statuses at or below ToComplete are recomputed here,
-            // to WithWarnings or ToComplete.
+            // to ToComplete (with warnings) or Ready.
             if (trn.LifecycleStatus <= PaymentTransactionStatus.ToComplete)
             {
-                trn.LifecycleStatus = savedWarnings.Any() ? PaymentTransactionStatus.ToComplete : PaymentTransactionStatus.ToComplete;
+                trn.LifecycleStatus = savedWarnings.Any() ? PaymentTransactionStatus.ToComplete : PaymentTransactionStatus.Ready;
             }
 
             var result = base.ProcessOptionalValidationResults(entity, tags, validationResults);
-            // Warnings still present after base processing send WithWarnings, Validated or Sent
-            // transfers back to ToComplete.
+            // Warnings still present after base processing send Ready or Sent transfers back to
+            // ToComplete.
             if (trn.HasWarnings && trn.LifecycleStatus.In(PaymentTransactionStatus.ToComplete, PaymentTransactionStatus.Ready, PaymentTransactionStatus.Sent))
             {
                 trn.LifecycleStatus = PaymentTransactionStatus.ToComplete;
