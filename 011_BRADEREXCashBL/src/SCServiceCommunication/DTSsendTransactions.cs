@@ -16,7 +16,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
     /// <summary>
     /// Sends transfers to the Sage DTS service in a new banking batch. After a failed send (isAnyTransactionWrong) the
     /// service is first asked which of the failed transfers it already has: their batches come back in SentBatch and
-    /// only the others are sent again.
+    /// only the others are sent again. The batch is stored once the service has taken it (a batch holds its job id).
     /// </summary>
     internal class DTSsendTransactions<T, TParticipants, TProperties> : DTServiceAuthCommunicationBase<T, SendResult, Error>
         where T : PaymentTransferBase<TParticipants, TProperties>, IEntityLifecycle, IEntityWithWarnings, new()
@@ -28,6 +28,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
         private readonly bool _isAnyTransactionWrong;
         private readonly SCServeceCommunicationContext _ctx;
         private BankingBatch _batch;
+        private List<T> _toSend;
 
         public DTSsendTransactions(HttpClient httpClient, Lazy<SCServiceSettings> scsSettings,
                                    SCServeceCommunicationContext ctx, ILogger log, bool isAnyTransactionWrong)
@@ -79,12 +80,10 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
 
             _batch = BatchRepository.CreateNewTemplate();
             _batch.Status = BankingBatchStatus.Generated;
+            _batch.Number = IocContainer.Get<BRADEREX.GeneralSetup.BL.IEntityEnumeratorBL>().GetEntityNumber<BankingBatch>(BankingBatch.NUM_CODE, "yyyyMMdd"); // as its repository numbers it
             foreach (var t in toSend)
-            {
-                _batch.Transfers.Add(t);
                 t.LifecycleStatus = PaymentTransactionStatus.Sending;
-            }
-            _batch = BatchRepository.Update(_batch);
+            _toSend = toSend;
             if (_isAnyTransactionWrong)
                 Transactions = toSend;
             dataCount = toSend.Count;
@@ -93,7 +92,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
 
         protected override HttpResponseMessage DoDTScall()
         {
-            var trnList = _batch.Transfers.OfType<T>().AsReadOnlyCollection();
+            var trnList = _toSend.AsReadOnlyCollection();
             return DoTryAuthenticatedAction(trnList, PaymentTransactionStatus.SendError, PaymentTransactionStatus.SendError, () =>
             {
                 XCServiceCommunicationUtility.LogInfo(_log, "Sending transactions to Sage DTS service");
@@ -106,19 +105,22 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
             }, "'Send transactions'");
         }
 
-        /// <summary>The service took the batch: its job id is kept for following the batch's banking status.</summary>
+        /// <summary>The service took the batch: it is stored with its job id and its transfers, for following its banking status.</summary>
         protected override void ProcessResults(SendResult result)
         {
+            foreach (var t in _toSend)
+                _batch.Transfers.Add(t);
             _batch.IdServiceJob = result.IdJob;
-            BatchRepository.Update(_batch);
+            _batch = BatchRepository.Update(_batch);
+            using (IocContainer.Get<IOprnContext>().AddContext("TransactionStatusEdit"))
+            using (MiroLin.BL.ActionContext.ActionAggregator.NotifyObserver(typeof(T), SCServeceCommunicationContext.Send))
+                PayTransferRepository.Update(_toSend);
         }
 
+        /// <summary>The service took nothing: the transfers keep the error, and no batch is stored.</summary>
         protected override void ProcessErrResults(SendResult result)
         {
-            _batch.Status = BankingBatchStatus.Error;
-            _batch.Warnings = SR.ErrAllTransactionsAreWrong;
-            BatchRepository.Update(_batch);
-            foreach (var t in _batch.Transfers)
+            foreach (var t in _toSend)
             {
                 t.LifecycleStatus = PaymentTransactionStatus.SendError;
                 t.Warnings = XCServiceCommunicationUtility.GetErrorMessageToStore(ErrorMessage);
