@@ -25,6 +25,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             {
                 // Inverse with no cascade: the link lives on each transfer's BankingBatch column,
                 // and saving a batch neither saves nor deletes transfers.
+                colmap.Key(k => k.Column("BANKINGBATCH_ID")); // the transfers' BankingBatch reference (not the table's key name)
                 colmap.Inverse(true);
                 colmap.Cascade(Cascade.None);
             });

@@ -21,6 +21,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             {
                 // Inverse with no cascade: the transfer side owns the link, and saving a file
                 // never saves or deletes transfers.
+                colmap.Key(k => k.Column("BANKINGFILE_ID")); // the transfers' BankingFile reference (not the table's key name)
                 colmap.Inverse(true);
                 colmap.Cascade(Cascade.None);
             });
