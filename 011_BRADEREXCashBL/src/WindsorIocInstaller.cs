@@ -422,20 +422,21 @@ namespace BRADEREX.Cash.BL
                 .Named("CopySchemeFieldMatchRepository"));
 
             // These DTS types are registered as their own service with no separate interface, so
-            // callers must depend on the concrete open generic.
+            // callers must depend on the concrete open generic. Each call resolves one with its own
+            // arguments and disposes it: a new instance each time.
             container.Register(
                 Component.For(typeof(DTSalreadySentTrnCheck<>))
-                    .PerUsageOperationLifestyle()
+                    .LifestyleTransient()
                     .Named(typeof(DTSalreadySentTrnCheck<>).Name + Guid.NewGuid().ToString()));
 
             container.Register(
                 Component.For(typeof(DTSsendTransactions<,,>))
-                    .PerUsageOperationLifestyle()
+                    .LifestyleTransient()
                     .Named(typeof(DTSsendTransactions<,,>).Name + Guid.NewGuid().ToString()));
 
             container.Register(
                 Component.For(typeof(DTSgetBankingStatus<>))
-                    .PerUsageOperationLifestyle()
+                    .LifestyleTransient()
                     .Named(typeof(DTSgetBankingStatus<>).Name + Guid.NewGuid().ToString()));
 
             // Only concrete, non-generic subclasses of PaymentTransferBase are handled; abstract
