@@ -219,6 +219,11 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                 {
                     throw innerException;
                 }
+                // Mono's client reports a refused or failed connection by its socket error instead.
+                if (ex.InnerException is HttpRequestException { InnerException: System.Net.Sockets.SocketException socketException })
+                {
+                    throw new WebException(socketException.Message, socketException, WebExceptionStatus.ConnectFailure, null);
+                }
                 // Only a cancelled token is mapped to a timeout; a TaskCanceledException without a
                 // requested cancellation is rethrown inside the AggregateException unchanged.
                 if (ex.InnerException is TaskCanceledException ex2 && ex2.CancellationToken.IsCancellationRequested)
