@@ -176,15 +176,17 @@ namespace BRADEREX.Cash.Web.Tests
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
             IocContainer.Get<IRepository<T, TId>>().Update(entity);
 
-        /// <summary>A payment transfer's parties: the company's account and the supplier's (with its identifier) in one branch, in euros, and a payment type debiting its flow.</summary>
+        /// <summary>A payment transfer's parties: the company and the supplier (in France), their accounts (each with its identifier) in one branch, in euros, and a payment type debiting its flow.</summary>
         private static (Company company, Account2Cash accToDb, CounterParty supplier, BRADEREX.Cash.BL.Setup.Accounts.AccountCounterParty2Cash accToCr, BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType type) PaymentParties(string tag)
         {
             var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
-            var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" });
+            var france = IocContainer.Get<IRepository<Country, string>>().Get("FR") ?? Save<Country, string>(new Country { Id = "FR", Description = "France" });
+            var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company", Country = france });
             var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
             var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
+            ((Account)acc2Cash.Master).Identifiers.Add(new BankAccountIdentifierC { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = "A" + tag });
             IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
-            var supplier = Save<CounterParty, int>(new CounterParty { Code = "P" + tag, Description = "Supplier" });
+            var supplier = Save<CounterParty, int>(new CounterParty { Code = "P" + tag, Description = "Supplier", Country = france });
             var accToCr = new BRADEREX.Cash.BL.Setup.Accounts.AccountCounterParty2Cash { Master = new CounterPartyAccount { Code = "Q" + tag, Description = "Supplier account", AccOwner = supplier, Branch = branch, Currency = eur } };
             accToCr.Master.Identifiers.Add(new BankAccountIdentifierCP { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = "Q" + tag });
             IocContainer.Get<IRepository<CounterPartyAccount, long>>().Update(new EntityWithExtenders<CounterPartyAccount, long> { Entity = accToCr.Master }.AddExtender(accToCr));

@@ -1,0 +1,134 @@
+using System;
+using System.Linq;
+using BRADEREX.Cash.BL.Data.Payment;
+using BRADEREX.Cash.BL.Handlers;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.BL.Setup.Payment;
+using ALRIMEX.Web.Main.Extensions;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+
+namespace BRADEREX.Cash.Web.Tests
+{
+    public partial class CashGridTests
+    {
+        /// <summary>A payment transfer saved through its card is sent by the send job to the banking service the Cash settings
+        /// name (the stand-in, signed in as their user), which takes it in a batch; the status job stores the banking status the
+        /// service answers. With the service stopped, the status job ends in the call's error.</summary>
+        [TestMethod]
+        public void PaymentTransfer_SentByTheSendJob_GetsTheServicesBankingStatus()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            var port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            var url = "http://127.0.0.1:" + port;
+            var service = SageFcsServer.Program.Start(port, "SXA" + tag, "Pwd-" + tag, "WG" + tag);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                // The banking batch's number: the numbering's SQL is SQL Server's.
+                IocContainer.Instance.Register(Castle.MicroKernel.Registration.Component.For<GeneralSetup.BL.IEntityEnumeratorBL>().Instance(new Numbering()).IsDefault());
+                if (IocContainer.Get<IUserProfileRepository>().GetPublicProfile() == null) // the settings and the file store's key are kept on it
+                    Save<UserProfile, long>(new UserProfile { Code = "PUBLIC", Type = UserProfileType.Public });
+                var crypto = IocContainer.Get<ICryptoAPI>(); // the password is kept in an internal file, encrypted
+                if (!IocContainer.Get<IRepository<MiroLin.Tech.BL.Attachments.AttachmentType, short>>().Queryable.Any(t => t.Name == "INTERNAL")) // as the initial data makes it
+                    Save<MiroLin.Tech.BL.Attachments.AttachmentType, short>(new MiroLin.Tech.BL.Attachments.AttachmentType { Name = "INTERNAL", Description = "Internal", IsPredefined = true });
+                if (crypto.GetKey() == null)
+                    crypto.StoreKey(CryptoAPI.DeriveKey("cash files", new byte[16]), Convert.ToBase64String(new byte[16]));
+                IocContainer.Get<CashXCSCfgIsOverrideDefaultSettings>().SetValueFor(true, MiroLin.Tech.BL.Settings.SettingDefLevel.Tenant); // not the sign-in client's
+                IocContainer.Get<CashXCSCfgSCAServicePathSettings>().SetValueFor(url, MiroLin.Tech.BL.Settings.SettingDefLevel.Tenant);
+                IocContainer.Get<CashXCSCfgSCDTServicePathSettings>().SetValueFor(url, MiroLin.Tech.BL.Settings.SettingDefLevel.Tenant);
+                IocContainer.Get<CashXCSCfgUserNameSettings>().SetValueFor("sxa" + tag, MiroLin.Tech.BL.Settings.SettingDefLevel.Tenant);
+                IocContainer.Get<CashXCSCfgPasswordSettings>().SetValueFor("Pwd-" + tag, MiroLin.Tech.BL.Settings.SettingDefLevel.Tenant);
+                IocContainer.Get<CashXCSCfgPayFormatWorkgroupSettings>().SetValueFor("WG" + tag, MiroLin.Tech.BL.Settings.SettingDefLevel.Tenant);
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            try
+            {
+                var id = SavedPaymentTransfer(tag, profileId);
+                var send = new SCServiceSendPaymentTransfersHandlerMulti();
+                var status = new SCServiceGetPaymentTransfersStatusHandlerSingle();
+                var sent = Job(send, send.SerializeParamsTyped(new TransactionSendTaskParams { Ids = { id } }));
+                Assert.AreEqual("PaymentTransfer " + BL.SR.SendToBankSuccessfully, sent);
+                var followed = Job(status, status.SerializeParamsTyped(new BatchTasksParams<long> { Id = id }));
+                using (IocContainer.BeginScope())
+                {
+                    var transfer = IocContainer.Get<IRepository<PaymentTransfer, long>>().Get(id);
+                    Assert.AreEqual(BL.SR.TransfersStatusReturnedSuccessfully, followed);
+                    Assert.AreEqual((PaymentTransactionStatus.Sent, "TrnGenerated", 32), (transfer.LifecycleStatus, transfer.BankingStatus, transfer.BankingBatch.IdServiceJob.Length), transfer.Warnings);
+                }
+
+                service.Stop();
+                followed = Job(status, status.SerializeParamsTyped(new BatchTasksParams<long> { Id = id }));
+                Assert.AreNotEqual(BL.SR.TransfersStatusReturnedSuccessfully, followed);
+                Assert.IsFalse(string.IsNullOrEmpty(followed));
+            }
+            finally
+            {
+                service.Close();
+            }
+        }
+
+        /// <summary>The job run by its handler as the batch-task host runs it, in a scope of its own.</summary>
+        private static string Job(IJobHandler handler, string dataBag)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                return handler.HandleJob(null, new HeavyJob { DataBag = dataBag }, new TaskNotificationData());
+        }
+
+        private class Numbering : GeneralSetup.BL.IEntityEnumeratorBL
+        {
+            private int _last = DateTime.Now.Millisecond * 100;
+            public string GetEntityNumber(Guid entityId, string prefix = null, string dateTemplate = null, byte? trailingNumLength = null) =>
+                prefix + DateTime.UtcNow.ToString(dateTemplate ?? "yyMMdd") + (++_last).ToString().PadLeft(trailingNumLength ?? 6, '0');
+            public string GetEntityNumber(Type entityType, string prefix = null, string dateTemplate = null, byte? trailingNumLength = null) =>
+                GetEntityNumber(Guid.Empty, prefix, dateTemplate, trailingNumLength);
+            public string GetEntityNumber<T>(string prefix = null, string dateTemplate = null, byte? trailingNumLength = null) =>
+                GetEntityNumber(Guid.Empty, prefix, dateTemplate, trailingNumLength);
+        }
+
+        /// <summary>A payment transfer posted through its blank card, as PaymentTransferCard_PostedTransfer_IsSavedWithItsFlow posts it.</summary>
+        private static long SavedPaymentTransfer(string tag, long profileId)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var (company, acc2Cash, supplier, accToCr, type) = PaymentParties(tag);
+                var name = typeof(PaymentTransfer).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((Controllers.PaymentTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "PaymentTransfer", profileId);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<Models.Payment.PaymentTransferVM, long>>().CreateNewTemplateWithAllExtenders();
+                card.Entity.GeneralInfo.Type = type;
+                card.Entity.GeneralInfo.TrnNumber = "N" + tag;
+                card.Entity.Participants.InPrty = company;
+                card.Entity.Participants.AccToDb = acc2Cash;
+                card.Entity.Participants.DebID = (GeneralSetup.BL.BankAccountIdentifierC)((GeneralSetup.BL.Account)acc2Cash.Master).Identifiers.Single();
+                card.Entity.Participants.BenPrty = supplier;
+                card.Entity.Participants.AccToCr = accToCr;
+                card.Entity.Participants.CreID = (GeneralSetup.BL.BankAccountIdentifierCP)accToCr.Master.Identifiers.Single();
+                card.Entity.TrnCcy = acc2Cash.Master.Currency;
+                card.Entity.TrnAmount = card.Entity.CntrvAmount = 100m;
+                card.Entity.TrnDate = new DateTime(2024, 5, 2);
+                card.Extenders[typeof(IntermediaryBranch2PaymentTransfer)] = null;
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                controller.Create(card);
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+            }
+            using (IocContainer.BeginScope())
+                return IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag).Id;
+        }
+    }
+}
