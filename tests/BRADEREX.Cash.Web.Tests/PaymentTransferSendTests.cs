@@ -34,8 +34,6 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<IUserSession>().CurrentUser = null;
-                // The banking batch's number: the numbering's SQL is SQL Server's.
-                IocContainer.Instance.Register(Castle.MicroKernel.Registration.Component.For<GeneralSetup.BL.IEntityEnumeratorBL>().Instance(new Numbering()).IsDefault());
                 if (IocContainer.Get<IUserProfileRepository>().GetPublicProfile() == null) // the settings and the file store's key are kept on it
                     Save<UserProfile, long>(new UserProfile { Code = "PUBLIC", Type = UserProfileType.Public });
                 var crypto = IocContainer.Get<ICryptoAPI>(); // the password is kept in an internal file, encrypted
@@ -87,6 +85,7 @@ namespace BRADEREX.Cash.Web.Tests
                 return handler.HandleJob(null, new HeavyJob { DataBag = dataBag }, new TaskNotificationData());
         }
 
+        /// <summary>The numbers (a banking batch's) given by a counter: the numbering's SQL is SQL Server's.</summary>
         private class Numbering : GeneralSetup.BL.IEntityEnumeratorBL
         {
             private int _last = DateTime.Now.Millisecond * 100;
