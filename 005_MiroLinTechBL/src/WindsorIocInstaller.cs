@@ -71,6 +71,9 @@ namespace MiroLin.Tech.BL
                     .ImplementedBy(repo).Named(repo.FullName).PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor());
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IDefSecurityPolicyInitializer>().If(t => !t.IsAbstract)
                 .WithServiceFromInterface().Configure(c => c.LifestyleTransient()));
+            // The modules' entity initializers (the cash flow's, the transfers'), read by their entity: IInitializableEntityBL<T, TId>.
+            Model.AddAllTypesRegistrator(reg => reg.BasedOn(typeof(EntityInitialization.IInitializableEntityBL<,>)).If(t => !t.IsAbstract && !t.IsGenericTypeDefinition)
+                .WithServiceBase().Configure(c => c.PerUsageOperationLifestyle()));
             // The grids' calculated fields configurations are read by their type (BaseReadOnlyModel.GetCalcFieldsConfig).
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<CalcFields.ICalcFieldsConfig>().If(t => !t.IsAbstract && !t.IsGenericTypeDefinition)
                 .WithServiceSelf().Configure(c => c.LifestyleTransient()));

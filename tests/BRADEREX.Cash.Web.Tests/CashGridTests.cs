@@ -45,6 +45,11 @@ namespace BRADEREX.Cash.Web.Tests
                 IocContainer.Get<IModelHelper>().InitCfg();
             // The screens offer the actions the rights' policies allow: none is set here, so every action is offered.
             FluentSecurity.SecurityConfigurator.Configure(c => c.Advanced.IgnoreMissingConfiguration());
+            // The site's model binding (Global.asax): the cards' metadata, the binder, its dates and the cards' extenders.
+            ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider();
+            ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder();
+            ModelBinders.Binders[typeof(DateTime)] = ModelBinders.Binders[typeof(DateTime?)] = new MiroLin.Web.Binders.DateTimeModelBinder();
+            ModelBinders.Binders[typeof(IDictionary<Type, MiroLin.BL.IEntityExtender>)] = new MiroLin.Web.Binders.ExtendersBinder();
         }
 
         /// <summary>The flow categories' controller as the area's installer registers it.</summary>
@@ -55,10 +60,10 @@ namespace BRADEREX.Cash.Web.Tests
             return SignedIn(controller, "FlowCategory", profileId);
         }
 
-        /// <summary>The controller in a request to its _List, the user of that profile signed in.</summary>
-        private static T SignedIn<T>(T controller, string name, long profileId) where T : Controller
+        /// <summary>The controller in a request to its _List (or its card's post, with the form's fields), the user of that profile signed in.</summary>
+        private static T SignedIn<T>(T controller, string name, long profileId, System.Collections.Specialized.NameValueCollection form = null) where T : Controller
         {
-            var http = new TestHttpContext(new Uri("http://localhost/Cash/" + name + "/_List"));
+            var http = new TestHttpContext(new Uri("http://localhost/Cash/" + name + (form == null ? "/_List" : "/Create")), form);
             var route = new RouteData();
             route.Values["controller"] = name;
             route.Values["action"] = "_List";
@@ -171,6 +176,15 @@ namespace BRADEREX.Cash.Web.Tests
                 var save = actions.UserActionsList.Single(a => a.ActionHtmlId == "action-save-configuration");
                 Assert.AreEqual(("SaveFilterConfiguration", "Cash", "ManualRcn"), (save.Url, save.ControllerRouteValues["area"], save.ControllerRouteValues["controller"]));
             }
+        }
+
+        /// <summary>The card's parameter as the site binds the posted form: the action's parameter "entity", the form's fields without prefix.</summary>
+        private static EntityWithExtenders<T, long> Posted<T>(Controller controller) where T : class, IEntity<long>
+        {
+            var type = typeof(EntityWithExtenders<T, long>);
+            var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true,
+                ModelState = controller.ModelState, ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } };
+            return (EntityWithExtenders<T, long>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, binding);
         }
 
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
@@ -402,7 +416,7 @@ namespace BRADEREX.Cash.Web.Tests
 
         /// <summary>A cash flow posted through its card (the controller the area's installer registers) is saved.</summary>
         [TestMethod]
-        public void CashFlowCard_PostedFlow_IsSavedAndReadBack()
+        public void CashFlowCard_PostedFlow_IsSavedAndReadBack_AndRefusedWithoutItsAccount()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
             long accountId, profileId;
@@ -422,33 +436,33 @@ namespace BRADEREX.Cash.Web.Tests
                 IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
                 profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
             }
-            using (IocContainer.BeginScope())
-            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-            {
-                var name = typeof(CashFlow).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
-                var controller = SignedIn((Controllers.CashFlowController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashFlow", profileId);
-                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
-                // The card's fields as the model binder sets them: the lookups by their ids.
-                var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<Models.CashFlowModels.CashFlowVM, long>>().CreateNewTemplateWithAllExtenders();
-                card.Entity.Account = IocContainer.Get<IRepository<Account2Cash, long>>().Get(accountId);
-                card.Entity.FlowCode = IocContainer.Get<IRepository<FlowCode, int>>().Get(flowCodeId);
-                card.Entity.TrnCurrency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR");
-                card.Entity.TrnAmount = card.Entity.Amount = 55m;
-                card.Entity.TrnDate = card.Entity.ValueDate = new DateTime(2024, 5, 2);
-                card.Entity.Description = "Card " + tag;
+            foreach (var account in new[] { "", accountId.ToString() })
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    // The card's fields as a browser posts them: the lookups by their ids, the disabled Currency and Amount left out.
+                    var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.XEyeState", "None" }, { "Entity.Account_SSL_Id", account },
+                        { "Entity.FlowCode_SSL_Id", flowCodeId.ToString() }, { "Entity.TrnCurrency_DDL_Id", "EUR" }, { "Entity.TrnAmount", "55" }, { "Entity.TrnDate", "5/2/2024" }, { "Entity.ValueDate", "5/2/2024" },
+                        { "Entity.Description", "Card " + tag }, { "Entity.Number", "1" }, { "Entity.AppliedRate", "0.00" }, { "Entity.RecState", "NotReconciled" }, { "Entity.Status", "Original" },
+                        { "Entity.UseInBalanceVal", "true" }, { "Entity.UseInBalanceTrn", "true" } };
+                    var name = typeof(CashFlow).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                    var controller = SignedIn((Controllers.CashFlowController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashFlow", profileId, form);
+                    typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                    var card = Posted<Models.CashFlowModels.CashFlowVM>(controller);
 
-                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
-                var result = controller.Create(card);
+                    IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                    var result = controller.Create(card);
 
-                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
-                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult)); // back to the list
-            }
+                    var errors = string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage));
+                    var refused = controller.ModelState.Where(p => p.Value.Errors.Count > 0).Select(p => p.Key).ToList();
+                    CollectionAssert.AreEqual(account == "" ? new[] { "Account" } : new string[0], refused, errors); // the missing field's message, on its field
+                    Assert.AreEqual(account != "", result is RedirectToRouteResult, errors); // back to the list when saved
+                }
             using (IocContainer.BeginScope())
             {
                 var saved = IocContainer.Get<IRepository<CashFlow, long>>().Queryable.Single(f => f.Description == "Card " + tag);
-                Assert.AreEqual(accountId, saved.Account.Id);
-                Assert.AreEqual(55m, saved.TrnAmount);
+                Assert.AreEqual((accountId, 55m, 55m), (saved.Account.Id, saved.TrnAmount, saved.Amount));
             }
         }
 

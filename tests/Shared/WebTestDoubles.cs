@@ -31,7 +31,7 @@ namespace ALRIMEX.Web.Tests
         private readonly TestRequest _request;
         private readonly TestResponse _response = new TestResponse();
         private readonly System.Collections.IDictionary _items = new System.Collections.Hashtable();
-        public TestHttpContext(Uri url) { _request = new TestRequest(url); }
+        public TestHttpContext(Uri url, System.Collections.Specialized.NameValueCollection form = null) { _request = new TestRequest(url, form); }
         public override HttpRequestBase Request => _request;
         public override HttpResponseBase Response => _response;
         public override System.Collections.IDictionary Items => _items;
@@ -41,7 +41,9 @@ namespace ALRIMEX.Web.Tests
     {
         private readonly Uri _url;
         private readonly System.Collections.Specialized.NameValueCollection _empty = new System.Collections.Specialized.NameValueCollection();
-        public TestRequest(Uri url) { _url = url; }
+        private readonly System.Collections.Specialized.NameValueCollection _form;
+        /// <param name="form">The posted form's fields (none when null).</param>
+        public TestRequest(Uri url, System.Collections.Specialized.NameValueCollection form = null) { _url = url; _form = form ?? _empty; }
         public override Uri Url => _url;
         public override Uri UrlReferrer => _url;
         public override string ApplicationPath => "/";
@@ -50,19 +52,19 @@ namespace ALRIMEX.Web.Tests
         public override string HttpMethod => "POST"; // the card posted back
         public override System.Collections.Specialized.NameValueCollection Params => _empty;
         public override System.Collections.Specialized.NameValueCollection QueryString => _empty;
-        public override System.Collections.Specialized.NameValueCollection Form => _empty;
+        public override System.Collections.Specialized.NameValueCollection Form => _form;
         public override System.Collections.Specialized.NameValueCollection Headers => _empty;
         public override string this[string key] => null;
         public override RequestContext RequestContext { get; set; }
-        public override UnvalidatedRequestValuesBase Unvalidated => new TestUnvalidatedValues(_empty);
+        public override UnvalidatedRequestValuesBase Unvalidated => new TestUnvalidatedValues(_empty, _form);
     }
 
     public class TestUnvalidatedValues : UnvalidatedRequestValuesBase
     {
-        private readonly System.Collections.Specialized.NameValueCollection _values;
-        public TestUnvalidatedValues(System.Collections.Specialized.NameValueCollection values) { _values = values; }
+        private readonly System.Collections.Specialized.NameValueCollection _values, _form;
+        public TestUnvalidatedValues(System.Collections.Specialized.NameValueCollection values, System.Collections.Specialized.NameValueCollection form) { _values = values; _form = form; }
         public override System.Collections.Specialized.NameValueCollection QueryString => _values;
-        public override System.Collections.Specialized.NameValueCollection Form => _values;
+        public override System.Collections.Specialized.NameValueCollection Form => _form;
     }
 
     public class TestResponse : HttpResponseBase

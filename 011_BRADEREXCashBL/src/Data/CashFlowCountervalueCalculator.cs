@@ -21,9 +21,9 @@ namespace BRADEREX.Cash.BL.Data
 
         protected override AccountBaseCompany GetAccountImpl()
         {
-            // Account and its master must be set; the cast needs the unproxied account to be an
+            // No account (a card posted without it) gives none; the cast needs the unproxied account to be an
             // AccountBaseCompany.
-            return (AccountBaseCompany)this.Source.Account.Master.GetUnproxied();
+            return (AccountBaseCompany)this.Source.Account?.Master.GetUnproxied();
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace BRADEREX.Cash.BL.Data
         /// </summary>
         protected override bool IsCurrencyConversionNeeded()
         {
-            QuotationPlace defaultQuotationPlace = IocContainer.Get<IQuotationPlaceIdentificationRuleRepository>().GetQuotationPlaceFromRules(this.Account)?.QuotationPlace;
+            QuotationPlace defaultQuotationPlace = this.Account == null ? null : IocContainer.Get<IQuotationPlaceIdentificationRuleRepository>().GetQuotationPlaceFromRules(this.Account)?.QuotationPlace;
 
             return defaultQuotationPlace != null && this.Account?.Currency?.Id != this.TrnCcy?.Id;
         }

@@ -49,6 +49,13 @@ namespace BRADEREX.Cash.BL.Data
             _avlblRepo = avlblRepo;
         }
 
+        /// <summary>A flow saved from its card gets what the card leaves to the server (its countervalue, direction, budget
+        /// code, value date) before it is validated, as the generated flows get it.</summary>
+        protected override void BeforeUpdate(CashFlow entity, bool isNew)
+        {
+            IocContainer.Get<MiroLin.Tech.BL.EntityInitialization.IInitializableEntityBL<CashFlow, long>>().Initialize(entity, isNew);
+        }
+
         protected override CashFlow SaveOrUpdateImpl(CashFlow entity)
         {
             if (entity == null)

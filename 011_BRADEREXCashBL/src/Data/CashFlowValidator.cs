@@ -33,8 +33,8 @@ namespace BRADEREX.Cash.BL.Data
 				.WithMessage(_SR.ValidationErrCannotDeleteBalCashFlows).WithTags(ValidationScopeBoxed.DeleteArr);
 
 			// A flow on an intercompany account that has a ParentFlow cannot be deleted on its
-			// own.
-			ValidateInstance.By((cf, _) => !cf.Account.IsIntercoAccount() || cf.ParentFlow == null)
+			// own. A flow without account (a card posted without it) is refused by the account's own rule.
+			ValidateInstance.By((cf, _) => cf.Account?.IsIntercoAccount() != true || cf.ParentFlow == null)
 				.WithMessage(_SR.ValidationErrCannotDeleteIntercoCashFlows).WithTags(ValidationScopeBoxed.DeleteArr);
 
 			ValidateInstance.By((cf, validationContext) =>
