@@ -26,6 +26,7 @@ namespace ALRIMEX.Host.BatchTasks.Tests
     public partial class BatchHostTests
     {
         private static long _echoJobId, _exportJobId, _newJobId;
+        private static HeavyJob _pausedJob;
         private static string _exportFolderPath, _exportFolderCode;
 
         [ClassInitialize]
@@ -41,6 +42,7 @@ namespace ALRIMEX.Host.BatchTasks.Tests
                 var jobs = IocContainer.Get<IHeavyJobRepository>();
                 _echoJobId = jobs.Update(new HeavyJob { HandlerName = typeof(EchoHandler).FullName, DataBag = "{}", State = JobState.WaitingForRun }, true, false).Id;
                 _newJobId = jobs.Update(new HeavyJob { HandlerName = typeof(EchoHandler).FullName, DataBag = "{}" }).Id; // New, as the heavy job card saves it
+                _pausedJob = jobs.Update(new HeavyJob { HandlerName = typeof(EchoHandler).FullName, DataBag = "{}", CronSchedule = "0 0 0 1 1 ? 2099", State = JobState.WaitingForRun, IsPaused = true }, true, false);
                 var folder = IocContainer.Get<IRepository<ExportFolder, long>>().Update(new ExportFolder { Code = _exportFolderCode, Path = _exportFolderPath });
                 var structure = new Structure { Code = "FOLDERS", EntityType = typeof(ExportFolder) };
                 structure.Fields.Add(new StructureRowField { Order = 1, Path = nameof(ExportFolder.Code), FieldType = StructureFieldType.Property });
@@ -74,6 +76,11 @@ namespace ALRIMEX.Host.BatchTasks.Tests
             Assert.AreEqual("done {}", job.Result);
             Assert.IsNotNull(job.LastRunDateTime);
         }
+
+        [TestMethod]
+        public void JobPausedBefore_StaysPaused_WhenTheHostStarts() =>
+            Assert.AreEqual(Quartz.TriggerState.Paused, (_hostScheduler ?? Quartz.Impl.SchedulerRepository.Instance.Lookup("BatchTasks"))
+                .GetTriggerState(new Quartz.TriggerKey(BatchTasksHelper.GetTriggerKeyName(_pausedJob), BatchTasksHelper.JOB_GROUP)).Result);
 
         [TestMethod]
         public void Host_ReceivesTheNewJobs_AndRunsThem() => Assert.AreEqual(JobRunState.Success, WaitUntilDone(_newJobId).LastRunState);

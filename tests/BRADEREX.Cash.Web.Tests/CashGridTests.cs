@@ -624,6 +624,14 @@ namespace BRADEREX.Cash.Web.Tests
                 StringAssert.StartsWith(pdf, "%PDF-1.4");
                 StringAssert.Contains(pdf, "(DiscrepancyAnalysisReport) '"); // the report class of Cash.Reporting.Crystal
                 StringAssert.Contains(pdf, "(A" + tag + " / Account " + tag + "    A" + tag + "    ");
+
+                // The same report run as a heavy job through its handler, as the batch-task host runs it (no user): its PDF is stored as a report execution result.
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var filterId = IocContainer.Get<IReportFilterRepository<DiscrepancyAnalysisRptFilter>>().SaveFilter(filter, typeof(Account2Cash), null).Id;
+                var handler = (BRADEREX.Cash.BL.Handlers.RunDiscrepancyAnalysisReportHandler)IocContainer.Get<MiroLin.Tech.BL.BatchTasks.IJobHandler>(typeof(BRADEREX.Cash.BL.Handlers.RunDiscrepancyAnalysisReportHandler).FullName);
+                var result = handler.HandleJob(handler.SerializeParamsTyped(new MiroLin.Tech.BL.BatchTasks.BatchTasksParams<long> { Id = filterId }), new MiroLin.Tech.BL.BatchTasks.HeavyJob(), null);
+                var stored = IocContainer.Get<IRepository<ReportExecutionResult, long>>().Get(long.Parse(result.Substring(result.LastIndexOf(' ') + 1)));
+                StringAssert.StartsWith(System.Text.Encoding.ASCII.GetString(stored.FileStore.GetContentPrepared()), "%PDF-1.4");
             }
         }
 

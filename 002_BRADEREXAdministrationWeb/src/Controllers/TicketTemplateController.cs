@@ -317,7 +317,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
         public JsonResult GetGlobalTags()
         {
-            var nodes = ViewHelper.GetTreeListData(typeof(User), TreeType.Filter, null, new DataSourceRequest { Filters = new List<IFilterDescriptor>(), Sorts = new List<SortDescriptor>() }, null, false, false, true);
+            var nodes = ViewHelper.GetTreeListData(typeof(User), TreeType.Filter, null, new DataSourceRequest { Filters = new List<IFilterDescriptor>(), Sorts = new List<SortDescriptor>() }, null, false, false, false);
             // Detail and one-to-many properties are left out of the tag tree.
             var treeNode = nodes.Where(node => !node.IsFromDetail && node.RelationType != EntityTreeItemRelationType.OneToMany).ToList();
 

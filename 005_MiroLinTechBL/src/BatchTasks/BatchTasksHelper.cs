@@ -61,6 +61,7 @@ namespace MiroLin.Tech.BL.BatchTasks
             var trigger = TriggerBuilder.Create().WithIdentity(GetTriggerKeyName(job), JOB_GROUP);
             trigger = string.IsNullOrEmpty(cron) ? trigger.StartNow() : trigger.WithCronSchedule(cron);
             scheduler.ScheduleJob(detail, new[] { trigger.Build() }, true, CancellationToken.None).Wait();
+            if (job.IsPaused) scheduler.PauseJob(detail.Key).Wait();
         }
 
         /// <summary>Hands the oldest new job to a worker: it is then waiting for its run; null when none is queued.</summary>

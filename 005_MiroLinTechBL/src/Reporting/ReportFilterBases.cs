@@ -92,6 +92,7 @@ namespace MiroLin.Tech.BL.Reporting
                 content = ms.ToArray();
             }
             var file = new AttachedFileStore { Name = ReportName + ".pdf", FileSize = content.Length, AttacheDateTime = DateTimeHelperNow(), IsEncrypted = false, Content = content };
+            file = IocContainer.Get<IRepository<AttachedFileStore, long>>().Update(file);
             var res = IocContainer.Get<IRepository<ReportExecutionResult, long>>().Update(new ReportExecutionResult { FileStore = file });
             return ReportName + ": " + res.Id.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
