@@ -53,6 +53,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
             var content = new GridExcelModel<object>(view, filters.Get(prms.filterId), prms.FilterExpressionStr, loader, settings, view.GetEntityType(), details).GetFile();
             var name = (settings.ExcelName ?? MiroLin.BL.Localization.LocalizationHelper.GetEntityCaption(view.GetEntityType())) + ".xlsx";
             var file = new AttachedFileStore { Name = name, FileSize = content.Length, AttacheDateTime = MiroLin.BL.Localization.DateTimeHelper.UtcNow, IsEncrypted = false, Content = content };
+            file = IocContainer.Get<IRepository<AttachedFileStore, long>>().Update(file);
             var res = IocContainer.Get<IRepository<ReportExecutionResult, long>>().Update(new ReportExecutionResult { FileStore = file });
             return name + ": " + res.Id.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
