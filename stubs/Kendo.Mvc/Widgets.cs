@@ -218,15 +218,22 @@ namespace Kendo.Mvc.UI.Fluent
         protected override string InnerHtml()
         {
             var sb = new StringBuilder("<table><thead><tr>");
-            foreach (var c in _columns.Columns) sb.Append("<th data-field=\"").Append(HttpUtility.HtmlAttributeEncode(c.Member)).Append("\">").Append(HttpUtility.HtmlEncode(c.ColumnTitle ?? c.Member)).Append("</th>");
+            foreach (var c in _columns.Columns) sb.Append("<th data-field=\"").Append(HttpUtility.HtmlAttributeEncode(c.Member)).Append("\">").Append(c.ColumnTitle ?? HttpUtility.HtmlEncode(c.Member)).Append("</th>");
             sb.Append("</tr></thead><tbody>");
             foreach (var row in _data)
             {
                 sb.Append("<tr>");
-                foreach (var c in _columns.Columns) sb.Append("<td>").Append(HttpUtility.HtmlEncode(Convert.ToString(typeof(T).GetProperty(c.Member)?.GetValue(row)))).Append("</td>");
+                foreach (var c in _columns.Columns) sb.Append("<td>").Append(HttpUtility.HtmlEncode(Convert.ToString(CellValue(row, c.Member)))).Append("</td>");
                 sb.Append("</tr>");
             }
             return sb.Append("</tbody></table>").ToString();
+        }
+
+        /// <summary>A cell's value: the row's field or property of the column's name (the rows are of the grid's own row types).</summary>
+        private static object CellValue(T row, string member)
+        {
+            var type = row.GetType();
+            return type.GetField(member)?.GetValue(row) ?? type.GetProperty(member)?.GetValue(row);
         }
     }
 

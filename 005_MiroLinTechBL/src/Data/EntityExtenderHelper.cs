@@ -36,7 +36,7 @@ namespace MiroLin.Tech.BL.Data
             AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("ChartRows"), AssemblyBuilderAccess.Run).DefineDynamicModule("ChartRows"));
 
         /// <summary>
-        /// The rows of a server-bound chart: the entities the filter selects (all pages) grouped by the plot's category axis
+        /// The rows of a server-bound chart: the rows the filter selects (all pages) grouped by the plot's category axis
         /// (and series axis when set), each chart's value aggregated per group. One row per group, ordered by the category,
         /// of a type built here whose public fields are named as the chart reads them: the axis columns' names and the
         /// values' aliases (path and aggregate).
@@ -44,11 +44,16 @@ namespace MiroLin.Tech.BL.Data
         public static IReadOnlyList<object> GetWithExtendersForChart(Type entityType, EntityViewParameters viewParams, EntityFilterParameters filterParams,
             ICalcFieldsConfig calcFieldsConfig)
         {
-            var processing = (IDataProcessing)IocContainer.Get(typeof(DataProcessing<,>).MakeGenericType(entityType, entityType.GetIdType()));
-            var entities = processing.GetEntitiesByParameters(entityType, viewParams, filterParams, calcFieldsConfig, 1, takeAll: true).result;
             var category = viewParams.CategoryAxisColumn();
             var series = viewParams.SeriaAxisColumn();
             var charts = viewParams.Plot.Charts.Select(c => (Info: c.ValueAxis_Info, c.Aggregate, Name: EntityExtenderHelperEx.GenerateColumnAlias(c.ValueAxis_Info, c.Aggregate))).ToList();
+            // the rows of the axes' and values' properties, each read from its column's field
+            var chartView = new EntityViewParameters { EntitySpecificParameters = viewParams.EntitySpecificParameters };
+            var chartColumns = new[] { category, series }.Where(a => a != null).Select(a => a.GetPropertyPathInfo()).Concat(charts.Select(c => c.Info))
+                .GroupBy(p => p.PropertyPathWithRoot).ToDictionary(g => g.Key, g => chartView.AddColumn(g.First()).GetColumnName());
+            object Value(object row, PropertyPathInfo ppi) => row.GetType().GetField(chartColumns[ppi.PropertyPathWithRoot]).GetValue(row);
+            var processing = (IDataProcessing)IocContainer.Get(typeof(DataProcessing<,>).MakeGenericType(entityType, entityType.GetIdType()));
+            var entities = processing.GetEntitiesByParameters(entityType, chartView, filterParams, calcFieldsConfig, 1, takeAll: true).result;
             var fields = new[] { category, series }.Where(a => a != null).Select(a => (Name: a.GetColumnName(), Type: a.GetColumnType()))
                 .Concat(charts.Select(c => (c.Name, Type: EntityExtenderHelperEx.GetColumnType(c.Info, c.Aggregate, null))))
                 .GroupBy(f => f.Name).Select(g => g.First()).ToList();
@@ -67,7 +72,7 @@ namespace MiroLin.Tech.BL.Data
                 field.SetValue(row, value == null || type.IsInstanceOfType(value) ? value : type == typeof(string) ? value.ToString() : Convert.ChangeType(value, type));
             }
 
-            return entities.GroupBy(e => (Category: category.GetPropertyPathInfo().GetPropertyValueForEntityObject(e), Series: series?.GetPropertyPathInfo().GetPropertyValueForEntityObject(e)))
+            return entities.GroupBy(e => (Category: Value(e, category.GetPropertyPathInfo()), Series: series == null ? null : Value(e, series.GetPropertyPathInfo())))
                 .OrderBy(g => g.Key.Category).ThenBy(g => g.Key.Series)
                 .Select(g =>
                 {
@@ -77,7 +82,7 @@ namespace MiroLin.Tech.BL.Data
                         Set(row, series.GetColumnName(), g.Key.Series);
                     foreach (var chart in charts)
                     {
-                        var values = g.Select(e => chart.Info.GetPropertyValueForEntityObject(e)).Where(v => v != null).ToList();
+                        var values = g.Select(e => Value(e, chart.Info)).Where(v => v != null).ToList();
                         Set(row, chart.Name, chart.Aggregate switch
                         {
                             AggregateFunction.Count => values.Count,

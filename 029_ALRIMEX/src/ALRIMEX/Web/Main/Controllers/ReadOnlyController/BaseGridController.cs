@@ -323,19 +323,23 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         /// <summary>
         /// A row as the grid reads it: the id and the view's columns under their paths ("Country.Code" as Country: { Code }),
-        /// not the whole entity, whose references (a line's owner) lead back to it; the audit lists' rows too.
+        /// each read from the row's field of the column's name (the data processing's rows), or on the entity (the rows a
+        /// data processing made of entities, the audit lists' rows), not the whole entity, whose references lead back to it.
         /// </summary>
         internal static Dictionary<string, object> GridRow(object row, EntityViewParameters view)
         {
             var entity = (row as IEntityWithExtenders)?.Entity ?? row;
-            var result = new Dictionary<string, object> { [nameof(IEntity.Id)] = ((IEntity)entity).Id };
+            var result = new Dictionary<string, object> { [nameof(IEntity.Id)] = entity is IEntity e ? e.Id : row.GetType().GetField(nameof(IEntity.Id))?.GetValue(row) };
             foreach (var column in view.Columns)
             {
                 var names = column.GetPropertyPathInfo().PropertyPathFromRoot.Split('.');
                 var node = result;
                 foreach (var name in names.Take(names.Length - 1))
                     node = node.TryGetValue(name, out var child) && child is Dictionary<string, object> inner ? inner : (Dictionary<string, object>)(node[name] = new Dictionary<string, object>());
-                if (column.GetPropertyPathInfo().TryGetPropertyValueForEntityObject(entity, out var value))
+                var field = row.GetType().GetField(column.GetColumnName());
+                if (field != null)
+                    node[names.Last()] = field.GetValue(row);
+                else if (entity is IEntity && column.GetPropertyPathInfo().TryGetPropertyValueForEntityObject(entity, out var value))
                     node[names.Last()] = value;
             }
             return result;
