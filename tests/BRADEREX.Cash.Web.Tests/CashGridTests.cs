@@ -333,12 +333,12 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>The accounts' discrepancy column: the bank balance less the cash flows' balance.</summary>
+        /// <summary>The accounts' predefined view of discrepancies by transaction date (viewId 3): its calculated discrepancy column, the bank balance less the cash flows' balance, in the list's rows.</summary>
         [TestMethod]
-        public void Account2CashDiscrepancy_IsTheBankBalanceLessTheCashBalance()
+        public void Account2CashDiscrepancyView_ListsTheBankBalanceLessTheCashBalance()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
-            long accountId;
+            long profileId;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -348,22 +348,26 @@ namespace BRADEREX.Cash.Web.Tests
                 var account = new Account { Code = "A" + tag, Description = "Account", AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }), Branch = branch, Currency = eur };
                 var acc2Cash = new Account2Cash { Master = account };
                 IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(acc2Cash));
-                accountId = acc2Cash.Id;
                 var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", Direction = TrxDirection.Undefined,
                     FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
                 var day = new DateTime(2024, 5, 2);
                 Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = day, ValueDate = day, Description = "Receipt " + tag });
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var config = new Models.Setup.Account2CashCalcFieldConfig();
-                var discrepancy = (MiroLin.Tech.BL.CalcFields.CalculatedColumnConfig<Account2Cash, long, Models.Setup.Account2CashCalcFieldData>)config.DiscrepancyForTransactionDate;
-                var data = new Models.Setup.Account2CashCalcFieldData();
-                var row = new object[] { accountId };
+                var name = typeof(Account2Cash).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((Account2CashController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "Account2Cash", profileId);
+                var code = new EntityViewColumnParameter(PropertyPathInfo.New<Account2Cash>(a => a.Master.Code)).GetColumnName();
+                var request = new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(code, Kendo.Mvc.FilterOperator.IsEqualTo, "A" + tag) } };
 
-                discrepancy.PreFillAction(data, new[] { row }, new Dictionary<string, string>());
+                var row = JObject.Parse(((ContentResult)controller._List(request, null, "3")).Content.Substring("while(1);".Length))["Data"].Single();
 
-                Assert.AreEqual(-100m, discrepancy.Calculate(row, data));
+                var discrepancy = new Models.Setup.Account2CashCalcFieldConfig().DiscrepancyForTransactionDate.Column.GetPropertyPathInfo().PropertyPathFromRoot;
+                Assert.AreEqual(-100m, (decimal)row.SelectToken("['" + string.Join("']['", discrepancy.Split('.')) + "']"));
             }
         }
 

@@ -40,14 +40,15 @@ namespace MiroLin.Tech.BL.Comments
         }
     }
 
-    /// <summary>Comment type of its own for the entities of TEntity.</summary>
-    public abstract class EntityCommentBase<TEntity> : CommentBase where TEntity : class
+    /// <summary>Comment type of its own for the entities of TEntity (a list's comment count selects them by their Entity).</summary>
+    public abstract class EntityCommentBase<TEntity> : CommentBase, ISpecificEntityIndirectReference<TEntity> where TEntity : class, IEntity
     {
         public virtual TEntity Entity { get; set; }
+        object ISpecificEntityIndirectReference.Entity { get => Entity; set => Entity = (TEntity)value; }
     }
 
     public class EntityCommentBaseNhibMap<TComment, TEntity> : NH.ClassMapping<TComment>
-        where TComment : EntityCommentBase<TEntity> where TEntity : class
+        where TComment : EntityCommentBase<TEntity> where TEntity : class, IEntity
     {
         public EntityCommentBaseNhibMap(string tablePrefix)
         {
@@ -57,7 +58,7 @@ namespace MiroLin.Tech.BL.Comments
     }
 
     public class EntityCommentBaseValidator<TComment, TEntity> : ValidationDefEx<TComment>
-        where TComment : EntityCommentBase<TEntity> where TEntity : class
+        where TComment : EntityCommentBase<TEntity> where TEntity : class, IEntity
     {
     }
 

@@ -132,10 +132,12 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
     public abstract class EntityProjectionSettingParameter : Entity<long>
     {
         protected EntityProjectionSettingParameter() { }
-        protected EntityProjectionSettingParameter(PropertyPathInfo pathInfo) { PropertyPath = (string)pathInfo; }
+        protected EntityProjectionSettingParameter(PropertyPathInfo pathInfo) { PropertyPath = (string)pathInfo; _pathInfo = pathInfo; }
 
         public virtual string PropertyPath { get; set; }
-        public virtual PropertyPathInfo GetPropertyPathInfo() => (PropertyPathInfo)PropertyPath;
+        /// <summary>The path given (a calculated column's keeps its calculation), or the one the stored path names.</summary>
+        public virtual PropertyPathInfo GetPropertyPathInfo() => (object)_pathInfo != null && _pathInfo == PropertyPath ? _pathInfo : _pathInfo = (PropertyPathInfo)PropertyPath;
+        private PropertyPathInfo _pathInfo;
     }
 
     [ClassId("E2B7C1A9-5D34-4F8A-B6E0-9C1F2A3D4E05")]
