@@ -30,6 +30,27 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         }
 
         [TestMethod]
+        public void BankList_PrintToExcel_HoldsTheBanksCodesDescriptionsAndCountries()
+        {
+            var code = "P" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var country = SaveBankInFrance(code);
+                var request = new DataSourceRequest { Page = 1, PageSize = 1000 };
+                request.Filters.Add(new Kendo.Mvc.FilterDescriptor(new EntityViewColumnParameter(PropertyPathInfo.New<Bank>(b => b.Code)).GetColumnName(), Kendo.Mvc.FilterOperator.IsEqualTo, code));
+
+                var excel = (FileContentResult)Call(CreateController("Common", "Bank", "GetGridExcel"), "GetGridExcel", request, new GridFilterModel(), null, null, new ExcelSettings());
+
+                var sheet = Text(new MemoryStream(excel.FileContents));
+                StringAssert.Contains(sheet, code);
+                StringAssert.Contains(sheet, "Listed bank");
+                StringAssert.Contains(sheet, country);
+            }
+        }
+
+        /// <summary>Declared last: the page's action leaves the configuration the later tests read unusable (ConfigurationManager answers no TenantsConfig section).</summary>
+        [TestMethod]
         public void BankListPage_ItsTableShowsTheSavedBanksValues()
         {
             var code = "L" + DateTime.Now.Ticks.ToString().Substring(8);
@@ -51,26 +72,6 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                     .Columns(page.GridModel.BindColumnsDynamic).ToHtmlString();
 
                 StringAssert.Contains(html, "<td>" + code + "</td><td>Listed bank</td><td>" + country + "</td>");
-            }
-        }
-
-        [TestMethod]
-        public void BankList_PrintToExcel_HoldsTheBanksCodesDescriptionsAndCountries()
-        {
-            var code = "P" + DateTime.Now.Ticks.ToString().Substring(8);
-            using (IocContainer.BeginScope())
-            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-            {
-                var country = SaveBankInFrance(code);
-                var request = new DataSourceRequest { Page = 1, PageSize = 1000 };
-                request.Filters.Add(new Kendo.Mvc.FilterDescriptor(new EntityViewColumnParameter(PropertyPathInfo.New<Bank>(b => b.Code)).GetColumnName(), Kendo.Mvc.FilterOperator.IsEqualTo, code));
-
-                var excel = (FileContentResult)Call(CreateController("Common", "Bank", "GetGridExcel"), "GetGridExcel", request, new GridFilterModel(), null, null, new ExcelSettings());
-
-                var sheet = Text(new MemoryStream(excel.FileContents));
-                StringAssert.Contains(sheet, code);
-                StringAssert.Contains(sheet, "Listed bank");
-                StringAssert.Contains(sheet, country);
             }
         }
     }
