@@ -111,51 +111,6 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
-        /// <summary>A request carrying posted files; the response keeps what is written to it.</summary>
-        private class UploadContext : TestHttpContext
-        {
-            private readonly UploadRequest _request;
-            private readonly WrittenResponse _response = new WrittenResponse();
-            public UploadContext(Uri url, string name, byte[] content) : base(url) { _request = new UploadRequest(url, name, content); }
-            public override HttpRequestBase Request => _request;
-            public override HttpResponseBase Response => _response;
-        }
-
-        private class WrittenResponse : TestResponse
-        {
-            public readonly StringBuilder Text = new StringBuilder();
-            public override void Write(string s) => Text.Append(s);
-        }
-
-        private class UploadRequest : TestRequest
-        {
-            private readonly Files _files;
-            public UploadRequest(Uri url, string name, byte[] content) : base(url) { _files = new Files(new PostedFile(name, content)); }
-            public override HttpFileCollectionBase Files => _files;
-        }
-
-        private class Files : HttpFileCollectionBase
-        {
-            private readonly HttpPostedFileBase _file;
-            public Files(HttpPostedFileBase file) { _file = file; }
-            public override int Count => 1;
-            public override HttpPostedFileBase this[int index] => _file;
-            public override HttpPostedFileBase this[string name] => _file;
-            public override string[] AllKeys => new[] { "file" };
-            public override System.Collections.IEnumerator GetEnumerator() => AllKeys.GetEnumerator();
-        }
-
-        private class PostedFile : HttpPostedFileBase
-        {
-            private readonly string _name;
-            private readonly MemoryStream _content;
-            public PostedFile(string name, byte[] content) { _name = name; _content = new MemoryStream(content); }
-            public override string FileName => _name;
-            public override int ContentLength => (int)_content.Length;
-            public override string ContentType => "text/plain";
-            public override Stream InputStream => _content;
-        }
-
         private static int SaveCompany(string code)
         {
             IocContainer.Get<IUserSession>().CurrentUser = null;

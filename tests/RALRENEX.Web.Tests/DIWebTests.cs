@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Text;
 using System.Linq;
 using System.Reflection;
 using System.Web;
@@ -14,6 +16,8 @@ using MiroLin.BL.Modularity;
 using MiroLin.Tech.BL.Config;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
+using MiroLin.Tech.BL.ExportImport.JSON;
+using Newtonsoft.Json;
 using RALRENEX.BL.Setup.Parties;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using RALRENEX.BL.Data.Portlets.NetTreasury;
@@ -34,14 +38,14 @@ namespace RALRENEX.Web.Tests
         public static void Init(TestContext _)
         {
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
-            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web,ALRIMEX.Web.Main");
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.GeneralSetup.Web");
             Model.InitializeContainer();
             typeof(Startup).GetMethod("RegisterWebComponents", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
         }
 
-        private static Controller CreateController(string controller, string action)
+        private static Controller CreateController(string controller, string action, string area = "DI")
         {
             var profile = new UserProfile { Code = "DIW" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
             IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
@@ -52,9 +56,9 @@ namespace RALRENEX.Web.Tests
             signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
             IocContainer.Get<IUserSession>().CurrentUser = signedIn;
 
-            var http = new TestHttpContext(new Uri("http://localhost/DI/" + controller + "/" + action));
+            var http = new TestHttpContext(new Uri("http://localhost/" + area + "/" + controller + "/" + action));
             var route = new RouteData();
-            route.DataTokens["area"] = "DI";
+            route.DataTokens["area"] = area;
             route.Values["controller"] = controller;
             route.Values["action"] = action;
             var context = new RequestContext(http, route);
@@ -80,6 +84,46 @@ namespace RALRENEX.Web.Tests
 
                 StringAssert.Contains(json, code);
             }
+        }
+
+        /// <summary>The bank list's JSON export of its checked banks (each with its DI extension), imported back through the list's import
+        /// with the details its dialog gives: the bank of an existing code replaced (its changed description), the other added under a new code.</summary>
+        [TestMethod]
+        public void BankList_ImportsItsJsonExport_ReplacingTheExistingCode_AndAddingTheNewOne()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "XI" + DateTime.Now.Ticks.ToString().Substring(8);
+                var banks = IocContainer.Get<IRepository<Bank, int>>();
+                var id = banks.Update(new Bank { Code = code, Description = "Exported bank" }).Id;
+                var copied = banks.Update(new Bank { Code = code + "C", Description = "Copied bank" });
+                IocContainer.Get<IRepository<Bank2DI, int>>().Update(new Bank2DI { Master = copied, Notes = "DI notes" });
+                var json = (FileContentResult)Call(CreateController("Bank", "ExportChecked", "Common"), "ExportChecked", new[] { id, copied.Id });
+                var model = (JsonImportDetailsModel)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)Call(CreateController("Bank", "GetImportDetailsDialog", "Common"),
+                    "GetImportDetailsDialog", new Dictionary<string, string> { [id.ToString()] = code, [copied.Id.ToString()] = code + "C" })).Model;
+                model.Items[copied.Id.ToString()].ActionForEntity = ImportActionEnum.New;
+                model.Items[copied.Id.ToString()].NewCode = code + "N";
+
+                var controller = CreateController("Bank", "ImportEntitiesJSON", "Common");
+                controller.ControllerContext = new ControllerContext(new UploadContext(controller.Request.Url, "Bank.json",
+                    Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(json.FileContents).Replace("Exported bank", "Imported bank"))), controller.RouteData, controller);
+                var result = (JsonImportDetailsModel)((JsonResult)Call(controller, "ImportEntitiesJSON", null, JsonConvert.SerializeObject(model))).Data;
+
+                Assert.IsTrue(result.Items.Values.All(i => i.ImportResult == JsonImportResult.Succeeded), string.Concat(result.Items.Values.SelectMany(i => i.ImportErrorMessages)));
+                Assert.AreEqual("Imported bank", banks.Get(id).Description);
+                var added = banks.Queryable.Single(b => b.Code == code + "N");
+                Assert.AreEqual("Copied bank", added.Description);
+                Assert.AreEqual("DI notes", IocContainer.Get<IRepository<Bank2DI, int>>().Get(added.Id)?.Notes);
+            }
+        }
+
+        /// <summary>The action of the controller the site's factory gives for it, with the logger a request's BeginExecute gives it.</summary>
+        private static object Call(Controller controller, string action, params object[] args)
+        {
+            typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+            return controller.GetType().GetMethods().First(m => m.Name == action && m.GetParameters().Length == args.Length).Invoke(controller, args);
         }
 
         /// <summary>The rate update parameters' list answers a saved parameter set from the database.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -37,6 +38,7 @@ namespace MiroLin.BL.Serialization
                 settings.DateFormatString = ISO_DATE_TIME_FORMAT.Substring(0, Math.Min(dateTimeIsoFormat, ISO_DATE_TIME_FORMAT.Length));
             if (enumsAsStrings)
                 settings.Converters.Add(new StringEnumConverter());
+            settings.Converters.Add(new ExtendersByClassIdConverter());
             return settings;
         }
 
@@ -64,6 +66,19 @@ namespace MiroLin.BL.Serialization
 
         public static IEnumerable<T> ToEntityCollection<T, TId>(string json) where T : IEntity<TId> =>
             JsonConvert.DeserializeObject<List<T>>(json, GetSettings(null));
+
+        /// <summary>Writes an entity's extenders under their types' class ids, as <see cref="JSONStorage.ParseJSON"/> reads them back (not under their names).</summary>
+        private class ExtendersByClassIdConverter : JsonConverter
+        {
+            public override bool CanRead => false;
+
+            public override bool CanConvert(Type objectType) => typeof(IDictionary<Type, IEntityExtender>).IsAssignableFrom(objectType);
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) =>
+                serializer.Serialize(writer, ((IDictionary<Type, IEntityExtender>)value).ToDictionary(e => new JSONTypeSerializationStub(e.Key), e => e.Value));
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) => throw new NotSupportedException();
+        }
 
         /// <summary>Writes only what is loaded: lazy collections and proxies not yet fetched are left out.</summary>
         private class LoadedOnlyContractResolver : DefaultContractResolver

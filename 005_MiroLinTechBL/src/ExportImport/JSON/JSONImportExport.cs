@@ -151,6 +151,20 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
             var imported = ext.Entity;
             if (!string.IsNullOrEmpty(importConfigItem.NewCode) && imported is IEntityWithCode wc) wc.Code = importConfigItem.NewCode;
             var existing = importConfigItem.ActionForEntity == ImportActionEnum.New ? null : FindExisting(imported);
+            var target = existing == null ? ext : Repo.GetWithExtenders(existing.Id, EagerLoadingMode.CascadeDetails);
+            // The exported extenders (written without their master) go to the saved entity: onto its stored ones, else as new ones.
+            foreach (var kv in ext.Extenders.Where(kv => kv.Value != null).ToList())
+            {
+                kv.Value.Master = target.Entity;
+                if (target != ext && target.Extenders.TryGetValue(kv.Key, out var stored) && stored != null)
+                    Repo.CopyBasedOnNhibClassMapping(kv.Value, stored);
+                else
+                {
+                    ((IEntity<TId>)kv.Value).Id = default(TId);
+                    if (kv.Value is IEntityVersioned ev) ev.Ver = 0;
+                    target.Extenders[kv.Key] = kv.Value;
+                }
+            }
             if (existing == null)
             {
                 imported.Id = default(TId);
@@ -158,13 +172,10 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
                 Repo.Update(ext);
                 return ext.Entity;
             }
-            var target = Repo.GetWithExtenders(existing.Id, EagerLoadingMode.CascadeDetails);
             if (importConfigItem.ActionForEntity == ImportActionEnum.Merge)
                 MergeNotNull(imported, target.Entity);
             else
                 Repo.CopyBasedOnNhibClassMapping(imported, target.Entity);
-            foreach (var kv in ext.Extenders.Where(kv => target.Extenders.ContainsKey(kv.Key)))
-                Repo.CopyBasedOnNhibClassMapping(kv.Value, target.Extenders[kv.Key]);
             Repo.Update(target);
             return target.Entity;
         }
