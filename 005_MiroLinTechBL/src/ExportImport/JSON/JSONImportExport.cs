@@ -33,7 +33,7 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
         {
         }
 
-        /// <summary>Items for the exported ids (to codes): entities whose code exists already are replaced, the others added.</summary>
+        /// <summary>Items for the exported ids (to codes): entities whose code (or natural id) exists already are replaced, the others added.</summary>
         public JsonImportDetailsModel(Type entityType, IDictionary<string, string> importedEntities)
         {
             ContainerType = entityType?.FullName;
@@ -42,9 +42,11 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
             var existing = HasCodes
                 ? ((IQueryable)RepositoryHelper.GetRepositoryByType(entityType).Queryable).Cast<IEntityWithCode>().Where(e => codes.Contains(e.Code)).Select(e => e.Code).ToList()
                 : new List<string>();
+            // an entity whose id is its code (a currency) exists under its id
+            bool naturalIds = typeof(IEntityWithNaturalId).IsAssignableFrom(entityType);
             foreach (var kv in importedEntities)
             {
-                bool exists = kv.Value != null && existing.Contains(kv.Value);
+                bool exists = kv.Value != null && existing.Contains(kv.Value) || naturalIds && RepositoryHelper.GetRepositoryByType(entityType).Get(kv.Key) != null;
                 Items[kv.Key] = new JsonImportDetailsModelItem { Code = kv.Value, ActionForEntity = exists ? ImportActionEnum.Replace : ImportActionEnum.New };
                 if (exists) ExistingIdsToCodes[kv.Key] = kv.Value;
             }
@@ -150,6 +152,8 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
             var ext = (EntityWithExtenders<T, TId>)entity;
             var imported = ext.Entity;
             if (!string.IsNullOrEmpty(importConfigItem.NewCode) && imported is IEntityWithCode wc) wc.Code = importConfigItem.NewCode;
+            else if (!string.IsNullOrEmpty(importConfigItem.NewCode) && imported is IEntityWithNaturalId)
+                imported.Id = (TId)Convert.ChangeType(importConfigItem.NewCode, typeof(TId), System.Globalization.CultureInfo.InvariantCulture);
             var existing = importConfigItem.ActionForEntity == ImportActionEnum.New ? null : FindExisting(imported);
             var target = existing == null ? ext : Repo.GetWithExtenders(existing.Id, EagerLoadingMode.CascadeDetails);
             // The exported extenders (written without their master) go to the saved entity: onto its stored ones, else as new ones.
@@ -167,7 +171,7 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
             }
             if (existing == null)
             {
-                imported.Id = default(TId);
+                if (!(imported is IEntityWithNaturalId)) imported.Id = default(TId); // a natural id is the code it is added under
                 if (imported is IEntityVersioned v) v.Ver = 0;
                 Repo.Update(ext);
                 return ext.Entity;
