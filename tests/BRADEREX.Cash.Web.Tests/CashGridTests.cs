@@ -37,6 +37,9 @@ namespace BRADEREX.Cash.Web.Tests
         public static void Init(TestContext _)
         {
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
+            // The HTML encoder the site's Web.config gives: outside a web server, System.Web would look it up in a web
+            // configuration of its own on the first encoding (a calculated column's), and the test's settings would be lost.
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Cash.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.Cash.Web");
             Model.InitializeContainer();
             Model.Components.Register(Castle.MicroKernel.Registration.Component.For<GeneralSetup.BL.IEntityEnumeratorBL>().Instance(new Numbering()).IsDefault());
