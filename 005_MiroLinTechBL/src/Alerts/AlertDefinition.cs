@@ -30,7 +30,7 @@ namespace MiroLin.Tech.BL.Alerts
         public virtual AlertDeliveryType DeliveryType { get; set; } = AlertDeliveryType.Notification;
         public virtual bool IsOneAlertForAllEntries { get; set; }
         public virtual AlertContent Content { get; set; } = new AlertContent();
-        public virtual HeavyJob Job { get; set; }
+        public virtual HeavyJob Job { get; set; } = new HeavyJob();
         public virtual string TargetUserProperty { get; set; }
         public virtual ISet<User> TargetUsers { get; set; } = new HashSet<User>();
         public virtual ISet<UserRole> TargetUserRoles { get; set; } = new HashSet<UserRole>();
