@@ -262,8 +262,8 @@ namespace MiroLin.BL {
 		}
 
 		public static IEnumerable<Type> GetUdfsEntitiesTypes() {
-			// Every UDF-role metadata must have an "Id.UDFOwnr" relation, or this throws.
-			return InstByTp.Values.Where(x => x.Role == EntityRole.UDF).Select(metaData => metaData.Relations["Id.UDFOwnr"].MetaData.EntityType);
+			// The owner of a UDF is the entity its IEntityUDFBase<TEntity, TId> names (its key's owner is no relation of the mapping's).
+			return InstByTp.Values.Where(x => x.Role == EntityRole.UDF).Select(metaData => metaData.EntityType.GetImplementedGenericInterface(typeof(IEntityUDFBase<,>)).GetGenericArguments()[0]);
 		}
 
 		/// <returns>Entities sorted by alphabet</returns>
