@@ -228,6 +228,7 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
     public static class JSONImportExportHelper
     {
         private static readonly ConcurrentDictionary<Type, Type> _subclasses = new ConcurrentDictionary<Type, Type>();
+        private static readonly Lazy<Type[]> _concreteTypes = new Lazy<Type[]>(() => MiroLin.BL.Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract).ToArray());
 
         public static string Serialize(JSONStorage storage) =>
             JsonConvert.SerializeObject(storage, MiroLin.BL.Serialization.JSON.GetSettings(new List<ErrorEventArgs>(), true, true, 10, false, true, false, true));
@@ -245,8 +246,9 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
             return (IJSONImportExportProcessor)Activator.CreateInstance(FindSubclass(baseType) ?? baseType);
         }
 
-        /// <summary>A subclass among the model's assemblies (the site's others hold types that don't load under Mono: System.Web.Helpers' chart).</summary>
+        /// <summary>A subclass among the model's assemblies (the site's others hold types that don't load under Mono: System.Web.Helpers' chart),
+        /// scanned once: a card asking for each entity type (the converter's) outran the request when each asking scanned them.</summary>
         internal static Type FindSubclass(Type baseType) =>
-            _subclasses.GetOrAdd(baseType, b => MiroLin.BL.Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract && b.IsAssignableFrom(t) && t != b).FirstOrDefault());
+            _subclasses.GetOrAdd(baseType, b => _concreteTypes.Value.FirstOrDefault(t => b.IsAssignableFrom(t) && t != b));
     }
 }
