@@ -40,7 +40,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
 
                 Assert.AreEqual((int)list["Total"], frame.TotalRecordsCount);
                 CollectionAssert.AreEqual(list["Data"].Select(r => (int)r["Id"]).ToArray(),
-                    frame.GridData.Select(r => (int)((IEntity)((r as IEntityWithExtenders)?.Entity ?? r)).Id).ToArray());
+                    frame.GridData.Select(r => Convert.ToInt32(r.GetType().GetField(nameof(IEntity.Id)).GetValue(r))).ToArray()); // the rows' Id field
             }
         }
     }
