@@ -86,7 +86,7 @@ namespace BRADEREX.Administration.Web.Tests
                 var controller = (HeavyJobController)CreateController("Administration", "HeavyJob", "_List");
                 var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
 
-                StringAssert.Contains(json, "{\"Id\":" + job.Id + ",\"State\":0,\"CronSchedule\":\"0 0 12 * * ?\"");
+                StringAssert.Contains(json, "{\"Id\":" + job.Id + ",\"JobName\":\"Test.Handler\",\"State\":0,\"CronSchedule\":\"0 0 12 * * ?\"");
             }
         }
 
@@ -157,7 +157,7 @@ namespace BRADEREX.Administration.Web.Tests
                 var controller = (UDFTypeController)CreateController("Administration", "UDFType", "_List");
                 var json = controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content;
 
-                StringAssert.Contains(json, "\"Code\":\"" + code + "\",\"Caption\":\"Grid type\",\"DType\":1,\"Length\":0,\"Decimals\":0,\"ZeroAllowed\":false,\"NegativeAllowed\":true");
+                StringAssert.Contains(json, "\"Code\":\"" + code + "\",\"Caption\":\"Grid type\",\"DType\":1,\"Length\":0,\"Decimals\":0,\"EntityName\":null,\"ZeroAllowed\":false,\"NegativeAllowed\":true");
             }
         }
 
