@@ -48,6 +48,7 @@ namespace ALRIMEX.Host.BatchTasks.Tests
                 structure.Fields.Add(new StructureRowField { Order = 1, Path = nameof(ExportFolder.Code), FieldType = StructureFieldType.Property });
                 var dataBag = new RunEndPointExportHandler().SerializeParamsTyped(new ExportParameters { Structure = structure, Endpoint = folder });
                 _exportJobId = jobs.Update(new HeavyJob { HandlerName = typeof(RunEndPointExportHandler).FullName, DataBag = dataBag, State = JobState.WaitingForRun }, true, false).Id;
+                SavePrintToExcelJob(jobs);
             }
             using (IocContainer.BeginScope())
                 WcfHostingEngine.StartServices();
