@@ -17,7 +17,9 @@ namespace BRADEREX.GeneralSetup.BL
 				Component.For<ICurrencyRateConversionFinder>().ImplementedBy<CurrencyRateConversionFinder>().PerUsageOperationLifestyle().Named("CurrencyRateConversionFinder"),
 				Component.For<ICurrencyRateCalculator>().ImplementedBy<CurrencyRateCalculator>().LifestyleSingleton().Named("CurrencyRateCalculator"),
 				Component.For<ICurrencyRateBL>().ImplementedBy<CurrencyRateBL.CurrencyRateBL>().PerUsageOperationLifestyle().Named("CurrencyRateBL"),
-				Component.For<IEntityEnumeratorBL>().ImplementedBy<EntityEnumeratorBL>().PerUsageOperationLifestyle().Named("EntityEnumeratorBL"));
+				// the numbering's SQL is SQL Server's: on another database (PostgreSQL standing in for it) the counter rows are numbered through their mapping
+				Component.For<IEntityEnumeratorBL>().UsingFactoryMethod(() => ((NHibernate.Engine.ISessionFactoryImplementor)IocContainer.Get<ISessionHelper>().SessionFactory).Dialect is NHibernate.Dialect.MsSql2000Dialect
+					? new EntityEnumeratorBL() : (IEntityEnumeratorBL)new EntityEnumeratorByMappingBL()).PerUsageOperationLifestyle().Named("EntityEnumeratorBL"));
 		}
 	}
 }
