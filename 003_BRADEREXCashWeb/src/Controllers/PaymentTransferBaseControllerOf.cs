@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data.Payment;
@@ -8,11 +9,14 @@ using BRADEREX.Cash.Web.Models.Payment;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.Logging.UserActivity;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using MiroLin.Web.Models.CardModel;
 using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.Logging;
+using MiroLin.Web.Models;
 using MiroLin.Web.ViewModels;
 using ALRIMEX.Web.Main.Controllers.EditController;
 
@@ -20,10 +24,11 @@ namespace BRADEREX.Cash.Web.Controllers
 {
     /// <summary>
     /// Edit controller shared by the payment transfers (list, card) with the actions their card
-    /// scripts call: the bank account identifier of the chosen account and the cash flows recalculation.
+    /// scripts call: the bank account identifier of the chosen account, the cash flows recalculation and the sending to the bank.
     /// </summary>
     public abstract class PaymentTransferBaseController<TEntity, TViewModel, TParticipants, TProperties, TAcc, TCreditAcc, TCreditAccIdentifier, TIndexModel, TViewModelConfigurator, TRights> :
-        BaseEditController<TEntity, TViewModel, long, TIndexModel, ConfiguredCardModel<TViewModelConfigurator>, TRights>
+        BaseEditController<TEntity, TViewModel, long, TIndexModel, ConfiguredCardModel<TViewModelConfigurator>, TRights>,
+        IPaymentTransferBaseController<TEntity, TViewModel, TParticipants, TProperties>
         where TEntity : PaymentTransferBase<TParticipants, TProperties>, IEntityLifecycle, new()
         where TViewModel : TEntity, IViewModel<TEntity>, IPaymentTransferBaseVM, IPaymentTransferPropertiesBase, IEditableCashFlowsGeneratorVM, IPaymentTransferBaseOriginVM, new()
         where TParticipants : PaymentTransferBaseParticipants, IParticapants<TAcc, TCreditAcc, TCreditAccIdentifier>, new()
@@ -68,6 +73,31 @@ namespace BRADEREX.Cash.Web.Controllers
         public virtual JsonResult GetBankAccountIdentifier(long? accountId)
         {
             return accountId == null ? Json(new { }) : GetCreditBankAccountIdentifier(accountId.Value);
+        }
+
+        /// <summary>Saves the posted card (as Apply does), then sends the transfer to the bank (<see cref="SendTransferToBank"/>).</summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [ActionTypeActivityLog(ActionType.Edit)]
+        public virtual ActionResult SaveAndSendTransferToBank(EntityWithExtenders<TViewModel, long> entityWithExtenders)
+        {
+            if (!TryPrepareSaveAndAction(entityWithExtenders, "Save and send to bank on " + GetAHrefForReferer(nameof(SaveAndSendTransferToBank)), SR.SaveAndSendTransferToBank, out var failureResult))
+                return failureResult;
+            return SendTransferToBank((long)entityWithExtenders.Entity.Owner.Id);
+        }
+
+        /// <summary>Sends the saved transfer to the bank through the banking service, as the send job does; the service's answer in a toast.</summary>
+        [HttpPost]
+        [ActionTypeActivityLog(ActionType.DataChange)]
+        public virtual ActionResult SendTransferToBank(long id)
+        {
+            using (var helper = IocContainer.Get<ISCServiceCommunicationHelper<TEntity, TParticipants, TProperties>>())
+            {
+                var sent = helper.TrySendTrasactionsToBank(new List<long> { id }, out var errors);
+                IocContainer.Get<IToastrHelper>().AddToast(sent ? typeof(TEntity).GetEntityCaption() + " " + BL.SR.SendToBankSuccessfully : BL.SR.SendTransferToBank,
+                    errors.Select(e => e.Item2), sent ? ToastrType.Success : ToastrType.Error);
+            }
+            return RedirectTo(GetRedirect());
         }
 
         /// <summary>Cash flows of the posted card, recalculated (the flows grid, as IntercoPaymentController answers); or its validation errors.</summary>

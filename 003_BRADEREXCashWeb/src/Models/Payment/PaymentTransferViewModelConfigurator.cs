@@ -78,6 +78,13 @@ namespace BRADEREX.Cash.Web.Models.Payment
                 .SetDialogButton(() => MiroLin.Web.SR.Ok, false, "braderex.moduleData[\"braderex.balancingTransferCard\"].saveTemplate", ButtonOrderPriority.Major)
                 .SetDialogButton(() => ALRIMEX.Web.Main.SR.Cancel, false, "braderex.moduleData[\"braderex.balancingTransferCard\"].saveTemplateForm", ButtonOrderPriority.Major)
                 .SetPrimaryCardButton(true, true, "btn-secondary");
+
+            // Saves the card as Apply does, then sends the transfer to the bank.
+            model
+                .AddCardAction<PaymentTransferController>(c => c.SaveAndSendTransferToBank(null), ActionsControllerTypeName, ActionsControllerNamespace, ActionsControllerName)
+                .SetAvailabilityMode(AvailabilityMode.Always | AvailabilityMode.CreateUpdateActionsSplitCommonScreen | customAvailability)
+                .SetDisplayText(() => SR.SaveAndSendTransferToBank)
+                .SetPrimaryCardButton();
         }
 
         /// <summary>
