@@ -9,6 +9,8 @@ using BRADEREX.Cash.BL.Setup.Payment;
 using Castle.Core.Logging;
 using Castle.MicroKernel;
 using MiroLin.BL;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
 
 namespace BRADEREX.Cash.BL.SCServiceCommunication
@@ -109,7 +111,12 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
         protected override void ProcessResults(SendResult result)
         {
             foreach (var t in _toSend)
+            {
                 _batch.Transfers.Add(t);
+                // Send time is stored in UTC, and the sender is the user of the current session, as for a transfer the service already had.
+                t.SendingDateTime = DateTimeHelper.UtcNow;
+                t.SentBy = IocContainer.Get<IUserRepository>().GetProxy(IocContainer.Get<IUserSession>().CurrentUserId);
+            }
             _batch.IdServiceJob = result.IdJob;
             _batch = BatchRepository.Update(_batch);
             using (IocContainer.Get<IOprnContext>().AddContext("TransactionStatusEdit"))
