@@ -42,7 +42,6 @@ namespace BRADEREX.Cash.Web.Tests
             System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Cash.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.Cash.Web");
             Model.InitializeContainer();
-            Model.Components.Register(Castle.MicroKernel.Registration.Component.For<GeneralSetup.BL.IEntityEnumeratorBL>().Instance(new Numbering()).IsDefault());
             // The site's start (Global.asax): its web components, the area's controllers among them.
             typeof(ALRIMEX.Web.Main.Startup).GetMethod("RegisterWebComponents", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())

@@ -23,13 +23,44 @@ namespace BRADEREX.Cash.Web.Tests
         public void PaymentTransfer_SentByTheSendJob_GetsTheServicesBankingStatus()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var service = StartedService(tag, out var profileId, out var sender);
+            try
+            {
+                var id = SavedPaymentTransfer(tag, profileId);
+                var send = new SCServiceSendPaymentTransfersHandlerMulti();
+                var status = new SCServiceGetPaymentTransfersStatusHandlerSingle();
+                var sent = Job(send, send.SerializeParamsTyped(new TransactionSendTaskParams { Ids = { id } }), sender);
+                Assert.AreEqual("PaymentTransfer " + BL.SR.SendToBankSuccessfully, sent);
+                var followed = Job(status, status.SerializeParamsTyped(new BatchTasksParams<long> { Id = id }), sender);
+                using (IocContainer.BeginScope())
+                {
+                    var transfer = IocContainer.Get<IRepository<PaymentTransfer, long>>().Get(id);
+                    Assert.AreEqual(BL.SR.TransfersStatusReturnedSuccessfully, followed);
+                    Assert.AreEqual((PaymentTransactionStatus.Sent, "TrnGenerated", 32, sender.Entity.Id, true), (transfer.LifecycleStatus, transfer.BankingStatus,
+                        transfer.BankingBatch.IdServiceJob.Length, transfer.SentBy.Id, transfer.SendingDateTime.HasValue), transfer.Warnings);
+                    StringAssert.StartsWith(transfer.BankingBatch.Number, BankingBatch.NUM_CODE + DateTime.UtcNow.ToString("yyyyMMdd"));
+                }
+
+                service.Stop();
+                followed = Job(status, status.SerializeParamsTyped(new BatchTasksParams<long> { Id = id }), sender);
+                Assert.AreNotEqual(BL.SR.TransfersStatusReturnedSuccessfully, followed);
+                Assert.IsFalse(string.IsNullOrEmpty(followed));
+            }
+            finally
+            {
+                service.Close();
+            }
+        }
+
+        /// <summary>The banking service stand-in on a free port, the Cash settings pointing at it; a profile for the card and the user sending (his settings the tenant's).</summary>
+        private static System.Net.HttpListener StartedService(string tag, out long profileId, out EntityWithExtenders<User, int> sender)
+        {
             var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             free.Start();
             var port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             var url = "http://127.0.0.1:" + port;
             var service = SageFcsServer.Program.Start(port, "SXA" + tag, "Pwd-" + tag, "WG" + tag);
-            long profileId;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -50,51 +81,20 @@ namespace BRADEREX.Cash.Web.Tests
                 var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
                 IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
                 profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+                sender = new EntityWithExtenders<User, int> { Entity = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "S" + tag, Name = "Sender", Active = true, PublicProfile = IocContainer.Get<IUserProfileRepository>().GetPublicProfile() }) };
             }
-            try
-            {
-                var id = SavedPaymentTransfer(tag, profileId);
-                var send = new SCServiceSendPaymentTransfersHandlerMulti();
-                var status = new SCServiceGetPaymentTransfersStatusHandlerSingle();
-                var sent = Job(send, send.SerializeParamsTyped(new TransactionSendTaskParams { Ids = { id } }));
-                Assert.AreEqual("PaymentTransfer " + BL.SR.SendToBankSuccessfully, sent);
-                var followed = Job(status, status.SerializeParamsTyped(new BatchTasksParams<long> { Id = id }));
-                using (IocContainer.BeginScope())
-                {
-                    var transfer = IocContainer.Get<IRepository<PaymentTransfer, long>>().Get(id);
-                    Assert.AreEqual(BL.SR.TransfersStatusReturnedSuccessfully, followed);
-                    Assert.AreEqual((PaymentTransactionStatus.Sent, "TrnGenerated", 32), (transfer.LifecycleStatus, transfer.BankingStatus, transfer.BankingBatch.IdServiceJob.Length), transfer.Warnings);
-                }
-
-                service.Stop();
-                followed = Job(status, status.SerializeParamsTyped(new BatchTasksParams<long> { Id = id }));
-                Assert.AreNotEqual(BL.SR.TransfersStatusReturnedSuccessfully, followed);
-                Assert.IsFalse(string.IsNullOrEmpty(followed));
-            }
-            finally
-            {
-                service.Close();
-            }
+            return service;
         }
 
-        /// <summary>The job run by its handler as the batch-task host runs it, in a scope of its own.</summary>
-        private static string Job(IJobHandler handler, string dataBag)
+        /// <summary>The job run by its handler as the batch-task host runs it, in a scope of its own, as its user.</summary>
+        private static string Job(IJobHandler handler, string dataBag, EntityWithExtenders<User, int> user)
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                return handler.HandleJob(null, new HeavyJob { DataBag = dataBag }, new TaskNotificationData());
-        }
-
-        /// <summary>The numbers (a banking batch's) given by a counter: the numbering's SQL is SQL Server's.</summary>
-        private class Numbering : GeneralSetup.BL.IEntityEnumeratorBL
-        {
-            private int _last = DateTime.Now.Millisecond * 100;
-            public string GetEntityNumber(Guid entityId, string prefix = null, string dateTemplate = null, byte? trailingNumLength = null) =>
-                prefix + DateTime.UtcNow.ToString(dateTemplate ?? "yyMMdd") + (++_last).ToString().PadLeft(trailingNumLength ?? 6, '0');
-            public string GetEntityNumber(Type entityType, string prefix = null, string dateTemplate = null, byte? trailingNumLength = null) =>
-                GetEntityNumber(Guid.Empty, prefix, dateTemplate, trailingNumLength);
-            public string GetEntityNumber<T>(string prefix = null, string dateTemplate = null, byte? trailingNumLength = null) =>
-                GetEntityNumber(Guid.Empty, prefix, dateTemplate, trailingNumLength);
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = user;
+                return handler.HandleJob(null, new HeavyJob { DataBag = dataBag, User = user.Entity }, new TaskNotificationData());
+            }
         }
 
         /// <summary>A payment transfer posted through its blank card, as PaymentTransferCard_PostedTransfer_IsSavedWithItsFlow posts it.</summary>
