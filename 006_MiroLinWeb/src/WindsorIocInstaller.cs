@@ -13,7 +13,8 @@ using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 namespace MiroLin.Web
 {
 	/// <summary>MiroLin.Web's own registrations, found by Model.InitializeContainer: the view models' repositories and the
-	/// request's HtmlHelper that a card's properties layout renders with, the attachments helper of the cards with files; after
+	/// request's HtmlHelper that a card's properties layout renders with, the attachments helper of the cards with files, the
+	/// entities' links (ControllerToolsHelper: the notifications', the search's); after
 	/// the modules' installers, the controllers (named "[area/]controller#entity" as the modules' installers name theirs, so
 	/// none is registered twice), the security configurators and the modules' web repositories, which the site and the
 	/// schema worker's menu (the dashboards) read.</summary>
@@ -23,6 +24,7 @@ namespace MiroLin.Web
 		{
 			container.RegisterViewRepository();
 			container.Register(Component.For<IHtmlHelperContainer>().ImplementedBy<HtmlHelperContainer>().PerUsageOperationLifestyle());
+			container.Register(Component.For<IEntityLinksHelper>().ImplementedBy<Controllers.Tools.ControllerToolsHelper>().LifestyleSingleton());
 			Model.AddGeneralizedTypeRegistration(Component.For(typeof(IViewEntityWithAttachmentsHelper<>)).ImplementedBy(typeof(ViewEntityWithAttachmentsHelper<>)).Named(typeof(ViewEntityWithAttachmentsHelper<>).Name).LifestyleTransient());
 			Model.AddAllTypesRegistrator(reg => reg.BasedOn<IIxnedorBaseController>()
 				.If(t => !t.IsGenericTypeDefinition && typeof(Controller).IsAssignableFrom(t) && !typeof(IExtentionController).IsAssignableFrom(t))

@@ -10,18 +10,14 @@ namespace MiroLin.Tech.BL.FullText
 {
     /// <summary>
     /// Told of every insert, update and delete; a change of an entity declared searchable (a FullTextFieldsContainer of its type
-    /// exists) is reported for the full-text index. The index engine itself is not part of these sources.
+    /// exists) is logged; the full-text index (FullTextHelper, kept in the site's memory) takes it at its next rebuild.
     /// </summary>
     public class FTIndexEventListener : IPostUpdateEventListener, IPostInsertEventListener, IPostDeleteEventListener
     {
-        private static readonly Lazy<ILookup<Type, Type>> _searchable = new Lazy<ILookup<Type, Type>>(() =>
-            Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract && t.BaseType?.IsGenericType == true && t.BaseType.GetGenericTypeDefinition() == typeof(FullTextFieldsContainer<>))
-                .ToLookup(t => t.BaseType.GetGenericArguments()[0]));
-
         private static void Changed(string change, object entity, object id)
         {
             var type = NHibernate.Proxy.NHibernateProxyHelper.GetClassWithoutInitializingProxy(entity);
-            if (_searchable.Value.Contains(type))
+            if (FullTextHelper.SearchableTypes.Value.Contains(type))
                 LogTools.GetLogger(typeof(FTIndexEventListener)).Debug($"Full-text index: {change} {type.Name} {id}");
         }
 
