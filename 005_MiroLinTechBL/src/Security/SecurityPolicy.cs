@@ -11,6 +11,7 @@ namespace MiroLin.Tech.BL.Security
     /// <summary>A set of functional rights granted to the roles that hold the policy.</summary>
     [DisplayResource(typeof(SR))]
     [ClassId("2B6E9D14-7A3C-4F0B-8E52-C4D1A9F7B063")]
+    [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
     public class SecurityPolicy : EntityVersioned<long>, IHasPredefined
     {

@@ -69,6 +69,7 @@ namespace MiroLin.Tech.BL.Users
 
     [DisplayResource(typeof(SR))]
     [ClassId("8B2D4F61-3C7E-4A95-B0D2-6E1F9A8C3B27")]
+    [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
     public class UserRole : EntityVersioned<int>, IEntityWithWarnAndXEye, IListEntity
     {

@@ -627,16 +627,14 @@ namespace MiroLin.Web.ViewModelConfiguration
 		/// <returns></returns>
 		protected PropertyMetadataDescriptor Define(PropertyMetadata propertyMetadata)
 		{
-			// Cyclic properties skip the lookup for an existing descriptor. Every cyclic hit
-			// therefore gets a fresh descriptor in the exclude list instead of reusing one from
-			// the main list.
+			// A property already defined (by the traversal's conventions) is returned, so the custom
+			// display adds to its settings: its type is in ProcessedTypes by then, which would make a
+			// complex property (a set, a component) look cyclic and leave it off the card. Only a
+			// cyclic property not yet defined gets a descriptor in the exclude list.
+			var found = GetPropertyMetadataDescriptorBy(propertyMetadata);
+			if (found != null)
+				return found;
 			var isCyclicTypeDefinition = IsCyclicTypeDefinition(propertyMetadata);
-			if (!isCyclicTypeDefinition)
-			{
-				var found = GetPropertyMetadataDescriptorBy(propertyMetadata);
-				if (found != null)
-					return found;
-			}
 			// When the view model is already defined, descriptors use its inheritance type.
 			// Otherwise they use the plain view model inheritance.
 			var inheritanceType = IsViewModelAlreadyDefined ? InheritanceType : ViewModelInheritanceType.LastWinUnion;
