@@ -34,8 +34,8 @@ namespace BRADEREX.Administration.Web.Tests
                 IocContainer.Get<IModelHelper>().InitCfg();
         }
 
-        /// <summary>The controller the site's factory makes for the request's area, controller and action; the signed-in user's profile holds the site's public address.</summary>
-        internal static Controller CreateController(string area, string controller, string action)
+        /// <summary>The controller the site's factory makes for the request's area, controller and action (and its posted form); the signed-in user's profile holds the site's public address.</summary>
+        internal static Controller CreateController(string area, string controller, string action, System.Collections.Specialized.NameValueCollection form = null)
         {
             var profile = new UserProfile { Code = "ADM" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
             IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
@@ -45,7 +45,7 @@ namespace BRADEREX.Administration.Web.Tests
             signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
             IocContainer.Get<IUserSession>().CurrentUser = signedIn;
 
-            var http = new TestHttpContext(new Uri("http://localhost/" + area + "/" + controller + "/" + action));
+            var http = new TestHttpContext(new Uri("http://localhost/" + area + "/" + controller + "/" + action), form);
             var route = new RouteData();
             route.DataTokens["area"] = area;
             route.Values["controller"] = controller;

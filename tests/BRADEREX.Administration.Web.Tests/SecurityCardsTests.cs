@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Reflection;
+using System.Web.Mvc;
+using BRADEREX.Administration.Web.Controllers;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+
+namespace BRADEREX.Administration.Web.Tests
+{
+    public partial class AdministrationWebTests
+    {
+        /// <summary>The security cards' sets as the site posts them (the multi-select lookups' ids): a user created with a role holds
+        /// the role, a role created with a policy holds the policy.</summary>
+        [TestMethod]
+        public void SecurityCards_SaveThePostedRolesOfAUserAndPoliciesOfARole()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            int roleId;
+            long policyId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                roleId = IocContainer.Get<IRepository<UserRole, int>>().Update(new UserRole { Code = "R" + tag, Description = "Role" }).Id;
+                policyId = IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(new SecurityPolicy { Code = "P" + tag, Description = "Policy", IsGlobal = true }).Id;
+            }
+            PostCard<User, UserController>("User", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "U" + tag },
+                { "Entity.Description", "User" }, { "Entity.NewPassword", "Card-pass1" }, { "Entity.NewPassword2", "Card-pass1" }, { "Entity.UserRoles", roleId.ToString() } }, (c, e) => c.Create(e));
+            PostCard<UserRole, UserRoleController>("UserRole", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "Q" + tag },
+                { "Entity.Description", "Role" }, { "Entity.SecurityPolicies", policyId.ToString() } }, (c, e) => c.Create(e));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                Assert.AreEqual(roleId, IocContainer.Get<IRepository<User, int>>().Queryable.Single(u => u.Code == "U" + tag).UserRoles.Single().Id);
+                Assert.AreEqual(policyId, IocContainer.Get<IRepository<UserRole, int>>().Queryable.Single(r => r.Code == "Q" + tag).SecurityPolicies.Single().Id);
+            }
+        }
+
+        /// <summary>Binds the posted form as the site's model binder binds the card's parameter "entity", and saves it through the card's action.</summary>
+        private static void PostCard<T, TController>(string name, NameValueCollection form, Func<TController, EntityWithExtenders<T, int>, ActionResult> create)
+            where T : class, IEntity<int> where TController : Controller
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (TController)CreateController("Administration", name, "Create", form);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var type = typeof(EntityWithExtenders<T, int>);
+                var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true,
+                    ModelState = controller.ModelState, ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } };
+                var card = (EntityWithExtenders<T, int>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, binding);
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                var result = create(controller, card);
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception?.Message)));
+            }
+        }
+    }
+}
