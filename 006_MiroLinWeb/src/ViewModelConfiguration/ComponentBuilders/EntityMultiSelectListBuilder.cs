@@ -196,7 +196,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 SuppressLabel = suppressLabelAttribute?.SupressStatus ?? false
             };
 
-            return HtmlHelper.Partial("MultiSelectLookupKendo", model, viewData);
+            // The Kendo widget's own view is in no source: the multi-select lookup's view takes the same model.
+            return HtmlHelper.Partial(MultiSelectLookupModel.MULTI_SELECT_LOOKUP, model, viewData);
         }
 
         /// <summary>

@@ -31,7 +31,6 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 
             SetEditability(out bool isEdit, out bool isRoProp);
 
-            var kendoMultiSelectAttribute = viewData.GetModelAttribute<KendoMultiSelectAttribute>(PropertyName, false);
             var multiSelectLookupAttribute = viewData.GetModelAttribute<MultiSelectLookupAttribute>(PropertyName, false);
             var multiSelectLookupSettingsAttribute = viewData.GetModelAttribute<MultiSelectLookupSettingsAttribute>(PropertyName, false);
             var detailGridAttribute = viewData.GetModelAttribute<DetailGridAttribute>(PropertyName, false);
@@ -42,7 +41,9 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             // present and name a generic type or this throws.
             var entityType = multiSelectLookupAttribute.SourceEntityType.GetGenericArguments()[0];
 
-            string viewName = kendoMultiSelectAttribute != null ? "MultiSelectLookupKendo" : "MultiSelectLookup";
+            // The Kendo widget's own view (MultiSelectLookupKendo) is in no source: both show through the
+            // multi-select lookup's view, which takes the same model.
+            string viewName = MultiSelectLookupModel.MULTI_SELECT_LOOKUP;
 
             // An explicit DisplayName attribute wins over the metadata display name.
             var propertyDescription = displayNameAttribute == null ? viewData.ModelMetadata.GetPropertyMetadata(PropertyName).DisplayName : displayNameAttribute.DisplayName;
