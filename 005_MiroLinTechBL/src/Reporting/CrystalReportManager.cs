@@ -96,9 +96,7 @@ namespace MiroLin.Tech.BL.Reporting
                 report.SetDataSource(model.GetMasterCollection().ToList());
                 foreach (var parameter in model.Parameters)
                     report.SetParameterValue(parameter.Name, parameter.Value);
-                return report.ExportToStream(format == OutputFormat.Word ? ExportFormatType.WordForWindows
-                    : format == OutputFormat.RichText ? ExportFormatType.RichText
-                    : format == OutputFormat.Excel ? ExportFormatType.Excel : ExportFormatType.PortableDocFormat);
+                return report.ExportToStream(ExportFormat(format));
             }
             finally
             {
@@ -107,6 +105,28 @@ namespace MiroLin.Tech.BL.Reporting
                     File.Delete(path);
             }
         }
+
+        /// <summary>A report without template whose only row is the message, exported in the format.</summary>
+        public static Stream GetMessageReport(string message, OutputFormat format)
+        {
+            var path = Path.GetTempFileName();
+            var report = new ReportDocument();
+            try
+            {
+                report.Load(path);
+                report.SetDataSource(new[] { new { Message = message ?? string.Empty } });
+                return report.ExportToStream(ExportFormat(format));
+            }
+            finally
+            {
+                report.Close();
+                File.Delete(path);
+            }
+        }
+
+        static ExportFormatType ExportFormat(OutputFormat format) => format == OutputFormat.Word ? ExportFormatType.WordForWindows
+            : format == OutputFormat.RichText ? ExportFormatType.RichText
+            : format == OutputFormat.Excel ? ExportFormatType.Excel : ExportFormatType.PortableDocFormat;
 
         /// <summary>The renderer (the CrystalDecisions stand-in) does not read a template's layout: no layout is given.</summary>
         public object GetReportDOM(object template) => null;

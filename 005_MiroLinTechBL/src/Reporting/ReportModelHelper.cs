@@ -64,8 +64,8 @@ namespace MiroLin.Tech.BL.Reporting
             return (Stream)IocContainer.Get<IReportManager>().GetReport(this, format, template);
         }
 
-        /// <summary>The message alone, as plain text, for a report without data.</summary>
+        /// <summary>A report showing only the message, in the format, for a report without data.</summary>
         public virtual Stream GetEmptyReportStream(string message, OutputFormat format = OutputFormat.Pdf) =>
-            new MemoryStream(System.Text.Encoding.UTF8.GetBytes(message ?? string.Empty));
+            CrystalReportManager.GetMessageReport(message, format);
     }
 }
