@@ -11,13 +11,22 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
     /// <summary>Views and detail grids of an Excel export.</summary>
     public static class ExcelExportHelper
     {
-        /// <summary>The view as the export writes it: all rows, no paging, and the columns the settings ask for.</summary>
+        /// <summary>
+        /// The view as the export writes it: all rows, no paging, the columns the settings ask for, and each calculated column
+        /// as its configuration's Excel action writes it (e.g. a formatted amount as its amount, currency and direction),
+        /// the columns it leaves out (XLExclude) removed.
+        /// </summary>
         public static void PrepareMainViewParams(EntityViewParameters view, ExcelSettings settings, ICalcFieldsConfig calcFieldsConfig)
         {
             if (view == null) throw new ArgumentNullException(nameof(view));
             view.PagingDisabled = true;
             view.OnlyTopRecords = false;
             ModifyColumnsBasedOnSettings(view, settings, false);
+            foreach (var column in view.Columns.Where(c => c.GetPropertyPathInfo().IsCalculated).ToList())
+                calcFieldsConfig?.AllConfigs.FirstOrDefault(k => k?.Column.GetPropertyPathInfo().PropertyPath_AsFieldName == column.GetPropertyPathInfo().PropertyPath_AsFieldName)
+                    ?.ExcelAction?.Invoke(calcFieldsConfig, view, column);
+            foreach (var column in view.Columns.Where(c => c.XLExclude).ToList())
+                view.Columns.Remove(column);
         }
 
         /// <summary>Adds the id column when the ids are exported (as the first column of a grid's own export).</summary>
