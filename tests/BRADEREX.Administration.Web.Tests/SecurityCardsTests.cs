@@ -28,7 +28,8 @@ namespace BRADEREX.Administration.Web.Tests
                 policyId = IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(new SecurityPolicy { Code = "P" + tag, Description = "Policy", IsGlobal = true }).Id;
             }
             PostCard<User, UserController>("User", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "U" + tag },
-                { "Entity.Description", "User" }, { "Entity.NewPassword", "Card-pass1" }, { "Entity.NewPassword2", "Card-pass1" }, { "Entity.UserRoles", roleId.ToString() } }, (c, e) => c.Create(e));
+                { "Entity.Description", "User" }, { "Entity.NewPassword", "Card-pass1" }, { "Entity.NewPassword2", "Card-pass1" }, { "Entity.UserRoles", roleId.ToString() },
+                { "Extenders[0].Value.Id", "0" }, { "Extenders[0].Value.LocalCultureID", "English" } }, (c, e) => c.Create(e));
             PostCard<UserRole, UserRoleController>("UserRole", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "Q" + tag },
                 { "Entity.Description", "Role" }, { "Entity.SecurityPolicies", policyId.ToString() } }, (c, e) => c.Create(e));
             using (IocContainer.BeginScope())
@@ -49,6 +50,9 @@ namespace BRADEREX.Administration.Web.Tests
                 var controller = (TController)CreateController("Administration", name, "Create", form);
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder(); // the site's binders (Global.asax)
+                ModelBinders.Binders[typeof(DateTime)] = ModelBinders.Binders[typeof(DateTime?)] = new MiroLin.Web.Binders.DateTimeModelBinder();
+                ModelBinders.Binders[typeof(System.Collections.Generic.IDictionary<Type, IEntityExtender>)] = new MiroLin.Web.Binders.ExtendersBinder();
                 var type = typeof(EntityWithExtenders<T, int>);
                 var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true,
                     ModelState = controller.ModelState, ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } };
