@@ -293,7 +293,8 @@ namespace MiroLin.BL {
 		/// not seen. The "Def" relation is skipped when matching the owner.
 		/// </summary>
 		private static readonly Func<Type, EntityMapMetaData> _getUDFMetaDataImpl = CacheHelper.MemoizeGlobal<Type, EntityMapMetaData>(entityType => {
-			return InstByTp.Values.FirstOrDefault(x => x.Role == EntityRole.UDF && x.Relations.Any(y => y.Value.MetaData.EntityType == entityType && y.Key != "Def"));
+			// The UDF of an entity is the one whose IEntityUDFBase<TEntity, TId> names it (its key's owner is no relation of the mapping's).
+			return InstByTp.Values.FirstOrDefault(x => x.Role == EntityRole.UDF && x.EntityType.GetImplementedGenericInterface(typeof(IEntityUDFBase<,>)).GetGenericArguments()[0] == entityType);
 		}, "EntityMapMetaData#_getUDFMetaDataImpl");
 		internal static EntityMapMetaData GetUDFMetaData(Type entityType) {
 			return _getUDFMetaDataImpl(entityType);

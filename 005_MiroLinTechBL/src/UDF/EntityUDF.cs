@@ -21,13 +21,15 @@ namespace MiroLin.Tech.BL.UDF
         public UdfId(TDef def, TOwner owner)
         {
             UDFDef = def;
-            Owner = owner;
+            UDFOwnr = owner;
         }
 
         public virtual TDef UDFDef { get; set; }
-        public virtual TOwner Owner { get; set; }
+        /// <summary>The owner entity, as the queries name it (Id.UDFOwnr).</summary>
+        public virtual TOwner UDFOwnr { get; set; }
+        [SkipPropertyInMapping] public virtual TOwner Owner { get => UDFOwnr; set => UDFOwnr = value; }
 
-        [SkipPropertyInMapping] private object OwnerId => (Owner as IEntity)?.Id;
+        [SkipPropertyInMapping] private object OwnerId => (UDFOwnr as IEntity)?.Id;
         [SkipPropertyInMapping] private object DefId => (UDFDef as IEntity)?.Id;
 
         public virtual bool EqualsById(object ownerId, object defId) => Equals(OwnerId, ownerId) && Equals(DefId, defId);
@@ -126,7 +128,7 @@ namespace MiroLin.Tech.BL.UDF
             ComponentAsId(x => x.Id, id =>
             {
                 id.ManyToOne(i => i.UDFDef, m => m.Column("UDFDEF_ID"));
-                id.ManyToOne(i => i.Owner, m => m.Column(MappingConvention.TableNameByEntityNoPrefix(typeof(TEntity)) + MappingConvention.PK_COL_SUFFIX));
+                id.ManyToOne(i => i.UDFOwnr, m => m.Column(MappingConvention.TableNameByEntityNoPrefix(typeof(TEntity)) + MappingConvention.PK_COL_SUFFIX));
             });
             Property(x => x.ValueStr, m => m.Column("VALUESTR"));
             Property(x => x.ValueNum, m => m.Column("VALUENUM"));
