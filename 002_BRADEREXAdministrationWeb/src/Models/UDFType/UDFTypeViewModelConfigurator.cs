@@ -6,6 +6,7 @@ using MiroLin.Web.Extenders;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 
 namespace BRADEREX.Administration.Web.Models.UDFType
@@ -20,6 +21,13 @@ namespace BRADEREX.Administration.Web.Models.UDFType
             // The lambda runs on the entity wrapped with its extenders, so Code is read through
             // x.Entity.
             return GetCaptionIdFromEntity((EntityWithExtenders<MiroLin.Tech.BL.UDF.UDFType, long> x) => x.Entity.Code, entity);
+        }
+
+        protected override void InitializeCustomDisplay()
+        {
+            base.InitializeCustomDisplay();
+            // The referenced entity's System.Type is no card field (its members were posted and the binder could not make a Type).
+            Define(e => e.Entity.EntityType).SetToSkip();
         }
     }
 }
