@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
-using System.Web.Mvc;
 using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Models;
 using ALRIMEX.Web.Main.UI;
 using BRADEREX.GeneralSetup.BL;
+using BRADEREX.GeneralSetup.Web.Controllers;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.FullText;
@@ -28,9 +28,12 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 FullTextHelper.PopulateIndex(GuiTaskHelper.GetTasksToIndex(IocContainerExt.GetControllerHandlers()));
 
                 var controller = (SearchController)CreateController(null, "Search", "SearchFullTextResult");
-                var found = ((SearchModel)((ViewResult)controller.SearchFullTextResult(code)).Model).Documents.Single();
+                FluentSecurity.SecurityConfigurator.Configure(c => { c.Advanced.IgnoreMissingConfiguration(); c.For<BankController>(); }); // the bank's card allowed
 
-                Assert.AreEqual("Common/Bank/Details/" + id, found.Id);
+                controller.SearchFullTextResult(code);
+                var found = ((SearchModel)controller.ViewData.Model).Documents.Single();
+
+                Assert.AreEqual("common/bank/Details/" + id, found.Id);
             }
         }
     }
