@@ -23,6 +23,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null; // the revision names no user: the tests' users are not stored
                 var id = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "Searched bank" }).Id;
                 FullTextHelper.ReCreateIndex();
                 FullTextHelper.PopulateIndex(GuiTaskHelper.GetTasksToIndex(IocContainerExt.GetControllerHandlers()));
