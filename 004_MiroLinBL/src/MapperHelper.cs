@@ -7,7 +7,8 @@ namespace MiroLin.BL
 {
     /// <summary>
     /// The shared mapper, configured once with the AutoMapper profiles of the inspected assemblies; collections
-    /// of items with an EqualityComparison are updated in place.
+    /// of items with an EqualityComparison are updated in place. A configuration that failed (the first request aborted
+    /// while it ran) is built again by the next caller.
     /// </summary>
     public class MapperHelper : IMapperHelper
     {
@@ -19,7 +20,7 @@ namespace MiroLin.BL
                 foreach (var profile in Model.GetAssembliesToInspect().SelectMany(a => a.GetTypes())
                              .Where(t => typeof(Profile).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters))
                     cfg.AddProfile(profile);
-            }).CreateMapper());
+            }).CreateMapper(), System.Threading.LazyThreadSafetyMode.PublicationOnly);
 
         public IMapper GlobalMapper => _mapper.Value;
     }
