@@ -27,6 +27,7 @@ namespace MiroLin.Tech.BL.UDF
         public virtual TDef UDFDef { get; set; }
         /// <summary>The owner entity, as the queries name it (Id.UDFOwnr).</summary>
         public virtual TOwner UDFOwnr { get; set; }
+        /// <summary>UDFOwnr under the name the Cash reconciliation reads (ManualRcnByCreationProcess).</summary>
         [SkipPropertyInMapping] public virtual TOwner Owner { get => UDFOwnr; set => UDFOwnr = value; }
 
         [SkipPropertyInMapping] private object OwnerId => (UDFOwnr as IEntity)?.Id;
@@ -86,8 +87,8 @@ namespace MiroLin.Tech.BL.UDF
 
         IEntity IEntityUDFBase.Owner
         {
-            get => Id?.Owner;
-            set => (Id ?? (Id = new UdfId<UDFDef, TEntity>(null, null))).Owner = (TEntity)value;
+            get => Id?.UDFOwnr;
+            set => (Id ?? (Id = new UdfId<UDFDef, TEntity>(null, null))).UDFOwnr = (TEntity)value;
         }
 
         /// <summary>The value in the column of the field's type (the dictionary entry for dictionary types).</summary>

@@ -172,7 +172,7 @@ namespace MiroLin.Tech.BL.UDF
             foreach (var udf in udfs.OfType<EntityUDF<TEntity, TId>>())
             {
                 var repo = RepositoryHelper.GetRepositoryByType(udf.GetType());
-                udf.Id.Owner = entity;
+                udf.Id.UDFOwnr = entity;
                 if (udf.Value != null) repo.Update(udf);
                 else if (stored != null && stored.Contains(udf)) repo.Delete(udf);
                 else continue;
