@@ -27,7 +27,7 @@ namespace MiroLin.Tech.BL.UDF
         public virtual TDef UDFDef { get; set; }
         /// <summary>The owner entity, as the queries name it (Id.UDFOwnr).</summary>
         public virtual TOwner UDFOwnr { get; set; }
-        /// <summary>UDFOwnr under the name the Cash reconciliation reads (ManualRcnByCreationProcess).</summary>
+        /// <summary>UDFOwnr under the name the modules' own code reads (the Cash manual reconciliation, the statements' UDF editability).</summary>
         [SkipPropertyInMapping] public virtual TOwner Owner { get => UDFOwnr; set => UDFOwnr = value; }
 
         [SkipPropertyInMapping] private object OwnerId => (UDFOwnr as IEntity)?.Id;
