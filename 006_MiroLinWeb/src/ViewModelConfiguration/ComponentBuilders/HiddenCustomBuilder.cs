@@ -70,12 +70,21 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
           return PooledStringBuilder.GetStringAndRelease(sb);
     }
 
+    // The model's declared or runtime type (a lazy proxy renders as the type it stands for).
+    private bool IsUnrenderedObject(string value)
+    {
+      return value.Equals(this.Metadata.ModelType.ToString(), StringComparison.InvariantCultureIgnoreCase)
+             || value.Equals(this.Metadata.GetRealModelType().ToString(), StringComparison.InvariantCultureIgnoreCase);
+    }
+
     public MvcHtmlString ToHtml()
     {
-      // Only array types emit per-element fields. Other values get one hidden field bound by name.
+      // Only array types emit per-element fields. Other values get one hidden field bound by name,
+      // but an object that renders as its type name (an entity: the user's personal profile) is not
+      // posted back, as for a disabled field, so the stored value stays.
       var html = this.Metadata.ModelType.IsArray 
                  ? GetArrayHtml() 
-                 : Helper.Hidden(ForProperty).ToHtmlString();
+                 : IsUnrenderedObject(Helper.Value(ForProperty).ToString()) ? string.Empty : Helper.Hidden(ForProperty).ToHtmlString();
 
       return new MvcHtmlString(html);
     }
