@@ -53,8 +53,9 @@ namespace MiroLin.Tech.BL.Localization
         /// <summary>Mono knows Spanish only by its modern sort (es-ES, 3082), not by 1034 (traditional sort).</summary>
         public static CultureInfo GetCultureInfoFromEnum(LocalCultureEnum culture) => culture == LocalCultureEnum.Spanish ? CultureInfo.GetCultureInfo("es-ES") : CultureInfo.GetCultureInfo((int)culture);
 
-        /// <summary>The supported language of the LCID, else the default one.</summary>
+        /// <summary>The supported language of the LCID (Spanish also by es-ES's modern sort, the culture it is switched to), else the default one.</summary>
         public static LocalCultureEnum GetCultureEnumByLCID(int lcid) =>
+            lcid == GetCultureInfoFromEnum(LocalCultureEnum.Spanish).LCID ? LocalCultureEnum.Spanish :
             Enum.IsDefined(typeof(LocalCultureEnum), lcid) ? (LocalCultureEnum)lcid : (LocalCultureEnum)GetDefaultCultureInfo().LCID;
 
         /// <summary>Cookie that keeps the language (its LCID) of a user not signed in.</summary>
