@@ -26,7 +26,7 @@ namespace MiroLin.Tech.BL
                 Component.For<IBaseModuleContainer>().ImplementedBy<BaseModuleContainer>().LifestyleSingleton(),
                 Component.For<Modularity.IDefaultDirectionConverter>().ImplementedBy<Modularity.DefaultDirectionConverter>().LifestyleSingleton(),
                 Component.For<MiroLin.BL.Validation.CustomValidation.UserValidation.IUserValidatorExcecutor>().ImplementedBy<Validation.UserValidationExcecutor>().LifestyleSingleton(),
-                Component.For<IUserRepository>().ImplementedBy<UserRepository>().LifestyleTransient(),
+                Component.For<IUserRepository, IRepository<User, int>>().ImplementedBy<UserRepository>().LifestyleTransient(), // the cards save users through IRepository<User, int>
                 Component.For<IUserProfileRepository>().ImplementedBy<UserProfileRepository>().LifestyleTransient(),
                 Component.For<ISecurityPoliciesRepository>().ImplementedBy<SecurityPoliciesRepository>().LifestyleTransient(),
                 Component.For<IFunctionalRightRepository>().ImplementedBy<FunctionalRightRepository>().LifestyleTransient(),

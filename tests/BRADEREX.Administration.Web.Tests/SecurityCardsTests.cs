@@ -35,7 +35,9 @@ namespace BRADEREX.Administration.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                Assert.AreEqual(roleId, IocContainer.Get<IRepository<User, int>>().Queryable.Single(u => u.Code == "U" + tag).UserRoles.Single().Id);
+                var user = IocContainer.Get<IRepository<User, int>>().Queryable.Single(u => u.Code == "U" + tag);
+                Assert.AreEqual(roleId, user.UserRoles.Single().Id);
+                Assert.IsNotNull(user.PrivateProfile); // his lists read their settings from it
                 Assert.AreEqual(policyId, IocContainer.Get<IRepository<UserRole, int>>().Queryable.Single(r => r.Code == "Q" + tag).SecurityPolicies.Single().Id);
             }
         }
