@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web.Mvc;
 using BRADEREX.Administration.Web.Models.User;
 using MiroLin.BL;
@@ -70,6 +71,9 @@ namespace BRADEREX.Administration.Web.Controllers
 			{
 				IocContainer.Get<ISessionHelper>().BeginTransaction().Rollback();
 			}
+			// The card does not post the personal profile (a hidden entity field): the stored one stays.
+			if (entityWithExtenders.Extenders.TryGetValue(typeof(UserTechInfo), out var postedTechInfo) && ((UserTechInfo)postedTechInfo).PersPrfl == null)
+				((UserTechInfo)postedTechInfo).PersPrfl = IocContainer.Get<IRepository<UserTechInfo, Int32>>().Queryable.Where(t => t.Id == id).Select(t => t.PersPrfl).FirstOrDefault();
 			ActionResult act = base.Edit(id, entityWithExtenders);
 			// On an invalid model the base result comes back as is, and the culture and cache
 			// refresh below is skipped.
