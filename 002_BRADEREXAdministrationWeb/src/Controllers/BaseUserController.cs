@@ -40,6 +40,8 @@ namespace BRADEREX.Administration.Web.Controllers
 			{
 				throw new ArgumentNullException("entityWithExtenders");
 			}
+			// The card's password hash is not the user's to post: the stored one stays (a password changes through its fields).
+			entityWithExtenders.Entity.PasswordHash = IocContainer.Get<IRepository<User, Int32>>().Queryable.Where(u => u.Id == id).Select(u => u.PasswordHash).FirstOrDefault();
 
 			// A password is changed only when the model is valid and either password field is
 			// non-empty.
