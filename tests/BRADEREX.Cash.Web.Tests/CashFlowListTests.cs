@@ -1,18 +1,26 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Web.Mvc;
 using System.Web.Routing;
 using ALRIMEX.Web.Main.Core.ControllerFactory;
+using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
 using ALRIMEX.Web.Tests;
+using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Intercompany;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.Web.Models.CashGrid;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.Intercompany;
+using Kendo.Mvc;
+using Kendo.Mvc.UI;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Web.Models;
@@ -97,6 +105,39 @@ namespace BRADEREX.Cash.Web.Tests
                     links.Select(l => l.Url).ToArray());
                 Assert.AreEqual(chartId.ToString(), (string)json["chartId"]);
                 CollectionAssert.AreEquivalent(new[] { "C" + tag + "A", "C" + tag + "B" }, json["chartModel"]["Vertices"].Select(v => (string)v["Name"]).ToArray());
+            }
+        }
+
+        /// <summary>The list's print to Excel writes a flow's formatted amount (a calculated column) as its Excel action gives it: the amount, not its page template.</summary>
+        [TestMethod]
+        public void CashFlowList_PrintToExcel_WritesTheFlowsAmount()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = "C" + tag, Description = "Company" }), Currency = eur,
+                    Branch = IocContainer.Get<IRepository<BankBranch, int>>().Update(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "B" + tag, Description = "Bank" }) }) } };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                var flowCode = IocContainer.Get<IRepository<FlowCode, int>>().Update(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = IocContainer.Get<IRepository<FlowSubcategory, int>>().Update(new FlowSubcategory { Code = "S" + tag,
+                    Description = "Receipts", Direction = TrxDirection.Undefined, FlowCategory = IocContainer.Get<IRepository<FlowCategory, int>>().Update(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) });
+                IocContainer.Get<IRepository<CashFlow, long>>().Update(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 1234.5m, TrnAmount = 1234.5m, TrnCurrency = eur,
+                    TrnDate = DateTime.Today, ValueDate = DateTime.Today, Description = "Receipt " + tag });
+                if (IocContainer.Get<IUserProfileRepository>().GetPublicProfile() == null) // the flows' grid reads the direction symbols from it
+                    IocContainer.Get<IRepository<UserProfile, long>>().Update(new UserProfile { Code = "PUBLIC", Type = UserProfileType.Public });
+                var request = new DataSourceRequest { Page = 1, PageSize = 10 };
+                request.Filters.Add(new FilterDescriptor(new EntityViewColumnParameter(PropertyPathInfo.New<CashFlow>(c => c.Description)).GetColumnName(), Kendo.Mvc.FilterOperator.IsEqualTo, "Receipt " + tag));
+
+                var controller = CreateController("CashFlow", "GetGridExcel");
+                // the request's logger, as the controller's BeginExecute sets it
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var excel = (FileContentResult)controller.GetType().GetMethods().First(m => m.Name == "GetGridExcel" && m.GetParameters().Length == 5)
+                    .Invoke(controller, new object[] { request, new GridFilterModel(), null, null, new ExcelSettings() });
+
+                using (var zip = new ZipArchive(new MemoryStream(excel.FileContents)))
+                    StringAssert.Contains(string.Concat(zip.Entries.Select(e => new StreamReader(e.Open()).ReadToEnd())), "<v>1234.5</v>");
             }
         }
 
