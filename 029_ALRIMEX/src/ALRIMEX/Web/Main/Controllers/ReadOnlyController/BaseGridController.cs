@@ -227,10 +227,10 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         /// <summary>The grids of this controller read their rows once the page is ready (DeferredLoad), not with the page.</summary>
         protected void LoadDataAfterDocumentReady() => _loadDataAfterDocumentReady = true;
 
-        /// <summary>One page of rows for the grid, as the Kendo data source reads it (its page, sorts and column filters).</summary>
+        /// <summary>One page of rows for the grid, as the Kendo data source reads it (its page, sorts and column filters); the pivot grid names its view ViewSettingsId.</summary>
         [ReadOnlyContext]
         public virtual ContentResult _List([DataSourceRequest] DataSourceRequest request, string filterId, string viewId) =>
-            GetGridRows(request, filterId, viewId, GridShowMode.Grid, new List<FilterParameter>());
+            GetGridRows(request, filterId, viewId ?? Request?.Params["ViewSettingsId"], GridShowMode.Grid, new List<FilterParameter>());
 
         /// <summary>Rows of a grid whose configuration is not saved: as _List, narrowed by the posted configuration's filters.</summary>
         [GridAction(EnableCustomBinding = true)]
@@ -322,7 +322,8 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 filterOperator ?? FilterOperator.In.ToStringEnum());
 
         /// <summary>
-        /// A row as the grid reads it: the id and the view's columns under their paths ("Country.Code" as Country: { Code }),
+        /// A row as the grid reads it: the id and the view's columns under their paths ("Country.Code" as Country: { Code }; a column
+        /// of another entity under its column's name),
         /// each read from the row's field of the column's name (the data processing's rows), or on the entity (the rows a
         /// data processing made of entities, the audit lists' rows), not the whole entity, whose references lead back to it.
         /// </summary>
@@ -332,7 +333,10 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             var result = new Dictionary<string, object> { [nameof(IEntity.Id)] = entity is IEntity e ? e.Id : row.GetType().GetField(nameof(IEntity.Id))?.GetValue(row) };
             foreach (var column in view.Columns)
             {
-                var names = column.GetPropertyPathInfo().PropertyPathFromRoot.Split('.');
+                // a column of another entity (e.g. the count of a flow's comments, on the comment's Id) under its column's name, not over the row's own fields
+                var ppi = column.GetPropertyPathInfo();
+                var own = ppi.RootEntityType.IsAssignableFrom(typeof(TEntity)) || typeof(TEntity).IsAssignableFrom(ppi.RootEntityType) || MappingConvention.IsExtender(ppi.RootEntityType);
+                var names = own ? ppi.PropertyPathFromRoot.Split('.') : new[] { column.GetColumnName() };
                 var node = result;
                 foreach (var name in names.Take(names.Length - 1))
                     node = node.TryGetValue(name, out var child) && child is Dictionary<string, object> inner ? inner : (Dictionary<string, object>)(node[name] = new Dictionary<string, object>());
