@@ -40,6 +40,8 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
             var views = IocContainer.Get<IEntityProjectionSettingsRepository<EntityViewParameters>>();
             var filters = IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>();
             var view = views.Get(prms.ViewParamsId);
+            // a layout saved on the grid (SaveLayoutConfiguration) names its entity by its full name, a view defined in code by its class id
+            var entityType = view.GetEntityType() ?? MiroLin.Tools.ClassesByIdRegistry.IdByType.Keys.FirstOrDefault(t => t.FullName == view.EntityPath);
             var settings = prms.Settings ?? new ExcelSettings();
             settings.DetailsFilter = prms.DetailsFilter;
             ExcelExportHelper.PrepareMainViewParams(view, settings, null);
@@ -50,8 +52,8 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel
                 : ExcelExportHelper.GetLinksForDetails(ExcelExportHelper.GetDetailConfigForExcel(view).Where(d => prms.DetailsConfigs.ContainsKey(d.GetFilterPropertyPath())).ToList(),
                     d => views.Get(prms.DetailsConfigs[d.GetFilterPropertyPath()].ViewId),
                     (d, v) => filters.Get(prms.DetailsConfigs[d.GetFilterPropertyPath()].FilterId), v => prms.ColsAggrFilters, settings);
-            var content = new GridExcelModel<object>(view, filters.Get(prms.filterId), prms.FilterExpressionStr, loader, settings, view.GetEntityType(), details).GetFile();
-            var name = (settings.ExcelName ?? MiroLin.BL.Localization.LocalizationHelper.GetEntityCaption(view.GetEntityType())) + ".xlsx";
+            var content = new GridExcelModel<object>(view, filters.Get(prms.filterId), prms.FilterExpressionStr, loader, settings, entityType, details).GetFile();
+            var name = (settings.ExcelName ?? MiroLin.BL.Localization.LocalizationHelper.GetEntityCaption(entityType)) + ".xlsx";
             var file = new AttachedFileStore { Name = name, FileSize = content.Length, AttacheDateTime = MiroLin.BL.Localization.DateTimeHelper.UtcNow, IsEncrypted = false, Content = content };
             file = IocContainer.Get<IRepository<AttachedFileStore, long>>().Update(file);
             var res = IocContainer.Get<IRepository<ReportExecutionResult, long>>().Update(new ReportExecutionResult { FileStore = file });
