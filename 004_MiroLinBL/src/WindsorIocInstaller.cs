@@ -76,6 +76,7 @@ namespace MiroLin.BL
             Model.PerUsageOperationLifestyle<ISessionHelper>(Component.For<ISessionHelper, INHibSessionHelper>().ImplementedBy<SessionHelper>())
 
             , Component.For<IValidator>().ImplementedBy<Validator>().LifestyleSingleton()
+            , Component.For<IValidationMessageLocalizer>().ImplementedBy<Localization.ValidationMessageLocalizer>().Named(nameof(Localization.ValidationMessageLocalizer)).LifestyleSingleton()
             , Component.For<NHibernate.Envers.Configuration.Fluent.FluentConfiguration>().ImplementedBy
             <NHibernate.Envers.Configuration.Fluent.FluentConfiguration>().LifestyleSingleton()
             , Component.For<IModelHelper>().ImplementedBy<ModelHelper>().LifestyleSingleton()
