@@ -475,7 +475,7 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>A balancing transfer posted through its card (the controller the area's installer registers) is saved with its debit and credit flows.</summary>
+        /// <summary>A balancing transfer posted through its card (the form's fields through the site's model binder, the controller the area's installer registers) is saved with its debit and credit flows.</summary>
         [TestMethod]
         public void BalancingTransferCard_PostedTransfer_IsSavedWithItsFlows()
         {
@@ -508,18 +508,15 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var name = typeof(BRADEREX.Cash.BL.Data.Payment.BalancingTransfer).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
-                var controller = SignedIn((BalancingTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BalancingTransfer", profileId);
+                // The card's fields as a browser posts them: the lookups by their ids, the currency and countervalues the server's.
+                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.XEyeState", "None" }, { "Entity.GeneralInfo.Type_SSL_Id", typeId.ToString() },
+                    { "Entity.GeneralInfo.TrnNumber", "N" + tag }, { "Entity.Participants.AccToDb_SSL_Id", debitId.ToString() }, { "Entity.Participants.AccToCr_SSL_Id", creditId.ToString() }, { "Entity.TrnAmount", "70" },
+                    { "Entity.TrnDate", "5/2/2024" }, { "Entity.CntrvAmount", "0" }, { "Entity.CntrvAmountCre", "0" }, { "Entity.AppliedRate", "0.00" }, { "Entity.TrnIsDebit", "True" }, { "Entity.CntrvIsDebit", "True" },
+                    { "Entity.CntrvIsDebitCre", "False" }, { "Entity.SyncCashFlows", "True" }, { "Entity.IsDetailsDirty", "False" }, { "Entity.Origin.Id", "3" }, { "Entity.TransactionType.Id", "4" }, { "Entity.LifecycleStatus", "ToComplete" } };
+                var controller = SignedIn((BalancingTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BalancingTransfer", profileId, form);
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
-                // The card's fields as the model binder sets them: the lookups by their ids.
-                var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<Models.Payment.BalancingTransferVM, long>>().CreateNewTemplateWithAllExtenders();
-                card.Entity.GeneralInfo.Type = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>>().Get(typeId);
-                card.Entity.GeneralInfo.TrnNumber = "N" + tag;
-                card.Entity.Participants.AccToDb = IocContainer.Get<IRepository<Account2Cash, long>>().Get(debitId);
-                card.Entity.Participants.AccToCr = IocContainer.Get<IRepository<Account2Cash, long>>().Get(creditId);
-                card.Entity.TrnCcy = IocContainer.Get<IRepository<Currency, string>>().Get("EUR");
-                card.Entity.TrnAmount = card.Entity.CntrvAmount = card.Entity.CntrvAmountCre = 70m; // the card fills both countervalues
-                card.Entity.TrnDate = new DateTime(2024, 5, 2);
+                var card = Posted<Models.Payment.BalancingTransferVM>(controller);
 
                 IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
                 var result = controller.Create(card);

@@ -28,6 +28,13 @@ namespace BRADEREX.Cash.BL.Data.Payment
             
         }
 
+        /// <summary>A transfer saved from its card gets what the card leaves to the server (the debit identifier, the
+        /// transaction currency of the debit account) before its flows are made and it is validated.</summary>
+        protected override void BeforeUpdate(T entity, bool isNew)
+        {
+            IocContainer.Get<MiroLin.Tech.BL.EntityInitialization.IInitializableEntityBL<T, long>>().Initialize(entity, isNew);
+        }
+
         protected override T CloneImpl(T entity)
         {
             // A clone starts as a fresh draft. Reference, setup, banking links, sending data and
