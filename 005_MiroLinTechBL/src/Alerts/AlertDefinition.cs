@@ -7,6 +7,7 @@ using MiroLin.Tech.BL.Condition;
 using MiroLin.Tech.BL.Tickets;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
+using NHibernate.Mapping.ByCode.Conformist;
 
 namespace MiroLin.Tech.BL.Alerts
 {
@@ -34,6 +35,16 @@ namespace MiroLin.Tech.BL.Alerts
         public virtual string TargetUserProperty { get; set; }
         public virtual ISet<User> TargetUsers { get; set; } = new HashSet<User>();
         public virtual ISet<UserRole> TargetUserRoles { get; set; } = new HashSet<UserRole>();
+    }
+
+    /// <summary>A user or role is the target of many alerts: the target users and roles are links.</summary>
+    public class AlertDefinitionNhibMap : ClassMapping<AlertDefinition>
+    {
+        public AlertDefinitionNhibMap()
+        {
+            Set(x => x.TargetUsers, c => c.Inverse(false), m => m.ManyToMany());
+            Set(x => x.TargetUserRoles, c => c.Inverse(false), m => m.ManyToMany());
+        }
     }
 
     /// <summary>What an alert says: title, text, links per entity and an optional ticket (as PDF or in the notification).</summary>

@@ -7,6 +7,7 @@ using MiroLin.BL.Validation.CustomValidation.UserValidation;
 using MiroLin.Tech.BL.Condition;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tools;
+using NHibernate.Mapping.ByCode.Conformist;
 
 namespace MiroLin.Tech.BL.Validation
 {
@@ -52,6 +53,16 @@ namespace MiroLin.Tech.BL.Validation
         {
             reasonMessages = new List<string> { MiroLin.BL.SR.AlreadyActivated };
             return !Active;
+        }
+    }
+
+    /// <summary>A user or role is the target of many validators: the target users and roles are links.</summary>
+    public class UserValidatorNhibMap : ClassMapping<UserValidator>
+    {
+        public UserValidatorNhibMap()
+        {
+            Set(x => x.TargetUsers, c => c.Inverse(false), m => m.ManyToMany());
+            Set(x => x.TargetUserRoles, c => c.Inverse(false), m => m.ManyToMany());
         }
     }
 

@@ -120,6 +120,16 @@ namespace MiroLin.Tech.BL.XEye
         public virtual IEnumerable<User> GetUsersByRoles() => TargetRoles.SelectMany(r => r.Users).Where(u => u.Active).Distinct();
     }
 
+    /// <summary>A user or role approves in many steps: the step's users and roles are links.</summary>
+    public class XEyeProcessOneStepNHibMap : NH.ClassMapping<XEyeProcessOneStep>
+    {
+        public XEyeProcessOneStepNHibMap()
+        {
+            Set(x => x.TargetUsers, c => c.Inverse(false), m => m.ManyToMany());
+            Set(x => x.TargetRoles, c => c.Inverse(false), m => m.ManyToMany());
+        }
+    }
+
     /// <summary>Approval policy: the rights whose use opens a ticket, global or for its roles.</summary>
     [DisplayResource(typeof(SR))]
     [ClassId("F2E63A18-4B9C-4D07-9A5E-C81B7D3F6A29")]
