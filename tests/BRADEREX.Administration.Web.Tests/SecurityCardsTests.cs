@@ -6,6 +6,7 @@ using System.Web.Mvc;
 using BRADEREX.Administration.Web.Controllers;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
+using MiroLin.Tech.BL.Alerts;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 
@@ -50,17 +51,50 @@ namespace BRADEREX.Administration.Web.Tests
                 var controller = (TController)CreateController("Administration", name, "Create", form);
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
-                ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder(); // the site's binders (Global.asax)
-                ModelBinders.Binders[typeof(DateTime)] = ModelBinders.Binders[typeof(DateTime?)] = new MiroLin.Web.Binders.DateTimeModelBinder();
-                ModelBinders.Binders[typeof(System.Collections.Generic.IDictionary<Type, IEntityExtender>)] = new MiroLin.Web.Binders.ExtendersBinder();
-                var type = typeof(EntityWithExtenders<T, int>);
-                var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true,
-                    ModelState = controller.ModelState, ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } };
-                var card = (EntityWithExtenders<T, int>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, binding);
+                var card = BindCard<T>(controller);
                 IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
                 var result = create(controller, card);
                 Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception?.Message)));
             }
+        }
+
+        /// <summary>The card's parameter "entity" bound from the controller's posted form as the site's model binder binds it.</summary>
+        private static EntityWithExtenders<T, int> BindCard<T>(Controller controller) where T : class, IEntity<int>
+        {
+            ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder(); // the site's binders (Global.asax)
+            ModelBinders.Binders[typeof(DateTime)] = ModelBinders.Binders[typeof(DateTime?)] = new MiroLin.Web.Binders.DateTimeModelBinder();
+            ModelBinders.Binders[typeof(System.Collections.Generic.IDictionary<Type, IEntityExtender>)] = new MiroLin.Web.Binders.ExtendersBinder();
+            var type = typeof(EntityWithExtenders<T, int>);
+            var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true,
+                ModelState = controller.ModelState, ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } };
+            var card = (EntityWithExtenders<T, int>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, binding);
+            Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception?.Message)));
+            return card;
+        }
+
+        /// <summary>Two alert cards posted with the same target user (the multi-select lookup's id) and saved: each alert keeps the user
+        /// (a user is the target of many alerts).</summary>
+        [TestMethod]
+        public void AlertCards_KeepTheirPostedTargetUser()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            int userId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                userId = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "T" + tag, Name = "Target", Active = true }).Id;
+            foreach (var code in new[] { "A" + tag, "B" + tag })
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var alert = BindCard<AlertDefinition>(CreateController("Administration", "AlertDefinition", "Create", new NameValueCollection {
+                        { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code }, { "Entity.TargetUsers", userId.ToString() } })).Entity;
+                    alert.Job = IocContainer.Get<MiroLin.Tech.BL.BatchTasks.IHeavyJobRepository>().Update(new MiroLin.Tech.BL.BatchTasks.HeavyJob { HandlerName = typeof(AlertDefinitionJobHandler).FullName });
+                    IocContainer.Get<IRepository<AlertDefinition, int>>().Update(alert);
+                }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                foreach (var code in new[] { "A" + tag, "B" + tag })
+                    Assert.AreEqual(userId, IocContainer.Get<IRepository<AlertDefinition, int>>().Queryable.Single(a => a.Code == code).TargetUsers.Single().Id);
         }
     }
 }
