@@ -65,6 +65,7 @@ namespace MiroLin.Tech.BL.Security
             Container.AddPolicyRight<ExportImport.ConverterRights>();
             Container.AddPolicyRight<Condition.EntityConditionRights>();
             Container.AddPolicyRight<Validation.UserValidatorRights>();
+            Container.AddPolicyRight<Settings.AppSettingsRights>();
         }
 
         public override void OnInitRole()
