@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using MiroLin.BL;
+using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.BL.UDF;
@@ -33,6 +34,7 @@ namespace MiroLin.Tech.BL.UDF
     [DisplayResource(typeof(SR))]
     [ClassId("B7E2D4A9-3C61-4F85-9A0E-5D8C1F6B2E47")]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
+    [LookupEntity(false)]
     public class UDFType : EntityVersioned<long>, IUDFTpBase
     {
         public virtual string Code { get; set; }
