@@ -687,6 +687,13 @@ namespace MiroLin.Web.ViewModelConfiguration
 
 		public PropertyMetadataDescriptor Define<TPropertyType>(Expression<Func<T, TPropertyType>> getPropertyExpression)
 		{
+			// e => e.Entity.Rows.Select(r => r.Field) defines the field of the collection's rows, as DefineChildItem does.
+			if (getPropertyExpression.Body is MethodCallExpression select && select.Method.DeclaringType == typeof(Enumerable) && select.Method.Name == nameof(Enumerable.Select))
+			{
+				var itemTypes = select.Method.GetGenericArguments();
+				var rows = Expression.Lambda(typeof(Func<,>).MakeGenericType(typeof(T), typeof(IEnumerable<>).MakeGenericType(itemTypes[0])), select.Arguments[0], getPropertyExpression.Parameters);
+				return (PropertyMetadataDescriptor)typeof(BaseViewModelConfigurator<T>).GetMethod(nameof(DefineChildItem)).MakeGenericMethod(itemTypes).Invoke(this, new object[] { rows, select.Arguments[1] });
+			}
 			var propMetadata = PropertyHelper.GetPropertyMetadata(getPropertyExpression);
 			return Define(propMetadata);
 		}
