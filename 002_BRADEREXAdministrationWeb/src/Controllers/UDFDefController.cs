@@ -178,7 +178,22 @@ namespace BRADEREX.Administration.Web.Controllers
             projRepo.ClearProjectionSettingsQueryCache();
             vrepo.ClearProjectionSettingsQueryCache();
 
-            return base.Delete(ids);
+            var result = base.Delete(ids);
+            UDFManager.Instance.ClearUdfDefStore();
+            return result;
+        }
+
+        /// <summary>The definitions are read again after a save, so that the owner's card shows the saved field.</summary>
+        protected override void CreateEntity(EntityWithExtenders<UDFDef, int> entity)
+        {
+            base.CreateEntity(entity);
+            UDFManager.Instance.ClearUdfDefStore();
+        }
+
+        protected override void EditEntityInTransaction(int id, EntityWithExtenders<UDFDef, int> entityWithExtenders)
+        {
+            base.EditEntityInTransaction(id, entityWithExtenders);
+            UDFManager.Instance.ClearUdfDefStore();
         }
 
 
