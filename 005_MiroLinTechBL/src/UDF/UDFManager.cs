@@ -111,7 +111,8 @@ namespace MiroLin.Tech.BL.UDF
         /// <summary>The definitions of the entity type (all with null), in Order.</summary>
         public virtual IEnumerable<UDFDef> GetDefs(Type entityType = null)
         {
-            var defs = _defs ?? (_defs = IocContainer.Get<IRepository<UDFDef, int>>().Queryable.ToList().OrderBy(d => d.Order).ToList());
+            // the field types are read with them: the definitions outlive the session that read them
+            var defs = _defs ?? (_defs = NHibernate.Linq.EagerFetchingExtensionMethods.Fetch(IocContainer.Get<IRepository<UDFDef, int>>().Queryable, d => d.UDFTp).ToList().OrderBy(d => d.Order).ToList());
             if (entityType == null) return defs;
             // A view model (CashFlowVM : CashFlow) has the class id of the entity it derives from.
             if (!ClassesByIdRegistry.TryFindIdByTypeWithInheritance(entityType, out var classId))
