@@ -1,33 +1,55 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
+using System.Web.Mvc;
+using BRADEREX.Administration.Web.Controllers;
+using FluentSecurity;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
+using MiroLin.Web.Controllers.BaseController;
+using MiroLin.Web.FunctionalRights;
 
 namespace BRADEREX.Administration.Web.Tests
 {
     public partial class AdministrationWebTests
     {
-        /// <summary>The administrator role's policy as the schema worker defines it (CT_SECPOLICY_A) lets its user create alert definitions
-        /// and user-defined fields: their rights have class ids (so they are stored) and the policy holds them.</summary>
+        /// <summary>Signed in with the administrator role's policy as the schema worker defines it (CT_SECPOLICY_A), the create cards of
+        /// an alert definition and of a user-defined field pass the policies their controllers configure for the site's security filter
+        /// (which answered them access denied: their rights had no class id, so none was stored, and the policy held none).</summary>
         [TestMethod]
-        public void AdministratorRolesPolicy_GrantsCreatingAlertDefinitionsAndUserDefinedFields()
+        public void AdministratorRolesPolicy_PassesTheCreateCardsOfAlertDefinitionAndUserDefinedField()
         {
             var policies = new DefSecurityPoliciesContainer();
             new TechDefSecurityPolicies(policies).OnInitRole();
             var role = new UserRole { Code = "ADMIN" };
             role.SecurityPolicies.Add(policies.GetDefPolicies().Single(p => p.Code == "CT_SECPOLICY_A"));
-            var user = new User { Code = "adm" };
-            user.UserRoles.Add(role);
-            using (IocContainer.BeginScope())
-            {
-                IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = user };
-                foreach (var rights in new[] { typeof(MiroLin.Tech.BL.Alerts.AlertDefinitionRights), typeof(MiroLin.Tech.BL.UDF.UDFDefRights) })
+            var security = new ConfigurationExpression(); // the site's configuration (FluentSecurityBootstrapper) is not made: later tests would read it
+            foreach (var name in new[] { "AlertDefinition", "UDFDef" })
+                using (IocContainer.BeginScope())
                 {
-                    Assert.IsTrue(MiroLin.Tools.ClassesByIdRegistry.IdByType.ContainsKey(rights), rights.Name);
-                    Assert.IsTrue(IocContainer.Get<IFunctionalRightProcessor>().IsRightGranted(rights, typeof(MiroLin.Tech.BL.Security.Rights.CreateRight)).Granted, rights.Name);
+                    var controller = (IxnedorBaseController)CreateController("Administration", name, "Create");
+                    var session = IocContainer.Get<IUserSession>();
+                    var user = session.CurrentUser;
+                    user.Entity.UserRoles.Add(role);
+                    session.CurrentUser = user; // the granted rights are read as the user signs in
+                    controller.ConfigSecurity(security);
+                    var create = (IPolicyContainer)security.For(controller.GetType(), (Expression<Func<AlertDefinitionController, ActionResult>>)(c => c.Create()));
+
+                    Assert.IsFalse(create.EnforcePolicies(new RequestSecurityContext()).Any(r => r.ViolationOccured), name);
                 }
-            }
+        }
+
+        /// <summary>A request's security context as the site's filter gives it to the policies: no action entity yet.</summary>
+        private class RequestSecurityContext : ISecurityContext
+        {
+            public Guid Id { get; } = Guid.NewGuid();
+            public dynamic Data { get; } = new System.Dynamic.ExpandoObject();
+            public ISecurityRuntime Runtime => null;
+            public bool CurrentUserIsAuthenticated() => true;
+            public IEnumerable<object> CurrentUserRoles() => FluentSecurityBootstrapper.UserRoles();
         }
     }
 }
