@@ -15,9 +15,9 @@ namespace BRADEREX.Administration.Web.Tests
     public partial class AdministrationWebTests
     {
         /// <summary>The security cards' sets as the site posts them (the multi-select lookups' ids): a user created with a role holds
-        /// the role, a role created with a policy holds the policy.</summary>
+        /// the role, a role created with a policy and the user (its Users page) holds the policy, and the user holds that role too.</summary>
         [TestMethod]
-        public void SecurityCards_SaveThePostedRolesOfAUserAndPoliciesOfARole()
+        public void SecurityCards_SaveThePostedRolesOfAUserAndPoliciesAndUsersOfARole()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
             int roleId;
@@ -31,13 +31,16 @@ namespace BRADEREX.Administration.Web.Tests
             PostCard<User, UserController>("User", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "U" + tag },
                 { "Entity.Description", "User" }, { "Entity.NewPassword", "Card-pass1" }, { "Entity.NewPassword2", "Card-pass1" }, { "Entity.UserRoles", roleId.ToString() },
                 { "Extenders[0].Value.Id", "0" }, { "Extenders[0].Value.LocalCultureID", "English" } }, (c, e) => c.Create(e));
+            int userId;
+            using (IocContainer.BeginScope())
+                userId = IocContainer.Get<IRepository<User, int>>().Queryable.Single(u => u.Code == "U" + tag).Id;
             PostCard<UserRole, UserRoleController>("UserRole", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "Q" + tag },
-                { "Entity.Description", "Role" }, { "Entity.SecurityPolicies", policyId.ToString() } }, (c, e) => c.Create(e));
+                { "Entity.Description", "Role" }, { "Entity.SecurityPolicies", policyId.ToString() }, { "Entity.Users", userId.ToString() } }, (c, e) => c.Create(e));
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var user = IocContainer.Get<IRepository<User, int>>().Queryable.Single(u => u.Code == "U" + tag);
-                Assert.AreEqual(roleId, user.UserRoles.Single().Id);
+                CollectionAssert.AreEquivalent(new[] { "R" + tag, "Q" + tag }, user.UserRoles.Select(r => r.Code).ToList());
                 Assert.IsNotNull(user.PrivateProfile); // his lists read their settings from it
                 Assert.AreEqual(policyId, IocContainer.Get<IRepository<UserRole, int>>().Queryable.Single(r => r.Code == "Q" + tag).SecurityPolicies.Single().Id);
             }

@@ -254,4 +254,23 @@ namespace MiroLin.Tech.BL.Users
             return base.SaveOrUpdateImpl(entityWithExtenders);
         }
     }
+
+    /// <summary>A role's users (UserRole.Users, the inverse side of the link) are written through their roles (User.UserRoles): a role saved
+    /// with its users given (the role card's Users page) is added to their roles and taken from those of the users it no longer lists.</summary>
+    public class UserRoleRepository : Repository<UserRole, int>
+    {
+        protected override UserRole SaveOrUpdateImpl(UserRole entity)
+        {
+            if (!NHibernate.NHibernateUtil.IsInitialized(entity.Users))
+                return base.SaveOrUpdateImpl(entity);
+            var userIds = entity.Users.Select(u => u.Id).ToList();
+            var role = base.SaveOrUpdateImpl(entity);
+            foreach (var user in IocContainer.Get<IRepository<User, int>>().Queryable.Where(u => userIds.Contains(u.Id) || u.UserRoles.Any(r => r.Id == role.Id)).ToList())
+                if (userIds.Contains(user.Id))
+                    user.UserRoles.Add(role);
+                else
+                    user.UserRoles.Remove(role);
+            return role;
+        }
+    }
 }
