@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Specialized;
+using System.Linq;
+using BRADEREX.Administration.Web.Controllers;
+using BRADEREX.Administration.Web.Models.UDFDef;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.UDF;
+
+namespace BRADEREX.Administration.Web.Tests
+{
+    public partial class AdministrationWebTests
+    {
+        /// <summary>A user-defined field posted through its card as the site posts it (its owner's class id and name, its type's lookup id) is
+        /// saved on that owner with that type. The field is deleted again: an owner with fields saves them with each of its records.</summary>
+        [TestMethod]
+        public void UDFDefCard_SavesThePostedFieldOnItsOwner()
+        {
+            var code = "F" + DateTime.Now.Ticks.ToString().Substring(8);
+            long typeId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                typeId = IocContainer.Get<IRepository<UDFType, long>>().Update(new UDFType { Code = code, Caption = "Card field", DType = UDFDataType.String, Length = 20 }).Id;
+            PostCard<UDFDefVM, UDFDefController>("UDFDef", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.UDFTp_SSL_Id", typeId.ToString() },
+                { "Entity.ClassId", MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(MiroLin.Tech.BL.ExportImport.Converter)) }, { "Entity.Entity", "Converter" },
+                { "Entity.ValueMode", "None" } }, (c, e) => c.Create(e));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var defs = IocContainer.Get<IRepository<UDFDef, int>>();
+                var def = defs.Queryable.Single(d => d.UDFTp.Id == typeId);
+                Assert.AreEqual(typeof(MiroLin.Tech.BL.ExportImport.Converter), MiroLin.Tools.ClassesByIdRegistry.GetTypeById(def.GetEntityClassId()));
+                defs.Delete(def);
+                UDFManager.Instance.ClearUdfDefStore();
+            }
+        }
+    }
+}
