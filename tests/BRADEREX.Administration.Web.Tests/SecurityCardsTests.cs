@@ -46,8 +46,9 @@ namespace BRADEREX.Administration.Web.Tests
             }
         }
 
-        /// <summary>Binds the posted form as the site's model binder binds the card's parameter "entity", and saves it through the card's action.</summary>
-        private static void PostCard<T, TController>(string name, NameValueCollection form, Func<TController, EntityWithExtenders<T, int>, ActionResult> create)
+        /// <summary>Binds the posted form as the site's model binder binds the card's parameter "entity", and saves it through the card's action
+        /// (signed in as the stored user given, else as none).</summary>
+        private static void PostCard<T, TController>(string name, NameValueCollection form, Func<TController, EntityWithExtenders<T, int>, ActionResult> create, int? signedInUserId = null)
             where T : class, IEntity<int> where TController : Controller
         {
             using (IocContainer.BeginScope())
@@ -57,7 +58,8 @@ namespace BRADEREX.Administration.Web.Tests
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
                 var card = BindCard<T>(controller);
-                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                // the revision names the signed-in user: the test's own user is not stored
+                IocContainer.Get<IUserSession>().CurrentUser = signedInUserId == null ? null : IocContainer.Get<IUserRepository>().GetWithExtenders(signedInUserId.Value);
                 var result = create(controller, card);
                 Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception?.Message)));
             }
@@ -77,10 +79,10 @@ namespace BRADEREX.Administration.Web.Tests
             return card;
         }
 
-        /// <summary>Two alert cards posted with the same target user (the multi-select lookup's id) and saved: each alert keeps the user
-        /// (a user is the target of many alerts).</summary>
+        /// <summary>Two alert cards posted with the same target user (the multi-select lookup's id) and saved through the card, signed in as
+        /// that user: each alert has its job (made by the card's save) and keeps the user (a user is the target of many alerts).</summary>
         [TestMethod]
-        public void AlertCards_KeepTheirPostedTargetUser()
+        public void AlertCards_SaveTheirJobAndKeepTheirPostedTargetUser()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
             int userId;
@@ -88,18 +90,17 @@ namespace BRADEREX.Administration.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 userId = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "T" + tag, Name = "Target", Active = true }).Id;
             foreach (var code in new[] { "A" + tag, "B" + tag })
-                using (IocContainer.BeginScope())
-                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                {
-                    var alert = BindCard<AlertDefinition>(CreateController("Administration", "AlertDefinition", "Create", new NameValueCollection {
-                        { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code }, { "Entity.TargetUsers", userId.ToString() } })).Entity;
-                    alert.Job = IocContainer.Get<MiroLin.Tech.BL.BatchTasks.IHeavyJobRepository>().Update(new MiroLin.Tech.BL.BatchTasks.HeavyJob { HandlerName = typeof(AlertDefinitionJobHandler).FullName });
-                    IocContainer.Get<IRepository<AlertDefinition, int>>().Update(alert);
-                }
+                PostCard<AlertDefinition, AlertDefinitionController>("AlertDefinition", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code },
+                    { "Entity.ClassId", MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(User)) }, { "Entity.Job.CronSchedule", "0 0 6 * * ?" },
+                    { "Entity.DeliveryType", "Notification" }, { "Entity.Content.Title", code }, { "Entity.TargetUsers", userId.ToString() } }, (c, e) => c.Create(e), userId);
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 foreach (var code in new[] { "A" + tag, "B" + tag })
-                    Assert.AreEqual(userId, IocContainer.Get<IRepository<AlertDefinition, int>>().Queryable.Single(a => a.Code == code).TargetUsers.Single().Id);
+                {
+                    var alert = IocContainer.Get<IRepository<AlertDefinition, int>>().Queryable.Single(a => a.Code == code);
+                    Assert.AreEqual(typeof(AlertDefinitionJobHandler).FullName, alert.Job.HandlerName);
+                    Assert.AreEqual(userId, alert.TargetUsers.Single().Id);
+                }
         }
     }
 }
