@@ -77,8 +77,9 @@ namespace MiroLin.Tech.BL
             // The grids' calculated fields configurations are read by their type (BaseReadOnlyModel.GetCalcFieldsConfig).
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<CalcFields.ICalcFieldsConfig>().If(t => !t.IsAbstract && !t.IsGenericTypeDefinition)
                 .WithServiceSelf().Configure(c => c.LifestyleTransient()));
+            // The settings are read by their type, and all of them as IAppSetting (the settings pages list them).
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IAppSetting>().If(t => !t.IsGenericTypeDefinition)
-                .WithServiceSelf().Configure(c => c.LifestyleSingleton()));
+                .WithServiceSelf().WithServiceBase().Configure(c => c.LifestyleSingleton()));
             // Filter validators are read by name: "IFilterValidator:" + the class id of the filter's entity (BaseEntityFilterParameters.GetValidatorName).
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IFilterValidator>()
                 .If(t => !t.IsAbstract && t.GetCustomAttribute<FilterValidatorApplicabilityAttribute>() != null)

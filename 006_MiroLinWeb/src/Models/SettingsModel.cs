@@ -30,8 +30,15 @@ namespace MiroLin.Web.Models
         {
             ControllerContext = controllerContext;
             _readOnly = readOnly;
-            _levels = levels.Select(l => (l.Key, l.Value != 0 ? l.Value : ProfileOf(l.Key)?.Id ?? 0)).Where(l => l.Item2 != 0).ToList();
+            _levels = levels.Select(l => (LevelsKeptWith(l.Key), l.Value != 0 ? l.Value : ProfileOf(l.Key)?.Id ?? 0)).Where(l => l.Item2 != 0).ToList();
         }
+
+        private const SettingDefLevel UserLevels = SettingDefLevel.User | SettingDefLevel.Employee;
+        private const SettingDefLevel GroupLevels = SettingDefLevel.Role | SettingDefLevel.Group | SettingDefLevel.Department | SettingDefLevel.EmployeeRole;
+
+        /// <summary>The levels kept on the same profile as the level (e.g. Global: the public profile's Tenant, Codebase... too).</summary>
+        private static SettingDefLevel LevelsKeptWith(SettingDefLevel level) =>
+            (level & UserLevels) != 0 ? UserLevels : (level & GroupLevels) != 0 ? GroupLevels : SettingDefLevel.All & ~(UserLevels | GroupLevels);
 
         public ControllerContext ControllerContext { get; }
 
@@ -67,15 +74,25 @@ namespace MiroLin.Web.Models
             return " " + tag.ToString(_readOnly ? TagRenderMode.Normal : TagRenderMode.SelfClosing);
         }
 
-        /// <summary>Stores each posted value on its profile.</summary>
+        /// <summary>
+        /// Stores each posted value that differs from the one stored on its profile (an empty value where none is stored
+        /// is left unstored); a text setting stores it as its own SetValueFor does (the banking password: in its file).
+        /// </summary>
         public static void SaveSettings(SettingWithFileModel model)
         {
             var repo = IocContainer.Get<IRepository<AppSettingStore, long>>();
+            var definitions = IocContainer.GetAll<IAppSetting>().GroupBy(s => s.SettingId).ToDictionary(g => g.Key, g => g.First());
             foreach (var setting in model.Settings)
                 foreach (var byProfile in setting.Value)
                 {
-                    var store = repo.Queryable.FirstOrDefault(s => s.SettingId == setting.Key && s.Profile.Id == byProfile.Key)
-                        ?? new AppSettingStore { SettingId = setting.Key, Profile = IocContainer.Get<IUserProfileRepository>().GetProxy(byProfile.Key) };
+                    var store = repo.Queryable.FirstOrDefault(s => s.SettingId == setting.Key && s.Profile.Id == byProfile.Key);
+                    if ((store?.Value ?? string.Empty) == (byProfile.Value ?? string.Empty)) continue;
+                    if (definitions.TryGetValue(setting.Key, out var definition) && definition is BaseSetting<string> text)
+                    {
+                        text.SetValueFor(byProfile.Value, SettingDefLevel.None, byProfile.Key);
+                        continue;
+                    }
+                    store = store ?? new AppSettingStore { SettingId = setting.Key, Profile = IocContainer.Get<IUserProfileRepository>().GetProxy(byProfile.Key) };
                     store.Value = byProfile.Value;
                     repo.Update(store);
                 }
