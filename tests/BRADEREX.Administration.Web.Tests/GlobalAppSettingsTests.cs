@@ -45,7 +45,11 @@ namespace BRADEREX.Administration.Web.Tests
                 controller.Index((SettingWithFileModel)settings);
             }
             using (IocContainer.BeginScope())
-                Assert.AreEqual(value, IocContainer.Get<DefaultDirectionIncomeSettings>().GetValueFor(IocContainer.Get<IUserProfileRepository>().GetPublicProfile()));
+            {
+                var income = IocContainer.Get<DefaultDirectionIncomeSettings>();
+                Assert.AreEqual(value, income.GetValueFor(IocContainer.Get<IUserProfileRepository>().GetPublicProfile()));
+                income.SetValueFor(income.DefaultValue, SettingDefLevel.Tenant); // the symbol the other tests' pages show
+            }
         }
     }
 }
