@@ -18,19 +18,20 @@ namespace BRADEREX.Cash.Web.Tests
 {
     public partial class CashGridTests
     {
-        /// <summary>A payment transfer posted through its blank card (the controller the area's installer registers) is saved with its flow; one without its amount is refused.</summary>
+        /// <summary>A payment transfer posted through its blank card (the form's fields through the site's model binder, the controller the area's installer registers), its intermediary
+        /// bank left empty, is saved with its flow; one without its amount is refused.</summary>
         [TestMethod]
         public void PaymentTransferCard_PostedTransfer_IsSavedWithItsFlow_AndRefusedWithoutItsAmount()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
-            long debitId, creditId, profileId;
+            long debitId, creditId, creditIdentifierId, profileId;
             int companyId, supplierId, typeId;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 var (company, acc2Cash, supplier, accToCr, type) = PaymentParties(tag);
-                (debitId, creditId, companyId, supplierId, typeId) = (acc2Cash.Id, accToCr.Id, company.Id, supplier.Id, type.Id);
+                (debitId, creditId, creditIdentifierId, companyId, supplierId, typeId) = (acc2Cash.Id, accToCr.Id, accToCr.Master.Identifiers.Single().Id, company.Id, supplier.Id, type.Id);
                 var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
                 IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
                 profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
@@ -40,22 +41,17 @@ namespace BRADEREX.Cash.Web.Tests
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     var name = typeof(PaymentTransfer).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
-                    var controller = SignedIn((PaymentTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "PaymentTransfer", profileId);
+                    // The card's fields as a browser posts them: the lookups by their ids, the intermediary bank's left empty.
+                    var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.XEyeState", "None" }, { "Entity.GeneralInfo.Type_SSL_Id", typeId.ToString() },
+                        { "Entity.GeneralInfo.TrnNumber", "N" + tag }, { "Entity.Participants.InPrty_DDL_Id", companyId.ToString() }, { "Entity.Participants.AccToDb_SSL_Id", debitId.ToString() },
+                        { "Entity.Participants.BenPrty_DDL_Id", supplierId.ToString() }, { "Entity.Participants.AccToCr_SSL_Id", creditId.ToString() }, { "Entity.Participants.CreID_SSL_Id", creditIdentifierId.ToString() },
+                        { "Entity.TrnCcy_DDL_Id", "EUR" }, { "Entity.TrnAmount", amount.ToString() }, { "Entity.CntrvAmount", amount.ToString() }, { "Entity.TrnDate", "5/2/2024" }, { "Entity.SyncCashFlows", "True" },
+                        { "Extenders[0].Value.IntrmBnkBIC", "" }, { "Extenders[0].Value.IntrmBnkBranchName", "" }, { "Extenders[0].Value.IntrmBnkZIP", "" }, { "Extenders[0].Value.IntrmBnkCountry_DDL_Id", "-1" },
+                        { "Extenders[0].Value.IntrmBnkCity", "" }, { "Extenders[0].Value.IntrmBnkAddr1", "" }, { "Extenders[0].Value.IntrmBnkAddr2", "" }, { "Extenders[0].Value.Ver", "0" }, { "Extenders[0].Value.Id", "0" } };
+                    var controller = SignedIn((PaymentTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "PaymentTransfer", profileId, form);
                     typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                         .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
-                    // The card's fields as the model binder sets them: the lookups by their ids.
-                    var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<Models.Payment.PaymentTransferVM, long>>().CreateNewTemplateWithAllExtenders();
-                    card.Entity.GeneralInfo.Type = IocContainer.Get<IRepository<CashTransactionType, int>>().Get(typeId);
-                    card.Entity.GeneralInfo.TrnNumber = "N" + tag;
-                    card.Entity.Participants.InPrty = IocContainer.Get<IRepository<Company, int>>().Get(companyId);
-                    card.Entity.Participants.AccToDb = IocContainer.Get<IRepository<Account2Cash, long>>().Get(debitId);
-                    card.Entity.Participants.BenPrty = IocContainer.Get<IRepository<CounterParty, int>>().Get(supplierId);
-                    card.Entity.Participants.AccToCr = IocContainer.Get<IRepository<AccountCounterParty2Cash, long>>().Get(creditId);
-                    card.Entity.Participants.CreID = (BankAccountIdentifierCP)card.Entity.Participants.AccToCr.Master.Identifiers.Single();
-                    card.Entity.TrnCcy = IocContainer.Get<IRepository<Currency, string>>().Get("EUR");
-                    card.Entity.TrnAmount = card.Entity.CntrvAmount = amount;
-                    card.Entity.TrnDate = new DateTime(2024, 5, 2);
-                    card.Extenders[typeof(IntermediaryBranch2PaymentTransfer)] = null; // no intermediary bank posted: the binder leaves it out
+                    var card = Posted<Models.Payment.PaymentTransferVM>(controller);
 
                     IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
                     var result = controller.Create(card);

@@ -92,7 +92,8 @@ namespace MiroLin.Web.Binders
 
                 context.ModelMetadata.AdditionalValues.Add("container", _container["container"]);
 
-                var valueObj = binder.BindModel(controllerContext, context);
+                // A new extender whose posted fields are all empty was not given, as one the card does not post.
+                var valueObj = IsPostedEmpty(bindingContext.ValueProvider, name) ? null : binder.BindModel(controllerContext, context);
                 BaseConfigurableModelBinder.AddValueRequiredMessageToModelState(controllerContext, bindingContext.ModelState, name, valueType, valueObj);
 
                 if (valueObj != null)
@@ -129,6 +130,22 @@ namespace MiroLin.Web.Binders
             var model = bindingContext.Model;
             CollectionHelpers.ReplaceDictionary(keyType, valueType, model, list);
             return model;
+        }
+
+        /// <summary>
+        /// True when the extender posted under the name is new (its Id 0) and each of its other fields is posted empty (a
+        /// select on its empty option): the card posts every extender's fields, a new card's extenders included.
+        /// </summary>
+        private static bool IsPostedEmpty(IValueProvider valueProvider, string name)
+        {
+            var id = valueProvider.GetValue(CreateSubPropertyName(name, "Id"))?.AttemptedValue;
+            if (!(valueProvider is IEnumerableValueProvider values) || !string.IsNullOrEmpty(id) && id != "0")
+            {
+                return false;
+            }
+
+            var fields = values.GetKeysFromPrefix(name).Where(k => k.Key != "Id" && k.Key != "Ver").Select(k => valueProvider.GetValue(k.Value)).ToList();
+            return fields.Count > 0 && fields.All(v => v != null && (string.IsNullOrEmpty(v.AttemptedValue) || v.AttemptedValue == PropertyHelper.EmptyListItem.Value));
         }
 
         private static bool TryGetExtenderType(KeyValuePair<Type, IEntityExtender>[] extValuePairsArray, int index, out Type extenderType)
