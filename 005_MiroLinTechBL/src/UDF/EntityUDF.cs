@@ -14,6 +14,7 @@ namespace MiroLin.Tech.BL.UDF
 {
     /// <summary>Id of a user-defined field value: its definition and its owner entity.</summary>
     [Serializable]
+    [CompositeId]
     public class UdfId<TDef, TOwner> : IEquatable<UdfId<TDef, TOwner>>
     {
         protected UdfId() { }
@@ -85,7 +86,9 @@ namespace MiroLin.Tech.BL.UDF
         public virtual string Code => Def?.UDFTp?.Code;
         public virtual UDFDataType DataType => Def.UDFTp.DType;
 
-        IEntity IEntityUDFBase.Owner
+        /// <summary>The owner entity (Id.UDFOwnr), by the name the validation's link checks read.</summary>
+        [SkipPropertyInMapping]
+        public virtual IEntity Owner
         {
             get => Id?.UDFOwnr;
             set => (Id ?? (Id = new UdfId<UDFDef, TEntity>(null, null))).UDFOwnr = (TEntity)value;

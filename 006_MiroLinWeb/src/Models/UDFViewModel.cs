@@ -4,8 +4,8 @@ using MiroLin.Tech.BL.UDF;
 
 namespace MiroLin.Web.Models
 {
-	/// <summary>The view model of one user-defined field value of a TOwner, with its definition's data.</summary>
-	internal class UDFViewModel<TDataType, TOwner, TOwnerId> : Entity<UdfId<UDFDef, TOwner>>, IUDFViewModel<TDataType, TOwner, TOwnerId>
+	/// <summary>The view model of one user-defined field value of a TOwner, with its version and its definition's data.</summary>
+	internal class UDFViewModel<TDataType, TOwner, TOwnerId> : EntityVersioned<UdfId<UDFDef, TOwner>>, IUDFViewModel<TDataType, TOwner, TOwnerId>
 		where TOwner : IEntity<TOwnerId>
 	{
 		public UDFViewModel() { }
@@ -18,6 +18,7 @@ namespace MiroLin.Web.Models
 			DefId = udf.Def.Id;
 			if (owner != null) OwnrId = owner.Id;
 			Code = udf.Code;
+			Ver = udf.Ver; // posted back: the card's binder reads each field's version
 			if (udf.Value != null) Value = (TDataType)Convert.ChangeType(udf.Value, Nullable.GetUnderlyingType(typeof(TDataType)) ?? typeof(TDataType), System.Globalization.CultureInfo.InvariantCulture);
 			DataType = udf.Def.UDFTp.DType;
 			Length = udf.Def.UDFTp.Length;
