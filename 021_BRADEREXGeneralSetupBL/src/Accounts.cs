@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MiroLin.BL;
+using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation.IBAN;
@@ -119,8 +120,8 @@ namespace BRADEREX.GeneralSetup.BL
 				.Any(i => i.IdentifierType == identifierType && ((IRealAccountBase)i.Owner).Format.Id == formatId);
 	}
 
-	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A201")] public class BankAccountIdentifierC : BankAccountIdentifierBase<BankAccountIdentifierC, Account> { }
-	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A202")] public class BankAccountIdentifierCP : BankAccountIdentifierBase<BankAccountIdentifierCP, CounterPartyAccount> { }
+	[DisplayEntityName("BankAccountIdentifierC", typeof(SR))] [ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A201")] [LookupEntity(false)] public class BankAccountIdentifierC : BankAccountIdentifierBase<BankAccountIdentifierC, Account> { }
+	[DisplayEntityName("BankAccountIdentifierCP", typeof(SR))] [ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A202")] [LookupEntity(false)] public class BankAccountIdentifierCP : BankAccountIdentifierBase<BankAccountIdentifierCP, CounterPartyAccount> { }
 
 	public abstract class RealAccountBase<TParty, TAccount, TIdentifier> : AccountBase<TParty>, IRealAccount<TIdentifier>, IRealAccountBase<TIdentifier>
 		where TParty : PartyBase
