@@ -103,7 +103,7 @@ WriteLiteral("\r\n");
 
 
                                                                 
-    var cashFlows =  (System.Collections.Generic.HashSet<BRADEREX.Cash.Web.Models.CashGrid.CashFlowModel>)Html.ViewData.Model;
+    var cashFlows =  (System.Collections.Generic.HashSet<BRADEREX.Cash.Web.Models.CashGrid.CashFlowModel>)Html.ViewData.Model ?? new System.Collections.Generic.HashSet<BRADEREX.Cash.Web.Models.CashGrid.CashFlowModel>(); // a refused card posts no flows
 
     var cfModel = new BRADEREX.Cash.Web.Models.CashFlowsGeneration.TrnCashFlowsGridModel 
     {
