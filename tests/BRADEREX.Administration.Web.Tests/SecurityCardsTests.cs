@@ -28,10 +28,10 @@ namespace BRADEREX.Administration.Web.Tests
                 roleId = IocContainer.Get<IRepository<UserRole, int>>().Update(new UserRole { Code = "R" + tag, Description = "Role" }).Id;
                 policyId = IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(new SecurityPolicy { Code = "P" + tag, Description = "Policy", IsGlobal = true }).Id;
             }
-            PostCard<User, UserController>("User", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "U" + tag },
+            PostCard<User, int, UserController>("User", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "U" + tag },
                 { "Entity.Description", "User" }, { "Entity.NewPassword", "Card-pass1" }, { "Entity.NewPassword2", "Card-pass1" }, { "Entity.UserRoles", roleId.ToString() },
                 { "Extenders[0].Value.Id", "0" }, { "Extenders[0].Value.LocalCultureID", "English" } }, (c, e) => c.Create(e));
-            PostCard<UserRole, UserRoleController>("UserRole", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "Q" + tag },
+            PostCard<UserRole, int, UserRoleController>("UserRole", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "Q" + tag },
                 { "Entity.Description", "Role" }, { "Entity.SecurityPolicies", policyId.ToString() } }, (c, e) => c.Create(e));
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -44,8 +44,8 @@ namespace BRADEREX.Administration.Web.Tests
         }
 
         /// <summary>Binds the posted form as the site's model binder binds the card's parameter "entity", and saves it through the card's action.</summary>
-        private static void PostCard<T, TController>(string name, NameValueCollection form, Func<TController, EntityWithExtenders<T, int>, ActionResult> create)
-            where T : class, IEntity<int> where TController : Controller
+        private static void PostCard<T, TId, TController>(string name, NameValueCollection form, Func<TController, EntityWithExtenders<T, TId>, ActionResult> create)
+            where T : class, IEntity<TId> where TId : IEquatable<TId> where TController : Controller
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -53,7 +53,7 @@ namespace BRADEREX.Administration.Web.Tests
                 var controller = (TController)CreateController("Administration", name, "Create", form);
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
-                var card = BindCard<T>(controller);
+                var card = BindCard<T, TId>(controller);
                 IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
                 var result = create(controller, card);
                 Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception?.Message)));
@@ -61,15 +61,15 @@ namespace BRADEREX.Administration.Web.Tests
         }
 
         /// <summary>The card's parameter "entity" bound from the controller's posted form as the site's model binder binds it.</summary>
-        private static EntityWithExtenders<T, int> BindCard<T>(Controller controller) where T : class, IEntity<int>
+        private static EntityWithExtenders<T, TId> BindCard<T, TId>(Controller controller) where T : class, IEntity<TId> where TId : IEquatable<TId>
         {
             ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder(); // the site's binders (Global.asax)
             ModelBinders.Binders[typeof(DateTime)] = ModelBinders.Binders[typeof(DateTime?)] = new MiroLin.Web.Binders.DateTimeModelBinder();
             ModelBinders.Binders[typeof(System.Collections.Generic.IDictionary<Type, IEntityExtender>)] = new MiroLin.Web.Binders.ExtendersBinder();
-            var type = typeof(EntityWithExtenders<T, int>);
+            var type = typeof(EntityWithExtenders<T, TId>);
             var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true,
                 ModelState = controller.ModelState, ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } };
-            var card = (EntityWithExtenders<T, int>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, binding);
+            var card = (EntityWithExtenders<T, TId>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, binding);
             Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception?.Message)));
             return card;
         }
@@ -88,7 +88,7 @@ namespace BRADEREX.Administration.Web.Tests
                 using (IocContainer.BeginScope())
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
-                    var alert = BindCard<AlertDefinition>(CreateController("Administration", "AlertDefinition", "Create", new NameValueCollection {
+                    var alert = BindCard<AlertDefinition, int>(CreateController("Administration", "AlertDefinition", "Create", new NameValueCollection {
                         { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code }, { "Entity.TargetUsers", userId.ToString() } })).Entity;
                     alert.Job = IocContainer.Get<MiroLin.Tech.BL.BatchTasks.IHeavyJobRepository>().Update(new MiroLin.Tech.BL.BatchTasks.HeavyJob { HandlerName = typeof(AlertDefinitionJobHandler).FullName });
                     IocContainer.Get<IRepository<AlertDefinition, int>>().Update(alert);

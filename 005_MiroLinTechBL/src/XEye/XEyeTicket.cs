@@ -148,13 +148,31 @@ namespace MiroLin.Tech.BL.XEye
 
     [ClassId("3D9A6C57-E1B4-4F28-8D03-6B2F5E7C9A14")]
     [EntityCategory(typeof(XEyeCategory), EntityUsage.None, false, 35)]
-    public class XEyePolicyFuncRight : CmpPsevdoOwned<long, XEyePolicy>
+    public class XEyePolicyFuncRight : CmpPsevdoOwned<long, XEyePolicy>, ITreeNode
     {
+        /// <summary>The policy card's rights tree holds functional rights: the card's binder loads the posted ones and hands each to a new item's Tag.</summary>
+        public static Type TagType => typeof(FunctionalRight);
+
         public virtual FunctionalRight Right { get; set; }
-        /// <summary>Code and tag of the right in the policy's rights tree.</summary>
+        /// <summary>Code (its id) and tag of the right in the policy's rights tree.</summary>
         public virtual string Code { get; set; }
-        public virtual string Tag { get; set; }
+        [SkipPropertyInMapping]
+        public virtual FunctionalRight Tag { get => Right; set { Right = value; Code = value?.Id; } }
         public virtual ISet<XEyePolicyFuncRightCond> Conds { get; set; } = new HashSet<XEyePolicyFuncRightCond>();
+
+        /// <summary>The right's conditions as the card posts them after its id ("id=value"): the URL-encoded JSON of its condition pairs.</summary>
+        public static string Serialize(XEyePolicyFuncRight item) => Uri.EscapeDataString(MiroLin.BL.Serialization.JSON.SerializeObject(item.Conds.Select(c => new XEyePolCondsPair
+            { Id = c.Id, CheckType = c.CheckType, ProcessId = c.Process?.Id, Applic = c.IsApplicAlwaysTrue ? null : c.Applic?.Id.ToString(), IsNotApplic = c.IsNotApplic }).ToList()));
+
+        /// <summary>Gives the item the conditions posted for it (<see cref="Serialize"/>); a pair without a condition always applies.</summary>
+        public static void Deserialize(XEyePolicyFuncRight item, string value)
+        {
+            if (string.IsNullOrEmpty(value)) return;
+            foreach (var p in MiroLin.BL.Serialization.JSON.DeserializeObject<List<XEyePolCondsPair>>(Uri.UnescapeDataString(value)) ?? new List<XEyePolCondsPair>())
+                item.Conds.Add(new XEyePolicyFuncRightCond { Owner = item, CheckType = p.CheckType, IsNotApplic = p.IsNotApplic, IsApplicAlwaysTrue = string.IsNullOrEmpty(p.Applic),
+                    Applic = string.IsNullOrEmpty(p.Applic) ? null : IocContainer.Get<IRepository<EntityCondition, int>>().GetProxy(int.Parse(p.Applic)),
+                    Process = p.ProcessId == null ? null : IocContainer.Get<IRepository<XEyeProcessDefinition, long>>().GetProxy(p.ProcessId.Value) });
+        }
     }
 
     /// <summary>Opens a ticket of Process when Applic holds (or always), checked on the initial and/or current state.</summary>

@@ -23,17 +23,19 @@ namespace BRADEREX.Administration.Web.Models.XEyePolicy
             });
 
             // Rights are left out of the member map so the entity's collection is not simply
-            // replaced. They are then merged into e.Rights through MapCmpPseudoOwned.
-            MapVMtoEntity.ForMember(e => e.Rights, opt => opt.Ignore()).AfterMap((vm, e) => { MapperExtensions.MapCmpPseudoOwned<XEyePolicyFuncRight, long, MiroLin.Tech.BL.XEye.XEyePolicy>(IocContainer.Get<IMapperHelper>().GlobalMapper, vm.Rights, e.Rights); });
+            // replaced. They are then merged into e.Rights through MapCmpPseudoOwned, and a new
+            // item (its Owner is not mapped) belongs to the policy.
+            MapVMtoEntity.ForMember(e => e.Rights, opt => opt.Ignore()).AfterMap((vm, e) => { MapperExtensions.MapCmpPseudoOwned<XEyePolicyFuncRight, long, MiroLin.Tech.BL.XEye.XEyePolicy>(IocContainer.Get<IMapperHelper>().GlobalMapper, vm.Rights, e.Rights); foreach (var r in e.Rights) r.Owner = e; });
 
             // Item-to-item map used when rights are merged. Owner is ignored, so an existing item
-            // keeps its owner. Right, Code and Tag are set in that order. Items with equal Id
-            // count as the same item.
+            // keeps its owner. Right, Code and Tag are set in that order; the conditions taken over
+            // belong to the target item. Items with equal Id count as the same item.
             CreateMap<MiroLin.Tech.BL.XEye.XEyePolicyFuncRight, MiroLin.Tech.BL.XEye.XEyePolicyFuncRight>()
                 .ForMember(e => e.Owner, opt => opt.Ignore())
                 .ForMember(e => e.Right, opt => opt.SetMappingOrder(0))
                 .ForMember(e => e.Code, opt => opt.SetMappingOrder(1))
                 .ForMember(e => e.Tag, opt => opt.SetMappingOrder(2))
+                .AfterMap((s, t) => { foreach (var c in t.Conds) c.Owner = t; })
                 .EqualityComparison((s, t) => s.Id == t.Id);
         }
     }

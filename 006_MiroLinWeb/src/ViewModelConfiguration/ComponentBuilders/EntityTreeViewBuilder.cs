@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Web.Mvc;
 using Kendo.Mvc.UI;
 using Kendo.Mvc.UI.Fluent;
@@ -31,14 +32,19 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
         {
             var metadata = HtmlHelper.ViewData.ModelMetadata.GetPropertyMetadata(PropertyName);
             var treeEntity = metadata.AdditionalValues.TryGetValue("TreeView", out var te) ? te as ISelectTreeEntity : null;
-            var selected = new HashSet<string>(((metadata.Model as IEnumerable) ?? new object[0]).OfType<IEntity>().Select(e => Convert.ToString(e.Id, Tools.Cult.Inv())));
+            // An item of a tagged type (its static TagType, as the binder takes it) stands for its Tag's entity, and is posted as "id=value" when its type serializes it.
+            var items = ((metadata.Model as IEnumerable) ?? new object[0]).OfType<IEntity>().ToList();
+            var posted = items.Select(e => e.GetType().GetProperty("TagType") != null && e.GetType().GetProperty("Tag")?.GetValue(e) is IEntity tag
+                ? Convert.ToString(tag.Id, Tools.Cult.Inv()) + (e.GetType().GetMethod("Serialize", new[] { e.GetType() }) is MethodInfo serialize ? "=" + serialize.Invoke(null, new object[] { e }) : string.Empty)
+                : Convert.ToString(e.Id, Tools.Cult.Inv())).ToList();
+            var selected = new HashSet<string>(posted.Select(p => p.Split('=')[0]));
             var name = PropertyName.Replace('.', '_');
             var tree = HtmlHelper.Kendo().TreeView().Name("entityTree_" + name)
                 .Items(items => AddItems(items, (treeEntity?.SelectTreeList ?? new List<TreeViewNode>()).Cast<ITreeViewNode>(), selected));
             var hidden = new TagBuilder("input");
             hidden.MergeAttribute("type", "hidden");
             hidden.MergeAttribute("name", PropertyName);
-            hidden.MergeAttribute("value", string.Join(",", selected));
+            hidden.MergeAttribute("value", string.Join(",", posted));
             return new MvcHtmlString("<label for=\"" + name + "\">" + HtmlHelper.Encode(metadata.DisplayName ?? metadata.PropertyName) + "</label>"
                 + tree.ToHtmlString() + hidden.ToString(TagRenderMode.SelfClosing));
         }

@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Specialized;
+using System.Linq;
+using BRADEREX.Administration.Web.Controllers;
+using BRADEREX.Administration.Web.Models.XEyePolicy;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.XEye;
+
+namespace BRADEREX.Administration.Web.Tests
+{
+    public partial class AdministrationWebTests
+    {
+        /// <summary>The four-eyes policy card's rights tree as the card posts it (a right's id, then its URL-encoded condition pairs):
+        /// the saved policy holds the right with the process its condition opens.</summary>
+        [TestMethod]
+        public void XEyePolicyCard_SavesThePostedRightWithItsProcess()
+        {
+            var code = "X" + DateTime.Now.Ticks.ToString().Substring(8);
+            var update = FunctionalRightsContainer.FunctionalRightByType(typeof(XEyeProcessDefinitionRights), typeof(MiroLin.Tech.BL.Security.Rights.UpdateRight));
+            long processId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var rights = IocContainer.Get<IFunctionalRightRepository>();
+                if (rights.Get(update.Id) == null)
+                    rights.Update(new FunctionalRight { Id = update.Id, Code = update.SimpleRight.Name, RightType = update.RightType });
+                processId = IocContainer.Get<IRepository<XEyeProcessDefinition, long>>().Update(new XEyeProcessDefinition { Code = code }).Id;
+            }
+            var conds = Uri.EscapeDataString("[{\"checkType\":0,\"processId\":" + processId + "}]");
+            PostCard<XEyePolicyVM, long, XEyePolicyController>("XEyePolicy", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code },
+                { "Entity.Description", "Policy" }, { "Entity.IsGlobal", "true" }, { "Entity.Rights", update.Id + "=" + conds } }, (c, e) => c.Create(e));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var right = IocContainer.Get<IRepository<XEyePolicy, long>>().Queryable.Single(p => p.Code == code).Rights.Single();
+                Assert.AreEqual(update.Id, right.Right.Id);
+                Assert.AreEqual(processId, right.Conds.Single().Process.Id);
+            }
+        }
+    }
+}
