@@ -148,9 +148,9 @@ namespace MiroLin.Tech.BL.XEye
 
     [ClassId("3D9A6C57-E1B4-4F28-8D03-6B2F5E7C9A14")]
     [EntityCategory(typeof(XEyeCategory), EntityUsage.None, false, 35)]
-    public class XEyePolicyFuncRight : CmpPsevdoOwned<long, XEyePolicy>, ITreeNode
+    public class XEyePolicyFuncRight : CmpPsevdoOwned<long, XEyePolicy>, ITreeNode, IListEntity
     {
-        /// <summary>The policy card's rights tree holds functional rights: the card's binder loads the posted ones and hands each to a new item's Tag.</summary>
+        /// <summary>The policy card's rights tree (a tree of list entities) holds functional rights: the card's binder loads the posted ones and hands each to a new item's Tag.</summary>
         public static Type TagType => typeof(FunctionalRight);
 
         public virtual FunctionalRight Right { get; set; }
