@@ -3,9 +3,11 @@ using System.Collections.Specialized;
 using System.Linq;
 using BRADEREX.Administration.Web.Controllers;
 using BRADEREX.Administration.Web.Models.XEyePolicy;
+using BRADEREX.Administration.Web.Models.XEyeProcess;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
 using MiroLin.Tech.BL.XEye;
 
 namespace BRADEREX.Administration.Web.Tests
@@ -34,9 +36,32 @@ namespace BRADEREX.Administration.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
                 var right = IocContainer.Get<IRepository<XEyePolicy, long>>().Queryable.Single(p => p.Code == code).Rights.Single();
                 Assert.AreEqual(update.Id, right.Right.Id);
                 Assert.AreEqual(processId, right.Conds.Single().Process.Id);
+            }
+        }
+
+        /// <summary>The process card's steps table as its rows are posted (Entity.Steps[i], IsNewRow): the saved process holds its step
+        /// with the step's user.</summary>
+        [TestMethod]
+        public void XEyeProcessCard_SavesThePostedStepWithItsUser()
+        {
+            var code = "Y" + DateTime.Now.Ticks.ToString().Substring(8);
+            int userId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                userId = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = code, Name = "Approver", Active = true }).Id;
+            PostCard<XEyeProcessDefinitionVM, long, XEyeProcessDefinitionController>("XEyeProcessDefinition", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" },
+                { "Entity.Code", code }, { "Entity.Steps[0].IsNewRow", "true" }, { "Entity.Steps[0].Id", "0" }, { "Entity.Steps[0].Order", "1" },
+                { "Entity.Steps[0].ApprovalType", "Any" }, { "Entity.Steps[0].TargetUsers", userId.ToString() } }, (c, e) => c.Create(e));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var step = IocContainer.Get<IRepository<XEyeProcessDefinition, long>>().Queryable.Single(p => p.Code == code).Steps.Single();
+                Assert.AreEqual(userId, step.TargetUsers.Single().Id);
             }
         }
     }

@@ -26,6 +26,9 @@ namespace BRADEREX.Administration.Web.Models.XEyeProcess
 				.AfterMap((vm, e) =>
 				{
 					MapperExtensions.MapCmpPseudoOwned<XEyeProcessOneStep, long, XEyeProcessDefinition>(IocContainer.Get<IMapperHelper>().GlobalMapper, vm.Steps, e.Steps);
+					// A new step (its Owner is not mapped) belongs to the process.
+					foreach (var step in e.Steps)
+						step.Owner = e;
 				});
 
 			// Id equality lets AutoMapper.Collection match items by Id, so existing ones are
