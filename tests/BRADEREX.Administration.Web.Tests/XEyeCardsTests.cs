@@ -15,7 +15,7 @@ namespace BRADEREX.Administration.Web.Tests
     public partial class AdministrationWebTests
     {
         /// <summary>The four-eyes policy card's rights tree as the card posts it (a right's id, then its URL-encoded condition pairs):
-        /// the saved policy holds the right with the process its condition opens.</summary>
+        /// the saved policy holds the right with the process its condition opens; its edit card posted again as it shows it keeps them.</summary>
         [TestMethod]
         public void XEyePolicyCard_SavesThePostedRightWithItsProcess()
         {
@@ -31,15 +31,29 @@ namespace BRADEREX.Administration.Web.Tests
                 processId = IocContainer.Get<IRepository<XEyeProcessDefinition, long>>().Update(new XEyeProcessDefinition { Code = code }).Id;
             }
             var conds = Uri.EscapeDataString("[{\"checkType\":0,\"processId\":" + processId + "}]");
+            XEyePolicy policy;
+            string posted;
             PostCard<XEyePolicyVM, long, XEyePolicyController>("XEyePolicy", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code },
                 { "Entity.Description", "Policy" }, { "Entity.IsGlobal", "true" }, { "Entity.Rights", update.Id + "=" + conds } }, (c, e) => c.Create(e));
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
-                var right = IocContainer.Get<IRepository<XEyePolicy, long>>().Queryable.Single(p => p.Code == code).Rights.Single();
-                Assert.AreEqual(update.Id, right.Right.Id);
-                Assert.AreEqual(processId, right.Conds.Single().Process.Id);
+                policy = IocContainer.Get<IRepository<XEyePolicy, long>>().Queryable.Single(p => p.Code == code);
+                Assert.AreEqual(update.Id, policy.Rights.Single().Right.Id);
+                Assert.AreEqual(processId, policy.Rights.Single().Conds.Single().Process.Id);
+                posted = update.Id + "=" + XEyePolicyFuncRight.Serialize(policy.Rights.Single());
+            }
+            PostCard<XEyePolicyVM, long, XEyePolicyController>("XEyePolicy", new NameValueCollection { { "id", policy.Id.ToString() }, { "Entity.Id", policy.Id.ToString() },
+                { "Entity.Ver", policy.Ver.ToString() }, { "Entity.Code", code }, { "Entity.Description", "Edited" }, { "Entity.IsGlobal", "true" }, { "Entity.Rights", posted } },
+                (c, e) => c.Edit(policy.Id, e));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache();
+                policy = IocContainer.Get<IRepository<XEyePolicy, long>>().Queryable.Single(p => p.Code == code);
+                Assert.AreEqual("Edited", policy.Description);
+                Assert.AreEqual(processId, policy.Rights.Single().Conds.Single().Process.Id);
             }
         }
 

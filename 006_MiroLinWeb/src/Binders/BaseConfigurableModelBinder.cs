@@ -1119,9 +1119,11 @@ namespace MiroLin.Web.Binders
 			Type extendersType = modelType.GetGenericSubclassLike(typeof(EntityWithExtenders<,>)).GetGenericArguments()[0];
 			Type idType = extendersType.GetGenericSubclassLike(typeof(Entity<>)).GetGenericArguments()[0];
 			// An edit's card (the route's id posted as the entity's) is bound onto the stored entity, so that what the card
-			// does not post (its details, a contact's phones) stays as stored; any other card onto a new template.
+			// does not post (its details, a contact's phones) stays as stored; any other card, and a view model's (not stored:
+			// its controller maps it onto the stored entity), onto a new template.
 			var id = bindingContext.ValueProvider.GetValue("id");
 			object entityWithExtender = id?.AttemptedValue != null && id.AttemptedValue == bindingContext.ValueProvider.GetValue("Entity.Id")?.AttemptedValue
+				&& !typeof(ViewModels.IViewModel).IsAssignableFrom(extendersType)
 				? RepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType)) : null;
 			if (!modelType.IsInstanceOfType(entityWithExtender))
 				entityWithExtender = GenericTools.CallGenericStaticMethod<object>(typeof(BaseConfigurableModelBinder),
