@@ -28,13 +28,13 @@ namespace BRADEREX.Administration.Web.Tests
                 roleId = IocContainer.Get<IRepository<UserRole, int>>().Update(new UserRole { Code = "R" + tag, Description = "Role" }).Id;
                 policyId = IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(new SecurityPolicy { Code = "P" + tag, Description = "Policy", IsGlobal = true }).Id;
             }
-            PostCard<User, UserController>("User", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "U" + tag },
+            PostCard<User, int, UserController>("User", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "U" + tag },
                 { "Entity.Description", "User" }, { "Entity.NewPassword", "Card-pass1" }, { "Entity.NewPassword2", "Card-pass1" }, { "Entity.UserRoles", roleId.ToString() },
                 { "Extenders[0].Value.Id", "0" }, { "Extenders[0].Value.LocalCultureID", "English" } }, (c, e) => c.Create(e));
             int userId;
             using (IocContainer.BeginScope())
                 userId = IocContainer.Get<IRepository<User, int>>().Queryable.Single(u => u.Code == "U" + tag).Id;
-            PostCard<UserRole, UserRoleController>("UserRole", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "Q" + tag },
+            PostCard<UserRole, int, UserRoleController>("UserRole", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "Q" + tag },
                 { "Entity.Description", "Role" }, { "Entity.SecurityPolicies", policyId.ToString() }, { "Entity.Users", userId.ToString() } }, (c, e) => c.Create(e));
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -48,8 +48,8 @@ namespace BRADEREX.Administration.Web.Tests
 
         /// <summary>Binds the posted form as the site's model binder binds the card's parameter "entity", and saves it through the card's action
         /// (signed in as the stored user given, else as none).</summary>
-        private static void PostCard<T, TController>(string name, NameValueCollection form, Func<TController, EntityWithExtenders<T, int>, ActionResult> create, int? signedInUserId = null)
-            where T : class, IEntity<int> where TController : Controller
+        private static void PostCard<T, TId, TController>(string name, NameValueCollection form, Func<TController, EntityWithExtenders<T, TId>, ActionResult> create, int? signedInUserId = null)
+            where T : class, IEntity<TId> where TId : IEquatable<TId> where TController : Controller
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -57,7 +57,7 @@ namespace BRADEREX.Administration.Web.Tests
                 var controller = (TController)CreateController("Administration", name, "Create", form);
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
-                var card = BindCard<T>(controller);
+                var card = BindCard<T, TId>(controller);
                 // the revision names the signed-in user: the test's own user is not stored
                 IocContainer.Get<IUserSession>().CurrentUser = signedInUserId == null ? null : IocContainer.Get<IUserRepository>().GetWithExtenders(signedInUserId.Value);
                 var result = create(controller, card);
@@ -66,15 +66,15 @@ namespace BRADEREX.Administration.Web.Tests
         }
 
         /// <summary>The card's parameter "entity" bound from the controller's posted form as the site's model binder binds it.</summary>
-        private static EntityWithExtenders<T, int> BindCard<T>(Controller controller) where T : class, IEntity<int>
+        private static EntityWithExtenders<T, TId> BindCard<T, TId>(Controller controller) where T : class, IEntity<TId> where TId : IEquatable<TId>
         {
             ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder(); // the site's binders (Global.asax)
             ModelBinders.Binders[typeof(DateTime)] = ModelBinders.Binders[typeof(DateTime?)] = new MiroLin.Web.Binders.DateTimeModelBinder();
             ModelBinders.Binders[typeof(System.Collections.Generic.IDictionary<Type, IEntityExtender>)] = new MiroLin.Web.Binders.ExtendersBinder();
-            var type = typeof(EntityWithExtenders<T, int>);
+            var type = typeof(EntityWithExtenders<T, TId>);
             var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true,
                 ModelState = controller.ModelState, ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } };
-            var card = (EntityWithExtenders<T, int>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, binding);
+            var card = (EntityWithExtenders<T, TId>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, binding);
             Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception?.Message)));
             return card;
         }
@@ -90,7 +90,7 @@ namespace BRADEREX.Administration.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 userId = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "T" + tag, Name = "Target", Active = true }).Id;
             foreach (var code in new[] { "A" + tag, "B" + tag })
-                PostCard<AlertDefinition, AlertDefinitionController>("AlertDefinition", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code },
+                PostCard<AlertDefinition, int, AlertDefinitionController>("AlertDefinition", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code },
                     { "Entity.ClassId", MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(User)) }, { "Entity.Job.CronSchedule", "0 0 6 * * ?" },
                     { "Entity.DeliveryType", "Notification" }, { "Entity.Content.Title", code }, { "Entity.TargetUsers", userId.ToString() } }, (c, e) => c.Create(e), userId);
             using (IocContainer.BeginScope())

@@ -22,7 +22,7 @@ namespace BRADEREX.Administration.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 typeId = IocContainer.Get<IRepository<UDFType, long>>().Update(new UDFType { Code = code, Caption = "Card field", DType = UDFDataType.String, Length = 20 }).Id;
-            PostCard<UDFDefVM, UDFDefController>("UDFDef", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.UDFTp_SSL_Id", typeId.ToString() },
+            PostCard<UDFDefVM, int, UDFDefController>("UDFDef", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.UDFTp_SSL_Id", typeId.ToString() },
                 { "Entity.ClassId", MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(MiroLin.Tech.BL.ExportImport.Converter)) }, { "Entity.Entity", "Converter" },
                 { "Entity.ValueMode", "None" } }, (c, e) => c.Create(e));
             using (IocContainer.BeginScope())
