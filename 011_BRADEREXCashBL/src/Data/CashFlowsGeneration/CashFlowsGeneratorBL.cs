@@ -183,7 +183,7 @@ namespace BRADEREX.Cash.BL.Data.CashFlowsGeneration
 			// numbers are never overwritten.
 			if (entity.Id != 0 || !string.IsNullOrWhiteSpace(entity.GeneralInfo.TrnNumber))
 				return;
-			entity.GeneralInfo.TrnNumber = IocContainer.Get<IEntityEnumeratorBL>().GetEntityNumber<T>();
+			entity.GeneralInfo.TrnNumber = IocContainer.Get<IEntityEnumeratorBL>().GetEntityNumber((Type)null); // one counter for every kind: transfers share their number's unique column
 			// The generator description mirrors the transaction number.
 			entity.GeneratorDescription = entity.GeneralInfo.TrnNumber;
 		}
