@@ -72,5 +72,19 @@ namespace BRADEREX.Cash.Web.Tests
                 CollectionAssert.AreEquivalent(new[] { (debitId, true, "F" + tag, 100m) }, saved.CashFlows.Select(f => (f.Account.Id, f.IsDebit, f.FlowCode.Code, f.TrnAmount)).ToList());
             }
         }
+
+        /// <summary>Balancing and payment transfers share their number's unique column: the repository numbers them from one counter.</summary>
+        [TestMethod]
+        public void TransferNumbers_OfBothKinds_FollowOneCounter()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var balancing = new BalancingTransfer();
+                var payment = new PaymentTransfer();
+                IocContainer.Get<BRADEREX.Cash.BL.Data.CashFlowsGeneration.ITransactionCashFlowsGeneratorBL<BalancingTransfer>>().SetTransactionNumber(balancing);
+                IocContainer.Get<BRADEREX.Cash.BL.Data.CashFlowsGeneration.ITransactionCashFlowsGeneratorBL<PaymentTransfer>>().SetTransactionNumber(payment);
+                Assert.AreEqual(long.Parse(balancing.GeneralInfo.TrnNumber) + 1, long.Parse(payment.GeneralInfo.TrnNumber));
+            }
+        }
     }
 }
