@@ -52,7 +52,7 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>The banking service stand-in on a free port, the Cash settings pointing at it; a profile for the card and the user sending (his settings the tenant's).</summary>
+        /// <summary>The banking service stand-in on a free port, the Cash settings pointing at it; a profile for the card and the user sending (the tenant's settings read from the public profile).</summary>
         private static System.Net.HttpListener StartedService(string tag, out long profileId, out EntityWithExtenders<User, int> sender)
         {
             var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
@@ -81,7 +81,7 @@ namespace BRADEREX.Cash.Web.Tests
                 var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
                 IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
                 profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
-                sender = new EntityWithExtenders<User, int> { Entity = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "S" + tag, Name = "Sender", Active = true, PublicProfile = IocContainer.Get<IUserProfileRepository>().GetPublicProfile() }) };
+                sender = new EntityWithExtenders<User, int> { Entity = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "S" + tag, Name = "Sender", Active = true }) }; // no public profile, as the site's users
             }
             return service;
         }

@@ -101,7 +101,9 @@ namespace MiroLin.Tech.BL.Settings
             get
             {
                 var user = IocContainer.Get<IUserSession>().CurrentUser?.Entity;
-                var profiles = user?.GetCurrentUserProfiles() ?? new[] { IocContainer.Get<IUserProfileRepository>().GetPublicProfile() };
+                // The user's profiles, then the public profile, on which SetValueFor keeps the tenant's and the global levels
+                // (a user whose public profile is not set, as the schema worker's and the site's first user, read their defaults).
+                var profiles = (user?.GetCurrentUserProfiles() ?? Enumerable.Empty<UserProfile>()).Concat(new[] { IocContainer.Get<IUserProfileRepository>().GetPublicProfile() });
                 foreach (var p in profiles.Where(p => p != null))
                 {
                     var store = GetValueStore(LevelOf(p.Type), p.Id, false);
