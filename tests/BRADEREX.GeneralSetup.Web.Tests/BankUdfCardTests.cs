@@ -23,7 +23,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             {
                 IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
                 var type = IocContainer.Get<IRepository<UDFType, long>>().Update(new UDFType { Code = code, Caption = "Ref", Length = 50 });
-                def = IocContainer.Get<IRepository<UDFDef, int>>().Update(new UDFDef { UDFTp = type, Entity = nameof(Bank), EntityPath = "9852dc57-2eb4-4d1a-b0c7-38dd83c492b4", Order = 1 });
+                def = IocContainer.Get<IRepository<UDFDef, int>>().Update(new UDFDef { UDFTp = type, Entity = nameof(Bank), EntityPath = "9852dc57-2eb4-4d1a-b0c7-38dd83c492b4", Order = int.Parse(code.Substring(4)) }); // unique on Bank
                 UDFManager.Instance.ClearUdfDefStore(); // as the definition's card does after its save
             }
             using (IocContainer.BeginScope())

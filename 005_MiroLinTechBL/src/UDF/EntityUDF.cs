@@ -86,11 +86,13 @@ namespace MiroLin.Tech.BL.UDF
         public virtual string Code => Def?.UDFTp?.Code;
         public virtual UDFDataType DataType => Def.UDFTp.DType;
 
-        /// <summary>The owner entity (Id.UDFOwnr), by the name the validation's link checks read.</summary>
+        /// <summary>The owner entity (Id.UDFOwnr), by the name the validation's link checks read (read-only: the container injects no entity into it).</summary>
         [SkipPropertyInMapping]
-        public virtual IEntity Owner
+        public virtual IEntity Owner => Id?.UDFOwnr;
+
+        IEntity IEntityUDFBase.Owner
         {
-            get => Id?.UDFOwnr;
+            get => Owner;
             set => (Id ?? (Id = new UdfId<UDFDef, TEntity>(null, null))).UDFOwnr = (TEntity)value;
         }
 
