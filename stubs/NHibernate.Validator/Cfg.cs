@@ -65,10 +65,25 @@ namespace NHibernate.Validator.Cfg
 
 	public static class ValidatorInitializer
 	{
-		/// <summary>Applies the DDL-capable constraints (IPropertyConstraint) of the mapped classes to the NHibernate mapping.</summary>
+		/// <summary>Generating from the mapping, a mapped component is validated as its owner is (a [Valid] rule on the
+		/// component's property); then applies the DDL-capable constraints (IPropertyConstraint) of the mapped classes to the NHibernate mapping.</summary>
 		public static void Initialize(NHibernate.Cfg.Configuration cfg, ValidatorEngine engine)
 		{
 			if (cfg == null) throw new ArgumentNullException(nameof(cfg));
+			if (engine != null && engine.AutoGenerateFromMapping)
+				foreach (var pc in cfg.ClassMappings.Where(c => c.MappedClass != null))
+				{
+					var validator = engine.GetClassValidator(pc.MappedClass);
+					var mapping = new OpenClassMapping(pc.MappedClass);
+					foreach (var property in pc.PropertyClosureIterator.Where(p => p.Value is NHibernate.Mapping.Component && !validator.GetMemberConstraints(p.Name).OfType<ValidAttribute>().Any()))
+					{
+						var member = pc.MappedClass.GetMember(property.Name, MemberTypes.Property | MemberTypes.Field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).FirstOrDefault();
+						if (member != null)
+							mapping.AddMemberConstraint(member, new ValidAttribute());
+					}
+					if (mapping.GetMembers().Any())
+						engine.AddMapping(mapping);
+				}
 			if (engine == null || !engine.ApplyToDDL) return;
 			foreach (var pc in cfg.ClassMappings.Where(c => c.MappedClass != null))
 			{

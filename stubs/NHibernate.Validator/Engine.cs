@@ -160,7 +160,9 @@ namespace NHibernate.Validator.Engine
 		public MemberInfo Member { get; }
 		public Attribute Args { get; }
 		public IValidator Validator { get; }
-		public ICollection<object> Tags => (Args as ITagableRule)?.TagCollection;
+		/// <summary>The rule's tags: none is an empty collection (an invalid value's MatchTags is never null).</summary>
+		public ICollection<object> Tags => (Args as ITagableRule)?.TagCollection ?? NoTags;
+		private static readonly ICollection<object> NoTags = new object[0];
 
 		private static IValidator CreateValidator(Attribute args)
 		{
@@ -334,6 +336,12 @@ namespace NHibernate.Validator.Engine
 				: ((ClassValidator)GetClassValidator(entity.GetType())).Validate(entity, null, tags, visited);
 
 		internal IEnumerable<IClassMapping> Mappings => _mappings;
+
+		internal void AddMapping(IClassMapping mapping)
+		{
+			_mappings.Add(mapping);
+			_validators.Clear();
+		}
 
 		internal string Interpolate(Rule rule, object entity, string propertyName, string message)
 		{

@@ -19,9 +19,9 @@ namespace BRADEREX.Cash.Web.Tests
     public partial class CashGridTests
     {
         /// <summary>A payment transfer posted through its blank card (the form's fields through the site's model binder, the controller the area's installer registers), its intermediary
-        /// bank left empty, is saved with its flow; one without its amount is refused.</summary>
+        /// bank left empty, is saved with its flow; one without its amount or its debit account is refused on the missing field.</summary>
         [TestMethod]
-        public void PaymentTransferCard_PostedTransfer_IsSavedWithItsFlow_AndRefusedWithoutItsAmount()
+        public void PaymentTransferCard_PostedTransfer_IsSavedWithItsFlow_AndRefusedWithoutItsAmountOrDebitAccount()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
             long debitId, creditId, creditIdentifierId, profileId;
@@ -36,14 +36,14 @@ namespace BRADEREX.Cash.Web.Tests
                 IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
                 profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
             }
-            foreach (var amount in new[] { 0m, 100m })
+            foreach (var (amount, debit) in new[] { (0m, debitId.ToString()), (100m, ""), (100m, debitId.ToString()) })
                 using (IocContainer.BeginScope())
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     var name = typeof(PaymentTransfer).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
                     // The card's fields as a browser posts them: the lookups by their ids, the intermediary bank's left empty.
                     var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.XEyeState", "None" }, { "Entity.GeneralInfo.Type_SSL_Id", typeId.ToString() },
-                        { "Entity.GeneralInfo.TrnNumber", "N" + tag }, { "Entity.Participants.InPrty_DDL_Id", companyId.ToString() }, { "Entity.Participants.AccToDb_SSL_Id", debitId.ToString() },
+                        { "Entity.GeneralInfo.TrnNumber", "N" + tag }, { "Entity.Participants.InPrty_DDL_Id", companyId.ToString() }, { "Entity.Participants.AccToDb_SSL_Id", debit },
                         { "Entity.Participants.BenPrty_DDL_Id", supplierId.ToString() }, { "Entity.Participants.AccToCr_SSL_Id", creditId.ToString() }, { "Entity.Participants.CreID_SSL_Id", creditIdentifierId.ToString() },
                         { "Entity.TrnCcy_DDL_Id", "EUR" }, { "Entity.TrnAmount", amount.ToString() }, { "Entity.CntrvAmount", amount.ToString() }, { "Entity.TrnDate", "5/2/2024" }, { "Entity.SyncCashFlows", "True" },
                         { "Extenders[0].Value.IntrmBnkBIC", "" }, { "Extenders[0].Value.IntrmBnkBranchName", "" }, { "Extenders[0].Value.IntrmBnkZIP", "" }, { "Extenders[0].Value.IntrmBnkCountry_DDL_Id", "-1" },
@@ -58,8 +58,8 @@ namespace BRADEREX.Cash.Web.Tests
 
                     var errors = string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage));
                     var refused = controller.ModelState.Where(p => p.Value.Errors.Count > 0).Select(p => p.Key).ToList();
-                    CollectionAssert.AreEqual(amount == 0m ? new[] { "TrnAmount" } : new string[0], refused, errors); // the amount's message, on its field
-                    Assert.AreEqual(amount != 0m, result is RedirectToRouteResult, errors); // back to the list when saved
+                    CollectionAssert.AreEqual(amount == 0m ? new[] { "TrnAmount" } : debit == "" ? new[] { "AccToDb" } : new string[0], refused, errors); // the missing field's message, on its field
+                    Assert.AreEqual(refused.Count == 0, result is RedirectToRouteResult, errors); // back to the list when saved
                 }
             using (IocContainer.BeginScope())
             {

@@ -62,7 +62,7 @@ namespace BRADEREX.Cash.BL.Data
                 return;
             }
 
-            if (GetQuotationPlaceImpl() == null)
+            if (GetQuotationPlaceImpl() == null && Account != null)
                 SetQuotationPlaceImpl(IocContainer.Get<IQuotationPlaceIdentificationRuleRepository>().GetQuotationPlaceFromRules(Account)?.QuotationPlace);
             if (GetRateDateImpl() == null || (IsDirty(GetTrnDateNameImpl()) && !dirty.Contains(GetRateDateNameImpl())))
                 SetRateDateImpl(GetTrnDateImpl());

@@ -47,8 +47,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
             // blocking like errors.
             this.ValidateInstance.By((trn, validationContext) =>
             {
-                // Transfers past Completed are no longer checked against current setup or locks.
-                if (trn.LifecycleStatus > PaymentTransactionStatus.Ready)
+                // Transfers past Completed are no longer checked against current setup or locks; without both accounts
+                // there is nothing to check (the participants' rules name the missing one).
+                if (trn.LifecycleStatus > PaymentTransactionStatus.Ready || trn.Participants.AccToDb == null || trn.Participants.AccToCr == null)
                     return true;
 
                 bool result;
@@ -129,8 +130,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
             // warnings that this transaction raised earlier.
             this.ValidateInstance.ByForBusinessLogicOnly((trn, validationContext) =>
             {
-                // Past Prepared the setup warnings are left in place.
-                if (trn.LifecycleStatus > PaymentTransactionStatus.Ready)
+                // Past Prepared the setup warnings are left in place; without both accounts none were raised.
+                if (trn.LifecycleStatus > PaymentTransactionStatus.Ready || trn.Participants.AccToDb == null || trn.Participants.AccToCr == null)
                     return true;
                 var creditBranch = ((GeneralSetup.BL.Account)trn.Participants.AccToCr.Master.UnProxy()).Branch;
                 var creditBranchId = creditBranch.Id;

@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
 			// Debit countervalue equals the transaction amount when the debit account already uses
 			// the transaction currency; otherwise the rate is applied.
-			if (entity.Properties.TrnCcy == entity.Participants.AccToDb.Master.Currency)
+			if (entity.Properties.TrnCcy == entity.Participants.AccToDb?.Master.Currency)
 	        {
 		        if (entity.Properties.CntrvAmount != entity.Properties.TrnAmount)
 			        entity.Properties.CntrvAmount = entity.Properties.TrnAmount;
@@ -34,9 +34,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
 	        else
 		        TreasuryTransferCountervalueCalculator.SetRateProperties(entity, isEntityTransient, dirtyProps);
 
-			// Without a credit account the credit countervalue cannot be worked out and is left as
+			// Without a credit (or debit) account the credit countervalue cannot be worked out and is left as
 			// it is.
-			if (entity.Participants.AccToCr == null)
+			if (entity.Participants.AccToCr == null || entity.Participants.AccToDb == null)
 				return;
 
 	        // Equal account currencies reuse the debit countervalue, e.g. 1,000 in both gives

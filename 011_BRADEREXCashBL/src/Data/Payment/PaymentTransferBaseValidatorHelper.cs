@@ -26,10 +26,14 @@ namespace BRADEREX.Cash.BL.Data.Payment
             if (trn.LifecycleStatus > PaymentTransactionStatus.Sending)
                 return true;
 
+            // Without a debit account there is no setup to check: the participants' rule names the missing field.
+            if (trn.Participants.AccToDb == null)
+                return true;
+
             var res = true;
 
             // UnProxy is needed before the cast, because an NHibernate proxy would not cast to
-            // Account. AccToDb must be set here, or this line throws.
+            // Account.
             var acc = (Account)trn.Participants.AccToDb.Master.UnProxy();
             IEnumerable<IValidationResult> results;
             if (!PaymentSetupValidatorsHelper.IsPaymentSetupValid(acc.Branch, out results))

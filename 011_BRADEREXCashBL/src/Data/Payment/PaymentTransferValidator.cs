@@ -91,7 +91,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
             ValidateInstance.By((trn, validationContext) =>
             {
-               if (trn.LifecycleStatus > PaymentTransactionStatus.Ready) return true;
+               // Without the debit account there is nothing to check (the participants' rule names it).
+               if (trn.LifecycleStatus > PaymentTransactionStatus.Ready || trn.Participants.AccToDb == null) return true;
 
                // The validation context is in effect only inside this using block.
                using (IocContainer.Get<IOprnContext>().AddContext<string>("TrnValidation", false, null))
@@ -189,7 +190,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                // The debit branch is cleared only when it differs from the credit branch, and it
                // is matched against the credit branch id, which is null when there is no credit
                // branch.
-               if (branchDb != branch)
+               if (branchDb != null && branchDb != branch)
                {
                   PaymentSetupValidatorsHelper.ClearSetupWarnings<BankBranch>
                   (
