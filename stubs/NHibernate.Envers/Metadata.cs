@@ -168,7 +168,7 @@ namespace NHibernate.Envers.Configuration.Metadata
                     foreach (var p in comp.PropertyIterator)
                     {
                         parts.Add(p.Name);
-                        if (p.Value is ManyToOne mo) xml.Append("<key-many-to-one name=\"").Append(X(p.Name)).Append("\" entity-name=\"").Append(X(mo.ReferencedEntityName)).Append("\">").Append(Columns(mo)).Append("</key-many-to-one>");
+                        if (p.Value is ManyToOne mo) xml.Append("<key-many-to-one name=\"").Append(X(p.Name)).Append("\" entity-name=\"").Append(X(mo.ReferencedEntityName)).Append("\" foreign-key=\"none\">").Append(Columns(mo)).Append("</key-many-to-one>");
                         else xml.Append("<key-property name=\"").Append(X(p.Name)).Append("\" type=\"").Append(X(TypeName((SimpleValue)p.Value))).Append("\">").Append(Columns((SimpleValue)p.Value)).Append("</key-property>");
                     }
                     ae.IdParts = parts.ToArray();

@@ -50,9 +50,14 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Assert.IsInstanceOfType(Call(controller, "Create", posted), typeof(RedirectToRouteResult));
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var repo = IocContainer.Get<IRepository<Bank, int>>();
-                Assert.AreEqual("REF-42", repo.GetWithExtenders(repo.Queryable.Single(b => b.Code == code).Id, EagerLoadingMode.None).GetUDFValueByCode(code));
+                var bank = repo.GetWithExtenders(repo.Queryable.Single(b => b.Code == code).Id, EagerLoadingMode.None);
+                Assert.AreEqual("REF-42", bank.GetUDFValueByCode(code));
+                repo.Delete(bank); // the field values' audit rows keep no foreign key to the bank or the field
+                IocContainer.Get<IRepository<UDFDef, int>>().Delete(def.Id);
+                UDFManager.Instance.ClearUdfDefStore();
             }
         }
     }
