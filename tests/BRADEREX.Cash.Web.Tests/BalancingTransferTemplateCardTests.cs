@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.Web.Tests
             {
                 var name = typeof(BalancingTransferTemplate).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
                 var controller = SignedIn((BalancingTransferTemplateController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BalancingTransferTemplate", profileId,
-                    new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code }, { "Entity.Description", "Template" } });
+                    new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code }, { "Entity.Description", "Template" }, { "Entity.TrnAmount", "10" } });
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
                 var type = typeof(EntityWithExtenders<BalancingTransferEntityTemplateVm, int>);
@@ -46,7 +46,7 @@ namespace BRADEREX.Cash.Web.Tests
                     ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } });
                 IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
 
-                Assert.IsInstanceOfType(controller.Create(card), typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception?.Message)));
+                Assert.IsInstanceOfType(controller.Create(card), typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => p.Key + ": " + e.ErrorMessage + e.Exception))));
             }
             using (IocContainer.BeginScope())
                 Assert.AreEqual("Template", IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Queryable.Single(t => t.Code == code).Description);
