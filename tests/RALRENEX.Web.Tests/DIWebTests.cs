@@ -254,6 +254,8 @@ namespace RALRENEX.Web.Tests
                     Interests = { MaturityDates = { Periodicity = RALRENEX.BL.Data.Transactions.TrnPeriodicity.Quarter, FirstDate = start.AddMonths(3) } },
                     Amortizations = { FictitiousLength = 4 },
                     Setup = { BankAccounts = false, Guaranty = { PaymentDate = start, RepaymentDate = start.AddYears(1) }, Residual = { PaymentDate = start.AddYears(1) } },
+                    Participants = { Company = IocContainer.Get<IRepository<Company2DI, int>>().Update(new Company2DI { Master = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Lessee" }) }),
+                        Counterparty = IocContainer.Get<IRepository<PartyBase2DI, int>>().Update(new PartyBase2DI { Master = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "Lessor" }) }) },
                     ScheduleModel = new RALRENEX.Web.Models.Schedule.MovableLeasingScheduleModel(), // the card's (empty) schedule grid
                 } };
 
