@@ -33,6 +33,7 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.AreEqual("PaymentTransfer " + BL.SR.SendToBankSuccessfully, sent);
                 var followed = Job(status, status.SerializeParamsTyped(new BatchTasksParams<long> { Id = id }), sender);
                 using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     var transfer = IocContainer.Get<IRepository<PaymentTransfer, long>>().Get(id);
                     Assert.AreEqual(BL.SR.TransfersStatusReturnedSuccessfully, followed);

@@ -93,12 +93,13 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Post("Deactivate", new CurrencyDeactivationViewModel { Id = code, Active = false, CloseDate = DateTime.Today });
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 Assert.IsFalse(IocContainer.Get<IRepository<Currency, string>>().Get(code).Active);
-                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                    Post("Activate", new CurrencyDeactivationViewModel { Id = code, Active = true });
+                Post("Activate", new CurrencyDeactivationViewModel { Id = code, Active = true });
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 Assert.IsTrue(IocContainer.Get<IRepository<Currency, string>>().Get(code).Active);
 
             void Post(string action, CurrencyDeactivationViewModel vm)
@@ -108,6 +109,30 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 controller.GetType().GetMethods().Single(m => m.Name == action && m.GetParameters().Single().ParameterType != typeof(string))
                     .Invoke(controller, new object[] { new EntityWithExtenders<CurrencyDeactivationViewModel, string> { Entity = vm } });
+            }
+        }
+
+        /// <summary>A currency read through the site's container is refused to a signed-in user whose roles lack the currency's read right
+        /// (the repository's rights were never checked: the interceptor asked for the class's method), and allowed once a policy of his role grants it.</summary>
+        [TestMethod]
+        public void CurrencyRepository_ReadRefusedWithoutTheReadRight_AllowedWithIt()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var session = IocContainer.Get<IUserSession>();
+                var user = new EntityWithExtenders<User, int> { Entity = new User { Code = "reader" } };
+                session.CurrentUser = user;
+                var currencies = IocContainer.Get<IRepository<Currency, string>>();
+                Assert.ThrowsException<NoFunctionalRightException>(() => currencies.Get("EUR"));
+
+                var policy = new SecurityPolicy { Code = "CURRENCY_R" };
+                policy.FunctionalRights.Add(FunctionalRightsContainer.FunctionalRightByType<CurrencyRights>(typeof(MiroLin.Tech.BL.Security.Rights.ReadRight)));
+                var role = new UserRole { Code = "READER" };
+                role.SecurityPolicies.Add(policy);
+                user.Entity.UserRoles.Add(role);
+                session.CurrentUser = user; // the granted rights are read as the user signs in
+                currencies.Get("EUR");
+                session.CurrentUser = null;
             }
         }
 

@@ -22,7 +22,7 @@ namespace MiroLin.Web.Tests
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,MiroLin.Web");
             Model.InitializeContainer();
-            FunctionalRightDefiner.For<ViewRepository<UserProfile, long>>(r => r.CreateNewTemplateWithExtenders<UserProfile>(null)).AddPolicy(new Deny());
+            FunctionalRightDefiner.For<IViewRepository<UserProfile, long>>(r => r.CreateNewTemplateWithExtenders<UserProfile>(null)).AddPolicy(new Deny());
 
             var repo = IocContainer.Get<IViewRepository<UserProfile, long>>();
 

@@ -10,8 +10,7 @@ namespace MiroLin.Tech.BL.Security
     {
         public void Intercept(IInvocation invocation)
         {
-            IocContainer.Get<IFunctionalRightProcessor>().CheckExecutionPossibility(invocation.TargetType, invocation.MethodInvocationTarget ?? invocation.Method,
-                invocation.Arguments.FirstOrDefault(a => a is IEntity || a is System.Collections.IEnumerable && !(a is string)));
+            IocContainer.Get<IFunctionalRightProcessor>().CheckExecutionPossibility(invocation.TargetType, invocation.Method, invocation.Arguments.FirstOrDefault(a => a is IEntity || a is IEntityWithExtenders || a is System.Collections.IEnumerable && !(a is string)));
             invocation.Proceed();
         }
     }
