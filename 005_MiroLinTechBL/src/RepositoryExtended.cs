@@ -48,6 +48,14 @@ namespace MiroLin.Tech.BL
         protected virtual bool IsXEyeActivationNeeded(MiroLin.BL.XEye.IEntityWithXEye entity) =>
             IocContainer.Get<XEye.IXEyeTicketRepository>().IsXEyeActivationNeedDetected(entity);
 
+        /// <summary>A saved entity whose change the rights check found under a four-eyes policy gets its ticket (its approvers are notified).</summary>
+        protected override void AfterSaveEntityToDb(T entity, bool isNew, bool isPrevStateDeclineCreation)
+        {
+            base.AfterSaveEntityToDb(entity, isNew, isPrevStateDeclineCreation);
+            if (entity is MiroLin.BL.XEye.IEntityWithXEye entityWithXEye && IsXEyeActivationNeeded(entityWithXEye))
+                XEyeRepo.ActivateDetected(entityWithXEye, null, isPrevStateDeclineCreation);
+        }
+
         /// <summary>Called once a shadow copy of the entity's stored state is made (for a review of its change).</summary>
         protected virtual void AfterShadowCopyCreate(T oldState, T shadowCopy)
         {

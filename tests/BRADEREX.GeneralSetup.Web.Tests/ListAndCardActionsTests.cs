@@ -93,12 +93,13 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Post("Deactivate", new CurrencyDeactivationViewModel { Id = code, Active = false, CloseDate = DateTime.Today });
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 Assert.IsFalse(IocContainer.Get<IRepository<Currency, string>>().Get(code).Active);
-                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                    Post("Activate", new CurrencyDeactivationViewModel { Id = code, Active = true });
+                Post("Activate", new CurrencyDeactivationViewModel { Id = code, Active = true });
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 Assert.IsTrue(IocContainer.Get<IRepository<Currency, string>>().Get(code).Active);
 
             void Post(string action, CurrencyDeactivationViewModel vm)

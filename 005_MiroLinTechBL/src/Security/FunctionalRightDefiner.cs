@@ -75,10 +75,12 @@ namespace MiroLin.Tech.BL.Security
             public FunctionalRightPolicyResult Enforce(object entities, IFunctionalRightProcessor processor = null)
             {
                 processor = processor ?? IocContainer.Get<IFunctionalRightProcessor>();
-                var ents = entities as IEnumerable<IEntity> ?? new[] { entities as IEntity };
+                // An entity with its extenders (a card's save) is checked as its master entity, its extenders going along (DoForAllEntities).
+                var ents = entities is System.Collections.IEnumerable en && !(entities is string) ? en.Cast<object>() : new[] { entities };
                 bool Granted((Type Right, Func<IEntity, CheckRightsMode> Mode, bool StrictCheck) r) => r.Mode == null
                     ? processor.IsRightGranted(_container, r.Right, entities, r.StrictCheck).Granted
-                    : ents.All(e => r.Mode(e) == CheckRightsMode.NoCheck || processor.IsRightGranted(_container, r.Right, e, r.StrictCheck).Granted);
+                    : ents.All(e => r.Mode((e as IEntityWithExtenders)?.MasterEntity ?? e as IEntity) == CheckRightsMode.NoCheck
+                        || processor.IsRightGranted(_container, r.Right, e, r.StrictCheck).Granted);
                 var ok = _any ? _rights.Any(Granted) : _rights.All(Granted);
                 return ok ? FunctionalRightPolicyResultHlp.NoViolation : FunctionalRightPolicyResultHlp.Violation(SR.FR_FailedMessage);
             }

@@ -5,13 +5,13 @@ using MiroLin.BL;
 
 namespace MiroLin.Tech.BL.Security
 {
-    /// <summary>Checks the functional rights declared for a method of the intercepted component before it runs.</summary>
+    /// <summary>Checks the functional rights declared for a method of the intercepted component before it runs; an entity the call
+    /// changes under a four-eyes policy is detected by the check (doXEyeCheck) and gets its ticket once saved (RepositoryExtended).</summary>
     public class FunctionalRightsInterceptor : IInterceptor
     {
         public void Intercept(IInvocation invocation)
         {
-            IocContainer.Get<IFunctionalRightProcessor>().CheckExecutionPossibility(invocation.TargetType, invocation.MethodInvocationTarget ?? invocation.Method,
-                invocation.Arguments.FirstOrDefault(a => a is IEntity || a is System.Collections.IEnumerable && !(a is string)));
+            IocContainer.Get<IFunctionalRightProcessor>().CheckExecutionPossibility(invocation.TargetType, invocation.Method, invocation.Arguments.FirstOrDefault(a => a is IEntity || a is IEntityWithExtenders || a is System.Collections.IEnumerable && !(a is string)), true);
             invocation.Proceed();
         }
     }
