@@ -47,14 +47,15 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         }
 
         /// <summary>A bank account created on its card by a signed-in user (rights checked) under a four-eyes policy on the account's
-        /// create right: its ticket is stored for the process's step user, who is notified, and the account is in process.</summary>
+        /// create right: its ticket is stored for the process's step user, who is notified, and the account is in process; the step user
+        /// accepts it through the ticket controller (the card's accept button): the ticket is allowed and the account confirmed.</summary>
         [TestMethod]
-        public void AccountCard_CreatedUnderFourEyesPolicy_StoresItsTicketForTheStepUsers()
+        public void AccountCard_CreatedUnderFourEyesPolicy_StoresItsTicketForTheStepUsers_WhoAcceptIt()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(10);
             var create = FunctionalRightsContainer.FunctionalRightByType(typeof(AccountRights), typeof(MiroLin.Tech.BL.Security.Rights.CreateRight));
             int companyId, branchId, approverId, initiatorId;
-            long policyId;
+            long policyId, ticketId;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -113,7 +114,20 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                     Assert.AreEqual(initiatorId, ticket.CreatedBy.Id);
                     Assert.AreEqual(MiroLin.BL.XEye.XEyeState.InProcess, account.XEyeState);
                     Assert.AreEqual(MiroLin.Tech.BL.SR.XEyeNotif_TicketAssigned, IocContainer.Get<MiroLin.Tech.BL.Notifications.INotificationRepository>().GetUnreadUserNotifications("XA" + tag).Single().Title);
+                    ticketId = ticket.Id;
                 }
+                // the approver accepts it on the ticket card: the ticket is allowed and the account confirmed
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    IocContainer.Get<IUserSession>().CurrentUser = IocContainer.Get<IUserRepository>().GetWithExtenders(approverId);
+                    var answer = (System.Web.Mvc.JsonResult)new BRADEREX.Administration.Web.Controllers.XEyeTicketController(new Lazy<IXEyeTicketRepository>(() => IocContainer.Get<IXEyeTicketRepository>()),
+                        null, new Lazy<IUserSession>(() => IocContainer.Get<IUserSession>())).Accept(ticketId, "Seen", null);
+                    Assert.AreEqual("Allow", answer.Data.GetType().GetProperty("status").GetValue(answer.Data));
+                }
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                    Assert.AreEqual(MiroLin.BL.XEye.XEyeState.Confirmed, IocContainer.Get<IRepository<Account, long>>().Queryable.Single(a => a.Code == "XX" + tag).XEyeState);
             }
             finally
             {

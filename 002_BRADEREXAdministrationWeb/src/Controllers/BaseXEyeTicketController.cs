@@ -1,4 +1,5 @@
 using System;
+using System.Web.Mvc;
 using BRADEREX.Administration.Web.ViewModels.XEyeProcess;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tech.BL.XEye;
@@ -20,5 +21,17 @@ namespace BRADEREX.Administration.Web.Controllers
             TicketRepo = ticketRepo;
             UserSession = userSession;
         }
+
+        /// <summary>The signed-in user allows his action of the ticket's active step (the ticket card's accept button); answers the
+        /// ticket's status, none when the step holds no action of his.</summary>
+        [HttpPost]
+        public ActionResult Accept(long id, string comment, long? actionId) =>
+            Json(new { status = TicketRepo.Value.Accept(id, UserSession.Value.CurrentUser.Entity, comment, actionId ?? 0)?.Status.ToString() });
+
+        /// <summary>The signed-in user rejects the ticket (the ticket card's decline button); answers the ticket's status, none when the
+        /// active step holds no action of his.</summary>
+        [HttpPost]
+        public ActionResult Decline(long id, string comment, long? actionId) =>
+            Json(new { status = TicketRepo.Value.Decline(id, UserSession.Value.CurrentUser.Entity, comment, actionId ?? 0)?.Status.ToString() });
     }
 }
