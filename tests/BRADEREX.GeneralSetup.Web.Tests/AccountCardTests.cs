@@ -120,6 +120,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 using (IocContainer.BeginScope())
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
+                    IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // the ticket read as stored, as the card's next request reads it
                     IocContainer.Get<IUserSession>().CurrentUser = IocContainer.Get<IUserRepository>().GetWithExtenders(approverId);
                     var answer = (System.Web.Mvc.JsonResult)new BRADEREX.Administration.Web.Controllers.XEyeTicketController(new Lazy<IXEyeTicketRepository>(() => IocContainer.Get<IXEyeTicketRepository>()),
                         null, new Lazy<IUserSession>(() => IocContainer.Get<IUserSession>())).Accept(ticketId, "Seen", null);

@@ -60,7 +60,15 @@ namespace MiroLin.Tech.BL.XEye
             set => ClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(value);
         }
 
-        public virtual ISet<XEyeTicketStep> Steps { get; set; } = new HashSet<XEyeTicketStep>();
+        private ISet<XEyeTicketStep> _steps;
+        private EventedSetWrapper<XEyeTicketStep> _wrappedSteps;
+
+        /// <summary>The ticket's steps; a step added gets the ticket as its owner (the step holds the key: the set is the inverse side).</summary>
+        public virtual ISet<XEyeTicketStep> Steps
+        {
+            get => EventedCollectionExtensions.ConfigureRelationForMasterDetail<XEyeTicketStep, long, XEyeTicket>(ref _steps, ref _wrappedSteps, this);
+            set => EventedCollectionExtensions.SetContainer(ref _steps, ref _wrappedSteps, value, this);
+        }
 
         public virtual XEyeTicketStep GetActiveStep() => Status != XEyeTicketStatus.InProgress ? null : Steps.FirstOrDefault(s => !s.IsComplete());
 
