@@ -75,7 +75,7 @@ namespace MiroLin.Tech.BL.Security
             public FunctionalRightPolicyResult Enforce(object entities, IFunctionalRightProcessor processor = null)
             {
                 processor = processor ?? IocContainer.Get<IFunctionalRightProcessor>();
-                // An entity with its extenders (a card's save) is checked as its master entity, its extenders going along (DoForAllEntities).
+                // An entity with its extenders (a card's save) is checked as its master entity, the extenders going along (DoForAllEntities).
                 var ents = entities is System.Collections.IEnumerable en && !(entities is string) ? en.Cast<object>() : new[] { entities };
                 bool Granted((Type Right, Func<IEntity, CheckRightsMode> Mode, bool StrictCheck) r) => r.Mode == null
                     ? processor.IsRightGranted(_container, r.Right, entities, r.StrictCheck).Granted
