@@ -82,9 +82,13 @@ namespace MiroLin.Tech.BL.XEye
 
         private object ToIdObj(string id) => id == null ? null : Convert.ChangeType(id, MappingConvention.GetIdType(EntityType));
 
-        public virtual bool IsInitiatedByEntityDelete() => Right?.SimpleRight is DeleteRight;
+        public virtual bool IsInitiatedByEntityDelete() => RightKind() is DeleteRight;
 
-        public virtual bool IsInitiatedByEntityCreate() => Right?.SimpleRight is CreateRight;
+        public virtual bool IsInitiatedByEntityCreate() => RightKind() is CreateRight;
+
+        /// <summary>The simple right of the ticket's right: a right read from the database has none (not mapped), the declared right of its id has.</summary>
+        private ISimpleRight RightKind() => Right == null ? null
+            : Right.SimpleRight ?? (FunctionalRightRepository.GetDefinedRights().TryGetValue(Right.Id, out var declared) ? declared.SimpleRight : null);
     }
 
     public class XEyeTicketNHibMap : NH.ClassMapping<XEyeTicket>
