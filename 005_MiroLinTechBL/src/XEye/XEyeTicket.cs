@@ -60,7 +60,15 @@ namespace MiroLin.Tech.BL.XEye
             set => ClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(value);
         }
 
-        public virtual ISet<XEyeTicketStep> Steps { get; set; } = new HashSet<XEyeTicketStep>();
+        private ISet<XEyeTicketStep> _steps;
+        private EventedSetWrapper<XEyeTicketStep> _wrappedSteps;
+
+        /// <summary>The ticket's steps; a step added gets the ticket as its owner (the step holds the key: the set is the inverse side).</summary>
+        public virtual ISet<XEyeTicketStep> Steps
+        {
+            get => EventedCollectionExtensions.ConfigureRelationForMasterDetail<XEyeTicketStep, long, XEyeTicket>(ref _steps, ref _wrappedSteps, this);
+            set => EventedCollectionExtensions.SetContainer(ref _steps, ref _wrappedSteps, value, this);
+        }
 
         public virtual XEyeTicketStep GetActiveStep() => Status != XEyeTicketStatus.InProgress ? null : Steps.FirstOrDefault(s => !s.IsComplete());
 
@@ -74,9 +82,13 @@ namespace MiroLin.Tech.BL.XEye
 
         private object ToIdObj(string id) => id == null ? null : Convert.ChangeType(id, MappingConvention.GetIdType(EntityType));
 
-        public virtual bool IsInitiatedByEntityDelete() => Right?.SimpleRight is DeleteRight;
+        public virtual bool IsInitiatedByEntityDelete() => RightKind() is DeleteRight;
 
-        public virtual bool IsInitiatedByEntityCreate() => Right?.SimpleRight is CreateRight;
+        public virtual bool IsInitiatedByEntityCreate() => RightKind() is CreateRight;
+
+        /// <summary>The simple right of the ticket's right: a right read from the database has none (not mapped), the declared right of its id has.</summary>
+        private ISimpleRight RightKind() => Right == null ? null
+            : Right.SimpleRight ?? (FunctionalRightRepository.GetDefinedRights().TryGetValue(Right.Id, out var declared) ? declared.SimpleRight : null);
     }
 
     public class XEyeTicketNHibMap : NH.ClassMapping<XEyeTicket>
