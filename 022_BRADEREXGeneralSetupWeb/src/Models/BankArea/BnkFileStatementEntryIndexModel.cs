@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using BRADEREX.GeneralSetup.BL.BankArea;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 
@@ -19,14 +20,14 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
         {
             if (parametersView == null) throw new ArgumentNullException(nameof(parametersView));
 
-            parametersView.AddColumn<BnkFileStatementEntryVM, long>(entity => entity.ParentStatement.IBANAccountId);
-            parametersView.AddColumn<BnkFileStatementEntryVM, long>(entity => entity.BookingDateTime);
-            parametersView.AddColumn<BnkFileStatementEntryVM, long>(entity => entity.ValueDateTime);
-            parametersView.AddColumn<BnkFileStatementEntryVM, long>(entity => entity.Amount);
-            parametersView.AddColumn<BnkFileStatementEntryVM, long>(entity => entity.Currency);
-            parametersView.AddColumn<BnkFileStatementEntryVM, long>(entity => entity.CreditIndicator);
-            parametersView.AddColumn<BnkFileStatementEntryVM, long>(entity => entity.BankTransactionCode);
-            parametersView.AddSorting<BnkFileStatementEntryVM, long>(entity => entity.BookingDateTime);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ParentStatement.IBANAccountId);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.BookingDateTime);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.ValueDateTime);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.Amount);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.Currency);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.CreditIndicator);
+            parametersView.AddColumn<BnkFileStatementEntry, long>(entity => entity.BankTransactionCode);
+            parametersView.AddSorting<BnkFileStatementEntry, long>(entity => entity.BookingDateTime);
         }
     }
 }

@@ -55,9 +55,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             .ForMember(vm => vm._Amount, opt => { opt.Ignore(); })
             .ForMember(vm => vm._IsDebit, opt => { opt.Ignore(); })
             .ForMember(vm => vm._Currency, opt => { opt.Ignore(); })
-            .ForMember(vm => vm.ParentStatement, opt => opt.MapFrom(x => x.ParentStatement))
+            .ForMember(vm => vm.ParentStatement, opt => { opt.Ignore(); })
             .AfterMap((e, vm) =>
             {
+                // The statement itself, not mapped: its map from IFileStatement would give a new copy of it.
+                vm.ParentStatement = e.ParentStatement;
                 ViewModelHelper.Mapper.Map(e.EntryDetails, vm.EntryDetails);
             });
             
@@ -66,10 +68,11 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
                 .ForSourceMember(vm => vm._Amount, opt => { opt.DoNotValidate(); })
                 .ForSourceMember(vm => vm._IsDebit, opt => { opt.DoNotValidate(); })
                 .ForSourceMember(vm => vm._Currency, opt => { opt.DoNotValidate(); })
-                .ForMember(vm => vm.ParentStatement, opt => opt.MapFrom(x => x.ParentStatement))
+                .ForMember(vm => vm.ParentStatement, opt => { opt.Ignore(); })
                 .AfterMap((e, vm) =>
                 {
                     // Here e is the view model and vm the entity.
+                    vm.ParentStatement = e.ParentStatement;
                     ViewModelHelper.Mapper.Map(e.EntryDetails, vm.EntryDetails);
                 });
 
