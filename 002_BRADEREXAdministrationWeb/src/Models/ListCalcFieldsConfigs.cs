@@ -46,12 +46,16 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
         public override IEnumerable<IEntityViewColumnConfig> AllConfigs => new[] { PropertyName, Description };
     }
 
-    /// <summary>The converters' list: the caption of the field a converter is for (its Ref is the field's property path).</summary>
+    /// <summary>The converters' list: the caption of the field a converter is for (its Ref is the field's property path); for a Ref
+    /// the card's tree of sources gives a type by, the enum's name (its class id) or the Ref itself (a system type's full name).</summary>
     public class ConverterFileConfig : BaseCalcFieldsConfig<Converter, long, object>
     {
         public ConverterFileConfig() =>
             RefName = EntityViewParametersExtensions.GetNewCalcColumn<Converter, long>(new Expression<Func<Converter, object>>[] { e => e.Ref },
-                (p, _) => p[0] is string path && path.Length > 0 ? LocalizationHelper.GetColumnCaption(null, (MiroLin.BL.PropertyPathInfo)path) : null,
+                (p, _) => p[0] is string path && path.Length > 0
+                    ? MiroLin.BL.PropertyPathInfo.TryCreatePropertyPathInfo(path) is MiroLin.BL.PropertyPathInfo info ? LocalizationHelper.GetColumnCaption(null, info)
+                        : ClassesByIdRegistry.GetTypeById(path)?.Name ?? path
+                    : null,
                 nameof(RefName), MiroLin.Tech.BL.SR.Ref, propertyType: typeof(string));
 
         public IEntityViewColumnConfig RefName { get; }
