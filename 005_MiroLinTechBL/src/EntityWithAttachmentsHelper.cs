@@ -85,12 +85,18 @@ namespace MiroLin.Tech.BL
 
         public void StoreKey(CryptoAPIKey key, string salt = null) => CryptoAPIService.StoreKey(key, salt);
 
-        /// <summary>Replaces the file key by one made from newPassword (oldPassword must match the current key) and re-encrypts the files with it.</summary>
+        /// <summary>Replaces the file key by one made from newPassword (oldPassword must match the current key) and re-encrypts the files with it;
+        /// a missing password is refused with its message.</summary>
         public bool TryCreateFileStoreKey(string oldPassword, string newPassword, string newSalt, out string message)
         {
-            if (EncryptedKeyID != null && !CryptoAPI.IsPasswordMatchingToKey(oldPassword, EncryptedKeyID))
+            if (EncryptedKeyID != null && (oldPassword == null || !CryptoAPI.IsPasswordMatchingToKey(oldPassword, EncryptedKeyID)))
             {
                 message = SR.InvalidPassword;
+                return false;
+            }
+            if (string.IsNullOrEmpty(newPassword))
+            {
+                message = SR.PasswordTooShort;
                 return false;
             }
             var salt = newSalt != null ? Convert.FromBase64String(newSalt) : new byte[16];

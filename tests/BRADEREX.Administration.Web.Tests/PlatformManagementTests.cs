@@ -12,7 +12,8 @@ namespace BRADEREX.Administration.Web.Tests
     public partial class AdministrationWebTests
     {
         /// <summary>On a site with no file store key, the password posted through the platform management card creates the key
-        /// (registry and database id) that the file store's crypto service then gives back.</summary>
+        /// (registry and database id) that the file store's crypto service then gives back;
+        /// posted again without its password fields, it is refused with its message.</summary>
         [TestMethod]
         public void PlatformManagement_PostedPassword_CreatesTheFileStoreKey()
         {
@@ -35,6 +36,13 @@ namespace BRADEREX.Administration.Web.Tests
                 var crypto = IocContainer.Get<ICryptoAPI>();
                 Assert.IsTrue(CryptoAPI.IsPasswordMatchingToKey(password, crypto.EncryptedKeyID));
                 Assert.IsNotNull(crypto.GetKey());
+                // the card posted again without its password fields is refused with its message, the key kept
+                var helper = IocContainer.Get<IFileAttachmentHelper>();
+                Assert.IsFalse(helper.TryCreateFileStoreKey(null, null, null, out var message));
+                Assert.AreEqual(MiroLin.Tech.BL.SR.InvalidPassword, message);
+                Assert.IsFalse(helper.TryCreateFileStoreKey(password, null, null, out message));
+                Assert.AreEqual(MiroLin.Tech.BL.SR.PasswordTooShort, message);
+                Assert.IsTrue(CryptoAPI.IsPasswordMatchingToKey(password, crypto.EncryptedKeyID));
             }
         }
     }
