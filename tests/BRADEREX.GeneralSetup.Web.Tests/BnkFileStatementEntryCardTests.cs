@@ -55,6 +55,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck()) // and its list shows it
                     StringAssert.Contains(((dynamic)CreateController("Common", "BnkFileStatementEntry", "_List"))._List(new Kendo.Mvc.UI.DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content,
                         "\"Id\":" + entry.Id + ",");
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null; // the list's user is not stored: later saves name no user
             }
         }
     }
