@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MiroLin.BL;
+using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.EntityUsage;
 
 using MiroLin.BL.Localization;
@@ -11,6 +12,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A301")]
 	[EntityCategory(typeof(MarketDataCategoryStp), EntityUsage.AllPossible, false, 10)]
+	[LookupEntity]
 	public class Currency : EntityVersioned<string>, IEntityWithNaturalId, IEntityActivable, ISelectByEntity
 	{
 		public virtual string Name => Id;
