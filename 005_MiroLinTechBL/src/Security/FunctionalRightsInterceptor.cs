@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Castle.DynamicProxy;
 using Castle.MicroKernel.Registration;
@@ -11,7 +12,9 @@ namespace MiroLin.Tech.BL.Security
     {
         public void Intercept(IInvocation invocation)
         {
-            IocContainer.Get<IFunctionalRightProcessor>().CheckExecutionPossibility(invocation.TargetType, invocation.Method, invocation.Arguments.FirstOrDefault(a => a is IEntity || a is IEntityWithExtenders || a is System.Collections.IEnumerable && !(a is string)), true);
+            IocContainer.Get<IFunctionalRightProcessor>().CheckExecutionPossibility(invocation.TargetType, invocation.Method,
+                // the entities the call takes (DoForAllEntities checks each as an entity): a method's ids are no entities
+                invocation.Arguments.FirstOrDefault(a => a is IEntity || a is IEntityWithExtenders || a is IEnumerable<IEntity> || a is IEnumerable<IEntityWithExtenders>), true);
             invocation.Proceed();
         }
     }
