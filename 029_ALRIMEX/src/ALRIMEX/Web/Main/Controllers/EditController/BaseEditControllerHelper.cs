@@ -237,9 +237,10 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
         public EntityWithExtenders<TEntity, TId> GetBusinessEntityWithExtenders(EntityWithExtenders<TVMEntity, TId> vmEntityWithExtenders)
         {
             if (vmEntityWithExtenders == null) throw new ArgumentNullException(nameof(vmEntityWithExtenders));
-            // A view model's card posts its values on the view model (a bound one has no Owner): they are mapped
-            // onto the business entity (a new template, or the stored one) and its extenders, as ViewRepository saves it.
-            if (typeof(TEntity) != typeof(TVMEntity))
+            // A view model's card posts its values on the view model, an entity's card those of its view-model extenders
+            // (a bound one has no Owner): they are mapped onto the business entity (a new template, or the stored one) and
+            // its extenders, as ViewRepository saves it.
+            if (typeof(TEntity) != typeof(TVMEntity) || vmEntityWithExtenders.Extenders.Keys.Any(t => t.IsViewModel()))
                 return (EntityWithExtenders<TEntity, TId>)ViewEntityWithExtenders<TVMEntity, TId>.GetMappedFromVM(vmEntityWithExtenders, typeof(TEntity));
             var result = new EntityWithExtenders<TEntity, TId> { Entity = (TEntity)(object)vmEntityWithExtenders.Entity };
             foreach (var item in vmEntityWithExtenders.Extenders)
