@@ -30,10 +30,7 @@ namespace BRADEREX.Cash.Web.Tests
                         { "Extenders[0].Value.Id", "0" }, { "Extenders[0].Value.Ver", "0" }, { "Extenders[0].Value.AccountRef", "0" } });
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
-                var type = typeof(EntityWithExtenders<BnkFileStatement, long>);
-                var card = (EntityWithExtenders<BnkFileStatement, long>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, new ModelBindingContext {
-                    ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true, ModelState = controller.ModelState,
-                    ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } });
+                var card = Posted<BnkFileStatement>(controller);
                 IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
 
                 Assert.IsInstanceOfType(controller.Create(card), typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => p.Key + ": " + e.ErrorMessage + e.Exception))));

@@ -39,14 +39,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 form["UDFs[0].Ver"] = "0";
                 form["UDFs[0].Code"] = code;
                 form["UDFs[0].Value"] = "REF-42";
-                ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // as the site's start sets them
-                ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder();
-                var posted = ModelBinders.Binders.DefaultBinder.BindModel(controller.ControllerContext, new ModelBindingContext
-                {
-                    ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(EntityWithExtenders<Bank, int>)),
-                    ModelState = controller.ModelState,
-                    ValueProvider = new ValueProviderCollection { new NameValueCollectionValueProvider(form, System.Globalization.CultureInfo.InvariantCulture) }
-                });
+                var posted = Posted<Bank, int>(controller);
                 Assert.IsInstanceOfType(Call(controller, "Create", posted), typeof(RedirectToRouteResult));
             }
             using (IocContainer.BeginScope())

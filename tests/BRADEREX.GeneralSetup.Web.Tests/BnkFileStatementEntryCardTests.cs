@@ -36,14 +36,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 form["Entity.EntryDetails[0].IsNewRow"] = "true";
                 form["Entity.EntryDetails[0].Id"] = "0";
                 form["Entity.EntryDetails[0].EndToEndId"] = "E2E-" + tag;
-                ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // as the site's start sets them
-                ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder();
-                var posted = ModelBinders.Binders.DefaultBinder.BindModel(controller.ControllerContext, new ModelBindingContext
-                {
-                    ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(EntityWithExtenders<BnkFileStatementEntryVM, long>)),
-                    ModelState = controller.ModelState,
-                    ValueProvider = new ValueProviderCollection { new NameValueCollectionValueProvider(form, System.Globalization.CultureInfo.InvariantCulture) }
-                });
+                var posted = Posted<BnkFileStatementEntryVM, long>(controller);
                 var result = Call(controller, "Create", posted);
                 Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.SelectMany(kv => kv.Value.Errors.Select(e => kv.Key + ": " + e.ErrorMessage + e.Exception))));
             }

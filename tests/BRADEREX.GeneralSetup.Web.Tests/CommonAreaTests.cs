@@ -38,6 +38,19 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             return ctrl;
         }
 
+        /// <summary>The card's posted form (the request's) as the site's binder takes it, the metadata provider and binder set as the site's start sets them.</summary>
+        private static EntityWithExtenders<T, TId> Posted<T, TId>(Controller controller) where T : class, IEntity<TId> where TId : IEquatable<TId>
+        {
+            ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider();
+            ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder();
+            return (EntityWithExtenders<T, TId>)ModelBinders.Binders.DefaultBinder.BindModel(controller.ControllerContext, new ModelBindingContext
+            {
+                ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(EntityWithExtenders<T, TId>)),
+                ModelState = controller.ModelState,
+                ValueProvider = new ValueProviderCollection { new NameValueCollectionValueProvider(controller.Request.Form, System.Globalization.CultureInfo.InvariantCulture) }
+            });
+        }
+
         [TestMethod]
         public void BankList_OfTheArea_AnswersTheSavedBankFromTheDatabase()
         {
@@ -122,14 +135,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 form["Entity.Description"] = "Place with lists";
                 form["Entity.CurrenciesFrom"] = "EUR";
                 form["Entity.CurrenciesTo"] = "USD";
-                ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // as the site's start sets them
-                ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder();
-                var posted = ModelBinders.Binders.DefaultBinder.BindModel(controller.ControllerContext, new ModelBindingContext
-                {
-                    ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(EntityWithExtenders<QuotationPlace, int>)),
-                    ModelState = controller.ModelState,
-                    ValueProvider = new ValueProviderCollection { new NameValueCollectionValueProvider(form, System.Globalization.CultureInfo.InvariantCulture) }
-                });
+                var posted = Posted<QuotationPlace, int>(controller);
                 Assert.IsInstanceOfType(Call(controller, "Create", posted), typeof(RedirectToRouteResult),
                     string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
             }

@@ -76,7 +76,7 @@ namespace MiroLin.Tech.BL.Security
             {
                 processor = processor ?? IocContainer.Get<IFunctionalRightProcessor>();
                 // An entity with its extenders (a card's save) is checked as its master entity, the extenders going along (DoForAllEntities).
-                var ents = entities is System.Collections.IEnumerable en && !(entities is string) ? en.Cast<object>() : new[] { entities };
+                var ents = entities as IEnumerable<object> ?? new[] { entities };
                 bool Granted((Type Right, Func<IEntity, CheckRightsMode> Mode, bool StrictCheck) r) => r.Mode == null
                     ? processor.IsRightGranted(_container, r.Right, entities, r.StrictCheck).Granted
                     : ents.All(e => r.Mode((e as IEntityWithExtenders)?.MasterEntity ?? e as IEntity) == CheckRightsMode.NoCheck
