@@ -196,6 +196,7 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual string Log { get; set; }
     }
 
+    [ClassId("66148081-0AC8-4651-98E3-E4AA079E5226")]
     public class OutgoingFileRights : Security.Rights.CrudRights<OutgoingFile>
     {
         public override string NodeName => SR.EntityName_OutgoingFile;

@@ -1,0 +1,65 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Web.Mvc;
+using FluentSecurity;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.Reporting;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Web.Controllers.AttachmentController;
+using MiroLin.Web.Controllers.BaseController;
+
+namespace BRADEREX.Administration.Web.Tests
+{
+    public partial class AdministrationWebTests
+    {
+        /// <summary>A report's result file (stored encrypted, as the report execution results list links it) is downloaded through
+        /// Attachments/DownloadFile by a user whose role holds the logs' administration policy (CT_LOG_A): the action's policies pass
+        /// and it answers the stored file's bytes; a user whose role holds another policy is refused (the outgoing files' rights had
+        /// no class id and no policy held them, so every user was refused).</summary>
+        [TestMethod]
+        public void DownloadFile_ReportResult_AnswersItsBytesToThePolicysRoleAndRefusesAnother()
+        {
+            var bytes = Guid.NewGuid().ToByteArray();
+            long fileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var profiles = IocContainer.Get<IUserProfileRepository>(); // the file store key's id is kept on the public profile
+                if (profiles.GetPublicProfile() == null)
+                    profiles.Update(new UserProfile { Code = "PUBLIC", Type = UserProfileType.Public });
+                var crypto = IocContainer.Get<ICryptoAPI>();
+                if (crypto.GetKey() == null)
+                    crypto.StoreKey(CryptoAPI.DeriveKey("report files", new byte[16]), Convert.ToBase64String(new byte[16]));
+                var file = new AttachedFileStore { Name = "Bank.xlsx", AttacheDateTime = DateTime.Now };
+                file.SetContent(bytes);
+                fileId = IocContainer.Get<IRepository<AttachedFileStore, long>>().Update(file).Id;
+                IocContainer.Get<IRepository<ReportExecutionResult, long>>().Update(new ReportExecutionResult { FileStore = file });
+            }
+            var policies = new DefSecurityPoliciesContainer();
+            new TechDefSecurityPolicies(policies).OnInitRole();
+            foreach (var policy in new[] { "CT_LOG_A", "CT_USERS_R" })
+                using (IocContainer.BeginScope())
+                {
+                    var controller = (AttachmentsController)CreateController(null, "Attachments", "DownloadFile");
+                    var session = IocContainer.Get<IUserSession>();
+                    var user = session.CurrentUser;
+                    var role = new UserRole { Code = "R" + policy };
+                    role.SecurityPolicies.Add(policies.GetDefPolicies().Single(p => p.Code == policy));
+                    user.Entity.UserRoles.Add(role);
+                    session.CurrentUser = user; // the granted rights are read as the user signs in
+                    var security = new ConfigurationExpression();
+                    controller.ConfigSecurity(security);
+                    var download = (IPolicyContainer)security.For(controller.GetType(), (Expression<Func<AttachmentsController, object>>)(c => c.DownloadFile(default(long))));
+                    var refused = download.EnforcePolicies(new RequestSecurityContext()).Any(r => r.ViolationOccured);
+
+                    Assert.AreEqual(policy != "CT_LOG_A", refused, policy);
+                    if (!refused)
+                        CollectionAssert.AreEqual(bytes, ((FileContentResult)controller.DownloadFile(fileId)).FileContents);
+                }
+        }
+    }
+}
