@@ -9,8 +9,8 @@ namespace MiroLin.Web
     {
         public static Expression<Action<T>> GetExpression<T>(Expression<Action<T>> expression) => expression;
 
-        /// <summary>"/area/controller/action/id" (without the area part when area is empty).</summary>
+        /// <summary>"/area/controller/action?parameter=id", id given as the action's one parameter (without the area part when area is empty).</summary>
         public static string ControllerActionUrl<T>(this Expression<Action<T>> expression, string area, string id) =>
-            TypeReflection.GetControllerActionUrl(expression, area) + "/" + id;
+            TypeReflection.GetControllerActionUrl(expression, area, new object[] { id });
     }
 }
