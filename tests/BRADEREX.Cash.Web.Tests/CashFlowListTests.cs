@@ -30,7 +30,7 @@ namespace BRADEREX.Cash.Web.Tests
 {
     /// <summary>The cash flows' list page and the cash grid's predefined filter, through the controllers the site's factory makes.</summary>
     [TestClass]
-    public class CashFlowListTests
+    public partial class CashFlowListTests
     {
         [ClassInitialize]
         public static void Init(TestContext context)

@@ -76,6 +76,7 @@ namespace ALRIMEX.Web.Tests
         public override string ContentType { get; set; }
         public override int StatusCode { get; set; } = 200;
         public override bool TrySkipIisCustomErrors { get; set; }
+        public override TextWriter Output { get; set; }
         public override string ApplyAppPathModifier(string virtualPath) => virtualPath;
     }
 

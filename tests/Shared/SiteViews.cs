@@ -1,0 +1,72 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Web.Mvc;
+using System.Web.Mvc.Razor;
+using System.Web.Razor;
+using System.Web.Routing;
+using System.Web.WebPages;
+using Microsoft.CSharp;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace ALRIMEX.Web.Tests
+{
+    /// <summary>The site's views (Views/Shared) compiled from their files as the site's Razor compiles them (Views/web.config's
+    /// namespaces), rendered with the site's routes: the site's runtime view engine outside a web server.</summary>
+    public class SiteViews : IViewEngine
+    {
+        private static readonly Dictionary<string, Type> _compiled = new Dictionary<string, Type>();
+
+        static SiteViews() => AppDomain.CurrentDomain.SetData(".appVPath", "/"); // the site's path, for its views' links (VirtualPathUtility)
+
+        /// <summary>The view rendered with that view data.</summary>
+        public static string Render(ControllerContext context, string view, ViewDataDictionary viewData)
+        {
+            var writer = new StringWriter();
+            var found = new SiteView(view);
+            found.Render(new ViewContext(context, found, viewData, new TempDataDictionary(), writer), writer);
+            return writer.ToString();
+        }
+
+        private static string PathOf(string view) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../029_ALRIMEX/src/ALRIMEX/Web/Main/Views/Shared", view + ".cshtml");
+
+        public ViewEngineResult FindPartialView(ControllerContext context, string name, bool useCache) => FindView(context, name, null, useCache);
+        public ViewEngineResult FindView(ControllerContext context, string name, string master, bool useCache) =>
+            File.Exists(PathOf(name)) ? new ViewEngineResult(new SiteView(name), this) : new ViewEngineResult(new[] { PathOf(name) });
+        public void ReleaseView(ControllerContext context, IView view) { }
+
+        private class SiteView : IView
+        {
+            private readonly string _name;
+            public SiteView(string name) { _name = name; }
+
+            public void Render(ViewContext context, TextWriter writer)
+            {
+                var host = new MvcWebPageRazorHost("~/Views/Shared/" + _name + ".cshtml", PathOf(_name));
+                if (!_compiled.TryGetValue(_name, out var type))
+                {
+                    foreach (var name in new[] { "System.Web.Mvc", "System.Web.Mvc.Html", "System.Web.Routing", "ALRIMEX.Web.Main" })
+                        host.NamespaceImports.Add(name);
+                    GeneratorResults code;
+                    using (var reader = new StreamReader(PathOf(_name)))
+                        code = new RazorTemplateEngine(host).GenerateCode(reader);
+                    var references = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != "").Select(a => a.Location).ToArray();
+                    var compiled = new CSharpCodeProvider().CompileAssemblyFromDom(new CompilerParameters(references), code.GeneratedCode);
+                    Assert.IsFalse(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<CompilerError>()));
+                    _compiled[_name] = type = compiled.CompiledAssembly.GetTypes().Single(t => typeof(WebViewPage).IsAssignableFrom(t));
+                }
+                var page = (WebViewPage)Activator.CreateInstance(type);
+                page.VirtualPath = host.VirtualPath;
+                page.ViewContext = context;
+                page.ViewData = context.ViewData;
+                page.InitHelpers();
+                var routes = new RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                page.Url = new UrlHelper(context.RequestContext, routes);
+                page.ExecutePageHierarchy(new WebPageContext(context.HttpContext, null, null), writer, null);
+            }
+        }
+    }
+}
