@@ -925,10 +925,9 @@ gv.val(v);
                     sb.Append('"').Append(item.Model).Append('"');
                 else if (item.ModelType == typeof(DateTime) || item.ModelType == typeof(DateTime?))
                 {
-                    // Dates are written as quoted strings in the user's date-number culture. A
-                    // null non-nullable date would throw on the unboxing cast.
-                    var modelDate = item.ModelType == typeof (DateTime?) && ((DateTime?) item.Model).HasValue? ((DateTime?) item.Model).Value : (DateTime) item.Model;
-                    var dateStr = modelDate.ToString(Tech.BL.Localization.UserCultureLocalizationHelper.GetDateNumberCulture());
+                    // Dates are written as quoted strings in the user's date-number culture, no date
+                    // (a nullable one's null) as an empty string.
+                    var dateStr = item.Model == null ? string.Empty : ((DateTime) item.Model).ToString(Tech.BL.Localization.UserCultureLocalizationHelper.GetDateNumberCulture());
                     sb.Append('"').Append(dateStr).Append('"');
                 }
                 else if (item.ModelType == typeof(bool) || item.ModelType == typeof(bool?))
