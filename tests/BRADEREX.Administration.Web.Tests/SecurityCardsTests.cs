@@ -9,6 +9,7 @@ using MiroLin.BL;
 using MiroLin.Tech.BL.Alerts;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
+using MiroLin.Web.ViewModelConfiguration;
 
 namespace BRADEREX.Administration.Web.Tests
 {
@@ -43,6 +44,30 @@ namespace BRADEREX.Administration.Web.Tests
                 CollectionAssert.AreEquivalent(new[] { "R" + tag, "Q" + tag }, user.UserRoles.Select(r => r.Code).ToList());
                 Assert.IsNotNull(user.PrivateProfile); // his lists read their settings from it
                 Assert.AreEqual(policyId, IocContainer.Get<IRepository<UserRole, int>>().Queryable.Single(r => r.Code == "Q" + tag).SecurityPolicies.Single().Id);
+            }
+        }
+
+        /// <summary>The security cards' sets are on their cards as their controllers configure them (the card configurator with the
+        /// controller's parameters of a create card): the user's roles, the role's policies and users, the four-eyes policy's rights tree are in
+        /// none of the cards' exclude lists.</summary>
+        [TestMethod]
+        public void SecurityCards_KeepTheirSetsOnTheCard()
+        {
+            var cards = new[] { new object[] { "User", typeof(Models.User.UserViewModelConfigurator), "UserRoles" },
+                new object[] { "UserRole", typeof(Models.UserRole.UserRoleViewModelConfigurator), "SecurityPolicies", "Users" },
+                new object[] { "XEyePolicy", typeof(Models.XEyePolicy.XEyePolicyViewModelConfigurator), "Rights" } };
+            using (IocContainer.BeginScope())
+            {
+                var parameters = cards.Select(card => typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetMethod("GetVMVariationParameters", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(CreateController("Administration", (string)card[0], "Create"), new object[] { true, "" })).ToList();
+                for (var i = 0; i < cards.Length; i++)
+                    using (var configurator = ViewModelFactory.CreateViewModelConfigurator((Type)cards[i][1], (BaseViewModelVariationParameters)parameters[i]))
+                    {
+                        configurator.Apply();
+                        var excluded = ViewModelFactory.GetViewModelConfigurationTypeFrom(configurator).ExcludePropertyiesDescriptors.Select(d => d.OwnerPropertyName + "." + d.PropertyName).ToList();
+                        foreach (string set in cards[i].Skip(2))
+                            CollectionAssert.DoesNotContain(excluded, "Entity." + set, set);
+                    }
             }
         }
 
