@@ -22,6 +22,7 @@ namespace MiroLin.Tech.BL.Users
     /// <summary>Owner of saved views, filters, dashboards and settings: one user (Personal), a group or everyone (Public).</summary>
     [DisplayResource(typeof(SR))]
     [ClassId("5E7A1C3B-2D9F-4B68-A1E4-7F0C3B9D2A14")]
+    [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
     public class UserProfile : EntityVersioned<long>, IEntityWithCode
     {
