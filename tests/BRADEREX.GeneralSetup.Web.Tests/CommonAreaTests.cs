@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Web.Mvc;
 using System.Web.Routing;
 using ALRIMEX.Web.Main.Core.ControllerFactory;
@@ -11,6 +12,7 @@ using MiroLin.BL;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
+using MiroLin.Web.ViewModelConfiguration;
 using ALRIMEX.Web.Tests;
 
 namespace BRADEREX.GeneralSetup.Web.Tests
@@ -111,7 +113,8 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         }
 
         /// <summary>A new quotation place's card posted, as the site's binder takes it, with its currency lists (the
-        /// multi-select lookups' ids): the place is saved with them.</summary>
+        /// multi-select lookups' ids): the place is saved with them. The card as its controller configures it keeps the second
+        /// list (CurrenciesTo, of the same type under the same owner as the first, is no cycle).</summary>
         [TestMethod]
         public void QuotationPlaceCard_SavesThePostedPlaceWithItsCurrencyLists()
         {
@@ -130,6 +133,14 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             {
                 var controller = CreateController("Common", "QuotationPlace", "Create");
                 controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
+                var parameters = typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetMethod("GetVMVariationParameters", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(controller, new object[] { true, "" });
+                using (var card = ViewModelFactory.CreateViewModelConfigurator(typeof(Models.QuotationPlace.QuotationPlaceViewModelConfigurator), (BaseViewModelVariationParameters)parameters))
+                {
+                    card.Apply();
+                    CollectionAssert.DoesNotContain(ViewModelFactory.GetViewModelConfigurationTypeFrom(card).ExcludePropertyiesDescriptors
+                        .Select(d => d.OwnerPropertyName + "." + d.PropertyName).ToList(), "Entity.CurrenciesTo");
+                }
                 var form = controller.Request.Form; // the fields the card posts
                 form["Entity.Code"] = code;
                 form["Entity.Description"] = "Place with lists";
