@@ -24,7 +24,7 @@ namespace MiroLin.Tech.BL.Users
     [ClassId("5E7A1C3B-2D9F-4B68-A1E4-7F0C3B9D2A14")]
     [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
-    public class UserProfile : EntityVersioned<long>, IEntityWithCode
+    public class UserProfile : EntityVersioned<long>, IEntityWithCode, IListEntity
     {
         public virtual string Code { get; set; }
         public virtual UserProfileType Type { get; set; }
