@@ -1,7 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Web;
 using System.Web.Mvc;
+using System.Web.Routing;
 using FluentSecurity;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
@@ -58,8 +61,30 @@ namespace BRADEREX.Administration.Web.Tests
 
                     Assert.AreEqual(policy != "CT_LOG_A", refused, policy);
                     if (!refused)
-                        CollectionAssert.AreEqual(bytes, ((FileContentResult)controller.DownloadFile(fileId)).FileContents);
+                        CollectionAssert.AreEqual(bytes, ((MemoryStream)((FileStreamResult)controller.DownloadFile(fileId)).FileStream).ToArray());
                 }
+        }
+
+        /// <summary>A report template as the schema worker stores it (CrystalReportManager.ReportStore: not encrypted, here the empty
+        /// placeholder the templates are built with) is written out by Attachments/DownloadFile as an empty file: System.Web's
+        /// response stream refused the empty byte array (ArgumentOutOfRangeException) and the download answered 500.</summary>
+        [TestMethod]
+        public void DownloadFile_EmptyReportTemplate_WritesAnEmptyFile()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var file = new AttachedFileStore { Name = "ListOfAccounts.rpt", AttacheDateTime = DateTime.Now };
+                file.SetContentWithoutEncryption(new byte[0]);
+                var fileId = IocContainer.Get<IRepository<AttachedFileStore, long>>().Update(file).Id;
+                var controller = (AttachmentsController)CreateController(null, "Attachments", "DownloadFile");
+                var body = new StringWriter();
+
+                controller.DownloadFile(fileId).ExecuteResult(new ControllerContext(new HttpContextWrapper(new HttpContext(
+                    new HttpRequest("", "http://localhost/Attachments/DownloadFile", "fileId=" + fileId), new HttpResponse(body))), new RouteData(), controller));
+
+                Assert.AreEqual("", body.ToString());
+            }
         }
     }
 }

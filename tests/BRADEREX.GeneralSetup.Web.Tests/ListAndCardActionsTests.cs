@@ -174,8 +174,8 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 // the answer's link, as the card lists the file, hands the download action (its parameter fileId) the file's id
                 var link = new Uri(new Uri("http://localhost"), ((MiroLin.Web.Controllers.AttachmentController.AttachmentsResult)answer.Data).files.Single().DownloadFileUrl);
                 Assert.AreEqual("/Attachments/DownloadFile?fileId=" + company.Files.Single().FileStore.Id, link.PathAndQuery);
-                var download = (FileContentResult)Call(CreateController(null, "Attachments", "DownloadFile"), "DownloadFile", company.Files.Single().FileStore.Id);
-                Assert.AreEqual("attached to " + code, Encoding.UTF8.GetString(download.FileContents));
+                var download = (FileStreamResult)Call(CreateController(null, "Attachments", "DownloadFile"), "DownloadFile", company.Files.Single().FileStore.Id);
+                Assert.AreEqual("attached to " + code, Encoding.UTF8.GetString(((MemoryStream)download.FileStream).ToArray()));
             }
         }
     }

@@ -167,7 +167,7 @@ namespace MiroLin.Web.Controllers.AttachmentController
 			var contentPrepared = attachedFileStore?.GetContentPrepared();
 			if (attachedFileStore == null) throw new HttpException(404, SR.FileNotFound);
 			if (contentPrepared == null) throw new HttpException(404, SR.FileNotAuthorized);
-			return File(contentPrepared, MediaTypeNames.Application.Octet, attachedFileStore.Name);
+			return File(new MemoryStream(contentPrepared), MediaTypeNames.Application.Octet, attachedFileStore.Name);
 		}
 
 		public override void ConfigSecurityRepo(ConfigurationExpression configurator)
