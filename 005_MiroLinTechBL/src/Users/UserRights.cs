@@ -33,7 +33,7 @@ namespace MiroLin.Tech.BL.Security
     }
 
     /// <summary>
-    /// The core policies: users (CT_USERS_*), security policies (CT_SECPOLICY_*), dashboards (WM_DASHBOARD_*), the logs'
+    /// The core policies: users (CT_USERS_*), security policies (CT_SECPOLICY_*), dashboards and saved filters and views (WM_DASHBOARD_*: the private ones, all of them), the logs'
     /// administration (CT_LOG_A: the heavy jobs and their logs, the portlets over logs, heavy jobs and import statuses, the
     /// incoming and outgoing files and their entity file links; the other log rights are not in these sources) and, as the core's admin policy, the administrator
     /// policy without SBY (CT_NOSBY_A: export and import folders, structures, outgoing mail, schedules, UDF dictionaries, ticket templates, the
@@ -95,8 +95,11 @@ namespace MiroLin.Tech.BL.Security
             Container.AddPolicyRight<ExportImport.EntityFileLinkRights>();
             Container.DefinPolicy("WM_DASHBOARD_R", "Dashboards (private)");
             Container.AddPolicyRight<Dashboards.DashboardManagementRights>(SimpleRight<Dashboards.ManagePrivateDashboardRight>.Inst.Value);
+            Container.AddPolicyRight<GridManagementRights>(SimpleRight<ManagePrivateFilterRight>.Inst.Value);
+            Container.AddPolicyRight<GridManagementRights>(SimpleRight<ManagePrivateViewRight>.Inst.Value);
             Container.DefinPolicy("WM_DASHBOARD_A", "Dashboards (administration)");
             Container.AddPolicyRight<Dashboards.DashboardManagementRights>();
+            Container.AddPolicyRight<GridManagementRights>();
             base.OnInitRole();
         }
     }
