@@ -121,19 +121,28 @@ namespace MiroLin.BL
 			BeforeMapBag += (inspector, member, map) => MapDetails(inspector, member, map);
 			BeforeMapSet += (inspector, member, map) => MapDetails(inspector, member, map);
 			BeforeMapList += (inspector, member, map) => MapDetails(inspector, member, map);
+			BeforeMapMap += (inspector, member, map) => MapDetails(inspector, member, map);
 		}
 
 		/// <summary>
 		/// A collection of pseudo-components owned by the entity is the inverse side of their Owner reference
 		/// (column OWNER_ID), in a component too, and saved and deleted with it; other collections are keyed by the owner's key column.
-		/// A many-to-many link table takes the name registered for the property, else OWNER_2_PROPERTY, with the owner's module prefix.
+		/// A many-to-many link table takes the name registered for the property, else OWNER_2_PROPERTY, with the owner's module prefix;
+		/// a collection of plain values likewise, else OWNER_PROPERTY.
 		/// </summary>
 		private void MapDetails(IModelInspector inspector, PropertyPath member, ICollectionPropertiesMapper map)
 		{
 			var owner = member.GetRootMember().ReflectedType;
 			var item = member.LocalMember.GetPropertyOrFieldType().DetermineCollectionElementOrDictionaryValueType();
+			var name = member.LocalMember.Name;
+			var link = MappingConvention._tableNamesForProp.FirstOrDefault(kv => kv.Key.Name == name && kv.Key.DeclaringType.IsAssignableFrom(owner)).Value;
 			if (item == null || !IsMappedEntity(item))
+			{
+				// A collection of plain values (an enum set, strings, a dictionary) lies in a table of its owner, keyed by the owner's key column.
+				map.Key(k => k.Column(MappingConvention.PKNameForEntity(owner)));
+				map.Table(link != null ? MappingConvention.GetTablePrefixByEntity(owner) + link : MappingConvention.TableNameByEntity(owner) + "_" + name.ToUpperInvariant());
 				return;
+			}
 			var ownedBy = item.GetProperty(nameof(CmpPsevdoOwned<long, object>.Owner))?.PropertyType;
 			var isDetail = ownedBy != null && ownedBy.IsAssignableFrom(owner);
 			map.Key(k => k.Column(isDetail ? nameof(CmpPsevdoOwned<long, object>.Owner).ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX : MappingConvention.PKNameForEntity(owner)));
@@ -142,11 +151,9 @@ namespace MiroLin.BL
 				map.Inverse(true);
 				map.Cascade(Cascade.All | Cascade.DeleteOrphans);
 			}
-			var name = member.LocalMember.Name;
 			if (inspector.IsManyToManyItem(member.LocalMember))
 			{
 				// The other side of a link registered on the item's collection of owners reads that link.
-				var link = MappingConvention._tableNamesForProp.FirstOrDefault(kv => kv.Key.Name == name && kv.Key.DeclaringType.IsAssignableFrom(owner)).Value;
 				var back = MappingConvention._tableNamesForProp.FirstOrDefault(kv => kv.Key.DeclaringType.IsAssignableFrom(item)
 					&& (kv.Key as PropertyInfo)?.PropertyType.DetermineCollectionElementOrDictionaryValueType() == owner).Value;
 				map.Table(link != null ? MappingConvention.GetTablePrefixByEntity(owner) + link

@@ -28,6 +28,12 @@ namespace MiroLin.BL.Tests
     {
         public virtual string Code { get; set; }
         public virtual MappedDeal Parent { get; set; }
+        public virtual System.Collections.Generic.ISet<System.DayOfWeek> Days { get; set; }
+    }
+
+    public class MappedLimit : Entity<long>
+    {
+        public virtual System.Collections.Generic.ISet<System.DayOfWeek> Days { get; set; }
     }
 
     [TestClass]
@@ -46,6 +52,21 @@ namespace MiroLin.BL.Tests
             Assert.AreEqual("MAPPEDDEAL_ID", map.Identifier.ColumnIterator.Single().Text);
             Assert.AreEqual("PARENT_ID", map.GetProperty("Parent").ColumnIterator.Single().Text);
             Assert.AreEqual("PARENT_ID", EntityMetaDataManager.EntityMetaData(typeof(MappedDeal)).Relations["Parent"].DBColName);
+        }
+
+        [TestMethod]
+        public void ConventionalMapping_PlainValueCollectionLiesInItsOwnersTable()
+        {
+            var mapper = new MappingConventionMapper();
+            mapper.ConfigureMappings();
+            var cfg = new NHibernate.Cfg.Configuration().DataBaseIntegration(db => db.Dialect<NHibernate.Dialect.MsSql2012Dialect>());
+            cfg.AddMapping(mapper.CompileMappingFor(new[] { typeof(MappedDeal), typeof(MappedLimit) }));
+            cfg.BuildMappings();
+
+            var days = cfg.GetCollectionMapping(typeof(MappedDeal).FullName + ".Days");
+            Assert.AreEqual("X_MAPPEDDEAL_DAYS", days.CollectionTable.Name);
+            Assert.AreEqual("MAPPEDDEAL_ID", days.Key.ColumnIterator.Single().Text);
+            Assert.AreEqual("X_MAPPEDLIMIT_DAYS", cfg.GetCollectionMapping(typeof(MappedLimit).FullName + ".Days").CollectionTable.Name);
         }
 
         [TestMethod]
