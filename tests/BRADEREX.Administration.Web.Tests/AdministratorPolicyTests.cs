@@ -24,17 +24,12 @@ namespace BRADEREX.Administration.Web.Tests
         {
             var policies = new DefSecurityPoliciesContainer();
             new TechDefSecurityPolicies(policies).OnInitRole();
-            var role = new UserRole { Code = "ADMIN" };
-            role.SecurityPolicies.Add(policies.GetDefPolicies().Single(p => p.Code == "CT_SECPOLICY_A"));
             var security = new ConfigurationExpression(); // the site's configuration (FluentSecurityBootstrapper) is not made: later tests would read it
             foreach (var name in new[] { "AlertDefinition", "UDFDef" })
                 using (IocContainer.BeginScope())
                 {
                     var controller = (IxnedorBaseController)CreateController("Administration", name, "Create");
-                    var session = IocContainer.Get<IUserSession>();
-                    var user = session.CurrentUser;
-                    user.Entity.UserRoles.Add(role);
-                    session.CurrentUser = user; // the granted rights are read as the user signs in
+                    ALRIMEX.Web.Tests.TestSignIn.WithDefaultPolicies(policies, "CT_SECPOLICY_A");
                     controller.ConfigSecurity(security);
                     var create = (IPolicyContainer)security.For(controller.GetType(), (Expression<Func<AlertDefinitionController, ActionResult>>)(c => c.Create()));
 

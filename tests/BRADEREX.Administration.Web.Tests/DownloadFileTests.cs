@@ -48,12 +48,7 @@ namespace BRADEREX.Administration.Web.Tests
                 using (IocContainer.BeginScope())
                 {
                     var controller = (AttachmentsController)CreateController(null, "Attachments", "DownloadFile");
-                    var session = IocContainer.Get<IUserSession>();
-                    var user = session.CurrentUser;
-                    var role = new UserRole { Code = "R" + policy };
-                    role.SecurityPolicies.Add(policies.GetDefPolicies().Single(p => p.Code == policy));
-                    user.Entity.UserRoles.Add(role);
-                    session.CurrentUser = user; // the granted rights are read as the user signs in
+                    ALRIMEX.Web.Tests.TestSignIn.WithDefaultPolicies(policies, policy);
                     var security = new ConfigurationExpression();
                     controller.ConfigSecurity(security);
                     var download = (IPolicyContainer)security.For(controller.GetType(), (Expression<Func<AttachmentsController, object>>)(c => c.DownloadFile(default(long))));

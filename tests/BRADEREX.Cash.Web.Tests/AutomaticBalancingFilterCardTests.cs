@@ -56,14 +56,8 @@ namespace BRADEREX.Cash.Web.Tests
                     () => IocContainer.Get<IBaseEditControllerHelper<AutomaticBalancingFilter, AutomaticBalancingFilter, long>>())), "AutomaticBalancingFilter", profileId, form);
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
-                var session = IocContainer.Get<IUserSession>();
-                var user = session.CurrentUser;
-                user.Entity.Id = userId;
-                var role = new UserRole { Code = "RAB" };
-                foreach (var policy in new[] { "GS_SIMPLESETUP_A", "WM_DASHBOARD_R" })
-                    role.SecurityPolicies.Add(policies.GetDefPolicies().Single(p => p.Code == policy));
-                user.Entity.UserRoles.Add(role);
-                session.CurrentUser = user; // the granted rights are read as the user signs in
+                IocContainer.Get<IUserSession>().CurrentUser.Entity.Id = userId;
+                ALRIMEX.Web.Tests.TestSignIn.WithDefaultPolicies(policies, "GS_SIMPLESETUP_A", "WM_DASHBOARD_R");
                 var card = Posted<AutomaticBalancingFilter>(controller);
 
                 controller.Create(card);

@@ -8,6 +8,22 @@ namespace ALRIMEX.Web.Tests
 {
     // The web areas' test projects share these (each links this file): the site's parts run outside a web server.
 
+    /// <summary>The session's user signed in again with one more role, holding those of the default policies (the granted rights are
+    /// read as the user signs in).</summary>
+    public static class TestSignIn
+    {
+        public static void WithDefaultPolicies(MiroLin.Tech.BL.Security.DefSecurityPoliciesContainer policies, params string[] codes)
+        {
+            var session = MiroLin.BL.IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>();
+            var user = session.CurrentUser;
+            var role = new MiroLin.Tech.BL.Users.UserRole { Code = "R" + string.Join("_", codes) };
+            foreach (var code in codes)
+                role.SecurityPolicies.Add(System.Linq.Enumerable.Single(policies.GetDefPolicies(), p => p.Code == code));
+            user.Entity.UserRoles.Add(role);
+            session.CurrentUser = user;
+        }
+    }
+
     /// <summary>Like the batch host's accessor: tests run outside any web request.</summary>
     public class NoRequestHttpContextAccessor : Microsoft.AspNetCore.Http.IHttpContextAccessor
     {
