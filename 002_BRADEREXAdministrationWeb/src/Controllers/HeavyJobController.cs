@@ -252,7 +252,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 var model = new MiroLin.Web.ViewModelConfiguration.ComponentBuilders.SingleSelectLookupModel(propertyFullName
                     , propType ?? handler.GetJobEntityType(), id?.ToString(), code ?? "", editable);
 
-                return PartialView("SingleSelectLookup", model);
+                return PartialView("_SingleSelectLookupPartial", model);
             }
             catch (Exception e) { return Content(e.GetType().Name + ": " + e.Message); }
         }
