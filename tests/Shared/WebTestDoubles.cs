@@ -102,6 +102,8 @@ namespace ALRIMEX.Web.Tests
         private readonly UploadRequest _request;
         private readonly WrittenResponse _response = new WrittenResponse();
         public UploadContext(Uri url, string name, byte[] content) : base(url) { _request = new UploadRequest(url, name, content); }
+        /// <summary>A form posted with its files.</summary>
+        public UploadContext(Uri url, System.Collections.Specialized.NameValueCollection form, params PostedFile[] files) : base(url, form) { _request = new UploadRequest(url, form, files); }
         public override HttpRequestBase Request => _request;
         public override HttpResponseBase Response => _response;
     }
@@ -115,18 +117,19 @@ namespace ALRIMEX.Web.Tests
     public class UploadRequest : TestRequest
     {
         private readonly Files _files;
-        public UploadRequest(Uri url, string name, byte[] content) : base(url) { _files = new Files(new PostedFile(name, content)); }
+        public UploadRequest(Uri url, string name, byte[] content) : this(url, null, new PostedFile(name, content)) { }
+        public UploadRequest(Uri url, System.Collections.Specialized.NameValueCollection form, params PostedFile[] files) : base(url, form) { _files = new Files(files); }
         public override HttpFileCollectionBase Files => _files;
     }
 
     public class Files : HttpFileCollectionBase
     {
-        private readonly HttpPostedFileBase _file;
-        public Files(HttpPostedFileBase file) { _file = file; }
-        public override int Count => 1;
-        public override HttpPostedFileBase this[int index] => _file;
-        public override HttpPostedFileBase this[string name] => _file;
-        public override string[] AllKeys => new[] { "file" };
+        private readonly HttpPostedFileBase[] _files;
+        public Files(params HttpPostedFileBase[] files) { _files = files; }
+        public override int Count => _files.Length;
+        public override HttpPostedFileBase this[int index] => _files[index];
+        public override HttpPostedFileBase this[string name] => _files[0];
+        public override string[] AllKeys => Array.ConvertAll(_files, f => "file");
         public override System.Collections.IEnumerator GetEnumerator() => AllKeys.GetEnumerator();
     }
 

@@ -288,8 +288,9 @@ namespace BRADEREX.Administration.Web.Controllers
 											IsAllowedToDuplicate = entity.Entity.IsAllowedToDuplicate,
 											FileStore = storeFile
 										};
-								// Update is used to persist the new entity; the file store travels
-								// with it as a child object.
+								// The file store is saved first: the incoming file's save does not
+								// cascade to it.
+								IocContainer.Get<IRepository<AttachedFileStore, long>>().Update(storeFile);
 								incFileRepo.Update(fileToCreate);
 
 							});

@@ -10,6 +10,7 @@ namespace MiroLin.Tech.BL.Attachments
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("AttachmentType", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
     public class AttachmentType : EntityVersioned<short>, IHasPredefined
     {
         public virtual string Name { get; set; }

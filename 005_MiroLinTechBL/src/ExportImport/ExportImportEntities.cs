@@ -33,6 +33,7 @@ namespace MiroLin.Tech.BL.ExportImport
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("EntityName_Structure", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
     public class Structure : EntityVersioned<long>, IEntityWithCode, IEntityWithWarnAndXEye
     {
         public virtual bool HasWarnings { get; set; }

@@ -39,13 +39,13 @@ namespace BRADEREX.Administration.Web.Models.Import
 
 		/// <summary>
 		/// Keyed by string with a nullable time, so an entry may exist without a known modification
-		/// time.
+		/// time; empty when the form posts none.
 		/// </summary>
 		public virtual Dictionary<string, DateTime?> LastModifiedDateTime
 		{
 			get;
 			set;
-		}
+		} = new Dictionary<string, DateTime?>();
 
 		/// <summary>
 		/// Defaults to the attachment type named IMPORT_FILE, queried from the repository each time
