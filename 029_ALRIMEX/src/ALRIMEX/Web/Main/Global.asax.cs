@@ -20,6 +20,7 @@ using MiroLin.Web.Modularity;
 using MiroLin.Web.Models;
 using ALRIMEX.Web.Main.App_Start;
 using ALRIMEX.Web.Main.Core;
+using ALRIMEX.Web.Main.Controllers.ErrorHandling;
 using ALRIMEX.Web.Main.Core.ControllerFactory;
 using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
 
@@ -107,6 +108,15 @@ namespace ALRIMEX.Web.Main
         private class ReadOnlySessionMvcHandler : MvcHandler, IReadOnlySessionState
         {
             public ReadOnlySessionMvcHandler(RequestContext requestContext) : base(requestContext) { }
+        }
+
+        /// <summary>An unhandled error answers the program's error page (ErrorController), rendered into the response; the error
+        /// is then cleared, so the server writes no page of its own over it. Web.config's customErrors stay Off: the global
+        /// HandleErrorAttribute then leaves every error to this handler.</summary>
+        protected void Application_Error()
+        {
+            ErrorHandlerHelper.RedirectToErrorPage(this, Server.GetLastError());
+            Server.ClearError();
         }
 
         /// <summary>The request's scope ends, and its context adapter (CachedHttpContextAccessor) is dropped.</summary>
