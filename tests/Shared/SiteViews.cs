@@ -13,8 +13,9 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace ALRIMEX.Web.Tests
 {
-    /// <summary>The site's views (Views/Shared) compiled from their files as the site's Razor compiles them (Views/web.config's
-    /// namespaces), rendered with the site's routes: the site's runtime view engine outside a web server.</summary>
+    /// <summary>The site's views (the controller's own in Views/&lt;controller&gt;, then Views/Shared) compiled from their files as the
+    /// site's Razor compiles them (Views/web.config's namespaces), rendered with the site's routes: the site's runtime view engine
+    /// outside a web server.</summary>
     public class SiteViews : IViewEngine
     {
         private static readonly Dictionary<string, Type> _compiled = new Dictionary<string, Type>();
@@ -30,11 +31,16 @@ namespace ALRIMEX.Web.Tests
             return writer.ToString();
         }
 
-        private static string PathOf(string view) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../029_ALRIMEX/src/ALRIMEX/Web/Main/Views/Shared", view + ".cshtml");
+        private static string Relative(string view) => (view.Contains("/") ? view : "Shared/" + view) + ".cshtml";
+        private static string PathOf(string view) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../029_ALRIMEX/src/ALRIMEX/Web/Main/Views", Relative(view));
 
         public ViewEngineResult FindPartialView(ControllerContext context, string name, bool useCache) => FindView(context, name, null, useCache);
-        public ViewEngineResult FindView(ControllerContext context, string name, string master, bool useCache) =>
-            File.Exists(PathOf(name)) ? new ViewEngineResult(new SiteView(name), this) : new ViewEngineResult(new[] { PathOf(name) });
+        public ViewEngineResult FindView(ControllerContext context, string name, string master, bool useCache)
+        {
+            var own = context.RouteData.Values["controller"] + "/" + name;
+            name = File.Exists(PathOf(own)) ? own : name;
+            return File.Exists(PathOf(name)) ? new ViewEngineResult(new SiteView(name), this) : new ViewEngineResult(new[] { PathOf(name) });
+        }
         public void ReleaseView(ControllerContext context, IView view) { }
 
         private class SiteView : IView
@@ -44,7 +50,7 @@ namespace ALRIMEX.Web.Tests
 
             public void Render(ViewContext context, TextWriter writer)
             {
-                var host = new MvcWebPageRazorHost("~/Views/Shared/" + _name + ".cshtml", PathOf(_name));
+                var host = new MvcWebPageRazorHost("~/Views/" + Relative(_name), PathOf(_name));
                 if (!_compiled.TryGetValue(_name, out var type))
                 {
                     foreach (var name in new[] { "System.Web.Mvc", "System.Web.Mvc.Html", "System.Web.Routing", "ALRIMEX.Web.Main" })

@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using ALRIMEX.Web.Main.Controllers;
+using ALRIMEX.Web.Main.Core.ControllerFactory;
+using ALRIMEX.Web.Tests;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.BL.Localization;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+
+namespace ALRIMEX.Web.Main.Tests
+{
+    /// <summary>An action's unhandled error handed to the site's error handler (Global.asax's Application_Error), rendered by
+    /// the site's error views.</summary>
+    [TestClass]
+    public class ErrorPageTests
+    {
+        [ClassInitialize]
+        public static void Init(TestContext context)
+        {
+            DashboardHomePageTests.Init(context);
+            // Mono's: the application has started (its Response is then available to the error handler).
+            var factory = typeof(HttpApplication).Assembly.GetType("System.Web.HttpApplicationFactory");
+            factory.GetField("app_start_needed", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(factory.GetField("theFactory", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), false);
+        }
+
+        /// <summary>The page the site answers when the language switch is asked without its page (the action throws) by that user.</summary>
+        private static string ErrorPage(string userName)
+        {
+            IocContainer.Get<IUserSession>().CurrentUser = IocContainer.Get<IUserRepository>().ByCode(userName, false); // signed in
+            var output = new StringWriter();
+            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "useraccount/switchuserlanguage", "langCode=French", output))
+                { User = new GenericPrincipal(new GenericIdentity(userName), new string[0]) };
+            var route = new RouteData();
+            route.Values["controller"] = "Home";
+            route.Values["action"] = "SwitchUserLanguage";
+            var home = (HomeController)new NextControllerFactory().CreateController(new RequestContext(new HttpContextWrapper(context), route), "Home");
+            context.AddError(Assert.ThrowsException<ArgumentNullException>(() => home.SwitchUserLanguage(LocalCultureEnum.French, null, null)));
+
+            var site = new Startup();
+            typeof(HttpApplication).GetField("context", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(site, context); // Mono's field
+            HttpContext.Current = context; // the request's logger (per web request)
+            try
+            {
+                typeof(Startup).GetMethod("Application_Error", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(site, null);
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+            context.Response.Flush();
+            Assert.AreEqual(500, context.Response.StatusCode);
+            Assert.IsNull(context.Error);
+            return output.ToString();
+        }
+
+        [TestMethod]
+        public void ActionsError_AnswersTheFriendlyPage_AndToARoleADMINUserTheFullOne()
+        {
+            ViewEngines.Engines.Clear(); // the site's views
+            ViewEngines.Engines.Add(new SiteViews());
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
+                {
+                    var user = new EntityWithExtenders<User, int> { Entity = new User { Code = "ERRADMIN", Name = "ERRADMIN" } };
+                    user.Entity.UserRoles.Add(IocContainer.Get<IRepository<UserRole, int>>().Update(new UserRole { Code = "ADMIN", Description = "ADMIN" }));
+                    IocContainer.Get<IUserRepository>().Update(user);
+                });
+
+                var friendly = ErrorPage("SIGNINTEST");
+                var full = ErrorPage("ERRADMIN");
+
+                StringAssert.Contains(friendly, "ArgumentNullException");
+                Assert.IsFalse(friendly.Contains(nameof(HomeController.SwitchUserLanguage)), friendly);
+                StringAssert.Contains(full, new ArgumentNullException("url").Message);
+                StringAssert.Contains(full, "HomeController." + nameof(HomeController.SwitchUserLanguage)); // its stack trace
+            }
+        }
+    }
+}
