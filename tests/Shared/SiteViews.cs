@@ -19,7 +19,16 @@ namespace ALRIMEX.Web.Tests
     {
         private static readonly Dictionary<string, Type> _compiled = new Dictionary<string, Type>();
 
-        static SiteViews() => AppDomain.CurrentDomain.SetData(".appVPath", "/"); // the site's path, for its views' links (VirtualPathUtility)
+        static SiteViews()
+        {
+            // System.Web's start (the views' links need it) makes its web configuration the application's: the test's
+            // App.config (TenantsConfig, the database) would be lost to the code that runs after a view; it is kept.
+            var configSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var appConfig = configSystem?.GetValue(null);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(System.Web.HttpRuntime).TypeHandle);
+            configSystem?.SetValue(null, appConfig);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/"); // the site's path, for its views' links (VirtualPathUtility)
+        }
 
         /// <summary>The view rendered with that view data.</summary>
         public static string Render(ControllerContext context, string view, ViewDataDictionary viewData)
@@ -30,7 +39,14 @@ namespace ALRIMEX.Web.Tests
             return writer.ToString();
         }
 
-        private static string PathOf(string view) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../029_ALRIMEX/src/ALRIMEX/Web/Main/Views/Shared", view + ".cshtml");
+        /// <summary>The folders of the views, from the repository's root: the site's Views/Shared, and the areas' a test adds.</summary>
+        public static readonly List<string> Folders = new List<string> { "029_ALRIMEX/src/ALRIMEX/Web/Main/Views/Shared" };
+
+        private static string PathOf(string view)
+        {
+            var paths = Folders.Select(f => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../..", f, view + ".cshtml")).ToList();
+            return paths.FirstOrDefault(File.Exists) ?? paths[0];
+        }
 
         public ViewEngineResult FindPartialView(ControllerContext context, string name, bool useCache) => FindView(context, name, null, useCache);
         public ViewEngineResult FindView(ControllerContext context, string name, string master, bool useCache) =>

@@ -47,18 +47,20 @@ namespace BRADEREX.Cash.Web.Helpers
             if (filter == null)
                 return GetResultGridItems(null, page, pageSize);
 
+            // The filter's account ids as numbers: the query compares the accounts' ids (NHibernate turns no ToStringInvariant into SQL).
             if (filter.Operator == FilterOperator.Equal)
             {
+                var accountId = long.Parse(filter.FilterValue, System.Globalization.CultureInfo.InvariantCulture);
                 query = RcnResultRepo.Queryable.Where(r =>
-                    r.Entities1.Any(e => e.Ent.Account.Id.ToStringInvariant() == filter.FilterValue)
-                    || r.Entities2.Any(e => e.Ent.Account.Id.ToStringInvariant() == filter.FilterValue));
+                    r.Entities1.Any(e => e.Ent.Account.Id == accountId)
+                    || r.Entities2.Any(e => e.Ent.Account.Id == accountId));
             }
             else if (filter.Operator == FilterOperator.In && !filter.IsNot)
             {
-                var values = filter.FilterValue.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Trim()).ToList();
+                var values = filter.FilterValue.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(p => long.Parse(p.Trim(), System.Globalization.CultureInfo.InvariantCulture)).ToList();
                 query = RcnResultRepo.Queryable.Where(r =>
-                    r.Entities1.Any(e => values.Contains(e.Ent.Account.Id.ToStringInvariant()))
-                    || r.Entities2.Any(e => values.Contains(e.Ent.Account.Id.ToStringInvariant())));
+                    r.Entities1.Any(e => values.Contains(e.Ent.Account.Id))
+                    || r.Entities2.Any(e => values.Contains(e.Ent.Account.Id)));
             }
             return GetResultGridItems(query, page, pageSize);
         }

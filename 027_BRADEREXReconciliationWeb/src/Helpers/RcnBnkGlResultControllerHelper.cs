@@ -56,18 +56,20 @@ namespace BRADEREX.Reconciliation.Web.Helpers
             // account; the plain form keeps adjustment results that touch it.
             if (filter.Operator == FilterOperator.Equal)
             {
+                // The account id as a number: the query compares the accounts' ids (NHibernate turns no ToStringInvariant into SQL).
+                var accountId = long.Parse(filter.FilterValue, System.Globalization.CultureInfo.InvariantCulture);
                 if (filter.IsNot)
                 {
                     // This version has no adjustment result types (RcnType): the conditions on them are dropped.
                     query = RcnResultRepo.Queryable.Where(r =>
-                        (r.Entities1.Any(e => e.Ent.Account.Id.ToStringInvariant() == filter.FilterValue)
-                        || r.Entities2.Any(e => e.Ent.Account.Account.Id.ToStringInvariant() == filter.FilterValue)));
+                        (r.Entities1.Any(e => e.Ent.Account.Id == accountId)
+                        || r.Entities2.Any(e => e.Ent.Account.Account.Id == accountId)));
                 }
                 else
                 {
                     query = RcnResultRepo.Queryable.Where(r =>
-                        (r.Entities1.Any(e => e.Ent.Account.Id.ToStringInvariant() == filter.FilterValue)
-                        || r.Entities2.Any(e => e.Ent.Account.Account.Id.ToStringInvariant() == filter.FilterValue)));
+                        (r.Entities1.Any(e => e.Ent.Account.Id == accountId)
+                        || r.Entities2.Any(e => e.Ent.Account.Account.Id == accountId)));
                 }
             }
             else if (filter.Operator == FilterOperator.In && !filter.IsNot)
@@ -75,18 +77,18 @@ namespace BRADEREX.Reconciliation.Web.Helpers
                 // The list of account ids may be separated by commas or semicolons; blank entries
                 // are dropped and the rest trimmed.
                 var values = filter.FilterValue.Split(new[] { ',', ';' },
-                    StringSplitOptions.RemoveEmptyEntries).Select(p => p.Trim()).ToList();
+                    StringSplitOptions.RemoveEmptyEntries).Select(p => long.Parse(p.Trim(), System.Globalization.CultureInfo.InvariantCulture)).ToList();
                 if (filter.IsNot)
                 {
                     query = RcnResultRepo.Queryable.Where(r =>
-                        !(r.Entities1.Any(e => values.Contains(e.Ent.Account.Id.ToStringInvariant()))
-                        || r.Entities2.Any(e => values.Contains(e.Ent.Account.Account.Id.ToStringInvariant()))));
+                        !(r.Entities1.Any(e => values.Contains(e.Ent.Account.Id))
+                        || r.Entities2.Any(e => values.Contains(e.Ent.Account.Account.Id))));
                 }
                 else
                 {
                     query = RcnResultRepo.Queryable.Where(r =>
-                        (r.Entities1.Any(e => values.Contains(e.Ent.Account.Id.ToStringInvariant()))
-                        || r.Entities2.Any(e => values.Contains(e.Ent.Account.Account.Id.ToStringInvariant()))));
+                        (r.Entities1.Any(e => values.Contains(e.Ent.Account.Id))
+                        || r.Entities2.Any(e => values.Contains(e.Ent.Account.Account.Id))));
                 }
             }
             return GetResultGridItems(query, page, pageSize);

@@ -49,6 +49,9 @@ namespace ALRIMEX.Web.Main.Models.ManualReconciliation
 		}
 
 		public IEnumerable<RcnResultGridItem> Results { get; set; }
+		/// <summary>A result's two sides as the details view (_RcnResultDetails) draws them.</summary>
+		public ReconciliationResult.RcnResultDetailModel DetailsOf(RcnResultGridItem result) =>
+			new ReconciliationResult.RcnResultDetailModel(EntityPathSuffix, IsFromResCard, MModelContext, EntityTypeA, EntityTypeB, RcnResultType) { Result = result };
 		public override int PageNumber { get; }
 		public int PageSize { get; set; }
 		public bool ResolveMode { get; set; }
