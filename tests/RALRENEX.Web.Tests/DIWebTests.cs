@@ -38,7 +38,7 @@ namespace RALRENEX.Web.Tests
         public static void Init(TestContext _)
         {
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
-            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.GeneralSetup.Web");
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.GeneralSetup.Web,BRADEREX.AccAuthorization.BL,BRADEREX.AccAuthorization.Web");
             Model.InitializeContainer();
             typeof(Startup).GetMethod("RegisterWebComponents", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())
@@ -270,6 +270,56 @@ namespace RALRENEX.Web.Tests
                 Assert.AreEqual(1000m, saved.Properties.TrnAmount);
                 Assert.AreNotEqual(0, saved.Schedule.Count); // the schedule the save calculated
             }
+        }
+
+        /// <summary>The licensed areas' views (in the areas' Views folders) as their actions answer them: the account authorizations'
+        /// batch creation templates (a dialog) and result, the letters' template choice and the letter in the designer, a term
+        /// deposit's recalculated schedule.</summary>
+        [TestMethod]
+        public void LicensedAreasViews_AnswerThroughTheirActions()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "V" + DateTime.Now.Ticks.ToString().Substring(8);
+                var template = new BRADEREX.AccAuthorization.BL.Setup.BatchCreationTemplate { Description = code };
+                template.Types.Add(new BRADEREX.AccAuthorization.BL.Setup.OperationTemplate { Owner = template, Currency = EUR(), LimitMax = 1000m,
+                    OperationType = IocContainer.Get<IRepository<BRADEREX.AccAuthorization.BL.Setup.AccountOperationType, short>>().Update(new BRADEREX.AccAuthorization.BL.Setup.AccountOperationType { Code = code, Description = "Transfers" }) });
+                IocContainer.Get<IRepository<BRADEREX.AccAuthorization.BL.Setup.BatchCreationTemplate, long>>().Update(template);
+                IocContainer.Get<IRepository<BRADEREX.AccAuthorization.BL.Letters.LetterUserTemplate, int>>().Update(new BRADEREX.AccAuthorization.BL.Letters.LetterUserTemplate { Description = code, GeneralInfoTemplateContent = "<p>Letter " + code + "</p>" });
+                var letter = IocContainer.Get<IRepository<BRADEREX.AccAuthorization.BL.Letters.AccAuthLetter, long>>().Update(new BRADEREX.AccAuthorization.BL.Letters.AccAuthLetter { Description = code });
+                SiteViews.Folders.AddRange(new[] { "012_BRADEREXAccAuthorizationWeb/Views/AccAuth/Shared", "008_RALRENEXWeb/Views/DI/Shared" });
+                ViewEngines.Engines.Clear();
+                ViewEngines.Engines.Add(new SiteViews());
+                var batch = (BRADEREX.AccAuthorization.Web.Controllers.AccAuthSingleSignatureBatchController)CreateController("AccAuthSingleSignatureBatch", "GetBatchTemplates", "AccAuth");
+                var letters = (BRADEREX.AccAuthorization.Web.Controllers.AccAuthLettersController)CreateController("AccAuthLetters", "ShowLetter", "AccAuth");
+                var routes = new RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                letters.Url = new UrlHelper(letters.ControllerContext.RequestContext, routes); // a request's (the letter's action checks its return address)
+                var deposit = (TermDepositController)CreateController("TermDeposit", "RecalculateSchedule");
+                var start = new DateTime(2024, 1, 1);
+                // The schedule's actions are linked through the controllers of the request being served.
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/DI/TermDeposit/RecalculateSchedule", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+
+                StringAssert.Contains(Render(batch, batch.GetBatchTemplates()), "/batchcreatebytemplate/" + template.Id + "\">" + code + "</a>");
+                StringAssert.Contains(Render(batch, batch.BatchCreate(new EntityWithExtenders<BRADEREX.AccAuthorization.Web.Models.AccountAuthorization.AccAuthBatchCreator, long> { Entity = new BRADEREX.AccAuthorization.Web.Models.AccountAuthorization.AccAuthBatchCreator() })), "<ul class=\"batch-created\">");
+                StringAssert.Contains(Render(letters, letters.ShowTemplateTypes(letter.Id)), "name=\"templateName\" value=\"" + code + "\"");
+                StringAssert.Contains(Render(letters, letters.ShowLetter(new List<long> { letter.Id }, code, false, false)), "Letter " + code);
+                StringAssert.Contains(Render(deposit, deposit.RecalculateSchedule(new EntityWithExtenders<RALRENEX.Web.Models.Transactions.ShortTerm.TermDepositVM, long> { Entity = new RALRENEX.Web.Models.Transactions.ShortTerm.TermDepositVM
+                    { Properties = { TrnCcy = EUR(), TrnAmount = 1000m, TrnDate = start, StartDate = start, EndDate = start.AddYears(1) }, ScheduleModel = new RALRENEX.Web.Models.Schedule.TermDepositScheduleModel(false, start.AddYears(1)) } })), "<td>1000</td>"); // the principal its recalculation gives
+                System.Web.HttpContext.Current = null;
+            }
+        }
+
+        private static Currency EUR() => IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+
+        /// <summary>The action's result as the site writes it (its view found by the view engines).</summary>
+        private static string Render(Controller controller, ActionResult result)
+        {
+            var output = new System.IO.StringWriter();
+            controller.HttpContext.Response.Output = output;
+            result.ExecuteResult(controller.ControllerContext);
+            return output.ToString();
         }
     }
 }

@@ -47,7 +47,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
     {
       var mi = System.Reflection.MethodInfo.GetCurrentMethod();
       return CardCreateActionBuilder(mi, InitializeBatchCreateDouble, GetEntityForBatchCreateDouble, isForInsert: true, vmConfiguratorType: typeof(AccAuthBatchDoubleViewModel),
-        cardName: "AccAuthBatchCreatorCard");
+        cardName: "DefaultCard");
     }
 
     [HttpPost]
@@ -65,7 +65,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
       // a failed post.
       ViewData["Title"] = SR.BatchCreateDouble;
       ViewData["SaveTemplateAction"] = Url.Action("SaveTemplate");
-      return GetValidatedView<AccAuthBatchDoubleSignature, AccAuthCardModel>(entity, "AccAuthBatchCreatorCard", typeof(AccAuthBatchDoubleViewModel));
+      return GetValidatedView<AccAuthBatchDoubleSignature, AccAuthCardModel>(entity, "DefaultCard", typeof(AccAuthBatchDoubleViewModel));
     }
 
     void InitializeBatchCreateDouble()
@@ -86,7 +86,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
       ViewData["Title"] = SR.BatchCreateDouble;
       var mi = System.Reflection.MethodInfo.GetCurrentMethod();
       return CardHandledActionBuilder(mi, InitializeBatchCreateDouble, GetEntityForBatchCreateByTemplateDouble, id, isForInsert: true, vmConfiguratorType: typeof(AccAuthBatchDoubleViewModel),
-        cardName: "AccAuthBatchCreatorCard");
+        cardName: "DefaultCard");
     }
 
     [HttpPost]

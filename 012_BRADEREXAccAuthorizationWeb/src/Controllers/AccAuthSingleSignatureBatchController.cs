@@ -63,7 +63,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         {
             var method = MethodBase.GetCurrentMethod();
             return CardCreateActionBuilder(method, InitializeBatchCreate, GetBatchCreateEntity, true,
-                typeof(AccAuthBathchViewModelConfigurator), "AccAuthBatchCreatorCard");
+                typeof(AccAuthBathchViewModelConfigurator), "DefaultCard");
         }
 
         [HttpPost]
@@ -81,7 +81,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
                 // between.
                 return GenerateBatchResult(result);
             }
-            return GetValidatedView<AccAuthBatchCreator, AccAuthCardModel>(entity, "AccAuthBatchCreatorCard", typeof(AccAuthBathchViewModelConfigurator));
+            return GetValidatedView<AccAuthBatchCreator, AccAuthCardModel>(entity, "DefaultCard", typeof(AccAuthBathchViewModelConfigurator));
         }
 
         [HttpGet]
@@ -94,7 +94,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             // The template id is passed to the entity factory, which builds the batch entity from
             // that saved template for the current user.
             return CardHandledActionBuilder(method, null,
-                this.GetEntityForBatchCreateByTemplate, id, true, typeof(AccAuthBathchViewModelConfigurator), "AccAuthBatchCreatorCard");
+                this.GetEntityForBatchCreateByTemplate, id, true, typeof(AccAuthBathchViewModelConfigurator), "DefaultCard");
         }
 
         /// <summary>

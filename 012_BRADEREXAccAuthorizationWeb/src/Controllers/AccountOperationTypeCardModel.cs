@@ -9,7 +9,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
     {
         public override string GetCardName()
         {
-            return "AccountOperationTypeCard";
+            return "DefaultCard";
         }
     }
 }

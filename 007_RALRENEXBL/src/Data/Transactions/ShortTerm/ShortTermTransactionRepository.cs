@@ -222,7 +222,8 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 				while (perIdx < periods.Count)
 				{
 					var sh = schedules.ElementAtOrDefault(perIdx);
-					if (!IsCustomSchedule(sh))
+					// A period without its row yet (a new deal's schedule) has no stored date to keep.
+					if (sh != null && !IsCustomSchedule(sh))
 					{
 						// When a stored date differs, the same replacement is written into the
 						// interest dates too, so the interest-period match further down still
