@@ -51,5 +51,47 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.BeginScope())
                 Assert.AreEqual("Template", IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Queryable.Single(t => t.Code == code).Description);
         }
+
+        /// <summary>"Create by template": the template list (GetTemplates' dialog, the site's ListDialog) links the chosen template, and its link opens the
+        /// balancing transfer's card filled from it (the list answered 500: no view ListDialog; the card was left empty: the templates' repository was
+        /// no template repository, IEntityTemplateRepositoryBase).</summary>
+        [TestMethod]
+        public void BalancingTransferByTemplate_TheChosenTemplatesLinkOpensTheCardFilledFromIt()
+        {
+            var code = "L" + DateTime.Now.Ticks.ToString().Substring(10);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(new UserProfile { Code = "CASH" + code, Type = UserProfileType.Personal }).Id;
+                IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Update(new BalancingTransferTemplate { Code = code, Description = "Monthly " + code, Properties = { TrnAmount = 125m } });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = typeof(BalancingTransfer).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((BalancingTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BalancingTransfer", profileId);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                ViewEngines.Engines.Clear(); // the site's views
+                ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                var list = new System.IO.StringWriter();
+                controller.HttpContext.Response.Output = list;
+
+                controller.GetTemplates().ExecuteResult(controller.ControllerContext);
+                var link = System.Text.RegularExpressions.Regex.Match(list.ToString(), "<a href=\"([^\"]*)\">Monthly " + code).Groups[1].Value;
+                var followed = routes.GetRouteData(new ALRIMEX.Web.Tests.TestHttpContext(new Uri("http://localhost" + link)));
+                Assert.AreEqual("createbyselectedtemplate", followed.Values["action"], link);
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost" + link, ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's links read the request
+                var card = (MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)controller.CreateBySelectedTemplate(int.Parse((string)followed.Values["id"]));
+                System.Web.HttpContext.Current = null;
+
+                Assert.AreEqual(125m, ((EntityWithExtenders<BalancingTransferVM, long>)card.Model).Entity.TrnAmount);
+            }
+        }
     }
 }

@@ -140,7 +140,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         public override string NodeName { get { return SR.BalancingTransferTemplate; } }
     }
 
-    public class BalancingTransferTemplateRightDef : RepositoryFunctionalRightDef<BalancingTransferTemplate, int, IRepositoryExtended<BalancingTransferTemplate, int>, BalancingTransferTemplateRights>
+    public class BalancingTransferTemplateRightDef : RepositoryFunctionalRightDef<BalancingTransferTemplate, int, BalancingTransferTemplateRepository, BalancingTransferTemplateRights>
     {
     }
 
