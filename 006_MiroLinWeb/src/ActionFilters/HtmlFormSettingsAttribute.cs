@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace MiroLin.Web.ActionFilters
 {
@@ -37,5 +38,10 @@ namespace MiroLin.Web.ActionFilters
 		}
 
 		public string SubmitUrlArea { get; set; }
+
+		/// <summary>The settings of the action that showed the card (the route's action of its controller), null when it has none.</summary>
+		public static HtmlFormSettingsAttribute Of(System.Web.Mvc.ControllerContext context) =>
+			context.Controller.GetType().GetMethods().Where(m => string.Equals(m.Name, context.RouteData.GetRequiredString("action"), StringComparison.OrdinalIgnoreCase))
+				.Select(m => (HtmlFormSettingsAttribute)GetCustomAttribute(m, typeof(HtmlFormSettingsAttribute))).FirstOrDefault(a => a != null);
 	}
 }
