@@ -52,9 +52,10 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.AreEqual("Template", IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Queryable.Single(t => t.Code == code).Description);
         }
 
-        /// <summary>"Create by template": the template list (GetTemplates' dialog, the site's ListDialog) links the chosen template, and its link opens the
-        /// balancing transfer's card filled from it (the list answered 500: no view ListDialog; the card was left empty: the templates' repository was
-        /// no template repository, IEntityTemplateRepositoryBase).</summary>
+        /// <summary>"Create by template": the template list (GetTemplates' dialog, the site's ListDialog) links the chosen template, two users' private
+        /// templates among them, and its link opens the balancing transfer's card filled from it (the list answered 500: no view ListDialog, and its
+        /// private templates were ordered by their users, which compare to nothing; the card was left empty: the templates' repository was no template
+        /// repository, IEntityTemplateRepositoryBase).</summary>
         [TestMethod]
         public void BalancingTransferByTemplate_TheChosenTemplatesLinkOpensTheCardFilledFromIt()
         {
@@ -65,7 +66,9 @@ namespace BRADEREX.Cash.Web.Tests
             {
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(new UserProfile { Code = "CASH" + code, Type = UserProfileType.Personal }).Id;
-                IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Update(new BalancingTransferTemplate { Code = code, Description = "Monthly " + code, Properties = { TrnAmount = 125m } });
+                User Owner(string name) => IocContainer.Get<IRepository<User, int>>().Update(new User { Code = name + code, Name = name });
+                IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Update(new BalancingTransferTemplate { Code = code, Description = "Monthly " + code, TemplateUser = Owner("A"), Properties = { TrnAmount = 125m } });
+                IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Update(new BalancingTransferTemplate { Code = "W" + code.Substring(1), Description = "Weekly", TemplateUser = Owner("B"), Properties = { TrnAmount = 40m } });
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())

@@ -106,7 +106,7 @@ using ValidationException = MiroLin.BL.ValidationException;
             // Private templates, those with a user set, are listed before public ones, and within
             // each group the default comes first. The label adds a default marker and a public or
             // private marker to the description.
-            return TemplateRepository.GetAll().OrderByDescending(t => t.TemplateUser).ThenByDescending(t => t.IsDefault).
+            return TemplateRepository.GetAll().OrderBy(t => t.TemplateUser == null).ThenByDescending(t => t.IsDefault).
                 Select(t => new TemplateList
                 {
                     Id = t.Id,
