@@ -64,7 +64,7 @@ namespace MiroLin.Tech.BL
             if (file != null) FileStoreRepository.Delete(file);
         }
 
-        /// <summary>Links the draft files of the entity to it (no longer drafts) and deletes the files the previous version had and this one lost.</summary>
+        /// <summary>Links the draft files of the entity to it (no longer drafts); returns the links the previous version had and this one lost (the caller deletes them).</summary>
         public virtual IReadOnlyList<TWithAttachment> AttachFilesToEntity(IEntityWithAttachments<TWithAttachment> entity, IEntityWithAttachments<TWithAttachment> prevVerEntity)
         {
             var files = entity?.Files?.Where(f => f.FileStore != null).ToList() ?? new List<TWithAttachment>();
@@ -74,8 +74,7 @@ namespace MiroLin.Tech.BL
                 FileStoreRepository.Update(f.FileStore);
             }
             var kept = new HashSet<long>(files.Select(f => f.FileStore.Id));
-            DeleteAttachments(prevVerEntity?.Files?.Where(f => f.FileStore != null && !kept.Contains(f.FileStore.Id)).Select(f => f.FileStore).ToList() ?? new List<AttachedFileStore>());
-            return files;
+            return prevVerEntity?.Files?.Where(f => f.FileStore != null && !kept.Contains(f.FileStore.Id)).ToList() ?? new List<TWithAttachment>();
         }
 
         public void DeleteAttachments(IList<AttachedFileStore> filesToDelete)

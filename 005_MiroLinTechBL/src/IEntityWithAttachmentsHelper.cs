@@ -12,7 +12,7 @@ namespace MiroLin.Tech.BL
         /// <summary>
         /// Method compares 2 set of entity's files and save new files from "entity"
         /// </summary>
-        /// <returns>Updated (saved) files</returns>
+        /// <returns>The links of "prevVerEntity" whose files "entity" no longer has (the caller deletes them)</returns>
         IReadOnlyList<TWithAttachment> AttachFilesToEntity(IEntityWithAttachments<TWithAttachment> entity,
             IEntityWithAttachments<TWithAttachment> prevVerEntity);
 

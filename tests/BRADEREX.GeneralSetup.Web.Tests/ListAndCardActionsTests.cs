@@ -145,6 +145,32 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             return IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Company " + code }).Id;
         }
 
+        /// <summary>A company with an attached file saved unchanged through the card's edit keeps its file (the edit deleted the links it kept).</summary>
+        [TestMethod]
+        public void Company_SavedUnchangedWithItsAttachment_KeepsIt()
+        {
+            ALRIMEX.Web.Main.Controllers.AttachmentController.IEntityWithAttachmentsControllerHelper<Company, Company, int, CmpFileStore> helper() =>
+                IocContainer.Get<ALRIMEX.Web.Main.Controllers.AttachmentController.IEntityWithAttachmentsControllerHelper<Company, Company, int, CmpFileStore>>();
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                id = SaveCompany("AK" + DateTime.Now.Ticks.ToString().Substring(8));
+                var company = helper().GetEntityWithExtenders(id);
+                var store = IocContainer.Get<IRepository<AttachedFileStore, long>>().Update(new AttachedFileStore { Name = "note.txt", IsEncrypted = false, AttacheDateTime = DateTime.Now });
+                company.Entity.Files.Add(new CmpFileStore { Owner = company.Entity, FileStore = store });
+                helper().DoInTransaction(() => helper().EditEntityWithAttachment(id, company, null));
+            }
+            for (var i = 0; i < 2; i++) // the file is there once attached, and again after the card is saved unchanged
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var company = helper().GetEntityWithExtenders(id);
+                    Assert.AreEqual("note.txt", company.Entity.Files.Single().FileStore.Name);
+                    helper().DoInTransaction(() => helper().EditEntityWithAttachment(id, company, null));
+                }
+        }
+
         [TestMethod]
         public void Company_AttachedFileIsReadBack()
         {
