@@ -40,9 +40,6 @@ namespace BRADEREX.Cash.Web.Tests
             // The HTML encoder the site's Web.config gives: outside a web server, System.Web would look it up in a web
             // configuration of its own on the first encoding (a calculated column's), and the test's settings would be lost.
             System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
-            // Once a view's link loads System.Web, Mono reads the configuration as a web application's from its folder: the test folder (Web.config: App.config copied).
-            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
-            AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,BRADEREX.Cash.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.GeneralSetup.Web,BRADEREX.Cash.Web");
             Model.InitializeContainer();
             // The site's start (Global.asax): its web components, the area's controllers among them.

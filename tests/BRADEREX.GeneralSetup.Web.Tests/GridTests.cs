@@ -40,10 +40,6 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         [ClassInitialize]
         public static void Init(TestContext _)
         {
-            // once the site's views are rendered (SiteViews), Mono's System.Web reads the settings as a web application's, from
-            // the application folder: the test folder (Web.config: App.config copied)
-            AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
-            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.GeneralSetup.Web");
             Model.InitializeContainer();
