@@ -1,7 +1,10 @@
 // Stand-in for the sign-in server that Sage.fcs.client calls (its SCAS, SCPS and SCDTS addresses): a plain HTTP
 // server on 127.0.0.1 that hands out an RSA key for password encryption, signs in the one user given at start with
-// that user's password, lists the workgroups and the function rights of a signed-in session, ends sessions, and
-// always refuses to create or grant a licence. At the SCDTS address it is also the banking service the Cash transfers
+// that user's password, signs in a service (loginsrvc: the service name signed with the private key of the client's
+// certificate, found by its serial number in the store of the machine's user; the session's token answered encrypted
+// with the certificate's public key, the session's user SRVC_<service>), tells a session whether the one user is known
+// (checkuser), lists the workgroups and the function rights of a signed-in session, ends sessions, and always refuses
+// to create or grant a licence. At the SCDTS address it is also the banking service the Cash transfers
 // are sent to (<address>/DTSPAY/...) by a session of that user: it takes a posted batch of transfers (sendbatch, answered
 // by a job id), answers the job's status (followbatch: the batch's transactions generated, TrnGenerated, gzipped JSON in
 // base 64) and which of the posted transaction references it already took, with their job (checktrnref). The jobs are
@@ -15,6 +18,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Web.Script.Serialization;
@@ -90,6 +94,8 @@ namespace SageFcsServer
                     return new { error = Ok(), selectedworkgroup = s_Workgroups[0], workgroups = s_Workgroups };
                 case "/login":
                     return Login(p_oReq);
+                case "/loginsrvc":
+                    return LoginService(p_oReq);
             }
 
             // Every other call belongs to a session: the token headers must name one.
@@ -106,6 +112,8 @@ namespace SageFcsServer
             {
                 case "/verifywebsession":
                     return new { error = Ok() };
+                case "/checkuser":
+                    return string.Equals(p_oReq["user"] as string, s_User, StringComparison.OrdinalIgnoreCase) ? new { error = Ok() } : Error(1, "Unknown user " + p_oReq["user"] + ".");
                 case "/disconnect":
                     lock (s_Sessions) s_Sessions.Remove(l_strToken);
                     return new { error = Ok() };
@@ -158,6 +166,28 @@ namespace SageFcsServer
             string l_strToken = Guid.NewGuid().ToString("N");
             lock (s_Sessions) s_Sessions[l_strToken] = new[] { l_strUser, l_strWorkgroup };
             return new { error = Ok(), authorization = l_strToken, description = "", twofactorauth = "0", fcsuser = l_strUser, idpurl = "" };
+        }
+
+        /// <summary>A service signed in by its certificate: the service name's signature checked with the certificate's public key,
+        /// the new session's token encrypted with it.</summary>
+        static object LoginService(Dictionary<string, object> p_oReq)
+        {
+            string l_strSerial = p_oReq["serialnumber"] as string, l_strService = (string)p_oReq["servicename"], l_strWorkgroup = (string)p_oReq["workgroup"];
+            X509Store l_oStore = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            l_oStore.Open(OpenFlags.ReadOnly);
+            X509Certificate2 l_oCert = l_oStore.Certificates.Cast<X509Certificate2>().FirstOrDefault(c => string.Equals(c.SerialNumber, l_strSerial, StringComparison.OrdinalIgnoreCase));
+            l_oStore.Close();
+            if (l_oCert == null)
+                return Error(1, "Unknown certificate " + l_strSerial + ".");
+            RSACryptoServiceProvider l_oKey = (RSACryptoServiceProvider)l_oCert.PublicKey.Key;
+            if (!l_oKey.VerifyData(Encoding.ASCII.GetBytes(l_strService), p_oReq["hashalgo"], Convert.FromBase64String((string)p_oReq["signedservicename"])))
+                return Error(1, "The service name's signature does not match the certificate " + l_strSerial + ".");
+            if (!s_Workgroups.Contains(l_strWorkgroup))
+                return Error(1, "Unknown workgroup " + l_strWorkgroup + ".");
+
+            string l_strToken = Guid.NewGuid().ToString("N");
+            lock (s_Sessions) s_Sessions[l_strToken] = new[] { "SRVC_" + l_strService, l_strWorkgroup };
+            return new { error = Ok(), cryptednewtoken = Convert.ToBase64String(l_oKey.Encrypt(Encoding.UTF8.GetBytes(l_strToken), false)) };
         }
 
         /// <summary>A batch taken: its job id, the batch's number, when it was taken and its transfers as posted.</summary>
