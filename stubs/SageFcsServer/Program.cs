@@ -2,13 +2,14 @@
 // server on 127.0.0.1 that hands out an RSA key for password encryption, signs in the one user given at start with
 // that user's password, signs in a service (loginsrvc: the service name signed with the private key of the client's
 // certificate, found by its serial number in the store of the machine's user; the session's token answered encrypted
-// with the certificate's public key, the session's user SRVC_<service>), tells a session whether the one user is known
-// (checkuser), lists the workgroups and the function rights of a signed-in session, ends sessions, and always refuses
-// to create or grant a licence. At the SCDTS address it is also the banking service the Cash transfers
-// are sent to (<address>/DTSPAY/...) by a session of that user: it takes a posted batch of transfers (sendbatch, answered
-// by a job id), answers the job's status (followbatch: the batch's transactions generated, TrnGenerated, gzipped JSON in
-// base 64) and which of the posted transaction references it already took, with their job (checktrnref). The jobs are
-// kept in memory. Any other call is answered 404.
+// with the certificate's public key, the session's user SRVC_<service>; an unknown certificate, a wrong signature or
+// workgroup refused), tells a session whether the one user is known (checkuser: any other refused), lists the
+// workgroups and the function rights of a signed-in session, ends sessions, and always refuses to create or grant a
+// licence. At the SCDTS address it is also the banking service the Cash transfers are sent to (<address>/DTSPAY/...)
+// by a session of that user: it takes a posted batch of transfers (sendbatch, answered by a job id), answers the job's
+// status (followbatch: the batch's transactions generated, TrnGenerated, gzipped JSON in base 64) and which of the
+// posted transaction references it already took, with their job (checktrnref). The jobs are kept in memory. Any other
+// call is answered 404.
 // Usage: mono SageFcsServer.exe PORT USER PASSWORD [WORKGROUP ...]   (default workgroup: DEFAULT)
 using System;
 using System.Collections;
