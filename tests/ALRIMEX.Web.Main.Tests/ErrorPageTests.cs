@@ -13,6 +13,7 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
+using MiroLin.Web.Controllers;
 
 namespace ALRIMEX.Web.Main.Tests
 {
@@ -31,23 +32,27 @@ namespace ALRIMEX.Web.Main.Tests
                 .SetValue(factory.GetField("theFactory", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), false);
         }
 
-        /// <summary>The page the site answers when the language switch is asked without its page (the action throws) by that user.</summary>
-        private static string ErrorPage(string userName)
+        /// <summary>The page the site answers when the language switch is asked without its page (the action throws) by that user;
+        /// posted, when the site's filters refuse the post for its missing anti-forgery token.</summary>
+        private static string ErrorPage(string userName, bool posted = false)
         {
             IocContainer.Get<IUserSession>().CurrentUser = IocContainer.Get<IUserRepository>().ByCode(userName, false); // signed in
             var output = new StringWriter();
-            var context = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "useraccount/switchuserlanguage", "langCode=French", output))
+            var context = new HttpContext(posted ? new PostRequest(output) : new System.Web.Hosting.SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "useraccount/switchuserlanguage", "langCode=French", output))
                 { User = new GenericPrincipal(new GenericIdentity(userName), new string[0]) };
             var route = new RouteData();
             route.Values["controller"] = "Home";
             route.Values["action"] = "SwitchUserLanguage";
-            var home = (HomeController)new NextControllerFactory().CreateController(new RequestContext(new HttpContextWrapper(context), route), "Home");
-            context.AddError(Assert.ThrowsException<ArgumentNullException>(() => home.SwitchUserLanguage(LocalCultureEnum.French, null, null)));
+            var request = new RequestContext(new HttpContextWrapper(context), route);
+            var home = (HomeController)new NextControllerFactory().CreateController(request, "Home");
+            HttpContext.Current = context;
+            context.AddError(posted ? Assert.ThrowsException<HttpAntiForgeryException>(() => new ValidateAntiForgeryTokenOnPost().OnAuthorization(
+                    new AuthorizationContext(new ControllerContext(request, home), new ReflectedControllerDescriptor(typeof(HomeController)).FindAction(new ControllerContext(request, home), "SwitchUserLanguage"))))
+                : (Exception)Assert.ThrowsException<ArgumentNullException>(() => home.SwitchUserLanguage(LocalCultureEnum.French, null, null)));
 
             var site = new Startup();
             typeof(HttpApplication).GetField("context", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(site, context); // Mono's field
-            HttpContext.Current = context; // the request's logger (per web request)
-            try
+            try // HttpContext.Current: the request's logger (per web request)
             {
                 typeof(Startup).GetMethod("Application_Error", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(site, null);
             }
@@ -59,6 +64,31 @@ namespace ALRIMEX.Web.Main.Tests
             Assert.AreEqual(500, context.Response.StatusCode);
             Assert.IsNull(context.Error);
             return output.ToString();
+        }
+
+        private class PostRequest : System.Web.Hosting.SimpleWorkerRequest
+        {
+            public PostRequest(TextWriter output) : base("/", AppDomain.CurrentDomain.BaseDirectory, "useraccount/switchuserlanguage", "", output) { }
+            public override string GetHttpVerbName() => "POST";
+        }
+
+        /// <summary>A form posted without its anti-forgery token, refused by the site's filters, answers the friendly error page to a
+        /// user: the error page is not refused again within the same post.</summary>
+        [TestMethod]
+        public void PostRefusedForItsToken_AnswersTheFriendlyPage()
+        {
+            ViewEngines.Engines.Clear(); // the site's views
+            ViewEngines.Engines.Add(new SiteViews());
+            GlobalFilters.Filters.Add(new ValidateAntiForgeryTokenOnPost()); // the site's filter (FilterConfig)
+            try
+            {
+                using (IocContainer.BeginScope())
+                    StringAssert.Contains(ErrorPage("SIGNINTEST", true), nameof(HttpAntiForgeryException));
+            }
+            finally
+            {
+                GlobalFilters.Filters.Clear();
+            }
         }
 
         [TestMethod]

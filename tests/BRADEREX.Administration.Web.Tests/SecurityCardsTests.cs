@@ -71,6 +71,31 @@ namespace BRADEREX.Administration.Web.Tests
             }
         }
 
+        /// <summary>The security policy's conditions dialog asked with the pairs already chosen (their JSON, as the card sends them) lists them.</summary>
+        [TestMethod]
+        public void SecurityPolicyConditionsDialog_ListsTheChosenPairs()
+        {
+            var update = FunctionalRightsContainer.FunctionalRightByType(typeof(MiroLin.Tech.BL.XEye.XEyeProcessDefinitionRights), typeof(MiroLin.Tech.BL.Security.Rights.UpdateRight));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var rights = IocContainer.Get<IFunctionalRightRepository>();
+                if (rights.Get(update.Id) == null)
+                    rights.Update(new FunctionalRight { Id = update.Id, Code = update.SimpleRight.Name, RightType = update.RightType });
+                var controller = (SecurityPolicyController)CreateController("Administration", "SecurityPolicy", "GetSetupConditionsModal");
+                var result = (MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)controller.GetSetupConditionsModal(MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(MiroLin.Tech.BL.XEye.XEyeProcessDefinition)),
+                    update.Id, "[\"Both\",\"Initial\"]", "[{\"Id\":0,\"CheckType\":0,\"Applic\":null,\"IsNotApplic\":false,\"Avail\":null,\"IsNotAvail\":false}," +
+                    "{\"Id\":7,\"CheckType\":1,\"Applic\":\"3\",\"IsNotApplic\":true,\"Avail\":\"4\",\"IsNotAvail\":false}]");
+
+                var pairs = (System.Collections.Generic.List<SecPolCondsPair>)result.Model;
+                Assert.AreEqual(2, pairs.Count);
+                Assert.AreEqual(CheckType.Initial, pairs[1].CheckType);
+                Assert.AreEqual("3", pairs[1].Applic);
+                Assert.IsTrue(pairs[1].IsNotApplic);
+                Assert.AreEqual("4", pairs[1].Avail);
+            }
+        }
+
         /// <summary>Binds the posted form as the site's model binder binds the card's parameter "entity", and saves it through the card's action
         /// (signed in as the stored user given, else as none).</summary>
         private static void PostCard<T, TId, TController>(string name, NameValueCollection form, Func<TController, EntityWithExtenders<T, TId>, ActionResult> create, int? signedInUserId = null)

@@ -31,9 +31,13 @@ namespace MiroLin.Tech.BL.Security
         public IReadOnlyCollection<SecPolCondsPair> GetConditionsPairs() => Conds.Select(c => new SecPolCondsPair(c)).ToList();
     }
 
-    /// <summary>A deny-only condition of a policy as the viewers show it: it denies when Applic and Avail hold.</summary>
+    /// <summary>A deny-only condition of a policy as the viewers show it and its conditions dialog takes it (JSON): it denies when Applic and Avail hold.</summary>
     public class SecPolCondsPair
     {
+        public SecPolCondsPair()
+        {
+        }
+
         public SecPolCondsPair(FunctionalRightForPolicyCond cond)
         {
             Id = cond.Id;
@@ -44,12 +48,12 @@ namespace MiroLin.Tech.BL.Security
             IsNotAvail = cond.IsNotAvail;
         }
 
-        public long Id { get; }
-        public CheckType CheckType { get; }
-        public string Applic { get; }
-        public bool IsNotApplic { get; }
-        public string Avail { get; }
-        public bool IsNotAvail { get; }
+        public long Id { get; set; }
+        public CheckType CheckType { get; set; }
+        public string Applic { get; set; }
+        public bool IsNotApplic { get; set; }
+        public string Avail { get; set; }
+        public bool IsNotAvail { get; set; }
     }
 
     /// <summary>A column of a rights viewer: one policy of one role.</summary>

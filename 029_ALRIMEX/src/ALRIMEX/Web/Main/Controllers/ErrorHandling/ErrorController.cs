@@ -6,6 +6,7 @@ using System.Web.Mvc;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.BL.Serialization;
+using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.BaseController;
 using ALRIMEX.Web.Main.Models.AuthenticationModel;
 
@@ -17,8 +18,10 @@ namespace ALRIMEX.Web.Main.Controllers.ErrorHandling
     {
         /// <summary>
         /// Picks the error view: administrators always see the full Error view, other users a
-        /// status-specific or friendly page.
+        /// status-specific or friendly page. Rendered within the failed request, so a POST refused for its anti-forgery
+        /// token is not refused again.
         /// </summary>
+        [SkipAntiForgeryCheck]
         public ActionResult HttpError(Exception exception)
         {
             ExceptionWrapper wrapper;
