@@ -96,5 +96,46 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.AreEqual(125m, ((EntityWithExtenders<BalancingTransferVM, long>)card.Model).Entity.TrnAmount);
             }
         }
+
+        /// <summary>The template list's "create by this template" redirects to the balancing transfer's card, which opens filled from the template.</summary>
+        [TestMethod]
+        public void BalancingTransferTemplateList_CreateByThisTemplate_OpensTheCardFilledFromIt()
+        {
+            var code = "C" + DateTime.Now.Ticks.ToString().Substring(10);
+            long profileId;
+            int templateId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(new UserProfile { Code = "CASH" + code, Type = UserProfileType.Personal }).Id;
+                templateId = IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Update(new BalancingTransferTemplate { Code = code, Description = "Listed", Properties = { TrnAmount = 70m } }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var area = MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller));
+                var templates = SignedIn((BalancingTransferTemplateController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(
+                    typeof(BalancingTransferTemplate).GetModuleControllerComponentName(area)), "BalancingTransferTemplate", profileId);
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                ViewEngines.Engines.Clear(); // the site's views (SiteViews keeps the test's settings once System.Web starts)
+                ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                var redirect = (RedirectToRouteResult)templates.CreateBySelectedTemplate(templateId);
+                var link = UrlHelper.GenerateUrl(redirect.RouteName, null, null, redirect.RouteValues, routes, templates.ControllerContext.RequestContext, false);
+                var followed = routes.GetRouteData(new ALRIMEX.Web.Tests.TestHttpContext(new Uri("http://localhost" + link)));
+                var controller = SignedIn((BalancingTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(
+                    typeof(BalancingTransfer).GetModuleControllerComponentName(area)), "BalancingTransfer", profileId);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost" + link, ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's links read the request
+                var card = (MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)controller.CreateBySelectedTemplate(int.Parse((string)followed.Values["id"]));
+                System.Web.HttpContext.Current = null;
+
+                Assert.AreEqual("createbyselectedtemplate", followed.Values["action"], link);
+                Assert.AreEqual(70m, ((EntityWithExtenders<BalancingTransferVM, long>)card.Model).Entity.TrnAmount);
+            }
+        }
     }
 }

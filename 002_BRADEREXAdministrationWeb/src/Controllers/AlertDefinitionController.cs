@@ -210,7 +210,7 @@ namespace BRADEREX.Administration.Web.Controllers
         public ActionResult ProcessAlertLinkGrid(string notificationId, string classId, IReadOnlyCollection<string> entsIds, string alertCode)
         {
             Type entityType = ClassesByIdRegistry.GetTypeById(classId);
-            string url = ControllerTools.GetLink(entityType.FullName, "/", "LoadByFilter")
+            string url = ControllerTools.GetLink(entityType.FullName, "/", "Index")
                 .TrimEndChar('/');
 
             var pp = new PropertyPathInfo(entityType, "Id");

@@ -91,8 +91,8 @@ namespace BRADEREX.Cash.Web.Controllers
         public virtual ActionResult CreateBySelectedTemplate(int id)
         {
             // The transfer controller does the actual creation; this action only forwards the
-            // template id to it as templateId.
-            return RedirectToAction("CreateBySelectedTemplate", ControllerTools.GetEntityControllerName(typeof(BalancingTransfer)), new { templateId = id });
+            // template id to it as id.
+            return RedirectToAction("CreateBySelectedTemplate", ControllerTools.GetEntityControllerName(typeof(BalancingTransfer)), new { id });
         }
 
         protected override void FillActions(UserActionsModel model)

@@ -1,0 +1,71 @@
+using System;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using ALRIMEX.Web.Main.Controllers.Authentication;
+using ALRIMEX.Web.Main.Core.ControllerFactory;
+using ALRIMEX.Web.Main.Models.AuthenticationModel;
+using ALRIMEX.Web.Tests;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Membership;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+
+namespace ALRIMEX.Web.Main.Tests
+{
+    /// <summary>The signed-in user's own password change (UserAccountController.ChangePassword).</summary>
+    [TestClass]
+    public class ChangePasswordTests
+    {
+        [ClassInitialize]
+        public static void Init(TestContext context) => DashboardHomePageTests.Init(context);
+
+        private class SignedInHttpContext : TestHttpContext
+        {
+            public SignedInHttpContext(Uri url) : base(url) { }
+            public override IPrincipal User { get; set; }
+        }
+
+        /// <summary>A wrong password of his is refused with the program's message on the form; his own one changes it, and the new one signs him in.</summary>
+        [TestMethod]
+        public void ChangePassword_WrongOldOneRefused_TheNewOneSignsIn()
+        {
+            var code = "PW" + DateTime.Now.Ticks;
+            using (IocContainer.BeginScope())
+            {
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                    IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
+                    {
+                        var user = new EntityWithExtenders<User, int> { Entity = new User { Code = code, Name = code } };
+                        var profile = IocContainer.Get<IUserProfileRepository>().Update(new UserProfile { Code = code, Description = code, Type = UserProfileType.Personal });
+                        user.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user.Entity, PersPrfl = profile };
+                        NNMembershipProvider.ChangePassword(user, null, "Old-pass1", false);
+                        IocContainer.Get<IUserRepository>().Update(user);
+                    });
+                var http = new SignedInHttpContext(new Uri("http://localhost/useraccount/changepassword")) { User = new GenericPrincipal(new GenericIdentity(code), new string[0]) };
+                var route = new RouteData();
+                route.Values["controller"] = "UserAccount";
+                route.Values["action"] = "ChangePassword";
+                var request = new RequestContext(http, route);
+                http.Request.RequestContext = request;
+                var controller = (UserAccountController)new NextControllerFactory().CreateController(request, "UserAccount");
+                controller.ControllerContext = new ControllerContext(request, controller);
+                var service = new AccountMembershipService(new NNMembershipProvider()); // the provider the site's Web.config names
+                controller.MembershipService = service;
+
+                controller.ChangePassword(new User { OldPassword = "Wrong-1", NewPassword = "New-pass1", NewPassword2 = "New-pass1" });
+                HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/useraccount/changepassword", ""), new HttpResponse(System.IO.TextWriter.Null)) { User = http.User }; // the form's token
+                StringAssert.Contains(SiteViews.Render(controller.ControllerContext, "UserAccount/ChangePassword", controller.ViewData), HttpUtility.HtmlEncode(MiroLin.Tech.BL.SR.InvalidPassword));
+                HttpContext.Current = null;
+                controller.ModelState.Clear(); // the next post: a request of its own
+                var changed = (RedirectToRouteResult)controller.ChangePassword(new User { OldPassword = "Old-pass1", NewPassword = "New-pass1", NewPassword2 = "New-pass1" });
+
+                Assert.AreEqual("ChangePasswordSuccess", changed.RouteValues["action"]);
+                Assert.IsTrue(service.ValidateUser(code, "New-pass1", false, out _, out _));
+                Assert.IsFalse(service.ValidateUser(code, "Old-pass1", false, out _, out _));
+            }
+        }
+    }
+}
