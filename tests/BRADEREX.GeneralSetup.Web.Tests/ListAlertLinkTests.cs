@@ -14,11 +14,13 @@ namespace BRADEREX.GeneralSetup.Web.Tests
 {
     public partial class GridTests
     {
-        /// <summary>An alert's link to the two banks it found opens the bank list (its Index) filtered on their ids.</summary>
+        /// <summary>An alert's link to the two banks it found opens the bank list (its Index) filtered on their ids. Declared after the company
+        /// card's tests, as the search page's: the security configuration it sets stays.</summary>
         [TestMethod]
         public void AlertLink_OfTwoBanks_OpensTheBankListFilteredOnThem()
         {
             var ids = SaveBanks(DateTime.Now.Ticks.ToString().Substring(8));
+            new ALRIMEX.Web.Tests.SiteViews(); // the link's encoding starts System.Web: the test's settings are kept
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
