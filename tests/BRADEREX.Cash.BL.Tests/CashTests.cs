@@ -71,5 +71,36 @@ namespace BRADEREX.Cash.BL.Tests
                 Assert.AreEqual(100m, balance.CurrentBalance);
             }
         }
+
+        /// <summary>The bank account analysis report of a bank lists its account's rows (it answered "no data": its master source is the
+        /// filter's accounts only, while the model works from the filter's banks).</summary>
+        [TestMethod]
+        public void BankAccountAnalysisReport_ByBank_ListsItsAccountsRows()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var tag = DateTime.Now.Ticks.ToString().Substring(8);
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank " + tag });
+                var account = new Account { Code = "A" + tag, Description = "Account " + tag, AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }),
+                    Branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = bank }), Currency = eur };
+                var acc2Cash = new Account2Cash { Master = account };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(acc2Cash));
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag,
+                    Description = "Receipts", FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }), Direction = TrxDirection.Undefined }) });
+                Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = eur, TrnDate = DateTime.Today, ValueDate = DateTime.Today, Description = "Receipt " + tag });
+                var file = new MiroLin.Tech.BL.AttachedFileStore { Name = "R" + tag + ".rpt", AttacheDateTime = DateTime.Now };
+                file.SetContentWithoutEncryption(new byte[0]); // a template the report stand-in loads
+                Save<MiroLin.Tech.BL.AttachedFileStore, long>(file);
+                Save<Reporting.CashBsdReport, long>(new Reporting.CashBsdReport { Code = "R" + tag, MainEntity = "BankAccountAnalysisReportModel", Files = { new Reporting.CashBsdReportFileStore { FileStore = file } } });
+                var filter = new Reporting.Filters.BankAccountAnalysisRptFilter { SelectBy = Reporting.Filters.SelectBy.Banks, RptCcy = eur, RefCcy = eur, Banks = { bank },
+                    QuotationPlace = Save<QuotationPlace, int>(new QuotationPlace { Code = "Q" + tag, Description = "Place", MainCurrency = eur,
+                        CurrenciesTo = { IocContainer.Get<IRepository<Currency, string>>().Get("USD") ?? Save<Currency, string>(new Currency { Id = "USD", Description = "Dollar", DecimalsNumber = 2 }) } }) };
+
+                using (var report = new System.IO.StreamReader(new Reporting.BankAccountAnalysisRptModelHelper(filter).GetReportStream("R" + tag, MiroLin.Tech.BL.Reporting.OutputFormat.Excel)))
+                    StringAssert.Contains(report.ReadToEnd(), "A" + tag);
+            }
+        }
     }
 }

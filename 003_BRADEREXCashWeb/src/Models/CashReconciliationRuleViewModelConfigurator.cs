@@ -26,7 +26,7 @@ namespace BRADEREX.Cash.Web.Models
             DefineOrdered(e => e.Entity.RuleType).SetGroup(main).SetEditable(false);
             DefineOrdered(e => e.Entity.StatementRelation).SetEnumChoice(true, false).SetGroup(main);
             DefineOrdered(e => e.Entity.MaxGroupCapacity).SetGroup(main);
-            DefineOrdered(e => e.Entity.CopyScheme).SetGroup(main);
+            DefineOrdered(e => e.Entity.CopyScheme).SetGroup(main).SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.CopySchemeConfig.CopyScheme>(s => s.Name);
             DefineOrdered(e => e.Entity.AmountFloor).SetGroup(main);
             DefineOrdered(e => e.Entity.ExceedAmount).SetGroup(main);
             DefineOrdered(e => e.Entity.DiscrAmount).SetGroup(main);

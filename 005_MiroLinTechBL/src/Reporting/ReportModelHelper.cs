@@ -53,10 +53,11 @@ namespace MiroLin.Tech.BL.Reporting
 
         protected abstract void MapMasterProperties(IMappingExpression<TMasterSource, TMasterTarget> map);
 
-        /// <summary>Renders the report with the first template file of the report stored under templateCode.</summary>
+        /// <summary>Renders the report with the first template file of the report stored under templateCode; a report whose
+        /// master source and rows are both empty shows the no-data message (a model may build its rows from more than its source).</summary>
         public virtual Stream GetReportStream(string templateCode, OutputFormat format = OutputFormat.Pdf)
         {
-            if (MasterSource.Count == 0)
+            if (MasterSource.Count == 0 && !GetMasterCollection().Any())
                 return GetEmptyReportStream(NoDataMessage, format);
             var report = IocContainer.Get<IRepository<TBsdReport, long>>().Queryable.FirstOrDefault(r => r.Code == templateCode)
                 ?? throw new BLException("Report not found: " + templateCode);

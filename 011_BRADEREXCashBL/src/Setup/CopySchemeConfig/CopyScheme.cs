@@ -12,6 +12,7 @@ namespace BRADEREX.Cash.BL.Setup.CopySchemeConfig
     /// a reconciliation generates or updates, and whether SEPA details, same-named UDFs and numbers go along.
     /// </summary>
     [ClassId("6FFCA0CC-AD54-4864-B331-5928EABE6B45")]
+    [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
     [DisplayResource(typeof(SR))]
     public class CopyScheme : Entity<long>, ICopyScheme
     {
