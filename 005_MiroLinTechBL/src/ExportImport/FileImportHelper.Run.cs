@@ -16,7 +16,6 @@ namespace MiroLin.Tech.BL.ExportImport
             var file = files.Get(id, EagerLoadingMode.None);
             file.FileState = IncomingFileState.InProcess;
             file.Log = handler.HandleJob(handler.SerializeParamsTyped(new FileImportParameters { Id = id, PostTo = postTo, OverrideBC = overrideBC, User = user }), new HeavyJob(), null);
-            file.FileState = file.NumberOfEntitiesRejected == 0 ? IncomingFileState.Imported : IncomingFileState.ImportedWithRejects;
             files.Update(file);
             return file;
         }

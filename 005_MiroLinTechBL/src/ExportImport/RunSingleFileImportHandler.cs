@@ -14,13 +14,13 @@ namespace MiroLin.Tech.BL.ExportImport
     {
         public bool OverrideBC { get; set; }
         public ModuleID PostTo { get; set; }
-        public User User { get; set; }
+        [Newtonsoft.Json.JsonIgnore] public User User { get; set; }
     }
 
     /// <summary>
     /// Imports one incoming file by its structure, the reverse of <see cref="FileImportHelper.ExportEntities"/>: each line is one new
-    /// entity, its ';'-separated values in the order of the structure's fields, a Property field setting its path. A line that fails is
-    /// kept as an import reject with the reason; the file gets the counts.
+    /// entity, its ';'-separated values in the order of the structure's fields, a Property field setting its path. A line that fails or breaks the
+    /// entity's rules is kept as an import reject with the reason; the file gets the counts and its state.
     /// </summary>
     public class RunSingleFileImportHandler : BaseJobHandler<IncomingFile, FileImportParameters>
     {
@@ -35,6 +35,7 @@ namespace MiroLin.Tech.BL.ExportImport
             var structure = file.ImportStructure;
             var structRev = MappingConvention.IsEntityAudited(typeof(Structure)) ? (int)Envers.AuditHelper.GetEntityRevisionNumber(typeof(Structure), structure.Id) : 0;
             var session = IocContainer.Get<ISessionHelper>();
+            var repository = RepositoryHelper.GetRepositoryByType(structure.EntityType);
             var lines = Encoding.UTF8.GetString(file.FileStore.GetContentPrepared()).Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
             using (FileImportHelper.RejectsRightsON())
             {
@@ -42,22 +43,27 @@ namespace MiroLin.Tech.BL.ExportImport
                 {
                     if (lines[i].Length == 0)
                         continue;
+                    IValidationResult invalid = null;
                     try
                     {
                         var entity = RejectsReimportHelper.CreateEntity(structure, lines[i]);
+                        invalid = repository.ValidateEntity(entity).FirstOrDefault();
+                        if (invalid != null)
+                            throw new ValidationException(invalid.Message);
                         session.Save(entity);
                         file.NumberOfEntitiesImported++;
                     }
                     catch (Exception ex)
                     {
                         var reject = new ImportReject { IncomingFile = file, UsedStructure = structure, UsedStructRev = structRev, LineNumber = i + 1, FixedData = lines[i] };
-                        reject.Reasons.Add(new ImportRejectReason { Owner = reject, Level = ImportErrorLevel.Error, Description = ex.Message });
+                        reject.Reasons.Add(new ImportRejectReason { Owner = reject, Level = ImportErrorLevel.Error, PropertyName = invalid?.PropertyName, Description = ex.Message });
                         reject.ReasonsHash = RejectsReimportHelper.GetReasonsHash(reject);
                         IocContainer.Get<IRepository<ImportReject, long>>().Update(reject);
                         file.NumberOfEntitiesRejected++;
                     }
                 }
             }
+            file.FileState = file.NumberOfEntitiesRejected == 0 ? IncomingFileState.Imported : IncomingFileState.ImportedWithRejects;
             files.Update(file);
             return $"Imported: {file.NumberOfEntitiesImported}, rejected: {file.NumberOfEntitiesRejected}";
         }

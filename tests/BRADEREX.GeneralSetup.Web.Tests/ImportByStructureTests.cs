@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Web.Mvc;
+using BRADEREX.GeneralSetup.BL;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.ExportImport;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using ALRIMEX.Web.Tests;
+
+namespace BRADEREX.GeneralSetup.Web.Tests
+{
+    /// <summary>The bank list's import by structure: the file posted from its dialog, then its job run as the batch-task host runs it.</summary>
+    public partial class GridTests
+    {
+        /// <summary>Posts the lines to the bank list's ImportByStruct with a structure of Code and Description, runs the job it saves; the incoming file.</summary>
+        private static IncomingFile ImportBanks(string lines)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var structure = new Structure { Code = "IMP" + DateTime.Now.Ticks, EntityType = typeof(Bank), UsedIn = StructureUsageType.Import, Active = true };
+                structure.Fields.Add(new StructureRowField { Owner = structure, Order = 0, Path = nameof(Bank.Code), FieldType = StructureFieldType.Property });
+                structure.Fields.Add(new StructureRowField { Owner = structure, Order = 1, Path = nameof(Bank.Description), FieldType = StructureFieldType.Property });
+                var structId = IocContainer.Get<IRepository<Structure, long>>().Update(structure).Id;
+                var controller = CreateController("Common", "Bank", "ImportByStruct");
+                var user = IocContainer.Get<IUserSession>().CurrentUser.Entity;
+                user.Code = "IMP" + DateTime.Now.Ticks;
+                IocContainer.Get<IRepository<User, int>>().Update(user); // the job's user is stored
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                controller.GetType().GetMethod("Initialize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(controller, new object[] { controller.ControllerContext.RequestContext }); // as MVC starts it: the list's controller gets the request
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                controller.GetType().GetMethod("ImportByStruct").Invoke(controller, new object[] { new[] { new PostedFile("banks.csv", Encoding.UTF8.GetBytes(lines)) }, structId, null, ImportActionEnum.None, ImportActionEnum.None });
+                Assert.IsNull(controller.TempData["warning"], (string)controller.TempData["warning"]);
+            }
+            long fileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var job = IocContainer.Get<IHeavyJobRepository>().Queryable.Where(j => j.HandlerName == typeof(RunSingleFileImportHandler).FullName).OrderByDescending(j => j.Id).First();
+                var handler = IocContainer.Get<IJobHandler>(job.HandlerName);
+                handler.HandleJob(job.DataBag, job, new TaskNotificationData());
+                fileId = ((FileImportParameters)handler.DeserializeParams(job.DataBag)).Id;
+            }
+            using (IocContainer.BeginScope())
+                return IocContainer.Get<IRepository<IncomingFile, long>>().Get(fileId);
+        }
+
+        [TestMethod]
+        public void BankList_ImportByStructure_StoresTheFilesBanks()
+        {
+            var code = "IB" + DateTime.Now.Ticks.ToString().Substring(8);
+            var file = ImportBanks(code + "1;Imported one\n" + code + "2;Imported two");
+
+            Assert.AreEqual(IncomingFileState.Imported, file.FileState);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                CollectionAssert.AreEqual(new[] { "Imported one", "Imported two" },
+                    IocContainer.Get<IRepository<Bank, int>>().Queryable.Where(b => b.Code.StartsWith(code)).OrderBy(b => b.Code).Select(b => b.Description).ToList());
+        }
+
+        [TestMethod]
+        public void BankList_ImportByStructure_RejectsTheRowWithoutACode_AndStoresTheOther()
+        {
+            var code = "RB" + DateTime.Now.Ticks.ToString().Substring(8);
+            var file = ImportBanks(code + ";Good bank\n;Bank without code");
+
+            Assert.AreEqual(IncomingFileState.ImportedWithRejects, file.FileState);
+            Assert.AreEqual(1, file.NumberOfEntitiesImported);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                Assert.AreEqual("Good bank", IocContainer.Get<IRepository<Bank, int>>().Queryable.Single(b => b.Code == code).Description);
+                var reject = IocContainer.Get<IRepository<ImportReject, long>>().Queryable.Single(r => r.IncomingFile.Id == file.Id);
+                Assert.AreEqual(2, reject.LineNumber);
+                Assert.AreEqual(nameof(Bank.Code), reject.Reasons.Single().PropertyName);
+            }
+        }
+    }
+}
