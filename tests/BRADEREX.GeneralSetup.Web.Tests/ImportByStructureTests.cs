@@ -78,7 +78,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 Assert.AreEqual("Good bank", IocContainer.Get<IRepository<Bank, int>>().Queryable.Single(b => b.Code == code).Description);
-                var reject = IocContainer.Get<IRepository<ImportReject, long>>().Queryable.Single(r => r.IncomingFile.Id == file.Id);
+                var reject = IocContainer.Get<IRepository<ImportReject2SBy, long>>().Queryable.Single(r => r.Master.IncomingFile.Id == file.Id).Master; // the bank list's rejects page lists these
                 Assert.AreEqual(2, reject.LineNumber);
                 Assert.AreEqual(nameof(Bank.Code), reject.Reasons.Single().PropertyName);
             }

@@ -55,10 +55,17 @@ namespace MiroLin.Tech.BL.ExportImport
                     }
                     catch (Exception ex)
                     {
-                        var reject = new ImportReject { IncomingFile = file, UsedStructure = structure, UsedStructRev = structRev, LineNumber = i + 1, FixedData = lines[i] };
+                        // with its extenders: the rejects list of the structure's entity (an extender's list) reads them
+                        var rejectWithExtenders = IocContainer.Get<IRepository<ImportReject, long>>().CreateNewTemplateWithAllExtenders();
+                        var reject = rejectWithExtenders.Entity;
+                        reject.IncomingFile = file;
+                        reject.UsedStructure = structure;
+                        reject.UsedStructRev = structRev;
+                        reject.LineNumber = i + 1;
+                        reject.FixedData = lines[i];
                         reject.Reasons.Add(new ImportRejectReason { Owner = reject, Level = ImportErrorLevel.Error, PropertyName = invalid?.PropertyName, Description = ex.Message });
                         reject.ReasonsHash = RejectsReimportHelper.GetReasonsHash(reject);
-                        IocContainer.Get<IRepository<ImportReject, long>>().Update(reject);
+                        IocContainer.Get<IRepository<ImportReject, long>>().Update(rejectWithExtenders);
                         file.NumberOfEntitiesRejected++;
                     }
                 }
