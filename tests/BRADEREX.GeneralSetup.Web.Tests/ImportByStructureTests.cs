@@ -47,6 +47,8 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 var job = IocContainer.Get<IHeavyJobRepository>().Queryable.Where(j => j.HandlerName == typeof(RunSingleFileImportHandler).FullName).OrderByDescending(j => j.Id).First();
                 var handler = IocContainer.Get<IJobHandler>(job.HandlerName);
                 handler.HandleJob(job.DataBag, job, new TaskNotificationData());
+                job.State = JobState.Done; // as the host leaves it (no other host runs it again)
+                IocContainer.Get<IHeavyJobRepository>().Update(job);
                 fileId = ((FileImportParameters)handler.DeserializeParams(job.DataBag)).Id;
             }
             using (IocContainer.BeginScope())
