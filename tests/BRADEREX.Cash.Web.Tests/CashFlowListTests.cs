@@ -42,7 +42,7 @@ namespace BRADEREX.Cash.Web.Tests
                 .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).IsDefault());
         }
 
-        private static Controller CreateController(string controller, string action)
+        private static Controller CreateController(string controller, string action, System.Collections.Specialized.NameValueCollection form = null)
         {
             var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
             IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
@@ -51,7 +51,7 @@ namespace BRADEREX.Cash.Web.Tests
             var signedIn = new EntityWithExtenders<User, int> { Entity = user };
             signedIn.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user, PersPrfl = profile };
             IocContainer.Get<IUserSession>().CurrentUser = signedIn;
-            var http = new TestHttpContext(new Uri("http://localhost/Cash/" + controller + "/" + action));
+            var http = new TestHttpContext(new Uri("http://localhost/Cash/" + controller + "/" + action), form);
             var route = new RouteData();
             route.DataTokens["area"] = "Cash";
             route.Values["controller"] = controller;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.RecEngine;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using BRADEREX.Cash.Web.Models.ManualReconciliation;
@@ -26,6 +27,16 @@ namespace BRADEREX.Cash.Web.Controllers
             Lazy<IRcnABResultControllerHelper<RcnBnkFlowResult, BankTransaction, long, RcnBnkFlow2Bnk, CashFlow, long, RcnBnkFlow2Flow, CashRcnRule, CashRcnProcess>> rcnResultHelper)
             : base(controllerHelper, rcnResultRepo, rcnResultHelper)
         {
+        }
+
+        /// <summary>
+        /// Accepts a proposition through the Cash repository's manual process, in the posted mode (recMode), copy scheme
+        /// (copySchemeId) and target cash flow of the Keep mode (targetCfId).
+        /// </summary>
+        protected override RcnBnkFlowResult AcceptPropositionResult(long id, DateTime? rcnDate, int ver)
+        {
+            T Posted<T>(string name) => (T)(ValueProvider.GetValue(name)?.ConvertTo(typeof(T)) ?? default(T));
+            return ((ICashRcnResultBaseRepository)RcnResultRepo).AcceptPropositionResult(id, rcnDate, ver, Posted<ManRecMode>("recMode"), Posted<long>("copySchemeId"), Posted<long>("targetCfId"));
         }
 
         /// <summary>One result id per account of the reconciliation job (the smallest), so the job's accounts list once each.</summary>

@@ -492,15 +492,11 @@ namespace BRADEREX.Cash.BL.Data
             if(!(_currentProcess is IManualRcnProcessWithCopyScheme processWithCopyScheme))
                 return;
 
-            try
+            // The copy scheme's changes to the reconciled cash flows are saved in the reconciliation
+            // context, in which their editability and validation let a reconciliation change them.
+            using (OperationCtx.AddContext(ReconciliationContext.Reconciliation))
             {
-                // ResTp is switched to Contextual during the copy-scheme update and always reset
-                // to Creation afterwards, even on error. It ends as Creation whatever it was
-                // before.
                 processWithCopyScheme.UpdateCfByCopySchemeAndChangeStatus(Ent1Repository, Ent2Repository, res);
-            }
-            finally
-            {
             }
         }
 

@@ -1,16 +1,25 @@
 using System;
+using System.Linq;
+using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.RecEngine;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
 using BRADEREX.Cash.Web.Helpers;
 using BRADEREX.Cash.Web.Models.ManualReconciliation;
+using MiroLin.BL;
+using MiroLin.BL.Localization;
+using MiroLin.BL.Serialization;
 using MiroLin.Tech.BL.Comments;
+using MiroLin.Tech.BL.RecEngine;
 using MiroLin.Tech.BL.RecEngine.Helpers;
 using ALRIMEX.Web.Main.Controllers;
+using ALRIMEX.Web.Main.Models;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Models.ManualReconciliation;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+using Newtonsoft.Json.Converters;
 
 namespace BRADEREX.Cash.Web.Controllers.ManualRcn
 {
@@ -56,5 +65,40 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
         protected override bool GetReconciliationApprovalMessageSettings() => _reconciliationApprovalMessage.Value.Value;
 
         protected override bool GetPreRecChangeApprovalMessageSettings() => _changePreRecApprovalMessageSettings.Value.Value;
+
+        /// <summary>The reconcile dialog offers the reconciliation copy schemes of bank transactions to cash flows.</summary>
+        protected override ReconcileDialogModel FillReconcileModal()
+        {
+            return new ReconcileDialogModel
+            {
+                CopySchemes = CopySchemeRepo.Value.GetForEntities(typeof(BankTransaction), typeof(CashFlow)).Where(s => s.CopySchemeType == CopySchemeType.Reconciliation).ToList()
+            };
+        }
+
+        /// <summary>
+        /// Reconciles through the Cash repository's manual process, in the posted mode (recMode), copy scheme (copySchemeId),
+        /// target cash flow of the Keep mode (targetCfId) and confirmations given (confirmationFlags). When the process asks for
+        /// confirmations (e.g. a discrepancy over the account's limit), nothing is reconciled and they are answered with the
+        /// status "confirm", to be posted again with their flags.
+        /// </summary>
+        public override ActionResult ReconcileStatements(IdVerPair<long>[] AStatements, IdVerPair<long>[] BStatements, string rcnDate)
+        {
+            Logger.LogMessage(SR.Reconcile + " on " + GetAHrefForReferer());
+            var reconciliationDate = !string.IsNullOrEmpty(rcnDate)
+                ? (DateTime)new FilterParameterConverter(typeof(DateTime)).ConvertValue(rcnDate)
+                : DateTimeHelper.UtcToday;
+            T Posted<T>(string name) => (T)(ValueProvider.GetValue(name)?.ConvertTo(typeof(T)) ?? default(T));
+
+            string returnJsonString = DoActionWithJsonStatus(() =>
+            {
+                var result = ((ICashRcnResultBaseRepository)RcnResultRepo).ValidateAndReconcileStatements(AStatements, BStatements, reconciliationDate,
+                    Posted<ManRecMode>("recMode"), out IManualRcnProcess process, Posted<long>("copySchemeId"), Posted<long>("targetCfId"), Posted<ManRecConfirmations>("confirmationFlags"));
+                return JSON.SerializeObject(result != null
+                        ? new { status = "succeed", Message = SR.ManualRcnResMsg, process.ConfirmationActions }
+                        : new { status = "confirm", Message = string.Join(" ", process.ConfirmationActions.Select(a => a.Msg)), process.ConfirmationActions },
+                    new StringEnumConverter());
+            });
+            return Content(returnJsonString, "application/json");
+        }
     }
 }

@@ -744,7 +744,7 @@ namespace ALRIMEX.Web.Main.Controllers
 		[ActionTypeActivityLog(ActionType.UpdateModify)]
 		[DisplayEntityName("Reconcile", typeof(SR))]
 		[HttpPost]
-		public ActionResult ReconcileStatements(IdVerPair<TIdA>[] AStatements, IdVerPair<TIdB>[] BStatements, string rcnDate)
+		public virtual ActionResult ReconcileStatements(IdVerPair<TIdA>[] AStatements, IdVerPair<TIdB>[] BStatements, string rcnDate)
 		{
 			// The log text uses the pre-reconcile caption even though this action reconciles.
 			Logger.LogMessage(SR.PreReconcile + " on " + GetAHrefForReferer());

@@ -294,7 +294,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
                 {
                     try
                     {
-                        RcnResultRepo.AcceptPropositionResult(guidId, null, ver: ver);
+                        AcceptPropositionResult(guidId, null, ver);
                         return RedirectTo(redirectUrl);
                     }
                     catch (ValidationException e)
@@ -305,6 +305,13 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
                 denyedAvailability => OnExceptionAction(id, method, denyedAvailability, redirectUrl),
                 out actionResult);
             return actionResult;
+        }
+
+        // Reconciles a proposition for the acceptance and the reconcile actions; a module whose repository reconciles
+        // through a process of its own overrides it.
+        protected virtual TRes AcceptPropositionResult(long id, DateTime? rcnDate, int ver)
+        {
+            return RcnResultRepo.AcceptPropositionResult(id, rcnDate, ver);
         }
 
         public virtual ActionResult GetInfoAboutReconcileBtnInPropositions(long resultId)
@@ -337,7 +344,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             // A null result from the accept is reported as a stale object state, which covers a
             // version mismatch with the posted ver.
             var jsonResult = CustomTaskController.DoActionWithJsonStatus(() =>
-                JSON.SerializeObject(RcnResultRepo.AcceptPropositionResult(resultId, reconciliationDate, ver) != null ?
+                JSON.SerializeObject(AcceptPropositionResult(resultId, reconciliationDate, ver) != null ?
                     new { status = "succeed", message = SR.ManualRcnResMsg } :
                     new { status = "failed", message = MiroLin.BL.SR.StaleObjectState }, new Newtonsoft.Json.Converters.StringEnumConverter()));
             return Content(jsonResult, "application/json");
