@@ -102,6 +102,7 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var (transaction, flow, schemeId) = ManualRcnPair(100m);
+                transaction.RecState = flow.RecState = ReconciledEntityState.PreReconciled;
                 var proposition = new RcnBnkFlowResult { Account = transaction.Account, ResTp = RcnType.ReconProposition, ReconciliationDate = DateTime.Today };
                 proposition.Entities1.Add(new RcnBnkFlow2Bnk { Ent = transaction, Result = proposition });
                 proposition.Entities2.Add(new RcnBnkFlow2Flow { Ent = flow, Result = proposition });

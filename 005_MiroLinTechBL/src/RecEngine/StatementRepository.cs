@@ -128,12 +128,12 @@ namespace MiroLin.Tech.BL.RecEngine
         }
     }
 
-    /// <summary>A statement that is reconciled, cancelled or proposed for either is read-only.</summary>
+    /// <summary>A statement that is reconciled, cancelled or proposed for either is read-only, but to a reconciliation (its context: e.g. a proposition accepted).</summary>
     public class RcnStatementEditability<T> : EntityEditabilityBuilder<T> where T : class, IRcnStatement
     {
         protected override IEntityEditabilityBuilderInitial<T> Configure()
         {
-            return SetRule2BeReadOnly(Term(t => t.RecState != ReconciledEntityState.NotReconciled), 0)
+            return SetRule2BeReadOnly(Term(t => !t.IsReconciliationContextActive() && t.RecState != ReconciledEntityState.NotReconciled), 0)
                 .ApplyAlways()
                 .ForAllFields()
                 .WithExplainMessage(SR.ValidationErrSomeReconciledOrCanceled);
