@@ -63,8 +63,10 @@ public class EntityTreeRoot
 	public string Anchor { get; }
 	public string KeySuffix { get; }
 
+	/// <summary>The key of the root's items: the type, for a back reference its anchor with the anchor as additional value (the root node's id),
+	/// which no property path of the type equals (the anchor's own path is the key of the anchor's items).</summary>
 	public string GetTreeRootKey() =>
-		Type.GetFullPropertyPath() + (string.IsNullOrEmpty(Anchor) ? "" : "#" + Anchor) + (KeySuffix == null ? "" : "#" + KeySuffix);
+		Type.GetFullPropertyPath() + (string.IsNullOrEmpty(Anchor) ? "" : "#" + Anchor + "#" + Anchor) + (KeySuffix == null ? "" : "#" + KeySuffix);
 }
 
 /// <summary>Builds the trees of entity properties.</summary>
