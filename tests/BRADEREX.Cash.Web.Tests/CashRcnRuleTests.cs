@@ -71,6 +71,63 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A value of a rule's parameter given on the process card is stored with the process's rule, and the process's
+        /// parameters (getparamsbyprocess) ask only for the rule's parameter left without a value (the query answered QueryException:
+        /// the rule's values were not mapped).</summary>
+        [TestMethod]
+        public void CashRcnProcessCard_RuleParameterValue_IsStoredAndNoLongerAskedByTheProcessParameters()
+        {
+            var code = "CP" + DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId, ruleId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var profile = new UserProfile { Code = code, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+                var rule = new CashRcnRule { Code = code, Description = "Rule", RuleType = RuleType.Reconciliation, StatementRelation = StatementRelation.Paramaters, MaxGroupCapacity = 2,
+                    CopyScheme = Save<CopyScheme, long>(new CopyScheme { Name = code, CopySchemeType = CopySchemeType.Reconciliation,
+                        SourceClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(BankTransaction)), TargetClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(CashFlow)) }) };
+                rule.Params.Add(Save<CashRcnPrm, long>(new CashRcnPrm { Code = "G" + code, Name = "Given", PrmType = "System.String" }));
+                rule.Params.Add(Save<CashRcnPrm, long>(new CashRcnPrm { Code = "A" + code, Name = "Asked", PrmType = "System.String" }));
+                ruleId = Save<CashRcnRule, long>(rule).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = typeof(CashRcnProcess).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((CashRcnProcessController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashRcnProcess", profileId);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<CashRcnProcessVM, long>>().CreateNewTemplateWithAllExtenders();
+                card.Entity.Code = code;
+                card.Entity.Description = "Process " + code;
+                var link = new CashRcnProcess2RuleV { Rule = IocContainer.Get<IRepository<CashRcnRule, long>>().Get(ruleId) };
+                link.ActualParamValues["G" + code] = "42";
+                card.Entity.RulesR = new System.Collections.Generic.List<CashRcnProcess2RuleV> { link };
+                card.Entity.RulesG = new System.Collections.Generic.List<CashRcnProcess2RuleV>();
+
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                controller.Create(card);
+
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var process = IocContainer.Get<IRepository<CashRcnProcess, long>>().Queryable.Single(p => p.Code == code);
+                Assert.AreEqual("42", process.Rules.Single().ActualParamValues["G" + code]);
+
+                var json = ((ContentResult)SignedIn((CashRcnProcessParamsController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(
+                    typeof(CashRcnProcessParams).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)))), "CashRcnProcessParams", profileId).GetParamsByProcess(process.Id)).Content;
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+
+                StringAssert.Contains(json, "A" + code);
+                Assert.IsFalse(json.Contains("G" + code), json);
+            }
+        }
+
         /// <summary>The rule controller the area registers, in a request to the action, the user of that profile signed in.</summary>
         private static CashRcnRuleController RuleController(string action, long profileId)
         {

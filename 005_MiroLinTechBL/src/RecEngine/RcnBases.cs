@@ -272,7 +272,7 @@ namespace MiroLin.Tech.BL.RecEngine
         public virtual TRule Rule { get; set; }
         public virtual int Order { get; set; }
         /// <summary>Parameter values of this rule in its process (set up from correspondences), over the process's own.</summary>
-        [SkipPropertyInMapping] public virtual IDictionary<string, string> ActualParamValues { get; set; } = new Dictionary<string, string>();
+        public virtual IDictionary<string, string> ActualParamValues { get; set; } = new Dictionary<string, string>();
         /// <summary>This rule's own values of the process's options (null: the process's).</summary>
         public virtual bool? AnalyzePrereconciled { get; set; }
         public virtual bool? IsFirstMatchReconciled { get; set; }
@@ -310,7 +310,7 @@ namespace MiroLin.Tech.BL.RecEngine
         public virtual TProcess Process { get; set; }
         public virtual int Order { get; set; }
         /// <summary>Parameter values of this process in its run, over the process's own.</summary>
-        [SkipPropertyInMapping] public virtual IDictionary<string, string> ActualParamValues { get; set; } = new Dictionary<string, string>();
+        public virtual IDictionary<string, string> ActualParamValues { get; set; } = new Dictionary<string, string>();
     }
 
     /// <summary>Which process run a batch job executed; the id is the job's.</summary>

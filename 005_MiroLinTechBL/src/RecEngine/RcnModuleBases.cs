@@ -24,7 +24,10 @@ namespace MiroLin.Tech.BL.RecEngine
             MappingConvention.TableName(this, tableName);
             Set(x => x.Elements, c => { c.Inverse(true); c.Cascade(Cascade.All | Cascade.DeleteOrphans); }, m => m.OneToMany());
             Set(x => x.Params, c => c.Cascade(Cascade.All.Exclude(Cascade.Remove)), m => m.ManyToMany());
-            Set(x => x.Processes, c => c.Inverse(true), m => m.OneToMany());
+            // The link of rules and parameters, which the parameters' Rules read too.
+            this.TableName(x => x.Params, tableName + MappingConvention.LINK_2_ + "PARAMS");
+            // The processes' links to the rule, by their Rule reference's column.
+            Set(x => x.Processes, c => { c.Inverse(true); c.Key(k => k.Column(nameof(RcnProc2RuleBase<TProcess, TRule>.Rule).ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX)); }, m => m.OneToMany());
         }
     }
 
