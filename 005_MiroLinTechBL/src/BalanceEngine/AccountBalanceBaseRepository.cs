@@ -107,7 +107,7 @@ namespace MiroLin.Tech.BL.BalanceEngine
                 {
                     var has = moves.TryGetValue(d, out var m);
                     bal += m;
-                    if (has || fillNoImpactDates) days[d] = new BalanceResult1 { AccId = accId, Date = d, Balance = bal };
+                    if (has || fillNoImpactDates || d == fromDate.Date) days[d] = new BalanceResult1 { AccId = accId, Date = d, Balance = bal };
                 }
                 res[accId] = days;
             }

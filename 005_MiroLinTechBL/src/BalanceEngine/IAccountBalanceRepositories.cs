@@ -66,8 +66,8 @@ namespace MiroLin.Tech.BL.BalanceEngine
         IReadOnlyCollection<BalanceResult> GetTodayBalances(IEnumerable<long> accIds, bool byTransDate);
 
         /// <summary>
-        /// The result is keyed first by account id, then by date; fillNoImpactDates asks for
-        /// entries on dates that have no impact as well.
+        /// The result is keyed first by account id, then by date: the balance at the period's first day and at each
+        /// date with an impact; fillNoImpactDates asks for entries on the other dates as well.
         /// </summary>
         IReadOnlyDictionary<long, IDictionary<DateTime, BalanceResult1>> GetBalancesForPeriod(TBalType balTp, IEnumerable<long> accIds, DateTime fromDate, DateTime toDate, IReadOnlyCollection<TStatusEnum> statuses = null,
             bool fillNoImpactDates = false);
