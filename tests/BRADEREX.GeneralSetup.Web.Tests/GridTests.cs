@@ -40,6 +40,8 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         [ClassInitialize]
         public static void Init(TestContext _)
         {
+            // the test's settings kept once System.Web starts (the actions' redirects and links start it)
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(SiteViews).TypeHandle);
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
             Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts("MiroLin.BL,MiroLin.Tech.BL,BRADEREX.GeneralSetup.BL,MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.GeneralSetup.Web");
             Model.InitializeContainer();

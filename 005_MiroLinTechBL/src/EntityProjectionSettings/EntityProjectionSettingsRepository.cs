@@ -21,9 +21,11 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual IReadOnlyCollection<T> GetSettingsForCurrentUser() => ForCurrentUser().ToList();
 
         /// <summary>entityPathSuffix "*" takes every suffix. The suffix is compared on the loaded settings: a structure keeps it
-        /// in its discriminator (EU_ST), not in a mapped property.</summary>
+        /// in its discriminator (EU_ST), not in a mapped property. No entity type (the dashboard's grid portlet, which picks the
+        /// list's by its task id) takes every setting.</summary>
         public virtual IReadOnlyCollection<T> GetSettingsForCurrentUser(Type entityFilter, string entityPathSuffix)
         {
+            if (entityFilter == null) return GetSettingsForCurrentUser();
             var path = entityFilter.FullName;
             var list = ForCurrentUser().Where(p => p.EntityPath == path).ToList();
             return entityPathSuffix == "*" ? list : list.Where(p => p.EntityPathSuffix == entityPathSuffix).ToList();

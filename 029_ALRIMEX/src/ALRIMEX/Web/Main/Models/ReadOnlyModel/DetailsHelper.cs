@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
@@ -23,13 +24,18 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
             var collection = detail.GetPropertyPathInfo();
             var detailType = collection.PropertyType.DetermineCollectionElementOrDictionaryValueType() ?? collection.PropertyType;
-            var byOwner = new PropertyPathInfo(detailType, "Owner.Id");
+            PropertyPathInfo byOwner;
             // A detail member (AddDetailMember): the path is rooted at the detail entity and leads to the master.
             if (view.GetEntityType() != null && collection.RootEntityType != view.GetEntityType())
             {
                 detailType = collection.RootEntityType;
                 byOwner = new PropertyPathInfo(detailType, collection.PropertyPathFromRoot + ".Id");
             }
+            else if (detailType.GetProperties().Any(p => p.Name == "Owner"))
+                byOwner = new PropertyPathInfo(detailType, "Owner.Id");
+            // A collection whose entities name no owner (a group's members): the master's key, anchored at the collection.
+            else
+                byOwner = new PropertyPathInfo(collection.RootEntityType, "Id", collection.PropertyPathFromRoot);
             var linkModel = new Dictionary<string, string>
             {
                 ["filterRootEntity"] = byOwner.RootEntityType.AssemblyQualifiedName,

@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using System.Web.Mvc;
+using ALRIMEX.Web.Main.Models.FilterGridModel;
+using ALRIMEX.Web.Tests;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.GeneralSetup.Web.Controllers;
+using Kendo.Mvc.UI.Fluent;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.UDF;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Tools;
+
+namespace BRADEREX.GeneralSetup.Web.Tests
+{
+    /// <summary>The list pages' filter apply, audit revisions, delete and grid portlet configuration.</summary>
+    public partial class GridTests
+    {
+        /// <summary>The filter panel's apply on the bank groups' list (its view has the group's banks as detail grid) answers its rows.</summary>
+        [TestMethod]
+        public void BankGroupList_FilterApply_AnswersItsRows()
+        {
+            var code = "AG" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "Grouped bank" });
+                var group = new BankGroup { Code = code, Description = "Applied group", Entities = new System.Collections.Generic.HashSet<Bank> { bank } };
+                IocContainer.Get<IRepository<BankGroup, int>>().Update(group);
+
+                var grid = (BaseGridModel)((MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)((dynamic)CreateController("Common", "BankGroup", "ReloadGridByFilter")).ReloadGridByFilter(null, "0", "0")).Model;
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Common/BankGroup/ReloadGridByFilter", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the detail grid's link reads the request
+                Assert.IsNotNull(grid.GetDetailConfig()); // as the grid's view reads it
+                System.Web.HttpContext.Current = null;
+                var html = new GridBuilder<dynamic>(new HtmlHelper(new ViewContext(), new ViewPage()), grid.GridData).Columns(grid.BindColumnsDynamic).ToHtmlString();
+
+                StringAssert.Contains(html, "<td>" + code + "</td><td>Applied group</td>");
+            }
+        }
+
+        /// <summary>The audit page's revisions of a company whose custom field changed once: its creation and the field's change.</summary>
+        [TestMethod]
+        public void CompanyAudit_WithACustomFieldChangedOnce_ListsItsRevisions()
+        {
+            var code = "AR" + DateTime.Now.Ticks.ToString().Substring(8);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var type = IocContainer.Get<IRepository<UDFType, long>>().Update(new UDFType { Code = code, Caption = "Ref", Length = 50 });
+                IocContainer.Get<IRepository<UDFDef, int>>().Update(new UDFDef { UDFTp = type, Entity = nameof(Company), EntityPath = ClassesByIdRegistry.GetIdByTypeAsStr(typeof(Company)), Order = int.Parse(code.Substring(4)) });
+                UDFManager.Instance.ClearUdfDefStore();
+                id = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Audited company" }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var companies = IocContainer.Get<IRepository<Company, int>>();
+                var company = (EntityWithExtenders<Company, int>)companies.GetWithExtenders(id, EagerLoadingMode.None);
+                ((CompanyUDF)company.UDFs.Single(u => u.Code == code)).ValueStr = "REF-1";
+                companies.Update(company);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var revisions = ((ContentResult)Call(CreateController("Common", "Company", "_RevisionsForAuditHierarchy"), "_RevisionsForAuditHierarchy", id, 1, 20)).Content;
+
+                StringAssert.Contains(revisions, "\"RevisionType\":\"AuditTypeAdded\"");
+                StringAssert.Contains(revisions, "\"RevisionType\":\"Modified\""); // the field's change
+            }
+        }
+
+        /// <summary>Deleting a country a bank names answers the list's "not deleted: in use" and the country stays; an unused one is deleted.</summary>
+        [TestMethod]
+        public void CountryDelete_InUseAnswersNotDeleted_UnusedIsDeleted()
+        {
+            var codes = new[] { "U", "N" }.Select(c => c + (char)('A' + DateTime.Now.Second % 26)).ToArray();
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var countries = IocContainer.Get<IRepository<Country, string>>();
+                var used = countries.Get(codes[0]) ?? countries.Update(new Country { Id = codes[0], Description = "Used country" });
+                if (countries.Get(codes[1]) == null) countries.Update(new Country { Id = codes[1], Description = "Unused country" });
+                IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "CD" + DateTime.Now.Ticks.ToString().Substring(8), Description = "Bank in the country", Country = used });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = CreateController("Common", "Country", "Delete");
+                Call(controller, "Delete", new object[] { codes });
+
+                StringAssert.Contains((string)controller.TempData["warning"], codes[0] + ": ");
+                StringAssert.Contains((string)controller.TempData["warning"], System.Web.HttpUtility.HtmlEncode(ALRIMEX.Web.Main.SR.EntityAlreadyInUse));
+            }
+            using (IocContainer.BeginScope())
+            {
+                Assert.IsNotNull(IocContainer.Get<IRepository<Country, string>>().Get(codes[0]));
+                Assert.IsNull(IocContainer.Get<IRepository<Country, string>>().Get(codes[1]));
+            }
+        }
+
+        /// <summary>The bank list's grid portlet configuration (the dashboard editor's list chosen) lists a layout saved for it.</summary>
+        [TestMethod]
+        public void BankList_GridPortletConfig_ListsASavedLayout()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var column = ConfigurationPage().ConfigurationModel.LayoutModel.Columns.Single(c => RootPath(c.Id) == nameof(Bank.Code));
+                var profileId = _profileId;
+                SaveConfiguration(c => c.SaveLayoutConfiguration, "SaveLayoutConfiguration",
+                    new { ConfigurationParameters = new { Code = "W" + tag, Profile = new { Id = profileId } }, IsNewConfiguration = true, Columns = new[] { new { column.Id } } });
+                var controller = BankPage("GridPortletConfig");
+                ((UserTechInfo)IocContainer.Get<IUserSession>().CurrentUser.Extenders[typeof(UserTechInfo)]).PersPrfl = IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId);
+
+                var config = (MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)controller.GridPortletConfig("common/bank#" + typeof(Bank).FullName);
+
+                StringAssert.Contains(SiteViews.Render(controller.ControllerContext, "Shared/" + config.ViewName, config.ViewData), ">W" + tag + "</option>");
+            }
+        }
+    }
+}
