@@ -31,11 +31,11 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 var group = new BankGroup { Code = code, Description = "Applied group", Entities = new System.Collections.Generic.HashSet<Bank> { bank } };
                 IocContainer.Get<IRepository<BankGroup, int>>().Update(group);
 
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Common/BankGroup/ReloadGridByFilter", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the actions and the detail grid's link read the request
                 var grid = (BaseGridModel)((MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)((dynamic)CreateController("Common", "BankGroup", "ReloadGridByFilter")).ReloadGridByFilter(null, "0", "0")).Model;
-                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Common/BankGroup/ReloadGridByFilter", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the detail grid's link reads the request
                 Assert.IsNotNull(grid.GetDetailConfig()); // as the grid's view reads it
-                System.Web.HttpContext.Current = null;
                 var html = new GridBuilder<dynamic>(new HtmlHelper(new ViewContext(), new ViewPage()), grid.GridData).Columns(grid.BindColumnsDynamic).ToHtmlString();
+                System.Web.HttpContext.Current = null;
 
                 StringAssert.Contains(html, "<td>" + code + "</td><td>Applied group</td>");
             }
@@ -92,7 +92,9 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var controller = CreateController("Common", "Country", "Delete");
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Common/Country/Delete", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the actions read the request
                 Call(controller, "Delete", new object[] { codes });
+                System.Web.HttpContext.Current = null;
 
                 StringAssert.Contains((string)controller.TempData["warning"], codes[0] + ": ");
                 StringAssert.Contains((string)controller.TempData["warning"], System.Web.HttpUtility.HtmlEncode(ALRIMEX.Web.Main.SR.EntityAlreadyInUse));
