@@ -75,6 +75,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A107")]
+	[MiroLin.BL.EntityConfiguration.Attributes.LookupEntity(false)]
 	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 10)]
 	public class Company : PartyBase<Company, OrganizationIdentifierC, OrganizationAddressC, NetAddressC>, ICompany, IEntityWithAttachments<CmpFileStore>, ISelectByEntity
 	{

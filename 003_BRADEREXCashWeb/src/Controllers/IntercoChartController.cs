@@ -30,7 +30,7 @@ namespace BRADEREX.Cash.Web.Controllers {
 		}
 
 		[HttpPost]
-		public virtual ActionResult GetLinkPairs(Guid linkId) {
+		public virtual ActionResult GetLinkPairs(long linkId) {
 			var linkRep = IocContainer.Get<IRepository<IntercoChartLink, long>>();
 			var model = CreateCardViewModel<ConfiguredCardModel<IntercoChartLinkViewModelConfigurator>>();
 			return View(model.GetCardName(), linkRep.GetWithExtenders(linkId, EagerLoadingMode.None));

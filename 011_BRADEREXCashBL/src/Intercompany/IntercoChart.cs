@@ -147,8 +147,9 @@ namespace BRADEREX.Cash.BL.Intercompany
 
             Set(x => x.Links, colmap =>
             {
-                // Not inverse: the chart side owns the many-to-many rows in INTC_CH_2_LNK.
+                // Not inverse: the chart side owns the many-to-many rows in INTC_CH_2_LNK; a new link the chart's card made is saved with it.
                 colmap.Inverse(false);
+                colmap.Cascade(Cascade.Persist);
             }, map =>
             {
                 map.ManyToMany();

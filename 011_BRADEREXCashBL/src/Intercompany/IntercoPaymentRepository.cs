@@ -41,6 +41,7 @@ namespace BRADEREX.Cash.BL.Intercompany
             p.Properties.VirtualRoute = string.Join(";", virtualAccs);
             p.Properties.TrnCcy = ccy;
             p.Properties.TrnAmount = amount;
+            p.Properties.CntrvAmount = amount; // the pairs' accounts are in the transaction currency
 
             InitPayment(p);
 
@@ -75,6 +76,16 @@ namespace BRADEREX.Cash.BL.Intercompany
                 var comps = GetCompanies(route);
                 payment.Participants.From = comps[0];
                 payment.Participants.To = comps[comps.Length - 1];
+
+                // The accounts its validation reads: the payer's in the route's first link and the payee's in its last, the pairs
+                // its flows are made on (the virtual route's account, else the default pair in the transaction currency).
+                var virtualAccs = payment.Properties.VirtualRoute?.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries) ?? Array.Empty<string>();
+                var bl = IocContainer.Get<IIntercoPaymentBL>();
+                var chart = IocContainer.Get<IIntercoChartRepository>().Queryable.FirstOrDefault(x => x.Companies.Any(c => c.Cmp.Id == route[0]) && x.Companies.Any(c => c.Cmp.Id == route[route.Length - 1]));
+                var first = bl.GetPair(chart, comps[0], comps[1], payment.Properties.TrnCcy, virtualAccs.FirstOrDefault());
+                var last = bl.GetPair(chart, comps[comps.Length - 2], comps[comps.Length - 1], payment.Properties.TrnCcy, virtualAccs.Length > comps.Length - 2 ? virtualAccs[comps.Length - 2] : null);
+                payment.Participants.AcFrom = first?.From.Master.AccOwner.Id == comps[0].Id ? first.From : first?.To;
+                payment.Participants.AcTo = last?.From.Master.AccOwner.Id == comps[comps.Length - 1].Id ? last.From : last?.To;
             }
         }
 

@@ -14,6 +14,8 @@ namespace BRADEREX.Cash.Web.Models.CashFlowModels
 
             // The reconciliation results are not edited on the card (as on the bank transaction's).
             Define(e => e.Entity.Results).SetToSkip();
+            // The account's lookup holds its id (as on the bank transaction's card), its code beside it.
+            Define(e => e.Entity.Account).SetLookupDisplayProperty(MiroLin.BL.PropertyPathInfo.Create<BRADEREX.Cash.BL.Setup.Account2Cash, string>(e => e.Master.Code));
         }
     }
 }

@@ -23,7 +23,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ComponentModelM
             _propertyType = this.GetPropertyType();
 
             this.GetDelegate = this.GetPropertyValue;
-            this.SetDelegate = this.SetPropertyValue;
+            // A related record without a setter (one derived from another) is read-only: a posted id is not set on it.
+            this.SetDelegate = listPropertyDescriptor.IsReadOnly ? null : (DynamicSetValue)this.SetPropertyValue;
         }
 
         public PropertyInfo ListIdPropertyInfo {

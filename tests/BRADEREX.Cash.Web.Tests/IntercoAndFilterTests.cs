@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Web.Mvc;
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.Web.Controllers;
+using BRADEREX.GeneralSetup.BL;
+using Kendo.Mvc.UI;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+
+namespace BRADEREX.Cash.Web.Tests
+{
+    public partial class CashGridTests
+    {
+        /// <summary>A personal profile for the signed-in user of a request.</summary>
+        private static long NewProfile()
+        {
+            var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+            IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+            return IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+        }
+
+        /// <summary>The controller of the area's installer (its name for the type's controller), signed in, its card's logger set.</summary>
+        private static T AreaController<T>(Type controllerType, string name, long profileId, NameValueCollection form = null) where T : Controller
+        {
+            var component = MiroLin.Web.Extenders.TypeExtension.GetModuleControllerComponentName(controllerType, MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+            var controller = SignedIn((T)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(component), name, profileId, form);
+            typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+            return controller;
+        }
+
+        /// <summary>A chart of two companies and one new link between them, posted through its card: its id, the companies' ids.</summary>
+        private static (long chartId, int fromId, int toId) PostedChart(string tag, long profileId)
+        {
+            int fromId, toId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                if (IocContainer.Get<IRepository<Currency, string>>().Get("EUR") == null)
+                    Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                fromId = Save<Company, int>(new Company { Code = "C" + tag + "A", Description = "Payer" }).Id;
+                toId = Save<Company, int>(new Company { Code = "C" + tag + "B", Description = "Payee" }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.XEyeState", "None" }, { "Entity.Code", "I" + tag }, { "Entity.Description", "Group" },
+                    { "Entity.DefaultCcy_SSL_Id", "EUR" }, { "Entity.ChartModel.Vertices[0].Id", fromId.ToString() }, { "Entity.ChartModel.Vertices[1].Id", toId.ToString() },
+                    { "Entity.ChartModel.Edges[0].Id", Guid.NewGuid().ToString() }, { "Entity.ChartModel.Edges[0].From", fromId.ToString() }, { "Entity.ChartModel.Edges[0].To", toId.ToString() } };
+                var controller = AreaController<IntercoChartController>(typeof(IntercoChartController), "IntercoChart", profileId, form);
+                var card = Posted<Models.Intercompany.IntercoChartVM>(controller);
+
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var result = controller.Create(card);
+
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => p.Key + ": " + e.ErrorMessage + e.Exception?.Message))));
+            }
+            using (IocContainer.BeginScope())
+                return (IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoChart, long>>().Queryable.Single(c => c.Code == "I" + tag).Id, fromId, toId);
+        }
+
+        /// <summary>A chart posted with two companies and one new link is stored with its link, whose pairs its card then answers.</summary>
+        [TestMethod]
+        public void IntercoChartCard_PostedWithOneNewLink_IsStoredWithIt_AndItsPairsAnswered()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+                profileId = NewProfile();
+            var (chartId, fromId, toId) = PostedChart(tag, profileId);
+            long linkId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var link = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoChart, long>>().Get(chartId).Links.Single();
+                Assert.AreEqual((fromId, toId), (link.From.Id, link.To.Id));
+                linkId = link.Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = AreaController<IntercoChartController>(typeof(IntercoChartController), "IntercoChart", profileId);
+
+                var answered = controller.GetLinkPairs(linkId);
+
+                Assert.IsInstanceOfType(answered, typeof(ViewResult));
+            }
+        }
+
+        /// <summary>An intercompany payment made by CreateNewPayment along a chart's link, as its chart's action posts it: stored with its two flows.</summary>
+        [TestMethod]
+        public void IntercoPayment_CreateNewPayment_IsStoredWithItsFlows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                profileId = NewProfile();
+                FlowCode Code(string c, TrxDirection direction) => Save<FlowCode, int>(new FlowCode { Code = c + tag, Description = "Flow", FlowSubcategory = Save<FlowSubcategory, int>(
+                    new FlowSubcategory { Code = "S" + c + tag, Description = "Flows", Direction = direction, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + c + tag, Description = "Flows" }) }) });
+                Save<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>(new BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType { Code = "T" + tag, Description = "Interco",
+                    Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.Intercompany, DbFlow = Code("D", TrxDirection.Debit), CrFlow = Code("C", TrxDirection.Credit) });
+            }
+            var (chartId, fromId, toId) = PostedChart(tag, profileId);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                // The link's accounts pairs in euros, as the chart's action "generate accounts pairs" makes them.
+                var linkId = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoChart, long>>().Get(chartId).Links.Single().Id;
+                var chartController = AreaController<IntercoChartController>(typeof(IntercoChartController), "IntercoChart", profileId);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var pairs = ((ContentResult)chartController.GenerateLinkPairs(
+                    new System.Collections.Generic.List<Models.Intercompany.ChartEdge> { new Models.Intercompany.ChartEdge { Id = linkId.ToString(), From = fromId.ToString(), To = toId.ToString() } }, "EUR")).Content;
+                StringAssert.Contains(pairs, "succeed");
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = AreaController<IntercoPaymentController>(typeof(IntercoPaymentController), "IntercoPayment", profileId);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+
+                var answer = ((ContentResult)controller.CreateNewPayment(fromId + ";" + toId, "T" + tag, "EUR", 10m, null)).Content;
+
+                StringAssert.Contains(answer, "succeed");
+                var payment = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoPayment, long>>().Queryable.Single(p => p.GeneralInfo.Type.Code == "T" + tag);
+                CollectionAssert.AreEquivalent(new[] { fromId, toId }, payment.CashFlows.Select(f => f.Account.Master.AccOwner.Id).ToArray());
+            }
+        }
+
+        /// <summary>The automatic balancing's items filtered by a company, the filter bound from the posted form as the site binds it.</summary>
+        [TestMethod]
+        public void AutomaticBalancingItems_FilteredByACompany_AnswersItsAccount()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            int companyId, typeId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var (company, _, _, _, type) = PaymentParties(tag);
+                (companyId, typeId, profileId) = (company.Id, type.Id, NewProfile());
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new NameValueCollection { { "filterModel.Companies", companyId.ToString() }, { "filterModel.Currency_SSL_Id", "EUR" }, { "filterModel.TransactionType_SSL_Id", typeId.ToString() },
+                    { "filterModel.FromDateFormula", "SD:Addition;Day;First;DaysInterval;0;Days;" }, { "filterModel.ToDateFormula", "SD:Addition;Day;First;DaysInterval;6;Days;" }, { "filterModel.DateType", "Value" } };
+                var controller = AreaController<AutomaticBalancingController>(typeof(AutomaticBalancingController), "AutomaticBalancing", profileId, form);
+                var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(AutomaticBalancingFilter)), ModelName = "filterModel",
+                    ModelState = controller.ModelState, ValueProvider = new FormValueProvider(controller.ControllerContext) };
+                var filter = (AutomaticBalancingFilter)ModelBinders.Binders.GetBinder(typeof(AutomaticBalancingFilter)).BindModel(controller.ControllerContext, binding);
+
+                var result = controller.Items(new DataSourceRequest(), filter);
+
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => p.Key + ": " + e.ErrorMessage + e.Exception))));
+                StringAssert.Contains(Newtonsoft.Json.JsonConvert.SerializeObject(result.Data), "A" + tag);
+            }
+        }
+    }
+}
