@@ -7,6 +7,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.UDF;
+using MiroLin.Tech.BL.Users;
 
 namespace BRADEREX.Administration.Web.Tests
 {
@@ -33,6 +34,25 @@ namespace BRADEREX.Administration.Web.Tests
                 Assert.AreEqual(typeof(MiroLin.Tech.BL.ExportImport.Converter), MiroLin.Tools.ClassesByIdRegistry.GetTypeById(def.GetEntityClassId()));
                 defs.Delete(def);
                 UDFManager.Instance.ClearUdfDefStore();
+            }
+        }
+
+        /// <summary>A field type's data as the card asks for it once the type is chosen: a number's decimals and the user's culture, a
+        /// reference's lookup links to its entity's screen (each answered 500: the data types with data were not given).</summary>
+        [TestMethod]
+        public void UDFDefCard_TypeData_OfANumberAndOfAReference()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var types = IocContainer.Get<IRepository<UDFType, long>>();
+                var code = "D" + DateTime.Now.Ticks.ToString().Substring(8);
+                var number = types.Update(new UDFType { Code = code, Caption = "Number", DType = UDFDataType.Number, Length = 12, Decimals = 3 });
+                var reference = types.Update(new UDFType { Code = "R" + code, Caption = "User", DType = UDFDataType.Reference, EntityType = typeof(User) });
+                var controller = (UDFDefController)CreateController("Administration", "UDFDef", "GetUdfTypeRefEntityData");
+
+                StringAssert.Contains(Newtonsoft.Json.JsonConvert.SerializeObject(controller.GetUdfTypeRefEntityData(number.Id).Data), "\"Data\":{\"len\":3,\"cult\":");
+                StringAssert.Contains(Newtonsoft.Json.JsonConvert.SerializeObject(controller.GetUdfTypeRefEntityData(reference.Id).Data), "\"GetFilterLookupValuesList\":\"/administration/user/GetFilterLookupValuesList/\"");
             }
         }
     }

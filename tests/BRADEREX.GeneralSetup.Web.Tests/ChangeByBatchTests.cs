@@ -56,7 +56,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             Assert.AreEqual(2, page.Split(new[] { "OK" }, StringSplitOptions.None).Length - 1, page);
         }
 
-        /// <summary>An action's parameter bound from the request's form by the site's binder, as the action invoker binds it.</summary>
+        /// <summary>An action's parameter bound from the request (its form, route and query) by the site's binder, as the action invoker binds it.</summary>
         private static object Bound(Controller controller, string name, Type type)
         {
             ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider();
@@ -67,7 +67,8 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 FallbackToEmptyPrefix = true,
                 ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type),
                 ModelState = controller.ModelState,
-                ValueProvider = new ValueProviderCollection { new NameValueCollectionValueProvider(controller.Request.Form, System.Globalization.CultureInfo.InvariantCulture) }
+                ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext), new RouteDataValueProvider(controller.ControllerContext),
+                    new QueryStringValueProvider(controller.ControllerContext) }
             });
         }
     }

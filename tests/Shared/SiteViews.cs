@@ -14,8 +14,8 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 namespace ALRIMEX.Web.Tests
 {
     /// <summary>The site's views (the controller's own in Views/&lt;controller&gt;, then Views/Shared) compiled from their files as the
-    /// site's Razor compiles them (Views/web.config's namespaces), rendered with the site's routes: the site's runtime view engine
-    /// outside a web server.</summary>
+    /// site's Razor compiles them (Views/web.config's namespaces), rendered with the site's routes and in the layouts they name: the
+    /// site's runtime view engine outside a web server.</summary>
     public class SiteViews : IViewEngine
     {
         private static readonly Dictionary<string, Type> _compiled = new Dictionary<string, Type>();
@@ -29,6 +29,8 @@ namespace ALRIMEX.Web.Tests
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(System.Web.HttpRuntime).TypeHandle);
             configSystem?.SetValue(null, appConfig);
             AppDomain.CurrentDomain.SetData(".appVPath", "/"); // the site's path, for its views' links (VirtualPathUtility)
+            var modes = DisplayModeProvider.Instance.Modes; // the desktop display mode's layouts (the mobile one reads the browser's cookies)
+            modes.Remove(modes.FirstOrDefault(m => m.DisplayModeId == DisplayModeProvider.MobileDisplayModeId));
         }
 
         /// <summary>The view rendered with that view data.</summary>
@@ -57,35 +59,61 @@ namespace ALRIMEX.Web.Tests
         {
             var own = context.RouteData.Values["controller"] + "/" + name;
             name = File.Exists(PathOf(own)) ? own : name;
-            return File.Exists(PathOf(name)) ? new ViewEngineResult(new SiteView(name), this) : new ViewEngineResult(new[] { PathOf(name) });
+            return File.Exists(PathOf(name)) ? new ViewEngineResult(new SiteView(name, master), this) : new ViewEngineResult(new[] { PathOf(name) });
         }
         public void ReleaseView(ControllerContext context, IView view) { }
 
+        /// <summary>The view's page type, compiled once from its file.</summary>
+        private static Type Compiled(string name)
+        {
+            if (_compiled.TryGetValue(name, out var type))
+                return type;
+            var host = new MvcWebPageRazorHost("~/Views/" + Relative(name), PathOf(name));
+            foreach (var ns in new[] { "System.Web.Mvc", "System.Web.Mvc.Html", "System.Web.Routing", "ALRIMEX.Web.Main" })
+                host.NamespaceImports.Add(ns);
+            GeneratorResults code;
+            using (var reader = new StreamReader(PathOf(name)))
+                code = new RazorTemplateEngine(host).GenerateCode(reader);
+            var references = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != "").Select(a => a.Location).ToArray();
+            var compiled = new CSharpCodeProvider().CompileAssemblyFromDom(new CompilerParameters(references), code.GeneratedCode);
+            Assert.IsFalse(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<CompilerError>()));
+            return _compiled[name] = compiled.CompiledAssembly.GetTypes().Single(t => typeof(WebViewPage).IsAssignableFrom(t));
+        }
+
+        /// <summary>The layouts a view names, found as the views are; the site's main layout (_NextLayout, precompiled with its menus)
+        /// stands in as the page's body alone.</summary>
+        private class Layouts : IVirtualPathFactory
+        {
+            public bool Exists(string virtualPath) => true;
+            public object CreateInstance(string virtualPath) => virtualPath.EndsWith("/_NextLayout.cshtml") ? new MainLayout()
+                : Activator.CreateInstance(Compiled(Path.GetFileNameWithoutExtension(virtualPath)));
+        }
+
+        private class MainLayout : WebViewPage
+        {
+            public override void Execute()
+            {
+                Write(RenderSection("Styles", false));
+                Write(RenderSection("Scripts", false));
+                Write(RenderBody());
+            }
+        }
+
         private class SiteView : IView
         {
-            private readonly string _name;
-            public SiteView(string name) { _name = name; }
+            private readonly string _name, _master;
+            public SiteView(string name, string master = null) { _name = name; _master = master; }
 
             public void Render(ViewContext context, TextWriter writer)
             {
-                var host = new MvcWebPageRazorHost("~/Views/" + Relative(_name), PathOf(_name));
-                if (!_compiled.TryGetValue(_name, out var type))
-                {
-                    foreach (var name in new[] { "System.Web.Mvc", "System.Web.Mvc.Html", "System.Web.Routing", "ALRIMEX.Web.Main" })
-                        host.NamespaceImports.Add(name);
-                    GeneratorResults code;
-                    using (var reader = new StreamReader(PathOf(_name)))
-                        code = new RazorTemplateEngine(host).GenerateCode(reader);
-                    var references = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != "").Select(a => a.Location).ToArray();
-                    var compiled = new CSharpCodeProvider().CompileAssemblyFromDom(new CompilerParameters(references), code.GeneratedCode);
-                    Assert.IsFalse(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<CompilerError>()));
-                    _compiled[_name] = type = compiled.CompiledAssembly.GetTypes().Single(t => typeof(WebViewPage).IsAssignableFrom(t));
-                }
-                var page = (WebViewPage)Activator.CreateInstance(type);
-                page.VirtualPath = host.VirtualPath;
+                var page = (WebViewPage)Activator.CreateInstance(Compiled(_name));
+                page.VirtualPath = "~/Views/" + Relative(_name);
                 page.ViewContext = context;
                 page.ViewData = context.ViewData;
                 page.InitHelpers();
+                page.VirtualPathFactory = new Layouts();
+                if (!string.IsNullOrEmpty(_master)) // as the site's engine gives a view its action's layout
+                    typeof(WebViewPage).GetProperty("OverridenLayoutPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(page, "~/Views/Shared/" + _master + ".cshtml");
                 var routes = new RouteCollection();
                 ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
                 page.Url = new UrlHelper(context.RequestContext, routes);

@@ -52,7 +52,7 @@ namespace ALRIMEX.Web.Tests
         public TestHttpContext(Uri url, System.Collections.Specialized.NameValueCollection form = null) { _request = new TestRequest(url, form); }
         public override HttpRequestBase Request => _request;
         public override HttpResponseBase Response => _response;
-        public override System.Collections.IDictionary Items => _items;
+        public override System.Collections.IDictionary Items => HttpContext.Current?.Items ?? _items; // System.Web's request's, when one is served (its pages' stack)
         public override object GetService(Type serviceType) => null;
     }
 
@@ -70,13 +70,13 @@ namespace ALRIMEX.Web.Tests
         public override string PathInfo => "";
         public override string HttpMethod => "POST"; // the card posted back
         public override System.Collections.Specialized.NameValueCollection Params => _empty;
-        public override System.Collections.Specialized.NameValueCollection QueryString => _empty;
+        public override System.Collections.Specialized.NameValueCollection QueryString => HttpUtility.ParseQueryString(_url.Query);
         public override System.Collections.Specialized.NameValueCollection Form => _form;
         public override System.Collections.Specialized.NameValueCollection Headers => _empty;
         public override string this[string key] => null;
         public override bool IsLocal => false;
         public override RequestContext RequestContext { get; set; }
-        public override UnvalidatedRequestValuesBase Unvalidated => new TestUnvalidatedValues(_empty, _form);
+        public override UnvalidatedRequestValuesBase Unvalidated => new TestUnvalidatedValues(QueryString, _form);
     }
 
     public class TestUnvalidatedValues : UnvalidatedRequestValuesBase

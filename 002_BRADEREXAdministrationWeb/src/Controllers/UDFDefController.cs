@@ -31,7 +31,7 @@ namespace BRADEREX.Administration.Web.Controllers
         /// Only DType values in this set get lookup details from GetUdfTypeRefEntityData; every
         /// other type returns just Type and Length.
         /// </summary>
-        private static readonly UDFDataType[] _tps_RefNum;
+        private static readonly UDFDataType[] _tps_RefNum = { UDFDataType.Number, UDFDataType.Reference, UDFDataType.Template };
 
         public UDFDefController(Lazy<IBaseEditControllerHelper<UDFDef, Models.UDFDef.UDFDefVM, int>> controllerHelper)
             : base(controllerHelper)

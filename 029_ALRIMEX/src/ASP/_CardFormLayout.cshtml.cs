@@ -11,7 +11,7 @@ namespace ASP
             DefineSection("Styles", () => Write(RenderSection("Styles", required: false)));
             DefineSection("Scripts", () => Write(RenderSection("Scripts", required: false)));
             var submit = MiroLin.Web.ActionFilters.HtmlFormSettingsAttribute.Of(ViewContext);
-            using (submit == null ? System.Web.Mvc.Html.FormExtensions.BeginForm(Html) : System.Web.Mvc.Html.FormExtensions.BeginForm(Html, submit.SubmitUrlAction, submit.SubmitUrlController))
+            using (submit == null ? System.Web.Mvc.Html.FormExtensions.BeginForm(Html, null, null) : System.Web.Mvc.Html.FormExtensions.BeginForm(Html, submit.SubmitUrlAction, submit.SubmitUrlController))
             {
                 Write(RenderBody());
                 WriteLiteral("<input type=\"submit\" value=\"Save\" />");
