@@ -38,7 +38,7 @@ namespace BRADEREX.Administration.Web.Tests
         }
 
         /// <summary>A field type's data as the card asks for it once the type is chosen: a number's decimals and the user's culture, a
-        /// reference's lookup links to its entity's screen (each answered 500: the data types with data were not given).</summary>
+        /// reference's lookup of its entity by code (each answered 500: the data types with data were not given).</summary>
         [TestMethod]
         public void UDFDefCard_TypeData_OfANumberAndOfAReference()
         {
@@ -50,9 +50,13 @@ namespace BRADEREX.Administration.Web.Tests
                 var number = types.Update(new UDFType { Code = code, Caption = "Number", DType = UDFDataType.Number, Length = 12, Decimals = 3 });
                 var reference = types.Update(new UDFType { Code = "R" + code, Caption = "User", DType = UDFDataType.Reference, EntityType = typeof(User) });
                 var controller = (UDFDefController)CreateController("Administration", "UDFDef", "GetUdfTypeRefEntityData");
+                // the lookup's links are made through the controllers of the request being served
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/administration/udfdef/getudftyperefentitydata", ""),
+                    new System.Web.HttpResponse(System.IO.TextWriter.Null));
 
                 StringAssert.Contains(Newtonsoft.Json.JsonConvert.SerializeObject(controller.GetUdfTypeRefEntityData(number.Id).Data), "\"Data\":{\"len\":3,\"cult\":");
-                StringAssert.Contains(Newtonsoft.Json.JsonConvert.SerializeObject(controller.GetUdfTypeRefEntityData(reference.Id).Data), "\"GetFilterLookupValuesList\":\"/administration/user/GetFilterLookupValuesList/\"");
+                StringAssert.Contains(Newtonsoft.Json.JsonConvert.SerializeObject(controller.GetUdfTypeRefEntityData(reference.Id).Data), "\"codeFieldPathAsFieldName\":\"MiroLin_Tech_BL_Users_User_Code\"");
+                System.Web.HttpContext.Current = null;
             }
         }
     }

@@ -12,12 +12,16 @@ namespace BRADEREX.GeneralSetup.Web.Tests
     public partial class GridTests
     {
         /// <summary>The controller on the request for that address (and posted form), routed and linked by the site's routes (the areas' first),
-        /// its views found by the site's view engines.</summary>
+        /// its views found by the site's view engines, its session the test's.</summary>
         private static Controller OnRequest(Controller controller, string url, NameValueCollection form = null)
         {
+            ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // as the site's start sets it
             ViewEngines.Engines.Clear(); // the site's views (first: they keep the test's configuration once System.Web starts), its editors precompiled
             ViewEngines.Engines.Add(new SiteViews());
             ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+            if (!IocContainer.Instance.Kernel.HasComponent("TestSessionStorage")) // the request's session (the cards keep their state there)
+                IocContainer.Instance.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>()
+                    .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).Named("TestSessionStorage").IsDefault());
             var routes = RouteTable.Routes;
             if (routes.Count == 0)
             {
