@@ -53,5 +53,6 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 UDFManager.Instance.ClearUdfDefStore();
             }
         }
+
     }
 }
