@@ -475,11 +475,9 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>A balancing transfer posted through its card (the form's fields through the site's model binder, the controller the area's installer registers) is saved with its debit and credit flows.</summary>
-        [TestMethod]
-        public void BalancingTransferCard_PostedTransfer_IsSavedWithItsFlows()
+        /// <summary>A balancing transfer's parties: two accounts of one company, a balancing type with its debit and credit flow codes; and a user's profile.</summary>
+        private static (long debitId, long creditId, int typeId, long profileId) BalancingParties(string tag)
         {
-            var tag = DateTime.Now.Ticks.ToString().Substring(8);
             long debitId, creditId, profileId;
             int typeId;
             using (IocContainer.BeginScope())
@@ -504,6 +502,15 @@ namespace BRADEREX.Cash.Web.Tests
                 IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
                 profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
             }
+            return (debitId, creditId, typeId, profileId);
+        }
+
+        /// <summary>A balancing transfer posted through its card (the form's fields through the site's model binder, the controller the area's installer registers) is saved with its debit and credit flows.</summary>
+        [TestMethod]
+        public void BalancingTransferCard_PostedTransfer_IsSavedWithItsFlows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (debitId, creditId, typeId, profileId) = BalancingParties(tag);
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
