@@ -29,6 +29,7 @@ namespace BRADEREX.Cash.Web.Tests
                 using (IocContainer.BeginScope())
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
+                    IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // the card's request reads the transfer anew, as the site's next request does
                     var name = typeof(BalancingTransfer).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
                     var controller = SignedIn((BalancingTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BalancingTransfer", profileId, form);
                     typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
