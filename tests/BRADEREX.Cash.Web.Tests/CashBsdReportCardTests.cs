@@ -43,12 +43,13 @@ namespace BRADEREX.Cash.Web.Tests
                     new System.Collections.Specialized.NameValueCollection { { "Entity.Id", id.ToString() }, { "Entity.Ver", "0" }, { "Entity.ChildEntity", "" }, { "Entity.Code", code }, { "Entity.Description", "Report" },
                         { "Entity.MainEntity", "Model" }, { "Entity.Files[0].Id", row[1] }, { "Entity.Files[0].FileStore.Id", row[2] }, { "Entity.Files[0].FileStore.Type_SSL_Id", "" } });
                 controller.RouteData.DataTokens["Namespaces"] = new[] { typeof(Controllers.BankAccountAnalysisController).Namespace }; // as the area's route names it
+                controller.RouteData.Values["id"] = id.ToString(); // posted to its own address, as the site posts it
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
                 var type = typeof(EntityWithExtenders<CashBsdReport, long>);
                 var card = (EntityWithExtenders<CashBsdReport, long>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, new ModelBindingContext {
                     ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true, ModelState = controller.ModelState,
-                    ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } });
+                    ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext), new RouteDataValueProvider(controller.ControllerContext) } });
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashBsdReport/Edit/" + id, ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
                 var result = controller.Edit(id, card);

@@ -54,6 +54,8 @@ namespace MiroLin.Web.Binders
 		private Type RootType { get; set; }
 
 		private readonly ThreadLocal<ModelBindingContext> _complexModelBindingContext = new ThreadLocal<ModelBindingContext>();
+		// The stored collections being bound, by their model name: CreateModel binds their posted rows onto their items.
+		private readonly ThreadLocal<Dictionary<string, IEnumerable<IEntity>>> _storedRows = new ThreadLocal<Dictionary<string, IEnumerable<IEntity>>>(() => new Dictionary<string, IEnumerable<IEntity>>());
 		public ModelBindingContext ComplexModelBindingContext {
 			get {
 				return _complexModelBindingContext.Value;
@@ -150,6 +152,8 @@ namespace MiroLin.Web.Binders
 				// any other type sets it only when it is unset and has property metadata.
 				if (RootType == null && bindingContext.PropertyMetadata.Count > 0 || EntityExtenderHelperEx.IsEntityExtender(modelType))
 					RootType = modelType;
+				if (bindingContext.Model is IEnumerable<IEntity> storedRows)
+					_storedRows.Value[modelName] = storedRows;
 				model = base.BindModel(controllerContext, bindingContext);
 				CheckForDangerousDataEvenIfValidationDisabled(controllerContext, bindingContext, model);
 				SuffixedModelBinder.Bind(controllerContext, bindingContext, model, RootType == modelType);
@@ -171,6 +175,7 @@ namespace MiroLin.Web.Binders
 				// other types see the same root.
 				if (RootType == bindingContext.ModelType)
 					RootType = null;
+				_storedRows.Value.Remove(modelName);
 				if (string.Equals(bindingContext.ModelName, CurrentPrefix, StringComparison.InvariantCultureIgnoreCase))
 				{
 					CurrentPrefix = null;
@@ -417,6 +422,17 @@ namespace MiroLin.Web.Binders
 			if (modelType?.IsInterface == true && (modelType.IsSubclassOfGeneric(typeof(IReadOnlyCollection<>)) || modelType.IsSubclassOfGeneric(typeof(IReadOnlyList<>)) || modelType.IsSubclassOfGeneric(typeof(IList<>))))
 			{
 				modelType = typeof(List<>).MakeGenericType(modelType.GetGenericArguments()[0]);
+			}
+
+			// A posted row of a stored collection is bound onto the stored item of its id: a new item with that id beside it
+			// is refused on save ("a different object with the same identifier").
+			int rowIndex = bindingContext.ModelName?.LastIndexOf('[') ?? -1;
+			var rowId = rowIndex > 0 ? bindingContext.ValueProvider.GetValue(CreateSubPropertyName(bindingContext.ModelName, "Id"))?.AttemptedValue : null;
+			if (rowId != null && _storedRows.Value.TryGetValue(bindingContext.ModelName.Substring(0, rowIndex), out var rows))
+			{
+				var storedRow = rows.FirstOrDefault(r => Convert.ToString(r.Id, CultureInfo.InvariantCulture) == rowId && !r.IsTransient());
+				if (storedRow != null)
+					return storedRow;
 			}
 
 			Type type = typeof(EntityWithExtenders<,>);
