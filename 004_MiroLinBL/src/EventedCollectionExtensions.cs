@@ -154,7 +154,8 @@ namespace MiroLin.BL
         public static void SetContainer<TElement, TOwner>(ref ISet<TElement> storage, ref EventedSetWrapper<TElement> wrapper,
             ISet<TElement> newValue, TOwner owner) where TElement: class where TOwner : class
         {
-            if (storage == newValue) return;
+            // The getter's own wrapper given back (a card's binding) keeps the stored set: NHibernate reads the field.
+            if (storage == newValue || newValue == wrapper && wrapper.Internal == storage) return;
             storage = newValue;
             if (storage is EventedSetWrapper<TElement> r)
             {

@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.Web.Tests
 {
     public partial class CashGridTests
     {
-        /// <summary>A report template's card posted back unchanged, its file row as the card draws it (the row's id and its stored file's id),
+        /// <summary>A report template's card posted back unchanged to its own address, its file row as the card draws it (the row's id and its stored file's id),
         /// is stored with its file (the save was refused: a different object with the same identifier, the file row).</summary>
         [TestMethod]
         public void CashBsdReportCard_PostedBackUnchanged_IsStoredWithItsFile()
@@ -37,6 +37,7 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // the card's request loads the report anew
                 var name = typeof(CashBsdReport).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
                 var controller = SignedIn((ALRIMEX.Web.Main.Controllers.EditController.BaseEditController<CashBsdReport, CashBsdReport, long, Models.Reports.CashBsdReportIndexModel, Models.Reports.CashBsdReportsCardModel, CashBsdReportRights>)
                     IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashBsdReport", profileId,
