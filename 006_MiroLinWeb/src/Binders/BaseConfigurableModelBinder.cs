@@ -426,7 +426,7 @@ namespace MiroLin.Web.Binders
 
 			// A posted row of a stored collection is bound onto the stored item of its id: a new item with that id beside it
 			// is refused on save ("a different object with the same identifier").
-			int rowIndex = bindingContext.ModelName?.LastIndexOf('[') ?? -1;
+			int rowIndex = bindingContext.ModelName?.EndsWith("]", StringComparison.Ordinal) == true ? bindingContext.ModelName.LastIndexOf('[') : -1;
 			var rowId = rowIndex > 0 ? bindingContext.ValueProvider.GetValue(CreateSubPropertyName(bindingContext.ModelName, "Id"))?.AttemptedValue : null;
 			if (rowId != null && _storedRows.Value.TryGetValue(bindingContext.ModelName.Substring(0, rowIndex), out var rows))
 			{
