@@ -13,7 +13,7 @@ namespace BRADEREX.Cash.Web.Tests
 {
     public partial class CashGridTests
     {
-        /// <summary>A report template's card posted back unchanged, its file row as the card draws it (the row's id and its stored file's id),
+        /// <summary>A report template's card posted back unchanged to its own address, its file row as the card draws it (the row's id and its stored file's id),
         /// is stored with its file (the save was refused: a different object with the same identifier, the file row).</summary>
         [TestMethod]
         public void CashBsdReportCard_PostedBackUnchanged_IsStoredWithItsFile()
@@ -37,18 +37,20 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // the card's request loads the report anew
                 var name = typeof(CashBsdReport).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
                 var controller = SignedIn((ALRIMEX.Web.Main.Controllers.EditController.BaseEditController<CashBsdReport, CashBsdReport, long, Models.Reports.CashBsdReportIndexModel, Models.Reports.CashBsdReportsCardModel, CashBsdReportRights>)
                     IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashBsdReport", profileId,
                     new System.Collections.Specialized.NameValueCollection { { "Entity.Id", id.ToString() }, { "Entity.Ver", "0" }, { "Entity.ChildEntity", "" }, { "Entity.Code", code }, { "Entity.Description", "Report" },
                         { "Entity.MainEntity", "Model" }, { "Entity.Files[0].Id", row[1] }, { "Entity.Files[0].FileStore.Id", row[2] }, { "Entity.Files[0].FileStore.Type_SSL_Id", "" } });
                 controller.RouteData.DataTokens["Namespaces"] = new[] { typeof(Controllers.BankAccountAnalysisController).Namespace }; // as the area's route names it
+                controller.RouteData.Values["id"] = id.ToString(); // posted to its own address, as the site posts it
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
                 var type = typeof(EntityWithExtenders<CashBsdReport, long>);
                 var card = (EntityWithExtenders<CashBsdReport, long>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, new ModelBindingContext {
                     ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true, ModelState = controller.ModelState,
-                    ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } });
+                    ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext), new RouteDataValueProvider(controller.ControllerContext) } });
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashBsdReport/Edit/" + id, ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
                 var result = controller.Edit(id, card);
