@@ -30,7 +30,6 @@ namespace BRADEREX.Cash.BL.Data.CashFlowsGeneration
             this.Set(x => x.CashFlows, colmap =>
             {
                 colmap.Inverse(true);
-                colmap.Key(k => k.Column("GENERATOR_ID"));
                 colmap.Cascade
                     (
                         Cascade.All.Include(Cascade.DeleteOrphans)
