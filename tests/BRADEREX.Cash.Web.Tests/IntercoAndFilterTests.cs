@@ -93,12 +93,14 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>An intercompany payment made by CreateNewPayment along a chart's link, as its chart's action posts it: stored with its two flows.</summary>
+        /// <summary>An intercompany payment made by CreateNewPayment along a chart's link, as its chart's action posts it: stored with its two flows;
+        /// then one from the payment's card, which draws and posts its transaction currency: stored with it.</summary>
         [TestMethod]
         public void IntercoPayment_CreateNewPayment_IsStoredWithItsFlows()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
             long profileId;
+            int typeId;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -106,10 +108,11 @@ namespace BRADEREX.Cash.Web.Tests
                 profileId = NewProfile();
                 FlowCode Code(string c, TrxDirection direction) => Save<FlowCode, int>(new FlowCode { Code = c + tag, Description = "Flow", FlowSubcategory = Save<FlowSubcategory, int>(
                     new FlowSubcategory { Code = "S" + c + tag, Description = "Flows", Direction = direction, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + c + tag, Description = "Flows" }) }) });
-                Save<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>(new BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType { Code = "T" + tag, Description = "Interco",
-                    Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.Intercompany, DbFlow = Code("D", TrxDirection.Debit), CrFlow = Code("C", TrxDirection.Credit) });
+                typeId = Save<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>(new BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType { Code = "T" + tag, Description = "Interco",
+                    Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.Intercompany, DbFlow = Code("D", TrxDirection.Debit), CrFlow = Code("C", TrxDirection.Credit) }).Id;
             }
             var (chartId, fromId, toId) = PostedChart(tag, profileId);
+            System.Collections.Generic.Dictionary<int, long> accounts; // the payment's accounts by their company
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -132,6 +135,41 @@ namespace BRADEREX.Cash.Web.Tests
                 StringAssert.Contains(answer, "succeed");
                 var payment = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoPayment, long>>().Queryable.Single(p => p.GeneralInfo.Type.Code == "T" + tag);
                 CollectionAssert.AreEquivalent(new[] { fromId, toId }, payment.CashFlows.Select(f => f.Account.Master.AccOwner.Id).ToArray());
+                accounts = payment.CashFlows.ToDictionary(f => f.Account.Master.AccOwner.Id, f => f.Account.Id);
+            }
+            Model.Components.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>() // the card reads the user's session
+                .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).Named("IntercoPaymentCard").IsDefault());
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                // A payment on those accounts from the payment's card: drawn with its transaction currency, posted as drawn, it reaches its validation with what it reads.
+                var form = new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.XEyeState", "None" }, { "Entity.GeneralInfo.Type_SSL_Id", typeId.ToString() },
+                    { "Entity.Participants.From_SSL_Id", fromId.ToString() }, { "Entity.Participants.To_SSL_Id", toId.ToString() }, { "Entity.Participants.AcFrom_SSL_Id", accounts[fromId].ToString() },
+                    { "Entity.Participants.AcTo_SSL_Id", accounts[toId].ToString() }, { "Entity.Properties.TrnAmount", "20" }, { "Entity.Properties.TrnCcy_SSL_Id", "EUR" }, { "Entity.Properties.TrnDate", "5/2/2024" },
+                    { "Entity.Properties.CntrvAmount", "20" }, { "Entity.Properties.Route", fromId + ";" + toId }, { "Entity.SyncCashFlows", "True" }, { "Entity.IsDetailsDirty", "False" } };
+                var controller = AreaController<IntercoPaymentController>(typeof(IntercoPaymentController), "IntercoPayment", profileId, form);
+                var card = Posted<Models.Intercompany.IntercoPaymentVM>(controller);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/IntercoPayment/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                ViewEngines.Engines.Clear(); // the site's views, the area's cards among them, the editor templates precompiled
+                ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("003_BRADEREXCashWeb/Views/Cash/Shared"))
+                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("003_BRADEREXCashWeb/Views/Cash/Shared");
+                var drawnCard = new System.IO.StringWriter();
+                controller.HttpContext.Response.Output = drawnCard;
+                controller.Create().ExecuteResult(controller.ControllerContext);
+                StringAssert.Contains(drawnCard.ToString(), "name=\"Entity.Properties.TrnCcy_SSL_Id\"");
+
+                var result = controller.Create(card);
+                System.Web.HttpContext.Current = null;
+
+                Assert.IsInstanceOfType(result, typeof(RedirectResult), string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => p.Key + ": " + e.ErrorMessage + e.Exception))));
+                Assert.AreEqual("EUR", IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoPayment, long>>().Queryable.Single(p => p.GeneralInfo.Type.Code == "T" + tag && p.Properties.TrnAmount == 20m).Properties.TrnCcy.Id);
             }
         }
 
