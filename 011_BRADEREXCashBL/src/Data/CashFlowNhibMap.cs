@@ -71,6 +71,8 @@ namespace BRADEREX.Cash.BL.Data
 			// RecState, Origin and OriginFlags changes are not audited.
 			MappingConvention.ModuleRegisterToAuditEntity<CashFlow>().ExcludeProperty( x => x.RecState ).ExcludeProperty( x => x.Origin ).ExcludeProperty( x => x.OriginFlags );
 
+			// The generator's flows set is keyed by TRN_ID (its key's name), as the reconciliation's interco SQL reads it.
+			this.ManyToOne( x => x.Generator, c => c.Column( "TRN_ID" ) );
 			this.ExcludeFromTreeAlways( x => x.Generator );
 			this.ExcludeFromTreeSearch( x => x.Generator );
 			this.ExcludeFromBackRefTree( BackReferenceTree.All );
