@@ -11,6 +11,7 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;
+using NHibernate;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
@@ -41,6 +42,10 @@ namespace BRADEREX.Cash.Web.Controllers {
             // The cast assumes the base helper returns an EntityWithExtenders for this entity
             // type; any other type throws InvalidCastException here.
             var entityWithExtenders = (EntityWithExtenders<BankAccountAnalysisStructure, long>)base.GetEntityForEdit(id);
+            // The card draws the columns and parameters after the eviction below, so they are
+            // loaded while the session still holds the structure.
+            NHibernateUtil.Initialize(entityWithExtenders.Entity.Columns);
+            NHibernateUtil.Initialize(entityWithExtenders.Entity.EntitySpecificParameters);
             var sessionHelper = IocContainer.Get<ISessionHelper>();
             // Evicts both the extender wrapper and the inner entity so that edits made on the
             // returned object are not tracked by the open NHibernate session and are not flushed
