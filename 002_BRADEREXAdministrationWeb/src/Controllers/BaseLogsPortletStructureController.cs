@@ -10,6 +10,7 @@ using MiroLin.Tech.BL.Modularity;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Models.CardModel;
+using NHibernate;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using System;
@@ -36,6 +37,10 @@ namespace BRADEREX.Administration.Web.Controllers
         protected override object GetEntityForEdit(long id)
         {
             var result = (EntityWithExtenders<BaseLogsPortletStructure, long>)base.GetEntityForEdit(id);
+            // The card draws the columns and parameters after the eviction below, so they are
+            // loaded while the session still holds the structure.
+            NHibernateUtil.Initialize(result.Entity.Columns);
+            NHibernateUtil.Initialize(result.Entity.EntitySpecificParameters);
             var sesHelper = IocContainer.Get<ISessionHelper>();
             sesHelper.Evict(result);
             sesHelper.Evict(result.Entity);

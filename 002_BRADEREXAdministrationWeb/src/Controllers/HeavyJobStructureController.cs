@@ -12,6 +12,7 @@ using MiroLin.Web.Controllers;
 using MiroLin.Web.Controllers.Tools;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
+using NHibernate;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 using ALRIMEX.Web.Main.Controllers.Widgets;
@@ -44,6 +45,10 @@ namespace BRADEREX.Administration.Web.Controllers
             // The cast assumes the base edit helper always returns the entity wrapped with its
             // extenders; any other shape throws InvalidCastException here.
             EntityWithExtenders<HeavyJobPortletStructure, long> result = (EntityWithExtenders<HeavyJobPortletStructure, long>)base.GetEntityForEdit(id);
+            // The card draws the columns and parameters after the eviction below, so they are
+            // loaded while the session still holds the structure.
+            NHibernateUtil.Initialize(result.Entity.Columns);
+            NHibernateUtil.Initialize(result.Entity.EntitySpecificParameters);
 
             ISessionHelper sesHelper = IocContainer.Get<ISessionHelper>();
             // Evicting only the wrapper would leave the inner entity tracked, so both objects are

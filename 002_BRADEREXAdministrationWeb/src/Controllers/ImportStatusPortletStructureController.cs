@@ -7,6 +7,7 @@ using MiroLin.Tech.BL.Modularity;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Logging;
 using MiroLin.Web.Models.CardModel;
+using NHibernate;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using System;
@@ -33,6 +34,10 @@ namespace BRADEREX.Administration.Web.Controllers
         protected override object GetEntityForEdit(Int64 id)
         {
             var res = (EntityWithExtenders<ImportStatusPortletStructure, Int64>)base.GetEntityForEdit(id);
+            // The card draws the columns and parameters after the eviction below, so they are
+            // loaded while the session still holds the structure.
+            NHibernateUtil.Initialize(res.Entity.Columns);
+            NHibernateUtil.Initialize(res.Entity.EntitySpecificParameters);
             var sesWrapper = IocContainer.Get<ISessionHelper>();
             sesWrapper.Evict(res);
             ((ISesWrapper)sesWrapper).Evict(res.Entity);

@@ -12,6 +12,7 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;
+using NHibernate;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.CustomCellTemplates;
 
@@ -59,6 +60,10 @@ namespace BRADEREX.Cash.Web.Controllers
 		protected override object GetEntityForEdit(long id)
 		{
 			var res = (EntityWithExtenders<CashBalanceChartStructure, long>) base.GetEntityForEdit(id);
+			// The card draws the columns and parameters after the eviction below, so they are
+			// loaded while the session still holds the structure.
+			NHibernateUtil.Initialize(res.Entity.Columns);
+			NHibernateUtil.Initialize(res.Entity.EntitySpecificParameters);
 			var sessionhelper = IocContainer.Get<ISessionHelper>();
 			sessionhelper.Evict(res);
 			sessionhelper.Evict(((EntityWithExtenders<CashBalanceChartStructure, long>) res).Entity);

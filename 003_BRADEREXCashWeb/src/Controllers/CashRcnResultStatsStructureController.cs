@@ -4,6 +4,7 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;
+using NHibernate;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using BRADEREX.Cash.BL;
@@ -30,6 +31,10 @@ namespace BRADEREX.Cash.Web.Controllers
 		protected override object GetEntityForEdit(long id)
 		{
 			var resEntity = (EntityWithExtenders<CashRcnResultStatsStructure, long>)base.GetEntityForEdit(id);
+			// The card draws the columns and parameters after the eviction below, so they are
+			// loaded while the session still holds the structure.
+			NHibernateUtil.Initialize(resEntity.Entity.Columns);
+			NHibernateUtil.Initialize(resEntity.Entity.EntitySpecificParameters);
 			var session = IocContainer.Get<ISessionHelper>();
 			session.Evict(resEntity);
 			// The wrapped entity is evicted separately, because evicting the wrapper alone does

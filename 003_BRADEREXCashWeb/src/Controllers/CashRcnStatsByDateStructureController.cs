@@ -9,6 +9,7 @@ namespace BRADEREX.Cash.Web.Controllers
     using MiroLin.BL.Localization;
     using MiroLin.Web.Controllers;
     using MiroLin.Web.Models.CardModel;
+    using NHibernate;
     using ALRIMEX.Web.Main.Controllers.EditController;
     using ALRIMEX.Web.Main.Models.FilterGridModel;
     using System;
@@ -42,6 +43,10 @@ namespace BRADEREX.Cash.Web.Controllers
         {
             // Чтобы получить фоксированные настройки портлета фильтра необходимо сбросить сессию
             EntityWithExtenders<CashRcnStatsByDateStructure, long> result = (EntityWithExtenders<CashRcnStatsByDateStructure, long>)base.GetEntityForEdit(id);
+            // The card draws the columns and parameters after the eviction below, so they are
+            // loaded while the session still holds the structure.
+            NHibernateUtil.Initialize(result.Entity.Columns);
+            NHibernateUtil.Initialize(result.Entity.EntitySpecificParameters);
 
             // The wrapper and the wrapped entity are both evicted, so neither stays attached to
             // the session after loading.

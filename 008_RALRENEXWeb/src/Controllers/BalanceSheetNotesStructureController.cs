@@ -9,6 +9,7 @@ using MiroLin.Tools;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models;
 using MiroLin.Web.Models.CardModel;
+using NHibernate;
 using RALRENEX.BL.Data.Portlets.BalanceSheetNotes;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Schedule;
@@ -49,6 +50,10 @@ namespace RALRENEX.Web.Controllers
             // entity type; any other result throws InvalidCastException here.
             EntityWithExtenders<BalanceSheetNotesStructure, long> extender = 
                 (EntityWithExtenders<BalanceSheetNotesStructure, long>) base.GetEntityForEdit(id);
+            // The card draws the columns and parameters after the eviction below, so they are
+            // loaded while the session still holds the structure.
+            NHibernateUtil.Initialize(extender.Entity.Columns);
+            NHibernateUtil.Initialize(extender.Entity.EntitySpecificParameters);
             // Both the wrapper and the wrapped entity are evicted, so edits made to them while
             // building the screen are not flushed back by the session. Evicting only the wrapper
             // would leave the entity tracked.

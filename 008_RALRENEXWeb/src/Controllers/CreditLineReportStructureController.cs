@@ -7,6 +7,7 @@ using MiroLin.BL;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Modularity;
+using NHibernate;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Schedule;
@@ -36,6 +37,10 @@ namespace RALRENEX.Web.Controllers
         protected override object GetEntityForEdit(long id)
         {
             var entity = (EntityWithExtenders<CreditLineReportStructure, long>)base.GetEntityForEdit(id);
+            // The card draws the columns and parameters after the eviction below, so they are
+            // loaded while the session still holds the structure.
+            NHibernateUtil.Initialize(entity.Entity.Columns);
+            NHibernateUtil.Initialize(entity.Entity.EntitySpecificParameters);
             var sh = IocContainer.Get<ISessionHelper>();
             // Evicts the wrapper and then the wrapped entity, so that edits made to the loaded
             // record are not tracked or flushed by the data session. The cast assumes the base

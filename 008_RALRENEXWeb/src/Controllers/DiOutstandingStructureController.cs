@@ -2,6 +2,7 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;
+using NHibernate;
 using RALRENEX.BL.Data.Portlets.Outstanding;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Schedule;
@@ -31,6 +32,10 @@ namespace RALRENEX.Web.Controllers
 		protected override object GetEntityForEdit(long id)
 		{
 			var entity = (EntityWithExtenders<DiOutstandingStructure, long>)base.GetEntityForEdit(id);
+			// The card draws the columns and parameters after the eviction below, so they are
+			// loaded while the session still holds the structure.
+			NHibernateUtil.Initialize(entity.Entity.Columns);
+			NHibernateUtil.Initialize(entity.Entity.EntitySpecificParameters);
 			var session = IocContainer.Get<ISessionHelper>();
 			session.Evict(entity);
 			session.Evict(entity.Entity);

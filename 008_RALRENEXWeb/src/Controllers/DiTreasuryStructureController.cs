@@ -2,6 +2,7 @@ using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;
+using NHibernate;
 using RALRENEX.BL.Data.Portlets.NetTreasury;
 using RALRENEX.BL.Modularity;
 using RALRENEX.BL.Schedule;
@@ -34,6 +35,10 @@ namespace RALRENEX.Web.Controllers
         protected override object GetEntityForEdit(long id)
         {
             var entity = (EntityWithExtenders<DiTreasuryStructure, long>)base.GetEntityForEdit(id);
+            // The card draws the columns and parameters after the eviction below, so they are
+            // loaded while the session still holds the structure.
+            NHibernateUtil.Initialize(entity.Entity.Columns);
+            NHibernateUtil.Initialize(entity.Entity.EntitySpecificParameters);
             var session = IocContainer.Get<ISessionHelper>();
             session.Evict(entity);
             // The entity is evicted separately because evicting the wrapper alone leaves it

@@ -12,6 +12,7 @@ using MiroLin.Web.Controllers;
 using BRADEREX.Reconciliation.BL.Data;
 using BRADEREX.Reconciliation.BL.Modularity;
 using MiroLin.BL.Localization;
+using NHibernate;
 
 namespace BRADEREX.Reconciliation.Web.Controllers
 {
@@ -32,6 +33,10 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         protected override object GetEntityForEdit(long id)
         {
             var result = (EntityWithExtenders<RcnResultStatsStructure, long>)base.GetEntityForEdit(id);
+            // The card draws the columns and parameters after the eviction below, so they are
+            // loaded while the session still holds the structure.
+            NHibernateUtil.Initialize(result.Entity.Columns);
+            NHibernateUtil.Initialize(result.Entity.EntitySpecificParameters);
             var sessionHelper = IocContainer.Get<ISessionHelper>();
             sessionHelper.Evict(result);
             // Evicting only the wrapper would leave the entity attached, and its changes could

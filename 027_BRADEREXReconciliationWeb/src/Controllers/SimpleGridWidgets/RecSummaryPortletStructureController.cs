@@ -10,6 +10,7 @@ using MiroLin.BL.Localization;
 using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Models.CardModel;
+using NHibernate;
 using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
@@ -43,6 +44,10 @@ namespace BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets
         protected override object GetEntityForEdit(long id)
         {
             var data = (EntityWithExtenders<RecSummaryPortletStructure, long>)base.GetEntityForEdit(id);
+            // The card draws the columns and parameters after the eviction below, so they are
+            // loaded while the session still holds the structure.
+            NHibernateUtil.Initialize(data.Entity.Columns);
+            NHibernateUtil.Initialize(data.Entity.EntitySpecificParameters);
             var ses = IocContainer.Get<ISessionHelper>();
             // Both the wrapper and the inner entity are evicted; evicting only one would leave the
             // other tracked.
