@@ -58,6 +58,10 @@ namespace MiroLin.Tech.BL.Dashboards.BaseLogsPortlet
     {
     }
 
+    public class BaseLogsPortletStructureMap : EntityUnboundStructureBaseMap<BaseLogsPortletStructure>
+    {
+    }
+
     [ClassId("EB950022-9BC2-4A6D-90A7-2670DC0174C6")]
     public class BaseLogsPortletRights : BasePortletRights<BaseLogsPortletFilter>
     {

@@ -54,6 +54,10 @@ namespace MiroLin.Tech.BL.Dashboards.HeavyJobPortlet
     {
     }
 
+    public class HeavyJobPortletStructureMap : EntityUnboundStructureBaseMap<HeavyJobPortletStructure>
+    {
+    }
+
     [ClassId("3BF0134B-4356-4FFF-8DDE-6E7DC49D9EF7")]
     public class HeavyJobPortletRights : BasePortletRights<HeavyJobPortletFilter>
     {

@@ -51,6 +51,10 @@ namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
     {
     }
 
+    public class ImportStatusPortletStructureMap : EntityUnboundStructureBaseMap<ImportStatusPortletStructure>
+    {
+    }
+
     [ClassId("3CA50E17-2252-447B-B5EA-7140E8EFD15D")]
     public class ImportStatusPortletRights : BasePortletRights<ImportStatusPortletFilter>
     {
