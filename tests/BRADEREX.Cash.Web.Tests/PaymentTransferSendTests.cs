@@ -4,6 +4,7 @@ using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Handlers;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Payment;
+using BRADEREX.GeneralSetup.BL;
 using ALRIMEX.Web.Main.Extensions;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
@@ -42,10 +43,59 @@ namespace BRADEREX.Cash.Web.Tests
                     StringAssert.StartsWith(transfer.BankingBatch.Number, BankingBatch.NUM_CODE + DateTime.UtcNow.ToString("yyyyMMdd"));
                 }
 
+                long batch;
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                    batch = IocContainer.Get<IRepository<PaymentTransfer, long>>().Get(id).BankingBatch.Id; // sent again: refused as it is, in no second batch
+                Assert.AreNotEqual("PaymentTransfer " + BL.SR.SendToBankSuccessfully, Job(send, send.SerializeParamsTyped(new TransactionSendTaskParams { Ids = { id } }), sender));
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var transfer = IocContainer.Get<IRepository<PaymentTransfer, long>>().Get(id);
+                    Assert.AreEqual((PaymentTransactionStatus.Sent, batch), (transfer.LifecycleStatus, transfer.BankingBatch.Id));
+                }
+
                 service.Stop();
                 followed = Job(status, status.SerializeParamsTyped(new BatchTasksParams<long> { Id = id }), sender);
                 Assert.AreNotEqual(BL.SR.TransfersStatusReturnedSuccessfully, followed);
                 Assert.IsFalse(string.IsNullOrEmpty(followed));
+            }
+            finally
+            {
+                service.Close();
+            }
+        }
+
+        /// <summary>Two Ready treasury transfers between two companies' accounts are sent by their send job: the service takes them (the credited account read as the account it is).</summary>
+        [TestMethod]
+        public void TreasuryTransfers_SentByTheSendJob_AreTakenByTheService()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var service = StartedService(tag, out _, out var sender);
+            try
+            {
+                var ids = new System.Collections.Generic.List<long>();
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    IocContainer.Get<IUserSession>().CurrentUser = null;
+                    var (_, accToDb, _, _, payment) = PaymentParties(tag);
+                    var type = Save<BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType, int>(new BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType { Code = "U" + tag, Description = "Balancing",
+                        Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.Balancing, DbFlow = payment.DbFlow, CrFlow = Save<FlowCode, int>(new FlowCode { Code = "G" + tag, Description = "Flow",
+                        FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "SG" + tag, Description = "Flows", Direction = TrxDirection.Credit, FlowCategory = payment.DbFlow.FlowSubcategory.FlowCategory }) }) });
+                    var accToCr = PaymentParties("2" + tag).accToDb;
+                    for (var i = 0; i < 2; i++)
+                    {
+                        var transfer = new BalancingTransfer { LifecycleStatus = PaymentTransactionStatus.Ready };
+                        (transfer.Properties.TrnCcy, transfer.Properties.TrnAmount, transfer.Properties.CntrvAmount, transfer.Properties.TrnDate) = (accToDb.Master.Currency, 10m + i, 10m + i, new DateTime(2024, 5, 2));
+                        (transfer.GeneralInfo.Type, transfer.GeneralInfo.TrnNumber) = (type, "N" + i + tag);
+                        (transfer.Participants.AccToDb, transfer.Participants.AccToCr) = (accToDb, accToCr);
+                        (transfer.Participants.DebID, transfer.Participants.CreID) = (((Account)accToDb.Master).Identifiers.Single(), ((Account)accToCr.Master).Identifiers.Single());
+                        ids.Add(Save<BalancingTransfer, long>(transfer).Id);
+                    }
+                }
+                var send = new SCServiceSendTreasuryTransfersHandlerMulti();
+                Assert.AreEqual("TreasuryTransfer " + BL.SR.SendToBankSuccessfully, Job(send, send.SerializeParamsTyped(new TransactionSendTaskParams { Ids = { ids[0], ids[1] } }), sender));
             }
             finally
             {

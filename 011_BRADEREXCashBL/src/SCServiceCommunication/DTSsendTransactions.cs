@@ -66,13 +66,8 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
             {
                 var transfers = TransferRepository.GetWithExtenders(ids, EagerLoadingMode.FirstLevelRelations).Select(e => e.Entity).ToList();
                 toSend = transfers.Where(t => t.LifecycleStatus == PaymentTransactionStatus.Ready && !t.HasWarnings).ToList();
-                foreach (var t in transfers.Except(toSend))
-                {
+                foreach (var t in transfers.Except(toSend)) // refused as they are: their state stays
                     ErrorMessage = t.HasWarnings ? SR.ErrTransferWithWarningsCannotBeSentToBank : SR.ErrTransferHasWrongStatusToBeSentToBank;
-                    t.LifecycleStatus = PaymentTransactionStatus.SendingError;
-                    t.Warnings = XCServiceCommunicationUtility.GetSXAmessageToStore(ErrorMessage);
-                }
-                Transactions = transfers;
                 if (transfers.Count < ids.Count)
                     ErrorMessage += SR.ErrTransferDoesNotHaveEnoghRights;
             }
@@ -86,8 +81,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
             foreach (var t in toSend)
                 t.LifecycleStatus = PaymentTransactionStatus.Sending;
             _toSend = toSend;
-            if (_isAnyTransactionWrong)
-                Transactions = toSend;
+            Transactions = toSend;
             dataCount = toSend.Count;
             return true;
         }

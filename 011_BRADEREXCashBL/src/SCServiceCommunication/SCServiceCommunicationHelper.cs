@@ -31,14 +31,21 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
         public bool TrySendTrasactionsToBank(IList<long> ids, out IList<(long, string)> errors)
         {
             var idList = ids.ToList();
+            var transfers = TransferRepository.Queryable.Where(t => idList.Contains(t.Id)).ToList();
+            // A transfer in a state that is not sent (one the bank has) is refused as it is; the others are sent.
+            var refused = transfers.Where(t => !IsStatusValidSendToBank(t)).Select(t => t.Id).ToList();
+            idList = idList.Except(refused).ToList();
+            errors = refused.Select(id => (id, SR.ErrTransferHasWrongStatusToBeSentToBank)).ToList();
+            if (idList.Count == 0)
+                return false;
             // A transfer whose sending failed before makes this a retry: the service is asked first what it already has.
-            var isAnyTransactionWrong = TransferRepository.Queryable.Where(t => idList.Contains(t.Id)).ToList()
-                .Any(t => t.LifecycleStatus.In(PaymentTransactionStatus.SendError, PaymentTransactionStatus.SendingError));
+            var isAnyTransactionWrong = transfers.Any(t => t.LifecycleStatus.In(PaymentTransactionStatus.SendError, PaymentTransactionStatus.SendingError));
             using (var sender = IocContainer.Get<ISCServiceSendTransactionsHelper<T, TParticipants, TProperties>>())
             {
                 var res = sender.TrySendToBank(idList, isAnyTransactionWrong, out var errMessage);
-                errors = res ? new List<(long, string)>() : idList.Select(id => (id, errMessage)).ToList();
-                return res;
+                if (!res)
+                    errors = errors.Concat(idList.Select(id => (id, errMessage))).ToList();
+                return res && refused.Count == 0;
             }
         }
 
