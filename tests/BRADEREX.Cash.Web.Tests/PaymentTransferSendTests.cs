@@ -53,6 +53,22 @@ namespace BRADEREX.Cash.Web.Tests
                 {
                     var transfer = IocContainer.Get<IRepository<PaymentTransfer, long>>().Get(id);
                     Assert.AreEqual((PaymentTransactionStatus.Sent, batch), (transfer.LifecycleStatus, transfer.BankingBatch.Id));
+                    Model.Components.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>() // its card drawn as the site draws it (the user's session)
+                        .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).Named("PaymentTransferSentCard").IsDefault());
+                    var controller = AreaController<Controllers.PaymentTransferController>(typeof(Controllers.PaymentTransferController), "PaymentTransfer", profileId);
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle);
+                    System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/PaymentTransfer/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                    var routes = new System.Web.Routing.RouteCollection();
+                    ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                    controller.Url = new System.Web.Mvc.UrlHelper(controller.ControllerContext.RequestContext, routes);
+                    System.Web.Mvc.ViewEngines.Engines.Clear();
+                    System.Web.Mvc.ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                    System.Web.Mvc.ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = System.Web.Mvc.DefaultViewLocationCache.Null });
+                    var drawn = new System.IO.StringWriter();
+                    controller.HttpContext.Response.Output = drawn;
+                    controller.Edit(id).ExecuteResult(controller.ControllerContext);
+                    System.Web.HttpContext.Current = null;
+                    StringAssert.Contains(drawn.ToString(), "<span>" + sender.Entity.Code + "</span>"); // its card shows who sent it
                 }
 
                 service.Stop();

@@ -89,7 +89,7 @@ namespace MiroLin.Tech.BL.Users
     [ClassId("C91E5A27-4B8D-4F3C-9D61-2A7B0E4F8C39")]
     [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
     [EntityCategory(typeof(UndefinedCategory), default(EntityUsage), false, 100)]
-    public class User : EntityVersioned<int>, IEntityWithWarnAndXEye, IEntityWithCode
+    public class User : EntityVersioned<int>, IEntityWithWarnAndXEye, IEntityWithCode, IListEntity
     {
         public virtual bool HasWarnings { get; set; }
         public virtual MiroLin.BL.XEye.XEyeState XEyeState { get; set; }
