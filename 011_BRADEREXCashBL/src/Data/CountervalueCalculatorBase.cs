@@ -46,7 +46,8 @@ namespace BRADEREX.Cash.BL.Data
         {
             var dirty = dirtyProperties ?? Array.Empty<string>();
             bool IsDirty(string name) => isTransient || dirty.Contains(name);
-            var cntrvEntered = !isTransient && dirty.Contains(GetCountervalueAmountNameImpl());
+            // A new entity's countervalue counts as entered when it holds one (the card's default is none).
+            var cntrvEntered = isTransient ? GetCountervalueAmountImpl() != 0 : dirty.Contains(GetCountervalueAmountNameImpl());
             var trnChanged = IsDirty(GetTrnAmountNameImpl()) || IsDirty(GetTrnCcyNameImpl()) || IsDirty(GetAccountNameImpl());
 
             if (!IsCurrencyConversionNeeded())
@@ -73,7 +74,7 @@ namespace BRADEREX.Cash.BL.Data
             if (Account == null || TrnCcy == null || Account.Currency == null)
                 return;
 
-            if (cntrvEntered && !trnChanged)
+            if (cntrvEntered && (isTransient || !trnChanged))
             {
                 ApplyRate(GetTrnAmountImpl() == 0 ? 0 : GetCountervalueAmountImpl() / GetTrnAmountImpl(), true);
                 return;

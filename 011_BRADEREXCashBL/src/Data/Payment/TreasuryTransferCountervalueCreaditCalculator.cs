@@ -21,6 +21,12 @@ namespace BRADEREX.Cash.BL.Data.Payment
             => new TreasuryTransferCountervalueCreaditCalculator(source).SetRateProperties(
                 isTransient, dirtyProperties, isDebit);
 
+        /// <summary>The credit side converts into the credit account's currency, with its rounding.</summary>
+        protected override GeneralSetup.BL.AccountBaseCompany GetAccountImpl()
+            => (GeneralSetup.BL.AccountBaseCompany)Source.Participants.AccToCr?.Master?.GetUnproxied();
+
+        protected override string GetAccountNameImpl() => PARTICIPANTS + "AccToCr";
+
         protected override decimal GetCountervalueAmountImpl() => Source.Properties.CntrvAmountCre;
 
         /// <summary>
