@@ -72,6 +72,34 @@ namespace BRADEREX.Cash.BL.Tests
             }
         }
 
+        /// <summary>A record saved through its repository gets its creation time, and keeps it when updated (a card's posted value is not kept),
+        /// its modification time moving (both stayed 0001-01-01: nothing set them).</summary>
+        [TestMethod]
+        public void SavedRecord_GetsItsCreationTime_AndKeepsItWhenUpdated_ItsModificationTimeMoving()
+        {
+            var company = new Company { Code = "C" + DateTime.Now.Ticks.ToString().Substring(8), Description = "Company" };
+            (string Description, DateTime Creation, DateTime Modification) Saved()
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                    Save<Company, int>(company); // the first time an insert, then the record posted back detached, as a card does
+                using (IocContainer.BeginScope())
+                {
+                    IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read anew, as the next request does
+                    var stored = IocContainer.Get<IRepository<Company, int>>().Get(company.Id);
+                    return (stored.Description, stored.CreationDateTime, stored.ModificationDateTime);
+                }
+            }
+            var created = Saved();
+            Assert.AreEqual(0, (created.Creation - DateTime.UtcNow).TotalMinutes, 1);
+            Assert.AreEqual(created.Creation, created.Modification);
+
+            (company.Description, company.CreationDateTime, company.ModificationDateTime) = ("Renamed", default, default);
+            var updated = Saved();
+            Assert.AreEqual(("Renamed", created.Creation), (updated.Description, updated.Creation));
+            Assert.IsTrue(updated.Modification > created.Modification);
+        }
+
         /// <summary>The bank account analysis report of a bank lists its account's rows (it answered "no data": its master source is the
         /// filter's accounts only, while the model works from the filter's banks).</summary>
         [TestMethod]

@@ -7,7 +7,7 @@ namespace MiroLin.BL.DB.Interceptors
 {
     /// <summary>
     /// Decorator that, before a dirty flush is passed inward, lets a partially audited entity
-    /// record whether only its audit-excluded properties changed.
+    /// record whether only its audit-excluded properties changed; and stamps the creation and modification times.
     /// </summary>
     internal class AuditInterceptor : BaseInterceptorDecorator
     {
@@ -28,7 +28,23 @@ namespace MiroLin.BL.DB.Interceptors
                     propsEntity.SetOnlyAuditExcludedPropertiesDirty(currentState, previousState, propertyNames);
                 }
             }
-            return base.OnFlushDirty(entity, id, currentState, previousState, propertyNames, types);
+            return base.OnFlushDirty(entity, id, currentState, previousState, propertyNames, types) | Stamp(entity, currentState, previousState ?? currentState, propertyNames);
+        }
+
+        public override bool OnSave(object entity, object id, object[] state, string[] propertyNames, NHibernate.Type.IType[] types) =>
+            base.OnSave(entity, id, state, propertyNames, types) | Stamp(entity, state, null, propertyNames);
+
+        /// <summary>Creation time on insert (then the stored one), modification time on insert and update, in UTC: what was posted for them is not kept.</summary>
+        private static bool Stamp(object entity, object[] state, object[] loadedState, string[] propertyNames)
+        {
+            if (!(entity is Envers.IModificationTimeStamps))
+                return false;
+            var (now, creation, modification) = (Localization.DateTimeHelper.UtcNow, Array.IndexOf(propertyNames, "CreationDateTime"), Array.IndexOf(propertyNames, "ModificationDateTime"));
+            if (creation >= 0)
+                state[creation] = loadedState?[creation] ?? now;
+            if (modification >= 0)
+                state[modification] = now;
+            return true;
         }
     }
 }
