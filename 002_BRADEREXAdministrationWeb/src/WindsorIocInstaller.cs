@@ -111,6 +111,12 @@ namespace BRADEREX.Administration.Web
                 .ImplementedBy<HeavyJobPredefinedStructureForTaskToday>()
                 , container, "Batch_Task"));
 
+            foreach (var filter in new[] { typeof(FilterHeavyJobPortletScheduled), typeof(FilterHeavyJobPortletNonScheduled), typeof(FilterHeavyJobMyToday) })
+                container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component
+                    .For<BasePredefinedFilter<HeavyJob, HeavyJobPortletFilter>>()
+                    .ImplementedBy(filter)
+                    , container, "Batch_Task"));
+
             //Import Status
             container.Register(RegistrationExtensions.RegisterPredefinedFilter(Component
                 .For<BasePredefinedFilter<IncomingFile, ImportStatusPortletFilter>>()

@@ -35,6 +35,7 @@ using Castle.Windsor;
 using Castle.Windsor.Installer;
 using MiroLin.BL.EntityUsage;
 using MiroLin.Tech.BL.Attachments;
+using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Web.Controllers.BaseController;
 using MiroLin.Web.FunctionalRights;
@@ -225,6 +226,16 @@ namespace BRADEREX.GeneralSetup.Web
 				.Named(typeof(EmployeeFileStore).GetModuleControllerComponentName(areaName)).LifestyleTransient(),
 				Component.For<IIxnedorBaseController>().ImplementedBy<BaseFileStoreController<AccFileStore, AccountBase>>()
 					.Named(typeof(AccFileStore).GetModuleControllerComponentName(areaName)).LifestyleTransient());
+
+			// The bank statements' and their entries' filters and views defined in code (today's statements), offered by their lists (the grids' default key "*").
+			container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<BnkFileStatement, EntityFilterParameters>>()
+				.ImplementedBy<BnkFileStatementPredefinedFilterForTodayStatements>(), container, "*"));
+			container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<BnkFileStatement, EntityViewParameters>>()
+				.ImplementedBy<BnkFileStatementPredefinedViewForTodayImpBnkEntries>(), container, "*"));
+			container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedFilter(Component.For<BasePredefinedFilter<BnkFileStatementEntry, EntityFilterParameters>>()
+				.ImplementedBy<BankStatementEntitiesPredefinedFilterForToday>(), container, "*"));
+			container.Register(MiroLin.Web.RegistrationExtensions.RegisterPredefinedView(Component.For<BasePredefinedView<BnkFileStatementEntry, EntityViewParameters>>()
+				.ImplementedBy<BankStatementEntitiesPredefinedViewForTodayImpBnkEntries>(), container, "*"));
 		}
 	}
 }

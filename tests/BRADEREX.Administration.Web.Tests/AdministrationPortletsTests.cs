@@ -1,12 +1,17 @@
 using System;
+using System.Linq;
 using BRADEREX.Administration.Web.Controllers;
 using BRADEREX.Administration.Web.Models.HeavyJobPortlet;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
+using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.Dashboards.HeavyJobPortlet;
+using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Logging;
 using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
 
 namespace BRADEREX.Administration.Web.Tests
 {
@@ -44,6 +49,31 @@ namespace BRADEREX.Administration.Web.Tests
                 StringAssert.Contains(logs._Items(null, null, null).Content, "\"Information\":\"" + code + "\"");
                 var files = (ImportStatusController)AdministrationWebTests.CreateController("Administration", "ImportStatus", "_Items");
                 StringAssert.Contains(files._Items(null, null, null).Content, "\"ErrorMessage\":\"" + code + "\"");
+            }
+        }
+
+        /// <summary>The heavy jobs' predefined filter "My today" (3), as its portlet posts it, lists the signed-in user's jobs run today only.</summary>
+        [TestMethod]
+        public void HeavyJobPortlet_MyTodayFilter_ListsTheUsersJobsOfToday()
+        {
+            var code = "MT" + DateTime.Now.Ticks;
+            AdministrationWebTests.RegisterSessionStorage(); // the user's today (his time shift in his session)
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var jobs = (HeavyJobPortletController)AdministrationWebTests.CreateController("Administration", "HeavyJobPortlet", "_Items");
+                var me = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = code, Name = code });
+                IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = me };
+                var repo = IocContainer.Get<IHeavyJobRepository>();
+                repo.Update(new HeavyJob { HandlerName = code + "Mine", User = me, LastRunDateTime = DateTimeHelper.UtcNow });
+                repo.Update(new HeavyJob { HandlerName = code + "Old", User = me, LastRunDateTime = DateTimeHelper.UtcNow.AddDays(-2) });
+                repo.Update(new HeavyJob { HandlerName = code + "Other", LastRunDateTime = DateTimeHelper.UtcNow });
+
+                var myToday = IocContainer.Get<IEntityProjectionSettingsRepository<HeavyJobPortletFilter>>().GetPredefinedFilters<HeavyJob, HeavyJobPortletFilter>("Batch_Task").Single(f => f.Id == 3);
+                var rows = jobs._Items(null, null, new HeavyJobPortletFilterModel(myToday)).Content;
+
+                StringAssert.Contains(rows, code + "Mine");
+                Assert.IsFalse(rows.Contains(code + "Old") || rows.Contains(code + "Other"), rows);
             }
         }
     }
