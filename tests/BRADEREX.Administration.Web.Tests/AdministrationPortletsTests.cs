@@ -2,11 +2,13 @@ using System;
 using System.Linq;
 using BRADEREX.Administration.Web.Controllers;
 using BRADEREX.Administration.Web.Models.HeavyJobPortlet;
+using BRADEREX.Administration.Web.Models.ImportStatusPortlet;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.Dashboards.HeavyJobPortlet;
+using MiroLin.Tech.BL.Dashboards.ImportStatusPortlet;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Logging;
@@ -74,6 +76,25 @@ namespace BRADEREX.Administration.Web.Tests
 
                 StringAssert.Contains(rows, code + "Mine");
                 Assert.IsFalse(rows.Contains(code + "Old") || rows.Contains(code + "Other"), rows);
+            }
+        }
+
+        /// <summary>The Cash import status filter (5) names the bank statements' class id in upper case: a file imported by a structure
+        /// storing it in lower case is listed.</summary>
+        [TestMethod]
+        public void ImportStatusPortlet_CashFilter_ListsAFileOfAStructureWithTheClassIdInLowerCase()
+        {
+            var code = "IS" + DateTime.Now.Ticks;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var structure = IocContainer.Get<IRepository<Structure, long>>().Update(new Structure { Code = code, UsedIn = StructureUsageType.Import,
+                    EntityPath = "7b97eb76-c720-4c8c-95ed-24d1ab212754" }); // the bank statements' class id
+                IocContainer.Get<IRepository<IncomingFile, long>>().Update(new IncomingFile { ImportStructure = structure, FileState = IncomingFileState.Imported, ErrorMessage = code });
+
+                var cash = IocContainer.Get<IEntityProjectionSettingsRepository<ImportStatusPortletFilter>>().GetPredefinedFilters<IncomingFile, ImportStatusPortletFilter>("IMPORT_STATS_PT").Single(f => f.Id == 5);
+                var files = (ImportStatusController)AdministrationWebTests.CreateController("Administration", "ImportStatus", "_Items");
+                StringAssert.Contains(files._Items(null, null, new ImportStatusPortletFilterModel(cash)).Content, "\"ErrorMessage\":\"" + code + "\"");
             }
         }
     }

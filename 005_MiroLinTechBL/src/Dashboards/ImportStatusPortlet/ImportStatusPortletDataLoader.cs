@@ -25,7 +25,7 @@ namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
                 : filter.Period == PortletPeriod.ThisWeek ? today.AddDays(-(((int)today.DayOfWeek + 6) % 7))
                 : filter.Period == PortletPeriod.ThisMonth ? today.AddDays(1 - today.Day) : (DateTime?)null;
             if (from != null) files = files.Where(f => f.CreationDateTime >= from.Value);
-            if (!string.IsNullOrEmpty(filter.ImportedEntityPath)) files = files.Where(f => f.ImportStructure.EntityPath == filter.ImportedEntityPath);
+            if (!string.IsNullOrEmpty(filter.ImportedEntityPath)) files = files.Where(f => f.ImportStructure.EntityPath.ToLower() == filter.ImportedEntityPath.ToLowerInvariant()); // class ids, whatever their case
             var folders = (filter.Folders ?? new HashSet<ImportFolder>()).Select(f => f.Id).ToArray();
             if (folders.Length > 0) files = files.Where(f => folders.Contains(f.ParentFolder.Id));
             count = files.Count();
