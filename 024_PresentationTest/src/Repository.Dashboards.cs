@@ -320,9 +320,11 @@ namespace Presentation.Test
             const string fid = "menuId";
             // ReSharper restore InconsistentNaming
 
+            // The entity's own list (its controller named after it) comes before another list over the entity (the cash grid over CashFlow).
             var st = moduleMenu
-                .First(t => t.ActionMd is EntityControllerActionMd et && et.EntityTypeName == entityType.FullName &&
-                            (controllerType == null || et.ControllerType.FullName == controllerType.FullName));
+                .Where(t => t.ActionMd is EntityControllerActionMd et && et.EntityTypeName == entityType.FullName &&
+                            (controllerType == null || et.ControllerType.FullName == controllerType.FullName))
+                .OrderBy(t => ((ControllerActionMd)t.ActionMd).ControllerName != entityType.Name.ToLowerInvariant()).First();
             var tid = st.UrlParameters.Routes.ContainsKey(fid) ? st.UrlParameters.Routes[fid].ToString() : null;
             return new Tuple<ControllerActionMd, PortletFilterLayout, string>(st.ActionMd as ControllerActionMd, fl, tid);
         }
