@@ -261,6 +261,9 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         {
             var model = CreateGridModel();
             var view = GridControllerHelper.LoadTaskSettingsView(viewId) ?? model.GetPredefinedSettingsView(showMode, true, viewId);
+            // The rows answer the layout's chart too (_Chart reads them): a layout showing its chart alone loads them as one showing both.
+            if (view.Plot?.ChartDisplayType == ChartDisplayType.Show)
+                view.Plot.ChartDisplayType = ChartDisplayType.All;
             if (request?.Sorts?.Count > 0)
                 new SortingParametersHelper(EntityType, view).SetKendoSortingItems(request.Sorts);
             if (request?.Filters?.Count > 0)
