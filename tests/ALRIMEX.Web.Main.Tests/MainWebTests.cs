@@ -121,7 +121,28 @@ namespace ALRIMEX.Web.Main.Tests
                 Assert.AreEqual(MiroLin.Tech.BL.SR.InvalidPassword, message);
             }
         }
-    
+
+        /// <summary>A locked user, and an inactive one, is refused with his right password, as a wrong password is.</summary>
+        [TestMethod]
+        public void SignIn_LockedOrInactiveUserRefused()
+        {
+            var code = "LK" + System.DateTime.Now.Ticks;
+            foreach (var user in new[] { new User { Code = code, IsLocked = true }, new User { Code = code + "I", Active = false } })
+            {
+                InTransaction(() =>
+                {
+                    var withExtenders = new EntityWithExtenders<User, int> { Entity = user };
+                    NNMembershipProvider.ChangePassword(withExtenders, null, "Right-1", false);
+                    IocContainer.Get<IUserRepository>().Update(withExtenders);
+                });
+                using (IocContainer.BeginScope())
+                {
+                    Assert.IsFalse(new AccountMembershipService(new NNMembershipProvider()).ValidateUser(user.Code, "Right-1", false, out _, out var message), user.Code);
+                    Assert.AreEqual(MiroLin.Tech.BL.SR.InvalidPassword, message);
+                }
+            }
+        }
+
         /// <summary>A user whose role grants reading banks finds the banks in the menu, and not the currencies he has no right on.</summary>
         [TestMethod]
         public void MainMenu_HoldsOnlyTheTasksTheUsersRightsAllow()

@@ -79,7 +79,7 @@ namespace MiroLin.Tech.BL.Membership
         public override bool ValidateUser(string username, string password)
         {
             var user = GetUserByCode(username);
-            return user != null && !string.IsNullOrEmpty(password) && IsPassword(user.PasswordHash, password);
+            return user != null && user.Active && !user.IsLocked && !string.IsNullOrEmpty(password) && IsPassword(user.PasswordHash, password);
         }
 
         public override bool ChangePassword(string username, string oldPassword, string newPassword)
