@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Mvc;
@@ -28,6 +29,31 @@ namespace ALRIMEX.Web.Main.Tests
             public override IPrincipal User { get; set; }
         }
 
+        /// <summary>A signed-in user with the password Old-pass1 and his page's controller with the provider the site's Web.config names.</summary>
+        private static UserAccountController SignedInUsersPage(string code, out AccountMembershipService service)
+        {
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
+                {
+                    var user = new EntityWithExtenders<User, int> { Entity = new User { Code = code, Name = code } };
+                    var profile = IocContainer.Get<IUserProfileRepository>().Update(new UserProfile { Code = code, Description = code, Type = UserProfileType.Personal });
+                    user.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user.Entity, PersPrfl = profile };
+                    NNMembershipProvider.ChangePassword(user, null, "Old-pass1", false);
+                    IocContainer.Get<IUserRepository>().Update(user);
+                });
+            var http = new SignedInHttpContext(new Uri("http://localhost/useraccount/changepassword")) { User = new GenericPrincipal(new GenericIdentity(code), new string[0]) };
+            var route = new RouteData();
+            route.Values["controller"] = "UserAccount";
+            route.Values["action"] = "ChangePassword";
+            var request = new RequestContext(http, route);
+            http.Request.RequestContext = request;
+            var controller = (UserAccountController)new NextControllerFactory().CreateController(request, "UserAccount");
+            controller.ControllerContext = new ControllerContext(request, controller);
+            service = new AccountMembershipService(new NNMembershipProvider()); // the provider the site's Web.config names
+            controller.MembershipService = service;
+            return controller;
+        }
+
         /// <summary>A wrong password of his is refused with the program's message on the form; his own one changes it, and the new one signs him in.</summary>
         [TestMethod]
         public void ChangePassword_WrongOldOneRefused_TheNewOneSignsIn()
@@ -35,26 +61,8 @@ namespace ALRIMEX.Web.Main.Tests
             var code = "PW" + DateTime.Now.Ticks;
             using (IocContainer.BeginScope())
             {
-                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                    IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
-                    {
-                        var user = new EntityWithExtenders<User, int> { Entity = new User { Code = code, Name = code } };
-                        var profile = IocContainer.Get<IUserProfileRepository>().Update(new UserProfile { Code = code, Description = code, Type = UserProfileType.Personal });
-                        user.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user.Entity, PersPrfl = profile };
-                        NNMembershipProvider.ChangePassword(user, null, "Old-pass1", false);
-                        IocContainer.Get<IUserRepository>().Update(user);
-                    });
-                var http = new SignedInHttpContext(new Uri("http://localhost/useraccount/changepassword")) { User = new GenericPrincipal(new GenericIdentity(code), new string[0]) };
-                var route = new RouteData();
-                route.Values["controller"] = "UserAccount";
-                route.Values["action"] = "ChangePassword";
-                var request = new RequestContext(http, route);
-                http.Request.RequestContext = request;
-                var controller = (UserAccountController)new NextControllerFactory().CreateController(request, "UserAccount");
-                controller.ControllerContext = new ControllerContext(request, controller);
-                var service = new AccountMembershipService(new NNMembershipProvider()); // the provider the site's Web.config names
-                controller.MembershipService = service;
-
+                var controller = SignedInUsersPage(code, out var service);
+                var http = controller.HttpContext;
                 controller.ChangePassword(new User { OldPassword = "Wrong-1", NewPassword = "New-pass1", NewPassword2 = "New-pass1" });
                 HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/useraccount/changepassword", ""), new HttpResponse(System.IO.TextWriter.Null)) { User = http.User }; // the form's token
                 StringAssert.Contains(SiteViews.Render(controller.ControllerContext, "UserAccount/ChangePassword", controller.ViewData), HttpUtility.HtmlEncode(MiroLin.Tech.BL.SR.InvalidPassword));
@@ -65,6 +73,23 @@ namespace ALRIMEX.Web.Main.Tests
                 Assert.AreEqual("ChangePasswordSuccess", changed.RouteValues["action"]);
                 Assert.IsTrue(service.ValidateUser(code, "New-pass1", false, out _, out _));
                 Assert.IsFalse(service.ValidateUser(code, "Old-pass1", false, out _, out _));
+            }
+        }
+
+        /// <summary>A new password shorter than the rules ask, and one its confirmation does not repeat, are refused with the rules' messages
+        /// on the form; his old password still holds.</summary>
+        [TestMethod]
+        public void ChangePassword_TooShortOrUnconfirmedRefused_TheOldOneHolds()
+        {
+            var code = "PS" + DateTime.Now.Ticks;
+            using (IocContainer.BeginScope())
+            {
+                var controller = SignedInUsersPage(code, out var service);
+                Assert.IsInstanceOfType(controller.ChangePassword(new User { OldPassword = "Old-pass1", NewPassword = "x", NewPassword2 = "x" }), typeof(ViewResult));
+                Assert.IsInstanceOfType(controller.ChangePassword(new User { OldPassword = "Old-pass1", NewPassword = "New-pass1", NewPassword2 = "Other-1" }), typeof(ViewResult));
+
+                CollectionAssert.AreEqual(new[] { MiroLin.Tech.BL.SR.PasswordTooShort, MiroLin.Tech.BL.SR.PasswordsDontMatch }, controller.ModelState[string.Empty].Errors.Select(e => e.ErrorMessage).ToList());
+                Assert.IsTrue(service.ValidateUser(code, "Old-pass1", false, out _, out _));
             }
         }
     }

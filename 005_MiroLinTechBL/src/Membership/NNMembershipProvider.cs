@@ -90,7 +90,9 @@ namespace MiroLin.Tech.BL.Membership
                 {
                     var repository = IocContainer.Get<IUserRepository>();
                     var user = repository.ByCode(username, cacheable: false);
-                    changed = user != null && ChangePassword(user, oldPassword, newPassword, false);
+                    if (user != null)
+                        user.Entity.NewPassword2 = newPassword; // the membership call has no confirmation: its caller's form checks it
+                    changed = user != null && ChangePassword(user, oldPassword, newPassword);
                     if (changed)
                         repository.Update(user);
                 });

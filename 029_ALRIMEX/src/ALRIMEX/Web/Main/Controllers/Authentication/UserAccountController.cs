@@ -54,14 +54,23 @@ namespace ALRIMEX.Web.Main.Controllers.Authentication
             return View(new User());
         }
 
-        /// <summary>The signed-in user's password: OldPassword must be his, NewPassword is set.</summary>
+        /// <summary>The signed-in user's password: OldPassword must be his, NewPassword (as long as the rules ask, equal to NewPassword2) is set.</summary>
         [HttpPost]
         public ActionResult ChangePassword(User model)
         {
             if (model == null) throw new ArgumentNullException(nameof(model));
-            if (ModelState.IsValid && MembershipService.ChangePassword(User.Identity.Name, model.OldPassword, model.NewPassword))
-                return RedirectToAction("ChangePasswordSuccess");
-            ModelState.AddModelError(string.Empty, MiroLin.Tech.BL.SR.InvalidPassword);
+            try
+            {
+                if (model.NewPassword != model.NewPassword2)
+                    throw new MiroLin.BL.ValidationException(MiroLin.Tech.BL.SR.PasswordsDontMatch);
+                if (ModelState.IsValid && MembershipService.ChangePassword(User.Identity.Name, model.OldPassword, model.NewPassword))
+                    return RedirectToAction("ChangePasswordSuccess");
+                ModelState.AddModelError(string.Empty, MiroLin.Tech.BL.SR.InvalidPassword);
+            }
+            catch (MiroLin.BL.ValidationException e)
+            {
+                ModelState.AddModelError(string.Empty, e.Message); // the password rules: its length, its confirmation
+            }
             ViewData["PasswordLength"] = MembershipService.MinPasswordLength;
             return View(model);
         }
