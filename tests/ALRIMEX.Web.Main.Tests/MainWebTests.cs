@@ -167,6 +167,23 @@ namespace ALRIMEX.Web.Main.Tests
             }
         }
 
+        /// <summary>A second session of the user takes his menu cached by his other session (which built it after this session's
+        /// sign-in): the page's layout (MenuModel, then the menu's entries) finds its entries.</summary>
+        [TestMethod]
+        public void MainMenu_SecondSessionReadsItsEntries_OfTheMenuCachedByTheOther()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var session = IocContainer.Get<IUserSession>();
+                session.CurrentUser = new EntityWithExtenders<User, int> { Entity = new User { Code = "TWO" + System.DateTime.Now.Ticks } };
+                new MenuModel(null); // the other session's page
+                IocContainer.Get<MiroLin.BL.WindsorTools.IMvcSessionStorage>().Remove("MENU_ENTRIES_BY_MODULE"); // this session has none yet
+
+                new MenuModel(null);
+                Assert.IsNull(CacheOfMenuItems.GetUserMenuEntry("none"));
+            }
+        }
+
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : System.IEquatable<TId> => IocContainer.Get<IRepository<T, TId>>().Update(entity);
 
         private static T Get<T, TId>(object id) where T : class, IEntity<TId> where TId : System.IEquatable<TId> => IocContainer.Get<IRepository<T, TId>>().Get((TId)id);

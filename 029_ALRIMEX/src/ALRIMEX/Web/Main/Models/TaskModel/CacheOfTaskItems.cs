@@ -189,8 +189,9 @@ namespace ALRIMEX.Web.Main.Models.TaskModel
                 throw new ArgumentException("User session has no user!", nameof(userSession));
             }
             // Check and add are not under a common lock, so two first calls can both build a menu;
-            // TryAdd keeps one and the caller still gets the menu it built.
-            if (!_userMenuCache.TryGetValue(uc, out var menu))
+            // TryAdd keeps one and the caller still gets the menu it built. The menu's entries are kept in the session that
+            // built it: a session of the user that holds none builds them too (another session of his built the cached menu).
+            if (!_userMenuCache.TryGetValue(uc, out var menu) || CacheOfMenuItems.GetUserMenuEntriesByModule() == null)
             {
                 var builder = new UserMenuBuilder(uc);
                 var fsc = new FakeSecurityContext(userSession);
