@@ -176,6 +176,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A204")]
+	[DisplayEntityName(nameof(SR.AccountCP), typeof(SR))]
 	public class CounterPartyAccount : RealAccountBase<CounterParty, CounterPartyAccount, BankAccountIdentifierCP>
 	{
 		public virtual string BranchCode { get; set; }
@@ -184,6 +185,7 @@ namespace BRADEREX.GeneralSetup.BL
 
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A205")]
+	[DisplayEntityName(nameof(SR.AccountBB), typeof(SR))]
 	public class BankBranchAccount : RealAccountBase<BankBranch, BankBranchAccount, BankAccountIdentifierBB>
 	{
 	}
@@ -191,6 +193,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A206")]
 	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 21)]
+	[DisplayEntityName(nameof(SR.Account), typeof(SR))]
 	public class Account : AccountBaseCompany, IRealAccount<BankAccountIdentifierC>, IRealAccountBase<BankAccountIdentifierC>
 	{
 		private ISet<BankAccountIdentifierC> _identifiers;
@@ -246,6 +249,7 @@ namespace BRADEREX.GeneralSetup.BL
 {
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A207")]
+	[DisplayEntityName(nameof(SR.AccountB), typeof(SR))]
 	public class BankAccount : RealAccountBase<Bank, BankAccount, BankAccountIdentifierB> { }
 
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A208")] public class BankAccountIdentifierB : BankAccountIdentifierBase<BankAccountIdentifierB, BankAccount> { }

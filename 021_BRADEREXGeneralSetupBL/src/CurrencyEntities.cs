@@ -13,6 +13,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A301")]
 	[EntityCategory(typeof(MarketDataCategoryStp), EntityUsage.AllPossible, false, 10)]
 	[LookupEntity]
+	[DisplayEntityName(nameof(SR.Currency), typeof(SR))]
 	public class Currency : EntityVersioned<string>, IEntityWithNaturalId, IEntityActivable, ISelectByEntity
 	{
 		public virtual string Name => Id;
@@ -29,6 +30,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A302")]
 	[EntityCategory(typeof(MarketDataCategoryStp), EntityUsage.AllPossible, false, 40)]
+	[DisplayEntityName(nameof(SR.IndexRate), typeof(SR))]
 	public class IndexRate : EntityVersioned<int>, IListEntity, IEntityWithCode
 	{
 		public virtual string Code { get; set; }

@@ -49,6 +49,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A105")]
 	[EntityCategory(typeof(SetupCategoryStp), EntityUsage.AllPossible, false, 10)]
+	[DisplayEntityName(nameof(SR.Country), typeof(SR))]
 	public class Country : EntityVersioned<string>, IEntityWithNaturalId, IEntityActivable
 	{
 		public virtual string Name => Id;
@@ -65,6 +66,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A106")]
 	[EntityCategory(typeof(SetupCategoryStp), EntityUsage.AllPossible, false, 11)]
+	[DisplayEntityName(nameof(SR.CountryRegion), typeof(SR))]
 	public class CountryRegion : EntityVersioned<short>, IListEntity
 	{
 		public virtual string Code { get; set; }
@@ -77,6 +79,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A107")]
 	[MiroLin.BL.EntityConfiguration.Attributes.LookupEntity(false)]
 	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 10)]
+	[DisplayEntityName(nameof(SR.Company), typeof(SR))]
 	public class Company : PartyBase<Company, OrganizationIdentifierC, OrganizationAddressC, NetAddressC>, ICompany, IEntityWithAttachments<CmpFileStore>, ISelectByEntity
 	{
 		private ISet<CompanyGroup> _groups;
@@ -112,6 +115,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A108")]
 	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 30)]
+	[DisplayEntityName(nameof(SR.CounterParty), typeof(SR))]
 	public class CounterParty : PartyBase<CounterParty, OrganizationIdentifierCP, OrganizationAddressCP, NetAddressCP>, ICounterParty
 	{
 		public virtual Country Country { get; set; }
@@ -125,6 +129,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A109")]
 	[EntityCategory(typeof(BnkDataCategoryStp), EntityUsage.AllPossible, false, 20)]
+	[DisplayEntityName(nameof(SR.Branch), typeof(SR))]
 	public class BankBranch : PartyBase<BankBranch, OrganizationIdentifierBB, OrganizationAddressBB, NetAddressBB>, IBankBranch
 	{
 		public virtual Bank Bank { get; set; }
@@ -149,6 +154,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10B")]
 	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 40)]
+	[DisplayEntityName(nameof(SR.Employee), typeof(SR))]
 	public class Employee : EntityWithWarnAndXEye<int>, IListEntity, IEntityWithCode, IEntityWithAttachments<EmployeeFileStore>, IEntityActivable, IModificationTimeStamps
 	{
 		private ISet<EmployeeFileStore> _files;
@@ -207,6 +213,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10D")]
 	[EntityCategory(typeof(TypeCategoryStp), EntityUsage.AllPossible, false, 14)]
+	[DisplayEntityName(nameof(SR.IdentifierType), typeof(SR))]
 	public class IdentifierType : EntityVersioned<short>, IListEntity
 	{
 		public virtual string Code { get; set; }
