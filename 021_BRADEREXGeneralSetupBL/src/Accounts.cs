@@ -259,4 +259,8 @@ namespace BRADEREX.GeneralSetup.BL
 	public class BankAccountRights : MiroLin.Tech.BL.Security.Rights.CrudRights<BankAccount> { public override string NodeName => SR.AccountB; }
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A20A")]
 	public class BankBranchAccountRights : MiroLin.Tech.BL.Security.Rights.CrudRights<BankBranchAccount> { public override string NodeName => SR.AccountBB; }
+	public class BankAccountRepository : MiroLin.Tech.BL.RepositoryExtended<BankAccount, long> { }
+	public class BankBranchAccountRepository : MiroLin.Tech.BL.RepositoryExtended<BankBranchAccount, long> { }
+	public class BankAccountRightDef : MiroLin.Tech.BL.Security.RepositoryFunctionalRightDef<BankAccount, long, BankAccountRepository, BankAccountRights> { }
+	public class BankBranchAccountRightDef : MiroLin.Tech.BL.Security.RepositoryFunctionalRightDef<BankBranchAccount, long, BankBranchAccountRepository, BankBranchAccountRights> { }
 }

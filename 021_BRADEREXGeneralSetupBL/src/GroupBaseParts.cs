@@ -2,6 +2,7 @@ using System;
 using MiroLin.BL;
 using MiroLin.BL.Validation;
 using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Security.Rights;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -54,4 +55,21 @@ namespace BRADEREX.GeneralSetup.BL
 	public class CountryRegionRights : CrudRights<CountryRegion> { public override string NodeName => SR.CountryRegion; }
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A409")]
 	public class BankBranchRights : CrudRights<BankBranch> { public override string NodeName => SR.Branch; }
+
+	// Their repositories, named by their rights definitions as the other entities' are: their calls get the functional rights check
+	// (and open their four-eyes tickets).
+	public class EmployeeRepository : RepositoryExtended<Employee, int> { }
+	public class CompanyRepository : RepositoryExtended<Company, int> { }
+	public class CounterPartyRepository : RepositoryExtended<CounterParty, int> { }
+	public class IdentifierTypeRepository : RepositoryExtended<IdentifierType, short> { }
+	public class CountryRepository : RepositoryExtended<Country, string> { }
+	public class CountryRegionRepository : RepositoryExtended<CountryRegion, short> { }
+	public class BankBranchRepository : RepositoryExtended<BankBranch, int> { }
+	public class EmployeeRightDef : RepositoryFunctionalRightDef<Employee, int, EmployeeRepository, EmployeeRights> { }
+	public class CompanyRightDef : RepositoryFunctionalRightDef<Company, int, CompanyRepository, CompanyRights> { }
+	public class CounterPartyRightDef : RepositoryFunctionalRightDef<CounterParty, int, CounterPartyRepository, CounterPartyRights> { }
+	public class IdentifierTypeRightDef : RepositoryFunctionalRightDef<IdentifierType, short, IdentifierTypeRepository, IdentifierTypeRights> { }
+	public class CountryRightDef : RepositoryFunctionalRightDef<Country, string, CountryRepository, CountryRights> { }
+	public class CountryRegionRightDef : RepositoryFunctionalRightDef<CountryRegion, short, CountryRegionRepository, CountryRegionRights> { }
+	public class BankBranchRightDef : RepositoryFunctionalRightDef<BankBranch, int, BankBranchRepository, BankBranchRights> { }
 }

@@ -55,7 +55,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             var tag = DateTime.Now.Ticks.ToString().Substring(10);
             var create = FunctionalRightsContainer.FunctionalRightByType(typeof(AccountRights), typeof(MiroLin.Tech.BL.Security.Rights.CreateRight));
             int companyId, branchId, approverId, initiatorId;
-            long policyId, ticketId;
+            long ticketId;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -70,12 +70,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 var granted = new SecurityPolicy { Code = "XG" + tag, Description = "All rights" };
                 foreach (var r in IocContainer.Get<IDeclaredFunctionalRightManager>().GetAllDeclaredRights().Where(r => r.RightType == FunctionalRightType.IsManageByUser))
                     granted.FunctionalRights.Add(rights.Get(r.Id) ?? rights.Update(new FunctionalRight { Id = r.Id, Code = r.SimpleRight.Name, RightType = r.RightType }));
-                var role = new UserRole { Code = "XO" + tag, Description = "Initiators" };
-                role.SecurityPolicies.Add(IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(granted));
                 var users = IocContainer.Get<IRepository<User, int>>();
-                var initiator = new User { Code = "XI" + tag, Name = "Initiator" };
-                initiator.UserRoles.Add(IocContainer.Get<IRepository<UserRole, int>>().Update(role));
-                initiatorId = users.Update(initiator).Id;
                 var approver = users.Update(new User { Code = "XA" + tag, Name = "Approver" });
                 approverId = approver.Id;
                 var process = new XEyeProcessDefinition { Code = "XP" + tag };
@@ -87,7 +82,12 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 var right = new XEyePolicyFuncRight { Owner = policy, Right = rights.Get(create.Id) };
                 right.Conds.Add(new XEyePolicyFuncRightCond { Owner = right, Process = process, IsApplicAlwaysTrue = true });
                 policy.Rights.Add(right);
-                policyId = IocContainer.Get<IRepository<XEyePolicy, long>>().Update(policy).Id;
+                // the initiator's role works under the policy
+                var role = new UserRole { Code = "XO" + tag, Description = "Initiators", XEyePolicy = IocContainer.Get<IRepository<XEyePolicy, long>>().Update(policy) };
+                role.SecurityPolicies.Add(IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(granted));
+                var initiator = new User { Code = "XI" + tag, Name = "Initiator" };
+                initiator.UserRoles.Add(IocContainer.Get<IRepository<UserRole, int>>().Update(role));
+                initiatorId = users.Update(initiator).Id;
             }
             var forced = GlobalFlags.ForceSysCache2DCache;
             try
@@ -133,14 +133,6 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             finally
             {
                 GlobalFlags.ForceSysCache2DCache = forced;
-                using (IocContainer.BeginScope())
-                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                {
-                    // the policy would hold back every later account
-                    IocContainer.Get<IUserSession>().CurrentUser = null;
-                    var policies = IocContainer.Get<IRepository<XEyePolicy, long>>();
-                    policies.Delete(policies.Get(policyId));
-                }
             }
         }
     }

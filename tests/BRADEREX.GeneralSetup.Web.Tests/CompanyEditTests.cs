@@ -37,6 +37,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck()) // read as stored: the test signs no user in
                 Assert.AreEqual("Company after", IocContainer.Get<IRepository<Company, int>>().Get(id).Description);
         }
 
@@ -78,6 +79,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck()) // read as stored: the test signs no user in
             {
                 var stored = IocContainer.Get<IRepository<Company, int>>().Get(id);
                 Assert.AreEqual("Company after", stored.Description);

@@ -4,6 +4,7 @@ using BRADEREX.GeneralSetup.BL;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
 using MiroLin.Tech.BL.XEye;
 
 namespace BRADEREX.GeneralSetup.Web.Tests
@@ -30,6 +31,75 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 security.GetSetupConditionsModal(classId, create.Id, "[\"Both\"]");
                 Assert.AreEqual(BRADEREX.GeneralSetup.BL.SR.Employee, (string)xEye.ViewBag.EntityName);
                 Assert.AreEqual(BRADEREX.GeneralSetup.BL.SR.Employee, (string)security.ViewBag.EntityName);
+            }
+        }
+
+        /// <summary>Two users whose roles hold every right a user may be given, the first one's role with a four-eyes policy on the employee's
+        /// create right, each save an employee through its repository (as its card does): the first one's opens its ticket for the process's
+        /// step user, the other one's opens none.</summary>
+        [TestMethod]
+        public void EmployeeSaved_OpensTheTicketOfTheFourEyesPolicyOfTheUsersRole_NotOfAnotherRole()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            var create = FunctionalRightsContainer.FunctionalRightByType(typeof(EmployeeRights), typeof(MiroLin.Tech.BL.Security.Rights.CreateRight));
+            var userIds = new int[2];
+            int approverId;
+            short positionId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var rights = IocContainer.Get<IFunctionalRightRepository>();
+                var granted = new SecurityPolicy { Code = "EG" + tag, Description = "All rights" };
+                foreach (var r in IocContainer.Get<IDeclaredFunctionalRightManager>().GetAllDeclaredRights().Where(r => r.RightType == FunctionalRightType.IsManageByUser))
+                    granted.FunctionalRights.Add(rights.Get(r.Id) ?? rights.Update(new FunctionalRight { Id = r.Id, Code = r.SimpleRight.Name, RightType = r.RightType }));
+                granted = IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(granted);
+                var users = IocContainer.Get<IRepository<User, int>>();
+                var approver = users.Update(new User { Code = "EA" + tag, Name = "Approver" });
+                approverId = approver.Id;
+                var process = new XEyeProcessDefinition { Code = "EP" + tag };
+                var step = new XEyeProcessOneStep { Owner = process, Order = 1, ApprovalType = ApprovalType.Any };
+                step.TargetUsers.Add(approver);
+                process.Steps.Add(step);
+                var policy = new XEyePolicy { Code = "EQ" + tag, IsGlobal = true };
+                var right = new XEyePolicyFuncRight { Owner = policy, Right = rights.Get(create.Id) };
+                right.Conds.Add(new XEyePolicyFuncRightCond { Owner = right, Process = IocContainer.Get<IRepository<XEyeProcessDefinition, long>>().Update(process), IsApplicAlwaysTrue = true });
+                policy.Rights.Add(right);
+                policy = IocContainer.Get<IRepository<XEyePolicy, long>>().Update(policy);
+                for (var i = 0; i < 2; i++)
+                {
+                    var role = new UserRole { Code = "ER" + i + tag, Description = "Initiators", XEyePolicy = i == 0 ? policy : null };
+                    role.SecurityPolicies.Add(granted);
+                    var user = new User { Code = "EU" + i + tag, Name = "Initiator" };
+                    user.UserRoles.Add(IocContainer.Get<IRepository<UserRole, int>>().Update(role));
+                    userIds[i] = users.Update(user).Id;
+                }
+                positionId = IocContainer.Get<IRepository<PositionType, short>>().Update(new PositionType { Code = "EO" + tag, Description = "Position" }).Id;
+            }
+            var forced = GlobalFlags.ForceSysCache2DCache;
+            try
+            {
+                GlobalFlags.ForceSysCache2DCache = true; // no Redis here: the notifications are saved, not published
+                for (var i = 0; i < 2; i++)
+                    using (IocContainer.BeginScope())
+                    {
+                        IocContainer.Get<IUserSession>().CurrentUser = IocContainer.Get<IUserRepository>().GetWithExtenders(userIds[i]); // signed in
+                        IocContainer.Get<IRepository<Employee, int>>().Update(new Employee { Code = "EE" + i + tag, Position = IocContainer.Get<IRepository<PositionType, short>>().Get(positionId),
+                            Contact = new ContactE { Person = { Last = "Smith" } } });
+                    }
+            }
+            finally
+            {
+                GlobalFlags.ForceSysCache2DCache = forced;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var tickets = IocContainer.Get<IXEyeTicketRepository>();
+                var employees = IocContainer.Get<IRepository<Employee, int>>().Queryable.Where(e => e.Code.EndsWith(tag)).ToDictionary(e => e.Code, e => e.Id.ToString());
+                Assert.AreEqual(approverId, tickets.GetActiveTicket(typeof(Employee), employees["EE0" + tag]).GetActiveUsers().Single().Id);
+                Assert.IsNull(tickets.GetActiveTicket(typeof(Employee), employees["EE1" + tag]));
             }
         }
     }

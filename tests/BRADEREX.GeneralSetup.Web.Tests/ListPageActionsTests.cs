@@ -100,6 +100,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 StringAssert.Contains((string)controller.TempData["warning"], System.Web.HttpUtility.HtmlEncode(ALRIMEX.Web.Main.SR.EntityAlreadyInUse));
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck()) // read as stored: the test signs no user in
             {
                 Assert.IsNotNull(IocContainer.Get<IRepository<Country, string>>().Get(codes[0]));
                 Assert.IsNull(IocContainer.Get<IRepository<Country, string>>().Get(codes[1]));

@@ -205,8 +205,11 @@ namespace MiroLin.Tech.BL.Users
                 return res;
             }));
 
+        /// <summary>The four-eyes policies of the user's roles (UserRole.XEyePolicy), as his security policies are his roles'.</summary>
+        private List<long> XEyePolicyIds => UserRoles.Where(r => r.XEyePolicy != null).Select(r => r.XEyePolicy.Id).Distinct().ToList();
+
         public IReadOnlyDictionary<string, XEyePolFuncRightConds> XEyePolCondRightsIDs() => _xEyeConds ?? (_xEyeConds = IocContainer.Get<IRepository<XEyePolicy, long>>()
-            .Queryable.ToList().SelectMany(p => p.Rights).GroupBy(r => r.Right.Id).ToDictionary(g => g.Key, g =>
+            .Queryable.Where(p => XEyePolicyIds.Contains(p.Id)).ToList().SelectMany(p => p.Rights).GroupBy(r => r.Right.Id).ToDictionary(g => g.Key, g =>
             {
                 var res = new XEyePolFuncRightConds();
                 res.Conds.AddRange(g.SelectMany(r => r.Conds));
