@@ -121,7 +121,28 @@ namespace ALRIMEX.Web.Main.Tests
                 Assert.AreEqual(MiroLin.Tech.BL.SR.InvalidPassword, message);
             }
         }
-    
+
+        /// <summary>A locked user, and an inactive one, is refused with his right password, as a wrong password is.</summary>
+        [TestMethod]
+        public void SignIn_LockedOrInactiveUserRefused()
+        {
+            var code = "LK" + System.DateTime.Now.Ticks;
+            foreach (var user in new[] { new User { Code = code, IsLocked = true }, new User { Code = code + "I", Active = false } })
+            {
+                InTransaction(() =>
+                {
+                    var withExtenders = new EntityWithExtenders<User, int> { Entity = user };
+                    NNMembershipProvider.ChangePassword(withExtenders, null, "Right-1", false);
+                    IocContainer.Get<IUserRepository>().Update(withExtenders);
+                });
+                using (IocContainer.BeginScope())
+                {
+                    Assert.IsFalse(new AccountMembershipService(new NNMembershipProvider()).ValidateUser(user.Code, "Right-1", false, out _, out var message), user.Code);
+                    Assert.AreEqual(MiroLin.Tech.BL.SR.InvalidPassword, message);
+                }
+            }
+        }
+
         /// <summary>A user whose role grants reading banks finds the banks in the menu, and not the currencies he has no right on.</summary>
         [TestMethod]
         public void MainMenu_HoldsOnlyTheTasksTheUsersRightsAllow()
@@ -143,6 +164,23 @@ namespace ALRIMEX.Web.Main.Tests
                     .Select(m => (m.ActionMd as ControllerActionMd)?.ControllerName?.ToLowerInvariant()).ToList();
                 CollectionAssert.Contains(controllers, "bankstask");
                 CollectionAssert.DoesNotContain(controllers, "currenciestask");
+            }
+        }
+
+        /// <summary>A second session of the user takes his menu cached by his other session (which built it after this session's
+        /// sign-in): the page's layout (MenuModel, then the menu's entries) finds its entries.</summary>
+        [TestMethod]
+        public void MainMenu_SecondSessionReadsItsEntries_OfTheMenuCachedByTheOther()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var session = IocContainer.Get<IUserSession>();
+                session.CurrentUser = new EntityWithExtenders<User, int> { Entity = new User { Code = "TWO" + System.DateTime.Now.Ticks } };
+                new MenuModel(null); // the other session's page
+                IocContainer.Get<MiroLin.BL.WindsorTools.IMvcSessionStorage>().Remove("MENU_ENTRIES_BY_MODULE"); // this session has none yet
+
+                new MenuModel(null);
+                Assert.IsNull(CacheOfMenuItems.GetUserMenuEntry("none"));
             }
         }
 

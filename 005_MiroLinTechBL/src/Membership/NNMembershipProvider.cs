@@ -79,7 +79,7 @@ namespace MiroLin.Tech.BL.Membership
         public override bool ValidateUser(string username, string password)
         {
             var user = GetUserByCode(username);
-            return user != null && !string.IsNullOrEmpty(password) && IsPassword(user.PasswordHash, password);
+            return user != null && user.Active && !user.IsLocked && !string.IsNullOrEmpty(password) && IsPassword(user.PasswordHash, password);
         }
 
         public override bool ChangePassword(string username, string oldPassword, string newPassword)
@@ -90,7 +90,9 @@ namespace MiroLin.Tech.BL.Membership
                 {
                     var repository = IocContainer.Get<IUserRepository>();
                     var user = repository.ByCode(username, cacheable: false);
-                    changed = user != null && ChangePassword(user, oldPassword, newPassword, false);
+                    if (user != null)
+                        user.Entity.NewPassword2 = newPassword; // the membership call has no confirmation: its caller's form checks it
+                    changed = user != null && ChangePassword(user, oldPassword, newPassword);
                     if (changed)
                         repository.Update(user);
                 });
