@@ -94,6 +94,43 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A proposition of the pair's statements, as the rule engine stores one.</summary>
+        private static RcnBnkFlowResult Proposition(BankTransaction transaction, CashFlow flow)
+        {
+            transaction.RecState = flow.RecState = ReconciledEntityState.PreReconciled;
+            var proposition = new RcnBnkFlowResult { Account = transaction.Account, ResTp = RcnType.ReconProposition, ReconciliationDate = DateTime.Today };
+            proposition.Entities1.Add(new RcnBnkFlow2Bnk { Ent = transaction, Result = proposition });
+            proposition.Entities2.Add(new RcnBnkFlow2Flow { Ent = flow, Result = proposition });
+            return Save<RcnBnkFlowResult, long>(proposition);
+        }
+
+        /// <summary>A proposition accepted through the resolve page's link (acceptrcnresult, its availability read from the result
+        /// card's actions) is reconciled (the card's actions answered IndexOutOfRangeException).</summary>
+        [TestMethod]
+        public void RcnResult_AcceptRcnResultLink_ReconcilesTheProposition()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (transaction, flow, _) = ManualRcnPair(100m);
+                var proposition = Proposition(transaction, flow);
+                var controller = (Controllers.ManualRcnBnkFlowResultController)CreateController("ManualRcnBnkFlowResult", "AcceptRcnResult");
+                controller.ValueProvider = new FormValueProvider(controller.ControllerContext); // the link posts no mode or copy scheme
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/ManualRcnBnkFlowResult/AcceptRcnResult", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                var answer = controller.AcceptRcnResult(proposition.Id, proposition.Ver);
+                System.Web.HttpContext.Current = null;
+
+                Assert.IsInstanceOfType(answer, typeof(RedirectResult));
+                Assert.AreEqual((RcnType.Reconciliation, ReconciledEntityState.Reconciled, ReconciledEntityState.Reconciled), (ResultOf(transaction).ResTp, transaction.RecState, flow.RecState));
+            }
+        }
+
         /// <summary>A proposition (as the rule engine makes one) reconciled from the result page.</summary>
         [TestMethod]
         public void RcnResult_AcceptedProposition_IsReconciled()
@@ -102,11 +139,7 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var (transaction, flow, schemeId) = ManualRcnPair(100m);
-                transaction.RecState = flow.RecState = ReconciledEntityState.PreReconciled;
-                var proposition = new RcnBnkFlowResult { Account = transaction.Account, ResTp = RcnType.ReconProposition, ReconciliationDate = DateTime.Today };
-                proposition.Entities1.Add(new RcnBnkFlow2Bnk { Ent = transaction, Result = proposition });
-                proposition.Entities2.Add(new RcnBnkFlow2Flow { Ent = flow, Result = proposition });
-                proposition = Save<RcnBnkFlowResult, long>(proposition);
+                var proposition = Proposition(transaction, flow);
 
                 var answer = Post<Controllers.ManualRcnBnkFlowResultController>("ManualRcnBnkFlowResult", "ReconcileRcnResult", new NameValueCollection { { "copySchemeId", schemeId.ToString() } },
                     c => c.ReconcileRcnResult(proposition.Id, null, proposition.Ver));

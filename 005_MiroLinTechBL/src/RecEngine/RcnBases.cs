@@ -341,8 +341,8 @@ namespace MiroLin.Tech.BL.RecEngine
         public override short Value => 10;
     }
 
-    /// <summary>Rights on the reconciliation results TRes.</summary>
-    public abstract class RcnResultRights<TRes> : FunctionalRightsContainer<TRes>, Security.Rights.ICRUDRights
+    /// <summary>Rights on the reconciliation results TRes; the results carry comments.</summary>
+    public abstract class RcnResultRights<TRes> : FunctionalRightsContainer<TRes>, Security.Rights.ICRUDRights, Security.Rights.ICommentsRights
     {
         public override IReadOnlyCollection<ISimpleRight> ManageByUserRights => RcnResultRightsHlp.ManageByUserRights;
     }
