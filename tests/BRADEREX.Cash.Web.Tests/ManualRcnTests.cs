@@ -76,6 +76,23 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A manual reconcile's result has its run (the operation, with its start), so the dashboard's manually
+        /// reconciled flows of today count it (the result had no run).</summary>
+        [TestMethod]
+        public void ManualRcn_Result_HasItsRunAndCountsInTodaysManualKpi()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (transaction, flow, schemeId) = ManualRcnPair(100m);
+
+                Reconcile(transaction, flow, schemeId);
+
+                Assert.AreEqual("CS_MR", ResultOf(transaction).Run.Activity);
+                Assert.IsTrue(Controllers.Widgets.CashFlowReconciledKpiVirtualWidgetHandler.GetNmbOfRecQ(true, false).Any(l => l.Ent.Id == flow.Id));
+            }
+        }
+
         /// <summary>A discrepancy over the account's limit asks its confirmation first and stores nothing; confirmed, the flow takes the difference.</summary>
         [TestMethod]
         public void ManualRcn_DiscrepancyOverTheLimit_IsConfirmedFirst()

@@ -196,7 +196,8 @@ namespace MiroLin.Tech.BL.RecEngine
 
         private TRes Create(List<TEnt1> l1, List<TEnt2> l2)
         {
-            var res = new TRes { IsManual = true };
+            // A manual operation is a run of its own (its start and user), as the engine's results have theirs.
+            var res = new TRes { IsManual = true, Run = OperationRegistry.NewOperation(OperationRegistry.GetOperationCodesDef(typeof(TRes)).CodeMR) };
             foreach (var e in l1) res.Entities1.Add(new TEnt1Link { Ent = e, Result = res });
             foreach (var e in l2) res.Entities2.Add(new TEnt2Link { Ent = e, Result = res });
             return res;
