@@ -71,7 +71,7 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>A value of a rule's parameter given on the process card is stored with the process's rule, and the process's
+        /// <summary>A value of a rule's parameter posted on the process card's rule row is stored with the process's rule, and the process's
         /// parameters (getparamsbyprocess) ask only for the rule's parameter left without a value (the query answered QueryException:
         /// the rule's values were not mapped).</summary>
         [TestMethod]
@@ -96,17 +96,15 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                // The card's rule row as the card posts it (its binding answered AmbiguousMatchException on the row's Owner).
+                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Code", code }, { "Entity.Description", "Process " + code },
+                    { "Entity.RulesR[0].IsNewRow", "true" }, { "Entity.RulesR[0].Id", "0" }, { "Entity.RulesR[0].Rule_SSL_Id", ruleId.ToString() },
+                    { "Entity.RulesR[0].ActualParamValues[0].Key", "G" + code }, { "Entity.RulesR[0].ActualParamValues[0].Value", "42" } };
                 var name = typeof(CashRcnProcess).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
-                var controller = SignedIn((CashRcnProcessController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashRcnProcess", profileId);
+                var controller = SignedIn((CashRcnProcessController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashRcnProcess", profileId, form);
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
-                var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<CashRcnProcessVM, long>>().CreateNewTemplateWithAllExtenders();
-                card.Entity.Code = code;
-                card.Entity.Description = "Process " + code;
-                var link = new CashRcnProcess2RuleV { Rule = IocContainer.Get<IRepository<CashRcnRule, long>>().Get(ruleId) };
-                link.ActualParamValues["G" + code] = "42";
-                card.Entity.RulesR = new System.Collections.Generic.List<CashRcnProcess2RuleV> { link };
-                card.Entity.RulesG = new System.Collections.Generic.List<CashRcnProcess2RuleV>();
+                var card = Posted<CashRcnProcessVM>(controller);
 
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 controller.Create(card);

@@ -42,7 +42,7 @@ namespace BRADEREX.Cash.Web.Helpers
             // Calculated parameters never appear.
             return GetParamViewItems(prmRepo.Queryable
                 .Where(p => !p.IsCalculated && p.Rules.Any(r =>
-                            r.Processes.Any(pr => pr.Owner.Id == pId && !pr.ActualParamValues.ContainsKey(p.Code)) ||
+                            r.Processes.Any(pr => pr.Process.Id == pId && !pr.ActualParamValues.ContainsKey(p.Code)) ||
                             (r.IsMetaRule && processRuleTypes.Contains(r.RuleType)))));
         }
 

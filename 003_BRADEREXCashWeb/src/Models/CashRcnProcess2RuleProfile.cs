@@ -18,7 +18,7 @@ namespace BRADEREX.Cash.Web.Models
 				.ForSourceMember(s => s.RedefineOptions, opt => opt.DoNotValidate())
 				.EqualityComparison((vm, e) => vm.Id == e.Id)
 				.ForMember(e => e.ActualParamValues, opt => opt.Ignore())
-				.ForMember(e => e.Owner, opt => opt.Ignore())
+				.ForMember(e => e.Process, opt => opt.Ignore())
 				.ForMember(e => e.Rule, opt => opt.Ignore()) // the rule itself, not a copy: see AfterMap
                 .AfterMap((vm, e) =>
                 {

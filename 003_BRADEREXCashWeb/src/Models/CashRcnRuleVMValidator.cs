@@ -88,7 +88,7 @@ namespace BRADEREX.Cash.Web.Models
                 {
 					// Any relation other than Paramaters is refused while a process link with an
 					// owning process already has actual parameter values.
-					if (rule.Owner.Processes.Any(p => p.Owner != null && !p.ActualParamValues.IsNullOrEmpty()))
+					if (rule.Owner.Processes.Any(p => p.Process != null && !p.ActualParamValues.IsNullOrEmpty()))
 					{
 						res = false;
 						validationContext.AddInvalid<CashRcnRuleVM, StatementRelation>(SR.Val_ChangeParStatementRelation, r => r.StatementRelation);

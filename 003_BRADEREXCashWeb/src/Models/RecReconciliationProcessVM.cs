@@ -83,7 +83,7 @@ namespace BRADEREX.Cash.Web.Models
                          .ForMember(e => e.Rules, opt => opt.Ignore())       // Маппинг сложного объекта (Rules) приведит к StackOverflow    
                          .ForSourceMember(e => e.RulesR, opt => opt.DoNotValidate())
                          .ForSourceMember(e => e.RulesG, opt => opt.DoNotValidate())
-                         .AfterMap((vm, e) => { ViewModelHelper.Mapper.Map<IEnumerable<CashRcnProcess2RuleV>, ISet<CashRcnProcess2Rule>>(vm.RulesR.Union(vm.RulesG), e.Rules); foreach (var link in e.Rules) link.Owner = e; });
+                         .AfterMap((vm, e) => { ViewModelHelper.Mapper.Map<IEnumerable<CashRcnProcess2RuleV>, ISet<CashRcnProcess2Rule>>(vm.RulesR.Union(vm.RulesG), e.Rules); foreach (var link in e.Rules) link.Process = e; });
         }
     }
 

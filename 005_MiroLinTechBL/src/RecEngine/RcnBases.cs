@@ -266,9 +266,12 @@ namespace MiroLin.Tech.BL.RecEngine
         public virtual IDictionary<string, string> ActualParamValues { get; set; } = new Dictionary<string, string>();
     }
 
-    /// <summary>A rule of a process, at its place in the process.</summary>
-    public abstract class RcnProc2RuleBase<TProcess, TRule> : CmpPsevdoOwned<long, TProcess> where TProcess : class where TRule : class
+    /// <summary>A rule of a process, at its place in the process. Its process is Process, not an owned pseudo-component's
+    /// Owner: the process cards' row view models (the link's subclasses) declare their own Owner.</summary>
+    public abstract class RcnProc2RuleBase<TProcess, TRule> : CmpPsevdo<long> where TProcess : class where TRule : class
     {
+        [Newtonsoft.Json.JsonIgnore]
+        public virtual TProcess Process { get; set; }
         public virtual TRule Rule { get; set; }
         public virtual int Order { get; set; }
         /// <summary>Parameter values of this rule in its process (set up from correspondences), over the process's own.</summary>

@@ -66,7 +66,7 @@ namespace MiroLin.Tech.BL.RecEngine
             foreach (var p2r in process.Rules)
             {
                 p2r.Id = 0;
-                p2r.Owner = process;
+                p2r.Process = process;
                 p2r.Rule = ImportRuleFromJSON<TRule, TId, TPrm, TElement, TProcess, TProc2Rule>(importContext, storage, p2r.Rule, action);
             }
             process.Id = 0;

@@ -62,7 +62,7 @@ namespace MiroLin.Tech.BL.RecEngine
         protected RcnProcessBaseNhibMap(string tableName)
         {
             MappingConvention.TableName(this, tableName);
-            Set(x => x.Rules, c => { c.Inverse(true); c.Cascade(Cascade.All | Cascade.DeleteOrphans); }, m => m.OneToMany());
+            Set(x => x.Rules, c => { c.Inverse(true); c.Cascade(Cascade.All | Cascade.DeleteOrphans); c.Key(k => k.Column(RcnProc2RuleBaseNhibMap<TProc2Rule, TProcess, TRule>.ProcessColumn)); }, m => m.OneToMany());
             this.NotMapped(x => x.ActualParamValues);
         }
     }
@@ -98,9 +98,12 @@ namespace MiroLin.Tech.BL.RecEngine
         protected RcnProc2RuleBaseNhibMap(string tableName)
         {
             MappingConvention.TableName(this, tableName);
-            ManyToOne(x => x.Owner, m => m.NotNullable(true));
+            ManyToOne(x => x.Process, m => { m.Column(ProcessColumn); m.NotNullable(true); });
             ManyToOne(x => x.Rule, m => m.NotNullable(true));
         }
+
+        /// <summary>The process's column: OWNER_ID, as the process's details are keyed.</summary>
+        internal const string ProcessColumn = "OWNER" + MappingConvention.PK_COL_SUFFIX;
     }
 
     public abstract class RcnProc2RuleBaseTreeComparer<TLink, TProcess, TRule> : EntityTreeComparer<TLink>

@@ -396,7 +396,7 @@ namespace BRADEREX.Cash.BL.Data
             foreach (var process2rule in resls.SelectMany(p => p.Process.Rules).Where(r => r.GenerateFee == true))
             {
                 var rid = process2rule.Rule.Id;
-                var pid = process2rule.Owner.Id;
+                var pid = process2rule.Process.Id;
                 allFeesFromAutoRecFlows.AddRange(
                     resls.Where(r => r.Rule.Id == rid && r.Process.Id == pid)
                         .SelectMany(r => r.Entities2).Select(y => y.Ent).ToList());

@@ -113,7 +113,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
                         };
                         var setupRule = new RcnProcess2Rule
                         {
-                            Owner = rule.Owner,
+                            Process = rule.Process,
                             Rule = newRule,
                             Order = rule.Order
                         };

@@ -41,7 +41,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
             // types. Meta rules are matched by type only.
             return GetParamViewItems(
                 prmRepository.Queryable
-                    .Where(p => !p.IsCalculated && p.Rules.Any(r => (r.Processes.Any(pr => pr.Owner.Id == pId && !pr.ActualParamValues.ContainsKey(p.Code)) ||
+                    .Where(p => !p.IsCalculated && p.Rules.Any(r => (r.Processes.Any(pr => pr.Process.Id == pId && !pr.ActualParamValues.ContainsKey(p.Code)) ||
                                                      (r.IsMetaRule && processRuleTypes.Contains(r.RuleType))))));
         }
 

@@ -33,7 +33,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .ForSourceMember(s => s.RedefineOptions, opt => opt.DoNotValidate())
                 .ForSourceMember(s => s.StatementRelation, opt => opt.DoNotValidate())
                 .ForMember(e => e.ActualParamValues, opt => opt.Ignore()) //see AfterMap instead
-                .ForMember(e => e.Owner, opt => opt.Ignore())
+                .ForMember(e => e.Process, opt => opt.Ignore())
                 .ForMember(e => e.Rule, opt => opt.Ignore()) // the rule itself, not a copy: see AfterMap
                 .AfterMap((vm, e) =>
                     {

@@ -50,7 +50,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 {
                     //Ids (not entities!) need to be copied, because RulesR are not Entities!
                     ViewModelHelper.Mapper.Map<IEnumerable<RcnProcess2RuleV>, ISet<RcnProcess2Rule>>(vm.RulesR.Union(vm.RulesC), e.Rules);
-                    foreach (var link in e.Rules) link.Owner = e; // the links' process (the mapping leaves it)
+                    foreach (var link in e.Rules) link.Process = e; // the links' process (the mapping leaves it)
                     // Assigned through the view model because the lambda parameter for the entity
                     // cannot be reassigned here.
                     vm.Rules = e.Rules; //ToAssign because Lambda target cannot be modified

@@ -122,7 +122,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                     // Changing the relation is refused once any owning process has a process with
                     // actual parameter values, unless the relation is OneToMany; the error is
                     // attached to StatementRelation.
-                    if (rule.StatementRelation != StatementRelation.Paramaters && rule.Owner.Processes.Any(p => p.Owner != null && !p.ActualParamValues.IsNullOrEmpty()))
+                    if (rule.StatementRelation != StatementRelation.Paramaters && rule.Owner.Processes.Any(p => p.Process != null && !p.ActualParamValues.IsNullOrEmpty()))
                     {
                         valid = false;
                         validationContext.AddInvalid<RcnRule, StatementRelation>(SR.Val_ChangeParStatementRelation, r => r.StatementRelation);

@@ -39,7 +39,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             
             // The process id is taken from proc2rule, not from procId. It is written to CPRCS_ID
             // in the generated flows and the run statistics, while the result rows store procId.
-            var procId2 = proc2rule.Owner.Id;
+            var procId2 = proc2rule.Process.Id;
             var entityMetaData1 = EntityMetaDataManager.EntityMetaData(typeof(BankTransaction));
             var entityMetaData2 = EntityMetaDataManager.EntityMetaData(typeof(CashFlow));
             var th = EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlowResult));

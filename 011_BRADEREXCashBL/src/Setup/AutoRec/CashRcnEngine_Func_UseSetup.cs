@@ -168,7 +168,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
             var temp = new AutoRecProcessRule()
             {
-              Owner = ruleis.Owner,
+              Process = ruleis.Process,
               Rule = criteFlow,
               Order = ruleis.Order
             };
