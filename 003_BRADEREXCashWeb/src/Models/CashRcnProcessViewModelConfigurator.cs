@@ -276,6 +276,7 @@ namespace BRADEREX.Cash.Web.Models
             // Technical members of the row view model are never shown on either list.
             DefineOrderedChildItem(e => e.Entity.RulesG, r => r.Default).SetToSkip();
             DefineOrderedChildItem(e => e.Entity.RulesG, r => r.Owner).SetToSkip();
+            DefineOrderedChildItem(e => e.Entity.RulesG, r => r.Process).SetToSkip();
             DefineOrderedChildItem(e => e.Entity.RulesG, r => r.WithExtenders).SetToSkip();
             DefineOrderedChildItem(e => e.Entity.RulesG, r => r.UseVMValidationOnModelBind).SetToSkip();
 
@@ -283,6 +284,7 @@ namespace BRADEREX.Cash.Web.Models
             DefineOrderedChildItem(e => e.Entity.RulesR, r => r.GenerateFee).SetToSkip();
             DefineOrderedChildItem(e => e.Entity.RulesR, r => r.Default).SetToSkip();
             DefineOrderedChildItem(e => e.Entity.RulesR, r => r.Owner).SetToSkip();
+            DefineOrderedChildItem(e => e.Entity.RulesR, r => r.Process).SetToSkip(); // the link's process: the card's own record
             DefineOrderedChildItem(e => e.Entity.RulesR, r => r.WithExtenders).SetToSkip();
             DefineOrderedChildItem(e => e.Entity.RulesR, r => r.UseVMValidationOnModelBind).SetToSkip();
         }

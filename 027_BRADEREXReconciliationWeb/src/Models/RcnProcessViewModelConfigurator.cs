@@ -385,6 +385,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             // Owner, Default, WithExtenders and UseVMValidationOnModelBind are rendered as hidden
             // inputs so their values survive a round trip without being editable.
             Define(e => e.Entity.RulesR.Select(r => r.Owner)).SetHiddenInput();
+            Define(e => e.Entity.RulesR.Select(r => r.Process)).SetToSkip(); // the link's process: the card's own record
 
             Define(e => e.Entity.RulesR.Select(r => r.Default))
                 .SetHiddenInput();
@@ -405,6 +406,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetToSkip();
 
             Define(e => e.Entity.RulesC.Select(r => r.Owner)).SetHiddenInput();
+            Define(e => e.Entity.RulesC.Select(r => r.Process)).SetToSkip(); // the link's process: the card's own record
 
             Define(e => e.Entity.RulesC.Select(r => r.Default))
                 .SetHiddenInput();

@@ -1051,6 +1051,11 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 object defaultValue = property.ModelType.GetGenericArguments()[0].GetDefault();
                 return defaultValue.ToString();
             }
+            else if (propValue is IDictionary<string, string> paramValues)
+            {
+                // A parameter dictionary is written as the card's parameter values are (ParamDictionaryBuilder): [{"Key":..,"Value":..}].
+                return MiroLin.BL.Serialization.JSON.SerializeObject(paramValues.ToList()).Replace("<", "\\u003c");
+            }
             else if (property.ModelType.IsEnum)
             {
                 string propEnumValue = propValue?.ToString();
