@@ -84,6 +84,7 @@ namespace BRADEREX.Cash.BL.Tests
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                     Save<Company, int>(company); // the first time an insert, then the record posted back detached, as a card does
                 using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read anew, as the next request does
                     var stored = IocContainer.Get<IRepository<Company, int>>().Get(company.Id);

@@ -46,9 +46,12 @@ namespace BRADEREX.Cash.Web.Tests
                 var controller = SignedIn((BalancingTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BalancingTransfer", profileId, form);
                 typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/BalancingTransfer/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
                 var card = Posted<Models.Payment.BalancingTransferVM>(controller);
                 IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
                 var result = controller.Create(card);
+                System.Web.HttpContext.Current = null;
                 Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
             }
             using (IocContainer.BeginScope())
