@@ -5,11 +5,12 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Notifications;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
+using MiroLin.Tools;
 using Quartz;
 
 namespace MiroLin.Tech.BL.BatchTasks
 {
-    /// <summary>One run of a heavy job: its handler works on its data as its user; the run's state, result and time are saved on the job.</summary>
+    /// <summary>One run of a heavy job: its handler works on its data as its user; the run's state, result and time are saved on the job, counted and logged (HeavyJobLog).</summary>
     [DisallowConcurrentExecution]
     public class HeavyJobQuartzJob : IJob
     {
@@ -21,6 +22,8 @@ namespace MiroLin.Tech.BL.BatchTasks
             using (rights.TemporaryDisableFunctionalRightCheck())
             {
                 job = repo.Get(context.MergedJobDataMap.GetLong(BatchTasksHelper.HEAVY_JOB_ID));
+                // A job deleted since it was scheduled ends quietly; a job naming no handler runs none.
+                if (string.IsNullOrEmpty(job?.HandlerName)) return Task.CompletedTask;
                 job.State = JobState.Running;
                 repo.Update(job);
             }
@@ -48,8 +51,13 @@ namespace MiroLin.Tech.BL.BatchTasks
                 job.LastRunDateTime = start;
                 job.LastRunDuration = DateTimeHelper.UtcNow - start;
                 job.State = context.NextFireTimeUtc.HasValue ? JobState.WaitingForRun : JobState.Done;
+                job.RunCount++;
                 using (rights.TemporaryDisableFunctionalRightCheck())
+                {
+                    IocContainer.Get<IRepository<HeavyJobLog, long>>().Update(new HeavyJobLog { Job = job, RunID = Guid.NewGuid(), Msg = job.Result.TruncateMessage(255), // the log's message column holds 255 characters
+                        State = job.LastRunState == JobRunState.Error ? JobState.Exceptional : JobState.Done });
                     repo.Update(job);
+                }
             }
             return Task.CompletedTask;
         }

@@ -18,6 +18,27 @@ namespace MiroLin.Tech.BL.BatchTasks
             return res;
         }
 
+        /// <summary>A waiting job whose schedule changed (the cards save through IRepository&lt;HeavyJob, long&gt;) is rescheduled on the schedulers of this process.</summary>
+        protected override HeavyJob SaveOrUpdateImpl(HeavyJob entity)
+        {
+            var cronChanged = !Ses.IsEntityTransient(entity) && IsEntityPropDirty(entity, nameof(HeavyJob.CronSchedule));
+            var res = base.SaveOrUpdateImpl(entity);
+            if (cronChanged && res.State == JobState.WaitingForRun)
+                foreach (var scheduler in SchedulerRepository.Instance.LookupAll())
+                    BatchTasksHelper.ScheduleJob(scheduler, res);
+            return res;
+        }
+
+        /// <summary>A deleted job's trigger goes with it, and its runs' log rows.</summary>
+        protected override void DoDelete(HeavyJob entity)
+        {
+            var logs = IocContainer.Get<IRepository<HeavyJobLog, long>>();
+            logs.Delete(logs.Queryable.Where(l => l.Job.Id == entity.Id).ToList());
+            base.DoDelete(entity);
+            foreach (var scheduler in SchedulerRepository.Instance.LookupAll())
+                scheduler.DeleteJob(BatchTasksHelper.GetJobKey(entity)).Wait();
+        }
+
         /// <summary>The oldest new job, null when none is queued.</summary>
         public HeavyJob ReceiveNextJob() => Queryable.Where(j => j.State == JobState.New).OrderBy(j => j.Id).FirstOrDefault();
 
