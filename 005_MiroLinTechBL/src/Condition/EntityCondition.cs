@@ -14,6 +14,7 @@ namespace MiroLin.Tech.BL.Condition
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("EntityCondition", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
+    [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
     public class EntityCondition : EntityVersioned<int>
     {
         public virtual string Code { get; set; }
@@ -36,7 +37,9 @@ namespace MiroLin.Tech.BL.Condition
         {
             if (!(entityObj is IEntity entity)) return false;
             if (FilterParameters == null) return true;
-            var repo = (IRepositoryExtended)RepositoryHelper.GetRepositoryByType(entity.GetTypeUnproxied());
+            // The entity's repository with saved filters, as the container registers it (its IRepository need not be one).
+            var type = entity.GetTypeUnproxied();
+            var repo = (IRepositoryExtended)IocContainer.Get(typeof(IRepositoryExtended<,>).MakeGenericType(type, type.GetIdType()));
             return repo.GetByFilter(FilterParameters).Cast<IEntity>().Any(e => Equals(e.Id, entity.Id));
         }
 
