@@ -187,7 +187,8 @@ namespace MiroLin.Web.Automapper
 							// Only an explicit false selects the current format; a missing or null
 							// flag falls back to the old format below.
 							bool? isOldSyntax = (alertNotificationDataToken["isOldSyntax"] as JValue)?.Value as bool?;
-							if(isOldSyntax is false) // explicitly saved 'false' in OldSyntax
+							// This version's AlertNotificationData saves no OldSyntax: without the old format's links it is the current format.
+							if(isOldSyntax is false || isOldSyntax == null && alertNotificationDataToken["links"] == null) // explicitly saved 'false' in OldSyntax
 							{
 								var alertNotificationData = alertNotificationDataToken.ToObject<Tech.BL.Alerts.AlertNotificationData>();
 

@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Web.Mvc;
+using BRADEREX.Administration.Web.Controllers;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Alerts;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.Condition;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.ExportImport;
+using MiroLin.Tech.BL.Notifications;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using MiroLin.Tools;
+
+namespace BRADEREX.Administration.Web.Tests
+{
+    public partial class AdministrationWebTests
+    {
+        /// <summary>An alert card posted with its condition (the lookup's id: export folders whose code contains the tag) and a target user;
+        /// its job's handler, run as the host runs it, delivers the notification for the stored folder, and the user's panel shows the alert's text.</summary>
+        [TestMethod]
+        public void AlertWithACondition_DeliversItsNotification_ShownInThePanelWithItsText()
+        {
+            var tag = "AL" + DateTime.Now.Ticks.ToString().Substring(8);
+            int userId, conditionId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IRepository<ExportFolder, long>>().Update(new ExportFolder { Code = tag, Path = "/tmp" });
+                var filter = new EntityFilterParameters { Code = "F" + tag, IsInternal = true }.SetPathAndSuffix(typeof(ExportFolder), null);
+                filter.Filters.Add(new EntityFilterParameter(PropertyPathInfo.New<ExportFolder>(f => f.Code)) { Owner = filter, Operator = FilterOperator.Contains, FilterPropertyValue = tag });
+                conditionId = IocContainer.Get<IRepository<EntityCondition, int>>().Update(new EntityCondition { Code = "C" + tag, ClassId = ClassesByIdRegistry.GetIdByTypeAsStr(typeof(ExportFolder)),
+                    FilterParameters = IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>().Update(filter) }).Id;
+                userId = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "U" + tag, Name = "Alerted", Active = true }).Id;
+            }
+            PostCard<AlertDefinition, int, AlertDefinitionController>("AlertDefinition", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", tag },
+                { "Entity.ClassId", ClassesByIdRegistry.GetIdByTypeAsStr(typeof(ExportFolder)) }, { "Entity.Condition_SSL_Id", conditionId.ToString() }, { "Entity.Job.CronSchedule", "0 0 6 * * ?" },
+                { "Entity.DeliveryType", "Notification" }, { "Entity.Content.Title", tag }, { "Entity.Content.Text", "Folders of " + tag }, { "Entity.TargetUsers", userId.ToString() } }, (c, e) => c.Create(e), userId);
+
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var job = IocContainer.Get<IRepository<AlertDefinition, int>>().Queryable.Single(a => a.Code == tag).Job;
+                GlobalFlags.ForceSysCache2DCache = true; // no Redis here: the notification is saved, not published
+                Assert.AreEqual("Successfully alerted by notification", IocContainer.Get<IJobHandler>(job.HandlerName).HandleJob(job.DataBag, job, new TaskNotificationData()));
+
+                var panel = (ALRIMEX.Web.Main.Controllers.NotificationsController)CreateController(null, "Notifications", "GetLastNotificationsForUser");
+                IocContainer.Get<IUserSession>().CurrentUser = IocContainer.Get<IUserRepository>().GetWithExtenders(userId);
+                StringAssert.Contains(((ContentResult)panel.GetLastNotificationsForUser(1, 0)).Content, "Folders of " + tag);
+            }
+        }
+    }
+}
