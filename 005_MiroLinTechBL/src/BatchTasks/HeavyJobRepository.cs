@@ -18,26 +18,33 @@ namespace MiroLin.Tech.BL.BatchTasks
             return res;
         }
 
-        /// <summary>A waiting job whose schedule changed (the cards save through IRepository&lt;HeavyJob, long&gt;) is rescheduled on the schedulers of this process.</summary>
+        /// <summary>A waiting job whose schedule changed (the cards save through IRepository&lt;HeavyJob, long&gt;) is rescheduled on the schedulers of this process
+        /// once the save commits.</summary>
         protected override HeavyJob SaveOrUpdateImpl(HeavyJob entity)
         {
             var cronChanged = !Ses.IsEntityTransient(entity) && IsEntityPropDirty(entity, nameof(HeavyJob.CronSchedule));
             var res = base.SaveOrUpdateImpl(entity);
             if (cronChanged && res.State == JobState.WaitingForRun)
-                foreach (var scheduler in SchedulerRepository.Instance.LookupAll())
-                    BatchTasksHelper.ScheduleJob(scheduler, res);
+                AfterCommit(scheduler => BatchTasksHelper.ScheduleJob(scheduler, res));
             return res;
         }
 
-        /// <summary>A deleted job's trigger goes with it, and its runs' log rows.</summary>
+        /// <summary>A deleted job's log rows go with it, and its trigger once the delete commits.</summary>
         protected override void DoDelete(HeavyJob entity)
         {
             var logs = IocContainer.Get<IRepository<HeavyJobLog, long>>();
             logs.Delete(logs.Queryable.Where(l => l.Job.Id == entity.Id).ToList());
+            var key = BatchTasksHelper.GetJobKey(entity);
             base.DoDelete(entity);
-            foreach (var scheduler in SchedulerRepository.Instance.LookupAll())
-                scheduler.DeleteJob(BatchTasksHelper.GetJobKey(entity)).Wait();
+            AfterCommit(scheduler => scheduler.DeleteJob(key).Wait());
         }
+
+        private void AfterCommit(Action<Quartz.IScheduler> onScheduler) =>
+            Ses.ActionsAfterTransactionEnds.Add((Guid.NewGuid(), typeof(HeavyJob)), new MiroLin.BL.NHibSession.AfterTransactionEventData(_ =>
+            {
+                foreach (var scheduler in SchedulerRepository.Instance.LookupAll())
+                    onScheduler(scheduler);
+            }, null));
 
         /// <summary>The oldest new job, null when none is queued.</summary>
         public HeavyJob ReceiveNextJob() => Queryable.Where(j => j.State == JobState.New).OrderBy(j => j.Id).FirstOrDefault();
