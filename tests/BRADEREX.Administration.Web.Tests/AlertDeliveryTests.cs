@@ -43,13 +43,17 @@ namespace BRADEREX.Administration.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var job = IocContainer.Get<IRepository<AlertDefinition, int>>().Queryable.Single(a => a.Code == tag).Job;
+                var alert = IocContainer.Get<IRepository<AlertDefinition, int>>().Queryable.Single(a => a.Code == tag);
+                Assert.AreEqual(conditionId, alert.Condition.Id);
+                var job = alert.Job;
                 GlobalFlags.ForceSysCache2DCache = true; // no Redis here: the notification is saved, not published
                 Assert.AreEqual("Successfully alerted by notification", IocContainer.Get<IJobHandler>(job.HandlerName).HandleJob(job.DataBag, job, new TaskNotificationData()));
 
                 var panel = (ALRIMEX.Web.Main.Controllers.NotificationsController)CreateController(null, "Notifications", "GetLastNotificationsForUser");
                 IocContainer.Get<IUserSession>().CurrentUser = IocContainer.Get<IUserRepository>().GetWithExtenders(userId);
-                StringAssert.Contains(((ContentResult)panel.GetLastNotificationsForUser(1, 0)).Content, "Folders of " + tag);
+                var items = ((ContentResult)panel.GetLastNotificationsForUser(1, 0)).Content;
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the next tests sign in again
+                StringAssert.Contains(items, "Folders of " + tag);
             }
         }
     }

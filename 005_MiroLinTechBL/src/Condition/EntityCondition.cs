@@ -9,13 +9,12 @@ using MiroLin.Tools;
 
 namespace MiroLin.Tech.BL.Condition
 {
-    /// <summary>A named condition on the entities of one class: true for an entity its saved filter selects.</summary>
+    /// <summary>A named condition on the entities of one class: true for an entity its saved filter selects. A list entity: its code is a lookup's text, its id the value.</summary>
     [ClassId("E8B3C5D1-4A7F-4E29-9C60-1D2F8A3B7E54")]
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("EntityCondition", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
-    public class EntityCondition : EntityVersioned<int>
+    public class EntityCondition : EntityVersioned<int>, IListEntity
     {
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
