@@ -29,6 +29,7 @@ namespace MiroLin.Tech.BL
                 Component.For<IUserRepository, IRepository<User, int>>().ImplementedBy<UserRepository>().LifestyleTransient(), // the cards save users through IRepository<User, int>
                 Component.For<IUserProfileRepository>().ImplementedBy<UserProfileRepository>().LifestyleTransient(),
                 Component.For<IRepository<UserRole, int>>().ImplementedBy<UserRoleRepository>().LifestyleTransient(), // the role card's users
+                Component.For<IRepository<Alerts.AlertDefinition, int>>().ImplementedBy<Alerts.AlertDefinitionRepository>().LifestyleTransient(), // an alert's job follows its schedule and goes with it
                 Component.For<ISecurityPoliciesRepository>().ImplementedBy<SecurityPoliciesRepository>().LifestyleTransient(),
                 Component.For<IFunctionalRightRepository>().ImplementedBy<FunctionalRightRepository>().LifestyleTransient(),
                 Component.For<FullText.ISearchConfigurationRepository>().ImplementedBy<FullText.SearchConfigurationRepository>().LifestyleTransient(),
