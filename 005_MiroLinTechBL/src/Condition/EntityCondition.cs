@@ -9,12 +9,12 @@ using MiroLin.Tools;
 
 namespace MiroLin.Tech.BL.Condition
 {
-    /// <summary>A named condition on the entities of one class: true for an entity its saved filter selects.</summary>
+    /// <summary>A named condition on the entities of one class: true for an entity its saved filter selects. A list entity: its code is a lookup's text, its id the value.</summary>
     [ClassId("E8B3C5D1-4A7F-4E29-9C60-1D2F8A3B7E54")]
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("EntityCondition", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class EntityCondition : EntityVersioned<int>
+    public class EntityCondition : EntityVersioned<int>, IListEntity
     {
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
@@ -36,7 +36,9 @@ namespace MiroLin.Tech.BL.Condition
         {
             if (!(entityObj is IEntity entity)) return false;
             if (FilterParameters == null) return true;
-            var repo = (IRepositoryExtended)RepositoryHelper.GetRepositoryByType(entity.GetTypeUnproxied());
+            // The entity's repository with saved filters, as the container registers it (its IRepository need not be one).
+            var type = entity.GetTypeUnproxied();
+            var repo = (IRepositoryExtended)IocContainer.Get(typeof(IRepositoryExtended<,>).MakeGenericType(type, type.GetIdType()));
             return repo.GetByFilter(FilterParameters).Cast<IEntity>().Any(e => Equals(e.Id, entity.Id));
         }
 
