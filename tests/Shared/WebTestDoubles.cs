@@ -67,6 +67,7 @@ namespace ALRIMEX.Web.Tests
         public override Uri UrlReferrer => _url;
         public override string ApplicationPath => "/";
         public override string AppRelativeCurrentExecutionFilePath => "~" + _url.AbsolutePath;
+        public override string CurrentExecutionFilePath => _url.AbsolutePath;
         public override string PathInfo => "";
         public override string HttpMethod => "POST"; // the card posted back
         public override System.Collections.Specialized.NameValueCollection Params => _empty;
