@@ -51,5 +51,64 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Assert.AreEqual(RejectState.Imported, IocContainer.Get<IRepository<ImportReject, long>>().Get(reject.Id).State);
             }
         }
+
+        /// <summary>Signed in with the administrator policy (CT_NOSBY_A) as the schema worker stores the rights and the policies, the
+        /// reject's card opens (it answered FR_FailedMessage: the rejects' rights had no class id, so none was stored).</summary>
+        [TestMethod]
+        public void RejectCard_OpensForTheStoredAdministratorPolicy()
+        {
+            var reject = RejectedBank("Bank without code");
+            using (IocContainer.BeginScope())
+            {
+                var session = IocContainer.Get<ISessionHelper>();
+                session.BeginTransaction(); // rolled back: the other tests' database keeps its rights
+                try
+                {
+                    var policies = IocContainer.Get<ISecurityPoliciesRepository>();
+                    SecurityPolicy admin;
+                    using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                    {
+                        IocContainer.Get<IUserSession>().CurrentUser = null;
+                        policies.MigrateData(); // as the schema worker stores them
+                        IocContainer.Get<IFunctionalRightRepository>().SynchronizeDefinedFunctionalRightsWithDB();
+                        session.Flush();
+                        policies.SynchronizeDefaultSecPoliciesWithDB();
+                        session.Flush();
+                        admin = policies.Queryable.Single(p => p.Code == SecurityPolicyInitializer.ADMIN_WITHOUT_SBY);
+                    }
+                    var controller = (ImportReject2SByController)CreateController("Common", "ImportReject2SBy", "Edit");
+                    var role = new UserRole { Code = "ADMIN" };
+                    role.SecurityPolicies.Add(admin);
+                    var user = IocContainer.Get<IUserSession>().CurrentUser;
+                    user.Entity.UserRoles.Add(role);
+                    IocContainer.Get<IUserSession>().CurrentUser = user; // signed in again with its role
+                    var security = new FluentSecurity.ConfigurationExpression(); // the policies the controller configures for the site's security filter
+                    controller.ConfigSecurity(security);
+                    var edit = (FluentSecurity.IPolicyContainer)security.For(controller.GetType(), (System.Linq.Expressions.Expression<Func<ImportReject2SByController, ActionResult>>)(c => c.Edit(0L)));
+                    Assert.IsFalse(edit.EnforcePolicies(new RequestSecurityContext()).Any(r => r.ViolationOccured));
+                    typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                    var routes = new System.Web.Routing.RouteCollection();
+                    ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                    controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+
+                    Assert.AreEqual("RejectReimportCard", ((MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)controller.Edit(reject.Id)).ViewName);
+                }
+                finally
+                {
+                    session.RollbackTransaction();
+                }
+            }
+        }
+
+        /// <summary>A request's security context as the site's filter gives it to the policies.</summary>
+        private class RequestSecurityContext : FluentSecurity.ISecurityContext
+        {
+            public Guid Id { get; } = Guid.NewGuid();
+            public dynamic Data { get; } = new System.Dynamic.ExpandoObject();
+            public FluentSecurity.ISecurityRuntime Runtime => null;
+            public bool CurrentUserIsAuthenticated() => true;
+            public System.Collections.Generic.IEnumerable<object> CurrentUserRoles() => MiroLin.Web.FunctionalRights.FluentSecurityBootstrapper.UserRoles();
+        }
     }
 }

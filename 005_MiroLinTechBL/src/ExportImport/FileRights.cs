@@ -10,6 +10,7 @@ namespace MiroLin.Tech.BL.ExportImport
         public override IReadOnlyCollection<ISimpleRight> ManageByUserRights => InitRightsCol(() => base.ManageByUserRights, SimpleRight<DownloadImportFileRight>.Inst);
     }
 
+    [MiroLin.Tools.ClassId("B5999324-3FCC-4488-A372-46F9ED856209")]
     public class ImportRejectRights : CrudRights<ImportReject>
     {
         public override string NodeName => SR.EntityName_ImportReject;

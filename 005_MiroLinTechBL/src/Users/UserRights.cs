@@ -38,7 +38,7 @@ namespace MiroLin.Tech.BL.Security
     /// incoming and outgoing files and their entity file links; the other log rights are not in these sources) and, as the core's admin policy, the administrator
     /// policy without SBY (CT_NOSBY_A: export and import folders, structures, outgoing mail, schedules, UDF dictionaries, ticket templates, the
     /// entities' comments, alert definitions, four-eyes policies and processes, user-defined fields and their types, converters, entity
-    /// conditions, user validators), whose rights the administrator role's security policies' policy (CT_SECPOLICY_A) also holds.
+    /// conditions, user validators, import rejects), whose rights the administrator role's security policies' policy (CT_SECPOLICY_A) also holds.
     /// </summary>
     public class TechDefSecurityPolicies : SecurityPolicyInitializer
     {
@@ -66,6 +66,7 @@ namespace MiroLin.Tech.BL.Security
             Container.AddPolicyRight<Condition.EntityConditionRights>();
             Container.AddPolicyRight<Validation.UserValidatorRights>();
             Container.AddPolicyRight<Settings.AppSettingsRights>();
+            Container.AddPolicyRight<ExportImport.ImportRejectRights>();
         }
 
         public override void OnInitRole()
