@@ -262,7 +262,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                 {
                     FileImportHelper.Log.DebugFormatWatched(watch,
                         "Statement (Id:'{0}', AccId:'{1}', File:'{2}') prevalidated",
-                        result.Statement.StatementId?.ToStringInvariant(), result.Statement.AccountId, result.Statement.ParentFile.FileStore.Name);
+                        result.Statement.StatementId?.ToStringInvariant(), result.Statement.AccountId, result.Statement.ParentFile?.FileStore.Name);
 
                     // Statements are grouped by account Id so each account's statements can be
                     // posted in opening-balance order. A null Account here would throw
@@ -369,7 +369,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             var ses = IocContainer.Get<ISessionHelper>();
             FileImportHelper.Log.DebugFormatWatched(watch,
                 "Statement (Id:'{0}', AccId:'{1}', File:'{2}') posting initialized",
-                fileStatement.StatementId?.ToStringInvariant(), fileStatement.AccountId, fileStatement.ParentFile.FileStore.Name);
+                fileStatement.StatementId?.ToStringInvariant(), fileStatement.AccountId, fileStatement.ParentFile?.FileStore.Name);
             foreach (var hlp in IocContainer.GetAll<IFileEntryImportHelper<TFileStatement, TFileEntry>>())
             {
                 // ModuleID is used as a flag set. Only helpers whose module bit is in postTo take
@@ -535,7 +535,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
                     FileImportHelper.Log.DebugFormatWatched(watch,
                         "Statement (Id:'{0}', AccId:'{1}', File:'{2}') posted to {3}",
-                        fileStatement.StatementId?.ToStringInvariant(), fileStatement.AccountId, fileStatement.ParentFile.FileStore.Name, hlp.ModuleID.ToStringEnum());
+                        fileStatement.StatementId?.ToStringInvariant(), fileStatement.AccountId, fileStatement.ParentFile?.FileStore.Name, hlp.ModuleID.ToStringEnum());
                 }
             }
 
@@ -1013,7 +1013,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                     // The expression chooses which operation code to use, CodeIM for posting and
                     // CodeUIM for undo. It is compiled on every call.
                     var opCode = code.Compile()(OperationRegistry.GetOperationCodesDef(hlp.ImportedEntryType));
-                    var run = OperationRegistry.NewOperation(opCode, false, job);
+                    var run = OperationRegistry.NewOperation(opCode, job: job); // saved: the statement links name it
                     runs.Add(hlp.ModuleID, run);
                 }
             return runs;
