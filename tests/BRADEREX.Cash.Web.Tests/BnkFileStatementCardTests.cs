@@ -2,10 +2,13 @@ using System;
 using System.Linq;
 using System.Web.Mvc;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.GeneralSetup.BL;
 using BRADEREX.GeneralSetup.BL.BankArea;
 using BRADEREX.GeneralSetup.Web.Controllers;
 using ALRIMEX.Web.Main.Controllers.EditController;
 using MiroLin.BL;
+using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 
@@ -37,6 +40,69 @@ namespace BRADEREX.Cash.Web.Tests
             }
             using (IocContainer.BeginScope())
                 Assert.IsTrue(IocContainer.Get<IRepository<BnkFileStatement, long>>().Queryable.Any(s => s.SourceStatementId == tag));
+        }
+
+        /// <summary>A statement of an account (opening 500 credit, the given closing credit, entries of 1000 credit and 250 debit, each
+        /// with its detail row) as its cards store it, posted to Cash through its card's PostSingle; the statement's Cash link.</summary>
+        private static BnkFileStatementLink2Cash PostedToCash(string tag, decimal closing)
+        {
+            long statementId, profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var account = new Account { Code = "A" + tag, Description = "Account", AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }), Branch = branch, Currency = eur };
+                account.Identifiers.Add(new BankAccountIdentifierC { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local, IdentifierGroup = Guid.NewGuid(), Value = "A" + tag });
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(new BRADEREX.Cash.BL.Setup.Account2Cash { Master = account }));
+                Save<BnkStatementType, short>(new BnkStatementType { Code = "T" + tag, Description = "Transfer", Direction = TrxDirection.Undefined });
+                var day = new DateTime(2024, 5, 2);
+                var statement = Save<BnkFileStatement, long>(new BnkFileStatement { SourceStatementId = "P-ST-" + tag, IBANAccountId = "A" + tag, AccountCurrency = "EUR",
+                    OpeningBalanceAmount = 500m, OpeningBalanceCreditIndicator = true, OpeningBalanceDateTime = day, ClosingBalanceAmount = closing, ClosingBalanceCreditIndicator = true, ClosingBalanceDateTime = day });
+                foreach (var (amount, credit) in new[] { (1000m, true), (250m, false) })
+                {
+                    var entry = new BnkFileStatementEntry { ParentStatement = statement, Amount = amount, CreditIndicator = credit, Currency = "EUR", BookingDateTime = day, ValueDateTime = day,
+                        BankTransactionCode = "T" + tag, AdditionalInformation = "Entry " + tag };
+                    entry.EntryDetails.Add(new BnkFileStatementEntryDetails { EndToEndId = "E2E-" + amount });
+                    Save<BnkFileStatementEntry, long>(entry);
+                }
+                statementId = statement.Id;
+                profileId = Save<UserProfile, long>(new UserProfile { Code = "CASH" + tag, Type = UserProfileType.Personal }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = SignedIn(new BnkFileStatementController(new Lazy<IBaseEditControllerHelper<BnkFileStatement, BnkFileStatement, long>>(() => IocContainer.Get<IBaseEditControllerHelper<BnkFileStatement, BnkFileStatement, long>>())),
+                    "BnkFileStatement", profileId);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var user = IocContainer.Get<IUserSession>().CurrentUser.Entity;
+                user.Code = "PS" + tag;
+                IocContainer.Get<IRepository<User, int>>().Update(user); // the run's user is stored
+
+                var check = IocContainer.Get<BRADEREX.Cash.BL.Setup.CashBalancesAmountsContinuityCheckSetting>(); // the balance check as the administrator turns it on
+                check.SetValueFor(true, MiroLin.Tech.BL.Settings.SettingDefLevel.Tenant);
+                ActionResult result;
+                try { result = controller.PostSingle(statementId, false, true, false); }
+                finally { check.SetValueFor(false, MiroLin.Tech.BL.Settings.SettingDefLevel.Tenant); }
+                Assert.IsNotInstanceOfType(result, typeof(PartialViewResult), ((result as MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)?.Model as MiroLin.Web.ViewModels.ActionResultViewModel)?.DialogMessage);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                return IocContainer.Get<IRepository<BnkFileStatementLink2Cash, long>>().Queryable.Single(l => l.Master.Id == statementId);
+        }
+
+        /// <summary>(Posting answered "... IFileStatementImportHelper`1[BnkFileStatement] doesn't have any handler": no installer registered it.)</summary>
+        [TestMethod]
+        public void BnkFileStatement_PostedToCash_ItsEntriesBecomeTheAccountsBankTransactions()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            Assert.AreEqual(FileStatementImportState.Imported, PostedToCash(tag, 1250m).State);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                CollectionAssert.AreEquivalent(new[] { (1000m, false), (250m, true) }, IocContainer.Get<IRepository<BankTransaction, long>>().Queryable
+                    .Where(t => t.Account.Master.Code == "A" + tag).Select(t => new { t.Amount, t.IsDebit }).ToList().Select(t => (t.Amount, t.IsDebit)).ToList());
         }
     }
 }

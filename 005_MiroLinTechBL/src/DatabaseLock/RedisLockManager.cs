@@ -77,9 +77,22 @@ namespace MiroLin.Tech.BL.DatabaseLock
         public static void ExecuteLocked(Action action, IEntity entity, int safeSpinDelay = 100, int lockExpiry = DefaultExpiryMs,
             int maxThreadsQueueLength = int.MaxValue, Func<string> getLockDescription = null)
         {
-            using (AcquireLock(Key(entity), CancellationToken.None, getLockDescription, safeSpinDelay, lockExpiry, maxThreadsQueueLength))
+            var key = Key(entity);
+            // A thread that holds the lock already (a bank statement's posting saving the account's transactions) runs on under it.
+            if ((_held ?? (_held = new System.Collections.Generic.HashSet<string>())).Contains(key))
+            {
                 action();
+                return;
+            }
+            using (AcquireLock(key, CancellationToken.None, getLockDescription, safeSpinDelay, lockExpiry, maxThreadsQueueLength))
+            {
+                _held.Add(key);
+                try { action(); }
+                finally { _held.Remove(key); }
+            }
         }
+
+        [ThreadStatic] private static System.Collections.Generic.HashSet<string> _held;
 
         public static bool LockEntityGlobally(IEntity entity) => TryTake(Key(entity), _owner, null);
 
