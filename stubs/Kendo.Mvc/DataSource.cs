@@ -99,8 +99,8 @@ namespace Kendo.Mvc
     public static class DataSourceDescriptorSerializer
     {
         public static IList<SortDescriptor> DeserializeSorts(string s) =>
-            string.IsNullOrEmpty(s) ? new List<SortDescriptor>() : s.Split('~').Select(p => p.Split('-')).Select(p =>
-                new SortDescriptor(p[0], p.Length > 1 && p[1] == "desc" ? ListSortDirection.Descending : ListSortDirection.Ascending)).ToList();
+            string.IsNullOrEmpty(s) ? new List<SortDescriptor>() : s.Split('~').Select(p => new[] { p.LastIndexOf('-') < 0 ? p : p.Substring(0, p.LastIndexOf('-')), p.Substring(p.LastIndexOf('-') + 1) }).Select(p =>
+                new SortDescriptor(p[0], p[1] == "desc" ? ListSortDirection.Descending : ListSortDirection.Ascending)).ToList();
 
         public static IList<IFilterDescriptor> DeserializeFilters(string s)
         {
