@@ -39,5 +39,26 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 CollectionAssert.AreEqual(new[] { "G" + tag + "C", "G" + tag + "B", "G" + tag + "A" }, json["Data"].Select(r => (string)r["Code"]).ToArray());
             }
         }
+
+        /// <summary>The list's export of its checked rows to Excel with two text ids (currencies): the sheet holds both (it held the header only).</summary>
+        [TestMethod]
+        public void CurrencyList_ExportOfTwoCheckedCurrencies_HoldsBothRows()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var currencies = IocContainer.Get<IRepository<Currency, string>>();
+                foreach (var id in new[] { "EUR", "USD" })
+                    if (currencies.Get(id) == null)
+                        currencies.Update(new Currency { Id = id, Description = id, DecimalsNumber = 2 });
+
+                var excel = (FileStreamResult)Call(CreateController("Common", "Currency", "ExportEntitiesToExcelByIds"), "ExportEntitiesToExcelByIds", new[] { "EUR", "USD" }, new ExcelSettings());
+
+                var sheet = Text(excel.FileStream);
+                StringAssert.Contains(sheet, ">EUR<");
+                StringAssert.Contains(sheet, ">USD<");
+            }
+        }
     }
 }

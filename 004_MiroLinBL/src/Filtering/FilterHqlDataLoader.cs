@@ -1449,9 +1449,9 @@ namespace MiroLin.BL.Filtering
 				filter.Operator = FilterOperator.Null;
 			}
 
-			// Contains on an integer (an entity's id) with a list of values selects those values: the checked rows of a list.
+			// Contains on an integer or on the entity's id (a text id too) with a list of values selects those values: the checked rows of a list.
 			if (!isForGeneralSearch && filter.Operator == FilterOperator.Contains && !filter.IsNot
-				&& MappingConventionChecks.IsIntegral(Nullable.GetUnderlyingType(filter.PropertyType) ?? filter.PropertyType))
+				&& (MappingConventionChecks.IsIntegral(Nullable.GetUnderlyingType(filter.PropertyType) ?? filter.PropertyType) || filter.PropertyPath == "Id"))
 				filter.Operator = FilterOperator.In;
 
 			HqlConditionItem useJoinFilter;
