@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MiroLin.BL;
+using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.Security.Rights;
@@ -11,6 +12,7 @@ namespace MiroLin.Tech.BL.DateAndTime
 {
     /// <summary>Working-day calendar with its special days (holidays, business days).</summary>
     [ClassId("3E0C6E5B-2B8C-4F0A-9D8E-6C1A2F3B4D51")]
+    [LookupEntity(false)]
     public class Calendar : EntityVersioned<int>
     {
         public virtual string Code { get; set; }

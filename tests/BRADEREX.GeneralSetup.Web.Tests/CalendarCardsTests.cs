@@ -1,0 +1,45 @@
+using System;
+using System.Linq;
+using System.Web.Mvc;
+using BRADEREX.GeneralSetup.BL;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.DateAndTime;
+using MiroLin.Tech.BL.Security;
+
+namespace BRADEREX.GeneralSetup.Web.Tests
+{
+    public partial class GridTests
+    {
+        /// <summary>A branch calendar posted with its calendar chosen (the card's lookup, Calendar_SSL_Id) is stored, and its card draws that calendar in the
+        /// lookup (the card drew the field empty: Calendar was no lookup entity).</summary>
+        [TestMethod]
+        public void BranchCalendarCard_PostedWithItsCalendar_IsStored_AndDrawsIt()
+        {
+            var code = "BC" + DateTime.Now.Ticks.ToString().Substring(8);
+            int calendarId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                calendarId = IocContainer.Get<IRepository<Calendar, int>>().Update(new Calendar { Code = code, Description = "Branch days" }).Id;
+                var controller = CreateController("Common", "BranchCalendar", "Create");
+                var form = controller.Request.Form;
+                form["Entity.Id"] = "0";
+                form["Entity.Ver"] = "0";
+                form["Entity.Code"] = code;
+                form["Entity.Calendar_SSL_Id"] = calendarId.ToString();
+                Assert.IsInstanceOfType(Call(controller, "Create", Posted<BranchCalendar, long>(controller)), typeof(RedirectToRouteResult),
+                    string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var id = IocContainer.Get<IRepository<BranchCalendar, long>>().Queryable.Single(c => c.Code == code && c.Calendar.Id == calendarId).Id;
+                var controller = OnRequest(CreateController("Common", "BranchCalendar", "Edit"), "/common/branchcalendar/edit/" + id);
+
+                StringAssert.Contains(Written(controller, (ActionResult)Call(controller, "Edit", id)), "name=\"Entity.Calendar_SSL_Id\" value=\"" + calendarId + "\"");
+                System.Web.HttpContext.Current = null;
+            }
+        }
+    }
+}
