@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Web.Mvc;
 using BRADEREX.GeneralSetup.BL;
+using BRADEREX.GeneralSetup.Web.Models.Calendar;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.DateAndTime;
@@ -11,6 +12,35 @@ namespace BRADEREX.GeneralSetup.Web.Tests
 {
     public partial class GridTests
     {
+        /// <summary>A calendar posted on its card with two special days (its table's new rows): they are stored with it (their owner was left null).</summary>
+        [TestMethod]
+        public void CalendarCard_PostedWithTwoSpecialDays_StoresThemWithIt()
+        {
+            var code = "CA" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = CreateController("Common", "Calendar", "Create");
+                var form = controller.Request.Form; // the card's fields and its table's rows as its script posts them
+                form["Entity.Id"] = "0";
+                form["Entity.Ver"] = "0";
+                form["Entity.Code"] = code;
+                form["Entity.Description"] = "Holidays";
+                form["Entity.SpecialDays[0].Id"] = form["Entity.SpecialDays[1].Id"] = "0";
+                form["Entity.SpecialDays[0].IsNewRow"] = form["Entity.SpecialDays[1].IsNewRow"] = "true";
+                form["Entity.SpecialDays[0].CalculatedDateDay"] = "1"; // Sunday
+                form["Entity.SpecialDays[1].Date"] = "12/25/2024";
+                form["Entity.SpecialDays[0].DayType"] = form["Entity.SpecialDays[1].DayType"] = "2";
+                Assert.IsInstanceOfType(Call(controller, "Create", Posted<CalendarVM, int>(controller)), typeof(RedirectToRouteResult),
+                    string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                Assert.AreEqual(2, IocContainer.Get<IRepository<Calendar, int>>().Queryable.Single(c => c.Code == code).SpecialDays.Count);
+            }
+        }
+
         /// <summary>A branch calendar posted with its calendar chosen (the card's lookup, Calendar_SSL_Id) is stored, and its card draws that calendar in the
         /// lookup (the card drew the field empty: Calendar was no lookup entity).</summary>
         [TestMethod]

@@ -17,7 +17,15 @@ namespace MiroLin.Tech.BL.DateAndTime
     {
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
-        public virtual ISet<SpecialDay> SpecialDays { get; set; } = new HashSet<SpecialDay>();
+        private ISet<SpecialDay> _specialDays;
+        private EventedSetWrapper<SpecialDay> _wrappedSpecialDays;
+
+        // Rows added through this set are attached to this calendar as their owner.
+        public virtual ISet<SpecialDay> SpecialDays
+        {
+            get { return EventedCollectionExtensions.ConfigureRelationForMasterDetail<SpecialDay, long, Calendar>(ref _specialDays, ref _wrappedSpecialDays, this); }
+            set { EventedCollectionExtensions.SetContainer<SpecialDay, Calendar>(ref _specialDays, ref _wrappedSpecialDays, value, this); }
+        }
     }
 
     public class SpecialDay : CmpPsevdoOwned<long, Calendar>

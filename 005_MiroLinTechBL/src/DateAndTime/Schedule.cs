@@ -16,7 +16,15 @@ namespace MiroLin.Tech.BL.DateAndTime
         public virtual string Description { get; set; }
         public virtual string Notes { get; set; }
         public virtual bool IsActivatedByDefault { get; set; }
-        public virtual ISet<ScheduleDateCondition> DateConditions { get; set; } = new HashSet<ScheduleDateCondition>();
+        private ISet<ScheduleDateCondition> _dateConditions;
+        private EventedSetWrapper<ScheduleDateCondition> _wrappedDateConditions;
+
+        // Rows added through this set are attached to this schedule as their owner.
+        public virtual ISet<ScheduleDateCondition> DateConditions
+        {
+            get { return EventedCollectionExtensions.ConfigureRelationForMasterDetail<ScheduleDateCondition, long, Schedule>(ref _dateConditions, ref _wrappedDateConditions, this); }
+            set { EventedCollectionExtensions.SetContainer<ScheduleDateCondition, Schedule>(ref _dateConditions, ref _wrappedDateConditions, value, this); }
+        }
     }
 
     public class ScheduleDateCondition : CmpPsevdoOwned<long, Schedule>
