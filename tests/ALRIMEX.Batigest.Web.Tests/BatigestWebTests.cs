@@ -20,7 +20,7 @@ namespace ALRIMEX.Batigest.Web.Tests
 {
     /// <summary>The Batigest area as the site loads it (Startup's container and controller factory); needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
-    public class BatigestWebTests
+    public partial class BatigestWebTests
     {
         [ClassInitialize]
         public static void Init(TestContext _)

@@ -1231,9 +1231,21 @@ namespace MiroLin.Web.Binders
 			Type modelType = propertyDescriptor.PropertyType;
 			Type ownerType = GetOwnerType(modelType);
 			var propertyNameOfNearestOwner = GetNestedParentPropertyName(ownerType, prefix);
-			object childListPropertyValue = GetPropertyValueByOwner(ownerType, propertyNameOfNearestOwner);
-			InitializeCollectionOfChilds(controllerContext, bindingContext, modelType, prefix,
-										 childListPropertyValue as IEnumerable);
+			// A stored entity's table takes its posted rows (the changed and the new ones) into its stored collection, a changed
+			// row onto the stored item of its id: its other rows are kept and the collection stays the one NHibernate holds.
+			bool isStored = bindingContext.Model is IEntity entity && !entity.IsTransient();
+			object childListPropertyValue = isStored ? propertyDescriptor.GetValue(bindingContext.Model) : GetPropertyValueByOwner(ownerType, propertyNameOfNearestOwner);
+			if (isStored && childListPropertyValue is IEnumerable<IEntity> storedRows)
+				_storedRows.Value[prefix] = storedRows;
+			try
+			{
+				InitializeCollectionOfChilds(controllerContext, bindingContext, modelType, prefix,
+											 childListPropertyValue as IEnumerable);
+			}
+			finally
+			{
+				_storedRows.Value.Remove(prefix);
+			}
 			return childListPropertyValue;
 		}
 
