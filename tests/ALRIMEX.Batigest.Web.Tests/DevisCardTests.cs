@@ -24,6 +24,7 @@ namespace ALRIMEX.Batigest.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
                 var devis = new Devis { Code = code, Date = new DateTime(2024, 5, 1) };
                 devis.Lignes.Add(new DevisLigne { NumLig = 1, Libelle = "Kept" });
                 devis.Lignes.Add(new DevisLigne { NumLig = 2, Libelle = "Before" });

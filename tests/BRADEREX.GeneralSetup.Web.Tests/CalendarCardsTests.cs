@@ -7,6 +7,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.DateAndTime;
 using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
 
 namespace BRADEREX.GeneralSetup.Web.Tests
 {
@@ -51,13 +52,17 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
                 calendarId = IocContainer.Get<IRepository<Calendar, int>>().Update(new Calendar { Code = code, Description = "Branch days" }).Id;
+                var bankId = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "Branch calendar's bank" }).Id;
                 var controller = CreateController("Common", "BranchCalendar", "Create");
+                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
                 var form = controller.Request.Form;
                 form["Entity.Id"] = "0";
                 form["Entity.Ver"] = "0";
                 form["Entity.Code"] = code;
                 form["Entity.Calendar_SSL_Id"] = calendarId.ToString();
+                form["Entity.Bank_SSL_Id"] = bankId.ToString(); // one calendar a bank
                 Assert.IsInstanceOfType(Call(controller, "Create", Posted<BranchCalendar, long>(controller)), typeof(RedirectToRouteResult),
                     string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
             }
@@ -66,6 +71,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             {
                 var id = IocContainer.Get<IRepository<BranchCalendar, long>>().Queryable.Single(c => c.Code == code && c.Calendar.Id == calendarId).Id;
                 var controller = OnRequest(CreateController("Common", "BranchCalendar", "Edit"), "/common/branchcalendar/edit/" + id);
+                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" }; // as the area's route names it
 
                 StringAssert.Contains(Written(controller, (ActionResult)Call(controller, "Edit", id)), "name=\"Entity.Calendar_SSL_Id\" value=\"" + calendarId + "\"");
                 System.Web.HttpContext.Current = null;

@@ -479,10 +479,11 @@ namespace MiroLin.Web.Binders
 					else
 					{
 						// Table properties take the child-list path only when at least one row is
-						// posted with IsNewRow, or for the security policy's definition list,
-						// which uses this path without that check.
+						// posted with IsNewRow, on a stored entity (its table posts its changed and new
+						// rows only), or for the security policy's definition list, which uses this path
+						// without that check.
 						if (TypeExtensions.IsTableEntityProperty(propertyDescriptor.PropertyType) &&
-							(HasTableRow(bindingContext, propertyDescriptor) ||
+							(HasTableRow(bindingContext, propertyDescriptor) || bindingContext.Model is IEntity stored && !stored.IsTransient() ||
 							 propertyDescriptor.ComponentType == typeof(SecurityPolicy) && propertyDescriptor.PropertyType.GetGenericArguments()[0] == typeof(SByDefForPolicy)))
 						{
 							BindChildEnumerableProperty(controllerContext, bindingContext, propertyDescriptor,
