@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MiroLin.BL;
+using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.SlidingDate;
 using MiroLin.Tools;
 using MiroLin.Tech.BL.Security.Rights;
@@ -11,11 +12,20 @@ namespace MiroLin.Tech.BL.DateAndTime
 {
     /// <summary>Working-day calendar with its special days (holidays, business days).</summary>
     [ClassId("3E0C6E5B-2B8C-4F0A-9D8E-6C1A2F3B4D51")]
+    [LookupEntity(false)]
     public class Calendar : EntityVersioned<int>
     {
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
-        public virtual ISet<SpecialDay> SpecialDays { get; set; } = new HashSet<SpecialDay>();
+        private ISet<SpecialDay> _specialDays;
+        private EventedSetWrapper<SpecialDay> _wrappedSpecialDays;
+
+        // Rows added through this set are attached to this calendar as their owner.
+        public virtual ISet<SpecialDay> SpecialDays
+        {
+            get { return EventedCollectionExtensions.ConfigureRelationForMasterDetail<SpecialDay, long, Calendar>(ref _specialDays, ref _wrappedSpecialDays, this); }
+            set { EventedCollectionExtensions.SetContainer<SpecialDay, Calendar>(ref _specialDays, ref _wrappedSpecialDays, value, this); }
+        }
     }
 
     public class SpecialDay : CmpPsevdoOwned<long, Calendar>

@@ -479,10 +479,11 @@ namespace MiroLin.Web.Binders
 					else
 					{
 						// Table properties take the child-list path only when at least one row is
-						// posted with IsNewRow, or for the security policy's definition list,
-						// which uses this path without that check.
+						// posted with IsNewRow, on a stored entity (its table posts its changed and new
+						// rows only), or for the security policy's definition list, which uses this path
+						// without that check.
 						if (TypeExtensions.IsTableEntityProperty(propertyDescriptor.PropertyType) &&
-							(HasTableRow(bindingContext, propertyDescriptor) ||
+							(HasTableRow(bindingContext, propertyDescriptor) || bindingContext.Model is IEntity stored && !stored.IsTransient() ||
 							 propertyDescriptor.ComponentType == typeof(SecurityPolicy) && propertyDescriptor.PropertyType.GetGenericArguments()[0] == typeof(SByDefForPolicy)))
 						{
 							BindChildEnumerableProperty(controllerContext, bindingContext, propertyDescriptor,
@@ -1231,9 +1232,21 @@ namespace MiroLin.Web.Binders
 			Type modelType = propertyDescriptor.PropertyType;
 			Type ownerType = GetOwnerType(modelType);
 			var propertyNameOfNearestOwner = GetNestedParentPropertyName(ownerType, prefix);
-			object childListPropertyValue = GetPropertyValueByOwner(ownerType, propertyNameOfNearestOwner);
-			InitializeCollectionOfChilds(controllerContext, bindingContext, modelType, prefix,
-										 childListPropertyValue as IEnumerable);
+			// A stored entity's table takes its posted rows (the changed and the new ones) into its stored collection, a changed
+			// row onto the stored item of its id: its other rows are kept and the collection stays the one NHibernate holds.
+			bool isStored = bindingContext.Model is IEntity entity && !entity.IsTransient();
+			object childListPropertyValue = isStored ? propertyDescriptor.GetValue(bindingContext.Model) : GetPropertyValueByOwner(ownerType, propertyNameOfNearestOwner);
+			if (isStored && childListPropertyValue is IEnumerable<IEntity> storedRows)
+				_storedRows.Value[prefix] = storedRows;
+			try
+			{
+				InitializeCollectionOfChilds(controllerContext, bindingContext, modelType, prefix,
+											 childListPropertyValue as IEnumerable);
+			}
+			finally
+			{
+				_storedRows.Value.Remove(prefix);
+			}
 			return childListPropertyValue;
 		}
 
