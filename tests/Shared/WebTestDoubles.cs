@@ -73,6 +73,7 @@ namespace ALRIMEX.Web.Tests
         public override System.Collections.Specialized.NameValueCollection QueryString => HttpUtility.ParseQueryString(_url.Query);
         public override System.Collections.Specialized.NameValueCollection Form => _form;
         public override System.Collections.Specialized.NameValueCollection Headers => _empty;
+        public override System.Collections.Specialized.NameValueCollection ServerVariables => _empty;
         public override string this[string key] => null;
         public override bool IsLocal => false;
         public override RequestContext RequestContext { get; set; }
@@ -85,6 +86,7 @@ namespace ALRIMEX.Web.Tests
         public TestUnvalidatedValues(System.Collections.Specialized.NameValueCollection values, System.Collections.Specialized.NameValueCollection form) { _values = values; _form = form; }
         public override System.Collections.Specialized.NameValueCollection QueryString => _values;
         public override System.Collections.Specialized.NameValueCollection Form => _form;
+        public override HttpCookieCollection Cookies => new HttpCookieCollection();
     }
 
     public class TestResponse : HttpResponseBase

@@ -1135,12 +1135,15 @@ namespace MiroLin.Web.Binders
 			Type extendersType = modelType.GetGenericSubclassLike(typeof(EntityWithExtenders<,>)).GetGenericArguments()[0];
 			Type idType = extendersType.GetGenericSubclassLike(typeof(Entity<>)).GetGenericArguments()[0];
 			// An edit's card (the route's id posted as the entity's) is bound onto the stored entity, so that what the card
-			// does not post (its details, a contact's phones) stays as stored; any other card, and a view model's (not stored:
-			// its controller maps it onto the stored entity), onto a new template.
+			// does not post (its details, a contact's phones, a profile's disabled kind) stays as stored: a view model's (not
+			// stored: its controller maps it onto the stored entity) onto the view model of the stored entity; any other card
+			// onto a new template. It is loaded with its details, as the edit card loads it: a refused card (its entity evicted)
+			// is drawn again with them.
 			var id = bindingContext.ValueProvider.GetValue("id");
 			object entityWithExtender = id?.AttemptedValue != null && id.AttemptedValue == bindingContext.ValueProvider.GetValue("Entity.Id")?.AttemptedValue
-				&& !typeof(ViewModels.IViewModel).IsAssignableFrom(extendersType)
-				? RepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType)) : null;
+				? typeof(ViewModels.IViewModel).IsAssignableFrom(extendersType)
+					? ViewModels.ViewRepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType), EagerLoadingMode.CascadeDetails)
+					: RepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType), EagerLoadingMode.CascadeDetails) : null;
 			if (!modelType.IsInstanceOfType(entityWithExtender))
 				entityWithExtender = GenericTools.CallGenericStaticMethod<object>(typeof(BaseConfigurableModelBinder),
 					() => GetNewEntityWithExtenders<IEntity<int>, int>(), new[] { extendersType, idType }, null);

@@ -139,10 +139,7 @@ namespace MiroLin.Web.Binders
                 {
                     break;
                 }
-                if (ownerId == null)
-                {
-                    continue;
-                }
+                // A new owner whose id is typed in (a currency's code) posts an empty owner id: its field is bound all the same.
 
                 TypeReflection.GetPropertyOrRaise(entity.GetType(), "OwnrId").SetValue(entity, ownerId);
 
@@ -187,6 +184,13 @@ namespace MiroLin.Web.Binders
                 if (!TryGetUdfPropertyValue(udfBindingInfo, prefix, flag, valueType, valueKey, out var valueObj))
                 {
                     break;
+                }
+                // A value that does not convert (a non-number in a number field) is refused with the program's message.
+                var valueState = bindingContext.ModelState[BaseConfigurableModelBinder.CreateSubPropertyName(prefix, valueKey)];
+                if (valueState != null && valueState.Errors.Any(e => e.Exception != null && string.IsNullOrEmpty(e.ErrorMessage)))
+                {
+                    valueState.Errors.Clear();
+                    valueState.Errors.Add(SR.IncorrectDataFormat);
                 }
 
                 if (udfDef.UDFTp.DType == UDFDataType.DateTime)
