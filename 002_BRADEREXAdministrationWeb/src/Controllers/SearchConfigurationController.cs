@@ -150,13 +150,15 @@ namespace BRADEREX.Administration.Web.Controllers
 
         /// <summary>
         /// The return address is appended as the ret query value so the edit page can lead back to
-        /// where the user came from.
+        /// where the user came from. The configuration's id is in the address: the card posts back to it,
+        /// so the post is bound onto the stored configuration (its read-only IsActive, not posted, keeps its value).
         /// </summary>
         private static string GetEditConfigUrl(string redirectUrl)
         {
             return
                 ControllerTools.GetControllerActionLink<SearchConfigurationController>(
                     controller => controller.EditSearchConfig())
+                + IocContainer.Get<ISearchConfigurationRepository>().GetAll().First().Id.ToString(System.Globalization.CultureInfo.InvariantCulture)
                 + "?ret=" + redirectUrl;
         }
 
