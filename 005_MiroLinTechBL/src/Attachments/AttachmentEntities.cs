@@ -19,6 +19,16 @@ namespace MiroLin.Tech.BL.Attachments
         public virtual bool IsPredefined { get; set; }
     }
 
+    /// <summary>The cards with attachments know the types by their name: each type has one, its own.</summary>
+    public class AttachmentTypeValidator : MiroLin.BL.Validation.ValidationDefEx<AttachmentType>
+    {
+        public AttachmentTypeValidator()
+        {
+            DefineUniqueIndex(x => x.Name);
+            Define(x => x.Name).NotNullableAndNotEmpty();
+        }
+    }
+
     /// <summary>What an attached file is for (contract, identity document...).</summary>
     [ClassId("D8C25A91-3E7B-4F06-B1D4-92A6E0F7C358")]
     [DisplayResource(typeof(SR))]
