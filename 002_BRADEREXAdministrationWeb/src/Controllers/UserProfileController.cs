@@ -52,14 +52,15 @@ namespace BRADEREX.Administration.Web.Controllers
                 throw new ArgumentNullException(nameof(actionName));
             }
 
-            var userProfileVm = entity as EntityWithExtenders<UserProfileVM, long>;
+            // The card's view model (drawn) or the profile (edited, deleted): both are profiles.
+            var userProfile = (entity as IEntityWithExtenders)?.Entity as UserProfile;
 
-            if (userProfileVm?.Entity != null && IsProfileNotModifiable(userProfileVm.Entity))
+            if (userProfile != null && IsProfileNotModifiable(userProfile))
             {
                 return NotModifiableAvailability;
             }
 
-            if (userProfileVm?.Entity != null && userProfileVm.Entity.Type == UserProfileType.Personal &&
+            if (userProfile != null && userProfile.Type == UserProfileType.Personal &&
                 actionName.StartsWith("Delete", StringComparison.InvariantCulture))
             {
                 return PersonalProfileDeleteAvailability;

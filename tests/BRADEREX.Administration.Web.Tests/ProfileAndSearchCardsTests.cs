@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Web.Mvc;
+using BRADEREX.Administration.Web.Controllers;
+using BRADEREX.Administration.Web.Models.UserProfile;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.FullText;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+
+namespace BRADEREX.Administration.Web.Tests
+{
+    public partial class AdministrationWebTests
+    {
+        private static long SaveProfile(UserProfileType type)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                return IocContainer.Get<IRepository<UserProfile, long>>().Update(new UserProfile { Code = "P" + DateTime.Now.Ticks.ToString().Substring(8), Type = type }).Id;
+        }
+
+        private static UserProfile StoredProfile(long id)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                return IocContainer.Get<IRepository<UserProfile, long>>().Get(id);
+        }
+
+        /// <summary>A group profile's edit card posted back as drawn (its kind a disabled select, not posted) is bound with the profile's kind
+        /// (the controller maps the bound card onto the stored profile).</summary>
+        [TestMethod]
+        public void UserProfileCard_PostedUnchanged_KeepsItsKind()
+        {
+            var id = SaveProfile(UserProfileType.Group);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = CreateController("Administration", "UserProfile", "Edit", new NameValueCollection { { "id", id.ToString() },
+                    { "Entity.Id", id.ToString() }, { "Entity.Ver", "0" }, { "Entity.Code", StoredProfile(id).Code }, { "Entity.Description", "Group" } });
+                Assert.AreEqual(UserProfileType.Group, BindCard<UserProfileVM, long>(controller).Entity.Type);
+            }
+        }
+
+        /// <summary>The profile card's check, handed the stored profile as the card's edit and delete hand it: the public profile is not
+        /// modifiable, a personal profile's delete is refused (its user's pages read it).</summary>
+        [TestMethod]
+        public void UserProfileCard_RefusesThePublicProfilesEditAndAPersonalProfilesDelete()
+        {
+            var personal = SaveProfile(UserProfileType.Personal);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var profiles = IocContainer.Get<IRepository<UserProfile, long>>();
+                var publicProfile = profiles.Queryable.FirstOrDefault(p => p.Code == "Public") ?? profiles.Update(new UserProfile { Code = "Public", Type = UserProfileType.Group });
+                var controller = CreateController("Administration", "UserProfile", "DeleteSingle");
+                int? Availability(long id, string action) => (int?)typeof(UserProfileController).GetMethod("GetActionsAvailability", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(controller, new object[] { profiles.GetWithExtenders(id, EagerLoadingMode.FirstLevelRelations), null, action });
+                Assert.AreEqual(8, Availability(publicProfile.Id, "Edit"));
+                Assert.AreEqual(16, Availability(personal, "DeleteSingle"));
+            }
+        }
+
+        /// <summary>The search configuration's card, opened from its list and posted back as drawn (its read-only IsActive not posted), keeps it active.</summary>
+        [TestMethod]
+        public void SearchConfigurationCard_PostedAsDrawn_StaysActive()
+        {
+            string url;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var configs = IocContainer.Get<ISearchConfigurationRepository>();
+                configs.SynchronizeDefaultConfigsWithDB();
+                var config = configs.GetAll().First();
+                config.IsActive = true;
+                configs.Update(config);
+                url = ((RedirectResult)((SearchConfigurationController)CreateController("Administration", "SearchConfiguration", "Index")).Index(null, null)).Url;
+            }
+            var id = url.Split('?')[0].Split('/').Last();
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var config = IocContainer.Get<ISearchConfigurationRepository>().GetAll().First();
+                var controller = (SearchConfigurationController)CreateController("Administration", "SearchConfiguration", "EditSearchConfig", new NameValueCollection { { "id", id },
+                    { "Entity.Id", config.Id.ToString() }, { "Entity.Code", config.Code }, { "Entity.Description", config.Description } });
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                IocContainer.Get<ISessionHelper>().Evict(config);
+                controller.EditSearchConfig(BindCard<SearchConfiguration, int>(controller));
+            }
+            using (IocContainer.BeginScope())
+                Assert.IsTrue(IocContainer.Get<ISearchConfigurationRepository>().GetAll().First().IsActive);
+        }
+
+        /// <summary>A second attachment type with the name of another is refused with the program's message (the cards with attachments
+        /// know the types by their name).</summary>
+        [TestMethod]
+        public void AttachmentType_WithTheNameOfAnother_IsRefused()
+        {
+            var name = "AT" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var types = IocContainer.Get<IRepository<MiroLin.Tech.BL.Attachments.AttachmentType, short>>();
+                types.Update(new MiroLin.Tech.BL.Attachments.AttachmentType { Name = name, Extension = "pdf" });
+                var refused = Assert.ThrowsException<ValidationException>(() => types.Update(new MiroLin.Tech.BL.Attachments.AttachmentType { Name = name, Extension = "txt" }));
+                StringAssert.Contains(refused.Message, "Name");
+            }
+        }
+    }
+}
