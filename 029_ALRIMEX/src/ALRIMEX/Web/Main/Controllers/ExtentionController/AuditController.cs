@@ -57,12 +57,12 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
         /// <summary>The audit grid's rows: the entities of the ids (comma-separated) as they are now, as the grid's rows are (id and the view's columns).</summary>
         [ReadOnlyContext]
-        public virtual ActionResult _RevisionsList(string entityIds, string viewId)
+        public virtual ActionResult _RevisionsList(string ids, string viewSettingsId)
         {
-            var ids = (entityIds ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+            var entityIds = (ids ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(s => (TId)Convert.ChangeType(s.Trim(), typeof(TId), CultureInfo.InvariantCulture)).ToArray();
-            var view = CreateAuditModel(viewId, ids, false).GetParametersView();
-            var rows = AuditHelper<TEntity, TId>.GetAuditedEntitiesList(ids, view);
+            var view = CreateAuditModel(viewSettingsId, entityIds, false).GetParametersView();
+            var rows = AuditHelper<TEntity, TId>.GetAuditedEntitiesList(entityIds, view);
             return GetSecureJsonResult(new { Data = rows.Select(r => BaseGridController<TEntity, TId, TModel, TFRContainer>.GridRow(r, view)), Total = rows.Count });
         }
 

@@ -21,10 +21,10 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 		ActionResult DeletedAudit(string viewId);
 
 		/// <summary>
-		/// entityIds is passed as a single string, not as a TId array like Audit, so the
-		/// implementation has to split and parse it.
+		/// ids is passed as a single string (the audit grid's "1,2,"), not as a TId array like Audit, so the
+		/// implementation has to split and parse it; viewSettingsId is the grid's view.
 		/// </summary>
-		ActionResult _RevisionsList(string entityIds, string viewId);
+		ActionResult _RevisionsList(string ids, string viewSettingsId);
 
 		/// <summary>
 		/// Список удаленных ревизий
