@@ -45,5 +45,19 @@ namespace BRADEREX.Administration.Web.Tests
                 Assert.IsTrue(CryptoAPI.IsPasswordMatchingToKey(password, crypto.EncryptedKeyID));
             }
         }
+
+        /// <summary>The card's database fields: the server, name and schema of the connection the site uses, and the schema's version.</summary>
+        [TestMethod]
+        public void PlatformManagement_ShowsTheDatabaseOfTheConnection()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                MiroLin.Tech.BL.Settings.DBVersionInfo.SetScriptVer("7.2");
+                var card = new PlatformManagementVM();
+                Assert.AreEqual("postgres|public|7.2", card.DBName + "|" + card.SchemaName + "|" + card.DBVersion);
+                StringAssert.Contains(card.DBServerName, "127.0.0.1");
+            }
+        }
     }
 }

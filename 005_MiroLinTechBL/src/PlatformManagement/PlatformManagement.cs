@@ -25,10 +25,22 @@ namespace MiroLin.Tech.BL.PlatformManagement
         public virtual float RedisServiceStatus { get; set; }
         public virtual string AppVersion => GetType().Assembly.GetName().Version.ToString();
         public virtual string ServerName => Environment.MachineName;
-        public virtual string DBServerName { get; set; }
-        public virtual string DBName { get; set; }
-        public virtual string SchemaName { get; set; }
-        public virtual string DBVersion { get; set; }
+        // The database of the connection the site uses: its server, its name, the schema its tables (the version's among them) are in
+        // as the database's metadata gives it (as the schema update reads it), and the schema's version (its last migration script).
+        public virtual string DBServerName => IocContainer.Get<ISessionHelper>().Connection.DataSource;
+        public virtual string DBName => IocContainer.Get<ISessionHelper>().DBName;
+        public virtual string SchemaName => new NHibernate.Tool.hbm2ddl.DatabaseMetadata(IocContainer.Get<ISessionHelper>().Connection,
+                IocContainer.Get<ISessionHelper>().GetSessionImplementation().Factory.Dialect)
+            .GetTableMetadata(EntityMetaDataManager.EntityMetaData(typeof(Settings.AppSettingStore)).TableName, null, null, false)?.Schema;
+        public virtual string DBVersion
+        {
+            get
+            {
+                // A schema the schema worker made (no migration script run on it): when its metadata was made.
+                var version = Settings.DBVersionInfo.Load();
+                return version.ScriptVer ?? version.MetadataStamp?.ToString("o", System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
         public virtual string PathToLuceneSrv { get; set; }
         public virtual bool CryptoAPIPassword_IsCurrentPasswordDefault { get; set; }
         public virtual bool CryptoAPIPassword_IsDefaultPassword { get; set; }
