@@ -1137,13 +1137,13 @@ namespace MiroLin.Web.Binders
 			// An edit's card (the route's id posted as the entity's) is bound onto the stored entity, so that what the card
 			// does not post (its details, a contact's phones, a profile's disabled kind) stays as stored: a view model's (not
 			// stored: its controller maps it onto the stored entity) onto the view model of the stored entity; any other card
-			// onto a new template. It is loaded with its details, as the edit card loads it: a refused card (its entity evicted)
-			// is drawn again with them.
+			// onto a new template. It is loaded with its details and relations: a refused card (its entity evicted)
+			// is drawn again with them (a bank's identifiers and groups).
 			var id = bindingContext.ValueProvider.GetValue("id");
 			object entityWithExtender = id?.AttemptedValue != null && id.AttemptedValue == bindingContext.ValueProvider.GetValue("Entity.Id")?.AttemptedValue
 				? typeof(ViewModels.IViewModel).IsAssignableFrom(extendersType)
-					? ViewModels.ViewRepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType), EagerLoadingMode.CascadeDetails)
-					: RepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType), EagerLoadingMode.CascadeDetails) : null;
+					? ViewModels.ViewRepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType), EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)
+					: RepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType), EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations) : null;
 			if (!modelType.IsInstanceOfType(entityWithExtender))
 				entityWithExtender = GenericTools.CallGenericStaticMethod<object>(typeof(BaseConfigurableModelBinder),
 					() => GetNewEntityWithExtenders<IEntity<int>, int>(), new[] { extendersType, idType }, null);
