@@ -1,15 +1,17 @@
 namespace MiroLin.Web
 {
-    /// <summary>Bits of UserActionDescriptor.AvailabilityMode matched against the card's availability: 1 new card, Edit, View; 15 = all.</summary>
+    /// <summary>Bits of UserActionDescriptor.AvailabilityMode matched against the card's availability: 1 new card, Edit, View.</summary>
     public static class UserActionMode
     {
         public const int Edit = 2, View = 4;
     }
 
-    /// <summary>Availability modes of card actions (OR-ed bit sets of UserActionMode plus state bits).</summary>
+    /// <summary>Availability modes of card actions (OR-ed bit sets of UserActionMode plus state bits). Always is every card's mode
+    /// (new, Edit, View), not the state bit 8 a card that is not modifiable is given (a public profile, a predefined parameter, a
+    /// balancing statement): such a card offers only the actions that name it (Details 12, Clone 14).</summary>
     public static class AvailabilityMode
     {
-        public const int Always = 15, WhenClone = UserActionMode.Edit | UserActionMode.View,
+        public const int Always = 7, WhenClone = UserActionMode.Edit | UserActionMode.View,
             WhenActive = WhenClone | 16, WhenNotActive = WhenClone | 32, CreateUpdateActionsSplitCommonScreen = 64, ForceShowAction = 128, Other = 256;
     }
 }
