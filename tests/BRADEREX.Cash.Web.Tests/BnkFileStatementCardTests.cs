@@ -95,6 +95,17 @@ namespace BRADEREX.Cash.Web.Tests
 
         /// <summary>(Posting answered "... IFileStatementImportHelper`1[BnkFileStatement] doesn't have any handler": no installer registered it.)</summary>
         [TestMethod]
+        public void BnkFileStatement_WhoseClosingBalanceDoesNotMatchItsEntries_IsRefusedByTheBalanceCheck()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var link = PostedToCash(tag, 1300m);
+            Assert.AreEqual(FileStatementImportState.RejectedOnStatementLevel, link.State);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.IsFalse(IocContainer.Get<IRepository<BankTransaction, long>>().Queryable.Any(t => t.Account.Master.Code == "A" + tag));
+        }
+
+        [TestMethod]
         public void BnkFileStatement_PostedToCash_ItsEntriesBecomeTheAccountsBankTransactions()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);

@@ -54,6 +54,15 @@ namespace MiroLin.Tech.BL.RecEngine
         public virtual string Result { get; set; }
     }
 
+    /// <summary>An operation's result is a long text (a statement's refusal by its balance check is longer than 255 characters).</summary>
+    public class OperationStatisticsNhibMap : NHibernate.Mapping.ByCode.Conformist.ClassMapping<OperationStatistics>
+    {
+        public OperationStatisticsNhibMap()
+        {
+            Property(x => x.Result, m => m.SetNVarcharMax());
+        }
+    }
+
     /// <summary>Non-generic root of the reconciliation engines.</summary>
     public abstract class RcnEngineBaseNS
     {
