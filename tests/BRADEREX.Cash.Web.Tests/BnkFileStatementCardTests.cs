@@ -93,7 +93,7 @@ namespace BRADEREX.Cash.Web.Tests
                 return IocContainer.Get<IRepository<BnkFileStatementLink2Cash, long>>().Queryable.Single(l => l.Master.Id == statementId);
         }
 
-        /// <summary>(Posting answered "... IFileStatementImportHelper`1[BnkFileStatement] doesn't have any handler": no installer registered it.)</summary>
+        /// <summary>(Posting answered "could not insert OperationStatistics": the check's refusal is longer than 255 characters.)</summary>
         [TestMethod]
         public void BnkFileStatement_WhoseClosingBalanceDoesNotMatchItsEntries_IsRefusedByTheBalanceCheck()
         {
@@ -105,6 +105,7 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.IsFalse(IocContainer.Get<IRepository<BankTransaction, long>>().Queryable.Any(t => t.Account.Master.Code == "A" + tag));
         }
 
+        /// <summary>(Posting answered "... IFileStatementImportHelper`1[BnkFileStatement] doesn't have any handler": no installer registered it.)</summary>
         [TestMethod]
         public void BnkFileStatement_PostedToCash_ItsEntriesBecomeTheAccountsBankTransactions()
         {
