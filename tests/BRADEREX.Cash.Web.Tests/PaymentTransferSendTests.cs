@@ -82,7 +82,7 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>Two Ready treasury transfers between two companies' accounts are sent by their send job: the service takes them (the credited account read as the account it is).</summary>
+        /// <summary>Two Ready treasury transfers between two companies' accounts are sent by their send job: the service takes them (the credited account read as the account it is) and they end Sent.</summary>
         [TestMethod]
         public void TreasuryTransfers_SentByTheSendJob_AreTakenByTheService()
         {
@@ -112,6 +112,12 @@ namespace BRADEREX.Cash.Web.Tests
                 }
                 var send = new SCServiceSendTreasuryTransfersHandlerMulti();
                 Assert.AreEqual("TreasuryTransfer " + BL.SR.SendToBankSuccessfully, Job(send, send.SerializeParamsTyped(new TransactionSendTaskParams { Ids = { ids[0], ids[1] } }), sender));
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                { // the status read right after the send: both Sent, in their batch
+                    var ended = IocContainer.Get<IRepository<BalancingTransfer, long>>().Queryable.Where(t => ids.Contains(t.Id)).ToList();
+                    Assert.AreEqual("Sent True Sent True", string.Join(" ", ended.Select(t => t.LifecycleStatus + " " + (t.BankingBatch != null))), string.Join("; ", ended.Select(t => t.Warnings)));
+                }
             }
             finally
             {

@@ -20,15 +20,15 @@ namespace BRADEREX.Cash.BL.Data.Payment
         {
             Define(e => e.IdServiceJob).NotNullableAndNotEmpty();
             Define(e => e.Number).MaxLength(16);
-            // A batch with no linked transfers always passes. Otherwise every stored balancing
-            // transfer that references it must be in SendError.
+            // A batch from which no transfer is being detached passes. Otherwise every stored
+            // balancing transfer that references it must be in SendError.
             this.ValidateInstance.ByForBusinessLogicOnly((entity, ctx) =>
             {
                 var valid = true;
                 var entityId = entity.Id;
-                // Also true when Transfers is empty, since All over an empty set returns true.
-                var hasEmpty = entity.Transfers.All(t => t.BankingBatch == null);
-                if (hasEmpty)
+                // A transfer still in the set whose batch link was cleared is being detached.
+                var hasEmpty = entity.Transfers.Any(t => t.BankingBatch == null);
+                if (!hasEmpty)
                 {
                     return valid;
                 }
