@@ -117,11 +117,14 @@ namespace MiroLin.Web
 			_scripts.Clear(); _css.Clear(); _inlineCss.Clear(); _onDocumentReady.Clear(); _onReady.Clear();
 		}
 
-		/// <summary>The toasts collected for this response, shown by the client toastr library.</summary>
+		/// <summary>The toasts not drawn yet, shown by the client toastr library.</summary>
 		public static IHtmlString RenderToasts()
 		{
 			var toasts = IocContainer.Get<IToastrHelper>();
-			return toasts.Toasts.Count == 0 ? new HtmlString("") : Script("jQuery(function(){ (" + toasts.ToJson() + ").forEach(function(t){ toastr[t.type](t.messages.join('<br/>'), t.title); }); });");
+			var json = toasts.ToJson();
+			if (toasts.Toasts.Count == 0) return new HtmlString("");
+			toasts.Toasts.Clear(); // drawn once
+			return Script("jQuery(function(){ (" + json + ").forEach(function(t){ toastr[t.type](t.messages.join('<br/>'), t.title); }); });");
 		}
 	}
 }

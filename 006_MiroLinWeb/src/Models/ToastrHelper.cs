@@ -12,10 +12,20 @@ namespace MiroLin.Web.Models
 		public ToastrType Type { get; set; }
 	}
 
-	/// <summary>Collects the toasts of one response.</summary>
+	/// <summary>Collects the toasts until a page draws them: kept in the user's session, so that a card's toast reaches the page
+	/// its redirect opens (without a session, those of this response).</summary>
 	public class ToastrHelper : IToastrHelper
 	{
-		public List<Toastr> Toasts { get; } = new List<Toastr>();
+		private readonly List<Toastr> _toasts = new List<Toastr>();
+
+		public List<Toastr> Toasts
+		{
+			get
+			{
+				var session = System.Web.HttpContext.Current?.Session;
+				return session == null ? _toasts : (List<Toastr>)(session[nameof(Toasts)] ?? (session[nameof(Toasts)] = new List<Toastr>()));
+			}
+		}
 
 		public void AddToast(string title, IEnumerable<string> messages, ToastrType type) =>
 			Toasts.Add(new Toastr { Title = title, Messages = (messages ?? Enumerable.Empty<string>()).ToList(), Type = type });
