@@ -93,8 +93,9 @@ namespace MiroLin.BL
 				var owner = member.GetRootMember().ReflectedType;
 				var target = member.LocalMember.GetPropertyOrFieldType();
 				// An entity's only reference to an extender (a statement's Account2Rec or Account2Cash) is named by the extender's
-				// key column (RC2ACC_ID, CSH2ACC_ID), as the modules' SQL joins it.
-				var column = member.PreviousPath == null && MappingConvention.IsExtender(target) && owner.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Count(p => p.PropertyType == target && inspector.IsPersistentProperty(p)) == 1
+				// key column (RC2ACC_ID, CSH2ACC_ID), as the modules' SQL joins it; a detail row's Owner (an import error's statement
+				// link) keeps OWNER_ID, the key its owner's collection reads.
+				var column = member.PreviousPath == null && MappingConvention.IsExtender(target) && !(MappingConvention.IsPsevdoComponent(owner) && member.LocalMember.Name == nameof(CmpPsevdoOwned<long, object>.Owner)) && owner.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Count(p => p.PropertyType == target && inspector.IsPersistentProperty(p)) == 1
 					? MappingConvention.PKNameForEntity(target) : member.ToColumnName().ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX;
 				map.Column(column);
 				// A registered FK name is the base of the constraint's name (several references may share it), not the column.

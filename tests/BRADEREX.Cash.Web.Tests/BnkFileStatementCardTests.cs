@@ -93,7 +93,8 @@ namespace BRADEREX.Cash.Web.Tests
                 return IocContainer.Get<IRepository<BnkFileStatementLink2Cash, long>>().Queryable.Single(l => l.Master.Id == statementId);
         }
 
-        /// <summary>(Posting answered "could not insert OperationStatistics": the check's refusal is longer than 255 characters.)</summary>
+        /// <summary>(Posting answered "could not insert OperationStatistics": the check's refusal is longer than 255 characters. The
+        /// statement's card showed no refusal: its link's errors were written in a column their collection does not read.)</summary>
         [TestMethod]
         public void BnkFileStatement_WhoseClosingBalanceDoesNotMatchItsEntries_IsRefusedByTheBalanceCheck()
         {
@@ -102,7 +103,11 @@ namespace BRADEREX.Cash.Web.Tests
             Assert.AreEqual(FileStatementImportState.RejectedOnStatementLevel, link.State);
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
                 Assert.IsFalse(IocContainer.Get<IRepository<BankTransaction, long>>().Queryable.Any(t => t.Account.Master.Code == "A" + tag));
+                Assert.IsTrue(IocContainer.Get<IRepository<BnkFileStatementLink2Cash, long>>().Queryable.Any(l => l.Id == link.Id // its errors as its card reads them
+                    && l.ImportErrors.Any(e => e.Description.Contains(nameof(BRADEREX.GeneralSetup.BL.SR.BC_DiscrepancyOpeningAndClosingBalanceDoesntMatchToSumEntriesAmounts)))));
+            }
         }
 
         /// <summary>(Posting answered "... IFileStatementImportHelper`1[BnkFileStatement] doesn't have any handler": no installer registered it.)</summary>

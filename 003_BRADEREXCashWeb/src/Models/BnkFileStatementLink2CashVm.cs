@@ -51,9 +51,11 @@ namespace BRADEREX.Cash.Web.Models
             ModificationDateTime = data.ModificationDateTime;
             AccountRef           = data.AccountRef;
             // Errors are added one by one to this instance's own collection instead of sharing the
-            // entity's collection. Entries already present stay, so calling this twice duplicates
-            // them.
-            data.ImportErrors.ToList().ForEach(er => ImportErrors.Add(er));
+            // entity's collection, as the card shows them: their stored (serialized) texts localized.
+            // Entries already present stay, so calling this twice duplicates them.
+            data.ImportErrors.ToList().ForEach(er => ImportErrors.Add(new BnkFileStatementLink2CashImportError { Id = er.Id, Level = er.Level,
+                Description = MiroLin.BL.Localization.LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.Description),
+                PropertyName = MiroLin.BL.Localization.LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.PropertyName) }));
             Run                  = data.Run;
         }
         /// <summary>

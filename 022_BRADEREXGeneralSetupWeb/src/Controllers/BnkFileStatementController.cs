@@ -60,8 +60,9 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 			ModuleID moduleID = (postToRec ? ModuleID.Rec : 0) | (postToCash ? ModuleID.Cash : 0);
 			try
 			{
-				// Any failure, including a balance control rejection when overrideBC is false, is
-				// caught below and shown as a dialog instead of a redirect.
+				// A failure is caught below and shown as a dialog instead of a redirect. A balance
+				// control rejection (overrideBC false) is none: it is kept on the statement's link
+				// (its state and import errors, shown on the statement's card).
 				IocContainer.Get<IFileStatementImportHelper<BnkFileStatement>>().PostStatement(id, moduleID, overrideBC);
 			}
 			catch (Exception e)
