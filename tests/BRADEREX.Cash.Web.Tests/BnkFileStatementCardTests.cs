@@ -69,6 +69,8 @@ namespace BRADEREX.Cash.Web.Tests
                 }
                 statementId = statement.Id;
                 profileId = Save<UserProfile, long>(new UserProfile { Code = "CASH" + tag, Type = UserProfileType.Personal }).Id;
+                if (IocContainer.Get<IUserProfileRepository>().GetPublicProfile() == null) // the tenant's settings are kept on it
+                    Save<UserProfile, long>(new UserProfile { Code = "PUBLIC", Type = UserProfileType.Public });
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
