@@ -121,10 +121,10 @@ namespace MiroLin.Web
 		public static IHtmlString RenderToasts()
 		{
 			var toasts = IocContainer.Get<IToastrHelper>();
-			var json = toasts.ToJson();
 			if (toasts.Toasts.Count == 0) return new HtmlString("");
+			var script = Script("jQuery(function(){ (" + toasts.ToJson() + ").forEach(function(t){ toastr[t.type](t.messages.join('<br/>'), t.title); }); });");
 			toasts.Toasts.Clear(); // drawn once
-			return Script("jQuery(function(){ (" + json + ").forEach(function(t){ toastr[t.type](t.messages.join('<br/>'), t.title); }); });");
+			return script;
 		}
 	}
 }
