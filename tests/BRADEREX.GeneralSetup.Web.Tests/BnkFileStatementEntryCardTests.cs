@@ -51,5 +51,25 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null; // the list's user is not stored: later saves name no user
             }
         }
+
+        /// <summary>The Bank Area dashboard's statements portlet (predefined filter 1, today's statements, in view 1) lists a statement made today, created at its time of day.</summary>
+        [TestMethod]
+        public void BnkFileStatementList_TodaysStatementsFilter_ListsAStatementMadeToday()
+        {
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                id = IocContainer.Get<IRepository<BnkFileStatement, long>>().Update(new BnkFileStatement { SourceStatementId = "TS" + DateTime.Now.Ticks.ToString().Substring(8) }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                StringAssert.Contains(((dynamic)CreateController("Common", "BnkFileStatement", "_List"))._List(new Kendo.Mvc.UI.DataSourceRequest { Page = 1, PageSize = 1000 }, "1", "1").Content,
+                    "\"Id\":" + id + ",");
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+            }
+        }
     }
 }

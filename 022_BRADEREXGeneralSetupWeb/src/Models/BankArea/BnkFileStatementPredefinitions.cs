@@ -22,8 +22,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
             if (parametersFilter == null) throw new ArgumentNullException(nameof(parametersFilter));
             parametersFilter.Code = SR.TodayStatements;
 
-            // The value is the current date as a sliding-date formula, not a fixed date.
-            parametersFilter.AddFilter<BnkFileStatement>(x => x.CreationDateTime, FilterOperator.Equal, SlidingDateCalculator.CurrentDate().ToFormula());
+            // The values are sliding-date formulas, not fixed dates: created from today's midnight to tomorrow's.
+            parametersFilter.AddFilter<BnkFileStatement>(x => x.CreationDateTime, FilterOperator.GreaterThanOrEqual, SlidingDateCalculator.CurrentDate().ToFormula());
+            parametersFilter.AddFilter<BnkFileStatement>(x => x.CreationDateTime, FilterOperator.LessThan, SlidingDateCalculator.CurrentDateWithDayTimeLag(1).ToFormula());
         }
     }
     /// <summary>
@@ -74,7 +75,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.BankArea
         {
             if (parametersFilter == null) throw new ArgumentNullException(nameof(parametersFilter));
             parametersFilter.Code = SR.TodayImpBankEntries;
-            parametersFilter.AddFilter<BnkFileStatementEntry>(x => x.ParentStatement.CreationDateTime, FilterOperator.Equal, SlidingDateCalculator.CurrentDate().ToFormula());
+            parametersFilter.AddFilter<BnkFileStatementEntry>(x => x.ParentStatement.CreationDateTime, FilterOperator.GreaterThanOrEqual, SlidingDateCalculator.CurrentDate().ToFormula());
+            parametersFilter.AddFilter<BnkFileStatementEntry>(x => x.ParentStatement.CreationDateTime, FilterOperator.LessThan, SlidingDateCalculator.CurrentDateWithDayTimeLag(1).ToFormula());
         }
     }
     [ViewApplicability(Id = "1")]
