@@ -107,5 +107,15 @@ namespace MiroLin.BL.Tests
 
             Assert.AreEqual(new System.DateTime(2018, 8, 24), SlidingDate.SlidingDateCalculator.CalculateSlidingDate(formula, null, new System.DateTime(2018, 8, 27), null));
         }
+
+        /// <summary>A date filter's value as the KPIs' list links write it (the program's date-with-time format) is read with its time.</summary>
+        [TestMethod]
+        public void FilterValue_InTheProgramsDateTimeFormat_IsReadWithItsTime()
+        {
+            var endOfTheDay = new System.DateTime(2026, 12, 15, 23, 59, 59);
+            var value = endOfTheDay.ToString(Localization.BaseLocalizationHelper.CSharpDateTimeFormat, System.Globalization.CultureInfo.InvariantCulture);
+
+            Assert.AreEqual(endOfTheDay, new FilterParameterConverter(typeof(System.DateTime)).ConvertValue(value, System.Globalization.CultureInfo.InvariantCulture));
+        }
     }
 }

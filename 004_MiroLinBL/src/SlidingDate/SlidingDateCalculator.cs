@@ -83,11 +83,11 @@ namespace MiroLin.BL.SlidingDate
         /// <summary>A fixed date as value text that CalculateDate reads back.</summary>
         public static string ToFixedDate(DateTime date) => date.ToString(FIXED_DATE_FORMAT, CultureInfo.InvariantCulture);
 
-        /// <summary>The day a formula gives today, or the fixed date read by <paramref name="parse"/> (default: ISO, then the current culture).</summary>
+        /// <summary>The day a formula gives today, or the fixed date (with its time, if written) read by <paramref name="parse"/> (default: ISO, the program's formats, then the current culture).</summary>
         public static DateTime CalculateDate(string value, Func<string, DateTime> parse = null) =>
-            CalculateSlidingDate(value, parse ?? ParseFixed, DateTimeHelper.UtcToday, null).Date;
+            CalculateSlidingDate(value, parse ?? ParseFixed, DateTimeHelper.UtcToday, null);
 
-        /// <summary>As CalculateDate, but a fixed value keeps its time and is read with the invariant culture.</summary>
+        /// <summary>As CalculateDate, but a fixed value is read with the invariant culture.</summary>
         public static DateTime CalculateDateRaw(string value) =>
             CalculateSlidingDate(value, s => DateTime.Parse(s, CultureInfo.InvariantCulture), DateTimeHelper.UtcToday, null);
 
@@ -137,7 +137,7 @@ namespace MiroLin.BL.SlidingDate
         }
 
         private static DateTime ParseFixed(string s) =>
-            DateTime.TryParseExact(s, new[] { FIXED_DATE_FORMAT, BaseLocalizationHelper.CSHARP_DATE_FORMAT }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : DateTime.Parse(s, CultureInfo.CurrentCulture);
+            DateTime.TryParseExact(s, new[] { FIXED_DATE_FORMAT, BaseLocalizationHelper.CSHARP_DATE_FORMAT, BaseLocalizationHelper.CSHARP_DATETIME_FORMAT }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : DateTime.Parse(s, CultureInfo.CurrentCulture);
 
         private static DateTime Calculate(SlidingDateModel m, DateTime date, BaseCalendar calendar)
         {
