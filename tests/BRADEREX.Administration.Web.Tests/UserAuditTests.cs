@@ -35,6 +35,8 @@ namespace BRADEREX.Administration.Web.Tests
                 }
 
                 StringAssert.Contains(List("_RevisionsList", "ids=" + user.Id + ",&viewSettingsId=0"), "{\"Id\":" + user.Id);
+                // the id also under the field the page's id column and its rows' revisions address read (AuditModel.EntityIdKey)
+                StringAssert.Contains(List("_RevisionsList", "ids=" + user.Id + ",&viewSettingsId=0"), "\"MiroLin_Tech_BL_Users_User_Id\":" + user.Id);
                 StringAssert.Contains(List("_DeletedRevisionsList", "page=1&pageSize=10"), "\"Total\":0");
                 StringAssert.Contains(List("_RevisionsForAuditHierarchy", "id=" + user.Id + "&page=1&pageSize=10"), "\"Total\":0");
             }

@@ -61,18 +61,28 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         {
             var entityIds = (ids ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(s => (TId)Convert.ChangeType(s.Trim(), typeof(TId), CultureInfo.InvariantCulture)).ToArray();
-            var view = CreateAuditModel(viewSettingsId, entityIds, false).GetParametersView();
+            var model = CreateAuditModel(viewSettingsId, entityIds, false);
+            var view = model.GetParametersView();
             var rows = AuditHelper<TEntity, TId>.GetAuditedEntitiesList(entityIds, view);
-            return GetSecureJsonResult(new { Data = rows.Select(r => BaseGridController<TEntity, TId, TModel, TFRContainer>.GridRow(r, view)), Total = rows.Count });
+            return GetSecureJsonResult(new { Data = rows.Select(r => AuditRow(r, view, model.EntityIdKey)), Total = rows.Count });
         }
 
         /// <summary>One page (from 1) of the deleted entities in their last audited state.</summary>
         [ReadOnlyContext]
         public virtual ActionResult _DeletedRevisionsList(string viewId, int page, int pageSize)
         {
-            var view = CreateAuditModel(viewId, null, true).GetParametersView();
+            var model = CreateAuditModel(viewId, null, true);
+            var view = model.GetParametersView();
             var rows = AuditHelper<TEntity, TId>.GetAuditedEntitiesListOfDeleted(view, Math.Max(page - 1, 0) * pageSize, pageSize, out var count);
-            return GetSecureJsonResult(new { Data = rows.Select(r => BaseGridController<TEntity, TId, TModel, TFRContainer>.GridRow(r, view)), Total = count });
+            return GetSecureJsonResult(new { Data = rows.Select(r => AuditRow(r, view, model.EntityIdKey)), Total = count });
+        }
+
+        /// <summary>The grid's row, its id also under the field the page's id column and revisions address read (the model's EntityIdKey).</summary>
+        private static System.Collections.Generic.Dictionary<string, object> AuditRow(object r, MiroLin.Tech.BL.EntityProjectionSettings.EntityViewParameters view, string idKey)
+        {
+            var row = BaseGridController<TEntity, TId, TModel, TFRContainer>.GridRow(r, view);
+            row[idKey] = row[nameof(IEntity.Id)];
+            return row;
         }
 
         /// <summary>One page (from 1) of the entity's revisions.</summary>
