@@ -67,7 +67,9 @@ namespace MiroLin.Web.Controllers
         private static void ValidateAjaxRequest(AuthorizationContext filterContext)
         {
             HttpContextBase httpContext = filterContext.HttpContext;
-            AntiForgery.Validate(httpContext.Request.Cookies[AntiForgeryConfig.CookieName]?.Value, httpContext.Request.Headers["__RequestVerificationToken"]);
+            // fastcgi-mono-server names a header by its CGI variable (HTTP___REQUESTVERIFICATIONTOKEN), underscores as dashes
+            AntiForgery.Validate(httpContext.Request.Cookies[AntiForgeryConfig.CookieName]?.Value,
+                httpContext.Request.Headers["__RequestVerificationToken"] ?? httpContext.Request.Headers["--RequestVerificationToken"]);
         }
     }
     [AttributeUsage(AttributeTargets.Method)]
