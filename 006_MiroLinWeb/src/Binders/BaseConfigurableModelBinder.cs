@@ -56,6 +56,8 @@ namespace MiroLin.Web.Binders
 		private readonly ThreadLocal<ModelBindingContext> _complexModelBindingContext = new ThreadLocal<ModelBindingContext>();
 		// The stored collections being bound, by their model name: CreateModel binds their posted rows onto their items.
 		private readonly ThreadLocal<Dictionary<string, IEnumerable<IEntity>>> _storedRows = new ThreadLocal<Dictionary<string, IEnumerable<IEntity>>>(() => new Dictionary<string, IEnumerable<IEntity>>());
+		// The entity being bound: a component's (an invoice's fees) tables are stored with it.
+		private readonly ThreadLocal<IEntity> _entity = new ThreadLocal<IEntity>();
 		public ModelBindingContext ComplexModelBindingContext {
 			get {
 				return _complexModelBindingContext.Value;
@@ -140,6 +142,7 @@ namespace MiroLin.Web.Binders
 			if (!string.IsNullOrWhiteSpace(_insertedIdName) && string.CompareOrdinal(modelName, _insertedIdName) == 0)
 				return GetInsertedChildId(bindingContext);
 
+			IEntity outerEntity = _entity.Value;
 			try
 			{
 				// The first, outermost model name becomes the prefix. The finally block clears
@@ -154,6 +157,8 @@ namespace MiroLin.Web.Binders
 					RootType = modelType;
 				if (bindingContext.Model is IEnumerable<IEntity> storedRows)
 					_storedRows.Value[modelName] = storedRows;
+				if (bindingContext.Model is IEntity entity)
+					_entity.Value = entity;
 				model = base.BindModel(controllerContext, bindingContext);
 				CheckForDangerousDataEvenIfValidationDisabled(controllerContext, bindingContext, model);
 				SuffixedModelBinder.Bind(controllerContext, bindingContext, model, RootType == modelType);
@@ -176,6 +181,7 @@ namespace MiroLin.Web.Binders
 				if (RootType == bindingContext.ModelType)
 					RootType = null;
 				_storedRows.Value.Remove(modelName);
+				_entity.Value = outerEntity;
 				if (string.Equals(bindingContext.ModelName, CurrentPrefix, StringComparison.InvariantCultureIgnoreCase))
 				{
 					CurrentPrefix = null;
@@ -479,11 +485,11 @@ namespace MiroLin.Web.Binders
 					else
 					{
 						// Table properties take the child-list path only when at least one row is
-						// posted with IsNewRow, on a stored entity (its table posts its changed and new
-						// rows only), or for the security policy's definition list, which uses this path
-						// without that check.
+						// posted with IsNewRow, on a stored entity or its component (its table posts its
+						// changed and new rows only), or for the security policy's definition list, which
+						// uses this path without that check.
 						if (TypeExtensions.IsTableEntityProperty(propertyDescriptor.PropertyType) &&
-							(HasTableRow(bindingContext, propertyDescriptor) || bindingContext.Model is IEntity stored && !stored.IsTransient() ||
+							(HasTableRow(bindingContext, propertyDescriptor) || IsStored(bindingContext.Model) ||
 							 propertyDescriptor.ComponentType == typeof(SecurityPolicy) && propertyDescriptor.PropertyType.GetGenericArguments()[0] == typeof(SByDefForPolicy)))
 						{
 							BindChildEnumerableProperty(controllerContext, bindingContext, propertyDescriptor,
@@ -1237,7 +1243,7 @@ namespace MiroLin.Web.Binders
 			var propertyNameOfNearestOwner = GetNestedParentPropertyName(ownerType, prefix);
 			// A stored entity's table takes its posted rows (the changed and the new ones) into its stored collection, a changed
 			// row onto the stored item of its id: its other rows are kept and the collection stays the one NHibernate holds.
-			bool isStored = bindingContext.Model is IEntity entity && !entity.IsTransient();
+			bool isStored = IsStored(bindingContext.Model);
 			object childListPropertyValue = isStored ? propertyDescriptor.GetValue(bindingContext.Model) : GetPropertyValueByOwner(ownerType, propertyNameOfNearestOwner);
 			if (isStored && childListPropertyValue is IEnumerable<IEntity> storedRows)
 				_storedRows.Value[prefix] = storedRows;
@@ -1252,6 +1258,9 @@ namespace MiroLin.Web.Binders
 			}
 			return childListPropertyValue;
 		}
+
+		/// <summary>A stored entity, or a component (<see cref="Cmp"/>) of the stored entity being bound.</summary>
+		private bool IsStored(object model) => (model as IEntity ?? (model is Cmp ? _entity.Value : null)) is IEntity entity && !entity.IsTransient();
 
 		private static Type GetOwnerIdType(Type ownerType)
 		{
