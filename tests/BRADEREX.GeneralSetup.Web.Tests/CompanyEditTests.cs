@@ -87,5 +87,63 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Assert.AreEqual("+33 1 23 45", stored.Contact.Phones.Single().Phone);
             }
         }
+
+        /// <summary>A company's edit card, drawn and posted with its non-resident box unticked (a box posts nothing then), stores the company
+        /// as resident; the warnings flag, which the card does not draw, keeps its stored value.</summary>
+        [TestMethod]
+        public void CompanyCard_PostedWithTheBoxUnticked_StoresFalse()
+        {
+            var code = "EB" + DateTime.Now.Ticks.ToString().Substring(8);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                id = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Non-resident", NonResident = true, HasWarnings = true }).Id;
+            }
+            string card;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = OnRequest(CreateController("Common", "Company", "Edit"), "/common/company/edit/" + id);
+                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
+                ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(Models.Company.CompanyCardModel).Assembly))
+                    { ViewLocationCache = DefaultViewLocationCache.Null, AreaViewLocationFormats = new[] { "~/Views/{2}/{1}/{0}.cshtml" } }); // the area's card
+                var result = (MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)Call(controller, "Edit", id);
+                result.MasterName = null; // the card's form, without the site's layout
+                card = Written(controller, result);
+                System.Web.HttpContext.Current = null;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCacheByType<Company>();
+                var controller = CreateController("Common", "Company", "Edit");
+                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
+                controller.RouteData.Values["id"] = id.ToString();
+                var form = controller.Request.Form;
+                form["Entity.Id"] = id.ToString();
+                form["Entity.Code"] = code;
+                form["Entity.Description"] = "Resident";
+                foreach (System.Text.RegularExpressions.Match box in System.Text.RegularExpressions.Regex.Matches(card, "name=\"DrawnBoxes\" type=\"hidden\" value=\"([^\"]*)\""))
+                    form.Add("DrawnBoxes", box.Groups[1].Value); // as the card posts them, its box unticked
+                ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // as the site's start sets them
+                ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder();
+                var posted = ModelBinders.Binders.DefaultBinder.BindModel(controller.ControllerContext, new ModelBindingContext
+                {
+                    ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(EntityWithExtenders<Company, int>)),
+                    ModelState = controller.ModelState,
+                    ValueProvider = new ValueProviderCollection { new NameValueCollectionValueProvider(form, System.Globalization.CultureInfo.InvariantCulture), new RouteDataValueProvider(controller.ControllerContext) }
+                });
+                Call(controller, "Edit", id, posted);
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var stored = IocContainer.Get<IRepository<Company, int>>().Get(id);
+                Assert.AreEqual(("Resident", false, true), (stored.Description, stored.NonResident, stored.HasWarnings));
+            }
+        }
     }
 }

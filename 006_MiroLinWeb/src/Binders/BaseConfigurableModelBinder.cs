@@ -515,6 +515,12 @@ namespace MiroLin.Web.Binders
 						}
 						else
 						{
+							// A box the card draws posts nothing when unticked (its name is posted among the drawn boxes):
+							// false, as on a new template, also on the stored entity an edit card is bound onto.
+							string name = CreateSubPropertyName(bindingContext.ModelName, propertyDescriptor.Name);
+							if (propertyDescriptor.PropertyType == typeof(bool) && !bindingContext.ValueProvider.ContainsPrefix(name) &&
+								bindingContext.ValueProvider.GetValue(ViewModelConfiguration.ComponentBuilders.BooleanBuilder.DRAWN_BOXES)?.RawValue is string[] boxes && boxes.Contains(name, StringComparer.OrdinalIgnoreCase))
+								propertyDescriptor.SetValue(bindingContext.Model, false);
 							base.BindProperty(controllerContext, bindingContext, propertyDescriptor);
 							var modelType = bindingContext.ModelType;
 							var propertyName = propertyDescriptor.Name;

@@ -33,6 +33,12 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
         /// </summary>
         public const string RADIO_NOT_SET_SUFFIX = "_";
 
+        /// <summary>
+        ///     Name under which a card posts the name of each box it draws for edit: an unticked box posts nothing, and the
+        ///     binder binds a drawn box that is not posted as false
+        /// </summary>
+        public const string DRAWN_BOXES = "DrawnBoxes";
+
         #region constructors
 
         /// <summary>
@@ -374,7 +380,17 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 UnobtrusiveValidationAttributesGenerator.GetValidationAttributes(
                     ModelValidatorProviders.Providers.GetValidators(Metadata, Helper.ViewContext)
                         .SelectMany(v => v.GetClientValidationRules()), Metadata.AdditionalValues);
-                return GetHtml(controlName, controlId, value, Editable, Metadata.AdditionalValues, tag => SetLabelText(tag, isCustomLabel, propertyNameLoc));
+                var html = GetHtml(controlName, controlId, value, Editable, Metadata.AdditionalValues, tag => SetLabelText(tag, isCustomLabel, propertyNameLoc));
+                if (!Editable)
+                {
+                    return html;
+                }
+
+                var drawn = new TagBuilder("input");
+                drawn.MergeAttribute("type", "hidden");
+                drawn.MergeAttribute("name", DRAWN_BOXES);
+                drawn.MergeAttribute("value", controlName);
+                return new MvcHtmlString(html + drawn.ToString(TagRenderMode.SelfClosing));
             }
             finally
             {
