@@ -194,8 +194,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 tagInput.MergeAttribute("checked", "checked");
             }
 
-            // The value is always "true". An unchecked box posts nothing, so the bound value then
-            // stays at its default.
+            // The value is always "true". An unchecked box posts nothing: a card's box (ToHtml) posts its name among
+            // the drawn boxes, which the binder then binds as false.
             tagInput.MergeAttribute("value", "true");
 
             // label
