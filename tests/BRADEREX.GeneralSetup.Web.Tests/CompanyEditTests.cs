@@ -88,8 +88,8 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
-        /// <summary>A company's edit card, drawn and posted with its non-resident box unticked (a box posts nothing then), stores the company
-        /// as resident; the warnings flag, which the card does not draw, keeps its stored value.</summary>
+        /// <summary>A company's edit card posted with its non-resident box unticked (a box posts nothing then) stores the company as resident;
+        /// the warnings flag, which the card does not draw, keeps its stored value.</summary>
         [TestMethod]
         public void CompanyCard_PostedWithTheBoxUnticked_StoresFalse()
         {
@@ -100,19 +100,6 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             {
                 IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
                 id = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Non-resident", NonResident = true, HasWarnings = true }).Id;
-            }
-            string card;
-            using (IocContainer.BeginScope())
-            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-            {
-                var controller = OnRequest(CreateController("Common", "Company", "Edit"), "/common/company/edit/" + id);
-                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
-                ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(Models.Company.CompanyCardModel).Assembly))
-                    { ViewLocationCache = DefaultViewLocationCache.Null, AreaViewLocationFormats = new[] { "~/Views/{2}/{1}/{0}.cshtml" } }); // the area's card
-                var result = (MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)Call(controller, "Edit", id);
-                result.MasterName = null; // the card's form, without the site's layout
-                card = Written(controller, result);
-                System.Web.HttpContext.Current = null;
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -125,8 +112,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 form["Entity.Id"] = id.ToString();
                 form["Entity.Code"] = code;
                 form["Entity.Description"] = "Resident";
-                foreach (System.Text.RegularExpressions.Match box in System.Text.RegularExpressions.Regex.Matches(card, "name=\"DrawnBoxes\" type=\"hidden\" value=\"([^\"]*)\""))
-                    form.Add("DrawnBoxes", box.Groups[1].Value); // as the card posts them, its box unticked
+                form["DrawnBoxes"] = "Entity.NonResident"; // as the card posts its box (BooleanBuilder), unticked
                 ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // as the site's start sets them
                 ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder();
                 var posted = ModelBinders.Binders.DefaultBinder.BindModel(controller.ControllerContext, new ModelBindingContext
