@@ -56,5 +56,27 @@ namespace BRADEREX.Administration.Web.Tests
                 StringAssert.Contains(items, "Folders of " + tag);
             }
         }
+
+        /// <summary>The notification list's page draws its grid, its Origin column's filter captioned by the origins' values (it answered 500: two origins of one value).</summary>
+        [TestMethod]
+        public void NotificationList_DrawsItsGrid()
+        {
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder(); // the site's encoder: the test's settings kept (as GlobalAppSettingsTests)
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                ViewEngines.Engines.Clear(); // the site's views (its dashboard dialogs)
+                ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+                var controller = (NotificationController)CreateController("Administration", "Notification", "Index");
+                controller.ControllerContext.RouteData.DataTokens["Namespaces"] = new[] { typeof(NotificationController).Namespace }; // as the area's route names it
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var page = (ALRIMEX.Web.Main.Models.FilterGridModel.FilterGridTaskModel)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)controller.Index(null, null)).Model;
+
+                StringAssert.Contains(new Kendo.Mvc.UI.Fluent.GridBuilder<dynamic>(new HtmlHelper(new ViewContext(), new ViewPage()), page.GridModel.GridData)
+                    .Columns(page.GridModel.BindColumnsDynamic).ToHtmlString(), "Origin");
+            }
+        }
     }
 }

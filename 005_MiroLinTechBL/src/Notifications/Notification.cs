@@ -13,9 +13,7 @@ namespace MiroLin.Tech.BL.Notifications
     [Flags]
     public enum NotificationType : byte { Default = 0, Info = 1, Warning = 2, Error = 4, Success = 8, All = Info | Warning | Error | Success }
 
-    /// <summary>Alert and AlertDefinition are one origin, an alert's notification (its delivery names the one, the panel's items the other);
-    /// the origins after it keep their stored values.</summary>
-    public enum NotificationOrigin : byte { Web, Domain, BatchTask, Alert, AlertDefinition = Alert, Mail = 5, Comment, Custom }
+    public enum NotificationOrigin : byte { Web, Domain, BatchTask, Alert, AlertDefinition, Mail, Comment, Custom }
 
     /// <summary>A message shown to its target users; Data holds its body (text, HTML or JSON).</summary>
     [ClassId("D5E27B94-3C81-4F6A-A0D2-8B4E1C7F5A36")]

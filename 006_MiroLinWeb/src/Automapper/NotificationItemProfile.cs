@@ -176,7 +176,7 @@ namespace MiroLin.Web.Automapper
 							item.Details = SR.NotifShowCommentedEntity;
 							item.DetailsHref = cNotif.Link;
 							break;
-						case NotificationOrigin.AlertDefinition:
+						case NotificationOrigin.Alert: // an alert's notification (AlertDefinitionNotificationDelivery)
 							item.UseCustomDataTemplate = true;
 
 							var jTemplate = JObject.FromObject(new { isTemplate = true });
