@@ -93,12 +93,10 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>An intercompany payment made by CreateNewPayment along a chart's link, as its chart's action posts it: stored with its two flows;
-        /// then one from the payment's card, which draws and posts its transaction currency: stored with it.</summary>
-        [TestMethod]
-        public void IntercoPayment_CreateNewPayment_IsStoredWithItsFlows()
+        /// <summary>An intercompany payment made by CreateNewPayment along a chart's link, as its chart's action posts it: stored with its two flows
+        /// (its id, the signed-in user's profile, its type's id, its companies' ids and their accounts' by their company).</summary>
+        private static (long paymentId, long profileId, int typeId, int fromId, int toId, System.Collections.Generic.Dictionary<int, long> accounts) CreatedPayment(string tag)
         {
-            var tag = DateTime.Now.Ticks.ToString().Substring(8);
             long profileId;
             int typeId;
             using (IocContainer.BeginScope())
@@ -112,7 +110,6 @@ namespace BRADEREX.Cash.Web.Tests
                     Category = BRADEREX.Cash.BL.Setup.Transaction.CashTransactionCategory.Intercompany, DbFlow = Code("D", TrxDirection.Debit), CrFlow = Code("C", TrxDirection.Credit) }).Id;
             }
             var (chartId, fromId, toId) = PostedChart(tag, profileId);
-            System.Collections.Generic.Dictionary<int, long> accounts; // the payment's accounts by their company
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -135,8 +132,17 @@ namespace BRADEREX.Cash.Web.Tests
                 StringAssert.Contains(answer, "succeed");
                 var payment = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoPayment, long>>().Queryable.Single(p => p.GeneralInfo.Type.Code == "T" + tag);
                 CollectionAssert.AreEquivalent(new[] { fromId, toId }, payment.CashFlows.Select(f => f.Account.Master.AccOwner.Id).ToArray());
-                accounts = payment.CashFlows.ToDictionary(f => f.Account.Master.AccOwner.Id, f => f.Account.Id);
+                return (payment.Id, profileId, typeId, fromId, toId, payment.CashFlows.ToDictionary(f => f.Account.Master.AccOwner.Id, f => f.Account.Id));
             }
+        }
+
+        /// <summary>A payment made by CreateNewPayment (stored with its two flows), then one from the payment's card, which draws and posts its
+        /// transaction currency: stored with it.</summary>
+        [TestMethod]
+        public void IntercoPayment_CreateNewPayment_IsStoredWithItsFlows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (_, profileId, typeId, fromId, toId, accounts) = CreatedPayment(tag);
             Model.Components.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>() // the card reads the user's session
                 .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).Named("IntercoPaymentCard").IsDefault());
             using (IocContainer.BeginScope())
@@ -171,6 +177,32 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.IsInstanceOfType(result, typeof(RedirectResult), string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => p.Key + ": " + e.ErrorMessage + e.Exception))));
                 Assert.AreEqual("EUR", IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoPayment, long>>().Queryable.Single(p => p.GeneralInfo.Type.Code == "T" + tag && p.Properties.TrnAmount == 20m).Properties.TrnCcy.Id);
             }
+        }
+
+        /// <summary>A payment's edit card posted with a new description, refused (its flows are Actual: read-only), leaves the stored payment as it was.</summary>
+        [TestMethod]
+        public void IntercoPayment_RefusedEdit_LeavesTheStoredPaymentAsItWas()
+        {
+            var (paymentId, profileId, _, _, _, _) = CreatedPayment(DateTime.Now.Ticks.ToString().Substring(8));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new NameValueCollection { { "id", paymentId.ToString() }, { "Entity.Id", paymentId.ToString() }, { "Entity.GeneralInfo.Description", "CEO refused" },
+                    { "Entity.Properties.TrnDate", DateTime.Today.ToString("M/d/yyyy") } }; // its date as the card draws it (the stored one holds its time)
+                var controller = AreaController<IntercoPaymentController>(typeof(IntercoPaymentController), "IntercoPayment", profileId, form);
+                var card = Posted<Models.Intercompany.IntercoPaymentVM>(controller);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/IntercoPayment/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+
+                controller.Edit(paymentId, card);
+                System.Web.HttpContext.Current = null;
+
+                StringAssert.Contains(string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => e.ErrorMessage))), "ValidationErrUpdateReconciledSt");
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreNotEqual("CEO refused", IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoPayment, long>>().Get(paymentId).GeneralInfo.Description);
         }
 
         /// <summary>The automatic balancing's items filtered by a company, the filter bound from the posted form as the site binds it.</summary>

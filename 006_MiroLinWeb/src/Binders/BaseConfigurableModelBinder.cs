@@ -1145,6 +1145,9 @@ namespace MiroLin.Web.Binders
 				? typeof(ViewModels.IViewModel).IsAssignableFrom(extendersType)
 					? ViewModels.ViewRepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType), EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)
 					: RepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType), EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations) : null;
+			// The view model shares its stored entity's parts: that entity is evicted, so that no read before the save flushes what the card posts.
+			if (entityWithExtender is ViewModels.IViewEntityWithExtenders view)
+				IocContainer.Get<ISessionHelper>().Evict(view.Source.MasterEntity);
 			if (!modelType.IsInstanceOfType(entityWithExtender))
 				entityWithExtender = GenericTools.CallGenericStaticMethod<object>(typeof(BaseConfigurableModelBinder),
 					() => GetNewEntityWithExtenders<IEntity<int>, int>(), new[] { extendersType, idType }, null);
