@@ -150,6 +150,11 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             return CreateReconciliationRule(currentMethod, RuleType.Reconciliation);
         }
 
+        public override ActionResult Create(EntityWithExtenders<TRuleVM, TId> entity)
+        {
+            return CreateRule(entity, RuleType.Reconciliation);
+        }
+
         [DisplayEntityName(nameof(SR.CreateBankCancellation), typeof(SR))]
         [ActionTypeActivityLog(ActionType.Create)]
         public virtual ActionResult CreateBankCancellation()
@@ -163,9 +168,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         [HttpPost]
         public ActionResult CreateBankCancellation(EntityWithExtenders<TRuleVM, TId> entity)
         {
-            // The three posted create variants all save through the base Create; only the GET
-            // action decides the rule type.
-            return base.Create(entity);
+            return CreateRule(entity, RuleType.Ent1Cancellation);
         }
 
         [FRSecurity]
@@ -183,7 +186,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         [ActionTypeActivityLog(ActionType.Create)]
         public ActionResult CreateGlCancellation(EntityWithExtenders<TRuleVM, TId> entity)
         {
-            return base.Create(entity);
+            return CreateRule(entity, RuleType.Ent2Cancellation);
         }
 
         [DisplayEntityName(nameof(SR.CreateGeneration), typeof(SR))]
@@ -199,6 +202,16 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         [HttpPost]
         public ActionResult CreateGeneration(EntityWithExtenders<TRuleVM, TId> entity)
         {
+            return CreateRule(entity, RuleType.Generation);
+        }
+
+        /// <summary>
+        /// Saves a posted rule with the type its create action gives it: the card draws the type
+        /// read-only, so a browser does not post it.
+        /// </summary>
+        private ActionResult CreateRule(EntityWithExtenders<TRuleVM, TId> entity, RuleType ruleType)
+        {
+            ((TRule)(object)(entity ?? throw new ArgumentNullException(nameof(entity))).Entity).RuleType = ruleType;
             return base.Create(entity);
         }
 
