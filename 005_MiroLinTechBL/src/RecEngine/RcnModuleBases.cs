@@ -31,7 +31,8 @@ namespace MiroLin.Tech.BL.RecEngine
         }
     }
 
-    /// <summary>AutoMapper profile of a rule type: a rule copies onto another of its type.</summary>
+    /// <summary>AutoMapper profile of a rule type. It maps no rule onto a rule: a link or a view model that refers to a rule keeps the
+    /// rule itself (a copy, with no id, was refused on save as an unsaved transient instance).</summary>
     public abstract class RcnRuleBaseProfile<TRule, TPrm, TElement, TProcess, TProc2Rule> : AutoMapper.Profile
         where TRule : RcnRuleBase<TRule, TPrm, TElement, TProcess, TProc2Rule>
         where TPrm : RcnRuleParamBase<TPrm, TRule>
@@ -41,7 +42,6 @@ namespace MiroLin.Tech.BL.RecEngine
     {
         protected RcnRuleBaseProfile()
         {
-            CreateMap<TRule, TRule>().ForMember(x => x.Id, o => o.Ignore()).ForMember(x => x.Processes, o => o.Ignore());
         }
     }
 
