@@ -23,7 +23,8 @@ namespace BRADEREX.Cash.Web.Tests
     /// <summary>The cash reconciliation rules' list and card as the site joins them.</summary>
     public partial class CashGridTests
     {
-        /// <summary>A rule posted through its card (the area's rule controller) is saved, and the rules' list answers it from the database.</summary>
+        /// <summary>A rule posted through its card (the area's rule controller) is saved with the type its create action gives it (the card draws
+        /// the type read-only: a browser does not post it, and the rule was stored as a bank cancellation), and the rules' list answers it from the database.</summary>
         [TestMethod]
         public void CashRcnRuleCard_PostedRule_IsSavedAndListed()
         {
@@ -46,7 +47,6 @@ namespace BRADEREX.Cash.Web.Tests
                 var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<CashRcnRuleVM, long>>().CreateNewTemplateWithAllExtenders();
                 card.Entity.Code = code;
                 card.Entity.Description = "Rule " + code;
-                card.Entity.RuleType = RuleType.Reconciliation;
                 card.Entity.StatementRelation = StatementRelation.Paramaters;
                 card.Entity.MaxGroupCapacity = 2;
                 card.Entity.CopyScheme = IocContainer.Get<IRepository<CopyScheme, long>>().Get(schemeId);
@@ -68,6 +68,7 @@ namespace BRADEREX.Cash.Web.Tests
 
                 Assert.AreEqual(1, (int)json["Total"]);
                 Assert.AreEqual("Rule " + code, (string)json["Data"][0]["Description"]);
+                Assert.AreEqual(RuleType.Reconciliation, IocContainer.Get<IRepository<CashRcnRule, long>>().Queryable.Single(r => r.Code == code).RuleType);
             }
         }
 
@@ -123,6 +124,58 @@ namespace BRADEREX.Cash.Web.Tests
 
                 StringAssert.Contains(json, "A" + code);
                 Assert.IsFalse(json.Contains("G" + code), json);
+            }
+        }
+
+        /// <summary>A process's edit card posted as drawn, its description changed and no rule row changed (its table posts no rows), saves the
+        /// process and keeps its rows with their rules (it answered "object references an unsaved transient instance ... CashRcnRule").</summary>
+        [TestMethod]
+        public void CashRcnProcessCard_EditPostedWithNoRows_KeepsItsRowsAndRules()
+        {
+            var code = "CE" + DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId, processId;
+            long[] ruleIds;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var profile = new UserProfile { Code = code, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+                var scheme = Save<CopyScheme, long>(new CopyScheme { Name = code, CopySchemeType = CopySchemeType.Reconciliation,
+                    SourceClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(BankTransaction)), TargetClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(CashFlow)) });
+                var process = new CashRcnProcess { Code = code, Description = "Process" };
+                foreach (var order in new[] { 1, 2 })
+                    process.Rules.Add(new CashRcnProcess2Rule { Process = process, Order = order, Rule = Save<CashRcnRule, long>(new CashRcnRule { Code = code + order, Description = "Rule",
+                        RuleType = RuleType.Reconciliation, StatementRelation = StatementRelation.Paramaters, MaxGroupCapacity = 2, CopyScheme = scheme }) });
+                process = Save<CashRcnProcess, long>(process);
+                (processId, ruleIds) = (process.Id, process.Rules.OrderBy(r => r.Order).Select(r => r.Rule.Id).ToArray());
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new System.Collections.Specialized.NameValueCollection { { "id", processId.ToString() }, { "Entity.Id", processId.ToString() },
+                    { "Entity.Code", code }, { "Entity.Description", "Changed" } };
+                var name = typeof(CashRcnProcess).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((CashRcnProcessController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashRcnProcess", profileId, form);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var card = Posted<CashRcnProcessVM>(controller);
+
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashRcnProcess/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                var result = controller.Edit(processId, card);
+                System.Web.HttpContext.Current = null;
+
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var process = IocContainer.Get<IRepository<CashRcnProcess, long>>().Get(processId);
+                Assert.AreEqual("Changed", process.Description);
+                CollectionAssert.AreEqual(ruleIds, process.Rules.OrderBy(r => r.Order).Select(r => r.Rule.Id).ToArray());
             }
         }
 
