@@ -70,7 +70,7 @@ namespace BRADEREX.Cash.Web.Models
             // Rendered as an editable child list. Each row is a CashRcnProcess2RuleV whose fields
             // are set up below with DefineOrderedChildItem.
             DefineOrdered(e => e.Entity.RulesR).SetPageToGroup(mainGroup, rulesPage)
-                .SetCustomType(CustomType.Table);
+                .SetCustomType(CustomType.Table).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanEdit);
 
             // StatementRelation is not edited directly but is still posted as a hidden input. The
             // Rule lookup fills it in when a rule is chosen.
@@ -205,7 +205,7 @@ namespace BRADEREX.Cash.Web.Models
             // The generation rules list mirrors the reconciliation list. The differences are the
             // lookup filter, the fee option and which fields are skipped below.
             DefineOrdered(e => e.Entity.RulesG).SetPageToGroup(mainGroup, rulesGenerationPage)
-                .SetCustomType(CustomType.Table);
+                .SetCustomType(CustomType.Table).SetTableCRUDRights(TableCRUDRightsAttribute.CRUDRights.CanEdit);
 
             DefineOrderedChildItem(e => e.Entity.RulesG, r => r.StatementRelation).SetPageToGroup(mainGroup, rulesGenerationPage).SetHiddenInput(false, true);
 
