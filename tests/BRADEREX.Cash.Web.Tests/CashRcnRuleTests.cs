@@ -128,7 +128,8 @@ namespace BRADEREX.Cash.Web.Tests
         }
 
         /// <summary>A process's edit card posted as drawn, its description changed and no rule row changed (its table posts no rows), saves the
-        /// process and keeps its rows with their rules (it answered "object references an unsaved transient instance ... CashRcnRule").</summary>
+        /// process and keeps its rows with their rules (it answered "object references an unsaved transient instance ... CashRcnRule"); its card's rules
+        /// table carries each row's rule.</summary>
         [TestMethod]
         public void CashRcnProcessCard_EditPostedWithNoRows_KeepsItsRowsAndRules()
         {
@@ -156,10 +157,7 @@ namespace BRADEREX.Cash.Web.Tests
             {
                 var form = new System.Collections.Specialized.NameValueCollection { { "id", processId.ToString() }, { "Entity.Id", processId.ToString() },
                     { "Entity.Code", code }, { "Entity.Description", "Changed" } };
-                var name = typeof(CashRcnProcess).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
-                var controller = SignedIn((CashRcnProcessController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashRcnProcess", profileId, form);
-                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var controller = AreaController<CashRcnProcessController>(typeof(CashRcnProcess), "CashRcnProcess", profileId, form);
                 var card = Posted<CashRcnProcessVM>(controller);
 
                 IocContainer.Get<IUserSession>().CurrentUser = null;
@@ -176,6 +174,25 @@ namespace BRADEREX.Cash.Web.Tests
                 var process = IocContainer.Get<IRepository<CashRcnProcess, long>>().Get(processId);
                 Assert.AreEqual("Changed", process.Description);
                 CollectionAssert.AreEqual(ruleIds, process.Rules.OrderBy(r => r.Order).Select(r => r.Rule.Id).ToArray());
+
+                // Its edit card as the site draws it: the rules table's data names each row's rule (it carried none).
+                Model.Components.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>()
+                    .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).Named("CashRcnProcessCard").IsDefault());
+                var controller = AreaController<CashRcnProcessController>(typeof(CashRcnProcess), "CashRcnProcess", profileId);
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashRcnProcess/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                ViewEngines.Engines.Clear();
+                ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+                var drawn = new System.IO.StringWriter();
+                controller.HttpContext.Response.Output = drawn;
+                controller.Edit(processId).ExecuteResult(controller.ControllerContext);
+                System.Web.HttpContext.Current = null;
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                foreach (var ruleId in ruleIds)
+                    StringAssert.Contains(drawn.ToString(), "Rule_SSL_Id: " + ruleId);
             }
         }
 
