@@ -112,6 +112,40 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A statement entry's card shows its Cash link's import errors localized, as the statement's card shows its link's (it showed their stored, serialized form).</summary>
+        [TestMethod]
+        public void BnkFileStatementEntryCard_ShowsItsCashLinksErrorsLocalized()
+        {
+            var tag = "SE" + DateTime.Now.Ticks.ToString().Substring(8);
+            long entryId, profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var entry = new BnkFileStatementEntry { ParentStatement = Save<BnkFileStatement, long>(new BnkFileStatement { SourceStatementId = tag }), Amount = 1m, PaymentInformationId = tag };
+                entry.EntryDetails.Add(new BnkFileStatementEntryDetails { EndToEndId = "E2E-" + tag });
+                var link = new BnkFileEntryLink2Cash { Master = Save<BnkFileStatementEntry, long>(entry) };
+                link.ImportErrors.Add(new BnkFileEntryLink2CashImportError { Level = ImportErrorLevel.Error,
+                    Description = new MiroLin.BL.Localization.LocalizationHelper.CalculatedLocalizedString(typeof(BRADEREX.GeneralSetup.BL.SR), nameof(BRADEREX.GeneralSetup.BL.SR.IsUndefined)).Serialize() });
+                entryId = Save<BnkFileEntryLink2Cash, long>(link).Master.Id;
+                profileId = Save<UserProfile, long>(new UserProfile { Code = "CASH" + tag, Type = UserProfileType.Personal }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = SignedIn(new BnkFileStatementEntryController(new Lazy<IBaseEditControllerHelper<BnkFileStatementEntry, BRADEREX.GeneralSetup.Web.Models.BankArea.BnkFileStatementEntryVM, long>>(
+                    () => IocContainer.Get<IBaseEditControllerHelper<BnkFileStatementEntry, BRADEREX.GeneralSetup.Web.Models.BankArea.BnkFileStatementEntryVM, long>>())), "BnkFileStatementEntry", profileId);
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the site's path, for the card's scripts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Common/BnkFileStatementEntry/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                var card = (EntityWithExtenders<BRADEREX.GeneralSetup.Web.Models.BankArea.BnkFileStatementEntryVM, long>)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)controller.Edit(entryId)).Model;
+                System.Web.HttpContext.Current = null;
+                Assert.AreEqual("IsUndefined", card.Extenders.Values.OfType<Models.BnkFileEntryLink2CashVm>().Single().ImportErrors.Single().Description);
+            }
+        }
+
         /// <summary>(Posting answered "... IFileStatementImportHelper`1[BnkFileStatement] doesn't have any handler": no installer registered it.)</summary>
         [TestMethod]
         public void BnkFileStatement_PostedToCash_ItsEntriesBecomeTheAccountsBankTransactions()

@@ -49,9 +49,11 @@ namespace BRADEREX.Cash.Web.Models
 
             ImportedEntry = a.ImportedEntry;
 
-            // Errors are appended one by one into this model's own ImportErrors, so calling
-            // Initialize twice duplicates them.
-            a.ImportErrors.ToList().ForEach(er => ImportErrors.Add(er));
+            // Errors are appended one by one into this model's own ImportErrors (their stored, serialized
+            // texts localized, as the card shows them), so calling Initialize twice duplicates them.
+            a.ImportErrors.ToList().ForEach(er => ImportErrors.Add(new BnkFileEntryLink2CashImportError { Id = er.Id, Level = er.Level,
+                Description = LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.Description),
+                PropertyName = LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.PropertyName) }));
 
             Run = a.Run;
         }
