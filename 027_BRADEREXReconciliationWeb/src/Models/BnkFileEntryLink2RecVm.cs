@@ -37,12 +37,14 @@ namespace BRADEREX.Reconciliation.Web.Models
             CreationDateTime = model.CreationDateTime;
             ModificationDateTime = model.ModificationDateTime;
             ImportedEntry = model.ImportedEntry;
-            // Import errors are appended to the existing collection, so a second Initialize call
-            // duplicates them.
+            // Import errors are appended to the existing collection (their stored, serialized texts
+            // localized, as the card shows them), so a second Initialize call duplicates them.
             model.ImportErrors.ToList()
                 .ForEach(er =>
                 {
-                    ImportErrors.Add(er);
+                    ImportErrors.Add(new BnkFileEntryLink2RecImportError { Id = er.Id, Level = er.Level,
+                        Description = LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.Description),
+                        PropertyName = LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.PropertyName) });
                 });
             Run = model.Run;
         }
