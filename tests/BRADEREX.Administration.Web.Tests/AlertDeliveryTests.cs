@@ -54,6 +54,7 @@ namespace BRADEREX.Administration.Web.Tests
                 var items = ((ContentResult)panel.GetLastNotificationsForUser(1, 0)).Content;
                 IocContainer.Get<IUserSession>().CurrentUser = null; // the next tests sign in again
                 StringAssert.Contains(items, "Folders of " + tag);
+                StringAssert.Matches(items, new System.Text.RegularExpressions.Regex("href\\W+[^\"\\\\]*notificationId=")); // the template's link to the alerted entities
             }
         }
 

@@ -222,7 +222,7 @@ namespace MiroLin.Web.Automapper
 									entitiesLink += $"?notificationId={notif.Id.ToStringInvariant()}&classId={alertNotificationData.ClassId}&entsIds={entitiesIdsString}&alertCode={alertNotificationData.AlertCode}";
 
 									string caption = alertNotificationData.EntitiesIds.Count > 1 ? Tech.BL.SR.EntsSelectedByCondition(alertNotificationData.EntitiesIds.Count) : Tech.BL.SR.EntSelectedByCondition;
-									jTemplate.Add("entsLink", JToken.FromObject(new { Caption = caption, Link = entitiesLink }));
+									jTemplate.Add("entsLink", JToken.FromObject(new { text = caption, href = entitiesLink })); // as the template reads it
 								}
 
 								if(alertNotificationData.TicketId is long ticketId)
