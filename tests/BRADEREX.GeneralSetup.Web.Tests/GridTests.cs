@@ -48,6 +48,10 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             typeof(ALRIMEX.Web.Main.Startup).GetMethod("RegisterWebComponents", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())
                 IocContainer.Get<IModelHelper>().InitCfg();
+            // the grids' store in the user's session (a list keeps the filters of its address there for its rows), outside a web request
+            Model.Components.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>().Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).Named("GridSessionStorage").IsDefault(),
+                Castle.MicroKernel.Registration.Component.For(typeof(ALRIMEX.Web.Main.Models.FilterGridModel.IModelSessionStore<,>)).ImplementedBy(typeof(ALRIMEX.Web.Main.Models.FilterGridModel.FilterModelSessionStore<,>))
+                    .Named("GridModelSessionStore").LifestyleTransient().IsDefault());
         }
 
         private static long _profileId;

@@ -49,6 +49,31 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>The bank list opened by an alert's link, filtered in its address: its grid's rows, read as the page reads them (_List with the grid's key), are the link's.</summary>
+        [TestMethod]
+        public void BankListPage_OpenedWithAFilter_ItsGridReadsTheFiltersRows()
+        {
+            var ids = SaveBanks(DateTime.Now.Ticks.ToString().Substring(8));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                ViewEngines.Engines.Clear();
+                ViewEngines.Engines.Add(new EmptyPartials());
+                var controller = BankPage("Index");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var page = (FilterGridTaskModel)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)controller
+                    .Index(null, null, filterValue: ids[0] + "," + ids[1], filterPropertyPath: new PropertyPathInfo(typeof(Bank), "Id"), filterOperator: "In")).Model;
+
+                var list = BankPage("_List");
+                list.Request.Params.Add("key", page.GridModel.Key); // as the grid's read address carries it
+                var rows = list._List(new DataSourceRequest { Page = 1, PageSize = 10 }, null, null);
+
+                var json = Newtonsoft.Json.Linq.JObject.Parse(rows.Content.Substring("while(1);".Length));
+                CollectionAssert.AreEquivalent(new[] { ids[0], ids[1] }, json["Data"].Select(r => (int)r["Id"]).ToArray());
+            }
+        }
+
         /// <summary>Declared last: the page's action leaves the configuration the later tests read unusable (ConfigurationManager answers no TenantsConfig section).</summary>
         [TestMethod]
         public void BankListPage_ItsTableShowsTheSavedBanksValues()

@@ -100,6 +100,9 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 .Select(f => (FilterParameter)f).Where(f => f != null).ToList();
 
             var gridModel = GetGridConfiguration(showMode, filterId, viewId, page, pageSize, !StartTaskInFilterMode(), filters);
+            // the address's filters kept under the grid's key, which its rows' read (_List) sends
+            if (filters.Count > 0)
+                TempFilterStore.StoreModel(gridModel, gridModel.Key);
             if (!string.IsNullOrEmpty(filter))
                 gridModel.GetParametersFilter()?.Filters.UnionWith(ConfigurationFilterItem.ParseKendoFilter(filter, gridModel.GetParametersView())
                     .Select(f => (EntityFilterParameter)f).Where(f => f != null));
@@ -227,10 +230,14 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         /// <summary>The grids of this controller read their rows once the page is ready (DeferredLoad), not with the page.</summary>
         protected void LoadDataAfterDocumentReady() => _loadDataAfterDocumentReady = true;
 
-        /// <summary>One page of rows for the grid, as the Kendo data source reads it (its page, sorts and column filters); the pivot grid names its view ViewSettingsId.</summary>
+        /// <summary>
+        /// One page of rows for the grid, as the Kendo data source reads it (its page, sorts and column filters), narrowed by the
+        /// filters the page was opened with (kept under the grid's key); the pivot grid names its view ViewSettingsId.
+        /// </summary>
         [ReadOnlyContext]
         public virtual ContentResult _List([DataSourceRequest] DataSourceRequest request, string filterId, string viewId) =>
-            GetGridRows(request, filterId, viewId ?? Request?.Params["ViewSettingsId"], GridShowMode.Grid, new List<FilterParameter>());
+            GetGridRows(request, filterId, viewId ?? Request?.Params["ViewSettingsId"], GridShowMode.Grid,
+                (Request?.Params["key"] is string key ? TempFilterStore.GetModel(key)?.PreFilter?.ToList() : null) ?? new List<FilterParameter>());
 
         /// <summary>Rows of a grid whose configuration is not saved: as _List, narrowed by the posted configuration's filters.</summary>
         [GridAction(EnableCustomBinding = true)]
