@@ -56,6 +56,35 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             Assert.AreEqual(2, page.Split(new[] { "OK" }, StringSplitOptions.None).Length - 1, page);
         }
 
+        /// <summary>A non-resident company changed by batch with its box chosen to change and unticked (a box posts nothing then, the
+        /// card posts its name among its drawn boxes) is stored resident; it answered NothingToChange.</summary>
+        [TestMethod]
+        public void CompanyList_ChangeByBatch_StoresAnUntickedBoxAsFalse()
+        {
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                id = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = "BN" + DateTime.Now.Ticks.ToString().Substring(8), Description = "Non-resident", NonResident = true }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = CreateController("Common", "Company", "ChangeByBatchConfirm");
+                var form = controller.Request.Form;
+                form["model.Ids"] = id.ToString();
+                form["Entity.NonResident_IsToChange"] = "true";
+                form["DrawnBoxes"] = "Entity.NonResident";
+                form["Entity.Id"] = "0";
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                Call(controller, "ChangeByBatchConfirm", Bound(controller, "entity", typeof(EntityWithExtenders<Company, int>)), Bound(controller, "model", typeof(BatchUpdateModel<int>)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.IsFalse(IocContainer.Get<IRepository<Company, int>>().Get(id).NonResident);
+        }
+
         /// <summary>An action's parameter bound from the request (its form, route and query) by the site's binder, as the action invoker binds it.</summary>
         private static object Bound(Controller controller, string name, Type type)
         {

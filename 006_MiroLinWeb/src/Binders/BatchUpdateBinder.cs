@@ -143,8 +143,8 @@ namespace MiroLin.Web.Binders
 
                 var keyName = updatesKey.TrimEnd(IS_CHANGED_SUFFIX);
                 // The field name, without the suffix, is recorded only if values were posted for
-                // it.
-                if (_valueProvider.ContainsPrefix(keyName))
+                // it, or if it is a box the card draws (an unticked box posts nothing: it binds as false).
+                if (_valueProvider.ContainsPrefix(keyName) || (_valueProvider.GetValue(ViewModelConfiguration.ComponentBuilders.BooleanBuilder.DRAWN_BOXES)?.RawValue as string[])?.Contains(keyName, StringComparer.OrdinalIgnoreCase) == true)
                 {
                     model.AddChangedProperty(keyName);
                 }
