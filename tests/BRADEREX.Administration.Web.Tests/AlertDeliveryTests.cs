@@ -58,6 +58,47 @@ namespace BRADEREX.Administration.Web.Tests
             }
         }
 
+        /// <summary>The condition's create card, drawn and posted as drawn with its code, class and filter (as its filter editor posts it), stores the
+        /// condition with its filter (the card drew the filter's fields, posted empty: refused, "The Id field is required").</summary>
+        [TestMethod]
+        public void ConditionCard_PostedAsDrawn_StoresTheConditionWithItsFilter()
+        {
+            var tag = "CD" + DateTime.Now.Ticks.ToString().Substring(8);
+            var form = new NameValueCollection();
+            var metadata = ModelMetadataProviders.Current;
+            ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // the site's (Global.asax): the card as its configurator draws it
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (EntityConditionController)CreateController("Administration", "EntityCondition", "Create");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Administration/EntityCondition/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes); // its links
+                ViewEngines.Engines.Clear(); // the site's views, its editor templates precompiled or in Views/Shared
+                ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+                var drawn = new System.IO.StringWriter();
+                controller.HttpContext.Response.Output = drawn;
+                controller.Create().ExecuteResult(controller.ControllerContext);
+                System.Web.HttpContext.Current = null;
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(drawn.ToString(), "name=\"(Entity\\.[^\"]*)\" type=\"(?:hidden|text|number)\" value=\"([^\"]*)\""))
+                    form[m.Groups[1].Value] = m.Groups[2].Value;
+            }
+            form["Entity.Code"] = tag;
+            form["Entity.ClassId"] = ClassesByIdRegistry.GetIdByTypeAsStr(typeof(ExportFolder));
+            form["Entity.FilterParametersStr"] = "{\"Filters\":[{\"PropertyPath\":\"" + typeof(ExportFolder).FullName + "#Code\",\"FilterList\":[{\"Operator\":\"Contains\",\"FilterValue\":\"" + tag + "\"}]}]}";
+            try { PostCard<BRADEREX.Administration.Web.Models.Condition.EntityConditionVM, int, EntityConditionController>("EntityCondition", form, (c, e) => c.Create(e)); }
+            finally { ModelMetadataProviders.Current = metadata; }
+
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(tag, IocContainer.Get<IRepository<EntityCondition, int>>().Queryable.Single(c => c.Code == tag).FilterParameters.Filters.Single().FilterPropertyValue);
+        }
+
         /// <summary>The notification list's page draws its grid, its Origin column's filter captioned by the origins' values (it answered 500: two origins of one value).</summary>
         [TestMethod]
         public void NotificationList_DrawsItsGrid()
