@@ -58,6 +58,40 @@ namespace BRADEREX.Administration.Web.Tests
             }
         }
 
+        /// <summary>An alert's edit card posted with a new cron (bound onto the stored alert and its job): its job, waiting for its runs, is
+        /// rescheduled on it in this process's scheduler (the host's, as the site's client reaches it).</summary>
+        [TestMethod]
+        public void AlertEditCard_WithANewCron_ReschedulesItsJob()
+        {
+            var tag = "AC" + DateTime.Now.Ticks.ToString().Substring(8);
+            var form = new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", tag }, { "Entity.ClassId", ClassesByIdRegistry.GetIdByTypeAsStr(typeof(ExportFolder)) },
+                { "Entity.Job.CronSchedule", "0 0 6 * * ?" }, { "Entity.DeliveryType", "Notification" }, { "Entity.Content.Title", tag } };
+            AlertDefinition alert;
+            int userId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                userId = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "U" + tag, Name = "Alerting", Active = true }).Id;
+            PostCard<AlertDefinition, int, AlertDefinitionController>("AlertDefinition", form, (c, e) => c.Create(e), userId);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                alert = IocContainer.Get<IRepository<AlertDefinition, int>>().Queryable.Single(a => a.Code == tag);
+                alert.Job.State = JobState.WaitingForRun; // as the host takes it
+                IocContainer.Get<IHeavyJobRepository>().Update(alert.Job, false, false);
+            }
+            var scheduler = new Quartz.Impl.StdSchedulerFactory(new NameValueCollection { ["quartz.scheduler.instanceName"] = tag }).GetScheduler().Result;
+            try
+            {
+                form["id"] = form["Entity.Id"] = alert.Id.ToString();
+                form["Entity.Ver"] = alert.Ver.ToString();
+                form["Entity.Job.Id"] = alert.Job.Id.ToString();
+                form["Entity.Job.CronSchedule"] = "0 0 7 * * ?";
+                PostCard<AlertDefinition, int, AlertDefinitionController>("AlertDefinition", form, (c, e) => c.Edit(alert.Id, e), userId);
+                Assert.AreEqual("0 0 7 * * ?", ((Quartz.ICronTrigger)scheduler.GetTrigger(new Quartz.TriggerKey(BatchTasksHelper.GetTriggerKeyName(alert.Job), BatchTasksHelper.JOB_GROUP)).Result)?.CronExpressionString);
+            }
+            finally { scheduler.Shutdown().Wait(); }
+        }
+
         /// <summary>The notification list's page draws its grid, its Origin column's filter captioned by the origins' values (it answered 500: two origins of one value).</summary>
         [TestMethod]
         public void NotificationList_DrawsItsGrid()

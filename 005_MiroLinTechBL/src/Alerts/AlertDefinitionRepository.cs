@@ -22,10 +22,15 @@ namespace MiroLin.Tech.BL.Alerts
 				if (entity.Job != null)
 				{
 					HeavyJob job = _heavyJobRepo.Value.Get(entity.Job.Id, EagerLoadingMode.CascadeDetails);
-					if (job.CronSchedule != entity.Job.CronSchedule)
+					// An edit card is bound onto the stored job, whose new schedule may be written before this save: the job's
+					// parameters keep the schedule it was set on, and the job is rescheduled here.
+					var handler = new AlertDefinitionJobHandler();
+					var prms = handler.DeserializeParamsTyped(job.DataBag) ?? new AlertDefinitionJobParameters();
+					if (job.CronSchedule != entity.Job.CronSchedule || prms.CronSchedule != entity.Job.CronSchedule)
 					{
-						job.CronSchedule = entity.Job.CronSchedule;
-						_heavyJobRepo.Value.Update(job);
+						job.CronSchedule = prms.CronSchedule = entity.Job.CronSchedule;
+						job.DataBag = handler.SerializeParamsTyped(prms);
+						((IHeavyJobRepository)_heavyJobRepo.Value).Update(job, true);
 					}
 					// The definition is given the loaded job rather than the incoming copy, whose
 					// schedule has just been copied over.
