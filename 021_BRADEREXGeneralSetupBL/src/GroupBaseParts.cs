@@ -72,4 +72,5 @@ namespace BRADEREX.GeneralSetup.BL
 	public class CountryRightDef : RepositoryFunctionalRightDef<Country, string, CountryRepository, CountryRights> { }
 	public class CountryRegionRightDef : RepositoryFunctionalRightDef<CountryRegion, short, CountryRegionRepository, CountryRegionRights> { }
 	public class BankBranchRightDef : RepositoryFunctionalRightDef<BankBranch, int, BankBranchRepository, BankBranchRights> { }
+	public class IndexRateRightDef : RepositoryFunctionalRightDef<IndexRate, int, IndexRateRepository, IndexRateRights> { } // its basis changed rescales its rates
 }

@@ -17,8 +17,9 @@ namespace BRADEREX.GeneralSetup.BL
 			}
 
 			// Rates are rescaled only when an existing index rate changes basis; a new index rate
-			// has no stored rates yet.
-			if (!entity.IsTransient(Ses) && Get(entity.Id).Basis != entity.Basis)
+			// has no stored rates yet. An edit card is bound onto the stored index rate, so its stored basis is
+			// read from the database (the session flushes on commit only).
+			if (!entity.IsTransient(Ses) && Ses.CreateQuery("select i.Basis from IndexRate i where i.Id = :id").SetParameter("id", entity.Id).UniqueResult<Basis>() != entity.Basis)
 			{
 				UpdateInterestRatesBorrowerLender(entity);
 			}

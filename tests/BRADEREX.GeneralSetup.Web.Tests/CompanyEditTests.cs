@@ -131,5 +131,41 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Assert.AreEqual(("Resident", false, true), (stored.Description, stored.NonResident, stored.HasWarnings));
             }
         }
+
+        /// <summary>An index rate's edit card (bound onto the stored index rate) posted with a yearly basis for a monthly one: its rates
+        /// are rescaled to the year.</summary>
+        [TestMethod]
+        public void IndexRateCard_WithANewBasis_RescalesItsRates()
+        {
+            var code = "IR" + DateTime.Now.Ticks.ToString().Substring(8);
+            IndexRate index;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                index = IocContainer.Get<IRepository<IndexRate, int>>().Update(new IndexRate { Code = code, Description = "Monthly", Basis = Basis.Month });
+                IocContainer.Get<IRepository<InterestRate, long>>().Update(new InterestRate { IndexRate = index, Date = DateTime.Today, Borrower = 0.5m, Lender = 1 });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = CreateController("Common", "IndexRate", "Edit");
+                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
+                var form = controller.Request.Form;
+                form["id"] = form["Entity.Id"] = index.Id.ToString();
+                form["Entity.Ver"] = index.Ver.ToString();
+                form["Entity.Code"] = code;
+                form["Entity.Description"] = "Yearly";
+                form["Entity.Basis"] = "Year";
+                Call(controller, "Edit", index.Id, Posted<IndexRate, int>(controller));
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var rate = IocContainer.Get<IRepository<InterestRate, long>>().Queryable.Single(r => r.IndexRate.Id == index.Id);
+                Assert.AreEqual((Basis.Year, 6m, 12m), (rate.IndexRate.Basis, rate.Borrower, rate.Lender));
+            }
+        }
     }
 }
