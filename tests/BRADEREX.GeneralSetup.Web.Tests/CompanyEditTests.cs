@@ -107,21 +107,12 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 IocContainer.Get<ISessionHelper>().Evict1stLevelCacheByType<Company>();
                 var controller = CreateController("Common", "Company", "Edit");
                 controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
-                controller.RouteData.Values["id"] = id.ToString();
                 var form = controller.Request.Form;
-                form["Entity.Id"] = id.ToString();
+                form["id"] = form["Entity.Id"] = id.ToString();
                 form["Entity.Code"] = code;
                 form["Entity.Description"] = "Resident";
                 form["DrawnBoxes"] = "Entity.NonResident"; // as the card posts its box (BooleanBuilder), unticked
-                ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // as the site's start sets them
-                ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder();
-                var posted = ModelBinders.Binders.DefaultBinder.BindModel(controller.ControllerContext, new ModelBindingContext
-                {
-                    ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(EntityWithExtenders<Company, int>)),
-                    ModelState = controller.ModelState,
-                    ValueProvider = new ValueProviderCollection { new NameValueCollectionValueProvider(form, System.Globalization.CultureInfo.InvariantCulture), new RouteDataValueProvider(controller.ControllerContext) }
-                });
-                Call(controller, "Edit", id, posted);
+                Call(controller, "Edit", id, Posted<Company, int>(controller));
                 Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
             }
             using (IocContainer.BeginScope())
