@@ -85,6 +85,7 @@ namespace BRADEREX.Administration.Web.Tests
                 controller.HttpContext.Response.Output = drawn;
                 controller.Create().ExecuteResult(controller.ControllerContext);
                 System.Web.HttpContext.Current = null;
+                Assert.IsFalse(drawn.ToString().Contains("?.Id"), "the filter's id is drawn, not its expression as text");
                 foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(drawn.ToString(), "name=\"(Entity\\.[^\"]*)\" type=\"(?:hidden|text|number)\" value=\"([^\"]*)\""))
                     form[m.Groups[1].Value] = m.Groups[2].Value;
             }
