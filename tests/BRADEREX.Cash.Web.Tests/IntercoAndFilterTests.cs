@@ -93,6 +93,42 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A chart's edit card posted with another chart's code and a new description, refused (its code is unique), leaves the stored chart as it was.</summary>
+        [TestMethod]
+        public void IntercoChartCard_RefusedEdit_LeavesTheStoredChartAsItWas()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+                profileId = NewProfile();
+            PostedChart(tag, profileId);
+            var (chartId, fromId, toId) = PostedChart(tag + "E", profileId);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var linkId = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoChart, long>>().Get(chartId).Links.Single().Id;
+                var form = new NameValueCollection { { "id", chartId.ToString() }, { "Entity.Id", chartId.ToString() }, { "Entity.Code", "I" + tag }, { "Entity.Description", "CEO refused" },
+                    { "Entity.DefaultCcy_SSL_Id", "EUR" }, { "Entity.ChartModel.Vertices[0].Id", fromId.ToString() }, { "Entity.ChartModel.Vertices[1].Id", toId.ToString() },
+                    { "Entity.ChartModel.Edges[0].Id", linkId.ToString() }, { "Entity.ChartModel.Edges[0].From", fromId.ToString() }, { "Entity.ChartModel.Edges[0].To", toId.ToString() } };
+                var controller = AreaController<IntercoChartController>(typeof(IntercoChartController), "IntercoChart", profileId, form);
+                var card = Posted<Models.Intercompany.IntercoChartVM>(controller);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/IntercoChart/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+
+                controller.Edit(chartId, card);
+                System.Web.HttpContext.Current = null;
+
+                StringAssert.Contains(string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => e.ErrorMessage))), "Suchalreadyexists");
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var chart = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoChart, long>>().Get(chartId);
+                Assert.AreEqual(("I" + tag + "E", "Group"), (chart.Code, chart.Description));
+            }
+        }
+
         /// <summary>An intercompany payment made by CreateNewPayment along a chart's link, as its chart's action posts it: stored with its two flows
         /// (its id, the signed-in user's profile, its type's id, its companies' ids and their accounts' by their company).</summary>
         private static (long paymentId, long profileId, int typeId, int fromId, int toId, System.Collections.Generic.Dictionary<int, long> accounts) CreatedPayment(string tag)

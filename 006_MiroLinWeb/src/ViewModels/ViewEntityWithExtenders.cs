@@ -171,7 +171,12 @@ namespace MiroLin.Web.ViewModels
             IViewEntityWithExtenders<TId> ret =
                 (IViewEntityWithExtenders<TId>) Activator.CreateInstance(typeof(ViewEntityWithExtenders<,>).MakeGenericType(modelType, typeof(TId)));
             
+            // The mapping back reads through repositories, whose transactions commit: it runs without flushing, so that only the save writes what the card posts.
+            var sessionHelper = IocContainer.Get<ISessionHelper>();
+            var prevFlushMode = sessionHelper.FlushMode;
+            sessionHelper.FlushMode = NHibernate.FlushMode.Never;
             ret.Inititalize(dbEntity, source);
+            sessionHelper.FlushMode = prevFlushMode;
 
             return ret;
         }
