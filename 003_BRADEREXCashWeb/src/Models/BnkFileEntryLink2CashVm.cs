@@ -51,9 +51,7 @@ namespace BRADEREX.Cash.Web.Models
 
             // Errors are appended one by one into this model's own ImportErrors (their stored, serialized
             // texts localized, as the card shows them), so calling Initialize twice duplicates them.
-            a.ImportErrors.ToList().ForEach(er => ImportErrors.Add(new BnkFileEntryLink2CashImportError { Id = er.Id, Level = er.Level,
-                Description = LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.Description),
-                PropertyName = LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.PropertyName) }));
+            a.ImportErrors.ToList().ForEach(er => ImportErrors.Add(BnkFileEntryLink2CashImportError.Localized(er)));
 
             Run = a.Run;
         }

@@ -53,9 +53,7 @@ namespace BRADEREX.Cash.Web.Models
             // Errors are added one by one to this instance's own collection instead of sharing the
             // entity's collection, as the card shows them: their stored (serialized) texts localized.
             // Entries already present stay, so calling this twice duplicates them.
-            data.ImportErrors.ToList().ForEach(er => ImportErrors.Add(new BnkFileStatementLink2CashImportError { Id = er.Id, Level = er.Level,
-                Description = MiroLin.BL.Localization.LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.Description),
-                PropertyName = MiroLin.BL.Localization.LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.PropertyName) }));
+            data.ImportErrors.ToList().ForEach(er => ImportErrors.Add(BnkFileStatementLink2CashImportError.Localized(er)));
             Run                  = data.Run;
         }
         /// <summary>

@@ -18,4 +18,8 @@ public abstract class ImportError<TOwner> : MiroLin.BL.CmpPsevdoOwned<long, TOwn
 	public virtual string PropertyName { get; set; }
 	public virtual string GetRawDescription() => Description;
 	public virtual string GetRawPropertyName() => PropertyName;
+	/// <summary>A copy of the error with its stored (serialized) texts localized, as a card shows them.</summary>
+	public static T Localized<T>(T er) where T : ImportError<TOwner>, new() => new T { Id = er.Id, Level = er.Level,
+		Description = MiroLin.BL.Localization.LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.Description),
+		PropertyName = MiroLin.BL.Localization.LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.PropertyName) };
 }

@@ -42,9 +42,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             model.ImportErrors.ToList()
                 .ForEach(er =>
                 {
-                    ImportErrors.Add(new BnkFileEntryLink2RecImportError { Id = er.Id, Level = er.Level,
-                        Description = LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.Description),
-                        PropertyName = LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.PropertyName) });
+                    ImportErrors.Add(BnkFileEntryLink2RecImportError.Localized(er));
                 });
             Run = model.Run;
         }

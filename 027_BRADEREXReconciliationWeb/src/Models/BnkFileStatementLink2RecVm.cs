@@ -28,9 +28,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             this.AccountRef = source.AccountRef;
             // The errors are copied one at a time into this model's own collection, so this view
             // model holds its own list rather than sharing the source's: their stored (serialized) texts localized, as the card shows them.
-            source.ImportErrors.ToList().ForEach(er => this.ImportErrors.Add(new Reconciliation.BL.Data.BnkFileStatementLink2RecImportError { Id = er.Id, Level = er.Level,
-                Description = LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.Description),
-                PropertyName = LocalizationHelper.CalculatedLocalizedString.TryLocalize(er.PropertyName) }));
+            source.ImportErrors.ToList().ForEach(er => this.ImportErrors.Add(Reconciliation.BL.Data.BnkFileStatementLink2RecImportError.Localized(er)));
             this.Run = source.Run;
         }
 
