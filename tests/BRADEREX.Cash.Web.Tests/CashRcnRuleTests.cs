@@ -134,24 +134,7 @@ namespace BRADEREX.Cash.Web.Tests
         public void CashRcnProcessCard_EditPostedWithNoRows_KeepsItsRowsAndRules()
         {
             var code = "CE" + DateTime.Now.Ticks.ToString().Substring(8);
-            long profileId, processId;
-            long[] ruleIds;
-            using (IocContainer.BeginScope())
-            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-            {
-                IocContainer.Get<IUserSession>().CurrentUser = null;
-                var profile = new UserProfile { Code = code, Type = UserProfileType.Personal };
-                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
-                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
-                var scheme = Save<CopyScheme, long>(new CopyScheme { Name = code, CopySchemeType = CopySchemeType.Reconciliation,
-                    SourceClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(BankTransaction)), TargetClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(CashFlow)) });
-                var process = new CashRcnProcess { Code = code, Description = "Process" };
-                foreach (var order in new[] { 1, 2 })
-                    process.Rules.Add(new CashRcnProcess2Rule { Process = process, Order = order, Rule = Save<CashRcnRule, long>(new CashRcnRule { Code = code + order, Description = "Rule",
-                        RuleType = RuleType.Reconciliation, StatementRelation = StatementRelation.Paramaters, MaxGroupCapacity = 2, CopyScheme = scheme }) });
-                process = Save<CashRcnProcess, long>(process);
-                (processId, ruleIds) = (process.Id, process.Rules.OrderBy(r => r.Order).Select(r => r.Rule.Id).ToArray());
-            }
+            var (profileId, processId, ruleIds, _) = StoredProcess(code);
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -193,6 +176,63 @@ namespace BRADEREX.Cash.Web.Tests
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 foreach (var ruleId in ruleIds)
                     StringAssert.Contains(drawn.ToString(), "Rule_SSL_Id: " + ruleId);
+            }
+        }
+
+        /// <summary>A process's edit card posted with one changed rule row alone (its table posts its changed and new rows only) updates that row
+        /// and keeps the other (the view model's list of rows was refilled with the posted row, and the other row deleted).</summary>
+        [TestMethod]
+        public void CashRcnProcessCard_EditPostedWithAChangedRowAlone_KeepsTheOtherRow()
+        {
+            var code = "CC" + DateTime.Now.Ticks.ToString().Substring(8);
+            var (profileId, processId, ruleIds, otherRuleId) = StoredProcess(code);
+            long[] rowIds;
+            using (IocContainer.BeginScope())
+                rowIds = IocContainer.Get<IRepository<CashRcnProcess, long>>().Get(processId).Rules.OrderBy(r => r.Order).Select(r => r.Id).ToArray();
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new System.Collections.Specialized.NameValueCollection { { "id", processId.ToString() }, { "Entity.Id", processId.ToString() },
+                    { "Entity.Code", code }, { "Entity.Description", "Process" }, { "Entity.RulesR[0].Id", rowIds[0].ToString() }, { "Entity.RulesR[0].IsNewRow", "false" },
+                    { "Entity.RulesR[0].Rule_SSL_Id", otherRuleId.ToString() }, { "Entity.RulesR[0].Order", "1" }, { "Entity.RulesR[0].StatementRelation", "0" } };
+                var controller = AreaController<CashRcnProcessController>(typeof(CashRcnProcess), "CashRcnProcess", profileId, form);
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashRcnProcess/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the row's actions read the request
+                var card = Posted<CashRcnProcessVM>(controller);
+
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var result = controller.Edit(processId, card);
+                System.Web.HttpContext.Current = null;
+
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+            }
+            using (IocContainer.BeginScope())
+            {
+                var rows = IocContainer.Get<IRepository<CashRcnProcess, long>>().Get(processId).Rules.OrderBy(r => r.Order).ToArray();
+                CollectionAssert.AreEqual(rowIds, rows.Select(r => r.Id).ToArray());
+                CollectionAssert.AreEqual(new[] { otherRuleId, ruleIds[1] }, rows.Select(r => r.Rule.Id).ToArray());
+            }
+        }
+
+        /// <summary>A stored process of two rule rows (orders 1 and 2) and a profile to sign in with: their ids, the rows' rules and a third rule.</summary>
+        private static (long profileId, long processId, long[] ruleIds, long otherRuleId) StoredProcess(string code)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var profile = new UserProfile { Code = code, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                var profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+                var scheme = Save<CopyScheme, long>(new CopyScheme { Name = code, CopySchemeType = CopySchemeType.Reconciliation,
+                    SourceClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(BankTransaction)), TargetClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(CashFlow)) });
+                var rules = new[] { 1, 2, 3 }.Select(order => Save<CashRcnRule, long>(new CashRcnRule { Code = code + order, Description = "Rule",
+                    RuleType = RuleType.Reconciliation, StatementRelation = StatementRelation.Paramaters, MaxGroupCapacity = 2, CopyScheme = scheme })).ToArray();
+                var process = new CashRcnProcess { Code = code, Description = "Process" };
+                foreach (var order in new[] { 1, 2 })
+                    process.Rules.Add(new CashRcnProcess2Rule { Process = process, Order = order, Rule = rules[order - 1] });
+                process = Save<CashRcnProcess, long>(process);
+                return (profileId, process.Id, process.Rules.OrderBy(r => r.Order).Select(r => r.Rule.Id).ToArray(), rules[2].Id);
             }
         }
 

@@ -159,7 +159,13 @@ namespace MiroLin.Web.Binders
 					_storedRows.Value[modelName] = storedRows;
 				if (bindingContext.Model is IEntity entity)
 					_entity.Value = entity;
+				// A list of stored rows (a view model's table, a process's RulesR) is refilled with its posted rows: its table posts
+				// its changed and new rows only, so its rows that are not posted are kept beside them, as a stored entity's table keeps them.
+				var unposted = (bindingContext.Model as IList)?.OfType<IEntity>().Where(r => !r.IsTransient()).ToList();
 				model = base.BindModel(controllerContext, bindingContext);
+				if (unposted != null && model is IList list)
+					foreach (var row in unposted.Where(r => !list.Contains(r)))
+						list.Add(row);
 				CheckForDangerousDataEvenIfValidationDisabled(controllerContext, bindingContext, model);
 				SuffixedModelBinder.Bind(controllerContext, bindingContext, model, RootType == modelType);
 				SaveEntityToExtendModel(modelType, model);
