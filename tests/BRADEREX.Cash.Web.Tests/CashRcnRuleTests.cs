@@ -196,6 +196,45 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A process-run setup posted on its create card with a process row is stored with that row (it answered "not-null property
+        /// references a null or transient value ... CashRcnProcess2Params.Owner": the new row had no owner).</summary>
+        [TestMethod]
+        public void CashRcnProcessParamsCard_PostedWithAProcessRow_IsStoredWithTheRow()
+        {
+            var code = "CS" + DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId, processId;
+            int companyId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var profile = new UserProfile { Code = code, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+                processId = Save<CashRcnProcess, long>(new CashRcnProcess { Code = code, Description = "Process" }).Id;
+                companyId = Save<GeneralSetup.BL.Company, int>(new GeneralSetup.BL.Company { Code = code, Description = "Company" }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Description", code }, { "Entity.Companies", companyId.ToString() },
+                    { "Entity.ProcessesO[0].IsNewRow", "true" }, { "Entity.ProcessesO[0].Id", "0" }, { "Entity.ProcessesO[0].Process_SSL_Id", processId.ToString() }, { "Entity.ProcessesO[0].Order", "1" } };
+                var controller = AreaController<CashRcnProcessParamsController>(typeof(CashRcnProcessParams), "CashRcnProcessParams", profileId, form);
+                var card = Posted<CashRcnProcessParamsVM>(controller);
+
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // a refused save draws its card,
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashRcnProcessParams/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // which reads the request
+                var result = controller.Create(card);
+                System.Web.HttpContext.Current = null;
+
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(processId, IocContainer.Get<IRepository<CashRcnProcessParams, long>>().Queryable.Single(p => p.Description == code).Processes.Single().Process.Id);
+        }
+
         /// <summary>The rule controller the area registers, in a request to the action, the user of that profile signed in.</summary>
         private static CashRcnRuleController RuleController(string action, long profileId)
         {

@@ -132,10 +132,12 @@ namespace BRADEREX.Cash.Web.Models
                 var process = x.Processes.FirstOrDefault(e => e.Id == p.Id);
                 if (process is null || process.IsTransient())
                 {
-                    // A new row copies only the process, priority and parameter values. Id and Ver
+                    // A new row takes the setup as its owner (the setup's Processes is inverse, so
+                    // the row stores the link) and copies the process, priority and parameter values. Id and Ver
                     // stay at their defaults so the row is stored as new.
                     process = new CashRcnProcess2Params
                     {
+                        Owner = x,
                         Process = p.Process,
                         Order = p.Order,
                         ActualParamValues = p.ActualParamValues,
