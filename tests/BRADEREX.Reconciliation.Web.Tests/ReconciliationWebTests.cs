@@ -219,6 +219,28 @@ namespace BRADEREX.Reconciliation.Web.Tests
             }
         }
 
+        /// <summary>A process-run setup's view model with a new process entry, saved as the card does (MapToModel, then the repository), is stored
+        /// with that entry (it answered "not-null property references a null or transient value ... RcnProcess2Params.Owner").</summary>
+        [TestMethod]
+        public void ProcessParamsCard_NewProcessEntry_IsStored()
+        {
+            var code = "S" + DateTime.Now.Ticks.ToString().Substring(10);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var process = IocContainer.Get<IRepository<RcnProcess, long>>().Update(new RcnProcess { Code = code, Description = "Process " + code });
+                var setup = new RcnProcessParams();
+                var vm = new RcnProcessParamsVM { Description = code, Owner = setup, ProcessesO = new List<RcnProcess2Params> { new RcnProcess2Params { Process = process, Order = 1 } },
+                    Companies = new HashSet<Company> { IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Company " + code }) } };
+                vm.MapToModel();
+                IocContainer.Get<IRepository<RcnProcessParams, long>>().Update(setup);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(code, IocContainer.Get<IRepository<RcnProcessParams, long>>().Queryable.Single(p => p.Description == code).Processes.Single().Process.Code);
+        }
+
         /// <summary>The menu (its builder without the licence) holds the rule grid as a task on the rule entity, as the worker's dashboards find it.</summary>
         [TestMethod]
         public void Menu_HoldsTheRuleTaskOnTheRuleEntity()

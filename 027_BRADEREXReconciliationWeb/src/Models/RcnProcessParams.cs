@@ -100,6 +100,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 else
                 {
                     prs = new RcnProcess2Params();
+                    prs.Owner = o; // the setup's Processes is inverse: the entry stores the link
                     prs.Process = x.Process;
                     prs.Order = x.Order;
                     prs.ActualParamValues = x.ActualParamValues;
