@@ -4,10 +4,12 @@ using System.Reflection;
 using System.Web.Mvc;
 using ALRIMEX.Web.Main.Extensions;
 using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;
 using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
 using BRADEREX.Cash.Web.Controllers;
 using BRADEREX.Cash.Web.Models;
+using BRADEREX.GeneralSetup.BL;
 using Kendo.Mvc.UI;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
@@ -211,6 +213,51 @@ namespace BRADEREX.Cash.Web.Tests
                 var rows = IocContainer.Get<IRepository<CashRcnProcess, long>>().Get(processId).Rules.OrderBy(r => r.Order).ToArray();
                 CollectionAssert.AreEqual(rowIds, rows.Select(r => r.Id).ToArray());
                 CollectionAssert.AreEqual(new[] { otherRuleId, ruleIds[1] }, rows.Select(r => r.Rule.Id).ToArray());
+            }
+        }
+
+        /// <summary>An availability condition's edit card posted with one changed step alone (its steps table posts its changed and new rows only)
+        /// updates that step and keeps the other (the view model's steps, rows drawn from the stored steps, were refilled with the posted step, and the other deleted).</summary>
+        [TestMethod]
+        public void AvailabilityConditionCard_EditPostedWithAChangedStepAlone_KeepsTheOtherStep()
+        {
+            var code = "CA" + DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId, conditionId;
+            int[] stepIds;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                profileId = NewProfile();
+                var condition = new AvailabilityCondition { Code = code, Description = "Condition", // a company of its own: one condition a company, bank and account
+                    Company = Save<Company, int>(new Company { Code = code, Description = "Company" }) };
+                foreach (var formula in new[] { "D+1", "D+2" })
+                    condition.RlSteps.Add(new AvailabCondRollingStep { Description = "Step", Formula = formula });
+                condition = Save<AvailabilityCondition, long>(condition);
+                (conditionId, stepIds) = (condition.Id, condition.RlSteps.Select(s => s.Id).OrderBy(id => id).ToArray());
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new System.Collections.Specialized.NameValueCollection { { "id", conditionId.ToString() }, { "Entity.Id", conditionId.ToString() }, { "Entity.Code", code },
+                    { "Entity.RlStepsVM[0].Id", stepIds[0].ToString() }, { "Entity.RlStepsVM[0].IsNewRow", "false" }, { "Entity.RlStepsVM[0].Description", "Changed" }, { "Entity.RlStepsVM[0].Formula", "D+5" } };
+                var controller = AreaController<AvailabilityConditionController>(typeof(AvailabilityCondition), "AvailabilityCondition", profileId, form);
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/AvailabilityCondition/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                var card = Posted<AvailabilityConditionVM>(controller);
+
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var result = controller.Edit(conditionId, card);
+                System.Web.HttpContext.Current = null;
+
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var steps = IocContainer.Get<IRepository<AvailabilityCondition, long>>().Get(conditionId).RlSteps.OrderBy(s => s.Id).ToArray();
+                CollectionAssert.AreEqual(stepIds, steps.Select(s => s.Id).ToArray());
+                CollectionAssert.AreEqual(new[] { "D+5", "D+2" }, steps.Select(s => s.Formula).ToArray());
             }
         }
 

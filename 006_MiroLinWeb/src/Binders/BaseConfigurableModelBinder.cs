@@ -159,12 +159,13 @@ namespace MiroLin.Web.Binders
 					_storedRows.Value[modelName] = storedRows;
 				if (bindingContext.Model is IEntity entity)
 					_entity.Value = entity;
-				// A list of stored rows (a view model's table, a process's RulesR) is refilled with its posted rows: its table posts
+				// A list of stored rows (a view model's table, a process's RulesR), or of rows a view model drew from them (an availability
+				// condition's or breakdown rule's RlStepsVM: a posted row is bound as a new row of the same Id), is refilled with its posted rows: its table posts
 				// its changed and new rows only, so its rows that are not posted are kept beside them, as a stored entity's table keeps them.
-				var unposted = (bindingContext.Model as IList)?.OfType<IEntity>().Where(r => !r.IsTransient()).ToList();
+				var unposted = (bindingContext.Model as IList)?.Cast<object>().Where(r => r is IEntity e ? !e.IsTransient() : r?.GetType().GetProperty("Id") != null).ToList();
 				model = base.BindModel(controllerContext, bindingContext);
 				if (unposted != null && model is IList list)
-					foreach (var row in unposted.Where(r => !list.Contains(r)))
+					foreach (var row in unposted.Where(r => !list.Contains(r) && (r is IEntity || !list.Cast<object>().Any(p => Equals(p.GetPropertyValue("Id"), r.GetPropertyValue("Id"))))))
 						list.Add(row);
 				CheckForDangerousDataEvenIfValidationDisabled(controllerContext, bindingContext, model);
 				SuffixedModelBinder.Bind(controllerContext, bindingContext, model, RootType == modelType);
