@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.BL.Modularity;
@@ -99,6 +100,15 @@ namespace BRADEREX.Cash.BL.Tests
             var updated = Saved();
             Assert.AreEqual(("Renamed", created.Creation), (updated.Description, updated.Creation));
             Assert.IsTrue(updated.Modification > created.Modification);
+        }
+
+        /// <summary>A string-to-search rule without its bank transaction field (its card's field left empty) is refused on that field (the path was read from
+        /// the empty field: NullReferenceException, shown as the card's only message).</summary>
+        [TestMethod]
+        public void StringToSearchRule_WithoutItsBankTransactionField_IsRefusedOnIt()
+        {
+            using (IocContainer.BeginScope())
+                CollectionAssert.Contains(new StringToSearchRule().ValidationResults().Select(r => r.PropertyName).ToList(), "BankTrnField");
         }
 
         /// <summary>The bank account analysis report of a bank lists its account's rows (it answered "no data": its master source is the

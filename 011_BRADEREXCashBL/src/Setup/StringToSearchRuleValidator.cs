@@ -19,6 +19,9 @@ namespace BRADEREX.Cash.BL.Setup
 
 			ValidateInstance.By((rule, validationContext) =>
 			{
+				// An empty field is refused by the rule above: it has no path to resolve.
+				if (string.IsNullOrEmpty(rule.BankTrnField))
+					return true;
 				var propertyPathInfo = new PropertyPathInfo(rule.BankTrnField);
 				// Only text fields can be searched, so a path to any other type is reported on
 				// BankTrnField.
