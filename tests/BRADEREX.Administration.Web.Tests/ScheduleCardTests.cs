@@ -27,5 +27,26 @@ namespace BRADEREX.Administration.Web.Tests
                 CollectionAssert.AreEquivalent(new[] { "Day 0", "Day 1" }, IocContainer.Get<IRepository<Schedule, int>>().Queryable.Single(s => s.Code == code).DateConditions.Select(d => d.Title).ToArray());
             }
         }
+
+        /// <summary>A schedule with a date condition posted on its edit card without its rows (none changed): stored (the rows its card bound, the evicted stored ones, were put beside the reloaded ones).</summary>
+        [TestMethod]
+        public void ScheduleCard_EditPostedWithoutRows_StoresItAndKeepsItsRow()
+        {
+            var code = "SE" + DateTime.Now.Ticks.ToString().Substring(8);
+            PostCard<ScheduleVM, int, ScheduleController>("Schedule", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code }, { "Entity.Description", "Cut-off" },
+                { "Entity.DateConditions[0].Id", "0" }, { "Entity.DateConditions[0].IsNewRow", "true" }, { "Entity.DateConditions[0].Title", "Day" } }, (c, e) => c.Create(e));
+            int id;
+            using (IocContainer.BeginScope())
+                id = IocContainer.Get<IRepository<Schedule, int>>().Queryable.Single(s => s.Code == code).Id;
+            PostCard<ScheduleVM, int, ScheduleController>("Schedule", new NameValueCollection { { "id", id.ToString() }, { "Entity.Id", id.ToString() }, { "Entity.Ver", "0" }, { "Entity.Code", code },
+                { "Entity.Description", "Edited" } }, (c, e) => c.Edit(id, e));
+            using (IocContainer.BeginScope())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var schedule = IocContainer.Get<IRepository<Schedule, int>>().Get(id);
+                Assert.AreEqual("Edited", schedule.Description);
+                Assert.AreEqual("Day", schedule.DateConditions.Single().Title);
+            }
+        }
     }
 }
