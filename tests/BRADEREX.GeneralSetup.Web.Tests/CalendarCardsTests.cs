@@ -42,6 +42,41 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A calendar with a special day posted on its edit card without its rows (none changed): stored (the rows its card bound, the evicted stored ones,
+        /// were put beside the reloaded ones: "a different object with the same identifier value").</summary>
+        [TestMethod]
+        public void CalendarCard_EditPostedWithoutRows_StoresItAndKeepsItsDay()
+        {
+            var code = "CE" + DateTime.Now.Ticks.ToString().Substring(8);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var calendar = new Calendar { Code = code, Description = "Holidays" };
+                calendar.SpecialDays.Add(new SpecialDay { Description = "Christmas", Date = new DateTime(2024, 12, 25) });
+                id = IocContainer.Get<IRepository<Calendar, int>>().Update(calendar).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = CreateController("Common", "Calendar", "Edit");
+                var form = controller.Request.Form;
+                form["id"] = form["Entity.Id"] = id.ToString();
+                form["Entity.Ver"] = "0";
+                form["Entity.Code"] = code;
+                form["Entity.Description"] = "Edited";
+                Call(controller, "Edit", id, Posted<CalendarVM, int>(controller));
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var stored = IocContainer.Get<IRepository<Calendar, int>>().Get(id);
+                Assert.AreEqual(("Edited", "Christmas"), (stored.Description, stored.SpecialDays.Single().Description));
+            }
+        }
+
         /// <summary>A branch calendar posted with its calendar chosen (the card's lookup, Calendar_SSL_Id) is stored, and its card draws that calendar in the
         /// lookup (the card drew the field empty: Calendar was no lookup entity).</summary>
         [TestMethod]

@@ -4,6 +4,7 @@ using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.DateAndTime;
 using System;
 using MiroLin.BL.SlidingDate;
+using MiroLin.Web.Automapper;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
 using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Interfaces;
@@ -174,17 +175,16 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
             MapVMtoEntity.ForMember(e => e.SpecialDays, opt => opt.Ignore())
              .AfterMap((src, dest) =>
              {
-                 // Clearing first makes the entity's list match the posted rows exactly, so rows
+                 // The entity's list is made to match the posted rows exactly, so rows
                  // removed on the screen are dropped rather than kept alongside the new ones. A
                  // null list from the form therefore empties the calendar's special days instead
                  // of leaving them untouched.
-                 dest.SpecialDays.Clear();
-                 if (src.SpecialDays == null) return;
-                 foreach (SpecialDay item in src.SpecialDays)
-                 {
-                     dest.SpecialDays.Add(item);
-                 }
+                 if (src.SpecialDays == null) { dest.SpecialDays.Clear(); return; }
+                 // Each row onto the stored row of its Id: the card's rows are the stored calendar's, which the binder evicted.
+                 MapperExtensions.MapCmpPseudoOwned<SpecialDay, long, MiroLin.Tech.BL.DateAndTime.Calendar>(IocContainer.Get<IMapperHelper>().GlobalMapper, src.SpecialDays, dest.SpecialDays);
              });
+            // A matched row keeps its own owner.
+            CreateMap<SpecialDay, SpecialDay>().ForMember(e => e.Owner, opt => opt.Ignore());
         }
     }
 }
