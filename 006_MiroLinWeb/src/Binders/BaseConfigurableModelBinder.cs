@@ -1167,6 +1167,10 @@ namespace MiroLin.Web.Binders
 			// The view model shares its stored entity's parts: that entity is evicted, so that no read before the save flushes what the card posts.
 			if (entityWithExtender is ViewModels.IViewEntityWithExtenders view)
 				IocContainer.Get<ISessionHelper>().Evict(view.Source.MasterEntity);
+			// The stored entity keeps the extenders its card does not post (a part the card does not draw, a module's that the
+			// licence does not enable): it holds its stored ones only, and an emptied one would be deleted.
+			if (modelType.IsInstanceOfType(entityWithExtender))
+				return entityWithExtender;
 			if (!modelType.IsInstanceOfType(entityWithExtender))
 				entityWithExtender = GenericTools.CallGenericStaticMethod<object>(typeof(BaseConfigurableModelBinder),
 					() => GetNewEntityWithExtenders<IEntity<int>, int>(), new[] { extendersType, idType }, null);
