@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BRADEREX.Cash.BL.Data.CorrespondenceTable;
 using MiroLin.BL;
+using MiroLin.Web.Automapper;
 using MiroLin.Web.ViewModels;
 
 namespace BRADEREX.Cash.Web.Models
@@ -64,6 +65,11 @@ namespace BRADEREX.Cash.Web.Models
             // The two lists are views of Correspondences, which is mapped itself.
             MapEntitytoVM.ForMember(vm => vm.Correspondences1, opt => opt.Ignore())
                 .ForMember(vm => vm.Correspondences2, opt => opt.Ignore());
+            // Each row onto the stored row of its Id: the card's rows are the stored table's, which the binder evicted.
+            MapVMtoEntity.ForMember(e => e.Correspondences, opt => opt.Ignore())
+                .AfterMap((vm, e) => MapperExtensions.MapCmpPseudoOwned<Btc2FlowCorrespondenceRow, long, Btc2FlowCorrespondence>(IocContainer.Get<IMapperHelper>().GlobalMapper, vm.Correspondences, e.Correspondences));
+            // A matched row keeps its own owner.
+            CreateMap<Btc2FlowCorrespondenceRow, Btc2FlowCorrespondenceRow>().ForMember(e => e.Owner, opt => opt.Ignore());
         }
     }
 }

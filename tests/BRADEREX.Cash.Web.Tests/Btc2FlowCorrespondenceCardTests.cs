@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using System.Web.Mvc;
+using ALRIMEX.Web.Main.Extensions;
+using BRADEREX.Cash.BL.Data.CorrespondenceTable;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.Web.Controllers;
+using BRADEREX.GeneralSetup.BL;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+
+namespace BRADEREX.Cash.Web.Tests
+{
+    public partial class CashGridTests
+    {
+        /// <summary>A correspondence table posted unchanged on its edit card with its stored row: stored (the rows its card bound, the evicted stored ones,
+        /// were put in the reloaded table's set: "a different object with the same identifier value").</summary>
+        [TestMethod]
+        public void Btc2FlowCorrespondenceCard_EditPostedWithItsStoredRow_StoresItAndKeepsItsRow()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long id, rowId, profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var row = new Btc2FlowCorrespondenceRow { CorrespondenceType = CorrespondenceType.Reconciliation };
+                row.LeftMap.Add(Save<BnkStatementType, short>(new BnkStatementType { Code = "T" + tag, Description = "Transfer", Direction = TrxDirection.Undefined }));
+                row.RightMap.Add(Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts",
+                    Direction = TrxDirection.Undefined, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) }));
+                var table = new Btc2FlowCorrespondence { Code = "BF" + tag, Description = "Table" };
+                row.Owner = table;
+                table.Correspondences.Add(row);
+                id = Save<Btc2FlowCorrespondence, long>(table).Id;
+                rowId = table.Correspondences.Single().Id;
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", id.ToString() }, { "Entity.Ver", "0" }, { "Entity.Code", "BF" + tag }, { "Entity.Description", "Edited" },
+                    { "Entity.Correspondences1[0].Id", rowId.ToString() } };
+                var name = typeof(Btc2FlowCorrespondence).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((Btc2FlowCorrespondenceController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "Btc2FlowCorrespondence", profileId, form);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var card = Posted<Models.Btc2FlowCorrespondenceVM>(controller);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/Btc2FlowCorrespondence/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                var result = controller.Edit(id, card);
+                System.Web.HttpContext.Current = null;
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var stored = IocContainer.Get<IRepository<Btc2FlowCorrespondence, long>>().Get(id);
+                Assert.AreEqual(("Edited", 1), (stored.Description, stored.Correspondences.Count));
+            }
+        }
+    }
+}
