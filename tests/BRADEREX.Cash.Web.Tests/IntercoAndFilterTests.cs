@@ -129,6 +129,36 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A predefined reconciliation parameter's edit card posted with a new name, refused (a predefined parameter's actions are not allowed), leaves the stored parameter as it was.</summary>
+        [TestMethod]
+        public void RcnPrmCard_RefusedEdit_LeavesTheStoredParameterAsItWas()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId, prmId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                profileId = NewProfile();
+                prmId = Save<BRADEREX.Cash.BL.Setup.AutoRec.CashRcnPrm, long>(new BRADEREX.Cash.BL.Setup.AutoRec.CashRcnPrm { Code = "P" + tag, Name = "Given", PrmType = "System.String", IsPredefined = true }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new NameValueCollection { { "id", prmId.ToString() }, { "Entity.Id", prmId.ToString() }, { "Entity.Name", "CEO refused" } };
+                var controller = AreaController<CashRcnPrmController>(typeof(CashRcnPrmController), "CashRcnPrm", profileId, form);
+                var card = Posted<BRADEREX.Cash.BL.Setup.AutoRec.CashRcnPrm>(controller);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashRcnPrm/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+
+                controller.Edit(prmId, card);
+                System.Web.HttpContext.Current = null;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual("Given", IocContainer.Get<IRepository<BRADEREX.Cash.BL.Setup.AutoRec.CashRcnPrm, long>>().Get(prmId).Name);
+        }
+
         /// <summary>An intercompany payment made by CreateNewPayment along a chart's link, as its chart's action posts it: stored with its two flows
         /// (its id, the signed-in user's profile, its type's id, its companies' ids and their accounts' by their company).</summary>
         private static (long paymentId, long profileId, int typeId, int fromId, int toId, System.Collections.Generic.Dictionary<int, long> accounts) CreatedPayment(string tag)

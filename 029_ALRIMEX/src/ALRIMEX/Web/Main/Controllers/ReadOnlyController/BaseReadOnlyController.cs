@@ -1555,13 +1555,20 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 throw new ArgumentNullException(nameof(onDenyAction));
             }
 
+            // A card is bound onto the session's stored entity: the check reads without flushing, and a refused action
+            // evicts what the card posted, so that no later read writes it.
+            var session = RepositoryHelper.GetSession();
+            FlushMode prevFlushMode = session.FlushMode;
+            session.FlushMode = FlushMode.Never;
             int? denyedAvailability = GetActionsAvailability(entity, null, singleActionName);
+            session.FlushMode = prevFlushMode;
             if (IsCardActionAvaible(singleActionName, denyedAvailability))
             {
                 controllerAction(entity);
                 return true;
             }
 
+            session.Evict1stLevelCache();
             onDenyAction(denyedAvailability);
             return false;
         }
