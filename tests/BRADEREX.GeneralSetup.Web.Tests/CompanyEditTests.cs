@@ -123,6 +123,41 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A currency's edit card posted to its lowercased address (the site's addresses are lowercased) stores its change onto the
+        /// stored currency (its deactivation, not on the card, stays).</summary>
+        [TestMethod]
+        public void CurrencyCard_PostedToItsLowercasedAddress_StoresTheChange()
+        {
+            var id = "L" + DateTime.Now.Ticks.ToString().Substring(16);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                var repo = IocContainer.Get<IRepository<Currency, string>>();
+                repo.Delete(repo.Queryable.Where(c => c.Id == id).ToList());
+                repo.Update(new Currency { Id = id, Description = "Before", DecimalsNumber = 2, Active = false, CloseDate = DateTime.Today });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = CreateController("Common", "Currency", "Edit");
+                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
+                var form = controller.Request.Form;
+                form["id"] = id.ToLowerInvariant(); // the card's form posts to /common/currency/edit/<id lowercased>
+                form["Entity.Id"] = id;
+                form["Entity.Description"] = "After";
+                form["Entity.DecimalsNumber"] = "2";
+                Call(controller, "Edit", id.ToLowerInvariant(), Posted<Currency, string>(controller));
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                var stored = IocContainer.Get<IRepository<Currency, string>>().Get(id);
+                Assert.AreEqual(("After", false), (stored.Description, stored.Active));
+            }
+        }
+
         /// <summary>An index rate's edit card (bound onto the stored index rate) posted with a yearly basis for a monthly one: its rates
         /// are rescaled to the year.</summary>
         [TestMethod]

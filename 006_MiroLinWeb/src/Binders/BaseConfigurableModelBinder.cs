@@ -1159,8 +1159,9 @@ namespace MiroLin.Web.Binders
 			// stored: its controller maps it onto the stored entity) onto the view model of the stored entity; any other card
 			// onto a new template. It is loaded with its details and relations: a refused card (its entity evicted)
 			// is drawn again with them (a bank's identifiers and groups).
-			var id = bindingContext.ValueProvider.GetValue("id");
-			object entityWithExtender = id?.AttemptedValue != null && id.AttemptedValue == bindingContext.ValueProvider.GetValue("Entity.Id")?.AttemptedValue
+			// The route's id is lowercased (routes.LowercaseUrls): compared in any case, the stored entity is read by the posted id.
+			var id = bindingContext.ValueProvider.GetValue("Entity.Id");
+			object entityWithExtender = id?.AttemptedValue != null && string.Equals(id.AttemptedValue, bindingContext.ValueProvider.GetValue("id")?.AttemptedValue, StringComparison.OrdinalIgnoreCase)
 				? typeof(ViewModels.IViewModel).IsAssignableFrom(extendersType)
 					? ViewModels.ViewRepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType), EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)
 					: RepositoryHelper.GetWithExtenders(extendersType, id.ConvertTo(idType), EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations) : null;

@@ -104,8 +104,8 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
 
             // Only persisted business entities are checked. Transient (new) entities and view
             // models skip the lookup. A missing persisted record yields HTTP 404 before any update
-            // runs.
-            if (!entityWithExtenders.Entity.IsTransient() && !(entityWithExtenders.Entity is IViewModel) && Repository.GetWithExtenders(id, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)) == null)
+            // runs. It is read by its own id: the route's id is lowercased (routes.LowercaseUrls).
+            if (!entityWithExtenders.Entity.IsTransient() && !(entityWithExtenders.Entity is IViewModel) && Repository.GetWithExtenders(entityWithExtenders.Entity.Id, (EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)) == null)
                 throw new HttpException(404, MiroLin.BL.SR.EntityNotFound);
 
             UpdateEntity(entityWithExtenders);
