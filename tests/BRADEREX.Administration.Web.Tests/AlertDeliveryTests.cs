@@ -59,7 +59,8 @@ namespace BRADEREX.Administration.Web.Tests
         }
 
         /// <summary>The condition's create card, drawn and posted as drawn with its code, class and filter (as its filter editor posts it), stores the
-        /// condition with its filter (the card drew the filter's fields, posted empty: refused, "The Id field is required").</summary>
+        /// condition with its filter (the card drew the filter's fields, posted empty: refused, "The Id field is required"); its box drawn disabled
+        /// is not among its drawn boxes (bound as false when not posted).</summary>
         [TestMethod]
         public void ConditionCard_PostedAsDrawn_StoresTheConditionWithItsFilter()
         {
@@ -86,6 +87,8 @@ namespace BRADEREX.Administration.Web.Tests
                 controller.Create().ExecuteResult(controller.ControllerContext);
                 System.Web.HttpContext.Current = null;
                 Assert.IsFalse(drawn.ToString().Contains("?.Id"), "the filter's id is drawn, not its expression as text");
+                StringAssert.Contains(drawn.ToString(), "name=\"DrawnBoxes\" type=\"hidden\" value=\"Entity.ShowInFilters\"");
+                Assert.IsFalse(drawn.ToString().Contains("value=\"Entity.IsPredefined\""), "its predefined box, drawn disabled, posts nothing: not among the drawn boxes");
                 foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(drawn.ToString(), "name=\"(Entity\\.[^\"]*)\" type=\"(?:hidden|text|number)\" value=\"([^\"]*)\""))
                     form[m.Groups[1].Value] = m.Groups[2].Value;
             }

@@ -34,7 +34,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
         public const string RADIO_NOT_SET_SUFFIX = "_";
 
         /// <summary>
-        ///     Name under which a card posts the name of each box it draws for edit: an unticked box posts nothing, and the
+        ///     Name under which a card posts the name of each box it draws enabled for edit: an unticked box posts nothing, and the
         ///     binder binds a drawn box that is not posted as false
         /// </summary>
         public const string DRAWN_BOXES = "DrawnBoxes";
@@ -381,7 +381,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                     ModelValidatorProviders.Providers.GetValidators(Metadata, Helper.ViewContext)
                         .SelectMany(v => v.GetClientValidationRules()), Metadata.AdditionalValues);
                 var html = GetHtml(controlName, controlId, value, Editable, Metadata.AdditionalValues, tag => SetLabelText(tag, isCustomLabel, propertyNameLoc));
-                if (!Editable)
+                // A box drawn disabled (its html attributes) posts nothing and keeps its stored value: not among the drawn boxes.
+                if (!Editable || HtmlHelper.AnonymousObjectToHtmlAttributes(Metadata.GetHtmlAttributes()).ContainsKey("disabled"))
                 {
                     return html;
                 }
