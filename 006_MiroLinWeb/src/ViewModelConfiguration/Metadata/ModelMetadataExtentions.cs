@@ -80,7 +80,8 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
                         var model = propertyMetadata.Model as IEnumerable;
                         if (model != null)
                         {
-                            var enumerableList = model.OfType<object>().ToList();
+                            // The extenders of licence modules the licence does not enable take no index (as on the card and in the binder).
+                            var enumerableList = model.OfType<object>().Where(o => !(o is System.Collections.Generic.KeyValuePair<Type, IEntityExtender> p && new Tech.BL.Licenses.SXALicense().IsDisabledEntity(p.Key))).ToList();
                             // An empty list leaves the result on the list property itself, because
                             // no element type can be taken.
                             if (enumerableList.Any())
