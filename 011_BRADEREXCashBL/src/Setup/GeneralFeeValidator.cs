@@ -22,14 +22,14 @@ namespace BRADEREX.Cash.BL.Setup
 			Define(x => x.FlowSubcategory).NotNullable();
 
 			// When a fixed cost or unit cost is given, it must be strictly positive.
-			DefineComparison(x => x.FixedCost).Compare(GreaterThan, 0);
-			DefineComparison(x => x.UnitCost).Compare(GreaterThan, 0);
+			DefineComparison(x => x.FixedCost).Compare(NullableGreaterThan, 0m);
+			DefineComparison(x => x.UnitCost).Compare(NullableGreaterThan, 0m);
 
 			// Minimum and maximum costs may be zero but never negative.
-			DefineComparison(x => x.MinimumCost).Compare(GreaterOrEqualTo, 0);
-			DefineComparison(x => x.MaximumCost).Compare(GreaterOrEqualTo, 0);
+			DefineComparison(x => x.MinimumCost).Compare(NullableGreaterOrEqualTo, 0m);
+			DefineComparison(x => x.MaximumCost).Compare(NullableGreaterOrEqualTo, 0m);
 
-			DefineRelation(x => x.MinimumCost, GreaterThan, x => x.MaximumCost);
+			DefineRelation(x => x.MinimumCost, NullableLessOrEqualToNullable, x => x.MaximumCost);
 			ValidateInstance.By((fee, validationContext) =>
 			{
 				// A fee needs at least one way to price it: a fixed cost, a unit cost or a step
