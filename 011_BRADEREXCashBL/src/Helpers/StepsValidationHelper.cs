@@ -9,15 +9,16 @@ namespace BRADEREX.Cash.BL.Helpers
 	using MiroLin.Tools;
 
 	/// <summary>
-	/// Checks that the ceilings of an ordered list of steps rise strictly and that only the last
-	/// step is open-ended.
+	/// Checks that the ceilings of a list of steps, taken by ceiling, rise strictly and that only
+	/// the last step is open-ended.
 	/// </summary>
 	internal static class StepsValidationHelper<TCeiling>
 		where TCeiling : struct, IComparable
 	{
 		public static bool ValidateOrder(IEnumerable<IStepWithCeiling<TCeiling>> steps, IConstraintValidatorContext validationContext)
 		{
-			var stepList = steps.ToList();
+			// Checked in the order the fee calculators use: by ceiling, open-ended steps last.
+			var stepList = steps.OrderBy(s => s.Ceiling == null).ThenBy(s => s.Ceiling).ToList();
 			var lastItem = stepList.LastOrDefault();
 			// An empty list is valid.
 			if (lastItem != null)
