@@ -195,7 +195,7 @@ namespace Presentation.Test {
             BnkStatementGroupingTemplate.Description = "For Bank Entry Groups";
             BnkStatementGroupingTemplate.Notes = "";
             // A HashSet keeps no order, so the Order values carry the grouping sequence.
-            BnkStatementGroupingTemplate.Groupings = new HashSet<TicketGroupingTemplate>{
+            BnkStatementGroupingTemplate.Groupings.UnionWith(new HashSet<TicketGroupingTemplate>{
 
                 new TicketGroupingTemplate
                 {
@@ -236,7 +236,7 @@ namespace Presentation.Test {
 <p>Val:&nbsp;<data value=""[[#GroupBy(a98bea42-ae3f-44c7-95bb-e2fa8b834c4b#ChequeNB)]]"">[[#Bank Entry.Cheque No]]</data></p>
 <p>And direction is <data value=""[[#GroupBy(a98bea42-ae3f-44c7-95bb-e2fa8b834c4b#IsDebit)]]""><span style=""background-color:#33ff99;"">[[#Bank Entry.Direction]]</span></data><span style=""background-color:#33ff99;""></span></p>"
                 }
-            };
+            });
             // Saved after its Groupings are filled, so the grouping templates are part of the same
             // object passed to Update.
             templatesRepo.Update(BnkStatementGroupingTemplate);

@@ -14,7 +14,7 @@ namespace BRADEREX.Administration.Web.Tests
 {
     public partial class AdministrationWebTests
     {
-        /// <summary>A ticket template posted through its card is saved with its grouping, and the templates' list answers it.</summary>
+        /// <summary>A ticket template posted through its card is saved with its grouping (stored with the template as its owner), and the templates' list answers it.</summary>
         [TestMethod]
         public void TicketTemplateCard_SavesTemplateThatTheListAnswers()
         {
@@ -33,8 +33,8 @@ namespace BRADEREX.Administration.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var saved = IocContainer.Get<IRepository<TicketTemplate, long>>().Queryable.Single(t => t.Code == code);
-                Assert.AreEqual("C", saved.Groupings.Single().Content);
+                // read from the database by its template: the thread's session still holds the template with its set
+                Assert.AreEqual("C", IocContainer.Get<IRepository<TicketGroupingTemplate, long>>().Queryable.Single(g => g.Owner.Code == code).Content);
 
                 var controller = (TicketTemplateController)CreateController("Administration", "TicketTemplate", "_List");
                 StringAssert.Contains(controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content, code);

@@ -35,8 +35,22 @@ namespace MiroLin.Tech.BL.Tickets
         public virtual string PageFooterContent { get; set; }
         public virtual int PageHeaderStartPage { get; set; }
         public virtual int PageFooterStartPage { get; set; }
-        public virtual ISet<TicketGroupingTemplate> Groupings { get; set; } = new HashSet<TicketGroupingTemplate>();
-        public virtual ISet<TicketAttachmentTemplate> Attachments { get; set; } = new HashSet<TicketAttachmentTemplate>();
+        private ISet<TicketGroupingTemplate> _groupings;
+        private EventedSetWrapper<TicketGroupingTemplate> _wrappedGroupings;
+        private ISet<TicketAttachmentTemplate> _attachments;
+        private EventedSetWrapper<TicketAttachmentTemplate> _wrappedAttachments;
+
+        // Rows added through these sets are attached to this template as their owner.
+        public virtual ISet<TicketGroupingTemplate> Groupings
+        {
+            get => EventedCollectionExtensions.ConfigureRelationForMasterDetail<TicketGroupingTemplate, long, TicketTemplate>(ref _groupings, ref _wrappedGroupings, this);
+            set => EventedCollectionExtensions.SetContainer(ref _groupings, ref _wrappedGroupings, value, this);
+        }
+        public virtual ISet<TicketAttachmentTemplate> Attachments
+        {
+            get => EventedCollectionExtensions.ConfigureRelationForMasterDetail<TicketAttachmentTemplate, long, TicketTemplate>(ref _attachments, ref _wrappedAttachments, this);
+            set => EventedCollectionExtensions.SetContainer(ref _attachments, ref _wrappedAttachments, value, this);
+        }
     }
 
     [ClassId("E0B47C93-2A6D-4815-9C3F-B7D1E5A8F462")]
