@@ -307,7 +307,9 @@ namespace MiroLin.Tech.BL.Tickets
         private static IEnumerable<string> ToText(string html)
         {
             if (string.IsNullOrEmpty(html)) return Enumerable.Empty<string>();
-            string t = Regex.Replace(html, @"<(br|/p|/tr|/div|/h\d|/li)\b[^>]*>", "\n", RegexOptions.IgnoreCase);
+            // a script's or a style's text is not what the page shows
+            string t = Regex.Replace(html, @"<(script|style)\b[^>]*>.*?</\1\s*>", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            t = Regex.Replace(t, @"<(br|/p|/tr|/div|/h\d|/li)\b[^>]*>", "\n", RegexOptions.IgnoreCase);
             t = Regex.Replace(t, @"</t[dh]>", "  ", RegexOptions.IgnoreCase);
             t = WebUtility.HtmlDecode(Regex.Replace(t, "<[^>]+>", string.Empty)).Replace('\u00A0', ' ');
             return t.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0);
