@@ -14,7 +14,15 @@ namespace MiroLin.Tech.BL
     {
         public virtual string Code { get; set; }
         public virtual string Description { get; set; }
-        public virtual ISet<TRow> Correspondences { get; set; } = new HashSet<TRow>();
+        private ISet<TRow> _correspondences;
+        private EventedSetWrapper<TRow> _wrappedCorrespondences;
+
+        // Rows added through this set are attached to this table as their owner.
+        public virtual ISet<TRow> Correspondences
+        {
+            get { return EventedCollectionExtensions.ConfigureRelationForMasterDetail<TRow, long, TContainer>(ref _correspondences, ref _wrappedCorrespondences, (TContainer)this); }
+            set { EventedCollectionExtensions.SetContainer(ref _correspondences, ref _wrappedCorrespondences, value, (TContainer)this); }
+        }
     }
 
     /// <summary>One row: which left codes match which right codes, how each side is grouped, up to how many entries a group holds.</summary>

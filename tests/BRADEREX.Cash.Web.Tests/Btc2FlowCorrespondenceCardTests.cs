@@ -64,5 +64,45 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.AreEqual(("Edited", 1), (stored.Description, stored.Correspondences.Count));
             }
         }
+
+        /// <summary>A correspondence table created on its card with one new row (its table's Correspondences1, not on the entity: the binder looked it up
+        /// there, 500; the table's plain set gave the row no owner) is stored with its row.</summary>
+        [TestMethod]
+        public void Btc2FlowCorrespondenceCard_CreatedWithARow_StoresIt()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            short typeId;
+            int flowId;
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                typeId = Save<BnkStatementType, short>(new BnkStatementType { Code = "T" + tag, Description = "Transfer", Direction = TrxDirection.Undefined }).Id;
+                flowId = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts",
+                    Direction = TrxDirection.Undefined, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) }) }).Id;
+                profileId = NewProfile();
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "BN" + tag }, { "Entity.Description", "Table" },
+                    { "Entity.Correspondences1[0].Id", "0" }, { "Entity.Correspondences1[0].IsNewRow", "true" }, { "Entity.Correspondences1[0].LeftMap", typeId.ToString() }, { "Entity.Correspondences1[0].RightMap", flowId.ToString() } };
+                var controller = AreaController<Btc2FlowCorrespondenceController>(typeof(Btc2FlowCorrespondence), "Btc2FlowCorrespondence", profileId, form);
+                var card = Posted<Models.Btc2FlowCorrespondenceVM>(controller);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/Btc2FlowCorrespondence/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                var result = controller.Create(card);
+                System.Web.HttpContext.Current = null;
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var row = IocContainer.Get<IRepository<Btc2FlowCorrespondence, long>>().Queryable.Single(t => t.Code == "BN" + tag).Correspondences.Single();
+                Assert.AreEqual((typeId, flowId), (row.LeftMap.Single().Id, row.RightMap.Single().Id));
+            }
+        }
     }
 }

@@ -1263,9 +1263,10 @@ namespace MiroLin.Web.Binders
 			Type ownerType = GetOwnerType(modelType);
 			var propertyNameOfNearestOwner = GetNestedParentPropertyName(ownerType, prefix);
 			// A stored entity's table takes its posted rows (the changed and the new ones) into its stored collection, a changed
-			// row onto the stored item of its id: its other rows are kept and the collection stays the one NHibernate holds.
+			// row onto the stored item of its id: its other rows are kept and the collection stays the one NHibernate holds. A view model's
+			// table that its entity has not (a correspondence table's Correspondences1) takes them into the view model's own.
 			bool isStored = IsStored(bindingContext.Model);
-			object childListPropertyValue = isStored ? propertyDescriptor.GetValue(bindingContext.Model) : GetPropertyValueByOwner(ownerType, propertyNameOfNearestOwner);
+			object childListPropertyValue = isStored || propertyNameOfNearestOwner == null ? propertyDescriptor.GetValue(bindingContext.Model) : GetPropertyValueByOwner(ownerType, propertyNameOfNearestOwner);
 			if (isStored && childListPropertyValue is IEnumerable<IEntity> storedRows)
 				_storedRows.Value[prefix] = storedRows;
 			try
