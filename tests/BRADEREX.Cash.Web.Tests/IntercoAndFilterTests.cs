@@ -129,6 +129,53 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A chart of three companies and two links, its edit card posted whole without one company and its link (the chart's editor posts every
+        /// company and link): stored without them (the binder kept a list's stored rows not posted, as for a table that posts its changed rows only).</summary>
+        [TestMethod]
+        public void IntercoChartCard_PostedWithoutACompany_DropsIt()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId, chartId, linkId;
+            Company[] cmps;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                profileId = NewProfile();
+                cmps = new[] { "A", "B", "C" }.Select(c => Save<Company, int>(new Company { Code = "C" + tag + c, Description = "Company" })).ToArray();
+                var chart = new BRADEREX.Cash.BL.Intercompany.IntercoChart { Code = "I" + tag, Description = "Group",
+                    DefaultCcy = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 }) };
+                foreach (var c in cmps)
+                    chart.Companies.Add(new BRADEREX.Cash.BL.Intercompany.IntercoChartCmp { Cmp = c });
+                chart.Links.Add(new BRADEREX.Cash.BL.Intercompany.IntercoChartLink { From = cmps[0], To = cmps[1] });
+                chart.Links.Add(new BRADEREX.Cash.BL.Intercompany.IntercoChartLink { From = cmps[1], To = cmps[2] });
+                chartId = Save<BRADEREX.Cash.BL.Intercompany.IntercoChart, long>(chart).Id;
+                linkId = chart.Links.Single(l => l.To == cmps[1]).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var form = new NameValueCollection { { "id", chartId.ToString() }, { "Entity.Id", chartId.ToString() }, { "Entity.Code", "I" + tag }, { "Entity.Description", "Group" },
+                    { "Entity.DefaultCcy_SSL_Id", "EUR" }, { "Entity.ChartModel.Vertices[0].Id", cmps[0].Id.ToString() }, { "Entity.ChartModel.Vertices[1].Id", cmps[1].Id.ToString() },
+                    { "Entity.ChartModel.Edges[0].Id", linkId.ToString() }, { "Entity.ChartModel.Edges[0].From", cmps[0].Id.ToString() }, { "Entity.ChartModel.Edges[0].To", cmps[1].Id.ToString() } };
+                var controller = AreaController<IntercoChartController>(typeof(IntercoChartController), "IntercoChart", profileId, form);
+                var card = Posted<Models.Intercompany.IntercoChartVM>(controller);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/IntercoChart/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                var result = controller.Edit(chartId, card);
+                System.Web.HttpContext.Current = null;
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var chart = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoChart, long>>().Get(chartId);
+                CollectionAssert.AreEquivalent(new[] { cmps[0].Id, cmps[1].Id }, chart.Companies.Select(c => c.Cmp.Id).ToArray());
+                Assert.AreEqual(linkId, chart.Links.Single().Id);
+            }
+        }
+
         /// <summary>A predefined reconciliation parameter's edit card posted with a new name, refused (a predefined parameter's actions are not allowed), leaves the stored parameter as it was.</summary>
         [TestMethod]
         public void RcnPrmCard_RefusedEdit_LeavesTheStoredParameterAsItWas()

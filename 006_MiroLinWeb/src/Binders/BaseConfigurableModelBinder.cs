@@ -161,8 +161,9 @@ namespace MiroLin.Web.Binders
 					_entity.Value = entity;
 				// A list of stored rows (a view model's table, a process's RulesR), or of rows a view model drew from them (an availability
 				// condition's or breakdown rule's RlStepsVM: a posted row is bound as a new row of the same Id), is refilled with its posted rows: its table posts
-				// its changed and new rows only, so its rows that are not posted are kept beside them, as a stored entity's table keeps them.
-				var unposted = (bindingContext.Model as IList)?.Cast<object>().Where(r => r is IEntity e ? !e.IsTransient() : r?.GetType().GetProperty("Id") != null).ToList();
+				// its changed and new rows only, each with IsNewRow, so its rows that are not posted are kept beside them, as a stored entity's table keeps them.
+				// A list posted whole, its rows without IsNewRow (an intercompany chart's companies and links), is bound as posted.
+				var unposted = (bindingContext.Model is IList rows && HasTableRow(bindingContext, modelName) ? rows : null)?.Cast<object>().Where(r => r is IEntity e ? !e.IsTransient() : r?.GetType().GetProperty("Id") != null).ToList();
 				model = base.BindModel(controllerContext, bindingContext);
 				if (unposted != null && model is IList list)
 					foreach (var row in unposted.Where(r => !list.Contains(r) && (r is IEntity || !list.Cast<object>().Any(p => Equals(p.GetPropertyValue("Id"), r.GetPropertyValue("Id"))))))
@@ -496,7 +497,7 @@ namespace MiroLin.Web.Binders
 						// changed and new rows only), or for the security policy's definition list, which
 						// uses this path without that check.
 						if (TypeExtensions.IsTableEntityProperty(propertyDescriptor.PropertyType) &&
-							(HasTableRow(bindingContext, propertyDescriptor) || IsStored(bindingContext.Model) ||
+							(HasTableRow(bindingContext, CreateSubPropertyName(bindingContext.ModelName, propertyDescriptor.Name)) || IsStored(bindingContext.Model) ||
 							 propertyDescriptor.ComponentType == typeof(SecurityPolicy) && propertyDescriptor.PropertyType.GetGenericArguments()[0] == typeof(SByDefForPolicy)))
 						{
 							BindChildEnumerableProperty(controllerContext, bindingContext, propertyDescriptor,
@@ -551,12 +552,10 @@ namespace MiroLin.Web.Binders
 			}
 		}
 
-		private static bool HasTableRow(ModelBindingContext bindingContext, PropertyDescriptor propertyDescriptor)
+		private static bool HasTableRow(ModelBindingContext bindingContext, string prefix)
 		{
-			string prefix = CreateSubPropertyName(bindingContext.ModelName, propertyDescriptor.Name);
-
-			var valProv = (ValueProviderCollection)bindingContext.ValueProvider;
-			foreach (string key in valProv.GetKeysFromPrefix(prefix).Values)
+			var valProv = bindingContext.ValueProvider as IEnumerableValueProvider;
+			foreach (string key in valProv?.GetKeysFromPrefix(prefix).Values ?? Enumerable.Empty<string>())
 			{
 				string rowProp = key + ".IsNewRow";
 				if (bindingContext.ValueProvider.ContainsPrefix(rowProp))
