@@ -284,7 +284,7 @@ namespace BRADEREX.Cash.Web.Tests
         }
 
         /// <summary>A process-run setup posted on its create card with a process row is stored with that row (it answered "not-null property
-        /// references a null or transient value ... CashRcnProcess2Params.Owner": the new row had no owner).</summary>
+        /// references a null or transient value ... CashRcnProcess2Params.Owner": the new row had no owner) and with its code.</summary>
         [TestMethod]
         public void CashRcnProcessParamsCard_PostedWithAProcessRow_IsStoredWithTheRow()
         {
@@ -304,7 +304,7 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Description", code }, { "Entity.Companies", companyId.ToString() },
+                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Code", code }, { "Entity.Description", code }, { "Entity.Companies", companyId.ToString() },
                     { "Entity.ProcessesO[0].IsNewRow", "true" }, { "Entity.ProcessesO[0].Id", "0" }, { "Entity.ProcessesO[0].Process_SSL_Id", processId.ToString() }, { "Entity.ProcessesO[0].Order", "1" } };
                 var controller = AreaController<CashRcnProcessParamsController>(typeof(CashRcnProcessParams), "CashRcnProcessParams", profileId, form);
                 var card = Posted<CashRcnProcessParamsVM>(controller);
@@ -319,7 +319,10 @@ namespace BRADEREX.Cash.Web.Tests
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                Assert.AreEqual(processId, IocContainer.Get<IRepository<CashRcnProcessParams, long>>().Queryable.Single(p => p.Description == code).Processes.Single().Process.Id);
+            {
+                var stored = IocContainer.Get<IRepository<CashRcnProcessParams, long>>().Queryable.Single(p => p.Description == code);
+                Assert.AreEqual((processId, code), (stored.Processes.Single().Process.Id, stored.Code)); // the code its card draws (it was not copied: NULL)
+            }
         }
 
         /// <summary>The rule controller the area registers, in a request to the action, the user of that profile signed in.</summary>

@@ -73,6 +73,7 @@ namespace BRADEREX.Cash.Web.Models
 
             Id = x.Id;
             Ver = x.Ver;
+            Code = x.Code;
             Description = x.Description;
             Notes = x.Notes;
             Accounts = x.Accounts;
@@ -108,6 +109,7 @@ namespace BRADEREX.Cash.Web.Models
 
             x.Id = Id;
             x.Ver = Ver;
+            x.Code = Code;
             x.Description = Description;
             x.Notes = Notes;
             x.Accounts = Accounts;

@@ -29,6 +29,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             var o = (RcnProcessParams)entity;
             Id = o.Id;
             Ver = o.Ver;
+            Code = o.Code;
             Description = o.Description;
             Notes = o.Notes;
             Accounts = o.Accounts;
@@ -64,6 +65,7 @@ namespace BRADEREX.Reconciliation.Web.Models
             var o = (RcnProcessParams)entity;
             o.Id = Id;
             o.Ver = Ver;
+            o.Code = Code;
             o.Description = Description;
             o.Notes = Notes;
             o.Accounts = Accounts;
