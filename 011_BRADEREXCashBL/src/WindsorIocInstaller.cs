@@ -210,8 +210,8 @@ namespace BRADEREX.Cash.BL
                     .ImplementedBy<AutomaticBalancingServiceFactory>()
                     .PerUsageOperationLifestyle()
                     .Named("AutomaticBalancingServiceFactory"),
-                // its rights definition names the interface, which the rights definitions' repository scan does not register
-                Component.For<IAutomaticCashPoolingTermRepository>()
+                // its rights definition names the interface, which the rights definitions' repository scan does not register; its validator asks for the base interface
+                Component.For<IAutomaticCashPoolingTermRepository, GeneralSetup.BL.BMT.IBestMatchTriangleRepository<AutomaticCashPoolingTerm, long, Account2Cash>>()
                     .ImplementedBy<AutomaticCashPoolingTermRepository>()
                     .PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()
                     .Named("AutomaticCashPoolingTermRepository"),

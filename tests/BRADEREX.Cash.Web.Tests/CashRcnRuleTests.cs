@@ -325,6 +325,45 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>An automatic cash pooling term posted on its create card for an account is stored (its validator asked the container for the
+        /// best match triangle repository, registered under the term's own interface only), and a second for the same account and currency refused.</summary>
+        [TestMethod]
+        public void AutomaticCashPoolingTermCard_PostedForAnAccount_IsStored_AndASecondRefused()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId, accountId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                profileId = NewProfile();
+                accountId = PaymentParties(tag).accToDb.Id;
+            }
+            foreach (var first in new[] { true, false })
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Account_SSL_Id", accountId.ToString() }, { "Entity.Currency_SSL_Id", "EUR" },
+                        { "Entity.DebitTolerance", "10.00" }, { "Entity.CreditTolerance", "10.00" } };
+                    var controller = AreaController<AutomaticCashPoolingTermController>(typeof(AutomaticCashPoolingTerm), "AutomaticCashPoolingTerm", profileId, form);
+                    var card = Posted<AutomaticCashPoolingTermVM>(controller);
+                    IocContainer.Get<IUserSession>().CurrentUser = null;
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                    System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/AutomaticCashPoolingTerm/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                    var result = controller.Create(card);
+                    System.Web.HttpContext.Current = null;
+
+                    var errors = string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage));
+                    if (first)
+                        Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), errors);
+                    else
+                        StringAssert.Contains(errors, GeneralSetup.BL.SR.BestMatchTriangleEntityAlreadyExists);
+                }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(1, IocContainer.Get<IRepository<AutomaticCashPoolingTerm, long>>().Queryable.Count(t => t.Account.Id == accountId));
+        }
+
         /// <summary>The rule controller the area registers, in a request to the action, the user of that profile signed in.</summary>
         private static CashRcnRuleController RuleController(string action, long profileId)
         {
