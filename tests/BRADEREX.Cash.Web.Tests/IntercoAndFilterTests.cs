@@ -242,6 +242,16 @@ namespace BRADEREX.Cash.Web.Tests
 
                 Assert.IsInstanceOfType(result, typeof(RedirectResult), string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => p.Key + ": " + e.ErrorMessage + e.Exception))));
                 Assert.AreEqual("EUR", IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoPayment, long>>().Queryable.Single(p => p.GeneralInfo.Type.Code == "T" + tag && p.Properties.TrnAmount == 20m).Properties.TrnCcy.Id);
+
+                // Along a route through a company the chart does not link (no pair of accounts): refused with its business rule's message (it drew none).
+                form["Entity.Properties.Route"] = fromId + ";" + Save<Company, int>(new Company { Code = "C" + tag + "C", Description = "Unlinked" }).Id + ";" + toId;
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/IntercoPayment/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                controller = AreaController<IntercoPaymentController>(typeof(IntercoPaymentController), "IntercoPayment", profileId, form);
+                card = Posted<Models.Intercompany.IntercoPaymentVM>(controller);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                controller.Create(card);
+                System.Web.HttpContext.Current = null;
+                StringAssert.Contains(string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => e.ErrorMessage))), "Pair of intercompany accounts");
             }
         }
 

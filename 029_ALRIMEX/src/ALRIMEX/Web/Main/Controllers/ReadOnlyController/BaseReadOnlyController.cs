@@ -1297,9 +1297,12 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 foreach (var entityResult in ex.InvalidEntities)
                     foreach (var validationResult in entityResult.Value.Where(r => r.PropertyName != null || !string.IsNullOrEmpty(r.Message)))
                         ModelState.AddModelError(validationResult.PropertyName ?? string.Empty, validationResult.Message);
+                if (ex.InvalidEntities.Count == 0)
+                    ModelState.AddModelError(string.Empty, ex.GetMessageToDisplay(true));
 
                 // Errors with neither a property name nor a message are skipped. Errors without a
-                // property name are attached to the model as a whole, under an empty key.
+                // property name are attached to the model as a whole, under an empty key; a refusal
+                // made with a message only (no invalid entities) shows that message the same way.
                 actionResult = GetValidatedView(getEntity().UnproxyProperties());
             }
             catch (ConstraintViolationExException ex)
