@@ -220,7 +220,7 @@ namespace BRADEREX.Reconciliation.Web.Tests
         }
 
         /// <summary>A process-run setup's view model with a new process entry, saved as the card does (MapToModel, then the repository), is stored
-        /// with that entry (it answered "not-null property references a null or transient value ... RcnProcess2Params.Owner").</summary>
+        /// with that entry (it answered "not-null property references a null or transient value ... RcnProcess2Params.Owner") and its code.</summary>
         [TestMethod]
         public void ProcessParamsCard_NewProcessEntry_IsStored()
         {
@@ -231,14 +231,17 @@ namespace BRADEREX.Reconciliation.Web.Tests
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 var process = IocContainer.Get<IRepository<RcnProcess, long>>().Update(new RcnProcess { Code = code, Description = "Process " + code });
                 var setup = new RcnProcessParams();
-                var vm = new RcnProcessParamsVM { Description = code, Owner = setup, ProcessesO = new List<RcnProcess2Params> { new RcnProcess2Params { Process = process, Order = 1 } },
+                var vm = new RcnProcessParamsVM { Code = code, Description = code, Owner = setup, ProcessesO = new List<RcnProcess2Params> { new RcnProcess2Params { Process = process, Order = 1 } },
                     Companies = new HashSet<Company> { IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Company " + code }) } };
                 vm.MapToModel();
                 IocContainer.Get<IRepository<RcnProcessParams, long>>().Update(setup);
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                Assert.AreEqual(code, IocContainer.Get<IRepository<RcnProcessParams, long>>().Queryable.Single(p => p.Description == code).Processes.Single().Process.Code);
+            {
+                var stored = IocContainer.Get<IRepository<RcnProcessParams, long>>().Queryable.Single(p => p.Description == code);
+                Assert.AreEqual((code, code), (stored.Processes.Single().Process.Code, stored.Code)); // and the code its card draws (it was not copied)
+            }
         }
 
         /// <summary>The menu (its builder without the licence) holds the rule grid as a task on the rule entity, as the worker's dashboards find it.</summary>
