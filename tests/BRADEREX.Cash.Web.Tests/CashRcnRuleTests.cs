@@ -284,7 +284,7 @@ namespace BRADEREX.Cash.Web.Tests
         }
 
         /// <summary>A process-run setup posted on its create card with a process row is stored with that row (it answered "not-null property
-        /// references a null or transient value ... CashRcnProcess2Params.Owner": the new row had no owner).</summary>
+        /// references a null or transient value ... CashRcnProcess2Params.Owner": the new row had no owner) and with its code.</summary>
         [TestMethod]
         public void CashRcnProcessParamsCard_PostedWithAProcessRow_IsStoredWithTheRow()
         {
@@ -304,7 +304,7 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Description", code }, { "Entity.Companies", companyId.ToString() },
+                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Code", code }, { "Entity.Description", code }, { "Entity.Companies", companyId.ToString() },
                     { "Entity.ProcessesO[0].IsNewRow", "true" }, { "Entity.ProcessesO[0].Id", "0" }, { "Entity.ProcessesO[0].Process_SSL_Id", processId.ToString() }, { "Entity.ProcessesO[0].Order", "1" } };
                 var controller = AreaController<CashRcnProcessParamsController>(typeof(CashRcnProcessParams), "CashRcnProcessParams", profileId, form);
                 var card = Posted<CashRcnProcessParamsVM>(controller);
@@ -319,7 +319,49 @@ namespace BRADEREX.Cash.Web.Tests
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                Assert.AreEqual(processId, IocContainer.Get<IRepository<CashRcnProcessParams, long>>().Queryable.Single(p => p.Description == code).Processes.Single().Process.Id);
+            {
+                var stored = IocContainer.Get<IRepository<CashRcnProcessParams, long>>().Queryable.Single(p => p.Description == code);
+                Assert.AreEqual((processId, code), (stored.Processes.Single().Process.Id, stored.Code)); // the code its card draws (it was not copied: NULL)
+            }
+        }
+
+        /// <summary>An automatic cash pooling term posted on its create card for an account is stored (its validator asked the container for the
+        /// best match triangle repository, registered under the term's own interface only), and a second for the same account and currency refused.</summary>
+        [TestMethod]
+        public void AutomaticCashPoolingTermCard_PostedForAnAccount_IsStored_AndASecondRefused()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId, accountId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                profileId = NewProfile();
+                accountId = PaymentParties(tag).accToDb.Id;
+            }
+            foreach (var first in new[] { true, false })
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Account_SSL_Id", accountId.ToString() }, { "Entity.Currency_SSL_Id", "EUR" },
+                        { "Entity.DebitTolerance", "10.00" }, { "Entity.CreditTolerance", "10.00" } };
+                    var controller = AreaController<AutomaticCashPoolingTermController>(typeof(AutomaticCashPoolingTerm), "AutomaticCashPoolingTerm", profileId, form);
+                    var card = Posted<AutomaticCashPoolingTermVM>(controller);
+                    IocContainer.Get<IUserSession>().CurrentUser = null;
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                    System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/AutomaticCashPoolingTerm/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                    var result = controller.Create(card);
+                    System.Web.HttpContext.Current = null;
+
+                    var errors = string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage));
+                    if (first)
+                        Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), errors);
+                    else
+                        StringAssert.Contains(errors, GeneralSetup.BL.SR.BestMatchTriangleEntityAlreadyExists);
+                }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(1, IocContainer.Get<IRepository<AutomaticCashPoolingTerm, long>>().Queryable.Count(t => t.Account.Id == accountId));
         }
 
         /// <summary>The rule controller the area registers, in a request to the action, the user of that profile signed in.</summary>
