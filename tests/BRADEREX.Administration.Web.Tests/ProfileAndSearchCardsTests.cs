@@ -43,6 +43,56 @@ namespace BRADEREX.Administration.Web.Tests
             }
         }
 
+        /// <summary>A group profile's clone card, drawn and posted as drawn with a new code (its kind a disabled select, not posted), stores
+        /// the clone as a group profile (it was stored personal: the card drew no hidden input with the select's value).</summary>
+        [TestMethod]
+        public void UserProfileCloneCard_PostedAsDrawn_StoresAGroupProfile()
+        {
+            RegisterSessionStorage(); // the save clears the user's menus in his session
+            var id = SaveProfile(UserProfileType.Group);
+            var code = "CL" + DateTime.Now.Ticks.ToString().Substring(8);
+            var form = new NameValueCollection { { "id", id.ToString() } };
+            var metadata = ModelMetadataProviders.Current;
+            ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // the site's (Global.asax): the card as its configurator draws it
+            try
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var controller = (UserProfileController)CreateController("Administration", "UserProfile", "Clone");
+                    typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                    System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Administration/UserProfile/Clone", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                    var routes = new System.Web.Routing.RouteCollection();
+                    ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                    controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                    ViewEngines.Engines.Clear(); // the site's views, its editor templates precompiled or in Views/Shared
+                    ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                    ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+                    IocContainer.Get<MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.IHtmlHelperContainer>().HtmlHelper = null; // a card drawn before on this thread left its helper (one a request on the site)
+                    FluentSecurity.SecurityConfigurator.Configure(c => c.Advanced.IgnoreMissingConfiguration()); // the card's links (its modules' list): every action allowed, as in CashGridTests
+                    var drawn = new System.IO.StringWriter();
+                    controller.HttpContext.Response.Output = drawn;
+                    try { controller.Clone(id).ExecuteResult(controller.ControllerContext); }
+                    finally
+                    {
+                        System.Web.HttpContext.Current = null;
+                        typeof(FluentSecurity.SecurityConfiguration).GetField("_current", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null); // unconfigured again, as the other tests find it
+                    }
+                    foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(drawn.ToString(), "name=\"(Entity\\.[^\"]*)\" type=\"(?:hidden|text|number)\" value=\"([^\"]*)\""))
+                        form[m.Groups[1].Value] = m.Groups[2].Value;
+                }
+                form["Entity.Code"] = code;
+                PostCard<UserProfileVM, long, UserProfileController>("UserProfile", form, (c, e) => c.Clone(id, e));
+            }
+            finally { ModelMetadataProviders.Current = metadata; }
+
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(UserProfileType.Group, IocContainer.Get<IRepository<UserProfile, long>>().Queryable.Single(p => p.Code == code).Type);
+        }
+
         /// <summary>The profile card's check, handed the stored profile as the card's edit and delete hand it: the public profile is not
         /// modifiable, a personal profile's delete is refused (its user's pages read it).</summary>
         [TestMethod]

@@ -1463,7 +1463,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
         {
             string comboHtml = this.HtmlHelper.EntityDropDownListFor(property, propertyName, false).ToHtmlString();
 
-            return this.GetTagStringWithAdditionalAttributes(comboHtml, property);
+            return this.GetTagStringWithAdditionalAttributes(comboHtml, property) + GetHiddenForDisabled(property, propertyName);
         }
 
         /// <summary>
