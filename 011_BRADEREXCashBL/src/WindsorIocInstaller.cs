@@ -215,8 +215,9 @@ namespace BRADEREX.Cash.BL
                     .ImplementedBy<AutomaticCashPoolingTermRepository>()
                     .PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()
                     .Named("AutomaticCashPoolingTermRepository"),
-                // the transfers' cards and the charts' save ask for the interface; the rights definition names IRepositoryExtended<IntercoChart, long>
-                Component.For<IIntercoChartRepository>()
+                // the transfers' cards ask for the interface, the chart's card saves through IRepository<IntercoChart, long> (its links' pairs, its dropped links);
+                // the rights definition names IRepositoryExtended<IntercoChart, long>, which the repository scan does not register
+                Component.For<IIntercoChartRepository, IRepository<IntercoChart, long>, IRepositoryExtended<IntercoChart, long>>()
                     .ImplementedBy<IntercoChartRepository>()
                     .PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()
                     .Named("IntercoChartRepository"),

@@ -130,12 +130,12 @@ namespace BRADEREX.Cash.Web.Tests
         }
 
         /// <summary>A chart of three companies and two links, its edit card posted whole without one company and its link (the chart's editor posts every
-        /// company and link): stored without them (the binder kept a list's stored rows not posted, as for a table that posts its changed rows only).</summary>
+        /// company and link): stored without them, the link's row gone too (the binder kept a list's stored rows not posted; the card saved through the plain repository).</summary>
         [TestMethod]
         public void IntercoChartCard_PostedWithoutACompany_DropsIt()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
-            long profileId, chartId, linkId;
+            long profileId, chartId, linkId, droppedId;
             Company[] cmps;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -151,6 +151,7 @@ namespace BRADEREX.Cash.Web.Tests
                 chart.Links.Add(new BRADEREX.Cash.BL.Intercompany.IntercoChartLink { From = cmps[1], To = cmps[2] });
                 chartId = Save<BRADEREX.Cash.BL.Intercompany.IntercoChart, long>(chart).Id;
                 linkId = chart.Links.Single(l => l.To == cmps[1]).Id;
+                droppedId = chart.Links.Single(l => l.To == cmps[2]).Id;
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -173,6 +174,7 @@ namespace BRADEREX.Cash.Web.Tests
                 var chart = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoChart, long>>().Get(chartId);
                 CollectionAssert.AreEquivalent(new[] { cmps[0].Id, cmps[1].Id }, chart.Companies.Select(c => c.Cmp.Id).ToArray());
                 Assert.AreEqual(linkId, chart.Links.Single().Id);
+                Assert.IsFalse(IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoChartLink, long>>().Queryable.Any(l => l.Id == droppedId)); // the dropped link's row too
             }
         }
 
