@@ -325,8 +325,9 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>An automatic cash pooling term posted on its create card for an account is stored (its validator asked the container for the
-        /// best match triangle repository, registered under the term's own interface only), and a second for the same account and currency refused.</summary>
+        /// <summary>An automatic cash pooling term posted on its create card for an account, its adjustment order as the card draws it, is stored (its
+        /// validator asked the container for the best match triangle repository, registered under the term's own interface only; the card drew the
+        /// order as a box per option, of which one was bound: refused, size must be between 3 and 3), and a second for the same account and currency refused.</summary>
         [TestMethod]
         public void AutomaticCashPoolingTermCard_PostedForAnAccount_IsStored_AndASecondRefused()
         {
@@ -339,17 +340,42 @@ namespace BRADEREX.Cash.Web.Tests
                 profileId = NewProfile();
                 accountId = PaymentParties(tag).accToDb.Id;
             }
+            string drawn;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                // The create card as the site draws it, its adjustment order by the editor its configurator names (the area's view).
+                var controller = AreaController<AutomaticCashPoolingTermController>(typeof(AutomaticCashPoolingTerm), "AutomaticCashPoolingTerm", profileId);
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/AutomaticCashPoolingTerm/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                ViewEngines.Engines.Clear();
+                ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("003_BRADEREXCashWeb/Views/Cash/Shared"))
+                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("003_BRADEREXCashWeb/Views/Cash/Shared");
+                var writer = new System.IO.StringWriter();
+                controller.HttpContext.Response.Output = writer;
+                controller.Create().ExecuteResult(controller.ControllerContext);
+                System.Web.HttpContext.Current = null;
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                drawn = writer.ToString();
+            }
             foreach (var first in new[] { true, false })
                 using (IocContainer.BeginScope())
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 {
                     var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Account_SSL_Id", accountId.ToString() }, { "Entity.Currency_SSL_Id", "EUR" },
                         { "Entity.DebitTolerance", "10.00" }, { "Entity.CreditTolerance", "10.00" } };
+                    foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(drawn, // the order as drawn: its boxes' values, its lists' choices
+                        "name=\"([^\"]*CheckOptionsOrdered[^\"]*)\"[^>]*?(?:value=\"([^\"]*)\"|>(?:(?!</select>).)*?selected=\"selected\" value=\"([^\"]*)\")", System.Text.RegularExpressions.RegexOptions.Singleline))
+                        form.Add(m.Groups[1].Value, m.Groups[2].Value + m.Groups[3].Value);
                     var controller = AreaController<AutomaticCashPoolingTermController>(typeof(AutomaticCashPoolingTerm), "AutomaticCashPoolingTerm", profileId, form);
+                    System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/AutomaticCashPoolingTerm/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
                     var card = Posted<AutomaticCashPoolingTermVM>(controller);
                     IocContainer.Get<IUserSession>().CurrentUser = null;
-                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
-                    System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/AutomaticCashPoolingTerm/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
                     var result = controller.Create(card);
                     System.Web.HttpContext.Current = null;
 
