@@ -250,7 +250,7 @@ namespace BRADEREX.Cash.Web.Tests
         }
 
         /// <summary>A payment made by CreateNewPayment (stored with its two flows), then one from the payment's card, which draws and posts its
-        /// transaction currency: stored with it.</summary>
+        /// transaction currency: stored with it. The card draws its chart with the chart's editor, as the chart's own card does.</summary>
         [TestMethod]
         public void IntercoPayment_CreateNewPayment_IsStoredWithItsFlows()
         {
@@ -279,10 +279,13 @@ namespace BRADEREX.Cash.Web.Tests
                 ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
                 if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("003_BRADEREXCashWeb/Views/Cash/Shared"))
                     ALRIMEX.Web.Tests.SiteViews.Folders.Add("003_BRADEREXCashWeb/Views/Cash/Shared");
+                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("003_BRADEREXCashWeb/src/BRADEREX.Cash.Web/Views/Cash/Shared"))
+                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("003_BRADEREXCashWeb/src/BRADEREX.Cash.Web/Views/Cash/Shared"); // the chart's editor
                 var drawnCard = new System.IO.StringWriter();
                 controller.HttpContext.Response.Output = drawnCard;
                 controller.Create().ExecuteResult(controller.ControllerContext);
                 StringAssert.Contains(drawnCard.ToString(), "name=\"Entity.Properties.TrnCcy_SSL_Id\"");
+                StringAssert.Contains(drawnCard.ToString(), "name=\"Entity.ChartModel.Vertices["); // its chart drawn by the chart's editor (data type IntercoChart), not as plain fields
 
                 var result = controller.Create(card);
                 System.Web.HttpContext.Current = null;
