@@ -62,6 +62,26 @@ namespace BRADEREX.Cash.Web.Tests
                 IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
                 var stored = IocContainer.Get<IRepository<Btc2FlowCorrespondence, long>>().Get(id);
                 Assert.AreEqual(("Edited", 1), (stored.Description, stored.Correspondences.Count));
+
+                // Its edit card as the site draws it: the rows table's data holds no row's set as its set's own properties (LeftMap__Comparer: written
+                // unquoted, the table's script did not parse).
+                Model.Components.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>()
+                    .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).Named("Btc2FlowCorrespondenceCard").IsDefault());
+                var controller = AreaController<Btc2FlowCorrespondenceController>(typeof(Btc2FlowCorrespondence), "Btc2FlowCorrespondence", profileId);
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/Btc2FlowCorrespondence/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                ViewEngines.Engines.Clear();
+                ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+                var drawn = new System.IO.StringWriter();
+                controller.HttpContext.Response.Output = drawn;
+                controller.Edit(id).ExecuteResult(controller.ControllerContext);
+                System.Web.HttpContext.Current = null;
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                StringAssert.Contains(drawn.ToString(), "Id: " + rowId);
+                Assert.IsFalse(drawn.ToString().Contains("LeftMap__"), drawn.ToString());
             }
         }
 

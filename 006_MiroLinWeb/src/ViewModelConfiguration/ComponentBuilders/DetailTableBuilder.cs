@@ -926,10 +926,11 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 }
 
                 // Nested complex values are flattened with "__" names, as in BindFields. Nested
-                // tables are skipped because they are not columns of this grid.
+                // tables and other sets (a row's multi-select set) are skipped because they are not
+                // columns of this grid: a set's own properties (Count, Comparer) are no row values.
                 if (ModelMetadataExtentions.IsCustomComplexType(itemProp, propPathName, out var customType) && itemProp.IsComplexType)
                 {
-                    if (CustomType.Table != customType)
+                    if (CustomType.Table != customType && !typeof(IEnumerable).IsAssignableFrom(itemProp.ModelType))
                     {
                         this.AddPropertiesData(itemProp.Properties, sb, propPathName);
                     }
