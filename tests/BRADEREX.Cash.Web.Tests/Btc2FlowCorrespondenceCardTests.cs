@@ -109,10 +109,10 @@ namespace BRADEREX.Cash.Web.Tests
                 var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", "BN" + tag }, { "Entity.Description", "Table" },
                     { "Entity.Correspondences1[0].Id", "0" }, { "Entity.Correspondences1[0].IsNewRow", "true" }, { "Entity.Correspondences1[0].LeftMap", typeId.ToString() }, { "Entity.Correspondences1[0].RightMap", flowId.ToString() } };
                 var controller = AreaController<Btc2FlowCorrespondenceController>(typeof(Btc2FlowCorrespondence), "Btc2FlowCorrespondence", profileId, form);
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/Btc2FlowCorrespondence/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
                 var card = Posted<Models.Btc2FlowCorrespondenceVM>(controller);
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
-                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/Btc2FlowCorrespondence/Create", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
                 var result = controller.Create(card);
                 System.Web.HttpContext.Current = null;
                 Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
