@@ -69,6 +69,39 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A payment transfer's ticket printed from its list (the screen built on its view model) with a template for any type: the transfer is loaded and its number printed.</summary>
+        [TestMethod]
+        public void PaymentTransferList_GenerateTicket_PrintsTheTransfer()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId, templateId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var profile = new UserProfile { Code = "TKT" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+                templateId = IocContainer.Get<IRepository<MiroLin.Tech.BL.Tickets.TicketTemplate, long>>().Update(new MiroLin.Tech.BL.Tickets.TicketTemplate { Code = "T" + tag, Description = "Any type",
+                    ClassId = MiroLin.Tech.BL.Tickets.EntityClassId.Any.Id, Mode = MiroLin.Tech.BL.Tickets.TicketMode.FullEntity, GeneralInfoContent = "<p><data value=\"[[#X#GeneralInfo.TrnNumber]]\">N</data></p>" }).Id;
+            }
+            var id = SavedPaymentTransfer(tag, profileId);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var http = new ALRIMEX.Web.Tests.TestHttpContext(new Uri("http://localhost/Cash/PaymentTransfer/GenerateTicket"));
+                var route = new System.Web.Routing.RouteData();
+                route.DataTokens["area"] = "Cash";
+                route.Values["controller"] = "PaymentTransfer";
+                route.Values["action"] = "GenerateTicket";
+                http.Request.RequestContext = new System.Web.Routing.RequestContext(http, route); // the list's extension the site routes the action to
+                var controller = SignedIn((Controller)new ALRIMEX.Web.Main.Core.ControllerFactory.NextControllerFactory().CreateController(http.Request.RequestContext, "PaymentTransfer"), "PaymentTransfer", profileId);
+                ((Controller)controller.GetType().GetProperty("MasterController").GetValue(controller)).ControllerContext = controller.ControllerContext; // the list's, as the request gives it
+                var pdf = (FileContentResult)controller.GetType().GetMethod("GenerateTicket").Invoke(controller, new object[] { new[] { id }, "0", "0", templateId, null });
+                StringAssert.Contains(System.Text.Encoding.GetEncoding(1252).GetString(pdf.FileContents), "N" + tag);
+            }
+        }
+
         /// <summary>Balancing and payment transfers share their number's unique column: the repository numbers them from one counter.</summary>
         [TestMethod]
         public void TransferNumbers_OfBothKinds_FollowOneCounter()

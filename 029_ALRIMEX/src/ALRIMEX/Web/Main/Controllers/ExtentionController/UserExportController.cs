@@ -227,9 +227,9 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         private FileContentResult GenerateTicketImpl(IEnumerable<TId> ids, string filterId, string viewId, long? templateId = null, PdfPageSettings pageSettings = null)
         {
             // A null templateId makes this cast throw InvalidOperationException. Both actions
-            // declare it optional, but a template is required here. The screen's entity type is handed on, as a template
-            // for any type names none.
-            TicketGenerator generator = new TicketGenerator(typeof(TEntity), TicketMode.Empty, (long)templateId);
+            // declare it optional, but a template is required here. The screen's entity type (its business entity on a
+            // screen built on a view model) is handed on, as a template for any type names none.
+            TicketGenerator generator = new TicketGenerator(EntityType, TicketMode.Empty, (long)templateId);
             // The filter description is stored for the current request before generation, so the
             // template can show which filter was applied.
             TicketGenerator.SaveFilterDescriptionPerRequest(MasterController.FilterExpressionString(filterId, viewId));
