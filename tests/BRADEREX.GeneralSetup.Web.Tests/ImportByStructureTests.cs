@@ -85,5 +85,21 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Assert.AreEqual(nameof(Bank.Code), reject.Reasons.Single().PropertyName);
             }
         }
+
+        [TestMethod]
+        public void BankList_ImportByStructure_RejectsTheLineTheDatabaseRefuses_AndStoresTheOthers()
+        {
+            var code = "DB" + DateTime.Now.Ticks.ToString().Substring(8);
+            var file = ImportBanks(code + "1;First\n" + code + "1;Same code\n" + code + "2;Other");
+
+            Assert.AreEqual(IncomingFileState.ImportedWithRejects, file.FileState);
+            Assert.AreEqual(2, file.NumberOfEntitiesImported);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                Assert.AreEqual(2, IocContainer.Get<IRepository<Bank, int>>().Queryable.Count(b => b.Code.StartsWith(code)));
+                Assert.AreEqual(2, IocContainer.Get<IRepository<ImportReject2SBy, long>>().Queryable.Single(r => r.Master.IncomingFile.Id == file.Id).Master.LineNumber);
+            }
+        }
     }
 }

@@ -50,7 +50,7 @@ namespace MiroLin.Tech.BL.ExportImport
                         invalid = repository.ValidateEntity(entity).FirstOrDefault();
                         if (invalid != null)
                             throw new ValidationException(invalid.Message);
-                        session.Save(entity);
+                        session.DoInTransaction(() => session.Save(entity)); // its own: a line the database refuses is a reject too (the next transaction starts on a new session)
                         file.NumberOfEntitiesImported++;
                     }
                     catch (Exception ex)
