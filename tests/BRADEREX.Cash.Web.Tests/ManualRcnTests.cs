@@ -111,6 +111,26 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A result deleted from the result list (deletercnresult) puts both statements back, so they are reconciled again
+        /// (they stayed reconciled and a new reconcile was refused).</summary>
+        [TestMethod]
+        public void RcnResult_DeletedFromTheResultList_LeavesItsStatementsNotReconciled()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (transaction, flow, schemeId) = ManualRcnPair(100m);
+                Reconcile(transaction, flow, schemeId);
+                var result = ResultOf(transaction);
+
+                var answer = Post<Controllers.ManualRcnBnkFlowResultController>("ManualRcnBnkFlowResult", "DeleteRcnResult", new NameValueCollection(), c => c.DeleteRcnResult(result.Id, result.Ver));
+
+                Assert.IsTrue((bool)answer["Success"], answer.ToString());
+                Assert.AreEqual((ReconciledEntityState.NotReconciled, ReconciledEntityState.NotReconciled), (transaction.RecState, flow.RecState));
+                Assert.AreEqual("succeed", (string)Reconcile(transaction, flow, schemeId)["status"]);
+            }
+        }
+
         /// <summary>A proposition of the pair's statements, as the rule engine stores one.</summary>
         private static RcnBnkFlowResult Proposition(BankTransaction transaction, CashFlow flow)
         {

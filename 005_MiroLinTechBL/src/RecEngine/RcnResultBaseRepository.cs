@@ -345,13 +345,26 @@ namespace MiroLin.Tech.BL.RecEngine
         /// <summary>The statements of the result go back to not reconciled; the result and its links are deleted.</summary>
         protected virtual TRes DoUnreconcile(TRes res)
         {
-            using (OperationCtx.AddContext(ReconciliationContext.Reconciliation))
-            {
-                foreach (var l in res.Entities1.ToList()) { EntityReconciled1(l.Ent, ReconciledEntityState.NotReconciled); l.Ent.Results.Remove(l); }
-                foreach (var l in res.Entities2.ToList()) { EntityReconciled2(l.Ent, ReconciledEntityState.NotReconciled); l.Ent.Results.Remove(l); }
-            }
+            PutBackStatements(res);
             Delete(res);
             return res;
+        }
+
+        /// <summary>A result deleted in an unreconcile (the result list's delete, in the UnRec context) puts its statements back too.</summary>
+        protected override void BeforeDeleteEntityFromDb(TRes res)
+        {
+            base.BeforeDeleteEntityFromDb(res);
+            if (OperationCtx.IsContextActive(ReconciliationContext.UnRec)) PutBackStatements(res);
+        }
+
+        /// <summary>The result's statements not yet put back go back to not reconciled.</summary>
+        private void PutBackStatements(TRes res)
+        {
+            using (OperationCtx.AddContext(ReconciliationContext.Reconciliation))
+            {
+                foreach (var l in res.Entities1.Where(l => l.Ent.RecState != ReconciledEntityState.NotReconciled).ToList()) { EntityReconciled1(l.Ent, ReconciledEntityState.NotReconciled); l.Ent.Results.Remove(l); }
+                foreach (var l in res.Entities2.Where(l => l.Ent.RecState != ReconciledEntityState.NotReconciled).ToList()) { EntityReconciled2(l.Ent, ReconciledEntityState.NotReconciled); l.Ent.Results.Remove(l); }
+            }
         }
 
         protected virtual IReadOnlyCollection<TEnt2> RestorePreRecState(TRes res, IList<EntityWithExtenders<TEnt2, TId2>> ent2WithExt) => new TEnt2[0];
