@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Reflection;
 using BRADEREX.Administration.Web.Controllers;
@@ -38,6 +39,48 @@ namespace BRADEREX.Administration.Web.Tests
 
                 var controller = (TicketTemplateController)CreateController("Administration", "TicketTemplate", "_List");
                 StringAssert.Contains(controller._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null).Content, code);
+            }
+        }
+
+        /// <summary>A template whose first grouping was changed alone (its row then read back last), re-saved on its card unchanged twice,
+        /// its groupings posted as the card draws them: every grouping keeps its Order and content (they were drawn and numbered in the
+        /// order their set was read, only the last one keeping its content).</summary>
+        [TestMethod]
+        public void TicketTemplateCard_ResavedAfterAGroupingChanged_KeepsItsGroupingsOrderAndContent()
+        {
+            var code = "TG" + DateTime.Now.Ticks;
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var template = new TicketTemplate { Code = code, Description = "Groupings", ClassId = MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(User)) };
+                template.Groupings.Add(new TicketGroupingTemplate { Order = 0, GroupedBy = "Code", Header = "A", Content = "" });
+                template.Groupings.Add(new TicketGroupingTemplate { Order = 1, GroupedBy = "Description", Header = "B", Content = "E content" });
+                id = IocContainer.Get<IRepository<TicketTemplate, long>>().Update(template).Id;
+                template.Groupings.Single(g => g.Order == 0).Header = "A changed";
+                IocContainer.Get<IRepository<TicketTemplate, long>>().Update(template);
+            }
+            for (var i = 0; i < 2; i++)
+            {
+                var form = new NameValueCollection { { "id", id.ToString() }, { "Entity.Id", id.ToString() }, { "Entity.Code", code }, { "Entity.Description", "Groupings" } };
+                using (IocContainer.BeginScope())
+                {
+                    IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                    var drawn = new TicketTemplateVM();
+                    drawn.Initialize(IocContainer.Get<IRepository<TicketTemplate, long>>().Get(id));
+                    form.Add("Entity.Ver", drawn.Ver.ToString());
+                    foreach (var (g, n) in drawn.Groupings.Select((g, n) => (g, n)))
+                        form.Add(new NameValueCollection { { $"Entity.Groupings[{n}].Id", g.Id.ToString() }, { $"Entity.Groupings[{n}].Ver", g.Ver.ToString() },
+                            { $"Entity.Groupings[{n}].GroupedBy", g.GroupedBy }, { $"Entity.Groupings[{n}].Header", g.Header }, { $"Entity.Groupings[{n}].Content", g.Content } });
+                }
+                PostCard<TicketTemplateVM, long, TicketTemplateController>("TicketTemplate", form, (c, e) => c.Edit(id, e));
+            }
+            using (IocContainer.BeginScope())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache();
+                CollectionAssert.AreEqual(new[] { "0 A changed ", "1 B E content" },
+                    IocContainer.Get<IRepository<TicketTemplate, long>>().Get(id).Groupings.OrderBy(g => g.Header).Select(g => $"{g.Order} {g.Header} {g.Content}").ToArray());
             }
         }
     }

@@ -3,7 +3,7 @@ using NHibernate.Mapping.ByCode.Conformist;
 
 namespace MiroLin.Tech.BL.Tickets
 {
-    /// <summary>A ticket template's HTML parts are long texts.</summary>
+    /// <summary>A ticket template's HTML parts are long texts; its groupings are read in their order (they are drawn and numbered so).</summary>
     public class TicketTemplateNhibMap : ClassMapping<TicketTemplate>
     {
         public TicketTemplateNhibMap()
@@ -13,6 +13,7 @@ namespace MiroLin.Tech.BL.Tickets
             Property(x => x.FooterContent, m => m.SetNVarcharMax());
             Property(x => x.PageHeaderContent, m => m.SetNVarcharMax());
             Property(x => x.PageFooterContent, m => m.SetNVarcharMax());
+            Set(x => x.Groupings, m => m.OrderBy("`Order`"));
         }
     }
 
