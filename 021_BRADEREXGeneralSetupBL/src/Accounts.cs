@@ -194,6 +194,7 @@ namespace BRADEREX.GeneralSetup.BL
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A206")]
 	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 21)]
 	[DisplayEntityName(nameof(SR.Account), typeof(SR))]
+	[LookupEntity(false)]
 	public class Account : AccountBaseCompany, IRealAccount<BankAccountIdentifierC>, IRealAccountBase<BankAccountIdentifierC>
 	{
 		private ISet<BankAccountIdentifierC> _identifiers;

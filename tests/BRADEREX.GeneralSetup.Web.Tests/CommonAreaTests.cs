@@ -156,5 +156,37 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 CollectionAssert.AreEqual(new[] { "EUR", "USD" }, new[] { place.CurrenciesFrom.Single().Id, place.CurrenciesTo.Single().Id });
             }
         }
+
+        /// <summary>An account group's card posted, as the site's binder takes it, with two accounts (the multi-select lookup's ids):
+        /// the group is stored with them (the binder's filling of the group's accounts answered TargetInvocationException).</summary>
+        [TestMethod]
+        public void AccountGroupCard_SavesThePostedGroupWithItsAccounts()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long[] ids;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = "GC" + tag, Description = "Owner" });
+                var branch = IocContainer.Get<IRepository<BankBranch, int>>().Update(new BankBranch { Code = "GR" + tag, Description = "Branch", Bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "GB" + tag, Description = "Bank" }) });
+                ids = new[] { "1", "2" }.Select(n => IocContainer.Get<IRepository<Account, long>>().Update(new Account { Code = "G" + n + tag, Description = "Grouped", AccOwner = company, Currency = eur, Branch = branch }).Id).ToArray();
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = CreateController("Common", "AccountGroup", "Create");
+                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
+                var form = controller.Request.Form; // the fields the card posts
+                form["Entity.Code"] = "AG" + tag;
+                form["Entity.Description"] = "Group with accounts";
+                foreach (var id in ids) form.Add("Entity.Entities", id.ToString());
+                Assert.IsInstanceOfType(Call(controller, "Create", Posted<AccountGroup, long>(controller)), typeof(RedirectToRouteResult),
+                    string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+                CollectionAssert.AreEquivalent(ids, IocContainer.Get<IRepository<AccountGroup, long>>().Queryable.Single(g => g.Code == "AG" + tag).Entities.Select(a => a.Id).ToList());
+        }
     }
 }
