@@ -206,6 +206,9 @@ namespace BRADEREX.GeneralSetup.BL
 {
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10C")]
 	public class BankBranchContactUDF : MiroLin.Tech.BL.UDF.EntityUDF<BankBranchContact, long> { }
+
+	/// <summary>Its mapping: keyed by the field's definition and the owner, as the other entities' fields.</summary>
+	public class BankBranchContactUDFNhibMap : MiroLin.Tech.BL.UDF.EntityUDFNhibMap<BankBranchContactUDF, BankBranchContact, long> { }
 }
 
 namespace BRADEREX.GeneralSetup.BL

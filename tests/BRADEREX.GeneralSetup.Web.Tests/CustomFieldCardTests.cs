@@ -62,6 +62,61 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A bank branch contact created through its card with a value in its text field is stored with the value (its field's id was stored as a blob: refused).</summary>
+        [TestMethod]
+        public void BankBranchContactCard_CreatedWithAFieldValue_StoresIt()
+        {
+            var code = "UB" + DateTime.Now.Ticks.ToString().Substring(8);
+            var def = SaveField(code, UDFDataType.String, nameof(BankBranchContact), "0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A10A");
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (controller, result) = PostCard<BankBranchContact, long>("BankBranchContact", "Create", def, "FIELD-8", ("Entity.Id", "0"), ("Entity.Ver", "0"), ("Entity.Code", code),
+                    ("Entity.Description", "Field contact"), ("UDFs[0].OwnrId", ""));
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => p.Key + ": " + e.ErrorMessage))));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var repo = IocContainer.Get<IRepository<BankBranchContact, long>>();
+                var contact = repo.GetWithExtenders(repo.Queryable.Single(c => c.Code == code).Id, EagerLoadingMode.None);
+                Assert.AreEqual("FIELD-8", contact.GetUDFValueByCode(code));
+            }
+        }
+
+        /// <summary>A bank's field definition that holds the bank's value, deleted from the definitions' list: refused as in use, the definition and its value kept.</summary>
+        [TestMethod]
+        public void UDFDefList_DeleteOfAFieldHoldingValues_IsRefusedAsInUse()
+        {
+            var code = "UD" + DateTime.Now.Ticks.ToString().Substring(8);
+            var def = SaveField(code, UDFDataType.String, nameof(Bank), "9852DC57-2EB4-4D1A-B0C7-38DD83C492B4");
+            int bankId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var banks = IocContainer.Get<IRepository<Bank, int>>();
+                var bank = banks.CreateNewTemplateWithAllExtenders(false);
+                bank.Entity.Code = code;
+                bank.Entity.Description = "Bank with a value";
+                bank.SetUDFByCode(code, "VALUE-1");
+                banks.Update(bank);
+                bankId = bank.Entity.Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = CreateController("Administration", "UDFDef", "Delete");
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Administration/UDFDef/Delete", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the actions read the request
+                Call(controller, "Delete", new object[] { new[] { def.Id } });
+                System.Web.HttpContext.Current = null;
+
+                StringAssert.Contains((string)controller.TempData["warning"], System.Web.HttpUtility.HtmlEncode(ALRIMEX.Web.Main.SR.EntityAlreadyInUse));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual("VALUE-1", IocContainer.Get<IRepository<Bank, int>>().GetWithExtenders(bankId, EagerLoadingMode.None).GetUDFValueByCode(code));
+        }
+
         /// <summary>A bank's edit card with a non-number in its number field is refused with the field's message and drawn again with the
         /// bank's details (its identifiers: the refused card's bank is evicted).</summary>
         [TestMethod]
