@@ -74,6 +74,37 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>The audit page's Compare: each of a company's two revisions answers, as JSON, the company as that revision left it.</summary>
+        [TestMethod]
+        public void CompanyAudit_RevisionJsonDetails_AnswersEachRevisionsValues()
+        {
+            var code = "AJ" + DateTime.Now.Ticks.ToString().Substring(8);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                id = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "First state" }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var company = IocContainer.Get<IRepository<Company, int>>().Get(id);
+                company.Description = "Second state";
+                IocContainer.Get<IRepository<Company, int>>().Update(company);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var revisions = IocContainer.Get<ISessionHelper>().AuditReader().GetRevisions(typeof(Company), id).Select(Convert.ToInt32).ToList();
+                var json = revisions.Select((r, n) => ((ContentResult)Call(CreateController("Common", "Company", "RevisionJsonDetails"), "RevisionJsonDetails", id, r, n + 1, false)).Content).ToList();
+
+                Assert.AreEqual(2, json.Count);
+                StringAssert.Contains(json[0], "\"Description\":\"First state\"");
+                StringAssert.Contains(json[1], "\"Description\":\"Second state\"");
+            }
+        }
+
         /// <summary>Deleting a country a bank names answers the list's "not deleted: in use" and the country stays; an unused one is deleted.</summary>
         [TestMethod]
         public void CountryDelete_InUseAnswersNotDeleted_UnusedIsDeleted()

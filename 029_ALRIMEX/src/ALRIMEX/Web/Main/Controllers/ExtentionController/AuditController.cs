@@ -97,5 +97,10 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         [ReadOnlyContext]
         public virtual ActionResult RevisionDetails(TId id, int revisionId, int revNumber, bool isSourceRevision = false) =>
             View("TaskItemPartialView", AuditHelper<TEntity, TId>.GetRevisionViewModel(id, revisionId, revNumber, isSourceRevision));
+
+        /// <summary>The entity as the revision left it, as JSON (the audit page's Compare reads two revisions so): its loaded values, not the references left unloaded.</summary>
+        [ReadOnlyContext]
+        public virtual ActionResult RevisionJsonDetails(TId id, int revisionId, int revNumber, bool isSourceRevision = false) =>
+            Content(MiroLin.BL.Serialization.JSON.ToJson(AuditHelper<TEntity, TId>.GetRevisionViewModel(id, revisionId, revNumber, isSourceRevision), true, true), "application/json");
     }
 }
