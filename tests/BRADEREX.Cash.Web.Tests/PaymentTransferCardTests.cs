@@ -69,6 +69,30 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A stored payment transfer's card, its flows recalculated as its flows grid asks: the grid of its flow (the generator's flows, not loaded with it, were walked once it was evicted: LazyInitializationException).</summary>
+        [TestMethod]
+        public void PaymentTransferCard_RecalculateFlows_AnswersItsFlows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id;
+            }
+            var id = SavedPaymentTransfer(tag, profileId);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = AreaController<PaymentTransferController>(typeof(PaymentTransferController), "PaymentTransfer", profileId);
+                var card = IocContainer.Get<MiroLin.Web.ViewModels.IViewRepository<Models.Payment.PaymentTransferVM, long>>().GetWithExtenders(id, EagerLoadingMode.None);
+                var grid = (Models.CashFlowsGeneration.TrnCashFlowsGridModel)((dynamic)controller.RecalculateFlows(card)).Model;
+                Assert.AreEqual(100m, grid.Flows.Single().TrnAmount);
+            }
+        }
+
         /// <summary>Balancing and payment transfers share their number's unique column: the repository numbers them from one counter.</summary>
         [TestMethod]
         public void TransferNumbers_OfBothKinds_FollowOneCounter()

@@ -39,7 +39,8 @@ namespace BRADEREX.Cash.Web.Controllers
 			session.Evict1stLevelCacheByType<T>();
 			session.Evict1stLevelCacheByType<CashFlow>();
 			var repository = IocContainer.Get<IRepository<T, long>>();
-			var entity = repository.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.CascadeDetails)
+			// The flows are a relation of the generator (not its details): loaded with it, as the loop below walks them once it is evicted.
+			var entity = repository.Get(entityWithExtenders.Entity.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)
 				?? repository.CreateNewTemplate();
 
 			// Detaching the entity and its flows before mapping keeps the edits out of the
