@@ -84,7 +84,8 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
-        /// <summary>A bank's field definition that holds the bank's value, deleted from the definitions' list: refused as in use, the definition and its value kept.</summary>
+        /// <summary>A bank's field definition that holds the bank's value, deleted from the definitions' list: refused as in use, the definition and its value kept, the refusal named
+        /// by the list's warning and the activity log's entry.</summary>
         [TestMethod]
         public void UDFDefList_DeleteOfAFieldHoldingValues_IsRefusedAsInUse()
         {
@@ -111,6 +112,10 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 System.Web.HttpContext.Current = null;
 
                 StringAssert.Contains((string)controller.TempData["warning"], System.Web.HttpUtility.HtmlEncode(ALRIMEX.Web.Main.SR.EntityAlreadyInUse));
+                // the action's activity log entry names the refusal too (its additional data)
+                var logger = typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(controller);
+                CollectionAssert.Contains((System.Collections.ICollection)logger.GetType().GetField("_extraData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(logger),
+                    def.Id + ": " + controller.TempData["warning"].ToString().Split(new[] { ": " }, 2, StringSplitOptions.None)[1].Replace("&#39;", "'"));
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())

@@ -237,6 +237,10 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
                     }
                 }, (entity, deniedAvailability) => notDeletedEntities.Add(entity.Entity.Id, GetNotAllowedActionMessage(currentMethod, deniedAvailability)));
 
+            // The records not deleted are named in the action's activity log entry too, as the list's warning names them.
+            foreach (var notDeleted in notDeletedEntities)
+                Logger.LogAdditionlData(notDeleted.Key + ": " + notDeleted.Value);
+
             // For AJAX calls, failures come back as grouped JSON errors. Otherwise the failures
             // and any warning are shown after the redirect.
             return Request.IsAjaxRequest() && notDeletedEntities.Count > 0
