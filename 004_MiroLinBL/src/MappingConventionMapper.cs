@@ -127,7 +127,8 @@ namespace MiroLin.BL
 
 		/// <summary>
 		/// A collection of pseudo-components owned by the entity is the inverse side of their Owner reference
-		/// (column OWNER_ID), in a component too, and saved and deleted with it; other collections are keyed by the owner's key column.
+		/// (column OWNER_ID), in a component too, and saved and deleted with it (a detail); other collections are keyed by the owner's key column
+		/// (a many-to-many link, or a relation).
 		/// A many-to-many link table takes the name registered for the property, else OWNER_2_PROPERTY, with the owner's module prefix;
 		/// a collection of plain values likewise, else OWNER_PROPERTY.
 		/// </summary>
@@ -142,9 +143,14 @@ namespace MiroLin.BL
 				// A collection of plain values (an enum set, strings, a dictionary) lies in a table of its owner, keyed by the owner's key column.
 				map.Key(k => k.Column(MappingConvention.PKNameForEntity(owner)));
 				map.Table(link != null ? MappingConvention.GetTablePrefixByEntity(owner) + link : MappingConvention.TableNameByEntity(owner) + "_" + name.ToUpperInvariant());
+				// Its values are the owner's own detail (copied with it on a clone); their metadata is no entity's, so it is not registered.
+				if (member.PreviousPath == null)
+					Md(owner).Relations[name] = new EntityMapMetaDataRel { Role = EntityRelRole.Detail, PropertyName = name, MetaData = new EntityMapMetaData { EntityType = item } };
 				return;
 			}
-			var ownedBy = item.GetProperty(nameof(CmpPsevdoOwned<long, object>.Owner))?.PropertyType;
+			// A pseudo-component refers to its owner by Owner, or by a reference of the owner's type kept out of its JSON as Owner is (a process's rule link, Process).
+			var ownedBy = (item.GetProperty(nameof(CmpPsevdoOwned<long, object>.Owner)) ?? (MappingConvention.IsPsevdoComponent(item) ? item.GetProperties().FirstOrDefault(p =>
+				IsMappedEntity(p.PropertyType) && p.PropertyType.IsAssignableFrom(owner) && p.IsDefined(typeof(Newtonsoft.Json.JsonIgnoreAttribute), true)) : null))?.PropertyType;
 			var isDetail = ownedBy != null && ownedBy.IsAssignableFrom(owner);
 			map.Key(k => k.Column(isDetail ? nameof(CmpPsevdoOwned<long, object>.Owner).ToUpperInvariant() + MappingConvention.PK_COL_SUFFIX : MappingConvention.PKNameForEntity(owner)));
 			if (isDetail)
@@ -166,7 +172,7 @@ namespace MiroLin.BL
 				map.Access(Accessor.Field);
 			if (member.PreviousPath == null) // a component's collection is no relation of the entity's own
 			Md(owner).Relations[member.LocalMember.Name] = new EntityMapMetaDataRel
-				{ Role = isDetail ? EntityRelRole.Detail : EntityRelRole.Relation, PropertyName = member.LocalMember.Name, MetaData = Md(item) };
+				{ Role = isDetail ? EntityRelRole.Detail : inspector.IsManyToManyItem(member.LocalMember) ? EntityRelRole.Many2Many : EntityRelRole.Relation, PropertyName = member.LocalMember.Name, MetaData = Md(item) };
 		}
 
 		private EntityMapMetaData Register(Type type, IEntityAttributesMapper mapper)

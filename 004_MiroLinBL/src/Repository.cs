@@ -2317,6 +2317,12 @@ namespace MiroLin.BL
 			// below.
 			if (((IEntity)to).IsTransient(this.Ses))
 			{
+				// The plain values a new target starts with (a new pooling term's adjustment order) give way to the source's.
+				if (!collValue.Element.Type.IsEntityType)
+				{
+					collToMdf.DeleteElements(((IEnumerable)toCollObj).Cast<object>().ToArray());
+				}
+
 				foreach (object toCollValue in toCollValues)
 				{
 					AddCollectionElement(collValue, from, to, collToMdf, toCollValue, itemTp, eltpNhib, toClone, afterAddValue);

@@ -390,6 +390,37 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.AreEqual(1, IocContainer.Get<IRepository<AutomaticCashPoolingTerm, long>>().Queryable.Count(t => t.Account.Id == accountId));
         }
 
+        /// <summary>An automatic cash pooling term's clone, as the edit helper clones it for its card, carries its adjustment order (its list of
+        /// plain values had no relation registered: the clone card answered "Not possible copy ref to SimpleValue in details collection").</summary>
+        [TestMethod]
+        public void AutomaticCashPoolingTermClone_CarriesItsOrder()
+        {
+            var order = new System.Collections.Generic.List<CheckOptions> { CheckOptions.Compare, CheckOptions.Align, CheckOptions.Round };
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var account = PaymentParties(DateTime.Now.Ticks.ToString().Substring(8)).accToDb;
+                var id = Save<AutomaticCashPoolingTerm, long>(new AutomaticCashPoolingTerm { Account = account, Currency = ((Account)account.Master).Currency, CheckOptionsOrdered = order }).Id;
+                var clone = IocContainer.Get<ALRIMEX.Web.Main.Controllers.EditController.IBaseEditControllerHelper<AutomaticCashPoolingTerm, AutomaticCashPoolingTermVM, long>>().CloneEntity(id);
+                CollectionAssert.AreEqual(order, clone.Entity.CheckOptionsOrdered.ToList());
+            }
+        }
+
+        /// <summary>A process's clone, as the edit helper clones it for its card, carries its rule rows with their rules (the rows, linked by their
+        /// Process, were taken for a plain relation and not copied: the clone card drew none and the clone was stored without rules).</summary>
+        [TestMethod]
+        public void CashRcnProcessClone_CarriesItsRules()
+        {
+            var (_, processId, ruleIds, _) = StoredProcess("CC" + DateTime.Now.Ticks.ToString().Substring(8));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var clone = IocContainer.Get<ALRIMEX.Web.Main.Controllers.EditController.IBaseEditControllerHelper<CashRcnProcess, CashRcnProcessVM, long>>().CloneEntity(processId);
+                CollectionAssert.AreEqual(ruleIds, clone.Entity.RulesR.OrderBy(r => r.Order).Select(r => r.Rule.Id).ToArray());
+            }
+        }
+
         /// <summary>The rule controller the area registers, in a request to the action, the user of that profile signed in.</summary>
         private static CashRcnRuleController RuleController(string action, long profileId)
         {

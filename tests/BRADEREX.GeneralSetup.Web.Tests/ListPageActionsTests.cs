@@ -41,6 +41,27 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A bank group's clone (the list's Clone: the card's record as the edit helper clones it), stored under a new code, holds the
+        /// group's banks (its many-to-many link was registered a plain relation: the clone drew and stored none).</summary>
+        [TestMethod]
+        public void BankGroupClone_IsStoredWithItsBanks()
+        {
+            var code = "CG" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "Grouped bank" });
+                var id = IocContainer.Get<IRepository<BankGroup, int>>().Update(new BankGroup { Code = code, Description = "Cloned group", Entities = new System.Collections.Generic.HashSet<Bank> { bank } }).Id;
+                var clone = IocContainer.Get<ALRIMEX.Web.Main.Controllers.EditController.IBaseEditControllerHelper<BankGroup, BankGroup, int>>().CloneEntity(id);
+                clone.Entity.Code = "N" + code;
+                IocContainer.Get<IRepository<BankGroup, int>>().Update(clone);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(code, IocContainer.Get<IRepository<BankGroup, int>>().Queryable.Single(g => g.Code == "N" + code).Entities.Single().Code);
+        }
+
         /// <summary>The audit page's revisions of a company whose custom field changed once: its creation and the field's change.</summary>
         [TestMethod]
         public void CompanyAudit_WithACustomFieldChangedOnce_ListsItsRevisions()
