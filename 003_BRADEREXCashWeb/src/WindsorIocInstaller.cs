@@ -110,14 +110,12 @@ namespace BRADEREX.Cash.Web
                 .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<BL.Setup.Payment.TransactionLimits, Web.Models.Setup.Payment.TransactionLimitsVM, short, Web.Models.Setup.Payment.TransactionLimitsIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.Setup.Payment.TransactionLimitsVMconfigurator>, BL.Setup.Payment.TransactionLimitsRights>))
                 .Named((typeof(BL.Setup.Payment.TransactionLimits)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
-            // left out: InterestTermsBaseIndexModel<,> is not in the sources; (InterestTermsBaseViewModelConfigurator<,> compiles)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CreditInt, CreditInt, long, Web.Models.InterestTermsBaseIndexModel<CreditInt, InterestRateStepC>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<CreditInt, InterestRateStepC>>, CreditInterestTermRights>))
-            //     .Named((typeof(CreditInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
-            // left out: InterestTermsBaseIndexModel<,> / InterestTermsBaseViewModelConfigurator<,> (as above)
-            // container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
-            //     .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<DebitInt, DebitInt, long, Web.Models.InterestTermsBaseIndexModel<DebitInt, InterestRateStepD>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<DebitInt, InterestRateStepD>>, DebitInterestTermRights>))
-            //     .Named((typeof(DebitInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<CreditInt, CreditInt, long, Web.Models.InterestTermsBaseIndexModel<CreditInt, InterestRateStepC>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<CreditInt, InterestRateStepC>>, CreditInterestTermRights>))
+                .Named((typeof(CreditInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
+            container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
+                .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<DebitInt, DebitInt, long, Web.Models.InterestTermsBaseIndexModel<DebitInt, InterestRateStepD>, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.InterestTermsBaseViewModelConfigurator<DebitInt, InterestRateStepD>>, DebitInterestTermRights>))
+                .Named((typeof(DebitInt)).GetModuleControllerComponentName(moduleAreaName)).LifestyleTransient());
 
             container.Register(Component.For<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>().Forward<MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator>()
                 .ImplementedBy(typeof(Main.Controllers.EditController.BaseEditController<GeneralFeeIdentificationRule, Web.Models.GeneralFeeIdentificationRuleVM, int, Web.Models.GeneralFeeIdentificationRuleIndexModel, MiroLin.Web.Models.CardModel.ConfiguredCardModel<Web.Models.GeneralFeeIdentificationRuleViewModelConfigurator>, GeneralFeeIdentificationRuleRights>))
