@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.Setup
 			Define(x => x.Currency).NotNullable();
 			// An open end date passes; equal start and end dates are allowed, so a one-day range
 			// is valid.
-			DefineRelation(x => x.DateEnd, Relation.GreaterOrEqualTo, x => x.StartDate);
+			DefineRelation(x => x.DateEnd, Relation.NullableGreaterOrEqualTo, x => x.StartDate);
 			// Steps must be in order by their decimal thresholds, otherwise the whole term is
 			// rejected.
 			ValidateInstance.By((term, validationContext) =>
