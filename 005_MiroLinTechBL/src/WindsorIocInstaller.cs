@@ -61,6 +61,7 @@ namespace MiroLin.Tech.BL
                 .ImplementedBy(typeof(EntityProjectionSettingsRepository<>)).LifestyleTransient());
             Model.AddGeneralizedTypeRegistration(Component.For(typeof(IRepositoryExtended<,>)).ImplementedBy(typeof(RepositoryExtended<,>)).PerUsageOperationLifestyle());
             Model.AddGeneralizedTypeRegistration(Component.For(typeof(Data.DataProcessing<,>)).LifestyleTransient());
+            Model.AddGeneralizedTypeRegistration(Component.For(typeof(Reporting.ReportsFilterDataProcessing<>)).LifestyleTransient());
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<Data.IDataProcessing>().If(t => !t.IsAbstract && !t.IsGenericType).WithServiceSelf().LifestyleTransient());
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IFunctionalRightDefiner>().If(t => !t.IsGenericTypeDefinition)
                 .WithServiceFromInterface().Configure(c => c.LifestyleSingleton()));
