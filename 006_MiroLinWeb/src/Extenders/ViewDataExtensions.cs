@@ -14,8 +14,10 @@ namespace MiroLin.Web
 		public static TAttribute GetModelAttribute<TAttribute>(this ViewDataDictionary viewData, string propertyName, bool inherit = true) where TAttribute : class
 		{
 			if (viewData == null) throw new ArgumentNullException(nameof(viewData));
-			// The name may be a path from the model (a card's fields are named from its root: "Entity.Groups", "Extenders[0].Value.X").
-			var metadata = string.IsNullOrEmpty(propertyName) ? null : ModelMetadata.FromStringExpression(propertyName, viewData);
+			// The name may be a path from the model (a card's fields are named from its root: "Entity.Groups", "Extenders[0].Value.X"),
+			// or a template's own field (its prefix, as _CashGridRows names it): the property its metadata describes.
+			var metadata = string.IsNullOrEmpty(propertyName) ? null
+				: propertyName == viewData.TemplateInfo.HtmlFieldPrefix ? viewData.ModelMetadata : ModelMetadata.FromStringExpression(propertyName, viewData);
 			var property = metadata?.ContainerType == null ? null : TypeDescriptor.GetProperties(metadata.ContainerType).Find(metadata.PropertyName, true);
 			if (property == null) return null;
 			return property.Attributes.OfType<TAttribute>().FirstOrDefault()
