@@ -74,6 +74,52 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A Reconciliation rule's clone card, drawn and posted as drawn with a new code, stores the clone as a Reconciliation rule (its type,
+        /// read-only, was drawn as a disabled select with no hidden input: a browser did not post it and the clone was stored as a bank cancellation).</summary>
+        [TestMethod]
+        public void CashRcnRuleCloneCard_PostedAsDrawn_KeepsTheRulesType()
+        {
+            var code = "CL" + DateTime.Now.Ticks.ToString().Substring(8);
+            var (profileId, _, _, ruleId) = StoredProcess(code);
+            var form = new System.Collections.Specialized.NameValueCollection();
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                Model.Components.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>()
+                    .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).Named("CashRcnRuleCloneCard").IsDefault());
+                var controller = AreaController<CashRcnRuleController>(typeof(CashRcnRule), "CashRcnRule", profileId);
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashRcnRule/Clone", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                ViewEngines.Engines.Clear();
+                ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+                var drawn = new System.IO.StringWriter();
+                controller.HttpContext.Response.Output = drawn;
+                controller.Clone(ruleId).ExecuteResult(controller.ControllerContext);
+                System.Web.HttpContext.Current = null;
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(drawn.ToString(), "<input(?![^>]*(?:disabled|checkbox))[^>]*name=\"(Entity\\.[^\"]*)\"[^>]*value=\"([^\"]*)\"")) // as a browser posts it
+                    form[m.Groups[1].Value] = m.Groups[2].Value;
+            }
+            form["Entity.Code"] = code + "C";
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = AreaController<CashRcnRuleController>(typeof(CashRcnRule), "CashRcnRule", profileId, form);
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashRcnRule/Clone", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                var card = Posted<CashRcnRuleVM>(controller);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var result = controller.Clone(ruleId, card);
+                System.Web.HttpContext.Current = null;
+                Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+            }
+            using (IocContainer.BeginScope())
+                Assert.AreEqual(RuleType.Reconciliation, IocContainer.Get<IRepository<CashRcnRule, long>>().Queryable.Single(r => r.Code == code + "C").RuleType);
+        }
+
         /// <summary>A value of a rule's parameter posted on the process card's rule row is stored with the process's rule, and the process's
         /// parameters (getparamsbyprocess) ask only for the rule's parameter left without a value (the query answered QueryException:
         /// the rule's values were not mapped).</summary>

@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.Web.Models
             var main = new PropertyGroup(() => ALRIMEX.Web.Main.SR.General, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
             DefineOrdered(e => e.Entity.Code).SetGroup(main);
             DefineOrdered(e => e.Entity.Description).SetGroup(main);
-            DefineOrdered(e => e.Entity.RuleType).SetGroup(main).SetEditable(false);
+            DefineOrdered(e => e.Entity.RuleType).SetGroup(main).SetDisabled();
             DefineOrdered(e => e.Entity.StatementRelation).SetEnumChoice(true, false).SetGroup(main);
             DefineOrdered(e => e.Entity.MaxGroupCapacity).SetGroup(main);
             DefineOrdered(e => e.Entity.CopyScheme).SetGroup(main).SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.CopySchemeConfig.CopyScheme>(s => s.Name);

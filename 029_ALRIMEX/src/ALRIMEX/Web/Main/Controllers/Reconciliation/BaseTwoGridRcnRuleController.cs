@@ -206,8 +206,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
         }
 
         /// <summary>
-        /// Saves a posted rule with the type its create action gives it: the card draws the type
-        /// read-only, so a browser does not post it.
+        /// Saves a posted rule with the type its create action gives it.
         /// </summary>
         private ActionResult CreateRule(EntityWithExtenders<TRuleVM, TId> entity, RuleType ruleType)
         {
