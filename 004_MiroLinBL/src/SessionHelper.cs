@@ -580,9 +580,9 @@ namespace MiroLin.BL
 				_persistersCache.Add(type, persister);
 			}
 
-			// IsTransient may return null when NHibernate cannot decide; that case is treated as
-			// persistent.
-			return persister != null ? persister.IsTransient(entity, GetSessionImplementation()) ?? false : ById(entity);
+			// IsTransient may return null when NHibernate cannot decide (an assigned key, as a currency's code):
+			// then, as NHibernate's own save decides, an entity neither in the session nor in the database is new.
+			return persister != null ? persister.IsTransient(entity, GetSessionImplementation()) ?? (!SesWrapper.Contains(entity) && GetSessionImplementation().PersistenceContext.GetDatabaseSnapshot(entity.Id, persister) == null) : ById(entity);
 
 
 			bool ById(IEntity ent)

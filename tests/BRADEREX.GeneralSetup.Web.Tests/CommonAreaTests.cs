@@ -112,6 +112,34 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A currency's clone card draws its code as the create card does, a text box (it drew the edit card's hidden key, empty), and
+        /// posted with a new code stores the clone under it (the edit action took the new currency, keyed by its code, for a stored one: EntityNotFound).</summary>
+        [TestMethod]
+        public void CurrencyCloneCard_DrawsItsCode_AndPostedWithANewCode_StoresTheClone()
+        {
+            var tag = DateTime.Now.Ticks.ToString("X");
+            var (source, clone) = ("S" + tag.Substring(tag.Length - 2), "C" + tag.Substring(tag.Length - 2));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = source, Description = "Cloned " + tag, DecimalsNumber = 2 });
+                var controller = OnRequest(CreateController("Common", "Currency", "Clone"), "/common/currency/clone/" + source);
+                StringAssert.Contains(Written(controller, (ActionResult)Call(controller, "Clone", source)), "name=\"Entity.Id\" type=\"text\" value=\"\"");
+                System.Web.HttpContext.Current = null;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = OnRequest(CreateController("Common", "Currency", "Clone"), "/common/currency/clone/" + source,
+                    new System.Collections.Specialized.NameValueCollection { { "Entity.Id", clone }, { "Entity.Description", "Cloned " + tag }, { "Entity.DecimalsNumber", "2" } });
+                Call(controller, "Clone", source, Posted<Currency, string>(controller));
+                System.Web.HttpContext.Current = null;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual("Cloned " + tag, IocContainer.Get<IRepository<Currency, string>>().Get(clone)?.Description);
+        }
+
         /// <summary>A new quotation place's card posted, as the site's binder takes it, with its currency lists (the
         /// multi-select lookups' ids): the place is saved with them. The card as its controller configures it keeps the second
         /// list (CurrenciesTo, of the same type under the same owner as the first, is no cycle).</summary>

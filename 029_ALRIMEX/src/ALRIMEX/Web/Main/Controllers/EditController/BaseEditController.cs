@@ -467,7 +467,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
                 InitializeClone,
                 GetEntityForClone,
                 id,
-                GetResultForClone, isDoExceptionHandling: true);
+                GetResultForClone, isForInsert: true, isDoExceptionHandling: true);
         }
 
         [HttpPost]
