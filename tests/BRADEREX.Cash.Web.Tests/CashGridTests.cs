@@ -55,6 +55,15 @@ namespace BRADEREX.Cash.Web.Tests
             ModelBinders.Binders[typeof(IDictionary<Type, MiroLin.BL.IEntityExtender>)] = new MiroLin.Web.Binders.ExtendersBinder();
         }
 
+        /// <summary>A test's own request: the helper a card's property group hands its layout (the site's lives for its request, the
+        /// tests' for their thread) is not the previous test's card's.</summary>
+        [TestInitialize]
+        public void NewRequest()
+        {
+            using (IocContainer.BeginScope())
+                IocContainer.Get<MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.IHtmlHelperContainer>().HtmlHelper = null;
+        }
+
         /// <summary>The flow categories' controller as the area's installer registers it.</summary>
         private static BaseEditController<FlowCategory, FlowCategory, int, FlowCategoryIndexModel, ConfiguredCardModel<FlowCategoryViewModelConfigurator>, FlowCategoryRights> FlowCategoryController(long profileId)
         {
