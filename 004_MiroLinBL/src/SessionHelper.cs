@@ -581,8 +581,9 @@ namespace MiroLin.BL
 			}
 
 			// IsTransient may return null when NHibernate cannot decide (an assigned key, as a currency's code):
-			// then, as NHibernate's own save decides, an entity neither in the session nor in the database is new.
-			return persister != null ? persister.IsTransient(entity, GetSessionImplementation()) ?? (!SesWrapper.Contains(entity) && GetSessionImplementation().PersistenceContext.GetDatabaseSnapshot(entity.Id, persister) == null) : ById(entity);
+			// then, as NHibernate's own save decides, an entity neither in the session nor in the database is new
+			// (a key made of its owner's references, as an extender's, stays taken as persistent).
+			return persister != null ? persister.IsTransient(entity, GetSessionImplementation()) ?? (!persister.IdentifierType.IsComponentType && !SesWrapper.Contains(entity) && GetSessionImplementation().PersistenceContext.GetDatabaseSnapshot(entity.Id, persister) == null) : ById(entity);
 
 
 			bool ById(IEntity ent)

@@ -135,7 +135,9 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
                 var repo = IocContainer.Get<IRepository<Currency, string>>();
                 repo.Delete(repo.Queryable.Where(c => c.Id == id).ToList());
-                repo.Update(new Currency { Id = id, Description = "Before", DecimalsNumber = 2, Active = false, CloseDate = DateTime.Today });
+                var currency = repo.Update(new Currency { Id = id, Description = "Before", DecimalsNumber = 2 });
+                currency.Active = false; currency.CloseDate = DateTime.Today; // deactivated once stored (a new currency has no close date)
+                repo.Update(currency);
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
