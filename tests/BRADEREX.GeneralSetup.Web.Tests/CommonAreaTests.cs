@@ -122,6 +122,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
                 IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = source, Description = "Cloned " + tag, DecimalsNumber = 2 });
                 var controller = OnRequest(CreateController("Common", "Currency", "Clone"), "/common/currency/clone/" + source);
                 StringAssert.Contains(Written(controller, (ActionResult)Call(controller, "Clone", source)), "name=\"Entity.Id\" type=\"text\" value=\"\"");
