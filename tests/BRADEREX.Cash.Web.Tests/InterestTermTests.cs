@@ -67,7 +67,7 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>The discrepancy analysis report's saved filters: their list (the area's controller) answers a filter the user saved.</summary>
+        /// <summary>The discrepancy analysis report's saved filters: their list (the area's controller) answers a filter the user saved, and one saved without a profile (everyone's).</summary>
         [TestMethod]
         public void DiscrepancyAnalysisReportFilterList_AnswersASavedFilter()
         {
@@ -79,11 +79,13 @@ namespace BRADEREX.Cash.Web.Tests
                 var filter = new DiscrepancyAnalysisRptFilter { Code = "D" + DateTime.Now.Ticks, Profile = IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId),
                     BankBalanceProvider = BankBalanceProvider.CalculatedBalance, CashBalanceType = CashBalanceType.Treasury, Accounts = { account } };
                 var filterId = IocContainer.Get<IReportFilterRepository<DiscrepancyAnalysisRptFilter>>().SaveFilter(filter, typeof(Account2Cash), null).Id;
+                var everyonesId = IocContainer.Get<IReportFilterRepository<DiscrepancyAnalysisRptFilter>>().SaveFilter(new DiscrepancyAnalysisRptFilter { Code = "E" + DateTime.Now.Ticks,
+                    BankBalanceProvider = BankBalanceProvider.CalculatedBalance, CashBalanceType = CashBalanceType.Treasury, Accounts = { account } }, typeof(Account2Cash), null).Id;
                 var controller = AreaController<Controllers.DiscrepancyAnalysisReportFilterController>(typeof(Controllers.DiscrepancyAnalysisReportFilterController), "DiscrepancyAnalysisReportFilter", profileId);
 
                 var json = JObject.Parse(((ContentResult)controller._List(new DataSourceRequest { Page = 1, PageSize = 50 }, null, null)).Content.Substring("while(1);".Length));
 
-                Assert.IsTrue(json["Data"].Any(r => (long)r["Id"] == filterId), json.ToString());
+                Assert.IsTrue(json["Data"].Any(r => (long)r["Id"] == filterId) && json["Data"].Any(r => (long)r["Id"] == everyonesId), json.ToString());
             }
         }
     }
