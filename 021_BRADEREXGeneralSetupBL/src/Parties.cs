@@ -112,6 +112,12 @@ namespace BRADEREX.GeneralSetup.BL
 		}
 	}
 
+	/// <summary>As a bank's: its groups are the many-to-many over the group's link table, inverse (the rows are written from the group's side).</summary>
+	public class CompanyNhibMap : NHibernate.Mapping.ByCode.Conformist.JoinedSubclassMapping<Company>
+	{
+		public CompanyNhibMap() { Set(x => x.Groups, prop => prop.Inverse(true), map => map.ManyToMany()); }
+	}
+
 	[DisplayResource(typeof(SR))]
 	[ClassId("0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A108")]
 	[EntityCategory(typeof(CompayDataCategoryStp), EntityUsage.AllPossible, false, 30)]

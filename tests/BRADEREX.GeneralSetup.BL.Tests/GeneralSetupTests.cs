@@ -73,6 +73,28 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>A company's groups are those whose link table holds it, as a bank's (its Groups was mapped a one-to-many on the
+        /// group's table: it read none).</summary>
+        [TestMethod]
+        public void Company_Groups_AreTheGroupsWhoseLinkHoldsIt()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var company = Save<Company, int>(new Company { Code = "G" + tag, Description = "Grouped " + tag });
+                Save<CompanyGroup, int>(new CompanyGroup { Code = "G" + tag, Description = "Group " + tag, Entities = new System.Collections.Generic.HashSet<Company> { company } });
+                id = company.Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                Assert.AreEqual("G" + tag, IocContainer.Get<IRepository<Company, int>>().Get(id).Groups.Single().Code);
+            }
+        }
+
         [TestMethod]
         public void Account_WithoutBranch_IsRejected()
         {
