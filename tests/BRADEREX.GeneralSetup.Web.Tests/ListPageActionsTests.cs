@@ -41,6 +41,54 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>The company group card's detail row under one of its companies (LoadDetailGrid, as the multi-select lookup draws it):
+        /// the grid of that company's groups (no controller had the action).</summary>
+        [TestMethod]
+        public void CompanyGroupCard_CompanyDetailRow_LoadsTheCompanysGroups()
+        {
+            var code = "DG" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var company = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Grouped company" });
+                IocContainer.Get<IRepository<CompanyGroup, int>>().Update(new CompanyGroup { Code = code, Description = "Detail group", Entities = new System.Collections.Generic.HashSet<Company> { company } });
+                IocContainer.Get<IRepository<CompanyGroup, int>>().Update(new CompanyGroup { Code = "N" + code, Description = "Other group" });
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Common/CompanyGroup/LoadDetailGrid", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the grid's columns read the request
+                var grid = (BaseGridModel)((dynamic)CreateController("Common", "CompanyGroup", "LoadDetailGrid"))
+                    .LoadDetailGrid(typeof(Company).AssemblyQualifiedName, "Id", "Groups", company.Id.ToString(), "Entity_Entities").Model;
+                var html = new GridBuilder<dynamic>(new HtmlHelper(new ViewContext(), new ViewPage()), grid.GridData).Columns(grid.BindColumnsDynamic).ToHtmlString();
+                System.Web.HttpContext.Current = null;
+
+                StringAssert.Contains(html, "<td>" + code + "</td><td>Detail group</td>");
+                Assert.IsFalse(html.Contains("Other group"));
+            }
+        }
+
+        /// <summary>The company groups' list detail row: its link's values answer the group's companies (its filter joined the group by "Id",
+        /// not by its Entities: "Invalid join").</summary>
+        [TestMethod]
+        public void CompanyGroupList_DetailRowLink_LoadsTheGroupsCompanies()
+        {
+            var code = "DL" + DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var company = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Listed company" });
+                var group = IocContainer.Get<IRepository<CompanyGroup, int>>().Update(new CompanyGroup { Code = code, Description = "Listed group", Entities = new System.Collections.Generic.HashSet<Company> { company } });
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Common/CompanyGroup/ReloadGridByFilter", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                var list = (BaseGridModel)((MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)((dynamic)CreateController("Common", "CompanyGroup", "ReloadGridByFilter")).ReloadGridByFilter(null, "0", "0")).Model;
+                var query = System.Web.HttpUtility.ParseQueryString(list.GetDetailConfig().Pages.SelectMany(p => p.Grids).Single().LoadUrl.Split('?')[1]);
+                var grid = (BaseGridModel)((dynamic)CreateController("Common", "Company", "LoadScrollableAllDataGrid")).LoadScrollableAllDataGrid(
+                    null, null, query["filterRootEntity"], query["filterPropertyPath"], query["filterAddValue"], query["filterOperator"], group.Id.ToString(), null, null, null).Model;
+                var html = new GridBuilder<dynamic>(new HtmlHelper(new ViewContext(), new ViewPage()), grid.GridData).Columns(grid.BindColumnsDynamic).ToHtmlString();
+                System.Web.HttpContext.Current = null;
+
+                StringAssert.Contains(html, "<td>" + code + "</td>");
+            }
+        }
+
         /// <summary>A bank group's clone (the list's Clone: the card's record as the edit helper clones it), stored under a new code, holds the
         /// group's banks (its many-to-many link was registered a plain relation: the clone drew and stored none).</summary>
         [TestMethod]

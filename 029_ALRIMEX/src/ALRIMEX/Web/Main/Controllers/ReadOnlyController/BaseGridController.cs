@@ -317,6 +317,16 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             return PartialView("_Grid", model);
         }
 
+        /// <summary>
+        /// A multi-select lookup's detail row: the grid of the entities its host record (hostTypeAssemblyQualifiedName, whose
+        /// pathFromHost is attachHostId) links by fromHostToCollectionProperty, e.g. a company's groups under a group card's companies.
+        /// </summary>
+        [ReadOnlyContext]
+        public virtual ActionResult LoadDetailGrid(string hostTypeAssemblyQualifiedName, string pathFromHost, string fromHostToCollectionProperty, string attachHostId,
+            string masterPropertyId) =>
+            LoadScrollableAllDataGrid(null, null, hostTypeAssemblyQualifiedName, pathFromHost, fromHostToCollectionProperty, FilterOperator.Equal.ToStringEnum(), attachHostId,
+                null, masterPropertyId, null);
+
         /// <summary>Rows of the scrollable all-data grid: all the rows whose filter path is one of the filter's values.</summary>
         [GridAction(EnableCustomBinding = true)]
         [AcceptVerbs(HttpVerbs.Post)]

@@ -204,7 +204,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         {
             var (detailGridLinkModel, detailModelType) = DetailsHelper.GetDetailGridLinkModel(TaskConfigurationView, detailParameter);
 
-            var result = ControllerTools.GetLink(detailModelType.FullName, MModelContext.UrlPrefix, "LoadDetailGrid") + "?" +
+            var result = ControllerTools.GetLink(detailModelType.FullName, MModelContext.UrlPrefix, "LoadScrollableAllDataGrid") + "?" +
                          ControllerTools.RouteValuesToQueryString(detailGridLinkModel);
             return result;
         }

@@ -40,7 +40,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             {
                 ["filterRootEntity"] = byOwner.RootEntityType.AssemblyQualifiedName,
                 ["filterPropertyPath"] = byOwner.PropertyPathFromRoot,
-                ["filterAddValue"] = byOwner.PropertyName,
+                ["filterAddValue"] = byOwner.AdditionalValue ?? byOwner.PropertyName,
                 ["filterOperator"] = FilterOperator.Equal.ToStringEnum(),
                 ["filterValue"] = "#=" + new PropertyPathInfo(view.GetEntityType() ?? collection.RootEntityType).PropertyPath_AsFieldName + "#",
                 ["filterId"] = (detail.FilterId ?? 0).ToString(System.Globalization.CultureInfo.InvariantCulture),
