@@ -176,8 +176,9 @@ namespace NHibernate.Validator.Engine
 			return validator;
 		}
 
+		/// <summary>No active tags runs every rule; otherwise a rule carrying one of them, or an untagged rule when null is among them.</summary>
 		public bool Matches(object[] activeTags)
-			=> activeTags == null || activeTags.Length == 0 || (Tags != null && Tags.Any(t => activeTags.Any(a => Equals(a, t))));
+			=> activeTags == null || activeTags.Length == 0 || (Tags.Count == 0 ? activeTags.Contains(null) : Tags.Any(t => activeTags.Any(a => Equals(a, t))));
 
 		public object GetValue(object entity)
 			=> Member is PropertyInfo p ? p.GetValue(entity, null) : ((FieldInfo)Member).GetValue(entity);

@@ -361,6 +361,37 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>The bank account analysis answers the rows of a complete filter without the premiums' flow codes (its items, validating
+        /// without tags, ran every rule, the premiums' tagged GeneratePremiums among them, and answered 400 on TCrCd and TDbCd).</summary>
+        [TestMethod]
+        public void BankAccountAnalysisItems_CompleteFilterWithoutPremiumsCodes_AnswersItsRows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            BankAccountAnalysisRptFilter filter;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var account = CashAccount(tag);
+                var eur = account.Master.Currency;
+                filter = new BankAccountAnalysisRptFilter { SelectBy = SelectBy.Accounts, Accounts = { account }, RptCcy = eur, RefCcy = eur,
+                    QuotationPlace = Save<QuotationPlace, int>(new QuotationPlace { Code = "Q" + tag, Description = "Place", MainCurrency = eur,
+                        CurrenciesTo = { IocContainer.Get<IRepository<Currency, string>>().Get("USD") ?? Save<Currency, string>(new Currency { Id = "USD", Description = "Dollar", DecimalsNumber = 2 }) } }) };
+                profileId = NewProfile();
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = AreaController<BankAccountAnalysisController>(typeof(BankAccountAnalysisController), "BankAccountAnalysis", profileId);
+
+                var result = (JsonResult)controller.Items(filter);
+
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => p.Key + ": " + e.ErrorMessage))));
+                StringAssert.Contains(Newtonsoft.Json.JsonConvert.SerializeObject(result.Data), "A" + tag);
+            }
+        }
+
         /// <summary>The accounts' predefined view of discrepancies by transaction date (viewId 3): its calculated discrepancy column, the bank balance less the cash flows' balance, in the list's rows.</summary>
         [TestMethod]
         public void Account2CashDiscrepancyView_ListsTheBankBalanceLessTheCashBalance()

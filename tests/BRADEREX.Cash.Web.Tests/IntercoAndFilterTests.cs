@@ -363,5 +363,29 @@ namespace BRADEREX.Cash.Web.Tests
                 StringAssert.Contains(Newtonsoft.Json.JsonConvert.SerializeObject(result.Data), "A" + tag);
             }
         }
+
+        /// <summary>The automatic balancing's items refuse a filter without its currency with the validator's message (validating with a null tag,
+        /// the validator stand-in ran no untagged rule: the items answered balances, or 500).</summary>
+        [TestMethod]
+        public void AutomaticBalancingItems_FilterWithoutCurrency_AnswersTheValidatorsMessage()
+        {
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                profileId = NewProfile();
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = AreaController<AutomaticBalancingController>(typeof(AutomaticBalancingController), "AutomaticBalancing", profileId);
+
+                controller.Items(new DataSourceRequest(), new AutomaticBalancingFilter { DateType = BRADEREX.Cash.BL.Data.CPW.CashDateType.Value });
+
+                Assert.AreEqual(400, controller.Response.StatusCode);
+                Assert.IsTrue(controller.ModelState.ContainsKey("filterModel.Currency"));
+            }
+        }
     }
 }

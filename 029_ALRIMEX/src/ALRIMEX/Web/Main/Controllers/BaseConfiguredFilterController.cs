@@ -286,8 +286,9 @@ namespace ALRIMEX.Web.Main.Controllers
 		protected IEnumerable<IValidationResult> Validate(TFilterEntity filter, object[] activeTags = null)
 		{
 			var v = IocContainer.Get<IValidator>();
-			if (activeTags == null) {
-				// With no tags given, validation runs with a single null tag, and results tagged
+			if (activeTags == null || activeTags.Length == 0) {
+				// With no tags given (null, or the empty params array of a call without tags),
+				// validation runs with a single null tag, and results tagged
 				// with a ValidationScope are filtered out, so scoped rules only run when their tag
 				// is passed explicitly.
 				var validationResultsFor = v.ValidationResultsFor(filter, new object[] { null })
