@@ -364,24 +364,26 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>The automatic balancing's items refuse a filter without its currency with the validator's message (validating with a null tag,
-        /// the validator stand-in ran no untagged rule: the items answered balances, or 500).</summary>
+        /// <summary>The automatic balancing's items refuse a filter of an account without its currency with the validator's message (validating
+        /// with a null tag, the validator stand-in ran no untagged rule: the items answered balances, or 500; the accounts' currency rule
+        /// then read the missing currency: 500).</summary>
         [TestMethod]
         public void AutomaticBalancingItems_FilterWithoutCurrency_AnswersTheValidatorsMessage()
         {
             long profileId;
+            Account2Cash account;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<IUserSession>().CurrentUser = null;
-                profileId = NewProfile();
+                (account, profileId) = (CashAccount(DateTime.Now.Ticks.ToString().Substring(8)), NewProfile());
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var controller = AreaController<AutomaticBalancingController>(typeof(AutomaticBalancingController), "AutomaticBalancing", profileId);
 
-                controller.Items(new DataSourceRequest(), new AutomaticBalancingFilter { DateType = BRADEREX.Cash.BL.Data.CPW.CashDateType.Value });
+                controller.Items(new DataSourceRequest(), new AutomaticBalancingFilter { DateType = BRADEREX.Cash.BL.Data.CPW.CashDateType.Value, Accounts = { account } });
 
                 Assert.AreEqual(400, controller.Response.StatusCode);
                 Assert.IsTrue(controller.ModelState.ContainsKey("filterModel.Currency"));

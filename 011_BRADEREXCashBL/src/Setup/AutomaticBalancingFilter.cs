@@ -211,11 +211,11 @@ namespace BRADEREX.Cash.BL.Setup
 
 		/// <summary>
 		/// Explicitly picked accounts must all share the filter currency; an empty account list
-		/// always passes.
+		/// always passes, as does a filter without currency (its own rule reports it).
 		/// </summary>
 		private bool IsAccountsInSameCurrency(AutomaticBalancingFilter filter, NHibernate.Validator.Engine.IConstraintValidatorContext validationContext)
 		{
-			if(!filter.Accounts.IsNullOrEmpty() && filter.Accounts.Any(x => x.Master.Currency.Id != filter.Currency.Id))
+			if(filter.Currency != null && !filter.Accounts.IsNullOrEmpty() && filter.Accounts.Any(x => x.Master.Currency.Id != filter.Currency.Id))
 			{
 				validationContext.AddInvalid<AutomaticBalancingFilter, ISet<Account2Cash>>(String.Format(Cult.Inv(), SR.ValidationErrAccInSameCcy, filter.Currency.Id), f => f.Accounts);
 				return false;
