@@ -141,6 +141,40 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Assert.AreEqual("Cloned " + tag, IocContainer.Get<IRepository<Currency, string>>().Get(clone)?.Description);
         }
 
+        /// <summary>The create card and a clone card posted with the code of a stored currency are refused as a code already held, and the
+        /// stored currency is left as it was (the save took the new currency, keyed by that code, for the stored one and updated it).</summary>
+        [TestMethod]
+        public void CurrencyCreateAndCloneCards_PostedWithAStoredCode_AreRefused_AndLeaveTheStoredCurrency()
+        {
+            var tag = DateTime.Now.Ticks.ToString("X");
+            var code = "D" + tag.Substring(tag.Length - 2);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = code, Description = "Stored " + tag, DecimalsNumber = 2 });
+            }
+            foreach (var (action, url) in new[] { ("Create", "/common/currency/create"), ("Clone", "/common/currency/clone/" + code) })
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    IocContainer.Get<ISessionHelper>().Clear(); // the request's own session, as the site's
+                    var controller = OnRequest(CreateController("Common", "Currency", action), url,
+                        new System.Collections.Specialized.NameValueCollection { { "Entity.Id", code }, { "Entity.Description", action + " " + tag }, { "Entity.DecimalsNumber", "3" } });
+                    var posted = Posted<Currency, string>(controller);
+                    Call(controller, action, action == "Create" ? new object[] { posted } : new object[] { code, posted });
+                    System.Web.HttpContext.Current = null;
+                    StringAssert.Contains(string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)), "Suchalreadyexists", action);
+                }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Clear();
+                var stored = IocContainer.Get<IRepository<Currency, string>>().Get(code);
+                Assert.AreEqual(("Stored " + tag, (byte)2), (stored.Description, stored.DecimalsNumber));
+            }
+        }
+
         /// <summary>A new quotation place's card posted, as the site's binder takes it, with its currency lists (the
         /// multi-select lookups' ids): the place is saved with them. The card as its controller configures it keeps the second
         /// list (CurrenciesTo, of the same type under the same owner as the first, is no cycle).</summary>

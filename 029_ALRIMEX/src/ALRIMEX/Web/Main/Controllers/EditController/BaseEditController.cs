@@ -335,8 +335,20 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
         {
             Logger.LogMessage("Save on " + GetAHrefForReferer("Create"));
             entity.AddEntityToSecurityContext();
+            RefuseAStoredKey(entity);
             
             return CreateEntityWithExtenders(entity) ?? RedirectTo(GetRedirect());
+        }
+
+        /// <summary>A new record's card (create, clone) posted with the key of a stored record is refused, as the key's unique rule words
+        /// it: an assigned key (a code) that is in the database makes the save take the new record for the stored one and update it.
+        /// The card bound onto the stored record (a clone posted with its source's code: the record in the session) is not read
+        /// again: the read's transaction would flush the card's values onto it.</summary>
+        private void RefuseAStoredKey(EntityWithExtenders<TVMEntity, TId> entity)
+        {
+            if (!EqualityComparer<TId>.Default.Equals(default(TId), entity.Entity.Id) && !(entity.Entity is IViewModel)
+                && (((INHibSessionHelper)IocContainer.Get<ISessionHelper>()).NhibSession.Contains(entity.Entity) || ControllerHelper.GetEntityWithExtenders(entity.Entity.Id) != null))
+                ModelState.AddModelError("Entity.Id", string.Format(Cult.Inv(), MiroLin.BL.SR.Suchalreadyexists, "Id"));
         }
 
         protected virtual bool TryPrepareSaveAndAction(EntityWithExtenders<TVMEntity, TId> entity, string logMessage, string successMeaage, out ActionResult failureRefult)
@@ -481,6 +493,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
             }
             Logger.LogSaveMessage(id + " on " + GetAHrefForReferer("Clone"));
             entityWithExtenders.AddEntityToSecurityContext();
+            RefuseAStoredKey(entityWithExtenders);
             return Edit(entityWithExtenders.Entity.Id, entityWithExtenders);
         }
 
