@@ -88,6 +88,53 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A region's edit card posted with its reference currency's lookup emptied (a blank "_SSL_Id") stores the region with none;
+        /// its country, which the card does not post, keeps its value.</summary>
+        [TestMethod]
+        public void RegionCard_PostedWithTheLookupEmptied_StoresNoReferenceCurrency()
+        {
+            var code = "ER" + DateTime.Now.Ticks.ToString().Substring(10);
+            short id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                var currency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var country = IocContainer.Get<IRepository<Country, string>>().Get("FR") ?? IocContainer.Get<IRepository<Country, string>>().Update(new Country { Id = "FR", Description = "France" });
+                id = IocContainer.Get<IRepository<CountryRegion, short>>().Update(new CountryRegion { Code = code, Description = "Region", RefCurrency = currency, Country = country }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCacheByType<CountryRegion>();
+                var controller = CreateController("Common", "CountryRegion", "Edit");
+                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
+                controller.RouteData.Values["id"] = id.ToString();
+                var form = controller.Request.Form;
+                form["Entity.Id"] = id.ToString();
+                form["Entity.Code"] = code;
+                form["Entity.Description"] = "Region";
+                form["Entity.RefCurrency_SSL_Id"] = "";
+                ModelMetadataProviders.Current = new MiroLin.Web.ViewModelConfiguration.Metadata.EntityModelMetadataProvider(); // as the site's start sets them
+                ModelBinders.Binders.DefaultBinder = new MiroLin.Web.Binders.ConfigurableModelBinder();
+                var posted = ModelBinders.Binders.DefaultBinder.BindModel(controller.ControllerContext, new ModelBindingContext
+                {
+                    ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(EntityWithExtenders<CountryRegion, short>)),
+                    ModelState = controller.ModelState,
+                    ValueProvider = new ValueProviderCollection { new NameValueCollectionValueProvider(form, System.Globalization.CultureInfo.InvariantCulture), new RouteDataValueProvider(controller.ControllerContext) }
+                });
+                Call(controller, "Edit", id, posted);
+                Assert.IsTrue(controller.ModelState.IsValid, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var stored = IocContainer.Get<IRepository<CountryRegion, short>>().Get(id);
+                Assert.IsNull(stored.RefCurrency);
+                Assert.AreEqual("FR", stored.Country.Id);
+            }
+        }
+
         /// <summary>A company's edit card posted with its non-resident box unticked (a box posts nothing then) stores the company as resident;
         /// the warnings flag, which the card does not draw, keeps its stored value.</summary>
         [TestMethod]

@@ -317,13 +317,13 @@ namespace MiroLin.Web.Binders
                 if (hasPrefix)
                     fullName = bindingContext.ModelName + "." + nameWoPrefix;
 
-                // Empty or whitespace values are skipped, so blank fields never reach the property
-                // binder.
-                if (!String.IsNullOrWhiteSpace(bindingContext.ValueProvider.GetValue(fullName).AttemptedValue))
+                // Empty or whitespace values are skipped, but a lookup's ("_SSL_Id"): emptied on the card, it binds as none, as a
+                // list's empty option ("-1") does (an edit's card is bound onto the stored entity, where a skipped field keeps its value).
+                if (!String.IsNullOrWhiteSpace(bindingContext.ValueProvider.GetValue(fullName).AttemptedValue) || fullName.EndsWith("_SSL_Id", StringComparison.InvariantCulture))
                     names.Add(hasPrefix ? nameWoPrefix : fullName);
             }
 
-            // Nothing is marked as processed when no non-empty field is found, so a later call can
+            // Nothing is marked as processed when no field to bind is found, so a later call can
             // still bind it.
             if (names.Count == 0)
                 return;
