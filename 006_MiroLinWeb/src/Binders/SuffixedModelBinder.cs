@@ -232,9 +232,9 @@ namespace MiroLin.Web.Binders
                         ValueProvider = bindingContext.ValueProvider
                     };
 
-                    // The existing instance is attached only when its runtime type matches
-                    // exactly, so values are bound onto it.
-                    if (model != null && bindingContext.ModelType == model.GetType())
+                    // The existing instance is attached only when its runtime type (a stored row's lazy
+                    // reference: its proxy's entity type) matches exactly, so values are bound onto it.
+                    if (model != null && bindingContext.ModelType == MiroLin.BL.NhibTune.TypeExtentions.GetNHibUnProxyType(model))
                         newContext.ModelMetadata.Model = model;
 
                     foreach (var d in typeDic)
