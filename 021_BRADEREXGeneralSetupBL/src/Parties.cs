@@ -198,6 +198,11 @@ namespace BRADEREX.GeneralSetup.BL
 {
 	public class BaseFileStoreNhibMap<TStore, TOwner> : NHibernate.Mapping.ByCode.Conformist.ClassMapping<TStore> where TStore : BaseFileStore<TOwner> where TOwner : class { }
 	public class BaseFileStoreValidator<TStore> : NHibernate.Validator.Cfg.Loquacious.ValidationDef<TStore> where TStore : class { }
+	/// <summary>The party validator closed for the other parties, as BankValidator closes it for banks (the container registers no open generic:
+	/// without these a company, counterparty or branch had no rule, and its card posted without a code was refused by the database's not-null).</summary>
+	public class CompanyValidator : PartyBaseValidator<Company, OrganizationIdentifierC, OrganizationAddressC, NetAddressC> { }
+	public class CounterPartyValidator : PartyBaseValidator<CounterParty, OrganizationIdentifierCP, OrganizationAddressCP, NetAddressCP> { }
+	public class BankBranchValidator : PartyBaseValidator<BankBranch, OrganizationIdentifierBB, OrganizationAddressBB, NetAddressBB> { }
 	public class AccountBaseCompanyTreeComparer<TAcc> : AccountBaseTreeComparer<TAcc, Company> where TAcc : AccountBaseCompany { }
 	public class AccountDeactivationModel : BaseDeativationModel<Account, long> { }
 	public class CounterPartyAccountDeactivationModel : BaseDeativationModel<CounterPartyAccount, long> { }

@@ -175,6 +175,24 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>The company's create card posted without its code is refused with the party validator's message on the code
+        /// (the company had no validator: the save went to the database, which refused the null code).</summary>
+        [TestMethod]
+        public void CompanyCreateCard_PostedWithoutCode_IsRefusedOnTheCode()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                IocContainer.Get<ISessionHelper>().Clear();
+                var controller = OnRequest(CreateController("Common", "Company", "Create"), "/common/company/create",
+                    new System.Collections.Specialized.NameValueCollection { { "Entity.Description", "No code" } });
+                Call(controller, "Create", Posted<Company, int>(controller));
+                System.Web.HttpContext.Current = null;
+                StringAssert.Contains(string.Join("; ", controller.ModelState.SelectMany(kv => kv.Value.Errors.Select(e => kv.Key + ": " + e.ErrorMessage + e.Exception))), "Code: ErrorFieldNotNullNotEmpty");
+            }
+        }
+
         /// <summary>A new quotation place's card posted, as the site's binder takes it, with its currency lists (the
         /// multi-select lookups' ids): the place is saved with them. The card as its controller configures it keeps the second
         /// list (CurrenciesTo, of the same type under the same owner as the first, is no cycle).</summary>
