@@ -347,7 +347,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
         private void RefuseAStoredKey(EntityWithExtenders<TVMEntity, TId> entity)
         {
             if (!EqualityComparer<TId>.Default.Equals(default(TId), entity.Entity.Id) && !(entity.Entity is IViewModel)
-                && (((INHibSessionHelper)IocContainer.Get<ISessionHelper>()).NhibSession.Contains(entity.Entity) || ControllerHelper.GetEntityWithExtenders(entity.Entity.Id) != null))
+                && (IocContainer.Get<ISessionHelper>().Contains(entity.Entity) || ControllerHelper.GetEntityWithExtenders(entity.Entity.Id) != null))
                 ModelState.AddModelError("Entity.Id", string.Format(Cult.Inv(), MiroLin.BL.SR.Suchalreadyexists, "Id"));
         }
 
