@@ -13,6 +13,7 @@ namespace MiroLin.Tech.BL.Condition
     [ClassId("E8B3C5D1-4A7F-4E29-9C60-1D2F8A3B7E54")]
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("EntityCondition", typeof(SR))]
+    [MiroLin.BL.EntityConfiguration.Attributes.LookupEntity]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
     public class EntityCondition : EntityVersioned<int>, IListEntity
     {
