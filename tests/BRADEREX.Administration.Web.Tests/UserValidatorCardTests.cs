@@ -70,5 +70,26 @@ namespace BRADEREX.Administration.Web.Tests
             StringAssert.Contains(select, "value=\"" + first + "\"");
             StringAssert.Contains(select, "value=\"" + second + "\"");
         }
+
+        /// <summary>Two validators hold the same condition (a condition is shared, as by alert definitions and ticket templates): the stored
+        /// validators holding it are both (one-to-many on the condition's row, the second saved with it took it from the first).</summary>
+        [TestMethod]
+        public void UserValidators_ShareACondition()
+        {
+            var tag = "US" + DateTime.Now.Ticks.ToString().Substring(8);
+            var conditionId = NewCondition(tag);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                foreach (var code in new[] { "A" + tag, "B" + tag })
+                {
+                    var validator = new UserValidator { Code = code, ClassId = ClassesByIdRegistry.GetIdByTypeAsGuid(typeof(ExportFolder)), Message = code };
+                    validator.Conds.Add(IocContainer.Get<IRepository<EntityCondition, int>>().Get(conditionId));
+                    IocContainer.Get<IRepository<UserValidator, long>>().Update(validator);
+                }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                CollectionAssert.AreEquivalent(new[] { "A" + tag, "B" + tag },
+                    IocContainer.Get<IRepository<UserValidator, long>>().Queryable.Where(v => v.Conds.Any(c => c.Id == conditionId)).Select(v => v.Code).ToList());
+        }
     }
 }

@@ -56,11 +56,12 @@ namespace MiroLin.Tech.BL.Validation
         }
     }
 
-    /// <summary>A user or role is the target of many validators: the target users and roles are links.</summary>
+    /// <summary>A user or role is the target of many validators, a condition is shared by many: the conditions, target users and roles are links.</summary>
     public class UserValidatorNhibMap : ClassMapping<UserValidator>
     {
         public UserValidatorNhibMap()
         {
+            Set(x => x.Conds, c => c.Inverse(false), m => m.ManyToMany());
             Set(x => x.TargetUsers, c => c.Inverse(false), m => m.ManyToMany());
             Set(x => x.TargetUserRoles, c => c.Inverse(false), m => m.ManyToMany());
         }
