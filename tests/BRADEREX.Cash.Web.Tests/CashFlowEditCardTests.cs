@@ -55,5 +55,51 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), Refused()); // saved: back to the list
             }
         }
+
+        /// <summary>A fee flow's edit card draws its parent flow's lookup with the parent's id (it drew the flow's type name,
+        /// "BRADEREX.Cash.BL.Data.CashFlow", which posted back unchanged was refused).</summary>
+        [TestMethod]
+        public void CashFlowCard_ForAFee_DrawsItsParentFlowById()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (accountId, _, _, profileId) = BalancingParties(tag);
+            long parentId, feeId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var day = new DateTime(2024, 5, 2);
+                CashFlow Flow(decimal amount, CashFlow parent) => Save<CashFlow, long>(new CashFlow { Account = IocContainer.Get<IRepository<Account2Cash, long>>().Get(accountId),
+                    FlowCode = IocContainer.Get<IRepository<FlowCode, int>>().Queryable.Single(c => c.Code == "D" + tag), IsDebit = true, Amount = amount, TrnAmount = amount,
+                    TrnCurrency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR"), TrnDate = day, ValueDate = day, Description = "Fee " + tag, ParentFlow = parent });
+                var parentFlow = Flow(40m, null);
+                parentId = parentFlow.Id;
+                feeId = Flow(2m, parentFlow).Id;
+            }
+            Model.Components.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>() // the card reads the user's session
+                .Instance(new MiroLin.Web.InMemorySessionStorage("CashFlowFeeCard", false)).Named("CashFlowFeeCard").IsDefault());
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = AreaController<Controllers.CashFlowController>(typeof(CashFlow), "CashFlow", profileId);
+                controller.RouteData.Values["id"] = feeId.ToString(); // the site's route: /cash/cashflow/edit/<id>
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashFlow/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                ViewEngines.Engines.Clear(); // the site's views, the site's and the area's precompiled views
+                ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+                ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+                ViewEngines.Engines.Add(new Modularity.CashPrecompiledViewEngine { ViewLocationCache = DefaultViewLocationCache.Null });
+                var drawn = new System.IO.StringWriter();
+                controller.HttpContext.Response.Output = drawn;
+                controller.Edit(feeId).ExecuteResult(controller.ControllerContext);
+                System.Web.HttpContext.Current = null;
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+
+                StringAssert.Contains(drawn.ToString(), "name=\"Entity.ParentFlow_SSL_Id\" value=\"" + parentId + "\"");
+            }
+        }
     }
 }

@@ -90,9 +90,10 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 							propertyValues[i] = string.Empty;
 						}
 					}
-					if (entity != null)
+					// A record neither string-keyed nor a list record (a ticket template, a parent flow) has its id as value.
+					if (entity != null && !PropertyHelper.TryGetIdTextAndValueByEntity(entity, out displayText, out value))
 					{
-						PropertyHelper.TryGetIdTextAndValueByEntity(entity, out displayText, out value);
+						value = PropertyHelper.GetIdBy(entity.GetType(), entity);
 					}
 				}
 				else
