@@ -43,8 +43,9 @@ namespace BRADEREX.Cash.Web.Tests
         }
 
         /// <summary>A statement of an account (opening 500 credit, the given closing credit, entries of 1000 credit and 250 debit, each
-        /// with its detail row) as its cards store it, posted to Cash through its card's PostSingle; the statement's Cash link.</summary>
-        private static BnkFileStatementLink2Cash PostedToCash(string tag, decimal closing)
+        /// with its detail row) as its cards store it, posted to Cash through its card's PostSingle; the statement's Cash link. The statement
+        /// names the account by its identifier, or by the given one.</summary>
+        private static BnkFileStatementLink2Cash PostedToCash(string tag, decimal closing, string accountId = null)
         {
             long statementId, profileId;
             using (IocContainer.BeginScope())
@@ -58,7 +59,7 @@ namespace BRADEREX.Cash.Web.Tests
                 IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(new BRADEREX.Cash.BL.Setup.Account2Cash { Master = account }));
                 Save<BnkStatementType, short>(new BnkStatementType { Code = "T" + tag, Description = "Transfer", Direction = TrxDirection.Undefined });
                 var day = new DateTime(2024, 5, 2);
-                var statement = Save<BnkFileStatement, long>(new BnkFileStatement { SourceStatementId = "P-ST-" + tag, IBANAccountId = "A" + tag, AccountCurrency = "EUR",
+                var statement = Save<BnkFileStatement, long>(new BnkFileStatement { SourceStatementId = "P-ST-" + tag, IBANAccountId = accountId ?? "A" + tag, AccountCurrency = "EUR",
                     OpeningBalanceAmount = 500m, OpeningBalanceCreditIndicator = true, OpeningBalanceDateTime = day, ClosingBalanceAmount = closing, ClosingBalanceCreditIndicator = true, ClosingBalanceDateTime = day });
                 foreach (var (amount, credit) in new[] { (1000m, true), (250m, false) })
                 {
@@ -109,6 +110,23 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.IsFalse(IocContainer.Get<IRepository<BankTransaction, long>>().Queryable.Any(t => t.Account.Master.Code == "A" + tag));
                 Assert.IsTrue(IocContainer.Get<IRepository<BnkFileStatementLink2Cash, long>>().Queryable.Any(l => l.Id == link.Id // its errors as its card reads them
                     && l.ImportErrors.Any(e => e.Description.Contains(nameof(BRADEREX.GeneralSetup.BL.SR.BC_DiscrepancyOpeningAndClosingBalanceDoesntMatchToSumEntriesAmounts)))));
+            }
+        }
+
+        /// <summary>A statement whose account identifier matches no account, posted to Cash, keeps the lookup's message and none of its entries is
+        /// posted (it ended NotPosted with "EntriesPostingError: Object reference not set": the account's lock read the missing account).</summary>
+        [TestMethod]
+        public void BnkFileStatement_WhoseAccountIsNotFound_KeepsTheLookupsMessage()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var link = PostedToCash(tag, 1250m, "X" + tag);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                Assert.IsFalse(IocContainer.Get<IRepository<BankTransaction, long>>().Queryable.Any(t => t.Account.Master.Code == "A" + tag));
+                var errors = IocContainer.Get<IRepository<BnkFileStatementLink2Cash, long>>().Get(link.Id).ImportErrors.Select(e => e.Description).ToList();
+                Assert.IsTrue(errors.Any(e => e.Contains(nameof(BRADEREX.GeneralSetup.BL.SR.SetupEntityCorrespondingToPropertyValueNotFound))), string.Join("; ", errors));
+                Assert.IsFalse(errors.Any(e => e.Contains(nameof(BRADEREX.GeneralSetup.BL.SR.EntriesPostingError))), string.Join("; ", errors));
             }
         }
 

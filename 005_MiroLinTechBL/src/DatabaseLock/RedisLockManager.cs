@@ -77,9 +77,10 @@ namespace MiroLin.Tech.BL.DatabaseLock
         public static void ExecuteLocked(Action action, IEntity entity, int safeSpinDelay = 100, int lockExpiry = DefaultExpiryMs,
             int maxThreadsQueueLength = int.MaxValue, Func<string> getLockDescription = null)
         {
-            var key = Key(entity);
-            // A thread that holds the lock already (a bank statement's posting saving the account's transactions) runs on under it.
-            if ((_held ?? (_held = new System.Collections.Generic.HashSet<string>())).Contains(key))
+            var key = entity == null ? null : Key(entity);
+            // A thread that holds the lock already (a bank statement's posting saving the account's transactions) runs on under it;
+            // no entity (a statement whose account is not found) is no lock.
+            if (key == null || (_held ?? (_held = new System.Collections.Generic.HashSet<string>())).Contains(key))
             {
                 action();
                 return;
