@@ -6,7 +6,6 @@ using Castle.MicroKernel.Registration;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.BL.NhibTune;
-using MiroLin.BL.Validation.CustomValidation.UserValidation;
 using MiroLin.BL.WindsorTools;
 using MiroLin.Tech.BL.Attachments;
 using MiroLin.Tech.BL.EntityProjectionSettings;
@@ -39,6 +38,9 @@ namespace MiroLin.Tech.BL.Tests
             }
             ClassesByIdRegistry.Init(typeof(Structure).Assembly.GetTypes().Concat(typeof(IEntity).Assembly.GetTypes()), null);
         }
+
+        [TestCleanup]
+        public void SignOut() => IocContainer.Get<Users.IUserSession>().CurrentUser = null;
 
         [TestMethod]
         public void ExportEntities_OneLinePerEntity_FieldsInStructureOrder()
@@ -101,11 +103,6 @@ namespace MiroLin.Tech.BL.Tests
             public override int GetTokenForCurrentContext() => 0;
         }
 
-        private class NoUserValidators : IUserValidatorExcecutor
-        {
-            public IEnumerable<UserValidationResult> Validate(object ent, UserValidationType type) => new UserValidationResult[0];
-        }
-
         private static bool _dbReady;
 
         /// <summary>Once per run: the tables of the mapped types in AUDIT_TEST_DB, the container's sessions on them.</summary>
@@ -122,13 +119,13 @@ namespace MiroLin.Tech.BL.Tests
             });
             var mapper = new MappingConventionMapper();
             mapper.ConfigureMappings();
-            // The users and what they reference (roles, policies, profiles with their views, filters, dashboards and settings,
+            // The users and what they reference (roles, user validators, policies, profiles with their views, filters, dashboards and settings,
             // the roles' X-Eye policies).
             var mapped = new[] { typeof(AttachmentRole), typeof(Dashboards.Dashboard), typeof(Dashboards.Portlet), typeof(Dashboards.LinkOfListP), typeof(Dashboards.ParameterL), typeof(Dashboards.PortletGroup), typeof(Dashboards.ParameterP),
                 typeof(XEye.XEyePolicy), typeof(XEye.XEyePolicyFuncRight), typeof(XEye.XEyePolicyFuncRightCond), typeof(XEye.XEyeProcessDefinition), typeof(XEye.XEyeProcessOneStep), typeof(Users.User), typeof(Users.UserRole), typeof(Users.UserProfile), typeof(SecurityPolicy), typeof(FunctionalRight),
                 typeof(FunctionalRightForPolicyCond), typeof(Settings.AppSettingStore), typeof(Condition.EntityCondition), typeof(DateAndTime.Schedule), typeof(DateAndTime.ScheduleDateCondition), typeof(EntityFilterParameters), typeof(BaseEntityFilterParameters),
                 typeof(EntityProjectionSettingParameters), typeof(EntityViewParameters), typeof(EntityFilterParameter), typeof(EntityProjectionSettingParameter), typeof(EntityViewColumnParameter),
-                typeof(EntityViewColumnForSortParameter), typeof(EntityViewColumnForXGroupParameter), typeof(EntityViewDetailParameter), typeof(EntityViewPlot), typeof(EntityViewChartParameters),
+                typeof(EntityViewColumnForSortParameter), typeof(EntityViewColumnForXGroupParameter), typeof(EntityViewDetailParameter), typeof(Validation.UserValidator), typeof(EntityViewPlot), typeof(EntityViewChartParameters),
                 typeof(EntityViewConditionConfigurationParameter), typeof(EntityViewConditionColumnParameter), typeof(DetailConfiguration), typeof(DetailPageConfiguration), typeof(EntityViewColumnAggregate) };
             mapper.AddMappings(typeof(Users.User).Assembly.GetTypes().Where(t => !t.IsAbstract && typeof(NHibernate.Mapping.ByCode.IConformistHoldersProvider).IsAssignableFrom(t)
                 && mapped.Contains(t.BaseType?.GetGenericArguments().FirstOrDefault())));
@@ -141,8 +138,7 @@ namespace MiroLin.Tech.BL.Tests
             new SchemaExport(cfg).Create(false, true);
             IocContainer.Instance.Register(Component.For<INhibConfigurationFactory>().Instance(new TestDb { Cfg = cfg }).IsDefault(),
                 Component.For<IMvcSessionManager>().ImplementedBy<MvcSessionManagerFake>().IsDefault(),
-                Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBy>(),
-                Component.For<IUserValidatorExcecutor>().ImplementedBy<NoUserValidators>().IsDefault());
+                Component.For<MiroLin.BL.Security.ISecurityManager>().ImplementedBy<NoSBy>());
             // No UDF definitions: UDFDef is left unmapped here (its references reach most of the model).
             typeof(UDFManager).GetField("_defs", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new List<UDFDef>());
         }
@@ -201,6 +197,59 @@ namespace MiroLin.Tech.BL.Tests
             IocContainer.Get<ISessionHelper>().DoInTransaction(() => IocContainer.Get<Users.IUserRepository>().Update(user.Entity));
             Assert.IsFalse(user.Entity.PasswordHash.Contains(password));
             return user.Entity.Code;
+        }
+
+        private static Users.User SignInNewUser()
+        {
+            var code = NewUserWithPassword("secret-1");
+            var user = IocContainer.Get<Users.IUserRepository>().Queryable.Single(u => u.Code == code);
+            IocContainer.Get<Users.IUserSession>().CurrentUser = new EntityWithExtenders<Users.User, int> { Entity = user };
+            return user;
+        }
+
+        /// <summary>An active validator of attachment roles with no condition (so every record meets it) targeting the user.</summary>
+        private static void StoreValidator(Users.User target, Validation.BehaviourType behaviour, string message)
+        {
+            var validator = new Validation.UserValidator { Code = "UV" + System.Guid.NewGuid().ToString("N").Substring(0, 8), ClassId = ClassesByIdRegistry.IdByType[typeof(AttachmentRole)].Id,
+                Behaviour = behaviour, ConditionResultValue = true, Message = message };
+            validator.TargetUsers.Add(target);
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                IocContainer.Get<ISessionHelper>().DoInTransaction(() => IocContainer.Get<IRepository<Validation.UserValidator, long>>().Update(validator));
+        }
+
+        private static string[] Refusals(System.Action save)
+            => Assert.ThrowsExactly<ValidationException>(save).InvalidEntities.Values.SelectMany(r => r).Select(r => r.Message).ToArray();
+
+        [TestMethod]
+        public void UserValidator_CanSave_RefusesTheTargetedUserOnly()
+        {
+            var repo = IocContainer.Get<IRepository<AttachmentRole, short>>();
+            StoreValidator(SignInNewUser(), Validation.BehaviourType.CanSave, "no saving");
+
+            CollectionAssert.Contains(Refusals(() => repo.Update(new AttachmentRole { Code = "UV-S1" })), "no saving");
+            SignInNewUser();
+            repo.Update(new AttachmentRole { Code = "UV-S2" });
+        }
+
+        [TestMethod]
+        public void UserValidator_CanDelete_RefusesTheDeleteNotTheSave()
+        {
+            var repo = IocContainer.Get<IRepository<AttachmentRole, short>>();
+            StoreValidator(SignInNewUser(), Validation.BehaviourType.CanDelete, "no deleting");
+
+            var role = repo.Update(new AttachmentRole { Code = "UV-D1" });
+            CollectionAssert.Contains(Refusals(() => repo.Delete(role)), "no deleting");
+        }
+
+        [TestMethod]
+        public void UserValidator_StoredAfterTheClassIsValidated_TakesEffect()
+        {
+            var repo = IocContainer.Get<IRepository<AttachmentRole, short>>();
+            var user = SignInNewUser();
+            repo.Update(new AttachmentRole { Code = "UV-C1" });
+            StoreValidator(user, Validation.BehaviourType.CanSave, "no saving now");
+
+            CollectionAssert.Contains(Refusals(() => repo.Update(new AttachmentRole { Code = "UV-C2" })), "no saving now");
         }
 
         [TestMethod]

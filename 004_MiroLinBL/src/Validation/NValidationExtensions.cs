@@ -265,9 +265,10 @@ namespace MiroLin.BL.Validation
 				throw new ArgumentNullException(nameof(instance));
 			}
 
-			// Errors block saving only in business-logic flows; warnings are registered for every
-			// flow under the warning tags.
-			instance.ByForBusinessLogicOnly((T ent, IConstraintValidatorContext ctx) => IfDoesNotValid(ent, ctx, UserValidationType.Error)); //ошибки (mode = Error)
+			// Save validators block saving and delete validators deleting, only in business-logic
+			// flows; warnings are registered for every flow under the warning tags.
+			instance.ByForBusinessLogicOnly((T ent, IConstraintValidatorContext ctx) => IfDoesNotValid(ent, ctx, UserValidationType.Save)); //ошибки (mode = Save)
+			instance.ByForBusinessLogicOnly((T ent, IConstraintValidatorContext ctx) => IfDoesNotValid(ent, ctx, UserValidationType.Delete), ValidationScopeBoxed.DeleteArr);
 
 			instance.By((T ent, IConstraintValidatorContext ctx) => IfDoesNotValid(ent, ctx, UserValidationType.Warning)) //предупреждения (mode = Warning)
 				.WithTags(ValidationContexts.WARNINGS_ARR);
@@ -449,9 +450,9 @@ namespace MiroLin.BL.Validation
 			{
 				var vrStt = vr.Status;
 
-				// Both the script's verdict and a failure inside the rule itself make the entity
-				// invalid; any other status is ignored.
-				if (vrStt == UserValidationStatus.ValidationError || vrStt == UserValidationStatus.RuleError)
+				// A refusal (Exception) and a warning both make the entity invalid under the rule's
+				// tags; NoException is ignored.
+				if (vrStt != UserValidationStatus.NoException)
 				{
 					isValid = false;
 					validationContext.AddInvalid(vr.Message);

@@ -18,6 +18,12 @@ namespace MiroLin.Tech.BL.Validation
     public class UserValidationExcecutor : IUserValidatorExcecutor
     {
         #region Private method
+        /// <summary>A commit that changed validators, conditions, users or roles resets the cache.</summary>
+        static UserValidationExcecutor()
+        {
+            TransactionEvents.OnCommitIsFlushNeeded += OnTransactionEndIsFlashNeeded;
+        }
+
         /// <summary>
         /// Cache of active validators per class id. Conditions with their filters, target users,
         /// and target roles with their users are fetched eagerly, so cached validators carry
@@ -85,8 +91,8 @@ namespace MiroLin.Tech.BL.Validation
                 yield break;
             }
 
-            // Any type other than Save is treated as delete.
-            var behaviorType = type == UserValidationType.Save ? BehaviourType.CanSave : BehaviourType.CanDelete;
+            // A save asks for the CanSave validators, a delete for the CanDelete ones, the warnings for the Warning ones.
+            var behaviorType = type == UserValidationType.Save ? BehaviourType.CanSave : type == UserValidationType.Delete ? BehaviourType.CanDelete : BehaviourType.Warning;
 
             // Resolved at most once per call, and only if some validator targets users.
             int? curUserId = null;

@@ -60,9 +60,9 @@ namespace MiroLin.BL.Validation.CustomValidation.UserValidation
 {
 	using System.Collections.Generic;
 
-	public enum UserValidationType { Error, Warning, Save }
+	public enum UserValidationType { Save, Delete, Warning }
 
-	public enum UserValidationStatus { NoException, Exception, Warning, ValidationError, RuleError }
+	public enum UserValidationStatus { NoException, Exception, Warning }
 
 	public interface IUserValidatorExcecutor
 	{
