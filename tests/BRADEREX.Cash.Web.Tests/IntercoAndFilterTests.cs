@@ -364,6 +364,53 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>Two filters posted at once, each with its own currency, bound on two threads through the site's one binder: each gets its
+        /// own currency (the binder kept the bind in progress in its fields, shared by all requests: a bind skipped the other's posted currency; beside
+        /// the other's suffixed pass, a bind took its lookup without its metadata: KeyNotFoundException).</summary>
+        [TestMethod]
+        public void AutomaticBalancingFilters_BoundAtOnceByTheSiteBinder_EachGetsItsPostedCurrency()
+        {
+            var tag = DateTime.Now.Ticks.ToString("X");
+            var codes = new[] { "V" + tag.Substring(tag.Length - 2), "W" + tag.Substring(tag.Length - 2) };
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                foreach (var code in codes)
+                    Save<Currency, string>(new Currency { Id = code, Description = "At once " + code, DecimalsNumber = 2 });
+                profileId = NewProfile();
+            }
+            var barrier = new System.Threading.Barrier(2);
+            var wrong = new System.Collections.Concurrent.ConcurrentBag<string>();
+            var threads = codes.Select(code => new System.Threading.Thread(() =>
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                    for (var i = 0; i < 300; i++)
+                    {
+                        var controller = AreaController<AutomaticBalancingController>(typeof(AutomaticBalancingController), "AutomaticBalancing", profileId, new NameValueCollection { { "filterModel.Id", "0" }, { "filterModel.Currency_SSL_Id", code } });
+                        var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(AutomaticBalancingFilter)), ModelName = "filterModel",
+                            ModelState = controller.ModelState, ValueProvider = new FormValueProvider(controller.ControllerContext) };
+                        barrier.SignalAndWait();
+                        try
+                        {
+                            var currency = ((AutomaticBalancingFilter)ModelBinders.Binders.GetBinder(typeof(AutomaticBalancingFilter)).BindModel(controller.ControllerContext, binding)).Currency?.Id;
+                            if (currency != code)
+                                wrong.Add(code + " bound as " + (currency ?? "none"));
+                        }
+                        catch (Exception e)
+                        {
+                            wrong.Add(code + ": " + e.GetBaseException().Message);
+                        }
+                    }
+            })).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+
+            Assert.AreEqual(0, wrong.Count, string.Join("; ", wrong.Distinct()));
+        }
+
         /// <summary>The automatic balancing's items refuse a filter of an account without its currency with the validator's message (validating
         /// with a null tag, the validator stand-in ran no untagged rule: the items answered balances, or 500; the accounts' currency rule
         /// then read the missing currency: 500).</summary>

@@ -24,34 +24,39 @@ namespace MiroLin.Web.Binders
 	public class BaseConfigurableModelBinder : DefaultModelBinder
 	{
 		public const string CURRENT_PROPERTY_NAME = "CurrentPropertyName";
-		private IDictionary<string, object> _owners;
-		private SuffixedModelBinder _suffixedModelBinder;
-		private string _insertedIdName;
+		// The bind in progress is kept per thread, as ComplexModelBindingContext is: the site binds every request with one binder (Global.asax).
+		private readonly ThreadLocal<IDictionary<string, object>> _owners = new ThreadLocal<IDictionary<string, object>>();
+		private readonly ThreadLocal<SuffixedModelBinder> _suffixedModelBinder = new ThreadLocal<SuffixedModelBinder>();
+		private readonly ThreadLocal<string> _insertedIdName = new ThreadLocal<string>();
+		private readonly ThreadLocal<IList<Type>> _entityToExtendTypes = new ThreadLocal<IList<Type>>();
+		private readonly ThreadLocal<object> _entityToExtendModel = new ThreadLocal<object>();
+		private readonly ThreadLocal<string> _currentPrefix = new ThreadLocal<string>();
+		private readonly ThreadLocal<Type> _rootType = new ThreadLocal<Type>();
 		private const string DEFAULT_MODEL_BINDER_VALUE_REQUIRED = "A value is required.";
 
-		private IList<Type> EntityToExtendTypes { get; set; }
+		private IList<Type> EntityToExtendTypes { get => _entityToExtendTypes.Value; set => _entityToExtendTypes.Value = value; }
 
 		private IDictionary<string, object> Owners
 		{
 			get
 			{
-				return _owners ?? (_owners = new Dictionary<string, object>());
+				return _owners.Value ?? (_owners.Value = new Dictionary<string, object>());
 			}
 		}
 
-		private object EntityToExtendModel { get; set; }
+		private object EntityToExtendModel { get => _entityToExtendModel.Value; set => _entityToExtendModel.Value = value; }
 
-		private string CurrentPrefix { get; set; }
+		private string CurrentPrefix { get => _currentPrefix.Value; set => _currentPrefix.Value = value; }
 
 		private SuffixedModelBinder SuffixedModelBinder
 		{
 			get
 			{
-				return _suffixedModelBinder ?? (_suffixedModelBinder = new SuffixedModelBinder(GetProperty, BindProperty));
+				return _suffixedModelBinder.Value ?? (_suffixedModelBinder.Value = new SuffixedModelBinder(GetProperty, BindProperty));
 			}
 		}
 
-		private Type RootType { get; set; }
+		private Type RootType { get => _rootType.Value; set => _rootType.Value = value; }
 
 		private readonly ThreadLocal<ModelBindingContext> _complexModelBindingContext = new ThreadLocal<ModelBindingContext>();
 		// The stored collections being bound, by their model name: CreateModel binds their posted rows onto their items.
@@ -87,14 +92,14 @@ namespace MiroLin.Web.Binders
 				EntityToExtendTypes.Clear();
 				EntityToExtendTypes = null;
 			}
-			if (_owners != null)
+			if (_owners.Value != null)
 			{
-				_owners.Clear();
-				_owners = null;
+				_owners.Value.Clear();
+				_owners.Value = null;
 			}
 			EntityToExtendModel = null;
 			CurrentPrefix = null;
-			_suffixedModelBinder = null;
+			_suffixedModelBinder.Value = null;
 		}
 
 		/// <summary>
@@ -139,7 +144,7 @@ namespace MiroLin.Web.Binders
 			string modelName = bindingContext.ModelName;
 			// Only the Id of a row flagged IsNewRow takes this path; the key match is ordinal and
 			// case-sensitive.
-			if (!string.IsNullOrWhiteSpace(_insertedIdName) && string.CompareOrdinal(modelName, _insertedIdName) == 0)
+			if (!string.IsNullOrWhiteSpace(_insertedIdName.Value) && string.CompareOrdinal(modelName, _insertedIdName.Value) == 0)
 				return GetInsertedChildId(bindingContext);
 
 			IEntity outerEntity = _entity.Value;
@@ -164,7 +169,10 @@ namespace MiroLin.Web.Binders
 				// its changed and new rows only, each with IsNewRow, so its rows that are not posted are kept beside them, as a stored entity's table keeps them.
 				// A list posted whole, its rows without IsNewRow (an intercompany chart's companies and links), is bound as posted.
 				var unposted = (bindingContext.Model is IList rows && HasTableRow(bindingContext, modelName) ? rows : null)?.Cast<object>().Where(r => r is IEntity e ? !e.IsTransient() : r?.GetType().GetProperty("Id") != null).ToList();
-				model = base.BindModel(controllerContext, bindingContext);
+				// The suffixed pass adds its properties to the model's type for every thread (TypeDescriptor): a bind waits for it, or
+				// another request's bind of the type took them without their metadata (KeyNotFoundException) or bound them as its own.
+				lock (SuffixedModelBinder.LookupPropertiesLockObj)
+					model = base.BindModel(controllerContext, bindingContext);
 				if (unposted != null && model is IList list)
 					foreach (var row in unposted.Where(r => !list.Contains(r) && (r is IEntity || !list.Cast<object>().Any(p => Equals(p.GetPropertyValue("Id"), r.GetPropertyValue("Id"))))))
 						list.Add(row);
@@ -194,7 +202,7 @@ namespace MiroLin.Web.Binders
 				{
 					CurrentPrefix = null;
 					SuffixedModelBinder.Clear();
-					_owners?.Clear();
+					_owners.Value?.Clear();
 				}
 			}
 		}
@@ -1097,7 +1105,7 @@ namespace MiroLin.Web.Binders
 					// Marks the Id key of a new row so that the nested BindModel call returns the
 					// raw posted id through GetInsertedChildId instead of binding it normally. The
 					// marker is reset in the finally block, so it applies to a single row only.
-					_insertedIdName = idPropFullName;
+					_insertedIdName.Value = idPropFullName;
 				}
 				var propertyBinder = Binders.GetBinder(elementType);
 				var itemContext = new ModelBindingContext
@@ -1112,7 +1120,7 @@ namespace MiroLin.Web.Binders
 			}
 			finally
 			{
-				_insertedIdName = null;
+				_insertedIdName.Value = null;
 			}
 			newContents.Add(model);
 		}

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Web;
 using System.Web.Mvc;
 using NHibernate;
@@ -30,7 +31,10 @@ namespace MiroLin.Web.Binders
 
         public string BatchMethodName { get; }
 
-        public List<Type> EntityTypes { get; }
+        // Per thread, as the bind in progress (BaseConfigurableModelBinder): the site binds every request with one binder.
+        private readonly ThreadLocal<List<Type>> _entityTypes = new ThreadLocal<List<Type>>(() => new List<Type>());
+
+        public List<Type> EntityTypes => _entityTypes.Value;
 
         public override object BindModel(ControllerContext controllerContext, ModelBindingContext bindingContext)
         {
@@ -104,8 +108,6 @@ namespace MiroLin.Web.Binders
             Expression<Action<IEditController<Entity<int>, int>>>? action = c => c.ChangeByBatchConfirm(null, null);
 
             BatchMethodName = ControllerTools.GetControllerActionLink(action);
-
-            EntityTypes = new List<Type>();
         }
     }
 }

@@ -62,9 +62,10 @@ namespace MiroLin.Web.Binders
 
         /// <summary>
         /// TypeDescriptor providers are process-wide, so registering, binding and removing are
-        /// serialized across requests sharing this binder.
+        /// serialized across requests (each thread binds with its own SuffixedModelBinder), and with the
+        /// rest of their binds (BaseConfigurableModelBinder.BindModel).
         /// </summary>
-        private readonly object _lookupPropertiesLockObj = new object();
+        internal static readonly object LookupPropertiesLockObj = new object();
 
         private SuffixedModelBinder()
         {
@@ -194,7 +195,7 @@ namespace MiroLin.Web.Binders
 
             var typeDic = new Dictionary<string, TypeInfo>();
 
-            lock (_lookupPropertiesLockObj)
+            lock (LookupPropertiesLockObj)
             {
                 try
                 {
