@@ -239,7 +239,8 @@ namespace NHibernate.Validator.Engine
 				return result;
 			foreach (var rule in _rules)
 			{
-				if (!rule.Matches(activeTags) || (propertyName != null && rule.Member?.Name != propertyName))
+				// A child (Valid) is walked whatever the tags, as the library's child getters: its own rules are matched against them.
+				if ((!rule.Matches(activeTags) && !(rule.Args is ValidAttribute)) || (propertyName != null && rule.Member?.Name != propertyName))
 					continue;
 				var value = rule.Member == null ? entity : rule.GetValue(entity);
 				if (rule.Args is ValidAttribute)

@@ -515,7 +515,7 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>A balancing transfer's parties: two accounts of one company, a balancing type with its debit and credit flow codes; and a user's profile.</summary>
+        /// <summary>A balancing transfer's parties: two accounts of one company (each with its identifier: without, the transfer has warnings), a balancing type with its debit and credit flow codes; and a user's profile.</summary>
         private static (long debitId, long creditId, int typeId, long profileId) BalancingParties(string tag)
         {
             long debitId, creditId, profileId;
@@ -530,6 +530,7 @@ namespace BRADEREX.Cash.Web.Tests
                 var accounts = new[] { "A" + tag, "P" + tag }.Select(code =>
                 {
                     var acc2Cash = new Account2Cash { Master = new Account { Code = code, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
+                    ((Account)acc2Cash.Master).Identifiers.Add(new BankAccountIdentifierC { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = code });
                     IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
                     return acc2Cash.Id;
                 }).ToList();
@@ -775,6 +776,7 @@ namespace BRADEREX.Cash.Web.Tests
                 transfer.Participants.BenPrty = supplier;
                 transfer.Participants.AccToCr = accToCr;
                 transfer.Participants.CreID = (BankAccountIdentifierCP)accToCr.Master.Identifiers.Single();
+                transfer.Participants.DebID = (BankAccountIdentifierC)((Account)acc2Cash.Master).Identifiers.Single(); // without, a warning
                 transfer.LifecycleStatus = BRADEREX.Cash.BL.Setup.Payment.PaymentTransactionStatus.Sent; // sent: its flows and number are not made again (the numbering's SQL is SQL Server's)
                 Save<BRADEREX.Cash.BL.Data.Payment.PaymentTransfer, long>(transfer);
                 var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };

@@ -5,6 +5,7 @@ using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Data.Payment;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.Accounts;
+using BRADEREX.Cash.BL.Setup.Payment;
 using BRADEREX.Cash.BL.Setup.Transaction;
 using BRADEREX.Cash.Web.Controllers;
 using BRADEREX.GeneralSetup.BL;
@@ -58,7 +59,7 @@ namespace BRADEREX.Cash.Web.Tests
 
                     var errors = string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage));
                     var refused = controller.ModelState.Where(p => p.Value.Errors.Count > 0).Select(p => p.Key).ToList();
-                    CollectionAssert.AreEqual(amount == 0m ? new[] { "TrnAmount" } : debit == "" ? new[] { "AccToDb" } : new string[0], refused, errors); // the missing field's message, on its field
+                    CollectionAssert.AreEqual(amount == 0m ? new[] { "TrnAmount" } : debit == "" ? new[] { "AccToDb", "DebID" } : new string[0], refused, errors); // the missing field's message, on its field (and the missing debit identifier's warning)
                     Assert.AreEqual(refused.Count == 0, result is RedirectToRouteResult, errors); // back to the list when saved
                 }
             using (IocContainer.BeginScope())
@@ -66,6 +67,102 @@ namespace BRADEREX.Cash.Web.Tests
                 var saved = IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag);
                 Assert.AreEqual(new PaymentOrigin().Id, saved.Properties.TransactionType.Id);
                 CollectionAssert.AreEquivalent(new[] { (debitId, true, "F" + tag, 100m) }, saved.CashFlows.Select(f => (f.Account.Id, f.IsDebit, f.FlowCode.Code, f.TrnAmount)).ToList());
+            }
+        }
+
+        /// <summary>A payment transfer card whose beneficiary's account identifier is left empty (a warning, the optional rule's): refused on it, its warnings kept for
+        /// the card's dialog; posted on from the dialog (skipOptionalValidation) it is stored ToComplete with the warning's text (it was refused either way).</summary>
+        [TestMethod]
+        public void PaymentTransferCard_WithOnlyAWarning_IsRefusedOnIt_AndStoredToCompletePastIt()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (profileId, parties) = CardParties(tag, false, true);
+
+            var refused = PostedCard(tag, profileId, parties, false);
+            StringAssert.Contains(refused.Errors, BL.SR.CreditorAcctId + " " + BL.SR.ErrShouldNotBeEmpty);
+            Assert.IsTrue(refused.DialogWarnings > 0);
+            Assert.IsTrue(PostedCard(tag, profileId, parties, true).Saved);
+            using (IocContainer.BeginScope())
+            {
+                var saved = IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag);
+                Assert.AreEqual(PaymentTransactionStatus.ToComplete, saved.LifecycleStatus);
+                StringAssert.Contains(saved.Warnings, BL.SR.CreditorAcctId + " " + BL.SR.ErrShouldNotBeEmpty);
+            }
+        }
+
+        /// <summary>A payment transfer card whose debit account has no identifier (the participants' DebID warning): refused on it, and stored ToComplete past
+        /// it, not Ready (it was stored Ready: the tagged validation never walked the participants).</summary>
+        [TestMethod]
+        public void PaymentTransferCard_DebitAccountWithoutIdentifier_IsNotReady()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (profileId, parties) = CardParties(tag, true, false);
+
+            Assert.IsFalse(PostedCard(tag, profileId, parties, false).Saved);
+            Assert.IsTrue(PostedCard(tag, profileId, parties, true).Saved);
+            using (IocContainer.BeginScope())
+                Assert.AreEqual(PaymentTransactionStatus.ToComplete, IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag).LifecycleStatus);
+        }
+
+        /// <summary>PaymentParties and a profile for the card; a bare account (debit or credit) is another of its owner's, without identifier.</summary>
+        private static (long profileId, (long Debit, long Credit, int Company, int Supplier, int Type) parties) CardParties(string tag, bool bareDebit, bool bareCredit)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var (company, acc2Cash, supplier, accToCr, type) = PaymentParties(tag);
+                if (bareDebit)
+                {
+                    acc2Cash = new Account2Cash { Master = new Account { Code = "D" + tag, Description = "Account", AccOwner = company, Branch = ((Account)acc2Cash.Master).Branch, Currency = acc2Cash.Master.Currency } };
+                    IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                }
+                if (bareCredit)
+                {
+                    accToCr = new BRADEREX.Cash.BL.Setup.Accounts.AccountCounterParty2Cash { Master = new CounterPartyAccount { Code = "E" + tag, Description = "Supplier account", AccOwner = supplier, Branch = accToCr.Master.Branch, Currency = accToCr.Master.Currency } };
+                    IocContainer.Get<IRepository<CounterPartyAccount, long>>().Update(new EntityWithExtenders<CounterPartyAccount, long> { Entity = accToCr.Master }.AddExtender(accToCr));
+                }
+                var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
+                return (IocContainer.Get<IRepository<UserProfile, long>>().Update(profile).Id, (acc2Cash.Id, accToCr.Id, company.Id, supplier.Id, type.Id));
+            }
+        }
+
+        /// <summary>The card posted as PaymentTransferCard_PostedTransfer_IsSavedWithItsFlow posts it (the identifiers left to the accounts', skipOptionalValidation
+        /// when asked), in a request of its own as on the site (the tests' repositories, one a thread, keep the validation manager they made first, and its skip):
+        /// whether it was saved, the card's errors and the results kept for its warnings' dialog.</summary>
+        private static (bool Saved, string Errors, int DialogWarnings) PostedCard(string tag, long profileId, (long Debit, long Credit, int Company, int Supplier, int Type) p, bool skip)
+        {
+            (bool, string, int) posted = default;
+            Exception failed = null;
+            var request = new System.Threading.Thread(() => { try { posted = Post(); } catch (Exception e) { failed = e; } });
+            request.Start();
+            request.Join();
+            return failed == null ? posted : throw failed;
+
+            (bool, string, int) Post()
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var name = typeof(PaymentTransfer).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                    var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.XEyeState", "None" }, { "Entity.GeneralInfo.Type_SSL_Id", p.Type.ToString() },
+                        { "Entity.GeneralInfo.TrnNumber", "N" + tag }, { "Entity.Participants.InPrty_DDL_Id", p.Company.ToString() }, { "Entity.Participants.AccToDb_SSL_Id", p.Debit.ToString() },
+                        { "Entity.Participants.BenPrty_DDL_Id", p.Supplier.ToString() }, { "Entity.Participants.AccToCr_SSL_Id", p.Credit.ToString() },
+                        { "Entity.TrnCcy_DDL_Id", "EUR" }, { "Entity.TrnAmount", "100" }, { "Entity.CntrvAmount", "100" }, { "Entity.TrnDate", "5/2/2024" }, { "Entity.SyncCashFlows", "True" },
+                        { "Extenders[0].Value.IntrmBnkBIC", "" }, { "Extenders[0].Value.IntrmBnkBranchName", "" }, { "Extenders[0].Value.IntrmBnkZIP", "" }, { "Extenders[0].Value.IntrmBnkCountry_DDL_Id", "-1" },
+                        { "Extenders[0].Value.IntrmBnkCity", "" }, { "Extenders[0].Value.IntrmBnkAddr1", "" }, { "Extenders[0].Value.IntrmBnkAddr2", "" }, { "Extenders[0].Value.Ver", "0" }, { "Extenders[0].Value.Id", "0" } };
+                    if (skip)
+                        form.Add("skipOptionalValidation", "true");
+                    var controller = SignedIn((PaymentTransferController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "PaymentTransfer", profileId, form);
+                    typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                    var card = Posted<Models.Payment.PaymentTransferVM>(controller);
+                    IocContainer.Get<IUserSession>().CurrentUser = null;
+                    var result = controller.Create(card);
+                    return (result is RedirectToRouteResult, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)),
+                        (controller.HttpContext.Items["optionalTags"] as System.Collections.Generic.List<IValidationResult>)?.Count ?? 0);
+                }
             }
         }
 

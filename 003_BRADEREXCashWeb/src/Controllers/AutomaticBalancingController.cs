@@ -310,7 +310,11 @@ namespace BRADEREX.Cash.Web.Controllers {
 
 		[HttpPost]
 		public ActionResult SaveNewTransfers(IEnumerable<BalancingTransferDTO> models) {
-			return Content(SaveTransfers(transfers => BalTransferRepo.Update(transfers), models), "application/json");
+			// Optional checks do not block the proposals' save: saved past them, the transfers keep their warnings (ToComplete).
+			return Content(SaveTransfers(transfers => {
+				using (IocContainer.Get<IOprnContext>().AddContext(MiroLin.BL.Validation.EntityValidationContext.SkipOptionalValidation))
+					BalTransferRepo.Update(transfers);
+			}, models), "application/json");
 		}
 
 		private void ValidateFilterForBalancing(AutomaticBalancingFilter filterModel) {

@@ -11,7 +11,7 @@ namespace MiroLin.BL.FieldValidation
 {
 	/// <summary>
 	/// Validates entities of one type through <see cref="IValidator"/>. Exclusive tags run only the rules carrying
-	/// those tags; otherwise untagged rules run too. Optional (warning) rules run on top unless skipped.
+	/// those tags; otherwise untagged rules run too. Optional (warning) rules run on top; when skipped they are processed but not returned.
 	/// </summary>
 	public class EntityValidationManager<TEntity, TId> : IEntityValidationManager<TEntity, TId> where TEntity : class, IEntity<TId>
 	{
@@ -74,10 +74,12 @@ namespace MiroLin.BL.FieldValidation
 
 		private IReadOnlyCollection<IValidationResult> WithOptional(IEntity entity, object[] tags, IReadOnlyCollection<IValidationResult> results, bool force = false)
 		{
-			if (_skipOptionalValidation && !force)
-				return results;
 			var optionalTags = GetOptionalTags(tags);
-			return optionalTags == null || optionalTags.Count == 0 ? results : OptionalValidation(entity, optionalTags.ToArray(), results);
+			if (optionalTags == null || optionalTags.Count == 0)
+				return results;
+			// Skipped optional rules still run and are processed (the entity keeps them as warnings), but are not returned as errors.
+			var all = OptionalValidation(entity, optionalTags.ToArray(), results);
+			return _skipOptionalValidation && !force ? results : all;
 		}
 	}
 }

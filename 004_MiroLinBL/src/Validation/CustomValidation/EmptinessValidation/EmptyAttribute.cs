@@ -14,7 +14,7 @@ namespace MiroLin.BL.Validation.CustomValidation.EmptinessValidation
 	/// </summary>
 	[Serializable]
 	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = true)]
-	public sealed class EmptyAttribute : Core.BaseAttribute, IPropertyConstraint
+	public sealed class EmptyAttribute : Core.BaseAttribute, IPropertyConstraint, NHibernate.Validator.Engine.IValidator
 	{
 		/// <summary>
 		/// Rise for IPersistantObject that has invalid information of non empty relation

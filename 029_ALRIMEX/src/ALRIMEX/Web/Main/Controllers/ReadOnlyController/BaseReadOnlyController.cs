@@ -1290,13 +1290,19 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
             try
             {
-                actionResult = action();
+                // A card posted on from its warnings' dialog (skipOptionalValidation) is saved with its warnings.
+                using (ViewHelper.IsToSkipOptionalValidation(ControllerContext) ? IocContainer.Get<IOprnContext>().AddContext(MiroLin.BL.Validation.EntityValidationContext.SkipOptionalValidation) : null)
+                    actionResult = action();
             }
             catch (ValidationException ex)
             {
+                // The results are kept for the card's warnings dialog (GetOptionalValidationWarningDialogHtml).
                 foreach (var entityResult in ex.InvalidEntities)
                     foreach (var validationResult in entityResult.Value.Where(r => r.PropertyName != null || !string.IsNullOrEmpty(r.Message)))
+                    {
                         ModelState.AddModelError(validationResult.PropertyName ?? string.Empty, validationResult.Message);
+                        ViewHelper.InitializeOptionalValidation(ControllerContext, validationResult);
+                    }
                 if (ex.InvalidEntities.Count == 0)
                     ModelState.AddModelError(string.Empty, ex.GetMessageToDisplay(true));
 
