@@ -202,18 +202,32 @@ namespace BRADEREX.Cash.Web.Tests
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
             IocContainer.Get<IRepository<T, TId>>().Update(entity);
 
+        /// <summary>The payment setup a transfer's parties are checked on (011 PaymentCompanyValidator, PaymentBankBranchValidator, the account identifiers' IsAccountIdValid;
+        /// without it the transfer has warnings): a company and a branch in France, each with its identifier (the branch's a BIC), and the free-form format of their accounts.</summary>
+        private static (Company company, BankBranch branch, AccountFormat format) PaymentSetup(string tag)
+        {
+            var france = IocContainer.Get<IRepository<Country, string>>().Get("FR") ?? Save<Country, string>(new Country { Id = "FR", Description = "France" });
+            Identifier Identifier(string type, string code) => new Identifier { IdentifierCode = code, Type = IocContainer.Get<IRepository<IdentifierType, short>>().Queryable.FirstOrDefault(t => t.Code == type)
+                ?? Save<IdentifierType, short>(new IdentifierType { Code = type, Description = type, MaxLength = 35 }) };
+            var company = new Company { Code = "C" + tag, Description = "Company", Country = france };
+            company.Identifiers.Add(new OrganizationIdentifierC { Main = true, Identifier = Identifier("SIREN-FR", "C" + tag) });
+            var branch = new BankBranch { Code = "BR" + tag, Description = "Branch", Country = france, Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) };
+            branch.Identifiers.Add(new OrganizationIdentifierBB { Main = true, Identifier = Identifier("BIC", "BNPAFRPP") });
+            var format = IocContainer.Get<IRepository<AccountFormat, short>>().Queryable.FirstOrDefault(f => f.Code == AccountFormat.DEF_FREE)
+                ?? Save<AccountFormat, short>(new AccountFormat { Code = AccountFormat.DEF_FREE, Description = "Free form", IbanIndependent = true, FreeFormSupported = true, FreeFormat = "BCAN[34,LNU]" });
+            return (Save<Company, int>(company), Save<BankBranch, int>(branch), format);
+        }
+
         /// <summary>A payment transfer's parties: the company and the supplier (in France), their accounts (each with its identifier) in one branch, in euros, and a payment type debiting its flow.</summary>
         private static (Company company, Account2Cash accToDb, CounterParty supplier, BRADEREX.Cash.BL.Setup.Accounts.AccountCounterParty2Cash accToCr, BRADEREX.Cash.BL.Setup.Transaction.CashTransactionType type) PaymentParties(string tag)
         {
             var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
-            var france = IocContainer.Get<IRepository<Country, string>>().Get("FR") ?? Save<Country, string>(new Country { Id = "FR", Description = "France" });
-            var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company", Country = france });
-            var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
-            var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
+            var (company, branch, format) = PaymentSetup(tag);
+            var acc2Cash = new Account2Cash { Master = new Account { Code = "A" + tag, Description = "Account", AccOwner = company, Branch = branch, Currency = eur, Format = format } };
             ((Account)acc2Cash.Master).Identifiers.Add(new BankAccountIdentifierC { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = "A" + tag });
             IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
-            var supplier = Save<CounterParty, int>(new CounterParty { Code = "P" + tag, Description = "Supplier", Country = france });
-            var accToCr = new BRADEREX.Cash.BL.Setup.Accounts.AccountCounterParty2Cash { Master = new CounterPartyAccount { Code = "Q" + tag, Description = "Supplier account", AccOwner = supplier, Branch = branch, Currency = eur } };
+            var supplier = Save<CounterParty, int>(new CounterParty { Code = "P" + tag, Description = "Supplier", Country = company.Country });
+            var accToCr = new BRADEREX.Cash.BL.Setup.Accounts.AccountCounterParty2Cash { Master = new CounterPartyAccount { Code = "Q" + tag, Description = "Supplier account", AccOwner = supplier, Branch = branch, Currency = eur, Format = format } };
             accToCr.Master.Identifiers.Add(new BankAccountIdentifierCP { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = "Q" + tag });
             IocContainer.Get<IRepository<CounterPartyAccount, long>>().Update(new EntityWithExtenders<CounterPartyAccount, long> { Entity = accToCr.Master }.AddExtender(accToCr));
             var debitFlow = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Payment", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Payments",
@@ -515,7 +529,7 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>A balancing transfer's parties: two accounts of one company (each with its identifier: without, the transfer has warnings), a balancing type with its debit and credit flow codes; and a user's profile.</summary>
+        /// <summary>A balancing transfer's parties: two accounts of one company (each with its identifier and their payment setup: without, the transfer has warnings), a balancing type with its debit and credit flow codes; and a user's profile.</summary>
         private static (long debitId, long creditId, int typeId, long profileId) BalancingParties(string tag)
         {
             long debitId, creditId, profileId;
@@ -525,11 +539,10 @@ namespace BRADEREX.Cash.Web.Tests
             {
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
-                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" });
-                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) });
+                var (company, branch, format) = PaymentSetup(tag);
                 var accounts = new[] { "A" + tag, "P" + tag }.Select(code =>
                 {
-                    var acc2Cash = new Account2Cash { Master = new Account { Code = code, Description = "Account", AccOwner = company, Branch = branch, Currency = eur } };
+                    var acc2Cash = new Account2Cash { Master = new Account { Code = code, Description = "Account", AccOwner = company, Branch = branch, Currency = eur, Format = format } };
                     ((Account)acc2Cash.Master).Identifiers.Add(new BankAccountIdentifierC { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = code });
                     IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
                     return acc2Cash.Id;

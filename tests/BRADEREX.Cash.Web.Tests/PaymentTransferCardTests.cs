@@ -70,8 +70,9 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
-        /// <summary>A payment transfer card whose beneficiary's account identifier is left empty (a warning, the optional rule's): refused on it, its warnings kept for
-        /// the card's dialog; posted on from the dialog (skipOptionalValidation) it is stored ToComplete with the warning's text (it was refused either way).</summary>
+        /// <summary>A payment transfer card whose beneficiary's account identifier is left empty (a warning, the optional rule's): refused on it, its page's script opening
+        /// the warnings' dialog with it (its messages were drawn null: no base level of the manager declared the tag "Warnings"); posted on from the dialog
+        /// (skipOptionalValidation) it is stored ToComplete with the warning's text (it was refused either way).</summary>
         [TestMethod]
         public void PaymentTransferCard_WithOnlyAWarning_IsRefusedOnIt_AndStoredToCompletePastIt()
         {
@@ -80,7 +81,7 @@ namespace BRADEREX.Cash.Web.Tests
 
             var refused = PostedCard(tag, profileId, parties, false);
             StringAssert.Contains(refused.Errors, BL.SR.CreditorAcctId + " " + BL.SR.ErrShouldNotBeEmpty);
-            Assert.IsTrue(refused.DialogWarnings > 0);
+            StringAssert.Contains(refused.Dialog, "openPopupOptionalWarningDialog(" + Environment.NewLine + "[\"" + MiroLin.Web.SR.OptionalValidationDialogTitle); // the warnings' messages, by their tags
             Assert.IsTrue(PostedCard(tag, profileId, parties, true).Saved);
             using (IocContainer.BeginScope())
             {
@@ -130,17 +131,17 @@ namespace BRADEREX.Cash.Web.Tests
 
         /// <summary>The card posted as PaymentTransferCard_PostedTransfer_IsSavedWithItsFlow posts it (the identifiers left to the accounts', skipOptionalValidation
         /// when asked), in a request of its own as on the site (the tests' repositories, one a thread, keep the validation manager they made first, and its skip):
-        /// whether it was saved, the card's errors and the results kept for its warnings' dialog.</summary>
-        private static (bool Saved, string Errors, int DialogWarnings) PostedCard(string tag, long profileId, (long Debit, long Credit, int Company, int Supplier, int Type) p, bool skip)
+        /// whether it was saved, the card's errors and the script its page runs (the errors' highlighting and the warnings' dialog).</summary>
+        private static (bool Saved, string Errors, string Dialog) PostedCard(string tag, long profileId, (long Debit, long Credit, int Company, int Supplier, int Type) p, bool skip)
         {
-            (bool, string, int) posted = default;
+            (bool, string, string) posted = default;
             Exception failed = null;
             var request = new System.Threading.Thread(() => { try { posted = Post(); } catch (Exception e) { failed = e; } });
             request.Start();
             request.Join();
             return failed == null ? posted : throw failed;
 
-            (bool, string, int) Post()
+            (bool, string, string) Post()
             {
                 using (IocContainer.BeginScope())
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -160,8 +161,11 @@ namespace BRADEREX.Cash.Web.Tests
                     var card = Posted<Models.Payment.PaymentTransferVM>(controller);
                     IocContainer.Get<IUserSession>().CurrentUser = null;
                     var result = controller.Create(card);
-                    return (result is RedirectToRouteResult, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)),
-                        (controller.HttpContext.Items["optionalTags"] as System.Collections.Generic.List<IValidationResult>)?.Count ?? 0);
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // System.Web started, the test's configuration kept
+                    var page = new ViewContext { HttpContext = controller.HttpContext };
+                    var script = MiroLin.Web.JavascriptHelper.Create(page);
+                    MiroLin.Web.Extenders.ViewHelper.ServerErrorMessagesManagement(new HtmlHelper(page, new ViewPage { ViewData = controller.ViewData }), controller.ViewData["ModelState"] as System.Collections.Generic.List<object>, script);
+                    return (result is RedirectToRouteResult, string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)), script.InsertOnReady().ToHtmlString());
                 }
             }
         }

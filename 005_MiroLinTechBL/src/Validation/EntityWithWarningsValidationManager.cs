@@ -22,6 +22,9 @@ namespace MiroLin.Tech.BL.Validation
 
         protected Lazy<IEntityWarningsRepository> WarningsRepository { get; }
 
+        /// <summary>The rules tagged as warnings are its optional ones (the card's warnings dialog reads them from each level).</summary>
+        public override IList<object> GetOptionalTags(IReadOnlyCollection<object> tags) => new List<object> { ValidationContexts.WARNINGS };
+
         protected override IReadOnlyCollection<IValidationResult> ProcessOptionalValidationResults(IEntity entity, object[] tags, IReadOnlyCollection<IValidationResult> validationResults)
         {
             ClearWarnings(entity);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 using System.Web.Mvc;
 using Kendo.Mvc;
@@ -188,13 +189,19 @@ namespace MiroLin.Web.Extenders
 			IList<object> BaseGetOptionalTags(object s, Type type)
 			{
 				var method = type.GetMethod("GetOptionalTags");
-				var funcPointer = method?.MethodHandle.GetFunctionPointer();
 
-				if (!funcPointer.HasValue)
+				if (method == null)
 					return null;
 
-				var methodType = typeof(Func<IReadOnlyCollection<object>, IList<object>>);
-				var func = (Func<IReadOnlyCollection<object>, IList<object>>)Activator.CreateInstance(methodType, s, funcPointer);
+				// An IL call (not callvirt) of that exact implementation: a delegate made on its function pointer is
+				// dispatched virtually on Mono, so each level answered the concrete manager's tags.
+				var call = new DynamicMethod(method.Name, typeof(IList<object>), new[] { typeof(object), typeof(IReadOnlyCollection<object>) }, type, true);
+				var il = call.GetILGenerator();
+				il.Emit(OpCodes.Ldarg_0);
+				il.Emit(OpCodes.Ldarg_1);
+				il.Emit(OpCodes.Call, method);
+				il.Emit(OpCodes.Ret);
+				var func = (Func<IReadOnlyCollection<object>, IList<object>>)call.CreateDelegate(typeof(Func<IReadOnlyCollection<object>, IList<object>>), s);
 				// The bound methods ignore their argument here; null is passed for the
 				// IReadOnlyCollection parameter.
 				return func(null);
@@ -213,9 +220,9 @@ namespace MiroLin.Web.Extenders
 				if (clrType == typeof(object))
 					break;
 
-				// Binds the base type's method to the same instance through its raw function
-				// pointer. This calls that exact implementation rather than the virtual override,
-				// which plain reflection Invoke would dispatch to.
+				// Calls the base type's method on the same instance non-virtually: that exact
+				// implementation rather than the virtual override, which plain reflection Invoke
+				// would dispatch to.
 				baseTypes = BaseGetOptionalTags(helperInstance, clrType);
 
 				// Stops at the first base level that has no GetOptionalTags or lacks "Warnings".
