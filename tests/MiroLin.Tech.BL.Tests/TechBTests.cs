@@ -231,6 +231,19 @@ namespace MiroLin.Tech.BL.Tests
             repo.Update(new AttachmentRole { Code = "UV-S2" });
         }
 
+        /// <summary>A condition "Id contains" a text is true for a stored record whose text id holds it (it was asked as "Id in" that text alone).</summary>
+        [TestMethod]
+        public void EntityCondition_TextIdContains_IsTrueForAStoredIdHoldingIt()
+        {
+            UseTestDb();
+            var right = new FunctionalRight { Id = "UVC" + System.Guid.NewGuid().ToString("N").Substring(0, 8), Code = "UVC" };
+            IocContainer.Get<ISessionHelper>().DoInTransaction(() => IocContainer.Get<IRepository<FunctionalRight, string>>().Update(right));
+            var cond = new Condition.EntityCondition { FilterParameters = new EntityFilterParameters() };
+            cond.FilterParameters.AddFilter(new PropertyPathInfo(typeof(FunctionalRight)), FilterOperator.Contains, right.Id.Substring(0, 6), typeof(string));
+
+            Assert.IsTrue(cond.IsTrueFor(right));
+        }
+
         [TestMethod]
         public void UserValidator_CanDelete_RefusesTheDeleteNotTheSave()
         {

@@ -1449,9 +1449,10 @@ namespace MiroLin.BL.Filtering
 				filter.Operator = FilterOperator.Null;
 			}
 
-			// Contains on an integer or on the entity's id (a text id too) with a list of values selects those values: the checked rows of a list.
+			// Contains on an integer, or on a text id with a list of values, selects those values: the checked rows of a list. A text id with one value
+			// keeps its Contains (a condition "Id contains ZQ").
 			if (!isForGeneralSearch && filter.Operator == FilterOperator.Contains && !filter.IsNot
-				&& (MappingConventionChecks.IsIntegral(Nullable.GetUnderlyingType(filter.PropertyType) ?? filter.PropertyType) || filter.PropertyPath == "Id"))
+				&& (MappingConventionChecks.IsIntegral(Nullable.GetUnderlyingType(filter.PropertyType) ?? filter.PropertyType) || filter.PropertyPath == "Id" && filter.GetParamList().Count > 1))
 				filter.Operator = FilterOperator.In;
 
 			HqlConditionItem useJoinFilter;
