@@ -207,14 +207,31 @@ namespace MiroLin.Tech.BL.Tests
             return user;
         }
 
-        /// <summary>An active validator of attachment roles with no condition (so every record meets it) targeting the user.</summary>
-        private static void StoreValidator(Users.User target, Validation.BehaviourType behaviour, string message)
+        /// <summary>An active validator of attachment roles targeting the user, with the condition (stored with it) or none (so every record meets it).</summary>
+        private static void StoreValidator(Users.User target, Validation.BehaviourType behaviour, string message, Condition.EntityCondition cond = null)
         {
             var validator = new Validation.UserValidator { Code = "UV" + System.Guid.NewGuid().ToString("N").Substring(0, 8), ClassId = ClassesByIdRegistry.IdByType[typeof(AttachmentRole)].Id,
                 Behaviour = behaviour, ConditionResultValue = true, Message = message };
             validator.TargetUsers.Add(target);
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                IocContainer.Get<ISessionHelper>().DoInTransaction(() => IocContainer.Get<IRepository<Validation.UserValidator, long>>().Update(validator));
+                IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
+                {
+                    if (cond != null)
+                    {
+                        cond.FilterParameters = IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>().Update(cond.FilterParameters);
+                        validator.Conds.Add(IocContainer.Get<IRepository<Condition.EntityCondition, int>>().Update(cond));
+                    }
+                    IocContainer.Get<IRepository<Validation.UserValidator, long>>().Update(validator);
+                });
+        }
+
+        /// <summary>A condition on attachment roles whose filter is the one given.</summary>
+        private static Condition.EntityCondition RoleCondition(FilterOperator op, string value, System.Linq.Expressions.Expression<System.Func<AttachmentRole, object>> path)
+        {
+            var cond = new Condition.EntityCondition { Code = "UVC" + System.Guid.NewGuid().ToString("N").Substring(0, 8), ClassId = ClassesByIdRegistry.GetIdByTypeAsStr(typeof(AttachmentRole)),
+                FilterParameters = new EntityFilterParameters { Code = "UVF" + System.Guid.NewGuid().ToString("N").Substring(0, 8), IsInternal = true }.SetPathAndSuffix(typeof(AttachmentRole), null) };
+            cond.FilterParameters.AddFilter(path, op, value);
+            return cond;
         }
 
         private static string[] Refusals(System.Action save)
@@ -242,6 +259,57 @@ namespace MiroLin.Tech.BL.Tests
             cond.FilterParameters.AddFilter(new PropertyPathInfo(typeof(FunctionalRight)), FilterOperator.Contains, right.Id.Substring(0, 6), typeof(string));
 
             Assert.IsTrue(cond.IsTrueFor(right));
+        }
+
+        /// <summary>The condition is judged on the record handed in: one on its create card (not stored) meets it.</summary>
+        [TestMethod]
+        public void UserValidator_CanSaveWithCondition_RefusesTheCreateOfARecordMeetingIt()
+        {
+            var repo = IocContainer.Get<IRepository<AttachmentRole, short>>();
+            StoreValidator(SignInNewUser(), Validation.BehaviourType.CanSave, "no ZQ", RoleCondition(FilterOperator.Contains, "ZQ", r => r.Code));
+
+            CollectionAssert.Contains(Refusals(() => repo.Update(new AttachmentRole { Code = "UV-ZQ1" })), "no ZQ");
+            repo.Update(new AttachmentRole { Code = "UV-XY1" });
+        }
+
+        /// <summary>An edit is judged on its new values, not on the stored ones.</summary>
+        [TestMethod]
+        public void UserValidator_CanSaveWithCondition_RefusesAnEditMadeToMeetIt()
+        {
+            var repo = IocContainer.Get<IRepository<AttachmentRole, short>>();
+            StoreValidator(SignInNewUser(), Validation.BehaviourType.CanSave, "not blocked", RoleCondition(FilterOperator.Equal, "blocked", r => r.Description));
+            var role = repo.Update(new AttachmentRole { Code = "UV-E1", Description = "open" });
+
+            role.Description = "blocked";
+            CollectionAssert.Contains(Refusals(() => repo.Update(role)), "not blocked");
+        }
+
+        /// <summary>Filters of an OR group: one met is enough; a negated Equal is met by null (the query's "or is null").</summary>
+        [TestMethod]
+        public void EntityCondition_OrGroupWithNegatedEqual_IsTrueForANullValue()
+        {
+            var cond = RoleCondition(FilterOperator.Equal, "A", r => r.Code);
+            cond.FilterParameters.Filters.Single().IsInOrGroup = true;
+            var notD = cond.FilterParameters.AddFilter<AttachmentRole>(r => r.Description, FilterOperator.Equal, "d");
+            notD.IsNot = notD.IsInOrGroup = true;
+
+            Assert.IsTrue(cond.IsTrueFor(new AttachmentRole { Code = "B" }));
+            Assert.IsFalse(cond.IsTrueFor(new AttachmentRole { Code = "B", Description = "d" }));
+            Assert.IsTrue(cond.IsTrueFor(new AttachmentRole { Code = "A", Description = "d" }));
+        }
+
+        /// <summary>Two filters through a set are met by one of its items (the query joins the set once), not by two different ones.</summary>
+        [TestMethod]
+        public void EntityCondition_TwoFiltersThroughASet_MetByTheSameItem()
+        {
+            var cond = new Condition.EntityCondition { FilterParameters = new EntityFilterParameters() };
+            cond.FilterParameters.AddFilterDetail<Users.User, int, Users.UserRole, int>(u => u.UserRoles, r => r.Code, FilterOperator.Equal, "R1");
+            cond.FilterParameters.AddFilterDetail<Users.User, int, Users.UserRole, int>(u => u.UserRoles, r => r.Description, FilterOperator.Equal, "d1");
+            var user = new Users.User { UserRoles = { new Users.UserRole { Id = 1, Code = "R1", Description = "d2" }, new Users.UserRole { Id = 2, Code = "R2", Description = "d1" } } };
+
+            Assert.IsFalse(cond.IsTrueFor(user));
+            user.UserRoles.Add(new Users.UserRole { Id = 3, Code = "R1", Description = "d1" });
+            Assert.IsTrue(cond.IsTrueFor(user));
         }
 
         [TestMethod]

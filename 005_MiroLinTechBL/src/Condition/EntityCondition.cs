@@ -1,7 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using MiroLin.BL;
+using MiroLin.BL.Filtering;
+using MiroLin.BL.NhibTune;
 using MiroLin.BL.EntityUsage;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.EntityProjectionSettings;
@@ -32,15 +37,81 @@ namespace MiroLin.Tech.BL.Condition
         public virtual DateAndTime.Schedule Schedule { get; set; }
         public virtual string TimeZoneId { get; set; }
 
-        /// <param name="customTZId">Time zone the condition is meant in; the saved filter is run on stored values, which it does not shift.</param>
+        /// <summary>Whether the entity handed in (a record not stored yet, an edit's new values, a copy of the old state) meets the saved filter,
+        /// judged on its values as the filter's query judges a stored record's. A filter on an expression, a column alias or function, an aggregate,
+        /// another property's value, another root (an extender, a UDF), or a Fake or Changed one, is asked of the query: the stored records it selects.</summary>
+        /// <param name="customTZId">Time zone the condition is meant in; the saved filter is run on the values as they are, which it does not shift.</param>
         public virtual bool IsTrueFor(object entityObj, string customTZId = null)
         {
             if (!(entityObj is IEntity entity)) return false;
             if (FilterParameters == null) return true;
-            // The entity's repository with saved filters, as the container registers it (its IRepository need not be one).
             var type = entity.GetTypeUnproxied();
+            var filters = FilterParameters.Filters.Any(f => f.IsValueAnotherProp || f.HasAggregates || !string.IsNullOrEmpty(f.FieldExpressionName) || !string.IsNullOrEmpty(f.FilterColumnAliasForValue)
+                || f.ColumnFunction != MiroLin.BL.DB.ColumnFunction.None || f.Operator == FilterOperator.Fake || f.Operator == FilterOperator.Changed)
+                ? null : GetFiltersCopyWithReplacedInterface(type).Select(f => f.ToFilterParameter()).ToList();
+            if (filters != null && filters.All(f => f.EnityType.IsAssignableFrom(type)))
+                return IsTrueFor(entity, filters, new Dictionary<string, object>());
+            // The entity's repository with saved filters, as the container registers it (its IRepository need not be one).
             var repo = (IRepositoryExtended)IocContainer.Get(typeof(IRepositoryExtended<,>).MakeGenericType(type, type.GetIdType()));
             return repo.GetByFilter(FilterParameters).Cast<IEntity>().Any(e => Equals(e.Id, entity.Id));
+        }
+
+        /// <summary>Whether the entity meets the filters as a row of the query (FilterHqlDataLoader) does: a set on a path is joined, taken at one
+        /// of its items (at null when empty), the same item for every filter through it; the filters not in an OR group are all met, and one of each group.</summary>
+        private static bool IsTrueFor(object entity, IList<FilterParameter> filters, IDictionary<string, object> row)
+        {
+            var met = new List<(FilterParameter f, bool met)>();
+            foreach (var f in filters)
+            {
+                var steps = f.PropertyPath.Split(PropertyPathInfo.PROP_SEPARATOR_SPLIT);
+                object val = entity;
+                for (var i = 0; i < steps.Length && val != null; i++)
+                {
+                    // A step into a subclass the object is not of gives null (a left join).
+                    if (!new PropertyPathInfo(val.GetType().NHibUnProxyType(), steps[i], f.AdditionalValue).TryGetPropertyValueForEntityObject(val, out val)) val = null;
+                    var setPath = string.Join(".", steps, 0, i + 1);
+                    if (i < steps.Length - 1 && val is IEnumerable set && !row.TryGetValue(setPath, out val))
+                        return set.Cast<object>().DefaultIfEmpty().Any(e => IsTrueFor(entity, filters, new Dictionary<string, object>(row) { [setPath] = e }));
+                }
+                met.Add((f, Meets(f, val)));
+            }
+            return met.Where(m => !m.f.IsInOrGroup).All(m => m.met) && met.Where(m => m.f.IsInOrGroup).GroupBy(m => m.f.OrGroupNumber).All(g => g.Any(m => m.met));
+        }
+
+        /// <summary>Whether the value meets the filter as the query's condition (HqlConditionItem) does, its value read as the query's parameter.</summary>
+        private static bool Meets(FilterParameter f, object val)
+        {
+            val = val is IEntity entity && !f.IsWithoutArguments() ? entity.Id : val;
+            f.PropertyType = Nullable.GetUnderlyingType(f.PropertyType) ?? f.PropertyType;
+            // Contains on an integer, or on a text id with a list of values, selects those values (FilterHqlDataLoader.ParseFilterParameter).
+            if (f.Operator == FilterOperator.Contains && !f.IsNot && (MappingConventionChecks.IsIntegral(f.PropertyType) || f.PropertyPath == "Id" && f.GetParamList().Count > 1))
+                f.Operator = FilterOperator.In;
+            var param = f.Operator == FilterOperator.In || f.IsWithoutArguments() ? null : f.GetParamValue();
+            var text = Convert.ToString(val, CultureInfo.InvariantCulture);
+            int? Compare(object p) => val == null || p == null ? (int?)null
+                : Comparer.Default.Compare(val, p.GetType() == val.GetType() ? p : Convert.ChangeType(p, val.GetType(), CultureInfo.InvariantCulture));
+            bool? res;
+            switch (f.Operator)
+            {
+                case FilterOperator.Null: res = val == null; break;
+                case FilterOperator.NotNull: res = val != null; break;
+                case FilterOperator.Exists: res = val is IEnumerable set && set.Cast<object>().Any(); break;
+                case FilterOperator.In: res = val == null ? (bool?)null : f.GetParamList().Cast<object>().Any(p => Compare(p) == 0); break;
+                case FilterOperator.Contains:
+                case FilterOperator.DoesNotContain: res = val == null || param == null ? (bool?)null : text.Contains(Convert.ToString(param, CultureInfo.InvariantCulture)) == (f.Operator == FilterOperator.Contains); break;
+                case FilterOperator.Like: res = val == null || param == null ? (bool?)null
+                    : Regex.IsMatch(text, "^" + Regex.Escape((string)param).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.Singleline); break;
+                default:
+                    var c = Compare(param);
+                    res = c == null ? (bool?)null : f.Operator switch { FilterOperator.Equal => c == 0, FilterOperator.LessThan => c < 0,
+                        FilterOperator.LessThanOrEqual => c <= 0, FilterOperator.GreaterThan => c > 0, _ => c >= 0 };
+                    break;
+            }
+            if (res != null) return res.Value != f.IsNot;
+            // A comparison with null is unknown (not met, negated or not), but the query adds "or is null" to a negated one, and to Equal and
+            // Contains when negated with a value or asked for none (GetResultHql).
+            return val == null && (f.Operator == FilterOperator.Equal || f.Operator == FilterOperator.Contains
+                ? f.IsNot == !string.IsNullOrEmpty(Convert.ToString(param, CultureInfo.InvariantCulture)) : f.IsNot);
         }
 
         /// <summary>Copies of the saved filter's conditions; a path written on an interface the entity type implements is re-rooted at the entity type.</summary>
