@@ -767,6 +767,55 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A proposal of the automatic balancing between accounts without identifiers, saved (savenewtransfers), is stored ToComplete
+        /// with its warnings' text, as a card saved past them keeps it (it was stored empty: the check after the save cleared it and the warnings' store committed that).</summary>
+        [TestMethod]
+        public void AutomaticBalancing_ProposalSavedPastItsWarnings_KeepsTheirText()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (debitId, _, _, profileId) = BalancingParties(tag);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var account = (Account)IocContainer.Get<IRepository<Account2Cash, long>>().Get(debitId).Master;
+                foreach (var code in new[] { "X" + tag, "Y" + tag }) // the parties' bare accounts, without identifier
+                {
+                    var acc2Cash = new Account2Cash { Master = new Account { Code = code, Description = "Account", AccOwner = account.AccOwner, Branch = account.Branch, Currency = account.Currency } };
+                    IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
+                }
+            }
+            string answer = null;
+            Exception failed = null;
+            var request = new System.Threading.Thread(() => { try { answer = Saved(); } catch (Exception e) { failed = e; } }); // a request of its own, as PostedCard's
+            request.Start();
+            request.Join();
+            StringAssert.Contains(answer, "succeed", failed?.ToString());
+            using (IocContainer.BeginScope())
+            {
+                var saved = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Data.Payment.BalancingTransfer, long>>().Queryable.Where(t => t.GeneralInfo.TrnNumber == "N" + tag)
+                    .Select(t => new { t.LifecycleStatus, t.Warnings }).Single(); // as stored, not the session's instance
+                Assert.AreEqual(BRADEREX.Cash.BL.Setup.Payment.PaymentTransactionStatus.ToComplete, saved.LifecycleStatus);
+                StringAssert.Contains(saved.Warnings, MiroLin.BL.SR.ShouldbeEmptyOr);
+            }
+
+            string Saved()
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var name = MiroLin.Web.Extenders.TypeExtension.GetModuleControllerComponentName(typeof(AutomaticBalancingController),
+                        MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                    var controller = SignedIn((AutomaticBalancingController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "AutomaticBalancing", profileId);
+                    IocContainer.Get<IUserSession>().CurrentUser = null;
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the site's path, for the answer's link to the saved transfers
+                    System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/AutomaticBalancing/SaveNewTransfers", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                    return ((ContentResult)controller.SaveNewTransfers(new[] { new Models.AutomaticBalancing.BalancingTransferDTO { TrnCode = "T" + tag, TrnNumber = "N" + tag,
+                        AccToDb = "X" + tag, AccToCr = "Y" + tag, TrnAmount = 100m, TrnCcy = "EUR", TrnDate = DateTime.Today } })).Content;
+                }
+            }
+        }
+
         /// <summary>The payment transfers' list (the dashboards name its screen) through the area's controller.</summary>
         [TestMethod]
         public void PaymentTransferList_ThroughTheAreasController_AnswersTheSavedTransfer()

@@ -284,8 +284,9 @@ namespace BRADEREX.Cash.Web.Controllers {
 				// saved transfers.
 				saveAction(transfers);
 				// Optional checks do not block the save; a failure only swaps the success text for
-				// a warning.
-				var isOptionalValid = BalTransferRepo.IsOptionalValid(transfers);
+				// a warning. They process the saved transfers' warnings again (cleared, then set back): in a
+				// transaction, or the warnings' store commits the cleared text alone.
+				var isOptionalValid = IocContainer.Get<ISessionHelper>().DoInTransaction(repo => repo.IsOptionalValid(transfers), BalTransferRepo);
 
 				var linkSB = PooledStringBuilder.Get(512);
 				linkSB.Append("</br></br><a target = '_blank' href = '");
