@@ -34,8 +34,8 @@ namespace BRADEREX.Cash.Web.Tests
             return controller;
         }
 
-        /// <summary>A chart of two companies and one new link between them, posted through its card: its id, the companies' ids.</summary>
-        private static (long chartId, int fromId, int toId) PostedChart(string tag, long profileId)
+        /// <summary>A chart of two companies and one new link between them (its id the editor's, else new), posted through its card: its id, the companies' ids.</summary>
+        private static (long chartId, int fromId, int toId) PostedChart(string tag, long profileId, string edgeId = null)
         {
             int fromId, toId;
             using (IocContainer.BeginScope())
@@ -52,7 +52,7 @@ namespace BRADEREX.Cash.Web.Tests
             {
                 var form = new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.XEyeState", "None" }, { "Entity.Code", "I" + tag }, { "Entity.Description", "Group" },
                     { "Entity.DefaultCcy_SSL_Id", "EUR" }, { "Entity.ChartModel.Vertices[0].Id", fromId.ToString() }, { "Entity.ChartModel.Vertices[1].Id", toId.ToString() },
-                    { "Entity.ChartModel.Edges[0].Id", Guid.NewGuid().ToString() }, { "Entity.ChartModel.Edges[0].From", fromId.ToString() }, { "Entity.ChartModel.Edges[0].To", toId.ToString() } };
+                    { "Entity.ChartModel.Edges[0].Id", edgeId ?? Guid.NewGuid().ToString() }, { "Entity.ChartModel.Edges[0].From", fromId.ToString() }, { "Entity.ChartModel.Edges[0].To", toId.ToString() } };
                 var controller = AreaController<IntercoChartController>(typeof(IntercoChartController), "IntercoChart", profileId, form);
                 var card = Posted<Models.Intercompany.IntercoChartVM>(controller);
 
@@ -90,6 +90,25 @@ namespace BRADEREX.Cash.Web.Tests
                 var answered = controller.GetLinkPairs(linkId);
 
                 Assert.IsInstanceOfType(answered, typeof(ViewResult));
+            }
+        }
+
+        /// <summary>A chart posted with a new link of id 0 (a default id, new) is stored with it (its id was read as a stored link's: NullReferenceException).</summary>
+        [TestMethod]
+        public void IntercoChartCard_PostedWithANewLinkOfIdZero_IsStoredWithIt()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+                profileId = NewProfile();
+
+            var (chartId, fromId, toId) = PostedChart(tag, profileId, "0");
+
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var link = IocContainer.Get<IRepository<BRADEREX.Cash.BL.Intercompany.IntercoChart, long>>().Get(chartId).Links.Single();
+                Assert.AreEqual((fromId, toId), (link.From.Id, link.To.Id));
             }
         }
 

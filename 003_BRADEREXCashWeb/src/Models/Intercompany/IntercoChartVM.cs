@@ -204,9 +204,9 @@ namespace BRADEREX.Cash.Web.Models.Intercompany
 
                     foreach (ChartEdge d in vm.ChartModel.Edges)
                     {
-                        // An edge id that parses as a long reloads the stored link. Any other id,
-                        // such as one the client assigned to a new edge, creates a new link.
-                        IntercoChartLink root = long.TryParse(d.Id, out long id) ? repL.Get(id) : repL.CreateNewTemplate();
+                        // An edge id that parses as a long other than 0 reloads the stored link. Any
+                        // other id, such as one the client assigned to a new edge, creates a new link.
+                        IntercoChartLink root = long.TryParse(d.Id, out long id) && id != 0 ? repL.Get(id) : repL.CreateNewTemplate();
 
                         // Only the endpoints are set from the edge. int.Parse throws if an edge
                         // endpoint is not numeric.
