@@ -6,6 +6,7 @@ using NHibernate.Mapping;
 using NHibernate.Mapping.ByCode;
 using MiroLin.BL.ShadowCopy;
 using MiroLin.BL.XEye;
+using MiroLin.Tools;
 
 namespace MiroLin.BL
 {
@@ -111,6 +112,9 @@ namespace MiroLin.BL
 				// An origin (a component holding only its Id) is stored in the column of the property holding it (Origin), as the modules' SQL reads it.
 				if (member.PreviousPath != null)
 					map.Column(member.LocalMember.Name == "Id" && member.PreviousPath.PreviousPath == null ? member.PreviousPath.ToColumnName() : member.ToColumnNameUnderscore());
+				// Notes are a text of any length.
+				if (MappingConventionChecks.IsStringClob(member.LocalMember))
+					map.SetNVarcharMax();
 			};
 			// A link table's item column is the item's key column name (OWNER_ID, ITEM_ID), so both sides of a link read it alike.
 			BeforeMapManyToMany += (inspector, member, map) =>

@@ -28,6 +28,7 @@ namespace MiroLin.BL.Tests
     {
         public virtual string Code { get; set; }
         public virtual MappedDeal Parent { get; set; }
+        public virtual string Notes { get; set; }
         public virtual System.Collections.Generic.ISet<System.DayOfWeek> Days { get; set; }
     }
 
@@ -52,6 +53,17 @@ namespace MiroLin.BL.Tests
             Assert.AreEqual("MAPPEDDEAL_ID", map.Identifier.ColumnIterator.Single().Text);
             Assert.AreEqual("PARENT_ID", map.GetProperty("Parent").ColumnIterator.Single().Text);
             Assert.AreEqual("PARENT_ID", EntityMetaDataManager.EntityMetaData(typeof(MappedDeal)).Relations["Parent"].DBColName);
+        }
+
+        [TestMethod]
+        public void ConventionalMapping_NotesAreATextOfAnyLength()
+        {
+            var mapper = new MappingConventionMapper();
+            mapper.ConfigureMappings();
+            var cfg = new NHibernate.Cfg.Configuration().DataBaseIntegration(db => db.Dialect<NHibernate.Dialect.MsSql2012Dialect>());
+            cfg.AddMapping(mapper.CompileMappingFor(new[] { typeof(MappedDeal) }));
+
+            Assert.AreEqual(1073741823, ((NHibernate.Mapping.Column)cfg.GetClassMapping(typeof(MappedDeal)).GetProperty("Notes").ColumnIterator.Single()).Length);
         }
 
         [TestMethod]

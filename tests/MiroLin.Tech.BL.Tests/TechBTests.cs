@@ -143,6 +143,23 @@ namespace MiroLin.Tech.BL.Tests
             typeof(UDFManager).GetField("_defs", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new List<UDFDef>());
         }
 
+        /// <summary>A record's warnings, a mail's text and a rejected import line are texts of any length.</summary>
+        [TestMethod]
+        public void Mapping_LongTexts_AreOfAnyLength()
+        {
+            var mapper = new MappingConventionMapper();
+            mapper.ConfigureMappings();
+            var types = new[] { typeof(Warnings.EntityWarning), typeof(ImportReject), typeof(BaseEndpoint), typeof(OutgoingMail) };
+            mapper.AddMappings(typeof(ImportReject).Assembly.GetTypes().Where(t => !t.IsAbstract && typeof(NHibernate.Mapping.ByCode.IConformistHoldersProvider).IsAssignableFrom(t)
+                && types.Contains(t.BaseType?.GetGenericArguments().FirstOrDefault())));
+            var cfg = new Configuration().DataBaseIntegration(db => db.Dialect<NHibernate.Dialect.PostgreSQL83Dialect>());
+            cfg.AddMapping(mapper.CompileMappingFor(types));
+
+            int Length(System.Type type, string property) => ((NHibernate.Mapping.Column)cfg.GetClassMapping(type).GetProperty(property).ColumnIterator.Single()).Length;
+            CollectionAssert.AreEqual(new[] { 1073741823, 1073741823, 1073741823 },
+                new[] { Length(typeof(Warnings.EntityWarning), "Warning"), Length(typeof(ImportReject), "FixedData"), Length(typeof(OutgoingMail), "EmailText") });
+        }
+
         [TestMethod]
         public void JsonExportImport_RoundTrip_ReplaceNewMerge()
         {

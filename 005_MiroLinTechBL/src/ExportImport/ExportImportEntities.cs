@@ -257,6 +257,12 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual ISet<ImportRejectReason> Reasons { get; set; } = new HashSet<ImportRejectReason>();
     }
 
+    /// <summary>A rejected line is kept whole, whatever its length.</summary>
+    public class ImportRejectNhibMap : NHibernate.Mapping.ByCode.Conformist.ClassMapping<ImportReject>
+    {
+        public ImportRejectNhibMap() => Property(x => x.FixedData, m => m.SetNVarcharMax());
+    }
+
     [ClassId("6F0D2B97-3E18-4C5A-B7E4-A9C1D8F2E635")]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
     public class ImportRejectReason : CmpPsevdoOwned<long, ImportReject>, IImportError
@@ -288,6 +294,11 @@ namespace MiroLin.Tech.BL.ExportImport
         public virtual string BCCEmail { get; set; }
         public virtual string EmailSubject { get; set; }
         public virtual string EmailText { get; set; }
+    }
+
+    public class OutgoingMailNhibMap : NHibernate.Mapping.ByCode.Conformist.JoinedSubclassMapping<OutgoingMail>
+    {
+        public OutgoingMailNhibMap() => Property(x => x.EmailText, m => m.SetNVarcharMax());
     }
 
     /// <summary>Parameters of an export job: the structure, the saved filter (0: all) and the endpoint.</summary>

@@ -68,4 +68,10 @@ namespace MiroLin.Tech.BL.Warnings
 
         private IEntity _entitySeted;
     }
+
+    /// <summary>The warnings of a record are a text of any length.</summary>
+    public class EntityWarningNhibMap : NHibernate.Mapping.ByCode.Conformist.ClassMapping<EntityWarning>
+    {
+        public EntityWarningNhibMap() => Property(x => x.Warning, m => m.SetNVarcharMax());
+    }
 }
