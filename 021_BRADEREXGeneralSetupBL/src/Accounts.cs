@@ -34,7 +34,9 @@ namespace BRADEREX.GeneralSetup.BL
 	{
 		public virtual bool Main { get; set; }
 		public virtual AccountIDType IdentifierType { get; set; }
-		public virtual string Value { get; set; }
+		private string _value;
+		/// <summary>Also kept whole as ValueNoCS, its check digits "Unknown" until the account's format splits them (RealAccountHelper.ProcessAccountIdentifiers).</summary>
+		public virtual string Value { get => _value; set { _value = value; ValueNoCS = value; CSIban = CSNational = "Unknown"; } }
 		public virtual string ValueNoCS { get; set; }
 		public virtual string CSIban { get; set; }
 		public virtual string CSNational { get; set; }

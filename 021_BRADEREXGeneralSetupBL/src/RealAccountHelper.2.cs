@@ -141,7 +141,8 @@ namespace BRADEREX.GeneralSetup.BL
 				return;
 
 			var fmodel = new AccountFormatModel(entity.Format);
-			foreach (var item in entity.Identifiers)
+			// Only the identifiers whose value was set since (their check digits "Unknown") are split: a stored one's ValueNoCS lacks them.
+			foreach (var item in entity.Identifiers.Where(id => id.CSIban == "Unknown" || id.CSNational == "Unknown"))
 			{
 				var ai = (IBankAccountIdentifier) item;
 				var mask = ai.IdentifierType == AccountIDType.Iban 
@@ -150,8 +151,7 @@ namespace BRADEREX.GeneralSetup.BL
 						? fmodel.BBANFieldsMask 
 						: fmodel.FreeFieldsMask ;
 				IBankAccountIdentifierBase ind = (IBankAccountIdentifierBase)ai;
-				// The value is re-set without check digits under its type's mask so the check
-				// digits are computed again.
+				// The value set (kept whole in ValueNoCS) is split again under its type's mask.
 				ind.SetValue(ind.ValueNoCS, mask);
 			}
 		}

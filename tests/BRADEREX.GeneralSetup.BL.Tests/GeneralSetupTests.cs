@@ -95,6 +95,33 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>A statement of an account known by the free-form identifier entered on its card finds that account (the identifier was
+        /// stored without its value less check digits, which the lookup matches: never found).</summary>
+        [TestMethod]
+        public void StatementAccountLookup_ByTheFreeFormIdentifierOfItsCard_FindsTheAccount()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank " + tag });
+                var account = new Account { Code = "F" + tag, Description = "Free " + tag, AccOwner = Save<Company, int>(new Company { Code = "F" + tag, Description = "Company" }),
+                    Branch = Save<BankBranch, int>(new BankBranch { Code = "F" + tag, Description = "Branch", Bank = bank }),
+                    Currency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 }),
+                    Format = Save<AccountFormat, short>(new AccountFormat { Code = "F" + tag, Description = "Free", IbanIndependent = true, FreeFormSupported = true, FreeFormat = "BCAN[34,LNU]" }) };
+                account.IdentifiersGroups = new System.Collections.Generic.HashSet<BankAccountIdentifiersGroup> { new BankAccountIdentifiersGroup { Main = true, FreeForm = "FREE" + tag } }; // as the card binds it
+                id = Save<Account, long>(account).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var (found, _) = new BankArea.BnkFileStatementImportHelper().LookupAccount(new BankArea.BnkFileStatement { IBANAccountId = "FREE" + tag, AccountCurrency = "EUR" });
+                Assert.AreEqual(id, found?.Id);
+            }
+        }
+
         [TestMethod]
         public void Account_WithoutBranch_IsRejected()
         {
