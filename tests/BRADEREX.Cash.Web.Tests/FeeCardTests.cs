@@ -65,6 +65,69 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>The fields of the card the controller draws, as a browser posts them; the request's context kept for the post's binding (the card's actions read it).</summary>
+        private static System.Collections.Specialized.NameValueCollection DrawnCard<TController>(Type type, string name, long profileId, Func<TController, ActionResult> draw) where TController : Controller
+        {
+            var form = new System.Collections.Specialized.NameValueCollection();
+            var controller = AreaController<TController>(type, name, profileId);
+            controller.RouteData.DataTokens["Namespaces"] = new[] { typeof(Controllers.GeneralFeeController).Namespace }; // as the area's route names it
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+            System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/" + name + "/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+            var routes = new System.Web.Routing.RouteCollection();
+            ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+            controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+            ViewEngines.Engines.Clear();
+            ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
+            ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
+            var drawn = new System.IO.StringWriter();
+            controller.HttpContext.Response.Output = drawn;
+            draw(controller).ExecuteResult(controller.ControllerContext);
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(drawn.ToString(), "<input(?![^>]*(?:disabled|checkbox))[^>]*name=\"(Entity\\.[^\"]*)\"[^>]*value=\"([^\"]*)\""))
+                form[m.Groups[1].Value] = m.Groups[2].Value;
+            return form;
+        }
+
+        /// <summary>A general fee's unit cost of four decimals, its card drawn and posted as drawn, is stored the same, drawn with the six decimals its configuration
+        /// gives it (the card drew it with MVC's two places, 0.00: refused).</summary>
+        [TestMethod]
+        public void GeneralFeeCard_PostedAsDrawn_KeepsTheUnitCostsDecimals()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            int id;
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (eur, subcategory, profile) = FeeParties(tag);
+                (id, profileId) = (Save<GeneralFee, int>(new GeneralFee { Code = "G" + tag, Description = "Fee", Currency = eur, FlowSubcategory = subcategory, UnitCost = 0.0025m }).Id, profile);
+            }
+            System.Collections.Specialized.NameValueCollection form;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                form = DrawnCard<Controllers.GeneralFeeController>(typeof(GeneralFee), "GeneralFee", profileId, c => c.Edit(id));
+            Assert.AreEqual("0.002500", form["Entity.UnitCost"]);
+            form["id"] = id.ToString();
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.IsTrue(PostCard<GeneralFee, Controllers.GeneralFeeController>("GeneralFee", profileId, form, (c, card) => c.Edit(id, card)));
+            using (IocContainer.BeginScope())
+                Assert.AreEqual(0.0025m, IocContainer.Get<IRepository<GeneralFee, int>>().Get(id).UnitCost);
+        }
+
+        /// <summary>A pooling term's tolerance of five decimals, a decimal without configured decimals, is drawn on its card with them (drawn 12.35).</summary>
+        [TestMethod]
+        public void CashPoolingTermCard_DrawsADecimalWithoutConfiguredDecimalsWithAllItsDecimals()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (eur, _, profileId) = FeeParties(tag);
+                var id = Save<AutomaticCashPoolingTerm, long>(new AutomaticCashPoolingTerm { Currency = eur, Company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Pooled" }), DebitTolerance = 12.34567m }).Id;
+                Assert.AreEqual("12.34567", DrawnCard<Controllers.AutomaticCashPoolingTermController>(typeof(AutomaticCashPoolingTerm), "AutomaticCashPoolingTerm", profileId, c => c.Edit(id))["Entity.DebitTolerance"]);
+            }
+        }
+
         /// <summary>A stored commission's new step posted alone on its edit card is stored beside its steps (the steps were checked in the set's order, the new one after the open-ended one).</summary>
         [TestMethod]
         public void CommissionCard_NewStepPostedAlone_IsStoredBesideItsSteps()

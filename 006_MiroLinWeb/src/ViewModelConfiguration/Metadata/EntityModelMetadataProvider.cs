@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
+using MiroLin.BL;
+using MiroLin.BL.EntityConfiguration;
+using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration.Metadata.Interfaces;
@@ -80,6 +83,14 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
                     }
                     x.Process(metadata);
                 });
+
+            // MVC's editor writes a decimal with two places: it is written with the configured decimals of the entity declaring it, else with all its value holds.
+            if (metadata.EditFormatString == null && modelType.GetUnderlyingTypeIfNullable() == typeof(decimal))
+            {
+                var decimals = containerType?.GetProperties().FirstOrDefault(p => p.Name == propertyName)?.DeclaringType is { Assembly: { IsDynamic: false } } entityType
+                    ? EntityConfigurationHelper.GetConfiguration(entityType)?.GetPropertyAttributes(propertyName).OfType<DecimalsAttribute>().FirstOrDefault() : null;
+                metadata.EditFormatString = decimals != null ? "{0:F" + decimals.Decimals.ToStringInvariant() + "}" : "{0:0.00" + new string('#', 26) + "}";
+            }
 
             // An empty or whitespace caption falls back to the localized caption, with the
             // property name as the default text.
