@@ -72,6 +72,10 @@ namespace MiroLin.Tech.BL
             foreach (var repo in RightDefRepositories.Value.Where(r => r.IsConstructedGenericType && r.GetGenericTypeDefinition() == typeof(Comments.EntityCommentRepository<,,>)))
                 container.Register(Component.For(repo.GetInterfaces().Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(Comments.IEntityCommentRepository<,>)))
                     .ImplementedBy(repo).Named(repo.FullName).PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor());
+            // A rights definition that names IRepositoryExtended<T, Id> gets RepositoryExtended<T, Id> (for it and IRepository<T, Id>), unless a module registers its own.
+            foreach (var repo in RightDefRepositories.Value.Where(r => r.IsConstructedGenericType && r.GetGenericTypeDefinition() == typeof(IRepositoryExtended<,>)))
+                container.Register(Component.For(repo, typeof(IRepository<,>).MakeGenericType(repo.GetGenericArguments()))
+                    .ImplementedBy(typeof(RepositoryExtended<,>).MakeGenericType(repo.GetGenericArguments())).IsFallback().PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor());
             Model.AddAllTypesRegistrator(reg => reg.BasedOn<IDefSecurityPolicyInitializer>().If(t => !t.IsAbstract)
                 .WithServiceFromInterface().Configure(c => c.LifestyleTransient()));
             // The modules' entity initializers (the cash flow's, the transfers'), read by their entity: IInitializableEntityBL<T, TId>.
@@ -93,6 +97,6 @@ namespace MiroLin.Tech.BL
         private static readonly System.Lazy<System.Collections.Generic.HashSet<System.Type>> RightDefRepositories = new System.Lazy<System.Collections.Generic.HashSet<System.Type>>(() =>
             new System.Collections.Generic.HashSet<System.Type>(Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract && !t.IsGenericTypeDefinition)
                 .Select(t => MiroLin.Tools.TypeExts.GetGenericSubclassLike(t, typeof(RepositoryFunctionalRightDef<,,,>)))
-                .Where(d => d != null).Select(d => d.GetGenericArguments()[2]).Where(r => r.IsClass)));
+                .Where(d => d != null).Select(d => d.GetGenericArguments()[2])));
     }
 }

@@ -216,7 +216,7 @@ namespace BRADEREX.Cash.BL
                     .PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()
                     .Named("AutomaticCashPoolingTermRepository"),
                 // the transfers' cards ask for the interface, the chart's card saves through IRepository<IntercoChart, long> (its links' pairs, its dropped links);
-                // the rights definition names IRepositoryExtended<IntercoChart, long>, which the repository scan does not register
+                // the rights definition names IRepositoryExtended<IntercoChart, long>: the chart's repository serves it in place of the plain RepositoryExtended
                 Component.For<IIntercoChartRepository, IRepository<IntercoChart, long>, IRepositoryExtended<IntercoChart, long>>()
                     .ImplementedBy<IntercoChartRepository>()
                     .PerUsageOperationLifestyle().FunctionalRightsAOPInterceptor()

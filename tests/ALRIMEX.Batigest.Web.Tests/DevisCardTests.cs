@@ -33,6 +33,7 @@ namespace ALRIMEX.Batigest.Web.Tests
             }
             PostChangedAndNewLine<Devis, DevisController>("Devis", id, code, "Entity.Lignes", changed, (c, card) => c.Edit(id, card));
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
                 var lines = IocContainer.Get<IRepository<Devis, long>>().Get(id).Lignes.OrderBy(l => l.NumLig).Select(l => l.Id == changed ? "changed " + l.Libelle : l.Libelle).ToArray();

@@ -32,6 +32,7 @@ namespace ALRIMEX.Batigest.Web.Tests
             }
             PostChangedAndNewLine<Facture, FactureController>("Facture", id, code, "Entity.Frais.Lignes", changed, (c, card) => c.Edit(id, card));
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
                 var lines = IocContainer.Get<IRepository<Facture, long>>().Get(id).Frais.Lignes.OrderBy(l => l.NumLig).Select(l => l.Id == changed ? "changed " + l.Libelle : l.Libelle).ToArray();

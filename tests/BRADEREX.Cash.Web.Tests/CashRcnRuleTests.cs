@@ -236,6 +236,7 @@ namespace BRADEREX.Cash.Web.Tests
             var (profileId, processId, ruleIds, otherRuleId) = StoredProcess(code);
             long[] rowIds;
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 rowIds = IocContainer.Get<IRepository<CashRcnProcess, long>>().Get(processId).Rules.OrderBy(r => r.Order).Select(r => r.Id).ToArray();
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -255,6 +256,7 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.IsInstanceOfType(result, typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var rows = IocContainer.Get<IRepository<CashRcnProcess, long>>().Get(processId).Rules.OrderBy(r => r.Order).ToArray();
                 CollectionAssert.AreEqual(rowIds, rows.Select(r => r.Id).ToArray());

@@ -47,6 +47,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                     Bound(controller, "model", typeof(BatchUpdateModel<int>)));
             }
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 CollectionAssert.AreEqual(new[] { "Changed by batch", "Changed by batch" },
                     ids.Select(id => IocContainer.Get<IRepository<Bank, int>>().Get(id).Description).ToArray());
             Assert.AreEqual("BatchUpdateResults", result.ViewName);

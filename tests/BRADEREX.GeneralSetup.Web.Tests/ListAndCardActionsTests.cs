@@ -136,6 +136,19 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A bank, whose rights definition names IRepositoryExtended&lt;Bank, int&gt;, read through the site's container is refused to a
+        /// signed-in user without its read right (its repository was the plain one: no rights check, no four-eyes hook).</summary>
+        [TestMethod]
+        public void BankRepository_ReadRefusedWithoutTheReadRight()
+        {
+            using (IocContainer.BeginScope())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = new User { Code = "reader" } };
+                Assert.ThrowsExactly<NoFunctionalRightException>(() => IocContainer.Get<IRepository<Bank, int>>().Get(1));
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+            }
+        }
+
         private static int SaveCompany(string code)
         {
             IocContainer.Get<IUserSession>().CurrentUser = null;
