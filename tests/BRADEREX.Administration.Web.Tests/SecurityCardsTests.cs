@@ -96,6 +96,44 @@ namespace BRADEREX.Administration.Web.Tests
             }
         }
 
+        /// <summary>The security policy card's rights tree as the card posts it (a right's id, then its URL-encoded condition pairs, as the
+        /// four-eyes policy's): the saved policy holds the right with its condition; its edit card posted again as it draws it keeps them
+        /// (Rights was a read-only projection: 500 MissingMethodException).</summary>
+        [TestMethod]
+        public void SecurityPolicyCard_SavesThePostedRightWithItsCondition()
+        {
+            var code = "SP" + DateTime.Now.Ticks.ToString().Substring(8);
+            var update = FunctionalRightsContainer.FunctionalRightByType(typeof(MiroLin.Tech.BL.XEye.XEyeProcessDefinitionRights), typeof(MiroLin.Tech.BL.Security.Rights.UpdateRight));
+            int conditionId = NewCondition(code);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                if (IocContainer.Get<IFunctionalRightRepository>().Get(update.Id) == null)
+                    IocContainer.Get<IFunctionalRightRepository>().Update(new FunctionalRight { Id = update.Id, Code = update.SimpleRight.Name, RightType = update.RightType });
+            var form = new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code }, { "Entity.Description", "Policy" }, { "Entity.IsDenyOnly", "true" },
+                { "Entity.Rights", update.Id + "=" + Uri.EscapeDataString("[{\"checkType\":0,\"applic\":\"" + conditionId + "\"}]") } };
+            PostCard<SecurityPolicy, long, SecurityPolicyController>("SecurityPolicy", form, (c, e) => c.Create(e));
+            var id = CheckStored();
+            PostCard<SecurityPolicy, long, SecurityPolicyController>("SecurityPolicy", form, (c, e) => c.Edit(id, e));
+            CheckStored();
+
+            long CheckStored() // the policy as stored holds the right and its condition; the form takes the policy's edit card's values
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    IocContainer.Get<ISessionHelper>().Evict1stLevelCache();
+                    var policy = IocContainer.Get<IRepository<SecurityPolicy, long>>().Queryable.Single(p => p.Code == code);
+                    Assert.AreEqual(update.Id, policy.FunctionalRights.Single().Id);
+                    Assert.AreEqual(conditionId, policy.Conds.Single().Applic.Id);
+                    Assert.AreEqual(update.Id, policy.Conds.Single().FunctionalRight.Id);
+                    form["id"] = form["Entity.Id"] = policy.Id.ToString();
+                    form["Entity.Ver"] = policy.Ver.ToString();
+                    form["Entity.Rights"] = update.Id + "=" + FunctionalRightForPolicy.Serialize(policy.Rights.Single());
+                    return policy.Id;
+                }
+            }
+        }
+
         /// <summary>Binds the posted form as the site's model binder binds the card's parameter "entity", and saves it through the card's action
         /// (signed in as the stored user given, else as none).</summary>
         private static void PostCard<T, TId, TController>(string name, NameValueCollection form, Func<TController, EntityWithExtenders<T, TId>, ActionResult> create, int? signedInUserId = null)

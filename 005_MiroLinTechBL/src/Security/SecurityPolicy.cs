@@ -26,8 +26,17 @@ namespace MiroLin.Tech.BL.Security
         public virtual ISet<FunctionalRight> FunctionalRights { get; set; } = new HashSet<FunctionalRight>();
         public virtual ISet<FunctionalRightForPolicyCond> Conds { get; set; } = new HashSet<FunctionalRightForPolicyCond>();
         [SkipPropertyInMapping] public virtual ISet<SByDefForPolicy> SecuritiesBy { get; set; } = new HashSet<SByDefForPolicy>();
-        /// <summary>The granted rights with this policy's conditions on them.</summary>
-        [SkipPropertyInMapping] public virtual IEnumerable<FunctionalRightForPolicy> Rights => FunctionalRights.Select(r => new FunctionalRightForPolicy(this, r));
+        /// <summary>The granted rights with this policy's conditions on them (the card's rights tree): a right added or removed is granted or taken
+        /// away with its conditions.</summary>
+        [SkipPropertyInMapping] public virtual ISet<FunctionalRightForPolicy> Rights
+        {
+            get => new EventedSetWrapper<FunctionalRightForPolicy>(new HashSet<FunctionalRightForPolicy>(FunctionalRights.Select(r => new FunctionalRightForPolicy(this, r))))
+            {
+                AfterAdd = (_, r) => { FunctionalRights.Add(r.Right); foreach (var c in r.Conds) { c.Owner = this; Conds.Add(c); } },
+                AfterRemove = (_, r) => { FunctionalRights.Remove(r.Right); foreach (var c in r.Conds) Conds.Remove(c); },
+            };
+            set { var rights = Rights; rights.Clear(); rights.UnionWith(value); }
+        }
     }
 
     /// <summary>A deny-only condition of a policy on one right: denies when Applic and Avail hold.</summary>

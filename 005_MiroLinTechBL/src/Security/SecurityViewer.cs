@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using MiroLin.BL;
+using MiroLin.BL.Serialization;
+using MiroLin.Tech.BL.Condition;
 
 namespace MiroLin.Tech.BL.Security
 {
@@ -13,22 +17,46 @@ namespace MiroLin.Tech.BL.Security
         GeneralDeny = 3,
     }
 
-    /// <summary>A right as one policy holds it (not stored): granted, with the policy's deny-only conditions on it.</summary>
-    public class FunctionalRightForPolicy
+    /// <summary>A right as one policy holds it (not stored): granted, with the policy's deny-only conditions on it. The policy card's rights tree
+    /// holds functional rights: the card's binder loads the posted ones and hands each to a new item's Tag.</summary>
+    [MiroLin.Tools.NotInspectType]
+    public class FunctionalRightForPolicy : Entity<long>, ITreeNode, IListEntity
     {
+        public static Type TagType => typeof(FunctionalRight);
+
+        public FunctionalRightForPolicy()
+        {
+        }
+
         public FunctionalRightForPolicy(SecurityPolicy owner, FunctionalRight right)
         {
             Owner = owner;
-            Right = right;
+            Tag = right;
+            Conds.UnionWith(owner.Conds.Where(c => c.FunctionalRight?.Id == right.Id));
         }
 
         public SecurityPolicy Owner { get; }
-        public FunctionalRight Right { get; }
+        public FunctionalRight Right { get; private set; }
         /// <summary>The right's key ("{container}_{right name}"): a stored right's Code is its simple right's name alone.</summary>
-        public string Code => Right.Id;
+        public string Code { get; set; }
+        public FunctionalRight Tag { get => Right; set { Right = value; Code = value?.Id; } }
         public SecurityPermission Permission => SecurityPermission.Allow;
-        public IReadOnlyCollection<FunctionalRightForPolicyCond> Conds => Owner.Conds.Where(c => c.FunctionalRight?.Id == Right.Id).ToList();
+        public ISet<FunctionalRightForPolicyCond> Conds { get; } = new HashSet<FunctionalRightForPolicyCond>();
         public IReadOnlyCollection<SecPolCondsPair> GetConditionsPairs() => Conds.Select(c => new SecPolCondsPair(c)).ToList();
+
+        /// <summary>The right's conditions as the card posts them after its id ("id=value"): the URL-encoded JSON of its condition pairs.</summary>
+        public static string Serialize(FunctionalRightForPolicy item) => Uri.EscapeDataString(JSON.SerializeObject(item.GetConditionsPairs()));
+
+        /// <summary>Gives the item the conditions posted for it (<see cref="Serialize"/>); a pair without a condition always holds.</summary>
+        public static void Deserialize(FunctionalRightForPolicy item, string value)
+        {
+            if (string.IsNullOrEmpty(value)) return;
+            var conds = IocContainer.Get<IRepository<EntityCondition, int>>();
+            foreach (var p in JSON.DeserializeObject<List<SecPolCondsPair>>(Uri.UnescapeDataString(value)) ?? new List<SecPolCondsPair>())
+                item.Conds.Add(new FunctionalRightForPolicyCond { FunctionalRight = item.Right, CheckType = p.CheckType,
+                    IsApplicAlwaysTrue = string.IsNullOrEmpty(p.Applic), Applic = string.IsNullOrEmpty(p.Applic) ? null : conds.GetProxy(int.Parse(p.Applic)), IsNotApplic = p.IsNotApplic,
+                    IsAvailAlwaysTrue = string.IsNullOrEmpty(p.Avail), Avail = string.IsNullOrEmpty(p.Avail) ? null : conds.GetProxy(int.Parse(p.Avail)), IsNotAvail = p.IsNotAvail });
+        }
     }
 
     /// <summary>A deny-only condition of a policy as the viewers show it and its conditions dialog takes it (JSON): it denies when Applic and Avail hold.</summary>
@@ -42,9 +70,9 @@ namespace MiroLin.Tech.BL.Security
         {
             Id = cond.Id;
             CheckType = cond.CheckType;
-            Applic = cond.IsApplicAlwaysTrue ? null : cond.Applic?.ToString();
+            Applic = cond.IsApplicAlwaysTrue ? null : cond.Applic?.Id.ToString();
             IsNotApplic = cond.IsNotApplic;
-            Avail = cond.IsAvailAlwaysTrue ? null : cond.Avail?.ToString();
+            Avail = cond.IsAvailAlwaysTrue ? null : cond.Avail?.Id.ToString();
             IsNotAvail = cond.IsNotAvail;
         }
 
