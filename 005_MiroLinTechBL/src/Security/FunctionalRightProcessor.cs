@@ -409,6 +409,8 @@ namespace MiroLin.Tech.BL.Security
         /// </summary>
         private static bool CheckCondOnEntByType(EntityCondition cond, FunctionalRightForPolicyCond cn, IEntity entity)
         {
+            // The policy's conditions stay loaded for the user's later requests: the condition (its filter is loaded lazily) is read in this one's session.
+            cond = IocContainer.Get<ISessionHelper>().Get<EntityCondition>(cond.Id);
             switch (cn.CheckType)
             {
                 case CheckType.Both:
