@@ -111,6 +111,7 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 Assert.IsTrue(PostCard<GeneralFee, Controllers.GeneralFeeController>("GeneralFee", profileId, form, (c, card) => c.Edit(id, card)));
             using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 Assert.AreEqual(0.0025m, IocContainer.Get<IRepository<GeneralFee, int>>().Get(id).UnitCost);
         }
 
