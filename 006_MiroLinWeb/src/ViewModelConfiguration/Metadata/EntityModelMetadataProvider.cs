@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web.Mvc;
 using MiroLin.BL;
 using MiroLin.BL.EntityConfiguration;
-using MiroLin.BL.EntityConfiguration.Attributes;
 using MiroLin.BL.Localization;
 using MiroLin.Tools;
 using MiroLin.Web.ViewModelConfiguration.Metadata.Interfaces;
@@ -87,9 +86,9 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
             // MVC's editor writes a decimal with two places: it is written with the configured decimals of the entity declaring it, else with all its value holds.
             if (metadata.EditFormatString == null && modelType.GetUnderlyingTypeIfNullable() == typeof(decimal))
             {
-                var decimals = containerType?.GetProperties().FirstOrDefault(p => p.Name == propertyName)?.DeclaringType is { Assembly: { IsDynamic: false } } entityType
-                    ? EntityConfigurationHelper.GetConfiguration(entityType)?.GetPropertyAttributes(propertyName).OfType<DecimalsAttribute>().FirstOrDefault() : null;
-                metadata.EditFormatString = decimals != null ? "{0:F" + decimals.Decimals.ToStringInvariant() + "}" : "{0:0.00" + new string('#', 26) + "}";
+                var entityType = containerType?.GetProperties().FirstOrDefault(p => p.Name == propertyName)?.DeclaringType;
+                metadata.EditFormatString = entityType is { Assembly: { IsDynamic: false } } && PropertyPathInfo.TryCreatePropertyPathInfo(entityType, propertyName) is { } ppi
+                    && EntityConfigurationHelper.TryGetDecimalConfiguration(ppi, out var decimals) ? "{0:F" + decimals.ToStringInvariant() + "}" : "{0:0.00" + new string('#', 26) + "}";
             }
 
             // An empty or whitespace caption falls back to the localized caption, with the
