@@ -1,5 +1,6 @@
-// "site.sh adduser USER PASSWORD": gives a user (created when missing) a password through NNMembershipProvider, in the
-// site's database (Web.config). Built by site.sh with mcs against the site's bin; not part of the service's assembly.
+// "site.sh adduser USER PASSWORD": gives a user (created when missing, as the user card creates one: with his personal
+// profile) a password through NNMembershipProvider, in the site's database (Web.config). Built by site.sh with mcs against
+// the site's bin; not part of the service's assembly.
 using System;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Membership;
@@ -20,7 +21,8 @@ static class AddUser
             var session = IocContainer.Get<ISessionHelper>();
             session.BeginTransaction();
             var users = IocContainer.Get<IUserRepository>();
-            var user = users.ByCode(args[0], false) ?? new EntityWithExtenders<User, int> { Entity = new User { Code = args[0], Name = args[0] } };
+            var user = users.ByCode(args[0], false) ?? users.CreateNewTemplateWithAllExtenders();
+            if (user.Entity.Code == null) user.Entity.Code = user.Entity.Name = args[0];
             user.Entity.PasswordHash = null;
             NNMembershipProvider.ChangePassword(user, null, args[1], false);
             users.Update(user);

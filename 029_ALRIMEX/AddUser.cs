@@ -29,10 +29,8 @@ static class AddUser
                 if (user != null && args.Length > 2) return;
                 if (user == null)
                 {
-                    user = new EntityWithExtenders<User, int> { Entity = new User { Code = args[0], Name = args[0] } };
-                    var profile = new UserProfile { Code = args[0], Description = args[0], Type = UserProfileType.Personal };
-                    IocContainer.Get<IUserProfileRepository>().Update(profile);
-                    user.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user.Entity, PersPrfl = profile };
+                    user = users.CreateNewTemplateWithAllExtenders();
+                    user.Entity.Code = user.Entity.Name = args[0];
                 }
                 user.Entity.PasswordHash = null;
                 NNMembershipProvider.ChangePassword(user, null, args[1], false);
