@@ -3,6 +3,8 @@ using System.Linq;
 using BRADEREX.GeneralSetup.BL;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
+using MiroLin.Tech.BL.Condition;
+using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 using MiroLin.Tech.BL.XEye;
@@ -100,6 +102,72 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 var employees = IocContainer.Get<IRepository<Employee, int>>().Queryable.Where(e => e.Code.EndsWith(tag)).ToDictionary(e => e.Code, e => e.Id.ToString());
                 Assert.AreEqual(approverId, tickets.GetActiveTicket(typeof(Employee), employees["EE0" + tag]).GetActiveUsers().Single().Id);
                 Assert.IsNull(tickets.GetActiveTicket(typeof(Employee), employees["EE1" + tag]));
+            }
+        }
+
+        /// <summary>A user whose role's four-eyes policy pairs the employee's update right with an entity condition creates an employee
+        /// (his session keeps the policy's pairs, their condition not loaded), then in a request of its own session edits it to meet the
+        /// condition: the edit opens its ticket (the condition, kept from the first request's session, answered "Could not initialize proxy - no Session").</summary>
+        [TestMethod]
+        public void EmployeeEditedInALaterRequest_MeetingTheFourEyesCondition_OpensItsTicket()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            var update = FunctionalRightsContainer.FunctionalRightByType(typeof(EmployeeRights), typeof(MiroLin.Tech.BL.Security.Rights.UpdateRight));
+            int userId, employeeId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var rights = IocContainer.Get<IFunctionalRightRepository>();
+                var granted = new SecurityPolicy { Code = "CG" + tag, Description = "All rights" };
+                foreach (var r in IocContainer.Get<IDeclaredFunctionalRightManager>().GetAllDeclaredRights().Where(r => r.RightType == FunctionalRightType.IsManageByUser))
+                    granted.FunctionalRights.Add(rights.Get(r.Id) ?? rights.Update(new FunctionalRight { Id = r.Id, Code = r.SimpleRight.Name, RightType = r.RightType }));
+                var filter = new EntityFilterParameters { Code = "CF" + tag, IsInternal = true }.SetPathAndSuffix(typeof(Employee), null);
+                filter.Filters.Add(new EntityFilterParameter(PropertyPathInfo.New<Employee>(e => e.Code)) { Owner = filter, Operator = FilterOperator.Contains, FilterPropertyValue = "X" + tag });
+                var condition = IocContainer.Get<IRepository<EntityCondition, int>>().Update(new EntityCondition { Code = "CC" + tag, ClassId = MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(Employee)),
+                    FilterParameters = IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>().Update(filter) });
+                var process = new XEyeProcessDefinition { Code = "CP" + tag };
+                var step = new XEyeProcessOneStep { Owner = process, Order = 1, ApprovalType = ApprovalType.Any };
+                step.TargetUsers.Add(IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "CA" + tag, Name = "Approver" }));
+                process.Steps.Add(step);
+                var policy = new XEyePolicy { Code = "CQ" + tag, IsGlobal = true };
+                var right = new XEyePolicyFuncRight { Owner = policy, Right = rights.Get(update.Id) ?? rights.Update(new FunctionalRight { Id = update.Id, Code = update.SimpleRight.Name, RightType = update.RightType }) };
+                right.Conds.Add(new XEyePolicyFuncRightCond { Owner = right, Process = IocContainer.Get<IRepository<XEyeProcessDefinition, long>>().Update(process), CheckType = CheckType.Current, Applic = condition });
+                policy.Rights.Add(right);
+                var role = new UserRole { Code = "CR" + tag, Description = "Initiators", XEyePolicy = IocContainer.Get<IRepository<XEyePolicy, long>>().Update(policy) };
+                role.SecurityPolicies.Add(IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(granted));
+                var user = new User { Code = "CU" + tag, Name = "Initiator" };
+                user.UserRoles.Add(IocContainer.Get<IRepository<UserRole, int>>().Update(role));
+                userId = IocContainer.Get<IRepository<User, int>>().Update(user).Id;
+            }
+            var forced = GlobalFlags.ForceSysCache2DCache;
+            try
+            {
+                GlobalFlags.ForceSysCache2DCache = true; // no Redis here: the notifications are saved, not published
+                using (IocContainer.BeginScope())
+                {
+                    IocContainer.Get<ISessionHelper>().Clear(); // each request its own session, as the site's
+                    IocContainer.Get<IUserSession>().CurrentUser = IocContainer.Get<IUserRepository>().GetWithExtenders(userId); // signed in
+                    employeeId = IocContainer.Get<IRepository<Employee, int>>().Update(new Employee { Code = "CE" + tag, Contact = new ContactE { Person = { Last = "Smith" } },
+                        Position = IocContainer.Get<IRepository<PositionType, short>>().Update(new PositionType { Code = "CO" + tag, Description = "Position" }) }).Id;
+                }
+                using (IocContainer.BeginScope())
+                {
+                    IocContainer.Get<ISessionHelper>().Clear();
+                    var employee = IocContainer.Get<IRepository<Employee, int>>().Get(employeeId);
+                    employee.Code = "CX" + tag;
+                    IocContainer.Get<IRepository<Employee, int>>().Update(employee);
+                }
+            }
+            finally
+            {
+                GlobalFlags.ForceSysCache2DCache = forced;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                Assert.IsNotNull(IocContainer.Get<IXEyeTicketRepository>().GetActiveTicket(typeof(Employee), employeeId.ToString()));
             }
         }
     }

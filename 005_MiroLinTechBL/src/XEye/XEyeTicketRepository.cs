@@ -714,6 +714,8 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
 
     private bool CheckCondOnEntByType(EntityCondition cond, XEyePolicyFuncRightCond cn, IEntity entity)
     {
+        // The policy's conditions stay loaded for the user's later requests: the condition (loaded lazily) is read in this one's session.
+        cond = IocContainer.Get<ISessionHelper>().Get<EntityCondition>(cond.Id);
         bool IsTrueForInitState()
         {
             var cond0 = (IEntity) EntityDirtyStateHelper.GetOldState(IocContainer.Get<ISessionHelper>(), entity,
