@@ -141,6 +141,32 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A payment transfers' list keeps to a user without its read right none of the transfer's columns (those of its components,
+        /// GeneralInfo, were kept: no rights of their own), to one with it the transfer's own, without the debit account's code: an
+        /// AccountBaseCompany is read with its subclasses' rights (Account's, IntercoAccount's), it was kept.</summary>
+        [TestMethod]
+        public void PaymentTransferList_KeepsTheColumnsOfTheEntitiesTheUserMayRead()
+        {
+            foreach (var (rights, kept) in new[] { (new FunctionalRight[0], new string[0]),
+                (new[] { FunctionalRightsContainer.FunctionalRightByType<BL.Data.Payment.PaymentTransferRights>(typeof(MiroLin.Tech.BL.Security.Rights.ReadRight)) }, new[] { "GeneralInfo.TrnNumber" }) })
+                using (IocContainer.BeginScope())
+                {
+                    var role = new UserRole { Code = "PT" };
+                    role.SecurityPolicies.Add(new SecurityPolicy { Code = "PT_R", FunctionalRights = rights.ToHashSet() });
+                    var user = new User { Code = "reader" };
+                    user.UserRoles.Add(role);
+                    IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = user };
+                    var view = new EntityViewParameters();
+                    view.AddColumn<BL.Data.Payment.PaymentTransfer, long>(t => t.GeneralInfo.TrnNumber);
+                    view.AddColumn<BL.Data.Payment.PaymentTransfer, long>(t => t.Participants.AccToDb.Master.Code);
+
+                    view.RemoveColsWithoutFunctionalRights();
+                    IocContainer.Get<IUserSession>().CurrentUser = null;
+
+                    CollectionAssert.AreEqual(kept, view.Columns.Select(c => c.GetPropertyPathInfo().PropertyPathFromRoot).ToArray());
+                }
+        }
+
         [TestMethod]
         public void CashGrid_ListsAndAppliesThePredefinedEuroFilter()
         {

@@ -20,13 +20,16 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
                 set.Remove(child);
         }
 
-        /// <summary>Removes the columns whose property belongs to an entity the current user has no read right on.</summary>
+        /// <summary>Removes the columns whose property belongs to an entity the current user has no read right on: the entity
+        /// holding the property or its component (a transfer's GeneralInfo); an entity without rights of its own (AccountBaseCompany)
+        /// is read with the rights of each of its subclasses (Account, IntercoAccount).</summary>
         public virtual void RemoveColsWithoutFunctionalRights()
         {
             var processor = IocContainer.Get<Security.IFunctionalRightProcessor>();
-            bool CanRead(Type entityType) => Security.FunctionalRightsContainer.GetFunctionalRightsContainerForEntity(entityType) is not { } container
-                || processor.IsRightGranted(container.GetType(), typeof(Security.Rights.ReadRight)).Granted;
-            foreach (var column in Columns.Where(c => !CanRead(c.GetPropertyPathInfo().PropertyEntityType)).ToList())
+            bool CanRead(Type entityType) => Security.FunctionalRightsContainer.GetFunctionalRightsContainerForEntity(entityType) is { } container
+                ? processor.IsRightGranted(container.GetType(), typeof(Security.Rights.ReadRight)).Granted
+                : MappingConvention.GetJoinedSubclasses(entityType).All(CanRead);
+            foreach (var column in Columns.Where(c => !CanRead(c.GetPropertyPathInfo().PropertyRealEntityType)).ToList())
                 Columns.Remove(column);
         }
 
