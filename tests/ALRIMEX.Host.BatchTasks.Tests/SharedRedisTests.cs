@@ -51,6 +51,30 @@ namespace ALRIMEX.Host.BatchTasks.Tests
                 Assert.AreEqual(received.Id, IocContainer.Get<INotificationRepository>().GetUnreadUserNotifications(code).Single().Id);
         }
 
+        /// <summary>An alert set to Once notifies the entities at its first run only, a new entity at the run after it appears; ALRT_ENT records them.</summary>
+        [TestMethod]
+        public void AlertOnce_NotifiesAnEntityAtItsFirstRunOnly()
+        {
+            var code = "O" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var users = IocContainer.Get<IRepository<User, int>>();
+                var user = users.Update(new User { Code = code, Name = "Alerted", Active = true });
+                var job = IocContainer.Get<IHeavyJobRepository>().Update(new HeavyJob { HandlerName = typeof(AlertDefinitionJobHandler).FullName });
+                var alert = new AlertDefinition { Code = code, ClassId = MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(User)), EntityHandle = AlertEntityHandle.Once, IsOneAlertForAllEntries = true, Job = job };
+                alert.TargetUsers.Add(user);
+                IocContainer.Get<IRepository<AlertDefinition, int>>().Update(alert);
+                Func<int> run = () => { new AlertDefinitionJobHandler().HandleJob(null, job, new TaskNotificationData()); return IocContainer.Get<INotificationRepository>().GetUnreadUserNotifications(code).Count; };
+
+                Assert.AreEqual(1, run());
+                Assert.AreEqual(1, run());
+                var added = users.Update(new User { Code = code + "b", Name = "Added", Active = true });
+                Assert.AreEqual(2, run());
+                Assert.AreEqual(1, IocContainer.Get<IRepository<AlertEntry, long>>().Queryable.Count(e => e.AlertDefinitionId == alert.Id && e.EntityId == added.Id.ToString()));
+            }
+        }
+
         /// <summary>The other program is a session factory on the OData service's Nhibernate.cfg.xml: it reads the entity
         /// through the shared cache before and after the host changes it.</summary>
         [TestMethod]

@@ -38,15 +38,29 @@ namespace MiroLin.Tech.BL.Alerts
             var type = ClassesByIdRegistry.GetTypeById(alert.ClassId);
             var all = RepositoryHelper.GetAll(type, type).Cast<IEntity>().ToList();
             var entities = alert.Condition == null ? all : all.Where(e => alert.Condition.IsTrueFor(e) != alert.IsNotCondition).ToList();
+            // An entity is alerted once (Once), again after each change of its version (Changed), or at every run (Always): its AlertEntry keeps the version alerted.
+            var classId = ClassesByIdRegistry.GetIdByTypeAsGuid(type);
+            var entryRepo = IocContainer.Get<IRepository<AlertEntry, long>>();
+            var alerted = entryRepo.Queryable.Where(x => x.AlertDefinitionId == alert.Id && x.ClassId == classId).ToDictionary(x => x.EntityId);
+            string Id(IEntity e) => Convert.ToString(e.Id, System.Globalization.CultureInfo.InvariantCulture);
+            int Ver(IEntity e) => (e as IEntityVersioned)?.Ver ?? 0;
+            entities = entities.Where(e => alert.EntityHandle == AlertEntityHandle.Always || !alerted.TryGetValue(Id(e), out var entry)
+                || alert.EntityHandle == AlertEntityHandle.Changed && entry.EntityVer != Ver(e)).ToList();
             if (entities.Count == 0) return null;
 
             var users = alert.TargetUsers.Concat(alert.TargetUserRoles.SelectMany(r => r.Users)).Where(u => u.Active).Distinct().ToList();
             IAlertDefinitionDeliveryBase delivery = new AlertDefinitionEmptyDelivery();
             if (alert.DeliveryType.HasFlag(AlertDeliveryType.Notification)) delivery = new AlertDefinitionNotificationDelivery(delivery);
             if (alert.DeliveryType.HasFlag(AlertDeliveryType.Mail)) delivery = new AlertDefinitionMailDelivery(delivery, prms?.AppUrl);
-            if (!new AlertDeliveryHelper(delivery).TryDeliver(alert, users, entities.Select(e => Convert.ToString(e.Id, System.Globalization.CultureInfo.InvariantCulture)).ToList(),
+            if (!new AlertDeliveryHelper(delivery).TryDeliver(alert, users, entities.Select(Id).ToList(),
                     entities.Select(e => (e as IEntityWithCode)?.Code).ToList(), out var message))
                 throw new HeavyJobException(message);
+            entryRepo.Update(entities.Select(e =>
+            {
+                var entry = alerted.TryGetValue(Id(e), out var stored) ? stored : new AlertEntry { AlertDefinitionId = alert.Id, ClassId = classId, EntityId = Id(e) };
+                entry.EntityVer = Ver(e);
+                return entry;
+            }).ToList());
             return message;
         }
     }
