@@ -192,6 +192,13 @@ namespace BRADEREX.GeneralSetup.BL
 		public virtual bool CanDeactivate(out IList<string> reasonMessages) => ActivableRules.Can(Active, out reasonMessages, MiroLin.BL.SR.AlreadyDeactivated);
 		public virtual bool CanActivate(out IList<string> reasonMessages) => ActivableRules.Can(!Active, out reasonMessages, MiroLin.BL.SR.AlreadyActivated);
 	}
+
+	/// <summary>Its relations are the rows naming it as subordinate (GS_EMPLREL.SUBORDINATE_ID; the conventions gave a column of their own), saved with it: its card
+	/// also adds those naming it as manager (EmployeeVMProfile), which are saved too. Not deleted with it: an employee in a relation is refused as in use.</summary>
+	public class EmployeeNhibMap : NHibernate.Mapping.ByCode.Conformist.ClassMapping<Employee>
+	{
+		public EmployeeNhibMap() { Set(x => x.EmployeeRelations, c => { c.Key(k => k.Column("SUBORDINATE_ID")); c.Inverse(true); c.Cascade(NHibernate.Mapping.ByCode.Cascade.Persist); }, r => r.OneToMany()); }
+	}
 }
 
 namespace BRADEREX.GeneralSetup.BL

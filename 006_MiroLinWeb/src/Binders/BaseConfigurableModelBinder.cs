@@ -168,7 +168,7 @@ namespace MiroLin.Web.Binders
 				// condition's or breakdown rule's RlStepsVM: a posted row is bound as a new row of the same Id), is refilled with its posted rows: its table posts
 				// its changed and new rows only, each with IsNewRow, so its rows that are not posted are kept beside them, as a stored entity's table keeps them.
 				// A list posted whole, its rows without IsNewRow (an intercompany chart's companies and links), is bound as posted.
-				var unposted = (bindingContext.Model is IList rows && HasTableRow(bindingContext, modelName) ? rows : null)?.Cast<object>().Where(r => r is IEntity e ? !e.IsTransient() : r?.GetType().GetProperty("Id") != null).ToList();
+				var unposted = ((bindingContext.Model is IList || bindingContext.Model is IEnumerable<IEntity>) && bindingContext.Model is IEnumerable rows && HasTableRow(bindingContext, modelName) ? rows : null)?.Cast<object>().Where(r => r is IEntity e ? !e.IsTransient() : r?.GetType().GetProperty("Id") != null).ToList();
 				// The suffixed pass adds its properties to the model's type for every thread (TypeDescriptor): a bind waits for it, or
 				// another request's bind of the type took them without their metadata (KeyNotFoundException) or bound them as its own.
 				lock (SuffixedModelBinder.LookupPropertiesLockObj)
@@ -176,6 +176,9 @@ namespace MiroLin.Web.Binders
 				if (unposted != null && model is IList list)
 					foreach (var row in unposted.Where(r => !list.Contains(r) && (r is IEntity || !list.Cast<object>().Any(p => Equals(p.GetPropertyValue("Id"), r.GetPropertyValue("Id"))))))
 						list.Add(row);
+				else if (unposted != null && model is IEnumerable<IEntity> set) // a set of stored entity rows that is no table (an employee's managers)
+					foreach (var row in unposted.Where(r => !set.Contains((IEntity)r)).ToList())
+						model.GetType().GetMethod("Add").Invoke(model, new[] { row });
 				CheckForDangerousDataEvenIfValidationDisabled(controllerContext, bindingContext, model);
 				SuffixedModelBinder.Bind(controllerContext, bindingContext, model, RootType == modelType);
 				SaveEntityToExtendModel(modelType, model);

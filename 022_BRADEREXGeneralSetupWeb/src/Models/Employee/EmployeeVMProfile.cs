@@ -4,6 +4,7 @@ using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
 using MiroLin.Web.Automapper;
 using MiroLin.Web.ViewModels;
+using System.Linq;
 using System.Web;
 
 namespace BRADEREX.GeneralSetup.Web.Models.Employee
@@ -71,11 +72,18 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
                         rel.Manager = e;
                         e.EmployeeRelations.Add(rel);
                     }
+                    // A stored relation of the employee that the card no longer holds (a row removed) is deleted.
+                    foreach (var rel in EmployeeExtension.GetRelations(e).Where(r => !vm.Managers.Contains(r) && !vm.Subordinates.Contains(r)))
+                    {
+                        e.EmployeeRelations.Remove(rel);
+                        IocContainer.Get<IRepository<EmployeeRelation, long>>().Delete(rel);
+                    }
                 });
 
             // Owner is ignored on child self-maps so a mapped row keeps the parent it already has.
             CreateMap<BRADEREX.GeneralSetup.BL.Employee, BRADEREX.GeneralSetup.BL.Employee>()
                 .ForMember(e => e.Files, opt => opt.Ignore())
+                .ForMember(e => e.EmployeeRelations, opt => opt.Ignore()) // a relation's employees, each naming the relation back
                 .EqualityComparison((s, t) => s.Id == t.Id);
 
             CreateMap<BRADEREX.GeneralSetup.BL.EmployeeRelation, BRADEREX.GeneralSetup.BL.EmployeeRelation>()

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Web.Mvc;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.GeneralSetup.Web.Models.Employee;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+
+namespace BRADEREX.GeneralSetup.Web.Tests
+{
+    public partial class GridTests
+    {
+        /// <summary>Employees E, M and G, G stored as E's manager; the relation type's id.</summary>
+        private static (int e, int m, int g, int type) StoredEmployees(string tag)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var position = IocContainer.Get<IRepository<PositionType, short>>().Update(new PositionType { Code = "RP" + tag, Description = "Position" });
+                var type = IocContainer.Get<IRepository<EmployeeRelationType, int>>().Update(new EmployeeRelationType { Code = "RT" + tag, Description = "Type" });
+                var employees = new[] { "RE", "RM", "RG" }.Select(c => IocContainer.Get<IRepository<Employee, int>>().Update(new Employee { Code = c + tag, Position = position,
+                    Contact = new ContactE { Person = { Last = "Smith" } } })).ToArray();
+                IocContainer.Get<IRepository<EmployeeRelation, long>>().Update(new EmployeeRelation { Subordinate = employees[0], Manager = employees[2], RelationType = type });
+                return (employees[0].Id, employees[1].Id, employees[2].Id, type.Id);
+            }
+        }
+
+        /// <summary>The employee's edit card posted with the given fields of its relations page (its tables' rows).</summary>
+        private static void PostEmployee(int id, NameValueCollection form)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                form["id"] = form["Entity.Id"] = id.ToString();
+                var controller = OnRequest(CreateController("Common", "Employee", "Edit"), "/common/employee/edit/" + id, form);
+                var result = Call(controller, "Edit", id, Posted<EmployeeVM, int>(controller));
+                System.Web.HttpContext.Current = null;
+                Assert.IsInstanceOfType(result, typeof(RedirectResult), (result as ViewResultBase)?.ViewData["UnsuccessfulAction"] + string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)));
+            }
+        }
+
+        /// <summary>E's card posted with a new manager row (its Managers table posts its new rows with IsNewRow): stored with its type and delegation flag beside
+        /// E's other manager, and M's card draws E among its subordinates (refused: "unsaved transient instance EmployeeRelation").</summary>
+        [TestMethod]
+        public void EmployeeCard_PostedWithANewManager_StoresItBesideTheOther()
+        {
+            var (e, m, g, type) = StoredEmployees(DateTime.Now.Ticks.ToString().Substring(10));
+            PostEmployee(e, new NameValueCollection { { "Entity.Managers[0].IsNewRow", "true" }, { "Entity.Managers[0].Id", "0" }, { "Entity.Managers[0].Manager_SSL_Id", m.ToString() },
+                { "Entity.Managers[0].RelationType_SSL_Id", type.ToString() }, { "Entity.Managers[0].CanDelegateToSubordinate", "true" } });
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var stored = IocContainer.Get<IRepository<EmployeeRelation, long>>().Queryable.Where(r => r.Subordinate.Id == e).ToList();
+                CollectionAssert.AreEquivalent(new[] { m, g }, stored.Select(r => r.Manager.Id).ToArray());
+                Assert.AreEqual((type, true), (stored.Single(r => r.Manager.Id == m).RelationType.Id, stored.Single(r => r.Manager.Id == m).CanDelegateToSubordinate));
+                var card = new EmployeeVM();
+                card.Initialize(IocContainer.Get<IRepository<Employee, int>>().Get(m));
+                Assert.AreEqual(e, card.Subordinates.Single().Subordinate.Id);
+            }
+        }
+
+        /// <summary>E's card posted with its Managers table whole (its rows without IsNewRow) less G's row: G's relation is deleted, M's kept.</summary>
+        [TestMethod]
+        public void EmployeeCard_PostedWithoutARow_DeletesThatRelation()
+        {
+            var (e, m, g, type) = StoredEmployees(DateTime.Now.Ticks.ToString().Substring(10));
+            long kept;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var employees = IocContainer.Get<IRepository<Employee, int>>();
+                kept = IocContainer.Get<IRepository<EmployeeRelation, long>>().Update(new EmployeeRelation { Subordinate = employees.Get(e), Manager = employees.Get(m) }).Id;
+            }
+            PostEmployee(e, new NameValueCollection { { "Entity.Managers[0].Id", kept.ToString() }, { "Entity.Managers[0].Manager_SSL_Id", m.ToString() } });
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache();
+                Assert.AreEqual(kept, IocContainer.Get<IRepository<EmployeeRelation, long>>().Queryable.Where(r => r.Subordinate.Id == e).Select(r => r.Id).Single());
+            }
+        }
+    }
+}
