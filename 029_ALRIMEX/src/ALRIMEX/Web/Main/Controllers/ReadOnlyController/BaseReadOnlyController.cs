@@ -1570,8 +1570,9 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             FlushMode prevFlushMode = session.FlushMode;
             session.FlushMode = FlushMode.Never;
             int? denyedAvailability = GetActionsAvailability(entity, null, singleActionName);
+            var available = IsCardActionAvaible(singleActionName, denyedAvailability); // the card's actions' rights checks read too
             session.FlushMode = prevFlushMode;
-            if (IsCardActionAvaible(singleActionName, denyedAvailability))
+            if (available)
             {
                 controllerAction(entity);
                 return true;
