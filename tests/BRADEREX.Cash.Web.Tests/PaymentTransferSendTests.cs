@@ -82,6 +82,44 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A transfer sent by its send job with the rights check on, by a user of the Cash administration policy: the send stores
+        /// its banking batch, which no user may create or change (always denied), and the transfer ends Sent in it.</summary>
+        [TestMethod]
+        public void PaymentTransfer_SentByASignedInUserWithTheRightsCheckOn_IsSentInItsBatch()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var service = StartedService(tag, out var profileId, out var sender);
+            try
+            {
+                var id = SavedPaymentTransfer(tag, profileId);
+                var policies = new DefSecurityPoliciesContainer();
+                new GeneralSetup.BL.Modularity.GeneralSetupDefSecurityPolicies(policies).OnInitRole();
+                new BRADEREX.Cash.BL.Modularity.CashDefSecurityPolicies(policies).OnInitRole();
+                var send = new SCServiceSendPaymentTransfersHandlerMulti();
+                using (IocContainer.BeginScope())
+                {
+                    IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = new User { Id = sender.Entity.Id, Code = sender.Entity.Code } }; // its role not stored
+                    ALRIMEX.Web.Tests.TestSignIn.WithDefaultPolicies(policies, "GS_SIMPLESETUP_A", "GS_ACCSETUP_A", "GS_CMPSETUP_A");
+                    Assert.AreEqual("PaymentTransfer " + BL.SR.SendToBankSuccessfully, send.HandleJob(null, new HeavyJob {
+                        DataBag = send.SerializeParamsTyped(new TransactionSendTaskParams { Ids = { id } }), User = sender.Entity }, new TaskNotificationData()));
+                    IocContainer.Get<IUserSession>().CurrentUser = null;
+                }
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var transfer = IocContainer.Get<IRepository<PaymentTransfer, long>>().Get(id);
+                    Assert.AreEqual((PaymentTransactionStatus.Sent, 32), (transfer.LifecycleStatus, transfer.BankingBatch?.IdServiceJob.Length), transfer.Warnings);
+                }
+                service.Stop(); // the status read with the service stopped forgets the service's user, as the first test ends (the next test's service has another)
+                var status = new SCServiceGetPaymentTransfersStatusHandlerSingle();
+                Job(status, status.SerializeParamsTyped(new BatchTasksParams<long> { Id = id }), sender);
+            }
+            finally
+            {
+                service.Close();
+            }
+        }
+
         /// <summary>Two Ready treasury transfers between two companies' accounts are sent by their send job: the service takes them (the credited account read as the account it is) and they end Sent.</summary>
         [TestMethod]
         public void TreasuryTransfers_SentByTheSendJob_AreTakenByTheService()

@@ -12,6 +12,8 @@ using BRADEREX.Cash.BL.Setup.Payment;
 using Castle.Core.Logging;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Config;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Security.Rights;
 using MiroLin.Tools;
 using Newtonsoft.Json;
 using NHibernate.Util;
@@ -207,6 +209,10 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                 return false;
             }
 
+            // the call stores the banking batches and files itself: their create and update, always denied to a user, are the program's
+            var rights = IocContainer.Get<IFunctionalRightProcessor>();
+            using var batches = rights.TemporaryEnableRightsFor<BankingBatch>(SimpleRight<CreateRight>.Inst, SimpleRight<UpdateRight>.Inst);
+            using var files = rights.TemporaryEnableRightsFor<BankingFile>(SimpleRight<CreateRight>.Inst, SimpleRight<UpdateRight>.Inst);
             // try to read the response 
             TResult result;
             if (!TryGetResultFromResponse(httpService, out result))
