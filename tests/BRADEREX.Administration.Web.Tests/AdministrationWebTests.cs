@@ -194,6 +194,7 @@ namespace BRADEREX.Administration.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                IocContainer.Get<IUserSession>().CurrentUser = null; // the run's alerted entries are audited: no unsaved user of another test
                 var user = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = code, Name = "Alerted", Active = true });
                 var job = IocContainer.Get<MiroLin.Tech.BL.BatchTasks.IHeavyJobRepository>().Update(new MiroLin.Tech.BL.BatchTasks.HeavyJob { HandlerName = typeof(MiroLin.Tech.BL.Alerts.AlertDefinitionJobHandler).FullName });
                 var alert = new MiroLin.Tech.BL.Alerts.AlertDefinition { Code = code, ClassId = MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(User)), IsOneAlertForAllEntries = true, Job = job };
