@@ -170,6 +170,52 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A company's edit card refused by its binder (a box posted "maybe"), posted by a user without the rights of the card's actions:
+        /// the notes it posted, bound onto the stored company, are not stored (the actions' rights checks named the missing rights in a
+        /// transaction whose commit flushed them).</summary>
+        [TestMethod]
+        public void CompanyCard_RefusedEdit_ByAUserWithoutTheCardsActionsRights_LeavesTheCompanyAsStored()
+        {
+            var code = "EN" + DateTime.Now.Ticks.ToString().Substring(8);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                id = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Company" }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = CreateController("Common", "Company", "Edit");
+                controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
+                var form = controller.Request.Form;
+                form["id"] = form["Entity.Id"] = id.ToString();
+                form["Entity.Code"] = code;
+                form["Entity.Description"] = "Company";
+                form["Entity.Notes"] = "Posted";
+                form["Entity.NonResident"] = "maybe";
+                var card = Posted<Company, int>(controller);
+                FluentSecurity.SecurityConfigurator.Configure(c => { c.GetAuthenticationStatusFrom(() => true); c.GetRolesFrom(MiroLin.Web.FunctionalRights.FluentSecurityBootstrapper.UserRoles);
+                    ((MiroLin.Web.FunctionalRights.IFluentSecurityConfigurator)controller).ConfigSecurity(c); }); // the site's policies of the card's actions, the user granted none
+                new ALRIMEX.Web.Tests.SiteViews(); // the test's App.config kept once System.Web starts
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Common/Company/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                try
+                {
+                    Call(controller, "Edit", id, card);
+                }
+                finally
+                {
+                    System.Web.HttpContext.Current = null;
+                    typeof(FluentSecurity.SecurityConfiguration).GetField("_current", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null); // unconfigured again, as the other tests find it
+                }
+                Assert.IsFalse(controller.ModelState.IsValid);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(null, IocContainer.Get<IRepository<Company, int>>().Get(id).Notes);
+        }
+
         /// <summary>A currency's edit card posted to its lowercased address (the site's addresses are lowercased) stores its change onto the
         /// stored currency (its deactivation, not on the card, stays).</summary>
         [TestMethod]
