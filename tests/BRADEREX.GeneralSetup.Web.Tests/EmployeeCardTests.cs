@@ -85,5 +85,34 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Assert.AreEqual(kept, IocContainer.Get<IRepository<EmployeeRelation, long>>().Queryable.Where(r => r.Subordinate.Id == e).Select(r => r.Id).Single());
             }
         }
+
+        /// <summary>The employee's edit card as the site draws it (its own view, without the site's layout).</summary>
+        private static string DrawnEmployee(int id)
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = OnRequest(CreateController("Common", "Employee", "Edit"), "/common/employee/edit/" + id);
+                var views = (VirtualPathProviderViewEngine)new Modularity.ViewEngineFactory().GetPrecompiledViewEngine(); // the area's EmployeeCard
+                views.ViewLocationCache = DefaultViewLocationCache.Null;
+                ViewEngines.Engines.Insert(0, views);
+                var result = (MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)Call(controller, "Edit", id);
+                result.MasterName = null;
+                var page = Written(controller, result);
+                System.Web.HttpContext.Current = null;
+                return page;
+            }
+        }
+
+        /// <summary>E's card draws its manager G in its Managers table by code, with the relation type, and G's card draws E in its Subordinates table
+        /// (the Managers table drew no column; the Subordinates table, a second set of relations, was left off the card as a cycle).</summary>
+        [TestMethod]
+        public void EmployeeCards_DrawTheManagerOnTheSubordinatesCardAndTheSubordinateOnTheManagers()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            var (e, _, g, _) = StoredEmployees(tag);
+            StringAssert.Contains(DrawnEmployee(e), "[{Manager__Code: \"RG" + tag + "\",RelationType__Code: \"RT" + tag + "\"");
+            StringAssert.Contains(DrawnEmployee(g), "Subordinate__Code: \"RE" + tag + "\"");
+        }
     }
 }

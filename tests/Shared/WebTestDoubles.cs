@@ -77,6 +77,7 @@ namespace ALRIMEX.Web.Tests
         public override System.Collections.Specialized.NameValueCollection ServerVariables => _empty;
         public override string this[string key] => null;
         public override bool IsLocal => false;
+        public override HttpBrowserCapabilitiesBase Browser => new HttpBrowserCapabilitiesWrapper(new HttpBrowserCapabilities { Capabilities = new System.Collections.Hashtable { ["browser"] = "Firefox" } }); // a card's list views ask
         public override RequestContext RequestContext { get; set; }
         public override UnvalidatedRequestValuesBase Unvalidated => new TestUnvalidatedValues(QueryString, _form);
     }

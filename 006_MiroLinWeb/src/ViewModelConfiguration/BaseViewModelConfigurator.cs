@@ -959,11 +959,11 @@ namespace MiroLin.Web.ViewModelConfiguration
 			var pti = new PropertyTypeInfo(propertyMetadata.OwnerPropertyName, type);
 			// A property whose type is the configured entity itself always counts as cyclic. Any
 			// other property counts only if its type is complex and the same owner path and type
-			// pair was already recorded in ProcessedTypes during this traversal. A multi-select
+			// pair was already recorded in ProcessedTypes during this traversal. A set (a multi-select
 			// lookup or a tree view holds the ids of the entities it selects, as a single-select
-			// lookup holds one: it is never a cycle (the traversal's own define of the set would
+			// lookup holds one; a table its rows, two tables of the same rows under one owner) is never a cycle (the traversal's own define of the set would
 			// make the custom display's define of it look cyclic).
-			return BusinessEntityType == type || (isComplexType && !type.IsMultiSelectLookup() && !type.IsTreeViewEntityProperty() && ProcessedTypes.Contains(pti));
+			return BusinessEntityType == type || (isComplexType && !type.IsMultiSelectEntityProperty() && ProcessedTypes.Contains(pti));
 		}
 
 		private bool IsComplexType(PropertyDescriptor propDesc, PropertyMetadata propertyMetadata)

@@ -196,11 +196,12 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
 		private bool IsCyclicTypeDefinition(PropertyTypeInfo propertyTypeInfo, bool isComplexType)
 		{
 			// Reference to the root type is always cyclic; other types only when complex and
-			// already processed for the same path, and a multi-select lookup or a tree view (the
-			// ids of the entities it selects) never. Below an entity wrapped with its extenders, a
+			// already processed for the same path, and a set (a multi-select lookup's or a tree view's
+			// ids, a table's rows: a second set of the same rows, as an employee's managers and
+			// subordinates) never. Below an entity wrapped with its extenders, a
 			// complex reference to that entity's own type (e.g. a parent transaction) is a reference to the root.
 			var type = propertyTypeInfo.Type;
-			return this.TypeToTraverse == type || (isComplexType && !type.IsMultiSelectLookup() && !type.IsTreeViewEntityProperty() && this.ProcessedTypes.Contains(propertyTypeInfo))
+			return this.TypeToTraverse == type || (isComplexType && !type.IsMultiSelectEntityProperty() && this.ProcessedTypes.Contains(propertyTypeInfo))
 				|| (isComplexType && propertyTypeInfo.Level > 0 && this.TypeToTraverse.IsEntityWithExtenders() && this.TypeToTraverse.IsGenericType
 					&& (type == this.TypeToTraverse.GetGenericArguments()[0] || type == Extenders.TypeExtension.GetEntityTypeFromVM(this.TypeToTraverse.GetGenericArguments()[0])));
 		}

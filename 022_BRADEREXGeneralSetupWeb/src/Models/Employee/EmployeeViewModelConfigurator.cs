@@ -308,6 +308,10 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             DefineManagerField(x => x.RelationType, majorProperties, relationsTab, column++)
                 .SetSingleSelectLookup(typeof(BL.EmployeeRelationType), true);
 
+            // The table draws the columns its table fields name: the manager and the type by their codes.
+            DefineTableField(x => x.Entity.Managers, t => t.Manager.Code).SetTableField(SR.Managers, 0);
+            DefineTableField(x => x.Entity.Managers, t => t.RelationType.Code).SetTableField(SR.RelationType, 1);
+
             DefineManagerField(x => x.CanBeDelegatedBySubordinate, majorProperties, relationsTab, column++)
                 .SetDisplayName(SR.CanDelegateTo);
 
@@ -335,6 +339,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
 
             DefineSubordinateField(x => x.RelationType, majorProperties, relationsTab, column++)
                 .SetSingleSelectLookup(typeof(BL.EmployeeRelationType), true);
+
+            DefineTableField(x => x.Entity.Subordinates, t => t.Subordinate.Code).SetTableField(SR.Subordinates, 0);
+            DefineTableField(x => x.Entity.Subordinates, t => t.RelationType.Code).SetTableField(SR.RelationType, 1);
 
             DefineSubordinateField(x => x.CanDelegateToSubordinate, majorProperties, relationsTab, column++)
                 .SetDisplayName(SR.CanDelegateTo);
