@@ -168,7 +168,7 @@ namespace MiroLin.Web.Binders
 				// condition's or breakdown rule's RlStepsVM: a posted row is bound as a new row of the same Id), is refilled with its posted rows: its table posts
 				// its changed and new rows only, each with IsNewRow, so its rows that are not posted are kept beside them, as a stored entity's table keeps them.
 				// A list posted whole, its rows without IsNewRow (an intercompany chart's companies and links), is bound as posted.
-				var unposted = ((bindingContext.Model is IList || bindingContext.Model is IEnumerable<IEntity>) && bindingContext.Model is IEnumerable rows && HasTableRow(bindingContext, modelName) ? rows : null)?.Cast<object>().Where(r => r is IEntity e ? !e.IsTransient() : r?.GetType().GetProperty("Id") != null).ToList();
+				var unposted = (bindingContext.Model is IEnumerable rows && (rows is IList || rows is IEnumerable<IEntity>) && HasTableRow(bindingContext, modelName) ? rows : null)?.Cast<object>().Where(r => r is IEntity e ? !e.IsTransient() : r?.GetType().GetProperty("Id") != null).ToList();
 				// The suffixed pass adds its properties to the model's type for every thread (TypeDescriptor): a bind waits for it, or
 				// another request's bind of the type took them without their metadata (KeyNotFoundException) or bound them as its own.
 				lock (SuffixedModelBinder.LookupPropertiesLockObj)
