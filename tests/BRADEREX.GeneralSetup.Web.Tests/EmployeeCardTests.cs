@@ -86,17 +86,20 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
-        /// <summary>The employee's edit card as the site draws it (its own view, without the site's layout).</summary>
-        private static string DrawnEmployee(int id)
+        /// <summary>The employee's edit card as the site draws it (its own view, without the site's layout); with a form, as the site answers that form posted.</summary>
+        private static string DrawnEmployee(int id, NameValueCollection form = null)
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var controller = OnRequest(CreateController("Common", "Employee", "Edit"), "/common/employee/edit/" + id);
+                IocContainer.Get<ISessionHelper>().Clear(); // the request's own session, as the site's (the card's lookups are its proxies)
+                if (form != null)
+                    form["id"] = form["Entity.Id"] = id.ToString();
+                var controller = OnRequest(CreateController("Common", "Employee", "Edit"), "/common/employee/edit/" + id, form);
                 var views = (VirtualPathProviderViewEngine)new Modularity.ViewEngineFactory().GetPrecompiledViewEngine(); // the area's EmployeeCard
                 views.ViewLocationCache = DefaultViewLocationCache.Null;
                 ViewEngines.Engines.Insert(0, views);
-                var result = (MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)Call(controller, "Edit", id);
+                var result = (MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)(form == null ? Call(controller, "Edit", id) : Call(controller, "Edit", id, Posted<EmployeeVM, int>(controller)));
                 result.MasterName = null;
                 var page = Written(controller, result);
                 System.Web.HttpContext.Current = null;
@@ -113,6 +116,22 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             var (e, _, g, _) = StoredEmployees(tag);
             StringAssert.Contains(DrawnEmployee(e), "[{Manager__Code: \"RG" + tag + "\",RelationType__Code: \"RT" + tag + "\"");
             StringAssert.Contains(DrawnEmployee(g), "Subordinate__Code: \"RE" + tag + "\"");
+        }
+
+        /// <summary>E's card posted without its code and with a new manager row: refused, drawn back with its message and the posted row, nothing stored
+        /// (it answered 500: the row's relation type, a proxy, was drawn after the refusal's session had ended, "Could not initialize proxy - no Session").</summary>
+        [TestMethod]
+        public void EmployeeCard_RefusedWithANewManager_IsDrawnBackWithItsMessageAndTheRow()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            var (e, m, _, type) = StoredEmployees(tag);
+            var page = DrawnEmployee(e, new NameValueCollection { { "Entity.Code", "" }, { "Entity.Managers[0].IsNewRow", "true" }, { "Entity.Managers[0].Id", "0" },
+                { "Entity.Managers[0].Manager_SSL_Id", m.ToString() }, { "Entity.Managers[0].RelationType_SSL_Id", type.ToString() } });
+            StringAssert.Contains(page, "ErrorFieldNotNullNotEmpty");
+            StringAssert.Contains(page, "Manager__Code: \"RM" + tag + "\",RelationType__Code: \"RT" + tag + "\"");
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(1, IocContainer.Get<IRepository<EmployeeRelation, long>>().Queryable.Count(r => r.Subordinate.Id == e));
         }
     }
 }

@@ -242,12 +242,15 @@ public static class ObjectExtentions
     }
 
     /// <summary>
-    /// Unproxies the entity, each extender and any UDFs, and returns the same instance. UDFs may be
-    /// null.
+    /// Unproxies the entity, its tables' rows (a refused card's posted rows are drawn back after its session has ended, as its
+    /// own lookups are), each extender and any UDFs, and returns the same instance. UDFs may be null.
     /// </summary>
     public static IEntityWithExtenders UnproxyProperties(this IEntityWithExtenders entityWithExtenders)
     {
         entityWithExtenders.Entity.UnproxyObjectProperties();
+        foreach (var row in entityWithExtenders.Entity.GetType().GetPublicInstanceProperties().Where(p => typeof(IEnumerable<IEntity>).IsAssignableFrom(p.PropertyType))
+                     .Select(p => p.GetValue(entityWithExtenders.Entity)).OfType<IEnumerable<IEntity>>().SelectMany(rows => rows))
+            row.UnproxyObjectProperties();
         foreach (var extender in entityWithExtenders.Extenders)
         {
             extender.Value.UnproxyObjectProperties();
