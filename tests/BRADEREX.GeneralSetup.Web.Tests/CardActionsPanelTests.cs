@@ -35,5 +35,33 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 StringAssert.Contains(page, "href=\"/common/bank/DeleteSingle/" + id + "\"");
             }
         }
+
+        /// <summary>An active country's edit card offers Deactivate and not Activate (it offered both: their modes shared the card's Edit bit,
+        /// and the card's availability held no state of its record).</summary>
+        [TestMethod]
+        public void ActiveCountryEditCard_OffersDeactivateOnly()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                var countries = IocContainer.Get<IRepository<Country, string>>();
+                if (countries.Get("QA") == null)
+                    countries.Update(new Country { Id = "QA", Description = "Country with actions" });
+                var controller = OnRequest(CreateController("Common", "Country", "Edit"), "/common/country/edit/QA");
+                FluentSecurity.SecurityConfigurator.Configure(c => c.Advanced.IgnoreMissingConfiguration());
+                string page;
+                try { page = Written(controller, (ActionResult)Call(controller, "Edit", "QA")); }
+                finally
+                {
+                    System.Web.HttpContext.Current = null;
+                    IocContainer.Get<MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.IHtmlHelperContainer>().HtmlHelper = null;
+                    typeof(FluentSecurity.SecurityConfiguration).GetField("_current", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+                }
+
+                StringAssert.Contains(page, "/DeactivateEntity/QA\"");
+                Assert.IsFalse(page.Contains("/ActivateEntity/QA\""), "Activate offered on an active country's card");
+            }
+        }
     }
 }

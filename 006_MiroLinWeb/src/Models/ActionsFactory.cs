@@ -79,15 +79,15 @@ namespace MiroLin.Web.Models
 
         /// <summary>
         /// Read-only gives View; an editable new entity gives mode 1 only; an editable existing
-        /// entity or a null entity gives Edit.
+        /// entity or a null entity gives Edit. An activable record's card adds its state (WhenActive, WhenNotActive).
         /// </summary>
         public static int GetDefaultActionAvailabilityMode(object entity, bool isReadOnly)
         {
-            return (!isReadOnly
-                ? (entity != null && TypeExtensions.IsNewEntityWithExtenders(entity.GetType(), entity)
-                    ? 1
-                    : UserActionMode.Edit)
-                : UserActionMode.View);
+            if (!isReadOnly && entity != null && TypeExtensions.IsNewEntityWithExtenders(entity.GetType(), entity))
+                return 1;
+            var record = ((entity as IEntityWithExtenders)?.Entity ?? entity) as IEntityActivableModel;
+            return (isReadOnly ? UserActionMode.View : UserActionMode.Edit)
+                | (record == null ? 0 : record.Active ? AvailabilityMode.WhenActive : AvailabilityMode.WhenNotActive);
         }
     }
 }
