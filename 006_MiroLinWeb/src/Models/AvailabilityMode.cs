@@ -1,9 +1,10 @@
 namespace MiroLin.Web
 {
-    /// <summary>Bits of UserActionDescriptor.AvailabilityMode matched against the card's availability: 1 new card, Edit, View.</summary>
+    /// <summary>Bits of UserActionDescriptor.AvailabilityMode matched against the card's availability: 1 new card, View, Edit
+    /// (CardActionAvailability's InCreationMode, InReadOnlyMode, InEditMode; UserController's EDIT_AVAILABILITY).</summary>
     public static class UserActionMode
     {
-        public const int Edit = 2, View = 4;
+        public const int Edit = 4, View = 2;
     }
 
     /// <summary>Availability modes of card actions (OR-ed bit sets of UserActionMode plus state bits). Always is every card's mode
