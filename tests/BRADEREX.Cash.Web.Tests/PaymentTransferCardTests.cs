@@ -170,6 +170,41 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A sent payment transfer's Delete (its card's DeleteSingle) is refused on its status and answers the transfer's card, its view model,
+        /// with the refusal (the stored transfer itself was drawn in the view model's card: InvalidCastException drawing its lookups).</summary>
+        [TestMethod]
+        public void PaymentTransferCard_DeleteOfASentTransfer_AnswersItsCardWithTheRefusal()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (profileId, _) = CardParties(tag + "P", false, false);
+            var id = SavedPaymentTransfer(tag, profileId);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var transfer = IocContainer.Get<IRepository<PaymentTransfer, long>>().Get(id);
+                transfer.LifecycleStatus = PaymentTransactionStatus.Sent;
+                IocContainer.Get<IRepository<PaymentTransfer, long>>().Update(transfer);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = AreaController<PaymentTransferController>(typeof(PaymentTransferController), "PaymentTransfer", profileId);
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle);
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/PaymentTransfer/DeleteSingle", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+
+                controller.DeleteSingle(id);
+                System.Web.HttpContext.Current = null;
+
+                Assert.IsInstanceOfType(controller.ViewData.Model, typeof(EntityWithExtenders<Models.Payment.PaymentTransferVM, long>));
+                StringAssert.Contains(string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)), BL.SR.ErrTransactionWithStatusOtherThanToCompleteOrReadyCannotBeDeleted);
+            }
+        }
+
         /// <summary>A payment transfer's ticket printed from its list (the screen built on its view model) with a template for any type: the transfer is loaded and its number printed.</summary>
         [TestMethod]
         public void PaymentTransferList_GenerateTicket_PrintsTheTransfer()

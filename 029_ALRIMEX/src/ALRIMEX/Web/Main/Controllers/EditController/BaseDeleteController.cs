@@ -137,7 +137,7 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
                 {
                     DeleteEntity(ent);
                     return null;
-                }, ent, true),
+                }, id, true),
                 deniedAvailability => result = OnExceptionAction(id, CurrentMethod, deniedAvailability, redirectUrl));
             // With no error result, the user is redirected; the predicate tests whether the
             // redirect URL contains this id, which may point to the deleted record.

@@ -1313,15 +1313,15 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             }
             catch (ConstraintViolationExException ex)
             {
+                //Чтобы данные с сессии не считались и
+                //отобразилась ошибка об уникальности кода в карточке (the entity read again after it: a failed commit closes the session).
+                RepositoryHelper.GetSession().GetTransactionHelper().Clear();
                 IEntityWithExtenders entity = getEntity();
                 // The recovery runs inside the same exception handling, so a failure while
                 // re-reading the entity is turned into a card error rather than escaping the
                 // action.
                 return DoActionWithExceptionsHandling(() =>
                 {
-                    //Чтобы данные с сессии не считались и
-                    //отобразилась ошибка об уникальности кода в карточке.
-                    RepositoryHelper.GetSession().GetTransactionHelper().Clear();
                     EntityWithExtenders<TEntity, TId> entityWithExtenders = GetEntityById((entity.Entity as IEntity<TId>).Id);
                     ModelState.AddModelError("Entity", ex.GetMessageToDisplay(true));
                     return GetValidatedView(entityWithExtenders);
