@@ -72,6 +72,11 @@ namespace MiroLin.BL
 						}));
 					}
 				});
+				// The version (Ver) is mapped by its class: the conventional model only leaves it out of the properties. A table made
+				// before gets the column with its records at version 1, stored ones (version 0 is a record not stored yet).
+				var version = type.GetProperties().FirstOrDefault(p => inspector.IsVersion(p) && inspector.IsPersistentProperty(p));
+				if (version != null)
+					cls.Version(version, v => v.Column(c => c.Default(1)));
 				if (typeof(IEntityWithXEye).IsAssignableFrom(type))
 					cls.Filter(ShadowCopyNhibFilter.FILTER_NAME, f => f.Condition(md.PKName + " >= 0"));
 			};

@@ -75,6 +75,31 @@ namespace ALRIMEX.Host.BatchTasks.Tests
             }
         }
 
+        /// <summary>An alert set to Changed notifies an entity at its first run, and again at the run after each change of it, once per change.</summary>
+        [TestMethod]
+        public void AlertChanged_NotifiesAnEntityAgainAfterItWasChanged_OncePerChange()
+        {
+            var code = "C" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var users = IocContainer.Get<IRepository<User, int>>();
+                var user = users.Update(new User { Code = code, Name = "Alerted", Active = true });
+                var job = IocContainer.Get<IHeavyJobRepository>().Update(new HeavyJob { HandlerName = typeof(AlertDefinitionJobHandler).FullName });
+                var alert = new AlertDefinition { Code = code, ClassId = MiroLin.Tools.ClassesByIdRegistry.GetIdByTypeAsStr(typeof(User)), EntityHandle = AlertEntityHandle.Changed, IsOneAlertForAllEntries = true, Job = job };
+                alert.TargetUsers.Add(user);
+                IocContainer.Get<IRepository<AlertDefinition, int>>().Update(alert);
+                Func<int> run = () => { new AlertDefinitionJobHandler().HandleJob(null, job, new TaskNotificationData()); return IocContainer.Get<INotificationRepository>().GetUnreadUserNotifications(code).Count; };
+
+                Assert.AreEqual(1, run());
+                Assert.AreEqual(1, run());
+                user.Name = "Changed";
+                users.Update(user);
+                Assert.AreEqual(2, run());
+                Assert.AreEqual(2, run());
+            }
+        }
+
         /// <summary>The other program is a session factory on the OData service's Nhibernate.cfg.xml: it reads the entity
         /// through the shared cache before and after the host changes it.</summary>
         [TestMethod]

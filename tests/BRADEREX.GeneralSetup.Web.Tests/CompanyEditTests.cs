@@ -253,6 +253,54 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A currency's edit card opened in two tabs (both drew the same Entity.Ver): the first tab's save stands, and the
+        /// second, posted from its stale copy, is refused with the card's stale-data message and stores nothing.</summary>
+        [TestMethod]
+        public void CurrencyCard_PostedFromAStaleCopy_IsRefusedAndStoresNothing()
+        {
+            var id = "S" + DateTime.Now.Ticks.ToString().Substring(16);
+            int ver;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                var repo = IocContainer.Get<IRepository<Currency, string>>();
+                repo.Delete(repo.Queryable.Where(c => c.Id == id).ToList());
+                ver = repo.Update(new Currency { Id = id, Description = "Opened", DecimalsNumber = 2 }).Ver;
+            }
+            Assert.IsTrue(Post("First").IsValid);
+            Assert.AreEqual(MiroLin.BL.SR.StaleObjectState + Environment.NewLine + MiroLin.BL.SR.StaleObjectStateDuplicateTab,
+                Post("Second")["Entity"]?.Errors.Single().ErrorMessage);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual("First", IocContainer.Get<IRepository<Currency, string>>().Get(id).Description);
+
+            ModelStateDictionary Post(string description)
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var controller = CreateController("Common", "Currency", "Edit");
+                    controller.RouteData.DataTokens["Namespaces"] = new[] { "BRADEREX.GeneralSetup.Web.Controllers" };
+                    var form = controller.Request.Form;
+                    form["id"] = form["Entity.Id"] = id;
+                    form["Entity.Description"] = description;
+                    form["Entity.DecimalsNumber"] = "2";
+                    form["Entity.Ver"] = ver.ToString(); // the version both tabs drew
+                    System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Common/Currency/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the refused card is drawn again
+                    try
+                    {
+                        Call(controller, "Edit", id, Posted<Currency, string>(controller));
+                    }
+                    finally
+                    {
+                        System.Web.HttpContext.Current = null;
+                    }
+                    return controller.ModelState;
+                }
+            }
+        }
+
         /// <summary>An index rate's edit card (bound onto the stored index rate) posted with a yearly basis for a monthly one: its rates
         /// are rescaled to the year.</summary>
         [TestMethod]
