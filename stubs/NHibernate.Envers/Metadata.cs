@@ -183,7 +183,7 @@ namespace NHibernate.Envers.Configuration.Metadata
                    .Append("<property name=\"").Append(EnversConstants.RevType).Append("\" type=\"NHibernate.Envers.RevisionType, NHibernate.Envers\" />");
                 foreach (var p in pc.PropertyClosureIterator)
                 {
-                    if (kv.Value.Excluded.Contains(p.Name)) continue;
+                    if (kv.Value.Excluded.Contains(p.Name) || p == pc.Version) continue; // the version is not audited (Envers' default)
                     var ap = Property(xml, p.Name, p.Value);
                     if (ap != null) ae.Properties.Add(ap);
                 }
