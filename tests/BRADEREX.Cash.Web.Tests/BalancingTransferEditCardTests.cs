@@ -49,7 +49,7 @@ namespace BRADEREX.Cash.Web.Tests
                     if (edit == 1)
                         Assert.AreEqual(stored, now);
                     stored = now;
-                    (form["Entity.Id"], form["Entity.GeneralInfo.TrnNumber"]) = (stored.Id.ToString(), stored.Number);
+                    (form["Entity.Id"], form["Entity.GeneralInfo.TrnNumber"], form["Entity.Ver"]) = (stored.Id.ToString(), stored.Number, saved.Ver.ToString());
                 }
             }
         }

@@ -22,6 +22,7 @@ namespace BRADEREX.Cash.Web.Tests
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
             long id, rowId, profileId;
+            int ver;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -33,7 +34,7 @@ namespace BRADEREX.Cash.Web.Tests
                 var table = new Btc2FlowCorrespondence { Code = "BF" + tag, Description = "Table" };
                 row.Owner = table;
                 table.Correspondences.Add(row);
-                id = Save<Btc2FlowCorrespondence, long>(table).Id;
+                (id, ver) = (Save<Btc2FlowCorrespondence, long>(table).Id, table.Ver);
                 rowId = table.Correspondences.Single().Id;
                 var profile = new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
                 IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost");
@@ -42,7 +43,7 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", id.ToString() }, { "Entity.Ver", "0" }, { "Entity.Code", "BF" + tag }, { "Entity.Description", "Edited" },
+                var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", id.ToString() }, { "Entity.Ver", ver.ToString() }, { "Entity.Code", "BF" + tag }, { "Entity.Description", "Edited" },
                     { "Entity.Correspondences1[0].Id", rowId.ToString() } };
                 var name = typeof(Btc2FlowCorrespondence).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
                 var controller = SignedIn((Btc2FlowCorrespondenceController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "Btc2FlowCorrespondence", profileId, form);

@@ -41,7 +41,7 @@ namespace BRADEREX.Cash.Web.Tests
                 var name = typeof(CashBsdReport).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
                 var controller = SignedIn((ALRIMEX.Web.Main.Controllers.EditController.BaseEditController<CashBsdReport, CashBsdReport, long, Models.Reports.CashBsdReportIndexModel, Models.Reports.CashBsdReportsCardModel, CashBsdReportRights>)
                     IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashBsdReport", profileId,
-                    new System.Collections.Specialized.NameValueCollection { { "Entity.Id", id.ToString() }, { "Entity.Ver", "0" }, { "Entity.ChildEntity", "" }, { "Entity.Code", code }, { "Entity.Description", "Report" },
+                    new System.Collections.Specialized.NameValueCollection { { "Entity.Id", id.ToString() }, { "Entity.Ver", row[0] }, { "Entity.ChildEntity", "" }, { "Entity.Code", code }, { "Entity.Description", "Report" },
                         { "Entity.MainEntity", "Model" }, { "Entity.Files[0].Id", row[1] }, { "Entity.Files[0].FileStore.Id", row[2] }, { "Entity.Files[0].FileStore.Type_SSL_Id", "" } });
                 controller.RouteData.DataTokens["Namespaces"] = new[] { typeof(Controllers.BankAccountAnalysisController).Namespace }; // as the area's route names it
                 controller.RouteData.Values["id"] = id.ToString(); // posted to its own address, as the site posts it

@@ -134,7 +134,7 @@ namespace BRADEREX.Cash.Web.Tests
         public void CommissionCard_NewStepPostedAlone_IsStoredBesideItsSteps()
         {
             var tag = DateTime.Now.Ticks.ToString().Substring(8);
-            int id;
+            int id, ver;
             long profileId;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -143,11 +143,11 @@ namespace BRADEREX.Cash.Web.Tests
                 var commission = new Commission { Code = "M" + tag, Description = "Transfer fee", FlowSubcategory = subcategory, Currency = eur, Fees = CommissionFeeType.Amount };
                 commission.AmountSteps.Add(new RateStep { Rate = 0.01m, Ceiling = 100m });
                 commission.AmountSteps.Add(new RateStep { Rate = 0.02m });
-                (id, profileId) = (Save<Commission, int>(commission).Id, profile);
+                (id, ver, profileId) = (Save<Commission, int>(commission).Id, commission.Ver, profile);
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                Assert.IsTrue(PostCard<Commission, Controllers.CommissionController>("Commission", profileId, new System.Collections.Specialized.NameValueCollection { { "id", id.ToString() }, { "Entity.Id", id.ToString() }, { "Entity.Ver", "0" },
+                Assert.IsTrue(PostCard<Commission, Controllers.CommissionController>("Commission", profileId, new System.Collections.Specialized.NameValueCollection { { "id", id.ToString() }, { "Entity.Id", id.ToString() }, { "Entity.Ver", ver.ToString() },
                     { "Entity.Code", "M" + tag }, { "Entity.AmountSteps[0].Id", "0" }, { "Entity.AmountSteps[0].IsNewRow", "true" }, { "Entity.AmountSteps[0].Rate", "0.015" }, { "Entity.AmountSteps[0].Ceiling", "500" } }, (c, card) => c.Edit(id, card)));
             using (IocContainer.BeginScope())
                 CollectionAssert.AreEquivalent(new decimal?[] { 100m, 500m, null }, IocContainer.Get<IRepository<Commission, int>>().Queryable.Single(c => c.Code == "M" + tag).AmountSteps.Select(s => s.Ceiling).ToList());

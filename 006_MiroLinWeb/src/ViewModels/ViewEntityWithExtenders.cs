@@ -148,9 +148,9 @@ namespace MiroLin.Web.ViewModels
             TId id = source.Entity.Id;
 
             IEntityWithExtenders dbEntity;
-            // A default Id, or version 0 of a record not stored (this version maps no version column: every record's is 0),
-            // means the record is not stored yet, so a blank template with every extender is used.
-            if (EqualityComparer<TId>.Default.Equals(default(TId), id) || (source.Entity as EntityVersioned<TId>)?.Ver == 0 && RepositoryHelper.Get(modelType, id) == null)
+            // A default Id or version 0 means the record is not stored yet, so a blank template
+            // with every extender is used.
+            if (EqualityComparer<TId>.Default.Equals(default(TId), id) || (source.Entity as EntityVersioned<TId>)?.Ver == 0)
             {
                 dbEntity = RepositoryHelper.CreateNewTemplateWithAllExtenders(modelType);
             }

@@ -721,11 +721,12 @@ namespace BRADEREX.Cash.BL.Data
             new FieldRestoreConfig<CashFlow, CfReposCont>(false, false, t => t.ModificationDateTime,
                 (cf, _, __) => cf.ModificationDateTime = DateTimeHelper.UtcNow),
             new FieldRestoreConfig<CashFlow, CfReposCont>(false, false, t => t.ModifiedBy,
-                (cf, _, __) => cf.ModifiedBy = null)
-            // (no Ver entry: this version maps no version column, so NHibernate knows no Ver property)
+                (cf, _, __) => cf.ModifiedBy = null),
+            new FieldRestoreConfig<CashFlow, CfReposCont>(false, false, t => t.Ver, (cf, _, __) => cf.Ver = 1)
         };
         /// <summary>
-        /// Restore settings for user-defined field values.
+        /// Restore settings for user-defined field values. Ver is reset to 1 when a deleted value
+        /// is rebuilt.
         /// </summary>
         private static readonly FieldRestoreConfig<CashFlowUDF, CfReposCont>[] _cfUdfCachedFields =
         {
@@ -740,6 +741,8 @@ namespace BRADEREX.Cash.BL.Data
                 (cf, _, f) => cf.ValueNum = (decimal?) f),
             new FieldRestoreConfig<CashFlowUDF, CfReposCont>(true, true, t => t.ValueStr,
                 (cf, _, f) => cf.ValueStr = (string) f),
+            new FieldRestoreConfig<CashFlowUDF, CfReposCont>(false, false, t => t.Ver,
+                (cf, _, __) => cf.Ver = 1),
         };
 
         /// <summary>
