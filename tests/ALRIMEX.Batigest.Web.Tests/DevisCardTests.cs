@@ -21,6 +21,7 @@ namespace ALRIMEX.Batigest.Web.Tests
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // System.Web started, the test's settings kept
             var code = "L" + DateTime.Now.Ticks.ToString().Substring(8);
             long id, changed;
+            int ver;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -29,9 +30,9 @@ namespace ALRIMEX.Batigest.Web.Tests
                 devis.Lignes.Add(new DevisLigne { NumLig = 1, Libelle = "Kept" });
                 devis.Lignes.Add(new DevisLigne { NumLig = 2, Libelle = "Before" });
                 devis = IocContainer.Get<IRepository<Devis, long>>().Update(devis);
-                (id, changed) = (devis.Id, devis.Lignes.Single(l => l.NumLig == 2).Id);
+                (id, changed, ver) = (devis.Id, devis.Lignes.Single(l => l.NumLig == 2).Id, devis.Ver);
             }
-            PostChangedAndNewLine<Devis, DevisController>("Devis", id, code, "Entity.Lignes", changed, (c, card) => c.Edit(id, card));
+            PostChangedAndNewLine<Devis, DevisController>("Devis", id, ver, code, "Entity.Lignes", changed, (c, card) => c.Edit(id, card));
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -43,7 +44,7 @@ namespace ALRIMEX.Batigest.Web.Tests
 
         /// <summary>A stored record's edit card posted to its own address with its table's (at <paramref name="table"/>) changed line and a new
         /// line, bound as the site binds it: the save answers its redirect.</summary>
-        private static void PostChangedAndNewLine<T, TController>(string name, long id, string code, string table, long changed, Func<TController, EntityWithExtenders<T, long>, ActionResult> edit)
+        private static void PostChangedAndNewLine<T, TController>(string name, long id, int ver, string code, string table, long changed, Func<TController, EntityWithExtenders<T, long>, ActionResult> edit)
             where T : class, IEntity<long> where TController : Controller
         {
             using (IocContainer.BeginScope())
@@ -54,7 +55,7 @@ namespace ALRIMEX.Batigest.Web.Tests
                 controller.RouteData.Values["id"] = id.ToString(); // posted to its own address
                 var form = controller.Request.Form;
                 form["Entity.Id"] = id.ToString();
-                form["Entity.Ver"] = "0";
+                form["Entity.Ver"] = ver.ToString(); // the version its card draws
                 form["Entity.Code"] = code;
                 form["Entity.Date"] = "5/1/2024";
                 form[table + "[0].Id"] = changed.ToString();

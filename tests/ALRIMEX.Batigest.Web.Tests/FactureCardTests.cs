@@ -20,6 +20,7 @@ namespace ALRIMEX.Batigest.Web.Tests
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // System.Web started, the test's settings kept
             var code = "F" + DateTime.Now.Ticks.ToString().Substring(8);
             long id, changed;
+            int ver;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
@@ -28,9 +29,9 @@ namespace ALRIMEX.Batigest.Web.Tests
                 facture.Frais.Lignes.Add(new FactureFraisLigne { NumLig = 1, Libelle = "Kept" });
                 facture.Frais.Lignes.Add(new FactureFraisLigne { NumLig = 2, Libelle = "Before" });
                 facture = IocContainer.Get<IRepository<Facture, long>>().Update(facture);
-                (id, changed) = (facture.Id, facture.Frais.Lignes.Single(l => l.NumLig == 2).Id);
+                (id, changed, ver) = (facture.Id, facture.Frais.Lignes.Single(l => l.NumLig == 2).Id, facture.Ver);
             }
-            PostChangedAndNewLine<Facture, FactureController>("Facture", id, code, "Entity.Frais.Lignes", changed, (c, card) => c.Edit(id, card));
+            PostChangedAndNewLine<Facture, FactureController>("Facture", id, ver, code, "Entity.Frais.Lignes", changed, (c, card) => c.Edit(id, card));
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {

@@ -35,10 +35,13 @@ namespace BRADEREX.Administration.Web.Tests
             var code = "SE" + DateTime.Now.Ticks.ToString().Substring(8);
             PostCard<ScheduleVM, int, ScheduleController>("Schedule", new NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code }, { "Entity.Description", "Cut-off" },
                 { "Entity.DateConditions[0].Id", "0" }, { "Entity.DateConditions[0].IsNewRow", "true" }, { "Entity.DateConditions[0].Title", "Day" } }, (c, e) => c.Create(e));
-            int id;
+            int id, ver;
             using (IocContainer.BeginScope())
-                id = IocContainer.Get<IRepository<Schedule, int>>().Queryable.Single(s => s.Code == code).Id;
-            PostCard<ScheduleVM, int, ScheduleController>("Schedule", new NameValueCollection { { "id", id.ToString() }, { "Entity.Id", id.ToString() }, { "Entity.Ver", "0" }, { "Entity.Code", code },
+            {
+                var stored = IocContainer.Get<IRepository<Schedule, int>>().Queryable.Single(s => s.Code == code);
+                (id, ver) = (stored.Id, stored.Ver);
+            }
+            PostCard<ScheduleVM, int, ScheduleController>("Schedule", new NameValueCollection { { "id", id.ToString() }, { "Entity.Id", id.ToString() }, { "Entity.Ver", ver.ToString() }, { "Entity.Code", code },
                 { "Entity.Description", "Edited" } }, (c, e) => c.Edit(id, e));
             using (IocContainer.BeginScope())
             {

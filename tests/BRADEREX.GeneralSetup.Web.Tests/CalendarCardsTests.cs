@@ -48,14 +48,14 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         public void CalendarCard_EditPostedWithoutRows_StoresItAndKeepsItsDay()
         {
             var code = "CE" + DateTime.Now.Ticks.ToString().Substring(8);
-            int id;
+            int id, ver;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<IUserSession>().CurrentUser = null;
                 var calendar = new Calendar { Code = code, Description = "Holidays" };
                 calendar.SpecialDays.Add(new SpecialDay { Description = "Christmas", Date = new DateTime(2024, 12, 25) });
-                id = IocContainer.Get<IRepository<Calendar, int>>().Update(calendar).Id;
+                (id, ver) = (IocContainer.Get<IRepository<Calendar, int>>().Update(calendar).Id, calendar.Ver);
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -63,7 +63,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 var controller = CreateController("Common", "Calendar", "Edit");
                 var form = controller.Request.Form;
                 form["id"] = form["Entity.Id"] = id.ToString();
-                form["Entity.Ver"] = "0";
+                form["Entity.Ver"] = ver.ToString();
                 form["Entity.Code"] = code;
                 form["Entity.Description"] = "Edited";
                 Call(controller, "Edit", id, Posted<CalendarVM, int>(controller));

@@ -16,12 +16,13 @@ namespace BRADEREX.GeneralSetup.Web.Tests
         public void CompanyCard_SavesTheEditedCompany()
         {
             var code = "EC" + DateTime.Now.Ticks.ToString().Substring(8);
-            int id;
+            int id, ver;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
-                id = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Company before" }).Id;
+                var company = IocContainer.Get<IRepository<Company, int>>().Update(new Company { Code = code, Description = "Company before" });
+                (id, ver) = (company.Id, company.Ver);
             }
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -29,6 +30,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 IocContainer.Get<ISessionHelper>().Evict1stLevelCacheByType<Company>(); // the edit's request loads the company anew
                 var posted = IocContainer.Get<IRepository<Company, int>>().CreateNewTemplateWithAllExtenders();
                 posted.Entity.Id = id;
+                posted.Entity.Ver = ver; // the version its card draws
                 posted.Entity.Code = code;
                 posted.Entity.Description = "Company after";
                 var controller = CreateController("Common", "Company", "Edit");
