@@ -32,6 +32,7 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // the card's request reads the structure anew, as the site's next request does
                 var controller = AreaController<CashGridStructureController>(typeof(CashGridStructureController), "CashGridStructure", profileId);
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
                 System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/CashGridStructure/Edit", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
