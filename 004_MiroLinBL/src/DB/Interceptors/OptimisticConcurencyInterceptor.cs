@@ -23,6 +23,20 @@ namespace MiroLin.BL.DB.Interceptors
       base.SetSession(session);
     }
 
+    /// <summary>
+    /// A record at version 0 is new by its key, as without a version: a reference given by its key alone (a card's lookup,
+    /// an OData client's) is the stored record of a generated key, and of an assigned key the database holds.
+    /// </summary>
+    public override bool? IsTransient(object entity)
+    {
+      if (!(entity is IEntityVersioned versioned) || versioned.Ver != 0)
+        return base.IsTransient(entity);
+      var session = IocContainer.Get<ISessionHelper>().GetSessionImplementation();
+      var persister = session.GetEntityPersister(null, entity);
+      var id = persister.GetIdentifier(entity);
+      return id == null || (persister.EntityMetamodel.IdentifierProperty.UnsavedValue.IsUnsaved(id) ?? session.PersistenceContext.GetDatabaseSnapshot(id, persister) == null);
+    }
+
     public override bool OnFlushDirty(object entity, object id, object[] currentState, object[] previousState,
     string[] propertyNames, IType[] types)
     {
