@@ -17,15 +17,16 @@ namespace MiroLin.Web.ViewModelConfiguration
         {
             // Lazy creation is not locked, so two threads may each build a cache and one is
             // discarded.
-            // Filled on first use with the extender configurators of the inspected assemblies, keyed by their extender type.
+            // Filled on first use with the extender configurators of the inspected assemblies (an extender's, an extender view model's), keyed by their extender type.
             get { return _extConfiguratorsTypes ?? (_extConfiguratorsTypes = FillExtConfiguratorsTypes(new SimpleCache<Type, Type>($"{nameof(ViewModelConfigurators)}#_extConfiguratorsTypes", true))); }
             internal set { _extConfiguratorsTypes = value; }
         }
 
         private static SimpleCache<Type, Type> FillExtConfiguratorsTypes(SimpleCache<Type, Type> cache)
         {
-            foreach (var t in MiroLin.BL.Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract && !t.IsGenericType && t.GetGenericSubclassLike(typeof(ExtenderVMConfigurator<,>)) != null))
-                cache.TryAdd(t.GetGenericSubclassLike(typeof(ExtenderVMConfigurator<,>)).GetGenericArguments()[0], t);
+            Type Configured(Type t) => (t.GetGenericSubclassLike(typeof(ExtenderVMConfigurator<,>)) ?? t.GetGenericSubclassLike(typeof(VMExtenderConfigurator<,,,>)))?.GetGenericArguments()[0];
+            foreach (var t in MiroLin.BL.Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract && !t.IsGenericType && Configured(t) != null))
+                cache.TryAdd(Configured(t), t);
             return cache;
         }
 

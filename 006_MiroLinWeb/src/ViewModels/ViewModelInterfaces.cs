@@ -9,8 +9,8 @@ namespace MiroLin.Web.ViewModels
 	/// <summary>The deactivation form of a main entity.</summary>
 	public interface IDeactivationMainViewModel<TEntity> : IVMwithExtenders<TEntity>, IViewModel<TEntity>, IEntityActivableModel, IDeactivationInit, IDeactivationUdf { }
 
-	/// <summary>The deactivation form of an extender of TVM2Extend.</summary>
-	public interface IDeactivationExtenderViewModel<TVM2Extend, TEntity> : IVMExtender<TVM2Extend, TEntity>, IViewModel<TEntity>, IEntityActivableModel, IDeactivationInit { }
+	/// <summary>The deactivation form of an extender of TVM2Extend, drawn on TVM2Extend's form in place of the extender.</summary>
+	public interface IDeactivationExtenderViewModel<TVM2Extend, TEntity> : IVMExtender<TVM2Extend, TEntity>, IViewModel<TEntity>, IEntityActivableModel, IDeactivationInit, ICustomExtender<TVM2Extend> { }
 
 	/// <summary>The configurator of the deactivation form TDeactivationViewModel.</summary>
 	public interface IDeactivationMainViewModelConfigurator<TDeactivationViewModel> : IViewModelConfigurator { }

@@ -83,7 +83,7 @@ namespace ALRIMEX.Web.Main
 			});
 			Model.AddAllTypesRegistrator(reg =>
 			{
-				reg.BasedOn(typeof(IViewModel<>)).If(f => f.IsGenericType == false && f.IsAbstract == false).WithServiceSelf().WithServiceSelect((t, b) => t.GetInterfaces().Where(i => i.IsGenericTypeOf(typeof (IDeactivationMainViewModel<>)))).LifestyleTransient();
+				reg.BasedOn(typeof(IViewModel<>)).If(f => f.IsGenericType == false && f.IsAbstract == false).WithServiceSelf().WithServiceSelect((t, b) => t.GetInterfaces().Where(i => i.IsGenericTypeOf(typeof (IDeactivationMainViewModel<>)) || i.IsGenericTypeOf(typeof (ICustomExtender<>)))).LifestyleTransient();
 			});
 			// The filter model store lives per web request, so state kept in it does not carry
 			// across requests.
