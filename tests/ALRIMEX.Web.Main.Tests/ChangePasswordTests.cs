@@ -16,7 +16,7 @@ using MiroLin.Tech.BL.Users;
 
 namespace ALRIMEX.Web.Main.Tests
 {
-    /// <summary>The signed-in user's own password change (UserAccountController.ChangePassword).</summary>
+    /// <summary>The signed-in user's own password change (UserAccountController.ChangePassword), and his sign-out.</summary>
     [TestClass]
     public class ChangePasswordTests
     {
@@ -73,6 +73,30 @@ namespace ALRIMEX.Web.Main.Tests
                 Assert.AreEqual("ChangePasswordSuccess", changed.RouteValues["action"]);
                 Assert.IsTrue(service.ValidateUser(code, "New-pass1", false, out _, out _));
                 Assert.IsFalse(service.ValidateUser(code, "Old-pass1", false, out _, out _));
+            }
+        }
+
+        /// <summary>A signed-in cookie whose session has ended (no current user) is sent to LogOff by the site's check (AuthCheckFilter),
+        /// which lets LogOff run, to sign out (it sent LogOff to itself again and again).</summary>
+        [TestMethod]
+        public void SignedInCookieWithoutItsSession_LogOffRuns()
+        {
+            using (IocContainer.BeginScope())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null; // a new session
+                var http = new SignedInHttpContext(new Uri("http://localhost/useraccount/logoff")) { User = new GenericPrincipal(new GenericIdentity("SIGNINTEST"), new string[0]) };
+                var route = new RouteData();
+                route.Values["controller"] = "UserAccount";
+                route.Values["action"] = "LogOff";
+                var request = new RequestContext(http, route);
+                http.Request.RequestContext = request;
+                var controller = new ControllerContext(request, (UserAccountController)new NextControllerFactory().CreateController(request, "UserAccount"));
+                var context = new ActionExecutingContext(controller, new ReflectedControllerDescriptor(typeof(UserAccountController)).FindAction(controller, "LogOff"),
+                    new System.Collections.Generic.Dictionary<string, object>());
+
+                new MiroLin.Web.ActionFilters.AuthCheckFilterAttribute().OnActionExecuting(context);
+
+                Assert.IsNull(context.Result);
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Security.Principal;
 using System.Web.Mvc;
 using MiroLin.Tech.BL.Users;
+using MiroLin.Web.ActionFilters;
 using MiroLin.Web.Controllers.BaseController;
 using ALRIMEX.Web.Main.Models.AuthenticationModel;
 
@@ -42,6 +43,8 @@ namespace ALRIMEX.Web.Main.Controllers.Authentication
             return View(model);
         }
 
+        /// <summary>Also a signed-in cookie whose session has ended, which the sign-in check (AuthCheckFilter) sends here.</summary>
+        [SkipAuthCheck]
         public ActionResult LogOff()
         {
             FormsService.SignOut();
