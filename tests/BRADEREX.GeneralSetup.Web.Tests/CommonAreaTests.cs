@@ -175,6 +175,34 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A currency's edit card read by its code in lowercase, as the site's addresses write it (the Apply's redirect), draws the
+        /// stored currency: the action takes the code as stored (it read the lowercase code: EntityNotFound).</summary>
+        [TestMethod]
+        public void CurrencyEditCard_ReadByItsLowercaseCode_DrawsTheCurrency()
+        {
+            var tag = DateTime.Now.Ticks.ToString("X");
+            var code = "M" + tag.Substring(tag.Length - 2);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = code, Description = "Lowercase " + tag, DecimalsNumber = 2 });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = OnRequest(CreateController("Common", "Currency", "Edit"), "/common/currency/edit/" + code.ToLowerInvariant());
+                var edit = new ReflectedActionDescriptor(controller.GetType().GetMethods().First(m => m.Name == "Edit" && m.GetParameters().Length == 1), "Edit",
+                    new ReflectedControllerDescriptor(controller.GetType()));
+                // the route's id, as the site's invoker binds it, handed to the controller's own filter before the action
+                var action = new ActionExecutingContext(controller.ControllerContext, edit, new System.Collections.Generic.Dictionary<string, object> { ["id"] = controller.RouteData.Values["id"] });
+                ((IActionFilter)controller).OnActionExecuting(action);
+
+                StringAssert.Contains(Written(controller, (ActionResult)Call(controller, "Edit", action.ActionParameters["id"])), "Lowercase " + tag);
+                System.Web.HttpContext.Current = null;
+            }
+        }
+
         /// <summary>The company's create card posted without its code is refused with the party validator's message on the code
         /// (the company had no validator: the save went to the database, which refused the null code).</summary>
         [TestMethod]

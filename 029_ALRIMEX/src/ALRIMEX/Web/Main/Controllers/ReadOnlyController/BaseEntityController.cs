@@ -41,6 +41,23 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             return entityType;
         }
 
+        /// <summary>
+        /// A record keyed by a code (a currency, a country) is read by its code as stored, whatever the case of the address's id:
+        /// the site writes its addresses in lowercase (routes.LowercaseUrls) and the database may tell case apart.
+        /// </summary>
+        protected override void OnActionExecuting(System.Web.Mvc.ActionExecutingContext filterContext)
+        {
+            if (typeof(TId) == typeof(string) && filterContext?.ActionParameters.TryGetValue("id", out var id) == true && id is string code)
+            {
+                var lower = code.ToLowerInvariant();
+                var stored = IocContainer.Get<ISessionHelper>().DoInTransaction(type => ((IQueryable<IEntity<string>>)RepositoryHelper.GetRepositoryByType(type).Queryable)
+                    .Where(e => e.Id.ToLower() == lower).Select(e => e.Id).ToList(), EntityType);
+                if (stored.Count > 0 && !stored.Contains(code))
+                    filterContext.ActionParameters["id"] = stored[0];
+            }
+            base.OnActionExecuting(filterContext);
+        }
+
         protected IList<ConfigurationProfileItem> GetCurrentUserProfileItems()
         {
             return IocContainer.Get<IUserSession>().CurrentUser.Entity.GetCurrentUserProfiles().Select(p => new ConfigurationProfileItem
