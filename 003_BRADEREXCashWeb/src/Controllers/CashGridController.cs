@@ -6,6 +6,7 @@ using System.Web.Mvc;
 using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Modularity;
 using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.BL.Setup.AutoRec;
 using BRADEREX.Cash.Web.Models.CashGrid;
 using BRADEREX.GeneralSetup.BL;
 using MiroLin.BL;
@@ -39,8 +40,9 @@ namespace BRADEREX.Cash.Web.Controllers
         }
 
         /// <summary>
-        /// Creates the flows the periodic dialog posts, in its account's currency, and answers them; a simulation stores
-        /// none.
+        /// Creates the flows the periodic dialog posts, in its account's currency, and answers them with their fees; a
+        /// simulation stores none. The repository saves each flow's fees (and their balance watermarks) as it makes them:
+        /// the flows are made and saved in one transaction, which a simulation rolls back.
         /// </summary>
         [HttpPost]
         public JsonResult CreatePeriodicFlows(PeriodicDialogModel periodicModel, bool simulate)
@@ -49,16 +51,38 @@ namespace BRADEREX.Cash.Web.Controllers
             var flowCode = string.IsNullOrEmpty(periodicModel.FlowCode) ? null : IocContainer.Get<IRepository<FlowCode, int>>().Get(int.Parse(periodicModel.FlowCode, CultureInfo.InvariantCulture));
             var budgetCode = string.IsNullOrEmpty(periodicModel.BudgetCode) ? null : IocContainer.Get<IRepository<BudgetCode, int>>().Get(int.Parse(periodicModel.BudgetCode, CultureInfo.InvariantCulture));
             var repository = IocContainer.Get<ICashFlowRepository>();
-            var flows = repository.GeneratePeriodicFlows(account, flowCode, budgetCode, account?.Master.Currency, periodicModel.Status, periodicModel.Amount,
-                periodicModel.StartDate, periodicModel.EndDate, periodicModel.FlowsNumber, periodicModel.Frequency, periodicModel.IncludeFirst);
-            if (!simulate)
-                IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
-                {
-                    foreach (var flow in flows)
-                        repository.Update(flow);
-                });
             var models = new List<CashFlowModel>();
-            ViewModelHelper.Mapper.Map(flows, models);
+            var sessionHelper = IocContainer.Get<ISessionHelper>();
+            var stored = false;
+            sessionHelper.BeginTransaction();
+            try
+            {
+                var flows = repository.GeneratePeriodicFlows(account, flowCode, budgetCode, account?.Master.Currency, periodicModel.Status, periodicModel.Amount,
+                    periodicModel.StartDate, periodicModel.EndDate, periodicModel.FlowsNumber, periodicModel.Frequency, periodicModel.IncludeFirst);
+                if (!simulate)
+                    // The flows have their fees: the save of a new flow adds none in this context (as for the flows whose
+                    // fees the automatic reconciliation makes).
+                    using (IocContainer.Get<IOprnContext>().AddContext(CashReconciliationContext.AutoReconciliation))
+                        foreach (var flow in flows)
+                            repository.Update(flow);
+                foreach (var flow in flows)
+                {
+                    // The map leaves a flow's fees to its caller.
+                    var model = ViewModelHelper.Mapper.Map<CashFlowModel>(flow);
+                    model.Fees = flow.Fees.Select(fee => ViewModelHelper.Mapper.Map<CashFlowModel>(fee)).ToList();
+                    models.Add(model);
+                }
+                if (!simulate)
+                {
+                    sessionHelper.CommitTransaction();
+                    stored = true;
+                }
+            }
+            finally
+            {
+                if (!stored)
+                    sessionHelper.RollbackTransaction();
+            }
             return Json(new { Flows = models });
         }
 
