@@ -105,8 +105,28 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.AreEqual(PaymentTransactionStatus.ToComplete, IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag).LifecycleStatus);
         }
 
-        /// <summary>PaymentParties and a profile for the card; a bare account (debit or credit) is another of its owner's, without identifier.</summary>
-        private static (long profileId, (long Debit, long Credit, int Company, int Supplier, int Type) parties) CardParties(string tag, bool bareDebit, bool bareCredit)
+        /// <summary>A new payment transfer card whose debit account's identifier is not valid for its format (it has none: a warning of the payment setup's, tagged "Warnings"),
+        /// posted on from the dialog: stored ToComplete with the warning's text in Warnings and among the stored warnings, as an edit stores them (Warnings kept the
+        /// "PaymentTransferValidation" rules' text only, and a new record's warnings were not stored).</summary>
+        [TestMethod]
+        public void PaymentTransferCard_NewPastASetupWarning_IsStoredWithItsText()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (profileId, parties) = CardParties(tag, true, false, "D" + tag);
+
+            Assert.IsTrue(PostedCard(tag, profileId, parties, true).Saved);
+            using (IocContainer.BeginScope())
+            {
+                var saved = IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag);
+                Assert.AreEqual(PaymentTransactionStatus.ToComplete, saved.LifecycleStatus);
+                StringAssert.Contains(saved.Warnings, BL.SR.ErrValueShouldBeValid);
+                StringAssert.Contains(IocContainer.Get<MiroLin.Tech.BL.Warnings.IEntityWarningsRepository>().GetWarningsForEntityAsString(typeof(PaymentTransfer), saved.Id.ToString()), BL.SR.ErrValueShouldBeValid);
+            }
+        }
+
+        /// <summary>PaymentParties and a profile for the card; a bare account (debit or credit) is another of its owner's, without identifier (or the debit one with
+        /// <paramref name="debitIdentifier"/>, not valid for the format it has not).</summary>
+        private static (long profileId, (long Debit, long Credit, int Company, int Supplier, int Type) parties) CardParties(string tag, bool bareDebit, bool bareCredit, string debitIdentifier = null)
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -116,6 +136,8 @@ namespace BRADEREX.Cash.Web.Tests
                 if (bareDebit)
                 {
                     acc2Cash = new Account2Cash { Master = new Account { Code = "D" + tag, Description = "Account", AccOwner = company, Branch = ((Account)acc2Cash.Master).Branch, Currency = acc2Cash.Master.Currency } };
+                    if (debitIdentifier != null)
+                        ((Account)acc2Cash.Master).Identifiers.Add(new BankAccountIdentifierC { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = debitIdentifier });
                     IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = (Account)acc2Cash.Master }.AddExtender(acc2Cash));
                 }
                 if (bareCredit)

@@ -11,7 +11,8 @@ namespace MiroLin.Tech.BL.Validation
 {
     /// <summary>
     /// Validation manager that keeps the results of the optional rules as the entity's warnings: each optional
-    /// validation replaces the stored warnings (EntityWarning rows, HasWarnings) of a persistent entity.
+    /// validation replaces the stored warnings (EntityWarning rows, HasWarnings) of a persistent entity; a new entity's are
+    /// stored when it is (it has no id before).
     /// </summary>
     public class EntityWithWarningsValidationManager<T, TId> : EntityValidationManager<T, TId> where T : class, IEntity<TId>
     {
@@ -36,6 +37,7 @@ namespace MiroLin.Tech.BL.Validation
         {
             if (entity is IEntityWithWarnings withWarnings)
                 withWarnings.HasWarnings = false;
+            NewEntitiesWarnings().Remove(entity);
             if (!entity.IsTransient())
                 WarningsRepository.Value.Delete(StoredWarnings(entity).ToList());
         }
@@ -50,6 +52,26 @@ namespace MiroLin.Tech.BL.Validation
                 withWarnings.HasWarnings = true;
             if (!entity.IsTransient())
                 WarningsRepository.Value.Update(new EntityWarning { EntityType = entity.GetTypeUnproxied(), EntityId = EntityIdStr(entity), Warning = warning });
+            else
+                NewEntitiesWarnings()[entity] = warning;
+        }
+
+        /// <summary>The warnings of the new entities validated in the session: each is stored when its entity is (it has no id before).</summary>
+        private static Dictionary<IEntity, string> NewEntitiesWarnings()
+        {
+            var session = IocContainer.Get<ISessionHelper>();
+            if (!(session.GetDataFromCache(typeof(EntityWithWarningsValidationManager<T, TId>).FullName) is Dictionary<IEntity, string> warnings))
+                session.AddDataToCache(typeof(EntityWithWarningsValidationManager<T, TId>).FullName, warnings = new Dictionary<IEntity, string>());
+            return warnings;
+        }
+
+        static EntityWithWarningsValidationManager()
+        {
+            TransactionEvents.OnInserted += entity =>
+            {
+                if (entity is T && NewEntitiesWarnings().TryGetValue(entity, out var warning))
+                    IocContainer.Get<IEntityWarningsRepository>().Update(new EntityWarning { EntityType = entity.GetTypeUnproxied(), EntityId = EntityIdStr(entity), Warning = warning });
+            };
         }
 
         protected static string GetWarningsString(IEnumerable<IValidationResult> validationResults, Func<IValidationResult, bool> filter)

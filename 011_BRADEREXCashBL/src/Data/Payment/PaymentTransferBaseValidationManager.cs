@@ -165,7 +165,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             {
                 return;
             }
-            var warning = GetWarningsString(validationResults, vr => vr.MatchTags.Contains(OPTIONAL_VALIDATION_TAG) || vr.MatchTags.Contains(_blOptionalValidationTag));
+            var warning = GetWarningsString(validationResults, vr => vr.MatchTags.Any(tags.Contains) || vr.MatchTags.Contains(_blOptionalValidationTag));
 
             var trn = (T)entity;
             // Appends to existing warnings rather than replacing them.
