@@ -227,6 +227,48 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A payment transfer stored ToComplete past its warning, its flow with its fee (a flow whose parent is the transfer's), is deleted from its card with its
+        /// flows (it was judged by the save's rules, refused on its warning; past them its fee was left pointing at the deleted flow: foreign key violation).</summary>
+        [TestMethod]
+        public void PaymentTransferCard_DeleteOfAToCompleteTransferWithItsFee_DeletesItWithItsFlows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (profileId, parties) = CardParties(tag, false, true);
+            Assert.IsTrue(PostedCard(tag, profileId, parties, true).Saved);
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var transfer = IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag);
+                var flow = transfer.CashFlows.Single();
+                id = transfer.Id;
+                Save<CashFlow, long>(new CashFlow { Account = flow.Account, FlowCode = flow.FlowCode, IsDebit = true, Amount = 12.5m, TrnAmount = 12.5m, TrnCurrency = flow.TrnCurrency,
+                    TrnDate = flow.TrnDate, ValueDate = flow.ValueDate, Description = "Fee " + tag, ParentFlow = flow });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = AreaController<PaymentTransferController>(typeof(PaymentTransferController), "PaymentTransfer", profileId);
+                var routes = new System.Web.Routing.RouteCollection();
+                ALRIMEX.Web.Main.App_Start.RouteConfig.RegisterRoutes(routes);
+                controller.Url = new UrlHelper(controller.ControllerContext.RequestContext, routes);
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle);
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/PaymentTransfer/DeleteSingle", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+
+                controller.DeleteSingle(id);
+                System.Web.HttpContext.Current = null;
+
+                Assert.AreEqual("", string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage + e.Exception?.Message)));
+            }
+            using (IocContainer.BeginScope())
+            {
+                Assert.IsNull(IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.SingleOrDefault(t => t.Id == id));
+                Assert.IsFalse(IocContainer.Get<IRepository<CashFlow, long>>().Queryable.Any(f => f.Description == "Fee " + tag));
+            }
+        }
+
         /// <summary>A payment transfer's ticket printed from its list (the screen built on its view model) with a template for any type: the transfer is loaded and its number printed.</summary>
         [TestMethod]
         public void PaymentTransferList_GenerateTicket_PrintsTheTransfer()

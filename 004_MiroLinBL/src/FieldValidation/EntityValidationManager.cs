@@ -10,8 +10,8 @@ using NHibernate.Validator.Engine;
 namespace MiroLin.BL.FieldValidation
 {
 	/// <summary>
-	/// Validates entities of one type through <see cref="IValidator"/>. Exclusive tags run only the rules carrying
-	/// those tags; otherwise untagged rules run too. Optional (warning) rules run on top; when skipped they are processed but not returned.
+	/// Validates entities of one type through <see cref="IValidator"/>. Exclusive tags (a delete's) run only the rules carrying
+	/// those tags; otherwise untagged rules run too, and optional (warning) rules on top; when skipped they are processed but not returned.
 	/// </summary>
 	public class EntityValidationManager<TEntity, TId> : IEntityValidationManager<TEntity, TId> where TEntity : class, IEntity<TId>
 	{
@@ -33,7 +33,7 @@ namespace MiroLin.BL.FieldValidation
 		public IReadOnlyCollection<IValidationResult> Validate(IEntity entity, object[] tags, bool isExcludedTags = false)
 		{
 			var results = isExcludedTags ? Validator.ValidationResultsFor(entity, tags) : WithUntagged(Validator.ValidationResultsFor(entity), tags);
-			return OnAfterValidate(entity, tags, isExcludedTags, WithOptional(entity, tags, results));
+			return OnAfterValidate(entity, tags, isExcludedTags, isExcludedTags ? results : WithOptional(entity, tags, results));
 		}
 
 		public IReadOnlyCollection<IValidationResult> ValidateWithoutChildren(IEntity entity, object[] tags, bool isExclusiveTags = false)

@@ -323,6 +323,7 @@ namespace BRADEREX.Cash.BL.Data
             {
                 RemoveFee(entityWithExtenders.Entity);
                 RemoveIntercoFlows(entityWithExtenders.Entity);
+                Delete(entityWithExtenders.Entity.Fees.ToList()); // its other fees go with it (else still pointing at it)
                 base.DeleteEntityImpl(entityWithExtenders);
             }, entityWithExtenders.Entity.Account, 100, 5000, 300, () => SR.Account + " (" + SR.Code + " = '" + entityWithExtenders.Entity.Account.Master.Code + "')");
         }
