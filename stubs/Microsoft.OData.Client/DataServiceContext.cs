@@ -56,12 +56,20 @@ namespace Microsoft.OData.Client
                 var entity = change.Value;
                 var set = _sets[entity];
                 var path = change.Key == "POST" ? set : set + "(" + KeyOf(entity) + ")";
-                var answer = Send(new HttpMethod(change.Key), path, JObject.FromObject(entity, Json).ToString());
+                var body = JObject.FromObject(entity, Json);
+                // An update carries the entity's own values: not its navigation properties (the client sends links apart), nor a null collection (it refuses one).
+                if (change.Key == "PATCH")
+                    foreach (var p in entity.GetType().GetProperties().Where(p => IsEntity(p.PropertyType) || IsList(p.PropertyType) && (IsEntity(p.PropertyType.GetGenericArguments().FirstOrDefault()) || p.GetValue(entity) == null)))
+                        body.Remove(p.GetCustomAttribute<OriginalNameAttribute>()?.OriginalName ?? p.Name);
+                var answer = Send(new HttpMethod(change.Key), path, body.ToString());
                 if (!string.IsNullOrWhiteSpace(answer))
                     using (var reader = new JsonTextReader(new System.IO.StringReader(answer))) Json.Populate(reader, entity);
                 if (MergeOption == MergeOption.NoTracking) _sets.Remove(entity);
             }
         }
+
+        private static bool IsEntity(Type type) => type != null && typeof(BaseEntityType).IsAssignableFrom(type) && (type.IsDefined(typeof(KeyAttribute), true) || type.GetProperty("Id") != null);
+        private static bool IsList(Type type) => type != typeof(string) && type != typeof(byte[]) && typeof(System.Collections.IEnumerable).IsAssignableFrom(type);
 
         private static string KeyOf(object entity)
         {

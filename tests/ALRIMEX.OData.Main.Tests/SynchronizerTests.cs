@@ -70,8 +70,26 @@ namespace ALRIMEX.OData.Main.Tests
                     StringAssert.Contains(first, set + ": 1 created, 0 updated.", first);
                     StringAssert.Contains(second, set + ": 0 created, 0 updated.", second);
                 }
-                StringAssert.Contains(first, "AccountFormat: 0 created, 1 updated.", first); // linked by code, its country from IXNEDOR
+                StringAssert.Contains(first, "AccountFormat: 0 created, 1 updated.", first); // linked by code (not to IXNEDOR's country: an update sends no navigation property)
                 StringAssert.Contains(second, "AccountFormat: 0 created, 0 updated.", second);
+                // Changed in the service (as on the site), each record with lists is updated back by the next run, what its mapping leaves out (the branch's
+                // net address) kept as stored (the branch's update sent its lists as null: refused); the run after changes nothing.
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    Change<BRADEREX.GeneralSetup.BL.Bank, int>(b => b.Code == bank, b => b.Description = "Changed");
+                    Change<BRADEREX.GeneralSetup.BL.BankBranch, int>(b => b.Code == branch, b => { b.Description = "Changed"; b.NetAddresses.Add(new BRADEREX.GeneralSetup.BL.NetAddressBB
+                        { Owner = b, Address = "www.example.org", Type = IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.NetAddressType, short>>().Queryable.First() }); });
+                    Change<BRADEREX.GeneralSetup.BL.BankBranchContact, long>(c => c.Branch.Code == branch, c => c.Contact.Department = "Changed");
+                    Change<BRADEREX.GeneralSetup.BL.Company, int>(c => c.Code == company, c => c.Description = "Changed");
+                }
+                var (third, fourth) = (Synchronize(), Synchronize());
+                StringAssert.DoesNotMatch(third + fourth, new System.Text.RegularExpressions.Regex("Error:"), third + fourth);
+                foreach (var set in new[] { "Bank", "BankBranchDto", "BankBranchContactDto", "CompanyDto" })
+                {
+                    StringAssert.Contains(third, set + ": 0 created, 1 updated.", third);
+                    StringAssert.Contains(fourth, set + ": 0 created, 0 updated.", fourth);
+                }
                 foreach (var (set, filter, description) in new[] { ("Currency", "Id eq '" + ccy, "Currency " + ccy), ("Country", "Id eq '" + cty, "Country " + cty),
                     ("Bank", "Code eq '" + bank, "Bank " + bank), ("BankBranchDto", "Code eq '" + branch, "Branch " + branch), ("CompanyDto", "Code eq '" + company, "Company " + company) })
                 {
@@ -83,8 +101,9 @@ namespace ALRIMEX.OData.Main.Tests
                     var saved = IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.Company, int>>().Queryable.Single(c => c.Code == company);
                     Assert.AreEqual((cty, ccy, "DEFAULT", "D" + _tag), (saved.Country.Id, saved.Country.Currency.Id, saved.CountryRegion.Code, saved.Identifiers.Single().Identifier.IdentifierCode));
                     var acc = IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.Account, long>>().Queryable.Single(a => a.Code == account);
-                    Assert.AreEqual((company, branch, ccy, format, cty), (acc.AccOwner.Code, acc.Branch.Code, acc.Currency.Id, acc.Format.Code, acc.Format.Country.Id));
+                    Assert.AreEqual((company, branch, ccy, format), (acc.AccOwner.Code, acc.Branch.Code, acc.Currency.Id, acc.Format.Code));
                     CollectionAssert.AreEquivalent(new[] { "FR7630004ABC12345678", "30004ABC12345678" }, acc.Identifiers.Select(i => i.Value).ToArray());
+                    Assert.AreEqual("www.example.org", IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.BankBranch, int>>().Queryable.Single(b => b.Code == branch).NetAddresses.Single().Address);
                 }
             }
             finally
@@ -93,6 +112,14 @@ namespace ALRIMEX.OData.Main.Tests
                 ixnedor.Close();
                 File.Delete(data);
             }
+        }
+
+        private static void Change<T, TId>(System.Linq.Expressions.Expression<System.Func<T, bool>> which, System.Action<T> change) where T : class, IEntity<TId> where TId : System.IEquatable<TId>
+        {
+            var repository = IocContainer.Get<IRepository<T, TId>>();
+            var entity = repository.Queryable.Single(which);
+            change(entity);
+            repository.Update(entity);
         }
 
         /// <summary>One run on a thread of its own, in a scope and a transaction, as a job runs.</summary>
