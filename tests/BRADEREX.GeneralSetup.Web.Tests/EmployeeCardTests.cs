@@ -133,5 +133,28 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 Assert.AreEqual(1, IocContainer.Get<IRepository<EmployeeRelation, long>>().Queryable.Count(r => r.Subordinate.Id == e));
         }
+
+        /// <summary>E's card posted without its code and with its stored manager row's flag changed: refused, and the row stays as stored, also after a
+        /// later read of the request (the refused save left the posted row changed in the session, and that read's commit wrote it).</summary>
+        [TestMethod]
+        public void EmployeeCard_RefusedWithAStoredRowChanged_LeavesTheRowAsStored()
+        {
+            var (e, _, g, type) = StoredEmployees(DateTime.Now.Ticks.ToString().Substring(10));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var row = IocContainer.Get<IRepository<EmployeeRelation, long>>().Queryable.Single(r => r.Subordinate.Id == e).Id;
+                IocContainer.Get<ISessionHelper>().Clear();
+                var form = new NameValueCollection { { "id", e.ToString() }, { "Entity.Id", e.ToString() }, { "Entity.Code", "" }, { "Entity.Managers[0].Id", row.ToString() },
+                    { "Entity.Managers[0].Manager_SSL_Id", g.ToString() }, { "Entity.Managers[0].RelationType_SSL_Id", type.ToString() }, { "Entity.Managers[0].CanDelegateToSubordinate", "true" } };
+                var controller = OnRequest(CreateController("Common", "Employee", "Edit"), "/common/employee/edit/" + e, form);
+                Call(controller, "Edit", e, Posted<EmployeeVM, int>(controller));
+                System.Web.HttpContext.Current = null;
+                Assert.IsFalse(controller.ModelState.IsValid, "refused");
+                IocContainer.Get<IRepository<Employee, int>>().GetWithExtenders(e); // the request's next read
+                IocContainer.Get<ISessionHelper>().Clear();
+                Assert.IsFalse(IocContainer.Get<IRepository<EmployeeRelation, long>>().Get(row).CanDelegateToSubordinate);
+            }
+        }
     }
 }

@@ -147,6 +147,11 @@ namespace MiroLin.Web.ViewModels
 
             TId id = source.Entity.Id;
 
+            // The mapping back reads through repositories, whose transactions commit: it runs without flushing (the stored record's read too: the
+            // card's rows are bound onto the session's stored ones), so that only the save writes what the card posts, and a refused save nothing.
+            var sessionHelper = IocContainer.Get<ISessionHelper>();
+            var prevFlushMode = sessionHelper.FlushMode;
+            sessionHelper.FlushMode = NHibernate.FlushMode.Never;
             IEntityWithExtenders dbEntity;
             // A default Id or version 0 means the record is not stored yet, so a blank template
             // with every extender is used.
@@ -163,19 +168,12 @@ namespace MiroLin.Web.ViewModels
                 dbEntity = RepositoryHelper.GetWithExtenders(modelType, id);
             }
 
-            if (dbEntity == null)
-                return null;
-
             // Built with the runtime model type rather than T, because modelType is only known at
             // run time.
-            IViewEntityWithExtenders<TId> ret =
+            IViewEntityWithExtenders<TId> ret = dbEntity == null ? null :
                 (IViewEntityWithExtenders<TId>) Activator.CreateInstance(typeof(ViewEntityWithExtenders<,>).MakeGenericType(modelType, typeof(TId)));
             
-            // The mapping back reads through repositories, whose transactions commit: it runs without flushing, so that only the save writes what the card posts.
-            var sessionHelper = IocContainer.Get<ISessionHelper>();
-            var prevFlushMode = sessionHelper.FlushMode;
-            sessionHelper.FlushMode = NHibernate.FlushMode.Never;
-            ret.Inititalize(dbEntity, source);
+            ret?.Inititalize(dbEntity, source);
             sessionHelper.FlushMode = prevFlushMode;
 
             return ret;
