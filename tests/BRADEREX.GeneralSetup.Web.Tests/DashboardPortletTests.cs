@@ -43,5 +43,27 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                     frame.GridData.Select(r => Convert.ToInt32(r.GetType().GetField(nameof(IEntity.Id)).GetValue(r))).ToArray()); // the rows' Id field
             }
         }
+
+        /// <summary>The banks' list saved to favourites on a dashboard: a new links portlet, its link stored under it (it was stored without its
+        /// portlet, which the portlet's collection alone named, so the portlet listed none).</summary>
+        [TestMethod]
+        public void BankList_SavedToFavorites_IsListedUnderItsPortlet()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var page = BankPage("SaveGridLinkToFavorites");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(page, new MiroLin.Web.Logging.ControllerLogger());
+                var dashboard = IocContainer.Get<IRepository<Dashboard, long>>().Update(new Dashboard { Name = "Favourites", Columns = 1,
+                    Profile = IocContainer.Get<IRepository<UserProfile, long>>().Get(_profileId) });
+                StringAssert.Contains(((ContentResult)page.SaveGridLinkToFavorites(0, dashboard.Id)).Content, "succeed");
+
+                IocContainer.Get<ISessionHelper>().Clear(); // read as stored
+                var portlet = IocContainer.Get<IRepository<Dashboard, long>>().Get(dashboard.Id).Portlets.Single();
+                StringAssert.StartsWith(portlet.Links.Single().ReferenceTaskId.ToLowerInvariant(), "common/bank#");
+            }
+        }
     }
 }
