@@ -102,7 +102,7 @@ public static class EntityTreeBuilder
 		tree[key] = items;
 		foreach (var p in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
 		{
-			if (!p.CanRead || p.GetIndexParameters().Length > 0 || MappingConvention.IsMemberNotMapped(p)) continue;
+			if (!p.CanRead || p.GetIndexParameters().Length > 0 || MappingConvention.IsMemberNotMapped(p) || EntityTreeHelper.IsExcludedFromTreeAlways(p, p.Name)) continue;
 			var (isCollection, itemType) = MappingConvention.IsCollectionAndItemsType(p.PropertyType);
 			var isEntity = typeof(IEntity).IsAssignableFrom(isCollection ? itemType : p.PropertyType);
 			if (isCollection && (!withCollections || !isEntity)) continue;

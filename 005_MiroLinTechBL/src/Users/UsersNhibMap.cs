@@ -1,4 +1,5 @@
 using MiroLin.BL;
+using MiroLin.BL.EntityConfiguration;
 using MiroLin.Tech.BL.Security;
 using NHibernate.Mapping.ByCode;
 using NHibernate.Mapping.ByCode.Conformist;
@@ -31,6 +32,7 @@ namespace MiroLin.Tech.BL.Users
             this.NotMapped(x => x.OldPassword);
             this.NotMapped(x => x.NewPassword);
             this.NotMapped(x => x.NewPassword2);
+            this.ExcludeFromTreeAlways(x => x.PasswordHash);
         }
     }
 

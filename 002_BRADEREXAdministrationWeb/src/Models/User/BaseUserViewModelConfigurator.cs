@@ -63,6 +63,8 @@ namespace BRADEREX.Administration.Web.Models.User
 			var p1 = Define(e => e.Entity.OldPassword).SetUIHint("Password").SetDisplayName(SR.CurrentPassword);
 			var p2 = Define(e => e.Entity.NewPassword).SetUIHint("Password").SetDisplayName(IsForInsert ? SR.Password : SR.NewPassword);
 			var p3 = Define(e => e.Entity.NewPassword2).SetUIHint("Password").SetDisplayName(SR.ConfirmPassword);
+			// The stored hash is no field of the card (the save keeps the stored one).
+			Define(e => e.Entity.PasswordHash).SetToSkip();
 			// Read-only cards show no password inputs. Inserting needs only the new password and
 			// its confirmation. Editing also asks for the current password.
 			if (IsReadOnly || isCsMembershipProvider)
