@@ -47,6 +47,31 @@ namespace BRADEREX.Cash.Web.Tests
             Assert.IsFalse(drawn.ToString().Contains("Extenders[0].Value.Owner."));
         }
 
+        /// <summary>Its deactivation posted with the account unticked and its Cash settings left active is refused: the card answers again with
+        /// the refusal's message (it answered NullReferenceException: a posted extender form has no Master), and both stay active.</summary>
+        [TestMethod]
+        public void AccountWithCashSettings_PartialDeactivation_AnswersTheCardWithTheRefusal()
+        {
+            long id = 0;
+            AccountDeactivationCard((controller, result) =>
+            {
+                id = ((EntityWithExtenders<AccountDeactivationViewModel, long>)controller.ViewData.Model).Entity.Id;
+                var posted = new EntityWithExtenders<AccountDeactivationViewModel, long> { Entity = new AccountDeactivationViewModel { Id = id } };
+                posted.Extenders[typeof(Models.Accounts.Account2CashDeactivationViewModel)] = new Models.Accounts.Account2CashDeactivationViewModel { Id = id, Active = true };
+
+                var answer = controller.GetType().GetMethods().Single(m => m.Name == "Deactivate" && m.GetParameters().Single().ParameterType == posted.GetType()).Invoke(controller, new object[] { posted });
+
+                Assert.IsNotInstanceOfType(answer, typeof(JsonResult));
+                StringAssert.Contains(controller.ModelState["Entity"].Errors.Single().ErrorMessage, "You must successfully deactivate all extenders for deactivation");
+            });
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                Assert.IsTrue(IocContainer.Get<IRepository<Account, long>>().Get(id).Active);
+                Assert.IsTrue(IocContainer.Get<IRepository<Account2Cash, long>>().Get(id).Active);
+            }
+        }
+
         /// <summary>An account with its Cash settings, and its deactivation card as the site's controller factory answers Common/Account/Deactivate/id.</summary>
         private static void AccountDeactivationCard(Action<Controller, ActionResult> card)
         {

@@ -32,13 +32,13 @@ namespace RALRENEX.Web.Tests
     /// <summary>The Batigest area as the site loads it (Startup's container and controller factory); needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     /// <summary>The DI area's controllers as the site joins them (its controller factory); needs PostgreSQL on 127.0.0.1:55432 (App.config).</summary>
     [TestClass]
-    public class DIWebTests
+    public partial class DIWebTests
     {
         [ClassInitialize]
         public static void Init(TestContext _)
         {
             LifeStyleConfigurer.Instance = new ThreadLifeStyleConfigurer();
-            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.GeneralSetup.Web,BRADEREX.AccAuthorization.BL,BRADEREX.AccAuthorization.Web");
+            Model.AssembliesToInspect = Model.CreateFilterBasedOnNameParts(ConfigProvider.TenantsConfig.BLModules + ",MiroLin.Web,ALRIMEX.Web.Main,BRADEREX.GeneralSetup.Web,BRADEREX.Cash.Web,BRADEREX.AccAuthorization.BL,BRADEREX.AccAuthorization.Web");
             Model.InitializeContainer();
             typeof(Startup).GetMethod("RegisterWebComponents", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Model.Components });
             using (IocContainer.BeginScope())

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Web.Mvc;
+using MiroLin.Web.ViewModelConfiguration.Metadata;
 
 namespace MiroLin.Web
 {
@@ -18,6 +19,9 @@ namespace MiroLin.Web
 			// or a template's own field (its prefix, as _CashGridRows names it): the property its metadata describes.
 			var metadata = string.IsNullOrEmpty(propertyName) ? null
 				: propertyName == viewData.TemplateInfo.HtmlFieldPrefix ? viewData.ModelMetadata : ModelMetadata.FromStringExpression(propertyName, viewData);
+			// An extender's field ("Extenders[1].Value.X": the extenders are keyed by type, which the view data's path does not index) by the card's metadata.
+			if (metadata?.ContainerType == null && !string.IsNullOrEmpty(propertyName))
+				metadata = viewData.ModelMetadata.GetPropertyMetadata(propertyName, true);
 			var property = metadata?.ContainerType == null ? null : TypeDescriptor.GetProperties(metadata.ContainerType).Find(metadata.PropertyName, true);
 			if (property == null) return null;
 			return property.Attributes.OfType<TAttribute>().FirstOrDefault()

@@ -314,10 +314,10 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             }
             catch (Exception e)
             {
-                // Positions in this list follow Extenders.Values. Null extenders become
+                // Positions in this list follow Extenders.Values. Null extenders (and a posted extender form, which has no Master) become
                 // typeof(Object) so the indices stay aligned with the posted Extenders[i] fields.
                 var extenderTypes = entity.Extenders.Values
-                    .Select(x => x?.Master.GetType() ?? typeof(Object))
+                    .Select(x => x?.Master?.GetType() ?? typeof(Object))
                     .ToList();
                 if (e.InnerException is ValidationException valEx)
                 {
