@@ -13,20 +13,23 @@ using ALRIMEX.Web.Tests;
 
 namespace BRADEREX.GeneralSetup.Web.Tests
 {
-    /// <summary>The bank list's import by structure: the file posted from its dialog, then its job run as the batch-task host runs it.</summary>
+    /// <summary>A list's import by structure (banks, currencies): the file posted from its dialog, then its job run as the batch-task host runs it.</summary>
     public partial class GridTests
     {
         /// <summary>Posts the lines to the bank list's ImportByStruct with a structure of Code and Description, runs the job it saves; the incoming file.</summary>
-        private static IncomingFile ImportBanks(string lines)
+        private static IncomingFile ImportBanks(string lines) => Import("Bank", typeof(Bank), lines, nameof(Bank.Code), nameof(Bank.Description));
+
+        /// <summary>Posts the lines to the list's ImportByStruct with a structure of the paths, runs the job it saves; the incoming file.</summary>
+        private static IncomingFile Import(string screen, Type entityType, string lines, params string[] paths)
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
-                var structure = new Structure { Code = "IMP" + DateTime.Now.Ticks, EntityType = typeof(Bank), UsedIn = StructureUsageType.Import, Active = true };
-                structure.Fields.Add(new StructureRowField { Owner = structure, Order = 0, Path = nameof(Bank.Code), FieldType = StructureFieldType.Property });
-                structure.Fields.Add(new StructureRowField { Owner = structure, Order = 1, Path = nameof(Bank.Description), FieldType = StructureFieldType.Property });
+                var structure = new Structure { Code = "IMP" + DateTime.Now.Ticks, EntityType = entityType, UsedIn = StructureUsageType.Import, Active = true };
+                for (int i = 0; i < paths.Length; i++)
+                    structure.Fields.Add(new StructureRowField { Owner = structure, Order = i, Path = paths[i], FieldType = StructureFieldType.Property });
                 var structId = IocContainer.Get<IRepository<Structure, long>>().Update(structure).Id;
-                var controller = CreateController("Common", "Bank", "ImportByStruct");
+                var controller = CreateController("Common", screen, "ImportByStruct");
                 var user = IocContainer.Get<IUserSession>().CurrentUser.Entity;
                 user.Code = "IMP" + DateTime.Now.Ticks;
                 IocContainer.Get<IRepository<User, int>>().Update(user); // the job's user is stored
@@ -99,6 +102,33 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             {
                 Assert.AreEqual(2, IocContainer.Get<IRepository<Bank, int>>().Queryable.Count(b => b.Code.StartsWith(code)));
                 Assert.AreEqual(2, IocContainer.Get<IRepository<ImportReject2SBy, long>>().Queryable.Single(r => r.Master.IncomingFile.Id == file.Id).Master.LineNumber);
+            }
+        }
+
+        /// <summary>The file: a line of a stored currency after a stored line (the file, flushed by that line's refused transaction,
+        /// was refused as stale at the end: the job failed, nothing recorded), its reject naming the stored code.</summary>
+        [TestMethod]
+        public void CurrencyList_ImportByStructure_RejectsTheStoredCodeAfterAStoredLine_AndRecordsTheCounts()
+        {
+            var code = DateTime.Now.Ticks.ToString().Substring(11, 2);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "Q" + code, Description = "Stored", DecimalsNumber = 2 });
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // stored, not in the job's session (the host's)
+            }
+            var file = Import("Currency", typeof(Currency), "W" + code + ";Imp W;2\nQ" + code + ";Again;2\nY" + code + ";Imp Y;2",
+                nameof(Currency.Id), nameof(Currency.Description), nameof(Currency.DecimalsNumber));
+
+            Assert.AreEqual(IncomingFileState.ImportedWithRejects, file.FileState);
+            Assert.AreEqual(2, file.NumberOfEntitiesImported);
+            Assert.AreEqual(1, file.NumberOfEntitiesRejected);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                Assert.AreEqual("Stored", IocContainer.Get<IRepository<Currency, string>>().Get("Q" + code).Description);
+                var reason = IocContainer.Get<IRepository<ImportReject, long>>().Queryable.Single(r => r.IncomingFile.Id == file.Id).Reasons.Single().Description;
+                Assert.AreEqual(string.Format(MiroLin.BL.SR.Suchalreadyexists, "Id"), reason);
             }
         }
     }

@@ -37,6 +37,7 @@ namespace MiroLin.Tech.BL.ExportImport
             var session = IocContainer.Get<ISessionHelper>();
             var repository = RepositoryHelper.GetRepositoryByType(structure.EntityType);
             var lines = Encoding.UTF8.GetString(file.FileStore.GetContentPrepared()).Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+            int imported = 0, rejected = 0; // counted apart: the file, left unchanged in its session, is not flushed by the lines' transactions
             using (FileImportHelper.RejectsRightsON())
             {
                 for (int i = 0; i < lines.Length; i++)
@@ -50,8 +51,10 @@ namespace MiroLin.Tech.BL.ExportImport
                         invalid = repository.ValidateEntity(entity).FirstOrDefault();
                         if (invalid != null)
                             throw new ValidationException(invalid.Message);
+                        if (entity is IEntityWithNaturalId && repository.Get(((IEntity)entity).Id) != null) // as the card refuses it: saved, it would be taken for the stored record
+                            throw new ValidationException(string.Format(MiroLin.Tools.Cult.Inv(), MiroLin.BL.SR.Suchalreadyexists, "Id"));
                         session.DoInTransaction(() => session.Save(entity)); // its own: a line the database refuses is a reject too (the next transaction starts on a new session)
-                        file.NumberOfEntitiesImported++;
+                        imported++;
                     }
                     catch (Exception ex)
                     {
@@ -66,10 +69,12 @@ namespace MiroLin.Tech.BL.ExportImport
                         reject.Reasons.Add(new ImportRejectReason { Owner = reject, Level = ImportErrorLevel.Error, PropertyName = invalid?.PropertyName, Description = ex.Message });
                         reject.ReasonsHash = RejectsReimportHelper.GetReasonsHash(reject);
                         IocContainer.Get<IRepository<ImportReject, long>>().Update(rejectWithExtenders);
-                        file.NumberOfEntitiesRejected++;
+                        rejected++;
                     }
                 }
             }
+            file.NumberOfEntitiesImported = imported;
+            file.NumberOfEntitiesRejected = rejected;
             file.FileState = file.NumberOfEntitiesRejected == 0 ? IncomingFileState.Imported : IncomingFileState.ImportedWithRejects;
             files.Update(file);
             return $"Imported: {file.NumberOfEntitiesImported}, rejected: {file.NumberOfEntitiesRejected}";
