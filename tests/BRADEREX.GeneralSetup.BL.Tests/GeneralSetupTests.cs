@@ -73,6 +73,31 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>The list's JSON export of an account read anew (its references not loaded: they were left out, and its import failed
+        /// validation), imported under a new code.</summary>
+        [TestMethod]
+        public void Account_ExportedToJson_ImportedUnderANewCode_IsStored()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                id = Save<Account, long>(new Account { Code = "J" + tag, Description = "Exported", AccOwner = Save<Company, int>(new Company { Code = "J" + tag, Description = "Company" }),
+                    Branch = Save<BankBranch, int>(new BankBranch { Code = "J" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "J" + tag, Description = "Bank" }) }),
+                    Currency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 }) }).Id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var json = MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ExportEntitiesJSON(typeof(Account), new[] { id });
+                var model = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModel { ContainerType = typeof(Account).FullName, HasCodes = true };
+                model.Items[id.ToString()] = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModelItem { Code = "J" + tag, ActionForEntity = ImportActionEnum.New, NewCode = "K" + tag };
+                MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ImportEntitiesJSON(typeof(Account), json, model, new MiroLin.Tech.BL.ExportImport.Excel.ImportContext());
+                Assert.AreEqual("J" + tag, IocContainer.Get<IRepository<Account, long>>().Queryable.Single(a => a.Code == "K" + tag).AccOwner.Code,
+                    string.Join("; ", model.Items.Values.SelectMany(i => i.ImportErrorMessages)));
+            }
+        }
+
         /// <summary>A company's groups are those whose link table holds it, as a bank's (its Groups was mapped a one-to-many on the
         /// group's table: it read none).</summary>
         [TestMethod]

@@ -19,7 +19,7 @@ namespace MiroLin.BL.Serialization
         /// (10: "yyyy-MM-dd", 19: "yyyy-MM-ddTHH:mm:ss").
         /// </summary>
         public static JsonSerializerSettings GetSettings(List<ErrorEventArgs> errors, bool ignoreLoops = true, bool ignoreEagerLoadingLists = false,
-            int dateTimeIsoFormat = 0, bool indented = false, bool ignoreNulls = false, bool enumsAsStrings = false, bool isoDates = false)
+            int dateTimeIsoFormat = 0, bool indented = false, bool ignoreNulls = false, bool enumsAsStrings = false, bool isoDates = false, bool referencesByKey = false)
         {
             var settings = new JsonSerializerSettings
             {
@@ -27,7 +27,7 @@ namespace MiroLin.BL.Serialization
                 Formatting = indented ? Formatting.Indented : Formatting.None,
                 NullValueHandling = ignoreNulls ? NullValueHandling.Ignore : NullValueHandling.Include,
                 DateFormatHandling = isoDates ? DateFormatHandling.IsoDateFormat : DateFormatHandling.MicrosoftDateFormat,
-                ContractResolver = ignoreEagerLoadingLists ? new LoadedOnlyContractResolver() : new DefaultContractResolver(),
+                ContractResolver = ignoreEagerLoadingLists ? new LoadedOnlyContractResolver { ReferencesByKey = referencesByKey } : new DefaultContractResolver(),
                 Error = (s, e) =>
                 {
                     errors?.Add(e);
@@ -80,16 +80,41 @@ namespace MiroLin.BL.Serialization
             public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) => throw new NotSupportedException();
         }
 
-        /// <summary>Writes only what is loaded: lazy collections and proxies not yet fetched are left out.</summary>
+        /// <summary>Writes only what is loaded: lazy collections and proxies not yet fetched are left out; with ReferencesByKey a
+        /// reference read through a proxy is written by its key (its Id, and its Code), as an import reads a reference.</summary>
         private class LoadedOnlyContractResolver : DefaultContractResolver
         {
+            public bool ReferencesByKey { get; set; }
+
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
             {
                 var property = base.CreateProperty(member, memberSerialization);
+                if (ReferencesByKey && typeof(IEntity).IsAssignableFrom(property.PropertyType))
+                    property.ValueProvider = new ReferenceByKeyValueProvider(property.ValueProvider);
                 var provider = property.ValueProvider;
                 property.ShouldSerialize = o => NHibernateUtil.IsInitialized(provider.GetValue(o));
                 return property;
             }
+        }
+
+        private class ReferenceByKeyValueProvider : IValueProvider
+        {
+            private readonly IValueProvider _provider;
+
+            public ReferenceByKeyValueProvider(IValueProvider provider) => _provider = provider;
+
+            public object GetValue(object target)
+            {
+                var value = _provider.GetValue(target);
+                if (!(value is NHibernate.Proxy.INHibernateProxy proxy))
+                    return value;
+                var key = new Dictionary<string, object> { [nameof(IEntity.Id)] = proxy.HibernateLazyInitializer.Identifier };
+                if (value is IEntityWithCode withCode)
+                    key[nameof(IEntityWithCode.Code)] = withCode.Code;
+                return key;
+            }
+
+            public void SetValue(object target, object value) => _provider.SetValue(target, value);
         }
     }
 }

@@ -88,7 +88,7 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
             if (ids == null) throw new ArgumentNullException(nameof(ids));
             if (storage == null) throw new ArgumentNullException(nameof(storage));
             storage.AddManyExt(typeof(T), ids.Select(id => Repo.GetWithExtenders(id, EagerLoadingMode.CascadeDetails)).Where(e => e != null).Select(PrepareEntityWithExtendersForJsonExport).ToList());
-            return JSONImportExportHelper.Serialize(storage);
+            return JSONImportExportHelper.Serialize(storage, true);
         }
 
         protected virtual EntityWithExtenders<T, TId> PrepareEntityWithExtendersForJsonExport(EntityWithExtenders<T, TId> entity) => entity;
@@ -245,8 +245,9 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
         private static readonly ConcurrentDictionary<Type, Type> _subclasses = new ConcurrentDictionary<Type, Type>();
         private static readonly Lazy<Type[]> _concreteTypes = new Lazy<Type[]>(() => MiroLin.BL.Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract).ToArray());
 
-        public static string Serialize(JSONStorage storage) =>
-            JsonConvert.SerializeObject(storage, MiroLin.BL.Serialization.JSON.GetSettings(new List<ErrorEventArgs>(), true, true, 10, false, true, false, true));
+        /// <summary>referencesByKey: the references not loaded are written by their keys, as the import resolves them.</summary>
+        public static string Serialize(JSONStorage storage, bool referencesByKey = false) =>
+            JsonConvert.SerializeObject(storage, MiroLin.BL.Serialization.JSON.GetSettings(new List<ErrorEventArgs>(), true, true, 10, false, true, false, true, referencesByKey));
 
         /// <summary>The entities as JSON; storage, when given, keeps what was exported.</summary>
         public static string ExportEntitiesJSON(Type entityType, IEnumerable ids, JSONStorage storage = null) => GetProcessor(entityType).ExportChecked(ids, storage);
