@@ -109,8 +109,8 @@ namespace MiroLin.BL.Serialization
                 if (!(value is NHibernate.Proxy.INHibernateProxy proxy))
                     return value;
                 var key = new Dictionary<string, object> { [nameof(IEntity.Id)] = proxy.HibernateLazyInitializer.Identifier };
-                if (value is IEntityWithCode withCode)
-                    key[nameof(IEntityWithCode.Code)] = withCode.Code;
+                if (value is IEntityWithCode || value is IListEntity)
+                    key[nameof(IEntityWithCode.Code)] = (value as IEntityWithCode)?.Code ?? ((IListEntity)value).Code;
                 return key;
             }
 

@@ -245,7 +245,7 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
         private static readonly ConcurrentDictionary<Type, Type> _subclasses = new ConcurrentDictionary<Type, Type>();
         private static readonly Lazy<Type[]> _concreteTypes = new Lazy<Type[]>(() => MiroLin.BL.Model.GetAssemblyTypesToInspectDef(t => !t.IsAbstract).ToArray());
 
-        /// <summary>referencesByKey: the references not loaded are written by their keys, as the import resolves them.</summary>
+        /// <summary>referencesByKey: the references read through proxies are written by their keys, as the import resolves them.</summary>
         public static string Serialize(JSONStorage storage, bool referencesByKey = false) =>
             JsonConvert.SerializeObject(storage, MiroLin.BL.Serialization.JSON.GetSettings(new List<ErrorEventArgs>(), true, true, 10, false, true, false, true, referencesByKey));
 
