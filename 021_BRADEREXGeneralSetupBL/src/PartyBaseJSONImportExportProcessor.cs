@@ -28,7 +28,13 @@ namespace BRADEREX.GeneralSetup.BL
 			if (party == null)
 				return;
 
-			party.Addresses.ForEach(a => importContext.ResolveEntityPropsForJsonImport(a));
+			party.Addresses.ForEach(a =>
+			{
+				// As an address imported on its own (OrganizationAddressJSONImportExportProcessor): a new row, its type by Code, its country by Id.
+				a.Id = default(int);
+				a.Addr.Type = importContext.ResolveEntity(a.Addr.Type, e => e.Code, true);
+				a.Addr.Country = importContext.ResolveEntity(a.Addr.Country, e => e.Id, true);
+			});
 			party.Identifiers.ForEach(a =>
 			{
 				// Resetting the key to 0 makes the identifier insert as a new row instead of
@@ -43,8 +49,26 @@ namespace BRADEREX.GeneralSetup.BL
 				a.Id = default(long);
 				a.Type = importContext.ResolveEntity(a.Type, e => e.Code, true);
 			});
-			// Extender values go through the same property resolution as addresses.
-			entityWithExtenders.Extenders.ForEach(ext => importContext.ResolveEntityPropsForJsonImport(ext.Value));
+			// The party's own references (a company's country) and its extender values are resolved by their keys.
+			base.ResolveOrCreateReferencedEntitiesForImport(entityWithExtenders, importConfigItem, storage, importModel, importContext);
+		}
+	}
+
+	/// <summary>A company's rows, its contact's phones and net addresses too, are imported as new rows.</summary>
+	public class CompanyJSONImportExportProcessor : PartyBaseJSONImportExportProcessor<Company, OrganizationIdentifierC, OrganizationAddressC, NetAddressC>
+	{
+		protected override void ResolveOrCreateReferencedEntitiesForImportEntity(Company entity, ImportContext importContext)
+		{
+			entity.Contact.Phones.ForEach(p =>
+			{
+				p.Id = default(long);
+				p.Type = importContext.ResolveEntity(p.Type, e => e.Code, true);
+			});
+			entity.Contact.NetAddresses.ForEach(a =>
+			{
+				a.Id = default(long);
+				a.Type = importContext.ResolveEntity(a.Type, e => e.Code, true);
+			});
 		}
 	}
 }

@@ -98,6 +98,35 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>The list's JSON export of a company with an address and a phone, imported under a new code (its rows kept the stored rows' ids, which
+        /// the session already held: it failed).</summary>
+        [TestMethod]
+        public void Company_WithAddressAndPhone_ExportedToJson_ImportedUnderANewCode_IsStoredWithItsRows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var country = IocContainer.Get<IRepository<Country, string>>().Get("FR") ?? Save<Country, string>(new Country { Id = "FR", Description = "France" });
+                var company = new Company { Code = "J" + tag, Description = "Exported", Country = country };
+                company.Addresses.Add(new OrganizationAddressC { Main = true, Addr = new Address { Country = country, City = "Paris" } });
+                company.Contact.Phones.Add(new ContactPhoneCC { Main = true, Phone = "0102", Type = Save<PhoneType, short>(new PhoneType { Code = "J" + tag, Description = "Phone" }) });
+                id = Save<Company, int>(company).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var json = MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ExportEntitiesJSON(typeof(Company), new[] { id });
+                var model = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModel { ContainerType = typeof(Company).FullName, HasCodes = true };
+                model.Items[id.ToString()] = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModelItem { Code = "J" + tag, ActionForEntity = ImportActionEnum.New, NewCode = "K" + tag };
+                MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ImportEntitiesJSON(typeof(Company), json, model, new MiroLin.Tech.BL.ExportImport.Excel.ImportContext());
+                var imported = IocContainer.Get<IRepository<Company, int>>().Queryable.Single(c => c.Code == "K" + tag);
+                Assert.AreEqual("Paris0102", imported.Addresses.Single().Addr.City + imported.Contact.Phones.Single().Phone, string.Join("; ", model.Items.Values.SelectMany(i => i.ImportErrorMessages)));
+            }
+        }
+
         /// <summary>A company's groups are those whose link table holds it, as a bank's (its Groups was mapped a one-to-many on the
         /// group's table: it read none).</summary>
         [TestMethod]
