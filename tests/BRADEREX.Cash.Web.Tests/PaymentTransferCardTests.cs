@@ -266,6 +266,7 @@ namespace BRADEREX.Cash.Web.Tests
             {
                 Assert.IsNull(IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.SingleOrDefault(t => t.Id == id));
                 Assert.IsFalse(IocContainer.Get<IRepository<CashFlow, long>>().Queryable.Any(f => f.Description == "Fee " + tag));
+                Assert.IsNull(IocContainer.Get<MiroLin.Tech.BL.Warnings.IEntityWarningsRepository>().GetWarningsForEntityAsString(typeof(PaymentTransfer), id.ToString()));
             }
         }
 

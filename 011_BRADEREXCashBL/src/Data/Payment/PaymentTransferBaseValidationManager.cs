@@ -56,6 +56,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
             var result = base.OnAfterValidate(entity, tags, isExclusiveTags, validationResults);
             ((CashFlowsGenerator)(T)entity).GenerateCashFlows = validationResults.Count == 0 && !(tags?.Contains(ValidationScopeBoxed.Delete) ?? false);
+            if (validationResults.Count == 0 && (tags?.Contains(ValidationScopeBoxed.Delete) ?? false))
+                ClearWarnings(entity); // a deleted transfer's stored warnings go with it
 
             return result;
         }
