@@ -10,7 +10,7 @@ using NHibernate.Validator.Engine;
 namespace MiroLin.BL.FieldValidation
 {
 	/// <summary>
-	/// Validates entities of one type through <see cref="IValidator"/>. Exclusive tags (a delete's) run only the rules carrying
+	/// Validates entities of one type through <see cref="IValidator"/>. Exclusive tags (a delete's, a filter's) run only the rules carrying
 	/// those tags; otherwise untagged rules run too, and optional (warning) rules on top; when skipped they are processed but not returned.
 	/// </summary>
 	public class EntityValidationManager<TEntity, TId> : IEntityValidationManager<TEntity, TId> where TEntity : class, IEntity<TId>
