@@ -5,6 +5,7 @@ using System.Web.Routing;
 using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Core.ControllerFactory;
 using ALRIMEX.Web.Main.Models;
+using ALRIMEX.Web.Main.Models.DashboardModels;
 using ALRIMEX.Web.Tests;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
@@ -48,17 +49,7 @@ namespace ALRIMEX.Web.Main.Tests
 
                 var user = new User { Code = name, PrivateProfile = profiles.Update(new UserProfile { Code = name + "P", Type = UserProfileType.Personal }) };
                 IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = user };
-                var http = new TestHttpContext(new Uri("http://localhost/home/index/" + dashboard.Id));
-                var route = new RouteData();
-                route.Values["controller"] = "Home";
-                route.Values["action"] = "Index";
-                var request = new RequestContext(http, route);
-                http.Request.RequestContext = request;
-                var home = (HomeController)new NextControllerFactory().CreateController(request, "Home");
-                home.ControllerContext = new System.Web.Mvc.ControllerContext(request, home);
-                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .SetValue(home, new MiroLin.Web.Logging.ControllerLogger());
-                var page = ((IndexModel)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)home.Index(dashboard.Id.ToString(), null)).Model).Dashboard;
+                var page = HomePage(dashboard.Id);
 
                 Assert.AreEqual(name, page.Name);
                 Assert.AreEqual("Other", page.Portlets[0].Single().Name);
@@ -67,6 +58,42 @@ namespace ALRIMEX.Web.Main.Tests
                 Assert.AreEqual("/Home/LinksPortletEditor", links.Url);
                 Assert.IsTrue(links.SendId);
             }
+        }
+
+        /// <summary>The home page, in a request after one that opened a links portlet (its model reads the user's dashboards into the
+        /// helper's cache), when no portlet has groups: it was refused (LazyInitializationException on Portlet.Groups).</summary>
+        [TestMethod]
+        public void HomePage_AfterALinksPortletWasOpened_HoldsItsPortlets()
+        {
+            var name = "L" + DateTime.Now.Ticks;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var dashboard = new Dashboard { Name = name, Columns = 1, IsPredefined = true, ModuleName = "homem",
+                    Profile = IocContainer.Get<IRepository<UserProfile, long>>().Update(new UserProfile { Code = name, Type = UserProfileType.Public }) };
+                dashboard.Portlets.Add(new Portlet { Name = "Links", Type = PortletType.ListOfLinks, Column = 1, Position = 1, Owner = dashboard });
+                IocContainer.Get<IRepository<Dashboard, long>>().Update(dashboard);
+                DashboardModel.ClearDashboardHelper();
+                IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = new User { Code = name } };
+                IocContainer.Get<ISessionHelper>().OpenSessionPerAction(() => new ListOfLinksModel(dashboard.Portlets.Single().Id.ToString())); // its request
+
+                Assert.AreEqual("Links", HomePage(dashboard.Id).Portlets[0].Single().Name);
+            }
+        }
+
+        private static DashboardModel HomePage(long dashboardId)
+        {
+            var http = new TestHttpContext(new Uri("http://localhost/home/index/" + dashboardId));
+            var route = new RouteData();
+            route.Values["controller"] = "Home";
+            route.Values["action"] = "Index";
+            var request = new RequestContext(http, route);
+            http.Request.RequestContext = request;
+            var home = (HomeController)new NextControllerFactory().CreateController(request, "Home");
+            home.ControllerContext = new System.Web.Mvc.ControllerContext(request, home);
+            typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(home, new MiroLin.Web.Logging.ControllerLogger());
+            return ((IndexModel)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)home.Index(dashboardId.ToString(), null)).Model).Dashboard;
         }
     }
 }

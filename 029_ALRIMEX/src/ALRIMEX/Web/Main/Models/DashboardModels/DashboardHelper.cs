@@ -143,7 +143,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 			var ret1 = sessionHelper.CreateQuery("from Dashboard x where " + where).SetCacheMode(global::NHibernate.CacheMode.Normal).Future<Dashboard>();
 			sessionHelper.CreateQuery("from Dashboard x left join fetch x.Portlets y left join fetch y.Params where " + where).SetCacheMode(global::NHibernate.CacheMode.Normal).Future<Dashboard>();
 			sessionHelper.CreateQuery("from Dashboard x left join fetch x.Portlets y left join fetch y.Links z left join fetch z.Params where " + where).SetCacheMode(global::NHibernate.CacheMode.Normal).Future<Dashboard>();
-			sessionHelper.CreateQuery("from Dashboard x left join fetch x.Portlets y left join fetch y.Groups z left join fetch z.Links i join fetch i.Params where " + where).SetCacheMode(global::NHibernate.CacheMode.Normal).Future<Dashboard>();
+			sessionHelper.CreateQuery("from Dashboard x left join fetch x.Portlets y left join fetch y.Groups z left join fetch z.Links i left join fetch i.Params where " + where).SetCacheMode(global::NHibernate.CacheMode.Normal).Future<Dashboard>();
 			return ret1;
 		}
 
