@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Web.Mvc;
+using ALRIMEX.Web.Main.Models.DashboardModels;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
+using ALRIMEX.Web.Tests;
 using BRADEREX.GeneralSetup.BL;
 using Kendo.Mvc.UI;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -63,6 +65,52 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 IocContainer.Get<ISessionHelper>().Clear(); // read as stored
                 var portlet = IocContainer.Get<IRepository<Dashboard, long>>().Get(dashboard.Id).Portlets.Single();
                 StringAssert.StartsWith(portlet.Links.Single().ReferenceTaskId.ToLowerInvariant(), "common/bank#");
+            }
+        }
+
+        /// <summary>The banks' list saved to favourites into a new dashboard (dashboardId 0): the user's new default dashboard on his
+        /// private profile, with a links portlet holding the link (the portlet saved with the new dashboard was refused).</summary>
+        [TestMethod]
+        public void BankList_SavedToFavoritesIntoANewDashboard_IsListedInItsLinksPortlet()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var page = BankPage("SaveGridLinkToFavorites");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(page, new MiroLin.Web.Logging.ControllerLogger());
+                StringAssert.Contains(((ContentResult)page.SaveGridLinkToFavorites(0, 0)).Content, "succeed");
+
+                IocContainer.Get<ISessionHelper>().Clear();
+                var dashboard = IocContainer.Get<IRepository<Dashboard, long>>().Queryable.Single(d => d.Profile.Id == _profileId);
+                Assert.IsTrue(dashboard.IsDefault);
+                StringAssert.StartsWith(dashboard.Portlets.Single().Links.Single().ReferenceTaskId.ToLowerInvariant(), "common/bank#");
+            }
+        }
+
+        /// <summary>A bank's card and a report saved to favourites: the links portlet links the card to the bank's card and the report
+        /// to its address (both linked to the banks' list).</summary>
+        [TestMethod]
+        public void BankCardAndReport_SavedToFavorites_TheirLinksOpenTheCardAndTheReport()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = "F" + DateTime.Now.Ticks.ToString().Substring(8), Description = "Favourite bank" });
+                var page = BankPage("SaveCardLinkToFavorites");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(page, new MiroLin.Web.Logging.ControllerLogger());
+                var dashboard = IocContainer.Get<IRepository<Dashboard, long>>().Update(new Dashboard { Name = "Favourites", Columns = 1,
+                    Profile = IocContainer.Get<IRepository<UserProfile, long>>().Get(_profileId) });
+                StringAssert.Contains(((ContentResult)page.SaveCardLinkToFavorites(0, dashboard.Id, bank.Id)).Content, "succeed");
+                var portletId = IocContainer.Get<IRepository<Dashboard, long>>().Get(dashboard.Id).Portlets.Single().Id;
+                StringAssert.Contains(((ContentResult)page.SaveReportLinkToFavorites("http://localhost/common/bank/GetGridPdf?filterId=0", portletId, dashboard.Id)).Content, "succeed");
+
+                FluentSecurity.SecurityConfigurator.Configure(c => { c.Advanced.IgnoreMissingConfiguration(); c.For<Controllers.BankController>(); }); // the bank's links allowed
+                var html = SiteViews.Render(page.ControllerContext, "ListOfLinks", new ViewDataDictionary(new ListOfLinksModel(portletId.ToString())));
+                StringAssert.Contains(html, "bank/details/" + bank.Id);
+                StringAssert.Contains(html, "href=\"/common/bank/GetGridPdf?filterId=0\"");
             }
         }
     }

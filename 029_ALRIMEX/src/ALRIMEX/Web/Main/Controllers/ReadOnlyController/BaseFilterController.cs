@@ -489,11 +489,13 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             portlet.Links.Add(link);
 
             // The dashboard and the portlet are updated in one transaction. A new portlet reaches
-            // the database through the dashboard's Portlets collection.
+            // the database through the dashboard's Portlets collection; a new dashboard's save stores
+            // its portlet with the link.
             IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
             {
                 IocContainer.Get<IRepository<Dashboard, long>>().Update(dashboard);
-                IocContainer.Get<IRepository<Portlet, long>>().Update(portlet);
+                if (dashboardId != 0)
+                    IocContainer.Get<IRepository<Portlet, long>>().Update(portlet);
             });
             DashboardModel.ClearDashboardHelper();
         }
