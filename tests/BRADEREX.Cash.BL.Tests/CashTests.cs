@@ -111,6 +111,20 @@ namespace BRADEREX.Cash.BL.Tests
                 CollectionAssert.Contains(new StringToSearchRule().ValidationResults().Select(r => r.PropertyName).ToList(), "BankTrnField");
         }
 
+        /// <summary>A fee identification rule (general, or fee on fee) with a start date and no end date is not refused on its dates: a missing date is an
+        /// open bound (the relation failed when one side was null: "Shouldbe" on StartDate).</summary>
+        [TestMethod]
+        public void FeeIdentificationRules_WithAStartDateAlone_AreNotRefusedOnTheirDates()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var start = new DateTime(2027, 1, 1);
+                CollectionAssert.DoesNotContain(new GeneralFeeIdentificationRule { StartDate = start }.ValidationResults().Select(r => r.PropertyName).ToList(), "StartDate");
+                CollectionAssert.DoesNotContain(new FeeOnFeeIdentificationRule { Fee = new GeneralFee { Id = 1 }, FeeOnFee = new GeneralFee { Id = 2 }, StartDate = start }
+                    .ValidationResults().Select(r => r.PropertyName).ToList(), "StartDate");
+            }
+        }
+
         /// <summary>The bank account analysis report of a bank lists its account's rows (it answered "no data": its master source is the
         /// filter's accounts only, while the model works from the filter's banks).</summary>
         [TestMethod]

@@ -20,7 +20,7 @@ namespace BRADEREX.Cash.BL.Setup
                 .WithMessage(string.Format(Cult.Inv(), MiroLin.BL.SR.NotEqualMessage, SR.Fee, SR.FeeOnFee));
 
             // The start date may equal the end date, giving a one-day rule.
-            this.DefineRelation(e => e.StartDate, Relation.LessOrEqualTo, e => e.EndDate);
+            this.DefineRelation(e => e.StartDate, Relation.NullableLessOrEqualToNullable, e => e.EndDate);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace BRADEREX.Cash.BL.Setup
 			
 			// When both dates are set, the start must not be after the end.
 			DefineRelation(e => e.StartDate,
-				Relation.LessOrEqualTo,
+				Relation.NullableLessOrEqualToNullable,
 				e => e.EndDate
 			);
 
