@@ -70,6 +70,21 @@ namespace BRADEREX.Cash.Web.Tests
             Assert.AreEqual((100m, 108.70m, 1.086957m), (saved.Properties.CntrvAmount, saved.Properties.CntrvAmountCre, saved.Properties.AppliedRate));
         }
 
+        /// <summary>With a counterparty account known by its bank's BIC alone (no branch) stored, a treasury transfer's card is stored (clearing the setup
+        /// warnings read every counterparty account's branch: NullReferenceException, the card's only message).</summary>
+        [TestMethod]
+        public void TwoCurrencyTransferCard_WithACounterpartyAccountKnownByItsBicAlone_IsStored()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (company, _, _, accToCr, _) = PaymentParties(DateTime.Now.Ticks.ToString().Substring(8));
+                (accToCr.Master.Branch, accToCr.Master.BranchCode, accToCr.Master.BranchCountry) = (null, "BNPAFRPPXXX", company.Country);
+                Save<CounterPartyAccount, long>(accToCr.Master);
+            }
+            TwoCurrencyTransfer("0");
+        }
+
         /// <summary>A countervalue typed on the create card is kept, its rate applied, as the edit card keeps it (it was overwritten).</summary>
         [TestMethod]
         public void TwoCurrencyTransferCard_CountervalueTypedOnCreate_IsKept()

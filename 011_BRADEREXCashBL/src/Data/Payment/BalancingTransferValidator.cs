@@ -138,13 +138,13 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
                 // Both branch clears filter on the credit branch id, because the warnings were
                 // raised against the credit side.
-                PaymentSetupValidatorsHelper.ClearSetupWarnings(creditBranch, trn.Id, (acc) => acc.Branch.Id == creditBranchId);
+                PaymentSetupValidatorsHelper.ClearSetupWarnings(creditBranch, trn.Id, (acc) => acc.Branch?.Id == creditBranchId);
 
                 var debitBranch = ((GeneralSetup.BL.Account)trn.Participants.AccToDb.Master.UnProxy()).Branch;
 
                 if (!object.ReferenceEquals(debitBranch, creditBranch))
                 {
-                    PaymentSetupValidatorsHelper.ClearSetupWarnings(debitBranch, trn.Id, (acc) => acc.Branch.Id == creditBranchId);
+                    PaymentSetupValidatorsHelper.ClearSetupWarnings(debitBranch, trn.Id, (acc) => acc.Branch?.Id == creditBranchId);
                 }
 
                 var creditCompany = ((GeneralSetup.BL.Account)trn.Participants.AccToCr.Master.UnProxy()).AccOwner;
