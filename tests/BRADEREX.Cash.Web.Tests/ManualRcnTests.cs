@@ -76,6 +76,23 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A reconcile with nothing posted on side B answers the "any statement on both sides" refusal, nothing reconciled (the unposted side was
+        /// handed on as null: ArgumentNullException, a 500).</summary>
+        [TestMethod]
+        public void ManualRcn_WithOneSideEmpty_IsRefusedAsAMessage()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (transaction, _, schemeId) = ManualRcnPair(100m);
+
+                var answer = Post<Controllers.ManualRcn.ManualRcnController>("ManualRcn", "ReconcileStatements", new NameValueCollection { { "recMode", "Regular" }, { "copySchemeId", schemeId.ToString() } },
+                    c => c.ReconcileStatements(new[] { new IdVerPair<long> { Id = transaction.Id, Ver = transaction.Ver } }, null, null));
+                StringAssert.Contains((string)answer["failed"], MiroLin.Tech.BL.SR.ValidationErrAnyStatementOnBothSides);
+                Assert.IsNull(ResultOf(transaction));
+            }
+        }
+
         /// <summary>A manual reconcile's result has its run (the operation, with its start), so the dashboard's manually
         /// reconciled flows of today count it (the result had no run).</summary>
         [TestMethod]

@@ -193,10 +193,14 @@ namespace BRADEREX.Cash.BL.Data
         /// </summary>
         protected override bool CheckStatementsValidForReconciliation(IReadOnlyCollection<BankTransaction> ent1List, IReadOnlyCollection<CashFlow> ent2List, out string errorMessage)
         {
-            // An empty side is recorded as an error rather than thrown. Execution still reaches
-            // CheckForSameAcc with that empty list.
+            // An empty side is recorded as an error rather than thrown, and refused at once: the
+            // checks below compare with each side's first statement.
             if (ent1List.IsNullOrEmpty() || ent2List.IsNullOrEmpty())
+            {
                 _currentProcess.CriticalErrors.Add(MiroLin.Tech.BL.SR.ValidationErrAnyStatementOnBothSides);
+                errorMessage = string.Join(", ", _currentProcess.CriticalErrors);
+                return false;
+            }
 
             var result = CheckForSameAcc(ent1List, ent2List);
             // Mixed accounts are allowed outside Creation mode, but only under the extra

@@ -423,7 +423,7 @@ namespace BRADEREX.Cash.BL.RecEngine
             var sum1 = ent1List.Sum(st => (st.IsDebit ? -1 : 1) * st.Amount);
             var sum2 = ent2List.Sum(st => (st.IsDebit ? -1 : 1) * st.Amount);
 
-            if (ent1List.IsNullOrEmpty() || sum1 == sum2 || isReconConfirmationMark)
+            if (ent1List.IsNullOrEmpty() || ent2List.IsNullOrEmpty() || sum1 == sum2 || isReconConfirmationMark)
                 return;
 
             // A difference within the discrepancy limit of the first transaction's account needs
@@ -462,7 +462,7 @@ namespace BRADEREX.Cash.BL.RecEngine
             if ((ConfirmationFlags & ManRecConfirmations.Reconciliation) == ManRecConfirmations.Reconciliation)
                 return;
 
-            if (ent2List.IsNullOrEmpty())
+            if (ent1List.IsNullOrEmpty() || ent2List.IsNullOrEmpty())
                 return;
 
             // Every bank transaction and cash flow is compared with the account of the first bank

@@ -88,10 +88,11 @@ namespace BRADEREX.Cash.Web.Controllers.ManualRcn
                 ? (DateTime)new FilterParameterConverter(typeof(DateTime)).ConvertValue(rcnDate)
                 : DateTimeHelper.UtcToday;
             T Posted<T>(string name) => (T)(ValueProvider.GetValue(name)?.ConvertTo(typeof(T)) ?? default(T));
+            IdVerPair<long>[] Side(IdVerPair<long>[] pairs) => (pairs ?? new IdVerPair<long>[0]).Where(p => p != null).ToArray(); // a side posted empty is no statement
 
             string returnJsonString = DoActionWithJsonStatus(() =>
             {
-                var result = ((ICashRcnResultBaseRepository)RcnResultRepo).ValidateAndReconcileStatements(AStatements, BStatements, reconciliationDate,
+                var result = ((ICashRcnResultBaseRepository)RcnResultRepo).ValidateAndReconcileStatements(Side(AStatements), Side(BStatements), reconciliationDate,
                     Posted<ManRecMode>("recMode"), out IManualRcnProcess process, Posted<long>("copySchemeId"), Posted<long>("targetCfId"), Posted<ManRecConfirmations>("confirmationFlags"));
                 return JSON.SerializeObject(result != null
                         ? new { status = "succeed", Message = SR.ManualRcnResMsg, process.ConfirmationActions }
