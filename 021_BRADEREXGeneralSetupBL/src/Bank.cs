@@ -238,7 +238,10 @@ namespace BRADEREX.GeneralSetup.BL
 
             entity.Addresses.ForEach(a =>
             {
-                importContext.ResolveEntityPropsForJsonImport(a);
+                // As a company's (PartyBaseJSONImportExportProcessor): a new row, its type by Code, its country by Id.
+                a.Id = 0;
+                a.Addr.Type = importContext.ResolveEntity(a.Addr.Type, e => e.Code, true);
+                a.Addr.Country = importContext.ResolveEntity(a.Addr.Country, e => e.Id, true);
             });
 
             entity.Identifiers.ForEach(a =>

@@ -127,6 +127,73 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>A file whose first company's Replace is refused by validation (its address without its country) and whose other company
+        /// comes as new: the refused company and its address stay as stored (the file copied onto them was written with the other's save).</summary>
+        [TestMethod]
+        public void Company_ReplaceRefusedByValidation_LeavesTheStoredCompanyAndItsAddress_AndTheFilesOtherCompanyIsImported()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            int id, other, addressId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var country = IocContainer.Get<IRepository<Country, string>>().Get("FR") ?? Save<Country, string>(new Country { Id = "FR", Description = "France" });
+                var company = new Company { Code = "J" + tag, Description = "Stored", Country = country };
+                company.Addresses.Add(new OrganizationAddressC { Main = true, Addr = new Address { Country = country, City = "Paris" } });
+                id = Save<Company, int>(company).Id;
+                addressId = company.Addresses.Single().Id;
+                other = Save<Company, int>(new Company { Code = "L" + tag, Description = "Other", Country = country }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var json = Newtonsoft.Json.Linq.JObject.Parse(MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ExportEntitiesJSON(typeof(Company), new[] { id, other }).Replace("\"Stored\"", "\"Changed\""));
+                json.SelectTokens("$..Addr.Country").ToList().ForEach(c => c.Parent.Remove());
+                var model = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModel { ContainerType = typeof(Company).FullName, HasCodes = true };
+                model.Items[id.ToString()] = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModelItem { Code = "J" + tag, ActionForEntity = ImportActionEnum.Replace };
+                model.Items[other.ToString()] = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModelItem { Code = "L" + tag, ActionForEntity = ImportActionEnum.New, NewCode = "M" + tag };
+                MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ImportEntitiesJSON(typeof(Company), json.ToString(), model, new MiroLin.Tech.BL.ExportImport.Excel.ImportContext());
+                Assert.AreEqual(MiroLin.Tech.BL.ExportImport.JSON.JsonImportResult.Failed, model.Items[id.ToString()].ImportResult);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var stored = IocContainer.Get<IRepository<Company, int>>().Get(id);
+                Assert.AreEqual("Stored " + addressId + " FR 1", stored.Description + " " + stored.Addresses.Single().Id + " " + stored.Addresses.Single().Addr.Country?.Id + " "
+                    + IocContainer.Get<IRepository<Company, int>>().Queryable.Count(c => c.Code == "M" + tag));
+            }
+        }
+
+        /// <summary>The list's JSON export of a bank with an address and its phone, imported under a new code (its address kept the stored row's id,
+        /// which the session already held: it failed).</summary>
+        [TestMethod]
+        public void Bank_WithAnAddressAndItsPhone_ExportedToJson_ImportedUnderANewCode_IsStoredWithItsOwnAddress()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var bank = new Bank { Code = "J" + tag, Description = "Exported" };
+                bank.Addresses.Add(new OrganizationAddressB { Main = true, Addr = new Address { City = "Paris", PhoneNumber = "0102",
+                    Country = IocContainer.Get<IRepository<Country, string>>().Get("FR") ?? Save<Country, string>(new Country { Id = "FR", Description = "France" }) } });
+                id = Save<Bank, int>(bank).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var json = MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ExportEntitiesJSON(typeof(Bank), new[] { id });
+                var model = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModel { ContainerType = typeof(Bank).FullName, HasCodes = true };
+                model.Items[id.ToString()] = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModelItem { Code = "J" + tag, ActionForEntity = ImportActionEnum.New, NewCode = "K" + tag };
+                MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ImportEntitiesJSON(typeof(Bank), json, model, new MiroLin.Tech.BL.ExportImport.Excel.ImportContext());
+                var imported = IocContainer.Get<IRepository<Bank, int>>().Queryable.Single(c => c.Code == "K" + tag).Addresses.Single();
+                Assert.AreEqual("Paris0102 1", imported.Addr.City + imported.Addr.PhoneNumber + " " + IocContainer.Get<IRepository<Bank, int>>().Get(id).Addresses.Count,
+                    string.Join("; ", model.Items.Values.SelectMany(i => i.ImportErrorMessages)));
+            }
+        }
+
         /// <summary>A company's groups are those whose link table holds it, as a bank's (its Groups was mapped a one-to-many on the
         /// group's table: it read none).</summary>
         [TestMethod]

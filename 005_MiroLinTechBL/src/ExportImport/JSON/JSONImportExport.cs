@@ -180,7 +180,13 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
                 MergeNotNull(imported, target.Entity);
             else
                 Repo.CopyBasedOnNhibClassMapping(imported, target.Entity);
-            Repo.Update(target);
+            try { Repo.Update(target); }
+            catch // refused: the stored record, its rows and extenders as stored, not flushed with the file's other items
+            {
+                target.Extenders.Values.Where(e => e != null).ForEach(e => IocContainer.Get<ISessionHelper>().Evict(e));
+                IocContainer.Get<ISessionHelper>().Evict(target.Entity);
+                throw;
+            }
             return target.Entity;
         }
 
