@@ -52,6 +52,32 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>The reject of a stored currency's line reimported unchanged from its card fails again with the reason (it answered
+        /// StaleObjectStateException: the line was saved as an update of the stored currency).</summary>
+        [TestMethod]
+        public void RejectCard_ReimportOfAStoredCurrencysLine_MarksTheRejectReimportFailedWithItsReason()
+        {
+            var code = "Z" + DateTime.Now.Ticks.ToString().Substring(11, 2);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                if (IocContainer.Get<IRepository<Currency, string>>().Get(code) == null)
+                    IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = code, Description = "Stored", DecimalsNumber = 2 });
+            var file = Import("Currency", typeof(Currency), code + ";Again;2", nameof(Currency.Id), nameof(Currency.Description), nameof(Currency.DecimalsNumber));
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                id = IocContainer.Get<IRepository<ImportReject, long>>().Queryable.Single(r => r.IncomingFile.Id == file.Id).Id;
+                ((ImportReject2SByController)CreateController("Common", "ImportReject2SBy", "Reimport")).Reimport(id, code + ";Again;2", false);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var reject = IocContainer.Get<IRepository<ImportReject, long>>().Get(id);
+                Assert.AreEqual(RejectState.ReimportFailed + " " + string.Format(MiroLin.BL.SR.Suchalreadyexists, "Id"), reject.State + " " + reject.Reasons.Single().Description);
+            }
+        }
+
         /// <summary>Signed in with the administrator policy (CT_NOSBY_A) as the schema worker stores the rights and the policies, the
         /// reject's card opens (it answered FR_FailedMessage: the rejects' rights had no class id, so none was stored).</summary>
         [TestMethod]

@@ -82,6 +82,8 @@ namespace MiroLin.Tech.BL.ExportImport
                 entity = CreateEntity(structure, fixedData);
                 foreach (var invalid in repository.ValidateEntity(entity).GroupBy(v => v.PropertyName ?? string.Empty))
                     warnings[invalid.Key] = invalid.First().Message;
+                if (warnings.Count == 0 && entity is IEntityWithNaturalId && repository.Get(((IEntity)entity).Id) != null) // as the import refuses it (RunSingleFileImportHandler)
+                    throw new ValidationException(string.Format(MiroLin.Tools.Cult.Inv(), MiroLin.BL.SR.Suchalreadyexists, "Id"));
                 if (warnings.Count == 0 && !test)
                     repository.Update(entity);
             }
