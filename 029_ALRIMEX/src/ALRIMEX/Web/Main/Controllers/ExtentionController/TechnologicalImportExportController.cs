@@ -215,7 +215,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 					// reflection instead of the general ToJson, so an entity type can shape its
 					// own output.
 					var customJsonClassMethodInfo = entity.GetType().GetMethod("ToJson");
-					serialized = customJsonClassMethodInfo != null ? customJsonClassMethodInfo.Invoke(entity, null).ToString() : entity.ToJson();
+					serialized = customJsonClassMethodInfo != null ? customJsonClassMethodInfo.Invoke(entity, null).ToString() : JSONImportExportHelper.ExportEntitiesJSON(EntityType, new[] { entityId });
 				}
 
 				return new ContentResult()
@@ -374,21 +374,12 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
 			var container = (IRepository)IocContainer.Get(typeof(IRepository<,>).MakeGenericType(EntityType, typeof(TId)));
 
-			var entityStorage = new JSONStorage();
-			foreach (IEntity entityCoreData in container.GetAll())
-			{
-				// Each entity is loaded again with its extenders so that extension data is part of
-				// the export; this means one extra read per entity.
-				var entityWithExtenders = container.GetWithExtenders(entityCoreData.Id);
-				// Called so that UDF codes are loaded before serialization; the return value is
-				// not used.
-				entityWithExtenders.GetUDFCodes();
-				entityStorage.AddExt(EntityType, entityWithExtenders);
-			}
+			// Every record written as the export of checked records writes it (its references by their keys), not its whole graph.
+			var ids = container.GetAll().Cast<IEntity>().Select(e => e.Id).ToList();
 
 			Response.ContentType = "application/json";
 			string exportedFileName = LocalizationHelper.GetEntityCaption(typeof(TEntity)) + ".json";
-			return File(Encoding.UTF8.GetBytes(entityStorage.ToJson()), Response.ContentType, exportedFileName);
+			return File(Encoding.UTF8.GetBytes(JSONImportExportHelper.ExportEntitiesJSON(EntityType, ids)), Response.ContentType, exportedFileName);
 		}
 
 		protected override void FillActions(UserActionsModel model)
