@@ -176,17 +176,25 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
                 Repo.Update(ext);
                 return ext.Entity;
             }
-            if (importConfigItem.ActionForEntity == ImportActionEnum.Merge)
-                MergeNotNull(imported, target.Entity);
-            else
-                Repo.CopyBasedOnNhibClassMapping(imported, target.Entity);
-            try { Repo.Update(target); }
-            catch // refused: the stored record, its rows and extenders as stored, not flushed with the file's other items
+            var session = IocContainer.Get<ISessionHelper>();
+            var flushMode = session.FlushMode;
+            session.FlushMode = NHibernate.FlushMode.Never; // the reads until its rules pass (their transactions) don't write what the file changes
+            try
             {
-                target.Extenders.Values.Where(e => e != null).ForEach(e => IocContainer.Get<ISessionHelper>().Evict(e));
-                IocContainer.Get<ISessionHelper>().Evict(target.Entity);
+                if (importConfigItem.ActionForEntity == ImportActionEnum.Merge)
+                    MergeNotNull(imported, target.Entity);
+                else
+                    Repo.CopyBasedOnNhibClassMapping(imported, target.Entity);
+                Repo.Validate(target);
+            }
+            catch // refused: the stored record, its rows and extenders stay as stored, not written with the file's other items
+            {
+                target.Extenders.Values.Where(e => e != null).ForEach(session.Evict);
+                session.Evict(target.Entity);
                 throw;
             }
+            finally { session.FlushMode = flushMode; }
+            Repo.Update(target);
             return target.Entity;
         }
 
