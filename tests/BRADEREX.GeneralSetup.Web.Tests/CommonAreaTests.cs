@@ -203,6 +203,42 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A currency's edit card posted to its lowercase address with an empty required field is refused and leaves the currency as
+        /// stored (the controller's read of the stored code committed its transaction, which wrote the card bound onto the stored currency).</summary>
+        [TestMethod]
+        public void CurrencyEditCard_RefusedByItsLowercaseCode_LeavesTheStoredCurrency()
+        {
+            var tag = DateTime.Now.Ticks.ToString("X");
+            var code = "R" + tag.Substring(tag.Length - 2);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = code, Description = "Stored " + tag, DecimalsNumber = 2 });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Clear(); // the request's own session, as the site's
+                var controller = OnRequest(CreateController("Common", "Currency", "Edit"), "/common/currency/edit/" + code.ToLowerInvariant(),
+                    new System.Collections.Specialized.NameValueCollection { { "Entity.Id", code }, { "Entity.Description", "REFUSED CHANGE" }, { "Entity.DecimalsNumber", "" }, { "id", code.ToLowerInvariant() } }); // the route's id, as the binder reads it
+                var posted = Posted<Currency, string>(controller);
+                var edit = new ReflectedActionDescriptor(controller.GetType().GetMethods().First(m => m.Name == "Edit" && m.GetParameters().Length == 2), "Edit",
+                    new ReflectedControllerDescriptor(controller.GetType()));
+                var action = new ActionExecutingContext(controller.ControllerContext, edit, new System.Collections.Generic.Dictionary<string, object> { ["id"] = controller.RouteData.Values["id"], ["entityWithExtenders"] = posted });
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null; // the revisions name no user: the test's user is not stored
+                ((IActionFilter)controller).OnActionExecuting(action);
+                Call(controller, "Edit", action.ActionParameters["id"], posted);
+                System.Web.HttpContext.Current = null;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Clear();
+                Assert.AreEqual("Stored " + tag, IocContainer.Get<IRepository<Currency, string>>().Get(code).Description);
+            }
+        }
+
         /// <summary>The company's create card posted without its code is refused with the party validator's message on the code
         /// (the company had no validator: the save went to the database, which refused the null code).</summary>
         [TestMethod]

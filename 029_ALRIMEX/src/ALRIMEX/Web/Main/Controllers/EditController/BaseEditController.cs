@@ -341,13 +341,14 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
         }
 
         /// <summary>A new record's card (create, clone) posted with the key of a stored record is refused, as the key's unique rule words
-        /// it: an assigned key (a code) that is in the database makes the save take the new record for the stored one and update it.
+        /// it: an assigned key (a code, in any case) that is in the database makes the save take the new record for the stored one and update it.
         /// The card bound onto the stored record (a clone posted with its source's code: the record in the session) is not read
         /// again: the read's transaction would flush the card's values onto it.</summary>
         private void RefuseAStoredKey(EntityWithExtenders<TVMEntity, TId> entity)
         {
             if (!EqualityComparer<TId>.Default.Equals(default(TId), entity.Entity.Id) && !(entity.Entity is IViewModel)
-                && (IocContainer.Get<ISessionHelper>().Contains(entity.Entity) || ControllerHelper.GetEntityWithExtenders(entity.Entity.Id) != null))
+                && (IocContainer.Get<ISessionHelper>().Contains(entity.Entity) || ControllerHelper.GetEntityWithExtenders(entity.Entity.Id) != null
+                    || entity.Entity.Id is string code && StoredCodes(code).Count > 0))
                 ModelState.AddModelError("Entity.Id", string.Format(Cult.Inv(), MiroLin.BL.SR.Suchalreadyexists, "Id"));
         }
 

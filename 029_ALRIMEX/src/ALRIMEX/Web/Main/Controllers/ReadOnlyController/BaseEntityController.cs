@@ -49,13 +49,19 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         {
             if (typeof(TId) == typeof(string) && filterContext?.ActionParameters.TryGetValue("id", out var id) == true && id is string code)
             {
-                var lower = code.ToLowerInvariant();
-                var stored = IocContainer.Get<ISessionHelper>().DoInTransaction(type => ((IQueryable<IEntity<string>>)RepositoryHelper.GetRepositoryByType(type).Queryable)
-                    .Where(e => e.Id.ToLower() == lower).Select(e => e.Id).ToList(), EntityType);
+                var stored = StoredCodes(code);
                 if (stored.Count > 0 && !stored.Contains(code))
                     filterContext.ActionParameters["id"] = stored[0];
             }
             base.OnActionExecuting(filterContext);
+        }
+
+        /// <summary>The stored codes equal to the code in any case, read outside a transaction: its commit would write a posted card the
+        /// binder bound onto the stored record before the action validates it.</summary>
+        protected List<string> StoredCodes(string code)
+        {
+            var lower = code.ToLowerInvariant();
+            return ((IQueryable<IEntity<string>>)RepositoryHelper.GetRepositoryByType(EntityType).Queryable).Where(e => e.Id.ToLower() == lower).Select(e => e.Id).ToList();
         }
 
         protected IList<ConfigurationProfileItem> GetCurrentUserProfileItems()
