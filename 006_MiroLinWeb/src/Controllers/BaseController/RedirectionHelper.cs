@@ -261,11 +261,10 @@ namespace MiroLin.Web.Controllers.BaseController
 
         private static string GetRedirectForRedirectedFromLogOn(UrlHelper url, string returl, string controllerForDefaultIndexAction = null)
         {
-            // This is a substring test, so any ret that is part of the log-on URL, such as "/",
-            // sends the user to Index. Here controllerForDefaultIndexAction is used without a null
-            // check.
+            // The log-on page's own address (the site's or an area's) sends the user to Index; a ret that is only part of it
+            // (/administration/user) is kept. Here controllerForDefaultIndexAction is used without a null check.
             return !string.IsNullOrWhiteSpace(returl) && url?.Action("LogOn", "UserAccount")
-                                                            .IndexOf(returl, StringComparison.InvariantCulture) >= 0
+                                                            .EndsWith(returl, StringComparison.InvariantCulture) == true
                    ? url.Action("Index", controllerForDefaultIndexAction.TrimEnd(nameof(Controller)))
                    : returl;
         }

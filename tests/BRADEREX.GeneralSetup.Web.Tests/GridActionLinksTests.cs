@@ -1,0 +1,43 @@
+using System.Web.Mvc;
+using ALRIMEX.Web.Main.Models.FilterGridModel;
+using ALRIMEX.Web.Tests;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.Security;
+
+namespace BRADEREX.GeneralSetup.Web.Tests
+{
+    public partial class GridTests
+    {
+        /// <summary>The bank list's actions link to their own addresses: its Create to the bank's create card, its Audit to the bank's (it
+        /// linked the bare "Create", which the browser resolves beside the list: /common/Create, PageNotFound).</summary>
+        [TestMethod]
+        public void BankList_ItsActions_LinkToTheirOwnAddresses()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (Controllers.BankController)OnRequest(BankPage("Index"), "/common/bank");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger()); // the request's logger, as the controller's BeginExecute sets it
+                ViewEngines.Engines.Clear();
+                ViewEngines.Engines.Add(new EmptyPartials()); // the partials its actions render for their dialogs
+                FluentSecurity.SecurityConfigurator.Configure(c => c.Advanced.IgnoreMissingConfiguration()); // every action allowed, as in FullTextSearchTests
+                string actions;
+                try
+                {
+                    var page = (FilterGridTaskModel)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)controller.Index(null, null)).Model;
+                    actions = SiteViews.Render(controller.ControllerContext, "FilterGrid/_GridUserActions", new ViewDataDictionary(page.UserActionsModel));
+                }
+                finally
+                {
+                    System.Web.HttpContext.Current = null;
+                    typeof(FluentSecurity.SecurityConfiguration).GetField("_current", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+                }
+
+                StringAssert.Contains(actions, "href=\"/common/bank/Create\"");
+                StringAssert.Contains(actions, "href=\"/common/bank/Audit\""); // a base controller's, through the list's
+            }
+        }
+    }
+}
