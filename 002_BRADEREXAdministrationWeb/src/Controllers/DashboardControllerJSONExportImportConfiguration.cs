@@ -43,6 +43,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
             UserProfile profile = null;
             var dashboardModel = ((DashboardModel) entity);
+            if (!string.IsNullOrEmpty(importConfigItem?.NewCode)) dashboardModel.Name = importConfigItem.NewCode;
 
             if (importModel.ContainerType == typeof(UserProfile).FullName && long.TryParse(importModel.ContainerId, out var profileId))
             {

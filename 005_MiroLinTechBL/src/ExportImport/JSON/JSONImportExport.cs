@@ -103,9 +103,11 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
         {
             if (storage == null) throw new ArgumentNullException(nameof(storage));
             var inv = System.Globalization.CultureInfo.InvariantCulture;
-            var stored = JsonImportExportModelType == typeof(T)
+            // the records with extenders, then those the file holds as such (a processor's own export, a model of the entity): by their exported ids
+            var stored = (JsonImportExportModelType == typeof(T)
                 ? storage.GetContainerCollectionWithExtenders<T, TId>().Select(e => (Key: Convert.ToString(e.Entity.Id, inv), Code: (e.Entity as IEntityWithCode)?.Code, Obj: (object)e))
-                : storage.GetContainerCollection(JsonImportExportModelType).Cast<object>().Select((m, i) => (Key: Convert.ToString(i, inv), Code: (m as IEntityWithCode)?.Code, Obj: m));
+                : Enumerable.Empty<(string Key, string Code, object Obj)>())
+                .Concat(storage.GetContainerCollection(JsonImportExportModelType).Cast<object>().Select((m, i) => (Key: Convert.ToString((m as IEntity)?.Id ?? i, inv), Code: (m as IEntityWithCode)?.Code, Obj: m)));
             foreach (var (key, code, obj) in stored.ToList())
             {
                 if (importModel != null && !importModel.Items.ContainsKey(key))
@@ -154,7 +156,15 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
             if (!string.IsNullOrEmpty(importConfigItem.NewCode) && imported is IEntityWithCode wc) wc.Code = importConfigItem.NewCode;
             else if (!string.IsNullOrEmpty(importConfigItem.NewCode) && imported is IEntityWithNaturalId)
                 imported.Id = (TId)Convert.ChangeType(importConfigItem.NewCode, typeof(TId), System.Globalization.CultureInfo.InvariantCulture);
+            else if (!string.IsNullOrEmpty(importConfigItem.NewCode)) imported.GetType().GetProperty(nameof(IEntityWithCode.Code))?.SetValue(imported, importConfigItem.NewCode); // a policy's, a role's code
             var existing = importConfigItem.ActionForEntity == ImportActionEnum.New ? null : FindExisting(imported);
+            if (existing == null) // a record of its own: its detail rows copied as new ones, not the exported (stored) rows
+            {
+                var own = (T)Activator.CreateInstance(imported.GetType());
+                Repo.CopyBasedOnNhibClassMapping(imported, own);
+                own.Id = imported.Id;
+                ext.Entity = imported = own;
+            }
             var target = existing == null ? ext : Repo.GetWithExtenders(existing.Id, EagerLoadingMode.CascadeDetails);
             // The exported extenders (written without their master) go to the saved entity: onto its stored ones, else as new ones.
             foreach (var kv in ext.Extenders.Where(kv => kv.Value != null).ToList())
