@@ -31,7 +31,7 @@ namespace BRADEREX.Cash.BL.Tests
 
     /// <summary>The Cash module as the programs load it; needs PostgreSQL on 127.0.0.1:55432 (database postgres, App.config).</summary>
     [TestClass]
-    public class CashTests
+    public partial class CashTests
     {
         [ClassInitialize]
         public static void Init(TestContext _)

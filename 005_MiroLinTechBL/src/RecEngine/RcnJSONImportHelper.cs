@@ -67,7 +67,8 @@ namespace MiroLin.Tech.BL.RecEngine
             {
                 p2r.Id = 0;
                 p2r.Process = process;
-                p2r.Rule = ImportRuleFromJSON<TRule, TId, TPrm, TElement, TProcess, TProc2Rule>(importContext, storage, p2r.Rule, action);
+                // a rule's code is unique: the stored rule of its code is linked, else it is made
+                p2r.Rule = ImportRuleFromJSON<TRule, TId, TPrm, TElement, TProcess, TProc2Rule>(importContext, storage, p2r.Rule, ImportActionEnum.Replace);
             }
             process.Id = 0;
             return repo.Update(process);

@@ -56,7 +56,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			var process = (CashRcnProcess) entity;
 			// The imported process takes the code chosen in the import configuration, so it does
 			// not clash with existing processes.
-			process.Code = importConfigItem.NewCode;
+			if (!string.IsNullOrEmpty(importConfigItem.NewCode)) process.Code = importConfigItem.NewCode;
 			// Rules, rule elements and parameters are resolved or created according to the
 			// configured action for the entity.
 			return RcnJSONImportHelper.ImportProcessFromJSON<CashRcnRule, long, CashRcnPrm, CashRcnRuleElement, CashRcnProcess, CashRcnProcess2Rule>(

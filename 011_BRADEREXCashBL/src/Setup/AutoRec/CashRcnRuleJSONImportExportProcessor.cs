@@ -45,7 +45,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			// The currency is resolved by Id before anything else so that the imported rule points
 			// to a local currency.
 			src.DiscrCurrency = importContext.ResolveEntity<Currency>(src.DiscrCurrency, f => f.Id);
-			src.Code = importConfigItem.NewCode;
+			if (!string.IsNullOrEmpty(importConfigItem.NewCode)) src.Code = importConfigItem.NewCode;
 
 			if (importConfigItem.ActionForEntity == ImportActionEnum.New
 				|| importConfigItem.ActionForEntity == ImportActionEnum.Merge)

@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.ExportImport;
+using MiroLin.Tech.BL.ExportImport.Excel;
+using MiroLin.Tech.BL.ExportImport.JSON;
+using MiroLin.Tech.BL.Security;
+using BRADEREX.Cash.BL.Setup.AutoRec;
+
+namespace BRADEREX.Cash.BL.Tests
+{
+    public partial class CashTests
+    {
+        /// <summary>A cash reconciliation process exported with its rule (its list's export of checked records) and imported as New under a new
+        /// code, as the import dialog posts it, is stored with its rule link (nothing was stored: the import read no record of the file, NoChanges).</summary>
+        [TestMethod]
+        public void CashRcnProcess_ImportedAsNewFromItsExport_IsStoredUnderTheNewCodeWithItsRule()
+        {
+            var tag = "RP" + DateTime.Now.Ticks.ToString().Substring(8);
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var process = new CashRcnProcess { Code = tag, Description = "Process" };
+                process.Rules.Add(new CashRcnProcess2Rule { Process = process, Rule = Save<CashRcnRule, long>(new CashRcnRule { Code = tag, Description = "Rule", MaxGroupCapacity = 2,
+                    CopyScheme = Save<Setup.CopySchemeConfig.CopyScheme, long>(new Setup.CopySchemeConfig.CopyScheme { Name = tag }) }) });
+                id = Save<CashRcnProcess, long>(process).Id;
+            }
+            string json;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                json = JSONImportExportHelper.ExportEntitiesJSON(typeof(CashRcnProcess), new[] { id });
+            var model = new JsonImportDetailsModel { ContainerType = typeof(CashRcnProcess).FullName, HasCodes = true };
+            model.Items[id.ToString()] = new JsonImportDetailsModelItem { Code = tag, ActionForEntity = ImportActionEnum.New, NewCode = tag + "N" };
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                JSONImportExportHelper.ImportEntitiesJSON(typeof(CashRcnProcess), json, model, new ImportContext());
+
+            Assert.AreEqual(JsonImportResult.Succeeded, model.Items[id.ToString()].ImportResult, string.Join("; ", model.Items.Values.SelectMany(i => i.ImportErrorMessages)));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(tag, IocContainer.Get<IRepository<CashRcnProcess, long>>().Queryable.Single(p => p.Code == tag + "N").Rules.Single().Rule.Code);
+        }
+    }
+}
