@@ -111,7 +111,8 @@ namespace MiroLin.Tech.BL.Users
         public virtual UserProfile GroupProfile { get; set; }
         public virtual UserProfile PublicProfile { get; set; }
         public virtual ISet<UserRole> UserRoles { get; set; } = new HashSet<UserRole>();
-        /// <summary>The password as a salted hash (Membership.NNMembershipProvider); null while none is set.</summary>
+        /// <summary>The password as a salted hash (Membership.NNMembershipProvider); null while none is set. No export writes it.</summary>
+        [Newtonsoft.Json.JsonIgnore, MiroLin.BL.Serialization.CustomJsonIgnore]
         public virtual string PasswordHash { get; set; }
         /// <summary>Password fields of the user card, not stored.</summary>
         public virtual string OldPassword { get; set; }
@@ -124,6 +125,16 @@ namespace MiroLin.Tech.BL.Users
             if (PrivateProfile != null) yield return PrivateProfile;
             if (GroupProfile != null) yield return GroupProfile;
             if (PublicProfile != null) yield return PublicProfile;
+        }
+    }
+
+    /// <summary>The code is the sign-in name (NNMembershipProvider.GetUserByCode): required and unique (named apart from the entity Validation.UserValidator).</summary>
+    public class UserCodeValidator : MiroLin.BL.Validation.ValidationDefEx<User>
+    {
+        public UserCodeValidator()
+        {
+            Define(x => x.Code).NotNullableAndNotEmpty();
+            DefineUniqueIndex(x => x.Code);
         }
     }
 

@@ -18,7 +18,7 @@ namespace MiroLin.Tech.BL.ExportImport.Excel
     {
         /// <summary>
         /// One sheet of the entities: a header row of the columns' captions (after a caption row with AddTableCaption), then a row per
-        /// entity. The columns are the entity's public properties of plain values; a referenced entity shows its code, or its id
+        /// entity. The columns are the entity's public properties of plain values (but those kept out of every JSON, [CustomJsonIgnore]); a referenced entity shows its code, or its id
         /// with UseIds or without a code. The stream is left at its end.
         /// </summary>
         public static Stream ExportDataToExcel(IEnumerable entities, ExcelSettings settings = null, Type entityType = null)
@@ -27,7 +27,8 @@ namespace MiroLin.Tech.BL.ExportImport.Excel
             settings = settings ?? new ExcelSettings();
             entityType = entityType ?? rows.FirstOrDefault()?.GetType().NHibUnProxyType() ?? typeof(object);
             var properties = entityType.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && (IsPlain(p.PropertyType) || typeof(IEntity).IsAssignableFrom(p.PropertyType)))
+                .Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && (IsPlain(p.PropertyType) || typeof(IEntity).IsAssignableFrom(p.PropertyType))
+                    && !p.IsDefined(typeof(MiroLin.BL.Serialization.CustomJsonIgnoreAttribute), true))
                 .ToList();
             var caption = LocalizationHelper.GetEntityCaption(entityType);
             using (var workbook = new XLWorkbook())
