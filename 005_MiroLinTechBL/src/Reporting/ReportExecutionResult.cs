@@ -16,6 +16,7 @@ namespace MiroLin.Tech.BL.Reporting
         public virtual AttachedFileStore FileStore { get; set; }
     }
 
+    [ClassId("76238F4C-00F1-4DB3-9CDD-8604FB6D68D6")]
     public class ReportExecutionResultRights : CrudRights<ReportExecutionResult>
     {
         public override string NodeName => SR.EntityName_ReportExecutionResult;
