@@ -47,20 +47,23 @@ namespace BRADEREX.Administration.Web.Tests
         }
 
         /// <summary>The user card refuses the code of another user (the sign-in name): the card comes back invalid and no second user
-        /// is stored (he was, and signing in found the first).</summary>
+        /// is stored, nor his personal profile (he was, and signing in found the first).</summary>
         [TestMethod]
         public void UserCard_CreateWithAnotherUsersCode_IsRefusedAndStoresNothing()
         {
             var code = "UD" + DateTime.Now.Ticks.ToString().Substring(8);
             Controller second = null;
-            foreach (var name in new[] { "First", "Second" })
+            foreach (var user in new[] { new User { Code = code, Name = "First", NewPassword = "Card-pass1" }, new User { Code = code, Name = "Second", NewPassword = "Card-pass1" } })
                 using (IocContainer.BeginScope())
                 using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                    ((UserController)(second = UserCard("Create"))).Create(new EntityWithExtenders<User, int> { Entity = new User { Code = code, Name = name, NewPassword = "Card-pass1" } });
+                    ((UserController)(second = UserCard("Create"))).Create(new EntityWithExtenders<User, int> { Entity = user }.AddExtender(new UserTechInfo { Master = user }));
 
             Assert.IsFalse(second.ModelState.IsValid);
             using (IocContainer.BeginScope())
+            {
                 Assert.AreEqual("First", IocContainer.Get<IRepository<User, int>>().Queryable.Single(u => u.Code == code).Name);
+                Assert.AreEqual(1, IocContainer.Get<IRepository<UserProfile, long>>().Queryable.Count(p => p.Code == code)); // the personal profile made for him
+            }
         }
     }
 }

@@ -249,13 +249,14 @@ namespace MiroLin.Tech.BL.Users
             return user == null ? null : GetWithExtenders(user.Id);
         }
 
-        /// <summary>A new user given without a personal profile (UserTechInfo.PersPrfl, which holds his settings, views and filters) gets one.</summary>
+        /// <summary>A new user given without a personal profile (UserTechInfo.PersPrfl, which holds his settings, views and filters) gets one,
+        /// stored with him once his rules pass (SaveOrUpdateImpl).</summary>
         protected override void OnCreateNewEntity(EntityWithExtenders<User, int> entityWithExtenders)
         {
             base.OnCreateNewEntity(entityWithExtenders);
             var user = entityWithExtenders.Entity;
             if (entityWithExtenders.Extenders.TryGetValue(typeof(UserTechInfo), out var ext) && ext is UserTechInfo techInfo && techInfo.PersPrfl == null)
-                techInfo.PersPrfl = IocContainer.Get<IUserProfileRepository>().Update(new UserProfile { Code = user.Code, Description = user.Description ?? user.Code, Type = UserProfileType.Personal });
+                techInfo.PersPrfl = new UserProfile { Code = user.Code, Description = user.Description ?? user.Code, Type = UserProfileType.Personal };
         }
 
         /// <summary>The user's personal and group profiles (User.PrivateProfile, GroupProfile) are the ones his tech info holds (PersPrfl, GrpPrfl).</summary>
@@ -263,6 +264,8 @@ namespace MiroLin.Tech.BL.Users
         {
             if (entityWithExtenders.Extenders.TryGetValue(typeof(UserTechInfo), out var ext) && ext is UserTechInfo techInfo)
             {
+                if (techInfo.PersPrfl != null && techInfo.PersPrfl.Id == 0)
+                    IocContainer.Get<IUserProfileRepository>().Update(techInfo.PersPrfl);
                 entityWithExtenders.Entity.PrivateProfile = techInfo.PersPrfl;
                 entityWithExtenders.Entity.GroupProfile = techInfo.GrpPrfl;
             }
