@@ -23,7 +23,8 @@ namespace BRADEREX.Administration.Web.Tests
             return controller;
         }
 
-        /// <summary>The users' list exports its checked user to Excel and to JSON without his password hash (both wrote it beside his code).</summary>
+        /// <summary>The users' list exports its checked user to Excel and to JSON without his password hash (both wrote it beside his code); the JSON
+        /// imported again with Replace keeps his stored hash (the hash missing from the file was copied onto him).</summary>
         [TestMethod]
         public void UserList_ExportsOfACheckedUser_WriteNoPasswordHash()
         {
@@ -43,7 +44,12 @@ namespace BRADEREX.Administration.Web.Tests
                 StringAssert.Contains(cells, code);
                 Assert.IsFalse(json.Contains("salt" + code), json);
                 Assert.IsFalse(cells.Contains("salt" + code), cells);
+                var model = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModel { ContainerType = typeof(User).FullName };
+                model.Items[user.Id.ToString()] = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModelItem { ActionForEntity = ImportActionEnum.Replace };
+                MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ImportEntitiesJSON(typeof(User), json, model, new ImportContext());
             }
+            using (IocContainer.BeginScope())
+                Assert.AreEqual("salt" + code + ":hash", IocContainer.Get<IRepository<User, int>>().Get(user.Id).PasswordHash);
         }
 
         /// <summary>The user card refuses the code of another user (the sign-in name): the card comes back invalid and no second user

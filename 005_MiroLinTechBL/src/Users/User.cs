@@ -236,6 +236,9 @@ namespace MiroLin.Tech.BL.Users
 
     public class UserRepository : Repository<User, int>, IUserRepository
     {
+        /// <summary>The password hash, which no export writes, is not copied (an import's Replace keeps the stored one).</summary>
+        protected override bool IsPropertyCopyable(NHibernate.Mapping.Property property) => property?.Name != nameof(User.PasswordHash) && base.IsPropertyCopyable(property);
+
         public virtual EntityWithExtenders<User, int> ByCode(string code, bool cacheable = true)
         {
             var user = Queryable.FirstOrDefault(u => u.Code == code);
