@@ -70,7 +70,8 @@ namespace ALRIMEX.Web.Tests
         public override string CurrentExecutionFilePath => _url.AbsolutePath;
         public override string PathInfo => "";
         public override string HttpMethod => "POST"; // the card posted back
-        public override System.Collections.Specialized.NameValueCollection Params => QueryString; // the address's query, as a request's Params holds it
+        private System.Collections.Specialized.NameValueCollection _params;
+        public override System.Collections.Specialized.NameValueCollection Params => _params ?? (_params = QueryString); // the address's query, as a request's Params holds it
         public override System.Collections.Specialized.NameValueCollection QueryString => HttpUtility.ParseQueryString(_url.Query);
         public override System.Collections.Specialized.NameValueCollection Form => _form;
         public override System.Collections.Specialized.NameValueCollection Headers => _empty;
