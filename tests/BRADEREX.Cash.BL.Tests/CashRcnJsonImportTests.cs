@@ -42,5 +42,39 @@ namespace BRADEREX.Cash.BL.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 Assert.AreEqual(tag, IocContainer.Get<IRepository<CashRcnProcess, long>>().Queryable.Single(p => p.Code == tag + "N").Rules.Single().Rule.Code);
         }
+
+        /// <summary>A process imported with Replace from its export takes the file's values and rule links (the stored process was kept unchanged).</summary>
+        [TestMethod]
+        public void CashRcnProcess_ImportedWithReplaceFromItsExport_TakesTheFilesValues()
+        {
+            var tag = "RR" + DateTime.Now.Ticks.ToString().Substring(8);
+            long id;
+            string json;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var process = new CashRcnProcess { Code = tag, Description = "Process" };
+                process.Rules.Add(new CashRcnProcess2Rule { Process = process, Rule = Save<CashRcnRule, long>(new CashRcnRule { Code = tag, Description = "Rule", MaxGroupCapacity = 2,
+                    CopyScheme = Save<Setup.CopySchemeConfig.CopyScheme, long>(new Setup.CopySchemeConfig.CopyScheme { Name = tag }) }) });
+                id = Save<CashRcnProcess, long>(process).Id;
+                json = JSONImportExportHelper.ExportEntitiesJSON(typeof(CashRcnProcess), new[] { id });
+                process.Description = "Changed";
+                process.Rules.Clear();
+                Save<CashRcnProcess, long>(process);
+            }
+            var model = new JsonImportDetailsModel { ContainerType = typeof(CashRcnProcess).FullName, HasCodes = true };
+            model.Items[id.ToString()] = new JsonImportDetailsModelItem { Code = tag, ActionForEntity = ImportActionEnum.Replace, NewCode = tag };
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                JSONImportExportHelper.ImportEntitiesJSON(typeof(CashRcnProcess), json, model, new ImportContext());
+
+            Assert.AreEqual(JsonImportResult.Succeeded, model.Items[id.ToString()].ImportResult, string.Join("; ", model.Items.Values.SelectMany(i => i.ImportErrorMessages)));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var stored = IocContainer.Get<IRepository<CashRcnProcess, long>>().Queryable.Single(p => p.Code == tag);
+                Assert.AreEqual("Process|" + tag, stored.Description + "|" + stored.Rules.Single().Rule.Code);
+            }
+        }
     }
 }

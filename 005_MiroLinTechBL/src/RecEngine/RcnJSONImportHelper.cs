@@ -8,7 +8,7 @@ namespace MiroLin.Tech.BL.RecEngine
     /// <summary>
     /// Rules and processes read from a JSON export: the parameters are this database's ones with the same code (an
     /// unknown one is added), elements and process links become new rows. A rule or process whose code is already
-    /// stored is kept as stored unless the action asks for a new one.
+    /// stored takes the file's values and rows on Replace and Merge; a process's rule is the stored one of its code.
     /// </summary>
     public static class RcnJSONImportHelper
     {
@@ -23,7 +23,7 @@ namespace MiroLin.Tech.BL.RecEngine
             var repo = IocContainer.Get<IRepository<TRule, long>>();
             var code = rule.Code;
             var stored = repo.Queryable.FirstOrDefault(r => r.Code == code);
-            if (stored != null && action != ImportActionEnum.New)
+            if (stored != null && action == ImportActionEnum.None)
                 return stored;
 
             var prmRepo = IocContainer.Get<IRepository<TPrm, long>>();
@@ -45,6 +45,11 @@ namespace MiroLin.Tech.BL.RecEngine
                 e.Owner = rule;
             }
             rule.Processes.Clear();
+            if (stored != null && action != ImportActionEnum.New)
+            {
+                repo.CopyBasedOnNhibClassMapping(rule, stored);
+                return repo.Update(stored);
+            }
             rule.Id = 0;
             return repo.Update(rule);
         }
@@ -60,15 +65,17 @@ namespace MiroLin.Tech.BL.RecEngine
             var repo = IocContainer.Get<IRepository<TProcess, long>>();
             var code = process.Code;
             var stored = repo.Queryable.FirstOrDefault(p => p.Code == code);
-            if (stored != null && action != ImportActionEnum.New)
-                return stored;
-
             foreach (var p2r in process.Rules)
             {
                 p2r.Id = 0;
                 p2r.Process = process;
                 // a rule's code is unique: the stored rule of its code is linked, else it is made
-                p2r.Rule = ImportRuleFromJSON<TRule, TId, TPrm, TElement, TProcess, TProc2Rule>(importContext, storage, p2r.Rule, ImportActionEnum.Replace);
+                p2r.Rule = ImportRuleFromJSON<TRule, TId, TPrm, TElement, TProcess, TProc2Rule>(importContext, storage, p2r.Rule, ImportActionEnum.None);
+            }
+            if (stored != null && action != ImportActionEnum.New)
+            {
+                repo.CopyBasedOnNhibClassMapping(process, stored);
+                return repo.Update(stored);
             }
             process.Id = 0;
             return repo.Update(process);
