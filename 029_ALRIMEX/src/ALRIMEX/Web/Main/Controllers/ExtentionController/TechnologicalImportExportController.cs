@@ -212,8 +212,8 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 				if (entity != null)
 				{
 					// A public ToJson method declared on the runtime entity type is called through
-					// reflection instead of the general ToJson, so an entity type can shape its
-					// own output.
+					// reflection instead of the export of checked records, so an entity type can
+					// shape its own output.
 					var customJsonClassMethodInfo = entity.GetType().GetMethod("ToJson");
 					serialized = customJsonClassMethodInfo != null ? customJsonClassMethodInfo.Invoke(entity, null).ToString() : JSONImportExportHelper.ExportEntitiesJSON(EntityType, new[] { entityId });
 				}
