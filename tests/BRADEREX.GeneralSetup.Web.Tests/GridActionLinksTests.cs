@@ -39,5 +39,36 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 StringAssert.Contains(actions, "href=\"/common/bank/Audit\""); // a base controller's, through the list's
             }
         }
+
+        /// <summary>The import rejects' list answers with its actions, its Audit (an audit controller registered under a name of its own, no
+        /// address of its own) through the list's (the list answered 500: ArgumentOutOfRangeException in ControllerTools.GetHandlerLink).</summary>
+        [TestMethod]
+        public void ImportRejectList_ItsAuditOfAControllerOfItsOwn_LinksThroughTheList()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = (Controllers.ImportReject2SByController)OnRequest(CreateController("Common", "ImportReject2SBy", "Index"), "/common/importreject2sby");
+                controller.ControllerContext.RouteData.DataTokens["Namespaces"] = new[] { typeof(Controllers.ImportReject2SByController).Namespace };
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                ViewEngines.Engines.Clear();
+                ViewEngines.Engines.Add(new EmptyPartials());
+                FluentSecurity.SecurityConfigurator.Configure(c => c.Advanced.IgnoreMissingConfiguration());
+                string actions;
+                try
+                {
+                    var page = (FilterGridTaskModel)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)controller.Index(null, null)).Model;
+                    actions = SiteViews.Render(controller.ControllerContext, "FilterGrid/_GridUserActions", new ViewDataDictionary(page.UserActionsModel));
+                }
+                finally
+                {
+                    System.Web.HttpContext.Current = null;
+                    typeof(FluentSecurity.SecurityConfiguration).GetField("_current", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+                }
+
+                StringAssert.Contains(actions, "href=\"/common/importreject2sby/Audit\"");
+            }
+        }
     }
 }

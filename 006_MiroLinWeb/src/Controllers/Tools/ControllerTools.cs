@@ -684,9 +684,9 @@ namespace MiroLin.Web.Controllers.Tools {
 							return link;
 						} 
 					// The link is the component name cut off at the '#'. For example,
-					// "Sales/Order#x.order" gives "Sales/Order". A name with no '#' would make
-					// Substring throw.
-					return handlerInfo.ComponentName.Substring(0, handlerInfo.ComponentName.IndexOf('#'));
+					// "Sales/Order#x.order" gives "Sales/Order". A name with no '#' (a controller registered
+					// under a name of its own: ImportReject2SByAuditController) has no address: none.
+					return handlerInfo.ComponentName.IndexOf('#') < 0 ? link : handlerInfo.ComponentName.Substring(0, handlerInfo.ComponentName.IndexOf('#'));
 					
 				}
 			}
