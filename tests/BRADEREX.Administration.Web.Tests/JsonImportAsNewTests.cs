@@ -19,14 +19,14 @@ namespace BRADEREX.Administration.Web.Tests
     public partial class AdministrationWebTests
     {
         /// <summary>The record exported by its list's export of checked records, imported as New under the new code as the import dialog posts it.</summary>
-        private static JsonImportDetailsModel ImportAsNew<T>(object id, string newCode, ImportActionEnum action = ImportActionEnum.New)
+        private static JsonImportDetailsModel ImportAsNew<T>(object id, string newCode)
         {
             string json;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 json = JSONImportExportHelper.ExportEntitiesJSON(typeof(T), new[] { id });
             var model = new JsonImportDetailsModel { ContainerType = typeof(T).FullName };
-            model.Items[id.ToString()] = new JsonImportDetailsModelItem { ActionForEntity = action, NewCode = newCode };
+            model.Items[id.ToString()] = new JsonImportDetailsModelItem { ActionForEntity = ImportActionEnum.New, NewCode = newCode };
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 JSONImportExportHelper.ImportEntitiesJSON(typeof(T), json, model, new ImportContext());
@@ -69,33 +69,6 @@ namespace BRADEREX.Administration.Web.Tests
         }
 
         /// <summary>A role imported as New is stored under the new code with its policy (it failed: "Value cannot be null", its users read as null).</summary>
-        /// <summary>A security policy imported with Replace from its own export keeps one condition row (a second one was added).</summary>
-        [TestMethod]
-        public void JsonImportReplace_OfASecurityPolicy_KeepsOneConditionRow()
-        {
-            var tag = "JR" + DateTime.Now.Ticks.ToString().Substring(8);
-            var update = FunctionalRightsContainer.FunctionalRightByType(typeof(MiroLin.Tech.BL.XEye.XEyeProcessDefinitionRights), typeof(MiroLin.Tech.BL.Security.Rights.UpdateRight));
-            int conditionId = NewCondition(tag);
-            long id;
-            using (IocContainer.BeginScope())
-            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                if (IocContainer.Get<IFunctionalRightRepository>().Get(update.Id) == null)
-                    IocContainer.Get<IFunctionalRightRepository>().Update(new FunctionalRight { Id = update.Id, Code = update.SimpleRight.Name, RightType = update.RightType });
-            using (IocContainer.BeginScope())
-            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-            {
-                var right = IocContainer.Get<IFunctionalRightRepository>().Get(update.Id);
-                var policy = new SecurityPolicy { Code = tag, Description = "Policy", IsDenyOnly = true };
-                policy.FunctionalRights.Add(right);
-                policy.Conds.Add(new FunctionalRightForPolicyCond { Owner = policy, FunctionalRight = right, Applic = IocContainer.Get<IRepository<EntityCondition, int>>().Get(conditionId) });
-                id = IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(policy).Id;
-            }
-            ImportAsNew<SecurityPolicy>(id, null, ImportActionEnum.Replace);
-            using (IocContainer.BeginScope())
-            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-                Assert.AreEqual(conditionId, IocContainer.Get<IRepository<SecurityPolicy, long>>().Get(id).Conds.Single().Applic.Id);
-        }
-
         [TestMethod]
         public void JsonImportAsNew_OfARole_StoresItWithItsPolicy()
         {

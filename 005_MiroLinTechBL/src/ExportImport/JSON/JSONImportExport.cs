@@ -158,11 +158,13 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
                 imported.Id = (TId)Convert.ChangeType(importConfigItem.NewCode, typeof(TId), System.Globalization.CultureInfo.InvariantCulture);
             else if (!string.IsNullOrEmpty(importConfigItem.NewCode)) imported.GetType().GetProperty(nameof(IEntityWithCode.Code))?.SetValue(imported, importConfigItem.NewCode); // a policy's, a role's code
             var existing = importConfigItem.ActionForEntity == ImportActionEnum.New ? null : FindExisting(imported);
-            // its detail rows copied as new ones, not the exported (stored) rows: a new record's own, a stored one's in place of its rows (kept beside their copies)
-            var own = (T)Activator.CreateInstance(imported.GetType());
-            Repo.CopyBasedOnNhibClassMapping(imported, own);
-            own.Id = imported.Id;
-            ext.Entity = imported = own;
+            if (existing == null) // a record of its own: its detail rows copied as new ones, not the exported (stored) rows
+            {
+                var own = (T)Activator.CreateInstance(imported.GetType());
+                Repo.CopyBasedOnNhibClassMapping(imported, own);
+                own.Id = imported.Id;
+                ext.Entity = imported = own;
+            }
             var target = existing == null ? ext : Repo.GetWithExtenders(existing.Id, EagerLoadingMode.CascadeDetails);
             // The exported extenders (written without their master) go to the saved entity: onto its stored ones, else as new ones.
             foreach (var kv in ext.Extenders.Where(kv => kv.Value != null).ToList())
