@@ -7,6 +7,7 @@ using MiroLin.Tech.BL.ExportImport.Excel;
 using MiroLin.Tech.BL.ExportImport.JSON;
 using MiroLin.Tech.BL.Security;
 using BRADEREX.Cash.BL.Setup.AutoRec;
+using BRADEREX.GeneralSetup.BL;
 
 namespace BRADEREX.Cash.BL.Tests
 {
@@ -75,6 +76,70 @@ namespace BRADEREX.Cash.BL.Tests
                 var stored = IocContainer.Get<IRepository<CashRcnProcess, long>>().Queryable.Single(p => p.Code == tag);
                 Assert.AreEqual("Process|" + tag, stored.Description + "|" + stored.Rules.Single().Rule.Code);
             }
+        }
+
+        /// <summary>A process whose rule link has a parameter value, exported and imported as New, keeps the value on the copy's link (the export
+        /// left the links' values out: not loaded).</summary>
+        [TestMethod]
+        public void CashRcnProcess_ImportedAsNewFromItsExport_KeepsItsRuleLinksParameterValue()
+        {
+            var tag = "RV" + DateTime.Now.Ticks.ToString().Substring(8);
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var process = new CashRcnProcess { Code = tag, Description = "Process" };
+                process.Rules.Add(new CashRcnProcess2Rule { Process = process, ActualParamValues = { ["Acc"] = "7" }, Rule = Save<CashRcnRule, long>(new CashRcnRule { Code = tag,
+                    Description = "Rule", MaxGroupCapacity = 2, CopyScheme = Save<Setup.CopySchemeConfig.CopyScheme, long>(new Setup.CopySchemeConfig.CopyScheme { Name = tag }) }) });
+                id = Save<CashRcnProcess, long>(process).Id;
+            }
+            string json;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // the export's request loads the records anew
+                json = JSONImportExportHelper.ExportEntitiesJSON(typeof(CashRcnProcess), new[] { id });
+            }
+            var model = new JsonImportDetailsModel { ContainerType = typeof(CashRcnProcess).FullName, HasCodes = true };
+            model.Items[id.ToString()] = new JsonImportDetailsModelItem { Code = tag, ActionForEntity = ImportActionEnum.New, NewCode = tag + "N" };
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                JSONImportExportHelper.ImportEntitiesJSON(typeof(CashRcnProcess), json, model, new ImportContext());
+
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual("7", IocContainer.Get<IRepository<CashRcnProcess, long>>().Queryable.Single(p => p.Code == tag + "N").Rules.Single().ActualParamValues["Acc"]);
+        }
+
+        /// <summary>A rule with a discrepancy currency, exported and imported as New, is stored with that currency (it was refused,
+        /// Val_CurShouldBeDefined: the export wrote the currency as a proxy's fields, with no key to find it by).</summary>
+        [TestMethod]
+        public void CashRcnRule_WithADiscrepancyCurrency_ImportedAsNewFromItsExport_KeepsTheCurrency()
+        {
+            var tag = "RC" + DateTime.Now.Ticks.ToString().Substring(8);
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                id = Save<CashRcnRule, long>(new CashRcnRule { Code = tag, Description = "Rule", MaxGroupCapacity = 2, DiscrAmount = 1.5m,
+                    DiscrCurrency = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 }),
+                    CopyScheme = Save<Setup.CopySchemeConfig.CopyScheme, long>(new Setup.CopySchemeConfig.CopyScheme { Name = tag }) }).Id;
+            string json;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // the export's request loads the records anew
+                json = JSONImportExportHelper.ExportEntitiesJSON(typeof(CashRcnRule), new[] { id });
+            }
+            var model = new JsonImportDetailsModel { ContainerType = typeof(CashRcnRule).FullName, HasCodes = true };
+            model.Items[id.ToString()] = new JsonImportDetailsModelItem { Code = tag, ActionForEntity = ImportActionEnum.New, NewCode = tag + "N" };
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                JSONImportExportHelper.ImportEntitiesJSON(typeof(CashRcnRule), json, model, new ImportContext());
+
+            Assert.AreEqual(JsonImportResult.Succeeded, model.Items[id.ToString()].ImportResult, string.Join("; ", model.Items.Values.SelectMany(i => i.ImportErrorMessages)));
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual("EUR", IocContainer.Get<IRepository<CashRcnRule, long>>().Queryable.Single(r => r.Code == tag + "N").DiscrCurrency.Id);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 			// process.
 			var processes = EagerFetch.FetchMany(
 				IocContainer.Get<IRepository<CashRcnProcess, long>>().Queryable.Where(p => ids.Contains(p.Id)),
-				p => p.Rules).ThenFetch(r => r.Rule).ToList(); // the links' rules written with them, not as proxies left out
+				p => p.Rules).ThenFetch(r => r.Rule).FetchMany(p => p.Rules).ThenFetchMany(r => r.ActualParamValues).ToList(); // the links' rules and parameter values written with them, not left out unloaded
 			storage.AddMany<CashRcnProcess>(processes);
 			storage.AddMany(processes.SelectMany(e => e.Rules));
 			storage.AddMany(processes.SelectMany(e => e.Rules).Select(e => e.Rule));

@@ -102,7 +102,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
 			// All ids are loaded in one query; ids with no matching row are left out without any
 			// error.
-			List<CashRcnRule> entitiesToExport = IocContainer.Get<IRepository<CashRcnRule, long>>().Queryable.Where(p => idsLst.Contains(p.Id)).Fetch(p => p.CopyScheme).ToList(); // the copy scheme written as itself, not as a proxy's fields
+			List<CashRcnRule> entitiesToExport = IocContainer.Get<IRepository<CashRcnRule, long>>().Queryable.Where(p => idsLst.Contains(p.Id)).Fetch(p => p.CopyScheme).Fetch(p => p.DiscrCurrency).ToList(); // the copy scheme and currency written as themselves, not as proxies' fields
 
 			storage.AddMany(entitiesToExport);
 
