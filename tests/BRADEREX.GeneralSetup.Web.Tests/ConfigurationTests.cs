@@ -122,5 +122,40 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 Assert.AreEqual("F" + tag, IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>().GetSettingsForCurrentUser().Single(f => f.Id == id).Code);
             }
         }
+
+        /// <summary>The list's drop-downs: a saved filter's entry links to the list with it and its view, a saved view's to the list with it
+        /// (each linked to the unfiltered list, its own address).</summary>
+        [TestMethod]
+        public void BankListPage_ASavedFiltersAndAViewsEntries_LinkToTheListWithThem()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            SaveBanks(tag);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var configuration = ConfigurationPage().ConfigurationModel;
+                var profileId = _profileId;
+                var column = configuration.LayoutModel.Columns.Single(c => RootPath(c.Id) == nameof(Bank.Code));
+                var viewId = SaveConfiguration(c => c.SaveLayoutConfiguration, "SaveLayoutConfiguration",
+                    new { ConfigurationParameters = new { Code = "V" + tag, Profile = new { Id = profileId } }, IsNewConfiguration = true, Columns = new[] { new { column.Id } } });
+                var code = configuration.FilterModel.EntityAllTree.Values.First().Single(f => f.IsValuePropertyPath && RootPath(f.Value) == nameof(Bank.Code));
+                var filterId = SaveConfiguration(c => c.SaveFilterConfiguration, "SaveFilterConfiguration", new
+                {
+                    ConfigurationParameters = new { Code = "F" + tag, configuration.FilterModel.ConfigurationParameters.EntityPath, DefaultView = DefaultViewType.Specified, LayoutId = viewId },
+                    IsNewConfiguration = true,
+                    Filters = new[] { new { PropertyPath = code.Value, FilterList = new[] { new { Operator = "Contains", FilterValue = "G" + tag } } } }
+                });
+                var controller = (BankController)OnRequest(BankPage("Index"), "/common/bank");
+                ((UserTechInfo)IocContainer.Get<IUserSession>().CurrentUser.Extenders[typeof(UserTechInfo)]).PersPrfl = IocContainer.Get<IRepository<UserProfile, long>>().Get(profileId);
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var page = (FilterGridTaskModel)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)controller.Index(null, null)).Model;
+
+                StringAssert.Contains(ALRIMEX.Web.Tests.SiteViews.Render(controller.ControllerContext, "FilterGrid/Configuration/_TaskFiltersList", new ViewDataDictionary { { "filtersList", page.FiltersList } }),
+                    "?filterId=" + filterId + "&amp;viewId=" + viewId + "\">F" + tag + "</a>"); // (the test's views link without the areas' routes)
+                StringAssert.Contains(ALRIMEX.Web.Tests.SiteViews.Render(controller.ControllerContext, "FilterGrid/Configuration/_TaskLayoutsList", new ViewDataDictionary { { "layoutsList", page.LayoutsList } }),
+                    "?filterId=0&amp;viewId=" + viewId + "\">V" + tag + "</a>");
+            }
+        }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web.Mvc;
 using ALRIMEX.Web.Main.Models.FilterGridModel;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel;
+using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 using BRADEREX.GeneralSetup.BL;
 using Kendo.Mvc.UI;
 using Kendo.Mvc.UI.Fluent;
@@ -71,6 +72,29 @@ namespace BRADEREX.GeneralSetup.Web.Tests
 
                 var json = Newtonsoft.Json.Linq.JObject.Parse(rows.Content.Substring("while(1);".Length));
                 CollectionAssert.AreEquivalent(new[] { ids[0], ids[1] }, json["Data"].Select(r => (int)r["Id"]).ToArray());
+            }
+        }
+
+        /// <summary>The bank list's filter applied without saving it (the configuration's Apply): its grid's rows, read as the page reads them (_List
+        /// with the grid's key), are the filter's (they were every bank).</summary>
+        [TestMethod]
+        public void BankList_AFilterAppliedWithoutSaving_ItsGridReadsTheFiltersRows()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var ids = SaveBanks(tag);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                ViewEngines.Engines.Clear();
+                ViewEngines.Engines.Add(new EmptyPartials());
+                var applied = new GridFilterModel { Filters = new System.Collections.Generic.List<ConfigurationFilterItem> { new ConfigurationFilterItem(PropertyPathInfo.New<Bank>(b => b.Code), "G" + tag, FilterOperator.Contains) } };
+                var grid = (BaseGridModel)((MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)BankPage("ReloadGridByFilter").ReloadGridByFilter(applied, null, null)).Model;
+
+                var list = BankPage("_List");
+                list.Request.Params.Add("key", grid.Key); // as the grid's read address carries it
+                var rows = list._List(new DataSourceRequest { Page = 1, PageSize = 1000 }, null, null);
+
+                CollectionAssert.AreEquivalent(ids.Take(3).ToArray(), Json(rows)["Data"].Select(r => (int)r["Id"]).ToArray());
             }
         }
 

@@ -147,7 +147,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
         private FilterGridTaskModel CreateTaskModel(TModel gridModel)
         {
-            return new FilterGridTaskModel(ControllerContext, typeof(TEntity), null)
+            var model = new FilterGridTaskModel(ControllerContext, typeof(TEntity), null)
             {
                 GridModel = gridModel,
                 FiltersList = GetFilterList(gridModel.GetFilterId()),
@@ -157,6 +157,12 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 UserActionsModel = GetUserActionsModel(),
                 RelatedLinks = GetRelatedLinks()
             };
+            // each entry of the filters' and layouts' drop-downs opens the list with it, as the menu's do: a filter with its view, a view with the grid's filter
+            foreach (var item in model.FiltersList)
+                item.GridUrl = new System.Web.Routing.RouteValueDictionary { { "Action", "Index" }, { "filterId", item.TaskId }, { "viewId", item.RefTaskId } };
+            foreach (var item in model.LayoutsList)
+                item.GridUrl = new System.Web.Routing.RouteValueDictionary { { "Action", "Index" }, { "filterId", gridModel.GetFilterId() }, { "viewId", item.TaskId } };
+            return model;
         }
 
         /// <summary>
@@ -436,7 +442,11 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
         public virtual ActionResult ReloadGridByFilter(GridFilterModel filterModel, string viewId, string filterId)
         {
             var filters = filterModel?.Filters?.Select(f => (FilterParameter)f).Where(f => f != null).ToList();
-            return PartialView("~/Views/FilterGrid/_Grid.cshtml", GetGridConfiguration(GridShowMode.Grid, filterId, viewId, filters: filters));
+            var gridModel = GetGridConfiguration(GridShowMode.Grid, filterId, viewId, filters: filters);
+            // the applied filters kept under the grid's key, which its rows' read (_List) sends, as Index keeps the address's
+            if (filters?.Count > 0)
+                TempFilterStore.StoreModel(gridModel, gridModel.Key);
+            return PartialView("~/Views/FilterGrid/_Grid.cshtml", gridModel);
         }
 
         /// <summary>Ids of all rows the filter selects, for selecting them all in the grid.</summary>
