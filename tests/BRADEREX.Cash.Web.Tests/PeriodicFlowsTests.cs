@@ -73,6 +73,35 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>The periodic dialog's post on a flow code with a fee rule whose fee has a fee-on-fee rule on the account: each flow's fee is stored with
+        /// its fee on fee under it (GetFees attached it to the fee, which was saved without it).</summary>
+        [TestMethod]
+        public void PeriodicDialog_FeeWithAFeeOnFeeRule_StoresTheFeeOnFeeUnderItsFee()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long accountId, profileId;
+            int flowCodeId, userId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (eur, subcategory, profile) = FeeParties(tag);
+                var parties = PaymentParties(tag + "1");
+                (accountId, flowCodeId, profileId) = (parties.accToDb.Id, parties.type.DbFlow.Id, profile);
+                var fee = Save<GeneralFee, int>(new GeneralFee { Code = "G" + tag, Description = "Fee", Currency = eur, FlowSubcategory = subcategory, FixedCost = 5m });
+                Save<GeneralFeeIdentificationRule, int>(new GeneralFeeIdentificationRule { FlowCode = parties.type.DbFlow, Account = parties.accToDb, Fee = fee,
+                    RetCode = Save<FlowCode, int>(new FlowCode { Code = "R" + tag, Description = "Fee", FlowSubcategory = subcategory }) });
+                Save<FeeOnFeeIdentificationRule, int>(new FeeOnFeeIdentificationRule { Fee = fee, Account = parties.accToDb,
+                    FeeOnFee = Save<GeneralFee, int>(new GeneralFee { Code = "H" + tag, Description = "Fee on fee", Currency = eur, FlowSubcategory = subcategory, FixedCost = 2m }) });
+                userId = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "U" + tag, Name = "Planner" }).Id; // the fees' author
+            }
+            PeriodicPost(profileId, userId, accountId, flowCodeId, false);
+            using (IocContainer.BeginScope())
+            {
+                var feesOnFee = IocContainer.Get<IRepository<CashFlow, long>>().Queryable.Where(f => f.ParentFlow.ParentFlow.Account.Id == accountId).ToList(); // as stored
+                CollectionAssert.AreEqual(new[] { (2m, 5m), (2m, 5m), (2m, 5m) }, feesOnFee.Select(f => (f.Amount, f.ParentFlow.Amount)).ToArray());
+            }
+        }
+
         /// <summary>The dialog's post of 50 on the account and flow code, monthly on the first of the month: from 15 January, the next three firsts; its answer's flows.</summary>
         private static System.Collections.Generic.List<CashFlowModel> PeriodicPost(long profileId, int? userId, long accountId, int flowCodeId, bool simulate)
         {

@@ -459,10 +459,11 @@ namespace BRADEREX.Cash.BL.Data
             {
                 return;
             }
-            // New fees join the parent's collection before each is saved.
+            // New fees join the parent's collection before each is saved; the fees on a fee, which
+            // GetFees attached to it (the fee's own save looks for none), are saved after the fees.
             entity.Fees.UnionWith(createFees);
             var isInterco = entity.Account.IsIntercoAccount() && entity.ParentFlow != null;
-            foreach (var fee in createFees)
+            foreach (var fee in createFees.Concat(createFees.SelectMany(f => f.Fees)).ToList())
             {
                 // For a negative parent the fee sign flips: parent TrnAmount -500 with a fee of 10
                 // gives a fee of -10, with the parent's status and description.
