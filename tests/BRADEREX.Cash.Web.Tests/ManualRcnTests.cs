@@ -93,6 +93,22 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A reconcile with nothing posted on either side answers the same refusal (the discrepancy, reckoned before the refusal, took the
+        /// flows' first: InvalidOperationException, a 500).</summary>
+        [TestMethod]
+        public void ManualRcn_WithBothSidesEmpty_IsRefusedAsAMessage()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (_, _, schemeId) = ManualRcnPair(100m);
+
+                var answer = Post<Controllers.ManualRcn.ManualRcnController>("ManualRcn", "ReconcileStatements", new NameValueCollection { { "recMode", "Regular" }, { "copySchemeId", schemeId.ToString() } },
+                    c => c.ReconcileStatements(null, null, null));
+                StringAssert.Contains((string)answer["failed"], MiroLin.Tech.BL.SR.ValidationErrAnyStatementOnBothSides);
+            }
+        }
+
         /// <summary>A manual reconcile's result has its run (the operation, with its start), so the dashboard's manually
         /// reconciled flows of today count it (the result had no run).</summary>
         [TestMethod]

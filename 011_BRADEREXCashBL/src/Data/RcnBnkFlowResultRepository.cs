@@ -1069,8 +1069,8 @@ namespace BRADEREX.Cash.BL.Data
             ref Account2Cash acc2rec)
         {
             // The account is taken from the bank side when it has items, else from the first cash
-            // flow, which throws if both sides are empty.
-            acc2rec = ent1List.FirstOrDefault()?.Account ?? ent2List.First().Account;
+            // flow; with both sides empty there is none (no limit), and the reconcile is refused.
+            acc2rec = ent1List.FirstOrDefault()?.Account ?? ent2List.FirstOrDefault()?.Account;
             return base.CalculateDiscrepancy(ent1List, ent2List, out isDebit, out ent1Sum, out ent2Sum, ref acc2rec);
         }
 
