@@ -165,6 +165,75 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>A company with an address and a phone merged from its own export, the file's other company replaced: both are imported and the
+        /// merged one keeps its rows (the file's contact, with its phones, was put in place of the stored one: it failed, and the other with
+        /// "Session is closed").</summary>
+        [TestMethod]
+        public void Company_WithAddressAndPhone_MergedFromItsExport_KeepsItsRows_AndTheFilesOtherCompanyIsImported()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            int id, other;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var country = IocContainer.Get<IRepository<Country, string>>().Get("FR") ?? Save<Country, string>(new Country { Id = "FR", Description = "France" });
+                var company = new Company { Code = "J" + tag, Description = "Merged", Country = country };
+                company.Addresses.Add(new OrganizationAddressC { Main = true, Addr = new Address { Country = country, City = "Paris" } });
+                company.Contact.Phones.Add(new ContactPhoneCC { Main = true, Phone = "0102", Type = Save<PhoneType, short>(new PhoneType { Code = "J" + tag, Description = "Phone" }) });
+                id = Save<Company, int>(company).Id;
+                other = Save<Company, int>(new Company { Code = "L" + tag, Description = "Other", Country = country }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var json = MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ExportEntitiesJSON(typeof(Company), new[] { id, other });
+                var model = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModel { ContainerType = typeof(Company).FullName, HasCodes = true };
+                model.Items[id.ToString()] = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModelItem { Code = "J" + tag, ActionForEntity = ImportActionEnum.Merge };
+                model.Items[other.ToString()] = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModelItem { Code = "L" + tag, ActionForEntity = ImportActionEnum.Replace };
+                MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ImportEntitiesJSON(typeof(Company), json, model, new MiroLin.Tech.BL.ExportImport.Excel.ImportContext());
+                Assert.AreEqual("Succeeded Succeeded", model.Items[id.ToString()].ImportResult + " " + model.Items[other.ToString()].ImportResult,
+                    string.Join("; ", model.Items.Values.SelectMany(i => i.ImportErrorMessages)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var stored = IocContainer.Get<IRepository<Company, int>>().Get(id);
+                Assert.AreEqual("Paris0102", stored.Addresses.Single().Addr.City + stored.Contact.Phones.Single().Phone);
+            }
+        }
+
+        /// <summary>A file whose first company's Replace is refused by the database (its capital longer than its column) and whose other company
+        /// is replaced: the refused company stays as stored and the other is imported (it failed with "Session is closed").</summary>
+        [TestMethod]
+        public void Company_ReplaceRefusedByTheDatabase_LeavesTheStoredCompany_AndTheFilesOtherCompanyIsImported()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            int id, other;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                id = Save<Company, int>(new Company { Code = "J" + tag, Description = "Stored", Capital = "Capital" }).Id;
+                other = Save<Company, int>(new Company { Code = "L" + tag, Description = "Other" }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read as stored
+                var json = Newtonsoft.Json.Linq.JObject.Parse(MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ExportEntitiesJSON(typeof(Company), new[] { id, other }).Replace("\"Stored\"", "\"Changed\"").Replace("\"Other\"", "\"Replaced\""));
+                json.SelectTokens("$..Capital").Single().Replace(new string('c', 300));
+                var model = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModel { ContainerType = typeof(Company).FullName, HasCodes = true };
+                model.Items[id.ToString()] = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModelItem { Code = "J" + tag, ActionForEntity = ImportActionEnum.Replace };
+                model.Items[other.ToString()] = new MiroLin.Tech.BL.ExportImport.JSON.JsonImportDetailsModelItem { Code = "L" + tag, ActionForEntity = ImportActionEnum.Replace };
+                MiroLin.Tech.BL.ExportImport.JSON.JSONImportExportHelper.ImportEntitiesJSON(typeof(Company), json.ToString(), model, new MiroLin.Tech.BL.ExportImport.Excel.ImportContext());
+                Assert.AreEqual("Failed Succeeded", model.Items[id.ToString()].ImportResult + " " + model.Items[other.ToString()].ImportResult,
+                    string.Join("; ", model.Items.Values.SelectMany(i => i.ImportErrorMessages)));
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual("Stored Replaced", IocContainer.Get<IRepository<Company, int>>().Get(id).Description + " " + IocContainer.Get<IRepository<Company, int>>().Get(other).Description);
+        }
+
         /// <summary>The list's JSON export of a bank with an address and its phone, imported under a new code (its address kept the stored row's id,
         /// which the session already held: it failed).</summary>
         [TestMethod]

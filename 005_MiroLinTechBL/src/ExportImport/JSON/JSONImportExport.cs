@@ -204,7 +204,8 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
                 throw;
             }
             finally { session.FlushMode = flushMode; }
-            Repo.Update(target);
+            try { Repo.Update(target); }
+            catch { session.EndSession(); throw; } // refused by the database (its transaction rolled back): its session ended now, not under the reads of the file's next item
             return target.Entity;
         }
 
@@ -219,12 +220,13 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
             return imported.Id.Equals(default(TId)) ? null : Repo.Get(imported.Id);
         }
 
-        private static void MergeNotNull(T from, T to)
+        private static void MergeNotNull(object from, object to)
         {
-            foreach (var p in typeof(T).GetProperties().Where(p => p.CanRead && p.CanWrite && p.GetGetMethod().IsVirtual && p.Name != "Id" && p.Name != "Ver"))
+            foreach (var p in from.GetType().GetProperties().Where(p => p.CanRead && p.CanWrite && p.GetGetMethod().IsVirtual && p.Name != "Id" && p.Name != "Ver"))
             {
                 var val = p.GetValue(from);
-                if (val != null && !(val is IEnumerable && !(val is string))) p.SetValue(to, val);
+                if (val is Cmp && p.GetValue(to) is Cmp stored) MergeNotNull(val, stored); // a component (a company's contact, holding its phones) merged into the stored one
+                else if (val != null && !(val is IEnumerable && !(val is string))) p.SetValue(to, val);
             }
         }
     }
