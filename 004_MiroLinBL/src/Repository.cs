@@ -2346,9 +2346,10 @@ namespace MiroLin.BL
 				foreach (IEntity toTraslateEnt in toTranslate)
 				{
 					// Source elements are matched to existing target elements through the
-					// shadow-copy correspondence id. A matched element is updated in place, and
-					// any other element is added.
-					object correspId = scm.GetCorrespondanceId(toTraslateEnt.Id, itemTp);
+					// shadow-copy correspondence id, else a detail row by its own id (a stored record's
+					// row in its JSON export, which was added beside it). A matched element is updated
+					// in place, and any other element is added.
+					object correspId = scm.GetCorrespondanceId(toTraslateEnt.Id, itemTp) ?? (toClone ? toTraslateEnt.Id : null);
 					IEntity editingExisting = existing.FirstOrDefault(x => x.Id.Equals(correspId));
 					if (editingExisting != null)
 					{

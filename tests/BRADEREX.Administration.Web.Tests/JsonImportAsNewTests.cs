@@ -19,14 +19,14 @@ namespace BRADEREX.Administration.Web.Tests
     public partial class AdministrationWebTests
     {
         /// <summary>The record exported by its list's export of checked records, imported as New under the new code as the import dialog posts it.</summary>
-        private static JsonImportDetailsModel ImportAsNew<T>(object id, string newCode)
+        private static JsonImportDetailsModel ImportAsNew<T>(object id, string newCode, ImportActionEnum action = ImportActionEnum.New)
         {
             string json;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 json = JSONImportExportHelper.ExportEntitiesJSON(typeof(T), new[] { id });
             var model = new JsonImportDetailsModel { ContainerType = typeof(T).FullName };
-            model.Items[id.ToString()] = new JsonImportDetailsModelItem { ActionForEntity = ImportActionEnum.New, NewCode = newCode };
+            model.Items[id.ToString()] = new JsonImportDetailsModelItem { ActionForEntity = action, NewCode = newCode };
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 JSONImportExportHelper.ImportEntitiesJSON(typeof(T), json, model, new ImportContext());
@@ -65,6 +65,51 @@ namespace BRADEREX.Administration.Web.Tests
                 Assert.AreEqual(update.Id, copy.FunctionalRights.Single().Id);
                 Assert.AreEqual(conditionId, copy.Conds.Single().Applic.Id);
                 Assert.AreEqual(1, policies.Single(p => p.Id == id).Conds.Count);
+            }
+        }
+
+        /// <summary>A security policy imported with Replace from its own export keeps one condition row (a second one was added).</summary>
+        [TestMethod]
+        public void JsonImportReplace_OfASecurityPolicy_KeepsOneConditionRow()
+        {
+            var tag = "JR" + DateTime.Now.Ticks.ToString().Substring(8);
+            var update = FunctionalRightsContainer.FunctionalRightByType(typeof(MiroLin.Tech.BL.XEye.XEyeProcessDefinitionRights), typeof(MiroLin.Tech.BL.Security.Rights.UpdateRight));
+            int conditionId = NewCondition(tag);
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                if (IocContainer.Get<IFunctionalRightRepository>().Get(update.Id) == null)
+                    IocContainer.Get<IFunctionalRightRepository>().Update(new FunctionalRight { Id = update.Id, Code = update.SimpleRight.Name, RightType = update.RightType });
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var right = IocContainer.Get<IFunctionalRightRepository>().Get(update.Id);
+                var policy = new SecurityPolicy { Code = tag, Description = "Policy", IsDenyOnly = true };
+                policy.FunctionalRights.Add(right);
+                policy.Conds.Add(new FunctionalRightForPolicyCond { Owner = policy, FunctionalRight = right, Applic = IocContainer.Get<IRepository<EntityCondition, int>>().Get(conditionId) });
+                id = IocContainer.Get<IRepository<SecurityPolicy, long>>().Update(policy).Id;
+            }
+            ImportAsNew<SecurityPolicy>(id, null, ImportActionEnum.Replace);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(conditionId, IocContainer.Get<IRepository<SecurityPolicy, long>>().Get(id).Conds.Single().Applic.Id);
+        }
+
+        /// <summary>A user imported as New gets a private profile of his own (he was stored with the source's, read from the file).</summary>
+        [TestMethod]
+        public void JsonImportAsNew_OfAUser_GivesHimAPrivateProfileOfHisOwn()
+        {
+            var code = "JU" + DateTime.Now.Ticks.ToString().Substring(8);
+            var user = new User { Code = code, Description = code };
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                IocContainer.Get<IUserRepository>().Update(new EntityWithExtenders<User, int> { Entity = user }.AddExtender(new UserTechInfo { Master = user }));
+            ImportAsNew<User>(user.Id, code + "N");
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var users = IocContainer.Get<IRepository<User, int>>().Queryable.Where(u => u.Code.StartsWith(code)).ToList();
+                Assert.AreEqual(code + "N", users.Single(u => u.PrivateProfile.Id != users.Single(s => s.Code == code).PrivateProfile.Id).Code);
             }
         }
 
