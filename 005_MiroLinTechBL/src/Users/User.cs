@@ -252,13 +252,13 @@ namespace MiroLin.Tech.BL.Users
             return user == null ? null : GetWithExtenders(user.Id);
         }
 
-        /// <summary>A new user given without a personal profile (UserTechInfo.PersPrfl, which holds his settings, views and filters) gets one,
-        /// stored with him once his rules pass (SaveOrUpdateImpl).</summary>
+        /// <summary>A new user given without a personal profile of his own (UserTechInfo.PersPrfl, which holds his settings, views and filters: none, or
+        /// the stored one of the user he is imported as New or cloned from) gets one, stored with him once his rules pass (SaveOrUpdateImpl).</summary>
         protected override void OnCreateNewEntity(EntityWithExtenders<User, int> entityWithExtenders)
         {
             base.OnCreateNewEntity(entityWithExtenders);
             var user = entityWithExtenders.Entity;
-            if (entityWithExtenders.Extenders.TryGetValue(typeof(UserTechInfo), out var ext) && ext is UserTechInfo techInfo && techInfo.PersPrfl == null)
+            if (entityWithExtenders.Extenders.TryGetValue(typeof(UserTechInfo), out var ext) && ext is UserTechInfo techInfo && (techInfo.PersPrfl == null || techInfo.PersPrfl.Id != 0))
                 techInfo.PersPrfl = new UserProfile { Code = user.Code, Description = user.Description ?? user.Code, Type = UserProfileType.Personal };
         }
 
