@@ -78,6 +78,31 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A bank's reject whose line is corrected to a stored bank's code is refused by the reimport's check and by the reimport with the
+        /// reason (the check answered ok and the reimport "Validation errors.": the code was refused only by repository.Update).</summary>
+        [TestMethod]
+        public void RejectCard_ReimportOfAStoredBanksCode_IsRefusedByTheCheckAndMarksTheRejectReimportFailedWithItsReason()
+        {
+            var code = "RB" + DateTime.Now.Ticks.ToString().Substring(8);
+            var reject = RejectedBank("Again");
+            string check;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "Stored" });
+                var controller = (ImportReject2SByController)CreateController("Common", "ImportReject2SBy", "Reimport");
+                check = string.Join(" ", ((ReimportResult)((JsonResult)controller.Reimport(reject.Id, code + ";Again", true)).Data).Warnings.Values);
+                controller.Reimport(reject.Id, code + ";Again", false);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var stored = IocContainer.Get<IRepository<ImportReject, long>>().Get(reject.Id);
+                var message = string.Format(MiroLin.BL.SR.Suchalreadyexists, "Code");
+                Assert.AreEqual(message + " " + RejectState.ReimportFailed + " " + message, check + " " + stored.State + " " + stored.Reasons.Single().Description);
+            }
+        }
+
         /// <summary>Signed in with the administrator policy (CT_NOSBY_A) as the schema worker stores the rights and the policies, the
         /// reject's card opens (it answered FR_FailedMessage: the rejects' rights had no class id, so none was stored).</summary>
         [TestMethod]
