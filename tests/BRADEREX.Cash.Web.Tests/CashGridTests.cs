@@ -716,6 +716,35 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A report's template stored as the Cash module's initializer stores it is a row of the report files' list (its read answered the
+        /// count and no row: the list joins the file's attachment type, and the template's file had none).</summary>
+        [TestMethod]
+        public void CashBsdReportFileStoreList_ListsATemplateStoredByTheInitializer()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                CrystalReportManager.ReportStore<CashBsdReport, CashBsdReportFileStore>("ClaimLetterTemplate.rpt", new CashBsdReport { Code = "R" + tag, Description = "Report " + tag, MainEntity = "Model" });
+                profileId = NewProfile();
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().EndSession(); // the list's request reads in a session of its own
+                var description = new EntityViewColumnParameter(PropertyPathInfo.New<CashBsdReportFileStore>(f => f.FileStore.Description)).GetColumnName();
+                var request = new DataSourceRequest { Page = 1, PageSize = 10, Filters = { new FilterDescriptor(description, Kendo.Mvc.FilterOperator.IsEqualTo, "Report " + tag) } };
+                var name = typeof(CashBsdReportFileStore).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((ALRIMEX.Web.Main.Controllers.AttachmentController.BaseFileStoreController<CashBsdReportFileStore, CashBsdReport>)
+                    IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "CashBsdReportFileStore", profileId); // as the area's installer names it
+                var json = JObject.Parse(((ContentResult)controller._List(request, null, null)).Content.Substring("while(1);".Length));
+
+                Assert.AreEqual(1, json["Data"].Count(), json.ToString());
+            }
+        }
+
         /// <summary>Automatic balancing of all accounts on a pivot, through the area's controller: the account's balance goes to the pivot.</summary>
         [TestMethod]
         public void AutomaticBalancing_AllAccounts_ProposesTheTransferToThePivotAndTheBalancesAfterIt()

@@ -32,10 +32,13 @@ namespace MiroLin.Tech.BL.Reporting
             var content = GetTemplate(templateFileName);
             if (content != null)
             {
-                var file = new AttachedFileStore { Name = templateFileName, Description = report.Description, FileSize = content.Length, AttacheDateTime = DateTime.Now };
+                var types = IocContainer.Get<IRepository<Attachments.AttachmentType, short>>(); // the system's own files' type (the lists of the files join it)
+                var file = new AttachedFileStore { Name = templateFileName, Description = report.Description, FileSize = content.Length, AttacheDateTime = DateTime.Now,
+                    Type = types.Queryable.FirstOrDefault(t => t.Name == "INTERNAL") ?? types.Update(new Attachments.AttachmentType { Name = "INTERNAL", Description = "Internal", IsPredefined = true }) };
                 file.SetContentWithoutEncryption(content);
                 // The report's file store references the file without cascading: the file is saved first.
                 IocContainer.Get<IRepository<AttachedFileStore, long>>().Update(file);
+                IocContainer.Get<ISessionHelper>().Flush(); // written: the module's next report, in its initializer's transaction, finds the type
                 report.Files.Add(new TReportFile { FileStore = file });
             }
             return repo.Update(report);
