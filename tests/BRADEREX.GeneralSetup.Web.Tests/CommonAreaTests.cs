@@ -175,6 +175,34 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>The create card's Apply (SaveAndEdit, posted without an id) with a stored currency's code in lowercase is refused as a code
+        /// already held, and no second currency is stored under it (the action took the new currency for an edit of one keyed by that code).</summary>
+        [TestMethod]
+        public void CurrencyCreateCard_AppliedWithAStoredCodeInLowercase_IsRefused_AndStoresNoTwin()
+        {
+            var tag = DateTime.Now.Ticks.ToString("X");
+            var code = "W" + tag.Substring(tag.Length - 2);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
+                IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = code, Description = "Stored " + tag, DecimalsNumber = 2 });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Clear(); // the request's own session, as the site's
+                var controller = OnRequest(CreateController("Common", "Currency", "SaveAndEdit"), "/common/currency/saveandedit/",
+                    new System.Collections.Specialized.NameValueCollection { { "Entity.Id", code.ToLowerInvariant() }, { "Entity.Description", "Twin " + tag }, { "Entity.DecimalsNumber", "2" } });
+                Call(controller, "SaveAndEdit", Posted<Currency, string>(controller));
+                System.Web.HttpContext.Current = null;
+                StringAssert.Contains(string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)), "Suchalreadyexists");
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                CollectionAssert.AreEqual(new[] { code }, IocContainer.Get<IRepository<Currency, string>>().Queryable.Where(c => c.Id.ToLower() == code.ToLower()).Select(c => c.Id).ToArray());
+        }
+
         /// <summary>A currency's edit card read by its code in lowercase, as the site's addresses write it (the Apply's redirect), draws the
         /// stored currency: the action takes the code as stored (it read the lowercase code: EntityNotFound).</summary>
         [TestMethod]

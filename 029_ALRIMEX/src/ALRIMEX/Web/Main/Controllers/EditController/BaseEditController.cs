@@ -361,6 +361,8 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
 
             Logger.LogMessage(logMessage);
             entity.AddEntityToSecurityContext();
+            if (string.IsNullOrEmpty(RouteData.Values["id"]?.ToString())) // a new record's card (create, clone) posts to its buttons without its record's id (CardUserActionsPanel)
+                RefuseAStoredKey(entity);
 
             failureRefult = CreateOrUpdateEntityAction(entity);
             if (!ModelState.IsValid)
