@@ -113,5 +113,36 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 StringAssert.Contains(html, "href=\"/common/bank/GetGridPdf?filterId=0\"");
             }
         }
+
+        /// <summary>The bank statements' chart view (view 1, the Bank Area dashboard's portlet) to a user who may read the statements but not the
+        /// column of its category axis (the account's branch code, removed from his view) draws without chart rows (it answered 500: the rows
+        /// were grouped by the missing axis column).</summary>
+        [TestMethod]
+        public void BnkFileStatementChartPortlet_ToAUserWithoutTheRightOnItsCategoryColumn_DrawsWithoutChartRows()
+        {
+            using (IocContainer.BeginScope())
+            {
+                Controller controller;
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    IocContainer.Get<IUserSession>().CurrentUser = null; // the revision names no user: the test's user is not stored
+                    IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.BankArea.BnkFileStatement, long>>().Update(new BRADEREX.GeneralSetup.BL.BankArea.BnkFileStatement { SourceStatementId = "CH" + DateTime.Now.Ticks });
+                    controller = CreateController("Common", "BnkFileStatement", "LoadWidget");
+                }
+                var policy = new SecurityPolicy { Code = "STATEMENT_R" };
+                policy.FunctionalRights.Add(FunctionalRightsContainer.FunctionalRightByType<BRADEREX.GeneralSetup.BL.BankArea.BnkFileStatementRights>(typeof(MiroLin.Tech.BL.Security.Rights.ReadRight)));
+                var role = new UserRole { Code = "STATEMENTS" };
+                role.SecurityPolicies.Add(policy);
+                var user = IocContainer.Get<IUserSession>().CurrentUser;
+                user.Entity.UserRoles.Add(role);
+                IocContainer.Get<IUserSession>().CurrentUser = user; // signed in again with its role
+
+                var frame = (ALRIMEX.Web.Main.Models.ReadOnlyModel.BaseReadOnlyModel<BRADEREX.GeneralSetup.BL.BankArea.BnkFileStatement, long>)
+                    ((MiroLin.Web.Controllers.Tools.IxnedorPartialViewResultFasade)((ALRIMEX.Web.Main.Controllers.ReadOnlyController.ILoadWidgetController)controller).LoadWidget("0", "1", "0")).Model;
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+
+                Assert.IsFalse(frame.ChartData.Any());
+            }
+        }
     }
 }

@@ -174,9 +174,9 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         /// </summary>
         private void LoadChartData()
         {
-            // Chart data is queried only when the plot has a category axis and at least one chart.
-            // Otherwise the result is an empty sequence, never null.
-            ChartData = TaskConfigurationView.Plot?.CategoryAxis != null && TaskConfigurationView.Plot.Charts.Any()
+            // Chart data is queried only when the plot's category axis has its column (one the user may not read is
+            // removed from the view) and at least one chart. Otherwise the result is an empty sequence, never null.
+            ChartData = TaskConfigurationView.CategoryAxisColumn() != null && TaskConfigurationView.Plot.Charts.Any()
                 ? (IReadOnlyList<object>)EntityExtenderHelper.GetWithExtendersForChart(EntityType, TaskConfigurationView,
                     TaskConfigurationFilter, CalcFieldsConfig)
                 : Enumerable.Empty<dynamic>();
