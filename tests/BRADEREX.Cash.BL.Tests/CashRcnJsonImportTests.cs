@@ -111,6 +111,40 @@ namespace BRADEREX.Cash.BL.Tests
                 Assert.AreEqual("7", IocContainer.Get<IRepository<CashRcnProcess, long>>().Queryable.Single(p => p.Code == tag + "N").Rules.Single().ActualParamValues["Acc"]);
         }
 
+        /// <summary>A process with two rule links replaced from its own export keeps both (the file's links, new rows, matched the link just added
+        /// by its id: one was kept).</summary>
+        [TestMethod]
+        public void CashRcnProcess_ReplacedFromItsExport_KeepsItsTwoRuleLinks()
+        {
+            var tag = "RR" + DateTime.Now.Ticks.ToString().Substring(8);
+            long id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var process = new CashRcnProcess { Code = tag, Description = "Process" };
+                foreach (var n in new[] { "A", "B" })
+                    process.Rules.Add(new CashRcnProcess2Rule { Process = process, Rule = Save<CashRcnRule, long>(new CashRcnRule { Code = n + tag, Description = "Rule", MaxGroupCapacity = 2,
+                        CopyScheme = Save<Setup.CopySchemeConfig.CopyScheme, long>(new Setup.CopySchemeConfig.CopyScheme { Name = n + tag }) }) });
+                id = Save<CashRcnProcess, long>(process).Id;
+            }
+            string json;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache();
+                json = JSONImportExportHelper.ExportEntitiesJSON(typeof(CashRcnProcess), new[] { id });
+            }
+            var model = new JsonImportDetailsModel { ContainerType = typeof(CashRcnProcess).FullName, HasCodes = true };
+            model.Items[id.ToString()] = new JsonImportDetailsModelItem { Code = tag, ActionForEntity = ImportActionEnum.Replace };
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                JSONImportExportHelper.ImportEntitiesJSON(typeof(CashRcnProcess), json, model, new ImportContext());
+
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual("A" + tag + " B" + tag, string.Join(" ", IocContainer.Get<IRepository<CashRcnProcess, long>>().Get(id).Rules.Select(r => r.Rule.Code).OrderBy(c => c)));
+        }
+
         /// <summary>A rule with a discrepancy currency, exported and imported as New, is stored with that currency (it was refused,
         /// Val_CurShouldBeDefined: the export wrote the currency as a proxy's fields, with no key to find it by).</summary>
         [TestMethod]
