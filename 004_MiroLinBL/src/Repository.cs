@@ -2340,7 +2340,7 @@ namespace MiroLin.BL
 			if (collValue.Element.Type.IsEntityType)
 			{
 				IEnumerable<IEntity> toTranslate = toCollValues.Cast<IEntity>();
-				IReadOnlyCollection<IEntity> existing = ((IEnumerable)toCollObj).Cast<IEntity>().ToList(); // the target's rows before the copy, not the new ones added below (a new row's id matched the one added before it)
+				IReadOnlyCollection<IEntity> existing = ((IEnumerable)toCollObj).Cast<IEntity>().ToList(); // the target's rows as they were before the copy: a file's new rows (id 0) added below are not matched
 				var processed = new List<IEntity>();
 				IShadowCopyManager scm = IocContainer.Get<IShadowCopyManager>();
 				foreach (IEntity toTraslateEnt in toTranslate)
