@@ -174,6 +174,49 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>A bank's two revisions around a change of its country: each revision's card and the Compare's JSON show its country as it
+        /// stood, by its key (they showed the simple fields only: the two looked alike).</summary>
+        [TestMethod]
+        public void BankAudit_RevisionsAroundACountryChange_ShowEachCountry()
+        {
+            var code = "AK" + DateTime.Now.Ticks.ToString().Substring(8);
+            var country = "K" + (char)('A' + DateTime.Now.Second % 26);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                if (IocContainer.Get<IRepository<Country, string>>().Get(country) == null)
+                    IocContainer.Get<IRepository<Country, string>>().Update(new Country { Id = country, Description = "Revised country" });
+                id = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "Audited bank" }).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var bank = IocContainer.Get<IRepository<Bank, int>>().Get(id);
+                bank.Country = IocContainer.Get<IRepository<Country, string>>().Get(country);
+                IocContainer.Get<IRepository<Bank, int>>().Update(bank);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().EndSession(); // the revisions' requests read in a session of their own (the country not loaded)
+                var revisions = IocContainer.Get<ISessionHelper>().AuditReader().GetRevisions(typeof(Bank), id).Select(Convert.ToInt32).ToList();
+                var json = revisions.Select((r, n) => ((ContentResult)Call(CreateController("Common", "Bank", "RevisionJsonDetails"), "RevisionJsonDetails", id, r, n + 1, false)).Content).ToList();
+                var cards = revisions.Select((r, n) =>
+                {
+                    var controller = CreateController("Common", "Bank", "RevisionDetails");
+                    var card = (MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)Call(controller, "RevisionDetails", id, r, n + 1, false);
+                    return SiteViews.Render(controller.ControllerContext, card.ViewName, card.ViewData);
+                }).ToList();
+
+                StringAssert.Contains(json[0], "\"Country\":null");
+                StringAssert.Contains(json[1], "\"Country\":{\"Id\":\"" + country + "\"}");
+                StringAssert.Contains(cards[0], "<th>Country</th><td></td>");
+                StringAssert.Contains(cards[1], "<th>Country</th><td>" + country + "</td>");
+            }
+        }
+
         /// <summary>Deleting a country a bank names answers the list's "not deleted: in use" and the country stays; an unused one is deleted.</summary>
         [TestMethod]
         public void CountryDelete_InUseAnswersNotDeleted_UnusedIsDeleted()

@@ -98,9 +98,10 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         public virtual ActionResult RevisionDetails(TId id, int revisionId, int revNumber, bool isSourceRevision = false) =>
             View("TaskItemPartialView", AuditHelper<TEntity, TId>.GetRevisionViewModel(id, revisionId, revNumber, isSourceRevision));
 
-        /// <summary>The entity as the revision left it, as JSON (the audit page's Compare reads two revisions so): its loaded values, not the references left unloaded.</summary>
+        /// <summary>The entity as the revision left it, as JSON (the audit page's Compare reads two revisions so): its loaded values, and the references left unloaded by their keys, as the JSON exports write them.</summary>
         [ReadOnlyContext]
         public virtual ActionResult RevisionJsonDetails(TId id, int revisionId, int revNumber, bool isSourceRevision = false) =>
-            Content(MiroLin.BL.Serialization.JSON.ToJson(AuditHelper<TEntity, TId>.GetRevisionViewModel(id, revisionId, revNumber, isSourceRevision), true, true), "application/json");
+            Content(MiroLin.BL.Serialization.JSON.SerializeObject(AuditHelper<TEntity, TId>.GetRevisionViewModel(id, revisionId, revNumber, isSourceRevision),
+                MiroLin.BL.Serialization.JSON.GetSettings(null, true, true, referencesByKey: true)), "application/json");
     }
 }
