@@ -459,6 +459,11 @@ namespace BRADEREX.Cash.BL.Data
             {
                 return;
             }
+            AddFees(entity, createFees);
+        }
+
+        public void AddFees(CashFlow entity, IReadOnlyCollection<CashFlow> createFees)
+        {
             // New fees join the parent's collection before each is saved; the fees on a fee, which
             // GetFees attached to it (the fee's own save looks for none), are saved after the fees.
             entity.Fees.UnionWith(createFees);

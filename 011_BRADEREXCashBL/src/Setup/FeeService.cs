@@ -40,7 +40,7 @@ namespace BRADEREX.Cash.BL.Setup
                 if(fees.Count == 0) continue;
 
                 cf.Fees.Clear();
-                cf.Fees.UnionWith(fees);
+                _cashFlowRepo.AddFees(cf, fees);
                 _cashFlowRepo.Update(cf);
             }
         }

@@ -52,6 +52,19 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
     }
 
     /// <summary>
+    /// The account's Results and Unreconciled rows join the rows the base adds, before
+    /// GetStatisticsWithResultString sets their results.
+    /// </summary>
+    protected override OperationRegistry UpdateOperationResults(OperationRegistry operation, string accId, IDictionary<OperationStatistics.OperationCodeEnum, RecResultWithLink> dict)
+    {
+      if (operation == null) throw new ArgumentNullException(nameof(operation));
+      var accountCode = GetAccountCode(accId);
+      operation.OperationStatistics.Add(new OperationStatistics { EntityCode = accountCode, OperationCode = OperationStatistics.OperationCodeEnum.Results.ToStringEnum() });
+      operation.OperationStatistics.Add(new OperationStatistics { EntityCode = accountCode, OperationCode = OperationStatistics.OperationCodeEnum.Unreconciled.ToStringEnum() });
+      return base.UpdateOperationResults(operation, accId, dict);
+    }
+
+    /// <summary>
     /// Получить список статистических данных с корректировкой статистических строк по суммам.
     /// </summary>
     /// <param name="operation">Операция.</param>
@@ -94,9 +107,10 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
       // Миграция результата в ссылку для одиночных транзакций.
       if (dict != null)
       {
-        // The totals are copied into the link dictionary only when the caller passes one.
-        AddOrUpdateOperationResult(dict, OperationStatistics.OperationCodeEnum.Results, operation.Job.Id, groups);
-        AddOrUpdateOperationResult(dict, OperationStatistics.OperationCodeEnum.Unreconciled, operation.Job.Id, prGroups);
+        // The totals are copied into the link dictionary only when the caller passes one, under
+        // the codes whose links GetFilterLink makes (reconciled and pre-reconciled results).
+        AddOrUpdateOperationResult(dict, OperationStatistics.OperationCodeEnum.REC, operation.Job.Id, groups);
+        AddOrUpdateOperationResult(dict, OperationStatistics.OperationCodeEnum.PREREC, operation.Job.Id, prGroups);
       }
       return res;
     }

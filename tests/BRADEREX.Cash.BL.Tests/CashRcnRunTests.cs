@@ -1,0 +1,106 @@
+using System;
+using System.Linq;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.BatchTasks;
+using MiroLin.Tech.BL.Notifications;
+using MiroLin.Tech.BL.RecEngine;
+using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
+using BRADEREX.GeneralSetup.BL;
+using BRADEREX.Cash.BL.Data;
+using BRADEREX.Cash.BL.Handlers;
+using BRADEREX.Cash.BL.Setup;
+using BRADEREX.Cash.BL.Setup.AutoRec;
+
+namespace BRADEREX.Cash.BL.Tests
+{
+    public partial class CashTests
+    {
+        /// <summary>A cash account of its own company and bank, in euro.</summary>
+        private static Account2Cash CashAccount(string tag)
+        {
+            var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+            var account = new Account { Code = "A" + tag, Description = "Account " + tag, AccOwner = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company" }),
+                Branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch", Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank" }) }), Currency = eur };
+            var acc2Cash = new Account2Cash { Master = account };
+            IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(acc2Cash));
+            return acc2Cash;
+        }
+
+        /// <summary>The heavy job of a run setup of one account and one process, run by its handler as the batch-task host runs it, ends with its run's
+        /// Results and Unreconciled rows at zero (it failed: "Sequence contains no matching element", the Cash engine set their results on rows nothing added).</summary>
+        [TestMethod]
+        public void CashRcnRunJob_OfAnAccountWithNoResult_EndsWithItsResultsAndUnreconciledRowsAtZero()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            HeavyJob job;
+            long paramsId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var acc2Cash = CashAccount(tag);
+                Save<BankTransaction, long>(new BankTransaction { Account = acc2Cash, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = acc2Cash.Master.Currency, CntrvCurrency = acc2Cash.Master.Currency,
+                    TrnDate = DateTime.Today, ValueDate = DateTime.Today, Description = "Transfer " + tag, // a run takes the accounts with bank transactions
+                    BTC = Save<BnkStatementType, short>(new BnkStatementType { Code = "T" + tag, Description = "Transfer", Direction = TrxDirection.Undefined }) });
+                var prms = new CashRcnProcessParams { Description = "Run " + tag, Accounts = { acc2Cash } };
+                prms.Processes.Add(new CashRcnProcess2Params { Owner = prms, Order = 1, Process = Save<CashRcnProcess, long>(new CashRcnProcess { Code = "P" + tag, Description = "Process" }) });
+                paramsId = Save<CashRcnProcessParams, long>(prms).Id;
+                job = Save<HeavyJob, long>(new HeavyJob { HandlerName = typeof(RunSingleCashRcnProcessHandler).FullName, DataBag = "{\"Id\":" + paramsId + "}", SuppressScheduling = true });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                new RunSingleCashRcnProcessHandler().HandleJob(paramsId.ToString(), IocContainer.Get<IRepository<HeavyJob, long>>().Get(job.Id), new TaskNotificationData());
+
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var rows = IocContainer.Get<IRepository<OperationRegistry, long>>().Queryable.Single(r => r.Job.Id == job.Id).OperationStatistics;
+                Assert.AreEqual("Results: 0;" + Environment.NewLine + "Bank Transactions: 0;" + Environment.NewLine + "Cash Flows: 0;", rows.Single(s => s.OperationCode == "Results").Result);
+                Assert.AreEqual("Results: 0;" + Environment.NewLine + "Bank Transactions: 0;" + Environment.NewLine + "Cash Flows: 0;", rows.Single(s => s.OperationCode == "Unreconciled").Result);
+            }
+        }
+
+        /// <summary>The fees of a run's flow reconciled by a rule that generates fees, on an account with a general fee rule, are stored under the flow
+        /// (they were put in its Fees, which is inverse without cascade, and never saved).</summary>
+        [TestMethod]
+        public void GenerateFees_OfARunsFlowReconciledByAFeeRule_StoresTheFlowsFeeUnderIt()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long flowId;
+            OperationRegistry run;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var acc2Cash = CashAccount(tag);
+                var category = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" });
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", FlowCategory = category, Direction = TrxDirection.Undefined }) });
+                var subcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "D" + tag, Description = "Fees", FlowCategory = category, Direction = TrxDirection.Debit });
+                var flow = Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = acc2Cash.Master.Currency,
+                    TrnDate = new DateTime(2024, 5, 2), ValueDate = new DateTime(2024, 5, 2), Description = "Receipt " + tag });
+                flowId = flow.Id;
+                Save<GeneralFeeIdentificationRule, int>(new GeneralFeeIdentificationRule { FlowCode = flowCode, Account = acc2Cash,
+                    Fee = Save<GeneralFee, int>(new GeneralFee { Code = "G" + tag, Description = "Fee", Currency = acc2Cash.Master.Currency, FlowSubcategory = subcategory, FixedCost = 5m }),
+                    RetCode = Save<FlowCode, int>(new FlowCode { Code = "R" + tag, Description = "Fee", FlowSubcategory = subcategory }) });
+                run = Save<OperationRegistry, long>(new OperationRegistry { Activity = "Run " + tag, RunDate = DateTime.Today });
+                var result = new RcnBnkFlowResult { Run = run, ResTp = RcnType.Reconciliation, Account = acc2Cash, ReconciliationDate = DateTime.Today,
+                    Process = Save<CashRcnProcess, long>(new CashRcnProcess { Code = "P" + tag, Description = "Process" }),
+                    Rule = Save<CashRcnRule, long>(new CashRcnRule { Code = "R" + tag, Description = "Rule", MaxGroupCapacity = 2, RuleType = RuleType.Reconciliation, GenerateFee = true,
+                        CopyScheme = Save<Setup.CopySchemeConfig.CopyScheme, long>(new Setup.CopySchemeConfig.CopyScheme { Name = tag }) }) };
+                result.Entities2.Add(new RcnBnkFlow2Flow { Ent = flow, Result = result });
+                IocContainer.Get<ISessionHelper>().Save(result); // the engine stores its results by SQL
+                IocContainer.Get<ISessionHelper>().Flush();
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            using (IocContainer.Get<IOprnContext>().AddContext(CashReconciliationContext.AutoReconciliation)) // as CashRcnEngine.OnProcessEnd calls it
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "U" + tag, Name = "Job's user" }) };
+                IocContainer.Get<IFeeService>().GenerateFees(IocContainer.Get<IRepository<OperationRegistry, long>>().Get(run.Id));
+            }
+
+            using (IocContainer.BeginScope())
+                Assert.AreEqual(5m, IocContainer.Get<IRepository<CashFlow, long>>().Queryable.Single(f => f.ParentFlow.Id == flowId).Amount);
+        }
+    }
+}
