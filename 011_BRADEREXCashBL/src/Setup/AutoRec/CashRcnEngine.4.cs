@@ -57,7 +57,6 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
     /// </summary>
     protected override OperationRegistry UpdateOperationResults(OperationRegistry operation, string accId, IDictionary<OperationStatistics.OperationCodeEnum, RecResultWithLink> dict)
     {
-      if (operation == null) throw new ArgumentNullException(nameof(operation));
       var accountCode = GetAccountCode(accId);
       operation.OperationStatistics.Add(new OperationStatistics { EntityCode = accountCode, OperationCode = OperationStatistics.OperationCodeEnum.Results.ToStringEnum() });
       operation.OperationStatistics.Add(new OperationStatistics { EntityCode = accountCode, OperationCode = OperationStatistics.OperationCodeEnum.Unreconciled.ToStringEnum() });
