@@ -44,8 +44,8 @@ namespace BRADEREX.Cash.Web.Tests
 
         /// <summary>A statement of an account (opening 500 credit, the given closing credit, entries of 1000 credit and 250 debit, each
         /// with its detail row) as its cards store it, posted to Cash through its card's PostSingle; the statement's Cash link. The statement
-        /// names the account by its identifier, or by the given one.</summary>
-        private static BnkFileStatementLink2Cash PostedToCash(string tag, decimal closing, string accountId = null)
+        /// names the account by its identifier, or by the given one; or the given statement, with these entries.</summary>
+        private static BnkFileStatementLink2Cash PostedToCash(string tag, decimal closing, string accountId = null, long? importedStatementId = null)
         {
             long statementId, profileId;
             using (IocContainer.BeginScope())
@@ -59,7 +59,7 @@ namespace BRADEREX.Cash.Web.Tests
                 IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(new BRADEREX.Cash.BL.Setup.Account2Cash { Master = account }));
                 Save<BnkStatementType, short>(new BnkStatementType { Code = "T" + tag, Description = "Transfer", Direction = TrxDirection.Undefined });
                 var day = new DateTime(2024, 5, 2);
-                var statement = Save<BnkFileStatement, long>(new BnkFileStatement { SourceStatementId = "P-ST-" + tag, IBANAccountId = accountId ?? "A" + tag, AccountCurrency = "EUR",
+                var statement = importedStatementId != null ? IocContainer.Get<IRepository<BnkFileStatement, long>>().Get(importedStatementId.Value) : Save<BnkFileStatement, long>(new BnkFileStatement { SourceStatementId = "P-ST-" + tag, IBANAccountId = accountId ?? "A" + tag, AccountCurrency = "EUR",
                     OpeningBalanceAmount = 500m, OpeningBalanceCreditIndicator = true, OpeningBalanceDateTime = day, ClosingBalanceAmount = closing, ClosingBalanceCreditIndicator = true, ClosingBalanceDateTime = day });
                 foreach (var (amount, credit) in new[] { (1000m, true), (250m, false) })
                 {
@@ -174,6 +174,38 @@ namespace BRADEREX.Cash.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
                 CollectionAssert.AreEquivalent(new[] { (1000m, false), (250m, true) }, IocContainer.Get<IRepository<BankTransaction, long>>().Queryable
                     .Where(t => t.Account.Master.Code == "A" + tag).Select(t => new { t.Amount, t.IsDebit }).ToList().Select(t => (t.Amount, t.IsDebit)).ToList());
+        }
+
+        /// <summary>A file of a statement imported by a structure (its statement kept no file), the statement posted to Cash: the import status
+        /// list counts the file's two bank entries and their two postings (its loader filled neither).</summary>
+        [TestMethod]
+        public void BnkFileStatement_ImportedByStructure_PostedToCash_IsCountedOnItsFilesImportStatus()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long fileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var structure = new Structure { Code = "ST" + tag, EntityType = typeof(BnkFileStatement), UsedIn = StructureUsageType.Import, Active = true };
+                var paths = "SourceStatementId IBANAccountId AccountCurrency OpeningBalanceAmount OpeningBalanceCreditIndicator OpeningBalanceDateTime ClosingBalanceAmount ClosingBalanceCreditIndicator ClosingBalanceDateTime".Split(' ');
+                for (int i = 0; i < paths.Length; i++)
+                    structure.Fields.Add(new StructureRowField { Owner = structure, Order = i, Path = paths[i], FieldType = StructureFieldType.Property });
+                var store = new MiroLin.Tech.BL.AttachedFileStore { Name = "st1.txt", AttacheDateTime = DateTime.UtcNow };
+                store.SetContentWithoutEncryption(System.Text.Encoding.UTF8.GetBytes($"P-ST-{tag};A{tag};EUR;500;true;2024-05-02;1250;true;2024-05-02"));
+                fileId = Save<IncomingFile, long>(new IncomingFile { ImportStructure = Save<Structure, long>(structure), FileStore = Save<MiroLin.Tech.BL.AttachedFileStore, long>(store) }).Id;
+                FileImportHelper.ImportFile(fileId, ModuleID.Main, false, null); // as the incoming file's Import runs it
+            }
+            long statementId;
+            using (IocContainer.BeginScope())
+                statementId = IocContainer.Get<IRepository<BnkFileStatement, long>>().Queryable.Single(s => s.SourceStatementId == "P-ST-" + tag).Id;
+            Assert.AreEqual(FileStatementImportState.Imported, PostedToCash(tag, 1250m, null, statementId).State);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var row = IocContainer.Get<MiroLin.Tech.BL.Dashboards.IBaseDataLoader<MiroLin.Tech.BL.Dashboards.ImportStatusPortlet.ImportStatusPortletFilter, MiroLin.Tech.BL.Dashboards.ImportStatusDto,
+                    MiroLin.Tech.BL.Dashboards.ImportStatusPortlet.ImportStatusPortletStructure>>().GetRows(new MiroLin.Tech.BL.Dashboards.ImportStatusPortlet.ImportStatusPortletFilter(), null, null, 1, 10, out _).Single(r => r.FileId == fileId);
+                Assert.AreEqual((2L, 2L), (row.ImportedBankEntryCount, row.PostedToCashCount));
+            }
         }
     }
 }

@@ -48,6 +48,8 @@ namespace MiroLin.Tech.BL.ExportImport
                     try
                     {
                         var entity = RejectsReimportHelper.CreateEntity(structure, lines[i]);
+                        if (entity is IFileStatementBase statement)
+                            statement.ParentFile = file; // as the file's own importers name it: its entries and their postings reach the file through it
                         invalid = repository.ValidateEntity(entity).FirstOrDefault();
                         if (invalid != null)
                             throw new ValidationException(invalid.Message);

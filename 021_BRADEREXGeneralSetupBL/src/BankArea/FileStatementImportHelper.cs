@@ -93,7 +93,6 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             fileStmt.GenericType = dtsRoot.GenericType;
             fileStmt.SourceType = dtsRoot.SourceType;
             // A statement without an entry collection is recorded as having zero entries.
-            // GetTotalEntriesCountByFile sums this field.
             fileStmt.NbofEntries = dtsStmt.Entry?.Count ?? 0;
 
             var accountSetup = this.LookupAccount(fileStmt);
@@ -1109,9 +1108,8 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
         public long GetTotalEntriesCountByFile(long parentFileId)
         {
-            return IocContainer.Get<IRepository<TFileStatement, long>>().
-                Queryable.Where(s => parentFileId == s.ParentFile.Id).
-                Select(s => s.NbofEntries).AsEnumerable().Append(0L).Sum();
+            // The stored entries, as Entry2FilePath lists them: a statement imported by a structure has no NbofEntries.
+            return IocContainer.Get<IRepository<TFileEntry, long>>().Queryable.Count(e => e.ParentStatement.ParentFile.Id == parentFileId);
         }
 
         /// <summary>

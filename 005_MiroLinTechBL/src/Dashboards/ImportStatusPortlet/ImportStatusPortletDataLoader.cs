@@ -9,8 +9,8 @@ using MiroLin.Tech.BL.ExportImport;
 namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
 {
     /// <summary>Rows of the import status portlet: the incoming files of the filter's period (from today, this week's Monday or
-    /// this month's first day), imported entity and folders, with the counts of their import, newest first. This version
-    /// keeps no bank entries or postings of a file: their columns stay empty.</summary>
+    /// this month's first day), imported entity and folders, with the counts of their import, newest first, and of their
+    /// statements' bank entries and of those posted to Cash.</summary>
     public class ImportStatusPortletDataLoader : BasePortletDataLoader<ImportStatusPortletFilter, ImportStatusDto, ImportStatusPortletStructure>
     {
         public ImportStatusPortletDataLoader(ISessionHelper ses) : base(ses) { }
@@ -29,7 +29,7 @@ namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
             var folders = (filter.Folders ?? new HashSet<ImportFolder>()).Select(f => f.Id).ToArray();
             if (folders.Length > 0) files = files.Where(f => folders.Contains(f.ParentFolder.Id));
             count = files.Count();
-            return files.OrderByDescending(f => f.CreationDateTime).ThenByDescending(f => f.Id).Skip((page - 1) * pageSize).Take(pageSize)
+            var rows = files.OrderByDescending(f => f.CreationDateTime).ThenByDescending(f => f.Id).Skip((page - 1) * pageSize).Take(pageSize)
                 .Fetch(f => f.FileStore).Fetch(f => f.ImportStructure).ToList()
                 .Select(f => new ImportStatusDto
                 {
@@ -38,6 +38,20 @@ namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
                     ImportedCount = f.NumberOfEntitiesImported, RejectedCount = f.NumberOfEntitiesRejected, UpdatedCount = f.NumberOfEntitiesUpdated,
                     IgnoredCount = f.NumberOfEntitiesIgnored, ErrorMessage = f.ErrorMessage
                 }).ToList();
+            foreach (var hlp in IocContainer.GetAll<IFileStatementImportHelper>())
+                foreach (var row in rows)
+                {
+                    row.ImportedBankEntryPath = hlp.EntryPath;
+                    row.ImportedBankEntry2FilePath = hlp.Entry2FilePath;
+                    row.ImportedBankEntryCount += hlp.GetTotalEntriesCountByFile(row.FileId);
+                    foreach (var cash in hlp.GetEntryHelpers().Where(h => h.ModuleID == ModuleID.Cash))
+                    {
+                        row.PostedToCashEntryPath = cash.ImportedEntryPath;
+                        row.PostedToCashEntry2FilePath = cash.ImportedEntry2FilePath;
+                        row.PostedToCashCount += cash.GetImportedEntriesCountByFile(row.FileId);
+                    }
+                }
+            return rows;
         }
     }
 }
