@@ -12,14 +12,14 @@ namespace BRADEREX.GeneralSetup.Web.Tests
     public partial class GridTests
     {
         /// <summary>The field of the given type on the entity of the class id (its order unique on it), made as its card makes it.</summary>
-        private static UDFDef SaveField(string code, UDFDataType dataType, string entity, string classId)
+        private static UDFDef SaveField(string code, UDFDataType dataType, string entity, string classId, string validationScript = null)
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 IocContainer.Get<MiroLin.Tech.BL.Users.IUserSession>().CurrentUser = null;
                 var type = IocContainer.Get<IRepository<UDFType, long>>().Update(new UDFType { Code = code, Caption = "Field", DType = dataType, Length = 12 });
-                var def = IocContainer.Get<IRepository<UDFDef, int>>().Update(new UDFDef { UDFTp = type, Entity = entity, EntityPath = classId, Order = int.Parse(code.Substring(4)) });
+                var def = IocContainer.Get<IRepository<UDFDef, int>>().Update(new UDFDef { UDFTp = type, Entity = entity, EntityPath = classId, Order = int.Parse(code.Substring(4)), ValidationScript = validationScript });
                 UDFManager.Instance.ClearUdfDefStore();
                 return def;
             }
@@ -144,6 +144,43 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                     Assert.AreEqual(MiroLin.Web.SR.IncorrectDataFormat, controller.ModelState["UDFs[0].Value"].Errors.Single().ErrorMessage);
                     Assert.IsTrue(NHibernate.NHibernateUtil.IsInitialized(((EntityWithExtenders<Bank, int>)((MiroLin.Web.Controllers.Tools.IxnedorViewResultFasade)result).Model).Entity.Identifiers));
                 }
+            }
+            finally
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    IocContainer.Get<IRepository<Bank, int>>().Delete(bank.Id);
+                    IocContainer.Get<IRepository<UDFDef, int>>().Delete(def.Id);
+                }
+                UDFManager.Instance.ClearUdfDefStore();
+            }
+        }
+
+        /// <summary>A bank's edit card with a value its field's validation script refuses is refused with the field's message, the value not stored.</summary>
+        [TestMethod]
+        public void BankCard_WithAValueItsFieldsValidationScriptRefuses_IsRefusedAndNotStored()
+        {
+            var code = "UV" + DateTime.Now.Ticks.ToString().Substring(8);
+            var def = SaveField(code, UDFDataType.String, nameof(Bank), "9852DC57-2EB4-4D1A-B0C7-38DD83C492B4", "Value == null || Value.ToString() != \"bad\"");
+            Bank bank;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                bank = IocContainer.Get<IRepository<Bank, int>>().Update(new Bank { Code = code, Description = "Bank with a checked field" });
+            try
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var id = bank.Id.ToString();
+                    var (controller, result) = PostCard<Bank, int>("Bank", "Edit", def, "bad", ("id", id), ("Entity.Id", id), ("Entity.Ver", bank.Ver.ToString()), ("Entity.Code", code),
+                        ("Entity.Description", "Bank with a checked field"), ("UDFs[0].OwnrId", id));
+                    Assert.IsNotInstanceOfType(result, typeof(RedirectToRouteResult));
+                    StringAssert.Contains(string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)), code + ": bad");
+                }
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                    Assert.IsNull(IocContainer.Get<IRepository<Bank, int>>().GetWithExtenders(bank.Id, EagerLoadingMode.None).GetUDFValueByCode(code));
             }
             finally
             {

@@ -68,7 +68,7 @@ namespace MiroLin.Tech.BL.UDF
         private static readonly SimpleCache<string, UDFDefStore> _stores = new SimpleCache<string, UDFDefStore>("UDFManager#_stores", true);
 
         /// <summary>Runs a script method of the definition, compiled once per script text.</summary>
-        private static object EvalScript(UDFDef def, string method, object entity, object value)
+        internal static object EvalScript(UDFDef def, string method, object entity, object value)
         {
             var store = new UDFDefStore(def);
             return _stores.GetOrAdd(CombineScript(store), store).Eval(method, entity, value);
