@@ -124,6 +124,33 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A payment transfer stored ToComplete past its warning (its credit account without identifier), saved again once the account has one (in its format)
+        /// and the transfer names it: Ready, without the warning's text (its stored warning was deleted, its text kept: the status was Ready before its warnings were cleared).</summary>
+        [TestMethod]
+        public void PaymentTransfer_SavedReadyOnceItsSetupIsComplete_KeepsNoWarningText()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (profileId, parties) = CardParties(tag, false, true);
+            Assert.IsTrue(PostedCard(tag, profileId, parties, true).Saved);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                var account = IocContainer.Get<IRepository<CounterPartyAccount, long>>().Queryable.Single(a => a.Code == "E" + tag);
+                account.Format = IocContainer.Get<IRepository<AccountFormat, short>>().Queryable.Single(f => f.Code == AccountFormat.DEF_FREE);
+                account.Identifiers.Add(new BankAccountIdentifierCP { Main = true, IdentifierType = MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.FreeForm, IdentifierGroup = Guid.NewGuid(), Value = "E" + tag });
+                Save<CounterPartyAccount, long>(account);
+                var transfer = IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag);
+                transfer.Participants.CreID = (BankAccountIdentifierCP)account.Identifiers.Single();
+                Save<PaymentTransfer, long>(transfer);
+            }
+            using (IocContainer.BeginScope())
+            {
+                var saved = IocContainer.Get<IRepository<PaymentTransfer, long>>().Queryable.Single(t => t.GeneralInfo.TrnNumber == "N" + tag);
+                Assert.AreEqual((PaymentTransactionStatus.Ready, false, ""), (saved.LifecycleStatus, saved.HasWarnings, saved.Warnings ?? ""));
+            }
+        }
+
         /// <summary>PaymentParties and a profile for the card; a bare account (debit or credit) is another of its owner's, without identifier (or the debit one with
         /// <paramref name="debitIdentifier"/>, not valid for the format it has not).</summary>
         private static (long profileId, (long Debit, long Credit, int Company, int Supplier, int Type) parties) CardParties(string tag, bool bareDebit, bool bareCredit, string debitIdentifier = null)

@@ -113,9 +113,11 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
             var savedWarnings = validationResults.Where(w => w.MatchTags.Contains(OPTIONAL_VALIDATION_TAG));
             // Relies on status ordering: only statuses at or below ToComplete are recomputed here,
-            // to ToComplete (with warnings) or Ready.
+            // to ToComplete (with warnings) or Ready; their old warnings' text goes first, as
+            // ClearWarnings keeps a Ready transfer's.
             if (trn.LifecycleStatus <= PaymentTransactionStatus.ToComplete)
             {
+                trn.Warnings = null;
                 trn.LifecycleStatus = savedWarnings.Any() ? PaymentTransactionStatus.ToComplete : PaymentTransactionStatus.Ready;
             }
 
