@@ -102,8 +102,36 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>The periodic dialog's post without an account: answered with the save's refusal, its messages by their fields, and nothing stored (the refusal left the
+        /// action: 500 "ValidationException: Validation errors").</summary>
+        [TestMethod]
+        public void PeriodicDialog_WithoutAnAccount_AnswersTheRefusalsMessages_AndStoresNothing()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long profileId;
+            int flowCodeId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                flowCodeId = PaymentParties(tag).type.DbFlow.Id;
+                profileId = Save<UserProfile, long>(new UserProfile { Code = "CASH" + DateTime.Now.Ticks, Type = UserProfileType.Personal }).Id;
+            }
+            var answer = PeriodicAnswer(profileId, null, null, flowCodeId, false);
+            StringAssert.Contains(Newtonsoft.Json.JsonConvert.SerializeObject(answer.Data), "{\"Key\":\"Account\",\"Value\":\"");
+            using (IocContainer.BeginScope())
+                Assert.IsFalse(IocContainer.Get<IRepository<CashFlow, long>>().Queryable.Any(f => f.FlowCode.Id == flowCodeId));
+        }
+
         /// <summary>The dialog's post of 50 on the account and flow code, monthly on the first of the month: from 15 January, the next three firsts; its answer's flows.</summary>
         private static System.Collections.Generic.List<CashFlowModel> PeriodicPost(long profileId, int? userId, long accountId, int flowCodeId, bool simulate)
+        {
+            var answer = PeriodicAnswer(profileId, userId, accountId, flowCodeId, simulate);
+            return (System.Collections.Generic.List<CashFlowModel>)answer.Data.GetType().GetProperty("Flows").GetValue(answer.Data);
+        }
+
+        /// <summary>The dialog's post of 50 on the account (or none) and flow code, monthly on the first of the month from 15 January, three flows: its answer.</summary>
+        private static JsonResult PeriodicAnswer(long profileId, int? userId, long? accountId, int flowCodeId, bool simulate)
         {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -117,9 +145,8 @@ namespace BRADEREX.Cash.Web.Tests
                 var controller = SignedIn((CashGridController)new NextControllerFactory().CreateController(http.Request.RequestContext, "CashGrid"), "CashGrid", profileId);
                 // The revision names no user (the test's user is not stored), or a stored one.
                 IocContainer.Get<IUserSession>().CurrentUser = userId == null ? null : new EntityWithExtenders<User, int> { Entity = IocContainer.Get<IRepository<User, int>>().Get(userId.Value) };
-                var answer = controller.CreatePeriodicFlows(new PeriodicDialogModel { Account = accountId.ToString(), FlowCode = flowCodeId.ToString(), Amount = 50m,
+                return controller.CreatePeriodicFlows(new PeriodicDialogModel { Account = accountId?.ToString(), FlowCode = flowCodeId.ToString(), Amount = 50m,
                     StartDate = new DateTime(2024, 1, 15), FlowsNumber = 3, Frequency = SlidingDateCalculator.FirstDateOfCurrentMonth().ToFormula() }, simulate);
-                return (System.Collections.Generic.List<CashFlowModel>)answer.Data.GetType().GetProperty("Flows").GetValue(answer.Data);
             }
         }
     }

@@ -16,6 +16,7 @@ using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Web.Controllers;
 using MiroLin.Web.Modularity;
 using MiroLin.Web.ViewModels;
+using ALRIMEX.Web.Main.Controllers;
 using ALRIMEX.Web.Main.Controllers.ReadOnlyController;
 
 namespace BRADEREX.Cash.Web.Controllers
@@ -77,6 +78,10 @@ namespace BRADEREX.Cash.Web.Controllers
                     sessionHelper.CommitTransaction();
                     stored = true;
                 }
+            }
+            catch (ValidationException ex)
+            {
+                return JsonWithErrors(ex.InvalidEntities.SelectMany(e => e.Value).ToKeyValuePairs());
             }
             finally
             {
