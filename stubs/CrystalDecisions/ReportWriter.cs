@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace CrystalDecisions.Shared
 {
@@ -49,16 +50,18 @@ namespace CrystalDecisions.Shared
         static string Rtf(string s) => string.Concat(s.Select(c => c == '\\' || c == '{' || c == '}' ? "\\" + c
             : c == '\t' ? "\\tab " : c > 127 ? "\\u" + (short)c + "?" : c.ToString()));
 
-        // A4 pages of 60 lines in Helvetica; text outside Latin-1 shows as '?'.
+        // A4 pages of 60 lines of at most 96 characters in 9pt Courier (a longer line goes on over the next lines, broken
+        // before a blank where it can); text outside Latin-1 shows as '?'.
         static byte[] Pdf(List<string> lines)
         {
+            lines = lines.SelectMany(l => Regex.Matches(l.Replace("\t", "    "), ".{1,96}(?=\\s|$)|.{96}").Cast<Match>().Select(m => m.Value).DefaultIfEmpty("")).ToList();
             var pages = Enumerable.Range(0, Math.Max(1, (lines.Count + 59) / 60)).Select(p => lines.Skip(p * 60).Take(60)).ToList();
             var objs = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>",
                 "<< /Type /Pages /Kids [" + string.Join(" ", pages.Select((p, i) => (4 + 2 * i) + " 0 R")) + "] /Count " + pages.Count + " >>",
-                "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica /Encoding /WinAnsiEncoding >>" };
+                "<< /Type /Font /Subtype /Type1 /BaseFont /Courier /Encoding /WinAnsiEncoding >>" };
             foreach (var page in pages)
             {
-                var text = "BT /F1 9 Tf 12 TL 36 806 Td" + string.Concat(page.Select(l => " (" + l.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)").Replace("\t", "    ") + ") '")) + " ET";
+                var text = "BT /F1 9 Tf 12 TL 36 806 Td" + string.Concat(page.Select(l => " (" + l.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") '")) + " ET";
                 objs.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents " + (objs.Count + 2) + " 0 R >>");
                 objs.Add("<< /Length " + Latin1.GetByteCount(text) + " >>\nstream\n" + text + "\nendstream");
             }
