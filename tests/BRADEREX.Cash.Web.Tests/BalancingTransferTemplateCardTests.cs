@@ -52,6 +52,41 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.AreEqual("Template", IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Queryable.Single(t => t.Code == code).Description);
         }
 
+        /// <summary>A balancing transfer template posted through its card with its IsPublic box unticked is the saving user's own (it was stored
+        /// public: the templates' profile extension, which gives a private template its user, was never applied).</summary>
+        [TestMethod]
+        public void BalancingTransferTemplateCard_PostedUnticked_IsTheSavingUsersOwn()
+        {
+            var code = "U" + DateTime.Now.Ticks.ToString().Substring(10);
+            long profileId;
+            User owner;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(new UserProfile { Code = "CASH" + code, Type = UserProfileType.Personal }).Id;
+                owner = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "O" + code, Name = "Owner" });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var name = typeof(BalancingTransferTemplate).GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)));
+                var controller = SignedIn((BalancingTransferTemplateController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(name), "BalancingTransferTemplate", profileId,
+                    new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.Code", code }, { "Entity.Description", "Private" }, { "Entity.TrnAmount", "10" }, { "DrawnBoxes", "Entity.IsPublic" } }); // the box drawn, unticked
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                var type = typeof(EntityWithExtenders<BalancingTransferEntityTemplateVm, int>);
+                var card = (EntityWithExtenders<BalancingTransferEntityTemplateVm, int>)ModelBinders.Binders.GetBinder(type).BindModel(controller.ControllerContext, new ModelBindingContext {
+                    ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, type), ModelName = "entity", FallbackToEmptyPrefix = true, ModelState = controller.ModelState,
+                    ValueProvider = new ValueProviderCollection { new FormValueProvider(controller.ControllerContext) } });
+                IocContainer.Get<IUserSession>().CurrentUser.Entity = owner; // the saving user, stored
+
+                Assert.IsInstanceOfType(controller.Create(card), typeof(RedirectToRouteResult), string.Join("; ", controller.ModelState.SelectMany(p => p.Value.Errors.Select(e => p.Key + ": " + e.ErrorMessage + e.Exception))));
+            }
+            using (IocContainer.BeginScope())
+                Assert.AreEqual(owner.Id, IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Queryable.Single(t => t.Code == code).TemplateUser?.Id);
+        }
+
         /// <summary>"Create by template": the template list (GetTemplates' dialog, the site's ListDialog) links the chosen template, two users' private
         /// templates among them, and its link opens the balancing transfer's card filled from it (the list answered 500: no view ListDialog, and its
         /// private templates were ordered by their users, which compare to nothing; the card was left empty: the templates' repository was no template

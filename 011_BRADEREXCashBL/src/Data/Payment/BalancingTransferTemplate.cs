@@ -21,7 +21,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
     [LookupEntity(false)]
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("BalancingTransferTemplate", typeof(SR))]
-    public class BalancingTransferTemplate : TemplateBase<BalancingTransfer>, IBaseTransactionParticipants<BalancingTransferTemplateParticipants>
+    public class BalancingTransferTemplate : TemplateBase<BalancingTransfer>, IBaseTransactionParticipants<BalancingTransferTemplateParticipants>, IEntityFunctionalExtension<BalancingTransferTemplate, int>
     {
         #region [ Contained Entities ]
         private PaymentTransferTemplateGeneralInfo _generalInfo;
