@@ -39,18 +39,21 @@ namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
                     IgnoredCount = f.NumberOfEntitiesIgnored, ErrorMessage = f.ErrorMessage
                 }).ToList();
             foreach (var hlp in IocContainer.GetAll<IFileStatementImportHelper>())
+            {
+                var cashHelpers = hlp.GetEntryHelpers().Where(h => h.ModuleID == ModuleID.Cash).ToList();
                 foreach (var row in rows)
                 {
                     row.ImportedBankEntryPath = hlp.EntryPath;
                     row.ImportedBankEntry2FilePath = hlp.Entry2FilePath;
                     row.ImportedBankEntryCount += hlp.GetTotalEntriesCountByFile(row.FileId);
-                    foreach (var cash in hlp.GetEntryHelpers().Where(h => h.ModuleID == ModuleID.Cash))
+                    foreach (var cash in cashHelpers)
                     {
                         row.PostedToCashEntryPath = cash.ImportedEntryPath;
                         row.PostedToCashEntry2FilePath = cash.ImportedEntry2FilePath;
                         row.PostedToCashCount += cash.GetImportedEntriesCountByFile(row.FileId);
                     }
                 }
+            }
             return rows;
         }
     }
