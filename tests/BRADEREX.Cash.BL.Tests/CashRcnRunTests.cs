@@ -102,5 +102,52 @@ namespace BRADEREX.Cash.BL.Tests
             using (IocContainer.BeginScope())
                 Assert.AreEqual(5m, IocContainer.Get<IRepository<CashFlow, long>>().Queryable.Single(f => f.ParentFlow.Id == flowId).Amount);
         }
+
+        /// <summary>A run's flow made with its fee (saved after its account's general fee rule) and reconciled by a rule that generates fees keeps only
+        /// the new fee under it, and the old one is deleted (Fees.Clear only took the old fee's parent away: it stayed stored as a flow of its own).</summary>
+        [TestMethod]
+        public void GenerateFees_OfARunsFlowThatHasFees_DeletesTheOldFees()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long flowId, oldFeeId;
+            OperationRegistry run;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var acc2Cash = CashAccount(tag);
+                var category = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" });
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Receipts", FlowCategory = category, Direction = TrxDirection.Undefined }) });
+                var subcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "D" + tag, Description = "Fees", FlowCategory = category, Direction = TrxDirection.Debit });
+                Save<GeneralFeeIdentificationRule, int>(new GeneralFeeIdentificationRule { FlowCode = flowCode, Account = acc2Cash,
+                    Fee = Save<GeneralFee, int>(new GeneralFee { Code = "G" + tag, Description = "Fee", Currency = acc2Cash.Master.Currency, FlowSubcategory = subcategory, FixedCost = 5m }),
+                    RetCode = Save<FlowCode, int>(new FlowCode { Code = "R" + tag, Description = "Fee", FlowSubcategory = subcategory }) });
+                var flow = Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, Amount = 100m, TrnAmount = 100m, TrnCurrency = acc2Cash.Master.Currency,
+                    TrnDate = new DateTime(2024, 5, 2), ValueDate = new DateTime(2024, 5, 2), Description = "Receipt " + tag });
+                flowId = flow.Id;
+                oldFeeId = flow.Fees.Single().Id;
+                run = Save<OperationRegistry, long>(new OperationRegistry { Activity = "Run " + tag, RunDate = DateTime.Today });
+                var result = new RcnBnkFlowResult { Run = run, ResTp = RcnType.Reconciliation, Account = acc2Cash, ReconciliationDate = DateTime.Today,
+                    Process = Save<CashRcnProcess, long>(new CashRcnProcess { Code = "P" + tag, Description = "Process" }),
+                    Rule = Save<CashRcnRule, long>(new CashRcnRule { Code = "R" + tag, Description = "Rule", MaxGroupCapacity = 2, RuleType = RuleType.Reconciliation, GenerateFee = true,
+                        CopyScheme = Save<Setup.CopySchemeConfig.CopyScheme, long>(new Setup.CopySchemeConfig.CopyScheme { Name = tag }) }) };
+                result.Entities2.Add(new RcnBnkFlow2Flow { Ent = flow, Result = result });
+                IocContainer.Get<ISessionHelper>().Save(result);
+                IocContainer.Get<ISessionHelper>().Flush();
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            using (IocContainer.Get<IOprnContext>().AddContext(CashReconciliationContext.AutoReconciliation))
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "U" + tag, Name = "Job's user" }) };
+                IocContainer.Get<IFeeService>().GenerateFees(IocContainer.Get<IRepository<OperationRegistry, long>>().Get(run.Id));
+            }
+
+            using (IocContainer.BeginScope())
+            {
+                var flows = IocContainer.Get<IRepository<CashFlow, long>>().Queryable;
+                Assert.AreNotEqual(oldFeeId, flows.Single(f => f.ParentFlow.Id == flowId).Id);
+                Assert.IsFalse(flows.Any(f => f.Id == oldFeeId));
+            }
+        }
     }
 }

@@ -446,13 +446,7 @@ namespace BRADEREX.Cash.BL.Data
             }
             if (clearEntityFees)
             {
-                // On an interco flow, fees on interco accounts are mirror flows owned by
-                // SyncIntercoFlows and are not deleted here.
-                foreach (var fee in entity.Fees.ToList().Where(cf => entity.Interco == false || cf.Account.IsIntercoAccount() == false))
-                {
-                    entity.Fees.Remove(fee);
-                    DoDelete(fee);
-                }
+                DeleteFees(entity);
             }
             var createFees = FeeBL.GetFees(entity);
             if (createFees.Count == 0)
@@ -460,6 +454,17 @@ namespace BRADEREX.Cash.BL.Data
                 return;
             }
             AddFees(entity, createFees);
+        }
+
+        public void DeleteFees(CashFlow entity)
+        {
+            // On an interco flow, fees on interco accounts are mirror flows owned by
+            // SyncIntercoFlows and are not deleted here.
+            foreach (var fee in entity.Fees.ToList().Where(cf => entity.Interco == false || cf.Account.IsIntercoAccount() == false))
+            {
+                entity.Fees.Remove(fee);
+                DoDelete(fee);
+            }
         }
 
         public void AddFees(CashFlow entity, IReadOnlyCollection<CashFlow> createFees)

@@ -29,6 +29,11 @@ namespace BRADEREX.Cash.BL.Data
         void AddFees(CashFlow entity, IReadOnlyCollection<CashFlow> createFees);
 
         /// <summary>
+        /// The flow's fees (on an interco flow, but its mirrors on interco accounts) leave its Fees and are deleted.
+        /// </summary>
+        void DeleteFees(CashFlow entity);
+
+        /// <summary>
         /// maxFlows caps the number of flows generated, 1000 by default, regardless of flowsNumber
         /// or endDate.
         /// </summary>

@@ -39,7 +39,7 @@ namespace BRADEREX.Cash.BL.Setup
                 // not merged.
                 if(fees.Count == 0) continue;
 
-                cf.Fees.Clear();
+                _cashFlowRepo.DeleteFees(cf);
                 _cashFlowRepo.AddFees(cf, fees);
                 _cashFlowRepo.Update(cf);
             }
