@@ -193,5 +193,40 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 UDFManager.Instance.ClearUdfDefStore();
             }
         }
+
+        /// <summary>A company's create card with a value its field's validation script refuses is refused with the field's message, the company not stored
+        /// (the company's fields had no validator).</summary>
+        [TestMethod]
+        public void CompanyCard_WithAValueItsFieldsValidationScriptRefuses_IsRefusedAndNotStored()
+        {
+            var code = "UW" + DateTime.Now.Ticks.ToString().Substring(8);
+            var def = SaveField(code, UDFDataType.String, nameof(Company), "0B3C47E5-5E0B-4A4B-9B0E-61B2C1C4A107", "Value == null || Value.ToString().Length <= 5");
+            try
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var (controller, result) = PostCard<Company, int>("Company", "Create", def, "toolong", ("Entity.Id", "0"), ("Entity.Ver", "0"), ("Entity.Code", code),
+                        ("Entity.Description", "Company with a checked field"), ("UDFs[0].OwnrId", ""));
+                    Assert.IsNotInstanceOfType(result, typeof(RedirectToRouteResult));
+                    StringAssert.Contains(string.Join("; ", controller.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)), code + ": toolong");
+                }
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                    Assert.IsFalse(IocContainer.Get<IRepository<Company, int>>().Queryable.Any(c => c.Code == code));
+            }
+            finally
+            {
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var companies = IocContainer.Get<IRepository<Company, int>>();
+                    foreach (var id in companies.Queryable.Where(c => c.Code == code).Select(c => c.Id).ToList())
+                        companies.Delete(companies.GetWithExtenders(id, EagerLoadingMode.None)); // with its stored value
+                    IocContainer.Get<IRepository<UDFDef, int>>().Delete(def.Id);
+                }
+                UDFManager.Instance.ClearUdfDefStore();
+            }
+        }
     }
 }
