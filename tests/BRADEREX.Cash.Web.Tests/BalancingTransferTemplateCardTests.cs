@@ -87,6 +87,70 @@ namespace BRADEREX.Cash.Web.Tests
                 Assert.AreEqual(owner.Id, IocContainer.Get<IRepository<BalancingTransferTemplate, int>>().Queryable.Single(t => t.Code == code).TemplateUser?.Id);
         }
 
+        /// <summary>"Save as template" posted from the balancing transfer's card stores the template with the card's code and description, public when
+        /// ticked, the saving user's own when not (it was stored with neither, and always the user's: the action bound the card's template fields,
+        /// Entity.EntityTemplateIdentification.*, under "Code", "Description", "IsPublic", which the card does not post).</summary>
+        [TestMethod]
+        public void BalancingTransferCard_SaveAsTemplate_StoresTheCardsCodeAndDescription_PublicWhenTicked() =>
+            SavedAsTemplate<BalancingTransferController, BalancingTransferTemplate>(typeof(BalancingTransfer), "BalancingTransfer");
+
+        /// <summary>"Save as template" posted from the payment transfer's card: the same (its action bound the same prefixes).</summary>
+        [TestMethod]
+        public void PaymentTransferCard_SaveAsTemplate_StoresTheCardsCodeAndDescription_PublicWhenTicked() =>
+            SavedAsTemplate<PaymentTransferController, PaymentTransferTemplate>(typeof(PaymentTransfer), "PaymentTransfer");
+
+        /// <summary>The card posted to SaveAsTemplate with its template fields, ticked public and not, the action's parameters bound as the site's
+        /// action invoker binds them; the templates stored.</summary>
+        private static void SavedAsTemplate<TController, TTemplate>(Type entity, string name) where TController : Controller where TTemplate : BRADEREX.Cash.BL.Data.Payment.TemplateBase
+        {
+            var code = "S" + DateTime.Now.Ticks.ToString().Substring(11);
+            long profileId;
+            User owner;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = null;
+                profileId = IocContainer.Get<IRepository<UserProfile, long>>().Update(new UserProfile { Code = "CASH" + code, Type = UserProfileType.Personal }).Id;
+                owner = IocContainer.Get<IRepository<User, int>>().Update(new User { Code = "O" + code, Name = "Owner" });
+            }
+            foreach (var ticked in new[] { "P", "U" })
+                using (IocContainer.BeginScope())
+                using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                {
+                    var form = new System.Collections.Specialized.NameValueCollection { { "Entity.Id", "0" }, { "Entity.Ver", "0" }, { "Entity.TrnAmount", "10" },
+                        { "Entity.EntityTemplateIdentification.Code", code + ticked }, { "Entity.EntityTemplateIdentification.Description", "Saved " + ticked }, { "DrawnBoxes", "Entity.EntityTemplateIdentification.IsPublic" } };
+                    if (ticked == "P")
+                        form.Add("Entity.EntityTemplateIdentification.IsPublic", "true");
+                    var controller = SignedIn((TController)IocContainer.Get<MiroLin.Web.Controllers.BaseController.IIxnedorBaseController>(
+                        entity.GetModuleControllerComponentName(MiroLin.Web.Modularity.ModuleDataAttribute.GetCurrentModuleAreaName(typeof(WindsorIocInstaller)))), name, profileId, form);
+                    typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                    controller.ValueProvider = new FormValueProvider(controller.ControllerContext); // the posted form
+                    IocContainer.Get<IUserSession>().CurrentUser.Entity = owner; // the saving user, stored
+
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                    System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Cash/" + name + "/SaveAsTemplate/0", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null)); // the card's actions read the request
+                    var answer = ((JsonResult)new Invoker().Invoked(controller.ControllerContext, "SaveAsTemplate")).Data;
+                    System.Web.HttpContext.Current = null;
+                    Assert.AreEqual("", Newtonsoft.Json.JsonConvert.SerializeObject(answer).Trim('"'));
+                }
+            using (IocContainer.BeginScope())
+            {
+                var saved = IocContainer.Get<IRepository<TTemplate, int>>().Queryable.Where(t => t.Code.StartsWith(code)).ToList();
+                CollectionAssert.AreEquivalent(new[] { (code + "P", "Saved P", 0), (code + "U", "Saved U", owner.Id) }, saved.Select(t => (t.Code, t.Description, t.TemplateUser?.Id ?? 0)).ToList());
+            }
+        }
+
+        /// <summary>The site's action invoker, the filters left out: the action found for the request and run with its parameters bound.</summary>
+        private class Invoker : ControllerActionInvoker
+        {
+            public object Invoked(ControllerContext context, string action)
+            {
+                var descriptor = FindAction(context, GetControllerDescriptor(context), action);
+                return descriptor.Execute(context, GetParameterValues(context, descriptor));
+            }
+        }
+
         /// <summary>"Create by template": the template list (GetTemplates' dialog, the site's ListDialog) links the chosen template, two users' private
         /// templates among them, and its link opens the balancing transfer's card filled from it (the list answered 500: no view ListDialog, and its
         /// private templates were ordered by their users, which compare to nothing; the card was left empty: the templates' repository was no template

@@ -230,9 +230,9 @@ namespace BRADEREX.Cash.Web.Controllers
         [ValidateAntiForgeryToken]
         [ActionTypeActivityLog(ActionType.DataChange)]
         [AllowFramesFilter]
-        public JsonResult SaveAsTemplate(EntityWithExtenders<BalancingTransferVM, long> entityWithExtenders, [Bind(Prefix = "Code")] string templateCode
-                                        , [Bind(Prefix = "Description")]string templateDescription, [Bind(Prefix = "IsPublic")] bool isPublic = false
-                                        , [Bind(Prefix = "IsDefault")]bool isDefault = false, [Bind(Prefix = "IsOverwriteExistingTemplate")]bool isOverwriteExistingTemplate = false
+        public JsonResult SaveAsTemplate(EntityWithExtenders<BalancingTransferVM, long> entityWithExtenders, [Bind(Prefix = "Entity.EntityTemplateIdentification.Code")] string templateCode
+                                        , [Bind(Prefix = "Entity.EntityTemplateIdentification.Description")]string templateDescription, [Bind(Prefix = "Entity.EntityTemplateIdentification.IsPublic")] bool isPublic = false
+                                        , [Bind(Prefix = "Entity.EntityTemplateIdentification.IsDefault")]bool isDefault = false, [Bind(Prefix = "Entity.EntityTemplateIdentification.IsOverwriteExistingTemplate")]bool isOverwriteExistingTemplate = false
                                         , [Bind(Prefix = "isReadOnly")] bool isReadOnly = false)
         {
             MethodBase action = MethodBase.GetCurrentMethod();
