@@ -105,6 +105,24 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             }
         }
 
+        /// <summary>Each stored line links its bank to the file's line (the entity-file links list, its GoToEntity); the rejected line none.</summary>
+        [TestMethod]
+        public void BankList_ImportByStructure_LinksEachStoredBankToItsLine()
+        {
+            var code = "LB" + DateTime.Now.Ticks.ToString().Substring(8);
+            var file = ImportBanks(code + "1;First\n;Without code\n" + code + "3;Third");
+
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var banks = IocContainer.Get<IRepository<Bank, int>>().Queryable.Where(b => b.Code.StartsWith(code)).OrderBy(b => b.Code).ToList();
+                var links = IocContainer.Get<IRepository<EntityFileLink, long>>().Queryable.Where(l => l.File.Id == file.Id).OrderBy(l => l.LineNumber).ToList();
+                CollectionAssert.AreEqual(new long?[] { 1, 3 }, links.Select(l => l.LineNumber).ToList());
+                CollectionAssert.AreEqual(banks.Select(b => b.Id.ToString()).ToList(), links.Select(l => l.EntityId).ToList());
+                Assert.IsTrue(links.All(l => l.EntityType == typeof(Bank) && l.EntityVer == 1 && l.FileLinkType == EntityFileLinkType.Import && l.UsedStructure.Id == file.ImportStructure.Id));
+            }
+        }
+
         /// <summary>The file: a line of a stored currency after a stored line (the file, flushed by that line's refused transaction,
         /// was refused as stale at the end: the job failed, nothing recorded), its reject naming the stored code.</summary>
         [TestMethod]

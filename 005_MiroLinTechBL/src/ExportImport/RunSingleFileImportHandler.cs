@@ -55,7 +55,12 @@ namespace MiroLin.Tech.BL.ExportImport
                             throw new ValidationException(invalid.Message);
                         if (entity is IEntityWithNaturalId && repository.Get(((IEntity)entity).Id) != null) // as the card refuses it: saved, it would be taken for the stored record
                             throw new ValidationException(string.Format(MiroLin.Tools.Cult.Inv(), MiroLin.BL.SR.Suchalreadyexists, "Id"));
-                        session.DoInTransaction(() => session.Save(entity)); // its own: a line the database refuses is a reject too (the next transaction starts on a new session)
+                        session.DoInTransaction(() => // its own: a line the database refuses is a reject too (the next transaction starts on a new session)
+                        {
+                            session.Save(entity);
+                            session.Save(new EntityFileLink { EntityType = structure.EntityType, EntityId = Convert.ToString(((IEntity)entity).Id, CultureInfo.InvariantCulture), EntityVer = (entity as IEntityVersioned)?.Ver ?? 0,
+                                File = file, FileLinkType = EntityFileLinkType.Import, UsedStructure = structure, UsedStructRev = structRev, LineNumber = i + 1 }); // the line it was imported from
+                        });
                         imported++;
                     }
                     catch (Exception ex)
