@@ -35,7 +35,7 @@ namespace MiroLin.Tech.BL.Security
     /// <summary>
     /// The core policies: users (CT_USERS_*), security policies (CT_SECPOLICY_*), dashboards and saved filters and views (WM_DASHBOARD_*: the private ones, all of them), the logs'
     /// administration (CT_LOG_A: the heavy jobs and their logs, the portlets over logs, heavy jobs and import statuses, the
-    /// incoming and outgoing files and their entity file links, the report results, the system log and the user activity log) and, as the core's admin policy, the administrator
+    /// incoming and outgoing files and their entity file links, the report results, the operation registry, the entity warnings, the system log and the user activity log) and, as the core's admin policy, the administrator
     /// policy without SBY (CT_NOSBY_A: export and import folders, structures, outgoing mail, schedules, UDF dictionaries, ticket templates, the
     /// entities' comments, alert definitions, four-eyes policies and processes, user-defined fields and their types, converters, entity
     /// conditions, user validators, import rejects), whose rights the administrator role's security policies' policy (CT_SECPOLICY_A) also holds.
@@ -95,6 +95,8 @@ namespace MiroLin.Tech.BL.Security
             Container.AddPolicyRight<ExportImport.OutgoingFileRights>();
             Container.AddPolicyRight<ExportImport.EntityFileLinkRights>();
             Container.AddPolicyRight<Reporting.ReportExecutionResultRights>();
+            Container.AddPolicyRight<RecEngine.OperationRegistryRights>();
+            Container.AddPolicyRight<Warnings.EntityWarningRights>();
             Container.AddPolicyRight<Logging.LogRights>();
             Container.AddPolicyRight<Logging.UserActivity.UserActivityLogRights>();
             Container.DefinPolicy("WM_DASHBOARD_R", "Dashboards (private)");
