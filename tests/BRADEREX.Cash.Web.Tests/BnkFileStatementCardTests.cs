@@ -176,12 +176,10 @@ namespace BRADEREX.Cash.Web.Tests
                     .Where(t => t.Account.Master.Code == "A" + tag).Select(t => new { t.Amount, t.IsDebit }).ToList().Select(t => (t.Amount, t.IsDebit)).ToList());
         }
 
-        /// <summary>A file of a statement imported by a structure (its statement kept no file), the statement posted to Cash: the import status
-        /// list counts the file's two bank entries and their two postings (its loader filled neither).</summary>
-        [TestMethod]
-        public void BnkFileStatement_ImportedByStructure_PostedToCash_IsCountedOnItsFilesImportStatus()
+        /// <summary>A file of one statement (opening 500 credit, the given closing credit) imported by a structure, as the incoming file's Import
+        /// runs it; the file's and its statement's ids.</summary>
+        private static (long FileId, long StatementId) ImportedByStructure(string tag, decimal closing)
         {
-            var tag = DateTime.Now.Ticks.ToString().Substring(8);
             long fileId;
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
@@ -191,21 +189,48 @@ namespace BRADEREX.Cash.Web.Tests
                 for (int i = 0; i < paths.Length; i++)
                     structure.Fields.Add(new StructureRowField { Owner = structure, Order = i, Path = paths[i], FieldType = StructureFieldType.Property });
                 var store = new MiroLin.Tech.BL.AttachedFileStore { Name = "st1.txt", AttacheDateTime = DateTime.UtcNow };
-                store.SetContentWithoutEncryption(System.Text.Encoding.UTF8.GetBytes($"P-ST-{tag};A{tag};EUR;500;true;2024-05-02;1250;true;2024-05-02"));
+                store.SetContentWithoutEncryption(System.Text.Encoding.UTF8.GetBytes($"P-ST-{tag};A{tag};EUR;500;true;2024-05-02;{closing};true;2024-05-02"));
                 fileId = Save<IncomingFile, long>(new IncomingFile { ImportStructure = Save<Structure, long>(structure), FileStore = Save<MiroLin.Tech.BL.AttachedFileStore, long>(store) }).Id;
                 FileImportHelper.ImportFile(fileId, ModuleID.Main, false, null); // as the incoming file's Import runs it
             }
-            long statementId;
             using (IocContainer.BeginScope())
-                statementId = IocContainer.Get<IRepository<BnkFileStatement, long>>().Queryable.Single(s => s.SourceStatementId == "P-ST-" + tag).Id;
-            Assert.AreEqual(FileStatementImportState.Imported, PostedToCash(tag, 1250m, null, statementId).State);
+                return (fileId, IocContainer.Get<IRepository<BnkFileStatement, long>>().Queryable.Single(s => s.SourceStatementId == "P-ST-" + tag).Id);
+        }
+
+        /// <summary>The import status list's row of a file, as its portlet reads it.</summary>
+        private static MiroLin.Tech.BL.Dashboards.ImportStatusDto ImportStatusOf(long fileId)
+        {
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
-            {
-                var row = IocContainer.Get<MiroLin.Tech.BL.Dashboards.IBaseDataLoader<MiroLin.Tech.BL.Dashboards.ImportStatusPortlet.ImportStatusPortletFilter, MiroLin.Tech.BL.Dashboards.ImportStatusDto,
+                return IocContainer.Get<MiroLin.Tech.BL.Dashboards.IBaseDataLoader<MiroLin.Tech.BL.Dashboards.ImportStatusPortlet.ImportStatusPortletFilter, MiroLin.Tech.BL.Dashboards.ImportStatusDto,
                     MiroLin.Tech.BL.Dashboards.ImportStatusPortlet.ImportStatusPortletStructure>>().GetRows(new MiroLin.Tech.BL.Dashboards.ImportStatusPortlet.ImportStatusPortletFilter(), null, null, 1, 10, out _).Single(r => r.FileId == fileId);
-                Assert.AreEqual((2L, 2L), (row.ImportedBankEntryCount, row.PostedToCashCount));
-            }
+        }
+
+        /// <summary>A file of a statement imported by a structure (its statement kept no file), the statement posted to Cash: the import status
+        /// list counts the file's two bank entries and their two postings (its loader filled neither).</summary>
+        [TestMethod]
+        public void BnkFileStatement_ImportedByStructure_PostedToCash_IsCountedOnItsFilesImportStatus()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (fileId, statementId) = ImportedByStructure(tag, 1250m);
+            Assert.AreEqual(FileStatementImportState.Imported, PostedToCash(tag, 1250m, null, statementId).State);
+            var row = ImportStatusOf(fileId);
+            Assert.AreEqual((2L, 2L), (row.ImportedBankEntryCount, row.PostedToCashCount));
+        }
+
+        /// <summary>A file of a statement imported by a structure, the statement refused by Cash's balance check: the import status list counts
+        /// its statement rejected in Cash, and the row names the Cash links' state, which the rejected and ignored statements' and the rejected
+        /// entries' links filter on (its loader filled neither: 0 rejected, and the link answered 500).</summary>
+        [TestMethod]
+        public void BnkFileStatement_ImportedByStructure_RefusedByCash_IsCountedRejectedOnItsFilesImportStatus()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (fileId, statementId) = ImportedByStructure(tag, 1300m);
+            Assert.AreEqual(FileStatementImportState.RejectedOnStatementLevel, PostedToCash(tag, 1300m, null, statementId).State);
+            var row = ImportStatusOf(fileId);
+            Assert.AreEqual((1L, 0L, 0L), (row.PostedToCashRejectedStmntsCount, row.PostedToCashIgnoredStmntsCount, row.PostedToCashRejectedEntriesCount));
+            Assert.AreEqual((PropertyPathInfo.New<BnkFileStatementLink2Cash>(l => l.State).ToString(), PropertyPathInfo.New<BnkFileEntryLink2Cash>(l => l.State).ToString()),
+                (row.PostedToCashStmntLink2StatePath, row.PostedToCashEntryLink2StatePath));
         }
     }
 }

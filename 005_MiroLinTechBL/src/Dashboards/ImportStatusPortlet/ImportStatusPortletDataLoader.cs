@@ -10,7 +10,7 @@ namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
 {
     /// <summary>Rows of the import status portlet: the incoming files of the filter's period (from today, this week's Monday or
     /// this month's first day), imported entity and folders, with the counts of their import, newest first, and of their
-    /// statements' bank entries and of those posted to Cash.</summary>
+    /// statements' bank entries and of those posted to Cash and to Reconciliation, rejected or ignored.</summary>
     public class ImportStatusPortletDataLoader : BasePortletDataLoader<ImportStatusPortletFilter, ImportStatusDto, ImportStatusPortletStructure>
     {
         public ImportStatusPortletDataLoader(ISessionHelper ses) : base(ses) { }
@@ -41,6 +41,7 @@ namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
             foreach (var hlp in IocContainer.GetAll<IFileStatementImportHelper>())
             {
                 var cashHelpers = hlp.GetEntryHelpers().Where(h => h.ModuleID == ModuleID.Cash).ToList();
+                var recHelpers = hlp.GetEntryHelpers().Where(h => h.ModuleID == ModuleID.Rec).ToList();
                 foreach (var row in rows)
                 {
                     row.ImportedBankEntryPath = hlp.EntryPath;
@@ -50,7 +51,23 @@ namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
                     {
                         row.PostedToCashEntryPath = cash.ImportedEntryPath;
                         row.PostedToCashEntry2FilePath = cash.ImportedEntry2FilePath;
+                        row.PostedToCashStmntLink2StatePath = cash.StatementLink2StatePath;
+                        row.PostedToCashEntryLink2StatePath = cash.EntryLink2StatePath;
                         row.PostedToCashCount += cash.GetImportedEntriesCountByFile(row.FileId);
+                        row.PostedToCashRejectedStmntsCount += cash.GetRejectedStatementsCountByFile(row.FileId);
+                        row.PostedToCashIgnoredStmntsCount += cash.GetIgnoredStatementsCountByFile(row.FileId);
+                        row.PostedToCashRejectedEntriesCount += cash.GetRejectedEntriesCountByFile(row.FileId);
+                    }
+                    foreach (var rec in recHelpers)
+                    {
+                        row.PostedToRecEntryPath = rec.ImportedEntryPath;
+                        row.PostedToRecEntry2FilePath = rec.ImportedEntry2FilePath;
+                        row.PostedToRecStmntLink2StatePath = rec.StatementLink2StatePath;
+                        row.PostedToRecEntryLink2StatePath = rec.EntryLink2StatePath;
+                        row.PostedToRecCount += rec.GetImportedEntriesCountByFile(row.FileId);
+                        row.PostedToRecRejectedStmntsCount += rec.GetRejectedStatementsCountByFile(row.FileId);
+                        row.PostedToRecIgnoredStmntsCount += rec.GetIgnoredStatementsCountByFile(row.FileId);
+                        row.PostedToRecRejectedEntriesCount += rec.GetRejectedEntriesCountByFile(row.FileId);
                     }
                 }
             }
