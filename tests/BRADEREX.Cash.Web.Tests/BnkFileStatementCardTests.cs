@@ -197,6 +197,43 @@ namespace BRADEREX.Cash.Web.Tests
                 return (fileId, IocContainer.Get<IRepository<BnkFileStatement, long>>().Queryable.Single(s => s.SourceStatementId == "P-ST-" + tag).Id);
         }
 
+        /// <summary>The statements the link of a column of a file's import status row lists: its address as the grid builds it (its [[data.X]] the
+        /// row's values), its filters bound as the site binds them, the statement list's rows read as its grid reads them.</summary>
+        private static long[] ListedByImportStatusLink(long fileId, string column)
+        {
+            var row = ImportStatusOf(fileId);
+            long profileId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var profile = new UserProfile { Code = "CASHL" + DateTime.Now.Ticks, Type = UserProfileType.Personal };
+                IocContainer.Get<MiroLin.Tech.BL.Settings.PublicSXAUrlSetting>().SetValueOn(profile, "http://localhost"); // the list's links
+                profileId = Save<UserProfile, long>(profile).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ALRIMEX.Web.Tests.SiteViews).TypeHandle); // the site's path, for the grid's links
+                System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://localhost/Administration/ImportStatus", ""), new System.Web.HttpResponse(System.IO.TextWriter.Null));
+                var link = new BRADEREX.Administration.Web.Controllers.ImportStatusPortletGridCellsConfiguration().GetColumns().Single(c => c.Code == column).DataUntyped.DblClick.Link;
+                System.Web.HttpContext.Current = null;
+                var query = System.Web.HttpUtility.ParseQueryString(link.Substring(link.IndexOf('?') + 1));
+                foreach (var key in query.AllKeys)
+                    query[key] = System.Text.RegularExpressions.Regex.Replace(query[key], @"\[\[data\.(\w+)(:notEncoded)?\]\]",
+                        m => Convert.ToString(row.GetType().GetProperty(m.Groups[1].Value).GetValue(row), System.Globalization.CultureInfo.InvariantCulture));
+                var controller = SignedIn(new BnkFileStatementController(new Lazy<IBaseEditControllerHelper<BnkFileStatement, BnkFileStatement, long>>(() => IocContainer.Get<IBaseEditControllerHelper<BnkFileStatement, BnkFileStatement, long>>())),
+                    "BnkFileStatement", profileId, query); // the request holds the link's parameters, which the site's binder reads the operators from
+                var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.GridFilterModel)),
+                    ModelName = "filterModel", ValueProvider = new NameValueCollectionValueProvider(query, System.Globalization.CultureInfo.InvariantCulture) };
+                var filterModel = (ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.GridFilterModel)ModelBinders.Binders.GetBinder(binding.ModelType).BindModel(controller.ControllerContext, binding);
+                ContentResult rows;
+                try { rows = controller._ListUnsaved(new Kendo.Mvc.UI.DataSourceRequest { Page = 1, PageSize = 1000 }, 1, 1000,
+                    new ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.GridConfigurationModel { FilterModel = filterModel }); }
+                finally { IocContainer.Get<IUserSession>().CurrentUser = null; } // the test's user is not stored
+                return Newtonsoft.Json.Linq.JObject.Parse(rows.Content.Substring("while(1);".Length))["Data"].Select(r => (long)r["Id"]).ToArray();
+            }
+        }
+
         /// <summary>The import status list's row of a file, as its portlet reads it.</summary>
         private static MiroLin.Tech.BL.Dashboards.ImportStatusDto ImportStatusOf(long fileId)
         {
@@ -231,6 +268,20 @@ namespace BRADEREX.Cash.Web.Tests
             Assert.AreEqual((1L, 0L, 0L), (row.PostedToCashRejectedStmntsCount, row.PostedToCashIgnoredStmntsCount, row.PostedToCashRejectedEntriesCount));
             Assert.AreEqual((PropertyPathInfo.New<BnkFileStatementLink2Cash>(l => l.State).ToString(), PropertyPathInfo.New<BnkFileEntryLink2Cash>(l => l.State).ToString()),
                 (row.PostedToCashStmntLink2StatePath, row.PostedToCashEntryLink2StatePath));
+        }
+
+        /// <summary>Two files of a statement each imported by a structure, each statement refused by Cash's balance check: the rejected statements'
+        /// link of the first file's import status row lists its statement only (the list's filter on the file's entity-file links was not narrowed
+        /// to the linked statements: it listed every statement of the link's state).</summary>
+        [TestMethod]
+        public void BnkFileStatements_ImportedByStructure_RefusedByCash_TheRejectedLinkOfAFileListsItsStatementOnly()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (fileId, statementId) = ImportedByStructure(tag, 1300m);
+            Assert.AreEqual(FileStatementImportState.RejectedOnStatementLevel, PostedToCash(tag, 1300m, null, statementId).State);
+            var (_, otherId) = ImportedByStructure("O" + tag, 1300m);
+            Assert.AreEqual(FileStatementImportState.RejectedOnStatementLevel, PostedToCash("O" + tag, 1300m, null, otherId).State);
+            CollectionAssert.AreEqual(new[] { statementId }, ListedByImportStatusLink(fileId, BRADEREX.Administration.Web.Controllers.ImportStatusPortletGridCellsConfiguration.REJECT_ST_CASH_COUNT));
         }
     }
 }

@@ -209,9 +209,11 @@ namespace MiroLin.Tech.BL.ExportImport
     [DisplayResource(typeof(SR))]
     [DisplayEntityName("EntityName_EntityFileLink", typeof(SR))]
     [EntityCategory(typeof(UndefinedCategory), EntityUsage.None, false, 100)]
-    public class EntityFileLink : EntityVersioned<long>
+    public class EntityFileLink : EntityVersioned<long>, IEntityIndirectReference
     {
         public virtual string ClassId { get; set; }
+        /// <summary>As the other records naming a record by class and id: a list filtered on the links joins each record to its own (EntityId).</summary>
+        Guid IEntityIndirectReference.ClassId { get => new Guid(ClassId); set => ClassId = value.ToString(); }
         public virtual string EntityId { get; set; }
         public virtual int EntityVer { get; set; }
         public virtual FileBase File { get; set; }
