@@ -178,7 +178,7 @@ namespace BRADEREX.Cash.Web.Tests
 
         /// <summary>A file of one statement (opening 500 credit, the given closing credit) imported by a structure, as the incoming file's Import
         /// runs it; the file's and its statement's ids.</summary>
-        private static (long FileId, long StatementId) ImportedByStructure(string tag, decimal closing)
+        private static (long FileId, long StatementId) ImportedByStructure(string tag, decimal closing, string accountId = null)
         {
             long fileId;
             using (IocContainer.BeginScope())
@@ -189,7 +189,7 @@ namespace BRADEREX.Cash.Web.Tests
                 for (int i = 0; i < paths.Length; i++)
                     structure.Fields.Add(new StructureRowField { Owner = structure, Order = i, Path = paths[i], FieldType = StructureFieldType.Property });
                 var store = new MiroLin.Tech.BL.AttachedFileStore { Name = "st1.txt", AttacheDateTime = DateTime.UtcNow };
-                store.SetContentWithoutEncryption(System.Text.Encoding.UTF8.GetBytes($"P-ST-{tag};A{tag};EUR;500;true;2024-05-02;{closing};true;2024-05-02"));
+                store.SetContentWithoutEncryption(System.Text.Encoding.UTF8.GetBytes($"P-ST-{tag};{accountId ?? "A" + tag};EUR;500;true;2024-05-02;{closing};true;2024-05-02"));
                 fileId = Save<IncomingFile, long>(new IncomingFile { ImportStructure = Save<Structure, long>(structure), FileStore = Save<MiroLin.Tech.BL.AttachedFileStore, long>(store) }).Id;
                 FileImportHelper.ImportFile(fileId, ModuleID.Main, false, null); // as the incoming file's Import runs it
             }
@@ -281,6 +281,19 @@ namespace BRADEREX.Cash.Web.Tests
             Assert.AreEqual(FileStatementImportState.RejectedOnStatementLevel, PostedToCash(tag, 1300m, null, statementId).State);
             var (_, otherId) = ImportedByStructure("O" + tag, 1300m);
             Assert.AreEqual(FileStatementImportState.RejectedOnStatementLevel, PostedToCash("O" + tag, 1300m, null, otherId).State);
+            CollectionAssert.AreEqual(new[] { statementId }, ListedByImportStatusLink(fileId, BRADEREX.Administration.Web.Controllers.ImportStatusPortletGridCellsConfiguration.REJECT_ST_CASH_COUNT));
+        }
+
+        /// <summary>A file of a statement of an identifier no account has, imported by a structure and posted to Cash (rejected on its entries' level):
+        /// the import status counts it rejected, and the rejected statements' link lists it (the link filtered the states RejectedOnStatementLevel
+        /// and NotPosted, not the two its count counts).</summary>
+        [TestMethod]
+        public void BnkFileStatement_ImportedByStructure_OfNoAccount_IsListedByItsFilesRejectedLink()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            var (fileId, statementId) = ImportedByStructure(tag, 1250m, "X" + tag);
+            Assert.AreEqual(FileStatementImportState.RejectedOnEntryLevel, PostedToCash(tag, 1250m, null, statementId).State);
+            Assert.AreEqual(1L, ImportStatusOf(fileId).PostedToCashRejectedStmntsCount);
             CollectionAssert.AreEqual(new[] { statementId }, ListedByImportStatusLink(fileId, BRADEREX.Administration.Web.Controllers.ImportStatusPortletGridCellsConfiguration.REJECT_ST_CASH_COUNT));
         }
     }

@@ -119,7 +119,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// different sets, so keep each set with its own link.
 			var isCashStatementRejectedFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToCashStmntLink2StatePath]]", FilterOperator.In,
-					"1;8", false
+					"1;2", false
 				)
 				;
 			string rejected = GetComplexFilterUrl(
@@ -150,7 +150,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 				;
 			var isCashRejectedFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToCashEntryLink2StatePath]]",
-					FilterOperator.In, "1;5", false
+					FilterOperator.In, "1;3", false
 				)
 				;
 			string rejectedCash = GetComplexFilterUrl(
@@ -163,7 +163,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 				;
 			var isStatementInRecFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToRecStmntLink2StatePath]]",
-					FilterOperator.In, "1;8", false
+					FilterOperator.In, "1;2", false
 				)
 				;
 			string rejectedRec = GetComplexFilterUrl(
@@ -193,7 +193,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// Despite its name this filters reconciliation entry states, not cash.
 			var isCashRejectedFilter2 = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToRecEntryLink2StatePath]]",
-					FilterOperator.In, "1;5", false
+					FilterOperator.In, "1;3", false
 				)
 				;
 			string rejectedRecEntrs = GetComplexFilterUrl(
