@@ -149,5 +149,47 @@ namespace BRADEREX.Cash.BL.Tests
                 Assert.IsFalse(flows.Any(f => f.Id == oldFeeId));
             }
         }
+
+        /// <summary>A flow whose fee carries a fee on fee, its amount changed (as its edit card saves it), keeps one new fee with its new fee on fee
+        /// under it, the old ones deleted (the old fee was deleted alone: its fee on fee still named it, ForeingKeyException, nothing saved).</summary>
+        [TestMethod]
+        public void CashFlow_WhoseFeeHasAFeeOnFee_ItsAmountChanged_ReplacesTheFeeAndItsFeeOnFee()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long flowId;
+            long[] oldIds;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var acc2Cash = CashAccount(tag);
+                var category = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" });
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Payment", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Payments", FlowCategory = category, Direction = TrxDirection.Undefined }) });
+                var subcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "D" + tag, Description = "Fees", FlowCategory = category, Direction = TrxDirection.Debit });
+                var fee = Save<GeneralFee, int>(new GeneralFee { Code = "G" + tag, Description = "Fee", Currency = acc2Cash.Master.Currency, FlowSubcategory = subcategory, FixedCost = 5m });
+                Save<GeneralFeeIdentificationRule, int>(new GeneralFeeIdentificationRule { FlowCode = flowCode, Account = acc2Cash, Fee = fee,
+                    RetCode = Save<FlowCode, int>(new FlowCode { Code = "R" + tag, Description = "Fee", FlowSubcategory = subcategory }) });
+                Save<FeeOnFeeIdentificationRule, int>(new FeeOnFeeIdentificationRule { Fee = fee, Account = acc2Cash,
+                    FeeOnFee = Save<GeneralFee, int>(new GeneralFee { Code = "H" + tag, Description = "Fee on fee", Currency = acc2Cash.Master.Currency, FlowSubcategory = subcategory, FixedCost = 1m }) });
+                var flow = Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = true, Amount = 1000m, TrnAmount = 1000m, TrnCurrency = acc2Cash.Master.Currency,
+                    TrnDate = new DateTime(2024, 5, 2), ValueDate = new DateTime(2024, 5, 2), Description = "Payment " + tag });
+                flowId = flow.Id;
+                oldIds = new[] { flow.Fees.Single().Id, flow.Fees.Single().Fees.Single().Id };
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var flow = IocContainer.Get<IRepository<CashFlow, long>>().Get(flowId);
+                (flow.Amount, flow.TrnAmount) = (2000m, 2000m);
+                Save<CashFlow, long>(flow);
+            }
+
+            using (IocContainer.BeginScope())
+            {
+                var flows = IocContainer.Get<IRepository<CashFlow, long>>().Queryable;
+                Assert.AreEqual(2000m, flows.Single(f => f.Id == flowId).Amount);
+                Assert.AreEqual(1m, flows.Single(f => f.ParentFlow.ParentFlow.Id == flowId && !oldIds.Contains(f.ParentFlow.Id)).Amount);
+                Assert.IsFalse(flows.Any(f => oldIds.Contains(f.Id)));
+            }
+        }
     }
 }

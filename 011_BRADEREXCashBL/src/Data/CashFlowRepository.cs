@@ -459,10 +459,11 @@ namespace BRADEREX.Cash.BL.Data
         public void DeleteFees(CashFlow entity)
         {
             // On an interco flow, fees on interco accounts are mirror flows owned by
-            // SyncIntercoFlows and are not deleted here.
+            // SyncIntercoFlows and are not deleted here. A fee's own fees (its fee on fee) go first.
             foreach (var fee in entity.Fees.ToList().Where(cf => entity.Interco == false || cf.Account.IsIntercoAccount() == false))
             {
                 entity.Fees.Remove(fee);
+                DeleteFees(fee);
                 DoDelete(fee);
             }
         }
