@@ -240,6 +240,11 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
                     resultMessage = string.Format(Cult.Inv(), SR.MultipleValidationResultMessage, validatedCount.ToStringInvariant(), total.ToStringInvariant());
                     return;
                 }
+                if (total == 0)
+                {
+                    resultMessage = SR.ValidationResultNotValidated;
+                    return;
+                }
                 var accAuth = entities[0];
                 switch (ApproveForUser(user, accAuth))
                 {
@@ -296,6 +301,11 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
                     return;
                 }
                 
+                if (total == 0)
+                {
+                    resultMessage = SR.ValidationResultNotRejected;
+                    return;
+                }
                 var accAuth = entities[0];
                 switch (DisapproveForUser(user, accAuth))
                 {
