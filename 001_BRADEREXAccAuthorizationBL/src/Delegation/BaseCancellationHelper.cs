@@ -54,12 +54,18 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
         public virtual void Initialize(TId id)
         {
             // Repeated calls with the same id reuse the loaded entity and cached sets. The sets
-            // are not cleared when the id changes.
+            // are cleared when the id changes.
             if (id.Equals(this.CancelledEntityId))
             {
                 return;
             }
 
+            this.ImpactedLetters = new List<AccAuthLetter>();
+            this.ImpactedDelegations = null;
+            this.DelegationsToDelete = null;
+            this.DelegationsToCancel = null;
+            this.DraftLetters = null;
+            this.IncosistentLetters = null;
             this.CancelledEntityId = id;
             this.CancelledEntity = this.CancelledEntityRepository.Get(id, EagerLoadingMode.None);
         }
@@ -194,7 +200,7 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
                 if (deleteLetters)
                 {
                     var lettersToUpdate =
-                        ImpactedLetters.SkipWhile(GetDraftLetters(id).Contains)
+                        ImpactedLetters.Where(letter => !GetDraftLetters(id).Contains(letter))
                                        .ToList();
                     lettersToUpdate.ForEach(
                                             letter =>
@@ -203,8 +209,7 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
                                                  });
                     LetterRep.Update(lettersToUpdate);
 
-                    // Drafts are deleted after the update, so drafts kept by SkipWhile are first
-                    // flagged inconsistent and then removed.
+                    // Drafts are deleted after the update.
                     LetterRep.Delete(GetDraftLetters(id));
                 }
                 else
@@ -219,9 +224,8 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
 
                 if (deleteDelegations)
                 {
-                    // SkipWhile on a hash set depends on its enumeration order, so which
-                    // delegations are cancelled besides the deleted ones can vary.
-                    var delegs = ImpactedDelegations.AsEnumerable().SkipWhile(GetDelegationsToDelete(id).Contains).ToList();
+                    // Delegations to be deleted are not cancelled.
+                    var delegs = ImpactedDelegations.AsEnumerable().Where(d => !GetDelegationsToDelete(id).Contains(d)).ToList();
                     AccAuthRep.CancelDelegations(delegs);
                     this.AccAuthRep.Delete(GetDelegationsToDelete(id));
                 }
@@ -229,6 +233,11 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
                 {
                     var delegs = GetImpactedDelegations(id).ToList();
                     AccAuthRep.CancelDelegations(delegs);
+                }
+
+                if (generateNewLetters)
+                {
+                    GenerateNewLetters();
                 }
 
                 // Deactivation runs last, inside the same transaction as the delegation changes.
