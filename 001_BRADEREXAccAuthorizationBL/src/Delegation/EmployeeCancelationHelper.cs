@@ -47,6 +47,8 @@ namespace BRADEREX.AccAuthorization.BL.Delegation
             // id.
             this.DelegationToCancelFilter = accAuth => accAuth.Delegatee.Id == this.CancelledEntityId && accAuth.Status != AccAuthStatus.Cancelled;
 
+            this.PresidentInCompanies = null;
+
             this.Init();
         }
 
