@@ -191,8 +191,10 @@ public static partial class LetterGenerator
             // Letter numbers end in "_" and a daily sequence. New letters continue after today's
             // highest suffix. For example, if today already has numbers ending in 3 and 7, the
             // next letter gets 8. A blank number counts as 0.
-            if (repLetters.Queryable.Any(letter => letter.CreationDate == DateTimeHelper.UtcToday))
-                maxSequentialNumber = repLetters.Queryable.Where(letter => letter.CreationDate == DateTimeHelper.UtcToday)
+            var todayStart = DateTimeHelper.UtcToday;
+            var tomorrowStart = todayStart.AddDays(1);
+            if (repLetters.Queryable.Any(letter => letter.CreationDate >= todayStart && letter.CreationDate < tomorrowStart))
+                maxSequentialNumber = repLetters.Queryable.Where(letter => letter.CreationDate >= todayStart && letter.CreationDate < tomorrowStart)
                     .Select(letter => letter.Number)
                     .AsEnumerable()
                     .Max(num =>
