@@ -34,10 +34,13 @@ namespace BRADEREX.AccAuthorization.BL.Letters
 
             if (orderByFields != null)
             {
-                // Each field is applied as a separate OrderBy, so the last field becomes the
-                // primary sort key rather than a tiebreak.
-                beforeGroupingSource = orderByFields.Aggregate(beforeGroupingSource,
-                    (current, field) => current.OrderBy($"{field} asc"));
+                // All fields are applied in one ordering, so the first field is the primary sort
+                // key and later fields act as tiebreaks.
+                var orderBy = string.Join(", ", orderByFields.Select(field => $"{field} asc"));
+                if (orderBy.Length > 0)
+                {
+                    beforeGroupingSource = beforeGroupingSource.OrderBy(orderBy);
+                }
             }
 
             foreach (var item in beforeGroupingSource.GroupBy(groupByKey, "it").Select(keyProps).Cast<dynamic>()
@@ -272,6 +275,11 @@ namespace BRADEREX.AccAuthorization.BL.Letters
                     var sb = PooledStringBuilder.Get(512);
                     foreach (var property in properties)
                     {
+                        if (property.Name == UDFS_PROP_NAME)
+                        {
+                            continue;
+                        }
+
                         sb.Append(property.GetValue(this, null)).Append(' ');
                     }
 
