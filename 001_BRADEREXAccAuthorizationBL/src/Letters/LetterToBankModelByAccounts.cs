@@ -394,9 +394,9 @@ namespace BRADEREX.AccAuthorization.BL.Letters
         case UDFDataType.DateTime:
           return entityUdf.ValueDate?.ToString("d", PerUsageOperationCache.CurrentUserCultureInfo) ?? string.Empty;
         case UDFDataType.Number:
-          // The numeric format is built from the user's culture separators and decimal digit
-          // count. For example, two digits give the form 0,0.00 with that culture's separators.
-          return entityUdf.ValueNum?.ToString($"0{PerUsageOperationCache.CurrentUserCultureInfo.NumberFormat.NumberGroupSeparator}0{PerUsageOperationCache.CurrentUserCultureInfo.NumberFormat.NumberDecimalSeparator}{string.Empty.PadRight(PerUsageOperationCache.CurrentUserCultureInfo.NumberFormat.NumberDecimalDigits, '0')}", Cult.Cur()) ?? string.Empty;
+          // The numeric format is built from the user's culture decimal digit count and rendered
+          // with that culture. For example, two digits give the form 0,0.00 with that culture's separators.
+          return entityUdf.ValueNum?.ToString($"0,0.{string.Empty.PadRight(PerUsageOperationCache.CurrentUserCultureInfo.NumberFormat.NumberDecimalDigits, '0')}", PerUsageOperationCache.CurrentUserCultureInfo) ?? string.Empty;
         default:
           return (entityUdf.Value ?? string.Empty).ToString();
       }
@@ -452,7 +452,8 @@ namespace BRADEREX.AccAuthorization.BL.Letters
           continue;
 
         string propertyName = labelNode.Attributes["data-property-name"].Value;
-        if (string.IsNullOrEmpty(propertyName))
+        // With no general info (a letter without authorisations) a label is left as it is.
+        if (string.IsNullOrEmpty(propertyName) || dataSource == null)
           continue;
 
         // The property is looked up on the data source first and then on this class. A name found
