@@ -61,7 +61,8 @@ namespace BRADEREX.AccAuthorization.BL.Letters
             IRepository<LetterCategory, string> repo = IocContainer.Get<IRepository<LetterCategory, string>>();
             try
             {
-                LetterCategory categ = repo.Queryable.FirstOrDefault(report => report.Id == templateCode);
+                string categoryId = templateCode ?? LETTER_CATEGORY;
+                LetterCategory categ = repo.Queryable.FirstOrDefault(report => report.Id == categoryId);
                 // Files are matched by description, so within a category the template file must be
                 // described as DEFAULT_TEMPLATE.
                 TemplateFileStore letterFile = categ?.Files.FirstOrDefault(file => file.FileStore.Description == DEFAULT_TEMPLATE);
