@@ -32,15 +32,34 @@ namespace BRADEREX.AccAuthorization.BL.Letters
                 if (queryPart == null)
                     continue;
 
-                body = Expression.AndAlso(body, queryPart.Body);
-                // Parameter choice follows the last non-null part only, and no body is rewritten,
-                // so every part is expected to use the same parameter instance named "x".
+                ParameterExpression previous = param;
+                // Parameter choice follows the last non-null part, and the combined body and each
+                // part's body are rebound to that parameter instance.
                 param = queryPart.Parameters[0].Name.Equals("x", StringComparison.InvariantCulture)
                             ? queryPart.Parameters[0]
                             : Expression.Parameter(queryPart.Parameters[0].Type, "x");
+                body = Expression.AndAlso(new ParameterRebinder(previous, param).Visit(body),
+                                          new ParameterRebinder(queryPart.Parameters[0], param).Visit(queryPart.Body));
             }
 
             return Expression.Lambda<Func<T, bool>>(body, param);
+        }
+
+        private sealed class ParameterRebinder : ExpressionVisitor
+        {
+            private readonly ParameterExpression from;
+            private readonly ParameterExpression to;
+
+            public ParameterRebinder(ParameterExpression from, ParameterExpression to)
+            {
+                this.from = from;
+                this.to = to;
+            }
+
+            protected override Expression VisitParameter(ParameterExpression node)
+            {
+                return node == from ? to : base.VisitParameter(node);
+            }
         }
     }
 }
