@@ -329,7 +329,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
 
                 PageFooterTemplateContent = @"<table border='0' height=""160"" width='1000'><tbody></tbody>
                                                 <colgroup><col valign='top' width='300' /><col valign='top' width='400' /><col valign='top' width='300' /></colgroup>
-                                                <tbody><tr><td with='30%'><p style='margin-bottom:0px;padding-right:0px;padding-left:0px;'><label class='header-field' data-property-name='CompanyDescription'><strong>[[CompanyDescription]]</strong></label> </p>
+                                                <tbody><tr><td width='30%'><p style='margin-bottom:0px;padding-right:0px;padding-left:0px;'><label class='header-field' data-property-name='CompanyDescription'><strong>[[CompanyDescription]]</strong></label> </p>
 <p style='margin-bottom:0px;padding-right:0px;padding-left:0px;'><label class='header-field' data-property-name='CompanyAddressLine1'>[[CompanyAddressLine1]]</label></p>
 <p style='margin-bottom:0px;padding-right:0px;padding-left:0px;'><label class='page-footer-field' data-property-name='CompanyAddressLine2'>[[CompanyAddressLine2]]</label></p>
 </td>
