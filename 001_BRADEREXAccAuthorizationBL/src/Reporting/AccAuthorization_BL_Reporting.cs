@@ -239,9 +239,9 @@ namespace BRADEREX.AccAuthorization.BL.Reporting
 
         private static string GetBranchAddress(Account2Auth acc)
         {
-            // Always takes the first branch address, so a branch with no address entries throws
-            // here instead of yielding an empty string; only a null Addr on that entry is handled.
-            var addr = acc.Master.Branch.Addresses.First().Addr;
+            // Always takes the first branch address; a branch with no address entries, or a null
+            // Addr on that entry, yields an empty string.
+            var addr = acc.Master.Branch.Addresses.Select(a => a.Addr).FirstOrDefault();
             if (addr == null) { return string.Empty; }
 
             var appartment = string.IsNullOrWhiteSpace(addr.Appartment) ? string.Empty : addr.Appartment + ", ";
