@@ -43,10 +43,10 @@ namespace BRADEREX.AccAuthorization.BL.Setup
                                                             {
                                                               if (template.Types.Count(type =>
                                                                                        {
-                                                                                         // Two rules can only clash if they differ by Id but
+                                                                                         // Two rules can only clash if they are distinct rules but
                                                                                          // share currency and operation type; rules of other
                                                                                          // currencies never clash.
-                                                                                         if ((operType.Id != type.Id) && (operType.Currency == type.Currency) &&
+                                                                                         if (!ReferenceEquals(operType, type) && (operType.Currency == type.Currency) &&
                                                                                              (operType.OperationType == type.OperationType))
                                                                                          {
                                                                                            // Same non-null signature on both: a clash whatever
