@@ -4,7 +4,7 @@ namespace BRADEREX.AccAuthorization.BL.Setup
     {
         public EmployeeGroupValidator()
         {
-            this.Define(x => x.Code).NotNullable();
+            this.Define(x => x.Code).NotNullable().And.NotEmpty();
             // Code is required and must be unique across groups.
             this.DefineUniqueIndex(x => x.Code);
             // A group must list at least one employee, and each listed employee must itself pass
