@@ -61,7 +61,7 @@ WriteLiteral("\r\n");
 
 #line 8 "..\..\Views\Administration\Shared\SecurityViewerTree.cshtml"
 var treeList = Html.Kendo().TreeList<TreeRow>()
-                .Name("TreeList_" + default(System.Guid).ToString())
+                .Name("TreeList_" + System.Guid.NewGuid().ToString("N"))
                 .Sortable(false)
                 .Scrollable(true)
                 .Height(550)
