@@ -82,7 +82,8 @@ namespace BRADEREX.Administration.Web.Controllers
             string codeTmpl = entityType.Name + "_A_";
             string lastUsedCode = IocContainer.Get<IRepository<AlertDefinition, int>>().Queryable
                 .Where(c => c.Code.StartsWith(codeTmpl))
-                .OrderBy(c => c.Code)
+                .OrderBy(c => c.Code.Length)
+                .ThenBy(c => c.Code)
                 .Select(c => c.Code)
                 .ToList()
                 .LastOrDefault() ?? string.Empty;
@@ -232,7 +233,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 // The explicit custom format keeps the text independent of server culture, for
                 // example 5/3/2024 7:4:9 for 5 March at 07:04:09, before it is converted to the
                 // user's short date-time format.
-                string converted = SlidingDateCalculator.ConvertToText(notifDatetime.ToString("d'/'M'/'yyyy H:m:s"),
+                string converted = SlidingDateCalculator.ConvertToText(notifDatetime.ToString("d'/'M'/'yyyy H:m:s", CultureInfo.InvariantCulture),
                     UserCultureLocalizationHelper.ShortDateWithTimeFormat);
 
                 entChangedOnSection = " " + MiroLin.Web.SR.From.ToLowerInvariant() + " " + converted;
