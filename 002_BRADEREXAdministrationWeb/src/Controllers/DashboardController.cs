@@ -140,7 +140,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
             foreach (var portletList in model.Portlets)
             {
-                for (int i = portletList.Count-1; i >= 0; i--)
+                for (int i = (portletList?.Count ?? 0) - 1; i >= 0; i--)
                 {
                     if (portletList[i].Type == PortletType.NotDefined)
                     {
