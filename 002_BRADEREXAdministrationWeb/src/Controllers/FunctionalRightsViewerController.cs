@@ -281,7 +281,7 @@ namespace BRADEREX.Administration.Web.Controllers
 						rows.Add(new TreeRow()
 						{
 							Id = right.Id.GetHashCode(),
-							Depth = parentPath.Count + 1,
+							Depth = parentPath.Count,
 							ParentId = idSelf,
 							Name = right.Name,
 							Path = string.Join("+", bonusParentPath),
