@@ -98,6 +98,7 @@ namespace BRADEREX.Administration.Web.Controllers
                                                           Converters = new List<JsonConverter> { new FlagsConverter(), new LookupConverter(), new ListConverter<string>() },
                                                           Error = (_, err) => { err.ErrorContext.Handled = true; }
                                    });
+                if (taskParams == null) return;
                 var viewRepo = IocContainer.Get<IEntityProjectionSettingsRepository<EntityViewParameters>>();
                 var filterRepo = IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>();
                 // Only projections flagged internal are removed; shared views and filters
