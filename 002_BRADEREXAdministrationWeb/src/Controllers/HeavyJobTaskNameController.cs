@@ -42,7 +42,7 @@ namespace BRADEREX.Administration.Web.Controllers
         /// <summary>
         /// Builds a lookup JSON reply by hand from every stored task name. The reply holds rows
         /// whose Value contains the trimmed query, ignoring case, and then rows whose Code equals
-        /// the raw query. A row that matches both ways appears twice. A null query throws at Trim.
+        /// the raw query. A row that matches both ways appears once. A null query is treated as empty.
         /// The dependant filters, pre-filters, edit mode and takeAll arguments are not used.
         /// </summary>
         public override ContentResult GetFilterLookupValuesList(string fieldPath, string fieldDisplayPath,
@@ -55,10 +55,10 @@ namespace BRADEREX.Administration.Web.Controllers
             // Loads the whole table and filters it in memory, so the cost grows with the number of
             // task names.
             IReadOnlyCollection<HeavyJobTaskName> rows = IocContainer.Get<IRepository<HeavyJobTaskName, long>>().GetAll();
-            List<HeavyJobTaskName> filteredRows = rows.Where(h => h.Value.IndexOf(query.Trim(), StringComparison.InvariantCultureIgnoreCase) >= 0).ToList();
+            List<HeavyJobTaskName> filteredRows = rows.Where(h => h.Value.IndexOf((query ?? string.Empty).Trim(), StringComparison.InvariantCultureIgnoreCase) >= 0).ToList();
             // Code must match exactly and case-sensitively, with no trimming. For example, " AB"
             // will not match code "AB", while "ab" can still match a Value that contains "AB".
-            filteredRows = filteredRows.Concat(rows.Where(h => h.Code == query)).ToList();
+            filteredRows = filteredRows.Concat(rows.Where(h => h.Code == query && !filteredRows.Contains(h))).ToList();
 
             StringBuilder output = new StringBuilder("{\"Data\":[");
             if (filteredRows.Count > 0)
