@@ -274,9 +274,11 @@ namespace BRADEREX.Administration.Web.Controllers
 									LastModifiedDateTime = lastModifiedDateTime
 								};
 								var fileContent = new byte[file.ContentLength];
-								// A single Read is assumed to fill the whole buffer of
-								// ContentLength bytes.
-								file.InputStream.Read(fileContent, 0, file.ContentLength);
+								// Reads are repeated until the buffer of ContentLength bytes is
+								// full or the stream ends.
+								int offset = 0, read;
+								while (offset < fileContent.Length && (read = file.InputStream.Read(fileContent, offset, fileContent.Length - offset)) > 0)
+									offset += read;
 								storeFile.SetContent(fileContent);
 
 								IncomingFile fileToCreate =
