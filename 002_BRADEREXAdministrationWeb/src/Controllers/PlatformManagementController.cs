@@ -380,18 +380,21 @@ namespace BRADEREX.Administration.Web.Controllers
         {
             // Results older than one hour are dropped before the lookup, so an expired key gets
             // the "no file" error even if it was never purged on import.
-            _excelImportResults =
-                _excelImportResults.Where(kvp => DateTimeHelper.UtcNow - kvp.Value.First().Key <= TimeSpan.FromHours(1))
-                                   .ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
-            if (_excelImportResults.ContainsKey(key))
+            lock (_excelImportResultsLock)
             {
-                var value = _excelImportResults[key];
-                var date = value.First().Key;
-                var content = value.First().Value;
-                // The file name comes from the UTC timestamp stored with the result, formatted
-                // with the current culture.
-                return File(content, "application/octet-stream",
-                    "ImportResult_" + date.ToString() + ".xlsx");
+                _excelImportResults =
+                    _excelImportResults.Where(kvp => DateTimeHelper.UtcNow - kvp.Value.First().Key <= TimeSpan.FromHours(1))
+                                       .ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
+                if (_excelImportResults.ContainsKey(key))
+                {
+                    var value = _excelImportResults[key];
+                    var date = value.First().Key;
+                    var content = value.First().Value;
+                    // The file name comes from the UTC timestamp stored with the result, formatted
+                    // with the current culture.
+                    return File(content, "application/octet-stream",
+                        "ImportResult_" + date.ToString() + ".xlsx");
+                }
             }
 
             throw new KeyNotFoundException(SR.NoFileFound);
@@ -405,13 +408,18 @@ namespace BRADEREX.Administration.Web.Controllers
         private static Dictionary<string, Dictionary<DateTime, byte[]>> _excelImportResults =
             new Dictionary<string, Dictionary<DateTime, byte[]>>();
 
+        private static readonly object _excelImportResultsLock = new object();
+
         [HttpPost]
         public ActionResult ImportExcelFile(HttpPostedFileBase file)
         {
             // Expired entries are purged on every import, so the store only grows with imports
             // made in the last hour.
-            _excelImportResults.Where(kvp => DateTimeHelper.UtcNow - kvp.Value.First().Key > TimeSpan.FromHours(1))
-                               .ToList().ForEach(kvp => _excelImportResults.Remove(kvp.Key));
+            lock (_excelImportResultsLock)
+            {
+                _excelImportResults.Where(kvp => DateTimeHelper.UtcNow - kvp.Value.First().Key > TimeSpan.FromHours(1))
+                                   .ToList().ForEach(kvp => _excelImportResults.Remove(kvp.Key));
+            }
 
             if (file == null)
             {
@@ -432,7 +440,10 @@ namespace BRADEREX.Administration.Web.Controllers
                 // A GUID with its hyphens removed gives a 32-character hex key that can be placed
                 // in the query string without encoding.
                 var key = System.Guid.NewGuid().ToString().Replace("-", "");
-                _excelImportResults.Add(key, new Dictionary<DateTime, byte[]>() { { DateTimeHelper.UtcNow, content } });
+                lock (_excelImportResultsLock)
+                {
+                    _excelImportResults.Add(key, new Dictionary<DateTime, byte[]>() { { DateTimeHelper.UtcNow, content } });
+                }
                 // The link is relative ("../") to the page that calls this action. It is sent as
                 // ready-made HTML that the page shows as the import message.
                 string link = $"../{ControllerTools.GetActionLink<PlatformManagementController>(a => a.GetExcelImportResult(null))}?key=" + key;
