@@ -159,7 +159,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 ControllerTools.GetControllerActionLink<SearchConfigurationController>(
                     controller => controller.EditSearchConfig())
                 + IocContainer.Get<ISearchConfigurationRepository>().GetAll().First().Id.ToString(System.Globalization.CultureInfo.InvariantCulture)
-                + "?ret=" + redirectUrl;
+                + "?ret=" + HttpUtility.UrlEncode(redirectUrl);
         }
 
         [MenuEntry]
