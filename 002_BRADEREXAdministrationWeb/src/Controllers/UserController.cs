@@ -154,8 +154,15 @@ namespace BRADEREX.Administration.Web.Controllers
          {
             // This needs the matching Impl action to have stored the id in this session first. The
             // key is cleared right after reading so a repeated callback cannot reuse it.
-            userId = (int) this.MvcSession[@"MappingToUserId"];
+            var storedUserId = this.MvcSession[@"MappingToUserId"] as int?;
             this.MvcSession[@"MappingToUserId"] = null;
+
+            if (!storedUserId.HasValue)
+            {
+               throw new HttpException(403, String.Empty);
+            }
+
+            userId = storedUserId.Value;
          }
 
          var email = this.SageIdHelper.RegisterExistingResultEmail(id);
