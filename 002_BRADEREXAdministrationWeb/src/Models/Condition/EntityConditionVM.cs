@@ -100,15 +100,15 @@ namespace BRADEREX.Administration.Web.Models.Condition
 
                         if (!helper.SaveProjectionParameters(filterMap, entity.FilterParameters, entityFilterParametersRepository, out res))
                         {
-                            // Throwing rolls back the transaction; the exception is then swallowed
-                            // below, so the form is not rejected.
+                            // Throwing rolls back the transaction; the exception is then passed
+                            // on to the caller, so the form is rejected.
                             throw new ValidationException(res);
                         }
                     });
                 }
                 catch (ValidationException)
                 {
-
+                    throw;
                 }
                 finally
                 {
