@@ -56,7 +56,7 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 				.SetGroup(propertyGroupGeneralInformation)
 				.SetReadOnly()
 				.SetToSkip(
-					(helper, _) => CheckIfSkipProperty(helper, e => e.Entity.FileLinkType, EntityFileLinkType.Export)
+					(helper, _) => !CheckIfSkipProperty(helper, e => e.Entity.FileLinkType, EntityFileLinkType.Export)
 				);
 			Define(e => e.Entity.UsedStructure)
 				.SetPropertyOrder(++order)
