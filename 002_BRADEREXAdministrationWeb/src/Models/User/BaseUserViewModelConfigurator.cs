@@ -103,7 +103,7 @@ namespace BRADEREX.Administration.Web.Models.User
 			var g2 = new PropertyGroup(() => SR.Information);
 
 			var p5 = Define(e => e.Entity.CreationDateTime).SetPropertyOrder(++i).SetDisplayName(SR.CreationDateTime);
-			var p6 = Define(e => e.Entity.ModificationDateTime).SetPropertyOrder(++i).SetDisplayName(SR.CreationDateTime);
+			var p6 = Define(e => e.Entity.ModificationDateTime).SetPropertyOrder(++i).SetDisplayName(SR.ModificationDateTime);
 			// Audit dates only appear on read-only cards. In edit mode they are hidden, so they
 			// are never offered as input.
 			if (IsReadOnly)
