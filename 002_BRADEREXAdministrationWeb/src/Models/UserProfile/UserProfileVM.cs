@@ -64,16 +64,22 @@ namespace BRADEREX.Administration.Web.Models.UserProfile
                 // removes items from the entity's collections.
                 e.Layouts.Where(layout => vm.Layouts.All(vmLayout => vmLayout.Id != layout.Id))
                     .ToList().ForEach(l => {
+                        e.Layouts.Remove(l);
+                        l.Profile = publicProfile;
                         publicProfile.Layouts.Add(l);
                         l.IsDefault = false;
                     });
                 e.Filters.Where(filter => vm.Filters.All(vmFilter => vmFilter.Id != filter.Id))
                     .ToList().ForEach(l => {
+                        e.Filters.Remove(l);
+                        l.Profile = publicProfile;
                         publicProfile.Filters.Add(l);
                         l.IsDefault = false;
                     });
                 e.Dashboards.Where(dashboard => vm.Dashboards.All(vmDashboard => vmDashboard.Id != dashboard.Id))
                        .ToList().ForEach(l => {
+                           e.Dashboards.Remove(l);
+                           l.Profile = publicProfile;
                            publicProfile.Dashboards.Add(l);
                            l.IsDefault = false;
                        });
