@@ -259,11 +259,15 @@ namespace BRADEREX.Cash.Web.Controllers
                             foreach (var validRes in invalidObj.Value)
                             {
                                 var message = validRes.Message;
-                                // Validation results with a blank message are skipped, so they add
-                                // no empty error lines to the response.
+                                // Validation results with a blank message fall back to the exception
+                                // message, so the failure is still reported in the response.
                                 if (!string.IsNullOrWhiteSpace(message))
                                 {
                                     ModelState.AddModelError(validRes.PropertyName ?? string.Empty, message);
+                                }
+                                else
+                                {
+                                    ModelState.AddModelError(validRes.PropertyName ?? string.Empty, exc.Message ?? string.Empty);
                                 }
                             }
                         }
