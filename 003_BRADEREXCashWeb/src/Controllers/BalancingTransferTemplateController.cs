@@ -37,7 +37,7 @@ namespace BRADEREX.Cash.Web.Controllers
         /// Reply for the debit side. When no identifier is found only the isDebAcc flag is sent, so
         /// the client receives no id or account number.
         /// </summary>
-        protected static JsonResult GetDebitBankAccountIdentifier(long accountId)
+        protected JsonResult GetDebitBankAccountIdentifier(long accountId)
         {
             var identifier = PaymentBLHelper.GetAccountIdentifier<BankAccountIdentifierC, Account>(accountId);
 
@@ -52,7 +52,7 @@ namespace BRADEREX.Cash.Web.Controllers
         /// Credit-side twin of the debit lookup; it uses the same identifier query and differs only
         /// in sending isDebAcc as false.
         /// </summary>
-        protected static JsonResult GetCreditBankAccountIdentifier(long accountId)
+        protected JsonResult GetCreditBankAccountIdentifier(long accountId)
         {
             var identifier = PaymentBLHelper.GetAccountIdentifier<BankAccountIdentifierC, Account>(accountId);
 
