@@ -272,6 +272,8 @@ namespace BRADEREX.Cash.Web.Controllers
                 DateTime dt = DateTimeHelper.UtcNow.AddMonths(-1);
 
                 var fcList = fcR.Queryable.Where(x => x.Code != "SYSTECH").Fetch(x => x.FlowSubcategory).ToList();
+                if (fcList.Count == 0)
+                    return;
                 int flowsPer = flowCount / 90 / fcList.Count;
 
                 var bc = bcR.Queryable.FirstOrDefault();
