@@ -132,7 +132,7 @@ namespace BRADEREX.Cash.Web.Controllers
             // The entity is read without a null check, so an unknown id fails with an exception
             // here instead of returning an empty result.
             var result = IocContainer.Get<IRepository<CashRcnProcessParams, long>>().Get(id, EagerLoadingMode.None).ReconciliationDateFormula;
-            return Json(new {res = result});
+            return Json(new {res = result}, JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>
