@@ -49,9 +49,10 @@ namespace BRADEREX.Cash.Web.Controllers
 		protected override object GetEntityForEdit(long id)
 		{
 			var entityEx = (EntityWithExtenders<CashRcnResultStatsFilter, long>)base.GetEntityForEdit(id);
-			// Only the extender wrapper is evicted here, unlike the structure screen, which also
-			// evicts the wrapped entity.
+			// Both the extender wrapper and the wrapped entity are evicted here, as on the
+			// structure screen.
 			IocContainer.Get<ISessionHelper>().Evict(entityEx);
+			IocContainer.Get<ISessionHelper>().Evict(entityEx.Entity);
 			return entityEx;
 		}
 	}
