@@ -192,15 +192,15 @@ namespace BRADEREX.Cash.Web.Models
             orderNumber = 0;
             
             DefineOrderedChildItem(x => x.Entity.Correspondences2, e => e.DiscrCurrency).SetGroup(gr1_1_2cal2)
-                .SetPageToGroup(sw1, page3).SetResponsiveColumnSettingOrder(orderNumber).SetSingleSelectLookup(typeof (Currency), true)
+                .SetPageToGroup(sw1, page2).SetResponsiveColumnSettingOrder(orderNumber).SetSingleSelectLookup(typeof (Currency), true)
                 .SetLookupDisplayProperty("{0}", new PropertyPathInfo[1]
                 {
                     new PropertyPathInfo((Expression<Func<Currency, string>>)(e => e.Id))
                 });
             DefineOrderedChildItem(x => x.Entity.Correspondences2, e => e.DiscrAmount)
-                .SetGroup(gr1_1_2cal2).SetResponsiveColumnSettingOrder(++orderNumber).SetPageToGroup(sw1, page3);
+                .SetGroup(gr1_1_2cal2).SetResponsiveColumnSettingOrder(++orderNumber).SetPageToGroup(sw1, page2);
             DefineOrderedChildItem(x => x.Entity.Correspondences2, e => e.DiscrIsPercentage)
-                .SetGroup(gr1_1_2cal2).SetResponsiveColumnSettingOrder(++orderNumber).SetPageToGroup(sw1, page3);
+                .SetGroup(gr1_1_2cal2).SetResponsiveColumnSettingOrder(++orderNumber).SetPageToGroup(sw1, page2);
             
             
             // The combined row set is skipped so each row is not rendered a second time outside
