@@ -58,13 +58,13 @@ namespace BRADEREX.Cash.Web.Models
                         ),
                         new Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>(
                             PropertyPathInfo.Create<CashDiscrepancyLimit, int>(e => e.BankBranch.Id),
-                            PropertyPathInfo.Create<Account, int>(e => e.Branch.Id),
-                            PropertyPathInfo.Create<Account, string>(e => e.Branch.Description)
+                            PropertyPathInfo.Create<Account2Cash, long, Account, long>(e => e.Master, d => d.Branch.Id),
+                            PropertyPathInfo.Create<Account2Cash, long, Account, long>(e => e.Master, d => d.Branch.Description)
                         ),
                         new Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>(
                             PropertyPathInfo.Create<CashDiscrepancyLimit, int>(e => e.Bank.Id),
-                            PropertyPathInfo.Create<Account, int>(e => e.Branch.Bank.Id),
-                            PropertyPathInfo.Create<Account, string>(e => e.Branch.Bank.Description)
+                            PropertyPathInfo.Create<Account2Cash, long, Account, long>(e => e.Master, d => d.Branch.Bank.Id),
+                            PropertyPathInfo.Create<Account2Cash, long, Account, long>(e => e.Master, d => d.Branch.Bank.Description)
                         ),
                         new Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>(
                             PropertyPathInfo.Create<CashDiscrepancyLimit, int>(e => e.Company.Id),
