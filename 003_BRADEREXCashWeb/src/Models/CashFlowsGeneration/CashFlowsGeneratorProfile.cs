@@ -58,8 +58,11 @@ namespace BRADEREX.Cash.Web.Models.CashFlowsGeneration
                     cfVM.FormattedCntrvAmount = converter.GetFormattedAmountWithDirectionSymbol(cf.Amount, cf.IsDebit, cf.Account.Master.Currency.Id, cf.Account.Master.Currency.DecimalsNumber);
                     // The rate is the account amount per unit of transaction amount. For example,
                     // 110 over 100 gives 1.1, shown with six decimals in the user's culture.
-                    var ccyRate = cf.Amount / cf.TrnAmount;
-                    cfVM.CcyRate = MiroLin.Tech.BL.Localization.UserCultureLocalizationHelper.GetDecimalString(ccyRate, 6);
+                    if (cf.TrnAmount != 0)
+                    {
+                        var ccyRate = cf.Amount / cf.TrnAmount;
+                        cfVM.CcyRate = MiroLin.Tech.BL.Localization.UserCultureLocalizationHelper.GetDecimalString(ccyRate, 6);
+                    }
                     
                 });
 
