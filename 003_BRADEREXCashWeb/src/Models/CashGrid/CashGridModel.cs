@@ -105,7 +105,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
         /// <summary>
         /// Sets up dates, periods, the rate provider and the data loader from the structure and
         /// filter. When struc is null none of these is set. That includes _columns, so the
-        /// _columns.Count read further down is reached without it. qf must not be null.
+        /// period background list is then left empty. qf must not be null.
         /// </summary>
         public virtual void Init(CashGridStructure struc, CashQFModel qf, bool dataEditable = false)
         {
@@ -156,11 +156,11 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
 
             _mergedCells = new List<string>();
             _hiddenRows = new List<int>();
-            _columnsBackground = new string[_columns.Count];
+            _columnsBackground = new string[_columns?.Count ?? 0];
             _percentFormat = "0.00%";
             // Builds a thousands-separated pattern with a fixed number of decimals. Two decimals
-            // give "#,0.00". Zero decimals give "#,0.", which ends in a dot.
-            _decimalFormat = "#,0." + new string('0', _decimalsNumber);
+            // give "#,0.00". Zero decimals give "#,0".
+            _decimalFormat = "#,0" + (_decimalsNumber > 0 ? "." + new string('0', _decimalsNumber) : string.Empty);
             _totalsFormat = _decimalFormat;
 
             _rowOperators = new List<string>();
