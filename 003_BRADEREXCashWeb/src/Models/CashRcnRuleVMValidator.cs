@@ -65,14 +65,14 @@ namespace BRADEREX.Cash.Web.Models
                     }
                     // More than two flow codes is reported separately from the empty check above,
                     // so a count of zero gets only the mandatory message.
-                    if (rule.CashStatementsTp1.Count>2)
+                    if (rule.CashStatementsTp1 != null && rule.CashStatementsTp1.Count>2)
                     {
                         res = false;
                         validationContext.AddInvalid<CashRcnRuleVM, ISet<FlowCode>>(SR.Val_QuantityOfFlowCodesFrom1to2, r => r.CashStatementsTp1);
                     }
                     // With two flow codes, neither may be Undefined and their directions must differ;
                     // First and Last of the set are the two codes compared.
-                    if (rule.CashStatementsTp1.Count == 2)
+                    if (rule.CashStatementsTp1 != null && rule.CashStatementsTp1.Count == 2)
                     {
                         if (rule.CashStatementsTp1.First().FlowSubcategory.Direction == TrxDirection.Undefined ||
                             rule.CashStatementsTp1.Last().FlowSubcategory.Direction == TrxDirection.Undefined ||
