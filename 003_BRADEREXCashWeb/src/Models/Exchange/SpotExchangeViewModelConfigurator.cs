@@ -370,17 +370,18 @@ namespace BRADEREX.Cash.Web.Models.Exchange
                         })
                 .SetLookupDisplayProperty<Account2Cash>(x => x.Master.Code);
 
-            // The dates use post-increment while the account fields above use pre-increment, so
-            // the order sequence depends on that mix.
+            // The dates use pre-increment like the account fields above, so each gets its own
+            // order; i is then moved past DeliveryDate, as the helper below takes the next free one.
             Define(e => e.Entity.TrnDate)
                 .SetGroup(characteristicsPropGroup)
-                .SetPropertyOrder(i++)
+                .SetPropertyOrder(++i)
                 .SetPageToGroup(pageGroup, page);
 
             Define(e => e.Entity.DeliveryDate)
                 .SetGroup(characteristicsPropGroup)
-                .SetPropertyOrder(i++)
+                .SetPropertyOrder(++i)
                 .SetPageToGroup(pageGroup, page);
+            i++;
 
             // Adds the currency conversion fields between the countervalue currency and the
             // initial account. i is passed by ref, so the margin order follows the fields this
