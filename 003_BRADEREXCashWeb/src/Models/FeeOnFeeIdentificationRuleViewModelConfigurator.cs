@@ -49,13 +49,13 @@ namespace BRADEREX.Cash.Web.Models
                     {
                         Tuple.Create(
                             PropertyPathInfo.Create<FeeOnFeeIdentificationRule, int>(e => e.BankBranch.Id),
-                            PropertyPathInfo.Create<Account, int>(e => e.Branch.Id),
-                            PropertyPathInfo.Create<Account, string>(e => e.Branch.Code)
+                            PropertyPathInfo.Create<Account2Cash, long, Account, long>(e => e.Master, d => d.Branch.Id),
+                            PropertyPathInfo.Create<Account2Cash, long, Account, long>(e => e.Master, d => d.Branch.Code)
                             ),
                         Tuple.Create(
                             PropertyPathInfo.Create<FeeOnFeeIdentificationRule, int>(e => e.Bank.Id),
-                            PropertyPathInfo.Create<Account, int>(e => e.Branch.Bank.Id),
-                            PropertyPathInfo.Create<Account, string>(e => e.Branch.Bank.Code)
+                            PropertyPathInfo.Create<Account2Cash, long, Account, long>(e => e.Master, d => d.Branch.Bank.Id),
+                            PropertyPathInfo.Create<Account2Cash, long, Account, long>(e => e.Master, d => d.Branch.Bank.Code)
                             ),
                         Tuple.Create(
                             PropertyPathInfo.Create<FeeOnFeeIdentificationRule, int>(e => e.Company.Id),
