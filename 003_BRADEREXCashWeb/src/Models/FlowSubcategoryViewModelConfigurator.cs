@@ -35,7 +35,7 @@ namespace BRADEREX.Cash.Web.Models
             Define(e => e.Entity.Code).SetPropertyOrder(propOrder++);
             Define(e => e.Entity.Description).SetPropertyOrder(propOrder++);
 
-            Define(e => e.Entity.FlowCategory).SetPropertyOrder(propOrder)
+            Define(e => e.Entity.FlowCategory).SetPropertyOrder(propOrder++)
                     .SetLookupDisplayProperty<BRADEREX.Cash.BL.Setup.FlowCategory>("{0} - {1}", e => e.Code, e => e.Description);
 
             // The list of items and the client data source named "cashDirectionEnum" both come
