@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.Linq;
 using MiroLin.BL;
 using MiroLin.BL.Localization;
 using MiroLin.Tech.BL.Validation;
@@ -56,8 +57,8 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 		public bool UseVMValidationOnModelBind { get; set; }
 
 		/// <summary>
-		/// Adds copies of the children to the owner's lists without clearing them first, so mapping
-		/// twice onto the same owner adds each child twice.
+		/// Removes from the owner's lists the links the view model no longer holds and adds copies
+		/// of the others; a link the owner already holds (same id) is kept, so each stays once.
 		/// </summary>
 		private void MapTo(IEntity entity)
 		{
@@ -82,6 +83,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 
 			// Each child is copied into a new object, so the owner's lists hold no objects that
 			// this view model also holds.
+			foreach (var link in source.Entities1.Except(Entities1).ToList()) source.Entities1.Remove(link);
 			foreach ( var childEnt in Entities1)
 			{
 				var destEnt = new RcnBnkFlow2Bnk();
@@ -90,6 +92,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
 				destEnt.Result = childEnt.Result;
 				source.Entities1.Add(destEnt);
 			}
+			foreach (var link in source.Entities2.Except(Entities2).ToList()) source.Entities2.Remove(link);
 			foreach (var childEnt in Entities2)
 			{
 				var destEnt = new RcnBnkFlow2Flow();
