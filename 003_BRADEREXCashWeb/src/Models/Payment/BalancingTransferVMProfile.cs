@@ -53,9 +53,10 @@ namespace BRADEREX.Cash.Web.Models.Payment
             // Router mode is always on, and a missing Properties leaves Route null.
             var vm = new IntercoPaymentChartModel { RouterMode = true, Route = src.Properties?.Route };
 
-            // Without both accounts there are no two companies to look up, so the chart carries
-            // only the stored route.
-            if (src.Participants.AccToDb == null || src.Participants.AccToCr == null)
+            // Without both accounts and their masters there are no two companies to look up, so
+            // the chart carries only the stored route.
+            if (src.Participants.AccToDb == null || src.Participants.AccToCr == null
+                || src.Participants.AccToDb.Master == null || src.Participants.AccToCr.Master == null)
                 return vm;
 
             // The chart must contain both the debit and the credit account owners. When the two
