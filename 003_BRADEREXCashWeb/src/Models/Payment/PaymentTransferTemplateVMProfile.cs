@@ -31,8 +31,8 @@ namespace BRADEREX.Cash.Web.Models.Payment
                     vm.GeneralInfo = e.GeneralInfo;
                     // A missing debit account gives 0, so the filter id is never null on the edit
                     // screen.
-                    vm.DebIDFilterId = e.Participants.AccToDb?.Master.Id ?? 0;
-                    vm.CreIDFilterId = e.Participants.AccToCr?.Master.Id ?? 0;
+                    vm.DebIDFilterId = e.Participants.AccToDb?.Master?.Id ?? 0;
+                    vm.CreIDFilterId = e.Participants.AccToCr?.Master?.Id ?? 0;
                 });
 
             // The filter ids exist only for the screen and have no entity member, so validation
