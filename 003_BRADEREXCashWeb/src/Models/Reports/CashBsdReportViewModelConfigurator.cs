@@ -28,7 +28,7 @@ namespace BRADEREX.Cash.Web.Models.Reports
             int i = 0;
             PropertyGroup generalGroup = new PropertyGroup(null, layoutBuilder: new TableLayoutBuilder(propertiesLayoutBuilder: new PropertiesLayoutBuilder()));
 
-            Define(m => m.Entity.Code).SetPropertyOrder(i).SetGroup(generalGroup);
+            Define(m => m.Entity.Code).SetPropertyOrder(i++).SetGroup(generalGroup);
             Define(m => m.Entity.Description).SetPropertyOrder(i++).SetGroup(generalGroup);
             Define(m => m.Entity.MainEntity).SetPropertyOrder(i++).SetGroup(generalGroup);
             Define(m => m.Entity.ChildEntity).SetPropertyOrder(i++).SetGroup(generalGroup);
