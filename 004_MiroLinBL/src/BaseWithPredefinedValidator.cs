@@ -7,10 +7,10 @@ namespace MiroLin.BL
 	{
 		public BaseWithPredefinedValidator()
 		{
-			// Deletion of a predefined record fails only while the SkipOptionalValidation context
-			// is active; otherwise this rule always passes.
+			// Deletion of a predefined record fails unless the SkipOptionalValidation context
+			// is active; while it is active this rule always passes.
 			ValidateInstance
-				.By((c, _) => !IocContainer.Get<IOprnContext>().IsContextActive<EntityValidationContext>(EntityValidationContext.SkipOptionalValidation) || !c.IsPredefined)
+				.By((c, _) => IocContainer.Get<IOprnContext>().IsContextActive<EntityValidationContext>(EntityValidationContext.SkipOptionalValidation) || !c.IsPredefined)
 				.WithMessage(SR.ErrorPredifinedCantBeDeleted)
 				.WithTags(ValidationScope.Delete);
 		}
