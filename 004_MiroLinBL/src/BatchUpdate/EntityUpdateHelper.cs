@@ -315,7 +315,7 @@ namespace MiroLin.BL.BatchUpdate
 		/// <summary>
 		/// Picks the entry at the given position in enumeration order, so the index is meaningful
 		/// only while both dictionaries enumerate their extenders in the same order. If index is
-		/// past the end, the call receives a null pair.
+		/// past the end, null is returned.
 		/// </summary>
 		private static IEntityExtender GetExtender(PropertyInfo pi, int index, IDictionary<Type, IEntityExtender> dictionary)
 		{
@@ -331,7 +331,7 @@ namespace MiroLin.BL.BatchUpdate
 				}
 			}
 
-			return pi.GetValue(pairExtender) as IEntityExtender;
+			return pairExtender.HasValue ? pi.GetValue(pairExtender.Value) as IEntityExtender : null;
 		}
 
 		private bool IsNotServiceProperty(object extOldValue, object extNewValue, Func<string[]> getProperties)
