@@ -96,17 +96,18 @@ namespace MiroLin.BL
                     return _cfg;
                 }
 
-                _cfg = CreateCfg();
-                _cfgValidators = true;
+                var cfg = CreateCfg();
                 var script = _mapper.CreateHighLowScript();
                 if (script != null)
                 {
-                    _cfg.AddAuxiliaryDatabaseObject(script);
+                    cfg.AddAuxiliaryDatabaseObject(script);
                 }
 
                 // The mapper is only needed while building; dropping it frees it once the
                 // configuration is cached.
                 _mapper = null;
+                _cfgValidators = true;
+                _cfg = cfg;
                 return _cfg;
             }
         }
