@@ -29,7 +29,20 @@ namespace MiroLin.BL
         /// </summary>
         protected ConstraintViolationExException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            EntityName = info.GetString("EntityName");
+            Identifier = info.GetValue("Identifier", typeof(object));
+            UserMessage = info.GetString("UserMessage");
+        }
 
+        /// <summary>
+        /// Сохранение данных исключения при сериализации.
+        /// </summary>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("EntityName", EntityName);
+            info.AddValue("Identifier", Identifier, typeof(object));
+            info.AddValue("UserMessage", UserMessage);
         }
 
         /// <summary>
@@ -53,7 +66,7 @@ namespace MiroLin.BL
             : base(message, innerException, sql, constraintName)
         {
             // These values are set only by this overload; the other constructors leave them null,
-            // and the deserialization constructor does not restore them.
+            // and the deserialization constructor restores them from the serialized data.
             EntityName = entityName;
             Identifier = identifier;
             UserMessage = userMessage;
