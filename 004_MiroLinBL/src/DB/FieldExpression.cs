@@ -100,7 +100,7 @@ namespace MiroLin.BL.DB
 
             var isField = false;
             var r = new Regex("^[0-9A-Fa-f\\-]{36}");
-            if (r.IsMatch(value)) {
+            if (r.IsMatch(value) && value.IndexOf('#') >= 0) {
                 var dividIndex = value.IndexOf('#');
                 var objType = ClassesByIdRegistry.GetTypeById(value.Substring(0, dividIndex));
                 var objProp = value.Substring(dividIndex + 1);
