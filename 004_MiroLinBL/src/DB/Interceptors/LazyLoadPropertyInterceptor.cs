@@ -130,14 +130,14 @@ namespace MiroLin.BL.DB.Interceptors
                 // default here as well.
                 currentState[index] = nullValue;
               }
-              // Only the last unfetched property decides result, which tells NHibernate that
+              // Any property whose flag was set makes result true, which tells NHibernate that
               // currentState changed.
-              result = TrySetIsPrevFlagPropertyIndex(propertyNames, lazyPropertyName, currentState, isPrevFlag);
+              result |= TrySetIsPrevFlagPropertyIndex(propertyNames, lazyPropertyName, currentState, isPrevFlag);
             },
             (index, lazyPropertyName) =>
             {
               // For fetched lazy properties the flag just says whether the value is unchanged.
-              TrySetIsPrevFlagPropertyIndex(propertyNames, lazyPropertyName, currentState, Object.Equals(previousState[index], currentState[index]));
+              result |= TrySetIsPrevFlagPropertyIndex(propertyNames, lazyPropertyName, currentState, Object.Equals(previousState[index], currentState[index]));
             }
         );
       }
