@@ -119,7 +119,7 @@ namespace MiroLin.BL.DB
         public static string GetDefaultTableName(int tmpTableId)
         {
             //заменяем global на not global temp
-            return TEMP_PREFIX + (TempTablesManager.IsGlobalTemp ? (_tmpCountGlobal += 1).ToStringInvariant() : tmpTableId.ToStringInvariant());
+            return TEMP_PREFIX + (TempTablesManager.IsGlobalTemp ? System.Threading.Interlocked.Increment(ref _tmpCountGlobal).ToStringInvariant() : tmpTableId.ToStringInvariant());
         }
 
         public static string GetInStatement(IList values, string tableName,System.Type colType=null)
@@ -291,8 +291,8 @@ namespace MiroLin.BL.DB
                     // Quotes are doubled so that a value such as O'Neil becomes 'O''Neil'.
                     return string.Join(",", values.Select(v => string.Format("'{0}'", Convert.ToString(v)?.Replace("'", "''"))));
             }
-            // Numeric and other values are joined with their default ToString output.
-            return string.Join(",", values);
+            // Numeric and other values are joined with their invariant-culture string output.
+            return string.Join(",", values.Select(v => Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)));
         }
 
         private static string GetSubqueryTempTable(string tableName, System.Type colType)
