@@ -163,9 +163,8 @@ namespace MiroLin.BL.DB
             }
             else
             {
-                // noInProcessing is not passed through, so this call always uses the default of
-                // true.
-                return CreateTempTableFromSelectEx(selectSql, baseTablename);
+                // noInProcessing is passed through, so the caller's choice is kept.
+                return CreateTempTableFromSelectEx(selectSql, baseTablename, noInProcessing);
             }
         }
         #endregion Create temp table from select
