@@ -110,9 +110,9 @@ namespace MiroLin.BL.Denormalization
 
                 if (denormalizationAttr != null)
                 {
-                    // ~BindingFlags.Default sets every flag, so non-public and static source
-                    // properties are found too.
-                    var propertyWithValues = entType.GetProperty(denormalizationAttr.GetValueFromPropName, ~BindingFlags.Default);
+                    // ~BindingFlags.Default sets every flag, and DeclaredOnly is cleared, so inherited,
+                    // non-public and static source properties are found too.
+                    var propertyWithValues = entType.GetProperty(denormalizationAttr.GetValueFromPropName, ~BindingFlags.Default & ~BindingFlags.DeclaredOnly);
 
                     if (propertyWithValues == null)
                     {
