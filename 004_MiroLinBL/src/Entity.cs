@@ -49,16 +49,16 @@ namespace MiroLin.BL
         {
             var other = obj as Entity<TId>;
 
-            // Types are compared against the other's unproxied type so an entity equals its
+            // Both unproxied types are compared so an entity equals its
             // lazy-load proxy with the same id.
-            return other != null && (ReferenceEquals(this, other) || (GetType() == other.GetTypeUnproxied() && EqualsImpl(other, false)));
+            return other != null && (ReferenceEquals(this, other) || (GetTypeUnproxied() == other.GetTypeUnproxied() && EqualsImpl(other, false)));
         }
 
         /// <summary>Strongly-typed <see cref="Equals(object)"/>.</summary>
         public virtual bool Equals(Entity<TId> other)
         {
             // Unlike the object overload, the reference check here is done inside EqualsImpl.
-            return EqualsImpl(other, true);
+            return other != null && GetTypeUnproxied() == other.GetTypeUnproxied() && EqualsImpl(other, true);
         }
 
         private bool EqualsImpl(Entity<TId> compareTo, bool needCheckRefs)
