@@ -15,6 +15,23 @@ namespace MiroLin.BL.EntityConfiguration
         #region Private Methods
 
         /// <summary>
+        /// Finds the most derived declaration of the property.
+        /// </summary>
+        private static PropertyInfo FindProperty(Type type, string name)
+        {
+            for (var t = type; t != null; t = t.BaseType)
+            {
+                var p = t.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
+                if (p != null)
+                {
+                    return p;
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
         /// Determines whether this instance is a complex property.
         /// </summary>
         private static bool IsComplexProperty(string property)
@@ -94,9 +111,9 @@ namespace MiroLin.BL.EntityConfiguration
             {
                 cType = config.GetGenericArguments()[0];
             }
-            // GetProperty throws AmbiguousMatchException when several properties share the name,
+            // The most derived declaration is used when several properties share the name,
             // for example when a property is hidden with new.
-            return cType.GetProperty(property)?.GetCustomAttributes(typeof(EntityPropertyAttribute), false).OfType<EntityPropertyAttribute>().ToArray() ?? Array.Empty<EntityPropertyAttribute>();
+            return FindProperty(cType, property)?.GetCustomAttributes(typeof(EntityPropertyAttribute), false).OfType<EntityPropertyAttribute>().ToArray() ?? Array.Empty<EntityPropertyAttribute>();
         }
 
         /// <summary>
@@ -131,9 +148,10 @@ namespace MiroLin.BL.EntityConfiguration
 
             var name = BasePropertyHelper.GetEntityNameOfEntityWithExtenders();
             var index = exprStr.IndexOf(name, StringComparison.Ordinal);
-            // When the name is missing from the text, IndexOf returns -1 and Substring starts at
-            // name.Length, which cuts the text at the wrong place.
-            exprStr = exprStr.Substring(index + name.Length + 1);
+            // When the name is missing from the text, the text is cut after the first dot.
+            exprStr = index < 0
+                ? exprStr.Substring(exprStr.IndexOf(".", StringComparison.Ordinal) + 1)
+                : exprStr.Substring(index + name.Length + 1);
             return HasPropertyAttribute<TEntity, TAttribute>(exprStr);
         }
 
