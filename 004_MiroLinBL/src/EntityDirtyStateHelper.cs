@@ -86,7 +86,7 @@ namespace MiroLin.BL
             }
 
             IEntityPersister entityPersister =
-                session.GetSessionImplementation().Factory.GetEntityPersister(entity.GetType().FullName);
+                session.GetSessionImplementation().Factory.GetEntityPersister(entity.GetEntityType().FullName);
             foreach (PropertyEntity entity1 in dirtyProps)
             {
                 if (_timeStampNames.Contains(entity1.Name))
@@ -434,7 +434,9 @@ namespace MiroLin.BL
                             entProp.DirtyState = DirtyState.Modified;
                             // Replaces the old value with a rebuilt pre-change copy of the child,
                             // because OldValue and CurrentValue may point to the same instance.
-                            entProp.OldValue = RecreateEntityDBState((IEntity)entProp.OldValue, sesImpl, unchangedProps);
+                            entProp.OldValue = entProp.OldValue is IEntity oldEntPropValue
+                                ? RecreateEntityDBState(oldEntPropValue, sesImpl, unchangedProps)
+                                : null;
                             curIEntityDirtyProps.Add(entProp);
                         }
 
@@ -803,10 +805,9 @@ namespace MiroLin.BL
                     cmpProp.OldValue = pcol.StoredSnapshot;
                     allDirtyCompProps.Add(cmpProp);
                 }
-
-                // A dirty collection subtype can be added twice, once above and once here if
-                // IsDirty also reports it.
-                if (curSubType.IsDirty(oldCompProp, newCompProp, sessionImpl))
+                // A dirty collection subtype is added once, above; other subtypes are compared
+                // here.
+                else if (curSubType.IsDirty(oldCompProp, newCompProp, sessionImpl))
                 {
                     allDirtyCompProps.Add(cmpProp);
                 }
@@ -965,17 +966,19 @@ namespace MiroLin.BL
                 analysisMode |= DirtyAnalysisMode.ColElementsState | DirtyAnalysisMode.CmpDeep;
             }
             
-            var (dirtyProps, notDirtyProps, _) = session.GetDirtyPropsImpl(entity
+            var (dirtyProps, notDirtyProps, isInsert) = session.GetDirtyPropsImpl(entity
                 ,analysisMode:analysisMode
                 ,excludeModificationTimeStamps:false);
-            // When there is no snapshot and the entity is not new, every requested name yields
-            // null.
-            if (notDirtyProps.IsNullOrEmpty() && dirtyProps.IsNullOrEmpty())
+            // When the entity is new, or there is no snapshot and the entity is not new, every
+            // requested name yields null.
+            if (isInsert || (notDirtyProps.IsNullOrEmpty() && dirtyProps.IsNullOrEmpty()))
             {
                 foreach (string propertyName in propertyNames)
                 {
                     yield return (propertyName, null);
                 }
+
+                yield break;
             }
 
             foreach (var dirtyProp in dirtyProps)
