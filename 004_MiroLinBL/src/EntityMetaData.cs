@@ -57,10 +57,10 @@ namespace MiroLin.BL {
 					}
 					// Merges own properties with the closure that includes inherited ones; Union
 					// removes duplicate names.
-					_propNames = NhibMap.PropertyIterator.Select(x => x.Name).ToList();
-					// The field is assigned twice inside the lock, so a reader outside it can see
-					// the first list, which lacks inherited names.
-					_propNames = _propNames.Union(NhibMap.PropertyClosureIterator.Select(x => x.Name).ToList()).ToList();
+					List<string> names = NhibMap.PropertyIterator.Select(x => x.Name).ToList();
+					// The full list is built in a local and assigned to the field once, so a reader
+					// outside the lock never sees a list that lacks inherited names.
+					_propNames = names.Union(NhibMap.PropertyClosureIterator.Select(x => x.Name).ToList()).ToList();
 				}
 				return _propNames;
 			}
@@ -354,7 +354,7 @@ namespace MiroLin.BL {
 					userFriendlyMsg = SR.CantDeleteReferencedEntity(entityCaption, relPropCaption, relEntityCaption);
 				} else {
 					newMsg += "Wrong reference in " + relEntType.Name + "." + pointingTableRelMd.PropertyName + " property to " + entType.Name + Environment.NewLine;
-					userFriendlyMsg = SR.CantInsertUpdateReferencedEntity(relEntityCaption, pointingTableRelMd.PropertyName, entType.Name);
+					userFriendlyMsg = SR.CantInsertUpdateReferencedEntity(relEntityCaption, relPropCaption, entityCaption);
 				}
 				newMsg += pointingTableRelMd.FKName + " violated." + Environment.NewLine;
 			} else {
