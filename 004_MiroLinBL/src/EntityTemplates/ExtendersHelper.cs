@@ -51,8 +51,8 @@ namespace MiroLin.BL.EntityTemplates
         {
             var parameterExpression = Expression.Parameter(typeof(TEntity));
             // Expression.Property returns the property's own type while the lambda returns object,
-            // so the body has no conversion step.
-            return Expression.Lambda<System.Func<TEntity, object>>(Expression.Property(parameterExpression, property), parameterExpression);
+            // so the body converts the value to object.
+            return Expression.Lambda<System.Func<TEntity, object>>(Expression.Convert(Expression.Property(parameterExpression, property), typeof(object)), parameterExpression);
         }
     }
 }
