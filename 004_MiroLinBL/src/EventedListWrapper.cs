@@ -87,9 +87,8 @@ namespace MiroLin.BL
         {
             if (!BeforeRemove(this, item)) return false;
             var result = Internal.Remove(item);
-            // AfterRemove fires even when the item was not in the list, so the detaching callback
-            // can run for a non-member.
-            AfterRemove(this, item);
+            // AfterRemove fires only when the item was actually in the list.
+            if (result) AfterRemove(this, item);
             return result;
         }
 
