@@ -123,7 +123,7 @@ namespace MiroLin.BL.Exceptions
             foreach (var invalid in e.InvalidEntities)
             {
                 // Each entity has its own builder, and it is released only when the key has a TId
-                // id. Dictionary.Add throws if two entries share the same id.
+                // id. Entries that share the same id have their messages joined.
                 var sb = PooledStringBuilder.Get(512);
                 var classtype = invalid.Key?.GetType();
 
@@ -145,7 +145,10 @@ namespace MiroLin.BL.Exceptions
 
                 if (invalid.Key is IEntity<TId> entityWithPk)
                 {
-                    dictToReturn.Add(entityWithPk.Id, PooledStringBuilder.GetStringAndRelease(sb));
+                    var text = PooledStringBuilder.GetStringAndRelease(sb);
+                    dictToReturn[entityWithPk.Id] = dictToReturn.TryGetValue(entityWithPk.Id, out var prev)
+                                                        ? prev + text
+                                                        : text;
                 }
             }
 
