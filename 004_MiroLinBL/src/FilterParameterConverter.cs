@@ -198,33 +198,32 @@ namespace MiroLin.BL
 			}
 
 			// -- decimal? CultureInfo
-			if (OutputType == typeof(decimal))
+			if (OutputType == typeof(decimal) || OutputType == typeof(decimal?))
 			{
-				// Only the non-nullable numeric types are matched here. A nullable numeric output
-				// type falls through and returns the text unchanged.
+				// Both the non-nullable and nullable numeric types are matched here.
 				return ToDecimal(value, culture);
 			}
 
 			// -- int? CultureInfo
-			if (OutputType == typeof(int))
+			if (OutputType == typeof(int) || OutputType == typeof(int?))
 			{
 				return ToInt32(value, culture);
 			}
 
 			// -- long? CultureInfo
-			if (OutputType == typeof(long))
+			if (OutputType == typeof(long) || OutputType == typeof(long?))
 			{
 				return ToInt64(value, culture);
 			}
 
 			// -- short? CultureInfo
-			if (OutputType == typeof(short))
+			if (OutputType == typeof(short) || OutputType == typeof(short?))
 			{
 				return ToShort(value, culture);
 			}
 
 			// -- byte? CultureInfo
-			if (OutputType == typeof(byte))
+			if (OutputType == typeof(byte) || OutputType == typeof(byte?))
 			{
 				return ToByte(value, culture);
 			}
@@ -236,15 +235,16 @@ namespace MiroLin.BL
 			}
 
 			// -- guid?
-			if (OutputType == typeof(System.Guid))
+			if (OutputType == typeof(System.Guid) || OutputType == typeof(System.Guid?))
 			{
 				return ToGuid(value);
 			}
 
 			// An enum output type is matched only after all the explicit types above.
-			if (OutputType.IsEnum)
+			var enumType = Nullable.GetUnderlyingType(OutputType) ?? OutputType;
+			if (enumType.IsEnum)
 			{
-				return ToEnum(value, OutputType);
+				return ToEnum(value, enumType);
 			}
 
 			// Any type not handled above gets the original string back without conversion.
