@@ -1239,9 +1239,9 @@ namespace MiroLin.BL.Filtering
 			// columns its calculated expressions use, is searched.
 			if (generalFilter.PropertyValue.Contains("&COLUMN_NAME="))
 			{
-				// With RemoveEmptyEntries an empty search text leaves one part, so reading index 1
-				// throws.
-				var splittedValue = value.Split(new[]{"&COLUMN_NAME="}, StringSplitOptions.RemoveEmptyEntries);
+				// Empty parts are kept, so an empty search text or column name still gives two
+				// parts.
+				var splittedValue = value.Split(new[]{"&COLUMN_NAME="}, StringSplitOptions.None);
 				value = splittedValue[0];
 				selectedColumnName = splittedValue[1];
 			}
