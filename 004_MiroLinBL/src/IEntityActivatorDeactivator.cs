@@ -44,6 +44,8 @@ namespace MiroLin.BL
                     result = false;
                     return;
                 }
+                var previousActive = tEnt.Active;
+                var previousCloseDate = tEnt.CloseDate;
                 tEnt.Active = true;
                 // An active record must have no closing date; ActivationValidator rejects one.
                 tEnt.CloseDate = null;
@@ -56,6 +58,8 @@ namespace MiroLin.BL
                 //if activation fails - there'll be no UPDATE execue, therefore it's not worth checking it even
                 if (!result)
                 {
+                    tEnt.Active = previousActive;
+                    tEnt.CloseDate = previousCloseDate;
                     return;
                 }
                 // Reached only when every step succeeded, so a failed activation issues no update.
@@ -83,6 +87,8 @@ namespace MiroLin.BL
                     result = false;
                     return;
                 }
+                var previousActive = tEnt.Active;
+                var previousCloseDate = tEnt.CloseDate;
                 tEnt.Active = false;
                 // The closing date comes from the model; ActivationValidator requires it to be
                 // non-null when inactive.
@@ -96,6 +102,8 @@ namespace MiroLin.BL
                 //if activation fails - there'll be no UPDATE execue, therefore it's not worth checking it even
                 if (!result)
                 {
+                    tEnt.Active = previousActive;
+                    tEnt.CloseDate = previousCloseDate;
                     return;
                 }
                 // Reached only when every step succeeded, so a failed deactivation issues no
