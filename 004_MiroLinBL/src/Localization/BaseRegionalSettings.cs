@@ -57,11 +57,11 @@ namespace MiroLin.BL.Localization
 
 		public string GetNumberConvert(string property)
 		{
-			// STR rounds to an integer by default, so fractional digits are dropped in both
-			// branches.
+			// The cast to text keeps the fractional digits, so the decimal point can be replaced in
+			// the second branch.
 			if (DecimalSeparator != ',')
-				return "STR(" + property + ")";
-			return "REPLACE(STR(" + property + "), '.', ',')";
+				return "cast(" + property + " as string)";
+			return "REPLACE(cast(" + property + " as string), '.', ',')";
 		}
 	}
 }
