@@ -25,22 +25,25 @@ namespace MiroLin.BL.Localization
 
         static DateTime _lastLocalShiftsUpdate = DateTime.MinValue;
         static TimeSpan _localErrorOffset = TimeSpan.Zero;
-        static DateTime _lastFail = DateTime.MaxValue;
+        static DateTime _lastFail = DateTime.MinValue;
 
         public static DateTime UtcNow
         {
             get
             {
-                // Resyncs at most every ten minutes. _lastFail starts at MaxValue and is set to
-                // the current UTC time on failure, after which this difference is negative, so no
-                // later resync attempt is made.
-                if (_lastLocalShiftsUpdate < DateTime.Now - TimeSpan.FromMinutes(10) && (_lastFail - DateTime.UtcNow) > TimeSpan.FromSeconds(1))
+                // Resyncs at most every ten minutes. _lastFail starts at MinValue and is set to
+                // the current UTC time on failure, after which the next attempt waits at least
+                // one second.
+                if (_lastLocalShiftsUpdate < DateTime.Now - TimeSpan.FromMinutes(10) && (DateTime.UtcNow - _lastFail) > TimeSpan.FromSeconds(1))
                 {
                     var success = false;
                     try
                     {
                         ISessionHelper session = RepositoryHelper.GetSession();
-                        if (session.IsActive)
+                        // A failed query would abort the caller's transaction on PostgreSQL, so the
+                        // clock is read only outside a transaction; a call inside one waits for that.
+                        success = session.IsInTransaction;
+                        if (session.IsActive && !success)
                         {
                             // The stamp is set before querying, so a slow or hanging query is not
                             // repeated by other callers during the next ten minutes.
