@@ -225,13 +225,14 @@ namespace MiroLin.BL.Localization
             if (dispLocalizeConsts == -1) dispLocalizeConsts = DisplayLocalizationConst();
             var cacheKey = (containerType, propertyName, lcid, showPropTypeNameIfNotFound);
             string captionValue;
-            // The cache is only read when dispLocalizeConsts is 0. Any other mode recomputes the
-            // caption, but the result is still written to the cache below.
+            // The cache is only read and written when dispLocalizeConsts is 0. Any other mode
+            // recomputes the caption without storing it.
             if (dispLocalizeConsts == 0 && _propCaptions.TryGetValue(cacheKey, out captionValue))
                 return captionValue;
 
             captionValue = GetLocalizedPropertyCaption(containerType, propertyName, showPropTypeNameIfNotFound, defaultCaption);
-            _propCaptions.TryAdd(cacheKey, captionValue);
+            if (dispLocalizeConsts == 0)
+                _propCaptions.TryAdd(cacheKey, captionValue);
             return captionValue;
         }
 
