@@ -44,7 +44,10 @@ namespace MiroLin.BL.Logging
 				{
 					_data.AddOrUpdate(key, value, (_, __) => value);
 				}
-				DataVer++;
+				lock (_data)
+				{
+					DataVer++;
+				}
 			}
 		}
 
@@ -52,7 +55,10 @@ namespace MiroLin.BL.Logging
 		{
 			_data.Clear();
 			// Clear also counts as a change, so DataVer only grows.
-			DataVer++;
+			lock (_data)
+			{
+				DataVer++;
+			}
 		}
 
 		public int DataVer { get; private set; }
@@ -73,9 +79,9 @@ namespace MiroLin.BL.Logging
 				// Clearing first also drops properties set elsewhere, so the thread context then
 				// holds only this object's entries.
 				LogicalThreadContext.Properties.Clear();
-				foreach (var key in _data.Keys)
+				foreach (var entry in _data)
 				{
-					LogicalThreadContext.Properties[key] = _data[key];
+					LogicalThreadContext.Properties[entry.Key] = entry.Value;
 				}
 			}
 		}
