@@ -903,10 +903,10 @@ namespace MiroLin.BL
                 if (IsComponent(propType))
                 {
                     // Records the first component segment and the first non-component segment
-                    // independently.
+                    // that follows it.
                     if (cmpPathStart < 0) { cmpPathStart = i; }
                 }
-                else if (ownerOrRegularPathStart < 0)
+                else if (cmpPathStart >= 0 && ownerOrRegularPathStart < 0)
                 {
                     ownerOrRegularPathStart = i;
                 }
