@@ -203,8 +203,9 @@ namespace MiroLin.BL
          Ses.Update(ent);
      }
 
-     // Runs after the IEntity branch as well, so an IEntity reaches the session twice.
-     Ses.Update(obj);
+     else
+       // Runs only when obj is not an IEntity, so each object reaches the session once.
+       Ses.Update(obj);
    }
    public void Save(object obj) { Ses.Insert(obj); }
 
