@@ -20,7 +20,7 @@ namespace MiroLin.BL.NhibTune
                 conn.ConnectionString = connectionContext == null ? ConnectionString : connectionContext.GetConnectionString();
                 conn.Open();
             }
-            catch (DbException)
+            catch
             {
                 // A connection that fails to open is disposed before rethrowing. On success, the
                 // caller owns the open connection.
