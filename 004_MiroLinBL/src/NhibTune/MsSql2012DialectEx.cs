@@ -108,7 +108,7 @@ namespace MiroLin.BL.NhibTune
                         i = 4;
                     }
                 }
-                catch (Exception e) when (i < 3 && e.Message.Contains("Could not obtain exclusive lock on database 'model'"))
+                catch (Exception e) when (i < 2 && e.Message.Contains("Could not obtain exclusive lock on database 'model'"))
                 {
                     //повод под model блокироваться появился жесткий: 1) драйвер коннекта выполняет запрос к БД для понимания версии
                     //и некоторые его версии не закрывают это соединение
