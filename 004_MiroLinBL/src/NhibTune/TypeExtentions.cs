@@ -48,7 +48,7 @@ namespace MiroLin.BL.NhibTune
             }
             // A proxy of an abstract type has the abstract type as its base, so NHibernate is
             // asked for the real class. Other proxies derive directly from the entity type.
-            return type.IsAbstract
+            return type.BaseType.IsAbstract
                 ? NHibernate.NHibernateUtil.GetClass(valueTypeToCheck)
                 : type.BaseType;
         }
@@ -76,7 +76,7 @@ namespace MiroLin.BL.NhibTune
             IFieldInterceptorAccessor proxy1 = unproxied as IFieldInterceptorAccessor;
             if (proxy1 != null)
             {
-                unproxied = InitLazyProps(entity, proxy1);
+                unproxied = InitLazyProps(unproxied, proxy1);
             }
             return unproxied;
         }
