@@ -87,7 +87,7 @@ namespace MiroLin.BL
         {
           if (!c.Suppressed)
           {
-            if (EqualityComparer<T>.Default.Equals(((IOprnContextHelper<T>) c).ContextCode, ctxCode))
+            if (c.ContextCode is T code && EqualityComparer<T>.Default.Equals(code, ctxCode))
             { return (true, c.Data); }
           }
         }
