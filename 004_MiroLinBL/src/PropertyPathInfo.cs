@@ -253,6 +253,7 @@ namespace MiroLin.BL
                 FilterableSubfields = pInfo.FilterableSubfields?.ToArray();
                 StructureFieldPath = pInfo.StructureFieldPath;
                 StructureId = pInfo.StructureId;
+                ReturnAlias = pInfo.ReturnAlias;
 
                 // These two caches go last. The AdditionalValue setter above clears them, so
                 // copying them earlier would lose them.
@@ -760,7 +761,7 @@ namespace MiroLin.BL
 
         public override int GetHashCode()
         {
-            return PropertyPathWithRoot.GetHashCode();
+            return PropertyPathWithRoot.ToUpperInvariant().GetHashCode();
         }
 
         public override bool Equals(object obj)
