@@ -83,6 +83,8 @@ namespace MiroLin.BL.Queuing
                     sr.Dispose();
                 }
 
+                cs?.EndConversation(cn, tn);
+
                 tn.Commit();
                 cn.Close();
             }
