@@ -177,7 +177,8 @@ namespace MiroLin.BL
 			{
 				// The future is not run here. It runs when the returned loader is called, which
 				// lets several loaders be batched together.
-				return () => qs[0].FirstOrDefault();
+				IEnumerable<T> q = qs[0];
+				return () => q.FirstOrDefault();
 			}
 
 			return () => this.Get(id, EagerLoadingMode.None);
@@ -2224,7 +2225,7 @@ namespace MiroLin.BL
 				Type pType = p.Type.ReturnedClass;
 				// Entity references whose type carries CloneableAttribute are deep-copied. Any
 				// other reference is shared.
-				if (pType.HasAttribute<CloneableAttribute>())
+				if (pType.HasAttribute<CloneableAttribute>() && fromObjPropVal != null)
 				{
 					PersistentClass pClassNhb = EntityMetaDataManager.EntityMetaData(pType).NhibMap;
 					var clonedObj = Activator.CreateInstance(pType);
