@@ -182,12 +182,11 @@ namespace MiroLin.BL
                 if (dirtyProperties != null)
                 {
                     // изменились данные объекта currentObject
-                    res.Add(entry);
+                    res.Add(currentObject);
                 }
             }
 
-            // The list holds the EntityEntry objects of changed entities, not the entities
-            // themselves.
+            // The list holds the changed entities themselves.
             return res;
         }
         #endregion
