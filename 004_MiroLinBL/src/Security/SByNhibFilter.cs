@@ -27,6 +27,8 @@ namespace MiroLin.BL.Security
         /// ConfigureSBy would then throw.
         /// </summary>
         internal static Dictionary<string, FilterDefinition> _sbyFilters = new Dictionary<string, FilterDefinition>();
+        // Unsecured entities on the current reference path of ConfigureSByImpl.
+        private static readonly HashSet<EntityMapMetaData> _sbyPath = new HashSet<EntityMapMetaData>();
 
         public IEnumerable<FilterDefinition> GetFilters()
         {
@@ -123,6 +125,7 @@ namespace MiroLin.BL.Security
             else
             {
                 // На кажом уровне(классе), так как разные рефренсы продолжают условие в разных направлениях.
+                _sbyPath.Add(md);
                 foreach (var rf in md.Relations)
                 {
                     if (rf.Value.Role == EntityRelRole.Ref)
@@ -156,6 +159,10 @@ namespace MiroLin.BL.Security
                                             md2 = MappingConvention.GetBaseClassMetaDataForJoinedSubclass(md2.EntityType);
                                     }
                                 }
+
+                                // An entity already on the current path is not followed again.
+                                if (_sbyPath.Contains(md2))
+                                    continue;
 
                                 bool refPropertyNullable = true;
                                 // Не подтягиваем Master для PartyExt
@@ -200,6 +207,7 @@ namespace MiroLin.BL.Security
                 }
                 // Коллапс всех детей с одинаковыми рефренсами логическим OR, что бы объединить условия детей с одним рефернсом и и устранить дубликаты SQL
                 sByTree = MergeChildren(sByTree);
+                _sbyPath.Remove(md);
             }
 
             // SQL is produced only once, from the root call, after the whole tree has been built
@@ -312,7 +320,7 @@ namespace MiroLin.BL.Security
         }
 
         /// <summary>
-        /// Children with the same FROM and the same nullable reference become one node, with their
+        /// Children with the same FROM and the same reference become one node, with their
         /// joins and conditions put together and duplicates removed. The originals are then removed
         /// because IsMerged is false on them.
         /// </summary>
@@ -321,7 +329,7 @@ namespace MiroLin.BL.Security
             var childFroms = new Dictionary<string, List<SByTree>>();
             foreach (var ch in tree.Children.Where(ch => !ch.IsMerged))
             {
-                var key = ch.SByFrom + "#" + ch.RefFieldIfNullable;
+                var key = ch.SByFrom + "#" + ch.RefField + "#" + ch.RefFieldIfNullable;
                 if (childFroms.ContainsKey(key))
                     childFroms[key].Add(ch);
                 else
@@ -338,6 +346,7 @@ namespace MiroLin.BL.Security
                     merged.SByWhere.AddRange(ch.SByWhere);
                     merged.SByFrom = ch.SByFrom;
                     merged.RefFieldIfNullable = ch.RefFieldIfNullable;
+                    merged.RefField = ch.RefField;
                     merged.IsLastNode = ch.IsLastNode;
                 }
                 merged.SByJoin = merged.SByJoin.Distinct().ToList();
@@ -361,6 +370,7 @@ namespace MiroLin.BL.Security
             if (level == 0)
             {
                 sByTree.SByFrom = curTableName;
+                sByTree.RefField = refField;
                 if (refFieldNullable)
                     sByTree.RefFieldIfNullable = refField;
             }
@@ -390,6 +400,7 @@ namespace MiroLin.BL.Security
             public string SByFrom { get; set; }
             public bool IsMerged { get; set; }
             public string RefFieldIfNullable { get; set; }
+            public string RefField { get; set; }
             public bool IsLastNode { get; set; }
         }
     }
