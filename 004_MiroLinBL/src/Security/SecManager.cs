@@ -54,11 +54,16 @@ namespace MiroLin.BL.Security
             {
                 // The tree is rebuilt only when SBy goes from disabled to enabled.
                 bool changed = value && !_sByEnabled;
+                bool toggled = value != _sByEnabled;
                 _sByEnabled = value;
                 if (changed)
                 {
                     // Здесь нужно перестроить дерево по новой, оно кэшируется
                     ReInitializeSBy();
+                }
+                if (toggled && SByApplied)
+                {
+                    ConfigureSByFiltersState();
                 }
             }
         }
@@ -98,10 +103,11 @@ namespace MiroLin.BL.Security
         {
             // The token is fetched once for all filters. It stays 0 when SBy is not applied,
             // because then all filters are disabled.
-            int token = SByApplied ? GetTokenForCurrentContext() : 0;
+            bool apply = SByApplied && SByEnabled;
+            int token = apply ? GetTokenForCurrentContext() : 0;
             foreach (var sby in _sbyFilters)
             {
-                if (SByApplied)
+                if (apply)
                 {
                     nhibSes.EnableFilter(sby.Value.Flt.FilterName).SetParameter(SByNhibFilter.SBY_FILTER_PARAM_NAME, token);
                 }
