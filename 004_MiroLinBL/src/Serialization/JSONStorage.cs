@@ -32,7 +32,7 @@ namespace MiroLin.BL.Serialization
         }
 
         [JsonIgnore]
-        public IEnumerable<Type> ContainersTypes { get {  return Containers.Select(c => c.Value.GetEntityType()).Distinct(); } }
+        public IEnumerable<Type> ContainersTypes { get {  return Containers.Select(c => c.Value.GetEntityType() ?? (Type)(SafeSerializedType)c.Key).Distinct(); } }
 
         public void Add<T>(T entity)
         {
@@ -153,14 +153,14 @@ namespace MiroLin.BL.Serialization
                         }
                         if (EntityMetaDataManager.IsUDFSupported((Type)(SafeSerializedType)keyype))
                         {
-                            udfType = udfType ?? EntityMetaDataManager.GetEntityUdfType((Type)(SafeSerializedType)keyype);
+                            var entUdfType = udfType ?? EntityMetaDataManager.GetEntityUdfType((Type)(SafeSerializedType)keyype);
                             entExt.UDFs?.Clear();
                             Type udfDefType = ClassesByIdRegistry.GetTypeById("1D128579-8C0B-4FC6-97C6-C18525BC4558");
-                            if (udfsJson != null && udfType != null)
+                            if (udfsJson != null && entUdfType != null)
                             {
                                 foreach (var item in (IEnumerable<JToken>)udfsJson)
                                 {
-                                    var udf = (IEntityUDFBase) JsonConvert.DeserializeObject(item.ToString(), udfType, settingsJSON);
+                                    var udf = (IEntityUDFBase) JsonConvert.DeserializeObject(item.ToString(), entUdfType, settingsJSON);
                                     if (udf.GetType().GetMember("Def").FirstOrDefault() is PropertyInfo prop)
                                     {
                                         var udfDef = prop.GetValue(udf);
