@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using NHibernate;
@@ -29,7 +30,7 @@ namespace MiroLin.BL
         /// reads without it.
         /// </summary>
         private static readonly IDictionary<string, ISessionFactory> _factories =
-            new Dictionary<string, ISessionFactory>();
+            new ConcurrentDictionary<string, ISessionFactory>();
 
         private ConnectionMultiplexer _redisConnMx;
 
@@ -73,9 +74,9 @@ namespace MiroLin.BL
             }
 
 
-            // GetProperty may return null here when no provider is configured; only the later
-            // checks guard with ?? "".
-            if (!configurator.GetProperty("cache.provider_class").Contains("Redis.RedisCacheProvider"))
+            // GetProperty may return null here when no provider is configured; every check
+            // guards with ?? "".
+            if (!(configurator.GetProperty("cache.provider_class") ?? "").Contains("Redis.RedisCacheProvider"))
             {
                 return;
             }
