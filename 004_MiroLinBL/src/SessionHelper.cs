@@ -796,7 +796,9 @@ namespace MiroLin.BL
 			factory.EvictQueries(regionName);
 			// Cache persisters report the region name with the configured prefix, e.g. prefix
 			// "app" and region "ref" give "app.ref".
-			var fullRegionName = factory.Settings.CacheRegionPrefix + '.' + regionName;
+			var fullRegionName = string.IsNullOrEmpty(factory.Settings.CacheRegionPrefix)
+				? regionName
+				: factory.Settings.CacheRegionPrefix + '.' + regionName;
 			foreach (var role in factory.GetAllCollectionMetadata().Values)
 			{
 				var persister = role as ICollectionPersister;
