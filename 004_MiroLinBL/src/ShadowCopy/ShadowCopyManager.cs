@@ -84,10 +84,11 @@ namespace MiroLin.BL.ShadowCopy
 
                     var fieldName = new PropertyPathInfo(entityType, entityTypeProperty.Name)
                         .PropertyPath_AsFieldName;
-                    // The field is looked up by the name PropertyPathInfo derives, and only public
-                    // instance fields are found. If none exists, field is null and the next line
+                    // The field is looked up by the name PropertyPathInfo derives, among public and
+                    // non-public instance fields. If none exists, field is null and the next line
                     // throws.
-                    var field = entity.GetType().GetField(fieldName);
+                    var field = entity.GetType().GetField(fieldName,
+                        BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                     // ToString throws when the field holds null.
                     var value = field.GetValue(entity).ToString();
                     value = RemoveUniquePrefix(value);
@@ -99,7 +100,8 @@ namespace MiroLin.BL.ShadowCopy
             ProcessComponents(entityType, (entProp, cmpProp) =>
             {
                 var fieldName = new PropertyPathInfo(entityType, $"{entProp.Name}.{cmpProp.Name}").PropertyPath_AsFieldName;
-                var field = entity.GetType().GetField(fieldName);
+                var field = entity.GetType().GetField(fieldName,
+                    BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                 var value = field.GetValue(entity).ToString();
                 value = RemoveUniquePrefix(value);
                 field.SetValue(entity, value);
