@@ -231,6 +231,7 @@ public sealed  class TransactionHelper : ITransactionHelper, IDisposable
         _transNestedWasRollbacked = true;
         throw new NestedTransWasRollbackedException();
       }
+      bool committed = false;
       try
       {
         _commitInProgress = true;
@@ -247,6 +248,7 @@ public sealed  class TransactionHelper : ITransactionHelper, IDisposable
 
         if (_active)
           _sesHelper.NhibTransaction.Commit();
+        committed = true;
 
         if (behavior.FlushBehavior != OnCommitBehavior.NoOnCommit)
           TransactionEvents.DoAfterCommit(behavior, _changedEntities);
@@ -276,6 +278,11 @@ public sealed  class TransactionHelper : ITransactionHelper, IDisposable
       }
       catch
       {
+        if (committed)
+        {
+          ClearLocals();
+          throw;
+        }
         // Rollback sees _transNested still at 1 and drops it to 0, so the full rollback runs; the
         // flag set afterwards makes later Rollback calls from the caller return at once.
         Rollback();
@@ -286,7 +293,8 @@ public sealed  class TransactionHelper : ITransactionHelper, IDisposable
       }
       finally
       {
-        _sesHelper.ActionsAfterTransactionEnds.Clear();
+        if (!committed)
+          _sesHelper.ActionsAfterTransactionEnds.Clear();
       }
 
     }
