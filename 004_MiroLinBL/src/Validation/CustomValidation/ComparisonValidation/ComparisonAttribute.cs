@@ -81,7 +81,7 @@ public sealed class ComparisonAttribute : BaseAttribute, IPropertyConstraint, NH
         {
             throw new ArgumentException("Property type could not be reference type if value to compare is not null!");
         }
-        if (!type.IsValueType && !type.IsClass && RelationHelper.IsNotNulableProperty(type))
+        if (type.IsValueType && RelationHelper.IsNotNulableProperty(type))
         {
             throw new ArgumentException("Property type should be Nullable<> type of comparable argument if it is not comparable!");
         }
