@@ -62,13 +62,8 @@ namespace MiroLin.BL.Validation.CustomValidation.EmptinessValidation
 			bool isEmpty;
 			if (value == null)
 			{
-				// Null counts as valid for value types, strings and collections. For any other
-				// reference type null is always an error, whichever way the flag is set.
-				var property = Tools.TypeReflection.GetPropertyOrRaise(ContainerType, Property);
-				var propertyType = property.PropertyType;
-				if (propertyType.IsValueType ||
-					propertyType == typeof(string) ||
-					propertyType.GetInterface("IEnumerable") != null)
+				// Null counts as empty for every property type, so it is judged by the flag.
+				if (IsEmpty)
 					return true;
 				constraintValidatorContext.AddInvalid(Message, Property);
 				return false;
