@@ -105,7 +105,7 @@ namespace MiroLin.BL.Validation.CustomValidation.IBAN
 
 			IbanPart[] checkedParts = {IbanPart.NationalBankCode, IbanPart.BankBranchCode, IbanPart.BICBankCode,
 				IbanPart.AccountNumber, IbanPart.BranchCodeAndAccountNumber};
-			foreach (var ch in checkedParts.Where(part => MapHasPart(part, ibanPartsMap)))
+			foreach (var ch in checkedParts.Where(part => MapHasPart(part, ibanPartsMap) && MapHasPart(part, localPartsMap)))
 			{
 				var part = GetPartFromAccountID(iban, ch, ibanPartsMap);
 				var localPart = GetPartFromAccountID(local, ch, localPartsMap);
@@ -336,7 +336,7 @@ namespace MiroLin.BL.Validation.CustomValidation.IBAN
 			// building a new string; spaces are skipped.
 			for (var i = 0; i < length; i++)
 			{
-				if (iban[i] != ' ')
+				if (iban[(i + 4) % length] != ' ')
 				{
 					var digit = iban[(i + 4) % length];
 					int value;
@@ -453,7 +453,7 @@ namespace MiroLin.BL.Validation.CustomValidation.IBAN
 				var bankAccount = BigInteger.Parse(strBankCode + strAccount);
 				BigInteger rem;
 				BigInteger.DivRem(bankAccount, 97, out rem);
-				return string.Format(CultureInfo.InvariantCulture, "{0:00}", rem);
+				return string.Format(CultureInfo.InvariantCulture, "{0:00}", rem.IsZero ? new BigInteger(97) : rem);
 			}
 			catch
 			{
@@ -563,8 +563,8 @@ namespace MiroLin.BL.Validation.CustomValidation.IBAN
 				var strAccount = GetPartFromAccountID(identifier, IbanPart.AccountNumber, partsMap);
 				var strResult = strNationalBank + strAccount;
 				// The joined string must have at least ten digits for the weight table.
-				var rem = 11 - (MapMultiply(strResult, _checkNumberMapNorway) % 11);
-				return string.Format(CultureInfo.InvariantCulture, "{0:00}", rem);
+				var rem = (11 - (MapMultiply(strResult, _checkNumberMapNorway) % 11)) % 11;
+				return string.Format(CultureInfo.InvariantCulture, "{0}", rem);
 			}
 			catch
 			{
@@ -579,7 +579,7 @@ namespace MiroLin.BL.Validation.CustomValidation.IBAN
 				var strBranchCode = GetPartFromAccountID(identifier, IbanPart.BranchCode, partsMap);
 				var strAccount = GetPartFromAccountID(identifier, IbanPart.AccountNumber, partsMap);
 				var sum = MapMultiply(strNationalBank + strBranchCode + strAccount, _checkNumberMapPortugal);
-				var rem = 97 - sum % 11;
+				var rem = 98 - sum % 97;
 				return string.Format(CultureInfo.InvariantCulture, "{0:00}", rem);
 			}
 			catch
