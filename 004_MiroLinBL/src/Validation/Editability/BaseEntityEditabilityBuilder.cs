@@ -264,10 +264,21 @@ namespace MiroLin.BL.Validation.Editability
 
 			var ignored =
 				GetAllProps()
-				.Where(p => allExclusions.All(f => f.Member.Name != p.Member.Name))
+				.Where(p => allExclusions.All(f => GetMemberPath(f) != GetMemberPath(p)))
 				.ToList();
 
 			return ForFields(ignored);
+		}
+
+		private static string GetMemberPath(Expression expression)
+		{
+			var names = new List<string>();
+			while (expression is MemberExpression member)
+			{
+				names.Insert(0, member.Member.Name);
+				expression = member.Expression;
+			}
+			return string.Join(".", names);
 		}
 
 		public IEntityEditabilityBuilderMessage<T> ForAllFields()
