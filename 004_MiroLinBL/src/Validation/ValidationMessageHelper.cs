@@ -270,7 +270,7 @@ namespace MiroLin.BL.Validation
 					|| fieldType.GetMethod("ToString", Type.EmptyTypes).DeclaringType != (fieldType.IsValueType ? typeof(ValueType) : typeof(object))) //есть свой ToString
 				{
 					var val = pi1.GetValue(vr.CheckedValue, null);
-					return val.ToString();
+					return val?.ToString() ?? string.Empty;
 				}
 			}
 
