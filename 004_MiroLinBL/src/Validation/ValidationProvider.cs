@@ -96,8 +96,8 @@ namespace MiroLin.BL.Validation
             var baseValidatorType = typeof(BaseValidator);
 
             // Keyed by the generic argument of the descriptor's base class, so each entity type
-            // allows only one validator, or ToDictionary throws. A descriptor whose base class is
-            // not generic makes GenericTypeArguments[0] throw.
+            // allows only one validator, or ToDictionary throws. The entity type comes from the
+            // BaseEntityValidatorDescriptor<> found in the descriptor's type hierarchy.
             _dom = (from type in Assembly.GetExecutingAssembly().GetTypes()
                     let interfaceTypes = type.GetInterfaces()
                     where (from it in interfaceTypes
@@ -111,7 +111,7 @@ namespace MiroLin.BL.Validation
                         && type.BaseType.GenericTypeArguments.Length == 1
                         && typeof(IEntity).IsAssignableFrom(type.BaseType.GenericTypeArguments[0])
                     select type)
-                .Select(Activator.CreateInstance).Cast<BaseValidator>().ToDictionary(x => x.Descriptor.GetType().BaseType.GenericTypeArguments[0]);
+                .Select(Activator.CreateInstance).Cast<BaseValidator>().ToDictionary(x => GetDescriptorEntityType(x.Descriptor.GetType()));
 
             // Each candidate type is created once in the filter and again in the Select, so it
             // needs a public parameterless constructor. Only validators whose descriptor is
@@ -125,6 +125,14 @@ namespace MiroLin.BL.Validation
                     .Select(x=> Activator.CreateInstance(x)).Cast<BaseValidator>()
                     .GroupBy(x=> x.Descriptor).Select(g => g.First())
                     .ToDictionary(x => x.Descriptor.Key);
+        }
+
+        private static Type GetDescriptorEntityType(Type descriptorType)
+        {
+            var t = descriptorType;
+            while (t != null && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(BaseEntityValidatorDescriptor<>)))
+                t = t.BaseType;
+            return t.GenericTypeArguments[0];
         }
 
         /// <summary>
