@@ -83,10 +83,10 @@ namespace MiroLin.BL
         private static string GetValidationMessage(InterpolationInfo info)
         {
             var message = info.Message;
-            // A message counts as a resource key if it starts with "{" or ends with "}". With
-            // either brace the outer characters are stripped, for example "{validator.notnull}"
+            // A message counts as a resource key if it starts with "{" and ends with "}". With
+            // both braces the outer characters are stripped, for example "{validator.notnull}"
             // gives "notnull".
-            if (message.StartsWith("{", StringComparison.InvariantCulture) ||
+            if (message.Length >= 2 && message.StartsWith("{", StringComparison.InvariantCulture) &&
                 message.EndsWith("}", StringComparison.InvariantCulture)) {
                 var localizers = IocContainer.GetAll<IValidationMessageLocalizer>();
                 var resource = message.Substring(1, message.Length - 2).Replace("validator.", string.Empty);
