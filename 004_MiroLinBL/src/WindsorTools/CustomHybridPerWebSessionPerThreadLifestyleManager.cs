@@ -1,3 +1,4 @@
+using System;
 using Microsoft.AspNetCore.Http;
 
 namespace MiroLin.BL.WindsorTools
@@ -16,7 +17,15 @@ namespace MiroLin.BL.WindsorTools
 			get
 			{
 				var ctx = _lifestyle1.ContextProvider();
-				return ctx?.Session != null;
+				// Session throws where no session middleware ran (NextHttpContext has no Features to ask).
+				try
+				{
+					return ctx?.Session != null;
+				}
+				catch (InvalidOperationException)
+				{
+					return false;
+				}
 			}
 		}
 
