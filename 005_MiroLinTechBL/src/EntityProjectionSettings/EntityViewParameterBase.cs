@@ -73,7 +73,6 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
                                                             columnsFunctionDefinition.ValueParser);
 
             foreach (var functionExpressionArgument in columnFunction.Arguments
-                                                                .Where(a => !this.ColumnExpression.Arguments.Any(q => q.Value == a.Value))
                                                                 .Select(a => a.Value))
                 ColumnExpression.AddFieldExpressionArgument(functionExpressionArgument);
 
