@@ -88,7 +88,7 @@ namespace MiroLin.Tech.BL.ExportExport
             // The deserialized endpoint is replaced by the stored entity with the same Id. Any
             // resolved type other than ExportFolder is loaded as OutgoingMail; if the type name
             // does not resolve, the deserialized object is kept.
-            var endpage = Type.GetType(parameters.Endpoint.ToString());
+            var endpage = parameters.Endpoint == null ? null : Type.GetType(parameters.Endpoint.ToString());
 
             if (endpage != null)
             {
@@ -193,7 +193,7 @@ namespace MiroLin.Tech.BL.ExportExport
                 do
                 {
                     suggestedFileName = $"{(IocContainer.Get<ExportByFilterPrefixSetting>().Value == string.Empty ? string.Empty : IocContainer.Get<ExportByFilterPrefixSetting>().Value + "_")}{parameters.Structure.Code}_{filter?.Code ?? "DEFAULT"}_{unique++}.{(parameters.Endpoint is ExportFolder endpointFolder && endpointFolder.Compress ? "zip" : "txt")}";
-                } while (File.Exists(suggestedFileName));
+                } while (parameters.Endpoint is ExportFolder existingFolder && File.Exists(Path.Combine(existingFolder.Path, suggestedFileName)));
 
                 
                 // The lock key is structure code plus filter id, so two runs of the same pair are
@@ -210,8 +210,9 @@ namespace MiroLin.Tech.BL.ExportExport
                             // declaration order, so compressed data is flushed before the file
                             // closes.
                             using var outputStream = File.OpenWrite(targetPath);
-                            using var gzipStream = new GZipStream(outputStream, CompressionMode.Compress);
-                            gzipStream.Write(data2, 0, data2.Length);
+                            using var archive = new ZipArchive(outputStream, ZipArchiveMode.Create);
+                            using var entryStream = archive.CreateEntry(Path.ChangeExtension(suggestedFileName, "txt")).Open();
+                            entryStream.Write(data2, 0, data2.Length);
                         }
                         else
                         {
