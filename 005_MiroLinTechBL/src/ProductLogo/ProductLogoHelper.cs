@@ -9,6 +9,7 @@ namespace MiroLin.Tech.BL.ProductLogo
     public static partial class ProductLogoHelper
     {
         private static AttachedFileStore _logoFs;
+        private static int _logoGen;
 
         public static AttachedFileStore GetProductLogo()
         {
@@ -17,6 +18,9 @@ namespace MiroLin.Tech.BL.ProductLogo
             AttachedFileStore f = _logoFs;
             if (f != null)
                 return f;
+            int gen;
+            lock (_lck)
+                gen = _logoGen;
             IRepository<AttachedFileStore, long> af = IocContainer.Get<IRepository<AttachedFileStore, long>>();
             f = af.Queryable.FirstOrDefault(a => a.Role != null && a.Role.Code == "PRODUCT_LOGO");
             // The default logo is used only when no custom logo exists.
@@ -26,7 +30,7 @@ namespace MiroLin.Tech.BL.ProductLogo
             {
                 // Keep whichever logo was cached first. A null result is never cached, so when no
                 // logo exists every call queries again.
-                if (_logoFs == null)
+                if (_logoFs == null && gen == _logoGen)
                     _logoFs = f;
             }
             return f;
@@ -59,7 +63,11 @@ namespace MiroLin.Tech.BL.ProductLogo
                     {
                         // Clearing the cache makes the next GetProductLogo query again, so the new
                         // or removed logo is picked up.
-                        _logoFs = null;
+                        lock (_lck)
+                        {
+                            _logoFs = null;
+                            _logoGen++;
+                        }
                     }
                 }
             }
