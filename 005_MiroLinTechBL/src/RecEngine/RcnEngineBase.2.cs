@@ -303,18 +303,18 @@ namespace MiroLin.Tech.BL.RecEngine
             string sqlAlterRes2 = "/*-NO_IN_REPLACE-*/ ALTER TABLE " + currentResultsTableName + "_e1 ADD RESID BIGINT";
             // Copies the parent RESID onto every _e1 row with the same ID, so the link rows point
             // to their result. This must follow the RESID fill on the results table.
-            string sqlUpdateRes2 = "/*-NO_IN_REPLACE-*/ UPDATE #res_e1 SET RESID = (SELECT RESID FROM #res RES WHERE RES.ID = #res_e1.ID)";
+            string sqlUpdateRes2 = "/*-NO_IN_REPLACE-*/ UPDATE " + currentResultsTableName + "_e1 SET RESID = (SELECT RESID FROM " + currentResultsTableName + " RES WHERE RES.ID = " + currentResultsTableName + "_e1.ID)";
 
             string sqlAlterRes21 = "/*-NO_IN_REPLACE-*/ ALTER TABLE " + currentResultsTableName + "_e1 ADD RES1ID BIGINT";
             // RES1ID becomes the primary key of each first-side link row. It is separate from
             // RESID because one result can have many links.
-            string sqlUpdateRes21 = "/*-NO_IN_REPLACE-*/ UPDATE #res_e1 SET RES1ID = dbo.IDGnr(NEXT VALUE FOR dbo.IdGen)";
+            string sqlUpdateRes21 = "/*-NO_IN_REPLACE-*/ UPDATE " + currentResultsTableName + "_e1 SET RES1ID = dbo.IDGnr(NEXT VALUE FOR dbo.IdGen)";
 
             string sqlAlterRes3 = "/*-NO_IN_REPLACE-*/  ALTER TABLE " + currentResultsTableName + "_e2 ADD RESID BIGINT";
-            string sqlUpdateRes3 = "/*-NO_IN_REPLACE-*/ UPDATE #res_e2 SET RESID = (SELECT RESID FROM #res RES WHERE RES.ID = #res_e2.ID)";
+            string sqlUpdateRes3 = "/*-NO_IN_REPLACE-*/ UPDATE " + currentResultsTableName + "_e2 SET RESID = (SELECT RESID FROM " + currentResultsTableName + " RES WHERE RES.ID = " + currentResultsTableName + "_e2.ID)";
 
             string sqlAlterRes31 = "/*-NO_IN_REPLACE-*/  ALTER TABLE " + currentResultsTableName + "_e2 ADD RES2ID BIGINT";
-            string sqlUpdateRes31 = "/*-NO_IN_REPLACE-*/ UPDATE #res_e2 SET RES2ID = dbo.IDGnr(NEXT VALUE FOR dbo.IdGen)";
+            string sqlUpdateRes31 = "/*-NO_IN_REPLACE-*/ UPDATE " + currentResultsTableName + "_e2 SET RES2ID = dbo.IDGnr(NEXT VALUE FOR dbo.IdGen)";
 
             // The {InsertFieldsList}, {SelectFieldsList} and {ReconciliationDate} placeholders are
             // filled by TuneInsertMainResultSql. Every row starts at VER 1 with ISMANUAL 0 and
