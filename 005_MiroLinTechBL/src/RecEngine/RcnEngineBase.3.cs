@@ -209,10 +209,6 @@ WHERE RUNID = {4} AND RUL_ID IN (SELECT RUL_ID FROM {1})",
                 // The getter is read only for its side effect. The value is discarded before
                 // SaveUDFs runs.
                 _ = entWithExt.UDFs;
-                if (entWithExt.Entity.Id.ToString().EndsWith("99"))
-                {
-                    entWithExt.InitUDFsForNewEntity();
-                }
                 entWithExt.SaveUDFs(false, repo);
             }
         }
