@@ -32,7 +32,7 @@ namespace MiroLin.Tech.BL.RecEngine {
         /// IMapperHelper must be registered before this is called.
         /// </summary>
         public RcnRuleFunc CreateClone() {
-            var clone = new RcnRuleFunc();
+            var clone = new RcnRuleFunc(LocalizationKey);
             IocContainer.Get<IMapperHelper>().GlobalMapper.Map(this, clone);
             return clone;
         }
