@@ -118,7 +118,7 @@ namespace MiroLin.Tech.BL.RecEngine
                         new RcnRuleFuncParam(string.Empty){PType = RcnRuleFuncParamType.PropPath, Type = typeof(decimal)}
                     },
                     SQLPattern = "ABS( %P0 )",
-                    DetectRegEx = @"(?'F'ABS) *\( *(?'P0'[^(,|/(|/)).]+) *\)",
+                    DetectRegEx = @"(?'F'ABS) *\( *(?'P0'[^(,|\(|\))]+) *\)",
                     FuncTypeStr = "numeric", // функционал
                     ReturnTypeStr = "propertypath" // возвращаемый тип 
                 },
