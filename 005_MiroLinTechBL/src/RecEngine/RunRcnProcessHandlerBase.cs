@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using MiroLin.BL;
 using MiroLin.Tech.BL.BatchTasks;
 using MiroLin.Tech.BL.DatabaseLock;
@@ -214,7 +215,7 @@ namespace MiroLin.Tech.BL.RecEngine
 							TemplateId = "#autorecNotificationMessage",
 							EntityId = ClassesByIdRegistry.GetIdByTypeAsGuid(re.ResultType),
 							TitleFormatKey = "RecResultDescriptionHeader",
-							TitleFormatArguments = new[] { "<span class='text-info'>" + rcnProcessParams.Description + "</span>" },
+							TitleFormatArguments = new[] { "<span class='text-info'>" + WebUtility.HtmlEncode(rcnProcessParams.Description) + "</span>" },
 							Rows = new List<NotifictionCustomRowDTO>
 							{
 								new NotifictionCustomRowDTO
