@@ -304,7 +304,7 @@ namespace MiroLin.Tech.BL.Security
                             // entity-independent.
                             var mainFuncRight = MainFunctionalRightsContainer.GetMainFuncRightFor(funcRight);
 
-                            if (mainFuncRight != null && !(bool)IsRightGranted<MainFunctionalRightsContainer>(mainFuncRight.SimpleRight.GetType(), null, strictCheck))
+                            if (mainFuncRight != null && !(bool)IsRightGranted<MainFunctionalRightsContainer>(mainFuncRight.SimpleRight.GetType(), (object)null, strictCheck))
                                 return _notGrantedRes;
                         }
 
@@ -544,7 +544,7 @@ namespace MiroLin.Tech.BL.Security
         }
 
         /// <summary>
-        /// IDs are appended without a separator, in session order; for example 12 and 3 give "123".
+        /// Each ID is appended followed by a comma, in session order; for example 12 and 3 give "12,3,".
         /// MD5 then yields 16 bytes, written as 32 lowercase hex characters.
         /// </summary>
         public string CurrentRightsSetHash
@@ -558,6 +558,7 @@ namespace MiroLin.Tech.BL.Security
                 foreach (var right in rights)
                 {
                     sb.Append(right);
+                    sb.Append(',');
                 }
 
                 inputBytes = GetBytes(PooledStringBuilder.GetStringAndRelease(sb));
