@@ -48,6 +48,7 @@ namespace MiroLin.Tech.BL.UDF {
 
             if (oriDef is null && newDef.IsRequired && UDFManager.IsScriptCode(defaultVal.ToString())) {
                 validationContext.AddInvalid($"Error when trying to store {SR.UDF} {newDef.UDFTp.Code}: Script in {SR.DefaultVal} is not allowed whith new {SR.IsRequired}.");
+                return false;
             }
 
             // Only functions with a registered validator are checked; other function names pass.
@@ -68,7 +69,8 @@ namespace MiroLin.Tech.BL.UDF {
                 var type = newDef.UDFTp.EntityType;
                 // A Reference default holds the target id as text. It is converted to the entity's
                 // id type before the lookup.
-                dynamic id = TypeDescriptor.GetConverter(MappingConvention.GetIdType(type)).ConvertFrom(defaultVal);
+                var idConverter = TypeDescriptor.GetConverter(MappingConvention.GetIdType(type));
+                dynamic id = idConverter.IsValid(defaultVal) ? idConverter.ConvertFrom(defaultVal) : null;
                 if (id == null || RepositoryHelper.Get(type, id) == null) {
                     validationContext.AddInvalid($"Error when trying to store {SR.UDF} {newDef.UDFTp.Code}: {SR.DefaultVal} is not correct, it must be reference to existing entity.");
                     return false;
