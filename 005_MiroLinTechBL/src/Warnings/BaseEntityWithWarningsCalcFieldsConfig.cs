@@ -70,7 +70,7 @@ namespace MiroLin.Tech.BL.Warnings
             {
                 // trn holds the endPropExpr values in order: trn[0] is Id, and trn[1] is
                 // HasWarnings when present.
-                if (trn.Length <= 2 || !(bool) trn[1])
+                if (trn.Length < 2 || !(bool) trn[1])
                 {
                     return string.Empty;
                 }
