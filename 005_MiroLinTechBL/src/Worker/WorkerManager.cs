@@ -143,6 +143,18 @@ namespace MiroLin.Tech.BL.Worker
                     }
                     else
                     {
+                        try
+                        {
+                            p.Kill();
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            // The process has already exited.
+                        }
+
+                        // Waits until the asynchronous output events have finished before the
+                        // buffers are used.
+                        p.WaitForExit();
                         errorSb.Append("Process ").Append(workerName).Append(" is running longer than ").Append(n).AppendLine(" minute(s)");     
                     }
 
