@@ -262,7 +262,8 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
         // An explicit actionId selects that row, for example a delegate row. Otherwise the user's
         // own pending action is used.
         var action = (actionId != 0
-                         ? step?.UsersActions.FirstOrDefault(x => x.Id == actionId)
+                         ? step?.UsersActions.FirstOrDefault(x => x.Id == actionId && x.User.Id == user.Id &&
+                                                                  x.Action == StepUserAction.None)
                          : null)
                      ?? step?.GetActiveActionByUser(user);
 
@@ -684,9 +685,12 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
         if (entity == null) throw new ArgumentNullException("entity");
 
         // The ticket's shadow copy is deleted before the ticket itself.
-        var repo = GetEntityRepository(entity);
-        var shadowCopy = GetShadowCopy(entity, repo);
-        repo.Delete(shadowCopy);
+        if (!string.IsNullOrEmpty(entity.ShadowCopyId))
+        {
+            var repo = GetEntityRepository(entity);
+            var shadowCopy = GetShadowCopy(entity, repo);
+            repo.Delete(shadowCopy);
+        }
         base.DoDelete(entity);
     }
 
