@@ -150,7 +150,10 @@ namespace MiroLin.Web.ActionFilters
 			{
 				_log = LogTools.GetLogger(typeof(LogActionFilterAttribute));
 			}
-			_log.Debug( msg );
+			if( writeLog == null || (bool)writeLog )
+			{
+				_log.Debug( msg );
+			}
 		}
 	}
 }
