@@ -1353,12 +1353,13 @@ namespace MiroLin.Web.Binders
 			string subIndexKey = CreateSubPropertyName(bindingContext.ModelName, "index");
 
 			var vl = bindingContext.ValueProvider.GetValue(subIndexKey);
-			// A posted "index" field that does not convert to a string array switches to non-stop
-			// mode with null candidates. The caller then enumerates null.
-			if (vl != null && !(vl.ConvertTo(typeof(string[])) is string[]))
+			// A posted "index" field that converts to a string array switches to non-stop
+			// mode with those values as candidates.
+			var explicitIndexes = vl?.ConvertTo(typeof(string[])) as string[];
+			if (explicitIndexes != null)
 			{
 				stopOnIndexNotFound = false;
-				indexes = null;
+				indexes = explicitIndexes;
 				return;
 			}
 			stopOnIndexNotFound = true;
@@ -1428,16 +1429,16 @@ namespace MiroLin.Web.Binders
 				}
 				else
 				{
-					// Reads the key by counting only successfully bound entries. An index that is
-					// skipped or binds to null does not advance this counter, so later form
-					// indexes pair with earlier dictionary keys.
-					Type keyValue = (bindingContext.Model as IDictionary<Type, IEntityExtender>)?.ToArray()[index].Key;
+					// Reads the key by counting every posted entry, so each form row pairs with
+					// the dictionary key at the same position. Rows beyond the keys get no key.
+					var extenderPairs = (bindingContext.Model as IDictionary<Type, IEntityExtender>)?.ToArray();
+					Type keyValue = extenderPairs != null && index < extenderPairs.Length ? extenderPairs[index].Key : null;
+					index++;
 					if (keyValue != null)
 					{
-						// Compares interfaces for equality with the open generic definition. A
-						// closed IViewModel<T> is never equal to it, so the key is only replaced
-						// when the type lists the open interface itself.
-						var impls = Array.Find(keyValue.GetInterfaces(), i => i == typeof(IViewModel<>));
+						// Finds the closed IViewModel<T> interface by its generic definition and
+						// replaces the key with its business type.
+						var impls = Array.Find(keyValue.GetInterfaces(), i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IViewModel<>));
 						if (impls != null)
 							keyValue = impls.IsGenericType ? impls.GetGenericArguments()[0] : null;
 						if (keyValue != null)
@@ -1456,7 +1457,6 @@ namespace MiroLin.Web.Binders
 							{
 								var newItem = new KeyValuePair<object, object>(newValue.GetType(), newValue);
 								newContents.Add(newItem);
-								index++;
 							}
 						}
 					}
