@@ -37,8 +37,8 @@ namespace MiroLin.Web.Binders
 
             // The posted model.EntityPropertyName, when present, names the prefix of the edited
             // entity's fields; otherwise "entity" is used.
-            var keyValuePair = _valueProvider.GetKeysFromPrefix("model.EntityPropertyName").FirstOrDefault();
-            var entityPrefix = keyValuePair.Value ?? "entity";
+            var keyValuePair = _valueProvider.GetValue("model.EntityPropertyName");
+            var entityPrefix = keyValuePair?.AttemptedValue ?? "entity";
 
             var keysWithBase = _valueProvider.GetKeysFromPrefix(entityPrefix);
             var updatedproperties = GetChangedProperties(keysWithBase, keysWithBase.Values.Where(p => p.EndsWith(IS_CHANGED_SUFFIX, StringComparison.InvariantCulture)).AsReadOnlyCollection());
