@@ -8,6 +8,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -171,7 +172,7 @@ namespace MiroLin.Web.Binders
 
                 // Only UDFs already on the owner are updated; posted definitions it lacks are
                 // ignored.
-                var udfWithSameIdAsEntity = existingUDFs.Find(udf => ((Entity<int>)udf.Def).Id == defIdValue);
+                var udfWithSameIdAsEntity = existingUDFs?.Find(udf => ((Entity<int>)udf.Def).Id == defIdValue);
                 if (udfWithSameIdAsEntity == null)
                 {
                     continue;
@@ -196,9 +197,21 @@ namespace MiroLin.Web.Binders
                 if (udfDef.UDFTp.DType == UDFDataType.DateTime)
                 {
                     var typeDateTime = valueObj?.ToString();
-                    // Dates use the user's short date format; an empty optional date becomes null,
-                    // while a required one is always parsed.
-                    entity.Value = (udfDef.IsRequired || !string.IsNullOrWhiteSpace(typeDateTime)) ? (DateTime?)DateTime.ParseExact(typeDateTime, UserCultureLocalizationHelper.ShortDateFormat, null) : default;
+                    // Dates use the user's short date format; an empty date becomes null, and a value
+                    // in another format becomes null and is refused with the program's message.
+                    DateTime? dateValue = null;
+                    if (!string.IsNullOrWhiteSpace(typeDateTime))
+                    {
+                        if (DateTime.TryParseExact(typeDateTime, UserCultureLocalizationHelper.ShortDateFormat, null, DateTimeStyles.None, out var parsedDate))
+                        {
+                            dateValue = parsedDate;
+                        }
+                        else
+                        {
+                            bindingContext.ModelState.AddModelError(BaseConfigurableModelBinder.CreateSubPropertyName(prefix, valueKey), SR.IncorrectDataFormat);
+                        }
+                    }
+                    entity.Value = dateValue;
                 }
                 else
                 {
