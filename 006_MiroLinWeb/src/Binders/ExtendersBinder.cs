@@ -150,8 +150,8 @@ namespace MiroLin.Web.Binders
 
         private static bool TryGetExtenderType(KeyValuePair<Type, IEntityExtender>[] extValuePairsArray, int index, out Type extenderType)
         {
-            // Past the end of the array the indexer throws rather than yielding null.
-            extenderType = extValuePairsArray?[index].Key;
+            // Past the end of the array no extender type is yielded.
+            extenderType = extValuePairsArray != null && index < extValuePairsArray.Length ? extValuePairsArray[index].Key : null;
             return extenderType != null;
         }
     }
