@@ -83,6 +83,9 @@ namespace MiroLin.Web.Binders
         {
             foreach (var i in typeInfo.PropertyDescDic)
             {
+                if (i.Value == null)
+                    continue;
+
                 BaseBindProperty.Invoke(controllerContext, bindingContext, i.Value);
             }
         }
@@ -127,7 +130,7 @@ namespace MiroLin.Web.Binders
             var shortPropDescriptor = mtdPropDescriptors.Find(shortPropertyName, true);
 
             // When the name without its suffix is not a property either, null is stored and later
-            // handed to BaseBindProperty.
+            // skipped when binding.
             if (shortPropDescriptor == null)
                 return null;
 
