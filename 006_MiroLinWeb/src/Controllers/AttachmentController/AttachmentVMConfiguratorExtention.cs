@@ -28,7 +28,7 @@ namespace MiroLin.Web.Controllers.AttachmentController
 		{
 			if (vmConfigurator == null) throw new ArgumentNullException("vmConfigurator");
 
-			var attachmentsGroup = new PropertyGroup(!hideAttachmentPanel && groupTitle == null ? () => SR.Attachments : (Func<string>)null,
+			var attachmentsGroup = new PropertyGroup(!hideAttachmentPanel ? (groupTitle == null ? () => SR.Attachments : (Func<string>)(() => groupTitle)) : null,
 				new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()),
 				hideAttachmentPanel ? string.Empty : null, true, true);
 
@@ -76,7 +76,7 @@ namespace MiroLin.Web.Controllers.AttachmentController
 			where TId : IEquatable<TId>
 			where TItemType : class, IEntityWithAttachment<AttachedFileStore>, IChildEntity<T, TId>
 		{
-			var collPmd = vmConfigurator.ConfigureAttachment(propertyExpression, i, false, groupTitle);
+			var collPmd = vmConfigurator.ConfigureAttachment(propertyExpression, i, hideAttachmentPanel, groupTitle);
 
 			if (ChildEntityHelper.IsChildEntity(typeof(TItemType)))
 				vmConfigurator.DefineChildItem<TItemType, T>(propertyExpression, t => t.Owner)
