@@ -91,9 +91,19 @@ namespace MiroLin.Web.Controllers.AttachmentController
             }
 
             var blob = new byte[file.ContentLength];
-            // A single Read may return fewer bytes than asked for; its return value is not
-            // checked, so the buffer may be only partly filled.
-            file.InputStream.Read(blob, 0, file.ContentLength);
+            // A single Read may return fewer bytes than asked for, so reading repeats until the
+            // buffer is full or the stream ends.
+            var offset = 0;
+            while (offset < blob.Length)
+            {
+                var read = file.InputStream.Read(blob, offset, blob.Length - offset);
+                if (read <= 0)
+                {
+                    break;
+                }
+
+                offset += read;
+            }
 
             // Обновляем запись файла
             fileStore.Name = Path.GetFileName(file.FileName);
