@@ -224,7 +224,7 @@ namespace MiroLin.Web.Controllers.BaseController
             }
 
             // если url для редиректа еще не содержит параметра >> historyRet <<  и есть сохраненный history - добавляем его, тогда будет работать навигация по вложенным окнам диалогов (из диалога выбора строки вызывается еще окно диалога (м.б. это паттерн при работе с документами - выбрали представительство в первом диалоге, контактное лицо - во втором)
-            return url.IndexOf(HISTORY_PARAM_NAME, StringComparison.InvariantCulture) <= 0
+            return url != null && url.IndexOf(HISTORY_PARAM_NAME, StringComparison.InvariantCulture) <= 0
                    ? GetUrlWithHistoryParam(url, navHistory)
                    : url;
         }
