@@ -72,7 +72,7 @@ namespace MiroLin.Web.Controllers.HandlerController
             return BaseGetEntityPropertiesTree(request, includeLookups ? TreeType.ImportWithLookups : TreeType.Import, typeId, id, selectedNodes, showRequired, expandAll);
         }
 
-        private static JsonResult BaseGetEntityPropertiesTree(DataSourceRequest request, TreeType category,
+        private JsonResult BaseGetEntityPropertiesTree(DataSourceRequest request, TreeType category,
             Guid typeId, string id, string[] selectedNodes, bool showRequired, bool expandAll = false)
         {
             Type type = ClassesByIdRegistry.GetTypeById(typeId);
