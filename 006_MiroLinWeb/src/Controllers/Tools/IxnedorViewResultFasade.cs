@@ -60,6 +60,9 @@ namespace MiroLin.Web.Controllers.Tools {
 		}
 
 		ViewEngineResult LocalFindView(ControllerContext context) {
+			if (String.IsNullOrEmpty(ViewName)) {
+				ViewName = context.RouteData.GetRequiredString("action");
+			}
 			ViewEngineResult viewEngineResult = ViewModelRenderingHelper.FindView(ViewEngineCollection.FindView(context, ViewName, MasterName), this.ViewName, "View [" + (ViewName == null ? "Empty" : ViewName) + "] with master [" + MasterName + "] Not Found");
 			return viewEngineResult;
 		}
