@@ -159,10 +159,10 @@ namespace MiroLin.Web.Extenders
 			{
 				return html;
 			}
-			// The value runs to the next double quote searched from one past the value start, so
-			// an empty value ("") takes its end from a later quote.
+			// The value runs to the next double quote searched from the value start, so
+			// an empty value ("") has length zero.
 			var oldValue = html.Substring(valueStartIndex,
-										  html.IndexOf("\"", valueStartIndex + 1, StringComparison.InvariantCulture) - valueStartIndex);
+										  html.IndexOf("\"", valueStartIndex, StringComparison.InvariantCulture) - valueStartIndex);
 			html = html.Substring(0, valueStartIndex) + newValue + html.Substring(valueStartIndex + oldValue.Length);
 			// The search resumes from the start of the value just written, so each recursion
 			// consumes one occurrence; a newValue containing the search pattern would be matched
