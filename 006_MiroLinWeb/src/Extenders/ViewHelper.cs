@@ -234,11 +234,10 @@ namespace MiroLin.Web.Extenders
 			// The shallowest collected level supplies the tags treated as default, which
 			// GetOptionalValidationTuple excludes from every deeper level.
 			var toEx = fieldTypes[fieldTypes.Count - 1];
-			// With only one collected level there is nothing to diff, so the tuple stays default
-			// and both of its strings are null.
+			// With only one collected level there is nothing to diff, so both arrays stay empty.
 			var warningsTags = hasNonDefaultWarning && fieldTypes.Count > 1
 				? GetOptionalValidationTuple(fieldTypes, errorList, toEx)
-				: default;
+				: (MessageList: "[]", TypeList: "[]");
 
 			var valMessages = GetWarningsText(errorList, "Warnings");
 			var ignoreMessage = hasWarnings ? SR.OptionalValidationIgnore : string.Empty;
@@ -283,7 +282,7 @@ namespace MiroLin.Web.Extenders
 			// Backslashes are doubled because the JSON is then placed inside a single-quoted
 			// JavaScript literal. For example, a JSON \" becomes \\" so the client still parses
 			// \".
-			var jsErrs = modelState.ToJson(maxDepth: 10).Replace(@"\", @"\\");
+			var jsErrs = modelState.ToJson(maxDepth: 10).Replace(@"\", @"\\").Replace("'", @"\'");
 			if (string.IsNullOrWhiteSpace(jsErrs))
 				return;
 
@@ -946,7 +945,7 @@ namespace MiroLin.Web.Extenders
 			bool isExpanded = selectedItems == null || IsChildExpanded(entityPropertiesTree[nodePath], selectedItems);
 			treeStringBuilder.Append(" data-expanded='").Append(
 				isExpanded.ToStringInvariant().ToLowerInvariant()).Append('\'');
-			treeStringBuilder.Append(" data-fullname='").Append(nodeName).Append('\'');
+			treeStringBuilder.Append(" data-fullname='").Append(System.Web.HttpUtility.HtmlEncode(nodeName)).Append('\'');
 			treeStringBuilder.Append(" data-value='").Append(id).Append('\'');
 			var multilingValuesHtml = string.Empty;
 			if (relationType == EntityTreeItemRelationType.PropertyFunc)
@@ -980,10 +979,10 @@ namespace MiroLin.Web.Extenders
 					else
 					{
 						bool isSelected = selectedItems?.Contains(currentItem.Value) ?? false;
-						// This span is left unclosed in the emitted markup, unlike the span for
+						// This span is closed in the emitted markup, like the span for
 						// property-function nodes.
 						string checkboxHtml = useCheckboxes
-							? "<span class='k-checkbox checkbox' role='presentation'><input type='checkbox' class='columnCheckbox' " + (isSelected ? "checked" : string.Empty) + "><span class='custom-checkmark'></span>"
+							? "<span class='k-checkbox checkbox' role='presentation'><input type='checkbox' class='columnCheckbox' " + (isSelected ? "checked" : string.Empty) + "><span class='custom-checkmark'></span></span>"
 							: string.Empty;
 						var type = currentItem.Type;
 						string filterType = type != null
@@ -1146,7 +1145,7 @@ namespace MiroLin.Web.Extenders
 							// duplicates are skipped.
 							if (!dicValidationAttr.ContainsKey(validationTypeAttributeId))
 							{
-								dicValidationAttr.Add(validationTypeAttributeId, rule.ErrorMessage);
+								dicValidationAttr.Add(validationTypeAttributeId, helper.GetCorrectAttributeValue(rule.ErrorMessage));
 							}
 
 							foreach (var param in rule.ValidationParameters)
@@ -1234,7 +1233,7 @@ namespace MiroLin.Web.Extenders
 				throw new ArgumentNullException(nameof(helper));
 
 			var viewData = new ViewDataDictionary(helper.ViewData);
-			viewData.Add("ModelMetadata", metadata);
+			viewData["ModelMetadata"] = metadata;
 
 			return viewData;
 		}
