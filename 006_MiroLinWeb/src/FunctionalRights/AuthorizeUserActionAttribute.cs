@@ -10,12 +10,11 @@ namespace MiroLin.Web.FunctionalRights
 	public sealed class AuthorizeUserActionAttribute : AuthorizeAttribute
 	{  
 		/// <summary>
-		/// Always true, so the framework calls HandleUnauthorizedRequest only when its own logic
-		/// decides to.
+		/// Defers to the base check of Users and Roles, so HandleUnauthorizedRequest runs when it fails.
 		/// </summary>
 		protected override bool AuthorizeCore(System.Web.HttpContextBase httpContext)
 		{
-			return true;
+			return base.AuthorizeCore(httpContext);
 		}
         
 		/// <summary>
