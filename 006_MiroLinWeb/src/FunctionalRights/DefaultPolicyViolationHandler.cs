@@ -27,7 +27,9 @@ namespace MiroLin.Web.FunctionalRights
         public ActionResult Handle(PolicyViolationException exception)
         {
             //console вызов метода делается при перезагрузке сайта - нет контекста
-            var isExistContext = HttpContext.Current.User.Identity.IsAuthenticated && !HttpContext.Current.Session.IsNewSession;
+            var current = HttpContext.Current;
+            var isExistContext = current != null && current.User != null && current.User.Identity.IsAuthenticated
+                && current.Session != null && !current.Session.IsNewSession;
             // With no signed-in user or with a fresh session, a 401 result is returned instead of
             // the view.
             return isExistContext ? Handle((Exception)exception) : (ActionResult)new HttpUnauthorizedResult();
