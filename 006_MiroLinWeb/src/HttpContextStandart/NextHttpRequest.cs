@@ -54,7 +54,7 @@ namespace MiroLin.Web.HttpContextStandart
 			var dictionaryResult = new Dictionary<string, StringValues>();
 			if (requestHeaders == null) return dictionaryResult;
 			foreach (var key in requestHeaders.AllKeys)
-				dictionaryResult.Add(key, new StringValues(requestHeaders[key].Split(';')));
+				dictionaryResult.Add(key, new StringValues(requestHeaders[key]));
 			return dictionaryResult;
 		}
 
