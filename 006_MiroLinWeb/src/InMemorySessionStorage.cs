@@ -175,8 +175,12 @@ namespace MiroLin.Web
 
         public IEnumerator GetEnumerator()
         {
-           // Enumerates all sessions in the cache, not only the current one.
-           return _allSessionsData.GetEnumerator();
+           // Enumerates only the current session's entries. A missing session yields nothing and is not created.
+           if (!_allSessionsData.TryGetValue(_currentSessionId, out ConcurrentDictionary<string, object> ses))
+           {
+               return new Dictionary<string, object>().GetEnumerator();
+           }
+           return ses.GetEnumerator();
 		}
 
         private void ReadWriteCheck()
