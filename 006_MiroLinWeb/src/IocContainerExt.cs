@@ -72,8 +72,8 @@ namespace MiroLin.Web
 		public static bool TryGetViewModelForType(Type extType, out IViewModel extVM)
 		{
 			extVM = null;
-			// Every resolved instance is released in finally, including the one returned. The
-			// caller gets an object the container has already released.
+			// Every resolved instance except the one returned is released in finally. The
+			// caller gets the chosen default instance unreleased.
 			foreach (object vmInst in IocContainer.GetAll(typeof (IViewModel<>).MakeGenericType(extType)))
 				try {
 
@@ -87,8 +87,9 @@ namespace MiroLin.Web
 				}
 				finally {
 
-					// Runs on break as well, so the chosen default instance is released too.
-					IocContainer.Release(vmInst);
+					// Runs on break as well, but the chosen default instance is kept.
+					if (!ReferenceEquals(vmInst, extVM))
+						IocContainer.Release(vmInst);
 				}
 
 			return extVM != null;
