@@ -138,7 +138,15 @@ namespace MiroLin.Web.Logging
             var partialViewResult = filterContext.Result as IxnedorPartialViewResultFasade;
             if (partialViewResult != null)
             {
-                model = "Model: " + JSON.SerializeObject(partialViewResult.Model, jsonSerializerSettings);
+                try
+                {
+                    model = "Model: " + JSON.SerializeObject(partialViewResult.Model, jsonSerializerSettings);
+                }
+                catch (Exception e)
+                {
+                    model = "Model: Serialization Error: " + e.Message;
+                }
+
                 viewName = partialViewResult.ViewName;
             }
 
