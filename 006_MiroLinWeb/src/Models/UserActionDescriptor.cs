@@ -304,6 +304,7 @@ namespace MiroLin.Web.Models
             var getDialogText = this.getDialogText;
             var getDisplayText = this.getDisplayText;
             var getTitleText = this.getTitleText;
+            var getGroupName = this.getGroupName;
 
             var result = mapper.Map<UserActionDescriptor>(this);
 
@@ -312,6 +313,7 @@ namespace MiroLin.Web.Models
             result.SetDialogText(getDialogText);
             result.SetDisplayText(getDisplayText);
             result.SetTitleText(getTitleText);
+            result.SetGroupNameFunc(getGroupName);
             // Passes the id that is read here. Without this, an unset id would be regenerated
             // differently for the copy.
             result.SetActionHtmlId(ActionHtmlId);
