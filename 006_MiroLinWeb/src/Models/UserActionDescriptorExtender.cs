@@ -108,9 +108,9 @@ namespace MiroLin.Web.Models
             // The button list is created on first use.
             desc.DialogButtons = desc.DialogButtons ?? new List<ClientDialogButton>();
             var btns = desc.DialogButtons;
-            // Buttons are deduplicated by caption, case-insensitively; captionFunc is invoked
-            // here, so a null captionFunc throws despite the later null check.
-            if (btns.Any(btn => string.Equals(btn.Caption, captionFunc(), StringComparison.InvariantCultureIgnoreCase)))
+            // Buttons are deduplicated by caption, case-insensitively; a button without a
+            // caption function is not compared.
+            if (captionFunc != null && btns.Any(btn => string.Equals(btn.Caption, captionFunc(), StringComparison.InvariantCultureIgnoreCase)))
                 return desc;
             var newBtn = new ClientDialogButton
             {
