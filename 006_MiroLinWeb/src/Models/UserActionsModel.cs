@@ -269,7 +269,7 @@ namespace MiroLin.Web.Models
 
             // The Close button is added even when this call returned the action that was already
             // in the list.
-            if (setDefaultDialogButton)
+            if (setDefaultDialogButton && descriptor != null)
                 SetDefaultDialogButton(descriptor);
             return descriptor;
 
@@ -380,6 +380,7 @@ namespace MiroLin.Web.Models
             {
                 ZIndex = actionZIndex,
                 GroupZIndex = groupZIndex,
+                SubGroupZIndex = subGroupZIndex ?? groupZIndex,
                 SelectionType = selectionType,
                 ButtonType = btnType,
                 Placement = ActionPlacement.InSubMenu,
