@@ -223,8 +223,8 @@ namespace MiroLin.Web.Models
             }
 
             // True when no registered action has this client function; a duplicate is not added,
-            // yet the new unregistered descriptor is still returned, so settings chained on it do
-            // not reach the list.
+            // and the already registered descriptor is returned instead, so settings chained on it
+            // reach the list.
             var foundByFuncAction = UserActionsList.All(a => string.CompareOrdinal(a.ClientFunction, clientFunction) != 0);
 
             if (foundByFuncAction)
@@ -232,7 +232,9 @@ namespace MiroLin.Web.Models
                 UserActionsList.Add(newActionDescr);
             }
 
-            return newActionDescr;
+            return foundByFuncAction
+                ? newActionDescr
+                : UserActionsList.First(a => string.CompareOrdinal(a.ClientFunction, clientFunction) == 0);
         }
 
         /// <summary>
@@ -341,7 +343,8 @@ namespace MiroLin.Web.Models
         public bool TryGetPrimaryCardButtons(int? actionsAvailability, out IList<UserActionDescriptor> actions)
         {
             actions = UserActionsList
-                .Where(a => (a.AvailabilityMode & actionsAvailability.Value) == actionsAvailability.Value &&
+                .Where(a => actionsAvailability.HasValue &&
+                            (a.AvailabilityMode & actionsAvailability.Value) == actionsAvailability.Value &&
                             a.IsPrimaryCardButton).ToList();
             if (actions.Count > 0)
             {
