@@ -18,7 +18,7 @@ namespace MiroLin.Web.Modularity
 				throw new ArgumentNullException(nameof(values));
 			}
 			// Lower-cased first, so "Menu-Filter-x" also matches.
-			var value = values[parameterName].ToString().ToLowerInvariant();
+			var value = (values[parameterName]?.ToString() ?? string.Empty).ToLowerInvariant();
 			return string.IsNullOrEmpty(value) || value.StartsWith(FilterPrefix, StringComparison.InvariantCulture);
 		}
 	}
