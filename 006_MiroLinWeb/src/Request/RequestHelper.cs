@@ -48,8 +48,8 @@ namespace MiroLin.Web.Request
             var methods = controllerType.GetMethods();
             foreach (var method in methods)
             {
-                // Names are compared ordinally, so the match is case-sensitive.
-                if (string.CompareOrdinal(method.Name, methodName) != 0)
+                // Names are compared ordinally, ignoring case as action routing does.
+                if (!string.Equals(method.Name, methodName, StringComparison.OrdinalIgnoreCase))
                 {
                     continue;
                 }
@@ -84,11 +84,13 @@ namespace MiroLin.Web.Request
                 throw new ArgumentNullException(nameof(controllerContext));
             }
 
-            // The unvalidated branch returns only the query string. The validated branch returns
-            // Params, which also holds form, cookie and server values.
+            // The unvalidated branch returns query string and form values. The validated branch returns
+            // Params, which also holds cookie and server values.
             if (IsRequestWoValidation(controllerContext.RequestContext, controllerContext.Controller.GetType(), methodName))
             {
-                return request.Unvalidated.QueryString;
+                var values = new NameValueCollection(request.Unvalidated.QueryString);
+                values.Add(request.Unvalidated.Form);
+                return values;
             }
 
             return request.Params;
