@@ -401,7 +401,7 @@ namespace MiroLin.Web.ViewModelConfiguration
 					{
 						ownerPropertyName = null;
 					}
-					else if (ownerPropertyName.IndexOf(PropertyNameEntity, StringComparison.Ordinal) == 0)
+					else if (ownerPropertyName.StartsWith(PropertyNameEntity + ".", StringComparison.Ordinal))
 					{
 						ownerPropertyName = ownerPropertyName.Substring(PropertyNameEntity.Length + 1);
 					}
@@ -788,7 +788,7 @@ namespace MiroLin.Web.ViewModelConfiguration
 			// "Address__City__Zip".
 			var tableFieldName = String.IsNullOrWhiteSpace(itemMetadata.OwnerPropertyName) ? itemMetadata.PropertyName : 
 				 itemMetadata.OwnerPropertyName.Replace(".","__")+"__"+itemMetadata.PropertyName;
-			tableItemMd.Add("FieldName", tableFieldName);
+			tableItemMd["FieldName"] = tableFieldName;
 			return tableMd;
 		}
 
@@ -810,7 +810,7 @@ namespace MiroLin.Web.ViewModelConfiguration
 				{
 					PropertyName = itemMetadata.PropertyName,
 					PropertyType = itemMetadata.PropertyType,
-					OwnerPropertyName = string.Join(".", tableMetadata.OwnerPropertyName, tableMetadata.PropertyName),
+					OwnerPropertyName = String.IsNullOrWhiteSpace(tableMetadata.OwnerPropertyName) ? tableMetadata.PropertyName : string.Join(".", tableMetadata.OwnerPropertyName, tableMetadata.PropertyName),
 					OwnerPropertyType = tableMetadata.PropertyType.GetGenericArguments()[0]
 				});			
 		}
