@@ -97,9 +97,8 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
 
         protected bool IsMultiColumnOrRow()
         {
-            // Base constructors always pass at least column 1, so this is true unless a count of
-            // zero or less is set.
-            return ColumnNumber > 0 || RowNumber > 0;
+            // Base constructors pass column 1 by default, which counts as a single-column layout.
+            return ColumnNumber > 1 || RowNumber > 0;
         }
 
 
@@ -297,6 +296,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                 // Обработка скрытых свойств
                 if (PropertiesLayoutBuilder.TryProcessHiddenProperty(property.Metadata, propertyFullName, out string resultAfterHidden))
                 {
+                    ClearHtmlFieldPrefix(property.Metadata);
                     htmlStringBuilder.AppendLine(resultAfterHidden);
                     continue;
                 }
