@@ -322,10 +322,9 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
 
         private static bool IsStrEndsWith(string source, string ending)
         {
-            // This looks only at the first match of ending. "Items[0]." with "]." finds index 7,
-            // and 7 + 2 = 9 equals the length, so it is true. A prefix with an earlier match, such
-            // as "a].b].", is false.
-            return source.Length == (ending.Length + source.IndexOf(ending, StringComparison.InvariantCultureIgnoreCase));
+            // True when source ends with ending, ignoring case. "Items[0]." with "]." is true, and
+            // so is a prefix with an earlier match, such as "a].b].".
+            return source.EndsWith(ending, StringComparison.InvariantCultureIgnoreCase);
         }
 
         private bool IsHasSinglePrefix()
