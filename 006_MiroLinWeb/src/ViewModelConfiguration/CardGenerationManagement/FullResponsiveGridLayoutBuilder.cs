@@ -268,7 +268,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
         protected override TagBuilder GetComplexDataRowContainerTag()
         {
             var div = new TagBuilder("div");
-            div.AddCssClass("row control-rowrow-responsive");
+            div.AddCssClass("row control-row row-responsive");
             return div;
         }
 
@@ -293,7 +293,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                 return null;
 
             var div = new TagBuilder("div");
-            div.AddCssClass("row control-rowrow-responsive");
+            div.AddCssClass("row control-row row-responsive");
 
             div.InnerHtml += simplePropertiesHtml;
             return div.ToString();
@@ -306,7 +306,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                 return null;
 
             var div = new TagBuilder("div");
-            div.AddCssClass("row control-rowrow-responsive");
+            div.AddCssClass("row control-row row-responsive");
 
             div.InnerHtml += complexPropertiesHtml;
             return div.ToString();
