@@ -453,7 +453,9 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                 if (TryGetColspanImpl(property, out colspan) && IsColspanned)
                 {
                     IsColspanned = false;
-                    return ColumnNo + colspan + 1;
+                    // The label cell and the spanned data cells take colspan + 1 cells, two to a
+                    // column, so a colspan of 3 takes a whole two-column row.
+                    return ColumnNo + (colspan + 1) / 2;
                 }
                 IsColspanned = false;
                 return ColumnNo + 1;
