@@ -307,7 +307,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
         private string GetControlId(ViewDataDictionary viewData, string controlName)
         {
             var ti = viewData.TemplateInfo;
-            var controlId = ti.GetFullHtmlFieldId(controlName);
+            var controlId = HtmlHelper.GenerateIdFromName(controlName);
             if (string.IsNullOrWhiteSpace(controlId))
             {
                 controlId = ti.GetFullHtmlFieldId(PropertyName);
