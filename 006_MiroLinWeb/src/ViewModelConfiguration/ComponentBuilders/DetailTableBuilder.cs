@@ -642,8 +642,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             sb.Append(this.CreateGridJS());
 
             // Changed rows are collected when the form raises the event named by
-            // DEF_BEFORE_SUBMIT_FUNC_NAME, just before submission.
-            sb.AppendLine("$(tabnam).parents(\"form\").on(\"" + DEF_BEFORE_SUBMIT_FUNC_NAME + "\", function() { ");
+            // BeforeSubmitFuncName, just before submission.
+            sb.AppendLine("$(tabnam).parents(\"form\").on(\"" + this.BeforeSubmitFuncName + "\", function() { ");
             sb.AppendLine(this.GetDataBinder());
             sb.AppendLine(" });");
 
@@ -1165,7 +1165,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             }
 
             foreach (var rule in ModelValidatorProviders.Providers.GetValidators(field, HtmlHelper.ViewContext)
-                .Select(v => v.GetClientValidationRules()).OfType<ModelClientValidationRule>())
+                .SelectMany(v => v.GetClientValidationRules()).OfType<ModelClientValidationRule>())
             {
                 if (!clientRules.All(r => string.CompareOrdinal(r, rule.ValidationType) == 0)
                     && FastEnum.TryParse(rule.ValidationType, out ClientValidationType enumRul))
