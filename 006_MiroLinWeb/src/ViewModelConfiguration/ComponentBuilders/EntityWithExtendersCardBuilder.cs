@@ -208,7 +208,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
 			var extenders = GetExtenders();
 			// Keys that are not Type are skipped, and types marked with the optional extender
 			// attribute or of a licence module the licence does not enable get no tab here.
-			if (extenders.Count == 0) {
+			if (extenders == null || extenders.Count == 0) {
 				return Array.Empty<TabInfo>();
 			}
 
