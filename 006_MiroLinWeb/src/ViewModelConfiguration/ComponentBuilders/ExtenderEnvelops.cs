@@ -87,7 +87,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
 		/// posted; a null or blank id adds no script.
 		/// </summary>
 		private static void HiddenExtenderId(object o) {
-			var idValHtmlId = o as string;
+			var idValHtmlId = o as string ?? (o as IList<string>)?[0];
 			if(string.IsNullOrWhiteSpace(idValHtmlId)) {
 				return;
 			}
