@@ -377,7 +377,7 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 			var links = new Dictionary<int, IList<LinkModel>>();
 			if (Portlets != null)
 				for (var c = 0; c < Portlets.Count; ++c)
-				for (var p = 0; p < Portlets[c].Count; ++p)
+				for (var p = 0; p < (Portlets[c]?.Count ?? 0); ++p)
 				{
 					var m = Portlets[c][p];
 					var portlet = new Portlet
