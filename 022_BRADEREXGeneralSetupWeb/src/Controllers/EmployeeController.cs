@@ -172,7 +172,9 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                             if (emplFile.FileStore.File != null)
                             {
                                 var fb = new byte[emplFile.FileStore.File.ContentLength];
-                                emplFile.FileStore.File.InputStream.Read(fb, 0, emplFile.FileStore.File.ContentLength);
+                                int offset = 0, read;
+                                while (offset < fb.Length && (read = emplFile.FileStore.File.InputStream.Read(fb, offset, fb.Length - offset)) > 0)
+                                    offset += read;
                                 emplFile.FileStore.SetContent(fb);
                                 emplFile.FileStore.FileSize = emplFile.FileStore.File.ContentLength;
                                 emplFile.FileStore.File = null;

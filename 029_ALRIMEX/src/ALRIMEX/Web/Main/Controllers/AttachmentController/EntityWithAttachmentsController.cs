@@ -146,9 +146,11 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
                     if (file.FileStore.File != null)
                     {
                         var postedFileBytes = new byte[file.FileStore.File.ContentLength];
-                        // A single Read call is relied on to fill the whole buffer of
-                        // ContentLength bytes.
-                        file.FileStore.File.InputStream.Read(postedFileBytes, 0, file.FileStore.File.ContentLength);
+                        // Reads are repeated until the buffer of ContentLength bytes is
+                        // full or the stream ends.
+                        int offset = 0, read;
+                        while (offset < postedFileBytes.Length && (read = file.FileStore.File.InputStream.Read(postedFileBytes, offset, postedFileBytes.Length - offset)) > 0)
+                            offset += read;
                         file.FileStore.SetContent(postedFileBytes);
                         file.FileStore.FileSize = file.FileStore.File.ContentLength;
                         file.FileStore.File = null;

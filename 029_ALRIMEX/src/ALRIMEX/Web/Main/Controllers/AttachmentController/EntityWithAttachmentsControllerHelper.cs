@@ -122,9 +122,11 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
           FileSize = attachedFile.FileStore.File.ContentLength,
           Name = attachedFile.FileStore.Name
         };
-        // The buffer is sized from ContentLength, and a single Read call fills it.
+        // The buffer is sized from ContentLength, and reads fill it until the stream ends.
         var filesBuffer = new byte[attachedFile.FileStore.File.ContentLength];
-        attachedFile.FileStore.File.InputStream.Read(filesBuffer, 0, attachedFile.FileStore.File.ContentLength);
+        int offset = 0, read;
+        while (offset < filesBuffer.Length && (read = attachedFile.FileStore.File.InputStream.Read(filesBuffer, offset, filesBuffer.Length - offset)) > 0)
+          offset += read;
         newFile.SetContent(filesBuffer);
         entityWithExtenders.Entity.Files.Add(GetFileStorage(newFile));
       }

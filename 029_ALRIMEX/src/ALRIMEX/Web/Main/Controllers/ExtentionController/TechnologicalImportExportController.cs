@@ -128,9 +128,11 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 				{
 					var postedFile = Request.Files[file];
 					var bytes = new byte[postedFile.ContentLength];
-					// A single Read call is trusted to fill the whole buffer of ContentLength
-					// bytes, and the content is decoded as UTF-8.
-					postedFile.InputStream.Read(bytes, 0, postedFile.ContentLength);
+					// Reads are repeated until the buffer of ContentLength bytes is full or the
+					// stream ends, and the content is decoded as UTF-8.
+					int offset = 0, read;
+					while (offset < bytes.Length && (read = postedFile.InputStream.Read(bytes, offset, bytes.Length - offset)) > 0)
+						offset += read;
 					var content = Encoding.UTF8.GetString(bytes);
 					// Each file gets its own import context, so AfterImportFromJson sees only what
 					// that file imported.
