@@ -226,8 +226,15 @@ namespace BRADEREX.Administration.Web.Controllers
 
          lock (this.MvcSession.SyncRoot)
          {
-            userId = (int) this.MvcSession[@"MappingToUserId"];
+            var storedUserId = this.MvcSession[@"MappingToUserId"] as int?;
             this.MvcSession[@"MappingToUserId"] = null;
+
+            if (!storedUserId.HasValue)
+            {
+               throw new HttpException(403, String.Empty);
+            }
+
+            userId = storedUserId.Value;
          }
 
          var email = this.SageIdHelper.RegisterNewResultEmail(id);
