@@ -46,6 +46,29 @@ namespace BRADEREX.Administration.Web.Tests
             }
         }
 
+        /// <summary>A dashboard posted with an empty column (bound as null) is saved.</summary>
+        [TestMethod]
+        public void SaveDashboard_WithANullColumn_StoresTheDashboard()
+        {
+            RegisterSessionStorage();
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "DN" + DateTime.Now.Ticks.ToString().Substring(8);
+                var users = IocContainer.Get<IUserRepository>();
+                var user = new User { Code = code, Name = code };
+                users.Update(new EntityWithExtenders<User, int> { Entity = user }.AddExtender(new UserTechInfo { Master = user }));
+                var controller = (DashboardController)CreateController("Administration", "Dashboard", "SaveDashboard");
+                typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, new MiroLin.Web.Logging.ControllerLogger());
+                IocContainer.Get<IUserSession>().CurrentUser = users.ByCode(code, false);
+
+                controller.SaveDashboard(new DashboardModel { Name = code, Columns = 2, Portlets = new List<List<PortletModel>> { null, new List<PortletModel> { new PortletModel { Type = PortletType.NotDefined } } } });
+
+                Assert.IsTrue(IocContainer.Get<IRepository<Dashboard, long>>().Queryable.Any(d => d.Name == code));
+            }
+        }
+
         internal static void RegisterSessionStorage()
         {
             if (!IocContainer.Instance.Kernel.HasComponent("TestSessionStorage")) // the save clears the user's menus in his session

@@ -6,6 +6,7 @@ using BRADEREX.Administration.Web.Controllers;
 using BRADEREX.Administration.Web.Models.UserProfile;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
+using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.FullText;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
@@ -110,6 +111,41 @@ namespace BRADEREX.Administration.Web.Tests
                 Assert.AreEqual(8, Availability(publicProfile.Id, "Edit"));
                 Assert.AreEqual(16, Availability(personal, "DeleteSingle"));
             }
+        }
+
+        /// <summary>A layout the profile editor no longer lists, the profile saved, is handed to the public profile (it was kept on the
+        /// user's profile, only no longer his default).</summary>
+        [TestMethod]
+        public void UserProfileCard_LayoutRemovedInTheEditor_MovesToThePublicProfile()
+        {
+            long id, layoutId, publicId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var profiles = IocContainer.Get<IUserProfileRepository>();
+                publicId = (profiles.GetPublicProfile() ?? profiles.Update(new UserProfile { Code = "PUBLIC", Type = UserProfileType.Public })).Id;
+                var profile = new UserProfile { Code = "P" + DateTime.Now.Ticks.ToString().Substring(8), Type = UserProfileType.Personal };
+                var layout = new EntityViewParameters { Code = "L" + profile.Code, Profile = profile, IsDefault = true };
+                profile.Layouts.Add(layout); // as the profile's layouts are added (UserProfileMappingProfile)
+                id = profiles.Update(profile).Id;
+                layoutId = IocContainer.Get<IEntityProjectionSettingsRepository<EntityViewParameters>>().Update(layout).Id;
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var vm = new UserProfileVM();
+                IocContainer.Get<ISessionHelper>().DoInTransaction(() =>
+                {
+                    var profile = IocContainer.Get<IRepository<UserProfile, long>>().Get(id);
+                    vm.Initialize(profile);
+                    vm.Layouts = new System.Collections.Generic.HashSet<EntityViewParameters>();
+                    vm.Owner = profile;
+                    vm.MapToModel();
+                });
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                Assert.AreEqual(publicId, IocContainer.Get<IEntityProjectionSettingsRepository<EntityViewParameters>>().Get(layoutId).Profile.Id);
         }
 
         /// <summary>The search configuration's card, opened from its list and posted back as drawn (its read-only IsActive not posted), keeps it active.</summary>

@@ -48,5 +48,26 @@ namespace BRADEREX.Administration.Web.Tests
                 Assert.IsTrue(rows.Any(r => r.Depth > 0 && r.SummaryRight == null && r.Cells.ContainsKey(column)), "the rights the policy does not hold show no permission");
             }
         }
+
+        /// <summary>The functional rights viewer's tree draws each row, a right's as a branch's, one level below its parent's.</summary>
+        [TestMethod]
+        public void FunctionalRightsViewer_TreeShowsEachRowOneLevelBelowItsParent()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "D" + System.DateTime.Now.Ticks.ToString().Substring(8);
+                var role = IocContainer.Get<IRepository<UserRole, int>>().Update(new UserRole { Code = code, Description = "Depth role" });
+                var controller = (FunctionalRightsViewerController)CreateController("Administration", "FunctionalRightsViewer", "Data_Read");
+                var data = controller.Data_Read(null, role.Id).Data;
+                var rows = (List<TreeRow>)data.GetType().GetProperty("Data").GetValue(data);
+
+                var depths = rows.GroupBy(r => r.Id).ToDictionary(g => g.Key, g => g.First().Depth);
+                var children = rows.Where(r => r.ParentId != 0 && depths.ContainsKey(r.ParentId)).ToList();
+                Assert.IsTrue(children.Count > 0);
+                foreach (var row in children)
+                    Assert.AreEqual(depths[row.ParentId] + 1, row.Depth, row.Path);
+            }
+        }
     }
 }
