@@ -131,7 +131,7 @@ namespace MiroLin.BL.Security
             get
             {
                 var ip = IocContainer.Get<NoSByFiltersActivator>();
-                ip.Init(this, null, SByApplied);
+                ip.Init(this, null, SByApplied && SByEnabled);
                 return ip;
             }
         }
@@ -157,9 +157,9 @@ namespace MiroLin.BL.Security
         /// </summary>
         public IDisposable ExecWithSByFilteredOnlyByType(Type t)
         {
-            // If SBy is not applied or no type is given, nothing is narrowed and a Dispose that
+            // If SBy is not applied or enabled, or no type is given, nothing is narrowed and a Dispose that
             // does nothing is returned.
-            if (!SByApplied || t == null)
+            if (!SByApplied || !SByEnabled || t == null)
             {
                 return _nsbDoNothing;
             }
