@@ -5,6 +5,7 @@ using Castle.MicroKernel.Registration;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation.Core;
+using MiroLin.BL.Validation.CustomValidation.IBAN;
 using MiroLin.BL.Validation.CustomValidation.UserValidation;
 
 namespace MiroLin.BL.Tests
@@ -75,6 +76,14 @@ namespace MiroLin.BL.Tests
 			var results = EntityValidationManagerHelper.GetEntityValidationManager(typeof(ValidatedDeal)).Validate(deal, new object[] { "Strict" }, true);
 
 			Assert.AreEqual("Note", results.Single().PropertyName);
+		}
+
+		[TestMethod]
+		public void IbanValidatorAcceptsValidAccounts()
+		{
+			Assert.IsTrue(IBANValidator.IsIbanChecksumValid("BE68 5390 0754 7034"));
+			Assert.IsTrue(IBANValidator.IsValidBBAN("539007543697", "F12", "bbbcccccccxx", "BE", true, out _));
+			Assert.IsTrue(IBANValidator.IsValidBBAN("000201231234567890154", "F21", "bbbbsssscccccccccccxx", "PT", true, out _));
 		}
 	}
 }
