@@ -313,7 +313,7 @@ namespace MiroLin.Tech.BL.RecEngine
 			}
 
 			var fp = IocContainer.Get<IFunctionalRightProcessor>();
-			var rightState = fp.IsRightGranted<TRights>(typeof(RunRcnRight), null, true);
+			var rightState = fp.IsRightGranted<TRights>(typeof(RunRcnRight), (object)null, true);
 
 			if (rightState.Granted)
 			{

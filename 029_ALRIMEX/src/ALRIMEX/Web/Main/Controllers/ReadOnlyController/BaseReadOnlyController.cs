@@ -917,8 +917,8 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 return false;
             }
 
-            bool hasTargetFoldersRead = IocContainer.Get<IFunctionalRightProcessor>().IsRightGranted<ExportFolderRights>(typeof(ReadRight), null, true).Granted;
-            bool hasMailRead = IocContainer.Get<IFunctionalRightProcessor>().IsRightGranted<OutgoingMailRights>(typeof(ReadRight), null, true).Granted;
+            bool hasTargetFoldersRead = IocContainer.Get<IFunctionalRightProcessor>().IsRightGranted<ExportFolderRights>(typeof(ReadRight), (object)null, true).Granted;
+            bool hasMailRead = IocContainer.Get<IFunctionalRightProcessor>().IsRightGranted<OutgoingMailRights>(typeof(ReadRight), (object)null, true).Granted;
             // Without read rights on either folders or mail, there is no reason to show, so the
             // handler is hidden. A reason is set only when the user has the rights but no folder
             // or mail record exists.
