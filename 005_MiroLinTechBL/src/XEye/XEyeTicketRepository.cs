@@ -471,7 +471,8 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
         var activeStep = ticket.GetActiveStep();
 
         var action = (actionId != 0
-                         ? activeStep?.UsersActions.FirstOrDefault(x => x.Id == actionId)
+                         ? activeStep?.UsersActions.FirstOrDefault(x => x.Id == actionId && x.User.Id == user.Id &&
+                                                                        x.Action == StepUserAction.None)
                          : null)
                      ?? activeStep?.GetActiveActionByUser(user);
 
