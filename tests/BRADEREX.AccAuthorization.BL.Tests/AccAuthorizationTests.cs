@@ -89,6 +89,15 @@ namespace BRADEREX.AccAuthorization.BL.Tests
         }
 
         [TestMethod]
+        public void DeletedDelegation_IsNeitherValidatedNorRejected()
+        {
+            var id = NewDelegation();
+            Do(r => { r.Delete(r.Get(id, EagerLoadingMode.None)); return 0; });
+            Assert.AreEqual(SR.ValidationResultNotValidated, Do(r => r.ApproveForUser(null, id)));
+            Assert.AreEqual(SR.ValidationResultNotRejected, Do(r => r.DisapproveForUser(null, id)));
+        }
+
+        [TestMethod]
         public void LetterRule_GeneratesAndRegeneratesLettersForDelegationsWithDelegator()
         {
             var id = NewDelegation();
