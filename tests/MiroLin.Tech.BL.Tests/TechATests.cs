@@ -118,6 +118,21 @@ namespace MiroLin.Tech.BL.Tests
         }
 
         [TestMethod]
+        public void ColumnFunction_SubstringWithEqualArguments_KeepsBoth()
+        {
+            var view = new EntityProjectionSettings.EntityViewParameters();
+            view.AddColumn<User, int>(u => u.Code);
+            var column = view.Columns.Single();
+            column.AddColumnFormatFunction(new EntityProjectionSettings.ColumnFunctionDTO
+            {
+                ColumnFunction = MiroLin.BL.DB.ColumnFunction.Substring,
+                Arguments = { new MiroLin.BL.DB.FieldExpressionArgument { Value = "1" }, new MiroLin.BL.DB.FieldExpressionArgument { Value = "1" } }
+            });
+
+            StringAssert.EndsWith(column.ColumnExpression.ToHqlString(new System.Collections.Generic.Dictionary<string, string>()), ",1,1)");
+        }
+
+        [TestMethod]
         public void ProfileSetting_StoredValueElseDefault()
         {
             var profile = new UserProfile().SetSetting<DefaultDirectionIncomeSettings, string>("I");
