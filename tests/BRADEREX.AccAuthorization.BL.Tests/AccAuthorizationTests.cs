@@ -125,6 +125,27 @@ namespace BRADEREX.AccAuthorization.BL.Tests
         }
 
         [TestMethod]
+        public void LettersOfTheSameDay_GetDistinctNumbers()
+        {
+            Func<string> newLetterNumber = () =>
+            {
+                var id = NewDelegation();
+                var ruleId = Do(r =>
+                {
+                    var auth = r.Get(id, EagerLoadingMode.None);
+                    var position = Save<PositionType, short>(new PositionType { Code = "P" + id, Description = "Position" });
+                    auth.Delegators.Add(Save<Employee2Auth, int>(new Employee2Auth { Master = Save<Employee, int>(new Employee { Code = "E" + id, Position = position, Contact = new ContactE { Person = { Last = "Smith" } } }), Delegator = true }));
+                    r.Update(auth);
+                    var company = Save<Company2Auth, int>(new Company2Auth { Master = auth.Account.Master.AccOwner });
+                    return Save<LetterRule, int>(new LetterRule { Code = "R" + id, Description = "Rule", Company = company }).Id;
+                });
+                var pack = Do(r => LetterGenerator.GenerateLettersByRule(ruleId).Single());
+                return Do(r => IocContainer.Get<IRepository<AccAuthLetter, long>>().Queryable.Single(l => l.LetterPackCode == pack).Number.Split('_').Last());
+            };
+            Assert.AreNotEqual(newLetterNumber(), newLetterNumber());
+        }
+
+        [TestMethod]
         public void SentLetter_IsLapsedWhenItsDelegationIsCancelled()
         {
             var id = NewDelegation();
