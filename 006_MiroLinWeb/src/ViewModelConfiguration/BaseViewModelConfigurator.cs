@@ -916,7 +916,7 @@ namespace MiroLin.Web.ViewModelConfiguration
 			
 			var fieldName = String.IsNullOrWhiteSpace(fieldMd.OwnerPropertyName) ? fieldMd.PropertyName :
 				fieldMd.OwnerPropertyName.Replace(".", "__") + "__" + fieldMd.PropertyName;
-			tableMd.AdditionalValues.Add("FieldName", fieldName);
+			tableMd.AdditionalValues["FieldName"] = fieldName;
 			return tableMd;
 		}
 
