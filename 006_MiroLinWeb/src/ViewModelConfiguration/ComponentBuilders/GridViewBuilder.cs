@@ -1049,7 +1049,7 @@ gv.val(v);
             }
 
             foreach (var rule in System.Web.Mvc.ModelValidatorProviders.Providers
-                .GetValidators(field, HtmlHelper.ViewContext).Select(v => v.GetClientValidationRules()).OfType<ModelClientValidationRule>())
+                .GetValidators(field, HtmlHelper.ViewContext).SelectMany(v => v.GetClientValidationRules()).OfType<ModelClientValidationRule>())
             {
                 if (clientRules.Find(r => string.CompareOrdinal(r, rule.ValidationType) != 0) != null)
                 {
