@@ -124,7 +124,7 @@ namespace MiroLin.BL
             {
                 // Mixes the type hash and the id hash, so equal ids of different types usually
                 // hash apart.
-                cachedHashcode = GetType().GetHashCode() * HASH_MULTIPLIER ^ Id.GetHashCode();
+                cachedHashcode = GetTypeUnproxied().GetHashCode() * HASH_MULTIPLIER ^ Id.GetHashCode();
             }
             return (int)(_cachedHashcode = cachedHashcode);
         }
