@@ -30,6 +30,15 @@ namespace MiroLin.BL.Tests
 		}
 	}
 
+	public class PredefinedDeal : Entity<long>, IHasPredefined
+	{
+		public virtual bool IsPredefined { get; set; }
+	}
+
+	public class PredefinedDealDef : BaseWithPredefinedValidator<PredefinedDeal>
+	{
+	}
+
 	/// <summary>Stands for the Tech.BL executor of user-defined validators: no user validators are set up.</summary>
 	public class NoUserValidatorsInstaller : IWindsorInstaller, IUserValidatorExcecutor
 	{
@@ -84,6 +93,15 @@ namespace MiroLin.BL.Tests
 			Assert.IsTrue(IBANValidator.IsIbanChecksumValid("BE68 5390 0754 7034"));
 			Assert.IsTrue(IBANValidator.IsValidBBAN("539007543697", "F12", "bbbcccccccxx", "BE", true, out _));
 			Assert.IsTrue(IBANValidator.IsValidBBAN("000201231234567890154", "F21", "bbbbsssscccccccccccxx", "PT", true, out _));
+		}
+
+		[TestMethod]
+		public void PredefinedRecordCannotBeDeleted()
+		{
+			var manager = EntityValidationManagerHelper.GetEntityValidationManager(typeof(PredefinedDeal));
+
+			Assert.AreEqual(1, manager.Validate(new PredefinedDeal { IsPredefined = true }, ValidationScopeBoxed.DeleteArr, true).Count);
+			Assert.AreEqual(0, manager.Validate(new PredefinedDeal(), ValidationScopeBoxed.DeleteArr, true).Count);
 		}
 	}
 }
