@@ -129,5 +129,12 @@ namespace MiroLin.BL.Tests
 
             Assert.AreEqual(endOfTheDay, new FilterParameterConverter(typeof(System.DateTime)).ConvertValue(value, System.Globalization.CultureInfo.InvariantCulture));
         }
+
+        /// <summary>A filter on a nullable amount column gets its value as a number, like one on a plain amount column.</summary>
+        [TestMethod]
+        public void FilterValue_OfANullableNumber_IsReadAsANumber()
+        {
+            Assert.AreEqual(12.5m, new FilterParameterConverter(typeof(decimal?)).ConvertValue("12.5", System.Globalization.CultureInfo.InvariantCulture));
+        }
     }
 }
