@@ -61,8 +61,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 {
                     foreach (var invalidObj in exc.InvalidEntities)
                         foreach (var validRes in invalidObj.Value)
-                            if (!string.IsNullOrWhiteSpace(validRes.Message))
-                                ModelState.AddModelError(validRes.PropertyName ?? string.Empty, validRes.Message);
+                            ModelState.AddModelError(validRes.PropertyName ?? string.Empty, string.IsNullOrWhiteSpace(validRes.Message) ? exc.Message : validRes.Message);
                 }
                 catch (Exception exc)
                 {
