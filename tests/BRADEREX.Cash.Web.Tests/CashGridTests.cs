@@ -660,6 +660,22 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A spot exchange's flow of no transaction amount, mapped to its card's flows table: the row is drawn without a rate.</summary>
+        [TestMethod]
+        public void SpotExchangeCardFlows_AFlowOfNoAmount_IsMappedWithoutARate()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var eur = new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 };
+                var flow = new CashFlow { TrnAmount = 0m, Amount = 0m, IsDebit = true, TrnCurrency = eur, Account = new Account2Cash { Master = new Account { Code = "E", Currency = eur } } };
+
+                var row = MiroLin.Web.ViewModels.ViewModelHelper.Mapper.Map<Models.CashFlowsGeneration.TrnCashFlowVM<Models.Exchange.SpotExchangeVM>>(flow);
+
+                Assert.IsNull(row.CcyRate);
+                Assert.IsNotNull(row.FormattedTrnAmount);
+            }
+        }
+
         /// <summary>The discrepancy analysis report of an account, exported by its report controller (as the site registers it) through the report class of Cash.Reporting.Crystal.</summary>
         [TestMethod]
         public void DiscrepancyAnalysisReport_ExportsTheAccountsDaysAsPdf()
