@@ -171,6 +171,9 @@ namespace MiroLin.Web.Controllers.Tools {
 		}
 
 		ViewEngineResult LocalFindPartialView(ControllerContext context) {
+			if (String.IsNullOrEmpty(ViewName)) {
+				ViewName = context.RouteData.GetRequiredString("action");
+			}
 			ViewEngineResult viewEngineResult = ViewModelRenderingHelper.FindView(ViewEngineCollection.FindPartialView(context, ViewName), ViewName, "Partial View Not Found");
 			return viewEngineResult;
 		}
