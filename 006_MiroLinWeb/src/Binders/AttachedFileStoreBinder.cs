@@ -27,7 +27,9 @@ namespace MiroLin.Web.Binders
 					IsEncrypted = false,
 				};
 				var fileContent = new byte[file.ContentLength];
-				file.InputStream.Read(fileContent, 0, file.ContentLength);
+				int offset = 0, read;
+				while (offset < fileContent.Length && (read = file.InputStream.Read(fileContent, offset, fileContent.Length - offset)) > 0)
+					offset += read;
 				attachedFileStore.SetContent(fileContent);
 				return attachedFileStore;
 			}

@@ -98,7 +98,9 @@ namespace MiroLin.Web.Controllers.AttachmentController
 				var file = request.Files[i];
 				if (file == null) continue;
 				var fileContent = new byte[file.ContentLength];
-				file.InputStream.Read(fileContent, 0, file.ContentLength);
+				int offset = 0, read;
+				while (offset < fileContent.Length && (read = file.InputStream.Read(fileContent, offset, fileContent.Length - offset)) > 0)
+					offset += read;
 				var newFile = new AttachedFileStore {
 					AttacheDateTime = DateTimeHelper.UtcNow,
 					Name = Path.GetFileName(file.FileName),
