@@ -186,7 +186,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 					}
 					finally
 					{
-						additionalValues.Add("DoSkip", skipAttrPresents);
+						additionalValues["DoSkip"] = skipAttrPresents;
 					}
 				}
 				else
