@@ -170,10 +170,10 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
                 if (lastSpacePos < 0)
                     sb.Append(startTagAttrs[0]);
                 else {
-                    // Copies the text up to the first space after '<', normally the tag name.
-                    // Element 0 then keeps only the last word, the first attribute name, so it can
-                    // be matched.
-                    sb.Append(startTagStr, 0, prevSpacePos);
+                    // Copies the text up to the last space before the first quote: the tag name
+                    // and any valueless attributes. Element 0 then keeps only the last word, the
+                    // first quoted attribute name, so it can be matched.
+                    sb.Append(startTagStr, 0, startTagStr.Length - startTagStr.TrimStart().Length + lastSpacePos);
                     startTagAttrs[0] = startTagAttrs[0].Substring(lastSpacePos, startTagAttrs[0].Length - lastSpacePos).Trim();
                 }
             }
@@ -253,6 +253,10 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
             // After editing existing attributes merge them with builder
             for (int i = 0; i < existingAttrs.Length - 1; i += 2) {
                 AddAttribute(sb, existingAttrs[i], existingAttrs[i + 1]);
+            }
+            if (existingAttrs.Length > 1 && existingAttrs.Length % 2 == 1 && existingAttrs[existingAttrs.Length - 1].Length > 0) {
+                sb.Append(' ');
+                sb.Append(existingAttrs[existingAttrs.Length - 1]);
             }
         }
 
