@@ -46,8 +46,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 		string PropertyName { get; }
 
 		/// <summary>
-		/// Every branch passes a Nullable&lt;T&gt; to Kendo. A null nullable model is shown as
-		/// default(T), that is 0, not as empty.
+		/// Every branch passes a Nullable&lt;T&gt; to Kendo. A null nullable model is passed as
+		/// null and shown as empty.
 		/// </summary>
 		public MvcHtmlString ToHtml()
 		{
@@ -57,7 +57,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 			bool isNullableModelType =  modelType.IsGenericSubclassLike(typeof(Nullable<>));
 			if (model == null && isNullableModelType)
 			{
-				return GetHtml(Helper, new Nullable<T>((T)Convert.ChangeType(default(T), typeof(T))), PropertyName, Editable);
+				return GetHtml(Helper, new Nullable<T>(), PropertyName, Editable);
 			}
 
 			if (isNullableModelType && model.GetType().IsGenericSubclassLike(typeof(Nullable<>)))
