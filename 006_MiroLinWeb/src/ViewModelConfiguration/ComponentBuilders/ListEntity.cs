@@ -40,6 +40,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
             IReadOnlyDictionary<Type, IReadOnlyCollection<ChangedEntityDescr>> changedEntities) {
             foreach (var type in changedEntities.Keys) {
                 if (_subscribers.TryGetValue(type, out var listEnts)) {
+                    lock (listEnts) {
                     List<WeakReference<BaseListEntityBase>> collected = null;
                     foreach (var weakRef in listEnts) {
                         if (weakRef.TryGetTarget(out var ent)) {
@@ -52,22 +53,19 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
                     }
 
                     if (collected != null) {
-                        // The lists themselves are not synchronized; concurrent subscription and
-                        // pruning on the same type are not guarded here.
+                        // Subscription and pruning on the same type are guarded by locking the list.
                         listEnts.RemoveAll(collected.Contains);
+                    }
                     }
                 }
             }
         }
 
         protected void SubscribeOnSelectListCleaning(Type entType, BaseListEntityBase listEnt) {
-            if (!_subscribers.TryGetValue(entType, out var listEs)) {
-                listEs = new List<WeakReference<BaseListEntityBase>>();
-                // If another thread adds first, TryAdd fails and this list is not the stored one,
-                // so the subscription can be lost.
-                _subscribers.TryAdd(entType, listEs);
+            var listEs = _subscribers.GetOrAdd(entType, _ => new List<WeakReference<BaseListEntityBase>>());
+            lock (listEs) {
+                listEs.Add(new WeakReference<BaseListEntityBase>(listEnt));
             }
-            listEs.Add(new WeakReference<BaseListEntityBase>(listEnt));
         }
     }
 
