@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -132,7 +133,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
             string validationMessageTag = string.Empty;
             if (validationAttributes.Count > 0) {
                 foreach (var validationAttribute in validationAttributes) {
-                    listViewTemplate.MergeAttribute(validationAttribute.Key, validationAttribute.Value as string);
+                    listViewTemplate.MergeAttribute(validationAttribute.Key, Convert.ToString(validationAttribute.Value, CultureInfo.InvariantCulture));
                 }
                 validationMessageTag = HtmlHelper.ValidationMessage(ModelPropertyName, new { @class = "has-error help-block" }).ToHtmlString();
             }
@@ -208,12 +209,11 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders {
                 }
 
                 htmlString = GetTemplateString(modelCnt);
-                // Removing the item here lets the finally block restore the original contents; if
-                // rendering throws, newModel still holds the extra item when it is written back.
-                newModel.Remove(newItem);
             }
             finally {
                 // Runs even on failure, so the temporary item never stays in the bound collection.
+                // Removing the item here lets the original contents be restored.
+                newModel.Remove(newItem);
                 CollectionHelpers.ReplaceCollection(tableItemType, model, newModel);
 
                 if (shouldReset) {
