@@ -38,7 +38,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 
         /// <summary>
         /// When the property value is not an IDictionary&lt;string, string&gt;, this yields null
-        /// and the loop over Model.Keys throws.
+        /// and no parameter values are rendered.
         /// </summary>
         private IDictionary<string, string> Model => _model ?? (ModelMetadata != null ? _model = ModelMetadata.Model as IDictionary<string, string> : null);
 
@@ -62,7 +62,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             // Each pair is appended as {"Key":...,"Value":...} followed by ", ", giving a JSON
             // array of key/value objects.
             var sbJsonParamVals = PooledStringBuilder.Get(512).Append('[');
-            foreach (var key in Model.Keys)
+            foreach (var key in Model?.Keys ?? new string[0])
             {
                 sbJsonParamVals.Append(
                     MiroLin.BL.Serialization.JSON.SerializeObject(
