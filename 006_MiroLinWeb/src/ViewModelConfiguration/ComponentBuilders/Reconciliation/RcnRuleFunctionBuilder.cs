@@ -123,7 +123,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
       if (this.IsCriterion)
         functions = functions.Where<RcnRuleFunc>((Func<RcnRuleFunc, bool>) (f => !f.IsForFilterOnly)).ToList<RcnRuleFunc>();
 
-      var funcParamPropName = _htmlFieldPrefixCombination + ".Params[{0}].Value";
+      var funcParamPropName = (string.IsNullOrWhiteSpace(_htmlFieldPrefixCombination) ? string.Empty : _htmlFieldPrefixCombination + ".") + PARAM_VALUE_PROP_NAME;
       var rcnRuleFuncCodePropName = propertyPrefix + "Code";
 
       stringBuilder.Append(this.Helper.Label(rcnRuleFuncCodePropName, SR.Function));
@@ -364,11 +364,10 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
         return (IDictionary<string, object>) attributes;
       IDictionary<string, object> viewDataAttributesDictionary = viewDataAttributes as IDictionary<string, object>;
       // View-data attributes are copied first and this builder's attributes are added on top.
-      // RouteValueDictionary.Add throws on a duplicate key, so a "class" or "rcn-rule-func"
-      // already present in view data raises an exception here.
+      // A "class" or "rcn-rule-func" already present in view data is replaced by this builder's value.
       RouteValueDictionary mergedAttributes = new RouteValueDictionary(viewDataAttributesDictionary != null ? new RouteValueDictionary(viewDataAttributesDictionary) : HtmlHelper.AnonymousObjectToHtmlAttributes(viewDataAttributes));
       foreach (KeyValuePair<string, object> attribute in attributes)
-        mergedAttributes.Add(attribute.Key, attribute.Value);
+        mergedAttributes[attribute.Key] = attribute.Value;
       return (IDictionary<string, object>) mergedAttributes;
     }
 
