@@ -26,7 +26,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.TabControls
             return HtmlHelper
                 .Kendo()
                 .TabStrip()
-                .HtmlAttributes(new Dictionary<string, string> { { "display", "block" } })
+                .HtmlAttributes(new Dictionary<string, object> { { "display", "block" } })
                 .Name(ControlId)
                 .Items(AddTabsAction)
                 .SelectedIndex(selectedIndex);
