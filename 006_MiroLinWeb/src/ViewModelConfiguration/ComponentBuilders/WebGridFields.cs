@@ -91,7 +91,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
 
         private static string JsObjectToHtmlArgsStr(string input)
         {
-            return _jsObjectKeyValuePattern.Replace(input, "$1=\"$2\" ");
+            return _jsObjectKeyValuePattern.Replace(input ?? string.Empty, "$1=\"$2\" ");
         }
 
         private DetailGridField()
@@ -238,14 +238,14 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
             {
                 // Any other WidthType leaves the width without a unit.
                 var widthType = WidthType == WidthType.PerCent ? "%" : WidthType == WidthType.px ? "px" : string.Empty;
-                sb.Append(", width: '").Append(Width.ToString()).Append(widthType).Append('\'');
+                sb.Append(", width: '").Append(Width.Value.ToString(Cult.Inv())).Append(widthType).Append('\'');
             }
 
             var cellClass = "text-" + Align.ToStringEnum().ToLowerInvariant();
             sb.Append(", attributes: { ")
             .Append("class: '").Append(cellClass).Append('\'')
             .Append(", \"data-prop-name\": '").Append(PropertyName).Append('\'')
-            .Append(", \"validationMessage\": '").Append(KendoValidationMessage).Append('\'')
+            .Append(", \"validationMessage\": '").Append(HttpUtility.JavaScriptStringEncode(KendoValidationMessage)).Append('\'')
             .Append('}');
 
             sb.AppendFormat(Cult.Inv(), ", title: \"{0}\"",
