@@ -163,16 +163,17 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 			nameValue = nameValue.Substring(0, closingQuotationMarkIndex);
 
 			int indexOfClosingQuotationMark = startIndex + closingQuotationMarkIndex + 1;
+			int restIndex = indexOfClosingQuotationMark < html.Length && char.IsWhiteSpace(html[indexOfClosingQuotationMark]) ? indexOfClosingQuotationMark + 1 : indexOfClosingQuotationMark;
 
 
 			additionalAttributes = string.IsNullOrWhiteSpace(additionalAttributes) ? additionalAttributes : " " + additionalAttributes;
 			if (!withName)
 			{
-				// The +1 skips the character right after the closing quote, usually a space,
-				// because a space is already added after data-old-name.
-				return html.Substring(0, indexOfNameAttribute) + additionalAttributes + " data-old-name=\"" + nameValue + "\" " + html.Substring(indexOfClosingQuotationMark + 1);
+				// restIndex skips the character right after the closing quote only when it is
+				// whitespace, because a space is already added after data-old-name.
+				return html.Substring(0, indexOfNameAttribute) + additionalAttributes + " data-old-name=\"" + nameValue + "\" " + html.Substring(restIndex);
 			}
-			return html.Substring(0, indexOfClosingQuotationMark) + additionalAttributes + " data-old-name=\"" + nameValue + "\" " + html.Substring(indexOfClosingQuotationMark + 1);
+			return html.Substring(0, indexOfClosingQuotationMark) + additionalAttributes + " data-old-name=\"" + nameValue + "\" " + html.Substring(restIndex);
 
 		}
 
@@ -261,8 +262,8 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 		{
 			if (html == null) throw new ArgumentNullException(nameof(html));
 
-			// "hidden" is appended without a leading space, giving the class "form-controlhidden".
-			return html.TextBox(propertyName, value, html.CreateHtmlAttributes("text-box single-line form-control" + (isToHide ? "hidden" : string.Empty), "class")).ToHtmlString();
+			// "hidden" is appended as a separate class after "form-control".
+			return html.TextBox(propertyName, value, html.CreateHtmlAttributes("text-box single-line form-control" + (isToHide ? " hidden" : string.Empty), "class")).ToHtmlString();
 		}
 
 		public static string StringTemplate(this HtmlHelper html, string propertyName, object value, IDictionary<string, object> htmlAttributes)
