@@ -74,8 +74,8 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
 
         private static bool IsExistedImpl<T>(IEnumerable<T> collection, T element)
         {
-            // Calls Equals on each item, so a null item in the collection throws.
-            return collection.Any(e => e.Equals(element));
+            // Compares each item with static object.Equals, so null items are handled.
+            return collection.Any(e => object.Equals(e, element));
         }
 
         /// <summary>
