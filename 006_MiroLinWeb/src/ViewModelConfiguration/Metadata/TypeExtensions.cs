@@ -32,11 +32,15 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
 		public static object ChangeTypeAndNullable(this Type type, object value)
 		{
 			// Unwraps Nullable<T> first, since Convert.ChangeType cannot convert to a Nullable<T>
-			// target; a null value for a reference or nullable target still follows Convert's own
-			// rules.
+			// target; a null value for a nullable target yields null, and for a reference target
+			// follows Convert's own rules.
 			var t = Nullable.GetUnderlyingType(type);
 			if (t != null)
+			{
+				if (value == null)
+					return null;
 				type = t;
+			}
 			// Invariant culture keeps decimal separators and date formats independent of the
 			// request thread's culture, so "1.5" converts the same on every server.
 			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
@@ -212,7 +216,7 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
 
 			// Only the first generic argument is examined; a set whose element is a child entity
 			// or marked with TableItemAttribute is shown as a table.
-			if (!propertyType.IsGenericInterfaceImplementation(typeof(ISet<>)))
+			if (!propertyType.IsGenericType || !propertyType.IsGenericInterfaceImplementation(typeof(ISet<>)))
 			{
 				return false;
 			}
