@@ -35,11 +35,12 @@ namespace MiroLin.Web.ViewModelConfiguration.UDFs
 		/// </returns>
 		public bool Equals(UDFViewModelVariationParameters other)
 		{
-			// UdfId takes no part in equality, although GetHashCode includes it. Delegates compare
+			// UdfId takes part in equality, matching GetHashCode. Delegates compare
 			// by target and method, so two lambdas with the same body but different instances are
 			// not equal.
 			return other != null
 				&& base.Equals(other)
+				&& UdfId == other.UdfId
 				&& SetValueProperties == other.SetValueProperties;
 		}
 
