@@ -36,7 +36,7 @@ namespace MiroLin.Web.ViewModelConfiguration {
 			// получение скомпилиованной страницы - новый вариант с пар-ми
 			if(VmCreationParameters != null || VMvParams != null) {
 				return BaseViewModelVariationParameters.GetKeyString(
-					VmCreationParameters != null ? GetStringArray(typeName, VMvParams.ToString(), VmCreationParameters)
+					VmCreationParameters != null ? GetStringArray(typeName, VMvParams != null ? VMvParams.ToString() : string.Empty, VmCreationParameters)
 					: new[] { typeName, VMvParams.ToString() }
 				);
 			}
