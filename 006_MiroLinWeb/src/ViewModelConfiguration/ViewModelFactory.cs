@@ -39,17 +39,13 @@ namespace MiroLin.Web.ViewModelConfiguration
         /// Хранит идентификаторы задействованных в текущем операционном потоке конфигураторов моделей
         /// </summary>
         private static SimpleCache<int, IList<ThreadedMainVmProgress>> _currentViewModelConfigurationId;
-        public static ThreadLocal<KeyValuePair<Type, string>?> ComponentPropertyName { get; private set; }
+        public static ThreadLocal<KeyValuePair<Type, string>?> ComponentPropertyName { get; private set; } = new ThreadLocal<KeyValuePair<Type, string>?>();
 
         private static void SetOwnerProperty(Type type, string ownerProprtyName)
         {
-            // A new ThreadLocal instance is assigned on every call, so a value set by one thread
-            // replaces the holder that other threads read. Their Value then reads as null until
-            // they set it again.
-            ComponentPropertyName = new ThreadLocal<KeyValuePair<Type, string>?>()
-            {
-                Value = new KeyValuePair<Type, string>(type, ownerProprtyName)
-            };
+            // The ThreadLocal holder is created once and shared, so each thread sets only its own
+            // Value.
+            ComponentPropertyName.Value = new KeyValuePair<Type, string>(type, ownerProprtyName);
 
         }
 
@@ -322,10 +318,9 @@ namespace MiroLin.Web.ViewModelConfiguration
         #region Поточные методы
 
         /// <summary>
-        /// Created lazily on first access without a lock, so two threads arriving together may each
-        /// create an instance.
+        /// Created lazily on first access, and only one instance is ever published to all threads.
         /// </summary>
-        private static SimpleCache<int, IList<ThreadedMainVmProgress>> CurrentViewModelConfigurationId => _currentViewModelConfigurationId ?? (_currentViewModelConfigurationId = new SimpleCache<int, IList<ThreadedMainVmProgress>>("ViewModelFactory#_currentViewModelConfigurationId", true));
+        private static SimpleCache<int, IList<ThreadedMainVmProgress>> CurrentViewModelConfigurationId => LazyInitializer.EnsureInitialized(ref _currentViewModelConfigurationId, () => new SimpleCache<int, IList<ThreadedMainVmProgress>>("ViewModelFactory#_currentViewModelConfigurationId", true));
 
         private static ThreadedMainVmProgress GetCurrentMainVmProgress(Type modelType)
         {
