@@ -65,6 +65,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
             // The old delegate is captured in a local before ConditionFunc is replaced, so the
             // combined lambda calls the previous predicate rather than itself.
             var f = ConditionFunc;
+            var value = AttributeValue;
+            if (f == null) f = (h, model) => value;
 
             ConditionFunc = null;
 
@@ -80,6 +82,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
         internal void OrConditionalFunction(Func<HtmlHelper, object, bool> conditionFunc)
         {
             var f = ConditionFunc;
+            var value = AttributeValue;
+            if (f == null) f = (h, model) => value;
 
             ConditionFunc = null;
 
