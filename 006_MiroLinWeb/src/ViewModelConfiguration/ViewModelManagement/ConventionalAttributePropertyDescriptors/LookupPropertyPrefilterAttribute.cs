@@ -34,15 +34,19 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
             }
 
             // The delegate wins over a fixed value and is re-run on every Process call,
-            // overwriting FilterParameters.
+            // its result held on a per-call copy of the attribute.
+            var attribute = this;
             if (this.FilterParametersFunc != null)
             {
-                this.FilterParameters = this.FilterParametersFunc();
+                attribute = new LookupPropertyPrefilterAttribute(this.FilterParametersFunc())
+                {
+                    FilterParametersFunc = this.FilterParametersFunc
+                };
             }
 
-            // The attribute itself is stored, so readers use FilterParameters after this
-            // evaluation.
-            metadata.AdditionalValues.Add(KEY_NAME, this);
+            // The attribute (or its per-call copy) is stored, so readers use FilterParameters
+            // after this evaluation.
+            metadata.AdditionalValues.Add(KEY_NAME, attribute);
         }
     }
 }
