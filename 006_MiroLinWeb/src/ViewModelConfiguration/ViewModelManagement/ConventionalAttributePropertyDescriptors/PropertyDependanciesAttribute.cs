@@ -130,7 +130,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
 					viewModelParentPrefix = viewData.ModelMetadata.ModelType.IsSubclassOfGeneric(typeof(EntityWithExtenders<,>))
 						? BasePropertyHelper.GetEntityNameOfEntityWithExtenders()
 						: modelMetadata.ContainerType.IsComponent() 
-							? propertyName.Substring(0, propertyName.IndexOf('.')) 
+							? propertyName.Substring(0, Math.Max(0, propertyName.IndexOf('.'))) 
 							: string.Empty;
 				}
 			}
