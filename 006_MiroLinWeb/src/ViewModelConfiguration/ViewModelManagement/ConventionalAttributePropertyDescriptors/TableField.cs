@@ -249,9 +249,9 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
             return string.CompareOrdinal(this.Name, item.Name)
                 + string.CompareOrdinal(this.DisplayName, item.DisplayName)
                 + string.CompareOrdinal(this.Format, item.Format)
-                + (this.Order ?? (0 - item.Order ?? 0))
+                + ((this.Order ?? 0) - (item.Order ?? 0))
                 + (this.Editable.GetValueOrDefault().GetHashCode() - item.Editable.GetValueOrDefault().GetHashCode())
-                + (int)Math.Truncate(this.Width ?? (0M - item.Width ?? 0)) + ((int)this.WidthType - ((int)item.WidthType))
+                + ((int)Math.Truncate(this.Width ?? 0M) - (int)Math.Truncate(item.Width ?? 0M)) + ((int)this.WidthType - ((int)item.WidthType))
                 + ((int)(this.Align ?? 0) - (int)(item.Align ?? 0))
                 + ((int)(this.Type ?? 0) - (int)(item.Type ?? 0))
                 + (this.Sortable.GetValueOrDefault().GetHashCode() - item.Sortable.GetValueOrDefault().GetHashCode());
