@@ -204,12 +204,13 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotatio
                 }
                 // For Cmp owners, the rules are looked up on the business type of the master, not
                 // on the Cmp itself.
-                if (typeof(Cmp).IsAssignableFrom(entityType))
+                var ruleType = entityType;
+                if (typeof(Cmp).IsAssignableFrom(entityType) && master != null)
                 {
-                    entityType = master.GetTypeUnproxied().GetBusinessEntityTypeFromViewModel();
+                    ruleType = master.GetTypeUnproxied().GetBusinessEntityTypeFromViewModel();
                 }
                 // The matching extender is checked when one exists, and the master otherwise.
-                var returnValue = BaseEntityEditabilityBuilder.IsFieldReadOnly(((IEntity)currExtender) ?? master, path, out _, out errorMessage, entityType);
+                var returnValue = BaseEntityEditabilityBuilder.IsFieldReadOnly(((IEntity)currExtender) ?? master, path, out _, out errorMessage, ruleType);
                 if (returnValue)
                 {
                     propDesc.SetAdditionalHtmlAttributes(errorMessage, AdditionType.AddToExisting, true);
