@@ -52,9 +52,9 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotatio
             {
                 return propertyDescriptor;
             }
-            // Without a message, a localized "notNullNotEmpty" text is built for the owner type
+            // Without a message or resource name, a localized "notNullNotEmpty" text is built for the owner type
             // and property name.
-            if (errorMessage == null)
+            if (errorMessage == null && errorMessageResourceName == null)
             {
                 errorMessage =
                     new ValidationMessageLocalizer().GetLocalizedValidationMessage("notNullNotEmpty",
