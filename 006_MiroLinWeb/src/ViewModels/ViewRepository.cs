@@ -106,10 +106,12 @@ namespace MiroLin.Web.ViewModels {
 				throw new ArgumentNullException(nameof(ewe));
 			}
 			// When neither the record nor any extender has a screen model, the result is used as
-			// is, with a fresh template of the stored type as its record.
+			// is, with a fresh template of the stored type as its record when it has none.
 			if(!IsEntityViewModel && !ewe.Extenders.Any(kv => kv.Key.IsViewModelRegistered())) {
 				var vewe = (EntityWithExtenders<T, TId>) ewe;
-				TrySetEntityToEntityWithExtenders(vewe, RepositoryHelper.CreateNewTemplate(ModelType) as T);
+				if(vewe.Entity == null) {
+					TrySetEntityToEntityWithExtenders(vewe, RepositoryHelper.CreateNewTemplate(ModelType) as T);
+				}
 				return vewe;
 			}
 			var ewe2 = ViewEntityWithExtenders<T, TId>.Get(ewe);
