@@ -207,8 +207,8 @@ namespace MiroLin.Web.Widgets
 			// Value and path are Base64 of their UTF-8 bytes when encoded, so characters like '&'
 			// or '=' survive; "ab" becomes "YWI=". The filterEncoded flag is appended only in that
 			// case so the list page knows to decode.
-			string filter = "?filterValue=" + (filterEncoded ? Convert.ToBase64String( Encoding.UTF8.GetBytes(filterValue)) : filterValue)
-					+ "&filterPropertyPath=" + (filterEncoded ? Convert.ToBase64String(Encoding.UTF8.GetBytes(filterPropertyPath)) : filterPropertyPath)
+			string filter = "?filterValue=" + (filterEncoded ? HttpUtility.UrlEncode(Convert.ToBase64String( Encoding.UTF8.GetBytes(filterValue))) : filterValue)
+					+ "&filterPropertyPath=" + (filterEncoded ? HttpUtility.UrlEncode(Convert.ToBase64String(Encoding.UTF8.GetBytes(filterPropertyPath))) : filterPropertyPath)
 					+ (filterEncoded ? "&filterEncoded=true" : String.Empty);
 
 			// Trailing slash is trimmed so "list/" and "list" give the same "list?filterValue=..."
