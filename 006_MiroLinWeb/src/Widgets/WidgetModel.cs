@@ -52,9 +52,10 @@ namespace MiroLin.Web.Widgets
 			{
 				foreach (IHandler handler in IocContainerExt.GetWidgetsHandlers())
 				{
-					// Resolved only to read the type name; it is released in finally right away,
-					// and the same object is still kept in the list for later checks.
+					// Resolved to read the type name; if it is not kept in the list for later checks,
+					// it is released in finally right away.
 					var widgetHandler = IocContainer.Get<IWidgetHandler>(handler.ComponentModel.ComponentName.Name);
+					bool kept = false;
 					try
 					{
 						string typeName = widgetHandler.GetType().Name;
@@ -65,11 +66,13 @@ namespace MiroLin.Web.Widgets
 						{
 							string widgetName = typeName.Substring(0, upperTypeName.LastIndexOf("HANDLER", StringComparison.InvariantCulture));
 							handlers.Add(new KeyValuePair<IWidgetHandler, string>(widgetHandler, widgetName));
+							kept = true;
 						}
 					}
 					finally
 					{
-						IocContainer.Release(widgetHandler);
+						if (!kept)
+							IocContainer.Release(widgetHandler);
 					}
 				}
 
