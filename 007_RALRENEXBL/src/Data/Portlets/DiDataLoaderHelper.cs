@@ -146,10 +146,10 @@ namespace RALRENEX.BL.Data.Portlets
             where TEnum : struct, Enum
         {
             Type underlyingEnumType = FastEnumUtility.FastEnum.GetUnderlyingType<TEnum>();
-            // Every value is cast to short. An enum whose values do not fit in short will throw in
-            // ChangeType.
+            // Every value is converted to short. An enum whose values do not fit in short will
+            // throw in ToInt16.
             return FastEnumUtility.FastEnum.GetValues<TEnum>()
-                .Select(x => (short)Convert.ChangeType(x, underlyingEnumType))
+                .Select(x => Convert.ToInt16(Convert.ChangeType(x, underlyingEnumType)))
                 .ToArray();
         }
     }
