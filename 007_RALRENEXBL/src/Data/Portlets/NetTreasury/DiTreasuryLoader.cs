@@ -625,7 +625,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
             // is 50 and pageEnd is 100, so the range runs from day +50 to day +99. On the last
             // page the range ends at end.
             var days =
-                diff > pageEnd
+                diff >= pageEnd
                 ? start.AddDays(pageEnd - 1)
                 : end;
 
@@ -664,10 +664,8 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                     (accBases, count2, codes) = GetPagedAccountsFromBase(accBases, skipUsingBase, elOnPageRequested, totaliz);
                 }
 
-                // These ids come from the unpaged list, so accounts outside the page are still
-                // loaded. The rows for those accounts do not match a page code, and they are still
-                // merged in by Name.
-                var allIds = rawAccBase.Select(x => x.Id).ToList();
+                // These ids come from the paged list, so only accounts on the page are loaded.
+                var allIds = accBases.Select(x => x.Id).ToList();
 
                 //уже будет селекция по отфильтрованные счетам
                 accBase = GetAccountsFromSequence<Account2Cash, Account>(allIds);
