@@ -218,6 +218,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                             decimal? principal = trnSchdInfo.Schedule
                                 .Where(x => x.MaturityDate >= iterator)
                                 .AsEnumerable()
+                                .OrderBy(x => x.MaturityDate)
                                 .FirstOrDefault()?.Principal;
                             decimal trnRate = trnSchdInfo.Rate;
 
@@ -437,11 +438,11 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                         .Where(x => x.RenegotiationDate == null
                             ? x.Properties.StartDate <= iterator && x.Properties.EndDate > iterator
                             : x.Properties.StartDate <= iterator && iterator < x.RenegotiationDate);
-                    // Term transactions in the daily view are converted with the reversed average
-                    // rate, while the grouped view below uses GetRate.
+                    // Term transactions in the daily view are converted with the average rate,
+                    // as the grouped view below does with GetRate.
                     foreach (var trnSchd in trns.Select((x =>
                                  new RatedSchedule<ISet<TSchedule>, decimal>(x.Schedule,
-                                     _rates.GetReversedRate(x.Properties.TrnCcy).Avg))))
+                                     _rates.GetRate(x.Properties.TrnCcy).Avg))))
                     {
                         outstranding += trnSchd.Schedule.Where(x => x.MaturityDate > iterator)
                                                 .AsEnumerable()
