@@ -61,7 +61,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                 $"    AND {termAlias}.{contactTermMD.Relations["Account"].DBColName} IS NULL\r\n" +
                 $"    AND ({termAlias}.StartDate <= {{0}} OR {termAlias}.StartDate IS NULL) \r\n" +
                 $"    AND ({termAlias}.DateEnd >= {{1}} OR {termAlias}.DateEnd IS NULL)\r\n" +
-                $"    {(isInterco ? $"AND ({contactTermMD.Relations["Bank"].DBColName} IS NULL) AND ({contactTermMD.Relations["Account"].DBColName} IS NOT NULL AND {contactTermMD.Relations["Company"].DBColName} IS NOT NULL )" : "")}";
+                $"    {(isInterco ? $"AND ({contactTermMD.Relations["Bank"].DBColName} IS NULL) AND ({contactTermMD.Relations["Company"].DBColName} IS NOT NULL )" : "")}";
 
             IReadOnlyCollection<AuthorizationResult> result = new List<AuthorizationResult>();
             // The temp table and the queries share one transaction so they run on the same
@@ -116,17 +116,19 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
 
         private IReadOnlyCollection<Currency> GetCurrencyForFromSqlRates(string whereStmnt, DateRange range, EntityMapMetaData contactTermMd, string termAlias)
         {
-            // Placeholder {0} takes the range start and {1} the range end, which gives terms that
+            // Placeholder {0} takes the range end and {1} the range start, which gives terms that
             // overlap the range.
             var sql = "SELECT DISTINCT " + contactTermMd.Relations["AuthCurr"].DBColName + "\r\n" +
                         $@"FROM {contactTermMd.TableName} AS {termAlias}
-{string.Format(Cult.Inv(), whereStmnt, SlidingDateCalculator.ConvertDateToSQLDateStr(range.Start), SlidingDateCalculator.ConvertDateToSQLDateStr(range.End))}";
+{string.Format(Cult.Inv(), whereStmnt, SlidingDateCalculator.ConvertDateToSQLDateStr(range.End), SlidingDateCalculator.ConvertDateToSQLDateStr(range.Start))}";
 
             List<Currency> result = new List<Currency>();
             using (var reader = _ses.CreateCommand(sql).ExecuteReader())
             {
                 while (reader.Read())
                 {
+                    if (reader.IsDBNull(0))
+                        continue;
                     result.Add(new Currency
                     {
                         Id = reader.GetString(0),
