@@ -84,8 +84,8 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding {
          DiDataLoaderHelper.CheckValuesAndFilterForPlainDates(sb, filter.TrnEndDateFromDate, filter.TrnEndDateToDate, "[" + _dbNames.ENDDATE + "]");
          // A condition is only added when the distinct selected rate types differ in count from
          // all defined values; selecting all of them adds nothing to the SQL. An empty selection
-         // gives "IN ()".
-         if (filter.RateTypes.Distinct().Count() != FastEnumUtility.FastEnum.GetValues<RateType>().Count) {
+         // also adds nothing.
+         if (filter.RateTypes.Any() && filter.RateTypes.Distinct().Count() != FastEnumUtility.FastEnum.GetValues<RateType>().Count) {
             sb.Append(" AND [")
               .Append(_dbNames.RATETYPE)
               .Append("] IN ")
@@ -97,7 +97,7 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding {
               .AppendLine(")");
          }
          // Same rule as rate types: selecting every status leaves the status column unfiltered.
-         if (filter.Statuses.Distinct().Count() != FastEnumUtility.FastEnum.GetValues<DITransactionStatus>().Count) {
+         if (filter.Statuses.Any() && filter.Statuses.Distinct().Count() != FastEnumUtility.FastEnum.GetValues<DITransactionStatus>().Count) {
             sb.Append(" AND [")
               .Append(_dbNames.GENERALSTATUS)
               .Append("] IN ")
