@@ -374,9 +374,9 @@ namespace RALRENEX.BL.Data.Transactions
             principalSchedule.AddRange(prevSchedule.Where(x => x.Amortization > 0).Select(x => (x.MaturityDate, -x.Amortization)));
             decimal principalAmount = principalSchedule.Where(x => x.MaturityDate < regulatedStartDate).Sum(x => x.Item2);
 
-            // A bond credit whose next version is the initial one takes its whole transaction
+            // A bond credit whose previous version is the initial one takes its whole transaction
             // amount as principal, replacing the schedule sum.
-            if (prevVersion is BondCredit && nextVersion.IsInitialTransaction())
+            if (prevVersion is BondCredit && prevVersion.IsInitialTransaction())
             {
                 principalAmount = prevVersion.Properties.TrnAmount;
             }
