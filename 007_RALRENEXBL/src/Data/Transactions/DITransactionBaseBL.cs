@@ -921,7 +921,7 @@ namespace RALRENEX.BL.Data.Transactions
             // The base becomes awp plus interest in this branch and awp minus interest in the
             // next. Example: interest 100, awp 1000 and numerator equal to denominator give 100 /
             // 1100 * 100 ≈ 9.09 and 100 / 900 * 100 ≈ 11.11.
-            if (!prepaid && predetermined == false)
+            if (!prepaid && predetermined == true)
                 return interestAmount * denominator / ((decimal)numerator * (awp + interestAmount)) * 100;
             if (prepaid && predetermined == false)
                 return interestAmount * denominator / ((decimal)numerator * (awp - interestAmount)) * 100;
