@@ -268,7 +268,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                     // treated as hand-edited. Its date is kept, and the matching interest and
                     // amortization periods are moved with it so the later lookups still match this
                     // period.
-                    if (!IsAdditionalItem(pay) && 
+                    if (pay != null && !IsAdditionalItem(pay) && 
                         pay.TheorDate != periods[perIdx].Item1) //как кстати оказалось, с точки зрения графика это и есть признак ручного редактирования
                     {
                         var ratesIdx = interestPeriods.FindIndex(x =>
