@@ -81,7 +81,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
             var firstPeriodInterestRate = GetInterestRate(rates, firstPaymentDate, amrPeriodEndDef);
             // A zero rate returns before the annuity formula, whose discount factor would be 0 and
             // divide by zero.
-            if (firstPeriodInterestRate == 0)
+            if (firstPeriodInterestRate == 0 && isRedemption == null)
             {
                 return (0, 0);
             }
