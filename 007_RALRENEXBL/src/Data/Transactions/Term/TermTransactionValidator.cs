@@ -265,12 +265,11 @@ namespace RALRENEX.BL.Data.Transactions.Term
                             validationContext, ref valid);
                     }
 
-                    if (trn.Setup.IntercoChart)
+                    if (trn.Setup.IntercoChart && trn.Participants.Counterparty != null)
                     {
                         var companyFrom = trn.Participants.Company.Master;
-                        // Counterparty is dereferenced without a null check; a missing
-                        // counterparty is reported above, but this line still runs when the
-                        // interco chart is enabled.
+                        // A missing counterparty is reported above, so the chart check is
+                        // skipped in that case.
                         var companyToBase = trn.Participants.Counterparty.Master;
                         // Finds a chart that contains both companies, then loads the full company
                         // entity for the counterparty, which path finding needs.
