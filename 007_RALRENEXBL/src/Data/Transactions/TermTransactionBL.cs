@@ -132,7 +132,8 @@ namespace RALRENEX.BL.Data.Transactions {
                     // non-template flows are replaced by the recalculated ones.
                     if (lastScheduleBeforeRenegotiation.CashFlows.Count == 0
                             && (!entity.PostCashFlows
-                                || maturityApplicationDate < entity.PostMaturityFrom)) {
+                                || maturityApplicationDate < entity.PostMaturityFrom
+                                || maturityApplicationDate > entity.PostMaturityTo)) {
                         lastScheduleBeforeRenegotiation = default;
                     } else {
                         foreach (var cashFlow in lastScheduleBeforeRenegotiation.CashFlows
@@ -344,7 +345,7 @@ namespace RALRENEX.BL.Data.Transactions {
                     interestRate = regulatedInterests.Rates.FixedRate;
                     // The interest is rounded to the previous currency's decimals before
                     // conversion, so the converted amount itself is not rounded again.
-                    regulatedAmount = prevCcyAmount = Math.Round(
+                    prevCcyAmount = Math.Round(
                             CalcInterest(regulatedStartDate, regulatedEndDate,
                                 prevWeightedAverage,
                                 regulatedInterests.CalculationMode,
@@ -353,11 +354,12 @@ namespace RALRENEX.BL.Data.Transactions {
                                 interestRate / 100M,
                                 prevVersion.Interests.Rates.Predetermined,
                                 out numberOfDays)
-                        , precision, MidpointRounding.AwayFromZero) * changeCcyRate;
+                        , precision, MidpointRounding.AwayFromZero);
+                    regulatedAmount = prevCcyAmount * changeCcyRate;
                 }
             } else {
                 interestRate = GetInterestRate(regulatedInterests.Rates, regulatedStartDate, regulatedEndDate, prevVersion.Interests.MaturityDates.Prepaid);
-                regulatedAmount = prevCcyAmount = Math.Round(
+                prevCcyAmount = Math.Round(
                     CalcInterest(regulatedStartDate, regulatedEndDate,
                         prevWeightedAverage,
                         regulatedInterests.CalculationMode,
@@ -366,7 +368,8 @@ namespace RALRENEX.BL.Data.Transactions {
                         interestRate / 100M,
                         prevVersion.Interests.Rates.Predetermined,
                         out numberOfDays)
-                    , precision, MidpointRounding.AwayFromZero) * changeCcyRate;
+                    , precision, MidpointRounding.AwayFromZero);
+                regulatedAmount = prevCcyAmount * changeCcyRate;
             }
 
             regulatedInterests.ApplicationDate = applicationDate;
