@@ -40,10 +40,11 @@ namespace RALRENEX.BL.Data.Transactions
 
             // Ends because GetNextDate caps each result at end. A periodicity outside the four
             // known values gives zero months, which still moves forward only while prevDate is
-            // before firstDate.
+            // before firstDate; a date that no longer moves forward (Bullet) goes to end.
             while (current < end)
             {
-                current = GetNextDate(current, first, end, periodicity, endOfMonth);
+                DateTime next = GetNextDate(current, first, end, periodicity, endOfMonth);
+                current = next > current ? next : end;
 
                 if (!prepaid || current < end)
                 {
@@ -60,8 +61,8 @@ namespace RALRENEX.BL.Data.Transactions
 
 
         /// <summary>
-        /// Moves a date off non-working days according to defer. minBorder is honoured only for
-        /// Previous, so a backward shift never lands before it.
+        /// Moves a date off non-working days according to defer. minBorder is honoured for
+        /// backward shifts, so a backward shift never lands before it.
         /// </summary>
         public static DateTime ApplyDeferment(BaseCalendar calendar, DateTime date, TrnPaymentDeferment defer, DateTime? minBorder = null)
         {
@@ -86,6 +87,10 @@ namespace RALRENEX.BL.Data.Transactions
                     if (deferredDate.Month != date.Month)
                     {
                         deferredDate = GetClosestDay(calendar, date, _previousDayOperation);
+                        if (minBorder != null && deferredDate < minBorder.Value)
+                        {
+                            deferredDate = minBorder.Value;
+                        }
                     }
                     break;
                 case TrnPaymentDeferment.None:
