@@ -64,7 +64,8 @@ namespace RALRENEX.BL
                 : DITransactionCategory.Investment;
             // The start date must be day/month/year with a four-digit year, for example
             // "5/3/2024". Parsing throws on any other shape.
-            var startDate = DateTime.ParseExact(startDateFilter.PropertyValue, "d/M/yyyy", null);
+            var startDate = DateTime.ParseExact(startDateFilter.PropertyValue, "d/M/yyyy",
+                System.Globalization.CultureInfo.InvariantCulture);
             var multiCcy = bool.Parse(multiCcyFilter.PropertyValue);
             var trnCcy = trnCcyFilter.PropertyValue;
             var trnTypeId = int.Parse(trnTypeFilter.PropertyValue, cultureInfo);
