@@ -420,7 +420,7 @@ namespace RALRENEX.BL.Setup
                 for (int i = 0; i < periods.Count; i++)
                 {
                     decimal splitedAmount;
-                    if (i == 0)
+                    if (i == 0 && periods[i].Ceiling > decimal.Zero)
                         splitedAmount = mainAmount > periods[i].Ceiling ? periods[i].Ceiling : mainAmount;
                     else if (i == periods.Count - 1)
                         splitedAmount = mainAmount - groupItems.Sum();
@@ -466,12 +466,12 @@ namespace RALRENEX.BL.Setup
                 // reuse the group set up here and add no payments of their own, so a tiered group
                 // yields one payment per period, not one per tier. Because only the immediately
                 // preceding fee is compared, tiers of one group must be adjacent in entity.Fees.
-                if (groupItem == null || groupItem.Type != fee.Type || groupItem.StartDate != fee.StartDate || groupItem.Ccy != fee.Ccy.Id || groupItem.CalcType != fee.CalcType)
+                if (groupItem == null || groupItem.Type != fee.Type || groupItem.StartDate != stDate || groupItem.Ccy != fee.Ccy.Id || groupItem.CalcType != fee.CalcType)
                 {
                     if (IsStepLevelFee(fee))
                     {
                         var feesGroup = feesGroups.First(x => x.Group.CalcType == fee.CalcType &&
-                           x.Group.StartDate == fee.StartDate &&
+                           x.Group.StartDate == stDate &&
                            x.Group.Ccy == fee.Ccy.Id && x.Group.Type == fee.Type);
                         groupItem = new StepLevelGroupIdentifier
                         {
