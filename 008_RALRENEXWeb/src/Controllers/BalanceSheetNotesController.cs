@@ -367,10 +367,13 @@ namespace RALRENEX.Web.Controllers
 					// is put back.
 					model = model.Replace(stringToRemove, stringToRemove.Contains('}') ? "}" : "");
 				}
-				// The rebuilt array is written in front of a closing brace so it stays inside the
+				// The rebuilt array is written in front of the last closing brace so it stays inside the
 				// object.
-				var newStringToAdd = "\"DateStepsSet\":" + JSON.SerializeObject(myDic.Values) + "}";
-				return model.Replace("}", newStringToAdd);
+				var lastBraceIndex = model.LastIndexOf('}');
+				var textBeforeBrace = model.Substring(0, lastBraceIndex).TrimEnd();
+				var separator = textBeforeBrace.EndsWith("{", StringComparison.Ordinal) || textBeforeBrace.EndsWith(",", StringComparison.Ordinal) ? "" : ",";
+				var newStringToAdd = separator + "\"DateStepsSet\":" + JSON.SerializeObject(myDic.Values);
+				return model.Insert(lastBraceIndex, newStringToAdd);
 			}
 			catch (Exception)
 			{
