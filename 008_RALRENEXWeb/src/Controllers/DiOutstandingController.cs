@@ -413,9 +413,9 @@ namespace RALRENEX.Web.Controllers
 
                 var structure = this.GetStructure(viewId: layoutId, filter: filterEntity);
 
-                // The widget always requests a single row from page 5, whatever the caller's
+                // The widget always requests the first page of five rows, whatever the caller's
                 // paging.
-                var modelContext = this.GetModel(filter: filterEntity, structure: structure, page: 5, pageSize: 1);
+                var modelContext = this.GetModel(filter: filterEntity, structure: structure, page: 1, pageSize: 5);
                 var ledgerContext = this.GetLedgerModel(qfModel: filter, gridModel: modelContext, selectedStruct: null, selectedFilter: null);
 
                 return this.View("_GridWithCustomCellsWidget", ledgerContext);
