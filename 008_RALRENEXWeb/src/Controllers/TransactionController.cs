@@ -271,7 +271,7 @@ namespace RALRENEX.Web.Controllers
                 return DoActionWithExceptionsHandling(() => { throw new HttpException(404, MiroLin.BL.SR.EntityNotFound); }, id, false) ??
                     RedirectTo(redirectUrl, additionalRedirectUrlCheck: () => redirectUrl.Contains(id.ToString(Cult.Inv())));
 
-            CurrentMethod = ((Func<long, bool, ActionResult>)UpdateCurrencyRatesSingle).Method;
+            CurrentMethod = ((Func<long, bool, ActionResult>)UpdateInterestRatesSingle).Method;
 
             TryDoActionWithoutRedirect(CurrentMethod.Name, entityWithExtenders,
             entity =>
