@@ -34,8 +34,8 @@ namespace RALRENEX.Web.Models.CounterParties.BankBranch
             // shows its bank.
             parametersView.AddColumn<BankBranch2DI, int>(entity => entity.Master.Bank.Code);
             parametersView.AddColumn<BankBranch2DI, int>(entity => entity.Master.Bank.Description);
-            // These are the parent bank's notes, not this branch extension's own notes.
-            parametersView.AddColumn<BankBranch2DI, int>(entity => entity.Master.Bank.Notes);
+            // These are this branch extension's own notes, not the parent bank's notes.
+            parametersView.AddColumn<BankBranch2DI, int>(entity => entity.Notes);
 
             // Default order is the branch code ascending.
             parametersView.AddSorting<BankBranch2DI, int>(entity => entity.Master.Code, OrderDirection.Asc);
