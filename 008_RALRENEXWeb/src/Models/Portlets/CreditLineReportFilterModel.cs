@@ -223,8 +223,8 @@ namespace RALRENEX.Web.Models.Portlets
             TrnCurrencies = SimpleFilterModelHelper.ParseCollectionToString(destFilter.TrnCurrencies);
             TrxCodes = SimpleFilterModelHelper.ParseCollectionToString(destFilter.TrxCodes);
             // A saved filter without a reference currency shows the default area currency. This
-            // throws if the setting's currency is null while the setting value is not.
-            ReferenceCcy = destFilter.ReferenceCcy?.Id ?? IocContainer.Get<DefaultAreaSetting>().Value?.RefCurrency.Id;
+            // stays null if the setting or its currency is null.
+            ReferenceCcy = destFilter.ReferenceCcy?.Id ?? IocContainer.Get<DefaultAreaSetting>().Value?.RefCurrency?.Id;
             // Unlike the reference currency, a missing report currency keeps whatever this model
             // already holds, and gets no default.
             ReportCcy = destFilter.ReportCcy?.Id ?? ReportCcy;
