@@ -85,7 +85,7 @@ namespace RALRENEX.Web.Models.Portlets
             this.AddColumn(AUTHORIZATION, () => SR.Authorization, model.Field(t => t.Authorization));
             this.AddColumn(USE, () => SR.Use, model.Field(t => t.Use));
             this.AddColumn(AVAILABLE, () => SR.Available, model.Field(t => t.Available));
-            this.AddColumn(DECIMALNUMBERS, () => SR.Available, model.Field(t => t.DecimalNumbers));
+            this.AddColumn(DECIMALNUMBERS, () => DECIMALNUMBERS, model.Field(t => t.DecimalNumbers));
 
             // Each series column takes three selectors: the model value, then the DTO field used
             // as the series key and the DTO field used as the series value.
