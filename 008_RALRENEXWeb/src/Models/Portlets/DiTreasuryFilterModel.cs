@@ -86,14 +86,11 @@ namespace RALRENEX.Web.Models.Portlets
             // Comma-separated category names are parsed into a set, so a category named twice
             // appears only once.
             filter.Categories = SimpleFilterModelHelper.ParseStringToEnumArray<DITransactionSubCategory>(SubCategory).ToHashSet();
-            // DateFrom is always copied, even when empty. An empty DateTo instead leaves the
-            // filter's existing DateTo in place, which matches DateTo being the only optional date
+            // DateFrom is always copied, even when empty. An empty DateTo clears the filter's
+            // DateTo, which matches DateTo being the only optional date
             // field.
             filter.DateFrom = DateFrom;
-            if (!string.IsNullOrWhiteSpace(this.DateTo))
-            {
-                filter.DateTo = DateTo;
-            }
+            filter.DateTo = string.IsNullOrWhiteSpace(this.DateTo) ? null : DateTo;
             return filter;
         }
 
