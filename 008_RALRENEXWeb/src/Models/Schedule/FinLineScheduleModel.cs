@@ -29,19 +29,19 @@ namespace RALRENEX.Web.Models.Schedule
         }
 
         /// <summary>
-        /// A column keeps its total only when its positive amounts share exactly one currency. With
-        /// Data empty, or with no positive amount, the count is zero, so the flag is cleared too.
+        /// A column keeps its total only when its nonzero amounts share exactly one currency. With
+        /// Data empty, or with no nonzero amount, the count is zero, so the flag is cleared too.
         /// Example: amounts of 100 EUR and 50 USD give two currencies, so there is no total.
         /// </summary>
         private void UpdateIncludeInTotalFlagAccordingData()
         {
-            // Only amounts above zero take part. A zero or negative amount in another currency
+            // Only nonzero amounts take part. A zero amount in another currency
             // does not block the total.
-            var isOneTimeAmountIncluded = Data.Where(x => x.OneTimeAmount > 0).Select(x => x.Ccy).Distinct().Count() == 1;
-            var isPeriodicAmountIncluded = Data.Where(x => x.PeriodicAmount > 0).Select(x => x.Ccy).Distinct().Count() == 1;
-            var isAuthorizationAmountIncluded = Data.Where(x => x.AuthorizationAmount > 0).Select(x => x.Ccy).Distinct().Count() == 1;
-            var isUtilizationAmountIncluded = Data.Where(x => x.UtilizationAmount > 0).Select(x => x.Ccy).Distinct().Count() == 1;
-            var isNonUtilizationAmountIncluded = Data.Where(x => x.NonUtilizationAmount > 0).Select(x => x.Ccy).Distinct().Count() == 1;
+            var isOneTimeAmountIncluded = Data.Where(x => x.OneTimeAmount != 0).Select(x => x.Ccy).Distinct().Count() == 1;
+            var isPeriodicAmountIncluded = Data.Where(x => x.PeriodicAmount != 0).Select(x => x.Ccy).Distinct().Count() == 1;
+            var isAuthorizationAmountIncluded = Data.Where(x => x.AuthorizationAmount != 0).Select(x => x.Ccy).Distinct().Count() == 1;
+            var isUtilizationAmountIncluded = Data.Where(x => x.UtilizationAmount != 0).Select(x => x.Ccy).Distinct().Count() == 1;
+            var isNonUtilizationAmountIncluded = Data.Where(x => x.NonUtilizationAmount != 0).Select(x => x.Ccy).Distinct().Count() == 1;
             
 
             // The flag is only ever set to false here, never back to true. It relies on
