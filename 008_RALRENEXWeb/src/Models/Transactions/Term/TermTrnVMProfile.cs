@@ -380,10 +380,9 @@ namespace RALRENEX.Web.Models.Transactions.Term {
 				} else {
 					toUpdateFiles.Add(fileStore.FileStore.Id);
 
-					// Matches here by link Id rather than by stored file Id, and First throws when
-					// no link shares the source Id, so the null check that follows never sees
-					// null.
-					var fileItem = targetFiles.First(x => x.Id == sourceFile.Id);
+					// The link already found by stored file Id takes the role sent by the
+					// screen.
+					var fileItem = fileStore;
 					if (fileItem != null && fileItem.FileStore.Role != sourceFile.FileStore.Role) {
 						fileItem.FileStore.Role = sourceFile.FileStore.Role;
 					}
