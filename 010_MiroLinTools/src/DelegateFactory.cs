@@ -20,7 +20,9 @@ namespace MiroLin.Tools
 			}
 			ParameterExpression targetParameter = Expression.Parameter(typeof(object), "target");
 			ParameterExpression argumentsParameter = Expression.Parameter(typeof(object[]), "arguments");
-			return Expression.Lambda<LateBoundMethod>(Expression.Convert(Expression.Call(Expression.Convert(targetParameter, method.DeclaringType), method, CreateParameterExpressions(method, argumentsParameter)), typeof(object)), new ParameterExpression[]
+			Expression call = Expression.Call(Expression.Convert(targetParameter, method.DeclaringType), method, CreateParameterExpressions(method, argumentsParameter));
+			Expression body = method.ReturnType == typeof(void) ? (Expression)Expression.Block(call, Expression.Constant(null, typeof(object))) : Expression.Convert(call, typeof(object));
+			return Expression.Lambda<LateBoundMethod>(body, new ParameterExpression[]
 			{
 				targetParameter,
 				argumentsParameter
