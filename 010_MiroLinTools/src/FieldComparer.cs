@@ -10,6 +10,11 @@ namespace MiroLin.Tools
         /// </summary>
         public bool Equals(T x, T y)
         {
+            if (x == null || y == null)
+            {
+                return x == null && y == null;
+            }
+
             foreach (var field in x.GetType().GetFields())
             {
                 var firstValue = field.GetValue(x);
