@@ -37,6 +37,14 @@ namespace MiroLin.Tools.JSON
             List<T> list = (List<T>)value;
             if (list.Count == 1)
                 value = list[0];
+            else
+            {
+                writer.WriteStartArray();
+                foreach (T item in list)
+                    serializer.Serialize(writer, item);
+                writer.WriteEndArray();
+                return;
+            }
 
             serializer.Serialize(writer, value);
         }
