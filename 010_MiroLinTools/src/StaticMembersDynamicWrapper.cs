@@ -30,13 +30,13 @@ namespace MiroLin.Tools
 		{
 			binder = binder ?? throw new ArgumentNullException(nameof(binder));
 
-			var mtd = _type.GetMethod(binder.Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
+			var mtd = Array.Find(_type.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy), m => m.Name == binder.Name);
 			if (mtd == null)
 			{
 				result = null;
 				return false;
 			}
-			result = mtd.Invoke(null, args);
+			result = _type.InvokeMember(binder.Name, BindingFlags.InvokeMethod | BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy, null, null, args);
 			return true;
 		}
 	}
