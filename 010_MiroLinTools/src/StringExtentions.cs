@@ -129,7 +129,7 @@ namespace MiroLin.Tools {
             if (type.IsEnum) {
                 foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.Static)) {
                     var fieldAttribute = field.GetCustomAttribute<DisplayAttribute>(false);
-                    if (fieldAttribute == null || fieldAttribute.Name.ToUpperInvariant().Trim() != str.ToUpperInvariant().Trim())
+                    if (fieldAttribute == null || fieldAttribute.Name == null || fieldAttribute.Name.ToUpperInvariant().Trim() != str.ToUpperInvariant().Trim())
                         continue;
 
                     str = field.Name;
@@ -183,7 +183,9 @@ namespace MiroLin.Tools {
                     // Any other type is read as JSON; any deserialization failure is rethrown as
                     // an ApplicationException naming the type, and ok stays false.
                     try {
-                        return JsonConvert.DeserializeObject(str, type);
+                        var jPrs = JsonConvert.DeserializeObject(str, type);
+                        ok = true;
+                        return jPrs;
                     }
                     catch (Exception) {
                         throw new ApplicationException($"Don't know how to parse '{type}'.");
