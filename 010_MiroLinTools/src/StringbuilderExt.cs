@@ -20,6 +20,10 @@ namespace MiroLin.Tools
 			}
 
 			int valLength = value.Length;
+			if (valLength == 0)
+			{
+				return startIndex;
+			}
 			int stopIndex = sb.Length - valLength + 1;
 
 			if (ignoreCase)
