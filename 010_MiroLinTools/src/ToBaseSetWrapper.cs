@@ -59,7 +59,7 @@ namespace MiroLin.Tools
 		}
 		public void ExceptWith(IEnumerable<TElementBaseType> other)
 		{
-			_set.ExceptWith(other.Cast<TElement>());
+			_set.ExceptWith(other.OfType<TElement>());
 		}
 		public void SymmetricExceptWith(IEnumerable<TElementBaseType> other)
 		{
@@ -71,7 +71,8 @@ namespace MiroLin.Tools
 		}
 		public bool IsProperSubsetOf(IEnumerable<TElementBaseType> other)
 		{
-			return _set.IsProperSubsetOf(other.OfType<TElement>());
+			var casted = other as IReadOnlyCollection<TElementBaseType> ?? other.ToArray();
+			return casted.All(x => x is TElement) ? _set.IsProperSubsetOf(casted.Cast<TElement>()) : _set.IsSubsetOf(casted.OfType<TElement>());
 		}
 		public bool IsSupersetOf(IEnumerable<TElementBaseType> other)
 		{
@@ -94,7 +95,8 @@ namespace MiroLin.Tools
 		}
 		public void CopyTo(TElementBaseType[] array, int arrayIndex)
 		{
-			_set.CopyTo((TElement[])(object)array, arrayIndex);
+			foreach (var item in _set)
+				array[arrayIndex++] = item;
 		}
 		public int Count
 		{
