@@ -41,12 +41,12 @@ namespace MiroLin.Tools {
                 throw new ArgumentNullException(nameof(type));
 
             var an = type.AssemblyQualifiedName;
-            var parts = an.Split(',');
+            var parts = an.Substring(type.FullName.Length).Split(',');
             
             // Keeps only the type and assembly names, dropping Version, Culture and
-            // PublicKeyToken; names of generic types contain commas themselves, so splitting
-            // truncates them.
-            return parts.Length > 2 ? parts[0].Trim() + ", " + parts[1].Trim() : an;
+            // PublicKeyToken; names of generic types contain commas themselves, so only the
+            // assembly part is split.
+            return parts.Length > 2 ? type.FullName + ", " + parts[1].Trim() : an;
         }
 
         public static IReadOnlyList<PropertyInfo> GetPublicInstanceProperties(this Type type) {
