@@ -157,7 +157,7 @@ namespace MiroLin.Tools
 				return name;
 			var sb = PooledStringBuilder.Get(512).Append(name).Append('?');
 			var i = 0;
-			Array.ForEach(paramsInfos, p => sb.Append(p.Name).Append('=').Append(actionParamsValues[i++] ?? String.Empty).Append('&'));
+			Array.ForEach(paramsInfos, p => sb.Append(p.Name).Append('=').Append(Uri.EscapeDataString(actionParamsValues[i++]?.ToString() ?? String.Empty)).Append('&'));
 			sb.Length -= 1;
 			return PooledStringBuilder.GetStringAndRelease(sb);
 		}
@@ -192,7 +192,8 @@ namespace MiroLin.Tools
 
         public static string GetControllerActionUrl<T>(Expression<Action<T>> expression, string area, object[] actionParamsValues)
 		{
-			var areaRoute = "/" + typeof(T).Name.TrimEnd("Controller") + "/" + GetMethodName(expression, actionParamsValues);
+			var ctrlName = typeof(T).IsGenericType ? typeof(T).GetGenericArguments()[0].Name : typeof(T).Name;
+			var areaRoute = "/" + ctrlName.TrimEnd("Controller") + "/" + GetMethodName(expression, actionParamsValues);
 			return String.IsNullOrWhiteSpace(area) ? areaRoute : "/" + area + areaRoute;
 		}
 
