@@ -15,16 +15,18 @@ namespace MiroLin.Tools
         public string EntityFullName { get; }
 
         /// <summary>
-        /// The whole path is lowercased first, so Area, Controller, Action and EntityFullName are
-        /// always lowercase.
+        /// The whole path is lowercased first, so Area, Controller and Action are always
+        /// lowercase; EntityFullName keeps its original case.
         /// </summary>
         public UrlPathInfo(string path, bool mustHaveEntity = true)
         {
             if (path == null)
                 throw new ArgumentNullException(nameof(path));
+            var originalPath = path;
             path = path.ToLowerInvariant();
 
-            var pathParts = GetPathParts(path, out var entityName);
+            var pathParts = GetPathParts(path, out _);
+            GetPathParts(originalPath, out var entityName);
             if (pathParts.Count == 0)
                 throw new ArgumentException("Empty path", nameof(path));
 
@@ -76,7 +78,7 @@ namespace MiroLin.Tools
                 bool isStartOfEntityNameChar = c == '#';
                 // A '#' in last position does not count as the last char, so the segment before it
                 // is cut at the '#' and not extended past it.
-                bool isLastChar = !isStartOfEntityNameChar && (i == path.Length - 1);
+                bool isLastChar = !isStartOfEntityNameChar && !isSeparatorChar && (i == path.Length - 1);
 
                 if (isSeparatorChar || isStartOfEntityNameChar || isLastChar)
                 {
