@@ -37,7 +37,7 @@ namespace MiroLin.Tools
             if (nameParts == null) throw new ArgumentNullException(nameof(nameParts));
 
             var nameFlt = nameParts.Split(',');
-            return f => !string.IsNullOrEmpty(Array.Find(nameFlt, (x) => f.Name.Contains(x) || x == "*")) && filter(f);
+            return f => !string.IsNullOrEmpty(Array.Find(nameFlt, (x) => (x.Length > 0 && f.Name.Contains(x)) || x == "*")) && filter(f);
         }
         /// <summary>
         /// Checks only assemblies already loaded in this domain, matched by ordinal simple name.
