@@ -343,7 +343,7 @@ VALUES");
                 DateStep.TenDays => dateFrom.AddDays(10),
                 DateStep.TwoWeeks => dateFrom.StartOfWeek(startCulture).AddDays(14),
                 DateStep.Month => new DateTime(dateFrom.Year, dateFrom.Month, 1).AddMonths(1),
-                DateStep.Quarter => new DateTime(dateFrom.Year, dateFrom.Month, 1).AddMonths(3),
+                DateStep.Quarter => new DateTime(dateFrom.Year, (dateFrom.Month - 1) / 3 * 3 + 1, 1).AddMonths(3),
                 DateStep.SixMonths => new DateTime(dateFrom.Year, dateFrom.Month < 7 ? 1 : 7, 1).AddMonths(6),
                 DateStep.Year => new DateTime(dateFrom.Year, 1, 1).AddYears(1),
                 _ => dateFrom
@@ -420,7 +420,13 @@ VALUES");
 CREATE TABLE #CS_STTSBDT_ACCS (
     [ACC_ID] BIGINT 
 );
+");
+            if (accs.Count == 0) {
+                _ses.CreateCommand(sql.ToString()).ExecuteNonQuery();
+                return "#CS_STTSBDT_ACCS";
+            }
 
+            sql.Append(@"
 INSERT INTO #CS_STTSBDT_ACCS(ACC_ID)
 VALUES");
             foreach (var acc in accs) {
