@@ -270,9 +270,9 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
         private static IDictionary<DateTime, decimal> CalculateByBalanceAverage(IDictionary<DateTime, decimal> balanceResults)
         {
             var result = new Dictionary<DateTime, decimal>();
-            // Every date gets the plain mean. For example, 10, 20 and -6 all become 8. Average
-            // throws InvalidOperationException on an empty series.
-            decimal BalAvrge = balanceResults.Average(x => x.Value);
+            // Every date gets the plain mean. For example, 10, 20 and -6 all become 8. An empty
+            // series gives an empty result.
+            decimal BalAvrge = balanceResults.Count == 0 ? 0 : balanceResults.Average(x => x.Value);
 
             foreach (var keyValuePair in balanceResults)
             {
