@@ -142,9 +142,12 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
 
                 var balanceService = _balanceServiceFactory.Create(entities, analysisInterval, CashFlowStatuses, _currencyRateService);
 
-                // Unlike Calculate, a null model is not filtered here and is passed to
-                // GetSubModels and the divided model constructor.
+                // As in Calculate, entities with no statements are left out.
                 var model = GetModel(entity, balanceService);
+                if (model == null)
+                {
+                    continue;
+                }
 
                 IList<BankAccountAnalysisModel> subModels = GetSubModels(model, analysisInterval, numberOfMonthsInSubPeriod);
 
@@ -174,6 +177,10 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
                 {
                     var balanceService = _balanceServiceFactory.Create(entities, analysisInterval, CashFlowStatuses, _currencyRateService);
                     var model = GetModel(entity, balanceService);
+                    if (model == null)
+                    {
+                        continue;
+                    }
                     IList<BankAccountAnalysisModel> subModels = GetSubModels(model, analysisInterval, numberOfMonthsInSubPeriod);
                     var dividedModel = new BankAccountAnalysisDividedModel(model, subModels);
                     allModels.Add(dividedModel);
