@@ -66,9 +66,9 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             int diffInMonths = GetMonthDifference(fromDate, contractStartDate);
 
             // Rounds the month difference down to a whole number of periods. The floor makes dates
-            // before the contract start map to the previous period; a zero difference with an
-            // earlier day of month is forced to -1 for the same reason.
-            int maxExactMultipleOfNumberOfMonths = (int)Math.Floor((double)(diffInMonths == 0 && fromDate.Day < contractStartDate.Day ? -1 : (float)diffInMonths / numberOfMonthsInPeriod)) * numberOfMonthsInPeriod;
+            // before the contract start map to the previous period; the day-of-month adjustment is
+            // already included in the month difference.
+            int maxExactMultipleOfNumberOfMonths = (int)Math.Floor((double)diffInMonths / numberOfMonthsInPeriod) * numberOfMonthsInPeriod;
 
             return maxExactMultipleOfNumberOfMonths;
         }
