@@ -382,7 +382,7 @@ order by PRD.PERIOD_ID asc
                         item.Code = r.IsDBNull(++index) ? "CPW_BC_EMPTY" : r.GetString(index);
                         break;
                     case CashGridGroupingType.SubCategory:
-                        item.CatCode = r.GetString(++index);
+                        item.CatCode = r.IsDBNull(++index) ? null : r.GetString(index);
                         break;
                     case CashGridGroupingType.Status:
                         item.Status = (TStatusEnum)Enum.ToObject(typeof(TStatusEnum), r.GetByte(++index));
