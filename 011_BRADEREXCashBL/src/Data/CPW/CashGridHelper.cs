@@ -282,9 +282,9 @@ WHERE acc.[ACC_ID] IN " + accounts2Cash + @" " + (string.IsNullOrWhiteSpace(grou
 
                 foreach (var grouping in groupingsByEntityGroup)
                 {
-                    if (!result.Any(x => x.Item2.Count > 0))
+                    if (groupingsByDB.Count == 0 && grouping == groupingsByEntityGroup[0])
                     {
-                        // With no keyed groups yet, the entity-group result is taken as the whole
+                        // When no grouping has been applied yet, the entity-group result is taken as the whole
                         // result, so an entity grouping that comes first starts the key list
                         // instead of being merged into it.
                         result = GetAccountsGroupedbyEntityGroup(accs, grouping, qfGroupingbyEntityGroup).AsList();
@@ -321,9 +321,9 @@ WHERE acc.[ACC_ID] IN " + accounts2Cash + @" " + (string.IsNullOrWhiteSpace(grou
                                 // Splitting it and inserting this grouping's code at its position
                                 // in groupings keeps every key part in the order the caller asked
                                 // for. For example, key "C1, EUR" with a bank group at index 1
-                                // becomes "C1, BG, EUR". RemoveEmptyEntries drops empty values, so
-                                // later inserts can land at a shifted position.
-                                var splitted = simple.Item1.Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                                // becomes "C1, BG, EUR". Empty values are kept, so each part stays
+                                // at its position.
+                                var splitted = simple.Item1.Split(new[] { ", " }, StringSplitOptions.None).ToList();
                                 splitted.Insert(indexOfGroupingCode, byGroup.Item1);
                                 return (string.Join(", ", splitted), byGroup.Item2);
                             })
