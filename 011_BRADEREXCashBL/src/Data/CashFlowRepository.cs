@@ -387,14 +387,14 @@ namespace BRADEREX.Cash.BL.Data
             }
 
             //Get all fees from autoreconciliation flows if needed
-            foreach (var rule in resls.Select(r => r.Rule).Where(r => r.GenerateFee == true))
+            foreach (var rule in resls.Select(r => r.Rule).Where(r => r.GenerateFee == true).GroupBy(r => r.Id).Select(g => g.First()))
             {
                 var rid = rule.Id;
                 allFeesFromAutoRecFlows.AddRange(resls.Where(r => r.Rule.Id == rid).SelectMany(r => r.Entities2).Select(y => y.Ent).ToList());
             }
 
             //Get all fees from autoreconciliation flows if needed (with overrided rules)
-            foreach (var process2rule in resls.SelectMany(p => p.Process.Rules).Where(r => r.GenerateFee == true))
+            foreach (var process2rule in resls.SelectMany(p => p.Process.Rules).Where(r => r.GenerateFee == true).GroupBy(r => new { RuleId = r.Rule.Id, ProcessId = r.Process.Id }).Select(g => g.First()))
             {
                 var rid = process2rule.Rule.Id;
                 var pid = process2rule.Process.Id;
@@ -767,7 +767,7 @@ namespace BRADEREX.Cash.BL.Data
             DateTime date = startDate;
             if (endDate.HasValue)
             {
-                for (var dateToGenerate = SlidingDateCalculator.CalculateDateTime(model, date); dateToGenerate <= endDate && datesToGenerate.Count <= maxFlows; dateToGenerate = SlidingDateCalculator.CalculateDateTime(model, date))
+                for (var dateToGenerate = SlidingDateCalculator.CalculateDateTime(model, date); dateToGenerate <= endDate && datesToGenerate.Count < maxFlows + (includeFirst ? 1 : 0); dateToGenerate = SlidingDateCalculator.CalculateDateTime(model, date))
                 {
                     // Formula dates before the start or already present are skipped, so several
                     // steps may give one date.
