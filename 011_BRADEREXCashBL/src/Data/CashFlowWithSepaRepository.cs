@@ -41,9 +41,12 @@ namespace BRADEREX.Cash.BL.Data
 
         private IEnumerable<CashFlowWithSepa> GetByEntities<TEntity>(IEnumerable<TEntity> entities, IQueryable<CashFlowWithSepa> queryable)
         {
-            // A null or empty input returns an empty sequence before dynamic dispatch, so an empty
+            // A null or empty input returns an empty sequence before dispatch, so an empty
             // list never reaches the throwing overload.
-            return !entities.IsNullOrEmpty() ? GetByEntities((dynamic) entities, queryable) : Enumerable.Empty<CashFlowWithSepa>();
+            if (entities.IsNullOrEmpty())
+                return Enumerable.Empty<CashFlowWithSepa>();
+            var sepaInfos = entities as IEnumerable<CashFlowWithSepa>;
+            return sepaInfos != null ? GetByEntities(sepaInfos, queryable) : GetByEntities((object) entities, queryable);
         }
 
         // ReSharper disable once UnusedMember.Local
