@@ -122,8 +122,8 @@ namespace BRADEREX.Cash.BL.Data
                 return;
             }
 
-            // isDebit is always passed as true here, regardless of entity.IsDebit.
-            CashFlowCountervalueCalculator.SetRateProperties(entity, isEntityTransient, dirtyProps, isDebit: true);
+            // isDebit follows entity.IsDebit, which is set above.
+            CashFlowCountervalueCalculator.SetRateProperties(entity, isEntityTransient, dirtyProps, isDebit: entity.IsDebit);
         }
 
         /// <summary>
