@@ -33,11 +33,15 @@ namespace BRADEREX.Cash.BL.Data.Payment.BLmanagement
 			foreach (var blProp in EntityWithBLTypePropertyAttribute.GetBLPropertiesVals(entity))
 			{
 				if (blProp == null) continue;
-				// The runtime type is used for the lookup, so a value whose type differs from the
-				// declared property type gets no path prefix.
+				// The runtime type is used for the lookup, falling back to a declared property type
+				// that the value's type derives from.
 				var type = blProp.GetType();
 				if (!EntityWithBLTypePropertyAttribute.BLProperties.TryGetValue(type, out var propertyName))
-					propertyName = string.Empty;
+				{
+					var declared = EntityWithBLTypePropertyAttribute.BLProperties.FirstOrDefault(p => p.Key.IsAssignableFrom(type));
+					propertyName = declared.Key == null ? string.Empty : declared.Value + ".";
+					if (declared.Key != null) type = declared.Key;
+				}
 				else
 					propertyName += ".";
 				foreach (var result in getValidationResults(blProp, tags, validator))
