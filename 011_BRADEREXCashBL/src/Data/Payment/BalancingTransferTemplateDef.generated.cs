@@ -202,7 +202,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                     && e.Properties.CntrvAmount == decimal.Zero
                     && e.Properties.TrnCcy == null
                     && e.Properties.CntrvCcy == null
-                    && e.Properties.TrnDate?.Date == DateTimeHelper.UtcNow.Date
+                    && (e.Properties.TrnDate == null || e.Properties.TrnDate.Value.Date == DateTimeHelper.UtcNow.Date)
                     && e.Properties.Purpose == Setup.Payment.TreasuryPurposeType.None
                     && e.Properties.EconomicType == null
                     && e.Properties.Country == null
