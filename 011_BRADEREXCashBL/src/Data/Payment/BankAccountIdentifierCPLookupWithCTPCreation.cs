@@ -345,7 +345,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
           // When the master is itself a counterparty account, all of its identifiers are copied
           // onto the new account and resIdCpa ends up as the last copied one. Otherwise one main
           // identifier is built from the imported value.
-          if (existingIds != null)
+          if (existingIds != null && existingIds.Any())
           {
             foreach (BankAccountIdentifierCP bac in existingIds)
             {
@@ -409,7 +409,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             // измененоеть процессинга нужно здесь проставить явно, так как нужно только для Нового
             ctpNeedsUpdate = true;
           }
-          else if (cpRes.Code != cpCode)
+          else if (!string.IsNullOrEmpty(cpCode) && cpRes.Code != cpCode)
           {
             lstErr.Add(new ImportError { Level = ImportErrorLevel.Error, PropertyName = GeneratedFields[1].Name,
                 Description = string.Format(CultureInfo.CurrentCulture, SR.RejectDescrFoundAccountCTPCodeDiffers, cpRes.Code!) });
