@@ -58,7 +58,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 entity.Participants.InPrty = entity.Participants.AccToDb.Master.AccOwner;
             }
 
-            // Captured before AccToCr is reinitialized, so CreID, CntrvCcy and BenPrty are derived
+            // Captured before AccToCr is reinitialized, so CreID is derived
             // from the credit account as it stood on entry.
             AccountCounterParty2Cash creditAcc = entity.Participants.AccToCr;
 
@@ -87,14 +87,14 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 "Properties.CntrvCcy",
                 isEntityTransient, dirtyProps))
             {
-                entity.Properties.CntrvCcy = creditAcc?.Master.Currency;
+                entity.Properties.CntrvCcy = entity.Participants.AccToCr?.Master.Currency;
             }
 
             if (InitializableBLHelper.IsPropertyToBeInitialized(entity.Participants.BenPrty,
                 "Participants.BenPrty",
                 isEntityTransient, dirtyProps))
             {
-                entity.Participants.BenPrty = creditAcc?.Master.AccOwner;
+                entity.Participants.BenPrty = entity.Participants.AccToCr?.Master.AccOwner;
             }
         }
     }
