@@ -63,7 +63,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
                 // Without a BIC, every branch and address field plus the country becomes
                 // mandatory.
-                if (String.IsNullOrEmpty(ent.IntrmBnkBIC))
+                if (String.IsNullOrWhiteSpace(ent.IntrmBnkBIC))
                 {
                     if (String.IsNullOrEmpty(ent.IntrmBnkBranchName) ||
                         String.IsNullOrEmpty(ent.IntrmBnkZIP) ||
@@ -99,8 +99,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
                     }
                 }
 
-                // Uses IsNullOrWhiteSpace, unlike the empty check above, so a BIC of only spaces
-                // skips both checks.
+                // Uses IsNullOrWhiteSpace, like the check above, so a BIC of only spaces is
+                // handled by the mandatory-address check.
                 if (!String.IsNullOrWhiteSpace(ent.IntrmBnkBIC))
                 {
                     // Accepts exactly 8, 11 or 12 non-whitespace characters; \S already covers the
