@@ -255,10 +255,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
 		{
 			get
 			{
-				// The type is worked out once from the identifiers and cached. When the helper
-				// returns null, the enum default is cached, and later changes to Identifiers do
-				// not update it.
-				return _accountIdentifierType ?? (_accountIdentifierType = RealAccHelper.AccountIdTypeGet(this) ?? default).Value;
+				// The type is worked out from the identifiers and cached once known. When the
+				// helper returns null, the enum default is returned and nothing is cached.
+				return _accountIdentifierType ?? (_accountIdentifierType = RealAccHelper.AccountIdTypeGet(this)) ?? default;
 			}
 			set { _accountIdentifierType = value; }
 		}
@@ -279,6 +278,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 					Identifiers.Remove(ident);
 				}
 			}
+			_accountIdentifierType = accountIDType;
 		}
 
 		#endregion  Properties
