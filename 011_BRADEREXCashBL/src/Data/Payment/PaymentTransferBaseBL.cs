@@ -49,12 +49,10 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
         }
 
-        private List<string> _dirtyProperties;
         protected List<string> GetDirtyProperties(T entity)
         {
-            // Dirty property names are cached on the first call and reused after it, so later
-            // calls on this instance return that first list even for a different entity.
-            var res = _dirtyProperties ?? (_dirtyProperties = IocContainer.Get<ISessionHelper>().GetDirtyPropNames(entity).ToList());
+            // Dirty property names are read for the given entity on every call.
+            var res = IocContainer.Get<ISessionHelper>().GetDirtyPropNames(entity).ToList();
 
             return res;
         }
@@ -89,10 +87,11 @@ namespace BRADEREX.Cash.BL.Data.Payment
                 throw new ArgumentNullException("entity");
             }
 
-            // Only a debit flow whose account resolves through GetAccount is reused. If there is
-            // none, a new flow is built, and UpdateDebitCashFlow attaches it only when the
-            // transfer has no debit flow at all.
-            CashFlow debitFlw = entity.CashFlows.FirstOrDefault(cf => cf.IsDebit && cf.Account?.GetAccount() != null) ?? new CashFlow();
+            // A debit flow whose account resolves through GetAccount is preferred, then a debit
+            // flow with no account (never an interco flow). Only when there is none is a new
+            // flow built.
+            CashFlow debitFlw = entity.CashFlows.FirstOrDefault(cf => cf.IsDebit && cf.Account?.GetAccount() != null)
+                ?? entity.CashFlows.FirstOrDefault(cf => cf.IsDebit && cf.Account?.GetIntercoAccount() == null) ?? new CashFlow();
 
             UpdateDebitCashFlow(entity, debitFlw, skipUpdate);
         }
@@ -111,7 +110,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             // The value date is copied from another flow on the same side whose account has no
             // interco account. If no such flow exists, the value date stays as it was.
             flow.TrnDate = entity.Properties.TrnDate;
-            var otherFlow = entity.CashFlows.FirstOrDefault(cf => cf.Id != flow.Id && cf.IsDebit == flow.IsDebit && cf.Account.GetIntercoAccount() == null);
+            var otherFlow = entity.CashFlows.FirstOrDefault(cf => cf.Id != flow.Id && cf.IsDebit == flow.IsDebit && cf.Account != null && cf.Account.GetIntercoAccount() == null);
             if (otherFlow != null)
             {
                 flow.ValueDate = otherFlow.ValueDate;
