@@ -32,9 +32,12 @@ namespace BRADEREX.Cash.BL.Data.Payment
                if (trn.GeneralInfo.Type != null
                && trn.GeneralInfo.Type.Category != CashTransactionCategory.Payment)
                {
-                    // Validation forces the category to Payment, so a type with another category
-                    // is changed on the entity, not rejected.
-                    trn.GeneralInfo.Type.Category = CashTransactionCategory.Payment;
+                    // A type with a category other than Payment is rejected.
+                    validationContext.AddInvalid(
+                       SR.ErrWrongTransactionTypeCategory,
+                       nameof(trn.GeneralInfo) + "." + nameof(trn.GeneralInfo.Type)
+                    );
+                    return false;
                }
 
                var isValid = true;
