@@ -691,7 +691,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
 
             //******  Manual reconciled Count ******
             result.Add(new FieldToSqlPair<CashRcnResultStatsDto>(t => t.Bnk_ManualReconciledCount,
-                _n_t + "(SELECT COUNT_BIG(*)" + fromForSubQuery + subqueryJoinStmnt + (isNotGrpngCompany ? "" : joinStmnt) + subqueryWhereStmnt + whereFilterWithIdCount + dateFilterBnkForStart +
+                _n_t + "(SELECT COUNT_BIG(*)" + fromForSubQuery + subqueryJoinStmnt + (isNotGrpngCompany ? "" : joinStmnt) + subqueryWhereStmnt + whereFilterWithIdCount + whereForRuleOrProcessStmnt + dateFilterBnkForStart +
                 string.Format(Cult.Inv(), createDateFilterForStartCount, " IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") "
                                                                                                                                                + _n_t + "  AND " + joinForRuleOrProcessStmnt + "." + isManual + " = 1") + ")"));
 
@@ -829,6 +829,10 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
             var fieldsWithStatement = BuildDictionaryWithStatementsForCountByModDate(alias, aliasForRecResult);
             var structuredTree = BuildTreeForCountByModDate(fieldsWithStatement, fields);
             var whereStmnt = IterateThrueModDateTree(structuredTree);
+            if (string.IsNullOrWhiteSpace(whereStmnt))
+            {
+                whereStmnt = fieldsWithStatement["ModifiedBeetween"];
+            }
 
             return "(" + whereStmnt + ")";
         }
