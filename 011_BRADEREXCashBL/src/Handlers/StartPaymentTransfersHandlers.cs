@@ -14,7 +14,7 @@ namespace BRADEREX.Cash.BL.Handlers
 		/// </summary>
 		public override IJobHandler CreateNewJobInstance()
 		{
-			return Activator.CreateInstance(typeof(SCServiceSendPaymentTransfersHandlerMulti)) as IJobHandler;
+			return Activator.CreateInstance(GetType()) as IJobHandler;
 		}
 	}
 
