@@ -230,7 +230,7 @@ namespace BRADEREX.Cash.BL.Helpers
 
                         if (trx_ccy != null) // Re-calculate
                             if (bnk_ccy != null && trx_ccy.Id != bnk_ccy.Id)
-                                trx_amount = fileEntryDetails.InstructedAmount!.Value;
+                                trx_amount = amount_multiplier * fileEntryDetails.InstructedAmount!.Value;
                     }
                 }
 
