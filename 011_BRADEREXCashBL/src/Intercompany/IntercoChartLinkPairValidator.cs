@@ -15,6 +15,9 @@ namespace BRADEREX.Cash.BL.Intercompany
 			{
 				var isValid = true;
 
+				if (pair.From == null || pair.To == null || pair.Ccy == null)
+					return isValid;
+
 				// From, To and Ccy must all share one currency; any mismatch is reported on Ccy.
 				if (pair.From.Master.Currency.Id != pair.To.Master.Currency.Id || pair.From.Master.Currency.Id != pair.Ccy.Id)
 				{
