@@ -22,15 +22,26 @@ namespace BRADEREX.Cash.BL.Intercompany
 			Define<IntercoChartLinkPair>(x => x.Pairs).NotEmpty();
 			// Groups pairs by currency; each group needs exactly one default, so zero or two
 			// defaults in a currency both fail.
-			Define<IntercoChartLinkPair>(x => x.Pairs).Satisfy(x => x.GroupBy(c => c.Ccy.Id).All(g => g.Count(p => p.IsDefault) == 1)).WithMessage(SR.ValidationErrOneDefaultPerCcy);
+			Define<IntercoChartLinkPair>(x => x.Pairs).Satisfy(x => x.GroupBy(c => c.Ccy?.Id).All(g => g.Count(p => p.IsDefault) == 1)).WithMessage(SR.ValidationErrOneDefaultPerCcy);
 
 			ValidateInstance.By((link, validationContext) =>
 			{
 				var isValid = true;
 				int pairNo = 0;
 
+				if (link.From == null || link.To == null)
+				{
+					return isValid;
+				}
+
 				foreach (var pair in link.Pairs)
 				{
+					if (pair.From == null || pair.To == null)
+					{
+						pairNo++;
+						continue;
+					}
+
 					// Either side of a pair may belong to the link's From company, so a pair may
 					// be entered in either direction.
 					if (pair.From.Master.AccOwner.Id != link.From.Id && pair.To.Master.AccOwner.Id != link.From.Id)
