@@ -114,7 +114,7 @@ namespace BRADEREX.Cash.BL.Intercompany
         void ProcessIntercoFlowsGeneration(CashFlow cashFlow, GenerationSetting setting)
         {
             // With a chart, routes are built from the flow's direction; otherwise the setting's
-            // own interco accounts are copied. Fields from the other branch are left as they were.
+            // own interco accounts are copied and the chart flag and routes are cleared.
             if (setting.Owner.IntercoChart != null)
             {
                 cashFlow.UseIntercoChart = true;
@@ -123,6 +123,9 @@ namespace BRADEREX.Cash.BL.Intercompany
             }
             else
             {
+                cashFlow.UseIntercoChart = false;
+                cashFlow.Route = null;
+                cashFlow.VirtualRoute = null;
                 cashFlow.IAcc = setting.IAcc;
                 cashFlow.ICntpAcc = setting.ICAcc;
             }
