@@ -27,7 +27,7 @@ namespace BRADEREX.Cash.BL.Intercompany
                     return result;
                 }
 
-                if (payment.To != null)
+                if (payment.To != null && payment.From != null)
                 {
                     // Any chart holding both companies is enough; the chart is resolved through
                     // the IoC container because validators are built without injection.
