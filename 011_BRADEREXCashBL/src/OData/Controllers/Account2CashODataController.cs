@@ -207,16 +207,16 @@ namespace BRADEREX.Cash.BL.OData.Controllers
             var query = Repository.Queryable;
 
             var options = Request.GetValidFunctionODataQueryOptions<Account2Cash>();
-            // With no valid OData options, the account set is capped at the first 100 accounts
-            // ordered by master code. With options, their filter and paging define the set
+            // With no valid OData options, the account set is capped at the first 100 matching
+            // accounts ordered by master code. With options, their filter and paging define the set
             // instead.
-            query = options != null ?
-            (IQueryable<Account2Cash>)options.ApplyTo(query, _settings) :
-                query.OrderBy(e => e.Master.Code).Take(100);
+            var accounts = options != null ?
+                ((IQueryable<Account2Cash>)options.ApplyTo(query, _settings)).Where(whereFunc) :
+                query.OrderBy(e => e.Master.Code).Where(whereFunc).Take(100);
 
             // whereFunc is a delegate rather than an expression, so filtering and grouping run in
-            // memory over the already limited query.
-            return query.Where(whereFunc).GroupBy(groupBy)
+            // memory.
+            return accounts.GroupBy(groupBy)
                         .Select(gr => new AggregateEntityWithAccounts<TId>
                         {
                             AggregateEntityId = gr.Key.Id,
