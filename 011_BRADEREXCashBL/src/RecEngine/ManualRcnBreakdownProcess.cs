@@ -131,7 +131,7 @@ namespace BRADEREX.Cash.BL.RecEngine
                 if (cf.TrnCurrency != cf.Account.Master.Currency)
                 {
                     QuotationPlace quotationPlace = GetQuotationPlaceRec(cf.Account.Master, cf.TrnCurrency.Id, cf.IsDebit, cf.TrnDate, out CurrencyRateQuote rateQuote);
-                    cf.TrnAmount = CalcTrnAmountInOtherCurrency(rateQuote, cf.TrnAmount);
+                    cf.TrnAmount = CalcTrnAmountInOtherCurrency(rateQuote, cf.Amount);
                     cf.QuotationPlace = quotationPlace;
                 }
                 else
