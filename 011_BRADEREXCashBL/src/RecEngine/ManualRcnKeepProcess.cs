@@ -91,7 +91,7 @@ namespace BRADEREX.Cash.BL.RecEngine
                 {
                     var quotePlace = GetQuotationPlaceRec(target.Account.Master, target.TrnCurrency.Id,
                         target.IsDebit, target.TrnDate, out var quote);
-                    target.TrnAmount = CalcTrnAmountInOtherCurrency(quote, target.TrnAmount);
+                    target.TrnAmount = CalcTrnAmountInOtherCurrency(quote, target.Amount);
                     target.QuotationPlace = quotePlace;
                 }
                 else
