@@ -76,7 +76,7 @@ namespace BRADEREX.Cash.BL.RecEngine
                 {
                     var quotePlace = GetQuotationPlaceRec(cf.Account.Master, cf.TrnCurrency.Id,
                         cf.IsDebit, cf.TrnDate, out var quote);
-                    cf.TrnAmount = CalcTrnAmountInOtherCurrency(quote, cf.TrnAmount);
+                    cf.TrnAmount = CalcTrnAmountInOtherCurrency(quote, cf.Amount);
                     cf.QuotationPlace = quotePlace;
                 }
                 else
