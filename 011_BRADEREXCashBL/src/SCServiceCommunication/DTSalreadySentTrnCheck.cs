@@ -224,7 +224,8 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                 // The service job id is taken from the first entry of TransactionList. It finds an
                 // existing batch with that job, and a new template is created when none exists.
                 string idJob = item.Key.TransactionList[0].IdJob;
-                BankingBatch batch = BatchRepository.Queryable.FirstOrDefault(b => b.IdServiceJob == idJob)
+                BankingBatch batch = batchs.FirstOrDefault(b => b.IdServiceJob == idJob)
+                    ?? BatchRepository.Queryable.FirstOrDefault(b => b.IdServiceJob == idJob)
                     ?? BatchRepository.CreateNewTemplate();
                 batch.IdServiceJob = idJob;
                 batch.TransactionType = ClassesByIdRegistry.GetIdByTypeDirectlyFromAttribute(typeof(T));
