@@ -215,7 +215,13 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
             using var files = rights.TemporaryEnableRightsFor<BankingFile>(SimpleRight<CreateRight>.Inst, SimpleRight<UpdateRight>.Inst);
             // try to read the response 
             TResult result;
-            if (!TryGetResultFromResponse(httpService, out result))
+            bool hasResult;
+            using (httpService)
+            {
+                hasResult = TryGetResultFromResponse(httpService, out result);
+            }
+
+            if (!hasResult)
             {
                 // update the transfer for failure - with details
                 ProcessErrResults(result);
@@ -254,6 +260,8 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                                             where TSrvError : ErrorBase
         {
             result = default(TSrvResult);
+            // the content read anew for the log (the deserializer closes its stream); the login answer holds the token and is not logged
+            string ResponseForLog() => typeof(TSrvResult) == typeof(LoginResult) ? null : httpResponse.Content.ReadAsStringAsync().Result;
             var stream = httpResponse.Content.ReadAsStreamAsync();
             Stream responseStram;
             if (!httpResponse.IsSuccessStatusCode)
@@ -286,7 +294,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                 errorMessage = SR.ErrServiceResponseFormatIsNotCorrect;
                 if (XCServiceCommunicationUtility.IsDebugMode())
                 {
-                    XCServiceCommunicationUtility.LogInfo(_log, string.Format("for JSON: {0}", responseStram));
+                    XCServiceCommunicationUtility.LogInfo(_log, string.Format("for JSON: {0}", ResponseForLog()));
                     XCServiceCommunicationUtility.LogDebug(_log, "Response parse fail with exception", ex.InnerException);
                 }
 
@@ -297,7 +305,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                 errorMessage = SR.ErrServiceResponseFormatIsNotCorrect;
                 if (XCServiceCommunicationUtility.IsDebugMode())
                 {
-                    XCServiceCommunicationUtility.LogInfo(_log, string.Format("for JSON: {0}", responseStram));
+                    XCServiceCommunicationUtility.LogInfo(_log, string.Format("for JSON: {0}", ResponseForLog()));
                     XCServiceCommunicationUtility.LogDebug(_log, "Response parse fail with exception", ex);
                 }
 
@@ -395,12 +403,14 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                     LoginResult authResult;
                     try
                     {
-                        var httpService = Authenticate(scasUrl, userName, pass, workgroup);
-                        // read the response 
-                        XCServiceCommunicationUtility.LogInfo(_log, "Geting Sage service Authentication result");
-                        if (!TryGetServiceResult<LoginResult, Error>(httpService, out authResult, out result))
+                        using (var httpService = Authenticate(scasUrl, userName, pass, workgroup))
                         {
-                            return false;
+                            // read the response 
+                            XCServiceCommunicationUtility.LogInfo(_log, "Geting Sage service Authentication result");
+                            if (!TryGetServiceResult<LoginResult, Error>(httpService, out authResult, out result))
+                            {
+                                return false;
+                            }
                         }
                     }
                     catch (AggregateException ex)
