@@ -24,6 +24,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
       #endregion Constants
 
       BankingBatch _batch;
+      bool _bankingFilesFailed;
 
       public Lazy<IRepository<BankingFile, long>> BankingFileRepo { get; set; }
       protected IRepository<BankingFile, long> BankingFileRepository
@@ -263,7 +264,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
             return false;
          }
 
-         return true;
+         return !_bankingFilesFailed;
       }
 
       List<BankingFile> InitFileList()
@@ -387,6 +388,7 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
       void UpdateBankingFiles(List<BankingFile> fileList, IReadOnlyCollection<PaymentTransferBase> trnList,
                                                             PaymentTransactionStatus trnStatus)
       {
+         _bankingFilesFailed = false;
          try
          {
             BankingFileRepository.Update(fileList);
@@ -399,6 +401,10 @@ namespace BRADEREX.Cash.BL.SCServiceCommunication
                t.LifecycleStatus = trnStatus;
                t.Warnings = XCServiceCommunicationUtility.GetSXAmessageToStore(ex.Message);
             }
+            _batch.Status = BankingBatchStatus.Error;
+            _batch.Warnings = ServiceCommunicationHelper.IsAllTransactionsWrong;
+            ErrorMessage = ex.Message;
+            _bankingFilesFailed = true;
          }
       }
 
