@@ -70,9 +70,23 @@ namespace BRADEREX.Cash.BL.Setup
 			}
 
 			// The dynamic cast picks the overload from the run-time element type of the
-			// collection; any collection type without an overload lands on the dynamic fallback
-			// and throws ArgumentException.
+			// collection; any collection type without an overload throws ArgumentException
+			// before dispatch.
+			if (!HasEntitiesOverload(entities))
+			{
+				throw new ArgumentException("Current entity is not supported");
+			}
+
 			return (IReadOnlyCollection<Account2Cash>)GetByEntities((dynamic)entities, queryable);
+		}
+
+		private static bool HasEntitiesOverload(object entities)
+		{
+			var supported = new[] { typeof(Account2Cash), typeof(Bank), typeof(Company), typeof(Currency), typeof(BankAccountsPool) };
+			return entities.GetType().GetInterfaces()
+				.Any(x => x.IsGenericType
+					&& x.GetGenericTypeDefinition() == typeof(IEnumerable<>)
+					&& supported.Contains(x.GetGenericArguments()[0]));
 		}
 
 		private IReadOnlyCollection<Account2Cash> GetByEntity<TEntity>(
