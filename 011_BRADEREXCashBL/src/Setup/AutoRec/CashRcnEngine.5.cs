@@ -150,8 +150,8 @@ AND D1.SCHDL_ID = D.SCHDL_ID
                 if (cs != null) {
                     // Description and cheque number use SELECT DISTINCT, so every bank transaction
                     // of one result must carry the same value or SQL Server rejects the subquery.
-                    // The inner filter requires the flow to be Reconciled, so Suggested flows in
-                    // the outer set get NULL.
+                    // The inner filter accepts Reconciled and PreReconciled flows, matching the outer
+                    // set.
                     var fieldMatchs = cs.FieldMatches.Where(f => f.SourceField == "Description" || f.SourceField == "ChequeNB");
                     // Value date, transaction date and currency use TOP 1, so when several
                     // transactions match one flow, one row is taken with no set order.
@@ -226,7 +226,7 @@ SELECT DISTINCT " + bnkTrnCM.GetPropertyColumnNames(fieldMatch.SourceField)[0] +
 FROM CS_BKTRN INNER JOIN " + pE1IdsTableName + " on E1_ID = BKTRN_ID" + @"
 INNER JOIN " + currentResultTableName + " ON " + currentResultTableName + ".ID = " + pE1IdsTableName + ".ID INNER JOIN " + pE2IdsTableName + " " +
                             @"ON " + pE2IdsTableName + @".ID = " + currentResultTableName + @".ID
-WHERE RUL_ID = '" + rule.Id.ToStringInvariant() + @"' AND " + flwEMD.TableName + ".RECSTATE = " + ReconciledEntityState.Reconciled.ToStringEnumVal() + " AND " + pE2IdsTableName + ".E2_ID = " + flwEMD.PKName + @")
+WHERE RUL_ID = '" + rule.Id.ToStringInvariant() + @"' AND " + flwEMD.TableName + ".RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.PreReconciled.ToStringEnumVal() + ") AND " + pE2IdsTableName + ".E2_ID = " + flwEMD.PKName + @")
 WHERE " +
                             flwEMD.PKName + @" IN (SELECT " + flwEMD.PKName + " FROM " + flwEMD.TableName +
                             " FLW INNER JOIN " + pE2IdsTableName + " RES2 ON RES2.E2_ID = FLW." +
