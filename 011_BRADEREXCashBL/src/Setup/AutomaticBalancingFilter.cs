@@ -197,6 +197,11 @@ namespace BRADEREX.Cash.BL.Setup
 		private bool IsDateMoreThanInitBalDate(AutomaticBalancingFilter filter, NHibernate.Validator.Engine.IConstraintValidatorContext validationContext)
 		{
 			var balanceRepo = IocContainer.Get<IAccountCfBalanceRepository>();
+			// Without a currency the accounts cannot be resolved; the currency rule reports it.
+			if(filter.Accounts.IsNullOrEmpty() && filter.Currency == null)
+			{
+				return true;
+			}
 			// With no accounts picked, accounts come from the selected banks, companies or pools,
 			// filtered by the filter currency; otherwise the picked accounts are used as they are.
 			return ReportDateValidatorHelper.IsDateMoreThanInitBalDate(
