@@ -26,11 +26,17 @@ namespace BRADEREX.Cash.BL.Setup
         }
 
         /// <summary>
-        /// Dynamic dispatch picks the overload by the runtime type; a type not listed below reaches
-        /// the object overload and throws.
+        /// The overload is picked by the runtime type, a proxy or subclass by its base class; a type
+        /// not listed below reaches the object overload and throws.
         /// </summary>
         public AutomaticCashPoolingTerm GetByEntity<TEntity>(TEntity entity)
-        => GetByEntity((dynamic)entity);
+        => entity switch
+        {
+            Bank bank => GetByEntity(bank),
+            Company company => GetByEntity(company),
+            BankAccountsPool accPool => GetByEntity(accPool),
+            _ => GetByEntity((object)entity)
+        };
 
         /// <summary>
         /// Matches only a term defined at bank level, with no account, branch or pool set.
