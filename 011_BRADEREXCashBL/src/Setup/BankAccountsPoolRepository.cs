@@ -20,8 +20,8 @@ namespace BRADEREX.Cash.BL.Setup
 			for (var i = 0; i < clonedPairs.Count; ++i)
 			{
 				// This relies on both lists having the same count and order. The cloned setting
-				// gets the same list instance as the source, not a copy.
-				clonedPairs[i].IntercoPairs = sourcePairs[i].IntercoPairs;
+				// gets its own copy of the source list.
+				clonedPairs[i].IntercoPairs = sourcePairs[i].IntercoPairs?.ToList();
 			}
 
 			// Rebuilding the set rehashes the settings after they were changed.
