@@ -188,8 +188,9 @@ namespace BRADEREX.Cash.BL.Setup
             foreach (Account2Cash account in accPool.Accounts)
             {
                 // The master is unproxied and cast to Account so Branch can be read; a master of
-                // another type makes this cast throw.
-                if (((Account)account.Master.GetUnproxied()).Branch.Bank.Id != accPool.Bank.Id)
+                // another type is skipped here and reported by the intercompany check.
+                Account realAccount = account.Master.GetUnproxied() as Account;
+                if (realAccount != null && realAccount.Branch.Bank.Id != accPool.Bank.Id)
                 {
                     context.AddInvalid(string.Format(Cult.Inv(), SR.ValidationErrAccountsMustBelongToBank,
                                                      accPool.Bank.Code));
