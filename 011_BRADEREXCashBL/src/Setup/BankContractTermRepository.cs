@@ -41,7 +41,7 @@ namespace BRADEREX.Cash.BL.Setup
                 return 0;
             }
 
-            if (term.AuthCurr.Id == autoCshPoolTerm.Currency.Id)
+            if (term.AuthCurr == null || term.AuthCurr.Id == autoCshPoolTerm.Currency.Id)
             {
                 return term.AuthorizationLimit;
             }
