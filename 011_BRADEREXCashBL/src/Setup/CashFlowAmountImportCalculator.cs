@@ -17,10 +17,9 @@ namespace BRADEREX.Cash.BL.Setup
 	public abstract class CashFlowAmountImportCalculator : ImportCalculator<CashFlow, decimal>
 	{
 		/// <summary>
-		/// Shared across all subclasses, so ExistingAmountField is read from the first subclass
-		/// whose list is requested.
+		/// Cached per instance, so ExistingAmountField is read from this instance's subclass.
 		/// </summary>
-		private static LookupDependentField[] _fieldsUsed;
+		private LookupDependentField[] _fieldsUsed;
 
 		/// <summary>
 		/// Field names listed in the import error when the account or a currency is missing.
