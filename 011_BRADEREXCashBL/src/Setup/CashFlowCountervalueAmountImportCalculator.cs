@@ -58,7 +58,7 @@ namespace BRADEREX.Cash.BL.Setup
 
 			// The target currency is the account master's currency. A missing account gives null,
 			// which the base class reports as an import error.
-			return cashFlow.Account?.Master.Currency;
+			return cashFlow.Account?.Master?.Currency;
 		}
 	}
 }
