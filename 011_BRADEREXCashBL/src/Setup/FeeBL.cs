@@ -92,9 +92,11 @@ namespace BRADEREX.Cash.BL.Setup
             if(flowCode == null || account == null || currency == null || quotationPlace == null)
                 throw new ArgumentException("Could not find flow code/account/transaction currency/quotation place for fees calculation");
 
-            // The built flow carries no TrnDate or IsDebit, so rule matching and rate lookups use
-            // their default values, not the current date.
+            // The built flow carries today's date as TrnDate and the requested side as IsDebit for
+            // rule matching and rate lookups.
             return GetFees(new CashFlow {Account = account,
+                                         TrnDate = DateTimeHelper.UtcToday,
+                                         IsDebit = isDebit,
                                          FlowCode = flowCode,
                                          TrnAmount = trnAmount,
                                          TrnCurrency = currency,
@@ -255,7 +257,7 @@ namespace BRADEREX.Cash.BL.Setup
             }
 
             if(restrictAmountToBaseCashFlow)
-                feeValue = feeValue.Clamp(null, baseCashFlow.TrnAmount);
+                feeValue = feeValue.Clamp(null, baseCashFlow.Amount);
 
             // A zero originalValue means no fee-account conversion happened, so both amounts are
             // equal.
