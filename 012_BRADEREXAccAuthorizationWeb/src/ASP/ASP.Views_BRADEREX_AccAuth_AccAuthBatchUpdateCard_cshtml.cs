@@ -50,7 +50,7 @@ WriteLiteral("\r\n");
                  MiroLin.Web.JavascriptHelper.Create(this).AddScript(@"$(function () {{
             var endDateInModel = $(""#div-end-date-hidden-js"").text();
             
-            if (endDateInModel == null) {{
+            if (!endDateInModel || endDateInModel == ""null"") {{
                 var datepicker = $('#Entity_EndDate').data(""tDatePicker"");
                 datepicker.value(null);
                 //$(""input#Entity_EndDate"").removeAttr(""value"");
