@@ -267,38 +267,45 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 
             List<EvoPdf.Document> doc = new List<EvoPdf.Document>();
             string htmlFile;
-            if (ids != null)
+            try
             {
-                foreach (var item in ids)
+                if (ids != null)
                 {
-                    try
+                    foreach (var item in ids)
                     {
-                        htmlFile = Helper.GetLetterTemplate(item, templateName, useRuleTemplate);
-                    }
-                    catch (FunctionalHoleException e)
-                    {
-                        return ProcessCardError(item, e.Message, false);
-                    }
-                    
+                        try
+                        {
+                            htmlFile = Helper.GetLetterTemplate(item, templateName, useRuleTemplate);
+                        }
+                        catch (FunctionalHoleException e)
+                        {
+                            return ProcessCardError(item, e.Message, false);
+                        }
+                        
 
-                    Document resultHtmlDocument =
-                        Helper.PdfFileGeneration(htmlFile, item, addAttachments,
-                            url => new Uri(new Uri(RequestHelper.GetSXAInternalUrl()), url),
-                            i => WithAttachmentControllerHelper.GetFileBy(i));
+                        Document resultHtmlDocument =
+                            Helper.PdfFileGeneration(htmlFile, item, addAttachments,
+                                url => new Uri(new Uri(RequestHelper.GetSXAInternalUrl()), url),
+                                i => WithAttachmentControllerHelper.GetFileBy(i));
 
-                    document.AppendDocument(resultHtmlDocument);
-                    doc.Add(resultHtmlDocument);
+                        doc.Add(resultHtmlDocument);
+                        document.AppendDocument(resultHtmlDocument);
+                    }
                 }
+
+                var resultDocBuffer = document.Save();
+
+                return File(resultDocBuffer, "application/pdf");
             }
-
-            var resultDocBuffer = document.Save();
-
-            foreach (var pdfDoc in doc)
+            finally
             {
-                pdfDoc.Close();
-            }
+                foreach (var pdfDoc in doc)
+                {
+                    pdfDoc.Close();
+                }
 
-            return File(resultDocBuffer, "application/pdf");
+                document.Close();
+            }
         }
 
         /// <summary>Выбор типа печати</summary>
