@@ -189,8 +189,11 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 			int elementHeight = 0;
 			// Reads the first height attribute value, stopping at a quote or at the "p" of a unit.
 			// For example, height="60px" gives 60. The result is never below 20.
-			int startHeightIndex = htmlString.IndexOf("height=", StringComparison.Ordinal) + "height=\"".Length;
-			int endHeightIndex = htmlString.IndexOfAny("'\"p".ToCharArray(), startHeightIndex);
+			int heightAttrIndex = htmlString.IndexOf("height=", StringComparison.Ordinal);
+			int startHeightIndex = heightAttrIndex + "height=\"".Length;
+			int endHeightIndex = heightAttrIndex >= 0 && startHeightIndex <= htmlString.Length
+				? htmlString.IndexOfAny("'\"p".ToCharArray(), startHeightIndex)
+				: -1;
 			if (startHeightIndex >= 0 && endHeightIndex > startHeightIndex)
 			{
 				int.TryParse(htmlString.Substring(startHeightIndex, endHeightIndex - startHeightIndex), out elementHeight);
@@ -259,10 +262,10 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 				int.TryParse(htmlContent.Substring(footerTagStart + "<pagefooter data-start-page=".Length + 1,
 					footerTagEnd - footerTagStart - "<pagefooter data-start-page=".Length - 2),
 					out footerStartPage);
-				// From here footerTagStart points just past the opening tag, not at its "<" as in
-				// the header branch.
-				footerTagStart = footerTagEnd + ">".Length;
-				footerTagClose = htmlContent.IndexOf("</pagefooter>", footerTagStart, StringComparison.Ordinal);
+				// The closing tag is searched from just past the opening tag, while footerTagStart
+				// stays at its "<" as in the header branch.
+				int footerContentStart = footerTagEnd + ">".Length;
+				footerTagClose = htmlContent.IndexOf("</pagefooter>", footerContentStart, StringComparison.Ordinal);
 			}
 
 			if ((footerTagEnd >= 0) && (footerTagClose >= 0) && (footerTagEnd < footerTagClose))
@@ -308,10 +311,10 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 			}
 
 			// Empty paragraphs get a non-breaking space so they keep their line height in the PDF.
-			// The markup is then HTML-decoded as a whole.
-			string htmlContentDecoded = HttpUtility.HtmlDecode(htmlContent
+			// Entities in the markup are kept as written.
+			string htmlContentDecoded = htmlContent
 				.Replace("<p></p>", "<p>&nbsp;</p>")
-				.Replace("<p><span></span></p>", "<p><span>&nbsp;</span></p>"));
+				.Replace("<p><span></span></p>", "<p><span>&nbsp;</span></p>");
 
 			// Wraps the body with 42pt left and right margins and links the letter font
 			// stylesheet. The stylesheet path is resolved against the base URL passed to the
@@ -377,8 +380,9 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 					{
 						Image img;
 						using (MemoryStream ms = new MemoryStream(imgContent))
+						using (Image streamImg = Image.FromStream(ms))
 						{
-							img = Image.FromStream(ms);
+							img = new Bitmap(streamImg);
 						}
 						// An image split across pages has one rectangle per page, and each
 						// rectangle gets its own copy drawn.
@@ -389,6 +393,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 							ImageElement imagePdfElement = new ImageElement(pdfRect.X, pdfRect.Y, pdfRect.Width, pdfRect.Height, img);
 							page.AddElement(imagePdfElement);
 						}
+						img.Dispose();
 					}
 				}
 			}
@@ -625,6 +630,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 			};
 
 			pdfPage.AddElement(imageElement);
+			image.Dispose();
 		}
 
 		public EntityWithExtenders<AccAuthLetterVM, long> GetLetterViewTemplate(EntityWithExtenders<AccAuthLetterVM, long> entity)
@@ -772,7 +778,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 			{
 				byte[] signedDocContent = null;
 				// The signed document is downloaded only on completion. For any other status,
-				// SetContent receives null.
+				// the stored content is kept.
 				if (newStatus == ESignDocStatus.Completed)
 				{
 					var signedDoc = dsSign.GetEnvelopeDocument(dSignDoc.EnvelopeId, dSignDoc.DocumentId);
@@ -786,7 +792,10 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
 				CastleHelper.Get<ISessionHelper>().DoInTransaction(() =>
 				{
 					dSignDoc.Status = newStatus;
-					dSignDoc.FileStore.SetContent(signedDocContent);
+					if (signedDocContent != null)
+					{
+						dSignDoc.FileStore.SetContent(signedDocContent);
+					}
 					LetterRepository.Update(letter);
 				});
 
