@@ -188,7 +188,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
                             TicketGenerator.SaveFilterDescriptionPerRequest(FilterExpressionString(filterId, viewId));
                             var description = LocalizationHelper.GetEntityCaption(EntityType);
 
-                            var byteRes = ticketGenerator.GeneratePdfForEntities(ids.Select(x => x.ToStringInvariant()),
+                            var byteRes = ticketGenerator.GeneratePdfForEntities(new[] { letter.Id }.Select(x => x.ToStringInvariant()),
                                 description, pageSettings, out _);
 
                             // The attachment type is looked up by the name "PDF". FirstOrDefault
