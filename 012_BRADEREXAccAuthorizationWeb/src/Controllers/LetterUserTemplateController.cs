@@ -107,6 +107,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         /// Returns the processed template text for a letter so the card can show a preview.
         /// </summary>
         [HttpPost]
+        [ValidateInput(false)]
         public string GetLetterPreview(LetterPreviewModel model)
         {
             if (model == null) throw new ArgumentNullException(nameof(model));
