@@ -24,13 +24,16 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
         [ReadOnlyContext]
         public PartialViewResult GetWidget([NotNull]string widgetName)
         {
-            // Every request value, query string and form alike, is passed to the widget; a key
+            // Every named request value, query string and form alike, is passed to the widget; a key
             // repeated across sources appears once in AllKeys with the values joined.
             var dic = new Dictionary<string, string>();
 
             foreach (var key in Request.Params.AllKeys)
             {
-                dic.Add(key, Request.Params[key]);
+                if (key != null)
+                {
+                    dic.Add(key, Request.Params[key]);
+                }
             }
 
             return this.GetWidgetCompleteView(widgetName, dic);
