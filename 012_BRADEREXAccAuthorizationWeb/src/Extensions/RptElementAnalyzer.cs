@@ -234,7 +234,10 @@ namespace BRADEREX.AccAuthorization.Web.Extensions
                     // At the end of the elements the loop stops with Current still on the last
                     // element of the block.
                     if (!dom.MoveNext())
+                    {
+                        _isLastBlockPerformed = false;
                         break;
+                    }
                     System.Diagnostics.Contracts.Contract.Assume(dom.Current != null);
                     currentElement = dom.Current;
                 }
@@ -321,7 +324,7 @@ namespace BRADEREX.AccAuthorization.Web.Extensions
                 Index++;
             }
 
-            _dataDiv.InnerHtml = resultElement.ToString();
+            _dataDiv.InnerHtml += resultElement.ToString();
 
             // The pooled builder is returned here and must not be used afterwards.
             PooledStringBuilder.Free(resultElement);
