@@ -104,8 +104,8 @@ namespace BRADEREX.AccAuthorization.Web.Models.Letters
                 DateShift = MiroLin.BL.SlidingDate.CalculatedDateShift.Total,
                 DateNumber = MiroLin.BL.SlidingDate.CalculatedDateNumber.First
             }.ToFormula();
-            // Letters pass when SentDate is on or before the computed date.
-            parametersFilter.AddFilter<AccAuthLetter, long>(e => e.SentDate, FilterOperator.LessThanOrEqual, formula);
+            // Letters pass when SentDate is on or after the computed date.
+            parametersFilter.AddFilter<AccAuthLetter, long>(e => e.SentDate, FilterOperator.GreaterThanOrEqual, formula);
         }
     }
 
