@@ -35,7 +35,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Reports
             var index = 0;
             // All fields share one untitled table group with display names shown.
             var group = new PropertyGroup(() => string.Empty, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
-            Define(m => m.Entity.Code).SetPropertyOrder(index).SetGroup(group);
+            Define(m => m.Entity.Code).SetPropertyOrder(index++).SetGroup(group);
             Define(m => m.Entity.Description).SetPropertyOrder(index++).SetGroup(group);
             Define(m => m.Entity.MainEntity).SetPropertyOrder(index++).SetGroup(group);
             Define(m => m.Entity.ChildEntity).SetPropertyOrder(index++).SetGroup(group);
