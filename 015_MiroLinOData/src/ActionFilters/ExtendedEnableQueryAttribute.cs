@@ -22,8 +22,8 @@ namespace MiroLin.OData.ActionFilters
             if (queryOptions == null)
                 throw new ArgumentNullException(nameof(queryOptions));
 
-            // The saved filter runs after the standard options, on their result.
-            var queryableAfter = base.ApplyQuery(queryable, queryOptions);
+            // The saved filter runs before the standard options, which then apply to its result.
+            var queryableAfter = queryable;
             
 
             // Ordinal key match; SingleOrDefault throws if filterCode appears more than once.
@@ -31,7 +31,7 @@ namespace MiroLin.OData.ActionFilters
                 .SingleOrDefault(e => string.Equals(e.Key, FILTER_QUERY_OPTION, StringComparison.Ordinal));
 
             if (Equals(filterPair, default(KeyValuePair<string, string>))) 
-                return queryableAfter;
+                return base.ApplyQuery(queryableAfter, queryOptions);
 
             var repository = IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>();
             var parameters = repository.GetSettingsForCurrentUser();
@@ -40,13 +40,13 @@ namespace MiroLin.OData.ActionFilters
             var parameter = parameters.FirstOrDefault(e => string.Equals(e.Code, filterPair.Value, StringComparison.Ordinal) && string.Equals(e.EntityPath, queryOptions.Context.ElementClrType.FullName, StringComparison.Ordinal));
             // An unknown filter code is ignored rather than rejected.
             if(parameter == null)
-                return queryableAfter;
+                return base.ApplyQuery(queryableAfter, queryOptions);
             foreach (var filterParameter in parameter.Filters)
             {
                 queryableAfter = filterParameter.ApplyTo(queryableAfter, queryOptions.Context.ElementClrType);
             }
 
-            return queryableAfter;
+            return base.ApplyQuery(queryableAfter, queryOptions);
         }
 
     }
