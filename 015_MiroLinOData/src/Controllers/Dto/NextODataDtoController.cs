@@ -46,6 +46,8 @@ namespace MiroLin.OData.Controllers.Dto
                 return NotFound();
             var dto = MapToDto(entity);
             delta.Patch(dto);
+            if (!key.Equals(dto.Id))
+                return BadRequest();
             return Updated(CreateOrUpdate(dto));
         }
 
