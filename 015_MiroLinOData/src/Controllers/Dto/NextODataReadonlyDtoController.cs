@@ -55,8 +55,11 @@ namespace MiroLin.OData.Controllers.Dto
 
         public override SingleResult<TDto> Get([FromODataUri] TId key)
         {
-            // A missing key reaches MapToDto as null and throws instead of giving 404.
-            return SingleResult.Create((new List<TDto>(){MapToDto(Repository.Get(key))}).AsQueryable());
+            // A missing key yields an empty result, which is returned as 404.
+            var entity = Repository.Get(key);
+            if (entity == null)
+                return SingleResult.Create(Enumerable.Empty<TDto>().AsQueryable());
+            return SingleResult.Create((new List<TDto>(){MapToDto(entity)}).AsQueryable());
         }
 
         protected TDto MapToDto(TEntity entity)
