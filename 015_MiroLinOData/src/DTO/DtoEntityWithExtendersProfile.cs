@@ -57,6 +57,10 @@ namespace MiroLin.OData.DTO
                 {
                     // Extenders are told apart from UDFs only by their value type; anything not an
                     // IEntityExtender is written back as a UDF.
+                    if (src.ExtendersAndUdfs == null)
+                    {
+                        return;
+                    }
                     foreach (var element in src.ExtendersAndUdfs)
                     {
                         if (element.Value is IEntityExtender ex)
