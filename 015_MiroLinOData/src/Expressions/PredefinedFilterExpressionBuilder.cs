@@ -96,10 +96,11 @@ namespace MiroLin.OData.Expressions
             if (string.IsNullOrEmpty(filterValue))
                 return Expression.Default(type);
 
+            Type valueType = Nullable.GetUnderlyingType(type) ?? type;
             return Expression.Constant(
                     Convert.ChangeType(
-                        type == typeof(DateTime) ? filterValue.Split('#')[1] : filterValue,
-                        type),
+                        valueType == typeof(DateTime) ? filterValue.Split('#')[1] : filterValue,
+                        valueType),
                     type);
         }
 
