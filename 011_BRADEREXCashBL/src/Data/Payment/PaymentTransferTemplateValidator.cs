@@ -26,9 +26,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			ValidateInstance.By(
 				(e, ctx) =>
 				{
-					// Rejects a template that holds only defaults. A TrnDate equal to today in UTC
-					// counts as unset, but a null TrnDate does not, because null never equals a
-					// date.
+					// Rejects a template that holds only defaults. A null TrnDate, or one equal to
+					// today in UTC, counts as unset.
 					if (string.IsNullOrWhiteSpace(e.GeneralInfo.Type?.Code)
 						&& string.IsNullOrWhiteSpace(e.GeneralInfo.Description)
 						&& e.Participants.InPrty == null && e.Participants.AccToDb == null && e.Participants.DebID == null && e.Participants.BenPrty == null && e.Participants.AccToCr == null && e.Participants.CreID == null
@@ -36,7 +35,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
 						&& e.Properties.CntrvAmount == decimal.Zero
 						&& e.Properties.TrnCcy == null
 						&& e.Properties.CntrvCcy == null
-						&& e.Properties.TrnDate?.Date == DateTimeHelper.UtcNow.Date
+						&& (e.Properties.TrnDate == null || e.Properties.TrnDate.Value.Date == DateTimeHelper.UtcNow.Date)
 						&& e.Properties.Purpose == BRADEREX.Cash.BL.Setup.Payment.PaymenttTransferPurposeType.None
 						&& e.Properties.EconomicType == null
 						&& e.Properties.Country == null)
