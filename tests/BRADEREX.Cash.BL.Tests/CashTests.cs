@@ -155,5 +155,15 @@ namespace BRADEREX.Cash.BL.Tests
                     StringAssert.Contains(report.ReadToEnd(), "A" + tag);
             }
         }
+
+        /// <summary>A date in the first period of a contract, on a day of month before the contract's start day, falls in that first period (it got
+        /// the period before the contract's start: the month difference, already one less for the earlier day, was forced to -1 again).</summary>
+        [TestMethod]
+        public void AnalysisInterval_ADateInTheFirstPeriodBeforeTheStartDay_IsTheFirstPeriod()
+        {
+            var interval = new BankAccountAnalysis.IntervalCalculator().CalculateAnalysisInterval(new DateTime(2024, 2, 10), new DateTime(2024, 1, 15), 1);
+
+            Assert.AreEqual((new DateTime(2024, 1, 15), new DateTime(2024, 2, 14)), (interval.Start, interval.End));
+        }
     }
 }
