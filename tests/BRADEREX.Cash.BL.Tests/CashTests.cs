@@ -165,5 +165,37 @@ namespace BRADEREX.Cash.BL.Tests
 
             Assert.AreEqual((new DateTime(2024, 1, 15), new DateTime(2024, 2, 14)), (interval.Start, interval.End));
         }
+
+        /// <summary>A credit cash flow of 100 USD on a EUR account, a USD/EUR rate of bid 0.92 / ask 0.94 at its quotation place, is worth the credit
+        /// rate's 94 EUR (it took the debit rate, 92 EUR, whatever the flow's direction).</summary>
+        [TestMethod]
+        public void CreditCashFlow_InAnotherCurrency_IsAtTheCreditRate()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var tag = DateTime.Now.Ticks.ToString().Substring(8);
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var usd = IocContainer.Get<IRepository<Currency, string>>().Get("USD") ?? Save<Currency, string>(new Currency { Id = "USD", Description = "Dollar", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company " + tag,
+                    CountryRegion = Save<CountryRegion, short>(new CountryRegion { Code = "R" + tag, Description = "Region", RefCurrency = eur }) });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "BR" + tag, Description = "Branch " + tag, Bank = Save<Bank, int>(new Bank { Code = "B" + tag, Description = "Bank " + tag }) });
+                var account = new Account { Code = "A" + tag, Description = "Account " + tag, AccOwner = company, Branch = branch, Currency = eur };
+                var acc2Cash = new Account2Cash { Master = account };
+                IocContainer.Get<IRepository<AccountBaseCompany, long>>().Update(new EntityWithExtenders<AccountBaseCompany, long> { Entity = account }.AddExtender(acc2Cash));
+                var place = new QuotationPlace { Code = "Q" + tag, Description = "Place", MainCurrency = eur };
+                place.CurrenciesFrom.Add(usd);
+                Save<QuotationPlace, int>(place);
+                Save<QuotationPlaceIdentificationRule, int>(new QuotationPlaceIdentificationRule { Branch = branch, QuotationPlace = place });
+                Save<CurrencyRate, int>(new CurrencyRate { CurrFrom = usd, CurrTo = eur, QuotationPlace = place, RateDate = new DateTime(2024, 5, 1), Bid = 0.92m, Ask = 0.94m });
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag,
+                    Description = "Receipts", FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }), Direction = TrxDirection.Credit }) });
+                var day = new DateTime(2024, 5, 2);
+
+                var flow = Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = flowCode, IsDebit = false, TrnAmount = 100m, TrnCurrency = usd, TrnDate = day, ValueDate = day, Description = "Receipt " + tag });
+
+                Assert.AreEqual(94m, flow.Amount);
+            }
+        }
     }
 }
