@@ -197,5 +197,20 @@ namespace BRADEREX.Cash.BL.Tests
                 Assert.AreEqual(94m, flow.Amount);
             }
         }
+
+        /// <summary>A balancing or payment transfer template with no property but its code and description, its date left empty, is refused
+        /// (an empty date is filled with today when a transfer is made of it, but only today's date counted as unset: the empty template was saved).</summary>
+        [TestMethod]
+        public void EmptyTemplates_WithNoDate_AreRefused()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var tag = DateTime.Now.Ticks.ToString().Substring(10);
+                CollectionAssert.Contains(new Data.Payment.BalancingTransferTemplate { Code = "B" + tag, Description = "Empty" }.ValidationResults().Select(r => r.Message).ToList(),
+                    SR.ErrAtLeastOneTemplatePropertyShouldBeSet);
+                CollectionAssert.Contains(new Data.Payment.PaymentTransferTemplate { Code = "P" + tag, Description = "Empty" }.ValidationResults().Select(r => r.Message).ToList(),
+                    SR.ErrAtLeastOneTemplatePropertyShouldBeSet);
+            }
+        }
     }
 }
