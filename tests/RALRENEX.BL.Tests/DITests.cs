@@ -7,6 +7,7 @@ using MiroLin.Tech.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
+using RALRENEX.BL.Data.Transactions.Term.Investment;
 using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.BL.Tests
@@ -64,6 +65,31 @@ namespace RALRENEX.BL.Tests
                 var rows = trn.Schedule.OrderBy(x => x.MaturityDate).ToList();
                 Assert.AreEqual(4, rows.Count(x => x.Interest != 0));
                 Assert.AreEqual(30m, rows.First(x => x.Interest != 0).Interest);
+                Assert.AreEqual(1000m, rows.Last().Amortization);
+            }
+        }
+
+        /// <summary>A new term loan's schedule is built by the save's partial recalculation (not recalculating all): its drawdown, its quarterly rows, the principal paid back at the end.</summary>
+        [TestMethod]
+        public void TermLoan_NewScheduleIsGeneratedByPartialRecalculation()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var start = new DateTime(2024, 1, 1);
+                var trn = new TermLoan
+                {
+                    Properties = { TrnCcy = new Currency { Id = "EUR", DecimalsNumber = 2 }, TrnAmount = 1000m, TrnDate = start, StartDate = start, EndDate = start.AddYears(1) },
+                    Interests = { Rates = { RateType = RateType.Fixed, FixedRate = 12m }, MaturityDates = { Periodicity = TrnPeriodicity.Quarter, FirstDate = start.AddMonths(3), CalcBasis = DayCountBasis.Days30_360 } },
+                    Amortizations = { MaturityDates = { Periodicity = TrnPeriodicity.Year, FirstDate = start.AddYears(1) } },
+                };
+                trn.Setup.Payments.Add(new TermLoanPayment { PayDate = start, Amount = 1000m });
+
+                IocContainer.Get<IDITransactionBaseRepository<TermLoan>>().RecalculateSchedule(trn, false);
+
+                var rows = trn.Schedule.OrderBy(x => x.MaturityDate).ToList();
+                Assert.AreEqual(5, rows.Count);
+                Assert.AreEqual(1000m, rows.First().Initial);
                 Assert.AreEqual(1000m, rows.Last().Amortization);
             }
         }
