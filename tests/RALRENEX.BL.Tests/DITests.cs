@@ -7,6 +7,7 @@ using MiroLin.Tech.BL.Security;
 using BRADEREX.GeneralSetup.BL;
 using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
+using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
 using RALRENEX.BL.Setup.Transaction;
 
@@ -92,6 +93,17 @@ namespace RALRENEX.BL.Tests
                 Assert.AreEqual(1000m, rows.First().Initial);
                 Assert.AreEqual(1000m, rows.Last().Amortization);
             }
+        }
+
+        /// <summary>The rate worked back from a discount's interest in arrears, gross (predetermined), is the rate that gave it: 10 %.</summary>
+        [TestMethod]
+        public void Discount_RateFromGrossInterestAmountIsTheRate()
+        {
+            var bl = new DiscountBL(null, null, null);
+            DateTime start = new DateTime(2024, 1, 1), end = new DateTime(2025, 1, 1);
+            var interest = bl.CalcInterest(start, end, 1000m, InterestsCalculationMode.Standard, DayCountBasis.Days30_360, false, 0.1m, true, out _);
+
+            Assert.AreEqual(10m, decimal.Round(bl.CalcInterestRateByInterestAmount(start, end, 1000m, DayCountBasis.Days30_360, false, true, interest, out _), 6));
         }
 
         /// <summary>A transaction type whose sub-category belongs to the other category is refused.</summary>
