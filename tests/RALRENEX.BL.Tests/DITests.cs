@@ -106,6 +106,17 @@ namespace RALRENEX.BL.Tests
             Assert.AreEqual(10m, decimal.Round(bl.CalcInterestRateByInterestAmount(start, end, 1000m, DayCountBasis.Days30_360, false, true, interest, out _), 6));
         }
 
+        /// <summary>A bullet period (a financial line fee without periodicity) is paid once, at the end.</summary>
+        [TestMethod, Timeout(20000)]
+        public void BulletPeriods_PayOnceAtTheEnd()
+        {
+            DateTime start = new DateTime(2024, 1, 1), end = new DateTime(2024, 12, 31);
+
+            var periods = TrnCalculationHelper.GetPeriodsDates(start, end, start, TrnPeriodicity.Bullet, false, false, TrnPaymentDeferment.None, null);
+
+            CollectionAssert.AreEqual(new[] { (end, end) }, periods.ToArray());
+        }
+
         /// <summary>A transaction type whose sub-category belongs to the other category is refused.</summary>
         [TestMethod]
         public void TransactionType_SubCategoryOfAnotherCategoryIsRefused()
