@@ -356,6 +356,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                         {
                             decimal? principal = ratedSchedule.Schedule.Where(x => x.MaturityDate >= dateFrom)
                                                         .AsEnumerable()
+                                                        .OrderBy(x => x.MaturityDate)
                                                         .FirstOrDefault()?.Principal;
 
                             decimal trnRate = ratedSchedule.Rate;
