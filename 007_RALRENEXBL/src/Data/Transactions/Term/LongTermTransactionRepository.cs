@@ -757,7 +757,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                 }
             }
 
-            var ret = trn.Schedule.FirstOrDefault(x => x.MaturityDate > date);
+            var ret = trn.Schedule.OrderBy(x => x.MaturityDate).FirstOrDefault(x => x.MaturityDate > date);
 
             // After that, the outstanding amount is the principal of the first row maturing after
             // the date, or 0 when no row matures later.
