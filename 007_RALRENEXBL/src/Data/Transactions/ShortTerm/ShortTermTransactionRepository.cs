@@ -579,9 +579,8 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
 
 			var trn = (TTrn)entity;
 			// Returns the principal of the first row whose maturity plus the risk days falls after
-			// the date, or zero once every row is past. This relies on the schedule being stored
-			// in date order.
-			return trn.Schedule.FirstOrDefault(x => x.MaturityDate.AddDays(trn.Setup.RiskDays) > date)?.Principal ?? decimal.Zero;
+			// the date, or zero once every row is past, the rows taken in date order.
+			return trn.Schedule.OrderBy(x => x.MaturityDate).FirstOrDefault(x => x.MaturityDate.AddDays(trn.Setup.RiskDays) > date)?.Principal ?? decimal.Zero;
 		}
 
 		internal static bool IsCustomSchedule(TSchedule item) =>
