@@ -718,7 +718,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // Returns the principal of the first item maturing after the date. Returns zero when
             // no item matures later.
-            return ((MovableLeasing) entity).Schedule.FirstOrDefault(x => x.MaturityDate > date)?.Principal ??
+            return ((MovableLeasing) entity).Schedule.OrderBy(x => x.MaturityDate).FirstOrDefault(x => x.MaturityDate > date)?.Principal ??
                    decimal.Zero;
         }
 
