@@ -156,8 +156,9 @@ namespace RALRENEX.BL.Data.Transactions.ShortTerm
                     }
 
                     // The chart must contain both companies; the counterparty company is reloaded
-                    // eagerly so its paths through the chart can be found.
-                    if (trn.Setup.IntercoChart)
+                    // eagerly so its paths through the chart can be found. A missing counterparty
+                    // is reported above, so the chart check is skipped in that case.
+                    if (trn.Setup.IntercoChart && party2Di != null)
                     {
                         var companyFrom = trn.Participants.Company.Master;
                         var companyToBase = trn.Participants.Counterparty.Master;
