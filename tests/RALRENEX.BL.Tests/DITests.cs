@@ -9,6 +9,7 @@ using RALRENEX.BL.Data.Transactions;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Investment;
 using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
 using RALRENEX.BL.Data.Transactions.Term.Investment;
+using RALRENEX.BL.Setup.Parties;
 using RALRENEX.BL.Setup.Transaction;
 
 namespace RALRENEX.BL.Tests
@@ -115,6 +116,21 @@ namespace RALRENEX.BL.Tests
             var periods = TrnCalculationHelper.GetPeriodsDates(start, end, start, TrnPeriodicity.Bullet, false, false, TrnPaymentDeferment.None, null);
 
             CollectionAssert.AreEqual(new[] { (end, end) }, periods.ToArray());
+        }
+
+        /// <summary>An interco deal checked against the interco chart, its counterparty left empty, is refused with the interco counterparty's message.</summary>
+        [TestMethod]
+        public void TermDeposit_IntercoChartWithoutCounterpartyIsRefused()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var trn = NewDeposit(new DateTime(2024, 1, 1), new DateTime(2025, 1, 1));
+                trn.Participants.Company = new Company2DI { Master = new Company { Code = "C1" } };
+                trn.Setup.IntercoAccounts = true;
+                trn.Setup.IntercoChart = true;
+
+                Assert.IsTrue(trn.ValidationResults().Any(r => r.Message == SR.ErrorIncorrectCounterpartyForIntercoTrn));
+            }
         }
 
         /// <summary>A transaction type whose sub-category belongs to the other category is refused.</summary>
