@@ -1,5 +1,6 @@
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 
 namespace MiroLin.Web.Tests
 {
@@ -13,6 +14,13 @@ namespace MiroLin.Web.Tests
             var key = new ViewModelData { ViewModelType = typeof(string), VmCreationParameters = new object[] { true } }.GetKey();
 
             Assert.AreEqual(BaseViewModelVariationParameters.GetTypeLongName(typeof(string)) + "]].[[]].[[True", key);
+        }
+
+        /// <summary>Two table fields alike are equal.</summary>
+        [TestMethod]
+        public void TableFields_WithTheSameOrder_AreEqual()
+        {
+            Assert.AreEqual(new TableField { Order = 2 }, new TableField { Order = 2 });
         }
     }
 }
