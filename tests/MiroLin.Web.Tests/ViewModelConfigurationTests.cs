@@ -1,6 +1,8 @@
+using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.Web.ViewModelConfiguration;
 using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors;
 
 namespace MiroLin.Web.Tests
 {
@@ -14,6 +16,16 @@ namespace MiroLin.Web.Tests
             var key = new ViewModelData { ViewModelType = typeof(string), VmCreationParameters = new object[] { true } }.GetKey();
 
             Assert.AreEqual(BaseViewModelVariationParameters.GetTypeLongName(typeof(string)) + "]].[[]].[[True", key);
+        }
+
+        /// <summary>A condition added to a field disabled outright keeps it disabled (Or), rather than failing when the card is drawn.</summary>
+        [TestMethod]
+        public void SetDisabled_AConditionAfterAFixedFlag_KeepsTheFlag()
+        {
+            var desc = new PropertyMetadataDescriptor("Code", typeof(string), null, typeof(object), ViewModelInheritanceType.LastWinUnion)
+                .SetDisabled().SetDisabled((h, model) => false);
+
+            Assert.IsTrue(desc.GetAttributesOfType<DisabledAttribute>().Single().ConditionFunc(null, null));
         }
 
         /// <summary>Two table fields alike are equal.</summary>
