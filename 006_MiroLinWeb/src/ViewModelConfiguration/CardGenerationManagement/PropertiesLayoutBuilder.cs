@@ -480,7 +480,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
 
         /// <summary>
         /// Existing attributes are extended with a space-separated value; new ones are added, with
-        /// non-string values becoming null through the 'as string' cast.
+        /// non-string values written in the invariant culture.
         /// </summary>
         private static void AttributesToDivIfExist(TagBuilder divForValue, RouteValueDictionary htmlAttributes)
         {
@@ -493,7 +493,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                 }
                 else
                 {
-                    divForValue.MergeAttribute(item.Key, item.Value as string);
+                    divForValue.MergeAttribute(item.Key, Convert.ToString(item.Value, Cult.Inv()));
                 }
             }
         }
