@@ -114,7 +114,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
       {
         var templateData = this.Helper.ViewData["rcnRuleFunc"] as IDictionary<string, object>;
         _htmlFieldPrefixCombination = (templateData != null && templateData.ContainsKey("HtmlFieldPrefix") ? templateData["HtmlFieldPrefix"] : null) as string;
-        propertyPrefix = _htmlFieldPrefixCombination + ".";
+        propertyPrefix = string.IsNullOrWhiteSpace(_htmlFieldPrefixCombination) ? string.Empty : _htmlFieldPrefixCombination + ".";
         this.HtmlFieldPrefix = _htmlFieldPrefixCombination;
       }
 
