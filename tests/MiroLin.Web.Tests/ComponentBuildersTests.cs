@@ -15,5 +15,13 @@ namespace MiroLin.Web.Tests
         {
             Assert.AreEqual("<input disabled id=\"x\" class=\"a\" readonly >", "<input disabled class=\"a\" readonly>".AddToHtml(new { id = "x" }));
         }
+
+        /// <summary>A name that is the tag's last attribute keeps the tag's closing bracket.</summary>
+        [TestMethod]
+        public void GetHtmlWithOldNameAttibute_KeepsTheClosingBracket()
+        {
+            Assert.AreEqual("<select id=\"C\" name=\"Code\" data-old-name=\"Code\" ><option></option></select>",
+                "<select id=\"C\" name=\"Code\"><option></option></select>".GetHtmlWithOldNameAttibute(true));
+        }
     }
 }
