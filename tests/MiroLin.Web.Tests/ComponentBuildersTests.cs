@@ -23,5 +23,15 @@ namespace MiroLin.Web.Tests
             Assert.AreEqual("<select id=\"C\" name=\"Code\" data-old-name=\"Code\" ><option></option></select>",
                 "<select id=\"C\" name=\"Code\"><option></option></select>".GetHtmlWithOldNameAttibute(true));
         }
+
+        /// <summary>An empty nullable number is shown empty, so it is posted back empty, not as 0.</summary>
+        [TestMethod]
+        public void Int32Builder_ShowsAnEmptyNullableEmpty()
+        {
+            var helper = new HtmlHelper(new ViewContext { ViewData = new ViewDataDictionary() }, new ViewPage());
+            var metadata = new ModelMetadata(new EmptyModelMetadataProvider(), null, () => null, typeof(int?), "Qty");
+
+            StringAssert.Contains(new Int32Builder(helper, metadata, "Qty").ToHtml().ToHtmlString(), "value=\"\"");
+        }
     }
 }
