@@ -33,5 +33,12 @@ namespace MiroLin.Web.Tests
 
             StringAssert.Contains(new Int32Builder(helper, metadata, "Qty").ToHtml().ToHtmlString(), "value=\"\"");
         }
+
+        /// <summary>No value for a nullable type is null, as a rule filter with no right-hand value gives.</summary>
+        [TestMethod]
+        public void ChangeTypeAndNullable_NullForANullableIsNull()
+        {
+            Assert.IsNull(typeof(int?).ChangeTypeAndNullable(null));
+        }
     }
 }
