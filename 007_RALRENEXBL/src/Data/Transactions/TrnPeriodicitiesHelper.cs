@@ -9,12 +9,13 @@ namespace RALRENEX.BL.Data.Transactions
     {
         /// <summary>
         /// Lists the periodicities that may not be used for each durability: a Short deal may not
-        /// be Bullet. A durability missing from the dictionary has no restriction.
+        /// be Bullet; a Term deal has no restriction.
         /// </summary>
         public static readonly IReadOnlyDictionary<DITransactionDurability, TrnPeriodicity[]> ForbiddenByDurability =
             new Dictionary<DITransactionDurability, TrnPeriodicity[]>
         {
-            { DITransactionDurability.ShortTerm, new [] { TrnPeriodicity.Bullet } }
+            { DITransactionDurability.ShortTerm, new [] { TrnPeriodicity.Bullet } },
+            { DITransactionDurability.Term, new TrnPeriodicity[0] }
         };
     }
 }
