@@ -133,6 +133,23 @@ namespace RALRENEX.BL.Tests
             }
         }
 
+        /// <summary>A term loan is checked against the term durability's forbidden periodicities, which forbid none.</summary>
+        [TestMethod]
+        public void TermLoan_QuarterlyScheduleIsNotRefusedForItsPeriodicity()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var start = new DateTime(2024, 1, 1);
+                var trn = new TermLoan
+                {
+                    Properties = { TrnCcy = new Currency { Id = "EUR", DecimalsNumber = 2 }, TrnAmount = 1000m, TrnDate = start, StartDate = start, EndDate = start.AddYears(1) },
+                    Interests = { MaturityDates = { Periodicity = TrnPeriodicity.Quarter, FirstDate = start.AddMonths(3) } },
+                };
+
+                Assert.IsFalse(trn.ValidationResults().Any(r => r.Message == SR.ErrorInvalidPeriodicityForTermTrn));
+            }
+        }
+
         /// <summary>A transaction type whose sub-category belongs to the other category is refused.</summary>
         [TestMethod]
         public void TransactionType_SubCategoryOfAnotherCategoryIsRefused()
