@@ -58,9 +58,9 @@ VALUES ");
                     .Append(StringExtentions.ToStringInvariant(rate.Bid))
                     .AppendLine("),");
             }
-            // Removes the trailing "),\r\n" down to "),". With no currencies this cuts into
-            // "VALUES " and leaves SQL that does not run. It also assumes a two-character newline.
-            stringBuilder.Remove(stringBuilder.Length - 3, 3);
+            // Removes the trailing "," and newline after the last ")". With no currencies this cuts
+            // into "VALUES " and leaves SQL that does not run.
+            stringBuilder.Remove(stringBuilder.Length - 1 - Environment.NewLine.Length, 1 + Environment.NewLine.Length);
             var cmd = IocContainer.Get<ISessionHelper>().CreateCommand(stringBuilder.ToString());
             cmd.ExecuteNonQuery();
         }
