@@ -18,6 +18,7 @@ using MiroLin.BL.EntityUsage;
 using MiroLin.OData.Controllers;
 using MiroLin.OData.Edm;
 using MiroLin.OData.Extensions;
+using MiroLin.Tech.BL.EntityProjectionSettings;
 using MiroLin.Tech.BL.Security;
 using Newtonsoft.Json.Linq;
 
@@ -43,6 +44,7 @@ namespace MiroLin.OData.Tests
     {
         public virtual string Code { get; set; }
         public virtual decimal Amount { get; set; }
+        public virtual decimal? Limit { get; set; }
     }
 
     /// <summary>The module's builder: its assembly's exported entities go to the model.</summary>
@@ -115,6 +117,27 @@ namespace MiroLin.OData.Tests
                 Assert.AreEqual(HttpStatusCode.OK, response.StatusCode, body);
                 var values = JObject.Parse(body)["value"].Select(v => (decimal)v["Amount"]).ToArray();
                 CollectionAssert.AreEqual(new[] { 20m, 30m }, values);
+            }
+        }
+
+        [TestMethod]
+        public void SavedFilterOnANullableColumn_IsAppliedBeforeTop()
+        {
+            var tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var repo = IocContainer.Get<IRepository<ODataNote, int>>();
+                foreach (var amount in new[] { 5m, 20m, 30m, 40m })
+                    repo.Update(new ODataNote { Code = tag + amount, Amount = amount, Limit = amount });
+                var filter = new EntityFilterParameters { Code = "F" + tag, EntityPath = typeof(ODataNote).FullName };
+                filter.Filters.Add(new EntityFilterParameter(PropertyPathInfo.New<ODataNote>(n => n.Limit)) { Owner = filter, Operator = FilterOperator.GreaterThan, FilterPropertyValue = "25" });
+                IocContainer.Get<IEntityProjectionSettingsRepository<EntityFilterParameters>>().Update(filter);
+
+                var response = _client.GetAsync($"http://localhost/odata/ODataNoteSet?filterCode=F{tag}&$filter=startswith(Code,'{tag}')&$orderby=Amount&$top=1").Result;
+                var body = response.Content.ReadAsStringAsync().Result;
+
+                Assert.AreEqual(HttpStatusCode.OK, response.StatusCode, body);
+                CollectionAssert.AreEqual(new[] { 30m }, JObject.Parse(body)["value"].Select(v => (decimal)v["Amount"]).ToArray(), body);
             }
         }
 
