@@ -54,6 +54,14 @@ namespace MiroLin.Tools.Tests
         }
 
         [TestMethod]
+        public void AssemblyFilterSkipsEmptyNameParts()
+        {
+            var filter = Utils.CreateFilterBasedOnPredicate("MiroLin.BL,,MiroLin.Web", _ => true);
+            Assert.IsTrue(filter(new System.Reflection.AssemblyName("MiroLin.Web")));
+            Assert.IsFalse(filter(new System.Reflection.AssemblyName("Other")));
+        }
+
+        [TestMethod]
         public void MemoizedFunctionsComputeOncePerArgumentUntilReset()
         {
             var calls = 0;
