@@ -74,7 +74,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
             var cashFlows = entity.CashFlows;
 
             //Update creditFlw
-            var creditFlw = cashFlows.FirstOrDefault(cf => !cf.IsDebit && cf.Account?.GetAccount() != null) ?? new CashFlow();
+            var creditFlw = cashFlows.FirstOrDefault(cf => !cf.IsDebit && cf.Account?.GetAccount() != null)
+                ?? cashFlows.FirstOrDefault(cf => !cf.IsDebit && cf.Account?.GetIntercoAccount() == null) ?? new CashFlow();
             UpdateCreditCashFlows(entity, creditFlw, skipUpdate);
             // Runs after the credit leg is updated because interco flows copy description and
             // reference from the real debit and credit flows.
