@@ -212,5 +212,22 @@ namespace BRADEREX.Cash.BL.Tests
                     SR.ErrAtLeastOneTemplatePropertyShouldBeSet);
             }
         }
+
+        /// <summary>An intercompany link, a link's pair and a payment's participants, each missing a company or an account (a card's field left empty), are
+        /// refused on the missing field (their validators read through the missing field: NullReferenceException).</summary>
+        [TestMethod]
+        public void IntercoLinkPairAndParticipants_WithAFieldLeftEmpty_AreRefusedOnIt()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var validator = IocContainer.Get<IValidator>();
+                var company = new Company { Code = "C", Description = "Company" };
+                Func<object, object[], System.Collections.Generic.List<string>> refused = (e, tags) => validator.ValidationResultsFor(e, tags).Select(r => r.PropertyName).ToList();
+                CollectionAssert.Contains(refused(new Intercompany.IntercoChartLinkPair(), new object[0]), "From");
+                CollectionAssert.Contains(refused(new Intercompany.IntercoChartLink { To = company, Pairs = { new Intercompany.IntercoChartLinkPair() } }, new object[0]), "From");
+                var participants = new Intercompany.IntercoPaymentParticipants { To = company }; // its chart is looked up by business rules only
+                CollectionAssert.Contains(refused(participants, new object[0]).Concat(refused(participants, ValidationContexts.FOR_BL_ONLY_ARR)).ToList(), "From");
+            }
+        }
     }
 }
