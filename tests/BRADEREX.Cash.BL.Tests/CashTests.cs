@@ -229,5 +229,28 @@ namespace BRADEREX.Cash.BL.Tests
                 CollectionAssert.Contains(refused(participants, new object[0]).Concat(refused(participants, ValidationContexts.FOR_BL_ONLY_ARR)).ToList(), "From");
             }
         }
+
+        /// <summary>A reversal read from a bank file, in the account's currency with its instructed amount in another one, becomes a bank transaction
+        /// whose two amounts are both negated (the transaction amount kept its sign: -100 EUR against 90 USD).</summary>
+        [TestMethod]
+        public void ReversalImportedFromABankFile_InAnotherInstructedCurrency_HasBothAmountsNegated()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var tag = DateTime.Now.Ticks.ToString().Substring(8);
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                if (IocContainer.Get<IRepository<Currency, string>>().Get("USD") == null)
+                    Save<Currency, string>(new Currency { Id = "USD", Description = "Dollar", DecimalsNumber = 2 });
+                Save<BnkStatementType, short>(new BnkStatementType { Code = "T" + tag, Description = "Transfer", Direction = TrxDirection.Undefined });
+                var account = new Account2Cash { Master = new Account { Code = "A" + tag, Currency = eur } };
+                var entry = new GeneralSetup.BL.BankArea.BnkFileStatementEntry { Amount = 100m, Currency = "EUR", CreditIndicator = true, ReversalIndicator = true, BankTransactionCode = "T" + tag,
+                    BookingDateTime = new DateTime(2024, 5, 2), ValueDateTime = new DateTime(2024, 5, 2), EntryDetails = { new GeneralSetup.BL.BankArea.BnkFileStatementEntryDetails { InstructedAmount = 90m, InstructedAmountCurrency = "USD" } } };
+
+                var trn = new Helpers.BnkFileEntry2CashImportHelper().CreateImportedEntry(entry, new BnkFileEntryLink2Cash(), account, out _);
+
+                Assert.AreEqual((-100m, -90m), (trn.Amount, trn.TrnAmount));
+            }
+        }
     }
 }
