@@ -252,5 +252,22 @@ namespace BRADEREX.Cash.BL.Tests
                 Assert.AreEqual((-100m, -90m), (trn.Amount, trn.TrnAmount));
             }
         }
+
+        /// <summary>A payment transfer of a transaction type of another category is refused on its type, the type keeping its category (validation
+        /// set the shared type's category to Payment: the type was changed for every transfer using it).</summary>
+        [TestMethod]
+        public void PaymentTransfer_OfABalancingType_IsRefusedOnIt_TheTypeKeepingItsCategory()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var type = new Setup.Transaction.CashTransactionType { Code = "T", Description = "Balancing", Category = Setup.Transaction.CashTransactionCategory.Balancing };
+                var transfer = new Data.Payment.PaymentTransfer();
+                transfer.GeneralInfo.Type = type;
+
+                var refused = transfer.ValidationResults().Select(r => r.PropertyName).ToList();
+
+                Assert.AreEqual((true, Setup.Transaction.CashTransactionCategory.Balancing), (refused.Contains("GeneralInfo.Type"), type.Category));
+            }
+        }
     }
 }
