@@ -52,7 +52,7 @@ namespace BRADEREX.Cash.BL.Setup
 
             // Null when the account is missing, which leaves the base class without a source
             // currency.
-            return cashFlow.Account?.Master.Currency;
+            return cashFlow.Account?.Master?.Currency;
         }
 
         protected override Currency GetCurrencyTo(CashFlow cashFlow)
