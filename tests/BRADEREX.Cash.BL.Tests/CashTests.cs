@@ -125,6 +125,15 @@ namespace BRADEREX.Cash.BL.Tests
             }
         }
 
+        /// <summary>An automatic balancing filter of banks without a currency is refused on its currency (the initial-balance date check read
+        /// the missing currency's id: NullReferenceException instead of the card's message).</summary>
+        [TestMethod]
+        public void AutomaticBalancingFilter_OfBanksWithoutCurrency_IsRefusedOnItsCurrency()
+        {
+            using (IocContainer.BeginScope())
+                CollectionAssert.Contains(new AutomaticBalancingFilter { Banks = { new Bank { Code = "B" } } }.ValidationResults().Select(r => r.PropertyName).ToList(), "Currency");
+        }
+
         /// <summary>The bank account analysis report of a bank lists its account's rows (it answered "no data": its master source is the
         /// filter's accounts only, while the model works from the filter's banks).</summary>
         [TestMethod]
