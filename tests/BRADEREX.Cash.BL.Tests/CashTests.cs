@@ -134,6 +134,19 @@ namespace BRADEREX.Cash.BL.Tests
                 CollectionAssert.Contains(new AutomaticBalancingFilter { Banks = { new Bank { Code = "B" } } }.ValidationResults().Select(r => r.PropertyName).ToList(), "Currency");
         }
 
+        /// <summary>A bank's account pool holding an intercompany account is refused as such (the bank check cast every account to a bank
+        /// account: InvalidCastException instead of the card's message).</summary>
+        [TestMethod]
+        public void BankAccountsPool_OfABank_WithAnIntercompanyAccount_IsRefusedAsSuch()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var interco = new Account2Cash { Master = new GeneralSetup.BL.Intercompany.IntercoAccount { Currency = new Currency { Id = "EUR" } } };
+                CollectionAssert.Contains(new BankAccountsPool { Bank = new Bank(), PivotAccount = interco, Accounts = { interco } }.ValidationResults()
+                    .Select(r => r.Message).ToList(), SR.ValidationErrCannotContainIntercompanyAccounts);
+            }
+        }
+
         /// <summary>The bank account analysis report of a bank lists its account's rows (it answered "no data": its master source is the
         /// filter's accounts only, while the model works from the filter's banks).</summary>
         [TestMethod]
