@@ -147,6 +147,24 @@ namespace BRADEREX.Cash.BL.Tests
             }
         }
 
+        /// <summary>A company's automatic cash pooling term shows a limit of 0 when the company's bank contract term has none (and so no limit
+        /// currency: the limit read that currency's id, NullReferenceException on the term's card).</summary>
+        [TestMethod]
+        public void CashPoolingTermLimit_UnderABankContractTermWithoutLimit_IsZero()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var tag = DateTime.Now.Ticks.ToString().Substring(8);
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var company = Save<Company, int>(new Company { Code = "C" + tag, Description = "Company " + tag });
+                Save<BankContractTerm, long>(new BankContractTerm { Company = company, StartDate = new DateTime(2024, 1, 1), Part = 1m });
+
+                Assert.AreEqual(0m, IocContainer.Get<IBankContractTermRepository>()
+                    .GetAuthLimitByAutoCshPoolTerm(new AutomaticCashPoolingTerm { Company = company, Currency = eur }, new DateTime(2024, 5, 2)));
+            }
+        }
+
         /// <summary>The bank account analysis report of a bank lists its account's rows (it answered "no data": its master source is the
         /// filter's accounts only, while the model works from the filter's banks).</summary>
         [TestMethod]
