@@ -90,9 +90,9 @@ namespace RALRENEX.Web.Models.Portlets
             TrnCurrencies = SimpleFilterModelHelper.ParseCollectionToString(f.TrnCurrencies);
             Intermediaries = SimpleFilterModelHelper.ParseCollectionToString(f.Intermediaries);
             // Without a reference currency on the filter, the default area's reference currency is
-            // used. The `?.` applies only to Value, so a null RefCurrency throws here.
+            // used. It stays null if the setting or its currency is null.
             ReferenceCcy = fWithCurrency.ReferenceCcy?.Id
-                ?? IocContainer.Get<DefaultAreaSetting>().Value?.RefCurrency.Id;
+                ?? IocContainer.Get<DefaultAreaSetting>().Value?.RefCurrency?.Id;
             // Unlike the other currency, ReportCcy has no default, so the current model value is
             // kept.
             ReportCcy = fWithCurrency.ReportCcy?.Id ?? ReportCcy;
