@@ -124,8 +124,8 @@ namespace BRADEREX.Reconciliation.Web.Models.RecSummaryPortlet
             ReportDate = portletFilter.ReportDate;
 			Status = portletFilter.Status.ParseEnumToString();
             // With no reference currency on the filter, this falls back to the area default. The
-            // chain ends in null only if the setting value is null.
-            ReferenceCurrency = portletFilter.RefCcy?.Id ?? IocContainer.Get<DefaultAreaSetting>().Value?.RefCurrency.Id;
+            // chain ends in null if the setting value or its currency is null.
+            ReferenceCurrency = portletFilter.RefCcy?.Id ?? IocContainer.Get<DefaultAreaSetting>().Value?.RefCurrency?.Id;
 			// With no report currency on the filter, the model keeps its current value. Later,
 			// GetReportCcy turns a blank value into the area default currency.
 			ReportCurrency = portletFilter.Ccy?.Id ?? ReportCurrency;
