@@ -486,11 +486,14 @@ namespace ALRIMEX.Web.Main.Controllers
         public PartialViewResult GetWidget(string widgetName, string Type1=null,string Type2 =null, string Type3 = null, string Type4 = null)
         {
             Dictionary<string, string> parms = new Dictionary<string, string>();
-            // Every request parameter, including query string, form, cookie and server values, is
+            // Every named request parameter, including query string, form, cookie and server values, is
             // passed to the widget; Add throws if a key appears twice.
             foreach (var key in Request.Params.AllKeys)
             {
-                parms.Add(key, Request.Params[key]);
+                if (key != null)
+                {
+                    parms.Add(key, Request.Params[key]);
+                }
             }
             return GetWidgetCompleteView(widgetName, parms);
         }
