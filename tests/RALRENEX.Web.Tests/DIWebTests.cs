@@ -144,6 +144,26 @@ namespace RALRENEX.Web.Tests
             }
         }
 
+        /// <summary>The credit lines' report where the user's default area is a region with no reference currency (a region's currency is
+        /// optional): its quick filter of a filter the user saved with no reference currency answers, that currency left empty.</summary>
+        [TestMethod]
+        public void CreditLineReportQuickFilter_DefaultAreaWithoutReferenceCurrency_Answers()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "A" + DateTime.Now.Ticks.ToString().Substring(10);
+                var controller = (CreditLineReportController)CreateController("CreditLineReport", "_ReloadQF");
+                var region = IocContainer.Get<IRepository<CountryRegion, short>>().Update(new CountryRegion { Code = code, Description = "No reference currency" });
+                IocContainer.Get<DefaultAreaSetting>().SetValueFor(region, MiroLin.Tech.BL.Settings.SettingDefLevel.User); // on the signed-in user's profile
+                var suffix = (string)controller.GetType().GetProperty("SavedConfigSuffix", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
+                var filter = IocContainer.Get<IRepository<RALRENEX.BL.Data.Portlets.CreditLineReport.CreditLineReportFilter, long>>().Update(new RALRENEX.BL.Data.Portlets.CreditLineReport.CreditLineReportFilter
+                    { Code = code, Profile = IocContainer.Get<IUserSession>().CurrentUser.Entity.PrivateProfile, EntityPath = typeof(PaymentScheduleBase).FullName, EntityPathSuffix = suffix }); // as the portlet's save stores it
+
+                StringAssert.Contains(((ContentResult)controller._ReloadQF(filter.Id.ToString(), null)).Content, "\"ReferenceCcy\"");
+            }
+        }
+
         /// <summary>A credit line saved the way its screen saves it (the line's repository, which checks the approval tickets) is read back.</summary>
         [TestMethod]
         public void CreditLine_SavedThroughItsRepositoryIsReadBack()
