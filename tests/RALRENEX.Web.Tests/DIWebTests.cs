@@ -292,6 +292,22 @@ namespace RALRENEX.Web.Tests
             }
         }
 
+        /// <summary>The account authorizations' widget asked for with a nameless value in its address (a value without "=", as a cache
+        /// breaker): the area's widgets action answers (no widget of that name: an empty one).</summary>
+        [TestMethod]
+        public void Widget_AskedForWithANamelessValue_Answers()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(SiteViews).TypeHandle); // the test's App.config kept once System.Web starts
+                var controller = (BRADEREX.AccAuthorization.Web.Controllers.WidgetsController)CreateController("Widgets", "GetWidget", "AccAuth");
+                controller.ControllerContext = new ControllerContext(new TestHttpContext(new Uri(controller.Request.Url + "?widgetName=None&1700000000")), controller.RouteData, controller);
+
+                Assert.IsInstanceOfType(controller.GetWidget("None"), typeof(MiroLin.Web.Extenders.EmptyPartialViewResult));
+            }
+        }
+
         /// <summary>The licensed areas' views (in the areas' Views folders) as their actions answer them: the account authorizations'
         /// batch creation templates (a dialog) and result, the letters' template choice and the letter in the designer, a term
         /// deposit's recalculated schedule.</summary>
