@@ -209,6 +209,29 @@ namespace RALRENEX.Web.Tests
             }
         }
 
+        /// <summary>A treasury portlet filter saved from the portlet with an end date, then saved again with the end date (optional) cleared:
+        /// the saved filter has no end date.</summary>
+        [TestMethod]
+        public void TreasuryPortletFilter_SavedAgainWithItsEndDateCleared_HasNoEndDate()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var code = "E" + DateTime.Now.Ticks.ToString().Substring(8);
+                Model.Components.Register(Castle.MicroKernel.Registration.Component.For<MiroLin.BL.WindsorTools.IMvcSessionStorage>() // the saved filter clears the user's menu in the session
+                    .Instance(new MiroLin.Web.InMemorySessionStorage("test", false)).Named("TreasuryPortletFilter").IsDefault());
+                var controller = (DiTreasuryController)CreateController("DiTreasury", "SaveFilterConfiguration");
+                string Filter(string dateTo) => JsonConvert.SerializeObject(new { Code = code, ProfileId = IocContainer.Get<IUserSession>().CurrentUser.Entity.PrivateProfile.Id.ToString(),
+                    Totalization = "Account", DateType = "Value", ViewType = "Date", DateFrom = "2026-01-01", DateTo = dateTo });
+                var id = (long)JsonConvert.DeserializeObject<dynamic>(((ContentResult)controller.SaveFilterConfiguration(Filter("2026-12-31"))).Content).id;
+                controller.ControllerContext = new ControllerContext(new TestHttpContext(controller.Request.Url, new System.Collections.Specialized.NameValueCollection { ["filterId"] = id.ToString() }), controller.RouteData, controller);
+
+                StringAssert.Contains(((ContentResult)controller.SaveFilterConfiguration(Filter(""))).Content, "\"succeed\"");
+                IocContainer.Get<MiroLin.BL.ISessionHelper>().Clear();
+                Assert.IsNull(IocContainer.Get<IRepository<DiTreasuryFilter, long>>().Get(id).DateTo);
+            }
+        }
+
         /// <summary>The treasury portlet refuses a quick filter without its required values (start date, sub-categories, currencies,
         /// quotation place): no rows are loaded, the required-value message answers.</summary>
         [TestMethod]
