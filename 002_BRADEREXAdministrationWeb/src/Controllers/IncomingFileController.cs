@@ -1,4 +1,5 @@
 using System;
+using MiroLin.Tools.ExtensionClasses;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -274,11 +275,7 @@ namespace BRADEREX.Administration.Web.Controllers
 									LastModifiedDateTime = lastModifiedDateTime
 								};
 								var fileContent = new byte[file.ContentLength];
-								// Reads are repeated until the buffer of ContentLength bytes is
-								// full or the stream ends.
-								int offset = 0, read;
-								while (offset < fileContent.Length && (read = file.InputStream.Read(fileContent, offset, fileContent.Length - offset)) > 0)
-									offset += read;
+								file.InputStream.ReadFully(fileContent);
 								storeFile.SetContent(fileContent);
 
 								IncomingFile fileToCreate =

@@ -1,4 +1,5 @@
 using System;
+using MiroLin.Tools.ExtensionClasses;
 using System.Web.Mvc;
 using System.IO;
 using MiroLin.BL.Localization;
@@ -27,9 +28,7 @@ namespace MiroLin.Web.Binders
 					IsEncrypted = false,
 				};
 				var fileContent = new byte[file.ContentLength];
-				int offset = 0, read;
-				while (offset < fileContent.Length && (read = file.InputStream.Read(fileContent, offset, fileContent.Length - offset)) > 0)
-					offset += read;
+				file.InputStream.ReadFully(fileContent);
 				attachedFileStore.SetContent(fileContent);
 				return attachedFileStore;
 			}

@@ -1,6 +1,7 @@
 namespace BRADEREX.GeneralSetup.Web.Controllers
 {
 	using System;
+	using MiroLin.Tools.ExtensionClasses;
 	using System.IO;
 	using System.Linq;
 	using System.Web;
@@ -172,9 +173,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                             if (emplFile.FileStore.File != null)
                             {
                                 var fb = new byte[emplFile.FileStore.File.ContentLength];
-                                int offset = 0, read;
-                                while (offset < fb.Length && (read = emplFile.FileStore.File.InputStream.Read(fb, offset, fb.Length - offset)) > 0)
-                                    offset += read;
+                                emplFile.FileStore.File.InputStream.ReadFully(fb);
                                 emplFile.FileStore.SetContent(fb);
                                 emplFile.FileStore.FileSize = emplFile.FileStore.File.ContentLength;
                                 emplFile.FileStore.File = null;

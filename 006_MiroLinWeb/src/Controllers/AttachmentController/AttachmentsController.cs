@@ -1,4 +1,5 @@
 using System;
+using MiroLin.Tools.ExtensionClasses;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -98,9 +99,7 @@ namespace MiroLin.Web.Controllers.AttachmentController
 				var file = request.Files[i];
 				if (file == null) continue;
 				var fileContent = new byte[file.ContentLength];
-				int offset = 0, read;
-				while (offset < fileContent.Length && (read = file.InputStream.Read(fileContent, offset, fileContent.Length - offset)) > 0)
-					offset += read;
+				file.InputStream.ReadFully(fileContent);
 				var newFile = new AttachedFileStore {
 					AttacheDateTime = DateTimeHelper.UtcNow,
 					Name = Path.GetFileName(file.FileName),

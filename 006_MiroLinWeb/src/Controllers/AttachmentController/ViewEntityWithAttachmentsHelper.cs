@@ -1,6 +1,7 @@
 namespace MiroLin.Web.Controllers.AttachmentController
 {
     using System;
+    using MiroLin.Tools.ExtensionClasses;
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
@@ -91,19 +92,7 @@ namespace MiroLin.Web.Controllers.AttachmentController
             }
 
             var blob = new byte[file.ContentLength];
-            // A single Read may return fewer bytes than asked for, so reading repeats until the
-            // buffer is full or the stream ends.
-            var offset = 0;
-            while (offset < blob.Length)
-            {
-                var read = file.InputStream.Read(blob, offset, blob.Length - offset);
-                if (read <= 0)
-                {
-                    break;
-                }
-
-                offset += read;
-            }
+            file.InputStream.ReadFully(blob);
 
             // Обновляем запись файла
             fileStore.Name = Path.GetFileName(file.FileName);

@@ -1,4 +1,5 @@
 using System;
+using MiroLin.Tools.ExtensionClasses;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
@@ -146,11 +147,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
                     if (file.FileStore.File != null)
                     {
                         var postedFileBytes = new byte[file.FileStore.File.ContentLength];
-                        // Reads are repeated until the buffer of ContentLength bytes is
-                        // full or the stream ends.
-                        int offset = 0, read;
-                        while (offset < postedFileBytes.Length && (read = file.FileStore.File.InputStream.Read(postedFileBytes, offset, postedFileBytes.Length - offset)) > 0)
-                            offset += read;
+                        file.FileStore.File.InputStream.ReadFully(postedFileBytes);
                         file.FileStore.SetContent(postedFileBytes);
                         file.FileStore.FileSize = file.FileStore.File.ContentLength;
                         file.FileStore.File = null;

@@ -1,4 +1,5 @@
 using AutoMapper;
+using MiroLin.Tools.ExtensionClasses;
 using AutoMapper.QueryableExtensions;
 using MiroLin.BL;
 using MiroLin.BL.WindsorTools;
@@ -124,9 +125,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
         };
         // The buffer is sized from ContentLength, and reads fill it until the stream ends.
         var filesBuffer = new byte[attachedFile.FileStore.File.ContentLength];
-        int offset = 0, read;
-        while (offset < filesBuffer.Length && (read = attachedFile.FileStore.File.InputStream.Read(filesBuffer, offset, filesBuffer.Length - offset)) > 0)
-          offset += read;
+        attachedFile.FileStore.File.InputStream.ReadFully(filesBuffer);
         newFile.SetContent(filesBuffer);
         entityWithExtenders.Entity.Files.Add(GetFileStorage(newFile));
       }

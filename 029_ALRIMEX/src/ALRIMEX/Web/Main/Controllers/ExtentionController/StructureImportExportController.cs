@@ -1,6 +1,7 @@
 namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 {
    	using System;
+   	using MiroLin.Tools.ExtensionClasses;
    	using System.Collections;
    	using System.Collections.Generic;
    	using System.Diagnostics.CodeAnalysis;
@@ -177,11 +178,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 // ignored.
                 var file = files.First();
                 byte[] buffer = new byte[file.ContentLength];
-                // A single Stream.Read call may return fewer bytes than requested, so reads are
-                // repeated until the buffer of ContentLength bytes is full or the stream ends.
-                int offset = 0, read;
-                while (offset < buffer.Length && (read = file.InputStream.Read(buffer, offset, buffer.Length - offset)) > 0)
-                    offset += read;
+                file.InputStream.ReadFully(buffer);
                 // The stream is rewound so that later readers of the posted file start from the
                 // beginning again.
                 file.InputStream.Seek(0, SeekOrigin.Begin);

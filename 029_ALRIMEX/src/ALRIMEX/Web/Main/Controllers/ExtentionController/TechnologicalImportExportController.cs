@@ -1,4 +1,5 @@
 using System;
+using MiroLin.Tools.ExtensionClasses;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -128,11 +129,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 				{
 					var postedFile = Request.Files[file];
 					var bytes = new byte[postedFile.ContentLength];
-					// Reads are repeated until the buffer of ContentLength bytes is full or the
-					// stream ends, and the content is decoded as UTF-8.
-					int offset = 0, read;
-					while (offset < bytes.Length && (read = postedFile.InputStream.Read(bytes, offset, bytes.Length - offset)) > 0)
-						offset += read;
+					postedFile.InputStream.ReadFully(bytes);
 					var content = Encoding.UTF8.GetString(bytes);
 					// Each file gets its own import context, so AfterImportFromJson sees only what
 					// that file imported.
