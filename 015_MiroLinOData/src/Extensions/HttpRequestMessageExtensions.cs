@@ -59,7 +59,7 @@ namespace MiroLin.OData.Extensions
 
             // A string key is wrapped in single quotes so it parses as an OData string literal.
             // For example, abc becomes 'abc', while 5 stays 5 and converts to a number.
-            return ODataUriUtils.ConvertFromUriLiteral(keyValue is string ? $"'{keyValue}'" : keyValue.ToString(), ODataVersion.V4);
+            return ODataUriUtils.ConvertFromUriLiteral(keyValue is string ? $"'{((string)keyValue).Replace("'", "''")}'" : keyValue.ToString(), ODataVersion.V4);
         }
 
         /// <summary>
