@@ -55,7 +55,7 @@ namespace MiroLin.OData.SignalR.Hubs
 
         public void ShowNotificationData(IEnumerable<object> data)
         {
-            Clients.All.showNotifications(data);
+            Clients.Caller.showNotifications(data);
         }
     }
 }
