@@ -22,7 +22,7 @@ namespace ALRIMEX.OData.Main.MessageHandlers
 
             return base.SendAsync(request, cancellationToken).ContinueWith(response => 
                 {
-                    HttpResponseMessage responseMessage = response.Result;
+                    HttpResponseMessage responseMessage = response.GetAwaiter().GetResult();
                     
                     if (ieecompatHeader != null && responseMessage.Content?.Headers.ContentType != null)
                     {
