@@ -24,7 +24,7 @@ namespace ALRIMEX.OData.Main
             HttpRequest request = HttpContext.Current.Request;
 
             string path = request.FilePath;
-            if (string.IsNullOrEmpty(path) || path != SIGNALR_MAP_ID)
+            if (string.IsNullOrEmpty(path) || (path != SIGNALR_MAP_ID && !path.StartsWith(SIGNALR_MAP_ID + "/", StringComparison.Ordinal)))
                 return;
 
             string authToken = request.QueryString[AUTH_TOKEN];
