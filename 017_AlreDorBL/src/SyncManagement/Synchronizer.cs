@@ -744,13 +744,11 @@ namespace AlreDor.BL.SyncManagement
                                                                                    {
                                                                                        var syncEntity = syncEntitiesDic[ixnedorEntId];
 
-                                                                                       // && binds tighter than ||, so a record without an
-                                                                                       // IXNEDOR version is always skipped. Otherwise the item
-                                                                                       // is skipped only when both the IXNEDOR RowVersion and
-                                                                                       // the BRADEREX Ver equal the stored ones. A change on
-                                                                                       // either side triggers an update.
-                                                                                       if (syncEntity.IxnedorEntityVer == null
-                                                                                           || syncEntity.IxnedorEntityVer.SequenceEqual(ixnedorEntity.RowVersion)
+                                                                                       // The item is skipped only when the IXNEDOR RowVersion
+                                                                                       // (if the record has one) and the BRADEREX Ver equal the
+                                                                                       // stored ones. A change on either side triggers an update.
+                                                                                       if ((syncEntity.IxnedorEntityVer == null
+                                                                                            || syncEntity.IxnedorEntityVer.SequenceEqual(ixnedorEntity.RowVersion))
                                                                                            && syncEntity.BraderexEntityVer == braderexEntity.Ver)
                                                                                        {
                                                                                            return;
