@@ -42,9 +42,8 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                             .Where(x => ids.Contains(x.Owner.Id))
                             .ToList();
 
-                        // When no entry in the batch has detail rows, Details keeps whatever the
-                        // shared DetailsFieldData already held, so the row lambda may find no list
-                        // for an id.
+                        // Every entry has at least one detail row (BnkFileStatementEntryValidator),
+                        // so none means the page has no entry and there is nothing to fill.
                         if (detailRows.Count == 0)
                             return;
 
@@ -95,9 +94,9 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                     // Entries in the list have the form "PropertyName:value" as built by
                     // GetDetailValuesByNames, so element 1 after splitting on ':' is the value. A
                     // value that itself contains ':' is cut at its first colon.
-                    var chargesAmount = valuesToDispay?.Find(x => x.Contains(_chargesAmountFormatted.Amount))?.Split(_separator)[1];
-                    var chargesCreditIndicator = valuesToDispay?.Find(x => x.Contains(_chargesAmountFormatted.CreditIndicator))?.Split(_separator)[1];
-                    var chargesCurrency = valuesToDispay?.Find(x => x.Contains(_chargesAmountFormatted.Currency))?.Split(_separator)[1];
+                    var chargesAmount = valuesToDispay?.Find(x => x.StartsWith(_chargesAmountFormatted.Amount + _separator[0], StringComparison.Ordinal))?.Split(_separator)[1];
+                    var chargesCreditIndicator = valuesToDispay?.Find(x => x.StartsWith(_chargesAmountFormatted.CreditIndicator + _separator[0], StringComparison.Ordinal))?.Split(_separator)[1];
+                    var chargesCurrency = valuesToDispay?.Find(x => x.StartsWith(_chargesAmountFormatted.Currency + _separator[0], StringComparison.Ordinal))?.Split(_separator)[1];
 
                     var currency = chargesCurrency != null
                         ? IocContainer.Get<IRepository<Currency, string>>().Get(chargesCurrency, EagerLoadingMode.None)
@@ -216,7 +215,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             var result = new List<string>();
             foreach (var prop in values)
             {
-                string propertyCaption = LocalizationHelper.GetLocalizedPropertyCaptionIncludeExtenderInfo(propertiesInfo, prop.GetType(), prop.Name);
+                string propertyCaption = LocalizationHelper.GetLocalizedPropertyCaptionIncludeExtenderInfo(propertiesInfo, prop.PropertyType, prop.Name);
 
                 // A single detail row lists only its non-null properties; several rows list every
                 // property, joining one value per row with ", " so the positions line up across
