@@ -163,12 +163,13 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
             {
                 // Each statement error is relabelled as "ParentStatement -> original property" so
                 // that it reads as a statement-level cause when shown on the entry.
-                err.PropertyName = new LocalizationHelper.CalculatedLocalizedString()
+                var entryErr = new ImportError() { Level = err.Level, Description = err.Description };
+                entryErr.PropertyName = new LocalizationHelper.CalculatedLocalizedString()
                     .AddPropertyCaptionParam(fileEntry.Entity.GetType(), nameof(fileEntry.Entity.ParentStatement), false)
                     .AddSeparatorBeforeNextString("->").AddNextString(LocalizationHelper.CalculatedLocalizedString.DeserializeOrEncapsulate(err.GetRawPropertyName()))
                     .Serialize();
 
-                fileEntryLnk.AddError(err);
+                fileEntryLnk.AddError(entryErr);
             }
 
             // Создаем проводку
@@ -712,6 +713,7 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
 
             if (_entriesLinks.Count == 0)
             {
+                _importedEntries = new List<EntityWithExtenders<TImportedEntry, long>>();
                 return;
             }
 
