@@ -264,13 +264,14 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                         result.Statement.StatementId?.ToStringInvariant(), result.Statement.AccountId, result.Statement.ParentFile?.FileStore.Name);
 
                     // Statements are grouped by account Id so each account's statements can be
-                    // posted in opening-balance order. A null Account here would throw
-                    // NullReferenceException, and PrevalidateStatement can return a result with a
-                    // null Account when the lookup reported only warnings or nothing.
-                    if (!prevalidatedStatements.TryGetValue(result.Account.Id, out var records))
+                    // posted in opening-balance order. PrevalidateStatement can return a result
+                    // with a null Account when the lookup reported only warnings or nothing; such
+                    // statements are grouped under key 0.
+                    var accountKey = result.Account?.Id ?? 0L;
+                    if (!prevalidatedStatements.TryGetValue(accountKey, out var records))
                     {
                         records = new List<FileStatementPrevalidationResult>();
-                        prevalidatedStatements.Add(result.Account.Id, records);
+                        prevalidatedStatements.Add(accountKey, records);
                     }
 
                     records.Add(result);
@@ -980,9 +981,12 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                                     .AddSimpleStringParam(post.Message)
                                     .Serialize()
                             };
-                            stmtLnk.AddError(errEx);
-                            stmtLnk.Run = run;
-                            hlp.UpdateStatementLink(stmtLnk);
+                            if (stmtLnk != null)
+                            {
+                                stmtLnk.AddError(errEx);
+                                stmtLnk.Run = run;
+                                hlp.UpdateStatementLink(stmtLnk);
+                            }
 
                             hlp.AddOperationStatistics(run, SR.Error + ": " + errEx.Description, true);
                         }
