@@ -77,7 +77,7 @@ namespace BRADEREX.GeneralSetup.BL
                 {
                     // The date must be in day/month/year form such as "7/3/2024"; any other form
                     // makes ParseExact throw.
-                    date = DateTime.ParseExact(currRateDateFilter.PropertyValue, "d/M/yyyy", null);
+                    date = DateTime.ParseExact(currRateDateFilter.PropertyValue, "d/M/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 var currFromIdFilter = additionalFilters.FirstOrDefault(f => f.PropertyPath == nameof(CurrencyRateQuote.CurrFromId));
