@@ -93,9 +93,12 @@ namespace BRADEREX.GeneralSetup.BL
                 throw new ArgumentNullException(nameof(currencyTo), "Currency To cannot be null");
             }
 
-            // With no account this falls back to the first place, which is null when none exist
-            // and then fails on quotationPlace.Id below.
+            // With no account this falls back to the first place, which is null when none exist.
             quotationPlace = quotationPlace ?? GetQuotationPlace(account);
+            if (quotationPlace == null)
+            {
+                throw new InvalidOperationException("No quotation place found");
+            }
 
             var conversionResult = GetConversionResult(account, currencyFrom, currencyTo, transactionDate, quotationPlace);
             var rate = GetRate(direction, conversionResult);
