@@ -40,7 +40,7 @@ namespace BRADEREX.GeneralSetup.BL
 
                         // The delegatee cannot stand in for a period that ends before they start
                         // work; an unknown start date skips this check.
-                        if (delegation.Delegatee.StrtWorkRelDate != null &&
+                        if (delegation.Delegatee != null && delegation.Delegatee.StrtWorkRelDate != null &&
                             delegation.Delegatee.StrtWorkRelDate > delegation.EndDate)
                         {
                             result = false;
@@ -51,7 +51,7 @@ namespace BRADEREX.GeneralSetup.BL
                                     $"{SR.EndDate}", $"{SR.Delegatee} {SR.StrtWorkRelDate}"), x => x.EndDate);
                         }
 
-                        if (delegation.Delegator.StrtWorkRelDate != null &&
+                        if (delegation.Delegator != null && delegation.Delegator.StrtWorkRelDate != null &&
                             delegation.Delegator.StrtWorkRelDate > delegation.EndDate)
                         {
                             result = false;
@@ -64,7 +64,7 @@ namespace BRADEREX.GeneralSetup.BL
                     }
 
                     // The start date checks below run for every delegation, bounded or open-ended.
-                    if (delegation.Delegatee.StrtWorkRelDate != null &&
+                    if (delegation.Delegatee != null && delegation.Delegatee.StrtWorkRelDate != null &&
                         delegation.Delegatee.StrtWorkRelDate > delegation.StartDate)
                     {
                         result = false;
@@ -75,7 +75,7 @@ namespace BRADEREX.GeneralSetup.BL
                                 $"{SR.StartDate}", $"{SR.Delegatee} {SR.StrtWorkRelDate}"), x => x.StartDate);
                     }
 
-                    if (delegation.Delegator.StrtWorkRelDate != null &&
+                    if (delegation.Delegator != null && delegation.Delegator.StrtWorkRelDate != null &&
                         delegation.Delegator.StrtWorkRelDate > delegation.StartDate)
                     {
                         result = false;
@@ -88,7 +88,8 @@ namespace BRADEREX.GeneralSetup.BL
 
                     // At most one delegation per delegator and delegatee pair, whatever the dates;
                     // excluding its own Id lets an existing record be saved again.
-                    if (IocContainer.Get<MiroLin.BL.IRepository<EmployeeDelegations, long>>().Queryable.Any(x =>
+                    if (delegation.Delegator != null && delegation.Delegatee != null &&
+                        IocContainer.Get<MiroLin.BL.IRepository<EmployeeDelegations, long>>().Queryable.Any(x =>
                             x.Id != delegation.Id && 
                             x.Delegator.Code == delegation.Delegator.Code &&
                             x.Delegatee.Code == delegation.Delegatee.Code))
