@@ -36,10 +36,9 @@ namespace BRADEREX.GeneralSetup.BL
 			{
 				if(e.UserLogin != null)
                 {
-                    // The lookup excludes this employee by Code rather than Id, so a record
-                    // matches itself only through its code.
+                    // The lookup excludes this employee by Id, so a record never matches itself.
                     Employee employee = IocContainer.Get<IRepository<Employee, int>>().Queryable
-                        .FirstOrDefault(x => x.Code != e.Code && x.UserLogin == e.UserLogin);
+                        .FirstOrDefault(x => x.Id != e.Id && x.UserLogin == e.UserLogin);
                     if (employee != null)
                     {
                         // The message names the code of the employee already holding the login.
