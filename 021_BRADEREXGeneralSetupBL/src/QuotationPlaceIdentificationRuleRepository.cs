@@ -29,7 +29,7 @@ namespace BRADEREX.GeneralSetup.BL
                 var rule = Queryable.FirstOrDefault(r => r.Branch.Id == bankAccount.Branch.Id);
                 if (rule == null)
                     rule =
-                        Queryable.FirstOrDefault(r => r.Bank.Id == bankAccount.Branch.Bank.Id) ??
+                        Queryable.FirstOrDefault(r => r.Branch == null && r.Bank.Id == bankAccount.Branch.Bank.Id) ??
                         Queryable.FirstOrDefault(r => r.Bank == null && r.Branch == null);
                 return rule;
             }
