@@ -244,7 +244,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
                 foreach (var fl in df.FilterList)
                 {
                     var culture = UserCultureLocalizationHelper.GetDateNumberCulture();
-                    fl.FilterValue = DateTime.Parse(fl.FilterValue, culture).ToString("d/M/yyyy");
+                    fl.FilterValue = DateTime.Parse(fl.FilterValue, culture).ToString("d/M/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             return base._ListLookup(request, filterId, viewId, dependantFilters, preFiltersJSON, ids, lookupPropertyPath, isEditMode, takeAll);
