@@ -148,18 +148,14 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 				Role = AttachRoleReposotiry.Queryable.FirstOrDefault(r => r.Code == "PHOTO_CMPRSD"),
 			};
 			try {
-				var ms = new MemoryStream(oriPicture.GetContentPrepared());
-				var image = ReduceImage(Image.FromStream(ms, false));
-
-				ms.Dispose();
-				ms = new MemoryStream();
-
-				image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
-				picture.SetContentWithoutEncryption(ms.ToArray());
-				picture.FileSize = ms.Length;
-
-				image.Dispose();
-				ms.Dispose();
+				using (var oriMs = new MemoryStream(oriPicture.GetContentPrepared()))
+				using (var oriImage = Image.FromStream(oriMs, false))
+				using (var image = ReduceImage(oriImage))
+				using (var ms = new MemoryStream()) {
+					image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+					picture.SetContentWithoutEncryption(ms.ToArray());
+					picture.FileSize = ms.Length;
+				}
 			} catch (Exception ex) {
 				picture = oriPicture;
 				Log.Error("Compress picture fail", ex);
