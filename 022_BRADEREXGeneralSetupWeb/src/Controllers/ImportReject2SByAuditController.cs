@@ -306,11 +306,11 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 			// goes through NCacheable, so repeated lookups may be served from cache.
 			List<AccountFormat> afsa = IocContainer.Get<IRepository<AccountFormat, short>>().Queryable.Where(b => b.Country.Id == countryID || b.Code == "DEF-FREE").NCacheable().ToList();
 
-			// Picks a format in three steps: first any format marked default for a country, then
+			// Picks a format in three steps: first a format marked default for countryID, then
 			// one whose country matches countryID, then the first row returned. The first step
-			// does not check the country, so a "DEF-FREE" row flagged as default can win over the
-			// requested country's own formats.
-			var af = afsa.Find(b => b.DefaultForCountry) ??
+			// also checks the country, so a "DEF-FREE" row flagged as default for another country
+			// cannot win over the requested country's own formats.
+			var af = afsa.Find(b => b.DefaultForCountry && b.Country != null && b.Country.Id == countryID) ??
 					afsa.Find(b => b.Country != null && b.Country.Id == countryID) ??
 					afsa.FirstOrDefault();
 			// An empty result means neither the country nor "DEF-FREE" matched any row. The caller
