@@ -372,6 +372,10 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
 
             // после переимпорта ообщения перемещаются в архив
             var rej = IocContainer.Get<IRepository<ImportReject, long>>().GetWithExtenders(id);
+            if (rej?.Entity == null)
+            {
+                return HttpNotFound();
+            }
             if (rej.Entity.State == RejectState.Deleted || rej.Entity.State == RejectState.Imported)
             {
                 return Details(id);
@@ -431,7 +435,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             {
                 return PartialView("RejectReimportCard", new ImportRejectReimportModel(rej.Entity, withSameHashIds, notAllHashSelectedMessage));
             }
-            return Details(ids[0]);
+            return Details(_id);
         }
 
         [HttpPost]
