@@ -106,7 +106,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
         {
             // Placeholder names are upper-cased with spaces turned into underscores, the same form
             // the user types into the formula.
-            string row = "<tr class='card-croup-info'><td colspan=2>" + string.Format(Cult.Inv(), SR.FormulaDescription,
+            string row = "<tr class='card-group-info'><td colspan=2>" + string.Format(Cult.Inv(), SR.FormulaDescription,
                                                                                       SR.PART_CODE.ToUpperInvariant().Replace(" ", "_"),
                                                                                       SR.PART_LENGTH.ToUpperInvariant().Replace(" ", "_"),
                                                                                       SR.CHAR_MASK.
@@ -130,7 +130,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountFormat
             // fields.
             mapped.Insert(mapped.Count/2 + 1, "</td><td style='padding-bottom: 20px;'>");
 
-            return row + end + string.Concat(mapped) + @"</br></td></tr>";
+            return row + end + string.Concat(mapped);
         }
     }
 }
