@@ -33,10 +33,6 @@ namespace BRADEREX.GeneralSetup.Web.Models.AccountGroup
 			Define(x => x.Entity.Code).SetPropertyOrder(_index++).SetGroup(_group);
 			Define(x => x.Entity.Description).SetPropertyOrder(_index++).SetGroup(_group);
 
-			// The base display setup runs a second time, after Code and Description have been
-			// defined.
-			base.InitializeCustomDisplay();
-
 
 			Define(e => e.Entity.Entities).SetMultiSelectListBox(typeof(System.Collections.Generic.ISet<BRADEREX.GeneralSetup.BL.Account>)).SetDisplayName(SR.Accounts).SetDetailGrid<BRADEREX.GeneralSetup.BL.Account>(u=>u.Groups).SetPropertyOrder(_index++).SetGroup(_group);
 			// Uses _index without incrementing it, since this is the last field in the group.
