@@ -49,7 +49,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Bank
             int order = 0;
 
             Define(e => e.Entity.Code)
-                .SetPropertyOrder(order)
+                .SetPropertyOrder(order++)
                 .SetPageToGroup(pBase, pGeneral)
                 .SetGroup(gGeneral);
 
