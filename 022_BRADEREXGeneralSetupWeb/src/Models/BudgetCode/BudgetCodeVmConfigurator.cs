@@ -26,7 +26,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.BudgetCode
             LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<BudgetCategory>(e => e.Entity.Category), ++orderIndex),"{0} - {1}", 
                 PropertyPathInfo.Create((BudgetCategory e) => e.Code),
                 PropertyPathInfo.Create((BudgetCategory e) => e.Description));
-            PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.IsPredefined), orderIndex++);
+            PropertyOrderPropertyDescriptor.SetPropertyOrder(Define(e => e.Entity.IsPredefined), ++orderIndex);
         }
     }
 }
