@@ -26,7 +26,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Country
             var order = 0;
             var group = new PropertyGroup();
 
-            Define(entity => entity.Entity.Id).SetPropertyOrder(order).SetGroup(group).SetPageToGroup(pageGroup, page);
+            Define(entity => entity.Entity.Id).SetPropertyOrder(order++).SetGroup(group).SetPageToGroup(pageGroup, page);
             Define(entity => entity.Entity.Description).SetPropertyOrder(order++).SetGroup(group).SetPageToGroup(pageGroup, page);
             Define(entity => entity.Entity.Currency).SetPropertyOrder(order++).SetGroup(group).SetPageToGroup(pageGroup, page);
             // The country flag is read-only on the card. The emoji-font class styles the flag
