@@ -43,9 +43,9 @@ namespace BRADEREX.GeneralSetup.Web.Models.Direction
             {
                 // The converter is given the underlying byte value of the member, not its name.
                 string caption = this.DirectionConverter.GetTrxDirectionEnumValue((byte)enumItem);
-                // Selection compares the current value with ToStringEnum, ignoring case, while the
-                // posted Value below comes from ToStringEnumVal.
-                bool selected = string.Equals(enumItem.ToStringEnum(), propValue, StringComparison.OrdinalIgnoreCase);
+                // Selection compares the current value with ToStringEnumVal, ignoring case, the
+                // same form as the posted Value below.
+                bool selected = string.Equals(enumItem.ToStringEnumVal(), propValue, StringComparison.OrdinalIgnoreCase);
 
                 result.Add(
                     new SelectListItem()
