@@ -99,7 +99,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             var mainGroup = new PropertyGroup(null, layoutBuilder: new TableLayoutBuilder(new PropertiesLayoutBuilder(), false, null, 2, 2), panelCustomClass: string.Empty);
 
             Define(x => x.Entity.Code)
-                .SetPropertyOrder(currentIndex)
+                .SetPropertyOrder(currentIndex++)
                 .SetGroup(mainGroup)
                 .SetResponsiveColumnSettingOrder(0)
                 .SetPageToGroup(majorProperties, generalInfo);
