@@ -29,7 +29,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.ImportExport
                     // The setter parses the value as a structure Id. Blank or whitespace clears
                     // Structure, and a non-numeric value makes long.Parse throw FormatException.
                     Code = nameof(Structure),
-                    GetVmProp = (vm) => vm.Structure?.Code ?? string.Empty,
+                    GetVmProp = (vm) => vm.Structure != null ? vm.Structure.Id.ToString() : string.Empty,
                     SetVmProp = (vm, val) => { vm.Structure = !string.IsNullOrWhiteSpace(val) ? new (){Id = long.Parse(val!)} : null; },
                     LocalizedName = BRADEREX.GeneralSetup.Web.SR.RejectStructure
                 }
