@@ -81,7 +81,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.InterestRate
             parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.IndexRate.Code, FilterOperator.Equal, "{0}");
             parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.IndexRate.Basis, FilterOperator.Equal, "{0}");
             parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Date, FilterOperator.Equal, "{0}");
-            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Borrower, FilterOperator.Contains, "{0}");
+            parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Borrower, FilterOperator.Equal, "{0}");
             parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Lender, FilterOperator.Equal, "{0}");
             parametersFilter.AddFilter<BL.InterestRate, long>(entity => entity.Average, FilterOperator.Equal, "{0}");
         }
