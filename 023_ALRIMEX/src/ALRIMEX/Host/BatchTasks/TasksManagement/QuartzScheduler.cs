@@ -50,10 +50,10 @@ namespace ALRIMEX.Host.BatchTasks.TasksManagement
 			// The listener is only attached to jobs in the "default" group; jobs in other groups
 			// are neither logged nor unscheduled by it.
 			_scheduler.ListenerManager.AddJobListener(new QuartzJobListener(_log), GroupMatcher<JobKey>.GroupEquals("default"));
+			// Runs before Start, so a restored job is scheduled and paused before its trigger can fire.
+			MakeScheduleConsistentWithDB();
 			_scheduler.Start(default(CancellationToken)).Wait();
 			HostEnvironment.HostingEnvironment.Message("------- Scheduler started");
-			// Runs after Start, so a restored job whose trigger is already due can fire at once.
-			MakeScheduleConsistentWithDB();
 		}
 
 		private void MakeScheduleConsistentWithDB()
@@ -76,8 +76,8 @@ namespace ALRIMEX.Host.BatchTasks.TasksManagement
 						BatchTasksHelper.ScheduleJob(_scheduler, item);
 						if (IocContainer.Get<IJobHandler>(item.HandlerName).FirstSchedulePaused)
 						{
-							// This pause is not awaited, so it can finish after the loop moves on.
-							_scheduler.PauseJob(BatchTasksHelper.GetJobKey(item), default(CancellationToken));
+							// This pause is awaited, so it finishes before the loop moves on.
+							_scheduler.PauseJob(BatchTasksHelper.GetJobKey(item), default(CancellationToken)).Wait();
 						}
 					}
 					catch (Exception ex)
