@@ -107,7 +107,7 @@ namespace ALRIMEX.Host.BatchTasks
 					// Cancel first, then shut down the scheduler, and dispose components last,
 					// because jobs still running may use those components.
 					_cts.Cancel();
-					_scheduler?.Shutdown(default(CancellationToken));
+					_scheduler?.Shutdown(true, default(CancellationToken)).GetAwaiter().GetResult();
 					string br = SR.BatchTasksStoped;
 					_log.Value.Warn(br);
 					Model.Components.Dispose();
