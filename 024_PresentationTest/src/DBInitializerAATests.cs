@@ -414,7 +414,7 @@ namespace Presentation.Test
 "
                 } },
                     FooterTemplateContent =
-                        @"<p></p><p>La présente procuration pour l’exécution de laquelle les mandataires ne pourront pas se substituer un tiers prend effet à compter de sa signature et demeure valable jusqu’à réception par la <label class='header-field' data-property-name='Accounts'> [Accounts.BranchDescription]]</label>, de la notification écrite et datée de sa révocation expresse.</p>
+                        @"<p></p><p>La présente procuration pour l’exécution de laquelle les mandataires ne pourront pas se substituer un tiers prend effet à compter de sa signature et demeure valable jusqu’à réception par la <label class='header-field' data-property-name='Accounts'> [[Accounts.BranchDescription]]</label>, de la notification écrite et datée de sa révocation expresse.</p>
                                             <p>Pour la bonne forme, veuillez nous signaler par écrit le bon déroulement de notre demande à l’attention de  <label class='general-field' data-is-group='data-is-group' data-property-name='Delegators'>[[Delegators.FirstName]] [[Delegators.LastName]],&nbsp;[[Delegators.EmployeePosition]]</label> à l’adresse qui figure ci-dessus.</p><p></p>
                                           <p>Nous vous prions d’agréer, <label class='header-field' data-property-name='BranchContactTitle'>[[BranchContactTitle]] </label>, l’expression de nos salutations distinguées.</p>
                                           <p><label class='footer-field' data-is-group='data-is-group' data-property-name='Delegators'>[[Delegators.FirstName]] [[Delegators.LastName]],&nbsp;[[Delegators.EmployeePosition]] </label></p>",
