@@ -313,9 +313,9 @@ namespace Presentation.Test
 
         /// <summary>
         /// Generates pairs for every account that has GL accounts, for each of its GL accounts and
-        /// every bank type with a stored GL correspondence, on days 1 to 29 of the current month in
-        /// 2016. The number of rows grows with accounts × GL accounts × types × 29 × (maxCount +
-        /// 1).
+        /// every bank type with a stored GL correspondence, on days 1 to 29 (1 to 28 in February)
+        /// of the current month in 2016. The number of rows grows with accounts × GL accounts ×
+        /// types × 29 × (maxCount + 1).
         /// </summary>
         public static void GenerateReconciliationBankStatements(int maxCount = 100, int dateDiff = 0, decimal discrepancy = 0m)
         {
@@ -362,10 +362,10 @@ namespace Presentation.Test
                                                                  continue;
                                                              }
 
-                                                             for (int dt = 2; dt <= 30; dt++)
+                                                             for (int dt = 2; dt <= Math.Min(30, DateTime.DaysInMonth(2016, DateTimeHelper.UtcNow.Month)); dt++)
                                                              {
                                                                  // The loop bound is inclusive: maxCount + 1 pairs
-                                                                 // per day, and 29 days per GL account and bank type.
+                                                                 // per day, and up to 29 days per GL account and bank type.
                                                                  // With the default 100, that is 2929 pairs per
                                                                  // combination.
                                                                  for (int i = 0; i <= maxCount; i++)
