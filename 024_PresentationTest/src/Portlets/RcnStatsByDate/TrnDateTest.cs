@@ -429,10 +429,8 @@ namespace Presentation.Test.Portlets.RcnStatsByDate
 				rcnStats.No = 3;
 				rcnStats.Bnk_ImportedCount = ExpectedYear3CMP1.Bnk_ImportedCount + ExpectedYear3Paeur.Bnk_ImportedCount;
 				rcnStats.Bnk_AutoReconciledCount = ExpectedYear3CMP1.Bnk_AutoReconciledCount + ExpectedYear3Paeur.Bnk_AutoReconciledCount;
-				// The year 3 figures are 1 + 0 for imported and 1 + 0 for auto reconciled. The
-				// manual count comes out as 0 whichever year's CMP1 entry is read, because both
-				// CMP1 year 2 and year 3 leave it unset.
-				rcnStats.Bnk_ManualReconciledCount = ExpectedYear2CMP1.Bnk_ManualReconciledCount + ExpectedYear3Paeur.Bnk_ManualReconciledCount;
+				// The year 3 figures are 1 + 0 for imported and 1 + 0 for auto reconciled.
+				rcnStats.Bnk_ManualReconciledCount = ExpectedYear3CMP1.Bnk_ManualReconciledCount + ExpectedYear3Paeur.Bnk_ManualReconciledCount;
 
 				rcnStats.Opp_ImportedCount = ExpectedYear3CMP1.Opp_ImportedCount + ExpectedYear3Paeur.Opp_ImportedCount;
 				rcnStats.Opp_AutoReconciledCount = ExpectedYear3CMP1.Opp_AutoReconciledCount + ExpectedYear3Paeur.Opp_AutoReconciledCount;
