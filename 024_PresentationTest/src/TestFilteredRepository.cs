@@ -864,6 +864,7 @@ namespace Presentation.Test
                                     left outer join Sub_AccountUDF_1_Def.UDFTp Sub_AccountUDF_1_UDFTp
                              where Account_0.Id = Sub_AccountUDF_0.Id.UDFOwnr.Id
                                  and Sub_AccountUDF_0.ValueStr = Sub_AccountUDF_0_Value.Id
+                                 and Sub_AccountUDF_0.Id.UDFDef.Id = Sub_AccountUDF_1_Def.Id
                                  and Account_0.Id = Sub_AccountUDF_1.Id.UDFOwnr.Id
                                  and Sub_AccountUDF_1_UDFTp.Code = 'UDFCurrency'),
                             (select Sub_AccountUDF_0_Value.Id
