@@ -70,16 +70,20 @@ namespace Presentation.Test
 				// The generated record must be saved before the second round so the generator sees
 				// "FACT1" as taken.
 				repo.Update(glTypeToIns);
+				try
+				{
+					newCode = repo.GetUniqueCodeValue("FACT");
+					newDesc = repo.GetUniqueStringValue(x => x.Description, glTypeDesc);
 
-				newCode = repo.GetUniqueCodeValue("FACT");
-				newDesc = repo.GetUniqueStringValue(x => x.Description, glTypeDesc);
-
-				Assert.AreEqual("FACT2", newCode);
-				Assert.AreEqual(glTypeDesc + "2", newDesc);
-
-				// Removes the inserted record so the database keeps the state the first assertions
-				// expect.
-				repo.Delete(glTypeToIns);
+					Assert.AreEqual("FACT2", newCode);
+					Assert.AreEqual(glTypeDesc + "2", newDesc);
+				}
+				finally
+				{
+					// Removes the inserted record so the database keeps the state the first assertions
+					// expect.
+					repo.Delete(glTypeToIns);
+				}
 			}
 		}
 
@@ -222,13 +226,16 @@ namespace Presentation.Test
 								type = type ?? val1enumer.Current.GetType();
 
 								val2enumer.Reset();
-								bool found = false;
+								int found = 0;
 								while (val2enumer.MoveNext())
-									found |= val1enumer.Current.Equals(val2enumer.Current);
-								if (!found)
+									if (val1enumer.Current.Equals(val2enumer.Current))
+										found++;
+								if (found != val1Enum.Cast<object>().Count(x => val1enumer.Current.Equals(x)))
 									return $"Entities props '{prop1.Name}' contain different elements.";
 							}
 						}
+						if (val1Enum.Cast<object>().Count() != val2Enum.Cast<object>().Count())
+							return $"Entities props '{prop1.Name}' contain different elements.";
 					}
 					else
 						return $"Cannot compare entities of type {val1type.Name}.";
