@@ -20,12 +20,12 @@ namespace Presentation.Test
         [TestMethod, SuppressMessage(SuppressMessageCategory.Globalization, "CA1303: Do not pass literals as localized parameters", Justification = "<Pending>")]
         public void TestLocalizationConstsDuplication()
         {
-            // Only assemblies with a nested Keys_SR type are scanned; the descending reference
+            // Only assemblies with a nested Keys_SR type are scanned; the ascending reference
             // order visits referencing assemblies before the ones they reference, so the first one
             // to define a key is kept as its owner.
             List<Assembly> assemblies = AssemblyExtentions.GetReferencesAssemblies(Assembly.GetExecutingAssembly())
                 .Where(a => GetSR(a) != null)
-                .OrderByDescending(a => a, new AssemblyReferenceComparison())
+                .OrderBy(a => a, new AssemblyReferenceComparison())
                 .ThenByDescending(a => a.FullName) //in case of not dependent assemblies.
                 .ToList();
             Dictionary<string, Type> srs = new();
