@@ -518,7 +518,7 @@ AND ent.CreationDateTime < :dateFrom
 WHERE
 " + condition + @"
 AND ent.CreationDateTime < :dateFrom
-AND ent." + dateProp + @" < :dateFrom
+AND ent.ModificationDateTime < :dateFrom
 AND ent.RecState IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + ", " + ReconciledEntityState.Reconciled.ToStringEnumVal() + @")
 " + ")";
 
