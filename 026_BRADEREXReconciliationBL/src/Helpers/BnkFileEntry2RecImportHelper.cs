@@ -295,7 +295,7 @@ namespace BRADEREX.Reconciliation.BL.Helpers
 
                         if (trxCurrency != null && currency != null && trxCurrency.Id != currency.Id)
                         {
-                            finalAmt = fileEntryDtls.InstructedAmount.Value;
+                            finalAmt = multiplyer * fileEntryDtls.InstructedAmount.Value;
                         }
                     }
                 }
