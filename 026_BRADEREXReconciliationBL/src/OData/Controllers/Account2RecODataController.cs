@@ -100,15 +100,15 @@ namespace BRADEREX.Reconciliation.BL.OData.Controllers
               query = Repository.Queryable;
 
             var options = Request.GetValidFunctionODataQueryOptions<Account2Rec>();
-            query = (options == null)
-                ? query.OrderBy(e => e.Master.Code).Take(100)
-                : (IQueryable<Account2Rec>)options.ApplyTo(query, _settings);
+            var accounts = (options == null)
+                ? query.Where(whereFunc).OrderBy(e => e.Master.Code).Take(100)
+                : ((IQueryable<Account2Rec>)options.ApplyTo(query, _settings)).Where(whereFunc);
 
             // Whereand GroupBy take Func delegates, so this filter and grouping run in memory on
-            // the rows already fetched. They see only the page picked above: at most 100 accounts
-            // without OData options, or whatever the options leave. Each account lands in exactly
-            // one group, so the accounts of different groups never overlap.
-            var aggregateEntityWithAccountsList = query.Where(whereFunc)
+            // the rows fetched. Without OData options the filter runs before the cut to at most
+            // 100 accounts; with options it sees whatever the options leave. Each account lands in
+            // exactly one group, so the accounts of different groups never overlap.
+            var aggregateEntityWithAccountsList = accounts
                 .GroupBy(groupBy)
                 .Select(gr => new AggregateEntityWithAccounts<TId>
                 {
