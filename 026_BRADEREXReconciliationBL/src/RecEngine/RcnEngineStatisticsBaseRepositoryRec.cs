@@ -149,13 +149,13 @@ namespace BRADEREX.Reconciliation.BL.RecEngine
                 case RcnType.CancellProposition:
                     if (result.Entities1.Count > 0)
                     {
-                        statistic.Cncl1Results--;
-                        statistic.CnclEnt1 -= result.Entities1.Count - rq.Dec1();
+                        statistic.PreCncl1Results--;
+                        statistic.PreCnclEnt1 -= result.Entities1.Count - rq.Dec1();
                     }
                     if (result.Entities2.Count > 0)
                     {
-                        statistic.Cncl2Results--;
-                        statistic.CnclEnt2 -= result.Entities2.Count - rq.Dec2();
+                        statistic.PreCncl2Results--;
+                        statistic.PreCnclEnt2 -= result.Entities2.Count - rq.Dec2();
                     }
                     break;
             }
