@@ -112,7 +112,7 @@ namespace BRADEREX.Reconciliation.BL.Reporting
         /// Returns the factor that multiplies an amount in currencyFrom into currencyTo; e.g. a
         /// rate of 1.1 turns 200 into 220.
         /// </summary>
-        static decimal GetRate(Currency currencyFrom, Currency currencyTo)
+        decimal GetRate(Currency currencyFrom, Currency currencyTo)
         {
             // Same currency needs no lookup and always converts one to one.
             if (currencyFrom.Id == currencyTo.Id)
@@ -125,9 +125,9 @@ namespace BRADEREX.Reconciliation.BL.Reporting
             // amounts pass through unchanged.
             if (cset?.RefCurrency == null || q == null)
                 return decimal.One;
-            // The rate is taken at the current UTC time, not at ReportDate, so past reports can
-            // show different converted values when run again later.
-            var res = currRateBL.GetRate(q, currencyFrom, currencyTo, cset.RefCurrency, DateTimeHelper.UtcNow);
+            // The rate is taken at ReportDate, so converted values match the balances of that
+            // date.
+            var res = currRateBL.GetRate(q, currencyFrom, currencyTo, cset.RefCurrency, ReportDate);
             // A missing rate also falls back to one, so the amount is shown unconverted.
             return res?.Avg ?? decimal.One;
         }
