@@ -110,10 +110,10 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			var difference = RcnInfoHelper.IsOppositeDirectionByAccount(acc) ? sum1 * -1 - sum2 : sum1 - sum2;
 			// Percentage check against |sum1|: with 2 percent and sum1 100, the allowed difference
 			// is 2.
-			var res = difference <= magAmount * Math.Abs(sum1) / 100;
-			// Passing either the fixed-amount limit or the percentage limit is enough; only the
-			// signed difference is compared, so any negative difference passes.
-			return difference <= percantageAmount || res;
+			var res = Math.Abs(difference) <= magAmount * Math.Abs(sum1) / 100;
+			// Passing either the fixed-amount limit or the percentage limit is enough; the
+			// absolute difference is compared, so the sign does not matter.
+			return Math.Abs(difference) <= percantageAmount || res;
 		}
 
 		/// <summary>
