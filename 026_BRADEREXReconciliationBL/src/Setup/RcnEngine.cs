@@ -200,12 +200,12 @@ namespace BRADEREX.Reconciliation.BL.Setup
                         setupRule.ActualParamValues.Add("GlTp1", string.Join(", ", cor.RightMap.Select(x => x.Id).ToArray()));
 
                         // A zero discrepancy amount sets no DiscrepancyLimit parameter. Note that
-                        // the percentage flag selects the plain number and the non-percentage
-                        // branch selects the scaled expression. For example, an amount of 2.5
+                        // the percentage flag selects the scaled expression and the non-percentage
+                        // branch selects the plain number. For example, a percentage of 2.5
                         // renders as "2.5 * (ABS(CrBnkAmnt)/100)".
                         if (cor.DiscrAmount != 0)
                         {
-                            string disc = cor.DiscrIsPercentage ? cor.DiscrAmount.ToString("0.###", CultureInfo.InvariantCulture) : cor.DiscrAmount.ToString("0.###", CultureInfo.InvariantCulture) + " * (ABS(CrBnkAmnt)/100)";
+                            string disc = cor.DiscrIsPercentage ? cor.DiscrAmount.ToString("0.###", CultureInfo.InvariantCulture) + " * (ABS(CrBnkAmnt)/100)" : cor.DiscrAmount.ToString("0.###", CultureInfo.InvariantCulture);
                             setupRule.ActualParamValues.Add("DiscrepancyLimit", disc);
                         }
 
