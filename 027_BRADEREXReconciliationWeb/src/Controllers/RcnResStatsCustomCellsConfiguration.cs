@@ -41,7 +41,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         /// Keyed by model property name so column registration and header lookup share one key; a
         /// column added without an entry here throws KeyNotFoundException when its header is built.
         /// </summary>
-        protected static readonly Dictionary<string, string> _localizationForCells = new Dictionary<string, string>()
+        protected static Dictionary<string, string> _localizationForCells => new Dictionary<string, string>()
         {
             { "Bnk_Entries2ARCount", SR.Entries2ARCount },
             { "Bnk_Entries2MRCount", SR.Entries2MRCount },
