@@ -55,6 +55,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         {
             var result = (EntityWithExtenders<RcnResultStatsFilter, long>)base.GetEntityForEdit(id);
             IocContainer.Get<ISessionHelper>().Evict(result);
+            IocContainer.Get<ISessionHelper>().Evict(result.Entity);
             return result;
         }
     }
