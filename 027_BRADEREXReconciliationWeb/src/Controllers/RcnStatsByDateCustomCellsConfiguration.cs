@@ -23,10 +23,10 @@ namespace BRADEREX.Reconciliation.Web.Controllers
 
         /// <summary>
         /// Keys are column names as strings, so renaming a model property without changing its key
-        /// leaves that column without its label here. Static, so one map is shared by all
-        /// instances.
+        /// leaves that column without its label here. Built on each read, so the labels follow
+        /// the current user's culture.
         /// </summary>
-        protected static readonly Dictionary<string, string> _localizationForCells =
+        protected static Dictionary<string, string> _localizationForCells =>
             new Dictionary<string, string>() {
 
                     {"FriendlyPeriodName", SR.FriendlyPeriodName},
@@ -54,7 +54,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
                 };
 
         /// <summary>
-        /// Every instance returns the same shared map.
+        /// Every instance reads the same map, built for the current culture.
         /// </summary>
         protected override Dictionary<string, string> LocalizationForCells => _localizationForCells;
     }
