@@ -66,6 +66,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers
         {
             var res = (EntityWithExtenders<RcnStatsByDateFilter, long>)base.GetEntityForEdit(id);
             IocContainer.Get<ISessionHelper>().Evict(res);
+            IocContainer.Get<ISessionHelper>().Evict(res.Entity);
             return res;
         }
 
