@@ -38,7 +38,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 			{
 				return null;
 			}
-			if (arr[0] != GetType().Name)
+			if (arr[0] != GetType().Name || arr[1] != BASE_WIDGET_HANDLER_NAME + HANDLER_SUFFIX)
 			{
 				return null;
 			}
