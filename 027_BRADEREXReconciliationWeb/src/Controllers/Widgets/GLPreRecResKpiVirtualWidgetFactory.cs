@@ -95,10 +95,10 @@ namespace BRADEREX.Reconciliation.Web.Controllers.Widgets
 			int autoRecon;
 			int preRecon;
 
-			// The security scope is opened for BnkStatement only, while the queries run over
-			// GlStatement; both futures are resolved inside it so the filter applies to their
+			// The security scope is opened for GlStatement only, the type the queries run over;
+			// both futures are resolved inside it so the filter applies to their
 			// execution.
-			using (IocContainer.Get<ISecurityManager>().ExecWithSByFilteredOnlyByType(typeof(BnkStatement)))
+			using (IocContainer.Get<ISecurityManager>().ExecWithSByFilteredOnlyByType(typeof(GlStatement)))
 			{
 				// Counts ledger results from automatic runs started today, excluding those flagged
 				// manual.
