@@ -72,7 +72,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
                         || r.Entities2.Any(e => e.Ent.Account.Account.Id == accountId)));
                 }
             }
-            else if (filter.Operator == FilterOperator.In && !filter.IsNot)
+            else if (filter.Operator == FilterOperator.In)
             {
                 // The list of account ids may be separated by commas or semicolons; blank entries
                 // are dropped and the rest trimmed.
@@ -118,7 +118,7 @@ namespace BRADEREX.Reconciliation.Web.Helpers
             var pagedEntityQuery = resultsQuery;
             if (page > 0 && pageSize > 0)
             {
-                pagedEntityQuery = pagedEntityQuery.Skip(skip).Take(take);
+                pagedEntityQuery = pagedEntityQuery.OrderBy(x => x.Id).Skip(skip).Take(take);
             }
 
 
