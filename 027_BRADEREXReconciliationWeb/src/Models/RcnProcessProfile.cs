@@ -49,7 +49,7 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .AfterMap((vm, e) =>
                 {
                     //Ids (not entities!) need to be copied, because RulesR are not Entities!
-                    ViewModelHelper.Mapper.Map<IEnumerable<RcnProcess2RuleV>, ISet<RcnProcess2Rule>>(vm.RulesR.Union(vm.RulesC), e.Rules);
+                    ViewModelHelper.Mapper.Map<IEnumerable<RcnProcess2RuleV>, ISet<RcnProcess2Rule>>((vm.RulesR ?? Enumerable.Empty<RcnProcess2RuleV>()).Union(vm.RulesC ?? Enumerable.Empty<RcnProcess2RuleV>()), e.Rules);
                     foreach (var link in e.Rules) link.Process = e; // the links' process (the mapping leaves it)
                     // Assigned through the view model because the lambda parameter for the entity
                     // cannot be reassigned here.
