@@ -300,10 +300,10 @@ namespace BRADEREX.Reconciliation.Web.Models
                 .SetToSkip(true);
 
             // Adds the same name pattern to the Criterias2 rows. The group given here is the
-            // Criterias1 hidden group, not the Criterias2 one.
+            // Criterias2 hidden group.
             DefineOrderedChildItem(e => e.Entity.Criterias2, det => det.Name)
                 .SetRegularExpressionValadation("[a-zA-Z][#a-zA-Z0-9]*[a-zA-Z0-9]$", SR.CriteriaNameRegularExpression)
-                .SetGroup(_criteria1PropertyGroupHidden)
+                .SetGroup(_criteria2PropertyGroupHidden)
                 .SetPageToGroup(_pageGroup, _msterPage);
 
             var _criterionDependenciesPropGroup = new PropertyGroup(() => SR.CriteriaDependencies, new TableLayoutBuilder(new PropertiesLayoutBuilder()));
