@@ -33,7 +33,7 @@ namespace BRADEREX.Reconciliation.Web.Models.Reports
 				new PropertiesLayoutBuilder(helper: null)) as IGeneralLayoutBuilder);
 
 			Define(m => m.Entity.Code)
-					.SetPropertyOrder(order)
+					.SetPropertyOrder(order++)
 					.SetGroup(propGroup);
 
 			Define(m => m.Entity.Description)
