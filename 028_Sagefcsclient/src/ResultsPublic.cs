@@ -290,10 +290,10 @@ namespace Sage.fcs.client
         public class DataParamsUpdateLDAP : IDataParamsUpdateLDAP
         {
             /// <summary>
-            /// Unlike the other int members this one has no initializer. It starts at 0, which
-            /// looks the same as an explicit 0.
+            /// Like the other int members this one starts at -1, so an unset flag differs from an
+            /// explicit 0.
             /// </summary>
-            public int bUseCustomLDAPServer { get; set; }
+            public int bUseCustomLDAPServer { get; set; } = -1;
             public string sCustomLDAPServerHost { get; set; }
             public int iCustomLDAPServerPort { get; set; } = -1;
             public int bCustomLDAPServerUseSSL { get; set; } = -1;
