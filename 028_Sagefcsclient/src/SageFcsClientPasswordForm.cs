@@ -91,10 +91,9 @@ namespace Sage.fcs.client
                     else
                     {
                         m_oTools.ShowMessagebox(this, Tools.MsgBoxType.ERROR, PasswordRepByRule.error.description, "Password change");
-                        // The error is shown first and then rethrown, so the exception leaves the
-                        // click handler and the dialog does not reach its OK result through this
-                        // path.
-                        throw new Exception(PasswordRepByRule.error.description);
+                        // The error is shown first and the result is reset to None, so the dialog
+                        // stays open and does not reach its OK result through this path.
+                        this.DialogResult = DialogResult.None;
                     }
              
                 }
@@ -119,7 +118,7 @@ namespace Sage.fcs.client
                     catch (Exception ee)
                     {
                         m_oTools.ShowMessagebox(this, Tools.MsgBoxType.ERROR, ee.Message, "Password change");
-                        throw new Exception(ee.Message);
+                        this.DialogResult = DialogResult.None;
                     }
                 }
 
