@@ -2200,6 +2200,11 @@ namespace Sage.fcs.client
          l_oApifmtPostWorkReq.cliversion = "";
          l_oApifmtPostWorkReq.rptversion = "";
 
+         if (null == l_WorkData.work)
+         {
+            throw new Exception(String.Format("Work {0} does not exist for project {1} of product {2}.", p_oWorkExecReq.work, p_oWorkExecReq.project, p_oWorkExecReq.product.ToString()));
+         }
+
          string l_strCode = l_WorkData.work.code.ToUpper();
 
          l_oApifmtPostWorkReq.args = p_oWorkExecReq.cmdargs;
@@ -2279,12 +2284,16 @@ namespace Sage.fcs.client
          if ((null == l_oApifmtPostWorkReq.file && m_iApifmtNbrSyncRun < 20) ||
                  (l_oApifmtPostWorkReq.file.Length < 10240 && m_iApifmtNbrSyncRun < 20))
          {
-            m_iApifmtNbrSyncRun++;
-
-            String l_strResponse = SendRequest(serverUrl + "/DTS/apifmtpostworksync", l_strData, this.Token);
-            l_oRepApifmtPostWorkSync = m_oJsonSerializer.Deserialize<Internal.ApifmtPostWorkSyncRep>(l_strResponse);
-
-            m_iApifmtNbrSyncRun--;
+            Interlocked.Increment(ref m_iApifmtNbrSyncRun);
+            try
+            {
+               String l_strResponse = SendRequest(serverUrl + "/DTS/apifmtpostworksync", l_strData, this.Token);
+               l_oRepApifmtPostWorkSync = m_oJsonSerializer.Deserialize<Internal.ApifmtPostWorkSyncRep>(l_strResponse);
+            }
+            finally
+            {
+               Interlocked.Decrement(ref m_iApifmtNbrSyncRun);
+            }
          }
          else
          {
@@ -2434,6 +2443,11 @@ namespace Sage.fcs.client
                l_p = Process.Start(l_ps);
             }
 
+            if (null == l_p)
+            {
+               return;
+            }
+
             l_p.WaitForExit();
 
             if (true == File.Exists(p_strFile))
@@ -2515,14 +2529,18 @@ namespace Sage.fcs.client
          String l_strData = m_oJsonSerializer.Serialize(l_oApifmtPostWorkReq);
 
          if ((null == l_oApifmtPostWorkReq.file && m_iApifmtNbrSyncRun < 20) ||
-                 (l_oApifmtPostWorkReq.file.Length < 10240 && m_iApifmtNbrSyncRun < 20))
+                 (null != l_oApifmtPostWorkReq.file && l_oApifmtPostWorkReq.file.Length < 10240 && m_iApifmtNbrSyncRun < 20))
          {
-            m_iApifmtNbrSyncRun++;
-
-            String l_strResponse = SendRequest(serverUrl + "/DTS/apifmtpostworksync", l_strData, this.Token);
-            l_oRepApifmtPostWorkSync = m_oJsonSerializer.Deserialize<Internal.ApifmtPostWorkSyncRep>(l_strResponse);
-
-            m_iApifmtNbrSyncRun--;
+            Interlocked.Increment(ref m_iApifmtNbrSyncRun);
+            try
+            {
+               String l_strResponse = SendRequest(serverUrl + "/DTS/apifmtpostworksync", l_strData, this.Token);
+               l_oRepApifmtPostWorkSync = m_oJsonSerializer.Deserialize<Internal.ApifmtPostWorkSyncRep>(l_strResponse);
+            }
+            finally
+            {
+               Interlocked.Decrement(ref m_iApifmtNbrSyncRun);
+            }
          }
          else
          {
@@ -2662,7 +2680,7 @@ namespace Sage.fcs.client
 
          if (l_strCode == "UPDATEFILE")
          {
-            JsonHelpers.UnzipInFile(Convert.FromBase64String(l_oRepApifmtPostWorkSync.file), l_arrArgs[6].Replace("\"", ""));
+            JsonHelpers.UnzipInFile(Convert.FromBase64String(l_oRepApifmtPostWorkSync.file), l_arrArgs[5].Replace("\"", ""));
             return l_oRepPub;
          }
 
