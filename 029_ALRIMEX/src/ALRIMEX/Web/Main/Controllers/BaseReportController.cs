@@ -139,7 +139,7 @@ namespace ALRIMEX.Web.Main.Controllers
 
                 TempData["ShowErrorMessage"] = true;
                 // The redirect keeps the current preset id so the user returns to the same filter.
-                return RedirectToAction("Index", new {filter.Id});
+                return RedirectToAction("Index", new { filterId = filter.Id });
             }
         }
 
