@@ -186,7 +186,14 @@ namespace ALRIMEX.Web.Main.Controllers
 			TRcnResultController controller = GetRcnResultControllerInstance();
 
 			// The 42 is passed as the layout settings id for the result grid.
-			return controller.GetLayoutList(42, null);
+			try
+			{
+				return controller.GetLayoutList(42, null);
+			}
+			finally
+			{
+				IocContainer.Release(controller);
+			}
 		}
 
 		protected abstract IList<ConfigurationFilterItem> GetFiltersForGrid(IList<ConfigurationFilterItem> filterList);
@@ -476,10 +483,10 @@ namespace ALRIMEX.Web.Main.Controllers
 			var (viewIdA, pageSizeA, viewIdB, pageSizeB) = GridControllerHelper.GetMultiGridViewsFromFilter(filterParam, typeof(TEntityA), typeof(TEntityB));
 			entityA.ViewId = viewIdA?.ToStringInvariant();
 			entityB.ViewId = viewIdB?.ToStringInvariant();
-			// A missing page size becomes 0 here, and the values are copied to the grid parameters
-			// as they are.
-			entityA.PageSize = pageSizeA ?? 0;
-			entityB.PageSize = pageSizeB ?? 0;
+			// A missing page size keeps the default here, and the values are copied to the grid
+			// parameters as they are.
+			entityA.PageSize = pageSizeA ?? entityA.PageSize;
+			entityB.PageSize = pageSizeB ?? entityB.PageSize;
 			var filterHelper = new FilterHelper();
 			filterHelper.Init(filterParam, typeof(TSharedEntity));
 			filterItems = filterHelper.GetConfigurationModel(ControllerContext).Filters;
@@ -654,6 +661,8 @@ namespace ALRIMEX.Web.Main.Controllers
 				{ "controller", controller.ControllerName },
 				{ "action", "GetInfoAboutReconcileBtnInPropositions" }
 			};
+
+			IocContainer.Release(controller);
 		}
 
 		private void DoCommonInit(ManualRcnLedgerModel model)
@@ -746,8 +755,8 @@ namespace ALRIMEX.Web.Main.Controllers
 		[HttpPost]
 		public virtual ActionResult ReconcileStatements(IdVerPair<TIdA>[] AStatements, IdVerPair<TIdB>[] BStatements, string rcnDate)
 		{
-			// The log text uses the pre-reconcile caption even though this action reconciles.
-			Logger.LogMessage(SR.PreReconcile + " on " + GetAHrefForReferer());
+			// The log text uses the reconcile caption.
+			Logger.LogMessage(SR.Reconcile + " on " + GetAHrefForReferer());
 
 			// With no date given, the reconciliation uses today in UTC. The string is parsed with
 			// the filter converter, and a value that cannot be parsed throws outside the JSON
