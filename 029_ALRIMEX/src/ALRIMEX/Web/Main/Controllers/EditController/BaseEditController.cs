@@ -83,7 +83,8 @@ namespace ALRIMEX.Web.Main.Controllers.EditController
                 x => x.SaveAndNew(null),
                 x => x.SaveAndClone(null),
                 x => x.ChangeByBatch(null),
-                x => x.ChangeByBatchConfirm(null, null)
+                x => x.ChangeByBatchConfirm(null, null),
+                x => x.ValidateWarnings(null)
             };
             
             foreach (var createAction in createActionsRights)
