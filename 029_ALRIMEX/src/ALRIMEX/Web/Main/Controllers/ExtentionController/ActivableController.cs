@@ -129,7 +129,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 
         [FRSecurity]
         [DisplayEntityName(nameof(SR.Activate), typeof(SR))]
-        [ActionTypeActivityLog(ActionType.Deactivated)]
+        [ActionTypeActivityLog(ActionType.Modify)]
         public ActionResult ActivateEntity(TId id)
         {
             var modelWithExtenders = GetWithExtenders(id);
