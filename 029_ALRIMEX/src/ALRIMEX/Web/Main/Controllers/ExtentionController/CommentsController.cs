@@ -404,8 +404,8 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         {
             return Content(DoActionWithJsonStatus(() => {
 
-                // Any exception from deleting or building the models is turned into a "failed"
-                // JSON response, so DoActionWithJsonStatus never sees it.
+                // Any exception from deleting or building the models is passed on to
+                // DoActionWithJsonStatus, which handles it as for the other actions.
                 try
                 {
                     IReadOnlyDictionary<TId, IReadOnlyCollection<TCommentEntity>> cmnts;
@@ -429,7 +429,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
                 }
                 catch (Exception)
                 {
-                    return SerializeJson(new { status = "failed", message = SR.CommentsDeletingFailedMsg });
+                    throw;
                 }
 
             }), "application/json");
