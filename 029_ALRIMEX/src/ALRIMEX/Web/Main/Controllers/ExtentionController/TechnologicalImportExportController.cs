@@ -142,7 +142,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 					catch (Exception e)
 					{
 						// With no Items there is no place to record the error, so a failure in
-						// this file is dropped and the loop goes on to the next file.
+						// this file is rethrown and reported for the whole request.
 						if (jsonImportDetailsModel?.Items == null)
 						{
 							/*
@@ -150,7 +150,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 							 * Когда items не определен, непонятно, в какие items писать ошибку.
 							 * 
 							 */
-
+							throw;
 						}
 						else
 						{
@@ -421,7 +421,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
 				{
 					var dict = new Dictionary<string, string>
 					{
-						{"entityTypeId", entityTypeIdItem.ToString()}
+						{"entityTypeId", entityTypeIdItem.Item1.ToString()}
 					};
 
 					model.AddSubmenuAction(() => ImportEntitiesJSON(null, null), ActionSelectionType.None, MiroLin.Web.SR.FileExportImport,
