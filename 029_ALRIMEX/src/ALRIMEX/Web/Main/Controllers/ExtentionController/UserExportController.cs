@@ -307,6 +307,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             IEnumerable<Expression<Func<UserExportController<TEntity, TId, TFRContainer, TModel, TCardModel>, object>>> exportControllers =
                 new Expression<Func<UserExportController<TEntity, TId, TFRContainer, TModel, TCardModel>, object>>[]
                 {
+                    x => x.GetExcel(null, null),
                     x => x.GetGridExcel(null, null, null, null, null),
                     x => x.GetGridPdf(null),
                     x => x.GenerateTicket(null, null, null, null, null),
