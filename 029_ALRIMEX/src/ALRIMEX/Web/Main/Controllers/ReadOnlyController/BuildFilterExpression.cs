@@ -79,16 +79,23 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 
 		private static void AppendFiltersToExpression(IList<FilterExpressionFilter> filters, IReadOnlyList<EntityTreeItem> entityProperties, StringBuilder strBuilder)
 		{
+			int initialLength = strBuilder.Length;
 			List<FilterExpressionFilter> andFilters = filters.Where((FilterExpressionFilter f) => !f.ConfigFilterItem.IsInOrGroup).ToList();
 			foreach (FilterExpressionFilter item in andFilters)
 			{
-				AppendFilterToExpression(item, entityProperties, strBuilder, isFirstInSet: true);
-				// IndexOf finds the first equal element. If the same instance appears twice, the
-				// separator check uses the earlier position.
-				if (andFilters.IndexOf(item) != andFilters.Count - 1)
+				// The separator is written before each filter that follows text from this call,
+				// and taken back when the filter adds nothing.
+				int lengthBefore = strBuilder.Length;
+				if (strBuilder.Length > initialLength)
 				{
 					strBuilder.Append(Environment.NewLine).Append(SR.And)
 						.Append(' ');
+				}
+				int textStart = strBuilder.Length;
+				AppendFilterToExpression(item, entityProperties, strBuilder, isFirstInSet: true);
+				if (strBuilder.Length == textStart)
+				{
+					strBuilder.Length = lengthBefore;
 				}
 			}
 			// OR groups are written after every AND filter, ordered by group number. Each group is
@@ -100,7 +107,8 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 				orderby f.Key
 				select f)
 			{
-				if (strBuilder.Length > 0)
+				int groupStart = strBuilder.Length;
+				if (strBuilder.Length > initialLength)
 				{
 					strBuilder.Append(Environment.NewLine).Append(SR.And)
 						.Append(' ');
@@ -109,11 +117,17 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 				bool isFirstInSet = true;
 				foreach (FilterExpressionFilter orFilter in orGroup)
 				{
+					int lengthBefore = strBuilder.Length;
 					AppendFilterToExpression(orFilter, entityProperties, strBuilder, isFirstInSet, isInOrGroup: true);
-					if (isFirstInSet)
+					if (isFirstInSet && strBuilder.Length > lengthBefore)
 					{
 						isFirstInSet = false;
 					}
+				}
+				if (isFirstInSet)
+				{
+					strBuilder.Length = groupStart;
+					continue;
 				}
 				strBuilder.Append(')');
 			}
@@ -125,8 +139,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
 			FilterItem filterItem = filter.FilterItem;
 			EntityTreeItem entityTreeItem = entityProperties.FirstOrDefault((EntityTreeItem p) => p.Value == configurationFilterItem.PropertyPath);
 			// Filters whose property path is not in the entity tree, and IsNull/IsNotNull filters,
-			// add nothing at all. The separator between neighbouring AND filters has already been
-			// written, so two separators can end up next to each other.
+			// add nothing at all. The caller takes back any separator written for such a filter.
 			if (entityTreeItem == null || filterItem.Operator == FilterOperator.Null || filterItem.Operator == FilterOperator.NotNull)
 			{
 				return;
