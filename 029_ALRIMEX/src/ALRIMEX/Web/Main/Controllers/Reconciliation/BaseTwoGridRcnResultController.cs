@@ -488,7 +488,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
                     BStatementIdVer is null || BStatementIdVer.Id.Equals(default(TId2)) ? null : BStatementIdVer, ref msg);
                 // The result is read again after the change, so that the client gets the current
                 // version for its next request.
-                var ver = RcnResultRepo.Get(resultId).Ver;
+                var ver = RcnResultRepo.Get(resultId)?.Ver;
                 return JSON.SerializeObject(res != null ?
                     new { status = "succeed", message = SR.StatementAddedSuccessfully, ver = ver } :
                     new { status = "failed", message = msg ?? SR.OperationFailed, ver = ver}, new Newtonsoft.Json.Converters.StringEnumConverter());
