@@ -272,6 +272,7 @@ namespace ALRIMEX.Web.Main.Controllers.Reconciliation
             // the create right.
             Expression<Func<TController, object>>[] actions = {
                 x => x.CreateGeneration(),
+                x => x.CreateGeneration(null),
                 x => x.CreateBankCancellation(),
                 x => x.CreateBankCancellation(null),
                 x => x.CreateGlCancellation(),
