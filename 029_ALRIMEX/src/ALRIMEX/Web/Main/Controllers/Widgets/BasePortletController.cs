@@ -200,7 +200,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
         {
             return new GridWithCustomCellsModel(
                 SavedConfigSuffix,
-                GetModelContext(MethodBase.GetCurrentMethod().Name),
+                modelContext,
                 IocContainer.Get<IMapperHelper>().GlobalMapper.Map<TModel[]>(rows.ToArray()),
                 columns,
                 GetGridModel().PortletName,
@@ -308,7 +308,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
                     gridModel.IsVisible = false;
                     gridModel.ErrorMessage = message;
                 }
-                else if (rows.Count == 0)
+                else if (rows.Count == 0 && !LoadDataOnlyByAjax())
                 {
                     gridModel.IsVisible = false;
                     gridModel.ErrorMessage = SR.ValidationNoRecordsAvailable;
