@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Web.Mvc;
 using System.Web.Routing;
 using MiroLin.Tech.BL.Config;
@@ -39,7 +40,7 @@ namespace ALRIMEX.Web.Main.Core
 		{
 			decimal d;
 
-			return decimal.TryParse(version, out d) &&
+			return decimal.TryParse(version, NumberStyles.Number, CultureInfo.InvariantCulture, out d) &&
 				   Browsers.ContainsKey(name) &&
 				   Browsers[name] <= d;
 		}
