@@ -206,9 +206,12 @@ namespace ALRIMEX.Web.Main.Core
 		/// </summary>
 		public void InvalidateAllUsersCache()
 		{
-			// The user keys are enumerated without taking the lock.
-			foreach (var user in _dependenciesByUser.Keys)
-				InvalidateUserCache(user);
+			// The user keys are enumerated while holding the lock.
+			lock (Instance)
+			{
+				foreach (var user in _dependenciesByUser.Keys)
+					InvalidateUserCache(user);
+			}
 		}
 	}
 }
