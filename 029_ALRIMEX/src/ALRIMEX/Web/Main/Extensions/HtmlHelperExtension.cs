@@ -77,7 +77,7 @@ namespace ALRIMEX.Web.Main.Extensions
             string languagesData = JSON.SerializeObject(languages);
             // The selected item is matched by two-letter code via dataValueField 'Id'; "enable"
             // must be lowercase true or false to be valid JavaScript.
-            JavascriptHelper.Create(page).AddScript("\r\n    $('input[name=\"_language\"').kendoDropDownList({" +
+            JavascriptHelper.Create(page).AddScript("\r\n    $('input[name=\"_language\"]').kendoDropDownList({" +
                                                                             "\r\n    dataSource: new kendo.data.DataSource({\r\n    data:" +
                                                                             languagesData +
                                                                                     "})," +
