@@ -4,6 +4,7 @@ using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace ALRIMEX.Web.Main.Extensions
 {
@@ -11,10 +12,10 @@ namespace ALRIMEX.Web.Main.Extensions
     {
         public static bool IsTaskReferenceAllowed(this IEnumerable<ControllerActionMd> allowedUserTasks, String referenceTaskId)
         {
-            // Matches when the lower-cased reference contains "/" plus any allowed controller
-            // name, so a controller name that is a prefix of another also matches it. A null
+            // Matches, ignoring case, when the reference contains "/" plus any allowed controller
+            // name followed by "/", "?", "#" or the end of the reference. A null
             // reference or null controller name throws.
-            return allowedUserTasks.Any((gt => referenceTaskId.ToLowerInvariant().Contains("/" + gt.ControllerName.ToLowerInvariant())));
+            return allowedUserTasks.Any((gt => Regex.IsMatch(referenceTaskId, "/" + Regex.Escape(gt.ControllerName) + "(?=[/?#]|$)", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant)));
         }
 
         /// <summary> Получить доступные текущему пользователю задачи </summary>
