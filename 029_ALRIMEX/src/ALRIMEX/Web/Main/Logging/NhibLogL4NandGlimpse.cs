@@ -76,10 +76,14 @@ namespace ALRIMEX.Web.Main.Logging
 
         public void Log(NHibernateLogLevel logLevel, NHibernateLogValues state, Exception exception)
         {
-            // Outside an active container scope nothing is logged, because GlimpseLogHelper cannot
-            // be resolved there.
+            // Outside an active container scope only log4net is written, because GlimpseLogHelper
+            // cannot be resolved there.
             if (!IocContainer.IsScopeActive())
+            {
+                if (_l1.IsEnabled(logLevel))
+                    _l1.Log(logLevel, state, exception);
                 return;
+            }
 
             // When Glimpse logging is switched off for the scope, log4net output is suppressed
             // too.
