@@ -157,16 +157,17 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
 
 			if (type == typeof(char))
 			{
-				// Char adds its attributes to the shared ViewData, so they remain for later inputs
-				// rendered from it.
-				ViewHelper.AddRequiredAttributes(Helper, viewData, SR.FilterRightHandValueIsMandatory);
-				viewData.Add("data-val-maxlength-max", 1);
-				viewData.Add("data-val-maxlength",
+				// Char adds its attributes to a fresh ViewData, so they do not remain for later inputs
+				// rendered from the shared one.
+				ViewDataDictionary charAttributes = new ViewDataDictionary();
+				ViewHelper.AddRequiredAttributes(Helper, charAttributes, SR.FilterRightHandValueIsMandatory);
+				charAttributes.Add("data-val-maxlength-max", 1);
+				charAttributes.Add("data-val-maxlength",
 					MiroLin.BL.SR.ErrorMaxLength.
 						Replace("[PropertyName]", SR.FilterRightHandValue).
 						Replace("{Max}", 1.ToStringInvariant())
 				);
-				return ((HtmlString)Helper.TextBox(name, isModelType ? (model ?? string.Empty) : string.Empty, viewData)).ToHtmlString().
+				return ((HtmlString)Helper.TextBox(name, isModelType ? (model ?? string.Empty) : string.Empty, charAttributes)).ToHtmlString().
 					GetHtmlWithOldNameAttibute(isModelType).
 					GetHtmlWithReplacedId(typeName);
 			}
@@ -192,7 +193,7 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
 				var enumList = PropertyHelper.GetEnumList(type);
 				if (model != null && isModelType)
 				{
-					var selectedItem = enumList.FirstOrDefault(i => string.CompareOrdinal(i.Value, model as string) == 0);
+					var selectedItem = enumList.FirstOrDefault(i => string.CompareOrdinal(i.Value, model.ToString()) == 0);
 					if (selectedItem != null)
 					{
 						selectedItem.Selected = true;
