@@ -168,12 +168,14 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
             IDictionary<string, object> partialViewModel;
 
             // The dictionary stored under templateName is shared by every call with the same
-            // template name, so a second call with that name adds the same key again and
-            // Dictionary.Add throws on the duplicate.
+            // template name, so a second call with that name overwrites the existing value.
             if (helper.ViewData.ContainsKey(templateName))
             {
                 partialViewModel = helper.ViewData[templateName] as IDictionary<string, object>;
-                partialViewModel?.Add(templateName, propertyPrefix);
+                if (partialViewModel != null)
+                {
+                    partialViewModel[templateName] = propertyPrefix;
+                }
             }
             else
             {
@@ -207,7 +209,10 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
             // The parent value is handed to the partial view under "FuncValueKey" only when both
             // the property and its parent are set; the caller then renders inline instead of
             // through the partial view.
-            partialViewModel?.Add("FuncValueKey", funcValue);
+            if (partialViewModel != null)
+            {
+                partialViewModel["FuncValueKey"] = funcValue;
+            }
             return false;
         }
 
@@ -232,13 +237,16 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
 
             IDictionary<string, object> partialViewModel;
 
-            // Both keys are added on every call, so reusing a template name within one ViewData
-            // throws on the duplicate "HtmlFieldPrefix" key.
+            // Both keys are set on every call, so reusing a template name within one ViewData
+            // overwrites the existing values.
             if (helper.ViewData.ContainsKey(templateName))
             {
                 partialViewModel = helper.ViewData[templateName] as IDictionary<string, object>;
-                partialViewModel?.Add("HtmlFieldPrefix", propertyPrefix);
-                partialViewModel?.Add(templateName, propertyPrefix);
+                if (partialViewModel != null)
+                {
+                    partialViewModel["HtmlFieldPrefix"] = propertyPrefix;
+                    partialViewModel[templateName] = propertyPrefix;
+                }
             }
             else
             {
