@@ -52,7 +52,7 @@ namespace ALRIMEX.Web.Main.Models.CustomCellTemplates
       ""mode"": " + data.Mode.ToStringEnumVal() + @",
       ""text"": " + btnTemplate + @",
       ""btnAction"": " + (data.BtnAction?.ToJson() ?? "null") + @",
-      ""href"": " + Json.Encode(data.Href == null ? "null" : data.Href()) + @"
+      ""href"": " + (data.Href == null ? "null" : Json.Encode(data.Href())) + @"
   }";
         }
 
