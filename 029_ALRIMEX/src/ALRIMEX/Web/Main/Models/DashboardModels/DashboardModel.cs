@@ -507,12 +507,12 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels
 				dashboard = repository.Queryable.FirstOrDefault(ddb => ddb.Id == Id);
 				if (dashboard != null)
 				{
-					// These checks run only when an existing row is found. The rights are checked
-					// against the model's profile type, and ownership against the stored
-					// dashboard's profile.
+					// These checks run only when an existing row is found. The rights and ownership
+					// are checked against the stored dashboard's profile, or the model's profile
+					// type when the stored row has none.
 					if (dashboard.IsPredefined)
 						throw new ValidationException(SR.ErrorPredefinedDashEdit);
-					switch (ProfileType)
+					switch (dashboard.Profile?.Type ?? ProfileType)
 					{
 						case UserProfileType.Personal:
 						{
