@@ -40,8 +40,9 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 			_conditionConfigurationItems = items;
 
 			ProcessParameters(items, out var updatedList, out var addedList, out var deletedList);
-			_taskParameters = addedList;
-			_container.ConditionConfigurations = new HashSet<EntityViewConditionConfigurationParameter>(addedList);
+			var resultList = updatedList.Concat(addedList).ToList();
+			_taskParameters = resultList;
+			_container.ConditionConfigurations = new HashSet<EntityViewConditionConfigurationParameter>(resultList);
 		}
 
 
