@@ -19,6 +19,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 	public class ConfigurationFilterItem
 	{
 		private static Dictionary<string, int> _entityTypesOfCalcProps;
+		private static readonly object _groupNumberLock = new object();
 
 		public string PropertyPath { get; set; }
 		public string FieldExpressionName { get; set; }
@@ -393,6 +394,11 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 						SetGroupNumber(calcPropsPath.PropertyName, out groupNumber);
 					}
 
+					if (logicalOperator == FilterCompositionLogicalOperator.Or)
+					{
+						isInOrGroup = true;
+					}
+
 					string calcValue = null;
 					var propCalcPath = desc.Member;
 					var calcProp = calcPropsPath.PropertiesForCalculation.FirstOrDefault(t => t.PropertyPath_AsFieldName == desc.Member);
@@ -606,14 +612,17 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 		private static void SetGroupNumber(string calcColName, out int groupNumber)
 		{
 			// Group numbers are handed out per name for the whole process and are never released.
-			// The first new name gets 1, the next 2, and so on. The dictionary is static and not
-			// locked, so concurrent requests share it and can race.
-			if (EntityTypesCalcProps.TryGetValue(calcColName, out groupNumber) == true)
+			// The first new name gets 1, the next 2, and so on. The dictionary is static and
+			// shared by concurrent requests, so access here is locked.
+			lock (_groupNumberLock)
 			{
-				return;
+				if (EntityTypesCalcProps.TryGetValue(calcColName, out groupNumber) == true)
+				{
+					return;
+				}
+				groupNumber = EntityTypesCalcProps.Keys.Count + 1;
+				EntityTypesCalcProps.Add(calcColName, groupNumber);
 			}
-			groupNumber = EntityTypesCalcProps.Keys.Count + 1;
-			EntityTypesCalcProps.Add(calcColName, groupNumber);
 		}
 	}
 }
