@@ -52,15 +52,15 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
             
             FilterItemsStore = items;
             
-            // Despite the variable names, the second out list holds the new parameters, so only
-            // newly built filters end up in TaskParameters and the container.
+            // Despite the variable names, the first out list holds the matched parameters and the
+            // second the new ones; both end up in TaskParameters and the container.
             ProcessParameters(FilterItemsStore, out var added, out var filterParameters, out var delItems);
+            var keptParameters = added.Concat(filterParameters).Distinct().ToList();
 
             var key = 1;
-            TaskParameters = filterParameters.ToDictionary(_ => key++.ToStringInvariant());
-            // Replaces the container's whole filter set, so filters that matched existing ones are
-            // dropped here and kept only by SaveParameters.
-            Container.Filters = new HashSet<EntityFilterParameter>(filterParameters);
+            TaskParameters = keptParameters.ToDictionary(_ => key++.ToStringInvariant());
+            // Replaces the container's whole filter set with the matched and new filters.
+            Container.Filters = new HashSet<EntityFilterParameter>(keptParameters);
         }
 
         [SuppressMessage("ReSharper", "FunctionNeverReturnsNull")]
@@ -231,6 +231,8 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
             newParam.Aggregates = filterItem.Aggregates;
             newParam.IsInOrGroup = configFilterItem.IsInOrGroup;
             newParam.OrGroupNumber = configFilterItem.OrGroupNumber;
+            newParam.IsRequired = configFilterItem.IsRequired;
+            newParam.IsSetInMenu = configFilterItem.IsSetInMenu;
             newParam.CalcColumnPropPath = configFilterItem.CalcColumnPropPath;
             
             newParam.Order = filterItem.Order;
