@@ -524,6 +524,7 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
                 }
 
                 var receivedPageIds = new List<long>();
+                var persistedPages = receivedDetailConfig.Pages.Take(0).ToList();
 
                 foreach (var page in receivedDetailConfig.Pages)
                 {
@@ -547,6 +548,8 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 
                         curDetailConfig.Pages.Add(page);
                     }
+
+                    persistedPages.Add(configPage ?? page);
                 }
 
                 foreach (var item in detailItems)
@@ -558,11 +561,10 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 
                     if (pageIndex >= 0)
                     {
-                        // This relies on Pages being in the same order as
-                        // receivedDetailConfig.Pages after the sync above, so that position N in
-                        // receivedPageIds is the Nth page. For example, receivedPageIds = [5, 9]
-                        // gives index 1 for PageId 9, and the second page is taken.
-                        var page = curDetailConfig.Pages.ElementAt(pageIndex);
+                        // persistedPages is kept in the same order as receivedPageIds, so that
+                        // position N in receivedPageIds is the Nth page. For example,
+                        // receivedPageIds = [5, 9] gives index 1 for PageId 9, and the second page is taken.
+                        var page = persistedPages[pageIndex];
 
                         item.PageId = page.Id;
                         item.Page = page;
