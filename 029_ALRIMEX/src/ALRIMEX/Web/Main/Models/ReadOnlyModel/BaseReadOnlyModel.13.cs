@@ -50,9 +50,10 @@ function(value, state, context) {
     state.minutes = (state.minutes || 0) + date.getMinutes();
     state.seconds = (state.seconds || 0) + date.getSeconds();
     state.milliseconds = (state.milliseconds || 0) + date.getMilliseconds();
+    state.count = (state.count || 0) + 1;
 }")
                         .Result(@"function(state) {
-    return kendo.toString(new Date(2001, 1, 1, state.hours, state.minutes, state.seconds, state.milliseconds), 'HH:mm:ss.fff');
+    return kendo.toString(new Date(2001, 1, 1, 0, 0, 0, Math.round((((state.hours * 60 + state.minutes) * 60 + state.seconds) * 1000 + state.milliseconds) / state.count)), 'HH:mm:ss.fff');
 }");
                     }
                     else
@@ -204,6 +205,7 @@ function(value, state, context) {
             {
                 PropertyPathInfo propPath = col.GetPropertyPathInfo();
                 string axisCaption = GetChartAxisCaption(propPath);
+                format = "&nbsp;";
                 if (col.GetPropertyPathInfo().PropertyType == typeof(decimal)
                     || col.GetPropertyPathInfo().PropertyType == typeof(decimal?))
                 {
@@ -327,11 +329,39 @@ if (!measure || measure.name === """ + valueFor + @""") {
                 MiroLin.BL.Localization.LocalizationHelper.GetColumnCaption(
                     EntityType, colParam.GetPropertyPathInfo(), out string labelText, colParam.Aggregate, colParam.Caption);
                 string fieldAlias = colParam.GetColumnName();
-                sb.Append('\"').Append(fieldAlias).Append("\": \"").Append(labelText).Append("\",");
+                sb.Append('\"').Append(EscapeJsonString(fieldAlias)).Append("\": \"").Append(EscapeJsonString(labelText)).Append("\",");
             }
             sb = sb.TrimEnd(',');
             sb.Append('}');
             return PooledStringBuilder.GetStringAndRelease(sb);
+        }
+
+        private static string EscapeJsonString(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return value;
+            }
+            var b = new StringBuilder(value.Length);
+            foreach (char ch in value)
+            {
+                switch (ch)
+                {
+                    case '\\': b.Append("\\\\"); break;
+                    case '"': b.Append("\\\""); break;
+                    default:
+                        if (ch < ' ')
+                        {
+                            b.Append("\\u").Append(((int)ch).ToString("x4", System.Globalization.CultureInfo.InvariantCulture));
+                        }
+                        else
+                        {
+                            b.Append(ch);
+                        }
+                        break;
+                }
+            }
+            return b.ToString();
         }
 
         public override bool IsPivotGridVisible()
