@@ -223,7 +223,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			// Neither branch matched, so the empty string is returned and no query is appended.
 			if (link.Length == 0) return PooledStringBuilder.GetStringAndRelease(link);
 			link.Append('?');
-			link.Append(HttpUtility.UrlEncode("filterValue=#=" + urlPropertyInfo.PropertyPath_AsFieldName + "#"));
+			link.Append("filterValue=#=" + urlPropertyInfo.PropertyPath_AsFieldName + "#");
 
 			return PooledStringBuilder.GetStringAndRelease(link);
 		}
