@@ -228,15 +228,14 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             {
                 case DetailMode.OneAfterAnother:
                     {
-                        // The page order here is the index in Details, while the second pass walks
-                        // Details sorted by Order. Page i receives the i-th detail in Order
-                        // sequence.
+                        // Pages follow Details sorted by Order, as the second pass walks them, so
+                        // page i gets the caption of the i-th detail in Order sequence.
                         for (var i = 0; i < TaskConfigurationView.Details.Count; i++)
                         {
                             detailsPages.Add(new GridModelDetailsPage(
                                 0,
                                 i,
-                                LocalizationHelper.GetPropertyCaption(TaskConfigurationView.Details.ElementAt(i).GetPropertyPathInfo())));
+                                LocalizationHelper.GetPropertyCaption(TaskConfigurationView.Details.OrderBy(d => d.Order).ElementAt(i).GetPropertyPathInfo())));
                         }
 
                         break;
