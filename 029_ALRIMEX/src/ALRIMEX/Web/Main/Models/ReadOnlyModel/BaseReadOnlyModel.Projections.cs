@@ -230,9 +230,11 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             if (colPPI.RootEntityType == colPPI.PropertyRealEntityType) return configPropertyPath;
 
             // This is the navigation prefix. For PropertyPathFromRoot "Order.Customer.Name" and
-            // PropertyName "Name" it is "Order.Customer.". Replace removes every occurrence,
-            // including any inside the id segment.
-            var propertyAlias = colPPI.PropertyPathFromRoot.Replace(colPPI.PropertyName, "");
+            // PropertyName "Name" it is "Order.Customer.". Only the last occurrence of the property
+            // name is cut off, so segments containing it stay intact.
+            var pathFromRoot = colPPI.PropertyPathFromRoot;
+            var nameIndex = pathFromRoot.LastIndexOf(colPPI.PropertyName, StringComparison.Ordinal);
+            var propertyAlias = nameIndex >= 0 ? pathFromRoot.Substring(0, nameIndex) : pathFromRoot;
             return configPropertyPath
                 .Replace(ClassesByIdRegistry.GetIdByTypeAsStr(colPPI.RootEntityType),
                     ClassesByIdRegistry.GetIdByTypeAsStr(colPPI.PropertyRealEntityType))
