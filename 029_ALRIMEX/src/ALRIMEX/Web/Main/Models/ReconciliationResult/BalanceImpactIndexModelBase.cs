@@ -124,7 +124,7 @@ namespace ALRIMEX.Web.Main.Models.ReconciliationResult
                 // The client aggregate is given the date field name so it can group values by date
                 // before combining them.
                 mBuilder
-                    .Aggregate($"function(value, state, context) {{ braderex.moduleData['braderex.gridOptions'].instance.aggregates.nonAdditiveByDate(value, state, context, '{new PropertyPathInfo(dataProcessing.DatePropExpression).PropertyPath_AsFieldName}'); }}")
+                    .Aggregate($"function(value, state, context) {{ return braderex.moduleData['braderex.gridOptions'].instance.aggregates.nonAdditiveByDate(value, state, context, '{new PropertyPathInfo(dataProcessing.DatePropExpression).PropertyPath_AsFieldName}'); }}")
                     .Result("braderex.moduleData[\"braderex.gridOptions\"].instance.aggregates.nonAdditiveByDateResult");
             }
             else
