@@ -30,7 +30,7 @@ namespace ALRIMEX.Web.Main.Models.ReportModel
                 .SetCustomType(CustomType.SlidingDate);
 
             Define(f => f.Accounts)
-                .SetPropertyOrder(++i)
+                .SetPropertyOrder(i++)
                 .SetGroup(generalGroup)
                 .SetPageToGroup(pageGroup, page);
         }
