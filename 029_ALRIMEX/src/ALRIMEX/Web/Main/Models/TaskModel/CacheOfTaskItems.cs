@@ -254,13 +254,14 @@ namespace ALRIMEX.Web.Main.Models.TaskModel
                 if (_tasksCache == null)
                 {
                     var list = InternalGetNotSecureTasks();
-                    _tasksByRouteCache = new Dictionary<(string area, string controller, string action), ControllerActionMd>();
+                    var byRoute = new Dictionary<(string area, string controller, string action), ControllerActionMd>();
 
                     foreach (var task in list)
                     {
-                        _tasksByRouteCache.Add((task.AreaName.ToLowerInvariant(), task.ControllerName.ToLowerInvariant(), task.ActionName.ToLowerInvariant()), task);
+                        byRoute.Add((task.AreaName.ToLowerInvariant(), task.ControllerName.ToLowerInvariant(), task.ActionName.ToLowerInvariant()), task);
                     }
 
+                    _tasksByRouteCache = byRoute;
                     _tasksCache = list;
                 }
             }
