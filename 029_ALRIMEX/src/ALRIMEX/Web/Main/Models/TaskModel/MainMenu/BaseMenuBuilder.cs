@@ -198,10 +198,10 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
                     virtualModule.CategoryMenus.Add(category, categoryMenu);
                     OnCategoryOrActionAdded(categoryMenu, areaName);
                 }
-                else
+                else if (categoryMenu.Localization == null)
                 {
-                    // This overwrites the localization of a category that already exists,
-                    // including one taken from a file.
+                    // This fills the localization of an existing category only when it has none,
+                    // so one taken from a file is kept.
                     categoryMenu.Localization = menuEntryLocalization;
                 }
 
@@ -328,6 +328,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
                 return false;
             }
 
+            moduleName = moduleName.ToLowerInvariant();
             if (!_hiddenTasks.ContainsKey(moduleName))
             {
                 _hiddenTasks.Add(moduleName, new HashSet<string>());
