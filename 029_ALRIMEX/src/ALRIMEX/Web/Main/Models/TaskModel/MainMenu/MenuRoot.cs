@@ -128,11 +128,11 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 		private readonly Lazy<IUserSession> _userSession = new Lazy<IUserSession>(IocContainer.Get<IUserSession>);
 
 		/// <summary>
-		/// Hides the base ModuleMenus. Code that sees this object as MenuRoot, including
-		/// MenuDataSourceJSON and Clear, uses the base dictionary and not the one filled by
+		/// Hides the base ModuleMenus but returns the same dictionary, so code that sees this
+		/// object as MenuRoot, including MenuDataSourceJSON and Clear, uses the one filled by
 		/// FillContextMenu.
 		/// </summary>
-		public new IDictionary<string, VirtualModuleMenu> ModuleMenus { get; } = new Dictionary<string, VirtualModuleMenu>();
+		public new IDictionary<string, VirtualModuleMenu> ModuleMenus => base.ModuleMenus;
 
 		/// <summary>
 		/// Добавление в контекстное меню публикации.<br/>
