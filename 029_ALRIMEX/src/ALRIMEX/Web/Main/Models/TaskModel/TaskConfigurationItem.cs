@@ -26,7 +26,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel
         {
             LayoutConfigurationUrl = new RouteValueDictionary
             {
-                { "Area", context?.RouteData.DataTokens["area"].ToString() },
+                { "Area", context?.RouteData.DataTokens["area"]?.ToString() },
                 {"Controller", context?.RouteData.Values["controller"].ToString()},
                 {"Action", "LayoutConfiguration"},
                 {"menuId", context != null && context.HttpContext.Items.Contains("menuId") ? context.HttpContext.Items["menuId"] : string.Empty},
@@ -35,7 +35,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel
 
             FilterConfigurationUrl = new RouteValueDictionary
             {
-                { "Area", context?.RouteData.DataTokens["area"].ToString() },
+                { "Area", context?.RouteData.DataTokens["area"]?.ToString() },
                 {"Controller", context?.RouteData.Values["controller"].ToString()},
                 {"Action", "FilterConfiguration"},
                 {"menuId", context != null && context.HttpContext.Items.Contains("menuId") ? context.HttpContext.Items["menuId"] : string.Empty},
