@@ -195,7 +195,16 @@ namespace ALRIMEX.Web.Main.UI
 
             // The total is taken from the page only when the page is the first one and came back
             // short; otherwise the unpaged query runs again to count every distinct revision date.
-            count = skip == 0 && min.Count < take ? min.Count : auditCriteria.GetResultList().Count;
+            count = skip == 0 && min.Count < take
+                        ? min.Count
+                        : ses.AuditReader()
+                             .CreateQuery()
+                             .ForRevisionsOfEntity(entityType, false, true)
+                             .Add(AuditEntity.Id().Eq(objId))
+                             .AddProjection(AuditEntity.RevisionProperty("RevisionDateTime").Distinct())
+                             .AddProjection(AuditEntity.Property("originalId"))
+                             .AddProjection(AuditEntity.RevisionType())
+                             .GetResultList().Count;
 
             foreach (dynamic rev in min)
             {
@@ -652,19 +661,24 @@ namespace ALRIMEX.Web.Main.UI
 
 
 
+        [ThreadStatic]
+        private static bool _udfAuditLoadActive;
+
         private static IList HandleUdfAuditLoad(Func<IList> action)
         {
             try
             {
                 // The handler is attached only while the action runs and is removed in finally,
                 // even when the action throws. LoadListener.Load is shared, so a load on another
-                // thread during this time also passes through the handler.
+                // thread during this time also passes through the handler, which ignores it.
+                _udfAuditLoadActive = true;
                 LoadListener.Load += ReplaceToNonproxyResult;
                 return action();
             }
             finally
             {
                 LoadListener.Load -= ReplaceToNonproxyResult;
+                _udfAuditLoadActive = false;
             }
         }
         /// <summary>
@@ -673,7 +687,7 @@ namespace ALRIMEX.Web.Main.UI
         /// </summary>
         private static void ReplaceToNonproxyResult(LoadEvent @event)
         {
-            if (!NHibernateProxyHelper.IsProxy(@event.Result) || @event.EntityClassName != typeof (TTEntity).FullName)
+            if (!_udfAuditLoadActive || !NHibernateProxyHelper.IsProxy(@event.Result) || @event.EntityClassName != typeof (TTEntity).FullName)
                 return;
 
             var entity = (Entity<TTId>) Activator.CreateInstance(typeof (TTEntity));
