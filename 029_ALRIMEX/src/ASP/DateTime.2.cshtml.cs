@@ -72,7 +72,8 @@ WriteLiteral("\r\n");
         ? (Model?.Ticks ?? 0).ToString()
         : false.ToString();
 
-    htmlAttributesNew.Add("id", ViewData.TemplateInfo.GetFullHtmlFieldId(String.Empty) + DateTimeHelper.Now.Millisecond.ToString());
+    if (!htmlAttributesNew.ContainsKey("id"))
+        htmlAttributesNew.Add("id", ViewData.TemplateInfo.GetFullHtmlFieldId(String.Empty) + DateTimeHelper.Now.Millisecond.ToString());
 
     if (htmlAttributesNew.ContainsKey("class"))
     {
