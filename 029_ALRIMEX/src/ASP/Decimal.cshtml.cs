@@ -81,8 +81,8 @@ namespace ASP
     if (Model != null)
     {
         decimal parsedValue;
-        decimal.TryParse(Model.Value.ToStringInvariant(), out parsedValue);
-        newValue = parsedValue;
+        if (decimal.TryParse(Model.Value.ToStringInvariant(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out parsedValue))
+            newValue = parsedValue;
     }
 
     var culture = UserCultureLocalizationHelper.GetDateNumberCulture();
