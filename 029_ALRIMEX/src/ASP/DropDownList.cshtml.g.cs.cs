@@ -45,7 +45,8 @@ WriteLiteral("\r\n");
             items.ForEach(item => { item.Selected = false; });
 
             var idPropertyName = TypeExtensions.GetListIdPropertyName(modelType);
-            var entityValue = idPropertyName != null && value != null ? TypeReflection.GetPropertyOrRaise(modelType, idPropertyName).GetValue(value, null).ToString() : null;
+            var idValue = idPropertyName != null && value != null ? TypeReflection.GetPropertyOrRaise(modelType, idPropertyName).GetValue(value, null) : null;
+            var entityValue = idValue != null ? idValue.ToString() : null;
 
             var selectedValue = items.SingleOrDefault(item => string.Compare(item.Value, entityValue, StringComparison.OrdinalIgnoreCase) == 0);
             if (selectedValue != null)
