@@ -55,7 +55,7 @@ WriteLiteral("\r\n");
     string dateValue = Model == null || Model == default(DateTime) ? "" : Model.Value.ToString(format, culture);
     var attributes = htmlAttributes == null ? new Dictionary<string, object>() : new Dictionary<string, object>(htmlAttributes);
 
-    attributes.Add("id", ViewData.TemplateInfo.GetFullHtmlFieldId(string.Empty) + "_" + orderNum);
+    attributes["id"] = ViewData.TemplateInfo.GetFullHtmlFieldId(string.Empty) + "_" + orderNum;
 
     if (attributes.ContainsKey("class"))
     {
