@@ -289,7 +289,7 @@ WriteLiteral("</div>\r\n            <div>\r\n");
                 .AutoBind(false)
                 .ExpandAll(true)
                 .Checkboxes(checkboxes => { checkboxes.Enabled(true); })
-                .HtmlAttributes(new { hidden = predefColumnsTree.Visible ? "" : "hidden" })
+                .HtmlAttributes(predefColumnsTree.Visible ? (object)new { } : new { hidden = "hidden" })
                 .Events(e =>
                 {
                     e.Check("braderex.moduleData[\"braderex.simpleGridColumns\"].instance.onNodeChecked");
