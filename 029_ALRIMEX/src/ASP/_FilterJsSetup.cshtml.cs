@@ -251,13 +251,22 @@ WriteLiteral("\r\n");
                     if (filter.IsValueAnotherProp)
                     {
                         var propForAdd = Model.EntityAllTree.SelectMany(x => x.Value).FirstOrDefault(x => x.Value == filter.FilterValue);
+                        if (propForAdd != null)
+                        {
                         var ppi = new PropertyPathInfo(propForAdd.Value);
                         IReadOnlyDictionary<string, string> enumValues;
                         var filtValType = ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers.FilterHelper.GetFilterValueType(propForAdd, ppi, out enumValues);
                         var type = propForAdd.Type;
                         var filterPPI = ControllerTools.GetLookupAreaAndControllerNameForProperty(ppi, Html.ViewContext, out string filterArea, out string filterController, out PropertyPathInfo filterRelativePPI);
                         addedAggregatesColumns.Add(propForAdd.Value);
-                        addedColumn = HttpUtility.HtmlDecode($@"cols.push({{
+                        var enumJs = "  var enumv = [];\r\n";
+                        if (enumValues != null)
+                        {
+                            enumJs += "  enumv.push({ id: \"\", description: \"\" });\r\n";
+                            foreach (var val in enumValues)
+                                enumJs += HttpUtility.HtmlDecode("enumv.push({id:\"" + val.Key + "\", description:" + JSON.ToString(val.Value) + "});") + "\r\n";
+                        }
+                        addedColumn = enumJs + HttpUtility.HtmlDecode($@"cols.push({{
  id:""{propForAdd.Value}"",
  hieroglyphDescription:{JSON.ToString(propForAdd.HieroglyphName.HieroglyphNameLong)},
  nonHieroglyphDescription:{JSON.ToString(propForAdd.HieroglyphName.NonHieroglyphName)},
@@ -273,6 +282,7 @@ WriteLiteral("\r\n");
  lookupDislpayFieldName:""{filterRelativePPI.PropertyPath_AsFieldName}"",
  enumlist:enumv
 }});");
+                        }
                     }
 
             
