@@ -53,7 +53,11 @@ WriteLiteral("\r\n");
         currentTask = Model.FirstOrDefault(f => f.IsDefaultConfig);
     }
     string iconClass = "glyphicon-star-empty";
-    if (currentTask.IsPartial)
+    if (currentTask == null)
+    {
+        // no configuration available: keep the empty-star icon
+    }
+    else if (currentTask.IsPartial)
     {
         iconClass = currentTask.IsDefaultConfig ? "glyphicon-partial-default" : "glyphicon-partial";
     }
