@@ -664,7 +664,7 @@ WriteLiteral("\r\n");
             #line 158 "..\..\Views\FilterGrid\Configuration\_LayoutConfigurationTab.cshtml"
                  foreach (var projParam in Model.DetailsProjectionParameters[item.Type])
                 {
-                    var obj = new { id = projParam.Id, code = projParam.Code, type = projParam.GetType() == typeof(MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParameters) ? "filter" : "layout" };
+                    var obj = new { id = projParam.Id, code = System.Web.HttpUtility.HtmlDecode(projParam.Code), type = projParam.GetType() == typeof(MiroLin.Tech.BL.EntityProjectionSettings.EntityFilterParameters) ? "filter" : "layout" };
 
             
             #line default
@@ -675,7 +675,7 @@ WriteLiteral("configItems.push(");
 
             
             #line 161 "..\..\Views\FilterGrid\Configuration\_LayoutConfigurationTab.cshtml"
-                                       Write(Html.Raw(EscapeJsonForScript(System.Web.HttpUtility.HtmlDecode(MiroLin.BL.Serialization.JSON.SerializeObject(obj)))));
+                                       Write(Html.Raw(EscapeJsonForScript(MiroLin.BL.Serialization.JSON.SerializeObject(obj))));
 
             
             #line default
