@@ -82,7 +82,7 @@ WriteLiteral("\r\n");
     
     var extraTitle = "";
 
-    if (Model.GetType().GetProperty("Entity") != null && ViewContext.Controller is MiroLin.Web.Controllers.BaseController.IControllerWithAdditionalEntityCode)
+    if ((object)Model != null && Model.GetType().GetProperty("Entity") != null && ViewContext.Controller is MiroLin.Web.Controllers.BaseController.IControllerWithAdditionalEntityCode)
         extraTitle = ((MiroLin.Web.Controllers.BaseController.IControllerWithAdditionalEntityCode)ViewContext.Controller).GetCaptionId(Model);
 
     var currentAction = (string)Request.RequestContext.RouteData.Values["action"];
