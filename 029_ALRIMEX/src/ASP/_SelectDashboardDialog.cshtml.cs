@@ -309,7 +309,8 @@ WriteLiteral(@";
                                 colNum: c,
                                 Id: dashboards[i].Id
                             };
-                        columns.push(newCol);
+                        if(!columns.some(function(x){ return x.colNum == newCol.colNum && x.Id == newCol.Id; }))
+                            columns.push(newCol);
                     }
                     for(var j = 0; j < dashboards[i].Portlets.length; ++j){
                         for(var k = 0; k < dashboards[i].Portlets[j].length; ++k){
