@@ -104,7 +104,12 @@ namespace ASP
             #line hidden
             
             #line 41 "..\..\Views\Shared\EditorTemplates\ListBox.cshtml"
-      Write(Html.ListBox(metadata.PropertyName, items, new { style = "border: thin solid;" }));
+      // Posted as <property>.<id property>, as the DropDownList editor posts its reference (an empty name: no view data value
+      // is looked up, which a list box would need to be a list).
+      var fieldPrefix = ViewData.TemplateInfo.HtmlFieldPrefix;
+      ViewData.TemplateInfo.HtmlFieldPrefix = ViewData.TemplateInfo.GetFullHtmlFieldName(idPropertyName);
+      Write(Html.ListBox(string.Empty, items, new { style = "border: thin solid;" }));
+      ViewData.TemplateInfo.HtmlFieldPrefix = fieldPrefix;
 
             
             #line default
