@@ -65,8 +65,13 @@ WriteLiteral("\r\n");
         if (entity != null)
         {
             IList<SelectListItem> items = entity.SelectList;
-            items.ToList().ForEach(item => item.Selected = false);
-            string name = "MultiSelectListBox";
+            object currentValue = model;
+            var currentValues = currentValue as System.Collections.IEnumerable;
+            List<string> selectedValues = (currentValues != null && !(currentValue is string))
+                ? currentValues.Cast<object>().Where(v => v != null).Select(v => MiroLin.Web.ViewModelConfiguration.Metadata.Extensions.ObjectExtensions.GetListIdPropertyName(v) is string idName ? System.Convert.ToString(v.GetType().GetProperty(idName).GetValue(v, null)) : v.ToString()).ToList()
+                : (currentValue != null ? new List<string> { currentValue.ToString() } : new List<string>());
+            items.ToList().ForEach(item => item.Selected = selectedValues.Contains(item.Value));
+            string name = string.Empty;
 
             
 
