@@ -26,9 +26,7 @@ namespace ASP
         }
         public override void Execute()
         {
-Write(Model.Write());
-
-WriteLiteral(";");
+Model.Write();
 
         }
     }
