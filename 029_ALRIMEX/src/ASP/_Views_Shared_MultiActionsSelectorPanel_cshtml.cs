@@ -47,6 +47,10 @@ WriteLiteral(">\r\n");
             {
                 routeValueDictionary.Add(Model.ActionIdName, key.Key);
             }
+            else
+            {
+                routeValueDictionary[Model.ActionIdName] = key.Key;
+            }
 
 #line default
 #line hidden
