@@ -82,6 +82,7 @@ namespace ALRIMEX.OData.Main.Tests
                         { Owner = b, Address = "www.example.org", Type = IocContainer.Get<IRepository<BRADEREX.GeneralSetup.BL.NetAddressType, short>>().Queryable.First() }); });
                     Change<BRADEREX.GeneralSetup.BL.BankBranchContact, long>(c => c.Branch.Code == branch, c => c.Contact.Department = "Changed");
                     Change<BRADEREX.GeneralSetup.BL.Company, int>(c => c.Code == company, c => c.Description = "Changed");
+                    Change<BRADEREX.GeneralSetup.BL.AccountFormat, short>(f => f.Code == format, f => f.Description = "Changed");
                 }
                 var (third, fourth) = (Synchronize(), Synchronize());
                 StringAssert.DoesNotMatch(third + fourth, new System.Text.RegularExpressions.Regex("Error:"), third + fourth);
@@ -90,6 +91,8 @@ namespace ALRIMEX.OData.Main.Tests
                     StringAssert.Contains(third, set + ": 0 created, 1 updated.", third);
                     StringAssert.Contains(fourth, set + ": 0 created, 0 updated.", fourth);
                 }
+                StringAssert.Contains(third, "AccountFormat: 0 created, 1 updated.", third); // its record has no IXNEDOR version
+                StringAssert.Contains(fourth, "AccountFormat: 0 created, 0 updated.", fourth);
                 foreach (var (set, filter, description) in new[] { ("Currency", "Id eq '" + ccy, "Currency " + ccy), ("Country", "Id eq '" + cty, "Country " + cty),
                     ("Bank", "Code eq '" + bank, "Bank " + bank), ("BankBranchDto", "Code eq '" + branch, "Branch " + branch), ("CompanyDto", "Code eq '" + company, "Company " + company) })
                 {
