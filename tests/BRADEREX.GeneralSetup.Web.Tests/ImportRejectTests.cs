@@ -23,6 +23,20 @@ namespace BRADEREX.GeneralSetup.Web.Tests
                 return IocContainer.Get<IRepository<ImportReject, long>>().Queryable.Single(r => r.IncomingFile.Id == file.Id);
         }
 
+        /// <summary>The card of a reject no longer stored answers not found (it answered NullReferenceException).</summary>
+        [TestMethod]
+        public void RejectCard_OfAMissingReject_AnswersNotFound()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var controller = OnRequest(CreateController("Common", "ImportReject2SBy", "Edit"), "/common/importreject2sby/edit/0");
+                var result = Call(controller, "Edit", 0L);
+                System.Web.HttpContext.Current = null;
+                Assert.IsInstanceOfType(result, typeof(HttpNotFoundResult));
+            }
+        }
+
         /// <summary>(ReimportChecked answered NullReferenceException: General setup's operation codes were registered by no installer.)</summary>
         [TestMethod]
         public void ReimportChecked_OfARejectWithItsCodeFilled_StoresTheBankAndMarksTheRejectImported()
