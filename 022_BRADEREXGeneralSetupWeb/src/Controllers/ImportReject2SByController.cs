@@ -282,7 +282,7 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
         public ActionResult CheckReimport(long id, Dictionary<string, string> correctedFieldsValues)
         {
             var rej = IocContainer.Get<IRepository<ImportReject, long>>().GetWithExtenders(id);
-            if (rej == null)
+            if (rej?.Entity == null)
             {
                 return null;
             }
@@ -417,6 +417,8 @@ namespace BRADEREX.GeneralSetup.Web.Controllers
             var _id = ids[0];
             var rep = IocContainer.Get<IRepository<ImportReject, long>>();
             var rej = rep.GetWithExtenders(_id);
+            if (rej?.Entity == null)
+                return HttpNotFound();
             if (rej.Entity.State == RejectState.Deleted || rej.Entity.State == RejectState.Imported)
             {
                 return Details(_id);
