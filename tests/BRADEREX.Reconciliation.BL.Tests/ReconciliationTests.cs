@@ -8,6 +8,7 @@ using MiroLin.Tech.BL.BalanceEngine;
 using MiroLin.Tech.BL.RecEngine;
 using BRADEREX.GeneralSetup.BL;
 using BRADEREX.Reconciliation.BL.Data;
+using BRADEREX.Reconciliation.BL.RecEngine;
 using BRADEREX.Reconciliation.BL.Setup;
 
 namespace BRADEREX.Reconciliation.BL.Tests
@@ -104,6 +105,31 @@ namespace BRADEREX.Reconciliation.BL.Tests
 
                 var (bnk2, gl2) = BankAndBookEntries(100m, 90m);
                 Assert.ThrowsExactly<ValidationException>(() => repo.ValidateAndReconcileStatements(new[] { new IdVerPair<long> { Id = bnk2.Id, Ver = bnk2.Ver } }, new[] { new IdVerPair<long> { Id = gl2.Id, Ver = gl2.Ver } }, new DateTime(2024, 5, 3)));
+            }
+        }
+
+        private class StatsRepo : RcnEngineStatisticsBaseRepositoryRec
+        {
+            public RcnEngineStat RecThenUnrec(RcnBnkGlResult res)
+            {
+                var stat = new RcnEngineStat();
+                UpdateRecCounters(res, stat, new DbRequests(0, 0));
+                UpdateUnrecCounters(res, stat, new DbRequests(0, 0));
+                return stat;
+            }
+        }
+
+        /// <summary>Undoing a cancel proposition takes back the proposition counters its making added and leaves the cancel counters alone.</summary>
+        [TestMethod]
+        public void EngineStats_UnrecOfCancelProposition_UndoesItsCounters()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var res = new RcnBnkGlResult { ResTp = RcnType.CancellProposition };
+                res.Entities1.Add(new RcnBnkGl2Bnk { Result = res });
+                var stat = new StatsRepo().RecThenUnrec(res);
+
+                Assert.AreEqual((0L, 0L, 0L, 0L), (stat.PreCncl1Results, stat.PreCnclEnt1, stat.Cncl1Results, stat.CnclEnt1));
             }
         }
     }
