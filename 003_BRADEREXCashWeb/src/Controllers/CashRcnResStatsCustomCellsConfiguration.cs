@@ -42,7 +42,7 @@ namespace BRADEREX.Cash.Web.Controllers
 
         /// <summary>
         /// Exposed through the property so the base class and the column factories below read one
-        /// shared static table.
+        /// table, built on each read in the current user's culture.
         /// </summary>
         protected override Dictionary<string, string> LocalizationForCells { get { return _localizationForCells; } }
 
@@ -52,7 +52,7 @@ namespace BRADEREX.Cash.Web.Controllers
         /// this dictionary directly and a missing key throws at render time. Opp_ keys use the Cf_
         /// resources so the two sides get separate labels.
         /// </summary>
-        protected static readonly Dictionary<string, string> _localizationForCells = new Dictionary<string, string>
+        protected static Dictionary<string, string> _localizationForCells => new Dictionary<string, string>
         {
             { "Bnk_Entries2ARCount", SR.Entries2ARCount },
             { "Bnk_Entries2MRCount", SR.Entries2MRCount },

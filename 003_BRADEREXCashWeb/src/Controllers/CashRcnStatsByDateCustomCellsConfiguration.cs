@@ -17,7 +17,7 @@ namespace BRADEREX.Cash.Web.Controllers
         /// Keys are cell names and must match the model property names exactly to pick up a
         /// caption; counterpart-side cells take the separate Cf_ captions.
         /// </summary>
-        protected override Dictionary<string, string> LocalizationForCells { get; } = new Dictionary<string, string>()
+        protected override Dictionary<string, string> LocalizationForCells => new Dictionary<string, string>()
         {
             { "FriendlyPeriodName", SR.FriendlyPeriodName },
             { "Bnk_NotRecOnStartCount", SR.NotRecOnStartCount },
