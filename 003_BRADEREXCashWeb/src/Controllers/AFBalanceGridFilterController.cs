@@ -60,6 +60,7 @@ namespace BRADEREX.Cash.Web.Controllers
 			// and are not flushed by accident.
 			var entity = (EntityWithExtenders<CashGridFilter, long>)base.GetEntityForEdit(id);
 			IocContainer.Get<ISessionHelper>().Evict(entity);
+			IocContainer.Get<ISessionHelper>().Evict(entity.Entity);
 			return FillEntityProjectionSettingsDefaults(entity);
 		}
 	}

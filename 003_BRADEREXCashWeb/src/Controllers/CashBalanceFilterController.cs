@@ -72,6 +72,7 @@ namespace BRADEREX.Cash.Web.Controllers
 			// Detached from the session so changes made while editing are not flushed back before
 			// an explicit save.
 			IocContainer.Get<ISessionHelper>().Evict(res);
+			IocContainer.Get<ISessionHelper>().Evict(res.Entity);
 			return FillEntityProjectionSettingsDefaults(res);
 		}
 	}

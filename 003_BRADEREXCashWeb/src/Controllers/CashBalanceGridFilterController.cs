@@ -78,6 +78,8 @@ namespace BRADEREX.Cash.Web.Controllers
             var entity = (EntityWithExtenders<CashGridFilter, long>) base.GetEntityForEdit(id);
             IocContainer.Get<ISessionHelper>()
                 .Evict(entity);
+            IocContainer.Get<ISessionHelper>()
+                .Evict(entity.Entity);
             return FillEntityProjectionSettingsDefaults(entity);
         }
     }

@@ -73,6 +73,7 @@ namespace BRADEREX.Cash.Web.Controllers
         protected override object GetEntityForEdit(long id) {
             var entity = (EntityWithExtenders<CashGridFilter, long>)base.GetEntityForEdit(id);
             IocContainer.Get<ISessionHelper>().Evict(entity);
+            IocContainer.Get<ISessionHelper>().Evict(entity.Entity);
             return FillEntityProjectionSettingsDefaults(entity);
         }
 

@@ -73,6 +73,7 @@ namespace BRADEREX.Cash.Web.Controllers
             // flushed automatically.
             ISessionHelper sessionHelper = IocContainer.Get<ISessionHelper>();
             sessionHelper.Evict(result);
+            sessionHelper.Evict(result.Entity);
 
             return result;
         }
