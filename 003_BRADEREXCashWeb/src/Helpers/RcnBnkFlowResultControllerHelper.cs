@@ -76,7 +76,7 @@ namespace BRADEREX.Cash.Web.Helpers
             var pagedEntityQuery = resultsQuery;
             if (page > 0 && pageSize > 0)
             {
-                pagedEntityQuery = pagedEntityQuery.Skip((page - 1) * pageSize).Take(pageSize);
+                pagedEntityQuery = pagedEntityQuery.OrderBy(x => x.Id).Skip((page - 1) * pageSize).Take(pageSize);
             }
 
             // The page's ids first, so the fetch joins below cannot multiply rows under Skip and Take.
