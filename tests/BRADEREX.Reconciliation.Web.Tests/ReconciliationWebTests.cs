@@ -219,6 +219,19 @@ namespace BRADEREX.Reconciliation.Web.Tests
             }
         }
 
+        /// <summary>A process card posted without cancelling rules (RulesC null, as a form with none binds it) is mapped with its reconciling rule.</summary>
+        [TestMethod]
+        public void ProcessCard_WithoutCancellingRules_IsMapped()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var process = new RcnProcess();
+                var rule = new RcnRule { Code = "R", RuleType = RuleType.Reconciliation };
+                new RcnProcessVM { Code = "P", Owner = process, RulesR = new List<RcnProcess2RuleV> { new RcnProcess2RuleV { Rule = rule, Order = 1 } } }.MapToModel();
+                Assert.AreSame(rule, process.Rules.Single().Rule);
+            }
+        }
+
         /// <summary>A process-run setup's view model with a new process entry, saved as the card does (MapToModel, then the repository), is stored
         /// with that entry (it answered "not-null property references a null or transient value ... RcnProcess2Params.Owner") and its code.</summary>
         [TestMethod]
