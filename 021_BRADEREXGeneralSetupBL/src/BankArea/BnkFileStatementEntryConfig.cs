@@ -150,9 +150,9 @@ namespace BRADEREX.GeneralSetup.BL.BankArea
                     {
                         data.Details.TryGetValue((long)p[0], out List<string> valuesToDispay);
 
-                        var interestAmount = valuesToDispay?.Find(x => x.Contains(_interestAmountFormatted.Amount))?.Split(_separator)[1];
-                        var interestCreditIndicator = valuesToDispay?.Find(x => x.Contains(_interestAmountFormatted.CreditIndicator))?.Split(_separator)[1];
-                        var interestCurrency = valuesToDispay?.Find(x => x.Contains(_interestAmountFormatted.Currency))?.Split(_separator)[1];
+                        var interestAmount = valuesToDispay?.Find(x => x.StartsWith(_interestAmountFormatted.Amount + _separator[0], StringComparison.Ordinal))?.Split(_separator)[1];
+                        var interestCreditIndicator = valuesToDispay?.Find(x => x.StartsWith(_interestAmountFormatted.CreditIndicator + _separator[0], StringComparison.Ordinal))?.Split(_separator)[1];
+                        var interestCurrency = valuesToDispay?.Find(x => x.StartsWith(_interestAmountFormatted.Currency + _separator[0], StringComparison.Ordinal))?.Split(_separator)[1];
 
                         var currency = interestCurrency != null
                             ? IocContainer.Get<IRepository<Currency, string>>().Get(interestCurrency, EagerLoadingMode.None)
