@@ -312,6 +312,26 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>An account of a bank's second branch gets the bank's rule, not the rule of the bank's first branch (the bank-level lookup took it).</summary>
+        [TestMethod]
+        public void QuotationPlaceRules_ForAnotherBranchOfTheBank_GiveTheBanksRule()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var usd = IocContainer.Get<IRepository<Currency, string>>().Get("USD") ?? Save<Currency, string>(new Currency { Id = "USD", Description = "US dollar", DecimalsNumber = 2 });
+                QuotationPlace Place(string code) { var place = new QuotationPlace { Code = code, Description = "Place", MainCurrency = eur }; place.CurrenciesFrom.Add(usd); return Save<QuotationPlace, int>(place); }
+                var bank = Save<Bank, int>(new Bank { Code = "Q" + tag, Description = "Bank" });
+                var branch = Save<BankBranch, int>(new BankBranch { Code = "Q" + tag, Description = "Branch", Bank = bank });
+                Save<QuotationPlaceIdentificationRule, int>(new QuotationPlaceIdentificationRule { Bank = bank, Branch = branch, QuotationPlace = Place("QB" + tag) });
+                Save<QuotationPlaceIdentificationRule, int>(new QuotationPlaceIdentificationRule { Bank = bank, QuotationPlace = Place("QK" + tag) });
+                var account = new Account { Branch = Save<BankBranch, int>(new BankBranch { Code = "R" + tag, Description = "Other branch", Bank = bank }) };
+                Assert.AreEqual("QK" + tag, IocContainer.Get<IQuotationPlaceIdentificationRuleRepository>().GetQuotationPlaceFromRules(account).QuotationPlace.Code);
+            }
+        }
+
         [TestMethod]
         public void Account_WithoutBranch_IsRejected()
         {
