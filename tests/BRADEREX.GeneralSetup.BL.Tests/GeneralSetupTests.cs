@@ -332,6 +332,25 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>An employee holding a login is saved under a new code (it matched its own stored row: "login already used").</summary>
+        [TestMethod]
+        public void Employee_WithALogin_IsSavedUnderANewCode()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            int id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                id = Save<Employee, int>(new Employee { Code = "L" + tag, Position = Save<PositionType, short>(new PositionType { Code = "L" + tag, Description = "Position" }),
+                    Contact = new ContactE { Person = { Last = "Smith" } }, UserLogin = Save<MiroLin.Tech.BL.Users.User, int>(new MiroLin.Tech.BL.Users.User { Code = "L" + tag, Name = "Login" }) }).Id;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var employee = IocContainer.Get<IRepository<Employee, int>>().Get(id);
+                employee.Code = "M" + tag;
+                Save<Employee, int>(employee);
+            }
+        }
+
         [TestMethod]
         public void Account_WithoutBranch_IsRejected()
         {
