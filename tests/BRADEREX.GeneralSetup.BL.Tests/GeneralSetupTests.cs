@@ -351,6 +351,20 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>A delegation without its delegatee is refused as invalid (the business rules read the delegatee: NullReferenceException).</summary>
+        [TestMethod]
+        public void EmployeeDelegation_WithoutDelegatee_IsRefusedAsInvalid()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var delegator = Save<Employee, int>(new Employee { Code = "D" + tag, Position = Save<PositionType, short>(new PositionType { Code = "D" + tag, Description = "Position" }),
+                    Contact = new ContactE { Person = { Last = "Smith" } } });
+                Assert.ThrowsException<ValidationException>(() => Save<EmployeeDelegations, long>(new EmployeeDelegations { Delegator = delegator, StartDate = DateTime.Today, Description = "D" }));
+            }
+        }
+
         [TestMethod]
         public void Account_WithoutBranch_IsRejected()
         {
