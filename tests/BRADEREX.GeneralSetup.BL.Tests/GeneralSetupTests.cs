@@ -365,6 +365,21 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>Statements posted together, one of an identifier no account has: posting goes on (its null account was read: NullReferenceException).</summary>
+        [TestMethod]
+        public void BnkFileStatements_OfNoAccount_ArePostedTogether()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var day = new DateTime(2024, 5, 2);
+                var id = Save<BankArea.BnkFileStatement, long>(new BankArea.BnkFileStatement { SourceStatementId = "N-" + tag, IBANAccountId = "X" + tag, AccountCurrency = "EUR",
+                    OpeningBalanceAmount = 500m, OpeningBalanceCreditIndicator = true, OpeningBalanceDateTime = day, ClosingBalanceAmount = 500m, ClosingBalanceCreditIndicator = true, ClosingBalanceDateTime = day }).Id;
+                Assert.IsTrue(new BankArea.BnkFileStatementImportHelper().PostStatements(new[] { id }, MiroLin.Tech.BL.ExportImport.ModuleID.Cash, false));
+            }
+        }
+
         [TestMethod]
         public void Account_WithoutBranch_IsRejected()
         {
