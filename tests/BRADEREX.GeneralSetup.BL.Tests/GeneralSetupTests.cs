@@ -380,6 +380,32 @@ namespace BRADEREX.GeneralSetup.BL.Tests
             }
         }
 
+        /// <summary>The charges and interest columns of a statement entry whose detail has their currencies but no amounts are filled (the
+        /// amount was looked up by a name the currency's name contains, and the currency read as the amount: FormatException).</summary>
+        [TestMethod]
+        public void BnkFileStatementEntryColumns_OfCurrenciesWithoutAmounts_AreFilled()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(10);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var profiles = IocContainer.Get<MiroLin.Tech.BL.Users.IUserProfileRepository>(); // the amounts' direction symbols are the public profile's settings
+                if (profiles.GetPublicProfile() == null) profiles.Update(new MiroLin.Tech.BL.Users.UserProfile { Code = "PUBLIC", Type = MiroLin.Tech.BL.Users.UserProfileType.Public });
+                var day = new DateTime(2024, 5, 2);
+                var entry = new BankArea.BnkFileStatementEntry { Amount = 10m, CreditIndicator = true, Currency = "EUR", BookingDateTime = day, ValueDateTime = day,
+                    ParentStatement = Save<BankArea.BnkFileStatement, long>(new BankArea.BnkFileStatement { SourceStatementId = "C-" + tag, IBANAccountId = "C" + tag, AccountCurrency = "EUR" }) };
+                entry.EntryDetails.Add(new BankArea.BnkFileStatementEntryDetails { ChargesAmountCurrency = "EUR", InterestAmountCurrency = "EUR" });
+                var row = new object[] { Save<BankArea.BnkFileStatementEntry, long>(entry).Id };
+                var config = new BankArea.BnkFileStatementEntryConfig();
+                foreach (var column in new[] { config.ChargesAmount, config.InterestAmount })
+                {
+                    var data = config.GetDataInstance();
+                    column.PreFillAction(data, new[] { row }, new System.Collections.Generic.Dictionary<string, string>());
+                    Assert.IsNotNull(column.Column.GetPropertyPathInfo().CalculationExpression(row, data));
+                }
+            }
+        }
+
         [TestMethod]
         public void Account_WithoutBranch_IsRejected()
         {
