@@ -72,7 +72,7 @@ WriteLiteral("\r\n");
         attributes.Add("dataRelationClass", relEntityAttribute.RelationClass);
     }
 
-    attributes.Add("id", ViewData.TemplateInfo.GetFullHtmlFieldId(string.Empty) + "_" + orderNum);
+    attributes["id"] = ViewData.TemplateInfo.GetFullHtmlFieldId(string.Empty) + "_" + orderNum;
 
     if (attributes.ContainsKey("class"))
     {
