@@ -82,7 +82,7 @@ namespace ASP
             string idPropertyName = modelType.GetListIdPropertyName();
 
             // get the value of this property
-            value = (idPropertyName != null && model != null) ? modelType.GetPropertyOrRaise(idPropertyName).GetValue(model, null).ToString() : null;
+            value = (idPropertyName != null && model != null) ? modelType.GetPropertyOrRaise(idPropertyName).GetValue(model, null)?.ToString() : null;
 
             var item2 = list.SingleOrDefault(item => string.Compare(item.Value, value, StringComparison.OrdinalIgnoreCase) == 0);
             if (item2 != null)
