@@ -108,10 +108,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 			//получаем ссылку на список 
 			var listUrl = ControllerTools.GetListTaskLink(indEntPPI.PropertyRealEntityType.FullName, MModelContext.UrlPrefix, GetBaseConstraint(indEntPPI.PropertyRealEntityType.FullName));
-			// Only the query part is URL-encoded; the #=...# placeholder is encoded too, so the
-			// template must match the encoded form when it is replaced.
-			listUrl = listUrl + "?" + HttpUtility.UrlEncode("filterValue=#=" +
-															mainEntPPI.PropertyPath_AsFieldName + "#");
+			// The #=...# placeholder stays unencoded, so the row template fills it with the value.
+			listUrl = listUrl + "?filterValue=#=" + mainEntPPI.PropertyPath_AsFieldName + "#";
 			return (linkToEntry, listUrl);
 		}
 		#endregion
