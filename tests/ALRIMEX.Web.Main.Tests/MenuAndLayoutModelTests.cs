@@ -23,5 +23,22 @@ namespace ALRIMEX.Web.Main.Tests
             root.Clear();
             Assert.AreEqual(0, menu.ModuleMenus.Count);
         }
+
+        /// <summary>Setting a layout's conditional formats keeps the stored one that is sent again beside the new one.</summary>
+        [TestMethod]
+        public void ConditionConfigurations_SetAgain_KeepTheStoredOneAndTheNewOne()
+        {
+            var view = new EntityViewParameters();
+            view.ConditionConfigurations.Add(new EntityViewConditionConfigurationParameter { Id = 5, Format = "a" });
+            var helper = new ConditionConfigurationParametersHelper(typeof(EntityViewParameters), view);
+
+            helper.SetConditionConfigurationItems(new List<ConditionConfigurationListItem>
+            {
+                new ConditionConfigurationListItem { Id = 5, ConditionId = int.MaxValue, Format = "a2" },
+                new ConditionConfigurationListItem { ConditionId = int.MaxValue, Format = "b" }
+            });
+
+            CollectionAssert.AreEquivalent(new[] { "a2", "b" }, view.ConditionConfigurations.Select(c => c.Format).ToList());
+        }
     }
 }
