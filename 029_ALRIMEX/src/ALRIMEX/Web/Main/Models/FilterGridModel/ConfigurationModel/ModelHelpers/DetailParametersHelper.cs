@@ -39,11 +39,12 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 				return;
 
 			_etailItems = items;
-			IList<EntityViewDetailParameter> updatedList;
+			IList<EntityViewDetailParameter> addedList;
 			IList<long> deletedListIds;
-			IList<EntityViewDetailParameter> deletedList;
-			ProcessParameters(items.Cast<BaseTreeListNode>().ToList(), out deletedList, out updatedList,
+			IList<EntityViewDetailParameter> matchedList;
+			ProcessParameters(items.Cast<BaseTreeListNode>().ToList(), out matchedList, out addedList,
 				out deletedListIds);
+			var updatedList = matchedList.Concat(addedList).Distinct().ToList();
 
 			foreach (var item in updatedList)
 			{

@@ -49,12 +49,13 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 
             _groupingItems = items;
 
-            // Only the added list from the base processing is kept as the new grouping set.
-            ProcessParameters(items.Cast<BaseTreeListNode>().ToList(), out _, out var added, out _);
+            // The matched and the added parameters from the base processing make the new grouping set.
+            ProcessParameters(items.Cast<BaseTreeListNode>().ToList(), out var matched, out var added, out _);
+            var kept = matched.Concat(added).Distinct().ToList();
 
-            TaskParameters = added.ToDictionary(x => x.GetPropertyPathInfo().ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture));
+            TaskParameters = kept.ToDictionary(x => x.GetPropertyPathInfo().ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture));
 
-            Container.Groupings = new HashSet<EntityViewColumnForXGroupParameter>(added);
+            Container.Groupings = new HashSet<EntityViewColumnForXGroupParameter>(kept);
         }
 
         public List<GroupingListItem> GetListItems()

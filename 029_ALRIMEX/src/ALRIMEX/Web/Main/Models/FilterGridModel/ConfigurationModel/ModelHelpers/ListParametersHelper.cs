@@ -59,13 +59,13 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 			// поэтому код проверки вынесен в отдельный метод
 			this.ColumnItems = items;
 
-			IList<EntityViewColumnParameter> toRemove;
-			IList<EntityViewColumnParameter> updatedList;
-			IList<long> toUpdate;
-			// ProcessParameters splits the edited items into new, updated and removed parameters;
-			// only updatedList is used here, and it replaces both the lookup and the stored column
-			// set.
-			this.ProcessParameters(items.Cast<BaseTreeListNode>().ToList(), out toRemove, out updatedList, out toUpdate);
+			IList<EntityViewColumnParameter> matchedList;
+			IList<EntityViewColumnParameter> addedList;
+			IList<long> toRemove;
+			// ProcessParameters splits the edited items into matched, new and removed parameters;
+			// the matched and the new ones replace both the lookup and the stored column set.
+			this.ProcessParameters(items.Cast<BaseTreeListNode>().ToList(), out matchedList, out addedList, out toRemove);
+			var updatedList = matchedList.Concat(addedList).Distinct().ToList();
 
 			this.TaskParameters = updatedList.ToDictionary(x => x.GetPropertyPathInfo().ToString().ToUpper(CultureInfo.InvariantCulture));
 

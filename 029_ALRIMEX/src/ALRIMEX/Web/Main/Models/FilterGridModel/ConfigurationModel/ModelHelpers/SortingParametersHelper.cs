@@ -79,12 +79,13 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
             // instead of rebuilding it from TaskParameters.
             _sortingItems = items;
 
-            // Only the updated list is used; the other two outputs of ProcessParameters are
+            // The matched and the new parameters make the updated list; the removed ids are
             // discarded.
             ProcessParameters(items.Cast<BaseTreeListNode>().ToList(),
-                              out _,
-                              out IList<EntityViewColumnForSortParameter> updatedList,
+                              out IList<EntityViewColumnForSortParameter> matchedList,
+                              out IList<EntityViewColumnForSortParameter> addedList,
                               out _);
+            var updatedList = matchedList.Concat(addedList).Distinct().ToList();
 
             // Re-keyed the same way as in the constructor, so TaskParameters and
             // Container.Sortings describe the same set after the call.
