@@ -76,7 +76,7 @@ namespace ALRIMEX.Web.Main.Controllers.AttachmentController
     /// </summary>
     private static void SetResultEntityVersion(AttachmentInfoModel attachmentInfoModel, TEntity entity)
     {
-      attachmentInfoModel.OwnerVersion = ((IEntityVersioned)entity)?.Ver ?? 0;
+      attachmentInfoModel.OwnerVersion = (entity as IEntityVersioned)?.Ver ?? 0;
     }
 
     /// <summary>
