@@ -338,6 +338,7 @@ namespace ALRIMEX.Web.Main.Controllers
         /// <param name="module"></param>
         /// <returns>Redirect to the home page.</returns>
         [FRSecurity]
+        [System.Web.Mvc.HttpPost]
         [ActionTypeActivityLog(ActionType.Delete)]
         public ActionResult DashboardDelete(long id, string module)
         {
