@@ -175,7 +175,7 @@ namespace BRADEREX.Reconciliation.Web.Controllers.SimpleGridWidgets
                         gridModel.IsVisible = false;
                         gridModel.ErrorMessage = invalidMessage;
                     }
-                    else if (data.Count == 0)
+                    else if (data.Count == 0 && !LoadDataOnlyByAjax())
                     {
                         gridModel.IsVisible = false;
                         gridModel.ErrorMessage = ALRIMEX.Web.Main.SR.ValidationNoRecordsAvailable;
