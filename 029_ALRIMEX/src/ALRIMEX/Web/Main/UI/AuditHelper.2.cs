@@ -180,31 +180,23 @@ namespace ALRIMEX.Web.Main.UI
                 return new List<RevisionModel>();
             }
 
-            var auditCriteria = ses.AuditReader()
+            //группировка ревизий по дате ревизии
+            // (a new query for each run: the projections are added to the query itself)
+            IAuditQuery RevisionDates() => ses.AuditReader()
                                    .CreateQuery()
                                    .ForRevisionsOfEntity(entityType, false, true)
-                                   .Add(AuditEntity.Id().Eq(objId));
+                                   .Add(AuditEntity.Id().Eq(objId))
+                                   .AddProjection(AuditEntity.RevisionProperty("RevisionDateTime").Distinct())
+                                   .AddProjection(AuditEntity.Property("originalId"))
+                                   .AddProjection(AuditEntity.RevisionType());
 
-            //группировка ревизий по дате ревизии
-            var min = auditCriteria.AddProjection(AuditEntity.RevisionProperty("RevisionDateTime").Distinct())
-                                    .AddProjection(AuditEntity.Property("originalId"))
-                                    .AddProjection(AuditEntity.RevisionType())
-                                    .AddOrder(AuditEntity.RevisionProperty("RevisionDateTime").Asc())
+            var min = RevisionDates().AddOrder(AuditEntity.RevisionProperty("RevisionDateTime").Asc())
                                     .SetFirstResult(skip).SetMaxResults(take)
                                     .GetResultList();
 
             // The total is taken from the page only when the page is the first one and came back
             // short; otherwise the unpaged query runs again to count every distinct revision date.
-            count = skip == 0 && min.Count < take
-                        ? min.Count
-                        : ses.AuditReader()
-                             .CreateQuery()
-                             .ForRevisionsOfEntity(entityType, false, true)
-                             .Add(AuditEntity.Id().Eq(objId))
-                             .AddProjection(AuditEntity.RevisionProperty("RevisionDateTime").Distinct())
-                             .AddProjection(AuditEntity.Property("originalId"))
-                             .AddProjection(AuditEntity.RevisionType())
-                             .GetResultList().Count;
+            count = skip == 0 && min.Count < take ? min.Count : RevisionDates().GetResultList().Count;
 
             foreach (dynamic rev in min)
             {

@@ -329,39 +329,11 @@ if (!measure || measure.name === """ + valueFor + @""") {
                 MiroLin.BL.Localization.LocalizationHelper.GetColumnCaption(
                     EntityType, colParam.GetPropertyPathInfo(), out string labelText, colParam.Aggregate, colParam.Caption);
                 string fieldAlias = colParam.GetColumnName();
-                sb.Append('\"').Append(EscapeJsonString(fieldAlias)).Append("\": \"").Append(EscapeJsonString(labelText)).Append("\",");
+                sb.Append('\"').Append(System.Web.HttpUtility.JavaScriptStringEncode(fieldAlias)).Append("\": \"").Append(System.Web.HttpUtility.JavaScriptStringEncode(labelText)).Append("\",");
             }
             sb = sb.TrimEnd(',');
             sb.Append('}');
             return PooledStringBuilder.GetStringAndRelease(sb);
-        }
-
-        private static string EscapeJsonString(string value)
-        {
-            if (string.IsNullOrEmpty(value))
-            {
-                return value;
-            }
-            var b = new StringBuilder(value.Length);
-            foreach (char ch in value)
-            {
-                switch (ch)
-                {
-                    case '\\': b.Append("\\\\"); break;
-                    case '"': b.Append("\\\""); break;
-                    default:
-                        if (ch < ' ')
-                        {
-                            b.Append("\\u").Append(((int)ch).ToString("x4", System.Globalization.CultureInfo.InvariantCulture));
-                        }
-                        else
-                        {
-                            b.Append(ch);
-                        }
-                        break;
-                }
-            }
-            return b.ToString();
         }
 
         public override bool IsPivotGridVisible()
