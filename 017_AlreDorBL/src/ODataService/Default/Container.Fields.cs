@@ -1,6 +1,6 @@
 namespace AlreDor.BL.ODataService.Default
 {
-    // The fields the lazy set properties of Container.2.cs and Container.Proxy.cs keep their queries in.
+    // The fields the lazy set properties of Container.Cash.cs and Container.Proxy.cs keep their queries in.
     public partial class Container
     {
         private global::Microsoft.OData.Client.DataServiceQuery<AlreDor.BL.ODataService.BRADEREX.Cash.BL.Setup.CashDiscrepancyLimit> _CashDiscrepancyLimitSet;
