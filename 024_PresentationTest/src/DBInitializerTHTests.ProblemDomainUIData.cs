@@ -121,7 +121,7 @@ public partial class DBInitializerTHTests : IDBInitializer
 
 		sessionHelper.DoInTransaction(delegate()
 		{
-#if TH_STRUCTURES // in DBInitializerTHTests.4.cs, left out: see Presentation.Test.csproj
+#if TH_STRUCTURES // in DBInitializerTHTests.ImportStructures.cs, left out: see Presentation.Test.csproj
 			PopulateImportFiles(attachmentTypeBankFile);
 #endif
 		});
@@ -215,7 +215,7 @@ public partial class DBInitializerTHTests : IDBInitializer
 		sessionHelper.EndSession();
 		// PopulateStructures runs outside DoInTransaction, so any transaction it needs is opened
 		// inside it.
-#if TH_STRUCTURES // in DBInitializerTHTests.4.cs, left out: see Presentation.Test.csproj
+#if TH_STRUCTURES // in DBInitializerTHTests.ImportStructures.cs, left out: see Presentation.Test.csproj
 		PopulateStructures();
 #endif
 		sessionHelper.EndSession();

@@ -140,7 +140,7 @@ namespace Presentation.Test
 
             sessionHelper.DoInTransaction(() =>
             {
-#if TH_STRUCTURES // in DBInitializerTHTests.4.cs, left out: see Presentation.Test.csproj
+#if TH_STRUCTURES // in DBInitializerTHTests.ImportStructures.cs, left out: see Presentation.Test.csproj
                 PopulateImportFiles(attachmentTypeBankFile);
 #endif
             });
@@ -255,7 +255,7 @@ namespace Presentation.Test
 
             // PopulateStructures runs outside any transaction opened here; the session is ended
             // again afterwards so no state remains when seeding finishes.
-#if TH_STRUCTURES // in DBInitializerTHTests.4.cs, left out: see Presentation.Test.csproj
+#if TH_STRUCTURES // in DBInitializerTHTests.ImportStructures.cs, left out: see Presentation.Test.csproj
             PopulateStructures();
 #endif
 
