@@ -47,7 +47,7 @@ namespace ALRIMEX.OData.Main
 
             config.MessageHandlers.Add(new ScopeRegistratorMessageHandler(Model.Components));
             config.MessageHandlers.Add(new AuthenticationMessageHandler());
-            config.MessageHandlers.Add(new IEEE745CompatibleMessageHandler());
+            config.MessageHandlers.Add(new IEEE754CompatibleMessageHandler());
             config.SetTimeZoneInfo(TimeZoneInfo.Utc);
         }
     }

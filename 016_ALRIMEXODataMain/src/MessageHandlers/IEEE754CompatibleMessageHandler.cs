@@ -7,14 +7,14 @@ using System.Web.Http;
 
 namespace ALRIMEX.OData.Main.MessageHandlers
 {
-    internal sealed class IEEE745CompatibleMessageHandler : DelegatingHandler
+    internal sealed class IEEE754CompatibleMessageHandler : DelegatingHandler
     {
         private const string IEEE754Compatible = "IEEE754Compatible";
 
         protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
             // check if the request had an `Accept` header entry with "IEEE754Compatible" set as a parameter
-            NameValueHeaderValue ieecompatHeader = request.Headers.Accept?
+            NameValueHeaderValue ieee754CompatibleHeader = request.Headers.Accept?
                 .Where(e => e.MediaType == "application/json")
                 .SelectMany(e => e.Parameters)
                 .Where(e => string.Equals(e.Name, IEEE754Compatible, System.StringComparison.OrdinalIgnoreCase))
@@ -24,10 +24,10 @@ namespace ALRIMEX.OData.Main.MessageHandlers
                 {
                     HttpResponseMessage responseMessage = response.GetAwaiter().GetResult();
                     
-                    if (ieecompatHeader != null && responseMessage.Content?.Headers.ContentType != null)
+                    if (ieee754CompatibleHeader != null && responseMessage.Content?.Headers.ContentType != null)
                     {
                         // add the IEEE754Compatible header parameter to the Content-Type
-                        responseMessage.Content.Headers.ContentType.Parameters.Add(ieecompatHeader);
+                        responseMessage.Content.Headers.ContentType.Parameters.Add(ieee754CompatibleHeader);
                     }
                 
                     return responseMessage;
