@@ -32,7 +32,7 @@ namespace Presentation.Test
 
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void BnkStatementTrDateAfterBalanceCreationTrDateBalanceTest()
         {
@@ -55,7 +55,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void BnkStatementTrDateInSameDayWithBalanceCreationTrDateBalanceTest()
         {
@@ -80,7 +80,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void BnkStatementTrDateBeforeBalanceCreationTrDateBalanceTest()
         {
@@ -103,7 +103,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void AllowEntitiesBeforeInitialBalanceDateTest()
         {
@@ -147,7 +147,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void UseEntitiesCreatedBeforeInitialBalanceTest()
         {
@@ -171,7 +171,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void ExcludeEntitiesCreatedBeforeInitialBalanceTest()
         {
@@ -196,7 +196,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void AllowChangingIbRecordsTest()
         {
@@ -224,7 +224,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void DisableChangingIbRecordsTest()
         {
@@ -255,7 +255,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void InitialBalanceCreationBeforeCashFlowCreationTest()
         {
@@ -276,7 +276,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void InitialBalanceCreationAfterCashFlowCreationTest()
         {
@@ -299,7 +299,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void InitialBalanceCreationInSameDayWithCashFlowCreationTest()
         {
@@ -320,7 +320,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void TestIBalanceCashAccountChange()
         {
@@ -346,7 +346,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void TestIBalanceRecAccountChange()
         {
@@ -369,7 +369,7 @@ namespace Presentation.Test
         }
 
         [TestMethod]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void ModificationBnkStAndGlStfterReconsilationWithOutDirectMeasure()
         {

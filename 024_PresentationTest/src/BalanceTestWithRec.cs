@@ -111,7 +111,7 @@ namespace Presentation.Test
         }
 
         [TestMethod()]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void ModificationCfWithoutDirectMeasure()
         {
@@ -139,7 +139,7 @@ namespace Presentation.Test
 
 
         [TestMethod()]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void ModificationBnkTrWithoutDirectMeasure()
         {
@@ -163,7 +163,7 @@ namespace Presentation.Test
         }
 
         [TestMethod()]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void ModificationGlStWithoutDirectMeasure()
         {
@@ -192,7 +192,7 @@ namespace Presentation.Test
         }
 
         [TestMethod()]
-        [TestCategory("BALANCE_ENGINE")]
+        [TestCategory(BALANCE_ENGINE)]
         [TestCategory("Nightly")]
         public void ModificationBnkStWithoutDirectMeasure()
         {

@@ -18,7 +18,7 @@ namespace ALRIMEX.OData.Main.MessageHandlers
 
             var doc = IocContainer.Get<IEdmModelBuilder>().Model.ConvertToOpenApi(new OpenApiConvertSettings {
                 ServiceRoot = new System.Uri(request.RequestUri.GetLeftPart(System.UriPartial.Authority)),
-                PathPrefix = "odata"
+                PathPrefix = WebApiConfig.ODATA_ROUTE_PREFIX
             });
 
             doc.Servers = null;

@@ -242,7 +242,7 @@ namespace AlreDor.BL.SyncManagement
                 // query. SingleOrDefault gives null when the region is absent and throws if more
                 // than one region carries this code, which stops the remaining groups.
                 var defaultCountryRegion =
-                    cr.Queryable.Where(e => e.Code == "DEFAULT").AsEnumerable().SingleOrDefault();
+                    cr.Queryable.Where(e => e.Code == CompanyAutoMapperProfile.DEFAULT_COUNTRYREGION_CODE).AsEnumerable().SingleOrDefault();
 
                 #region Company
 
@@ -259,7 +259,7 @@ namespace AlreDor.BL.SyncManagement
                                                                                // also applies on create. A mapped company whose
                                                                                // region code is DEFAULT takes the Id of the BRADEREX
                                                                                // region with that code.
-                                                                               if (dest.CountryRegion.Code == "DEFAULT"
+                                                                               if (dest.CountryRegion.Code == CompanyAutoMapperProfile.DEFAULT_COUNTRYREGION_CODE
                                                                                    && defaultCountryRegion != null)
                                                                                {
                                                                                    dest.CountryRegion.Id = defaultCountryRegion.Id;
