@@ -96,21 +96,21 @@ namespace ALRIMEX.OData.Main
 
             public static ClosedTypeResult From(Type entityType)
             {
-                Type writable, readonly1;
+                Type writableController, readOnlyController;
                 DtoEntityAttribute attr = entityType.GetCustomAttribute<DtoEntityAttribute>();
                 if (attr == null)
                 {
                     Type keyType = entityType.GetEntityKeyType();
-                    writable = typeof(NextODataController<,>).MakeGenericType(entityType, keyType);
-                    readonly1 = typeof(NextODataReadonlyController<,>).MakeGenericType(entityType, keyType);
+                    writableController = typeof(NextODataController<,>).MakeGenericType(entityType, keyType);
+                    readOnlyController = typeof(NextODataReadonlyController<,>).MakeGenericType(entityType, keyType);
                 }
                 else
                 {
                     Type keyType = attr.UnderlyingType.GetEntityKeyType();
-                    writable = typeof(NextODataDtoController<,,>).MakeGenericType(attr.UnderlyingType, entityType, keyType);
-                    readonly1 = typeof(NextODataReadonlyDtoController<,,>).MakeGenericType(attr.UnderlyingType, entityType, keyType);
+                    writableController = typeof(NextODataDtoController<,,>).MakeGenericType(attr.UnderlyingType, entityType, keyType);
+                    readOnlyController = typeof(NextODataReadonlyDtoController<,,>).MakeGenericType(attr.UnderlyingType, entityType, keyType);
                 }
-                return new ClosedTypeResult(writable, readonly1);
+                return new ClosedTypeResult(writableController, readOnlyController);
             }
         }
     }

@@ -2,7 +2,7 @@ namespace Host.BatchTasks
 {
     public static class Program
     {
-        public static void Main(string[] f)
+        public static void Main(string[] args)
         {
             try
             {

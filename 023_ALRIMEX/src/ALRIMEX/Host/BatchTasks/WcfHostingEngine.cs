@@ -41,12 +41,12 @@ namespace ALRIMEX.Host.BatchTasks
 			using (IocContainer.BeginScope())
 			{
 				NHibernate.Cfg.Configuration configuration = IocContainer.Get<IModelHelper>().InitCfg();
-				FTIndexEventListener fTIndexEventListener = new FTIndexEventListener();
+				FTIndexEventListener ftIndexEventListener = new FTIndexEventListener();
 				// One listener instance handles update, insert and delete, so every post-change
 				// event reaches the same full-text indexing object.
-				configuration.AppendListeners(ListenerType.PostUpdate, new FTIndexEventListener[] { fTIndexEventListener });
-				configuration.AppendListeners(ListenerType.PostInsert, new FTIndexEventListener[] { fTIndexEventListener });
-				configuration.AppendListeners(ListenerType.PostDelete, new FTIndexEventListener[] { fTIndexEventListener });
+				configuration.AppendListeners(ListenerType.PostUpdate, new FTIndexEventListener[] { ftIndexEventListener });
+				configuration.AppendListeners(ListenerType.PostInsert, new FTIndexEventListener[] { ftIndexEventListener });
+				configuration.AppendListeners(ListenerType.PostDelete, new FTIndexEventListener[] { ftIndexEventListener });
 				_serviceConfig = new BatchTasksServiceConfig();
 			}
 		}
@@ -108,10 +108,10 @@ namespace ALRIMEX.Host.BatchTasks
 					// because jobs still running may use those components.
 					_cts.Cancel();
 					_scheduler?.Shutdown(true, default(CancellationToken)).GetAwaiter().GetResult();
-					string br = SR.BatchTasksStoped;
-					_log.Value.Warn(br);
+					string stoppedMessage = SR.BatchTasksStoped;
+					_log.Value.Warn(stoppedMessage);
 					Model.Components.Dispose();
-					HostEnvironment.HostingEnvironment.Message(br);
+					HostEnvironment.HostingEnvironment.Message(stoppedMessage);
 				}
 				catch (Exception ex)
 				{

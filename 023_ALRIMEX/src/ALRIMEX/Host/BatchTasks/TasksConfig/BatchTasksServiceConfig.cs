@@ -23,14 +23,14 @@ namespace ALRIMEX.Host.BatchTasks.TasksConfig
 			ErrorInterval = new TimeSpan(0, 5, 0);
 			ScheduleInterval = new TimeSpan(1, 0, 0);
 			CancelTimeout = new TimeSpan(0, 3, 0);
-			string s = ConfigurationManager.AppSettings["NumberOfTasks"];
+			string numberOfTasksSetting = ConfigurationManager.AppSettings["NumberOfTasks"];
 			// Missing, non-numeric, zero or negative values fall back to the processor count, e.g.
 			// "0" on an 8-core machine gives 8.
-			NumberOfTasks = ((!string.IsNullOrEmpty(s) && int.TryParse(s, out var result) && result > 0) ? result : Environment.ProcessorCount);
-			string value = ConfigurationManager.AppSettings["ScheduledTasksEnabled"];
+			NumberOfTasks = ((!string.IsNullOrEmpty(numberOfTasksSetting) && int.TryParse(numberOfTasksSetting, out var numberOfTasks) && numberOfTasks > 0) ? numberOfTasks : Environment.ProcessorCount);
+			string scheduledTasksEnabledSetting = ConfigurationManager.AppSettings["ScheduledTasksEnabled"];
 			// Enabled unless the value parses as false, so an empty or unparseable value counts as
 			// true.
-			ScheduledTasksEnabled = string.IsNullOrEmpty(value) || !bool.TryParse(value, out var result2) || result2;
+			ScheduledTasksEnabled = string.IsNullOrEmpty(scheduledTasksEnabledSetting) || !bool.TryParse(scheduledTasksEnabledSetting, out var scheduledTasksEnabled) || scheduledTasksEnabled;
 		}
 	}
 }

@@ -60,7 +60,7 @@ namespace ALRIMEX.Host.BatchTasks.TasksManagement
 				// Unschedule only when the merged data says the job is self-completable and the
 				// job's own data map says it is completed; if either key is missing, the trigger
 				// stays.
-				if (context.MergedJobDataMap.TryGetValue("IsSelfCompletable", out var value) && (bool)value && context.JobDetail.JobDataMap.TryGetValue("IsCompleted", out var value2) && (bool)value2)
+				if (context.MergedJobDataMap.TryGetValue("IsSelfCompletable", out var isSelfCompletable) && (bool)isSelfCompletable && context.JobDetail.JobDataMap.TryGetValue("IsCompleted", out var isCompleted) && (bool)isCompleted)
 				{
 					// This removes just this trigger; the job and any other triggers it has
 					// remain.

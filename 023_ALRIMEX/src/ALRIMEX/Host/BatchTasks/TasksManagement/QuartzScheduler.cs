@@ -65,19 +65,19 @@ namespace ALRIMEX.Host.BatchTasks.TasksManagement
 			{
 				// ToList loads the whole list first, so the query is finished before the
 				// scheduling calls run.
-				foreach (HeavyJob item in repository.Queryable.Where((HeavyJob j) => j.State == JobState.WaitingForRun).ToList())
+				foreach (HeavyJob job in repository.Queryable.Where((HeavyJob j) => j.State == JobState.WaitingForRun).ToList())
 				{
-					string triggerKeyName = BatchTasksHelper.GetTriggerKeyName(item);
+					string triggerKeyName = BatchTasksHelper.GetTriggerKeyName(job);
 					HostEnvironment.HostingEnvironment.Message("------- Updating scheduler job " + triggerKeyName, TraceLevel.Info, writeToLog: true);
 					// A failure on one job is logged and skipped, so the other jobs still get
 					// scheduled.
 					try
 					{
-						BatchTasksHelper.ScheduleJob(_scheduler, item);
-						if (IocContainer.Get<IJobHandler>(item.HandlerName).FirstSchedulePaused)
+						BatchTasksHelper.ScheduleJob(_scheduler, job);
+						if (IocContainer.Get<IJobHandler>(job.HandlerName).FirstSchedulePaused)
 						{
 							// This pause is awaited, so it finishes before the loop moves on.
-							_scheduler.PauseJob(BatchTasksHelper.GetJobKey(item), default(CancellationToken)).Wait();
+							_scheduler.PauseJob(BatchTasksHelper.GetJobKey(job), default(CancellationToken)).Wait();
 						}
 					}
 					catch (Exception ex)
