@@ -51,8 +51,7 @@ namespace ALRIMEX.Host.BatchTasks.TasksManagement
 			}
 			if (jobException != null)
 			{
-				string text = "------- Error when doing job: ";
-				HostEnvironment.HostingEnvironment.Message(text + jobException, TraceLevel.Error, writeToLog: true);
+				HostEnvironment.HostingEnvironment.Message("------- Error when doing job: " + jobException, TraceLevel.Error, writeToLog: true);
 				_log.Error("Error when doing job", jobException);
 			}
 			else
