@@ -11,11 +11,11 @@ using Microsoft.Extensions.Hosting;
 
 namespace Vue2Spa {
 	public class Startup {
-		private readonly int _odataPort;
+		private readonly int _httpsPort;
 		public Startup(IConfiguration configuration) {
 			Configuration = configuration;
 			var path = Configuration.GetSection("PWAHttpsUrlPath").Value;
-			_odataPort = int.Parse(path.Split(':').Last());
+			_httpsPort = int.Parse(path.Split(':').Last());
 		}
 		public IConfiguration Configuration { get; }
 
@@ -34,7 +34,7 @@ namespace Vue2Spa {
 			});
 			// Redirects go to the port read from PWAHttpsUrlPath, not to one detected from the
 			// server bindings.
-			services.AddHttpsRedirection(options => options.HttpsPort = _odataPort);
+			services.AddHttpsRedirection(options => options.HttpsPort = _httpsPort);
 			services.AddMvc();
 		}
 
