@@ -30,7 +30,7 @@ namespace PWA.Main.ExceptionHandler {
 		}
 		private Task HandleExceptionAsync(HttpContext context, Exception exception) {
 			context.Response.ContentType = "application/json";
-			context.Response.StatusCode = 500;
+			context.Response.StatusCode = StatusCodes.Status500InternalServerError;
 			return context.Response.WriteAsync(ProcessException(exception));
 		}
 		private string ProcessException(Exception ex) {
@@ -44,12 +44,12 @@ namespace PWA.Main.ExceptionHandler {
 			return message.ToString();
 		}
 		private string ProcessMessage(string message = "") {
-			int error;
-			while ((error = _getStartIndex(message)) >= 0) {
+			int urlStart;
+			while ((urlStart = _getStartIndex(message)) >= 0) {
 				// An address runs up to the next space or to the end of the message.
-				var length = message.IndexOf(@" ", error, StringComparison.Ordinal);
-				length = length == -1 ? message.Length - error : length - error;
-				var errorUri = message.Substring(error, length);
+				var length = message.IndexOf(@" ", urlStart, StringComparison.Ordinal);
+				length = length == -1 ? message.Length - urlStart : length - urlStart;
+				var errorUri = message.Substring(urlStart, length);
 				// Replace removes every occurrence of that address, so the loop ends once no
 				// scheme prefix is left.
 				message = message.Replace(errorUri, string.Empty);
