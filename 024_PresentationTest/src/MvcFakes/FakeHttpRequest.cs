@@ -42,7 +42,7 @@ namespace Presentation.Test.MvcFakes
     }
 }
 
-namespace MvcApplication1.Tests.Models
+namespace Presentation.Test.MvcFakes
 {
     /// <summary>An authenticated forms identity of the given name.</summary>
     public class FakeIdentity : IIdentity

@@ -14,7 +14,7 @@ namespace Presentation.Test.MvcFakes
         /// <summary>
         /// Each read returns a new identity object.
         /// </summary>
-        public IIdentity Identity { get { return new MvcApplication1.Tests.Models.FakeIdentity(_name); } }
+        public IIdentity Identity { get { return new FakeIdentity(_name); } }
         public bool IsInRole(string role)
         {
             // Any role check on this principal throws.
