@@ -84,17 +84,17 @@ namespace ASP
             // get the value of this property
             value = (idPropertyName != null && model != null) ? modelType.GetPropertyOrRaise(idPropertyName).GetValue(model, null)?.ToString() : null;
 
-            var item2 = list.SingleOrDefault(item => string.Compare(item.Value, value, StringComparison.OrdinalIgnoreCase) == 0);
-            if (item2 != null)
+            var matchingItem = list.SingleOrDefault(item => string.Compare(item.Value, value, StringComparison.OrdinalIgnoreCase) == 0);
+            if (matchingItem != null)
             {
-                item2.Selected = true;
+                matchingItem.Selected = true;
             }
             else
             {
-                item2 = list.SingleOrDefault(item => string.Compare(item.Value, null, StringComparison.OrdinalIgnoreCase) == 0);
-                if (item2 != null)
+                matchingItem = list.SingleOrDefault(item => string.Compare(item.Value, null, StringComparison.OrdinalIgnoreCase) == 0);
+                if (matchingItem != null)
                 {
-                    item2.Selected = true;
+                    matchingItem.Selected = true;
                 }
             }
 

@@ -295,36 +295,36 @@ namespace ALRIMEX.Web.Main.Models.AutomaticReconciliation
 			{
 				foreach (EntityTreeItem item in kvp.Value)
 				{
-					var type1 = item.Type;
-					if (type1 == null)
+					var itemType = item.Type;
+					if (itemType == null)
 					{
 						continue;
 					}
 					// Only strings and value types get an input; other reference types are
 					// skipped.
-					if (type1 != typeof(string) && !type1.IsValueType)
+					if (itemType != typeof(string) && !itemType.IsValueType)
 					{
 						continue;
 					}
 					// Each type is rendered once even if many tree items share it, so the page has
 					// one input per type.
-					if (alreadyAddedTypes.Contains(type1))
+					if (alreadyAddedTypes.Contains(itemType))
 					{
 						continue;
 					}
 					TagBuilder tagBuilder = new TagBuilder("span");
-					if (type1 != ModelType)
+					if (itemType != ModelType)
 					{
 						tagBuilder.AddCssClass("hidden");
 					}
-					tagBuilder.MergeAttribute("for", type1.Name);
-					tagBuilder.MergeAttribute("for-underlying-type", Nullable.GetUnderlyingType(type1)?.Name ?? string.Empty);
-					tagBuilder.MergeAttribute("for-type-category", type1.GetFunctionValueType());
+					tagBuilder.MergeAttribute("for", itemType.Name);
+					tagBuilder.MergeAttribute("for-underlying-type", Nullable.GetUnderlyingType(itemType)?.Name ?? string.Empty);
+					tagBuilder.MergeAttribute("for-type-category", itemType.GetFunctionValueType());
 					// The validation message is renamed to PropertyName so it binds to whichever
 					// input is visible.
-					tagBuilder.InnerHtml = GetElementHtml(type1, model) + GetHtmlWithCorrectName(Helper.ValidationMessage(PropertyName, new { @class = "has-error help-block" }).ToString(), PropertyName);
+					tagBuilder.InnerHtml = GetElementHtml(itemType, model) + GetHtmlWithCorrectName(Helper.ValidationMessage(PropertyName, new { @class = "has-error help-block" }).ToString(), PropertyName);
 					sb.Append(tagBuilder.ToString());
-					alreadyAddedTypes.Add(type1);
+					alreadyAddedTypes.Add(itemType);
 				}
 			}
 			alreadyAddedTypes.Clear();

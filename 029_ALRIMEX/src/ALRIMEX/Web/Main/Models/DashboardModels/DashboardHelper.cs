@@ -134,17 +134,17 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 		}
 
 		/// <summary>
-		/// The four queries are batched as futures and run in one round trip when ret1 is
+		/// The four queries are batched as futures and run in one round trip when dashboards is
 		/// enumerated; the later three only fill the portlets, links, groups and params of the same
-		/// dashboards in the session, so ret1 comes back with them loaded.
+		/// dashboards in the session, so dashboards comes back with them loaded.
 		/// </summary>
 		private static IEnumerable<Dashboard> GetDashboardsByWhere(string where) {
 			var sessionHelper = IocContainer.Get<ISessionHelper>();
-			var ret1 = sessionHelper.CreateQuery("from Dashboard x where " + where).SetCacheMode(global::NHibernate.CacheMode.Normal).Future<Dashboard>();
+			var dashboards = sessionHelper.CreateQuery("from Dashboard x where " + where).SetCacheMode(global::NHibernate.CacheMode.Normal).Future<Dashboard>();
 			sessionHelper.CreateQuery("from Dashboard x left join fetch x.Portlets y left join fetch y.Params where " + where).SetCacheMode(global::NHibernate.CacheMode.Normal).Future<Dashboard>();
 			sessionHelper.CreateQuery("from Dashboard x left join fetch x.Portlets y left join fetch y.Links z left join fetch z.Params where " + where).SetCacheMode(global::NHibernate.CacheMode.Normal).Future<Dashboard>();
 			sessionHelper.CreateQuery("from Dashboard x left join fetch x.Portlets y left join fetch y.Groups z left join fetch z.Links i left join fetch i.Params where " + where).SetCacheMode(global::NHibernate.CacheMode.Normal).Future<Dashboard>();
-			return ret1;
+			return dashboards;
 		}
 
 		public DashboardModel CreateDashboardModel(Dashboard dashboard, bool withId, bool loadPortlets) {

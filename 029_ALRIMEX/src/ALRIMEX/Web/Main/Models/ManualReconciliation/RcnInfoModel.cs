@@ -38,33 +38,33 @@ namespace ALRIMEX.Web.Main.Models.ManualReconciliation
 			{
 				// Min and max are compared after invariant "0.###" formatting, so limits that
 				// agree to three decimals print as one value.
-				var res = amountLimits.Min().ToString("0.###", CultureInfo.InvariantCulture);
-				var res2 = amountLimits.Max().ToString("0.###", CultureInfo.InvariantCulture);
-				if (res != res2)
+				var min = amountLimits.Min().ToString("0.###", CultureInfo.InvariantCulture);
+				var max = amountLimits.Max().ToString("0.###", CultureInfo.InvariantCulture);
+				if (min != max)
 				{
-					sb.Append('(').Append(res).Append(' ').Append(currency).Append(" - ").Append(res2).Append(' ').Append(currency).Append(')');
+					sb.Append('(').Append(min).Append(' ').Append(currency).Append(" - ").Append(max).Append(' ').Append(currency).Append(')');
 				}
 				else
 				{
-					sb.Append('(').Append(res).Append(' ').Append(currency).Append(')');
+					sb.Append('(').Append(min).Append(' ').Append(currency).Append(')');
 				}
 			}
 			if (!percentageLimits.IsNullOrEmpty())
 			{
-				var res = percentageLimits.Min().ToString("0.###", CultureInfo.InvariantCulture);
-				var res2 = percentageLimits.Max().ToString("0.###", CultureInfo.InvariantCulture);
+				var min = percentageLimits.Min().ToString("0.###", CultureInfo.InvariantCulture);
+				var max = percentageLimits.Max().ToString("0.###", CultureInfo.InvariantCulture);
 				// " OR " goes in only when an amount part has already been written.
 				if (!amountLimits.IsNullOrEmpty())
 				{
 					sb.Append(" OR ");
 				}
-				if (res != res2)
+				if (min != max)
 				{
-					sb.Append('(').Append(res).Append(" % - ").Append(res2).Append(" %)");
+					sb.Append('(').Append(min).Append(" % - ").Append(max).Append(" %)");
 				}
 				else
 				{
-					sb.Append('(').Append(res).Append(" %)");
+					sb.Append('(').Append(min).Append(" %)");
 				}
 			}
 			return sb.GetStringAndRelease();

@@ -69,19 +69,19 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 string tooltipTemplate;
                 // Для графиков из сводных таблиц
                 string value;
-                string name1;
+                string categoryField;
                 // Pivot data arrives already shaped as name/value pairs, so fixed field names and
                 // a group-value tooltip are used instead of the view's column paths.
                 if (UsePivotGridDataForChart())
                 {
                     tooltipTemplate = "#= group.value #";
                     value = "value";
-                    name1 = "name";
+                    categoryField = "name";
                 }
                 else
                 {
                     value = GetValuePathName(valuePathInfo, chart.Aggregate);
-                    name1 = TaskConfigurationView.CategoryAxisColumn().GetColumnName();
+                    categoryField = TaskConfigurationView.CategoryAxisColumn().GetColumnName();
                     Lazy<StringBuilder> sb = PooledStringBuilder.GetLazy(512);
                     try
                     {
@@ -169,7 +169,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 {
                     case SeriaType.Line:
 
-                        var line = series.Line(value, name1)
+                        var line = series.Line(value, categoryField)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Style(chart.ChartLineType)
@@ -178,21 +178,21 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                         break;
                     // Note that SeriaBar maps to Column and SeriaColumn maps to Bar.
                     case SeriaType.Bar:
-                        var column = series.Column(value, null, name1)
+                        var column = series.Column(value, null, categoryField)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
                             .Name(name);
                         break;
                     case SeriaType.Column:
-                        var bar = series.Bar(value, null, name1)
+                        var bar = series.Bar(value, null, categoryField)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
                             .Name(name);
                         break;
                     case SeriaType.Area:
-                        var area = series.Area(value, name1)
+                        var area = series.Area(value, categoryField)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
@@ -203,7 +203,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                         // Scatter-like series take the category column as the x field and the
                         // value as y, which is the reverse of the argument order used for line,
                         // bar and area series.
-                        var scatter = series.Scatter(name1, value)
+                        var scatter = series.Scatter(categoryField, value)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
@@ -211,14 +211,14 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                         break;
                     #region Additional
                     case SeriaType.ScatterLine:
-                        var scatterLine = series.ScatterLine(name1, value)
+                        var scatterLine = series.ScatterLine(categoryField, value)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
                             .Name(name);
                         break;
                     case SeriaType.PolarLine:
-                        var polarLine = series.PolarLine(name1, value)
+                        var polarLine = series.PolarLine(categoryField, value)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Style(chart.ChartLineType)
@@ -226,7 +226,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             .Name(name);
                         break;
                     case SeriaType.PolarArea:
-                        var polarArea = series.PolarArea(name1, value)
+                        var polarArea = series.PolarArea(categoryField, value)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
@@ -234,7 +234,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             .Name(name);
                         break;
                     case SeriaType.PolarScatter:
-                        var polarScatter = series.PolarScatter(name1, value)
+                        var polarScatter = series.PolarScatter(categoryField, value)
                             .Axis(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Color(chart.Color)
@@ -280,7 +280,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                     #endregion
                     case SeriaType.Donut:
                         
-                        var donut = series.Donut(value, name1);
+                        var donut = series.Donut(value, categoryField);
                         donut.Field(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Name(name);
@@ -288,7 +288,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                         break;
                     case SeriaType.Pie:
                         
-                        var pie = series.Pie(value, name1);
+                        var pie = series.Pie(value, categoryField);
                         pie.Field(value)
                             .Tooltip(x => x.Template(tooltipTemplate).Visible(true))
                             .Name(name);

@@ -21,7 +21,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         private double GetMaxValue(PropertyPathInfo ppi, AggregateFunction aggregate)
         {
             double result = 1;
-            string FieldName = GetValuePathName(ppi, aggregate);
+            string fieldName = GetValuePathName(ppi, aggregate);
             if (!ChartData.Any())
             {
                 // With no chart rows the axis maximum falls back to 1 plus the 10% margin, giving
@@ -30,30 +30,30 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             }
             // The field type is taken from the first chart row only, so every row is assumed to
             // share that field type.
-            var type = ChartData.FirstOrDefault()?.GetType().GetFieldOrRaise(FieldName).FieldType;
+            var type = ChartData.FirstOrDefault()?.GetType().GetFieldOrRaise(fieldName).FieldType;
             if (!IsChartServerBind())
             {
                 if (type == typeof(string))
                 {
                     // Outside server binding the maximum is read from the grid rows, but the field
                     // type still comes from the chart rows.
-                    result = (double)GridData.Max(x => double.Parse((string)x.GetType().GetFieldOrRaise(FieldName).GetValue(x)));
+                    result = (double)GridData.Max(x => double.Parse((string)x.GetType().GetFieldOrRaise(fieldName).GetValue(x)));
                 }
                 else
                 {
                     result = GridData.Max(x =>
-                                              (double)x.GetType().GetFieldOrRaise(FieldName).GetValue(x));
+                                              (double)x.GetType().GetFieldOrRaise(fieldName).GetValue(x));
                 }
             }
             else
             {
                 if (type == typeof(string))
                 {
-                    result = (double)ChartData.Max(x => double.Parse(x.GetType().GetFieldOrRaise(FieldName).GetValue(x)));
+                    result = (double)ChartData.Max(x => double.Parse(x.GetType().GetFieldOrRaise(fieldName).GetValue(x)));
                 }
                 else
                 {
-                    result = ChartData.Max(x => (double)x.GetType().GetFieldOrRaise(FieldName).GetValue(x));
+                    result = ChartData.Max(x => (double)x.GetType().GetFieldOrRaise(fieldName).GetValue(x));
                 }
             }
             // A 10% margin is added above the largest value, for example 50 becomes 55 and -20
@@ -64,10 +64,10 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         #region BaseGridModel_Implementation
         public override void ConfigureChartXAxisDynamic(ChartValueAxisFactory<dynamic> value)
         {
-            EntityViewPlot Plot = TaskConfigurationView.Plot;
+            EntityViewPlot plot = TaskConfigurationView.Plot;
             // Axes are only configured when at least one chart is an XY chart type. Without a plot
             // or such a chart the call returns before the argument is checked.
-            if (Plot == null || !Plot.Charts.Any(x => _xyCharts.Contains(x.SeriaType))) return;
+            if (plot == null || !plot.Charts.Any(x => _xyCharts.Contains(x.SeriaType))) return;
             if (value == null)
             {
                 throw new ArgumentNullException(nameof(value));
@@ -100,9 +100,9 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
         public override void ConfigureChartYAxisDynamic(ChartValueAxisFactory<dynamic> value)
         {
-            EntityViewPlot Plot = TaskConfigurationView.Plot;
+            EntityViewPlot plot = TaskConfigurationView.Plot;
             // No value axes are added when the chart takes its data from the pivot grid.
-            if (Plot == null || !Plot.Charts.Any(x => _xyCharts.Contains(x.SeriaType)) || UsePivotGridDataForChart()) return;
+            if (plot == null || !plot.Charts.Any(x => _xyCharts.Contains(x.SeriaType)) || UsePivotGridDataForChart()) return;
             if (value == null)
             {
                 throw new ArgumentNullException(nameof(value));

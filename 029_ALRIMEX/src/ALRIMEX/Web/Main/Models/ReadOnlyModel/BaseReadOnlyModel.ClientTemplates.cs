@@ -139,7 +139,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
          var valueTemplateStr = GetValueClientTemplateStr(content, propertyPathInfo, modifier, propertyType);
          string title = null;
-         string LinkDataAttr = null;
+         string valueAfterDisplay = null;
          string cellClass = null;
 
          string icons = GetPopupIconsForCell(propertyPathInfo, valueTemplateStr);
@@ -155,11 +155,11 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
                if (!string.IsNullOrWhiteSpace(customSettings.FormatKendoCellValueAfterDisplay))
                {
-                  LinkDataAttr = string.Format(Cult.Inv(), customSettings.FormatKendoCellValueAfterDisplay, content);
+                  valueAfterDisplay = string.Format(Cult.Inv(), customSettings.FormatKendoCellValueAfterDisplay, content);
                }
             }
 
-            string contentWithModifiedValue = LinkDataAttr ?? valueTemplateStr;
+            string contentWithModifiedValue = valueAfterDisplay ?? valueTemplateStr;
 
             string formatExpr = null;
             if (!IsXEyeMode)
@@ -217,18 +217,18 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
          if (type.IsEnumExt() || ppi.PropertyEntityType.IsEnumExt())
          {
             var arrOfItems = filterValue.Split(';', ',');
-            var result1 = new List<string>();
+            var values = new List<string>();
             foreach (var item in arrOfItems)
             {
-               result1.Add(item);
-               result1.Add(ToJsStringLiteral(item));
+               values.Add(item);
+               values.Add(ToJsStringLiteral(item));
                string name = ppi.PropertyEntityType.IsImplementInterface(typeof(ITypeAsEnum))
                                 ? TypeAsEnumHelper.GetKeyValuePairs(ppi.PropertyEntityType)[item]
                                 : Enum.GetName(type, int.Parse(item));
-               result1.Add(ToJsStringLiteral(name));
+               values.Add(ToJsStringLiteral(name));
             }
 
-            return string.Join(",", result1);
+            return string.Join(",", values);
          }
 
          if (type == typeof(DateTime))
@@ -350,8 +350,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             string condition = string.Join(" && ", orGroups);
             string[] splittedFormat = HttpUtility.UrlDecode(cond.Format).Replace("#", "\\\\#").Split(new[] { "REPLACE_BY_CONDITION" }, StringSplitOptions.RemoveEmptyEntries);
 
-            string not1 = cond.ConditionIsNot ? "!" : String.Empty;
-            result.Add(not1 + "(" + condition + ") ? '" + splittedFormat[0] + "'.concat(({0}), '" + splittedFormat[1] + "')");
+            string conditionNot = cond.ConditionIsNot ? "!" : String.Empty;
+            result.Add(conditionNot + "(" + condition + ") ? '" + splittedFormat[0] + "'.concat(({0}), '" + splittedFormat[1] + "')");
          }
 
          if (result.Count > 0)

@@ -272,8 +272,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
             }
 
             // На страницах добавляются детали
-            short i2 = 0;
-            // i2 counts the details in Order sequence. In simple-grid mode it indexes the page
+            short detailIndex = 0;
+            // detailIndex counts the details in Order sequence. In simple-grid mode it indexes the page
             // made for that position.
             foreach (var detailParameter in TaskConfigurationView.Details.OrderBy(d => d.Order))
             {
@@ -286,14 +286,14 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 {
                     case DetailMode.OneAfterAnother:
                     {
-                        page = detailsPages[i2];
+                        page = detailsPages[detailIndex];
                         break;
                     }
                     case DetailMode.Tabbed:
                     {
                         // In Tabs mode the grid order is zero-based: 0, 1, 2 and so on. The other
                         // modes always use 1.
-                        gridOrder = i2;
+                        gridOrder = detailIndex;
                         page = detailsPages[0];
                         break;
                     }
@@ -312,7 +312,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 }
 
                 page.Grids.Add(new GridModelDetail(url, gridOrder, gridLocalizedHeader, detailParameter.DetailHeader));
-                i2++;
+                detailIndex++;
             }
 
             var gridModelDetailConfig = new GridModelDetailConfig
@@ -355,9 +355,9 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 groupingLevel = _groupingLevel + 1
             };
             var url = MModelContext.UrlPrefix + GetAreaName() + "/" + controllerName + "/LoadGroupingGrid?";
-            var vvv = new System.Web.Routing.RouteValueDictionary(viewModel);
+            var routeValues = new System.Web.Routing.RouteValueDictionary(viewModel);
             var list = new List<string>();
-            foreach (var kvp in vvv)
+            foreach (var kvp in routeValues)
             {
                 // Null route values become empty strings so that every key still appears in the
                 // query string.

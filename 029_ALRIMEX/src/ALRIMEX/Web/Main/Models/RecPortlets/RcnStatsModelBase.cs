@@ -185,10 +185,10 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets
 			}
 			else
 			{
-				var f1 = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.GreaterThan, value: DateFrom, isNot: false);
-				var f2 = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.LessThan, value: DateTo, isNot: false);
+				var fromFilter = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.GreaterThan, value: DateFrom, isNot: false);
+				var toFilter = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.LessThan, value: DateTo, isNot: false);
 
-				return f1 + "&" + f2;
+				return fromFilter + "&" + toFilter;
 			}
 		}
 
