@@ -164,8 +164,7 @@ namespace ALRIMEX.Web.Main.Controllers
                 // Releases the view through this controller's context, which may differ from the
                 // controllerContext passed in.
                 view.ViewEngine.ReleaseView(base.ControllerContext, view.View);
-                string htmlText_ = output.GetStringBuilder().ToString();
-                return htmlText_;
+                return output.GetStringBuilder().ToString();
             }
         }
 

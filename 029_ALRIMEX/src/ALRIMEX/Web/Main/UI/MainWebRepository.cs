@@ -14,14 +14,12 @@ namespace ALRIMEX.Web.Main.UI
     {
         public IViewEngine GetViewEngine()
         {
-            var result = new ViewEngineFactory().GetViewEngine();
-            return result;
+            return new ViewEngineFactory().GetViewEngine();
         }
 
         public IViewEngine GetPrecompiledViewEngine()
         {
-            var result = new ViewEngineFactory().GetPrecompiledViewEngine();
-            return result;
+            return new ViewEngineFactory().GetPrecompiledViewEngine();
         }
 
         /// <summary>

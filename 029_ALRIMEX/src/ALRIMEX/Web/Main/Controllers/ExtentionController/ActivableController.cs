@@ -358,8 +358,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
             }
             // res stays null only when the transaction finished without an exception. The client
             // then receives JSON with the Index URL to navigate to.
-            var result = res ?? IxnedorBaseController.Json(new { url = Url.Action("Index") });
-            return result;
+            return res ?? IxnedorBaseController.Json(new { url = Url.Action("Index") });
         }
 
         protected override void FillActions(UserActionsModel model)

@@ -204,9 +204,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
         {
             var (detailGridLinkModel, detailModelType) = DetailsHelper.GetDetailGridLinkModel(TaskConfigurationView, detailParameter);
 
-            var result = ControllerTools.GetLink(detailModelType.FullName, MModelContext.UrlPrefix, "LoadScrollableAllDataGrid") + "?" +
+            return ControllerTools.GetLink(detailModelType.FullName, MModelContext.UrlPrefix, "LoadScrollableAllDataGrid") + "?" +
                          ControllerTools.RouteValuesToQueryString(detailGridLinkModel);
-            return result;
         }
 
         public override GridModelDetailConfig GetDetailConfig()

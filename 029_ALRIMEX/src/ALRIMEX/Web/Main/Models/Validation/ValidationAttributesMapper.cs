@@ -137,8 +137,7 @@ namespace ALRIMEX.Web.Main.Models.Validation
                 ValidationMessageHelper.SetRuleArgsMessageWoLangId(attr);
 
                 string baseStr = ValidationAttributeResolver.GetClientObjectString(attr);
-                string res = baseStr.Substring(0, 1) + additionalPropertyStr + baseStr.Substring(1);
-                return res;
+                return baseStr.Substring(0, 1) + additionalPropertyStr + baseStr.Substring(1);
             }
             finally
             {

@@ -339,13 +339,12 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
                 // Accepts the filter wrapped under "model" or "filterModel", or the object itself
                 // when neither key exists.
                 var filter = jModel["model"] ?? jModel["filterModel"] ?? jModel;
-                var result = JSON.DeserializeObject<TFilterModel>(
+                return JSON.DeserializeObject<TFilterModel>(
                     filter.ToString(),
                     new JsonSerializerSettings
                     {
                         Error = (s, err) => err.ErrorContext.Handled = true,
                     });
-                return result;
             }
             return null;
         }
