@@ -159,7 +159,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         {
             // The detail entity's controller is found by its type name and must implement
             // IGetDetailFilterViewById; if it does not, the cast throws an InvalidCastException.
-            return ((IGetDetailFilterViewById)(object)ControllerTools.GetControllerInstance(ControllerTools.GetCachedControllerHandlerInfo(detailGrid.EntityType.FullName).ControllerType.UnderlyingSystemType))
+            return ((IGetDetailFilterViewById)ControllerTools.GetControllerInstance(ControllerTools.GetCachedControllerHandlerInfo(detailGrid.EntityType.FullName).ControllerType.UnderlyingSystemType))
                 .GetDetailViewParamsById(detailGrid.UrlModel.ViewId.ToStringInvariant());
         }
 
@@ -170,7 +170,7 @@ namespace ALRIMEX.Web.Main.Controllers.ExtentionController
         {
             // Same lookup as for the view parameters; the filter is built against the detail view
             // parameters passed in.
-            return ((IGetDetailFilterViewById)(object)ControllerTools.GetControllerInstance(ControllerTools.GetCachedControllerHandlerInfo(detailGrid.EntityType.FullName).ControllerType.UnderlyingSystemType))
+            return ((IGetDetailFilterViewById)ControllerTools.GetControllerInstance(ControllerTools.GetCachedControllerHandlerInfo(detailGrid.EntityType.FullName).ControllerType.UnderlyingSystemType))
                 .GetDetailFilterParamsById(detailGrid.UrlModel.FilterId.ToStringInvariant(), viewParams);
         }
         #endregion
