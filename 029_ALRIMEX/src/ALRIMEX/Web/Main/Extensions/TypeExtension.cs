@@ -45,7 +45,7 @@ namespace ALRIMEX.Web.Main.Extensions
             if (controlModel == null)
                 return null;
 
-            var businessEntityType = controlModel.GetGenericArguments()[0];
+            var businessEntityType = controlModel.GetGenericArguments()[BaseFilterControllerGenericIndexes.Entity];
             for (; businessEntityType.GetInterface("IViewModel") != null; businessEntityType = businessEntityType.BaseType)
             { }
 
@@ -57,7 +57,7 @@ namespace ALRIMEX.Web.Main.Extensions
             var controlModel = controllerType.GetGridControllerGeneric();
             // Index 2 of the grid base arguments is the index model type; null when the controller
             // has no grid base.
-            var indexModelType = controlModel?.GetGenericArguments()[2];
+            var indexModelType = controlModel?.GetGenericArguments()[BaseGridControllerGenericIndexes.GridModel];
             return indexModelType;
         }
 
@@ -65,7 +65,7 @@ namespace ALRIMEX.Web.Main.Extensions
         {
             var controlModel = controllerType.GetFilterControllerGeneric();
             // For the filter base, index 2 holds the filter parameters type.
-            var filterParamsType = controlModel?.GetGenericArguments()[2];
+            var filterParamsType = controlModel?.GetGenericArguments()[BaseFilterControllerGenericIndexes.FilterParameters];
             return filterParamsType;
         }
 
