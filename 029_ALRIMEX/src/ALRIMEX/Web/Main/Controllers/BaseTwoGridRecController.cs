@@ -343,9 +343,9 @@ namespace ALRIMEX.Web.Main.Controllers
 					g2PageSize = ((tempModel.GridBConfiguration.PageSize > 0) ? tempModel.GridBConfiguration.PageSize : 10);
 					// Only the view ids are taken from the tuple. The page sizes it returns are
 					// ignored in this branch, because the kept model already supplied them.
-					var (t1, _, t3, _) = GridControllerHelper.GetMultiGridViewsFromFilter(filterConfigurationSettigns, typeof(TEntityA), typeof(TEntityB));
-					qfAViewId = t1?.ToStringInvariant();
-					qfBViewId = t3?.ToStringInvariant();
+					var (viewAId, _, viewBId, _) = GridControllerHelper.GetMultiGridViewsFromFilter(filterConfigurationSettigns, typeof(TEntityA), typeof(TEntityB));
+					qfAViewId = viewAId?.ToStringInvariant();
+					qfBViewId = viewBId?.ToStringInvariant();
 				}
 				else
 				{
@@ -717,9 +717,9 @@ namespace ALRIMEX.Web.Main.Controllers
 							GridFilterModel filterModel = GetFilterModel(configId);
 							filterConfigurationSettigns = filterModel.ConfigurationParameters;
 							filterItems = filterModel.Filters;
-							var (t1, _, t3, _) = GridControllerHelper.GetMultiGridViewsFromFilter(filterConfigurationSettigns, typeof(TEntityA), typeof(TEntityB));
-							paramsA = new EntityModelParams() { ViewId = t1?.ToStringInvariant() };
-							paramsB = new EntityModelParams() { ViewId = t3?.ToStringInvariant() };
+							var (viewAId, _, viewBId, _) = GridControllerHelper.GetMultiGridViewsFromFilter(filterConfigurationSettigns, typeof(TEntityA), typeof(TEntityB));
+							paramsA = new EntityModelParams() { ViewId = viewAId?.ToStringInvariant() };
+							paramsB = new EntityModelParams() { ViewId = viewBId?.ToStringInvariant() };
 						}
 						model.FilterExpressionString = FilterExpressionString(configId);
 						model.Filters = FilterHelper.GetFiltersForList(ControllerContext, configId, GetRequiredFilters());

@@ -275,7 +275,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
                 InitializeScriptForIndex();
                 TFilterEntity filter = GetDefaultFilter(filterId);
                 TFilterModel typedQf = GetQFModel(filter, qf);
-                var filterId2 = filter?.Id ?? 0;
+                var filterEntityId = filter?.Id ?? 0;
                 TFilterEntity entityFilter = typedQf.GetFilterEntity();
                 var isGuid = long.TryParse(viewId, out var guidViewId) && guidViewId != 0;
                 var isDefault = filter != null && filter.LayoutId != 0 && filter.DefaultView == DefaultViewType.Specified;
@@ -316,7 +316,7 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
 
                 // A missing filter maps to id 0, which marks nothing as selected in the filter
                 // list.
-                BaseSimpleGridLedgerModel ledger = GetLedgerModel(typedQf, gridModel, structure.Id, filterId2);
+                BaseSimpleGridLedgerModel ledger = GetLedgerModel(typedQf, gridModel, structure.Id, filterEntityId);
 
                 this.ViewData["LayoutButtonDisabled"] = true;
 

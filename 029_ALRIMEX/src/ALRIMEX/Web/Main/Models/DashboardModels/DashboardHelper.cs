@@ -334,47 +334,47 @@ namespace ALRIMEX.Web.Main.Models.DashboardModels {
 		sealed class DashboardComparer : IComparer<Dashboard> {
 			#region Implementation of IComparer<in Dashboard>
 			public int Compare(Dashboard x, Dashboard y) {
-				int n1;
+				int xRank;
 				if (x.Profile.Type == UserProfileType.Personal && x.IsDefault && !x.IsPredefined)
-					n1 = 9;
+					xRank = 9;
 				else if (x.Profile.Type == UserProfileType.Personal && x.IsDefault && x.IsPredefined)
-					n1 = 8;
+					xRank = 8;
 				else if (x.Profile.Type == UserProfileType.Group && x.IsDefault && !x.IsPredefined)
-					n1 = 7;
+					xRank = 7;
 				else if (x.Profile.Type == UserProfileType.Group && x.IsDefault && x.IsPredefined)
-					n1 = 6;
+					xRank = 6;
 				else if (x.IsDefault && !x.IsPredefined)
-					n1 = 5;
+					xRank = 5;
 				else if (x.IsDefault && x.IsPredefined)
-					n1 = 4;
+					xRank = 4;
 				else if (x.Profile.Type == UserProfileType.Personal)
-					n1 = 2;
+					xRank = 2;
 				else if (x.Profile.Type == UserProfileType.Group)
-					n1 = 1;
+					xRank = 1;
 				else
-					n1 = 0;
-				int n2;
+					xRank = 0;
+				int yRank;
 				if (y.Profile.Type == UserProfileType.Personal && y.IsDefault && !y.IsPredefined)
-					n2 = 9;
+					yRank = 9;
 				else if (y.Profile.Type == UserProfileType.Personal && y.IsDefault && y.IsPredefined)
-					n2 = 8;
+					yRank = 8;
 				else if (y.Profile.Type == UserProfileType.Group && y.IsDefault && !y.IsPredefined)
-					n2 = 7;
+					yRank = 7;
 				else if (y.Profile.Type == UserProfileType.Group && y.IsDefault && y.IsPredefined)
-					n2 = 6;
+					yRank = 6;
 				else if (y.IsDefault && !y.IsPredefined)
-					n2 = 5;
+					yRank = 5;
 				else if (y.IsDefault && y.IsPredefined)
-					n2 = 4;
+					yRank = 4;
 				else if (y.Profile.Type == UserProfileType.Personal)
-					n2 = 2;
+					yRank = 2;
 				else if (y.Profile.Type == UserProfileType.Group)
-					n2 = 1;
+					yRank = 1;
 				else
-					n2 = 0;
+					yRank = 0;
 				// Reversed so that the higher rank comes first, e.g. a default private dashboard
 				// (9) comes before a non-default group one (1) because 1 - 9 is negative.
-				return n2 - n1;
+				return yRank - xRank;
 			}
 			#endregion
 		}

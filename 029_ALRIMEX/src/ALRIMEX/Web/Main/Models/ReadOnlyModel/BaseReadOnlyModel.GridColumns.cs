@@ -139,7 +139,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                     groupHeaderTemplate += aggregateColumnsWithGroupAggergatesVisibility
                                                 .Aggregate(
                                                     string.Empty,
-                                                    (current1, aggrCol) =>
+                                                    (columnsTemplate, aggrCol) =>
                                  aggrCol.GetGroupingAggregatesList()
                                      .Where(x =>
                                          (x.Display.HasFlag(ColumnAggregateDisplay.GroupHeader))
@@ -147,7 +147,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                          ((isLastGrouping) || (!x.ShowInLastGroup))
                                      )
                                     .Aggregate(
-                                        current1,
+                                        columnsTemplate,
                                         (current, aggrFunc) =>
                                             GetGridAggregateTemplate(
                                                 current + "<span class=\"grid-aggregate-separator\"> | </span>",
@@ -182,8 +182,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             var s = aggregateColumnsWithFooterAggergatesVisibility
                                 .Aggregate(
                                 string.Empty,
-                                (current1, aggr) => aggr.GetColumnAggregatesList().Aggregate(
-                                            current1,
+                                (columnsTemplate, aggr) => aggr.GetColumnAggregatesList().Aggregate(
+                                            columnsTemplate,
                                             (current, aggrFunc) =>
                                                 GetGridAggregateTemplate(current, aggrFunc, propertyPath, MiroLin.Tech.BL.SR.Total)
                                         )
@@ -201,11 +201,11 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             var s = aggregateColumnsWithGroupFooterAggergates
                                 .Aggregate(
                                     string.Empty,
-                                    (current1, aggr) =>
+                                    (columnsTemplate, aggr) =>
                                         aggr.GetGroupingAggregatesList()
                                             .Where(x => x.Display.HasFlag(ColumnAggregateDisplay.Footer))
                                             .Aggregate(
-                                            current1,
+                                            columnsTemplate,
                                             (current, aggrFunc) =>
                                                                 GetGridAggregateTemplate(
                                                                 current,
@@ -226,11 +226,11 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                             var c = aggregateColumnsWithGroupFooterAggergates
                                 .Aggregate(
                                     string.Empty,
-                                    (current1, aggr) =>
+                                    (columnsTemplate, aggr) =>
                                         aggr.GetGroupingAggregatesList()
                                             .Where(x => x.Display.HasFlag(ColumnAggregateDisplay.Header))
                                             .Aggregate(
-                                            current1,
+                                            columnsTemplate,
                                             (current, aggrFunc) =>
                                                 GetGridAggregateTemplate(
                                                     current,

@@ -162,9 +162,9 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
             {
                 // Only controller actions can be placed in the menu. Any other task type throws,
                 // and the constructor turns that into the error menu.
-                var task2 = task as EntityControllerActionMd;
-                var task3 = task as ControllerActionMd;
-                var mainTask = task2 ?? (ControllerActionMd)task3;
+                var entityActionMd = task as EntityControllerActionMd;
+                var actionMd = task as ControllerActionMd;
+                var mainTask = entityActionMd ?? (ControllerActionMd)actionMd;
                 if (mainTask == null)
                 {
                     throw new NotImplementedException();

@@ -109,21 +109,21 @@ namespace ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelper
 				foreach (var conditionConfiguration in parameters) {
 					// Items are matched to stored parameters by Id. An item whose Id matches none
 					// becomes a new parameter.
-					var parameter0 = _taskParameters.FirstOrDefault(t => t.Id.Equals(conditionConfiguration.Id));
+					var storedParameter = _taskParameters.FirstOrDefault(t => t.Id.Equals(conditionConfiguration.Id));
 
 					// The position in the submitted list becomes Order, so the first item gets 0
 					// and the third gets 2.
 					var parameterOrder = parameters.IndexOf(conditionConfiguration);
 
-					if (parameter0 == null) {
+					if (storedParameter == null) {
 						var parameter = new TParameter();
 						ProcessParameter(conditionConfiguration, parameter, parameterOrder);
 						parameter.Owner = _container;
 						addedList.Add(parameter);
 					}
 					else {
-						ProcessParameter(conditionConfiguration, parameter0, parameterOrder);
-						updatedList.Add(parameter0);
+						ProcessParameter(conditionConfiguration, storedParameter, parameterOrder);
+						updatedList.Add(storedParameter);
 					}
 				}
 				// Stored parameters whose Id no submitted item carries are marked for deletion.
