@@ -164,7 +164,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
                 // and the constructor turns that into the error menu.
                 var entityActionMd = task as EntityControllerActionMd;
                 var actionMd = task as ControllerActionMd;
-                var mainTask = entityActionMd ?? (ControllerActionMd)actionMd;
+                var mainTask = entityActionMd ?? actionMd;
                 if (mainTask == null)
                 {
                     throw new NotImplementedException();
@@ -285,8 +285,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
                     }
                     else
                     {
-                        var catMenuLoc2 = GetMenuLocalization(catMenu.Code, moduleCode, subXmlMenu.MenuLocalization, catMenu.Localization, catMenu.ActionMd as ControllerActionMd, false);
-                        catMenu.Localization = catMenuLoc2;
+                        catMenu.Localization = GetMenuLocalization(catMenu.Code, moduleCode, subXmlMenu.MenuLocalization, catMenu.Localization, catMenu.ActionMd as ControllerActionMd, false);
                     }
 
                     AddMenuEntryRecursive(catMenu, subXmlMenu.SubMenus, module.Code);
