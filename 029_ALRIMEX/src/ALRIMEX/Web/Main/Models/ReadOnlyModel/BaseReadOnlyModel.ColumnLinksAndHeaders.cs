@@ -139,8 +139,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 				shortTitleLength = 3; // Символ, который будет отображен в случае сворачивания
 				// The builder is resolved per root entity type, so each indirect-reference entity
 				// supplies its own glyph through its IIndirectColumnBuilder registration.
-				var gm = (IIndirectColumnBuilder)IocContainer.Get(typeof(IIndirectColumnBuilder<>).MakeGenericType(propertyPath.RootEntityType));
-				return "<span class='glyphicon " + gm.Glyphicon + "'></span>";
+				var indirectColumnBuilder = (IIndirectColumnBuilder)IocContainer.Get(typeof(IIndirectColumnBuilder<>).MakeGenericType(propertyPath.RootEntityType));
+				return "<span class='glyphicon " + indirectColumnBuilder.Glyphicon + "'></span>";
 			}
 
 
@@ -461,23 +461,23 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 			if (CheckIfOpenInOneCLick(propertyPathInfo))
 				result.Add("open-in-one-click", true);
 
-			string col = string.Empty;
+			string headerClass = string.Empty;
 
 			if (TryGetCustomDisplaySettings(propertyPathInfo, out EntityViewColumnCustomDisplaySettings container))
 			{
-				col += container.HeaderClass;
+				headerClass += container.HeaderClass;
 			}
 
 			// html для HQL число или дата в строку 
 			if (propertyPathInfo.PropertyType == typeof(long) &&
 				propertyType == typeof(string))
 			{
-				col += " stringIsLong";
+				headerClass += " stringIsLong";
 			}
 
-			if (!string.IsNullOrEmpty(col))
+			if (!string.IsNullOrEmpty(headerClass))
 			{
-				result.Add("class", col);
+				result.Add("class", headerClass);
 			}
 
 			return result;

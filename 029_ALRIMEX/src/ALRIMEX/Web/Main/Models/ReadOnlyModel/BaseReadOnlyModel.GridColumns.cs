@@ -95,8 +95,8 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                 .HeaderHtmlAttributes(GetHeaderHtmlAttributes(propertyPath, aggregate,
                     title.IsNullOrEmpty() ? caption : title, propType, noBreak, title.IsNullOrEmpty()))
                 .Hidden(hideCol);
-            var cps = col as EntityViewColumnParameter;
-            var columnWithBestFitWidth = cps?.ColumnWidthBestFit ?? false;
+            var columnParameter = col as EntityViewColumnParameter;
+            var columnWithBestFitWidth = columnParameter?.ColumnWidthBestFit ?? false;
             ConfigureColumnWidth(builder, propertyPath, aggregate, caption, isFrozen, txtLeght, columnWithBestFitWidth);
             ConfigureColumnFiltering(builder, propertyPath, aggrPropertypath, exp != null, aggregate, propType);
             ConfigureColumnSorting(builder, propertyPath, aggregate, calcColumnConfig);
@@ -179,7 +179,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                 .ToList();
                         if (aggregateColumnsWithFooterAggergatesVisibility.Count > 0)
                         {
-                            var s = aggregateColumnsWithFooterAggergatesVisibility
+                            var footerTemplate = aggregateColumnsWithFooterAggergatesVisibility
                                 .Aggregate(
                                 string.Empty,
                                 (columnsTemplate, aggr) => aggr.GetColumnAggregatesList().Aggregate(
@@ -189,7 +189,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                         )
                                 );
 
-                            builder.ClientFooterTemplate(s);
+                            builder.ClientFooterTemplate(footerTemplate);
                         }
 
                         // ... total агрегации в группе, footer! to view
@@ -198,7 +198,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                                 .ToList();
                         if (aggregateColumnsWithGroupFooterAggergates.Count > 0)
                         {
-                            var s = aggregateColumnsWithGroupFooterAggergates
+                            var groupFooterTemplate = aggregateColumnsWithGroupFooterAggergates
                                 .Aggregate(
                                     string.Empty,
                                     (columnsTemplate, aggr) =>
@@ -216,14 +216,14 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
                             // The grouping aggregates may all lack the group footer flag. Setting
                             // an empty template would still add a footer row, so it is skipped.
-                            if (!string.IsNullOrEmpty(s))
+                            if (!string.IsNullOrEmpty(groupFooterTemplate))
                             {
-                                builder.ClientGroupFooterTemplate(s);
+                                builder.ClientGroupFooterTemplate(groupFooterTemplate);
                             }
 
 
                             //... total агрегации в группе, header! to view
-                            var c = aggregateColumnsWithGroupFooterAggergates
+                            var groupHeaderColumnTemplate = aggregateColumnsWithGroupFooterAggergates
                                 .Aggregate(
                                     string.Empty,
                                     (columnsTemplate, aggr) =>
@@ -241,10 +241,10 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
                             // Same rule as for the group footer. The header-column template is set
                             // only when at least one aggregate has ShowInGroupHeaderColumn.
-                            if (!string.IsNullOrEmpty(c))
+                            if (!string.IsNullOrEmpty(groupHeaderColumnTemplate))
                             {
 
-                                builder.ClientGroupHeaderColumnTemplate(c);
+                                builder.ClientGroupHeaderColumnTemplate(groupHeaderColumnTemplate);
                             }
 
                         }

@@ -196,7 +196,7 @@ function(value, state, context) {
         public override string GetPivotCellTemplate()
         {
             var result = new List<string>();
-            string CULT = Helper.Value.CultureName();
+            string cultureName = Helper.Value.CultureName();
             var getNumOfDigits = Helper.Value.NumberDecimalDigits();
             string format = "&nbsp;";
             var colWithCalcParams = TaskConfigurationView.Columns
@@ -209,7 +209,7 @@ function(value, state, context) {
                 if (col.GetPropertyPathInfo().PropertyType == typeof(decimal)
                     || col.GetPropertyPathInfo().PropertyType == typeof(decimal?))
                 {
-                    format = "#=kendo.toString(0, 'n" + getNumOfDigits.ToStringInvariant() + "', '" + CULT + "')#";
+                    format = "#=kendo.toString(0, 'n" + getNumOfDigits.ToStringInvariant() + "', '" + cultureName + "')#";
                 }
                 foreach (var c_A in col.GetColumnAggregatesList())
                 {
