@@ -246,15 +246,14 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                     FieldInfo propField = null;
                     columnFactory.Template(template =>
                                            {
-                                               var val = editLink;
-                                               var propId = (Type)template.GetType();
+                                               var rowType = (Type)template.GetType();
                                                // The route values are copied from the edit task and
                                                // given the row's id, producing one card URL per row
                                                // for server-rendered rows.
-                                               var routedProps = new RouteValueDictionary(val);
+                                               var routedProps = new RouteValueDictionary(editLink);
                                                if (propField == null)
                                                {
-                                                   propField = propId.GetFieldOrRaise(propName);
+                                                   propField = rowType.GetFieldOrRaise(propName);
                                                }
                                                object id = propField.GetValue(template);
                                                routedProps.Add("id", id);
