@@ -1,200 +1,89 @@
+using MiroLin.Web.ViewModelConfiguration.CardGenerationManagement;
+using RALRENEX.BL.Data.Transactions;
+using RALRENEX.BL.Data.Transactions.ShortTerm;
+using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
+using RALRENEX.BL.Setup.Transaction;
+using RALRENEX.BL.Schedule.ShortTerm;
+using RALRENEX.Web.Models.Schedule;
+using MiroLin.Web.Controllers.AttachmentController;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
+
 namespace RALRENEX.Web.Models.Transactions.ShortTerm
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
-    using BRADEREX.Cash.BL.Data;
-    using BRADEREX.Cash.BL.Setup;
-    using BRADEREX.Cash.Web.Models.CashFlowsGeneration;
-    using BRADEREX.GeneralSetup.BL;
-    using BRADEREX.GeneralSetup.Web;
-    using MiroLin.BL;
-    using MiroLin.BL.Localization;
-    using MiroLin.Web.Controllers;
-    using MiroLin.Web.ViewModels;
-    using RALRENEX.BL.Data.Transactions;
-    using RALRENEX.BL.Data.Transactions.ShortTerm.Financing;
-    using RALRENEX.Web.Models.Schedule;
-    using ALRIMEX.Web.Main.Controllers;
-    using AttachmentController = ALRIMEX.Web.Main.Controllers.AttachmentController;
-
-    #region BondCreditVM
-
     /// <summary>
-    /// Display name comes from the BondCredit resource in BL.SR.
+    /// Card configuration for bond credits, typed over the bond credit view model, entity, tax,
+    /// fee, penalty and schedule types so the shared short-term configurator can build all pages.
     /// </summary>
-    [DisplayEntityName("BondCredit", typeof(BL.SR))]
-    public class BondCreditVM : BondCredit, IViewModel<BondCredit>, IShortTermTransactionVM<BondCreditScheduleModel>, ICashFlowsGeneratorVM<BondCreditVM>
+    public class BondCreditViewModelConfigurator : ShortTermTrnVmConfigurator<BondCreditVM, BondCredit, BondCreditTax, BondCreditFee, BondCreditPenalty, BondCreditSchedule, BondCreditScheduleModel>
     {
-        public bool UseVMValidationOnModelBind { get; set; }
-
-        /// <summary>
-        /// Entity that MapToModel writes back into; it must be a BondCredit.
-        /// </summary>
-        public IEntity Owner { get; set; }
-
-        public BondCreditScheduleModel ScheduleModel { get; set; }
-
-        public HashSet<TrnCashFlowVM<BondCreditVM>> TrnCashFlows { get; set; }
-
-        /// <summary>
-        /// True when at least one cash flow has Actual status. TrnCashFlows must be set first,
-        /// since a null set makes Any throw; an empty set gives false.
-        /// </summary>
-        public bool HasActuals()
+        protected override void InitializeCustomDisplay()
         {
-            return TrnCashFlows.Any(x => x.Status == CashFlowStatus.Actual);
+            // The base display must run first; the pages defined below are added on top of what it
+            // sets up.
+            base.InitializeCustomDisplay();
+
+            ConfigureDisplay();
         }
 
-        public bool InitialFlowIsActual { get; set; }
+        protected override DITransactionSubCategory TransactionSubCategory => DITransactionSubCategory.BondCredit;
 
-        public bool AmortizationFlowIsActual { get; set; }
-
-        public DateTime AmortizationPaymentDate { get; set; }
-
-        public string SideBPartyType { get; set; }
-
-        public bool ValidateCounterparty { get; set; }
-
-        public string RegulatedDirection { get; set; }
-
-        public bool HasNextVersion { get; set; }
-
-        public bool GenerateFlows { get; set; }
-
-        public decimal FinLineAmount { get; set; }
-
-        public string FinLineCcy { get; set; }
-
-        public decimal TotalRedemptionOP { get; set; }
-
-        public Currency CarryForwardPaymentCcy { get; set; }
-
-        public Currency PrevVersionCcy { get; set; }
-
-        public decimal PrevCcyAmount { get; set; }
-
-        public decimal PrevCcyRegulatedAmount { get; set; }
-
-        public bool PrevTrnIsPrepaid { get; set; }
-
-        public Currency ChangeCcyRegulatedCcy { get; set; }
-
-        /// <summary>
-        /// Account currency strings, one per flow kind (initial, interest, amortization, tax, fee,
-        /// redemption, penalty), for each of the three account families.
-        /// </summary>
-        public string InitialBnkAccCcy { get; set; }
-
-        public string InterestBnkAccCcy { get; set; }
-
-        public string AmortizationBnkAccCcy { get; set; }
-
-        public string TaxBnkAccCcy { get; set; }
-
-        public string FeeBnkAccCcy { get; set; }
-
-        public string RedemptionBnkAccCcy { get; set; }
-
-        public string PenaltyBnkAccCcy { get; set; }
-
-        public string InitialIntCmpAccCcy { get; set; }
-
-        public string InterestIntCmpAccCcy { get; set; }
-
-        public string AmortizationIntCmpAccCcy { get; set; }
-
-        public string TaxIntCmpAccCcy { get; set; }
-
-        public string FeeIntCmpAccCcy { get; set; }
-
-        public string RedemptionIntCmpAccCcy { get; set; }
-
-        public string PenaltyIntCmpAccCcy { get; set; }
-
-        public string InitialIntCntrAccCcy { get; set; }
-
-        public string InterestIntCntrAccCcy { get; set; }
-
-        public string AmortizationIntCntrAccCcy { get; set; }
-
-        public string TaxIntCntrAccCcy { get; set; }
-
-        public string FeeIntCntrAccCcy { get; set; }
-
-        public string RedemptionIntCntrAccCcy { get; set; }
-
-        public string PenaltyIntCntrAccCcy { get; set; }
-
-        public void Initialize(IEntity entity)
+        protected void ConfigureDisplay()
         {
-            // Copies entity values onto this instance; a non-BondCredit entity becomes null
-            // through the as cast.
-            ViewModelHelper.Mapper.Map<BondCredit, BondCreditVM>(entity as BondCredit, this);
-        }
+            // All pages of the card share this one page group, so every Define below attaches to
+            // the same tab set.
+            var gr = new PageGroup(0, true);
+            // Page indexes are taken with ++idx, so the declaration order fixes tab order: general
+            // info is 0, schedule is 7. Moving a line reorders the tabs.
+            var idx = 0;
+            // Running property order shared by every Configure call through ref, so each section
+            // continues numbering where the previous one stopped instead of restarting at zero.
+            var groupId = 0;
 
-        public void MapToModel()
-        {
-            // Reverse mapping into Owner; Owner has to be set to a BondCredit before this is
-            // called.
-            ViewModelHelper.Mapper.Map<BondCreditVM, BondCredit>(this, Owner as BondCredit);
+            var PageInfo = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, idx, selected: true);
+            var PageChars = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.Web.SR.Characteristics, ++idx);
+            var PageInterests = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Interests, ++idx);
+            var PageRegInterests = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.RegulatedInterests, ++idx);
+
+            var PageFeesAndTaxes = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.FeesAndTaxes, ++idx);
+            var PageSettle = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.Web.SR.Settle, ++idx);
+            var PageFlows = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.Web.SR.Flows, ++idx);
+            var PageRunSchedule = new MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page(() => RALRENEX.BL.SR.Schedule, ++idx);
+
+            // These four entity parts are placed on several pages at once; the settlement page
+            // lists all of them, so it shows general info, participants, properties and setup
+            // together.
+            Define<DITransactionGeneralInfo>(e => e.Entity.GeneralInfo).SetPropertyOrder(groupId++).SetPagesToGroup(gr, new[] { PageInfo, PageSettle });
+            Define<DITransactionParticipants>(e => e.Entity.Participants).SetPropertyOrder(groupId++).SetPagesToGroup(gr, new[] { PageInfo, PageSettle });
+            Define<DITransactionProperties>(e => e.Entity.Properties).SetPropertyOrder(groupId++).SetPagesToGroup(gr, new[] { PageChars, PageRegInterests, PageSettle });
+            Define<ShortTermTransactionSetup>(e => e.Entity.Setup).SetPropertyOrder(groupId++).SetPagesToGroup(gr, new[] { PageChars, PageSettle });
+
+            // Must follow the four Defines above so its properties are ordered after them; groupId
+            // comes back advanced.
+            ConfigureGeneralInformationPage(ref groupId, gr, PageInfo, DITransactionCategory.Financing);
+
+            // Attachments take the current groupId by value, not by ref, so the counter is not
+            // advanced here and the characteristics page starts from the same number.
+            this.ConfigureAttachmentForVM<BondCreditVM, BondCredit, long, BondCreditFileStore>(e => e.Entity.Files, groupId, IsForInsert, null).SetPageToGroup(gr, PageInfo);
+
+            ConfigureCharacteristicsPage(ref groupId, gr, PageChars);
+            ConfigureInterestsPage(ref groupId, gr, PageInterests);
+            ConfigureRegulatedInterestsPage(ref groupId, gr, PageRegInterests);
+            ConfigureFeesAndTaxesPage(ref groupId, gr, PageFeesAndTaxes);
+            ConfigureSettlePage(ref groupId, gr, PageSettle);
+            ConfigureFormattedFlowsTable(ref groupId, gr, PageFlows);
+            ConfigureSchedulePage(ref groupId, gr, PageRunSchedule);
+
+            // Runs last so that skipping applies after every property has been defined.
+            ConfigurePropertiesToSkip();
         }
 
         /// <summary>
-        /// Both flags start as true on every new instance.
+        /// Places risk days from the entity setup into the group and page the base class supplies,
+        /// keeping the shared order counter moving.
         /// </summary>
-        public bool Default { get; set; } = true;
-
-        public bool WithExtenders { get; set; } = true;
-    }
-
-    /// <summary>
-    /// Editability rules come entirely from the short-term base, bound to the bond credit types.
-    /// </summary>
-    public class BondCreditVMEditability : ShortTermVMEditability<BondCredit,
-    BondCreditVM, BL.Schedule.ShortTerm.BondCreditSchedule, BondCreditScheduleModel, BondCreditTax, BondCreditFee,
-    BondCreditPenalty, BondCreditFileStore>{}
-
-    #endregion
-
-    #region Configuration
-
-    public class BondCreditConfiguration : ShortTermConfigurationVM<BondCredit,
-    BondCreditVM, BL.Schedule.ShortTerm.BondCreditSchedule, BondCreditScheduleModel, BondCreditTax, BondCreditFee,
-    BondCreditPenalty, BondCreditFileStore>
-    { }
-
-    #endregion
-
-    #region Profile
-
-    public class BondCreditVMProfile : ShortTermVMProfile<BondCredit, BondCreditVM, BondCreditTax,
-        BondCreditFee, BondCreditPenalty, BL.Schedule.ShortTerm.BondCreditSchedule, BondCreditScheduleModel, BondCreditFileStore>
-    {
-        public BondCreditVMProfile()
+        protected override void AddRiskDaysProp(ref int i, PropertyGroup propertyGroup, PageGroup pageGroup, MiroLin.Web.ViewModelConfiguration.CardGenerationManagement.Page page)
         {
-            // ScheduleModel is built from the entity's ToScheduleModel result when mapping entity
-            // to view model.
-            MapEntitytoVM.ForMember(dest => dest.ScheduleModel, opts => opts.MapFrom(src => src.ToScheduleModel()));
+            Define(e => e.Entity.Setup.RiskDays).SetPropertyOrder(i++).SetGroup(propertyGroup).SetPageToGroup(pageGroup, page);
         }
     }
-
-    #endregion
-
-    #region MVC Related Classes
-
-    public class BondCreditCardModel : AttachmentController.WithAttachemntsCardModel<BondCreditViewModelConfigurator>
-    {
-        public override string GetCardName()
-        {
-            // Uses the shared transaction card view rather than a bond-credit-specific one.
-            return "_CommonTransactionCard";
-        }
-
-        public override string GetEntityTitle()
-        {
-            return BL.SR.BondCredit;
-        }
-    }
-    #endregion
 }
