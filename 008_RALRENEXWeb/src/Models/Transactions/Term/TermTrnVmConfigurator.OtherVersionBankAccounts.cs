@@ -34,7 +34,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
         where TScheduleModel : LongTermScheduleModel
         where TPaymentModel : TermTrnPaymentModel
     {
-        private IList<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>> mk()
+        private IList<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>> GetFolderInitList()
         {
             var returnValue = new List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>>();
 
@@ -72,7 +72,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
         /// two interco accounts each with its own quotation place. orderNo is advanced once per
         /// field, so the caller's next field follows these five.
         /// </summary>
-        private void ml<TAccount>
+        private void ConfigureBankAccountProperties<TAccount>
         (
             ref int orderNo,
             PropertyGroup propertyGroup, 
@@ -90,37 +90,37 @@ namespace RALRENEX.Web.Models.Transactions.Term
             Expression<Func<TVM, string>> intercoInitCcy2,
             Expression<Func<EntityWithExtenders<TVM, long>, QuotationPlace>> intercoQP2,
             Expression<Func<EntityWithExtenders<TVM, long>, string>> intercoQP2Ccy,
-            ref cp b
+            ref CardContext context
         ) where TAccount : AccountBaseCompany
         {
             // The main account uses the bank account filter and draws its currency candidates from
             // initCcy.
-            mm(ref orderNo, propertyGroup, mainAcc, false, ref b)
+            ConfigureBankAccountProperties(ref orderNo, propertyGroup, mainAcc, false, ref context)
                 .SetPropertyFilteredBy(_bankAccFilter, GetCcyInitListForAccount(initCcy));
 
             // Each account is followed by its quotation place, so orderNo places the two fields
             // next to each other.
-            mn(ref orderNo, propertyGroup, mainAccQP, mainAccQPCcy, mainAcc, isDebit, ref b);
+            ConfigureAccountQuotationPlace(ref orderNo, propertyGroup, mainAccQP, mainAccQPCcy, mainAcc, isDebit, ref context);
 
             // The company-to-counterparty interco account is filtered by company-side filters and
             // uses predefined view 1.
-            mm(ref orderNo, propertyGroup, intercoAcc1, true, ref b)
-                .SetPropertyFilteredBy(b.intercoAccCompanyFilters, GetCcyInitListForAccount(intercoInitCcy1))
+            ConfigureBankAccountProperties(ref orderNo, propertyGroup, intercoAcc1, true, ref context)
+                .SetPropertyFilteredBy(context.intercoAccCompanyFilters, GetCcyInitListForAccount(intercoInitCcy1))
                 .SetDisplay("IntercoAccCmp2Cntrprty", 10000)
                 .SetPredefinedView(1);
 
             // The first interco quotation place takes the opposite side from isDebit, since this
             // leg moves the other way from the main account.
-            mn(ref orderNo, propertyGroup, intercoQP1, intercoQP1Ccy, intercoAcc1, !isDebit, ref b);
+            ConfigureAccountQuotationPlace(ref orderNo, propertyGroup, intercoQP1, intercoQP1Ccy, intercoAcc1, !isDebit, ref context);
 
             // The counterparty-side interco account reuses the counterparty filters and adds two
             // alternatives keyed on Setup.IntercoChart, so only the one whose ValidationValue
             // matches the current flag applies.
-            var includeIntercoFiltersAtm3 = b.intercoAccCounterpartyFilters.ToList();
+            var counterpartyFilters = context.intercoAccCounterpartyFilters.ToList();
 
             // Without an interco chart, the second interco account is narrowed to accounts whose
             // master currency equals the currency chosen for the first interco leg.
-            includeIntercoFiltersAtm3.Add((
+            counterpartyFilters.Add((
                 PropertyPathInfo.Create(
                 (
                     (Account2DI acc) => acc.Master.Currency.Id
@@ -135,7 +135,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
             // With an interco chart, the second interco account is tied directly to the first
             // interco account's id, so the two legs stay paired instead of matching on currency
             // alone.
-            includeIntercoFiltersAtm3.Add((
+            counterpartyFilters.Add((
                 PropertyPathInfo.Create(
                 (
                     (Account2DI acc) => acc.Id
@@ -147,14 +147,14 @@ namespace RALRENEX.Web.Models.Transactions.Term
                     ValidationValue = "true"
                 }));
 
-            mm(ref orderNo, propertyGroup, intercoAcc2, true, ref b)
-                .SetPropertyFilteredBy(includeIntercoFiltersAtm3, GetCcyInitListForAccount(intercoInitCcy2))
+            ConfigureBankAccountProperties(ref orderNo, propertyGroup, intercoAcc2, true, ref context)
+                .SetPropertyFilteredBy(counterpartyFilters, GetCcyInitListForAccount(intercoInitCcy2))
                 .SetDisplay("IntercoAccCntrprty2Cmp", 10000)
                 .SetPredefinedView(1);
 
             // The second interco quotation place uses the same side as the main account,
             // offsetting the first interco leg.
-            mn(ref orderNo, propertyGroup, intercoQP2, intercoQP2Ccy, intercoAcc2, isDebit, ref b);
+            ConfigureAccountQuotationPlace(ref orderNo, propertyGroup, intercoQP2, intercoQP2Ccy, intercoAcc2, isDebit, ref context);
         }
 
         /// <summary>
@@ -162,20 +162,20 @@ namespace RALRENEX.Web.Models.Transactions.Term
         /// get the interco lookup filter, other accounts the bank filter. The lookup shows "code -
         /// description" from the account's master record.
         /// </summary>
-        private PropertyMetadataDescriptor mm<TAccount>
+        private PropertyMetadataDescriptor ConfigureBankAccountProperties<TAccount>
         (
             ref int orderNo,
             PropertyGroup propertyGroup,
             Expression<Func<EntityWithExtenders<TVM, long>, EntityExtender<TAccount, long>>> accountExpression,
             bool isInterco,
-            ref cp b
+            ref CardContext context
         ) where TAccount : AccountBaseCompany
         {
             return Define(accountExpression)
                 .SetPropertyOrder(orderNo++)
                 .SetGroup(propertyGroup)
-                .SetPageToGroup(b.pageGroup, b.page)
-                .SetLookupPropertyFilters(isInterco ? b.intercoAccFilter : b.bankAccFilter)
+                .SetPageToGroup(context.pageGroup, context.page)
+                .SetLookupPropertyFilters(isInterco ? context.intercoAccFilter : context.bankAccFilter)
                 .SetLookupDisplayProperty
                 (
                     "{0} - {1}", 
