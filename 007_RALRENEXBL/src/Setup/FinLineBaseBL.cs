@@ -318,7 +318,7 @@ namespace RALRENEX.BL.Setup
             // The amount is made positive and then rounded to the schedule currency's decimals.
             // The flow direction comes from the flow code, not from the sign of the amount.
             amount = Math.Abs(amount);
-            amount = decimal.Round(amount, (int)pay.Ccy.DecimalsNumber);
+            amount = decimal.Round(amount, pay.Ccy.DecimalsNumber);
 
             var meta = new ScheduleFlowMeta
             {

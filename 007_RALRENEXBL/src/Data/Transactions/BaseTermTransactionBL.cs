@@ -428,7 +428,7 @@ namespace RALRENEX.BL.Data.Transactions
                     regulatedInterests.CalculationMode, regulatedInterests.CalcBasis,
                     prevVersion.Interests.MaturityDates.Prepaid, calculatedRate / 100,
                     prevVersion.Interests.Rates.Predetermined, out numberOfDays),
-                    (int)ccyDecimal, MidpointRounding.AwayFromZero)) * changeRate;
+                    ccyDecimal, MidpointRounding.AwayFromZero)) * changeRate;
             }
             else
             {
@@ -439,7 +439,7 @@ namespace RALRENEX.BL.Data.Transactions
                     regulatedInterests.CalculationMode, regulatedInterests.CalcBasis,
                     prevVersion.Interests.MaturityDates.Prepaid, calculatedRate / 100,
                     prevVersion.Interests.Rates.Predetermined, out numberOfDays),
-                    (int)ccyDecimal, MidpointRounding.AwayFromZero)) * changeRate;
+                    ccyDecimal, MidpointRounding.AwayFromZero)) * changeRate;
             }
             
             regulatedInterests.ApplicationDate = applicationDate;

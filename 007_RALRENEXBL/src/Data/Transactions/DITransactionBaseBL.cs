@@ -433,7 +433,7 @@ namespace RALRENEX.BL.Data.Transactions
 
             // The amount is rounded to the currency's decimals before conversion. Example: 10.005
             // in a two-decimal currency becomes 10 under the default banker's rounding.
-            amount = Math.Round(amount, (int)trnCurrency.DecimalsNumber);
+            amount = Math.Round(amount, trnCurrency.DecimalsNumber);
 
             var sfMeta = new ScheduleFlowMeta()
             {
@@ -581,7 +581,7 @@ namespace RALRENEX.BL.Data.Transactions
             if (trnCcy == null) throw new ArgumentNullException(nameof(trnCcy));
 
 
-            amount = Math.Round(amount, (int)trnCcy.DecimalsNumber);
+            amount = Math.Round(amount, trnCcy.DecimalsNumber);
 
             var flowMeta = new OtherFlowMeta()
             {

@@ -520,7 +520,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                                 itemInterestRate / 100,
                                 rates.Predetermined,
                                 out itemDaysNumber),
-                            (int)entity.Properties.TrnCcy.DecimalsNumber,
+                            entity.Properties.TrnCcy.DecimalsNumber,
                             MidpointRounding.AwayFromZero);
 
                         if (isFirstIntCycle && interestsCapitalization)
@@ -564,7 +564,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
                                 ? entity.RegulatedInterests.CalculatedRate
                                 : pay.InterestRate;
                         var calcInterest = decimal.Round(debit * entity.RegulatedInterests.Amount,
-                            (int)pay.Ccy.DecimalsNumber,
+                            pay.Ccy.DecimalsNumber,
                             MidpointRounding.AwayFromZero);
 
                         //в случае, если проценты учитываются по наращенной сумме и выполняем расчет до окончательного гашения
@@ -669,7 +669,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
                                 // Округление итогового значения
                                 itemAmortization = decimal.Round(
-                                    itemAmortization, (int)entity.Properties.TrnCcy.DecimalsNumber,
+                                    itemAmortization, entity.Properties.TrnCcy.DecimalsNumber,
                                     MidpointRounding.AwayFromZero);
                             }
                         }
