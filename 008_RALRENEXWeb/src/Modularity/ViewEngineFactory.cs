@@ -45,8 +45,7 @@ namespace RALRENEX.Web.Modularity
         {
             // The precompiled engine passes its own type to its base along with the unioned
             // engines.
-            var precompViewEngine = new DIPrecompiledViewEngine(UnionAndGetPrecompiledViewEngines().ToArray());
-            return precompViewEngine;
+            return new DIPrecompiledViewEngine(UnionAndGetPrecompiledViewEngines().ToArray());
         }
     }
 }

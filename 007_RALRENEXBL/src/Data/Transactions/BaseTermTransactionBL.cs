@@ -506,8 +506,7 @@ namespace RALRENEX.BL.Data.Transactions
         {
             // The interest flow is matched on an amount equal to the line's interest together with
             // the interest account, so a flow whose amount was changed is not found.
-            CashFlow interestFlow = scheduleItem.CashFlows.FirstOrDefault(x => x.TrnAmount == scheduleItem.Interest && x.Account.Id == accountsBasis.Interest.Id);
-            return interestFlow;
+            return scheduleItem.CashFlows.FirstOrDefault(x => x.TrnAmount == scheduleItem.Interest && x.Account.Id == accountsBasis.Interest.Id);
         }
 
         private static CashFlow GetAmortizationFlow(TSchedule scheduleItem, CommonAccountsStructure accountsBasis)

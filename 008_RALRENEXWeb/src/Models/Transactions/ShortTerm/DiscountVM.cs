@@ -43,8 +43,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         /// </summary>
         public bool HasActuals()
         {
-            var result = TrnCashFlows.Any(x => x.Status == CashFlowStatus.Actual);
-            return result;
+            return TrnCashFlows.Any(x => x.Status == CashFlowStatus.Actual);
         }
 
         public bool InitialFlowIsActual { get; set; }
