@@ -229,9 +229,9 @@ namespace RALRENEX.Web.Models.CreditLines
                             to.RateDirection = $"{originalDirectRate.CurrFrom.Id}-{originalDirectRate.CurrTo.Id}";
                             // The rate side depends on how the stored rate pair lines up with the
                             // requested pair: Bid when the stored pair's source currency equals
-                            // the quote's source and the direction value is 1, or when the
+                            // the quote's source and the direction is Debit, or when the
                             // direction is Inverse and the sources differ; Ask otherwise.
-                            decimal appliedRate = ((originalDirectRate.CurrFrom.Id == quote.CurrFromId && (int)(quote.Direction) == 1) ||
+                            decimal appliedRate = ((originalDirectRate.CurrFrom.Id == quote.CurrFromId && quote.Direction == RateDirection.Debit) ||
                                          (quote.Direction == RateDirection.Credit && originalDirectRate.CurrFrom.Id != quote.CurrFromId)) ? originalDirectRate.Bid : originalDirectRate.Ask;
                             // The rate is shown as a culture-formatted string with 6 decimal
                             // places.
@@ -262,9 +262,9 @@ namespace RALRENEX.Web.Models.CreditLines
                     {
                         item.RateDirection = $"{originalDirectRate.CurrFrom.Id}-{originalDirectRate.CurrTo.Id}";
                         // The same Bid/Ask rule as for flat fees: Bid when the stored pair's
-                        // source currency equals the quote's source and the direction value is 1,
+                        // source currency equals the quote's source and the direction is Debit,
                         // or when the direction is Inverse and the sources differ; Ask otherwise.
-                        decimal appliedRate = ((originalDirectRate.CurrFrom.Id == quote.CurrFromId && (int)(quote.Direction) == 1) ||
+                        decimal appliedRate = ((originalDirectRate.CurrFrom.Id == quote.CurrFromId && quote.Direction == RateDirection.Debit) ||
                                      (quote.Direction == RateDirection.Credit && originalDirectRate.CurrFrom.Id != quote.CurrFromId)) ? originalDirectRate.Bid : originalDirectRate.Ask;
                         item.SpotRate = UserCultureLocalizationHelper.GetDecimalString(appliedRate, 6);
                     }
