@@ -178,11 +178,11 @@ namespace RALRENEX.Web.Controllers
                     var chartModel = (CreditLinesTreeListWithCustomCellsModel)model;
                     chartModel.UseChart = true;
                     var atdate = newFilter.ATDate;
-                    DateTime result1 = DiDataLoaderHelper.ParseDateFromFilter(atdate);
+                    DateTime chartDate = DiDataLoaderHelper.ParseDateFromFilter(atdate);
                     var culture = UserCultureLocalizationHelper.GetDateNumberCulture();
                     // The chart date is shown in the user's short date pattern, so the same date
                     // can read differently for different cultures.
-                    chartModel.Atdate = result1.ToString(culture.DateTimeFormat.ShortDatePattern, culture);
+                    chartModel.Atdate = chartDate.ToString(culture.DateTimeFormat.ShortDatePattern, culture);
                     // The chart title is built from the credit-lines caption, the localized view
                     // type and the "at" caption, joined by single spaces.
                     chartModel.ViewType = SR.CreditLines + " " + LocalizationHelper.GetEnumElementCaption(newFilter.ViewType) + " " + SR.ReportAt;
@@ -256,9 +256,9 @@ namespace RALRENEX.Web.Controllers
                 var chartModel = (CreditLinesTreeListWithCustomCellsModel)model;
                 chartModel.UseChart = true;
                 var atdate = newFilter.ATDate;
-                DateTime result1 = DiDataLoaderHelper.ParseDateFromFilter(atdate);
+                DateTime chartDate = DiDataLoaderHelper.ParseDateFromFilter(atdate);
                 var culture = UserCultureLocalizationHelper.GetDateNumberCulture();
-                chartModel.Atdate = result1.ToString(culture.DateTimeFormat.ShortDatePattern, culture);
+                chartModel.Atdate = chartDate.ToString(culture.DateTimeFormat.ShortDatePattern, culture);
                 chartModel.ViewType = SR.CreditLines + " " + LocalizationHelper.GetEnumElementCaption(newFilter.ViewType) + " " + SR.ReportAt;
             }
 

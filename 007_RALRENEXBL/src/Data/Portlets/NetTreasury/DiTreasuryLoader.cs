@@ -71,7 +71,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
             var cashAccs = accounts.accBase;
             var intercoCashAccs = accounts.intercoAccBase;
             var diAccs = accounts.diAccs;
-            var count2 = accounts.count;
+            var totalCount = accounts.count;
             var finAccIdsForAuth = accounts.codes;
 
             var dateRange = GetDateRange(dataStart, dataEnd, page, pageSize, filter.ViewType);
@@ -142,7 +142,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                     .OrderBy(x => x.Name)
                     .ToList();
 
-                count = count2;
+                count = totalCount;
             }
 
             if (resultsResp.Count > 0)
@@ -643,7 +643,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
             IReadOnlyCollection<Account2DI> diAccs = Array.Empty<Account2DI>();
             IReadOnlyCollection<Account2Cash> accBase = Array.Empty<Account2Cash>();
             IReadOnlyCollection<string> codes = Array.Empty<string>();
-            var count2 = 0;
+            var totalCount = 0;
 
             var totaliz = filter.Totalization;
             var viewType = filter.ViewType;
@@ -661,7 +661,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                 //получаем скип и тейк и отбрасываем ненужные счета которые не отвечают этим ограничениям (так как мы уже имеем скип и тейк) !-реализовано только для дат тобиш онли для TreasuryReportViewType.Entity
                 if (viewType == TreasuryReportViewType.Entity)
                 {
-                    (accBases, count2, codes) = GetPagedAccountsFromBase(accBases, skipUsingBase, elOnPageRequested, totaliz);
+                    (accBases, totalCount, codes) = GetPagedAccountsFromBase(accBases, skipUsingBase, elOnPageRequested, totaliz);
                 }
 
                 // These ids come from the paged list, so only accounts on the page are loaded.
@@ -724,7 +724,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                         rawAccBase = accBase.Union(intercoAccBase).Select(x => x.Master).ToArray();
                     }
 
-                    (accBases, count2, codes) = GetPagedAccountsFromBase(rawAccBase, skipUsingBase, elOnPageRequested, totaliz);
+                    (accBases, totalCount, codes) = GetPagedAccountsFromBase(rawAccBase, skipUsingBase, elOnPageRequested, totaliz);
 
                     var allDistIds = accBases.Select(x => x.Id).ToArray();
 
@@ -751,7 +751,7 @@ namespace RALRENEX.BL.Data.Portlets.NetTreasury
                 accBase = Array.Empty<Account2Cash>();
             }
 
-            return (accBase, intercoAccBase, diAccs, count2, codes);
+            return (accBase, intercoAccBase, diAccs, totalCount, codes);
         }
 
         /// <summary>

@@ -322,13 +322,13 @@ FROM ({PooledStringBuilder.GetStringAndRelease(bnr)}) AS _date (_current)";
             if (informativeAccs2Cash.Count != 0)
             {
                 // Acc level
-                var tmp =
+                var accountLevelResults =
                         informativeAccs2Cash.Join(accsDataStructure,
                             matched => matched.Id,
                             structure => structure.AccId,
                             (acc, structure) => MapFromAccDataStructure2AuthRes(structure, acc));
 
-                result.AddRange(tmp);
+                result.AddRange(accountLevelResults);
             }
 
             // Both public callers pass true, so from them the fallback levels below are never

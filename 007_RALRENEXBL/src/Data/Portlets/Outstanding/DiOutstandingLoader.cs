@@ -62,8 +62,8 @@ namespace RALRENEX.BL.Data.Portlets.Outstanding
 					count = 0;
 					return Enumerable.Empty<DiOutstandingDto>().ToArray();
 				}
-				var alias2 = CreateRateTempTable(filter, tempTableAlias);
-				var sqlQuery = CreateQueryForScheduls(filter, tempTableAlias, alias2);
+				var ratesAlias = CreateRateTempTable(filter, tempTableAlias);
+				var sqlQuery = CreateQueryForScheduls(filter, tempTableAlias, ratesAlias);
 
 				var ptrbParser = GetUsedPtrBIdsWithCode(tempTableAlias);
 				var dtos = GetResults(sqlQuery, ptrbParser);

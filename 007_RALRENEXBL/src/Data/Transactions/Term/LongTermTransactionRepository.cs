@@ -642,10 +642,10 @@ namespace RALRENEX.BL.Data.Transactions.Term
                                     // periods: P·r / (1 − (1+r)^−(n−k)). For example, P=1000,
                                     // r=0.01 and 12 remaining periods give about 88.85. A zero
                                     // rate gives an annuity of 0.
-                                    decimal tmp = itemPrincipal * itemAnnuityRate;
-                                    double tmp2 = 1.0 - Math.Pow(1.0 + (double)itemAnnuityRate,
+                                    decimal periodInterest = itemPrincipal * itemAnnuityRate;
+                                    double discountFactor = 1.0 - Math.Pow(1.0 + (double)itemAnnuityRate,
                                         -1 * (entity.Amortizations.FictitiousLength - amrPerIdx));
-                                    itemAnnuity = itemAnnuityRate != 0 ? tmp / (decimal)tmp2 : 0;
+                                    itemAnnuity = itemAnnuityRate != 0 ? periodInterest / (decimal)discountFactor : 0;
                                 }
 
                                 // Для аннуетного графика необходимо, чтобы аннуитетный платеж
