@@ -54,9 +54,9 @@ namespace RALRENEX.Web.Models.Portlets
         protected override TFltrBase FillFilterEntity(TFltrBase dest = null)
         {
             var res = dest ?? new TFltrBase();
-            // The cast throws at runtime if TFltrBase does not derive from DiPortletWithCurrency;
-            // the generic constraint does not enforce this.
-            var resWithCurrency = (DiPortletWithCurrency<TRights>)(object)res;
+            // TFltrBase derives from DiPortletWithCurrency through DiPortletFilterBase, so this
+            // cast always holds.
+            var resWithCurrency = (DiPortletWithCurrency<TRights>)res;
 
             SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp<Currency, string>(TrnCurrencies, res.TrnCurrencies);
             SimpleFilterModelHelper.ParseModelPropToFilterCollectionProp<PartyBase2DI, int>(ConterParties, res.ConterParties);
@@ -84,7 +84,7 @@ namespace RALRENEX.Web.Models.Portlets
             }
 
             var f = (TFltrBase)(object)filter;
-            var fWithCurrency = (DiPortletWithCurrency<TRights>)(object)f;
+            var fWithCurrency = (DiPortletWithCurrency<TRights>)f;
 
             ConterParties = SimpleFilterModelHelper.ParseCollectionToString(f.ConterParties);
             TrnCurrencies = SimpleFilterModelHelper.ParseCollectionToString(f.TrnCurrencies);
