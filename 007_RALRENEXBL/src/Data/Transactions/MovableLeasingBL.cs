@@ -378,41 +378,41 @@ namespace RALRENEX.BL.Data.Transactions
             // no rent flow.
             if ((pay.Interest + pay.Amortization) != 0.00M && pay.ItemType != ScheduleItemType.Residual)
             {
-                BankFlowData bankFlose0 = entity.GeneralInfo.Type.BankFlows.Rent;
-                ScheduleFlowType flowType0 = ScheduleFlowType.Interest;
-                decimal amount0 = pay.Interest + pay.Amortization;
+                BankFlowData rentBankFlows = entity.GeneralInfo.Type.BankFlows.Rent;
+                ScheduleFlowType rentFlowType = ScheduleFlowType.Interest;
+                decimal rentAmount = pay.Interest + pay.Amortization;
 
                 // Every flow here is built only when bank accounts are used; otherwise the list
                 // stays empty.
                 if (entity.Setup.BankAccounts)
                 {
-                    ScheduleFlowMeta flow0 = GetScheduleFlowMeta(entity.Flows.Rent.Bank.Acc, amount0, bankFlose0, entity.Flows.Rent.Bank.QP, entity.Properties.TrnCcy, pay.PaymentDate, flowType0);
-                    flows.Add(flow0);
+                    ScheduleFlowMeta rentFlow = GetScheduleFlowMeta(entity.Flows.Rent.Bank.Acc, rentAmount, rentBankFlows, entity.Flows.Rent.Bank.QP, entity.Properties.TrnCcy, pay.PaymentDate, rentFlowType);
+                    flows.Add(rentFlow);
                 }
             }
 
             // Only positive fee and tax amounts produce flows, so Math.Abs does not change them.
             if (pay.Fees > 0)
             {
-                decimal amount1 = Math.Abs(pay.Fees);
-                ScheduleFlowType flowType1 = ScheduleFlowType.Fee;
+                decimal feeAmount = Math.Abs(pay.Fees);
+                ScheduleFlowType feeFlowType = ScheduleFlowType.Fee;
 
                 if (entity.Setup.BankAccounts)
                 {
-                    ScheduleFlowMeta flow1 = GetScheduleFlowMeta(entity.Flows.Fee.Bank.Acc, amount1, entity.GeneralInfo.Type.BankFlows.Charges, entity.Flows.Fee.Bank.QP, entity.Properties.TrnCcy, pay.PaymentDate, flowType1);
-                    flows.Add(flow1);
+                    ScheduleFlowMeta feeFlow = GetScheduleFlowMeta(entity.Flows.Fee.Bank.Acc, feeAmount, entity.GeneralInfo.Type.BankFlows.Charges, entity.Flows.Fee.Bank.QP, entity.Properties.TrnCcy, pay.PaymentDate, feeFlowType);
+                    flows.Add(feeFlow);
                 }
             }
 
             if (pay.Taxes > 0)
             {
-                decimal amount2 = Math.Abs(pay.Taxes);
-                ScheduleFlowType flowType2 = ScheduleFlowType.Tax;
+                decimal taxAmount = Math.Abs(pay.Taxes);
+                ScheduleFlowType taxFlowType = ScheduleFlowType.Tax;
 
                 if (entity.Setup.BankAccounts)
                 {
-                    ScheduleFlowMeta flow2 = GetScheduleFlowMeta(entity.Flows.Tax.Bank.Acc, amount2, entity.GeneralInfo.Type.BankFlows.Taxes, entity.Flows.Tax.Bank.QP, entity.Properties.TrnCcy, pay.PaymentDate, flowType2);
-                    flows.Add(flow2);
+                    ScheduleFlowMeta taxFlow = GetScheduleFlowMeta(entity.Flows.Tax.Bank.Acc, taxAmount, entity.GeneralInfo.Type.BankFlows.Taxes, entity.Flows.Tax.Bank.QP, entity.Properties.TrnCcy, pay.PaymentDate, taxFlowType);
+                    flows.Add(taxFlow);
                 }
             }
 
@@ -421,15 +421,15 @@ namespace RALRENEX.BL.Data.Transactions
                 // The guaranty goes out on the guaranty payment date and any other guaranty item
                 // is a repayment, each with its own account and flow code.
                 bool isGuarantyPayment = (entity.Setup.Guaranty.PaymentDate == pay.TheorDate);
-                decimal amount3 = Math.Abs(pay.GuarantyPayment);
-                TrnFlow trnFlow3 = isGuarantyPayment ? entity.Flows.Payment : entity.Flows.Repayment;
-                BankFlowData bankFlows3 = isGuarantyPayment ? entity.GeneralInfo.Type.BankFlows.GuaranteePayment : entity.GeneralInfo.Type.BankFlows.GuaranteeRepayment;
-                ScheduleFlowType flowtype3 = ScheduleFlowType.Amortization;
+                decimal guarantyAmount = Math.Abs(pay.GuarantyPayment);
+                TrnFlow guarantyTrnFlow = isGuarantyPayment ? entity.Flows.Payment : entity.Flows.Repayment;
+                BankFlowData guarantyBankFlows = isGuarantyPayment ? entity.GeneralInfo.Type.BankFlows.GuaranteePayment : entity.GeneralInfo.Type.BankFlows.GuaranteeRepayment;
+                ScheduleFlowType guarantyFlowType = ScheduleFlowType.Amortization;
 
                 if (entity.Setup.BankAccounts)
                 {
-                    ScheduleFlowMeta flow3 = GetScheduleFlowMeta(trnFlow3.Bank.Acc, amount3, bankFlows3, trnFlow3.Bank.QP, entity.Properties.TrnCcy, pay.PaymentDate, flowtype3);
-                    flows.Add(flow3);
+                    ScheduleFlowMeta guarantyFlow = GetScheduleFlowMeta(guarantyTrnFlow.Bank.Acc, guarantyAmount, guarantyBankFlows, guarantyTrnFlow.Bank.QP, entity.Properties.TrnCcy, pay.PaymentDate, guarantyFlowType);
+                    flows.Add(guarantyFlow);
                 }
             }
             return flows;

@@ -177,39 +177,39 @@ namespace RALRENEX.Web.Models.Transactions
 
             // Each group needs its own PropertyGroup instance, because reusing one would merge
             // fields into one grid. The empty caption draws no header.
-            var group1 = new PropertyGroup(() => "", new ResponsiveGridLayoutBuilder(columns: 3));
+            var statusGroup = new PropertyGroup(() => "", new ResponsiveGridLayoutBuilder(columns: 3));
 
             // Status is shown here only for reference and cannot be edited on this page.
             Define(e => e.Entity.GeneralInfo.Status).SetPropertyOrder(i++).
-                SetGroup(group1).SetDisabled().
+                SetGroup(statusGroup).SetDisabled().
                  SetPageToGroup(pageGroup, page).SetDropDownListEntity();
 
-            var group2 = new PropertyGroup(() => "", new ResponsiveGridLayoutBuilder(columns: 3));
+            var setupGroup = new PropertyGroup(() => "", new ResponsiveGridLayoutBuilder(columns: 3));
 
             // The setup flags are disabled on this card, so they can be read here but not changed.
             Define(e => e.Entity.Setup.BankAccounts).SetPropertyOrder(i++).
-                SetGroup(group2).SetDisabled().
+                SetGroup(setupGroup).SetDisabled().
                  SetPageToGroup(pageGroup, page);
 
             Define(e => e.Entity.Setup.IntercoAccounts).SetPropertyOrder(i++).
-                SetGroup(group2).SetDisabled().
+                SetGroup(setupGroup).SetDisabled().
                  SetPageToGroup(pageGroup, page);
 
             Define(e => e.Entity.Setup.IntercoChart).SetPropertyOrder(i++).
-                SetGroup(group2).SetDisabled().
+                SetGroup(setupGroup).SetDisabled().
                  SetPageToGroup(pageGroup, page);
 
             // The caption for this field comes from the "IntercoFlowsFor" resource in
             // BRADEREX.Cash.BL.SR and not from its property name. The value 10000 is the second
             // argument passed to Display.
             Define(e => e.Entity.Setup.IntercoFlowsType).SetPropertyOrder(i++).
-                SetGroup(group2).
+                SetGroup(setupGroup).
                        SetDisplayName(BRADEREX.Cash.BL.SR.IntercoFlowsFor).
                        SetPageToGroup(pageGroup, page);
 
             // The flow groups use " " as their caption together with customLayout. Their layout is
             // two columns, where the setup group above uses three.
-            var group3 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
+            var rentGroup = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
             
             // Each flow takes a bank account, a company intercompany account and a counterparty
             // intercompany account. Each account comes with its currency, a QP property and an
@@ -217,7 +217,7 @@ namespace RALRENEX.Web.Models.Transactions
             // the company account's id for the same flow. Keep each flow's names matched, or one
             // flow's account will be tied to another flow's currency or id.
             ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount
-                (ref i, group3, false, "Rent", 
+                (ref i, rentGroup, false, "Rent", 
                  e => e.Entity.Flows.Rent.Bank.Acc,
                  e => e.RentBnkAccCcy, 
                  e => e.Entity.FlowsRentBankQP,
@@ -235,12 +235,12 @@ namespace RALRENEX.Web.Models.Transactions
                  e => e.Entity.RentIntCntrAccCcy);
 
 
-            var group4 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
+            var taxGroup = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
 
             // Tax and Fee pass true as the third argument, while Rent, Payment and Repayment pass
             // false.
             ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount
-                (ref i, group4, true, "Tax",
+                (ref i, taxGroup, true, "Tax",
                  e => e.Entity.Flows.Tax.Bank.Acc,
                  e => e.TaxBnkAccCcy,
                  e => e.Entity.FlowsTaxBankQP,
@@ -257,10 +257,10 @@ namespace RALRENEX.Web.Models.Transactions
                  e => e.Entity.FlowsTaxIntercoCntrpQP,
                  e => e.Entity.TaxIntCntrAccCcy);
 
-            var group5 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
+            var feeGroup = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
 
             ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount
-                (ref i, group5, true, "Fee",
+                (ref i, feeGroup, true, "Fee",
                  e => e.Entity.Flows.Fee.Bank.Acc,
                  e => e.FeeBnkAccCcy,
                  e => e.Entity.FlowsFeeBankQP,
@@ -277,10 +277,10 @@ namespace RALRENEX.Web.Models.Transactions
                  e => e.Entity.FlowsFeeIntercoCntrpQP,
                  e => e.Entity.FeeIntCntrAccCcy);
 
-            var group6 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
+            var paymentGroup = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
 
             ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount
-                (ref i, group6, false, "Payment",
+                (ref i, paymentGroup, false, "Payment",
                  e => e.Entity.Flows.Payment.Bank.Acc,
                  e => e.PaymentBnkAccCcy,
                  e => e.Entity.FlowsPaymentBankQP,
@@ -298,10 +298,10 @@ namespace RALRENEX.Web.Models.Transactions
                  e => e.Entity.PaymentIntCntrAccCcy);
 
 
-            var group7 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
+            var repaymentGroup = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 2));
 
             ConfigureQuotationPlaceAndAmountAndTranCurrencyAndIntercoAccount
-                (ref i, group7, false, "Repayment",
+                (ref i, repaymentGroup, false, "Repayment",
                  e => e.Entity.Flows.Repayment.Bank.Acc,
                  e => e.RepaymentBnkAccCcy,
                  e => e.Entity.FlowsRepaymentBankQP,
@@ -320,9 +320,9 @@ namespace RALRENEX.Web.Models.Transactions
 
 
             // The external account sits alone in a one-column group, after all the flow groups.
-            var group8 = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 1));
+            var externalAccountGroup = new PropertyGroup(() => " ", new ResponsiveGridLayoutBuilder(columns: 1));
 
-            var externalAccount = Define(e => e.Entity.Flows.ExternalAccount).SetPropertyOrder(i++).SetGroup(group8)
+            var externalAccount = Define(e => e.Entity.Flows.ExternalAccount).SetPropertyOrder(i++).SetGroup(externalAccountGroup)
                         .SetPageToGroup(pageGroup, page);
 
             // Only one of the first four filters takes effect, chosen by matching SideBPartyType

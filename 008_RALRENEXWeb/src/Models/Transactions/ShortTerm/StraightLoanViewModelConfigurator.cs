@@ -48,7 +48,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             // genId is the running field order shared by every Define and Configure call; the
             // helpers take it by ref and advance it, so reordering the calls reorders the fields.
             int genId = 0;
-            var pg1 = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, pagesCounter, true);
+            var pgGeneralInfo = new Page(() => BRADEREX.GeneralSetup.Web.SR.GeneralInfo, pagesCounter, true);
             var pgCharacteristics = new Page(() => SR.Characteristics, ++pagesCounter);
             var pgInterests = new Page(() => SR.Interests, ++pagesCounter);
             var pgRegulatedInterests = new Page(() => BL.SR.RegulatedInterests, ++pagesCounter);
@@ -61,11 +61,11 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
             // data shows in each.
             Define(e => e.Entity.GeneralInfo)
                 .SetPropertyOrder(genId++)
-                .SetPagesToGroup(pagesGroup, new[] { pg1, pgSettle });
+                .SetPagesToGroup(pagesGroup, new[] { pgGeneralInfo, pgSettle });
 
             Define(e => e.Entity.Participants)
                 .SetPropertyOrder(genId++)
-                .SetPagesToGroup(pagesGroup, new[] { pg1, pgSettle });
+                .SetPagesToGroup(pagesGroup, new[] { pgGeneralInfo, pgSettle });
 
             Define(e => e.Entity.Properties)
                 .SetPropertyOrder(genId++)
@@ -75,12 +75,12 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
                 .SetPropertyOrder(genId++)
                 .SetPagesToGroup(pagesGroup, new[] { pgCharacteristics, pgSettle });
 
-            ConfigureGeneralInformationPage(ref genId, pagesGroup, pg1, DITransactionCategory.Financing);
+            ConfigureGeneralInformationPage(ref genId, pagesGroup, pgGeneralInfo, DITransactionCategory.Financing);
 
             // The attachment uses the current genId by value, so it does not advance the counter;
             // the next page's fields can start at the same order number.
             this.ConfigureAttachmentForVM<StraightLoanVM, StraightLoan, long, StraightLoanFileStore>(e => e.Entity.Files, genId, IsForInsert, null)
-                .SetPageToGroup(pagesGroup, pg1);
+                .SetPageToGroup(pagesGroup, pgGeneralInfo);
 
             ConfigureCharacteristicsPage(ref genId, pagesGroup, pgCharacteristics);
 
