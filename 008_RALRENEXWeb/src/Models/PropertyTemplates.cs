@@ -40,8 +40,8 @@ namespace RALRENEX.Web.Models
                 throw new ArgumentNullException(nameof(vmConfigurator));
             // When no group is given, a fresh untitled group with a 2-by-2 responsive grid is
             // built for each call, so fields from separate calls never share a default group.
-            categoryGoup = categoryGoup ?? new PropertyGroup((Func<string>)null,
-                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder((HtmlHelper)null, true, null), true, null, 2, 2),
+            categoryGoup = categoryGoup ?? new PropertyGroup(null,
+                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null, 2, 2),
                 string.Empty, false, false, null, true, null);
             // Only the main amount is checked here; the other expressions go straight into
             // PropertyPathInfo, so a null one fails there instead.
@@ -100,8 +100,8 @@ namespace RALRENEX.Web.Models
                 throw new ArgumentNullException(nameof(vmConfigurator));
             // Same default group as above but with a 4-by-2 grid, which leaves room for the extra
             // amount and rate fields.
-            categoryGoup = categoryGoup ?? new PropertyGroup((Func<string>)null,
-                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder((HtmlHelper)null, true, null), true, null, 4, 2),
+            categoryGoup = categoryGoup ?? new PropertyGroup(null,
+                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null, 4, 2),
                 string.Empty, false, false, null, true, null);
             if (mainAmountExpression == null)
                 throw new ArgumentNullException(nameof(mainAmountExpression));
@@ -169,8 +169,8 @@ namespace RALRENEX.Web.Models
         {
             if (vmConfigurator == null)
                 throw new ArgumentNullException(nameof(vmConfigurator));
-            categoryGoup = categoryGoup ?? new PropertyGroup((Func<string>)null,
-                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder((HtmlHelper)null, true, null), true, null, 4, 2),
+            categoryGoup = categoryGoup ?? new PropertyGroup(null,
+                new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null, 4, 2),
                 string.Empty, false, false, null, true, null);
             if (mainAmountExpression == null)
                 throw new ArgumentNullException(nameof(mainAmountExpression));

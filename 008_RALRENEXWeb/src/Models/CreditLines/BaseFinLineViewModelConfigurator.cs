@@ -81,13 +81,13 @@ namespace RALRENEX.Web.Models.CreditLines
 			Page flowsPage = new Page(() => SR.Flows, ++pageOrder);
 			Page schedulePage = new Page(() => SR.Schedule, ++pageOrder);
 
-			PropertyGroup codeAndDescription = new PropertyGroup((Func<string>)null,
-				new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder((System.Web.Mvc.HtmlHelper)null, true, null), true, null),
+			PropertyGroup codeAndDescription = new PropertyGroup(null,
+				new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null),
 				null, true, true, null, true, null);
 			Define<string>(e => e.Entity.Code).SetPropertyOrder(++propertyOrder).SetGroup(codeAndDescription).SetPageToGroup(pageGroup, mainPage);
 			Define<string>(e => e.Entity.Description).SetPropertyOrder(++propertyOrder).SetGroup(codeAndDescription).SetPageToGroup(pageGroup, mainPage);
 
-			PropertyGroup allTrnTypesGroup = new PropertyGroup((Func<string>)null, new TableLayoutBuilder(true, null, 8), string.Empty, true, true, null, true, null);
+			PropertyGroup allTrnTypesGroup = new PropertyGroup(null, new TableLayoutBuilder(true, null, 8), string.Empty, true, true, null, true, null);
 			// Each AllOrMultipleSwitch sits in a table group with the list it governs, sharing one
 			// 8-column row. The switch takes one column, its label is suppressed, and an 18px top
 			// margin lines it up with the labelled list beside it. The same pattern repeats for
@@ -110,7 +110,7 @@ namespace RALRENEX.Web.Models.CreditLines
 				.SetLookupPropertyFilters(new EntityFilterParametersBuilder<DITransactionType, int>()
 					.Add(entity => entity.Category, FilterOperator.Equal, ((int)trnTypesDefualtCategory).ToString()));
 
-			PropertyGroup allCompaniesGroup = new PropertyGroup((Func<string>)null, new TableLayoutBuilder(true, null, 8), string.Empty, true, true, null, true, null);
+			PropertyGroup allCompaniesGroup = new PropertyGroup(null, new TableLayoutBuilder(true, null, 8), string.Empty, true, true, null, true, null);
 			Define<AllOrMultipleSwitch>(e => e.Entity.CompaniesSwitch)
 				.SetPropertyOrder(++propertyOrder)
 				.SetGroup(allCompaniesGroup)
@@ -125,8 +125,8 @@ namespace RALRENEX.Web.Models.CreditLines
 				.SetGroup(allCompaniesGroup)
 				.SetPageToGroup(pageGroup, mainPage);
 
-			PropertyGroup counterpartyYourBankGroup = new PropertyGroup((Func<string>)null,
-				new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder((System.Web.Mvc.HtmlHelper)null, true, null), true, null, 1, 0),
+			PropertyGroup counterpartyYourBankGroup = new PropertyGroup(null,
+				new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null, 1, 0),
 				string.Empty, true, true, null, true, null);
 			Define(e => e.Entity.CounterpartyBank)
 				.SetPropertyOrder(++propertyOrder)
@@ -136,7 +136,7 @@ namespace RALRENEX.Web.Models.CreditLines
 				new PropertyPathInfo((Expression<Func<Bank2DI, string>>)(e => e.Master.Code)),
 				new PropertyPathInfo((Expression<Func<Bank2DI, string>>)(e => e.Master.Description)));
 
-			PropertyGroup allCounterpartiesGroup = new PropertyGroup((Func<string>)null, new TableLayoutBuilder(true, null, 8), string.Empty, true, true, null, true, null);
+			PropertyGroup allCounterpartiesGroup = new PropertyGroup(null, new TableLayoutBuilder(true, null, 8), string.Empty, true, true, null, true, null);
 			Define<AllOrMultipleSwitch>(e => e.Entity.CounterpartiesSwitch)
 				.SetPropertyOrder(++propertyOrder)
 				.SetGroup(allCounterpartiesGroup)
@@ -164,7 +164,7 @@ namespace RALRENEX.Web.Models.CreditLines
 						})
 				});
 
-			PropertyGroup allAccountsGroup = new PropertyGroup((Func<string>)null, new TableLayoutBuilder(true, null, 8), string.Empty, true, true, null, true, null);
+			PropertyGroup allAccountsGroup = new PropertyGroup(null, new TableLayoutBuilder(true, null, 8), string.Empty, true, true, null, true, null);
 			Define<AllOrMultipleSwitch>(e => e.Entity.AccountsSwitch)
 				.SetPropertyOrder(++propertyOrder)
 				.SetGroup(allAccountsGroup)
@@ -185,8 +185,8 @@ namespace RALRENEX.Web.Models.CreditLines
 				.SetLookupPropertyFilters(new EntityFilterParametersBuilder<Account2DI, long>()
 					.Add(e => e.Master.IsInterco, FilterOperator.Equal, false.ToString()));
 
-			PropertyGroup finlineValidityGroup = new PropertyGroup((Func<string>)null,
-				new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder((System.Web.Mvc.HtmlHelper)null, true, null), true, null),
+			PropertyGroup finlineValidityGroup = new PropertyGroup(null,
+				new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null),
 				null, true, true, null, true, null);
 			Define<DateTime>(e => e.Entity.ValidityFrom).SetPropertyOrder(++propertyOrder).SetGroup(finlineValidityGroup).SetPageToGroup(pageGroup, detailsPage);
 			Define<DateTime>(e => e.Entity.ValidityTo).SetPropertyOrder(++propertyOrder).SetGroup(finlineValidityGroup).SetPageToGroup(pageGroup, detailsPage);
@@ -206,25 +206,25 @@ namespace RALRENEX.Web.Models.CreditLines
 				null, null, false, false, true, false, true, null, null, 0)
 					.SetAdditionalHtmlAttributes(new { style = "width: auto;" });
 
-			var finLineGlobalLimitsTable = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder(true, null, 1), string.Empty, true, true, null, true, null);
+			var finLineGlobalLimitsTable = new PropertyGroup(null, new ResponsiveGridLayoutBuilder(true, null, 1), string.Empty, true, true, null, true, null);
 			this.ConfigureFinLineDetails<TFinLineVM, TDetailVM>(e => e.Entity.GlobalLimits,
 				finLineGlobalLimitsTable, ++propertyOrder, pageGroup, detailsPage, FinLineDetailType.GlobalLimit);
 
-			var finLineCompanyDetailsTable = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder(true, null, 1), string.Empty, true, true, null, true, null);
+			var finLineCompanyDetailsTable = new PropertyGroup(null, new ResponsiveGridLayoutBuilder(true, null, 1), string.Empty, true, true, null, true, null);
 			this.ConfigureFinLineDetails<TFinLineVM, TDetailVM>(e => e.Entity.CompanyDetails,
 				finLineCompanyDetailsTable, ++propertyOrder, pageGroup, finlineCompanyDetailsPage, FinLineDetailType.Company);
 
-			var finLineCounterpartyDetailsTable = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder(true, null, 1), string.Empty, true, true, null, true, null);
+			var finLineCounterpartyDetailsTable = new PropertyGroup(null, new ResponsiveGridLayoutBuilder(true, null, 1), string.Empty, true, true, null, true, null);
 			this.ConfigureFinLineDetails<TFinLineVM, TDetailVM>(e => e.Entity.CounterpartyDetails,
 				finLineCounterpartyDetailsTable, ++propertyOrder, pageGroup, finlineCounterpartyDetailsPage, FinLineDetailType.Counterparty);
 
-			var finLineTrnTypeDetailsTable = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder(true, null, 1), string.Empty, true, true, null, true, null);
+			var finLineTrnTypeDetailsTable = new PropertyGroup(null, new ResponsiveGridLayoutBuilder(true, null, 1), string.Empty, true, true, null, true, null);
 			// Only the transaction type details receive isFinancing. The other detail tables are
 			// configured the same way for both kinds of line.
 			this.ConfigureFinLineDetails<TFinLineVM, TDetailVM>(e => e.Entity.TrnTypeDetails,
 				finLineTrnTypeDetailsTable, ++propertyOrder, pageGroup, finlineTrnTypeDetailsPage, FinLineDetailType.TrnType, isFinancing);
 
-			var finLineFeesTable = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder(true, null, 1), string.Empty, true, true, null, true, null);
+			var finLineFeesTable = new PropertyGroup(null, new ResponsiveGridLayoutBuilder(true, null, 1), string.Empty, true, true, null, true, null);
 			this.ConfigureFinLineFees<TFinLineVM>(e => e.Entity.Fees,
 				finLineFeesTable, ++propertyOrder, pageGroup, finlineFeesPage, isFinancing);
 

@@ -32,7 +32,7 @@ namespace RALRENEX.Web.Models.Schedule
             // MovableLeasingSchedule -> MovableLeasingScheduleItem
             CreateMap<MovableLeasingSchedule, MovableLeasingScheduleItem>()
               .ForMember(dest => dest.Id, opts => opts.MapFrom(src => src.Id.ToStringInvariant()))
-              .ForMember(dest => dest.Ccy, opts => opts.MapFrom(src => src.Ccy != null ? src.Ccy.Id : (string)null))
+              .ForMember(dest => dest.Ccy, opts => opts.MapFrom(src => src.Ccy != null ? src.Ccy.Id : null))
               .ForMember(dest => dest.ItemType, opts => opts.MapFrom(src => src.ItemType))
               .ForMember(dest => dest.CcyDecimals, opts => opts.MapFrom(src => src.Ccy != null ? src.Ccy.DecimalsNumber : (byte)0))
               .ForMember(dest => dest.ActualAmount, opts => opts.MapFrom(src => PaymentMapperHelper.GetActualAmount(src.CashFlows, src.Transaction.Setup.BankAccounts, src.Transaction.Setup.IntercoAccounts ? (IntercoFlowsType?)src.Transaction.Setup.IntercoFlowsType : null)))

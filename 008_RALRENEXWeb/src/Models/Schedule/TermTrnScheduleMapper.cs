@@ -37,7 +37,7 @@ namespace RALRENEX.Web.Models.Schedule
             // amount.
             this.CreateMap<TSchedule, LongTermScheduleItem>()
                 .ForMember(dest => dest.Id, opts => opts.MapFrom(src => src.Id.ToStringInvariant()))
-                .ForMember(dest => dest.Ccy, opts => opts.MapFrom(src => (src.Ccy != null) ? src.Ccy.Id : (string)null))
+                .ForMember(dest => dest.Ccy, opts => opts.MapFrom(src => (src.Ccy != null) ? src.Ccy.Id : null))
                 .ForMember(dest => dest.CcyDecimals, opts => opts.MapFrom(src => (src.Ccy != null) ? src.Ccy.DecimalsNumber : (byte)0))
                 .ForMember(dest => dest.ActualAmount, opts => opts.MapFrom(src => PaymentMapperHelper.GetActualAmount(src.CashFlows, src.Transaction.Setup.BankAccounts, src.Transaction.Setup.IntercoAccounts ? (IntercoFlowsType?)src.Transaction.Setup.IntercoFlowsType : (IntercoFlowsType?)null)))
                 .ForMember(dest => dest.Discrepancy, opts => opts.MapFrom(src => PaymentMapperHelper.GetDiscrepancyOfTrnSchedule<TSchedule, TTrn>(src, src.Transaction.Setup.BankAccounts, src.Transaction.Setup.IntercoAccounts ? (IntercoFlowsType?)src.Transaction.Setup.IntercoFlowsType : (IntercoFlowsType?)null)))

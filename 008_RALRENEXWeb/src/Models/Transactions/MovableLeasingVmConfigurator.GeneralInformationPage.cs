@@ -66,7 +66,7 @@ namespace RALRENEX.Web.Models.Transactions
                 return result;
             }
 
-            var generalGroup = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
+            var generalGroup = new PropertyGroup(null, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
 
             // The number stays visible but disabled on insert and is a hidden input otherwise, so
             // it is never edited here.

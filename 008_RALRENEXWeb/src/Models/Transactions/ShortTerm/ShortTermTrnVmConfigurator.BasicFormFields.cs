@@ -42,7 +42,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         protected virtual void ConfigureGeneralInformationPage(ref int i, PageGroup pageGroup, Page page, DITransactionCategory diTransactionCategory)
         {
             // Untitled group that holds the header fields, from transaction number to reference.
-            PropertyGroup pGGeneralPropertiesInsert = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(), true, null));
+            PropertyGroup pGGeneralPropertiesInsert = new PropertyGroup(null, new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(), true, null));
 
             //#Section general info
 
@@ -270,7 +270,7 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
                                 }
                             )
                     },
-                    (IList<InitializePropertyInfo>)null)
+                    null)
                 .SetLookupDisplayProperty(
                     "{0} - {1}",
                     PropertyPathInfo.Create<PartyBase2DI, string>(e => e.Master.Code),

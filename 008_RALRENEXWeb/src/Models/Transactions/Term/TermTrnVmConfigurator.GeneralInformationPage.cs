@@ -53,7 +53,7 @@ namespace RALRENEX.Web.Models.Transactions.Term
         {
             #region TrnNo
 
-            var generalInformation = new PropertyGroup((Func<string>)null, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder())); 
+            var generalInformation = new PropertyGroup(null, new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder())); 
 
             // The deal number is shown only on insert, and it is never editable.
             Define(e => e.Entity.GeneralInfo.TrnNumber).SetPropertyOrder(i++)
