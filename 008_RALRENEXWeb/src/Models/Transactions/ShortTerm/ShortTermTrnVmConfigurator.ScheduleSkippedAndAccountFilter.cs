@@ -25,31 +25,31 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
     {
         protected virtual void ConfigureSchedulePage(ref int i, CardGenerationManagement.PageGroup pageGroup, CardGenerationManagement.Page page)
         {
-            DataTypePropertyDescriptor.SetCustomDataType(PageGroupPropertyDescriptor.SetPageToGroup(DefineOrdered<TSheduleModel>(e => e.Entity.ScheduleModel), pageGroup, page), "PaymentSchedule");
+            DefineOrdered<TSheduleModel>(e => e.Entity.ScheduleModel).SetPageToGroup(pageGroup, page).SetCustomDataType("PaymentSchedule");
 
-            HiddenInputPropertyDescriptor.SetHiddenInput(Define<bool>(e => e.Entity.RecalculateSchedule));
+            Define<bool>(e => e.Entity.RecalculateSchedule).SetHiddenInput();
         }
 
         protected virtual void ConfigurePropertiesToSkip()
         {
             SkipBaseAuditProperties();
-            SkipPropertyDescriptor.SetToSkip(Define<ISet<CashBL.Data.CashFlow>>(e => e.Entity.CashFlows));
-            SkipPropertyDescriptor.SetToSkip(Define<ISet<TSchedule>>(e => e.Entity.Schedule));
-            SkipPropertyDescriptor.SetToSkip(Define<ISet<TSchedule>>(e => e.Entity.GlobalSchedule));
+            Define<ISet<CashBL.Data.CashFlow>>(e => e.Entity.CashFlows).SetToSkip();
+            Define<ISet<TSchedule>>(e => e.Entity.Schedule).SetToSkip();
+            Define<ISet<TSchedule>>(e => e.Entity.GlobalSchedule).SetToSkip();
 
             // possible cash flow generation
-            HiddenInputPropertyDescriptor.SetHiddenInput(Define<bool>(e => e.Entity.GenerateFlows));
-            SkipPropertyDescriptor.SetToSkip(HiddenInputPropertyDescriptor.SetHiddenInput(Define<bool>(e => e.Entity.PostCashFlows), !IsForInsert));
-            SkipPropertyDescriptor.SetToSkip(HiddenInputPropertyDescriptor.SetHiddenInput(Define<DateTime?>(e => e.Entity.PostMaturityFrom), !IsForInsert));
-            SkipPropertyDescriptor.SetToSkip(HiddenInputPropertyDescriptor.SetHiddenInput(Define<DateTime?>(e => e.Entity.PostMaturityTo), !IsForInsert));
+            Define<bool>(e => e.Entity.GenerateFlows).SetHiddenInput();
+            Define<bool>(e => e.Entity.PostCashFlows).SetHiddenInput(!IsForInsert).SetToSkip();
+            Define<DateTime?>(e => e.Entity.PostMaturityFrom).SetHiddenInput(!IsForInsert).SetToSkip();
+            Define<DateTime?>(e => e.Entity.PostMaturityTo).SetHiddenInput(!IsForInsert).SetToSkip();
 
-            HiddenInputPropertyDescriptor.SetHiddenInput(Define<TTrn>(e => e.Entity.PrevVersion));
-            HiddenInputPropertyDescriptor.SetHiddenInput(Define<decimal>(e => e.Entity.TotalRedemptionOP));
+            Define<TTrn>(e => e.Entity.PrevVersion).SetHiddenInput();
+            Define<decimal>(e => e.Entity.TotalRedemptionOP).SetHiddenInput();
 
-            SkipPropertyDescriptor.SetToSkip(Define<IEntity>(e => e.Entity.Owner));
+            Define<IEntity>(e => e.Entity.Owner).SetToSkip();
 
-            SkipPropertyDescriptor.SetToSkip(Define<bool>(e => e.Entity.Default));
-            SkipPropertyDescriptor.SetToSkip(Define<bool>(e => e.Entity.WithExtenders));
+            Define<bool>(e => e.Entity.Default).SetToSkip();
+            Define<bool>(e => e.Entity.WithExtenders).SetToSkip();
         }
 
         private static readonly List<Tuple<PropertyPathInfo, PropertyPathInfo, PropertyPathInfo>> _bankAccFilter = 
