@@ -517,9 +517,7 @@ namespace RALRENEX.BL.Data.Transactions
             // amortization ones.
             FlowCode amortFlowCode = scheduleItem.IsEarlyRedemption ? trn.GeneralInfo.Type.BankFlows.Redemption.Flw : trn.GeneralInfo.Type.BankFlows.Amortization.Flw;
             Account2DI amortAccount = scheduleItem.IsEarlyRedemption ? accountsBasis.Redemption : accountsBasis.Amortization;
-            CashFlow amortizationFlow = scheduleItem.CashFlows.FirstOrDefault(x => x.FlowCode == amortFlowCode && x.Account.Id == amortAccount.Id);
-
-            return amortizationFlow;
+            return scheduleItem.CashFlows.FirstOrDefault(x => x.FlowCode == amortFlowCode && x.Account.Id == amortAccount.Id);
         }
 
         internal static DateTime GetScheduleMaturityDateToCheckPrec(TSchedule schedule)
