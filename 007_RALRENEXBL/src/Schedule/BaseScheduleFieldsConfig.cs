@@ -132,7 +132,7 @@ namespace RALRENEX.BL.Schedule
             // Id is included even though the formatter only reads p[1], keeping Id at index 0 like
             // the other columns.
             InterestRateWithPrecision = CalculatedColumnConfig<TSchedule, long, ScheduleFieldData>.Create(
-                    new [] { new SubPropertyConfig<TSchedule>(entity => (object)entity.Id, false), new SubPropertyConfig<TSchedule>(entity => entity.InterestRate, false),}, 
+                    new [] { new SubPropertyConfig<TSchedule>(entity => entity.Id, false), new SubPropertyConfig<TSchedule>(entity => entity.InterestRate, false),}, 
                     (p, data) => UserCultureLocalizationHelper.GetDecimalString(((decimal)p[1]), 6),
                     "InterestRateWithPrecision", SR.InterestRate)
                 .SetExcelAction(SetupRateForExcel);
@@ -152,7 +152,7 @@ namespace RALRENEX.BL.Schedule
         {
             return CalculatedColumnConfig<TSchedule, long, ScheduleFieldData>.Create(new[]
                         {
-                            new SubPropertyConfig<TSchedule>(entity => (object) entity.Id, false),
+                            new SubPropertyConfig<TSchedule>(entity => entity.Id, false),
                             new SubPropertyConfig<TSchedule>(entity => entity.Ccy, false),
                             new SubPropertyConfig<TSchedule>(propertyExpr, false)
                         },
@@ -178,7 +178,7 @@ namespace RALRENEX.BL.Schedule
             return CalculatedColumnConfig<TSchedule, long, ScheduleFieldData>.Create(
                     new[] 
                     { 
-                        new SubPropertyConfig<TSchedule>(entity => (object) entity.Id, false),
+                        new SubPropertyConfig<TSchedule>(entity => entity.Id, false),
                         new SubPropertyConfig<TSchedule>(entity => entity.Ccy, false)
                     }, 
                     (p, data) =>
@@ -213,7 +213,7 @@ namespace RALRENEX.BL.Schedule
             return CalculatedColumnConfig<TSchedule, long, ScheduleFieldData>.Create(
                     new[] 
                     { 
-                        new SubPropertyConfig<TSchedule>(entity => (object) entity.Id, false),
+                        new SubPropertyConfig<TSchedule>(entity => entity.Id, false),
                         new SubPropertyConfig<TSchedule>(entity => entity.Initial, false),
                         new SubPropertyConfig<TSchedule>(entity => entity.Amortization, false),
                         new SubPropertyConfig<TSchedule>(entity => entity.Interest, false),

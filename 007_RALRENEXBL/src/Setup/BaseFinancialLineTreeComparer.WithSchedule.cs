@@ -17,8 +17,7 @@ namespace RALRENEX.BL.Setup
             if (cfInfoGrp == null) throw new ArgumentNullException("cfInfoGrp");
 
             cfInfoGrp.AddProperty(e => e.Schedule);
-            // Boxed because the selector returns object.
-            cfInfoGrp.AddProperty(e => (object)e.RecalculateSchedule);
+            cfInfoGrp.AddProperty(e => e.RecalculateSchedule);
             base.AddPropsToCfGrp(cfInfoGrp);
         }
     }

@@ -408,7 +408,7 @@ namespace RALRENEX.BL.Setup
 						validationContext.AddInvalid(string.Format(Cult.Inv(),
 							SR.ErrorFinLineCollectionFieldIsUsedInTrn,
 							LocalizationHelper.GetPropertyCaption(new PropertyPathInfo(lineCollectionExpression), false, -1, -1),
-							string.Join(",", valuesMissingInCollection.Select(d => ((object)d as IEntityWithCode)?.Code ?? ((object)d as IEntityExtender)?.MasterCode))));
+							string.Join(",", valuesMissingInCollection.Select(d => (d as IEntityWithCode)?.Code ?? (d as IEntityExtender)?.MasterCode))));
 					}
 				}
 			});

@@ -28,10 +28,10 @@ namespace RALRENEX.BL.Setup
              ,t => t.CounterpartyBank
              ,t => t.CounterpartyBranches
              ,t => t.Accounts
-             ,t => (object)t.AllTrnTypes
-             ,t => (object)t.AllCompanies
-             ,t => (object)t.AllCounterparties
-             ,t => (object)t.AllAccounts
+             ,t => t.AllTrnTypes
+             ,t => t.AllCompanies
+             ,t => t.AllCounterparties
+             ,t => t.AllAccounts
              ,t => t.Details
         };
 

@@ -27,15 +27,13 @@ namespace RALRENEX.BL.Data.Transactions.Term {
             // here.
             NotRequired(e => e.Amortizations.Rates.VarRate.Code);
 
-            // The cast boxes the value-type member so the selector returns object, which lets
-            // value-typed fields use the same NotRequired call as the reference-typed ones above.
-            NotRequired(e => ((object)e.Amortizations.FirstRedemption));
+            NotRequired(e => e.Amortizations.FirstRedemption);
 
-            NotRequired(e => ((object)e.Amortizations.FictitiousLength));
+            NotRequired(e => e.Amortizations.FictitiousLength);
 
-            NotRequired(e => ((object)e.Amortizations.MaturityDates.NumberOfPayments));
+            NotRequired(e => e.Amortizations.MaturityDates.NumberOfPayments);
 
-            NotRequired(e => ((object)e.Amortizations.Rates.Predetermined));
+            NotRequired(e => e.Amortizations.Rates.Predetermined);
         }
     }
 }

@@ -51,8 +51,7 @@ namespace RALRENEX.BL.Data.Transactions.Term
 
 			cfInfoGrp.AddProperty(e => e.GlobalSchedule);
 			cfInfoGrp.AddProperty(e => e.Schedule);
-			// The cast to object boxes the flag, because the property selector must return object.
-			cfInfoGrp.AddProperty(e => (object)e.RecalculateSchedule);
+			cfInfoGrp.AddProperty(e => e.RecalculateSchedule);
 
 			base.AddPropsToCfGrp(cfInfoGrp);
 		}
