@@ -58,7 +58,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var controller = OnRequest(CreateController("Common", "CurrencyRate", "EditByBatch"), "/common/currencyrate/editbybatch");
-                var views = "022_BRADEREXGeneralSetupWeb/src/BRADEREX_GeneralSetup_2024/BRADEREX_GeneralSetup_V21_MU/Web/Views/Common/Shared";
+                var views = "022_BRADEREXGeneralSetupWeb/Views/Common/Shared";
                 if (!SiteViews.Folders.Contains(views))
                     SiteViews.Folders.Add(views);
 
