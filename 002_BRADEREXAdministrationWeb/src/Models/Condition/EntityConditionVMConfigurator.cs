@@ -41,13 +41,13 @@ namespace BRADEREX.Administration.Web.Models.Condition
             // size. Layout 3 is full width at every size. Reordering this array changes the width
             // of every field that points into it.
             var responsive2_4_0_0 = new[] { new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col7, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)), new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)) };
-            var propertyGroup29425103 = new PropertyGroup(() => SR.General, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, responsive2_4_0_0), string.Empty, true, true);
+            var generalGroup = new PropertyGroup(() => SR.General, new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, responsive2_4_0_0), string.Empty, true, true);
             
             Define(x => x.Entity.Code).SetResponsiveColumnSettingOrder(0)
-                .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+0);
+                .SetGroup(generalGroup).SetPropertyOrder(orderIndex+0);
             
             Define(x => x.Entity.Description).SetResponsiveColumnSettingOrder(0)
-                .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+1);
+                .SetGroup(generalGroup).SetPropertyOrder(orderIndex+1);
             
             // Shown but disabled, so the user cannot change it in this form.
             Define(x => x.Entity.IsPredefined).SetResponsiveColumnSettingOrder(1)
@@ -55,48 +55,48 @@ namespace BRADEREX.Administration.Web.Models.Condition
                 {
                     disabled = "disabled"
                 })
-                .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+2);
+                .SetGroup(generalGroup).SetPropertyOrder(orderIndex+2);
             
             Define(x => x.Entity.ShowInFilters).SetResponsiveColumnSettingOrder(1)
-                .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+3);
+                .SetGroup(generalGroup).SetPropertyOrder(orderIndex+3);
             
             Define(x => x.Entity.ClassId).SetResponsiveColumnSettingOrder(0)
                 .SetDropDownTree(() => DropDownTreeHelper.GetTypesTree(true, false))
-                .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+4);
+                .SetGroup(generalGroup).SetPropertyOrder(orderIndex+4);
             
             Define(x => x.Entity.Notes).SetResponsiveColumnSettingOrder(2).SetKendoEditor()
-                .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+5);
+                .SetGroup(generalGroup).SetPropertyOrder(orderIndex+5);
             // These values stay in the form as hidden inputs, so they post back without being
             // shown.
             Define(x => x.Entity.FilterParametersStr).SetHiddenInput();
             Define(x => x.Entity.DependsONRootEntity).SetHiddenInput();
             Define(x => x.Entity.FilterParameters).SetResponsiveColumnSettingOrder(3)
                 .SetCustomDataType("CardFilter")
-                .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+6);
+                .SetGroup(generalGroup).SetPropertyOrder(orderIndex+6);
             
             // The CSS class lets client scripts find this checkbox.
             Define(x => x.Entity.IsAdvanced).SetResponsiveColumnSettingOrder(1).AddCssClasses("is-serverside-condition")
-                .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+7);
+                .SetGroup(generalGroup).SetPropertyOrder(orderIndex+7);
             
             // Starts hidden and carries the Forward type's name with its first letter lowered as a
             // CSS class, beside "AdvancedPanel", so client scripts can find the panel and show it.
-            var propertyGroup29425166 = new PropertyGroup(() => "Advanced settings", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, 3, 0), null, true, true, panelCustomClass: "AdvancedPanel", isActive: false);
+            var advancedGroup = new PropertyGroup(() => "Advanced settings", new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true), true, null, 3, 0), null, true, true, panelCustomClass: "AdvancedPanel", isActive: false);
             
             // The Expression type is left out of the list, so it cannot be picked here. The data
             // attribute holds the Static value as a bracketed list, which client scripts can read
             // as the values that switch off dependent fields.
             Define(x => x.Entity.AdvancedType).SetResponsiveColumnSettingOrder(2).AddCssClasses("AdvancedType").SetDropDownListEntity(typeof(EntityConditionAdvancedType))
-                .SetGroup(propertyGroup29425103).SetPropertyOrder(orderIndex+8);
+                .SetGroup(generalGroup).SetPropertyOrder(orderIndex+8);
             
             Define(x => x.Entity.Schedule).SetResponsiveColumnSettingOrder(0).SetInitialisedProperties(PropertyPathInfo.Create<EntityCondition, string>(e => e.Schedule.Code), PropertyPathInfo.Create<Schedule, string>(c => c.Code), PropertyPathInfo.Create<Schedule, string>(c => c.Description))
                 .SetLookupDisplayProperty<Schedule>(x => x.Code)
-                .SetGroup(propertyGroup29425166).SetPropertyOrder(orderIndex+9);
+                .SetGroup(advancedGroup).SetPropertyOrder(orderIndex+9);
             
             
             // The time zone list is read when the dropdown is built, and the current zone is given
             // as the second argument.
             Define(x => x.Entity.TimeZoneId).SetDropDownListSimple(() => TimeZonesHelper.GetTimeZones().Select(tz => new DropDownListItem {Id = tz.Id, Text = tz.DisplayName}).ToList(), () => {var curr = TimeZonesHelper.GetCurrentTimeZone(); return new DropDownListItem {Id = curr.Id, Text = curr.DisplayName};})
-                .SetGroup(propertyGroup29425166).SetPropertyOrder(orderIndex+10);
+                .SetGroup(advancedGroup).SetPropertyOrder(orderIndex+10);
             
             
             // These members are left out of the generated form.
