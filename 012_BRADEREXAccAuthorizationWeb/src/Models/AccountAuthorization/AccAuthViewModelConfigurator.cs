@@ -29,8 +29,8 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
 
         private void CommonViewModel()
         {
-            var pcode0 = new PageGroup(0);
-            var g0 = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), !IsReadOnly, null));
+            var pageGroup = new PageGroup(0);
+            var generalInfoGroup = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), !IsReadOnly, null));
 
             // Page order comes from pre-increments: GeneralInfo 0, Delegators 1, AdditionalInfo 2,
             // Letters 3. Adding a page in between shifts every later page by one.
@@ -47,61 +47,61 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             Define(m => m.Entity.PackCode)
                 .SetPropertyOrder(GetIndex())
                 .SetDisabled()
-                .SetGroup(g0)
+                .SetGroup(generalInfoGroup)
                 .SetResponsiveColumnSettingOrder(0)
-                .SetPageToGroup(pcode0, pcG);
+                .SetPageToGroup(pageGroup, pcG);
 
             Define(m => m.Entity.Notes)
                 .SetPropertyOrder(GetIndex())
-                .SetGroup(g0)
+                .SetGroup(generalInfoGroup)
                 .SetKendoEditor()
                 .SetResponsiveColumnSettingOrder(1)
-                .SetPageToGroup(pcode0, pcG);
+                .SetPageToGroup(pageGroup, pcG);
 
             // StartDate and EndDate share responsive column order 3, so they lay out after the
             // lookups at order 2 even though they are defined earlier.
             Define(m => m.Entity.StartDate)
                 .SetPropertyOrder(GetIndex())
-                .SetGroup(g0)
+                .SetGroup(generalInfoGroup)
                 .SetResponsiveColumnSettingOrder(3)
-                .SetPageToGroup(pcode0, pcG);
+                .SetPageToGroup(pageGroup, pcG);
             Define(m => m.Entity.EndDate)
                 .SetPropertyOrder(GetIndex())
-                .SetGroup(g0)
+                .SetGroup(generalInfoGroup)
                 .SetResponsiveColumnSettingOrder(3)
-                .SetPageToGroup(pcode0, pcG);
+                .SetPageToGroup(pageGroup, pcG);
 
             Define(m => m.Entity.Account)
                 .SetPropertyOrder(GetIndex())
-                .SetGroup(g0)
+                .SetGroup(generalInfoGroup)
                 .SetLookupDisplayProperty<Account2Auth>(e => e.Master.Description)
                 .SetResponsiveColumnSettingOrder(2)
-                .SetPageToGroup(pcode0, pcG);
+                .SetPageToGroup(pageGroup, pcG);
 
             Define(m => m.Entity.Delegatee)
                 .SetPropertyOrder(GetIndex())
-                .SetGroup(g0)
+                .SetGroup(generalInfoGroup)
                 .SetLookupDisplayProperty<Employee2Auth>("{0} {1} {2}",
                                                         e => e.Master.Contact.Person.First,
                                                         e => e.Master.Contact.Person.Middle,
                                                         e => e.Master.Contact.Person.Last)
                 .SetResponsiveColumnSettingOrder(2)
-                .SetPageToGroup(pcode0, pcG)
+                .SetPageToGroup(pageGroup, pcG)
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Employee2Auth, int>().Add(entity => entity.Delegatee, FilterOperator.Equal, "true"));
 
             Define(m => m.Entity.Signature)
                 .SetPropertyOrder(GetIndex())
-                .SetGroup(g0)
+                .SetGroup(generalInfoGroup)
                 .SetLookupDisplayProperty<SignatureType>(e => e.Description)
                 .SetResponsiveColumnSettingOrder(2)
-                .SetPageToGroup(pcode0, pcG);
+                .SetPageToGroup(pageGroup, pcG);
 
             Define(m => m.Entity.Document)
                 .SetPropertyOrder(GetIndex())
-                .SetGroup(g0)
+                .SetGroup(generalInfoGroup)
                 .SetLookupDisplayProperty<Document>(e => e.Code)
                 .SetResponsiveColumnSettingOrder(2)
-                .SetPageToGroup(pcode0, pcG);
+                .SetPageToGroup(pageGroup, pcG);
             #endregion
 
             #region Additional
@@ -112,38 +112,38 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
                 .SetPropertyOrder(GetIndex())
                 .SetGroup(wrapperLimitMax)
                 .SetAdditionalHtmlAttributes("limitMinCompare")
-                .SetPageToGroup(pcode0, pcAI);
+                .SetPageToGroup(pageGroup, pcAI);
             
             Define(m => m.Entity.LimitMax)
                 .SetPropertyOrder(GetIndex())
                 .SetGroup(wrapperLimitMax)
                 .SetAdditionalHtmlAttributes("limitMaxRequired")
-                .SetPageToGroup(pcode0, pcAI);
+                .SetPageToGroup(pageGroup, pcAI);
 
             var wrapperOprLimit = new PropertyGroup(() => SR.OperationLimit, true);
             Define(m => m.Entity.Currency)
                 .SetPropertyOrder(GetIndex())
                 .SetGroup(wrapperOprLimit)
                 .SetLookupDisplayProperty<Currency>(e => e.Id)
-                .SetPageToGroup(pcode0, pcAI);
+                .SetPageToGroup(pageGroup, pcAI);
             Define(m => m.Entity.Period)
                 .SetPropertyOrder(GetIndex())
                 .SetGroup(wrapperOprLimit)
-                .SetPageToGroup(pcode0, pcAI);
+                .SetPageToGroup(pageGroup, pcAI);
 
             var wrapperOperation = new PropertyGroup(() => SR.Operation, true);
             Define(m => m.Entity.OperationType)
                 .SetPropertyOrder(GetIndex())
                 .SetGroup(wrapperOperation)
                 .SetLookupDisplayProperty<AccountOperationType>(e => e.Description)
-                .SetPageToGroup(pcode0, pcAI);
+                .SetPageToGroup(pageGroup, pcAI);
             #endregion Additional
 
             #region Delegators
             Define(m => m.Entity.Delegators)
                 .SetPropertyOrder(GetIndex())
                 .SetLookupPropertyFilters(new EntityFilterParametersBuilder<Employee2Auth, int>().Add(entity => entity.Delegator, FilterOperator.Equal, "true"))
-                .SetPageToGroup(pcode0, pcD);
+                .SetPageToGroup(pageGroup, pcD);
             #endregion Delegators
 
             #region History
@@ -152,7 +152,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
             Define(m => m.Entity.CreationDate)
                 .SetPropertyOrder(GetIndex())
                 .SetDisabled()
-                .SetPageToGroup(pcode0, pcAI);
+                .SetPageToGroup(pageGroup, pcAI);
 
             // EnumText shows the status as its enum text, and the field is disabled so it is never
             // edited here.
@@ -160,12 +160,12 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
                 .SetPropertyOrder(GetIndex())
                 .SetDisabled()
                 .SetCustomDataType("EnumText")
-                .SetPageToGroup(pcode0, pcAI);
+                .SetPageToGroup(pageGroup, pcAI);
 
             Define(m => m.Entity.OriginTemplateDescription)
                 .SetPropertyOrder(GetIndex())
                 .SetDisabled()
-                .SetPageToGroup(pcode0, pcAI);
+                .SetPageToGroup(pageGroup, pcAI);
 			#endregion History
 
             #region Letters 
@@ -179,7 +179,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.AccountAuthorization
                 Define(m => m.Entity.Letters)
                     .SetPropertyOrder(GetIndex())
                     .SetReadOnly()
-                    .SetPageToGroup(pcode0, pcL);
+                    .SetPageToGroup(pageGroup, pcL);
             }
             else
             {
