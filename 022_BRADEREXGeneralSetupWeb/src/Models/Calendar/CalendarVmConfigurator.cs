@@ -73,12 +73,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
                 new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))
             };
 
-            var g0 = new PropertyGroup(() => SR.CalendarsView,
+            var calendarsViewGroup = new PropertyGroup(() => SR.CalendarsView,
                 layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null, responsiveColumnSettingses));
 
             Define(x => x.Entity.CurrentYear)
              .SetPropertyOrder(++order)
-             .SetGroup(g0)
+             .SetGroup(calendarsViewGroup)
              .SetResponsiveColumnSettingOrder(orderInGroup)
              .SetDisplayName(MiroLin.BL.SR.Year)
              .AddCssClasses("calendar-year-input")
@@ -91,36 +91,36 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
             // for.
             this.ConfigureCalendarGripView(Define(x => x.Entity.KendoCalendarGridInput)
              .SetPropertyOrder(++order)
-             .SetGroup(g0)
+             .SetGroup(calendarsViewGroup)
              .SetResponsiveColumnSettingOrder(++orderInGroup), "Entity_" + LambdaWithChildToString<SpecialDay, CalendarDateDay>(x => x.Entity.SpecialDays, e => e.CalculatedDateDay).Replace('.', '_')
              , "Entity_" + LambdaWithChildToString<SpecialDay, DateTime?>(x => x.Entity.SpecialDays, e => e.Date).Replace('.', '_')
              , "Entity_" + LambdaWithChildToString<SpecialDay, CalendarDayType>(x => x.Entity.SpecialDays, e => e.DayType).Replace('.', '_'));
 
-            ResponsiveColumnSettings[] responsiveColumnSettingses1 =
+            ResponsiveColumnSettings[] specialDayColumnSettings =
             {
                 new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col3, BootstrapColumnWidth.Col6, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))
             };
 
-            var g2 = new PropertyGroup(() => SR.CalendarRules,
+            var rulesGroup = new PropertyGroup(() => SR.CalendarRules,
               layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null));
 
             // The child rows start their own column ordering, and every field in a row shares
-            // setting 0, the single column width defined for g3.
+            // setting 0, the single column width defined for specialDayGroup.
             orderInGroup = 0;
 
             this.Define(x => x.Entity.SpecialDays)
              .SetCustomType(CustomType.GridView)
              .SetPropertyOrder(++order)
-             .SetGroup(g2);
+             .SetGroup(rulesGroup);
 
-            var g3 = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null,
-                responsiveColumnSettingses1));
+            var specialDayGroup = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), false, null,
+                specialDayColumnSettings));
 
             this.DefineChildItem(x => x.Entity.SpecialDays, r => r.Description).SetPropertyOrder(++order)
-                    .SetAdditionalHtmlAttributes(new { @class = "form-control" }).SetGroup(g3).SetResponsiveColumnSettingOrder(orderInGroup);
+                    .SetAdditionalHtmlAttributes(new { @class = "form-control" }).SetGroup(specialDayGroup).SetResponsiveColumnSettingOrder(orderInGroup);
 
             PropertyMetadataDescriptor dateDay = this.DefineChildItem(x => x.Entity.SpecialDays, r => r.CalculatedDateDay).SetPropertyOrder(++order)
-             .SetGroup(g3)
+             .SetGroup(specialDayGroup)
              .SetResponsiveColumnSettingOrder(orderInGroup)
              .SetDropDownListEntity(typeof(CalculatedDateDay))
              .SetDisplayName(BRADEREX.GeneralSetup.BL.SR.DateDay);
@@ -130,12 +130,12 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
             // defined before this call.
             this.ConfigureDateInputRelation(dateDay, this.DefineChildItem(x => x.Entity.SpecialDays, r => r.Date).SetPropertyOrder(++order)
              .SetHelpText(SR.DateInputExplanation, true, "<div class=\"tooltip bigger\" role=\"tooltip\"><div class=\"arrow\"></div><div class=\"tooltip-inner\"></div></div>", "top")
-             .SetGroup(g3)
+             .SetGroup(specialDayGroup)
              .SetResponsiveColumnSettingOrder(orderInGroup)
              .SetDisplayName(BRADEREX.GeneralSetup.BL.SR.Date));
 
             this.DefineChildItem(x => x.Entity.SpecialDays, r => r.DayType).SetPropertyOrder(++order)
-             .SetGroup(g3)
+             .SetGroup(specialDayGroup)
              .SetResponsiveColumnSettingOrder(orderInGroup)
              .SetDropDownListEntity(typeof(CalendarDayType))
              .SetDisplayName(MiroLin.BL.SR.DayType)
@@ -144,7 +144,7 @@ namespace BRADEREX.GeneralSetup.Web.Models.Calendar
             // The row id stays in the form as a hidden input so that posted rows keep their
             // identity when mapped back to the entity.
             this.DefineChildItem(x => x.Entity.SpecialDays, r => r.Id).SetPropertyOrder(++order)
-             .SetGroup(g3)
+             .SetGroup(specialDayGroup)
                 .SetHiddenInput(false, true)
                 ;
 
