@@ -170,13 +170,13 @@ namespace BRADEREX.AccAuthorization.BL.Letters {
             // The company's user-defined fields are loaded through a fresh eager-loaded fetch of
             // the company by id rather than read from company.Master. When the container returns
             // no matching repository, CompanyUDF stays null instead of an empty set.
-            if (company is not null && IocContainer.Get(typeof(IRepository<Company, int>)) is IRepository<Company, int> repo0) {
-                CompanyUDF = repo0?.GetWithExtenders(company.Master.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)?.UDFs?.Cast<CompanyUDF>().ToHashSet();
+            if (company is not null && IocContainer.Get(typeof(IRepository<Company, int>)) is IRepository<Company, int> companyRepo) {
+                CompanyUDF = companyRepo?.GetWithExtenders(company.Master.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)?.UDFs?.Cast<CompanyUDF>().ToHashSet();
             }
             // The same pattern applies to the branch: if the branch is null or no repository is
             // resolved, BranchUDF stays null, so templates have to handle a missing set.
-            if (branch is not null && IocContainer.Get(typeof(IRepository<BankBranch, int>)) is IRepository<BankBranch, int> repo) {
-                BranchUDF = repo?.GetWithExtenders(branch.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)?.UDFs?.Cast<BankBranchUDF>().ToHashSet();
+            if (branch is not null && IocContainer.Get(typeof(IRepository<BankBranch, int>)) is IRepository<BankBranch, int> branchRepo) {
+                BranchUDF = branchRepo?.GetWithExtenders(branch.Id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations)?.UDFs?.Cast<BankBranchUDF>().ToHashSet();
             }
             // Reading BranchContact here triggers the repository query during construction, so
             // Branch must already be assigned above. Moving the Branch assignment below this point
