@@ -194,9 +194,9 @@ namespace BRADEREX.Administration.Web.Controllers
             var pInfo = new PropertyPathInfo(entity);
             // Candidates are calculators for the root entity type plus lookups producing the
             // property type from a row of values; Union drops handlers found by both queries.
-            var handlers1 = IocContainer.GetAssignableHandlers(typeof (IImportCalculator<>).MakeGenericType(pInfo.RootEntityType));
-            var handlers2 = IocContainer.GetAssignableHandlers(typeof (IImportLookup<,>).MakeGenericType(typeof (object[]), pInfo.PropertyType));
-            foreach (var item in handlers1.Union(handlers2))
+            var calculators = IocContainer.GetAssignableHandlers(typeof (IImportCalculator<>).MakeGenericType(pInfo.RootEntityType));
+            var lookups = IocContainer.GetAssignableHandlers(typeof (IImportLookup<,>).MakeGenericType(typeof (object[]), pInfo.PropertyType));
+            foreach (var item in calculators.Union(lookups))
             {
                 var id = item.ComponentModel.ComponentName.Name;
                 var importLookup = IocContainer.Get<IImportLookup>(item.ComponentModel.ComponentName.Name);
