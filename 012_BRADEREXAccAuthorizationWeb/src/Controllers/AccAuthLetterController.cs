@@ -382,22 +382,22 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             var modelLetter = entity as EntityWithExtenders<AccAuthLetterVM, long>;
             var entityExtern = entity as EntityWithExtenders<AccAuthLetter, long>;
 
-            var modelLetter2 =
+            var letter =
                 modelLetter?.Entity ?? entityExtern?.Entity ?? entity as AccAuthLetter;
 
-            if (modelLetter2 == null)
+            if (letter == null)
             {
                 return availablility | (int)NotAllowedActionReasonOption.EntityEditAvailable;
             }
 
-            if (modelLetter2.Archived)
+            if (letter.Archived)
             {
                 return availablility | (int)NotAllowedActionReasonOption.ContractInNonActualStatus;
             }
 
-            var sent = modelLetter2.Sent;
+            var sent = letter.Sent;
 
-            return modelLetter2.Inconsistent
+            return letter.Inconsistent
                 ? sent ? availablility | (int)NotAllowedActionReasonOption.EntityCanNotBeSent : availablility | (int)NotAllowedActionReasonOption.EntityHasErrorsAndWarnings
                 : sent ? availablility | (int)NotAllowedActionReasonOption.EntityAvailableOnlyIfEntityIsDraft : availablility | (int)NotAllowedActionReasonOption.EntityEditAvailable;
         }
