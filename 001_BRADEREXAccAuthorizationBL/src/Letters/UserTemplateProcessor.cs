@@ -50,8 +50,7 @@ namespace BRADEREX.AccAuthorization.BL.Letters
 
 			// The template's own culture is not used; output always follows the user culture
 			// captured in the constructor.
-			var t = vm.GetReportString(template, _cultureInfo);
-			return t;
+			return vm.GetReportString(template, _cultureInfo);
 		}
 
 		/// <summary>

@@ -185,8 +185,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 return serialized;
             });
 
-            var res = Content(jsonResult, "application/json");
-            return res;
+            return Content(jsonResult, "application/json");
         }
 
         [HttpPost]
