@@ -25,9 +25,8 @@ namespace BRADEREX.Administration.Web.Controllers
     /// </summary>
     protected override object GetEntityForEdit(long id)
     {
-      // The double cast through object forces the base result to the extender type and fails at
-      // runtime if it is any other type.
-      var hjFilter = (EntityWithExtenders<HeavyJobPortletFilterVM, long>)(object)base.GetEntityForEdit(id);
+      // The cast fails at runtime if the base result is not of the extender type.
+      var hjFilter = (EntityWithExtenders<HeavyJobPortletFilterVM, long>)base.GetEntityForEdit(id);
       // After eviction, later edits to the object are not tracked or flushed by the session.
       IocContainer.Get<ISessionHelper>().Evict(hjFilter);
       return hjFilter;

@@ -86,7 +86,7 @@ PageGroupPropertyDescriptor.SetPageToGroup(Define(e => e.Entity.Contact.NetAddre
             var identifierProperties =
                 new Dictionary<Expression<PropertyFunc>, string>
                 {{e => e.Entity.Branch.Code, BRADEREX.GeneralSetup.BL.SR.Branch},
-{e => (object)e.Entity.Main, null}
+{e => e.Entity.Main, null}
                 };
             return GetIdentifierForBatchUpdate(identifierProperties);
         }
