@@ -57,7 +57,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			string entVerProp = PropertyPathInfo.New<EntityFileLink>(t => t.EntityVer).ToString();
 			// An extender reaches the file through "Master.", so the property path must match the
 			// type chosen above or the filter points at a missing property.
-			string valueTemplate2 = $"{ClassesByIdRegistry.GetIdByTypeAsStr(RejTy)}#{(MappingConvention.IsExtender(RejTy) ? $"{"Master."}{"IncomingFile.Id"}" : "IncomingFile.Id")}";
+			string rejectFilePath = $"{ClassesByIdRegistry.GetIdByTypeAsStr(RejTy)}#{(MappingConvention.IsExtender(RejTy) ? $"{"Master."}{"IncomingFile.Id"}" : "IncomingFile.Id")}";
 
 			// Index 0 restricts the target list to entities linked to this row's file; each
 			// complex filter below pairs such a file condition with an index 1 condition.
@@ -97,7 +97,7 @@ namespace BRADEREX.Administration.Web.Controllers {
 			// The reject list is a fixed controller link, unlike the other drill-downs whose
 			// controller comes from the row; the value is URL-encoded because it contains '#'.
 			string filterByFileId = GetFilterUrl(ControllerTools.GetListTaskLink(RejTy.FullName),
-					HttpUtility.UrlEncode(valueTemplate2), "[[data.FileId]]");
+					HttpUtility.UrlEncode(rejectFilePath), "[[data.FileId]]");
 
 			string postedCashBnkFromFileHash =
 				GetFilterUrl(
@@ -190,15 +190,14 @@ namespace BRADEREX.Administration.Web.Controllers {
 					"[[data.FileId]]", false
 				)
 				;
-			// Despite its name this filters reconciliation entry states, not cash.
-			var isCashRejectedFilter2 = GridFilterHelper.GenerateFilterForUrl(
+			var isRecRejectedFilter = GridFilterHelper.GenerateFilterForUrl(
 					1, "[[data.PostedToRecEntryLink2StatePath]]",
 					FilterOperator.In, "1;3", false
 				)
 				;
 			string rejectedRecEntrs = GetComplexFilterUrl(
 				"[[data.ImportedBankEntryController:notEncoded]]",
-				recInFileFilter, isCashRejectedFilter2
+				recInFileFilter, isRecRejectedFilter
 			);
 
 			AddColumn(FOLDER_NAME, () => SR.FilePath, GridBuilder.LinkColumn(l => l.FilePath, () => $"{accountUrl}/[[data.FileId]]"));
