@@ -183,11 +183,11 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 		{
 			// Script, condition and template values share the Calculated caption; the separate
 			// html ids let each panel be addressed on its own.
-			PropertyGroup conditionDefValues1 = new PropertyGroup(
+			PropertyGroup scriptGroup = new PropertyGroup(
 				() => SR.Calculated,
 				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null), customGroupId: "scriptGroupPanel");
 
-			Define(e => e.Entity.CalculatedVal).SetPropertyOrder(++i).SetGroup(conditionDefValues1).SetDataType(DataType.MultilineText)
+			Define(e => e.Entity.CalculatedVal).SetPropertyOrder(++i).SetGroup(scriptGroup).SetDataType(DataType.MultilineText)
 			.SetAdditionalHtmlAttributes(new { rows = 4, style = @"width:100%;" }).SetDisplayName("Script")
 			.AddAttribute(new AllowHtmlAttribute());
 			return i;
@@ -195,13 +195,13 @@ namespace BRADEREX.Administration.Web.Models.UDFDef
 
 		private Int32 InitTemplateValue(Int32 i)
 		{
-			PropertyGroup conditionDefValues1 = new PropertyGroup(
+			PropertyGroup templateGroup = new PropertyGroup(
 				() => SR.Calculated,
 				new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(), true, null), customGroupId: "templateGroupPanel");
 
 			// The template lookup offers only templates whose Mode is ReportTable, narrowed to the
 			// same ClassId as the definition.
-			Define(e => e.Entity.CalcTemplate).SetPropertyOrder(++i).SetGroup(conditionDefValues1).SetSingleSelectLookup(typeof(TicketTemplate), true)
+			Define(e => e.Entity.CalcTemplate).SetPropertyOrder(++i).SetGroup(templateGroup).SetSingleSelectLookup(typeof(TicketTemplate), true)
 			.SetLookupPropertyFilters(new EntityFilterParametersBuilder<TicketTemplate, long>
 			{
 				{ c => c.Mode, FilterOperator.Equal, TicketMode.ReportTable.ToStringEnumVal() }
