@@ -170,24 +170,24 @@ namespace BRADEREX.GeneralSetup.BL
                         // ErrorPosition is zero-based and the message shows it one-based. For
                         // example, pos 3 with length 2 reports characters 4 to 5 and shows
                         // substring(3, 2).
-                        int pos = e.ErrorPosition, errPos2 = pos + e.ErrorLength;
+                        int pos = e.ErrorPosition, errEnd = pos + e.ErrorLength;
                         switch (e.IdType)
                         {
                             case AccountIDType.Iban:
                                 validationContext.AddInvalid<AccountFormat, string>(string.Format(
-                                        Cult.Inv(), SR.InvalidFormat, SR.IBANFormat, (pos + 1).ToStringInvariant(), errPos2, format.IBANFormat.Substring(pos, errPos2 - pos)
+                                        Cult.Inv(), SR.InvalidFormat, SR.IBANFormat, (pos + 1).ToStringInvariant(), errEnd, format.IBANFormat.Substring(pos, errEnd - pos)
                                     ),
                                     a => a.IBANFormat);
                                 break;
                             case AccountIDType.Local:
                                 validationContext.AddInvalid<AccountFormat, string>(string.Format(
-                                        Cult.Inv(), SR.InvalidFormat, SR.BBANFormat, (pos + 1).ToStringInvariant(), errPos2, format.BBANFormat.Substring(pos, errPos2 - pos)
+                                        Cult.Inv(), SR.InvalidFormat, SR.BBANFormat, (pos + 1).ToStringInvariant(), errEnd, format.BBANFormat.Substring(pos, errEnd - pos)
                                     ),
                                     a => a.BBANFormat);
                                 break;
                             case AccountIDType.FreeForm:
                                 validationContext.AddInvalid<AccountFormat, string>(string.Format(
-                                        Cult.Inv(), SR.InvalidFormat, SR.FreeFormat, (pos + 1).ToStringInvariant(), errPos2, format.FreeFormat.Substring(pos, errPos2 - pos)
+                                        Cult.Inv(), SR.InvalidFormat, SR.FreeFormat, (pos + 1).ToStringInvariant(), errEnd, format.FreeFormat.Substring(pos, errEnd - pos)
                                     ),
                                     a => a.FreeFormat);
                                 break;
