@@ -253,10 +253,10 @@ namespace BRADEREX.GeneralSetup.BL
 		/// </summary>
 		public Func<TIdentifier, TIdentifier, bool> EqualsCD_Match { get; } = (id1, id2) =>
 			id1.IdentifierType == id2.IdentifierType && id1.ValueNoCS == id2.ValueNoCS && !string.IsNullOrEmpty(id2.ValueNoCS)
-			&& id1.CSIban == id2.CSIban ? true : false;
+			&& id1.CSIban == id2.CSIban;
 		public Func<TIdentifier, TIdentifier, bool> EqualsNCD_Match { get; } = (id1, id2) =>
 			id1.IdentifierType == id2.IdentifierType && id1.ValueNoCS == id2.ValueNoCS && !string.IsNullOrEmpty(id2.ValueNoCS)
-			&& id1.CSNational == id2.CSNational ? true : false;
+			&& id1.CSNational == id2.CSNational;
 	}
 
 	[DisplayResource(typeof(SR))]
