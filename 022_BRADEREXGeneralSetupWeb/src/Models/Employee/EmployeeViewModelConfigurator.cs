@@ -280,8 +280,8 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             // relation-table column by its position. The first two columns share one settings
             // instance. Columns two and three are narrower on the largest size and identical on
             // the others.
-            var fiveColumnSettings1 = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
-            var fiveColumnSettings = new[] { fiveColumnSettings1, fiveColumnSettings1,
+            var firstColumnsSettings = new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col4, BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12));
+            var fiveColumnSettings = new[] { firstColumnsSettings, firstColumnsSettings,
                 new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12)),
                 new ResponsiveColumnSettings(new ColumnBootstrap(BootstrapColumnWidth.Col2, BootstrapColumnWidth.Col5, BootstrapColumnWidth.Col12, BootstrapColumnWidth.Col12))
             };
@@ -323,14 +323,14 @@ namespace BRADEREX.GeneralSetup.Web.Models.Employee
             DefineManagerField(x => x.Id, majorProperties, relationsTab, column)
                 .SetHiddenInput(false);
 
-            var subordinatesChildGroup1 = new PropertyGroup(() => SR.Subordinates, layoutBuilder: new FullResponsiveGridLayoutBuilder(), panelCustomClass: string.Empty);
+            var subordinatesGroup = new PropertyGroup(() => SR.Subordinates, layoutBuilder: new FullResponsiveGridLayoutBuilder(), panelCustomClass: string.Empty);
             // Subordinate columns get their own group with the same layout as the manager columns.
             // The child fields are kept apart from the Managers table.
             var subordinatesChildGroup = new PropertyGroup(null, layoutBuilder: new FullResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder(null, true, null), true, null, fiveColumnSettings), panelCustomClass: string.Empty);
 
             // The column counter is reset so subordinate columns start again at position 0.
             column = 0;
-            DefineRelationTable(x => x.Entity.Subordinates, subordinatesChildGroup1, majorProperties, relationsTab)
+            DefineRelationTable(x => x.Entity.Subordinates, subordinatesGroup, majorProperties, relationsTab)
                 .SetLabelSupress()
                 .SetCustomType(CustomType.Table);
 
