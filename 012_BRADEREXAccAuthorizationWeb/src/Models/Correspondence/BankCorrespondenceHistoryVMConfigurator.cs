@@ -47,16 +47,16 @@ namespace BRADEREX.AccAuthorization.Web.Models.Correspondence
                                                         null,
                                                         true,
                                                         null);
-            base.Define<string>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, string>>)(e => e.Entity.Code)).SetPropertyOrder(propertyOrder++).SetDisplayName(MiroLin.BL.SR.Code).SetGroup(globalGroup);
-            base.Define<string>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, string>>)(e => e.Entity.Description)).SetPropertyOrder(propertyOrder++).SetDisplayName(MiroLin.BL.SR.Description).SetGroup(globalGroup);
-            base.Define<Company>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, Company>>)(e => e.Entity.Company)).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.Company).SetGroup(globalGroup).SetLookupDisplayProperty((Expression<Func<Company, object>>)(e => e.Description));
-            base.Define<BankBranch>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, BankBranch>>)(e => e.Entity.Branch)).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.Branch).SetGroup(globalGroup).SetLookupDisplayProperty((Expression<Func<BankBranch, object>>)(e => e.Description));
-            base.Define<Account>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, Account>>)(e => e.Entity.Account)).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.BCHAccount).SetGroup(globalGroup).SetLookupDisplayProperty((Expression<Func<Account, object>>)(e => e.Description));
-            base.Define<BankBranchContact>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, BankBranchContact>>)(e => e.Entity.MainContact)).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.MainContact).SetGroup(globalGroup).SetLookupDisplayProperty("{0} {1} {2}", fullNamePaths);
+            base.Define<string>(e => e.Entity.Code).SetPropertyOrder(propertyOrder++).SetDisplayName(MiroLin.BL.SR.Code).SetGroup(globalGroup);
+            base.Define<string>(e => e.Entity.Description).SetPropertyOrder(propertyOrder++).SetDisplayName(MiroLin.BL.SR.Description).SetGroup(globalGroup);
+            base.Define<Company>(e => e.Entity.Company).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.Company).SetGroup(globalGroup).SetLookupDisplayProperty((Expression<Func<Company, object>>)(e => e.Description));
+            base.Define<BankBranch>(e => e.Entity.Branch).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.Branch).SetGroup(globalGroup).SetLookupDisplayProperty((Expression<Func<BankBranch, object>>)(e => e.Description));
+            base.Define<Account>(e => e.Entity.Account).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.BCHAccount).SetGroup(globalGroup).SetLookupDisplayProperty((Expression<Func<Account, object>>)(e => e.Description));
+            base.Define<BankBranchContact>(e => e.Entity.MainContact).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.MainContact).SetGroup(globalGroup).SetLookupDisplayProperty("{0} {1} {2}", fullNamePaths);
             // The correspondence type lookup shows its Code, while the other lookups show
             // Description.
-            base.Define<CorrespondenceType>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, CorrespondenceType>>)(e => e.Entity.CorrespondenceType)).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.CorrespondenceType).SetGroup(globalGroup).SetLookupDisplayProperty("{0}", new PropertyPathInfo((Expression<Func<CorrespondenceType, string>>)(e => e.Code)));
-            base.Define<bool>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, bool>>)(e => e.Entity.Closed)).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.Closed).SetGroup(globalGroup);
+            base.Define<CorrespondenceType>(e => e.Entity.CorrespondenceType).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.CorrespondenceType).SetGroup(globalGroup).SetLookupDisplayProperty("{0}", new PropertyPathInfo((Expression<Func<CorrespondenceType, string>>)(e => e.Code)));
+            base.Define<bool>(e => e.Entity.Closed).SetPropertyOrder(propertyOrder++).SetDisplayName(BRADEREX.AccAuthorization.BL.SR.Closed).SetGroup(globalGroup);
             PropertyGroup letterGroup = new PropertyGroup((Func<string>)(() => SR.Letters),
                                                         (IGeneralLayoutBuilder)new ResponsiveGridLayoutBuilder((IPropertiesLayoutBuilder)new PropertiesLayoutBuilder(),
                                                                                                                     true, null),
@@ -68,7 +68,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Correspondence
                                                         null);
             // The Letters set is given no custom type, so it is shown through the child item
             // definitions below.
-            base.Define<ISet<CorrespondenceItem>>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, ISet<CorrespondenceItem>>>)(e => e.Entity.Letters)).SetPropertyOrder(propertyOrder++).SetCustomType(CustomType.None, true).SetGroup(letterGroup);
+            base.Define<ISet<CorrespondenceItem>>(e => e.Entity.Letters).SetPropertyOrder(propertyOrder++).SetCustomType(CustomType.None, true).SetGroup(letterGroup);
             // The Owner back-reference is marked to skip, so it gets no column in the item grid.
             base.DefineChildItem<CorrespondenceItem, BankCorrespondenceHistory>((Expression<Func<EntityWithExtenders<BankCorrespondenceHistory, int>, System.Collections.Generic.IEnumerable<CorrespondenceItem>>>)(e => e.Entity.Letters),
                                                                                 (Expression<Func<CorrespondenceItem, BankCorrespondenceHistory>>)(l => l.Owner)).SetToSkip(true);

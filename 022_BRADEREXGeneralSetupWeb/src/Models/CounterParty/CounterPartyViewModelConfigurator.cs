@@ -40,34 +40,34 @@ namespace BRADEREX.GeneralSetup.Web.Models.CounterParty
             int propertyOrder = 0;
             // propertyOrder is incremented before each use, so Code, Description, Notes, Country
             // and NonResident get orders 0 to 4 in that sequence.
-            PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<string>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, string>>) (e => e.Entity.Code)), propertyOrder), pageGroup, generalInfoPage);
-            PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<string>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, string>>) (e => e.Entity.Description)), ++propertyOrder), pageGroup, generalInfoPage);
-            PageGroupPropertyDescriptor.SetPageToGroup(KendoEditorDescriptor.SetKendoEditor(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<string>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, string>>) (e => e.Entity.Notes)), ++propertyOrder)), pageGroup, generalInfoPage);
+            PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<string>(e => e.Entity.Code), propertyOrder), pageGroup, generalInfoPage);
+            PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<string>(e => e.Entity.Description), ++propertyOrder), pageGroup, generalInfoPage);
+            PageGroupPropertyDescriptor.SetPageToGroup(KendoEditorDescriptor.SetKendoEditor(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<string>(e => e.Entity.Notes), ++propertyOrder)), pageGroup, generalInfoPage);
             // The Country lookup shows the country's Description rather than its key.
-            LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<Country>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, Country>>) (e => e.Entity.Country)), ++propertyOrder), pageGroup, generalInfoPage), new PropertyPathInfo((System.Linq.Expressions.Expression<Func<Country, string>>) (e => e.Description)));
-            PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<bool>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, bool>>) (e => e.Entity.NonResident)), ++propertyOrder), pageGroup, generalInfoPage);
+            LookupDisplayPropertyDescriptor.SetLookupDisplayProperty(PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<Country>(e => e.Entity.Country), ++propertyOrder), pageGroup, generalInfoPage), new PropertyPathInfo((System.Linq.Expressions.Expression<Func<Country, string>>) (e => e.Description)));
+            PageGroupPropertyDescriptor.SetPageToGroup(PropertyOrderPropertyDescriptor.SetPropertyOrder(Define<bool>(e => e.Entity.NonResident), ++propertyOrder), pageGroup, generalInfoPage);
             // The audit timestamps go on the additional-info page and cannot be edited. These two
             // lines increment propertyOrder after use, so the first one takes the value it already
             // holds.
-            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PropertyOrderPropertyDescriptor.SetPropertyOrder(PageGroupPropertyDescriptor.SetPageToGroup(Define<DateTime>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, DateTime>>) (e => e.Entity.CreationDateTime)), pageGroup, AdditionalInfoPage), propertyOrder++), !IsForInsert, true), true, false);
-            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PropertyOrderPropertyDescriptor.SetPropertyOrder(PageGroupPropertyDescriptor.SetPageToGroup(Define<DateTime>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, DateTime>>) (e => e.Entity.ModificationDateTime)), pageGroup, AdditionalInfoPage), propertyOrder++), !IsForInsert, true), true, false);
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PropertyOrderPropertyDescriptor.SetPropertyOrder(PageGroupPropertyDescriptor.SetPageToGroup(Define<DateTime>(e => e.Entity.CreationDateTime), pageGroup, AdditionalInfoPage), propertyOrder++), !IsForInsert, true), true, false);
+            MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotationsPropertyDescriptors.EditablePropertyDescriptor.SetDisabled(HiddenInputPropertyDescriptor.SetHiddenInput(PropertyOrderPropertyDescriptor.SetPropertyOrder(PageGroupPropertyDescriptor.SetPageToGroup(Define<DateTime>(e => e.Entity.ModificationDateTime), pageGroup, AdditionalInfoPage), propertyOrder++), !IsForInsert, true), true, false);
             // PartyType is set to be skipped, so it is left off the card.
-            SkipPropertyDescriptor.SetToSkip(Define<PartyType>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, PartyType>>) (e => e.Entity.PartyType)), true);
+            SkipPropertyDescriptor.SetToSkip(Define<PartyType>(e => e.Entity.PartyType), true);
 
             Page identifiersPage = new Page((Func<string>) (() => BRADEREX.GeneralSetup.Web.SR.Identifiers), 1, false, (string) null);
             // The identifiers template returns the next free order. The address fields use that
             // value so their order numbers do not overlap.
             propertyOrder = ItemsTemplates.ConfigureOrganizationIdentifier<BRADEREX.GeneralSetup.BL.CounterParty, int, int>(this, (Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, IEnumerable<OrganizationIdentifier<int, BRADEREX.GeneralSetup.BL.CounterParty>>>>) (e => e.Entity.Identifiers), propertyOrder);
-            PageGroupPropertyDescriptor.SetPageToGroup(Define<ISet<OrganizationIdentifierCP>>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, ISet<OrganizationIdentifierCP>>>) (e => e.Entity.Identifiers)), pageGroup, identifiersPage);
+            PageGroupPropertyDescriptor.SetPageToGroup(Define<ISet<OrganizationIdentifierCP>>(e => e.Entity.Identifiers), pageGroup, identifiersPage);
 
             Page addressesPage = new Page((Func<string>) (() => BRADEREX.GeneralSetup.Web.SR.Addresses), 2, false, (string) null);
             // Both the postal and the electronic addresses are placed on the Addresses page
             // (addressesPage).
             propertyOrder = ItemsTemplates.ConfigureOrganisationAddress<BRADEREX.GeneralSetup.BL.CounterParty, int, OrganizationAddressCP>(this, (Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, IEnumerable<OrganizationAddressCP>>>) (e => e.Entity.Addresses), propertyOrder);
-            PageGroupPropertyDescriptor.SetPageToGroup(Define<ISet<OrganizationAddressCP>>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, ISet<OrganizationAddressCP>>>) (e => e.Entity.Addresses)), pageGroup, addressesPage);
+            PageGroupPropertyDescriptor.SetPageToGroup(Define<ISet<OrganizationAddressCP>>(e => e.Entity.Addresses), pageGroup, addressesPage);
 
             ItemsTemplates.ConfigureNetAddress<BRADEREX.GeneralSetup.BL.CounterParty, int, long>(this, (Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, IEnumerable<NetAddress<long, BRADEREX.GeneralSetup.BL.CounterParty>>>>) (e => e.Entity.NetAddresses), propertyOrder);
-            PageGroupPropertyDescriptor.SetPageToGroup(Define<ISet<NetAddressCP>>((Expression<Func<EntityWithExtenders<BRADEREX.GeneralSetup.BL.CounterParty, int>, ISet<NetAddressCP>>>) (e => e.Entity.NetAddresses)), pageGroup, addressesPage);
+            PageGroupPropertyDescriptor.SetPageToGroup(Define<ISet<NetAddressCP>>(e => e.Entity.NetAddresses), pageGroup, addressesPage);
         }
 
         /// <summary>
