@@ -29,24 +29,24 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
         {
             base.InitializeCustomDisplay();
 
-            // Each Define takes ++num, so field order follows the order of these calls; moving a
+            // Each Define takes ++propertyOrder, so field order follows the order of these calls; moving a
             // line moves the field on screen.
-            var num = 0;
+            var propertyOrder = 0;
             PropertyGroup generalGroup = new PropertyGroup(() => ALRIMEX.Web.Main.SR.GeneralInformation, false, string.Empty);
 
             // The handler can be chosen only while inserting; after that it is shown but disabled.
             // The list is built lazily from the handler caption map, with each caption resolved
             // when the list is built.
-            Define(e => e.Entity.HandlerName).SetPropertyOrder(++num).SetCustomStringList(() => JobHandlerHelper.JobHandlersCaptionsByName.Select(x => new CustomStringListItem() { Value = x.Key, Name = x.Value() }).ToList(), false).SetCustomDataType("CustomStringList").SetGroup(generalGroup).SetDisabled(!IsForInsert);
-            Define(e => e.Entity.State).SetPropertyOrder(++num).SetGroup(generalGroup).SetDisabled(true);
-            Define(e => e.Entity.Description).SetPropertyOrder(++num).SetGroup(generalGroup);
+            Define(e => e.Entity.HandlerName).SetPropertyOrder(++propertyOrder).SetCustomStringList(() => JobHandlerHelper.JobHandlersCaptionsByName.Select(x => new CustomStringListItem() { Value = x.Key, Name = x.Value() }).ToList(), false).SetCustomDataType("CustomStringList").SetGroup(generalGroup).SetDisabled(!IsForInsert);
+            Define(e => e.Entity.State).SetPropertyOrder(++propertyOrder).SetGroup(generalGroup).SetDisabled(true);
+            Define(e => e.Entity.Description).SetPropertyOrder(++propertyOrder).SetGroup(generalGroup);
 
-            Define(e => e.Entity.Notes).SetPropertyOrder(++num).SetGroup(generalGroup).SetKendoEditor();
-            Define(e => e.Entity.CronSchedule).SetPropertyOrder(++num).SetCustomDataType("CronSchedule").SetGroup(generalGroup);
+            Define(e => e.Entity.Notes).SetPropertyOrder(++propertyOrder).SetGroup(generalGroup).SetKendoEditor();
+            Define(e => e.Entity.CronSchedule).SetPropertyOrder(++propertyOrder).SetCustomDataType("CronSchedule").SetGroup(generalGroup);
 
             // The list is filled from all time zones, and the default entry is the current time
             // zone, so a new job starts in the local zone unless changed.
-            Define(e => e.Entity.TimeZoneId).SetPropertyOrder(++num).SetGroup(generalGroup).SetDropDownListSimple(() => TimeZonesHelper.GetTimeZones(null).Select(tz => new DropDownListItem()
+            Define(e => e.Entity.TimeZoneId).SetPropertyOrder(++propertyOrder).SetGroup(generalGroup).SetDropDownListSimple(() => TimeZonesHelper.GetTimeZones(null).Select(tz => new DropDownListItem()
             {
                 Id = tz.Id,
                 Text = tz.DisplayName
@@ -59,31 +59,31 @@ namespace BRADEREX.Administration.Web.Models.HeavyJob
                 };
             });
 
-            Define(e => e.Entity.User).SetPropertyOrder(++num).SetGroup(generalGroup).SetLookupDisplayProperty(new PropertyPathInfo((User e) => e.Code, "WoCurrentUser"));
+            Define(e => e.Entity.User).SetPropertyOrder(++propertyOrder).SetGroup(generalGroup).SetLookupDisplayProperty(new PropertyPathInfo((User e) => e.Code, "WoCurrentUser"));
 
-            Define(e => e.Entity.ShowNotificationIf).SetPropertyOrder(++num).SetGroup(generalGroup).SetFlagsEnum(true, false, 0, false, true);
+            Define(e => e.Entity.ShowNotificationIf).SetPropertyOrder(++propertyOrder).SetGroup(generalGroup).SetFlagsEnum(true, false, 0, false, true);
             // The creation time is read-only and becomes a hidden input once the job exists; while
             // inserting it stays a visible field.
-            Define(e => e.Entity.CreateDateTime).SetPropertyOrder(++num).SetGroup(generalGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
+            Define(e => e.Entity.CreateDateTime).SetPropertyOrder(++propertyOrder).SetGroup(generalGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
 
             PropertyGroup lastRunInformationGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.Execution, false, string.Empty);
 
             // Run statistics are written by execution, not by the user, so they are always
             // disabled and become hidden inputs for existing jobs.
-            Define(e => e.Entity.LastRunDateTime).SetPropertyOrder(++num).SetGroup(lastRunInformationGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
-            Define(e => e.Entity.LastRunState).SetPropertyOrder(++num).SetGroup(lastRunInformationGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
-            Define(e => e.Entity.LastRunDuration).SetPropertyOrder(++num).SetGroup(lastRunInformationGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
-            Define(e => e.Entity.RunCount).SetPropertyOrder(++num).SetGroup(lastRunInformationGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
+            Define(e => e.Entity.LastRunDateTime).SetPropertyOrder(++propertyOrder).SetGroup(lastRunInformationGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
+            Define(e => e.Entity.LastRunState).SetPropertyOrder(++propertyOrder).SetGroup(lastRunInformationGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
+            Define(e => e.Entity.LastRunDuration).SetPropertyOrder(++propertyOrder).SetGroup(lastRunInformationGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
+            Define(e => e.Entity.RunCount).SetPropertyOrder(++propertyOrder).SetGroup(lastRunInformationGroup).SetDisabled(true).SetHiddenInput(!IsForInsert, true);
             // Result is shown as a read-only multiline box through HTML attributes rather than
             // SetDisabled.
-            Define(e => e.Entity.Result).SetPropertyOrder(++num).SetGroup(lastRunInformationGroup).SetAdditionalHtmlAttributes(new { @class = "heavy-job-result form-control", @readonly = "readonly" }).SetDataType(DataType.MultilineText);
+            Define(e => e.Entity.Result).SetPropertyOrder(++propertyOrder).SetGroup(lastRunInformationGroup).SetAdditionalHtmlAttributes(new { @class = "heavy-job-result form-control", @readonly = "readonly" }).SetDataType(DataType.MultilineText);
             PropertyGroup dataBagGroup = new PropertyGroup(() => MiroLin.Tech.BL.SR.DataBag, false, string.Empty);
 
             // DataBag is always editable on insert; otherwise it is locked when the view is
             // read-only or the loaded job's state is Ready or Exceptional. A null model or entity
             // falls back to the default JobState, so the lock then depends on whether that default
             // is in the list.
-            Define(e => e.Entity.DataBag).SetPropertyOrder(++num).SetCustomDataType("HeavyJobParams").SetGroup(dataBagGroup).SetDisabled((hlp, _) => this.IsForInsert ? false : (this.IsReadOnly || _jobStatesToSisableDataBag.Contains(((EntityWithExtenders<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>)hlp.ViewData.Model)?.Entity?.State ?? default(MiroLin.Tech.BL.BatchTasks.JobState))));
+            Define(e => e.Entity.DataBag).SetPropertyOrder(++propertyOrder).SetCustomDataType("HeavyJobParams").SetGroup(dataBagGroup).SetDisabled((hlp, _) => this.IsForInsert ? false : (this.IsReadOnly || _jobStatesToSisableDataBag.Contains(((EntityWithExtenders<MiroLin.Tech.BL.BatchTasks.HeavyJob, long>)hlp.ViewData.Model)?.Entity?.State ?? default(MiroLin.Tech.BL.BatchTasks.JobState))));
 
             // These fields are kept as hidden inputs rather than skipped, so their values still
             // travel with the form.

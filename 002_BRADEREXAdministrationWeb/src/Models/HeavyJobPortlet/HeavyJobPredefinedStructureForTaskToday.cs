@@ -39,19 +39,19 @@ namespace BRADEREX.Administration.Web.Models.HeavyJobPortlet
             if (parametersView == null)
                 throw new ArgumentNullException(nameof(parametersView));
 
-            var num = 0;
+            var position = 0;
             // This fixed code identifies the view; changing it breaks anything that looks the view
             // up by this code.
             parametersView.Code = "MyTaskToday";
 
-            // The first column takes 0 and each later one ++num, giving positions 0 to 3: name,
+            // The first column takes 0 and each later one ++position, giving positions 0 to 3: name,
             // state, last run time, last run state.
             parametersView.Columns = new HashSet<EntityUnboundStructureField>
             {
-                EntityUnboundStructureField.Create(num, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.JobName)),
-                EntityUnboundStructureField.Create(++num, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.State)),
-                EntityUnboundStructureField.Create(++num, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.LastRunDateTime)),
-                EntityUnboundStructureField.Create(++num, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.LastRunState)),
+                EntityUnboundStructureField.Create(position, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.JobName)),
+                EntityUnboundStructureField.Create(++position, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.State)),
+                EntityUnboundStructureField.Create(++position, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.LastRunDateTime)),
+                EntityUnboundStructureField.Create(++position, nameof(BRADEREX.Administration.Web.Controllers.HeavyJobPortletModel.LastRunState)),
             };
         }
     }
