@@ -53,7 +53,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             var repository = IocContainer.Get<IRepositoryExtended<Account2Auth, long>>();
             // The report covers the rows matched by the grid filter or the selected ids and is
             // returned as a PDF stream.
-            var retStream = new AccountRptModelHelper(repository.GetByFilter(filterParameters)).GetReportStream("ListOfAccounts", OutputFormat.Pdf);
+            var retStream = new AccountRptModelHelper(repository.GetByFilter(filterParameters)).GetReportStream(AccountRptModel.REPORT_CODE_TEMPLATE, OutputFormat.Pdf);
             return File(retStream, "application/pdf");
         }
 

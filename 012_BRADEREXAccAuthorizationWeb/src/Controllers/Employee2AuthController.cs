@@ -61,7 +61,7 @@ namespace BRADEREX.AccAuthorization.Web.Controllers
             EntityFilterParameters param = ReportsFilterCardBuilderHelper.GetEntityFilterParameters(GridControllerHelper, filter, ids);
             // The report layout is chosen by the name "ListOfEmployees", so it has to match the
             // report definition.
-            var mem = new EmployeesRptModelHelper(IocContainer.Get<IRepositoryExtended<Employee2Auth, int>>().GetByFilter(param)).GetReportStream("ListOfEmployees");
+            var mem = new EmployeesRptModelHelper(IocContainer.Get<IRepositoryExtended<Employee2Auth, int>>().GetByFilter(param)).GetReportStream(EmployeesRptModel.REPORT_CODE_TEMPLATE);
 
             return File(mem, "application/pdf");
         }

@@ -74,7 +74,7 @@ namespace BRADEREX.AccAuthorization.Web.Models.Setup
                         // Single throws if that row is missing or appears more than once.
                         vm.Type = IocContainer.Get<IRepository<AttachmentType, short>>()
                             .Queryable
-                            .Single(x => x.Name == "OFFICIAL_DOCUMENT");
+                            .Single(x => x.Name == Document.ATTACHMENT_TYPE);
                         // Keeps RegExp in step with the fallback type.
                         vm.RegExp = vm.Type.Extension;
                     }
