@@ -51,7 +51,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             var vLetterUserTemplateRepository = IocContainer.Get<IRepository<LetterUserTemplate, int>>();
 
             // Modèle 2
-            LetterUserTemplate tmpl2 = new LetterUserTemplate
+            LetterUserTemplate groupedByDelegatees = new LetterUserTemplate
             {
                 Description = "Grouped by delegatees",
                 HeaderTemplateContent = @"<table border='0' height='200' width='1000'><tbody></tbody><colgroup><col valign='top' width='500' /><col valign='top' width='500' /></colgroup><tbody>
@@ -151,7 +151,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             };
 
             // Modèle 3
-            LetterUserTemplate tmpl3 = new LetterUserTemplate
+            LetterUserTemplate groupedByAccounts = new LetterUserTemplate
             {
                 Description = "Grouped by accounts",
 
@@ -254,7 +254,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             };
 
             // Modèle 4
-            LetterUserTemplate tmpl4 = new LetterUserTemplate
+            LetterUserTemplate groupedByOperations = new LetterUserTemplate
             {
                 Description = "Grouped by operations",
 
@@ -351,7 +351,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             };
 
             // Modèle 5
-            LetterUserTemplate tmpl5 = new LetterUserTemplate
+            LetterUserTemplate frGroupedByOperationAndSignature = new LetterUserTemplate
             {
                 Description = "Modèle : groupement par opèration et signature",
 
@@ -395,7 +395,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             };
 
             // Modèle 6
-            LetterUserTemplate tmpl6 = new LetterUserTemplate
+            LetterUserTemplate frGroupedByDelegatee = new LetterUserTemplate
             {
                 Description = "Modèle : groupement par délégataire",
 
@@ -439,7 +439,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             };
 
             // Modèle 7
-            LetterUserTemplate tmpl7 = new LetterUserTemplate
+            LetterUserTemplate frGroupedByDelegateeGroup = new LetterUserTemplate
             {
                 Description = "Modèle : groupement par groupe de délégataires (2 listes)",
 
@@ -521,7 +521,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             };
 
             // Modèle 8
-            LetterUserTemplate tmpl8 = new LetterUserTemplate
+            LetterUserTemplate frAsTable = new LetterUserTemplate
             {
                 Description = "Modèle : affichage dans une table",
 
@@ -604,7 +604,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             };
 
             // Modèle 9
-            LetterUserTemplate tmpl9 = new LetterUserTemplate
+            LetterUserTemplate frCircularisationLetter = new LetterUserTemplate
             {
                 Description = "Modèle : lettre de circularisation",
 
@@ -654,7 +654,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             };
 
             // Modèle 10
-            LetterUserTemplate tmpl10 = new LetterUserTemplate
+            LetterUserTemplate frAccountClosingLetter = new LetterUserTemplate
             {
                 Description = "Modèle : lettre cloturer un compte",
 
@@ -729,7 +729,7 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
             };
 
             // The order of this array is the order in which missing templates are written.
-            var templates = new[] { tmpl2, tmpl3, tmpl4, tmpl5, tmpl6, tmpl7, tmpl8, tmpl9, tmpl10 };
+            var templates = new[] { groupedByDelegatees, groupedByAccounts, groupedByOperations, frGroupedByOperationAndSignature, frGroupedByDelegatee, frGroupedByDelegateeGroup, frAsTable, frCircularisationLetter, frAccountClosingLetter };
 
             foreach (var tmpl in templates)
             {
