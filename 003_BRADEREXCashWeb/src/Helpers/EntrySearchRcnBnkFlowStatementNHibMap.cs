@@ -1,6 +1,4 @@
-using BRADEREX.Cash.Web.Helpers;
-
-namespace BRADEREX.Cash.Web.Areas.EntrySearch._20_RcnBnkFlowStatement.Actions.NHibernateMapping
+namespace BRADEREX.Cash.Web.Helpers
 {
     /// <summary>
     /// All mapping comes from the shared base map, typed to this statement.

@@ -1,6 +1,6 @@
 using MiroLin.Tech.BL.EntityProjectionSettings;
 
-namespace BRADEREX.Cash.Web.Areas.EntrySearch._20_RcnBnkFlowStatement.Actions.NHibernateMapping
+namespace BRADEREX.Cash.Web.Helpers
 {
     /// <summary>
     /// Accepts every filter for this entity and each path under it, with no message.
