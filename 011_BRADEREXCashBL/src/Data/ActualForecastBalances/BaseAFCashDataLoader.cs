@@ -38,7 +38,7 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 			// With no accounts there is nothing to show, so callers get null rather than an empty
 			// row.
 			if (this.Accounts.Count == 0)
-				return (CashGridDataItem)null;
+				return null;
 			CashGridDataItem cashGridDataItem = new CashGridDataItem();
 			cashGridDataItem.Code = key;
 			cashGridDataItem.Name = direction == TrxDirection.Debit ? SR.Disbursement : SR.Receipt;
@@ -56,10 +56,10 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 			actualsByCodeAndAccs.Code = code;
 			actualsByCodeAndAccs.Name = code;
 			// Actuals are only rows with Approved status.
-			actualsByCodeAndAccs.Totals = this.GetTotalByDateByCodes((IReadOnlyList<string>)new List<string>()
+			actualsByCodeAndAccs.Totals = this.GetTotalByDateByCodes(new List<string>()
 			{
 				code
-			}, accs, (IList<CashFlowStatus>)new List<CashFlowStatus>()
+			}, accs, new List<CashFlowStatus>()
 			{
 		  CashFlowStatus.Actual
 			});
@@ -76,10 +76,10 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 			forecastsByCodeAndAccs.Name = code;
 			// Forecast and Confirmed rows both count as forecast, including the Forecast rows
 			// rebuilt from the audit history of approved flows.
-			forecastsByCodeAndAccs.Totals = this.GetTotalByDateByCodes((IReadOnlyList<string>)new List<string>()
+			forecastsByCodeAndAccs.Totals = this.GetTotalByDateByCodes(new List<string>()
 			{
 				code
-			}, accs, (IList<CashFlowStatus>)new List<CashFlowStatus>()
+			}, accs, new List<CashFlowStatus>()
 			{
 		  CashFlowStatus.Original,
 		  CashFlowStatus.Confirmed
@@ -90,12 +90,12 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 
 		public override void LoadRawData()
 		{
-			EntityMapMetaData entityMapMetaData1 = EntityMetaDataManager.EntityMetaData(ImpactType);
+			EntityMapMetaData impactMetaData = EntityMetaDataManager.EntityMetaData(ImpactType);
 			EntityMapMetaData codeMetadata = GetCodeMetadata();
 			EntityMapMetaData account2CashMetaData = EntityMetaDataManager.EntityMetaData(typeof(BRADEREX.Cash.BL.Setup.Account2Cash));
-			EntityMapMetaData entityMapMetaData2 = EntityMetaDataManager.EntityMetaData(typeof(AccountBase));
-			EntityMapMetaData entityMapMetaData3 = EntityMetaDataManager.EntityMetaData(typeof(Currency));
-			EntityMapMetaDataRel entityMapMetaDataRel = entityMapMetaData2.Relations
+			EntityMapMetaData accountMetaData = EntityMetaDataManager.EntityMetaData(typeof(AccountBase));
+			EntityMapMetaData currencyMetaData = EntityMetaDataManager.EntityMetaData(typeof(Currency));
+			EntityMapMetaDataRel accountCurrencyRel = accountMetaData.Relations
 					.FirstOrDefault((x) => x.Value.PropertyName == "Currency")
 					.Value;
 			var accountSqlFilter = this.GetAccountSQLFilter(this.Accounts);
@@ -109,10 +109,10 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 			// status. The second takes the latest audit revision (highest REV) that was Forecast
 			// or Confirmed for rows now Approved, and reports it as Forecast, so a flow keeps
 			// showing its forecast amount beside its actual once approved.
-			string str = $"\r\nSELECT\r\n    PERIOD_ID,\r\n    ROUND(ISNULL(SUM({"Amount".ToUpperInvariant()}),0), {this.DecimalsNumber.ToStringInvariant()}),\r\n    CODE,\r\n    {"Status".ToUpperInvariant()},\r\n    ACC_CODE\r\nFROM \r\n(\r\n    select {"Amount".ToUpperInvariant()}*(CASE WHEN {this.GetDirectionTableAlias()}.DIRECTION = 1 THEN RT.BID ELSE RT.ASK END) as AMOUNT,\r\n        PRD.PERIOD_ID,\r\n        FCD.CODE,\r\n        CFL.{"Status".ToUpperInvariant()},\r\n        ACC.CODE ACC_CODE\r\n    FROM #CS_CPW_PERIOD PRD\r\n        JOIN {entityMapMetaData1.TableName} CFL ON CFL.{this.GetDateColName()} between STARTDATE and ENDDATE\r\n        JOIN {entityMapMetaData2.TableName} ACC ON CFL.{account2CashMetaData.PKName} = ACC.{entityMapMetaData2.PKName}\r\n        JOIN #CS_CPW_RATE RT ON ACC.{entityMapMetaDataRel.DBColName} COLLATE DATABASE_DEFAULT = RT.{entityMapMetaData3.PKName} COLLATE DATABASE_DEFAULT\r\n        LEFT JOIN {codeMetadata.TableName} FCD ON CFL.{codeMetadata.PKName} = FCD.{codeMetadata.PKName}\r\n        {this.GetCodeSQLJoin()}\r\n    WHERE CFL.{entityMapMetaData1.PKName} > 0 \r\n        AND CFL.{account2CashMetaData.PKName} {accountSqlFilter}\r\n        {this.GetCodesSQLFilter(this.Codes, false)}\r\nUNION ALL\r\n    select CFL_A.{"Amount".ToUpperInvariant()}*(CASE WHEN {this.GetDirectionTableAlias()}.DIRECTION = 1 THEN RT.BID ELSE RT.ASK END) as AMOUNT,\r\n        PRD.PERIOD_ID,\r\n        FCD.CODE,\r\n        CAST({CashFlowStatus.Original.ToStringEnumVal()} as tinyint) {"Status".ToUpperInvariant()},\r\n        ACC.CODE ACC_CODE\r\n    FROM {entityMapMetaData1.TableName} CFL \r\n        JOIN {entityMapMetaData2.TableName} ACC ON CFL.{account2CashMetaData.PKName} = ACC.{entityMapMetaData2.PKName}\r\n        JOIN #CS_CPW_RATE RT ON ACC.{entityMapMetaDataRel.DBColName} COLLATE DATABASE_DEFAULT = RT.{entityMapMetaData3.PKName} COLLATE DATABASE_DEFAULT\r\n        JOIN (select * from (\r\n                select *, row_number() over (partition by {entityMapMetaData1.PKName} order by REV desc) as row_num\r\n                from {entityMapMetaData1.TableName}_A where {this.GetStatusSQLFilter((IList<CashFlowStatus>)new List<CashFlowStatus>() { CashFlowStatus.Original, CashFlowStatus.Confirmed }, true)}\r\n            ) as LAST_CFL where LAST_CFL.row_num = 1\r\n        ) as CFL_A on CFL.{entityMapMetaData1.PKName} = CFL_A.{entityMapMetaData1.PKName}\r\n        RIGHT JOIN #CS_CPW_PERIOD PRD ON CFL_A.{this.GetDateColName()} between STARTDATE and ENDDATE\r\n        LEFT JOIN {codeMetadata.TableName} FCD ON CFL_A.{codeMetadata.PKName} = FCD.{codeMetadata.PKName}\r\n        {this.GetCodeSQLJoin()}\r\n    WHERE\r\n        CFL.{entityMapMetaData1.PKName} > 0 \r\n        AND {this.GetRecStateSQLFilter((IList<ReconciledEntityState>)reconciledEntityStateList)}\r\n        and CFL.{account2CashMetaData.PKName} {accountSqlFilter}\r\n        {this.GetCodesSQLFilter(this.Codes, false)}\r\n        and {this.GetStatusSQLFilter((IList<CashFlowStatus>)new List<CashFlowStatus>() { CashFlowStatus.Actual })}\r\n) a\r\ngroup by PERIOD_ID, CODE, {"Status".ToUpperInvariant()}, ACC_CODE\r\norder by PERIOD_ID asc;\r\n";
+			string sql = $"\r\nSELECT\r\n    PERIOD_ID,\r\n    ROUND(ISNULL(SUM({"Amount".ToUpperInvariant()}),0), {this.DecimalsNumber.ToStringInvariant()}),\r\n    CODE,\r\n    {"Status".ToUpperInvariant()},\r\n    ACC_CODE\r\nFROM \r\n(\r\n    select {"Amount".ToUpperInvariant()}*(CASE WHEN {this.GetDirectionTableAlias()}.DIRECTION = 1 THEN RT.BID ELSE RT.ASK END) as AMOUNT,\r\n        PRD.PERIOD_ID,\r\n        FCD.CODE,\r\n        CFL.{"Status".ToUpperInvariant()},\r\n        ACC.CODE ACC_CODE\r\n    FROM #CS_CPW_PERIOD PRD\r\n        JOIN {impactMetaData.TableName} CFL ON CFL.{this.GetDateColName()} between STARTDATE and ENDDATE\r\n        JOIN {accountMetaData.TableName} ACC ON CFL.{account2CashMetaData.PKName} = ACC.{accountMetaData.PKName}\r\n        JOIN #CS_CPW_RATE RT ON ACC.{accountCurrencyRel.DBColName} COLLATE DATABASE_DEFAULT = RT.{currencyMetaData.PKName} COLLATE DATABASE_DEFAULT\r\n        LEFT JOIN {codeMetadata.TableName} FCD ON CFL.{codeMetadata.PKName} = FCD.{codeMetadata.PKName}\r\n        {this.GetCodeSQLJoin()}\r\n    WHERE CFL.{impactMetaData.PKName} > 0 \r\n        AND CFL.{account2CashMetaData.PKName} {accountSqlFilter}\r\n        {this.GetCodesSQLFilter(this.Codes, false)}\r\nUNION ALL\r\n    select CFL_A.{"Amount".ToUpperInvariant()}*(CASE WHEN {this.GetDirectionTableAlias()}.DIRECTION = 1 THEN RT.BID ELSE RT.ASK END) as AMOUNT,\r\n        PRD.PERIOD_ID,\r\n        FCD.CODE,\r\n        CAST({CashFlowStatus.Original.ToStringEnumVal()} as tinyint) {"Status".ToUpperInvariant()},\r\n        ACC.CODE ACC_CODE\r\n    FROM {impactMetaData.TableName} CFL \r\n        JOIN {accountMetaData.TableName} ACC ON CFL.{account2CashMetaData.PKName} = ACC.{accountMetaData.PKName}\r\n        JOIN #CS_CPW_RATE RT ON ACC.{accountCurrencyRel.DBColName} COLLATE DATABASE_DEFAULT = RT.{currencyMetaData.PKName} COLLATE DATABASE_DEFAULT\r\n        JOIN (select * from (\r\n                select *, row_number() over (partition by {impactMetaData.PKName} order by REV desc) as row_num\r\n                from {impactMetaData.TableName}_A where {this.GetStatusSQLFilter(new List<CashFlowStatus>() { CashFlowStatus.Original, CashFlowStatus.Confirmed }, true)}\r\n            ) as LAST_CFL where LAST_CFL.row_num = 1\r\n        ) as CFL_A on CFL.{impactMetaData.PKName} = CFL_A.{impactMetaData.PKName}\r\n        RIGHT JOIN #CS_CPW_PERIOD PRD ON CFL_A.{this.GetDateColName()} between STARTDATE and ENDDATE\r\n        LEFT JOIN {codeMetadata.TableName} FCD ON CFL_A.{codeMetadata.PKName} = FCD.{codeMetadata.PKName}\r\n        {this.GetCodeSQLJoin()}\r\n    WHERE\r\n        CFL.{impactMetaData.PKName} > 0 \r\n        AND {this.GetRecStateSQLFilter(reconciledEntityStateList)}\r\n        and CFL.{account2CashMetaData.PKName} {accountSqlFilter}\r\n        {this.GetCodesSQLFilter(this.Codes, false)}\r\n        and {this.GetStatusSQLFilter(new List<CashFlowStatus>() { CashFlowStatus.Actual })}\r\n) a\r\ngroup by PERIOD_ID, CODE, {"Status".ToUpperInvariant()}, ACC_CODE\r\norder by PERIOD_ID asc;\r\n";
 			this.RawData = new List<CashGridRawData<CashFlowStatus>>();
 			
-			using (IDataReader reader = IocContainer.Get<ISessionHelper>().CreateCommand(str).ExecuteReader())
+			using (IDataReader reader = IocContainer.Get<ISessionHelper>().CreateCommand(sql).ExecuteReader())
 			{
 				while (reader.Read())
 				{
@@ -143,14 +143,14 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 			IEnumerable<BRADEREX.Cash.BL.Setup.Account2Cash> accs,
 			IList<CashFlowStatus> statuses)
 		{
-			decimal[] numArray = new decimal[this.Columns.Count];
-			IQueryable<CashGridRawData<CashFlowStatus>> queryable = this.GetFilteredByCodes((IQueryable<CashGridRawData<CashFlowStatus>>)this.RawData.AsQueryable(), codes);
+			decimal[] totals = new decimal[this.Columns.Count];
+			IQueryable<CashGridRawData<CashFlowStatus>> queryable = this.GetFilteredByCodes(this.RawData.AsQueryable(), codes);
 			IQueryable<CashGridRawData<CashFlowStatus>> q = this.GetFilteredByAcc(queryable, accs);
 			IQueryable<CashGridRawData<CashFlowStatus>> filteredByStatus = this.GetFilteredByStatus(q, statuses);
 			for (int i = 0; i < this.Columns.Count; ++i)
-				numArray[i] = filteredByStatus.Where((x) => x.Period == i)
+				totals[i] = filteredByStatus.Where((x) => x.Period == i)
 							.Sum((x) => x.Amount);
-			return numArray;
+			return totals;
 		}
 
 		protected IQueryable<CashGridRawData<CashFlowStatus>> GetFilteredByAcc(
@@ -159,7 +159,7 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 		{
 			// Matches on the master account code, because RawData stores ACC.CODE, not the link
 			// id.
-			string[] accCodes = accs.Select((Func<BRADEREX.Cash.BL.Setup.Account2Cash, string>)((a) => a.Master.Code)).ToArray<string>();
+			string[] accCodes = accs.Select((a) => a.Master.Code).ToArray<string>();
 			return q.Where<CashGridRawData<CashFlowStatus>>((x) => accCodes.Contains<string>(x.Account));
 		}
 
@@ -174,26 +174,26 @@ namespace BRADEREX.Cash.BL.Data.ActualForecastBalances
 		{
 			// Ids are quoted and joined into an IN list. An empty account list yields "in ()", so
 			// callers check for accounts first.
-			return $"in ({string.Join(",", accounts.Select((Func<BRADEREX.Cash.BL.Setup.Account2Cash, string>)((a) => $"'{a.Id.ToStringInvariant()}'")).ToArray<string>())})";
+			return $"in ({string.Join(",", accounts.Select((a) => $"'{a.Id.ToStringInvariant()}'").ToArray<string>())})";
 		}
 
 		protected string GetStatusSQLFilter(
 			IList<CashFlowStatus> statuses,
 			bool skipAlias = false)
 		{
-			string str1 = skipAlias ? string.Empty : "CFL.";
-			string upperInvariant = "Status".ToUpperInvariant();
+			string alias = skipAlias ? string.Empty : "CFL.";
+			string column = "Status".ToUpperInvariant();
 			// Statuses are written as their byte values to match the tinyint column.
-			string str2 = string.Join<byte>(",", ((IEnumerable<CashFlowStatus>)statuses).Select<CashFlowStatus, byte>((Func<CashFlowStatus, byte>)((a) => (byte)a)).ToArray<byte>());
-			return $"{str1}{upperInvariant} in ({str2})";
+			string values = string.Join<byte>(",", statuses.Select((a) => (byte)a).ToArray<byte>());
+			return $"{alias}{column} in ({values})";
 		}
 
 		protected string GetRecStateSQLFilter(IList<ReconciledEntityState> states, bool skipAlias = false)
 		{
-			string str1 = skipAlias ? string.Empty : "CFL.";
-			string upperInvariant = "RecState".ToUpperInvariant();
-			string str2 = string.Join<byte>(",", states.Select((ReconciledEntityState a) => (byte)a).ToArray<byte>());
-			return $"{str1}{upperInvariant} in ({str2})";
+			string alias = skipAlias ? string.Empty : "CFL.";
+			string column = "RecState".ToUpperInvariant();
+			string values = string.Join<byte>(",", states.Select((ReconciledEntityState a) => (byte)a).ToArray<byte>());
+			return $"{alias}{column} in ({values})";
 		}
 	}
 }
