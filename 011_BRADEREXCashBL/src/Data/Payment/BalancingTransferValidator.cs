@@ -67,9 +67,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
                     // Credit branch setup is checked only when it is a different branch object
                     // from the debit one.
-                    if (!object.ReferenceEquals(accFrm.Branch, branchTo) && !PaymentSetupValidatorsHelper.IsPaymentSetupValid(branchTo, out var tmp1))
+                    if (!object.ReferenceEquals(accFrm.Branch, branchTo) && !PaymentSetupValidatorsHelper.IsPaymentSetupValid(branchTo, out var branchSetupResults))
                     {
-                        validationContext.AddInvalidLinkedSetup(tmp1, branchTo, "Participants.AccToCr");
+                        validationContext.AddInvalidLinkedSetup(branchSetupResults, branchTo, "Participants.AccToCr");
                         result = false;
                     }
 
@@ -77,9 +77,9 @@ namespace BRADEREX.Cash.BL.Data.Payment
 
                     // Same rule for the owning company: checked only when it differs from the
                     // debit account's owner.
-                    if (!object.ReferenceEquals(accFrm.AccOwner, companyTo) && !PaymentSetupValidatorsHelper.IsPaymentSetupValid(companyTo, out var tmp2))
+                    if (!object.ReferenceEquals(accFrm.AccOwner, companyTo) && !PaymentSetupValidatorsHelper.IsPaymentSetupValid(companyTo, out var companySetupResults))
                     {
-                        validationContext.AddInvalidLinkedSetup(tmp2, companyTo, "Participants.AccToCr");
+                        validationContext.AddInvalidLinkedSetup(companySetupResults, companyTo, "Participants.AccToCr");
                         result = false;
                     }
                     // Throwaway context that collects the identifier validator's messages, which
@@ -171,7 +171,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         protected override string GetCreditAccountBranchCountry(BalancingTransfer trn)
         {
             if(trn != null)
-                return ((GeneralSetup.BL.Account)(object)trn.Participants.AccToCr.Master).Branch.Country.Id;
+                return ((GeneralSetup.BL.Account)trn.Participants.AccToCr.Master).Branch.Country.Id;
 
             throw new ArgumentNullException(nameof(trn));
         }
@@ -183,7 +183,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
         protected override bool IsResidentCounterparty(BalancingTransfer trn)
         {
             if(trn != null)
-                return trn.Participants.AccToDb.Master.AccOwner.Country.Id == ((GeneralSetup.BL.Account)(object)trn.Participants.AccToDb.Master).Branch.Country.Id;
+                return trn.Participants.AccToDb.Master.AccOwner.Country.Id == ((GeneralSetup.BL.Account)trn.Participants.AccToDb.Master).Branch.Country.Id;
 
             throw new ArgumentNullException(nameof(trn));
         }
