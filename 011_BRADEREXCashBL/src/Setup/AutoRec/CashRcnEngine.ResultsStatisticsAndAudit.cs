@@ -93,16 +93,16 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
         prent1New = groupSums.PreEnt1New;
         prent2New = groupSums.PreEnt2New;
       }
-      var res1 = "Results: " + groups.ToStringInvariant() + ";" + Environment.NewLine +
+      var recResultText = "Results: " + groups.ToStringInvariant() + ";" + Environment.NewLine +
                  "Bank Transactions: " + records1.ToStringInvariant() + ";" + Environment.NewLine +
                  "Cash Flows: " + records2.ToStringInvariant() + ";";
-      var res1New = "Results: " + prGroups.ToStringInvariant() + ";" + Environment.NewLine +
+      var preRecResultText = "Results: " + prGroups.ToStringInvariant() + ";" + Environment.NewLine +
                  "Bank Transactions: " + prent1New.ToStringInvariant() + ";" + Environment.NewLine +
                  "Cash Flows: " + prent2New.ToStringInvariant() + ";";
       // Both the Results and Unreconciled statistics rows must already exist. First() throws if
       // either is missing.
-      res.First(x => x.OperationCode == OperationStatistics.OperationCodeEnum.Results.ToStringEnum()).Result = res1;
-      res.First(x => x.OperationCode == OperationStatistics.OperationCodeEnum.Unreconciled.ToStringEnum()).Result = res1New;
+      res.First(x => x.OperationCode == OperationStatistics.OperationCodeEnum.Results.ToStringEnum()).Result = recResultText;
+      res.First(x => x.OperationCode == OperationStatistics.OperationCodeEnum.Unreconciled.ToStringEnum()).Result = preRecResultText;
       // Миграция результата в ссылку для одиночных транзакций.
       if (dict != null)
       {

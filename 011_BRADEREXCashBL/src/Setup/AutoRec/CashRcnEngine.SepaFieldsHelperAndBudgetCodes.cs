@@ -78,12 +78,12 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
       var cashFlowIds = new List<long>();
 
-      using (var cashFlowRepaository = IocContainer.Get<ISessionHelper>().CreateCommand(query).ExecuteReader())
+      using (var reader = IocContainer.Get<ISessionHelper>().CreateCommand(query).ExecuteReader())
       {
-        while (cashFlowRepaository.Read())
+        while (reader.Read())
         {
           // Only the first column, the flow id, is read; the flow code column is not used here.
-          cashFlowIds.Add(cashFlowRepaository.GetInt64(0));
+          cashFlowIds.Add(reader.GetInt64(0));
         }
       }
 

@@ -166,7 +166,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
               Ver = ruleis.Rule.Ver
             };
 
-            var temp = new AutoRecProcessRule()
+            var processRule = new AutoRecProcessRule()
             {
               Process = ruleis.Process,
               Rule = criteFlow,
@@ -176,26 +176,26 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             // Grouping is rebuilt below from the row's grouping types and the rule's criterias.
             criteFlow.Grouping.Clear();
             if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.One)
-              temp.Rule.Ent1GroupingType = RcnRuleGroupingType.One;
+              processRule.Rule.Ent1GroupingType = RcnRuleGroupingType.One;
             // Both sides read UseSmartGrouping and MaxGroupCapacity from the same row, so setting
             // them twice gives the same values.
             if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.Group)
             {
-              temp.Rule.Ent1GroupingType = RcnRuleGroupingType.Group;
-              temp.Rule.UseSmartGrouping = correspondenceRow.UseSmartGrouping;
-              temp.Rule.MaxGroupCapacity = correspondenceRow.MaxGroupCapacity;
+              processRule.Rule.Ent1GroupingType = RcnRuleGroupingType.Group;
+              processRule.Rule.UseSmartGrouping = correspondenceRow.UseSmartGrouping;
+              processRule.Rule.MaxGroupCapacity = correspondenceRow.MaxGroupCapacity;
             }
 
             if (correspondenceRow.LeftGroupingType == CorrespondenceGroupingType.Exact)
             {
-              temp.Rule.Ent1GroupingType = RcnRuleGroupingType.Exact;
+              processRule.Rule.Ent1GroupingType = RcnRuleGroupingType.Exact;
               // Num counts from 1 for each side. As a byte it wraps to 0 after 255 mapped types.
               byte i = 1;
               var d = correspondenceRow.LeftMap.Select(x => x.Id);
               foreach (var s in d)
               {
                 // For a mapped id of 12, the script is "{SimplCrBnkTp} = 12".
-                temp.Rule.GrpRecordCond.Add(new GroupRecordCond()
+                processRule.Rule.GrpRecordCond.Add(new GroupRecordCond()
                 {
                   IsEnt1 = true,
                   IsAdvanced = false,
@@ -206,23 +206,23 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             }
 
             if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.One)
-              temp.Rule.Ent2GroupingType = RcnRuleGroupingType.One;
+              processRule.Rule.Ent2GroupingType = RcnRuleGroupingType.One;
             if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.Group)
             {
-              temp.Rule.Ent2GroupingType = RcnRuleGroupingType.Group;
-              temp.Rule.UseSmartGrouping = correspondenceRow.UseSmartGrouping;
-              temp.Rule.MaxGroupCapacity = correspondenceRow.MaxGroupCapacity;
+              processRule.Rule.Ent2GroupingType = RcnRuleGroupingType.Group;
+              processRule.Rule.UseSmartGrouping = correspondenceRow.UseSmartGrouping;
+              processRule.Rule.MaxGroupCapacity = correspondenceRow.MaxGroupCapacity;
             }
 
             if (correspondenceRow.RightGroupingType == CorrespondenceGroupingType.Exact)
             {
-              temp.Rule.Ent2GroupingType = RcnRuleGroupingType.Exact;
+              processRule.Rule.Ent2GroupingType = RcnRuleGroupingType.Exact;
               byte k = 1;
               var cashMap = correspondenceRow.RightMap.Select(x => x.Id);
               foreach (int cashCode in cashMap)
               {
                 // For a cash code of 40, the script is "{SimplCrCashTp} = 40".
-                temp.Rule.GrpRecordCond.Add(new GroupRecordCond()
+                processRule.Rule.GrpRecordCond.Add(new GroupRecordCond()
                 {
                   IsEnt1 = false,
                   IsAdvanced = false,
@@ -234,11 +234,11 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
             // Each bank-side criterion becomes a grouping key, except the type criterion, which
             // the mapping conditions already cover.
-            if (temp.Rule.Ent1GroupingType != RcnRuleGroupingType.One)
+            if (processRule.Rule.Ent1GroupingType != RcnRuleGroupingType.One)
             {
-              foreach (var c in temp.Rule.Criterias.Where(x => x.IsEnt1 && x.Name != "SimplCrBnkTp"))
+              foreach (var c in processRule.Rule.Criterias.Where(x => x.IsEnt1 && x.Name != "SimplCrBnkTp"))
               {
-                temp.Rule.Grouping.Add(new Grouping()
+                processRule.Rule.Grouping.Add(new Grouping()
                 {
                   Id = LongIdGenerator.GetNext(),
                   IsEnt1 = true,
@@ -247,17 +247,17 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
               }
 
               // If no bank-side key was added, "*" still gives that side one grouping entry.
-              if (temp.Rule.Grouping.All(g => !g.IsEnt1))
+              if (processRule.Rule.Grouping.All(g => !g.IsEnt1))
               {
-                temp.Rule.Grouping.Add(new Grouping() { IsEnt1 = true, IsCorrelated = false, Script = "*" });
+                processRule.Rule.Grouping.Add(new Grouping() { IsEnt1 = true, IsCorrelated = false, Script = "*" });
               }
             }
 
-            if (temp.Rule.Ent2GroupingType != RcnRuleGroupingType.One)
+            if (processRule.Rule.Ent2GroupingType != RcnRuleGroupingType.One)
             {
-              foreach (var c in temp.Rule.Criterias.Where(x => !x.IsEnt1 && x.Name != "SimplCrCashTp"))
+              foreach (var c in processRule.Rule.Criterias.Where(x => !x.IsEnt1 && x.Name != "SimplCrCashTp"))
               {
-                temp.Rule.Grouping.Add(new Grouping()
+                processRule.Rule.Grouping.Add(new Grouping()
                 {
                   Id = LongIdGenerator.GetNext(),
                   IsEnt1 = false,
@@ -267,24 +267,24 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
               // Same fallback for the cash side. Only cash-side entries are checked, because
               // bank-side entries may already exist.
-              if (temp.Rule.Grouping.All(g => g.IsEnt1))
+              if (processRule.Rule.Grouping.All(g => g.IsEnt1))
               {
-                temp.Rule.Grouping.Add(new Grouping() { IsEnt1 = false, IsCorrelated = false, Script = "*" });
+                processRule.Rule.Grouping.Add(new Grouping() { IsEnt1 = false, IsCorrelated = false, Script = "*" });
               }
             }
 
             // The separator differs by rule type. Ids 3 and 7 give "3, 7" for TwoLevel and "3,7"
             // for OneLevel. Add throws if a key is already present.
-            if (temp.Rule.RuleType == RuleType.Generation)
+            if (processRule.Rule.RuleType == RuleType.Generation)
             {
-              temp.ActualParamValues.Add("BnkTp2", string.Join(", ", correspondenceRow.LeftMap.Select(x => x.Id).ToArray()));
-              temp.ActualParamValues.Add("FlwCode2", string.Join(", ", correspondenceRow.RightMap.Select(x => x.Id).ToArray()));
+              processRule.ActualParamValues.Add("BnkTp2", string.Join(", ", correspondenceRow.LeftMap.Select(x => x.Id).ToArray()));
+              processRule.ActualParamValues.Add("FlwCode2", string.Join(", ", correspondenceRow.RightMap.Select(x => x.Id).ToArray()));
             }
 
-            if (temp.Rule.RuleType == RuleType.Reconciliation)
+            if (processRule.Rule.RuleType == RuleType.Reconciliation)
             {
-              temp.ActualParamValues.Add("BnkTp1", string.Join(",", correspondenceRow.LeftMap.Select(x => x.Id).ToArray()));
-              temp.ActualParamValues.Add("FlwCode1", string.Join(",", correspondenceRow.RightMap.Select(x => x.Id).ToArray()));
+              processRule.ActualParamValues.Add("BnkTp1", string.Join(",", correspondenceRow.LeftMap.Select(x => x.Id).ToArray()));
+              processRule.ActualParamValues.Add("FlwCode1", string.Join(",", correspondenceRow.RightMap.Select(x => x.Id).ToArray()));
             }
 
             // A zero amount adds no DiscrepancyLimit parameter at all. The format keeps up to
@@ -296,10 +296,10 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
               var krit = !correspondenceRow.DiscrIsPercentage
                   ? correspondenceRow.DiscrAmount.ToString("0.###", CultureInfo.InvariantCulture)
                   : correspondenceRow.DiscrAmount.ToString("0.###", CultureInfo.InvariantCulture) + " * (ABS(CrBnkAmnt)/100)";
-              temp.ActualParamValues.Add("DiscrepancyLimit", krit);
+              processRule.ActualParamValues.Add("DiscrepancyLimit", krit);
             }
 
-            list.Add(temp);
+            list.Add(processRule);
           }
         }
       }
