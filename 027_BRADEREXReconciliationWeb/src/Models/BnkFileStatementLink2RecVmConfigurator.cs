@@ -32,11 +32,11 @@ public class BnkFileStatementLink2RecVmConfigurator : ExtenderVMConfigurator<Bnk
 
         Define(e => e.State).SetPropertyOrder(order).SetDisabled();
 
-        var g1 = new PropertyGroup(
+        var importErrorsGroup = new PropertyGroup(
             () => BRADEREX.Reconciliation.BL.SR.ImportErrors, 
             new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()));
 
-        Define(e => e.ImportErrors).SetPropertyOrder(++order).SetGroup(g1);
+        Define(e => e.ImportErrors).SetPropertyOrder(++order).SetGroup(importErrorsGroup);
 
         // Column indexes 0, 1 and 2 fix the table order; widths add up to 100 em (8 + 76 + 16),
         // with most space given to the description.

@@ -100,9 +100,9 @@ namespace BRADEREX.Reconciliation.Web.Models
                 throw new ArgumentNullException(nameof(attributesDic));
 
             base.GetTableHtmlAttributes(attributesDic);
-            var s2 = PropertyPathInfo.New<BnkStatement>(x => x.Account.Master.Currency.Id).PropertyPath_AsFieldName;
+            var currencyIdFieldName = PropertyPathInfo.New<BnkStatement>(x => x.Account.Master.Currency.Id).PropertyPath_AsFieldName;
             attributesDic.Add("data-entity-property-name", string.Format(Cult.Inv(), "{0}_{1};{0}_{2};{3}", GetModelEntityTypeTag(), nameof(BnkStatement.Amount),
-                                                                    nameof(BnkStatement.IsDebit), s2));
+                                                                    nameof(BnkStatement.IsDebit), currencyIdFieldName));
         }
 
         /// <summary>

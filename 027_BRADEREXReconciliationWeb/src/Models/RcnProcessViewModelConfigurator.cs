@@ -48,15 +48,15 @@ namespace BRADEREX.Reconciliation.Web.Models
 
             var pageGroup = new PageGroup();
 
-            var num = 0;
+            var pageIndex = 0;
             // Only the general page passes true as the third argument, which sets it apart from
             // the two rule pages.
-            var generalPage = new Page(() => SR.General, num, true);
-            // Page indexes come from the pre-increment of num, so general is 0, cancellation rules
+            var generalPage = new Page(() => SR.General, pageIndex, true);
+            // Page indexes come from the pre-increment of pageIndex, so general is 0, cancellation rules
             // 1 and reconciliation rules 2; inserting a page means moving the increments, not
             // hard-coding numbers.
-            var rulesRCALLPage = new Page(() => MiroLin.Tech.BL.SR.CancellationRules, ++num);
-            var rulesPage = new Page(() => MiroLin.Tech.BL.SR.ReconciliationRules, ++num);
+            var rulesRCALLPage = new Page(() => MiroLin.Tech.BL.SR.CancellationRules, ++pageIndex);
+            var rulesPage = new Page(() => MiroLin.Tech.BL.SR.ReconciliationRules, ++pageIndex);
 
             #endregion PageCreation
             var generalpropertyGroup = new PropertyGroup();
