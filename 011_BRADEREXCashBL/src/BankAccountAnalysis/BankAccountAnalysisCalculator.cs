@@ -292,8 +292,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             var indicators = _bankContractTermService.GetIndicators(AccountForTerms, statements, analysisInterval);
             var commissions = _commissionService.GetTotalizedCommissions(entities, analysisInterval, CashFlowStatuses, false);
 
-            var model = new BankAccountAnalysisTotalizedModel(entities, statements, balanceSettings, indicators, commissions);
-            return model;
+            return new BankAccountAnalysisTotalizedModel(entities, statements, balanceSettings, indicators, commissions);
         }
 
         private Statements GetStatements(ISelectByEntity entity,

@@ -261,8 +261,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
         {
             if (!dateRange.TryIntersectWith(term.StartDate, term.DateEnd))
             {
-                ISet<DateTime> set = new HashSet<DateTime>();
-                return set;
+                return new HashSet<DateTime>();
             }
 
             return _accountManagementFeeCalculator.GetDatesOfPaymentDays(dateRange.Start, dateRange.End, term.PaymentEndOf);

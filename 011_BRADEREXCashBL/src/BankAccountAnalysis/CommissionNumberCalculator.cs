@@ -50,8 +50,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             // The unit price of the matching step applies to the whole count, not tier by tier: 20
             // items at 0.5 cost 10.
             var feeStep = _feeStepCalculator.GetAppropriateStep(feeSteps, number);
-            var value = feeStep.Value * number;
-            return value;
+            return feeStep.Value * number;
         }
     }
 }

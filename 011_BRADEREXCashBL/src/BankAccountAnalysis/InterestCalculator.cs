@@ -197,8 +197,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             {
                 if (balance >= step.Ceiling)
                 {
-                    var result = rateSteps.Last(s => s.Ceiling >= balance);
-                    return result;
+                    return rateSteps.Last(s => s.Ceiling >= balance);
                 }
 
                 return step;

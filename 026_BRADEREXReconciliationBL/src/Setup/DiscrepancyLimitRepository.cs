@@ -166,8 +166,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			CurrencyRateQuote rate = CurrencyRateQuoteHelper.GetQuote(acc.Master, curFrom?.Id, acc.Master.Currency.Id, RateDirection.Credit, rateDate, null);
 			// Rounded to 2 decimals, halves away from zero: 10 at rate 1.23456 gives 12.3456,
 			// stored as 12.35.
-			var result = Math.Round(amount * rate.CalcRate, 2, MidpointRounding.AwayFromZero);
-			return result;
+			return Math.Round(amount * rate.CalcRate, 2, MidpointRounding.AwayFromZero);
 		}
 
 		private readonly Dictionary<(Account2Rec acc, DiscrepancyApplicability toUseIn, bool? isPercentage), DiscrepancyLimit> _cache = new Dictionary<(Account2Rec acc, DiscrepancyApplicability toUseIn, bool? isPercentage), DiscrepancyLimit>();

@@ -32,8 +32,7 @@ namespace BRADEREX.Reconciliation.BL.Setup
 			storage.AddMany(rcnProcessList.SelectMany(e => e.Rules).Select(e => e.Rule));
 
 			// The third argument 10 is passed through to ToJson unchanged.
-			var json = JSONImportExportHelper.Serialize(storage);
-			return json;
+			return JSONImportExportHelper.Serialize(storage);
 		}
 
 		protected override object ImportEntityJSONImpl(object entity, JsonImportDetailsModelItem importConfigItem, JSONStorage storage, JsonImportDetailsModel importModel, ImportContext importContext)

@@ -1924,8 +1924,7 @@ namespace BRADEREX.Cash.Web.Models.CashGrid
             }
             if (period == null)
             {
-                IReadOnlyList<long> result = Array.Empty<long>();
-                return result;
+                return Array.Empty<long>();
             }
 
             return _dataLoader.GetIdsByKey(period, key, groupingLevel, GetStrucCodes(key));

@@ -20,8 +20,7 @@ namespace BRADEREX.Cash.Web.Models.ManualReconciliation
         protected override ICalcFieldsConfig GetCalcFieldsConfigFactory()
         {
             // Calc
-            var calcFieldsConfig = GetCalcFieldsConfig<BL.Data.RcnBnkFlow2FlowFileConfigByCreation, object>();
-            return calcFieldsConfig;
+            return GetCalcFieldsConfig<BL.Data.RcnBnkFlow2FlowFileConfigByCreation, object>();
         }
         protected override void FillPredefinedSettingsView(EntityViewParameters parametersView)
         {

@@ -97,8 +97,7 @@ WHERE CFL.{this.GetDateColName()} = {SlidingDateCalculator.ConvertDateToSQLDateS
 ";
             // Returns a single value: the rounded total for all accounts, with zero when no rows
             // match.
-            var result = this.ReadDecimals(cmd, 1);
-            return result;
+            return this.ReadDecimals(cmd, 1);
         }
 
         protected virtual string GetDirectionTableAlias()

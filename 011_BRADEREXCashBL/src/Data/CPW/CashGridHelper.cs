@@ -204,8 +204,7 @@ WHERE acc.[ACC_ID] IN " + accounts2Cash + @" " + (string.IsNullOrWhiteSpace(grou
         private static string ConvertListToSqlArray(IEnumerable<Account2Cash> account2Cash)
         {
             var distinctList = account2Cash.Select(acc => acc.Id).Distinct();
-            string convertedList = "(" + string.Join(", ", distinctList) + ")";
-            return convertedList;
+            return "(" + string.Join(", ", distinctList) + ")";
         }
 
         private static Expression<Func<Account2Cash, string>> GetGroupExpression(CashGridAccountsGrouping grouping) {
@@ -432,8 +431,7 @@ WHERE acc.[ACC_ID] IN " + accounts2Cash + @" " + (string.IsNullOrWhiteSpace(grou
             // join below drops any row whose id fails to load.
             var accounts2Cash = IocContainer.Get<IRepository<Account2Cash, long>>().GetByIds(accIdsAndGroupings.Select(pre => pre.Item1).Distinct().AsReadOnlyCollection());
 
-            var res = accIdsAndGroupings.Join(accounts2Cash, outhKey => outhKey.Item1, innerKey => innerKey.Id, (sqlRes, acc) => (sqlRes.Item2, acc)).OrderBy(x => x.Item1).ThenBy(x => x.Item2.Master.Code).GroupBy(x => x.Item1).Select(x => new Tuple<string, IReadOnlyList<Account2Cash>>(x.Key, x.Select(y => y.Item2).ToList())).ToList();
-            return res;
+            return accIdsAndGroupings.Join(accounts2Cash, outhKey => outhKey.Item1, innerKey => innerKey.Id, (sqlRes, acc) => (sqlRes.Item2, acc)).OrderBy(x => x.Item1).ThenBy(x => x.Item2.Master.Code).GroupBy(x => x.Item1).Select(x => new Tuple<string, IReadOnlyList<Account2Cash>>(x.Key, x.Select(y => y.Item2).ToList())).ToList();
         }
     }
 }

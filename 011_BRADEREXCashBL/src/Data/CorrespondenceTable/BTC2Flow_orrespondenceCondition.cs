@@ -233,8 +233,7 @@ namespace BRADEREX.Cash.BL.Data.CorrespondenceTable
             }
             // Lookup goes through the account's master, and isForManualRcn does not affect the
             // result.
-            var rule = BestMatchTriangleRepositoryHelper<Account2Cash>.GetByAccountBMTWithCountry<Btc2FlowCorrespondenceIdentificRule>(Queryable, acc.Master);
-            return rule;
+            return BestMatchTriangleRepositoryHelper<Account2Cash>.GetByAccountBMTWithCountry<Btc2FlowCorrespondenceIdentificRule>(Queryable, acc.Master);
         }
 
         protected override Btc2FlowCorrespondenceIdentificRule SaveOrUpdateImpl(Btc2FlowCorrespondenceIdentificRule entity)

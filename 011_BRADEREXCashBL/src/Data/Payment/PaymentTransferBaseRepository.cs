@@ -93,8 +93,7 @@ namespace BRADEREX.Cash.BL.Data.Payment
             {
                 throw new InvalidOperationException("Wrong validation manager fir type=" + entity.GetType().Name + ". it is null or do not implement IEntityValidationManager<BalancingTransfer, long>");
             }
-            var results = manager.ValidateOptional(entity, tags);
-            return results;
+            return manager.ValidateOptional(entity, tags);
         }
 
         public bool IsOptionalValid(IEnumerable<T> entities)
