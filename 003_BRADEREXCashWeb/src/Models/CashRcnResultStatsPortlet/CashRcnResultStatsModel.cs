@@ -318,7 +318,7 @@ namespace BRADEREX.Cash.Web.Models.CashRcnResultStatsPortlet
 					GetFilterFor(Filter.Banks.AsReadOnlyCollection(), RcnStatsDimention.Bank, forBnkStatement),
 					GetFilterFor(Filter.Branches.AsReadOnlyCollection(), RcnStatsDimention.Branch, forBnkStatement),
 					forBnkStatement? GetFilterFor(Filter.BTCs.AsReadOnlyCollection(), RcnStatsDimention.BTC, true): null,
-					forBnkStatement? null : GetFilterUrl(GetOrigin(false), FilterOperator.Equal, 4.ToStringInvariant(), true),
+					forBnkStatement? null : GetFilterUrl(GetOrigin(false), FilterOperator.Equal, TreasuryOrigin.ID_VAL.ToStringInvariant(), true),
 				 }.Where(f => !string.IsNullOrEmpty(f)));
 		}
 

@@ -43,7 +43,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             SetBudgetCodesToReconciledCF(e2Md, acc, currentResultTableName);
             //Обновляем статусы CF
             var sqlStatus = "/*-NO_IN_REPLACE-*/\r\n" +
-                "UPDATE " + e2Md.TableName + " SET STATUS = " + 2.ToStringInvariant() + @"
+                "UPDATE " + e2Md.TableName + " SET STATUS = " + CashFlowStatus.Actual.ToStringEnumVal() + @"
 WHERE " + e2Md.PKName + @" IN
 (SELECT " + e2Md.PKName + @" FROM " + e2Md.TableName + @" FLW INNER JOIN " + currentResultTableName +
                 "_e2 RES2 ON RES2.E2_ID = FLW." + e2Md.PKName + @" INNER JOIN " + currentResultTableName +

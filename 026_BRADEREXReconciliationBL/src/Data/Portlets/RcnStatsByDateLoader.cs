@@ -79,7 +79,7 @@ inner join {Rc2AccGlTable.TableName} AS rc2gl on rc2gl.{Rc2AccGlTable.PKName} = 
 {GetJoins("rc2gl", true)}
 where
 {GetConditions("rc2gl", true, true)}
-and Origin != {12.ToStringInvariant()}
+and Origin != {BalancingOrigin.ID_VAL.ToStringInvariant()}
 ;
 create index I1 on #gl (CreationDateTime, RecState, ModificationDateTime)";
 

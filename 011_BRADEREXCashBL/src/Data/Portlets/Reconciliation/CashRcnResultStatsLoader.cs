@@ -314,7 +314,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
                 // Cash flows are restricted to the group ids from the transaction page, so this
                 // must run after SetIdsFromGrouping. lastJoinAlias is the alias of the group table
                 // from the main joins.
-                whereStmntGrpng += _n_t + " AND " + GetMainAlias(false) + "." + "Origin".ToUpperInvariant() + " != " + 4.ToStringInvariant()
+                whereStmntGrpng += _n_t + " AND " + GetMainAlias(false) + "." + "Origin".ToUpperInvariant() + " != " + TreasuryOrigin.ID_VAL.ToStringInvariant()
                                    + _n_t + " AND " + lastJoinAlias + "." + _dimensionMetadata.PKName + " IN (" + string.Join(", ", _idsFromGrpng) + ")";
             }
 
@@ -492,7 +492,7 @@ namespace BRADEREX.Cash.BL.Data.Portlets.Reconciliation
             // row (alias trn1 or cf1) to the current group of the outer query, through aliases
             // such as cmp, bnk, stmnt, rle, prcss and accRoot. Every part ends with " AND " or a
             // condition, because the counter filters that follow each start with " AND ".
-            string whereStmnt = _n_t + " WHERE " + (forTrn ? "" : (GetSubAlias(false) + "." + "Origin".ToUpperInvariant() + " != " + 4.ToStringInvariant() + " " + _n_t + " AND "));
+            string whereStmnt = _n_t + " WHERE " + (forTrn ? "" : (GetSubAlias(false) + "." + "Origin".ToUpperInvariant() + " != " + TreasuryOrigin.ID_VAL.ToStringInvariant() + " " + _n_t + " AND "));
 
             if (forTrn && _filter.BTCs.Count > 0)
             {

@@ -220,7 +220,7 @@ namespace BRADEREX.Reconciliation.BL.Data
             // Cash flows with Origin 4 are left out of every cash-flow count.
             if (!forBnk) {
                 dateSqlFromJoinMiddle += @"AND " + smntMd.Alias + "." + reconciledEntityState_Origin + @" != " +
-                                         4.ToStringInvariant();
+                                         TreasuryOrigin.ID_VAL.ToStringInvariant();
             }
             
             // Statement types are filtered only when some are chosen. An empty list means all
