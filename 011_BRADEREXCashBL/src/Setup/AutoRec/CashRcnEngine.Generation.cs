@@ -40,11 +40,11 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             // The process id is taken from proc2rule, not from procId. It is written to CPRCS_ID
             // in the generated flows and the run statistics, while the result rows store procId.
             var procId2 = proc2rule.Process.Id;
-            var entityMetaData1 = EntityMetaDataManager.EntityMetaData(typeof(BankTransaction));
-            var entityMetaData2 = EntityMetaDataManager.EntityMetaData(typeof(CashFlow));
-            var th = EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlowResult));
-            var th2 = EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlow2Bnk));
-            var th3 = EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlow2Flow));
+            var bnkTrnMd = EntityMetaDataManager.EntityMetaData(typeof(BankTransaction));
+            var flowMd = EntityMetaDataManager.EntityMetaData(typeof(CashFlow));
+            var resultMd = EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlowResult));
+            var resultToBnkMd = EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlow2Bnk));
+            var resultToFlowMd = EntityMetaDataManager.EntityMetaData(typeof(RcnBnkFlow2Flow));
 
             var rule = proc2rule.Rule;
             // The rule must have an entity-2 filter whose script holds SimplCrCashTp1, or First
@@ -84,10 +84,10 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             var amountFloor = Convert.ToDecimal(rule.AmountFloor).ToStringInvariant();
 
             var rrnSelect = copyScheme.FieldMatches.Any(fm => fm.TargetField == "Reference")
-                                ? "SELECT CHEQUENB FROM " + entityMetaData1.TableName + " WHERE " + entityMetaData1.PKName + " = E1." + entityMetaData1.PKName
+                                ? "SELECT CHEQUENB FROM " + bnkTrnMd.TableName + " WHERE " + bnkTrnMd.PKName + " = E1." + bnkTrnMd.PKName
                                 : "NULL";
             var descrSelect = copyScheme.FieldMatches.Any(fm => fm.TargetField == "Description")
-                                ? "SELECT DESCRIPTION FROM " + entityMetaData1.TableName + " WHERE " + entityMetaData1.PKName + " = E1." + entityMetaData1.PKName
+                                ? "SELECT DESCRIPTION FROM " + bnkTrnMd.TableName + " WHERE " + bnkTrnMd.PKName + " = E1." + bnkTrnMd.PKName
                                 : "NULL";
 
             var copySepaSelect = copyScheme.CopySepaInfo
@@ -143,11 +143,11 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
             // The transaction amount takes a sign from ISDEBIT, so debit lines count negative and
             // SUM gives a net figure. For example, a debit of 100 and a credit of 30 sum to -70.
-            var trnAmountSelect = "(SELECT CASE WHEN " + entityMetaData1.TableName + ".ISDEBIT = 1 THEN -1 ELSE 1 END * TRNAMOUNT FROM " + entityMetaData1.TableName +
-                                  " WHERE " + entityMetaData1.PKName + " = E1." + entityMetaData1.PKName + ") AS CrBnkTrnAmnt1, E1.CrBnkTrCur1, E1.CrBnkVDate1, E1.CrBnkBDate1, (" +
+            var trnAmountSelect = "(SELECT CASE WHEN " + bnkTrnMd.TableName + ".ISDEBIT = 1 THEN -1 ELSE 1 END * TRNAMOUNT FROM " + bnkTrnMd.TableName +
+                                  " WHERE " + bnkTrnMd.PKName + " = E1." + bnkTrnMd.PKName + ") AS CrBnkTrnAmnt1, E1.CrBnkTrCur1, E1.CrBnkVDate1, E1.CrBnkBDate1, (" +
                                   rrnSelect + ") AS CrChequeNb1, (" + descrSelect + ") AS CrDescr1,\r\n";
 
-            var query = "/*-NO_IN_REPLACE-*/\r\nSELECT E1." + entityMetaData1.PKName + ", E1.CrBnkAmnt1,\r\n" + trnAmountSelect +
+            var query = "/*-NO_IN_REPLACE-*/\r\nSELECT E1." + bnkTrnMd.PKName + ", E1.CrBnkAmnt1,\r\n" + trnAmountSelect +
                         "DENSE_RANK() OVER (ORDER BY " + groupByString + ") AS GROUP_NUM\r\n" + copySepaSelect + " " + fromS;
 
             // With ExceedAmount set, the first pass groups only lines whose absolute amount is at
@@ -163,8 +163,8 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
                 // current maximum GROUP_NUM so it cannot collide with the first pass; for example,
                 // if the first pass reached 4, these lines become 5, 6 and so on. ISNULL makes the
                 // offset 0 when the first pass produced no rows.
-                var crConstraint2 = "/*-NO_IN_REPLACE-*/\r\nSELECT E1." + entityMetaData1.PKName + ", CrBnkAmnt1, " + trnAmountSelect +
-                                    "DENSE_RANK() OVER (ORDER BY E1." + entityMetaData1.PKName + ") + (SELECT ISNULL(MAX(GROUP_NUM), 0) FROM " + GenerationModeHlpr.GroupNumTableName + ") " +
+                var crConstraint2 = "/*-NO_IN_REPLACE-*/\r\nSELECT E1." + bnkTrnMd.PKName + ", CrBnkAmnt1, " + trnAmountSelect +
+                                    "DENSE_RANK() OVER (ORDER BY E1." + bnkTrnMd.PKName + ") + (SELECT ISNULL(MAX(GROUP_NUM), 0) FROM " + GenerationModeHlpr.GroupNumTableName + ") " +
                                     "AS GROUP_NUM " + copySepaSelect + "\r\n" + fromS + " WHERE ABS(CrBnkAmnt1) > " +
                                     amountFloor;
 
@@ -262,13 +262,13 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             // The flow id and result id are added as columns after the table is created and then
             // filled row by row from the shared id sequence. Every later insert depends on these
             // ids.
-            var addPkColumn = "ALTER TABLE " + GenerationModeHlpr.GenerationFlowTableName + " ADD " + entityMetaData2.PKName + " BIGINT";
+            var addPkColumn = "ALTER TABLE " + GenerationModeHlpr.GenerationFlowTableName + " ADD " + flowMd.PKName + " BIGINT";
             var addRestpColumn = "ALTER TABLE " + GenerationModeHlpr.GenerationFlowTableName + " ADD RESID BIGINT";
 
             ModelHelper.ExecuteSQL(addPkColumn, true);
             ModelHelper.ExecuteSQL(addRestpColumn, true);
 
-            var updPk = "UPDATE " + GenerationModeHlpr.GenerationFlowTableName + " SET " + entityMetaData2.PKName + " =  dbo.IDGnr(NEXT VALUE FOR dbo.IdGen)";
+            var updPk = "UPDATE " + GenerationModeHlpr.GenerationFlowTableName + " SET " + flowMd.PKName + " =  dbo.IDGnr(NEXT VALUE FOR dbo.IdGen)";
             var upRep = "UPDATE " + GenerationModeHlpr.GenerationFlowTableName + " SET RESID =  dbo.IDGnr(NEXT VALUE FOR dbo.IdGen)";
 
             ModelHelper.ExecuteSQL(updPk, true);
@@ -291,10 +291,10 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
                         "CASE WHEN ISOPPOSITE = 1 THEN CASE WHEN ISDEBIT = 1 THEN ROUND( -AMOUNT * RATE, 4) ELSE ROUND(AMOUNT * RATE, 4) END ELSE ROUND(ABS(AMOUNT) * RATE, 4) END" :
                         "CASE WHEN ISDEBIT = 1 THEN ROUND(-AMOUNT * RATE, 4) ELSE ROUND(AMOUNT * RATE, 4) END";
 
-            var query3 = "/*-NO_IN_REPLACE-*/\r\nINSERT INTO " + entityMetaData2.TableName + " (" + entityMetaData2.PKName + ", VER, ORIGIN, ORIGINFLAGS, " +
+            var query3 = "/*-NO_IN_REPLACE-*/\r\nINSERT INTO " + flowMd.TableName + " (" + flowMd.PKName + ", VER, ORIGIN, ORIGINFLAGS, " +
                 "CSH2ACC_ID, STATUS, ISDEBIT, AMOUNT, FLOWCDS_ID, VALUEDATE, CUR_ID, TRNAMOUNT, TRNDATE, NUMBER, INTERCO, CREATIONDATETIME, MODIFICATIONDATETIME,\r\n" +
                 "USR_ID, RECSTATE, USEINBALANCEVAL, USEINBALANCETRN, REFERENCE, DESCRIPTION, USEINTERCOCHART, HASWARNINGS, XEYESTATE)\r\n" +
-                "SELECT " + entityMetaData2.PKName + ", 1, " + StatementOriginCash.ReconciliationCreated.Id.ToStringInvariant() + ", " + "1" + ", " + acc + ", " +
+                "SELECT " + flowMd.PKName + ", 1, " + StatementOriginCash.ReconciliationCreated.Id.ToStringInvariant() + ", " + "1" + ", " + acc + ", " +
                 stClG + ", ISDEBIT, " + crDb + ", FLOWCDS_ID, VALUEDATE, CUR_ID, " + crDbOppo + ", TRNDATE, NUMBER, 0, GETUTCDATE(), GETUTCDATE(),\r\n" +
                 usId.ToStringInvariant() + ", " + recSTyState + ", 1, 1, REFERENCE, DESCRIPTION, 0, 0, 0\r\n" +
                 "FROM " + GenerationModeHlpr.GenerationFlowTableName;
@@ -305,31 +305,31 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
             // after query3, so they follow the new flow rows.
             if (copyScheme.CopyUDFsWithSameName)
             {
-                audit = GenerateUDF(entityMetaData1, entityMetaData2, GenerationModeHlpr.GroupNumTableName, GenerationModeHlpr.GenerationFlowTableName);
+                audit = GenerateUDF(bnkTrnMd, flowMd, GenerationModeHlpr.GroupNumTableName, GenerationModeHlpr.GenerationFlowTableName);
             }
 
             var constraint2 = string.Empty;
 
             if (copyScheme.CopySepaInfo)
             {
-                constraint2 = UpdateSepa(e1TableName, entityMetaData1, entityMetaData2, rule, GenerationModeHlpr.GenerationFlowTableName, true);
+                constraint2 = UpdateSepa(e1TableName, bnkTrnMd, flowMd, rule, GenerationModeHlpr.GenerationFlowTableName, true);
             }
 
             // Each group gets one result row, with both sums equal to the flow amount and no
             // discrepancy. RESID serves as the result id.
-            var query5 = "/*-NO_IN_REPLACE-*/\r\nINSERT INTO " + th.TableName + " (" + th.PKName + ", VER, CSH2ACC_ID, RECONCILIATIONDATE, DISCREPANCY, ISDISCREPANCYDEBIT, SUM1, SUM2, RESTP, ISMANUAL, RUL_ID, CPRCS_ID, RUN_ID, RESNUM)\r\n" +
+            var query5 = "/*-NO_IN_REPLACE-*/\r\nINSERT INTO " + resultMd.TableName + " (" + resultMd.PKName + ", VER, CSH2ACC_ID, RECONCILIATIONDATE, DISCREPANCY, ISDISCREPANCYDEBIT, SUM1, SUM2, RESTP, ISMANUAL, RUL_ID, CPRCS_ID, RUN_ID, RESNUM)\r\n" +
                          " SELECT " + GenerationModeHlpr.GenerationFlowTableName + ".RESID, 1, " + acc + ", CURRENT_TIMESTAMP, 0, 0, " + GenerationModeHlpr.GenerationFlowTableName + ".AMOUNT, " + GenerationModeHlpr.GenerationFlowTableName + ".AMOUNT, " + incT +
                          ", 0, '" + ruleId.ToStringInvariant() + "', '" + procId.ToStringInvariant() + "', " + currRunID.ToStringInvariant() + ", 0 FROM " + GenerationModeHlpr.GenerationFlowTableName;
 
             // Links every bank line in each generated group to its result by going through
             // GROUP_NUM and back to the staged lines.
-            var query6 = "/*-NO_IN_REPLACE-*/\r\nINSERT INTO " + th.TableName + "_E1 (" + th2.PKName + ", " + entityMetaData1.PKName + ", " + th.PKName + ", ISCANCELLATION)\r\n" +
-                         " SELECT dbo.IDGnr(NEXT VALUE FOR dbo.IdGen), " + e1TableName + "." + entityMetaData1.PKName + ", " + GenerationModeHlpr.GenerationFlowTableName + ".RESID" + ", 0 FROM " +
+            var query6 = "/*-NO_IN_REPLACE-*/\r\nINSERT INTO " + resultMd.TableName + "_E1 (" + resultToBnkMd.PKName + ", " + bnkTrnMd.PKName + ", " + resultMd.PKName + ", ISCANCELLATION)\r\n" +
+                         " SELECT dbo.IDGnr(NEXT VALUE FOR dbo.IdGen), " + e1TableName + "." + bnkTrnMd.PKName + ", " + GenerationModeHlpr.GenerationFlowTableName + ".RESID" + ", 0 FROM " +
                          GenerationModeHlpr.GenerationFlowTableName + " INNER JOIN " + GenerationModeHlpr.GroupNumTableName + " ON " + GenerationModeHlpr.GenerationFlowTableName + ".GROUP_NUM = " +
                          GenerationModeHlpr.GroupNumTableName + ".GROUP_NUM\r\n INNER JOIN " + e1TableName + " ON " + e1TableName + ".BKTRN_ID = " + GenerationModeHlpr.GroupNumTableName + ".BKTRN_ID ";
 
-            var query7 = "/*-NO_IN_REPLACE-*/\r\nINSERT INTO " + th.TableName + "_E2 (" + th3.PKName + ", " + entityMetaData2.PKName + ", " + th.PKName + ", ISCANCELLATION)\r\n" +
-                         " SELECT dbo.IDGnr(NEXT VALUE FOR dbo.IdGen), " + GenerationModeHlpr.GenerationFlowTableName + "." + entityMetaData2.PKName + ", " + GenerationModeHlpr.GenerationFlowTableName + ".RESID" + ", 0 FROM " +
+            var query7 = "/*-NO_IN_REPLACE-*/\r\nINSERT INTO " + resultMd.TableName + "_E2 (" + resultToFlowMd.PKName + ", " + flowMd.PKName + ", " + resultMd.PKName + ", ISCANCELLATION)\r\n" +
+                         " SELECT dbo.IDGnr(NEXT VALUE FOR dbo.IdGen), " + GenerationModeHlpr.GenerationFlowTableName + "." + flowMd.PKName + ", " + GenerationModeHlpr.GenerationFlowTableName + ".RESID" + ", 0 FROM " +
                          GenerationModeHlpr.GenerationFlowTableName;
 
             // Only bank lines whose group produced a flow are marked reconciled; lines from
@@ -367,9 +367,9 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
             // Audit entries are written only after the flows are inserted.
             ModelHelper.ExecuteScripts(
-                CreateAuditEntities(GenerationModeHlpr.GenerationFlowTableName, GenerationModeHlpr.GenerationFlowTableName, entityMetaData2.PKName, overridePrms, true), false, false);
+                CreateAuditEntities(GenerationModeHlpr.GenerationFlowTableName, GenerationModeHlpr.GenerationFlowTableName, flowMd.PKName, overridePrms, true), false, false);
             
-            SetBudgetCodesToGeneratedCF(entityMetaData2, acc);
+            SetBudgetCodesToGeneratedCF(flowMd, acc);
         }
     }
 }
