@@ -31,13 +31,13 @@ namespace MiroLin.Web.Automapper
             {
                 // Entries are paired by Id, and each target is found with a linear scan, so the
                 // cost grows with the size of both sets.
-                var item2 = to.FirstOrDefault(x => x.Id.Equals(item.Id));
+                var target = to.FirstOrDefault(x => x.Id.Equals(item.Id));
                 // A missing match, or a match whose Id is still the default value, is treated as
                 // new and gets a fresh template from the repository.
-                if (item2?.Id.Equals(default(TId)) ?? true)
+                if (target?.Id.Equals(default(TId)) ?? true)
                 {
-                    item2 = repo.CreateNewTemplate();
-                    needAdd.Add(item2);
+                    target = repo.CreateNewTemplate();
+                    needAdd.Add(target);
                 }
                 else
                 {
@@ -46,7 +46,7 @@ namespace MiroLin.Web.Automapper
                     toUpdate.Add(item.Id);
                 }
 
-                mapper.Map(item, item2);
+                mapper.Map(item, target);
             }
 
             // The filter is copied to a list first because removing from the set while enumerating

@@ -111,16 +111,16 @@ namespace MiroLin.Web.Binders
                 EntityUdfType = dictValueRuntimeType
             };
 
-            // The shared flag means explicit indexes were posted: a missing field then ends the
+            // stopOnIndexNotFound means explicit indexes were posted: a missing field then ends the
             // loop instead of being skipped.
-            BaseConfigurableModelBinder.GetIndexes(bindingContext, out bool flag, out var indexes);
+            BaseConfigurableModelBinder.GetIndexes(bindingContext, out bool stopOnIndexNotFound, out var indexes);
 
             var existingUDFs = GetExistingUDFs(bindingContext);
 
             foreach (var subIndexName in indexes)
             {
                 var prefix = BaseConfigurableModelBinder.CreateSubIndexName(bindingContext.ModelName, subIndexName);
-                if (!TryGetUdfPropertyValue(udfBindingInfo, prefix, flag, typeof(object), "DefId", out var keyObj))
+                if (!TryGetUdfPropertyValue(udfBindingInfo, prefix, stopOnIndexNotFound, typeof(object), "DefId", out var keyObj))
                 {
                     // A false result means a field is missing with explicit indexes, so no later
                     // index is read; null fields only skip this item.
@@ -136,7 +136,7 @@ namespace MiroLin.Web.Binders
                 var ownerIdType = dictValueType.GetGenericArguments()[0].GetInterfaces().First(i => i.IsGenericType && i.Name == typeof(IEntity<>).Name).GetGenericArguments()[0];
 
                 var entity = (EntityUdfInfo)Activator.CreateInstance(typeof(EntityUdfInfo<>).MakeGenericType(ownerIdType), defIdValue);
-                if (!TryGetUdfPropertyValue(udfBindingInfo, prefix, flag, ownerIdType, "OwnrId", out var ownerId))
+                if (!TryGetUdfPropertyValue(udfBindingInfo, prefix, stopOnIndexNotFound, ownerIdType, "OwnrId", out var ownerId))
                 {
                     break;
                 }
@@ -144,7 +144,7 @@ namespace MiroLin.Web.Binders
 
                 TypeReflection.GetPropertyOrRaise(entity.GetType(), "OwnrId").SetValue(entity, ownerId);
 
-                if (!TryGetUdfPropertyValue<EntityVersioned<int>>(udfBindingInfo, prefix, flag, udf => udf.Ver, out var ver))
+                if (!TryGetUdfPropertyValue<EntityVersioned<int>>(udfBindingInfo, prefix, stopOnIndexNotFound, udf => udf.Ver, out var ver))
                 {
                     break;
                 }
@@ -182,7 +182,7 @@ namespace MiroLin.Web.Binders
                 // The value field is the first posted key containing the Value property name that
                 // is not its "_IsToChange" flag.
                 var valueKey = ((ValueProviderCollection)udfBindingInfo.BindingContext.ValueProvider).GetKeysFromPrefix(prefix).Keys.FirstOrDefault(key => key.IndexOf(propValue.Name, StringComparison.Ordinal) >= 0 && key.IndexOf("_IsToChange", StringComparison.Ordinal) == -1);
-                if (!TryGetUdfPropertyValue(udfBindingInfo, prefix, flag, valueType, valueKey, out var valueObj))
+                if (!TryGetUdfPropertyValue(udfBindingInfo, prefix, stopOnIndexNotFound, valueType, valueKey, out var valueObj))
                 {
                     break;
                 }
@@ -251,25 +251,25 @@ namespace MiroLin.Web.Binders
             OnModelUpdated(controllerContext, context);
         }
 
-        private static bool TryGetUdfPropertyValue<T>(UdfBindingInfo udfBindingInfo, string prefix, bool flag, Expression<Func<T, object>> propertyFunc, out object result)
+        private static bool TryGetUdfPropertyValue<T>(UdfBindingInfo udfBindingInfo, string prefix, bool stopOnIndexNotFound, Expression<Func<T, object>> propertyFunc, out object result)
         {
             var pi = BasePropertyHelper.GetPropertyInfo<T>(propertyFunc);
-            return TryGetUdfPropertyValue(udfBindingInfo, prefix, flag, pi, out result);
+            return TryGetUdfPropertyValue(udfBindingInfo, prefix, stopOnIndexNotFound, pi, out result);
         }
 
-        private static bool TryGetUdfPropertyValue(UdfBindingInfo udfBindingInfo, string prefix, bool flag, PropertyInfo pi, out object result) => TryGetUdfPropertyValue(udfBindingInfo, prefix, flag, pi.PropertyType, pi.Name, out result);
+        private static bool TryGetUdfPropertyValue(UdfBindingInfo udfBindingInfo, string prefix, bool stopOnIndexNotFound, PropertyInfo pi, out object result) => TryGetUdfPropertyValue(udfBindingInfo, prefix, stopOnIndexNotFound, pi.PropertyType, pi.Name, out result);
 
         /// <summary>
         /// Returns false only when the field is absent and explicit indexes were used; otherwise
         /// true, with null for absent, unbound or blank values.
         /// </summary>
-        private static bool TryGetUdfPropertyValue(UdfBindingInfo udfBindingInfo, string prefix, bool flag, Type udfValueType, string propertyName, out object result)
+        private static bool TryGetUdfPropertyValue(UdfBindingInfo udfBindingInfo, string prefix, bool stopOnIndexNotFound, Type udfValueType, string propertyName, out object result)
         {
             result = null;
             var subPropertyName = BaseConfigurableModelBinder.CreateSubPropertyName(prefix, propertyName);
             if (!udfBindingInfo.BindingContext.ValueProvider.ContainsPrefix(subPropertyName))
             {
-                return !flag;
+                return !stopOnIndexNotFound;
             }
 
             var udfProperty = GetUdfProperty(udfBindingInfo, udfValueType, subPropertyName);

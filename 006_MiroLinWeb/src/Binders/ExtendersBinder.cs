@@ -56,7 +56,7 @@ namespace MiroLin.Web.Binders
 
         private object UpdateExtentionDictionary(ControllerContext controllerContext, ModelBindingContext bindingContext, Type keyType, Type valueType)
         {
-            BaseConfigurableModelBinder.GetIndexes(bindingContext, out bool flag, out var indexes);
+            BaseConfigurableModelBinder.GetIndexes(bindingContext, out bool stopOnIndexNotFound, out var indexes);
             var binder = Binders.GetBinder(valueType);
             var list = new List<KeyValuePair<object, object>>();
             var index = 0;
@@ -65,11 +65,11 @@ namespace MiroLin.Web.Binders
             // The extenders of licence modules the licence does not enable have no tab on the card: they take no posted index.
             var license = new Tech.BL.Licenses.SXALicense();
             var extValuePairsArray = ((IDictionary<Type, IEntityExtender>)bindingContext.Model).Where(p => !license.IsDisabledEntity(p.Key)).ToArray();
-            var _container = bindingContext.ModelMetadata.AdditionalValues;
-            var typeToExclude = _container.ContainsKey("container") ? _container["container"].GetType() : null;
-            foreach (var string0 in indexes)
+            var additionalValues = bindingContext.ModelMetadata.AdditionalValues;
+            var typeToExclude = additionalValues.ContainsKey("container") ? additionalValues["container"].GetType() : null;
+            foreach (var postedIndex in indexes)
             {
-                var name = CreateSubPropertyName(CreateSubIndexName(bindingContext.ModelName, string0), "Value");
+                var name = CreateSubPropertyName(CreateSubIndexName(bindingContext.ModelName, postedIndex), "Value");
                 // Stops only once nothing is posted for an index and the existing entries are used
                 // up; an existing entry is still bound when its field is absent.
                 if (!bindingContext.ValueProvider.ContainsPrefix(name) && index >= extValuePairsArray.Length)
@@ -90,7 +90,7 @@ namespace MiroLin.Web.Binders
                     ValueProvider = bindingContext.ValueProvider
                 };
 
-                context.ModelMetadata.AdditionalValues.Add("container", _container["container"]);
+                context.ModelMetadata.AdditionalValues.Add("container", additionalValues["container"]);
 
                 // A new extender whose posted fields are all empty was not given, as one the card does not post.
                 var valueObj = IsPostedEmpty(bindingContext.ValueProvider, name) ? null : binder.BindModel(controllerContext, context);
