@@ -196,9 +196,9 @@ namespace MiroLin.BL
             // The registry is filled from the same ordered list that is mapped next.
             ClassesByIdRegistry.Init(types, licenseModules.GetLicenseModules());
             mappingsClasses.AddRange(types);
-            ((ModelMapper)_mapper).AddMappings(mappingsClasses);
+            _mapper.AddMappings(mappingsClasses);
             _log.Value.Info("Compiling conventional mapping...");
-            var mapping = ((ModelMapper)_mapper).CompileMappingFor(mappingsClasses);
+            var mapping = _mapper.CompileMappingFor(mappingsClasses);
             _mapper.FinishMappingCompilation();
 
             AddCongifurationForAssemblies(assemblies, cfg);

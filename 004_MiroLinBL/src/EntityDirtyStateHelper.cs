@@ -45,7 +45,7 @@ namespace MiroLin.BL
             EntityEntry oldEntry = persistenceContext.GetEntry(entity);
             if (oldEntry == null)
             {
-                object foundEntity = ((ISesWrapper) session).Get(entity.GetType().FullName, ((IEntity) entity).Id);
+                object foundEntity = session.Get(entity.GetType().FullName, ((IEntity) entity).Id);
                 if (foundEntity is INHibernateProxy)
                 {
                     foundEntity = persistenceContext.Unproxy(foundEntity);
@@ -294,7 +294,7 @@ namespace MiroLin.BL
                 EntityMetamodel entMetamodel =
                     ((AbstractEntityPersister) entityPersister).EntityMetamodel;
                 object[] newState =
-                    PreprocessState((object[]) entityPersister.GetPropertyValues(entity), sesImpl, entMetamodel, oldState);
+                    PreprocessState(entityPersister.GetPropertyValues(entity), sesImpl, entMetamodel, oldState);
                 List<PropertyEntity> allProps = new List<PropertyEntity>(newState.Length);
                 for (int i = 0; i < newState.Length; i++)
                 {
@@ -655,7 +655,7 @@ namespace MiroLin.BL
             ISessionImplementor sesImpl = sesHelper.GetSessionImplementation();
             IEntityPersister entPersister = sesImpl.Factory.GetEntityPersister(entity.GetType().FullName);
             EntityMetamodel entMetaModel = ((AbstractEntityPersister) entPersister).EntityMetamodel;
-            object[] newState = PreprocessState((object[]) entPersister.GetPropertyValues(entity), sesImpl, entMetaModel);
+            object[] newState = PreprocessState(entPersister.GetPropertyValues(entity), sesImpl, entMetaModel);
             List<PropertyEntity> allProps = new List<PropertyEntity>(newState.Length);
             for (int i = 0; i < newState.Length; i++)
             {

@@ -80,7 +80,7 @@ namespace MiroLin.BL
             }
             // Saved with field access, NHibernate's collection wraps the wrapper the field held: putting it under
             // that wrapper would make a loop, and adds through it already pass the wrapper's hooks.
-            if (container is TNhibWrapper && wrapper != null && (object)wrapper.InternalCol != container)
+            if (container is TNhibWrapper && wrapper != null && wrapper.InternalCol != container)
                 return container;
             if (wrapper == null)
             {

@@ -129,7 +129,7 @@ namespace MiroLin.BL
             // Under the thread lifestyle configurer, only Thread lifestyles count as cacheable;
             // otherwise scoped components qualify only when their scope accessor is the web
             // request accessor.
-            var isThreadLS = LifeStyleConfigurer.Instance != null && ((ILifeStyleConfigurer)LifeStyleConfigurer.Instance).GetType().Equals(typeof(ThreadLifeStyleConfigurer));
+            var isThreadLS = LifeStyleConfigurer.Instance != null && LifeStyleConfigurer.Instance.GetType().Equals(typeof(ThreadLifeStyleConfigurer));
 
             var kernelHandlers = Kernel.GetHandlers(tp);
             // A type with no handler fails here with BLException rather than at Create, so Get

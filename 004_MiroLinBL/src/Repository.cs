@@ -147,7 +147,7 @@ namespace MiroLin.BL
 		public virtual T Get(TId id, EagerLoadingMode eagerLoading = EagerLoadingMode.None)
 		{
 			return Ses.DoInTransaction((repo, pid, peagerLoading) =>
-				 peagerLoading.HasFlags(EagerLoadingMode.None) ? ((ISesWrapper)repo.Ses).Get<T>(pid) : repo.GetWithEagerDetails(pid, peagerLoading), this, id, eagerLoading);
+				 peagerLoading.HasFlags(EagerLoadingMode.None) ? repo.Ses.Get<T>(pid) : repo.GetWithEagerDetails(pid, peagerLoading), this, id, eagerLoading);
 		}
 
 		public System.Func<object> GetLazyLoader(object id, EagerLoadingMode eagerLoading = EagerLoadingMode.None, bool noMasterMode = false)
@@ -230,7 +230,7 @@ namespace MiroLin.BL
 				return qs[0].FirstOrDefault();
 			}
 
-			return ((ISesWrapper)this.Ses).Get<T>(id);
+			return Ses.Get<T>(id);
 		}
 
 		private static void AddFlag(ref EagareLoadMode flags, EagareLoadMode val, bool toAdd)
@@ -998,7 +998,7 @@ namespace MiroLin.BL
 		{
 			if (!ValidationDisabled)
 			{
-				return DoValidation((IEntity)(T)entity);
+				return DoValidation((T)entity);
 			}
 
 			return Validator._noResults;
@@ -1022,7 +1022,7 @@ namespace MiroLin.BL
 			Dictionary<object, IReadOnlyCollection<IValidationResult>> invalidEntities = null;
 			foreach (T entity in entities)
 			{
-				IReadOnlyCollection<IValidationResult> r = DoValidation((IEntity)entity);
+				IReadOnlyCollection<IValidationResult> r = DoValidation(entity);
 				if (r.Count == 0)
 				{
 					continue;
@@ -1077,7 +1077,7 @@ namespace MiroLin.BL
 
 		protected IReadOnlyCollection<IValidationResult> DoValidationWithExtenders(IEntityWithExtenders entity)
 		{
-			return DoValidationImpl((object)entity);
+			return DoValidationImpl(entity);
 		}
 
 		protected virtual IReadOnlyCollection<object> GetValidationTags(IEntity entity, bool isNewEntity)
@@ -1374,7 +1374,7 @@ namespace MiroLin.BL
 						withExtenders.Add(LoadExtendersForEntity(() => e, EagerLoadingMode.None));
 					}
 
-					Update((IEnumerable<EntityWithExtenders<T, TId>>)withExtenders);
+					Update(withExtenders);
 					this._lastUpdated = _lastUpdatedExt?.Entity;
 				});
 
@@ -1472,7 +1472,7 @@ namespace MiroLin.BL
 		{
 			using (EntArray)
 			{
-				this.Update((IEnumerable<T>)EntArray.GetAndSet(entity));
+				this.Update(EntArray.GetAndSet(entity));
 			}
 
 			// The result is read and cleared right away, so a later call cannot return a stale
@@ -1608,7 +1608,7 @@ namespace MiroLin.BL
 			bool newStateChanged = isNew != wasNew;
 			if (newStateChanged)
 			{
-				res = ((ISesWrapper)Ses).Get<T>(res.Id) ?? res;
+				res = Ses.Get<T>(res.Id) ?? res;
 			}
 
 			// New or session-attached entities are saved directly. A detached existing entity is
@@ -1647,7 +1647,7 @@ namespace MiroLin.BL
 				}
 
 				// Merge returns the persistent instance, not the argument. Callers must use res.
-				res = ((ISesWrapper)Ses).Merge<T>(entity);
+				res = Ses.Merge<T>(entity);
 			}
 
 			if (isNew && entity is IEntityExtender extender)
@@ -1715,7 +1715,7 @@ namespace MiroLin.BL
 						extender = extensionRepository.GetOT(id, EagerLoadingMode.None) as IEntityExtender;
 						if (extender != null)
 						{
-							((IRepository)extensionRepository).Delete(extender);
+                            extensionRepository.Delete(extender);
 						}
 					}
 					else
@@ -1887,7 +1887,7 @@ namespace MiroLin.BL
 			{
 				// Load returns a proxy without querying the database. The delete goes through the
 				// container's repository so that overrides and interceptors of IRepository apply.
-				T entity = ((ISesWrapper)r.Ses).Load<T>(pid);
+				T entity = r.Ses.Load<T>(pid);
 				IocContainer.Get<IRepository<T, TId>>().Delete(entity);
 			}, this, id);
 		}
@@ -1930,7 +1930,7 @@ namespace MiroLin.BL
 						IRepositoryInt<TId> depRepository = GetExtenderRepositoryByType(depType);
 						if (depRepository.GetOT(id, EagerLoadingMode.None) is IEntityExtender dependent)
 						{
-							((IRepository)depRepository).Delete(dependent);
+                            depRepository.Delete(dependent);
 						}
 					}
 				}
@@ -1940,7 +1940,7 @@ namespace MiroLin.BL
 			{
 				using (EntArray)
 				{
-					repo.DoValidation((IReadOnlyCollection<T>)EntArray.GetAndSet((T)prm));
+					repo.DoValidation(EntArray.GetAndSet((T)prm));
 				}
 
 				return null;
@@ -2013,7 +2013,7 @@ namespace MiroLin.BL
 				IEntityExtender entityExtension = entityWithExtenders.Extenders[extType];
 				if (entityExtension != null)
 				{
-					((IRepository)this.GetExtenderRepositoryByType(extType)).Delete(entityExtension);
+                    this.GetExtenderRepositoryByType(extType).Delete(entityExtension);
 				}
 			}
 
@@ -2113,7 +2113,7 @@ namespace MiroLin.BL
 				return res;
 			}
 
-			IEntityWithExtenders tmpl = ((IRepository)_siteRepository).GetWithExtenders((object)templateId, EagerLoadingMode.None);
+			IEntityWithExtenders tmpl = _siteRepository.GetWithExtenders(templateId, EagerLoadingMode.None);
 			if (tmpl != null)
 			{
 				return (EntityWithExtenders<T, TId>)EntityTemplateHelper.GetEntityWithExtendersFromTemplate(tmpl, res);
@@ -2621,7 +2621,7 @@ namespace MiroLin.BL
 				IEntityExtender entityTermExtension = entity.Extenders[key];
 				if (entityTermExtension != null)
 				{
-					var et = (IEntityExtender)((IRepository)repository).Clone(entityTermExtension);
+					var et = (IEntityExtender)repository.Clone(entityTermExtension);
 					et.Master = res.Entity;
 					res.Extenders.Add(key, et);
 				}
@@ -2669,12 +2669,12 @@ namespace MiroLin.BL
 
 		object IRepository.GetProxy(object id)
 		{
-			return ((ISesWrapper)this.Ses).Load<T>(id);
+			return Ses.Load<T>(id);
 		}
 
 		public virtual T GetProxy(TId id)
 		{
-			return ((ISesWrapper)this.Ses).Load<T>(id);
+			return Ses.Load<T>(id);
 		}
 
 		public object ReGet(object entity)
@@ -2690,7 +2690,7 @@ namespace MiroLin.BL
 			}
 
 			TId id = entity.Id;
-			((ISesWrapper)this.Ses).Evict(entity);
+            Ses.Evict(entity);
 
 			return this.Get(id, EagerLoadingMode.None);
 		}
@@ -2705,7 +2705,7 @@ namespace MiroLin.BL
 			return Ses.DoInTransaction(repo => repo.Queryable.ToList(), this);
 		}
 
-		public virtual IQueryable<T> Queryable => ((ISesWrapper)this.Ses).Query<T>();
+		public virtual IQueryable<T> Queryable => Ses.Query<T>();
 
 		System.Linq.IQueryable IRepository.Queryable => this.Queryable;
 
@@ -2725,12 +2725,12 @@ namespace MiroLin.BL
 
 		public virtual string SerializeToJson(TId id)
 		{
-			return JSON.ToJson((object)Get(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations), true, true, 10, false, true, true, false, true);
+			return JSON.ToJson(Get(id, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations), true, true, 10, false, true, true, false, true);
 		}
 
 		public virtual string SerializeToJson(IEnumerable<TId> ids)
 		{
-			return SerializeToJson((IEnumerable<T>)this.Queryable.Where(entity => ids.Contains(entity.Id)).ToList());
+			return SerializeToJson(this.Queryable.Where(entity => ids.Contains(entity.Id)).ToList());
 		}
 
 		public virtual T DeSerializeFromJson(string serializedStr)
@@ -2865,7 +2865,7 @@ namespace MiroLin.BL
 
 		protected object GetOriginalEntityProperty<TEnt>(TEnt ent, string propertyName, DirtyAnalysisMode analysisMode = DirtyAnalysisMode.CmpSimple) where TEnt : class
 		{
-			return EntityDirtyStateHelper.GetOriginalEntityProperty(Ses, (object)ent, propertyName, analysisMode);
+			return EntityDirtyStateHelper.GetOriginalEntityProperty(Ses, ent, propertyName, analysisMode);
 		}
 
 		protected object GetOriginalEntityProperty(IEntity ent, string propertyName, DirtyAnalysisMode analysisMode = DirtyAnalysisMode.CmpSimple)
@@ -2952,7 +2952,7 @@ namespace MiroLin.BL
 			{
 				if (p.Value is Collection)
 				{
-					GetProp(p, null, (T)entity);
+					GetProp(p, null, entity);
 				}
 			}
 		}

@@ -851,7 +851,7 @@ namespace MiroLin.BL
 
 		public T Unproxy<T>(T proxy) where T : class
 		{
-			return proxy == null ? (T) null : (proxy.GetType().IsNHibProxy() && ((INHibernateProxy)proxy).HibernateLazyInitializer.IsUninitialized
+			return proxy == null ? null : (proxy.GetType().IsNHibProxy() && ((INHibernateProxy)proxy).HibernateLazyInitializer.IsUninitialized
 				? GetSessionImplementation().PersistenceContext.UnproxyAndReassociate(proxy)
 				: proxy) as T;
 		}

@@ -67,7 +67,7 @@ namespace MiroLin.BL.Attributes
             // a value that is not ICurrency or a null entity gives a null DecimalsNumber rather
             // than an error. For example, a currency with DecimalsNumber 2 yields
             // ("DecimalsNumber", 2).
-            yield return (PropertyMetadata)("DecimalsNumber", (object)(sourceEntity?.GetType()?.GetProperty(CurrencyPropertyName)?.GetValue(sourceEntity) as ICurrency)?.DecimalsNumber);
+            yield return (PropertyMetadata)("DecimalsNumber", (sourceEntity?.GetType()?.GetProperty(CurrencyPropertyName)?.GetValue(sourceEntity) as ICurrency)?.DecimalsNumber);
         }
 
         /// <summary>

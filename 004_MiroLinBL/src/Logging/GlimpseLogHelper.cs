@@ -14,7 +14,7 @@ namespace MiroLin.BL.Logging
 		public IDisposable DisableGlimpse()
 		{
 			_disabler = _disabler ?? new GlimpseDisabler(this);
-			return (IDisposable)_disabler.Disable();
+			return _disabler.Disable();
 		}
 
 		protected sealed class GlimpseDisabler : IDisposable

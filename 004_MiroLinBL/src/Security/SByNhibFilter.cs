@@ -134,7 +134,7 @@ namespace MiroLin.BL.Security
 
                         // A reference to its own type is skipped, so self references cannot cause
                         // endless recursion.
-                        if ((object)md != (object)md2)
+                        if (md != md2)
                         {
                             var newChild = new SByTree();
                             // Properties listed in _typesPropertiesToExcludeFromSBy for this type

@@ -53,7 +53,7 @@ namespace MiroLin.BL.SlidingDate
                     DateDay = (CalculatedDateDay)Enum.Parse(typeof(CalculatedDateDay), p[3]),
                     TimeLag = int.Parse(p[4], CultureInfo.InvariantCulture),
                     TimeLagUnit = (TimeLagUnit)Enum.Parse(typeof(TimeLagUnit), p[5]),
-                    CalendarId = p[6].Length == 0 ? (int?)null : int.Parse(p[6], CultureInfo.InvariantCulture)
+                    CalendarId = p[6].Length == 0 ? null : int.Parse(p[6], CultureInfo.InvariantCulture)
                 };
             }
             catch (ArgumentException) { return null; }

@@ -39,7 +39,7 @@ namespace MiroLin.BL.NhibTune.IdGenerators
         {
             // Runs on the caller's thread, so the returned task is already complete. Exceptions
             // end up in the task instead of being thrown.
-            var task = new Task<object>((Func<object>)(() => Generate(session, obj)));
+            var task = new Task<object>(() => Generate(session, obj));
             task.RunSynchronously();
             return task;
         }

@@ -133,7 +133,7 @@ namespace MiroLin.BL.Validation.Editability
                 foreach (var priority in item.Value.Select(x => x.Priority).OrderByDescending(x => x).Distinct())
                 {
                     rulesWithMaxPriorityForCurrentProperty.AddRange(
-                        item.Value.Where(p => p.Priority == priority && p.Need2Apply((object) entity)));
+                        item.Value.Where(p => p.Priority == priority && p.Need2Apply(entity)));
 
                     if (rulesWithMaxPriorityForCurrentProperty.Count > 0)
                         break;

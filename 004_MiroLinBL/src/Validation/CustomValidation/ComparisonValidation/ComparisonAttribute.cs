@@ -107,7 +107,7 @@ public sealed class ComparisonAttribute : BaseAttribute, IPropertyConstraint, NH
         if (property == null)
             throw new ArgumentNullException("property");
         // Tagged rules and rules made by a conditional chain add no database constraint.
-        if (((ITagableRule) this).TagCollection?.Count > 0)
+        if (this.TagCollection?.Count > 0)
             return;
         if (_isConditionalRule)
             return;

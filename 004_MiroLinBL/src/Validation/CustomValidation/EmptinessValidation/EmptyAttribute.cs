@@ -108,7 +108,7 @@ namespace MiroLin.BL.Validation.CustomValidation.EmptinessValidation
 			// Columns become NOT NULL only when a value is required, the rule has no tags, the
 			// property is not composite, and the class is not a single-table subclass. Sibling
 			// subclasses share that table and leave these columns null.
-			var tagCollection = ((ITagableRule)this).TagCollection;
+			var tagCollection = this.TagCollection;
 			if (!IsEmpty && (tagCollection == null || tagCollection.Count == 0) && !property.IsComposite &&
 				!(property.PersistentClass is SingleTableSubclass))
 			{
