@@ -25,7 +25,7 @@ namespace MiroLin.Tech.BL.BatchTasks
         {
             JobCompleteTime = CalculatedColumnConfig<HeavyJobLog, long, HeavyJobLogCalcFieldData>.Create(
                     SubPropertyConfig<HeavyJobLog>.Single(e => e.RunID),
-                    (p, data) => p[0] is Guid run && data.RunEnds.TryGetValue(run, out var end) ? (object)end : null,
+                    (p, data) => p[0] is Guid run && data.RunEnds.TryGetValue(run, out var end) ? end : null,
                     nameof(JobCompleteTime), SR.JobCompleteTime, typeof(DateTime))
                 .SetPreFillAction((data, rows, _) => ExecOncePerFlag(1, data, () =>
                 {

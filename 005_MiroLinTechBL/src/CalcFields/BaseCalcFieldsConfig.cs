@@ -61,7 +61,7 @@ namespace MiroLin.Tech.BL.CalcFields
         /// <summary>Fills the shared data from all rows before any value is calculated.</summary>
         public CalculatedColumnConfig<TEntity, TId, TData> SetPreFillAction(Action<TData, IReadOnlyCollection<object[]>, IDictionary<string, string>> action)
         {
-            PreFillAction = action == null ? null : (Action<object, IReadOnlyCollection<object[]>, IDictionary<string, string>>)((d, rows, prms) => action((TData)d, rows, prms));
+            PreFillAction = action == null ? null : ((d, rows, prms) => action((TData)d, rows, prms));
             return this;
         }
 

@@ -88,7 +88,7 @@ namespace MiroLin.Tech.BL.Condition
                 f.Operator = FilterOperator.In;
             var param = f.Operator == FilterOperator.In || f.IsWithoutArguments() ? null : f.GetParamValue();
             var text = Convert.ToString(val, CultureInfo.InvariantCulture);
-            int? Compare(object p) => val == null || p == null ? (int?)null
+            int? Compare(object p) => val == null || p == null ? null
                 : Comparer.Default.Compare(val, p.GetType() == val.GetType() ? p : Convert.ChangeType(p, val.GetType(), CultureInfo.InvariantCulture));
             bool? res;
             switch (f.Operator)
@@ -96,14 +96,14 @@ namespace MiroLin.Tech.BL.Condition
                 case FilterOperator.Null: res = val == null; break;
                 case FilterOperator.NotNull: res = val != null; break;
                 case FilterOperator.Exists: res = val is IEnumerable set && set.Cast<object>().Any(); break;
-                case FilterOperator.In: res = val == null ? (bool?)null : f.GetParamList().Cast<object>().Any(p => Compare(p) == 0); break;
+                case FilterOperator.In: res = val == null ? null : f.GetParamList().Cast<object>().Any(p => Compare(p) == 0); break;
                 case FilterOperator.Contains:
-                case FilterOperator.DoesNotContain: res = val == null || param == null ? (bool?)null : text.Contains(Convert.ToString(param, CultureInfo.InvariantCulture)) == (f.Operator == FilterOperator.Contains); break;
-                case FilterOperator.Like: res = val == null || param == null ? (bool?)null
+                case FilterOperator.DoesNotContain: res = val == null || param == null ? null : text.Contains(Convert.ToString(param, CultureInfo.InvariantCulture)) == (f.Operator == FilterOperator.Contains); break;
+                case FilterOperator.Like: res = val == null || param == null ? null
                     : Regex.IsMatch(text, "^" + Regex.Escape((string)param).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.Singleline); break;
                 default:
                     var c = Compare(param);
-                    res = c == null ? (bool?)null : f.Operator switch { FilterOperator.Equal => c == 0, FilterOperator.LessThan => c < 0,
+                    res = c == null ? null : f.Operator switch { FilterOperator.Equal => c == 0, FilterOperator.LessThan => c < 0,
                         FilterOperator.LessThanOrEqual => c <= 0, FilterOperator.GreaterThan => c > 0, _ => c >= 0 };
                     break;
             }

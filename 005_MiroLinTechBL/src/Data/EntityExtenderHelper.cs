@@ -88,7 +88,7 @@ namespace MiroLin.Tech.BL.Data
                             AggregateFunction.Count => values.Count,
                             AggregateFunction.CountDistinct => values.Distinct().Count(),
                             AggregateFunction.Sum => values.Sum(Convert.ToDecimal),
-                            AggregateFunction.Average => values.Count == 0 ? null : (object)values.Average(Convert.ToDecimal),
+                            AggregateFunction.Average => values.Count == 0 ? null : values.Average(Convert.ToDecimal),
                             AggregateFunction.Max => values.Max(),
                             AggregateFunction.Min => values.Min(),
                             // The chart's other aggregates take the group's first value, as its client-side aggregate does.

@@ -16,7 +16,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
         public virtual Type GetProjectionSettingsType() => typeof(T);
 
         public virtual IQueryable<EntityProjectionSettingParameters> GetTasksForMenu(ISessionHelper ses, long privateProfile, long groupProfile) =>
-            ((ISesWrapper)ses).Query<T>().Where(p => p.Profile == null || p.Profile.Type == UserProfileType.Public || p.Profile.Id == privateProfile || p.Profile.Id == groupProfile);
+            ses.Query<T>().Where(p => p.Profile == null || p.Profile.Type == UserProfileType.Public || p.Profile.Id == privateProfile || p.Profile.Id == groupProfile);
 
         public virtual IReadOnlyCollection<T> GetSettingsForCurrentUser() => ForCurrentUser().ToList();
 

@@ -128,7 +128,7 @@ namespace MiroLin.Tech.BL.EntityProjectionSettings
             // The discriminator is read from a newly constructed instance, so each mapped subtype
             // must set EntityPathSuffix in its parameterless constructor, and no two subtypes may
             // share a suffix.
-            DiscriminatorValue((object)pars.EntityPathSuffix);
+            DiscriminatorValue(pars.EntityPathSuffix);
         }
     }
 

@@ -49,7 +49,7 @@ namespace MiroLin.Tech.BL.ExportImport
         /// <summary>The calculators a module offers for its imported fields.</summary>
         protected IDictionary<PropertyPathInfo, List<IFieldCalculator>> AvailableCalculators { get; } = new Dictionary<PropertyPathInfo, List<IFieldCalculator>>();
         public virtual IReadOnlyCollection<IFieldCalculator> GetAvailableCalculatorsForField(PropertyPathInfo field) =>
-            !(field is null) && AvailableCalculators.TryGetValue(field, out var calcs) ? calcs : (IReadOnlyCollection<IFieldCalculator>)Array.Empty<IFieldCalculator>();
+            !(field is null) && AvailableCalculators.TryGetValue(field, out var calcs) ? calcs : Array.Empty<IFieldCalculator>();
         public virtual IFieldCalculator GetCalculator(string calculatorName) =>
             AvailableCalculators.Values.SelectMany(c => c).FirstOrDefault(c => c.Name == calculatorName);
         public virtual OperationRegistry UpdateOperationStatistics(OperationRegistry operation, OperationStatistics.OperationCodeEnum opCode, long doneCnt, long updCnt, long rejectedCnt, long ignoredCnt, string entityCode) => operation;

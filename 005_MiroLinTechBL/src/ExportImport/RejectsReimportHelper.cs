@@ -84,7 +84,7 @@ namespace MiroLin.Tech.BL.ExportImport
                     warnings[invalid.Key] = invalid.First().Message;
                 if (warnings.Count == 0 && entity is IEntityWithNaturalId && repository.Get(((IEntity)entity).Id) != null) // as the import refuses it (RunSingleFileImportHandler)
                     throw new ValidationException(string.Format(MiroLin.Tools.Cult.Inv(), MiroLin.BL.SR.Suchalreadyexists, "Id"));
-                if (warnings.Count == 0 && entity is IEntityWithCode withCode && ((IQueryable)repository.Queryable).Cast<IEntityWithCode>().Any(e => e.Code == withCode.Code)) // a stored code (a bank's), in a check too: repository.Update refuses it only as "Validation errors."
+                if (warnings.Count == 0 && entity is IEntityWithCode withCode && repository.Queryable.Cast<IEntityWithCode>().Any(e => e.Code == withCode.Code)) // a stored code (a bank's), in a check too: repository.Update refuses it only as "Validation errors."
                     throw new ValidationException(string.Format(MiroLin.Tools.Cult.Inv(), MiroLin.BL.SR.Suchalreadyexists, "Code"));
                 if (warnings.Count == 0 && !test)
                     repository.Update(entity);

@@ -36,7 +36,7 @@ namespace MiroLin.Tech.BL.Modularity
         {
             // Null amount formats as zero, null precision as two places: (null, null) gives 0 with
             // two decimals.
-            return UserCultureLocalizationHelper.GetDecimalString(amount ?? 0.0M, currencyNumAfterComma ?? (byte) 2);
+            return UserCultureLocalizationHelper.GetDecimalString(amount ?? 0.0M, currencyNumAfterComma ?? 2);
         }
 
         public override string GetTrxDirectionEnumValue(byte value)

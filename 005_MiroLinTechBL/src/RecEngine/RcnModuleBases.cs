@@ -119,7 +119,7 @@ namespace MiroLin.Tech.BL.RecEngine
         protected virtual void ConfigureMainGrp(EntityTreeSortGroup<TLink> mainGrp)
         {
             mainGrp.AddProperty(e => e.Rule);
-            mainGrp.AddProperty(e => (object)e.Order);
+            mainGrp.AddProperty(e => e.Order);
         }
     }
 
@@ -252,7 +252,7 @@ namespace MiroLin.Tech.BL.RecEngine
 
         protected virtual void ConfigureMainGrp(EntityTreeSortGroup<TRes> mainGrp)
         {
-            mainGrp.AddProperty(e => (object)e.ResTp);
+            mainGrp.AddProperty(e => e.ResTp);
             mainGrp.AddProperty(e => e.Rule);
             mainGrp.AddProperty(e => e.Process);
             mainGrp.AddProperty(e => e.Entities1);
@@ -283,12 +283,12 @@ namespace MiroLin.Tech.BL.RecEngine
         /// <summary>The counters, after all other groups.</summary>
         protected virtual void ConfigureStatsGrp(EntityTreeSortGroup<TStat> statsGrp)
         {
-            statsGrp.AddProperty(e => (object)e.RecResults);
-            statsGrp.AddProperty(e => (object)e.RecEnt1);
-            statsGrp.AddProperty(e => (object)e.RecEnt2);
-            statsGrp.AddProperty(e => (object)e.PreResults);
-            statsGrp.AddProperty(e => (object)e.PreEnt1New);
-            statsGrp.AddProperty(e => (object)e.PreEnt2New);
+            statsGrp.AddProperty(e => e.RecResults);
+            statsGrp.AddProperty(e => e.RecEnt1);
+            statsGrp.AddProperty(e => e.RecEnt2);
+            statsGrp.AddProperty(e => e.PreResults);
+            statsGrp.AddProperty(e => e.PreEnt1New);
+            statsGrp.AddProperty(e => e.PreEnt2New);
         }
     }
 

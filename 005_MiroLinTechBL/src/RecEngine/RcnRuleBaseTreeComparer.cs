@@ -36,14 +36,14 @@ namespace MiroLin.Tech.BL.RecEngine
             if (mainGrp == null) throw new ArgumentNullException("mainGrp");
             // Value-type properties are cast to object so each selector fits the same
             // object-returning expression shape as the collection selectors.
-            mainGrp.AddProperty(e => (object) e.RuleType);
-            mainGrp.AddProperty(e => (object) e.IsMetaRule);
-            mainGrp.AddProperty(e => (object) e.IsSimplifiedRule);
-            mainGrp.AddProperty(e => (object) e.StatementRelation);
-            mainGrp.AddProperty(e => (object) e.Ent1GroupingType);
-            mainGrp.AddProperty(e => (object) e.Ent2GroupingType);
-            mainGrp.AddProperty(e => (object) e.UseSmartGrouping);
-            mainGrp.AddProperty(e => (object) e.MaxGroupCapacity);
+            mainGrp.AddProperty(e => e.RuleType);
+            mainGrp.AddProperty(e => e.IsMetaRule);
+            mainGrp.AddProperty(e => e.IsSimplifiedRule);
+            mainGrp.AddProperty(e => e.StatementRelation);
+            mainGrp.AddProperty(e => e.Ent1GroupingType);
+            mainGrp.AddProperty(e => e.Ent2GroupingType);
+            mainGrp.AddProperty(e => e.UseSmartGrouping);
+            mainGrp.AddProperty(e => e.MaxGroupCapacity);
             mainGrp.AddProperty(e => e.Elements);
         }
 

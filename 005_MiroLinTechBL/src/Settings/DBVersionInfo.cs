@@ -19,7 +19,7 @@ namespace MiroLin.Tech.BL.Settings
             return new DBVersionInfo
             {
                 ScriptVer = Get(ScriptVerId),
-                MetadataStamp = stamp == null ? (DateTime?)null : DateTime.Parse(stamp, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind)
+                MetadataStamp = stamp == null ? null : DateTime.Parse(stamp, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind)
             };
         }
 

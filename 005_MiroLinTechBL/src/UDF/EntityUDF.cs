@@ -116,7 +116,7 @@ namespace MiroLin.Tech.BL.UDF
                 if (Def.UDFTp.ByDictionary) { ValueDict = (UDFDictionary)value; return; }
                 switch (DataType)
                 {
-                    case UDFDataType.Number: ValueNum = value == null ? (decimal?)null : Convert.ToDecimal(value, CultureInfo.InvariantCulture); break;
+                    case UDFDataType.Number: ValueNum = value == null ? null : Convert.ToDecimal(value, CultureInfo.InvariantCulture); break;
                     case UDFDataType.DateTime: ValueDate = (DateTime?)value; break;
                     case UDFDataType.Bool: ValueBool = (bool?)value; break;
                     default: ValueStr = value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture); break;

@@ -83,9 +83,9 @@ namespace MiroLin.Tech.BL.UDF
             var inv = CultureInfo.InvariantCulture;
             switch (def.UDFTp.DType)
             {
-                case UDFDataType.Number: return decimal.TryParse(s, NumberStyles.Number, inv, out var d) ? d : (object)null;
-                case UDFDataType.DateTime: return DateTime.TryParse(s, inv, DateTimeStyles.None, out var dt) ? dt : (object)null;
-                case UDFDataType.Bool: return bool.TryParse(s, out var b) ? b : (object)null;
+                case UDFDataType.Number: return decimal.TryParse(s, NumberStyles.Number, inv, out var d) ? d : null;
+                case UDFDataType.DateTime: return DateTime.TryParse(s, inv, DateTimeStyles.None, out var dt) ? dt : null;
+                case UDFDataType.Bool: return bool.TryParse(s, out var b) ? b : null;
                 default: return s;
             }
         }

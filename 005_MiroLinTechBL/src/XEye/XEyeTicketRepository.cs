@@ -561,7 +561,7 @@ public class XEyeTicketRepository : RepositorySecured<XEyeTicket, long>,
                 // An unchanged entity still counts as changed if any of its extenders is dirty.
                 if (isDirty == false && extenders is { Count: > 0 })
                 {
-                    if (!extenders.Any(kv => IsEntityDirty((IEntity) kv.Value, DirtyAnalysisMode.CmpSimple)))
+                    if (!extenders.Any(kv => IsEntityDirty(kv.Value, DirtyAnalysisMode.CmpSimple)))
                     {
                         dontAdd = true;
                     }

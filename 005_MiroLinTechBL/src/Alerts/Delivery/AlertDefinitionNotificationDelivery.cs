@@ -43,7 +43,7 @@ namespace MiroLin.Tech.BL.Alerts.Delivery
 						ClassId = alertData.ClassId,
 						EntitiesIds = entitiesIds,
 						TicketId = content.Tckt?.Id,
-						RenderTicketDirect = content.Tckt != null ? (bool?) content.RenderTicketInNotification : null,
+						RenderTicketDirect = content.Tckt != null ? content.RenderTicketInNotification : null,
 						LinkPerEntity = content.LinkPerEntity,
 						EntitiesCodes = entitiesCodes
 					}

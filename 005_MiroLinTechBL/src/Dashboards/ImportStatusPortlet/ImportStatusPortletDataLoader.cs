@@ -23,7 +23,7 @@ namespace MiroLin.Tech.BL.Dashboards.ImportStatusPortlet
             var today = DateTimeHelper.UtcToday;
             DateTime? from = filter.Period == PortletPeriod.Today ? today
                 : filter.Period == PortletPeriod.ThisWeek ? today.AddDays(-(((int)today.DayOfWeek + 6) % 7))
-                : filter.Period == PortletPeriod.ThisMonth ? today.AddDays(1 - today.Day) : (DateTime?)null;
+                : filter.Period == PortletPeriod.ThisMonth ? today.AddDays(1 - today.Day) : null;
             if (from != null) files = files.Where(f => f.CreationDateTime >= from.Value);
             if (!string.IsNullOrEmpty(filter.ImportedEntityPath)) files = files.Where(f => f.ImportStructure.EntityPath.ToLower() == filter.ImportedEntityPath.ToLowerInvariant()); // class ids, whatever their case
             var folders = (filter.Folders ?? new HashSet<ImportFolder>()).Select(f => f.Id).ToArray();

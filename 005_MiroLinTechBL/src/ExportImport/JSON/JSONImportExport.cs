@@ -40,7 +40,7 @@ namespace MiroLin.Tech.BL.ExportImport.JSON
             HasCodes = typeof(IEntityWithCode).IsAssignableFrom(entityType) && importedEntities.Values.Any(c => c != null);
             var codes = HasCodes ? importedEntities.Values.Where(c => c != null).ToList() : new List<string>();
             var existing = HasCodes
-                ? ((IQueryable)RepositoryHelper.GetRepositoryByType(entityType).Queryable).Cast<IEntityWithCode>().Where(e => codes.Contains(e.Code)).Select(e => e.Code).ToList()
+                ? RepositoryHelper.GetRepositoryByType(entityType).Queryable.Cast<IEntityWithCode>().Where(e => codes.Contains(e.Code)).Select(e => e.Code).ToList()
                 : new List<string>();
             // an entity whose id is its code (a currency) exists under its id
             bool naturalIds = typeof(IEntityWithNaturalId).IsAssignableFrom(entityType);
