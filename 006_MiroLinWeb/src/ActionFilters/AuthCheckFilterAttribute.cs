@@ -19,7 +19,7 @@ namespace MiroLin.Web.ActionFilters
 			base.OnActionExecuting(filterContext);
 
 			// Actions marked with SkipAuthCheckAttribute bypass the check entirely.
-			if(((object[])filterContext.ActionDescriptor.GetCustomAttributes(typeof(SkipAuthCheckAttribute), false)).Any()) return;
+			if(filterContext.ActionDescriptor.GetCustomAttributes(typeof(SkipAuthCheckAttribute), false).Any()) return;
 
 			if(filterContext.HttpContext?.User?.Identity != null && filterContext.HttpContext.User.Identity.IsAuthenticated)
 			{

@@ -301,7 +301,7 @@ namespace MiroLin.Web.Binders
 			{
 				string tagAttemptedValue = bindingContext.ValueProvider.GetValue("tag").AttemptedValue;
 				int tagValue;
-				controllerContext.HttpContext.Items["tag"] = int.TryParse(tagAttemptedValue, out tagValue) ? tagValue : (object)null;
+				controllerContext.HttpContext.Items["tag"] = int.TryParse(tagAttemptedValue, out tagValue) ? tagValue : null;
 			}
 		}
 
@@ -767,13 +767,13 @@ namespace MiroLin.Web.Binders
 					idsValues.Add(
 						staticParseMethod != null ? 
 							staticParseMethod.Invoke(null, new object[]{pair[0]}) 
-							: (object)pair[0],
+							: pair[0],
 						pair[1]);
 				else
 					idsValues.Add(
 						staticParseMethod != null ? 
 							staticParseMethod.Invoke(null, new object[] { pair[0] }) :
-							(object)pair[0],
+                            pair[0],
 						null);
 			}
 			Dictionary<object, object> realIdsValues = new Dictionary<object, object>();

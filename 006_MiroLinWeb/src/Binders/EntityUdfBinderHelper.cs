@@ -172,7 +172,7 @@ namespace MiroLin.Web.Binders
 
                 // Only UDFs already on the owner are updated; posted definitions it lacks are
                 // ignored.
-                var udfWithSameIdAsEntity = existingUDFs?.Find(udf => ((Entity<int>)udf.Def).Id == defIdValue);
+                var udfWithSameIdAsEntity = existingUDFs?.Find(udf => udf.Def.Id == defIdValue);
                 if (udfWithSameIdAsEntity == null)
                 {
                     continue;
@@ -293,7 +293,7 @@ namespace MiroLin.Web.Binders
             var bindingContext = udfBindingInfo.BindingContext;
             var context = new ModelBindingContext
             {
-                ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType((Func<object>)null, udfValueType),
+                ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, udfValueType),
                 ModelName = dictionaryValuePropertyName,
                 ModelState = bindingContext.ModelState,
                 ValueProvider = bindingContext.ValueProvider

@@ -100,7 +100,7 @@ namespace MiroLin.Web.Binders
                 {
                     var context3 = new ModelBindingContext
                     {
-                        ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType((Func<object>)(() => valueObj), extenderType),
+                        ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(() => valueObj, extenderType),
                         ModelName = name,
                         ModelState = context.ModelState,
                         ValueProvider = context.ValueProvider

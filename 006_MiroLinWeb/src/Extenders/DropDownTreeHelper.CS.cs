@@ -61,7 +61,7 @@ namespace MiroLin.Web.Extenders
 
 			foreach (var assemblyGroup in items)
 			{
-				var idStr = new EntityClassId((int)assemblyGroup.Key);
+				var idStr = new EntityClassId(assemblyGroup.Key);
 
 				var newtreeItem = new DropDownTreeData(idStr.Id.ToString(), idStr.Code, 0, 
 					DropDownTreeData.TreeItemTypeEnum.Module, new List<DropDownTreeData>());
@@ -80,7 +80,7 @@ namespace MiroLin.Web.Extenders
 						if (withController && (ControllerTools.GetEntityControllerName(
 							ClassesByIdRegistry.GetTypeById(item.Value)) == null)) continue;
 
-						var model = new DropDownTreeData(item.Value, item.Name, (int)item.Category.EntityOrder,
+						var model = new DropDownTreeData(item.Value, item.Name, item.Category.EntityOrder,
 							DropDownTreeData.TreeItemTypeEnum.Entity, null);
 						foundRoot.AddItem(model);
 

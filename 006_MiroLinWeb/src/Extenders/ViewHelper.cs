@@ -1162,7 +1162,7 @@ namespace MiroLin.Web.Extenders
 							{
 								var ruleArgs = new BaseAttribute { Message = rule.ErrorMessage };
 								dicValidationAttr.Add(ruleParamsAttributeId,
-									helper.GetCorrectAttributeValue(ValidationAttributeResolver.GetClientObjectString((IRuleArgs)ruleArgs)));
+									helper.GetCorrectAttributeValue(ValidationAttributeResolver.GetClientObjectString(ruleArgs)));
 							}
 						}
 					}

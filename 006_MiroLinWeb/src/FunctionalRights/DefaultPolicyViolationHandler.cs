@@ -32,7 +32,7 @@ namespace MiroLin.Web.FunctionalRights
                 && current.Session != null && !current.Session.IsNewSession;
             // With no signed-in user or with a fresh session, a 401 result is returned instead of
             // the view.
-            return isExistContext ? Handle((Exception)exception) : (ActionResult)new HttpUnauthorizedResult();
+            return isExistContext ? Handle((Exception)exception) : new HttpUnauthorizedResult();
         }
 
 	    /// <summary>

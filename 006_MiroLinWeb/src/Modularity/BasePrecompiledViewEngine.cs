@@ -99,7 +99,7 @@ namespace MiroLin.Web.Modularity
             }
         }
 
-        public BasePrecompiledViewEngine(params PrecompiledViewAssembly[] viewAssemblies) : this(viewAssemblies, (IViewPageActivator)null) { }
+        public BasePrecompiledViewEngine(params PrecompiledViewAssembly[] viewAssemblies) : this(viewAssemblies, null) { }
 
         public BasePrecompiledViewEngine(IEnumerable<PrecompiledViewAssembly> viewAssemblies, IViewPageActivator viewPageActivator) : base(viewAssemblies, viewPageActivator)
         {

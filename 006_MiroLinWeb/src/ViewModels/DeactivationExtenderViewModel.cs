@@ -104,7 +104,7 @@ namespace MiroLin.Web.ViewModels
 		{
 			// The non-generic interface gets the same object as the typed method, so overrides
 			// apply to both.
-			return (IEntityActivableModel)Convert2BlModel();
+			return Convert2BlModel();
 		}
 
 		/// <summary>

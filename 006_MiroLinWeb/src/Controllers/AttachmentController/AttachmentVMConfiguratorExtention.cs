@@ -28,7 +28,7 @@ namespace MiroLin.Web.Controllers.AttachmentController
 		{
 			if (vmConfigurator == null) throw new ArgumentNullException("vmConfigurator");
 
-			var attachmentsGroup = new PropertyGroup(!hideAttachmentPanel ? (groupTitle == null ? () => SR.Attachments : (Func<string>)(() => groupTitle)) : null,
+			var attachmentsGroup = new PropertyGroup(!hideAttachmentPanel ? (groupTitle == null ? () => SR.Attachments : (() => groupTitle)) : null,
 				new ResponsiveGridLayoutBuilder(new PropertiesLayoutBuilder()),
 				hideAttachmentPanel ? string.Empty : null, true, true);
 

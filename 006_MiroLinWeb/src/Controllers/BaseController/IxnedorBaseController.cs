@@ -706,7 +706,7 @@ namespace MiroLin.Web.Controllers.BaseController
             {
                 return Request.IsAjaxRequest() ? 
                     GetSecureJsonResult(new { redirectUrl }) :
-                    (ActionResult)Redirect(redirectUrl);
+                    Redirect(redirectUrl);
             }
             return Request.IsAjaxRequest() ? 
                 GetSecureJsonResult(new { redirectUrl = (controllerName == null) ? Url.Action("Index") : Url.Action("Index", controllerName) }) :

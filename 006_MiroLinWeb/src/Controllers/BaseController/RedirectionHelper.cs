@@ -79,10 +79,10 @@ namespace MiroLin.Web.Controllers.BaseController
         public static object GetRouteValuesWithRedirect<TId>(string redirectUrl, TId id = default(TId), bool withParams = false)
         {
             // Array ids are never put in route values and always get the ret-only shape.
-            return !withParams || typeof(TId).IsArray ? (object)new
+            return !withParams || typeof(TId).IsArray ? (new
             {
                 ret = redirectUrl
-            } : new
+            }) : new
             {
                 ret = redirectUrl,
                 id

@@ -675,7 +675,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
                         layoutBuilder,
                         property, propertyName, customType,
                         DefaultPolicyViolationHandler.Handle(
-                            ex, ((ControllerBase)HtmlHelper.ViewContext.Controller).ControllerContext)),
+                            ex, HtmlHelper.ViewContext.Controller.ControllerContext)),
                     property, labelVisible)?.ToString();
                 return result;
             }

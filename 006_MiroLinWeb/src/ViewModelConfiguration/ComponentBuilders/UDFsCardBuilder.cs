@@ -111,7 +111,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                             modelExpression = GetUdfModelExpression<string>(udf);
                             // Non-multiline strings get an empty action rather than null, and the
                             // later invocation is null-safe either way.
-                            setValueProprties = udf.Def.UDFTp.MultiLine ? (Action<PropertyMetadataDescriptor>)(desc =>
+                            setValueProprties = udf.Def.UDFTp.MultiLine ? (desc =>
                                         ViewModelManagement.MSDataAnnotationsPropertyDescriptors.DataTypePropertyDescriptor
                                                                             .SetDataType(desc, DataType.MultilineText))
                                 : delegate (PropertyMetadataDescriptor a) { };

@@ -532,7 +532,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 		/// </summary>
 		private static bool IsEntityWithExtenders(this HtmlHelper helper)
 		{
-            if (helper.ViewData.Model == null || !((object)helper.ViewData.Model).GetType().IsEntityWithExtenders()) return false;
+            if (helper.ViewData.Model == null || !helper.ViewData.Model.GetType().IsEntityWithExtenders()) return false;
 
 			var extendersName = BasePropertyHelper.GetExtendersNameOfEntityWithExtenders();
 

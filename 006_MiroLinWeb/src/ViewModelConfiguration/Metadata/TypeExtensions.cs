@@ -583,7 +583,7 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
 			var idType = entity.GetType().GetIdType();
 			// An entity is new when its Id still equals the default for its key type, e.g. 0 for
 			// long or null for string.
-			return (idType.IsValueType && ((object)idType.GetDefault()).Equals(entity.Id)) ||
+			return (idType.IsValueType && idType.GetDefault().Equals(entity.Id)) ||
 			       (!idType.IsValueType && object.Equals(idType.GetDefault(), entity.Id));
 		}
 

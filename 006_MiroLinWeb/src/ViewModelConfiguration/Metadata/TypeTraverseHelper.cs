@@ -114,7 +114,7 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
 				if (!isComplexType || customType == CustomType.ListView)
 					continue;
 				var skipTraverseAttribute = 
-					(SkipTraverseAttribute) propDesc.Attributes.OfType<SkipTraverseAttribute>().FirstOrDefault();
+					propDesc.Attributes.OfType<SkipTraverseAttribute>().FirstOrDefault();
 				if (skipTraverseAttribute?.SkipTraverse == true)
 					continue;
 

@@ -76,17 +76,17 @@ namespace MiroLin.Web.ViewModelConfiguration.UDFs
 			base.InitializeCustomDisplay();
 			// Id, like every identifying field below, is posted back through a hidden input so the
 			// UDF can be matched on save without being shown to the user.
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, UdfId<UDFDef, TOwner>>>)(e => e.Id)).SetHiddenInput().SetEditable(true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, int>>)(e => e.DefId)).SetHiddenInput().SetEditable(true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, TOwnerId>>)(e => e.OwnrId)).SetHiddenInput().SetEditable(true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, string>>)(e => e.Code)).SetHiddenInput().SetEditable(true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, UDFDataType>>)(e => e.DataType)).SetHiddenInput().SetEditable(true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, int>>)(e => e.Length)).SetHiddenInput().SetEditable(true);
-			this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, int>>)(e => e.Decimals)).SetHiddenInput().SetEditable(true);
+			this.Define(e => e.Id).SetHiddenInput().SetEditable(true);
+			this.Define(e => e.DefId).SetHiddenInput().SetEditable(true);
+			this.Define(e => e.OwnrId).SetHiddenInput().SetEditable(true);
+			this.Define(e => e.Code).SetHiddenInput().SetEditable(true);
+			this.Define(e => e.DataType).SetHiddenInput().SetEditable(true);
+			this.Define(e => e.Length).SetHiddenInput().SetEditable(true);
+			this.Define(e => e.Decimals).SetHiddenInput().SetEditable(true);
 			// Value is configured only through the delegate; when SetValueProperties is null the
 			// Value property keeps the base configuration. Reading UDFvmVariableParameters throws
 			// NullReferenceException if the parameters are not UDF parameters.
-			UDFvmVariableParameters.SetValueProperties?.Invoke(this.Define((Expression<Func<UDFViewModel<TDataType, TOwner, TOwnerId>, TDataType>>)(e => e.Value)));
+			UDFvmVariableParameters.SetValueProperties?.Invoke(this.Define(e => e.Value));
 		}
 	}
 }

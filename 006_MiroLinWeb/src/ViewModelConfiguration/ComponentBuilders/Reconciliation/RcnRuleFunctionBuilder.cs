@@ -72,7 +72,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
     {
       get
       {
-        return (IList<string>) (this._typesStore ?? (IList<string>) (this._typesStore = new List<string>()));
+        return this._typesStore ?? (this._typesStore = new List<string>());
       }
     }
 
@@ -87,12 +87,12 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
         return;
       Type type = htmlAttributes.GetType();
       PropertyInfo entityTypeNameProperty = type.GetProperty("EntityTypeName");
-      if (entityTypeNameProperty != (PropertyInfo) null)
+      if (entityTypeNameProperty != null)
         this._entityNameString = entityTypeNameProperty.GetValue(htmlAttributes) as string;
       PropertyInfo isCriterionProperty = type.GetProperty("IsCriterion");
       // A missing IsCriterion property counts as true; a present one is cast to bool, so it must
       // hold a non-null bool.
-      this._isCriterion = new bool?(isCriterionProperty == (PropertyInfo) null || (bool) isCriterionProperty.GetValue(htmlAttributes));
+      this._isCriterion = new bool?(isCriterionProperty == null || (bool) isCriterionProperty.GetValue(htmlAttributes));
     }
 
     public MvcHtmlString ToHtml()
@@ -121,7 +121,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
       // Criterion mode drops the filter-only functions. Where/ToList builds a new list, so the
       // registry's list is never altered.
       if (this.IsCriterion)
-        functions = functions.Where<RcnRuleFunc>((Func<RcnRuleFunc, bool>) (f => !f.IsForFilterOnly)).ToList<RcnRuleFunc>();
+        functions = functions.Where<RcnRuleFunc>(f => !f.IsForFilterOnly).ToList<RcnRuleFunc>();
 
       var funcParamPropName = (string.IsNullOrWhiteSpace(_htmlFieldPrefixCombination) ? string.Empty : _htmlFieldPrefixCombination + ".") + PARAM_VALUE_PROP_NAME;
       var rcnRuleFuncCodePropName = propertyPrefix + "Code";
@@ -174,7 +174,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
                   InnerHtml = Helper
                     .Hidden(
                       string.Format(Cult.Inv(), propertyPrefix + PARAM_VALUE_PROP_NAME, index.ToStringInvariant()),
-                      (object) " ",
+                      " ",
                       new Dictionary<string, object> {{"rcn-rule-func", rcnRuleFunc.Code}}).ToHtmlString()
                     .GetHtmlWithOldNameAttibute(false, "")
                 };
@@ -241,7 +241,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
       valueCell.AddCssClass("rcn-rule-func-param");
       // With no model, the validation message is bound to the unprefixed "Params[i].Value" name
       // rather than the full property name.
-      string valueHtml = this.GetFuncParamHtml(funcId, p, propertyName, index, isToHide) + Helper.ValidationMessage((this.Helper.ViewData.Model == null ? string.Format(Cult.Inv(), PARAM_VALUE_PROP_NAME, index.ToStringInvariant()) : propertyName), (object) new
+      string valueHtml = this.GetFuncParamHtml(funcId, p, propertyName, index, isToHide) + Helper.ValidationMessage((this.Helper.ViewData.Model == null ? string.Format(Cult.Inv(), PARAM_VALUE_PROP_NAME, index.ToStringInvariant()) : propertyName), new
       {
         @class = "has-error help-block"
       })?.ToString();
@@ -265,29 +265,29 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
       string paramTypeAttribute;
       if (type == typeof(string))
       {
-        html = this.Helper.StringTemplate(propertyNameString, type == typeof(string) ? (object) p.Value : (object) string.Empty, this.CreateRcnRuleFuncParasHtmlAttributes(funcId, SIMPLE_TEXT_CLASS + cssClassSuffix, p.Name));
+        html = this.Helper.StringTemplate(propertyNameString, type == typeof(string) ? p.Value : string.Empty, this.CreateRcnRuleFuncParasHtmlAttributes(funcId, SIMPLE_TEXT_CLASS + cssClassSuffix, p.Name));
       }
       else if (type == typeof(char))
       {
         IDictionary<string, object> htmlAttributes = this.CreateRcnRuleFuncParasHtmlAttributes(funcId, SIMPLE_TEXT_CLASS + cssClassSuffix, p.Name);
-        htmlAttributes.Add("data-val-maxlength-max", (object) 1);
-        htmlAttributes.Add("data-val-maxlength", (object) MiroLin.BL.SR.ErrorMaxLength.Replace("[PropertyName]", p.Name).Replace("{Max}", "1"));
-        html = this.Helper.StringTemplate(propertyNameString, type == typeof(char) ? (object) p.Value : (object) string.Empty, htmlAttributes);
+        htmlAttributes.Add("data-val-maxlength-max", 1);
+        htmlAttributes.Add("data-val-maxlength", MiroLin.BL.SR.ErrorMaxLength.Replace("[PropertyName]", p.Name).Replace("{Max}", "1"));
+        html = this.Helper.StringTemplate(propertyNameString, type == typeof(char) ? p.Value : string.Empty, htmlAttributes);
       }
       else if (type == typeof(bool))
       {
         // A null value is shown as false.
-        html = BooleanBuilder.GetHtml(propertyName, (bool) (p.Value ?? (object) false), true).ToString();
+        html = BooleanBuilder.GetHtml(propertyName, (bool) (p.Value ?? false), true).ToString();
       }
       else if (type == typeof(bool?))
       {
         // A null value also starts as false here, not as the unset state.
-        html = BooleanBuilder.GetNullableHtml(propertyName, new bool?((bool) (p.Value ?? (object) false)), true).ToString();
+        html = BooleanBuilder.GetNullableHtml(propertyName, new bool?((bool) (p.Value ?? false)), true).ToString();
       }
       else if (type == typeof(int) || type == typeof(short) || type == typeof(long) || type == typeof(int?) || type == typeof(short?) || type == typeof(long?))
       {
         // All integer widths, nullable or not, are edited as long, and null is shown as 0.
-        html = IntBuilder<long>.GetHtml(this.Helper, new long?(Convert.ToInt64(p.Value ?? (object) 0)), propertyName, this.CreateVDwithRcnRuleFuncParasHtmlAttributes(funcId, propertyName, "form-control " + cssClassSuffix, p.Name)).ToString();
+        html = IntBuilder<long>.GetHtml(this.Helper, new long?(Convert.ToInt64(p.Value ?? 0)), propertyName, this.CreateVDwithRcnRuleFuncParasHtmlAttributes(funcId, propertyName, "form-control " + cssClassSuffix, p.Name)).ToString();
       }
       else if (type.BaseType == typeof(Enum))
       {
@@ -297,18 +297,18 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
           string val = p.Value.ToString();
           // Stored enum values match list items ignoring case, in the invariant culture. An
           // unmatched value leaves nothing selected.
-          SelectListItem selectListItem = enumList.FirstOrDefault<SelectListItem>((Func<SelectListItem, bool>) (i => string.Compare(i.Value, val, true, System.Globalization.CultureInfo.InvariantCulture) == 0));
+          SelectListItem selectListItem = enumList.FirstOrDefault<SelectListItem>(i => string.Compare(i.Value, val, true, System.Globalization.CultureInfo.InvariantCulture) == 0);
           if (selectListItem != null)
             selectListItem.Selected = true;
         }
-        html = this.Helper.DropDownList(propertyNameString, (IEnumerable<SelectListItem>) enumList, this.CreateRcnRuleFuncParasHtmlAttributes(funcId, "listBox list-box state editor field" + cssClassSuffix, p.Name)).ToHtmlString();
+        html = this.Helper.DropDownList(propertyNameString, enumList, this.CreateRcnRuleFuncParasHtmlAttributes(funcId, "listBox list-box state editor field" + cssClassSuffix, p.Name)).ToHtmlString();
       }
       else if (type == typeof(DateTime))
       {
         // A criterion date is always reset to the current user's today. Other dates take today
         // only when they are empty.
         if (p.Value == null | useCriterion)
-          p.Value = (object) MiroLin.BL.Localization.DateTimeHelper.CurrentUserToday;
+          p.Value = BL.Localization.DateTimeHelper.CurrentUserToday;
         
         string fieldPrefix = this.HtmlFieldPrefix;
         // The date partial reads this.HtmlFieldPrefix through
@@ -334,7 +334,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
       // "DateTime", the second becomes "DateTime_1" and the third "DateTime_2".
       string typeName = type.Name;
       if (this.Types.Contains(typeName))
-        typeName = typeName + "_" + this.Types.Count<string>((Func<string, bool>) (t => string.CompareOrdinal(t, typeName) == 0)).ToStringInvariant();
+        typeName = typeName + "_" + this.Types.Count<string>(t => string.CompareOrdinal(t, typeName) == 0).ToStringInvariant();
       // The base type name is recorded, not the suffixed one, so the count above keeps rising.
       this.Types.Add(type.Name);
       // Only criterion-capable parameters carry data-param-type for the client script.
@@ -349,7 +349,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
       {
         {
           "rcn-rule-func",
-          (object) funcId
+           funcId
         }
       };
       Helper.AddRequiredAttributes(attributes, MiroLin.BL.SR.ErrorFieldNotNullNotEmpty
@@ -357,18 +357,18 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
         .Replace("[EntityName]", this.EntityNameString + " " + SR.Function));
 
       if (!string.IsNullOrWhiteSpace(classText))
-        attributes.Add("class", (object) classText);
+        attributes.Add("class", classText);
       object viewDataAttributes = this.Helper.ViewData["htmlAttributes"];
       // Without view-data attributes, the builder's own dictionary is returned unchanged.
       if (viewDataAttributes == null)
-        return (IDictionary<string, object>) attributes;
+        return attributes;
       IDictionary<string, object> viewDataAttributesDictionary = viewDataAttributes as IDictionary<string, object>;
       // View-data attributes are copied first and this builder's attributes are added on top.
       // A "class" or "rcn-rule-func" already present in view data is replaced by this builder's value.
       RouteValueDictionary mergedAttributes = new RouteValueDictionary(viewDataAttributesDictionary != null ? new RouteValueDictionary(viewDataAttributesDictionary) : HtmlHelper.AnonymousObjectToHtmlAttributes(viewDataAttributes));
       foreach (KeyValuePair<string, object> attribute in attributes)
         mergedAttributes[attribute.Key] = attribute.Value;
-      return (IDictionary<string, object>) mergedAttributes;
+      return mergedAttributes;
     }
 
     private ViewDataDictionary CreateVDwithRcnRuleFuncParasHtmlAttributes(string funcId, string propertyName, string additionalClass, string propertyNameString)
@@ -378,8 +378,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
       var htmlAttributes = this.CreateRcnRuleFuncParasHtmlAttributes(funcId, additionalClass, propertyNameString);
       // The explicit name ties the partial's input to Params[i].Value regardless of the partial's
       // own naming.
-      htmlAttributes.Add("name", (object) propertyName);
-      viewData.Add("htmlAttributes", (object) htmlAttributes);
+      htmlAttributes.Add("name", propertyName);
+      viewData.Add("htmlAttributes", htmlAttributes);
       return viewData;
     }
   }

@@ -24,7 +24,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ComponentModelM
 
             this.GetDelegate = this.GetPropertyValue;
             // A related record without a setter (one derived from another) is read-only: a posted id is not set on it.
-            this.SetDelegate = listPropertyDescriptor.IsReadOnly ? null : (DynamicSetValue)this.SetPropertyValue;
+            this.SetDelegate = listPropertyDescriptor.IsReadOnly ? null : SetPropertyValue;
         }
 
         public PropertyInfo ListIdPropertyInfo {

@@ -21,7 +21,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
         return null;
 
       // Returns null when no attributes were stored.
-      return contentObj as object;
+      return contentObj;
     }
 
     /// <summary>

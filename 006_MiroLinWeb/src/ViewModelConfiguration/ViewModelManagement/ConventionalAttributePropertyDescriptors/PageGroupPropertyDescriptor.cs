@@ -19,7 +19,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
             var attributes = propertyDescriptor.GetAttributesOfType<Attribute>().Where(a =>
             {
                 var pa = a as PageGroupAttribute;
-                return pa != null && (object)pa.PageGroup == (object)pageGroup;
+                return pa != null && pa.PageGroup == pageGroup;
             }).ToList();
             PageGroupAttribute pageGroupAttribute;
             if (attributes.Count > 0)

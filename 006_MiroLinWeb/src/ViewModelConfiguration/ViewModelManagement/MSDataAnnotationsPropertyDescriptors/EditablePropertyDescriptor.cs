@@ -171,10 +171,10 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotatio
                                     udfEntityBalayazhType.GetProperty(p.Name, p.PropertyType).SetValue(udf, p.GetValue(currUDF));
                                 }
                             }
-                            currUDF = (IEntityUDFBase)udf;
+                            currUDF = udf;
                         }
                     }
-                    var isRead = BaseEntityEditabilityBuilder.IsFieldReadOnly((IEntity)currUDF, path, out _, out errorMessage, udfEntityBalayazhType);
+                    var isRead = BaseEntityEditabilityBuilder.IsFieldReadOnly(currUDF, path, out _, out errorMessage, udfEntityBalayazhType);
                     // When the field is read-only, the rule message is added to the field's HTML
                     // attributes so the user can see why it is locked.
                     if (isRead) //WEB-6488 если поле readOnly
