@@ -21,7 +21,7 @@ namespace MiroLin.Tools
 			ParameterExpression targetParameter = Expression.Parameter(typeof(object), "target");
 			ParameterExpression argumentsParameter = Expression.Parameter(typeof(object[]), "arguments");
 			Expression call = Expression.Call(Expression.Convert(targetParameter, method.DeclaringType), method, CreateParameterExpressions(method, argumentsParameter));
-			Expression body = method.ReturnType == typeof(void) ? (Expression)Expression.Block(call, Expression.Constant(null, typeof(object))) : Expression.Convert(call, typeof(object));
+			Expression body = method.ReturnType == typeof(void) ? Expression.Block(call, Expression.Constant(null, typeof(object))) : Expression.Convert(call, typeof(object));
 			return Expression.Lambda<LateBoundMethod>(body, new ParameterExpression[]
 			{
 				targetParameter,
