@@ -100,7 +100,7 @@ namespace MiroLin.OData.Controllers
 
             // The key in the URL must match the body's id; a mismatch gives 400 and nothing is
             // saved.
-            return EqualityComparer<TId>.Default.Equals(key, entity.Id) ? Updated(Repository.Update(entity)) : (IHttpActionResult)BadRequest();
+            return EqualityComparer<TId>.Default.Equals(key, entity.Id) ? Updated(Repository.Update(entity)) : BadRequest();
         }
 
         private IHttpActionResult ReferenceAction(TId key, string navigationProperty, Uri link, ReferenceActionType actionType)

@@ -68,7 +68,7 @@ namespace MiroLin.OData.DTO
                             // The extender is re-bound to the mapped entity and given the transfer
                             // object's id, so it follows the record even if the payload carried
                             // another id.
-                            ex.Master = (IEntity)src.Entity;
+                            ex.Master = src.Entity;
                             ((IEntity<TId>)ex).Id = src.Id;
                             dest.Extenders.Add(ex.GetType(), ex);
                         }

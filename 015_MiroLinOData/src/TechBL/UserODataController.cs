@@ -22,14 +22,14 @@ namespace MiroLin.OData.TechBL
         {
             var temp = new List<AccessPermissionsDTO>();
             foreach (var user in Repository.Queryable)
-                temp.Add(GetPersissons(user as User));
+                temp.Add(GetPersissons(user));
             return Ok(temp);
         }
 
         [HttpGet]
         public IHttpActionResult AccessPermissions(int key) 
         {
-            var user = Repository.Get(key, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations) as User;
+            var user = Repository.Get(key, EagerLoadingMode.CascadeDetails | EagerLoadingMode.FirstLevelRelations);
             return Ok(GetPersissons(user));
         }
 

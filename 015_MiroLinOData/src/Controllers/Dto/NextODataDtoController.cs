@@ -67,7 +67,7 @@ namespace MiroLin.OData.Controllers.Dto
             // The key in the URL must equal the body's Id, otherwise 400 is returned.
             return key.Equals(entity.Id)
                 ? Updated(CreateOrUpdate(entity))
-                : (IHttpActionResult)BadRequest();
+                : BadRequest();
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace MiroLin.OData.Controllers.Dto
             }
             // Extender DTOs cannot be projected, so the query runs on entities, is materialised,
             // then mapped with extenders loaded for those ids.
-            var entityOptions = (ODataQueryOptions<TEntity>)_dtoWithExtendersHelper.CreateQueryOptionsForDtoUnderlyingType(Request);
+            var entityOptions = _dtoWithExtendersHelper.CreateQueryOptionsForDtoUnderlyingType(Request);
             var queryable =  ((IQueryable<TEntity>)entityOptions.ApplyTo(Repository.Queryable));
             // Everything the entity query returns is loaded into memory before mapping.
             var entities = queryable.ToList();
