@@ -1621,7 +1621,6 @@ namespace MiroLin.BL
                 return _moduleToAudit[tp.Namespace];
             }
 
-            // #14529
             string startsWithNamespace = _moduleToAudit
                 .Keys
                 .FirstOrDefault(x => tp.Namespace.StartsWith(x, StringComparison.Ordinal));
