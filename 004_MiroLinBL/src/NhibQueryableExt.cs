@@ -85,8 +85,7 @@ namespace MiroLin.BL
             {
                 // The stub runs the selector lazily against the plain query when Value is read,
                 // keeping the same call shape for non-NHibernate queryables.
-                var fakeFutureValue = new FutureStub<T, TResult> { Query = query, Selector = selector };
-                return fakeFutureValue;
+                return new FutureStub<T, TResult> { Query = query, Selector = selector };
             }
             return query.ToFutureValue(selector);
         }

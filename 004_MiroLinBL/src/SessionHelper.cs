@@ -266,8 +266,7 @@ namespace MiroLin.BL
 		{
 			if (!_sesWrapper.IsValueCreated)
 				throw new NoSessionException();
-			var defTH = _transHelper;
-			return defTH;
+			return _transHelper;
 		}
 
 		/// <summary>

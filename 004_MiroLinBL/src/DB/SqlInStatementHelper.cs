@@ -164,9 +164,7 @@ namespace MiroLin.BL.DB
                 items[i] = items[i].Trim().Trim('\'');
             }
             colType = colType ?? DetectColTypeFromString(items[0]);
-            var valuesRes = items;
-            var res = GetStatementFullInfo(valuesRes, colType, tableName);
-            return res;
+            return GetStatementFullInfo(items, colType, tableName);
         }
 
         /// <summary>

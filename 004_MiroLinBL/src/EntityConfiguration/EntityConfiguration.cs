@@ -208,8 +208,7 @@ namespace MiroLin.BL.EntityConfiguration
                 result = Expression.Property(result, exprList[i]);
             }
 
-            var ret = Expression.Lambda<System.Func<T, TPropertyType>>(result, paramExpr);
-            return ret;
+            return Expression.Lambda<System.Func<T, TPropertyType>>(result, paramExpr);
         }
 
         public static IEntityConfiguration GetConfiguration()

@@ -440,8 +440,7 @@ namespace MiroLin.BL.EntityConfiguration
             }
 
             key = (propertyType, propertyName);
-            var isExcluded = dic.TryGetValue(key, out excludedCondition);
-            return isExcluded;
+            return dic.TryGetValue(key, out excludedCondition);
         }
     }
 

@@ -450,8 +450,7 @@ namespace MiroLin.BL.Localization
             if (member == null)
                 return null;
 
-            DisplayAttribute displayAttribute = member.GetCustomAttribute<DisplayAttribute>(false);
-            return displayAttribute;
+            return member.GetCustomAttribute<DisplayAttribute>(false);
         }
 
         public static string? GetEnumElementCaptionForCult(string enumStr, Type? enumType, CultureInfo culture)
@@ -834,8 +833,7 @@ namespace MiroLin.BL.Localization
                 XmlSerializer serializer = new XmlSerializer(typeof(CalculatedLocalizedString));
                 using (XmlReader xmlReader = XmlReader.Create(new StringReader(serializedStr)))
                 {
-                    var result = (CalculatedLocalizedString)serializer.Deserialize(xmlReader)!;
-                    return result;
+                    return (CalculatedLocalizedString)serializer.Deserialize(xmlReader)!;
                 }
             }
 
@@ -843,8 +841,7 @@ namespace MiroLin.BL.Localization
             {
                 try
                 {
-                    var result = Deserialize(str!);
-                    return result;
+                    return Deserialize(str!);
                 }
                 catch (Exception)
                 {

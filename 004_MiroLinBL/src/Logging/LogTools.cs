@@ -48,8 +48,7 @@ namespace MiroLin.BL.Logging
 			if (fr.GetMethod().DeclaringType == null) throw new BLException(fr.GetMethod().Name + " frame.GetMethod().DeclaringType is null");
 			if (fr.GetMethod().DeclaringType.FullName == null) throw new BLException("frame.GetMethod().DeclaringType.FullName is null");
 
-			var res = GetLogger(fr.GetMethod().DeclaringType);
-			return res;
+			return GetLogger(fr.GetMethod().DeclaringType);
 		}
 	}
 

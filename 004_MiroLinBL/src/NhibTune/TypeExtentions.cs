@@ -128,8 +128,7 @@ namespace MiroLin.BL.NhibTune
                 return null;
             }
             var propinfo = type.GetProperty(BasePropertyHelper.GetEntityNameOfEntityWithExtenders());
-            var entity = (propinfo == null) ? null : propinfo.GetValue(ewe, null) as IEntity<TId>;
-            return entity;
+            return (propinfo == null) ? null : propinfo.GetValue(ewe, null) as IEntity<TId>;
         }
 
 
@@ -154,8 +153,7 @@ namespace MiroLin.BL.NhibTune
             {
                 return null;
             }
-            var keyType = typeInterface.GenericTypeArguments[0];
-            return keyType;
+            return typeInterface.GenericTypeArguments[0];
         }
 
         public static bool TryGetEntityIdType(this Type entityType, out Type idType)

@@ -26,8 +26,7 @@ namespace MiroLin.BL.Queuing
         public QueueMessage ReceiveRequest()
         {
             // Always returns null, and SendRequest does nothing; callers see an empty queue.
-            QueueMessage result = null;
-            return result;
+            return null;
         }
 
         #endregion Methods

@@ -227,8 +227,7 @@ namespace MiroLin.BL.Security
             tableName = tableName.ToLowerInvariant().Replace("\"", "");
             // The alias is the lowercase table name plus the part of refField after its last
             // underscore. For example "ORDERS" with "x.CMP_ID" gives "ordersid".
-            var alias = tableName + refField.LastPart('_').ToLowerInvariant();
-            return alias;
+            return tableName + refField.LastPart('_').ToLowerInvariant();
         }
 
         /// <summary>

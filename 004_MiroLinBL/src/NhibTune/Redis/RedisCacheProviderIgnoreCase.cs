@@ -23,8 +23,7 @@ namespace MiroLin.BL.NhibTune.Redis
                 CacheConfiguration.RegionStrategyFactory.Create(ConnectionMultiplexer, regionConfiguration, properties);
             regionStrategy.Validate();
 
-            var cache = new RedisIgnoreCaseCache(regionConfiguration.RegionName, regionStrategy);
-            return cache;
+            return new RedisIgnoreCaseCache(regionConfiguration.RegionName, regionStrategy);
         }
 
     }

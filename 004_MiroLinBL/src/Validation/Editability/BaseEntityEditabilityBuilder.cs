@@ -106,8 +106,7 @@ namespace MiroLin.BL.Validation.Editability
 			var res = IocContainer.Get<EditabilityHelper>().GetPropertyEditabilityTable(entity, entityType);
 			// A read-only creation timestamp does not count, since it alone would mark every
 			// entity as partly read-only.
-			var fieldIsReadonly = res.Values.FirstOrDefault(t => t.IsReadOnly && t.Property.Member.Name.Equals(CREATION_DATETIME, StringComparison.InvariantCultureIgnoreCase) == false) != null;
-			return fieldIsReadonly;
+			return res.Values.FirstOrDefault(t => t.IsReadOnly && t.Property.Member.Name.Equals(CREATION_DATETIME, StringComparison.InvariantCultureIgnoreCase) == false) != null;
 		}
 		/// <summary>
 		/// Проверяет является ли сущность полность или частично редактируемой . 

@@ -68,8 +68,7 @@ namespace MiroLin.BL.Validation.CustomValidation.RelationshipValidation
 			var propertyToCompareCaption = GetPropertyLoc(containerType, propertyComparedWith);
 			// Argument order matters to SR.Shouldbe: {0} is the checked property, {1} the compared
 			// property, {2} the relation.
-			var message = string.Format(Tools.Cult.Inv(), SR.Shouldbe, propertyCaption, propertyToCompareCaption, relativeDescription);
-			return message;
+			return string.Format(Tools.Cult.Inv(), SR.Shouldbe, propertyCaption, propertyToCompareCaption, relativeDescription);
 		}
 
 		#region Internal
