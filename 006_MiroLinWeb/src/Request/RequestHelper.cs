@@ -290,8 +290,7 @@ namespace MiroLin.Web.Request
             }
             var scheme = res.GetLeftPart(UriPartial.Scheme); 
             var hostAndPort = res.GetComponents(UriComponents.HostAndPort, UriFormat.Unescaped);
-            var generatedUri = scheme + hostAndPort;
-            return generatedUri;
+            return scheme + hostAndPort;
         }
 
         /// <summary>
@@ -350,8 +349,7 @@ namespace MiroLin.Web.Request
             }
             var scheme = res.GetLeftPart(UriPartial.Scheme);
             var hostAndPort = res.GetComponents(UriComponents.HostAndPort, UriFormat.Unescaped);
-            var generatedUri = scheme + hostAndPort;
-            return generatedUri;
+            return scheme + hostAndPort;
         }
 
         public static bool IsFrameRequest(NameValueCollection queryString)

@@ -923,8 +923,7 @@ namespace MiroLin.Web.ViewModelConfiguration
 		public PropertyMetadataDescriptor DefineDependancy<TPropertyType, TLinkedToPropertyType>(Expression<Func<T, TPropertyType>> getPropertyExpression, Expression<Func<T, TLinkedToPropertyType>> getLinkedToPropertyExpression)
 		{
 			var descriptor = this.Define(getPropertyExpression);
-			var descriptor2 = this.Define(getLinkedToPropertyExpression);
-			return descriptor2;
+			return this.Define(getLinkedToPropertyExpression);
 		}
 
 		#region propertyDescr

@@ -125,13 +125,11 @@ namespace MiroLin.Web.ViewModelConfiguration {
 			var getPropertiesExpDicMethodInfo =
 				vcType.GetMethod(((Func<IDictionary<Expression<PropertyFunc>, string>, IDictionary<string, string>>)GetIdentifierForBatchUpdate).Method.Name, BindingFlags.Public | BindingFlags.Static);
 			if (getPropertiesExpDicMethodInfo == null) {
-				var emptyResult = ImmutableDictionary<string, string>.Empty;
-				return emptyResult;
+				return ImmutableDictionary<string, string>.Empty;
 			}
 			// The method is invoked with no arguments, so it must take no parameters; one that
 			// takes the expression dictionary throws a parameter count error here.
-			var result = (IDictionary<string, string>)getPropertiesExpDicMethodInfo.Invoke(null, null);
-			return result;
+			return (IDictionary<string, string>)getPropertiesExpDicMethodInfo.Invoke(null, null);
 		}
 	}
 }

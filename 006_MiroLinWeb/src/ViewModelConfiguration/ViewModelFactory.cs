@@ -166,15 +166,13 @@ namespace MiroLin.Web.ViewModelConfiguration
             var property = vmc.GetType().GetGenericSubclassLike(typeof(BaseViewModelConfigurator<>))
                 .GetProperty(propertyName,
                              System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            var value = (TPropValue)property?.GetValue(vmc);
-            return value;
+            return (TPropValue)property?.GetValue(vmc);
         }
         private static Type GetModelType(Type vmcType)
         {
             // The model type is the single generic argument of the BaseViewModelConfigurator<>
             // ancestor. It throws if vmcType does not derive from it.
-            var modelType = vmcType.GetGenericSubclassLike(typeof(BaseViewModelConfigurator<>)).GetGenericArguments()[0];
-            return modelType;
+            return vmcType.GetGenericSubclassLike(typeof(BaseViewModelConfigurator<>)).GetGenericArguments()[0];
         }
 
         public static ComplexTypeViewModelConfiguration GetViewModelConfigurationTypeFrom(IViewModelConfigurator vmc)

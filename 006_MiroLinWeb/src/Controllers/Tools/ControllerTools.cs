@@ -649,8 +649,7 @@ namespace MiroLin.Web.Controllers.Tools {
 		/// <returns>Ссылка на действие.</returns>
 		public static string GetControllerActionLinkOnExtensionAction<TController, TExtensionController>(System.Linq.Expressions.Expression<System.Action<TExtensionController>> expression) {
 			string methodName = GetMethodName(expression);
-			string actionLink = GetControllerActionLink(typeof (TController), methodName);
-			return actionLink;
+			return GetControllerActionLink(typeof (TController), methodName);
 		}
 		public static string RouteValuesToQueryString(System.Collections.Generic.Dictionary<string, string>? routeValues) {
 			if (routeValues == null) {

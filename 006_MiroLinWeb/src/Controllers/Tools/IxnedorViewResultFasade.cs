@@ -174,8 +174,7 @@ namespace MiroLin.Web.Controllers.Tools {
 			if (String.IsNullOrEmpty(ViewName)) {
 				ViewName = context.RouteData.GetRequiredString("action");
 			}
-			ViewEngineResult viewEngineResult = ViewModelRenderingHelper.FindView(ViewEngineCollection.FindPartialView(context, ViewName), ViewName, "Partial View Not Found");
-			return viewEngineResult;
+			return ViewModelRenderingHelper.FindView(ViewEngineCollection.FindPartialView(context, ViewName), ViewName, "Partial View Not Found");
 		}
 
 		public override void ExecuteResult(ControllerContext context) {

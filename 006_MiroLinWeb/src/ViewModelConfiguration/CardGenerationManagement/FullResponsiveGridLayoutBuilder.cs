@@ -282,8 +282,7 @@ namespace MiroLin.Web.ViewModelConfiguration.CardGenerationManagement
 
         protected override TagBuilder GetContainerDataTag(ModelMetadata propertyMd = null)
         {
-            var div = new TagBuilder("div");
-            return div;
+            return new TagBuilder("div");
         }
 
         protected override string GetSimplePropertiesHtml(GetSimplePropertiesDelegate getSimpleProperties, IPropertyGroup propertyGroup)

@@ -214,8 +214,7 @@ namespace MiroLin.Web.ViewModelConfiguration.HtmlExtensions
 				return MergeHtmlAttributes(htmlAttributesObject, className, attributeName);
 			}
 
-			var htmlAttributes = new Dictionary<string, object> { { attributeName, className } };
-			return htmlAttributes;
+			return new Dictionary<string, object> { { attributeName, className } };
 		}
 
 		internal static IDictionary<string, object> MergeHtmlAttributes(object htmlAttributesObject, string className, string attributeName = "class")

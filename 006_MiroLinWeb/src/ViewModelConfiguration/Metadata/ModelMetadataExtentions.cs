@@ -149,8 +149,7 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
             var dictionary = metadata?.AdditionalValues;
             // The cast throws when the stored value is not a T; the default is used only when the
             // key is absent.
-            var value = dictionary != null && dictionary.TryGetValue(key, out var obj) ? (T)obj : defaultValue;
-            return value;
+            return dictionary != null && dictionary.TryGetValue(key, out var obj) ? (T)obj : defaultValue;
         }
 
         public static bool IsLabelVisibale(this ModelMetadata property)
@@ -198,8 +197,7 @@ namespace MiroLin.Web.ViewModelConfiguration.Metadata
             {
                 return null;
             }
-            var validator = IocContainer.Get<IValidator>().GetClassValidator(containerType);
-            return validator;
+            return IocContainer.Get<IValidator>().GetClassValidator(containerType);
         }
 
 
