@@ -87,7 +87,7 @@ namespace MiroLin.BL.DB
             {
                 // SQL Server allows at most 2100 parameters per request, so the setter caps the
                 // limit below that.
-                if (value < 0 || value > 2000)
+                if (value < 0 || value > SqlServerLimits.FUNC_PARAMS_MAX_COUNT)
                 {
                     throw new ArgumentException(
                         string.Format("value must be more than 0 and less than sql server limit"),

@@ -14,7 +14,7 @@ public sealed class EntityCategoryAttribute : Attribute
 {
     #region Constructors and Destructors
 
-    public EntityCategoryAttribute(Type category, EntityUsage usage = EntityUsage.AllPossible, bool usageExceptMode = false, byte order = 100)
+    public EntityCategoryAttribute(Type category, EntityUsage usage = EntityUsage.AllPossible, bool usageExceptMode = false, byte order = BaseEntityCategory.DEFAUTL_ORDER_VALUE)
     {
         this.Category = EntityCategoryHelper.GetCategoryInstance(category, usage, usageExceptMode, order);
     }

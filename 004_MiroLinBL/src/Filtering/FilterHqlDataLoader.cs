@@ -634,7 +634,7 @@ namespace MiroLin.BL.Filtering
 			// picks a distinct form when there is grouping or an unaliased Id column.
 			if (queryType == QueryType.Count)
 			{
-				sb.Append("         ");
+				sb.Append(INDENT_SELECT_ITEM);
 				var countExpr = PooledStringBuilder.Get(512);
 				countExpr.Append("count(*)\n");
 
@@ -666,7 +666,7 @@ namespace MiroLin.BL.Filtering
 			}
 			else if (queryType == QueryType.EntitiesSelection)
 			{
-				sb.Append("         ");
+				sb.Append(INDENT_SELECT_ITEM);
 				// Entity queries select the whole master entity through the alias of the main
 				// join.
 				string masterEntityAlias = _joins.JoinStatements.First(j => j.IsMainJoin).RootEntityAlias;
@@ -774,7 +774,7 @@ namespace MiroLin.BL.Filtering
 						continue;
 					}
 
-					sb.Append("         ");
+					sb.Append(INDENT_SELECT_ITEM);
 					if (first)
 					{
 						first = false;
@@ -811,7 +811,7 @@ namespace MiroLin.BL.Filtering
 						continue;
 					}
 
-					sb.Append(whereCount == 0 ? "         " : INDENT_WHERE_AND_ITEM);
+					sb.Append(whereCount == 0 ? INDENT_WHERE_ITEM : INDENT_WHERE_AND_ITEM);
 					sb.Append(whereStr);
 
 					++whereCount;
@@ -821,7 +821,7 @@ namespace MiroLin.BL.Filtering
 				{
 					// OR groups are joined to the rest with and; groups with different numbers are
 					// also joined to each other with and.
-					sb.Append(whereCount == 0 ? "         " : INDENT_WHERE_AND_ITEM);
+					sb.Append(whereCount == 0 ? INDENT_WHERE_ITEM : INDENT_WHERE_AND_ITEM);
 
 					foreach (int order in ors.Keys.OrderBy(k => k))
 					{

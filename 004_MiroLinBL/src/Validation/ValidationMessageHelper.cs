@@ -55,7 +55,7 @@ namespace MiroLin.BL.Validation
 		public static string GetMessageWoPrefix(string msg)
 		{
 			// Strips exactly PREFIX_LENGTH characters, and only when a valid hex prefix is found.
-			return GetMessageLangId(msg) != null ? msg.Substring(9) : msg;
+			return GetMessageLangId(msg) != null ? msg.Substring(PREFIX_LENGTH) : msg;
 		}
 
 		/// <summary> Получить сообщение без префикса языка. </summary>
