@@ -13,7 +13,7 @@ namespace BRADEREX.GeneralSetup.BL
         {
             // This accepts exactly 12, 11 or 8 non-whitespace characters. A 9- or 10-character
             // code fails.
-            const string regex = "^([a-zA-Z0-9\\S]{12})$|^([a-zA-Z0-9\\S]{11})$|^([a-zA-Z0-9\\S]{8})$";// initialization of the pattern  -bug 11647
+            const string regex = "^([a-zA-Z0-9\\S]{12})$|^([a-zA-Z0-9\\S]{11})$|^([a-zA-Z0-9\\S]{8})$";// initialization of the pattern
             ValidateInstance.By((acc, ctx) =>
             {
                 bool result = true;
@@ -32,7 +32,7 @@ namespace BRADEREX.GeneralSetup.BL
 
                 // This runs even when a branch is set, so a non-blank code is always checked for
                 // length. A blank code skips the check.
-                if (!String.IsNullOrWhiteSpace(acc.BranchCode) && !Regex.Match(acc.BranchCode, regex).Success) // bug 11647 validation of bank code 
+                if (!String.IsNullOrWhiteSpace(acc.BranchCode) && !Regex.Match(acc.BranchCode, regex).Success) // validation of bank code 
                 {
                     result = false;
                     ctx.AddInvalid(SR.ErrBicIdentifierHasWrongLength);

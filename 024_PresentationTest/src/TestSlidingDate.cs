@@ -278,7 +278,7 @@ namespace Presentation.Test
                               dateModel.TimeLag.ToStringInvariant(),
                               dateModel.TimeLagUnit.ToStringEnum()));
 
-            // #30193: Week Set Logic
+            // Week Set Logic
             dateModel = new SlidingDateModel
             {
                 DateNumber = CalculatedDateNumber.Second,
@@ -398,7 +398,7 @@ namespace Presentation.Test
                               dateModel.DateUnit.ToStringEnum()));
 
 
-            //#36331 Month Set Logic
+            // Month Set Logic
             dateModel = new SlidingDateModel
             {
                 DateNumber = CalculatedDateNumber.First,

@@ -105,7 +105,7 @@ namespace BRADEREX.Cash.BL.Setup
 			var from = GetCurrencyFrom(fieldValues);
 			var to = GetCurrencyTo(fieldValues);
 
-			// DEV-9451: Если хоть одна валюта не заполнена - ошибка импорта
+			// Если хоть одна валюта не заполнена - ошибка импорта
 			if (account == null || from == null || to == null)
 			{
 				errors.Add(new ImportError

@@ -107,7 +107,6 @@ namespace RALRENEX.BL.Data.Transactions
         private static readonly Func<int, int> _nextDayOperation = value => value += 1;
         private static readonly Func<int, int> _previousDayOperation = value => value -= 1;
         /// <summary>
-        /// №-5320, jira 1761
         /// тут мы получаем ближайщий день - $calendar.CheckForClosestWorkingDay, работает для ближайщей будни
         ///   пример - 3 июля 2021 года – суббота, но 5-е – тоже будний (так как 4-е выходной, и НЕ было бы заменено, так как пред. день тоже выходной)
         /// </summary>

@@ -41,7 +41,7 @@ namespace RALRENEX.Web.Models.Schedule
                 .ForMember(dest => dest.CcyDecimals, opts => opts.MapFrom(src => (src.Ccy != null) ? src.Ccy.DecimalsNumber : (byte)0))
                 .ForMember(dest => dest.ActualAmount, opts => opts.MapFrom(src => PaymentMapperHelper.GetActualAmount(src.CashFlows, src.Transaction.Setup.BankAccounts, src.Transaction.Setup.IntercoAccounts ? (IntercoFlowsType?)src.Transaction.Setup.IntercoFlowsType : (IntercoFlowsType?)null)))
                 .ForMember(dest => dest.Discrepancy, opts => opts.MapFrom(src => PaymentMapperHelper.GetDiscrepancyOfTrnSchedule<TSchedule, TTrn>(src, src.Transaction.Setup.BankAccounts, src.Transaction.Setup.IntercoAccounts ? (IntercoFlowsType?)src.Transaction.Setup.IntercoFlowsType : (IntercoFlowsType?)null)))
-                // #87727 new logic for existing actuals
+                // new logic for existing actuals
                 .ForMember(dest => dest.HasActuals, opts => opts.MapFrom(src => src.CashFlows.Any(x => x.Status == CF.CashFlowStatus.Actual)))
                 ;
 

@@ -65,7 +65,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotatio
         /// </summary>
         /// <param name="propDesc">Дескриптор свойства модели. <see cref="PropertyMetadataDescriptor"/></param>
         /// <param name="conditionFunc">Делегат, который кладется в DisabledAttribute</param>
-        /// <param name="conditionalFunctionUsage">  Режим использования condition функций. Для кажой условной функции, если не стоит Always, должен быть свой режим (WEB-2437)  </param>
+        /// <param name="conditionalFunctionUsage">  Режим использования condition функций. Для кажой условной функции, если не стоит Always, должен быть свой режим  </param>
         /// <returns>Дескриптор свойства модели. <see cref="PropertyMetadataDescriptor"/></returns>
         public static PropertyMetadataDescriptor SetDisabled(this PropertyMetadataDescriptor propDesc,
             Func<HtmlHelper, object, bool> conditionFunc,
@@ -177,7 +177,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotatio
                     var isRead = BaseEntityEditabilityBuilder.IsFieldReadOnly(currUDF, path, out _, out errorMessage, udfEntityBalayazhType);
                     // When the field is read-only, the rule message is added to the field's HTML
                     // attributes so the user can see why it is locked.
-                    if (isRead) //WEB-6488 если поле readOnly
+                    if (isRead) // если поле readOnly
                     {
                         propDesc.SetAdditionalHtmlAttributes(errorMessage, AdditionType.AddToExisting, true);
                     }
@@ -200,7 +200,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.MSDataAnnotatio
                 {
                     // An extender without a master gets the current master, so the rules see the
                     // whole record.
-                    currExtender.Master = master;   //WEB-3552 из-за повторного открытия карточки
+                    currExtender.Master = master;   // из-за повторного открытия карточки
                 }
                 // For Cmp owners, the rules are looked up on the business type of the master, not
                 // on the Cmp itself.
