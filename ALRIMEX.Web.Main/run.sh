@@ -1,7 +1,7 @@
 #!/bin/sh
 # The main web application's site. "run.sh": builds the site (bin/site: the build's output in bin/, Web.config,
 # Global.asax, Views, Content, Scripts, the web areas), creates the database alrimex when missing (PostgreSQL on
-# 127.0.0.1:55432) with its schema and initial data through the schema worker (009), updates the schema, adds the first
+# 127.0.0.1:55432) with its schema and initial data through the schema worker (ALRIMEX.Worker.DbSchema), updates the schema, adds the first
 # user (ADMIN, password Admin-1, when missing) and serves it on http://127.0.0.1:8081/
 # (fastcgi-mono-server4 on 127.0.0.1:9002 behind nginx, logs in bin/run/logs; Redis on 127.0.0.1:6379, the second-level cache,
 # notifications and locks the OData service and the batch-task host share, started when none answers).
@@ -32,10 +32,10 @@ cp $WEB/Global.asax $SITE/
 (cd $WEB && tar cf - --exclude='*.cs' Views Content Scripts) | tar xf - -C $SITE
 # The web areas (MVC areas the site registers from its bin): their build in the site's bin, their views under
 # ~/Modules/<module name of their ModuleData>/Views.
-for a in 019_ALRIMEXBatigestWeb/ALRIMEX.Batigest.Web:Batigest.Web 022_BRADEREXGeneralSetupWeb/BRADEREX.GeneralSetup.Web:GeneralSetup.Web \
-    027_BRADEREXReconciliationWeb/BRADEREX.Reconciliation.Web:Reconciliation.Web 002_BRADEREXAdministrationWeb/BRADEREX.Administration.Web:Administration.Web \
-    003_BRADEREXCashWeb/BRADEREX.Cash.Web:Cash.Web 012_BRADEREXAccAuthorizationWeb/BRADEREX.AccAuthorization.Web:AccAuthorization.Web \
-    008_RALRENEXWeb/RALRENEX.Web:Web; do
+for a in ALRIMEX.Batigest.Web/ALRIMEX.Batigest.Web:Batigest.Web BRADEREX.GeneralSetup.Web/BRADEREX.GeneralSetup.Web:GeneralSetup.Web \
+    BRADEREX.Reconciliation.Web/BRADEREX.Reconciliation.Web:Reconciliation.Web BRADEREX.Administration.Web/BRADEREX.Administration.Web:Administration.Web \
+    BRADEREX.Cash.Web/BRADEREX.Cash.Web:Cash.Web BRADEREX.AccAuthorization.Web/BRADEREX.AccAuthorization.Web:AccAuthorization.Web \
+    RALRENEX.Web/RALRENEX.Web:Web; do
     p=../${a%%:*}.csproj d=$(dirname ../${a%%:*}) m=$SITE/Modules/${a##*:}
     dotnet build $p -v q -clp:NoSummary
     cp -r $d/bin/Debug/. $SITE/bin/
@@ -49,12 +49,12 @@ done
     for l in "$ld/$n" "$d/$n" "$d/$(echo "$n" | cut -c1 | tr a-z A-Z)$(echo "$n" | cut -c2-)"; do
         [ "$l" -ef "$f" ] || { [ -e "$l" ] && ! [ "$f" -nt "$l" ]; } || { mkdir -p "$(dirname "$l")"; cp -p "$f" "$l"; }; done; done)
 # A new database gets its schema and initial data (rights, policies, roles, profiles, module data) from the schema
-# worker (009), as its callers run it: Worker.DbSchema.exe with its settings file (Type 3: CreateSchema).
+# worker (ALRIMEX.Worker.DbSchema), as its callers run it: Worker.DbSchema.exe with its settings file (Type 3: CreateSchema).
 if ! psql -h 127.0.0.1 -p 55432 -U postgres -tAc "select 1 from pg_database where datname='alrimex'" | grep -q 1; then
     createdb -h 127.0.0.1 -p 55432 -U postgres alrimex
-    dotnet build ../009_DbSchema/ALRIMEX.Worker.DbSchema.csproj -v q -clp:NoSummary
+    dotnet build ../ALRIMEX.Worker.DbSchema/ALRIMEX.Worker.DbSchema.csproj -v q -clp:NoSummary
     echo '{"Type":3,"ConnectionString":"Host=127.0.0.1;Port=55432;Username=postgres;Database=alrimex","LocaleForDataInit":"en-US"}' >$RUN/dbschema.json
-    (cd ../009_DbSchema/bin/Debug && mono Worker.DbSchema.exe $RUN/dbschema.json)
+    (cd ../ALRIMEX.Worker.DbSchema/bin/Debug && mono Worker.DbSchema.exe $RUN/dbschema.json)
 fi
 adduser ADMIN Admin-1 missing
 nginx -p $RUN/ -c $PWD/nginx.conf

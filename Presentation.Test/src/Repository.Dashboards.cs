@@ -1,4 +1,4 @@
-// The predefined dashboards of Repository: they name the web areas' controllers (002, 003, 008, 012, 022, 027).
+// The predefined dashboards of Repository: they name the web areas' controllers (BRADEREX.Administration.Web, BRADEREX.Cash.Web, RALRENEX.Web, BRADEREX.AccAuthorization.Web, BRADEREX.GeneralSetup.Web, BRADEREX.Reconciliation.Web).
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -33,7 +33,7 @@ namespace ALRIMEX.OData.Main.Tests
                 "\"BafFormat\":{\"ID\":" + int.Parse(_tag.Substring(_tag.Length - 8)) + ",\"Code\":\"" + format + "\",\"Description\":\"Format " + format + "\",\"CountryCode\":\"" + cty + "\"}}]}]}");
             // As the user sets them up: the region the synchronizer gives IXNEDOR's companies, the account format (with its
             // IBAN and BBAN formulas, which IXNEDOR's formats do not carry) that IXNEDOR's format is linked to by code, and the service's user's
-            // rights on the setup entities (a role of every default policy, as 029's run.sh gives its first user).
+            // rights on the setup entities (a role of every default policy, as ALRIMEX.Web.Main's run.sh gives its first user).
             using (IocContainer.BeginScope())
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {

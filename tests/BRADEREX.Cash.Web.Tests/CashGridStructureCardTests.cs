@@ -43,8 +43,8 @@ namespace BRADEREX.Cash.Web.Tests
                 ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
                 ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
                 ViewEngines.Engines.Add(new Modularity.CashPrecompiledViewEngine { ViewLocationCache = DefaultViewLocationCache.Null });
-                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("003_BRADEREXCashWeb/src/BRADEREX.Cash.Web/Views/Cash/Shared"))
-                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("003_BRADEREXCashWeb/src/BRADEREX.Cash.Web/Views/Cash/Shared");
+                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("BRADEREX.Cash.Web/src/BRADEREX.Cash.Web/Views/Cash/Shared"))
+                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("BRADEREX.Cash.Web/src/BRADEREX.Cash.Web/Views/Cash/Shared");
                 var drawn = new System.IO.StringWriter();
                 controller.HttpContext.Response.Output = drawn;
                 controller.Edit(id).ExecuteResult(controller.ControllerContext);

@@ -202,7 +202,7 @@ namespace BRADEREX.Cash.Web.Tests
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : IEquatable<TId> =>
             IocContainer.Get<IRepository<T, TId>>().Update(entity);
 
-        /// <summary>The payment setup a transfer's parties are checked on (011 PaymentCompanyValidator, PaymentBankBranchValidator, the account identifiers' IsAccountIdValid;
+        /// <summary>The payment setup a transfer's parties are checked on (BRADEREX.Cash.BL's PaymentCompanyValidator, PaymentBankBranchValidator, the account identifiers' IsAccountIdValid;
         /// without it the transfer has warnings): a company and a branch in France, each with its identifier (the branch's a BIC), and the free-form format of their accounts.</summary>
         private static (Company company, BankBranch branch, AccountFormat format) PaymentSetup(string tag)
         {

@@ -402,8 +402,8 @@ namespace BRADEREX.Cash.Web.Tests
                 ViewEngines.Engines.Clear();
                 ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
                 ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
-                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("003_BRADEREXCashWeb/Views/Cash/Shared"))
-                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("003_BRADEREXCashWeb/Views/Cash/Shared");
+                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("BRADEREX.Cash.Web/Views/Cash/Shared"))
+                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("BRADEREX.Cash.Web/Views/Cash/Shared");
                 var writer = new System.IO.StringWriter();
                 controller.HttpContext.Response.Output = writer;
                 controller.Create().ExecuteResult(controller.ControllerContext);

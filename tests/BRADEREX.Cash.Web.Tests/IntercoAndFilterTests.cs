@@ -298,10 +298,10 @@ namespace BRADEREX.Cash.Web.Tests
                 ViewEngines.Engines.Clear(); // the site's views, the area's cards among them, the editor templates precompiled
                 ViewEngines.Engines.Add(new ALRIMEX.Web.Tests.SiteViews());
                 ViewEngines.Engines.Add(new RazorGenerator.Mvc.CompositePrecompiledMvcEngine(new RazorGenerator.Mvc.PrecompiledViewAssembly(typeof(ALRIMEX.Web.Main.Startup).Assembly)) { ViewLocationCache = DefaultViewLocationCache.Null });
-                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("003_BRADEREXCashWeb/Views/Cash/Shared"))
-                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("003_BRADEREXCashWeb/Views/Cash/Shared");
-                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("003_BRADEREXCashWeb/src/BRADEREX.Cash.Web/Views/Cash/Shared"))
-                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("003_BRADEREXCashWeb/src/BRADEREX.Cash.Web/Views/Cash/Shared"); // the chart's editor
+                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("BRADEREX.Cash.Web/Views/Cash/Shared"))
+                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("BRADEREX.Cash.Web/Views/Cash/Shared");
+                if (!ALRIMEX.Web.Tests.SiteViews.Folders.Contains("BRADEREX.Cash.Web/src/BRADEREX.Cash.Web/Views/Cash/Shared"))
+                    ALRIMEX.Web.Tests.SiteViews.Folders.Add("BRADEREX.Cash.Web/src/BRADEREX.Cash.Web/Views/Cash/Shared"); // the chart's editor
                 var drawnCard = new System.IO.StringWriter();
                 controller.HttpContext.Response.Output = drawnCard;
                 controller.Create().ExecuteResult(controller.ControllerContext);

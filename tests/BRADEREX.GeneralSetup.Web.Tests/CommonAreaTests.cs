@@ -17,7 +17,7 @@ using ALRIMEX.Web.Tests;
 
 namespace BRADEREX.GeneralSetup.Web.Tests
 {
-    /// <summary>The General setup area (022) as the site joins it: its controllers made by the site's factory from the container.</summary>
+    /// <summary>The General setup area as the site joins it: its controllers made by the site's factory from the container.</summary>
     public partial class GridTests
     {
         private static Controller CreateController(string area, string controller, string action)

@@ -58,7 +58,7 @@ namespace BRADEREX.GeneralSetup.Web.Tests
             using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
             {
                 var controller = OnRequest(CreateController("Common", "CurrencyRate", "EditByBatch"), "/common/currencyrate/editbybatch");
-                var views = "022_BRADEREXGeneralSetupWeb/Views/Common/Shared";
+                var views = "BRADEREX.GeneralSetup.Web/Views/Common/Shared";
                 if (!SiteViews.Folders.Contains(views))
                     SiteViews.Folders.Add(views);
 

@@ -347,7 +347,7 @@ namespace RALRENEX.Web.Tests
                 IocContainer.Get<IRepository<BRADEREX.AccAuthorization.BL.Setup.BatchCreationTemplate, long>>().Update(template);
                 IocContainer.Get<IRepository<BRADEREX.AccAuthorization.BL.Letters.LetterUserTemplate, int>>().Update(new BRADEREX.AccAuthorization.BL.Letters.LetterUserTemplate { Description = code, GeneralInfoTemplateContent = "<p>Letter " + code + "</p>" });
                 var letter = IocContainer.Get<IRepository<BRADEREX.AccAuthorization.BL.Letters.AccAuthLetter, long>>().Update(new BRADEREX.AccAuthorization.BL.Letters.AccAuthLetter { Description = code });
-                SiteViews.Folders.AddRange(new[] { "012_BRADEREXAccAuthorizationWeb/Views/AccAuth/Shared", "008_RALRENEXWeb/Views/DI/Shared" });
+                SiteViews.Folders.AddRange(new[] { "BRADEREX.AccAuthorization.Web/Views/AccAuth/Shared", "RALRENEX.Web/Views/DI/Shared" });
                 ViewEngines.Engines.Clear();
                 ViewEngines.Engines.Add(new SiteViews());
                 var batch = (BRADEREX.AccAuthorization.Web.Controllers.AccAuthSingleSignatureBatchController)CreateController("AccAuthSingleSignatureBatch", "GetBatchTemplates", "AccAuth");

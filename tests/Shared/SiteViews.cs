@@ -45,12 +45,12 @@ namespace ALRIMEX.Web.Tests
         /// <summary>The folders of the views, from the repository's root: the site's Views/Shared, and the areas' a test adds; a
         /// controller's own view (Error/Error) is in the site's Views, an editor template (EditorTemplates/CardFilter) in its Views/Shared
         /// or an area's.</summary>
-        public static readonly List<string> Folders = new List<string> { "029_ALRIMEX/src/ALRIMEX/Web/Main/Views/Shared" };
+        public static readonly List<string> Folders = new List<string> { "ALRIMEX.Web.Main/src/ALRIMEX/Web/Main/Views/Shared" };
 
         private static string Relative(string view) => (view.Contains("/") ? view : "Shared/" + view) + ".cshtml";
         private static string PathOf(string view)
         {
-            var paths = (view.Contains("/") ? new[] { "029_ALRIMEX/src/ALRIMEX/Web/Main/Views" }.Concat(Folders) : Folders.AsEnumerable())
+            var paths = (view.Contains("/") ? new[] { "ALRIMEX.Web.Main/src/ALRIMEX/Web/Main/Views" }.Concat(Folders) : Folders.AsEnumerable())
                 .Select(f => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../..", f, view + ".cshtml")).ToList();
             return paths.FirstOrDefault(File.Exists) ?? paths[0];
         }
