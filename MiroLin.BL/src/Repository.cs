@@ -1715,7 +1715,7 @@ namespace MiroLin.BL
 						extender = extensionRepository.GetOT(id, EagerLoadingMode.None) as IEntityExtender;
 						if (extender != null)
 						{
-                            extensionRepository.Delete(extender);
+							extensionRepository.Delete(extender);
 						}
 					}
 					else
@@ -1930,7 +1930,7 @@ namespace MiroLin.BL
 						IRepositoryInt<TId> depRepository = GetExtenderRepositoryByType(depType);
 						if (depRepository.GetOT(id, EagerLoadingMode.None) is IEntityExtender dependent)
 						{
-                            depRepository.Delete(dependent);
+							depRepository.Delete(dependent);
 						}
 					}
 				}
@@ -2013,7 +2013,7 @@ namespace MiroLin.BL
 				IEntityExtender entityExtension = entityWithExtenders.Extenders[extType];
 				if (entityExtension != null)
 				{
-                    this.GetExtenderRepositoryByType(extType).Delete(entityExtension);
+					this.GetExtenderRepositoryByType(extType).Delete(entityExtension);
 				}
 			}
 
@@ -2690,7 +2690,7 @@ namespace MiroLin.BL
 			}
 
 			TId id = entity.Id;
-            Ses.Evict(entity);
+			Ses.Evict(entity);
 
 			return this.Get(id, EagerLoadingMode.None);
 		}

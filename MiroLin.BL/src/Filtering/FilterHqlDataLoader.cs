@@ -790,7 +790,7 @@ namespace MiroLin.BL.Filtering
 			}
 
 			sb.Append(INDENT_FROM).AppendLine("from ");
-			sb.Append("         ").AppendLine(_joins.FromHqlStatement());
+			sb.Append(INDENT_FROM_ITEM).AppendLine(_joins.FromHqlStatement());
 
 			int whereCount = 0;
 			Dictionary<int, List<String>> ors = null;
@@ -941,7 +941,7 @@ namespace MiroLin.BL.Filtering
 					itemLine = subQueriesForFilter[itemLine];
 				}
 
-				sb.Append("         ").Append(itemLine).Append(item.SortDirection);
+				sb.Append(INDENT_ORDER_BY_ITEM).Append(itemLine).Append(item.SortDirection);
 				if (i < _sort.Count - 1)
 				{
 					sb.Append(',');

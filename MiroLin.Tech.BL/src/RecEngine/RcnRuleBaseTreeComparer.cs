@@ -34,8 +34,8 @@ namespace MiroLin.Tech.BL.RecEngine
         protected virtual void ConfigureMainGrp(EntityTreeSortGroup<TRule> mainGrp)
         {
             if (mainGrp == null) throw new ArgumentNullException("mainGrp");
-            // Value-type properties are cast to object so each selector fits the same
-            // object-returning expression shape as the collection selectors.
+            // Value-type properties are boxed to object by the selectors' conversion, so each
+            // fits the same object-returning expression shape as the collection selectors.
             mainGrp.AddProperty(e => e.RuleType);
             mainGrp.AddProperty(e => e.IsMetaRule);
             mainGrp.AddProperty(e => e.IsSimplifiedRule);

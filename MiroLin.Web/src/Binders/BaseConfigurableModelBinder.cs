@@ -773,7 +773,7 @@ namespace MiroLin.Web.Binders
 					idsValues.Add(
 						staticParseMethod != null ? 
 							staticParseMethod.Invoke(null, new object[] { pair[0] }) :
-                            pair[0],
+							pair[0],
 						null);
 			}
 			Dictionary<object, object> realIdsValues = new Dictionary<object, object>();
