@@ -797,14 +797,14 @@ namespace BRADEREX.AccAuthorization.BL.Modularity
                 // AccountRptModel. The five grouped reports above all share AccAuthRptModelMaster.
                 CrystalReportManager.ReportStore<AccAuthBsdReport, AccAuthBsdReportFileStore>("ListOfEmployees.rpt", new AccAuthBsdReport
                 {
-                    Code = "ListOfEmployees",
+                    Code = EmployeesRptModel.REPORT_CODE_TEMPLATE,
                     Description = "List Of Employees",
                     MainEntity = typeof(EmployeesRptModel).FullName,
                 });
 
                 CrystalReportManager.ReportStore<AccAuthBsdReport, AccAuthBsdReportFileStore>("ListOfAccounts.rpt", new AccAuthBsdReport
                 {
-                    Code = "ListOfAccounts",
+                    Code = AccountRptModel.REPORT_CODE_TEMPLATE,
                     Description = "List Of Accounts",
                     MainEntity = typeof(AccountRptModel).FullName,
                 });

@@ -69,7 +69,7 @@ WHERE FLW.RECSTATE IN (" + ReconciledEntityState.Reconciled.ToStringEnumVal() + 
             // reconciled in this result. Flows linked to a payment schedule are left out here and
             // are handled by the schedule statement.
             var sqlForIntercoFlowsSync = $@"/*-NO_IN_REPLACE-*/
-UPDATE {e2Md.TableName} SET STATUS = {((byte)2).ToStringInvariant()}, RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()}
+UPDATE {e2Md.TableName} SET STATUS = {CashFlowStatus.Actual.ToStringEnumVal()}, RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()}
 WHERE TRN_ID IS NOT NULL AND
 {e2Md.PKName} IN ( SELECT CF2.{e2Md.PKName} TARGETCF FROM {e2Md.TableName} CF1, {e2Md.TableName} CF2, GS_ACC_BASE ACC WHERE ACC.ACC_ID = CF2.CSH2ACC_ID AND ACC.ISINTERCO = 1
 AND CF1.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND CF1.RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()} AND CF2.TRN_ID = CF1.TRN_ID) AND
@@ -88,34 +88,34 @@ AND CF1.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND CF1
 WITH DAT AS
 (
 SELECT SCH2FL.SCHDL_ID, SCH2FL.{e2Md.PKName}, TL.PRPINTERCOFLOWSTYPE, ROW_NUMBER() OVER (PARTITION BY SCH2FL.SCHDL_ID ORDER BY SCH2FL.{e2Md.PKName}) AS RN 
-,(CASE WHEN CF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND CF.STATUS = {((byte)2).ToStringInvariant()} AND CF.RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()} THEN 0 ELSE 1 END) AS ISINTERCO
+,(CASE WHEN CF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND CF.STATUS = {CashFlowStatus.Actual.ToStringEnumVal()} AND CF.RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()} THEN 0 ELSE 1 END) AS ISINTERCO
 FROM DI_PMNSCH_B2CSFL SCH2FL, DI_TL_SCHDL TLSCHL, DI_TL TL, {e2Md.TableName} CF
 WHERE 
 SCH2FL.SCHDL_ID = TLSCHL.SCHDL_ID AND TL.TL_ID = TLSCHL.TL_ID AND CF.{e2Md.PKName} = SCH2FL.{e2Md.PKName} AND TL.PRPINTERCOACCOUNTS = 1
-AND SCH2FL.SCHDL_ID IN (SELECT SCHDL_ID FROM DI_PMNSCH_B2CSFL SUBSCH2FL, {e2Md.TableName} SUBCF WHERE SUBSCH2FL.{e2Md.PKName} = SUBCF.{e2Md.PKName} AND SUBCF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND SUBCF.STATUS = {((byte)2).ToStringInvariant()}) 
+AND SCH2FL.SCHDL_ID IN (SELECT SCHDL_ID FROM DI_PMNSCH_B2CSFL SUBSCH2FL, {e2Md.TableName} SUBCF WHERE SUBSCH2FL.{e2Md.PKName} = SUBCF.{e2Md.PKName} AND SUBCF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND SUBCF.STATUS = {CashFlowStatus.Actual.ToStringEnumVal()}) 
 UNION ALL
 SELECT SCH2FL.SCHDL_ID, SCH2FL.{e2Md.PKName}, SL.PRPINTERCOFLOWSTYPE, ROW_NUMBER() OVER (PARTITION BY SCH2FL.SCHDL_ID ORDER BY SCH2FL.{e2Md.PKName}) AS RN 
-,(CASE WHEN CF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND CF.STATUS = {((byte)2).ToStringInvariant()} AND CF.RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()} THEN 0 ELSE 1 END) AS ISINTERCO
+,(CASE WHEN CF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND CF.STATUS = {CashFlowStatus.Actual.ToStringEnumVal()} AND CF.RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()} THEN 0 ELSE 1 END) AS ISINTERCO
 FROM DI_PMNSCH_B2CSFL SCH2FL, DI_SL_SCHDL SLSCHL, DI_SL SL, {e2Md.TableName} CF
 WHERE 
 SCH2FL.SCHDL_ID = SLSCHL.SCHDL_ID AND SL.SL_ID = SLSCHL.SL_ID AND CF.{e2Md.PKName} = SCH2FL.{e2Md.PKName} AND SL.PRPINTERCOACCOUNTS = 1
-AND SCH2FL.SCHDL_ID IN (SELECT SCHDL_ID FROM DI_PMNSCH_B2CSFL SUBSCH2FL, {e2Md.TableName} SUBCF WHERE SUBSCH2FL.{e2Md.PKName} = SUBCF.{e2Md.PKName} AND SUBCF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND SUBCF.STATUS = {((byte)2).ToStringInvariant()})
+AND SCH2FL.SCHDL_ID IN (SELECT SCHDL_ID FROM DI_PMNSCH_B2CSFL SUBSCH2FL, {e2Md.TableName} SUBCF WHERE SUBSCH2FL.{e2Md.PKName} = SUBCF.{e2Md.PKName} AND SUBCF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND SUBCF.STATUS = {CashFlowStatus.Actual.ToStringEnumVal()})
 UNION ALL
 SELECT SCH2FL.SCHDL_ID, SCH2FL.{e2Md.PKName}, TB.PRPINTERCOFLOWSTYPE, ROW_NUMBER() OVER (PARTITION BY SCH2FL.SCHDL_ID ORDER BY SCH2FL.{e2Md.PKName}) AS RN 
-,(CASE WHEN CF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND CF.STATUS = {((byte)2).ToStringInvariant()} AND CF.RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()} THEN 0 ELSE 1 END) AS ISINTERCO
+,(CASE WHEN CF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND CF.STATUS = {CashFlowStatus.Actual.ToStringEnumVal()} AND CF.RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()} THEN 0 ELSE 1 END) AS ISINTERCO
 FROM DI_PMNSCH_B2CSFL SCH2FL, DI_TB_SCHDL TBSCHL, DI_TB TB, {e2Md.TableName} CF
 WHERE 
 SCH2FL.SCHDL_ID = TBSCHL.SCHDL_ID AND TB.TB_ID = TBSCHL.TB_ID AND CF.{e2Md.PKName} = SCH2FL.{e2Md.PKName} AND TB.PRPINTERCOACCOUNTS = 1
-AND SCH2FL.SCHDL_ID IN (SELECT SCHDL_ID FROM DI_PMNSCH_B2CSFL SUBSCH2FL, {e2Md.TableName} SUBCF WHERE SUBSCH2FL.{e2Md.PKName} = SUBCF.{e2Md.PKName} AND SUBCF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND SUBCF.STATUS = {((byte)2).ToStringInvariant()})
+AND SCH2FL.SCHDL_ID IN (SELECT SCHDL_ID FROM DI_PMNSCH_B2CSFL SUBSCH2FL, {e2Md.TableName} SUBCF WHERE SUBSCH2FL.{e2Md.PKName} = SUBCF.{e2Md.PKName} AND SUBCF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND SUBCF.STATUS = {CashFlowStatus.Actual.ToStringEnumVal()})
 UNION ALL
 SELECT SCH2FL.SCHDL_ID, SCH2FL.{e2Md.PKName}, TD.PRPINTERCOFLOWSTYPE, ROW_NUMBER() OVER (PARTITION BY SCH2FL.SCHDL_ID ORDER BY SCH2FL.{e2Md.PKName}) AS RN 
-,(CASE WHEN CF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND CF.STATUS = {((byte)2).ToStringInvariant()} AND CF.RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()} THEN 0 ELSE 1 END) AS ISINTERCO
+,(CASE WHEN CF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND CF.STATUS = {CashFlowStatus.Actual.ToStringEnumVal()} AND CF.RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()} THEN 0 ELSE 1 END) AS ISINTERCO
 FROM DI_PMNSCH_B2CSFL SCH2FL, DI_TD_SCHDL TDSCHL, DI_TD TD, {e2Md.TableName} CF
 WHERE 
 SCH2FL.SCHDL_ID = TDSCHL.SCHDL_ID AND TD.TD_ID = TDSCHL.TD_ID AND CF.{e2Md.PKName} = SCH2FL.{e2Md.PKName} AND TD.PRPINTERCOACCOUNTS = 1
-AND SCH2FL.SCHDL_ID IN (SELECT SCHDL_ID FROM DI_PMNSCH_B2CSFL SUBSCH2FL, {e2Md.TableName} SUBCF WHERE SUBSCH2FL.{e2Md.PKName} = SUBCF.{e2Md.PKName} AND SUBCF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND SUBCF.STATUS = {((byte)2).ToStringInvariant()})
+AND SCH2FL.SCHDL_ID IN (SELECT SCHDL_ID FROM DI_PMNSCH_B2CSFL SUBSCH2FL, {e2Md.TableName} SUBCF WHERE SUBSCH2FL.{e2Md.PKName} = SUBCF.{e2Md.PKName} AND SUBCF.{e2Md.PKName} IN (SELECT E2_ID FROM {currentResultTableName}_e2) AND SUBCF.STATUS = {CashFlowStatus.Actual.ToStringEnumVal()})
 )
-UPDATE {e2Md.TableName} SET STATUS = {((byte)2).ToStringInvariant()}, RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()}
+UPDATE {e2Md.TableName} SET STATUS = {CashFlowStatus.Actual.ToStringEnumVal()}, RECSTATE = {((byte)ReconciledEntityState.Reconciled).ToStringInvariant()}
 WHERE {e2Md.PKName} IN (
 SELECT {e2Md.PKName} FROM DAT D
 WHERE

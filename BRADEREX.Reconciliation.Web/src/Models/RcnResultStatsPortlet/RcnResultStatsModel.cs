@@ -463,7 +463,7 @@ namespace BRADEREX.Reconciliation.Web.Models.RcnResultStatsPortlet
                 GetFilterFor(Filter.Banks, RcnStatsDimention.Bank, forBnkStatement),
                 GetFilterFor(Filter.Branches, RcnStatsDimention.Branch, forBnkStatement),
                 forBnkStatement ? GetFilterFor(Filter.BTCs, RcnStatsDimention.BTC, true) : null,
-                forBnkStatement ? null : GetFilterUrl(GetOrigin(false), FilterOperator.Equal, 12.ToStringInvariant(), true)}
+                forBnkStatement ? null : GetFilterUrl(GetOrigin(false), FilterOperator.Equal, BalancingOrigin.ID_VAL.ToStringInvariant(), true)}
             .Where(f => !string.IsNullOrEmpty(f));
 
             return string.Join("&", urls);

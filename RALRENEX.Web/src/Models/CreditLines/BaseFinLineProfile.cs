@@ -230,7 +230,7 @@ namespace RALRENEX.Web.Models.CreditLines
                             // The rate side depends on how the stored rate pair lines up with the
                             // requested pair: Bid when the stored pair's source currency equals
                             // the quote's source and the direction is Debit, or when the
-                            // direction is Inverse and the sources differ; Ask otherwise.
+                            // direction is Credit and the sources differ; Ask otherwise.
                             decimal appliedRate = ((originalDirectRate.CurrFrom.Id == quote.CurrFromId && quote.Direction == RateDirection.Debit) ||
                                          (quote.Direction == RateDirection.Credit && originalDirectRate.CurrFrom.Id != quote.CurrFromId)) ? originalDirectRate.Bid : originalDirectRate.Ask;
                             // The rate is shown as a culture-formatted string with 6 decimal
@@ -247,7 +247,7 @@ namespace RALRENEX.Web.Models.CreditLines
         private static void UpdateDetailsConversionData(ISet<TDetailVM> vmDetails, Currency finLineCcy)
         {
             // The flag is true when the business layer reports the line is not financing; that
-            // case quotes Direct, the financing case quotes Inverse.
+            // case quotes Debit, the financing case quotes Credit.
             bool isFin = !IocContainer.Get<IFinLineBaseBL<TFinLine>>().IsFinancing();
             foreach (TDetailVM item in vmDetails)
             {
@@ -263,7 +263,7 @@ namespace RALRENEX.Web.Models.CreditLines
                         item.RateDirection = $"{originalDirectRate.CurrFrom.Id}-{originalDirectRate.CurrTo.Id}";
                         // The same Bid/Ask rule as for flat fees: Bid when the stored pair's
                         // source currency equals the quote's source and the direction is Debit,
-                        // or when the direction is Inverse and the sources differ; Ask otherwise.
+                        // or when the direction is Credit and the sources differ; Ask otherwise.
                         decimal appliedRate = ((originalDirectRate.CurrFrom.Id == quote.CurrFromId && quote.Direction == RateDirection.Debit) ||
                                      (quote.Direction == RateDirection.Credit && originalDirectRate.CurrFrom.Id != quote.CurrFromId)) ? originalDirectRate.Bid : originalDirectRate.Ask;
                         item.SpotRate = UserCultureLocalizationHelper.GetDecimalString(appliedRate, 6);
