@@ -349,7 +349,7 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.Reconciliation
       {
         {
           "rcn-rule-func",
-           funcId
+          funcId
         }
       };
       Helper.AddRequiredAttributes(attributes, MiroLin.BL.SR.ErrorFieldNotNullNotEmpty
