@@ -37,9 +37,9 @@ namespace MiroLin.BL.Validation.Editability
             if (entity == null)
                 throw new ArgumentNullException(nameof(entity));
 
-            // The cache key includes Id, so two unsaved entities sharing a default Id with the
-            // same types share one cached table; ResetCache clears everything.
-            var key = (entity.GetTypeUnproxied(), entityType, entity.Id);
+            // The cache key holds the entity itself: a stored one is found by its Id (as its
+            // proxy is), an unsaved one only as that same object; ResetCache clears everything.
+            var key = (entity.GetTypeUnproxied(), entityType, (object)entity);
         
             return _editabilityTableCache.GetOrAdd(key, 
                 (pair, args) => GetPropertyEditabilityTableImpl(args.entity, args.entityType),
