@@ -81,6 +81,16 @@ namespace MiroLin.Tech.BL.Tests
         }
 
         [TestMethod]
+        public void RightCategories_EachLabelledByItsOwnName()
+        {
+            string Label(FunctionalRightCategory c) => typeof(FunctionalRightCategory).GetField(c.ToString())
+                .GetCustomAttributes(typeof(System.ComponentModel.DataAnnotations.DisplayAttribute), false).Cast<System.ComponentModel.DataAnnotations.DisplayAttribute>().Single().Name;
+
+            Assert.AreEqual(SR.Keys_SR.FunctionalRightCategory_Operation, Label(FunctionalRightCategory.Operation));
+            Assert.AreEqual(SR.Keys_SR.FunctionalRightCategory_Modification, Label(FunctionalRightCategory.Modification));
+        }
+
+        [TestMethod]
         public void RepositoryRightDef_DeniesDeleteWithoutTheRight()
         {
             SignIn(FunctionalRightsContainer.FunctionalRightByType<NoteRights>(typeof(ReadRight)));

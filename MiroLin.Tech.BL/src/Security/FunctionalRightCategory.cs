@@ -23,13 +23,13 @@ namespace MiroLin.Tech.BL.Security
         /// <summary>
         /// Операция
         /// </summary>
-        [Display(Name = SR.Keys_SR.FunctionalRightCategory_Modification, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.FunctionalRightCategory_Operation, ResourceType = typeof(SR))]
         Operation = 3,
 
         /// <summary>
         /// Модификация
         /// </summary>
-        [Display(Name = SR.Keys_SR.FunctionalRightCategory_Operation, ResourceType = typeof(SR))]
+        [Display(Name = SR.Keys_SR.FunctionalRightCategory_Modification, ResourceType = typeof(SR))]
         Modification = 2
     }
 }
