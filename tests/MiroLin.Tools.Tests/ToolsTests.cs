@@ -83,5 +83,26 @@ namespace MiroLin.Tools.Tests
             Assert.AreEqual(0, PooledStringBuilder.Get().Length);
             Assert.AreEqual("ab", PooledStringBuilder.ConcatSrings("a", null, "b", null, null));
         }
+
+        /// <summary>A cache value as the Redis cache stores it (binary-serialized), written out byte by byte as redis-cli shows it.</summary>
+        private static string CacheValue(object value)
+        {
+            using (var ms = new System.IO.MemoryStream())
+            {
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(ms, value);
+                return string.Concat(System.Linq.Enumerable.Select(ms.ToArray(), b => "\\x" + b.ToString("x2")));
+            }
+        }
+
+        [TestMethod]
+        public void CacheValueDecodesWhatTheCacheWritesOnly()
+        {
+            var state = new object[] { 42L, "code", 1.5m, new DateTime(2024, 1, 2), Guid.Empty, Side.Credit };
+            var item = (NHibernate.Cache.CachedItem)RedisUtils.DecodeCacheValue(CacheValue(new NHibernate.Cache.CachedItem(state, 7L, 3)));
+            CollectionAssert.AreEqual(state, (object[])item.Value);
+            CollectionAssert.AreEqual(new List<object> { 7L, "row" }, (List<object>)RedisUtils.DecodeCacheValue(CacheValue(new List<object> { 7L, "row" })));
+
+            Assert.ThrowsExactly<System.Runtime.Serialization.SerializationException>(() => RedisUtils.DecodeCacheValue(CacheValue(new System.Security.Claims.ClaimsIdentity("x"))));
+        }
     }
 }
