@@ -7,6 +7,7 @@ using MiroLin.BL.Validation;
 using MiroLin.BL.Validation.CustomValidation.Core;
 using MiroLin.BL.Validation.CustomValidation.IBAN;
 using MiroLin.BL.Validation.CustomValidation.UserValidation;
+using MiroLin.BL.Validation.Editability;
 
 namespace MiroLin.BL.Tests
 {
@@ -37,6 +38,18 @@ namespace MiroLin.BL.Tests
 
 	public class PredefinedDealDef : BaseWithPredefinedValidator<PredefinedDeal>
 	{
+	}
+
+	public class LockableDeal : Entity<long>
+	{
+		public virtual bool Locked { get; set; }
+		public virtual decimal Amount { get; set; }
+	}
+
+	public class LockableDealEditability : EntityEditabilityBuilder<LockableDeal>
+	{
+		protected override IEntityEditabilityBuilderInitial<LockableDeal> Configure()
+			=> SetRule2BeReadOnly(d => d.Locked).ApplyAlways().ForFields(d => d.Amount).WithExplainMessage("locked");
 	}
 
 	/// <summary>Stands for the Tech.BL executor of user-defined validators: no user validators are set up.</summary>
@@ -85,6 +98,13 @@ namespace MiroLin.BL.Tests
 			var results = EntityValidationManagerHelper.GetEntityValidationManager(typeof(ValidatedDeal)).Validate(deal, new object[] { "Strict" }, true);
 
 			Assert.AreEqual("Note", results.Single().PropertyName);
+		}
+
+		[TestMethod]
+		public void EditabilityOfUnsavedEntitiesFollowsEachOnesValues()
+		{
+			Assert.IsTrue(BaseEntityEditabilityBuilder.IsFieldReadOnly(new LockableDeal { Locked = true }, "Amount", out _));
+			Assert.IsFalse(BaseEntityEditabilityBuilder.IsFieldReadOnly(new LockableDeal(), "Amount", out _));
 		}
 
 		[TestMethod]
