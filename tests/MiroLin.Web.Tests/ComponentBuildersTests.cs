@@ -1,6 +1,7 @@
 using System.Web.Mvc;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
+using MiroLin.Web.ViewModelConfiguration.ComponentBuilders.TabControls;
 using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
 using MiroLin.Web.ViewModelConfiguration.Metadata;
 
@@ -32,6 +33,15 @@ namespace MiroLin.Web.Tests
             var metadata = new ModelMetadata(new EmptyModelMetadataProvider(), null, () => null, typeof(int?), "Qty");
 
             StringAssert.Contains(new Int32Builder(helper, metadata, "Qty").ToHtml().ToHtmlString(), "value=\"\"");
+        }
+
+        /// <summary>SelectedIndex returns the tab strip builder itself, so a call can be chained on it.</summary>
+        [TestMethod]
+        public void TabStripSelectedIndex_ReturnsTheBuilder()
+        {
+            var builder = new TelericTabStripBuilder(null, null);
+
+            Assert.AreSame<object>(builder, builder.SelectedIndex(1));
         }
 
         /// <summary>No value for a nullable type is null, as a rule filter with no right-hand value gives.</summary>

@@ -7,7 +7,7 @@ using MiroLin.Tools;
 
 namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders.TabControls
 {
-    public class TelericTabStripBuilder : BaseTabControl<TabStripBuilder>
+    public class TelericTabStripBuilder : BaseTabControl<TelericTabStripBuilder>
     {
         /// <summary>
         /// The tab items are not added here; addTabsAction is only stored and then passed to Kendo
