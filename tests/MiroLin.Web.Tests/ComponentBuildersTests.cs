@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Web.Mvc;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders.TabControls;
 using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
@@ -42,6 +45,21 @@ namespace MiroLin.Web.Tests
             var builder = new TelericTabStripBuilder(null, null);
 
             Assert.AreSame<object>(builder, builder.SelectedIndex(1));
+        }
+
+        public class Leaf : ITreeNode, IListEntity
+        {
+            public string Code { get; set; }
+        }
+
+        /// <summary>A tree of an ordinary entity type shows the entities it is given, in the tree and in the drop-down.</summary>
+        [TestMethod]
+        public void TreeViewEntity_OfAnOrdinaryType_ListsTheGivenEntities()
+        {
+            var tree = new TreeViewEntity<Leaf, ISet<Leaf>>(new[] { new Leaf { Code = "A" }, new Leaf { Code = "B" } });
+
+            CollectionAssert.AreEqual(new[] { "A", "B" }, tree.SelectTreeList.Select(n => n.Text).ToArray());
+            Assert.AreEqual(2, tree.SelectList.Count);
         }
 
         /// <summary>No value for a nullable type is null, as a rule filter with no right-hand value gives.</summary>

@@ -142,8 +142,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
         }
 
         /// <summary>
-        /// Only FunctionalRight and FullTextField produce a tree, wrapped in a one-element list
-        /// with a single root. Any other entity type gives an empty list.
+        /// FunctionalRight and FullTextField produce a tree, wrapped in a one-element list with a
+        /// single root. Any other entity type lists its entities (EntityList) as flat leaves.
         /// </summary>
         private List<TreeViewNode> GetSelectListFromEntityType()
         {
@@ -174,7 +174,18 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 var tree = ConvertTreeNode(fullTextFields.GetFullTextFieldsTree());
                 return new List<TreeViewNode> { tree };
             }
-            return new List<TreeViewNode>();
+            // The text is a list entity's Code, else its Id; the value is the Id.
+            return (EntityList ?? Enumerable.Empty<ITreeNode>()).Select(e => new TreeViewNode
+            {
+                Text = (e as IListEntity)?.Code ?? Convert.ToString((e as IEntity)?.Id, Cult.Inv()),
+                Value = Convert.ToString((e as IEntity)?.Id, Cult.Inv()),
+                Visible = true,
+                Selectable = true,
+                Checkable = true,
+                Expandable = true,
+                Expanded = true,
+                Children = new List<ITreeViewNode>()
+            }).ToList();
         }
 
         #region почистить дерево
