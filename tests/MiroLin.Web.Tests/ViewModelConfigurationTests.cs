@@ -28,6 +28,19 @@ namespace MiroLin.Web.Tests
             Assert.IsTrue(desc.GetAttributesOfType<DisabledAttribute>().Single().ConditionFunc(null, null));
         }
 
+        /// <summary>With the caption shown, the none value, required flag and hide setting are kept, and a later call replaces an earlier one.</summary>
+        [TestMethod]
+        public void SetFlagsEnum_WithTheCaptionShown_KeepsTheLastOptions()
+        {
+            var desc = new PropertyMetadataDescriptor("Flags", typeof(System.IO.FileAccess), null, typeof(object), ViewModelInheritanceType.LastWinUnion)
+                .SetFlagsEnum().SetFlagsEnum(true, true, 4, false, false);
+
+            var options = desc.GetAttributesOfType<FlagsEnumAttribute>().Single();
+            Assert.AreEqual((byte)4, options.NoneValue);
+            Assert.IsFalse(options.IsRequired);
+            Assert.IsFalse(options.HideNoneValue);
+        }
+
         /// <summary>Two table fields alike are equal.</summary>
         [TestMethod]
         public void TableFields_WithTheSameOrder_AreEqual()

@@ -29,10 +29,8 @@ namespace MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAtt
             // options.
             propertyDescriptor.SetCustomDataType("FlagsEnum", CustomType.None);
 
-            // The options attribute is added only when the caption is hidden; with the caption
-            // shown, noneValue, isRequired and hideNoneValue are not stored.
-            if (!isToShowPropertyCaption)
-                propertyDescriptor.AddAttribute(new FlagsEnumAttribute(isToShowPropertyCaption,
+            // The options attribute replaces one stored by an earlier call, so the last call wins.
+            propertyDescriptor.AddOrReplaceAttribute(new FlagsEnumAttribute(isToShowPropertyCaption,
                     noneValue, isRequired, hideNoneValue));
 
             return propertyDescriptor;
