@@ -67,5 +67,16 @@ namespace BRADEREX.Cash.Web.Tests
                 StringAssert.Contains(output.ToString(), "/acceptrcnresult/" + id + "?"); // its acceptance
             }
         }
+
+        /// <summary>The engine statistics' "reconciled by bank" chart view draws RecEnt1 summed over its grouping's values.</summary>
+        [TestMethod]
+        public void CashRcnEngineStatReconciledByBankChartView_ChartsRecEnt1OverItsGrouping()
+        {
+            var view = (MiroLin.Tech.BL.EntityProjectionSettings.EntityViewParameters)new Models.ViewCashRcnEngineStatReconciledByBankChart(null).GetView();
+
+            var chart = view.Plot?.Charts.Single();
+            Assert.AreEqual(((string)MiroLin.BL.PropertyPathInfo.New<BRADEREX.Cash.BL.Setup.AutoRec.CashRcnEngineStat>(e => e.RecEnt1), MiroLin.BL.AggregateFunction.Sum), (chart?.ValueAxis, chart?.Aggregate));
+            Assert.AreEqual(view.Groupings.Single().PropertyPath, view.Plot.CategoryAxis);
+        }
     }
 }

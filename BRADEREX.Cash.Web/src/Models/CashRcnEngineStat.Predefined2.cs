@@ -57,6 +57,7 @@ namespace BRADEREX.Cash.Web.Models
 			{
 				AggregateFunction.Sum
 			}, false);
+			parametersView.AddChart(SeriaType.Column, PropertyPathInfo.New<CashRcnEngineStat>(entity => entity.RecEnt1), PropertyPathInfo.Create<CashRcnEngineStat, long, Account, long>(baseEntity => baseEntity.Account.Master, derivedEntity => derivedEntity.Branch.Code), null, AggregateFunction.Sum);
 		}
 	}
 }
