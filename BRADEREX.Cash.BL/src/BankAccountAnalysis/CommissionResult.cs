@@ -30,7 +30,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
             switch (Commission.Fees)
             {
                 case CommissionFeeType.Number:
-                    // Rate-based commissions show the basis as a whole number in invariant format,
+                    // Count-based commissions show the basis as a whole number in invariant format,
                     // truncated, so 12.9 shows as 12; format and provider are ignored.
                     return ((int)Basis).ToStringInvariant();
                 case CommissionFeeType.Amount:

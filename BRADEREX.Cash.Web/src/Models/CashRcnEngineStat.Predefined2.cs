@@ -38,8 +38,8 @@ namespace BRADEREX.Cash.Web.Models
 			}
 
 			parametersView.PagingDisabled = true;
-			// ListGroupingChart needs the grouping and grouping aggregate added below; the plain
-			// List views use footer aggregates instead.
+			// The grouped chart needs the grouping, grouping aggregate and chart added below; the
+			// plain List views use footer aggregates instead.
 			parametersView.GridType = GridControlType.Grid;
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Account.Master.Code, null, AggregateFunction.None, false);
 			parametersView.AddColumn((CashRcnEngineStat entity) => entity.Run.RunDate);

@@ -74,7 +74,7 @@ namespace BRADEREX.Cash.Web.Controllers.Widgets
                         new FilterInfo	{PPI = PropertyPathInfo.Create<ImportReject2SBy,RejectState>(b => b.Master.State), Operator = FilterOperator.Equal,IsNot=true, Value = RejectState.Deleted.ToStringEnumVal()}
                     };
                     // The link filters mirror the count query: used structure among the listed
-                    // ids, state neither Reconciled nor Handled.
+                    // ids, state neither Imported nor Deleted.
                     displayCount = displayList;
                     // An empty structure list makes Contains match nothing, so the count is 0.
                     count = IocContainer.Get<IRepository<ImportReject, long>>().Queryable.Where(x => list.Contains(x.UsedStructure.Id) && x.State != RejectState.Imported && x.State != RejectState.Deleted).Count();
