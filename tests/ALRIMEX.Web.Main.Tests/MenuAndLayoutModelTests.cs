@@ -1,8 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+using BRADEREX.GeneralSetup.BL;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using MiroLin.BL;
+using MiroLin.Tech.BL.CalcFields;
 using MiroLin.Tech.BL.EntityProjectionSettings;
 
 namespace ALRIMEX.Web.Main.Tests
@@ -39,6 +45,26 @@ namespace ALRIMEX.Web.Main.Tests
             });
 
             CollectionAssert.AreEquivalent(new[] { "a2", "b" }, view.ConditionConfigurations.Select(c => c.Format).ToList());
+        }
+
+        /// <summary>The banks' grid with the given view, without calculated fields.</summary>
+        private class BankGrid : BaseReadOnlyModel<Bank, int>
+        {
+            public BankGrid(EntityViewParameters view) : base(null, null) => TaskConfigurationView = view;
+            protected override ICalcFieldsConfig GetCalcFieldsConfigFactory() => null;
+        }
+
+        /// <summary>A row format with quotes stays the text of the template's script strings around the cell (its quote ended the string).</summary>
+        [TestMethod]
+        public void ConditionFormat_WithQuotes_StaysInTheTemplatesScriptStrings()
+        {
+            var view = new EntityViewParameters();
+            view.ConditionConfigurations.Add(new EntityViewConditionConfigurationParameter { ConditionIsRow = true, Format = "<b title='x'>REPLACE_BY_CONDITION</b>" });
+            var template = (string)typeof(BaseReadOnlyModel<Bank, int>).GetMethod("GetConditionFormatExpressionTemplate", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new BankGrid(view), new object[] { PropertyPathInfo.New<Bank>(b => b.Code) });
+
+            var strings = Regex.Matches(template, @"'((?:[^'\\]|\\.)*)'").Cast<Match>().Select(m => Regex.Unescape(m.Groups[1].Value)).ToArray();
+            CollectionAssert.AreEqual(new[] { "<b title='x'>", "</b>" }, strings, template);
         }
     }
 }
