@@ -130,7 +130,7 @@ namespace BRADEREX.Administration.Web.Controllers
                         layaoutRep.Import(view);
                         oldIdsToImportedView.Add(tn, view);
                         workingProf.Layouts.Add(view);
-                        processedDetails.Add(view.Id);
+                        processedDetails.Add(tn);
                     }
                 }
                 // PostImport is given the full old-id map after all views are imported.
