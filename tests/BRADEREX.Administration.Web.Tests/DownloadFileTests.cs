@@ -8,7 +8,10 @@ using System.Web.Routing;
 using FluentSecurity;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
+using ALRIMEX.Web.Main.Models.ReadOnlyModel;
+using BRADEREX.Administration.Web.Models.ExportImport;
 using MiroLin.Tech.BL;
+using MiroLin.Tech.BL.ExportImport;
 using MiroLin.Tech.BL.Reporting;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
@@ -79,6 +82,26 @@ namespace BRADEREX.Administration.Web.Tests
                     new HttpRequest("", "http://localhost/Attachments/DownloadFile", "fileId=" + fileId), new HttpResponse(body))), new RouteData(), controller));
 
                 Assert.AreEqual("", body.ToString());
+            }
+        }
+
+        /// <summary>A row of the outgoing files' list, its file store id in the field of that column.</summary>
+        private class OutgoingFileRow { public long MiroLin_Tech_BL_ExportImport_OutgoingFile_FileStore_Id = 42; }
+
+        /// <summary>The outgoing files' list rendered on the server links each row's file to its download (the cell showed the bare id).</summary>
+        [TestMethod]
+        public void OutgoingFileList_ServerRenderedFileColumn_LinksTheRowsFileToItsDownload()
+        {
+            using (IocContainer.BeginScope())
+            {
+                CreateController("Administration", "OutgoingFile", "Index"); // signed in, in a request
+                var model = new OutgoingFileIndexModel(null, null);
+                model.Init(new BaseModelContext("http://localhost/", "Administration", "OutgoingFile", "Index"), null, null,
+                    GridShowMode.Grid, loadData: false);
+                var html = (string)typeof(OutgoingFileIndexModel).GetMethod("GetColumnServerTemplate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(model, new object[] { new OutgoingFileRow(), (PropertyPathInfo)PropertyPathInfo.Create((OutgoingFile f) => f.FileStore.Id), typeof(long) });
+
+                StringAssert.Contains(html, "DownloadFile?fileId=42'", html);
             }
         }
     }

@@ -103,7 +103,8 @@ namespace BRADEREX.Administration.Web.Models.ExportImport
 
             if (IsDownloadProperty(propertyPathInfo))
             {
-                GetGridColumnClientTemplate(null, fieldName, propertyPathInfo, null, ViewColumnModifier.None, null);
+                return GetGridColumnClientTemplate(null, fieldName, propertyPathInfo, null, ViewColumnModifier.None, null)
+                    .Replace("#=" + fieldName + "#", FormatGridValueServer(template.GetType().GetField(fieldName)?.GetValue(template), propertyPathInfo));
             }
 
             return base.GetColumnServerTemplate(template, propertyPathInfo, propType);
