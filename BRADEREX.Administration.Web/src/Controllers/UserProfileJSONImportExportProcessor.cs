@@ -173,7 +173,7 @@ namespace BRADEREX.Administration.Web.Controllers
                         filterRep.Import(flt);
                         oldIdsToImportedFlt.Add(tn, flt);
                         workingProf.Filters.Add(flt);
-                        processedDetails.Add(flt.Id);
+                        processedDetails.Add(tn);
                     }
                 }
             }
@@ -213,7 +213,7 @@ namespace BRADEREX.Administration.Web.Controllers
                         dash.Profile = workingProf;
                         var importedDfb = dashHelper.ImportDashboard(dash);
                         workingProf.Dashboards.Add(importedDfb);
-                        processedDetails.Add(importedDfb.Id);
+                        processedDetails.Add(dsm.Id);
                     }
                 }
             }
