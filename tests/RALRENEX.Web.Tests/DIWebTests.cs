@@ -26,6 +26,8 @@ using RALRENEX.BL.Setup;
 using MiroLin.Tech.BL;
 using RALRENEX.Web.Controllers;
 using ALRIMEX.Web.Tests;
+using MiroLin.Web.ViewModelConfiguration;
+using MiroLin.Web.ViewModelConfiguration.ViewModelManagement.ConventionalAttributePropertyDescriptors;
 
 namespace RALRENEX.Web.Tests
 {
@@ -369,6 +371,37 @@ namespace RALRENEX.Web.Tests
                 System.Web.HttpContext.Current = null;
             }
         }
+
+        /// <summary>A credit line's card under a user culture of three decimal digits, then of none: its fees grid's amount column
+        /// asks at least one smallest unit of that culture (0.01 was asked with three digits; no digits threw while configuring).</summary>
+        [TestMethod]
+        public void CreditLineCardFeesGrid_MinimumIsOneSmallestUnitOfTheCulture()
+        {
+            using (IocContainer.BeginScope())
+                try
+                {
+                    foreach (var (digits, min) in new[] { (3, "min: 0.001,"), (0, "min: 1,") })
+                    {
+                        var culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.GetCultureInfo("en-US").Clone();
+                        culture.NumberFormat.NumberDecimalDigits = digits;
+                        PerUsageOperationCache.SetValue("CurrentUserCultureInfo", culture);
+                        using (var configurator = ViewModelFactory.CreateViewModelConfigurator(typeof(RALRENEX.Web.Models.CreditLines.CreditLineViewModelConfigurator), CardParameters("CreditLine")))
+                        {
+                            configurator.Apply();
+                            var metadata = new ModelMetadata(new EmptyModelMetadataProvider(), null, null, typeof(object), null);
+                            foreach (var field in ViewModelFactory.GetViewModelConfigurationTypeFrom(configurator).PropertyiesDescriptors.Single(d => d.OwnerPropertyName == "Entity" && d.PropertyName == "Fees").Attributes.OfType<TableFieldAttribute>())
+                                field.Process(metadata);
+                            StringAssert.StartsWith((string)metadata.AdditionalValues["FieldName_Amount_KendoValidation"], min, digits.ToString());
+                        }
+                    }
+                }
+                finally { PerUsageOperationCache.ClearCurrentUserCultureInfoCache(); }
+        }
+
+        /// <summary>The parameters the card controller of this name gives its create card's configurator.</summary>
+        private static BaseViewModelVariationParameters CardParameters(string controller) =>
+            (BaseViewModelVariationParameters)typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetMethod("GetVMVariationParameters", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(CreateController(controller, "Create"), new object[] { true, "" });
 
         private static Currency EUR() => IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? IocContainer.Get<IRepository<Currency, string>>().Update(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
 

@@ -738,10 +738,8 @@ namespace RALRENEX.Web.Models
                             kendoValidation: "required: true",
                             changeHandler: "braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.onChangeItemCcy");
 
-            // The tooltip minimum is built from the culture's decimal digits. With 2 digits,
-            // PadLeft(0) leaves "1", giving "min: 0.01". With 3 digits it gives "0.001". A culture
-            // with fewer than two decimal digits makes the PadLeft width negative, and PadLeft
-            // then throws ArgumentOutOfRangeException.
+            // The tooltip minimum is one smallest unit of the culture's decimal digits, written
+            // invariantly: "min: 0.01" with 2 digits, "0.001" with 3, "1" with none.
             vmConfigurator
                   .DefineTableField<FinLineFee, decimal>(propertyExpression, t => t.Amount)
                          .SetTableField(SR.AmountOrPercent, order: i++,
@@ -749,7 +747,7 @@ namespace RALRENEX.Web.Models
                                 format: amountFormat,
                                 decimals: decimalDigits,
                                 customTemplate: new CustomTemplate("braderex.moduleData[\"braderex.finLineFeesGrid\"].instance.taxesAmountTemplate"),
-                                kendoValidation: $"min: 0.0{"1".PadLeft(decimalDigits - 2, '0')}, required: true",
+                                kendoValidation: $"min: {new decimal(1, 0, 0, false, (byte)decimalDigits).ToStringInvariant()}, required: true",
                                 widthType: WidthType.px);
 
 
