@@ -398,6 +398,32 @@ namespace RALRENEX.Web.Tests
                 finally { PerUsageOperationCache.ClearCurrentUserCultureInfoCache(); }
         }
 
+        /// <summary>A movable leasing's card: its change-currency quotation place and the rate it fills are shown together under a
+        /// currency renegotiation and skipped together otherwise (the quotation place was skipped exactly when the rate was shown).</summary>
+        [TestMethod]
+        public void MovableLeasingCard_ChangeCurrencyQuotationPlaceAndRate_ShownUnderCurrencyRenegotiationOnly()
+        {
+            using (IocContainer.BeginScope())
+            using (var configurator = ViewModelFactory.CreateViewModelConfigurator(typeof(RALRENEX.Web.Models.Transactions.MovableLeasingVmConfigurator), CardParameters("MovableLeasing")))
+            {
+                configurator.Apply();
+                var descriptors = ViewModelFactory.GetViewModelConfigurationTypeFrom(configurator).PropertyiesDescriptors;
+                bool Skipped(string property, RALRENEX.BL.Data.Transactions.RenegotiationType type)
+                {
+                    var card = new EntityWithExtenders<RALRENEX.Web.Models.Transactions.MovableLeasingVM, long> { Entity = new RALRENEX.Web.Models.Transactions.MovableLeasingVM { RenegotiationType = type } };
+                    var helper = new HtmlHelper(new ViewContext(), new ViewPage { ViewData = new ViewDataDictionary(card) });
+                    return descriptors.Single(d => d.OwnerPropertyName == "Entity.Setup" && d.PropertyName == property).Attributes.OfType<ConditionalAttribute>()
+                        .Where(a => a.GetType().Name == "SkipAttribute").Any(a => a.ConditionFunc?.Invoke(helper, card.Entity.Setup) ?? a.AttributeValue);
+                }
+
+                foreach (var property in new[] { "ChangeCcyQP", "ChangeCcyRate" })
+                {
+                    Assert.IsFalse(Skipped(property, RALRENEX.BL.Data.Transactions.RenegotiationType.ChangeCurrency), property);
+                    Assert.IsTrue(Skipped(property, RALRENEX.BL.Data.Transactions.RenegotiationType.None), property);
+                }
+            }
+        }
+
         /// <summary>The parameters the card controller of this name gives its create card's configurator.</summary>
         private static BaseViewModelVariationParameters CardParameters(string controller) =>
             (BaseViewModelVariationParameters)typeof(MiroLin.Web.Controllers.BaseController.IxnedorBaseController).GetMethod("GetVMVariationParameters", BindingFlags.NonPublic | BindingFlags.Instance)

@@ -115,7 +115,7 @@ namespace RALRENEX.Web.Models.Transactions
                 e => e.Entity.Setup.ChangeCcyQP,
                 e => e.Entity.Setup.ChangeCcyRate,
                 e => e.Entity.Setup.ChangeCcyRateDate,
-                (helper, instance) => !IsRenegotiation(helper, RenegotiationType.ChangeCurrency),
+                (helper, instance) => IsRenegotiation(helper, RenegotiationType.ChangeCurrency),
                 colSpan: 1,
                 categoryGoup: characteristicsGroup,
                 pageGroup: pageGroup,
