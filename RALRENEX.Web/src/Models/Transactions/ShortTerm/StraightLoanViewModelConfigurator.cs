@@ -34,8 +34,8 @@ namespace RALRENEX.Web.Models.Transactions.ShortTerm
         }
 
         /// <summary>
-        /// The straight loan reports this sub-category, not a straight-loan-specific one; any logic
-        /// keyed on the sub-category treats it that way.
+        /// The straight loan reports its own sub-category; any logic keyed on the sub-category treats
+        /// it that way.
         /// </summary>
         protected override DITransactionSubCategory TransactionSubCategory => DITransactionSubCategory.StraightLoan;
 
