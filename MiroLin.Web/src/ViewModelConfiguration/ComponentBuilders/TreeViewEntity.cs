@@ -174,18 +174,20 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
                 var tree = ConvertTreeNode(fullTextFields.GetFullTextFieldsTree());
                 return new List<TreeViewNode> { tree };
             }
-            // The text is a list entity's Code, else its Id; the value is the Id.
-            return (EntityList ?? Enumerable.Empty<ITreeNode>()).Select(e => new TreeViewNode
-            {
-                Text = (e as IListEntity)?.Code ?? Convert.ToString((e as IEntity)?.Id, Cult.Inv()),
-                Value = Convert.ToString((e as IEntity)?.Id, Cult.Inv()),
-                Visible = true,
-                Selectable = true,
-                Checkable = true,
-                Expandable = true,
-                Expanded = true,
-                Children = new List<ITreeViewNode>()
-            }).ToList();
+            // Text and value as the drop-down lists take them; an entity they cannot name is left out.
+            return (EntityList ?? Enumerable.Empty<ITreeNode>())
+                .Select(e => (named: PropertyHelper.TryGetIdTextAndValueByEntity(e, out var text, out var value), text, value))
+                .Where(e => e.named).Select(e => new TreeViewNode
+                {
+                    Text = e.text,
+                    Value = e.value,
+                    Visible = true,
+                    Selectable = true,
+                    Checkable = true,
+                    Expandable = true,
+                    Expanded = true,
+                    Children = new List<ITreeViewNode>()
+                }).ToList();
         }
 
         #region почистить дерево
