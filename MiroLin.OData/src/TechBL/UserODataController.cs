@@ -39,40 +39,40 @@ namespace MiroLin.OData.TechBL
                 .SelectMany(x => x.SecuritiesBy);
 
             // This version has no security-by supervisor right: every user's restrictions are read from its definitions.
-            var companyRestrictions = new List<ISByDef>();
-            var accountRestrictions = new List<ISByDef>();
+            var companyRestrictions = new Dictionary<IEntity, SecurityPermission>();
+            var accountRestrictions = new Dictionary<IEntity, SecurityPermission>();
             foreach (var filters in list)
             {
                 foreach (var byDef in filters.Defs)
                 {
                     if (filters.Name == "CompanySByDef")
                     {
-                        var restriction = companyRestrictions.SingleOrDefault(x => x.Ent.Id == byDef.Ent.Id);
-                        if (restriction == null)
+                        var restriction = companyRestrictions.SingleOrDefault(x => x.Key.Id == byDef.Ent.Id);
+                        if (restriction.Key == null)
                         {
-                            companyRestrictions.Add(byDef);
+                            companyRestrictions.Add(byDef.Ent, byDef.Permission);
                         }
                         else
                         {
-                            restriction.Permission = ComparePermission(restriction.Permission, byDef.Permission);
+                            companyRestrictions[restriction.Key] = ComparePermission(restriction.Value, byDef.Permission);
                         }
                     }
                     if (filters.Name == "AccountBaseCompanySByDef")
                     {
-                        var restriction = accountRestrictions.SingleOrDefault(x => x.Ent.Id == byDef.Ent.Id);
-                        if (restriction == null)
+                        var restriction = accountRestrictions.SingleOrDefault(x => x.Key.Id == byDef.Ent.Id);
+                        if (restriction.Key == null)
                         {
-                            accountRestrictions.Add(byDef);
+                            accountRestrictions.Add(byDef.Ent, byDef.Permission);
                         }
                         else
                         {
-                            restriction.Permission = ComparePermission(restriction.Permission, byDef.Permission);
+                            accountRestrictions[restriction.Key] = ComparePermission(restriction.Value, byDef.Permission);
                         }
                     }
                     
                 }
             }
-            return new AccessPermissionsDTO(user.Id, user.Code, companyRestrictions.Where(x => x.Permission != SecurityPermission.Deny).Select(x => ((IEntityWithCode)x.Ent).Code), accountRestrictions.Where(x => x.Permission != SecurityPermission.Deny).Select(x => ((IEntityWithCode)x.Ent).Code));
+            return new AccessPermissionsDTO(user.Id, user.Code, companyRestrictions.Where(x => x.Value != SecurityPermission.Deny).Select(x => ((IEntityWithCode)x.Key).Code), accountRestrictions.Where(x => x.Value != SecurityPermission.Deny).Select(x => ((IEntityWithCode)x.Key).Code));
         }
 
         private static SecurityPermission ComparePermission(SecurityPermission current, SecurityPermission candidate)
