@@ -253,6 +253,28 @@ namespace BRADEREX.Cash.BL.Tests
             }
         }
 
+        /// <summary>A payment or balancing transfer saved as a template gives the template its counter value's currency, its debit account's (the
+        /// template held the counter value with no currency).</summary>
+        [TestMethod]
+        public void TransfersSavedAsTemplates_KeepTheirCountervalueCurrency()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var eur = new Currency { Id = "EUR", DecimalsNumber = 2 };
+                var payment = new Data.Payment.PaymentTransfer();
+                var balancing = new Data.Payment.BalancingTransfer();
+                payment.Participants.AccToDb = balancing.Participants.AccToDb = new Account2Cash { Master = new Account { Currency = eur } };
+                payment.Properties.CntrvAmount = balancing.Properties.CntrvAmount = 92m;
+
+                var paymentTemplate = new Data.Payment.PaymentTransferTemplate();
+                paymentTemplate.GetTemplateFromEntity(payment);
+                var balancingTemplate = new Data.Payment.BalancingTransferTemplate();
+                balancingTemplate.GetTemplateFromEntity(balancing);
+
+                Assert.AreEqual((92m, eur, eur), (paymentTemplate.Properties.CntrvAmount, paymentTemplate.Properties.CntrvCcy, balancingTemplate.Properties.CntrvCcy));
+            }
+        }
+
         /// <summary>An intercompany link, a link's pair and a payment's participants, each missing a company or an account (a card's field left empty), are
         /// refused on the missing field (their validators read through the missing field: NullReferenceException).</summary>
         [TestMethod]

@@ -101,12 +101,14 @@ namespace BRADEREX.Cash.BL.Data.Payment
                         Description = e.GeneralInfo.Description
                     };
                     // The origin and transaction type are not copied back, since the
-                    // template-to-transfer mapping always sets them.
+                    // template-to-transfer mapping always sets them. The countervalue is in the
+                    // debit account's currency, which the template keeps as CntrvCcy.
                     t.Properties = new BalancingTransferTemplateProperties
                     {
                         TrnAmount = e.Properties.TrnAmount,
                         TrnCcy = e.Properties.TrnCcy,
                         CntrvAmount = e.Properties.CntrvAmount,
+                        CntrvCcy = e.Participants.AccToDb?.Master.Currency,
                         TrnDate = e.Properties.TrnDate,
                         Purpose = e.Properties.Purpose,
                         Reasons = e.Properties.Reasons,
@@ -190,8 +192,8 @@ namespace BRADEREX.Cash.BL.Data.Payment
             {
                 // The template counts as empty only when every checked field is at its default; a
                 // TrnDate of today's UTC date counts as unset because the transfer mapping fills a
-                // missing date with the current UTC time. CntrvCcy is checked here although
-                // neither mapping copies it.
+                // missing date with the current UTC time. CntrvCcy is checked too; a template
+                // made from a transfer takes it from the debit account.
                 if (string.IsNullOrWhiteSpace(e.GeneralInfo.Type?.Code)
                     && string.IsNullOrWhiteSpace(e.GeneralInfo.Description)
                     && e.Participants.AccToDb == null

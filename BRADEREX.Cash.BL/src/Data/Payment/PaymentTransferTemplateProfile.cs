@@ -104,12 +104,14 @@ namespace BRADEREX.Cash.BL.Data.Payment
 						Description = e.GeneralInfo.Description,
 					};
 					// TrnDate is copied as it is, with no default. Origin and TransactionType are
-					// not copied back.
+					// not copied back. The transfer's countervalue is in its debit account's
+					// currency, which the template keeps as CntrvCcy.
 					t.Properties = new PaymentTransferTemplateProperties
 					{
 						TrnAmount = e.Properties.TrnAmount,
 						TrnCcy = e.Properties.TrnCcy,
 						CntrvAmount = e.Properties.CntrvAmount,
+						CntrvCcy = e.Participants.AccToDb?.Master.Currency,
 						TrnDate = e.Properties.TrnDate,
 						Purpose = e.Properties.Purpose,
 						Reasons = e.Properties.Reasons,
