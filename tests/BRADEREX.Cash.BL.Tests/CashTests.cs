@@ -292,6 +292,37 @@ namespace BRADEREX.Cash.BL.Tests
             }
         }
 
+        /// <summary>An intercompany payment from A to C routed anew through B, no virtual route set, has its flows along the new route (its two
+        /// flows were updated in place: the old link's accounts kept, no flow on B).</summary>
+        [TestMethod]
+        public void IntercoPayment_RoutedAnewWithoutVirtualRoute_HasItsFlowsAlongTheNewRoute()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var tag = DateTime.Now.Ticks.ToString().Substring(8);
+                var eur = IocContainer.Get<IRepository<Currency, string>>().Get("EUR") ?? Save<Currency, string>(new Currency { Id = "EUR", Description = "Euro", DecimalsNumber = 2 });
+                var cmps = new[] { "A", "B", "C" }.Select(c => Save<Company, int>(new Company { Code = c + tag, Description = "Company " + c })).ToArray();
+                var chart = new Intercompany.IntercoChart { Code = "I" + tag, Description = "Group", DefaultCcy = eur };
+                foreach (var c in cmps)
+                    chart.Companies.Add(new Intercompany.IntercoChartCmp { Cmp = c });
+                foreach (var (from, to) in new[] { (0, 1), (1, 2), (0, 2) })
+                    chart.Links.Add(new Intercompany.IntercoChartLink { From = cmps[from], To = cmps[to] });
+                Save<Intercompany.IntercoChart, long>(chart); // its links' pairs of accounts in euros made with it
+                FlowCode Code(string c, TrxDirection direction) => Save<FlowCode, int>(new FlowCode { Code = c + tag, Description = "Flow", FlowSubcategory = Save<FlowSubcategory, int>(
+                    new FlowSubcategory { Code = "S" + c + tag, Description = "Flows", Direction = direction, FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + c + tag, Description = "Flows" }) }) });
+                var type = Save<Setup.Transaction.CashTransactionType, int>(new Setup.Transaction.CashTransactionType { Code = "T" + tag, Description = "Interco",
+                    Category = Setup.Transaction.CashTransactionCategory.Intercompany, DbFlow = Code("D", TrxDirection.Debit), CrFlow = Code("C", TrxDirection.Credit) });
+                var payments = IocContainer.Get<Intercompany.IIntercoPaymentRepository>();
+                var payment = payments.CreatePayment(type, cmps[0].Id + ";" + cmps[2].Id, eur, 10m, new string[0]);
+
+                payment.Properties.Route = cmps[0].Id + ";" + cmps[1].Id + ";" + cmps[2].Id;
+                payments.Update(payment);
+
+                CollectionAssert.AreEquivalent(new[] { cmps[0].Id, cmps[1].Id, cmps[1].Id, cmps[2].Id }, payment.CashFlows.Select(f => f.Account.Master.AccOwner.Id).ToArray());
+            }
+        }
+
         /// <summary>A reversal read from a bank file, in the account's currency with its instructed amount in another one, becomes a bank transaction
         /// whose two amounts are both negated (the transaction amount kept its sign: -100 EUR against 90 USD).</summary>
         [TestMethod]

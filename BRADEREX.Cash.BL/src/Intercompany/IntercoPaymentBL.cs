@@ -90,11 +90,13 @@ namespace BRADEREX.Cash.BL.Intercompany
                 throw new ArgumentNullException(nameof(entity));
             }
 
-            // Existing flows are updated in place when no virtual route is set or when they
-            // already follow it. Otherwise they no longer match the chosen accounts and are
+            // Existing flows are updated in place when they already follow the virtual route, or,
+            // with no virtual route set, the route (each of its links has its flow; with no route
+            // the path is not checked). Otherwise they no longer match the chosen accounts and are
             // regenerated.
-            if (string.IsNullOrEmpty(entity.Properties.VirtualRoute) 
-                || GetVirtualRote(entity.CashFlows, entity.Properties.Route) == entity.Properties.VirtualRoute)
+            if (string.IsNullOrEmpty(entity.Properties.VirtualRoute)
+                ? string.IsNullOrEmpty(entity.Properties.Route) || !GetVirtualRote(entity.CashFlows, entity.Properties.Route).Split(';').Contains(string.Empty)
+                : GetVirtualRote(entity.CashFlows, entity.Properties.Route) == entity.Properties.VirtualRoute)
             {
                 UpdateCashFlows(entity.CashFlows.AsReadOnlyCollection(), entity.GeneralInfo.Type.DbFlow,
                     entity.GeneralInfo.Type.CrFlow, entity.GeneralInfo.Type.DbBudg, entity.GeneralInfo.Type.CrBudg,
@@ -492,7 +494,7 @@ namespace BRADEREX.Cash.BL.Intercompany
 
             // A route of n companies always produces 2 * (n - 1) flows, for example 3 companies
             // give 4 flows. With any other count the flows cannot belong to this route, and the
-            // empty result makes SyncCashFlowsImpl rebuild them when a virtual route is set.
+            // empty result makes SyncCashFlowsImpl rebuild them.
             if ((cmpIds.Length - 1) * 2 != flows.Count)
             {
                 return string.Empty;

@@ -182,9 +182,12 @@ namespace BRADEREX.Cash.BL.Data.Payment
 			{
 				if (intercoFlows.Count > 0)
 				{
-					// An empty virtual route, or one matching what the existing flows resolve to,
-					// allows an in-place update; any other route rebuilds them.
-					if (string.IsNullOrEmpty(entity.Properties.VirtualRoute) || IntercoPaymentBL.GetVirtualRote(intercoFlows, entity.Properties.Route) == entity.Properties.VirtualRoute)
+					// A virtual route matching what the existing flows resolve to, or with none set, a
+					// route each of whose links has its flow (or no route), allows an in-place update;
+					// any other route rebuilds them.
+					if (string.IsNullOrEmpty(entity.Properties.VirtualRoute)
+						? string.IsNullOrEmpty(entity.Properties.Route) || !IntercoPaymentBL.GetVirtualRote(intercoFlows, entity.Properties.Route).Split(';').Contains(string.Empty)
+						: IntercoPaymentBL.GetVirtualRote(intercoFlows, entity.Properties.Route) == entity.Properties.VirtualRoute)
 						UpdateIntercoFlows(entity, intercoFlows, skipUpdate);
 					else
 					{
