@@ -362,5 +362,40 @@ namespace BRADEREX.Cash.BL.Tests
                 Assert.AreEqual((true, Setup.Transaction.CashTransactionCategory.Balancing), (refused.Contains("GeneralInfo.Type"), type.Category));
             }
         }
+
+        /// <summary>An availability condition's steps roll a date in their order after its first step is edited, as its card saves it: 31 May taken to
+        /// its month's first day, then a day on, is 2 May (the formulas came in the set's order, the edited step read last: 1 June).</summary>
+        [TestMethod]
+        public void AvailabilityCondition_ItsFirstStepEdited_RollsTheDateInStepOrder()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            long conditionId, accountId;
+            int flowCodeId;
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var acc2Cash = CashAccount(tag);
+                var flowCode = Save<FlowCode, int>(new FlowCode { Code = "F" + tag, Description = "Receipt", FlowSubcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag,
+                    Description = "Receipts", FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }), Direction = TrxDirection.Undefined }) });
+                var condition = new AvailabilityCondition { Code = "V" + tag, Description = "Condition", Account = acc2Cash, FlowCode = flowCode };
+                condition.RlSteps.Add(new AvailabCondRollingStep { Description = "First", Formula = MiroLin.BL.SlidingDate.SlidingDateCalculator.CurrentDate().ToFormula() });
+                condition.RlSteps.Add(new AvailabCondRollingStep { Description = "Second", Formula = MiroLin.BL.SlidingDate.SlidingDateCalculator.CurrentDateWithDayTimeLag(1).ToFormula() });
+                (conditionId, accountId, flowCodeId) = (Save<AvailabilityCondition, long>(condition).Id, acc2Cash.Id, flowCode.Id);
+            }
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var condition = IocContainer.Get<IRepository<AvailabilityCondition, long>>().Get(conditionId);
+                condition.RlSteps.Single(s => s.Description == "First").Formula = MiroLin.BL.SlidingDate.SlidingDateCalculator.FirstDateOfCurrentMonth().ToFormula();
+                Save<AvailabilityCondition, long>(condition);
+            }
+
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<ISessionHelper>().Evict1stLevelCache(); // read anew from the database, as the next request does
+                Assert.AreEqual(new DateTime(2024, 5, 2), IocContainer.Get<IAvailabilityConditionRepository>().GetValueDate(new DateTime(2024, 5, 31), flowCodeId, accountId));
+            }
+        }
     }
 }

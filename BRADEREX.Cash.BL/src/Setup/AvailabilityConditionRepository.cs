@@ -114,7 +114,7 @@ namespace BRADEREX.Cash.BL.Setup
             }
             var calendar = IocContainer.Get<GeneralSetup.BL.Modularity.IBranchCalendarRepository>().GetMappedCalendarForRollingDate(avlbleCondition.BankBranch?.Id, avlbleCondition.Bank?.Id);
             // Null RlSteps give null formulas, which leave the date unchanged.
-            return GetValueDateForAvlblCondition(calendar, trxDate, avlbleCondition.RlSteps?.Select(x => x.Formula).ToArray());
+            return GetValueDateForAvlblCondition(calendar, trxDate, avlbleCondition.RlSteps?.OrderBy(x => x.Id).Select(x => x.Formula).ToArray());
         }
         public DateTime GetValueDateForAvlblCondition(BaseCalendar calendar, DateTime trxDate, string[] formulas)
         {

@@ -106,7 +106,7 @@ namespace BRADEREX.Cash.Web.Controllers
                 {
                     branchId = entity.BankBranch?.Id;
                     bankId = entity.Bank?.Id;
-                    formulas = entity.RlSteps?.Select(x => x.Formula).ToArray();
+                    formulas = entity.RlSteps?.OrderBy(x => x.Id).Select(x => x.Formula).ToArray();
                 }
             }
 

@@ -68,7 +68,7 @@ namespace BRADEREX.Cash.Web.Controllers
 				{
 					branchId = avlblCondition.BankBranch?.Id;
 					bankId = avlblCondition.Bank?.Id;
-					formulas = avlblCondition.RlSteps?.Select(x => x.Formula).ToArray();
+					formulas = avlblCondition.RlSteps?.OrderBy(x => x.Id).Select(x => x.Formula).ToArray();
 				}
 			}
 
