@@ -397,5 +397,15 @@ namespace BRADEREX.Cash.BL.Tests
                 Assert.AreEqual(new DateTime(2024, 5, 2), IocContainer.Get<IAvailabilityConditionRepository>().GetValueDate(new DateTime(2024, 5, 31), flowCodeId, accountId));
             }
         }
+
+        /// <summary>A cash transaction type's debit and credit descriptions are shown under their own captions (they were swapped: the debit
+        /// description was asked under the credit caption, and the reverse).</summary>
+        [TestMethod]
+        public void CashTransactionType_DebitAndCreditDescriptions_HaveTheirOwnCaptions()
+        {
+            using (IocContainer.BeginScope())
+                Assert.AreEqual((SR.DebitFlowDescription, SR.CreditFlowDescription), (MiroLin.BL.Localization.LocalizationHelper.GetPropertyCaption(typeof(Setup.Transaction.CashTransactionType), "DbDscr"),
+                    MiroLin.BL.Localization.LocalizationHelper.GetPropertyCaption(typeof(Setup.Transaction.CashTransactionType), "CrDscr")));
+        }
     }
 }

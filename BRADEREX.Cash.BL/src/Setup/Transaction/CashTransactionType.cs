@@ -68,7 +68,7 @@ namespace BRADEREX.Cash.BL.Setup.Transaction
 		}
 
         /// <summary>Описание дебета </summary>
-        [Display(ResourceType = typeof(SR), Name = nameof(SR.CreditFlowDescription))]
+        [Display(ResourceType = typeof(SR), Name = nameof(SR.DebitFlowDescription))]
 		public virtual string DbDscr
 		{
 			get;
@@ -76,7 +76,7 @@ namespace BRADEREX.Cash.BL.Setup.Transaction
 		}
 
         /// <summary>Описание кредита </summary>
-        [Display(ResourceType = typeof(SR), Name = nameof(SR.DebitFlowDescription))]
+        [Display(ResourceType = typeof(SR), Name = nameof(SR.CreditFlowDescription))]
 		public virtual string CrDscr
 		{
 			get;
