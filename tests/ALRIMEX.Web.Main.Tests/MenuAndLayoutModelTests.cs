@@ -66,5 +66,16 @@ namespace ALRIMEX.Web.Main.Tests
             var strings = Regex.Matches(template, @"'((?:[^'\\]|\\.)*)'").Cast<Match>().Select(m => Regex.Unescape(m.Groups[1].Value)).ToArray();
             CollectionAssert.AreEqual(new[] { "<b title='x'>", "</b>" }, strings, template);
         }
+
+        /// <summary>The model's action name is its context's action, not its area.</summary>
+        [TestMethod]
+        public void GridModel_ActionName_IsItsContextsAction()
+        {
+            var grid = new BankGrid(null);
+            typeof(BaseReadOnlyModel<Bank, int>).GetProperty("MModelContext", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(grid, new BaseModelContext("", "GeneralSetup", "Bank", "Index"));
+
+            Assert.AreEqual("Index", grid.GetActionName());
+        }
     }
 }

@@ -523,7 +523,7 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
         public override string GetActionName()
         {
-            return MModelContext.AreaName;
+            return MModelContext.ActionName;
         }
 
         // Интерфейс IPredefinedSettings
