@@ -2,6 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Web.Mvc;
+using System.Web.Routing;
+using ALRIMEX.Web.Tests;
+using Kendo.Mvc.UI.Fluent;
 using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using BRADEREX.GeneralSetup.BL;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
@@ -76,6 +80,27 @@ namespace ALRIMEX.Web.Main.Tests
                 .SetValue(grid, new BaseModelContext("", "GeneralSetup", "Bank", "Index"));
 
             Assert.AreEqual("Index", grid.GetActionName());
+        }
+
+        /// <summary>The plain grid's toolbar links are the controller's addresses (the Razor text was written as is, its quotes ending the attributes).</summary>
+        [TestMethod]
+        public void PlainGridToolbar_LinksAreTheControllersAddresses()
+        {
+            var grid = new BankGrid(new EntityViewParameters { Id = 7 });
+            grid.SetShowMode(GridShowMode.Grid);
+            var route = new RouteData();
+            route.Values["controller"] = "Bank";
+            route.Values["action"] = "Index";
+            var routes = new RouteCollection { new Route("{controller}/{action}", new MvcRouteHandler()) };
+            typeof(BaseReadOnlyModel<Bank, int>).GetProperty("UrlHelper", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(grid,
+                new System.Lazy<UrlHelper>(() => new UrlHelper(new RequestContext(new TestHttpContext(new System.Uri("http://localhost/Bank")), route), routes)));
+            var toolbar = new GridToolBarCommandFactory<dynamic>();
+
+            grid.ConfigureToolbarDynamic(toolbar);
+
+            var links = Regex.Matches(toolbar.Templates.Single(), @"(href|onclick)=('[^']*'|""[^""]*"")").Cast<Match>().Select(m => m.Groups[2].Value).ToArray();
+            CollectionAssert.AreEqual(new[] { "'#'", "'/Bank/Create'", "'/Bank/BatchDelete'", "'#'",
+                "\"braderex.moduleData['braderex.gridOptions'].instance.openCheckedRowsAudit('/Bank/Audit','7')\"" }, links);
         }
     }
 }

@@ -267,13 +267,13 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
                     throw new ArgumentNullException(nameof(gridToolBarCommandFactory));
                 }
 
-                // The template is a plain string, so the Razor-style "@Url.Action" and "@Model"
-                // parts are emitted as literal text rather than evaluated here.
-                gridToolBarCommandFactory.Template(@"<a class='grid-toolbar-link ui-icon ui-icon-arrow-1-s' href=#'></a>
+                // The template is a plain string, so the action addresses and the view id are
+                // written into it here.
+                gridToolBarCommandFactory.Template(@"<a class='grid-toolbar-link ui-icon ui-icon-arrow-1-s' href='#'></a>
 <div class='grid-toolbar'>
-<a class='k-button' href='@Url.Action('Create')'>Create New</a>
-<a id = 'batchDeleteButton' class='k-button' href='@Url.Action('BatchDelete')'>Delete Checked</a>
-<a id = 'auditButton' class='k-button' href='#' onclick='braderex.moduleData[""braderex.gridOptions""].instance.openCheckedRowsAudit('@Url.Action('Audit')','@Model.GetViewSettingsId()')'>Audit Checked</a>
+<a class='k-button' href='" + UrlHelper.Value.Action("Create") + @"'>Create New</a>
+<a id = 'batchDeleteButton' class='k-button' href='" + UrlHelper.Value.Action("BatchDelete") + @"'>Delete Checked</a>
+<a id = 'auditButton' class='k-button' href='#' onclick=""braderex.moduleData['braderex.gridOptions'].instance.openCheckedRowsAudit('" + UrlHelper.Value.Action("Audit") + "','" + GetViewSettingsId().ToStringInvariant() + @"')"">Audit Checked</a>
 </div>");
             }
         }
