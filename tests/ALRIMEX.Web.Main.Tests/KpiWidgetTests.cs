@@ -1,13 +1,17 @@
 using System;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Web.Mvc;
 using System.Web.Routing;
 using ALRIMEX.Web.Main.Controllers;
+using ALRIMEX.Web.Main.Controllers.Widgets;
 using ALRIMEX.Web.Main.Core.ControllerFactory;
 using ALRIMEX.Web.Tests;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.Security;
+using MiroLin.Tech.BL.Users;
 
 namespace ALRIMEX.Web.Main.Tests
 {
@@ -42,6 +46,34 @@ namespace ALRIMEX.Web.Main.Tests
                 StringAssert.Contains(html, "src=\"/home/getkpiwidgetchild?widgetName=CashFlowEntriesKpiWidgetFactory%23RejectedEntries\"");
                 Assert.AreEqual(1, html.Split(new[] { "<iframe" }, StringSplitOptions.None).Length - 1);
             }
+        }
+
+        /// <summary>Users of two rights sets reading the KPI types at the same time each get whole lists (the other's rebuild nulled or refilled them mid-read).</summary>
+        [TestMethod]
+        public void KpiTypes_ReadAtOnceUnderTwoRightsSets_AreWholeLists()
+        {
+            Exception failed = null;
+            var threads = new[] { new UserRole(), new UserRole { SecurityPolicies = { new SecurityPolicy { FunctionalRights = { new FunctionalRight { Id = "KPI" } } } } } }
+                .Select(role => new Thread(() =>
+                {
+                    try
+                    {
+                        using (IocContainer.BeginScope())
+                        using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                        {
+                            IocContainer.Get<IUserSession>().CurrentUser = new EntityWithExtenders<User, int> { Entity = new User { UserRoles = { role } } };
+                            for (var i = 0; i < 3000 && failed == null; i++)
+                            {
+                                var kpis = new KpiTypeEnum();
+                                Assert.AreEqual(kpis.Values.Count, kpis.Names.Count);
+                            }
+                        }
+                    }
+                    catch (Exception e) { failed = e; }
+                })).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+            Assert.IsNull(failed, failed?.ToString());
         }
     }
 }

@@ -18,15 +18,15 @@ namespace ALRIMEX.Web.Main.Controllers.Widgets
     public class KpiTypeEnum : IEnumProvider
     {
         /// <summary>
-        /// Cached option lists shared by every instance and request; Init fills all four lists
-        /// together, so index i of values, names and groups describes the same widget model.
+        /// Cached option lists shared by every instance and request on one thread; Init fills all
+        /// four lists together, so index i of values, names and groups describes the same widget model.
         /// </summary>
-        private static List<string> _values;
-        private static List<string> _names;
-        private static List<string> _groups;
-        private static List<WidgetModel> _models;
-        public static string LangCached { get; private set; }
-        private static string _rightsHash;
+        [ThreadStatic] private static List<string> _values;
+        [ThreadStatic] private static List<string> _names;
+        [ThreadStatic] private static List<string> _groups;
+        [ThreadStatic] private static List<WidgetModel> _models;
+        [field: ThreadStatic] public static string LangCached { get; private set; }
+        [ThreadStatic] private static string _rightsHash;
 
         /// <summary>
         /// Rebuilds the cache from the widget models of the Metric, Chart and Document types,
