@@ -1038,6 +1038,8 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             {
                 userController = (HomeController)IocContainer.Get(ControllerTools.GetCachedControllerHandlerInfo(typeof(HomeController)).ControllerType);
                 string saveGridtoFavoritesDialog = userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveGridAsLink);
+                string saveGridAsPortletDialog = userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveGridAsPortlet);
+                string saveChartAsWidgetDialog = userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveChartAsWidget);
                 model.AddSubmenuAction(() => SaveGridLinkToFavorites(0, 0, 0, 0, default(string), default(string), default(int)),
                                 ActionSelectionType.None,
                                 MiroLin.Web.SR.More,
@@ -1081,7 +1083,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                 null,
                                 false)
                         .SetDialogTitle(() => SR.SaveGridToPortlet)
-                        .SetDialogText(() => userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveGridAsPortlet))
+                        .SetDialogText(() => saveGridAsPortletDialog)
                         .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveGridLinkAsPortlet", ButtonOrderPriority.Major)
                         .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Major)
                         .SetDialogChoosing(true, true, null)
@@ -1106,7 +1108,7 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                                 null,
                                 false)
                         .SetDialogTitle(() => SR.SaveAsWidget)
-                        .SetDialogText(() => userController.SelectDashboardDialog(HttpContext, ControllerContext, SelectDashboardDialogType.SaveChartAsWidget))
+                        .SetDialogText(() => saveChartAsWidgetDialog)
                         .SetDialogButton(() => SR.Save, false, "braderex.moduleData[\"braderex.actions\"].onSaveChartAsWidget", ButtonOrderPriority.Major)
                         .SetDialogButton(() => SR.Cancel, false, null, ButtonOrderPriority.Major)
                         .SetDialogChoosing(true, true, null)
@@ -1116,9 +1118,8 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
             finally
             {
                 // The home controller is resolved from the container only to build dialog markup,
-                // and it is released even if building the actions fails. The grid-favourites
-                // dialog is rendered at once, while the portlet and widget dialogs are rendered
-                // only when their text is requested.
+                // and it is released even if building the actions fails. All three dialogs are
+                // rendered at once, before it is released.
                 IocContainer.Release(userController);
             }
         }
