@@ -323,7 +323,7 @@ namespace BRADEREX.GeneralSetup.BL
                 throw new BLException("Incorrect field mask");
 
             if (string.IsNullOrEmpty(charsMask))
-                charsMask = "A" + (accIdType == AccountIDType.Iban ? fieldsMask.Length : fieldsMask.Length-4).ToStringInvariant("2");
+                charsMask = "A" + (accIdType == AccountIDType.Iban ? fieldsMask.Length-4 : fieldsMask.Length).ToStringInvariant("00");
 
             string checkFieldsMask;
             {

@@ -415,5 +415,13 @@ namespace BRADEREX.GeneralSetup.BL.Tests
                 Assert.AreEqual("Branch", account.ValidationResults().Single().PropertyName);
             }
         }
+
+        /// <summary>A formula made from a fields mask alone (no chars mask) spans the fields mask's positions, an IBAN's after its 4 country and check positions.</summary>
+        [TestMethod]
+        public void ComplexMask_FromFieldsMaskAlone_CoversItsPositions()
+        {
+            Assert.AreEqual("BC[5,LNU]AN[4,LNU]", AccountFormatModel.GetComplexMask("", "ssssscccc", "FR", MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Local));
+            Assert.AreEqual("ISO[2,'FR']CD[2,N]BC[5,LNU]", AccountFormatModel.GetComplexMask("", "FRkksssss", "FR", MiroLin.BL.Validation.CustomValidation.IBAN.AccountIDType.Iban));
+        }
     }
 }
