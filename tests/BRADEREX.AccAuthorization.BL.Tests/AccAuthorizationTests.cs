@@ -157,5 +157,17 @@ namespace BRADEREX.AccAuthorization.BL.Tests
             Assert.IsTrue(letter().IsLapsed());
             Assert.AreEqual(SR.InformBank, letter().Notes);
         }
+
+        /// <summary>Two predicates written apart, combined by the letters' CombineExpression, compile and hold both.</summary>
+        [TestMethod]
+        public void TwoPredicates_CombinedFromSeparateLambdas_Compile()
+        {
+            var combine = typeof(LetterRule).Assembly.GetType("BRADEREX.AccAuthorization.BL.Letters.NullExrpessionExtension").GetMethods()
+                .Single(m => m.GetParameters().Length == 2).MakeGenericMethod(typeof(int));
+            var both = (System.Linq.Expressions.Expression<Func<int, bool>>)combine.Invoke(null, new object[] {
+                (System.Linq.Expressions.Expression<Func<int, bool>>)(x => x > 0), (System.Linq.Expressions.Expression<Func<int, bool>>)(y => y < 5) });
+            Assert.IsTrue(both.Compile()(3));
+            Assert.IsFalse(both.Compile()(7));
+        }
     }
 }

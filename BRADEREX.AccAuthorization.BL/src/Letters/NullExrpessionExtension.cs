@@ -10,12 +10,11 @@ namespace BRADEREX.AccAuthorization.BL.Letters
     internal static class NullExrpessionExtension
     {
         /// <summary>
-        /// Both bodies must reference q's parameter: f's parameter is not rebound, so f must share
-        /// q's ParameterExpression or the lambda fails to compile or translate.
+        /// f's body is rebound to q's parameter, so the two lambdas may be written apart.
         /// </summary>
         public static Expression<Func<T, bool>> CombineExpression<T>(this Expression<Func<T, bool>> q, Expression<Func<T, bool>> f)
         {
-            return Expression.Lambda<Func<T, bool>>(Expression.AndAlso(q.Body, f.Body), q.Parameters[0]);
+            return Expression.Lambda<Func<T, bool>>(Expression.AndAlso(q.Body, new ParameterRebinder(f.Parameters[0], q.Parameters[0]).Visit(f.Body)), q.Parameters[0]);
         }
 
         /// <summary>
