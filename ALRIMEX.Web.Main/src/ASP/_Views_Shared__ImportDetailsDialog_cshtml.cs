@@ -428,46 +428,6 @@ WriteLiteral(">\r\n    $(function () {\r\n        $('[data-toggle=\"tooltip\"]')
 
             
             #line 117 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
-                  Write(MiroLin.BL.ImportActionEnum.Merge);
-
-            
-            #line default
-            #line hidden
-WriteLiteral("\", \"text\": \"");
-
-
-            
-            #line 117 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
-                                                        Write(MiroLin.BL.Localization.LocalizationHelper.GetEnumElementCaption<MiroLin.BL.ImportActionEnum>(MiroLin.BL.ImportActionEnum.Merge));
-
-            
-            #line default
-            #line hidden
-WriteLiteral("\"},\r\n            { \"value\": \"");
-
-
-            
-            #line 118 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
-                  Write(MiroLin.BL.ImportActionEnum.Replace);
-
-            
-            #line default
-            #line hidden
-WriteLiteral("\", \"text\": \"");
-
-
-            
-            #line 118 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
-                                                         Write(MiroLin.BL.Localization.LocalizationHelper.GetEnumElementCaption<MiroLin.BL.ImportActionEnum>(MiroLin.BL.ImportActionEnum.Replace));
-
-            
-            #line default
-            #line hidden
-WriteLiteral("\"},\r\n            { \"value\": \"");
-
-
-            
-            #line 119 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
                   Write(MiroLin.BL.ImportActionEnum.Ignore);
 
             
@@ -477,7 +437,7 @@ WriteLiteral("\", \"text\": \"");
 
 
             
-            #line 119 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
+            #line 117 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
                                                         Write(MiroLin.BL.Localization.LocalizationHelper.GetEnumElementCaption<MiroLin.BL.ImportActionEnum>(MiroLin.BL.ImportActionEnum.Ignore));
 
             
@@ -487,7 +447,7 @@ WriteLiteral("\"},\r\n            { \"value\": \"");
 
 
             
-            #line 120 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
+            #line 118 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
                   Write(MiroLin.BL.ImportActionEnum.New);
 
             
@@ -497,8 +457,48 @@ WriteLiteral("\", \"text\": \"");
 
 
             
+            #line 118 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
+                                                         Write(MiroLin.BL.Localization.LocalizationHelper.GetEnumElementCaption<MiroLin.BL.ImportActionEnum>(MiroLin.BL.ImportActionEnum.New));
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\"},\r\n            { \"value\": \"");
+
+
+            
+            #line 119 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
+                  Write(MiroLin.BL.ImportActionEnum.Replace);
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\", \"text\": \"");
+
+
+            
+            #line 119 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
+                                                        Write(MiroLin.BL.Localization.LocalizationHelper.GetEnumElementCaption<MiroLin.BL.ImportActionEnum>(MiroLin.BL.ImportActionEnum.Replace));
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\"},\r\n            { \"value\": \"");
+
+
+            
             #line 120 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
-                                                     Write(MiroLin.BL.Localization.LocalizationHelper.GetEnumElementCaption<MiroLin.BL.ImportActionEnum>(MiroLin.BL.ImportActionEnum.New));
+                  Write(MiroLin.BL.ImportActionEnum.Merge);
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\", \"text\": \"");
+
+
+            
+            #line 120 "..\..\Views\Shared\_ImportDetailsDialog.cshtml"
+                                                     Write(MiroLin.BL.Localization.LocalizationHelper.GetEnumElementCaption<MiroLin.BL.ImportActionEnum>(MiroLin.BL.ImportActionEnum.Merge));
 
             
             #line default
