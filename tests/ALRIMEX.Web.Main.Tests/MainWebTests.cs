@@ -184,6 +184,28 @@ namespace ALRIMEX.Web.Main.Tests
             }
         }
 
+        /// <summary>The menu built for a user other than the session's lists the filters of his own personal profile, not those of the session user's.</summary>
+        [TestMethod]
+        public void UserMenuBuilder_ForAnotherUser_ListsTheFiltersOfHisProfile()
+        {
+            var code = "OWN" + System.DateTime.Now.Ticks;
+            InTransaction(() =>
+            {
+                var user = new EntityWithExtenders<User, int> { Entity = new User { Code = code } };
+                var profile = new UserProfile { Code = code, Description = code, Type = UserProfileType.Personal };
+                user.Extenders[typeof(UserTechInfo)] = new UserTechInfo { Master = user.Entity, PersPrfl = profile };
+                IocContainer.Get<IUserRepository>().Update(user);
+                Save<BRADEREX.Reconciliation.BL.Data.Portlets.RcnResultStatsFilter, long>(new BRADEREX.Reconciliation.BL.Data.Portlets.RcnResultStatsFilter { Code = code, Profile = profile });
+            });
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                IocContainer.Get<IUserSession>().CurrentUser = IocContainer.Get<IUserRepository>().ByCode("SIGNINTEST");
+                var filters = (System.Collections.IEnumerable)typeof(UserMenuBuilder).GetField("_allFilters", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new UserMenuBuilder(code));
+                CollectionAssert.Contains(filters.Cast<object>().Select(f => f.GetType().GetProperty("ConfigName").GetValue(f)).ToList(), code);
+            }
+        }
+
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : System.IEquatable<TId> => IocContainer.Get<IRepository<T, TId>>().Update(entity);
 
         private static T Get<T, TId>(object id) where T : class, IEntity<TId> where TId : System.IEquatable<TId> => IocContainer.Get<IRepository<T, TId>>().Get((TId)id);

@@ -58,7 +58,8 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 			User user;
 
 			// The current session user is read under the storage lock; the stored user is reused
-			// only when its code matches the requested name, otherwise the user is loaded by code.
+			// only when its code matches the requested name, otherwise the user and his extenders are
+			// loaded by code.
 			lock (_sessionStorage.SyncRoot)
 			{
 				userExtended = _userSession.CurrentUser;
@@ -66,11 +67,15 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 				if (userExtended != null && userExtended.Entity.Code == _userName)
 					user = userExtended.Entity;
 				else
+				{
 					user = NNMembershipProvider.GetUserByCode(_userName);
+					using (IocContainer.Get<MiroLin.Tech.BL.Security.IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+						userExtended = user == null ? null : IocContainer.Get<IUserRepository>().GetWithExtenders(user.Id);
+				}
 			}
 			_user = user;
-			// _userExt stays the session user even when it belongs to someone else, and it may be
-			// null; LoadFiltersAndLayouts reads profile ids from it.
+			// _userExt is the requested user with his extenders, and it may be null;
+			// LoadFiltersAndLayouts reads profile ids from it.
 			_userExt = userExtended;
 			LoadFiltersAndLayouts();
 		}
