@@ -4,6 +4,7 @@ using MiroLin.Tech.BL.Membership;
 using MiroLin.Tech.BL.Security;
 using MiroLin.Tech.BL.Users;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 using ALRIMEX.Web.Main.Models.AuthenticationModel;
 using ALRIMEX.Web.Main.Models.TaskModel;
@@ -18,6 +19,9 @@ using BRADEREX.AccAuthorization.BL.Letters;
 using BRADEREX.AccAuthorization.BL.Setup;
 using RALRENEX.BL.Setup.Parties;
 using ALRIMEX.Batigest.BL.Devis;
+using MiroLin.Tech.BL.EntityProjectionSettings;
+using MiroLin.Tech.BL.RecEngine;
+using MiroLin.Tech.BL.RecEngine.Helpers;
 
 namespace ALRIMEX.Web.Main.Tests
 {
@@ -204,6 +208,37 @@ namespace ALRIMEX.Web.Main.Tests
                 var filters = (System.Collections.IEnumerable)typeof(UserMenuBuilder).GetField("_allFilters", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new UserMenuBuilder(code));
                 CollectionAssert.Contains(filters.Cast<object>().Select(f => f.GetType().GetProperty("ConfigName").GetValue(f)).ToList(), code);
             }
+        }
+
+        /// <summary>An account's discrepancy limit: an amount, or a share of the filtered amount.</summary>
+        private class Limit : Castle.DynamicProxy.IInterceptor
+        {
+            private readonly decimal _amount;
+            private readonly bool _isPercentage;
+            public Limit(decimal amount, bool isPercentage) { _amount = amount; _isPercentage = isPercentage; }
+            public void Intercept(Castle.DynamicProxy.IInvocation invocation) { invocation.SetArgumentValue(2, _isPercentage); invocation.ReturnValue = _amount; }
+        }
+
+        /// <summary>A "greater than -100" amount filter of an account whose limit is an absolute 5 widens to -95, as with a limit of 5 % (it took -105).</summary>
+        [TestMethod]
+        public void DiscrepancyAmountFilter_OfANegativeAmount_AbsoluteLimitWidensAsAPercentageOne()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+                foreach (var limit in new[] { new Limit(0.05m, true), new Limit(5m, false) })
+                {
+                    var view = new EntityViewParameters();
+                    view.Columns.Add(EntityViewParameters.GetNewCalcColumn<DiscrepancyLimit, short>(new Expression<System.Func<DiscrepancyLimit, object>>[] { l => l.Amount }, (v, d) => v[0], "AmountFormatted", "Amount").Column);
+                    var filters = new EntityFilterParameters();
+                    var amount = filters.AddFilter<DiscrepancyLimit>(l => l.Amount, FilterOperator.GreaterThan, "-100");
+                    filters.AddFilter<DiscrepancyLimit>(l => l.Account.Id, FilterOperator.Equal, "1");
+                    var proxies = new Castle.DynamicProxy.ProxyGenerator();
+                    var helper = proxies.CreateClassProxy<BaseReconciliationSharedStatementHelper<DiscrepancyLimit, short, DiscrepancyLimit, DiscrepancyLimit, Account2Rec, DiscrepancyLimit, DiscrepancyApplicability>>();
+                    var limits = proxies.CreateInterfaceProxyWithoutTarget<IBaseDiscrepancyLimitRepository<DiscrepancyLimit, Account2Rec, DiscrepancyApplicability>>(limit);
+                    helper.GetType().GetMethod("FillFilterAmount", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(helper, new object[] { view, filters, new[] { "AmountFormatted" }, limits, DiscrepancyApplicability.ManualRec });
+                    Assert.AreEqual(-95m, decimal.Parse(amount.FilterPropertyValue, System.Globalization.CultureInfo.InvariantCulture));
+                }
         }
 
         private static T Save<T, TId>(T entity) where T : class, IEntity<TId> where TId : System.IEquatable<TId> => IocContainer.Get<IRepository<T, TId>>().Update(entity);

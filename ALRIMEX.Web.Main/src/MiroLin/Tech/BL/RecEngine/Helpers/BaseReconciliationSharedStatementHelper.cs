@@ -250,11 +250,11 @@ namespace MiroLin.Tech.BL.RecEngine.Helpers
 
 				// Example: 100 with an absolute limit of 5 gives 95 and 105, and a percentage
 				// limit of 0.05 gives the same. For -100 at 0.05 the pair is -95 and -105, so the
-				// sign test makes -105 the start value.
+				// sign test makes -105 the start value; an absolute limit's pair is already in order.
 				string[] amountStr = GetAmountAccordingToDiscrepancy(filterValue, discrepancy, isPercentage);
-				amountFilterValue.FilterPropertyValue = filterValue > decimal.Zero ? amountStr[0] : amountStr[1];
+				amountFilterValue.FilterPropertyValue = filterValue > decimal.Zero || !isPercentage ? amountStr[0] : amountStr[1];
 
-				string amountEndFilterValue = filterValue > decimal.Zero ? amountStr[1] : amountStr[0];
+				string amountEndFilterValue = filterValue > decimal.Zero || !isPercentage ? amountStr[1] : amountStr[0];
 				FilterOperator? endOperator = null;
 
 				// Equal becomes a pair: this filter takes Less with the start value, and a Greater
