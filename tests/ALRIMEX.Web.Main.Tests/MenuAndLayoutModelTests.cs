@@ -10,6 +10,7 @@ using ALRIMEX.Web.Main.Models.ReadOnlyModel;
 using BRADEREX.GeneralSetup.BL;
 using ALRIMEX.Web.Main.Models.FilterGridModel.ConfigurationModel.ModelHelpers;
 using ALRIMEX.Web.Main.Models.TaskModel.MainMenu;
+using ALRIMEX.Web.Main.Models.RecPortlets;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
 using MiroLin.Tech.BL.CalcFields;
@@ -101,6 +102,30 @@ namespace ALRIMEX.Web.Main.Tests
             var links = Regex.Matches(toolbar.Templates.Single(), @"(href|onclick)=('[^']*'|""[^""]*"")").Cast<Match>().Select(m => m.Groups[2].Value).ToArray();
             CollectionAssert.AreEqual(new[] { "'#'", "'/Bank/Create'", "'/Bank/BatchDelete'", "'#'",
                 "\"braderex.moduleData['braderex.gridOptions'].instance.openCheckedRowsAudit('/Bank/Audit','7')\"" }, links);
+        }
+
+        public class StatsFilter : RcnStatsFilterDtoBase<System.DayOfWeek> { }
+
+        /// <summary>A statistics row whose period date is the users' creation date (what the subclasses define).</summary>
+        private class CreationDateStats : Castle.DynamicProxy.IInterceptor
+        {
+            public static readonly PropertyPathInfo Date = PropertyPathInfo.New<MiroLin.Tech.BL.Users.User>(u => u.CreationDateTime);
+            public void Intercept(Castle.DynamicProxy.IInvocation invocation)
+            {
+                if (invocation.Method.IsAbstract) invocation.ReturnValue = Date; else invocation.Proceed();
+            }
+        }
+
+        /// <summary>The statistics portlets' drill-down from a start date takes that day's midnight (a date-only book date) too, as their counts do.</summary>
+        [TestMethod]
+        public void StatsPeriodFilter_FromTheStartDate_TakesThatDaysMidnight()
+        {
+            var stats = (RcnStatsModelBase<StatsFilter, System.DayOfWeek>)new Castle.DynamicProxy.ProxyGenerator().CreateClassProxy(typeof(RcnStatsModelBase<StatsFilter, System.DayOfWeek>), new CreationDateStats());
+            var from = new System.DateTime(2024, 5, 1).ToString(MiroLin.BL.Localization.BaseLocalizationHelper.CSharpDateFormat);
+            stats.Filter = new StatsFilter { DateFrom = from };
+
+            var url = typeof(RcnStatsModelBase<StatsFilter, System.DayOfWeek>).GetMethod("GetFilterForDate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(stats, new object[] { true });
+            Assert.AreEqual(MiroLin.Web.GridConfiguration.GridFilterHelper.GenerateFilterForUrl(0, (string)CreationDateStats.Date, FilterOperator.GreaterThanOrEqual, from), url);
         }
     }
 }

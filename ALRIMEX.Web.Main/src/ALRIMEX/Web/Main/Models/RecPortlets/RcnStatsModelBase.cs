@@ -160,7 +160,7 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets
 
 		/// <summary>
 		/// Builds the period filter on the date property for the chosen side. With both ends set,
-		/// it uses two indices: after the start and before the exclusive end. With one end set, it
+		/// it uses two indices: from the start and before the exclusive end. With one end set, it
 		/// uses one index. With neither set, it returns an empty string and uses no index.
 		/// </summary>
 		protected string GetFilterForDate(bool forBnkStatement)
@@ -181,11 +181,11 @@ namespace ALRIMEX.Web.Main.Models.RecPortlets
 			}
 			else if (DateTo.IsNullOrEmpty())
 			{
-				return GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.GreaterThan, value: DateFrom, isNot: false);
+				return GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.GreaterThanOrEqual, value: DateFrom, isNot: false);
 			}
 			else
 			{
-				var fromFilter = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.GreaterThan, value: DateFrom, isNot: false);
+				var fromFilter = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.GreaterThanOrEqual, value: DateFrom, isNot: false);
 				var toFilter = GetFilterUrl(ppi: (PropertyPathInfo)pPi, op: FilterOperator.LessThan, value: DateTo, isNot: false);
 
 				return fromFilter + "&" + toFilter;
