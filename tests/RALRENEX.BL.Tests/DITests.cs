@@ -96,6 +96,22 @@ namespace RALRENEX.BL.Tests
             }
         }
 
+        /// <summary>A term loan drawn in three parts owes, a month in, only its first drawdown.</summary>
+        [TestMethod]
+        public void TermLoan_OutstandingPrincipalBeforeAnIntermediateDrawdownIsTheDrawnPart()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var start = new DateTime(2024, 1, 1);
+                var trn = new TermLoan { Properties = { TrnAmount = 1000m, StartDate = start, EndDate = start.AddYears(1) } };
+                trn.Setup.Payments.Add(new TermLoanPayment { PayDate = start, Amount = 300m });
+                trn.Setup.Payments.Add(new TermLoanPayment { PayDate = start.AddMonths(2), Amount = 300m });
+                trn.Setup.Payments.Add(new TermLoanPayment { PayDate = start.AddMonths(4), Amount = 400m });
+
+                Assert.AreEqual(300m, IocContainer.Get<IDITransactionBaseRepository<TermLoan>>().GetOutstandingPrincipalOnDate(trn, start.AddMonths(1)));
+            }
+        }
+
         /// <summary>The rate worked back from a discount's interest in arrears, gross (predetermined), is the rate that gave it: 10 %.</summary>
         [TestMethod]
         public void Discount_RateFromGrossInterestAmountIsTheRate()

@@ -747,12 +747,11 @@ namespace RALRENEX.BL.Data.Transactions.Term
             if (!trn.IsWithoutInitials())
             {
                 // Before the last drawdown date, the outstanding amount is the sum of drawdowns
-                // strictly before that date. This does not depend on the requested date within
-                // that range.
+                // made on or before the requested date.
                 var lastPaymentDate = trn.Setup.Payments.OrderBy(x => x.PayDate).Last().PayDate;
                 if (date < lastPaymentDate)
                 {
-                    return trn.Setup.Payments.Where(x => x.PayDate < lastPaymentDate)
+                    return trn.Setup.Payments.Where(x => x.PayDate <= date)
                         .Sum(x => x.Amount);
                 }
             }
