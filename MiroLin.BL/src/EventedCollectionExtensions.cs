@@ -164,10 +164,11 @@ namespace MiroLin.BL
                 // re-added so the after-hooks reparent each item to the new owner.
                 if (wrapper.Owner != owner)
                 {
-                    wrapper.Owner = owner;
                     // Snapshot before Clear, since Clear empties the set being re-filled.
                     var local = wrapper.ToArray();
+                    // Cleared under the old owner, so the remove hooks detach that one.
                     wrapper.Clear();
+                    wrapper.Owner = owner;
                     foreach (var v in local) wrapper.Add(v);
                 }
             }

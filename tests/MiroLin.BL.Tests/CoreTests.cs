@@ -37,6 +37,23 @@ namespace MiroLin.BL.Tests
         public virtual System.Collections.Generic.ISet<System.DayOfWeek> Days { get; set; }
     }
 
+    /// <summary>A many-to-many side: its items' paired sets hold the owners that have them.</summary>
+    public class MnOwner
+    {
+        private System.Collections.Generic.ISet<MnItem> _items;
+        private EventedSetWrapper<MnItem> _wrappedItems;
+        public virtual System.Collections.Generic.ISet<MnItem> Items
+        {
+            get => EventedCollectionExtensions.ConfigureRelationForPureMN(ref _items, ref _wrappedItems, this, x => x.Owners);
+            set => EventedCollectionExtensions.SetContainer(ref _items, ref _wrappedItems, value, this);
+        }
+    }
+
+    public class MnItem
+    {
+        public System.Collections.Generic.ISet<MnOwner> Owners { get; } = new System.Collections.Generic.HashSet<MnOwner>();
+    }
+
     [TestClass]
     public class CoreTests
     {
@@ -79,6 +96,18 @@ namespace MiroLin.BL.Tests
             Assert.AreEqual("X_MAPPEDDEAL_DAYS", days.CollectionTable.Name);
             Assert.AreEqual("MAPPEDDEAL_ID", days.Key.ColumnIterator.Single().Text);
             Assert.AreEqual("X_MAPPEDLIMIT_DAYS", cfg.GetCollectionMapping(typeof(MappedLimit).FullName + ".Days").CollectionTable.Name);
+        }
+
+        /// <summary>A many-to-many set of one owner given to another moves its items to the new owner: their paired sets no longer hold the old one.</summary>
+        [TestMethod]
+        public void ManyToMany_SetOfAnotherOwnerAssigned_ItemsPairedWithTheNewOwnerOnly()
+        {
+            var item = new MnItem();
+            var first = new MnOwner();
+            first.Items.Add(item);
+            var second = new MnOwner { Items = first.Items };
+
+            CollectionAssert.AreEqual(new[] { second }, item.Owners.ToArray());
         }
 
         [TestMethod]
