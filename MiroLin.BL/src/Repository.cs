@@ -655,8 +655,9 @@ namespace MiroLin.BL
 
 				if (this._ldrsWithExtMult[1] != null)
 				{
+					// The UDF rows hold the whole batch: the entity keeps those it owns.
 					var q = (IEnumerable<IEntityUDFBase<T, TId>>)this._ldrsWithExtMult[1];
-					e.UDFStore = new HashSet<IEntityUDFBase<T, TId>>(q);
+					e.UDFStore = new HashSet<IEntityUDFBase<T, TId>>(q.Where(x => entity.Id.Equals(x.Owner.Id)));
 				}
 
 				var idOfEntity = entity.Id;

@@ -160,6 +160,38 @@ namespace MiroLin.Tech.BL.Tests
                 new[] { Length(typeof(Warnings.EntityWarning), "Warning"), Length(typeof(ImportReject), "FixedData"), Length(typeof(OutgoingMail), "EmailText") });
         }
 
+        /// <summary>Attachment roles whose UDF rows are the ones given, as one query for the whole batch gives them.</summary>
+        private class RoleRepositoryWithUdfRows : Repository<AttachmentRole, short>
+        {
+            public List<MiroLin.BL.UDF.IEntityUDFBase<AttachmentRole, short>> Rows = new List<MiroLin.BL.UDF.IEntityUDFBase<AttachmentRole, short>>();
+            protected override IEnumerable<MiroLin.BL.UDF.IEntityUDFBase<AttachmentRole, short>> GetUDFLoaderImpl(IReadOnlyCollection<short> ids) => Rows;
+        }
+
+        private class RoleUdf : EntityUDF<AttachmentRole, short>
+        {
+        }
+
+        /// <summary>Records loaded together in eager mode each get their own UDF rows, not those of the whole batch.</summary>
+        [TestMethod]
+        public void GetWithExtenders_EagerBatch_EachRecordHoldsItsOwnUdfRows()
+        {
+            UseTestDb();
+            var a = IocContainer.Get<IRepository<AttachmentRole, short>>().Update(new AttachmentRole { Code = "UDF-A" });
+            var b = IocContainer.Get<IRepository<AttachmentRole, short>>().Update(new AttachmentRole { Code = "UDF-B" });
+            var repo = new RoleRepositoryWithUdfRows();
+            repo.Rows.Add(new RoleUdf { Id = new UdfId<UDFDef, AttachmentRole>(null, a) });
+            repo.Rows.Add(new RoleUdf { Id = new UdfId<UDFDef, AttachmentRole>(null, b) });
+
+            var loaded = repo.GetWithExtenders(new[] { a.Id, b.Id }, EagerLoadingMode.FirstLevelRelations);
+            IocContainer.Get<IRepository<AttachmentRole, short>>().Delete(a);
+            IocContainer.Get<IRepository<AttachmentRole, short>>().Delete(b);
+
+            var store = typeof(EntityWithExtenders<AttachmentRole, short>).GetField("UDFStore", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.AreEqual(2, loaded.Count);
+            foreach (var e in loaded)
+                CollectionAssert.AreEqual(new object[] { e.Entity.Id }, ((IEnumerable<MiroLin.BL.UDF.IEntityUDFBase<AttachmentRole, short>>)store.GetValue(e)).Select(u => u.Owner.Id).ToArray());
+        }
+
         [TestMethod]
         public void JsonExportImport_RoundTrip_ReplaceNewMerge()
         {
