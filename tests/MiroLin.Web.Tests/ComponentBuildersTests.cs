@@ -68,5 +68,15 @@ namespace MiroLin.Web.Tests
         {
             Assert.IsNull(typeof(int?).ChangeTypeAndNullable(null));
         }
+
+        /// <summary>A grid of the view's own list, with no property name, is drawn.</summary>
+        [TestMethod]
+        public void CardGrid_OfTheViewsOwnList_IsDrawn()
+        {
+            var viewData = new ViewDataDictionary(new List<Leaf> { new Leaf { Code = "A" } });
+            var helper = new HtmlHelper(new ViewContext { ViewData = viewData }, new ViewPage { ViewData = viewData });
+
+            StringAssert.Contains(new CardGridBuilder(helper, false).ToHtml<Leaf>().ToHtmlString(), "id=\"Grid\"");
+        }
     }
 }

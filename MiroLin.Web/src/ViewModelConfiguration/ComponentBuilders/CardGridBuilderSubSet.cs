@@ -66,8 +66,9 @@ namespace MiroLin.Web.ViewModelConfiguration.ComponentBuilders
               .Columns(BindColumns);
 
             // The hidden input goes before the grid so the property name still takes part in the
-            // form post, even though the grid itself posts nothing.
-            return new MvcHtmlString(HtmlHelper.Hidden(ForPropertyName).ToHtmlString()
+            // form post, even though the grid itself posts nothing. The view's own list outside
+            // any field prefix has no name to post, so it gets no hidden input.
+            return new MvcHtmlString((string.IsNullOrEmpty(HtmlHelper.ViewData.TemplateInfo.GetFullHtmlFieldName(ForPropertyName)) ? string.Empty : HtmlHelper.Hidden(ForPropertyName).ToHtmlString())
                 + widget.ToHtmlString());
         }
 
