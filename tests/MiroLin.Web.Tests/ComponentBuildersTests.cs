@@ -3,6 +3,7 @@ using System.Linq;
 using System.Web.Mvc;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using MiroLin.BL;
+using MiroLin.Web.Extenders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders;
 using MiroLin.Web.ViewModelConfiguration.ComponentBuilders.TabControls;
 using MiroLin.Web.ViewModelConfiguration.HtmlExtensions;
@@ -67,6 +68,13 @@ namespace MiroLin.Web.Tests
         public void ChangeTypeAndNullable_NullForANullableIsNull()
         {
             Assert.IsNull(typeof(int?).ChangeTypeAndNullable(null));
+        }
+
+        /// <summary>A nullable enum is of the numeric function type, as the enum itself is.</summary>
+        [TestMethod]
+        public void GetFunctionValueType_NullableEnumIsNumeric()
+        {
+            Assert.AreEqual("numeric", typeof(System.DayOfWeek?).GetFunctionValueType());
         }
 
         /// <summary>A grid of the view's own list, with no property name, is drawn.</summary>

@@ -373,7 +373,7 @@ namespace MiroLin.Web.Extenders
                 return "datetime";
             // Enums and the listed integral and decimal types, nullable or not, share the
             // "numeric" function type. Other types such as double give an empty string.
-            if (type.IsEnum ||
+            if ((Nullable.GetUnderlyingType(type) ?? type).IsEnum ||
                 type == typeof(decimal) || type == typeof(decimal?) ||
                 type == typeof(short) || type == typeof(short?) ||
                 type == typeof(int) || type == typeof(int?) ||
