@@ -400,5 +400,20 @@ namespace MiroLin.Tech.BL.Tests
             Assert.IsFalse(NNMembershipProvider.DefaultProvider.ChangePassword(code, "wrong", "secret-2"));
             Assert.IsTrue(NNMembershipProvider.DefaultProvider.ValidateUser(code, "secret-1"));
         }
+
+        public class WarnedNote : Entity<long>, IEntityWithWarnings
+        {
+            public virtual bool HasWarnings { get; set; }
+        }
+
+        /// <summary>The view with warnings shows the warnings column of its calculated fields.</summary>
+        [TestMethod]
+        public void PredefinedViewWithWarnings_ShowsTheWarningsColumn()
+        {
+            var view = (EntityViewParameters)new Warnings.BasePredefinedViewWithWarnings<WarnedNote, long, EntityViewParameters>("").GetView();
+            var warnings = new Warnings.BaseEntityWithWarningsCalcFieldsConfig<WarnedNote, long, EntityViewParameters>().EntityWarnings.Column.PropertyPath;
+
+            CollectionAssert.AreEqual(new[] { warnings }, view.Columns.Select(c => c.PropertyPath).ToArray());
+        }
     }
 }

@@ -29,8 +29,8 @@ namespace MiroLin.Tech.BL.Warnings
                 throw new ArgumentNullException(nameof(parametersView));
             }
             
-            // calcFieldsConfig is not used here; only the EntityWarning Id column is added.
-            parametersView.AddColumn<EntityWarning, long>(x => x.Id);
+            // The warnings column of the calc-field config (CalcFieldsConfigType) is added.
+            parametersView.AddCalcColumn(calcFieldsConfig as BaseEntityWithWarningsCalcFieldsConfig<TEntity, TId, TViewParameters>, c => c.EntityWarnings);
         }
     }
 }
