@@ -72,6 +72,20 @@ namespace ALRIMEX.Web.Main.Tests
             CollectionAssert.AreEqual(new[] { "<b title='x'>", "</b>" }, strings, template);
         }
 
+        /// <summary>A row format whose cell marker ends it, or that has none, keeps its text before the cell and nothing after it (its template was not built: index out of range).</summary>
+        [TestMethod]
+        public void ConditionFormat_EndingWithTheCellOrWithoutIt_KeepsItsTextBeforeTheCell()
+        {
+            var view = new EntityViewParameters();
+            view.ConditionConfigurations.Add(new EntityViewConditionConfigurationParameter { ConditionIsRow = true, Format = "Warning: REPLACE_BY_CONDITION" });
+            view.ConditionConfigurations.Add(new EntityViewConditionConfigurationParameter { ConditionIsRow = true, Format = "Note: " });
+            var template = (string)typeof(BaseReadOnlyModel<Bank, int>).GetMethod("GetConditionFormatExpressionTemplate", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new BankGrid(view), new object[] { PropertyPathInfo.New<Bank>(b => b.Code) });
+
+            StringAssert.Contains(template, "'Warning: '.concat(({0}), '')");
+            StringAssert.Contains(template, "'Note: '.concat(({0}), '')");
+        }
+
         /// <summary>The model's action name is its context's action, not its area.</summary>
         [TestMethod]
         public void GridModel_ActionName_IsItsContextsAction()

@@ -348,10 +348,10 @@ namespace ALRIMEX.Web.Main.Models.ReadOnlyModel
 
 
             string condition = string.Join(" && ", orGroups);
-            string[] splittedFormat = HttpUtility.UrlDecode(cond.Format).Split(new[] { "REPLACE_BY_CONDITION" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] splittedFormat = HttpUtility.UrlDecode(cond.Format).Split(new[] { "REPLACE_BY_CONDITION" }, StringSplitOptions.None);
 
             string conditionNot = cond.ConditionIsNot ? "!" : String.Empty;
-            result.Add(conditionNot + "(" + condition + ") ? " + ToJsStringLiteral(splittedFormat[0]) + ".concat(({0}), " + ToJsStringLiteral(splittedFormat[1]) + ")");
+            result.Add(conditionNot + "(" + condition + ") ? " + ToJsStringLiteral(splittedFormat[0]) + ".concat(({0}), " + ToJsStringLiteral(splittedFormat.ElementAtOrDefault(1)) + ")");
          }
 
          if (result.Count > 0)
