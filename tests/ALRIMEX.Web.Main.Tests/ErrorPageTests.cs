@@ -115,5 +115,29 @@ namespace ALRIMEX.Web.Main.Tests
                 StringAssert.Contains(full, "HomeController." + nameof(HomeController.SwitchUserLanguage)); // its stack trace
             }
         }
+
+        /// <summary>The banks' card, without its grid helper and its card's scripts.</summary>
+        private class BankCard : ALRIMEX.Web.Main.Controllers.ReadOnlyController.BaseReadOnlyController<BRADEREX.GeneralSetup.BL.Bank, int, Models.ReadOnlyModel.BaseReadOnlyModel<BRADEREX.GeneralSetup.BL.Bank, int>,
+            MiroLin.Web.Models.CardModel.DefaultCardModel<BRADEREX.GeneralSetup.BL.Bank, int>, BRADEREX.GeneralSetup.BL.BankRights>
+        {
+            public BankCard() : base(null) { }
+            protected override void InitializeDetails() { }
+        }
+
+        /// <summary>A card's error shown with no session open reads its record once when that read fails on a disposed session (it read it again
+        /// and again, its session never cleared: a stack overflow).</summary>
+        [TestMethod]
+        public void CardError_WithoutASession_ReadsTheRecordOnce()
+        {
+            var reads = 0;
+            System.Func<BRADEREX.GeneralSetup.BL.Bank> read = () => throw (++reads < 3 ? new ObjectDisposedException("session") : new InvalidOperationException()); // the third read ends the loop
+            using (IocContainer.BeginScope())
+            {
+                IocContainer.Get<ISessionHelper>().EndSession(); // no session open
+                Assert.ThrowsException<TargetInvocationException>(() => typeof(BankCard).BaseType.GetMethod("ProcessCardError", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .MakeGenericMethod(typeof(BRADEREX.GeneralSetup.BL.Bank)).Invoke(new BankCard(), new object[] { read, "error", false })); // no record to show
+            }
+            Assert.AreEqual(1, reads);
+        }
     }
 }

@@ -1411,12 +1411,13 @@ namespace ALRIMEX.Web.Main.Controllers.ReadOnlyController
                 }
                 catch (Exception ex)
                 {
-                    // Recovery is retried only for disposed-session and stale-state failures. The
-                    // recursive call forces the session to be cleared, so the second attempt goes
-                    // through the branch that clears before reading. Any other failure leaves the
-                    // entity null and the card is rendered with whatever the cast below yields.
+                    // Recovery is retried only for disposed-session and stale-state failures, and
+                    // only with a session to clear. The recursive call forces the session to be
+                    // cleared, so the second attempt goes through the branch that clears before
+                    // reading. Any other failure leaves the entity null and the card is rendered
+                    // with whatever the cast below yields.
                     doClearSession = ex is ObjectDisposedException || ex is StaleObjectStateException || ex.InnerException is StaleObjectStateException;
-                    if (doClearSession)
+                    if (doClearSession && transactionHelper != null)
                     {
                         return ProcessCardError(getEntity, errorMessage, true);
                     }
