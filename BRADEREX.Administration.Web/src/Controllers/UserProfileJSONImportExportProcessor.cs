@@ -40,9 +40,9 @@ namespace BRADEREX.Administration.Web.Controllers
             if (importConfigItem == null) throw new ArgumentNullException(nameof(importConfigItem));
             if (importContext == null) throw new ArgumentNullException(nameof(importContext));
 
-            // Ids of detail records already imported are shared through the import context across
-            // all profiles in one run, so a detail is never imported twice.
-            var processedDetails = importContext.GetFromCustomCachOrCreate(() => new List<long>());
+            // Ids of detail records already imported, each with its type, are shared through the
+            // import context across all profiles in one run, so a detail is never imported twice.
+            var processedDetails = importContext.GetFromCustomCachOrCreate(() => new List<(Type, long)>());
             var filterRep = importContext.GetFromCustomCachOrCreate(() => IocContainer.Get<IRepository<EntityFilterParameters, long>>());
             var layaoutRep = importContext.GetFromCustomCachOrCreate(() => IocContainer.Get<IRepository<EntityViewParameters, long>>());
             var dashHelper = importContext.GetFromCustomCachOrCreate(() => IocContainer.Get<IDashboardJSONHelper>());
@@ -117,7 +117,7 @@ namespace BRADEREX.Administration.Web.Controllers
             {
                 foreach (var view in storage.GetContainerCollection<EntityViewParameters>())
                 {
-                    if (view.Profile != null && view.Profile.Id == oldId && !processedDetails.Contains(view.Id))
+                    if (view.Profile != null && view.Profile.Id == oldId && !processedDetails.Contains((typeof(EntityViewParameters), view.Id)))
                     {
                         // A view with the same Code and EntityPath as one already on the profile
                         // is skipped, so existing views are not duplicated.
@@ -130,7 +130,7 @@ namespace BRADEREX.Administration.Web.Controllers
                         layaoutRep.Import(view);
                         oldIdsToImportedView.Add(tn, view);
                         workingProf.Layouts.Add(view);
-                        processedDetails.Add(tn);
+                        processedDetails.Add((typeof(EntityViewParameters), tn));
                     }
                 }
                 // PostImport is given the full old-id map after all views are imported.
@@ -146,7 +146,7 @@ namespace BRADEREX.Administration.Web.Controllers
             {
                 foreach (var flt in storage.GetContainerCollection<EntityFilterParameters>())
                 {
-                    if (flt.Profile != null && flt.Profile.Id == oldId && !processedDetails.Contains(flt.Id))
+                    if (flt.Profile != null && flt.Profile.Id == oldId && !processedDetails.Contains((typeof(EntityFilterParameters), flt.Id)))
                     {
                         if (workingProf.Filters.Any(f => f.Code == flt.Code && f.EntityPath==flt.EntityPath)) continue;
 
@@ -173,7 +173,7 @@ namespace BRADEREX.Administration.Web.Controllers
                         filterRep.Import(flt);
                         oldIdsToImportedFlt.Add(tn, flt);
                         workingProf.Filters.Add(flt);
-                        processedDetails.Add(tn);
+                        processedDetails.Add((typeof(EntityFilterParameters), tn));
                     }
                 }
             }
@@ -188,7 +188,7 @@ namespace BRADEREX.Administration.Web.Controllers
                 {
                     // Dashboards are matched by name without regard to case, so a dashboard whose
                     // name differs only in case from an existing one is skipped.
-                    if (dsm.ExportedProfileId == oldId && !processedDetails.Contains(dsm.Id) &&
+                    if (dsm.ExportedProfileId == oldId && !processedDetails.Contains((typeof(DashboardModel), dsm.Id)) &&
                         !workingProf.Dashboards.Select(f => f.Name.ToLowerInvariant()).Contains(dsm.Name.ToLowerInvariant()))
                     {
                         var dash = dsm.GetDashboard(null);
@@ -213,7 +213,7 @@ namespace BRADEREX.Administration.Web.Controllers
                         dash.Profile = workingProf;
                         var importedDfb = dashHelper.ImportDashboard(dash);
                         workingProf.Dashboards.Add(importedDfb);
-                        processedDetails.Add(dsm.Id);
+                        processedDetails.Add((typeof(DashboardModel), dsm.Id));
                     }
                 }
             }
@@ -229,7 +229,7 @@ namespace BRADEREX.Administration.Web.Controllers
             {
                 foreach (AppSettingStoreModel sModel in storage.GetContainerCollection<AppSettingStoreModel>())
                 {
-                    if (sModel.ProfileId == oldId && !processedDetails.Contains(sModel.Id))
+                    if (sModel.ProfileId == oldId && !processedDetails.Contains((typeof(AppSettingStoreModel), sModel.Id)))
                     {
                         // An existing stored setting for this profile and SettingId is
                         // overwritten, otherwise a new one is created.
@@ -247,7 +247,7 @@ namespace BRADEREX.Administration.Web.Controllers
 
                         local.Value = sModel.Value;
                         sRep.Update(local);
-                        processedDetails.Add(sModel.Id);
+                        processedDetails.Add((typeof(AppSettingStoreModel), sModel.Id));
                     }
                 }
             }
