@@ -493,7 +493,7 @@ namespace ALRIMEX.Web.Main.Models.TaskModel.MainMenu
 			IDictionary<string, string> deleteDashboard = UserCultureLocalizationHelper.GetResInAllLangs(c => LocalizationHelper.GetResourceValue(typeof(SR), "DeleteDashboard", c));
 			IDictionary<string, string> actions = UserCultureLocalizationHelper.GetResInAllLangs(c => LocalizationHelper.GetResourceValue(typeof(SR), "Actions", c));
 
-			// First throws when the menu has no "homem" module, for example when the user's
+			// The menu may have no "homem" module, for example when the user's
 			// profile does not allow it.
 			// No licence allows "homem" here (SXALicense stand-in): the dashboards then have no menu to go in.
 			var homeModule = menuCopy.ModuleMenus.FirstOrDefault(m => m.Key == "homem");
