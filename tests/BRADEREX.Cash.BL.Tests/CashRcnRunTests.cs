@@ -191,5 +191,24 @@ namespace BRADEREX.Cash.BL.Tests
                 Assert.IsFalse(flows.Any(f => oldIds.Contains(f.Id)));
             }
         }
+
+        /// <summary>Sums of 1000 and 900 on an account whose only manual discrepancy limit is 2 % differ beyond it, 1000 and 985 within it
+        /// (with no amount limit any difference was within the limit: the percentage was never read).</summary>
+        [TestMethod]
+        public void SumDiscrepancy_OnAnAccountWithOnlyAPercentageLimit_IsCheckedAgainstIt()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var acc2Cash = CashAccount(tag);
+                Save<CashDiscrepancyLimit, short>(new CashDiscrepancyLimit { Code = "L" + tag, Description = "Limit", Account = acc2Cash, ApplicableIn = CashDiscrepancyApplicability.ManualRec,
+                    IsPercentage = true, Amount = 2m });
+                var limits = IocContainer.Get<ICashDiscrepancyLimitRepository>();
+
+                Assert.AreEqual((true, false), (limits.IsSumDiscrepancyInLimit(acc2Cash, 1000m, 985m), limits.IsSumDiscrepancyInLimit(acc2Cash, 1000m, 900m)));
+            }
+        }
+
     }
 }

@@ -223,15 +223,15 @@ namespace BRADEREX.Cash.BL.Setup
         /// <summary>
         /// Sums are within limit when their difference fits the largest amount limit or the largest
         /// percentage of sum1. Example: sums 1000 and 985, amount limit 10, percentage 2:
-        /// difference 15 exceeds 10 but is within 20, so true. With no amount limit at all the
-        /// result is always true.
+        /// difference 15 exceeds 10 but is within 20, so true. With no limit at all the result is
+        /// always true.
         /// </summary>
         public override bool IsSumDiscrepancyInLimit(Account2Cash acc, decimal sum1, decimal sum2)
         {
             var percentageLimits = GetByAccountForManual(acc, true);
             var amountLimits = GetByAccountForManual(acc, false);
 
-            if (amountLimits.Count == 0)
+            if (amountLimits.Count == 0 && percentageLimits.Count == 0)
             {
                 return true;
             }
