@@ -12,6 +12,9 @@ using BRADEREX.Cash.BL.Data;
 using BRADEREX.Cash.BL.Handlers;
 using BRADEREX.Cash.BL.Setup;
 using BRADEREX.Cash.BL.Setup.AutoRec;
+using BRADEREX.Cash.BL.Setup.CopySchemeConfig;
+using BRADEREX.Cash.BL.Data.CorrespondenceTable;
+using BRADEREX.GeneralSetup.BL.BankArea;
 
 namespace BRADEREX.Cash.BL.Tests
 {
@@ -207,6 +210,46 @@ namespace BRADEREX.Cash.BL.Tests
                 var limits = IocContainer.Get<ICashDiscrepancyLimitRepository>();
 
                 Assert.AreEqual((true, false), (limits.IsSumDiscrepancyInLimit(acc2Cash, 1000m, 985m), limits.IsSumDiscrepancyInLimit(acc2Cash, 1000m, 900m)));
+            }
+        }
+
+        /// <summary>Bank transactions of the codes X and Y of an account, made into cash flows by a generation copy scheme grouped by code: the saved
+        /// transactions' ids, the copy scheme's, and the account's flow codes D (debit) and C (credit), both mapped to X and Y for manual generation.</summary>
+        private static (long[] Ids, long SchemeId) CreationSetup(string tag, Action<CopyScheme> scheme, params (string Btc, bool IsDebit, decimal Amount, BnkFileStatementEntryDetails Details)[] trns)
+        {
+            var acc2Cash = CashAccount(tag);
+            var category = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" });
+            FlowCode Code(string c, TrxDirection direction) => Save<FlowCode, int>(new FlowCode { Code = c + tag, Description = "Flow", FlowSubcategory = Save<FlowSubcategory, int>(
+                new FlowSubcategory { Code = "S" + c + tag, Description = "Flows", FlowCategory = category, Direction = direction }) });
+            var btcs = new[] { "X", "Y" }.ToDictionary(c => c, c => Save<BnkStatementType, short>(new BnkStatementType { Code = c + tag, Description = "Transfer", Direction = TrxDirection.Undefined }));
+            var row = new Btc2FlowCorrespondenceRow { CorrespondenceType = CorrespondenceType.Generation, ApplicableInGen = CorrespondenceApplicabilityGen.ManualGen,
+                LeftMap = new System.Collections.Generic.HashSet<BnkStatementType>(btcs.Values), RightMap = new System.Collections.Generic.HashSet<FlowCode> { Code("D", TrxDirection.Debit), Code("C", TrxDirection.Credit) } };
+            Save<Btc2FlowCorrespondenceIdentificRule, long>(new Btc2FlowCorrespondenceIdentificRule { Account = acc2Cash,
+                Correspondence = Save<Btc2FlowCorrespondence, long>(new Btc2FlowCorrespondence { Code = "T" + tag, Description = "Table", Correspondences = { row } }) });
+            var ids = trns.Select(t => Save<BankTransaction, long>(new BankTransaction { Account = acc2Cash, IsDebit = t.IsDebit, Amount = t.Amount, TrnAmount = t.Amount, TrnCurrency = acc2Cash.Master.Currency,
+                CntrvCurrency = acc2Cash.Master.Currency, TrnDate = new DateTime(2024, 5, 2), ValueDate = new DateTime(2024, 5, 2), Description = "Transfer " + tag, BTC = btcs[t.Btc],
+                BnkFileEntryDetails = t.Details == null ? null : Save<BnkFileStatementEntryDetails, long>(t.Details) }).Id).ToArray();
+            var copyScheme = new CopyScheme { Name = tag, CopySchemeType = CopySchemeType.Generation };
+            scheme(copyScheme);
+            return (ids, Save<CopyScheme, long>(copyScheme).Id);
+        }
+
+        /// <summary>A credit of 100 of code X and a debit of 30 of code Y, made into one cash flow a code, get the credit code C and the debit code D
+        /// (both took C, the direction of the selection's total of 70: "cancellation" refused for more than one cash flow).</summary>
+        [TestMethod]
+        public void CashFlowsCreatedByCode_OfOppositeDirections_GetTheFlowCodesOfTheirOwnDirections()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (ids, schemeId) = CreationSetup(tag, s => { }, ("X", false, 100m, null), ("Y", true, 30m, null));
+                var process = new RecEngine.ManualRcnByCreationProcess(new RecEngine.ManualRcnByCreationProcessBuilder(schemeId, RecEngine.ManRecConfirmations.None, RecEngine.RecCreationGroupingType.GroupingCopyBTC));
+
+                var flows = process.ValidateAndReturnCashFlows(ids);
+
+                Assert.AreEqual("", string.Join("; ", process.CriticalErrors));
+                CollectionAssert.AreEqual(new[] { "C" + tag, "D" + tag }, flows.Select(f => f.FlowCode.Code).ToArray());
             }
         }
 

@@ -626,9 +626,6 @@ namespace BRADEREX.Cash.BL.RecEngine
 		{
 			var copyScheme = GetCopyScheme();
 			var entities2 = new List<RcnByCreationCashFlowExtended>();
-			// This total covers the whole selection, not one group. It sets the direction used
-			// when choosing the flow code for every group.
-			var cntrvAmount = GetCntrvAmount(bankTransactions);
 
 			var grouped = SetupCopySchemeGroupings(copyScheme, distinctBtcs, bankTransactions);
 			for(var i = 0; i < grouped.Count; ++i)
@@ -651,9 +648,9 @@ namespace BRADEREX.Cash.BL.RecEngine
 					CriticalErrors.Add(SR.Val_ResultingCashFlowAmountIsZero(CashFlowCaption()));
 				}
 				// Stored amounts are positive. The direction is carried by IsDebit, taken from the
-				// sign of the group's net sum.
+				// sign of the group's net sum, which also chooses the direction of the flow code.
 				FillCreationFields(cashFlowExt, bt.Account, GetTrnAmount(groupedBankTrans),
-					bt.TrnCurrency, GetFlowCode(bt, i, cntrvAmount, ent2Ids),
+					bt.TrnCurrency, GetFlowCode(bt, i, sumCntrvAmount, ent2Ids),
 					Math.Abs(sumCntrvAmount), sumCntrvAmount < decimal.Zero, bt.TrnDate,
 					bt.ValueDate, GetDecriptionForGeneratedCf(ent2Ids),
 					GetReferenceForGeneratedCf(ent2Ids), GetNumberForGeneratedCf(ent2Ids));
