@@ -253,5 +253,23 @@ namespace BRADEREX.Cash.BL.Tests
             }
         }
 
+        /// <summary>Two credits of one code and account, made into cash flows by a copy scheme with SEPA information, their file details differing in
+        /// the instructed amount alone, make two cash flows (each SEPA field grouped the account's group anew: only the last one counted, one cash flow).</summary>
+        [TestMethod]
+        public void CashFlowsCreatedWithSepaInfo_OfTransactionsOfDifferentInstructedAmounts_AreNotMerged()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var (ids, schemeId) = CreationSetup(tag, s => s.CopySepaInfo = true, ("X", false, 100m, new BnkFileStatementEntryDetails { InstructedAmount = 100m }),
+                    ("X", false, 50m, new BnkFileStatementEntryDetails { InstructedAmount = 50m }));
+                var process = new RecEngine.ManualRcnByCreationProcess(new RecEngine.ManualRcnByCreationProcessBuilder(schemeId, RecEngine.ManRecConfirmations.None, RecEngine.RecCreationGroupingType.GroupingCopy));
+
+                var flows = process.ValidateAndReturnCashFlows(ids);
+
+                CollectionAssert.AreEqual(new[] { 100m, 50m }, flows.Select(f => f.Amount).ToArray());
+            }
+        }
     }
 }

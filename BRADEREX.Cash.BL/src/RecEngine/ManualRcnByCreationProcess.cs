@@ -588,6 +588,8 @@ namespace BRADEREX.Cash.BL.RecEngine
 				}
 				btcs = groupingByMatchedFields.ToList();
 				groupingByMatchedFields.Clear();
+				// The next property refines these groups, so earlier properties keep their split.
+				indexedBtcs = btcs.Select((g, k) => (g, k)).ToDictionary(x => x.k, x => x.g.ToArray());
 			}
 
 			indexedBtcs.Clear();
