@@ -271,5 +271,31 @@ namespace BRADEREX.Cash.BL.Tests
                 CollectionAssert.AreEqual(new[] { 100m, 50m }, flows.Select(f => f.Amount).ToArray());
             }
         }
+
+        /// <summary>Two credits of one code and account, with the values A and B of a text field of bank transactions, made into cash flows by a copy
+        /// scheme copying such fields, make one cash flow a value (the groups by value were keyed from 2 on, past an empty group of the transactions
+        /// without the field, while they were read from 0: KeyNotFoundException).</summary>
+        [TestMethod]
+        public void CashFlowsCreatedWithUserFields_OfTwoValues_AreOneAValue()
+        {
+            var tag = DateTime.Now.Ticks.ToString().Substring(8);
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var type = IocContainer.Get<IRepository<MiroLin.Tech.BL.UDF.UDFType, long>>().Update(new MiroLin.Tech.BL.UDF.UDFType { Code = "U" + tag, Caption = "Field", DType = MiroLin.Tech.BL.UDF.UDFDataType.String, Length = 20 });
+                var def = IocContainer.Get<IRepository<MiroLin.Tech.BL.UDF.UDFDef, int>>().Update(new MiroLin.Tech.BL.UDF.UDFDef { UDFTp = type, Entity = nameof(BankTransaction),
+                    EntityPath = "BC6010F2-8B07-40CA-A574-91F335C68E0D", Order = int.Parse(tag.Substring(4)) });
+                var (ids, schemeId) = CreationSetup(tag, s => s.CopyUDFsWithSameName = true, ("X", false, 100m, null), ("X", false, 50m, null));
+                foreach (var (id, value) in ids.Zip(new[] { "A", "B" }, (id, value) => (id, value)))
+                    IocContainer.Get<ISessionHelper>().Save(new BankTransactionUDF { Id = new MiroLin.Tech.BL.UDF.UdfId<MiroLin.Tech.BL.UDF.UDFDef, BankTransaction>(def,
+                        IocContainer.Get<IRepository<BankTransaction, long>>().Get(id)), ValueStr = value });
+                IocContainer.Get<ISessionHelper>().Flush();
+                var process = new RecEngine.ManualRcnByCreationProcess(new RecEngine.ManualRcnByCreationProcessBuilder(schemeId, RecEngine.ManRecConfirmations.None, RecEngine.RecCreationGroupingType.GroupingCopy));
+
+                var flows = process.ValidateAndReturnCashFlows(ids);
+
+                CollectionAssert.AreEqual(new[] { 100m, 50m }, flows.Select(f => f.Amount).ToArray());
+            }
+        }
     }
 }

@@ -504,6 +504,8 @@ namespace BRADEREX.Cash.BL.RecEngine
 						}
 					}
 				}
+				// The groups left are keyed anew by position, and an empty one is dropped.
+				indexedBtcs = indexedBtcs.Values.Where(v => v.Length > 0).Select((v, k) => (v, k)).ToDictionary(x => x.k, x => x.v);
 			}
 
 			// Each field match refines the current groups by that field's value. For example, 2
