@@ -407,5 +407,45 @@ namespace BRADEREX.Cash.BL.Tests
                 Assert.AreEqual((SR.DebitFlowDescription, SR.CreditFlowDescription), (MiroLin.BL.Localization.LocalizationHelper.GetPropertyCaption(typeof(Setup.Transaction.CashTransactionType), "DbDscr"),
                     MiroLin.BL.Localization.LocalizationHelper.GetPropertyCaption(typeof(Setup.Transaction.CashTransactionType), "CrDscr")));
         }
+
+        /// <summary>A fee of two account rules, one flow code's until March and another's from April, counts over the half-year the first code's
+        /// flows until March and the second's from April, its rules keeping their own codes (the first rule read took in the other's codes, and
+        /// its period alone was queried: 11 or 1100 of the flows' numbers).</summary>
+        [TestMethod]
+        public void Commission_OfTwoRulesOfTheirOwnPeriodsAndCodes_CountsEachRulesFlowsInItsPeriod()
+        {
+            using (IocContainer.BeginScope())
+            using (IocContainer.Get<IFunctionalRightProcessor>().TemporaryDisableFunctionalRightCheck())
+            {
+                var tag = DateTime.Now.Ticks.ToString().Substring(8);
+                var acc2Cash = CashAccount(tag);
+                var eur = acc2Cash.Master.Currency;
+                var subcategory = Save<FlowSubcategory, int>(new FlowSubcategory { Code = "S" + tag, Description = "Transfers", Direction = TrxDirection.Undefined,
+                    FlowCategory = Save<FlowCategory, int>(new FlowCategory { Code = "K" + tag, Description = "Operations" }) });
+                var codes = new[] { "1", "2" }.Select(c => Save<FlowCode, int>(new FlowCode { Code = "F" + c + tag, Description = "Transfer", FlowSubcategory = subcategory })).ToArray();
+                var commission = new Commission { Code = "M" + tag, Description = "Transfer fee", FlowSubcategory = subcategory, Currency = eur, Fees = CommissionFeeType.Number };
+                commission.FixedSteps.Add(new FixedStep { Value = 5m });
+                Save<Commission, int>(commission);
+                var ruleIds = new[] { (codes[0], new DateTime(2024, 1, 1), (DateTime?)new DateTime(2024, 3, 31)), (codes[1], new DateTime(2024, 4, 1), new DateTime(2024, 12, 31)) }.Select(r =>
+                {
+                    var rule = new CommissionRule { Account = acc2Cash, Commission = commission, StartDate = r.Item2, DateEnd = r.Item3 };
+                    rule.FlowCodes.Add(r.Item1);
+                    return Save<CommissionRule, int>(rule).Id;
+                }).ToArray();
+                foreach (var (code, month, number) in new[] { (codes[0], 2, 1), (codes[1], 2, 10), (codes[0], 5, 100), (codes[1], 5, 1000) }) // each code's flow in February and in May
+                    Save<CashFlow, long>(new CashFlow { Account = acc2Cash, FlowCode = code, IsDebit = true, Amount = 1m, TrnAmount = 1m, TrnCurrency = eur, TrnDate = new DateTime(2024, month, 2),
+                        ValueDate = new DateTime(2024, month, 2), Number = number, Description = "Transfer " + tag });
+                var service = IocContainer.Get<BankAccountAnalysis.IServiceFactory<BankAccountAnalysis.ICommissionService>>()
+                    .Create(new BankAccountAnalysis.CurrencyRateService(null, new BankAccountAnalysis.CurrencySettings(eur, eur, new QuotationPlace(), new DateTime(2024, 6, 30))));
+
+                service.AccountForTerms = null; // as the analysis sets it from its filter with no account for terms
+
+                var result = service.GetCommissions(acc2Cash, new BankAccountAnalysis.DateRange(new DateTime(2024, 1, 1), new DateTime(2024, 6, 30)),
+                    new System.Collections.Generic.HashSet<CashFlowStatus> { CashFlow.DefaultStatus }).Single();
+
+                Assert.AreEqual(1001m, result.Basis);
+                CollectionAssert.AreEqual(new[] { 1, 1 }, ruleIds.Select(id => IocContainer.Get<IRepository<CommissionRule, int>>().Get(id).FlowCodes.Count).ToArray());
+            }
+        }
     }
 }

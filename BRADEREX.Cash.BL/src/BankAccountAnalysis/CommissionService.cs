@@ -80,15 +80,12 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
                 // Rules with no commission are skipped and add no result.
                 if (commission == null) continue;
 
-                // Merges every rule of one commission into the first rule by uniting their flow
-                // codes. This changes the first rule's FlowCodes set in place, and its dates and
-                // commission are the ones used for the query.
-                var aggregatedRule = group.Aggregate((x, y) =>
-                {
-                    x.FlowCodes.UnionWith(y.FlowCodes);
-                    return x;
-                });
-                var cfs = GetCashFlows(aggregatedRule, accountIds, statuses, dateRange, isForReworking);
+                // Unites the flows of every rule of one commission, each rule's flow codes within
+                // its own dates; a flow that several rules select counts once. The rules are
+                // left unchanged.
+                var cfs = group
+                    .SelectMany(rule => GetCashFlows(rule, accountIds, statuses, dateRange, isForReworking))
+                    .Distinct().ToList().AsQueryable();
 
                 // A commission with no matching cash flows gives no result rather than a zero fee.
                 if (!cfs.Any()) continue;
@@ -140,8 +137,7 @@ namespace BRADEREX.Cash.BL.BankAccountAnalysis
         private CommissionResult CalculateByNumber(Commission commission,
             IQueryable<CashFlow> cashFlows)
         {
-            // Summed in the database. The step tables use the count, and the count is returned
-            // without conversion.
+            // The step tables use the count, and the count is returned without conversion.
             var totalNumber = cashFlows.Sum(x => x.Number);
             var feeAmount = _commissionNumberCalculator.Calculate(commission.FixedSteps, commission.UnitSteps, totalNumber);
 
