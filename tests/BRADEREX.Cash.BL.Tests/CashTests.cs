@@ -447,5 +447,14 @@ namespace BRADEREX.Cash.BL.Tests
                 CollectionAssert.AreEqual(new[] { 1, 1 }, ruleIds.Select(id => IocContainer.Get<IRepository<CommissionRule, int>>().Get(id).FlowCodes.Count).ToArray());
             }
         }
+
+        /// <summary>A process's rule row with no rule set (its card's field left empty) is refused on its rule (the discrepancy check read the
+        /// missing rule's relation: NullReferenceException instead of the card's message).</summary>
+        [TestMethod]
+        public void ProcessRuleRow_WithoutItsRule_IsRefusedOnIt()
+        {
+            using (IocContainer.BeginScope())
+                CollectionAssert.Contains(new Setup.AutoRec.CashRcnProcess2Rule { DiscrAmount = 5m }.ValidationResults().Select(r => r.PropertyName).ToList(), "Rule");
+        }
     }
 }

@@ -175,6 +175,21 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A process's rule row with no rule set (its card's row left without one) is refused on its rule (the row's checks read the missing
+        /// rule's relation: NullReferenceException instead of the card's message).</summary>
+        [TestMethod]
+        public void CashRcnProcessRuleRow_WithoutItsRule_IsRefusedOnIt()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var validator = IocContainer.Get<IValidator>();
+                var row = new CashRcnProcess2RuleV();
+
+                CollectionAssert.Contains(validator.ValidationResultsFor(row, MiroLin.Web.Models.Validation.VMvalidation.VM_VALIDATION_ONLY_ARR)
+                    .Concat(validator.ValidationResultsFor(row)).Select(r => r.PropertyName).ToList(), "Rule");
+            }
+        }
+
         /// <summary>A process's edit card posted as drawn, its description changed and no rule row changed (its table posts no rows), saves the
         /// process and keeps its rows with their rules (it answered "object references an unsaved transient instance ... CashRcnRule"); its card's rules
         /// table carries each row's rule.</summary>

@@ -30,7 +30,7 @@ namespace BRADEREX.Cash.Web.Models
                     bool res = true;
                     // Only rules handled with a bank flow are checked; any other relation passes
                     // unchanged.
-                    if (p2r.Rule.StatementRelation == StatementRelation.Paramaters) // Process settings: Handled entries
+                    if (p2r.Rule?.StatementRelation == StatementRelation.Paramaters) // Process settings: Handled entries
                     { 
                      // Parameters 'BnkCode' и 'FlwCode' must be filled in this case.
                         if (p2r.ActualParamValues.Any(v => string.IsNullOrEmpty(v.Value)))

@@ -7,8 +7,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 	public class CashRcnProcess2RuleValidator : ValidationDefEx<CashRcnProcess2Rule>
 	{
 		/// <summary>
-		/// Rule must be set; the instance check reads p2rule.Rule.StatementRelation without a null
-		/// check.
+		/// Rule must be set; a link without one is refused on it, and the instance check passes it.
 		/// </summary>
 		public CashRcnProcess2RuleValidator()
 		{
@@ -20,7 +19,7 @@ namespace BRADEREX.Cash.BL.Setup.AutoRec
 
                 // The discrepancy is checked only for exception links with a nonzero amount; a
                 // zero amount skips both checks.
-                if (p2rule.Rule.StatementRelation == StatementRelation.Paramaters && p2rule.DiscrAmount != 0)
+                if (p2rule.Rule?.StatementRelation == StatementRelation.Paramaters && p2rule.DiscrAmount != 0)
 				{
 					// A fixed amount needs a currency; a percentage does not. For example, 5 with
 					// no currency passes only when DiscrIsPercentage is set.
