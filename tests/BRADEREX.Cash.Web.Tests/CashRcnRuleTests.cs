@@ -190,6 +190,21 @@ namespace BRADEREX.Cash.Web.Tests
             }
         }
 
+        /// <summary>A process's rule row whose second flow codes are posted with an entry left empty ("12,") is refused on its parameters with the
+        /// flow codes' count message (the empty entry was parsed: FormatException, and the card's post failed).</summary>
+        [TestMethod]
+        public void CashRcnProcessRuleRow_WithAnEmptySecondFlowCodeEntry_IsRefused()
+        {
+            using (IocContainer.BeginScope())
+            {
+                var row = new CashRcnProcess2RuleV { Rule = new CashRcnRule { Code = "R", StatementRelation = StatementRelation.Paramaters } };
+                row.ActualParamValues["FlwCode2"] = "12,";
+
+                CollectionAssert.Contains(IocContainer.Get<IValidator>().ValidationResultsFor(row, MiroLin.Web.Models.Validation.VMvalidation.VM_VALIDATION_ONLY_ARR)
+                    .Select(r => r.Message).ToList(), string.Format(Cult.Inv(), BRADEREX.Cash.Web.SR.Val_QuantityOfFlowCodesFrom1to2, "R"));
+            }
+        }
+
         /// <summary>A process's edit card posted as drawn, its description changed and no rule row changed (its table posts no rows), saves the
         /// process and keeps its rows with their rules (it answered "object references an unsaved transient instance ... CashRcnRule"); its card's rules
         /// table carries each row's rule.</summary>

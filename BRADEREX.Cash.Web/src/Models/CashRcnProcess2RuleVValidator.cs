@@ -50,24 +50,22 @@ namespace BRADEREX.Cash.Web.Models
                         else if (p2r.ActualParamValues.ContainsKey("FlwCode2")) // Tamplate = Inner Loop
                         {
                             // FlwCode2 holds comma-separated integer ids, e.g. "12,40" gives [12,
-                            // 40]. A missing key or a non-numeric id throws instead of adding a
-                            // validation error.
+                            // 40]; an empty or non-numeric entry, as in "12,", gives null.
                             var idsList = p2r.ActualParamValues
                                     .FirstOrDefault(k => k.Key == "FlwCode2").Value
                                     .Split(',')
-                                    .Select(id => int.Parse(id)).ToList();  // IDs представлены как массив через запятую!
+                                    .Select(id => int.TryParse(id, out var n) ? n : (int?)null).ToList();  // IDs представлены как массив через запятую!
 
-                            // More than two ids is an error, and Count == 2 below is false, so no
+                            // More than two ids, or an entry that is no id, is an error, and no
                             // lookup is made.
-                            if (idsList.Count > 2)
+                            if (idsList.Count > 2 || idsList.Contains(null))
                             {
                                 res = false;
                                 validationContext.AddInvalid<CashRcnProcess2Rule, IDictionary<string, string>>(
                                     string.Format(Cult.Inv(), SR.Val_QuantityOfFlowCodesFrom1to2, p2r.Rule.Code),
                                     pp => pp.ActualParamValues);
                             }
-
-                            if (idsList.Count == 2)
+                            else if (idsList.Count == 2)
                             {
                                 // The repository is resolved from the container on each
                                 // validation, not held by the validator.
