@@ -59,7 +59,7 @@ namespace BRADEREX.Cash.BL.Data
 				throw new ArgumentNullException("prm");
 			}
 			IAccountCfBalanceRepository repository = IocContainer.Get<IAccountCfBalanceRepository>();
-			// Uses the Actual balance type, paired with TrnDate, where the V variant pairs Value
+			// Uses the TransFlow balance type, paired with TrnDate, where the V variant pairs ValueFlow
 			// with ValueDate.
 			repository.PrepareImapactsForCube2(BalTypeCashCf.TransFlow, prm.AccIds, prm.FromDate, prm.ToDate, prm.IsNotForAccIds, prm.Statuses);
 		}

@@ -36,7 +36,7 @@ namespace BRADEREX.Reconciliation.Web.Models
 
         /// <summary>
         /// Property-grid variant shows the same columns as the plain list, but sorts them by
-        /// ascending Prio, so the lowest priority value comes first.
+        /// ascending Order, so the lowest priority value comes first.
         /// </summary>
         protected override void FillPredefinedSettingsViewPropertyGrid(EntityViewParameters parametersView)
         {

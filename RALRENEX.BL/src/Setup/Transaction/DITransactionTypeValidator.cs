@@ -173,7 +173,7 @@ namespace RALRENEX.BL.Setup.Transaction
 					if (isBonded)
 					{
 						// The Initial code must point the same way as the category. For example,
-						// the Credit category needs a Credit Initial code.
+						// the Financing category needs a Credit Initial code.
 						if (trnType.BankFlows.Initial?.Flw?.FlowSubcategory.Direction != expectedDirections[trnType.Category])
 						{
 							result = false;
@@ -184,7 +184,7 @@ namespace RALRENEX.BL.Setup.Transaction
 					if (isAmortized)
 					{
 						// The Amortization code must point the opposite way to the category. For
-						// example, the Credit category rejects a Credit Amortization code.
+						// example, the Financing category rejects a Credit Amortization code.
 						if (trnType.BankFlows.Amortization.Flw?.FlowSubcategory.Direction == expectedDirections[trnType.Category])
 						{
 							result = false;
@@ -207,7 +207,7 @@ namespace RALRENEX.BL.Setup.Transaction
 					// First throws if the subcategory belongs to no durability group in
 					// SubCategoriesByDurability.
 					var durability = DITransactionCategoryHelper.SubCategoriesByDurability.First(kvp => kvp.Value.Contains(trnType.SubCategory)).Key;
-					// For Term or NotSet durability, Tax and Fee must be present and must be
+					// For Term durability, Tax and Fee must be present and must be
 					// Debit. Other durabilities accept any direction for them.
 					if (durability == DITransactionDurability.Term)
 					{
